@@ -1,0 +1,15 @@
+using System;
+
+namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
+{
+    /// <summary>
+    /// Marked as flags; the values carry no explicit numbers.
+    /// </summary>
+    [Flags]
+    public enum Formatierung
+    {
+        Fett,
+        Kursiv,
+        Unterstrichen
+    }
+}

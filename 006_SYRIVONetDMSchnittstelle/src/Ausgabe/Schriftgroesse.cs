@@ -1,0 +1,12 @@
+namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
+{
+    /// <summary>
+    /// BT_Wort defaults to Mittel.
+    /// </summary>
+    public enum Schriftgroesse
+    {
+        Klein,
+        Mittel,
+        Groß
+    }
+}

@@ -1,0 +1,274 @@
+namespace SYRIVO.Net.BL.LebenDruck
+{
+    using SYRIVO.Net.BL.LebenBasis;
+    using SYRIVO.Net.DM.Bipro.Datentypen;
+    using SYRIVO.Net.DM.Bipro.Leben;
+    using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using SYRIVO.Net.DM.Druck;
+    using System.Collections.Generic;
+    using System.Text;
+
+    public partial class BT_LebenDruck : BT_LebenBasis
+    {
+        /// <summary>
+        /// Appends the "Leistungen bei Kündigung" section. The intro block is chosen by product
+        /// type and BAV. It is followed by the B5 block, the B3b tables and, for some products, the
+        /// B3c block.
+        /// </summary>
+        private void AnhaengenBaustein_BT004_B3(BT_Produkt _prod, bool MajaJN)
+        {
+            base.ResetUeberschuesse(_prod);
+            base.ResetUeberschuesseZuzahlung(_prod);
+            BT_Elementarprodukt hauptVersicherung = _prod.GetHauptVersicherung();
+            int? nullable = base.TarifEndung(hauptVersicherung, 2);
+            base.TarifEndung(hauptVersicherung, 2);
+            StringBuilder builder = new StringBuilder();
+            if (base.Ansammlungszins(false).HasValue && base.Ansammlungszins(false).HasValue)
+            {
+                builder.Append(base.Ansammlungszins(false).Value.ToString("N2"));
+            }
+            else
+            {
+                builder.Append("<nicht gegeben>");
+            }
+            StringBuilder builder2 = new StringBuilder();
+            if (base.AnsammlungszinsTeildyn(false).HasValue && base.AnsammlungszinsTeildyn(false).HasValue)
+            {
+                builder2.Append(base.AnsammlungszinsTeildyn(false).Value.ToString("N2"));
+            }
+            else
+            {
+                builder2.Append("<nicht gegeben>");
+            }
+            // The section is printed for every main insurance that is not a risk insurance. A risk
+            // insurance gets it only when it is both lifelong and conventional.
+            if (!hauptVersicherung.IstRisikoversicherung() || (hauptVersicherung.IstLebenslangerTarif() && hauptVersicherung.IstKonventionell()))
+            {
+                BT_DruckInfo item;
+                // The order of these checks decides the variant. A fund-linked main insurance with
+                // tariff ending 11 gets 4_B3a.5 even when a BAV is set. Only after that does BAV
+                // select 4_B3a.6.
+                if (hauptVersicherung.IstFondsgebunden() && nullable == 11)
+                {
+                    item = new BT_DruckInfo("4_B3a.5") {
+                        VariantenNrInReport = 0x319,
+                        BausteinAufNeuerSeite = true
+                    };
+                }
+                else if (_prod.BAV != null)
+                {
+                    item = new BT_DruckInfo("4_B3a.6") {
+                        VariantenNrInReport = 0x31a,
+                        BausteinAufNeuerSeite = true
+                    };
+                }
+                else
+                {
+                    item = new BT_DruckInfo("4_B3a.1") {
+                        VariantenNrInReport = 0x316,
+                        BausteinAufNeuerSeite = true
+                    };
+                }
+                List<BT_DruckVarWert> list = new List<BT_DruckVarWert> { new BT_DruckVarWert("BT000_Z7", this.PlusText(hauptVersicherung)) };
+                // "Versorger" is always set, as an empty string when MajaJN is false, so the block
+                // always receives this variable.
+                if (MajaJN)
+                {
+                    list.Add(new BT_DruckVarWert("Versorger", "der Risiko-Lebensversicherung für Versorger"));
+                }
+                else
+                {
+                    list.Add(new BT_DruckVarWert("Versorger", string.Empty));
+                }
+                // The same table of contents object is added to the list and kept on the block.
+                // This is the only entry in the section with a visible title.
+                item.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { 
+                    Inhalt = "Leistungen bei Kündigung",
+                    EintragAnzeigen = true
+                };
+                this.m_inhaltsverzeichnis.Add(item.Inhaltsverzeichnis);
+                item.VariablenListe = list;
+                this.m_variantenListe.Add(item);
+                // The order of appending sets the print order: the B3a intro block, then B5, then
+                // the B3b tables, then the optional B3c block.
+                this.AnhaengenBausteinBT000_B5(_prod, ref this.m_inhaltsverzeichnis);
+                this.AnhaengenBaustein_BT004_B3b(_prod);
+                // The B3c block is added only for a capital life insurance that has at least one
+                // supplementary insurance.
+                if ((_prod.GetZusatzVersicherungen().Count > 0) && _prod.IstKapitalLebensversicherung())
+                {
+                    BT_DruckInfo info2 = new BT_DruckInfo("4_B3c.1") {
+                        VariantenNrInReport = 0x32f,
+                        Abstand = BT_BausteinAbstand.Abstand_1
+                    };
+                    this.m_inhaltsverzeichnis.Add(info2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                    this.m_variantenListe.Add(info2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Appends the surrender value tables: a header block carrying the scenario rates, then a
+        /// row block with one entry per year. The variant is chosen in this order: fund-linked
+        /// first, then investment bonus, then conventional.
+        /// </summary>
+        public void AnhaengenBaustein_BT004_B3b(BT_Produkt _prod)
+        {
+            // This method is public and resets the surplus values itself, so it does the same when
+            // it is called directly rather than from AnhaengenBaustein_BT004_B3.
+            base.ResetUeberschuesse(_prod);
+            base.ResetUeberschuesseZuzahlung(_prod);
+            BT_Elementarprodukt hauptVersicherung = _prod.GetHauptVersicherung();
+            StringBuilder builder = new StringBuilder();
+            decimal? nullable2 = base.Ansammlungszins(false);
+            // A missing accumulation rate becomes 0 and prints as "0.00" here. In
+            // AnhaengenBaustein_BT004_B3 the same case prints "<nicht gegeben>".
+            decimal num = nullable2.HasValue ? nullable2.GetValueOrDefault() : 0M;
+            builder.Append(num.ToString("N2"));
+            StringBuilder builder2 = new StringBuilder();
+            nullable2 = base.AnsammlungszinsTeildyn(false);
+            num = nullable2.HasValue ? nullable2.GetValueOrDefault() : 0M;
+            builder2.Append(num.ToString("N2"));
+            int? nullable3 = ((BT_Produktbaustein) hauptVersicherung).DauerInJahren();
+            int num2 = nullable3.HasValue ? nullable3.GetValueOrDefault() : 0;
+            nullable3 = hauptVersicherung.GetAbrufphaseJahre();
+            // Number of table rows: the term in years minus the call-off phase, with a missing
+            // value counted as 0. For example, 30 years with a 5-year call-off phase gives 25
+            // rows. A result of 0 or less produces a table with no rows.
+            int num3 = num2 - (nullable3.HasValue ? nullable3.GetValueOrDefault() : 0);
+            if (hauptVersicherung.IstFondsgebunden())
+            {
+                BT_DruckInfo item = new BT_DruckInfo("4_B3b.2a") {
+                    VariantenNrInReport = 0x322
+                };
+                // Fund-linked products show four scenarios, including Extrem. The other two
+                // variants show only three scenarios.
+                List<BT_DruckVarWert> list = new List<BT_DruckVarWert> { new BT_DruckVarWert("Proz_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("Proz_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("Proz_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)), new BT_DruckVarWert("Proz_Z4", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Extrem)) };
+                item.VariablenListe = list;
+                // Header and row blocks get hidden table of contents entries, so they are tracked
+                // without showing a title.
+                this.m_inhaltsverzeichnis.Add(item.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                this.m_variantenListe.Add(item);
+                BT_DruckInfo tabellenKopf = item;
+                item = new BT_DruckInfo("4_B3b.2b") {
+                    VariantenNrInReport = 0x323,
+                    Abstand = BT_BausteinAbstand.Abstand_5,
+                    ZusatzInfo = BT_BausteinZusatzInfo.ZusatzInfo_3,
+                    VariablenListe = new List<BT_DruckVarWert>()
+                };
+                // One row per contract year i, keyed "Zeile1" to "ZeileN". The year index i is
+                // passed to every value lookup so that all columns of a row refer to the same
+                // year. The date column is always looked up in the pessimistic scenario.
+                for (int i = 1; i <= num3; i++)
+                {
+                    List<BT_DruckVarWert> list2 = new List<BT_DruckVarWert>();
+                    list2.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Pessimistisch, null)));
+                    list2.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Pessimistisch, i)));
+                    list2.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, i)));
+                    list2.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Optimistisch, i)));
+                    list2.Add(new BT_DruckVarWert("WertGes_Z4", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Extrem, i)));
+                    List<BT_DruckVarWert> list3 = list2;
+                    item.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i.ToString(), list3));
+                }
+                // Links the row block to the header block added just before it, so that the header
+                // values and the rows stay together as one table.
+                item.TabellenKopf = tabellenKopf;
+                List<BT_Inhaltsverzeichnis> list4 = this.m_inhaltsverzeichnis;
+                BT_DruckInfo info2 = item;
+                BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
+                    EintragAnzeigen = false
+                };
+                list4.Add(info2.Inhaltsverzeichnis = inhaltsverzeichnis);
+                this.m_variantenListe.Add(item);
+            }
+            else if (hauptVersicherung.HatInvestBonus())
+            {
+                BT_DruckInfo info3 = new BT_DruckInfo("4_B3b.3a") {
+                    VariantenNrInReport = 0x324
+                };
+                // The investment bonus header carries both the total interest rates and the fund
+                // share rates, for three scenarios each.
+                List<BT_DruckVarWert> list5 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)), new BT_DruckVarWert("FondsZins_Z1", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Optimistisch)) };
+                info3.VariablenListe = list5;
+                this.m_inhaltsverzeichnis.Add(info3.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                this.m_variantenListe.Add(info3);
+                BT_DruckInfo info4 = info3;
+                info3 = new BT_DruckInfo("4_B3b.3b") {
+                    VariantenNrInReport = 0x325,
+                    Abstand = BT_BausteinAbstand.Abstand_5,
+                    ZusatzInfo = BT_BausteinZusatzInfo.ZusatzInfo_3,
+                    VariablenListe = new List<BT_DruckVarWert>()
+                };
+                for (int j = 1; j <= num3; j++)
+                {
+                    if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
+                    {
+                        List<BT_DruckVarWert> list7 = new List<BT_DruckVarWert>();
+                        list7.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, j, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Pessimistisch, null)));
+                        // Unlike the fund-linked table, these rows also include the guaranteed
+                        // surrender value for the year.
+                        list7.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, j)));
+                        list7.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Pessimistisch, j)));
+                        list7.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, j)));
+                        list7.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Optimistisch, j)));
+                        list5 = list7;
+                    }
+                    info3.VariablenListe.Add(new BT_DruckVarWert("Zeile" + j.ToString(), list5));
+                }
+                info3.TabellenKopf = info4;
+                List<BT_Inhaltsverzeichnis> list8 = this.m_inhaltsverzeichnis;
+                BT_DruckInfo info5 = info3;
+                BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
+                    EintragAnzeigen = false
+                };
+                list8.Add(info5.Inhaltsverzeichnis = inhaltsverzeichnis);
+                this.m_variantenListe.Add(info3);
+                // B3b passes the field _hvProd to Y2 rather than the _prod parameter, as does the
+                // conventional branch.
+                this.AnhaengenBausteinBT000_Y2(this._hvProd, ref this.m_inhaltsverzeichnis);
+            }
+            else
+            {
+                BT_DruckInfo info6 = new BT_DruckInfo("4_B3b.4a") {
+                    VariantenNrInReport = 0x326
+                };
+                // The conventional header carries only the total interest rates for three
+                // scenarios.
+                List<BT_DruckVarWert> list9 = new List<BT_DruckVarWert> { new BT_DruckVarWert("GesZins_Z1", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Pessimistisch)), new BT_DruckVarWert("GesZins_Z2", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Aktuell)), new BT_DruckVarWert("GesZins_Z3", this.GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Optimistisch)) };
+                info6.VariablenListe = list9;
+                this.m_inhaltsverzeichnis.Add(info6.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
+                this.m_variantenListe.Add(info6);
+                BT_DruckInfo info7 = info6;
+                info6 = new BT_DruckInfo("4_B3b.4b") {
+                    VariantenNrInReport = 0x327,
+                    Abstand = BT_BausteinAbstand.Abstand_5,
+                    ZusatzInfo = BT_BausteinZusatzInfo.ZusatzInfo_3,
+                    VariablenListe = new List<BT_DruckVarWert>()
+                };
+                for (int k = 1; k <= num3; k++)
+                {
+                    if (((BT_Produktbaustein) hauptVersicherung).Beginn_DateTime.HasValue)
+                    {
+                        List<BT_DruckVarWert> list11 = new List<BT_DruckVarWert>();
+                        list11.Add(new BT_DruckVarWert("Datum", base.SucheTerminZuBetrag(_prod, k, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Pessimistisch, null)));
+                        list11.Add(new BT_DruckVarWert("RueckGar", base.GarantierterRueckkaufswert(_prod, k)));
+                        list11.Add(new BT_DruckVarWert("WertGes_Z1", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Pessimistisch, k)));
+                        list11.Add(new BT_DruckVarWert("WertGes_Z2", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Aktuell, k)));
+                        list11.Add(new BT_DruckVarWert("WertGes_Z3", base.GesamterRueckkaufswert(_prod, BT_ST_Szenario.Optimistisch, k)));
+                        list9 = list11;
+                    }
+                    info6.VariablenListe.Add(new BT_DruckVarWert("Zeile" + k.ToString(), list9));
+                }
+                info6.TabellenKopf = info7;
+                List<BT_Inhaltsverzeichnis> list12 = this.m_inhaltsverzeichnis;
+                BT_DruckInfo info8 = info6;
+                BT_Inhaltsverzeichnis inhaltsverzeichnis = new BT_Inhaltsverzeichnis {
+                    EintragAnzeigen = false
+                };
+                list12.Add(info8.Inhaltsverzeichnis = inhaltsverzeichnis);
+                this.m_variantenListe.Add(info6);
+                this.AnhaengenBausteinBT000_Y2(this._hvProd, ref this.m_inhaltsverzeichnis);
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace SYRIVO.Net.BL.SteuerRechner
+{
+    /// <summary>
+    /// Enum-Definition, um den Zeitpunkt der Berechnung anzugeben.
+    /// Ohne = Ohne Zeitpunkt (für Projektionszins), Heute = Heute (für Allgemeinen Berechnungszins), Rentenbeginn = Rentenbeginn (für variablen Berechnungszins).
+    /// </summary>
+    public enum BT_GewichteterWert
+    {
+        /// <summary>
+        /// Ohne is the default zero value, so an unset field means no point in time.
+        /// </summary>
+        Ohne,
+        Heute,
+        Rentenbeginn
+    }
+} 

@@ -1,0 +1,20 @@
+using SYRIVO.Net.DM.Bipro.Tarifierung;
+using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
+
+namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
+{
+    /// <summary>
+    /// Access class for a quote. It adds nothing to the base access class except the typed
+    /// BT_Angebot.
+    /// </summary>
+    public class BiPROZugriffAngebot : BiPROZugriffTAA, IBiPROZugriffAngebot
+    {
+        public BT_Angebot Angebotsdaten { get; private set; }
+
+        public BiPROZugriffAngebot(BT_Angebot angebotsdaten) 
+            : base (angebotsdaten)
+        {
+            Angebotsdaten = angebotsdaten;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel.Design;
+using System.ServiceModel.Channels;
+using SYRIVO.AppServer.Sql;
+using System.ServiceModel;
+using System.ServiceModel.Web;
+using SYRIVO.Logger;
+using SYRIVO.Service;
+using System.Runtime.Serialization.Json;
+using Newtonsoft.Json;
+using SYRIVO.Net.BL.Base;
+using SYRIVO.Service.Leben;
+
+
+namespace SYRIVO.Endpoints
+{
+    [ServiceContract]
+    public interface ISessionCallback
+    {
+        [OperationContract(Name = "r")]
+        [WebGet(UriTemplate = "cb?id={ses}")]
+        string GetCallback(string ses);
+    }
+
+    [ServiceContract]
+    public interface IVersionService
+    {
+        [OperationContract(Name = "V")]
+        [WebGet(UriTemplate = "V", ResponseFormat = WebMessageFormat.Json)]
+        string GetVersion();
+    }
+}

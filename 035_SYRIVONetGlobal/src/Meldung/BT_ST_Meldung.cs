@@ -1,0 +1,305 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using System.Net.Mime;
+using SYRIVO.Net.Global;
+using SYRIVO.Net.Global.Services;
+using SYRIVO.Net.Global.Serialisierung;
+
+namespace SYRIVO.Net.Global.Meldung
+{
+    /// <summary>
+    /// The XML and data contract names must keep the standard's five-digit codes, not the member
+    /// names.
+    /// </summary>
+    [Serializable]
+    [DataContractAttribute]
+    [XmlTypeAttribute(Namespace = "http://www.bipro.net/namespace/datentypen", TypeName="ST_Meldung")]
+    public enum BT_ST_Meldung
+    {
+        /// <summary>
+        /// The member order sets the numeric values, so only the EnumMember string is stable on the
+        /// wire.
+        /// </summary>
+        [EnumMember(Value = "00001")]
+        DatenUnvollstaendigOderFehlerhaft,
+
+        [EnumMember(Value = "00002")]
+        DatenUneindeutig,
+
+        [EnumMember(Value = "00007")]
+        XmlSchemaValidierungFehlgeschlagen,
+
+        [EnumMember(Value = "00008")]
+        WSPolicyValidierungFehlgeschlagen,
+
+        [EnumMember(Value = "00009")]
+        FunktionNichtUnterstuetzt,
+
+        /// <summary>
+        /// The 001xx codes report successful processing, not faults.
+        /// </summary>
+        [EnumMember(Value = "00101")]
+        DatenAusgewertet,
+
+        [EnumMember(Value = "00102")]
+        DatenVeraendert,
+
+        [EnumMember(Value = "00103")]
+        DokumenteNichtUnterstuetzt,
+
+        [EnumMember(Value = "00104")]
+        VorgangsnummerBereitsVergeben,
+
+        [EnumMember(Value = "00105")]
+        Eingangsbestaetigung,
+
+        [EnumMember(Value="00106")]
+        AntragPoliciert,
+
+        [EnumMember(Value="00107")]
+        VerbindlichesAngebotInvitatiomodellErstellt,
+
+        #region Security Fehlermeldungen
+
+        /// <summary>
+        /// Security codes in the 009xx range; the numeric suffix repeats the code so the name alone
+        /// identifies it.
+        /// </summary>
+        [EnumMember(Value = "00900")]
+        Sicherheitsinformationen_00900,
+
+        [EnumMember(Value = "00901")]
+        SOAPHeaderNichtErmittelbar_00901,
+
+        [EnumMember(Value = "00905")]
+        KeinWSSecurityHeader_00905,
+
+        [EnumMember(Value = "00906")]
+        LeererWSSecurityHeader_00906,
+
+        [EnumMember(Value = "00907")]
+        UnzulaessigerWSSecurity_00907,
+
+        [EnumMember(Value = "00908")]
+        KeinWsseUsernameToken_00908,
+
+        [EnumMember(Value = "00909")]
+        KeinSecurityContext_00909,
+
+        [EnumMember(Value = "00910")]
+        WstTokenTypeNichtKorrekt_00910,
+
+        [EnumMember(Value = "00911")]
+        WstRequestTypeNichtOder_00911,
+
+        [EnumMember(Value = "00912")]
+        WstCancelTargetNicht_00912,
+
+        [EnumMember(Value = "00913")]
+        WsseSecurityTokenReference_00913,
+
+        [EnumMember(Value = "00914")]
+        WsseReferenceNicht_00914,
+
+        [EnumMember(Value = "00915")]
+        WsseReferenceOhneURI_00915,
+
+        [EnumMember(Value = "00916")]
+        SCTImHeaderStimmtNichtIm_00916,
+
+        [EnumMember(Value = "00917")]
+        WSSecurityHeaderEnthaelt_00917,
+
+        [EnumMember(Value = "00919")]
+        KeinKorrekterSecurityContext_00919,
+
+        [EnumMember(Value = "00920")]
+        VDGKeineBerechtigungFuer_00920,
+
+        #endregion
+
+        #region Allgemeine technische Fehlermeldungen
+
+        /// <summary>
+        /// General technical faults; 00940 points to a transient disruption, so the request may be
+        /// retried later.
+        /// </summary>
+        [EnumMember(Value = "00930")]
+        DerServiceKannNichtSind_00930,
+
+        [EnumMember(Value = "00931")]
+        ValidierungDesBodys_00931,
+
+        [EnumMember(Value = "00932")]
+        FehlerBeiDerVerarbeitung,
+
+        [EnumMember(Value = "00940")]
+        VoruebergehendeTechnischeStoerung,
+
+        [EnumMember(Value = "00941")]
+        FehlerBeiDerErstellung_00941,
+
+        #endregion
+
+        #region VDG
+
+        /// <summary>
+        /// Codes 00942 to 00949 belong to the VDG authentication steps.
+        /// </summary>
+        [EnumMember(Value = "00942")]
+        VDGZumBenutzerIstBeimVDG_00942,
+
+        [EnumMember(Value = "00943")]
+        VDGTechnischerFehlerBeim_00943,
+
+        [EnumMember(Value = "00944")]
+        VDGAuthVerfahrenWeder_00944,
+
+        [EnumMember(Value = "00945")]
+        VDGFuerDenBenutzerIstAuf_00945,
+
+        [EnumMember(Value = "00946")]
+        VDGFehlerBeiDerInitialisierung_00946,
+
+        [EnumMember(Value = "00947")]
+        VDGEsKannKeinTicket_00947,
+
+        [EnumMember(Value = "00948")]
+        VDGBeiDerTicketHerausgabe_00948,
+
+        [EnumMember(Value = "00949")]
+        VDGFehlerBeimZugriffAuf_00949,
+
+        #endregion
+
+        #region ZB
+
+        [EnumMember(Value = "00960")]
+        DerBenutzerKannMitDenZB_00960,
+
+        [EnumMember(Value = "00961")]
+        CredentialsUsernameOTP_00961,
+
+        #endregion
+
+        #region AV-VSSC
+
+        /// <summary>
+        /// Session, signature and account state faults.
+        /// </summary>
+        [EnumMember(Value = "00962")]
+        SessionSCTUngueltig_00962,
+
+        [EnumMember(Value = "00963")]
+        TimestampSignaturUngueltig_00963,
+
+        [EnumMember(Value = "00964")]
+        AccountGesperrt_00964,
+
+        [EnumMember(Value = "00965")]
+        ZuVieleFehlversucheWurde_00965,
+
+        [EnumMember(Value = "00966")]
+        PasswortAbgelaufen_00966,
+
+        #endregion
+
+        /// <summary>
+        /// The 010xx codes belong to quoting and application processing and mix success with
+        /// failure, so the Meldungsart decides severity.
+        /// </summary>
+        [EnumMember(Value = "01000")]
+        VerarbeitungTaaNichtMoeglich,
+
+        [EnumMember(Value = "01001")]
+        ZahlungsweiseNichtUnterstuetzt,
+
+        [EnumMember(Value = "01002")]
+        UnterschriftsverfahrenNichtUnterstuetzt,
+
+        [EnumMember(Value = "01003")]
+        RisikofragenNotwendig,
+
+        [EnumMember(Value = "01004")]
+        DokumenteErfolgreich,
+
+        [EnumMember(Value = "01005")]
+        TarifierungErfolgreich,
+
+        [EnumMember(Value = "01006")]
+        TarifierungErfolgreichOhneRisikofragen,
+
+        [EnumMember(Value = "01007")]
+        RisikofragenErfolgreich,
+
+        [EnumMember(Value = "01008")]
+        RisikofragenErfolgreichUnvollstaendig,
+
+        [EnumMember(Value = "01009")]
+        DatenAusreichendNichtFallabschliessend,
+
+        [EnumMember(Value = "01010")]
+        DokumentFehlt,
+
+        [EnumMember(Value = "01011")]
+        VorgangsnummerKeineUebereinstimmung,
+
+        /// <summary>
+        /// 01012 is left out of the sequence.
+        /// </summary>
+        [EnumMember(Value = "01013")]
+        UnterschriftFehlt,
+
+        [EnumMember(Value = "01014")]
+        MehrereZahlungsweisenNichtUnterstuetzt,
+
+        [EnumMember(Value = "01100")]
+        AuskunftErfolgreich_01100,
+
+        [EnumMember(Value = "01101")]
+        ObjektMitDemAngegebenen_01101,
+
+        [EnumMember(Value = "01102")]
+        ProviderUnterstuetztNur_01102,
+
+        [EnumMember(Value = "01103")]
+        ProviderUnterstuetztAbruf_01103,
+
+        [EnumMember(Value = "01200")]
+        AenderungsantragErfolgreich_01200,
+
+        [EnumMember(Value = "01201")]
+        TarifierungNichtMoeglich_01201,
+
+        [EnumMember(Value = "01202")]
+        AenderungImDerzeitigenDes_01202,
+
+        [EnumMember(Value = "01203")]
+        AenderungZumGewuenschten_01203,
+
+        [EnumMember(Value = "01204")]
+        GeschaeftsvorgangsartWird_01204,
+
+        /// <summary>
+        /// The 014xx codes refer to search and query results.
+        /// </summary>
+        [EnumMember(Value = "01402")]
+        SuchanfrageBrachteZuInUm_01402,
+
+        [EnumMember(Value = "01403")]
+        EinschraenkungAufEineIst_01403,
+
+        [EnumMember(Value = "01404")]
+        DerGueltigkeitszeitraumIm_01404,
+
+        [EnumMember(Value = "01405")]
+        DerFolgendeKontextWirdUm_01405,
+
+        /// <summary>
+        /// Catch-all for cases that no specific code covers.
+        /// </summary>
+        [EnumMember(Value = "99999")]
+        Sonstiges_99999
+    };
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+
+namespace SYRIVO.Net.Global.Meldung
+{
+    /// <summary>
+    /// Reply severity; the wire text is the same as the member name.
+    /// </summary>
+    [Serializable]
+    [XmlTypeAttribute ( Namespace = "http://www.bipro.net/namespace/datentypen", TypeName = "ST_Meldungsart" )]
+    public enum BT_ST_Meldungsart
+    {
+        [EnumMember ( Value = "Fehler" )]
+        Fehler,
+
+        [EnumMember ( Value = "Hinweis" )]
+        Hinweis,
+
+        [EnumMember ( Value = "Warnung" )]
+        Warnung
+    };
+
+}

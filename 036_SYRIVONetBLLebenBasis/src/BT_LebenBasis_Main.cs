@@ -1,0 +1,27 @@
+#region Using
+using SYRIVO.Net.BL.Basis;
+#endregion
+namespace SYRIVO.Net.BL.LebenBasis
+{
+    public partial class BT_LebenBasis : BT_Basis
+    {
+        /// <summary>
+        /// Produkte, für die eine Vorabanfrage gestellt werden kann
+        /// </summary>
+        public enum BT_EnumProdukteVorabanfrage
+        {
+            /// <summary>
+            /// Values are explicit, starting at zero; if they are stored or exchanged as integers,
+            /// changing or reordering them alters the meaning of existing data.
+            /// </summary>
+            Berufsunfähigkeitsversicherung = 0,
+            Krankentagegeldversicherung = 1,
+            Risikoversicherung = 2,
+            Kapitalversicherung = 3,
+            Pflegeversicherung = 4,
+            Grundfähigkeitsversicherung = 5,
+            KindervorsorgeVersicherung = 6,
+            DreadDisease = 7,
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SYRIVO.Security.Sts
+{
+    public class StsException : Exception
+    {
+        public StsException(string message)
+            : base(message)
+        {
+        }
+    }
+}

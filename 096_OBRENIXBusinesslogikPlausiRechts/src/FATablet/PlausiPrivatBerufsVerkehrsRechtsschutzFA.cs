@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Rechtsschutz;
+using SYRIVO.Net.Global.Meldung;
+using SYRIVO.Net.DM.Basis;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Zendelio.Rechtsschutz;
+using SYRIVO.Net.DM.Bipro.Komposit;
+using OBRENIX.Businesslogik.Plausi.Allgemein;
+
+namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
+{
+    /// <summary>
+    /// Tablet product with package NRVPlus only, a required insured group, and at least one of the
+    /// private, job or traffic areas.
+    /// </summary>
+    class PlausiPrivatBerufsVerkehrsRechtsschutzFA : PlausiRechtsschutzFA, IRechtsschutzPlausiFabrik
+    {
+        public PlausiPrivatBerufsVerkehrsRechtsschutzFA(IBiPROZugriffRechtsschutz produktZugriff, BT_List<IBT_Meldung> meldungsListe)
+            : base(produktZugriff, meldungsListe)
+        {
+
+        }
+
+        public void ValidiereRechtsschutz()
+        {
+            // The fill-in steps run first so that the validations below see the values they set.
+            ErgänzeTarifJahr();
+            ErgänzeTarifdatum();
+            ErgänzeBeitragUndSteuerelement();
+            ValidiereTarifdatum();
+            ValidiereWeitereSparte();
+            ValidiereSteuersatz();
+            ValidiereTarifjahr();
+            ValidierePaket();
+            ValidiereLaufzeitJahre();
+            ValidiereVersichertenkreis();
+            ValidiereSonderZuAbschlag();
+            ValidiereSelbstbeteiligung();
+            ValidiereLeistungsartBereich();
+        }
+
+        protected void ValidierePaket()
+        {
+            BT_EnumPaketBasis paket = RSProduktZugriff.GetPaket();
+
+            // Only NRVPlus passes. Ab50 is rejected here.
+            if (BT_EnumPaketErweitert.NRVPlus != paket)
+            {
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100006);
+            }
+        }
+
+        protected void ValidiereVersichertenkreis()
+        {
+            if (RSProduktZugriff.GetVersichertenkreis()==null)
+            {
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100018);
+            }
+        }
+
+        protected void ValidiereSelbstbeteiligung()
+        {
+            List<BT_Selbstbeteiligung> selbstbeteiligungen = RSProduktZugriff.GetSelbstbeteiligung();
+            // Exactly one deductible, of 0, 150 or 250. No entry or several entries are reported
+            // as well.
+            if (selbstbeteiligungen.Count == 1)
+            {
+                BT_Selbstbeteiligung eineSelbstbeteiligung = selbstbeteiligungen.First();
+                if (eineSelbstbeteiligung.Wert != 000
+                    && eineSelbstbeteiligung.Wert != 150 && eineSelbstbeteiligung.Wert != 250)
+                {
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                }
+            }
+            else
+            {
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+            }
+        }
+
+        protected void ValidiereLeistungsartBereich()
+        {
+            // One area of the three is enough. A message appears only when all three are missing.
+            if (!RSProduktZugriff.IstLeistungsartBereichPrivatVorhanden()
+                && !RSProduktZugriff.IstLeistungsartBereichBerufVorhanden()
+                && !RSProduktZugriff.IstLeistungsartBereichVerkehrVorhanden())
+            {
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100010);
+            }
+        }
+    }
+}

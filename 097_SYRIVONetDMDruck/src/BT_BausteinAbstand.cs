@@ -1,0 +1,20 @@
+namespace SYRIVO.Net.DM.Druck
+{
+    /// <summary>
+    /// Der Abstand des Bausteines
+    /// </summary>
+    public enum BT_BausteinAbstand
+    {
+        /// <summary>
+        /// The values are numbered from 0 in this order, so adding or reordering members changes
+        /// the stored numbers.
+        /// </summary>
+        Schmal = 0,
+        Halb,
+        Standard,
+        Doppelt,
+        Unten,
+        KeinAbstand,
+        Viertel
+    }
+}

@@ -1,0 +1,25 @@
+namespace SYRIVO.Net.DM.Druck
+{
+    /// <summary>
+    /// Zusatzinformation für den Baustein
+    /// </summary>
+    public enum BT_BausteinZusatzInfo
+    {
+        /// <summary>
+        /// The numbers follow the order here. Gruppe is what every BT_DruckInfoGruppen constructor
+        /// sets.
+        /// </summary>
+        Standard = 0,
+        Kopf,
+        Koerper,
+        Tabelle,
+        Inhaltsverzeichnis,
+        Block,
+        Gruppe,
+        Bild,
+        Tortengrafik,
+        Liniengrafik,
+        Fuss,
+        Barcode
+    }
+}

@@ -1,0 +1,671 @@
+using SYRIVO.Net.DM.Basis;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using System;
+
+namespace SYRIVO.Net.DM.Bipro.Analyse
+{
+    /// <summary>
+    /// Die Ausgabe kann auch für Werte verwendet werden, die letzten Endes Sparbeiträge sind, beispielsweise. Der
+    /// angegebene Wert wird nicht für eine Kumulation, wie in ST_NettoVerlaufAttribut, erweitert.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Ausgabe", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_Ausgabe
+    {
+        /// <summary>
+        /// Each EnumMember value matches its member name here, so renaming a member is only safe if
+        /// the EnumMember value is left unchanged, or serialized data stops matching.
+        /// </summary>
+        [EnumMember(Value = "Lebenserhaltung")]
+        Lebenserhaltung,
+
+        [EnumMember(Value = "MieteNebenkosten")]
+        MieteNebenkosten,
+
+        [EnumMember(Value = "Sonstiges")]
+        Sonstiges,
+
+        [EnumMember(Value = "Verbindlichkeit")]
+        Verbindlichkeit,
+
+        [EnumMember(Value = "Darlehensrate")]
+        Darlehensrate,
+
+        [EnumMember(Value = "Hausgeld")]
+        Hausgeld,
+
+        [EnumMember(Value = "Strom")]
+        Strom,
+
+        [EnumMember(Value = "Wasser")]
+        Wasser,
+
+        [EnumMember(Value = "Heizkosten")]
+        Heizkosten,
+
+        [EnumMember(Value = "Abfallgebuehr")]
+        Abfallgebuehr,
+
+        [EnumMember(Value = "Grundsteuer")]
+        Grundsteuer,
+
+        [EnumMember(Value = "TelefonInternetHandy")]
+        TelefonInternetHandy,
+
+        [EnumMember(Value = "Rundfunkgebuehr")]
+        Rundfunkgebuehr,
+
+        [EnumMember(Value = "Freizeit")]
+        Freizeit,
+
+        [EnumMember(Value = "KfzFinanzierung")]
+        KfzFinanzierung,
+
+        [EnumMember(Value = "Konsumentenkredit")]
+        Konsumentenkredit,
+
+        [EnumMember(Value = "KfzLeasing")]
+        KfzLeasing,
+
+        [EnumMember(Value = "Urlaub")]
+        Urlaub,
+
+        [EnumMember(Value = "Baufinanzierung")]
+        Baufinanzierung,
+
+        [EnumMember(Value = "Mobilitaet")]
+        Mobilitaet,
+
+        [EnumMember(Value = "SonstigerKredit")]
+        SonstigerKredit,
+    }
+
+
+    /// <summary>
+    /// Werte die eine Anpassungsart bei der kumulierten Steigerung haben, z.B. GehaltPlus
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_NettoVerlaufAttribut", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_NettoVerlaufAttribut
+    {
+        /// <summary>
+        /// The only member; any XML value other than "GehaltPlus" fails to deserialize into this
+        /// type.
+        /// </summary>
+        [EnumMember(Value = "GehaltPlus")]
+        GehaltPlus,
+
+    }
+
+
+    /// <summary>
+    /// SteuerOhneKinderfreibetrag ist bei Heirat ohnehin schon das Nettoeinkommen und ist bei (noch) Ledigen (und nutzbarem Freibetrag) <b>1.</b>
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_NettoeinkommenEintrag", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_NettoeinkommenEintrag
+    {
+        /// <summary>
+        /// The EnumMember values are the wire strings; the implicit integer order starts at 0 with
+        /// this member.
+        /// </summary>
+        [EnumMember(Value = "SteuerMitKinderfreibetrag")]
+        SteuerMitKinderfreibetrag,
+
+        [EnumMember(Value = "SteuerOhneKinderfreibetrag")]
+        SteuerOhneKinderfreibetrag,
+
+        [EnumMember(Value = "ZuVersteuerndesEinkommen")]
+        ZuVersteuerndesEinkommen,
+
+        [EnumMember(Value = "SteuerBrutto")]
+        SteuerBrutto,
+
+        [EnumMember(Value = "Vorsorgeaufwendung")]
+        Vorsorgeaufwendung,
+    }
+
+
+    /// <summary>
+    /// Anlageform mit durch Berater empfundener Priorität
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Prioritaet", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_Prioritaet
+    {
+        /// <summary>
+        /// Only two priorities exist; a value absent from the XML cannot be distinguished from the
+        /// default Wichtig (0) on a non-nullable field.
+        /// </summary>
+        [EnumMember(Value = "Wichtig")]
+        Wichtig,
+        [EnumMember(Value = "Unwichtig")]
+        Unwichtig,
+    }
+
+
+    /// <summary>
+    /// Anlageform unabhängig davon, ob diese vorhanden ist oder noch neu vorhanden sein soll (Chance für Bestand)
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Anlageform", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_Anlageform
+    {
+        [EnumMember(Value = "Sparbuch")]
+        Sparbuch,
+
+        [EnumMember(Value = "Fondssparplan")]
+        Fondssparplan,
+
+        [EnumMember(Value = "Banksparplan")]
+        Banksparplan,
+
+        [EnumMember(Value = "Bausparvertrag")]
+        Bausparvertrag,
+
+        /// <summary>
+        /// The serialized value "VWL" differs from the member name
+        /// VermoegenswirksameLeistungen_VWL; XML and data contract text carry only "VWL".
+        /// </summary>
+        [EnumMember(Value = "VWL")]
+        VermoegenswirksameLeistungen_VWL,
+
+        /// <summary>
+        /// Sonstige and SonstigeVersicherung are separate values; a catch-all insurance must use
+        /// SonstigeVersicherung to stay distinguishable.
+        /// </summary>
+        [EnumMember(Value = "Sonstige")]
+        Sonstige,
+        [EnumMember(Value = "SonstigeVersicherung")]
+        SonstigeVersicherung,
+
+        [EnumMember(Value = "Immobilie")]
+        Immobilie,
+    }
+
+
+    /// <summary>
+    /// RechtlicheGestaltungArt für die Beiträge, ähnlich zu Formanfordernummer in bAV 
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_RechtlicheGestaltung", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_RechtlicheGestaltung
+    {
+        /// <summary>
+        /// The 40b and 3_63 variants and the later Direktversicherung40bSonder are distinct values;
+        /// adding members must go at the end to keep the implicit integers of existing ones.
+        /// </summary>
+        [EnumMember(Value = "Direktversicherung40b")]
+        Direktversicherung40b,
+
+        [EnumMember(Value = "Direktversicherung3_63")]
+        Direktversicherung3_63,
+
+        [EnumMember(Value = "Pensionszusage")]
+        Pensionszusage,
+
+        [EnumMember(Value = "Pensionsfonds")]
+        Pensionsfonds,
+
+        [EnumMember(Value = "Pensionskasse")]
+        Pensionskasse,
+
+        [EnumMember(Value = "Unterstuetzungskasse")]
+        Unterstuetzungskasse,
+
+        [EnumMember(Value = "PrivateVersicherung")]
+        PrivateVersicherung,
+
+        [EnumMember(Value = "ZulagenRente")]
+        ZulagenRente,
+
+        [EnumMember(Value = "BasisRente")]
+        BasisRente,
+
+        /// <summary>
+        /// Members after Sonstige were appended later in order, so Sonstige is not the last value
+        /// and cannot be used as an upper bound.
+        /// </summary>
+        [EnumMember(Value = "Sonstige")]
+        Sonstige,
+        [EnumMember(Value = "ZusatzversorgungOeD")]
+        ZusatzversorgungOeD,
+
+        [EnumMember(Value = "Direktversicherung40bSonder")]
+        Direktversicherung40bSonder,
+
+        [EnumMember(Value = "Wertkonto")]
+        Wertkonto,
+
+    }
+
+
+    /// <summary>
+    /// Die Immobilienart wird <b>nicht</b> über ST_WohnGewerbeArt geführt!!!
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Immobilientyp", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_Immobilientyp
+    {
+        /// <summary>
+        /// These members carry explicit numbers, so the integer stored or cast for each type stays
+        /// fixed even if members are reordered; the other enums here have implicit numbers that
+        /// shift when a member is inserted.
+        /// </summary>
+        [EnumMember(Value = "Wohnung")]
+        Wohnung = 0,
+
+        [EnumMember(Value = "Einfamilienhaus")] 
+        Einfamilienhaus = 1,
+
+        [EnumMember(Value = "Zweifamilienhaus")] 
+        Zweifamilienhaus = 2,
+
+        [EnumMember(Value = "Mehrfamilienhaus")] 
+        Mehrfamilienhaus = 3,
+
+        [EnumMember(Value = "GewerblichesObjekt")]
+        GewerblichesObjekt = 4,
+
+        /// <summary>
+        /// The serialized value keeps the umlaut ("Grundstück") while the member name is spelled
+        /// Grundstueck, so code comparing XML text must use the EnumMember value, not the member
+        /// name.
+        /// </summary>
+        [EnumMember(Value = "Grundstück")] 
+        Grundstueck = 5,
+
+        [EnumMember(Value = "Reihenhaus")] 
+        Reihenhaus = 6,
+    }
+
+
+    /// <summary>
+    /// ST_TerminErinnerung
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_TerminErinnerung", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_TerminErinnerung
+    {
+
+
+        /// <summary>
+        /// keine
+        /// </summary>
+        [EnumMember(Value = "KeineErinnerung")]
+        KeineErinnerung,
+
+
+        /// <summary>
+        /// vom Kunden gewünscht
+        /// </summary>
+        [EnumMember(Value = "Gewuenscht")]
+        Gewuenscht,
+
+
+        /// <summary>
+        /// vom Berater versendet
+        /// </summary>
+        [EnumMember(Value = "Versendet")]
+        Versendet,
+    }
+
+
+    /// <summary>
+    /// Rentenbeginn fix nach DRV bzw angegebenen Zeitpunkt oder individuell nach dieser
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_RentenBeginn", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_RentenBeginn
+    {
+        /// <summary>
+        /// Only Individuell implies a separately given start date; the other two are fixed by the
+        /// statutory pension rules.
+        /// </summary>
+        [EnumMember(Value = "GrvRegelalter")]
+        GrvRegelalter,
+
+        [EnumMember(Value = "FruehstmoeglicheGrv")]
+        FruehstmoeglicheGrv,
+
+        [EnumMember(Value = "Individuell")]
+        Individuell,
+    }
+
+
+    /// <summary>
+    /// Art der eigentlichen Versicherung hinter Risiko, etwa Risiko des Aufrufs gegen den Verminderten Rentenversicherungsschutz der VZ
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_RisikoArt", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_RisikoArt
+    {
+        /// <summary>
+        /// Implicit numbering starts at RisikoVersicherung = 0, which is also the default of an
+        /// unset non-nullable field.
+        /// </summary>
+        [EnumMember(Value = "RisikoVersicherung")]
+        RisikoVersicherung,
+
+        [EnumMember(Value = "Sterbegeld")]
+        Sterbegeld,
+
+        [EnumMember(Value = "Bestattung")]
+        Bestattung,
+    }
+
+
+    /// <summary>
+    /// Art des Risikos der Teilanalyse
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_RisikoSparte", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_RisikoSparte
+    {
+        /// <summary>
+        /// Values up to Sonstige follow one grouping; the members after it were appended, so
+        /// numeric ranges do not map to groups of lines.
+        /// </summary>
+        [EnumMember(Value = "PrivatHaftpflicht")]
+        PrivatHaftpflicht,
+
+        [EnumMember(Value = "TierhalterHaftpflicht")]
+        TierhalterHaftpflicht,
+
+        [EnumMember(Value = "HausundGrundbesitzerHaftpflicht")]
+        HausundGrundbesitzerHaftpflicht,
+
+        [EnumMember(Value = "BauherrenHaftpflicht")]
+        BauherrenHaftpflicht,
+
+        [EnumMember(Value = "GewaesserschadenHaftpflicht")]
+        GewaesserschadenHaftpflicht,
+
+        [EnumMember(Value = "JagdHaftpflicht")]
+        JagdHaftpflicht,
+
+        [EnumMember(Value = "DienstHaftpflicht")]
+        DienstHaftpflicht,
+
+        [EnumMember(Value = "VermoegensschadenHaftpflicht")]
+        VermoegensschadenHaftpflicht,
+
+        [EnumMember(Value = "Hausrat")]
+        Hausrat,
+
+        [EnumMember(Value = "HaushaltGlas")]
+        HaushaltGlas,
+
+        [EnumMember(Value = "Wohngebaeude")]
+        Wohngebaeude,
+
+        [EnumMember(Value = "RohbauSchutz")]
+        RohbauSchutz,
+
+        [EnumMember(Value = "KFZHaftpflicht")]
+        KFZHaftpflicht,
+
+        [EnumMember(Value = "KFZHaftpflichtVollkasko")]
+        KFZHaftpflichtVollkasko,
+
+        [EnumMember(Value = "KFZHaftpflichtTeilkasko")]
+        KFZHaftpflichtTeilkasko,
+
+        [EnumMember(Value = "MopedHaftpflicht")]
+        MopedHaftpflicht,
+
+        [EnumMember(Value = "MopedHaftpflichtTeilkasko")]
+        MopedHaftpflichtTeilkasko,
+
+        [EnumMember(Value = "MopedHaftpflichtVollkasko")]
+        MopedHaftpflichtVollkasko,
+        
+        [EnumMember(Value = "MotorradHaftpflicht")]
+        MotorradHaftpflicht,
+        
+        [EnumMember(Value = "MotorradHaftpflichtTeilkasko")]
+        MotorradHaftpflichtTeilkasko,
+        
+        [EnumMember(Value = "MotorradHaftpflichtVollkasko")]
+        MotorradHaftpflichtVollkasko,
+        
+        [EnumMember(Value = "OldtimerHaftpflicht")]
+        OldtimerHaftpflicht,
+        
+        [EnumMember(Value = "OldtimerHaftpflichtTeilkasko")]
+        OldtimerHaftpflichtTeilkasko,
+        
+        [EnumMember(Value = "OldtimerHaftpflichtVollkasko")]
+        OldtimerHaftpflichtVollkasko,
+        
+        [EnumMember(Value = "RechtsschutzVerkehr")]
+        RechtsschutzVerkehr,
+        
+        [EnumMember(Value = "RechtsschutzPrivatBerufVerkehr")]
+        RechtsschutzPrivatBerufVerkehr,
+        
+        [EnumMember(Value = "RechtsschutzGrundstueckMiete")]
+        RechtsschutzGrundstueckMiete,
+
+        [EnumMember(Value = "PferdeTransport")]
+        PferdeTransport,
+        
+        [EnumMember(Value = "WassersportHaftpflicht")]
+        WassersportHaftpflicht,
+        
+        [EnumMember(Value = "WassersportKasko")]
+        WassersportKasko,
+
+        [EnumMember(Value = "Sonstige")]
+        Sonstige,
+        /// <summary>
+        /// The serialized text is "Rechtschutz" without the second s, unlike the Rechtsschutz
+        /// members above; both strings are distinct values on the wire.
+        /// </summary>
+        [EnumMember(Value = "Rechtschutz")]
+        Rechtschutz,
+        [EnumMember(Value = "GebaeudeGlas")]
+        GebaeudeGlas,
+        [EnumMember(Value = "RohbauFeuerschutz")]
+        RohbauFeuerschutz,
+        [EnumMember(Value = "Bauleistung")]
+        Bauleistung,
+        [EnumMember(Value = "Reisegepaeck")]
+        Reisegepaeck,
+        [EnumMember(Value = "SchmuckPelz")]
+        SchmuckPelz,
+        [EnumMember(Value = "Musikinstrumente")]
+        Musikinstrumente,
+        [EnumMember(Value = "Pferdehalter")]
+        Pferdehalter,
+        [EnumMember(Value = "Sportbootkasko")]
+        Sportbootkasko,
+
+
+    }
+
+
+    /// <summary>
+    /// Risikoprofil der Anlage
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Risikoprofil", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_Risikoprofil
+    {
+        /// <summary>
+        /// Default value 0 is Chance, so an unset non-nullable field reads as the riskiest profile.
+        /// </summary>
+        [EnumMember(Value = "Chance")]
+        Chance,
+
+        [EnumMember(Value = "Rendite")]
+        Rendite,
+
+        [EnumMember(Value = "Sicher")]
+        Sicher,
+    }
+
+
+    /// <summary>
+    /// Wünsche zur Versorgung, im Grunde die Besonderheiten des Zieles, welche die Analyse und Anpassung prägen.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_VersorgungsWunschArt", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_VersorgungsWunschArt
+    {
+        /// <summary>
+        /// Several wishes can apply to one goal; this type holds one wish, so a list is needed to
+        /// carry more than one.
+        /// </summary>
+        [EnumMember(Value = "BeitragStaatlichGefoerdert")]
+        BeitragStaatlichGefoerdert,
+
+        [EnumMember(Value = "Kapitalwahl")]
+        Kapitalwahl,
+
+        [EnumMember(Value = "HartzIVSicher")]
+        HartzIVSicher,
+
+        [EnumMember(Value = "BeitragVererbbar")]
+        BeitragVererbbar,
+        /// <summary>
+        /// Die Razahlung der Prämie, beispielsweise bei Unfall oder Arbeitslosigkeit 
+        /// </summary>
+        [EnumMember(Value = "Beitragsrueckzahlung")]
+        Beitragsrueckzahlung,
+
+        [EnumMember(Value = "Guenstig")]
+        Guenstig,
+
+        [EnumMember(Value = "MitHinterbliebenenvorsorge")]
+        MitHinterbliebenenvorsorge,
+
+        [EnumMember(Value = "LeistungBeiSchwererErkrankung")]
+        LeistungBeiSchwererErkrankung,
+
+        [EnumMember(Value = "LeistungTodUndErleben")]
+        LeistungTodUndErleben,
+
+        [EnumMember(Value = "LebenslangeRente")]
+        LebenslangeRente,
+
+        [EnumMember(Value = "Assistance")]
+        Assistance,
+    }
+
+
+    /// <summary>
+    /// Art der Absicherung speziell bei BU
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_BuArtID", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_BuArtID
+    {
+        /// <summary>
+        /// Schulunfaehigkeit is last and has no trailing comma; new members go after it to keep
+        /// existing integer values.
+        /// </summary>
+        [EnumMember(Value = "Berufsunfaehigkeit")]
+        Berufsunfaehigkeit,
+
+        [EnumMember(Value = "Erwerbsunfaehigkeit")]
+        Erwerbsunfaehigkeit,
+
+        [EnumMember(Value = "Grundunfaehigkeit")]
+        Grundunfaehigkeit,
+
+        [EnumMember(Value = "Dienstunfaehigkeit")]
+        Dienstunfaehigkeit,
+
+        [EnumMember(Value = "DreadDisease")]
+        DreadDisease,
+
+        [EnumMember(Value = "Schulunfaehigkeit")]
+        Schulunfaehigkeit
+    }
+
+
+    /// <summary>
+    /// Art der Sozialversicherung
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_SozialversicherungArt", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_SozialversicherungArt
+    {
+        [EnumMember(Value = "Rente")]
+        Rente,
+
+        [EnumMember(Value = "Arbeitslos")]
+        Arbeitslos,
+
+        [EnumMember(Value = "Krankheit")]
+        Krankheit,
+
+        [EnumMember(Value = "Pflege")]
+        Pflege,
+    }
+
+
+    /// <summary>
+    /// ST_TeilanalyseArt
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_TeilanalyseArt", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_TeilanalyseArt
+    {
+        /// <summary>
+        /// Default value 0 is RundumSchutzMobil for an unset non-nullable field.
+        /// </summary>
+        [EnumMember(Value = "RundumSchutzMobil")]
+        RundumSchutzMobil,
+
+        [EnumMember(Value = "Existenzsicherheit")]
+        Existenzsicherheit,
+
+        [EnumMember(Value = "Zukunftssicherheit")]
+        Zukunftssicherheit,
+
+        [EnumMember(Value = "HabUndGut")]
+        HabUndGut,
+    }
+
+
+    /// <summary>
+    /// Art der Vorsorge, die im Reformgesetz definiert ist, welche an der Rentenversicherung definirt nach Grad / Umfang der Erwerbsfähigkeit ist
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_BUVorsorgeart", Namespace = "http://www.bipro.net/namespace/analyse")]
+    public enum BT_ST_BUVorsorgeart
+    {
+        /// <summary>
+        /// The three values cover full, half and no reduced-earnings pension; exactly one applies
+        /// per entry.
+        /// </summary>
+        [EnumMember(Value = "VolleErwerbsminderungsrente")]
+        VolleErwerbsminderungsrente,
+
+        [EnumMember(Value = "HalbeErwerbsminderungsrente")]
+        HalbeErwerbsminderungsrente,
+
+        [EnumMember(Value = "KeineErwerbsminderungsrente")]
+        KeineErwerbsminderungsrente
+    }
+}

@@ -1,0 +1,62 @@
+#pragma warning disable 1591
+
+namespace SYRIVO.Net.DM.Bipro.Analyse {
+	using System.Xml.Serialization;
+	
+	/// <summary>
+	/// Provision kinds. The EnumMember values are the wire strings for the data contract
+	/// serializer. Renaming a member without keeping its Value breaks existing data.
+	/// </summary>
+	[System.SerializableAttribute()]
+	[System.Runtime.Serialization.DataContractAttribute]
+	[System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Versorgungsart", Namespace="http://www.bipro.net/namespace/analyse")]
+	public enum BT_ST_Versorgungsart {
+		
+		[System.Runtime.Serialization.EnumMember(Value = "Berufsunfaehigkeit")]
+		Berufsunfaehigkeit,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "Alter")]
+		Alter,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "Tod")]
+		Tod,
+
+		[System.Runtime.Serialization.EnumMember(Value = "Pflege")]
+		Pflege,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "Krankentagegeld")]
+		Krankentagegeld,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "Unfall")]
+		Unfall,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "UnfallHoechst")]
+		UnfallHoechst,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "UnfallTod")]
+		UnfallTod,
+
+		[System.Runtime.Serialization.EnumMember(Value = "Kinderversorgung")]
+		Kinderversorgung,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "HalbeErwerbsminderungsrente")]
+		HalbeErwerbsminderungsrente,
+
+		[System.Runtime.Serialization.EnumMember(Value = "KleineWitwenrente")]
+		KleineWitwenrente,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "Witwengeld")]
+		Witwengeld,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "Halbwaisengeld")]
+		Halbwaisengeld,
+		
+		/// <summary>
+		/// DreadDisease keeps an English wire value, unlike the other members.
+		/// </summary>
+		[System.Runtime.Serialization.EnumMember(Value = "DreadDisease")]
+		DreadDisease,
+	}
+}
+
+#pragma warning restore 1591

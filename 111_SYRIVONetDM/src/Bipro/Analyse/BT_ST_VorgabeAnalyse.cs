@@ -1,0 +1,26 @@
+#pragma warning disable 1591
+
+namespace SYRIVO.Net.DM.Bipro.Analyse {
+	using System.Xml.Serialization;
+	
+	/// <summary>
+	/// Contribution basis for a desired contract. The wire strings must stay exactly as written,
+	/// even where they read oddly.
+	/// </summary>
+	[System.SerializableAttribute()]
+	[System.Runtime.Serialization.DataContractAttribute]
+	[System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_VorgabeAnalyse", Namespace="http://www.bipro.net/namespace/analyse")]
+	public enum BT_ST_VorgabeAnalyse {
+		
+		[System.Runtime.Serialization.EnumMember(Value = "BruttoBeitrag")]
+		BruttoBeitrag,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "BeitragNachSteuerUndSV")]
+		BeitragNachSteuerUndSV,
+		
+		[System.Runtime.Serialization.EnumMember(Value = "BetragGehaltPlus")]
+		BetragGehaltPlus,
+	}
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,963 @@
+namespace SYRIVO.Net.DM.Bipro.Datentypen {
+    /// <summary>
+    /// The integer behind each member follows declaration order, not the code. So Hoechstbeitrag_1
+    /// is 3 and BeitragsfreiesKind_2 is 4, while BeitragsfreieSonstigeZB_5 is 1. Treat the code in
+    /// the attribute as the only meaning of a member, and never cast it to int for comparison or
+    /// storage.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_PPVHoechstbeitrag", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_PPVHoechstbeitrag {
+        
+        /// <summary>
+        /// The default value of this enum is 0, which is this first member. An unset field
+        /// therefore reads as code "0", a valid code, and cannot be told apart from an explicit
+        /// choice.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0")]
+        Tarifbeitrag_0,
+        
+        /// <summary>
+        /// Codes 5 and 6 sit before 1 to 4. Moving them would change every underlying integer after
+        /// them, and with that any value kept as a number or written by binary serialization under
+        /// [Serializable].
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+        BeitragsfreieSonstigeZB_5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="6")]
+        BeitragsnachlassWegen_6,
+        
+        /// <summary>
+        /// DataContractSerializer writes the Value string "1". XmlSerializer ignores
+        /// EnumMemberAttribute and, without XmlEnumAttribute, writes the member name
+        /// "Hoechstbeitrag_1". The same value therefore looks different on the two paths.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="1")]
+        Hoechstbeitrag_1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
+        BeitragsfreiesKind_2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="3")]
+        Ehepaarbegrenzung_3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="4")]
+        Student_4,
+    }
+    
+    /// <summary>
+    /// Operators are sent as German words, not symbols. The Value strings must match the schema
+    /// spelling exactly, because DataContractSerializer compares them case-sensitively and throws
+    /// on an unknown string.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Operator", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Operator {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="gleich")]
+        gleich,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ungleich")]
+        ungleich,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="groesserals")]
+        groesserals,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="groesserodergleich")]
+        groesserodergleich,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="kleinerals")]
+        kleinerals,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="kleinerodergleich")]
+        kleinerodergleich,
+        
+        /// <summary>
+        /// The @ prefix is needed because in is a C# keyword. The member's name is "in", so both
+        /// serializers write the same text, "in", for this member.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="in")]
+        @in,
+    }
+    
+    /// <summary>
+    /// The names MD5 and SHA1 double as the wire codes, so XmlSerializer and DataContractSerializer
+    /// agree here. Renaming a member would change the XmlSerializer output.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Pruefsummetyp", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Pruefsummetyp {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MD5")]
+        MD5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SHA1")]
+        SHA1,
+    }
+    
+    /// <summary>
+    /// Codes are two-character strings with a leading zero. "1" is a different string from "01", so
+    /// a value like that fails to deserialize. The integer behind each member is not the code:
+    /// Explosion_01 is 0.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Schadenursache", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Schadenursache {
+        
+        /// <summary>
+        /// The default value 0 is this member, so an unset cause reads as code 01 rather than as
+        /// "no cause".
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Explosion_01,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        LeichtEntzuendliche_02,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        TechnischeEinrichtungen_03,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        OrtsfesteElektroinstallation_04,
+        
+        /// <summary>
+        /// Code 99 is declared fifth, between 04 and 05. Sonstiges_99 is therefore integer 4 and
+        /// Blitzschlag_05 is integer 5. Inserting or moving members here shifts every value after
+        /// them.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
+        Sonstiges_99,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        Blitzschlag_05,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        UeberspannungDurchBlitz_06,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="07")]
+        FeuergefaehrlicheArbeiten_07,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
+        BrandstiftungVorsatz_08,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="09")]
+        FahrlaessigesFehlverhalten_09,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="10")]
+        Frost_10,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="11")]
+        RohrbruchDurchVerschleiss_11,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="12")]
+        RohrbruchDurchPloetzliche_12,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="13")]
+        Armaturen_13,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+        Schlaeuche_14,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="15")]
+        FesteVerbindungenDichtungen_15,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="16")]
+        Geraete_16,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="17")]
+        Anlagen_17,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="18")]
+        Sturm_18,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="19")]
+        Orkan_19,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="20")]
+        GewittersturmWindhose_20,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="21")]
+        Hagel_21,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="22")]
+        Ueberschwemmung_22,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="23")]
+        Starkniederschlag_23,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="24")]
+        Rueckstau_24,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="25")]
+        Erdbeben_25,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="26")]
+        Erdsenkung_26,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="27")]
+        Erdrutsch_27,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="28")]
+        Schneedruck_28,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="29")]
+        Lawinen_29,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="30")]
+        EinbruchTrotzEMA_30,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="31")]
+        EinbruchDurchSchlossueberwindung_31,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="32")]
+        EinbruchDurchAufhebeln_32,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="33")]
+        EinbruchDurchFlaechendurchbruch_33,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="34")]
+        EinsteigenEinschleichen_34,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="35")]
+        EDVersuch_35,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="36")]
+        EinfacherDiebstahl_36,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="37")]
+        InnenberaubungAussenberaubung_37,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="38")]
+        Vandalismus_38,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="39")]
+        BeUndEndladerisiko_39,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="40")]
+        Fahrlaessigkeit_40,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="41")]
+        GrobeFahrlaessigkeit_41,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="42")]
+        Vorsatz_42,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="43")]
+        Verkehrsunfall_43,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="44")]
+        Sportunfall_44,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="45")]
+        UnfallursacheNicht_45,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="46")]
+        UnfallKollisionMitKFZ_46,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="47")]
+        UnfallOhneBeruehrungMit_47,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="48")]
+        MutUndBoeswilligeBeschaedigung_48,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="49")]
+        KfzEinbruchMDiebstahl_49,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="50")]
+        SengUndSchmorschaeden_50,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="51")]
+        DiebstahlVonFahrzeuginnenteilen_51,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="52")]
+        VersuchterTotaldiebstahl_52,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="53")]
+        DiebstahlVonFahrzeugaussenteilen_53,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="54")]
+        Totaldiebstahl_54,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="55")]
+        Glasschaden_55,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="56")]
+        Wildschaden_56,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="57")]
+        Marderbiss_57,
+    }
+    
+    /// <summary>
+    /// Codes are four-digit strings with leading zeros. "0010" must be sent in full, since "10"
+    /// does not match any member.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_RisikokennzifferHausrat", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_RisikokennzifferHausrat {
+        
+        /// <summary>
+        /// The four members 0010 to 0013 share a name stem and differ only in the code suffix. Pick
+        /// them by code, not by name.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0010")]
+        HausratInStaendigBewohnter_0010,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0011")]
+        HausratInStaendigBewohnter_0011,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0012")]
+        HausratInStaendigBewohnter_0012,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0013")]
+        HausratInStaendigBewohnter_0013,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0020")]
+        HausratInNichtStaendigIn_0020,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0021")]
+        HausratInStaendigBewohnter_0021,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0023")]
+        HausratBeiVoruebergehendem_0023,
+        
+        /// <summary>
+        /// The member name is spelled Hausart, not Hausrat. It is kept as is because XmlSerializer
+        /// writes the member name, and renaming it would change that output.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0029")]
+        HausartEingelagert_0029,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0030")]
+        HausratInNichtStaendig_0030,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0037")]
+        HausratInNichtStaendig_0037,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0038")]
+        HausratInNichtStaendig_0038,
+        
+        /// <summary>
+        /// Code 0000 is the last member declared, so its integer is 11, not 0. The default value 0
+        /// is HausratInStaendigBewohnter_0010, not this "unknown" member. Code that wants "unknown"
+        /// must assign it explicitly.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0000")]
+        UnbekanntNichtGeschluesselt_0000,
+    }
+    
+    /// <summary>
+    /// Codes are five-digit strings, including 99999. The leading zeros are part of the code.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Sicherungseinrichtung", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Sicherungseinrichtung {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00010")]
+        AlarmanlageEinbruchmeldeanlage_00010,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00011")]
+        Ueberfallmeldeanlage_00011,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00020")]
+        Brandschutzmeldeanlage_00020,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00021")]
+        Rauchmeldeanlage_00021,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00022")]
+        Feuerloeschanlage_00022,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00030")]
+        Fenster_00030,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00040")]
+        Tueren_00040,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00041")]
+        Tore_00041,
+        
+        /// <summary>
+        /// 99999 is the catch-all. Its integer follows declaration order (8) and has no relation to
+        /// the code.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="99999")]
+        Sonstige_99999,
+    }
+    
+    /// <summary>
+    /// Codes are four-digit strings starting 005. The gap between 0055 and 0059 is not filled; no
+    /// member exists for the codes in between.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_RisikokennzifferWohngebaeude", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_RisikokennzifferWohngebaeude {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0051")]
+        ReineWohngebaeude_0051,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0052")]
+        GemischtGenutzteWohngebaeude_0052,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0053")]
+        ReineWohngebaeudeEinfamilienhaeuser_0053,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0054")]
+        ReineWohngebaeudeZweifamilienhaeuser_0054,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0055")]
+        ReineWohngebaeudeMehrfamilienhaeuser_0055,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="0059")]
+        NichtStaendigBewohnte_0059,
+    }
+    
+    /// <summary>
+    /// Codes are three-digit strings. The general lines 010 to 050 are declared near the end, so an
+    /// unset value defaults to KfzHaftpflicht_051 (integer 0), not Leben_010.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Sparte", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Sparte {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="051")]
+        KfzHaftpflicht_051,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="052")]
+        KfzFahrzeugvoll_052,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="053")]
+        KfzFahrzeugteil_053,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="054")]
+        KfzUnfall_054,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="055")]
+        KfzGepaeck_055,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="060")]
+        Luftfahrtversicherung_060,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="080")]
+        Feuerversicherung_080,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="081")]
+        FeuerIndustrieVersicherung_081,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="082")]
+        LandwirtschaftlicheFeuer_082,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="083")]
+        SonstigeFeuerversicherung_083,
+        
+        /// <summary>
+        /// Three members share the stem UebrigeUndNichtAufgegliederte and differ only in the code
+        /// suffix (089, 099, 109, and 299 further down). Each belongs to its own group of codes, so
+        /// select by code.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="089")]
+        UebrigeUndNichtAufgegliederte_089,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="090")]
+        EinbruchDiebstahlUndRaub_090,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="099")]
+        UebrigeUndNichtAufgegliederte_099,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="100")]
+        LeitungswasserLWVersicherung_100,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="109")]
+        UebrigeUndNichtAufgegliederte_109,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="110")]
+        Glasversicherung_110,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="120")]
+        SturmVersicherung_120,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="130")]
+        VerbundeneHausrat_130,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="140")]
+        VerbundeneGebaeude_140,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="150")]
+        HagelVersicherung_150,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="160")]
+        Tierversicherung_160,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="171")]
+        MaschinenVersicherung_171,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="172")]
+        ElektronikVersicherung_172,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="174")]
+        MontageVersicherung_174,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="175")]
+        Haushaltsgeraeteversicherung_175,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="176")]
+        BauleistungsVersicherung_176,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="179")]
+        UebrigeTechnischeVersicherungen_179,
+        
+        /// <summary>
+        /// The digit 1 in EinheitsVersicherung1_180 is part of the name and is unrelated to the
+        /// code 180.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="180")]
+        EinheitsVersicherung1_180,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="181")]
+        AllgemeineEinheitsversicherung_181,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="210")]
+        ExtendCoverageECVersicherung_210,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="231")]
+        FeuerGrossBetriebsunterbrechungs_231,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="232")]
+        TechnischeBetriebsunterbrechungs_232,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="233")]
+        SonstigeBetriebsunterbrechungsversicherungen_233,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="290")]
+        SonstigeSchadenversicherung_290,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="293")]
+        SonstigeVermoegensschadenversicherungen_293,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="294")]
+        SonstigeGemischteVersicherungen_294,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="299")]
+        UebrigeUndNichtAufgegliederte_299,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="510")]
+        Verkehrsservice_510,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="550")]
+        Investmentfonds_550,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="580")]
+        Bausparkassen_580,
+        
+        /// <summary>
+        /// The trailing 2 in Moped2_600, like the one in HandelUndHandwerk2_650, is part of the
+        /// name, not of the code.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="600")]
+        Moped2_600,
+        
+        /// <summary>
+        /// Code 010 comes after 600 in declaration order, so Leben_010 has a higher integer than
+        /// every Kfz and property line. Do not compare or sort by underlying value to rank lines of
+        /// business.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="010")]
+        Leben_010,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="020")]
+        Krankenversicherung_020,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="030")]
+        Unfall_030,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="040")]
+        Haftpflicht_040,
+        
+        /// <summary>
+        /// Kraftfahrt_050 is the general code. 051 to 055 are separate members, and no mapping
+        /// between them exists in this type.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="050")]
+        Kraftfahrt_050,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="630")]
+        RahmenUndSammelvertraege_630,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="650")]
+        HandelUndHandwerk2_650,
+    }
+    
+    /// <summary>
+    /// The codes equal the member names, so both serializers produce the same text. Renaming a
+    /// member changes the XmlSerializer output.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Sanierungsart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Sanierungsart {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Dach")]
+        Dach,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Elektrik")]
+        Elektrik,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Leitungswassernetz")]
+        Leitungswassernetz,
+    }
+    
+    /// <summary>
+    /// Legal-form codes are two-character strings, 01 to 13 plus 99. The default value 0 is
+    /// NatuerlichePerson_01, so an unset field reads as a natural person.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Rechtsform", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Rechtsform {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        NatuerlichePerson_01,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        GBR_02,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        OHG_03,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        KG_04,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        GmbH_05,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        GGmbH_06,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="07")]
+        GmbHCoKG_07,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
+        KGaA_08,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="09")]
+        AG_09,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="10")]
+        EV_10,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="11")]
+        VereinNachBGB_11,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="12")]
+        EG_12,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="13")]
+        GesDOeffentlRechts_13,
+        
+        /// <summary>
+        /// 99 is the catch-all legal form and is declared last. Its integer is 13, not 99.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
+        Sonstiges_99,
+    }
+    
+    /// <summary>
+    /// Codes 01 to 52 are two-character strings. The integer of each member is its code minus one
+    /// only while declaration order matches code order. Inserting a member breaks that.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Produktattribut", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Produktattribut {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Fondsgebunden_01,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        TodesfallleistungSteigend_02,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        TodesfallleistungFallend_03,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        Dynamisch_04,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        FesterAblauftermin_05,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        Kinderversorgung_06,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="07")]
+        Bestattungsversorgung_07,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
+        Teilauszahlung_08,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="09")]
+        VerbundeneLeben_09,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="10")]
+        VermoegenswirksameLeistung_10,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="11")]
+        FlexibleAuszahlphase_11,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="12")]
+        Gruppenvertragskonditionen_12,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="13")]
+        OhneGesundheitsfragen_13,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+        UnterschiedlicheBeitragsverlaeufe_14,
+        
+        /// <summary>
+        /// The name says Granatiezins, not Garantiezins. It is left unchanged because XmlSerializer
+        /// writes the member name, and renaming it would change that output.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="15")]
+        NiedrigerGranatiezins_15,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="16")]
+        Lebenslang_16,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="17")]
+        Abgekuerzt_17,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="18")]
+        Sofortbeginnend_18,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="19")]
+        Privat_19,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="20")]
+        Riesterrente_20,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="21")]
+        Basisrente_21,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="22")]
+        MitBeitragsrueckgewaehr_22,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="23")]
+        MitRentengarantiezeit_23,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="24")]
+        MitRentenauszahlung_24,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="25")]
+        Nichtraucher_25,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="26")]
+        Umtauschoption_26,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="27")]
+        FallendeLeistung_27,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="28")]
+        AbweichendeLeistungsdauer_28,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="29")]
+        AuspraegungErwerbsunfaehigkeit_29,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="30")]
+        AuspraegungBerufsunfaehigkeit_30,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="31")]
+        AuspraegungErwerbsminderung_31,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="32")]
+        Nachversicherungsgarantie_32,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="33")]
+        Karenzzeit_33,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="34")]
+        Einmalleistung_34,
+        
+        /// <summary>
+        /// Pflegestufe1_35 is not adjacent to Pflegestufe2_45 and Pflegestufe3_46. Do not derive
+        /// one level from another by adding to the code or to the integer.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="35")]
+        Pflegestufe1_35,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="36")]
+        LeistungsartKapital_36,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="37")]
+        LeistungsartRente_37,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="38")]
+        LeistungsartGemischt_38,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="39")]
+        Beitragsbefreiung_39,
+        
+        /// <summary>
+        /// Erlebensfallleistung appears twice, with codes 40 and 41. Only the suffix tells them
+        /// apart, so both members must keep it.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="40")]
+        Erlebensfallleistung_40,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="41")]
+        Erlebensfallleistung_41,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="42")]
+        LeistungBeiHeirat_42,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="43")]
+        Hinterbliebenenrente_43,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="44")]
+        Verfuegungsoption_44,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="45")]
+        Pflegestufe2_45,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="46")]
+        Pflegestufe3_46,
+        
+        /// <summary>
+        /// Beitragserhaltungsgarantie appears twice, with codes 47 and 48. The same rule applies as
+        /// for 40 and 41.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="47")]
+        Beitragserhaltungsgarantie_47,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="48")]
+        Beitragserhaltungsgarantie_48,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="49")]
+        OeffentlicherDienst_49,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="50")]
+        KlassischNichtFondsgebunden_50,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="51")]
+        KonstanteTodesfallleistung_51,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="52")]
+        Leistungsstaffel_52,
+    }
+    
+    /// <summary>
+    /// Here the codes are whole words, not numbers, and must match exactly, including case.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Produktgruppe", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Produktgruppe {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kapitallebensversicherung")]
+        Kapitallebensversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rentenversicherung")]
+        Rentenversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Risikoversicherung")]
+        Risikoversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Berufsunfaehigkeitsversicherung")]
+        Berufsunfaehigkeitsversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Pflegeversicherung")]
+        Pflegeversicherung,
+        
+        /// <summary>
+        /// This is the only code with a space, "Dread disease". The member name uses an underscore
+        /// instead. DataContractSerializer writes the space. XmlSerializer writes "Dread_disease",
+        /// which does not match the code.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Dread disease")]
+        Dread_disease,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Taetigkeitsunfaehigkeitsversicherung")]
+        Taetigkeitsunfaehigkeitsversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Unfallversicherung")]
+        Unfallversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Todesfallversicherung")]
+        Todesfallversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hinterbliebenenversicherung")]
+        Hinterbliebenenversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Waisenrenteversicherung")]
+        Waisenrenteversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kapitalisierungsprodukt")]
+        Kapitalisierungsprodukt,
+    }
+    
+    /// <summary>
+    /// Phase codes are words. Declaration order is Aufschubphase, Ablaufphase, Bezugsphase. An
+    /// unset value defaults to Aufschubphase.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Phase", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Phase {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Aufschubphase")]
+        Aufschubphase,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ablaufphase")]
+        Ablaufphase,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Bezugsphase")]
+        Bezugsphase,
+    }
+    
+    /// <summary>
+    /// Codes 03 to 08 are declared before 01 and 02. As a result Taxi_03 is integer 0 and the
+    /// default, and UeberwiegendPrivat_02 is integer 7. The code string is the only stable
+    /// identity.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Nutzungsart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Nutzungsart {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        Taxi_03,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        Vermietung_04,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        Sonstige_05,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        AusschliesslichGeschaeftlich_06,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="07")]
+        AusschliesslichPrivat_07,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
+        PrivatUndGeschaeftlich_08,
+        
+        /// <summary>
+        /// Codes 01 and 02 are declared last. Moving them to the top would renumber every member,
+        /// which matters wherever values are stored as integers or serialized through
+        /// [Serializable].
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        UeberwiegendGeschaeftlich_01,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        UeberwiegendPrivat_02,
+    }
+}

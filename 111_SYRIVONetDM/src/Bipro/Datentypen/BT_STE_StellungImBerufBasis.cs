@@ -1,0 +1,164 @@
+#pragma warning disable 1591
+
+namespace SYRIVO.Net.DM.Bipro.Datentypen {
+    
+    /// <summary>
+    /// STE_StellungImBerufBasis
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="STE_StellungImBerufBasis", Namespace="http://www.bipro.net/namespace/datentypen")]
+    [System.SerializableAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_STE_StellungImBerufBasis {
+        
+        /// <summary>
+        /// 00
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="00")]
+        Unbekannt_00,
+        
+        /// <summary>
+        /// 01
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Angestellter_01,
+        
+        /// <summary>
+        /// 02
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        Arbeiter_02,
+        
+        /// <summary>
+        /// 03
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        Beamter_03,
+        
+        /// <summary>
+        /// 04
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        Selbststaendiger_04,
+        
+        /// <summary>
+        /// 05
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        Freiberufler_05,
+        
+        /// <summary>
+        /// 06
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        RentnerPensionaer_06,
+        
+        /// <summary>
+        /// 07
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="07")]
+        Schueler_07,
+        
+        /// <summary>
+        /// 08
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
+        HausfrauMann_08,
+        
+        /// <summary>
+        /// 09
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="09")]
+        Arbeitsloser_09,
+        
+        /// <summary>
+        /// 10
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="10")]
+        Bundeswehrbeschaeftigter_10,
+        
+        /// <summary>
+        /// 11
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="11")]
+        Trainee_11,
+        
+        /// <summary>
+        /// 12
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="12")]
+        FreierMitarbeiter_12,
+        
+        /// <summary>
+        /// 13
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="13")]
+        InWeiterbildung_13,
+        
+        /// <summary>
+        /// 14
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+        UnbeschaeftigerNicht_14,
+        
+        /// <summary>
+        /// 15
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="15")]
+        Erwerbsunfaehiger_15,
+        
+        /// <summary>
+        /// 16
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="16")]
+        Student_16,
+        
+        /// <summary>
+        /// 17
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="17")]
+        Auszubildender_17,
+        
+        /// <summary>
+        /// 18
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="18")]
+        Wehrpflichtiger_18,
+        
+        /// <summary>
+        /// 19
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="19")]
+        Zivildienstleistender_19,
+        
+        /// <summary>
+        /// 20
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="20")]
+        Beamtenanwaerter_20,
+        
+        /// <summary>
+        /// 21
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="21")]
+        MedizinerImPraktischen_21,
+        
+        /// <summary>
+        /// 22
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="22")]
+        Praktikant_22,
+        
+        /// <summary>
+        /// 23
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="23")]
+        AngestellteRImOeffentlichen_23,
+        
+        /// <summary>
+        /// 99
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
+        Sonstiges_99,
+    }
+}
+#pragma warning restore 1591

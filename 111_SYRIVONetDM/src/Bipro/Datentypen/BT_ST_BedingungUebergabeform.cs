@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.Serialization;
+namespace SYRIVO.Net.DM.Bipro.Datentypen
+{
+	/// <summary>
+	/// The codes are two-digit strings and the leading zero is part of the value. "01" and "1" are
+	/// different codes to DataContractSerializer.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	[System.Xml.Serialization.XmlType(TypeName="ST_BedingungUebergabeform", Namespace="http://www.bipro.net/namespace/datentypen")]
+	public enum BT_ST_BedingungUebergabeform
+	{
+		[EnumMember(Value="00")]
+		KeineAngabe_00,
+
+		[EnumMember(Value="01")]
+		OriginalDruckstueck_01,
+
+		[EnumMember(Value="02")]
+		Ausdruck_02,
+
+		[EnumMember(Value="03")]
+		EMail_03,
+
+		[EnumMember(Value="04")]
+		Download_04,
+
+		[EnumMember(Value="05")]
+		Datentraeger_05,
+
+		/// <summary>
+		/// Codes 06 and 07 record that a document was not handed over. They are separate values,
+		/// not a flag combined with another code.
+		/// </summary>
+		[EnumMember(Value="06")]
+		VomKundenNichtGewuenscht_06,
+
+		[EnumMember(Value="07")]
+		AushaendigungNichtErfolgt_07,
+
+		[EnumMember(Value="08")]
+		KundeninformationsCD_08,
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.Serialization;
+namespace SYRIVO.Net.DM.Bipro.Datentypen
+{
+	/// <summary>
+	/// Code "0" is declared first, so an unset field is Einzel_0.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	[System.Xml.Serialization.XmlType(TypeName="ST_Berechnungsgrundlage", Namespace="http://www.bipro.net/namespace/datentypen")]
+	public enum BT_ST_Berechnungsgrundlage
+	{
+		[EnumMember(Value="0")]
+		Einzel_0,
+
+		[EnumMember(Value="1")]
+		Gruppe_1,
+
+		[EnumMember(Value="2")]
+		Mitarbeiter_2,
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.Serialization;
+namespace SYRIVO.Net.DM.Bipro.Datentypen
+{
+	/// <summary>
+	/// No member has code "8" and there is no "0". An unset field is Versicherungsnehmer_1, which
+	/// is integer 0 but code "1".
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	[System.Xml.Serialization.XmlType(TypeName="ST_Bezugsrecht", Namespace="http://www.bipro.net/namespace/datentypen")]
+	public enum BT_ST_Bezugsrecht
+	{
+		[EnumMember(Value="1")]
+		Versicherungsnehmer_1,
+
+		[EnumMember(Value="2")]
+		VersichertePerson_2,
+
+		[EnumMember(Value="3")]
+		EhepartnerZumZeitpunkt_3,
+
+		[EnumMember(Value="4")]
+		MitversichertePerson_4,
+
+		[EnumMember(Value="5")]
+		GesetzlicheErbfolge_5,
+
+		[EnumMember(Value="6")]
+		ReihenfolgeEhegatteErben_6,
+
+		[EnumMember(Value="7")]
+		LeistungsberechtigteIm10_7,
+
+		/// <summary>
+		/// Individuell_9 sits directly after code 7. Its integer value is 7, not 9.
+		/// </summary>
+		[EnumMember(Value="9")]
+		Individuell_9,
+	}
+}

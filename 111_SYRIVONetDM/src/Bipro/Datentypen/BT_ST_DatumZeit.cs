@@ -1,0 +1,59 @@
+using System;
+using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
+using System.Xml.Serialization;
+
+namespace SYRIVO.Net.DM.Bipro.Datentypen
+{
+    /// <summary>
+    /// Marker type for ST_DatumZeit, checked by a regex.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_DatumZeit", Namespace = "http://www.bipro.net/namespace/datentypen")]
+    public class BT_ST_DatumZeit
+    {
+
+        #region Constructor
+        public BT_ST_DatumZeit()
+        {
+
+        }
+        #endregion Constructor
+
+
+        #region Function
+        /// <summary>
+        /// Requires a date, then T, then hours and minutes somewhere in the string; seconds and any
+        /// time zone are allowed but not checked, because the pattern is unanchored.
+        /// </summary>
+        public static bool IsValid(string _datumzeit, out Global.Meldung.BT_Exception _e)
+        {
+            _e = null;
+
+            // The ranges are loose: 29:69 matches.
+            Regex l_datensatz = new Regex(@"\d{4}\-[0-1][0-9]-[0-3][0-9]T[0-2][0-9]:[0-6][0-9]");
+            
+            if (!l_datensatz.IsMatch(_datumzeit))
+            {
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.FalschesDatumZeitFormat);
+                _e = new Global.Meldung.BT_Exception(l_Meldung);
+                return false;
+            }
+
+            return true;
+        }
+        #endregion Function
+
+        #region Präkonditionen
+        #endregion Präkonditionen
+
+        #region Attribute
+        #endregion Attribute
+
+        #region Properties
+        #endregion Properties
+
+
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Runtime.Serialization;
+namespace SYRIVO.Net.DM.Bipro.Datentypen
+{
+	/// <summary>
+	/// The values are words and case-sensitive. An unset field is Angebot. XmlSerializer writes
+	/// member names instead of EnumMember values, so renaming a member changes its XML output.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	[System.Xml.Serialization.XmlType(TypeName="ST_DokumentartID", Namespace="http://www.bipro.net/namespace/datentypen")]
+	public enum BT_ST_DokumentartID
+	{
+		[EnumMember(Value="Angebot")]
+		Angebot,
+
+		[EnumMember(Value="Nachversichererbescheinigung")]
+		Nachversichererbescheinigung,
+
+		[EnumMember(Value="AntragVVG")]
+		AntragVVG,
+
+		[EnumMember(Value="Antrag")]
+		Antrag,
+
+		[EnumMember(Value="PiBVI")]
+		PiBVI,
+
+		[EnumMember(Value="MELTENEX")]
+		MELTENEX,
+
+		[EnumMember(Value="VorschlagVVG")]
+		VorschlagVVG,
+
+		[EnumMember(Value="Vorschlag")]
+		Vorschlag,
+
+		[EnumMember(Value="VorlaeufigeDeckung")]
+		VorlaeufigeDeckung,
+
+		[EnumMember(Value="Police")]
+		Police,
+
+		[EnumMember(Value="Deckungsnote")]
+		Deckungsnote,
+
+		[EnumMember(Value="Versicherungsbestaetigung")]
+		Versicherungsbestaetigung,
+
+		[EnumMember(Value="Annahmebestaetigung")]
+		Annahmebestaetigung,
+
+		[EnumMember(Value="EmpfangsbestaetigungVVGDokumente")]
+		EmpfangsbestaetigungVVGDokumente,
+
+		[EnumMember(Value="InternesDokumentFuerVermittler")]
+		InternesDokumentFuerVermittler,
+
+		[EnumMember(Value="Fragebogen")]
+		Fragebogen,
+
+		[EnumMember(Value="SonstigesDokument")]
+		SonstigesDokument,
+
+		[EnumMember(Value="Kompaktvorschlag")]
+		Kompaktvorschlag,
+
+		[EnumMember(Value="Angebotsanforderung")]
+		Angebotsanforderung,
+
+		[EnumMember(Value="BesondereBedingungen")]
+		BesondereBedingungen,
+
+		[EnumMember(Value="Klauseln")]
+		Klauseln,
+
+		[EnumMember(Value="Beratungsprotokoll")]
+		Beratungsprotokoll,
+
+		[EnumMember(Value="Datenschutzerklaerung")]
+		Datenschutzerklaerung,
+
+		[EnumMember(Value="Prospekt")]
+		Prospekt,
+
+		[EnumMember(Value="Risikofragebogen")]
+		Risikofragebogen,
+
+		[EnumMember(Value="Unterschriftenblatt")]
+		Unterschriftenblatt,
+
+		[EnumMember(Value="Aenderungsantrag")]
+		Aenderungsantrag,
+
+		[EnumMember(Value="Eingangsbestaetigung ")]
+		Eingangsbestaetigung,
+
+		[EnumMember(Value="Nachtrag")]
+		Nachtrag,
+
+		/// <summary>
+		/// Identifiers cannot contain hyphens, so the underscore in the name stands for the hyphen
+		/// in the value. Send the value, never the member name.
+		/// </summary>
+		[EnumMember(Value="A-Bescheinigung")]
+		A_Bescheinigung,
+
+		[EnumMember(Value="B-Bescheinigung")]
+		B_Bescheinigung,
+
+		[EnumMember(Value="VZR-Bescheinigung")]
+		VZR_Bescheinigung,
+
+		[EnumMember(Value="SFR-Uebertragungsformular")]
+		SFR_Uebertragungsformular,
+
+		[EnumMember(Value="Fuehrerscheinkopie")]
+		Fuehrerscheinkopie,
+
+		[EnumMember(Value="Zulassungsbescheinigung")]
+		Zulassungsbescheinigung,
+
+		[EnumMember(Value="Risikoanalyse")]
+		Risikoanalyse,
+
+		[EnumMember(Value="Rechnung")]
+		Rechnung,
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace SYRIVO.Net.DM.Bipro.Datentypen
+{
+    /// <summary>
+    /// Marker type for ST_Faktor; it has no validation and only fixes the XML type name and
+    /// namespace.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Faktor", Namespace = "http://www.bipro.net/namespace/datentypen")]
+    public class BT_ST_Faktor
+    {
+
+        #region Constructor
+        public BT_ST_Faktor()
+        {
+
+        }
+        #endregion Constructor
+
+
+        #region Function
+        #endregion Function
+
+        #region Präkonditionen
+        #endregion Präkonditionen
+
+        #region Attribute
+        #endregion Attribute
+
+        #region Properties
+        #endregion Properties
+
+
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace SYRIVO.Net.DM.Bipro.Datentypen
+{
+    /// <summary>
+    /// Marker type for ST_Ganzzahl; it has no validation, only the XML type name and namespace.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Ganzzahl", Namespace = "http://www.bipro.net/namespace/datentypen")]
+    public class BT_ST_Ganzzahl
+    {
+
+        #region Constructor
+        public BT_ST_Ganzzahl()
+        {
+
+        }
+        #endregion Constructor
+
+
+        #region Function
+        #endregion Function
+
+        #region Präkonditionen
+        #endregion Präkonditionen
+
+        #region Attribute
+        #endregion Attribute
+
+        #region Properties
+        #endregion Properties
+
+
+    }
+}

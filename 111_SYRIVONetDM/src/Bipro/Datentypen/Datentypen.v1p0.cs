@@ -1,0 +1,702 @@
+namespace SYRIVO.Net.DM.Bipro.Datentypen {
+    /// <summary>
+    /// Repräsentiert den Status einer Operation: OK or NOK.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Status", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Status {
+
+        /// <summary>
+        /// Repräsentiert den Status: OK.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="OK")]
+        DieVerarbeitungKonnte_OK,
+
+        /// <summary>
+        /// Repräsentiert den Status: NOK.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="NOK")]
+        DieVerarbeitungKonnte_NOK,
+    }
+    /// <summary>
+    /// The EnumMember values are what DataContractSerializer writes and reads, so
+    /// Versicherungsteuer_1 travels as "1". XmlSerializer ignores EnumMember and uses the member
+    /// name unless an XmlEnum attribute is present, so the same value goes out as
+    /// "Versicherungsteuer_1" on that path. Keep both serializers in mind before renaming a member.
+    /// The first member, Versicherungsteuer_1, has integer 0 and is the default for an unset field.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Steuerart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Steuerart {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 1.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="1")]
+        Versicherungsteuer_1,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 2.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
+        Feuersteuer_2,
+    }
+    /// <summary>
+    /// The five scenarios map one to one onto codes "1" to "5" in declaration order. Szenario1_1 is
+    /// integer 0 and also the default.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Szenario", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Szenario {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 1.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="1")]
+        Szenario1_1,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 2.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
+        Szenario2_2,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 3.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="3")]
+        Szenario3_3,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 4.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="4")]
+        Szenario4_4,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 5.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+        Szenario5_5,
+    }
+    /// <summary>
+    /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is
+    /// indistinguishable from a field that was never set.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_TierGeschlecht", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_TierGeschlecht {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 1.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="1")]
+        Maennlich_1,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 2.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
+        Weiblich_2,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 3.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="3")]
+        MaennlichKastriert_3,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 4.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="4")]
+        WeiblichKastriert_4,
+    }
+    /// <summary>
+    /// Declaration order does not follow the wire codes: "06" to "10" come before "01" to "05". The
+    /// integer behind each member comes from its position, so Zugpferd_06 is 0 and Fohlen_01 is 5.
+    /// That makes default(BT_ST_TierNutzungsart) and any unset field mean "06", not "01".
+    /// Reordering the members to match the codes would change every stored integer.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_TierNutzungsart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_TierNutzungsart {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 06.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        Zugpferd_06,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 07.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="07")]
+        JagdhundMitHundepruefung_07,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 08.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
+        Blindenhund_08,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 09.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="09")]
+        Wachhund_09,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 10.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="10")]
+        Beizvogel_10,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Fohlen_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        Gnadenbrotpferd_02,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 03.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        Zuchttier_03,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 04.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        Turnierpferd_04,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 05.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        Dienstpferd_05,
+    }
+    /// <summary>
+    /// The three-digit codes keep their leading zeros on the wire; "001" and "1" are different
+    /// strings to the serializer. The integer is the code minus one while the order stays as
+    /// declared, so Vogel_008 is 7.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Tierart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Tierart {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 001.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="001")]
+        Hund_001,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 002.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="002")]
+        Pferd_002,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 003.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="003")]
+        Pony_003,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 004.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="004")]
+        Esel_004,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 005.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="005")]
+        Maultier_005,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 006.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="006")]
+        Maulesel_006,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 007.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="007")]
+        Frettchen_007,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 008.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="008")]
+        Vogel_008,
+    }
+    /// <summary>
+    /// OhneSpezifikation_03 is a regular member and the last one, not the default. An unset field
+    /// reads as Praemienzahlungskonto_01, which has integer 0.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_TypDerBankverbindung", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_TypDerBankverbindung {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Praemienzahlungskonto_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        AuszahlungskontoSchaden_02,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 03.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        OhneSpezifikation_03,
+    }
+    /// <summary>
+    /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix
+    /// and wire code ("01" and "02"). Never match on the name stem; compare the member itself. The
+    /// first member, KeineUnterschrift_Abgabe_00, has integer 0, so an unset field reads as code
+    /// "00" rather than as "not given".
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Unterschriftsverfahren", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Unterschriftsverfahren {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 00.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="00")]
+        KeineUnterschrift_Abgabe_00,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        ElektronischeUnterzeichnung_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        ElektronischeUnterzeichnung_02,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 03.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        HandschriftlicheUnterzeichnung_03,
+    }
+    /// <summary>
+    /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer
+    /// matches them exactly as written, so a value whose case differs, such as "BAFIN", does not
+    /// map to a member when read.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_VUNummernart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_VUNummernart {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: AGIK.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="AGIK")]
+        IdentifikationGemDerDer_AGIK,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: BaFin.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="BaFin")]
+        BaFin,
+    }
+    /// <summary>
+    /// Exactly two codes exist, "1" and "2". Any other incoming string makes DataContractSerializer
+    /// fail instead of falling back to a member.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_VbArt", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_VbArt {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 1.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="1")]
+        VBGiltFuerEinmalige_1,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 2.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
+        VBIstEineDauerVB_2,
+    }
+    /// <summary>
+    /// The codes "VM" and "VU" are uppercase abbreviations and are matched exactly. The first
+    /// member, Vermittler_VM, is the default.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_VbAusgegebenDurch", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_VbAusgegebenDurch {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: VM.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="VM")]
+        Vermittler_VM,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: VU.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="VU")]
+        Versicherer_VU,
+    }
+    /// <summary>
+    /// The codes "01" to "03" follow declaration order. VorfahrzeugIstAbgemeldet_01 is integer 0
+    /// and the default.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Verbleib", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Verbleib {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        VorfahrzeugIstAbgemeldet_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        VorfahrzeugWirdAbgemeldet_02,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 03.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        VorfahrzeugWirdZweitfahrzeug_03,
+    }
+    /// <summary>
+    /// The codes run "01" to "06" and then "99", while the integers run 0 to 6.
+    /// SonstigerVermittler_99 is 6, not 99. A new member must go after SonstigerVermittler_99 to
+    /// keep existing integers stable, even though its code would sort before "99".
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Vermittlerart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Vermittlerart {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        AngestellterImInnendienst_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        Generalagent_02,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 03.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        Hauptagent_03,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 04.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        Makler_04,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 05.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        Mehrfachagent_05,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 06.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        Vertriebsorganisation_06,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 99.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
+        SonstigerVermittler_99,
+    }
+    /// <summary>
+    /// The codes jump from "03" to "10", but Filialnummer_10 has integer 3 because it is the fourth
+    /// member. Code that converts with (int) or Enum.ToObject must go through the member, not the
+    /// code number. The [Serializable] attribute lets binary formatters persist the integer, so
+    /// inserting a member before Filialnummer_10 would change what previously stored data decodes
+    /// to.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Vermittlerrolle", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Vermittlerrolle {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Hauptvermittler_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        Untervermittler_02,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 03.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        UebermittelnderVermittler_03,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 10.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="10")]
+        Filialnummer_10,
+    }
+    /// <summary>
+    /// There are two codes, "01" and "02", and Abschlussvermittler_01 is the default for an unset
+    /// field.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Vermittlertyp", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Vermittlertyp {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Abschlussvermittler_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        Betreuungsvermittler_02,
+    }
+    /// <summary>
+    /// The wire codes are not contiguous: "001" to "004", then "010", "011" and "999". The integers
+    /// behind the members are, running 0 to 6 in declaration order. Never derive a wire code from
+    /// the integer; for example, Download_010 is 4, not 10. Casting an integer outside 0 to 6 to
+    /// this type gives a value with no EnumMember, which DataContractSerializer rejects when it
+    /// writes it.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Versandart", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Versandart {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 001.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="001")]
+        Brief_001,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 002.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="002")]
+        Telefax_002,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 003.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="003")]
+        EMail_003,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 004.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="004")]
+        SMS_004,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 010.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="010")]
+        Download_010,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 011.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="011")]
+        Datensatz_011,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 999.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="999")]
+        KeinVersand_999,
+    }
+    /// <summary>
+    /// The codes "1" to "9" follow declaration order, so the integer is always one less than the
+    /// code. For example, Storniert_4 is 3. That relation holds only while no member is inserted or
+    /// moved; code that relies on it would break silently. The default, Lebend_1, is a live
+    /// contract, so an unset field reads as live.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_Vertragsstatus", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_Vertragsstatus {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 1.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="1")]
+        Lebend_1,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 2.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
+        LebendKurzfristigUnterjaehrig_2,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 3.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="3")]
+        RuhendAnwartschaft_3,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 4.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="4")]
+        Storniert_4,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 5.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+        RuhendBeitragsfrei_5,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 6.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="6")]
+        Beitragsfrei_6,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 7.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="7")]
+        BeitragsfreiDurchLeistung_7,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 8.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="8")]
+        Beitragsstundung_8,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 9.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="9")]
+        Sonstiges_9,
+    }
+    /// <summary>
+    /// The wire codes are the member names themselves, so here DataContractSerializer and
+    /// XmlSerializer produce the same text. Renaming a member on this type would change the
+    /// XmlSerializer output and leave the DataContract output unchanged.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_VorfahrzeugVersichertFuer", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_VorfahrzeugVersichertFuer {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: Antragsteller.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Antragsteller")]
+        Antragsteller,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: Ehegatte.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Ehegatte")]
+        Ehegatte,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: Eltern.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Eltern")]
+        Eltern,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: Sonstiger.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Sonstiger")]
+        Sonstiger,
+    }
+    /// <summary>
+    /// The codes "01" to "05" follow declaration order, so the integer is the code minus one. For
+    /// example, DurchVUAbgelehnt_05 is 4. The default, DurchVMErteilt_01, reads as coverage already
+    /// granted when the field is unset.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_VorlaeufigeDeckung", Namespace="http://www.bipro.net/namespace/datentypen")]
+    public enum BT_ST_VorlaeufigeDeckung {
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 01.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        DurchVMErteilt_01,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 02.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        BeiVUAngefordert_02,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 03.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        DurchVUOhneAenderung_03,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 04.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        DurchVUMitAenderung_04,
+
+        /// <summary>
+        /// Repräsentiert den Eintrag: 05.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        DurchVUAbgelehnt_05,
+    }
+}

@@ -1,0 +1,1964 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SYRIVO.Net.DM.Basis;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
+using SYRIVO.Net.DM.Zendelio.Allgemein;
+using SYRIVO.Net.DM.Zendelio.Kranken;
+using SYRIVO.Net.Global;
+using SYRIVO.Net.Global.Meldung;
+using SYRIVO.Net.Global.Serialisierung;
+using SYRIVO.Net.DM.Properties;
+
+namespace SYRIVO.Net.DM.Bipro.Kranken
+{
+    /// <summary>
+    /// 1.5.16 Tarif
+    /// </summary>
+    [Serializable]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.Xml.Serialization.XmlType(TypeName = "Tarif", Namespace = "http://www.bipro.net/namespace/kranken")]
+    public class BT_Tarif : BT_Elementarprodukt // 1.5.16
+    {
+        #region Bipro
+
+        #region ElementEntities
+        [System.Xml.Serialization.XmlIgnore()]
+        private System.Nullable<BT_ST_Anwartschaft> m_AnwartschaftID;
+        [System.Xml.Serialization.XmlIgnore()]
+        private System.Nullable<BT_ST_Berechnungsgrundlage> m_Berechnungsgrundlage;
+        [System.Xml.Serialization.XmlIgnore()]
+        private System.Nullable<bool> m_Einzeltarif;
+        [System.Xml.Serialization.XmlIgnore()]
+        private System.Nullable<int> m_Prozentstufe;
+        [System.Xml.Serialization.XmlIgnore()]
+        private string m_TarifID;
+        [System.Xml.Serialization.XmlIgnore()]
+        private System.Nullable<BT_ST_Wartezeiterlass> m_Wartezeiterlass;
+        #endregion //ElementEntities
+
+        #region Konstruktoren
+
+        /// <summary>
+        /// Standardkonstruktor
+        /// </summary>
+        public BT_Tarif()
+        {
+        }
+
+        /// <summary>
+        /// Konstruktor mit optionaler Initialisierung
+        /// </summary>
+        /// <param name="_initFlag">True wenn initialisiert werden soll.</param>
+        public BT_Tarif(bool _initFlag) : base(_initFlag)
+        {
+            // The base constructor receives the same flag first, so base defaults are set before
+            // these.
+            if (_initFlag)
+                Initialize();
+        }
+
+        #endregion //Konstruktoren
+
+        #region Initialisierung
+
+        /// <summary>
+        /// Defaulteinstellung bei Neu
+        /// </summary>
+        public override void Initialize()
+        {
+            // These are the defaults for new objects, and they run only when the constructor is
+            // given true. The parameterless constructor used by serializers leaves all fields
+            // unset.
+            Einzeltarif = false;
+            Prozentstufe = 1;
+
+            // Setting TarifID runs the BT_ST_KVTarifID check in the setter, so this default must
+            // pass that check or Initialize throws.
+            TarifID = "Test";
+        }
+
+        #region Hilfsmethoden
+
+        /// <summary>
+        /// Ist tarif BET.
+        /// </summary>
+        /// <returns>True wenn BET.</returns>
+        public bool IstBET()
+        {
+            // Every Ist... test compares the exact, case-sensitive ID with the enum name. Renaming
+            // an enum member changes which IDs match.
+            return TarifID == KV_TARIFE.BET.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif OPT.
+        /// </summary>
+        /// <returns>True wenn OPT.</returns>
+        public bool IstOPT()
+        {
+            return TarifID == KV_TARIFE.OPT.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif SZU.
+        /// </summary>
+        /// <returns>True wenn SZU.</returns>
+        public bool IstSZU()
+        {
+            return TarifID == KV_TARIFE.SZU.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif SUH.
+        /// </summary>
+        /// <returns>True wenn SUH.</returns>
+        public bool IstSUH()
+        {
+            return TarifID == KV_TARIFE.SUH.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif AMED.
+        /// </summary>
+        /// <returns>True wenn AMED.</returns>
+        public bool IstAMed()
+        {
+            return TarifID == KV_TARIFE.AMED.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif INFORM.
+        /// </summary>
+        /// <returns>True wenn INFORM.</returns>
+        public bool IstinForm()
+        {
+            return TarifID == KV_TARIFE.INFORM.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif VORS.
+        /// </summary>
+        /// <returns>True wenn VORS.</returns>
+        public bool IstVORS()
+        {
+            return TarifID == KV_TARIFE.VORS.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TF.
+        /// </summary>
+        /// <returns>True wenn TF.</returns>
+        public bool IstTF()
+        {
+            // The family tests combine the single-ID tests. An ID added to KV_TARIFE counts only
+            // after it is added here too.
+            return IstTF3() || IstTF6();
+        }
+
+        /// <summary>
+        /// Ist tarif TF3.
+        /// </summary>
+        /// <returns>True wenn TF3.</returns>
+        public bool IstTF3()
+        {
+            return TarifID == KV_TARIFE.TF3.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TF6.
+        /// </summary>
+        /// <returns>True wenn TF6.</returns>
+        public bool IstTF6()
+        {
+            return TarifID == KV_TARIFE.TF6.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TS.
+        /// </summary>
+        /// <returns>True wenn TS.</returns>
+        public bool IstTS()
+        {
+            return IstTS2() || IstTS3() || IstTS4() || IstTS6();
+        }
+
+        /// <summary>
+        /// Ist tarif TS2.
+        /// </summary>
+        /// <returns>True wenn TS2.</returns>
+        public bool IstTS2()
+        {
+            return TarifID == KV_TARIFE.TS2.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TS3.
+        /// </summary>
+        /// <returns>True wenn TS3.</returns>
+        public bool IstTS3()
+        {
+            return TarifID == KV_TARIFE.TS3.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TS4.
+        /// </summary>
+        /// <returns>True wenn TS4.</returns>
+        public bool IstTS4()
+        {
+            return TarifID == KV_TARIFE.TS4.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TS6.
+        /// </summary>
+        /// <returns>True wenn TS6.</returns>
+        public bool IstTS6()
+        {
+            return TarifID == KV_TARIFE.TS6.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TA.
+        /// </summary>
+        /// <returns>True wenn TA.</returns>
+        public bool IstTA()
+        {
+            return IstTA6() || IstTA13() || IstTA26() || IstTA52();
+        }
+
+        /// <summary>
+        /// Ist tarif TA6.
+        /// </summary>
+        /// <returns>True wenn TA6.</returns>
+        public bool IstTA6()
+        {
+            return TarifID == KV_TARIFE.TA6.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TA13.
+        /// </summary>
+        /// <returns>True wenn TA13.</returns>
+        public bool IstTA13()
+        {
+            return TarifID == KV_TARIFE.TA13.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TA26.
+        /// </summary>
+        /// <returns>True wenn TA26.</returns>
+        public bool IstTA26()
+        {
+            return TarifID == KV_TARIFE.TA26.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif TA52.
+        /// </summary>
+        /// <returns>True wenn TA52.</returns>
+        public bool IstTA52()
+        {
+            return TarifID == KV_TARIFE.TA52.ToString();
+        }
+
+        /// <summary>
+        /// Ist valides Tagegeld.
+        /// </summary>
+        /// <returns>True wenn tagegeld.</returns>
+        /// <remarks>TA, TS, TF, TG6, KHT, NPV, PTF, PTS</remarks>
+        public bool IstTagegeld()
+        {
+            // Daily allowance covers the sick-pay tariffs as well as hospital and care daily
+            // allowance tariffs. IstKrankentagegeld excludes KHT and the care tariffs.
+            if (IstTA() || IstTG6() || IstTS() || IstTF() || IstKHT() || IstNPV() || IstPTF() || IstPTS())
+                return true;
+
+            return false;
+        }
+
+
+        /// <summary>
+        /// Ist valides Krankentagegeld (AN).
+        /// </summary>
+        /// <returns>True wenn KrankentagegeldArbeitnehmer.</returns>
+        /// <remarks>TA</remarks>
+        public bool IstKrankentagegeldArbeitnehmer()
+        {
+            return IstTA();
+        }
+
+
+        /// <summary>
+        /// Ist valides Krankentagegeld (AN & SE).
+        /// </summary>
+        /// <returns>True wenn Krankentagegeld.</returns>
+        /// <remarks>TA, TS, TF, TG6</remarks>
+        public bool IstKrankentagegeld()
+        {
+            // This is the same set as IstTagegeld without KHT, NPV, PTF and PTS.
+            if (IstTA() || IstTS() || IstTF() || IstTG6())
+                return true;
+
+            return false;
+        }
+
+        /// <summary>
+        /// Ist tarif PTS.
+        /// </summary>
+        /// <returns>True wenn PTS.</returns>
+        public bool IstPTS()
+        {
+            return TarifID == KV_TARIFE.PTS.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif PTF1.
+        /// </summary>
+        /// <returns>True wenn PTF1.</returns>
+        public bool IstPTF1()
+        {
+            return TarifID == KV_TARIFE.PTF1.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif PTF2.
+        /// </summary>
+        /// <returns>True wenn PTF2.</returns>
+        public bool IstPTF2()
+        {
+            return TarifID == KV_TARIFE.PTF2.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif PTF3.
+        /// </summary>
+        /// <returns>True wenn PTF3.</returns>
+        public bool IstPTF3()
+        {
+            return TarifID == KV_TARIFE.PTF3.ToString();
+        }
+
+
+        /// <summary>
+        /// Ist tarif PTF.
+        /// </summary>
+        /// <returns>True wenn PTF.</returns>
+        public bool IstPTF()
+        {
+            return IstPTF1() || IstPTF2() || IstPTF3();
+        }
+
+        /// <summary>
+        /// Ist tarif NPV.
+        /// </summary>
+        /// <returns>True wenn NPV.</returns>
+        public bool IstNPV()
+        {
+            return TarifID == KV_TARIFE.NPV.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif Pflegetarif.
+        /// </summary>
+        /// <returns>True wenn PTS, PTF, NPV.</returns>
+        public bool IstPflegeTarif()
+        {
+            // PVN is not counted as a care tariff here.
+            return IstPTS() || IstPTF() || IstNPV();
+        }
+
+        /// <summary>
+        /// Ist tarif PVN.
+        /// </summary>
+        /// <returns>True wenn PVN.</returns>
+        public bool IstPVN()
+        {
+            return TarifID == KV_TARIFE.PVN.ToString();
+        }
+
+        /// <summary>
+        /// Ist tarif PVB.
+        /// </summary>
+        /// <returns>True wenn PVB.</returns>
+        public bool IstPVB()
+        {
+            return TarifID == KV_TARIFE.PVB.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif AKE.
+        /// </summary>
+        /// <returns>True wenn AKE.</returns>
+        public bool IstAKE()
+        {
+            return TarifID == KV_TARIFE.AKE.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif AKF.
+        /// </summary>
+        /// <returns>True wenn AKF.</returns>
+        public bool IstAKF()
+        {
+            return TarifID == KV_TARIFE.AKF.ToString();
+        }
+
+        /// <summary>
+        /// Ist currentTarif ein Auslandsreisetarif.
+        /// </summary>
+        /// <returns>Ist tarif AKE, AKF.</returns>
+        public bool IstAuslandsreise()
+        {
+            return IstAKE() || IstAKF();
+        }
+
+        /// <summary>
+        /// Ist Tarif TOP3.
+        /// </summary>
+        /// <returns>True wenn TOP3.</returns>
+        public bool IstTOP3()
+        {
+            return TarifID == KV_TARIFE.TOP3.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif TOP3PLUS.
+        /// </summary>
+        /// <returns>True wenn TOP3PLUS.</returns>
+        public bool IstTOP3PLUS()
+        {
+            return TarifID == KV_TARIFE.TOP3PLUS.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif TOP6.
+        /// </summary>
+        /// <returns>True wenn TOP6.</returns>
+        public bool IstTOP6()
+        {
+            return TarifID == KV_TARIFE.TOP6.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif TOP6PLUS.
+        /// </summary>
+        /// <returns>True wenn TOP6PLUS.</returns>
+        public bool IstTOP6PLUS()
+        {
+            return TarifID == KV_TARIFE.TOP6PLUS.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif TOP.
+        /// </summary>
+        /// <returns>True wenn TOP.</returns>
+        public bool IstTOPTarif()
+        {
+            return IstTOP3() || IstTOP3PLUS() || IstTOP6() || IstTOP6PLUS();
+        }
+
+        /// <summary>
+        /// Ist Tarif HAT6.
+        /// </summary>
+        /// <returns>True wenn HAT6.</returns>
+        public bool IstHAT6()
+        {
+            return TarifID == KV_TARIFE.HAT6.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif Volleversicherungstarif.
+        /// </summary>
+        /// <returns>True wenn TOPTarif, HAT6.</returns>
+        public bool IstVollversicherungsTarif()
+        {
+            // This is the same set as IstTOPTarif plus HAT6.
+            return IstTOP3() || IstTOP3PLUS() || IstTOP6() || IstTOP6PLUS() || IstHAT6();
+        }
+
+        #region Normaltarife
+        /// <summary>
+        /// Ist Tarif BK20.
+        /// </summary>
+        public bool IstBK20()
+        {
+            return TarifID == KV_TARIFE.BK20.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK21.
+        /// </summary>
+        public bool IstBK21()
+        {
+            return TarifID == KV_TARIFE.BK21.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK30.
+        /// </summary>
+        public bool IstBK30()
+        {
+            return TarifID == KV_TARIFE.BK30.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK35.
+        /// </summary>
+        public bool IstBK35()
+        {
+            return TarifID == KV_TARIFE.BK35.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK40.
+        /// </summary>
+        public bool IstBK40()
+        {
+            return TarifID == KV_TARIFE.BK40.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK45.
+        /// </summary>
+        public bool IstBK45()
+        {
+            return TarifID == KV_TARIFE.BK45.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK50.
+        /// </summary>
+        public bool IstBK50()
+        {
+            return TarifID == KV_TARIFE.BK50.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK30H.
+        /// </summary>
+        public bool IstBK30H()
+        {
+            return TarifID == KV_TARIFE.BK30H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK35H.
+        /// </summary>
+        public bool IstBK35H()
+        {
+            return TarifID == KV_TARIFE.BK35H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK40H.
+        /// </summary>
+        public bool IstBK40H()
+        {
+            return TarifID == KV_TARIFE.BK40H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK45H.
+        /// </summary>
+        public bool IstBK45H()
+        {
+            return TarifID == KV_TARIFE.BK45H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BK50H.
+        /// </summary>
+        public bool IstBK50H()
+        {
+            return TarifID == KV_TARIFE.BK50H.ToString();
+        }
+
+        /// <summary>
+        /// Ist BK-Tarif.
+        /// </summary>
+        /// <returns>True wenn BK-Tarif.</returns>
+        public bool IstBKTarif()
+        {
+            return IstBK20() || IstBK21() || IstBK30() || IstBK35() || IstBK40() || IstBK45() || IstBK50() ||
+                   IstBK30H() || IstBK35H() || IstBK40H() || IstBK45H() || IstBK50H();
+        }
+        #endregion Normaltarife
+
+        #region Anwartschaftstarife
+        /// <summary>
+        /// Ist Tarif BAK00.
+        /// </summary>
+        public bool IstBAK00()
+        {
+            return TarifID == KV_TARIFE.BAK00.ToString();
+        }
+        /// <summary>
+        /// Ist Tarif BAK20.
+        /// </summary>
+        public bool IstBAK20()
+        {
+            return TarifID == KV_TARIFE.BAK20.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK30.
+        /// </summary>
+        public bool IstBAK30()
+        {
+            return TarifID == KV_TARIFE.BAK30.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK35.
+        /// </summary>
+        public bool IstBAK35()
+        {
+            return TarifID == KV_TARIFE.BAK35.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK40.
+        /// </summary>
+        public bool IstBAK40()
+        {
+            return TarifID == KV_TARIFE.BAK40.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK45.
+        /// </summary>
+        public bool IstBAK45()
+        {
+            return TarifID == KV_TARIFE.BAK45.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK50.
+        /// </summary>
+        public bool IstBAK50()
+        {
+            return TarifID == KV_TARIFE.BAK50.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK30H.
+        /// </summary>
+        public bool IstBAK30H()
+        {
+            return TarifID == KV_TARIFE.BAK30H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK35H.
+        /// </summary>
+        public bool IstBAK35H()
+        {
+            return TarifID == KV_TARIFE.BAK35H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK40H.
+        /// </summary>
+        public bool IstBAK40H()
+        {
+            return TarifID == KV_TARIFE.BAK40H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK45H.
+        /// </summary>
+        public bool IstBAK45H()
+        {
+            return TarifID == KV_TARIFE.BAK45H.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAK50H.
+        /// </summary>
+        public bool IstBAK50H()
+        {
+            return TarifID == KV_TARIFE.BAK50H.ToString();
+        }
+
+        /// <summary>
+        /// Ist BAK-Tarif.
+        /// </summary>
+        /// <returns>True wenn BAK-Tarif.</returns>
+        public bool IstBAKTarif()
+        {
+            return IstBAK00() || IstBAK20() || IstBAK30() || IstBAK35() || IstBAK40() || IstBAK45() || IstBAK50() ||
+                   IstBAK30H() || IstBAK35H() || IstBAK40H() || IstBAK45H() || IstBAK50H();
+        }
+        #endregion Anwartschaftstarife
+
+        #region Basistarife
+        /// <summary>
+        /// Ist Tarif BS215.
+        /// </summary>
+        public bool IstBS215()
+        {
+            return TarifID == KV_TARIFE.BS215.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BS220.
+        /// </summary>
+        public bool IstBS220()
+        {
+            return TarifID == KV_TARIFE.BS220.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BS221.
+        /// </summary>
+        public bool IstBS221()
+        {
+            return TarifID == KV_TARIFE.BS221.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BS225.
+        /// </summary>
+        public bool IstBS225()
+        {
+            return TarifID == KV_TARIFE.BS225.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BS230.
+        /// </summary>
+        public bool IstBS230()
+        {
+            return TarifID == KV_TARIFE.BS230.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BS235.
+        /// </summary>
+        public bool IstBS235()
+        {
+            return TarifID == KV_TARIFE.BS235.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BS250.
+        /// </summary>
+        public bool IstBS250()
+        {
+            return TarifID == KV_TARIFE.BS250.ToString();
+        }
+
+        /// <summary>
+        /// Ist BS-Tarif.
+        /// </summary>
+        /// <returns>True wenn BS-Tarif.</returns>
+        public bool IstBSTarif()
+        {
+            return IstBS215() || IstBS220() || IstBS221() || IstBS225() || IstBS230() || IstBS235() || IstBS250();
+        }
+        #endregion Basistarife
+
+        #region Basisanwartschaftstarife
+        /// <summary>
+        /// Ist Tarif BAS200.
+        /// </summary>
+        public bool IstBAS200()
+        {
+            return TarifID == KV_TARIFE.BAS200.ToString();
+        }
+        /// <summary>
+        /// Ist Tarif BAS215.
+        /// </summary>
+        public bool IstBAS215()
+        {
+            return TarifID == KV_TARIFE.BAS215.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAS220.
+        /// </summary>
+        public bool IstBAS220()
+        {
+            return TarifID == KV_TARIFE.BAS220.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAS225.
+        /// </summary>
+        public bool IstBAS225()
+        {
+            return TarifID == KV_TARIFE.BAS225.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAS230.
+        /// </summary>
+        public bool IstBAS230()
+        {
+            return TarifID == KV_TARIFE.BAS230.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAS235.
+        /// </summary>
+        public bool IstBAS235()
+        {
+            return TarifID == KV_TARIFE.BAS235.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAS250.
+        /// </summary>
+        public bool IstBAS250()
+        {
+            return TarifID == KV_TARIFE.BAS250.ToString();
+        }
+
+        /// <summary>
+        /// Ist BAS-Tarif.
+        /// </summary>
+        /// <returns>True wenn BAS-Tarif.</returns>
+        public bool IstBASTarif()
+        {
+            return IstBAS200() || IstBAS215() || IstBAS220() || IstBAS225() || IstBAS230() || IstBAS235() || IstBAS250();
+        }
+        #endregion Basisanwartschaftstarife
+
+        #region Beihilfetarife
+        /// <summary>
+        /// Ist Tarif BE.
+        /// </summary>
+        public bool IstBE()
+        {
+            return TarifID == KV_TARIFE.BE.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BAE.
+        /// </summary>
+        public bool IstBAE()
+        {
+            return TarifID == KV_TARIFE.BAE.ToString();
+        }
+
+        /// <summary>
+        /// Ist Beihilfe-Tarif.
+        /// </summary>
+        /// <returns>
+        ///     BK:             (20,21,30,35,40,45,50,30H,35H,40H,45H,50H)
+        ///     BAK:            (00,20,30,35,40,45,50,30H,35H,40H,45H,50H)
+        ///     BASIS:          (215,220,221,225,230,235,250)
+        ///     BASIS ANWART:   (200,215,220,225,230,235,250)
+        ///     BE, BAE,
+        ///     PVB,
+        /// </returns>
+        public bool IstBeihilfeTarif()
+        {
+            // This lists the BK, BAK, BS and BAS families one by one instead of calling their
+            // family tests, so a new member in one of those families must be added here as well.
+            // It also includes BE, BAE and PVB.
+            return IstBK20() || IstBK21() || IstBK30() || IstBK35() || IstBK40() || IstBK45() || IstBK50() ||
+                   IstBK30H() || IstBK35H() || IstBK40H() || IstBK45H() || IstBK50H() ||
+                   IstBAK00() || IstBAK20() || IstBAK30() || IstBAK35() || IstBAK40() || IstBAK45() || IstBAK50() ||
+                   IstBAK30H() || IstBAK35H() || IstBAK40H() || IstBAK45H() || IstBAK50H() ||
+                   IstBE() || IstBAE() || IstPVB() ||
+                   IstBS215() || IstBS220() || IstBS221() || IstBS225() || IstBS230() || IstBS235() || IstBS250() ||
+                   IstBAS200() || IstBAS215() || IstBAS220() || IstBAS225() || IstBAS230() || IstBAS235() || IstBAS250();
+        }
+        #endregion Beihilfetarife 
+
+        #region Stationäre Tarife
+        /// <summary>
+        /// Ist Tarif PEG.
+        /// </summary>
+        public bool IstPEG()
+        {
+            return TarifID == KV_TARIFE.PEG.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif S1.
+        /// </summary>
+        public bool IstS1()
+        {
+            return TarifID == KV_TARIFE.S1.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif S2.
+        /// </summary>
+        public bool IstS2()
+        {
+            return TarifID == KV_TARIFE.S2.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif SG1.
+        /// </summary>
+        public bool IstSG1()
+        {
+            return TarifID == KV_TARIFE.SG1.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif SG2.
+        /// </summary>
+        public bool IstSG2()
+        {
+            return TarifID == KV_TARIFE.SG2.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif SG2A.
+        /// </summary>
+        public bool IstSG2A()
+        {
+            return TarifID == KV_TARIFE.SG2A.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif stationär.
+        /// </summary>
+        /// <returns>True wenn stationärer Tarif.</returns>
+        public bool IstStationaererTarif()
+        {
+            // SG2A and PEG are defined but not counted as inpatient tariffs.
+            return IstS1() || IstS2() || IstSG1() || IstSG2();
+        }
+        #endregion Stationare Tarife
+
+        #region Zahntarife
+        /// <summary>
+        /// Ist ZahnTarif ZZ20.
+        /// </summary>
+        public bool IstZZ20()
+        {
+            return TarifID == KV_TARIFE.ZZ20.ToString();
+        }
+
+        /// <summary>
+        /// Ist ZahnErwTarif ZEP80.
+        /// </summary>
+        public bool IstZEP80()
+        {
+            return TarifID == KV_TARIFE.ZEP80.ToString();
+        }
+
+        /// <summary>
+        /// Ist ZahnErwTarif ZV.
+        /// </summary>
+        public bool IstZV()
+        {
+            return TarifID == KV_TARIFE.ZV.ToString();
+        }
+
+        /// <summary>
+        /// Ist ZahnErwTarif ZR.
+        /// </summary>
+        public bool IstZR()
+        {
+            return TarifID == KV_TARIFE.ZR.ToString();
+        }
+
+        /// <summary>
+        /// Ist ZahnTarif.
+        /// </summary>
+        /// <returns>True wenn ZahnTarif.</returns>
+        public bool IstZahnTarif()
+        {
+            return IstZZ20() || IstZEP80() || IstZV() || IstZR();
+        }
+        #endregion Zahntarife
+
+        #region Sonstige Ergänzungstarife
+        /// <summary>
+        /// Ist ErgzTarif KHT.
+        /// </summary>
+        public bool IstKHT()
+        {
+            return TarifID == KV_TARIFE.KHT.ToString();
+        }
+
+        /// <summary>
+        /// Ist ErgzTarif TG6.
+        /// </summary>
+        public bool IstTG6()
+        {
+            return TarifID == KV_TARIFE.TG6.ToString();
+        }
+
+        /// <summary>
+        /// Ist ErgzTarif FIT.
+        /// </summary>
+        public bool IstFit()
+        {
+            return TarifID == KV_TARIFE.FIT.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif KOMP.
+        /// </summary>
+        public bool IstKomp()
+        {
+            return TarifID == KV_TARIFE.KOMP.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif KOMPZ.
+        /// </summary>
+        public bool IstKompz()
+        {
+            return TarifID == KV_TARIFE.KOMPZ.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif CARE.
+        /// </summary>
+        public bool IstCare()
+        {
+            return TarifID == KV_TARIFE.CARE.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif ZE30, ZE40 oder ZE50
+        /// </summary>
+        public bool IstZE()
+        {
+            // ZE30, ZE40 and ZE50 have no single tests, and IstZahnTarif does not include them.
+            return TarifID == KV_TARIFE.ZE30.ToString() || TarifID == KV_TARIFE.ZE40.ToString() || TarifID == KV_TARIFE.ZE50.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif FTBKV.
+        /// </summary>
+        public bool IstFTBKV()
+        {
+            return TarifID == KV_TARIFE.FTBKV.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif BV.
+        /// </summary>
+        public bool IstBV()
+        {
+            return TarifID == KV_TARIFE.BV.ToString();
+        }
+        #endregion Sonstige Ergänzungstarife
+
+        #region Familienzuschlage
+        /// <summary>
+        /// Ist Tarif AUGEF.
+        /// </summary>
+        public bool IstAUGEF()
+        {
+            return TarifID == KV_TARIFE.AUGEF.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif AMEDF.
+        /// </summary>
+        public bool IstAMEDF()
+        {
+            return TarifID == KV_TARIFE.AMEDF.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif VORSF.
+        /// </summary>
+        public bool IstVORSF()
+        {
+            return TarifID == KV_TARIFE.VORSF.ToString();
+        }
+
+        /// <summary>
+        /// Ist Tarif ZAHNF.
+        /// </summary>
+        public bool IstZAHNF()
+        {
+            return TarifID == KV_TARIFE.ZAHNF.ToString();
+        }
+        #endregion Familienzuschlage
+
+        /// <summary>
+        /// Hat der Tarif eine Anwartschaft.
+        /// </summary>
+        /// <returns>True if yes.</returns>
+        public bool HatAnwartschaft()
+        {
+            // Both the unset value and KeineAnwartschaft_0 count as no qualifying period. The
+            // order of the two tests does not matter for Nullable comparisons.
+            return AnwartschaftID != BT_ST_Anwartschaft.KeineAnwartschaft_0 &&
+                   AnwartschaftID.HasValue;
+        }
+
+        /// <summary>
+        /// Hat der Tarif einen Risikozuschlag.
+        /// </summary>
+        /// <returns>Risikozuschlag vorhanden.</returns>
+        public bool HatRisikozuschlag()
+        {
+            // A missing condition list means no risk surcharge, not an error.
+            if (Kondition == null)
+                return false;
+
+            // Teste auf Zuschlag|RisikoZuAbschlag vorhanden
+            return Kondition.Any((BT_Kondition _kondition) =>
+                            _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                            _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag);
+        }
+
+        /// <summary>
+        /// Liefert Karenzzeit aus Tarif ID.
+        /// </summary>
+        /// <returns>Karenzzeit als int oder 0.</returns>
+        public int GetKarenzzeitAusTarifID()
+        {
+            // The waiting period is the number left after removing the family prefix from the
+            // tariff ID. Example: TS6 gives 6, TA13 gives 13, TG6 gives 6. Tariffs outside these
+            // families give 0.
+            string s = string.Empty;
+            if (IstTS())
+            {
+                s = TarifID.Replace("TS", string.Empty);
+            }
+            else if (IstTF())
+            {
+                s = TarifID.Replace("TF", string.Empty);
+            }
+            else if (IstTA())
+            {
+                s = TarifID.Replace("TA", string.Empty);
+            }
+            else if (IstTG6())
+            {
+                // TG6 is the only TG tariff tested, so the result here is always 6.
+                s = TarifID.Replace("TG", string.Empty);
+            }
+
+            if (string.IsNullOrEmpty(s))
+                return 0;
+
+            int i;
+            // Any remainder that is not an integer gives 0 instead of throwing.
+            if (!int.TryParse(s, out i))
+                return 0;
+
+            return i;
+        }
+
+        /// <summary>
+        /// Setzt die Karenzzeit in Wochen.
+        /// </summary>
+        /// <param name="_wochen">Wochenzahl.</param>
+        public void SetKarenzzeit(int _wochen)
+        {
+            if (Karenzzeit == null)
+                Karenzzeit = new BT_Dauer();
+
+            // Weeks are stored as days, so 6 weeks become 42 days. Any existing Karenzzeit object
+            // is kept and only its days are overwritten.
+            Karenzzeit.LaufzeitTage = _wochen * 7;
+        }
+
+        /// <summary>
+        /// Lade die Karenzzeit in Wochen.
+        /// </summary>
+        /// <returns>Wochen.</returns>
+        public int GetKarenzzeit()
+        {
+            if (Karenzzeit == null || !Karenzzeit.LaufzeitTage.HasValue)
+                return 0;
+
+            // Integer division truncates partial weeks, so 45 days read back as 6 weeks. A missing
+            // duration or missing days give 0.
+            return Karenzzeit.LaufzeitTage.Value / 7;
+        }
+
+        /// <summary>
+        /// Berechnet den Beitrag inkl. Zuschlag.
+        /// </summary>
+        /// <param name="_zw">Zahlungsweise.</param>
+        /// <returns>Betrag.</returns>
+        public decimal BruttobeitragMitZuschlag(BT_ST_Zahlungsweise _zw)
+        {
+            // Ergänze im Tarif alle evtl. vorhanden Zuschläge!
+            IEnumerable<BT_Beitrag> beitr = Beitrag.Where(
+                (_beitr) => _beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && 
+                            _beitr.Zahlungsweise == _zw && _beitr.Betrag.HasValue);
+
+            // Betrag.HasValue is already filtered in Where, so this count only tests for at least
+            // one match. All matching entries are summed, so several gross premiums for the same
+            // frequency add up. No match gives 0.
+            if (beitr.Count((_beitr) => _beitr.Betrag.HasValue) > 0)
+                return beitr.Sum(_beitr => _beitr.Betrag.Value);
+
+            return decimal.Zero;
+        }
+
+        /// <summary>
+        /// Holt den Beitrag ohne Gesetzlichen.
+        /// </summary>
+        /// <returns>Betrag.</returns>
+        public decimal BeitragOhneZuschlag(BT_ST_Zahlungsweise _zahlungsweise)
+        {
+            // Ergänze im Tarif alle evtl. vorhanden Zuschläge!
+            IEnumerable<BT_Beitrag> beitr = Beitrag.Where(
+                (_beitr) => _beitr.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 &&
+                            _beitr.Zahlungsweise == _zahlungsweise && _beitr.Betrag.HasValue);
+
+            // Same as above. All tariff premiums without the legal surcharge for the given
+            // frequency are summed, and no match gives 0.
+            if (beitr.Count((_beitr) => _beitr.Betrag.HasValue) > 0)
+                return beitr.Sum(_beitr => _beitr.Betrag.Value);
+
+            return decimal.Zero;
+        }
+
+        /// <summary>
+        /// Berechnet den Beitrag inkl. Zuschlag bei monatlicher Zahlweise.
+        /// </summary>
+        /// <returns>Betrag.</returns>
+        public decimal BruttobeitragBeiMonatlicherZahlweise()
+        {
+            return BruttobeitragMitZuschlag(BT_ST_Zahlungsweise.Monatlich_8);
+        }
+
+        /// <summary>
+        /// Holt den Beitrag ohne Gesetzlichen bei monatlicher Zahlweise.
+        /// </summary>
+        /// <returns>Betrag.</returns>
+        public decimal BeitragOhneZuschlagBeiMonatlicherZahlweise()
+        {
+            return BeitragOhneZuschlag(BT_ST_Zahlungsweise.Monatlich_8);
+        }
+
+        /// <summary>
+        /// Liefert den Tarifierungsbeitrag gemäß gewuenschter Zahlweise hier min Spanne.
+        /// </summary>
+        /// <returns>Betrag.</returns>
+        public decimal GetBeitragGemaessZahlungsweise()
+        {
+            // Suche nach der zu Kunde passenden Zahlungsweise
+            BT_Beitrag beitr = Beitrag.FirstOrDefault((_beitrag) => _beitrag.Zahlungsweise == GewuenschteZahlungsweise);
+
+            // FirstOrDefault matches on payment frequency only, so with several premium kinds per
+            // frequency the first entry in list order decides. A missing entry or a missing amount
+            // both give 0.
+            if ((beitr == null) || (!beitr.Betrag.HasValue))
+                return decimal.Zero;
+
+            return beitr.Betrag.Value;
+        }
+
+        /// <summary>
+        /// Liefert den Tarifierungsbeitrag gemäß gewuenschter Zahlweise hier min Spanne wählbar.
+        /// </summary>
+        /// <returns>Betrag.</returns>
+        public decimal GetBeitragGemaessZahlungsweise(BT_EnumBeitragErweitert _typ)
+        {
+            // Suche nach der zu Kunde passenden Zahlungsweise
+            BT_Beitrag beitr = Beitrag.FirstOrDefault((_beitrag) =>
+                                                      _beitrag.Zahlungsweise == GewuenschteZahlungsweise &&
+                                                      _beitrag.ArtID == _typ);
+
+            // Filtering on premium kind as well avoids picking an arbitrary entry for that
+            // frequency. A missing entry or amount gives 0.
+            if ((beitr == null) || (!beitr.Betrag.HasValue))
+                return decimal.Zero;
+
+            return beitr.Betrag.Value;
+        }
+
+        /// <summary>
+        /// Liefert das Tagegeld. Dies kann Krankenhaustagegeld, Krankentagegeld oder Pflegetagegeld sein.
+        /// </summary>
+        /// <returns>Tagegeld.</returns>
+        public int? HoleTagegeld()
+        {
+            // With no benefit list the result is 0, but with a list holding no matching entry it
+            // is null. Callers must handle both.
+            if (VersicherungssummeOderLeistung == null)
+                return 0;
+
+            foreach (BT_VersicherungssummeOderLeistung vl in VersicherungssummeOderLeistung
+                .Where(_vl => _vl.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankenhaustagegeld ||
+                _vl.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld ||
+                _vl.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld))
+            {
+                // Only euro amounts in currency units, not paid monthly, count here. The first
+                // match in list order wins. Convert.ToInt32 rounds to even, so 2.5 becomes 2 and
+                // 3.5 becomes 4.
+                if (vl.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR &&
+                    vl.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 &&
+                    vl.Auszahlungsweise != BT_ST_Zahlungsweise.Monatlich_8 &&
+                    vl.Wert != null)
+                    return Convert.ToInt32(vl.Wert);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Liefert das Tagegeld. Dies kann Krankenhaustagegeld, Krankentagegeld oder Pflegetagegeld sein.
+        /// </summary>
+        /// <returns>Tagegeld.</returns>
+        public int? HoleTagegeldMonatlich()
+        {
+            // Same null rule as HoleTagegeld: no list gives 0, no match gives null.
+            if (VersicherungssummeOderLeistung == null)
+                return 0;
+
+            foreach (BT_VersicherungssummeOderLeistung vl in VersicherungssummeOderLeistung
+                .Where(_vl => _vl.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankenhaustagegeld ||
+                _vl.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld ||
+                _vl.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld))
+            {
+                // This is the counterpart of HoleTagegeld and accepts only entries paid monthly.
+                // An entry with an unset payment frequency is found by HoleTagegeld but never
+                // here.
+                if (vl.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR &&
+                    vl.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && 
+                    vl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 &&
+                    vl.Wert != null)
+                    return Convert.ToInt32(vl.Wert);
+            }
+
+            return null;
+        }
+
+
+        /// <summary>
+        /// Liefert die monatliche finanzielle Entlastung.
+        /// </summary>
+        /// <returns>Geldsumme.</returns>
+        public int? HoleMonatlicheEntlastung()
+        {
+            // No list gives 0, while a list without a monthly relief entry gives null.
+            if (VersicherungssummeOderLeistung == null)
+                return 0;
+
+            foreach (BT_VersicherungssummeOderLeistung vl in VersicherungssummeOderLeistung
+                .Where(_vl => _vl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung))
+            {
+                // Currency and unit are not checked here. The first MonatlicheEntlastung entry
+                // with a value is returned, rounded to int.
+                if (vl.Wert != null)
+                    return Convert.ToInt32(vl.Wert);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Liefert den Tarifbeitrag.
+        /// </summary>
+        /// <returns>Tarifbeitrag.</returns>
+        public decimal? Tarifbeitrag()
+        {
+            // This takes the first tariff premium without the legal surcharge in list order,
+            // whatever its payment frequency. Null means none has an amount.
+            foreach (BT_Beitrag beitrag in Beitrag.Where(_b => _b.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04))
+            {
+                if (beitrag.Betrag != null)
+                    return beitrag.Betrag.Value;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Liefert die Höhe des gesetzlichen Zuschlags in Prozent.
+        /// </summary>
+        /// <returns>Zuschlagshoehe.</returns>
+        public decimal GesetzlZuschlag()
+        {
+            // Only the first legal surcharge condition with a value counts. Without one the result
+            // is 0. Kondition is enumerated without a null check, unlike HatRisikozuschlag.
+            foreach (BT_Kondition kondition in Kondition)
+            {
+                if (kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                    kondition.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag &&
+                    kondition.Wert != null)
+                {
+                    return kondition.Wert.Value;
+                }
+            }
+
+            return 0.0m;
+        }
+
+        /// <summary>
+        /// Liefert den Grund bzw. den ENUM-wert der Kondition.
+        /// </summary>
+        /// <returns>Grund/ENUM-Wert.</returns>
+        public string GesetzlZuschlagGrund()
+        {
+            // The first legal surcharge condition with a reason is returned. This may be a
+            // different condition from the one GesetzlZuschlag reads its value from. Without one
+            // the result is an empty string.
+            foreach (BT_Kondition kondition in Kondition)
+            {
+                if (kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                    kondition.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag &&
+                    kondition.Grund != null)
+                {
+                    return kondition.Grund;
+                }
+            }
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Setzt die Berechnugsgrundlage!
+        /// </summary>
+        /// <param name="_berechnungsgrundlage"> Die  Berechnungsgrundlage welche gesetzt werden soll </param>
+        public void SetzeBerechnungsgrundlage(Object _berechnungsgrundlage)
+        {
+            if (_berechnungsgrundlage == null)
+                return;
+
+            // The exact runtime type is compared, so only values of these two enum types are
+            // stored. Any other object is silently ignored.
+            if (_berechnungsgrundlage.GetType() == typeof(BT_ST_Berechnungsgrundlage))
+            {
+                Berechnungsgrundlage = (BT_ST_Berechnungsgrundlage)_berechnungsgrundlage;
+            }
+            // The two checks are independent, but a value can match only one type, so at most one
+            // property is set.
+            if (_berechnungsgrundlage.GetType() == typeof(BT_ST_WeitereBerechnungsgrundlage))
+            {
+                WeitereBerechnungsgrundlage = (BT_ST_WeitereBerechnungsgrundlage)_berechnungsgrundlage;
+            }
+        }
+        #region Risikozuschlag
+        /// <summary>
+        /// Liefert den möglichen Umstellungsrabatt (Beitragsvorteil)!
+        /// </summary>
+        /// <returns>Beitragsvorteil bzw. 0 wenn keiner vorhanden</returns>
+        public decimal UmstellRabatt()
+        {
+            // Entries that are null or that lack a category, kind or value are skipped before
+            // matching, so a discount without a value yields 0.
+            foreach (BT_Kondition kondition in Kondition.Where(_k => _k != null && _k.KategorieID != null &&
+                                                                     _k.ArtID != null && _k.Wert != null))
+            {
+                // Only the first advantage-type discount is returned, and further ones are
+                // ignored.
+                if (kondition.KategorieID == BT_EnumKategorieIDBasis.Abschlag &&
+                    kondition.ArtID == BT_EnumKonditionBasis.Beitragsvorteil)
+                {
+
+                    return kondition.Wert.Value;
+
+                }
+            }
+
+            return 0.0m;
+        }
+
+        /// <summary>
+        /// Liefert den möglichen Risikozuschlag!
+        /// </summary>
+        /// <returns>
+        /// Risikozuschlag bzw. 0 wenn kein Risikozuschlag vorhanden
+        /// </returns>
+        public decimal RisikoZuschlag()
+        {
+            // Same filter as UmstellRabatt. Only the first risk surcharge with a value counts,
+            // whatever its unit, so a euro amount and a percentage both come back as a bare
+            // number.
+            foreach (BT_Kondition kondition in Kondition.Where(k => k != null && k.KategorieID != null && 
+                                                                    k.ArtID != null && k.Wert != null))
+            {
+                if (kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                    kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag)
+                {
+                    return kondition.Wert.Value;
+                }
+            }
+
+            return 0.0m;
+        }
+
+        /// <summary>
+        /// Liefert den Grund des Risikozuschlags!
+        /// </summary>
+        /// <returns>Leerstring falls kein Risikozuschlag oder der Grund</returns>
+        public string GetRisikozuschlagGrund()
+        {
+            if (Kondition == null)
+                return string.Empty;
+
+            // Any risk surcharge counts, with or without a reason or value. The result can be null
+            // when the matching condition has no reason, even though an empty string is returned
+            // when none matches.
+            BT_Kondition kondition = Kondition.FirstOrDefault(_kondition =>
+                                                            _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                                                            _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag);
+
+            if (kondition == null)
+                return string.Empty;
+
+            return kondition.Grund;
+        }
+
+        /// <summary>
+        /// Liefert den Risikozuschlag in Prozent!
+        /// </summary>
+        /// <returns>null bei fehlenden Konditionen</returns>
+        public decimal? GetRisikozuschlagProzent()
+        {
+            // No condition list and no percent risk surcharge both give null. A matching condition
+            // without a value also returns null.
+            if (Kondition == null)
+                return null;
+
+            // Suche passende Konditionen
+            BT_Kondition kondition = Kondition.FirstOrDefault(_kondition =>
+                    _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                    _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                    _kondition.Werteinheit == BT_ST_Werteinheit.Prozent_10);
+
+            if (kondition == null)
+                return null;
+
+            return kondition.Wert;
+        }
+
+        /// <summary>
+        /// Liefert den Risikozuschlag in Euro!
+        /// </summary>
+        /// <returns>null falls kein Risikozuschlag</returns>
+        public decimal? GetRisikozuschlagEuro()
+        {
+            if (Kondition == null)
+                return null;
+
+            // Suche passende Konditionen
+            BT_Kondition kondition = Kondition.FirstOrDefault(_kondition =>
+                    _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                    _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                    _kondition.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 &&
+                    _kondition.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR);
+
+            // A euro condition wins over a percent one. Its value is returned as stored, even when
+            // it is null.
+            if (kondition != null)
+            {
+                return kondition.Wert;
+            }
+            else
+            {
+                // keine Euro-Kondition gefunden, suche auf Prozent
+                BT_Kondition kondition2 = Kondition.FirstOrDefault(_kondition =>
+                        _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag &&
+                        _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag &&
+                        _kondition.Werteinheit == BT_ST_Werteinheit.Prozent_10);
+                decimal? umwandlungsKondition;
+                // A percent condition without a value counts as no surcharge, so the method
+                // returns null rather than zero.
+                if (kondition2 != null && kondition2.Wert != null)
+                    umwandlungsKondition = kondition2.Wert;
+                else
+                    return null;
+
+                // Only the desired payment frequency decides which of the two formulas applies.
+                // Any other frequency, including unset, takes the back-out formula below.
+                if (GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
+                {
+                    // For monthly payment the surcharge is taken as a plain percentage of the
+                    // premium for the desired frequency. Example: 200 at 5 percent gives 10. The
+                    // value is not backed out of the gross the way the non-monthly branch is.
+                    return GetBeitragGemaessZahlungsweise() * umwandlungsKondition.Value / 100;
+                }
+                else
+                {
+                    // Der Beitrag enthält den Risikozuschlag bereits
+                    decimal jahresbeitrag = GetBeitragGemaessZahlungsweise();
+
+                    // Risikozuschlag = Beitrag - Beitrag / (1 + Prozent / 100)
+                    decimal aufsatz = 1.0m;
+                    // The premium for a non-monthly payment frequency already includes the risk
+                    // surcharge, so the surcharge is recovered as Beitrag - Beitrag / (1 + p/100).
+                    // Example: 1100 with 10 percent gives 1100 / 1.1 = 1000, so the surcharge is
+                    // 100.
+                    decimal aufsatzProzent = ((umwandlungsKondition ?? 0) / 100);
+
+                    decimal? divisor = aufsatz + aufsatzProzent;
+
+                    decimal? risikoBasis = jahresbeitrag / divisor;
+
+                    // Jetzt ist der relevante Beitrag nur der ohne RisikoZuAbschlag der aber kein Beitrag ist. an dieser Stelle kommt die Algebra zu hilfe
+                    decimal? risikoMonatlich = jahresbeitrag - risikoBasis;
+                    return risikoMonatlich;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Liefert den monatllichen Risikozuschlag in Euro!
+        /// </summary>
+        public decimal? GetMonatlichenRisikozuschlagEuro()
+        {
+            // Only a percent risk condition is considered here. A surcharge stored in euro gives
+            // 0.
+            decimal risikoPro = GetRisikozuschlagProzent() ?? 0.0m;
+
+            decimal tarif = Tarifbeitrag() ?? 0.0m;
+
+            // This uses the first tariff premium without the legal surcharge, regardless of
+            // payment frequency. It does not use the gross premium. Example: 250 at 8 percent
+            // gives 20. A missing percentage or premium counts as 0, so the result is then 0 and
+            // never null.
+            Decimal RisikoZuschlagEuro = (tarif * risikoPro) / 100.0m;
+
+            return RisikoZuschlagEuro;
+        }
+
+        #endregion Risikozuschlag
+
+        #endregion //Hilfsmethoden
+
+        #endregion //Initialisierung
+
+        /// <summary>
+        /// Beantragte Anwartschaft: 1=Keine Anwartschaft, 2=Staatlicher Basistarif, 3=Anwartschaft
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        [System.Xml.Serialization.XmlElement(ElementName = "AnwartschaftID", IsNullable = true, Namespace = "http://www.bipro.net/namespace/kranken")]
+        public System.Nullable<BT_ST_Anwartschaft> AnwartschaftID
+        {
+            get
+            {
+                // Serialized as an optional BiPRO element. Null means not sent, and
+                // HatAnwartschaft treats that as no qualifying period.
+                return this.m_AnwartschaftID;
+            }
+            set
+            {
+                this.m_AnwartschaftID = value;
+            }
+        }
+
+        /// <summary>
+        /// Berechnungsgrundlage jeder KV-Tarif-ID:
+        /// Stufen, Alter
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        [System.Xml.Serialization.XmlElement(ElementName = "Berechnungsgrundlage", IsNullable = true, Namespace = "http://www.bipro.net/namespace/kranken")]
+        public System.Nullable<BT_ST_Berechnungsgrundlage> Berechnungsgrundlage
+        {
+            get
+            {
+                return this.m_Berechnungsgrundlage;
+            }
+            set
+            {
+                this.m_Berechnungsgrundlage = value;
+            }
+        }
+
+        /// <summary>
+        /// Einzeltarif vorhanden
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        [System.Xml.Serialization.XmlElement(ElementName = "Einzeltarif", IsNullable = true, Namespace = "http://www.bipro.net/namespace/kranken")]
+        public System.Nullable<bool> Einzeltarif
+        {
+            get
+            {
+                return this.m_Einzeltarif;
+            }
+            set
+            {
+                this.m_Einzeltarif = value;
+            }
+        }
+
+        /// <summary>
+        /// KV-Tarif-Prozentstufe
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        [System.Xml.Serialization.XmlElement(ElementName = "Prozentstufe", IsNullable = true, Namespace = "http://www.bipro.net/namespace/kranken")]
+        public System.Nullable<int> Prozentstufe
+        {
+            get
+            {
+                return this.m_Prozentstufe;
+            }
+            set
+            {
+                this.m_Prozentstufe = value;
+            }
+        }
+
+        /// <summary>
+        /// Tarif ID
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        [System.Xml.Serialization.XmlElement(ElementName = "TarifID", IsNullable = false, Namespace = "http://www.bipro.net/namespace/kranken")]
+        [BT_Valid(MaxLaenge = "30")]
+        public string TarifID
+        {
+            // IsNullable is false, so a null ID is left out when serialized, even though the
+            // setter accepts null without validation.
+            get
+            {
+                return this.m_TarifID;
+            }
+            set
+            {
+                BT_Exception e=null;
+                // Validation runs only when the value changes and is not null. Reassigning the
+                // current ID or setting null never throws, and an invalid ID leaves the stored
+                // value unchanged.
+                if (!(this.m_TarifID == value) && (value != null) && (!BT_ST_KVTarifID.IsValid(value, out e)))
+                {
+                    throw e;
+                }
+                this.m_TarifID = value;
+            }
+        }
+
+        /// <summary>
+        /// Wartezeiterlass
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        [System.Xml.Serialization.XmlElement(ElementName = "Wartezeiterlass", IsNullable = true, Namespace = "http://www.bipro.net/namespace/kranken")]
+        public System.Nullable<BT_ST_Wartezeiterlass> Wartezeiterlass
+        {
+            get
+            {
+                return this.m_Wartezeiterlass;
+            }
+            set
+            {
+                this.m_Wartezeiterlass = value;
+            }
+        }
+
+        #endregion // Bipro
+
+
+        #region (TarifErweiterung)
+
+        /// <summary>
+        /// Gibt die Erweiterung zurück
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore()]
+        private BT_TarifErweiterung TarifErweiterung
+        {
+            get
+            {
+                // Reading any extension-backed property creates the extension on demand. A plain
+                // getter therefore has the side effect of filling Erweiterung.
+                if (Erweiterung == null)
+                {
+                    Erweiterung = new BT_TarifErweiterung();
+                }
+
+                BT_TarifErweiterung unterproduktErweiterung = Erweiterung as BT_TarifErweiterung;
+                if (unterproduktErweiterung == null)
+                {
+                    // An extension of a different type is replaced by a clone converted to
+                    // BT_TarifErweiterung. Values stored only in the old type may be lost, and the
+                    // base's Erweiterung now refers to the new object.
+                    unterproduktErweiterung = (BT_TarifErweiterung)Erweiterung.Clone(typeof(BT_TarifErweiterung));
+                    Erweiterung = unterproduktErweiterung;
+                }
+                
+                // This is reached only if the clone comes back null. The message then names the
+                // type of the current Erweiterung.
+                if (unterproduktErweiterung == null)
+                {
+                    string message = string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Interner_Fehler_10, null, message));
+                }
+
+                return unterproduktErweiterung;
+            }
+        }
+
+        /// <summary>
+        /// Weitere Berechnungsgrundlage
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore()]
+        public BT_ST_WeitereBerechnungsgrundlage? WeitereBerechnungsgrundlage
+        {
+            // Every extension-backed property goes through TarifErweiterung, so even a read
+            // creates or converts the extension.
+            get { return TarifErweiterung.WeitereBerechnungsgrundlage;}
+            set { TarifErweiterung.WeitereBerechnungsgrundlage = value; }
+        }
+
+        /// <summary>
+        /// Erstattungsprozentsatz AMBULANT
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore()]
+        public int? ErstattungsprozentsatzAmbulant
+        {
+            get { return TarifErweiterung.ErstattungsprozentsatzAmbulant; }
+            set { TarifErweiterung.ErstattungsprozentsatzAmbulant = value; }
+        }
+
+        /// <summary>
+        /// Erstattungsprozentsatz STATIONÄR
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore()]
+        public int? ErstattungsprozentsatzStationaer
+        {
+            get { return TarifErweiterung.ErstattungsprozentsatzStationaer; }
+            set { TarifErweiterung.ErstattungsprozentsatzStationaer = value; }
+        }
+
+        /// <summary>
+        /// Finanzierungsangaben
+        /// </summary>
+        [BT_Valid(MinLaenge = "1")]
+        [System.Xml.Serialization.XmlIgnore()]
+        public string FinanzierungID
+        {
+            get { return TarifErweiterung.FinanzierungID; }
+            set { TarifErweiterung.FinanzierungID = value; }
+        }
+
+        /// <summary>
+        /// Karenzzeit
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore()]
+        public BT_Dauer Karenzzeit
+        {
+            get { return TarifErweiterung.Karenzzeit; }
+            set { TarifErweiterung.Karenzzeit = value; }
+        }
+
+        /// <summary>
+        /// Gibt eine Liste der Beiträge nach Altersgruppe zurück.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore()]
+        public BT_List<BT_BeitragNachAltersgruppe> BeitragNachAltersgruppe
+        {
+            get { return TarifErweiterung.BeitragNachAltersgruppe; }
+            set { TarifErweiterung.BeitragNachAltersgruppe = value; }
+        }
+        #endregion //(TarifErweiterung)
+
+        #region KV_TARIFE
+
+        /// <summary>
+        /// Bekannte KV-Tarife
+        /// </summary>
+        public enum KV_TARIFE : int
+        {
+            /// <summary>
+            /// The numeric values are only positions. Tests compare names via ToString, so renaming
+            /// a member changes matching, while renumbering does not.
+            /// </summary>
+            NIX = -1,
+            AKE = 0,
+            AKF = 1,
+            AMED = 2,
+            BAE = 3,
+            BAK00 = 4,
+            BAK20 = 5,
+            BAK30 = 6,
+            BAK35 = 7,
+            BAK40 = 8,
+            BAK45 = 9,
+            BAK50 = 10,
+            BAK30H = 11,
+            BAK35H = 12,
+            BAK40H = 13,
+            BAK45H = 14,
+            BAK50H = 15,
+            BAS200 = 16,
+            BAS215 = 17,
+            BAS220 = 18,
+            BAS225 = 19,
+            BAS230 = 20,
+            BAS235 = 21,
+            BAS250 = 22,
+            BE = 23,
+            BET = 24,
+            BK20 = 25,
+            BK21 = 26,
+            BK30 = 27,
+            BK35 = 28,
+            BK40 = 29,
+            BK45 = 30,
+            BK50 = 31,
+            BK30H = 32,
+            BK35H = 33,
+            BK40H = 34,
+            BK45H = 35,
+            BK50H = 36,
+            BS215 = 37,
+            BS220 = 38,
+            BS221 = 39,
+            BS225 = 40,
+            BS230 = 41,
+            BS235 = 42,
+            BS250 = 43,
+            BV = 44,
+            FIT = 45,
+            CARE = 46,
+            HAT6 = 47,
+            FTBKV = 48,
+            INFORM = 49,
+            KHT = 50,
+            KOMP = 51,
+            KOMPZ = 52,
+            TG6 = 53,
+            NPV = 54,
+            OPT = 55,
+            PEG = 56,
+            PTF1 = 57,
+            PTF2 = 58,
+            PTF3 = 59,
+            PTS = 60,
+            PVB = 61,
+            PVN = 62,
+            S1 = 63,
+            S2 = 64,
+            SG1 = 65,
+            SG2A = 66,
+            SG2 = 67,
+            SUH = 68,
+            SZU = 69,
+            TA13 = 70,
+            TA26 = 71,
+            TA52 = 72,
+            TA6 = 73,
+            TF3 = 74,
+            TF6 = 75,
+            TOP3 = 76,
+            TOP3PLUS = 77,
+            TOP6 = 78,
+            TOP6PLUS = 79,
+            TS2 = 80,
+            TS3 = 81,
+            TS4 = 82,
+            TS6 = 83,
+            VORS = 84,
+            ZE30 = 85,
+            ZE40 = 86,
+            ZE50 = 87,
+            ZEP80 = 88,
+            ZR = 89,
+            ZV = 90,
+            ZZ20 = 91,
+            AUGEF = 92,
+            AMEDF = 93,
+            VORSF = 94,
+            ZAHNF = 95,
+        }
+
+        #endregion //KV_TARIFE
+
+    }
+}

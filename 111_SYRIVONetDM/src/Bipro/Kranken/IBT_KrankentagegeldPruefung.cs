@@ -1,0 +1,16 @@
+using SYRIVO.Net.DM;
+using SYRIVO.Net.DM.Basis;
+using SYRIVO.Net.DM.Bipro;
+using SYRIVO.Net.DM.Bipro.Allgemein;
+
+namespace SYRIVO.Net.DM.Bipro.Kranken
+{
+	/// <summary>
+	/// Daily sickness allowance check, held as question groups.
+	/// </summary>
+	public interface IBT_KrankentagegeldPruefung
+	{
+		BT_List<BT_Fragenkomplex> Fragenkomplex { get; set; }
+	}
+
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using SYRIVO.Net.Global;
+using SYRIVO.Net.Global.Meldung;
+using SYRIVO.Net.Global.Serialisierung;
+using SYRIVO.Net.DM.Basis;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Allgemein;
+using SYRIVO.Net.DM.Bipro.Partner;
+using SYRIVO.Net.DM.Bipro.PartnerProzesse;
+
+namespace SYRIVO.Net.DM.Bipro.PartnerProzesse
+{
+	
+#region --- Generierter Typ (Strukturtyp): BT_AenderungPartnerAllgemeineDaten ---  
+
+	///	<summary>
+	///	<para>Aenderungsdaten für eine natürliche Person</para>
+	///	<para><para style="font-weight:bold">Status: </para><c><see cref="BT_Status_Allgemein"/>.<see cref="BT_Status_Allgemein.Freigegeben"/></c></para>
+	///	</summary>
+	/// 
+	
+	[Serializable()]
+	[XmlType(TypeName = "AenderungPartnerAllgemeineDaten", Namespace = "http://www.bipro.net/namespace/partner-prozesse")]
+	[DataContract()]
+    public class BT_AenderungPartnerAllgemeineDaten : BT_AenderungPartner
+	{
+		
+		//constructors ----------------------------------------------------
+		
+		public BT_AenderungPartnerAllgemeineDaten()
+		{
+		}
+		/// <summary>
+		/// Has no fields of its own; ArtID and Partner come from BT_AenderungPartner.
+		/// </summary>
+		public BT_AenderungPartnerAllgemeineDaten(bool _initFlag)
+			:base(_initFlag)
+		{
+			// With _initFlag true the base Initialize has already set the test partner.
+			if(_initFlag)
+				this.Initialize();
+		}
+				
+	//--------
+	// abstract methods
+	//--------
+
+		public override void Initialize()
+		{
+
+		}
+	}
+#endregion // --- Generierter Typ (Strukturtyp): BT_AenderungPartnerAllgemeineDaten ---  
+}

@@ -1,0 +1,23 @@
+using System;
+using SYRIVO.Net.Global;
+
+namespace SYRIVO.Net.DM.Bipro.Sach
+{
+	[System.Serializable]
+	[System.Runtime.Serialization.DataContractAttribute()]
+	[System.Xml.Serialization.XmlType(TypeName = "Safe", Namespace = "http://www.bipro.net/namespace/sach")]
+
+	public partial class BT_Safe : Allgemein.BT_Objekt
+	{
+		/// <summary>
+		/// Standardkonstruktor, ruft <see cref="BT_Safe.Initialize()"/> nicht auf.
+		/// </summary>
+		public BT_Safe() : base() { }
+
+		/// <summary>
+		/// Konstruktor mit optionaler Initialisierung. <see cref="BT_Safe.Initialize()"/>
+		/// </summary>
+		/// <param name="_initFlag"> Wenn true, Initialize() wird aufgerufen.</param>
+		public BT_Safe(bool _initFlag) : base(_initFlag) { if (_initFlag) Initialize(); }
+	}
+}

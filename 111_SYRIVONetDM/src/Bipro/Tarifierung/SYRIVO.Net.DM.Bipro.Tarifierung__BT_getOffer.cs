@@ -1,0 +1,44 @@
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Basis;
+using System.ServiceModel;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.Global.BT_System;
+
+
+
+namespace SYRIVO.Net.DM.Bipro.Tarifierung
+{
+	/// <summary>
+	/// Request zur Anforderung eines Angebots.
+	/// </summary>
+	[System.SerializableAttribute()]
+	[System.Runtime.Serialization.DataContractAttribute()]
+	[System.Xml.Serialization.XmlTypeAttribute(TypeName="getOffer", Namespace="http://www.bipro.net/namespace/tarifierung")]
+	public class BT_getOffer
+	{
+		/// <summary>
+		/// Excluded from XML so that only the Request property below is written.
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnoreAttribute()]
+		private BT_OfferRequest m_Request;
+
+		/// <summary>
+		/// Angebotsaufforderung.
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[System.Xml.Serialization.XmlElementAttribute(ElementName="Request", IsNullable=false, Namespace="http://www.bipro.net/namespace/tarifierung")]
+		public BT_OfferRequest Request
+		{
+			get
+			{
+				return this.m_Request;
+			}
+			set
+			{
+				this.m_Request = value;
+			}
+		}
+	}
+}

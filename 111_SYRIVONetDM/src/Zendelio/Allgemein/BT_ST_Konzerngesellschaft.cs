@@ -1,0 +1,44 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+namespace SYRIVO.Net.DM.Zendelio.Allgemein
+{
+    /// <summary>
+    /// Codes are mostly short abbreviations, but Dranetra and DranetraVVD serialize as their full
+    /// names; keep each Value exactly as the service expects it.
+    /// </summary>
+    [Serializable()]
+    [XmlTypeAttribute(TypeName = "ST_Konzerngesellschaft", Namespace = "http://services.insurer.example/bipro/zendelio-allgemein"), DataContract()]
+    public enum BT_ST_Konzerngesellschaft
+    {
+        [EnumMember(Value = "NLV")]
+        NLV,
+
+        [EnumMember(Value = "NBL")]
+        NBL,
+
+        [EnumMember(Value = "NAV")]
+        NAV,
+
+        [EnumMember(Value = "NBA")]
+        NBA,
+
+        [EnumMember(Value = "Dranetra")]
+        Dranetra,          
+        
+        [EnumMember(Value = "NRV")]
+        NRV,
+        
+        /// <summary>
+        /// The member name differs from its wire code; only the code DAH is exchanged.
+        /// </summary>
+        [EnumMember(Value = "DAH")]
+        DeutscheAutohandelsGmbH_DAH,
+        
+        [EnumMember(Value = "DranetraVVD")]
+        DranetraVVD,
+        
+        [EnumMember(Value = "NKV")]
+        EVRADORKrankenversicherung_NKV
+    }
+}

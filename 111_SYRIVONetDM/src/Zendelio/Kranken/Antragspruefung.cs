@@ -1,0 +1,249 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using SYRIVO.Net.DM.Basis;
+using SYRIVO.Net.DM.Bipro.Allgemein.Versicherer;
+using SYRIVO.Net.DM.Bipro.Allgemein.Produkt;
+using SYRIVO.Net.DM.Bipro.Risiko.Fonds;
+using SYRIVO.Net.DM.Bipro.Invest.Produkt.Fonds;
+using SYRIVO.Net.DM.Bipro.Kranken.Versicherer;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
+using W3C.Xml;
+
+namespace SYRIVO.Net.DM.Zendelio.Kranken
+{
+    /// <summary>
+    /// Code list for the internal kind of a check result. Each EnumMember value is the exact token
+    /// written to and read from the exchange format, so renaming a member is harmless but changing
+    /// a Value string breaks existing messages.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_ArtPruefergebnisIntern", Namespace = "http://services.versicherer.example/bipro/kranken")]
+    public enum BT_ST_ArtPruefergebnisIntern
+    {
+        [EnumMember(Value = "Normal")]
+        Normal,
+        [EnumMember(Value = "Hinweis")]
+        Hinweis,
+        [EnumMember(Value = "Risikozuschlag")]
+        Risikozuschlag,
+        [EnumMember(Value = "Leistungseinschraenkung")]
+        Leistungseinschraenkung,
+        [EnumMember(Value = "Leistungsausschluss")]
+        Leistungsausschluss,
+        [EnumMember(Value = "Unterlage")]
+        Unterlage,
+        [EnumMember(Value = "Selbstauskunft")]
+        Selbstauskunft,
+        [EnumMember(Value = "Arztauskunft")]
+        Arztauskunft,
+        [EnumMember(Value = "UnterlagenAuswerten")]
+        UnterlagenAuswerten,
+        [EnumMember(Value = "Vorlage")]
+        Vorlage,
+        [EnumMember(Value = "Rueckstellung")]
+        Rueckstellung,
+        [EnumMember(Value = "Ablehnung")]
+        Ablehnung,
+        [EnumMember(Value = "AbgabeAnDenInnendienst")]
+        AbgabeAnDenInnendienst
+    }
+
+    /// <summary>
+    /// Result of the application check. All members are nullable or reference types, so a value
+    /// that was not sent stays null rather than taking a default.
+    /// </summary>
+    public interface IBT_Antragspruefung
+    {
+        bool? FragenAmPOS
+        {
+            get;
+            set;
+        }
+        int? AnzahlPruefungen
+        {
+            get;
+            set;
+        }
+
+        BT_ST_ArtAntragspruefung? ArtID
+        {
+            get;
+            set;
+        }
+
+        BT_List<BT_Pruefergebnis> Pruefergebnis
+        {
+            get;
+            set;
+        }
+    }
+
+    public interface IBT_PruefergebnisBasis
+    {
+        BT_ST_ArtPruefergebnis? ArtID
+        {
+            get;
+            set;
+        }
+
+        string Hinweis
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Internal classification that sits next to ArtID. The two are separate fields and nothing
+        /// here ties one to the other.
+        /// </summary>
+        BT_ST_ArtPruefergebnisIntern? ArtIDintern
+        {
+            get;
+            set;
+        }
+
+        string KlassifizierungHinweis
+        {
+            get;
+            set;
+        }
+    }
+
+    /// <summary>
+    /// One check result. Results nest from here per insured person, then per tariff, then per cost
+    /// type, and each level carries its own lists.
+    /// </summary>
+    public interface IBT_Pruefergebnis
+    {
+        string Ergebnistext
+        {
+            get;
+            set;
+        }
+
+        string Datenbankversion
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Null when the element was not sent, which is different from an empty list.
+        /// </summary>
+        BT_List<BT_PruefergebnisJeVP> PruefergebnisJeVP
+        {
+            get;
+            set;
+        }
+    }
+
+    public interface IBT_PruefergebnisJeVP
+    {
+        BT_List<BT_PruefergebnisJeTarif> PruefergebnisJeTarif
+        {
+            get;
+            set;
+        }
+
+        BT_BetroffenePerson BetroffenePerson
+        {
+            get;
+            set;
+        }
+
+        BT_List<BT_Unterlage> Unterlage
+        {
+            get;
+            set;
+        }
+    }
+
+    /// <summary>
+    /// ProduktID is the only key at this level, so it is what links conditions back to a tariff.
+    /// </summary>
+    public interface IBT_PruefergebnisJeTarif
+    {
+        string ProduktID
+        {
+            get;
+            set;
+        }
+
+        BT_List<BT_Kondition> Kondition
+        {
+            get;
+            set;
+        }
+
+        BT_List<BT_PruefergebnisJeKostenart> PruefergebnisJeKostenart
+        {
+            get;
+            set;
+        }
+    }
+
+    /// <summary>
+    /// Unlike the person level, which holds a list of documents, this level holds at most one
+    /// document.
+    /// </summary>
+    public interface IBT_PruefergebnisJeKostenart
+    {
+        string Kostenart
+        {
+            get;
+            set;
+        }
+
+        BT_List<BT_Kondition> Kondition
+        {
+            get;
+            set;
+        }
+
+        BT_Unterlage Unterlage
+        {
+            get;
+            set;
+        }
+    }
+
+    public interface IBT_Unterlage
+    {
+        string Name
+        {
+            get;
+            set;
+        }
+
+        string Druckstuecknummer
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Several reasons are allowed for one document. KlassifizierungGrund is a single string
+        /// for all of them.
+        /// </summary>
+        BT_List<string> Grund
+        {
+            get;
+            set;
+        }
+
+        string Hinweis
+        {
+            get;
+            set;
+        }
+
+        string KlassifizierungGrund
+        {
+            get;
+            set;
+        }
+    }
+}

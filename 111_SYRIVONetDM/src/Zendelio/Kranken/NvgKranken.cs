@@ -1,0 +1,92 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using SYRIVO.Net.DM.Schnittstelle;
+
+namespace SYRIVO.Net.DM.Zendelio.Kranken
+{
+    #region STE - Einfache Typen Nvg
+    #region STE_FragenkomplexArtErweitert
+    /// <summary>
+    /// The health namespace is separate from the motor one, so types with the same name, such as
+    /// STE_TarifgenerationErweitert, are different XML types.
+    /// </summary>
+    [DataContract,
+    Serializable,
+    XmlType(TypeName = "STE_FragenkomplexArtErweitert", Namespace = "http://services.nuernberger.de/bipro/nvg-kranken")]
+    public enum BT_STE_FragenkomplexArtErweitert
+    {
+        [EnumMember(Value = "Sonstige")]
+        Sonstige
+    }
+    #endregion
+
+    #region STE_TarifgenerationErweitert
+    [DataContract,
+    Serializable,
+    XmlType(TypeName = "STE_TarifgenerationErweitert", Namespace = "http://services.nuernberger.de/bipro/nvg-kranken")]
+    public enum BT_STE_TarifgenerationErweitert
+    {
+        /// <summary>
+        /// A leading underscore is needed because the identifiers would otherwise start with a
+        /// digit. The wire value is the bare year.
+        /// </summary>
+        [EnumMember(Value = "2008")]
+        _2008,
+        [EnumMember(Value = "2012")]
+        _2012
+    }
+    #endregion
+
+    #region STE_VorgabeBerechnungErweitert
+    [DataContract,
+    Serializable,
+    XmlType(TypeName = "STE_VorgabeBerechnungErweitert", Namespace = "http://services.nuernberger.de/bipro/nvg-kranken")]
+    public enum BT_STE_VorgabeBerechnungErweitert
+    {
+        [EnumMember(Value = "Tagessaetze")]
+        Tagessaetze
+    }
+    #endregion
+    #endregion
+
+    #region ST - Einfache Typen Nvg
+    #region ST_ArtAntragspruefung
+    /// <summary>
+    /// Gesamt appears as its own code and is sent on the wire as a third value; it is not treated
+    /// as a combination of Formular and Gesundheit.
+    /// </summary>
+    [DataContract,
+    Serializable,
+    XmlType(TypeName = "ST_ArtAntragspruefung", Namespace = "http://services.nuernberger.de/bipro/nvg-kranken")]
+    public enum BT_ST_ArtAntragspruefung
+    {
+        [EnumMember(Value = "Formular")]
+        Formular,
+        [EnumMember(Value = "Gesundheit")]
+        Gesundheit,
+        [EnumMember(Value = "Gesamt")]
+        Gesamt
+    }
+    #endregion
+
+    #region ST_ArtPruefergebnis
+    [DataContract,
+    Serializable,
+    XmlType(TypeName = "ST_ArtPruefergebnis", Namespace = "http://services.nuernberger.de/bipro/nvg-kranken")]
+    public enum BT_ST_ArtPruefergebnis
+    {
+        [EnumMember(Value = "Normal")]
+        Normal,
+        [EnumMember(Value = "InfoAnforderung")]
+        InfoAnforderung,
+        [EnumMember(Value = "Angebot")]
+        Angebot,
+        [EnumMember(Value = "Pruefung")]
+        Pruefung,
+        [EnumMember(Value = "Ablehnung")]
+        Ablehnung
+    }
+    #endregion
+    #endregion
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace SYRIVO.Net.DM.Zendelio.Leben
+{
+	/// <summary>
+	/// Says whether the given contribution includes the employer part ("Inkl") or comes on top of
+	/// it ("Zzgl").
+	/// </summary>
+	[System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_AgBeitrag", Namespace="http://services.nuernberger.de/bipro/nvg-leben")][System.SerializableAttribute()]
+	[System.Runtime.Serialization.DataContractAttribute()]
+	public enum BT_ST_AgBeitrag
+	{
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragInklAg")]
+		BeitragInklAg,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragZzglAg")]
+		BeitragZzglAg,
+	}
+}

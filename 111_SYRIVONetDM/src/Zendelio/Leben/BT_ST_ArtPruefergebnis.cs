@@ -1,0 +1,26 @@
+using System;
+
+namespace SYRIVO.Net.DM.Zendelio.Leben
+{
+	/// <summary>
+	/// Kind of result of a check; wire values are case sensitive, so "Pruefung" and
+	/// "PruefungTechnisch" are different codes.
+	/// </summary>
+	[System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_ArtPruefergebnis", Namespace="http://services.nuernberger.de/bipro/nvg-leben")][System.SerializableAttribute()]
+	[System.Runtime.Serialization.DataContractAttribute()]
+	public enum BT_ST_ArtPruefergebnis
+	{
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Normal")]
+		Normal,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="InfoAnforderung")]
+		InfoAnforderung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Angebot")]
+		Angebot,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Pruefung")]
+		Pruefung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="PruefungTechnisch")]
+		PruefungTechnisch,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Ablehnung")]
+		Ablehnung,
+	}
+}

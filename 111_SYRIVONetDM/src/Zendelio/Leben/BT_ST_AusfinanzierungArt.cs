@@ -1,0 +1,19 @@
+using System;
+
+namespace SYRIVO.Net.DM.Zendelio.Leben
+{
+	/// <summary>
+	/// AlleLeistungenExakt is a separate code from AlleLeistungen, not a modifier of it.
+	/// </summary>
+	[System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_AusfinanzierungArt", Namespace="http://services.nuernberger.de/bipro/nvg-leben")][System.SerializableAttribute()]
+	[System.Runtime.Serialization.DataContractAttribute()]
+	public enum BT_ST_AusfinanzierungArt
+	{
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungen")]
+		AlleLeistungen,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Altersleistung")]
+		Altersleistung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungenExakt")]
+		AlleLeistungenExakt,
+	}
+}

@@ -1,0 +1,707 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+
+namespace SYRIVO.Net.DM.Zendelio.Leben {
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Finanzierungsformen für Past-Service-Zuwendungen
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_FinanzierungTaldaza",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_FinanzierungTaldaza {
+        /// <summary>
+        /// Wire names come from the EnumMember values, so renaming a member is safe but changing a
+        /// Value string breaks the data contract.
+        /// </summary>
+        [EnumMember( Value = "Bilanzfoermig" )]
+        Bilanzfoermig,
+
+        /// <summary>
+        /// "Keine" marks that no financing form applies and is a real value, unlike a null property
+        /// that was never set.
+        /// </summary>
+        [EnumMember( Value = "Keine" )]
+        Keine,
+
+        [EnumMember( Value = "Versicherungsfoermig" )]
+        Versicherungsfoermig
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Finanzierungsformen für Anwartschaftsdeckung
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_FinanzierungPastService",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_FinanzierungPastService {
+        /// <summary>
+        /// The summary of this enum and of BT_ST_FinanzierungTaldaza appear swapped relative to
+        /// their XML type names; go by the TypeName when mapping.
+        /// </summary>
+        [EnumMember( Value = "HoeheRueckstellung" )]
+        HoeheRueckstellung,
+
+        [EnumMember( Value = "Individuell" )]
+        Individuell,
+
+        [EnumMember( Value = "VollstaendigeAuslagerung" )]
+        VollstaendigeAuslagerung
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Attribute des Produkts aus Sicht des Firmenkunden
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_FirmenProduktAttribut",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_FirmenProduktAttribut {
+        /// <summary>
+        /// Member names mirror the wire values with underscores, so Paragraph_3_63 is sent as the
+        /// literal text "Paragraph_3_63".
+        /// </summary>
+        [EnumMember( Value = "Paragraph_3_63" )]
+        Paragraph_3_63,
+
+        [EnumMember( Value = "Paragraph_40b" )]
+        Paragraph_40b,
+
+        [EnumMember( Value = "AusSonderzahlung" )]
+        AusSonderzahlung,
+
+        [EnumMember( Value = "Neueinrichtung" )]
+        Neueinrichtung,
+
+        [EnumMember( Value = "Deckungsluecke" )]
+        Deckungsluecke,
+
+        [EnumMember( Value = "Auslagerung" )]
+        Auslagerung,
+
+        [EnumMember( Value = "Rueckdeckung" )]
+        Rueckdeckung,
+
+        [EnumMember( Value = "Wertkonto" )]
+        Wertkonto,
+
+        [EnumMember( Value = "Altersteilzeit" )]
+        Altersteilzeit,
+
+        [EnumMember( Value = "Vervielfaeltigung" )]
+        Vervielfaeltigung,
+
+        [EnumMember( Value = "Liquidationsversicherung" )]
+        Liquidationsversicherung
+    }
+
+    /// <summary>
+    /// Chooses which quantity an optimisation run targets; only these three wire values are
+    /// accepted.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_Optimierungsart",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_Optimierungsart {
+        [EnumMember( Value = "Versorgungsluecke" )]
+        Versorgungsluecke,
+
+        [EnumMember( Value = "Rente" )]
+        Rente,
+
+        [EnumMember( Value = "Beitrag" )]
+        Beitrag
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Aufzählung der Quellen, aus denen das Prüfergebnis kommt.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_QuellePruefergebnis",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_QuellePruefergebnis {
+        /// <summary>
+        /// Identifies whether the check result was produced automatically or entered by hand.
+        /// </summary>
+        [EnumMember( Value = "Compass" )]
+        Compass,
+
+        [EnumMember( Value = "Manuell" )]
+        Manuell
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Art der Ratenvorgabe
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_RatenVorgabeArt",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_RatenVorgabeArt {
+        /// <summary>
+        /// Values are exchanged by their literal text, so the order of members here carries no
+        /// meaning on the wire.
+        /// </summary>
+        [EnumMember( Value = "EuroGewichtet" )]
+        EuroGewichtet,
+
+        [EnumMember( Value = "Prozent" )]
+        Prozent,
+
+        [EnumMember( Value = "Gewichtet" )]
+        Gewichtet
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Einordnung Risiken in Risikogruppen
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_Risikogruppe",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_Risikogruppe {
+        /// <summary>
+        /// The C# names carry a suffix while the wire value is only the single letter, so "A"
+        /// deserializes to RisikogruppeA_A.
+        /// </summary>
+        [EnumMember( Value = "A" )]
+        RisikogruppeA_A,
+
+        [EnumMember( Value = "B" )]
+        RisikogruppeB_B,
+
+        [EnumMember( Value = "C" )]
+        RisikogruppeC_C,
+
+        [EnumMember( Value = "D" )]
+        RisikogruppeD_D
+    }
+
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_SchwereErkrankungAuspraegung",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_SchwereErkrankungAuspraegung {
+        /// <summary>
+        /// Only two characteristic levels are defined; any other incoming value fails
+        /// deserialization.
+        /// </summary>
+        [EnumMember( Value = "Comfort" )]
+        Comfort,
+
+        [EnumMember( Value = "Premium" )]
+        Premium
+    }
+
+    /// <summary>
+    /// Art und Höhe der Beitragssteigerung
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_SteigerungArt",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_SteigerungArt {
+        /// <summary>
+        /// Decides how the increase amount elsewhere is read: as euros, as a percent of the
+        /// premium, or as a percent of the old-age benefit.
+        /// </summary>
+        [EnumMember( Value = "SteigerungInEur" )]
+        SteigerungInEur,
+
+        [EnumMember( Value = "SteigerungInProzent" )]
+        SteigerungInProzent,
+
+        [EnumMember( Value = "SteigerungInProzentAltersleistung" )]
+        SteigerungInProzentAltersleistung
+    }
+
+    /// <summary>
+    /// Steuerfinanziert
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_Steuerfinanziert",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_Steuerfinanziert {
+        /// <summary>
+        /// IndividuelleVorgabe means the amount is given explicitly instead of being derived from
+        /// tax funding.
+        /// </summary>
+        [EnumMember( Value = "Steuerfinanziert" )]
+        Steuerfinanziert,
+
+        [EnumMember( Value = "IndividuelleVorgabe" )]
+        IndividuelleVorgabe
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Summen- und Beitragsvorgabe
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_SummeUndBeitragsVorgabe",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_SummeUndBeitragsVorgabe {
+        /// <summary>
+        /// Each value names how sum and premium are set; the longer names bundle a limit or minimum
+        /// into one choice.
+        /// </summary>
+        [EnumMember( Value = "VorgabeAusProdukt" )]
+        VorgabeAusProdukt,
+
+        [EnumMember( Value = "VorgabeErhoehungsbeitrag" )]
+        VorgabeErhoehungsbeitrag,
+
+        [EnumMember( Value = "VorgabeErhoehungssummeProzentual" )]
+        VorgabeErhoehungssummeProzentual,
+
+        [EnumMember( Value = "VorgabeSummenvorgabeMitMindestbeitrag" )]
+        VorgabeSummenvorgabeMitMindestbeitrag,
+
+        [EnumMember( Value = "VorgabeAusPotential" )]
+        VorgabeAusPotential,
+
+        [EnumMember( Value = "VorgabeErhoehungsbeitragMitHoechstgrenzeUndMaximalbeitrag" )]
+        VorgabeErhoehungsbeitragMitHoechstgrenzeUndMaximalbeitrag,
+
+        /// <summary>
+        /// The semicolon after the enum body is an empty declaration and does not affect
+        /// serialization.
+        /// </summary>
+        [EnumMember( Value = "VorgabeErhoehungsbeitragProzentual" )]
+        VorgabeErhoehungsbeitragProzentual
+    };
+
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// TOP Bewertungsart
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_TopArt",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_TopArt {
+        /// <summary>
+        /// Barwert253 and Barwert6a select two present-value methods, Leistung selects
+        /// benefit-based valuation; the choice is reported back in BerechnungsArt.
+        /// </summary>
+        [EnumMember( Value = "Barwert253" )]
+        Barwert253,
+
+        [EnumMember( Value = "Barwert6a" )]
+        Barwert6a,
+
+        [EnumMember( Value = "Leistung" )]
+        Leistung
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Übertragung auf RALDATOR / TALDAZA
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_Uebertragung",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_Uebertragung {
+        /// <summary>
+        /// Wire values are the short upper-case codes, not the long C# member names.
+        /// </summary>
+        [EnumMember( Value = "TALDAZA" )]
+        UebertragungAufDenTALDAZA_TALDAZA,
+
+        [EnumMember( Value = "RALDATOR" )]
+        UebertragungAufDieRALDATOR_RALDATOR,
+
+        /// <summary>
+        /// Keine is an explicit "no transfer" choice, distinct from leaving the nullable property
+        /// empty.
+        /// </summary>
+        [EnumMember( Value = "Keine" )]
+        Keine
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Übertragungsvarianten
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_Uebertragungsvariante",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_Uebertragungsvariante {
+        /// <summary>
+        /// "TALDAZA" and "RALDATOR" are also used as wire values in BT_ST_Uebertragung; the XML
+        /// type name decides which enum they belong to.
+        /// </summary>
+        [EnumMember( Value = "Vollauslagerung" )]
+        Vollauslagerung,
+
+        [EnumMember( Value = "TALDAZA" )]
+        UebertragungDesKompletten_TALDAZA,
+
+        [EnumMember( Value = "RALDATOR" )]
+        UebertragungDesKompletten_RALDATOR,
+
+        [EnumMember( Value = "Individuell" )]
+        Individuell
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Umfang der laufenden Zuwendung
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_UmfangLaufendeZuwendung",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_UmfangLaufendeZuwendung {
+        /// <summary>
+        /// The trailing comma after the last member is allowed by C# and adds no value.
+        /// </summary>
+        [EnumMember( Value = "FutureService" )]
+        FutureService,
+
+        [EnumMember( Value = "Individuell" )]
+        Individuell,
+
+        [EnumMember( Value = "PastUndFutureService" )]
+        PastUndFutureService,
+
+        [EnumMember( Value = "RestPastUndFutureService" )]
+        RestPastUndFutureService,
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Verfahren anteilige Anwartschaften
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_VerfahrenAnwartschaft",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_VerfahrenAnwartschaft {
+        /// <summary>
+        /// Two methods for computing pro-rata entitlements; no default is implied, so callers must
+        /// choose one.
+        /// </summary>
+        [EnumMember( Value = "Quotierung" )]
+        Quotierung,
+
+        [EnumMember( Value = "Ratierlich" )]
+        Ratierlich
+    }
+
+    /// <summary>
+    /// Vorgabe Art
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_VorgabeArt",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_VorgabeArt {
+        /// <summary>
+        /// Unlike the other enums, this attribute has no spaces inside the parentheses; the
+        /// behaviour is the same.
+        /// </summary>
+        [EnumMember(Value = "Prozentsatz")]
+        Prozentsatz,
+
+        [EnumMember( Value = "Hinterbliebenenrente" )]
+        Hinterbliebenenrente
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Vorgabe Beitragsdepot
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_VorgabeBeitragsdepot",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_VorgabeBeitragsdepot {
+        /// <summary>
+        /// Selects whether a premium deposit is specified by its payment or by its withdrawal
+        /// period.
+        /// </summary>
+        [EnumMember( Value = "Einzahlung" )]
+        Einzahlung,
+
+        [EnumMember( Value = "Entnahmedauer" )]
+        Entnahmedauer
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Vorgabe Endalter / Dauer
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_VorgabeEndalterDauer",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_VorgabeEndalterDauer {
+        /// <summary>
+        /// Either a final age or a duration is given, not both.
+        /// </summary>
+        [EnumMember( Value = "Endalter" )]
+        Endalter,
+
+        [EnumMember( Value = "Dauer" )]
+        Dauer
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Vorgabe garantierte Erlebensfallleistung
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_VorgabeGarantierteErlebensfallleistung",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_VorgabeGarantierteErlebensfallleistung {
+        /// <summary>
+        /// Individuell means the amount is supplied separately rather than being taken as minimum
+        /// or maximum.
+        /// </summary>
+        [EnumMember( Value = "Minimal" )]
+        Minimal,
+
+        [EnumMember( Value = "Maximal" )]
+        Maximal,
+
+        [EnumMember( Value = "Individuell" )]
+        Individuell
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Vorgabe Rentenbeginn
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_VorgabeRentenbeginn",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_VorgabeRentenbeginn {
+        /// <summary>
+        /// Lower-case member names match the wire text exactly and must not be recapitalised.
+        /// </summary>
+        [EnumMember( Value = "ganzjaehrig" )]
+        ganzjaehrig,
+
+        [EnumMember( Value = "lautGRV" )]
+        lautGRV,
+
+        [EnumMember( Value = "vollendetesLebensjahr" )]
+        vollendetesLebensjahr
+    }
+
+    /// <summary>
+    /// Weitere Zusageform
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_WeitereZusageform",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_WeitereZusageform {
+        /// <summary>
+        /// Only one value exists, so a non-null property always means Leistungszusage.
+        /// </summary>
+        [EnumMember( Value = "Leistungszusage" )]
+        Leistungszusage
+    }
+
+    /// <summary>
+    /// Weitere Attribute des Produkts
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_WeiteresProduktAttribut",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_WeiteresProduktAttribut {
+        /// <summary>
+        /// Numbered members such as ReduzierteKosten30 are product codes used verbatim on the wire;
+        /// their digits are part of the name.
+        /// </summary>
+        [EnumMember( Value = "ReduzierteKosten30" )]
+        ReduzierteKosten30,
+
+        [EnumMember( Value = "ReduzierteKosten40" )]
+        ReduzierteKosten40,
+
+        [EnumMember( Value = "VerteilteKosten" )]
+        VerteilteKosten,
+
+        [EnumMember( Value = "Ungezillmert" )]
+        Ungezillmert,
+
+        [EnumMember( Value = "ReduzierteKosten01" )]
+        ReduzierteKosten01,
+
+        [EnumMember( Value = "ReduzierteKosten50" )]
+        ReduzierteKosten50,
+
+        [EnumMember( Value = "GarantierteErlebensfallleistung" )]
+        GarantierteErlebensfallleistung,
+
+        [EnumMember( Value = "Pflegeoption" )]
+        Pflegeoption,
+
+        [EnumMember( Value = "Beitragsrueckgewaehr101" )]
+        Beitragsrueckgewaehr101,
+
+        [EnumMember( Value = "VerminderterAnfangsbeitrag" )]
+        VerminderterAnfangsbeitrag,
+
+        [EnumMember( Value = "ZusaetzlicherEinmalbeitrag" )]
+        ZusaetzlicherEinmalbeitrag,
+
+        [EnumMember( Value = "VereinfachteGesundheitsfragen" )]
+        VereinfachteGesundheitsfragen,
+
+        [EnumMember( Value = "Sterbegeld" )]
+        Sterbegeld,
+
+        [EnumMember( Value = "Gruppensondertarif" )]
+        Gruppensondertarif,
+
+        [EnumMember( Value = "Beamtendarlehen" )]
+        Beamtendarlehen,
+
+        [EnumMember( Value = "BiSex" )]
+        BiSex,
+
+        [EnumMember( Value = "TaldazaBilanzfoermig" )]
+        TaldazaBilanzfoermig,
+
+        [EnumMember( Value = "DaxRente" )]
+        DaxRente,
+
+        [EnumMember( Value = "SBUWechseloption" )]
+        SBUWechseloption,
+
+        [EnumMember( Value = "KuratoriumOhneMitgliedbeitrag" )]
+        KuratoriumOhneMitgliedbeitrag
+    }
+
+    // ----------------------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Zahldauer
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_Zahldauer",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_Zahldauer {
+        /// <summary>
+        /// Premiums are paid either until the old-age pension starts or for life.
+        /// </summary>
+        [EnumMember( Value = "BisAltersrentenbeginn" )]
+        BisAltersrentenbeginn,
+
+        [EnumMember( Value = "Lebenslang" )]
+        Lebenslang
+    }
+
+    /// <summary>
+    /// Zusagekürzung
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(
+        TypeName     = "ST_Zusagekuerzung",
+        Namespace    = "http://services.insurer.example/bipro/leben"
+    )]
+    public enum BT_ST_Zusagekuerzung {
+        /// <summary>
+        /// Keine explicitly means no reduction of the pension promise.
+        /// </summary>
+        [EnumMember( Value = "Keine" )]
+        Keine,
+        
+        [EnumMember( Value = "Dienstzeitabhaengig" )]
+        Dienstzeitabhaengig,
+
+        [EnumMember( Value = "Zusagedauerabhaengig" )]
+        Zusagedauerabhaengig
+    }
+
+}

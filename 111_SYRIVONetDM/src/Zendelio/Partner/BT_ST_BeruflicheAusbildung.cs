@@ -1,0 +1,46 @@
+namespace SYRIVO.Net.DM.Zendelio.Partner
+{
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Aus Scopetest Teil 10: "STE_BeruflicheAusbildung"
+    /// </summary>
+    [System.Xml.Serialization.XmlType(TypeName="ST_BeruflicheAusbildung", Namespace="http://services.versicherer.example/bipro/zendelio-partner")]
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_BeruflicheAusbildung
+    {
+        
+        /// <summary>
+        /// Wire values keep their leading zero ("01" to "08"). Sending "1" instead of "01" does not
+        /// match any member.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        Meisterpruefung_01,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        WeiterbildungZumTechniker_02,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        WeiterbildungZumFach_03,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        AbgeschlKaufmaennische_04,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        AbgeschlIndustrielle_05,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        AbgeschlHandwerkliche_06,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="07")]
+        AbgeschlSonstigeBerufsausbildung_07,
+        
+        /// <summary>
+        /// Explicit code for no vocational training. It is distinct from the value being absent.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
+        KeineBeruflicheAusbildung_08,
+    }
+}

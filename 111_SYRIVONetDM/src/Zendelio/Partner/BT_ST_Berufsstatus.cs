@@ -1,0 +1,46 @@
+namespace SYRIVO.Net.DM.Zendelio.Partner
+{
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Auszug aus Dokument B2C_CommonDatatypes_V2_18.doc
+    /// </summary>
+    [System.Xml.Serialization.XmlType(TypeName="ST_Berufsstatus", Namespace="http://services.versicherer.example/bipro/zendelio-partner")]
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Berufsstatus
+    {
+        
+        /// <summary>
+        /// This is a life-stage status, not a job title. The member set spans training, working,
+        /// having left, and three kinds of pensioner.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Auszubildender")]
+        Auszubildender,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Student")]
+        Student,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Berufseinsteiger")]
+        Berufseinsteiger,
+        
+        /// <summary>
+        /// The wire value contains a space ("im Beruf"). The underscore exists only in the C# name.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="im Beruf")]
+        im_Beruf,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ausgeschiedener")]
+        Ausgeschiedener,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Altersrentner")]
+        Altersrentner,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Invalidenrentner")]
+        Invalidenrentner,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Witwenrentner")]
+        Witwenrentner,
+    }
+}

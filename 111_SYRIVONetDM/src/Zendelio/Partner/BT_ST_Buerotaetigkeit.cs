@@ -1,0 +1,29 @@
+namespace SYRIVO.Net.DM.Zendelio.Partner
+{
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Syntax: "ST_Buerotaetigkeit" siehe Doc: B2C_Commondatatypes_V2_20
+    /// </summary>
+    [System.Xml.Serialization.XmlType(TypeName="ST_Buerotaetigkeit", Namespace="http://services.versicherer.example/bipro/zendelio-partner")]
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Buerotaetigkeit
+    {
+        
+        /// <summary>
+        /// The percentage bands are encoded in the member names: 80100 means 80 to 100 percent,
+        /// 4079 means 40 to 79, and 039 means 0 to 39. Together they cover 0 to 100 without
+        /// overlap.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        UmfangBuerotaetigkeit80100_01,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        UmfangBuerotaetigkeit4079_02,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        UmfangBuerotaetigkeit039_03,
+    }
+}

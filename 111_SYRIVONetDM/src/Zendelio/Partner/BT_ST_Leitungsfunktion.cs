@@ -1,0 +1,37 @@
+namespace SYRIVO.Net.DM.Zendelio.Partner
+{
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// siehe Doc:B2C_Commondatatypes_V2_20.doc
+    /// </summary>
+    [System.Xml.Serialization.XmlType(TypeName="ST_Leitungsfunktion", Namespace="http://services.versicherer.example/bipro/zendelio-partner")]
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Leitungsfunktion
+    {
+        
+        /// <summary>
+        /// Wire codes "01" to "06" map to non-overlapping bands of subordinate staff: none, 1 to 3,
+        /// 4 to 9, 10 to 15, 16 to 30, and more than 30.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="01")]
+        KeineUnterstellten_01,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="02")]
+        Zw1Und3Mitarbeiter_02,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
+        Zw4Und9Mitarbeiter_03,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="04")]
+        Zw10Und15Mitarbeiter_04,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="05")]
+        Zw16Und30Mitarbeiter_05,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        MehrAls30Mitarbeiter_06,
+    }
+}

@@ -1,0 +1,28 @@
+namespace SYRIVO.Net.DM.Zendelio.Partner
+{
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Abgeleitet aus SI 2013-03-04
+    /// </summary>
+    [System.Xml.Serialization.XmlType(TypeName="ST_Mitgliedsstatus", Namespace="http://services.versicherer.example/bipro/zendelio-partner")]
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_Mitgliedsstatus
+    {
+        
+        /// <summary>
+        /// The same person can appear in several roles. This code states which role a given entry
+        /// refers to.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Versicherungsnehmer")]
+        Versicherungsnehmer,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VersichertePerson")]
+        VersichertePerson,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Familienangehoeriger")]
+        Familienangehoeriger,
+    }
+}

@@ -1,0 +1,34 @@
+namespace SYRIVO.Net.DM.Zendelio.Partner
+{
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Auszug aus Dokument B2C_CommonDatatypes_V2_18.doc
+    /// </summary>
+    [System.Xml.Serialization.XmlType(TypeName="ST_StellungImBetrieb", Namespace="http://services.versicherer.example/bipro/zendelio-partner")]
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    public enum BT_ST_StellungImBetrieb
+    {
+        
+        /// <summary>
+        /// Position in the company, as used for occupational pension assessment. "Beherrschend" and
+        /// "NichtBeherrschend" separate controlling from non-controlling shareholder-managers.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Arbeitnehmer")]
+        Arbeitnehmer,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Beherrschend")]
+        Beherrschend,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NichtBeherrschend")]
+        NichtBeherrschend,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Familie")]
+        Familie,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NichtBeteiligt")]
+        NichtBeteiligt,
+    }
+}

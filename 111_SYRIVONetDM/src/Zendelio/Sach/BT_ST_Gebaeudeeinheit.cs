@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace SYRIVO.Net.DM.Zendelio.Sach
+{
+    /// <summary>
+    /// Kind of building unit used for contents rating.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_Gebaeudeeinheit", Namespace = "http://services.versicherer.example/bipro/zendelio-sach")]
+    public enum BT_ST_Gebaeudeeinheit
+    {
+        [EnumMember(Value = "Einfamilienhaus")]
+        Einfamilienhaus,
+
+        [EnumMember(Value = "WohnungInMehrfamilienhaus")]
+        WohnungInMehrfamilienhaus
+    }
+}

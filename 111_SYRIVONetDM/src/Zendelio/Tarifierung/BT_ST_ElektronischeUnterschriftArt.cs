@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung
+{
+    /// <summary>
+    /// Kind of electronic signature; wire values equal member names.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [XmlType(TypeName = "ST_ElektronischeUnterschriftArt", Namespace = "http://services.versicherer.example/bipro/zendelio-tarifierung")]
+    public enum BT_ST_ElektronischeUnterschriftArt
+    {
+        [EnumMember(Value = "Selteno")]
+        Selteno,
+
+        [EnumMember(Value = "Eso")]
+        Eso
+    }
+}

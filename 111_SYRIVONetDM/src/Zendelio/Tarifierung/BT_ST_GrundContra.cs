@@ -1,0 +1,164 @@
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung
+{
+
+    /// <summary>
+    /// Arguments against a product option. DataContract serialization uses the EnumMember strings,
+    /// and XmlSerializer uses the member names; the two only agree as long as each name equals its
+    /// Value.
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "ST_GrundContra", Namespace = "http://services.insurer.example/bipro/nvg-tarifierung")]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.SerializableAttribute()]
+    public enum BT_ST_GrundContra
+    {
+
+        /// <summary>
+        /// FreierText is the free-text entry of this list; the explanation list spells the same
+        /// idea as Freitext, and the two strings are not interchangeable.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "FreierText")]
+        FreierText,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Dynamik")]
+        Dynamik,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KapitalleistungBeiInvaliditaet")]
+        KapitalleistungBeiInvaliditaet,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Beitragsbefreiung")]
+        Beitragsbefreiung,
+
+        /// <summary>
+        /// The capital U in BUSchutz is part of the wire value; compare it with the mixed spelling
+        /// Bu used elsewhere in this list.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BUSchutz")]
+        BUSchutz,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Wertsicherung")]
+        Wertsicherung,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Hinterbliebenenrente")]
+        Hinterbliebenenrente,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Beitragserhaltungsgarantie")]
+        Beitragserhaltungsgarantie,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AbsicherungWeitererRisikenNichtGewuenscht")]
+        AbsicherungWeitererRisikenNichtGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KeineTodesfallleistungGewuenscht")]
+        KeineTodesfallleistungGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VerzichtAbstrakteVerweisungErhoehungsoptionNichtGewuenscht")]
+        VerzichtAbstrakteVerweisungErhoehungsoptionNichtGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ErgaenzungMedizinischeVersorgungZurZalrorixKindVerzichtet")]
+        ErgaenzungMedizinischeVersorgungZurZalrorixKindVerzichtet,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AbsicherungKrankentagegeldVerzichtet")]
+        AbsicherungKrankentagegeldVerzichtet,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "LeistungBeiSchwererKrankheitNichtGewuenscht")]
+        LeistungBeiSchwererKrankheitNichtGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "LebenslangPflegeschutzVerzichtet")]
+        LebenslangPflegeschutzVerzichtet,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "HoehererBeitragsaufwandNichtMoeglich")]
+        HoehererBeitragsaufwandNichtMoeglich,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MaximalVersicherbaresEndalter")]
+        MaximalVersicherbaresEndalter,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "WegfallVonBelastungen")]
+        WegfallVonBelastungen,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "WeiterePersonMitEinkommen")]
+        WeiterePersonMitEinkommen,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ComfortVarianteMitVerzichtAufAbstrakteVerweisungNichtGewuenscht")]
+        ComfortVarianteMitVerzichtAufAbstrakteVerweisungNichtGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BerechnungVersorgungslueckeKtgVerzichtet")]
+        BerechnungVersorgungslueckeKtgVerzichtet,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AbsicherungArbeitskraftVerzicht")]
+        AbsicherungArbeitskraftVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "RenteBeiVerlustArbeitskraftVerzicht")]
+        RenteBeiVerlustArbeitskraftVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AbsicherungPflegeStufeIVerzicht")]
+        AbsicherungPflegeStufeIVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AbsicherungPflegeStufeIundIIVerzicht")]
+        AbsicherungPflegeStufeIundIIVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AbsicherungHinterbliebenenVerzicht")]
+        AbsicherungHinterbliebenenVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "FruehzeitigerGuenstigerEinstiegInAbsicherungArbeitskraftVerzicht")]
+        FruehzeitigerGuenstigerEinstiegInAbsicherungArbeitskraftVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AbsicherungDienstunfaehigkeitNichtGewuenscht")]
+        AbsicherungDienstunfaehigkeitNichtGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DienstunfaehigkeitsklauselNichtGewuenscht")]
+        DienstunfaehigkeitsklauselNichtGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VerzichtAufAbstrakteVerweisungInBuAbsicherungDesVersorgesNichtGewuenscht")]
+        VerzichtAufAbstrakteVerweisungInBuAbsicherungDesVersorgesNichtGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zahnersatzleistung")]
+        Zahnersatzleistung,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VersorgungKrankenhaus")]
+        VersorgungKrankenhaus,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BeihilfeLuecke")]
+        BeihilfeLuecke,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VersicherungSecondEventUndWeiterenLeistungsverbesserungenVerzicht")]
+        VersicherungSecondEventUndWeiterenLeistungsverbesserungenVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VersicherungWeitererErkrankungenFuerMitversicherteKinderVerzicht")]
+        VersicherungWeitererErkrankungenFuerMitversicherteKinderVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VersicherungBeitragsbefreiungBeiBuVerzicht")]
+        VersicherungBeitragsbefreiungBeiBuVerzicht,
+
+        /// <summary>
+        /// This is the longest wire value in the list; a receiver that limits code length has to
+        /// accept it at full length.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ComfortVarianteMitVerzichtAufAbstrakteVerweisbarkeitBeiVersicherungBeitragsbefreiungBeiBuVerzicht")]
+        ComfortVarianteMitVerzichtAufAbstrakteVerweisbarkeitBeiVersicherungBeitragsbefreiungBeiBuVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KrankentagegeldVersicherungUnabhaengigArtErkrankungVerzicht")]
+        KrankentagegeldVersicherungUnabhaengigArtErkrankungVerzicht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "EinschlussLeistungSchwereKrankheit")]
+        EinschlussLeistungSchwereKrankheit,
+
+        /// <summary>
+        /// VerzichtBUAbsicherung and AbsicherungArbeitskraftVerzicht both express a waiver, but
+        /// they are separate codes and are not merged when serialized.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VerzichtBUAbsicherung")]
+        VerzichtBUAbsicherung,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ZusaetzlicheLeistungenBUInvaliditaetUnfall")]
+        ZusaetzlicheLeistungenBUInvaliditaetUnfall,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ZusatzleistungGebuehren")]
+        ZusatzleistungGebuehren,
+
+        /// <summary>
+        /// New arguments are appended after this member so the existing integer values keep their
+        /// positions.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ZusatzleistungGrabpflege")]
+        ZusatzleistungGrabpflege,
+    }
+}

@@ -1,0 +1,35 @@
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung
+{
+    using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using SYRIVO.Net.DM.Basis;
+    using System;
+    using System.Xml.Serialization;
+    using System.ServiceModel;
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Portfolio kinds, sent by member name.
+    /// </summary>
+    [System.Serializable()]
+    [DataContractAttribute()]
+    [XmlTypeAttribute(Namespace="http://services.insurer.example/bipro/nvg-tarifierung", TypeName="ST_Portfolioart")]
+    public enum BT_ST_Portfolioart
+    {
+        
+        [EnumMemberAttribute(Value="Vermoegensverwaltung")]
+        Vermoegensverwaltung,
+        
+        [EnumMemberAttribute(Value="EinzelDachfonds")]
+        EinzelDachfonds,
+        
+        [EnumMemberAttribute(Value="Depot")]
+        Depot,
+        
+        [EnumMemberAttribute(Value="ProfiAuswahlDepot")]
+        ProfiAuswahlDepot,
+        
+        [EnumMemberAttribute(Value="Garantiefonds")]
+        Garantiefonds,
+    }
+}

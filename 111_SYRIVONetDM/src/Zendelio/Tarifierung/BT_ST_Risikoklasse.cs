@@ -1,0 +1,37 @@
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung
+{
+    using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using SYRIVO.Net.DM.Basis;
+    using System;
+    using System.Xml.Serialization;
+    using System.ServiceModel;
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Risk classes "1" to "5", ordered from most conservative to most risk-seeking. The wire value
+    /// is the digit, while the underlying integer starts at 0, so RisikoklasseKonservativ_1 has the
+    /// numeric value 0.
+    /// </summary>
+    [System.Serializable()]
+    [DataContractAttribute()]
+    [XmlTypeAttribute(Namespace="http://services.insurer.example/bipro/nvg-tarifierung", TypeName="ST_Risikoklasse")]
+    public enum BT_ST_Risikoklasse
+    {
+        
+        [EnumMemberAttribute(Value="1")]
+        RisikoklasseKonservativ_1,
+        
+        [EnumMemberAttribute(Value="2")]
+        RisikoklasseSicherheitsorientiert_2,
+        
+        [EnumMemberAttribute(Value="3")]
+        RisikoklasseAusgewogen_3,
+        
+        [EnumMemberAttribute(Value="4")]
+        RisikoklasseChancenorientiert_4,
+        
+        [EnumMemberAttribute(Value="5")]
+        RisikoklasseRisikofreudig_5,
+    }
+}

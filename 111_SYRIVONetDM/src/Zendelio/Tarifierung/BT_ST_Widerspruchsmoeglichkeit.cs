@@ -1,0 +1,30 @@
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung
+{
+    using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using SYRIVO.Net.DM.Basis;
+    using System;
+    using System.Xml.Serialization;
+    using System.ServiceModel;
+    using System.Runtime.Serialization;
+    
+    
+    /// <summary>
+    /// Consent or objection scope. keineAngabe is an explicit "no statement", not the same as an
+    /// unset nullable.
+    /// </summary>
+    [System.Serializable()]
+    [DataContractAttribute()]
+    [XmlTypeAttribute(Namespace="http://services.insurer.example/bipro/nvg-tarifierung", TypeName="ST_Widerspruchsmoeglichkeit")]
+    public enum BT_ST_Widerspruchsmoeglichkeit
+    {
+        
+        [EnumMemberAttribute(Value="Pauschal")]
+        Pauschal,
+        
+        [EnumMemberAttribute(Value="Einzelfall")]
+        Einzelfall,
+        
+        [EnumMemberAttribute(Value="keineAngabe")]
+        keineAngabe,
+    }
+}

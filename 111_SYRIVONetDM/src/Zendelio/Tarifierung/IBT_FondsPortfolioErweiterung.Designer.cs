@@ -1,0 +1,130 @@
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung
+{
+    using System;
+    using System.Xml.Serialization;
+    using SYRIVO.Net.DB;
+    using SYRIVO.Net.DM.Basis;
+    using SYRIVO.Net.DM.Bipro.Allgemein;
+    using SYRIVO.Net.DM.Bipro.Datentypen;
+    using SYRIVO.Net.DM.Bipro.Leben;
+    using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using SYRIVO.Net.DM.Zendelio.Partner;
+    
+    public interface IBT_FondsPortfolioErweiterung
+    {
+        System.Nullable<decimal> Hoechststandsicherung
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<int> Depotnummer
+        {
+            get;
+            set;
+        }
+        
+        string Depottext
+        {
+            get;
+            set;
+        }
+        
+        string Bezeichnung
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<bool> Rebalancing
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<BT_ST_Portfolioart> Portfolioart
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<decimal> Volatilitaet
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<int> Fondsrisikoklasse
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<System.DateTime> ErsterKursTermin_DateTime
+        {
+            get;
+            set;
+        }
+        
+        string Depotanlageschwerpunkt
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<System.DateTime> Stand_DateTime
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<decimal> Wertentwicklung
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<decimal> Wertentwicklung1
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<decimal> Wertentwicklung3
+        {
+            get;
+            set;
+        }
+
+        System.Nullable<decimal> Wertentwicklung5
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<decimal> Wertentwicklung10
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<decimal> Wertentwicklung20
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<int> VolatilitaetJahre
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<int> Fondskostenklasse
+        {
+            get;
+            set;
+        }
+    }
+    
+}

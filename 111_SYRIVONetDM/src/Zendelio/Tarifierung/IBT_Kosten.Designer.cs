@@ -1,0 +1,40 @@
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung
+{
+    using System;
+    using System.Xml.Serialization;
+    using SYRIVO.Net.DB;
+    using SYRIVO.Net.DM.Basis;
+    using SYRIVO.Net.DM.Bipro.Allgemein;
+    using SYRIVO.Net.DM.Bipro.Datentypen;
+    using SYRIVO.Net.DM.Bipro.Leben;
+    using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using SYRIVO.Net.DM.Zendelio.Partner;
+    
+    public interface IBT_Kosten
+    {
+        System.Nullable<BT_ST_Kostenart> ArtID
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<decimal> Wert
+        {
+            get;
+            set;
+        }
+        
+        System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Werteinheit> Werteinheit
+        {
+            get;
+            set;
+        }
+
+        System.Nullable<bool> Relevant
+        {
+            get;
+            set;
+        }
+    }
+    
+}

@@ -1,0 +1,594 @@
+namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
+    using System.Runtime.Serialization;
+    using System.ServiceModel;
+    
+    
+    /// <summary>
+    /// Reasons for recommending a product. The Value of each EnumMember is the exact string sent to
+    /// and expected from the rating service. Renaming an identifier is harmless for DataContract
+    /// messages as long as Value stays the same. Changing a Value changes the wire contract.
+    /// DataContractSerializer rejects an incoming string that matches no Value with a
+    /// SerializationException, so the service's values and this list must stay in step.
+    /// </summary>
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_GrundPro", Namespace="http://services.nuernberger.de/bipro/nvg-tarifierung")]
+    public enum BT_ST_GrundPro {
+        
+        /// <summary>
+        /// As member 0 this is the value of default(BT_ST_GrundPro). A field of this type that is
+        /// never assigned reads as FreierText, not as "no reason".
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FreierText")]
+        FreierText,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="StaatlicheFoerderung")]
+        StaatlicheFoerderung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Wohnriester")]
+        Wohnriester,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Alg2Sicher")]
+        Alg2Sicher,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kapital30")]
+        Kapital30,
+        
+        /// <summary>
+        /// The wire value spells the umlaut "ä" while the identifier spells "ae", so the identifier
+        /// and the value differ here. DataContract messages carry the value string with the umlaut.
+        /// XmlSerializer ignores EnumMemberAttribute and writes the identifier instead, so the two
+        /// serializers produce different text for this one member.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LueckeArbeitsunfähigkeit")]
+        LueckeArbeitsunfaehigkeit,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LueckeZalrorix")]
+        LueckeZalrorix,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VersorgungKrankenhaus")]
+        VersorgungKrankenhaus,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VersorgungKrankenhausUnfall")]
+        VersorgungKrankenhausUnfall,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeistungPflege")]
+        LeistungPflege,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AnwartschaftVollversicherung")]
+        AnwartschaftVollversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KrankheitImAusland")]
+        KrankheitImAusland,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AufbauAltersvorsorgeKind")]
+        AufbauAltersvorsorgeKind,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EinschlussArbeitskraftAbsicherung")]
+        EinschlussArbeitskraftAbsicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kapital100")]
+        Kapital100,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SchnellHilfeKapital")]
+        SchnellHilfeKapital,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NiedrigeBesteuerungRentenphase")]
+        NiedrigeBesteuerungRentenphase,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteKapitalabfindungGewuenscht")]
+        GarantierteKapitalabfindungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Steuerersparnis")]
+        Steuerersparnis,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SteuerlicheFoerderungBU")]
+        SteuerlicheFoerderungBU,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KeineBestattungsvorsorge")]
+        KeineBestattungsvorsorge,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="HoheFinanzstaerke")]
+        HoheFinanzstaerke,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VerzichtAufAbstrakteVerweisungGewuenscht")]
+        VerzichtAufAbstrakteVerweisungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AltersrenteMitOptionErhoehterRenteImPflegefall")]
+        AltersrenteMitOptionErhoehterRenteImPflegefall,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungHinterbliebene")]
+        AbsicherungHinterbliebene,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KapitalleistungHinterbliebene")]
+        KapitalleistungHinterbliebene,
+        
+        /// <summary>
+        /// Values are matched case-sensitively. A string that differs only in letter case from a
+        /// Value does not bind to that member.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KarenzzeitBeitragsreduzierung")]
+        KarenzzeitBeitragsreduzierung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Krankenhaustagegeld")]
+        Krankenhaustagegeld,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Zahnersatzleistung")]
+        Zahnersatzleistung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VorzeitigeKapitalauszahlung")]
+        VorzeitigeKapitalauszahlung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="InvestmentanlageChance")]
+        InvestmentanlageChance,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteRenteOderKapitalleistungGewuenscht")]
+        GarantierteRenteOderKapitalleistungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MindesttodesfallleistungGewuenscht")]
+        MindesttodesfallleistungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AltersvorsorgeKindOhneRisikoabsicherungVersorgerGewuenscht")]
+        AltersvorsorgeKindOhneRisikoabsicherungVersorgerGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FondsguthabenZumAblaufGewuenscht")]
+        FondsguthabenZumAblaufGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EntnahmeFondsanteileGewuenscht")]
+        EntnahmeFondsanteileGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SicherheitsorientierteGeldanlage")]
+        SicherheitsorientierteGeldanlage,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SparzielAuszahlungsterminAbgesichert")]
+        SparzielAuszahlungsterminAbgesichert,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VersicherungsleistungVorAblaufBeiHeiratGewuenscht")]
+        VersicherungsleistungVorAblaufBeiHeiratGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungMitFallenderOderSteigenderTodesfallleistungGewuenscht")]
+        AbsicherungMitFallenderOderSteigenderTodesfallleistungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungMitHoehererOderNiedrigererErlebensfallleistungGewuenscht")]
+        AbsicherungMitHoehererOderNiedrigererErlebensfallleistungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LebenslangeAbsicherungDerHinterbliebenenGewuenscht")]
+        LebenslangeAbsicherungDerHinterbliebenenGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TodesfallschutzZurHinterbliebenenabsicherungGewuenscht")]
+        TodesfallschutzZurHinterbliebenenabsicherungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungBankdarlehenBeiTodesfallDarlehensnehmerGewuenscht")]
+        AbsicherungBankdarlehenBeiTodesfallDarlehensnehmerGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FallendeTodesfallleistungGewuenscht")]
+        FallendeTodesfallleistungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungFuerZweiVersichertePersonenGewuenscht")]
+        AbsicherungFuerZweiVersichertePersonenGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KapitalauszahlungBeiRentenbeginnMoeglichOderGewuenscht")]
+        KapitalauszahlungBeiRentenbeginnMoeglichOderGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ErwerbsausfallschutzGewuenscht")]
+        ErwerbsausfallschutzGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EinmalbeitragGewuenscht")]
+        EinmalbeitragGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitskraftPflegeOhneErneuteGesundheitsfragenGewuenscht")]
+        ArbeitskraftPflegeOhneErneuteGesundheitsfragenGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungsSparzielBisUebergangsalterVersorger")]
+        AbsicherungsSparzielBisUebergangsalterVersorger,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KapitalleistungBeiInvaliditaetKindGewuenscht")]
+        KapitalleistungBeiInvaliditaetKindGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ErgaenzungMedizinischeVersorgungZurZalrorixKindGewuenscht")]
+        ErgaenzungMedizinischeVersorgungZurZalrorixKindGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BUSchutz")]
+        BUSchutz,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SchnellHilfeRenteGewuenscht")]
+        SchnellHilfeRenteGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="RisikoVersicherungMitBuGewuenscht")]
+        RisikoVersicherungMitBuGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="RenteBeiGrundunfaehigkeitGewuenscht")]
+        RenteBeiGrundunfaehigkeitGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitskraftUnfallGewuenscht")]
+        ArbeitskraftUnfallGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragsguenstigeAbsicherungArbeitskraftGewuenscht")]
+        BeitragsguenstigeAbsicherungArbeitskraftGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitskraftEinsteigerTarifGewuenscht")]
+        ArbeitskraftEinsteigerTarifGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteRentensteigerungGewuenscht")]
+        GarantierteRentensteigerungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LebenslangerVersicherungsschutzGewuenscht")]
+        LebenslangerVersicherungsschutzGewuenscht,
+        
+        /// <summary>
+        /// The three Pflegestufe members are separate values, not an ordered scale. Relying on
+        /// their numeric order would tie logic to their declaration positions.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtAbsicherungAbPflegestufeI")]
+        KundeWuenschtAbsicherungAbPflegestufeI,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtAbsicherungAbPflegestufeII")]
+        KundeWuenschtAbsicherungAbPflegestufeII,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtAbsicherungAbPflegestufeIII")]
+        KundeWuenschtAbsicherungAbPflegestufeIII,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtTarifMitSofortBeginnendenPflegeschutz")]
+        KundeWuenschtTarifMitSofortBeginnendenPflegeschutz,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtReduziertenAnfangsbeitragMitSpaeterErhoehtenFolgebeitrag")]
+        KundeWuenschtReduziertenAnfangsbeitragMitSpaeterErhoehtenFolgebeitrag,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtLaufendenBeitragMitZusaetzlichenEinmalbeitrag")]
+        KundeWuenschtLaufendenBeitragMitZusaetzlichenEinmalbeitrag,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtTarifMitVereinfachtenGesundheitsfragenUndWartezeit")]
+        KundeWuenschtTarifMitVereinfachtenGesundheitsfragenUndWartezeit,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtAufgeschobenePflegeleistung")]
+        KundeWuenschtAufgeschobenePflegeleistung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KeineAusreichendeBestattungsvorsorge")]
+        KeineAusreichendeBestattungsvorsorge,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="StaatlichGefoerdertePflege")]
+        StaatlichGefoerdertePflege,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Beitragsentlastung")]
+        Beitragsentlastung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteBeitragsrueckerstattung")]
+        GarantierteBeitragsrueckerstattung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hausarztfunktion")]
+        Hausarztfunktion,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FreieArztwahl")]
+        FreieArztwahl,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Bedarfsgerecht")]
+        Bedarfsgerecht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ErmaessigteBesteuerungMoeglich")]
+        ErmaessigteBesteuerungMoeglich,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ertragskraft")]
+        Ertragskraft,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FehlendesDienstverhaeltnis")]
+        FehlendesDienstverhaeltnis,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GeringereLohnnebenkosten")]
+        GeringereLohnnebenkosten,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GesetzlicheTariflicheAnsprueche")]
+        GesetzlicheTariflicheAnsprueche,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KeinBeitragPensionsSicherungsVerein")]
+        KeinBeitragPensionsSicherungsVerein,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Mitarbeiterbindung")]
+        Mitarbeiterbindung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MitEmpfehlungEinverstanden")]
+        MitEmpfehlungEinverstanden,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MitgabeDerPoliceMoeglich")]
+        MitgabeDerPoliceMoeglich,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MitgliedProtektor")]
+        MitgliedProtektor,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NachgelagerteBesteuerung")]
+        NachgelagerteBesteuerung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ratings")]
+        Ratings,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ServiceProduktQualitaet")]
+        ServiceProduktQualitaet,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Sicherheit")]
+        Sicherheit,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Soliditaet")]
+        Soliditaet,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Steuereffekte")]
+        Steuereffekte,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="UebertragungBeiArbeitgeberwechselMoeglich")]
+        UebertragungBeiArbeitgeberwechselMoeglich,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VertragspartnerNuernberger")]
+        VertragspartnerNuernberger,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="UmstellungAufComfortVariante")]
+        UmstellungAufComfortVariante,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungKrankentagegeldGewuenscht")]
+        AbsicherungKrankentagegeldGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MaximalVersicherbareRenteZurArbeitskraftabsicherungNachNVGAufnahmerichtlinien")]
+        MaximalVersicherbareRenteZurArbeitskraftabsicherungNachNVGAufnahmerichtlinien,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BerufsbedingtesMaximalVersicherbaresEndalterNachNVGAufnahmerichtlinien")]
+        BerufsbedingtesMaximalVersicherbaresEndalterNachNVGAufnahmerichtlinien,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EndalterAbsicherungUnter62HoehererBeitragsaufwandNichtMoeglich")]
+        EndalterAbsicherungUnter62HoehererBeitragsaufwandNichtMoeglich,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EndalterAbsicherungUnter62WeiterePersonenZumHaushaltseinkommenBeitragen")]
+        EndalterAbsicherungUnter62WeiterePersonenZumHaushaltseinkommenBeitragen,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EndalterAbsicherungUnter62ZukuenftigFinanzielleVerpflichtungenWegfallen")]
+        EndalterAbsicherungUnter62ZukuenftigFinanzielleVerpflichtungenWegfallen,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EndalterAbsicherungUnter62AusgeuebteTaetigkeitNichtLaengerVersicherbar")]
+        EndalterAbsicherungUnter62AusgeuebteTaetigkeitNichtLaengerVersicherbar,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MaximalerAnlagehorizont5Jahre")]
+        MaximalerAnlagehorizont5Jahre,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AnlageVonVermoegenswirksamenLeistungen")]
+        AnlageVonVermoegenswirksamenLeistungen,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="HoehereErtragschancenDurchAnlageDerUeberschuesseInInvestmentfondsGewuenscht")]
+        HoehereErtragschancenDurchAnlageDerUeberschuesseInInvestmentfondsGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="DarlehensabsicherungGewuenscht")]
+        DarlehensabsicherungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="DarlehensFinanzierungGewuenscht")]
+        DarlehensFinanzierungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungsbedarfFuerTodesfallAendertSichWaehrendVersicherungsdauer")]
+        AbsicherungsbedarfFuerTodesfallAendertSichWaehrendVersicherungsdauer,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TarifMitVereinfachtenGesundheitsfragenUnd3JaehrigerWartezeitGewuenscht")]
+        TarifMitVereinfachtenGesundheitsfragenUnd3JaehrigerWartezeitGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragszahlungStaatlichGefoerdert")]
+        BeitragszahlungStaatlichGefoerdert,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FreiVerfuegbareTodesfallleistungGewuenscht")]
+        FreiVerfuegbareTodesfallleistungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungArbeitskraftGewuenscht")]
+        AbsicherungArbeitskraftGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="WahlmoeglichkeitRentenleistungKapitalfindungEndeAufschubdauer")]
+        WahlmoeglichkeitRentenleistungKapitalfindungEndeAufschubdauer,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteMindesttodesfallsummeZurAbsicherungHinterbliebenerGewuenscht")]
+        GarantierteMindesttodesfallsummeZurAbsicherungHinterbliebenerGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungsSparzielBisUebergangsalterBeiBuVersorgerGewuenscht")]
+        AbsicherungsSparzielBisUebergangsalterBeiBuVersorgerGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PremiumTarifMitLeistungBeiKrankschreibungArbeitsunfaehigkeitGewuenscht")]
+        PremiumTarifMitLeistungBeiKrankschreibungArbeitsunfaehigkeitGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VerzichtAufAbstrakteVerweisungSowieDienstunfaehigkeitsklauselGewuenscht")]
+        VerzichtAufAbstrakteVerweisungSowieDienstunfaehigkeitsklauselGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteRentensteigerungImBuLeistungsfallGewuenscht")]
+        GarantierteRentensteigerungImBuLeistungsfallGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FuerAbsicherungArbeitskraftIstGegenueberLeistungsdauerVerkuerzteVersicherungsdauerGewuenscht")]
+        FuerAbsicherungArbeitskraftIstGegenueberLeistungsdauerVerkuerzteVersicherungsdauerGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="OptionUmtauschInBuVersicherungOhneErneuteGesundheitsfragenGewuenscht")]
+        OptionUmtauschInBuVersicherungOhneErneuteGesundheitsfragenGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="DauerArbeitskraftAbsicherungSollKuerzerAlsHvdauerSein")]
+        DauerArbeitskraftAbsicherungSollKuerzerAlsHvdauerSein,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="HoerenUndSehen")]
+        HoerenUndSehen,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AlternativeMedizin")]
+        AlternativeMedizin,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungRestkosten")]
+        AbsicherungRestkosten,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeihilfeLuecke")]
+        BeihilfeLuecke,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KrankheitImAuslandEinzel")]
+        KrankheitImAuslandEinzel,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KrankheitImAuslandFamilie")]
+        KrankheitImAuslandFamilie,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZahnAlternativeZuAmalgam")]
+        ZahnAlternativeZuAmalgam,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Zahnprophylaxe")]
+        Zahnprophylaxe,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZuzahlungBrille")]
+        ZuzahlungBrille,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZuzahlungLaser")]
+        ZuzahlungLaser,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZuzahlungHoergeraet")]
+        ZuzahlungHoergeraet,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="IndividuelljalveNex")]
+        IndividuelljalveNex,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungAmbulanteOP")]
+        AbsicherungAmbulanteOP,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EinOderZweibettzimmer")]
+        EinOderZweibettzimmer,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Zweibettzimmer")]
+        Zweibettzimmer,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Chefarztbehandlung")]
+        Chefarztbehandlung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="RoomingIn")]
+        RoomingIn,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="OptionAufVollversicherung")]
+        OptionAufVollversicherung,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ProfitierenVonGewinnenDesAktienindex")]
+        ProfitierenVonGewinnenDesAktienindex,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KapitalzahlungBeiSchwererErkrankungZurVerwendungBesondererBehandlungsmethodenGewuenscht")]
+        KapitalzahlungBeiSchwererErkrankungZurVerwendungBesondererBehandlungsmethodenGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungLebensstandardBeiSchwererErkrankungGewuenscht")]
+        AbsicherungLebensstandardBeiSchwererErkrankungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungVonAngehoerigenGewuenscht")]
+        AbsicherungVonAngehoerigenGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TodesfallabsicherungFuerHinterbliebeneGewuenscht")]
+        TodesfallabsicherungFuerHinterbliebeneGewuenscht,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PremiumLeistungenGewuenscht")]
+        PremiumLeistungenGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZusaetzlicheErkrankungenSollenFuerMitversicherteKinderAbgesichertSein")]
+        ZusaetzlicheErkrankungenSollenFuerMitversicherteKinderAbgesichertSein,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeWuenschtAbsicherungBisAlter100")]
+        KundeWuenschtAbsicherungBisAlter100,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungBisAlter100NichtFinanzierbar")]
+        AbsicherungBisAlter100NichtFinanzierbar,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="UnternehmenWillSichGegenFinanzielleFolgenEinesAusfallsDerVpAbsichern")]
+        UnternehmenWillSichGegenFinanzielleFolgenEinesAusfallsDerVpAbsichern,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragsbefreiungFuerFallEinerBuIstZuEmpfehlen")]
+        BeitragsbefreiungFuerFallEinerBuIstZuEmpfehlen,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KrankentagegeldUnabhaengigArtErkrankungGewuenscht")]
+        KrankentagegeldUnabhaengigArtErkrankungGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="OsteopathiePhysikalischeLeistungen")]
+        OsteopathiePhysikalischeLeistungen,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SportmedizinischeUntersuchungen")]
+        SportmedizinischeUntersuchungen,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AbsicherungDienstunfaehigkeit")]
+        AbsicherungDienstunfaehigkeit,
+        
+        /// <summary>
+        /// This member and the four EndalterAbsicherungUnter62 members above are distinct wire
+        /// values. Each is matched by its own full string, and none is derived from another.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EndalterDerAbsicherungUnter62JahreWeil")]
+        EndalterDerAbsicherungUnter62JahreWeil,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ComfortLeistungenAusreichendGewuenscht")]
+        ComfortLeistungenAusreichendGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeistungInvaliditaetUnfallGewuenscht")]
+        LeistungInvaliditaetUnfallGewuenscht,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="HoehereErtragschancenDurchAnlageBeitragSparanteileInvestmentfondsGewuenscht")]
+        HoehereErtragschancenDurchAnlageBeitragSparanteileInvestmentfondsGewuenscht,
+    }
+    
+    /// <summary>
+    /// Where a customer's assets come from. Numbering and wire rules are the same as for
+    /// BT_ST_GrundPro: positions start at 0 and the Value strings form the contract.
+    /// </summary>
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_HerkunftVermoegenswerte", Namespace="http://services.nuernberger.de/bipro/nvg-tarifierung")]
+    public enum BT_ST_HerkunftVermoegenswerte {
+        
+        /// <summary>
+        /// As member 0 this is the default value, so an unassigned field of this type reads as
+        /// EinkommenLaufend.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EinkommenLaufend")]
+        EinkommenLaufend,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ersparnisse")]
+        Ersparnisse,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AblaufendeLV")]
+        AblaufendeLV,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Erbschaft")]
+        Erbschaft,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Immobilienverkauf")]
+        Immobilienverkauf,
+        
+        /// <summary>
+        /// The wire value is lowercase, unlike every other value in this file. Matching is
+        /// case-sensitive, so "Sonstige" would not bind to this member.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="sonstige")]
+        sonstige,
+        
+        /// <summary>
+        /// This member is last, so appending after it keeps every existing number unchanged.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Betriebsvermoegen")]
+        Betriebsvermoegen,
+    }
+    
+    /// <summary>
+    /// How employees were informed. Numbering and wire rules are the same as for the enums above.
+    /// </summary>
+    [System.Serializable()]
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ST_InformationArbeitnehmer", Namespace="http://services.nuernberger.de/bipro/nvg-tarifierung")]
+    public enum BT_ST_InformationArbeitnehmer {
+        
+        /// <summary>
+        /// As member 0 this is the default value, so an unassigned field of this type reads as
+        /// Aushang.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Aushang")]
+        Aushang,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Betriebsversammlung")]
+        Betriebsversammlung,
+        
+        /// <summary>
+        /// The wire value is spelled "Freitext" here but "FreierText" in BT_ST_GrundPro. The two
+        /// strings are not interchangeable across these types.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Freitext")]
+        Freitext,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Mitarbeitergespraech")]
+        Mitarbeitergespraech,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Praesentation")]
+        Praesentation,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SchriftlicheInformation")]
+        SchriftlicheInformation,
+    }
+}

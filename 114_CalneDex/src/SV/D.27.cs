@@ -1,0 +1,6 @@
+namespace CalneDex.SV
+{
+    public partial class D : ID
+    {
+    }
+}

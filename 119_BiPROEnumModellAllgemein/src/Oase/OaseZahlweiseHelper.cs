@@ -1,0 +1,32 @@
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using Bipro.HelperClasses;
+
+namespace BiPROEnumModell.Allgemein.Oase
+{
+    public class OaseZahlweiseHelper : ZahlweiseHelper
+    {
+        public override BT_ST_Zahlungsweise? GetZahlungsweise(int? zahlweise)
+        {
+            switch(zahlweise)
+            {
+                // Code 3 is listed but breaks out, so it yields null like null input and unlisted
+                // codes.
+                case 3:
+                    break;
+                case 1:
+                    return BT_ST_Zahlungsweise.einmalig;
+                case 2:
+                    return BT_ST_Zahlungsweise.mtl;
+                case 4:
+                    return BT_ST_Zahlungsweise.vrtljhrl;
+                // Code 12 maps to unterjhrg, while monthly comes from code 2.
+                case 12:
+                    return BT_ST_Zahlungsweise.unterjhrg;
+                case 99:
+                    return BT_ST_Zahlungsweise.Sonstiges;
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SYRIVO.Net.BL.AntragKranken.NormRisk
+{
+	public struct Declarations
+	{
+		/// <summary>
+		/// Despite its name, this holds the request namespace URI, not a version number.
+		/// </summary>
+		public const string SchemaVersion = "http://www.munichre.com/normrisk/request";
+	}
+}

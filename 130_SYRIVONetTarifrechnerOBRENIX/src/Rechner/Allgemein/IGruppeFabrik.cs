@@ -1,0 +1,10 @@
+namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
+{
+    internal interface IGruppeFabrik
+    {
+        /// <summary>
+        /// Supplies the group number for a table lookup.
+        /// </summary>
+        int BestimmeGruppe();
+    }
+}

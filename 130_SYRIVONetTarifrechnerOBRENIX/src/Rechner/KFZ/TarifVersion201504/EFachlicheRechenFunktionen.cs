@@ -1,0 +1,58 @@
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
+using System.Diagnostics.CodeAnalysis;
+
+namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
+{
+    /// <summary>
+    /// Calculation steps of motor tariff 201504; values count up from 0 by position, so new members
+    /// go at the end or the numbering shifts.
+    /// </summary>
+    internal enum EFachlicheRechenFunktionen : ushort
+    {
+        GrundbeitragInsassenUnfallTod = 0,
+        GrundbeitragInsassenUnfallInvalidität,
+        /// <summary>
+        /// Holds value 2 here but 3 in version 201604, because that version inserts a step before
+        /// it; the two enums cannot be mapped by number.
+        /// </summary>
+        GrundbeitragKfzHaftpflichtKasko,
+        FaktorBeitragsAnpassung,
+        Maklertarif,
+        MAIDAbschlag,
+        ZuAbschlagAufbauarten,
+        ZuAbschlagTarifGruppeBCDEFH,
+        ZuAbschlagTarifK1K2K11K12,
+        ErhöhungDeckungssummeOmnibus,
+        ZuAbschlagFahrzeugAlter,
+        ZuAbschlagWohneigentum,
+        ZuAbschlagEinzelfahrerMehrnutzer,
+        Zweitwagennachlass,
+        ZuAbschlagNutzer,
+        ZuschlagNutzerUnter23,
+        ZuschlagNutzerUnter25,
+        ZuschlagNutzerUnter30,
+        ZuschlagVersicherungsNehmerIstNichtHalter,
+        ZuschlagTreibStoffBeförderung,
+        ZuschlagMalus,
+        ZuschlagAgenturInkasso,
+        FaktorBeitragssatz,
+        AbschlagWillkommensBonus,
+        Mehrvertragsnachlass,
+        ZuAbschlagSonstiges,
+        MitarbeiterNachlass,
+        ZuschlagKaskoPlus,
+        ZuschlagGAPDeckung,
+        ZuschlagSonderausstattung,
+        ZuschlagDeckungserweiterungen,
+        ZuschlagWertgutachten,
+        ZuschlagSonderaufbau,
+        ZuschlagSelbstfahrerVermietFahrzeug,
+        ZuschlagFairUndFixRenaultNissan,
+        ZuschlagRabattSchutz,
+        ZuschlagFahrerSchutz,
+        ZuschlagEinschlussSchutzbrief,
+        FaktorSaisonkennzeichen,
+        ZuAbschlagZahlweise,
+        FaktorVersicherungssteuer
+    }
+}

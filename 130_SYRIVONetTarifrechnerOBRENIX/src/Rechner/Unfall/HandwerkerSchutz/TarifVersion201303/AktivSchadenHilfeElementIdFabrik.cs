@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVersion201303;
+
+namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.HandwerkerSchutz.TarifVersion201303
+{
+    /// <summary>
+    /// Only one sum insured is allowed for the active claims help, 26000.
+    /// </summary>
+    internal class AktivSchadenHilfeElementIdFabrik : AllgemeineAktivSchadenhilfeElementIdFabrik
+    {
+        public AktivSchadenHilfeElementIdFabrik(BiPROZugriffDeckungUnfall deckungsZugriff)
+            : base(deckungsZugriff)
+        {
+        }
+
+        protected override ReadOnlyCollection<int> GetZulässigeWerte()
+        {
+            return new ReadOnlyCollection<int>(new List<int> { 26000 });
+        }
+    }
+}

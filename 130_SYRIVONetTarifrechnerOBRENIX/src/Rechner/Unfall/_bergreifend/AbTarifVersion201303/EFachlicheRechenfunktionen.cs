@@ -1,0 +1,51 @@
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
+using System.Diagnostics.CodeAnalysis;
+
+namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVersion201303
+{
+    /// <summary>
+    /// Die Aufschlüsselung der Rechenfunktionen bezieht sich grundsätzlich auf die
+    /// Dokumentation der Rechnerpläne; das erste Tarifrechnerrelease mit
+    /// diesem Tarif unter DM-Anbindung war das Release AT3
+    /// </summary>
+    /// <remarks>
+    /// Die Zuweisung der FachlicheRechenfunktionen zum Telos-Tarifgedächtnis/BiPROPersistenzformat
+    /// erfolgt in den qualifizierten Konfigurationsklassen (AT1RechnerTarifparameter usw.).
+    /// </remarks>
+    internal enum EFachlicheRechenfunktionen : ushort
+    {
+        Aktionsnachlass = 0,
+        AktivSchadenHilfe,
+        Dauernachlass,
+        ZentaTorNachlass,
+        ElektronischesEinzugsverfahrenEEVNachlass,
+        FamilienSchutzBrief,
+        Invaliditätsleistung,
+        KinderInvaliditätsschutZ,
+        Kombinachlass,
+        KomfortPlus,
+        KosmetischeOperationen,
+        Krankenhaustagegeld,
+        KrankenhaustagegeldPlus,
+        KundenPlus,
+        Rahmenvertragsnachlass,
+        RehaPlusErwachsene,
+        RehaPlusKinder,
+        RehaPlusSenior,
+        ReiterZuAbschlag,
+        Rente,
+        Risikozuschlag,
+        RoomingIn,
+        SofortServiceUnfall,
+        SonderZuAbschlag,
+        SuchBergungsRettungsKosten,
+        Tagegeld,
+        Tarifniveaufaktor,
+        Todesfallleistung,
+        Treuebonus,
+        Übergangsleistung,
+        UnfallSchutzbrief,
+        ZuschlagHeilberufe,
+        ZuschlagZahlweg
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+using SYRIVO.Net.TarifrechnerOBRENIX.Persistenz;
+using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
+using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.TarifVersion201601;
+
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
+
+using SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.RechtsSchutz.Übergreifend.TarifVersion201601;
+
+namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.RechtsSchutz.PrivatBerufsRechtsSchutz.TarifVersion201601
+{
+    /// <summary>
+    /// Private and professional legal protection: deductible 0, 150 or 250.
+    /// </summary>
+    class Produktrechner : AllgemeinerRechtsSchutzFARechner
+    {
+        public Produktrechner(BiPROZugriffProdukt produktDaten)
+            : base(produktDaten)
+        {
+            rechtsSchutzZugriff = new BiPROZugriffProduktRechtsSchutz(produktDaten);
+            zulässigeSelbstbehalte = new ReadOnlyCollection<int>(new List<int>() { 0, 150, 250 });
+        }
+
+        protected override void BerechneRechtsSchutzFAProdukt()
+        {
+            BerechneGrundbeitragRechtsSchutzFA();
+            BerechneWohnungsUndGrundstücksRechtsSchutzFA();
+            BerechneErweiterterStrafRechtsSchutzFA();
+            BerechneXXLBaustein();
+        }
+
+        private void BerechneXXLBaustein()
+        {
+            if (rechtsSchutzZugriff.GetIstXxlPrivatBerufFAVorhanden())
+            {
+                BerechneXXLRechtsSchutzFA();
+            }
+        }
+    }    
+}

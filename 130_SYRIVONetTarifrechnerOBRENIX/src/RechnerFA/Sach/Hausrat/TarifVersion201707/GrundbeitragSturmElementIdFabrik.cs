@@ -1,0 +1,18 @@
+using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat;
+using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.SachSchutz;
+
+namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion201707
+{
+	/// <summary>
+	/// Fixed element ID for the storm base premium. It takes no product data.
+	/// </summary>
+	class GrundbeitragSturmElementIdFabrik : IElementIdFabrik
+	{
+		public int BestimmeElementId()
+		{
+			return 1008000;
+		}
+	}
+}
