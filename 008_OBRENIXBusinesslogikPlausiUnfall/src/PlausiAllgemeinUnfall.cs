@@ -2,7 +2,6 @@ using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
 using OBRENIX.Businesslogik.Plausi.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Komposit;
 
 namespace OBRENIX.Businesslogik.Plausi.Unfall
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;

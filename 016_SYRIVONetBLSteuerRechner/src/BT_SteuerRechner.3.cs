@@ -4,20 +4,10 @@ using System.Text;
 
 using SYRIVO.Net.Global.Logging;
 
-using SYRIVO.Net.DM.Bipro.Bestand;
-using SYRIVO.Net.DM.Bipro.Antrag.Kalkulation;
-using SYRIVO.Net.DM.Bipro.Antrag.Produkt;
-using SYRIVO.Net.DM.Bipro.Antrag.Vsnehmer;
-using SYRIVO.Net.DM.Bipro.Antrag.Produkt.Riester;
-using SYRIVO.Net.DM.Bipro.Antrag.Produkt.Bu;
-using SYRIVO.Net.DM.Bipro.Antrag.Produkt.Unfall;
-using SYRIVO.Net.DM.Bipro.Antrag.Produkt.Renten;
-using SYRIVO.Net.DM.Bipro.Antrag.Produkt.Kfz;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Einkommen;
 using SYRIVO.Net.DM.Bipro;
 
 namespace SYRIVO.Net.BL.SteuerRechner

@@ -4,30 +4,16 @@ using System.Linq;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Basis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Meldungen;
-using SYRIVO.Net.DM.Basis.Meldungen.EU;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen.Antrag.BT_AT_Antrag;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen.Antrag;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen.Kritik;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen.Kritik.BT_LE_Eingangsbestaetigung;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen.VU_Nachfrage;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen.Nachfrage;
-using SYRIVO.Net.DM.Bipro.Verarbeitung.Meldungen.Nachfrage.BT_AT_Nachfrage;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Schnittstelle.Sicht;
-using SYRIVO.Net.DM.Basis.Regeln;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.SteuerRechner

@@ -12,9 +12,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Enumerationen;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Status;
 
 namespace SYRIVO.Net.BL.SteuerRechner
 {

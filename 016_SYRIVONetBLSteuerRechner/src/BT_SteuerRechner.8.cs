@@ -5,7 +5,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using System.Linq;
-using SYRIVO.Net.DM.Schnittstelle.Enumeration;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 namespace SYRIVO.Net.BL.SteuerRechner

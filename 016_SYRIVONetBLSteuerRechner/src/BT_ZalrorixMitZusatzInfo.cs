@@ -4,9 +4,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Extensions.String;
-using SYRIVO.Net.DM.Global.Extensions.Collections.Generic.List;
-using SYRIVO.Net.DM.Global.Schnittstelle.Interface;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.SteuerRechner

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Extensions.Decimal;
-using SYRIVO.Net.DM.Extensions.String;
-using SYRIVO.Net.DM.Global.DataIntegrity;
-using SYRIVO.Net.DM.Global.Extensions.Collections.Generic.List;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.SteuerRechner

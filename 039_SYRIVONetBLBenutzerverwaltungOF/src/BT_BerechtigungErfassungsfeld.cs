@@ -1,8 +1,5 @@
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Interaktion;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Benutzerverwaltung.Exceptions;
-using SYRIVO.Net.DM.Interface.Agentur;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 
 namespace SYRIVO.Net.BL.BenutzerverwaltungOF

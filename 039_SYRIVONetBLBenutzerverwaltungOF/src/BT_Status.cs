@@ -1,11 +1,6 @@
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Interaktion;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Benutzerverwaltung.Exceptions;
-using SYRIVO.Net.DM.Interface.Agentur;
-using SYRIVO.Net.BL.BasisOF.EventHandling;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.Sicherheit;
 
 namespace SYRIVO.Net.BL.BenutzerverwaltungOF
 {

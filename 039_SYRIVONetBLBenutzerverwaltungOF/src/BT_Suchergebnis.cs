@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Interaktion;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 

@@ -4,7 +4,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Extern.BasisOF;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BasisOF;
 

@@ -7,8 +7,6 @@ using SYRIVO.Net.BL.CytaVio.Berechnungsgrundlagen;
 using SYRIVO.Net.BL.CytaVio.Request;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Produkt.Leben;
-using SYRIVO.Net.DM.Bipro.Datentypen.Enum;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Partner;

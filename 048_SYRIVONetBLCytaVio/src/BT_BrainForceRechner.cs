@@ -10,8 +10,6 @@ using SYRIVO.Net.BL.CytaVio.Request;
 using System.Resources;
 using System.Diagnostics;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Globalisierung;
-using SYRIVO.Net.Global.Logger;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.CytaVio.Response;
 using System.Xml.Serialization;

@@ -4,24 +4,18 @@ using System.Linq;
 using System.Xml.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Benutzerverwaltung.Interface;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Partner.Partial;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Partial;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Basisdaten;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.File;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using System.Xml.Serialization;
-using SYRIVO.Net.Global.FehlerCode;
-using SYRIVO.Helper.Common;
 
 namespace SYRIVO.Net.BL.Basis
 {

@@ -7,8 +7,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Komposit;
-using SYRIVO.Net.DM.Bipro.Sparte;
-using SYRIVO.Net.DM.Bipro.Sparte.Komposit.Allgemein;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;

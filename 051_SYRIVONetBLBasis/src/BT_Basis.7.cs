@@ -9,7 +9,6 @@ using System.Collections;
 using SYRIVO.Net.DM.Zendelio;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Personen;
 using SYRIVO.Net.DM.Basis;
 
 using iTextSharp.text;
@@ -18,12 +17,10 @@ using iTextSharp.text.pdf;
 using SYRIVO.Net.DM.Bipro.Partner;
 using System.Globalization;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.Sicherheit;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Partial;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Serialisierung;

@@ -14,13 +14,10 @@ using ZipLib = ICSharpCode.SharpZipLib.Zip;
 
 using SYRIVO.Net;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Anbieter;
-using SYRIVO.Net.DM.Bipro.Personenhaftpflicht;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Partial;

@@ -4,23 +4,12 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sonstiges;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Partial;
-using SYRIVO.Net.DM.Datenbankservice.Houses;
-using SYRIVO.Net.DM.Datenbankservice.ReCaptcha;
-using SYRIVO.Net.DM.DAL.Schnittstelle;
-using SYRIVO.Net.DM.Enumerationen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Analyse;
-using SYRIVO.Net.DM.Zendelio.Appendixtabellen;
-using SYRIVO.Net.DM.Zendelio.Baustein;
-using SYRIVO.Net.DM.Zendelio.BIPRO.Messages;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Sonstiges;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.UW;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
@@ -35,12 +24,8 @@ using System.Linq.Expressions;
 using System.Runtime.Caching;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using U = SYRIVO.Net.BL.Benutzerverwaltung.BT_Utility;
 using V = SYRIVO.Net.Global.Version.BT_VersionManager;
-using Z = SYRIVO.Net.BL.Zugehoerigkeitensteuerung.BT_Zugehoerigkeitsteuerung;
 using System.Xml.Schema;
-using SYRIVO.Net.DM.Bipro.Tarifierung.Biprodienste;
-using SYRIVO.Net.BL.Authentifizierung;
 
 namespace SYRIVO.Net.BL.Basis
 {

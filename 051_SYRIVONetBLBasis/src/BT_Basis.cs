@@ -6,13 +6,7 @@ using System.Reflection;
 
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.ConfigProvider;
-using SYRIVO.Net.BL.Kundenrechner.API;
-using SYRIVO.Net.BL.Persistenz.PersistenzAnfragen.API;
-using SYRIVO.Net.BL.Statistik;
-using SYRIVO.Net.BL.XmlPartner.API;
 using SYRIVO.Net.BL.Basis.Properties;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
@@ -23,16 +17,12 @@ using SYRIVO.Net.DM.Bipro.Tarifierung.Partial;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Dialog;
-using SYRIVO.Net.Global.Importstatistik;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Sicherheit;
-using SYRIVO.Net.Global.Sondermodul;
-using SYRIVO.Net.Global.Validierung;
 
 using System.Runtime.Caching;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.Basis
 {

@@ -1,7 +1,7 @@
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using BT_Enumerationen;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 
 namespace SYRIVO.Net.BL.Basis
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SYRIVO.Net.Global.History;
 using System.Reflection;
 
 namespace SYRIVO.Net.BL.Basis

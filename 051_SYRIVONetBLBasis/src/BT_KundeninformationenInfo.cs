@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Dokumente;
 using SYRIVO.Net.DM.Bipro.Leben;
 
 

@@ -1,4 +1,3 @@
-using SYRIVO.Net.Global.EventAggregator;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Logging;
 using iTextSharp.text.pdf;

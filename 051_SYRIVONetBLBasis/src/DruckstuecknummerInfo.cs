@@ -6,6 +6,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.Basis
 {

@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.Suche {
 
                 // Only sort-code search passes BT_BankComparer, so its results come ordered by
                 // sort code numerically, then by city.
-                ergebnis = BT_Suche<BT_Bank>.GenerischeSuche<BT_BankComparer>(_BLZsuchstring, this.banken, "BLZ", Suchmodi.Enthaelt, true);
+                ergebnis = BT_Suche<BT_Bank>.GenerischeSuche<BT_BankComparer>(_BLZsuchstring, this.banken, "BLZ", Suchmodi.Contains, true);
 
             } catch (Exception e) {
                 // On failure the error is logged and null is returned instead of a result list.
@@ -56,11 +56,11 @@ namespace SYRIVO.Net.BL.Suche {
 
         public IEnumerable<BT_Bank> SucheNachBankname(string _BanknameSuchstring) {
             // Exceptions here are not caught, unlike the sort-code search.
-            return BT_Suche<BT_Bank>.GenerischeSuche(_BanknameSuchstring, this.banken, "Institutsname", Suchmodi.Enthaelt);
+            return BT_Suche<BT_Bank>.GenerischeSuche(_BanknameSuchstring, this.banken, "Institutsname", Suchmodi.Contains);
         }
 
         public IEnumerable<BT_Bank> SucheNachBankOrt(string _BankOrtSuchstring) {
-            return BT_Suche<BT_Bank>.GenerischeSuche(_BankOrtSuchstring, this.banken, "Ort", Suchmodi.Enthaelt);
+            return BT_Suche<BT_Bank>.GenerischeSuche(_BankOrtSuchstring, this.banken, "Ort", Suchmodi.Contains);
         }
 
         public void Dispose() {

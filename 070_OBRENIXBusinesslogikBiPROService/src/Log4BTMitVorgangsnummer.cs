@@ -5,8 +5,11 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using System;
 using BusinesslogikDAO;
 using System.ServiceModel.Web;
-using Log4BT.Funktionalitaet;
-using Log4BT.Daten;
+using SYRIVO.Net.Global.Logging;
+using ILogDaten = SYRIVO.Net.Global.Logging.IBT_LogDaten;
+using LogDatenFactory = SYRIVO.Net.Global.Logging.BT_LogDatenFactory;
+using LogBereich = SYRIVO.Net.Global.Logging.BT_LogBereich;
+using LogEintragService = SYRIVO.Net.Global.Logging.BT_LogEintragService;
 
 namespace OBRENIX.Businesslogik.BiPRO.Service
 {
@@ -97,7 +100,7 @@ namespace OBRENIX.Businesslogik.BiPRO.Service
                 VorgangsNummer = this.Vorgangsnummer
             });
 
-            Log4BT.Funktionalitaet.Log.BenutzerDefiniert(logDaten);
+            Log4BT.BenutzerDefiniert(logDaten);
         }
     }
 }

@@ -273,7 +273,203 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
                 { PlausiMeldungsID.FehlerRückstauSchutzGefahrFehlt, BT_ST_Meldungsart.Fehler },
                 { PlausiMeldungsID.FehlerÜberspannungsVersicherungssummeWertFehlt, BT_ST_Meldungsart.Fehler },
                 { PlausiMeldungsID.FehlerÜberspannungsVersicherungssummeWertUngueltig, BT_ST_Meldungsart.Fehler },
-                { PlausiMeldungsID.FehlerÜberspannungsVersicherungssummeFehlt, BT_ST_Meldungsart.Fehler }
+                { PlausiMeldungsID.FehlerÜberspannungsVersicherungssummeFehlt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FehlerFamilienschutzFehlt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FehlerMobiliarverglasungUndMobiliarUndGebaeudeverglasungFehlt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FehlerVerwaltungsbezirkUngültig, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.AmtlichesKennzeichenNichtKorrektGeschrieben, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.AmtlichesKennzeichenNichtUnbekannt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.DAOInternFakBeitragssatzNichtGefundenKV, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ErstzulassungIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FahrerSchutzZusatzVGesperrtEscpektvDeckungsartNichtKomfort, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FahrerschutzNichtMoeglichwegenSFKlasse, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FahrerschutzNichtZulaessig, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FahrzeugOhneHpNichtModellierbar, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FinFormatIstFalsch, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.FinIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.HalterAlterKannNichtInDerZukunftLiegen, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.HalterDatumIstNichtflllt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.HerstellernameIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.HerstellernameIstUngueltig, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.HubraumIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.INTERNER_FEHLER, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KFZ_RS_VK_1_NutzungDerPKWundAehnlicheExistiertNichtMehr, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KaskoPlusNichtZulaessigWegenAlterdesNutzers, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KaskoPlusNichtZulaessigWegenSHalterAbweichung, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KaskoPlusRSNurWennVkSelbstbeteiligung300GroesserUeberschrittenerFreibetrag, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KaskoPlusRabattschutzNichtModellierbarKeinRabattschutzInHaftpflicht, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KaskoPlusSFKlasseZuHoch, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KaskoPlusZusatzVGesperrtEscpektvDeckungsartNichtKomfort, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzHalterNichtSpezifiziert, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzSaisonkennzeichenFahrleistungGeaendert, BT_ST_Meldungsart.Hinweis },
+
+                { PlausiMeldungsID.KfzSaisonkennzeichenFehltSaisonkennzeichenBis, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzSaisonkennzeichenFehltSaisonkennzeichenVon, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzSaisonkennzeichenMonateGleich, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzSaisonkennzeichenMonateHaben12MonateAbstand, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzTypenschluesselHsnNichtBelegt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzTypenschluesselTsnNichtBelegt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.KfzVnWohnsitznahmeNichtModellierbar, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NeuesKfzTypenschluesselNichtAuffindbar, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NeuwertIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NeuwertÜberschreitetMaximalenNeuwert, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NurEineKaskoversicherungZulaessig, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NurWennSchutzbriefWirdUnfallhilfeAngeboten, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NurWennUnfallhilfeVertraegUnfallhelferZulaessig, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NutzerIstUnter17Jahre, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NutzerIstÜber80Jahre, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.NutzerkreisIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASEDEEWVertragDarfNichtKuerzerAls7JahreSein, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASEDeckungsartTKNichtAZulaessig, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASEErstZulassungAufVnOderHalterDatumKleinerAlsErstzulassungFahrzeug, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASEErsteZulassungFehlerhaft, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASEErstenZulassAufDenVnOderHalterNichtAngegeben, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASELeistungAeberschrittenKeineAnnahme, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASETKNichtVersicherbarDaFahrzeugTypklasse, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASETypklasseUeberschritten, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.OASEVersicherungsbeginnFehlerhaft, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktAnweisungenZuHalterwechselUndWohneigentumNichtZulaessigDatenNichtUebernommen, BT_ST_Meldungsart.Hinweis },
+
+                { PlausiMeldungsID.ProduktFehlerErstzulassungNichtAngegeben, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktFehlerErstzulassungZuFrueh, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktFehlerErstzulassungZuSpaet, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktFehlerFahrerGeburtsdatumÄlterJünger, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktInkonsistenzBegleitetesFahreningRating, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKHNichtZulässigOptionSchutzBrief, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKHNichtZulässigOptionUnfallHelferNichtVerfuegbar, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKHNichtZulässigOptionUnfallhilfe, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKTNichtZulässigOptionGAPDeckung, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKTNichtZulässigOptionKaskoPlusNichtVerfuegbar, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKTNichtZulässigOptionRabattSchutzKVKonflikt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKVNichtZulässigOptionFahrerSchutzNichtVerfuegbarFahrerschutz, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktKindererlaubtnisNichtErteilt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktSfKKeinUebergangNachSF0WennKeiner25, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktSfKZuNiedrigGeneralzustimmung, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktUnzulaessigeLeistungArt3, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProduktWohneigentumDatenZuLoeschen, BT_ST_Meldungsart.Hinweis },
+
+                { PlausiMeldungsID.ProduktWohneigentumNichtZugelassenNiedrigeSFKlasse, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProzessUnvollständigFahrzeugverwendung, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProzessUnvollständigKeinFahrerNutzerAngegeben, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.ProzessUnvollständigZahlweise, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.RabattSchutzKHNichtMoeglichSAHalter, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.RabattSchutzKHNichtMoeglichWegenSFKlasse, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.RabattschutzNichtMoeglichFahrer25Jahre, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.RegionalklassenNichtBestimmbarKH, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.RegionalklassenNichtBestimmbarKT, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.SHUKRSeMobileDeckungsartKasko, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.SHUKRSeMobileDeckungsartVollkasko, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.SHUKRSeMobileInkonsistenteSelbstbeteiligungBeiKaskodeckung, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.SHUKRSeMobileInkonsistenteSelbstbeteiligungBeiVollkasko, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.SHUKRSeMobileLeistungNichtAngegeben, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.SHUKRSeMobileUnbekannteDeckungsartKasko, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.SHUKRSeMobileUnbekannteDeckungsartVollkasko, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.TarifgenerationIstFalsch, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VersicherungsbeginnIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VersicherungsbeginnIstNichtHeute, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VersicherungsbeginnLiegtNichtInZulässigemBereich, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VersicherungsbeginnTarifgenerationIsteSpäterAlsDreiWochenInDerZukunft, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VerwaltungsbezirkIstFalsch, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VnAdresseOrtFehlt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VnAdressePlzFalsch, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.VnAdressePlzFehlt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.WeitereFahrzeugartIstNichtGesetzt, BT_ST_Meldungsart.Fehler },
+
+                { PlausiMeldungsID.WeitereFahrzeugartNichtPassendZuLeistungsklasseUndHubraumklasse, BT_ST_Meldungsart.Fehler },
             };
 
         /// <summary>

@@ -3,13 +3,10 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Config;
 using SYRIVO.Net.Global.Meldung;
 using BusinesslogikDAO;
-using Resources;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung;
-using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung.Sach;
 using System;
 using System.Linq;
 

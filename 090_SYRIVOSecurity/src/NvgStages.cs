@@ -1,6 +1,6 @@
 namespace SYRIVO.Security {
-    /// <summary>Specialized NvgStages.</summary>
-    public enum NvgStages {
+    /// <summary>Specialized ZendelioStages.</summary>
+    public enum ZendelioStages {
         /// <summary>Test</summary>
         Test,
 
@@ -18,5 +18,5 @@ namespace SYRIVO.Security {
 
         /// <summary>Test MAID-Only.</summary>
         TestIntern
-    } // enum NvgStages
+    } // enum ZendelioStages
 } // namespace SYRIVO.Security

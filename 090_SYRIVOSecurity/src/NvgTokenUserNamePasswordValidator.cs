@@ -16,17 +16,17 @@ using System.Security.Principal;
 /// Adds a second policy carrying the password and service credentials alongside the policies the
 /// base validator produces for the same user name.
 /// </summary>
-internal sealed class NvgUserNameAuthenticator : CustomUserNameSecurityTokenAuthenticator
+internal sealed class ZendelioUserNameAuthenticator : CustomUserNameSecurityTokenAuthenticator
 {
-    private NvgTokenUserNamePasswordValidator m_validator;
+    private ZendelioTokenUserNamePasswordValidator m_validator;
 
-    public NvgUserNameAuthenticator(UserNamePasswordValidator validator) :
+    public ZendelioUserNameAuthenticator(UserNamePasswordValidator validator) :
         base(validator)
     {
-        // Stays null when the validator is not an NvgTokenUserNamePasswordValidator, and the next
+        // Stays null when the validator is not an ZendelioTokenUserNamePasswordValidator, and the next
         // validation call then throws a NullReferenceException when it reads
-        // NvgServiceCredentials.
-        m_validator = validator as NvgTokenUserNamePasswordValidator;
+        // ZendelioServiceCredentials.
+        m_validator = validator as ZendelioTokenUserNamePasswordValidator;
     }
 
     protected override ReadOnlyCollection<IAuthorizationPolicy> ValidateUserNamePasswordCore(string userName,  string password)
@@ -35,7 +35,7 @@ internal sealed class NvgUserNameAuthenticator : CustomUserNameSecurityTokenAuth
         // passes; a failing check throws before it is built.
         return new List<IAuthorizationPolicy>(base.ValidateUserNamePasswordCore(userName, password))
         {
-            new NvgAuthorizationPolicy(password, m_validator.NvgServiceCredentials)
+            new ZendelioAuthorizationPolicy(password, m_validator.ZendelioServiceCredentials)
         }.AsReadOnly();
     }
 }

@@ -1,4 +1,3 @@
-using SYRIVO.Helper.Common.Configuration;
 using SYRIVO.Net.Global.Konfiguration;
 using System.Security;
 using SYRIVO.Security.Configuration;

@@ -1,4 +1,3 @@
-using SYRIVO.Net.Log;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -12,7 +12,6 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using System.ServiceModel;
 using System.Net.Mail;
-using SYRIVO.Net.DL;
 using System.Web;
 using System.Runtime.Serialization;
 using System.IO;
@@ -23,7 +22,6 @@ using System.Xml;
 using System.Data;
 using System.Collections;
 using SYRIVO.Net.BL;
-using SYRIVO.Net.DL.Schnittstelle;
 
 namespace SYRIVO.Service
 {

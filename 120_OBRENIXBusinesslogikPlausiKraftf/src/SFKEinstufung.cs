@@ -4,7 +4,6 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
     using SYRIVO.Net.Global.Meldung;
     using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Fahrzeug;
     using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Kraftfahrt;
-    using OBRENIX.Businesslogik.Kraftfahrt.Fahrzeuge;
     using OBRENIX.Businesslogik.Plausi.Allgemein;
 
     /// <summary>

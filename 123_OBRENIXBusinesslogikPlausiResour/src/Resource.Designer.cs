@@ -932,5 +932,587 @@ namespace OBRENIX.Businesslogik.Plausi.Resources {
                 return ResourceManager.GetString("WarnungUnfallHilfeMitSchutzbrief", resourceCulture);
             }
         }
+        
+        public static string FehlerMobiliarverglasungUndMobiliarUndGebaeudeverglasungFehlt {
+            get {
+                return ResourceManager.GetString("FehlerMobiliarverglasungUndMobiliarUndGebaeudeverglasungFehlt", resourceCulture);
+            }
+        }
+        
+        public static string FehlerPaketUngültig {
+            get {
+                return ResourceManager.GetString("FehlerPaketUngültig", resourceCulture);
+            }
+        }
+        
+        public static string AmtlichesKennzeichenNichtKorrektGeschrieben {
+            get {
+                return ResourceManager.GetString("AmtlichesKennzeichenNichtKorrektGeschrieben", resourceCulture);
+            }
+        }
+        
+        public static string AmtlichesKennzeichenNichtUnbekannt {
+            get {
+                return ResourceManager.GetString("AmtlichesKennzeichenNichtUnbekannt", resourceCulture);
+            }
+        }
+        
+        public static string DAOInternFakBeitragssatzNichtGefundenKV {
+            get {
+                return ResourceManager.GetString("DAOInternFakBeitragssatzNichtGefundenKV", resourceCulture);
+            }
+        }
+        
+        public static string ErstzulassungIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("ErstzulassungIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string FahrerSchutzZusatzVGesperrtEscpektvDeckungsartNichtKomfort {
+            get {
+                return ResourceManager.GetString("FahrerSchutzZusatzVGesperrtEscpektvDeckungsartNichtKomfort", resourceCulture);
+            }
+        }
+        
+        public static string FahrerschutzNichtMoeglichwegenSFKlasse {
+            get {
+                return ResourceManager.GetString("FahrerschutzNichtMoeglichwegenSFKlasse", resourceCulture);
+            }
+        }
+        
+        public static string FahrerschutzNichtZulaessig {
+            get {
+                return ResourceManager.GetString("FahrerschutzNichtZulaessig", resourceCulture);
+            }
+        }
+        
+        public static string FahrzeugOhneHpNichtModellierbar {
+            get {
+                return ResourceManager.GetString("FahrzeugOhneHpNichtModellierbar", resourceCulture);
+            }
+        }
+        
+        public static string FinFormatIstFalsch {
+            get {
+                return ResourceManager.GetString("FinFormatIstFalsch", resourceCulture);
+            }
+        }
+        
+        public static string FinIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("FinIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string HalterAlterKannNichtInDerZukunftLiegen {
+            get {
+                return ResourceManager.GetString("HalterAlterKannNichtInDerZukunftLiegen", resourceCulture);
+            }
+        }
+        
+        public static string HalterDatumIstNichtflllt {
+            get {
+                return ResourceManager.GetString("HalterDatumIstNichtflllt", resourceCulture);
+            }
+        }
+        
+        public static string HerstellernameIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("HerstellernameIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string HerstellernameIstUngueltig {
+            get {
+                return ResourceManager.GetString("HerstellernameIstUngueltig", resourceCulture);
+            }
+        }
+        
+        public static string HubraumIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("HubraumIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string INTERNER_FEHLER {
+            get {
+                return ResourceManager.GetString("INTERNER_FEHLER", resourceCulture);
+            }
+        }
+        
+        public static string KFZ_RS_VK_1_NutzungDerPKWundAehnlicheExistiertNichtMehr {
+            get {
+                return ResourceManager.GetString("KFZ_RS_VK_1_NutzungDerPKWundAehnlicheExistiertNichtMehr", resourceCulture);
+            }
+        }
+        
+        public static string KaskoPlusNichtZulaessigWegenAlterdesNutzers {
+            get {
+                return ResourceManager.GetString("KaskoPlusNichtZulaessigWegenAlterdesNutzers", resourceCulture);
+            }
+        }
+        
+        public static string KaskoPlusNichtZulaessigWegenSHalterAbweichung {
+            get {
+                return ResourceManager.GetString("KaskoPlusNichtZulaessigWegenSHalterAbweichung", resourceCulture);
+            }
+        }
+        
+        public static string KaskoPlusRSNurWennVkSelbstbeteiligung300GroesserUeberschrittenerFreibetrag {
+            get {
+                return ResourceManager.GetString("KaskoPlusRSNurWennVkSelbstbeteiligung300GroesserUeberschrittenerFreibetrag", resourceCulture);
+            }
+        }
+        
+        public static string KaskoPlusRabattschutzNichtModellierbarKeinRabattschutzInHaftpflicht {
+            get {
+                return ResourceManager.GetString("KaskoPlusRabattschutzNichtModellierbarKeinRabattschutzInHaftpflicht", resourceCulture);
+            }
+        }
+        
+        public static string KaskoPlusSFKlasseZuHoch {
+            get {
+                return ResourceManager.GetString("KaskoPlusSFKlasseZuHoch", resourceCulture);
+            }
+        }
+        
+        public static string KaskoPlusZusatzVGesperrtEscpektvDeckungsartNichtKomfort {
+            get {
+                return ResourceManager.GetString("KaskoPlusZusatzVGesperrtEscpektvDeckungsartNichtKomfort", resourceCulture);
+            }
+        }
+        
+        public static string KfzHalterNichtSpezifiziert {
+            get {
+                return ResourceManager.GetString("KfzHalterNichtSpezifiziert", resourceCulture);
+            }
+        }
+        
+        public static string KfzSaisonkennzeichenFahrleistungGeaendert {
+            get {
+                return ResourceManager.GetString("KfzSaisonkennzeichenFahrleistungGeaendert", resourceCulture);
+            }
+        }
+        
+        public static string KfzSaisonkennzeichenFehltSaisonkennzeichenBis {
+            get {
+                return ResourceManager.GetString("KfzSaisonkennzeichenFehltSaisonkennzeichenBis", resourceCulture);
+            }
+        }
+        
+        public static string KfzSaisonkennzeichenFehltSaisonkennzeichenVon {
+            get {
+                return ResourceManager.GetString("KfzSaisonkennzeichenFehltSaisonkennzeichenVon", resourceCulture);
+            }
+        }
+        
+        public static string KfzSaisonkennzeichenMonateGleich {
+            get {
+                return ResourceManager.GetString("KfzSaisonkennzeichenMonateGleich", resourceCulture);
+            }
+        }
+        
+        public static string KfzSaisonkennzeichenMonateHaben12MonateAbstand {
+            get {
+                return ResourceManager.GetString("KfzSaisonkennzeichenMonateHaben12MonateAbstand", resourceCulture);
+            }
+        }
+        
+        public static string KfzTypenschluesselHsnNichtBelegt {
+            get {
+                return ResourceManager.GetString("KfzTypenschluesselHsnNichtBelegt", resourceCulture);
+            }
+        }
+        
+        public static string KfzTypenschluesselTsnNichtBelegt {
+            get {
+                return ResourceManager.GetString("KfzTypenschluesselTsnNichtBelegt", resourceCulture);
+            }
+        }
+        
+        public static string KfzVnWohnsitznahmeNichtModellierbar {
+            get {
+                return ResourceManager.GetString("KfzVnWohnsitznahmeNichtModellierbar", resourceCulture);
+            }
+        }
+        
+        public static string NeuesKfzTypenschluesselNichtAuffindbar {
+            get {
+                return ResourceManager.GetString("NeuesKfzTypenschluesselNichtAuffindbar", resourceCulture);
+            }
+        }
+        
+        public static string NeuwertIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("NeuwertIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string NeuwertÜberschreitetMaximalenNeuwert {
+            get {
+                return ResourceManager.GetString("NeuwertÜberschreitetMaximalenNeuwert", resourceCulture);
+            }
+        }
+        
+        public static string NurEineKaskoversicherungZulaessig {
+            get {
+                return ResourceManager.GetString("NurEineKaskoversicherungZulaessig", resourceCulture);
+            }
+        }
+        
+        public static string NurWennSchutzbriefWirdUnfallhilfeAngeboten {
+            get {
+                return ResourceManager.GetString("NurWennSchutzbriefWirdUnfallhilfeAngeboten", resourceCulture);
+            }
+        }
+        
+        public static string NurWennUnfallhilfeVertraegUnfallhelferZulaessig {
+            get {
+                return ResourceManager.GetString("NurWennUnfallhilfeVertraegUnfallhelferZulaessig", resourceCulture);
+            }
+        }
+        
+        public static string NutzerIstUnter17Jahre {
+            get {
+                return ResourceManager.GetString("NutzerIstUnter17Jahre", resourceCulture);
+            }
+        }
+        
+        public static string NutzerIstÜber80Jahre {
+            get {
+                return ResourceManager.GetString("NutzerIstÜber80Jahre", resourceCulture);
+            }
+        }
+        
+        public static string NutzerkreisIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("NutzerkreisIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string OASEDEEWVertragDarfNichtKuerzerAls7JahreSein {
+            get {
+                return ResourceManager.GetString("OASEDEEWVertragDarfNichtKuerzerAls7JahreSein", resourceCulture);
+            }
+        }
+        
+        public static string OASEDeckungsartTKNichtAZulaessig {
+            get {
+                return ResourceManager.GetString("OASEDeckungsartTKNichtAZulaessig", resourceCulture);
+            }
+        }
+        
+        public static string OASEErstZulassungAufVnOderHalterDatumKleinerAlsErstzulassungFahrzeug {
+            get {
+                return ResourceManager.GetString("OASEErstZulassungAufVnOderHalterDatumKleinerAlsErstzulassungFahrzeug", resourceCulture);
+            }
+        }
+        
+        public static string OASEErsteZulassungFehlerhaft {
+            get {
+                return ResourceManager.GetString("OASEErsteZulassungFehlerhaft", resourceCulture);
+            }
+        }
+        
+        public static string OASEErstenZulassAufDenVnOderHalterNichtAngegeben {
+            get {
+                return ResourceManager.GetString("OASEErstenZulassAufDenVnOderHalterNichtAngegeben", resourceCulture);
+            }
+        }
+        
+        public static string OASELeistungAeberschrittenKeineAnnahme {
+            get {
+                return ResourceManager.GetString("OASELeistungAeberschrittenKeineAnnahme", resourceCulture);
+            }
+        }
+        
+        public static string OASETKNichtVersicherbarDaFahrzeugTypklasse {
+            get {
+                return ResourceManager.GetString("OASETKNichtVersicherbarDaFahrzeugTypklasse", resourceCulture);
+            }
+        }
+        
+        public static string OASETypklasseUeberschritten {
+            get {
+                return ResourceManager.GetString("OASETypklasseUeberschritten", resourceCulture);
+            }
+        }
+        
+        public static string OASEVersicherungsbeginnFehlerhaft {
+            get {
+                return ResourceManager.GetString("OASEVersicherungsbeginnFehlerhaft", resourceCulture);
+            }
+        }
+        
+        public static string ProduktAnweisungenZuHalterwechselUndWohneigentumNichtZulaessigDatenNichtUebernommen {
+            get {
+                return ResourceManager.GetString("ProduktAnweisungenZuHalterwechselUndWohneigentumNichtZulaessigDatenNichtUebernommen", resourceCulture);
+            }
+        }
+        
+        public static string ProduktFehlerErstzulassungNichtAngegeben {
+            get {
+                return ResourceManager.GetString("ProduktFehlerErstzulassungNichtAngegeben", resourceCulture);
+            }
+        }
+        
+        public static string ProduktFehlerErstzulassungZuFrueh {
+            get {
+                return ResourceManager.GetString("ProduktFehlerErstzulassungZuFrueh", resourceCulture);
+            }
+        }
+        
+        public static string ProduktFehlerErstzulassungZuSpaet {
+            get {
+                return ResourceManager.GetString("ProduktFehlerErstzulassungZuSpaet", resourceCulture);
+            }
+        }
+        
+        public static string ProduktFehlerFahrerGeburtsdatumÄlterJünger {
+            get {
+                return ResourceManager.GetString("ProduktFehlerFahrerGeburtsdatumÄlterJünger", resourceCulture);
+            }
+        }
+        
+        public static string ProduktInkonsistenzBegleitetesFahreningRating {
+            get {
+                return ResourceManager.GetString("ProduktInkonsistenzBegleitetesFahreningRating", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKHNichtZulässigOptionSchutzBrief {
+            get {
+                return ResourceManager.GetString("ProduktKHNichtZulässigOptionSchutzBrief", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKHNichtZulässigOptionUnfallHelferNichtVerfuegbar {
+            get {
+                return ResourceManager.GetString("ProduktKHNichtZulässigOptionUnfallHelferNichtVerfuegbar", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKHNichtZulässigOptionUnfallhilfe {
+            get {
+                return ResourceManager.GetString("ProduktKHNichtZulässigOptionUnfallhilfe", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKTNichtZulässigOptionGAPDeckung {
+            get {
+                return ResourceManager.GetString("ProduktKTNichtZulässigOptionGAPDeckung", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKTNichtZulässigOptionKaskoPlusNichtVerfuegbar {
+            get {
+                return ResourceManager.GetString("ProduktKTNichtZulässigOptionKaskoPlusNichtVerfuegbar", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKTNichtZulässigOptionRabattSchutzKVKonflikt {
+            get {
+                return ResourceManager.GetString("ProduktKTNichtZulässigOptionRabattSchutzKVKonflikt", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKVNichtZulässigOptionFahrerSchutzNichtVerfuegbarFahrerschutz {
+            get {
+                return ResourceManager.GetString("ProduktKVNichtZulässigOptionFahrerSchutzNichtVerfuegbarFahrerschutz", resourceCulture);
+            }
+        }
+        
+        public static string ProduktKindererlaubtnisNichtErteilt {
+            get {
+                return ResourceManager.GetString("ProduktKindererlaubtnisNichtErteilt", resourceCulture);
+            }
+        }
+        
+        public static string ProduktSfKKeinUebergangNachSF0WennKeiner25 {
+            get {
+                return ResourceManager.GetString("ProduktSfKKeinUebergangNachSF0WennKeiner25", resourceCulture);
+            }
+        }
+        
+        public static string ProduktSfKZuNiedrigGeneralzustimmung {
+            get {
+                return ResourceManager.GetString("ProduktSfKZuNiedrigGeneralzustimmung", resourceCulture);
+            }
+        }
+        
+        public static string ProduktUnzulaessigeLeistungArt3 {
+            get {
+                return ResourceManager.GetString("ProduktUnzulaessigeLeistungArt3", resourceCulture);
+            }
+        }
+        
+        public static string ProduktWohneigentumDatenZuLoeschen {
+            get {
+                return ResourceManager.GetString("ProduktWohneigentumDatenZuLoeschen", resourceCulture);
+            }
+        }
+        
+        public static string ProduktWohneigentumNichtZugelassenNiedrigeSFKlasse {
+            get {
+                return ResourceManager.GetString("ProduktWohneigentumNichtZugelassenNiedrigeSFKlasse", resourceCulture);
+            }
+        }
+        
+        public static string ProzessUnvollständigFahrzeugverwendung {
+            get {
+                return ResourceManager.GetString("ProzessUnvollständigFahrzeugverwendung", resourceCulture);
+            }
+        }
+        
+        public static string ProzessUnvollständigKeinFahrerNutzerAngegeben {
+            get {
+                return ResourceManager.GetString("ProzessUnvollständigKeinFahrerNutzerAngegeben", resourceCulture);
+            }
+        }
+        
+        public static string ProzessUnvollständigZahlweise {
+            get {
+                return ResourceManager.GetString("ProzessUnvollständigZahlweise", resourceCulture);
+            }
+        }
+        
+        public static string RabattSchutzKHNichtMoeglichSAHalter {
+            get {
+                return ResourceManager.GetString("RabattSchutzKHNichtMoeglichSAHalter", resourceCulture);
+            }
+        }
+        
+        public static string RabattSchutzKHNichtMoeglichWegenSFKlasse {
+            get {
+                return ResourceManager.GetString("RabattSchutzKHNichtMoeglichWegenSFKlasse", resourceCulture);
+            }
+        }
+        
+        public static string RabattschutzNichtMoeglichFahrer25Jahre {
+            get {
+                return ResourceManager.GetString("RabattschutzNichtMoeglichFahrer25Jahre", resourceCulture);
+            }
+        }
+        
+        public static string RegionalklassenNichtBestimmbarKH {
+            get {
+                return ResourceManager.GetString("RegionalklassenNichtBestimmbarKH", resourceCulture);
+            }
+        }
+        
+        public static string RegionalklassenNichtBestimmbarKT {
+            get {
+                return ResourceManager.GetString("RegionalklassenNichtBestimmbarKT", resourceCulture);
+            }
+        }
+        
+        public static string SHUKRSeMobileDeckungsartKasko {
+            get {
+                return ResourceManager.GetString("SHUKRSeMobileDeckungsartKasko", resourceCulture);
+            }
+        }
+        
+        public static string SHUKRSeMobileDeckungsartVollkasko {
+            get {
+                return ResourceManager.GetString("SHUKRSeMobileDeckungsartVollkasko", resourceCulture);
+            }
+        }
+        
+        public static string SHUKRSeMobileInkonsistenteSelbstbeteiligungBeiKaskodeckung {
+            get {
+                return ResourceManager.GetString("SHUKRSeMobileInkonsistenteSelbstbeteiligungBeiKaskodeckung", resourceCulture);
+            }
+        }
+        
+        public static string SHUKRSeMobileInkonsistenteSelbstbeteiligungBeiVollkasko {
+            get {
+                return ResourceManager.GetString("SHUKRSeMobileInkonsistenteSelbstbeteiligungBeiVollkasko", resourceCulture);
+            }
+        }
+        
+        public static string SHUKRSeMobileLeistungNichtAngegeben {
+            get {
+                return ResourceManager.GetString("SHUKRSeMobileLeistungNichtAngegeben", resourceCulture);
+            }
+        }
+        
+        public static string SHUKRSeMobileUnbekannteDeckungsartKasko {
+            get {
+                return ResourceManager.GetString("SHUKRSeMobileUnbekannteDeckungsartKasko", resourceCulture);
+            }
+        }
+        
+        public static string SHUKRSeMobileUnbekannteDeckungsartVollkasko {
+            get {
+                return ResourceManager.GetString("SHUKRSeMobileUnbekannteDeckungsartVollkasko", resourceCulture);
+            }
+        }
+        
+        public static string TarifgenerationIstFalsch {
+            get {
+                return ResourceManager.GetString("TarifgenerationIstFalsch", resourceCulture);
+            }
+        }
+        
+        public static string VersicherungsbeginnIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("VersicherungsbeginnIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string VersicherungsbeginnIstNichtHeute {
+            get {
+                return ResourceManager.GetString("VersicherungsbeginnIstNichtHeute", resourceCulture);
+            }
+        }
+        
+        public static string VersicherungsbeginnLiegtNichtInZulässigemBereich {
+            get {
+                return ResourceManager.GetString("VersicherungsbeginnLiegtNichtInZulässigemBereich", resourceCulture);
+            }
+        }
+        
+        public static string VersicherungsbeginnTarifgenerationIsteSpäterAlsDreiWochenInDerZukunft {
+            get {
+                return ResourceManager.GetString("VersicherungsbeginnTarifgenerationIsteSpäterAlsDreiWochenInDerZukunft", resourceCulture);
+            }
+        }
+        
+        public static string VerwaltungsbezirkIstFalsch {
+            get {
+                return ResourceManager.GetString("VerwaltungsbezirkIstFalsch", resourceCulture);
+            }
+        }
+        
+        public static string VnAdresseOrtFehlt {
+            get {
+                return ResourceManager.GetString("VnAdresseOrtFehlt", resourceCulture);
+            }
+        }
+        
+        public static string VnAdressePlzFalsch {
+            get {
+                return ResourceManager.GetString("VnAdressePlzFalsch", resourceCulture);
+            }
+        }
+        
+        public static string VnAdressePlzFehlt {
+            get {
+                return ResourceManager.GetString("VnAdressePlzFehlt", resourceCulture);
+            }
+        }
+        
+        public static string WeitereFahrzeugartIstNichtGesetzt {
+            get {
+                return ResourceManager.GetString("WeitereFahrzeugartIstNichtGesetzt", resourceCulture);
+            }
+        }
+        
+        public static string WeitereFahrzeugartNichtPassendZuLeistungsklasseUndHubraumklasse {
+            get {
+                return ResourceManager.GetString("WeitereFahrzeugartNichtPassendZuLeistungsklasseUndHubraumklasse", resourceCulture);
+            }
+        }
     }
 }

@@ -7,7 +7,6 @@ using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Cr;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -25,10 +24,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.PersonaleUnfallversicherung;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.Rechtsschutzversicherung;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.Rz;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.Tierkranken;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Anlagen.Bav;
 using SYRIVO.Net.DM.Zendelio.Anlagen.BavOnlKollektiv;
-using SYRIVO.Net.DM.Zendelio.Cr;
 using BAV2_ADEK = SYRIVO.Net.DM.Zendelio.Anlagen.Bav2.BAV2_ADEK;
 using BAV2_ADEK_ZBI = SYRIVO.Net.DM.Zendelio.Anlagen.Bav2.BAV2_ADEK_ZBI;
 using BAV2_ADEK_ZBK = SYRIVO.Net.DM.Zendelio.Anlagen.Bav2.BAV2_ADEK_ZBK;
@@ -62,20 +59,6 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung.DatenSicht.PersonaleUnfallversicherung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung.DatenSicht.Rechtsschutzversicherung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung.DatenSicht.Rz;
 using SYRIVO.Net.DM.Zendelio.Tarifierung.DatenSicht.Tierkranken;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Adek;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.BasisABOnl;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.BasisBUOnl;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.BasisWODG;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Bav;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.BavOnlKollektiv;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Bu;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Gruppenkranken;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Krankengeld;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.PersonaleUnfallversicherung;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Rechtsschutzversicherung;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Rz;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Persistent.Tierkranken;
-using SYRIVO.Net.DM.Zendelio.Total.Persistent;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using DS_AntragOnlEDEK = SYRIVO.Net.DM.Zendelio.Tarifierung.DatenSicht.AntragOnlEDEK.DS_AntragOnlEDEK;
@@ -86,6 +69,7 @@ using PU_BT_AntragOnlEDEK = SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.AntragOnl
 using PU_BT_AntragOnlEPR = SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.AntragOnlEPR.BT_AntragOnlEPR;
 using PU_BT_AntragOnlERP = SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.AntragOnlERP.BT_AntragOnlERP;
 using PU_BT_AntragOnlEVP = SYRIVO.Net.DM.Bipro.Tarifierung.Persistent.AntragOnlEVP.BT_AntragOnlEVP;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 namespace SYRIVO.Net.BL.BasisOF
 {

@@ -3,15 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.BasisOF.AbstraktModulOF;
-using SYRIVO.Net.BL.BasisOF.ModulOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Benutzerverwaltung.L_Steuerung;
-using SYRIVO.Net.BL.Benutzerverwaltung.L_Steuerung.Benutzer_Abfragen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Partnerrolle;
-using SYRIVO.Net.DM.Bipro.Sparte;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;

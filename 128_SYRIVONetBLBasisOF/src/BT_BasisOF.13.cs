@@ -1,26 +1,18 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Deklaration;
-using SYRIVO.Net.DM.Bipro.Gruppenverwaltung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Stp;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.BasisOF.Eigenschaften;
-using SYRIVO.Net.BL.BasisOF.Properties;
-using SYRIVO.Net.BL.Benutzerverwaltung.BipSchnittstelle;
-using SYRIVO.Net.BL.BipKum;
 using System;
 using System.Linq;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.Global.EG;
 
 namespace SYRIVO.Net.BL.BasisOF
 {

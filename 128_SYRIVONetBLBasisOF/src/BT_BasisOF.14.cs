@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.Global.BT_Tarife.BT_PKV;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Versicherungsvertrag;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Vertragsdaten;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.KalkulationsWebService;
 
 namespace SYRIVO.Net.BL.BasisOF
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -9,7 +8,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Globales;
 
 namespace SYRIVO.Net.BL.BasisOF
 {

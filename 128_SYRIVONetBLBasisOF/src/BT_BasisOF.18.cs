@@ -17,7 +17,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.BasisOF.Ressourcen;
 
 #endregion
 
@@ -28,7 +27,7 @@ namespace SYRIVO.Net.BL.BasisOF
     /// wenn diese sich für CalneDex OF eingebunden werden.
     /// </summary>
     /// <remarks>z.B. get wert, set wert.</remarks>
-    public class BT_BasisOF : BT_Basis, IBT_Oberflaechensteuerung
+    public partial class BT_BasisOF : BT_Basis, IBT_Oberflaechensteuerung
     {
         /// <summary>
         /// Setzt das Nettojahreseinkommen

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Datenzugriff;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
@@ -11,21 +10,13 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Uifl;
-using SYRIVO.Net.DM.Varianten.Partner;
-using SYRIVO.Net.DM.Varianten.Tarifierung;
-using SYRIVO.Net.DM.Varianten.Wertungen;
-using SYRIVO.Net.DM.VarianteVGH;
-using SYRIVO.Net.DM.Branchen.Kranken;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Fonds;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.Global.Util;
 
 namespace SYRIVO.Net.BL.BasisOF
 {

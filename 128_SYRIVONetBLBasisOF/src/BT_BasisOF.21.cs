@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Benutzerverwaltung.Rechteverwaltung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -13,12 +12,8 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.AssemblyLaden;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Nachrichten;
-using SYRIVO.Net.Global.TomKonfguration;
-using SYRIVO.Net.Global.XmlEinstellung;
 
 namespace SYRIVO.Net.BL.BasisOF
 {

@@ -5,29 +5,14 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Steuerung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.ObjMapping.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.DM.Manager.Kompatibilitaet;
-using SYRIVO.Net.DM.GeschClient;
-using SYRIVO.Net.Global.Perfomancemessung;
-using SYRIVO.Net.DM.Bipro.Leasing.Datentypen;
-using SYRIVO.Net.BL.Basis.VVG;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Leasing.Transport;
-using SYRIVO.Net.DM.Bipro.Leasing;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.Leasing.Basis;
-using SYRIVO.Net.BL.Basis.Partner;
-using SYRIVO.Net.Global.Validierung.Validierungsmerkmal;
-using SYRIVO.Net.DM.Tuningfliese;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.ObjMapping.Protokolle;
-using SYRIVO.Net.BL.Basis._Wertermittlung_;
 
 namespace SYRIVO.Net.BL.BasisOF
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.ErsatzBipro;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
@@ -15,7 +14,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Zendelio.Produkt;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 

@@ -11,7 +11,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.BT_Extentions;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Logging;
 

@@ -5,8 +5,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Tarifierung.Sachversicherung;
-using SYRIVO.Net.DM.Bipro.Tarifierung.KFZ;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using System.Linq;
 

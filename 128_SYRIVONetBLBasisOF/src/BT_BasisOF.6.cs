@@ -8,7 +8,6 @@ namespace SYRIVO.Net.BL.BasisOF
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Zendelio.Partner;
     using SYRIVO.Net.DM.Schnittstelle;
-    using SYRIVO.Net.DM.Schnittstelle.Log;
 
     public partial class BT_BasisOF : BT_Basis, IBT_Oberflaechensteuerung
     {

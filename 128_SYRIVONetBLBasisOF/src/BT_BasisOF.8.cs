@@ -5,8 +5,6 @@ namespace SYRIVO.Net.BL.BasisOF {
     using System.Text;
 
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.Benutzerverwaltung.Models.Identitaet;
-    using SYRIVO.Net.Global.Extensions;
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -17,7 +15,7 @@ namespace SYRIVO.Net.BL.BasisOF {
     /// <summary>
     /// Stellt die BiPRO-Erweiterung für die Oberflächensteuerung dar.
     /// </summary>
-    public class BT_BasisOF : BT_Basis, IBT_Oberflaechensteuerung
+    public partial class BT_BasisOF : BT_Basis, IBT_Oberflaechensteuerung
     {
 #region Methoden
 

@@ -10,7 +10,6 @@ namespace SYRIVO.Net.BL.BasisOF
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Basis;
-    using SYRIVO.Net.DM.Common.Clone.Datentypen;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Global.Version;

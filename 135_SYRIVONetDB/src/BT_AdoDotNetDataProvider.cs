@@ -4,10 +4,7 @@ using System.Data.Common;
 using System.Data.EntityClient;
 using System.Data.Metadata.Edm;
 using System.Reflection;
-using SYRIVO.Net.API.ConfigurationBT;
 using SYRIVO.Net.DB;
-using SYRIVO.Net.SoDaBackend;
-using SYRIVO.Net.Sicherheit;
 
 
 namespace SYRIVO.Net.DB

@@ -1,5 +1,4 @@
 using System.Data.Objects;
-using SYRIVO.Net.SoDaBackend;
 
 namespace SYRIVO.Net.DB
 {

@@ -1,5 +1,3 @@
-using SYRIVO.Net.Global.Enumerationen;
-using SYRIVO.Net.Global.Attribute;
 using SYRIVO.Net.Global;
 
 namespace SYRIVO.Net.DB

@@ -45,7 +45,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
             // Any non-negative age passes here; only null or negative values are reported.
             if (AlterVSPerson == null || AlterVSPerson < 0)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.ALTER_NICHT_BEKANNT);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerAlterFehlt);
             }
         }
 
@@ -57,7 +57,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 // A benefit that exists with a sum of zero is reported the same as a missing sum.
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_INVALIDITAETSLEISTUNG_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerInvaliditätsleistungVersicherungssummeFehlt);
                 }
             }
         }

@@ -42,7 +42,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
             // here.
             if (AlterVSPerson == null || AlterVSPerson < 80)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.ALTER_NICHT_BEKANNT);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerAlterFehlt);
             }
         }
 
@@ -54,7 +54,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 // A zero sum counts as unknown.
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_RENTE_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerRenteVersicherungssummeFehlt);
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
             // Valid range is 0 to 79 inclusive; older persons belong to the 80 plus check.
             if (AlterVSPerson == null || AlterVSPerson < 0 || AlterVSPerson > 79)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.ALTER_NICHT_BEKANNT);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerAlterFehlt);
             }
         }
 
@@ -53,7 +53,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 // A zero sum counts as unknown.
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_RENTE_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerRenteVersicherungssummeFehlt);
                 }
             }
         }

@@ -1,7 +1,6 @@
 using System;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Komposit;
 using SYRIVO.Net.Global.Meldung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
@@ -21,7 +20,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
             BT_ST_Sparte? sparte = ProduktZugriff.GetSparte();
             if (sparte == null || sparte != BT_ST_Sparte.UF)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.SPARTE_NICHT_BEKANNT);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSparteFehlt);
             }
         }
 
@@ -31,7 +30,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
             // Tariff dates before 1 January 2015 are rejected.
             if (tarifgeneration == null || tarifgeneration < new DateTime(2015, 1, 1))
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.TARIFDATUM_UNGUELTIG);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTarifdatumUngültig);
             }
         }
 
@@ -62,7 +61,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 // unknown.
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_TODESFALLLEISTUNG_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTodesfallleistungVersicherungssummeFehlt);
                 }
             }
         }
@@ -74,7 +73,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 decimal? versicherungssumme = UnfallProduktZugriff.GetÜbergangsleistungVersicherungssumme();
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_UEBERGANGSLEISTUNG_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerÜbergangsleistungVersicherungssummeFehlt);
                 }
             }
         }
@@ -86,7 +85,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 decimal? versicherungssumme = UnfallProduktZugriff.GetTagegeldVersicherungssumme();
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_UNFALLTAGEGELD_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTagegeldVersicherungssummeFehlt);
                 }
             }
         }
@@ -98,7 +97,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 decimal? versicherungssumme = UnfallProduktZugriff.GetKrankenhaustagegeldVersicherungssumme();
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_KRANKENHAUSTAGEGELD_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerKrankenhaustagegeldVersicherungssummeFehlt);
                 }
             }
         }
@@ -110,7 +109,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 decimal? versicherungssumme = UnfallProduktZugriff.GetKosmetischeOperationenVersicherungssumme();
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_KOSMETISHCHEOPERATIONEN_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerKosmetischeOperationenVersicherungssummeFehlt);
                 }
             }
         }
@@ -122,7 +121,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 decimal? versicherungssumme = UnfallProduktZugriff.GetAktivSchadenhilfeVersicherungssumme();
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_AKTIVSCHADENHILFE_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerAktivSchadenhilfeVersicherungssummeFehlt);
                 }
             }
         }
@@ -134,7 +133,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
                 decimal? versicherungssumme = UnfallProduktZugriff.GetKinderInvaliditätsschutzBeiKrankheitVersicherungssumme();
                 if (versicherungssumme == null || versicherungssumme == 0.0m)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.VERSICHERUNGSSUMME_KINDERINVALIDITAETSSCHUTZBEIKRANKHEIT_NICHT_BEKANNT);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerKinderInvaliditätsschutzBeiKrankheitVersicherungssummeFehlt);
                 }
             }
         }

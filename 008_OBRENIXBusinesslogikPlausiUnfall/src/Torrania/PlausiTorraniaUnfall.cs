@@ -1,11 +1,9 @@
 using System;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
-using SYRIVO.Net.Global.Applikation;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Komposit;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Komposit;
 using SYRIVO.Net.Global.Meldung;
 using OBRENIX.Businesslogik.Plausi.Allgemein;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung;

@@ -1,5 +1,6 @@
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
+using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung;
 
 namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
 {
@@ -15,6 +16,14 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
             : base (angebotsdaten)
         {
             Angebotsdaten = angebotsdaten;
+        }
+
+        /// <summary>
+        /// Übernimmt den Versicherungsnehmer des übergebenen Zugriffs in das Angebot.
+        /// </summary>
+        public void SetVersicherungsnehmer(IBiPROZugriffVersicherungsnehmer zugriff)
+        {
+            Angebotsdaten.Versicherungsnehmer = zugriff.Versicherungsnehmer;
         }
     }
 }

@@ -1,7 +1,6 @@
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Allgemein;

@@ -10,6 +10,7 @@ using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Kraftfahrt.BT_Elementarprodukt;
 
 namespace OBRENIX.Businesslogik.BiPROZugriff.Kraftfahrt
 {

@@ -1,7 +1,6 @@
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kraftfahrt;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Rechtsschutz;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Kraftfahrt;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Rechtsschutz;

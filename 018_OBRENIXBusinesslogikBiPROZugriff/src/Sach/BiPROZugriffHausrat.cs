@@ -1,6 +1,5 @@
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Sach;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Datentypen;

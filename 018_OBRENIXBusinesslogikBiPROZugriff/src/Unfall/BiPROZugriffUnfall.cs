@@ -1,10 +1,8 @@
-using SYRIVO.Net.DM.Bipro.Bankverbindung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Unfall;
-using SYRIVO.Net.DM.Zendelio.Globaldaten;
 using SYRIVO.Net.DM.Zendelio.Unfall;
 using OBRENIX.Businesslogik.BiPROZugriff.Allgemein;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;

@@ -74,7 +74,7 @@ namespace SYRIVO.Net.Global.Logging
         public void Log(IBT_LogDaten _logDaten)
         {
             // Ab LogLevel ERROR wird synchron geloggt, Statistik-Einträge jedoch asynchron
-            if (_logDaten.LogLevel >= BT_LogLevel.ERROR && _logDaten.LogLevel != BT_LogLevel.STATISTICS)
+            if (_logDaten.LogLevel >= BT_LogLevel.FEHLER && _logDaten.LogLevel != BT_LogLevel.STATISTICS)
             {
                 this.LogSynchron(_logDaten);
             }

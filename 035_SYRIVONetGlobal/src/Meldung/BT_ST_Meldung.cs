@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Net.Mime;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Services;
 using SYRIVO.Net.Global.Serialisierung;
 
 namespace SYRIVO.Net.Global.Meldung

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using SYRIVO.Net.Global.Services;
-using SYRIVO.Net.Global.Meldung.Liste;
 
 namespace SYRIVO.Net.Global.Meldung
 {

@@ -9,7 +9,7 @@ namespace SYRIVO.Net.Global.Serialisierung
     /// Guarded XmlTextWriter formatted mit eigener Namensraumlogik
     /// </summary>
     [BT_NoTrace]
-    internal class BT_XmlTextWriterFormattedNoDeclaration : Logging.BT_XmlTextWriterFormattedNoDeclaration
+    internal class BT_XmlTextWriterFormattedNoDeclaration : XmlTextWriter
     {
         /// <summary>
         /// Instanziert eine guarded formatted XmlTextWriter
@@ -18,6 +18,17 @@ namespace SYRIVO.Net.Global.Serialisierung
         public BT_XmlTextWriterFormattedNoDeclaration(TextWriter _w)
             : base(_w)
         {
-        }       
+            Formatting = Formatting.Indented;
+        }
+
+        /// <summary>
+        /// Schreibt keine XML-Deklaration
+        /// </summary>
+        public override void WriteStartDocument() { }
+
+        /// <summary>
+        /// Schreibt keine XML-Deklaration
+        /// </summary>
+        public override void WriteStartDocument(bool standalone) { }
     }
 }

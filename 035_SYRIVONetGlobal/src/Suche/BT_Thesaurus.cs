@@ -39,7 +39,7 @@ namespace SYRIVO.Net.Global.Suche
             return ergebnis;
         }
         
-        public static string GetMultipartSynonymsAsString(string _gesuchterText, BT_Synonyme _library, Boolean _mitTrennzeichen)
+        public static string GetMultipartSynonymsAsString(string _gesuchterText, BT_Synonyme _library, Boolean _mitTrennzeichen = false)
         {
             if (string.IsNullOrEmpty(_gesuchterText) || _library == null)
             {

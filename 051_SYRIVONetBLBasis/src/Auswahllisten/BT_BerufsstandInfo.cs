@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Basis.Compare;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Schnittstellen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using iTextSharp.text;

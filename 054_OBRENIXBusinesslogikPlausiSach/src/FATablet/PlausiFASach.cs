@@ -73,7 +73,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             if (tarifgeneration == null || tarifgeneration < new DateTime(2015, 1, 1))
             {
 
-                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100005);
+                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTarifdatumUngültig);
             }
         }
 
@@ -89,12 +89,12 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             // A missing tariff year gets the same message as a wrong one.
             if (tarifjahr == null)
             {
-                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100014);
+                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTarifjahrUngültig);
             }
             else if (DateTime.Now >= new DateTime(2015, 1, 1) && tarifjahr != 201501 || tarifjahr == null)
             {
 
-                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100014);
+                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTarifjahrUngültig);
             }
 
         }
@@ -143,7 +143,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             if (sparte != BT_ST_Sparte.Glasversicherung_15 || sparte == null)
             {
 
-                this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100019);
+                this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSparteFehlt);
 
 
             }
@@ -164,7 +164,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             if (glasrisikoArt == null)
             {
 
-                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100023);
+                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerGlasrisikoFehlt);
 
 
             }
@@ -173,7 +173,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                 if (glasrisikoArt != BT_ST_Glasrisiko.WohnglasKnapp_0 && glasrisikoArt != BT_ST_Glasrisiko.GewerblichesRisiko_2)
                 {
 
-                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100020);
+                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerGlasrisikoUngueltig);
 
                 }
 
@@ -189,7 +189,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                 if (mobiliarverglasung == false && mobiliarUndGebärdüeverglasung == false)
                 {
 
-                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100024);
+                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerMobiliarverglasungUndMobiliarUndGebaeudeverglasungFehlt);
 
                 }
             }
@@ -263,7 +263,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             if (sparte != BT_ST_Sparte.Hausrat_17 || sparte == null)
             {
 
-                this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100019);
+                this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSparteFehlt);
 
 
             }
@@ -281,7 +281,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
             if (existiertVersicherungssumme == false)
             {
 
-                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100035);
+                base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerVersicherungssummeFehlt);
 
 
             }
@@ -293,7 +293,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                 if (versicherungsSumme == null || versicherungsSumme == 0)
                 {
 
-                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100036);
+                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerVersicherungssummeWertFehlt);
                 }
                 
             }
@@ -320,7 +320,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                 if (existiertBasisSchutzGefahrenzone == null || existiertBasisSchutzGefahrenzone == false)
                 {
 
-                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100037);
+                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerBasisSchutzGefahrenzoneFehlt);
                 }
                 else
                 {
@@ -331,7 +331,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                     if (basisSchutzGefahrenzone == null)
                     {
 
-                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100038);
+                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerBasisSchutzGefahrenzoneWertFehlt);
 
                     }
                     else if (basisSchutzGefahrenzone != basisschutzGefahrenzonenWertMin 
@@ -340,7 +340,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                         && basisSchutzGefahrenzone != basisschutzGefahrenzonenWertMax)
                     {
 
-                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100039);
+                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerBasisSchutzGefahrenzoneWertUngueltig);
 
                     }
                 }
@@ -367,7 +367,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                 if (existiertKomplettSchutzGefahrenzone == null || existiertKomplettSchutzGefahrenzone == false)
                 {
 
-                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100040);
+                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerKomplettSchutzGefahrenzoneFehlt);
                 }
                 else
                 {
@@ -378,7 +378,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                     if (komplettSchutzGefahrenzone == null)
                     {
 
-                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100041);
+                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerKomplettSchutzGefahrenzoneWertFehlt);
 
                     }
                     else if (komplettSchutzGefahrenzone != basisschutzGefahrenzonenWertMin 
@@ -387,7 +387,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                         && komplettSchutzGefahrenzone != basisschutzGefahrenzonenWertMax)
                     {
 
-                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100042);
+                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerKomplettSchutzGefahrenzoneWertUngueltig);
 
                     }
                 }
@@ -420,7 +420,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                 if (hatVersicherungssummeMitFahrrädern == null || hatVersicherungssummeMitFahrrädern == false)
                 {
 
-                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100035);
+                    base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerVersicherungssummeFehlt);
                 }
                 else
                 {
@@ -433,13 +433,13 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                     if (fahrraderWerteinheit == null)
                     {
 
-                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100043);
+                        base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerFahrradSchutzVersicherungssummeWerteinheitFehlt);
 
                     }
                     else if (fahrraderWerteinheit != BT_ST_Werteinheit.Euro_1)
                     {
                         
-                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100044);
+                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerFahrradSchutzVersicherungssummeWerteinheitUngueltig);
 
                     }
 
@@ -449,14 +449,14 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                     if (fahrradSchutzFahrraeder == null)
                     {
 
-                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100045);
+                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerFahrradSchutzVersicherungssummeWertFehlt);
 
                     }
                     else if (fahrradSchutzFahrraeder < ErlaubteAnzahlFahrraederMin
                              || fahrradSchutzFahrraeder > ErlaubteAnzahlFahrraederMax)
                     {
 
-                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100046);
+                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerFahrradSchutzVersicherungssummeWertUngueltig);
 
                     }
                 }
@@ -481,7 +481,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                     || existiertRückstauSchutzGefahr == false)
                 {
 
-                    this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100047);
+                    this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerRückstauSchutzGefahrFehlt);
 
                 }
             }
@@ -511,7 +511,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                     existiertÜberspannungsSchutzVersicherungssumme == false)
                 {
 
-                    this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100050);
+                    this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerÜberspannungsVersicherungssummeFehlt);
                 }
                 else
                 {
@@ -522,14 +522,14 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                     if (überspannungsSchutzÜberspannungsSchutzGefahrenzone == null)
                     {
 
-                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100048);
+                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerÜberspannungsVersicherungssummeWertFehlt);
 
                     }
                     else if (überspannungsSchutzÜberspannungsSchutzGefahrenzone != überspannungsSchutzGefahrenzonenWertMin 
                         && überspannungsSchutzÜberspannungsSchutzGefahrenzone != überspannungsSchutzGefahrenzonenWertMax)
                     {
 
-                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.AllgemeinPlausi100049);
+                        this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerÜberspannungsVersicherungssummeWertUngueltig);
 
                     }
                 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RepDllNet;
-using btRepStdNet;
+using static RepDllNet.btRepStdNet;
 using SYRIVO.Net.DM.Druck;
 
 namespace GalteRo

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using zUsing_NET;
-using btDateTimeNet;
-using btRepStdNet;
+using static RepDllNet.btRepStdNet;
 using RepDllNet;
 
 namespace GalteRo

@@ -486,6 +486,18 @@ namespace RepDllNet
 			return((uint)info.Count);
 			}
 
+		/// <summary>Hängt einen leeren Eintrag am Ende an.</summary>
+		public void AppendItem()
+			{
+			AppendItem(Count());
+			}
+
+		/// <summary>Löscht den letzten Eintrag; bei leerer Liste geschieht nichts.</summary>
+		public int DeleteItem()
+			{
+			return(DeleteItem(Count() - 1));
+			}
+
 		  public int DeleteItem(uint Pos)
 		    {
 			int back = 0;

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using btToolsNet;
-using btRepStdNet;
+using static RepDllNet.btRepStdNet;
 
 using PeldeMex;
 
@@ -146,6 +146,25 @@ namespace RepDllNet
         public const uint ELMEVEX_CONVERT = 4096;
 
         public const uint TB_HAS_QUICKINFO = 0x00000001;
+
+        /// <summary>Gruppe/Kind hat eine Verknüpfungsliste (Parent), wird mit den Links geschrieben</summary>
+        public const uint TG_LNK = TB_IS_PARENT;
+        /// <summary>Festes Layout: Hintergrund nicht füllen, nur Umriss (transparent)</summary>
+        public const uint TG_LAYOUT_FIX = TB_TRANS;
+
+        /// <summary>Objektarten im Elmevex-Container (Art)</summary>
+        public const uint T_BEREICH = (uint)btToolsNet.BT_Art.BT_BEREICH;
+        public const uint T_WORT = (uint)btToolsNet.BT_Art.BT_WORT;
+        public const uint T_ZEILE = (uint)btToolsNet.BT_Art.BT_ZEILE;
+        public const uint T_BLOCK = (uint)btToolsNet.BT_Art.BT_BLOCK;
+        public const uint T_BILD = (uint)btToolsNet.BT_Art.BT_BILD;
+        public const uint T_LINIE = (uint)btToolsNet.BT_Art.BT_LINIE;
+        public const uint T_KREIS = (uint)btToolsNet.BT_Art.BT_KREIS;
+        public const uint T_CHART = (uint)btToolsNet.BT_Art.BT_CHART;
+        public const uint T_TAB = (uint)btToolsNet.BT_Art.BT_TAB;
+        public const uint T_SIGN = (uint)btToolsNet.BT_Art.BT_SIGN;
+        public const uint T_BARCODE = (uint)btToolsNet.BT_Art.BT_BARCODE;
+        public const uint T_GRUPPE = (uint)btToolsNet.BT_Art.BT_GRUPPE;
 
 
         /// <summary>Welche art von Objekt handelt es sich</summary>

@@ -429,7 +429,7 @@ namespace RepDllNet
             btRepStdNet.zPointNet PO = ILinksOben();
             if (Obj == null)
             {
-                Obj = new btZeileNet(PO, Inhalt.width, 50);
+                Obj = new btZeileNet(PO, Inhalt.width, 50, btZeileNet.TZ_STANDARD);
                 if (Obj != null)
                 {
                     if (Style.Is(16384u))

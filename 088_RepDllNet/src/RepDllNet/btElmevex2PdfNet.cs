@@ -12,7 +12,7 @@ using System.Drawing.Drawing2D;   // Linien-Typ (Dash, Dot, Solid)
 using iTextSharp.text;           // Basis
 using iTextSharp.text.pdf;       // PDF Basis
 
-using Color = iTextSharp.text.Color;
+using Color = iTextSharp.text.BaseColor;
 using Image = iTextSharp.text.Image;
 using Rectangle = iTextSharp.text.Rectangle;
 
@@ -112,7 +112,7 @@ namespace RepDllNet
                     if (prev != null && var != null)
                     {
                         List<btBereichNet> seite = new List<btBereichNet>();
-                        prev.NewObjhelper( pg.PageArea((uint)btRepPageNet.Area.AreaBody), seite);
+                        prev.NewObjhelper( pg.PageArea((int)btRepPageNet.Area.AreaBody), seite);
                         var.Seiten().Add(seite);
                     }
                 }
@@ -411,7 +411,7 @@ namespace RepDllNet
                     BckRad = Math.Min(Rect.width, Rect.height);
                     shading = PdfShading.SimpleRadial(curpage.PdfWriter,
                         obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, 0,
-                        obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, BckRad / 2, BgColor, Color.BLACK);
+                        obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, BckRad / 2, BgColor, Color.Black);
                     stretchX = (float)obj.Bereich.width / BckRad;
                     stretchY = (float)obj.Bereich.height / BckRad;
                     break;
@@ -419,21 +419,21 @@ namespace RepDllNet
                     BckRad = Math.Min(obj.Bereich.width, obj.Bereich.height);
                     shading = PdfShading.SimpleRadial(curpage.PdfWriter,
                         obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, 0,
-                        obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, BckRad / 2, Color.BLACK, BgColor);
+                        obj.Bereich.lft + obj.Bereich.width / 2, obj.Bereich.tp + obj.Bereich.height / 2, BckRad / 2, Color.Black, BgColor);
                     stretchX = (float)obj.Bereich.width / BckRad;
                     stretchY = (float)obj.Bereich.height / BckRad;
                     break;
                 case btRepStdNet.REP_SEL_VERTIKAL:
-                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.rgt, Rect.tp, Color.BLACK, BgColor);
+                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.rgt, Rect.tp, Color.Black, BgColor);
                     break;
                 case btRepStdNet.REP_SEL_HORIZONTAL:
-                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.rgt, Rect.tp, BgColor, Color.BLACK);
+                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.rgt, Rect.tp, BgColor, Color.Black);
                     break;
                 case 0:     // senkrecht
-                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.lft, Rect.btm, BgColor, Color.BLACK);
+                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.lft, Rect.btm, BgColor, Color.Black);
                     break;
                 case btRepStdNet.REP_SEL_SENKRECHT:
-                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.lft, Rect.btm, Color.BLACK, BgColor);
+                    shading = PdfShading.SimpleAxial(curpage.PdfWriter, Rect.lft, Rect.tp, Rect.lft, Rect.btm, Color.Black, BgColor);
                     break;
             }
             pattern = new PdfShadingPattern(shading);
@@ -795,9 +795,9 @@ namespace RepDllNet
 
         private void drawPDFPage(btRepPageNet obj)
         {
-            drawPDF(obj.PageArea((uint)btRepPageNet.Area.AreaHeader));   // Kopf
-            drawPDF(obj.PageArea((uint)btRepPageNet.Area.AreaBody));    // Body
-            drawPDF(obj.PageArea((uint)btRepPageNet.Area.AreaFooter));   // Fuß
+            drawPDF(obj.PageArea((int)btRepPageNet.Area.AreaHeader));   // Kopf
+            drawPDF(obj.PageArea((int)btRepPageNet.Area.AreaBody));    // Body
+            drawPDF(obj.PageArea((int)btRepPageNet.Area.AreaFooter));   // Fuß
         }
 
 

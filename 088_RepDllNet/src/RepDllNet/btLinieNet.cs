@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using SYRIVO.Net.DM.Druck;
+using static RepDllNet.btRepStdNet;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Drawing.Imaging;

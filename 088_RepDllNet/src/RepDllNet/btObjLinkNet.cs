@@ -1,4 +1,4 @@
-using btRepStdNet;
+using static RepDllNet.btRepStdNet;
 
 
 namespace RepDllNet

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using btToolsNet;
-using btRepStdNet;
+using static RepDllNet.btRepStdNet;
 
 
 
@@ -49,6 +49,14 @@ namespace RepDllNet
         {
             return pPages;
         }
+
+        private IMAGEEXPORT imageExport;	// Bildexport der Seiten
+
+        public void setImageExport(IMAGEEXPORT ImgExp)
+        {imageExport = ImgExp;}
+
+        public IMAGEEXPORT getImageExport()
+        {return imageExport;}
 
         public void setCMCMessage(btCMCMessageNet pCMCMessage)
         {pMessage = pCMCMessage;}

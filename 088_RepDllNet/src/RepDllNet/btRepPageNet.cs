@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using System.Text;
-using RepDllNet.PeldeMex;
-using btRepStdNet;
+using PeldeMex;
+using static RepDllNet.btRepStdNet;
 
 namespace RepDllNet
     {
@@ -17,6 +17,14 @@ namespace RepDllNet
 		public const uint TRP_HEAD			= 0x0001;	// page header
 		public const uint TRP_BODY			= 0x0002;	// page body
 		public const uint TRP_FOOT			= 0x0003;	// page footer
+
+		/// <summary>Bereichsnummern, wie sie PageArea und InsertObj nehmen</summary>
+		public enum Area
+		{
+			AreaHeader = (int)TRP_HEAD,
+			AreaBody = (int)TRP_BODY,
+			AreaFooter = (int)TRP_FOOT
+		}
 
 		public const uint TRP_BDR_USR_L		= 0x0001;	// get border left
 		public const uint TRP_BDR_USR_R		= 0x0002;	// get border right

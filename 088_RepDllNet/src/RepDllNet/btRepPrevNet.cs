@@ -377,7 +377,7 @@ namespace RepDllNet
                     Field f = (Field)fields[i];
                     if (!f.ignore)
                     {
-                        size = stamper.Reader.GetPageSize(stamper.Reader.GetPageN(f.pageno));
+                        size = PdfReader.GetPageSize(stamper.Reader.GetPageN(f.pageno));
 
 
                         if (f.type.Equals("check", StringComparison.OrdinalIgnoreCase))
@@ -388,10 +388,10 @@ namespace RepDllNet
                             RadioCheckField radioCheck = new RadioCheckField(stamper.Writer, sss, f.name, f.repname);
                             
                             radioCheck.CheckType = RadioCheckField.TYPE_CROSS;
-                            radioCheck.BorderColor = iTextSharp.text.Color.LIGHT_GRAY;
-                            radioCheck.BackgroundColor = iTextSharp.text.Color.WHITE;
+                            radioCheck.BorderColor = iTextSharp.text.BaseColor.LightGray;
+                            radioCheck.BackgroundColor = iTextSharp.text.BaseColor.White;
                             radioCheck.BorderStyle = PdfBorderDictionary.STYLE_BEVELED;
-                            radioCheck.TextColor = iTextSharp.text.Color.BLUE.Darker();
+                            radioCheck.TextColor = iTextSharp.text.BaseColor.Blue.Darker();
                             if (f.value.Equals("1"))
                             {
                                 radioCheck.Checked = true;
@@ -474,7 +474,7 @@ namespace RepDllNet
                             // cannot be shown in the field.
                             textfield.Font = BaseFont.CreateFont(BaseFont.HELVETICA_BOLDOBLIQUE, BaseFont.CP1252, BaseFont.EMBEDDED);
                             textfield.FontSize = 0;// AutoSize;
-                            textfield.TextColor = iTextSharp.text.Color.BLUE.Darker();
+                            textfield.TextColor = iTextSharp.text.BaseColor.Blue.Darker();
                             if (f.align.Equals("links", StringComparison.OrdinalIgnoreCase))
                             {
                                 textfield.Alignment = PdfFormField.Q_LEFT;
@@ -489,8 +489,8 @@ namespace RepDllNet
                                 textfield.Alignment = PdfFormField.Q_CENTER;
                             }
                             textfield.Text = f.value;
-                            textfield.BorderColor = iTextSharp.text.Color.LIGHT_GRAY;
-                            textfield.BackgroundColor = iTextSharp.text.Color.WHITE;
+                            textfield.BorderColor = iTextSharp.text.BaseColor.LightGray;
+                            textfield.BackgroundColor = iTextSharp.text.BaseColor.White;
                             textfield.BorderStyle = PdfBorderDictionary.STYLE_SOLID;
                             PdfFormField field = null;
 
@@ -563,10 +563,10 @@ namespace RepDllNet
                                 sig.UserName = f.quickinfo;
                             }
                             iTextSharp.text.Rectangle box = getRectangle(f.x - 0.5F, f.y, f.w + 1F, f.h, size.Height);
-                            box.BorderColor = iTextSharp.text.Color.LIGHT_GRAY;
+                            box.BorderColor = iTextSharp.text.BaseColor.LightGray;
                             box.BorderWidth = 1;
                             box.Border = iTextSharp.text.Rectangle.TOP_BORDER | iTextSharp.text.Rectangle.BOTTOM_BORDER | iTextSharp.text.Rectangle.LEFT_BORDER | iTextSharp.text.Rectangle.RIGHT_BORDER;
-                            sig.SetWidget(box, PdfAnnotation.HIGHLIGHT_NONE);
+                            sig.SetWidget(box, PdfAnnotation.HighlightNone);
 		                    sig.Flags = PdfAnnotation.FLAGS_PRINT;
                             sig.SetFieldFlags(PdfFormField.FF_REQUIRED);
                             stamper.AddAnnotation(sig, f.pageno);
@@ -626,7 +626,7 @@ namespace RepDllNet
         /// </summary>
         protected int getPageCount(System.Collections.Generic.List<uint> pagecount)
         {
-            var PWD = iTextSharp.text.DocWriter.GetISOBytes(pwd);
+            var PWD = iTextSharp.text.DocWriter.GetIsoBytes(pwd);
             foreach (var p in this.pdfvars)
             {
                 PdfReader reader = new PdfReader(p.PDFDatei, PWD); 
@@ -1415,7 +1415,7 @@ namespace RepDllNet
 
         /// <summary>
         /// Password bytes for opening the per-report PDFs when counting their pages; getPageCount
-        /// converts this string with DocWriter.GetISOBytes.
+        /// converts this string with DocWriter.GetIsoBytes.
         /// </summary>
         private static string pwd = "PDF_PASSWORD_PLACEHOLDER";
     }

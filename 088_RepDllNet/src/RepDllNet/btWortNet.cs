@@ -68,7 +68,7 @@ namespace RepDllNet
         /** Zeichensatzattribute Absatzausrichtung, Absatzabstände, Zeilenabstände: alles "Textattribute" */
 
         private int referenz;     /* Y Wert für senkrechte Ausrichten des Textes */
-        private RepDllNet.btToolsNet.btStyleNet flags;
+        private btToolsNet.btStyleNet flags;
 
         private uint woerter;
         private uint winkel;

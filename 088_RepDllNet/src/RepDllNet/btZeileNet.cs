@@ -836,7 +836,7 @@ using PeldeMex;
                   && akt.Style.Value == Wort.Style.Value 
                   && akt.Flags.Value == Wort.Flags.Value) // Spezifikationen decken sich
                 {
-                  Wort.Insert(0, akt.Text); // konkatenieren
+                  Wort.Insert(0, akt.Text, true); // konkatenieren
                   woerter.RemoveAt(i);      // und akt entfernen
                   
                   // The result is overwritten just below, so this assignment has no effect.

@@ -1,8 +1,9 @@
 using System;
-using zUsing_NET;
 
-namespace btRepStdNet
+namespace RepDllNet
 {
+  public static partial class btRepStdNet
+  {
     // Rechteck
     public class zRectNet
     {
@@ -390,4 +391,5 @@ namespace btRepStdNet
         }
 
     }
+}
 }

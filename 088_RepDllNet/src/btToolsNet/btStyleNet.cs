@@ -1,4 +1,3 @@
-using zUsing_NET;
 
 
 namespace btToolsNet

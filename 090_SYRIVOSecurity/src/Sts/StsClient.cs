@@ -5,7 +5,7 @@ using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Security;
-using Microsoft.IdentityModel.Protocols.WSTrust;
+using System.IdentityModel.Protocols.WSTrust;
 
 namespace SYRIVO.Security.Sts
 {

@@ -10,9 +10,14 @@ namespace SYRIVO.Security.TmsService
     /// </summary>
     public class TokenValidator
     {
+        /// <summary>
+        /// Die System-Id, die ohne Angabe an den TokenManager übergeben wird.
+        /// </summary>
+        public const string Default = "CP_SSO";
+
         private Uri _addressOfTokenService;
 
-        private string _systemId = "CP_SSO";
+        private string _systemId = Default;
 
         public TokenValidator()
         {

@@ -46,7 +46,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             if (BT_EnumPaketErweitert.NRVPlus != paket &&
                 BT_EnumPaketErweitert.Ab50 != paket)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100006);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerPaketUngültig);
             }
         }
 
@@ -60,12 +60,12 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
                 BT_Selbstbeteiligung eineSelbstbeteiligung = selbstbeteiligungen.First();
                 if (eineSelbstbeteiligung.Wert != 000)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
                 }
             }
             else
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
             }
         }
 
@@ -74,7 +74,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             // A missing private area is reported alone, and the coverage type check is skipped.
             if (!RSProduktZugriff.IstLeistungsartBereichPrivatVorhanden())
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100010);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartBereichPrivatFehlt);
             }
             else
             {
@@ -89,7 +89,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             bool leistungsartVorhanden = RSProduktZugriff.IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.SurfenIndoor_20, BT_ST_LeistungsartBereich.Privat_0);
             if (!leistungsartVorhanden)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100011);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartInternetFehlt);
             }
         }
     }

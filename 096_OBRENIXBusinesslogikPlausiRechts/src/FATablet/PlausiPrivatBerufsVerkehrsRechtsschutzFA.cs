@@ -47,7 +47,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             // Only NRVPlus passes. Ab50 is rejected here.
             if (BT_EnumPaketErweitert.NRVPlus != paket)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100006);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerPaketUngültig);
             }
         }
 
@@ -55,7 +55,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
         {
             if (RSProduktZugriff.GetVersichertenkreis()==null)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100018);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerVersichertenkreisFehlt);
             }
         }
 
@@ -70,12 +70,12 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
                 if (eineSelbstbeteiligung.Wert != 000
                     && eineSelbstbeteiligung.Wert != 150 && eineSelbstbeteiligung.Wert != 250)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
                 }
             }
             else
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
             }
         }
 
@@ -86,7 +86,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
                 && !RSProduktZugriff.IstLeistungsartBereichBerufVorhanden()
                 && !RSProduktZugriff.IstLeistungsartBereichVerkehrVorhanden())
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100010);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartBereichPrivatFehlt);
             }
         }
     }

@@ -46,7 +46,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             // Only Ab50 passes. NRVPlus is rejected here.
             if (BT_EnumPaketErweitert.Ab50 != paket)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100006);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerPaketUngültig);
             }
         }
 
@@ -54,7 +54,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
         {
             if (RSProduktZugriff.GetVersichertenkreis() == null)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100018);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerVersichertenkreisFehlt);
             }
         }
 
@@ -69,12 +69,12 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
                 if (eineSelbstbeteiligung.Wert != 000
                     && eineSelbstbeteiligung.Wert != 150 && eineSelbstbeteiligung.Wert != 250)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
                 }
             }
             else
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
             }
         }
 
@@ -83,7 +83,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             // Only the private area is checked. No coverage type is required within it.
             if (!RSProduktZugriff.IstLeistungsartBereichPrivatVorhanden())
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100010);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartBereichPrivatFehlt);
             }
         }
     }

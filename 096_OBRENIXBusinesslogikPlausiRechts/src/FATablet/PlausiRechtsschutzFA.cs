@@ -63,7 +63,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             // A missing generation is reported the same way as one before 2016.
             if (tarifgeneration == null || tarifgeneration < new DateTime(2016, 01, 01))
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100005);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTarifdatumUngültig);
             }
         }
 
@@ -73,7 +73,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             // A null value also differs from the enum value, so a missing entry is reported too.
             if (weitereSparte != BT_ST_WeitereSparte.KeineWeitereSparte_0)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100012);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerWeitereSparteFehlt);
             }
         }
 
@@ -86,11 +86,11 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             int? tarifJahr = RSProduktZugriff.GetTarifJahr();
             if (tarifJahr == null)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100014);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTarifjahrUngültig);
             }
             else if (DateTime.Now >= new DateTime(2016, 12, 22) && tarifJahr == 201601)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100014);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerTarifjahrUngültig);
             }
         }
     }

@@ -47,7 +47,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             if (BT_EnumPaketErweitert.NRVPlus != paket &&
                 BT_EnumPaketErweitert.Ab50 != paket)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100006);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerPaketUngültig);
             }
         }
 
@@ -62,12 +62,12 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
                 if (eineSelbstbeteiligung.Wert != 000
                     && eineSelbstbeteiligung.Wert != 150)
                 {
-                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                    FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
                 }
             }
             else
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100008);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSelbstbeteiligungUngültig);
             }
         }
 
@@ -77,7 +77,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             // one message, not two.
             if (!RSProduktZugriff.IstLeistungsartBereichPrivatVorhanden())
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100010);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartBereichPrivatFehlt);
             }
             else
             {
@@ -90,7 +90,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
             bool leistungsartVorhanden = RSProduktZugriff.IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.VierPfotenPlus_19, BT_ST_LeistungsartBereich.Privat_0);
             if (!leistungsartVorhanden)
             {
-                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.BIPRO100051);
+                FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartVierPfoten);
             }
         }
     }

@@ -4,7 +4,6 @@ using SYRIVO.Security.Sts;
 using System.Net.Security;
 using System.Net;
 using SYRIVO.Net.Global.Konfiguration;
-using SYRIVO.DateiAblage.Client.Net40.Konfiguration;
 using SYRIVO.DateiAblage.Client.Net40.DateiAblageServiceReference;
 
 namespace SYRIVO.DateiAblage.Client.Net40

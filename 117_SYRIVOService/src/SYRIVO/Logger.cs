@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Diagnostics;
 using System.IO;
 using System.Data.SqlClient;
-using BT.tech;
 using System.Reflection;
 using System.Text;
 using System.Xml;

@@ -1,5 +1,4 @@
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using Bipro.HelperClasses;
 
 namespace BiPROEnumModell.Allgemein.Oase
 {

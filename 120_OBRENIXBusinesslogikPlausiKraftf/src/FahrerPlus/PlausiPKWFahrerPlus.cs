@@ -1,7 +1,6 @@
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global.Meldung;
-using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Bipro;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Kraftfahrt;
 using OBRENIX.Businesslogik.Plausi.Allgemein;
 using OBRENIX.Businesslogik.Plausi.Kraftfahrt;

@@ -1,7 +1,6 @@
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Basis;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Fahrzeug;
-using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Fahrzeug.ElementarproduktTorrania;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Kraftfahrt;
 
 namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania {

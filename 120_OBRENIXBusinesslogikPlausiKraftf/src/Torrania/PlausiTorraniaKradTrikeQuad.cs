@@ -2,7 +2,6 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 using SYRIVO.Net.Global.Meldung;
 using BusinesslogikDAO;
-using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Bipro;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Fahrzeug;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Kraftfahrt;
 using OBRENIX.Businesslogik.Plausi.Allgemein;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.BT_MathematischeBerechnungen;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;

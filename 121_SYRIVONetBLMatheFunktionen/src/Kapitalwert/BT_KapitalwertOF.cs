@@ -7,8 +7,6 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Ausgabe.Textbausteine;
-using SYRIVO.Net.DM.Schnittstelle.LI;
 
 namespace SYRIVO.Net.BL.MatheFunktionen.Kapitalwert
 {

@@ -5,7 +5,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.DM.Bipro.Datenelement;
 
 namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
 {

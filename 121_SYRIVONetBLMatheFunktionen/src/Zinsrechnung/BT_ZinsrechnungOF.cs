@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 

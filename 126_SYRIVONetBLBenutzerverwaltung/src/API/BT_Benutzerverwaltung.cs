@@ -14,7 +14,6 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
     using SYRIVO.Net.Global.Konfiguration;
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.Sicherheit;
     using SYRIVO.Net.Sicherheit.ZeBRA.Services;
 	using System.Transactions;
     using System.ServiceModel;
@@ -814,7 +813,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
 
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri("http://zebra-host.example/zebra_app/zss/RequestTicketServlet?SessionUserID=ZEBRA_USER_PLACEHOLDER&SystemID=CALNEDEX-ADMIN&Password=ZEBRA_PASSWORD_PLACEHOLDER"));
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(System.Configuration.ConfigurationManager.AppSettings["ZebraServerUrl"] + "/zebra_app/zss/RequestTicketServlet?SessionUserID=ZEBRA_USER_PLACEHOLDER&SystemID=CALNEDEX-ADMIN&Password=ZEBRA_PASSWORD_PLACEHOLDER"));
                 request.Credentials = new NetworkCredential("ZEBRA_USER_PLACEHOLDER", "ZEBRA_PASSWORD_PLACEHOLDER");
 
                 string antwort = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()).ReadToEnd();

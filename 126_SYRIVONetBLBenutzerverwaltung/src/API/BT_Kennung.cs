@@ -3,7 +3,6 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
     using System.Collections.Generic;
     using System.Linq;
 
-    using SYRIVO.Net.BL.Benutzerverwaltung.DB;
     using DB = SYRIVO.Net.DB;
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
         /// <param name="btplusName">SYRIVO+ Name.</param>
         /// <param name="btplusId">SYRIVO+ Id.</param>
         /// <param name="wergibtFreie">IEnumerable mit Rechten, welche frei verteilt werden dürfen.</param>
-        public BT_Recht(Nullable<int> id, string name, string beschreibung, bool standardRecht, string btplusName, Nullable<int> btplusId, IEnumerable<SYRIVO.Net.BL.Benutzerverwaltung.Contracts.IBT_WergibtFrei> wergibtFreie)
+        public BT_Recht(Nullable<int> id, string name, string beschreibung, bool standardRecht, string btplusName, Nullable<int> btplusId, IEnumerable<SYRIVO.Net.BL.Benutzerverwaltung.Contracts.IBT_WergibtFrei> wergibtFreie = null)
         {
             m_Id = id;
             m_Name = name;

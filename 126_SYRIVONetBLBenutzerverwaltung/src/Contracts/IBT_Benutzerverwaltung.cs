@@ -7,7 +7,6 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.Contracts
     using System.Data.EntityClient;
     using System.Data.SqlClient;
     using SYRIVO.Net.BL.BenutzerverwaltungSqlCEEntities;
-    using SYRIVO.Net.BL.Benutzerverwaltung.DB;
     using SYRIVO.Net.BL.Benutzerverwaltung.API;
     using SYRIVO.Net.Global.Logging;
 

@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeLinks = new BT_Wortgruppe
                                   {
                                       HorizontaleGroesse = 2,
-                                      Ausrichtung = HorizontaleAusrichtung.Links
+                                      Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                                   };
             var wortX = new BT_Wort
                         {
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeRechts = new BT_Wortgruppe
                                    {
                                        HorizontaleGroesse = 2,
-                                       Ausrichtung = HorizontaleAusrichtung.Rechts
+                                       Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                    };
             var wort = new BT_Wort
                        {
@@ -557,7 +557,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                                        } );
             wortgruppe1.Umbruch = true;
 
-            var alignment = _linksbuendig ? HorizontaleAusrichtung.Links : HorizontaleAusrichtung.Rechts;
+            var alignment = _linksbuendig ? HorizontaleAusrichtung.Linksbuendig : HorizontaleAusrichtung.Rechtsbuendig;
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
@@ -698,7 +698,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Links
+                                  Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -734,7 +734,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                                        } );
             wortgruppe1.Umbruch = _umbruch;
 
-            var alignment = _linksbuendig ? HorizontaleAusrichtung.Links : HorizontaleAusrichtung.Rechts;
+            var alignment = _linksbuendig ? HorizontaleAusrichtung.Linksbuendig : HorizontaleAusrichtung.Rechtsbuendig;
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 2,
@@ -772,7 +772,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                                        } );
             wortgruppe1.Umbruch = _umbruch;
 
-            var alignment = _linksbuendig ? HorizontaleAusrichtung.Links : HorizontaleAusrichtung.Rechts;
+            var alignment = _linksbuendig ? HorizontaleAusrichtung.Linksbuendig : HorizontaleAusrichtung.Rechtsbuendig;
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 3,
@@ -812,7 +812,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 2,
-                                  Ausrichtung = HorizontaleAusrichtung.Links
+                                  Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -849,8 +849,8 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
         /// <returns>BT_Zeile mit zwei Wortgruppen - Text und Wert sowie dem Zeilenumbruch</returns>
         public static BT_AusgabeObjekt Tabelle1( string _text, string _wert, bool _mitEUR = true,
                                                  bool _mitFussnote = false,
-                                                 HorizontaleAusrichtung _ausrichtung1 = HorizontaleAusrichtung.Links,
-                                                 HorizontaleAusrichtung _ausrichtung2 = HorizontaleAusrichtung.Rechts,
+                                                 HorizontaleAusrichtung _ausrichtung1 = HorizontaleAusrichtung.Linksbuendig,
+                                                 HorizontaleAusrichtung _ausrichtung2 = HorizontaleAusrichtung.Rechtsbuendig,
                                                  int _horizontaleGroesse1 = 2, int _horizontaleGroesse2 = 1,
                                                  bool _umbruch1 = true, bool _umbruch2 = false,
                                                  BT_Hintergrundfarbe? _farbe = null )
@@ -950,7 +950,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeRechts = new BT_Wortgruppe
                                    {
                                        HorizontaleGroesse = 1,
-                                       Ausrichtung = HorizontaleAusrichtung.Rechts
+                                       Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                    };
             // Unlike Tabelle1, there is no footnote option here. The currency suffix is the only
             // thing that can be appended.
@@ -994,7 +994,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeRechts = new BT_Wortgruppe
                                    {
                                        HorizontaleGroesse = 1,
-                                       Ausrichtung = HorizontaleAusrichtung.Rechts
+                                       Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                    };
             // The same suffix rules as Tabelle1 apply: the footnote mark only appears together
             // with " EUR".
@@ -1049,7 +1049,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeRechts = new BT_Wortgruppe
                                    {
                                        HorizontaleGroesse = 1,
-                                       Ausrichtung = HorizontaleAusrichtung.Rechts
+                                       Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                    };
             // KonvertToString is applied to a nullable decimal. Whatever it returns for null is
             // still followed by " EUR".
@@ -1085,7 +1085,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeRechts = new BT_Wortgruppe
                                    {
                                        HorizontaleGroesse = 1,
-                                       Ausrichtung = HorizontaleAusrichtung.Rechts
+                                       Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                    };
             wortgruppeRechts.WortListe.Add( new BT_Wort
                                             {
@@ -1163,9 +1163,9 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
         public static BT_AusgabeObjekt Tabelle1Normal( string _text, string _wert, bool _mitEUR = true,
                                                        bool _mitFussnote = false,
                                                        HorizontaleAusrichtung _ausrichtung1 =
-                                                           HorizontaleAusrichtung.Links,
+                                                           HorizontaleAusrichtung.Linksbuendig,
                                                        HorizontaleAusrichtung _ausrichtung2 =
-                                                           HorizontaleAusrichtung.Rechts,
+                                                           HorizontaleAusrichtung.Rechtsbuendig,
                                                        int _horizontaleGroesse1 = 2, int _horizontaleGroesse2 = 1,
                                                        bool _umbruch1 = true, bool _umbruch2 = false,
                                                        BT_Hintergrundfarbe? _farbe = null )
@@ -1215,7 +1215,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeRechts = new BT_Wortgruppe
                                    {
                                        HorizontaleGroesse = 1,
-                                       Ausrichtung = HorizontaleAusrichtung.Rechts
+                                       Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                    };
             // The unit is separated from the value by one space. For example, "12" and "Jahre"
             // give "12 Jahre".
@@ -1311,7 +1311,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgText = new BT_Wortgruppe
                          {
                              HorizontaleGroesse = 3,
-                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechts : HorizontaleAusrichtung.Links,
+                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechtsbuendig : HorizontaleAusrichtung.Linksbuendig,
                              Umbruch = true
                          };
             wgText.WortListe.Add( new BT_Wort
@@ -1323,7 +1323,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert1 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 2,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _umbruchWertSpalten
                           };
             wgWert1.WortListe.Add( new BT_Wort
@@ -1337,7 +1337,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert2 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 2,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _umbruchWertSpalten
                           };
             wgWert2.WortListe.Add( new BT_Wort
@@ -1351,7 +1351,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert3 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 2,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _umbruchWertSpalten
                           };
             wgWert3.WortListe.Add( new BT_Wort
@@ -1382,7 +1382,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgText = new BT_Wortgruppe
                          {
                              HorizontaleGroesse = 3,
-                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechts : HorizontaleAusrichtung.Links,
+                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechtsbuendig : HorizontaleAusrichtung.Linksbuendig,
                              Umbruch = true
                          };
             wgText.WortListe.Add( new BT_Wort
@@ -1394,7 +1394,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert1 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 2,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _umbruchWertSpalten
                           };
             // Unlike the three-value overload, this one appends " EUR" even to an empty value,
@@ -1423,7 +1423,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgText = new BT_Wortgruppe
                          {
                              HorizontaleGroesse = 3,
-                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechts : HorizontaleAusrichtung.Links,
+                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechtsbuendig : HorizontaleAusrichtung.Linksbuendig,
                              Umbruch = true
                          };
             wgText.WortListe.Add( new BT_Wort
@@ -1435,7 +1435,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert1 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 2,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _umbruchWertSpalten
                           };
             // The same rule applies here: " EUR" is appended without checking for an empty value.
@@ -1448,7 +1448,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert2 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 2,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _umbruchWertSpalten
                           };
             wgWert2.WortListe.Add( new BT_Wort
@@ -1480,7 +1480,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgText = new BT_Wortgruppe
                          {
                              HorizontaleGroesse = 2,
-                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechts : HorizontaleAusrichtung.Links,
+                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechtsbuendig : HorizontaleAusrichtung.Linksbuendig,
                              Umbruch = true
                          };
             wgText.WortListe.Add( new BT_Wort
@@ -1503,7 +1503,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                 var wgWert = new BT_Wortgruppe
                              {
                                  HorizontaleGroesse = 2,
-                                 Ausrichtung = HorizontaleAusrichtung.Rechts
+                                 Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                              };
                 wgWert.WortListe.Add( new BT_Wort
                                       {
@@ -1525,7 +1525,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgText = new BT_Wortgruppe
                          {
                              HorizontaleGroesse = 2,
-                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechts : HorizontaleAusrichtung.Links,
+                             Ausrichtung = _rechtsbuendig ? HorizontaleAusrichtung.Rechtsbuendig : HorizontaleAusrichtung.Linksbuendig,
                              Umbruch = true
                          };
             wgText.WortListe.Add( new BT_Wort
@@ -1547,7 +1547,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                 var wgWert = new BT_Wortgruppe
                              {
                                  HorizontaleGroesse = 2,
-                                 Ausrichtung = HorizontaleAusrichtung.Rechts
+                                 Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                              };
                 wgWert.WortListe.Add( new BT_Wort
                                       {
@@ -1576,7 +1576,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgText = new BT_Wortgruppe
                          {
                              HorizontaleGroesse = 1,
-                             Ausrichtung = HorizontaleAusrichtung.Links
+                             Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                          };
             wgText.WortListe.Add( new BT_Wort
                                   {
@@ -1586,7 +1586,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgTagegeld = new BT_Wortgruppe
                              {
                                  HorizontaleGroesse = 1,
-                                 Ausrichtung = HorizontaleAusrichtung.Rechts
+                                 Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                              };
             wgTagegeld.WortListe.Add( new BT_Wort
                                       {
@@ -1596,7 +1596,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert = new BT_Wortgruppe
                          {
                              HorizontaleGroesse = 2,
-                             Ausrichtung = HorizontaleAusrichtung.Rechts
+                             Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                          };
             wgWert.WortListe.Add( new BT_Wort
                                   {
@@ -1622,7 +1622,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe1 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Links
+                                  Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                               };
             wortgruppe1.WortListe.Add( new BT_Wort
                                        {
@@ -1633,7 +1633,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -1644,7 +1644,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe3 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 2,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                               };
             wortgruppe3.WortListe.Add( new BT_Wort
                                        {
@@ -1701,7 +1701,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeRechts = new BT_Wortgruppe
                                    {
                                        HorizontaleGroesse = 2,
-                                       Ausrichtung = HorizontaleAusrichtung.Rechts
+                                       Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                    };
             wortgruppeRechts.WortListe.Add( new BT_Wort
                                             {
@@ -1822,7 +1822,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                                                 List<bool> _fettdruckListe = null,
                                                 List<HorizontaleAusrichtung> _ausrichtungListe = null,
                                                 bool _umbruchWertSpalten = false,
-                                                Schriftgroesse _schriftGroesse = Schriftgroesse.normal)
+                                                Schriftgroesse _schriftGroesse = Schriftgroesse.Mittel)
         {
 			// A mismatch is treated as a program error and raised as a BT_Exception, not passed on
 			// silently.
@@ -1943,7 +1943,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert1 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                           };
             wgWert1.WortListe.Add( new BT_Wort
                                    {
@@ -1953,7 +1953,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert2 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                           };
             wgWert2.WortListe.Add( new BT_Wort
                                    {
@@ -2002,7 +2002,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert1 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                           };
             wgWert1.WortListe.Add( new BT_Wort
                                    {
@@ -2012,7 +2012,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert2 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                           };
             wgWert2.WortListe.Add( new BT_Wort
                                    {
@@ -2059,7 +2059,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert1 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                           };
             wgWert1.WortListe.Add( new BT_Wort
                                    {
@@ -2070,7 +2070,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert2 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                           };
             wgWert2.WortListe.Add( new BT_Wort
                                    {
@@ -2145,7 +2145,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert1 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _mitUmbruch
                           };
             wgWert1.WortListe.Add( new BT_Wort
@@ -2156,7 +2156,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgWert2 = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 3,
-                              Ausrichtung = HorizontaleAusrichtung.Rechts,
+                              Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               Umbruch = _mitUmbruch
                           };
             wgWert2.WortListe.Add( new BT_Wort
@@ -2340,7 +2340,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts,
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               };
             // The number and " EUR" are two separate words in the same right-aligned group.
             wortgruppe2.WortListe.Add( new BT_Wort
@@ -2381,7 +2381,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts,
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -2421,7 +2421,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts,
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -2458,7 +2458,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts,
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -2499,7 +2499,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts,
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -2538,7 +2538,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts,
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig,
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -2580,7 +2580,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe1 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 2,
-                                  Ausrichtung = HorizontaleAusrichtung.Links
+                                  Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                               };
             wortgruppe1.WortListe.Add( new BT_Wort
                                        {
@@ -2590,7 +2590,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 3,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -2600,7 +2600,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe3 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 3,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                               };
             wortgruppe3.WortListe.Add( new BT_Wort
                                        {
@@ -2625,7 +2625,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeLinks = new BT_Wortgruppe
                                   {
                                       HorizontaleGroesse = 2,
-                                      Ausrichtung = HorizontaleAusrichtung.Links
+                                      Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                                   };
             wortgruppeLinks.WortListe.Add( new BT_Wort
                                            {
@@ -2635,7 +2635,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeMitWert1 = new BT_Wortgruppe
                                      {
                                          HorizontaleGroesse = 3,
-                                         Ausrichtung = HorizontaleAusrichtung.Rechts
+                                         Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                      };
             wortgruppeMitWert1.WortListe.Add( new BT_Wort
                                               {
@@ -2645,7 +2645,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppeMitWert2 = new BT_Wortgruppe
                                      {
                                          HorizontaleGroesse = 3,
-                                         Ausrichtung = HorizontaleAusrichtung.Rechts
+                                         Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                                      };
             // The second column uses KonvertToStringOhneNullRueckgabe, while the first uses
             // KonvertToString, so the two columns may show a missing value differently.
@@ -2674,7 +2674,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe1 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 1,
-                                  Ausrichtung = HorizontaleAusrichtung.Links
+                                  Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                               };
             wortgruppe1.WortListe.Add( new BT_Wort
                                        {
@@ -2685,7 +2685,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe2 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 3,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                               };
             wortgruppe2.WortListe.Add( new BT_Wort
                                        {
@@ -2697,7 +2697,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe3 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 3,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                               };
             wortgruppe3.WortListe.Add( new BT_Wort
                                        {
@@ -2709,7 +2709,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wortgruppe4 = new BT_Wortgruppe
                               {
                                   HorizontaleGroesse = 2,
-                                  Ausrichtung = HorizontaleAusrichtung.Rechts
+                                  Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                               };
             wortgruppe4.WortListe.Add( new BT_Wort
                                        {
@@ -2740,7 +2740,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgLinks = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 1,
-                              Ausrichtung = HorizontaleAusrichtung.Links
+                              Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                           };
             wgLinks.WortListe.Add( new BT_Wort
                                    {
@@ -2750,7 +2750,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wg2 = new BT_Wortgruppe
                       {
                           HorizontaleGroesse = 3,
-                          Ausrichtung = HorizontaleAusrichtung.Rechts
+                          Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                       };
             wg2.WortListe.Add( new BT_Wort
                                {
@@ -2760,7 +2760,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wg3 = new BT_Wortgruppe
                       {
                           HorizontaleGroesse = 3,
-                          Ausrichtung = HorizontaleAusrichtung.Rechts
+                          Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                       };
             wg3.WortListe.Add( new BT_Wort
                                {
@@ -2770,7 +2770,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wg4 = new BT_Wortgruppe
                       {
                           HorizontaleGroesse = 2,
-                          Ausrichtung = HorizontaleAusrichtung.Rechts
+                          Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                       };
             wg4.WortListe.Add( new BT_Wort
                                {
@@ -2798,7 +2798,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wgLinks = new BT_Wortgruppe
                           {
                               HorizontaleGroesse = 2,
-                              Ausrichtung = HorizontaleAusrichtung.Links
+                              Ausrichtung = HorizontaleAusrichtung.Linksbuendig
                           };
             wgLinks.WortListe.Add( new BT_Wort
                                    {
@@ -2808,7 +2808,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wg2 = new BT_Wortgruppe
                       {
                           HorizontaleGroesse = 3,
-                          Ausrichtung = HorizontaleAusrichtung.Rechts
+                          Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                       };
             wg2.WortListe.Add( new BT_Wort
                                {
@@ -2818,7 +2818,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wg3 = new BT_Wortgruppe
                       {
                           HorizontaleGroesse = 3,
-                          Ausrichtung = HorizontaleAusrichtung.Rechts
+                          Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                       };
             wg3.WortListe.Add( new BT_Wort
                                {
@@ -2828,7 +2828,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wg4 = new BT_Wortgruppe
                       {
                           HorizontaleGroesse = 3,
-                          Ausrichtung = HorizontaleAusrichtung.Rechts
+                          Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                       };
             wg4.WortListe.Add( new BT_Wort
                                {
@@ -2838,7 +2838,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             var wg5 = new BT_Wortgruppe
                       {
                           HorizontaleGroesse = 3,
-                          Ausrichtung = HorizontaleAusrichtung.Rechts
+                          Ausrichtung = HorizontaleAusrichtung.Rechtsbuendig
                       };
             wg5.WortListe.Add( new BT_Wort
                                {

@@ -1,4 +1,3 @@
-using SYRIVO.Net.Global.Enumerationen;
 
 namespace SYRIVO.Net.DB.DataProvider
 {

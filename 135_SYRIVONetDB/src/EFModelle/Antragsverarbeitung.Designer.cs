@@ -1,6 +1,5 @@
 using System;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Enumerationen;
 using System.ComponentModel;
 using System.Data.EntityClient;
 using System.Data.Objects;

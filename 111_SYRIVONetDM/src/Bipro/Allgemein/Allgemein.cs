@@ -501,7 +501,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
                 // Reached only when Clone cannot produce a BT_VermittlerErweiterung. The message
                 // names the type actually stored in Erweiterung.
                 if (ergebnis == null) {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, string.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
                 }
                 return ergebnis;
             }

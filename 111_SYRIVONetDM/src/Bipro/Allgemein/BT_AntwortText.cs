@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 namespace SYRIVO.Net.DM.Bipro.Allgemein

@@ -5,9 +5,7 @@ using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Schnittstelle.Ausnahme;
 
 namespace SYRIVO.Net.DM.Bipro.Allgemein
 {

@@ -17,10 +17,6 @@ using System.Xml.Serialization;
 using System.Xml.Serialization.Advanced;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Exceptions;
-using SYRIVO.Net.DM.Communication;
-using SYRIVO.Net.DM.Exceptions;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -234,7 +230,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
                     // The error message names the type of the extension that could not be
                     // converted.
                     string meldung = String.Format(Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name);
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.S05, null, meldung));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung));
                 }
 
                 return result;

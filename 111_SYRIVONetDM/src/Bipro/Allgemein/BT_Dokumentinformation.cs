@@ -17,10 +17,6 @@ using System.Xml.Serialization;
 using System.Xml.Serialization.Advanced;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Exceptions;
-using SYRIVO.Net.DM.Communication;
-using SYRIVO.Net.DM.Exceptions;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -184,7 +180,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.K08, null, Properties.Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumZeitFormat));
 					}
 				}
 			}
@@ -215,7 +211,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.K08, null, Properties.Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumZeitFormat));
 					}
 				}
             }

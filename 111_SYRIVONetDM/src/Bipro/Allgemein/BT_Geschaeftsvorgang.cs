@@ -217,7 +217,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 						// Konvertierung nicht möglich
 						throw new BT_Exception(
 							BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-								BT_ST_Meldungsart.Undefiniert
+								BT_ST_Meldungsart.Fehler
 								, null
 								, Resources.FalschesDatumZeitFormat));
 					}
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 						// Konvertierung nicht möglich
 						throw new BT_Exception(
 							BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-								BT_ST_Meldungsart.Undefiniert
+								BT_ST_Meldungsart.Fehler
 								, null
 								, Resources.FalschesDatumZeitFormat));
 					}
@@ -434,7 +434,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 				{
 					string text = string.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name);
 					throw new BT_Exception(
-						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Undefiniert, null, text));
+						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, text));
 				}
 
 				return tmp;
@@ -1142,8 +1142,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 			if (partnerliste == null)
 			{
 				BT_Exception exc = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-					BT_ST_Meldungsart.Undefiniert, BT_ST_Meldung.Nr_2030, "Datenklasse enthält keine Partner-Liste"));
-				SYRIVO.Net.Global.Logging.Log4BT.Fehler(BT_LogBereich.Datenklassen, exc, "Datenklasse enthält keine Partner-Liste");
+					BT_ST_Meldungsart.Fehler, BT_ST_Meldung.DatenUnvollstaendigOderFehlerhaft, "Datenklasse enthält keine Partner-Liste"));
+				SYRIVO.Net.Global.Logging.Log4BT.Fehler(BT_LogBereich.Allgemein, exc, "Datenklasse enthält keine Partner-Liste");
 				throw exc;
 			}
 
@@ -1274,8 +1274,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
             if (partnerliste == null)
             {
                 BT_Exception exc = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.Undefiniert, BT_ST_Meldung.Nr_2030, "Datenklasse enthält keine Partner-Liste"));
-                SYRIVO.Net.Global.Logging.Log4BT.Fehler(BT_LogBereich.Datenklassen, exc, "Datenklasse enthält keine Partner-Liste");
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.DatenUnvollstaendigOderFehlerhaft, "Datenklasse enthält keine Partner-Liste"));
+                SYRIVO.Net.Global.Logging.Log4BT.Fehler(BT_LogBereich.Allgemein, exc, "Datenklasse enthält keine Partner-Liste");
                 throw exc;
             }
 
@@ -1312,8 +1312,8 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
             if (partnerliste == null)
             {
                 BT_Exception exc = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.Undefiniert, BT_ST_Meldung.Nr_2030, "Datenklasse enthält keine Partner-Liste"));
-                SYRIVO.Net.Global.Logging.Log4BT.Fehler(BT_LogBereich.Datenklassen, exc, "Datenklasse enthält keine Partner-Liste");
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.DatenUnvollstaendigOderFehlerhaft, "Datenklasse enthält keine Partner-Liste"));
+                SYRIVO.Net.Global.Logging.Log4BT.Fehler(BT_LogBereich.Allgemein, exc, "Datenklasse enthält keine Partner-Liste");
                 throw exc;
             }
 
@@ -2442,14 +2442,14 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 
 		public bool IstBrilleVersicherung()
 		{
-			return Modulname == Modul.KV_Brille.ToString() || Modulname == "Modul_KV_Brille";
+			return Modulname == Modul.KV_Brillenversicherung.ToString() || Modulname == "Modul_KV_Brille";
 		}
 
 		public bool IstAuslandsreiseVersicherung()
 		{
 			return
-				Modulname == Modul.KV_Auslandreisekranken.ToString() ||
-				Modulname == Modul.KV_Auslandsreisekranken.ToString();
+				Modulname == Modul.KV_Auslandsreise.ToString() ||
+				Modulname == Modul.KV_AuslandsreiseKundenrechner.ToString();
 		}
 
 		/// <summary>
@@ -2467,7 +2467,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 
 		public bool IstKvAktion()
 		{
-			return Modulname == Modul.KV_Aktion_4.ToString();
+			return Modulname == Modul.KV_Aktion.ToString();
 		}
 
 		/// <summary>
@@ -2475,7 +2475,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		/// </summary>
 		public bool IstBKv()
 		{
-			return Modulname == Modul.NcBKv_62.ToString();
+			return Modulname == Modul.KV_Betriebliche.ToString();
 		}
 
 		/// <summary>

@@ -76,7 +76,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 						m_Zeitstempel_DateTime = date;
 					}
 					else {
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.E, null, Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
 					}
 				}
 			}
@@ -106,7 +106,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 						m_Zeitstempel_DateTime = date;
 					}
 					else {
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.E, null, Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
 					}
 				}
 			}
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 						m_Gueltigkeitsende_DateTime = date;
 					}
 					else {
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.E, null, Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
 					}
 				}
 			}
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 						m_Gueltigkeitsende_DateTime = date;
 					}
 					else {
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.E, null, Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
 					}
 				}
 			}

@@ -150,7 +150,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein {
 				// Reached only if the clone does not yield the expected type; the error message
 				// names the type of the current extension.
 				if (erw == null) {
-					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.E, null, string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
+					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
 				}
 				return erw;
 			}

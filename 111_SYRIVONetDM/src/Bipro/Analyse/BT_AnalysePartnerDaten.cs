@@ -236,7 +236,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
                     throw new BT_Exception(
                         SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.Code_100, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                            BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                 }
             }
         }
@@ -272,7 +272,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
                     throw new BT_Exception(
                         SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.Code_100, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                            BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                 }
             }
         }

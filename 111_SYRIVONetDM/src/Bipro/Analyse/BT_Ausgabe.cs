@@ -9,7 +9,6 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DB;
-using SYRIVO.Net.Global.Dialog;
 
 
 namespace SYRIVO.Net.DM.Bipro.Analyse

@@ -7,9 +7,7 @@ using SYRIVO.Net.DB;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Tracing;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Dialog;
 
 
 namespace SYRIVO.Net.DM.Bipro.Analyse

@@ -8,10 +8,10 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Basis;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using Nvg = SYRIVO.Net.DM.Zendelio;
 
 namespace SYRIVO.Net.DM.Bipro.Analyse
 {

@@ -47,7 +47,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [DataMember()]
         [XmlElement(ElementName="BeiNuernbergerDranetra", IsNullable=true, Namespace="http://www.bipro.net/namespace/analyse")]
-        public bool? BeiNuernbergerDranetra
+        public bool? BeiEvradorDranetra
         {
             get { return m_BeiNuernbergerDranetra; }
             set { m_BeiNuernbergerDranetra = value; }
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
             Vertragssumme = 1.99M;
 
             //BeiNuernbergerDranetra;
-            BeiNuernbergerDranetra = false;
+            BeiEvradorDranetra = false;
 
             //Notiz;
             Notiz = "Test";
@@ -169,11 +169,11 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
             // Only the first character counts: "ja", "J" give true, "nein" gives false; any other
             // text leaves the current value unchanged, and null or empty clears it.
             if (string.IsNullOrEmpty(_beiNuernbergerDranetra))
-                BeiNuernbergerDranetra = null;
+                BeiEvradorDranetra = null;
             else if (_beiNuernbergerDranetra[0] == 'j' || _beiNuernbergerDranetra[0] == 'J')
-                BeiNuernbergerDranetra = true;
+                BeiEvradorDranetra = true;
             else if (_beiNuernbergerDranetra[0] == 'n' || _beiNuernbergerDranetra[0] == 'N')
-                BeiNuernbergerDranetra = false;
+                BeiEvradorDranetra = false;
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
             {
                 if (_nbg == yes)
                 {
-                    BeiNuernbergerDranetra = true;
+                    BeiEvradorDranetra = true;
                     // Setting true writes the insurer name, creating the insurer object when
                     // absent, so Gesellschaft() and IstBeiNuernbergerDranetra() agree.
                     if (Versicherungsunternehmen == null)
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
                 }
                 else
                 {
-                    BeiNuernbergerDranetra = false;
+                    BeiEvradorDranetra = false;
                     // Clearing the flag removes the insurer name only when it contains
                     // "NÜRNBERGER", so other insurer names survive.
                     if (Versicherungsunternehmen != null && !string.IsNullOrWhiteSpace(Versicherungsunternehmen.Name) && Versicherungsunternehmen.Name.Contains("NÜRNBERGER"))
@@ -204,12 +204,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
                 }
             }
             else
-                BeiNuernbergerDranetra = null;
+                BeiEvradorDranetra = null;
         }
 
         public bool? IstBeiNuernbergerDranetra()
         {
-            if (BeiNuernbergerDranetra == true)
+            if (BeiEvradorDranetra == true)
                 return true;
 
             // With the flag false or null, a non-blank insurer name decides: true when it contains
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
             // Reached only when the flag is not true and no insurer name is set, so this returns
             // false or null.
-            return BeiNuernbergerDranetra;
+            return BeiEvradorDranetra;
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         {
             // The flag wins over any insurer name; a flag of false or null falls back to the
             // stored name, which may itself be null.
-            if (BeiNuernbergerDranetra == true)
+            if (BeiEvradorDranetra == true)
                 return "NÜRNBERGER";
 
             if (Versicherungsunternehmen != null)

@@ -2,18 +2,13 @@ using System;
 using System.Xml.Serialization;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Meldung.Helper;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Util;
 using SYRIVO.Net.DB;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Fremd.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schaden;
-using SYRIVO.Net.DM.Bipro.Nachricht.Vorgangsdaten;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
 namespace SYRIVO.Net.DM.Bipro.Analyse

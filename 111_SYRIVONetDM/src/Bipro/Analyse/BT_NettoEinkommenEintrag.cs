@@ -4,14 +4,11 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 	using System.ServiceModel;
 	using System.Xml;
 	using System.Xml.Serialization;
-    using SYRIVO.Net.Global.Daten;
-    using SYRIVO.Net.Global.XMLInterfaceIO;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.Global.Serialisierung;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Schnittstelle;
     using SYRIVO.Net.DM.Basis;
 	
 	/// <summary>
@@ -26,7 +23,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		#region Instanzvariablen
 		
 		[System.Xml.Serialization.XmlIgnore()]
-		private System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_NettoeinkommenEintrag> m_ArtID = null;
+		private System.Nullable<SYRIVO.Net.DM.Bipro.Analyse.BT_ST_NettoeinkommenEintrag> m_ArtID = null;
 		
 		[System.Xml.Serialization.XmlIgnore()]
 		private System.Nullable<decimal> m_Wert = null;
@@ -59,7 +56,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		/// </summary>
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		[System.Xml.Serialization.XmlElementAttribute(ElementName="ArtID", IsNullable=true, Namespace="http://www.bipro.net/namespace/analyse")]
-		public System.Nullable<SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_NettoeinkommenEintrag> ArtID {
+		public System.Nullable<SYRIVO.Net.DM.Bipro.Analyse.BT_ST_NettoeinkommenEintrag> ArtID {
 			get {
 				return this.m_ArtID;
 			}

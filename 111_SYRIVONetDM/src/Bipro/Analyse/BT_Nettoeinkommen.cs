@@ -6,14 +6,11 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
     using System.ServiceModel;
     using System.Xml;
     using System.Xml.Serialization;
-    using SYRIVO.Net.Global.Daten;
-    using SYRIVO.Net.Global.XMLInterfaceIO;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.Global.Serialisierung;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Schnittstelle;
     using SYRIVO.Net.DM.Basis;
     
     

@@ -629,7 +629,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 					if (System.DateTime.TryParse(value, out tryResult))
 						@m_Datum_DateTime = tryResult;
 					else
-						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -668,7 +668,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 					if (System.DateTime.TryParse(value, out tryResult))
 						@m_Datum_DateTime = tryResult;
 					else
-						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -724,7 +724,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 					if (System.DateTime.TryParse(value, out tryResult))
 						@m_Uhrzeit_DateTime = tryResult;
 					else
-						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
+						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
 				}
 			}
 		}
@@ -761,7 +761,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 					if (System.DateTime.TryParse(value, out tryResult))
 						@m_Uhrzeit_DateTime = tryResult;
 					else
-						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
+						throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
 				}
 			}
 		}

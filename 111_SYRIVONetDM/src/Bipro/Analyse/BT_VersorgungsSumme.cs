@@ -7,9 +7,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Fault;
 using SYRIVO.Net.DM.Properties;
-using SYRIVO.Net.DM.Bipro.Geschaeftsvorfaelle.VU.VU09003;
 
 namespace SYRIVO.Net.DM.Bipro.Analyse {
 	/// <summary>
@@ -88,7 +86,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 						m_NettoBerechnungsTermin_DateTime = nettoBerechnungsTermin_DateTime;	
 					}
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error,
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
 								null,
                                 Resources.FalschesDatumsFormat));
 				}
@@ -117,7 +115,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 						m_NettoBerechnungsTermin_DateTime = nettoBerechnungsTermin_DateTime;
 					}
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error,
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
 								null,
                                 Resources.FalschesDatumsFormat));
      			}

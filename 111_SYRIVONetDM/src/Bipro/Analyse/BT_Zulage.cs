@@ -4,10 +4,7 @@ using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Fault;
-using SYRIVO.Net.DM.Bipro.Datentypen.Praemienzahlung;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Bipro.Geschaeftsvorfaelle.VU.VU09003;
 
 namespace SYRIVO.Net.DM.Bipro.Analyse {
 	/// <summary>

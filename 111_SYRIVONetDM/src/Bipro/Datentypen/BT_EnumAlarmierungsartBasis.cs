@@ -99,7 +99,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 			}
 			else
 			{
-				throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.xml, null,
+				throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null,
 					string.Format(SYRIVO.Net.DM.Properties.Resources.EnummemberNichtGefunden, enumItem)));
 			}
 		}

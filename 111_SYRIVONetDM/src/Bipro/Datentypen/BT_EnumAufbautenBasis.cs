@@ -882,7 +882,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             var meldungsText = String.Format(Resources.EnummemberNichtGefunden, enumItem);
             // The message kind is BT_OBJEKT_ENUM and the second argument is passed as null. The
             // method never returns null; a failed lookup always ends in this BT_Exception.
-            throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.BT_OBJEKT_ENUM, null, meldungsText));
+            throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldungsText));
         }
     }
 }

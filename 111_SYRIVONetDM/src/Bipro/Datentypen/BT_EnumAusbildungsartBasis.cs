@@ -83,7 +83,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // own check above, or it ends here.
             var factory = BT_Singleton<BT_MeldungsFactory>.Instance;
             var meldungsText = String.Format(Resources.EnummemberNichtGefunden, enumItem);
-            throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.BT_OBJEKT_ENUM, null, meldungsText));
+            throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldungsText));
         }
     }
 }

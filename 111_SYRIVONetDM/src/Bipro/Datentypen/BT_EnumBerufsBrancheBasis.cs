@@ -2023,7 +2023,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // This point is reached only when no entry matched, including for null and empty
             // input. The message is built from the EnummemberNichtGefunden resource with the
             // rejected text filled in, so the caller can see which code failed.
-            var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem));
+            var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem));
             // Unknown codes are never mapped to a default such as Sonstige_9900. They always fail
             // with BT_Exception, so callers that want a fallback must catch it.
             throw new BT_Exception(meldung);

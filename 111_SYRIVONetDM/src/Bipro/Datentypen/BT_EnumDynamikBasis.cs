@@ -90,7 +90,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
                 // An unknown code, an empty string or null falls through every check and raises
                 // BT_001_Exception with the text inserted into the EnummemberNichtGefunden
                 // resource.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001_Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
 
             }
         }

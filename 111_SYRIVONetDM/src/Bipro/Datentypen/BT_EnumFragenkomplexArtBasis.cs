@@ -118,7 +118,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
                 // A code that matches none of the nine members, including null or an empty string,
                 // ends here with a localized BT_001_Exception naming the text that was given.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001_Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
 
             }
         }

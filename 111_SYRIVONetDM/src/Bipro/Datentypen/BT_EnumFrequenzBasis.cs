@@ -63,7 +63,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
                 if (enumItem == dreijaehrlich.Wert.ToString()) return dreijaehrlich;
 
                 // Null, an empty string or any unknown text throws. There is no default frequency.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001_Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
 
             }
         }

@@ -96,7 +96,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
                 // Id 01 has no member here, so it ends up at this throw like any other unlisted
                 // code.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001_Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
 
             }
         }

@@ -22,7 +22,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
                 // The exception message still embeds the rejected text through
                 // EnummemberNichtGefunden.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001_Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
 
             }
         }

@@ -232,7 +232,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
                 // Text matching none of the twenty members, including null or an empty string,
                 // raises BT_001_Exception carrying the given text.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001_Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
 
             }
         }

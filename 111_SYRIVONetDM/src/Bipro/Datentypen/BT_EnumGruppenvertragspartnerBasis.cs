@@ -21,7 +21,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             public static BT_EnumItem GetEnumItem(string enumItem)
             {
 
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001_Exception, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
 
             }
         }

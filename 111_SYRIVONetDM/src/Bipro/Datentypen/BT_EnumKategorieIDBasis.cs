@@ -68,7 +68,7 @@ using global::SYRIVO.Net.Global.Serialisierung;
 				string errorMessage = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
 				// The lookup never returns null. A caller that wants a fallback must catch
 				// BT_Exception.
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Allgemein, null, errorMessage));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, errorMessage));
         }
     }
 }

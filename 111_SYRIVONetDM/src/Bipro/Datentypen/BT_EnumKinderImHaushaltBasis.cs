@@ -73,7 +73,7 @@ using global::SYRIVO.Net.Global.Serialisierung;
 				string errorMessage = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
 				// The method throws and never returns null, so callers may use the result without
 				// a null check.
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Allgemein, null, errorMessage));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, errorMessage));
         }
     }
 }

@@ -174,7 +174,7 @@ using global::SYRIVO.Net.Global.Serialisierung;
 				string errorMessage = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
 				// There is no return after the branches. A miss always surfaces as BT_Exception,
 				// never as a default item or null.
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Allgemein, null, errorMessage));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, errorMessage));
         }
     }
 }

@@ -29,7 +29,7 @@ using global::SYRIVO.Net.Global.Serialisierung;
 				string errorMessage = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
 				// The error is built the same way as in the other value sets, through the
 				// BT_MeldungsFactory singleton with BT_Allgemein and no context object.
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Allgemein, null, errorMessage));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, errorMessage));
         }
     }
 }

@@ -213,7 +213,7 @@ using global::SYRIVO.Net.Global.Serialisierung;
 				string errorMessage = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
 				// There is no fallback value. Callers must catch BT_Exception to handle unknown
 				// proof types.
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Allgemein, null, errorMessage));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, errorMessage));
         }
     }
 }

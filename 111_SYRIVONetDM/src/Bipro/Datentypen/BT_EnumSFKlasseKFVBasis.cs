@@ -297,7 +297,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // the code is put into the resource message so that the error names the rejected
             // value.
             string meldung = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
-            BT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, meldungStellen: meldung);
+            IBT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung);
             // This method never returns null: an unknown code always ends in a BT_Exception, which
             // carries an error-type BT_Meldung.
             throw new BT_Exception(bt_Meldung);

@@ -325,7 +325,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // Every code with no match ends here, null and empty included, and the rejected text
             // is passed into the formatted message.
             string meldung = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
-            BT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, meldungStellen: meldung);
+            IBT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung);
             // Callers get either a valid item or a BT_Exception, never null.
             throw new BT_Exception(bt_Meldung);
         }

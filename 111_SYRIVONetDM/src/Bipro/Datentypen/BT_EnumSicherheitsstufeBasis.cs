@@ -83,7 +83,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // Any code outside the five levels, null and empty included, ends in a BT_Exception
             // that names the rejected value.
             string meldung = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
-            BT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, meldungStellen: meldung);
+            IBT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung);
             throw new BT_Exception(bt_Meldung);
         }
     }

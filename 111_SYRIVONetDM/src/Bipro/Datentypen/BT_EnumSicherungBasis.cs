@@ -50,7 +50,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // Every other input throws, so a missing value must be handled before this method is
             // called.
             string meldung = string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem);
-            BT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, meldungStellen: meldung);
+            IBT_Meldung bt_Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung);
             throw new BT_Exception(bt_Meldung);
         }
 

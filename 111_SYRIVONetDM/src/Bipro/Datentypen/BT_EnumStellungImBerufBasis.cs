@@ -360,7 +360,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             if (enumItem == Sonstiges_99.Wert.ToString())
                 return Sonstiges_99;
             else
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error_00, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
         }
     }
 }

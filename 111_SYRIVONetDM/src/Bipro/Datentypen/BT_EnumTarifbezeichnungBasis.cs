@@ -16,7 +16,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         public static  BT_EnumItem GetEnumItem(string enumItem)
         {
-            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error_00, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
         }
     }
 }

@@ -78,7 +78,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             if (enumItem == BeamteAufLebenzeit_L.Wert.ToString())
                 return BeamteAufLebenzeit_L;
             else
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error_00, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
         }
     }
 }

@@ -255,7 +255,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             if (enumItem == BonusErlebensfall_06.Wert.ToString())
                 return BonusErlebensfall_06;
             else
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error_00, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
         }
     }
 }

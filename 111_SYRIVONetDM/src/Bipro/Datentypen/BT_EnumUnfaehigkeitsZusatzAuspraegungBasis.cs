@@ -104,7 +104,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             if (enumItem == DreadDisease_DD.Wert.ToString())
                 return DreadDisease_DD;
             else
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error_00, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem)));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
       {  
           throw new BT_Exception(
               BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                  BT_ST_Meldungsart.Exception,
+                  BT_ST_Meldungsart.Fehler,
                   null,
                   string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem))
                   );       

@@ -451,7 +451,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         // placeholder. A null value is inserted as empty text.
         throw new BT_Exception(
             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                BT_ST_Meldungsart.Exception,
+                BT_ST_Meldungsart.Fehler,
                 null,
                 string.Format(Properties.Resources.EnummemberNichtGefunden, enumItem))
                 );       

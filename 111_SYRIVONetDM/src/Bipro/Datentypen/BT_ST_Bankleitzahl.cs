@@ -32,7 +32,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
             if (_bankleitzahl.Length > m_MaxLength)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuLang);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuLang);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // above with TextZuLang.
             if (_bankleitzahl.Length < m_MinLength)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuKurz);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuKurz);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

@@ -34,7 +34,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
             if (_bankverbindungsnummer.Length > m_MaxLength)
             {
-                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuLang);
+                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuLang);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }
@@ -42,7 +42,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // Because the minimum is 0, an empty string passes and this branch never fails.
             if (_bankverbindungsnummer.Length < m_MinLength)
             {
-                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuKurz);
+                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuKurz);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

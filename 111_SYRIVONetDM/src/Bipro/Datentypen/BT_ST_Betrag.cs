@@ -33,7 +33,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // while 1.20 passes.
             if ( _betrag != Math.Round(_betrag.GetValueOrDefault(), m_FractionDigits) && _betrag != null)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.NachkommstellenZuGross);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.NachkommstellenZuGross);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // The upper bound is 9999999999.99; negative amounts are never rejected here.
             if (_betrag > m_TotalDigits && _betrag!= null)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.WertZuGross);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.WertZuGross);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

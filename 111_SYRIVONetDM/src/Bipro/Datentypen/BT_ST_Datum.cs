@@ -34,7 +34,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
               // A null string makes Regex.IsMatch throw ArgumentNullException.
               if(!Regex.IsMatch(_datum, @"\d{4}\-[0-1][0-9]-[0-3][0-9]"))
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.FalschesDatumsFormat);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

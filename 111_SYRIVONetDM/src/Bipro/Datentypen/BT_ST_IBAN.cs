@@ -32,7 +32,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             
             if (_iban.Length > m_MaxLength)
             {
-                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuLang);
+                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuLang);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }
@@ -40,7 +40,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // A 21-character value fails here with TextZuKurz.
             if (_iban.Length < m_MinLength)
             {
-                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuKurz);
+                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuKurz);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

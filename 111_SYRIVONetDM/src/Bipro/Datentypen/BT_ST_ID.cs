@@ -32,7 +32,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
             if (_id.Length < m_MinLength)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuKurz);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuKurz);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

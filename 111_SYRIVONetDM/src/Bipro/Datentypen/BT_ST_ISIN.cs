@@ -36,7 +36,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
             if (!l_datensatz.IsMatch(_isin))
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.FormatFalsch);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.FormatFalsch);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

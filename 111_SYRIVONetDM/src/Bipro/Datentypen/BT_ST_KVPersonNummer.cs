@@ -33,7 +33,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
             if (_kvpersonnummer.Length > m_MaxLength)
             {
-                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuLang);
+                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuLang);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // The minimum is 0, so this branch never fails and an empty value is accepted.
             if (_kvpersonnummer.Length < m_MinLength)
             {
-                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuKurz);
+                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuKurz);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

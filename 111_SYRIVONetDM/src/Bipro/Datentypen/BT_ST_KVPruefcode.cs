@@ -30,7 +30,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             _e = null;
             if (_kvpruefcode.Length > m_MaxLength)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuLang);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuLang);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

@@ -32,7 +32,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             _e = null;
             if (_kvtarifid.Length > m_MaxLength)
             {
-                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.TextZuLang);
+                IBT_Meldung l_Meldung = Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.TextZuLang);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

@@ -31,7 +31,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
             if (_monate > m_MaxValue)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.WertZuGross);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.WertZuGross);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // WertZuGross.
             if (_monate < m_MinValue)
             {
-                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Schnittstelle, null, Properties.Resources.WertZuKlein);
+                Global.Meldung.IBT_Meldung l_Meldung = Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, Properties.Resources.WertZuKlein);
                 _e = new Global.Meldung.BT_Exception(l_Meldung);
                 return false;
             }

@@ -49,7 +49,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // Values above 25 get the WertZuGross message, still under message type FEHL_304.
             if (_uebergangsalter > m_MaxValue)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.WertZuGross);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.WertZuGross);
                 _e = new BT_Exception(meldung);
                 return false;
             }
@@ -57,7 +57,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // that holds its message.
             if (_uebergangsalter < m_MinValue)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.WertZuKlein);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.WertZuKlein);
                 _e = new BT_Exception(meldung);
                 return false;
             }

@@ -46,14 +46,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // Anything longer than 17 characters is reported as TextZuLang.
             if (_vunummer.Length > m_MaxLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuLang);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuLang);
                 _e = new BT_Exception(meldung);
                 return false;
             }
             // Mirrors the other length checks; change the bounds only through the static fields.
             if (_vunummer.Length < m_MinLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuKurz);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuKurz);
                 _e = new BT_Exception(meldung);
                 return false;
             }

@@ -47,14 +47,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // reported as TextZuLang.
             if (_varianteversionschluessel.Length > m_MaxLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuLang);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuLang);
                 _e = new BT_Exception(meldung);
                 return false;
             }
             // With a minimum of 1, only the empty string reaches this branch and gets TextZuKurz.
             if (_varianteversionschluessel.Length < m_MinLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuKurz);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuKurz);
                 _e = new BT_Exception(meldung);
                 return false;
             }

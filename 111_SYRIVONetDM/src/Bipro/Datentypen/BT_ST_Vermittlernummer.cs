@@ -46,7 +46,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // 18 or more characters fail with TextZuLang under FEHL_304.
             if (_vermittlernummer.Length > m_MaxLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuLang);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuLang);
                 _e = new BT_Exception(meldung);
                 return false;
             }
@@ -54,7 +54,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // static fields above.
             if (_vermittlernummer.Length < m_MinLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuKurz);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuKurz);
                 _e = new BT_Exception(meldung);
                 return false;
             }

@@ -48,7 +48,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             if (!regex1.IsMatch(_version))
             {
                 // A format failure uses FalschesVersionsFormat rather than a length message.
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.FalschesVersionsFormat);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesVersionsFormat);
                 _e = new BT_Exception(meldung);
                 return false;
             }

@@ -48,7 +48,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             if (!regex1.IsMatch(_zeitstempel))
             {
                 // A mismatch reports FalschesZeitstempelFormat under FEHL_304.
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.FalschesZeitstempelFormat);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesZeitstempelFormat);
                 _e = new BT_Exception(meldung);
                 return false;
             }

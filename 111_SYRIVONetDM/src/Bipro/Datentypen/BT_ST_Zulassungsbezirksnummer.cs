@@ -44,14 +44,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             // Five or more characters fail with TextZuLang.
             if (_zulassungsbezirksnummer.Length > m_MaxLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuLang);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuLang);
                 _e = new BT_Exception(meldung);
                 return false;
             }
             // Same order and messages as the other length types.
             if (_zulassungsbezirksnummer.Length < m_MinLength)
             {
-                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHL_304, null, Resources.TextZuKurz);
+                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.TextZuKurz);
                 _e = new BT_Exception(meldung);
                 return false;
             }

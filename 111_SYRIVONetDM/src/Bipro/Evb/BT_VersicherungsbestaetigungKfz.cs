@@ -175,7 +175,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.xml, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
 					}
 				}
 			}
@@ -214,7 +214,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.xml, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumZeitFormat));
 					}
 				}
 			}
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.xml, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.xml, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.xml, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -430,7 +430,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.xml, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}

@@ -1,6 +1,4 @@
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Versicherer;
-using SYRIVO.Net.DM.Kundenspezifisch;
 using SYRIVO.Net.Global.Meldung;
 using System;
 using System.Xml.Serialization;

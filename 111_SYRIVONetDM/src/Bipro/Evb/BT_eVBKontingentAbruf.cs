@@ -1,7 +1,5 @@
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
-using SYRIVO.Net.DM.Bipro.Versicherer;
-using SYRIVO.Net.DM.Kundenspezifisch;
 using SYRIVO.Net.Global.Meldung;
 using System;
 using System.Xml.Serialization;
@@ -24,11 +22,11 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 
         // ReSharper disable once InconsistentNaming
         [XmlIgnore()]
-        private BT_List<BT_Fahrzeug> m_Fahrzeug;
+        private BT_List<Fahrzeug.BT_Fahrzeug> m_Fahrzeug;
 
         // ReSharper disable once InconsistentNaming
         [XmlIgnore()]
-        private SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsunternehmen m_Versicherungsunternehmen;
+        private SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsunternehmen m_Versicherungsunternehmen;
 
 
         public BT_eVBKontingentAbruf()
@@ -65,7 +63,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 
         [XmlElement(ElementName = "Versicherungsunternehmen", IsNullable = false, Namespace = "http://www.bipro.net/namespace/evb")]
         [DataMember()]
-        public SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsunternehmen Versicherungsunternehmen
+        public SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsunternehmen Versicherungsunternehmen
             {
             get { return m_Versicherungsunternehmen; }
             set { m_Versicherungsunternehmen = value; }
@@ -80,9 +78,9 @@ namespace SYRIVO.Net.DM.Bipro.Evb
             this.Fahrzeug = new BT_List<Fahrzeug.BT_Fahrzeug>();
             // A base-type vehicle is added. Subtypes such as BT_Zugmaschine can also go in this
             // list.
-            this.Fahrzeug.Add(new BT_Fahrzeug(true));
+            this.Fahrzeug.Add(new Fahrzeug.BT_Fahrzeug(true));
 
-            Versicherungsunternehmen = new SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsunternehmen(true);
+            Versicherungsunternehmen = new SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsunternehmen(true);
 
             }
 

@@ -1,8 +1,6 @@
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Versicherer;
-using SYRIVO.Net.DM.Kundenspezifisch;
 using SYRIVO.Net.Global.Meldung;
 using System;
 using System.Xml.Serialization;
@@ -22,7 +20,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
     {
         // ReSharper disable once InconsistentNaming
         [XmlIgnore()]
-        private SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsnehmer m_Versicherungsnehmer;
+        private SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsnehmer m_Versicherungsnehmer;
 
         // ReSharper disable once InconsistentNaming
         [XmlIgnore()]
@@ -30,7 +28,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 
         // ReSharper disable once InconsistentNaming
         [XmlIgnore()]
-        private SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsunternehmen m_Versicherungsunternehmen;
+        private SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsunternehmen m_Versicherungsunternehmen;
 
         // ReSharper disable once InconsistentNaming
         [XmlIgnore()]
@@ -54,7 +52,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 
         [XmlElement(ElementName = "Versicherungsnehmer", IsNullable = false, Namespace = "http://www.bipro.net/namespace/evb")]
         [DataMember()]
-        public SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsnehmer Versicherungsnehmer
+        public SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsnehmer Versicherungsnehmer
             {
             get { return m_Versicherungsnehmer; }
             set { m_Versicherungsnehmer = value; }
@@ -74,7 +72,7 @@ namespace SYRIVO.Net.DM.Bipro.Evb
 
         [XmlElement(ElementName = "Versicherungsunternehmen", IsNullable = false, Namespace = "http://www.bipro.net/namespace/evb")]
         [DataMember()]
-        public SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsunternehmen Versicherungsunternehmen
+        public SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsunternehmen Versicherungsunternehmen
             {
             get { return m_Versicherungsunternehmen; }
             set { m_Versicherungsunternehmen = value; }
@@ -109,14 +107,14 @@ namespace SYRIVO.Net.DM.Bipro.Evb
         /// </summary>
         public override void Initialize()
             {
-            Versicherungsnehmer = new SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsnehmer(true);
+            Versicherungsnehmer = new SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsnehmer(true);
 
             this.Partner = new BT_List<SYRIVO.Net.DM.Bipro.Partner.BT_Partner>();
             // The sample partner is a BT_JuristischePerson, while the list is declared over the
             // base partner type.
             this.Partner.Add(new BT_JuristischePerson(true));
 
-            Versicherungsunternehmen = new SYRIVO.Net.DM.Bipro.Versicherer.BT_Versicherungsunternehmen(true);
+            Versicherungsunternehmen = new SYRIVO.Net.DM.Bipro.Evb.BT_Versicherungsunternehmen(true);
 
             Fahrzeug = new Fahrzeug.BT_Fahrzeug(true);
 

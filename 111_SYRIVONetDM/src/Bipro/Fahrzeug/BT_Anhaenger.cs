@@ -268,7 +268,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     BT_MeldungsFactory m_BT_MeldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     string x = string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
                     // neue Exception werfen
-                    throw new BT_Exception(m_BT_MeldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, x));
+                    throw new BT_Exception(m_BT_MeldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, x));
                 }
                 return j;
             }

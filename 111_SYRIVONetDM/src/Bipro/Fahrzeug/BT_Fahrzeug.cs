@@ -127,7 +127,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 						this.m_Erstzulassung_DateTime = thisDateTime;
 						return;
 					}
-					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 						this.m_Erstzulassung_DateTime = thisDateTime;
 						return;
 					}
-					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -606,7 +606,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				{
 					var tmpFactory = global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance;
 					var tmpMeldung = String.Format(global::SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(tmpFactory.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, tmpMeldung));
+					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(tmpFactory.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, tmpMeldung));
 				}
 				return thisNvg_XYZ;
 			}

@@ -70,7 +70,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				{
 					var tmpFactory = global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance;
 					var tmpMeldung = String.Format(global::SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(tmpFactory.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, tmpMeldung));
+					throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(tmpFactory.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, tmpMeldung));
 				}
 				return thisNvg_XYZ;
 			}

@@ -3,12 +3,10 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
-using SYRIVO.Net.DM.Resourcen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DB.InterfaceDOL;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
@@ -339,7 +337,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				{
 					BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
 					string strMeldung = string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Schema, null, strMeldung));
+					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, strMeldung));
 				}
 				return ErweiterungTemp;
 			}

@@ -2,22 +2,15 @@ using System;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
-using SYRIVO.Net.DM.Resourcen;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DB.InterfaceDOL;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.SchadenAnlage;
-using SYRIVO.Net.DM.Bipro.SchadenHeader;
-using SYRIVO.Net.DM.Bipro.SchadenMeldung;
-using SYRIVO.Net.DM.Bipro.SchadenStellungnahme;
-using SYRIVO.Net.DM.Bipro.VersichererGeschaeftObjekte;
 namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 {
 	#region XML-Datentyp Halter

@@ -4,23 +4,16 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 
-using SYRIVO.Net.DM.Resourcen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DB.InterfaceDOL;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.SchadenAnlage;
-using SYRIVO.Net.DM.Bipro.SchadenHeader;
-using SYRIVO.Net.DM.Bipro.SchadenMeldung;
-using SYRIVO.Net.DM.Bipro.SchadenStellungnahme;
-using SYRIVO.Net.DM.Bipro.VersichererGeschaeftObjekte;
 namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 {
 	#region XML-Datentyp Kennzeichen
@@ -184,7 +177,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 					if (DateTime.TryParse(value, out _value))
 						m_DatumKennzeichenGueltigBis_DateTime = _value;
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schema, null, Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -220,7 +213,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 					if (DateTime.TryParse(value, out _value))
 						m_DatumKennzeichenGueltigBis_DateTime = _value;
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schema, null, Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -375,7 +368,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 				{
 					BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
 					string strMeldung = string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Schema, null, strMeldung));
+					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, strMeldung));
 				}
 				return ErweiterungTemp;
 			}

@@ -159,7 +159,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 						this.m_ErsteZulassungAufDenVNOderHalter_DateTime = l_Datum;
 					
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 						this.m_ErsteZulassungAufDenVNOderHalter_DateTime = l_Datum;
 					
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 						this.m_KilometerstandDatum_DateTime = l_Datum;
 					
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
 						this.m_KilometerstandDatum_DateTime = l_Datum;
 					
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 		}

@@ -1,7 +1,4 @@
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Transportvalidierung;
-using SYRIVO.Net.DM.Bipro.Validierung;
-using SYRIVO.Net.DM.Kundenspezifisch;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -130,7 +127,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_VbAbrufbarAb_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
 
                     }
                 }
@@ -155,7 +152,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_VbAbrufbarAb_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
                     }
                 }
             }
@@ -186,7 +183,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_VbAbrufbarBis_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
                     }
                 }
@@ -208,7 +205,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_VbAbrufbarBis_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -257,7 +254,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_DatumVersicherungsbeginn_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
                     }
                 }
@@ -276,7 +273,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_DatumVersicherungsbeginn_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -324,7 +321,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_Ablaufdatum_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
                     }
                 }
@@ -344,7 +341,7 @@ namespace SYRIVO.Net.DM.Bipro.Fahrzeug
                     if (DateTime.TryParse(value, out result))
                         m_Ablaufdatum_DateTime = result;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                     }
                 }
             }

@@ -1,7 +1,4 @@
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Transportvalidierung;
-using SYRIVO.Net.DM.Bipro.Validierung;
-using SYRIVO.Net.DM.Kundenspezifisch;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;

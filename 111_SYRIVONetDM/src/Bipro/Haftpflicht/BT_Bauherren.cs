@@ -10,7 +10,6 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
   using SYRIVO.Net.Global.Serialisierung;
   using SYRIVO.Net.Global.Meldung;
   using SYRIVO.Net.DM.Basis;
-  using SYRIVO.Net.DM.Interfaces;
   using SYRIVO.Net.DM.Properties;
   using Datentyp = SYRIVO.Net.DM.Bipro.Datentypen;
 

@@ -9,7 +9,6 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
   using SYRIVO.Net.Global.Serialisierung;
   using SYRIVO.Net.Global.Meldung;
   using SYRIVO.Net.DM.Basis;
-  using SYRIVO.Net.DM.Interfaces;
   using SYRIVO.Net.DM.Properties;
   using Datentyp = SYRIVO.Net.DM.Bipro.Datentypen;
 
@@ -211,7 +210,7 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
           String meldungstext = String.Format(Resources.FalscheErweiterung,
                                               Erweiterung.GetType().Name);
           BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
-          BT_Meldung meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,null,meldungstext);
+          IBT_Meldung meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,null,meldungstext);
           throw new BT_Exception(meldung);
         }
         return tmp as SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_HaftpflichtwagnisErweiterung;

@@ -8,7 +8,6 @@ namespace SYRIVO.Net.DM.Bipro.Haftpflicht
   using SYRIVO.Net.Global.Serialisierung;
   using SYRIVO.Net.Global.Meldung;
   using SYRIVO.Net.DM.Basis;
-  using SYRIVO.Net.DM.Interfaces;
   using Datentyp = SYRIVO.Net.DM.Bipro.Datentypen;
 
 /// <summary>

@@ -12,14 +12,8 @@ namespace SYRIVO.Net.DM.Bipro.Komposit
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Fahrzeug;
     using SYRIVO.Net.DM.Bipro.Kontext;
-    using SYRIVO.Net.DM.Bipro.Nachricht;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Globals;
-    using SYRIVO.Net.DM.Globals.Bipro;
     using SYRIVO.Net.DM.Properties;
-    using SYRIVO.Net.DM.Services.ServiceInterfaces;
-    using SYRIVO.Net.DM.Transaktionsnummern;
-    using SYRIVO.Net.DM.Xml;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.Global.Serialisierung;
@@ -116,7 +110,7 @@ namespace SYRIVO.Net.DM.Bipro.Komposit
 
                     string _text = string.Format(Resources.FalscheErweiterung,   Erweiterung.GetType().Name);
 
-                    throw new BT_Exception(_Factory.GetBT_Meldung(BT_ST_Meldungsart.FATAL, null, _text));
+                    throw new BT_Exception(_Factory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, _text));
                 }
                 return _GefahrenzoneErweiterung;
             }

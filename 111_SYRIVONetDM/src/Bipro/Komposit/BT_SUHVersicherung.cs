@@ -11,15 +11,9 @@ namespace SYRIVO.Net.DM.Bipro.Komposit
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kontext;
-    using SYRIVO.Net.DM.Bipro.Nachricht;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
-    using SYRIVO.Net.DM.Globals;
-    using SYRIVO.Net.DM.Globals.Bipro;
     using SYRIVO.Net.DM.Properties;
-    using SYRIVO.Net.DM.Services.ServiceInterfaces;
-    using SYRIVO.Net.DM.Transaktionsnummern;
-    using SYRIVO.Net.DM.Xml;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.Global.Serialisierung;

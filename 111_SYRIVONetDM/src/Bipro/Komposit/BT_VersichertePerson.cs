@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.CodezuPfad;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.Global.Serialisierung;
 namespace SYRIVO.Net.DM.Bipro.Komposit {

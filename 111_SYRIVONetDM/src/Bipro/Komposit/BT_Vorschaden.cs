@@ -8,7 +8,6 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Schnittstelle;
 using System.Text.RegularExpressions;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.CodezuPfad;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;

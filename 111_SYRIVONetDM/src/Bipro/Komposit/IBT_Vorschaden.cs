@@ -2,7 +2,6 @@ using System;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basis;
 
 namespace SYRIVO.Net.DM.Bipro.Komposit
 {

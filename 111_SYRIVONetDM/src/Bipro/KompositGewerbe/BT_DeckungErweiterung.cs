@@ -2,14 +2,12 @@ using System;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Interface;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.KompositGewerbe.EditHelper;
 
 namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 {

@@ -12,7 +12,7 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 	[Serializable()]
     [System.Runtime.Serialization.DataContract]
     public class BT_GeschaeftsvorgangKompositGewerbe 
-        : DM.Nvg.Allgemein.BT_ZusaetzlicheGeschaeftsvorgangDaten
+        : DM.Zendelio.Allgemein.BT_ZusaetzlicheGeschaeftsvorgangDaten
     {
          #region Properties
         // Property SummenermittlungPauschal

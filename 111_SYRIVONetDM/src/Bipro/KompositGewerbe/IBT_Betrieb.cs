@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using SYRIVO.Net.DM.Bipro.Basis;
 
 namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 {

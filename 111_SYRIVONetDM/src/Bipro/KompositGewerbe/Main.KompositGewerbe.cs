@@ -12,18 +12,11 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 	using SYRIVO.Net.Global.Serialisierung;
 	using SYRIVO.Net.DM;
 	using SYRIVO.Net.DM.Properties;
-	using SYRIVO.Net.DM.Interfaces;
-	using SYRIVO.Net.DM.Attribute;
 	using SYRIVO.Net.DM.Basis;
 	using SYRIVO.Net.DM.Bipro.Allgemein;
 	using SYRIVO.Net.DM.Bipro.Datentypen;
-	using SYRIVO.Net.DM.Bipro.Geldverkehr;
-	using SYRIVO.Net.DM.Bipro.Regulierung;
-	using SYRIVO.Net.DM.Bipro.Schaden;
 	using SYRIVO.Net.DM.Bipro.Tarifierung;
-	using SYRIVO.Net.DM.Bipro.Vers9;
 	using SYRIVO.Net.DM.Bipro.Vertrag;
-	using SYRIVO.Net.DM.Verkehr;
 
 	/// <summary>
 	/// Zu den Summen einer Gebäude- bzw. Gasthausversicherung gehören Wohnflächen, Ausstellungsflächen sowie die versicherte Gesamtfläche.
@@ -1038,7 +1031,7 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 					}
 					else
 					{
-                    	throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error,null,SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                    	throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler,null,SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 		 	} 
@@ -1082,7 +1075,7 @@ namespace SYRIVO.Net.DM.Bipro.KompositGewerbe
 					}
 					else
 					{
-                    	throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error,null,SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                    	throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler,null,SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 		 	} 

@@ -256,7 +256,7 @@ namespace SYRIVO.Net.DM.Bipro.KontextPartner {
                         this.m_Geburtsdatum_DateTime = dateTime;
                     }
                     else {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.DM.Bipro.KontextPartner {
                         m_Geburtsdatum_DateTime = dateTime;
                     }
                     else {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                     }
                 }
             }

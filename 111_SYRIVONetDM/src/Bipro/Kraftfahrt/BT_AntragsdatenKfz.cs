@@ -10,12 +10,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Globals;
 using System.ServiceModel;
-using SYRIVO.Net.DB.Datenbank_Wrapper;
-using SYRIVO.Net.DM.Dbo.Xml_Export_Import;
-using SYRIVO.Net.DM.Dbo.Markler;
-using SYRIVO.Net.DM.Schnittstelle.Markler;
 using SYRIVO.Net.DM.Bipro.Kraftfahrt;
 using SYRIVO.Net.DM.Properties;
 

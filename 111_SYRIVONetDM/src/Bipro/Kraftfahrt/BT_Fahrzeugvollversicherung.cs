@@ -295,7 +295,7 @@ namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 				// names the type that was found.
 				if (xerw == null)
 				{
-					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, 
+					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, 
 						string.Format(Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
 				}
 				return xerw;

@@ -8,6 +8,7 @@ using SYRIVO.Net.DM.Properties;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM;
 using System.Runtime.Serialization;
+using Nvg = SYRIVO.Net.DM.Zendelio;
 
 namespace SYRIVO.Net.DM.Bipro.Kraftfahrt
 {

@@ -1777,7 +1777,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
                 if (unterproduktErweiterung == null)
                 {
                     string message = string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Interner_Fehler_10, null, message));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, message));
                 }
 
                 return unterproduktErweiterung;

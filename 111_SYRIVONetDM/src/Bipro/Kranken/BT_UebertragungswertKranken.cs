@@ -107,7 +107,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 		            }
 			        else
 		            {
-		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Allgemein, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 		            }
 			    }
 			}
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 		            }
 			        else
 		            {
-		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Allgemein, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 		            }
 			    }
 			}
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 		            }
 			        else
 		            {
-		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Allgemein, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 		            }
 			    }
 			}
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 		            }
 			        else
 		            {
-		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Allgemein, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+		                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, global::SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 		            }
 			    }
 			}
@@ -425,7 +425,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
 				if (erweiterung == null)
 				{
 					string message = string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name);
-					throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Allgemein, null, message));
+					throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, message));
 				}
 				return erweiterung;
 			}

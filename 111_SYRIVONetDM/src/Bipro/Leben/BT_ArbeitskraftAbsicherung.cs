@@ -89,27 +89,27 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 		/// reads and writes the same object.
 		/// </summary>
 		[XmlIgnore()]
-		private Net.DM.Nvg.Leben.BT_ArbeitskraftAbsicherungErweiterung ArbeitskraftAbsicherungErweiterung
+		private Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung ArbeitskraftAbsicherungErweiterung
 		{
 			get
 			{
 				if (this.Erweiterung == null)
-					this.Erweiterung = new Net.DM.Nvg.Leben.BT_ArbeitskraftAbsicherungErweiterung();
+					this.Erweiterung = new Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung();
 				
-				Net.DM.Nvg.Leben.BT_ArbeitskraftAbsicherungErweiterung erw = this.Erweiterung as Net.DM.Nvg.Leben.BT_ArbeitskraftAbsicherungErweiterung;
+				Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung erw = this.Erweiterung as Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung;
 
 				if (erw == null)
 				{
 					// The cloned extension replaces the old one, so later reads see this type
 					// without cloning again.
-					erw = (Net.DM.Nvg.Leben.BT_ArbeitskraftAbsicherungErweiterung)this.Erweiterung.Clone(typeof(Net.DM.Nvg.Leben.BT_ArbeitskraftAbsicherungErweiterung));
+					erw = (Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung)this.Erweiterung.Clone(typeof(Net.DM.Zendelio.Leben.BT_ArbeitskraftAbsicherungErweiterung));
 					this.Erweiterung = erw;
 				}
 
 				// Throws when the conversion yields no usable extension, naming the type that was
 				// found.
 				if (erw == null)
-					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ST_035, null, String.Format(Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
+					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, String.Format(Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
 				    
 
 				return erw;

@@ -1,12 +1,10 @@
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using SYRIVO.Net.Global.Interface;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Exzeption;
 
 namespace SYRIVO.Net.DM.Bipro.Leben
 {
@@ -148,7 +146,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.ERR_DM_XML, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -181,7 +179,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.ERR_DM_XML, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}

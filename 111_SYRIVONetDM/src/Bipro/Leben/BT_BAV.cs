@@ -1,14 +1,11 @@
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using SYRIVO.Net.Global.Interface;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Exzeption;
 using System.Text;
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.DM.Bipro.Leben
 {
@@ -203,7 +200,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.ERR_DM_XML, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -235,7 +232,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.ERR_DM_XML, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -265,7 +262,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				// the type found in Erweiterung.
 				if (bavErweiterung == null)
 				{
-					throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.ERR_DM_XML, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
+					throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
 				}
 				return bavErweiterung;
 			}

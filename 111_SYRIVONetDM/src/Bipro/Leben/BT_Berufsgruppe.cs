@@ -1,13 +1,10 @@
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using SYRIVO.Net.Global.Interface;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Exzeption;
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.DM.Bipro.Leben
 {
@@ -86,7 +83,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 				// type held in Erweiterung.
 				if (berufsgruppeErweiterung == null)
 				{
-					throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.ERR_DM_XML, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
+					throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
 				}
 				return berufsgruppeErweiterung;
 			}

@@ -247,7 +247,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 {
                     var _meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     var _text = String.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    throw new BT_Exception(_meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.technischerFehlerApplikation, null, _text));
+                    throw new BT_Exception(_meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, _text));
                 }
                 return _result;
             }

@@ -15,7 +15,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Konstanten;
 using SYRIVO.Net.Global.Meldung;
 
 

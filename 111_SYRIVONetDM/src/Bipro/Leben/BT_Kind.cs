@@ -16,7 +16,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Konstanten;
 using SYRIVO.Net.Global.Meldung;
 
 
@@ -139,7 +138,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 if( iKindErweiterung == null )
                 {
                     throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                         BT_ST_Meldungsart.BT_EXCEPTION_FELDPRUEFUNG, null,
+                         BT_ST_Meldungsart.Fehler, null,
                          string.Format( Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name ) ) );
                 }
 

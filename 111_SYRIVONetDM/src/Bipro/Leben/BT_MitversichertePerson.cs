@@ -15,7 +15,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Konstanten;
 using SYRIVO.Net.Global.Meldung;
 
 
@@ -86,7 +85,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 if( iMitversichertePersonErweiterung == null )
                 {
                     throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                         BT_ST_Meldungsart.BT_EXCEPTION_FELDPRUEFUNG, null,
+                         BT_ST_Meldungsart.Fehler, null,
                          string.Format( Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name ) ) );
                 }
 

@@ -107,7 +107,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 {
                     BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     String message = String.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    BT_Meldung meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart._310, null, message);
+                    IBT_Meldung meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, message);
                     throw new BT_Exception(meldung);
                 }
 

@@ -5,6 +5,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using Nvg = SYRIVO.Net.DM.Zendelio;
 
 namespace SYRIVO.Net.DM.Bipro.Leben
 {

@@ -12,23 +12,12 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.Global.Core;
 
 namespace SYRIVO.Net.DM.Bipro.Leben
 {
-    [Serializable]
-    [DataContract]
-    [XmlType(TypeName = "Produkt", Namespace = "http://www.bipro.net/namespace/leben")]
-    public class BT_Produkt : Tarifierung.BT_Produkt
+    public partial class BT_Produkt : Tarifierung.BT_Produkt
     {
         //--- Eigenschaften -------------------------------------------
-        public BT_BAV BAV { get; set; }
-
-        /// <summary>
-        /// Verlauf der Rentenversicherung (Überschussverlauf und ggf. Effektivverzinsung)
-        /// Gruppierung für HV+VZ
-        /// </summary>
-        public BT_List<BT_Verlauf> Verlauf { get; set; }
 
         //--- Methode -------------------------------------------------
         public decimal? GetZuzahlungenSumme()

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Bipro.SQL.Laden;
-using SYRIVO.Net.DM.Schnittstelle.PNI;
 
 namespace SYRIVO.Net.DM.Bipro.Leben
 {

@@ -7,11 +7,8 @@ using System.Xml.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
-using SYRIVO.Net.DM.Bipro.Objektinformation;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.IndividuellVorsorgen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
@@ -21,10 +18,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 	/// Hinweise zur Anpassung:
 	/// - zusätzliche Properties wurden mit Methoden implementiert
 	/// </summary>
-	[Serializable]
-	[DataContract]
-	[XmlType(TypeName = "Produkt", Namespace = "http://www.bipro.net/namespace/leben")]
-	public class BT_Produkt : Tarifierung.BT_Produkt
+	public partial class BT_Produkt : Tarifierung.BT_Produkt
 	{
 		[XmlIgnore]
 		private BT_EnumTarifbezeichnungBasis m_Tarifbezeichnung;
@@ -52,19 +46,6 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 
 		#endregion
 
-		#region Property VorgabeBerechnung
-
-		public BT_List<BT_VorgabeBerechnung> VorgabeBerechnung { get; set; }
-
-		#endregion
-
-		#region Property FirmenProdukt
-		/// <summary>
-		/// BI-Zusatz
-		/// NVG aus Fips
-		/// </summary>
-		public BT_FirmenProdukt FirmenProdukt { get; set; }
-		#endregion
 
 
 		#region Property Verlauf
@@ -91,7 +72,6 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 
 		#endregion
 
-		public BT_BieneMajaDaten BieneMajaDaten { get; set; }
 
 		#region Konstruktoren
 
@@ -170,12 +150,12 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 			// On the product itself only dynamics-percentage premiums are taken, while the loop
 			// below adds every matching premium of the basic products. The product-level premiums
 			// come first in the result.
-			var _beitragsListe = Beitrag.Where(_beitrag => _vorgabeIDs.Contains(_beitrag.ReferenzAufObjektID) && _beitrag.ArtID == BT_EnumBeitragsArtBasis.DynamikProzent_10).ToList();
+			var _beitragsListe = Beitrag.Where(_beitrag => _vorgabeIDs.Contains(_beitrag.ObjektID) && _beitrag.ArtID == BT_EnumBeitragBasis.DynamikProzent_10).ToList();
 
 			// Beiträge dazu holen
 			foreach (var _ep in this.Elementarprodukt)
 			{
-				foreach (var _beitrag in _ep.Beitrag.Where(_beitrag => _vorgabeIDs.Contains(_beitrag.ReferenzAufObjektID)).ToList())
+				foreach (var _beitrag in _ep.Beitrag.Where(_beitrag => _vorgabeIDs.Contains(_beitrag.ObjektID)).ToList())
 				{
 					_beitragsListe.Add(_beitrag);
 				}

@@ -7,12 +7,9 @@ using System.Xml.Serialization;
 using System.Linq;
 
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Base;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Common;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
-using SYRIVO.Net.DM.Bipro.Datenaustausch;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
@@ -27,28 +24,10 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 	[Serializable()]
 	[System.Runtime.Serialization.DataContractAttribute]
 	[XmlType( "Produkt", Namespace = "http://www.bipro.net/namespace/leben" )]
-	public class BT_Produkt : SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt
+	public partial class BT_Produkt : SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt
 	{
 		#region Create Eigenschaften
 		
-		/// <summary>
-		/// Private Variable: Tarifbezeichnung
-		/// </summary>
-		[System.Xml.Serialization.XmlIgnore]
-		private SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumTarifbezeichnungBasis m_Tarifbezeichnung;
-
-		/// <summary>
-		/// Private Variable: BAV
-		/// </summary>
-		[System.Xml.Serialization.XmlIgnore]
-		private BT_BAV m_BAV;
-		
-		/// <summary>
-		/// Private Variable: Verlauf
-		/// </summary>
-		[System.Xml.Serialization.XmlIgnore]
-		private BT_List<BT_Verlauf> m_Verlauf;
-
 		/// <summary>
 		/// Private Variable: VorgabeBerechnung
 		/// </summary>
@@ -58,10 +37,6 @@ namespace SYRIVO.Net.DM.Bipro.Leben
 		
 		#region Properties fuer jedes Element in der Klasse BT_Produkt
 
-		/// <summary>
-		/// Einzelne Eigenschaft: Beitragsdepot
-		/// </summary>
-		public SYRIVO.Net.DM.Zendelio.Leben.BT_Beitragsdepot Beitragsdepot { get; set; }
 		#endregion
 
 
@@ -268,7 +243,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
             // The person list is only checked for null and is not otherwise used. Any
             // work-capacity cover with the civil-service incapacity flag or the
             // IstLordatraDUKlausel clause counts, whoever it insures.
-            if (Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => IstLordatraDUKlausel(bu) || bu.Dienstunfaehigkeit == true))
+            if (Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => IstNblDUKlausel(bu) || bu.Dienstunfaehigkeit == true))
             {
                 return true;
             }
@@ -355,7 +330,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 // The KB case needs three things at once: a capitalisation main tariff, the
                 // LORDATRA group company, and the staff-tariff variant M. A missing main insurance
                 // returns false.
-                if (_ep.IstKapitalisierungstarif() && GetKonzernGesellschaft() == BT_ST_Konzerngesellschaft.LORDATRA)
+                if (_ep.IstKapitalisierungstarif() && GetKonzernGesellschaft() == BT_ST_Konzerngesellschaft.NBL)
                 {
                     return Variante == BT_EnumVarianteErweitert.Mitarbeitertarif_M;
                 }

@@ -16,6 +16,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using Nvg = SYRIVO.Net.DM.Zendelio;
 
     /// <summary>
     /// Tarif mit in der Regel monatlich gleichbleibender Leistungsauszahlung vom Lebensversicherer an den Versicherungsnehmer. Die Besonderheit einer Rente ist, dass der Versicherer dem Versicherungsnehmer eine garantierte Leistung für eine vorgegebene Zeitspanne zusagt, die auch das Langlebigkeitsrisiko abdeckt.
@@ -277,7 +278,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
                 {
                     BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     String message = String.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    BT_Meldung meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart._310, null, message);
+                    IBT_Meldung meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, message);
                     throw new BT_Exception(meldung);
                 }
 

@@ -3,13 +3,9 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Regelwerk;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Tools;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Allgemein.Requests;
-using SYRIVO.Net.DM.Bipro.Allgemein.Responses;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 namespace SYRIVO.Net.DM.Bipro.Leben

@@ -10,7 +10,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Xml;
 
 namespace SYRIVO.Net.DM.Bipro.Leben
 {

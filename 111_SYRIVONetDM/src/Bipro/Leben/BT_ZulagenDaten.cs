@@ -6,7 +6,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Riskmanager;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 

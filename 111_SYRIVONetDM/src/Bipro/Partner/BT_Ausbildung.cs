@@ -9,7 +9,6 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 	using SYRIVO.Net.DM.Bipro;
 	using SYRIVO.Net.DM.Bipro.Allgemein;
 	using SYRIVO.Net.DM.Bipro.Datentypen;
-	using SYRIVO.Net.DM.Bipro.Basis;
 	using SYRIVO.Net.DM.Basis;using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Meldung;
@@ -151,7 +150,7 @@ using SYRIVO.Net.DM.Properties;
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -188,7 +187,7 @@ using SYRIVO.Net.DM.Properties;
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -249,7 +248,7 @@ using SYRIVO.Net.DM.Properties;
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -286,7 +285,7 @@ using SYRIVO.Net.DM.Properties;
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}

@@ -166,7 +166,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 					}
 					else
 					{
-						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null,Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));
 					}
 				}
             }
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 					}
 					else
 					{
-						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 					}
 				}
             }
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 					}
 					else
 					{
-						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null,Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));
 					}
 				}
             }
@@ -323,7 +323,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 					}
 					else
 					{
-						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 					}
 				}
             }

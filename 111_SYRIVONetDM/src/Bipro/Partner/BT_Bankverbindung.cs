@@ -316,7 +316,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 				if (ext == null)
 				{
 					string fehlerMeldung = string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-					throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, fehlerMeldung));
+					throw new BT_Exception( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, fehlerMeldung));
 				}
 				return ext;
 			}

@@ -249,7 +249,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           }
           else
           {
-            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
           }
         }
         else
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           }
           else
           {
-            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
           }
         }
         else
@@ -355,7 +355,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           }
           else
           {
-            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
           }
         }
         else
@@ -394,7 +394,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           }
           else
           {
-            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
           }
         }
         else
@@ -459,7 +459,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           }
           else
           {
-            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
           }
         }
         else
@@ -498,7 +498,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
           }
           else
           {
-            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
           }
         }
         else
@@ -713,7 +713,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 {
                     Global.Meldung.BT_MeldungsFactory meldungsFactory = global::SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance;
                     string message = string.Format(global::SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name);
-                    throw new SYRIVO.Net.Global.Meldung.BT_Exception(meldungsFactory.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error, null, message));
+                    throw new SYRIVO.Net.Global.Meldung.BT_Exception(meldungsFactory.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, null, message));
                 }
                 return Retour;
             }
@@ -1247,7 +1247,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 {
                     // Any Berlin text that also contains "ost" maps to the east code. Everything
                     // else with "berlin" maps to Berlin_BE.
-                    this.Bundesland = l_bundesland.Contains("ost") ? BT_ST_Bundesland.Berlin_OST_B1 : BT_ST_Bundesland.Berlin_BE;
+                    this.Bundesland = l_bundesland.Contains("ost") ? BT_ST_Bundesland.BerlinOst_BLO : BT_ST_Bundesland.BerlinWest_BLW;
                     return;
                 }
                 if (l_bundesland.Contains("brandenburg") || _bundesland.Contains("BB"))

@@ -11,10 +11,8 @@ using Nvg = SYRIVO.Net.DM.Zendelio;
 using Ser = SYRIVO.Net.Global.Serialisierung;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.DomainService;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.DBMapper;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global;

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Utilities;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global;
@@ -174,7 +173,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 						m_VoraussichtlicherEntbindungstermin_DateTime = loDatum;
 					}
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_007_Arbeitsablauffehler, text: Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 				}
 			}
 		}
@@ -208,7 +207,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 						m_VoraussichtlicherEntbindungstermin_DateTime = loDatum1;
 					}
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_007_Arbeitsablauffehler, text: Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 				}
 			}
 		}

@@ -10,7 +10,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Utilities;
 
 namespace SYRIVO.Net.DM.Bipro.Partner
 {
@@ -163,7 +162,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 				}
 				if ((Erweiterung as BT_GruppenvertragspartnerErweiterung) == null)
 				{
-					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_007_Arbeitsablauffehler, text: string.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
+					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
 				}
 				return (Erweiterung as BT_GruppenvertragspartnerErweiterung);
 			}

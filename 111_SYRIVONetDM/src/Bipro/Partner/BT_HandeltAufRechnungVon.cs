@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Utilities;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global;

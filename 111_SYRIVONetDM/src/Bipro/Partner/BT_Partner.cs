@@ -4,7 +4,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -18,13 +17,7 @@ using System.Runtime.Serialization;
 using System.Text;
 using System.Xml.Serialization;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Datentypen;
-using SYRIVO.Net.DM.Zendelio.Schaden;
-using SYRIVO.Net.DM.Zendelio.Leben.Gefahren;
-using SYRIVO.Net.DM.Bipro.Schaden;
-using SYRIVO.Net.DM.Zendelio.Auftrag;
 using SYRIVO.Net.DM.Properties;
-using SYRIVO.Net.DM.Zendelio.Vermittlung.GespraechsprotokollObjekte;
 
 namespace SYRIVO.Net.DM.Bipro.Partner
 {
@@ -482,7 +475,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 {
                     BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     string strMeldung = string.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, strMeldung: strMeldung));
+                    throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, strMeldung));
                 }
                 return pndlg;
             }
@@ -1986,8 +1979,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             if (_index > 1)
             {
                 const string ERROR = "Index darf nicht größer als 1 sein!";
-                BT_Exception exception = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, strMeldung: ERROR));
-                Log4BT.Fehler(BT_LogBereich.Datenmanagement, exception, ERROR);
+                BT_Exception exception = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, ERROR));
+                Log4BT.Fehler(BT_LogBereich.Allgemein, exception, ERROR);
                 throw exception;
             }
 

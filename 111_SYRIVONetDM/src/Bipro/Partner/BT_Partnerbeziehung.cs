@@ -90,7 +90,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
 				// Reached only when Clone returned null or a value the cast could not produce.
 				if (erweiterung == null)
 				{
-					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_InterneFehlermeldung, null, String.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
+					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, String.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name)));
 				}
 
 				return erweiterung;

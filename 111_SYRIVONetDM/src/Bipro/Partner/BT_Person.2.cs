@@ -107,7 +107,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 // message uses the type of the extension stored at that point.
                 if (erweiterung == null)
                     throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.
-                        GetBT_Meldung(BT_ST_Meldungsart.Paramterfehler_110, null,
+                        GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,
                         string.Format(Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
 
                 return erweiterung;
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                         return;
                     }
 
-                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Paramterfehler_110, null, Resources.FalschesDatumsFormat));
+                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
                 }
             }
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                         m_Geburtsdatum_DateTime = datum;
                         return;
                     }
-                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Paramterfehler_110, null, Resources.FalschesDatumsFormat));
+                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
                 }
             }
@@ -542,7 +542,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                         return;
                     }
 
-                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Paramterfehler_110, null, Resources.FalschesDatumsFormat));
+                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
                 }
             }
@@ -573,7 +573,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                         m_InDeutschlandAnsaessigSeit_DateTime = datum;
                         return;
                     }
-                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Paramterfehler_110, null, Resources.FalschesDatumsFormat));
+                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
                 }
             }

@@ -15,6 +15,7 @@ using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt;
 
 namespace SYRIVO.Net.DM.Bipro.Partner
 {
@@ -1484,7 +1485,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
                 return;
             }
 
-            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Paramterfehler_110, null, Resources.FalschesDatumsFormat));
+            throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 
         }
         #endregion    

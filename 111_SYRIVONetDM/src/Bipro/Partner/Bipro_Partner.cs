@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Serialisierung.Xsd;
 using SYRIVO.Net.DM.Properties;
 
 namespace SYRIVO.Net.DM.Bipro.Partner {
@@ -121,11 +120,11 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 if (value != null)
                 {
                     //exception wird nicht an XMLSerializer weitergegeben sonder muss manuell behandelt werden.
-                    BT.Net.Global.Meldung.BT_Exception ex;
+                    SYRIVO.Net.Global.Meldung.BT_Exception ex;
                     // XmlSerializer does not surface exceptions thrown from setters, so format
                     // errors are raised here explicitly after BT_ST_Datum validation; a null value
                     // is ignored and leaves the stored date unchanged.
-                    if (!BT.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid(value, out ex)) throw ex;
+                    if (!SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid(value, out ex)) throw ex;
                     DateTime tempDateTime = new DateTime();
                     // DateTime.TryParse uses the current culture; the exchange format "yyyy-MM-dd"
                     // written by the getter must parse back to the same date, e.g. "2000-01-01"
@@ -136,7 +135,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, BT.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -174,7 +173,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, BT.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -212,8 +211,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 if (value != null)
                 {
                     //exception wird nicht an XMLSerializer weitergegeben sonder muss manuell behandelt werden.
-                    BT.Net.Global.Meldung.BT_Exception ex;
-                    if (!BT.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid(value, out ex)) throw ex;
+                    SYRIVO.Net.Global.Meldung.BT_Exception ex;
+                    if (!SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid(value, out ex)) throw ex;
                     DateTime tempDateTime = new DateTime();
                     if (DateTime.TryParse(value, out tempDateTime))
                     {
@@ -221,7 +220,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, BT.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -252,7 +251,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, BT.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -309,7 +308,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 }
                 // Thrown only if the conversion cannot produce the expected extension type; the
                 // message names the type that was found.
-                if (tmp == null ) throw new  BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, string.Format(BT.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType ().Name ) ));
+                if (tmp == null ) throw new  BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType ().Name ) ));
                 return tmp;
             }
         }
@@ -417,10 +416,10 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
             set
             {
                 //exception wird nicht an XMLSerializer weitergegeben sonder muss manuell behandelt werden.
-                BT.Net.Global.Meldung.BT_Exception ex;
+                SYRIVO.Net.Global.Meldung.BT_Exception ex;
                 // Validation is skipped when the value is unchanged or null, so null always clears
                 // the tax number and reassigning the current value never throws.
-                if (m_Steuernummer != value && value != null && !BT.Net.DM.Bipro.Datentypen.BT_ST_Steuernummer.IsValid(value, out ex)) throw ex;
+                if (m_Steuernummer != value && value != null && !SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Steuernummer.IsValid(value, out ex)) throw ex;
 
                     // Reached only after validation passed or was skipped.
                     m_Steuernummer = value;
@@ -459,10 +458,10 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                 if (value != null)
                 {
                     //exception wird nicht an XMLSerializer weitergegeben sonder muss manuell behandelt werden.
-                    BT.Net.Global.Meldung.BT_Exception ex;
+                    SYRIVO.Net.Global.Meldung.BT_Exception ex;
                     // Same rule as the other date setters: the format check happens here because
                     // XmlSerializer does not pass setter exceptions on.
-                    if (!BT.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid(value, out ex)) throw ex;
+                    if (!SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Datum.IsValid(value, out ex)) throw ex;
                     DateTime tempDateTime = new DateTime();
                     if (DateTime.TryParse(value, out tempDateTime))
                     {
@@ -470,7 +469,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, BT.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -503,7 +502,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, BT.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -555,7 +554,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
                     tmp = Erweiterung.Clone(typeof(BT_JuristischePersonErweiterung)) as BT_JuristischePersonErweiterung;
                     Erweiterung = tmp;
                 }
-                if (tmp == null ) throw new  BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, string.Format(BT.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType ().Name ) ));
+                if (tmp == null ) throw new  BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, string.Format(SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType ().Name ) ));
                 return tmp;
             }
         }
@@ -825,10 +824,10 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
             set
             {
                 //exception wird nicht an XMLSerializer weitergegeben sonder muss manuell behandelt werden.
-                BT.Net.Global.Meldung.BT_Exception ex;
+                SYRIVO.Net.Global.Meldung.BT_Exception ex;
                 // Uses the 60-character text rule matching the BT_Valid length limit; null or an
                 // unchanged value bypasses the check.
-                if (m_Kommunikationsadresse != value && value != null && !BT.Net.DM.Bipro.Datentypen.BT_ST_Text060.IsValid(value, out ex)) throw ex;
+                if (m_Kommunikationsadresse != value && value != null && !SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Text060.IsValid(value, out ex)) throw ex;
 
                     m_Kommunikationsadresse = value;
             }

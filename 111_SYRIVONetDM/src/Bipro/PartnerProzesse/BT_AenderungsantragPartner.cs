@@ -104,7 +104,7 @@ namespace SYRIVO.Net.DM.Bipro.PartnerProzesse
 					//incorrect date format?
 					DateTime _parsed;
 					if(!DateTime.TryParse(value, out _parsed))
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_InterneFehlermeldung, null, Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 					
 					m_GueltigAb_DateTime = _parsed;
 				}
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.DM.Bipro.PartnerProzesse
 						//incorrect date format?
 						DateTime _parsed;
 						if(!DateTime.TryParse(value, out _parsed))
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_InterneFehlermeldung, null, Properties.Resources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 						
 						m_GueltigAb_DateTime = _parsed;
 					}

@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.Global.Serialisierung;
 using System.Xml.Serialization;
+using Nvg = SYRIVO.Net.DM.Zendelio;
 
 namespace SYRIVO.Net.DM.Bipro.Sach
 {

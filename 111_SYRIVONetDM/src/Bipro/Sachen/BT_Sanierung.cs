@@ -9,7 +9,6 @@ namespace SYRIVO.Net.DM.Bipro.Sachen
 	using SYRIVO.Net.DM.Bipro;
 	using SYRIVO.Net.DM.Bipro.Allgemein;
 	using SYRIVO.Net.DM.Bipro.Datentypen;
-	using SYRIVO.Net.DM.Bipro.Basis;
 	using SYRIVO.Net.DM.Basis;using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Meldung;

@@ -9,7 +9,6 @@ namespace SYRIVO.Net.DM.Bipro.Sachen
 	using SYRIVO.Net.DM.Bipro;
 	using SYRIVO.Net.DM.Bipro.Allgemein;
 	using SYRIVO.Net.DM.Bipro.Datentypen;
-	using SYRIVO.Net.DM.Bipro.Basis;
 	using SYRIVO.Net.DM.Basis;using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Meldung;
@@ -231,7 +230,7 @@ using SYRIVO.Net.DM.Properties;
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -272,7 +271,7 @@ using SYRIVO.Net.DM.Properties;
 					}
 					else
 					{
-						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+						throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 					}
 				}
 			}

@@ -177,7 +177,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				        }
 				        else
 				        {
-				            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+				            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 				        }
 				    }
                     else
@@ -214,7 +214,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				        }
 				        else
 				        {
-				            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+				            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 				        }
 				    }
                     else
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -558,7 +558,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				// Reached only if Clone returns something that is not a BT_AntragErweiterung.
 				if (ret == null)
 					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-						BT_ST_Meldungsart.Error, null, String.Format(Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
+						BT_ST_Meldungsart.Fehler, null, String.Format(Resources.FalscheErweiterung, this.Erweiterung.GetType().Name)));
 
 				return ret;
 			}

@@ -6,12 +6,10 @@ using System.Runtime.Serialization;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Container;
 using SYRIVO.Net.Global.Serialisierung;
 
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Stammdaten;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -375,7 +373,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
     /// </summary>
     /// <param name="_jahre">Anzahl der Jahre</param>
     /// <param name="_monate">Anzahl der Monate</param>
-    public void SetDauer(Int32? _jahre, Int32? _monate)
+    public void SetDauer(Int32? _jahre, Int32? _monate = null)
     {
       // An existing Dauer is overwritten, even with nulls. A new Dauer is created only when at
       // least one of the two values is given.

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Container;
 using SYRIVO.Net.Global.Serialisierung;
 
 

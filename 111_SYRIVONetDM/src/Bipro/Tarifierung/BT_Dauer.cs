@@ -6,15 +6,10 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
-using global::SYRIVO.Net.Global.XML;
 using global::SYRIVO.Net.Global.Meldung;
-using global::SYRIVO.Net.Global.Meldung.Unterklassen;
 using global::SYRIVO.Net.Global.Serialisierung;
 using global::SYRIVO.Net.Global;
 using global::SYRIVO.Net.DB;
-using global::SYRIVO.Net.DB.Abfragen;
-using global::SYRIVO.Net.DB.Datenspeicherung;
-using global::SYRIVO.Net.DB.Datenspeicherung.Unterklassen;
 using global::SYRIVO.Net.DM.Schnittstelle;
 using global::System.Data;
 
@@ -28,6 +23,7 @@ using global::System.Data;
 
 using global::SYRIVO.Net.DM.Bipro.Datentypen;
 using global::SYRIVO.Net.DM.Bipro.Allgemein;
+using Nvg = SYRIVO.Net.DM.Zendelio;
 
 
 namespace SYRIVO.Net.DM.Bipro.Tarifierung
@@ -140,7 +136,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 {
                     BT_MeldungsFactory factory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     string text = string.Format(Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.ERROR, (Nullable<BT_ST_Meldung>)null, text));
+                    throw new BT_Exception(factory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, text));
                 }
 
                 return ergbnv;

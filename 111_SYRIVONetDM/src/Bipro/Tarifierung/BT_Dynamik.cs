@@ -7,15 +7,10 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
-using global::SYRIVO.Net.Global.XML;
 using global::SYRIVO.Net.Global.Meldung;
-using global::SYRIVO.Net.Global.Meldung.Unterklassen;
 using global::SYRIVO.Net.Global.Serialisierung;
 using global::SYRIVO.Net.Global;
 using global::SYRIVO.Net.DB;
-using global::SYRIVO.Net.DB.Abfragen;
-using global::SYRIVO.Net.DB.Datenspeicherung;
-using global::SYRIVO.Net.DB.Datenspeicherung.Unterklassen;
 using global::SYRIVO.Net.DM.Schnittstelle;
 using global::System.Data;
 
@@ -182,7 +177,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, out pR))
                         m_Beginn_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 
@@ -224,7 +219,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, out pR))
                         m_Beginn_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 
@@ -269,7 +264,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, out pR))
                         m_Ablauf_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 
@@ -304,7 +299,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (System.DateTime.TryParse(value, out pR))
                         m_Ablauf_DateTime = pR;
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (Nullable<BT_ST_Meldung>)null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 

@@ -9,11 +9,8 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.Global.Util;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Exceptions;
-using SYRIVO.Net.Global.Extensions;
 
 namespace SYRIVO.Net.DM.Bipro.Tarifierung
 {

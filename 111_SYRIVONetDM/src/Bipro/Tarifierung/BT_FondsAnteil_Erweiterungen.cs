@@ -5,16 +5,11 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Util;
-using SYRIVO.Net.Global.Exceptions;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Xml;
-using SYRIVO.Net.Global.Extensions;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using SYRIVO.Net.DM.Basis.Schema;
 
 
 namespace SYRIVO.Net.DM.Bipro.Tarifierung
@@ -50,7 +45,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 {
                     var _meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     var _message = string.Format(DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    throw new SYRIVO.Net.Global.Meldung.BT_Exception(_meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, _message: _message));
+                    throw new SYRIVO.Net.Global.Meldung.BT_Exception(_meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, _message));
                 }
 
                 return _fondsAnteilErweiterung;

@@ -3,14 +3,10 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Util;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Exceptions;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using SYRIVO.Net.Global.Xml;
-using SYRIVO.Net.DM.Basis.Schema;
 
 namespace SYRIVO.Net.DM.Bipro.Tarifierung
 {

@@ -267,7 +267,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				{
 					var meldungsFactory = G.BT_Singleton<G.Meldung.BT_MeldungsFactory>.Instance;
 					var meldungsText = string.Format( P.Resources.FalscheErweiterung, Erweiterung.GetType().Name );
-					throw new G.Meldung.BT_Exception( meldungsFactory.GetBT_Meldung( G.Meldung.BT_ST_Meldungsart.I_Interner_Fehler, null, meldungsText ) );
+					throw new G.Meldung.BT_Exception( meldungsFactory.GetBT_Meldung( G.Meldung.BT_ST_Meldungsart.Fehler, null, meldungsText ) );
 				}
 				return konditionenErweiterung;
 			}

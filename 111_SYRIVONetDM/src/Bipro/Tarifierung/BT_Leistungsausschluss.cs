@@ -203,7 +203,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				{
 					var meldungsFactory = G.BT_Singleton<G.Meldung.BT_MeldungsFactory>.Instance;
 					var meldungsText = P.Resources.FalschesDatumsFormat;
-					throw new G.Meldung.BT_Exception( meldungsFactory.GetBT_Meldung( G.Meldung.BT_ST_Meldungsart.I_Interner_Fehler, null, meldungsText ) );
+					throw new G.Meldung.BT_Exception( meldungsFactory.GetBT_Meldung( G.Meldung.BT_ST_Meldungsart.Fehler, null, meldungsText ) );
 				}
 			}
 		}
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					{
 						var meldungsFactory = G.BT_Singleton<G.Meldung.BT_MeldungsFactory>.Instance;
 						var meldungsText = P.Resources.FalschesDatumsFormat;
-						throw new G.Meldung.BT_Exception( meldungsFactory.GetBT_Meldung( G.Meldung.BT_ST_Meldungsart.I_Interner_Fehler, null, meldungsText ) );
+						throw new G.Meldung.BT_Exception( meldungsFactory.GetBT_Meldung( G.Meldung.BT_ST_Meldungsart.Fehler, null, meldungsText ) );
 					}
 
 				}

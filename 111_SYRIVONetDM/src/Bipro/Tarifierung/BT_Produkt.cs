@@ -164,7 +164,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         {
           BT_MeldungsFactory oMeldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
           String strMessage = String.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-          throw new BT_Exception(oMeldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Kritisch, null, strMessage));
+          throw new BT_Exception(oMeldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, strMessage));
         }
         return (BT_ProduktErweiterung)Erweiterung;
       }
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
     public Boolean IstPritanix()
     {
       // False when no insurer is set, rather than throwing.
-      if (this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.PRITANIX)
+      if (this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.NLV)
         return true;
       else
         return false;
@@ -247,10 +247,26 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
     /// </summary>
     public Boolean IstLordatra()
     {
-      if (this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.LORDATRA)
+      if (this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.NBL)
         return true;
       else
         return false;
+    }
+
+    /// <summary>
+    /// prüft, ob das Versicherungsunternehmen der Konzerngesellschaft NBL angehört
+    /// </summary>
+    public Boolean IstNbl()
+    {
+      return this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.NBL;
+    }
+
+    /// <summary>
+    /// prüft, ob das Versicherungsunternehmen der Konzerngesellschaft NLV angehört
+    /// </summary>
+    public Boolean IstNlv()
+    {
+      return this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.NLV;
     }
 
     public Boolean HatElementarProdukt<T>()

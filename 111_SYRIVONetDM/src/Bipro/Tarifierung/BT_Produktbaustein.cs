@@ -1,9 +1,7 @@
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Schnittstelle.Xml.Serialisierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Text;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,17 +9,11 @@ using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Xml.Serialisierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.Aktivitaet;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.Global.Exceptions;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Text;
-using SYRIVO.Net.Global.XmlNeu;
-using SYRIVO.Net.Global.XmlNeu.Interne;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -193,7 +185,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                         }
                         else
                         {
-                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumZeitFormat));
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumZeitFormat));
                         }
                     }
                 }
@@ -235,7 +227,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                         }
                         else
                         {
-                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumZeitFormat));
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumZeitFormat));
                         }
                     }
                 }
@@ -293,7 +285,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                         }
                         else
                         {
-                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumZeitFormat));
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumZeitFormat));
                         }
                     }
                 }
@@ -330,7 +322,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                         }
                         else
                         {
-                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumZeitFormat));
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumZeitFormat));
                         }
                     }
                 }
@@ -584,7 +576,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                     if (m_erweit == null)
                     {
                         string meldung = string.Format(Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name);
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, meldung));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung));
                     }
                     return m_erweit;
                 }
@@ -907,7 +899,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
             /// </summary>
             /// <param name="_dauerJahre"></param>
             /// <param name="_dauerMonate"></param>
-            public virtual void SetDauer(Nullable<int> _dauerJahre, Nullable<int> _dauerMonate)
+            public virtual void SetDauer(Nullable<int> _dauerJahre, Nullable<int> _dauerMonate = null)
             {
                 // If both values are null the existing duration is left untouched. If only one is
                 // given, the other is overwritten with null.
@@ -1631,7 +1623,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 }
                 else
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 
@@ -1663,7 +1655,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 }
                 else
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                 }
             }
 

@@ -1418,7 +1418,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 if (tae == null)
                 {
                     string message = string.Format(Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-                    throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, message));
+                    throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, message));
                 }
 
                 return tae;

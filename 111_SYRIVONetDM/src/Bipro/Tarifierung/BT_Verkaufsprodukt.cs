@@ -12,7 +12,6 @@ using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Komposit;
-using SYRIVO.Net.DM.Bipro.Kfz;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;

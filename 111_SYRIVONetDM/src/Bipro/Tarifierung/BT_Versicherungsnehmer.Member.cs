@@ -46,7 +46,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
                 {
                     BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     string falscheErweiterung = string.Format(Resources.FalscheErweiterung, this.Erweiterung.GetType().Name);
-                    throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Error, null, falscheErweiterung));
+                    throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, falscheErweiterung));
                 }
 
                 return erw;

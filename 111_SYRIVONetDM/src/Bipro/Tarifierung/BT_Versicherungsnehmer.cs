@@ -9,14 +9,10 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Kfz;
 using SYRIVO.Net.DM.Bipro.Komposit;
-using SYRIVO.Net.DM.Bipro.Allgemein.Pfad;
-using SYRIVO.Net.DM.Bipro.Personen;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.Global.Meldung.Attribute;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 

@@ -218,7 +218,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				{
 					BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
 					string hinweisText = String.Format(Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name);
-					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, hinweisText));
+					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, hinweisText));
 				}
 				return erweiterung;
 			}

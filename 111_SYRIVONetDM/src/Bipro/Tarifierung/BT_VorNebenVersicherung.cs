@@ -126,7 +126,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					if(DateTime.TryParse(value, out myDate))
 						Abgangsdatum_DateTime = myDate;
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 			// Written back in ISO form, so a date of 1 Jan 2000 serialises as "2000-01-01"; with
@@ -159,7 +159,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 					if(DateTime.TryParse(value, out myDate))
 						Abgangsdatum_DateTime = myDate;
 					else
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, Properties.Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
 				}
 			}
 			// Read in German day-first form, so 1 Jan 2000 reads as "01.01.2000".
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				{
 					BT_MeldungsFactory meldungsFactory = BT_Singleton<BT_MeldungsFactory>.Instance;
 					string hinweisText = String.Format(Properties.Resources.FalscheErweiterung, this.Erweiterung.GetType().Name);
-					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, hinweisText));
+					throw new BT_Exception(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, hinweisText));
 				}
 				return erweiterung;
 			}

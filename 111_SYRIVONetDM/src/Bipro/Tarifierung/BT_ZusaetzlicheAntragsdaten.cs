@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.DB.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;

@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.BT_System;
 
 
 
@@ -166,7 +165,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 				{
 					var factory = SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance;
 					string str = string.Format(global::SYRIVO.Net.DM.Properties.Resources.FalscheErweiterung, Erweiterung.GetType().Name);
-					var meldung = factory.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Error,
+					var meldung = factory.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler,
 					                                    null, str);
 					throw new SYRIVO.Net.Global.Meldung.BT_Exception(meldung);
 				}

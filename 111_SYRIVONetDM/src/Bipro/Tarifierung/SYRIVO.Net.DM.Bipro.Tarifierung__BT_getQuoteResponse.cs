@@ -4,7 +4,6 @@ using System.ServiceModel;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.BT_System;
 
 
 

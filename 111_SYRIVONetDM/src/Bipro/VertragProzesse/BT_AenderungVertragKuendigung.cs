@@ -74,7 +74,7 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
 					if(DateTime.TryParse(value, out dummyDate)){							
 						m_EingangsdatumBeiVermittler_DateTime = dummyDate;
 					}else{
-						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null,Properties.Resources.FalschesDatumsFormat));		
+						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));		
 					}
                 }
             }
@@ -98,7 +98,7 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
             		if(DateTime.TryParse(value, out dummyDate)){
             			m_EingangsdatumBeiVermittler_DateTime = dummyDate;
             		}else{
-						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null,Properties.Resources.FalschesDatumsFormat));		
+						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));		
             		}
 	            }
         	}

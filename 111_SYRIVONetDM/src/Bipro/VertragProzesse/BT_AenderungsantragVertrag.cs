@@ -80,7 +80,7 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
 					if(DateTime.TryParse(value, out dummyDate)){							
 						m_GueltigAb_DateTime = dummyDate;
 					}else{
-						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null,Properties.Resources.FalschesDatumsFormat));		
+						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));		
 					}
                 }
             }
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.DM.Bipro.VertragProzesse {
             		if(DateTime.TryParse(value, out dummyDate)){
             			m_GueltigAb_DateTime = dummyDate;
             		}else{
-						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null,Properties.Resources.FalschesDatumsFormat));		
+						throw new BT_Exception(Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,Properties.Resources.FalschesDatumsFormat));		
             		}
 	            }
         	}

@@ -4,7 +4,6 @@ using System.Xml.Schema;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.VertragVarianten;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
 using SYRIVO.Net.DM.Bipro.Kraftfahrt;
 

@@ -4,20 +4,13 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 	using SYRIVO.Net.DM.Bipro.Datentypen;
 	using SYRIVO.Net.DM.Bipro.Allgemein;
 	using SYRIVO.Net.DM.Bipro;
-	using SYRIVO.Net.Global.Util;
 	using SYRIVO.Net.Global.Meldung;
 	using SYRIVO.Net.Global.Serialisierung;
-	using SYRIVO.Net.DM.Bipro.Angebot;
-	using SYRIVO.Net.DM.Bipro.Ausschreibung;
-	using SYRIVO.Net.DM.Bipro.Beratungsdokumentation;
 	using SYRIVO.Net.DM.Bipro.Kontext;
 	using SYRIVO.Net.DM.Zendelio.Allgemein;
 	using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 	using SYRIVO.Net.DM.Zendelio.KontextOrt;
-	using SYRIVO.Net.DM.Zendelio.Nutzer;
 	using SYRIVO.Net.DM.Zendelio.Partner;
-	using SYRIVO.Net.DM.Zendelio.Verlauf;
-	using SYRIVO.Net.DM.Zendelio.Vermittlung;
 
 	/// <summary>
 	///  Spezielle Beitragstypen

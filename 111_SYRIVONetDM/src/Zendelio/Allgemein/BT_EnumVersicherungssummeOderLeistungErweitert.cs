@@ -1,10 +1,6 @@
 using System.ServiceModel;
 using System.Resources;
-using SYRIVO.Net.Global.Print;
-using SYRIVO.Net.Global.Extensions;
-using SYRIVO.Net.Global.Common;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Common.BT_BasisKlassen;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 

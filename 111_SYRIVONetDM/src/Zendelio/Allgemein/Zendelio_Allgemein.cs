@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DB.Fabrik;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Basis;

@@ -6,16 +6,10 @@ namespace SYRIVO.Net.DM.Zendelio.KontextOrt
 	using SYRIVO.Net.DM.Bipro.Datentypen;
 	using SYRIVO.Net.DM.Bipro.Allgemein;
 	using SYRIVO.Net.Global.Serialisierung;
-	using SYRIVO.Net.DM.Bipro.Angebot;
-	using SYRIVO.Net.DM.Bipro.Ausschreibung;
-	using SYRIVO.Net.DM.Bipro.Beratungsdokumentation;
 	using SYRIVO.Net.DM.Bipro.Kontext;
 	using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 	using SYRIVO.Net.DM.Zendelio.KontextOrt;
-	using SYRIVO.Net.DM.Zendelio.Nutzer;
 	using SYRIVO.Net.DM.Zendelio.Partner;
-	using SYRIVO.Net.DM.Zendelio.Verlauf;
-	using SYRIVO.Net.DM.Zendelio.Vermittlung;
 
 	/// <summary>
 	/// Ortesuche Ergebnis

@@ -2,14 +2,8 @@ using System;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Allgemein.Versicherer;
-using SYRIVO.Net.DM.Bipro.Allgemein.Produkt;
-using SYRIVO.Net.DM.Bipro.Risiko.Fonds;
-using SYRIVO.Net.DM.Bipro.Invest.Produkt.Fonds;
-using SYRIVO.Net.DM.Bipro.Kranken.Versicherer;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using W3C.Xml;
 
 namespace SYRIVO.Net.DM.Zendelio.Kranken
 {

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.TechIndent;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DB;

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.TechIndent;
 using SYRIVO.Net.Global;
 using System.Xml;
 using SYRIVO.Net.Global.Serialisierung;
@@ -89,7 +88,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 						}
 						else
 						{
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 						}
 					}
 				}
@@ -134,7 +133,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 						}
 						else
 						{
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_001, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 						}
 					}
 				}

@@ -5,10 +5,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Risiko;
-using SYRIVO.Net.DM.Bipro.Gewerbe;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Versicherer;
 
 namespace SYRIVO.Net.DM.Zendelio.Kranken
 {

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using W3C.Xml;
 
 namespace SYRIVO.Net.DM.Zendelio.Kranken
 {

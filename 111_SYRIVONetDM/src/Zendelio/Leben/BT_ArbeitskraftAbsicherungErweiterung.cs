@@ -5,7 +5,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Tarifierung.ST_ZENDELIO.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 

@@ -1375,7 +1375,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 						else
 						{
 							// throw
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_0200006_Exception, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 						}
 						#endregion
 					}
@@ -1437,7 +1437,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 						else
 						{
 							// throw
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_0200006_Exception, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
 						}
 						#endregion
 					}

@@ -1,22 +1,10 @@
 using System;
 using System.Xml.Serialization;
-using SYRIVO.Net.DB.Enums;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Interfaces.Datenobjekte;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Autorisierung;
-using SYRIVO.Net.DM.Schnittstelle.BestaetigungEntgegennehmen;
-using SYRIVO.Net.DM.Schnittstelle.DatenErfassung;
-using SYRIVO.Net.DM.Schnittstelle.DatenLesen;
-using SYRIVO.Net.DM.Schnittstelle.KommunikationKunde;
-using SYRIVO.Net.DM.Schnittstelle.KommunikationVersicherer;
-using SYRIVO.Net.DM.Schnittstelle.Konfiguration;
-using SYRIVO.Net.DM.Schnittstelle.KunderWechselhinweis;
-using SYRIVO.Net.DM.Schnittstelle.Vertragsdaten;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Allgemein.VariantenWrapper;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global.Serialisierung;
 

@@ -4,10 +4,7 @@ using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Enums;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Validierungen.Regeln;
-using SYRIVO.Net.Global.Ausnahmebehandlung;
 using System.Xml;
 using System.Runtime.Serialization;
 

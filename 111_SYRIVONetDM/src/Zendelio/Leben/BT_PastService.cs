@@ -156,7 +156,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
                     }
                     else
                     {
-                        throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Methodenfehler, null, Properties.Resources.FalschesDatumsFormat));
+                        throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             } 
@@ -200,7 +200,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
                         }
                         else
                         {
-                            throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Methodenfehler, null, Properties.Resources.FalschesDatumsFormat));
+                            throw new SYRIVO.Net.Global.Meldung.BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                         }
                     }
                 }

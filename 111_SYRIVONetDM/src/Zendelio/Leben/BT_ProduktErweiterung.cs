@@ -9,32 +9,9 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Zendelio.Leben.Types;
-using SYRIVO.Net.DM.Tarifierung;
-using SYRIVO.Net.DM.Tarifierung.Leben;
-using SYRIVO.Net.DM.Tarifierung.Leben.Types;
-using SYRIVO.Net.DM.Tarifierung.Types;
-using SYRIVO.Net.DM.Tarifierung.Kranken;
-using SYRIVO.Net.DM.Tarifierung.Kranken.Types;
-using SYRIVO.Net.DM.Tarifierung.Nonlife;
-using SYRIVO.Net.DM.Tarifierung.Nonlife.Types;
-using SYRIVO.Net.DM.Tarifierung.Service;
-using SYRIVO.Net.DM.Bipro.Schadensabwicklung;
-using SYRIVO.Net.DM.Bipro.Schadensabwicklung.AntragsBearbeitung;
-using SYRIVO.Net.DM.Bipro.Schadensabwicklung.AntragsBearbeitung.Types;
-using SYRIVO.Net.DM.Bipro.Schadensabwicklung.BestandsBearbeitung;
-using SYRIVO.Net.DM.Bipro.Schadensabwicklung.BestandsBearbeitung.Types;
-using SYRIVO.Net.DM.Bipro.Schadensabwicklung.Types;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Zendelio.Support;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Types;
-using SYRIVO.Net.DM.Zendelio.Inventar.AntragsBearbeitung;
-using SYRIVO.Net.DM.Zendelio.Inventar.AntragsBearbeitung.Types;
-using SYRIVO.Net.DM.Zendelio.Inventar.BestandsBearbeitung;
-using SYRIVO.Net.DM.Zendelio.Inventar.BestandsBearbeitung.Types;
-using SYRIVO.Net.DM.Zendelio.Inventar.Types;
 
 namespace SYRIVO.Net.DM.Zendelio.Leben
 {

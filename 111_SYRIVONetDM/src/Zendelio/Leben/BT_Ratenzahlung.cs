@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Attribute;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Serialisierung;

@@ -116,7 +116,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
                       m_Beginn_DateTime = newVal;
                   else
                   {
-                      throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat));
+                      throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
                   }
               }
             }
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
                         m_Beginn_DateTime = newVal;
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat));
                     }
                 }
             }

@@ -2,16 +2,12 @@ using System;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Interfaces.Datenobjekte;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Xml.Serialization;
 using System.Xml;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Enums;
-using SYRIVO.Net.DM.Validierungen.Regeln;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.Global.Ausnahmebehandlung;
 using System.Runtime.Serialization;
 
 namespace SYRIVO.Net.DM.Zendelio.Leben

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Schnittstelle.System_;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;

@@ -4,7 +4,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Allgemein;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.DM.Zendelio.Leben

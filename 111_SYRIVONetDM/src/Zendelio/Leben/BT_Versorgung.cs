@@ -12,6 +12,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.Global.Serialisierung;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     /// <summary>
     /// Versorgung

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Datentypen.Attribute;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global;
 using System.Runtime.Serialization;

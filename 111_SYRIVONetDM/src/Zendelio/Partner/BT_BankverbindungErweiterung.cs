@@ -9,9 +9,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.XML.Helper;
-using SYRIVO.Net.Global.XML.Serialisierung;
-using SYRIVO.Net.Global.Verschluesselung;
 
 using SYRIVO.Net.DM.Properties;
 
@@ -151,7 +148,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 					
 					else 
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Technisch, null, Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -191,7 +188,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 				}
 				else
 				{
-					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Technisch, null, Resources.FalschesDatumsFormat));
+					throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 				}
 			}
 			}	

@@ -143,7 +143,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -272,7 +272,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }

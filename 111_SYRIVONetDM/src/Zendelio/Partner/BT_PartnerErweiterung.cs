@@ -8,9 +8,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.XML.Helper;
-using SYRIVO.Net.Global.XML.Serialisierung;
-using SYRIVO.Net.Global.Verschluesselung;
 
 using SYRIVO.Net.DM.Properties;
 

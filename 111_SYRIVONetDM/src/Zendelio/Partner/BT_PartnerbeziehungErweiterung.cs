@@ -135,7 +135,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FachlicherFehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }

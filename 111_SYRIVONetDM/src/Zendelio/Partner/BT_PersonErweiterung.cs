@@ -8,11 +8,8 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using System.Runtime.Serialization;
-using SYRIVO.Net.DM.EV.Bipro;
-using SYRIVO.Net.DM.Bipro.TierKasko;
 using System.Text.RegularExpressions;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Zendelio.Schaden;
 
 namespace SYRIVO.Net.DM.Zendelio.Partner
 {

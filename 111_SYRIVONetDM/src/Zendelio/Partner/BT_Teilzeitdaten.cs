@@ -3,15 +3,12 @@ using System;
 using System.Xml.Serialization;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.DM.EV.Bipro;
 using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Zendelio.Schaden;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Bipro.TierKasko;
 
 namespace SYRIVO.Net.DM.Zendelio.Partner
 {

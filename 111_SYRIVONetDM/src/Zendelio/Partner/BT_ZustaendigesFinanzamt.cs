@@ -6,9 +6,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using System.Runtime.Serialization;
-using SYRIVO.Net.DM.EV.Bipro;
-using SYRIVO.Net.DM.Bipro.TierKasko;
-using SYRIVO.Net.DM.Zendelio.Schaden;
 
 namespace SYRIVO.Net.DM.Zendelio.Partner
 {

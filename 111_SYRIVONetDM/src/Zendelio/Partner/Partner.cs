@@ -234,7 +234,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                     {
                         // This is reached only when BT_ST_Datum accepts the text but DateTime
                         // cannot parse it. The stored date is left unchanged.
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error_28, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -288,7 +288,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
                         // A string that matches the pattern but is not a real date, such as
                         // "39.19.2000", ends up here and is reported as Error_28 with the
                         // wrong-date-format message.
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error_28, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }

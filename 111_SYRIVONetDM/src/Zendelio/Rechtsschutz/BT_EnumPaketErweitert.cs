@@ -53,7 +53,7 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
             get
             {
                 BT_EnumPaketErweitert e = new BT_EnumPaketErweitert();
-                e.Wert = BT_STE_PaketErweitert.NRVPlus;
+                e.Wert = BT_STE_PaketErweitert.JALVELINPlus;
                 e.EnumTyp = typeof(BT_STE_PaketErweitert);
                 return e;
             }

@@ -3,12 +3,8 @@
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Schnittstellen;
 using SYRIVO.Net.DM.Bipro.Komposit;
-using SYRIVO.Net.DM.Bipro.Name;
-using SYRIVO.Net.DM.Bipro.Namensraum;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Reference;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;

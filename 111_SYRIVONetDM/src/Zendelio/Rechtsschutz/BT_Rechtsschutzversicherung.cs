@@ -3,12 +3,8 @@
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Schnittstellen;
 using SYRIVO.Net.DM.Bipro.Komposit;
-using SYRIVO.Net.DM.Bipro.Name;
-using SYRIVO.Net.DM.Bipro.Namensraum;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Reference;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -161,7 +157,7 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
                     // e0015 is thrown.
                     DateTime dt = new DateTime();
                     if (DateTime.TryParse(value, out dt)) m_Tarifversion_DateTime = dt;
-                    else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.e0015, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                    else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                 }
             }
         }
@@ -192,7 +188,7 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
                     DateTime dt = new DateTime();
                     // Parsing follows the current culture; if it fails, error e0015 is raised.
                     if (DateTime.TryParse(value, out dt)) m_Tarifversion_DateTime = dt;
-                    else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.e0015, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
+                    else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.DM.Properties.Resources.FalschesDatumsFormat));
                 }
             }
         }

@@ -1,6 +1,5 @@
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Rechtsschutz;
 using SYRIVO.Net.DM.Basis;
 
 namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz

@@ -3,7 +3,6 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Adresse;
 
 namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 {

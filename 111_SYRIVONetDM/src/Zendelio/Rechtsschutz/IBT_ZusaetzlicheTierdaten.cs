@@ -2,7 +2,6 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Rechtsschutz;
 
 namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 {

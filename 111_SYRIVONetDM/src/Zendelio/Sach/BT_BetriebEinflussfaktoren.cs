@@ -7,8 +7,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Sach;
-using SYRIVO.Net.DM.Bipro.Sach.Schadenmeldung;
-using SYRIVO.Net.DM.Bipro.Sach.Sparte;
 
 
 namespace SYRIVO.Net.DM.Zendelio.Sach

@@ -5,8 +5,6 @@ using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Sach;
-using SYRIVO.Net.DM.Bipro.Sach.Schadenmeldung;
-using SYRIVO.Net.DM.Bipro.Sach.Sparte;
 
 
 

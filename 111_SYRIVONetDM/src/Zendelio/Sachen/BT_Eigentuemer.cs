@@ -6,8 +6,6 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Sach;
-using SYRIVO.Net.DM.Bipro.Sach.Schadenmeldung;
-using SYRIVO.Net.DM.Bipro.Sach.Sparte;
 
 
 namespace SYRIVO.Net.DM.Zendelio.Sachen

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using SYRIVO.Net.Global.HTTP;
 using SYRIVO.Net.Global.Serialisierung;
 using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Meldung;

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
-using SYRIVO.Net.DM.Serialisierung;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Properties;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -192,7 +191,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_FolgeTermin_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }
@@ -223,7 +222,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_FolgeTermin_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }
@@ -274,7 +273,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_GespraechBeginn_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat ) );
                 }
             }
         }
@@ -300,7 +299,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_GespraechBeginn_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat ) );
                 }
             }
         }
@@ -348,7 +347,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_GespraechEnde_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat ) );
                 }
             }
         }
@@ -373,7 +372,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_GespraechEnde_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumZeitFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumZeitFormat ) );
                 }
             }
         }
@@ -696,7 +695,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_DatumDerBeratung_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }
@@ -720,7 +719,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_DatumDerBeratung_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }
@@ -899,7 +898,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_DatumUnterschriftKunde_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }
@@ -922,7 +921,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_DatumUnterschriftKunde_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }
@@ -996,7 +995,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_DatumUnterschriftVermittler_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }
@@ -1019,7 +1018,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     if( DateTime.TryParse( value, out temp ) )
                         m_DatumUnterschriftVermittler_DateTime = temp;
                     else
-                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat ) );
+                        throw new BT_Exception( BT_MeldungsFactory.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat ) );
                 }
             }
         }

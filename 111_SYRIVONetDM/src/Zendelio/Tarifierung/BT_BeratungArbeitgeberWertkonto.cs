@@ -9,9 +9,7 @@ using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basistypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Util;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 
@@ -194,7 +192,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.E, null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }
@@ -234,7 +232,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                     }
                     else
                     {
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.E, null, Properties.Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
                     }
                 }
             }

@@ -198,7 +198,7 @@ public class BT_BestehendeBav: SYRIVO.Net.DM.Bipro.Allgemein.BT_Objekt
 			}
 			else
 			{
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.st_071_FalschesFormat, null, Resources.FalschesDatumsFormat));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 			}
 		}
       }
@@ -236,7 +236,7 @@ public class BT_BestehendeBav: SYRIVO.Net.DM.Bipro.Allgemein.BT_Objekt
 			}
 			else
 			{
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.st_071_FalschesFormat, null, Resources.FalschesDatumsFormat));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 			}
 		}
       }

@@ -8,13 +8,10 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Versicherung;
 
 //Anwendungsspezifische Systemnamensräume
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.DB.Provider;
-using SYRIVO.Net.Global.Provider;
 using SYRIVO.Net.DB;
 
 namespace SYRIVO.Net.DM.Zendelio.Tarifierung {

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.DM.Bipro.Allgemein.Formatieren;
 using SYRIVO.Net.Global.Meldung;
 using System.Xml;
 namespace SYRIVO.Net.DM.Zendelio.Tarifierung {

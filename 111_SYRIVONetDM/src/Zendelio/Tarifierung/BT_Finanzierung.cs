@@ -8,9 +8,7 @@ using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basistypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Util;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 

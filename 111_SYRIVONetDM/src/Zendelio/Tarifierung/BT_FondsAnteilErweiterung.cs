@@ -192,7 +192,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
           if(DateTime.TryParse(value, out parsedValue))
               _value = parsedValue;
           else
-              throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+              throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
           m_Stand_DateTime = _value;
       }
     }
@@ -226,7 +226,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
           if (DateTime.TryParse(value, out parsedValue))
             _value = parsedValue;
           else
-            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
           m_Stand_DateTime = _value;
         }
       }

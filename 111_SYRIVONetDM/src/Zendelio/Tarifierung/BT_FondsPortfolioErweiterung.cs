@@ -215,7 +215,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.eFehler, null, Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -261,7 +261,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.eFehler, null, Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.eFehler, null, Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.eFehler, null, Resources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
 					}
 				}
 			}

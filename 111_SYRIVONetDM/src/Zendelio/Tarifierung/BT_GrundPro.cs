@@ -7,13 +7,8 @@ using System.Xml.Schema;
 using System.Runtime.Serialization;
 
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Daten;
-using SYRIVO.Net.Global.Protokoll;
-using SYRIVO.Net.Global.Helfer;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DB.Helfer;
-using CSharpExtention.CE;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 

@@ -11,7 +11,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 //Anwendungsspezifische Systemnamensräume
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.DB.Provider;
 
 namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
 	/**

@@ -97,7 +97,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
           if(DateTime.TryParse(value, out parsedValue))
               _value = parsedValue;
           else
-              throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+              throw new BT_Exception (BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
           m_AbspracheDatum_DateTime = _value;
       }
     }
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
           if (DateTime.TryParse(value, out parsedValue))
             _value = parsedValue;
           else
-            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.FalschesDatumsFormat));
+            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat));
           m_AbspracheDatum_DateTime = _value;
         }
       }

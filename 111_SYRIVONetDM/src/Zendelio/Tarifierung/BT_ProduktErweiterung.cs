@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Xml;
-using SYRIVO.Net.Global.HTTP;
 using SYRIVO.Net.Global.Serialisierung;
 using System.Runtime.Serialization;
 using SYRIVO.Net.Global.Meldung;

@@ -177,7 +177,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                         m_Tarifdatum_DateTime = outDate;
                     }
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                 }
             }            
         }
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                         m_Tarifdatum_DateTime = outDate;
                     }
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                 }
             }            
         }

@@ -29,7 +29,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
       // The limit is compared as a value, not as a number of digits: 999999 passes, 1000000 fails.
       if (_value > m_TotalDigits)
       {
-         var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Properties.Resources.WertZuGross);
+         var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.WertZuGross);
          _e = new BT_Exception(msg);
       return false;
       }

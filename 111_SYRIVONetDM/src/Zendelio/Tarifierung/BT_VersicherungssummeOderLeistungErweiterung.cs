@@ -134,7 +134,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                         m_Anpassungsdatum_DateTime = outDate;
                     }
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                 }
             }            
         }
@@ -169,7 +169,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
                         m_Anpassungsdatum_DateTime = outDate;
                     }
                     else
-                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resources.FalschesDatumsFormat));
+                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resources.FalschesDatumsFormat));
                 }
             }            
         }

@@ -132,7 +132,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 						}
 						else
 						{
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, PropertiesResources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, PropertiesResources.FalschesDatumsFormat));
 						}
 					}
 				}
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, PropertiesResources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, PropertiesResources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 						}
 						else
 						{
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, PropertiesResources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, PropertiesResources.FalschesDatumsFormat));
 						}
 					}
 				}
@@ -262,7 +262,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, PropertiesResources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, PropertiesResources.FalschesDatumsFormat));
 					}
 				}
 			}
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 						}
 						else
 						{
-							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, PropertiesResources.FalschesDatumsFormat));
+							throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, PropertiesResources.FalschesDatumsFormat));
 						}
 					}
 				}
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 					}
 					else
 					{
-						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, PropertiesResources.FalschesDatumsFormat));
+						throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, PropertiesResources.FalschesDatumsFormat));
 					}
 				}
 			}

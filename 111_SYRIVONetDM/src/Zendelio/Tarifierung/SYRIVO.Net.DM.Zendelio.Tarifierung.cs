@@ -6,9 +6,7 @@ using System.Text.RegularExpressions;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.XmlParser;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Interfaces;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -283,7 +281,7 @@ public class BT_BeratungVorkenntnisKunde : BT_Objekt {
 		// property. A non-null value must pass BT_ST_Datum first, and DateTime.TryParse then reads
 		// it with the current culture. Only the date part is written back out, as yyyy-MM-dd, so a
 		// time of day is lost on the round trip.
-		set { if (value != null) { BT_Exception exception; if(!BT_ST_Datum.IsValid(value, out exception)) throw exception; DateTime date = new DateTime(); if(DateTime.TryParse(value, out date)) m_AufgeklaertAm_DateTime = date; else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, Properties.Resources.FalschesDatumsFormat)); }}	}
+		set { if (value != null) { BT_Exception exception; if(!BT_ST_Datum.IsValid(value, out exception)) throw exception; DateTime date = new DateTime(); if(DateTime.TryParse(value, out date)) m_AufgeklaertAm_DateTime = date; else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }}	}
 
 	[XmlIgnore()]
 	public String AufgeklaertAm_Datum {
@@ -292,7 +290,7 @@ public class BT_BeratungVorkenntnisKunde : BT_Objekt {
 		// and is left for DateTime.TryParse to reject. The pattern isn't anchored, so a longer
 		// string containing a match also gets through. A value that doesn't match is silently
 		// ignored, and a null value makes IsMatch throw ArgumentNullException.
-		set { Regex datum = new Regex (@"[0-3][0-9].[0-1][0-9].\d{4}"); if (datum.IsMatch(value)) { DateTime date = new DateTime(); if(DateTime.TryParse(value, out date)) m_AufgeklaertAm_DateTime = date; else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, Properties.Resources.FalschesDatumsFormat)); }}	}
+		set { Regex datum = new Regex (@"[0-3][0-9].[0-1][0-9].\d{4}"); if (datum.IsMatch(value)) { DateTime date = new DateTime(); if(DateTime.TryParse(value, out date)) m_AufgeklaertAm_DateTime = date; else throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Properties.Resources.FalschesDatumsFormat)); }}	}
 
 	[DataMember]
 	[XmlElement(ElementName = "VerwendeteInformation", Namespace = "http://services.insurer.example/bipro/nvg-tarifierung", IsNullable=false)]

@@ -6,13 +6,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
-using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Tarifrechnerkern;
-using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Tarifrechnerkern.Operatoren;
-using SYRIVO.Net.TarifrechnerOBRENIX.WSBiPRO.Interfaces;
-using SYRIVO.Net.TarifrechnerOBRENIX.WSBiPRO.Versorgung;
-using SYRIVO.Net.DM.Bipro.Anwendungssyntax;
-using SYRIVO.Net.TarifrechnerOBRENIX.WSBiPRO.Modell;
-using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Passend;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 {

@@ -4,7 +4,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Sachen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.TarifrechnerOBRENIX.AngebotsAPI.Allgemein;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 {

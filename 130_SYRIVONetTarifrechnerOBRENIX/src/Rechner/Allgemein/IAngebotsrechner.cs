@@ -1,6 +1,5 @@
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
-using SYRIVO.Net.Global.Trace;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
 {

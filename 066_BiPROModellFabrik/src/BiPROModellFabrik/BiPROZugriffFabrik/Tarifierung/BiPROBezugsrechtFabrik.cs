@@ -2,7 +2,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using BiPROModellFabrik.Modell.Fabrik.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriffInterfaces.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
-using SYRIVO.Net.DM.Export;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Basis;
 

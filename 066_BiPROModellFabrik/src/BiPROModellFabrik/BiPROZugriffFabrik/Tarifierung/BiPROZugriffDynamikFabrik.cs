@@ -3,7 +3,6 @@ using BiPROModellFabrik.Modell.Fabrik.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriffInterfaces.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 
-using SYRIVO.Net.DM.Export;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
 

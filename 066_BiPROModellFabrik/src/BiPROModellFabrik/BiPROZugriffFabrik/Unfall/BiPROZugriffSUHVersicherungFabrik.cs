@@ -2,14 +2,12 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Risiko;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Unfall;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Komposit;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Sach;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
-using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall.RIN;
 using OBRENIX.Businesslogik.BiPROZugriffInterfaces.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Haftpflicht;
 

@@ -1,17 +1,12 @@
-using BiPROModellFabrik.Modell.Fabrik.Risiko;
 using BiPROModellFabrik.Modell.Fabrik.Tarifierung;
 using BiPROModellFabrik.ProduktModell.Privat.Unfall;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Risiko;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
-using BiPROModellFabrik.Modell.Interfaces.Risiko;
-using BiPROModellFabrik.Modell.Interfaces;
 using OBRENIX.Businesslogik.BiPROZugriffInterfaces.Tarifierung;
-using OBRENIX.Businesslogik.Zugriff.BiPRO.Unfall.Allgemein;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
 using SYRIVO.Net.DM.Zendelio.Unfall;
 

@@ -4,7 +4,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vermittlerstatus;
 using BiPROModellFabrik.Fabrik.Allgemein;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using System;

@@ -5,7 +5,6 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
     using BiPROZugriff.Kraftfahrt;
     using DM.Basis;
     using DM.Bipro.Datentypen;
-    using DM.Nvg.Kraftfahrt;
     using Persistenz;
     using System.Collections.Generic;
 

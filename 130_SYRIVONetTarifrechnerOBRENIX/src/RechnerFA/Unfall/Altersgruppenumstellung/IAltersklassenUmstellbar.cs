@@ -1,4 +1,3 @@
-using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Logging;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall;
 using SYRIVO.Net.TarifrechnerOBRENIX.Persistenz;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;

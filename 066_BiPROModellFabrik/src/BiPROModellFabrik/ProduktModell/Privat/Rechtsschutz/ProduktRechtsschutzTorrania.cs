@@ -1,5 +1,3 @@
-using BiPROModellFabrik.Modell.Interfaces;
-using BiPROModellFabrik.Modell.Interfaces.Komposit;
 using BiPROModellFabrik.Modell.Fabrik.Komposit;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Zendelio.Rechtsschutz;

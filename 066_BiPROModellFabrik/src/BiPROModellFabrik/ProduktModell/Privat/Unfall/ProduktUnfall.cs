@@ -3,7 +3,6 @@ using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Zendelio.Unfall;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using BiPROModellFabrik.Modell.Fabrik.Tarifierung;
-using BiPROModellFabrik.Modell.Interfaces.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using BiPROModellFabrik.ProduktModell.Privat.Allgemein;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;

@@ -1,11 +1,9 @@
-using BiPROModellFabrik.Modell.Interfaces;
 using System.Collections.Generic;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Zendelio.Unfall;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using BiPROModellFabrik.Modell.Interfaces.Komposit;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Unfall;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Komposit;
 using BiPROModellFabrik.Modell.Fabrik.Komposit;

@@ -6,9 +6,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.DienstHaftpflicht.T
   using SYRIVO.Net.DM.Zendelio.Haftpflicht;
   using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
   using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht;
-  using SYRIVO.Net.TarifrechnerOBRENIX.Persistenz.Allgemein;
   using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
-  using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein.TarifrechnerAblauf;
   using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.TarifVersion201701;
 
   /// <summary>

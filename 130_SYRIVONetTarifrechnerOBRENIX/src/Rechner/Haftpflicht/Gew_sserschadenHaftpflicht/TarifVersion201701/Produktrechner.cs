@@ -4,9 +4,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.GewässerschadenHaf
   using SYRIVO.Net.DM.Zendelio.Haftpflicht;
   using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
   using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht;
-  using SYRIVO.Net.TarifrechnerOBRENIX.Persistenz.Allgemein;
   using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
-  using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein.TarifrechnerAblauf;
   using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.TarifVersion201701;
 
   /// <summary>

@@ -7,7 +7,6 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Mobi.TarifVersion201101
     using BiPROZugriff.Kraftfahrt;
 
     using DM.Bipro.Datentypen;
-    using DM.Nvg.Allgemein;
 
     using Persistenz;
 

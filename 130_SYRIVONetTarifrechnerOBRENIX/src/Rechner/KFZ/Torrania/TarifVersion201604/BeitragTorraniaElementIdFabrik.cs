@@ -4,7 +4,6 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Torrania.TarifVersion201604
 
     using BiPROZugriff.Kraftfahrt;
 
-    using DM.Nvg.Kraftfahrt;
 
     using Rechner.Allgemein;
 

@@ -1,6 +1,5 @@
 using System;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
-using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.PersistenzSchicht;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Übergreifend.TarifVersion201601;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Sach;
-using SYRIVO.Net.DM.Stellungnahme;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach;
 using SYRIVO.Net.TarifrechnerOBRENIX.Persistenz;

@@ -8,7 +8,7 @@ using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall;
 using SYRIVO.Net.TarifrechnerOBRENIX.Persistenz;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
-using EFachlicheRechenfunktionen = SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVersion201303.UnfallspezifischesPrüfungsmodul.EFachlicheRechenfunktionen;
+using EFachlicheRechenfunktionen = SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVersion201303.EFachlicheRechenfunktionen;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVersion201303
 {

@@ -2,7 +2,6 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Haftpflicht.Privat.TarifVersi
 {
     using System;
     using DM.Bipro.Datentypen;
-    using DM.Nvg.Haftpflicht;
 
     using BiPROZugriff.Haftpflicht;
     using Rechner.Allgemein;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using SYRIVO.Net.TarifrechnerOBRENIX.Persistenz;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz;
-using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.TarifVersion201601;
 
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;

@@ -1,7 +1,6 @@
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat;
-using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.SachSchutz;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion201707
 {

@@ -2,7 +2,6 @@ using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat;
-using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.SachSchutz;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
