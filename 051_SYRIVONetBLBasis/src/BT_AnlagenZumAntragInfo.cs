@@ -97,7 +97,7 @@ namespace SYRIVO.Net.BL.Basis
                    || element.IstNP()
                    )
                 {
-                    var ibuSbl = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.jaehrlich);
+                    var ibuSbl = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (ibuSbl != null && ibuSbl.Wert > ibuSblGrenze) { return true; }
                 }
             }
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.Basis
                 // also has a death benefit.
                 if (element.IstIbu() || element.IstSbu() || element.IstBuz() || element.IstBaz() || element.IstEuz() || element.IstUBuz() || element.IstNP())
                 {
-                    var _ibuSbl = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.jaehrlich);
+                    var _ibuSbl = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
                     // A missing annual pension skips this element and goes on to the next one
                     // instead of ending the whole check.
                     if (_ibuSbl == null) { continue; }
@@ -583,7 +583,7 @@ namespace SYRIVO.Net.BL.Basis
                     // match.
                     if (element.Bezeichnung == "R" || element.Bezeichnung == "Ra" || element.Bezeichnung == "Rd" || element.Bezeichnung == "RR")
                     {
-                        var BUVel = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.jaehrlich);
+                        var BUVel = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
                         if (BUVel != null && BUVel.Wert > velGrenze) { return true; }
                     }
                 }

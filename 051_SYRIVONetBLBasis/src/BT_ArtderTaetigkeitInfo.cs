@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.Basis
                 case "PA-Vermittler nach § 34d Abs. 3 GewO":
                     return Create(BT_ST_Vermittlerart.PaVermittler);
                 case "Makler nach § 34d Abs. 1 GewO":
-                    return Create(BT_ST_Vermittlerart.Makler);
+                    return Create(BT_ST_Vermittlerart.Makler_04);
                 case "Mehrfirmenvermittler nach § 34d Abs. 1 GewO":
                     return Create(BT_ST_Vermittlerart.Mehrfirma);
                 case "Nebenberuflicher Vermittler (nicht registriert)":
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.Basis
                     return new BT_ArtderTaetigkeitInfo("Ausschließlichkeitsvermittler EVRIDEX nach § 34d Abs. 4 GewO", _artdertaetigkeit);
                 case BT_ST_Vermittlerart.PaVermittler:
                     return new BT_ArtderTaetigkeitInfo("PA-Vermittler nach § 34d Abs. 3 GewO", _artdertaetigkeit);
-                case BT_ST_Vermittlerart.Makler:
+                case BT_ST_Vermittlerart.Makler_04:
                     return new BT_ArtderTaetigkeitInfo("Makler nach § 34d Abs. 1 GewO", _artdertaetigkeit);
                 case BT_ST_Vermittlerart.Mehrfirma:
                     return new BT_ArtderTaetigkeitInfo("Mehrfirmenvermittler nach § 34d Abs. 1 GewO", _artdertaetigkeit);
@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.Basis
             return new List<string>
 			{ 
 				Create(BT_ST_Vermittlerart.Angestellter_NUERNBERGER).Text, 
-				Create(BT_ST_Vermittlerart.Makler).Text, 
+				Create(BT_ST_Vermittlerart.Makler_04).Text, 
 				Create(BT_ST_Vermittlerart.Mehrfirma).Text, 
 				Create(BT_ST_Vermittlerart.Ausschluss_NUERNBERGER).Text, 
 				Create(BT_ST_Vermittlerart.PaVermittler).Text, 

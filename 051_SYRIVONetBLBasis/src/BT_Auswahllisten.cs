@@ -29,8 +29,8 @@ namespace SYRIVO.Net.BL.Basis
                 // callers. The key is the enum value itself, not its name.
                 List<BT_AuswahlEintrag<BT_ST_Geschlecht>> _liste = new List<BT_AuswahlEintrag<BT_ST_Geschlecht>>()
                                                                        {
-                                                                           new BT_AuswahlEintrag<BT_ST_Geschlecht>(BT_ST_Geschlecht.Maennlich_0, "männlich"),
-                                                                           new BT_AuswahlEintrag<BT_ST_Geschlecht>(BT_ST_Geschlecht.Weiblich_1, "weiblich"),
+                                                                           new BT_AuswahlEintrag<BT_ST_Geschlecht>(BT_ST_Geschlecht.Maennlich_1, "männlich"),
+                                                                           new BT_AuswahlEintrag<BT_ST_Geschlecht>(BT_ST_Geschlecht.Weiblich_2, "weiblich"),
                                                                        };
                 return _liste;
             }
@@ -157,23 +157,23 @@ namespace SYRIVO.Net.BL.Basis
                                                         <BT_AuswahlEintrag
                                                         <string>>()
                                                     {
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Badenwuerttemberg_4.ToString(),"Baden-Württemberg"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bayern_5.ToString(),"Bayern"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinOst_1.ToString(),"Berlin (Ost)"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinWest_2.ToString(),"Berlin (West)"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Brandenburg_0.ToString(),"Brandenburg"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bremen_3.ToString(),"Bremen"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hamburg_6.ToString(),"Hamburg"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hessen_7.ToString(),"Hessen"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.MecklenburgVorpommern_8.ToString(),"Mecklenburg-Vorpommern"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Niedersachsen_9.ToString(),"Niedersachsen"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.NordhreinWestfalen_10.ToString(),"Nordrhein-Westfalen"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.RheinlandPfalz_11.ToString(),"Rheinland-Pfalz"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Saarland_15.ToString(),"Saarland"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Sachsen_13.ToString(),"Sachsen"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SachsenAnhalt_12.ToString(),"Sachsen-Anhalt"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SchleswigHolstein_14.ToString(),"Schleswig-Holstein"),
-                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Thueringen_16.ToString(),"Thüringen"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BadenWuerttemberg_BW.ToString(),"Baden-Württemberg"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bayern_BY.ToString(),"Bayern"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinOst_BLO.ToString(),"Berlin (Ost)"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinWest_BLW.ToString(),"Berlin (West)"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Brandenburg_BB.ToString(),"Brandenburg"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bremen_BR.ToString(),"Bremen"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hamburg_HBG.ToString(),"Hamburg"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hessen_HES.ToString(),"Hessen"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.MecklenburgVorpommern_MV.ToString(),"Mecklenburg-Vorpommern"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Niedersachsen_NDS.ToString(),"Niedersachsen"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.NordrheinWestfalen_NW.ToString(),"Nordrhein-Westfalen"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.RheinlandPfalz_RP.ToString(),"Rheinland-Pfalz"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Saarland_SL.ToString(),"Saarland"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Sachsen_SC.ToString(),"Sachsen"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SachsenAnhalt_SA.ToString(),"Sachsen-Anhalt"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SchleswigHolstein_SH.ToString(),"Schleswig-Holstein"),
+                                                        new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Thueringen_TH.ToString(),"Thüringen"),
                                                         };
                         }
                     }
@@ -196,24 +196,24 @@ namespace SYRIVO.Net.BL.Basis
                                             <BT_AuswahlEintrag
                                             <string>>()
                                         {
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_17.ToString(), "Bund"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Badenwuerttemberg_4.ToString(),"Baden-Württemberg"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bayern_5.ToString(),"Bayern"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinOst_1.ToString(),"Berlin (Ost)"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinWest_2.ToString(),"Berlin (West)"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Brandenburg_0.ToString(),"Brandenburg"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bremen_3.ToString(),"Bremen"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hamburg_6.ToString(),"Hamburg"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hessen_7.ToString(),"Hessen"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.MecklenburgVorpommern_8.ToString(),"Mecklenburg-Vorpommern"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Niedersachsen_9.ToString(),"Niedersachsen"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.NordhreinWestfalen_10.ToString(),"Nordrhein-Westfalen"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.RheinlandPfalz_11.ToString(),"Rheinland-Pfalz"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Saarland_15.ToString(),"Saarland"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Sachsen_13.ToString(),"Sachsen"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SachsenAnhalt_12.ToString(),"Sachsen-Anhalt"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SchleswigHolstein_14.ToString(),"Schleswig-Holstein"),
-                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Thueringen_16.ToString(),"Thüringen"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_BUN.ToString(), "Bund"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BadenWuerttemberg_BW.ToString(),"Baden-Württemberg"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bayern_BY.ToString(),"Bayern"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinOst_BLO.ToString(),"Berlin (Ost)"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.BerlinWest_BLW.ToString(),"Berlin (West)"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Brandenburg_BB.ToString(),"Brandenburg"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bremen_BR.ToString(),"Bremen"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hamburg_HBG.ToString(),"Hamburg"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Hessen_HES.ToString(),"Hessen"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.MecklenburgVorpommern_MV.ToString(),"Mecklenburg-Vorpommern"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Niedersachsen_NDS.ToString(),"Niedersachsen"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.NordrheinWestfalen_NW.ToString(),"Nordrhein-Westfalen"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.RheinlandPfalz_RP.ToString(),"Rheinland-Pfalz"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Saarland_SL.ToString(),"Saarland"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Sachsen_SC.ToString(),"Sachsen"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SachsenAnhalt_SA.ToString(),"Sachsen-Anhalt"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.SchleswigHolstein_SH.ToString(),"Schleswig-Holstein"),
+                                            new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Thueringen_TH.ToString(),"Thüringen"),
                                         };
             }
         }
@@ -229,10 +229,10 @@ namespace SYRIVO.Net.BL.Basis
                 // from FamilienstandErweitert, and that order carries into Familienstaende.
                 return new List<KeyValuePair<BT_ST_Familienstand, string>>()
                 {
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Ledig_6, "ledig"),
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.verheiratet_7, "verheiratet"),                    
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.verwitwet_1, "verwitwet"),
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.geschieden_0, "geschieden")
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Ledig_1, "ledig"),
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Verheiratet_2, "verheiratet"),                    
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Verwitwet_4, "verwitwet"),
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Geschieden_3, "geschieden")
                 };
             }
         }
@@ -248,10 +248,10 @@ namespace SYRIVO.Net.BL.Basis
                 // in this extended list.
                 return new List<KeyValuePair<BT_ST_Familienstand, string>>()
                 {
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Ledig_6, "ledig"),
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.verheiratet_7, "verheiratet"),
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.geschieden_0, "geschieden"),
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.verwitwet_1, "verwitwet"),
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Ledig_1, "ledig"),
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Verheiratet_2, "verheiratet"),
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Geschieden_3, "geschieden"),
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Verwitwet_4, "verwitwet"),
                     new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.LebtgetrenntvonEhegatte_2, "getrennt lebend"),
                     new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Lebenspartnerschaft_4, "eingetragene Lebensgemeinschaft")
                 };
@@ -302,36 +302,36 @@ namespace SYRIVO.Net.BL.Basis
 
             // "Single" is offered only for classes I, II and VI, or when the class is unknown.
             if (lohnsteuer == null
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.I_0
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.II_1
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.VI_5)
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.I
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.II
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.VI)
             {
-                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.Ledig_6.ToString(), "ledig"));
+                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.Ledig_1.ToString(), "ledig"));
             }
             // "Married" is offered for classes III, IV, V and VI, or when the class is unknown.
             // Class VI therefore allows both single and married.
             if (lohnsteuer == null
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.III_2
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.IV_3
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.V_4
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.VI_5)
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.III
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.IV
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.V
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.VI)
             {
-                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.verheiratet_7.ToString(), "verheiratet"));
+                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.Verheiratet_2.ToString(), "verheiratet"));
             }
             // A lifted comparison with null is true, so "widowed" is offered for every class
             // except V, including an unknown class.
-            if (lohnsteuer != BT_ST_Lohnsteuerklasse.V_4)
+            if (lohnsteuer != BT_ST_Lohnsteuerklasse.V)
             {
-                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.verwitwet_1.ToString(), "verwitwet"));
+                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.Verwitwet_4.ToString(), "verwitwet"));
             }
             // "Divorced" uses the same classes as "single". A class IV person, for example, gets
             // only married and widowed.
             if (lohnsteuer == null
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.I_0
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.II_1
-                || lohnsteuer == BT_ST_Lohnsteuerklasse.VI_5)
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.I
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.II
+                || lohnsteuer == BT_ST_Lohnsteuerklasse.VI)
             {
-                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.geschieden_0.ToString(), "geschieden"));
+                resultat.Add(new BT_AuswahlEintrag<string>(BT_ST_Familienstand.Geschieden_3.ToString(), "geschieden"));
             }
             // The result is never empty: every class leads to at least one entry, and class V
             // gives only "married".
@@ -353,10 +353,10 @@ namespace SYRIVO.Net.BL.Basis
                 {
                     
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Eigentumswohnung_0, "Eigentumswohnung/-en"),
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Einfamilienhaus_1, "Einfamilienhaus/-häuser"),
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Mehrfamilienhaus_3, "Mehrfamilienhaus/-häuser"),
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Gewerbeimmobilie_4, "Gewerbliches Objekt/Objekte"),
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Grundstueck_5, "Grundstück")
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Einfamilienhaus, "Einfamilienhaus/-häuser"),
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Mehrfamilienhaus, "Mehrfamilienhaus/-häuser"),
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.GewerblichesObjekt, "Gewerbliches Objekt/Objekte"),
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Grundstueck, "Grundstück")
                 };
             }
         }
@@ -386,9 +386,9 @@ namespace SYRIVO.Net.BL.Basis
                 return new List<KeyValuePair<BT_ST_Immobilientyp, string>>()
                 {
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Eigentumswohnung_0, "Wohnung"),
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Einfamilienhaus_1, "Einfamilienhaus"),
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Zweifamilienhaus_2, "Zweifamilienhaus"),
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Mehrfamilienhaus_3, "Mehrfamilienhaus")
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Einfamilienhaus, "Einfamilienhaus"),
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Zweifamilienhaus, "Zweifamilienhaus"),
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Mehrfamilienhaus, "Mehrfamilienhaus")
                 };
             }
         }
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.Basis
             {
                 // A new entry is created on every call. Comparing these entries by reference
                 // therefore never matches; compare Schluessel instead.
-                return new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.monatlich_5, "monatlich");
+                return new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.Monatlich_8, "monatlich");
             }
         }
 
@@ -462,7 +462,7 @@ namespace SYRIVO.Net.BL.Basis
         {
             get
             {
-                return new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.jaehrlich_0, "jährlich");
+                return new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.Jaehrlich_1, "jährlich");
             }
         }
 
@@ -479,11 +479,11 @@ namespace SYRIVO.Net.BL.Basis
                 return new List<BT_AuswahlEintrag<BT_ST_Zahlungsweise>>()
                 {
                     ZahlungsweiseMonatlich,
-                    new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.vierteljaehrlich_2, "vierteljährlich"),
-                    new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.halbjaehrlich_1, "halbjährlich"),
+                    new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.Vierteljaehrlich_4, "vierteljährlich"),
+                    new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.Halbjaehrlich_2, "halbjährlich"),
 
                     ZahlungsweiseJaehrlich,
-                    new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.einmalig_4, "einmalig")
+                    new BT_AuswahlEintrag<BT_ST_Zahlungsweise>(BT_ST_Zahlungsweise.Einmalig_6, "einmalig")
                 };
             }
         }
@@ -498,7 +498,7 @@ namespace SYRIVO.Net.BL.Basis
                 // Lastschrift is the only payment route offered, so the list always has exactly
                 // one entry.
                 return new List<BT_AuswahlEintrag<BT_ST_Zahlungsart>>() { 
-                    new BT_AuswahlEintrag<BT_ST_Zahlungsart>(BT_ST_Zahlungsart.Lastschrift_4, "Lastschrift")
+                    new BT_AuswahlEintrag<BT_ST_Zahlungsart>(BT_ST_Zahlungsart.Lastschrift_1, "Lastschrift")
                     };
             }
         }
@@ -543,8 +543,8 @@ namespace SYRIVO.Net.BL.Basis
             // creates new entries, and the result is not a List.
             get
             {
-                yield return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.Einzelversicherung_0.ToString(), "Einzelversicherung");
-                yield return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.Gruppenversicherung_1.ToString(), "Gruppenversicherung");
+                yield return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.Einzel_0.ToString(), "Einzelversicherung");
+                yield return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.Gruppe_1.ToString(), "Gruppenversicherung");
             }
         }
 
@@ -613,8 +613,8 @@ namespace SYRIVO.Net.BL.Basis
                 // The order of the ID types here is the order shown in AusweisTyp.
                 List<BT_AuswahlEintrag<BT_ST_Ausweistyp>> liste = new List<BT_AuswahlEintrag<BT_ST_Ausweistyp>>()
                                                                       {
-                                                                          new BT_AuswahlEintrag<BT_ST_Ausweistyp>(BT_ST_Ausweistyp.Personalausweis_0, "Personalausweis"),
-                                                                          new BT_AuswahlEintrag<BT_ST_Ausweistyp>(BT_ST_Ausweistyp.Reisepass_1, "Reisepass")
+                                                                          new BT_AuswahlEintrag<BT_ST_Ausweistyp>(BT_ST_Ausweistyp.Personalausweis_1, "Personalausweis"),
+                                                                          new BT_AuswahlEintrag<BT_ST_Ausweistyp>(BT_ST_Ausweistyp.Reisepass_2, "Reisepass")
                                                                       };
                 return liste;
             }
@@ -629,8 +629,8 @@ namespace SYRIVO.Net.BL.Basis
             {
                 List<BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>> liste = new List<BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>>()
                 {
-                    new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Aushaendigung_0, "Aushändigung"),
-                    new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Einsichtnahme_1, "Einsichtnahme")
+                    new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Aushaendigung, "Aushändigung"),
+                    new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Einsicht, "Einsichtnahme")
                 };
                 return liste;
             }
@@ -732,7 +732,7 @@ namespace SYRIVO.Net.BL.Basis
                 // This removes only the one-off payment and keeps the order of
                 // ZahlungsweisenMitEnum.
                 return ZahlungsweisenMitEnum.Where(
-                    _paar => _paar.Schluessel != BT_ST_Zahlungsweise.einmalig_4).Select(
+                    _paar => _paar.Schluessel != BT_ST_Zahlungsweise.Einmalig_6).Select(
                     _paar => new BT_AuswahlEintrag<string>(_paar.Schluessel.ToString(), _paar.Wert)).ToList();
             }
         }
@@ -944,18 +944,18 @@ namespace SYRIVO.Net.BL.Basis
             {
                 var monate = new List<KeyValuePair<BT_ST_Monat, string>>()
                 {
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Januar_3, "Januar"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Februar_4, "Februar"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Maerz_5, "März"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.April_6, "April"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Mai_7, "Mai"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Juni_8, "Juni"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Juli_9, "Juli"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.August_10, "August"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.September_11, "September"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Oktober_0, "Oktober"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.November_1, "November"),
-                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Dezember_2, "Dezember"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Januar_01, "Januar"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Februar_02, "Februar"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Maerz_03, "März"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.April_04, "April"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Mai_05, "Mai"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Juni_06, "Juni"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Juli_07, "Juli"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.August_08, "August"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.September_09, "September"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Oktober_10, "Oktober"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.November_11, "November"),
+                    new KeyValuePair<BT_ST_Monat, string>(BT_ST_Monat.Dezember_12, "Dezember"),
                 };
                 return monate;
             }
@@ -1342,14 +1342,14 @@ namespace SYRIVO.Net.BL.Basis
         private static List<BT_AuswahlEintrag<BT_ST_Kommunikationstyp>> TelefonnummertypListe(BT_Partner _partner)
         {
             var _liste = new List<BT_AuswahlEintrag<BT_ST_Kommunikationstyp>>();
-            _liste.Add(new BT_AuswahlEintrag<BT_ST_Kommunikationstyp>(BT_ST_Kommunikationstyp.Geschaeft_1, "Geschäft"));
+            _liste.Add(new BT_AuswahlEintrag<BT_ST_Kommunikationstyp>(BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20, "Geschäft"));
             // "Privat" is offered only for persons. A null partner, or one that is not a
             // BT_Person, gets just "Geschäft" and "Mobil".
             if (_partner is BT_Person)
             {
-                _liste.Add(new BT_AuswahlEintrag<BT_ST_Kommunikationstyp>(BT_ST_Kommunikationstyp.Privat_0, "Privat"));
+                _liste.Add(new BT_AuswahlEintrag<BT_ST_Kommunikationstyp>(BT_ST_Kommunikationstyp.TelefonnummerPrivat_10, "Privat"));
             }
-            _liste.Add(new BT_AuswahlEintrag<BT_ST_Kommunikationstyp>(BT_ST_Kommunikationstyp.Mobil_2, "Mobil"));
+            _liste.Add(new BT_AuswahlEintrag<BT_ST_Kommunikationstyp>(BT_ST_Kommunikationstyp.TelefonnummerMobil_30, "Mobil"));
             return _liste;
         }
         #endregion
@@ -1483,7 +1483,7 @@ namespace SYRIVO.Net.BL.Basis
         {
             var _liste = new List<BT_AuswahlEintrag<string>>();
             // Only subsequent submission is offered.
-            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Uebergabeform.nachgereicht_0.ToString(), "nachgereicht"));
+            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Uebergabeform.Nachgereicht.ToString(), "nachgereicht"));
             return _liste;
         }
 
@@ -1506,9 +1506,9 @@ namespace SYRIVO.Net.BL.Basis
         public static List<BT_AuswahlEintrag<string>> ListeUnterzeichnende()
         {
             var _liste = new List<BT_AuswahlEintrag<string>>();
-            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_UnterzeichnenderBav.ArbeitgeberUndnehmer_0.ToString(), "Arbeitgeber und Arbeitnehmer"));
-            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_UnterzeichnenderBav.Arbeitgeber_1.ToString(), "Arbeitgeber"));
-            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_UnterzeichnenderBav.Arbeitnehmer_2.ToString(), "Arbeitnehmer"));
+            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_UnterzeichnenderBav.ArbeitgeberUndArbeitnehmer.ToString(), "Arbeitgeber und Arbeitnehmer"));
+            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_UnterzeichnenderBav.Arbeitgeber.ToString(), "Arbeitgeber"));
+            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_UnterzeichnenderBav.Arbeitnehmer.ToString(), "Arbeitnehmer"));
             return _liste;
         }
 
@@ -1525,11 +1525,11 @@ namespace SYRIVO.Net.BL.Basis
                 {
                     new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Laufendes_Einkommen_0,  "laufendes Einkommen"),
                     new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Guthaben_1,  "Ersparnisse"),
-                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Ablaufende_Lebens_Rentenversicherung_2, "ablaufende Lebens-/Rentenversicherung"),
-                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Erbschaft_3, "Erbschaft"),
-                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Immobilienverkauf_4,  "Immobilienverkauf"),
-                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Betriebsvermoegen_6,  "Betriebsvermögen"),
-                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Sonstiges_5,  "sonstige belegbare Herkunft")
+                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.AblaufendeLV, "ablaufende Lebens-/Rentenversicherung"),
+                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Erbschaft, "Erbschaft"),
+                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Immobilienverkauf,  "Immobilienverkauf"),
+                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Betriebsvermoegen,  "Betriebsvermögen"),
+                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.sonstige,  "sonstige belegbare Herkunft")
                 };
             }
         }

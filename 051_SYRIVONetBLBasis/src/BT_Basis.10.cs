@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.Basis
 
             //Analyse gehört nicht zur Kategorie. Hier wird explizit auf Analyse geprüft.
             if (_gevo is BT_Analyse)
-                retVal = Sparten.ANALYSE;
+                retVal = Sparten.Analyse;
 
             return retVal;
         }
@@ -108,13 +108,13 @@ namespace SYRIVO.Net.BL.Basis
                     BT_MeldungsFactory factory = BT_Singleton<BT_MeldungsFactory>.Instance;
                     if (string.IsNullOrEmpty(_kennwort))
                     {
-                        IBT_Meldung meldung = factory.GetBT_Meldung(BT_ST_Meldungsart.WARNUNG, BT_ST_Meldung.Nummer_76, "Bitte vergeben Sie ein Kennwort.");
+                        IBT_Meldung meldung = factory.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Nummer_76, "Bitte vergeben Sie ein Kennwort.");
                         _meldungenVvGsenden.Add(meldung);
                         return _meldungenVvGsenden;
                     }
                     else if (_kennwort.Length < 6)
                     {
-                        IBT_Meldung meldung = factory.GetBT_Meldung(BT_ST_Meldungsart.WARNUNG, BT_ST_Meldung.Nummer_76, "Das Kennwort muss mindestens 6 Zeichen lang sein.");
+                        IBT_Meldung meldung = factory.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Nummer_76, "Das Kennwort muss mindestens 6 Zeichen lang sein.");
                         _meldungenVvGsenden.Add(meldung);
                         return _meldungenVvGsenden;
                     }
@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.Basis
                         // IstEmailAdresseGueltig.
                         if (string.IsNullOrEmpty(email) || !email.Contains('@'))
                         {
-                            IBT_Meldung meldung = factory.GetBT_Meldung(BT_ST_Meldungsart.WARNUNG, BT_ST_Meldung.Nummer_76, "Bitte geben Sie eine gültige E-Mail-Adresse des Empfängers an.");
+                            IBT_Meldung meldung = factory.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Nummer_76, "Bitte geben Sie eine gültige E-Mail-Adresse des Empfängers an.");
                             _meldungenVvGsenden.Add(meldung);
                             return _meldungenVvGsenden;
                         }

@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.Basis
                                         ID = Guid.NewGuid().ToString()
                                     });
                                 kp.ID = Guid.NewGuid().ToString();
-                                kp.Sparte = BT_ST_Sparte._42__Krankenversicherung;
+                                kp.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                                 kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
                                 kp.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0__Bezeichnung;
                                 ((kp.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = kp.Berechnungsgrundlage;
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.Basis
                                     });
                                 if (kp.ID == null)
                                     kp.ID = Guid.NewGuid().ToString();
-                                kp.Sparte = BT_ST_Sparte._42__Krankenversicherung;
+                                kp.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                                 kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
                                 kp.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0__Bezeichnung;
                                 ((kp.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = kp.Berechnungsgrundlage;
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.Basis
                                     });
                                 if (krankenProdukt.ID == null)
                                     krankenProdukt.ID = Guid.NewGuid().ToString();
-                                krankenProdukt.Sparte = BT_ST_Sparte._42__Krankenversicherung;
+                                krankenProdukt.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                                 krankenProdukt.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
                                 krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0__Bezeichnung;
                                 ((krankenProdukt.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = krankenProdukt.Berechnungsgrundlage;
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.Basis
             catch (Exception ex)
             {
                 //FehlerbehandlungProzess01Start
-                var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart._0__Fehler, BT_ST_Meldung._31_, String.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerDeserialisierung, ex.Message));
+                var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._31_, String.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerDeserialisierung, ex.Message));
                 // The filtered stream is logged with the error so that the input which failed can
                 // be traced.
                 Log4BT.Fehler(BT_LogBereich.Schnittstelle, new BT_Exception(meldung), null, xmlStream);
@@ -411,7 +411,7 @@ namespace SYRIVO.Net.BL.Basis
             {
                 // Any loading error is turned into message 76 and the cause is lost. Daten may
                 // already have been set if FuegeMeldungenHinzu threw.
-                return new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart._0__Fehler, BT_ST_Meldung._76_, SYRIVO.Net.BL.Basis.Properties.Resource.FehlerLaden);
+                return new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._76_, SYRIVO.Net.BL.Basis.Properties.Resource.FehlerLaden);
             }
             return null;
         }
@@ -426,11 +426,11 @@ namespace SYRIVO.Net.BL.Basis
             if (_meldung != null)
             {
                 // jede Meldung von Warnung auf Fehler aendern
-                if (_meldung.ArtID == BT_ST_Meldungsart._1__Warnung)
+                if (_meldung.ArtID == BT_ST_Meldungsart.Warnung)
                 {
                     // Only warnings are raised to errors. Other message types stay unchanged, and
                     // the same object is changed in place and returned.
-                    _meldung.ArtID = BT_ST_Meldungsart._0__Fehler;
+                    _meldung.ArtID = BT_ST_Meldungsart.Fehler;
                 }
 
                 return _meldung;

@@ -344,8 +344,8 @@ namespace SYRIVO.Net.BL.Basis
 				select _buz).FirstOrDefault();
 			if (_arbeitskraftAbsicherung != null)
 			{
-				decimal monatlicheRente = _arbeitskraftAbsicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
-				decimal jaehrlicheRente = _arbeitskraftAbsicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich);
+				decimal monatlicheRente = _arbeitskraftAbsicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
+				decimal jaehrlicheRente = _arbeitskraftAbsicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
 				// Net income is needed only for a guaranteed pension in the middle band. 1666.67 ×
 				// 12 = 20000 and 2500 × 12 = 30000, so the monthly and yearly bounds describe the
 				// same band, for example 2000 per month or 24000 per year. Both payment

@@ -309,7 +309,7 @@ namespace SYRIVO.Net.BL.Basis
                 // in the loaded data is kept.
                 if (IstWebservice)
                 {
-                    Daten.BTVersion.Herkunft = BT_ST_Herkunft.Webservice;
+                    Daten.BTVersion.Herkunft = BT_ST_Herkunft.Webservice_6;
                 }
                 else if (Herkunft.HasValue)
                 {

@@ -271,23 +271,23 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_famStand.Value)
 			{
-				case BT_ST_Familienstand.ledig_6:
+				case BT_ST_Familienstand.Ledig_1:
 					return "ledig";
-				case BT_ST_Familienstand.verheiratet_7:
+				case BT_ST_Familienstand.Verheiratet_2:
 					return "verheiratet";
-				case BT_ST_Familienstand.geschieden_0:
+				case BT_ST_Familienstand.Geschieden_3:
 					return "geschieden";
-				case BT_ST_Familienstand.verwitwet_1:
+				case BT_ST_Familienstand.Verwitwet_4:
 					return "verwitwet";
-				case BT_ST_Familienstand.getrenntLebend_2:
+				case BT_ST_Familienstand.GetrenntLebend_5:
 					return "getrennt lebend";
-				case BT_ST_Familienstand.eheähnlicheGemeinschaft_3:
+				case BT_ST_Familienstand.EheaehnlicheGemeinschaft_6:
 					return "eheähnliche Gemeinschaft";
-				case BT_ST_Familienstand.eingetragenLebensgemeinschaft_4:
+				case BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7:
 					if (_fuerLeben)
 						return "eingetragene Lebenspartnerschaft";
 					return "eingetragene Lebensgemeinschaft";
-				case BT_ST_Familienstand.sonstiges_5:
+				case BT_ST_Familienstand.Sonstiges_9:
 					return "sonstiges";
 				default:
 					return null;
@@ -304,65 +304,65 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_land.Value)
 			{
-				case BT_ST_Laenderkennzeichen.Deutschland_037:
+				case BT_ST_Laenderkennzeichen.Deutschland_D:
 					return "deutsch";
-				case BT_ST_Laenderkennzeichen.Türkei_164:
+				case BT_ST_Laenderkennzeichen.Tuerkei_TR:
 					return "türkisch";
-				case BT_ST_Laenderkennzeichen.Italien_073:
+				case BT_ST_Laenderkennzeichen.Italien_I:
 					return "italienisch";
-				case BT_ST_Laenderkennzeichen.Griechenland_067:
+				case BT_ST_Laenderkennzeichen.Griechenland_GR:
 					return "griechisch";
-				case BT_ST_Laenderkennzeichen.Spanien_041:
+				case BT_ST_Laenderkennzeichen.Spanien_E:
 					return "spanisch";
-				case BT_ST_Laenderkennzeichen.Österreich_003:
+				case BT_ST_Laenderkennzeichen.Oesterreich_A:
 					return "österreichisch";
-				case BT_ST_Laenderkennzeichen.Frankreich_052:
+				case BT_ST_Laenderkennzeichen.Frankreich_F:
 					return "französisch";
-				case BT_ST_Laenderkennzeichen.VereiniigtesKönigreich_058:
+				case BT_ST_Laenderkennzeichen.VereinigtesKoenigreich_GB:
 					return "britisch";
-				case BT_ST_Laenderkennzeichen.Niederlande_114:
+				case BT_ST_Laenderkennzeichen.Niederlande_NL:
 					return "niederländisch";
-				case BT_ST_Laenderkennzeichen.KroatiensRepublik_070:
+				case BT_ST_Laenderkennzeichen.Kroatien_HR:
 					return "kroatisch";
-				case BT_ST_Laenderkennzeichen.IndienTIBilai_075:
+				case BT_ST_Laenderkennzeichen.Indien_IND:
 					return "indisch";
-				case BT_ST_Laenderkennzeichen.SlowenienRepublik_150:
+				case BT_ST_Laenderkennzeichen.Slowenien_SLO:
 					return "slowenisch";
-				case BT_ST_Laenderkennzeichen.MazedonienRepublik_101:
+				case BT_ST_Laenderkennzeichen.Mazedonien_MK:
 					return "mazedonisch";
-				case BT_ST_Laenderkennzeichen.BosnienUndHerzegowinaSerbia_015:
+				case BT_ST_Laenderkennzeichen.BosnienUndHerzegowina_BIH:
 					return "bosnisch";
-				case BT_ST_Laenderkennzeichen.VereinigteStatenVonAmerikaUSA_168:
+				case BT_ST_Laenderkennzeichen.VereinigteStaatenVon_USA:
 					return "US-amerikanisch";
 				case BT_ST_Laenderkennzeichen.UnionOfRussiaRussischeFoederaton_143:
 					return "russisch";
-				case BT_ST_Laenderkennzeichen.Polen_120:
+				case BT_ST_Laenderkennzeichen.Polen_PL:
 					return "polnisch";
-				case BT_ST_Laenderkennzeichen.Kanada_028:
+				case BT_ST_Laenderkennzeichen.Kanada_CDN:
 					return "kanadisch";
-				case BT_ST_Laenderkennzeichen.Ungarn_069:
+				case BT_ST_Laenderkennzeichen.Ungarn_H:
 					return "ungarisch";
-				case BT_ST_Laenderkennzeichen.TschechischeRepublik_036:
+				case BT_ST_Laenderkennzeichen.Tschechien_CZ:
 					return "tschechisch";
 				case BT_ST_Laenderkennzeichen.BuIgarienRepublik_014:
 					return "bulgarisch";
-				case BT_ST_Laenderkennzeichen.Rumänien_138:
+				case BT_ST_Laenderkennzeichen.Rumaenien_RO:
 					return "rumänisch";
-				case BT_ST_Laenderkennzeichen.Belgien_010:
+				case BT_ST_Laenderkennzeichen.Belgien_B:
 					return "belgisch";
-				case BT_ST_Laenderkennzeichen.Dänemark_038:
+				case BT_ST_Laenderkennzeichen.Daenemark_DK:
 					return "dänisch";
-				case BT_ST_Laenderkennzeichen.Irland_077:
+				case BT_ST_Laenderkennzeichen.Irland_IRL:
 					return "irisch";
-				case BT_ST_Laenderkennzeichen.Norwegen_107:
+				case BT_ST_Laenderkennzeichen.Norwegen_N:
 					return "norwegisch";
-				case BT_ST_Laenderkennzeichen.Portugal_116:
+				case BT_ST_Laenderkennzeichen.Portugal_P:
 					return "portugiesisch";
-				case BT_ST_Laenderkennzeichen.Schweden_145:
+				case BT_ST_Laenderkennzeichen.Schweden_S:
 					return "schwedisch";
-				case BT_ST_Laenderkennzeichen.Finnland_053:
+				case BT_ST_Laenderkennzeichen.Finnland_FIN:
 					return "finnisch";
-				case BT_ST_Laenderkennzeichen.Schweiz_030:
+				case BT_ST_Laenderkennzeichen.Schweiz_CH:
 					return "schweizerisch";
 				default:
 					return "sonstige";
@@ -383,33 +383,33 @@ namespace SYRIVO.Net.BL.Basis
 			// fallback depends on the member names of BT_ST_Laenderkennzeichen.
 			var s = _land.ToString();
 
-			if (_land == BT_ST_Laenderkennzeichen.Österreich_003)
+			if (_land == BT_ST_Laenderkennzeichen.Oesterreich_A)
 				return "Österreich";
-			if (_land == BT_ST_Laenderkennzeichen.BurkinaFaso_013)
+			if (_land == BT_ST_Laenderkennzeichen.BurkinaFaso_BF)
 				return "Burkina Faso";
 			if (_land == BT_ST_Laenderkennzeichen.BritishHonduras03Belize03_023)
 				return "Belize / British Honduras";
-			if (_land == BT_ST_Laenderkennzeichen.BosnienUndHerzegowinaSerbia_015)
+			if (_land == BT_ST_Laenderkennzeichen.BosnienUndHerzegowina_BIH)
 				return "Bosnien und Herzegowina";
 			if (_land == BT_ST_Laenderkennzeichen.Belarus_022)
 				return "Republik Weißrussland";
 			if (_land == BT_ST_Laenderkennzeichen.Congo01KongoKinshasa_029)
 				return "Demokratische Republik Kongo";
-			if (_land == BT_ST_Laenderkennzeichen.Elfenbeinkueste_031)
+			if (_land == BT_ST_Laenderkennzeichen.Elfenbeinkueste_CI)
 				return "Cote d\'Ivoire / ELfenbeinküste";
-			if (_land == BT_ST_Laenderkennzeichen.SriLanka_032)
+			if (_land == BT_ST_Laenderkennzeichen.SriLanka_CL)
 				return "Ceylon / Sri Lanka";
-			if (_land == BT_ST_Laenderkennzeichen.CostaRica_034)
+			if (_land == BT_ST_Laenderkennzeichen.CostaRica_CR)
 				return "Costa Rica";
-			if (_land == BT_ST_Laenderkennzeichen.TschechischeRepublik_036)
+			if (_land == BT_ST_Laenderkennzeichen.Tschechien_CZ)
 				return "Tschechische Republik";
-			if (_land == BT_ST_Laenderkennzeichen.Dänemark_038)
+			if (_land == BT_ST_Laenderkennzeichen.Daenemark_DK)
 				return "Dänemark";
-			if (_land == BT_ST_Laenderkennzeichen.DominicanRepublic_039)
+			if (_land == BT_ST_Laenderkennzeichen.DominikanischeRepublik_DOM)
 				return "Dominikanische Republik";
-			if (_land == BT_ST_Laenderkennzeichen.Benin_Byrd_016)
+			if (_land == BT_ST_Laenderkennzeichen.Benin_DY)
 				return "Benin / Dahome";
-			if (_land == BT_ST_Laenderkennzeichen.ElSalvador_048)
+			if (_land == BT_ST_Laenderkennzeichen.ElSalvador_ES)
 				return "El Salvador";
 			if (_land == BT_ST_Laenderkennzeichen.Eqypt_050)
 				return "Ägypten";
@@ -417,65 +417,65 @@ namespace SYRIVO.Net.BL.Basis
 				return "Äthiopien";
 			if (_land == BT_ST_Laenderkennzeichen.FaroerIslands_056)
 				return "Färöer";
-			if (_land == BT_ST_Laenderkennzeichen.VereiniigtesKönigreich_058)
+			if (_land == BT_ST_Laenderkennzeichen.VereinigtesKoenigreich_GB)
 				return "Vereinigtes Königreich (Großbritannien)";
 			if (_land == BT_ST_Laenderkennzeichen.IsleOfMan_062)
 				return "Insel Man";
-			if (_land == BT_ST_Laenderkennzeichen.KroatiensRepublik_070)
+			if (_land == BT_ST_Laenderkennzeichen.Kroatien_HR)
 				return "Republik Kroatien";
-			if (_land == BT_ST_Laenderkennzeichen.Jamaica_081)
+			if (_land == BT_ST_Laenderkennzeichen.Jamaika_JA)
 				return "Jamaika / Britische Antillen";
-			if (_land == BT_ST_Laenderkennzeichen.Kampuchea_082)
+			if (_land == BT_ST_Laenderkennzeichen.Kambodscha_K)
 				return "Kambodscha / Kamputschea";
-			if (_land == BT_ST_Laenderkennzeichen.LibyanArabJamahiriyia_089)
+			if (_land == BT_ST_Laenderkennzeichen.Libyen_LAR)
 				return "Libysch-Arabische Dschamahiri";
 			if (_land == BT_ST_Laenderkennzeichen.Latvia_093)
 				return "Republik Lettland";
-			if (_land == BT_ST_Laenderkennzeichen.Moldova_098)
+			if (_land == BT_ST_Laenderkennzeichen.Moldawien_MD)
 				return "Republik Moldawien";
-			if (_land == BT_ST_Laenderkennzeichen.MazedonienRepublik_101)
+			if (_land == BT_ST_Laenderkennzeichen.Mazedonien_MK)
 				return "Republik Makedonien";
 			if (_land == BT_ST_Laenderkennzeichen.NedherlandsAntilles_108)
 				return "Niederländische Antillen";
-			if (_land == BT_ST_Laenderkennzeichen.PapaNewGuinea_121)
+			if (_land == BT_ST_Laenderkennzeichen.PapuaNeuguinea_PNG)
 				return "Papa-Neuguinea";
-			if (_land == BT_ST_Laenderkennzeichen.Taiwan_125)
+			if (_land == BT_ST_Laenderkennzeichen.RepublikChinaTaiwan_RC)
 				return "China / Taiwan";
 			if (_land == BT_ST_Laenderkennzeichen.CentralAfricanRepublic_126)
 				return "Zentralafrikanische Republik";
 			if (_land == BT_ST_Laenderkennzeichen.Zaire01KongoBrazzaville_127)
 				return "Kongo (Brazzaville)";
-			if (_land == BT_ST_Laenderkennzeichen.Rumänien_138)
+			if (_land == BT_ST_Laenderkennzeichen.Rumaenien_RO)
 				return "Rumänien";
-			if (_land == BT_ST_Laenderkennzeichen.Korea_137)
+			if (_land == BT_ST_Laenderkennzeichen.Suedkorea_ROK)
 				return "Korea (Republik)";
-			if (_land == BT_ST_Laenderkennzeichen.SanMarino_141)
+			if (_land == BT_ST_Laenderkennzeichen.SanMarino_RSM)
 				return "San Marino";
 			if (_land == BT_ST_Laenderkennzeichen.UnionOfRussiaRussischeFoederaton_143)
 				return "Russische Förderation";
-			if (_land == BT_ST_Laenderkennzeichen.Saudi_Arabien_146)
+			if (_land == BT_ST_Laenderkennzeichen.SaudiArabien_SA)
 				return "Saudi-Arabien";
-			if (_land == BT_ST_Laenderkennzeichen.SlowenienRepublik_150)
+			if (_land == BT_ST_Laenderkennzeichen.Slowenien_SLO)
 				return "Republik Slowenien";
-			if (_land == BT_ST_Laenderkennzeichen.SowjetunionSovietUnionVorgänger_184)
+			if (_land == BT_ST_Laenderkennzeichen.Sowjetunion_SU)
 				return "Sowjetunion (ehemalige)";
-			if (_land == BT_ST_Laenderkennzeichen.Türkei_164)
+			if (_land == BT_ST_Laenderkennzeichen.Tuerkei_TR)
 				return "Türkei";
-			if (_land == BT_ST_Laenderkennzeichen.TrinidadAndTobago_165)
+			if (_land == BT_ST_Laenderkennzeichen.TrinidadUndTobago_TT)
 				return "Trinidad und Tobago";
-			if (_land == BT_ST_Laenderkennzeichen.Ukraine_166)
+			if (_land == BT_ST_Laenderkennzeichen.Ukraine_UA)
 				return "Republik Ukraine";
 			if (_land == BT_ST_Laenderkennzeichen.UnitedArabEmirates_167)
 				return "Vereinigte Arabische Emirate";
-			if (_land == BT_ST_Laenderkennzeichen.VereinigteStatenVonAmerikaUSA_168)
+			if (_land == BT_ST_Laenderkennzeichen.VereinigteStaatenVon_USA)
 				return "Vereinigte Staaten von Amerika";
-			if (_land == BT_ST_Laenderkennzeichen.SierraLeone_173)
+			if (_land == BT_ST_Laenderkennzeichen.SierraLeone_WAL)
 				return "Sierra Leone";
 			if (_land == BT_ST_Laenderkennzeichen.SominicaWinwardIslands_174)
 				return "Sominica (Winward-Insel)";
-			if (_land == BT_ST_Laenderkennzeichen.StLuciaWinwardIslands_176)
+			if (_land == BT_ST_Laenderkennzeichen.StLucia_WL)
 				return "Santa Lucia (Windward-Insel)";
-			if (_land == BT_ST_Laenderkennzeichen.StVincentAndTheGrenadinesWestIndies_178)
+			if (_land == BT_ST_Laenderkennzeichen.StVincentUndDieGrenadinen_WV)
 				return "St Vincent und die Grenadinen";
 			if (_land == BT_ST_Laenderkennzeichen.SouthAfrica_182)
 				return "Südafrikanische Union";
@@ -503,19 +503,19 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_zw.Value)
 			{
-				case BT_ST_Zahlungsweise.jährlich_0:
+				case BT_ST_Zahlungsweise.Jaehrlich_1:
 					return "jährlich";
-				case BT_ST_Zahlungsweise.halbjährlich_1:
+				case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 					return "halbjährlich";
-				case BT_ST_Zahlungsweise.vierteljährlich_2:
+				case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 					return "vierteljährlich";
-				case BT_ST_Zahlungsweise.sonstiges_3:
+				case BT_ST_Zahlungsweise.Sonstiges_5:
 					return "sonstiges";
-				case BT_ST_Zahlungsweise.einmalig_4:
+				case BT_ST_Zahlungsweise.Einmalig_6:
 					return "einmalig";
-				case BT_ST_Zahlungsweise.monatlich_5:
+				case BT_ST_Zahlungsweise.Monatlich_8:
 					return "monatlich";
-				case BT_ST_Zahlungsweise.beitragsfrei_6:
+				case BT_ST_Zahlungsweise.Beitragsfrei_9:
 					return "beitragsfrei";
 				default:
 					return null;
@@ -533,19 +533,19 @@ namespace SYRIVO.Net.BL.Basis
 			if (!String.IsNullOrWhiteSpace(_zw))
 			{
 				if (_zw == "monatlich")
-					return BT_ST_Zahlungsweise.monatlich_5;
+					return BT_ST_Zahlungsweise.Monatlich_8;
 				if (_zw == "einmalig")
-					return BT_ST_Zahlungsweise.einmalig_4;
+					return BT_ST_Zahlungsweise.Einmalig_6;
 				if (_zw == "jährlich")
-					return BT_ST_Zahlungsweise.jährlich_0;
+					return BT_ST_Zahlungsweise.Jaehrlich_1;
 				if (_zw == "halbjährlich")
-					return BT_ST_Zahlungsweise.halbjährlich_1;
+					return BT_ST_Zahlungsweise.Halbjaehrlich_2;
 				if (_zw == "vierteljährlich")
-					return BT_ST_Zahlungsweise.vierteljährlich_2;
+					return BT_ST_Zahlungsweise.Vierteljaehrlich_4;
 				if (_zw == "sonstiges")
-					return BT_ST_Zahlungsweise.sonstiges_3;
+					return BT_ST_Zahlungsweise.Sonstiges_5;
 				if (_zw == "beitragsfrei")
-					return BT_ST_Zahlungsweise.beitragsfrei_6;
+					return BT_ST_Zahlungsweise.Beitragsfrei_9;
 			}
 			return null;
 		}
@@ -559,19 +559,19 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_zw.Value)
 			{
-				case BT_ST_Zahlungsweise.jährlich_0:
+				case BT_ST_Zahlungsweise.Jaehrlich_1:
 					return "jährl.";
-				case BT_ST_Zahlungsweise.halbjährlich_1:
+				case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 					return "halbjährl.";
-				case BT_ST_Zahlungsweise.vierteljährlich_2:
+				case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 					return "viertl.";
-				case BT_ST_Zahlungsweise.sonstiges_3:
+				case BT_ST_Zahlungsweise.Sonstiges_5:
 					return "sonstiges";
-				case BT_ST_Zahlungsweise.einmalig_4:
+				case BT_ST_Zahlungsweise.Einmalig_6:
 					return "einmal.";
-				case BT_ST_Zahlungsweise.monatlich_5:
+				case BT_ST_Zahlungsweise.Monatlich_8:
 					return "mtl.";
-				case BT_ST_Zahlungsweise.beitragsfrei_6:
+				case BT_ST_Zahlungsweise.Beitragsfrei_9:
 					return "btrgsfr.";
 				default:
 					return null;
@@ -605,9 +605,9 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				case BT_ST_Waehrungsschluessel.GBP_Britisches_Pfund_46:
 					return "GBP Britisches Pfund";
-				case BT_ST_Waehrungsschluessel.EUR_Euro_41:
+				case BT_ST_Waehrungsschluessel.Euro_EUR:
 					return "EUR Euro";
-				case BT_ST_Waehrungsschluessel.USD_US_Dollar_149:
+				case BT_ST_Waehrungsschluessel.USDollar_USD:
 					return "USD US Dollar";
 				case BT_ST_Waehrungsschluessel.CAD_Kanadischer_Dollar_21:
 					return "CAD Kanadischer Dollar";
@@ -634,9 +634,9 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_geschlecht.Value)
 			{
-				case BT_ST_Geschlecht.männlich_0:
+				case BT_ST_Geschlecht.Maennlich_1:
 					return "männlich";
-				case BT_ST_Geschlecht.weiblich_1:
+				case BT_ST_Geschlecht.Weiblich_2:
 					return "weiblich";
 				default:
 					return null;
@@ -681,55 +681,55 @@ namespace SYRIVO.Net.BL.Basis
 			// and give null.
 			switch ((BT_STE_StellungImBerufBasis)_stellung.Wert)
 			{
-				case BT_STE_StellungImBerufBasis.Angestellter:
+				case BT_STE_StellungImBerufBasis.Angestellter_01:
 					return "Angestellter";
 				case BT_STE_StellungImBerufBasis.AngestellterImöffentlichenDienst:
 					return "Angestellter im öffentlichen Dienst";
-				case BT_STE_StellungImBerufBasis.Arbeiter:
+				case BT_STE_StellungImBerufBasis.Arbeiter_02:
 					return "Arbeiter";
-				case BT_STE_StellungImBerufBasis.Arbeitsloser:
+				case BT_STE_StellungImBerufBasis.Arbeitsloser_09:
 					return "Arbeitsloser";
-				case BT_STE_StellungImBerufBasis.Auszubildender:
+				case BT_STE_StellungImBerufBasis.Auszubildender_17:
 					return "Auszubildender";
-				case BT_STE_StellungImBerufBasis.Beamtenanwärter:
+				case BT_STE_StellungImBerufBasis.Beamtenanwaerter_20:
 					return "Beamtenanwärter";
-				case BT_STE_StellungImBerufBasis.Beamter:
+				case BT_STE_StellungImBerufBasis.Beamter_03:
 					return "Beamter";
-				case BT_STE_StellungImBerufBasis.Bundeswehrbeschäftigte:
+				case BT_STE_StellungImBerufBasis.Bundeswehrbeschaeftigter_10:
 					return "Bundeswehrbeschäftigte";
-				case BT_STE_StellungImBerufBasis.Erwerbsunfähiger:
+				case BT_STE_StellungImBerufBasis.Erwerbsunfaehiger_15:
 					return "Erwerbsunfähiger";
-				case BT_STE_StellungImBerufBasis.Freiberufler:
+				case BT_STE_StellungImBerufBasis.Freiberufler_05:
 					return "Freiberufler";
-				case BT_STE_StellungImBerufBasis.FreierMitarbeiter:
+				case BT_STE_StellungImBerufBasis.FreierMitarbeiter_12:
 					return "Freier Mitarbeiter";
-				case BT_STE_StellungImBerufBasis.Hausfrau:
+				case BT_STE_StellungImBerufBasis.HausfrauMann_08:
 					return "Hausfrau/Hausmann";
-				case BT_STE_StellungImBerufBasis.inWeiterbildung:
+				case BT_STE_StellungImBerufBasis.InWeiterbildung_13:
 					return "in Weiterbildung";
 				case BT_STE_StellungImBerufBasis.MedizinerImPraktikum:
 					return "Mediziner im Praktikum";
-				case BT_STE_StellungImBerufBasis.Praktikant:
+				case BT_STE_StellungImBerufBasis.Praktikant_22:
 					return "Praktikant";
-				case BT_STE_StellungImBerufBasis.Rentner:
+				case BT_STE_StellungImBerufBasis.RentnerPensionaer_06:
 					return "Rentner/Pensionär";
-				case BT_STE_StellungImBerufBasis.Schüler:
+				case BT_STE_StellungImBerufBasis.Schueler_07:
 					return "Schüler";
-				case BT_STE_StellungImBerufBasis.Selbstständiger:
+				case BT_STE_StellungImBerufBasis.Selbststaendiger_04:
 					return "Selbstständige/r";
-				case BT_STE_StellungImBerufBasis.Sonstiges:
+				case BT_STE_StellungImBerufBasis.Sonstiges_99:
 					return "Sonstiges";
-				case BT_STE_StellungImBerufBasis.Student:
+				case BT_STE_StellungImBerufBasis.Student_16:
 					return "Student";
-				case BT_STE_StellungImBerufBasis.Trainee:
+				case BT_STE_StellungImBerufBasis.Trainee_11:
 					return "Trainee";
-				case BT_STE_StellungImBerufBasis.unbekannt:
+				case BT_STE_StellungImBerufBasis.Unbekannt_00:
 					return "nicht bekannt";
 				case BT_STE_StellungImBerufBasis.Unbeschaeftigt:
 					return "Unbeschäftigt (nicht erwerbstätig)";
-				case BT_STE_StellungImBerufBasis.Wehrpflichtiger:
+				case BT_STE_StellungImBerufBasis.Wehrpflichtiger_18:
 					return "Wehrpflichtiger";
-				case BT_STE_StellungImBerufBasis.Zivildienstleistender:
+				case BT_STE_StellungImBerufBasis.Zivildienstleistender_19:
 					return "Zivildienstleistender";
 				default:
 					return null;
@@ -749,61 +749,61 @@ namespace SYRIVO.Net.BL.Basis
 
 			switch (g)
 			{
-				case BT_ST_Geschlecht.männlich_0:
+				case BT_ST_Geschlecht.Maennlich_1:
 					// Here the extended values are examined only in the default branch. An
 					// extended value whose Wert matches a basis case gets the basis text, not its
 					// own.
 					switch ((BT_STE_StellungImBerufBasis)_stellung.Wert)
 					{
-						case BT_STE_StellungImBerufBasis.Angestellter:
+						case BT_STE_StellungImBerufBasis.Angestellter_01:
 							return "Arbeitnehmer";
 						case BT_STE_StellungImBerufBasis.AngestellterImöffentlichenDienst:
 							return "Angestellter im öffentlichen Dienst";
-						case BT_STE_StellungImBerufBasis.Arbeiter:
+						case BT_STE_StellungImBerufBasis.Arbeiter_02:
 							return "Arbeiter";
-						case BT_STE_StellungImBerufBasis.Arbeitsloser:
+						case BT_STE_StellungImBerufBasis.Arbeitsloser_09:
 							return "Arbeitsloser";
-						case BT_STE_StellungImBerufBasis.Auszubildender:
+						case BT_STE_StellungImBerufBasis.Auszubildender_17:
 							return "Auszubildender";
-						case BT_STE_StellungImBerufBasis.Beamtenanwärter:
+						case BT_STE_StellungImBerufBasis.Beamtenanwaerter_20:
 							return "Beamtenanwärter";
-						case BT_STE_StellungImBerufBasis.Beamter:
+						case BT_STE_StellungImBerufBasis.Beamter_03:
 							return "Beamter";
-						case BT_STE_StellungImBerufBasis.Bundeswehrbeschäftigte:
+						case BT_STE_StellungImBerufBasis.Bundeswehrbeschaeftigter_10:
 							return "Bundeswehrbeschäftigter";
-						case BT_STE_StellungImBerufBasis.Erwerbsunfähiger:
+						case BT_STE_StellungImBerufBasis.Erwerbsunfaehiger_15:
 							return "Erwerbsunfähiger";
-						case BT_STE_StellungImBerufBasis.Freiberufler:
+						case BT_STE_StellungImBerufBasis.Freiberufler_05:
 							return "Freiberufler";
-						case BT_STE_StellungImBerufBasis.FreierMitarbeiter:
+						case BT_STE_StellungImBerufBasis.FreierMitarbeiter_12:
 							return "Freier Mitarbeiter";
-						case BT_STE_StellungImBerufBasis.Hausfrau:
+						case BT_STE_StellungImBerufBasis.HausfrauMann_08:
 							return "Hausmann";
-						case BT_STE_StellungImBerufBasis.inWeiterbildung:
+						case BT_STE_StellungImBerufBasis.InWeiterbildung_13:
 							return "in Weiterbildung";
 						case BT_STE_StellungImBerufBasis.MedizinerImPraktikum:
 							return "Mediziner im Praktikum";
-						case BT_STE_StellungImBerufBasis.Praktikant:
+						case BT_STE_StellungImBerufBasis.Praktikant_22:
 							return "Praktikant";
-						case BT_STE_StellungImBerufBasis.Rentner:
+						case BT_STE_StellungImBerufBasis.RentnerPensionaer_06:
 							return "Rentner/Pensionär";
-						case BT_STE_StellungImBerufBasis.Schüler:
+						case BT_STE_StellungImBerufBasis.Schueler_07:
 							return "Schüler";
-						case BT_STE_StellungImBerufBasis.Selbstständiger:
+						case BT_STE_StellungImBerufBasis.Selbststaendiger_04:
 							return "Selbstständiger";
-						case BT_STE_StellungImBerufBasis.Sonstiges:
+						case BT_STE_StellungImBerufBasis.Sonstiges_99:
 							return "Sonstiges";
-						case BT_STE_StellungImBerufBasis.Student:
+						case BT_STE_StellungImBerufBasis.Student_16:
 							return "Student";
-						case BT_STE_StellungImBerufBasis.Trainee:
+						case BT_STE_StellungImBerufBasis.Trainee_11:
 							return "Trainee";
-						case BT_STE_StellungImBerufBasis.unbekannt:
+						case BT_STE_StellungImBerufBasis.Unbekannt_00:
 							return "nicht bekannt";
 						case BT_STE_StellungImBerufBasis.Unbeschaeftigt:
 							return "nicht berufstätig";
-						case BT_STE_StellungImBerufBasis.Wehrpflichtiger:
+						case BT_STE_StellungImBerufBasis.Wehrpflichtiger_18:
 							return "Wehrpflichtiger";
-						case BT_STE_StellungImBerufBasis.Zivildienstleistender:
+						case BT_STE_StellungImBerufBasis.Zivildienstleistender_19:
 							return "Zivildienstleistender";
 						default:
 							// Only these three extended values are known in the gendered form.
@@ -816,58 +816,58 @@ namespace SYRIVO.Net.BL.Basis
 								return "Freiwillig Wehrdienstleistende / BFD";
 							return null;
 					}
-				case BT_ST_Geschlecht.weiblich_1:
+				case BT_ST_Geschlecht.Weiblich_2:
 					switch ((BT_STE_StellungImBerufBasis)_stellung.Wert)
 					{
-						case BT_STE_StellungImBerufBasis.Angestellter:
+						case BT_STE_StellungImBerufBasis.Angestellter_01:
 							return "Arbeitnehmerin";
 						case BT_STE_StellungImBerufBasis.AngestellterImöffentlichenDienst:
 							return "Angestellte im öffentlichen Dienst";
-						case BT_STE_StellungImBerufBasis.Arbeiter:
+						case BT_STE_StellungImBerufBasis.Arbeiter_02:
 							return "Arbeiterin";
-						case BT_STE_StellungImBerufBasis.Arbeitsloser:
+						case BT_STE_StellungImBerufBasis.Arbeitsloser_09:
 							return "Arbeitslose";
-						case BT_STE_StellungImBerufBasis.Auszubildender:
+						case BT_STE_StellungImBerufBasis.Auszubildender_17:
 							return "Auszubildende";
-						case BT_STE_StellungImBerufBasis.Beamtenanwärter:
+						case BT_STE_StellungImBerufBasis.Beamtenanwaerter_20:
 							return "Beamtenanwärterin";
-						case BT_STE_StellungImBerufBasis.Beamter:
+						case BT_STE_StellungImBerufBasis.Beamter_03:
 							return "Beamtein";
-						case BT_STE_StellungImBerufBasis.Bundeswehrbeschäftigte:
+						case BT_STE_StellungImBerufBasis.Bundeswehrbeschaeftigter_10:
 							return "Bundeswehrbeschäftigte";
-						case BT_STE_StellungImBerufBasis.Erwerbsunfähiger:
+						case BT_STE_StellungImBerufBasis.Erwerbsunfaehiger_15:
 							return "Erwerbsunfähige";
-						case BT_STE_StellungImBerufBasis.Freiberufler:
+						case BT_STE_StellungImBerufBasis.Freiberufler_05:
 							return "Freiberuflerin";
-						case BT_STE_StellungImBerufBasis.FreierMitarbeiter:
+						case BT_STE_StellungImBerufBasis.FreierMitarbeiter_12:
 							return "Freier Mitarbeiterin";
-						case BT_STE_StellungImBerufBasis.Hausfrau:
+						case BT_STE_StellungImBerufBasis.HausfrauMann_08:
 							return "Hausfrau";
-						case BT_STE_StellungImBerufBasis.inWeiterbildung:
+						case BT_STE_StellungImBerufBasis.InWeiterbildung_13:
 							return "in Weiterbildung";
 						case BT_STE_StellungImBerufBasis.MedizinerImPraktikum:
 							return "Medizinerin im Praktikum";
-						case BT_STE_StellungImBerufBasis.Praktikant:
+						case BT_STE_StellungImBerufBasis.Praktikant_22:
 							return "Praktikantin";
-						case BT_STE_StellungImBerufBasis.Rentner:
+						case BT_STE_StellungImBerufBasis.RentnerPensionaer_06:
 							return "Rentnerin/Pensionärin";
-						case BT_STE_StellungImBerufBasis.Schüler:
+						case BT_STE_StellungImBerufBasis.Schueler_07:
 							return "Schülerin";
-						case BT_STE_StellungImBerufBasis.Selbstständiger:
+						case BT_STE_StellungImBerufBasis.Selbststaendiger_04:
 							return "Selbstständige";
-						case BT_STE_StellungImBerufBasis.Sonstiges:
+						case BT_STE_StellungImBerufBasis.Sonstiges_99:
 							return "Sonstiges";
-						case BT_STE_StellungImBerufBasis.Student:
+						case BT_STE_StellungImBerufBasis.Student_16:
 							return "Studentin";
-						case BT_STE_StellungImBerufBasis.Trainee:
+						case BT_STE_StellungImBerufBasis.Trainee_11:
 							return "Trainee";
-						case BT_STE_StellungImBerufBasis.unbekannt:
+						case BT_STE_StellungImBerufBasis.Unbekannt_00:
 							return "nicht bekannt";
 						case BT_STE_StellungImBerufBasis.Unbeschaeftigt:
 							return "nicht berufstätig";
-						case BT_STE_StellungImBerufBasis.Wehrpflichtiger:
+						case BT_STE_StellungImBerufBasis.Wehrpflichtiger_18:
 							return "Wehrpflichtige";
-						case BT_STE_StellungImBerufBasis.Zivildienstleistender:
+						case BT_STE_StellungImBerufBasis.Zivildienstleistender_19:
 							return "Zivildienstleistende";
 						default:
 							// Same three extended values as in the male branch, with feminine
@@ -895,11 +895,11 @@ namespace SYRIVO.Net.BL.Basis
 				return "";
 			switch (_ausbildung)
 			{
-				case BT_ST_BeruflicheAusbildung.Meisterprüfung_0:
+				case BT_ST_BeruflicheAusbildung.Meisterpruefung_01:
 					return "Meisterprüfung";
-				case BT_ST_BeruflicheAusbildung.WeiterbildungzumTechniker_1:
+				case BT_ST_BeruflicheAusbildung.WeiterbildungZumTechniker_02:
 					return "Weiterbildung zum Techniker";
-				case BT_ST_BeruflicheAusbildung.WeiterbildungzumFachBetriebswirt_2:
+				case BT_ST_BeruflicheAusbildung.WeiterbildungZumFach_03:
 					return "Weiterbildung zum Fach-/Betriebswirt";
 				case BT_ST_BeruflicheAusbildung.kaufmännischeBerufsausbildung_3:
 					return "kaufmännische Berufsausbildung";
@@ -907,9 +907,9 @@ namespace SYRIVO.Net.BL.Basis
 					return "industrielle Berufsausbildung";
 				case BT_ST_BeruflicheAusbildung.handwerklicheBerufsausbildung_5:
 					return "handwerkliche Berufsausbildung";
-				case BT_ST_BeruflicheAusbildung.sonstigeBerufsausbildung_6:
+				case BT_ST_BeruflicheAusbildung.AbgeschlSonstigeBerufsausbildung_07:
 					return "sonstige Berufsausbildung";
-				case BT_ST_BeruflicheAusbildung.keineBerufsausbildung_7:
+				case BT_ST_BeruflicheAusbildung.KeineBeruflicheAusbildung_08:
 					return "keine Berufsausbildung";
 			}
 			return "";
@@ -929,27 +929,27 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch ((BT_STE_BildungsabschlussBasis)_ausbildung.Wert)
 				{
-					case BT_STE_BildungsabschlussBasis.keinAbschluss:
+					case BT_STE_BildungsabschlussBasis.KeinAbschluss_01:
 						return "kein Abschluss";
-					case BT_STE_BildungsabschlussBasis.Hauptschulabschluss:
+					case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_02:
 						return "Hauptschulabschluss";
 					case BT_STE_BildungsabschlussBasis.Realschulabschluss:
 					// Realschulabschluss and qualified Hauptschulabschluss share one text in both
 					// modes.
-					case BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss:
+					case BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss_03:
 						return "Realschulabschluss / Qualifizierter Hauptschulabschluss";
-					case BT_STE_BildungsabschlussBasis.Fachabitur:
+					case BT_STE_BildungsabschlussBasis.Fachabitur_05:
 						return "Fachabitur";
-					case BT_STE_BildungsabschlussBasis.Abitur:
+					case BT_STE_BildungsabschlussBasis.Abitur_06:
 						return "Abitur";
-					case BT_STE_BildungsabschlussBasis.BachelorFachhochschule:
-					case BT_STE_BildungsabschlussBasis.BachelorUniversität:
+					case BT_STE_BildungsabschlussBasis.BachelorFachhochschule_07:
+					case BT_STE_BildungsabschlussBasis.BachelorUniversitaet_08:
 						return "Bachelor";
-					case BT_STE_BildungsabschlussBasis.MasterFachhochschule:
-					case BT_STE_BildungsabschlussBasis.MasterUniversität:
-					case BT_STE_BildungsabschlussBasis.DiplomFachhochschule:
-					case BT_STE_BildungsabschlussBasis.DiplomMagister:
-					case BT_STE_BildungsabschlussBasis.StaatsexamenUniversität:
+					case BT_STE_BildungsabschlussBasis.MasterFachhochschule_09:
+					case BT_STE_BildungsabschlussBasis.MasterUniversitaet_10:
+					case BT_STE_BildungsabschlussBasis.DiplomFachhochschule_11:
+					case BT_STE_BildungsabschlussBasis.DiplomMagister_12:
+					case BT_STE_BildungsabschlussBasis.StaatsexamenUniversitaet_13:
 					case BT_STE_BildungsabschlussBasis.StaatsexamenFachhochschule:
 						return "Master / Diplom / Magister / Staatsexamen";
 					default:
@@ -960,30 +960,30 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch ((BT_STE_BildungsabschlussBasis)_ausbildung.Wert)
 				{
-					case BT_STE_BildungsabschlussBasis.keinAbschluss:
+					case BT_STE_BildungsabschlussBasis.KeinAbschluss_01:
 						return "kein Abschluss";
-					case BT_STE_BildungsabschlussBasis.Hauptschulabschluss:
+					case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_02:
 						return "Hauptschulabschluss";
 					case BT_STE_BildungsabschlussBasis.Realschulabschluss:
-					case BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss:
+					case BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss_03:
 						return "Realschulabschluss / Qualifizierter Hauptschulabschluss";
-					case BT_STE_BildungsabschlussBasis.Fachabitur:
+					case BT_STE_BildungsabschlussBasis.Fachabitur_05:
 						return "Fachabitur";
-					case BT_STE_BildungsabschlussBasis.Abitur:
+					case BT_STE_BildungsabschlussBasis.Abitur_06:
 						return "Abitur";
-					case BT_STE_BildungsabschlussBasis.BachelorFachhochschule:
+					case BT_STE_BildungsabschlussBasis.BachelorFachhochschule_07:
 						return "Bachelor (Fachhochschule)";
-					case BT_STE_BildungsabschlussBasis.BachelorUniversität:
+					case BT_STE_BildungsabschlussBasis.BachelorUniversitaet_08:
 						return "Bachelor (Universität)";
-					case BT_STE_BildungsabschlussBasis.MasterFachhochschule:
+					case BT_STE_BildungsabschlussBasis.MasterFachhochschule_09:
 						return "Master (Fachhochschule)";
-					case BT_STE_BildungsabschlussBasis.MasterUniversität:
+					case BT_STE_BildungsabschlussBasis.MasterUniversitaet_10:
 						return "Master (Universität)";
-					case BT_STE_BildungsabschlussBasis.DiplomFachhochschule:
+					case BT_STE_BildungsabschlussBasis.DiplomFachhochschule_11:
 						return "Diplom (Fachhochschule)";
-					case BT_STE_BildungsabschlussBasis.DiplomMagister:
+					case BT_STE_BildungsabschlussBasis.DiplomMagister_12:
 						return "Diplom, Magister";
-					case BT_STE_BildungsabschlussBasis.StaatsexamenUniversität:
+					case BT_STE_BildungsabschlussBasis.StaatsexamenUniversitaet_13:
 					// Both Staatsexamen variants share the university text.
 					case BT_STE_BildungsabschlussBasis.StaatsexamenFachhochschule:
 						return "Staatsexamen (Universität)";
@@ -1021,7 +1021,7 @@ namespace SYRIVO.Net.BL.Basis
 				return "";
 			switch (_leitungsfunktion)
 			{
-				case BT_ST_Leitungsfunktion.keine_0:
+				case BT_ST_Leitungsfunktion.KeineUnterstellten_01:
 					return "keine";
 				case BT_ST_Leitungsfunktion.eins_drei_1:
 					return "1 - 3 Mitarbeiter";
@@ -1049,9 +1049,9 @@ namespace SYRIVO.Net.BL.Basis
 					return "Frau";
 				case BT_ST_Anredeschluessel.Firma_3:
 					return "Firma";
-				case BT_ST_Anredeschluessel.Herr_und_Frau_4:
+				case BT_ST_Anredeschluessel.HerrUndFrau_4:
 					return "Herr und Frau";
-				case BT_ST_Anredeschluessel.Fräulein_5:
+				case BT_ST_Anredeschluessel.Fraeulein_5:
 					return "Fräulein";
 				// This value deliberately maps to an empty salutation, distinct from null for a
 				// missing or unknown value.
@@ -1069,9 +1069,9 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_geschlecht.Value)
 			{
-				case BT_ST_Geschlecht.männlich_0:
+				case BT_ST_Geschlecht.Maennlich_1:
 					return "Herr";
-				case BT_ST_Geschlecht.weiblich_1:
+				case BT_ST_Geschlecht.Weiblich_2:
 					return "Frau";
 				default:
 					return null;
@@ -1084,17 +1084,17 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_buArt.Value)
 			{
-				case BT_ST_BuArtID.Schulunfaehigkeit_5:
+				case BT_ST_BuArtID.Schulunfaehigkeit:
 					return "Schulunfähigkeit";
-				case BT_ST_BuArtID.Grundfaehigkeit_2:
+				case BT_ST_BuArtID.Grundunfaehigkeit:
 					return "Grundfähigkeit";
-				case BT_ST_BuArtID.Erwerbsunfaehigkeit_1:
+				case BT_ST_BuArtID.Erwerbsunfaehigkeit:
 					return "Erwerbsunfähigkeit";
-				case BT_ST_BuArtID.DreadDisease_4:
+				case BT_ST_BuArtID.DreadDisease:
 					return "Dread Disease";
-				case BT_ST_BuArtID.Dienstunfaehigkeit_3:
+				case BT_ST_BuArtID.Dienstunfaehigkeit:
 					return "Dienstunfähigkeit";
-				case BT_ST_BuArtID.Berufsunfaehigkeit_0:
+				case BT_ST_BuArtID.Berufsunfaehigkeit:
 					return "Berufsunfähigkeit";
 				default:
 					return null;
@@ -1107,11 +1107,11 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_todArt.Value)
 			{
-				case BT_ST_RisikoArt.Sterbegeld_1:
+				case BT_ST_RisikoArt.Sterbegeld:
 					return "Sterbegeld-Versicherung";
-				case BT_ST_RisikoArt.Risiko_0:
+				case BT_ST_RisikoArt.RisikoVersicherung:
 					return "Risiko-Lebensversicherung";
-				case BT_ST_RisikoArt.Bestattung_2:
+				case BT_ST_RisikoArt.Bestattung:
 					return "Bestattungsvorsorge";
 				default:
 					return null;
@@ -1128,9 +1128,9 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_kvArt.Value)
 			{
-				case BT_ST_KVVersicherungart.freieHeilfuersorge_3:
+				case BT_ST_KVVersicherungart.FreieHeilfuersorge:
 					return "freie Heilfürsorge";
-				case BT_ST_KVVersicherungart.truppenaerztlicheVersorgung_4:
+				case BT_ST_KVVersicherungart.TruppenaerztlicheVersorgung:
 					return "truppenärztliche Versorgung";
 				default:
 					return _kvArt.ToString();
@@ -1146,13 +1146,13 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_kvZusatzAttribut.Value)
 			{
-				case BT_ST_KVZusatzProduktattribut.AbsicherungdesfinanziellenRisikos_0:
+				case BT_ST_KVZusatzProduktattribut.AbsicherungFinanziellesRisiko:
 					return "Absicherung des finanziellen Risikos";
-				case BT_ST_KVZusatzProduktattribut.AlternativenzuAmalgamund_2:
+				case BT_ST_KVZusatzProduktattribut.AlternativeAmalgam:
 					return "Alternativen zu Amalgam und Kunststoffinlays";
-				case BT_ST_KVZusatzProduktattribut.AlternativeHeilmethodenderHeilpraktiker_4:
+				case BT_ST_KVZusatzProduktattribut.AlternativeHeilmethoden:
 					return "Alternative Heilmethoden der Heilpraktiker";
-				case BT_ST_KVZusatzProduktattribut.ErstattungderPraxisgebühr_5:
+				case BT_ST_KVZusatzProduktattribut.ErstattungPraxisgebuehr:
 					return "Erstattung der Praxisgebühr";
 				case BT_ST_KVZusatzProduktattribut.ErgänzungsTarif_14:
 					return "Ergänzungstarif";
@@ -1160,11 +1160,11 @@ namespace SYRIVO.Net.BL.Basis
 					return "Vorsorgeuntersuchungen";
 				case BT_ST_KVZusatzProduktattribut.StationärZusatzversicherung_8:
 					return "stationäre Zusatzversicherung";
-				case BT_ST_KVZusatzProduktattribut.OptionaufeineVollversicherung_12:
+				case BT_ST_KVZusatzProduktattribut.OptionVollversicherung:
 					return "Option auf eine Vollversicherung";
 				case BT_ST_KVZusatzProduktattribut.besserAbsicherunginKhbeiUnfall_7:
 					return "bessere Absicherung im Krankenhaus bei einem Unfall";
-				case BT_ST_KVZusatzProduktattribut.ZuzahlungaufBrilleundKontaktlinsen_3:
+				case BT_ST_KVZusatzProduktattribut.ZuzahlungBrillen:
 					return "Zuzahlung auf Brille und Kontaktlinsen";
 				default:
 					return _kvZusatzAttribut.ToString();
@@ -1182,15 +1182,15 @@ namespace SYRIVO.Net.BL.Basis
 				{
 					case BT_ST_BedingungUebergabeform.Papier_2:
 						return "Papier";
-					case BT_ST_BedingungUebergabeform.eMail_3:
+					case BT_ST_BedingungUebergabeform.EMail_03:
 						return "E-Mail";
-					case BT_ST_BedingungUebergabeform.DatenträgerzBCDVDUSB_5:
+					case BT_ST_BedingungUebergabeform.Datentraeger_05:
 						return "Datenträger (z. B. CD, DVD, USB)";
 					case BT_ST_BedingungUebergabeform.Sonstiges_0:
 						return "Sonstiges";
 					case BT_ST_BedingungUebergabeform.nichtErwünscht_6:
 						return "nicht erwünscht";
-					case BT_ST_BedingungUebergabeform.Download_4:
+					case BT_ST_BedingungUebergabeform.Download_04:
 						return "Download";
 					default:
 						return _uebergabe.ToString();
@@ -1209,11 +1209,11 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_zahlweg.Value)
 				{
-					case BT_ST_Zahlungsart.Lastschrift_1_Zahlweise_4:
+					case BT_ST_Zahlungsart.Lastschrift_1:
 						return "Lastschrift";
 					case BT_ST_Zahlungsart.Ueberweisung_2_Zahlweise_5:
 						return "Überweisung";
-					case BT_ST_Zahlungsart.Dauerauftrag_Zahlweise_0:
+					case BT_ST_Zahlungsart.Dauerauftrag_3:
 						return "Dauerauftrag";
 					default:
 						return _zahlweg.ToString();
@@ -1251,9 +1251,9 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_kenntnis.Value)
 				{
-					case BT_ST_DatenschutzerklaerungKenntnisnahme.Aushändigung_0:
+					case BT_ST_DatenschutzerklaerungKenntnisnahme.Aushaendigung:
 						return "Aushändigung";
-					case BT_ST_DatenschutzerklaerungKenntnisnahme.Einsichtnahme_1:
+					case BT_ST_DatenschutzerklaerungKenntnisnahme.Einsicht:
 						return "Einsichtnahme";
 					default:
 						return _kenntnis.ToString();
@@ -1272,49 +1272,49 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_risikoSparte.Value)
 				{
-					case BT_ST_RisikoSparte.PrivatHaftpflicht_0:
+					case BT_ST_RisikoSparte.PrivatHaftpflicht:
 						return "Privat-Haftpflicht";
-					case BT_ST_RisikoSparte.TierHaftpflicht_1:
+					case BT_ST_RisikoSparte.TierhalterHaftpflicht:
 						return "Tier-Haftpflicht";
-					case BT_ST_RisikoSparte.HausDGrundbesitzerHaftpflicht_2:
+					case BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht:
 						return "Haus- und Grundbesitzer-Haftpflicht";
-					case BT_ST_RisikoSparte.GewässerschadenHaftpflicht_4:
+					case BT_ST_RisikoSparte.GewaesserschadenHaftpflicht:
 						return "Gewässerschaden-Haftpflicht";
-					case BT_ST_RisikoSparte.JagdHaftpflicht_5:
+					case BT_ST_RisikoSparte.JagdHaftpflicht:
 						return "Jagd-Haftpflicht";
-					case BT_ST_RisikoSparte.DienstHaftpflichtÖD_6:
+					case BT_ST_RisikoSparte.DienstHaftpflicht:
 						return "Dienst-Haftpflicht (ÖD)";
-					case BT_ST_RisikoSparte.VermögensschadenHaftpflichtÖD_7:
+					case BT_ST_RisikoSparte.VermoegensschadenHaftpflicht:
 						return "Vermögensschaden-Haftpflicht (ÖD)";
-					case BT_ST_RisikoSparte.HaushaltGlas_9:
+					case BT_ST_RisikoSparte.HaushaltGlas:
 						return "Haushalt-Glas";
-					case BT_ST_RisikoSparte.BauherrenHaftpflicht_3:
+					case BT_ST_RisikoSparte.BauherrenHaftpflicht:
 						return "Bauherren-Haftpflicht";
-					case BT_ST_RisikoSparte.MopedHaftpflicht_15:
+					case BT_ST_RisikoSparte.MopedHaftpflicht:
 						return "Moped-Haftpflicht";
-					case BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko_16:
+					case BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko:
 						return "Moped-Haftpflicht/Teilkasko";
-					case BT_ST_RisikoSparte.MopedHaftpflichtVollkasko_17:
+					case BT_ST_RisikoSparte.MopedHaftpflichtVollkasko:
 						return "Moped-Haftpflicht/Vollkasko";
-					case BT_ST_RisikoSparte.MotorradHaftpflicht_18:
+					case BT_ST_RisikoSparte.MotorradHaftpflicht:
 						return "Motorrad-Haftpflicht";
-					case BT_ST_RisikoSparte.MotorradhaftpflichtTeilkasko_19:
+					case BT_ST_RisikoSparte.MotorradHaftpflichtTeilkasko:
 						return "Motorrad-Haftpflicht/Teilkasko";
-					case BT_ST_RisikoSparte.MotorradhaftpflichtVollkasko_20:
+					case BT_ST_RisikoSparte.MotorradHaftpflichtVollkasko:
 						return "Motorrad-Haftpflicht/Vollkasko";
-					case BT_ST_RisikoSparte.OldtimerHaftpflicht_21:
+					case BT_ST_RisikoSparte.OldtimerHaftpflicht:
 						return "Oldtimer-Haftpflicht";
-					case BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko_22:
+					case BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko:
 						return "Oldtimer-Haftpflicht/Teilkasko";
-					case BT_ST_RisikoSparte.OldtimerhaftpflichtVollkasko_23:
+					case BT_ST_RisikoSparte.OldtimerHaftpflichtVollkasko:
 						return "Oldtimer-Haftpflicht/Vollkasko";
-					case BT_ST_RisikoSparte.KfzHaftpflichtVollkasko_13:
+					case BT_ST_RisikoSparte.KFZHaftpflichtVollkasko:
 						return "Kfz-Haftpflicht/Vollkasko";
-					case BT_ST_RisikoSparte.KfzHaftpflichtTeilkasko_14:
+					case BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko:
 						return "Kfz-Haftpflicht/Teilkasko";
-					case BT_ST_RisikoSparte.KfzHaftpflicht_12:
+					case BT_ST_RisikoSparte.KFZHaftpflicht:
 						return "Kfz-Haftpflicht";
-					case BT_ST_RisikoSparte.Rechtsschutz_31:
+					case BT_ST_RisikoSparte.Rechtschutz:
 						return "Rechtsschutz";
 					case BT_ST_RisikoSparte.VerkehrsRechtsschutz_24:
 						return "Verkehrs-Rechtsschutz";
@@ -1322,33 +1322,33 @@ namespace SYRIVO.Net.BL.Basis
 						return "Privat-/Berufs-/Verkehrs-Rechtsschutz";
 					case BT_ST_RisikoSparte.GrundstückMietRechtsschutz_26:
 						return "Grundstück-/Miet-Rechtsschutz";
-					case BT_ST_RisikoSparte.PferdeTransportversicherung_27:
+					case BT_ST_RisikoSparte.PferdeTransport:
 						return "Pferde-Transportversicherung";
-					case BT_ST_RisikoSparte.WassersportHaftpflicht_28:
+					case BT_ST_RisikoSparte.WassersportHaftpflicht:
 						return "Wassersport-Haftpflicht";
-					case BT_ST_RisikoSparte.WassersportKasko_29:
+					case BT_ST_RisikoSparte.WassersportKasko:
 						return "Wassersport-Kasko";
-					case BT_ST_RisikoSparte.Wohngebäude_10:
+					case BT_ST_RisikoSparte.Wohngebaeude:
 						return "Wohngebäude";
-					case BT_ST_RisikoSparte.HausratHaftpflicht_8:
+					case BT_ST_RisikoSparte.Hausrat:
 						return "Hausrat-Haftpflicht";
-					case BT_ST_RisikoSparte.RohbauschutzHaftpflicht_11:
+					case BT_ST_RisikoSparte.RohbauSchutz:
 						return "Rohbauschutz-Haftpflicht";
-					case BT_ST_RisikoSparte.GebäudeGlasversicherung_32:
+					case BT_ST_RisikoSparte.GebaeudeGlas:
 						return "Gebäude-Glasversicherung ";
 					case BT_ST_RisikoSparte.FeuerversForRohbauten_33:
 						return "Feuerversicherung für Rohbauten";
-					case BT_ST_RisikoSparte.Bauleistungsversicherung_34:
+					case BT_ST_RisikoSparte.Bauleistung:
 						return "Bauleistungsversicherung";
-					case BT_ST_RisikoSparte.ReisegepäckVersicherung_35:
+					case BT_ST_RisikoSparte.Reisegepaeck:
 						return "Reisegepäck-Versicherung";
-					case BT_ST_RisikoSparte.SchmuckUPelzsachenversicherung_36:
+					case BT_ST_RisikoSparte.SchmuckPelz:
 						return "Schmuck- und Pelzsachen-Versicherung ";
-					case BT_ST_RisikoSparte.Musikinstrumentenversicherung_37:
+					case BT_ST_RisikoSparte.Musikinstrumente:
 						return " Musikinstrumenten-Versicherung";
-					case BT_ST_RisikoSparte.PferdehalterHaftpflicht_38:
+					case BT_ST_RisikoSparte.Pferdehalter:
 						return "Pferdehalter-Haftpflicht";
-					case BT_ST_RisikoSparte.SportbootKasko_39:
+					case BT_ST_RisikoSparte.Sportbootkasko:
 						return "Sportboot-Kasko";
 					default:
 						return _risikoSparte.ToString();
@@ -1366,9 +1366,9 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_steuerArt.Value)
 				{
-					case BT_ST_Veranlagung.Grund_L_TabelleIII_0:
+					case BT_ST_Veranlagung.Grundtabelle:
 						return "Grundtabelle";
-					case BT_ST_Veranlagung.Splitting_TabelleI_1:
+					case BT_ST_Veranlagung.Splittingtabelle:
 						return "Splittingtabelle";
 					default:
 						return _steuerArt.ToString();
@@ -1383,23 +1383,23 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_getBundesland.Value)
 				{
-					case BT_ST_Bundesland.BadenWürttemberg:
+					case BT_ST_Bundesland.BadenWuerttemberg_BW:
 						return "Baden-Württemberg";
-					case BT_ST_Bundesland.BerlinOst:
+					case BT_ST_Bundesland.BerlinOst_BLO:
 						return "Berlin Ost";
-					case BT_ST_Bundesland.BerlinWest:
+					case BT_ST_Bundesland.BerlinWest_BLW:
 						return "Berlin West";
-					case BT_ST_Bundesland.MecklenburgVorpommern:
+					case BT_ST_Bundesland.MecklenburgVorpommern_MV:
 						return "Mecklenburg-Vorpommern";
-					case BT_ST_Bundesland.NordrheinWestfalen:
+					case BT_ST_Bundesland.NordrheinWestfalen_NW:
 						return "Nordrhein-Westfalen";
-					case BT_ST_Bundesland.RheinlandPfalz:
+					case BT_ST_Bundesland.RheinlandPfalz_RP:
 						return "Rheinland-Pfalz";
-					case BT_ST_Bundesland.SachsenAnhalt:
+					case BT_ST_Bundesland.SachsenAnhalt_SA:
 						return "Sachsen-Anhalt";
-					case BT_ST_Bundesland.SchleswigHolstein:
+					case BT_ST_Bundesland.SchleswigHolstein_SH:
 						return "Schleswig-Holstein";
-					case BT_ST_Bundesland.Thüringen:
+					case BT_ST_Bundesland.Thueringen_TH:
 						return "Thüringen";
 				}
 
@@ -1436,11 +1436,11 @@ namespace SYRIVO.Net.BL.Basis
 					return "Aktienfonds EmergingMarkets";
 				case BT_ST_Anlageschwerpunkt.AktienfondsRohstoffe:
 					return "Aktienfonds Rohstoffe";
-				case BT_ST_Anlageschwerpunkt.Wertsicherungsfond:
+				case BT_ST_Anlageschwerpunkt.Wertsicherungsfonds:
 					return "Wertsicherungsfonds";
 				case BT_ST_Anlageschwerpunkt.Rentenfonds:
 					return "Rentenfonds";
-				case BT_ST_Anlageschwerpunkt.Themenfond:
+				case BT_ST_Anlageschwerpunkt.ThemenFonds:
 					return "Themenfonds";
 				case BT_ST_Anlageschwerpunkt.GemischteFonds:
 					return "Gemischte Fonds";
@@ -1460,7 +1460,7 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				case BT_ST_AnlageRegion.Deutschland:
 					return "Deutschland";
-				case BT_ST_AnlageRegion.EmergingMarkets:
+				case BT_ST_AnlageRegion.Emerging_Markets:
 					return "Emerging Markets";
 				case BT_ST_AnlageRegion.Europa:
 					return "Europa";
@@ -1708,15 +1708,15 @@ namespace SYRIVO.Net.BL.Basis
 				return "";
 			switch (_durchfuehrungsweg)
 			{
-				case BT_ST_Durchfuehrungsweg.Direktversicherung_0:
+				case BT_ST_Durchfuehrungsweg.Direktversicherung:
 					return "Direktversicherung";
-				case BT_ST_Durchfuehrungsweg.Pensionskasse_2:
+				case BT_ST_Durchfuehrungsweg.Pensionskasse:
 					return "Pensionskasse";
-				case BT_ST_Durchfuehrungsweg.Pensionsfonds_1:
+				case BT_ST_Durchfuehrungsweg.Pensionsfonds:
 					return "Pensionsfonds";
-				case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse_4:
+				case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
 					return "Unterstützungskasse";
-				case BT_ST_Durchfuehrungsweg.Pensionszusage_3:
+				case BT_ST_Durchfuehrungsweg.Pensionszusage:
 					return "Pensionszusage";
 			}
 			return _durchfuehrungsweg.ToString();
@@ -1736,19 +1736,19 @@ namespace SYRIVO.Net.BL.Basis
 					return "laufend";
 				case BT_ST_Vertragsstatus.laufend_kurzfristig_unterjaehrig_1:
 					return "laufend / kurzfristig / unterjährig";
-				case BT_ST_Vertragsstatus.ruhend_anwartschaft_2:
+				case BT_ST_Vertragsstatus.RuhendAnwartschaft_3:
 					return "ruhend / Anwartschaft";
-				case BT_ST_Vertragsstatus.storniert_3:
+				case BT_ST_Vertragsstatus.Storniert_4:
 					return "storniert";
-				case BT_ST_Vertragsstatus.ruhendBeitragsfrei_4:
+				case BT_ST_Vertragsstatus.RuhendBeitragsfrei_5:
 					return "ruhend / beitragsfrei";
-				case BT_ST_Vertragsstatus.beitragsfrei_5:
+				case BT_ST_Vertragsstatus.Beitragsfrei_6:
 					return "beitragsfrei";
-				case BT_ST_Vertragsstatus.beitragsfreiDurchLeistung_6:
+				case BT_ST_Vertragsstatus.BeitragsfreiDurchLeistung_7:
 					return "beitragsfrei durch Leistung";
-				case BT_ST_Vertragsstatus.Beitragsstundung_7:
+				case BT_ST_Vertragsstatus.Beitragsstundung_8:
 					return "Beitragsstundung";
-				case BT_ST_Vertragsstatus.Sonstiges_8:
+				case BT_ST_Vertragsstatus.Sonstiges_9:
 					return "Sonstiges";
 				default:
 					return null;
@@ -1783,11 +1783,11 @@ namespace SYRIVO.Net.BL.Basis
 
 			switch (berechnungsgrundlage.Value)
 			{
-				case BT_ST_Berechnungsgrundlage.Einzelversicherung_0:
+				case BT_ST_Berechnungsgrundlage.Einzel_0:
 					return "Einzelversicherung";
-				case BT_ST_Berechnungsgrundlage.Gruppenversicherung_1:
+				case BT_ST_Berechnungsgrundlage.Gruppe_1:
 					return "Gruppenversicherung";
-				case BT_ST_Berechnungsgrundlage.Mitarbeitertarif_2:
+				case BT_ST_Berechnungsgrundlage.Mitarbeiter_2:
 					return "Mitarbeitertarif";
 				default:
 					return null;
@@ -1847,9 +1847,9 @@ namespace SYRIVO.Net.BL.Basis
 
 			switch (_artId)
 			{
-				case BT_ST_EntnahmeArt.VorzeitigerRuhestand_2:
+				case BT_ST_EntnahmeArt.VorzeitigerRuhestand:
 					return "Vorzeitiger Ruhestand";
-				case BT_ST_EntnahmeArt.Störfall_1:
+				case BT_ST_EntnahmeArt.Stoerfall:
 					return "Störfall";
 				case BT_ST_EntnahmeArt.Sabbatical_0:
 					return "Sabbatical";

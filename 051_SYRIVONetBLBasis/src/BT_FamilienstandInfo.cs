@@ -20,12 +20,12 @@ namespace SYRIVO.Net.BL.Basis
 
         public static BT_FamilienstandInfo Ledig
         {
-            get { return new BT_FamilienstandInfo("ledig", BT_ST_Familienstand.ledig.ToString()); }
+            get { return new BT_FamilienstandInfo("ledig", BT_ST_Familienstand.Ledig_1.ToString()); }
         }
 
         public static BT_FamilienstandInfo Verheiratet
         {
-            get { return new BT_FamilienstandInfo("verheiratet", BT_ST_Familienstand.verheiratet.ToString()); }
+            get { return new BT_FamilienstandInfo("verheiratet", BT_ST_Familienstand.Verheiratet_2.ToString()); }
         }
 
         public static BT_FamilienstandInfo Verwitwet
@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.Basis
 
         public static BT_FamilienstandInfo Geschieden
         {
-            get { return new BT_FamilienstandInfo("geschieden", BT_ST_Familienstand.geschieden.ToString()); }
+            get { return new BT_FamilienstandInfo("geschieden", BT_ST_Familienstand.Geschieden_3.ToString()); }
         }
 
         public static BT_FamilienstandInfo EingetrageneLebenspartnerschaft
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.Basis
 
         public static BT_FamilienstandInfo GetrenntLebend
         {
-            get { return new BT_FamilienstandInfo("getrennt lebend", BT_ST_Familienstand.Getrenntlebend.ToString()); }
+            get { return new BT_FamilienstandInfo("getrennt lebend", BT_ST_Familienstand.GetrenntLebend_5.ToString()); }
         }
 
         /// <summary>
@@ -145,11 +145,11 @@ namespace SYRIVO.Net.BL.Basis
             // has no branch here and writes nothing.
             if (_familienstandInfo.Schluessel == Ledig.Schluessel)
             {
-                _person.Familienstand = BT_ST_Familienstand.ledig;
+                _person.Familienstand = BT_ST_Familienstand.Ledig_1;
             }
             else if (_familienstandInfo.Schluessel == Verheiratet.Schluessel)
             {
-                _person.Familienstand = BT_ST_Familienstand.verheiratet;
+                _person.Familienstand = BT_ST_Familienstand.Verheiratet_2;
             }
             else if (_familienstandInfo.Schluessel == Verwitwet.Schluessel)
             {
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.Basis
             }
             else if (_familienstandInfo.Schluessel == Geschieden.Schluessel)
             {
-                _person.Familienstand = BT_ST_Familienstand.geschieden;
+                _person.Familienstand = BT_ST_Familienstand.Geschieden_3;
             }
             else if (_familienstandInfo.Schluessel == EingetrageneLebenspartnerschaft.Schluessel)
             {
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.Basis
             // GetrenntLebend leaves the old status in place and links are removed only if that old
             // status is neither married nor partnered. A person with no status set also loses the
             // links.
-            if (_person.Familienstand != BT_ST_Familienstand.verheiratet &&
+            if (_person.Familienstand != BT_ST_Familienstand.Verheiratet_2 &&
                 _person.Familienstand != BT_ST_Familienstand.Lebensgemeinschaft)
             {
                 // Drops only spouse and partner links. Other relationship kinds stay.

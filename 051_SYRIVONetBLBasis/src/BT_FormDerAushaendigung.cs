@@ -47,11 +47,11 @@ namespace SYRIVO.Net.BL.Basis {
 
         ////////// BT_UebergabeformDatentraeger //////////
 
-        public static BT_FormDerAushaendigung Datentraeger { get { return new BT_FormDerAushaendigung("Datenträger (gebrannte CD)", BT_ST_BedingungUebergabeform.Datentraeger); } }
+        public static BT_FormDerAushaendigung Datentraeger { get { return new BT_FormDerAushaendigung("Datenträger (gebrannte CD)", BT_ST_BedingungUebergabeform.Datentraeger_05); } }
 
         ////////// BT_UebergabeformEMail //////////
 
-        public static BT_FormDerAushaendigung Email { get { return new BT_FormDerAushaendigung("E-Mail", BT_ST_BedingungUebergabeform.EMail); } }
+        public static BT_FormDerAushaendigung Email { get { return new BT_FormDerAushaendigung("E-Mail", BT_ST_BedingungUebergabeform.EMail_03); } }
 
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.Basis {
 
         ////////// BT_UebergabeformEMail //////////
 
-        public static BT_FormDerAushaendigungZusatzformulare Email { get { return new BT_FormDerAushaendigungZusatzformulare("E-Mail", BT_ST_BedingungUebergabeform.EMail); } }
+        public static BT_FormDerAushaendigungZusatzformulare Email { get { return new BT_FormDerAushaendigungZusatzformulare("E-Mail", BT_ST_BedingungUebergabeform.EMail_03); } }
 
 
 

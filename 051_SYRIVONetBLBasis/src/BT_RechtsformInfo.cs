@@ -16,10 +16,10 @@ namespace SYRIVO.Net.BL.Basis {
     /// </summary>
     public readonly static BT_RechtsformInfo Aktiengesellschaft = new BT_RechtsformInfo("Aktiengesellschaft" , BT_ST_Rechtsform.AKaktienRechtlSelbstaendigeStiftungEG.ToString(), BT_ST_Rechtsform.AKaktienRechtlSelbstaendigeStiftungEG);
     public readonly static BT_RechtsformInfo Einzelkaufmann = new BT_RechtsformInfo("Einzelkaufmann/-frau", BT_ST_Rechtsform.Einzelkaufmann.ToString(), BT_ST_Rechtsform.Einzelkaufmann);
-    public readonly static BT_RechtsformInfo GmbH = new BT_RechtsformInfo("GmbH", BT_ST_Rechtsform.GmbH.ToString(), BT_ST_Rechtsform.GmbH);
-    public readonly static BT_RechtsformInfo GmbHUndCoKG = new BT_RechtsformInfo("GmbH & Co. KG", BT_ST_Rechtsform.GmbHCoKG.ToString(), BT_ST_Rechtsform.GmbHCoKG);
-    public readonly static BT_RechtsformInfo KG = new BT_RechtsformInfo("KG", BT_ST_Rechtsform.KG.ToString(), BT_ST_Rechtsform.KG);
-    public readonly static BT_RechtsformInfo OHG = new BT_RechtsformInfo("OHG", BT_ST_Rechtsform.OHG.ToString(), BT_ST_Rechtsform.OHG);
+    public readonly static BT_RechtsformInfo GmbH = new BT_RechtsformInfo("GmbH", BT_ST_Rechtsform.GmbH_05.ToString(), BT_ST_Rechtsform.GmbH_05);
+    public readonly static BT_RechtsformInfo GmbHUndCoKG = new BT_RechtsformInfo("GmbH & Co. KG", BT_ST_Rechtsform.GmbHCoKG_07.ToString(), BT_ST_Rechtsform.GmbHCoKG_07);
+    public readonly static BT_RechtsformInfo KG = new BT_RechtsformInfo("KG", BT_ST_Rechtsform.KG_04.ToString(), BT_ST_Rechtsform.KG_04);
+    public readonly static BT_RechtsformInfo OHG = new BT_RechtsformInfo("OHG", BT_ST_Rechtsform.OHG_03.ToString(), BT_ST_Rechtsform.OHG_03);
 
     private BT_RechtsformInfo(string _text, string _schluessel, BT_ST_Rechtsform _rechtsform ) : base( _text, _schluessel) {
       Rechtsform = _rechtsform;

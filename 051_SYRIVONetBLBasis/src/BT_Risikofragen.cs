@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.Basis {
  return false; 
 } 
  // A missing operator defaults to equality.
- return fragen[abhaengig.LinkerOperand].AbhaengigkeitPruefen(abhaengig.Operator ?? BT_ST_Operator.Gleich, abhaengig.RechterOperand); 
+ return fragen[abhaengig.LinkerOperand].AbhaengigkeitPruefen(abhaengig.Operator ?? BT_ST_Operator.gleich, abhaengig.RechterOperand); 
 } else if (bedingung is BT_Nicht) { 
  return !((BT_Nicht)bedingung).Bedingung.BedingungPruefen(fragen); 
 } else if (bedingung is BT_Und) { 
@@ -201,9 +201,9 @@ namespace SYRIVO.Net.BL.Basis {
  return false; 
 } 
  switch (op) { 
- case BT_ST_Operator.Gleich: 
+ case BT_ST_Operator.gleich: 
  return linkerOperandJaNein.AntwortJaNein.Entscheidung == rechterOperandJaNein.Entscheidung; 
- case BT_ST_Operator.Ungleich: 
+ case BT_ST_Operator.ungleich: 
  return linkerOperandJaNein.AntwortJaNein.Entscheidung != rechterOperandJaNein.Entscheidung; 
 } 
  // Operators not handled for this question type yield false rather than throwing.
@@ -215,11 +215,11 @@ namespace SYRIVO.Net.BL.Basis {
  return false; 
 } 
  switch (op) { 
- case BT_ST_Operator.Gleich: 
+ case BT_ST_Operator.gleich: 
  // Zahl comparisons follow the property's own type; if it is nullable, comparisons with a null
  // side are false except Ungleich.
  return linkerOperandZahl.AntwortZahl.Zahl == rechterOperandZahl.Zahl; 
- case BT_ST_Operator.Ungleich: 
+ case BT_ST_Operator.ungleich: 
  return linkerOperandZahl.AntwortZahl.Zahl != rechterOperandZahl.Zahl; 
  case BT_ST_Operator.Größer: 
  return linkerOperandZahl.AntwortZahl.Zahl > rechterOperandZahl.Zahl; 
@@ -238,9 +238,9 @@ namespace SYRIVO.Net.BL.Basis {
  return false; 
 } 
  switch (op) { 
- case BT_ST_Operator.Gleich: 
+ case BT_ST_Operator.gleich: 
  return linkerOperandText.AntwortText.Freitext == rechterOperandText.Freitext; 
- case BT_ST_Operator.Ungleich: 
+ case BT_ST_Operator.ungleich: 
  return linkerOperandText.AntwortText.Freitext != rechterOperandText.Freitext; 
 } 
  return false; 

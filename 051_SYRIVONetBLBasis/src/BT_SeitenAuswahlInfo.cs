@@ -1093,7 +1093,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.VVGInhaltsverzeichnis.ToString() },
 					Dokumentenquelle = BT_ST_Dokumentquelle.Bedingungen,
-					Sparte = BT_ST_Sparte.Leben
+					Sparte = BT_ST_Sparte.Leben_010
 				};
 			}
 		}
@@ -1146,7 +1146,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.VVGInhaltsverzeichnis.ToString() },
 					Dokumentenquelle = BT_ST_Dokumentquelle.Bedingungen,
-					Sparte = BT_ST_Sparte.Kranken
+					Sparte = BT_ST_Sparte.Krankenversicherung_020
 				};
 			}
 		}
@@ -1184,7 +1184,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Produktinformationsblatt.ToString() },
 					Dokumentenquelle = BT_ST_Dokumentquelle.DMS,
-					Sparte = BT_ST_Sparte.Leben
+					Sparte = BT_ST_Sparte.Leben_010
 				};
 			}
 		}
@@ -1203,7 +1203,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Produktinformationsblatt.ToString() },
 					Dokumentenquelle = BT_ST_Dokumentquelle.Bedingungen,
-					Sparte = BT_ST_Sparte.Kranken
+					Sparte = BT_ST_Sparte.Krankenversicherung_020
 				};
 			}
 		}
@@ -1397,7 +1397,7 @@ namespace SYRIVO.Net.BL.Basis
 				DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 				DokumentID = new List<string> { GetWiderrufsrechtDruckstuecknummer(_produkt), "X196_12" },
 				Dokumentenquelle = BT_ST_Dokumentquelle.Drucken,
-				Sparte = BT_ST_Sparte.Leben,
+				Sparte = BT_ST_Sparte.Leben_010,
 				Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Pensionskasse
 			};
 		}
@@ -1411,7 +1411,7 @@ namespace SYRIVO.Net.BL.Basis
 				DokumentID = new List<string> { GetWiderrufsrechtDruckstuecknummer(_produkt), "X191" },
 				Dokumentenquelle = BT_ST_Dokumentquelle.Drucken,
 				KonzernGesellschaft = BT_ST_Konzerngesellschaft.NLV,
-				Sparte = BT_ST_Sparte.Leben
+				Sparte = BT_ST_Sparte.Leben_010
 			};
 		}
 
@@ -1424,8 +1424,8 @@ namespace SYRIVO.Net.BL.Basis
 				DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 				DokumentID = new List<string> { GetWiderrufsrechtDruckstuecknummer(_produkt), "X196_10" },
 				Dokumentenquelle = BT_ST_Dokumentquelle.Drucken,
-				KonzernGesellschaft = BT_ST_Konzerngesellschaft.Evrador,
-				Sparte = BT_ST_Sparte.Leben
+				KonzernGesellschaft = BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV,
+				Sparte = BT_ST_Sparte.Leben_010
 			};
 		}
 
@@ -1439,7 +1439,7 @@ namespace SYRIVO.Net.BL.Basis
 				DokumentID = new List<string> { GetWiderrufsrechtDruckstuecknummer(_produkt), "X197" },
 				Dokumentenquelle = BT_ST_Dokumentquelle.Drucken,
 				KonzernGesellschaft = BT_ST_Konzerngesellschaft.NLV,
-				Sparte = BT_ST_Sparte.Leben
+				Sparte = BT_ST_Sparte.Leben_010
 			};
 		}
 		public static BT_SeitenAuswahlInfo AllgemeineUndZusaetzlicheInformationenKapitalisierungstarifeNBL(BT_Produkt _produkt)
@@ -1451,8 +1451,8 @@ namespace SYRIVO.Net.BL.Basis
 				DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 				DokumentID = new List<string> { GetWiderrufsrechtDruckstuecknummer(_produkt), "X199" },
 				Dokumentenquelle = BT_ST_Dokumentquelle.Drucken,
-				KonzernGesellschaft = BT_ST_Konzerngesellschaft.Evrador,
-				Sparte = BT_ST_Sparte.Leben
+				KonzernGesellschaft = BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV,
+				Sparte = BT_ST_Sparte.Leben_010
 			};
 		}
 
@@ -1470,7 +1470,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { "AllgemeineUndZusaetzlicheInformationen" },
 					Dokumentenquelle = BT_ST_Dokumentquelle.Bedingungen,
-					Sparte = BT_ST_Sparte.Kranken
+					Sparte = BT_ST_Sparte.Krankenversicherung_020
 				};
 			}
 		}
@@ -1489,7 +1489,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Vertragsbedingungen.ToString() },
 					Dokumentenquelle = BT_ST_Dokumentquelle.Bedingungen,
-					Sparte = BT_ST_Sparte.Leben
+					Sparte = BT_ST_Sparte.Leben_010
 				};
 			}
 		}
@@ -1508,7 +1508,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.Vertragsbedingungen.ToString() },
 					Dokumentenquelle = BT_ST_Dokumentquelle.Bedingungen,
-					Sparte = BT_ST_Sparte.Kranken
+					Sparte = BT_ST_Sparte.Krankenversicherung_020
 				};
 			}
 		}
@@ -2043,7 +2043,7 @@ namespace SYRIVO.Net.BL.Basis
 					DokumentArt = BT_ST_DokumentartID.Risikoabsicherung,
 					DokumentID = new List<string> { BT_Enumerationen.SeitenID.VertragsspezifischeInformationen.ToString() },
 					Dokumentenquelle = BT_ST_Dokumentquelle.Bedingungen,
-					Sparte = BT_ST_Sparte.Kranken
+					Sparte = BT_ST_Sparte.Krankenversicherung_020
 				};
 			}
 		}

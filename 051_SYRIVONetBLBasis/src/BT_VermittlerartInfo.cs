@@ -40,17 +40,17 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				case BT_ST_Vermittlerart.Angest_im_Innendienst_VU:
 					return new BT_VermittlerartInfo("Angest. im Innendienst (VU)", _vermittlerart);
-				case BT_ST_Vermittlerart.Generalagent:
+				case BT_ST_Vermittlerart.Generalagent_02:
 					return new BT_VermittlerartInfo("Generalagent", _vermittlerart);
-				case BT_ST_Vermittlerart.Hauptagent:
+				case BT_ST_Vermittlerart.Hauptagent_03:
 					return new BT_VermittlerartInfo("Hauptagent", _vermittlerart);
-				case BT_ST_Vermittlerart.Makler:
+				case BT_ST_Vermittlerart.Makler_04:
 					return new BT_VermittlerartInfo("Makler", _vermittlerart);
-				case BT_ST_Vermittlerart.Mehrfachagent:
+				case BT_ST_Vermittlerart.Mehrfachagent_05:
 					return new BT_VermittlerartInfo("Mehrfachagent", _vermittlerart);
-				case BT_ST_Vermittlerart.Vertriebsorganisation:
+				case BT_ST_Vermittlerart.Vertriebsorganisation_06:
 					return new BT_VermittlerartInfo("Vertriebsorganisation", _vermittlerart);
-				case BT_ST_Vermittlerart.Sonstiger_Vermittler:
+				case BT_ST_Vermittlerart.SonstigerVermittler_99:
 					return new BT_VermittlerartInfo("Sonstiger Vermittler", _vermittlerart);
 				default:
 					return null;
@@ -61,12 +61,12 @@ namespace SYRIVO.Net.BL.Basis
 		{
 			return new List<string>() {
 				Create(BT_ST_Vermittlerart.Angest_im_Innendienst_VU).Text,
-				Create(BT_ST_Vermittlerart.Generalagent).Text,
-				Create(BT_ST_Vermittlerart.Hauptagent).Text,
-				Create(BT_ST_Vermittlerart.Makler).Text,
-				Create(BT_ST_Vermittlerart.Mehrfachagent).Text,
-				Create(BT_ST_Vermittlerart.Vertriebsorganisation).Text,
-				Create(BT_ST_Vermittlerart.Sonstiger_Vermittler).Text
+				Create(BT_ST_Vermittlerart.Generalagent_02).Text,
+				Create(BT_ST_Vermittlerart.Hauptagent_03).Text,
+				Create(BT_ST_Vermittlerart.Makler_04).Text,
+				Create(BT_ST_Vermittlerart.Mehrfachagent_05).Text,
+				Create(BT_ST_Vermittlerart.Vertriebsorganisation_06).Text,
+				Create(BT_ST_Vermittlerart.SonstigerVermittler_99).Text
 			};
 		}
 	}

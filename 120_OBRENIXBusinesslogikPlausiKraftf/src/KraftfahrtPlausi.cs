@@ -31,7 +31,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
                 var geamtPrivatantrag = produktZugriffKFZ.VerkaufsproduktZugriff.TaaZugriff as IBiPROZugriffAntrag;
                 if (geamtPrivatantrag != null)
                 {
-                    if (geamtPrivatantrag.GetGeschäftsvorfall() == BT_ST_Antragsart.Antrag)
+                    if (geamtPrivatantrag.GetGeschäftsvorfall() == BT_ST_Antragsart.Neuantrag_01)
                         plausiFahrzeug = new PlausiTorraniaFahrzeugFabrik().createPlausiNeuFahrzeug(produktZugriffKFZ, produktZugriffKFZ.FahrzeugZugriff, meldungsListe);
                     else
                         plausiFahrzeug = new PlausiTorraniaFahrzeugFabrik().createPlausiWechselFahrzeug(produktZugriffKFZ, produktZugriffKFZ.FahrzeugZugriff, meldungsListe);
@@ -139,7 +139,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
                     PkwZugriff.Altersklasse = BiPROEnumModell.Allgemein.AltersklasseHelper.GetAltersklasse("112", ersteZulassungAufDenVNOderHalter.Value, erstzulassung.Value);
                 }
                 PkwZugriff.Wagniskennziffer = "112";
-                PkwZugriff.WeitereFahrzeugart = BT_ST_WeitereFahrzeugart.PKW;
+                PkwZugriff.WeitereFahrzeugart = BT_ST_WeitereFahrzeugart.Pkw_PKW;
             }
         }
 
@@ -172,12 +172,12 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
 
         private void ErgänzeZahlweg()
         {
-            ProduktZugriff.SetZahlweg(BT_ST_Zahlungsart.Einzug);
+            ProduktZugriff.SetZahlweg(BT_ST_Zahlungsart.Lastschrift_1);
         }
 
         private void ErgänzeFahrzeugart()
         {
-            PkwZugriff.Fahrzeugart = BT_ST_Fahrzeugart.PKW;
+            PkwZugriff.Fahrzeugart = BT_ST_Fahrzeugart.Personenkraftwagen_2;
         }
 
         private void ErgänzeFahrzeugverwendung()

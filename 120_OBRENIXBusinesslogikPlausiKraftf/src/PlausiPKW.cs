@@ -138,7 +138,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
 		private bool ValidiereSaisonkennzeichen()
 		{
 			var kennzeichenart = PkwZugriff.GetKennzeichenart();
-			if (BT_ST_Kennzeichenart.SaisonKennzeichen.Equals(kennzeichenart))
+			if (BT_ST_Kennzeichenart.AmtlichesSaisonkennzeichen_ZS.Equals(kennzeichenart))
 			{
 				var monatVon = PkwZugriff.GetSaisonKennzeichenVon();
 				if (monatVon == null)
@@ -186,7 +186,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
 		private void SetKilometerklasseBeiSaisonkennzeichen()
 		{
 			var kennzeichenart = PkwZugriff.GetKennzeichenart();
-			if (BT_ST_Kennzeichenart.SaisonKennzeichen.Equals(kennzeichenart))
+			if (BT_ST_Kennzeichenart.AmtlichesSaisonkennzeichen_ZS.Equals(kennzeichenart))
 			{
 				PkwZugriff?.SetKilometerklasse(4);
 			}

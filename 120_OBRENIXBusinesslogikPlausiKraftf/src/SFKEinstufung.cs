@@ -169,9 +169,9 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt
         {
             switch ((SYRIVO.Net.DM.Bipro.Datentypen.BT_STE_SFKlasseKHBasis)sfkHaftpflicht.Wert)
             {
-                case SYRIVO.Net.DM.Bipro.Datentypen.BT_STE_SFKlasseKHBasis._21:
-                case SYRIVO.Net.DM.Bipro.Datentypen.BT_STE_SFKlasseKHBasis._22:
-                case SYRIVO.Net.DM.Bipro.Datentypen.BT_STE_SFKlasseKHBasis._23:
+                case SYRIVO.Net.DM.Bipro.Datentypen.BT_STE_SFKlasseKHBasis.SF21:
+                case SYRIVO.Net.DM.Bipro.Datentypen.BT_STE_SFKlasseKHBasis.SF22:
+                case SYRIVO.Net.DM.Bipro.Datentypen.BT_STE_SFKlasseKHBasis.SF23:
                     return SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumSFKlasseKFVBasis.Klasse0_0;
                 default:
                     return (SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumSFKlasseKFVBasis)SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_EnumSFKlasseKFVErweitert.GetEnumItem(sfkHaftpflicht.Wert.ToString());

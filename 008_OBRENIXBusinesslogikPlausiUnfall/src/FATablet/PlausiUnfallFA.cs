@@ -18,7 +18,7 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.FATablet
         {
             // Anything other than accident line UF, including no value, is reported.
             BT_ST_Sparte? sparte = ProduktZugriff.GetSparte();
-            if (sparte == null || sparte != BT_ST_Sparte.UF)
+            if (sparte == null || sparte != BT_ST_Sparte.Unfall_030)
             {
                 FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSparteFehlt);
             }

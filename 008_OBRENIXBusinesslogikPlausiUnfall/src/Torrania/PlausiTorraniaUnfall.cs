@@ -30,12 +30,12 @@ namespace OBRENIX.Businesslogik.Plausi.Unfall.Torrania
 
         protected void ErgänzeKonzerngesellschaft()
         {
-            ProduktZugriff.SetKonzerngesellschaft(BT_ST_Konzerngesellschaft.TORRANIA);
+            ProduktZugriff.SetKonzerngesellschaft(BT_ST_Konzerngesellschaft.Torrania);
         }
 
         protected void ErgänzeZahlungsweise()
         {
-            ProduktZugriff.SetZahlweise(BT_ST_Zahlungsweise.jährlich);
+            ProduktZugriff.SetZahlweise(BT_ST_Zahlungsweise.Jaehrlich_1);
         }
 
         /// <summary>

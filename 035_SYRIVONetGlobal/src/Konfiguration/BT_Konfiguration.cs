@@ -29,6 +29,12 @@ namespace SYRIVO.Net.Global.Konfiguration
         private static KonfigurationDateiGeaendertEventHandler s_konfigurationDateiGeaendert;
 
         /// <summary>
+        /// Nach einer Änderung der Datei die neu gelesene Konfiguration. Mono lädt beim
+        /// RefreshSection die Datei nicht neu, deshalb wird sie hier selbst geöffnet.
+        /// </summary>
+        private static System.Configuration.Configuration s_neuGeleseneKonfiguration;
+
+        /// <summary>
         /// Wird ausgelöst, wenn die Konfigurationsdatei der Anwendung geändert wurde. Die bereits
         /// gelesenen Abschnitte sind dann schon neu geladen.
         /// </summary>
@@ -60,9 +66,15 @@ namespace SYRIVO.Net.Global.Konfiguration
         {
             if (String.IsNullOrEmpty(_name)) throw new ArgumentNullException("_name");
 
+            System.Configuration.Configuration neuGelesen;
             lock (s_lock)
             {
                 s_geleseneAbschnitte.Add(_name);
+                neuGelesen = s_neuGeleseneKonfiguration;
+            }
+            if (neuGelesen != null)
+            {
+                return neuGelesen.GetSection(_name) as BT_Konfiguration;
             }
             return ConfigurationManager.GetSection(_name) as BT_Konfiguration;
         }
@@ -138,6 +150,16 @@ namespace SYRIVO.Net.Global.Konfiguration
                     ConfigurationManager.RefreshSection(abschnitt);
                 }
                 ConfigurationManager.RefreshSection(KonfigurationStrings.CalneDexSection);
+                try
+                {
+                    var dateiZuordnung = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+                    s_neuGeleseneKonfiguration = ConfigurationManager.OpenMappedExeConfiguration(dateiZuordnung, ConfigurationUserLevel.None);
+                }
+                catch (ConfigurationErrorsException err)
+                {
+                    // Die Datei wird evtl. gerade noch geschrieben; die nächste Änderung liest sie erneut.
+                    System.Diagnostics.Trace.TraceError(err.ToString());
+                }
                 handler = s_konfigurationDateiGeaendert;
             }
             if (handler != null)

@@ -31,12 +31,12 @@ namespace SYRIVO.Net.BL.Basis.Auswahllisten
         /// </summary>
         public static BT_AnredeInfo Herr
         {
-            get { return new BT_AnredeInfo("Herr", BT_ST_Anredeschluessel.Herr); }
+            get { return new BT_AnredeInfo("Herr", BT_ST_Anredeschluessel.Herr_1); }
         }
 
         public static BT_AnredeInfo Frau
         {
-            get { return new BT_AnredeInfo("Frau", BT_ST_Anredeschluessel.Frau); }
+            get { return new BT_AnredeInfo("Frau", BT_ST_Anredeschluessel.Frau_2); }
         }
 
         #endregion

@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.Basis.Auswahllisten
         /// </summary>
         public static BT_BerufsstatusInfo ImBeruf
         {
-            get { return new BT_BerufsstatusInfo("im Beruf", BT_ST_Berufsstatus.ImBeruf.ToString(), BT_ST_Berufsstatus.ImBeruf); }
+            get { return new BT_BerufsstatusInfo("im Beruf", BT_ST_Berufsstatus.im_Beruf.ToString(), BT_ST_Berufsstatus.im_Beruf); }
         }
 
         /// <summary>

@@ -211,10 +211,10 @@ namespace SYRIVO.Net.BL.Basis.Druck
         /// </summary>
         public static string LiefertAuszahlungsKontoinhaber(BT_Antrag _antrag)
         {
-            var _partner = _antrag.Partnerliste().FirstOrDefault(p => p.Bankverbindung.Any(b => b.Bankverbindung == BT_ST_TypDerBankverbindung.Auszahlungskonto_1));
+            var _partner = _antrag.Partnerliste().FirstOrDefault(p => p.Bankverbindung.Any(b => b.Bankverbindung == BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02));
             if (_partner != null)
             {
-                var _bankverbindung = _partner.Bankverbindung.FirstOrDefault(b => b.Bankverbindung == BT_ST_TypDerBankverbindung.Auszahlungskonto_1);
+                var _bankverbindung = _partner.Bankverbindung.FirstOrDefault(b => b.Bankverbindung == BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02);
                 if (_bankverbindung != null)
                 {
                     if (string.IsNullOrEmpty(_bankverbindung.Kontoinhaber))

@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                             case DM.Zendelio.Allgemein.BT_ST_Herkunft.NorleLor_Touch_Surface_App_4:
                                 _auraba = "NorleLor Touch ";
                                 break;
-                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.Webservice_5:
+                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.Webservice_6:
                                 _auraba = "CalneDex Webservice ";
                                 break;
                             default:
@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     string _vermittlungsStatus = string.Empty;
 
                     // Web service cases and cases without BTVersion get no agent status mark.
-                    if(_geschaeftsvorgang.BTVersion != null && _geschaeftsvorgang.BTVersion.Herkunft != DM.Zendelio.Allgemein.BT_ST_Herkunft.Webservice_5)
+                    if(_geschaeftsvorgang.BTVersion != null && _geschaeftsvorgang.BTVersion.Herkunft != DM.Zendelio.Allgemein.BT_ST_Herkunft.Webservice_6)
                     {
                         _vermittlungsStatus = SYRIVO.Net.BL.Basis.BT_Basis.GetZeichenFuerVermittlerstatus(_geschaeftsvorgang);
                     }
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
             {
                 // On any error the business case is saved with the stack trace to the fatal log,
                 // and the exception is rethrown to the caller.
-                IBT_Meldung _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerFatal_0, null, _ex.StackTrace);
+                IBT_Meldung _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, _ex.StackTrace);
                 using(MemoryStream _strm = new MemoryStream())
                 {
                     _geschaeftsvorgang.Speichern(_strm);

@@ -140,7 +140,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
 
             BT_ST_Sparte? sparte = this.ProduktZugriff.GetSparte();
 
-            if (sparte != BT_ST_Sparte.Glasversicherung_15 || sparte == null)
+            if (sparte != BT_ST_Sparte.Glasversicherung_110 || sparte == null)
             {
 
                 this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSparteFehlt);
@@ -260,7 +260,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
 
             // Only line of business 17 (household contents) is accepted. A missing line of
             // business is also flagged.
-            if (sparte != BT_ST_Sparte.Hausrat_17 || sparte == null)
+            if (sparte != BT_ST_Sparte.VerbundeneHausrat_130 || sparte == null)
             {
 
                 this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSparteFehlt);
@@ -436,7 +436,7 @@ namespace OBRENIX.Businesslogik.Plausi.Sach.FATablet
                         base.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerFahrradSchutzVersicherungssummeWerteinheitFehlt);
 
                     }
-                    else if (fahrraderWerteinheit != BT_ST_Werteinheit.Euro_1)
+                    else if (fahrraderWerteinheit != BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         
                         this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerFahrradSchutzVersicherungssummeWerteinheitUngueltig);

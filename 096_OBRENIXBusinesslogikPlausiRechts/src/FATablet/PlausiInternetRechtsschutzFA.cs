@@ -86,7 +86,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
         {
             // The same message list is used as the others, but this step uses its own message ID,
             // different from the other product.
-            bool leistungsartVorhanden = RSProduktZugriff.IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.SurfenIndoor_20, BT_ST_LeistungsartBereich.Privat_0);
+            bool leistungsartVorhanden = RSProduktZugriff.IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Internet, BT_ST_LeistungsartBereich.Privat);
             if (!leistungsartVorhanden)
             {
                 FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartInternetFehlt);

@@ -87,7 +87,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.FATablet
 
         private void ValidiereLeistungsart()
         {
-            bool leistungsartVorhanden = RSProduktZugriff.IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.VierPfotenPlus_19, BT_ST_LeistungsartBereich.Privat_0);
+            bool leistungsartVorhanden = RSProduktZugriff.IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.VierPfoten, BT_ST_LeistungsartBereich.Privat);
             if (!leistungsartVorhanden)
             {
                 FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerLeistungsartVierPfoten);

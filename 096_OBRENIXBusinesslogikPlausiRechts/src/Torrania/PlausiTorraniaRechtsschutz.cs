@@ -46,7 +46,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.Torrania
         /// </summary>
         protected void ErgänzeZahlungsweise()
         {
-            ProduktZugriff.SetZahlweise(BT_ST_Zahlungsweise.Jährlich_0);
+            ProduktZugriff.SetZahlweise(BT_ST_Zahlungsweise.Jaehrlich_1);
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace OBRENIX.Businesslogik.Plausi.Rechtsschutz.Torrania
         {
             BT_LeistungsartBereich lb = new BT_LeistungsartBereich();
             lb.LeistungsartBereich = BT_ST_LeistungsartBereich.Privat_Beruf_1;
-            lb.ArtVerkehrsrechtsschutz = BT_ST_ArtVerkehrsrechtsschutz.PKW_5;
+            lb.ArtVerkehrsrechtsschutz = BT_ST_ArtVerkehrsrechtsschutz.VerkehrsRechtsschutzFuer_PKWVN;
 
             ProduktZugriff.Produkt.Elementarprodukt.Add(lb);
         }

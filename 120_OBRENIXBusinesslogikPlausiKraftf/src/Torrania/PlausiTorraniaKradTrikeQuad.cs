@@ -168,7 +168,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
 
                 // With at most 11 kW and at most 50 ccm, only the two quad kinds pass; any other
                 // kind is reported as not matching.
-                if (fahrzeugZugriff?.GetMotorLeistungKlasse() == BT_ST_MotorLeistungKlasse.BisElfKW &&
+                if (fahrzeugZugriff?.GetMotorLeistungKlasse() == BT_ST_MotorLeistungKlasse.Bis11KW &&
                     fahrzeugZugriff?.GetHubraumKlasse() == BT_ST_HubraumKlasse.BisZu50ccm)
                 {
                     if (weitereFahrzeugart == BT_ST_WeitereFahrzeugart.KraftRollerMotorradQuadMCVierradschweraubisMotogeradeNumReifenCitystromer ||
@@ -217,12 +217,12 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
         /// </summary>
         public int? GetMaximalerNeuwert(BT_ST_MotorLeistungKlasse? leistungKW)
         {
-            if (leistungKW == BT_ST_MotorLeistungKlasse.ÜberHundertvierzigKW)
+            if (leistungKW == BT_ST_MotorLeistungKlasse.Ueber140KW)
             {
                 return 35000;
             }
             else if (leistungKW == BT_ST_MotorLeistungKlasse.BisHundertsechzigKW ||
-                     leistungKW == BT_ST_MotorLeistungKlasse.BisHundertvierzigKW ||
+                     leistungKW == BT_ST_MotorLeistungKlasse.Bis140KW ||
                      leistungKW == BT_ST_MotorLeistungKlasse.BisHundert)
             {
                 return 25000;
@@ -236,7 +236,7 @@ namespace OBRENIX.Businesslogik.Plausi.Kraftfahrt.Torrania
             {
                 return 15000;
             }
-            else if (leistungKW == BT_ST_MotorLeistungKlasse.BisElfKW ||
+            else if (leistungKW == BT_ST_MotorLeistungKlasse.Bis11KW ||
                      leistungKW == BT_ST_MotorLeistungKlasse.Keine)
             {
                 return 12000;
