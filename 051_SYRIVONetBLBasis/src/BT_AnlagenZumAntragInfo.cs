@@ -270,8 +270,8 @@ namespace SYRIVO.Net.BL.Basis
                 else if (element is BT_KapitalbildendeVersicherung &&
                          (element.Produktattribut.Contains(BT_ST_Produktattribut.FPV) || element.Produktattribut.Contains(BT_ST_Produktattribut.GFV)))
                 {
-                    var _fpv_gfv = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung, BT_ST_Zahlungsweise.Einmalbeitrag) ??
-                                   element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GesamteTodesfallleistung, BT_ST_Zahlungsweise.Einmalbeitrag);
+                    var _fpv_gfv = element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung, BT_ST_Zahlungsweise.Einmalig_6) ??
+                                   element.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GesamteTodesfallleistung, BT_ST_Zahlungsweise.Einmalig_6);
                     if (_fpv_gfv == null) { continue; }
                     // The same 300,000 limit as ordinary death benefits applies; the variable name
                     // is shared with that branch, although this is a single-premium amount.
@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.Basis
                 if (_hv.IstRententarif() &&
                    (_hv.IstPrivateRente() || _hv.IstBieneMaja()) && 
                    _hv.IstInvestGarant() &&
-                    _hv.VorgabeGarantierteErlebensfallleistung == BT_ST_VorgabeGarantierteErlebensfallleistung.Maximalgarantie)
+                    _hv.VorgabeGarantierteErlebensfallleistung == BT_ST_VorgabeGarantierteErlebensfallleistung.Maximal)
                     { return true; }            
             }
             return false;
@@ -402,7 +402,7 @@ namespace SYRIVO.Net.BL.Basis
                     int _laufzeit = _lebenprodukt.GetBeitragszahlungsdauerInJahren() ?? 0;
                     bool _rente = _hv.IstRententarif();
                     bool _kapital = _hv.IstKapitallebensTarif();
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         // Only regular-premium contracts with a term under 5 years are covered;
                         // single premiums are handled by IstLV000_801EinmalbeitragNoetig.
@@ -425,7 +425,7 @@ namespace SYRIVO.Net.BL.Basis
                 // IstKapitallebensTarif.
                 if (_hv.IstFondsgebunden() && (_hv.IstRententarif() || _hv.IstLebensversicherung()))
                 {
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag) { return true; }
+                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) { return true; }
                 }
             }
             return false;

@@ -252,8 +252,8 @@ namespace SYRIVO.Net.BL.Basis
                     new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Verheiratet_2, "verheiratet"),
                     new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Geschieden_3, "geschieden"),
                     new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Verwitwet_4, "verwitwet"),
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.LebtgetrenntvonEhegatte_2, "getrennt lebend"),
-                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.Lebenspartnerschaft_4, "eingetragene Lebensgemeinschaft")
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.GetrenntLebend_5, "getrennt lebend"),
+                    new KeyValuePair<BT_ST_Familienstand, string>(BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7, "eingetragene Lebensgemeinschaft")
                 };
             }
         }
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.Basis
                 return new List<KeyValuePair<BT_ST_Immobilientyp, string>>()
                 {
                     
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Eigentumswohnung_0, "Eigentumswohnung/-en"),
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Wohnung, "Eigentumswohnung/-en"),
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Einfamilienhaus, "Einfamilienhaus/-häuser"),
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Mehrfamilienhaus, "Mehrfamilienhaus/-häuser"),
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.GewerblichesObjekt, "Gewerbliches Objekt/Objekte"),
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.Basis
                 // different texts in this list and in VermieteteImmobilienListe.
                 return new List<KeyValuePair<BT_ST_Immobilientyp, string>>()
                 {
-                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Eigentumswohnung_0, "Wohnung"),
+                    new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Wohnung, "Wohnung"),
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Einfamilienhaus, "Einfamilienhaus"),
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Zweifamilienhaus, "Zweifamilienhaus"),
                     new KeyValuePair<BT_ST_Immobilientyp, string>(BT_ST_Immobilientyp.Mehrfamilienhaus, "Mehrfamilienhaus")
@@ -417,8 +417,8 @@ namespace SYRIVO.Net.BL.Basis
                 // Werteinheit member names.
                 return new List<BT_AuswahlEintrag<string>>()
                 {
-                    new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Wert1914_4.ToString(), "Wert 1914"),
-                    new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Neuwert_3.ToString(), "Heutiger Wert")
+                    new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.Mark1914_21.ToString(), "Wert 1914"),
+                    new BT_AuswahlEintrag<string>(BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20.ToString(), "Heutiger Wert")
                 };
             }
         }
@@ -516,8 +516,8 @@ namespace SYRIVO.Net.BL.Basis
                 return
                     (new List<BT_AuswahlEintrag<BT_ST_GruppenvertragspartnerStatus>>()
                          {
-                             new BT_AuswahlEintrag<BT_ST_GruppenvertragspartnerStatus>(BT_ST_GruppenvertragspartnerStatus.Mitgliedaktiv_0, "Mitarbeiter/Mitglied"),
-                             new BT_AuswahlEintrag<BT_ST_GruppenvertragspartnerStatus>(BT_ST_GruppenvertragspartnerStatus.MitgliedNeu_1, "neues Mitglied"),
+                             new BT_AuswahlEintrag<BT_ST_GruppenvertragspartnerStatus>(BT_ST_GruppenvertragspartnerStatus.BereitsMitglied_01, "Mitarbeiter/Mitglied"),
+                             new BT_AuswahlEintrag<BT_ST_GruppenvertragspartnerStatus>(BT_ST_GruppenvertragspartnerStatus.NeuesMitglied_02, "neues Mitglied"),
                          });
             }
         }
@@ -1494,8 +1494,8 @@ namespace SYRIVO.Net.BL.Basis
         {
             var _liste = new List<BT_AuswahlEintrag<string>>();
             // The result always contains these two entries in this order.
-            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Unterschriftsverfahren.Unterschreiben1_1.ToString(), "Unterschreiben"));
-            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Unterschriftsverfahren.ErstenUnterschreibenZweitenPdf2_3.ToString(), "PDF hinzufügen"));
+            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Unterschriftsverfahren.ElektronischeUnterzeichnung_01.ToString(), "Unterschreiben"));
+            _liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Unterschriftsverfahren.HandschriftlicheUnterzeichnung_03.ToString(), "PDF hinzufügen"));
             return _liste;
         }
 
@@ -1523,8 +1523,8 @@ namespace SYRIVO.Net.BL.Basis
                 // Betriebsvermoegen_6, so the display order does not follow the enum numbers.
                 return new List<KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>>()
                 {
-                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Laufendes_Einkommen_0,  "laufendes Einkommen"),
-                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Guthaben_1,  "Ersparnisse"),
+                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.EinkommenLaufend,  "laufendes Einkommen"),
+                    new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Ersparnisse,  "Ersparnisse"),
                     new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.AblaufendeLV, "ablaufende Lebens-/Rentenversicherung"),
                     new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Erbschaft, "Erbschaft"),
                     new KeyValuePair<BT_ST_HerkunftVermoegenswerte, string>(BT_ST_HerkunftVermoegenswerte.Immobilienverkauf,  "Immobilienverkauf"),

@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.Basis
                     {
                         case BT_ST_Vertriebsweg.INNENDIENST:
                             return "A";
-                        case BT_ST_Vertriebsweg.AUSSENDIENST:
+                        case BT_ST_Vertriebsweg.FestangestellterAD:
                             return "M";
                         default:
                             return string.Empty;
@@ -76,11 +76,11 @@ namespace SYRIVO.Net.BL.Basis
                 // The order sets precedence: a business matter that also has life or health parts
                 // is classified as betriebliche Vorsorge, and life wins over health.
                 if (_gevo.HatBav())
-                    retVal = Sparten.BETRIEBLICHJALVENEX;
+                    retVal = Sparten.BAV;
                 else if (_gevo.HatLeben())
-                    retVal = Sparten.LEBEN;
+                    retVal = Sparten.LV;
                 else if (_gevo.HatKranken())
-                    retVal = Sparten.KRANKEN;
+                    retVal = Sparten.KV;
                 else
                     retVal = Sparten.NICHTDEFINIERT;
             }
@@ -519,7 +519,7 @@ namespace SYRIVO.Net.BL.Basis
 
             // The company signature is left out only for Außendienst agents. Without a current
             // agent it is always included.
-            if (AktuellerVermittler == null || AktuellerVermittler.Vertriebsweg != BT_ST_Vertriebsweg.AUSSENDIENST)
+            if (AktuellerVermittler == null || AktuellerVermittler.Vertriebsweg != BT_ST_Vertriebsweg.FestangestellterAD)
                 retval = retval + Environment.NewLine + Environment.NewLine + GetMailTextSignatur();
 
 

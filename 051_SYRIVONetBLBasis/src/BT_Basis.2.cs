@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.Basis
                                 kp.ID = Guid.NewGuid().ToString();
                                 kp.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                                 kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
-                                kp.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0__Bezeichnung;
+                                kp.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                                 ((kp.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = kp.Berechnungsgrundlage;
                             }
                             else if (!kp.VersichertePerson.Any(pers => pers.PartnerID == vp.PartnerID))
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.Basis
                                     kp.ID = Guid.NewGuid().ToString();
                                 kp.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                                 kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
-                                kp.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0__Bezeichnung;
+                                kp.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                                 ((kp.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = kp.Berechnungsgrundlage;
                             }
                             else
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.Basis
                                     krankenProdukt.ID = Guid.NewGuid().ToString();
                                 krankenProdukt.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                                 krankenProdukt.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft._8__QuadaNor_Lebensversicherung };
-                                krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage._0__Bezeichnung;
+                                krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Einzel_0;
                                 ((krankenProdukt.Elementarprodukt[0]) as BT_Tarif).Berechnungsgrundlage = krankenProdukt.Berechnungsgrundlage;
                             }
                         }
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.Basis
                         // least one health product with insured persons was read.
                         if (TAA.GetKrankenProdukte().All(_p => _p.VersichertePerson.All(_vp => _vp.PartnerID != versicherungsnehmer.PartnerID)))
                         {
-                            versicherungsnehmer.SetAbsicherungGewuenscht(BT_ST_Versorgungsart._3__KK_KG, false);
+                            versicherungsnehmer.SetAbsicherungGewuenscht(BT_ST_Versorgungsart.Krankentagegeld, false);
                         }
                     }
                 }

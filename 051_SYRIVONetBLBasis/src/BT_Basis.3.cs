@@ -56,12 +56,12 @@ namespace SYRIVO.Net.BL.Basis
 				}
 				else
 				{
-					if (!(artKennung == BT_ST_Meldungsart.Information.ToString()))
+					if (!(artKennung == BT_ST_Meldungsart.Hinweis.ToString()))
 					{
 						// Unknown kinds are dropped without a message.
 						continue;
 					}
-					meldungsart = BT_ST_Meldungsart.Information;
+					meldungsart = BT_ST_Meldungsart.Hinweis;
 				}
 				// The returned element is only a stray later match if there are several.
 				text = text.Replace('�', 'ü');

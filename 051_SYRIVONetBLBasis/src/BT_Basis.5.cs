@@ -398,7 +398,7 @@ namespace SYRIVO.Net.BL.Basis
                 {
                     _meldung =
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.E_Error, BT_ST_Meldung.BT_00004,
+                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004,
                             "Die IDs von Verkaufsprodukt, Produkt und Elementarprodukt müssen belegt sein.");
                     return false;
                 }
@@ -406,7 +406,7 @@ namespace SYRIVO.Net.BL.Basis
                 {
                     _meldung =
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.E_Error, BT_ST_Meldung.BT_00004,
+                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004,
                             "Die IDs von Verkaufsprodukt, Produkt und Elementarprodukt müssen eindeutig sein. Die Verkaufsprodukt-ID " +
                             vkp.ID + " wurde mehrmals vergeben.");
                     return false;
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.Basis
                     {
                         _meldung =
                             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                BT_ST_Meldungsart.E_Error, BT_ST_Meldung.BT_00004,
+                                BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004,
                                 "Die IDs von Verkaufsprodukt, Produkt und Elementarprodukt müssen belegt sein.");
                         return false;
                     }
@@ -426,7 +426,7 @@ namespace SYRIVO.Net.BL.Basis
                     {
                         _meldung =
                             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                BT_ST_Meldungsart.E_Error, BT_ST_Meldung.BT_00004,
+                                BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004,
                                 "Die IDs von Verkaufsprodukt, Produkt und Elementarprodukt müssen eindeutig sein. Die Produkt-ID " +
                                 prod.ID + " wurde mehrmals vergeben.");
                         return false;
@@ -438,7 +438,7 @@ namespace SYRIVO.Net.BL.Basis
                         {
                             _meldung =
                                 BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                    BT_ST_Meldungsart.E_Error, BT_ST_Meldung.BT_00004,
+                                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004,
                                     "Die IDs von Verkaufsprodukt, Produkt und Elementarprodukt müssen belegt sein.");
                             return false;
                         }
@@ -446,7 +446,7 @@ namespace SYRIVO.Net.BL.Basis
                         {
                             _meldung =
                                 BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                    BT_ST_Meldungsart.E_Error, BT_ST_Meldung.BT_00004,
+                                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004,
                                     "Die IDs von Verkaufsprodukt, Produkt und Elementarprodukt müssen eindeutig sein. Die Elementarprodukt-ID " +
                                     ep.ID + " wurde mehrmals vergeben.");
                             return false;

@@ -711,14 +711,14 @@ public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_Bipr
 						}
 						else
 						{
-							MeldungHinzufuegen(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.ValidierungFehlgeschlagen, "Kein Benutzer mit diesem Passwort gefunden!"));
+							MeldungHinzufuegen(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ValidierungFehlgeschlagen, "Kein Benutzer mit diesem Passwort gefunden!"));
 						}
 					}
 				}
 			}
 			catch (Exception _e)
 			{
-				MeldungHinzufuegen(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, BT_ST_Meldung.ValidierungFehlgeschlagen, _e.Message));
+				MeldungHinzufuegen(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ValidierungFehlgeschlagen, _e.Message));
 
 				SYRIVO.Net.Global.Logging.Log4BT.Fehler(SYRIVO.Net.Global.Logging.BT_LogBereich.System, _e.Message);
 			}

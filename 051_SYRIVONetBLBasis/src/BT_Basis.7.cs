@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.Basis
         {
             Dictionary<BT_ValidAttributEnum, string> validInfos = BT_ValidAttributReader.HoleValidAttributInfos(_attribut, _objekt);
             int maxLaenge;
-            if (validInfos != null && validInfos.ContainsKey(BT_ValidAttributEnum.Maxlength) && Int32.TryParse(validInfos[BT_ValidAttributEnum.Maxlength], out maxLaenge))
+            if (validInfos != null && validInfos.ContainsKey(BT_ValidAttributEnum.MaxLaenge) && Int32.TryParse(validInfos[BT_ValidAttributEnum.MaxLaenge], out maxLaenge))
             {
                 return maxLaenge;
             }
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.Basis
         {
             Dictionary<BT_ValidAttributEnum, string> validInfos = BT_ValidAttributReader.HoleValidAttributInfos(_attribut, _objekt);
             decimal maxWert;
-            if (validInfos != null && validInfos.ContainsKey(BT_ValidAttributEnum.MaxValue) && Decimal.TryParse(validInfos[BT_ValidAttributEnum.MaxValue], NumberStyles.Number, CultureInfo.InvariantCulture, out maxWert))
+            if (validInfos != null && validInfos.ContainsKey(BT_ValidAttributEnum.MaxWert) && Decimal.TryParse(validInfos[BT_ValidAttributEnum.MaxWert], NumberStyles.Number, CultureInfo.InvariantCulture, out maxWert))
             {
                 return maxWert;
             }

@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.Basis
                             // empty.
                             if (!vertrag.MonatsbeitragKV.HasValue)
                             {
-                                BT_Beitrag beitrag = vertrag.Beitrag.FirstOrDefault(b => b.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && b.Zahlungsweise == BT_ST_Zahlungsweise._12 && b.Betrag != null);
+                                BT_Beitrag beitrag = vertrag.Beitrag.FirstOrDefault(b => b.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && b.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && b.Betrag != null);
                                 if (beitrag != null)
                                 {
                                     vertrag.MonatsbeitragKV = beitrag.Betrag;
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.Basis
             }
 
             //Bestimmung der Bankverbindung des Beitragseinzugs
-            BT_Bankverbindung bankverbindungBeitragseinzug = beitragszahler.GetBankverbindung(BT_ST_TypDerBankverbindung.beitragseinzug);
+            BT_Bankverbindung bankverbindungBeitragseinzug = beitragszahler.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             //BIC aus IBAN ermitteln für ggf. bestehende Beitragsbankverbindung
             if (bankverbindungBeitragseinzug != null && !string.IsNullOrEmpty(bankverbindungBeitragseinzug.IBAN) && string.IsNullOrEmpty(bankverbindungBeitragseinzug.BIC))
             {

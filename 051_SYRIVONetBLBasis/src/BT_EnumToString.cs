@@ -29,15 +29,15 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Risikoklasse nicht belegt>";
 			switch (_risikoKlasse.Value)
 			{
-				case BT_ST_Risikoklasse.Risikoklasse1_konservativ:
+				case BT_ST_Risikoklasse.RisikoklasseKonservativ_1:
 					return "Risikoklasse 1 (konservativ)";
-				case BT_ST_Risikoklasse.Risikoklasse2_sicherheitsorientiert:
+				case BT_ST_Risikoklasse.RisikoklasseSicherheitsorientiert_2:
 					return "Risikoklasse 2 (sicherheitsorientiert)";
-				case BT_ST_Risikoklasse.Risikoklasse3_ausgewogen:
+				case BT_ST_Risikoklasse.RisikoklasseAusgewogen_3:
 					return "Risikoklasse 3 (ausgewogen)";
-				case BT_ST_Risikoklasse.Risikoklasse4_chancenorientiert:
+				case BT_ST_Risikoklasse.RisikoklasseChancenorientiert_4:
 					return "Risikoklasse 4 (chancenorientiert)";
-				case BT_ST_Risikoklasse.Risikoklasse5_risikofreudig:
+				case BT_ST_Risikoklasse.RisikoklasseRisikofreudig_5:
 					return "Risikoklasse 5 (risikofreudig)";
 				default:
 					return "<Risikoklasse nicht belegt>";
@@ -53,19 +53,19 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Fondsklasse nicht belegt>";
 			switch (_fondsloesung.Value)
 			{
-				case BT_ST_Fondsloesung.Fondsklasse1:
+				case BT_ST_Fondsloesung.SehrGeringesWertschwankungsrisiko_1:
 					return "Fondsklasse 1";
-				case BT_ST_Fondsloesung.Fondsklasse2:
+				case BT_ST_Fondsloesung.GeringesWertschwankungsrisiko_2:
 					return "Fondsklasse 2";
-				case BT_ST_Fondsloesung.Fondsklasse3:
+				case BT_ST_Fondsloesung.AnsteigendesWertschwankungsrisiko_3:
 					return "Fondsklasse 3";
-				case BT_ST_Fondsloesung.Fondsklasse4:
+				case BT_ST_Fondsloesung.AusgewogenesWertschwankungsrisiko_4:
 					return "Fondsklasse 4";
-				case BT_ST_Fondsloesung.Fondsklasse5:
+				case BT_ST_Fondsloesung.HoeheresWertschwankungsrisiko_5:
 					return "Fondsklasse 5";
-				case BT_ST_Fondsloesung.Fondsklasse6:
+				case BT_ST_Fondsloesung.HohesWertschwankungsrisiko_6:
 					return "Fondsklasse 6";
-				case BT_ST_Fondsloesung.Fondsklasse7:
+				case BT_ST_Fondsloesung.SehrHohesWertschwankungsrisiko_7:
 					return "Fondsklasse 7";
 				default:
 					return "<Fondsklasse nicht belegt>";
@@ -82,19 +82,19 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Fondsklasse nicht belegt>";
 			switch (_fondsloesung.Value)
 			{
-				case BT_ST_Fondsloesung.Fondsklasse1:
+				case BT_ST_Fondsloesung.SehrGeringesWertschwankungsrisiko_1:
 					return "1";
-				case BT_ST_Fondsloesung.Fondsklasse2:
+				case BT_ST_Fondsloesung.GeringesWertschwankungsrisiko_2:
 					return "2";
-				case BT_ST_Fondsloesung.Fondsklasse3:
+				case BT_ST_Fondsloesung.AnsteigendesWertschwankungsrisiko_3:
 					return "3";
-				case BT_ST_Fondsloesung.Fondsklasse4:
+				case BT_ST_Fondsloesung.AusgewogenesWertschwankungsrisiko_4:
 					return "4";
-				case BT_ST_Fondsloesung.Fondsklasse5:
+				case BT_ST_Fondsloesung.HoeheresWertschwankungsrisiko_5:
 					return "5";
-				case BT_ST_Fondsloesung.Fondsklasse6:
+				case BT_ST_Fondsloesung.HohesWertschwankungsrisiko_6:
 					return "6";
-				case BT_ST_Fondsloesung.Fondsklasse7:
+				case BT_ST_Fondsloesung.SehrHohesWertschwankungsrisiko_7:
 					return "7";
 				default:
 					return "<Fondsklasse nicht belegt>";
@@ -107,19 +107,19 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Fondsklasse nicht belegt>";
 			switch (_fondsloesung.Value)
 			{
-				case BT_ST_Fondsloesung.Fondsklasse1:
+				case BT_ST_Fondsloesung.SehrGeringesWertschwankungsrisiko_1:
 					return "Fondsklasse 1 (z.B. Geldmarktfonds)";
-				case BT_ST_Fondsloesung.Fondsklasse2:
+				case BT_ST_Fondsloesung.GeringesWertschwankungsrisiko_2:
 					return "Fondsklasse 2 (z.B. Rentenfonds mit Anleihen, die eine kurze Restlaufzeit haben)";
-				case BT_ST_Fondsloesung.Fondsklasse3:
+				case BT_ST_Fondsloesung.AnsteigendesWertschwankungsrisiko_3:
 					return "Fondsklasse 3 (z.B. Rentenfonds, Mischfonds)";
-				case BT_ST_Fondsloesung.Fondsklasse4:
+				case BT_ST_Fondsloesung.AusgewogenesWertschwankungsrisiko_4:
 					return "Fondsklasse 4 (z.B. vermögensverwaltete Portfolios oder Rentenfonds mit Währungsanleihen)";
-				case BT_ST_Fondsloesung.Fondsklasse5:
+				case BT_ST_Fondsloesung.HoeheresWertschwankungsrisiko_5:
 					return "Fondsklasse 5 (z.B. vermögensverwaltete Portfolios oder Mischfonds mit erhöhtem Aktienanteil)";
-				case BT_ST_Fondsloesung.Fondsklasse6:
+				case BT_ST_Fondsloesung.HohesWertschwankungsrisiko_6:
 					return "Fondsklasse 6 (z.B. Aktienfonds)";
-				case BT_ST_Fondsloesung.Fondsklasse7:
+				case BT_ST_Fondsloesung.SehrHohesWertschwankungsrisiko_7:
 					return "Fondsklasse 7 (z.B. Aktienfonds mit Anlageschwerpunkten in den Emerging Markets oder kleineren Unternehmen)";
 				default:
 					return "<Fondsklasse nicht belegt>";
@@ -136,25 +136,25 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Fondsklasse nicht belegt>";
 			switch (_fondsloesung.Value)
 			{
-				case BT_ST_Fondsloesung.Fondsklasse1:
+				case BT_ST_Fondsloesung.SehrGeringesWertschwankungsrisiko_1:
 					return
 						"In dieser Fondsklasse finden sich Investmentfonds mit sehr geringen Schwankungen wieder die hierdurch eine sehr niedrigere Wahrscheinlichkeit für Kursverluste aufweisen, z. B.:";
-				case BT_ST_Fondsloesung.Fondsklasse2:
+				case BT_ST_Fondsloesung.GeringesWertschwankungsrisiko_2:
 					return
 						"In dieser Fondsklasse finden sich Investmentfonds mit geringen Schwankungen wieder die hierdurch eine niedrigere Wahrscheinlichkeit für Kursverluste aufweisen, z. B.:";
-				case BT_ST_Fondsloesung.Fondsklasse3:
+				case BT_ST_Fondsloesung.AnsteigendesWertschwankungsrisiko_3:
 					return
 						"Hier sind alle Fonds zusammengefasst, die in der Regel eine geringe Schwankungsbreite aufweisen und eine kapitalmarktorientierte Rendite bieten, z. B.:";
-				case BT_ST_Fondsloesung.Fondsklasse4:
+				case BT_ST_Fondsloesung.AusgewogenesWertschwankungsrisiko_4:
 					return
 						"In der Fondsklasse 4 befinden sich Fonds mit einer mittleren Schwankungsbreite, deren Ertragserwartung über dem Inflationsniveau liegt, z. B.:";
-				case BT_ST_Fondsloesung.Fondsklasse5:
+				case BT_ST_Fondsloesung.HoeheresWertschwankungsrisiko_5:
 					return
 						"Die Fondsklasse 5 umfasst wachstumsorientierte Fonds, die auch höheren Schwankungen unterliegen können, z. B.:";
-				case BT_ST_Fondsloesung.Fondsklasse6:
+				case BT_ST_Fondsloesung.HohesWertschwankungsrisiko_6:
 					return
 						"Die Fondsklasse 6 beinhaltet chancenorientierte Investmentfonds, die hohe Renditeerwartungen bieten, aber auch hohen Schwankungen unterliegen, z. B.:";
-				case BT_ST_Fondsloesung.Fondsklasse7:
+				case BT_ST_Fondsloesung.SehrHohesWertschwankungsrisiko_7:
 					return
 						"Die Fondsklasse 7 beinhaltet chancenorientierte Investmentfonds, die sehr hohe Renditeerwartungen bieten, aber auch extrem hohen Schwankungen unterliegen, z. B.:";
 				default:
@@ -171,19 +171,19 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Fondsklasse nicht belegt>";
 			switch (_fondsloesung.Value)
 			{
-				case BT_ST_Fondsloesung.Fondsklasse1:
+				case BT_ST_Fondsloesung.SehrGeringesWertschwankungsrisiko_1:
 					return "Geldmarktfonds ";
-				case BT_ST_Fondsloesung.Fondsklasse2:
+				case BT_ST_Fondsloesung.GeringesWertschwankungsrisiko_2:
 					return "Rentenfonds";
-				case BT_ST_Fondsloesung.Fondsklasse3:
+				case BT_ST_Fondsloesung.AnsteigendesWertschwankungsrisiko_3:
 					return "Mischfonds";
-				case BT_ST_Fondsloesung.Fondsklasse4:
+				case BT_ST_Fondsloesung.AusgewogenesWertschwankungsrisiko_4:
 					return "vermögensverwaltete Portfolios.";
-				case BT_ST_Fondsloesung.Fondsklasse5:
+				case BT_ST_Fondsloesung.HoeheresWertschwankungsrisiko_5:
 					return "vermögensverwaltete Portfolios, Mischfonds mit erhöhtem Aktienanteil";
-				case BT_ST_Fondsloesung.Fondsklasse6:
+				case BT_ST_Fondsloesung.HohesWertschwankungsrisiko_6:
 					return "Aktienfonds";
-				case BT_ST_Fondsloesung.Fondsklasse7:
+				case BT_ST_Fondsloesung.SehrHohesWertschwankungsrisiko_7:
 					return "Aktienfonds mit Anlageschwerpunkten in den Emerging Markets.";
 				default:
 					return "<Fondsklasse nicht belegt>";
@@ -196,15 +196,15 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Risikoklasse nicht belegt>";
 			switch (_risikoKlasse.Value)
 			{
-				case BT_ST_Risikoklasse.Risikoklasse1_konservativ:
+				case BT_ST_Risikoklasse.RisikoklasseKonservativ_1:
 					return "Konventionelle Tarife mit konventionellen Überschussverwendungen";
-				case BT_ST_Risikoklasse.Risikoklasse2_sicherheitsorientiert:
+				case BT_ST_Risikoklasse.RisikoklasseSicherheitsorientiert_2:
 					return "Konventionelle Tarife mit Invest-Bonus und Konzept-Tarife";
-				case BT_ST_Risikoklasse.Risikoklasse3_ausgewogen:
+				case BT_ST_Risikoklasse.RisikoklasseAusgewogen_3:
 					return "InvestGarant-Tarife";
-				case BT_ST_Risikoklasse.Risikoklasse4_chancenorientiert:
+				case BT_ST_Risikoklasse.RisikoklasseChancenorientiert_4:
 					return "Fondsgebundene Tarife mit Garantie (in Höhe der eingezahlten Beiträge)";
-				case BT_ST_Risikoklasse.Risikoklasse5_risikofreudig:
+				case BT_ST_Risikoklasse.RisikoklasseRisikofreudig_5:
 					return "Fondsgebundene Tarife ohne Garantie";
 				default:
 					return "<Risikoklasse nicht belegt>";
@@ -221,15 +221,15 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Risikoklasse nicht belegt>";
 			switch (_risikoKlasse.Value)
 			{
-				case BT_ST_Risikoklasse.Risikoklasse1_konservativ:
+				case BT_ST_Risikoklasse.RisikoklasseKonservativ_1:
 					return "1";
-				case BT_ST_Risikoklasse.Risikoklasse2_sicherheitsorientiert:
+				case BT_ST_Risikoklasse.RisikoklasseSicherheitsorientiert_2:
 					return "2";
-				case BT_ST_Risikoklasse.Risikoklasse3_ausgewogen:
+				case BT_ST_Risikoklasse.RisikoklasseAusgewogen_3:
 					return "3";
-				case BT_ST_Risikoklasse.Risikoklasse4_chancenorientiert:
+				case BT_ST_Risikoklasse.RisikoklasseChancenorientiert_4:
 					return "4";
-				case BT_ST_Risikoklasse.Risikoklasse5_risikofreudig:
+				case BT_ST_Risikoklasse.RisikoklasseRisikofreudig_5:
 					return "5";
 				default:
 					return "<Risikoklasse nicht belegt>";
@@ -245,15 +245,15 @@ namespace SYRIVO.Net.BL.Basis
 				return "<Risikoklasse nicht belegt>";
 			switch (_risikoKlasse.Value)
 			{
-				case BT_ST_Risikoklasse.Risikoklasse1_konservativ:
+				case BT_ST_Risikoklasse.RisikoklasseKonservativ_1:
 					return "Die Überschüsse werden konservativ (Verzinsliche Ansammlung bzw. Kapitalbonus) angelegt.";
-				case BT_ST_Risikoklasse.Risikoklasse2_sicherheitsorientiert:
+				case BT_ST_Risikoklasse.RisikoklasseSicherheitsorientiert_2:
 					return
 						"Die Überschüsse werden fondsorientiert angelegt. Beim Konzept-Tarif werden die Überschüsse vor Rentenbeginn in einer speziellen Kapitalanlage, bei der der gesetzlich maximal zulässige Aktienanteil weitgehend ausgeschöpft wird, angelegt.";
-				case BT_ST_Risikoklasse.Risikoklasse3_ausgewogen:
+				case BT_ST_Risikoklasse.RisikoklasseAusgewogen_3:
 					return "Die Überschüsse werden fondsorientiert angelegt.";
-				case BT_ST_Risikoklasse.Risikoklasse4_chancenorientiert:
-				case BT_ST_Risikoklasse.Risikoklasse5_risikofreudig:
+				case BT_ST_Risikoklasse.RisikoklasseChancenorientiert_4:
+				case BT_ST_Risikoklasse.RisikoklasseRisikofreudig_5:
 					return "Die im Beitrag enthaltenen Sparbeiträge sowie Überschüsse werden in Fonds angelegt.";
 				default:
 					return "<Risikoklasse nicht belegt>";
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.Basis
 					return "bosnisch";
 				case BT_ST_Laenderkennzeichen.VereinigteStaatenVon_USA:
 					return "US-amerikanisch";
-				case BT_ST_Laenderkennzeichen.UnionOfRussiaRussischeFoederaton_143:
+				case BT_ST_Laenderkennzeichen.Russland_RUS:
 					return "russisch";
 				case BT_ST_Laenderkennzeichen.Polen_PL:
 					return "polnisch";
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.Basis
 					return "ungarisch";
 				case BT_ST_Laenderkennzeichen.Tschechien_CZ:
 					return "tschechisch";
-				case BT_ST_Laenderkennzeichen.BuIgarienRepublik_014:
+				case BT_ST_Laenderkennzeichen.Bulgarien_BG:
 					return "bulgarisch";
 				case BT_ST_Laenderkennzeichen.Rumaenien_RO:
 					return "rumänisch";
@@ -387,13 +387,13 @@ namespace SYRIVO.Net.BL.Basis
 				return "Österreich";
 			if (_land == BT_ST_Laenderkennzeichen.BurkinaFaso_BF)
 				return "Burkina Faso";
-			if (_land == BT_ST_Laenderkennzeichen.BritishHonduras03Belize03_023)
+			if (_land == BT_ST_Laenderkennzeichen.Belize_BH)
 				return "Belize / British Honduras";
 			if (_land == BT_ST_Laenderkennzeichen.BosnienUndHerzegowina_BIH)
 				return "Bosnien und Herzegowina";
-			if (_land == BT_ST_Laenderkennzeichen.Belarus_022)
+			if (_land == BT_ST_Laenderkennzeichen.Weissrussland_BY)
 				return "Republik Weißrussland";
-			if (_land == BT_ST_Laenderkennzeichen.Congo01KongoKinshasa_029)
+			if (_land == BT_ST_Laenderkennzeichen.DemokratischeRepublik_ZRE)
 				return "Demokratische Republik Kongo";
 			if (_land == BT_ST_Laenderkennzeichen.Elfenbeinkueste_CI)
 				return "Cote d\'Ivoire / ELfenbeinküste";
@@ -411,15 +411,15 @@ namespace SYRIVO.Net.BL.Basis
 				return "Benin / Dahome";
 			if (_land == BT_ST_Laenderkennzeichen.ElSalvador_ES)
 				return "El Salvador";
-			if (_land == BT_ST_Laenderkennzeichen.Eqypt_050)
+			if (_land == BT_ST_Laenderkennzeichen.Aegypten_ET)
 				return "Ägypten";
-			if (_land == BT_ST_Laenderkennzeichen.Ethiopia_051)
+			if (_land == BT_ST_Laenderkennzeichen.Aethiopien_ETH)
 				return "Äthiopien";
-			if (_land == BT_ST_Laenderkennzeichen.FaroerIslands_056)
+			if (_land == BT_ST_Laenderkennzeichen.Faeroeer_FR)
 				return "Färöer";
 			if (_land == BT_ST_Laenderkennzeichen.VereinigtesKoenigreich_GB)
 				return "Vereinigtes Königreich (Großbritannien)";
-			if (_land == BT_ST_Laenderkennzeichen.IsleOfMan_062)
+			if (_land == BT_ST_Laenderkennzeichen.InselMan_GBM)
 				return "Insel Man";
 			if (_land == BT_ST_Laenderkennzeichen.Kroatien_HR)
 				return "Republik Kroatien";
@@ -429,21 +429,21 @@ namespace SYRIVO.Net.BL.Basis
 				return "Kambodscha / Kamputschea";
 			if (_land == BT_ST_Laenderkennzeichen.Libyen_LAR)
 				return "Libysch-Arabische Dschamahiri";
-			if (_land == BT_ST_Laenderkennzeichen.Latvia_093)
+			if (_land == BT_ST_Laenderkennzeichen.Lettland_LV)
 				return "Republik Lettland";
 			if (_land == BT_ST_Laenderkennzeichen.Moldawien_MD)
 				return "Republik Moldawien";
 			if (_land == BT_ST_Laenderkennzeichen.Mazedonien_MK)
 				return "Republik Makedonien";
-			if (_land == BT_ST_Laenderkennzeichen.NedherlandsAntilles_108)
+			if (_land == BT_ST_Laenderkennzeichen.NiederlaendischeAntillen_NA)
 				return "Niederländische Antillen";
 			if (_land == BT_ST_Laenderkennzeichen.PapuaNeuguinea_PNG)
 				return "Papa-Neuguinea";
 			if (_land == BT_ST_Laenderkennzeichen.RepublikChinaTaiwan_RC)
 				return "China / Taiwan";
-			if (_land == BT_ST_Laenderkennzeichen.CentralAfricanRepublic_126)
+			if (_land == BT_ST_Laenderkennzeichen.Zentralafrikanische_RCA)
 				return "Zentralafrikanische Republik";
-			if (_land == BT_ST_Laenderkennzeichen.Zaire01KongoBrazzaville_127)
+			if (_land == BT_ST_Laenderkennzeichen.RepublikKongo_RCB)
 				return "Kongo (Brazzaville)";
 			if (_land == BT_ST_Laenderkennzeichen.Rumaenien_RO)
 				return "Rumänien";
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.Basis
 				return "Korea (Republik)";
 			if (_land == BT_ST_Laenderkennzeichen.SanMarino_RSM)
 				return "San Marino";
-			if (_land == BT_ST_Laenderkennzeichen.UnionOfRussiaRussischeFoederaton_143)
+			if (_land == BT_ST_Laenderkennzeichen.Russland_RUS)
 				return "Russische Förderation";
 			if (_land == BT_ST_Laenderkennzeichen.SaudiArabien_SA)
 				return "Saudi-Arabien";
@@ -465,19 +465,19 @@ namespace SYRIVO.Net.BL.Basis
 				return "Trinidad und Tobago";
 			if (_land == BT_ST_Laenderkennzeichen.Ukraine_UA)
 				return "Republik Ukraine";
-			if (_land == BT_ST_Laenderkennzeichen.UnitedArabEmirates_167)
+			if (_land == BT_ST_Laenderkennzeichen.VereinigteArabische_UAE)
 				return "Vereinigte Arabische Emirate";
 			if (_land == BT_ST_Laenderkennzeichen.VereinigteStaatenVon_USA)
 				return "Vereinigte Staaten von Amerika";
 			if (_land == BT_ST_Laenderkennzeichen.SierraLeone_WAL)
 				return "Sierra Leone";
-			if (_land == BT_ST_Laenderkennzeichen.SominicaWinwardIslands_174)
+			if (_land == BT_ST_Laenderkennzeichen.Dominica_WD)
 				return "Sominica (Winward-Insel)";
 			if (_land == BT_ST_Laenderkennzeichen.StLucia_WL)
 				return "Santa Lucia (Windward-Insel)";
 			if (_land == BT_ST_Laenderkennzeichen.StVincentUndDieGrenadinen_WV)
 				return "St Vincent und die Grenadinen";
-			if (_land == BT_ST_Laenderkennzeichen.SouthAfrica_182)
+			if (_land == BT_ST_Laenderkennzeichen.Suedafrika_ZA)
 				return "Südafrikanische Union";
 
 			// Fallback for every country without an explicit text above: the member name is cut at
@@ -603,25 +603,25 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			switch (_waehrung.Value)
 			{
-				case BT_ST_Waehrungsschluessel.GBP_Britisches_Pfund_46:
+				case BT_ST_Waehrungsschluessel.BritischesPfund_GBP:
 					return "GBP Britisches Pfund";
 				case BT_ST_Waehrungsschluessel.Euro_EUR:
 					return "EUR Euro";
 				case BT_ST_Waehrungsschluessel.USDollar_USD:
 					return "USD US Dollar";
-				case BT_ST_Waehrungsschluessel.CAD_Kanadischer_Dollar_21:
+				case BT_ST_Waehrungsschluessel.KanadischerDollar_CAD:
 					return "CAD Kanadischer Dollar";
-				case BT_ST_Waehrungsschluessel.AUD_Australischer_Dollar_5:
+				case BT_ST_Waehrungsschluessel.AustralischerDollar_AUD:
 					return "AUD Australischer Dollar";
-				case BT_ST_Waehrungsschluessel.CHF_Schweizer_Franken_22:
+				case BT_ST_Waehrungsschluessel.SchweizerFranken_CHF:
 					return "CHF Schweizer Franken";
-				case BT_ST_Waehrungsschluessel.DKK_Dänische_Krone_33:
+				case BT_ST_Waehrungsschluessel.DaenischeKrone_DKK:
 					return "DKK Dänische Krone";
-				case BT_ST_Waehrungsschluessel.JPY_Japanischer_Yen_73:
+				case BT_ST_Waehrungsschluessel.JapanischerYen_JPY:
 					return "JPY Japanischer Yen";
-				case BT_ST_Waehrungsschluessel.NOK_Norwegische_Krone_108:
+				case BT_ST_Waehrungsschluessel.NorwegischeKrone_NOK:
 					return "NOK Norwegische Krone";
-				case BT_ST_Waehrungsschluessel.SEK_SchwedischeKrone_Krone_128:
+				case BT_ST_Waehrungsschluessel.SchwedischeKrone_SEK:
 					return "SEK SchwedischeKrone Krone";
 				default:
 					return null;
@@ -683,7 +683,7 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				case BT_STE_StellungImBerufBasis.Angestellter_01:
 					return "Angestellter";
-				case BT_STE_StellungImBerufBasis.AngestellterImöffentlichenDienst:
+				case BT_STE_StellungImBerufBasis.AngestellteRImOeffentlichen_23:
 					return "Angestellter im öffentlichen Dienst";
 				case BT_STE_StellungImBerufBasis.Arbeiter_02:
 					return "Arbeiter";
@@ -707,7 +707,7 @@ namespace SYRIVO.Net.BL.Basis
 					return "Hausfrau/Hausmann";
 				case BT_STE_StellungImBerufBasis.InWeiterbildung_13:
 					return "in Weiterbildung";
-				case BT_STE_StellungImBerufBasis.MedizinerImPraktikum:
+				case BT_STE_StellungImBerufBasis.MedizinerImPraktischen_21:
 					return "Mediziner im Praktikum";
 				case BT_STE_StellungImBerufBasis.Praktikant_22:
 					return "Praktikant";
@@ -725,7 +725,7 @@ namespace SYRIVO.Net.BL.Basis
 					return "Trainee";
 				case BT_STE_StellungImBerufBasis.Unbekannt_00:
 					return "nicht bekannt";
-				case BT_STE_StellungImBerufBasis.Unbeschaeftigt:
+				case BT_STE_StellungImBerufBasis.UnbeschaeftigerNicht_14:
 					return "Unbeschäftigt (nicht erwerbstätig)";
 				case BT_STE_StellungImBerufBasis.Wehrpflichtiger_18:
 					return "Wehrpflichtiger";
@@ -757,7 +757,7 @@ namespace SYRIVO.Net.BL.Basis
 					{
 						case BT_STE_StellungImBerufBasis.Angestellter_01:
 							return "Arbeitnehmer";
-						case BT_STE_StellungImBerufBasis.AngestellterImöffentlichenDienst:
+						case BT_STE_StellungImBerufBasis.AngestellteRImOeffentlichen_23:
 							return "Angestellter im öffentlichen Dienst";
 						case BT_STE_StellungImBerufBasis.Arbeiter_02:
 							return "Arbeiter";
@@ -781,7 +781,7 @@ namespace SYRIVO.Net.BL.Basis
 							return "Hausmann";
 						case BT_STE_StellungImBerufBasis.InWeiterbildung_13:
 							return "in Weiterbildung";
-						case BT_STE_StellungImBerufBasis.MedizinerImPraktikum:
+						case BT_STE_StellungImBerufBasis.MedizinerImPraktischen_21:
 							return "Mediziner im Praktikum";
 						case BT_STE_StellungImBerufBasis.Praktikant_22:
 							return "Praktikant";
@@ -799,7 +799,7 @@ namespace SYRIVO.Net.BL.Basis
 							return "Trainee";
 						case BT_STE_StellungImBerufBasis.Unbekannt_00:
 							return "nicht bekannt";
-						case BT_STE_StellungImBerufBasis.Unbeschaeftigt:
+						case BT_STE_StellungImBerufBasis.UnbeschaeftigerNicht_14:
 							return "nicht berufstätig";
 						case BT_STE_StellungImBerufBasis.Wehrpflichtiger_18:
 							return "Wehrpflichtiger";
@@ -821,7 +821,7 @@ namespace SYRIVO.Net.BL.Basis
 					{
 						case BT_STE_StellungImBerufBasis.Angestellter_01:
 							return "Arbeitnehmerin";
-						case BT_STE_StellungImBerufBasis.AngestellterImöffentlichenDienst:
+						case BT_STE_StellungImBerufBasis.AngestellteRImOeffentlichen_23:
 							return "Angestellte im öffentlichen Dienst";
 						case BT_STE_StellungImBerufBasis.Arbeiter_02:
 							return "Arbeiterin";
@@ -845,7 +845,7 @@ namespace SYRIVO.Net.BL.Basis
 							return "Hausfrau";
 						case BT_STE_StellungImBerufBasis.InWeiterbildung_13:
 							return "in Weiterbildung";
-						case BT_STE_StellungImBerufBasis.MedizinerImPraktikum:
+						case BT_STE_StellungImBerufBasis.MedizinerImPraktischen_21:
 							return "Medizinerin im Praktikum";
 						case BT_STE_StellungImBerufBasis.Praktikant_22:
 							return "Praktikantin";
@@ -863,7 +863,7 @@ namespace SYRIVO.Net.BL.Basis
 							return "Trainee";
 						case BT_STE_StellungImBerufBasis.Unbekannt_00:
 							return "nicht bekannt";
-						case BT_STE_StellungImBerufBasis.Unbeschaeftigt:
+						case BT_STE_StellungImBerufBasis.UnbeschaeftigerNicht_14:
 							return "nicht berufstätig";
 						case BT_STE_StellungImBerufBasis.Wehrpflichtiger_18:
 							return "Wehrpflichtige";
@@ -901,11 +901,11 @@ namespace SYRIVO.Net.BL.Basis
 					return "Weiterbildung zum Techniker";
 				case BT_ST_BeruflicheAusbildung.WeiterbildungZumFach_03:
 					return "Weiterbildung zum Fach-/Betriebswirt";
-				case BT_ST_BeruflicheAusbildung.kaufmännischeBerufsausbildung_3:
+				case BT_ST_BeruflicheAusbildung.AbgeschlKaufmaennische_04:
 					return "kaufmännische Berufsausbildung";
-				case BT_ST_BeruflicheAusbildung.industrielleBerufsausbildung_4:
+				case BT_ST_BeruflicheAusbildung.AbgeschlIndustrielle_05:
 					return "industrielle Berufsausbildung";
-				case BT_ST_BeruflicheAusbildung.handwerklicheBerufsausbildung_5:
+				case BT_ST_BeruflicheAusbildung.AbgeschlHandwerkliche_06:
 					return "handwerkliche Berufsausbildung";
 				case BT_ST_BeruflicheAusbildung.AbgeschlSonstigeBerufsausbildung_07:
 					return "sonstige Berufsausbildung";
@@ -933,7 +933,7 @@ namespace SYRIVO.Net.BL.Basis
 						return "kein Abschluss";
 					case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_02:
 						return "Hauptschulabschluss";
-					case BT_STE_BildungsabschlussBasis.Realschulabschluss:
+					case BT_STE_BildungsabschlussBasis.MittlereReife_04:
 					// Realschulabschluss and qualified Hauptschulabschluss share one text in both
 					// modes.
 					case BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss_03:
@@ -964,7 +964,7 @@ namespace SYRIVO.Net.BL.Basis
 						return "kein Abschluss";
 					case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_02:
 						return "Hauptschulabschluss";
-					case BT_STE_BildungsabschlussBasis.Realschulabschluss:
+					case BT_STE_BildungsabschlussBasis.MittlereReife_04:
 					case BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss_03:
 						return "Realschulabschluss / Qualifizierter Hauptschulabschluss";
 					case BT_STE_BildungsabschlussBasis.Fachabitur_05:
@@ -1002,11 +1002,11 @@ namespace SYRIVO.Net.BL.Basis
 				return "";
 			switch (_buerotaetigkeit)
 			{
-				case BT_ST_Buerotaetigkeit.vierachtzig_hundert_prozent_0:
+				case BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit80100_01:
 					return "80 - 100 %";
-				case BT_ST_Buerotaetigkeit.vierzig_neunundsiebzig_prozent_1:
+				case BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit4079_02:
 					return "40 - 79 %";
-				case BT_ST_Buerotaetigkeit.null_neununddreißig_prozent_2:
+				case BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit039_03:
 					return "0 - 39 %";
 			}
 			return "";
@@ -1023,15 +1023,15 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				case BT_ST_Leitungsfunktion.KeineUnterstellten_01:
 					return "keine";
-				case BT_ST_Leitungsfunktion.eins_drei_1:
+				case BT_ST_Leitungsfunktion.Zw1Und3Mitarbeiter_02:
 					return "1 - 3 Mitarbeiter";
-				case BT_ST_Leitungsfunktion.vier_neun_2:
+				case BT_ST_Leitungsfunktion.Zw4Und9Mitarbeiter_03:
 					return "4 - 9 Mitarbeiter";
-				case BT_ST_Leitungsfunktion.zehn_fünfzehn_3:
+				case BT_ST_Leitungsfunktion.Zw10Und15Mitarbeiter_04:
 					return "10 - 15 Mitarbeiter";
-				case BT_ST_Leitungsfunktion.sechszehn_30_4:
+				case BT_ST_Leitungsfunktion.Zw16Und30Mitarbeiter_05:
 					return "16 - 30 Mitarbeiter";
-				case BT_ST_Leitungsfunktion.dreissig_5:
+				case BT_ST_Leitungsfunktion.MehrAls30Mitarbeiter_06:
 					return "> 30 Mitarbeiter";
 			}
 			return "";
@@ -1055,7 +1055,7 @@ namespace SYRIVO.Net.BL.Basis
 					return "Fräulein";
 				// This value deliberately maps to an empty salutation, distinct from null for a
 				// missing or unknown value.
-				case BT_ST_Anredeschluessel.AnredeistNichtzulässigfürEinträgeAuftragsbestand_0:
+				case BT_ST_Anredeschluessel.OhneAnrede_0:
 					return "";
 
 				default:
@@ -1154,15 +1154,15 @@ namespace SYRIVO.Net.BL.Basis
 					return "Alternative Heilmethoden der Heilpraktiker";
 				case BT_ST_KVZusatzProduktattribut.ErstattungPraxisgebuehr:
 					return "Erstattung der Praxisgebühr";
-				case BT_ST_KVZusatzProduktattribut.ErgänzungsTarif_14:
+				case BT_ST_KVZusatzProduktattribut.ZalrorixErgaenzung:
 					return "Ergänzungstarif";
-				case BT_ST_KVZusatzProduktattribut.Vorsorgeuntersuchungen_6:
+				case BT_ST_KVZusatzProduktattribut.IndividuelljalveNex:
 					return "Vorsorgeuntersuchungen";
-				case BT_ST_KVZusatzProduktattribut.StationärZusatzversicherung_8:
+				case BT_ST_KVZusatzProduktattribut.Krankenhaus:
 					return "stationäre Zusatzversicherung";
 				case BT_ST_KVZusatzProduktattribut.OptionVollversicherung:
 					return "Option auf eine Vollversicherung";
-				case BT_ST_KVZusatzProduktattribut.besserAbsicherunginKhbeiUnfall_7:
+				case BT_ST_KVZusatzProduktattribut.UnfallKrankenhaus:
 					return "bessere Absicherung im Krankenhaus bei einem Unfall";
 				case BT_ST_KVZusatzProduktattribut.ZuzahlungBrillen:
 					return "Zuzahlung auf Brille und Kontaktlinsen";
@@ -1180,15 +1180,15 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_uebergabe.Value)
 				{
-					case BT_ST_BedingungUebergabeform.Papier_2:
+					case BT_ST_BedingungUebergabeform.Ausdruck_02:
 						return "Papier";
 					case BT_ST_BedingungUebergabeform.EMail_03:
 						return "E-Mail";
 					case BT_ST_BedingungUebergabeform.Datentraeger_05:
 						return "Datenträger (z. B. CD, DVD, USB)";
-					case BT_ST_BedingungUebergabeform.Sonstiges_0:
+					case BT_ST_BedingungUebergabeform.KeineAngabe_00:
 						return "Sonstiges";
-					case BT_ST_BedingungUebergabeform.nichtErwünscht_6:
+					case BT_ST_BedingungUebergabeform.VomKundenNichtGewuenscht_06:
 						return "nicht erwünscht";
 					case BT_ST_BedingungUebergabeform.Download_04:
 						return "Download";
@@ -1211,7 +1211,7 @@ namespace SYRIVO.Net.BL.Basis
 				{
 					case BT_ST_Zahlungsart.Lastschrift_1:
 						return "Lastschrift";
-					case BT_ST_Zahlungsart.Ueberweisung_2_Zahlweise_5:
+					case BT_ST_Zahlungsart.RechnungUeberweisung_2:
 						return "Überweisung";
 					case BT_ST_Zahlungsart.Dauerauftrag_3:
 						return "Dauerauftrag";
@@ -1231,9 +1231,9 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_ges.Value)
 				{
-					case BT_ST_Konzerngesellschaft.PRITANIXAlnedorLebensversicherung_0:
+					case BT_ST_Konzerngesellschaft.NLV:
 						return "Musterhaus Lebensversicherung";
-					case BT_ST_Konzerngesellschaft.LORDATRAAlnedorBeamtenLebensversicherung_1:
+					case BT_ST_Konzerngesellschaft.NBL:
 						return "Musterhaus Beamten Lebensversicherung";
 					default:
 						return _ges.ToString();
@@ -1316,11 +1316,11 @@ namespace SYRIVO.Net.BL.Basis
 						return "Kfz-Haftpflicht";
 					case BT_ST_RisikoSparte.Rechtschutz:
 						return "Rechtsschutz";
-					case BT_ST_RisikoSparte.VerkehrsRechtsschutz_24:
+					case BT_ST_RisikoSparte.RechtsschutzVerkehr:
 						return "Verkehrs-Rechtsschutz";
-					case BT_ST_RisikoSparte.PrivatBerufsVerkehrsRechtsschutz_25:
+					case BT_ST_RisikoSparte.RechtsschutzPrivatBerufVerkehr:
 						return "Privat-/Berufs-/Verkehrs-Rechtsschutz";
-					case BT_ST_RisikoSparte.GrundstückMietRechtsschutz_26:
+					case BT_ST_RisikoSparte.RechtsschutzGrundstueckMiete:
 						return "Grundstück-/Miet-Rechtsschutz";
 					case BT_ST_RisikoSparte.PferdeTransport:
 						return "Pferde-Transportversicherung";
@@ -1336,7 +1336,7 @@ namespace SYRIVO.Net.BL.Basis
 						return "Rohbauschutz-Haftpflicht";
 					case BT_ST_RisikoSparte.GebaeudeGlas:
 						return "Gebäude-Glasversicherung ";
-					case BT_ST_RisikoSparte.FeuerversForRohbauten_33:
+					case BT_ST_RisikoSparte.RohbauFeuerschutz:
 						return "Feuerversicherung für Rohbauten";
 					case BT_ST_RisikoSparte.Bauleistung:
 						return "Bauleistungsversicherung";
@@ -1515,13 +1515,13 @@ namespace SYRIVO.Net.BL.Basis
 			{
 				switch (_risikogruppe)
 				{
-					case BT_ST_Risikogruppe.A_Normal_0:
+					case BT_ST_Risikogruppe.RisikogruppeA_A:
 						return "A";
-					case BT_ST_Risikogruppe.B_ErhöhtePrämie_1:
+					case BT_ST_Risikogruppe.RisikogruppeB_B:
 						return "B";
-					case BT_ST_Risikogruppe.C_ErhöhtePrämie_2:
+					case BT_ST_Risikogruppe.RisikogruppeC_C:
 						return "C";
-					case BT_ST_Risikogruppe.D_ErhöhtePrämieÜberprüfung_3:
+					case BT_ST_Risikogruppe.RisikogruppeD_D:
 						return "D";
 				}
 			}
@@ -1687,12 +1687,12 @@ namespace SYRIVO.Net.BL.Basis
 				return "";
 			switch (_typ)
 			{
-				case BT_ST_Kommunikationstyp.Geschaeft:
+				case BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20:
 					return "Geschäft";
-				case BT_ST_Kommunikationstyp.Privat_Telefon:
-				case BT_ST_Kommunikationstyp.Privat_Fax:
+				case BT_ST_Kommunikationstyp.TelefonnummerPrivat_10:
+				case BT_ST_Kommunikationstyp.TelefaxPrivat_41:
 					return "Privat";
-				case BT_ST_Kommunikationstyp.Mobil_Telefon:
+				case BT_ST_Kommunikationstyp.TelefonnummerMobil_30:
 				case BT_ST_Kommunikationstyp.Mobil_Fax:
 					return "Mobil";
 			}
@@ -1732,9 +1732,9 @@ namespace SYRIVO.Net.BL.Basis
 
 			switch (_vertragsstatus.Value)
 			{
-				case BT_ST_Vertragsstatus.laufend_0:
+				case BT_ST_Vertragsstatus.Lebend_1:
 					return "laufend";
-				case BT_ST_Vertragsstatus.laufend_kurzfristig_unterjaehrig_1:
+				case BT_ST_Vertragsstatus.LebendKurzfristigUnterjaehrig_2:
 					return "laufend / kurzfristig / unterjährig";
 				case BT_ST_Vertragsstatus.RuhendAnwartschaft_3:
 					return "ruhend / Anwartschaft";
@@ -1814,7 +1814,7 @@ namespace SYRIVO.Net.BL.Basis
 				return null;
 			// Handled explicitly because cutting "M_rz_5" at its first underscore would yield only
 			// "M".
-			if (_monat == BT_ST_Monat.M_rz_5)
+			if (_monat == BT_ST_Monat.Maerz_03)
 				return "März";
 
 			// The month text is the enum member name up to its first underscore, so the member
@@ -1851,7 +1851,7 @@ namespace SYRIVO.Net.BL.Basis
 					return "Vorzeitiger Ruhestand";
 				case BT_ST_EntnahmeArt.Stoerfall:
 					return "Störfall";
-				case BT_ST_EntnahmeArt.Sabbatical_0:
+				case BT_ST_EntnahmeArt.ArbeitsfreieZeit:
 					return "Sabbatical";
 			}
 

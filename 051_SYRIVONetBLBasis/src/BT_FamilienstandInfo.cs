@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.Basis
 
         public static BT_FamilienstandInfo Verwitwet
         {
-            get { return new BT_FamilienstandInfo("verwitwet", BT_ST_Familienstand.verwitwetetet.ToString()); }
+            get { return new BT_FamilienstandInfo("verwitwet", BT_ST_Familienstand.Verwitwet_4.ToString()); }
         }
 
         public static BT_FamilienstandInfo Geschieden
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.Basis
             get
             {
                 return new BT_FamilienstandInfo("eingetragene Lebenspartnerschaft",
-                                                BT_ST_Familienstand.Lebensgemeinschaft.ToString());
+                                                BT_ST_Familienstand.EheaehnlicheGemeinschaft_6.ToString());
             }
         }
 
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.Basis
             }
             else if (_familienstandInfo.Schluessel == Verwitwet.Schluessel)
             {
-                _person.Familienstand = BT_ST_Familienstand.verwitwetetet;
+                _person.Familienstand = BT_ST_Familienstand.Verwitwet_4;
             }
             else if (_familienstandInfo.Schluessel == Geschieden.Schluessel)
             {
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.Basis
             }
             else if (_familienstandInfo.Schluessel == EingetrageneLebenspartnerschaft.Schluessel)
             {
-                _person.Familienstand = BT_ST_Familienstand.Lebensgemeinschaft;
+                _person.Familienstand = BT_ST_Familienstand.EheaehnlicheGemeinschaft_6;
             }
 
             // Checks the person's resulting status, not the argument, so an unmatched key such as
@@ -169,7 +169,7 @@ namespace SYRIVO.Net.BL.Basis
             // status is neither married nor partnered. A person with no status set also loses the
             // links.
             if (_person.Familienstand != BT_ST_Familienstand.Verheiratet_2 &&
-                _person.Familienstand != BT_ST_Familienstand.Lebensgemeinschaft)
+                _person.Familienstand != BT_ST_Familienstand.EheaehnlicheGemeinschaft_6)
             {
                 // Drops only spouse and partner links. Other relationship kinds stay.
                 _person.Partnerbeziehung.RemoveAll(

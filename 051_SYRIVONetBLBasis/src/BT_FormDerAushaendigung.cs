@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.Basis {
         /// <summary>
         /// In Papier abgeschlossen.
         /// </summary>
-        public static BT_FormDerAushaendigung Papier { get { return new BT_FormDerAushaendigung("Papier", BT_ST_BedingungUebergabeform.Papier); } }
+        public static BT_FormDerAushaendigung Papier { get { return new BT_FormDerAushaendigung("Papier", BT_ST_BedingungUebergabeform.Ausdruck_02); } }
 
         ////////// BT_UebergabeformDatentraeger //////////
 
@@ -57,7 +57,7 @@ namespace SYRIVO.Net.BL.Basis {
         /// <summary>
         /// Sonstige.
         /// </summary>
-        public static BT_FormDerAushaendigung Sonstige { get { return new BT_FormDerAushaendigung("Sonstige (z.B. USB - Stick)", BT_ST_BedingungUebergabeform.Sonstiges); } }
+        public static BT_FormDerAushaendigung Sonstige { get { return new BT_FormDerAushaendigung("Sonstige (z.B. USB - Stick)", BT_ST_BedingungUebergabeform.KeineAngabe_00); } }
 
         /// <summary>
         /// Every static property builds a new instance, so entries are compared by Schluessel,
@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.Basis {
             // Unbekannt and Zusatzformular_01 are not offered in any list, so they are reported as
             // no selection.
             if (_antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.Unbekannt) return null;
-            if (_antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.Zusatzformular_01) return null;
+            if (_antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.OriginalDruckstueck_01) return null;
             return ((BT_ST_BedingungUebergabeform)_antrag.BedingungUebergabeform).ToString();
         }
 
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.Basis {
             _antrag.BedingungUebergabeform = _info.UebergabeForm;
 
             // Wenn Restriktions-Enum, den String löschen.
-            if (_antrag.BedingungUebergabeform != BT_ST_BedingungUebergabeform.Sonstiges)
+            if (_antrag.BedingungUebergabeform != BT_ST_BedingungUebergabeform.KeineAngabe_00)
                 _antrag.SonstigeUebergabeform = null;
         }
     }

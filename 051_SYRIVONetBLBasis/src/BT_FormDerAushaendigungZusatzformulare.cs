@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.Basis {
         /// <summary>
         /// In Papier abgeschlossen.
         /// </summary>
-        public static BT_FormDerAushaendigungZusatzformulare Papier { get { return new BT_FormDerAushaendigungZusatzformulare("Papier", BT_ST_BedingungUebergabeform.Papier); } }
+        public static BT_FormDerAushaendigungZusatzformulare Papier { get { return new BT_FormDerAushaendigungZusatzformulare("Papier", BT_ST_BedingungUebergabeform.Ausdruck_02); } }
 
 
         ////////// BT_UebergabeformEMail //////////

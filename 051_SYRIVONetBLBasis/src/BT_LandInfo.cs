@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.Basis
             new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.Chile_RCH, "RCH"),
             new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.CostaRica_CR, "CR"),
             new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.Daenemark_DK, "DK"),
-            new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.CGO, "CGO"),
+            new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.DemokratischeRepublik_ZRE, "CGO"),
             new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.Deutschland_D, "D"),
             new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.Dominica_WD, "WD"),
             new KeyValuePair<BT_ST_Laenderkennzeichen, string>(BT_ST_Laenderkennzeichen.DominikanischeRepublik_DOM, "DOM"),

@@ -221,13 +221,13 @@ namespace SYRIVO.Net.BL.Basis {
  return linkerOperandZahl.AntwortZahl.Zahl == rechterOperandZahl.Zahl; 
  case BT_ST_Operator.ungleich: 
  return linkerOperandZahl.AntwortZahl.Zahl != rechterOperandZahl.Zahl; 
- case BT_ST_Operator.Größer: 
+ case BT_ST_Operator.groesserals: 
  return linkerOperandZahl.AntwortZahl.Zahl > rechterOperandZahl.Zahl; 
- case BT_ST_Operator.GrößerGleich: 
+ case BT_ST_Operator.groesserodergleich: 
  return linkerOperandZahl.AntwortZahl.Zahl >= rechterOperandZahl.Zahl; 
- case BT_ST_Operator.Kleiner: 
+ case BT_ST_Operator.kleinerals: 
  return linkerOperandZahl.AntwortZahl.Zahl < rechterOperandZahl.Zahl; 
- case BT_ST_Operator.KleinerGleich: 
+ case BT_ST_Operator.kleinerodergleich: 
  return linkerOperandZahl.AntwortZahl.Zahl <= rechterOperandZahl.Zahl; 
 } 
  return false; 

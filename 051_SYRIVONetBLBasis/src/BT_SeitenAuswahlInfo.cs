@@ -1549,11 +1549,11 @@ namespace SYRIVO.Net.BL.Basis
 			if (_lebenProdukt != null && _lebenProdukt.IstBav())
 			{
 				string _zusageart = string.Empty;
-				if (_lebenProdukt.BAV.Zusageform == BT_ST_Zusageform.beitragsorientierteLeistungszusage)
+				if (_lebenProdukt.BAV.Zusageform == BT_ST_Zusageform.Beitragsorientierte_02)
 				{
 					_zusageart = "Beitragsorientierte Leistungszusage";
 				}
-				else if (_lebenProdukt.BAV.Zusageform == BT_ST_Zusageform.Beitragszusagegemit_Mindestleistungen)
+				else if (_lebenProdukt.BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
 				{
 					_zusageart = "Beitragszusage mit Mindestleistung";
 				}

@@ -31,13 +31,13 @@ namespace SYRIVO.Net.BL.Basis
     // ReSharper disable InconsistentNaming
 
     public static readonly BT_StellungImBetriebInfo Arbeitnehmer = new BT_StellungImBetriebInfo("Arbeitnehmer", BT_ST_StellungImBetrieb.Arbeitnehmer, null);
-    public static readonly BT_StellungImBetriebInfo BeherrschenderGgf = new BT_StellungImBetriebInfo("Beherrschender GGF/Vorstand", BT_ST_StellungImBetrieb.BeherrschenderGgf, null);
-    public static readonly BT_StellungImBetriebInfo NichtBeteiligterGf = new BT_StellungImBetriebInfo("Nicht beteiligter GF/Vorstand", BT_ST_StellungImBetrieb.NichtBeteiligterGf, null);
-    public static readonly BT_StellungImBetriebInfo NichtBeherrschenderGgf = new BT_StellungImBetriebInfo("Nicht beherrschender GGF/Vorstand", BT_ST_StellungImBetrieb.NichtBeherrschenderGgf, null);
-    public static readonly BT_StellungImBetriebInfo NichtBeherrschenderGgfPsv = new BT_StellungImBetriebInfo("Nicht beherrschender GGF/Vorstand, PSV-pflichtig", BT_ST_StellungImBetrieb.NichtBeherrschenderGgf, true);
-    public static readonly BT_StellungImBetriebInfo NichtBeherrschenderGgfNichtPsv = new BT_StellungImBetriebInfo("Nicht beherrschender GGF/Vorstand, nicht PSV-pflichtig", BT_ST_StellungImBetrieb.NichtBeherrschenderGgf, false);
-    public static readonly BT_StellungImBetriebInfo FamiliePsv = new BT_StellungImBetriebInfo("Familienangehöriger, PSV-pflichtig", BT_ST_StellungImBetrieb.FamilieAngehoeriger, true);
-    public static readonly BT_StellungImBetriebInfo FamilieNichtPsv = new BT_StellungImBetriebInfo("Familienangehöriger, nicht PSV-pflichtig", BT_ST_StellungImBetrieb.FamilieAngehoeriger, false);
+    public static readonly BT_StellungImBetriebInfo BeherrschenderGgf = new BT_StellungImBetriebInfo("Beherrschender GGF/Vorstand", BT_ST_StellungImBetrieb.Beherrschend, null);
+    public static readonly BT_StellungImBetriebInfo NichtBeteiligterGf = new BT_StellungImBetriebInfo("Nicht beteiligter GF/Vorstand", BT_ST_StellungImBetrieb.NichtBeteiligt, null);
+    public static readonly BT_StellungImBetriebInfo NichtBeherrschenderGgf = new BT_StellungImBetriebInfo("Nicht beherrschender GGF/Vorstand", BT_ST_StellungImBetrieb.NichtBeherrschend, null);
+    public static readonly BT_StellungImBetriebInfo NichtBeherrschenderGgfPsv = new BT_StellungImBetriebInfo("Nicht beherrschender GGF/Vorstand, PSV-pflichtig", BT_ST_StellungImBetrieb.NichtBeherrschend, true);
+    public static readonly BT_StellungImBetriebInfo NichtBeherrschenderGgfNichtPsv = new BT_StellungImBetriebInfo("Nicht beherrschender GGF/Vorstand, nicht PSV-pflichtig", BT_ST_StellungImBetrieb.NichtBeherrschend, false);
+    public static readonly BT_StellungImBetriebInfo FamiliePsv = new BT_StellungImBetriebInfo("Familienangehöriger, PSV-pflichtig", BT_ST_StellungImBetrieb.Familie, true);
+    public static readonly BT_StellungImBetriebInfo FamilieNichtPsv = new BT_StellungImBetriebInfo("Familienangehöriger, nicht PSV-pflichtig", BT_ST_StellungImBetrieb.Familie, false);
 
     /// <summary>
     /// Order matters: the first match by position wins, so the unflagged NichtBeherrschenderGgf
@@ -69,8 +69,8 @@ namespace SYRIVO.Net.BL.Basis
       // For a pension commitment these three positions are matched by position only, because
       // FuelleBipro stores a forced PSV flag for them that the catalogue entries do not carry.
       if (istPensionszusage && (stellungPerson == BT_ST_StellungImBetrieb.Arbeitnehmer ||
-                                stellungPerson == BT_ST_StellungImBetrieb.BeherrschenderGgf ||
-                                stellungPerson == BT_ST_StellungImBetrieb.NichtBeteiligterGf))
+                                stellungPerson == BT_ST_StellungImBetrieb.Beherrschend ||
+                                stellungPerson == BT_ST_StellungImBetrieb.NichtBeteiligt))
       {
         return Alle().FirstOrDefault(x => x.Stellung == stellungPerson);
       }

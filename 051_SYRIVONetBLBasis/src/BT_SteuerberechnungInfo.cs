@@ -28,10 +28,10 @@ namespace SYRIVO.Net.BL.Basis
         /// flags, and Alle never yields both for the same product, so matching by flags in Get
         /// stays unambiguous.
         /// </summary>
-        public static BT_SteuerberechnungInfo Grundtabelle { get => new BT_SteuerberechnungInfo { Schluessel = "Grundtabelle", Text = "Grundtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = null, Veranlagung = BT_ST_Veranlagung.Grundveranlagung }; }
-        public static BT_SteuerberechnungInfo GrundtabelleZvE { get => new BT_SteuerberechnungInfo { Schluessel = "GrundtabelleZvE", Text = "Grundtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = true, Veranlagung = BT_ST_Veranlagung.Grundveranlagung }; }
-        public static BT_SteuerberechnungInfo Splittingtabelle { get => new BT_SteuerberechnungInfo { Schluessel = "Splittingtabelle", Text = "Splittingtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = null, Veranlagung = BT_ST_Veranlagung.Splittingveranlagung }; }
-        public static BT_SteuerberechnungInfo SplittingtabelleZvE { get => new BT_SteuerberechnungInfo { Schluessel = "SplittingtabelleZvE", Text = "Splittingtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = true, Veranlagung = BT_ST_Veranlagung.Splittingveranlagung }; }
+        public static BT_SteuerberechnungInfo Grundtabelle { get => new BT_SteuerberechnungInfo { Schluessel = "Grundtabelle", Text = "Grundtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = null, Veranlagung = BT_ST_Veranlagung.Grundtabelle }; }
+        public static BT_SteuerberechnungInfo GrundtabelleZvE { get => new BT_SteuerberechnungInfo { Schluessel = "GrundtabelleZvE", Text = "Grundtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = true, Veranlagung = BT_ST_Veranlagung.Grundtabelle }; }
+        public static BT_SteuerberechnungInfo Splittingtabelle { get => new BT_SteuerberechnungInfo { Schluessel = "Splittingtabelle", Text = "Splittingtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = null, Veranlagung = BT_ST_Veranlagung.Splittingtabelle }; }
+        public static BT_SteuerberechnungInfo SplittingtabelleZvE { get => new BT_SteuerberechnungInfo { Schluessel = "SplittingtabelleZvE", Text = "Splittingtabelle", NaeherungDurchSteuersatz = null, NaeherungDurchZvE = true, Veranlagung = BT_ST_Veranlagung.Splittingtabelle }; }
         public static BT_SteuerberechnungInfo Steuersatz { get => new BT_SteuerberechnungInfo { Schluessel = "Steuersatz", Text = "Steuersatz", NaeherungDurchSteuersatz = true, NaeherungDurchZvE = null, Veranlagung = null }; }
         public static BT_SteuerberechnungInfo SteuersatzRentenphase { get => new BT_SteuerberechnungInfo { Schluessel = "SteuersatzRentenphase", Text = "SteuersatzRentenphase", NaeherungDurchSteuersatz = true, NaeherungDurchZvE = null, Veranlagung = null }; }
 

@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.Basis
 		{
 			switch (_vermittlerart)
 			{
-				case BT_ST_Vermittlerart.Angest_im_Innendienst_VU:
+				case BT_ST_Vermittlerart.AngestellterImInnendienst_01:
 					return new BT_VermittlerartInfo("Angest. im Innendienst (VU)", _vermittlerart);
 				case BT_ST_Vermittlerart.Generalagent_02:
 					return new BT_VermittlerartInfo("Generalagent", _vermittlerart);
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.Basis
 		public static List<string> Liste()
 		{
 			return new List<string>() {
-				Create(BT_ST_Vermittlerart.Angest_im_Innendienst_VU).Text,
+				Create(BT_ST_Vermittlerart.AngestellterImInnendienst_01).Text,
 				Create(BT_ST_Vermittlerart.Generalagent_02).Text,
 				Create(BT_ST_Vermittlerart.Hauptagent_03).Text,
 				Create(BT_ST_Vermittlerart.Makler_04).Text,

@@ -31,9 +31,9 @@ namespace BiPROEnumModell.Allgemein
                 case 9:
                     return BT_ST_Monat.November_11;
                 case 10:
-                    return BT_ST_Monat.Januar_00;
+                    return BT_ST_Monat.Januar_01;
                 case 11:
-                    return BT_ST_Monat.Februar_01;
+                    return BT_ST_Monat.Februar_02;
                 case 12:
                     return BT_ST_Monat.Dezember_12;
                 default:

@@ -7,6 +7,7 @@ using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Fahrzeug;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Kraftfahrt;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriffInterfaces.Allgemein;
+using OBRENIX.Businesslogik.DAO;
 using OBRENIX.Businesslogik.Plausi.Allgemein;
 using System;
 using System.Collections.Generic;

@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.Basis.Auswahllisten
             if (istAuslagerung || IstMaxAlterInvalidenrentnerEingehalten(vp))
                 retVal.Add(Invalidenrentner.AuswahlEintrag());
             else if (!vp.IstAltersrentner()) //60 - 74 muss man die Invalidenrente im Vgl zu BLV anbieten. Wenn der Kunde aber wirklich Altersrentner ist, dann nicht mehr
-                meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null, string.Format(Resource.HinweisMaxAlterInvalidenrentner, MaximalalterInvalidenrentner));
+                meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, string.Format(Resource.HinweisMaxAlterInvalidenrentner, MaximalalterInvalidenrentner));
 
             // The widow's pension is offered regardless of age.
             retVal.Add(Witwenrentner.AuswahlEintrag());

@@ -153,14 +153,14 @@ namespace SYRIVO.Net.BL.Basis.Druck
                         {
                             // Single payments and Quartal_4 stay unscaled, while Vierteljährig_4
                             // is multiplied by 4, e.g. 50 per quarter becomes 200.
-                            case BT_ST_Zahlungsweise.Einmalzahlung:
+                            case BT_ST_Zahlungsweise.Einmalig_6:
                                 break;
-                            case BT_ST_Zahlungsweise.Quartal_4:
+                            case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                 break;
-                            case BT_ST_Zahlungsweise.Halbjährig_2:
+                            case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                 _jahresBeitrag *= 2;
                                 break;
-                            case BT_ST_Zahlungsweise.Vierteljährig_4:
+                            case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                 _jahresBeitrag *= 4;
                                 break;
                             // Every other mode, and a missing mode below, counts as monthly, e.g.

@@ -102,16 +102,16 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     {
                         switch (_geschaeftsvorgang.BTVersion.Herkunft)
                         {
-                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.NorleLor_Webportal_1:
+                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexOnline_0:
                                 _auraba = "BT4all ";
                                 break;
-                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.NorleLor_Touch_Android_App_2:
+                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexTouch_Android_3:
                                 _auraba = "BT4all Android ";
                                 break;
-                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.NorleLor_Touch_iOS_App_3:
+                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexTouch_IOS_4:
                                 _auraba = "BT4all iOS ";
                                 break;
-                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.NorleLor_Touch_Surface_App_4:
+                            case DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexTouch_2:
                                 _auraba = "NorleLor Touch ";
                                 break;
                             case DM.Zendelio.Allgemein.BT_ST_Herkunft.Webservice_6:
