@@ -1902,7 +1902,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         }
 
         public static decimal GetPrivateVersorgungWert(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_GewichteterWert _gewichteterWert,
-            BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.Altersvorsorge)
+            BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.Alter)
         {
             IEnumerable<BT_VorhandenerVersorgungsbaustein> versorgungen = _analysePartnerDaten.VorhandeneVersorgung
                 .OfType<BT_VorhandenerVersorgungsbaustein>()
@@ -1925,7 +1925,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         }
 
         public static decimal GetBetrieblicheVersorgungWert(this BT_AnalysePartnerDaten analysePartnerDaten, BT_GewichteterWert gewichteterWert,
-            BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.Altersvorsorge)
+            BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.Alter)
         {
             IEnumerable<BT_VorhandenerVersorgungsbaustein> versorgungen = analysePartnerDaten.VorhandeneVersorgung
                 .OfType<BT_VorhandenerVersorgungsbaustein>()
@@ -1952,7 +1952,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         }
 
         public static decimal GetWertVorhandeneVersorgung(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_RechtlicheGestaltung _rechtlicheGestaltung,
-            BT_GewichteterWert _gewichteterWert, BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.Altersvorsorge)
+            BT_GewichteterWert _gewichteterWert, BT_ST_Versorgungsart versArt = BT_ST_Versorgungsart.Alter)
         {
             IEnumerable<BT_VorhandenerVersorgungsbaustein> versorgungen = _analysePartnerDaten.VorhandeneVersorgung
                 .OfType<BT_VorhandenerVersorgungsbaustein>()

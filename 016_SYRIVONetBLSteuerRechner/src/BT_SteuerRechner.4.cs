@@ -14,7 +14,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 
 namespace SYRIVO.Net.BL.SteuerRechner {
-	public class BT_SteuerRechner : BT_Basis
+	public partial class BT_SteuerRechner : BT_Basis
 	{
 
 		#region Vorsorgeaufwendung

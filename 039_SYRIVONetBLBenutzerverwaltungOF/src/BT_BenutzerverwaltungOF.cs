@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using SYRIVO.Net.Sicherheit;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
@@ -480,19 +481,19 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
                 lstErgebnis.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                 // This needs a current role and a loaded login. If either is missing, the
                 // exception is caught below and only the lines built so far are returned.
-                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("Berechtigung", this.m_aktuelleRolle.Name, autoBreak: true));
+                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("Berechtigung", this.m_aktuelleRolle.Name, _umbruch: true));
                 lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleFettSchmal("Kennung", m_Suchergebnis.AktuelleKennung.Kennung));
-                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("Beschreibung", m_aktuelleRolle.Beschreibung, autoBreak: true));
-                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("Zielgruppe", m_aktuelleRolle.Zielgruppe, autoBreak: true));
-                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("DatenbankID der Rolle", m_aktuelleRolle.Id.ToString(), autoBreak: true));
+                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("Beschreibung", m_aktuelleRolle.Beschreibung, _umbruch: true));
+                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("Zielgruppe", m_aktuelleRolle.Zielgruppe, _umbruch: true));
+                lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("DatenbankID der Rolle", m_aktuelleRolle.Id.ToString(), _umbruch: true));
                 if (m_aktuelleRolle.GueltigAb.HasValue)
                 {
-                    lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("gültig ab", m_aktuelleRolle.GueltigAb.Value.ToString("dd.MM.yyyy"), autoBreak: true));
+                    lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("gültig ab", m_aktuelleRolle.GueltigAb.Value.ToString("dd.MM.yyyy"), _umbruch: true));
                 }
 
                 if (m_aktuelleRolle.GueltigBis.HasValue)
                 {
-                    lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("gültig bis", m_aktuelleRolle.GueltigBis.Value.ToString("dd.MM.yyyy"), autoBreak: true));
+                    lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("gültig bis", m_aktuelleRolle.GueltigBis.Value.ToString("dd.MM.yyyy"), _umbruch: true));
                 }
                 
                 lstErgebnis.Add(BT_BildschirmausgabeFabrik.LeerZeile());
@@ -538,7 +539,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
                 // An approver reached through several rights is listed only once.
                 foreach (var freigeber in this.m_AktuelleWergibtFreie.GroupBy(_w => _w.Id).Select(_g=> _g.First()))
                 {
-                    lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("  ", freigeber.Benutzername, autoBreak: true));
+                    lstErgebnis.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal("  ", freigeber.Benutzername, _umbruch: true));
                 }
 
                 lstErgebnis.Add(BT_BildschirmausgabeFabrik.LeerZeile());
@@ -1312,7 +1313,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
                                 // when no roles exist. The role starts with an empty name and
                                 // empty rights, depots and tariffs.
                                 this.m_aktuelleRolle = new BT_Rolle(this.HoleAlleRollen().Max(_rol => _rol.Id) + 1, string.Empty, "", null,
-                                    new List<BT_Recht>(), new List<BT_Depot>(), new List<BT_Tarif>());
+                                    new List<BT_Recht>(), new List<BT_Depot>(), new List<BT_Tarif>(), null, null, null, null);
                             }
 
 

@@ -329,6 +329,17 @@ namespace SYRIVO.Net.BL.Basis
                 _efi.AddDatenPaar("ToolTip", _toolTip);
         }
 
+        /// <summary>
+        /// Liefert zu einem Erfassungsfeld die URL und den Tooltip eines Erklärvideos. Die Basis hat
+        /// keine Videos (URL und Tooltip bleiben leer); Rechner mit Videos überschreiben die Methode.
+        /// </summary>
+        public virtual IEnumerable<BT_ErfassungsfeldInfo> HoleVideoURL(string _efiSchluessel, out string _url, out string _toolTip)
+        {
+            _url = null;
+            _toolTip = null;
+            return null;
+        }
+
         public virtual IEnumerable<BT_ErfassungsfeldInfo> AngeboteErstellen(bool _nurBeitraege, string _zielPDF)
         {
             if (Debugger.IsAttached)
@@ -338,6 +349,41 @@ namespace SYRIVO.Net.BL.Basis
         }
 
         public virtual IEnumerable<BT_ErfassungsfeldInfo> ButtonDokument(string _callPara, string _zielPDF)
+        {
+            if (Debugger.IsAttached)
+                Debugger.Break();
+
+            return null;
+        }
+
+        /// <summary>
+        /// Liefert das Erfassungsfeld (die Seite) zu einem Tabschlüssel. Die Basis hat keine eigenen
+        /// Erfassungsfelder und liefert den Tab ohne Kindfelder; die Rechner überschreiben die Methode.
+        /// </summary>
+        public virtual BT_ErfassungsfeldInfo GetTabErfassungsfeld(string _tabSchluessel, bool _pruefen)
+        {
+            return new BT_ErfassungsfeldInfo { Schluessel = _tabSchluessel };
+        }
+
+        /// <summary>
+        /// Liefert die Bildschirmausgabe (Ausgabeobjekte und Erfassungsfelder) zu einem Tab. Die Basis
+        /// hat keine eigene Ausgabe und liefert zwei leere Listen.
+        /// </summary>
+        public virtual Tuple<IEnumerable<SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt>, IEnumerable<BT_ErfassungsfeldInfo>> ErzeugeBildschirmausgabe(string _tabSchluessel)
+        {
+            return new Tuple<IEnumerable<SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt>, IEnumerable<BT_ErfassungsfeldInfo>>(
+                new List<SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt>(), new List<BT_ErfassungsfeldInfo>());
+        }
+
+        public virtual IEnumerable<BT_ErfassungsfeldInfo> ErzeugeAusgabePDFButton(BT_ErfassungsfeldInfo _efi, string _zielPDF)
+        {
+            if (Debugger.IsAttached)
+                Debugger.Break();
+
+            return null;
+        }
+
+        public virtual Tuple<string, string> ErzeugeAusgabeInfoButton(BT_ErfassungsfeldInfo efi)
         {
             if (Debugger.IsAttached)
                 Debugger.Break();

@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.Basis
 
                     // The stream is disposed when the using block ends. The logger must therefore
                     // read it within this call.
-                    Log4BT.Fehler(_logBereich, fehler, strm);
+                    Log4BT.Fehler(_logBereich, new BT_Exception(fehler), strm);
                 }
             }
 
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.Basis
                 {
                     Daten.Speichern(strm);
 
-                    Log4BT.Fehler(_logBereich, _exception, fehler, strm);
+                    Log4BT.Fehler(_logBereich, _exception, fehler.Text, strm);
                 } 
             }
 
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.Basis
                             SYRIVO.Net.Global.Meldung.BT_ST_Meldung.LetzteMeldungInLog,
                             _ex.Message);
 
-                Log4BT.Fehler(_logBereich, fehler, strm);
+                Log4BT.Fehler(_logBereich, new BT_Exception(fehler), strm);
             }  
         }
 

@@ -14,6 +14,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.Global.Meldung;
+using IBT_Tarif = SYRIVO.Net.BL.Benutzerverwaltung.Contracts.IBT_Tarif;
 
 public partial class BT_Basis : SYRIVO.Net.DM.Bipro.Tarifierung.Partial.IBT_BiproTaaService, IBT_BusinesslogikMethoden
 	{

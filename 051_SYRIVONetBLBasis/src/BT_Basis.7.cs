@@ -18,6 +18,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using System.Globalization;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using SYRIVO.Net.Sicherheit;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Tarifierung.Partial;

@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.Basis
             }
             // Status is Ok, yet a message of kind Fehler is added, so callers have to look at the
             // messages and not only at StatusID to see the call was not carried out.
-            _antwort.Status = new BT_Status { Zeitstempel_DateTime = DateTime.Now, StatusID = BT_ST_Status.Ok };
+            _antwort.Status = new BT_Status { Zeitstempel_DateTime = DateTime.Now, StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_OK };
             // The same GetQuote text is used for every operation that routes here, including
             // offers and orders.
             _antwort.Status.Meldung.Add(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Information_SystemFunktionNichtUnterstuetzt, "GetQuote ist derzeit nicht implementiert."));
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.Basis
                 {
                     // Hidden pages are marked with Kennzeichen A instead of being left out, so
                     // their document requests are still sorted.
-                    efi.AddKennzeichen(BT_Kennzeichen.A);
+                    efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 // The documents come from the product building block rather than the key, because
@@ -678,9 +678,9 @@ namespace SYRIVO.Net.BL.Basis
                 consID == BT_Enumerationen.ConsumerID.talnelix.ToString() ||
                 consID == BT_Enumerationen.ConsumerID.FB.ToString() ||
                 consID == BT_Enumerationen.ConsumerID.MM.ToString() ||
-                consID == BT_Enumerationen.ConsumerID.SpsServices.ToString() ||
+                consID == BT_Enumerationen.ConsumerID.GalviNix.ToString() ||
                 consID == BT_Enumerationen.ConsumerID.jalveNex.ToString() ||
-                consID == BT_Enumerationen.ConsumerID.FVB.ToString() ||
+                consID == BT_Enumerationen.ConsumerID.LANDAREL.ToString() ||
                 consID == BT_Enumerationen.ConsumerID.DorroVio.ToString() ||
                 consID == BT_Enumerationen.ConsumerID.DSL.ToString() ||
                 consID == BT_Enumerationen.ConsumerID.MSC.ToString() ||

@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.Basis
                             {
                                 // Returns inside the loop, so only the first key of the first EF
                                 // dictionary is ever read.
-                                return PdfReader.GetStreamBytes((PRStream)PdfReader.GetPdfObject(ef.GetAsIndirectObject(key)));
+                                return PdfReader.GetStreamBytes((PrStream)PdfReader.GetPdfObject(ef.GetAsIndirectObject(key)));
                             }
                         }
                     }
@@ -207,14 +207,14 @@ namespace SYRIVO.Net.BL.Basis
                         {
                             //II. ab dem Wurzelknoten kann man sich die Namen zu den einzelnen Knoten / Files auf der Namensebene zeigen lassen
                             //die Namensebene ist beschrieben unter 3.6.3 Name Dictionary
-                            var dictNamen = catalog.GetAsDict(PdfName.NAMES);
+                            var dictNamen = catalog.GetAsDict(PdfName.Names);
                             if (dictNamen != null)
                             {
                                 //III. anhand der Namen können wir uns die dazugehörigen Dateien zeigen lassen
-                                var dictDateien = dictNamen.GetAsDict(PdfName.EMBEDDEDFILES);
+                                var dictDateien = dictNamen.GetAsDict(PdfName.Embeddedfiles);
                                 if (dictDateien != null)
                                 {
-                                    PdfArray folder = dictDateien.GetAsArray(PdfName.NAMES);
+                                    PdfArray folder = dictDateien.GetAsArray(PdfName.Names);
                                     if (folder != null)
                                     {
                                         // The Names array alternates a name and a filespec, so i
@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.Basis
                                                                 if (!name.ToLowerInvariant().EndsWith(_gesuchteDateiEndung))
                                                                     continue;
                                                                 //hier ist der Extrakt
-                                                                var stream = (PRStream)PdfReader.GetPdfObject(pdfDict.GetAsIndirectObject(key));
+                                                                var stream = (PrStream)PdfReader.GetPdfObject(pdfDict.GetAsIndirectObject(key));
                                                                 if (stream == null)
                                                                     continue;
 

@@ -13,6 +13,7 @@ using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 namespace SYRIVO.Net.BL.Basis
 {
 	/// <summary>

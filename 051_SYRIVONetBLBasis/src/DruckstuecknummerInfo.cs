@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.DM.Bipro.Leben;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.Basis
 {

@@ -202,7 +202,7 @@ namespace OBRENIX.Businesslogik.BiPRO.Service
             logikState.ProzessID = "BL OBRENIX";
             // Local server time, not UTC.
             logikState.Zeitstempel_DateTime = DateTime.Now;
-            logikState.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.OK;
+            logikState.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_OK;
             // The response is never marked as pending; every result is reported as final.
             logikState.Schwebe = false;
 

@@ -105,7 +105,7 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
                 {
                     // New applications must also start within 180 days of now before the
                     // class-year limit applies.
-                    case BT_ST_Antragsart.Neuantrag:
+                    case BT_ST_Antragsart.Neuantrag_01:
                         return ValidiereVoraussichtlicheZulassungstag(versBeginn);
                     default:
                         return ValidiereVersicherungsBeginnBeiWechsel(versBeginn);
@@ -251,13 +251,13 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
             var beitrag = new BT_Beitrag
             {
                 ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                Zahlungsweise = BT_ST_Zahlungsweise.iXYearly
+                Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1
             };
             // The added tax element uses a 19 percent rate, the same value ValidiereSteuersatz
             // requires.
             beitrag.Steuer.Add(new BT_Steuer
             {
-                ArtID = BT_ST_Steuerart.iXNoneGross,
+                ArtID = BT_ST_Steuerart.Versicherungsteuer_1,
                 Satz = 19
             });
             return beitrag;
@@ -293,7 +293,7 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
                         FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSonderZuAbschlagWertFehlt);
                     }
                     // Only the unit NotApplicable is accepted for special surcharges or discounts.
-                    if (kondition.Werteinheit == null || kondition.Werteinheit != BT_ST_Werteinheit.NotApplicable)
+                    if (kondition.Werteinheit == null || kondition.Werteinheit != BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSonderZuAbschlagWerteinheitFehlt);
                     }

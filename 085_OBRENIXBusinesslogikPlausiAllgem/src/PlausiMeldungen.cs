@@ -15,7 +15,7 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
             var meldungsState = BT_Singleton<BT_MeldungsFactory>.Instance;
             var identifikationsNummer = ErzeugeIdentifikationsNummer(id, helfer);
             // The severity is always passed as Error; only the message type varies.
-            var meldung = meldungsState.GetBT_Meldung(helfer.MeldungsArt, BT_ST_Meldung.Error, fehlertext);
+            var meldung = meldungsState.GetBT_Meldung(helfer.MeldungsArt, BT_ST_Meldung.DatenUnvollstaendigOderFehlerhaft, fehlertext);
 
             meldung.Quelle = quelle;
             meldung.Identifikationsnummer = identifikationsNummer;
@@ -29,13 +29,13 @@ namespace OBRENIX.Businesslogik.Plausi.Allgemein
             // other types get no ID.
             switch (helfer.MeldungsArt)
             {
-                case BT_ST_Meldungsart.Fehlermeldung:
+                case BT_ST_Meldungsart.Fehler:
                     return "F" + (int)id;
 
-                case BT_ST_Meldungsart.Hinweismeldung:
+                case BT_ST_Meldungsart.Hinweis:
                     return "H" + (int)id;
 
-                case BT_ST_Meldungsart.Warnmeldung:
+                case BT_ST_Meldungsart.Warnung:
                     return "W" + (int)id;
 
                 default:

@@ -14,7 +14,7 @@ using static OBRENIX_OF.OBRENIX_Ressources.OBRENIX_Anzeigetexte;
 
 namespace OBRENIX_OF
 {
-    public class OBRENIX_OF: IBT_Oberflaechensteuerung
+    public class OBRENIX_OF: BT_BasisOF, IBT_Oberflaechensteuerung
     {
         #region allgemeine Infos sammeln
 
@@ -1281,7 +1281,7 @@ namespace OBRENIX_OF
         /// differently would get no tab. Both steps use the default workflow step value, so only
         /// their names and order tell them apart.
         /// </summary>
-        public List<WorkFlowSchrittDaten> GetWorkFlow()
+        public override List<WorkFlowSchrittDaten> GetWorkFlow()
         {
             List<WorkFlowSchrittDaten> workFlow = new List<WorkFlowSchrittDaten>();
             workFlow.Add(new WorkFlowSchrittDaten()
@@ -1301,7 +1301,7 @@ namespace OBRENIX_OF
             return workFlow;
         }
 
-        public void SetWert(List<BT_ErfassungsfeldInfo> _infos)
+        public override void SetWert(List<BT_ErfassungsfeldInfo> _infos)
         {
             // A null list is rejected up front. Null entries inside the list, or a null
             // Schluessel, are not checked here.
@@ -1334,7 +1334,7 @@ namespace OBRENIX_OF
         /// <summary>
         /// Fixed answer for every tab. The tab argument is not evaluated.
         /// </summary>
-        public bool? ShowWeiterOhneBeratungsbogen(string _tab)
+        public override bool? ShowWeiterOhneBeratungsbogen(string _tab)
         {
             return false;
         }
@@ -1342,7 +1342,7 @@ namespace OBRENIX_OF
         /// <summary>
         /// Returns null for every tab rather than true or false.
         /// </summary>
-        public bool? ShowWeiterOhnePruefung(string _tab)
+        public override bool? ShowWeiterOhnePruefung(string _tab)
         {
             return null;
         }
@@ -1350,12 +1350,12 @@ namespace OBRENIX_OF
         /// <summary>
         /// No target file name is provided for any call parameter.
         /// </summary>
-        public string ZielDateiname(string _callPara)
+        public override string ZielDateiname(string _callPara)
         {
             return null;
         }
 
-        public bool KundenDatenUebernahmeDialogAnzeigen()
+        public override bool KundenDatenUebernahmeDialogAnzeigen()
         {
             return false;
         }

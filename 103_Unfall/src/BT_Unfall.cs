@@ -438,7 +438,7 @@ namespace Unfall
         public static void setzeVersicherungssummeOderLeistungInDeckung(
             BT_Deckung ep,
             BT_EnumVersicherungssummeOderLeistungBasis ArtID, string Wert,
-            BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.Waehrung_3, BT_ST_Waehrungsschluessel? Waehrung = BT_ST_Waehrungsschluessel.Euro_41)
+            BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, BT_ST_Waehrungsschluessel? Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR)
         {
             // In eine beliebige Leistung (denke hier im Unfallkontext an die _Depotentschaedigungssumme), wird ein Eintrag, dass dort 
             // der Risikortarif relevant.

@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                                                                   "Land",
                                                                                   BT_Auswahllisten.IBANLaenderListe,
                                                                                   "DE",
-                                                                                  pflichtVorbelegung:true);
+                                                                                  true, false);
                 WertIBANLand.UpdateNoetig = true;
 
                 WertIBANLand.AddTo(WertZeileIban, _bankverbindung, GetWertBankverbindungObj, SetWertBankverbindungObj, false);
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.BasisOF
             }
 
             //Bedingung s. BT_BasisOMs.SetzeInstitut() und BT_16645
-            BT_BedingungGenerator bedingung1 = BT_BedingungFabrik.Min("BIC", BT_Vergleich.Gleich,"", "BIC", new Tuple<string, Object>(null, "0"));
+            BT_BedingungGenerator bedingung1 = BT_BedingungFabrik.Min("BIC", BT_Vergleich.Gleich,"", "BIC", new[] { new Tuple<string, Object>(null, "0") });
             bedingung1.AddBedingungen(BT_Verknuepfung.Oder, new BT_EfiBedingung("BIC", BT_Zugriff.Wert, BT_Vergleich.Gleich));
             bedingung1.AnweisungenFalse.Add(new BT_Anweisung("BIC", BT_Zugriff.Min, BT_Methode.Zuweisen, "8"));//wird ein Wert vorhanden sein, ist dieser Teil irrelevant. Dient im Sinne der pflichtigen Angaben.
             _expander.AddBedingung(bedingung1);

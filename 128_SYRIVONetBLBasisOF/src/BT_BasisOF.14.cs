@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // form.
             StrasseHausnummerFuerPersonHinzufuegen(_person, gruppe);
 
-            LandPlzOrtEfisHinzufuegen(_person, gruppe);
+            LandPlzOrtEfisHinzufuegen(_person, gruppe, false, false);
             // This call can add an empty phone entry to the person's communication list when none
             // exists.
             Telefon1FuerPersonHinzufuegen(_person, gruppe);

@@ -387,7 +387,7 @@ namespace SYRIVO.Net.BL.BasisOF
 				}
 
 				// efiSonstigeFormDerAushaendigung
-				expander.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("FormDerAushaendigung", BT_Vergleich.Ungleich, BT_FormDerAushaendigung.Sonstige.Schluessel, "SonstigeFormDerAushaendigung"));
+				expander.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("FormDerAushaendigung", BT_Vergleich.Ungleich, BT_FormDerAushaendigung.Sonstige.Schluessel, new[] { "SonstigeFormDerAushaendigung" }));
 
 				// buttonVVGSonstigesAusfuehren
 				if (buttonVVGSonstigesAusfuehren != null)

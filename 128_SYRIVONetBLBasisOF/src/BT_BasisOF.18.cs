@@ -17,6 +17,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.BL.BasisOF.Ressourcen;
 
 #endregion
 

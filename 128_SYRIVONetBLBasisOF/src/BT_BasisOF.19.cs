@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.BasisOF
 	            // field is null. KV promotions always answer "Firma" or "Arbeitnehmer" before any
 	            // of the other checks run.
 	            case "VnIstKontoinhaber":
-	                BT_Person beitragszahler = _taa.GetBeitragszahler();
+	                BT_Partner beitragszahler = _taa.GetBeitragszahler();
 	                if (beitragszahler != null
 	                    && beitragszahler.GetBankverbindung(BT_ST_TypDerBankverbindung.SollbankverbindungWirdVonEWGDirektAbgebucht_00)
 	                        != null)

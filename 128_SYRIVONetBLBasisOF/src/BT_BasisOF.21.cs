@@ -340,7 +340,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
         public virtual void SetWert(List<BT_ErfassungsfeldInfo> _liste)
         {
-            SetWert(_liste, null);
+            SetWert(_liste, (BT_Partner)null);
         }
 
         /// <summary>

@@ -15,7 +15,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 
-using BT_Meldung = SYRIVO.Net.Global.Meldung.BT_Meldung;
 using BT_MeldungException = SYRIVO.Net.Global.Meldung.BT_Exception;
 
 namespace SYRIVO.Net.BL.BasisOF

@@ -6,7 +6,6 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;

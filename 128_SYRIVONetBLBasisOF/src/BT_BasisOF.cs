@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -11,12 +10,8 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Bestand._6_0_0;
 using SYRIVO.Net.Global.IO;
-using Grundmodul = SYRIVO.Net.DM.Bipro.Allgemein.BT_Grundmodul;
 using Sparte = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Sparte;
-using Tarifdaten = SYRIVO.Net.DM.Bipro.Bestand._6_0_0.BT_Tarifdaten;
-using _6_0_0 = SYRIVO.Net.DM.Bipro.Leben._6_0_0;
 using System.IO;
 namespace SYRIVO.Net.BL.BasisOF
 {

@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.BasisOF
         }
 
 
-        public BT_EfiBedingung(string _schluessel, BT_Zugriff _zugriff, BT_Vergleich _vergleich, object _wert)
+        public BT_EfiBedingung(string _schluessel, BT_Zugriff _zugriff, BT_Vergleich _vergleich, object _wert = null)
             : base(_schluessel, _zugriff, _wert)
         {
             this.Vergleich = _vergleich;

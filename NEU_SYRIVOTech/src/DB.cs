@@ -26,6 +26,14 @@ namespace SYRIVO.tech
         }
 
         /// <summary>
+        /// true, solange die Verbindung geöffnet und damit für Abfragen bereit ist.
+        /// </summary>
+        public bool DB_ready
+        {
+            get { return _con != null && _con.State == ConnectionState.Open; }
+        }
+
+        /// <summary>
         /// Öffnet die Verbindung aus der ServiceKonfiguration. Schlägt der erste Versuch fehl, wird
         /// ein zweiter mit vertauschtem Spiegel (SqlServerSpiegel als Datenquelle) gemacht.
         /// </summary>

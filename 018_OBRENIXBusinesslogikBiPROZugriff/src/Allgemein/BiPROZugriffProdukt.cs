@@ -97,17 +97,17 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
         /// </summary>
         public BT_Steuer GetSteuersatz()
         {
-            BT_Beitrag beitrag = Produkt.Beitrag.Find((BT_Beitrag item) => { return item.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && item.Zahlungsweise == BT_ST_Zahlungsweise.Jährlich; });
-            return beitrag.Steuer.Find((BT_Steuer item) => { return item.ArtID == BT_ST_Steuerart.VersicherungsteuerSatzRegelSatz; });
+            BT_Beitrag beitrag = Produkt.Beitrag.Find((BT_Beitrag item) => { return item.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && item.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1; });
+            return beitrag.Steuer.Find((BT_Steuer item) => { return item.ArtID == BT_ST_Steuerart.Versicherungsteuer_1; });
         }
 
         /// <summary>
         /// Overload that returns only the rate, for annual payment. It gives null when no matching
         /// tax entry exists instead of throwing.
         /// </summary>
-        public decimal? GetSteuersatz(BT_ST_Steuerart steuerArt = BT_ST_Steuerart.VersicherungsteuerSatzRegelSatz)
+        public decimal? GetSteuersatz(BT_ST_Steuerart steuerArt = BT_ST_Steuerart.Versicherungsteuer_1)
         {
-            var steuer = GetSteuer(BT_ST_Zahlungsweise.Jährlich, steuerArt);
+            var steuer = GetSteuer(BT_ST_Zahlungsweise.Jaehrlich_1, steuerArt);
             return steuer?.Satz;
         }
 

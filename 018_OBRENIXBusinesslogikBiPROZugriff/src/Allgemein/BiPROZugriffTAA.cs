@@ -175,7 +175,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
         /// </summary>
         public IBiPROZugriffVorversicherung FindeVorversicherung()
         {
-            var vorversicherung = TaaDaten.VorNebenVersicherung.Where(vnv => vnv.ArtID == BT_ST_Fremdversicherungsart.Vorversicherung).FirstOrDefault();
+            var vorversicherung = TaaDaten.VorNebenVersicherung.Where(vnv => vnv.ArtID == BT_ST_Fremdversicherungsart.Vorversicherung_1).FirstOrDefault();
             if (null == vorversicherung)
                 return null;
             else return new BiPROZugriffVorversicherung(vorversicherung);

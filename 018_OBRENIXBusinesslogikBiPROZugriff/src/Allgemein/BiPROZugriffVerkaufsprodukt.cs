@@ -18,6 +18,7 @@ using OBRENIX.Businesslogik.BiPROZugriff.Tarifierung;
 using OBRENIX.Businesslogik.BiPROZugriff.Unfall;
 using System;
 using System.Linq;
+using BT_EnumKonditionErweitert = SYRIVO.Net.DM.Zendelio.Komposit.BT_EnumKonditionErweitert;
 namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
 {
     /// <summary>
@@ -79,16 +80,16 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
                 {
                     switch (prodbaust.Sparte)
                     {
-                        case BT_ST_Sparte.Unfallvers:
+                        case BT_ST_Sparte.Unfall_030:
                             zugriffsListe.Add(new BiPROZugriffUnfall(suhVersicherung, TaaZugriff, VerkaufsproduktDaten));
                             break;
-                        case BT_ST_Sparte.Wohngebäude:
+                        case BT_ST_Sparte.VerbundeneGebaeude_140:
                             zugriffsListe.Add(new BiPROZugriffWohngebäudeGlas(suhVersicherung, TaaZugriff, VerkaufsproduktDaten));
                             break;
-                        case BT_ST_Sparte.Hausrat:
+                        case BT_ST_Sparte.VerbundeneHausrat_130:
                             zugriffsListe.Add(new BiPROZugriffHausrat(suhVersicherung, TaaZugriff, VerkaufsproduktDaten));
                             break;
-                        case BT_ST_Sparte.Haftpflicht:
+                        case BT_ST_Sparte.Haftpflicht_040:
                             zugriffsListe.Add(new BiPROZugriffHaftpflicht(suhVersicherung, TaaZugriff, VerkaufsproduktDaten));
                             break;
                     }

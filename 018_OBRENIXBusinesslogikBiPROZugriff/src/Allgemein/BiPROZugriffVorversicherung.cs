@@ -20,8 +20,8 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Allgemein
         {
             get
             {
-                return BiPROVorversicherung.Abgangsgrund == BT_ST_Abgangsgrund.Ablehnungdesversichererswegeinesgemeldetenschadensod
-                || BiPROVorversicherung.Abgangsgrund == BT_ST_Abgangsgrund.Vordemablaufwegenschadens;
+                return BiPROVorversicherung.Abgangsgrund == BT_ST_Abgangsgrund.KuendigungVUImSchadenfall_05
+                || BiPROVorversicherung.Abgangsgrund == BT_ST_Abgangsgrund.KuendigungVUMangels39VVG_06;
             }
         }
     }

@@ -9,6 +9,7 @@ using SYRIVO.Net.DM.Basis;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Haftpflicht;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Komposit;
+using SYRIVO.Net.DM.Bipro.Partner;
 
 namespace OBRENIX.Businesslogik.BiPROZugriff.Haftpflicht
 {

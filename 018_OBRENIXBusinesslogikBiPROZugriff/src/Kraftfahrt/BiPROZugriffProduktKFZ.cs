@@ -19,6 +19,7 @@ using OBRENIX.Businesslogik.BiPROZugriffFabrik;
 using OBRENIX.Businesslogik.BiPROZugriffInterfaces.Allgemein;
 using IBiPROZugriffTAA = OBRENIX.Businesslogik.BiPROZugriff.Interfaces.IBiPROZugriffTAA;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
+using BT_EnumKonditionErweitert = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_EnumKonditionErweitert;
 
 namespace OBRENIX.Businesslogik.BiPROZugriff.Kraftfahrt
 {

@@ -5,6 +5,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt;
 
 namespace OBRENIX.Businesslogik.BiPROZugriff.Kraftfahrt
 {

@@ -50,7 +50,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Partner
             if (partner is BT_PartnerdatenKfz)
             {
                 BT_PartnerdatenKfz kfzPartner = (BT_PartnerdatenKfz)partner;
-                return kfzPartner.BezugZuVN == BT_ST_BezugZuVN.PartnertarifHauptfahrer || kfzPartner.BezugZuVN == BT_ST_BezugZuVN.PartnertarifZweitfahrer;
+                return kfzPartner.BezugZuVN == BT_ST_BezugZuVN.Ehepartner || kfzPartner.BezugZuVN == BT_ST_BezugZuVN.Lebenspartner;
             }
             return false;
         }

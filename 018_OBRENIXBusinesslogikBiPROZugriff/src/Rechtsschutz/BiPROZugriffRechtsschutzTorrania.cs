@@ -12,6 +12,7 @@ using System;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Fahrzeug;
+using BT_VersichertesObjekt = SYRIVO.Net.DM.Zendelio.Rechtsschutz.BT_VersichertesObjekt;
 
 namespace OBRENIX.Businesslogik.BiPROZugriff.Rechtsschutz
 {

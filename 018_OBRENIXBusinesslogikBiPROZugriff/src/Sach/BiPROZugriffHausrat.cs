@@ -36,7 +36,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Sach
         /// </summary>
         protected internal override BT_EnumDeckungBasis GetGefahrenDeckung()
         {
-            if (GetSparte() == BT_ST_Sparte.Glas)
+            if (GetSparte() == BT_ST_Sparte.Glasversicherung_110)
             {
                 if (IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.KomplettSchutz_1317))
                 {
@@ -105,24 +105,24 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Sach
         /// </summary>
         public bool? ExistiertBasisSchutzGefahrenzone()
         {
-            return BasisSchutz.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.NaturbedingteGefahrengebiete).ToList().Any();
+            return BasisSchutz.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021).ToList().Any();
         }
 
         public decimal? GetBasisSchutzGefahrenzoneWert()
         {
             // Find returns the first match, so only the first natural hazard zone's value is read;
             // null when there is none.
-            return BasisSchutz.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.NaturbedingteGefahrengebiete)?.Wert;
+            return BasisSchutz.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021)?.Wert;
         }
 
         public bool? ExistiertKomplettSchutzGefahrenzone()
         {
-            return KomplettSchutz.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.NaturbedingteGefahrengebiete).ToList().Any();
+            return KomplettSchutz.Gefahrenzone.Where(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021).ToList().Any();
         }
 
         public decimal? GetKomplettSchutzGefahrenzoneWert()
         {
-            return KomplettSchutz.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.NaturbedingteGefahrengebiete)?.Wert;
+            return KomplettSchutz.Gefahrenzone.Find(g => g.ArtID == BT_ST_Gefahrenzone.Gefaehrdungsklasse_021)?.Wert;
         }
 
         public bool ExistiertRückstauSchutzGefahr()

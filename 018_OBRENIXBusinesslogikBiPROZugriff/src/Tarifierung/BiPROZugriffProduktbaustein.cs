@@ -96,7 +96,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         /// Taxes are looked up only under the gross premium of the given frequency, never under net
         /// premiums.
         /// </summary>
-        public BT_Steuer GetSteuer(BT_ST_Zahlungsweise? zahlweise, BT_ST_Steuerart steuerArt = BT_ST_Steuerart.Versicherungssteuer)
+        public BT_Steuer GetSteuer(BT_ST_Zahlungsweise? zahlweise, BT_ST_Steuerart steuerArt = BT_ST_Steuerart.Versicherungsteuer_1)
         {
             if (zahlweise == null)
             {
@@ -274,7 +274,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         /// </summary>
         public string GetIBANPrämienzahlungskontoDesVN()
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             if (bankverbindung != null)
             {
                 return bankverbindung.IBAN;
@@ -283,7 +283,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         }
         public void SetIBANPrämienzahlungskontoDesVN(string iban)
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             // Without such an account the value is silently dropped; no account is created.
             if (bankverbindung != null)
             {
@@ -292,7 +292,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         }
         public bool? GetEinzugsermächtigungPrämienzahlungskontoDesVN()
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             if (bankverbindung != null)
             {
                 return bankverbindung.Einzugsermaechtigung;
@@ -301,7 +301,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         }
         public void SetEinzugsermächtigungPrämienzahlungskontoDesVN(bool? einzugsermächtigung)
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             if (bankverbindung != null)
             {
                 bankverbindung.Einzugsermaechtigung = einzugsermächtigung;
@@ -309,7 +309,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         }
         public string GetKreditinstitutPrämienzahlungskontoDesVN()
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             if (bankverbindung != null)
             {
                 return bankverbindung.Institut;
@@ -318,7 +318,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         }
         public void SetKreditinstitutPrämienzahlungskontoDesVN(string institut)
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             if (bankverbindung != null)
             {
                 bankverbindung.Institut = institut;
@@ -326,7 +326,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         }
         public string GetBicPrämienzahlungskontoDesVN()
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             if (bankverbindung != null)
             {
                 return bankverbindung.BIC;
@@ -335,7 +335,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
         }
         public void SetBicPrämienzahlungskontoDesVN(string bic)
         {
-            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.FolgePraemienzahlung);
+            BT_Bankverbindung bankverbindung = versicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
             if (bankverbindung != null)
             {
                 bankverbindung.BIC = bic;
@@ -377,7 +377,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
             SetBeitrag(beitrag, zahlweise, BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
         }
 
-        internal void SetSteuernFürZahlweise(decimal? steuerbetrag, decimal? steuersatz, BT_ST_Zahlungsweise? zahlweise, BT_ST_Steuerart steuerArt = BT_ST_Steuerart.Versicherungssteuer)
+        internal void SetSteuernFürZahlweise(decimal? steuerbetrag, decimal? steuersatz, BT_ST_Zahlungsweise? zahlweise, BT_ST_Steuerart steuerArt = BT_ST_Steuerart.Versicherungsteuer_1)
         {
             if (zahlweise == null)
             {
@@ -445,7 +445,7 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
                 beitrag = new BT_Beitrag()
                 {
                     ArtID = beitragsArt,
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                     Zahlungsweise = zahlweise,
                     Betrag = null,
                     Steuer = new BT_List<BT_Steuer>()
@@ -470,8 +470,8 @@ namespace OBRENIX.Businesslogik.BiPROZugriff.Tarifierung
                 steuer = new BT_Steuer()
                 {
                     ArtID = steuerArt,
-                    Land = BT_ST_Laenderkennzeichen.D,
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                    Land = BT_ST_Laenderkennzeichen.Deutschland_D,
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                     Betrag = null,
                     Satz = null
                 };

@@ -299,6 +299,23 @@ namespace SYRIVO.Net.Global.Meldung
         /// Catch-all for cases that no specific code covers.
         /// </summary>
         [EnumMember(Value = "99999")]
-        Sonstiges_99999
+        Sonstiges_99999,
+
+        /// <summary>
+        /// Eigene Meldungen der Anwendung ohne Code des Standards; auf dem Draht steht der Name.
+        /// </summary>
+        BenutzerNichtAnwendbar,
+        KonfigurationKeoenneNichtGelesenWerden,
+        BT_00004,
+        DatenstrukturVersionSetzenFehler,
+        FehlerDatenUnvollstaendig,
+        Fehler_XmlSchreiben,
+        Information_SystemFunktionNichtUnterstuetzt,
+        LetzteMeldungInLog,
+        Nummer_76,
+        UNSPEZIFISCHER_FEHLER,
+        ValidierungFehlgeschlagen,
+        _31_,
+        _76_
     };
 }

@@ -76,6 +76,10 @@ namespace SYRIVO.Net.Global.Version
         /// <summary>
         /// Add new modules only at the end so the saved numbers stay stable.
         /// </summary>
-        KV_PflegeBestandsrechner
+        KV_PflegeBestandsrechner,
+        NICHTDEFINIERT,
+        Analyse_Versorgung_PKV_Rentador,
+        ProduktHafpflicht,
+        ProduktTierHalter
     }
 }

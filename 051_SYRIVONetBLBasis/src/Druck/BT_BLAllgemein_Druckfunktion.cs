@@ -8,6 +8,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using System.Linq;
 using System.Text;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.Basis.Druck
 {
@@ -154,8 +155,6 @@ namespace SYRIVO.Net.BL.Basis.Druck
                             // Single payments and Quartal_4 stay unscaled, while Vierteljährig_4
                             // is multiplied by 4, e.g. 50 per quarter becomes 200.
                             case BT_ST_Zahlungsweise.Einmalig_6:
-                                break;
-                            case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                 break;
                             case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                 _jahresBeitrag *= 2;

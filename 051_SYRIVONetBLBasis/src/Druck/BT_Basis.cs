@@ -71,14 +71,14 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     // A white box over the bottom 11 mm hides whatever the template printed there
                     // before the footer text is written.
                     _pdfContentByte.Rectangle(0, 0, _size.Width - _randRechts, PdfHelfer.UmwandlungInPunkte(11));
-                    _pdfContentByte.SetRGBColorStrokeF(255, 255, 255);
-                    _pdfContentByte.SetRGBColorFill(255, 255, 255);
+                    _pdfContentByte.SetRgbColorStrokeF(255, 255, 255);
+                    _pdfContentByte.SetRgbColorFill(255, 255, 255);
                     _pdfContentByte.ClosePathFillStroke();
                     _pdfContentByte.BeginText();
                     // The fill colour is reset so the footer text is not drawn in the white of the
                     // box.
-                    _pdfContentByte.ResetRGBColorFill();
-                    _pdfContentByte.ResetRGBColorStroke();
+                    _pdfContentByte.ResetRgbColorFill();
+                    _pdfContentByte.ResetRgbColorStroke();
                     _pdfContentByte.SetFontAndSize(_baseFont, _schriftgroesse);
 
                     // The separator line is built from underscores one point apart, drawn from the

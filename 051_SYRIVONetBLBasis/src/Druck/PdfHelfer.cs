@@ -91,13 +91,13 @@ namespace SYRIVO.Net.BL.Basis.Druck
         /// </summary>
         public static Hashtable PDFMetaDatenAuslesen(string _dateiname)
         {
-            byte[] passwort = DocWriter.GetISOBytes(BtpdfPasswort);
+            byte[] passwort = DocWriter.GetIsoBytes(BtpdfPasswort);
             try
             {
                 PdfReader pdf = new PdfReader(_dateiname, passwort);
                 pdf.Close();
                 // Info was loaded while opening, so reading it after Close still works.
-                return pdf.Info;
+                return new Hashtable(System.Linq.Enumerable.ToDictionary(pdf.Info, x => x.Key, x => x.Value));
             }
             catch (Exception ex)
             {
@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                 if (!string.IsNullOrEmpty(_pdfDatei))
                 {
 
-                    byte[] passwort = DocWriter.GetISOBytes(BtpdfPasswort);
+                    byte[] passwort = DocWriter.GetIsoBytes(BtpdfPasswort);
                     PdfReader reader = new PdfReader(_pdfDatei, passwort);
                     reader.Close();
                     return reader.NumberOfPages;
@@ -375,10 +375,10 @@ namespace SYRIVO.Net.BL.Basis.Druck
         {
             // The open password falls back to the default one when none, or only whitespace, is
             // given.
-            byte[] passwort = DocWriter.GetISOBytes(BtpdfPasswort);
+            byte[] passwort = DocWriter.GetIsoBytes(BtpdfPasswort);
             if (!string.IsNullOrWhiteSpace(_passwortZumOeffnen))
             {
-                passwort = DocWriter.GetISOBytes(_passwortZumOeffnen);
+                passwort = DocWriter.GetIsoBytes(_passwortZumOeffnen);
             }
             
             // Die Quelldateien in das Zieldokument umschreiben
@@ -477,7 +477,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
 
                 if (pdfReader.AcroFields != null)
                 {
-                    foreach (DictionaryEntry FieldEntry in pdfReader.AcroFields.Fields)
+                    foreach (KeyValuePair<string, AcroFields.Item> FieldEntry in pdfReader.AcroFields.Fields)
                     {
                         string sValue;
                         // A name value, such as the chosen state of a check box or radio button,
@@ -543,21 +543,21 @@ namespace SYRIVO.Net.BL.Basis.Druck
 
                 // Fields are collected first because removing them while enumerating Fields would
                 // change the collection being iterated.
-                List<DictionaryEntry> chkSigNeu = new List<DictionaryEntry>();
+                List<KeyValuePair<string, AcroFields.Item>> chkSigNeu = new List<KeyValuePair<string, AcroFields.Item>>();
                 //Formularfelder sichern
-                foreach (DictionaryEntry formfield in pdfStamper.AcroFields.Fields)
+                foreach (KeyValuePair<string, AcroFields.Item> formfield in pdfStamper.AcroFields.Fields)
                 {
-                    PdfName fn = ((AcroFields.Item) formfield.Value).GetValue(0).GetAsName(PdfName.FT);
+                    PdfName fn = ((AcroFields.Item) formfield.Value).GetValue(0).GetAsName(PdfName.Ft);
 
                     // Only fields whose first widget has field type Sig are treated as signature
                     // fields.
-                    if ((null != fn) && (fn.Equals(PdfName.SIG)))
+                    if ((null != fn) && (fn.Equals(PdfName.Sig)))
                     {
                         chkSigNeu.Add(formfield);
                     }
                 }
 
-                foreach (DictionaryEntry tmpSigItem in chkSigNeu)
+                foreach (KeyValuePair<string, AcroFields.Item> tmpSigItem in chkSigNeu)
                 {
                     string fname = tmpSigItem.Key.ToString();
 
@@ -572,7 +572,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     // added.
                     pdfStamper.AcroFields.RemoveField(fname); //loeschen
                     AcroFields.Item acf = (AcroFields.Item) tmpSigItem.Value;
-                    PdfArray rectArray = acf.GetValue(0).GetAsArray(PdfName.RECT);
+                    PdfArray rectArray = acf.GetValue(0).GetAsArray(PdfName.Rect);
 
                     // Position and size come from the Rect of the first widget, given as lower
                     // left x, lower left y, upper right x and upper right y.
@@ -585,10 +585,10 @@ namespace SYRIVO.Net.BL.Basis.Druck
 
                     RadioCheckField rc = new RadioCheckField(pdfStamper.Writer, r, fname, fname)
                                              {CheckType = RadioCheckField.TYPE_CHECK};
-                    rc.BorderColor = Color.LIGHT_GRAY;
-                    rc.BackgroundColor = Color.WHITE;
+                    rc.BorderColor = BaseColor.LightGray;
+                    rc.BackgroundColor = BaseColor.White;
                     rc.BorderStyle = PdfBorderDictionary.STYLE_BEVELED;
-                    rc.TextColor = Color.BLUE.Darker();
+                    rc.TextColor = BaseColor.Blue.Darker();
                     PdfFormField ck = rc.CheckField;
                     ck.UserName = "Unterschrift vorhanden ?";
 

@@ -82,12 +82,15 @@ namespace RepDllNet
             }
         }
 
-        /// <summary>Die Schrift des Eintrags für das Gerät (Größe in Punkt)</summary>
+        /// <summary>
+        /// Die Schrift des Eintrags für das Gerät: die Größe wird in Pixel bei der Auflösung des
+        /// Geräts angegeben, so dass Messen und Zeichnen in Geräteeinheiten übereinstimmen.
+        /// </summary>
         public Font Font(btFontItemNet Item, Graphics dsp)
         {
             if (Item == null)
                 return null;
-            return Item.GetFont();
+            return Item.GetFont(btFontItemNet.Dpi(dsp));
         }
 
         /// <summary>Anzahl verschiedener Schriften</summary>
@@ -149,6 +152,7 @@ namespace RepDllNet
         private readonly PeldeMex.TbszFontSpec spec;
         private int refCount;
         private Font font;
+        private float fontDpi;
         private btFontInfoNet info;
 
         public btFontItemNet(PeldeMex.TbszFontSpec Spec)
@@ -193,8 +197,18 @@ namespace RepDllNet
             return st;
         }
 
-        internal Font GetFont()
+        internal static float Dpi(Graphics dsp)
         {
+            return (dsp != null) ? dsp.DpiY : 96f;
+        }
+
+        internal Font GetFont(float dpi)
+        {
+            if (font != null && fontDpi != dpi)
+            {
+                font.Dispose();
+                font = null;
+            }
             if (font == null)
             {
                 string name = string.IsNullOrEmpty(spec.lf.lfFaceName) ? "Arial" : spec.lf.lfFaceName;
@@ -211,7 +225,8 @@ namespace RepDllNet
                 FontStyle st = Style();
                 if (!family.IsStyleAvailable(st))
                     st = FontStyle.Regular;
-                font = new Font(family, PointSize(), st, GraphicsUnit.Point, spec.lf.lfCharSet);
+                font = new Font(family, PointSize() * dpi / 72f, st, GraphicsUnit.Pixel, spec.lf.lfCharSet);
+                fontDpi = dpi;
             }
             return font;
         }
@@ -219,9 +234,9 @@ namespace RepDllNet
         /// <summary>Metriken der Schrift auf dem Gerät (zwischengespeichert je Auflösung)</summary>
         public btFontInfoNet FontInfo(Graphics dsp)
         {
-            float dpi = (dsp != null) ? dsp.DpiY : 96f;
+            float dpi = Dpi(dsp);
             if (info == null || info.Dpi != dpi)
-                info = new btFontInfoNet(GetFont(), Style(), dpi);
+                info = new btFontInfoNet(GetFont(dpi), Style(), dpi);
             return info;
         }
 
@@ -276,7 +291,7 @@ namespace RepDllNet
             FontFamily ff = fnt.FontFamily;
             FontStyle st = fnt.Style;
             float em = ff.GetEmHeight(st);
-            float pixel = fnt.SizeInPoints * dpi / 72f;        // Em-Höhe in Pixel
+            float pixel = (fnt.Unit == GraphicsUnit.Pixel) ? fnt.Size : fnt.SizeInPoints * dpi / 72f;   // Em-Höhe in Pixel
             float scale = (em > 0) ? pixel / em : 0f;
 
             asc = (int)Math.Round(ff.GetCellAscent(st) * scale);

@@ -66,7 +66,7 @@ namespace OBRENIX.Businesslogik.Plausi.Haftpflicht.FATablet
         protected void ValidiereSparte()
         {
             BT_ST_Sparte? sparte = this.ProduktZugriff.GetSparte();
-            if (sparte == null || sparte != BT_ST_Sparte.Haftpflicht)
+            if (sparte == null || sparte != BT_ST_Sparte.Haftpflicht_040)
             {
                 this.FügeDerMeldungslisteEineMeldungHinzu(PlausiMeldungsID.FehlerSparteFehlt);
             }

@@ -59,16 +59,16 @@ namespace BiPROModellFabrik.Zugriff
                             // no matching entry stay null.
                             switch (beitrag.Zahlungsweise)
                             {
-                                case BT_ST_Zahlungsweise.Jährlich:
+                                case BT_ST_Zahlungsweise.Jaehrlich_1:
                                     Jährlich = beitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.Halbjährlich:
+                                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     Halbjährlich = beitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.Vierteljährlich:
+                                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     Vierteljährlich = beitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.Monatlich:
+                                case BT_ST_Zahlungsweise.Monatlich_8:
                                     Monatlich = beitrag.Betrag;
                                     break;
                             }
@@ -90,16 +90,16 @@ namespace BiPROModellFabrik.Zugriff
                 {
                     switch (beitrag.Zahlungsweise)
                     {
-                        case BT_ST_Zahlungsweise.Jährlich:
+                        case BT_ST_Zahlungsweise.Jaehrlich_1:
                             ((OptionZugriff)optionZugriff).Jährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Halbjährlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             ((OptionZugriff)optionZugriff).Halbjährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Vierteljährlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             ((OptionZugriff)optionZugriff).Vierteljährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Monatlich:
+                        case BT_ST_Zahlungsweise.Monatlich_8:
                             ((OptionZugriff)optionZugriff).Monatlich = beitrag.Betrag;
                             break;
                     }
@@ -159,16 +159,16 @@ namespace BiPROModellFabrik.Zugriff
                 {
                     switch (beitrag.Zahlungsweise)
                     {
-                        case BT_ST_Zahlungsweise.Jährlich:
+                        case BT_ST_Zahlungsweise.Jaehrlich_1:
                             Beitraege.Jährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Halbjährlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             Beitraege.Halbjährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Vierteljährlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             Beitraege.Vierteljährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Monatlich:
+                        case BT_ST_Zahlungsweise.Monatlich_8:
                             Beitraege.Monatlich = beitrag.Betrag;
                             break;
                     }
@@ -198,16 +198,16 @@ namespace BiPROModellFabrik.Zugriff
                 {
                     switch (beitrag.Zahlungsweise)
                     {
-                        case BT_ST_Zahlungsweise.Jährlich:
+                        case BT_ST_Zahlungsweise.Jaehrlich_1:
                             Beitraege.Jährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Halbjährlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             Beitraege.Halbjährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Vierteljährlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             Beitraege.Vierteljährlich = beitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Monatlich:
+                        case BT_ST_Zahlungsweise.Monatlich_8:
                             Beitraege.Monatlich = beitrag.Betrag;
                             break;
                     }

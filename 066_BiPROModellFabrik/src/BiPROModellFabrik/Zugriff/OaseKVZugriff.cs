@@ -182,7 +182,7 @@ namespace BiPROModellFabrik.Zugriff
                         // another frequency or with none are skipped.
                         if (beitragHelper.Zahlungsweise != null)
                         {
-                            if (beitragHelper.Zahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                            if (beitragHelper.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 // The result object is created lazily on the first match, so an
                                 // empty or non-matching list gives null rather than an empty
@@ -199,7 +199,7 @@ namespace BiPROModellFabrik.Zugriff
                         // Same rules as the gross branch: only one-off payments are taken.
                         if (beitragHelper.Zahlungsweise != null)
                         {
-                            if (beitragHelper.Zahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                            if (beitragHelper.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 if (Beitraege == null)
                                     this.Beitraege = new EinmaligBeitraege();
@@ -241,19 +241,19 @@ namespace BiPROModellFabrik.Zugriff
                 {
                     switch (beitragHelper.Zahlungsweise)
                     {
-                        case BT_ST_Zahlungsweise.Jaehrlich:
+                        case BT_ST_Zahlungsweise.Jaehrlich_1:
                             // The tax rate is taken only from the yearly entry; for other
                             // frequencies it stays unset.
                             this.Beitraege.Jährlich = beitragHelper.Steuer[0].Betrag;
                             this.Beitraege.Steuersatz = beitragHelper.Steuer[0].Satz;
                             break;
-                        case BT_ST_Zahlungsweise.Halbjaehrlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             this.Beitraege.Halbjährlich = beitragHelper.Steuer[0].Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Vierteljaehrlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             this.Beitraege.Vierteljährlich = beitragHelper.Steuer[0].Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.Monatlich:
+                        case BT_ST_Zahlungsweise.Monatlich_8:
                             this.Beitraege.Monatlich = beitragHelper.Steuer[0].Betrag;
                             break;
 

@@ -594,6 +594,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="650")]
         HandelUndHandwerk2_650,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="007")]
+        Item007,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Sach_Haftpflicht_Unfall")]
+        Sach_Haftpflicht_Unfall,
     }
     
     /// <summary>
@@ -668,6 +673,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
         Sonstiges_99,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Einzelkaufmann")]
+        Einzelkaufmann,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AKaktienRechtlSelbstaendigeStiftungEG")]
+        AKaktienRechtlSelbstaendigeStiftungEG,
     }
     
     /// <summary>
@@ -850,6 +860,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="52")]
         Leistungsstaffel_52,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FPV")]
+        FPV,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GFV")]
+        GFV,
     }
     
     /// <summary>

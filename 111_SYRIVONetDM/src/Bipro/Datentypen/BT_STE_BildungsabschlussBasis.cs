@@ -54,5 +54,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
         Promotion_14,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="StaatsexamenFachhochschule")]
+        StaatsexamenFachhochschule,
     }
 }

@@ -41,5 +41,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="08")]
 		KundeninformationsCD_08,
+
+		[EnumMember(Value="Unbekannt")]
+		Unbekannt,
 	}
 }

@@ -125,5 +125,34 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="Rechnung")]
 		Rechnung,
+
+		[EnumMember(Value="Allgemein")]
+		Allgemein,
+		[EnumMember(Value="Andere")]
+		Andere,
+		[EnumMember(Value="Anlage")]
+		Anlage,
+		[EnumMember(Value="Antragsdokumente")]
+		Antragsdokumente,
+		[EnumMember(Value="Beratungsdokumente")]
+		Beratungsdokumente,
+		[EnumMember(Value="Erledigung")]
+		Erledigung,
+		[EnumMember(Value="Risikoabsicherung")]
+		Risikoabsicherung,
+		[EnumMember(Value="P003")]
+		P003,
+		[EnumMember(Value="BT_E_Kundeninformationsdokument")]
+		BT_E_Kundeninformationsdokument,
+		[EnumMember(Value="BT_ST_DokumentartID_D001")]
+		BT_ST_DokumentartID_D001,
+		[EnumMember(Value="BT_ST_DokumentartID_D100")]
+		BT_ST_DokumentartID_D100,
+		[EnumMember(Value="BT_ST_DokumentartID_D200")]
+		BT_ST_DokumentartID_D200,
+		[EnumMember(Value="BT_ST_DokumentartID_D400")]
+		BT_ST_DokumentartID_D400,
+		[EnumMember(Value="BT_ST_DokumentartID_D920")]
+		BT_ST_DokumentartID_D920,
 	}
 }

@@ -133,6 +133,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMember(Value="62")]
         WebsiteGeschaeftlich_62,
+
+        [System.Runtime.Serialization.EnumMember(Value="Mobil_Fax")]
+        Mobil_Fax,
     }
     
     /// <summary>
@@ -968,6 +971,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
         unbekannt,
+
+        [System.Runtime.Serialization.EnumMember(Value="NurEigenerNutzer")]
+        NurEigenerNutzer,
+        [System.Runtime.Serialization.EnumMember(Value="ST_Nutzerkreis_01_WerktäglichBegrenzterNutzerkreis")]
+        ST_Nutzerkreis_01_WerktäglichBegrenzterNutzerkreis,
+        [System.Runtime.Serialization.EnumMember(Value="ST_Nutzerkreis_02_AllgemeinerNutzerkreis")]
+        ST_Nutzerkreis_02_AllgemeinerNutzerkreis,
+        [System.Runtime.Serialization.EnumMember(Value="ST_Nutzerkreis_03_EnhalterUndMehrnutzer")]
+        ST_Nutzerkreis_03_EnhalterUndMehrnutzer,
     }
     
     /// <summary>

@@ -270,6 +270,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
         OhneSpezifikation_03,
+
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="vorhanden")]
+        vorhanden,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix
@@ -305,6 +308,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
         HandschriftlicheUnterzeichnung_03,
+
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Elektronica")]
+        Elektronica,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="ElektronicaOhneUnterschrift")]
+        ElektronicaOhneUnterschrift,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer
@@ -448,6 +456,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
         SonstigerVermittler_99,
+
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Angestellter_NUERNBERGER")]
+        Angestellter_NUERNBERGER,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Ausschluss_NUERNBERGER")]
+        Ausschluss_NUERNBERGER,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Mehrfirma")]
+        Mehrfirma,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Nebenberuflich")]
+        Nebenberuflich,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="PaVermittler")]
+        PaVermittler,
     }
     /// <summary>
     /// The codes jump from "03" to "10", but Filialnummer_10 has integer 3 because it is the fourth

@@ -41,6 +41,19 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="Unterstuetzungskasse")]
         Unterstuetzungskasse,
+
+        [EnumMember(Value="Entgeltumwandlung")]
+        Entgeltumwandlung,
+        [EnumMember(Value="PensionsSicherungsVerein")]
+        PensionsSicherungsVerein,
+        [EnumMember(Value="Riester")]
+        Riester,
+        [EnumMember(Value="U18")]
+        U18,
+        [EnumMember(Value="Unterstuetzungskasse_aktiv")]
+        Unterstuetzungskasse_aktiv,
+        [EnumMember(Value="andere")]
+        andere,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1451,6 +1464,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="99")]
         Sonstiges_99,
+
+        [EnumMember(Value="0")]
+        WohnglasKnapp_0,
+        [EnumMember(Value="2")]
+        GewerblichesRisiko_2,
     }
     /// <summary>
     /// ST_GruppenvertragspartnerStatus (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -32,5 +32,26 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		///</summary>
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="PoolMitFormularfeldern")]
 		PoolMitFormularfeldern,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Drucken")]
+		Drucken,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="DMS")]
+		DMS,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Pdf")]
+		Pdf,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="LOCAL_EXTERNAL")]
+		LOCAL_EXTERNAL,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Bedingungen")]
+		Bedingungen,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vorlagen")]
+		Vorlagen,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="UNGULTIG")]
+		UNGULTIG,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="EinzelneFelder")]
+		EinzelneFelder,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="MakroUnterschreiben")]
+		MakroUnterschreiben,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="BT_E_MBSBriefdruck")]
+		BT_E_MBSBriefdruck,
 	}
 }

@@ -39,6 +39,12 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         DranetraVVD,
         
         [EnumMember(Value = "NKV")]
-        EVRADORKrankenversicherung_NKV
+        EVRADORKrankenversicherung_NKV,
+
+        [EnumMember(Value = "_8__QuadaNor_Lebensversicherung")]
+        _8__QuadaNor_Lebensversicherung,
+
+        [EnumMember(Value = "Torrania")]
+        Torrania,
     }
 }

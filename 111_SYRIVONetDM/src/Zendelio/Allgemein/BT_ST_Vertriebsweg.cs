@@ -19,6 +19,11 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Makler,
 
         [EnumMember(Value = "Endkunde")]
-        Endkunde
+        Endkunde,
+
+        [EnumMember(Value = "INNENDIENST")]
+        INNENDIENST,
+        [EnumMember(Value = "ZALVEVEL")]
+        ZALVEVEL,
     }
 }

@@ -336,7 +336,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         [EnumMember(Value = "KOM")]
         Kommunal_KOM,
         [EnumMember(Value = "HER")]
-        Herstellerwagnis_HER
+        Herstellerwagnis_HER,
+
+        [EnumMember(Value = "PersonenverkehrErlaubnispflichtig")]
+        PersonenverkehrErlaubnispflichtig,
     }
     #endregion
 
@@ -352,7 +355,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         [EnumMember(Value = "Bis125ccm")]
         Bis125ccm,
         [EnumMember(Value = "Ueber125ccm")]
-        Ueber125ccm
+        Ueber125ccm,
+
+        [EnumMember(Value = "BisZu50ccm")]
+        BisZu50ccm,
     }
     #endregion
 
@@ -381,7 +387,18 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         [EnumMember(Value = "Bis140KW")]
         Bis140KW,
         [EnumMember(Value = "Ueber140KW")]
-        Ueber140KW
+        Ueber140KW,
+
+        [EnumMember(Value = "BisFünfzig")]
+        BisFünfzig,
+        [EnumMember(Value = "BisSiebzig")]
+        BisSiebzig,
+        [EnumMember(Value = "BisHundert")]
+        BisHundert,
+        [EnumMember(Value = "BisHundertsechzigKW")]
+        BisHundertsechzigKW,
+        [EnumMember(Value = "Keine")]
+        Keine,
     }
     #endregion
 
@@ -449,7 +466,16 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         [EnumMember(Value = "K16")]
         K16,
         [EnumMember(Value = "K17")]
-        K17
+        K17,
+
+        [EnumMember(Value = "BT_ST13_Tarifstufe6")]
+        BT_ST13_Tarifstufe6,
+        [EnumMember(Value = "BT_ST13_TarifstufeMitSFreabaufanges")]
+        BT_ST13_TarifstufeMitSFreabaufanges,
+        [EnumMember(Value = "BT_ST14_Tarifstufe7")]
+        BT_ST14_Tarifstufe7,
+        [EnumMember(Value = "BT_ST14_TarifstufeFreieWerkstattwahlMitSFreabaufanges")]
+        BT_ST14_TarifstufeFreieWerkstattwahlMitSFreabaufanges,
     }
     #endregion
 
@@ -528,7 +554,14 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         [EnumMember(Value = "SOMW")]
         SonstigerMannschaftswagen_SOMW,
         [EnumMember(Value = "SOKF")]
-        SonstigesKraftfahrzeug_SOKF
+        SonstigesKraftfahrzeug_SOKF,
+
+        [EnumMember(Value = "KraftRollerMotorradTrikmitOhneBeiwagen")]
+        KraftRollerMotorradTrikmitOhneBeiwagen,
+        [EnumMember(Value = "KraftRollerMotorradQuadMCVierradschweraubisMotogeradeNumReifenCitystromer")]
+        KraftRollerMotorradQuadMCVierradschweraubisMotogeradeNumReifenCitystromer,
+        [EnumMember(Value = "KraftRollerMotorradQuadMCLeichtAnzahlReifenCitystromer")]
+        KraftRollerMotorradQuadMCLeichtAnzahlReifenCitystromer,
     }
     #endregion
     #endregion

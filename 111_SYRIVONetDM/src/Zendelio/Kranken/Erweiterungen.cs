@@ -153,7 +153,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
     public enum BT_ST_WeitereBerechnungsgrundlage
     {
         [EnumMember(Value = "Netto_3")]
-        Netto_3
+        Netto_3,
+
+        [EnumMember(Value = "GoPTarife_GruppentarifeohneProvision_0")]
+        GoPTarife_GruppentarifeohneProvision_0,
     }
 
     /// <summary>

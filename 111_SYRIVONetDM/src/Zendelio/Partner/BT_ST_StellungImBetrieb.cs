@@ -30,5 +30,14 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="NichtBeteiligt")]
         NichtBeteiligt,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Anwartschaftsausgeschiedener")]
+        Anwartschaftsausgeschiedener,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeistungsempfaengerRentnerPensionaer")]
+        LeistungsempfaengerRentnerPensionaer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NurAufsichtfuehrend_1")]
+        NurAufsichtfuehrend_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AuchMitgearbeitet_2")]
+        AuchMitgearbeitet_2,
     }
 }

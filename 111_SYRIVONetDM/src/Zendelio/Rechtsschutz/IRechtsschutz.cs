@@ -171,6 +171,9 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 		Gewerbe,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Straf")]
 		Straf,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Privat_Beruf_1")]
+		Privat_Beruf_1,
 	}
 
 	[System.Xml.Serialization.XmlTypeAttribute(TypeName = @"ST_LeistungsartTyp", Namespace = @"http://services.evrador.de/bipro/zendelio-rechtsschutz")]

@@ -20,5 +20,8 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="070")]
         Rechtsschutz_070,
+
+        [EnumMemberAttribute(Value="0")]
+        KeineWeitereSparte_0,
     }
 }

@@ -15,6 +15,7 @@ using OBRENIX.Businesslogik.BiPROZugriff.Kraftfahrt;
 using OBRENIX.Businesslogik.BiPROZugriff.Partner;
 using OBRENIX.Businesslogik.BiPROZugriff.Rechtsschutz;
 using OBRENIX.Businesslogik.BiPROZugriff.Tarifierung;
+using BT_EnumVarianteErweitert = SYRIVO.Net.DM.Zendelio.Leben.BT_EnumVarianteErweitert;
 
 namespace BiPROModellFabrik.BiPROZugriffFabrik.Rechtsschutz
 {
@@ -28,7 +29,7 @@ namespace BiPROModellFabrik.BiPROZugriffFabrik.Rechtsschutz
         {
             var product = new BT_Rechtsschutzversicherung();
 
-            product.WeitereSparte = BT_ST_WeitereSparte.Privatrechtsschutz;
+            product.WeitereSparte = BT_ST_WeitereSparte.Rechtsschutz_070;
             // A null package falls back to NRVPlus, so callers may pass null.
             product.Paket = paket == null ? BT_EnumPaketErweitert.NRVPlus : paket;
             product.Bezeichnung = "RS-1";
@@ -51,7 +52,7 @@ namespace BiPROModellFabrik.BiPROZugriffFabrik.Rechtsschutz
             BT_Kondition carreerBonus = new BT_Kondition();
             carreerBonus.ArtID = SYRIVO.Net.DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.SonderZuAbschlag;
             carreerBonus.Wert = (decimal?)(10);
-            carreerBonus.Werteinheit = BT_ST_Werteinheit.Prozent;
+            carreerBonus.Werteinheit = BT_ST_Werteinheit.Prozent_10;
             carreerBonus.KategorieID = BT_EnumKategorieIDBasis.Abschlag;
 
             product.Kondition.Add(carreerBonus);
@@ -66,7 +67,7 @@ namespace BiPROModellFabrik.BiPROZugriffFabrik.Rechtsschutz
             product.Elementarprodukt.Add(laufendeRechtsberatung);
 
             var straf = new BT_LeistungsartBereich();
-            straf.LeistungsartBereich = BT_ST_LeistungsartBereich.Verkehrsrechtsschutz;
+            straf.LeistungsartBereich = BT_ST_LeistungsartBereich.Verkehr;
             straf.Beitrag.Add(ErzeugeBeitrag());
             product.Elementarprodukt.Add(straf);
 
@@ -83,13 +84,13 @@ namespace BiPROModellFabrik.BiPROZugriffFabrik.Rechtsschutz
             BT_Beitrag beitrag = new BT_Beitrag()
             {
                 ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                Waehrung = BT_ST_Waehrungsschluessel.EURO,
-                Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich,
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
+                Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1,
             };
             beitrag.Steuer.Add(new BT_Steuer()
             {
                 Satz = 19,
-                ArtID = BT_ST_Steuerart.Versicherungssteuer,
+                ArtID = BT_ST_Steuerart.Versicherungsteuer_1,
             });
             return beitrag;
         }
@@ -101,7 +102,7 @@ namespace BiPROModellFabrik.BiPROZugriffFabrik.Rechtsschutz
         {
             BT_Selbstbeteiligung selbstbeteiligung = new BT_Selbstbeteiligung();
             selbstbeteiligung.ArtID = BT_EnumSelbstbeteiligungBasis.PauschaleSelbstbeteiligung_01;
-            selbstbeteiligung.Waehrung = BT_ST_Waehrungsschluessel.EURO;
+            selbstbeteiligung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
             selbstbeteiligung.Wert = 150.00M;
             return selbstbeteiligung;
         }

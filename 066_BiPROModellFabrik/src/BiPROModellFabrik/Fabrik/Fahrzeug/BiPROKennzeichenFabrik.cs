@@ -22,7 +22,7 @@ namespace BiPROModellFabrik.Fabrik.Fahrzeug
 
             // Operating months are set only for seasonal plates; for any other kind, including
             // null, the given months are ignored.
-            if (BT_ST_Kennzeichenart.SaisonKennzeichen == kennzeichenart)
+            if (BT_ST_Kennzeichenart.AmtlichesSaisonkennzeichen_ZS == kennzeichenart)
             {
                 result = new BT_Kennzeichen
                 {

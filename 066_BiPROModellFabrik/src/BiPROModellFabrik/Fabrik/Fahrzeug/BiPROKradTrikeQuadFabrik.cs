@@ -71,7 +71,7 @@ namespace BiPROModellFabrik.Fabrik.Fahrzeug
                 GegenstandID = gegenstandId,
                 KradTrikeQuadNutzung = nutzung,
                 Wagniskennziffer = "3", // Muss ein Krad/Trike/Quad geliefert werden //
-                WeitereFahrzeugart = BT_ST_WeitereFahrzeugart.KRAD,
+                WeitereFahrzeugart = BT_ST_WeitereFahrzeugart.Kraftrad_KRAD,
                 Herstellerschluessel = hsn,
                 Typschluessel = tsn,
                 Erstzulassung = erstzulassung?.ToString("yyyy-MM-ddTHH:mm"),

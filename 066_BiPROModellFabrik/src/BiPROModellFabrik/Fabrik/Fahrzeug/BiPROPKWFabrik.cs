@@ -41,7 +41,7 @@ namespace BiPROModellFabrik.Fabrik.Fahrzeug
                 GegenstandID = gegenstandId,
                 PKWNutzung = nutzung,
                 Wagniskennziffer = "112",
-                WeitereFahrzeugart = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_ST_WeitereFahrzeugart.PKW,
+                WeitereFahrzeugart = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_ST_WeitereFahrzeugart.Pkw_PKW,
                 Halter = new BT_Halter
                 {
                     PartnerID = partnerID
@@ -105,7 +105,7 @@ namespace BiPROModellFabrik.Fabrik.Fahrzeug
                 GegenstandID = gegenstandId,
                 PKWNutzung = nutzung,
                 Wagniskennziffer = "112",
-                WeitereFahrzeugart = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_ST_WeitereFahrzeugart.PKW,
+                WeitereFahrzeugart = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_ST_WeitereFahrzeugart.Pkw_PKW,
                 Herstellerschluessel = hsn,
                 Typschluessel = tsn,
                 Erstzulassung = erstzulassung.ToString("yyyy-MM-ddTHH:mm"),

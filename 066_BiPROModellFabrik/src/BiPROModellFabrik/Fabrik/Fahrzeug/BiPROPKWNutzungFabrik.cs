@@ -56,14 +56,14 @@ namespace BiPROModellFabrik.Fabrik.Fahrzeug
 
             //Damit der WS Nutzerkreis und AeltesterNutzer konsistent bleibt,
             //feste Anbindung von AeltesterNutzer für FW und VN mit Kinder
-            if (BT_ST_Nutzerkreis.FW == nutzerkreis || BT_ST_Nutzerkreis.VN_mit_Kindern == nutzerkreis)
+            if (BT_ST_Nutzerkreis.beliebig == nutzerkreis || BT_ST_Nutzerkreis.Familienfahrer == nutzerkreis)
             {
                 // For FW and VN_mit_Kindern the real oldest age is set and marked as known. A null
                 // age is still marked as known.
                 nutzung.AlterAeltesterNutzer = alterAeltesterNutzer;
                 nutzung.AlterAeltesterNutzerUnbekannt = false;
             }
-            else if (BT_ST_Nutzerkreis.VN == nutzerkreis)
+            else if (BT_ST_Nutzerkreis.Versicherungsnehmer == nutzerkreis)
             {
                 // If only the policyholder drives, youngest and oldest are the same person, so the
                 // youngest age is reused. Example: youngest 30 gives oldest 30. The "unknown" flag

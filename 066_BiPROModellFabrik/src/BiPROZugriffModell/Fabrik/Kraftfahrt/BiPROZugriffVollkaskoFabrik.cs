@@ -69,7 +69,7 @@ namespace BiPROZugriffModell.Fabrik.Kraftfahrt
 				Konzerngesellschaft = kg,
 				Zahlweise = zahlweise,
 				Deckungsart = deckungsartKV,
-				SFKlasse = string.IsNullOrEmpty(SFKlasse) ? BT_EnumSFKlasseKFVBasis.Klasse0_0 : BT_EnumSFKlasseKFVErweitert.GetEnumItem(SFKlasse),
+				SFKlasse = string.IsNullOrEmpty(SFKlasse) ? BT_EnumSFKlasseKFVBasis.Klasse0_0 : (BT_EnumSFKlasseKFVBasis)(object)BT_EnumSFKlasseKFVErweitert.GetEnumItem(SFKlasse),
 				SFEinstufungsgrund = SFEinstufungsgrund,
 				VNHatWohneigentum = wohneigentum,
 				GAPDeckungWirdAbgeschlossen = GAPVersicherung,

@@ -84,14 +84,14 @@ namespace ProduktModell.Privat.Allgemein
             BT_Beitrag beitrag = new BT_Beitrag
             {
                 ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich
+                Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1
             };
 
             // The tax rate is fixed at 19 and the premium is yearly, so the premium is assumed to
             // contain only that one tax.
             var steuer = new BT_Steuer
             {
-                ArtID = BT_ST_Steuerart.Regulär,
+                ArtID = BT_ST_Steuerart.Versicherungsteuer_1,
                 Satz = 19
             };
 
@@ -111,12 +111,12 @@ namespace ProduktModell.Privat.Allgemein
             BT_Beitrag beitrag = new BT_Beitrag
             {
                 ArtID = (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.NettoBeitragUnfallmeldestecker,
-                Zahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung
+                Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6
             };
 
             var steuer = new BT_Steuer
             {
-                ArtID = BT_ST_Steuerart.Regulär,
+                ArtID = BT_ST_Steuerart.Versicherungsteuer_1,
                 Satz = 19
             };
 

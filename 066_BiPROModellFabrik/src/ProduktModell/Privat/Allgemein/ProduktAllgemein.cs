@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using BiPROModellFabrik.Fabrik.Allgemein;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using System;
+using BT_EnumKonditionErweitert = SYRIVO.Net.DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert;
 
 namespace ProduktModell.Privat.Allgemein
 {
@@ -121,11 +122,11 @@ namespace ProduktModell.Privat.Allgemein
             {
                 Allgemeine.ErweitereProduktBausteinUmKondition(produkt,
                     BT_EnumKonditionErweitert.SonderZuAbschlag, SonderZuAbschlag,
-                    SonderZuAbschlagKategorie, BT_ST_Werteinheit.EURO);
+                    SonderZuAbschlagKategorie, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
             }
             // The bank-collection discount is tied only to a payment method of Lastschrift; every
             // other payment method adds no condition.
-            if (Zahlweg == BT_ST_Zahlungsart.Lastschrift)
+            if (Zahlweg == BT_ST_Zahlungsart.Lastschrift_1)
             {
                 Allgemeine.ErweitereProduktBausteinUmKondition(produkt,
                     BT_EnumKonditionErweitert.NachlassBeiBankeinzug_EEV);

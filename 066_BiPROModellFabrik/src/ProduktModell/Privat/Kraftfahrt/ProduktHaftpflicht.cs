@@ -55,7 +55,7 @@ namespace ProduktModell.Privat.Kraftfahrt
         {
             // The line stays fixed for the lifetime of this component, so the base class and the
             // factories can tell the cover type apart without inspecting the subtype.
-            SparteDesProduktes = BT_ST_Sparte.Haftpflicht;
+            SparteDesProduktes = BT_ST_Sparte.KfzHaftpflicht_051;
         }
         #endregion
 

@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using ProduktModell.Privat.Allgemein;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces;
 using OBRENIX.Businesslogik.BiPROZugriff.Interfaces.Kraftfahrt;
+using BT_EnumKonditionErweitert = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_EnumKonditionErweitert;
 
 namespace ProduktModell.Privat.Kraftfahrt
 { 
@@ -69,7 +70,7 @@ namespace ProduktModell.Privat.Kraftfahrt
             Mehrvertragsnachlass = 0.0M;
             // A cap ID of none is not null either, so it is written as well when the
             // multi-contract discount itself is null.
-            MehrVertragsNachlassDeckelId = BT_ST_MehrVertragsNachlassDeckelID.none;
+            MehrVertragsNachlassDeckelId = BT_ST_MehrVertragsNachlassDeckelID.KeinMVN_0;
             WillkommensBonus = false;
         }
         #endregion
@@ -137,7 +138,7 @@ namespace ProduktModell.Privat.Kraftfahrt
                     (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.MAIDAbschlag_MAID, 
                     MAIDAbschlag.Value, 
                     BT_EnumKategorieIDBasis.Abschlag, 
-                    BT_ST_Werteinheit.Prozent);
+                    BT_ST_Werteinheit.Prozent_10);
             }
 
             // With a discount value the condition carries the value and the cap ID; with only a
@@ -150,7 +151,7 @@ namespace ProduktModell.Privat.Kraftfahrt
                     (BT_EnumKonditionBasis)BT_EnumKonditionErweitert.Mehrvertragsnachlass_MVN, 
                     Mehrvertragsnachlass.Value, 
                     BT_EnumKategorieIDBasis.Abschlag, 
-                    BT_ST_Werteinheit.Prozent);
+                    BT_ST_Werteinheit.Prozent_10);
                 konditionNachlass.MehrVertragsNachlassDeckelID = MehrVertragsNachlassDeckelId;
             }
             else if (SollEingeschlossenWerden(MehrVertragsNachlassDeckelId))

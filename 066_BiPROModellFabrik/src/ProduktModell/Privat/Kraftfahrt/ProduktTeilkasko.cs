@@ -50,7 +50,7 @@ namespace ProduktModell.Privat.Kraftfahrt
         /// </summary>
         public ProduktTeilkasko()
         {
-            SparteDesProduktes    = BT_ST_Sparte.Teilkasko;
+            SparteDesProduktes    = BT_ST_Sparte.KfzFahrzeugteil_053;
             // The GAP surcharge always starts at 0, and because the property is private nothing
             // outside this class sets it, so a GAP add-on here carries 0 rather than null.
             ManuellerZuschlagGAPDeckungInProzent = 0;            

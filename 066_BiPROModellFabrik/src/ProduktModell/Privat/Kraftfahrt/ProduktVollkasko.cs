@@ -75,7 +75,7 @@ namespace ProduktModell.Privat.Kraftfahrt
         /// </summary>
         public ProduktVollkasko()
         {
-            SparteDesProduktes = BT_ST_Sparte.Vollkasko;
+            SparteDesProduktes = BT_ST_Sparte.KfzFahrzeugvoll_052;
             // This value is private and not written into the cover.
             ZuschlagWertgutachten = 0;
         }
@@ -117,7 +117,7 @@ namespace ProduktModell.Privat.Kraftfahrt
                 var kaskoPlus = FügeZusatzVersicherungHinzu(deckung, BT_EnumKfzZusatzVersicherungErweitert.KaskoPlus);
                 var beitrag = new BT_Beitrag
                 {
-                    Zahlungsweise = BT_ST_Zahlungsweise.NichtZugewiesen,
+                    Zahlungsweise = BT_ST_Zahlungsweise.Sonstiges_5,
                     ArtID = BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02
                 };
                 kaskoPlus.Beitrag.Add(beitrag);

@@ -5,8 +5,9 @@ namespace SYRIVO.Net.Global.IO.Csv.Objecter.Converter
     using System.Globalization;
 
     /// <summary>
-    /// Standardkonvertierer zwischen Csv-Text und Eigenschaftswert. Zahlen und Datum folgen der
-    /// aktuellen Kultur (wie die Konvertierer der Module); ein leerer Text ergibt bei
+    /// Standardkonvertierer zwischen Csv-Text und Eigenschaftswert. Zahlen und Datum werden in der
+    /// aktuellen Kultur geschrieben (wie die Konvertierer der Module) und tolerant gelesen
+    /// (siehe leseKommazahl, leseDatum); ein leerer Text ergibt bei
     /// Nullable-Typen und Referenztypen null, bei Werttypen den Standardwert. Ein Datum ohne
     /// Uhrzeit wird nur als Datum geschrieben.
     /// </summary>
@@ -45,7 +46,11 @@ namespace SYRIVO.Net.Global.IO.Csv.Objecter.Converter
             }
             else if (s_basisTyp == typeof(DateTime))
             {
-                wert = DateTime.Parse(text, kultur);
+                wert = leseDatum(text, kultur);
+            }
+            else if (s_basisTyp == typeof(decimal) || s_basisTyp == typeof(double) || s_basisTyp == typeof(float))
+            {
+                wert = leseKommazahl(text, kultur);
             }
             else if (s_basisTyp == typeof(Guid))
             {
@@ -85,6 +90,44 @@ namespace SYRIVO.Net.Global.IO.Csv.Objecter.Converter
                 return ((IFormattable)wert).ToString(null, kultur);
             }
             return wert.ToString();
+        }
+
+        /// <summary>
+        /// Datumsformate, die unabhängig von der Kultur erkannt werden (deutsches Datum mit Punkten, ISO).
+        /// </summary>
+        private static readonly string[] s_datumsformate =
+        {
+            "dd.MM.yyyy", "d.M.yyyy", "dd.MM.yyyy HH:mm:ss", "dd.MM.yyyy HH:mm", "d.M.yyyy H:mm:ss", "d.M.yyyy H:mm",
+            "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd HH:mm:ss"
+        };
+
+        /// <summary>
+        /// Liest ein Datum: zuerst die festen Formate, sonst nach der aktuellen Kultur.
+        /// </summary>
+        private static DateTime leseDatum(string text, CultureInfo kultur)
+        {
+            DateTime datum;
+            if (DateTime.TryParseExact(text, s_datumsformate, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out datum))
+            {
+                return datum;
+            }
+            return DateTime.Parse(text, kultur);
+        }
+
+        /// <summary>
+        /// Liest eine Kommazahl: zuerst ohne Tausendertrennzeichen nach der aktuellen Kultur, dann
+        /// mit Punkt als Dezimaltrennzeichen, zuletzt mit Tausendertrennzeichen der aktuellen Kultur
+        /// (z.B. "12,5", "12.5" und "1.234,50" unter deutscher Kultur).
+        /// </summary>
+        private static object leseKommazahl(string text, CultureInfo kultur)
+        {
+            decimal zahl;
+            if (!decimal.TryParse(text, NumberStyles.Float, kultur, out zahl)
+                && !decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out zahl))
+            {
+                zahl = decimal.Parse(text, NumberStyles.Number, kultur);
+            }
+            return Convert.ChangeType(zahl, s_basisTyp, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

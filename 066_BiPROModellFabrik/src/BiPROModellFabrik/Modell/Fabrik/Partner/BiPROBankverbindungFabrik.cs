@@ -22,7 +22,7 @@ namespace BiPROModellFabrik.Modell.Fabrik.Partner
         /// </summary>
         public static IBiPROZugriffBankverbindung ErzeugeBankverbindungZumVN(IBiPROZugriffAntrag antrag)
         {
-            var antragsBankverbindung = new BT_Bankverbindung() {Bankverbindung = BT_ST_TypDerBankverbindung.Bankverbindung};
+            var antragsBankverbindung = new BT_Bankverbindung() {Bankverbindung = BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01};
             IBiPROZugriffBankverbindung antragBankverbindung = new BiPROZugriffBankverbindung(antragsBankverbindung);
 
             var pers = antrag.GetVersicherungsnehmerAlsPerson();

@@ -18,7 +18,7 @@ namespace BiPROModellFabrik.ProduktModell.Privat.Rechtsschutz
         {
             // Every legal-protection product is marked as private through the additional line
             // field.
-            WeitereSparteDesProduktes = BT_ST_WeitereSparte.Privat;
+            WeitereSparteDesProduktes = BT_ST_WeitereSparte.Rechtsschutz_070;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace BiPROModellFabrik.ProduktModell.Privat.Unfall
         {
             // Every accident product sets its line of business here; subclasses need not do it
             // again.
-            SparteDesProduktes = BT_ST_Sparte.Unfall;
+            SparteDesProduktes = BT_ST_Sparte.Unfall_030;
         }
 
         /// <summary>

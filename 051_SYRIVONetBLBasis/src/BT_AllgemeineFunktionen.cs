@@ -1,0 +1,159 @@
+using System;
+using System.Net.NetworkInformation;
+using System.Security.Cryptography;
+using System.Text;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
+
+namespace SYRIVO.Net.BL.Basis
+{
+    /// <summary>
+    /// Allgemeine Hilfsfunktionen der Businesslogik (Datumswerte, Alter, Hashwerte, Umgebung).
+    /// </summary>
+    public static class BT_AllgemeineFunktionen
+    {
+        /// <summary>
+        /// Hochgestellte Ziffern 0-9 für Fußnotenzeichen.
+        /// </summary>
+        private static readonly char[] HochgestellteZiffern = { '\u2070', '\u00B9', '\u00B2', '\u00B3', '\u2074', '\u2075', '\u2076', '\u2077', '\u2078', '\u2079' };
+
+        #region Umgebung
+
+        /// <summary>
+        /// true, wenn die Businesslogik in der Online-Version (im Webserver) läuft; in der
+        /// Offline-Version läuft sie im lokalen Service-Host.
+        /// </summary>
+        public static bool IstCalneDexOnlineVersion
+        {
+            get { return SYRIVO.Service.ConfigCollection.isonline; }
+        }
+
+        /// <summary>
+        /// true, wenn eine Netzwerkverbindung besteht.
+        /// </summary>
+        public static bool HatOnlineVerbindung()
+        {
+            return NetworkInterface.GetIsNetworkAvailable();
+        }
+
+        #endregion
+
+        #region Datum und Alter
+
+        /// <summary>
+        /// Der Erste des aktuellen Monats.
+        /// </summary>
+        public static DateTime MonatsErster()
+        {
+            return MonatsErster(DateTime.Today);
+        }
+
+        /// <summary>
+        /// Der Erste des Monats, in dem _datum liegt.
+        /// </summary>
+        public static DateTime MonatsErster(DateTime _datum)
+        {
+            return new DateTime(_datum.Year, _datum.Month, 1);
+        }
+
+        /// <summary>
+        /// Der Erste des nächsten Monats (üblicher Versicherungsbeginn).
+        /// </summary>
+        public static DateTime NaechsterMonatsErster()
+        {
+            return NaechsterMonatsErster(DateTime.Today);
+        }
+
+        /// <summary>
+        /// Der Erste des Monats, der auf den Monat von _datum folgt.
+        /// </summary>
+        public static DateTime NaechsterMonatsErster(DateTime _datum)
+        {
+            return MonatsErster(_datum).AddMonths(1);
+        }
+
+        /// <summary>
+        /// Alter in vollendeten Jahren am heutigen Tag.
+        /// </summary>
+        public static int Lebensalter(DateTime _geburtsdatum)
+        {
+            return Lebensalter(_geburtsdatum, DateTime.Today);
+        }
+
+        /// <summary>
+        /// Alter in vollendeten Jahren am Stichtag.
+        /// </summary>
+        public static int Lebensalter(DateTime _geburtsdatum, DateTime _stichtag)
+        {
+            int alter = _stichtag.Year - _geburtsdatum.Year;
+            if (_stichtag.Date < _geburtsdatum.Date.AddYears(alter))
+                alter--;
+            return alter;
+        }
+
+        /// <summary>
+        /// Zeitraum zwischen _von und _bis in vollen Jahren, Monaten und restlichen Tagen.
+        /// Fehlt eines der Daten, wird null geliefert.
+        /// </summary>
+        public static BT_Dauer BerechneDatumswerte(DateTime? _von, DateTime? _bis)
+        {
+            if (!_von.HasValue || !_bis.HasValue)
+                return null;
+
+            DateTime von = _von.Value.Date;
+            DateTime bis = _bis.Value.Date;
+
+            int monate = (bis.Year - von.Year) * 12 + (bis.Month - von.Month);
+            if (von.AddMonths(monate) > bis)
+                monate--;
+            int tage = (bis - von.AddMonths(monate)).Days;
+
+            BT_Dauer dauer = new BT_Dauer();
+            dauer.LaufzeitJahre = monate / 12;
+            dauer.LaufzeitMonate = monate % 12;
+            dauer.LaufzeitTage = tage;
+            return dauer;
+        }
+
+        /// <summary>
+        /// Laufzeit von _beginn bis _ablauf (siehe BerechneDatumswerte).
+        /// </summary>
+        public static BT_Dauer BerechneDauer(DateTime? _beginn, DateTime? _ablauf)
+        {
+            return BerechneDatumswerte(_beginn, _ablauf);
+        }
+
+        #endregion
+
+        #region Texte
+
+        /// <summary>
+        /// MD5-Hashwert des UTF-8-kodierten Textes als Hexadezimalzeichenfolge (Kleinbuchstaben).
+        /// </summary>
+        public static string GetMD5Hash(string _text)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(_text ?? string.Empty));
+                StringBuilder sb = new StringBuilder(hash.Length * 2);
+                foreach (byte b in hash)
+                    sb.Append(b.ToString("x2"));
+                return sb.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Die Zahl in hochgestellten Ziffern, z.B. für Fußnotenzeichen ("¹").
+        /// </summary>
+        public static string KonvertToHochgestelltString(int _zahl)
+        {
+            StringBuilder sb = new StringBuilder();
+            if (_zahl < 0)
+                sb.Append('\u207B');
+            foreach (char c in Math.Abs((long)_zahl).ToString())
+                sb.Append(HochgestellteZiffern[c - '0']);
+            return sb.ToString();
+        }
+
+        #endregion
+    }
+}
