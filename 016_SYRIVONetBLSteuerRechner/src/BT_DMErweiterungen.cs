@@ -12,6 +12,7 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.SteuerRechner
 {
@@ -247,7 +248,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
 		#region Set/Get MiniJob
 
-		public static bool IstMiniJob(this BT_Person person, int? jahr, BT_NettoVerlauf nettoVerlauf, BT_TAA taa)
+		public static bool IstMiniJob(this BT_Person person, int? jahr = null, BT_NettoVerlauf nettoVerlauf = null, BT_TAA taa = null)
 		{
 			if (person == null) { throw new ArgumentNullException("person", "interner Fehler: IstMiniJob benötigt gültige BiPRO-Person"); }
 			if (person.Berufstaetigkeit != null)
@@ -657,7 +658,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <param name="jahr">gewünschtes Jahr (Kennzeichen, dass Daten erst im Folgejahr erhoben werden)</param>
 		/// <param name="taa">Für Bav-Berechnung der VWL</param>
 		/// <returns>Das Bruttoeinkommen. z.B. um die Steuern, SozVers oder VWL zu ermitteln.</returns>
-		public static decimal SummeBruttoeinkommen(this BT_Person person, BT_ST_Zahlungsweise zw, int? jahr, BT_NettoVerlauf nettoVerlauf, BT_TAA taa)
+		public static decimal SummeBruttoeinkommen(this BT_Person person, BT_ST_Zahlungsweise zw, int? jahr, BT_NettoVerlauf nettoVerlauf = null, BT_TAA taa = null)
 		{
 			// Only monthly and yearly views are summed; every other payment mode and a null person
 			// give zero.
@@ -746,7 +747,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <param name="taa">Die taa</param>
 		/// <param name="vwlInBav">Die vwl des gewählten bav-Vertrags</param>
 		/// <param name="avwlInBav">Die avwl des gewählten bav-Vertrags</param>
-		public static void GetVwlInBav(BT_Person person, BT_NettoVerlauf nettoVerlauf, BT_TAA taa, out decimal vwlInBav, out decimal avwlInBav)
+		public static void GetVwlInBav(this BT_Person person, BT_NettoVerlauf nettoVerlauf, BT_TAA taa, out decimal vwlInBav, out decimal avwlInBav)
 		{
 			avwlInBav = default(decimal);
 			vwlInBav = default(decimal);

@@ -18,7 +18,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <summary>
 		/// liefert Beitragsbemessungsgrenze zum übergebenen Monat in den alten Bundesländern 
 		/// </summary>
-		public static Decimal BbgRenteWest(DateTime _termin, BT_ST_Zahlungsweise _zw)
+		public static Decimal BbgRenteWest(this DateTime _termin, BT_ST_Zahlungsweise _zw)
 		{
 			return BbgRenteWest(_termin.Month, _termin.Year, _zw);
 		}

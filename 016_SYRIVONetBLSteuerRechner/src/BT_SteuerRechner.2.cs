@@ -11,6 +11,8 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.SteuerRechner
 {
@@ -132,7 +134,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 // The run without product starts one year earlier than the run with product, so
                 // the result includes a year before the earliest Beginn; e.g. Beginn 2025 gives
                 // 2024 here.
-                meldung = CalcNetto(person, null, _nettoVerlaufAttribut, von.Value.Year - 1, bisJahrUndSteuer);
+                meldung = CalcNetto(person, (string)null, _nettoVerlaufAttribut, von.Value.Year - 1, bisJahrUndSteuer);
             }
             return meldung;
         }

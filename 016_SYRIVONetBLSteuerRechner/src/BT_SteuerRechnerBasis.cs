@@ -317,7 +317,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // Example: 500 product and 1500 statutory gives 0.25. If both are zero, the whole
             // allowance is used.
             decimal anteilGrv = (anteilSteuerpflichtigeLVMonatlich + beitragGrvMonatlich) > 0M ? beitragGrvMonatlich / (anteilSteuerpflichtigeLVMonatlich + beitragGrvMonatlich) : 1M;
-            decimal grundFreibetrag = BT_Steuergroessen.Grundfreibetrag(zahlungsStartJahr) * anteilGrv;
+            decimal grundFreibetrag = BT_Steuergroessen.Grundfreibetrag(zahlungsStartJahr, BT_ST_Zahlungsweise.Jaehrlich) * anteilGrv;
             // Tax-free part of the annual product pension, fixed from the first payment year.
             // Example: 500 monthly with a taxable share of 0.8 gives 500 * 12 * 0.2 = 1200.
             decimal grv = beitragGrvMonatlich * 12M * (1M - BT_Steuergroessen.SteuerPflichtAnteilGrv(zahlungsStartJahr));

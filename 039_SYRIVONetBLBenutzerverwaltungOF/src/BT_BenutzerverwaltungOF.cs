@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
                 // An existing role cannot be renamed, because versions are grouped by name.
                 if (!m_neuAnlegen)
                 {
-                    eBezeichnung.Kennzeichen = BT_Kennzeichen.Schreibgeschuetzt;
+                    eBezeichnung.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                 }
                 eBezeichnung.PflichtFeld = true;
                 efiBerechtigungDefinieren.Add(eBezeichnung);
@@ -308,7 +308,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
 
                 BT_ErfassungsfeldInfo efiUeberschriftRechte = BT_ErfassungsfeldFabrik.InfoOberpunkt("UeberschriftRechte", "Rechte");
 
-                efiUeberschriftRechte.Kennzeichen = BT_Kennzeichen.NurTextAnzeige;
+                efiUeberschriftRechte.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                 efiBerechtigungDefinieren.Add(efiUeberschriftRechte);
 
                 BT_ErfassungsfeldInfo<String> eAktuelleRollen = BT_ErfassungsfeldFabrik.InfoString("AktuelleRechte", "Hinzufügen/Entfernen");
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
 
                 BT_ErfassungsfeldInfo efiUeberschriftDepots = BT_ErfassungsfeldFabrik.InfoOberpunkt("UeberschriftDepots", "Fonds/Depots");
 
-                efiUeberschriftDepots.Kennzeichen = BT_Kennzeichen.NurTextAnzeige;
+                efiUeberschriftDepots.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                 efiBerechtigungDefinieren.Add(efiUeberschriftDepots);
 
                 BT_ErfassungsfeldInfo<String> eAktuelleDepots = BT_ErfassungsfeldFabrik.InfoString("AktuelleDepots", "Hinzufügen/Entfernen");
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
 
                 BT_ErfassungsfeldInfo efiUeberschriftTarife = BT_ErfassungsfeldFabrik.InfoOberpunkt("UeberschriftTarife", "Tarife");
 
-                efiUeberschriftTarife.Kennzeichen = BT_Kennzeichen.NurTextAnzeige | BT_Kennzeichen.PasswortAnzeigen;
+                efiUeberschriftTarife.Kennzeichen = BT_Kennzeichen.NurAnzeige | BT_Kennzeichen.PasswortAnzeigen;
                 efiBerechtigungDefinieren.Add(efiUeberschriftTarife);
 
                 BT_ErfassungsfeldInfo<String> eAktuelleTarife = BT_ErfassungsfeldFabrik.InfoString("AktuelleTarife", "Hinzufügen/Entfernen");
@@ -862,7 +862,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
                 Log4BT.Fehler(BT_LogBereich.Haupt, ex.Message);
                 // Other errors are wrapped in a BT_Exception and thrown. In that case no result is
                 // returned.
-                werfeBT_Exception(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehlermeldung, "btException beim Suchen - Suchmuster: " + suchmuster + " -   Exception: " + ex);
+                werfeBT_Exception(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, "btException beim Suchen - Suchmuster: " + suchmuster + " -   Exception: " + ex);
             }
 
             return ergebnis;
@@ -1239,7 +1239,7 @@ namespace SYRIVO.Net.BL.BenutzerverwaltungOF
             this.bearbeiteMailAbstimmung(_antwort);
 
             var efd = BT_ErfassungsfeldFabrik.InfoOberpunkt("dummy", "Vielen Dank für Ihre Antwort. Bitte schließen Sie dieses Browserfenster.");
-            efd.Kennzeichen = BT_Kennzeichen.NurTextAnzeige;
+            efd.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             tab.Add(efd);
 
             return tab;

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.Text;
@@ -14,6 +17,8 @@ namespace SYRIVO.Net.BL.Basis
         /// <summary>
         /// Hochgestellte Ziffern 0-9 für Fußnotenzeichen.
         /// </summary>
+        private static readonly CultureInfo DeutschesFormat = CultureInfo.GetCultureInfo("de-DE");
+
         private static readonly char[] HochgestellteZiffern = { '\u2070', '\u00B9', '\u00B2', '\u00B3', '\u2074', '\u2075', '\u2076', '\u2077', '\u2078', '\u2079' };
 
         #region Umgebung
@@ -74,7 +79,7 @@ namespace SYRIVO.Net.BL.Basis
         /// <summary>
         /// Alter in vollendeten Jahren am heutigen Tag.
         /// </summary>
-        public static int Lebensalter(DateTime _geburtsdatum)
+        public static int Lebensalter(this DateTime _geburtsdatum)
         {
             return Lebensalter(_geburtsdatum, DateTime.Today);
         }
@@ -82,7 +87,7 @@ namespace SYRIVO.Net.BL.Basis
         /// <summary>
         /// Alter in vollendeten Jahren am Stichtag.
         /// </summary>
-        public static int Lebensalter(DateTime _geburtsdatum, DateTime _stichtag)
+        public static int Lebensalter(this DateTime _geburtsdatum, DateTime _stichtag)
         {
             int alter = _stichtag.Year - _geburtsdatum.Year;
             if (_stichtag.Date < _geburtsdatum.Date.AddYears(alter))
@@ -124,6 +129,28 @@ namespace SYRIVO.Net.BL.Basis
 
         #endregion
 
+        #region Listen
+
+        /// <summary>
+        /// true, wenn beide Listen dieselben Werte enthalten (Reihenfolge egal, gleiche Anzahl).
+        /// Zwei fehlende Listen gelten als gleich, eine fehlende und eine vorhandene nicht.
+        /// </summary>
+        public static bool HatGleicheWerte<T>(IEnumerable<T> _werte1, IEnumerable<T> _werte2)
+        {
+            if (_werte1 == null || _werte2 == null)
+                return _werte1 == null && _werte2 == null;
+
+            List<T> rest = _werte2.ToList();
+            foreach (T wert in _werte1)
+            {
+                if (!rest.Remove(wert))
+                    return false;
+            }
+            return rest.Count == 0;
+        }
+
+        #endregion
+
         #region Texte
 
         /// <summary>
@@ -139,6 +166,25 @@ namespace SYRIVO.Net.BL.Basis
                     sb.Append(b.ToString("x2"));
                 return sb.ToString();
             }
+        }
+
+        /// <summary>
+        /// Betrag als Text im deutschen Format mit Tausenderpunkten und _nachkommastellen Stellen,
+        /// z.B. 1234.5m mit 2 Stellen = "1.234,50". null ergibt null.
+        /// </summary>
+        public static string KonvertToString(this decimal? _wert, int _nachkommastellen)
+        {
+            if (!_wert.HasValue)
+                return null;
+            return _wert.Value.ToString("N" + Math.Max(0, _nachkommastellen), DeutschesFormat);
+        }
+
+        /// <summary>
+        /// Wie KonvertToString, liefert für null aber einen leeren Text statt null.
+        /// </summary>
+        public static string KonvertToStringOhneNullRueckgabe(this decimal? _wert, int _nachkommastellen)
+        {
+            return KonvertToString(_wert, _nachkommastellen) ?? string.Empty;
         }
 
         /// <summary>

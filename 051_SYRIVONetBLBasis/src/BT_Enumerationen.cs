@@ -121,7 +121,15 @@ namespace SYRIVO.Net.BL.Basis
             VP1,
             VP2,
             Kunde,
-            Partner
+            Partner,
+            // Weitere Namen derselben Werte, wie sie in anderen Modulen verwendet werden
+            KUNDE = Kunde,
+            EHEGATTE = Partner,
+            Ehegatte = Partner,
+            Vp1 = VP1,
+            Vp2 = VP2,
+            Versicherte1 = VP1,
+            Versicherte2 = VP2
         }
 
         public enum BT_WorkFlowSchritt

@@ -184,7 +184,7 @@ namespace SYRIVO.Service
         {
             if (dt.Message.Length > 0)
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.SS_DEBUG, 0, "rec:" + dt.Action, dt.Message, false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "rec:" + dt.Action, dt.Message, false);
             }
             
             // Calls without an id cannot be matched by sen, so they are not buffered. A repeated
@@ -392,7 +392,7 @@ namespace SYRIVO.Service
 
             if (d.Message.Length > 0)
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.SS_DEBUG, 0, "sen:" + d.Action, d.Message, false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "sen:" + d.Action, d.Message, false);
             }
             if (d.ServiceCall_id == Guid.Empty)
             {
@@ -514,7 +514,7 @@ namespace SYRIVO.Service
             foreach (var entry in result)
             {
                 var msg = allg_helper.Log(entry.Value, 0);
-                ConfigCollection.Log(ConfigCollection.Log_severity.SS_DEBUG, 0, "ServiceInfrastructure", GetType().Name + "-" + entry.Key + " Abweichung:" + msg, false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "ServiceInfrastructure", GetType().Name + "-" + entry.Key + " Abweichung:" + msg, false);
                 System.Diagnostics.Debugger.Log(0, "Service", GetType().Name + "-" + entry.Key + " Abweichung:" + msg + "\r\n");
             }
             return result;
@@ -638,18 +638,18 @@ namespace SYRIVO.Service
 
             if (lastType.HasFlag(System.Diagnostics.TraceEventType.Start) && !msgCache.ContainsKey(relatedActivityId))
             {
-                msgCache[relatedActivityId] = new Tuple<ConfigCollection.Log_severity, List<string>>(ConfigCollection.Log_severity.SS_LOG, new List<string>());
+                msgCache[relatedActivityId] = new Tuple<ConfigCollection.Log_severity, List<string>>(ConfigCollection.Log_severity.info, new List<string>());
             }
 
-            ConfigCollection.Log_severity tmp = ConfigCollection.Log_severity.SS_LOG;
+            ConfigCollection.Log_severity tmp = ConfigCollection.Log_severity.info;
             if (lastType.HasFlag(System.Diagnostics.TraceEventType.Warning))
             {
-                tmp = ConfigCollection.Log_severity.SS_WARNING;
+                tmp = ConfigCollection.Log_severity.problem;
             }
 
             if (lastType.HasFlag(System.Diagnostics.TraceEventType.Critical) || lastType.HasFlag(System.Diagnostics.TraceEventType.Error))
             {
-                tmp = ConfigCollection.Log_severity.SS_FAULT;
+                tmp = ConfigCollection.Log_severity.crit_Exception;
             }
 
             if (msgCache.ContainsKey(relatedActivityId))
@@ -664,7 +664,7 @@ namespace SYRIVO.Service
                 msgCache[relatedActivityId].Item2.Add(Prefix + message);
                 if (lastType.HasFlag(System.Diagnostics.TraceEventType.Stop))
                 {
-                    if ((int)msgCache[relatedActivityId].Item1 < (int)ConfigCollection.Log_severity.SS_LOG)
+                    if ((int)msgCache[relatedActivityId].Item1 < (int)ConfigCollection.Log_severity.info)
                     {
                         string msg = "";
                         msgCache[relatedActivityId].Item2.ForEach(x => msg += x + "\n\n");

@@ -73,7 +73,7 @@ namespace SYRIVO.Service
                 ret.err[errS][validate_para.nix].Add(new validate_result(Data_id, "", validate_para.nix, ex.Message));
                 // FullException is MessageAdd joined directly to log, with no separator.
                 ret.err[errS][validate_para.nix][0].FullException = MessageAdd + log;
-                ConfigCollection.Log(ConfigCollection.Log_severity.error, 0, MessageAdd, log, false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, MessageAdd, log, false);
 
             }
             // um keinen Fehler auszulösen, just in case ..

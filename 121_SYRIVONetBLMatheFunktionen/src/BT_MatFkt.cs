@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
         }
 
         // Liefert die Anzahl der Zahlungen/Jahr.
-                   public static int WandleInAnzahl(string zahlweise)
+                   public static int WandleInAnzahl(this string zahlweise)
         {
              // Keys match the values offered by AuswahllisteZahlweise; any other key, including
              // "einmalzahlung", null or a typo, falls back to 12.
@@ -528,7 +528,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
         /// The list narrows to the given frequency and the ones less frequent than it; null behaves
         /// like "monatlich".
         /// </summary>
-        public List<DM.Schnittstelle.BT_AuswahlEintrag<string>> AuswahllisteZahlweise(string z = null)
+        public static List<DM.Schnittstelle.BT_AuswahlEintrag<string>> AuswahllisteZahlweise(string z = null)
         {
             List<DM.Schnittstelle.BT_AuswahlEintrag<string>> auswahlliste = new List<DM.Schnittstelle.BT_AuswahlEintrag<string>>();
             DM.Schnittstelle.BT_AuswahlEintrag<string> monat = new DM.Schnittstelle.BT_AuswahlEintrag<string>("monatlich", "monatlich");

@@ -62,19 +62,19 @@ public class BT_Anweisung : BT_BedingungAnweisungBasis {
 }
 
 public static class BT_AnweisungFabrik {
-    public static BT_Anweisung DelNurAnzeige(string _anweisungSchluessel) { return new BT_Anweisung(_anweisungSchluessel, BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.nurAnzeige); }
-    public static BT_Anweisung AddNurAnzeige(string _anweisungSchluessel) { return new BT_Anweisung(_anweisungSchluessel, BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.nurAnzeige); }
+    public static BT_Anweisung DelNurAnzeige(string _anweisungSchluessel) { return new BT_Anweisung(_anweisungSchluessel, BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige); }
+    public static BT_Anweisung AddNurAnzeige(string _anweisungSchluessel) { return new BT_Anweisung(_anweisungSchluessel, BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige); }
 
     /// <summary>
     /// One instruction per key, in input order; an empty sequence gives an empty list and duplicate
     /// keys give duplicate instructions.
     /// </summary>
     public static List<BT_Anweisung> DelNurAnzeigeListe(IEnumerable<string> _anweisungSchluessel) {
-        return _anweisungSchluessel.Select(_anweisung => new BT_Anweisung(_anweisung, BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.nurAnzeige)).ToList();
+        return _anweisungSchluessel.Select(_anweisung => new BT_Anweisung(_anweisung, BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige)).ToList();
     }
 
     public static List<BT_Anweisung> AddNurAnzeigeListe(IEnumerable<string> _anweisungSchluessel) {
-        return _anweisungSchluessel.Select(_schluessel => new BT_Anweisung(_schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.nurAnzeige)).ToList();
+        return _anweisungSchluessel.Select(_schluessel => new BT_Anweisung(_schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige)).ToList();
     }
 
     /// <summary>Erzeugt eine Reihe von Pflichtfeld-Anweisungen.</summary>

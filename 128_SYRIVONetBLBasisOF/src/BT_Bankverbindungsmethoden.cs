@@ -15,6 +15,7 @@ namespace SYRIVO.Net.BL.BasisOF
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     /// <summary>Methoden zur Prüfung von Bankverbindungen, IBAN.</summary>
     public class BT_Bankverbindungsmethoden
@@ -389,25 +390,25 @@ namespace SYRIVO.Net.BL.BasisOF
 
             if (!string.IsNullOrEmpty(_bankverbindung.IBAN) && pruefergebnis == (int)Pruefergebnis_IBAN.PrueferzifferFalsch)
             {
-                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Plausicheck, BT_ST_Meldung._0, "Die eingegebene IBAN ist nicht korrekt!"));
+                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._0, "Die eingegebene IBAN ist nicht korrekt!"));
                 istOk = false;
             }
 
             if (!string.IsNullOrEmpty(_bankverbindung.IBAN) && pruefergebnis == (int)Pruefergebnis_IBAN.BLZFalsch)
             {
-                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Plausicheck, BT_ST_Meldung._0, "Die eingegebene IBAN ist nicht korrekt, Geldinstitut kann nicht gefunden werden!"));
+                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._0, "Die eingegebene IBAN ist nicht korrekt, Geldinstitut kann nicht gefunden werden!"));
                 istOk = false;
             }
 
             if (!string.IsNullOrEmpty(_bankverbindung.IBAN) && pruefergebnis == (int)Pruefergebnis_IBAN.EvradorIBAN)
             {
-                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Plausicheck, BT_ST_Meldung._0, "Die NÜRNBERGER Bankverbindungen sind nicht erlaubt!"));
+                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._0, "Die NÜRNBERGER Bankverbindungen sind nicht erlaubt!"));
                 istOk = false;
             }
 
             if (!string.IsNullOrEmpty(_bankverbindung.IBAN) && pruefergebnis == (int)Pruefergebnis_IBAN.StellenFalsch)
             {
-                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Plausicheck, BT_ST_Meldung._0, "Bitte erfassen Sie das Landkennzeichen nicht im Textfeld."));
+                _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._0, "Bitte erfassen Sie das Landkennzeichen nicht im Textfeld."));
                 istOk = false;
             }
 
@@ -430,7 +431,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                     if (blz != _bankverbindung.Bankleitzahl || ktnr != test)
                     {
-                        _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Plausicheck, BT_ST_Meldung._0, "Die Kontonummer/BLZ passt nicht zur eingegebenen IBAN. Bitte die IBAN prüfen/erzeugen!"));
+                        _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._0, "Die Kontonummer/BLZ passt nicht zur eingegebenen IBAN. Bitte die IBAN prüfen/erzeugen!"));
                     }
 
                     istOk = false;
@@ -445,7 +446,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     if (!PrueftAuslandsIBAN(ab.InternationaleIBAN))
                     {
-                        _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Plausicheck, BT_ST_Meldung._0, "Die Länge der IBAN passt nicht zum Landkennzeichen."));
+                        _ibanefi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung._0, "Die Länge der IBAN passt nicht zum Landkennzeichen."));
                         istOk = false;
                     }
                 }

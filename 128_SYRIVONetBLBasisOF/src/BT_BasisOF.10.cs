@@ -23,6 +23,14 @@ namespace SYRIVO.Net.BL.BasisOF
     /// <summary>
     /// Nicht mehr aufrufen da AddBedingung dazu nicht mehr verwendet werden darf !!!!!!
     /// </summary>
+    public static void AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(BT_ErfassungsfeldInfo _elternInfo, BT_EfiBedingung _bedingung, params string[] _schluesseln)
+    {
+      AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, _bedingung, (IEnumerable<string>)_schluesseln);
+    }
+
+    /// <summary>
+    /// Nicht mehr aufrufen da AddBedingung dazu nicht mehr verwendet werden darf !!!!!!
+    /// </summary>
     public static void AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(BT_ErfassungsfeldInfo _elternInfo, BT_EfiBedingung _bedingung, IEnumerable<string> _schluesseln)
     {
       // For every key the true branch makes the field mandatory and removes the Unsichtbar and
@@ -64,7 +72,7 @@ namespace SYRIVO.Net.BL.BasisOF
     public bool istKrank(BT_ST_Sparte? _spart)
     {
       if (_spart.HasValue)
-        return _spart == BT_ST_Sparte.Kranken;
+        return _spart == BT_ST_Sparte.Krankenversicherung_020;
       return !Antrag.HatLeben();
     }
 
@@ -74,7 +82,7 @@ namespace SYRIVO.Net.BL.BasisOF
     /// </summary>
     public bool istLeben(BT_ST_Sparte? _spart)
     {
-      return _spart.HasValue ? _spart == BT_ST_Sparte.Leben : Antrag.HatLeben();
+      return _spart.HasValue ? _spart == BT_ST_Sparte.Leben_010 : Antrag.HatLeben();
     }
 
     public bool istBav()
@@ -140,7 +148,7 @@ namespace SYRIVO.Net.BL.BasisOF
              (!_antrag.GetLebenProdukte().Any(lp => lp.IstEinmalbeitrag()) && BT_BLAllgemein_Druckfunktion.LaufenderBeitrag(_antrag) > 12000);
     }
 
-    public BT_ErfassungsfeldInfo ErzeugeTabelle(string tabellenName, string ueberschrift, string[] spaltenueberschriften)
+    public BT_ErfassungsfeldInfo ErzeugeTabelle(string tabellenName, string ueberschrift, params string[] spaltenueberschriften)
     {
       BT_ErfassungsfeldInfo erfassungsfeldInfo1 = BT_ErfassungsfeldFabrik.InfoOberpunkt(ueberschrift, "Tabelle" + tabellenName);
       erfassungsfeldInfo1.Typ = new BT_Typ?(BT_Typ.Tabelle);
@@ -166,7 +174,7 @@ namespace SYRIVO.Net.BL.BasisOF
       return erfassungsfeldInfo1;
     }
 
-    public BT_ErfassungsfeldInfo ErzeugeTabellenzeile(int zeilenIndex, string[] anzeigeStrings)
+    public BT_ErfassungsfeldInfo ErzeugeTabellenzeile(int zeilenIndex, params string[] anzeigeStrings)
     {
       // The row container key uses lower-case "zeile", while the cell keys below use "Zeile"
       // followed by the row index and then the column index.

@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // checkbox there is mandatory anyway.
                 if (WertKtoPflicht.WertBool() == false)
                 {
-                    WertKtoPflicht.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.warnung,BT_ST_Meldung.UnbekanntesODERFehler, "Bitte erteilen Sie uns das SEPA-Mandat."));
+                    WertKtoPflicht.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung,BT_ST_Meldung.UnbekanntesODERFehler, "Bitte erteilen Sie uns das SEPA-Mandat."));
                 }
 
             }
@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 if (BT_Bankverbindungsmethoden.CheckKontonummerGueltigkeit(_bankverbindung.Kontonummer,_bankverbindung.Bankleitzahl) == 0)
                     WertKtoNbr.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.warnung, BT_ST_Meldung.UnbekanntesODERFehler,
+                            BT_ST_Meldungsart.Warnung, BT_ST_Meldung.UnbekanntesODERFehler,
                             @"Die eingegebene Kontonummer ist möglicherweise falsch!"));
                 WertKtoNbr.AddTo(_expander, _bankverbindung, GetWertBankverbindungObj);
             }
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 if (base.TechnischeDaten.HatEintragMitSchluessel("IBANErzeugen"))
                 {
                     WertZeileIban.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.bemerkung, BT_ST_Meldung.DatensatzGeaendert,
+                        BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.DatensatzGeaendert,
                         @"Bitte prüfen Sie die erzeugte IBAN und korrigieren sie gegebenenfalls."));
                 }
             }
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 if (WertIBAN.Wert != null && base.TechnischeDaten.HatEintragMitSchluessel("IBANErzeugen"))
                 {
                     WertIBAN.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                    BT_ST_Meldungsart.bemerkung, BT_ST_Meldung.DatensatzGeaendert,
+                                    BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.DatensatzGeaendert,
                                     @"Bitte prüfen Sie die erzeugte IBAN und korrigieren sie gegebenenfalls."));
                 }
             }
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.BL.BasisOF
             string msg = BT_Bankverbindungsmethoden.pruefeBIC(_bankverbindung.BIC);
             if (!string.IsNullOrEmpty(msg))
             {
-                WertBIC.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.info,
+                WertBIC.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                                                                                       BT_ST_Meldung.UnbekanntesODERFehler,
                                                                                       msg));
 
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 if (ext.SEPAMandat != true && WertBIC.Wert != null)
                 {
                     WertBIC.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                    BT_ST_Meldungsart.bemerkung, BT_ST_Meldung.DatensatzGeaendert,
+                                    BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.DatensatzGeaendert,
                                     @"Bitte prüfen Sie die erzeugte BIC und korrigieren sie gegebenenfalls."));
                 }
                 // A foreign IBAN cannot be used to derive the BIC, so the BIC becomes mandatory.

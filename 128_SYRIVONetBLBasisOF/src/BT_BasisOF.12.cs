@@ -274,7 +274,7 @@ namespace SYRIVO.Net.BL.BasisOF
             var buttonSpeichern = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonSpeichern", "Speichern");
 
             buttonSpeichern.PflichtFeld = false;
-            buttonSpeichern.Typ = BT_Typ.BUTTON_SPEICHERN;
+            buttonSpeichern.Typ = BT_Typ.ButtonSpeichern;
             buttonSpeichern.Wert = false;
 
 
@@ -325,7 +325,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 Schluessel = "ButtonDrucken",
                 AnzeigeText = "PDF anzeigen",
-                Typ = BT_Typ.BUTTON_DRUCKEN,
+                Typ = BT_Typ.ButtonDrucken,
                 PflichtFeld = false,
                 Wert = false
             };
@@ -406,7 +406,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             // The exception is logged before it is thrown, so callers that catch it still leave a
             // log entry.
-            var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Standard, null, "getWertPerson benötigt BT_Partner und BT_Produktbaustein"));
+            var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "getWertPerson benötigt BT_Partner und BT_Produktbaustein"));
 
             Log4BT.Fehler(BT_LogBereich.I_Logik, meldung, "getWertPerson benötigt BT_Partner und BT_Produktbaustein");
             throw meldung;
@@ -425,7 +425,7 @@ namespace SYRIVO.Net.BL.BasisOF
             if (_person == null || partner != null)
                 return GetWertPerson(_efi, partner, Daten, null);
 
-            var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Standard, null, "getWertPerson benötigt BT_Partner"));
+            var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "getWertPerson benötigt BT_Partner"));
 
             Log4BT.Fehler(BT_LogBereich.I_Logik, meldung, "getWertPerson benötigt BT_Partner");
             throw meldung;
@@ -440,7 +440,7 @@ namespace SYRIVO.Net.BL.BasisOF
             if (_person == null || partner != null)
                 return GetWertPerson(_efi, partner, null, null);
 
-            var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Standard, null, "getWertPerson benötigt BT_Partner"));
+            var meldung = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "getWertPerson benötigt BT_Partner"));
 
             Log4BT.Fehler(BT_LogBereich.I_Logik, meldung, "getWertPerson benötigt BT_Partner");
             throw meldung;

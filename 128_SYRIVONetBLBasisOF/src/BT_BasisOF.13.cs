@@ -13,6 +13,8 @@ using SYRIVO.Net.Global.Meldung;
 using System;
 using System.Linq;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Risikopruefung = SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung;
 
 namespace SYRIVO.Net.BL.BasisOF
 {
@@ -395,7 +397,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     BT_Kommunikationsverbindung emailWdhl =
                         _partner.Kommunikationsverbindung.FirstOrDefault(
                             _komm => _komm.ArtID.HasValue 
-                            && _komm.ArtID.Value == BT_ST_Kommunikationstyp.Email_08 
+                            && _komm.ArtID.Value == BT_ST_Kommunikationstyp.EMail_50 
                             && _komm.Kommunikationsadresse.Contains("Wiederholung"));
                     if (emailWdhl == null)
                     {

@@ -113,9 +113,9 @@ namespace SYRIVO.Net.BL.BasisOF
         /// </summary>
         private static IEnumerable<BT_Kommunikationsverbindung> GetTelefonKommunikationsverbindung(BT_Partner _partner)
         {
-            return _partner.Kommunikationsverbindung.Where(k => k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.MOBILFUNK
-                                                             || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.FAXNUMMER
-                                                             || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TELEFONNUMMER);
+            return _partner.Kommunikationsverbindung.Where(k => k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TelefonnummerMobil_30
+                                                             || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_40
+                                                             || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TelefonnummerPrivat_10);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_ErfassungsfeldInfo gruppe = _expander ? BT_ErfassungsfeldFabrik.InfoOberpunkt(_gruppe, _ueberschrift)
                                                      : BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe(_gruppe, _ueberschrift);
 
-            BT_ErfassungsfeldInfo<string> _anredeTitel = new BT_ErfassungsfeldInfo<string> { Schluessel = "AnredeTitel", AnzeigeText = "Anrede Titel", Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.Anrede_Titel};
+            BT_ErfassungsfeldInfo<string> _anredeTitel = new BT_ErfassungsfeldInfo<string> { Schluessel = "AnredeTitel", AnzeigeText = "Anrede Titel", Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.AnredeTitel};
             BT_ErfassungsfeldInfo<string> anrede = BT_ErfassungsfeldFabrik.InfoComboBox("Anrede", "Anrede", SYRIVO.Net.BL.Basis.BT_Auswahllisten.AnredeComboboxHerrFrau);
             
             #region Anschrift
@@ -172,11 +172,11 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     switch (person.Geschlecht)
                     {
-                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.MAENNLICH:
-                            anrede.StandardWert = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.INITIAL_Herr.ToString();
+                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Maennlich_1:
+                            anrede.StandardWert = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Herr_1.ToString();
                             break;
-                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.WEIBLICH:
-                            anrede.StandardWert = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.INITIAL_Frau.ToString();
+                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich_2:
+                            anrede.StandardWert = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Frau_2.ToString();
                             break;
                     }
                 }
@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     {
                         anrede = BT_ErfassungsfeldFabrik.InfoComboBox("Anrede", "Anrede", SYRIVO.Net.BL.Basis.BT_Auswahllisten.Anrede);
                         anrede.AddKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.BAV3);
-                        anrede.AddTo(gruppe, _partner, GetWertPersonObj, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.INITIAL_keineAnrede.ToString(), SetWertPersonObj);
+                        anrede.AddTo(gruppe, _partner, GetWertPersonObj, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.OhneAnrede_0.ToString(), SetWertPersonObj);
                     }
                     else
                     {
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 BT_ErfassungsfeldInfo<string> _strasseHausnummer = new BT_ErfassungsfeldInfo<string> {
                     Schluessel = "StrasseHausnummer",
                     AnzeigeText = "Straße Hausnummer",
-                    Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.Strasse_Hausnummer,
+                    Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.StrasseHausnummer,
                     Wert = "StrasseHausnummer"
                 };
 
@@ -422,7 +422,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_ErfassungsfeldInfo<string> _strasseHausnummer = new BT_ErfassungsfeldInfo<string> {
                 Schluessel = "StrasseHausnummer",
                 AnzeigeText = "Straße Hausnummer",
-                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.Strasse_Hausnummer,
+                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.StrasseHausnummer,
                 Wert = "StrasseHausnummer"
             };
 
@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_ErfassungsfeldInfo<string> _plzOrt = new BT_ErfassungsfeldInfo<string> {
                 Schluessel = "PlzOrt",
                 AnzeigeText = "PLZ Ort",
-                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.PLZ_Ort,
+                Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.PlzOrt,
                 Wert = "PlzOrt"
             };
 
@@ -497,7 +497,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // row has something to bind to. Building this form therefore changes the partner.
             if (telefon == null)
             {
-                telefon = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.TELEFONNUMMER };
+                telefon = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 };
                 _person.Kommunikationsverbindung.Add(telefon);
             }
 
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // so it sits at index 0 and is the same one the first row reads.
             if (telefon == null)
             {
-                telefon = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.TELEFONNUMMER };
+                telefon = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 };
                 _person.Kommunikationsverbindung.Add(telefon);
             }
 

@@ -61,11 +61,11 @@ namespace SYRIVO.Net.BL.BasisOF
             // the user has to choose.
             switch (_person.Geschlecht)
             {
-                case BT_ST_Geschlecht.maennlich:
-                    anrede.StandardWert = BT_ST_Anredeschluessel.maennlich.ToString();
+                case BT_ST_Geschlecht.Maennlich_1:
+                    anrede.StandardWert = BT_ST_Anredeschluessel.Herr_1.ToString();
                     break;
-                case BT_ST_Geschlecht.weiblich:
-                    anrede.StandardWert = BT_ST_Anredeschluessel.weiblich.ToString();
+                case BT_ST_Geschlecht.Weiblich_2:
+                    anrede.StandardWert = BT_ST_Anredeschluessel.Frau_2.ToString();
                     break;
             }
 
@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 Schluessel = "Staatsangehoerigkeit",
                 AnzeigeText = "Staatsangehörigkeit",
                 AuswahlListe = BT_LandInfo.NationalitaetenListe,
-                StandardWert = BT_ST_Laenderkennzeichen.DEUTSCHLAND.ToString()                
+                StandardWert = BT_ST_Laenderkennzeichen.Deutschland_D.ToString()                
             };
             // The nationality field defaults to Germany and uses the width-6 layout; it is
             // returned without being added to a group, so the caller places it.
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.BasisOF
             }
 
             // String statt BT_ST_Laenderkennzeichen wegen Enumprobleme im DTO
-            string standardWert = BT_ST_Laenderkennzeichen.DEUTSCHLAND.ToString();
+            string standardWert = BT_ST_Laenderkennzeichen.Deutschland_D.ToString();
             // ausser bei Kundenrechner, hier soll kein Standardwert vorbelegt werden
             if (TAA != null && TAA.IstKundenrechner())
             {
@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     // than Germany, including an empty value, attaches an error message to the
                     // field. The value is read after AddTo, so it reflects what was taken from the
                     // partner or the default applied there.
-                    if (laenderkuerzel.WertText() != BT_ST_Laenderkennzeichen.DEUTSCHLAND.ToString())
+                    if (laenderkuerzel.WertText() != BT_ST_Laenderkennzeichen.Deutschland_D.ToString())
                     {
                         laenderkuerzel.AddMeldung(
                             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
@@ -408,7 +408,7 @@ namespace SYRIVO.Net.BL.BasisOF
                               Schluessel = "Bundesland",
                               AnzeigeText = "Bundesland",
                               AuswahlListe = BT_Auswahllisten.Bundeslaender,
-                              StandardWert = BT_ST_Bundesland.HAMBURG.ToString(),
+                              StandardWert = BT_ST_Bundesland.Hamburg_HBG.ToString(),
                               UpdateNoetig = false,
                               PflichtFeld = false
                           };

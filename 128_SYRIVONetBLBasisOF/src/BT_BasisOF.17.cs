@@ -8,6 +8,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BasisOF
 {
@@ -264,14 +265,14 @@ namespace SYRIVO.Net.BL.BasisOF
 						// Germany is the country default. When there is no address at all, a
 						// direct address with Germany is added, so later address fields find an
 						// address. An existing address without a country is left unchanged.
-						strInfo.StandardWert = BT_ST_Laenderkennzeichen.DE.ToString();
+						strInfo.StandardWert = BT_ST_Laenderkennzeichen.Deutschland_D.ToString();
 						if (partnerAnschrift != null && partnerAnschrift.Land != null)
 							strInfo.Wert = partnerAnschrift.Land.ToString();
 						else
 						{
 							strInfo.Wert = strInfo.StandardWert;
 							if (partnerAnschrift == null)
-								_partner.Anschrift.Add(new BT_Partneranschrift {Adresstyp = BT_ST_Adresstyp.Direktadresse, Land = BT_ST_Laenderkennzeichen.DE});
+								_partner.Anschrift.Add(new BT_Partneranschrift {Adresstyp = BT_ST_Adresstyp.Direktadresse, Land = BT_ST_Laenderkennzeichen.Deutschland_D});
 						}
 					}
 					break;

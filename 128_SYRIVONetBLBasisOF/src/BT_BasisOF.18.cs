@@ -88,11 +88,11 @@ namespace SYRIVO.Net.BL.BasisOF
                 // With no current-year value, which is also the case when person or product
                 // building block was null, the field gets a required-field input warning instead
                 // of blocking entry.
-                if(!letzterWert.HasValue) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Eingabewarnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt, "Bei Antragsstellung ist die Angabe des Einkommens erforderlich.")); }
+                if(!letzterWert.HasValue) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt, "Bei Antragsstellung ist die Angabe des Einkommens erforderlich.")); }
                 // A value equal to the maximum that GetMaxFeldWert reports for
                 // Nettojahreseinkommen on BT_Einkommen is treated as having been capped at that
                 // maximum, so the user is told the entry was adjusted.
-                if(letzterWert == delta) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Eingabewarnung, BT_ST_Meldung.Werteanpassung, "Das Einkommen wurde auf den maximal zulässigen Wert von 9999999999,99 EUR angepasst.")); }
+                if(letzterWert == delta) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Werteanpassung, "Das Einkommen wurde auf den maximal zulässigen Wert von 9999999999,99 EUR angepasst.")); }
                 // The field is attached under the heading created above rather than directly to
                 // _gruppe, so the heading and its three year fields form one block.
                 einkommenEfi.AddTo(efi, tuple, GetWertPersonStaticObj, SetWertPersonProduktTupleObj, false);
@@ -100,15 +100,15 @@ namespace SYRIVO.Net.BL.BasisOF
                 // The variable is reused for the previous-year field. The warnings must be added
                 // before AddTo, as for the current year.
                 einkommenEfi = BT_BasisEfiFactory.JahresNettoEinkommenVorjahrEfi;
-                if (!letzterWertVorjahr.HasValue) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Eingabewarnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt, "Bei Antragsstellung ist die Angabe des Einkommens erforderlich.")); }
-                if (letzterWertVorjahr == delta) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Eingabewarnung, BT_ST_Meldung.Werteanpassung, "Das Einkommen wurde auf den maximal zulässigen Wert von 9999999999,99 EUR angepasst.")); }
+                if (!letzterWertVorjahr.HasValue) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt, "Bei Antragsstellung ist die Angabe des Einkommens erforderlich.")); }
+                if (letzterWertVorjahr == delta) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Werteanpassung, "Das Einkommen wurde auf den maximal zulässigen Wert von 9999999999,99 EUR angepasst.")); }
                 einkommenEfi.AddTo(efi, tuple, GetWertPersonStaticObj, SetWertPersonProduktTupleObj, false);
 
                 // Same steps for the year before the previous one. All three fields share the same
                 // getter, setter and maximum.
                 einkommenEfi = BT_BasisEfiFactory.JahresNettoEinkommenVorVorjahrEfi;
-                if (!letzterWertVorVorjahr.HasValue) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Eingabewarnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt, "Bei Antragsstellung ist die Angabe des Einkommens erforderlich.")); }
-                if (letzterWertVorVorjahr == delta) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Eingabewarnung, BT_ST_Meldung.Werteanpassung, "Das Einkommen wurde auf den maximal zulässigen Wert von 9999999999,99 EUR angepasst.")); }
+                if (!letzterWertVorVorjahr.HasValue) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt, "Bei Antragsstellung ist die Angabe des Einkommens erforderlich.")); }
+                if (letzterWertVorVorjahr == delta) { einkommenEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Werteanpassung, "Das Einkommen wurde auf den maximal zulässigen Wert von 9999999999,99 EUR angepasst.")); }
                 einkommenEfi.AddTo(efi, tuple, GetWertPersonStaticObj, SetWertPersonProduktTupleObj, false);
 
 
@@ -304,17 +304,17 @@ namespace SYRIVO.Net.BL.BasisOF
                     return CalneDexModulnamen.Analyse;
                 case Modul.AnalyseBAV:
                     return CalneDexModulnamen.BAVAnalyse;
-                case Modul.BAVDirektversicherung:
+                case Modul.BAV_Direktversicherung:
                     return CalneDexModulnamen.BAVDirektversicherung;
-                case Modul.BAVPensionskasse:
+                case Modul.BAV_Pensionskasse:
                     return CalneDexModulnamen.BAVPensionskasse;
-                case Modul.BAVUnterstuetzungskasse:
+                case Modul.BAV_Unterstützungskasse:
                     return CalneDexModulnamen.BAVUkasse;
-                case Modul.BAVPensionszusage:
+                case Modul.BAV_Pensionszusage:
                     return CalneDexModulnamen.BAVPensionszusage;
                 case Modul.BAVPensionAuslagerung:
                     return CalneDexModulnamen.BAVPensionAuslagerung;
-                case Modul.BAVGruppenangebot:
+                case Modul.BAV_Gruppenangebot:
                     return CalneDexModulnamen.BAVGruppenangebot;
                 case Modul.Bestandsaktion:
                     return CalneDexModulnamen.Bestandsaktion;
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // object of the wrong type is logged and thrown.
             if (_gevo != null && gevo == null)
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "GetWertGeschaeftsvorgangObj benötigt BT_Geschaeftsvorgang"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertGeschaeftsvorgangObj benötigt BT_Geschaeftsvorgang"), null);
                 Log4BT.Fehler(BT_LogBereich.CoreTarif, ex, "GetWertGeschaeftsvorgangObj benötigt BT_Geschaeftsvorgang");
 
                 // The exception is logged before it is thrown, so the error is recorded even if a
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // As with the other wrappers, null is allowed through and only a wrong type throws.
             if (_kommunikationsverbindung != null && kommunikationsverbindung == null)
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung"), null);
                 Log4BT.Fehler(BT_LogBereich.CoreBasis, ex, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung");
 
                 throw ex;
@@ -473,7 +473,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // policyholder needs a partner.
             if (partner == null)
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "GetWertPartnerBeziehungZuVnObj benötigt BT_Partner"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertPartnerBeziehungZuVnObj benötigt BT_Partner"), null);
                 Log4BT.Fehler(BT_LogBereich.CoreBasis, ex, "GetWertPartnerBeziehungZuVnObj benötigt BT_Partner");
 
                 throw ex;
@@ -495,7 +495,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // Null is passed on to GetWertTAA. Only a non-null object of another type is rejected.
             if (_taa != null && taa == null)
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "getWertTAA benötigt BT_TAA"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "getWertTAA benötigt BT_TAA"), null);
                 Log4BT.Fehler(BT_LogBereich.CoreBasis, ex, "getWertTAA benötigt BT_TAA");
 
                 throw ex;
@@ -533,7 +533,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // Prüfung, ob es in der Bindung dede CalneDex Core ein Problem geben wird
             if (_juristischeperson != null && jp == null)
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "GetWertAnsprechpartner benötigt BT_JuristischePerson"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertAnsprechpartner benötigt BT_JuristischePerson"), null);
                 Log4BT.Fehler(BT_LogBereich.CoreBasis, ex, "GetWertAnsprechpartner benötigt BT_JuristischePerson");
 
                 throw ex;
@@ -554,7 +554,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // Null is rejected here too, because the question needs an actual person.
             if (person == null)
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "GetWertPartnerBeziehungZuVnObj benötigt BT_Person"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertPartnerBeziehungZuVnObj benötigt BT_Person"), null);
                 Log4BT.Fehler(BT_LogBereich.CoreBasis, ex, "GetWertPartnerBeziehungZuVnObj benötigt BT_Person");
 
                 throw ex;

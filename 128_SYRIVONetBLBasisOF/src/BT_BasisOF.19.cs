@@ -17,6 +17,8 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BasisOF
 {
@@ -30,7 +32,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_Person _p = _person as BT_Person;
             if (_person == null)
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MeldungsartFehler, null, "GetWertNamedesMitgliedsObj benötigt BT_Person"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertNamedesMitgliedsObj benötigt BT_Person"), null);
                 Log4BT.Fehler(BT_LogBereich.BT_LogBasisOF, ex, "GetWertNamedesMitgliedsObj benötigt BT_Person");
                 throw ex;
             }
@@ -49,7 +51,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_Bankverbindung b = _bankverbindung as BT_Bankverbindung;
             if ((_bankverbindung != null) && (b == null))
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MeldungsartFehler, null, "getWertBankverbindung benötigt BT_Bankverbindung"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "getWertBankverbindung benötigt BT_Bankverbindung"), null);
                 Log4BT.Fehler(BT_LogBereich.BT_LogBasisOF, ex, "getWertBankverbindung benötigt BT_Bankverbindung");
                 throw ex;
             }
@@ -68,7 +70,7 @@ namespace SYRIVO.Net.BL.BasisOF
             BT_Bankverbindung b = _bankverbindung as BT_Bankverbindung;
             if ((_bankverbindung != null) && (b == null))
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MeldungsartFehler, null, "setWertBankverbindung benötigt BT_Bankverbindung"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "setWertBankverbindung benötigt BT_Bankverbindung"), null);
                 Log4BT.Fehler(BT_LogBereich.BT_LogBasisOF, ex, "setWertBankverbindung benötigt BT_Bankverbindung");
                 throw ex;
             }
@@ -164,7 +166,7 @@ namespace SYRIVO.Net.BL.BasisOF
 	            case "VnIstKontoinhaber":
 	                BT_Partner beitragszahler = _taa.GetBeitragszahler();
 	                if (beitragszahler != null
-	                    && beitragszahler.GetBankverbindung(BT_ST_TypDerBankverbindung.SollbankverbindungWirdVonEWGDirektAbgebucht_00)
+	                    && beitragszahler.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01)
 	                        != null)
 	                {
 	                    if (_taa.IstKvAktion())
@@ -197,11 +199,11 @@ namespace SYRIVO.Net.BL.BasisOF
                     // Only runs when some partner in PartnerListe has a payout account. The
                     // account itself is then taken from the payer, or from the policyholder when
                     // there is no payer.
-                    if (PartnerListe.Any(p => p.Bankverbindung.Any(b => b.Bankverbindung == BT_ST_TypDerBankverbindung.AuszahlungswirdVonEWGDirektGutgeschrieben_01)))
+                    if (PartnerListe.Any(p => p.Bankverbindung.Any(b => b.Bankverbindung == BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02)))
                     {
                         BT_Bankverbindung b = (_taa.GetBeitragszahler() ?? _taa.GetVersicherungsnehmer()).
                                                  GetBankverbindung(
-                                                     BT_ST_TypDerBankverbindung.AuszahlungswirdVonEWGDirektGutgeschrieben_01);
+                                                     BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02);
                         if (b != null)
                         {
                             // An account without its own Kontoinhaber belongs to the policyholder.
@@ -550,7 +552,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 BT_Produktbaustein baustein = tuple.Item2;
                 if (person == null && baustein == null)
                 {
-                    BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MeldungsartFehler, null, "getWertPerson benötigt BT_Partner und BT_Produktbaustein"), null);
+                    BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "getWertPerson benötigt BT_Partner und BT_Produktbaustein"), null);
                     Log4BT.Fehler(BT_LogBereich.BT_LogBasisOS_FL, ex, "getWertPerson benötigt BT_Partner und BT_Produktbaustein");
                     throw ex;
                 }
@@ -567,7 +569,7 @@ namespace SYRIVO.Net.BL.BasisOF
             var p = _person as BT_Partner;
             if (_person != null && p == null)
 	        {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MeldungsartFehler, null, "setWertPerson benötigt BT_Person"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "setWertPerson benötigt BT_Person"), null);
                 Log4BT.Fehler(BT_LogBereich.BT_LogBasisOS_FL, ex, "setWertPerson benötigt BT_Person");
                 throw ex;
             }
@@ -582,7 +584,7 @@ namespace SYRIVO.Net.BL.BasisOF
             var p = _person as BT_Partner;
             if (_person != null && p == null)
 	        {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MeldungsartFehler, null, "setWertPerson benötigt BT_Person"), null);
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "setWertPerson benötigt BT_Person"), null);
                 Log4BT.Fehler(BT_LogBereich.BT_LogBasisOS_FL, ex, "setWertPerson benötigt BT_Person");
                 throw ex;
             }

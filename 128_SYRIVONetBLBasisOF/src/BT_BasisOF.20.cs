@@ -15,6 +15,8 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.Basis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Risikopruefung = SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung;
 
 namespace SYRIVO.Net.BL.BasisOF
 {
@@ -59,7 +61,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 // text included, gives male. So a company or an unknown salutation
                                 // also sets Herr.
                                 if (_partner.Anrede != null)
-                                    person.Geschlecht = wert != BT_ST_Anredeschluessel.Frau.ToString() ? BT_ST_Geschlecht.Herr : BT_ST_Geschlecht.Frau;
+                                    person.Geschlecht = wert != BT_ST_Anredeschluessel.Frau_2.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
                             }
                         }
                         break;
@@ -120,7 +122,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             // Gender and salutation are kept consistent both ways. Any gender text
                             // other than the female value gives the male salutation.
                             person.Geschlecht = BT_DatenAllgemein.GetEnumAusText<BT_ST_Geschlecht>(_erfassungsfeldInfo.WertText());
-                            ((BT_Partner)person).Anrede = (geschlechtText == BT_ST_Geschlecht.Frau.ToString() ? BT_ST_Anredeschluessel.Frau : BT_ST_Anredeschluessel.Herr);
+                            ((BT_Partner)person).Anrede = (geschlechtText == BT_ST_Geschlecht.Weiblich_2.ToString() ? BT_ST_Anredeschluessel.Frau_2 : BT_ST_Anredeschluessel.Herr_1);
                         }
                         break;
                     #endregion
@@ -142,7 +144,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
                                     Adresstyp = BT_ST_Adresstyp.Privatadresse,
-                                    Land = BT_ST_Laenderkennzeichen.Deutschland,
+                                    Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Strasse = strasse
                                 });
                             }
@@ -167,7 +169,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
                                     Adresstyp = BT_ST_Adresstyp.Privatadresse,
-                                    Land = BT_ST_Laenderkennzeichen.Deutschland,
+                                    Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Hausnummer = hausnummer
                                 });
                             }
@@ -191,7 +193,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             }
                             _partner.Anschrift.FirstOrDefault().SetLand(landkuerzel);
                             // Falls das Land auf nicht Deutschland gesetzt wird, dann InDeutschlandAnsaessigSeit-Eintrag (falls vorhanden) löschen
-                            if (landkuerzel == BT_ST_Laenderkennzeichen.Deutschland.ToString())
+                            if (landkuerzel == BT_ST_Laenderkennzeichen.Deutschland_D.ToString())
                                 break;
                             if (person == null)
                                 break;
@@ -211,7 +213,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
                                     Adresstyp = BT_ST_Adresstyp.Privatadresse,
-                                    Land = BT_ST_Laenderkennzeichen.Deutschland,
+                                    Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Postleitzahl = plz
                                 });
                             }
@@ -234,7 +236,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
                                     Adresstyp = BT_ST_Adresstyp.Privatadresse,
-                                    Land = BT_ST_Laenderkennzeichen.Deutschland,
+                                    Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Ort = ort
                                 });
                             }
@@ -819,11 +821,11 @@ namespace SYRIVO.Net.BL.BasisOF
                             // the payout goes to the main account.
                             if (identisch == false)
                             {
-                                if (!_partner.Bankverbindung.Any(bv => bv.Bankverbindung != null && bv.Bankverbindung>=BT_ST_TypDerBankverbindung.Auszahlungskonto))
-                                    _partner.Bankverbindung.Add(new BT_Bankverbindung() { Bankverbindung = BT_ST_TypDerBankverbindung.Auszahlungskonto });
+                                if (!_partner.Bankverbindung.Any(bv => bv.Bankverbindung != null && bv.Bankverbindung>=BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02))
+                                    _partner.Bankverbindung.Add(new BT_Bankverbindung() { Bankverbindung = BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02 });
                             }
                             else
-                                _partner.Bankverbindung.RemoveAll(bv => bv.Bankverbindung != null && bv.Bankverbindung >= BT_ST_TypDerBankverbindung.Auszahlungskonto);
+                                _partner.Bankverbindung.RemoveAll(bv => bv.Bankverbindung != null && bv.Bankverbindung >= BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02);
                         }
                         break;
                     #endregion
@@ -1142,14 +1144,14 @@ namespace SYRIVO.Net.BL.BasisOF
                             // Switching type replaces the old insurance object with a new one.
                             // Only the insured-since date is carried over, and the name of the
                             // insurer is lost.
-                            if (typ == BT_Enumerationen.BT_Krankenkassetyp.ZALRORIX.ToString())
+                            if (typ == BT_Enumerationen.BT_Krankenkassetyp.Zalrorix.ToString())
                             {
                                 person.GesetzlicheKrankenversicherung = new BT_GesetzlicheKrankenversicherung() { GesetzlichVersichert = true };
                                 if (person.PrivateKrankenversicherung != null)
                                     person.GesetzlicheKrankenversicherung.VersichertSeit_DateTime = person.PrivateKrankenversicherung.VersichertSeit_DateTime;
                                 person.PrivateKrankenversicherung = null;
                             }
-                            else if (typ == BT_Enumerationen.BT_Krankenkassetyp.PKV.ToString())
+                            else if (typ == BT_Enumerationen.BT_Krankenkassetyp.Pkv.ToString())
                             {
                                 person.PrivateKrankenversicherung = new BT_PrivateKrankenversicherung() { Versichert = true };
                                 if (person.GesetzlicheKrankenversicherung != null)

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // anything.
             if (_gevo != null && !(_gevo is BT_Geschaeftsvorgang))
             {
-                BT_Exception exep = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, "GetWertGeschaeftsvorgangObj benötigt BT_Geschaeftsvorgang"), null);
+                BT_Exception exep = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertGeschaeftsvorgangObj benötigt BT_Geschaeftsvorgang"), null);
                 Log4BT.Fehler(BT_LogBereich.BL, exep, "GetWertGeschaeftsvorgangObj benötigt BT_Geschaeftsvorgang");
                 throw exep;
             }
@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 BT_ST_Bundesland? bundesland = _person.GetBundeslandWohnort();
                 if (bundesland.HasValue)
                 {
-                    if (bundesland == BT_ST_Bundesland.Baden_Wuerttemberg || bundesland == BT_ST_Bundesland.Bayern)
+                    if (bundesland == BT_ST_Bundesland.BadenWuerttemberg_BW || bundesland == BT_ST_Bundesland.Bayern_BY)
                     {
                         _person.SetKirchensteuersatz(8.0m);
                     }
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     BT_Kommunikationsverbindung telefom = GetTelefonKommunikationsverbindung(_partner, 0);
                     if (telefom == null)
                     {
-                        telefom = new BT_Kommunikationsverbindung { ArtID = _partner is BT_JuristischePerson ? BT_ST_Kommunikationstyp.Telefon : BT_ST_Kommunikationstyp.Telefon_privat };
+                        telefom = new BT_Kommunikationsverbindung { ArtID = _partner is BT_JuristischePerson ? BT_ST_Kommunikationstyp.Telefon : BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 };
                         ((List<BT_Kommunikationsverbindung>)_partner.Kommunikationsverbindung).Add(telefom);
                     }
                     SetTelefontypnummerausZeile(telefom, _zeile);

@@ -13,6 +13,8 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BasisOF
 {
@@ -279,7 +281,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     if (person == null) break;
                     // Only the exact text of the Herr salutation yields male; every other value,
                     // including an empty one, sets the gender to female.
-                    person.Geschlecht = (_wert == BT_ST_Anredeschluessel.Herr.ToString() ? BT_ST_Geschlecht.männlich : BT_ST_Geschlecht.weiblich);
+                    person.Geschlecht = (_wert == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2);
                     break;
                 case "Titel":
                     BT_Person personTitel = _partner as BT_Person;
@@ -442,7 +444,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // another type raises the error.
             if ((_taa != null) && (taa == null))
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Nicht_Definiert_LBT_BASIS_OF4, null, "setWertTAA benötigt BT_TAA"));
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "setWertTAA benötigt BT_TAA"));
                 Log4BT.Fehler(BT_LogBereich.OF, ex, "setWertTAA benötigt BT_TAA");
                 throw ex;
             }
@@ -456,7 +458,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // every insured child is always the policyholder of the application.
             if (!(_erwachsen is BT_Person))
             {
-                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Nicht_Definiert_LBT_BASIS_OF4, null, "SetWertIstErziehungsberechtigtObj benötigt BT_Person"));
+                BT_Exception ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "SetWertIstErziehungsberechtigtObj benötigt BT_Person"));
                 Log4BT.Fehler(BT_LogBereich.OF, ex, "SetWertIstErziehungsberechtigtObj benötigt BT_Person");
                 throw ex;
             }

@@ -226,7 +226,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         BT_Partner beitragszahler = _taa.GetBeitragszahler();
                         // Switching the payer to a company replaces the partner with a new legal
                         // person under a fresh ID. The payment bank detail is carried over.
-                        if (auswahlTaa == BT_ST_Anredeschluessel.Firmenanrede.ToString())
+                        if (auswahlTaa == BT_ST_Anredeschluessel.Firma_3.ToString())
                         {
                             BT_Bankverbindung qbUnterschriftsberrLoeschung = beitragszahler.GetBankverbindung(BT_ST_TypDerBankverbindung.Zahlung);
                             // Only a natural person is removed here. If the payer is already a
@@ -268,12 +268,12 @@ namespace SYRIVO.Net.BL.BasisOF
                             else if (_taa is SYRIVO.Net.DM.Bipro.Tarifierung.BT_Angebot) (_taa as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Angebot).Beitragszahler.PartnerID = newUnterschriftsBer.PartnerID;
                             newUnterschriftsBer.Bankverbindung.Add(qbUnterschriftsberrLoeschung);
                             // Any salutation other than "Herr" sets the gender to female.
-                            newUnterschriftsBer.Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr.ToString() ? BT_ST_Geschlecht.Maennlich : BT_ST_Geschlecht.Weiblich;
+                            newUnterschriftsBer.Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
                         }
                         else
                         {
                             (beitragszahler as BT_Person).SetAnrede(auswahlTaa);
-                            (beitragszahler as BT_Person).Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr.ToString() ? BT_ST_Geschlecht.Maennlich : BT_ST_Geschlecht.Weiblich;
+                            (beitragszahler as BT_Person).Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
                         }
                     }
                     else
@@ -281,13 +281,13 @@ namespace SYRIVO.Net.BL.BasisOF
                         BT_Partner versicherungsnehmer = _taa.GetVersicherungsnehmer();
                         // When the policyholder is already a person, only the salutation and
                         // gender change in place, and the partner ID stays the same.
-                        if ((auswahlTaa == BT_ST_Anredeschluessel.Herr.ToString() || auswahlTaa == BT_ST_Anredeschluessel.Frau.ToString())
+                        if ((auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() || auswahlTaa == BT_ST_Anredeschluessel.Frau_2.ToString())
                             && versicherungsnehmer is BT_Person)
                         {
                                 (versicherungsnehmer).SetAnrede(auswahlTaa);
-                                (versicherungsnehmer as BT_Person).Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr.ToString() ? BT_ST_Geschlecht.Maennlich : BT_ST_Geschlecht.Weiblich;
+                                (versicherungsnehmer as BT_Person).Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
                         }
-                        else if ((auswahlTaa == BT_ST_Anredeschluessel.Herr.ToString() || auswahlTaa == BT_ST_Anredeschluessel.Frau.ToString())
+                        else if ((auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() || auswahlTaa == BT_ST_Anredeschluessel.Frau_2.ToString())
                             && versicherungsnehmer is BT_JuristischePerson)
                         {
                                 // A company policyholder switched to "Herr" or "Frau" is replaced
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 _taa.Partner.Add(newAnsprech);
 
                                 newAnsprech.SetAnrede(auswahlTaa);
-                                (newAnsprech as BT_Person).Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr.ToString() ? BT_ST_Geschlecht.Maennlich : BT_ST_Geschlecht.Weiblich;
+                                (newAnsprech as BT_Person).Geschlecht = auswahlTaa == BT_ST_Anredeschluessel.Herr_1.ToString() ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
                                 if (_taa is SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag) { if (_taa.IstVersicherungsnehmerBeitragszahler()) (_taa as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag).Beitragszahler.PartnerID = newAnsprech.PartnerID; }
                                 _taa.Versicherungsnehmer.PartnerID = newAnsprech.PartnerID;
                                 _taa.Partner.Remove(versicherungsnehmer);
@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                         _taa.LoeschePartner(person.PartnerID);
                                 }
                         }
-                        else if (auswahlTaa == BT_ST_Anredeschluessel.Firmenanrede.ToString())
+                        else if (auswahlTaa == BT_ST_Anredeschluessel.Firma_3.ToString())
                         {
                             // A policyholder who is already a company keeps its record when
                             // "Firmenanrede" is chosen again.
@@ -535,7 +535,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     else if (_erfassungsfeldInfo.WertText() == "JP")
                     {
                         var berechtigter = new BT_JuristischePerson { PartnerID = Guid.NewGuid().ToString() };
-                        berechtigter.Anrede = BT_ST_Anredeschluessel.Firmenanrede;
+                        berechtigter.Anrede = BT_ST_Anredeschluessel.Firma_3;
 
                         _taa.Partner.Add(berechtigter);
 
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         // The free-text source of funds is cleared whenever the selected source is
                         // not "Sonstiges". An empty entry keeps the current selection and applies
                         // the same check.
-                        if (antrag.HerkunftVermoegenswerte != BT_ST_HerkunftVermoegenswerte.Sonstiges)
+                        if (antrag.HerkunftVermoegenswerte != BT_ST_HerkunftVermoegenswerte.sonstige)
                         {
                             antrag.SonstigeHerkunftVermoegenswerte = null;
                         }

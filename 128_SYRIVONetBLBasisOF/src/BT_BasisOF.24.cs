@@ -13,6 +13,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using System.Xml.Linq;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BasisOF
 {
@@ -118,15 +119,15 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 if ( _auszahlungskontoIndentisch != false )
                 {
-                    partner.Bankverbindung.RemoveAll( _bv => _bv.Bankverbindung == BT_ST_TypDerBankverbindung._1_Kontoverbindung_fuer_Einzug );
+                    partner.Bankverbindung.RemoveAll( _bv => _bv.Bankverbindung == BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01 );
                 }
                 else
                 {
-                    if ( !partner.Bankverbindung.Any( _bv => _bv.Bankverbindung == BT_ST_TypDerBankverbindung._1_Kontoverbindung_fuer_Einzug ) )
+                    if ( !partner.Bankverbindung.Any( _bv => _bv.Bankverbindung == BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01 ) )
                     {
                         partner.Bankverbindung.Add( new BT_Bankverbindung()
                         {
-                            Bankverbindung = BT_ST_TypDerBankverbindung._1_Kontoverbindung_fuer_Einzug
+                            Bankverbindung = BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01
                         } );
 
                         // This return has no effect, because nothing follows it.
@@ -290,7 +291,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                         // The customer's collection account is looked up whatever the answer is,
                         // but it is only used when SEPA is declined.
-                        BT_Bankverbindung bankverbindungKunde = Kunde.Bankverbindung.FirstOrDefault( _bv => _bv.Bankverbindung == BT_ST_TypDerBankverbindung._1_Kontoverbindung_fuer_Einzug );
+                        BT_Bankverbindung bankverbindungKunde = Kunde.Bankverbindung.FirstOrDefault( _bv => _bv.Bankverbindung == BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01 );
 
                         // Declining SEPA clears IBAN and BIC both on the edited connection and on
                         // the customer's collection account.

@@ -393,7 +393,7 @@ public BT_ErfassungsfeldInfo<bool?> GetEfiAnlageZumAntrag(BT_AnlagenZumAntragInf
 public static object GetWertAntragObj(BT_ErfassungsfeldInfo _erfassungsfeldInfo, object _antrag) {
   var antrag = _antrag as BT_Antrag;
   if (_antrag != null && antrag == null) {
-    var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Technisch, null, "getWertantrag benötigt BT_Antrag"), null);
+    var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "getWertantrag benötigt BT_Antrag"), null);
     Log4BT.Fehler(BT_LogBereich.Biprosteuerung, ex, "getWertantrag benötigt BT_Antrag");
     throw ex;
   }
@@ -449,7 +449,7 @@ public static object GetWertAntrag(BT_ErfassungsfeldInfo _erfassungsfeldInfo, BT
 public static void SetWertAntragObj(BT_ErfassungsfeldInfo _info, object _antrag) {
   var antrag = _antrag as BT_Antrag;
   if (_antrag != null && antrag == null) {
-    var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Technisch, null, "setWertAntrag benötigt BT_Antrag"), null);
+    var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "setWertAntrag benötigt BT_Antrag"), null);
     Log4BT.Fehler(BT_LogBereich.Biprosteuerung, ex, "setWertAntrag benötigt BT_Antrag");
     throw ex;
   }

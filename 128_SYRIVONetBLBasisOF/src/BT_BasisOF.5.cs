@@ -21,6 +21,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BasisOF
 {
@@ -69,7 +70,7 @@ namespace SYRIVO.Net.BL.BasisOF
             if (kommunikationsverbindung == null)
             {
                 kommunikationsverbindung = new BT_Kommunikationsverbindung();
-                kommunikationsverbindung.ArtID = _partner is BT_JuristischePerson ? BT_ST_Kommunikationstyp.Business : BT_ST_Kommunikationstyp.Privat;
+                kommunikationsverbindung.ArtID = _partner is BT_JuristischePerson ? BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 : BT_ST_Kommunikationstyp.Privat;
                 _partner.Kommunikationsverbindung.Add(kommunikationsverbindung);
 
             }
@@ -121,7 +122,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 if (!prueftTelefonnummer(_partner.Telefon1()))
                 {
-                    telefonInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.KON_06, "Die Telefonnummer ist möglicherweise falsch."));
+                    telefonInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KON_06, "Die Telefonnummer ist möglicherweise falsch."));
                 }
             }
 
@@ -151,7 +152,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 if (kommunikationsverbindung == null)
                 {
                     kommunikationsverbindung = new BT_Kommunikationsverbindung();
-                    kommunikationsverbindung.ArtID = Antrag.IstKundenrechner() ? BT_ST_Kommunikationstyp.Privat_Mobil : BT_ST_Kommunikationstyp.Business;
+                    kommunikationsverbindung.ArtID = Antrag.IstKundenrechner() ? BT_ST_Kommunikationstyp.TelefonnummerMobilPrivat_31 : BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20;
                     _partner.Kommunikationsverbindung.Add(kommunikationsverbindung);
                 }
 
@@ -197,7 +198,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     if (!prueftTelefonnummer(_partner.Telefon2()))
                     {
-                        telefontypInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.KON_06, "Die Telefonnummer ist möglicherweise falsch."));
+                        telefontypInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KON_06, "Die Telefonnummer ist möglicherweise falsch."));
                     }
                 }
 
@@ -241,7 +242,7 @@ namespace SYRIVO.Net.BL.BasisOF
             {
                 if (!IstEmailAdresseGueltig(_partner.EMail()))
                 {
-                    emailInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.KON_06, Basis.Properties.Resource.FehlerEmailadresseFalsch));
+                    emailInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KON_06, Basis.Properties.Resource.FehlerEmailadresseFalsch));
                 }
             }
 
@@ -294,7 +295,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // both AddTo calls. If either value is null, no mismatch is reported.
                 if (BT_DMSchnittstelleErweiterungen.WertText(emailInfo) != null && BT_DMSchnittstelleErweiterungen.WertText(emailInfoW) != null && (BT_DMSchnittstelleErweiterungen.WertText(emailInfo) != BT_DMSchnittstelleErweiterungen.WertText(emailInfoW)))
                 {
-                    emailInfoW.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320,
+                    emailInfoW.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung,
                                                                                                 BT_ST_Meldung.KON_06,
                                                                                                 Basis.Properties.Resource.FehlerEMailWiederholungFalsch));
 
@@ -559,7 +560,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         var temp = person.Partnerbeziehung.Any(pb => pb.Art != null && (BT_STE_PartnerbeziehungBasis)pb.Art.Wert == BT_STE_PartnerbeziehungBasis.VN_00);
                         if (temp)
                         {
-                            pruefung = BT_ST_Familienstand.VERH_7.ToString();
+                            pruefung = BT_ST_Familienstand.Verheiratet_2.ToString();
                         }
                         else
                         {
@@ -608,7 +609,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         {
                             if (person.Geburtsort.Any(g => char.IsDigit(g)))
                             {
-                                GeburtsortInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.KON_06, "Bitte geben Sie keine Ziffern ein."));
+                                GeburtsortInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KON_06, "Bitte geben Sie keine Ziffern ein."));
                             }
                         }
                         GeburtsortInfo.AddTo(_elternInfo, person, this.GetWertPersonObj);
@@ -805,7 +806,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                                 if (tatext != "")
                                 {
-                                    einheitlichekundenArt.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.KON_06, "Der Abschluss von Tarif " + tatext + " ist nur für Arbeitnehmer möglich."));
+                                    einheitlichekundenArt.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KON_06, "Der Abschluss von Tarif " + tatext + " ist nur für Arbeitnehmer möglich."));
                                 }
                             }
 
@@ -1024,7 +1025,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         if (person.Partnerbeziehung.Any(pb => pb != null && pb.PartnerID == this.VersicherungsNehmer.PartnerID &&
                             pb.Art != BT_EnumPartnerbeziehungBasis.Kind_03) && BT_PersonErweiterungen.IstMinderjaehrig(person))
                         {
-                            verwandtschaftsgradInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_321, BT_ST_Meldung.KON_06, Basis.Properties.Resource.HinweisNichtVertretbareBeziehung));
+                            verwandtschaftsgradInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.KON_06, Basis.Properties.Resource.HinweisNichtVertretbareBeziehung));
                         }
 
                         var verwandtschaftsgradFreitextInfo = new BT_ErfassungsfeldInfo<string>
@@ -1056,7 +1057,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         // checked here.
                         if (!string.IsNullOrEmpty(person.Steueridentifikationsnummer) && !PruefenSteueridnummer(person.Steueridentifikationsnummer))
                         {
-                            steueridentifikationsnummerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.B_0, Basis.Properties.Resource.FehlerSteueridentifikationsnummerFehlt));
+                            steueridentifikationsnummerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.B_0, Basis.Properties.Resource.FehlerSteueridentifikationsnummerFehlt));
                             steueridentifikationsnummerInfo.Max = "11";
                             setAufklappenKennzeichenFuerElternInfo(_elternInfo);
                         }
@@ -1085,7 +1086,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             var prefuefung = pruefenSozialversicherungsnummer(person.Sozialversicherungsnummer, person.Geburtsdatum_DateTime, person.Geschlecht);
                             if (prefuefung != "OK")
                             {
-                                sozialversicherungsnummerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.KON_06, prefuefung));
+                                sozialversicherungsnummerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KON_06, prefuefung));
                                 setAufklappenKennzeichenFuerElternInfo(_elternInfo);
                             }
 
@@ -1308,7 +1309,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             PflichtFeld = true
                         };
 
-                        wirtschaftlichBerechtigterInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_321, BT_ST_Meldung.KON_06, "Wirtschaftlich berechtigt ist derjenige, in dessen Eigentum oder unter dessen Kontrolle der Vertragspartner letztlich steht."));
+                        wirtschaftlichBerechtigterInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.KON_06, "Wirtschaftlich berechtigt ist derjenige, in dessen Eigentum oder unter dessen Kontrolle der Vertragspartner letztlich steht."));
 
                         wirtschaftlichBerechtigterInfo.AddTo(_elternInfo, TAA, this.GetWertTAAObj, "VN", this.SetWertTAAObj);
                     }
@@ -1362,7 +1363,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     var pepInfo = BT_ErfassungsfeldFabrik.InfoBool("EinePersionHatPep", "Eine am Vertrag beteiligte Person hat einen PEP-Status");
                     pepInfo.Typ = BT_Typ.Art9NurInfoMitExpander;
-                    pepInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_321, BT_ST_Meldung.KON_06, "Eine politisch exponierte Person ist eine natürliche Person, die ein wichtiges Amt ausübt (oder ausgeübt hat), ein unmittelbares Familienmitglied oder eine ihr bekanntermaßen nahe stehende Person."));
+                    pepInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.KON_06, "Eine politisch exponierte Person ist eine natürliche Person, die ein wichtiges Amt ausübt (oder ausgeübt hat), ein unmittelbares Familienmitglied oder eine ihr bekanntermaßen nahe stehende Person."));
                     pepInfo.AddTo(_elternInfo, TAA, this.GetWertTAAObj);
                 }
 
@@ -1387,7 +1388,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // The free-text source is open only when PEP is true and the source is
                 // H_5_Sonstiges. The rule below hides it for any other source, and also when PEP
                 // is not true unless the source is mandatory anyway.
-                if ((Antrag.PersonMitPEP != true) || (Antrag.HerkunftVermoegenswerte != BT_ST_HerkunftVermoegenswerte.H_5_Sonstiges))
+                if ((Antrag.PersonMitPEP != true) || (Antrag.HerkunftVermoegenswerte != BT_ST_HerkunftVermoegenswerte.sonstige))
                 {
                     herkunftsinfosonstige.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
                 }
@@ -1401,7 +1402,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 
                 var listeBedingung =
                     BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(
-                        "VermoegensHerkunft", BT_Vergleich.Ungleich, BT_ST_HerkunftVermoegenswerte.H_5_Sonstiges.ToString(),
+                        "VermoegensHerkunft", BT_Vergleich.Ungleich, BT_ST_HerkunftVermoegenswerte.sonstige.ToString(),
                         "SonsitgeVermoegensHerkunft");
                 
                 if (!istMittelHerkunftZwingend(Antrag))
@@ -1417,7 +1418,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             #region Recherche-Fragen (AA)
 
-            if (this.istRechercheFrageErforderlich(Antrag))
+            if (istRechercheFrageErforderlich(Antrag))
             {
                 // AA-Recherche für alle Personen
                 if (istbav && (person != null) &&
@@ -1458,7 +1459,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     {
                         if (person.PrivateKrankenversicherung.Versichert == true)
                         {
-                            krankverInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.B_320, BT_ST_Meldung.KON_06,
+                            krankverInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KON_06,
                                                                     "Nicht erlaubt für privat Versicherte."));
                         }
                     }

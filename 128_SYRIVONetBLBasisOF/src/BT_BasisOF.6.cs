@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 "In welchem Staat außerhalb von Deutschland besteht die Steuerpflicht/Steueransässigkeit?",
                 BT_LandInfo.GetLaenderKuerzelUndNamen());
             // Germany is always removed, because this list asks for countries outside Germany.
-            staat.AuswahlListe.RemoveAll(a => a.Schluessel.ToString() == BT_ST_Laenderkennzeichen.LKZ_DEUTSCHLAND.ToString());
+            staat.AuswahlListe.RemoveAll(a => a.Schluessel.ToString() == BT_ST_Laenderkennzeichen.Deutschland_D.ToString());
 
             if (_erfasstelaender != null)
             {
@@ -273,18 +273,18 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 if (person != null)
                 {
-                    if (person.Geschlecht.HasValue && person.Geschlecht == BT_ST_Geschlecht.männlich)
+                    if (person.Geschlecht.HasValue && person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                     {
-                        s = BT_ST_Anredeschluessel.HERR.ToString();
+                        s = BT_ST_Anredeschluessel.Herr_1.ToString();
                     }
-                    else if (person.Geschlecht.HasValue && person.Geschlecht == BT_ST_Geschlecht.weiblich)
+                    else if (person.Geschlecht.HasValue && person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                     {
-                        s = BT_ST_Anredeschluessel.FRAU.ToString();
+                        s = BT_ST_Anredeschluessel.Frau_2.ToString();
                     }
                 }
                 else if (jP != null)
                 {
-                    s = BT_ST_Anredeschluessel.FIRMA.ToString();
+                    s = BT_ST_Anredeschluessel.Firma_3.ToString();
                 }
 
                 // The salutation is nested under the "AnredeTitel" group, and s is passed as its
@@ -305,7 +305,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     anrede2.PflichtFeld = true;
                     // The maximum length is taken from BT_Person even for legal entities.
                     anrede2.Max = BT_Basis.GetMaxFeldlaenge("Anrede", typeof(BT_Person));
-                    s = BT_ST_Anredeschluessel.FIRMA.ToString();
+                    s = BT_ST_Anredeschluessel.Firma_3.ToString();
                     anrede2.AddTo(_elternInfo, _partner, BT_Basis.GetWertPersonObj, s, BT_Basis.SetWertPersonObj);
                 }
             }
@@ -362,13 +362,13 @@ namespace SYRIVO.Net.BL.BasisOF
                     anrede3.Max = BT_Basis.GetMaxFeldlaenge("Anrede", typeof(BT_Person));
 
                     string temp = "";
-                    if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.männlich)
+                    if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                     {
-                        temp = BT_ST_Anredeschluessel.HERR.ToString();
+                        temp = BT_ST_Anredeschluessel.Herr_1.ToString();
                     }
-                    else if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.weiblich)
+                    else if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                     {
-                        temp = BT_ST_Anredeschluessel.FRAU.ToString();
+                        temp = BT_ST_Anredeschluessel.Frau_2.ToString();
                     }
 
                     anrede3.AddTo(anrede, _person, BT_Basis.GetWertPersonObj, temp, BT_Basis.SetWertPersonObj);
@@ -386,13 +386,13 @@ namespace SYRIVO.Net.BL.BasisOF
                     anrede2.Uid = "kundeAnrede";
 
                     string temp = "";
-                    if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.männlich)
+                    if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                     {
-                        temp = BT_ST_Anredeschluessel.HERR.ToString();
+                        temp = BT_ST_Anredeschluessel.Herr_1.ToString();
                     }
-                    else if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.weiblich)
+                    else if (_person != null && _person.Geschlecht.HasValue && _person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                     {
-                        temp = BT_ST_Anredeschluessel.FRAU.ToString();
+                        temp = BT_ST_Anredeschluessel.Frau_2.ToString();
                     }
 
                     anrede2.AddTo(_elternInfo, _person, BT_Basis.GetWertPersonObj, temp, BT_Basis.SetWertPersonObj);

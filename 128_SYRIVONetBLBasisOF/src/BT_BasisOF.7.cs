@@ -338,7 +338,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // The employer flag is passed only for a legal person in a bav context. The direct
                 // insurance and travel abroad flags depend on the products in the application.
                 LandPlzOrtEfisHinzufuegen(_partner, _elternInfo, _pflichtfeld, _hauptwohnsitz, _partner is BT_JuristischePerson && istbav, TAA.GetLebenProdukte().Any(lp => lp.IstDirektversicherung()),
-                    TAA.GetKrankenProdukte().Any(kp => kp.IstAuslandsreise()), _pruefen: _pruefen);
+                    TAA.GetKrankenProdukte().Any(kp => kp.IstAuslandsreise()), pruefen: _pruefen);
                 if (istMitversicherteAdresse)
                 {
                     // This relies on LandPlzOrtEfisHinzufuegen having appended its group as the
@@ -393,11 +393,11 @@ namespace SYRIVO.Net.BL.BasisOF
                             // Count() here counts the characters of the postcode. A German
                             // postcode that is not exactly five characters long gets only an
                             // information message and is not rejected.
-                            if (ans.Land == BT_ST_Laenderkennzeichen.Deutschland && ans.Postleitzahl != null &&
+                            if (ans.Land == BT_ST_Laenderkennzeichen.Deutschland_D && ans.Postleitzahl != null &&
                                 ans.Postleitzahl.Count() != 5)
                             {
                                 kundePLZ_EF.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                    BT_ST_Meldungsart.Information, BT_ST_Meldung.Regelverweis, "Bitte prüfen Sie Postleitzahl."));
+                                    BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Regelverweis, "Bitte prüfen Sie Postleitzahl."));
                             }
                         }
                     }
@@ -419,7 +419,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     if (anschrift.Ort.Any(o => Char.IsDigit(o)))
                     {
                         kundeOrt_EF.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.Information, BT_ST_Meldung.Regelverweis, "Bitte geben Sie keine Ziffern ein."));
+                            BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Regelverweis, "Bitte geben Sie keine Ziffern ein."));
                     }
                 }
                 kundeOrt_EF.AddTo(landPlzOrt_EF, _partner, GetWertPersonObj);

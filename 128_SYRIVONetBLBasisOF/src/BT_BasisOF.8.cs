@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.BasisOF {
                 // fail.
                 int.TryParse(_svnr.Substring(9, 2), out geschlecht);
 
-                if (_geschlecht == BT_ST_Geschlecht.w && geschlecht <= 49 || _geschlecht == BT_ST_Geschlecht.m && geschlecht >= 50)
+                if (_geschlecht == BT_ST_Geschlecht.Weiblich_2 && geschlecht <= 49 || _geschlecht == BT_ST_Geschlecht.Maennlich_1 && geschlecht >= 50)
                 {
                     return "Sozialversicherungsnummer stimmt nicht mit der Angabe des Geschlechts überein.";
                 }
@@ -398,7 +398,7 @@ namespace SYRIVO.Net.BL.BasisOF {
 
             // The fields start hidden for German or unknown nationality. The conditions added
             // afterwards show and hide them at runtime from the entered values.
-            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.DEUTSCHLAND || _person.Staatsangehoerigkeit == null)
+            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Deutschland_D || _person.Staatsangehoerigkeit == null)
             {
                 Aufenthaltsgenehmigung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
@@ -409,8 +409,8 @@ namespace SYRIVO.Net.BL.BasisOF {
             var bedingung1 = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("HatAufenthaltsgenehmigung", BT_Vergleich.Gleich, (object)true, "GueltigkeitDerArbeitsgenehmigung");
             // Validity is editable only while a permit is given, and becomes read-only again
             // otherwise.
-            bedingung1.AnweisungenTrue.Add(new BT_Anweisung("GueltigkeitDerArbeitsgenehmigung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Schreibgeschuetzt));
-            bedingung1.AnweisungenFalse.Add(new BT_Anweisung("GueltigkeitDerArbeitsgenehmigung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Schreibgeschuetzt));
+            bedingung1.AnweisungenTrue.Add(new BT_Anweisung("GueltigkeitDerArbeitsgenehmigung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
+            bedingung1.AnweisungenFalse.Add(new BT_Anweisung("GueltigkeitDerArbeitsgenehmigung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
             _elternInfo.AddBedingung(bedingung1);
 
             // Ist die Genehmigung begrenzt, muss das Ablaufdatum erfragt werden.
@@ -420,13 +420,13 @@ namespace SYRIVO.Net.BL.BasisOF {
                                              new BT_EfiBedingung("GueltigkeitDerArbeitsgenehmigung", BT_Zugriff.Wert, BT_Vergleich.Gleich, "begrenzt")
                                         };
 
-            this.AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen11.ToArray(), BT_Verknuepfung.Und, new string[] { "GueltigkeitDerArbeitsgenehmigung" }, new string[] { "ArbeitsgenehmigungGueltigBis" });
+            AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen11.ToArray(), BT_Verknuepfung.Und, new string[] { "GueltigkeitDerArbeitsgenehmigung" }, new string[] { "ArbeitsgenehmigungGueltigBis" });
 
             // Gültigkeit der Arbeitsgenehmigung
             BT_ErfassungsfeldInfo<string> gueltigkeitArbeitsgenehmigung = BT_ErfassungsfeldFabrik.InfoStringPflicht("GueltigkeitDerArbeitsgenehmigung", "Gültigkeit der Genehmigung?");
             gueltigkeitArbeitsgenehmigung.AuswahlListe = auswahlJaNein;
             // Shown initially only when a stored permit is marked as valid.
-            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.DEUTSCHLAND || _person.Staatsangehoerigkeit == null || risikopruefung == null || risikopruefung.Arbeitsgenehmigung == null || risikopruefung.Arbeitsgenehmigung.GueltigeArbeitsgenehmigung != true)
+            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Deutschland_D || _person.Staatsangehoerigkeit == null || risikopruefung == null || risikopruefung.Arbeitsgenehmigung == null || risikopruefung.Arbeitsgenehmigung.GueltigeArbeitsgenehmigung != true)
             {
                 gueltigkeitArbeitsgenehmigung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
@@ -437,7 +437,7 @@ namespace SYRIVO.Net.BL.BasisOF {
             BT_ErfassungsfeldInfo<DateTime?> arbeitsgenehmigungGueltigBis = BT_ErfassungsfeldFabrik.InfoDatumPflicht("ArbeitsgenehmigungGueltigBis", "Gültig bis");
             // Also needs a stored end date, otherwise it stays hidden until the user chooses
             // "begrenzt".
-            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.DEUTSCHLAND || _person.Staatsangehoerigkeit == null || risikopruefung == null || risikopruefung.Arbeitsgenehmigung == null || risikopruefung.Arbeitsgenehmigung.GueltigeArbeitsgenehmigung != true || risikopruefung.Arbeitsgenehmigung.GueltigBis_DateTime == null)
+            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Deutschland_D || _person.Staatsangehoerigkeit == null || risikopruefung == null || risikopruefung.Arbeitsgenehmigung == null || risikopruefung.Arbeitsgenehmigung.GueltigeArbeitsgenehmigung != true || risikopruefung.Arbeitsgenehmigung.GueltigBis_DateTime == null)
             {
                 arbeitsgenehmigungGueltigBis.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
@@ -452,7 +452,7 @@ namespace SYRIVO.Net.BL.BasisOF {
             // Aufenthaltsdauer           
             BT_ErfassungsfeldInfo<string> laengeDesAufenthaltsInDeutschland = BT_ErfassungsfeldFabrik.InfoStringPflicht("LangeDesAufenthalts", "Wie lange bleibt der Antragsteller noch in Deutschland?");
             laengeDesAufenthaltsInDeutschland.AuswahlListe = auswahlJaNein;
-            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.DEUTSCHLAND || _person.Staatsangehoerigkeit == null)
+            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Deutschland_D || _person.Staatsangehoerigkeit == null)
             {
                 laengeDesAufenthaltsInDeutschland.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.BasisOF {
 
             BT_ErfassungsfeldInfo<DateTime?> dauerDesAufenthalts = BT_ErfassungsfeldFabrik.InfoDatumPflicht("DauerDesAufenthalts", "Bis wann");
             // An unset date or DateTime.MinValue both count as no stored end of stay.
-            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.DEUTSCHLAND || _person.Staatsangehoerigkeit == null || risikopruefung == null || risikopruefung.AufenthaltBis_DateTime == null || risikopruefung.AufenthaltBis_DateTime.Value == DateTime.MinValue)
+            if (_person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Deutschland_D || _person.Staatsangehoerigkeit == null || risikopruefung == null || risikopruefung.AufenthaltBis_DateTime == null || risikopruefung.AufenthaltBis_DateTime.Value == DateTime.MinValue)
             {
                 dauerDesAufenthalts.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
@@ -475,27 +475,27 @@ namespace SYRIVO.Net.BL.BasisOF {
             // limited stay.
             List<BT_EfiBedingung> bedingungen1 = new List<BT_EfiBedingung>
                                                                {
-                                                                   new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.DEUTSCHLAND.ToString()),
+                                                                   new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.Deutschland_D.ToString()),
                                                                    new BT_EfiBedingung("LangeDesAufenthalts", BT_Zugriff.Wert, BT_Vergleich.Gleich, "begrenzt")
                                                                };
 
-            this.AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen1.ToArray(), BT_Verknuepfung.Und, new string[] { "HatAufenthaltsgenehmigung", "LangeDesAufenthalts" }, new string[] { "DauerDesAufenthalts" });
+            AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen1.ToArray(), BT_Verknuepfung.Und, new string[] { "HatAufenthaltsgenehmigung", "LangeDesAufenthalts" }, new string[] { "DauerDesAufenthalts" });
 
             List<BT_EfiBedingung> bedingungen2 = new List<BT_EfiBedingung>
                                                                 {
-                                                                             new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.DEUTSCHLAND.ToString()), 
+                                                                             new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.Deutschland_D.ToString()), 
                                                                              new BT_EfiBedingung("HatAufenthaltsgenehmigung", BT_Zugriff.Wert, BT_Vergleich.Gleich, true)
-                                                                }; this.AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen2.ToArray(), BT_Verknuepfung.Und, null, new string[] { "GueltigkeitDerArbeitsgenehmigung" });
+                                                                }; AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen2.ToArray(), BT_Verknuepfung.Und, null, new string[] { "GueltigkeitDerArbeitsgenehmigung" });
 
             // The permit end date is required only when all three conditions hold.
             List<BT_EfiBedingung> bedingungen3 = new List<BT_EfiBedingung>
                                                                 {
-                                                                             new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.DEUTSCHLAND.ToString()), 
+                                                                             new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.Deutschland_D.ToString()), 
                                                                              new BT_EfiBedingung("HatAufenthaltsgenehmigung", BT_Zugriff.Wert, BT_Vergleich.Gleich, true), 
                                                                              new BT_EfiBedingung("GueltigkeitDerArbeitsgenehmigung", BT_Zugriff.Wert, BT_Vergleich.Gleich, "begrenzt")
                                                                 };
 
-            this.AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen3.ToArray(), BT_Verknuepfung.Und, null, new string[] { "ArbeitsgenehmigungGueltigBis" });
+            AddKombiBedingungenDelUnsichtPflictSetterNichtAufrufen(_elternInfo, bedingungen3.ToArray(), BT_Verknuepfung.Und, null, new string[] { "ArbeitsgenehmigungGueltigBis" });
         }
 
         /// <summary>

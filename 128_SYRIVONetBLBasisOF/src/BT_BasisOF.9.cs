@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 // second value entered.
                 eFelduebung6.AddMeldung(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Warnung_302, BT_ST_Meldung.EingabenSummeGroesser100_76, "Summe darf nicht größe als 100 sein."));
+                        BT_ST_Meldungsart.Warnung, BT_ST_Meldung.EingabenSummeGroesser100_76, "Summe darf nicht größe als 100 sein."));
                 // The parent section is expanded so the warning is visible.
                 setAufklappenKennzeichenFuerElternInfo(_elternInfo);
             }

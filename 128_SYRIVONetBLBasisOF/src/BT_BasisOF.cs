@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.BasisOF
 			}
 			if (_p.Bankverbindung.Any<BT_Bankverbindung>())
 			{
-				return !_p.Bankverbindung.Any<BT_Bankverbindung>(_bv => _bv.Bankverbindung == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_TypDerBankverbindung.Zahlungsverkehrkonto_1);
+				return !_p.Bankverbindung.Any<BT_Bankverbindung>(_bv => _bv.Bankverbindung == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
 			}
 			return false;
 		}
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.BasisOF
 			{
 				bT_ErfassungsfeldInfo.Schluessel = "Korrektur";
 			}
-			else if (_meldung.ArtID == BT_ST_Meldungsart.Formatfehler)
+			else if (_meldung.ArtID == BT_ST_Meldungsart.Warnung)
 			{
 				bT_ErfassungsfeldInfo.Schluessel = "Warnung";
 			}
@@ -203,6 +203,28 @@ namespace SYRIVO.Net.BL.BasisOF
 			}
 			bT_ErfassungsfeldInfo.AnzeigeText = _meldung.Text;
 			return bT_ErfassungsfeldInfo;
+		}
+
+
+		/// <summary>
+		/// App-Variante von Meldung2Efi: Fehler, Warnungen (als Fehler) und Hinweise werden zu einem
+		/// Schlüssel-Wert-Paar mit dem Meldungstext; jede andere Meldung ergibt null.
+		/// </summary>
+		public static BT_ErfassungsfeldInfoApp Meldung2EfiApp(IBT_Meldung _meldung)
+		{
+			if (_meldung == null)
+			{
+				return null;
+			}
+			if (_meldung.ArtID == BT_ST_Meldungsart.Fehler || _meldung.ArtID == BT_ST_Meldungsart.Warnung)
+			{
+				return BT_ErfassungsfeldInfoApp.CreateFehler(_meldung.Text);
+			}
+			if (_meldung.ArtID == BT_ST_Meldungsart.Hinweis)
+			{
+				return BT_ErfassungsfeldInfoApp.CreateHinweis(_meldung.Text);
+			}
+			return null;
 		}
 
 

@@ -217,6 +217,14 @@ namespace SYRIVO.Net.BL.BasisOF
         }
 
         /// <summary>
+        /// Wie AddUnsichtbar mit Schlüsselliste; die Schlüssel werden einzeln übergeben.
+        /// </summary>
+        public static BT_BedingungGenerator AddUnsichtbar(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, params string[] _anweisungSchluessel)
+        {
+            return AddUnsichtbar(_bedingungSchluessel, _vergleich, _wert, (IEnumerable<string>)_anweisungSchluessel);
+        }
+
+        /// <summary>
         /// Macht ein EFI sichtbar.
         /// </summary>
         /// <param name="_bedingungSchluessel">Der Schlüssel der Bedingung.</param>
@@ -284,7 +292,7 @@ namespace SYRIVO.Net.BL.BasisOF
             var grundBedingung = _bedingungen.ElementAt(0);
             if (grundBedingung.Zugriff == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Interne_Exception, BT_ST_Meldung.Keine, "Fehler in AddUnsichtbarSetterNichtAufrufen: grundBedingung.Zugriff == null"));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, "Fehler in AddUnsichtbarSetterNichtAufrufen: grundBedingung.Zugriff == null"));
             }
             // Only the first key of the first condition is copied into a new condition object. The
             // others hang on it in order as WeitereBedingungen, all with the same link.
@@ -303,7 +311,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // even though a condition was built.
             return AddKennzeichen(newbedingung, _anweisungSchluessel, new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.SetterNichtAufrufen });
         }
-        public static BT_BedingungGenerator AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, IEnumerable<string> _anweisungSchluessel)
+        public static BT_BedingungGenerator AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, params string[] _anweisungSchluessel)
         {
             BT_BedingungGenerator generator = AddKennzeichen(_bedingungSchluessel, _vergleich, _wert, _anweisungSchluessel, new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.SetterNichtAufrufen });
             foreach (string anweisungSchluessel in _anweisungSchluessel)
@@ -471,7 +479,7 @@ namespace SYRIVO.Net.BL.BasisOF
             var grundBedingung = _bedingungen.ElementAt(0);
             if (grundBedingung.Zugriff == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Interne_Exception, BT_ST_Meldung.Keine, "Fehler in AddUnsichtbarSetterNichtAufrufen: grundBedingung.Zugriff == null"));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, "Fehler in AddUnsichtbarSetterNichtAufrufen: grundBedingung.Zugriff == null"));
             }
             // This copy carries only the first key. Any further condition chains already attached
             // to the first condition are not copied along.

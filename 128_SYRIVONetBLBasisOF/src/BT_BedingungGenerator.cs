@@ -57,6 +57,14 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Hängt weitere Bedingungen mit der angegebenen Verknüpfung an; ohne vorhandene Bedingung wird die erste zur Bedingung
         /// </summary>
+        public void AddBedingungen(BT_Verknuepfung _verknuepfung, params BT_EfiBedingung[] _weitereBedingungen)
+        {
+            AddBedingungen(_verknuepfung, (IEnumerable<BT_EfiBedingung>)_weitereBedingungen);
+        }
+
+        /// <summary>
+        /// Hängt weitere Bedingungen mit der angegebenen Verknüpfung an; ohne vorhandene Bedingung wird die erste zur Bedingung
+        /// </summary>
         public void AddBedingungen(BT_Verknuepfung _verknuepfung, IEnumerable<BT_EfiBedingung> _weitereBedingungen)
         {
             // An empty or null sequence leaves the condition unchanged, even when none is set yet.

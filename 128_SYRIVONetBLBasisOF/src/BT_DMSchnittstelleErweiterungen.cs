@@ -832,7 +832,7 @@ namespace SYRIVO.Net.BL.BasisOF
 			// the text of an existing note instead of adding another one.
 			if (_meldung.ArtID == BT_ST_Meldungsart.Fehler)
 				_efi.Add(BT_ErfassungsfeldFabrik.InfoFehler(_meldung.Text));
-			else if (_meldung.ArtID == BT_ST_Meldungsart.Important)
+			else if (_meldung.ArtID == BT_ST_Meldungsart.Warnung)
 				_efi.AddHinweis(_meldung.Text, true);
 			else
 				_efi.Add(BT_ErfassungsfeldFabrik.InfoWarnung(_meldung.Text));

@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 else
                 {
                     // Without any country in the addresses, Germany is shown as the default.
-                    land.Wert = BT_ST_Laenderkennzeichen.Deutschland.ToString();
+                    land.Wert = BT_ST_Laenderkennzeichen.Deutschland_D.ToString();
                 }
 
                 gruppeBasis.Add(land);
@@ -354,17 +354,17 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 var fax = BT_BasisEfiFactory.FaxnummerVermittler;
                 // Fax and mobile fax both count. The first matching connection is shown.
-                if (aktuellerVermittler.Kommunikationsverbindung.Any(_kv => _kv.ArtID == BT_ST_Kommunikationstyp.Fax || _kv.ArtID == BT_ST_Kommunikationstyp.FaxMobil))
+                if (aktuellerVermittler.Kommunikationsverbindung.Any(_kv => _kv.ArtID == BT_ST_Kommunikationstyp.Telefax_40 || _kv.ArtID == BT_ST_Kommunikationstyp.FaxMobil))
                 {
-                    fax.Wert = aktuellerVermittler.Kommunikationsverbindung.First(_kv => (_kv.ArtID == BT_ST_Kommunikationstyp.Fax || _kv.ArtID == BT_ST_Kommunikationstyp.FaxMobil)).Kommunikationsadresse;
+                    fax.Wert = aktuellerVermittler.Kommunikationsverbindung.First(_kv => (_kv.ArtID == BT_ST_Kommunikationstyp.Telefax_40 || _kv.ArtID == BT_ST_Kommunikationstyp.FaxMobil)).Kommunikationsadresse;
                 }
 
                 gruppeBasis.Add(fax);
 
                 var email = BT_BasisEfiFactory.EmailVermittler;
-                if (aktuellerVermittler.Kommunikationsverbindung.Any(_kv => _kv.ArtID == BT_ST_Kommunikationstyp.Email || _kv.ArtID == BT_ST_Kommunikationstyp.EMailPrivat))
+                if (aktuellerVermittler.Kommunikationsverbindung.Any(_kv => _kv.ArtID == BT_ST_Kommunikationstyp.EMail_50 || _kv.ArtID == BT_ST_Kommunikationstyp.EMailPrivat_51))
                 {
-                    email.Wert = aktuellerVermittler.Kommunikationsverbindung.First(_kv => (_kv.ArtID == BT_ST_Kommunikationstyp.Email || _kv.ArtID == BT_ST_Kommunikationstyp.EMailPrivat)).Kommunikationsadresse;
+                    email.Wert = aktuellerVermittler.Kommunikationsverbindung.First(_kv => (_kv.ArtID == BT_ST_Kommunikationstyp.EMail_50 || _kv.ArtID == BT_ST_Kommunikationstyp.EMailPrivat_51)).Kommunikationsadresse;
                 }
 
                 gruppeBasis.Add(email);
@@ -1124,7 +1124,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 if (telefonverbindung == null && _efiString.KindInfos.Any(_efi => !string.IsNullOrWhiteSpace(_efi.WertText())))
                 {
-                    telefonverbindung = new BT_Kommunikationsverbindung() { ArtID = BT_ST_Kommunikationstyp.Telefon_Festnetz };
+                    telefonverbindung = new BT_Kommunikationsverbindung() { ArtID = BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 };
                     _partner.Kommunikationsverbindung.Add(telefonverbindung);
                 }
 
@@ -1148,14 +1148,14 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 if (telefonverbindung == null && _efiString.KindInfos.Any(_efi => !string.IsNullOrWhiteSpace(_efi.WertText())))
                 {
-                    telefonverbindung = new BT_Kommunikationsverbindung() { ArtID = BT_ST_Kommunikationstyp.Telefon_Festnetz };
+                    telefonverbindung = new BT_Kommunikationsverbindung() { ArtID = BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 };
                     // Telephone 2 is looked up at index 1. If the partner has no connections at
                     // all, an empty landline entry is added first so that the new one lands in the
                     // second position. Without it, a lone second number would become telephone 1
                     // on the next read.
                     if (!_partner.Kommunikationsverbindung.Any())
                     {
-                        _partner.Kommunikationsverbindung.Add(new BT_Kommunikationsverbindung() { ArtID = BT_ST_Kommunikationstyp.Telefon_Festnetz });
+                        _partner.Kommunikationsverbindung.Add(new BT_Kommunikationsverbindung() { ArtID = BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 });
                     }
 
                     _partner.Kommunikationsverbindung.Add(telefonverbindung);
@@ -1536,18 +1536,18 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     var aktuelleJuristischePerson = _aktuellerVermittler as BT_JuristischePerson;
                     var aktuelleVermittlerPerson = _aktuellerVermittler as BT_Person;
-                    if (rechtsform != BT_ST_Rechtsform.NatuerlichePerson && aktuelleJuristischePerson != null)
+                    if (rechtsform != BT_ST_Rechtsform.NatuerlichePerson_01 && aktuelleJuristischePerson != null)
                     {
                         aktuelleJuristischePerson.Rechtsform = rechtsform;
                     }
-                    else if (rechtsform == BT_ST_Rechtsform.NatuerlichePerson && aktuelleJuristischePerson != null)
+                    else if (rechtsform == BT_ST_Rechtsform.NatuerlichePerson_01 && aktuelleJuristischePerson != null)
                     {
                         // Switching only clones into the other type and swaps it in the partner
                         // list. A natural person that is chosen again while already a natural
                         // person falls through every branch and is left unchanged.
                         _allg.SwitchVermittlerPerson();
                     }
-                    else if (rechtsform != BT_ST_Rechtsform.NatuerlichePerson && aktuelleVermittlerPerson != null)
+                    else if (rechtsform != BT_ST_Rechtsform.NatuerlichePerson_01 && aktuelleVermittlerPerson != null)
                     {
                         // After the switch the old reference no longer belongs to the list. The
                         // legal form must be set on the freshly fetched legal entity, or it would
@@ -1868,7 +1868,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     anschrift = new BT_Partneranschrift
                     {
-                        Land = BT_ST_Laenderkennzeichen.Deutschland,
+                        Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                         Strasse = strasse
                     };
                     _kooperator.Anschrift.Add(anschrift);
@@ -1895,7 +1895,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     anschrift = new BT_Partneranschrift
                     {
-                        Land = BT_ST_Laenderkennzeichen.Deutschland,
+                        Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                         Hausnummer = nr
                     };
                     _kooperator.Anschrift.Add(anschrift);
@@ -1947,7 +1947,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     anschrift = new BT_Partneranschrift
                     {
-                        Land = BT_ST_Laenderkennzeichen.Deutschland,
+                        Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                         Postleitzahl = plz
                     };
                     _kooperator.Anschrift.Add(anschrift);
@@ -1974,7 +1974,7 @@ namespace SYRIVO.Net.BL.BasisOF
                 {
                     anschrift = new BT_Partneranschrift
                     {
-                        Land = BT_ST_Laenderkennzeichen.Deutschland,
+                        Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                         Ort = ort
                     };
                     _kooperator.Anschrift.Add(anschrift);

@@ -89,12 +89,12 @@ namespace SYRIVO.Net.BL.BasisOF
 			// writes to, while the other fields read the first matching entry; with no entry both
 			// dates start as null.
 			BT_Beratung beratung = _allg.Daten.ZusaetzlicheGeschaeftsvorgangDaten.OfType<BT_Beratung>().LastOrDefault();
-			BT_ErfassungsfeldInfo<DateTime?> tmpI_8 = BT_ErfassungsfeldFabrik.InfoDatum("DauerGespraechVon", "Dauer des Gesprächs von", beratung?.GespraechBeginn_DateTime);
+			BT_ErfassungsfeldInfo<DateTime?> tmpI_8 = BT_ErfassungsfeldFabrik.InfoMitVorbelegung("DauerGespraechVon", "Dauer des Gesprächs von", beratung?.GespraechBeginn_DateTime);
 			tmpI_8.UpdateNoetig = true;
 			infoOberpunkt.Add(tmpI_8);
 
 			var ende = beratung?.GespraechEnde_DateTime;
-			BT_ErfassungsfeldInfo<DateTime?> tmpI_9 = BT_ErfassungsfeldFabrik.InfoDatum("DauerGespraechBis", "bis", ende);
+			BT_ErfassungsfeldInfo<DateTime?> tmpI_9 = BT_ErfassungsfeldFabrik.InfoMitVorbelegung("DauerGespraechBis", "bis", ende);
 			tmpI_9.UpdateNoetig = true;
 			// A lifted comparison on nullable DateTime is false when either side is null, so the
 			// warning only appears when both start and end are set and the end is not later than

@@ -1,5 +1,6 @@
 using System;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
+using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
 using AllgemeinesPrüfungsModul =
     SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein.AllgemeinesPrüfungsModul;
@@ -42,6 +43,15 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(konzerngesellschaft, AllgemeineMeldungstexte.Konzerngesellschaft);
             this.alter = alter.Value;
             this.konzerngesellschaft = konzerngesellschaft.Value;
+        }
+
+        /// <summary>
+        /// Initialisiert die Fabrik für die versicherte Person einer Deckung: Alter dieser Person und
+        /// Konzerngesellschaft des Produktes.
+        /// </summary>
+        public AltersklassenFabrik(BiPROZugriffProduktUnfall produktzugriff, BiPROZugriffDeckungUnfall deckungszugriff)
+            : this(produktzugriff.GetAlterEinerVersichertenPerson(deckungszugriff.GetIdDerVersichertenPerson()), produktzugriff.GetKonzerngesellschaft())
+        {
         }
         #endregion
 

@@ -119,6 +119,7 @@ namespace RepDllNet
                 if (document != null)
                 {
                     document.Close();
+                    fs.Close();     // Document.Close schließt den Ausgabestrom nicht
                 }
             }
             catch (Exception ex)

@@ -113,13 +113,16 @@ namespace RepDllNet
             {
                 try
                 {
-                    float dpi = calc.DpiX;    // wirft, wenn das Gerät schon freigegeben ist
-                    return calc;
+                    if (calc.DpiX > 0)    // wirft, wenn das Gerät schon freigegeben ist
+                        return calc;
                 }
                 catch (ArgumentException)
                 {
-                    calcDisplay = null;
                 }
+                catch (ObjectDisposedException)
+                {
+                }
+                calcDisplay = null;
             }
             return g;
         }

@@ -184,6 +184,7 @@ namespace RepDllNet
             var pdfdateiff = pdfdateivar.PDFDatei;
 
             PdfStamper stamper = null;
+            System.IO.FileStream ffStream = null;   // PdfStamper.Close schließt die Ausgabedatei nicht
 
             try
             {
@@ -364,7 +365,7 @@ namespace RepDllNet
                 iTextSharp.text.Rectangle size;
                 // The source file is read and the "ff" copy is written through the stamper.
                 // FileMode.Create overwrites an existing "ff" file.
-                stamper = new PdfStamper(new PdfReader(pdfdatei), System.IO.File.Open(pdfdateiff, FileMode.Create));
+                stamper = new PdfStamper(new PdfReader(pdfdatei), ffStream = System.IO.File.Open(pdfdateiff, FileMode.Create));
                 // NeedAppearances asks the viewer to draw field appearances itself. This matters
                 // because the text fields use font size 0 (auto size).
                 stamper.Writer.AcroForm.NeedAppearances = true;
@@ -597,6 +598,10 @@ namespace RepDllNet
                 if (stamper != null)
                 {
                     stamper.Close();
+                }
+                if (ffStream != null)
+                {
+                    ffStream.Close();
                 }
             }
 

@@ -44,7 +44,8 @@ namespace RepDllNet
                 }
                 copy.Close();
                 copy = null;
-                fs = null;      // wird von PdfCopyFields.Close geschlossen
+                fs.Close();     // PdfCopyFields.Close schließt den Ausgabestrom nicht
+                fs = null;
                 return 1;
             }
             catch (Exception)

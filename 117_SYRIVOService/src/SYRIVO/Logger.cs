@@ -314,7 +314,7 @@ namespace SYRIVO
             }
             catch (Exception ex)
             {
-                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.error, 0, "mergeNLDs2Idiots[Ex]", ex.ToString(), false);
+                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.crit_Exception, 0, "mergeNLDs2Idiots[Ex]", ex.ToString(), false);
             }
 
 

@@ -715,7 +715,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Rendite
                 AuszahlungsHoehe = AuszahlungsHoehe,
                 Auszahlungen = Auszahlungen
             };
-            SYRIVO.Net.BL.MatheFunktionen.BT_RenditeRechner.RechneRendite(renditeDaten);
+            SYRIVO.Net.BL.MatheFunktionen.Rendite.BT_RenditeRechner.RechneRendite(renditeDaten);
 
             List<BT_AusgabeObjekt> liste = new List<BT_AusgabeObjekt>();
             // A null result means that no yield could be computed, and only a notice is shown in

@@ -428,7 +428,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                            new BT_Wort
                            {
                                Text = _text,
-                               Schriftgroesse = Schriftgroesse.klein
+                               Schriftgroesse = Schriftgroesse.Klein
                            }
                        }
                    };
@@ -447,7 +447,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             wortgruppeLinks.WortListe.Add( new BT_Wort
                                            {
                                                Text = _zeichen,
-                                               Schriftgroesse = Schriftgroesse.klein
+                                               Schriftgroesse = Schriftgroesse.Klein
                                            } );
 
             var wortgruppeRechts = new BT_Wortgruppe
@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             wortgruppeRechts.WortListe.Add( new BT_Wort
                                             {
                                                 Text = _text,
-                                                Schriftgroesse = Schriftgroesse.klein
+                                                Schriftgroesse = Schriftgroesse.Klein
                                             } );
             BT_Zeile zeile = new BT_Zeile
                              {
@@ -1870,7 +1870,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 								 {
 					// The default alignment is centred, unlike the fixed table methods, which
 					// right-align values.
-					_ausrichtungListe.Add( HorizontaleAusrichtung.Mittig );
+					_ausrichtungListe.Add( HorizontaleAusrichtung.Zentriert );
 				}
 			}
 

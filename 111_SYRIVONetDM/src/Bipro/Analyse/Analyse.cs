@@ -127,6 +127,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "Vorsorgeaufwendung")]
         Vorsorgeaufwendung,
+
+        [EnumMember(Value = "nettoNachSteuer")]
+        nettoNachSteuer,
     }
 
 
@@ -244,6 +247,47 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         [EnumMember(Value = "Wertkonto")]
         Wertkonto,
 
+        [EnumMember(Value = "BasisversorgungAufschubBasisRente")]
+        BasisversorgungAufschubBasisRente,
+        [EnumMember(Value = "BasisversorgungAufschubRuerup")]
+        BasisversorgungAufschubRuerup,
+        [EnumMember(Value = "BasisversorgungAufschubSonstige")]
+        BasisversorgungAufschubSonstige,
+        [EnumMember(Value = "DirektZusageBeitragsDynamischLeistungsOrientiert")]
+        DirektZusageBeitragsDynamischLeistungsOrientiert,
+        [EnumMember(Value = "DirektZusageExternerDurchfuehrungsweg")]
+        DirektZusageExternerDurchfuehrungsweg,
+        [EnumMember(Value = "DirektZusageLumpSum")]
+        DirektZusageLumpSum,
+        [EnumMember(Value = "Eigenvorsorge")]
+        Eigenvorsorge,
+        [EnumMember(Value = "Entgeltumwandlung")]
+        Entgeltumwandlung,
+        [EnumMember(Value = "ErGrv__zMonatBasisrente_R")]
+        ErGrv__zMonatBasisrente_R,
+        [EnumMember(Value = "ORentengarantie")]
+        ORentengarantie,
+        [EnumMember(Value = "Organzusage")]
+        Organzusage,
+        [EnumMember(Value = "PrivaterVersorgungsausgleich")]
+        PrivaterVersorgungsausgleich,
+        [EnumMember(Value = "PrivatjalveNex")]
+        PrivatjalveNex,
+        [EnumMember(Value = "RGEST_BuergerlRechtBAV")]
+        RGEST_BuergerlRechtBAV,
+        [EnumMember(Value = "RGEST_EinzelvertragBAV")]
+        RGEST_EinzelvertragBAV,
+        [EnumMember(Value = "RGEST_FondFlieisch")]
+        RGEST_FondFlieisch,
+        [EnumMember(Value = "RGEST_FondGesch")]
+        RGEST_FondGesch,
+        [EnumMember(Value = "RGEST_GrvUnterPrivat")]
+        RGEST_GrvUnterPrivat,
+        [EnumMember(Value = "Unbekannt")]
+        Unbekannt,
+        [EnumMember(Value = "UnterstuetzungskasseDeckungsKapital")]
+        UnterstuetzungskasseDeckungsKapital,
+
     }
 
 
@@ -340,6 +384,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "Individuell")]
         Individuell,
+
+        [EnumMember(Value = "AnalyseVorgabeWurdeAbgelehnt")]
+        AnalyseVorgabeWurdeAbgelehnt,
     }
 
 
@@ -596,7 +643,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         DreadDisease,
 
         [EnumMember(Value = "Schulunfaehigkeit")]
-        Schulunfaehigkeit
+        Schulunfaehigkeit,
+
+        [EnumMember(Value = "BUART_AbgelaufeneRente")]
+        BUART_AbgelaufeneRente,
     }
 
 
@@ -619,6 +669,13 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "Pflege")]
         Pflege,
+
+        [EnumMember(Value = "SVAllgemein")]
+        SVAllgemein,
+        [EnumMember(Value = "ZALRORIX")]
+        ZALRORIX,
+        [EnumMember(Value = "Zusatzkv")]
+        Zusatzkv,
     }
 
 
@@ -666,6 +723,9 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         HalbeErwerbsminderungsrente,
 
         [EnumMember(Value = "KeineErwerbsminderungsrente")]
-        KeineErwerbsminderungsrente
+        KeineErwerbsminderungsrente,
+
+        [EnumMember(Value = "KompassKlassisch")]
+        KompassKlassisch,
     }
 }

@@ -678,7 +678,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
         /// A null, empty or whitespace ID becomes an empty list, so the call falls through to the
         /// no-product rules of the overload below.
         /// </summary>
-        public BT_NettoVerlauf GetNettoVerlauf(string _produktID, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut) {
+        public BT_NettoVerlauf GetNettoVerlauf(string _produktID, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut = null) {
             var produktIDs = new List<string>();
             if (string.IsNullOrWhiteSpace(_produktID) == false)
                produktIDs.Add(_produktID);

@@ -56,6 +56,27 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		/// </summary>
 		[System.Runtime.Serialization.EnumMember(Value = "DreadDisease")]
 		DreadDisease,
+
+		[System.Runtime.Serialization.EnumMember(Value = "AltersrenteRV")]
+		AltersrenteRV,
+		[System.Runtime.Serialization.EnumMember(Value = "Eigen_ab_2005_fak")]
+		Eigen_ab_2005_fak,
+		[System.Runtime.Serialization.EnumMember(Value = "Grund")]
+		Grund,
+		[System.Runtime.Serialization.EnumMember(Value = "PERSV_Altersversorgung")]
+		PERSV_Altersversorgung,
+		[System.Runtime.Serialization.EnumMember(Value = "PERSV_AltersvsgBeamtenrecht")]
+		PERSV_AltersvsgBeamtenrecht,
+		[System.Runtime.Serialization.EnumMember(Value = "PERSV_EventuelleBeamtenversorgung")]
+		PERSV_EventuelleBeamtenversorgung,
+		[System.Runtime.Serialization.EnumMember(Value = "PERSV_ZusatzbausteinVersorgung")]
+		PERSV_ZusatzbausteinVersorgung,
+		[System.Runtime.Serialization.EnumMember(Value = "Rente")]
+		Rente,
+		[System.Runtime.Serialization.EnumMember(Value = "SteuerFrei_DKonto")]
+		SteuerFrei_DKonto,
+		[System.Runtime.Serialization.EnumMember(Value = "bAV_Abgabe_SteuerFrei")]
+		bAV_Abgabe_SteuerFrei,
 	}
 }
 

@@ -20,6 +20,11 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		
 		[System.Runtime.Serialization.EnumMember(Value = "BetragGehaltPlus")]
 		BetragGehaltPlus,
+
+		[System.Runtime.Serialization.EnumMember(Value = "BeitragUndLeistung")]
+		BeitragUndLeistung,
+		[System.Runtime.Serialization.EnumMember(Value = "Vorgabe")]
+		Vorgabe,
 	}
 }
 

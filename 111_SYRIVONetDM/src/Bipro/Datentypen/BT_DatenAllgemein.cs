@@ -12,7 +12,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// Converts a payment frequency to payments per year. One-off counts as 1 so that amounts
         /// pass through unchanged. Unlisted values give 0, which callers treat as invalid.
         /// </summary>
-        public static int IntZahlweise(BT_ST_Zahlungsweise _zw)
+        public static int IntZahlweise(this BT_ST_Zahlungsweise _zw)
         {
             switch (_zw)
             {
@@ -35,7 +35,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// <summary>
         /// Null maps to 0, the same result as an unknown frequency.
         /// </summary>
-        public static int IntZahlweise(BT_ST_Zahlungsweise? _zw)
+        public static int IntZahlweise(this BT_ST_Zahlungsweise? _zw)
         {
             if (!_zw.HasValue)
                 return 0;
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// <summary>
         /// Unlisted values give 0, outside the valid range 1 to 12.
         /// </summary>
-        public static int IntMonat(BT_ST_Monat _monat)
+        public static int IntMonat(this BT_ST_Monat _monat)
         {
             switch (_monat)
             {
@@ -102,7 +102,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
             return 0;
         }
 
-        public static int IntMonat(BT_ST_Monat? _monat)
+        public static int IntMonat(this BT_ST_Monat? _monat)
         {
             if (!_monat.HasValue)
                 return 0;
@@ -167,7 +167,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// Enum.TryParse also accepts numeric text, so "1" can parse even when no member has that
         /// name.
         /// </summary>
-        public static T? GetEnumAusText<T>(string _enumText) where T : struct
+        public static T? GetEnumAusText<T>(this string _enumText) where T : struct
         {
             T Result;
             if (Enum.TryParse(_enumText, out Result))

@@ -599,6 +599,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Item007,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Sach_Haftpflicht_Unfall")]
         Sach_Haftpflicht_Unfall,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ErweiterterKundenDatensatz")]
+        ErweiterterKundenDatensatz,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="041")]
+        Geschaeftsvermoegen_41,
     }
     
     /// <summary>
@@ -865,6 +870,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         FPV,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="GFV")]
         GFV,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PROATTR_Geschlossenekapitalanlage")]
+        PROATTR_Geschlossenekapitalanlage,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PROATTR_Geschlossenerfonds")]
+        PROATTR_Geschlossenerfonds,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Privater_Versorgungsausgleich")]
+        Privater_Versorgungsausgleich,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZusatzversicherungZurPf")]
+        ZusatzversicherungZurPf,
     }
     
     /// <summary>

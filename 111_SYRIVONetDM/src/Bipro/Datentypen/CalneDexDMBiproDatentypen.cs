@@ -980,6 +980,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ST_Nutzerkreis_02_AllgemeinerNutzerkreis,
         [System.Runtime.Serialization.EnumMember(Value="ST_Nutzerkreis_03_EnhalterUndMehrnutzer")]
         ST_Nutzerkreis_03_EnhalterUndMehrnutzer,
+
+        [System.Runtime.Serialization.EnumMember(Value="ohneMitfahrer")]
+        ohneMitfahrer,
+        [System.Runtime.Serialization.EnumMember(Value="mitfahrerMitAnforderungen")]
+        mitfahrerMitAnforderungen,
+        [System.Runtime.Serialization.EnumMember(Value="mitfahrerInAllerRegionOhneQualifizierteAnforderungenStellen")]
+        mitfahrerInAllerRegionOhneQualifizierteAnforderungenStellen,
     }
     
     /// <summary>

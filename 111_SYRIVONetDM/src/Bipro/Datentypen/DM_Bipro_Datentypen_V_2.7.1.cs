@@ -674,6 +674,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMember(Value="2")]
         RechnungUeberweisung_2,
+
+        [System.Runtime.Serialization.EnumMember(Value="6")]
+        Item6,
+        [System.Runtime.Serialization.EnumMember(Value="7")]
+        Item7,
     }
 
     /// <summary>
@@ -706,6 +711,18 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMember(Value="9")]
         Beitragsfrei_9,
+
+        [System.Runtime.Serialization.EnumMember(Value="unterjhrg")]
+        unterjhrg,
+
+        [System.Runtime.Serialization.EnumMember(Value="Brutto")]
+        Brutto,
+        [System.Runtime.Serialization.EnumMember(Value="BruttoLohn")]
+        BruttoLohn,
+        [System.Runtime.Serialization.EnumMember(Value="UeberJahreHinweg")]
+        UeberJahreHinweg,
+        [System.Runtime.Serialization.EnumMember(Value="nicht_in_Arrays_enthalten_4")]
+        nicht_in_Arrays_enthalten_4,
     }
 
     /// <summary>

@@ -81,6 +81,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
         Szenario5_5,
+
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Garantie")]
+        Garantie,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Mittel")]
+        Mittel,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is
@@ -273,6 +278,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="vorhanden")]
         vorhanden,
+
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Hauptbankverbindung")]
+        Hauptbankverbindung,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="IBAN_0")]
+        IBAN_0,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix

@@ -54,6 +54,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Unterstuetzungskasse_aktiv,
         [EnumMember(Value="andere")]
         andere,
+
+        [EnumMember(Value="Organzusage")]
+        Organzusage,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -502,6 +505,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="2")]
         Verheiratet_2,
+
+        [EnumMember(Value="AufgehobeneLPartnerschaft")]
+        AufgehobeneLPartnerschaft,
     }
     /// <summary>
     /// ST_Finanzierungsform (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -528,6 +534,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="Mischfinanziert")]
         Mischfinanziert,
+
+        [EnumMember(Value="BeitragsFinanziert")]
+        BeitragsFinanziert,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -554,6 +563,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="keine")]
         keine,
+
+        [EnumMember(Value="Grundzulage_1")]
+        Grundzulage_1,
     }
     /// <summary>
     /// ST_Fremdversicherungsart (nameSpace:http://www.bipro.net/namespace/datentypen) 

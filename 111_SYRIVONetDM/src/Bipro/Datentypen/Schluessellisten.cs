@@ -622,6 +622,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
 		Fraeulein_5 = 5,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Herrfamilie")]
+		Herrfamilie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Firmenfrau")]
+		Firmenfrau,
 	}
 	
 	[System.Serializable()]

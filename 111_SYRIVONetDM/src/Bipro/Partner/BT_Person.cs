@@ -1200,7 +1200,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// merged into the default record (Jahr == null), or become that default record. Callers
         /// that only read income may therefore still alter the list.
         /// </summary>
-        public IEnumerable<BT_Einkommen> AbfrageEinkommenObjekte(Nullable<int> jahr, bool defaultVerwenden)
+        public IEnumerable<BT_Einkommen> AbfrageEinkommenObjekte(Nullable<int> jahr = null, bool defaultVerwenden = true)
         {
             // If no record carries a year, asking for the current year is treated as asking for
             // the default record. Without this, data entered without a year would never be found

@@ -46,5 +46,12 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 
         [EnumMember(Value = "Torrania")]
         Torrania,
+
+        [EnumMember(Value = "VEMA")]
+        VEMA,
+        [EnumMember(Value = "Oase")]
+        Oase,
+        [EnumMember(Value = "VEMAF")]
+        VEMAF,
     }
 }

@@ -279,7 +279,32 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         [EnumMember(Value = "67")]
         VK2500SBTK2500SB_67,
         [EnumMember(Value = "69")]
-        VK5000SBTK5000SB_69
+        VK5000SBTK5000SB_69,
+
+        [EnumMember(Value = "Haftpflicht_Vollkasko")]
+        Haftpflicht_Vollkasko,
+        [EnumMember(Value = "Haftpflicht_Vollkasko_mit_SB_150")]
+        Haftpflicht_Vollkasko_mit_SB_150,
+        [EnumMember(Value = "Haftpflicht_Vollkasko_mit_SB_300")]
+        Haftpflicht_Vollkasko_mit_SB_300,
+        [EnumMember(Value = "Haftpflicht_Vollkasko_mit_SB_500")]
+        Haftpflicht_Vollkasko_mit_SB_500,
+        [EnumMember(Value = "Haftpflicht_Vollkasko_mit_SB_1000")]
+        Haftpflicht_Vollkasko_mit_SB_1000,
+        [EnumMember(Value = "Vollkasko_mit_SB_150")]
+        Vollkasko_mit_SB_150,
+        [EnumMember(Value = "Vollkasko_mit_SB_300")]
+        Vollkasko_mit_SB_300,
+        [EnumMember(Value = "Vollkasko_mit_SB_500")]
+        Vollkasko_mit_SB_500,
+        [EnumMember(Value = "Vollkasko_mit_SB_1000")]
+        Vollkasko_mit_SB_1000,
+        [EnumMember(Value = "Euro_Sonderschutz_24M_bei_Vollkasko_SB300")]
+        Euro_Sonderschutz_24M_bei_Vollkasko_SB300,
+        [EnumMember(Value = "Euro_Sonderschutz_24M_bei_Vollkasko_SB500")]
+        Euro_Sonderschutz_24M_bei_Vollkasko_SB500,
+        [EnumMember(Value = "Euro_Sonderschutz_24M_bei_Vollkasko_SB1000")]
+        Euro_Sonderschutz_24M_bei_Vollkasko_SB1000,
     }
     #endregion
 

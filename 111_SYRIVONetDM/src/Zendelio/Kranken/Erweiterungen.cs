@@ -71,7 +71,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "TruppenaerztlicheVersorgung")]
         TruppenaerztlicheVersorgung,
         [EnumMember(Value = "Pflegeversicherung")]
-        Pflegeversicherung
+        Pflegeversicherung,
+
+        [EnumMember(Value = "VollkostenTarif")]
+        VollkostenTarif,
     }
 
     /// <summary>

@@ -108,7 +108,16 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Vervielfaeltigung,
 
         [EnumMember( Value = "Liquidationsversicherung" )]
-        Liquidationsversicherung
+        Liquidationsversicherung,
+
+        [EnumMember( Value = "FPATTR_Buerg" )]
+        FPATTR_Buerg,
+        [EnumMember( Value = "NichtBAV" )]
+        NichtBAV,
+        [EnumMember( Value = "Riesterf" )]
+        Riesterf,
+        [EnumMember( Value = "WertkontoBetriebsrente" )]
+        WertkontoBetriebsrente,
     }
 
     /// <summary>
@@ -269,7 +278,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Steuerfinanziert,
 
         [EnumMember( Value = "IndividuelleVorgabe" )]
-        IndividuelleVorgabe
+        IndividuelleVorgabe,
+
+        [EnumMember( Value = "NichtSteuerfinanziert" )]
+        NichtSteuerfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------

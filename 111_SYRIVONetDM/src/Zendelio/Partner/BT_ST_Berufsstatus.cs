@@ -42,5 +42,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Witwenrentner")]
         Witwenrentner,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GescheftsfuehrerBeteiligungskapital")]
+        GescheftsfuehrerBeteiligungskapital,
     }
 }

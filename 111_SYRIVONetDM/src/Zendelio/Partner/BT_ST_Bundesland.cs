@@ -75,5 +75,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="BUN")]
         Bund_BUN,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NF")]
+        NF,
     }
 }

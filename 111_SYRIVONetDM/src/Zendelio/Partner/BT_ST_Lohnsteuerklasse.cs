@@ -26,5 +26,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="VI")]
         VI,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Verwitwet")]
+        Verwitwet,
     }
 }

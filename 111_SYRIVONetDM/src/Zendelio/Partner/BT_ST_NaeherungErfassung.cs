@@ -21,5 +21,26 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="NaeherungBrainForce")]
         NaeherungBrainForce,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ErfasstAlsSVPflichtig")]
+        ErfasstAlsSVPflichtig,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="JA")]
+        JA,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KeineNaeherung")]
+        KeineNaeherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KundeneingabeMitInfobutton")]
+        KundeneingabeMitInfobutton,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Manuell")]
+        Manuell,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NaeherungAnhandGehalt")]
+        NaeherungAnhandGehalt,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NaherungNachBerechnungsschema")]
+        NaherungNachBerechnungsschema,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Netto")]
+        Netto,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Netto_1")]
+        Netto_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="mBruttojahreseinkommen")]
+        mBruttojahreseinkommen,
     }
 }

@@ -16,6 +16,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Selteno,
 
         [EnumMember(Value = "Eso")]
-        Eso
+        Eso,
+
+        [EnumMember(Value = "elektroErwuenscht")]
+        elektroErwuenscht,
+        [EnumMember(Value = "keineelektronUnterschriftVn")]
+        keineelektronUnterschriftVn,
     }
 }

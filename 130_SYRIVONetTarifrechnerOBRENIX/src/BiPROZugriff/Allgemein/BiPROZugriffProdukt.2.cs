@@ -68,8 +68,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 			BT_Steuer rueckgabe = new BT_Steuer
 			{
 				ArtID = steuerArt,
-				Land = BT_ST_Laenderkennzeichen.Deutschland,
-				Waehrung = BT_ST_Waehrungsschluessel.Euro,
+				Land = BT_ST_Laenderkennzeichen.Deutschland_D,
+				Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
 				Betrag = null,
 				Satz = null,
 			};
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 		internal static void SetWertEinerKondition(IList<BT_Kondition> konditionsliste, decimal? wert,
 		                                    BT_EnumKonditionBasis artIdKondition,
 		                                    BT_EnumKategorieIDBasis kategorie,
-		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.Euro)
+		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
 		{
 			// The condition is matched by type and unit, so the same type in another unit gets a
 			// second entry instead of being overwritten.
@@ -369,7 +369,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 				kondition = new BT_Kondition
 				{
 					Werteinheit = werteinheit,
-					Waehrung = BT_ST_Waehrungsschluessel.Euro,
+					Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
 					KategorieID = kategorie,
 					ArtID = artIdKondition
 				};
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 		/// <param name="rundungsart">Die anzuwendende Rundung bei der der Wert gerundet wird</param>
 		internal static void SetWertEinerKondition(IList<BT_Kondition> konditionsliste, decimal? wert,
 		                                    BT_EnumKonditionBasis artIdKondition,
-		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.Euro,
+		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
 		                                    ERundungsart rundungsart = ERundungsart.KaufmännischAufZweiStellenRunden)
 		{
 			// Null is stored as zero, so this overload never leaves a condition without a value.
@@ -525,7 +525,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 		{
 			// Only a voluntary single net premium counts as premium-free, and its presence alone
 			// decides; its amount is not checked.
-			return (GetBeitrag(BT_ST_Zahlungsweise.FreiwilligEinmalig, BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) != null);
+			return (GetBeitrag(BT_ST_Zahlungsweise.Einmalig_6, BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) != null);
 		}
 
 		/// <summary>
@@ -568,7 +568,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 		/// <param name="zahlweise">die Zahlungsweise/Beitragsart des Beitrags</param>
 		/// <param name="index">optional, ein Index, falls es mehrere Beiträge geben kann.</param>
 		internal void SetBruttoBeitrag(decimal beitrag,
-											BT_ST_Zahlungsweise zahlweise, int? index = null)
+											BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.Jaehrlich_1, int? index = null)
 		{
 			// The integer index is turned into the same string ObjectID the lookups compare
 			// against, using the shared culture so the text is the same everywhere.
@@ -585,7 +585,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 		/// <exception cref="TarifrechnerBackendException">der Beitrag existiert, ist aber 
 		/// kein Nettobeitrag, und verstößt somit gegen die Regeln.</exception>
 		internal void SetNettoBeitrag(decimal beitrag,
-											 BT_ST_Zahlungsweise zahlweise, int? index = null)
+											 BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.Jaehrlich_1, int? index = null)
 		{
 			SetNettoBeitrag(produktBausteinDaten, beitrag, zahlweise,
 				(index != null) ? ((int)index).ToString(AllgemeinesPrüfungsModul.Kultur) : null);
@@ -633,7 +633,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 		internal void SetWertEinerKondition(decimal? wert,
 		                                    BT_EnumKonditionBasis artIdKondition, 
 		                                    BT_EnumKategorieIDBasis kategorie, 
-		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.Euro)
+		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
 		{
 			BT_Kondition kondition = GetKondition(produktBausteinDaten.Kondition, 
 			                                      artIdKondition, werteinheit);
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 				kondition = new BT_Kondition
 				{
 					Werteinheit = werteinheit,
-					Waehrung = BT_ST_Waehrungsschluessel.Euro,
+					Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
 					KategorieID = kategorie,
 					ArtID = artIdKondition
 				};
@@ -663,7 +663,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 		/// <param name="rundungsart">Die anzuwendende Rundung</param>
 		internal void SetWertEinerKondition(decimal? wert,
 		                                    BT_EnumKonditionBasis artIdKondition,
-		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.Euro,
+		                                    BT_ST_Werteinheit werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
 		                                    ERundungsart rundungsart = ERundungsart.KaufmännischAufZweiStellenRunden)
 		{
 			SetWertEinerKondition(produktBausteinDaten.Kondition, wert, artIdKondition, 
@@ -687,7 +687,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 			BT_Beitrag rueckgabe = new BT_Beitrag
 			{
 				ArtID = beitragsArt,
-				Waehrung = BT_ST_Waehrungsschluessel.Euro,
+				Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
 				Zahlungsweise = zahlweise,
 				Betrag = null,
 				ObjektID = index,

@@ -53,8 +53,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
                 {
                     ArtID = artId,
                     ObjektID = index,
-                    Waehrung = BT_ST_Waehrungsschluessel.EUR,
-                    Werteinheit = BT_ST_Werteinheit.Euro
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
+                    Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                 };
                 leistungen.Add(zuEditieren);
             }
@@ -125,7 +125,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
         internal void FügeZwischensummeHinzu(
             decimal betrag,
             int index,
-            BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.j)
+            BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             // The index is converted with the shared culture so the stored key text is the same on
             // every machine and matches later lookups by the same index.
@@ -135,11 +135,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
             // The subtotal is stored rounded commercially to two decimals, e.g. 12.345 becomes
             // 12.35; the unrounded input is not kept.
             beitrag.Betrag =
-                StandardRechenmodul.RundeGemäßRundungsart(betrag, ERundungsart.kaufmaennischAufZweiNachkommastellen);
+                StandardRechenmodul.RundeGemäßRundungsart(betrag, ERundungsart.KaufmännischAufZweiStellenRunden);
         }
 
         internal decimal? GetAktionsnachlass() => GetWertEinerKondition(BT_EnumKonditionErweitert.Aktion,
-                                                                        BT_ST_Werteinheit.Prozent);
+                                                                        BT_ST_Werteinheit.Prozent_10);
 
         internal bool GetAktivUndErfahren() => IstKonditionVorhanden(KompositKondition.Altersbonus);
 
@@ -193,11 +193,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 
         internal decimal? GetRahmenvertragsnachlassInProzent() =>
             GetWertEinerKondition(KompositKondition.Rahmenvertragsnachlass,
-                                  BT_ST_Werteinheit.Prozent);
+                                  BT_ST_Werteinheit.Prozent_10);
 
         internal decimal? GetSonderZuAbschlagInProzent() =>
             GetWertEinerKondition(BT_EnumKonditionErweitert.SonderZuAbschlag,
-                                  BT_ST_Werteinheit.Prozent);
+                                  BT_ST_Werteinheit.Prozent_10);
 
         internal BT_ST_Sparte? GetSparte() => Produktdaten.Sparte;
 
@@ -207,8 +207,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
         /// The tax rate is always read from the annual premium, whatever payment frequency was
         /// requested.
         /// </summary>
-        internal decimal? GetSteuersatz(BT_ST_Steuerart steuerArt = BT_ST_Steuerart.Steuerschluessel) =>
-            GetSteuer(BT_ST_Zahlungsweise.j, steuerArt, null)?.Satz;
+        internal decimal? GetSteuersatz(BT_ST_Steuerart steuerArt = BT_ST_Steuerart.Versicherungsteuer_1) =>
+            GetSteuer(BT_ST_Zahlungsweise.Jaehrlich_1, steuerArt, null)?.Satz;
 
         internal DateTime? GetTarifgeneration() => Produktdaten.Tarifdatum_DateTime;
 
@@ -238,17 +238,17 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 
         internal void SetAktionsnachlassInEuro(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Aktion, BT_ST_Werteinheit.Euro);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Aktion, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
         }
 
         internal void SetDauernachlassInEuro(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionBasis.Dauer, BT_ST_Werteinheit.Euro);
+            SetWertEinerKondition(wert, BT_EnumKonditionBasis.Dauer, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
         }
 
         internal void SetDauernachlassInProzent(decimal prozentwert)
         {
-            SetWertEinerKondition(prozentwert, BT_EnumKonditionBasis.Dauer, BT_ST_Werteinheit.Prozent);
+            SetWertEinerKondition(prozentwert, BT_EnumKonditionBasis.Dauer, BT_ST_Werteinheit.Prozent_10);
         }
 
         /// <summary>
@@ -257,38 +257,38 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
         /// </summary>
         internal void SetGesamtnachlassInEuro(decimal betrag, decimal prozentsatz)
         {
-            SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Gesamtnachlass, BT_ST_Werteinheit.Euro);
-            SetWertEinerKondition(prozentsatz, BT_EnumKonditionErweitert.Gesamtnachlass, BT_ST_Werteinheit.Prozent);
+            SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Gesamtnachlass, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+            SetWertEinerKondition(prozentsatz, BT_EnumKonditionErweitert.Gesamtnachlass, BT_ST_Werteinheit.Prozent_10);
         }
 
         internal void SetKombinachlassInEuro(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Kombi, BT_ST_Werteinheit.Euro);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Kombi, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
         }
 
         internal void SetKombinachlassInProzent(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Kombi, BT_ST_Werteinheit.Prozent);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Kombi, BT_ST_Werteinheit.Prozent_10);
         }
 
         internal void SetProvisionsverzichtInProzent(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Provisionsverzicht, BT_ST_Werteinheit.Prozent);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Provisionsverzicht, BT_ST_Werteinheit.Prozent_10);
         }
 
         internal void SetRahmenvertragsnachlassInEuro(decimal wert)
         {
-            SetWertEinerKondition(wert, KompositKondition.Rahmenvertragsnachlass, BT_ST_Werteinheit.Euro);
+            SetWertEinerKondition(wert, KompositKondition.Rahmenvertragsnachlass, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
         }
 
         internal void SetSonderZuAbschlagInEuro(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.SonderZuAbschlag, BT_ST_Werteinheit.Euro);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.SonderZuAbschlag, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
         }
 
         internal void SetStarternachlassInProzent(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Starter, BT_ST_Werteinheit.Prozent);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Starter, BT_ST_Werteinheit.Prozent_10);
         }
 
         internal void SetTarifgrundbeitrag(decimal betrag, BT_ST_Zahlungsweise zahlweise)
@@ -298,21 +298,21 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
 
         internal void SetTreuenachlassInEuro(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Treue, BT_ST_Werteinheit.Euro);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Treue, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
         }
 
         internal void SetTreuenachlassInProzent(decimal wert)
         {
-            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Treue, BT_ST_Werteinheit.Prozent);
+            SetWertEinerKondition(wert, BT_EnumKonditionErweitert.Treue, BT_ST_Werteinheit.Prozent_10);
         }
 
-        internal void SetZahlwegzuschlagInEuro(decimal wert) => SetWertEinerKondition(wert, KompositKondition.Zahlwegzuschlag, BT_ST_Werteinheit.Euro);
+        internal void SetZahlwegzuschlagInEuro(decimal wert) => SetWertEinerKondition(wert, KompositKondition.Zahlwegzuschlag, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
 
-        internal void SetZahlwegzuschlagInProzent(decimal wert) => SetWertEinerKondition(wert, KompositKondition.Zahlwegzuschlag, BT_ST_Werteinheit.Prozent);
+        internal void SetZahlwegzuschlagInProzent(decimal wert) => SetWertEinerKondition(wert, KompositKondition.Zahlwegzuschlag, BT_ST_Werteinheit.Prozent_10);
 
-        internal void SetZahlweisezuschlagInEuro(decimal wert) => SetWertEinerKondition(wert, BT_EnumKonditionBasis.Ratenzahlung, BT_ST_Werteinheit.Euro);
+        internal void SetZahlweisezuschlagInEuro(decimal wert) => SetWertEinerKondition(wert, BT_EnumKonditionBasis.Ratenzahlung, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
 
-        internal void SetZahlweisezuschlagInProzent(decimal prozentwert) => SetWertEinerKondition(prozentwert, BT_EnumKonditionBasis.Ratenzahlung, BT_ST_Werteinheit.Prozent);
+        internal void SetZahlweisezuschlagInProzent(decimal prozentwert) => SetWertEinerKondition(prozentwert, BT_EnumKonditionBasis.Ratenzahlung, BT_ST_Werteinheit.Prozent_10);
 
         internal bool SindFreieEinschlüsseEnthalten() => IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.FreierEinschluss_9999);
 
@@ -334,13 +334,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein
         protected void SchreibeDeckungsbeitragFürFANachBiPRO(
             BT_EnumDeckungBasis artIdDeckung,
             decimal beitrag,
-            decimal? beitragssatz,
-            BT_ST_Berechnungseinheit? berechnungseinheit)
+            decimal? beitragssatz = null,
+            BT_ST_Berechnungseinheit? berechnungseinheit = null)
         {
             var deckung = GetDeckungMitArtId(artIdDeckung);
             // Called before the null check, so SetBruttoBeitrag receives a null coverage when none
             // of that kind exists.
-            SetBruttoBeitrag(deckung, beitrag);
+            SetBruttoBeitrag(deckung, beitrag, BT_ST_Zahlungsweise.Monatlich_8);
             // Rate and its unit are only written when the coverage exists; a null rate overwrites
             // any earlier rate.
             if (deckung != null)

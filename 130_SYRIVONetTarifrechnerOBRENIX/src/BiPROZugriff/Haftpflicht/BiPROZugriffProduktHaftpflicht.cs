@@ -154,7 +154,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// </summary>
         internal decimal? GetAnzahlSchlüsselverlustBerufFA()
         {
-            BT_Deckung deckung = this.GetDeckungMitArtId(BT_EnumDeckungErweitert.SchluesselverlustBeruf_0415);
+            BT_Deckung deckung = this.GetDeckungMitArtId(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustBeruf_0415);
             if (deckung == null)
             {
                 return 0;
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// </summary>
         internal decimal? GetAnzahlSchlüsselverlustEhrenamtFA()
         {
-            BT_Deckung deckung = this.GetDeckungMitArtId(BT_EnumDeckungErweitert.SchluesselverlustEhrenamt_0418);
+            BT_Deckung deckung = this.GetDeckungMitArtId(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustEhrenamt_0418);
             if (deckung == null)
             {
                 return 0;
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         internal bool IstDeckungserweiterungDienstHaftpflichtPartner()
         {
             // The nullable comparison turns a missing list into false.
-            if (GetMitVersicherungsArten()?.Contains(BT_ST_Mitversicherungsart.MitversicherungDesEhepartnersInHaushaltsgemein_0400) == true)
+            if (GetMitVersicherungsArten()?.Contains(BT_ST_Mitversicherungsart.InHaeuslicherGemeinschaft_01) == true)
             {
                 return true;
             }
@@ -340,9 +340,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
             // false.
             foreach (BT_Deckung deckung in GetAlleDeckungenMitArtId(BT_EnumDeckungBasis.Diensthaftpflicht_0403))
             {
-                if (GetMitVersicherungsArten()?.Contains(BT_ST_Mitversicherungsart.MitversicherungDesEhepartnersInHaushaltsgemein_0400) == true)
+                if (GetMitVersicherungsArten()?.Contains(BT_ST_Mitversicherungsart.InHaeuslicherGemeinschaft_01) == true)
                 {
-                    return deckung.GetZahlweise() == BT_ST_Zahlungsweise.BeitragsfreieDeckungserweiterung_06;
+                    return deckung.GetZahlweise() == BT_ST_Zahlungsweise.Beitragsfrei_9;
                 }
             }
 
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// <returns></returns>
         internal bool IstDeckungserweiterungKomfortPlusEnthalten()
         {
-            return this.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.KomfortPlus_0416);
+            return this.IstDeckungMitArtIdVorhanden(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.KomfortPlus_0416);
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// <returns></returns>
         internal bool IstDeckungserweiterungReitbeteiligungEnthalten()
         {
-            return this.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.Reitbeteiligung);
+            return this.IstDeckungMitArtIdVorhanden(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.Reitbeteiligung);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// <returns></returns>
         internal bool IstDeckungserweiterungSchlüsselverlustBerufEnthalten()
         {
-            return this.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.SchluesselverlustBeruf_0415);
+            return this.IstDeckungMitArtIdVorhanden(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustBeruf_0415);
         }
 
         /// <summary>
@@ -391,7 +391,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// <returns></returns>
         internal bool IstDeckungserweiterungSchlüsselverlustEhrenamtFAEnthalten()
         {
-            return this.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.SchluesselverlustEhrenamt_0418);
+            return this.IstDeckungMitArtIdVorhanden(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustEhrenamt_0418);
         }
 
         /// <summary>
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// <returns></returns>
         internal bool IstDeckungserweiterungSchlüsselverlustPrivatEnthalten()
         {
-            return this.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.SchluesselverlustPrivat_0412);
+            return this.IstDeckungMitArtIdVorhanden(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustPrivat_0412);
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
             BiPROZugriffProduktbaustein beitragszugriff = new BiPROZugriffProduktbaustein(deckung);
             // The premium is always stored as annual, paid in advance; callers must pass an annual
             // amount.
-            beitragszugriff.SetNettoBeitrag(beitrag, BT_ST_Zahlungsweise.JaehrlichVorschuessig_01);
+            beitragszugriff.SetNettoBeitrag(beitrag, BT_ST_Zahlungsweise.Jaehrlich_1);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ;
+using BT_EnumKonditionErweitert = SYRIVO.Net.DM.Zendelio.Kraftfahrt.BT_EnumKonditionErweitert;
 
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
@@ -432,7 +433,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
                     {
                         // True only for SonstigerAbweichenderHalter. Any other set relation means
                         // the holder is treated as the policyholder.
-                        return partnerKfzdatenObject.BezugZuVN == BT_ST_BezugZuVN.SonstigerAbweichenderHalter;
+                        return partnerKfzdatenObject.BezugZuVN == BT_ST_BezugZuVN.sonstiger;
                     }
                 }
             }
@@ -505,7 +506,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
         public decimal? GetMAIDAbschlagInProzent()
         {
             // The MAID discount percentage is the condition value in the Beitragssatz unit.
-            return GetWertEinerKondition(BT_EnumKonditionErweitert.MAIDAbschlag_MAID, BT_ST_Werteinheit.Beitragssatz);
+            return GetWertEinerKondition(BT_EnumKonditionErweitert.MAIDAbschlag_MAID, BT_ST_Werteinheit.Prozent_10);
         }
         public bool GetMAIDAbschlagVorhanden()
         {
@@ -631,7 +632,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
             // The MVN percentage is the condition value in the Beitragssatz unit. The cap ID is
             // read separately by GetMehrVertragsNachlassDeckelId.
             return GetWertEinerKondition(BT_EnumKonditionErweitert.Mehrvertragsnachlass_MVN,
-                BT_ST_Werteinheit.Beitragssatz);
+                BT_ST_Werteinheit.Prozent_10);
         }
 
         public bool GetRabattSchutzVereinbart()
@@ -942,7 +943,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Kraftfahrt
 
         public decimal? GetZuschlagWertgutachtenInProzent()
         {
-            return GetWertEinerKondition(BT_EnumKonditionErweitert.Wertgutachten, BT_ST_Werteinheit.Beitragssatz);
+            return GetWertEinerKondition(BT_EnumKonditionErweitert.Wertgutachten, BT_ST_Werteinheit.Prozent_10);
         }
 
         /// <summary>

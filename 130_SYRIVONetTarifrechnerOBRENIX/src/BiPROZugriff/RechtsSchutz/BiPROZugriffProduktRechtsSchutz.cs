@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Rechtsschutz;
 using SYRIVO.Net.DM.Zendelio.Sachen;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
+using BT_VersichertesObjekt = SYRIVO.Net.DM.Zendelio.Rechtsschutz.BT_VersichertesObjekt;
 #endregion Using-Direktiven
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
@@ -73,12 +74,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 							istLeistungsartBereichImmobilieVorhanden = true;
 						}
 
-						if (aktuellerLeistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Beruf_und_Gewerbe)
+						if (aktuellerLeistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Beruf)
 						{
 							istLeistungsartBereichBerufVorhanden = true;
 						}
 
-						if (aktuellerLeistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Strafrecht)
+						if (aktuellerLeistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Straf)
 						{
 							istLeistungsartBreichStrafVorhanden = true;
 						}
@@ -86,22 +87,22 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 						// The traffic and property kinds are checked on every area, not only on
 						// Verkehr or Immobilie areas. The getters pair each kind flag with its
 						// area flag for that reason.
-						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.Fahrerrechtsschutz)
+						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.Fahrer)
 						{
 							istArtVerkehrsrechtsschutzFahrerVorhanden = true;
 						}
 
-						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.Fahrzeugrechtsschutz)
+						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.Fahrzeug)
 						{
 							istArtVerkehrsrechtsschutzEinzelneFahrzeugeVorhanden = true;
 						}
 
-						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.FRV_PKWVersicherungsnehmer_auf_eigene_Kosten_versichert)
+						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.VerkehrsRechtsschutzFuer_PKWVN)
 						{
 							istArtVerkehrsrechtsschutzFamilieVorhanden = true;
 						}
 
-						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.FRV_PKWVersicherungsnehmer_und_mitversicherte_Personen_auf_eigene_Kosten_versichert)
+						if (aktuellerLeistungsartBereich.ArtVerkehrsrechtsschutz == BT_ST_ArtVerkehrsrechtsschutz.Familie)
 						{
 							istArtVerkehrsrechtsschutzAllePKWVersicherungsnehmerVorhanden = true;
 						}
@@ -111,12 +112,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 							istArtVerkehrsrechtsschutzTorraniaVorhanden = true;
 						}
 
-						if (aktuellerLeistungsartBereich.ArtImmobilienrechtsschutz == BT_ST_ArtImmobilienrechtsschutz.Mieter_und_Eigentümer_Rechtsschutz)
+						if (aktuellerLeistungsartBereich.ArtImmobilienrechtsschutz == BT_ST_ArtImmobilienrechtsschutz.MieterUndEigentuemer)
 						{
 							istArtImmobiliensschutzMieterUndEigentümerVorhanden = true;
 						}
 
-						if (aktuellerLeistungsartBereich.ArtImmobilienrechtsschutz == BT_ST_ArtImmobilienrechtsschutz.Vermieter_Rechtsschutz)
+						if (aktuellerLeistungsartBereich.ArtImmobilienrechtsschutz == BT_ST_ArtImmobilienrechtsschutz.Vermieter)
 						{
 							istArtImmobiliensschutzVermieterVorhanden = true;
 						}
@@ -290,7 +291,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		{
 			// This tests the actual service inside the Privat area, not only the area flag. The
 			// same service under another area does not count.
-			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Internetrechtschutz, BT_ST_LeistungsartBereich.Privat);
+			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Internet, BT_ST_LeistungsartBereich.Privat);
 		}//public bool GetIstInternetRechtsSchutzFAVorhanden()
 
 		public bool GetIstPrivatBerufsRechtsschutzAb50Vorhanden()
@@ -316,7 +317,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		public bool GetIstPrivatBerufsVerkehrsRechtsschutzECOVorhanden()
 		{
 			return istLeistungsartBereichBerufVorhanden && istLeistungsartBereichPrivatVorhanden && istLeistungsartBereichVerkehrVorhanden && 
-				   Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzverischeurng_ECO &&
+				   Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzversicherung_ECO &&
 				   ProduktdatenRechtsschutz.Produkteigenschaft == BT_ST_Produkteigenschaft.Beitrag;
 		}// public bool GetIstPrivatBerufsVerkehrsRechtsschutzECOVorhanden()
 
@@ -329,7 +330,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		public bool GetIstPrivatBerufsVerkehrsRechtsschutzTOPVorhanden()
 		{
 			return istLeistungsartBereichBerufVorhanden && istLeistungsartBereichPrivatVorhanden && istLeistungsartBereichVerkehrVorhanden && 
-				   Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzverischeurng_TOP &&
+				   Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzversicherung_TOP &&
 				   ProduktdatenRechtsschutz.Produkteigenschaft == BT_ST_Produkteigenschaft.Beitrag;
 		}// public bool GetIstPrivatBerufsVerkehrsRechtsschutzTOPVorhanden()
 
@@ -345,7 +346,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 
 		public bool GetIstStrafRechtsschutzFAVorhanden()
 		{ 
-			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Strafrecht, BT_ST_LeistungsartBereich.Privat);
+			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.AllgemeinerStrafRechtsschutz_68, BT_ST_LeistungsartBereich.Privat);
 		}//public bool GetIstStrafRechtsschutzFAVorhanden()
 
 		public bool GetIstStrafRechtsschutzVorhanden()
@@ -360,12 +361,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 
 		public bool GetIstVierPfotenRechtsSchutzFAVorhanden()
 		{
-			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.VierPfotenRechtsschutz, BT_ST_LeistungsartBereich.Privat);
+			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.VierPfoten, BT_ST_LeistungsartBereich.Privat);
 		}// public bool GetIstVierPfotenRechtsSchutzFAVorhanden()
 
 		public bool GetIstWohnGrundstücksRechtsschutzFAVorhanden()
 		{
-			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Wohngrundstuecksrechtsschutz, BT_ST_LeistungsartBereich.Immobilie);
+			return IstFAProdukt() && IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.WohnungsUndGrundstuecks_81, BT_ST_LeistungsartBereich.Immobilie);
 		}// public bool GetIstWohnGrundstücksRechtsschutzFAVorhanden()
 
 		public bool GetIstXxlPrivatAb50FAVorhanden()
@@ -374,32 +375,32 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 			// service. The area that must hold it is Privat here and Verkehr for the traffic
 			// variants.
 			return GetIstPrivatRechtsschutzAb50FAVorhanden() &&
-				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Privatrechtsschutz_am_Arbeitsplatz, BT_ST_LeistungsartBereich.Privat);
+				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Berufsrechtsschutz, BT_ST_LeistungsartBereich.Privat);
 		}//public bool GetIstXxlPrivatAb50FAVorhanden()
 
 		public bool GetIstXxlPrivatBerufFAVorhanden()
 		{
 			return GetIstPrivatBerufsRechtsschutzFAVorhanden() && 
-				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Privatrechtsschutz_am_Arbeitsplatz, BT_ST_LeistungsartBereich.Privat);
+				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Berufsrechtsschutz, BT_ST_LeistungsartBereich.Privat);
 		}//public bool GetIstXxlPrivatBerufFAVorhanden()
 
 		public bool GetIstXxlPrivatBerufVerkehrFAVorhanden()
 		{
 			return GetIstPrivatBerufsVerkehrsRechtsschutzFAVorhanden() && 
-				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Privatrechtsschutz_am_Arbeitsplatz, BT_ST_LeistungsartBereich.Privat);
+				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Berufsrechtsschutz, BT_ST_LeistungsartBereich.Privat);
 		}//public bool GetIstXxlPrivatBerufVerkehrFAVorhanden()
 
 		public bool GetIstXxlVerkehrAb50FAVorhanden()
 		{
 			return GetIstPrivatRechtsschutzAb50FAVorhanden() &&
-				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Privatrechtsschutz_am_Arbeitsplatz, BT_ST_LeistungsartBereich.Verkehr);
+				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Berufsrechtsschutz, BT_ST_LeistungsartBereich.Verkehr);
 		}//public bool GetIstXxlVerkehrAb50FAVorhanden()
 
 		public bool GetIstXxlVerkehrFürFamilieFAVorhanden()
 		{
 			
 			return GetIstFamilieVerkehrsRechtsschutzFAVorhanden() && 
-				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Privatrechtsschutz_am_Arbeitsplatz, BT_ST_LeistungsartBereich.Verkehr);
+				   IstLeistungsartInLeistungsartBereichVorhanden(BT_ST_Leistungsart.Berufsrechtsschutz, BT_ST_LeistungsartBereich.Verkehr);
 		}//public bool GetIstXxlVerkehrFürFamilieFAVorhanden()
 
 		public bool GetIstZusatzBerufsRechtsschutzAb50FAVorhanden()
@@ -432,7 +433,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 
 				if (leistungsartBereich != null)
 				{
-					if (leistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Beruf_und_Gewerbe)
+					if (leistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Beruf)
 					{
 						retStr = retStr + "Beruf";
 					}
@@ -453,7 +454,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 						retStr = retStr + "Privat";
 					}
 
-					if (leistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Strafrecht)
+					if (leistungsartBereich.LeistungsartBereich == BT_ST_LeistungsartBereich.Straf)
 					{
 						retStr = retStr + "Straf";
 					}
@@ -509,14 +510,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		public bool GetPrivatBerufVerkehrECOXXLBausteinWirdGewählt()
 		{
 			return (istLeistungsartBereichBerufVorhanden && istLeistungsartBereichPrivatVorhanden && istLeistungsartBereichVerkehrVorhanden &&
-				   (Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzverischeurng_ECO) &&
+				   (Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzversicherung_ECO) &&
 				    ProduktdatenRechtsschutz.Produkteigenschaft == BT_ST_Produkteigenschaft.BedingungsartenUnabhaengig);
 		}//public bool GetPrivatBerufVerkehrECOXXLBausteinWirdGewählt()
 
 		public bool GetPrivatBerufVerkehrTOPXXLBausteinWirdGewählt()
 		{
 			return (istLeistungsartBereichBerufVorhanden && istLeistungsartBereichPrivatVorhanden && istLeistungsartBereichVerkehrVorhanden &&
-				   (Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzverischeurng_TOP) &&
+				   (Produktdaten.Paket == BT_EnumPaketErweitert.PrivatBerufsUndVerkehrsrechtsschutzversicherung_TOP) &&
 					ProduktdatenRechtsschutz.Produkteigenschaft == BT_ST_Produkteigenschaft.BedingungsartenUnabhaengig);
 		}//public bool GetPrivatBerufVerkehrTOPXXLBausteinWirdGewählt()
 
@@ -625,7 +626,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		{
 			// The discount is stored as a condition together with its unit. Euro and percent
 			// variants write the same AllIn condition, distinguished only by BT_ST_Werteinheit.
-			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.AllIn, BT_ST_Werteinheit.EUR);
+			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.AllIn, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
 		}//internal void SetAllInNachlassInEuro(decimal wert)
 
 		/// <summary>
@@ -634,7 +635,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		/// <param name="wert">Betrag in Prozent</param>
 		internal void SetAllInNachlassInProzent(decimal wert)
 		{
-			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.AllIn, BT_ST_Werteinheit.Prozent);
+			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.AllIn, BT_ST_Werteinheit.Prozent_10);
 		}//internal void SetAllInNachlassInProzent(decimal wert)
 
 		/// <summary>
@@ -643,7 +644,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		/// <param name="wert">Betrag in Euro</param>
 		internal void SetCrossSellingNachlassInEuro(decimal wert)
 		{
-			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.CrossSelling, BT_ST_Werteinheit.EUR);
+			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.CrossSelling, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
 		}//internal void SetCrossSellingNachlassInEuro(decimal wert)
 
 		/// <summary>
@@ -652,7 +653,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 		/// <param name="wert">Betrag in Prozent</param>
 		internal void SetCrossSellingNachlassInProzent(decimal wert)
 		{
-			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.CrossSelling, BT_ST_Werteinheit.Prozent);
+			SetWertEinerKondition(wert, BT_EnumKonditionErweitert.CrossSelling, BT_ST_Werteinheit.Prozent_10);
 		}//internal void SetCrossSellingNachlassInProzent(decimal wert)
 
 		/// <summary>
@@ -714,7 +715,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 					istLeistungsartVerkehrsrechtsschutzVorhanden = true;
 				}
 
-				if (aktuelleLeistungsart.ArtID == BT_ST_Leistungsart.Arbeitsrechtsschutz)
+				if (aktuelleLeistungsart.ArtID == BT_ST_Leistungsart.ArbeitsrechtsschutzZusatzleistung_62)
 				{
 					istLeistungsartArbeitsrechtsschutzVorhanden = true;
 				}

@@ -41,7 +41,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
         /// </summary>
         public bool GetBeitragsfrei()
         {
-            return leistungsart.GetZahlweise() == BT_ST_Zahlungsweise.Beitragsfrei;
+            return leistungsart.GetZahlweise() == BT_ST_Zahlungsweise.Beitragsfrei_9;
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.RechtsSchutz
 
         public bool IstUnbebautesGrundstück()
         {
-            return leistungsart.ArtID == BT_ST_Leistungsart.UnbebautesGrundstück;
+            return leistungsart.ArtID == BT_ST_Leistungsart.UnbebautesGrundstueck;
         }
 
         public bool IstVermieteteWohneinheit()

@@ -42,21 +42,21 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		/// that entry was not sent.
 		/// </summary>
 		internal BT_EnumAlarmierungsartBasis GetEinbruchMeldeAnlageAlarmierungsArt() {
-			return GetSicherung(BT_ST_Sicherungseinrichtung.EinbruchmeldeanlagenEMA554)?.Alarmierungsart;
+			return GetSicherung(BT_ST_Sicherungseinrichtung.AlarmanlageEinbruchmeldeanlage_00010)?.Alarmierungsart;
 		}
 
 		internal BT_EnumSicherheitsstufeBasis GetEinbruchMeldeAnlageSicherheitsstufe() {
-			return GetSicherung(BT_ST_Sicherungseinrichtung.EinbruchmeldeanlagenEMA554)?.Sicherheitsstufe;
+			return GetSicherung(BT_ST_Sicherungseinrichtung.AlarmanlageEinbruchmeldeanlage_00010)?.Sicherheitsstufe;
 		}
 
 		internal BT_EnumSicherungBasis GetEinbruchMeldeAnlageSicherungsart() {
-			return GetSicherung(BT_ST_Sicherungseinrichtung.EinbruchmeldeanlagenEMA554)?.ArtID;
+			return GetSicherung(BT_ST_Sicherungseinrichtung.AlarmanlageEinbruchmeldeanlage_00010)?.ArtID;
 		}
 
 		internal int? GetFahrraddiebstahlzone() {
 			return GetGefahrenzone(
 				GetDeckungMitArtId(BT_EnumDeckungBasis.HausratFahrraddiebstahl_1302),
-				BT_ST_Gefahrenzone.Fahrraddiebstahl1302);
+				BT_ST_Gefahrenzone.Fahrradzone_030);
 		}
 
 		/// <summary>
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		/// MobiliarUndGebaeudeverglasung_1104, even when that last cover is absent too.
 		/// </summary>
 		internal override BT_EnumDeckungBasis GetGefahrenDeckung() {
-			if (IstFAProdukt() && GetSparte() == BT_ST_Sparte.Hausrat) {
+			if (IstFAProdukt() && GetSparte() == BT_ST_Sparte.VerbundeneHausrat_130) {
 				return IstFAKomplettSchutzAbgeschlossen()
 					? BT_EnumDeckungErweitert.KomplettSchutz_1317
 					: (IstFABasisSchutzAbgeschlossen()
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		internal int? GetTarifzone() {
 			return GetGefahrenzone(
 				GetDeckungMitArtId(GetGefahrenDeckung()),
-				BT_ST_Gefahrenzone.Tarifzone);
+				BT_ST_Gefahrenzone.TarifzoneHausrat_001);
 		}
 
 		/// <summary>
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		internal int? GetÜberschwemmungszone() {
 			return GetGefahrenzone(
 				GetDeckungMitArtId(BT_EnumDeckungBasis.Elementar_1201),
-				BT_ST_WeitereGefahrenzone.Ueberschwemmungszonenkennung);
+				BT_ST_WeitereGefahrenzone.ZUERSZone);
 		}
 
 		/// <summary>
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		internal int? GetÜberspannungszone() {
 			return GetGefahrenzone(
 				GetDeckungMitArtId(BT_EnumDeckungBasis.HausratUeberspannungsschaeden_1306),
-				BT_ST_Gefahrenzone.Ueberspannungszone);
+				BT_ST_Gefahrenzone.Ueberspannung_040);
 		}
 
 		internal decimal? GetVersicherungssummeFahrraddiebstahl() {
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		/// The rate is stated in per mille of the sum insured unless another unit is passed.
 		/// </summary>
 		internal void SetDeckungsBeitragFABasisSchutz(decimal beitrag, decimal beitragssatz,
-			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.PromilleDerVersicherungssumme) {
+			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Promille_11) {
 			SchreibeDeckungsbeitragFürFANachBiPRO(
 				BT_EnumDeckungErweitert.BasisSchutz,
 				beitrag,
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		/// written without a rate.
 		/// </summary>
 		internal void SetDeckungsBeitragFAFahrradSchutz(decimal beitrag, decimal? beitragssatz,
-			BT_ST_Berechnungseinheit? berechnungseinheit = BT_ST_Berechnungseinheit.PromilleDerVersicherungssumme) {
+			BT_ST_Berechnungseinheit? berechnungseinheit = BT_ST_Berechnungseinheit.Promille_11) {
 			SchreibeDeckungsbeitragFürFANachBiPRO(
 				BT_EnumDeckungBasis.HausratFahrraddiebstahl_1302,
 				beitrag,
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		}
 
 		internal void SetDeckungsBeitragFAKomplettSchutz(decimal beitrag, decimal beitragssatz,
-			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.PromilleDerVersicherungssumme) {
+			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Promille_11) {
 			SchreibeDeckungsbeitragFürFANachBiPRO(
 				BT_EnumDeckungErweitert.KomplettSchutz_1317,
 				beitrag,
@@ -401,7 +401,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		/// flood zone is read from.
 		/// </summary>
 		internal void SetDeckungsBeitragFARückstauSchutz(decimal beitrag, decimal beitragssatz,
-			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.PromilleDerVersicherungssumme) {
+			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Promille_11) {
 			SchreibeDeckungsbeitragFürFANachBiPRO(
 				BT_EnumDeckungBasis.Elementar_1201,
 				beitrag,
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach {
 		}
 
 		internal void SetDeckungsBeitragFAÜberspannungsSchutz(decimal beitrag, decimal beitragssatz,
-			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.PromilleDerVersicherungssumme) {
+			BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Promille_11) {
 			SchreibeDeckungsbeitragFürFANachBiPRO(
 				BT_EnumDeckungBasis.HausratUeberspannungsschaeden_1306,
 				beitrag,

@@ -19,7 +19,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 		/// The earthquake zone is read from the natural hazards coverage; null when that coverage
 		/// or the zone entry is absent.
 		/// </summary>
-		internal int? GetErdbebenzone() => GetGefahrenzone(GetDeckungMitArtId(BT_EnumDeckungBasis.Elementar_1201), BT_ST_Gefahrenzone.Erdbebenzone__OBRENIX5038);
+		internal int? GetErdbebenzone() => GetGefahrenzone(GetDeckungMitArtId(BT_EnumDeckungBasis.Elementar_1201), BT_ST_Gefahrenzone.Erdbebenzone_020);
 
 		internal BT_EnumSelbstbeteiligungBasis GetSelbstbeteiligungsArt() => GetSelbstbehalt(GetGefahrenDeckung())?.ArtID;
 

@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Zendelio.Sachen;
 using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
 using System.Collections.Generic;
+using BT_EnumKonditionErweitert = SYRIVO.Net.DM.Zendelio.Sach.BT_EnumKonditionErweitert;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 {
@@ -85,7 +86,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 
 		internal int? GetFeuerzone()
 		{
-			return GetGefahrenzone(GetAlleDeckungenMitArtId(GetGefahrenDeckung()), BT_ST_Gefahrenzone.Feuer_101);
+			return GetGefahrenzone(GetAlleDeckungenMitArtId(GetGefahrenDeckung()), BT_ST_Gefahrenzone.Feuerzone_013);
 		}
 
 		/// <summary>
@@ -154,7 +155,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 
 		internal int? GetLeitungswasserzone()
 		{
-			return GetGefahrenzone(GetAlleDeckungenMitArtId(GetGefahrenDeckung()), BT_ST_Gefahrenzone.Leitungswasser_104);
+			return GetGefahrenzone(GetAlleDeckungenMitArtId(GetGefahrenDeckung()), BT_ST_Gefahrenzone.Leitungswasserzone_010);
 		}
 
 		internal decimal? GetNeuwertfaktor()
@@ -184,7 +185,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 
 		internal int? GetSturmzone()
 		{
-			return GetGefahrenzone(GetAlleDeckungenMitArtId(GetGefahrenDeckung()), BT_ST_Gefahrenzone.Sturm_105);
+			return GetGefahrenzone(GetAlleDeckungenMitArtId(GetGefahrenDeckung()), BT_ST_Gefahrenzone.Sturmzone_012);
 		}
 
 		internal BT_ST_ErmittlungsmethodeBasis? GetSummenermittlungsmethode()
@@ -337,13 +338,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 			BT_EnumGefahrBasis gefahr)
 		{
 			var deckung = GetHauptdeckungFürGefahr(gefahr);
-			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, betrag, BT_EnumKonditionBasis.Beitragsvorteil, BT_ST_Werteinheit.Werungseinheit_999_03, ERundungsart.kaufmännisch);
-			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, prozentsatz, BT_EnumKonditionBasis.Beitragsvorteil, BT_ST_Werteinheit.Promille_999_01, ERundungsart.kaufmännisch);
+			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, betrag, BT_EnumKonditionBasis.Beitragsvorteil, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, ERundungsart.KaufmännischAufZweiStellenRunden);
+			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, prozentsatz, BT_EnumKonditionBasis.Beitragsvorteil, BT_ST_Werteinheit.Promille_11, ERundungsart.KaufmännischAufZweiStellenRunden);
 		}
 
 		internal void SetGrundbeitragAufräumkostenBäume(decimal ergebnis)
 		{
-			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.AufraeumkostenBaeume_1312), ergebnis, BT_ST_Zahlungsweise.Jahr_999_00);
+			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.AufraeumkostenBaeume_1312), ergebnis, BT_ST_Zahlungsweise.Jaehrlich_1);
 		}
 
 		internal void SetGrundbeitragElementar(decimal betrag)
@@ -358,7 +359,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 
 		internal void SetGrundbeitragKomplettSchutz(decimal betrag)
 		{
-			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.KomplettSchutz_1317), betrag, BT_ST_Zahlungsweise.Jahr_999_00);
+			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.KomplettSchutz_1317), betrag, BT_ST_Zahlungsweise.Jaehrlich_1);
 		}
 
 		internal void SetGrundbeitragLeitungswasser(decimal betrag)
@@ -373,22 +374,22 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 
 		internal void SetGrundbeitragZusatzSchutzFotovoltaik(decimal betrag)
 		{
-			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzFotovoltaik_1316), betrag, BT_ST_Zahlungsweise.Jahr_999_00);
+			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzFotovoltaik_1316), betrag, BT_ST_Zahlungsweise.Jaehrlich_1);
 		}
 
 		internal void SetGrundbeitragZusatzSchutzGarten(decimal betrag)
 		{
-			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzGarten_1314), betrag, BT_ST_Zahlungsweise.Jahr_999_00);
+			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzGarten_1314), betrag, BT_ST_Zahlungsweise.Jaehrlich_1);
 		}
 
 		internal void SetGrundbeitragZusatzSchutzRohre(decimal ergebnis)
 		{
-			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzRohre_1313), ergebnis, BT_ST_Zahlungsweise.Jahr_999_00);
+			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzRohre_1313), ergebnis, BT_ST_Zahlungsweise.Jaehrlich_1);
 		}
 
 		internal void SetGrundbeitragZusatzSchutzSolar(decimal ergebnis)
 		{
-			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzSolar_1315), ergebnis, BT_ST_Zahlungsweise.Jahr_999_00);
+			BiPROZugriffProduktbaustein.SetNettoBeitrag(GetDeckungMitArtId(BT_EnumDeckungErweitert.ZusatzSchutzSolar_1315), ergebnis, BT_ST_Zahlungsweise.Jaehrlich_1);
 		}
 
 		/// <summary>
@@ -397,14 +398,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 		/// </summary>
 		internal void SetNeubachnachlass(decimal betrag, decimal prozentwert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Neubaunachlass, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(prozentwert, BT_EnumKonditionErweitert.Neubaunachlass, BT_ST_Werteinheit.Promille_999_01);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Neubaunachlass, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(prozentwert, BT_EnumKonditionErweitert.Neubaunachlass, BT_ST_Werteinheit.Promille_11);
 		}
 
 		internal void SetZuAbschlagBauausführung(decimal betrag, decimal prozentwert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Bauausfuehrung, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(prozentwert, BT_EnumKonditionErweitert.Bauausfuehrung, BT_ST_Werteinheit.Promille_999_01);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Bauausfuehrung, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(prozentwert, BT_EnumKonditionErweitert.Bauausfuehrung, BT_ST_Werteinheit.Promille_11);
 		}
 
 		/// <summary>
@@ -414,8 +415,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 		internal void SetZuAbschlagMehrfamilienhaus(decimal betrag, decimal prozentsatz, BT_EnumGefahrBasis gefahr)
 		{
 			var deckung = GetHauptdeckungFürGefahr(gefahr);
-			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, betrag, BT_EnumKonditionErweitert.Mehrfamilienhaus, BT_ST_Werteinheit.Werungseinheit_999_03, ERundungsart.kaufmännisch);
-			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, prozentsatz, BT_EnumKonditionErweitert.Mehrfamilienhaus, BT_ST_Werteinheit.Promille_999_01, ERundungsart.kaufmännisch);
+			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, betrag, BT_EnumKonditionErweitert.Mehrfamilienhaus, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, ERundungsart.KaufmännischAufZweiStellenRunden);
+			BiPROZugriffProduktbaustein.SetWertEinerKondition(deckung.Kondition, prozentsatz, BT_EnumKonditionErweitert.Mehrfamilienhaus, BT_ST_Werteinheit.Promille_11, ERundungsart.KaufmännischAufZweiStellenRunden);
 		}
 
 		/// <summary>
@@ -424,50 +425,50 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 		/// </summary>
 		internal void SetZuschlagAufGrundbeitragGesamt(decimal betrag, decimal promillewert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Gebaeudetyp, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.Gebaeudetyp, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Gebaeudetyp, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.Gebaeudetyp, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		internal void SetZuschlagFerienWochenendhaus(decimal betrag, decimal promillewert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.FerienUndWochenendhaus, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.FerienUndWochenendhaus, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.FerienUndWochenendhaus, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.FerienUndWochenendhaus, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		internal void SetZuschlagFußbodenheizung(decimal betrag, decimal promillewert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Fussbodenheizung, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.Fussbodenheizung, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Fussbodenheizung, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.Fussbodenheizung, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		internal void SetZuschlagHolzgebäude(decimal betrag, decimal promillewert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Holzgebaeude, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.Holzgebaeude, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Holzgebaeude, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.Holzgebaeude, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		internal void SetZuschlagLeerstehendesGebäude(decimal betrag, decimal promillewert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.ZuschlagLeerstandGebaeude, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.ZuschlagLeerstandGebaeude, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.ZuschlagLeerstandGebaeude, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.ZuschlagLeerstandGebaeude, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		internal void SetZuschlagSchwimmbeckenImGebäude(decimal betrag, decimal promillewert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.SchwimmbeckenImGebaeude, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.SchwimmbeckenImGebaeude, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.SchwimmbeckenImGebaeude, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.SchwimmbeckenImGebaeude, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		internal void SetZuschlagTerror(decimal betrag, decimal promillesatz)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Terror, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillesatz, BT_EnumKonditionErweitert.Terror, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.Terror, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillesatz, BT_EnumKonditionErweitert.Terror, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		internal void SetZuschlagWeicheDachung(decimal betrag, decimal promillewert)
 		{
-			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.WeicheDachung, BT_ST_Werteinheit.Werungseinheit_999_03);
-			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.WeicheDachung, BT_ST_Werteinheit.Prozent_999_02);
+			SetWertEinerKondition(betrag, BT_EnumKonditionErweitert.WeicheDachung, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+			SetWertEinerKondition(promillewert, BT_EnumKonditionErweitert.WeicheDachung, BT_ST_Werteinheit.Prozent_10);
 		}
 
 		/// <summary>
@@ -510,7 +511,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 				return null;
 			}
 
-			return BiPROZugriffProduktbaustein.FindeBeitragInListe(deckung.Beitrag, BT_ST_Zahlungsweise.Jahr_999_00,
+			return BiPROZugriffProduktbaustein.FindeBeitragInListe(deckung.Beitrag, BT_ST_Zahlungsweise.Jaehrlich_1,
 				BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02)?.Betrag;
 		}
 
@@ -560,7 +561,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
 			var deckung = GetHauptdeckungFürGefahr(gefahr);
 			if (deckung != null)
 			{
-				BiPROZugriffProduktbaustein.SetNettoBeitrag(deckung, betrag, BT_ST_Zahlungsweise.Jahr_999_00);
+				BiPROZugriffProduktbaustein.SetNettoBeitrag(deckung, betrag, BT_ST_Zahlungsweise.Jaehrlich_1);
 			}
 		}
 	}

@@ -279,7 +279,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
         /// </summary>
         internal void SetDeckungsbeitrag(decimal beitrag)
         {
-            beitrag = RundeGemäßRundungsart(beitrag, Kaufmännisch);
+            beitrag = RundeGemäßRundungsart(beitrag, KaufmännischAufZweiStellenRunden);
             this.SetNettoBeitrag(beitrag);
         }
 

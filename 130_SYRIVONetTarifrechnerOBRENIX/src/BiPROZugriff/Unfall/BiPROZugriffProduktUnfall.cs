@@ -11,6 +11,8 @@ using SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Allgemein;
 using SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein;
 using System.Collections.Generic;
 using System.Linq;
+using BT_EnumDeckungErweitert = SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumDeckungErweitert;
+using BT_EnumBeitragErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert;
 
 namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 {
@@ -47,7 +49,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 		internal void FügeZwischensummeHinzu( decimal betrag,
 										int index,
 										string objektId,
-										BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.Unbekannt)
+										BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.Sonstiges_5)
 		{
 			// Creates the per-person contribution block if it does not exist yet, so a subtotal
 			// can be written for an objektId that has no entries.
@@ -97,7 +99,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 
 		internal IEnumerable<BT_Tier> GetAllePferde()
 		{
-			return this.Angebotsdaten.GetAlleTiereEinerArt(BT_ST_Tierart.Pferd);
+			return this.Angebotsdaten.GetAlleTiereEinerArt(BT_ST_Tierart.Pferd_002);
 		}
 
 		internal IEnumerable<BT_Sportboot> GetAlleSportboote()
@@ -250,7 +252,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 
 		internal decimal? GetReiterzuschlag(string personenId)
 		{
-			return GetPersonenbezogeneKondition( personenId, BT_EnumKonditionErweitert.Reiter, BT_ST_Werteinheit.W1 );
+			return GetPersonenbezogeneKondition( personenId, SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumKonditionErweitert.Reiter, BT_ST_Werteinheit.Prozent_10 );
 		}
 
 		internal decimal? GetRenteBeitragsfrei()
@@ -265,7 +267,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 
 		internal decimal? GetRisikozuschlag( string personenId )
 		{
-			return GetPersonenbezogeneKondition( personenId, BT_EnumKonditionErweitert.Risiko, BT_ST_Werteinheit.W1 );
+			return GetPersonenbezogeneKondition( personenId, SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumKonditionErweitert.Risiko, BT_ST_Werteinheit.Prozent_10 );
 		}
 
 		internal IEnumerable<decimal>GetSonderZuAbschlagInProzent()
@@ -366,7 +368,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 		{
 			// The unit is null here, so the presence check does not depend on the unit. Elsewhere
 			// W1 is the percentage and W3 the euro amount.
-			return null != GetPersonenbezogeneKondition( personenId, BT_EnumKonditionErweitert.Heilberuf, null );
+			return null != GetPersonenbezogeneKondition( personenId, SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumKonditionErweitert.Heilberuf, null );
 		}
 
 		internal bool IstFamilienSchutzbriefAbgeschlossen()
@@ -425,7 +427,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 			return GetIdDerErstenVersichertenPerson() == personenId;
 		}
 
-		internal void SchreibeBeitragInFADeckungAktivSchadenhilfe( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungAktivSchadenhilfe( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungBasis.UnfallAssistance_0308, beitrag, beitragssatz, berechnungseinheit );
 		}
@@ -435,12 +437,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 			SchreibeDeckungsbeitragFürFANachBiPRO(BT_EnumDeckungErweitert.FamilienSchutzBrief_0317, beitrag );
 		}
 
-		internal void SchreibeBeitragInFADeckungInvaliditätsleistung( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungInvaliditätsleistung( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			this.SchreibeDeckungsbeitragFürFANachBiPRO(BT_EnumDeckungBasis.UnfallInvaliditaet_0301, beitrag, beitragssatz, berechnungseinheit);
 		}
 
-		internal void SchreibeBeitragInFADeckungKinderInvalitätsschutzBeiKrankheit( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungKinderInvalitätsschutzBeiKrankheit( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungBasis.UnfallKinderInvaliditaet_0309, beitrag, beitragssatz, berechnungseinheit );
 		}
@@ -455,12 +457,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungErweitert.KomplettSchutz, beitrag );
 		}
 
-		internal void SchreibeBeitragInFADeckungKosmetischeOperationen( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungKosmetischeOperationen( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungBasis.UnfallKosmetischeOperation_0306, beitrag, beitragssatz, berechnungseinheit );
 		}
 
-		internal void SchreibeBeitragInFADeckungKrankenhaustagegeld( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungKrankenhaustagegeld( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungBasis.UnfallKrankenhaustagegeld_0303, beitrag, beitragssatz, berechnungseinheit );
 		}
@@ -475,7 +477,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungErweitert.UnfallRehaPlus_0314, beitrag );
 		}
 
-		internal void SchreibeBeitragInFADeckungRente( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungRente( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungErweitert.UnfallRente_0310, beitrag, beitragssatz, berechnungseinheit );
 		}
@@ -485,17 +487,17 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 			SchreibeDeckungsbeitragFürFANachBiPRO(BT_EnumDeckungErweitert.SofortServiceUnfall_0316, beitrag);
 		}
 
-		internal void SchreibeBeitragInFADeckungTagegeld( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungTagegeld( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungBasis.UnfallKrankentagegeld_0304, beitrag, beitragssatz, berechnungseinheit );
 		}
 
-		internal void SchreibeBeitragInFADeckungTodesfallleistung( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungTodesfallleistung( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungBasis.UnfallTod_0302, beitrag, beitragssatz, berechnungseinheit );
 		}
 
-		internal void SchreibeBeitragInFADeckungÜbergangsleistung( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent )
+		internal void SchreibeBeitragInFADeckungÜbergangsleistung( decimal beitrag, decimal beitragssatz, BT_ST_Berechnungseinheit berechnungseinheit = BT_ST_Berechnungseinheit.Prozent_10 )
 		{
 			SchreibeDeckungsbeitragFürFANachBiPRO( BT_EnumDeckungBasis.UnfallUebergangsleistung_0305, beitrag, beitragssatz, berechnungseinheit );
 		}
@@ -526,32 +528,32 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 		{
 			// Discount amounts are always rounded down before they are stored, both in euro (W3)
 			// and in percent (W1).
-			this.SetWertEinerKondition( wert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.ZentaTor, BT_ST_Werteinheit.W3, Rechner.Allgemein.ERundungsart.Abrunden );
+			this.SetWertEinerKondition( wert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.ZentaTor, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, Rechner.Allgemein.ERundungsart.Abrunden );
 		}
 
 		internal void SetZentaTorNachlassInProzent(decimal wert)
 		{
-			this.SetWertEinerKondition(wert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.ZentaTor, BT_ST_Werteinheit.W1, Rechner.Allgemein.ERundungsart.Abrunden);
+			this.SetWertEinerKondition(wert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.ZentaTor, BT_ST_Werteinheit.Prozent_10, Rechner.Allgemein.ERundungsart.Abrunden);
 		}
 
 		internal void SetElektronischesEinzugsverfahrenEEVNachlassInEuro(decimal wert)
 		{
-			this.SetWertEinerKondition(wert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.NachlassBeiBankeinzug_EEV, BT_ST_Werteinheit.W3, Rechner.Allgemein.ERundungsart.Abrunden);
+			this.SetWertEinerKondition(wert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.NachlassBeiBankeinzug_EEV, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, Rechner.Allgemein.ERundungsart.Abrunden);
 		}
 
 		internal void SetElektronischesEinzugsverfahrenEEVNachlassInProzent(decimal prozentwert)
 		{
-			this.SetWertEinerKondition(prozentwert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.NachlassBeiBankeinzug_EEV, BT_ST_Werteinheit.W1, Rechner.Allgemein.ERundungsart.Abrunden);
+			this.SetWertEinerKondition(prozentwert, DM.Zendelio.Tarifierung.BT_EnumKonditionErweitert.NachlassBeiBankeinzug_EEV, BT_ST_Werteinheit.Prozent_10, Rechner.Allgemein.ERundungsart.Abrunden);
 		}
 
 		internal void SetReiterzuschlagInEuro( decimal betrag, string personenId )
 		{
-			SetKonditionEinerVersichertenPerson( betrag, personenId, BT_EnumKonditionErweitert.Reiter, BT_ST_Werteinheit.W3 );
+			SetKonditionEinerVersichertenPerson( betrag, personenId, SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumKonditionErweitert.Reiter, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 );
 		}
 
 		internal void SetRisikozuschlagInEuro(decimal betrag, string personenId)
 		{
-			SetKonditionEinerVersichertenPerson(betrag, personenId, BT_EnumKonditionErweitert.Risiko, BT_ST_Werteinheit.W3);
+			SetKonditionEinerVersichertenPerson(betrag, personenId, SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumKonditionErweitert.Risiko, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
 		}
 
 		internal void SetzeBeitragFürVersichertePerson(BT_EnumBeitragBasis beitragsArt, string personenId, decimal? betrag, BT_ST_Zahlungsweise zahlweise)
@@ -570,8 +572,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 			// Both the euro amount (W3) and the percentage (W1) are stored under the same
 			// Heilberuf condition. GetZuschlagHeilberufe passes a null unit, so it reports true
 			// once either one is present.
-			this.SetKonditionEinerVersichertenPerson( betrag, personenId, BT_EnumKonditionErweitert.Heilberuf, BT_ST_Werteinheit.W3 );
-			this.SetKonditionEinerVersichertenPerson( prozentsatz, personenId, BT_EnumKonditionErweitert.Heilberuf, BT_ST_Werteinheit.W1 );
+			this.SetKonditionEinerVersichertenPerson( betrag, personenId, SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumKonditionErweitert.Heilberuf, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 );
+			this.SetKonditionEinerVersichertenPerson( prozentsatz, personenId, SYRIVO.Net.DM.Zendelio.Unfall.BT_EnumKonditionErweitert.Heilberuf, BT_ST_Werteinheit.Prozent_10 );
 		}
 
 		internal bool SollNachlassFürElektronischesEinzugsverfahrenGerechnetWerden()
@@ -661,7 +663,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Unfall
 			// being included.
 			var deckung = this.GetDeckungMitArtId( artIdDeckung );
 
-			return HoleWertAusVersicherungssummeOderLeistung( deckung );
+			return HoleWertAusVersicherungssummeOderLeistung( deckung, BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme );
 		}
 
 		/// <summary>

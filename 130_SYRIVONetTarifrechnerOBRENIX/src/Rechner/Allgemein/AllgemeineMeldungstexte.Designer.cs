@@ -174,6 +174,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein {
             }
         }
         
+        internal static string KeinTarifrechnerFürSparte {
+            get {
+                return ResourceManager.GetString("KeinTarifrechnerFürSparte", resourceCulture);
+            }
+        }
+        
         internal static string KeinTarifrechnerFürTarifversion {
             get {
                 return ResourceManager.GetString("KeinTarifrechnerFürTarifversion", resourceCulture);

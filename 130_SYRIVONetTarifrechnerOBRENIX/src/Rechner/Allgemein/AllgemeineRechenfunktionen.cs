@@ -43,10 +43,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
 		internal static Dictionary<BT_ST_Zahlungsweise, decimal> BerechneBeiträgeNachZahlweise(decimal jahresbeitrag, ERundungsart rundungsart = ERundungsart.KaufmännischAufZweiStellenRunden)
 		{
 			var rückgabeTemp = new Dictionary<BT_ST_Zahlungsweise, decimal>();
-			rückgabeTemp[BT_ST_Zahlungsweise.Jährlich] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Jährlich, rundungsart).Ergebnis;
-			rückgabeTemp[BT_ST_Zahlungsweise.Halbjährlich] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Halbjährlich, rundungsart).Ergebnis;
-			rückgabeTemp[BT_ST_Zahlungsweise.Vierteljährlich] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Vierteljährlich, rundungsart).Ergebnis;
-			rückgabeTemp[BT_ST_Zahlungsweise.Monatlich] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Monatlich, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Jaehrlich_1] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Jaehrlich_1, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Halbjaehrlich_2] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Halbjaehrlich_2, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Vierteljaehrlich_4, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Monatlich_8] = BerechneBeitragNachZahlweise(jahresbeitrag, BT_ST_Zahlungsweise.Monatlich_8, rundungsart).Ergebnis;
 			return rückgabeTemp;
 		}
 		
@@ -57,10 +57,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
 		internal static Dictionary<BT_ST_Zahlungsweise, decimal> BerechneBeiträgeNachZahlweiseAufBasisMonatsbeitrag(decimal monatsbeitrag, ERundungsart rundungsart = ERundungsart.NichtRunden)
 		{
 			var rückgabeTemp = new Dictionary<BT_ST_Zahlungsweise, decimal>();
-			rückgabeTemp[BT_ST_Zahlungsweise.Jährlich] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Jährlich, rundungsart).Ergebnis;
-			rückgabeTemp[BT_ST_Zahlungsweise.Halbjährlich] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Halbjährlich, rundungsart).Ergebnis;
-			rückgabeTemp[BT_ST_Zahlungsweise.Vierteljährlich] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Vierteljährlich, rundungsart).Ergebnis;
-			rückgabeTemp[BT_ST_Zahlungsweise.Monatlich] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Monatlich, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Jaehrlich_1] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Jaehrlich_1, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Halbjaehrlich_2] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Halbjaehrlich_2, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Vierteljaehrlich_4, rundungsart).Ergebnis;
+			rückgabeTemp[BT_ST_Zahlungsweise.Monatlich_8] = BerechneBeitragNachZahlweiseAufMonatsbasis(monatsbeitrag, BT_ST_Zahlungsweise.Monatlich_8, rundungsart).Ergebnis;
 			return rückgabeTemp;
 		}
 
@@ -80,9 +80,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
 			if (beitragssatzEinheit != null)
 				switch ( beitragssatzEinheit.Value)
 				{
-					case BT_ST_Berechnungseinheit.Promillewert:
+					case BT_ST_Berechnungseinheit.Promille_11:
 						return BerechneBeitragFreierEinschlussMitPromillewert(einschlussZugriff, rundungsArt);
-					case BT_ST_Berechnungseinheit.Fester_Beitrag:
+					case BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20:
 						return BerechneBeitragFreierEinschlussMitFestbeitrag(einschlussZugriff, rundungsArt);
 				}
 			// Reached when the unit is missing or is neither per-mille nor a fixed amount.
@@ -99,22 +99,22 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
 			rückgabeTemp.BasisZurProzentwertermittlung = beitragJährlich;
 			switch (zahlweise)
 			{
-				case BT_ST_Zahlungsweise.Jährlich:
+				case BT_ST_Zahlungsweise.Jaehrlich_1:
 					rückgabeTemp.Eurowert = 1M;
 					rückgabeTemp.Ergebnis = beitragJährlich;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseJährlich;
 					break;
-				case BT_ST_Zahlungsweise.Halbjährlich:
+				case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 					rückgabeTemp.Eurowert = 2M;
 					rückgabeTemp.Ergebnis = beitragJährlich / 2.0M;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseHalbjährlich;
 					break;
-				case BT_ST_Zahlungsweise.Vierteljährlich:
+				case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 					rückgabeTemp.Eurowert = 4M;
 					rückgabeTemp.Ergebnis = beitragJährlich / 4.0M;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseVierteljährlich;
 					break;
-				case BT_ST_Zahlungsweise.Monatlich:
+				case BT_ST_Zahlungsweise.Monatlich_8:
 					rückgabeTemp.Eurowert = 12M;
 					rückgabeTemp.Ergebnis = beitragJährlich / 12.0M;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseMonatlich;
@@ -137,22 +137,22 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
 			rückgabeTemp.BasisZurProzentwertermittlung = beitragmonatlich;
 			switch (zahlweise)
 			{
-				case BT_ST_Zahlungsweise.Jährlich:
+				case BT_ST_Zahlungsweise.Jaehrlich_1:
 					rückgabeTemp.Faktor = 12M;
 					rückgabeTemp.Ergebnis = beitragmonatlich * 12M;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseJährlich;
 					break;
-				case BT_ST_Zahlungsweise.Halbjährlich:
+				case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 					rückgabeTemp.Faktor = 6M;
 					rückgabeTemp.Ergebnis = beitragmonatlich * 6M;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseHalbjährlich;
 					break;
-				case BT_ST_Zahlungsweise.Vierteljährlich:
+				case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 					rückgabeTemp.Faktor = 3M;
 					rückgabeTemp.Ergebnis = beitragmonatlich * 3M;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseVierteljährlich;
 					break;
-				case BT_ST_Zahlungsweise.Monatlich:
+				case BT_ST_Zahlungsweise.Monatlich_8:
 					rückgabeTemp.Faktor = 1M;
 					rückgabeTemp.Ergebnis = beitragmonatlich;
 					rückgabeTemp.Text = AllgemeineMeldungstexte.ZahlweiseMonatlich;

@@ -73,7 +73,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
         /// Prüft, ob ein Wert im BiPRO-Modell angegeben ist. Fehlt er (null oder leerer Text), wird
         /// eine Ausnahme mit der Bezeichnung der fehlenden Information geworfen.
         /// </summary>
-        internal static void PrüfeAufExistenzInBiPRO(object wert, string bezeichnung)
+        internal static void PrüfeAufExistenzInBiPRO<T>(T wert, string bezeichnung)
         {
             string text = wert as string;
             if (wert == null || (text != null && text.Length == 0))
@@ -83,10 +83,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
         }
 
         /// <summary>
-        /// Prüft, ob der Wert einer der zulässigen Werte ist. Sonst wird der Meldungstext mit dem Wert
-        /// ({0}) und der Liste der zulässigen Werte ({1}) geworfen.
+        /// Prüft, ob der Wert einer der zulässigen Werte ist, und liefert ihn dann zurück. Sonst wird der
+        /// Meldungstext mit dem Wert ({0}) und der Liste der zulässigen Werte ({1}) geworfen.
         /// </summary>
-        internal static void PrüfeObElementInListe<T>(T element, IEnumerable<T> zulässigeWerte, string meldungstext)
+        internal static T PrüfeObElementInListe<T>(T element, IEnumerable<T> zulässigeWerte, string meldungstext)
         {
             if (zulässigeWerte == null)
             {
@@ -96,6 +96,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
             {
                 throw ErstelleFehlermeldung(meldungstext, element, string.Join(", ", zulässigeWerte));
             }
+            return element;
         }
 
         /// <summary>

@@ -131,7 +131,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
             }
         }
 
-        internal static decimal RundeGemäßRundungsart(decimal wert, ERundungsart rundungsart)
+        internal static decimal RundeGemäßRundungsart(decimal wert, ERundungsart rundungsart = ERundungsart.KaufmännischAufZweiStellenRunden)
         {
             switch (rundungsart)
             {
@@ -150,6 +150,24 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
                     wert -= wert % 1;
                     wert /= 10;
                     return wert;
+                case ERundungsart.Abrunden:
+                    return Math.Floor(wert * 100) / 100;
+                case ERundungsart.Aufrunden:
+                    return Math.Ceiling(wert * 100) / 100;
+                case ERundungsart.AufrundenAufGanzenBetrag:
+                    return Math.Ceiling(wert);
+                case ERundungsart.AbschneidenAufZweiStellen:
+                    return Math.Truncate(wert * 100) / 100;
+                case ERundungsart.DIN1319:
+                    return Math.Round(wert, 2, MidpointRounding.ToEven);
+                case ERundungsart.KaufmännischAufEineNachkommastelleRunden:
+                    return Math.Round(wert, 1, MidpointRounding.AwayFromZero);
+                case ERundungsart.KaufmännischAufNullStellenRunden:
+                    return Math.Round(wert, 0, MidpointRounding.AwayFromZero);
+                case ERundungsart.Kaufmännische2StelligeTausendstelRundung:
+                    return Math.Round(Math.Round(wert, 3, MidpointRounding.AwayFromZero), 2, MidpointRounding.AwayFromZero);
+                case ERundungsart.Rechnerisches_Runden:
+                    return Math.Round(wert, 2, MidpointRounding.AwayFromZero);
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.UnbekannteRundungsArtAngefordert, rundungsart, 1);
             }

@@ -57,19 +57,19 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Allgemein
             // 9001012. The surcharge table must hold rows with exactly these ids.
             switch (zahlweise)
             {
-                case BT_ST_Zahlungsweise.Jaehrlich:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     elementId++;
                     break;
-                case BT_ST_Zahlungsweise.Halbjaehrlich:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     elementId += 2;
                     break;
-                case BT_ST_Zahlungsweise.Vierteljaehrlich:
+                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     elementId += 4;
                     break;
-                case BT_ST_Zahlungsweise.Monatlich:
+                case BT_ST_Zahlungsweise.Monatlich_8:
                     elementId += 12;
                     break;
-                case BT_ST_Zahlungsweise.Einmalzahlung:
+                case BT_ST_Zahlungsweise.Einmalig_6:
                     elementId += 99;
                     break;
                 default:

@@ -19,7 +19,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht
         public static void PrüfeStandardEingangsgrößen(BiPROZugriffProdukt produktZugriff)
         {
             AllgemeinesPrüfungsModul.PrüfeAllgemeineStandardEingangsgrößen(produktZugriff);
-            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktZugriff.GetSteuersatz(BiPRODT.BT_ST_Steuerart.RechtsabteilungProzessfinanzierung_), AllgemeineMeldungstexte.Steuersatz);
+            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktZugriff.GetSteuersatz(BiPRODT.BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
         }
     }
 }

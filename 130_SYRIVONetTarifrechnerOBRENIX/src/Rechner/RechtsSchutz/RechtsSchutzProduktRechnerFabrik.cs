@@ -185,7 +185,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new FahrerRechtsSchutz_22.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktFahrerRS);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktFahrerRS);
             }
         }
 
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new MieterUndEigentümerRechtsSchutz.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktMieterUndEigentümerRS);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktMieterUndEigentümerRS);
             }
         }
 
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                     // base module's namespace segment instead of the XXL one.
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.MieterUndEigentümerRechtsSchutzXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLMieterUndEigentümer);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLMieterUndEigentümer);
             }
         }
 
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new RechtsSchutzAb50.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatRechtsschutzAb50);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatRechtsschutzAb50);
             }
         }
 
@@ -251,7 +251,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.RechtsSchutzAb50VerkehrXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLRechtsschutzAb50Verkehr);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLRechtsschutzAb50Verkehr);
             }
         }
 
@@ -263,7 +263,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.RechtsSchutzAb50XXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLRechtsschutzAb50);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLRechtsschutzAb50);
             }
         }
 
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new PrivatBerufsRechtSchutz_25.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatBerufsRS);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatBerufsRS);
             }
         }
 
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.PrivatBerufsRechtsSchutzXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLPrivatBerufsRS);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLPrivatBerufsRS);
             }
         }
 
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new PrivatBerufVerkehrsRechtsSchutzECO_26.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatBerufVerkehrsRSECO);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatBerufVerkehrsRSECO);
             }
         }
 
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.PrivatBerufVerkehrsRechtsschutzECOXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLPrivatBerufVerkehrsRSECO);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLPrivatBerufVerkehrsRSECO);
             }
         }
 
@@ -330,7 +330,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new PrivatBerufVerkehrsRechtsSchutzTOP_26.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatBerufVerkehrsRSTOP);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktPrivatBerufVerkehrsRSTOP);
             }
         }
 
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.PrivatBerufVerkehrsRechtsSchutzTOPXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLPrivatBerufVerkehrsRSTOP);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLPrivatBerufVerkehrsRSTOP);
             }
         }
 
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201604:
                     return new Torrania.TarifVersion201604.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktTorrania);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktTorrania);
             }
         }
 
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new StrafRechtsSchutz.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktStrafRS);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktStrafRS);
             }
         }
 
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new VerkehrsRechtsSchutzAllePKWVN_21.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktVerkehrsRSAllePKWVN);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktVerkehrsRSAllePKWVN);
             }
         }
 
@@ -401,7 +401,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.VerkehrsRechtsSchutzAllePKWVNXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLVerkehrsRSAllePKWVN);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLVerkehrsRSAllePKWVN);
             }
         }
 
@@ -413,7 +413,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new VerkehrsRechtsSchutzFahrzeug_21.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktVerkehrsRSFahrzeug);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktVerkehrsRSFahrzeug);
             }
         }
 
@@ -425,7 +425,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.VerkehrsRechtsSchutzFahrzeugXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.XXLVerkehrsRSFahrzeug);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.XXLVerkehrsRSFahrzeug);
             }
         }
 
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                     return new VerkehrsRechtsSchutzFürFamilie_21.TarifVersion201601.Produktrechner(produktDaten);
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(
-                        AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte,
+                        AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0,
                         RechtsSchutzSpezifischeMeldungsTexte.ProduktVerkehrsRSFürFamilie);
             }
         }
@@ -455,7 +455,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                     return new TarifrechnerOBRENIX.Rechner.RechtsSchutz.VerkehrsRechtsSchutzFürFamilieXXL.TarifVersion201601.Produktrechner(produktDaten);
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(
-                        AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte,
+                        AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0,
                         RechtsSchutzSpezifischeMeldungsTexte.XXLVerkehrsRSFürFamilie);
             }
         }
@@ -471,7 +471,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz
                 case 201701:
                     return new VermieterRechtsSchutz_29.TarifVersion201601.Produktrechner(produktDaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Nvg.Tarifierung.BT_ST_WeitereSparte.KeineZusätzlicheSparte, RechtsSchutzSpezifischeMeldungsTexte.ProduktVermieterRS);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, tarifJahr, DM.Zendelio.Tarifierung.BT_ST_WeitereSparte.KeineWeitereSparte_0, RechtsSchutzSpezifischeMeldungsTexte.ProduktVermieterRS);
             }
         }
     }

@@ -99,7 +99,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
 
             // Reached when no known package matches. The package value is read null-safely because
             // the package may be missing here.
-            throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürPaket, produktdaten.GetPaket()?.Wert, BT_ST_Sparte.Unfall);
+            throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürPaket, produktdaten.GetPaket()?.Wert, BT_ST_Sparte.Unfall_030);
         }
 
         private static IProduktrechner ErstelleTarifRechnerBieneMajaKompakt(int sicheresTarifJahr, BiPROZugriffProdukt produktdaten)
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201303:
                     return new BieneMajaKompakt.TarifVersion201303.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201501:
                     return new Produktrechner(unfallZugriff);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, AllgemeineMeldungstexte.FamilienSchutz);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, AllgemeineMeldungstexte.FamilienSchutz);
             }
         }
 
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
 
                     return new RechnerFA.Unfall.Rente.TarifVersion201501.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, AllgemeineMeldungstexte.FamilienSchutz);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, AllgemeineMeldungstexte.FamilienSchutz);
             }
         }
 
@@ -159,7 +159,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
             // is an error, since no single calculator can be chosen.
             if (IstFARente(produktdaten) == IstFAInvaliditätsschutz(produktdaten))
             {
-                throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, AllgemeineMeldungstexte.FamilienSchutz);
+                throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, AllgemeineMeldungstexte.FamilienSchutz);
             }
 
             if (IstFARente(produktdaten))
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201303:
                     return new ReitsportUnfallSchutz.TarifVersion201303.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -190,7 +190,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201303:
                     return new SportbootUnfallSchutz.TarifVersion201303.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201501:
                     return new StationäreZusatzversicherungBeiUnfall.TarifVersion201501.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201303:
                     return new HandwerkerSchutz.TarifVersion201303.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -224,7 +224,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                     return new KinderInvaliditätsschutz.TarifVersion201701.Produktrechner(produktdaten);
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(
-                        AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, UnfallspezifischeMeldungstexte.ProduktKinderInvaliditätsschutz);
+                        AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, UnfallspezifischeMeldungstexte.ProduktKinderInvaliditätsschutz);
             }
         }
 
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201707:
                     return new RechnerFA.Unfall.Unfallschutz.TarifVersion201707.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, AllgemeineMeldungstexte.FamilienSchutz);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, AllgemeineMeldungstexte.FamilienSchutz);
             }
         }
 
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201701:
                     return new UnfallSchutzKomfort.TarifVersion201701.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201701:
                     return new UnfallSchutzKompakt.TarifVersion201701.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -268,7 +268,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201701:
                     return new UnfallSchutzMobil.TarifVersion201701.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, produktdaten.GetPaket().Wert);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, produktdaten.GetPaket().Wert);
             }
         }
 
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
                 case 201604:
                     return new UnfallSchutzTorrania.TarifVersion201604.Produktrechner(produktdaten);
                 default:
-                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall, UnfallspezifischeMeldungstexte.ProduktUnfallSchutzTorrania);
+                    throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinTarifrechnerFürTarifversion, sicheresTarifJahr, BT_ST_Sparte.Unfall_030, UnfallspezifischeMeldungstexte.ProduktUnfallSchutzTorrania);
             }
         }
 

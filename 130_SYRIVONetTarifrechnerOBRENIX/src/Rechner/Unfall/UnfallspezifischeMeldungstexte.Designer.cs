@@ -60,6 +60,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall {
             }
         }
         
+        internal static string ElementarProduktIstKeineDeckung {
+            get {
+                return ResourceManager.GetString("ElementarProduktIstKeineDeckung", resourceCulture);
+            }
+        }
+        
         internal static string FAKeineRehaPlusElementId {
             get {
                 return ResourceManager.GetString("FAKeineRehaPlusElementId", resourceCulture);

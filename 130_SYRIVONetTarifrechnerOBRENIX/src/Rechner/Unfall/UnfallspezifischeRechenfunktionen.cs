@@ -5,6 +5,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
 {
 	internal class UnfallspezifischeRechenfunktionen : AllgemeineRechenfunktionen
 	{
+		/// <summary>
+		/// Kein Beitrag: Ausgangswert (Zwischensumme bzw. Additionsbasis) 0 €.
+		/// </summary>
+		private const decimal BEITRAG_NULL = 0m;
+
 		#region Methoden
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall
             // The general standard checks run before the accident specific tax rate check.
             AllgemeinesPrüfungsModul.PrüfeAllgemeineStandardEingangsgrößen(zugriffUnfallDaten);
 
-            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(zugriffUnfallDaten.GetSteuersatz(BT_ST_Steuerart.Auto), AllgemeineMeldungstexte.Steuersatz);
+            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(zugriffUnfallDaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Allgemein
         {
             var monatsbruttobeiträge = AllgemeineRechenfunktionen.BerechneBeiträgeNachZahlweiseAufBasisMonatsbeitrag(monatlicherBruttoBeitrag, ERundungsart.NichtRunden);
 
-            var monatsnettobeiträge = AllgemeineRechenfunktionen.BerechneNettobeiträgeAusBruttobeiträgen(monatsbruttobeiträge, (decimal) this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), ERundungsart.KaufmännischAufZweiStellenRunden);
+            var monatsnettobeiträge = AllgemeineRechenfunktionen.BerechneNettobeiträgeAusBruttobeiträgen(monatsbruttobeiträge, (decimal) this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), ERundungsart.KaufmännischAufZweiStellenRunden);
 
             // The keys are copied into an array before the loop, so the setters cannot change the
             // collection while it is being iterated.
@@ -69,13 +69,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Allgemein
 
                 this.Produktdaten.SetNettoBeitrag(StandardRechenmodul.RundeGemäßRundungsart(monatsnettobeiträge[zahlweise], ERundungsart.NichtRunden), zahlweise);
 
-                this.Produktdaten.SetSteuernFürZahlweise(StandardRechenmodul.RundeGemäßRundungsart(monatsbruttobeiträge[zahlweise] - monatsnettobeiträge[zahlweise], ERundungsart.NichtRunden), this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), zahlweise);
+                this.Produktdaten.SetSteuernFürZahlweise(StandardRechenmodul.RundeGemäßRundungsart(monatsbruttobeiträge[zahlweise] - monatsnettobeiträge[zahlweise], ERundungsart.NichtRunden), this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), zahlweise);
             }
 
             // Assumes the monthly frequency is among the keys; if it is missing, the dictionary
             // lookup throws.
-            SetzeBenannteZwischensumme(monatsbruttobeiträge[BT_ST_Zahlungsweise.MonatlichLt1VomGueltigkeitsbeginn], AllgemeineMeldungstexte.BruttobeitragMonatlich);
-            SetzeBenannteZwischensumme(this.Produktdaten.GetSteuer(BT_ST_Zahlungsweise.MonatlichLt1VomGueltigkeitsbeginn, BT_ST_Steuerart.Versicherungssteuer).Betrag.Value, String.Format(AllgemeinesPrüfungsModul.Kultur, AllgemeineMeldungstexte.Versicherungssteuer, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer)));
+            SetzeBenannteZwischensumme(monatsbruttobeiträge[BT_ST_Zahlungsweise.Monatlich_8], AllgemeineMeldungstexte.BruttobeitragMonatlich);
+            SetzeBenannteZwischensumme(this.Produktdaten.GetSteuer(BT_ST_Zahlungsweise.Monatlich_8, BT_ST_Steuerart.Versicherungsteuer_1).Betrag.Value, String.Format(AllgemeinesPrüfungsModul.Kultur, AllgemeineMeldungstexte.Versicherungssteuer, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1)));
         }
 
         /// <summary>
@@ -84,9 +84,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Allgemein
         /// </summary>
         protected decimal BerechneMonatsbruttodeckungsbeitrag(decimal zwischensumme)
         {
-            decimal beitrag = AllgemeineRechenfunktionen.BerechneBeitragNachZahlweise(zwischensumme, BT_ST_Zahlungsweise.MonatlichLt1VomGueltigkeitsbeginn, ERundungsart.NichtRunden).Ergebnis;
+            decimal beitrag = AllgemeineRechenfunktionen.BerechneBeitragNachZahlweise(zwischensumme, BT_ST_Zahlungsweise.Monatlich_8, ERundungsart.NichtRunden).Ergebnis;
 
-            return AllgemeineRechenfunktionen.BerechneVersicherungssteuer(beitrag, (decimal) this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), ERundungsart.KaufmännischAufZweiStellenRunden).Ergebnis;
+            return AllgemeineRechenfunktionen.BerechneVersicherungssteuer(beitrag, (decimal) this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), ERundungsart.KaufmännischAufZweiStellenRunden).Ergebnis;
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Allgemein
             Dictionary<BT_ST_Zahlungsweise, decimal> beiträge = AllgemeineRechenfunktionen.BerechneBeiträgeNachZahlweiseAufBasisMonatsbeitrag(monatsbeitrag, ERundungsart.KaufmännischAufZweiStellenRunden);
             foreach (BT_ST_Zahlungsweise zahlweise in beiträge.Keys)
             {
-                ((BiPROZugriffProduktbaustein) this.Produktdaten).SetBeitrag(beiträge[zahlweise], zahlweise, DM.Nvg.Allgemein.BT_EnumBeitragErweitert.Tarifgrundbeitrag);
+                ((BiPROZugriffProduktbaustein) this.Produktdaten).SetBeitrag(beiträge[zahlweise], zahlweise, DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Tarifgrundbeitrag);
             }
         }
 

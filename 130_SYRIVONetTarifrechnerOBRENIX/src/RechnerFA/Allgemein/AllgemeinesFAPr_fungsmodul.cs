@@ -22,7 +22,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Allgemein
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktdaten.GetDauer(), AllgemeineMeldungstexte.Dauer);
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktdaten.GetTarifgeneration(), AllgemeineMeldungstexte.Tarifgeneration);
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktdaten.GetTarifjahr(), AllgemeineMeldungstexte.Tarifjahr);
-            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), AllgemeineMeldungstexte.Steuersatz);
+            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
 
             // At least one of the two lines of business must be set.
             if (produktdaten.GetSparte() == null && produktdaten.GetWeitereSparte() == null)

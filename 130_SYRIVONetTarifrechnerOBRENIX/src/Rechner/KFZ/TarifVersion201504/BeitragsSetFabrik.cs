@@ -42,16 +42,16 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             // calculation.
             switch (sparte)
             {
-                case BT_ST_Sparte.Kfz_Haftpflicht_Fahrzeugversicherung:
+                case BT_ST_Sparte.KfzHaftpflicht_051:
                     beitragsset = 21;
                     break;
-                case BT_ST_Sparte.Kfz_Vollkasko:
+                case BT_ST_Sparte.KfzFahrzeugvoll_052:
                     beitragsset = 24;
                     break;
-                case BT_ST_Sparte.Kfz_Teilkasko:
+                case BT_ST_Sparte.KfzFahrzeugteil_053:
                     beitragsset = 25;
                     break;
-                case BT_ST_Sparte.Kfz_Unfall:
+                case BT_ST_Sparte.KfzUnfall_054:
                     beitragsset = 4;
                     break;
                 default:

@@ -50,7 +50,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             // the default case and throws.
             switch (sparte)
             {
-                case BT_ST_Sparte.Kfz_Haftpflicht_Fahrzeugversicherung:
+                case BT_ST_Sparte.KfzHaftpflicht_051:
                     // Only these four liability cover types map to a table code. The code is the
                     // numeric suffix of the enum member, for example Mindestdeckungssummen250_13
                     // becomes 13. Any other liability cover type throws.
@@ -78,14 +78,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
                     }
 
                     break;
-                case BT_ST_Sparte.Kfz_Vollkasko:
+                case BT_ST_Sparte.KfzFahrzeugvoll_052:
                     AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetDeckungsartVollkasko(), AllgemeineMeldungstexte.Deckungsart);
                     // For full and partial comprehensive cover, the enum value is taken directly
                     // as the integer key, so the enum numbering must match the keys in the base
                     // premium table.
                     deckungsart = AllgemeinesPrüfungsModul.KonvertiereEnumZuInt(produktDatenKFZ.GetDeckungsartVollkasko().Value);
                     break;
-                case BT_ST_Sparte.Kfz_Teilkasko:
+                case BT_ST_Sparte.KfzFahrzeugteil_053:
                     AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetDeckungsartTeilkasko(), AllgemeineMeldungstexte.Deckungsart);
                     deckungsart = AllgemeinesPrüfungsModul.KonvertiereEnumZuInt(produktDatenKFZ.GetDeckungsartTeilkasko().Value);
                     break;

@@ -385,13 +385,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
         /// </summary>
         private void BerechneVersicherungsSteuer()
         {
-            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), AllgemeineMeldungstexte.Steuersatz);
+            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
             // Gross premiums are derived per frequency from nettobeiträge, with two-decimal
             // rounding per entry. The result therefore has the same keys as nettobeiträge.
-            this.bruttoBeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(this.nettobeiträge, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+            this.bruttoBeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(this.nettobeiträge, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
             // The tax on the running sum is computed separately, only for the recorded calculation
             // step. It does not feed into bruttoBeiträge.
-            this.letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(this.aktuelleZwischenSumme, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+            this.letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(this.aktuelleZwischenSumme, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
             this.rechenweg.FügeRechenschrittHinzu(this.letztesZwischenErgebnis);
             this.aktuelleZwischenSumme = this.letztesZwischenErgebnis.Ergebnis;
         }
@@ -406,10 +406,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             // All four frequencies start from the same annual net. Each one then gets its own
             // frequency surcharge in the loop below, independent of the frequency actually chosen
             // for the contract.
-            this.nettobeiträge[BT_ST_Zahlungsweise.Jährlich] = this.zwischenSumme21;
-            this.nettobeiträge[BT_ST_Zahlungsweise.Halbjährlich] = this.zwischenSumme21;
-            this.nettobeiträge[BT_ST_Zahlungsweise.Vierteljährlich] = this.zwischenSumme21;
-            this.nettobeiträge[BT_ST_Zahlungsweise.Monatlich] = this.zwischenSumme21;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = this.zwischenSumme21;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = this.zwischenSumme21;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = this.zwischenSumme21;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = this.zwischenSumme21;
 
             // This factory is built from Produktdaten, so the recorded step uses the contract's
             // own payment frequency. The loop below uses one factory per frequency instead.
@@ -970,7 +970,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
                 // The tax amount per frequency is gross minus net. For example, a gross of 119.00
                 // and a net of 100.00 give 19.00. This requires nettobeiträge to hold every key
                 // that bruttoBeiträge has.
-                this.produktDatenKFZ.SetSteuernFürZahlweise((decimal?)(this.bruttoBeiträge[key] - this.nettobeiträge[key]), this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value, key, BT_ST_Steuerart.Versicherungssteuer);
+                this.produktDatenKFZ.SetSteuernFürZahlweise((decimal?)(this.bruttoBeiträge[key] - this.nettobeiträge[key]), this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, key, BT_ST_Steuerart.Versicherungsteuer_1);
             }
         }
 

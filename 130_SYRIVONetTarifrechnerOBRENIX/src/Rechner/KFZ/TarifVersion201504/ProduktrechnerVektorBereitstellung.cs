@@ -31,8 +31,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             #region Rabatt Bereitschaft
             // This checks for the summary line Kraftfahrt, not the vehicle lines. A PKW, Krad or
             // Lkw product therefore gets false here, which is the reverse of flags 42 to 45.
-            rueckgabe[(int)EFachlicheRechenFunktionen.RabattBereitschaft40] = (wagniskennziffer == 112 || wagniskennziffer == 3) && AlleKonzerngesellschaften(produktDaten) && produktDaten.GetSparte() == BT_ST_Sparte.Kraftfahrt && AlleTarifvarianten(produktDaten);
-            rueckgabe[(int)EFachlicheRechenFunktionen.RabattBereitschaft41] = (wagniskennziffer == 112 || wagniskennziffer == 3) && AlleKonzerngesellschaften(produktDaten) && produktDaten.GetSparte() == BT_ST_Sparte.Kraftfahrt && AlleTarifvarianten(produktDaten);
+            rueckgabe[(int)EFachlicheRechenFunktionen.RabattBereitschaft40] = (wagniskennziffer == 112 || wagniskennziffer == 3) && AlleKonzerngesellschaften(produktDaten) && produktDaten.GetSparte() == BT_ST_Sparte.Kraftfahrt_050 && AlleTarifvarianten(produktDaten);
+            rueckgabe[(int)EFachlicheRechenFunktionen.RabattBereitschaft41] = (wagniskennziffer == 112 || wagniskennziffer == 3) && AlleKonzerngesellschaften(produktDaten) && produktDaten.GetSparte() == BT_ST_Sparte.Kraftfahrt_050 && AlleTarifvarianten(produktDaten);
             rueckgabe[(int)EFachlicheRechenFunktionen.RabattBereitschaft42] = (wagniskennziffer == 112 || wagniskennziffer == 3) && AlleKonzerngesellschaften(produktDaten) && (produktDaten.GetSparte() == BT_ST_Sparte.PKW || produktDaten.GetSparte() == BT_ST_Sparte.Krad || produktDaten.GetSparte() == BT_ST_Sparte.Lkw) && AlleTarifvarianten(produktDaten);
             rueckgabe[(int)EFachlicheRechenFunktionen.RabattBereitschaft43] = (wagniskennziffer == 112 || wagniskennziffer == 3) && AlleKonzerngesellschaften(produktDaten) && (produktDaten.GetSparte() == BT_ST_Sparte.PKW || produktDaten.GetSparte() == BT_ST_Sparte.Krad || produktDaten.GetSparte() == BT_ST_Sparte.Lkw) && AlleTarifvarianten(produktDaten);
             rueckgabe[(int)EFachlicheRechenFunktionen.RabattBereitschaft44] = (wagniskennziffer == 112 || wagniskennziffer == 3) && AlleKonzerngesellschaften(produktDaten) && (produktDaten.GetSparte() == BT_ST_Sparte.PKW || produktDaten.GetSparte() == BT_ST_Sparte.Krad || produktDaten.GetSparte() == BT_ST_Sparte.Lkw) && AlleTarifvarianten(produktDaten);
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
         /// </summary>
         private static bool AlleSparten(BiPROZugriffProduktKFZ produktDaten)
         {
-            return produktDaten.GetSparte() == BT_ST_Sparte.Kraftfahrt || produktDaten.GetSparte() == BT_ST_Sparte.PKW || produktDaten.GetSparte() == BT_ST_Sparte.Krad || produktDaten.GetSparte() == BT_ST_Sparte.Lkw;
+            return produktDaten.GetSparte() == BT_ST_Sparte.Kraftfahrt_050 || produktDaten.GetSparte() == BT_ST_Sparte.PKW || produktDaten.GetSparte() == BT_ST_Sparte.Krad || produktDaten.GetSparte() == BT_ST_Sparte.Lkw;
         }
 
         /// <summary>

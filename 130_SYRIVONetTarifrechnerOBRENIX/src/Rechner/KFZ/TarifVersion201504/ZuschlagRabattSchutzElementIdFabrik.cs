@@ -48,13 +48,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
 
             switch (this.sparte)
             {
-                case BT_ST_Sparte.Haftpflicht:
+                case BT_ST_Sparte.Haftpflicht_040:
                     // Only the no-claims class of the chosen line of cover is checked and stored;
                     // the other class field keeps its default and is never read for this line.
                     AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDaten.GetSFKlasseHaftpflicht(), KFZSpezifischeMeldungsTexte.SFKlasseHaftpflicht);
                     this.sFKlasseHaftpflicht = produktDaten.GetSFKlasseHaftpflicht();
                     break;
-                case BT_ST_Sparte.Vollkasko:
+                case BT_ST_Sparte.KfzFahrzeugvoll_052:
                     AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDaten.GetSFKlasseVollkasko(), KFZSpezifischeMeldungsTexte.SFKlasseVollkasko);
                     this.sFKlasseVollkasko = produktDaten.GetSFKlasseVollkasko();
                     break;
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             int elementId = 5019000;
             switch (this.sparte)
             {
-                case BT_ST_Sparte.Haftpflicht:
+                case BT_ST_Sparte.Haftpflicht_040:
                     // Entry and claims classes map to offset 0, every other class to offset 1.
                     // Unlike the comprehensive list, this list also contains SchadenklasseS_S.
                     if (this.sFKlasseHaftpflicht == BT_EnumSFKlasseKHBasis.Klasse0_0
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
                     }
 
                     break;
-                case BT_ST_Sparte.Vollkasko:  
+                case BT_ST_Sparte.KfzFahrzeugvoll_052:  
                     // Comprehensive keys sit 10000 above the liability keys, so that for example
                     // SF1 gives 5029000.
                     elementId += 10000;

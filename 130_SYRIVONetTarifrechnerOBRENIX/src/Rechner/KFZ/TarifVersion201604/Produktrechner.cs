@@ -1,3 +1,4 @@
+using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 {
     using Allgemein;
@@ -201,7 +202,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetKennzeichenart(), KFZSpezifischeMeldungsTexte.Kennzeichenart);
                 // Only red plates and time-limited plates get a seasonal factor. Other plate types
                 // leave the premium unchanged.
-                if (produktDatenKFZ.GetKennzeichenart() == BT_ST_Kennzeichenart.RotesKennzeichen || produktDatenKFZ.GetKennzeichenart() == BT_ST_Kennzeichenart.ZeitkennzeichenMarkeSchild)
+                if (produktDatenKFZ.GetKennzeichenart() == BT_ST_Kennzeichenart.RotesKennzeichen_R || produktDatenKFZ.GetKennzeichenart() == BT_ST_Kennzeichenart.ZeitkennzeichenMarkeSchild)
                 {
                     // The factory is built once and reused, so the main premium and every add-on
                     // get the same factor.
@@ -213,7 +214,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                     {
                         // Only the annual add-on amount is scaled. The other frequencies are
                         // derived from it later in BerechneZahlweiseZuAbschlag.
-                        zs.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = KFZRechenFunktionen.BerechneFaktorSaisonKennzeichen(zs.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag], faktorFabrik).Ergebnis;
+                        zs.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = KFZRechenFunktionen.BerechneFaktorSaisonKennzeichen(zs.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1], faktorFabrik).Ergebnis;
                     }
                 }
             }
@@ -324,20 +325,20 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
         private void BerechneVersicherungsSteuer()
         {
             // The tax rate must exist, because it is cast to decimal three times below.
-            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), AllgemeineMeldungstexte.Steuersatz);
+            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
             // Gross per frequency is computed from the per-frequency net values.
             // SchliesseBerechnungAb later takes gross minus net per key, so both dictionaries must
             // share the same keys.
-            bruttoBeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(nettobeiträge, (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), ERundungsart.KaufmännischAufZweiStellenRunden);
+            bruttoBeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(nettobeiträge, (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), ERundungsart.KaufmännischAufZweiStellenRunden);
             // Tax on the running sum is rounded to two places on its own. It is not derived from
             // the dictionary values.
-            letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(aktuelleZwischenSumme, (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), ERundungsart.KaufmännischAufZweiStellenRunden);
+            letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(aktuelleZwischenSumme, (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), ERundungsart.KaufmännischAufZweiStellenRunden);
             rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
             aktuelleZwischenSumme = letztesZwischenErgebnis.Ergebnis;
             foreach (var zs in zusatzleistungen)
             {
                 // Each add-on gets its own gross values from its own net values, at the same rate.
-                zs.BruttoBeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(zs.Nettobeiträge, (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), ERundungsart.KaufmännischAufZweiStellenRunden);
+                zs.BruttoBeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(zs.Nettobeiträge, (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), ERundungsart.KaufmännischAufZweiStellenRunden);
             }
         }
 
@@ -367,7 +368,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                     zusatzleistung.BiPRODeckung = produktDatenKFZ.GetZusatzversicherungMitArtId(BT_EnumKfzZusatzVersicherungErweitert.FreieWerkstattwahl);
                     // The sign is flipped: the add-on stores the negated change of the K11/K12
                     // calculation.
-                    zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = -ergebnis.ÄnderungInEuro;
+                    zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = -ergebnis.ÄnderungInEuro;
                     zusatzleistungen.Add(zusatzleistung);
                 }
             }
@@ -383,15 +384,15 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
             {
                 // All four frequencies start from the same annual sum, before that frequency's
                 // surcharge or discount is applied below.
-                nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = aktuelleZwischenSumme;
-                nettobeiträge[BT_ST_Zahlungsweise.HalbJahresBeitrag] = aktuelleZwischenSumme;
-                nettobeiträge[BT_ST_Zahlungsweise.VierteljahresBeitrag] = aktuelleZwischenSumme;
-                nettobeiträge[BT_ST_Zahlungsweise.MonatsBeitrag] = aktuelleZwischenSumme;
+                nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = aktuelleZwischenSumme;
+                nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = aktuelleZwischenSumme;
+                nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = aktuelleZwischenSumme;
+                nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = aktuelleZwischenSumme;
                 foreach (var zs in zusatzleistungen)
                 {
                     // The annual add-on amount is saved first. The loop below overwrites the
                     // annual entry, and every frequency must start from the original annual value.
-                    zs.BasisZahlweiseZuAbschlag = zs.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag];
+                    zs.BasisZahlweiseZuAbschlag = zs.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1];
                 }
                 IElementIdFabrik faktorFabrik = new ZahlweiseZuAbschlagElementIdFabrik(Produktdaten);
                 // Surcharge for the contract's own frequency, which is the one applied to the
@@ -529,7 +530,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                 rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
                 var zusatzleistung = new ZusatzleistungenInfos();
                 zusatzleistung.BiPRODeckung = produktDatenKFZ.GetZusatzversicherungMitArtId(BT_EnumKfzZusatzVersicherungErweitert.SchutzBrief);
-                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = letztesZwischenErgebnis.ÄnderungInEuro;
+                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.ÄnderungInEuro;
                 zusatzleistungen.Add(zusatzleistung);
             }
         }
@@ -546,7 +547,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                 aktuelleZwischenSumme = letztesZwischenErgebnis.Ergebnis;
                 var zusatzleistung = new ZusatzleistungenInfos();
                 zusatzleistung.BiPRODeckung = produktDatenKFZ.GetZusatzversicherungMitArtId(BT_EnumKfzZusatzVersicherungErweitert.FahrerSchutz);
-                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = letztesZwischenErgebnis.ÄnderungInEuro;
+                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.ÄnderungInEuro;
                 zusatzleistungen.Add(zusatzleistung);
             }
         }
@@ -574,7 +575,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                     aktuelleZwischenSumme = letztesZwischenErgebnis.Ergebnis;
                     var zusatzleistung = new ZusatzleistungenInfos();
                     zusatzleistung.BiPRODeckung = produktDatenKFZ.GetZusatzversicherungMitArtId(BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung);
-                    zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = letztesZwischenErgebnis.ÄnderungInEuro;
+                    zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.ÄnderungInEuro;
                     zusatzleistungen.Add(zusatzleistung);
                 }
                 if (produktDatenKFZ.GetManuellerZuschlagGAPDeckungInProzent().HasValue)
@@ -585,7 +586,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                     rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
                     var zusatzleistung = new ZusatzleistungenInfos();
                     zusatzleistung.BiPRODeckung = produktDatenKFZ.GetZusatzversicherungMitArtId(BT_EnumKfzZusatzVersicherungErweitert.GAPDeckung);
-                    zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = letztesZwischenErgebnis.ÄnderungInEuro;
+                    zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.ÄnderungInEuro;
                     zusatzleistungen.Add(zusatzleistung);
                 }
             }
@@ -609,7 +610,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                 {
                     aktuelleZwischenSumme = letztesZwischenErgebnis.Ergebnis;
                 }
-                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = letztesZwischenErgebnis.ÄnderungInEuro;
+                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.ÄnderungInEuro;
                 zusatzleistungen.Add(zusatzleistung);
             }
         }
@@ -674,7 +675,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
             if (rechenVektor[(int)RechnenVektorElement.ZuschlagSonderausstattungInEuro]
                 && SollBerechnetWerden(produktDatenKFZ.GetSummeDerZuschlagspflichtigenSonderausstattung()))
             {
-                letztesZwischenErgebnis = KFZRechenFunktionen.BerechneZuschlagSonderausstattung(aktuelleZwischenSumme, zwischenSumme15, (decimal)produktDatenKFZ.GetSummeDerZuschlagspflichtigenSonderausstattung(), (decimal)produktDatenKFZ.GetFahrzeugGesamtNeuwert());
+                letztesZwischenErgebnis = KFZRechenFunktionen.BerechneZuschlagSonderausstattung(aktuelleZwischenSumme, zwischenSumme15, (decimal)produktDatenKFZ.GetSummeDerZuschlagspflichtigenSonderausstattung(), (int)produktDatenKFZ.GetFahrzeugGesamtNeuwert());
                 rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
                 aktuelleZwischenSumme = letztesZwischenErgebnis.Ergebnis;
             }
@@ -707,13 +708,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                 rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
                 var zusatzleistung = new ZusatzleistungenInfos();
                 zusatzleistung.BiPRODeckung = produktDatenKFZ.GetZusatzversicherungMitArtId(BT_EnumKfzZusatzVersicherungErweitert.Unfallhilfe);
-                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.JahresBeitrag] = letztesZwischenErgebnis.ÄnderungInEuro;
+                zusatzleistung.Nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.ÄnderungInEuro;
                 zusatzleistungen.Add(zusatzleistung);
                 // Fixed monthly amounts for the accident reporting plug, written directly:
                 // 2101/100 gives 21.01 net, and 25 is the gross. They are not part of the running
                 // sum or of nettobeiträge.
-                produktDatenKFZ.SetBeitrag(StandardRechenmodul.RundeGemäßRundungsart(2101m / 100), BT_ST_Zahlungsweise.MonatsBeitrag, BT_EnumBeitragErweitert.NettoBeitragUnfallmeldestecker);
-                produktDatenKFZ.SetBeitrag(StandardRechenmodul.RundeGemäßRundungsart(25m), BT_ST_Zahlungsweise.MonatsBeitrag, BT_EnumBeitragErweitert.BruttoBeitragUnfallmeldestecker);
+                produktDatenKFZ.SetBeitrag(StandardRechenmodul.RundeGemäßRundungsart(2101m / 100), BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragErweitert.NettoBeitragUnfallmeldestecker);
+                produktDatenKFZ.SetBeitrag(StandardRechenmodul.RundeGemäßRundungsart(25m), BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragErweitert.BruttoBeitragUnfallmeldestecker);
             }
         }
 
@@ -806,7 +807,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                 produktDatenKFZ.SetBruttoBeitrag(bruttoBeiträge[itm], itm);
                 // Tax per frequency is gross minus net. For example, a gross of 119.00 and a net
                 // of 100.00 give a tax of 19.00.
-                produktDatenKFZ.SetSteuernFürZahlweise(bruttoBeiträge[itm] - nettobeiträge[itm], (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), itm, BT_ST_Steuerart.Versicherungssteuer);
+                produktDatenKFZ.SetSteuernFürZahlweise(bruttoBeiträge[itm] - nettobeiträge[itm], (decimal)Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), itm, BT_ST_Steuerart.Versicherungsteuer_1);
             }
             foreach (var zs in zusatzleistungen)
             {

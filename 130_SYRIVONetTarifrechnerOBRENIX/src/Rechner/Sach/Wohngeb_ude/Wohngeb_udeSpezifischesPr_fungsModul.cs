@@ -20,7 +20,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude
                 throw new ArgumentNullException("produktZugriff");
             }
             AllgemeinesPrüfungsModul.PrüfeAllgemeineStandardEingangsgrößen(produktZugriff);
-            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO<decimal?>(produktZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer), AllgemeineMeldungstexte.Steuersatz);
+            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO<decimal?>(produktZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
         }
     }
 }

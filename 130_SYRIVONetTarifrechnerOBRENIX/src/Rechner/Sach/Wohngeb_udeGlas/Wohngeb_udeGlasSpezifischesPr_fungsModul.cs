@@ -18,7 +18,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.WohngebäudeGlas
             // any premium is read.
             AllgemeinesPrüfungsModul.PrüfeAllgemeineStandardEingangsgrößen(produktZugriff);
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(
-                produktZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer),
+                produktZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1),
                 AllgemeineMeldungstexte.Steuersatz);
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktZugriff.GetVersicherungssumme(),
                 WohngebäudeGlasSpezifischeMeldungsTexte.Versicherungssumme);

@@ -142,10 +142,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.DienstHaftpflicht.T
         // stops the calculation with an error.
         switch (this.risikoklasse)
         {
-          case BT_ST_Gefahrengruppe.Branche_1_Dient_Haftpflicht:
+          case BT_ST_Gefahrengruppe.GefahrengruppeA_A:
             untergruppe = 1;
             break;
-          case BT_ST_Gefahrengruppe.Branche_2_Dient_Haftpflicht:
+          case BT_ST_Gefahrengruppe.GefahrengruppeB_B:
             untergruppe = 2;
             break;
           default:

@@ -95,7 +95,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
                 haftpflichtZugriff.SetTarifgrundbeitrag(StandardRechenmodul.RundeGemäßRundungsart(
                         letztesZwischenErgebnis.Ergebnis,
                         ERundungsart.NichtRunden),
-                    BT_ST_Zahlungsweise.Jahreszahlweise);
+                    BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 // 4.1 SonderZuAbschlag auf den BerechnungsGrundbeitrag 
 
@@ -125,7 +125,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
                 ((BiPROZugriffProduktbaustein)haftpflichtZugriff).SetBeitrag(StandardRechenmodul.RundeGemäßRundungsart(
                         letztesZwischenErgebnis.Ergebnis,
                         ERundungsart.NichtRunden),
-                    BT_ST_Zahlungsweise.Jahreszahlweise, BT_EnumBeitragErweitert.Tarifjahresbeitrag);
+                    BT_ST_Zahlungsweise.Jaehrlich_1, BT_EnumBeitragErweitert.Tarifjahresbeitrag);
 
                 // 4.2	Zuschlag Zahlungsweise
                 BerechneZahlwegZuschlag();
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
         /// defaults to annual; passing null throws on Value.
         /// </summary>
         protected void SetzeBenannteZwischensumme(string bezeichnung, int index,
-            BT_ST_Zahlungsweise? zahlweise = BT_ST_Zahlungsweise.Jahreszahlweise)
+            BT_ST_Zahlungsweise? zahlweise = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             SetzeBenannteZwischensumme(bezeichnung);
             Produktdaten.FügeZwischensummeHinzu(letztesZwischenErgebnis.Ergebnis, index, zahlweise.Value);
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
                 summeEinschlüsse += letztesZwischenErgebnis.Ergebnis;
                 aktuelleZwischenSumme += letztesZwischenErgebnis.Ergebnis;
 
-                freienEinschluss.SetNettoBeitrag(letztesZwischenErgebnis.Ergebnis, BT_ST_Zahlungsweise.Jahreszahlweise);
+                freienEinschluss.SetNettoBeitrag(letztesZwischenErgebnis.Ergebnis, BT_ST_Zahlungsweise.Jaehrlich_1);
             }
         }
 
@@ -311,7 +311,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
             // Gross premiums per frequency are computed from nettobeiträge with the product's tax
             // rate.
             var versicherungssteuern = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(nettobeiträge,
-                Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+                Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
 
             var zahlweisen = new BT_ST_Zahlungsweise[versicherungssteuern.Keys.Count];
             versicherungssteuern.Keys.CopyTo(zahlweisen, 0);
@@ -329,13 +329,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
                 // 100.00 give 19.00.
                 Produktdaten.SetSteuernFürZahlweise(StandardRechenmodul.RundeGemäßRundungsart(versicherungssteuern[zahlweise],
                         ERundungsart.NichtRunden) - StandardRechenmodul.RundeGemäßRundungsart(nettobeiträge[zahlweise],
-                        ERundungsart.NichtRunden), haftpflichtZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer),
-                        zahlweise, BT_ST_Steuerart.Versicherungsteuer);
+                        ERundungsart.NichtRunden), haftpflichtZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1),
+                        zahlweise, BT_ST_Steuerart.Versicherungsteuer_1);
             }
 
             // A separate step works out the tax on the chosen frequency's result for the
             // calculation path.
-            letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(letztesZwischenErgebnis.Ergebnis, haftpflichtZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+            letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(letztesZwischenErgebnis.Ergebnis, haftpflichtZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
             rechenWeg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
         }
         private void BerechneZahlwegZuschlag()
@@ -361,10 +361,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Haftpflicht.Übergreifend.Tarif
         {
             // All four frequencies start from the same annual net premium and are then adjusted
             // each with its own surcharge or discount.
-            nettobeiträge[BT_ST_Zahlungsweise.Jahreszahlweise] = letztesZwischenErgebnis.Ergebnis;
-            nettobeiträge[BT_ST_Zahlungsweise.Monatszahlweise] = letztesZwischenErgebnis.Ergebnis;
-            nettobeiträge[BT_ST_Zahlungsweise.Halbjahreszahlweise] = letztesZwischenErgebnis.Ergebnis;
-            nettobeiträge[BT_ST_Zahlungsweise.Vierteljahreszahlweise] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = letztesZwischenErgebnis.Ergebnis;
             {
                 // The factory built from Produktdaten picks the surcharge for the chosen
                 // frequency; the result goes into the calculation path.

@@ -68,19 +68,19 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FHD.TarifVersion201108
 
     private void BerechneVersicherungssteuer()
     {
-      AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKfz.GetSteuersatz(BT_ST_Steuerart.Sparten), AllgemeineMeldungstexte.Steuersatz);
+      AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKfz.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
       Zwischenergebnis z;
-      z = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(nettobeitrag, produktDatenKfz.GetSteuersatz(BT_ST_Steuerart.Sparten).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+      z = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(nettobeitrag, produktDatenKfz.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
       // Rounding was already applied in the tax calculation, so no further rounding is done here.
       bruttobeitrag = StandardRechenmodul.RundeGemäßRundungsart(z.Ergebnis, ERundungsart.NichtRunden);
     }
 
     private void SchreibeBeiträgeInBiPRO()
     {
-      this.produktDatenKfz.SetNettoBeitrag(nettobeitrag, BT_ST_Zahlungsweise.Jahresbeitrag);
-      this.produktDatenKfz.SetBruttoBeitrag(bruttobeitrag, BT_ST_Zahlungsweise.Jahresbeitrag);
+      this.produktDatenKfz.SetNettoBeitrag(nettobeitrag, BT_ST_Zahlungsweise.Jaehrlich_1);
+      this.produktDatenKfz.SetBruttoBeitrag(bruttobeitrag, BT_ST_Zahlungsweise.Jaehrlich_1);
       // Tax is written as gross minus net, so the three written amounts always add up exactly.
-      this.produktDatenKfz.SetSteuernFürZahlweise(bruttobeitrag - nettobeitrag, produktDatenKfz.GetSteuersatz(BT_ST_Steuerart.Sparten).Value, BT_ST_Zahlungsweise.Jahresbeitrag, BT_ST_Steuerart.Sparten);
+      this.produktDatenKfz.SetSteuernFürZahlweise(bruttobeitrag - nettobeitrag, produktDatenKfz.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, BT_ST_Zahlungsweise.Jaehrlich_1, BT_ST_Steuerart.Versicherungsteuer_1);
     }
 
     /// <summary>

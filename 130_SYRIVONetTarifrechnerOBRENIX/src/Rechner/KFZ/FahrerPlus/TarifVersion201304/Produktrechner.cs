@@ -181,14 +181,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FahrerPlus.TarifVersion2013
 
     private void BerechneVersicherungssteuer()
     {
-      AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenFahrerPlus.GetSteuersatz(BT_ST_Steuerart.Sparten), AllgemeineMeldungstexte.Steuersatz);
+      AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenFahrerPlus.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
 
       // Runs over the same index range as the net loop, so each gross amount matches the net
       // amount at the same position.
       for (indexDauer = 0; indexDauer < indexMax; indexDauer++)
       {
         this.letztesZwischenergebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(this.nettobeiträge[indexDauer],
-                                                              this.produktDatenFahrerPlus.GetSteuersatz(BT_ST_Steuerart.Sparten).Value,
+                                                              this.produktDatenFahrerPlus.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
                                                               ERundungsart.KaufmännischAufZweiStellenRunden);
 
         this.rechenweg.FügeRechenschrittHinzu(this.letztesZwischenergebnis);
@@ -230,13 +230,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FahrerPlus.TarifVersion2013
       for (indexDauer = 0; indexDauer < indexMax; indexDauer++)
       {
         // The duration key passed is the day count, starting at 1, not the list index.
-        this.produktDatenFahrerPlus.SetNettoBeitrag(nettobeiträge[indexDauer], BT_ST_Zahlungsweise.Jahresbeitrag, indexDauer + 1);
-        this.produktDatenFahrerPlus.SetBruttoBeitrag(bruttobeiträge[indexDauer], BT_ST_Zahlungsweise.Jahresbeitrag, indexDauer + 1);
+        this.produktDatenFahrerPlus.SetNettoBeitrag(nettobeiträge[indexDauer], BT_ST_Zahlungsweise.Jaehrlich_1, indexDauer + 1);
+        this.produktDatenFahrerPlus.SetBruttoBeitrag(bruttobeiträge[indexDauer], BT_ST_Zahlungsweise.Jaehrlich_1, indexDauer + 1);
         // Tax is gross minus net, so the written amounts add up exactly per duration.
         this.produktDatenFahrerPlus.SetSteuernFürZahlweise(bruttobeiträge[indexDauer] - nettobeiträge[indexDauer],
-                                                           produktDatenFahrerPlus.GetSteuersatz(BT_ST_Steuerart.Sparten).Value,
-                                                           BT_ST_Zahlungsweise.Jahresbeitrag,
-                                                           BT_ST_Steuerart.Sparten,
+                                                           produktDatenFahrerPlus.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
+                                                           BT_ST_Zahlungsweise.Jaehrlich_1,
+                                                           BT_ST_Steuerart.Versicherungsteuer_1,
                                                            (indexDauer + 1).ToString(AllgemeinesPrüfungsModul.Kultur)); 
       
       

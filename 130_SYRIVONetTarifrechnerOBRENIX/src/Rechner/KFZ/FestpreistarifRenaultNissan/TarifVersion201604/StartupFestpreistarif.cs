@@ -105,14 +105,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FestpreistarifRenaultNissan
     private void SchreibeBeiträgeNachBiPRO(decimal monatlicherBruttoBeitrag)
     {
       // Checked before any amounts are written so a missing tax rate leaves no partial results.
-      AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Sparten), AllgemeineMeldungstexte.Steuersatz);
+      AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
 
       System.Collections.Generic.Dictionary<BT_ST_Zahlungsweise, decimal> bruttobeiträge;
       bruttobeiträge = AllgemeineRechenfunktionen.BerechneBeiträgeNachZahlweiseAufBasisMonatsbeitrag(monatlicherBruttoBeitrag, ERundungsart.NichtRunden);
       System.Collections.Generic.Dictionary<BT_ST_Zahlungsweise, decimal> nettobeiträge;
       // Net amounts are derived back from gross per frequency, so gross stays exactly as
       // calculated from the monthly fee and tax is the difference.
-      nettobeiträge = AllgemeineRechenfunktionen.BerechneNettobeiträgeAusBruttobeiträgen(bruttobeiträge, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Sparten).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+      nettobeiträge = AllgemeineRechenfunktionen.BerechneNettobeiträgeAusBruttobeiträgen(bruttobeiträge, this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
 
       BT_ST_Zahlungsweise[] zahlweisen = new BT_ST_Zahlungsweise[bruttobeiträge.Keys.Count];
       // The keys are copied to an array so the loop does not depend on the dictionary enumerator
@@ -127,9 +127,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.FestpreistarifRenaultNissan
         // Tax per frequency is gross minus net, keeping the three values consistent after rounding
         // of the net amount.
         this.Produktdaten.SetSteuernFürZahlweise(StandardRechenmodul.RundeGemäßRundungsart(bruttobeiträge[aZahlweise] - nettobeiträge[aZahlweise], ERundungsart.NichtRunden),
-                                     this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Sparten),
+                                     this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1),
                                      aZahlweise, 
-                                     BT_ST_Steuerart.Sparten);
+                                     BT_ST_Steuerart.Versicherungsteuer_1);
       }
     }
 

@@ -1,3 +1,4 @@
+using SYRIVO.Net.DM.Zendelio.Allgemein;
 namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Mobi.TarifVersion201101
 {
     using System;
@@ -112,11 +113,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Mobi.TarifVersion201101
         private void BerechneVersicherungssteuer()
         {
             // A missing insurance tax rate stops the calculation before any amount is written.
-            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.produktDatenMobi.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), AllgemeineMeldungstexte.Steuersatz);
+            AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.produktDatenMobi.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), AllgemeineMeldungstexte.Steuersatz);
 
             // The tax result is rounded to two decimals, commercial rounding, so gross minus net
             // gives a tax amount in whole cents.
-            this.bruttobeitrag = StandardRechenmodul.RundeGemäßRundungsart(AllgemeineRechenfunktionen.BerechneVersicherungssteuer(this.nettobeitrag, this.produktDatenMobi.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value, ERundungsart.KaufmännischAufZweiStellenRunden).Ergebnis, ERundungsart.KaufmännischAufZweiStellen);
+            this.bruttobeitrag = StandardRechenmodul.RundeGemäßRundungsart(AllgemeineRechenfunktionen.BerechneVersicherungssteuer(this.nettobeitrag, this.produktDatenMobi.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden).Ergebnis, ERundungsart.KaufmännischAufZweiStellenRunden);
         }
 
         /// <summary>
@@ -124,11 +125,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Mobi.TarifVersion201101
         /// </summary>
         private void SchreibeBeiträgeInBiPRO()
         {
-            this.produktDatenMobi.SetNettoBeitrag(this.nettobeitrag, BT_ST_Zahlungsweise.Jährlich);
-            this.produktDatenMobi.SetBruttoBeitrag(this.bruttobeitrag, BT_ST_Zahlungsweise.Jährlich);
+            this.produktDatenMobi.SetNettoBeitrag(this.nettobeitrag, BT_ST_Zahlungsweise.Jaehrlich_1);
+            this.produktDatenMobi.SetBruttoBeitrag(this.bruttobeitrag, BT_ST_Zahlungsweise.Jaehrlich_1);
             // The tax amount is derived as gross minus net rather than recomputed. Example: net
             // 100.00 and a rate giving gross 119.00 writes a tax of 19.00, all on annual payment.
-            this.produktDatenMobi.SetSteuernFürZahlweise(this.bruttobeitrag - this.nettobeitrag, this.produktDatenMobi.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value, BT_ST_Zahlungsweise.Jährlich, BT_ST_Steuerart.Versicherungssteuer);
+            this.produktDatenMobi.SetSteuernFürZahlweise(this.bruttobeitrag - this.nettobeitrag, this.produktDatenMobi.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, BT_ST_Zahlungsweise.Jaehrlich_1, BT_ST_Steuerart.Versicherungsteuer_1);
         }
 
         /// <summary>

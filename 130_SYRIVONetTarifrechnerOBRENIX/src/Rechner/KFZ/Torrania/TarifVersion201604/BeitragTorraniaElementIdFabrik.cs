@@ -6,6 +6,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Torrania.TarifVersion201604
 
 
     using Rechner.Allgemein;
+    using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 
     /// <summary>
     /// Eine <see cref="IElementIdFabrik"/> bestimmt anhand übergebener Produkt-Daten eine Beitragstabellen-Element-Id für die Kraftfahrt-

@@ -45,11 +45,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Torrania.TarifVersion201604
             // Each line of cover has its own table set; any other line of cover raises an error.
             switch (this.sparte)
             {
-                case BT_ST_Sparte.Haftpflicht:
+                case BT_ST_Sparte.Haftpflicht_040:
                     return 71;
-                case BT_ST_Sparte.Vollkasko:
+                case BT_ST_Sparte.KfzFahrzeugvoll_052:
                     return 74;
-                case BT_ST_Sparte.Teilkasko:
+                case BT_ST_Sparte.KfzFahrzeugteil_053:
                     return 75;
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(AllgemeineMeldungstexte.KeinBeitragssetFürSparteGefunden, this.sparte);

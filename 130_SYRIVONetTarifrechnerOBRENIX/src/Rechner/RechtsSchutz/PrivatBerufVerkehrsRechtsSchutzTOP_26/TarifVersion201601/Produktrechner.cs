@@ -36,7 +36,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.PrivatBerufVerkehr
             BT_ST_Versichertenkreis? versichertenkreis = produktDatenRechtsSchutz.GetVersichertenkreis();
             // The subgroup is written here rather than during initialisation, so the value is only
             // set on the branch that uses it.
-            if (versichertenkreis == BT_ST_Versichertenkreis.FamilieMitfahrzeug)
+            if (versichertenkreis == BT_ST_Versichertenkreis.Familie)
             {
                 // Die untergruppe wird auf ZB gesetzt (Privat)
                 // Diese Untergruppe macht in diesem Tarif noch einen Sinn da sich in der Tabelle noch die Mehrjahreswerte befinden

@@ -166,7 +166,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.PrivatBerufsRechtS
             // throws with the value in the message.
             switch (versichertenkreis)
             {
-                case BT_ST_Versichertenkreis.FamilieMitfahrzeug:
+                case BT_ST_Versichertenkreis.Familie:
                     return 0;
                 case BT_ST_Versichertenkreis.Single:
                     return 1;

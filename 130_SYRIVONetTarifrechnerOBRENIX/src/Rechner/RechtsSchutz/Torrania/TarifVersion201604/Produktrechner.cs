@@ -42,7 +42,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Torrania.TarifVers
                 InitialisiereProduktBerechnung();
                 BerechneBeitragTorrania();
                 // Always stored as annual payment; no other payment method is calculated.
-                produktDatenTorrania.SetBruttoBeitrag(zwischenergebnis, BT_ST_Zahlungsweise.JahresZV, null);
+                produktDatenTorrania.SetBruttoBeitrag(zwischenergebnis, BT_ST_Zahlungsweise.Jaehrlich_1, null);
             }
         }
 

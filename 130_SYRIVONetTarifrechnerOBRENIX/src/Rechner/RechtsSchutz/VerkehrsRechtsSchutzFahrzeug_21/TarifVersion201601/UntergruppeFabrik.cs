@@ -32,8 +32,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.VerkehrsRechtsSchu
             // error rather than an InvalidOperationException.
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(leistungsartDaten.GetLeistungsartArtID(), RechtsSchutzSpezifischeMeldungsTexte.LeistungsartArtID);
             // Plate type is required only for trailer covers; other covers may leave it empty.
-            if (leistungsartDaten.GetLeistungsartArtID() == BT_ST_Leistungsart.Anzahl_beitragspflichtiger_Anhänger ||
-                leistungsartDaten.GetLeistungsartArtID() == BT_ST_Leistungsart.Anzahl_Anhänger)
+            if (leistungsartDaten.GetLeistungsartArtID() == BT_ST_Leistungsart.Anhaenger ||
+                leistungsartDaten.GetLeistungsartArtID() == BT_ST_Leistungsart.Anhaenger)
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(leistungsartDaten.GetKennzeichenart(), RechtsSchutzSpezifischeMeldungsTexte.Kennzeichenart);
             }
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.VerkehrsRechtsSchu
 
             // The null check above guarantees a value here.
             leistungsartArtId = leistungsartDaten.GetLeistungsartArtID().Value;
-            if (leistungsartArtId == BT_ST_Leistungsart.Anzahl_beitragspflichtiger_Anhänger || leistungsartArtId == BT_ST_Leistungsart.Anzahl_Anhänger)
+            if (leistungsartArtId == BT_ST_Leistungsart.Anhaenger || leistungsartArtId == BT_ST_Leistungsart.Anhaenger)
             {
                 kennzeichenart = leistungsartDaten.GetKennzeichenart().Value;
             }
@@ -62,22 +62,22 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.VerkehrsRechtsSchu
         public int BestimmeUntergruppe()
         {
             // Motorcycles map to subgroup 70 whatever the plate type or payload class.
-            if (leistungsartArtId == BT_ST_Leistungsart.Anzahl_Motorräder_Motorroller_Mopeds_Motorfahrräder)
+            if (leistungsartArtId == BT_ST_Leistungsart.Zweirad)
             {
                 return 70;
             }
             else if ((leistungsartArtId == BT_ST_Leistungsart.Maximal_zulässiges_Gesamtgewicht)
-                 && (nutzlastklasse == BT_ST_Nutzlastklasse.K1))
+                 && (nutzlastklasse == BT_ST_Nutzlastklasse.Leicht))
             {
                 return 30;
             }
             else if ((leistungsartArtId == BT_ST_Leistungsart.Maximal_zulässiges_Gesamtgewicht)
-                 && (nutzlastklasse == BT_ST_Nutzlastklasse.K2))
+                 && (nutzlastklasse == BT_ST_Nutzlastklasse.Mittelschwer))
             {
                 return 40;
             }
             else if ((leistungsartArtId == BT_ST_Leistungsart.Maximal_zulässiges_Gesamtgewicht)
-                 && (nutzlastklasse == BT_ST_Nutzlastklasse.K3))
+                 && (nutzlastklasse == BT_ST_Nutzlastklasse.Schwer))
             {
                 return 50;
             }
@@ -85,34 +85,34 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.VerkehrsRechtsSchu
             {
                 return 100;
             }
-            else if (leistungsartArtId == BT_ST_Leistungsart.Anzahl_Pkw)
+            else if (leistungsartArtId == BT_ST_Leistungsart.PKWOmnibusWohnmobil)
             {
                 return 20;
             }
-            else if (leistungsartArtId == BT_ST_Leistungsart.Anzahl_Lkw)
+            else if (leistungsartArtId == BT_ST_Leistungsart.Nutzfahrzeug)
             {
                 return 80;
             }
-            else if (leistungsartArtId == BT_ST_Leistungsart.Anzahl_Omnibusse)
+            else if (leistungsartArtId == BT_ST_Leistungsart.Omnibus)
             {
                 return 120;
             }
-            else if ((leistungsartArtId == BT_ST_Leistungsart.Anzahl_beitragspflichtiger_Anhänger) &&
+            else if ((leistungsartArtId == BT_ST_Leistungsart.Anhaenger) &&
                      (kennzeichenart == BT_ST_KennzeichenartRechtsschutz.K))
             {
                 return 110;
             }
-            else if ((leistungsartArtId == BT_ST_Leistungsart.Anzahl_beitragspflichtiger_Anhänger) &&
+            else if ((leistungsartArtId == BT_ST_Leistungsart.Anhaenger) &&
                      (kennzeichenart == BT_ST_KennzeichenartRechtsschutz.E))
             {
                 return 60;
             }
-            else if ((leistungsartArtId == BT_ST_Leistungsart.Anzahl_Anhänger) &&
+            else if ((leistungsartArtId == BT_ST_Leistungsart.Anhaenger) &&
                      (kennzeichenart == BT_ST_KennzeichenartRechtsschutz.Lkw))
             {
                 return 90;
             }
-            else if ((leistungsartArtId == BT_ST_Leistungsart.Anzahl_Anhänger) &&
+            else if ((leistungsartArtId == BT_ST_Leistungsart.Anhaenger) &&
                      ((kennzeichenart == BT_ST_KennzeichenartRechtsschutz.Pkw) ||
                      (kennzeichenart == BT_ST_KennzeichenartRechtsschutz.Anhänger)))
             {

@@ -137,7 +137,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.VermieterRechtsSch
             // Only commercial use applies a minimum premium, using the deductible and the tariff
             // variant.
             if (produktDatenRechtsSchutz.GetNutzungszweckVermieteteWohneinheit(leistungsartZugriff.GetGegenstandsID())
-                == BT_ST_Nutzungszweck.einGebäudeMitÜberwiegendenGewerblichNutzflächeAnteil)
+                == BT_ST_Nutzungszweck.gewerblich)
             {
                 var mindestBeitragsFabrik = new MindestZuschlagFabrik(produktDatenRechtsSchutz);
                 letztesZwischenErgebnis = rechenFunktionen.ErmittleBeitragVermieteteWohneinheitGewerblich(beitragsTabellenDaten,
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.VermieterRechtsSch
             // If the use purpose matches neither value, letztesZwischenErgebnis is not reassigned,
             // and the result of the previous service type is recorded a second time.
             if (produktDatenRechtsSchutz.GetNutzungszweckVermieteteWohneinheit(leistungsartZugriff.GetGegenstandsID())
-                == BT_ST_Nutzungszweck.einGebäudeMitÜberwiegendenWohnflächeAnteil)
+                == BT_ST_Nutzungszweck.zuWohnzwecken)
             {
                 letztesZwischenErgebnis = rechenFunktionen.ErmittleBeitragVermieteteWohneinheitZuWohnzwecken(beitragsTabellenDaten,
                     produktDatenRechtsSchutz.GetJahresBruttoMietwert(leistungsartZugriff.GetGegenstandsID()).Value, aktuelleZwischenSumme);

@@ -153,7 +153,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Übergreifend.Tari
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenRechtsSchutz.GetVersichertenkreis(), RechtsSchutzSpezifischeMeldungsTexte.Versichertenkreis);
                 if (produktDatenRechtsSchutz.GetZusatzleistungArbeitWirdGewählt() && 
-                    produktDatenRechtsSchutz.GetVersichertenkreis()==DM.Nvg.Rechtsschutz.BT_ST_Versichertenkreis.Singlehaushalt)
+                    produktDatenRechtsSchutz.GetVersichertenkreis()==DM.Zendelio.Rechtsschutz.BT_ST_Versichertenkreis.Single)
                 {
                     // Subgroup stays 1 after this; it is only reset to 0 after traffic cover, so
                     // Berufs- and Verkehrsrechtsschutz read subgroup 1 too.
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Übergreifend.Tari
                 }
 
                 if (produktDatenRechtsSchutz.GetZusatzleistungArbeitWirdGewählt() &&
-                    produktDatenRechtsSchutz.GetVersichertenkreis() == DM.Nvg.Rechtsschutz.BT_ST_Versichertenkreis.Familie)
+                    produktDatenRechtsSchutz.GetVersichertenkreis() == DM.Zendelio.Rechtsschutz.BT_ST_Versichertenkreis.Familie)
                 {
                     beitragsTabellenDaten.Untergruppe = 1;
                     letztesZwischenErgebnis = rechenFunktionen.BerechneArbeitsRechtsschutzFamilieTOP(beitragsTabellenDaten, grundBeitrag);
@@ -249,15 +249,15 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Übergreifend.Tari
             // Checked once here because GetSteuersatz(Q150).Value is read below and again in
             // SchliesseBerechnungAb.
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(
-                Produktdaten.GetSteuersatz(BT_ST_Steuerart.Q150),
+                Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1),
                 AllgemeineMeldungstexte.Steuersatz);
             // Tax is applied per frequency for the stored gross values and separately on the
             // running sum for the calculation trail.
             bruttoBeiträge =
                 AllgemeineRechenfunktionen.BerechneVersicherungssteuern(nettobeiträge,
-                    Produktdaten.GetSteuersatz(BT_ST_Steuerart.Q150).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+                    Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
             letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(
-                    aktuelleZwischenSumme, Produktdaten.GetSteuersatz(BT_ST_Steuerart.Q150).Value,
+                    aktuelleZwischenSumme, Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
                 ERundungsart.KaufmännischAufZweiStellenRunden);
             rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
             aktuelleZwischenSumme = letztesZwischenErgebnis.Ergebnis;
@@ -304,8 +304,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Übergreifend.Tari
             {
                 produktDatenRechtsSchutz.SetBruttoBeitrag(bruttoBeiträge[word], word);
                 produktDatenRechtsSchutz.SetSteuernFürZahlweise(
-                    bruttoBeiträge[word] - nettobeiträge[word], Produktdaten.GetSteuersatz(BT_ST_Steuerart.Q150).Value,
-                    word, BT_ST_Steuerart.Q150, null);
+                    bruttoBeiträge[word] - nettobeiträge[word], Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
+                    word, BT_ST_Steuerart.Versicherungsteuer_1, null);
             }
         }
         /// <summary>

@@ -57,7 +57,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.RechtsSchutz.Übergreifend.Tari
             this.verkehrFamilieXXL = produktDatenRechtsSchutz.GetVerkehrsrechtsschutzFamilieXXLBausteinWirdGewählt();
             // The line of business is fixed and is only used in the error message when no set
             // matches.
-            this.sparte = BT_ST_WeitereSparte.Rechtsschutz;
+            this.sparte = BT_ST_WeitereSparte.Rechtsschutz_070;
             this.verkehrAllePKWVNXXL = produktDatenRechtsSchutz.GetVerkehrsrechtsschutzAllePKWVersicherungsnehmerXXLBausteinWirdGewählt();
             this.privatBerufXXL = produktDatenRechtsSchutz.GetPrivatBerufXXLBausteinWirdGewählt();
             this.privatBerufVerkehrECOXXL = produktDatenRechtsSchutz.GetPrivatBerufVerkehrECOXXLBausteinWirdGewählt();

@@ -224,7 +224,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.HaushaltGlas.TarifVersion2
         private void BerechneVersicherungssteuer()
         {
             // Tax is applied to the net premium of every payment frequency at the stored tax rate.
-            Dictionary<BT_ST_Zahlungsweise, decimal> bruttobeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(this.nettobeiträge, Produktdaten.GetSteuersatz(BT_ST_Steuerart.VersicherungsteuerLautBestand).Value);
+            Dictionary<BT_ST_Zahlungsweise, decimal> bruttobeiträge = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(this.nettobeiträge, Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value);
 
             BT_ST_Zahlungsweise[] zahlungsweisenListe = new BT_ST_Zahlungsweise[bruttobeiträge.Keys.Count];
             bruttobeiträge.Keys.CopyTo(zahlungsweisenListe, 0);
@@ -236,14 +236,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.HaushaltGlas.TarifVersion2
                 Produktdaten.SetBruttoBeitrag(StandardRechenmodul.RundeGemäßRundungsart(bruttobeiträge[zahlweise]), zahlweise);
                 Produktdaten.SetSteuernFürZahlweise(
                     StandardRechenmodul.RundeGemäßRundungsart(bruttobeiträge[zahlweise]) - StandardRechenmodul.RundeGemäßRundungsart(nettobeiträge[zahlweise]),
-                    haushaltGlasZugriff.GetSteuersatz(BT_ST_Steuerart.VersicherungsteuerLautBestand),
+                    haushaltGlasZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1),
                     zahlweise);
             }
 
             // This tax step, for the chosen frequency only, is just for the calculation path; the
             // stored gross amounts come from the loop above.
             letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(letztesZwischenErgebnis.Ergebnis,
-                                                                                             haushaltGlasZugriff.GetSteuersatz(BT_ST_Steuerart.VersicherungsteuerLautBestand).Value);
+                                                                                             haushaltGlasZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value);
             rechenWeg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
         }
 
@@ -251,10 +251,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.HaushaltGlas.TarifVersion2
         {
             // All four frequencies start from the same net annual premium before each gets its own
             // surcharge or discount.
-            nettobeiträge[BT_ST_Zahlungsweise.Jahreszahlung] = letztesZwischenErgebnis.Ergebnis;
-            nettobeiträge[BT_ST_Zahlungsweise.Halbjahreszahlung] = letztesZwischenErgebnis.Ergebnis;
-            nettobeiträge[BT_ST_Zahlungsweise.Vierteljahreszahlung] = letztesZwischenErgebnis.Ergebnis;
-            nettobeiträge[BT_ST_Zahlungsweise.Monatszahlung] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = letztesZwischenErgebnis.Ergebnis;
+            nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = letztesZwischenErgebnis.Ergebnis;
 
             // Falls konkrete Zahlweise vorgegeben ist: Zahlweise-Zuschlag berechnen
             IElementIdFabrik elementIdFabrik = new ZahlweiseZuAbschlagElementIdFabrik(Produktdaten);

@@ -82,7 +82,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201604
             // Groups: 1 house, 2 flat, 3 vacant furnished, 4 holiday home; any other use throws.
             switch (nutzungsart)
             {
-                case BT_ST_Benutzung.StändigBewohnt_01:
+                case BT_ST_Benutzung.StaendigBewohnt:
                     return BestimmeGruppeStändigBewohnt();
                 case BT_ST_Benutzung.Ferienwohnung_03:
                     return 4;
@@ -114,11 +114,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201604
             // permanently inhabited use.
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(gebäudeeinheit, SachSpezifischeMeldungsTexte.Gebäudeteil);
 
-            if (gebäudeeinheit.Value == BT_ST_Gebaeudeeinheit.WohnungIMehrfamilienhausOderHochhaus_02)
+            if (gebäudeeinheit.Value == BT_ST_Gebaeudeeinheit.WohnungInMehrfamilienhaus)
             {
                 return 2;
             }
-            if (gebäudeeinheit.Value == BT_ST_Gebaeudeeinheit.Einfamilienhaus_06)
+            if (gebäudeeinheit.Value == BT_ST_Gebaeudeeinheit.Einfamilienhaus)
             {
                 return 1;
             }

@@ -545,7 +545,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201701
             // below, so both sources must hold the same rate.
             var beitrageMitSteuer = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(
                 this.nettobeiträge,
-                this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value,
+                this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
                 ERundungsart.KaufmännischAufZweiStellenRunden);
 
             var keys = new BT_ST_Zahlungsweise[beitrageMitSteuer.Keys.Count];
@@ -566,16 +566,16 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201701
                     - StandardRechenmodul.RundeGemäßRundungsart(
                         this.nettobeiträge[zahlweise],
                         ERundungsart.Abrunden),
-                    this.hausratZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer),
+                    this.hausratZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1),
                     zahlweise,
-                    BT_ST_Steuerart.Versicherungssteuer);
+                    BT_ST_Steuerart.Versicherungsteuer_1);
             }
 
             // This tax step only extends the recorded chain. The stored gross premiums and taxes
             // above come from nettobeiträge, not from this result.
             this.letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(
                 this.letztesZwischenErgebnis.Ergebnis,
-                this.hausratZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value,
+                this.hausratZugriff.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
                 ERundungsart.KaufmännischAufZweiStellenRunden);
 
             this.rechenWeg.FügeRechenschrittHinzu(this.letztesZwischenErgebnis);
@@ -586,10 +586,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201701
             // All four payment frequencies start from the same annual net figure. Each one is then
             // adjusted with its own surcharge or discount, independently of the frequency the
             // contract actually uses.
-            this.nettobeiträge[BT_ST_Zahlungsweise.Ganzjährig] = this.letztesZwischenErgebnis.Ergebnis;
-            this.nettobeiträge[BT_ST_Zahlungsweise.Halbjährig] = this.letztesZwischenErgebnis.Ergebnis;
-            this.nettobeiträge[BT_ST_Zahlungsweise.Quartalsweise] = this.letztesZwischenErgebnis.Ergebnis;
-            this.nettobeiträge[BT_ST_Zahlungsweise.Monatlich] = this.letztesZwischenErgebnis.Ergebnis;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = this.letztesZwischenErgebnis.Ergebnis;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = this.letztesZwischenErgebnis.Ergebnis;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = this.letztesZwischenErgebnis.Ergebnis;
+            this.nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = this.letztesZwischenErgebnis.Ergebnis;
 
             // This surcharge applies to the contract's own payment frequency and drives the
             // recorded chain. The loop below fills the per-frequency table that the stored

@@ -32,10 +32,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201701
         {
             switch (nutzungsart)
             {
-                case BT_ST_Benutzung.StändigBewohnt: return BestimmeGruppeStändigBewohnt();
+                case BT_ST_Benutzung.StaendigBewohnt: return BestimmeGruppeStändigBewohnt();
                 // The += changes the stored field, so a second call on the same instance adds the
                 // offset again and returns a different id.
-                case BT_ST_Benutzung.ZweitwohnungM: { return elementId += 4; }
+                case BT_ST_Benutzung.Zweitwohnung: { return elementId += 4; }
                 case BT_ST_Benutzung.Ferienwohnung: return elementId += 3;
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(HausratSpezifischeMeldungsTexte.KeineElementIdFürGebäudeeinheitUndNutzungsart, nutzungsart, gebäudeeinheit);
@@ -51,7 +51,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Hausrat.TarifVersion201701
             switch (gebäudeeinheit)
             {
                 case BT_ST_Gebaeudeeinheit.BauernhofWohnteil: return elementId += 2;
-                case BT_ST_Gebaeudeeinheit.Wohnung: return elementId += 1;
+                case BT_ST_Gebaeudeeinheit.Wohnung_01: return elementId += 1;
             }
 
             // Any other dwelling kind for permanent use has no element id and ends in an error.

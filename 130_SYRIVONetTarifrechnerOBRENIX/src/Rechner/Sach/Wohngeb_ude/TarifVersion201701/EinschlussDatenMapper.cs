@@ -17,7 +17,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude.TarifVersion2
 		public static void SetZuschlagImBiPROModell(decimal betrag, EEinschluss gewählterEinschluss, BiPROZugriffProduktWohngebäude produktzugriff) {
 
 			switch(gewählterEinschluss) {
-				case EEinschluss.Schutz_im_Garten:
+				case EEinschluss.Gartenschutz:
 					produktzugriff.SetGrundbeitragZusatzSchutzGarten(betrag);
 					break;
 				default: {
@@ -30,7 +30,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude.TarifVersion2
 		public int BestimmeElementId() {
 
 			switch(einschluss) {
-				case EEinschluss.Schutz_im_Garten:
+				case EEinschluss.Gartenschutz:
 					return 5005000;
 				default:
 					throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(WohngebäudeSpezifischeMeldungsTexte.UnbekannterEinschluss, einschluss.ToString());
@@ -48,7 +48,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude.TarifVersion2
 		internal static bool IstEinschlussGewählt(EEinschluss gewählterEinschluss, BiPROZugriffProduktWohngebäude produktzugriff) {
 
 			switch(gewählterEinschluss) {
-				case EEinschluss.Schutz_im_Garten:
+				case EEinschluss.Gartenschutz:
 					return produktzugriff.IstZusatzSchutzGartenAbgeschlossen();
 				default: {
 					throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(WohngebäudeSpezifischeMeldungsTexte.UnbekannterEinschluss, gewählterEinschluss.ToString());

@@ -124,7 +124,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude.TarifVersion2
 			// Gross amounts per payment frequency, computed from the net premiums that
 			// BerechneNettoBeiträgeNachZahlweisen must already have stored.
 			Dictionary<BT_ST_Zahlungsweise, decimal> versicherungsteuern = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(
-				nettobeiträge, Produktdaten.GetSteuersatz(BT_ST_Steuerart.VST_SST).Value,
+				nettobeiträge, Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
 				ERundungsart.KaufmännischAufZweiStellenRunden
 			);
 
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude.TarifVersion2
 			// record step therefore shows the tax for that frequency only.
 			letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(
 				StandardRechenmodul.RundeGemäßRundungsart(letztesZwischenErgebnis.Ergebnis, ERundungsart.KaufmännischAufZweiStellenRunden),
-				Produktdaten.GetSteuersatz(BT_ST_Steuerart.VST_SST).Value, ERundungsart.KaufmännischAufZweiStellenRunden
+				Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden
 			);
 			rechenWeg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
 
@@ -152,7 +152,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude.TarifVersion2
 				Produktdaten.SetSteuernFürZahlweise(
 					StandardRechenmodul.RundeGemäßRundungsart(versicherungsteuern[zahlweise], ERundungsart.KaufmännischAufZweiStellenRunden) -
 					StandardRechenmodul.RundeGemäßRundungsart(nettobeiträge[zahlweise], ERundungsart.KaufmännischAufZweiStellenRunden),
-					Produktdaten.GetSteuersatz(BT_ST_Steuerart.VST_SST), zahlweise, BT_ST_Steuerart.VST_SST
+					Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), zahlweise, BT_ST_Steuerart.Versicherungsteuer_1
 				);
 			}
 		}
@@ -163,10 +163,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.Wohngebäude.TarifVersion2
 			// starts from this same annual amount.
 			SetzeBenannteZwischensumme(aktuelleZwischensumme, AllgemeineMeldungstexte.Jahresnettobeitrag);
 
-			nettobeiträge[BT_ST_Zahlungsweise.JÄHRLICH] = aktuelleZwischensumme;
-			nettobeiträge[BT_ST_Zahlungsweise.HALBJÄHRLICH] = aktuelleZwischensumme;
-			nettobeiträge[BT_ST_Zahlungsweise.VIERTELJÄHRLICH] = aktuelleZwischensumme;
-			nettobeiträge[BT_ST_Zahlungsweise.MONATLICH] = aktuelleZwischensumme;
+			nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = aktuelleZwischensumme;
+			nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = aktuelleZwischensumme;
+			nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = aktuelleZwischensumme;
+			nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = aktuelleZwischensumme;
 
 			// Values are written inside the loop. Enumerating the dictionary's keys directly while
 			// assigning would throw in .NET Framework, so the keys are copied to an array first.

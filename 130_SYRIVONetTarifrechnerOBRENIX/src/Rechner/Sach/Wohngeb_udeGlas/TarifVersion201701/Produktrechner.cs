@@ -65,11 +65,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.WohngebäudeGlas.TarifVers
 
         protected void BerechneBruttoBeiträgeNachZahlweisen()
         {
-            var bruttos = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(nettobeiträge, Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+            var bruttos = AllgemeineRechenfunktionen.BerechneVersicherungssteuern(nettobeiträge, Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
             // This second tax step is for the calculation path only; it taxes the running total
             // rounded to whole-cent commercial rules, while the stored gross amounts come from the
             // dictionary above.
-            letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(letztesZwischenErgebnis.Ergebnis.RundeGemäßRundungsart(ERundungsart.NachKaufmännischenRegeln), Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+            letztesZwischenErgebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(letztesZwischenErgebnis.Ergebnis.RundeGemäßRundungsart(ERundungsart.KaufmännischAufZweiStellenRunden), Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
             rechenWeg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
 
             // The keys are copied into an array first so the loop works over a fixed snapshot of
@@ -78,10 +78,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.WohngebäudeGlas.TarifVers
             bruttos.Keys.CopyTo(zahlweisen, 0);
             foreach (var zahlweise in zahlweisen)
             {
-                Produktdaten.SetBruttoBeitrag(bruttos[zahlweise].RundeGemäßRundungsart(ERundungsart.NachKaufmännischenRegeln), zahlweise);
+                Produktdaten.SetBruttoBeitrag(bruttos[zahlweise].RundeGemäßRundungsart(ERundungsart.KaufmännischAufZweiStellenRunden), zahlweise);
                 // Tax is stored as gross minus net, both rounded first, so net plus tax always
                 // equals the stored gross, e.g. 100.00 net and 119.00 gross give 19.00 tax.
-                Produktdaten.SetSteuernFürZahlweise((bruttos[zahlweise].RundeGemäßRundungsart(ERundungsart.NachKaufmännischenRegeln) - nettobeiträge[zahlweise].RundeGemäßRundungsart(ERundungsart.NachKaufmännischenRegeln)), Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer), zahlweise);
+                Produktdaten.SetSteuernFürZahlweise((bruttos[zahlweise].RundeGemäßRundungsart(ERundungsart.KaufmännischAufZweiStellenRunden) - nettobeiträge[zahlweise].RundeGemäßRundungsart(ERundungsart.KaufmännischAufZweiStellenRunden)), Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), zahlweise);
             }
         }
 
@@ -90,10 +90,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.WohngebäudeGlas.TarifVers
             // All four payment frequencies start from the same annual net premium; they differ
             // only by their own surcharge and the split per frequency.
             SetzeBenannteZwischensumme(aktuelleZwischensumme, AllgemeineMeldungstexte.Jahresnettobeitrag);
-            nettobeiträge[BT_ST_Zahlungsweise.Jahreszahlung] = aktuelleZwischensumme;
-            nettobeiträge[BT_ST_Zahlungsweise.Halbjahreszahlung] = aktuelleZwischensumme;
-            nettobeiträge[BT_ST_Zahlungsweise.Vierteljahreszahlung] = aktuelleZwischensumme;
-            nettobeiträge[BT_ST_Zahlungsweise.Monatszahlung] = aktuelleZwischensumme;
+            nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = aktuelleZwischensumme;
+            nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = aktuelleZwischensumme;
+            nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = aktuelleZwischensumme;
+            nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = aktuelleZwischensumme;
 
             // The values are changed inside the loop, so it runs over a copy of the keys;
             // enumerating the dictionary directly would throw.
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.WohngebäudeGlas.TarifVers
             {
                 nettobeiträge[zahlweise] = rechenFunktionen.BerechneZahlweiseZuAbschlag(nettobeiträge[zahlweise], new ZahlweiseZuAbschlagElementIdFabrik(zahlweise), datenFürBeitragstabellenZugriff, ERundungsart.KaufmännischAufZweiStellenRunden).Ergebnis;
                 nettobeiträge[zahlweise] = AllgemeineRechenfunktionen.BerechneBeitragNachZahlweise(nettobeiträge[zahlweise], zahlweise, ERundungsart.KaufmännischAufZweiStellenRunden).Ergebnis;
-                Produktdaten.SetNettoBeitrag(nettobeiträge[zahlweise].RundeGemäßRundungsart(ERundungsart.NachKaufmännischenRegeln), zahlweise);
+                Produktdaten.SetNettoBeitrag(nettobeiträge[zahlweise].RundeGemäßRundungsart(ERundungsart.KaufmännischAufZweiStellenRunden), zahlweise);
             }
 
             // The path repeats the frequency steps only for the frequency chosen in the product

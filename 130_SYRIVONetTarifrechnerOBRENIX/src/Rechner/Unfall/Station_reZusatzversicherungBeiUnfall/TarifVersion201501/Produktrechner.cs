@@ -53,10 +53,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.StationäreZusatzversich
             // The gross premium is worked out for all four payment frequencies from the same
             // annual sum, so each frequency starts with an equal value before its own surcharge.
             Dictionary<BT_ST_Zahlungsweise, decimal> dictZahlweiseNachBetrag = new Dictionary<BT_ST_Zahlungsweise, decimal>(4);
-            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Monatsbeitrag] = aktuelleZwischensumme;
-            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Vierteljahresbeitrag] = aktuelleZwischensumme;
-            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Halbjahresbeitrag] = aktuelleZwischensumme;
-            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Jahresbeitrag] = aktuelleZwischensumme;
+            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Monatlich_8] = aktuelleZwischensumme;
+            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = aktuelleZwischensumme;
+            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Halbjaehrlich_2] = aktuelleZwischensumme;
+            dictZahlweiseNachBetrag[BT_ST_Zahlungsweise.Jaehrlich_1] = aktuelleZwischensumme;
             // The keys are copied first because writing to a Dictionary while enumerating its Keys
             // throws an InvalidOperationException.
             BT_ST_Zahlungsweise[] zahlweisen = new BT_ST_Zahlungsweise[dictZahlweiseNachBetrag.Keys.Count];
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.StationäreZusatzversich
         {
             IGruppeFabrik altersklassenFabrik = new AltersklassenFabrik(zugriffUnfallProdukt.GetAlterEinerVersichertenPerson(deckungszugriff.GetIdDerVersichertenPerson()));
             letztesZwischenergebnis = rechenfunktionen.BerechneStationäreZusatzversicherungBeiUnfall(datenFürBeitragstabellenzugriff, altersklassenFabrik, ERundungsart.KaufmännischAufZweiStellenRunden);
-            deckungszugriff.SetBruttoBeitrag(StandardRechenmodul.RundeGemäßRundungsart(letztesZwischenergebnis.Ergebnis, ERundungsart.KaufmännischAufZweiStellenRunden), BT_ST_Zahlungsweise.Jahresbeitrag);
+            deckungszugriff.SetBruttoBeitrag(StandardRechenmodul.RundeGemäßRundungsart(letztesZwischenergebnis.Ergebnis, ERundungsart.KaufmännischAufZweiStellenRunden), BT_ST_Zahlungsweise.Jaehrlich_1);
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
             rechenweg.FügeRechenschrittHinzu(letztesZwischenergebnis);
         }

@@ -77,7 +77,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.UnfallSchutzTorrania.Tar
 		protected void SchließeDeckungsberechnungAb(BiPROZugriffDeckungUnfall deckungsZugriff)
 		{
 			//Der Beitrag für die Deckung wird als Nettobeitrag gesetzt, weil die Rundung schon im jeweiligen Rechner stattfand und kein Zahlungsweisezuschlag hinzugerechnet wird.
-            deckungsZugriff.SetNettoBeitrag(StandardRechenmodul.RundeGemäßRundungsart(letztesZwischenergebnis.Ergebnis, default(ERundungsart)), BT_ST_Zahlungsweise.jährlich);
+            deckungsZugriff.SetNettoBeitrag(StandardRechenmodul.RundeGemäßRundungsart(letztesZwischenergebnis.Ergebnis, default(ERundungsart)), BT_ST_Zahlungsweise.Jaehrlich_1);
 
 			//Statistische Zwecke
 			if ( !aktuelleSummeFürVersichertePersonen.ContainsKey(deckungsZugriff.GetIdDesVersichertenObjektes()) )

@@ -40,9 +40,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.UnfallSchutzTorrania.Tar
 		{
 			switch ( gefahrengruppe )
 			{
-				case BT_ST_Gefahrengruppe.Büro:
+				case BT_ST_Gefahrengruppe.GefahrengruppeA_A:
 					return (Int32) UnfallspezifischeElementIds.Büro; 
-				case BT_ST_Gefahrengruppe.Handwerk:
+				case BT_ST_Gefahrengruppe.GefahrengruppeB_B:
 					return (Int32) UnfallspezifischeElementIds.Handwerk;
 			}
 

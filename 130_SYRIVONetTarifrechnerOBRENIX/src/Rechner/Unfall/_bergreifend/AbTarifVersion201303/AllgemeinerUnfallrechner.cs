@@ -176,14 +176,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
          Dictionary<BT_ST_Zahlungsweise, decimal> dictionaryAufgeteilterJahresBeitragMitSteuern =
             AllgemeineRechenfunktionen.BerechneVersicherungssteuern(nettobeiträge,
                Produktdaten
-                  .GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer1).Value,
+                  .GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
                GetRundungsartFürElementareRechenschritte());
 
          // Berechne Versicherungssteuer.
          letztesZwischenergebnis =
             AllgemeineRechenfunktionen.BerechneVersicherungssteuer(
                StandardRechenmodul.RundeGemäßRundungsart(letztesZwischenergebnis.Ergebnis), zugriffUnfallProdukt
-                  .GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer1).Value,
+                  .GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
                GetRundungsartFürElementareRechenschritte());
 
          übergreifenderRechenweg.FügeRechenschrittHinzu(letztesZwischenergebnis);
@@ -206,8 +206,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
             // frequency, e.g. 11.90 − 10.00 gives 1.90.
             Produktdaten.SetSteuernFürZahlweise(StandardRechenmodul.RundeGemäßRundungsart(dictionaryAufgeteilterJahresBeitragMitSteuern[zahlweise]) - StandardRechenmodul.RundeGemäßRundungsart(
                nettobeiträge[zahlweise]),
-               zugriffUnfallProdukt.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer1), zahlweise,
-               BT_ST_Steuerart.Versicherungssteuer1);
+               zugriffUnfallProdukt.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1), zahlweise,
+               BT_ST_Steuerart.Versicherungsteuer_1);
          }
       }
 
@@ -215,10 +215,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
       {
          // All four frequencies start from the same annual net. The frequency surcharge and the
          // split are then applied per frequency in the loop below.
-         nettobeiträge[BT_ST_Zahlungsweise.Nettobeitragsjahr] = aktuelleZwischenSumme;
-         nettobeiträge[BT_ST_Zahlungsweise.Nettobeitragshalbjahr] = aktuelleZwischenSumme;
-         nettobeiträge[BT_ST_Zahlungsweise.Nettobeitragsquartal] = aktuelleZwischenSumme;
-         nettobeiträge[BT_ST_Zahlungsweise.Nettobeitragsmonat] = aktuelleZwischenSumme;
+         nettobeiträge[BT_ST_Zahlungsweise.Jaehrlich_1] = aktuelleZwischenSumme;
+         nettobeiträge[BT_ST_Zahlungsweise.Halbjaehrlich_2] = aktuelleZwischenSumme;
+         nettobeiträge[BT_ST_Zahlungsweise.Vierteljaehrlich_4] = aktuelleZwischenSumme;
+         nettobeiträge[BT_ST_Zahlungsweise.Monatlich_8] = aktuelleZwischenSumme;
 
          // The keys are copied into an array first because the loop writes
          // nettobeiträge[zahlweise]. Writing through the indexer while enumerating Keys of the
@@ -355,7 +355,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
       }
 
       protected void SetzeBenannteZwischensumme(string benennung, int index,
-         BT_ST_Zahlungsweise? zahlweise = BT_ST_Zahlungsweise.Nettobeitragsjahr)
+         BT_ST_Zahlungsweise? zahlweise = BT_ST_Zahlungsweise.Jaehrlich_1)
       {
          SetzeBenannteZwischensumme(benennung);
          Produktdaten.FügeZwischensummeHinzu(letztesZwischenergebnis.Ergebnis, index, zahlweise.Value);
@@ -894,7 +894,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
                aktuelleSummeFürVersichertePersonen[idDerPerson] = letztesZwischenergebnis.Ergebnis;
                zugriffUnfallProdukt.FügeZwischensummeHinzu(
                   aktuelleSummeFürVersichertePersonen[idDerPerson], 1,
-                  idDerPerson, BT_ST_Zahlungsweise.Nettobeitragsjahr);
+                  idDerPerson, BT_ST_Zahlungsweise.Jaehrlich_1);
             }
          }
 
@@ -912,7 +912,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
                aktuelleSummeFürVersichertePersonen[idDerPerson] = letztesZwischenergebnis.Ergebnis;
                zugriffUnfallProdukt.FügeZwischensummeHinzu(
                   aktuelleSummeFürVersichertePersonen[idDerPerson], 1,
-                  idDerPerson, BT_ST_Zahlungsweise.Nettobeitragsjahr);
+                  idDerPerson, BT_ST_Zahlungsweise.Jaehrlich_1);
             }
          }
 
@@ -933,7 +933,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
                aktuelleSummeFürVersichertePersonen[idDerPerson] = letztesZwischenergebnis.Ergebnis;
                zugriffUnfallProdukt.FügeZwischensummeHinzu(
                   aktuelleSummeFürVersichertePersonen[idDerPerson], 2,
-                  idDerPerson, BT_ST_Zahlungsweise.Nettobeitragsjahr);
+                  idDerPerson, BT_ST_Zahlungsweise.Jaehrlich_1);
             }
          }
 
@@ -1296,7 +1296,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
       }
 
       private void SchreibeBeitragProPersonNachBiPRO(BT_EnumBeitragBasis beitragsArt,
-         string personenId, decimal betrag, BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.Nettobeitragsjahr)
+         string personenId, decimal betrag, BT_ST_Zahlungsweise zahlweise = BT_ST_Zahlungsweise.Jaehrlich_1)
       {
          if (beitragsArt != null)
          {

@@ -6,6 +6,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Haftpflicht.Hund.TarifVersion
     using BiPROZugriff.Haftpflicht;
     using Rechner.Allgemein;
     using Rechner.Haftpflicht;
+    using SYRIVO.Net.DM.Zendelio.Haftpflicht;
 
     /// <summary>
     /// Maps the package to the tariff group for dog liability: Kompakt gives group 1, Komfort gives

@@ -42,7 +42,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Haftpflicht.Hund.TarifVersion
             foreach (var deckung in alleHaftpflichtdeckungen)
             {
                 // Each cover receives the same share as a monthly total premium.
-                BiPROZugriffProduktbaustein.SetBeitrag(deckung, beitrag, BT_ST_Zahlungsweise.MonatlichLt1VomGueltigkeitsbeginn, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, null);
+                BiPROZugriffProduktbaustein.SetBeitrag(deckung, beitrag, BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, null);
             }
         }
 

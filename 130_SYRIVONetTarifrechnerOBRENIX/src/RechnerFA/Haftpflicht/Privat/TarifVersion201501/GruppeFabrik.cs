@@ -6,6 +6,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Haftpflicht.Privat.TarifVersi
     using BiPROZugriff.Haftpflicht;
     using Rechner.Allgemein;
     using Rechner.Haftpflicht;
+    using SYRIVO.Net.DM.Zendelio.Haftpflicht;
 
     /// <summary>
     /// Maps the package to the tariff group for private liability: Kompakt gives group 2, Komfort

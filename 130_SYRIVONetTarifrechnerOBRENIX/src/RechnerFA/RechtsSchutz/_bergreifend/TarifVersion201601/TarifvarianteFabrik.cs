@@ -38,7 +38,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.RechtsSchutz.Übergreifend.Ta
             {
                 return 0;
             }
-            else if (produktdaten.GetVersichertenkreis() == BT_ST_Versichertenkreis.FamilienKind)
+            else if (produktdaten.GetVersichertenkreis() == BT_ST_Versichertenkreis.Familie)
             {
                 return 0;
             }

@@ -60,7 +60,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.HaushaltGlas.TarifVersio
 		/// </summary>
 		public int BestimmeElementId()
 		{
-			if (objekttyp == BT_ST_Glasrisiko.Mietwohnung)
+			if (objekttyp == BT_ST_Glasrisiko.Mietwohnung_03)
 			{
 				return 1001003;
 			}

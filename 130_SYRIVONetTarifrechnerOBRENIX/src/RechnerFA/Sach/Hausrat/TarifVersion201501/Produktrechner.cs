@@ -121,7 +121,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion2015
 			schrittweite = letztesZwischenErgebnis.Schrittweite;
 
 			hausratZugriff.SetDeckungsBeitragFABasisSchutz(letztesZwischenErgebnis.Ergebnis,
-				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Einzelrisiko);
+				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Promille_11);
 		}
 
 		private void BerechneElektronikSchutz()
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion2015
 			promillesatzGrundbeitrag += letztesZwischenErgebnis.Promillewert;
 
 			hausratZugriff.SetDeckungsBeitragFAFahrradSchutz(letztesZwischenErgebnis.Ergebnis,
-				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Einzelrisiko);
+				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Promille_11);
 		}
 
 		/// <summary>
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion2015
 			schrittweite = letztesZwischenErgebnis.Schrittweite;
 
 			hausratZugriff.SetDeckungsBeitragFAKomplettSchutz(letztesZwischenErgebnis.Ergebnis,
-				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Einzelrisiko);
+				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Promille_11);
 		}
 
 		private void BerechneReiseSchutz()
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion2015
 			BerechneStandardDeckung();
 
 			hausratZugriff.SetDeckungsBeitragFARückstauSchutz(letztesZwischenErgebnis.Ergebnis,
-				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Einzelrisiko);
+				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Promille_11);
 		}
 
 		/// <summary>
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion2015
 			promillesatzGrundbeitrag += letztesZwischenErgebnis.Promillewert;
 
 			hausratZugriff.SetDeckungsBeitragFAÜberspannungsSchutz(letztesZwischenErgebnis.Ergebnis,
-				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Einzelrisiko);
+				letztesZwischenErgebnis.Promillewert, BT_ST_Berechnungseinheit.Promille_11);
 		}
 
 		/// <summary>

@@ -156,7 +156,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Hausrat.TarifVersion2017
                 // Records the add-on's contribution before the earlier total is added back, so
                 // only its own change counts.
                 hausratZugriff.SetDeckungsBeitragFAFahrradSchutz( BerechneMonatsbruttodeckungsbeitrag( letztesZwischenergebnis.ÄnderungInEuro ) , null , 
-                    SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Berechnungseinheit.Prozent );
+                    SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Berechnungseinheit.Prozent_10 );
 
                 // Adds the earlier total back in without a separate step in the calculation
                 // record, so the named subtotal shows the combined sum.

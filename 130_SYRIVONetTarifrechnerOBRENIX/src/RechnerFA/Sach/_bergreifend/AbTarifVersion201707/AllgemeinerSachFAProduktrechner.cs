@@ -97,7 +97,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Übergreifend.AbTarifVer
 		/// </summary>
 		protected void BerechneMonatsnettobeitrag()
 		{
-			letztesZwischenergebnis = AllgemeineRechenfunktionen.BerechneBeitragNachZahlweise(letztesZwischenergebnis.Ergebnis, BT_ST_Zahlungsweise.Monatlich, ERundungsart.KaufmännischAufZweiStellenRunden);
+			letztesZwischenergebnis = AllgemeineRechenfunktionen.BerechneBeitragNachZahlweise(letztesZwischenergebnis.Ergebnis, BT_ST_Zahlungsweise.Monatlich_8, ERundungsart.KaufmännischAufZweiStellenRunden);
 			rechenWeg.FügeRechenschrittHinzu(letztesZwischenergebnis);
 		}
 
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Sach.Übergreifend.AbTarifVer
 		protected void BerechneVersicherungssteuer()
 		{			
 			// Value throws if no general insurance tax rate is stored for the product.
-			letztesZwischenergebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(letztesZwischenergebnis.Ergebnis, Produktdaten.GetSteuersatz(BT_ST_Steuerart.VersicherungssteuerAllgemein).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
+			letztesZwischenergebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(letztesZwischenergebnis.Ergebnis, Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value, ERundungsart.KaufmännischAufZweiStellenRunden);
 			rechenWeg.FügeRechenschrittHinzu(letztesZwischenergebnis);
 		}
 

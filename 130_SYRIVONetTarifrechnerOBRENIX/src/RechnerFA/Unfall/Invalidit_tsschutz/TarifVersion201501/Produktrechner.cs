@@ -103,7 +103,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Invaliditätsschutz.Ta
             this.produktZugriffUnfall.SchreibeBeitragInFADeckungInvaliditätsleistung(
                 this.letztesZwischenergebnis.Ergebnis,
                 this.letztesZwischenergebnis.Eurowert,
-                BT_ST_Berechnungseinheit.Promille);
+                BT_ST_Berechnungseinheit.Promille_11);
 
             this.aktuelleZwischensumme += this.letztesZwischenergebnis.Ergebnis;
 

@@ -108,7 +108,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Rente.TarifVersion2015
             this.produktZugriffUnfall.SchreibeBeitragInFADeckungRente(
                 this.letztesZwischenergebnis.Ergebnis,
                 this.letztesZwischenergebnis.Eurowert,
-                BT_ST_Berechnungseinheit.Promille);
+                BT_ST_Berechnungseinheit.Promille_11);
 
             // The running subtotal must be increased before the step is logged, because later
             // steps read aktuelleZwischensumme.

@@ -83,7 +83,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Rente80Plus.TarifVersi
             this.produktZugriffUnfall.SchreibeBeitragInFADeckungRente(
                 this.letztesZwischenergebnis.Ergebnis,
                 this.letztesZwischenergebnis.Eurowert,
-                BT_ST_Berechnungseinheit.Promille);
+                BT_ST_Berechnungseinheit.Promille_11);
 
             this.aktuelleZwischensumme += this.letztesZwischenergebnis.Ergebnis;
 

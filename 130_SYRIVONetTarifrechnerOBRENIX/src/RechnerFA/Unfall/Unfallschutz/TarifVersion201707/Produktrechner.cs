@@ -156,7 +156,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
         private static IBeitragstabellenZugriffsdatenFabrik ErstelleZugriffsdatenFürAktivSchadenhilfe(int? altersklasse = null)
         {
             return new BeitragstabellenzugriffsdatenFabrik(
-                dmsDeckungsnummer: null, dmsAltersgruppe: altersklasse, dmsUntergruppe: 0,
+                elementId: null, gruppe: altersklasse, untergruppe: 0,
                 elementIdFabrik: new AktivSchadenhilfeElementIdFabrik());
         }
 
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
         private static IBeitragstabellenZugriffsdatenFabrik ErstelleZugriffsdatenFürKinderInvaliditätsschutz(int? altersklasse = null)
         {
             return new BeitragstabellenzugriffsdatenFabrik(
-                dmsDeckungsnummer: 5015000, dmsAltersgruppe: altersklasse, dmsUntergruppe: 0);
+                elementId: 5015000, gruppe: altersklasse, untergruppe: 0);
         }
 
         private static IBeitragstabellenZugriffsdatenFabrik ErstelleZugriffsdatenFürKosmetischeOperationen(
@@ -186,14 +186,14 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             IElementIdFabrik elementIdFabrik = new KosmetischeOperationenElementIdFabrik();
 
             return new BeitragstabellenzugriffsdatenFabrik(dmsDeckungsnummer, altersklasse,
-                dmsUntergruppe: 0, elementIdFabrik: elementIdFabrik);
+                untergruppe: 0, elementIdFabrik: elementIdFabrik);
         }
 
         private static IBeitragstabellenZugriffsdatenFabrik ErstelleZugriffsdatenFürKrankenhaustagegeld(
             BiPROZugriffDeckungUnfall deckungszugriff, int? altersklasse = null)
         {
             return new BeitragstabellenzugriffsdatenFabrik(
-                dmsAltersgruppe: altersklasse, dmsUntergruppe: 0,
+                gruppe: altersklasse, untergruppe: 0,
                 elementIdFabrik: new KrankenhaustagegeldElementIdFabrik(deckungszugriff));
         }
 
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             BiPROZugriffDeckungUnfall deckungszugriff, int? altersklasse = null)
         {
             return new BeitragstabellenzugriffsdatenFabrik(
-                dmsAltersgruppe: altersklasse, dmsUntergruppe: 0,
+                gruppe: altersklasse, untergruppe: 0,
                 elementIdFabrik: new RentenElementIdFabrik(deckungszugriff));
         }
 
@@ -209,7 +209,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             BiPROZugriffDeckungUnfall deckungszugriff, int? altersklasse = null)
         {
             return new BeitragstabellenzugriffsdatenFabrik(
-                dmsAltersgruppe: altersklasse, dmsUntergruppe: 0,
+                gruppe: altersklasse, untergruppe: 0,
                 elementIdFabrik: new TagegeldElementIdFabrik(deckungszugriff));
         }
 
@@ -219,8 +219,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
         private static IBeitragstabellenZugriffsdatenFabrik ErstelleZugriffsdatenFürTodesfallleistung(int? altersklasse = null)
         {
             return new BeitragstabellenzugriffsdatenFabrik(
-                dmsAltersgruppe: altersklasse, dmsUntergruppe: 0,
-                elementIdFabrik: new TodesfallleistungElementIdFabrik(), dmsJahrderBeitragszahlungVonBis: null);
+                gruppe: altersklasse, untergruppe: 0,
+                elementIdFabrik: new TodesfallleistungElementIdFabrik());
         }
 
         private static IBeitragstabellenZugriffsdatenFabrik ErstelleZugriffsdatenFürÜbergangsleistung(
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             IElementIdFabrik elementIdFabrik = new ÜbergangsleistungElementIdFabrik();
 
             return new BeitragstabellenzugriffsdatenFabrik(dmsDeckungsnummer, altersklasse,
-                dmsUntergruppe: 0, elementIdFabrik: elementIdFabrik);
+                untergruppe: 0, elementIdFabrik: elementIdFabrik);
         }
 
 
@@ -241,8 +241,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             this.elementIdFabrik = ErstelleZugriffsdatenFürAktivSchadenhilfe();
 
             this.letztesZwischenergebnis = rechenfunktionen.BerechneAktivSchadenhilfe(
-                zugriffsdatenFabrik: this.elementIdFabrik,
-                datenFürBeitragstabellenZugriff: this.datenFürBeitragstabellenZugriff,
+                this.elementIdFabrik,
+                this.datenFürBeitragstabellenZugriff,
                 rundungsart: ERundungsart.KaufmännischAufZweiStellenRunden);
 
             this.rechenWeg.FügeRechenschrittHinzu(this.letztesZwischenergebnis);
@@ -251,9 +251,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             // together with its monthly gross share.
             this.aktuelleZwischensumme += this.letztesZwischenergebnis.Ergebnis;
             unfallspezifischerZugriff.SchreibeBeitragInFADeckungAktivSchadenhilfe(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Eurowert,
-                einheit: BT_ST_Berechnungseinheit.Europrämie);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Eurowert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
         }
 
         private void BerechneBeitragsbefreiungBeiArbeitslosigkeit()
@@ -264,8 +264,8 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             // of being added. The result is not rounded here; rounding happens at the monthly
             // conversion that follows.
             this.letztesZwischenergebnis = rechenfunktionen.BerechneZuschlagBeitragsbefreiungBeiArbeitslosigkeitFA(
-                 vorherigeZwischensumme: this.aktuelleZwischensumme,
-                datenFürBeitragstabellenZugriff: this.datenFürBeitragstabellenZugriff,
+                 this.aktuelleZwischensumme,
+                this.datenFürBeitragstabellenZugriff,
                 rundungsart: ERundungsart.NichtRunden);
             this.rechenWeg.FügeRechenschrittHinzu(letztesZwischenergebnis);
             this.aktuelleZwischensumme = letztesZwischenergebnis.Ergebnis;
@@ -331,9 +331,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             // The per mille rate is stored with the cover so the premium can be traced back to the
             // sum insured.
             unfallspezifischerZugriff.SchreibeBeitragInFADeckungInvaliditätsleistung(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Promillewert,
-                einheit: BT_ST_Berechnungseinheit.Promille);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Promillewert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.Promille_11);
         }
 
         private void BerechneInvaliditätsschutzBeiKrankheitFürKinder()
@@ -347,9 +347,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
             this.aktuelleZwischensumme += this.letztesZwischenergebnis.Ergebnis;
             unfallspezifischerZugriff.SchreibeBeitragInFADeckungKinderInvalitätsschutzBeiKrankheit(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Promillewert,
-                einheit: BT_ST_Berechnungseinheit.Promille);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Promillewert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.Promille_11);
         }
 
         private void BerechneKombinachlass()
@@ -393,9 +393,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
             this.aktuelleZwischensumme += this.letztesZwischenergebnis.Ergebnis;
             unfallspezifischerZugriff.SchreibeBeitragInFADeckungKosmetischeOperationen(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Promillewert,
-                einheit: BT_ST_Berechnungseinheit.Promille);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Promillewert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.Promille_11);
         }
 
         private void BerechneKrankenhaustagegeld()
@@ -424,9 +424,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
             this.unfallspezifischerZugriff.SchreibeBeitragInFADeckungKrankenhaustagegeld(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Eurowert,
-                einheit: BT_ST_Berechnungseinheit.Europrämie);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Eurowert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
         }
 
         private void BerechneMonatsnettobeitrag()
@@ -435,7 +435,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             // amount, rounded to two places. Commission and tax are both computed on this monthly
             // figure.
             this.letztesZwischenergebnis = AllgemeineRechenfunktionen.BerechneBeitragNachZahlweise(
-                this.aktuelleZwischensumme, zahlweise: BT_ST_Zahlungsweise.Monatlich,
+                this.aktuelleZwischensumme, zahlweise: BT_ST_Zahlungsweise.Monatlich_8,
                 rundungsart: ERundungsart.KaufmännischAufZweiStellenRunden);
             this.rechenWeg.FügeRechenschrittHinzu(letztesZwischenergebnis);
             this.aktuelleZwischensumme = this.letztesZwischenergebnis.Ergebnis;
@@ -498,9 +498,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
             this.aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
             this.unfallspezifischerZugriff.SchreibeBeitragInFADeckungRente(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Promillewert,
-                einheit: BT_ST_Berechnungseinheit.Promille);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Promillewert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.Promille_11);
         }
 
         private void BerechneStarterbonus()
@@ -521,7 +521,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
             // for the product, Value throws InvalidOperationException.
             this.letztesZwischenergebnis = AllgemeineRechenfunktionen.BerechneVersicherungssteuer(
                 this.aktuelleZwischensumme,
-                this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungssteuer).Value,
+                this.Produktdaten.GetSteuersatz(BT_ST_Steuerart.Versicherungsteuer_1).Value,
                 ERundungsart.KaufmännischAufZweiStellenRunden);
             this.rechenWeg.FügeRechenschrittHinzu(this.letztesZwischenergebnis);
             this.aktuelleZwischensumme = this.letztesZwischenergebnis.Ergebnis;
@@ -555,9 +555,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
             this.aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
             unfallspezifischerZugriff.SchreibeBeitragInFADeckungTagegeld(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Eurowert,
-                einheit: BT_ST_Berechnungseinheit.Europrämie);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Eurowert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
         }
 
         private void BerechneTodesfallleistung()
@@ -572,9 +572,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
             this.aktuelleZwischensumme += this.letztesZwischenergebnis.Ergebnis;
             unfallspezifischerZugriff.SchreibeBeitragInFADeckungTodesfallleistung(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Promillewert,
-                einheit: BT_ST_Berechnungseinheit.Promille);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Promillewert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.Promille_11);
         }
 
         private void BerechneTreuebonus()
@@ -601,9 +601,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Unfallschutz.TarifVers
 
             this.aktuelleZwischensumme += this.letztesZwischenergebnis.Ergebnis;
             unfallspezifischerZugriff.SchreibeBeitragInFADeckungÜbergangsleistung(
-                monatsbetrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
-                wert: this.letztesZwischenergebnis.Promillewert,
-                einheit: BT_ST_Berechnungseinheit.Promille);
+                beitrag: this.BerechneMonatsbruttodeckungsbeitrag(this.letztesZwischenergebnis.Ergebnis),
+                beitragssatz: this.letztesZwischenergebnis.Promillewert,
+                berechnungseinheit: BT_ST_Berechnungseinheit.Promille_11);
         }
 
         private void BerechneUnfallSchutzbrief()

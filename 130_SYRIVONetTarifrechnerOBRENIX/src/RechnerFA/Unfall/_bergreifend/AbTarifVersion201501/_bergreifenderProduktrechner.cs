@@ -22,7 +22,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
 
         /// <summary>
         /// Running total of all modules computed so far. It holds unrounded values because every
-        /// module is requested with ERundungsart.KeineRundung.
+        /// module is requested with ERundungsart.NichtRunden.
         /// </summary>
         protected decimal aktuelleZwischensumme;
 
@@ -74,13 +74,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             letztesZwischenergebnis = rechenFunktionen.BerechneAktivSchadenhilfe(produktZugriffUnfall.GetAktivSchadenhilfe().Value,
                 datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             // Stores the premium and the euro value on the coverage as an absolute amount, not a
             // rate.
             produktZugriffUnfall.SchreibeBeitragInFADeckungAktivSchadenhilfe(letztesZwischenergebnis.Ergebnis,
                                                                              letztesZwischenergebnis.Eurowert,
-                                                                             BT_ST_Berechnungseinheit.absolut);
+                                                                             BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
 
             // Runs after the write to the coverage and before logging. All modules keep this
             // order.
@@ -98,7 +98,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
 
             letztesZwischenergebnis = rechenFunktionen.BerechneFamilienSchutzbrief(datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             // Only the premium is written; this coverage has no euro value or unit.
             produktZugriffUnfall.SchreibeBeitragInFADeckungFamilienSchutzbrief(letztesZwischenergebnis.Ergebnis);
@@ -117,11 +117,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             letztesZwischenergebnis = rechenFunktionen.BerechneInvaliditätsschutzBeiKrankheitFürKinder(produktZugriffUnfall.GetKinderInvaliditätsschutzBeiKrankheit().Value,
                 datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             produktZugriffUnfall.SchreibeBeitragInFADeckungKinderInvalitätsschutzBeiKrankheit(letztesZwischenergebnis.Ergebnis,
                                                                                               letztesZwischenergebnis.Eurowert,
-                                                                                              BT_ST_Berechnungseinheit.absolut);
+                                                                                              BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
 
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
 
@@ -134,11 +134,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             }
 
             // Same steps as the other amount-based modules, written on one line.
-            letztesZwischenergebnis = rechenFunktionen.BerechneKosmetischeOperationen(produktZugriffUnfall.GetKosmetischeOperationen().Value, datenFürBeitragstabellenZugriff, kostenfaktorZugriffsdatenFabrik, ERundungsart.KeineRundung);
+            letztesZwischenergebnis = rechenFunktionen.BerechneKosmetischeOperationen(produktZugriffUnfall.GetKosmetischeOperationen().Value, datenFürBeitragstabellenZugriff, kostenfaktorZugriffsdatenFabrik, ERundungsart.NichtRunden);
 
             produktZugriffUnfall.SchreibeBeitragInFADeckungKosmetischeOperationen(letztesZwischenergebnis.Ergebnis,
                                                                                   letztesZwischenergebnis.Eurowert,
-                                                                                  BT_ST_Berechnungseinheit.absolut);
+                                                                                  BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
 
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
 
@@ -153,11 +153,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             letztesZwischenergebnis = rechenFunktionen.BerechneKrankenhaustagegeld(produktZugriffUnfall.GetKrankenhaustagegeld().Value,
                 datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             produktZugriffUnfall.SchreibeBeitragInFADeckungKrankenhaustagegeld(letztesZwischenergebnis.Ergebnis,
                                                                                letztesZwischenergebnis.Eurowert,
-                                                                               BT_ST_Berechnungseinheit.absolut);
+                                                                               BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
 
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
 
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             letztesZwischenergebnis = rechenFunktionen.BerechneRehaPlus(datenFürBeitragstabellenZugriff,
                 elementIdFabrik,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             produktZugriffUnfall.SchreibeBeitragInFADeckungRehaPlus(letztesZwischenergebnis.Ergebnis);
 
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             // SofortService.
             letztesZwischenergebnis = rechenFunktionen.BerechneSofortService(datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             produktZugriffUnfall.SchreibeBeitragInFADeckungSofortService(letztesZwischenergebnis.Ergebnis);
 
@@ -216,9 +216,9 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             letztesZwischenergebnis = rechenFunktionen.BerechneTodesfallleistung(produktZugriffUnfall.GetTodesfallleistung().Value,
                 datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
-            produktZugriffUnfall.SchreibeBeitragInFADeckungTodesfallleistung(letztesZwischenergebnis.Ergebnis, letztesZwischenergebnis.Eurowert, BT_ST_Berechnungseinheit.absolut);
+            produktZugriffUnfall.SchreibeBeitragInFADeckungTodesfallleistung(letztesZwischenergebnis.Ergebnis, letztesZwischenergebnis.Eurowert, BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
 
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
 
@@ -233,11 +233,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             letztesZwischenergebnis = rechenFunktionen.BerechneÜbergangsleistung(produktZugriffUnfall.GetÜbergangsleistung().Value,
                 datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             produktZugriffUnfall.SchreibeBeitragInFADeckungÜbergangsleistung(letztesZwischenergebnis.Ergebnis,
                                                                              letztesZwischenergebnis.Eurowert,
-                                                                             BT_ST_Berechnungseinheit.absolut);
+                                                                             BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
 
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
 
@@ -254,11 +254,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.RechnerFA.Unfall.Übergreifend.AbTarifV
             letztesZwischenergebnis = rechenFunktionen.BerechneTagegeld(produktZugriffUnfall.GetTagegeld().Value,
                 datenFürBeitragstabellenZugriff,
                 kostenfaktorZugriffsdatenFabrik,
-                ERundungsart.KeineRundung);
+                ERundungsart.NichtRunden);
 
             produktZugriffUnfall.SchreibeBeitragInFADeckungTagegeld(letztesZwischenergebnis.Ergebnis,
                 letztesZwischenergebnis.Eurowert,
-                BT_ST_Berechnungseinheit.absolut);
+                BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
 
             aktuelleZwischensumme += letztesZwischenergebnis.Ergebnis;
 
