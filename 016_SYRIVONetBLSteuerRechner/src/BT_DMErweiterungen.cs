@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 				person.Einkommenssteuer = new BT_Einkommenssteuer()
 				{
 					SteuerJahr = BT_Steuergroessen.DefaultSteuerJahr,
-					SteuerMonat = BT_ST_Monat.Maerz
+					SteuerMonat = BT_ST_Monat.Maerz_03
 				};
 			}
 			// A tax year missing or older than the default is reset along with the month, so the
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			if (person.Einkommenssteuer.SteuerJahr == null || person.Einkommenssteuer.SteuerJahr < BT_Steuergroessen.DefaultSteuerJahr)
 			{
 				person.Einkommenssteuer.SteuerJahr = BT_Steuergroessen.DefaultSteuerJahr;
-				person.Einkommenssteuer.SteuerMonat = BT_ST_Monat.Maerz;
+				person.Einkommenssteuer.SteuerMonat = BT_ST_Monat.Maerz_03;
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			{
 				var a = person.Berufstaetigkeit.Arbeitsrecht;
 				// A stored marginal employment flag wins over any income comparison.
-				if (a == BT_ST_Arbeitsrecht.GeringfuegigBeschaeftigt) return true;
+				if (a == BT_ST_Arbeitsrecht.MiniJob) return true;
 			}
 
 			// Without tax settings the current moment decides both the year of the history entry
@@ -266,13 +266,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			decimal? bruttoMtl = null;
 			// The monthly gross from the net history for the tax year is preferred; the summed
 			// gross income is only the fallback.
-			var eintrag = nettoVerlauf != null ? (BT_Nettoeinkommen)nettoVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Mtl, termin.Year) : null;
+			var eintrag = nettoVerlauf != null ? (BT_Nettoeinkommen)nettoVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, termin.Year) : null;
 			if (eintrag != null) { bruttoMtl = eintrag.GetSteuerBruttoMtl(); }
 			if (bruttoMtl == null)
 			{
-				bruttoMtl = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Mtl, jahr, nettoVerlauf, taa);
+				bruttoMtl = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Monatlich_8, jahr, nettoVerlauf, taa);
 			}
-			decimal grenze = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(termin.Month, termin.Year, BT_ST_Zahlungsweise.Mtl);
+			decimal grenze = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(termin.Month, termin.Year, BT_ST_Zahlungsweise.Monatlich_8);
 			// Gross income equal to the limit still counts as marginal employment.
 			if (bruttoMtl != null && bruttoMtl <= grenze) return true;
 			return false;
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			if (_miniJob && _person.Berufstaetigkeit == null) _person.Berufstaetigkeit = new BT_Berufstaetigkeit();
 			if (_person.Berufstaetigkeit != null)
 			{
-				_person.Berufstaetigkeit.Arbeitsrecht = (_miniJob) ? BT_ST_Arbeitsrecht.GeringfuegigBeschaeftigt : (BT_ST_Arbeitsrecht?)null;
+				_person.Berufstaetigkeit.Arbeitsrecht = (_miniJob) ? BT_ST_Arbeitsrecht.MiniJob : (BT_ST_Arbeitsrecht?)null;
 			}
 		}
 		#endregion
@@ -662,7 +662,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		{
 			// Only monthly and yearly views are summed; every other payment mode and a null person
 			// give zero.
-			if (person == null || (zw != BT_ST_Zahlungsweise.Mtl && zw != BT_ST_Zahlungsweise.Jaehrlich)) { return decimal.Zero; }
+			if (person == null || (zw != BT_ST_Zahlungsweise.Monatlich_8 && zw != BT_ST_Zahlungsweise.Jaehrlich_1)) { return decimal.Zero; }
 			decimal bruttoHoehe = default(decimal);
 			bool eintragGefunden = false;
 
@@ -686,7 +686,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			//Falls in der Naeherungserfassung Nettodaten drinstehen, die verwertet werden
 			foreach (BT_Einkommen eink in person.AbfrageEinkommenObjekte(jahr, true))
 			{
-				if (zw == BT_ST_Zahlungsweise.Mtl)
+				if (zw == BT_ST_Zahlungsweise.Monatlich_8)
 				{
 					if (eink.Bruttomonatseinkommen != null)
 					{
@@ -711,7 +711,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 						}
 					}
 				}
-				else if (zw == BT_ST_Zahlungsweise.Jaehrlich)
+				else if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
 				{
 					if (!eintragGefunden)
 					{
@@ -795,7 +795,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <returns> </returns>
 		public static decimal? GetEinkommenBruttoMonat(this BT_Person person, int? jahr, BT_NettoVerlauf nettoVerlauf, BT_TAA taa)
 		{
-			return person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Mtl, jahr, nettoVerlauf, taa);
+			return person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Monatlich_8, jahr, nettoVerlauf, taa);
 		}
 		#endregion
 

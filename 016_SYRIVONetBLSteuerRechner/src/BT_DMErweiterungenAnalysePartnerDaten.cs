@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     {
                         tmp = lVtrg.GetBeitragAnno(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                     }
-                    else if (lVtrg.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanzierung)
+                    else if (lVtrg.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert)
                     {
                         tmp = lVtrg.GetBeitragAnno(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                         tmp -= lVtrg.GetBeitragAnno(BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 // If no employer contribution is recorded, the whole premium counts as the
                 // employer's only for employer-financed contracts.
                 if (tmp == decimal.Zero)
-                    if (lVtrg.BAV.Finanzierungsform == BT_ST_Finanzierungsform.ArbeitgeberFinanziert)
+                    if (lVtrg.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
                         tmp = lVtrg.GetBeitragAnno(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 
                 agBeitrag += tmp;
@@ -482,7 +482,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // For a monthly view the monthly amounts are summed directly. Otherwise both tuple
             // items are the yearly total of BeitragAnno divided by the frequency, so the two items
             // are equal.
-            if (zw == BT_ST_Zahlungsweise.Monatlich)
+            if (zw == BT_ST_Zahlungsweise.Monatlich_8)
             {
                 anBeitrag = versorgungsBeitraege.Sum(btrg => btrg.Betrag ?? decimal.Zero);
                 agBeitrag = versorgungsBeitraege.Sum(btrg => btrg.AGBetrag ?? decimal.Zero);
@@ -504,7 +504,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (eintrag == null)
                 return new Tuple<decimal, decimal>(decimal.Zero, decimal.Zero);
 
-            return GetBeitrag(eintrag.Versorgungsbeitrag.Where(btrg => btrg.ArtID == BT_ST_RechtlicheGestaltung.DirektZusage40b && btrg.IstBeitragPositiv()), zw);
+            return GetBeitrag(eintrag.Versorgungsbeitrag.Where(btrg => btrg.ArtID == BT_ST_RechtlicheGestaltung.Direktversicherung40b && btrg.IstBeitragPositiv()), zw);
         }
 
         /// <summary>
@@ -526,7 +526,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (eintrag == null)
                 return new Tuple<decimal, decimal>(decimal.Zero, decimal.Zero);
 
-            return GetBeitrag(eintrag.Versorgungsbeitrag.Where(btrg => btrg.ArtID == BT_ST_RechtlicheGestaltung.DirektZusageWertkonto &&
+            return GetBeitrag(eintrag.Versorgungsbeitrag.Where(btrg => btrg.ArtID == BT_ST_RechtlicheGestaltung.Wertkonto &&
                 btrg.IstBeitragPositiv()), zw);
         }
 
@@ -718,8 +718,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             // If there is no 40b contract at all, measured by its yearly employee plus employer
             // contribution, the additional special amount is added to the 4 % cap.
-            if (analysePartnerDaten.GetBestehendenDv40bBeitragAN(BT_ST_Zahlungsweise.Jaehrlich, null) +
-                analysePartnerDaten.GetBestehendenDv40bBeitragAG(BT_ST_Zahlungsweise.Jaehrlich) == decimal.Zero)
+            if (analysePartnerDaten.GetBestehendenDv40bBeitragAN(BT_ST_Zahlungsweise.Jaehrlich_1, null) +
+                analysePartnerDaten.GetBestehendenDv40bBeitragAG(BT_ST_Zahlungsweise.Jaehrlich_1) == decimal.Zero)
             {
                 maxBeitrag += BT_Steuergroessen.GetSonderbeitrag(zw);
             }
@@ -793,7 +793,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // deduction.
             bool cByAddValue = true;
 
-            if ((person.Einkommenssteuer != null) && (zw == BT_ST_Zahlungsweise.Monatlich) &&
+            if ((person.Einkommenssteuer != null) && (zw == BT_ST_Zahlungsweise.Monatlich_8) &&
                 (person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V))
             {
                 cByAddValue = false;
@@ -896,7 +896,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 decimal dvPkPfBeitragSozVers = decimal.Zero;
 
-                if (!((person.Einkommenssteuer != null) && (zw == BT_ST_Zahlungsweise.Monatlich) && (person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V)))
+                if (!((person.Einkommenssteuer != null) && (zw == BT_ST_Zahlungsweise.Monatlich_8) && (person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V)))
                 {
                     dvPkPfBeitragSozVers = analysePartnerDaten.GetDvPkPfBeitragSozVers(zw, new DateTime(jahr, monat, 1), nettoVerlauf, cByAddValue);
                 }
@@ -1071,7 +1071,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             var versorgungsbeitraege = new List<BT_Versorgungsbeitrag>();
 
             BT_Produkt bavProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds);
-            BT_Produkt ugProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzung);
+            BT_Produkt ugProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse);
             BT_Produkt dkProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung);
             BT_Produkt psProd = lebenProdukte.FirstOrDefault(_prod => _prod.BAV?.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse);
             // Both the ps and the ea lookups select the same Pensionskasse product, so one product
@@ -1124,7 +1124,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             if (zkBtrg != null)
             {
-                zkBtrg.ArtID = BT_ST_RechtlicheGestaltung.DirektZusageWertkonto;
+                zkBtrg.ArtID = BT_ST_RechtlicheGestaltung.Wertkonto;
                 versorgungsbeitraege.Add(zkBtrg);
             }
 
@@ -1158,12 +1158,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             // For an annual view the amount is multiplied by the number of payments per year.
             // Example: 100 paid monthly gives 1,200.
-            if (betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich)
+            if (betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 versorgungsbeitrag = new BT_Versorgungsbeitrag()
                 {
                     Betrag = btrgPrd.Betrag * (decimal)btrgPrd.Zahlungsweise.IntZahlweise(),
-                    Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich,
+                    Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1,
                     BeginnMonat = produkt.GetBeginnMonat(),
                     BeitragDesPartners = istPartner,
                 };
@@ -1190,15 +1190,15 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             if (agBeitrag > decimal.Zero)
             {
-                if (betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich)
+                if (betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
                     versorgungsbeitrag.AGBetrag = agBeitrag * (decimal)btrgPrd.Zahlungsweise.IntZahlweise();
                 else
                     versorgungsbeitrag.AGBetrag = agBeitrag;
             }
 
             // Regular contributions end in December. A single premium has no end month.
-            if (versorgungsbeitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
-                versorgungsbeitrag.EndeMonat = BT_ST_Monat.Dezember;
+            if (versorgungsbeitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
+                versorgungsbeitrag.EndeMonat = BT_ST_Monat.Dezember_12;
 
             return versorgungsbeitrag;
         }
@@ -1210,7 +1210,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 return null;
 
             // Only monthly and yearly entries are supported. Any other period returns null.
-            if (verlaufseintrag.Zeitraum != BT_ST_Zahlungsweise.Monatlich && verlaufseintrag.Zeitraum != BT_ST_Zahlungsweise.Jaehrlich)
+            if (verlaufseintrag.Zeitraum != BT_ST_Zahlungsweise.Monatlich_8 && verlaufseintrag.Zeitraum != BT_ST_Zahlungsweise.Jaehrlich_1)
                 return null;
 
             decimal bruttoEinkommen = person.SummeBruttoeinkommen(verlaufseintrag.Zeitraum.Value, verlaufseintrag.Jahr, nettoVerlauf, taa);
@@ -1258,7 +1258,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             // A single premium is read from the gross premium history, every other payment
             // frequency from the net premium history.
-            if (zahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 BT_Verlauf bruttoVerlauf = lebenProdukt.Verlauf.FirstOrDefault(verl => verl.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1);
 
@@ -1404,17 +1404,17 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // qualifies. Annual payment and single premium keep only the start month.
             List<int> zahlMonate = new List<int>() { beginn.Month };
 
-            if (zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich)
+            if (zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2)
             {
                 zahlMonate.Add(beginn.AddMonths(6).Month);
             }
-            else if (zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich)
+            else if (zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
             {
                 zahlMonate.Add(beginn.AddMonths(3).Month);
                 zahlMonate.Add(beginn.AddMonths(6).Month);
                 zahlMonate.Add(beginn.AddMonths(9).Month);
             }
-            else if (zahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+            else if (zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
             {
                 zahlMonate = new List<int>() { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
             }
@@ -1460,7 +1460,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 // A single premium that falls exactly on the maturity date is still booked, using
                 // its original payment date. Every other row is booked only when it falls before
                 // maturity.
-                if (zahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag && termin == ablauf)
+                if (zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && termin == ablauf)
                 {
                     DateTime zahlTermin = beitrag.Termin_DateTime.Value;
 
@@ -1474,15 +1474,15 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                     switch (zahlungsweise)
                     {
-                        case BT_ST_Zahlungsweise.Monatlich:
+                        case BT_ST_Zahlungsweise.Monatlich_8:
                             anzahlZahlungen = 12;
                             monateAbstand = 1;
                             break;
-                        case BT_ST_Zahlungsweise.Halbjaehrlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             anzahlZahlungen = 2;
                             monateAbstand = 6;
                             break;
-                        case BT_ST_Zahlungsweise.Vierteljaehrlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             anzahlZahlungen = 4;
                             monateAbstand = 3;
                             break;
@@ -1697,7 +1697,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     Termin_DateTime = termin
                 });
 
-                if (_lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     return;
 
                 termin = termin.AddYears(1);
@@ -1931,12 +1931,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 .OfType<BT_VorhandenerVersorgungsbaustein>()
                 .Where(versorgung => versorgung.ArtID == versArt &&
                     (versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.DirektZusageBeitragsDynamischLeistungsOrientiert ||
-                     versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.DirektZusage40b ||
+                     versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Direktversicherung40b ||
                      versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.UnterstuetzungskasseDeckungsKapital ||
                      versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Pensionskasse ||
                      versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.DirektZusageExternerDurchfuehrungsweg ||
                      versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.DirektZusageLumpSum ||
-                     versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.DirektZusageWertkonto));
+                     versorgung.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Wertkonto));
 
             switch (gewichteterWert)
             {

@@ -17,9 +17,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
 {
 	public class BT_FinanzierungInfo : BT_InfoMitSchluessel
 	{
-		public static readonly BT_FinanzierungInfo Entgeltumwandlung = new BT_FinanzierungInfo("Entgeltumwandlung", BT_ST_Finanzierungsform.EntgeltumwandlungBAV);
-		public static readonly BT_FinanzierungInfo Arbeitgeberfinanziert = new BT_FinanzierungInfo("Arbeitgeberfinanziert", BT_ST_Finanzierungsform.ArbeitgeberfinanziertBAV);
-		public static readonly BT_FinanzierungInfo Mischfinanziert = new BT_FinanzierungInfo("Mischfinanziert", BT_ST_Finanzierungsform.MischfinanziertBAV);
+		public static readonly BT_FinanzierungInfo Entgeltumwandlung = new BT_FinanzierungInfo("Entgeltumwandlung", BT_ST_Finanzierungsform.Entgeldumwandlung);
+		public static readonly BT_FinanzierungInfo Arbeitgeberfinanziert = new BT_FinanzierungInfo("Arbeitgeberfinanziert", BT_ST_Finanzierungsform.Arbeitgeberfinanziert);
+		public static readonly BT_FinanzierungInfo Mischfinanziert = new BT_FinanzierungInfo("Mischfinanziert", BT_ST_Finanzierungsform.Mischfinanziert);
 
 		private BT_FinanzierungInfo(string text, BT_ST_Finanzierungsform? finanzForm)
 			: base(text, finanzForm.ToString())
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			List<BT_AuswahlEintrag<string>> eintraege;
 			// Direktversicherung, and Unterstuetzungskasse with Auslagerung, offer only employer
 			// financing. Every other route falls back to the normal list.
-			if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.DirektversicherungBAV || (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.UnterstuetzungskasseBAV && istAuslagerung))
+			if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung || (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse && istAuslagerung))
 			{
 				eintraege = new List<BT_AuswahlEintrag<string>>();
 				eintraege.Add(Arbeitgeberfinanziert.AuswahlEintrag());
@@ -169,8 +169,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			// does get it.
 			if (bavVertrag != null && bavVertrag.BAV != null)
 			{
-				if (bavVertrag.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.PensionsfondsBAV
-					&& bavVertrag.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.UnterstuetzungskasseBAV)
+				if (bavVertrag.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionsfonds
+					&& bavVertrag.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
 				{
 					eintraege.Add(Mischfinanziert.AuswahlEintrag());
 				}
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 				// Mischfinanziert only sets the form and leaves the contribution types unchanged.
 				switch (newItem.FinanzForm)
 				{
-					case BT_ST_Finanzierungsform.EntgeltumwandlungBAV:
+					case BT_ST_Finanzierungsform.Entgeldumwandlung:
 					{
 						// The list is copied first because matching contributions are removed from
 						// bavVertrag.Beitrag inside the loop. The first employer contribution is
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 						}
 					}
 						break;
-					case BT_ST_Finanzierungsform.ArbeitgeberfinanziertBAV:
+					case BT_ST_Finanzierungsform.Arbeitgeberfinanziert:
 					{
 						// This mirrors the salary-conversion case in the other direction: at most
 						// one employee contribution is relabelled as the employer contribution,
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		{
 			// Only Pensionsfonds restricts salary conversion. A null person or a null
 			// Berufstaetigkeit allows it.
-			if (dfw == BT_ST_Durchfuehrungsweg.PensionsfondsBAV && person != null && person.Berufstaetigkeit != null)
+			if (dfw == BT_ST_Durchfuehrungsweg.Pensionsfonds && person != null && person.Berufstaetigkeit != null)
 			{
 				if (person.HatStatusRentner() || person.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.GescheftsfuehrerBeteiligungskapital)
 				{
@@ -288,8 +288,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
 		public static bool IstMischfinanzierungErlaubt(BT_ST_Durchfuehrungsweg? dfw)
 		{
-			if ((dfw == BT_ST_Durchfuehrungsweg.DirektzusageBAV)
-				|| (dfw == BT_ST_Durchfuehrungsweg.PensionskasseBAV))
+			if ((dfw == BT_ST_Durchfuehrungsweg.Pensionszusage)
+				|| (dfw == BT_ST_Durchfuehrungsweg.Pensionskasse))
 			{
 				return true;
 			}

@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             // gewünschte Versorgung C
             BT_GewuenschterVersorgungsbaustein gewuenscht =
-                _analysePartnerDaten.GewuenschteVersorgung.Where(_vers => _vers.ArtID == BT_ST_Versorgungsart.Todesfall).
+                _analysePartnerDaten.GewuenschteVersorgung.Where(_vers => _vers.ArtID == BT_ST_Versorgungsart.Tod).
                     FirstOrDefault() as
                 BT_GewuenschterVersorgungsbaustein;
 
@@ -348,13 +348,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             // gewünschte Versorgung C
             var gewuenscht =
-                _analysePartnerDaten.GewuenschteVersorgung.Where(_vers => _vers.ArtID == BT_ST_Versorgungsart.Todesfall).
+                _analysePartnerDaten.GewuenschteVersorgung.Where(_vers => _vers.ArtID == BT_ST_Versorgungsart.Tod).
                     FirstOrDefault() as
                 BT_GewuenschterVersorgungsbaustein;
             // ggf. neu anlegen, da durch CreateTodWunsch() nur existierende Versorgung verwendet wird
             if (gewuenscht == null && eingabeInfo != null)
             {
-                var versbaustein = new BT_GewuenschterVersorgungsbaustein { ArtID = BT_ST_Versorgungsart.Todesfall };
+                var versbaustein = new BT_GewuenschterVersorgungsbaustein { ArtID = BT_ST_Versorgungsart.Tod };
                 gewuenscht = versbaustein;
                 _analysePartnerDaten.GewuenschteVersorgung.Add(versbaustein);
             }

@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			Decimal ret = BeitragssatzPflege(monat, jahr) * 0.5M;
 			// For Sachsen the employee rate is 0.5 points higher, and BeitragssatzPflegeAG lowers
 			// the employer rate by the same 0.5, so the total rate stays unchanged.
-			if (land == BT_ST_Bundesland.Sachsen) ret += 0.5M;
+			if (land == BT_ST_Bundesland.Sachsen_SC) ret += 0.5M;
 			// No childless surcharge applies when the person was born before 1940, has not yet
 			// turned 23 at the first of the month given, or has children. Example: a person born
 			// in March 2000 is not charged in January 2023, because 23 years are only reached in
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 					(person.Einkommenssteuer.MitKindernOderUnter23 == true || person.Einkommenssteuer.AnzahlKinderfreibetrag > 0)) kinderlos = false;
 				// When the person has no federal state recorded, Hessen is assumed, so the Sachsen
 				// rule does not apply.
-				BT_ST_Bundesland land = BT_ST_Bundesland.Hessen;
+				BT_ST_Bundesland land = BT_ST_Bundesland.Hessen_HES;
 				if (person.Berufstaetigkeit != null && person.Berufstaetigkeit.Bundesland.HasValue)
 					land = person.Berufstaetigkeit.Bundesland.Value;
 				// A missing birth date becomes 1 Jan 1970. The person then falls outside the
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// </summary>
 		public static Decimal BeitragssatzPflegeAG(int _monat, int _jahr, BT_ST_Bundesland _land)
 		{
-			if (_land != BT_ST_Bundesland.Sachsen) return BeitragssatzPflege(_monat, _jahr) / 2;
+			if (_land != BT_ST_Bundesland.Sachsen_SC) return BeitragssatzPflege(_monat, _jahr) / 2;
 			else return BeitragssatzPflege(_monat, _jahr) / 2 - 0.5M;
 		}
 
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		{
 			return _person != null && _person.Berufstaetigkeit != null && _person.Berufstaetigkeit.Bundesland.HasValue
 				? BeitragssatzPflegeAG(_termin.Month, _termin.Year, _person.Berufstaetigkeit.Bundesland.Value)
-				: BeitragssatzPflegeAG(_termin.Month, _termin.Year, BT_ST_Bundesland.Hessen);
+				: BeitragssatzPflegeAG(_termin.Month, _termin.Year, BT_ST_Bundesland.Hessen_HES);
 		}
 
 
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			Decimal bezugsgroesse;
 			// A dummy person in Hessen makes sure the western (old federal states) reference value
 			// is used.
-			BT_Person befreiungsPerson = new BT_Person { Berufstaetigkeit = new BT_Berufstaetigkeit { Bundesland = BT_ST_Bundesland.Hessen } };
+			BT_Person befreiungsPerson = new BT_Person { Berufstaetigkeit = new BT_Berufstaetigkeit { Bundesland = BT_ST_Bundesland.Hessen_HES } };
 			GesetzlicheRentenGroessen(rechnungsTermin, befreiungsPerson, zw, out rente, out bezugsgroesse);
 			// Example: reference value 2975 per month divided by 20 gives 148.75.
 			return Math.Round(bezugsgroesse / 20, 2);
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 				}
 			}
 
-			BT_ST_Bundesland bundesland = BT_ST_Bundesland.Hessen;
+			BT_ST_Bundesland bundesland = BT_ST_Bundesland.Hessen_HES;
 			if (person.Berufstaetigkeit != null)
 				if (person.Berufstaetigkeit.Bundesland.HasValue)
 					bundesland = person.Berufstaetigkeit.Bundesland.Value;
@@ -555,8 +555,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			// For single, divorced or dissolved-partnership status the base becomes 0, but the
 			// child amount below can still add to the result.
 			if (_person.Familienstand == BT_ST_Familienstand.AufgehobeneLPartnerschaft ||
-				_person.Familienstand == BT_ST_Familienstand.Ledig ||
-				_person.Familienstand == BT_ST_Familienstand.Geschieden)
+				_person.Familienstand == BT_ST_Familienstand.Ledig_1 ||
+				_person.Familienstand == BT_ST_Familienstand.Geschieden_3)
 				brutto = 0.0M;
 			// The older-case rule (60 %) applies if either partner was born on or before
 			// 01.01.1962. It returns before any child amount is added.
@@ -587,7 +587,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 			// Only single, divorced or dissolved-partnership persons get a value here: a quarter
 			// of the full disability pension. For every other status the result is 0.
 			if (_person == null || _person.Familienstand != BT_ST_Familienstand.AufgehobeneLPartnerschaft &&
-				_person.Familienstand != BT_ST_Familienstand.Ledig && _person.Familienstand != BT_ST_Familienstand.Geschieden)
+				_person.Familienstand != BT_ST_Familienstand.Ledig_1 && _person.Familienstand != BT_ST_Familienstand.Geschieden_3)
 				return 0.0M;
 			return Math.Floor(GesetzlicheVolleErwerbsminderungsRente(_person, _termin, _zw) / 4);
 		}

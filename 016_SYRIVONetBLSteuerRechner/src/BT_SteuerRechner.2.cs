@@ -84,11 +84,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     {
                         if (person.Einkommenssteuer.Lohnsteuerklasse.HasValue)
                         {
-                            person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich;
+                            person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                         }
                         else if (person.Einkommenssteuer.Veranlagung.HasValue)
                         {
-                            person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+                            person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                         }
                     }
                 }
@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             IBT_Meldung meldung = CalcNetto(person, _gewuenschteProduktIDs, _nettoVerlaufAttribut, von.Value.Year, bisJahrUndSteuer);
             if (meldung != null)
             {
-                if (meldung.ArtID == BT_ST_Meldungsart.Error)
+                if (meldung.ArtID == BT_ST_Meldungsart.Fehler)
                 {
                     return meldung;
                 }
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // The flag is cleared and Freibetrag reset for the inner net run, then the flag is set
             // back to true after it.
             _person.Einkommenssteuer.NaeherungsrechnungDurchZVE = null;
-            _person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+            _person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
             _person.Einkommenssteuer.Freibetrag = null;
             IBT_Meldung result = CalcNetto(_person);
             decimal? zve = _person.Einkommenssteuer.ZuVersteuerndesEinkommen;
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             if (_person.Einkommen.Any())
             {
-                _person.Einkommen[0].KindergeldProMonat = BT_Steuergroessen.Kindergeld(anzahlKinder, steuerTermin.Year, BT_ST_Zahlungsweise.Monatlich);
+                _person.Einkommen[0].KindergeldProMonat = BT_Steuergroessen.Kindergeld(anzahlKinder, steuerTermin.Year, BT_ST_Zahlungsweise.Monatlich_8);
             }
         }
     }

@@ -27,8 +27,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             BT_Person person = Daten.GetPartner(partnerID) as BT_Person;
             switch (zw)
             {
-                case BT_ST_Zahlungsweise.jaehrlich:
-                case BT_ST_Zahlungsweise.monatlich:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
+                case BT_ST_Zahlungsweise.Monatlich_8:
                     {
                         if (person == null)
                         {
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             // Tax class VI is only honoured for yearly runs; in monthly runs
                             // LSKlasseVI stays false, so mini-job and transition-zone rules can
                             // still apply.
-                            if (zw == BT_ST_Zahlungsweise.jaehrlich &&
+                            if (zw == BT_ST_Zahlungsweise.Jaehrlich_1 &&
                                 person.Einkommenssteuer != null &&
                                 person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.VI) LSKlasseVI = true;
                             if (person.Berufstaetigkeit != null && person.Berufstaetigkeit.SozVersBefreit == true) VersorgungsBefreit = true;
@@ -86,8 +86,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 // not when exempt from social insurance.
                                 if (!VersorgungsBefreit && (Angestellt | SelbststaendigGrvPflichtig))
                                 {
-                                    BT_Sozialversicherung Ges_RV = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.GRV, partner) ??
-                                                               eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.GRV, partner);
+                                    BT_Sozialversicherung Ges_RV = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente, partner) ??
+                                                               eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.Rente, partner);
 
                                     BT_Sozialversicherung Ges_AV = null;
                                     // Ges_AV stays null for self-employed persons liable to
@@ -96,8 +96,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // Angestellt or Azubi holds.
                                     if (Angestellt | Azubi)
                                     {
-                                        Ges_AV = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.AV, partner) ??
-                                                     eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.AV, partner);
+                                        Ges_AV = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.Arbeitslos, partner) ??
+                                                     eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.Arbeitslos, partner);
                                     }
 
                                     // The pension contribution ceiling depends on the year, the
@@ -227,9 +227,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // Professional pension schemes replace statutory pension
                                     // insurance, so any unemployment entry left from an earlier
                                     // run is removed. The scheme is stored under the GRV type.
-                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.AV, partner);
-                                    BT_Sozialversicherung Versorgungswerk = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.GRV, partner) ??
-                                                                         eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.GRV, partner);
+                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.Arbeitslos, partner);
+                                    BT_Sozialversicherung Versorgungswerk = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente, partner) ??
+                                                                         eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.Rente, partner);
                                     Versorgungswerk.AGBeitragssatz = 0;
 
                                     // Prüfung: Hat der Kunde BT_Partner.Einkommenssteuer überhaupt einen Versorgungswerkbeitrag angegeben
@@ -258,14 +258,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // Other self-employed persons have no pension or unemployment
                                     // entries; old ones are removed so a status change does not
                                     // leave them behind.
-                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.GRV, partner);
-                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.AV, partner);
+                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.Rente, partner);
+                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.Arbeitslos, partner);
                                 }
                                 // Sozialversicherungsrechnung für nicht erwerbstätige (im Ruhestand)
                                 if (person.IstNichtErwerbstaetig() && !(person.Einkommen.Any()))
                                 {
                                     eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.ZALRORIX, partner);
-                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.GPV, partner);
+                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.Pflege, partner);
                                     continue;
                                 }
 
@@ -273,8 +273,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 {
                                     BT_Sozialversicherung Ges_Kranken = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.ZALRORIX, partner) ??
                                                                     eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.ZALRORIX, partner);
-                                    BT_Sozialversicherung Ges_Pflege = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.GPV, partner) ??
-                                                                   eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.GPV, partner);
+                                    BT_Sozialversicherung Ges_Pflege = eintrag.GetSozialVersicherung(BT_ST_SozialversicherungArt.Pflege, partner) ??
+                                                                   eintrag.NeueSozialVersicherung(BT_ST_SozialversicherungArt.Pflege, partner);
                                     decimal Bbg = BT_SozVers.BbgKV(monat, Jahr, zw);
 
                                     // Prüfung, ob Bruttoeinkommen bereits berechnet wurde
@@ -289,9 +289,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                             // divides the yearly amount by 12 with
                                             // half-away-from-zero rounding, e.g. 24000 gives
                                             // 2000.00.
-                                            if (zw == BT_ST_Zahlungsweise.jaehrlich)
+                                            if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
                                                 BruttoJahr = SV_Pflichtig;
-                                            else if (zw == BT_ST_Zahlungsweise.monatlich)
+                                            else if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                                                 BruttoJahr = Math.Round((decimal)SV_Pflichtig / 12, 2, MidpointRounding.AwayFromZero);
                                         }
                                         // --- BruttoMtlKorrektur
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                                                         BT_SozVers.BeitragssatzPflegeAG(monat, Jahr, (BT_ST_Bundesland)person.Berufstaetigkeit.Bundesland);
                                         else
                                             Ges_Pflege.ANBeitragssatz = BT_SozVers.BeitragssatzPflegeAN(monat, Jahr, PartnerListe, partnerID) +
-                                                                        BT_SozVers.BeitragssatzPflegeAG(monat, Jahr, BT_ST_Bundesland.SN);
+                                                                        BT_SozVers.BeitragssatzPflegeAG(monat, Jahr, BT_ST_Bundesland.Sachsen_SC);
                                     }
                                     // --- Rest = Angestellte bzw. KVdR-Bezieher bzw. RUH
                                     else
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         if (person.Berufstaetigkeit != null && person.Berufstaetigkeit.Bundesland != null)
                                             Ges_Pflege.AGBeitragssatz = BT_SozVers.BeitragssatzPflegeAG(monat, Jahr, (BT_ST_Bundesland)person.Berufstaetigkeit.Bundesland);
                                         else
-                                            Ges_Pflege.AGBeitragssatz = BT_SozVers.BeitragssatzPflegeAG(monat, Jahr, BT_ST_Bundesland.SN);
+                                            Ges_Pflege.AGBeitragssatz = BT_SozVers.BeitragssatzPflegeAG(monat, Jahr, BT_ST_Bundesland.Sachsen_SC);
                                     }
                                     
                                     // The person's stored rates are the sum of both shares and are
@@ -367,7 +367,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // entirely on the employee share.
                                     if (person.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag > 0 &&
                                         (person.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit == null ||
-                                         person.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent))
+                                         person.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent_10))
                                     {
                                         if (Jahr >= 2015)
                                         {
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 else
                                 {
                                     eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.ZALRORIX, partner);
-                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.GPV, partner);
+                                    eintrag.LoescheSozialVersicherung(BT_ST_SozialversicherungArt.Pflege, partner);
                                 }
                             }   // Ende For
                         }

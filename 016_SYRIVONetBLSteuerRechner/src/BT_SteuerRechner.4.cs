@@ -44,26 +44,26 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 			// Joint assessment doubles every per-person cap below. Every other assessment type
 			// counts as a single person.
-			int veranlagungFaktor = (person.GetVeranlagung() == BT_ST_Veranlagung.Zusammen) ? 2 : 1;
+			int veranlagungFaktor = (person.GetVeranlagung() == BT_ST_Veranlagung.Splittingtabelle) ? 2 : 1;
 
-			decimal summeOeffLeistungen = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jahresbetrag, termin.Year, nettoVerlauf, TAA);
+			decimal summeOeffLeistungen = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jaehrlich_1, termin.Year, nettoVerlauf, TAA);
 
 			decimal summeOeffLeistungenPartner = (partner == null) ? 0 :
-				partner.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jahresbetrag, termin.Year, nettoVerlauf, TAA);
+				partner.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jaehrlich_1, termin.Year, nettoVerlauf, TAA);
 
 			decimal bbgRentenBeitragssatz = BT_SozVers.BeitragssatzGrv(termin);
 
 			decimal vorsorgeAltStpfl = CalcVorsorgeAufwendungAlt(person, partner, nettoVerlauf, verlaufseintrag, termin);
 
-			decimal versorgungsaufwendung = verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.GRV) + verlaufseintrag.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.GRV) +
-				verlaufseintrag.GetSozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.GRV) + verlaufseintrag.GetSozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.GRV);
+			decimal versorgungsaufwendung = verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.Rente) + verlaufseintrag.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) +
+				verlaufseintrag.GetSozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.Rente) + verlaufseintrag.GetSozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.Rente);
 
 			// Private basic-pension contributions of the customer count against the same
 			// basic-pension cap as the statutory pension contributions.
 			versorgungsaufwendung += verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.PrivatjalveNex);
 
 			//Summe über die beiden Einkommen!
-			decimal basisRentenMax = BT_Steuergroessen.MaxBasisBeitragSingle(termin.Year, BT_ST_Zahlungsweise.Jahresbetrag) * veranlagungFaktor;
+			decimal basisRentenMax = BT_Steuergroessen.MaxBasisBeitragSingle(termin.Year, BT_ST_Zahlungsweise.Jaehrlich_1) * veranlagungFaktor;
 
 			//Beamte müssen den Arbeitnehmeranteil ausrechnen!
 			bool reduziereBasisRentenBeitragMax = false;
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				// Reduces the joint cap by a notional pension contribution: income capped at the
 				// eastern contribution ceiling times the statutory pension rate in percent. With a
 				// rate of 18.6 and capped income of 50,000, that is 50,000 * 18.6 * 0.01 = 9,300.
-				basisRentenMax -= Math.Min(summeOeffLeistungen, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jahresbetrag)) * bbgRentenBeitragssatz * 0.01M;
+				basisRentenMax -= Math.Min(summeOeffLeistungen, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jaehrlich_1)) * bbgRentenBeitragssatz * 0.01M;
 			}
 
 			BT_AnalysePartnerDaten apdPartner = null;
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 				if (reduziereBasisRentenBeitragMax)
 				{
-					basisRentenMax -= Math.Min(summeOeffLeistungenPartner, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jahresbetrag)) * bbgRentenBeitragssatz * 0.01M;
+					basisRentenMax -= Math.Min(summeOeffLeistungenPartner, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jaehrlich_1)) * bbgRentenBeitragssatz * 0.01M;
 				}
 				else if (partner.IstSelbststaendigVersorgungswerk() && partner.Einkommenssteuer != null)
 				{
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 			// This sums the employer pension shares of both spouses. These are taken off the
 			// deductible amount below, and the result is floored at 0.
-			decimal arbeitnehmerAnteil = verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.GRV) + verlaufseintrag.GetSozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.GRV);
+			decimal arbeitnehmerAnteil = verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.Rente) + verlaufseintrag.GetSozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.Rente);
 
 			basisRentenBeitragAbziehbar *= steuerAnteilBasisRente;
 
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 			// Besides joint assessment, a married or partnered person counts double in an
 			// approximation by tax rate, but only when a partner is given.
-			if (person.GetVeranlagung() == BT_ST_Veranlagung.Zusammen)
+			if (person.GetVeranlagung() == BT_ST_Veranlagung.Splittingtabelle)
 				veranlagungFaktor = 2;
 			else if (person.Einkommenssteuer != null && person.Einkommenssteuer.NaeherungsrechnungDurchSteuersatz == true)
 			{
@@ -268,15 +268,15 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				}
 			}
 
-			decimal summeOeffLeistungen = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jahresbetrag, termin.Year, null, null);
+			decimal summeOeffLeistungen = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jaehrlich_1, termin.Year, null, null);
 
 			decimal summeOeffLeistungenPartner = (partner == null) ? 0 :
-				partner.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jahresbetrag, termin.Year, null, null);
+				partner.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jaehrlich_1, termin.Year, null, null);
 
 			decimal bbgRentenBeitragssatz = BT_SozVers.BeitragssatzGrv(termin);
 
-			decimal versorgungsaufwendung = verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.GRV) + verlaufseintrag.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.GRV);
-			decimal maxBasisRentenBeitrag = BT_Steuergroessen.MaxBasisBeitragSingle(termin.Year, BT_ST_Zahlungsweise.Jahresbetrag) * veranlagungFaktor;
+			decimal versorgungsaufwendung = verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.Rente) + verlaufseintrag.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente);
+			decimal maxBasisRentenBeitrag = BT_Steuergroessen.MaxBasisBeitragSingle(termin.Year, BT_ST_Zahlungsweise.Jaehrlich_1) * veranlagungFaktor;
 
 			decimal? GrvVersorgungswerkBeitragJahr;
 
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			// contributions. Members of a professional pension scheme use their entered annual
 			// contribution, with 0 if none is entered.
 			if (person.IstBeamter() && summeOeffLeistungen > 0)
-				versorgungsaufwendung = Math.Min(summeOeffLeistungen, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jahresbetrag)) * bbgRentenBeitragssatz * 0.01M;
+				versorgungsaufwendung = Math.Min(summeOeffLeistungen, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jaehrlich_1)) * bbgRentenBeitragssatz * 0.01M;
 			else if (person.IstSelbststaendigVersorgungswerk() && summeOeffLeistungen > 0 && person.Einkommenssteuer != null)
 			{
 				GrvVersorgungswerkBeitragJahr = person.Einkommenssteuer.GrvVersorgungswerkBeitragJahr;
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 				if (partner.IstBeamter())
 				{
-					versorgungsaufwendung += Math.Min(summeOeffLeistungenPartner, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jahresbetrag)) * bbgRentenBeitragssatz * 0.01M;
+					versorgungsaufwendung += Math.Min(summeOeffLeistungenPartner, BT_SozVers.BbgRenteOst(termin, BT_ST_Zahlungsweise.Jaehrlich_1)) * bbgRentenBeitragssatz * 0.01M;
 				}
 				else if (partner.IstSelbststaendigVersorgungswerk() && partner.Einkommenssteuer != null)
 				{
@@ -305,7 +305,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 					versorgungsaufwendung += (GrvVersorgungswerkBeitragJahr != null) ? GrvVersorgungswerkBeitragJahr.GetValueOrDefault() : 0;
 				}
 				else
-					versorgungsaufwendung += verlaufseintrag.GetSozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.GRV) + verlaufseintrag.GetSozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.GRV);
+					versorgungsaufwendung += verlaufseintrag.GetSozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.Rente) + verlaufseintrag.GetSozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.Rente);
 			}
 
 			// What is left of the maximum after the contributions already made. It is never
@@ -363,8 +363,8 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 						bundesLand = _person.Berufstaetigkeit.Bundesland.Value;
 				}
 
-				decimal maxBeitragKv = BT_SozVers.MaxBeitragKVAG(_termin, true, BT_ST_Zahlungsweise.Jahresbetrag);
-				decimal maxBeitragPflege = BT_SozVers.MaxBeitragPflegeAG(_termin, bundesLand, BT_ST_Zahlungsweise.Jahresbetrag);
+				decimal maxBeitragKv = BT_SozVers.MaxBeitragKVAG(_termin, true, BT_ST_Zahlungsweise.Jaehrlich_1);
+				decimal maxBeitragPflege = BT_SozVers.MaxBeitragPflegeAG(_termin, bundesLand, BT_ST_Zahlungsweise.Jaehrlich_1);
 
 				if (_person.IstAngestellt())
 				{
@@ -431,8 +431,8 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				//bei Vollerwerb und Arbeitnehmer 50% des privaten KV-Beitrags einschl. zustl. Pflegebeitrag (aber max. bis 50% des maximalen AG-Pflichtbeitrag + max. 50% des maximalen AG-KV-Beitrag)
 				if (_person.IstAngestellt())
 				{
-					decimal maxBeitragKv = BT_SozVers.MaxBeitragKVAG(_termin, true, BT_ST_Zahlungsweise.Jahresbetrag);
-					decimal maxBeitragPflege = BT_SozVers.MaxBeitragPflegeAG(_termin, bundesLand, BT_ST_Zahlungsweise.Jahresbetrag);
+					decimal maxBeitragKv = BT_SozVers.MaxBeitragKVAG(_termin, true, BT_ST_Zahlungsweise.Jaehrlich_1);
+					decimal maxBeitragPflege = BT_SozVers.MaxBeitragPflegeAG(_termin, bundesLand, BT_ST_Zahlungsweise.Jaehrlich_1);
 
 					//ohne Deckelung
 					aufwand = beitragMtl - Math.Min(beitragMtl / 2, maxBeitragKv + maxBeitragPflege);
@@ -450,8 +450,8 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				// Adds all positive employee contributions except statutory pension, with no
 				// maximum. Pension contributions are handled separately.
 				aufwand += _istPartner
-					   ? _nettoeinkommen.SozialversicherungPartner.Where(_sozVers => _sozVers.ANBeitrag > 0 && _sozVers.ArtID != BT_ST_SozialversicherungArt.GRV).Sum(_sozVers => _sozVers.ANBeitrag.Value)
-					   : _nettoeinkommen.Sozialversicherung.Where(_sozVers => _sozVers.ANBeitrag > 0 && _sozVers.ArtID != BT_ST_SozialversicherungArt.GRV).Sum(_sozVers => _sozVers.ANBeitrag.Value);
+					   ? _nettoeinkommen.SozialversicherungPartner.Where(_sozVers => _sozVers.ANBeitrag > 0 && _sozVers.ArtID != BT_ST_SozialversicherungArt.Rente).Sum(_sozVers => _sozVers.ANBeitrag.Value)
+					   : _nettoeinkommen.Sozialversicherung.Where(_sozVers => _sozVers.ANBeitrag > 0 && _sozVers.ArtID != BT_ST_SozialversicherungArt.Rente).Sum(_sozVers => _sozVers.ANBeitrag.Value);
 			}
 
 			return aufwand;
@@ -474,18 +474,18 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				return 0;
 
 			decimal grvAnnoKunde;
-			grvAnnoKunde = verlaufseintrag.Sozialversicherung.Where(_sozVer => _sozVer.ArtID == BT_ST_SozialversicherungArt.GRV && _sozVer.ANBeitrag > 0).Sum(_sozVer => _sozVer.ANBeitrag.Value);
+			grvAnnoKunde = verlaufseintrag.Sozialversicherung.Where(_sozVer => _sozVer.ArtID == BT_ST_SozialversicherungArt.Rente && _sozVer.ANBeitrag > 0).Sum(_sozVer => _sozVer.ANBeitrag.Value);
 
 			decimal vorsorgeAufwendung = 0;
 
 			//ermittle die Pauschalen
-			int veranlagungFaktor = (person.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Zusammen) ? 2 : 1;
-			decimal bbgRente = BT_SozVers.BbgRente(termin, person.Berufstaetigkeit == null || person.Berufstaetigkeit.Bundesland == null ? BT_ST_Bundesland.NF : person.Berufstaetigkeit.Bundesland.Value, BT_ST_Zahlungsweise.Jahresbetrag);
+			int veranlagungFaktor = (person.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle) ? 2 : 1;
+			decimal bbgRente = BT_SozVers.BbgRente(termin, person.Berufstaetigkeit == null || person.Berufstaetigkeit.Bundesland == null ? BT_ST_Bundesland.NF : person.Berufstaetigkeit.Bundesland.Value, BT_ST_Zahlungsweise.Jaehrlich_1);
 
       BT_ST_Zahlungsweise? steuerBetrachtungsweise = person.GetSteuerBetrachtungsweise();
 
 			// Up to 2019, a monthly view with tax class IV or V yields no old-law deduction.
-			if (termin.Year <= 2019 && steuerBetrachtungsweise == BT_ST_Zahlungsweise.Monatsbetrag && (person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.IV || person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V))
+			if (termin.Year <= 2019 && steuerBetrachtungsweise == BT_ST_Zahlungsweise.Monatlich_8 && (person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.IV || person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V))
 				return 0;
 
 			grvAnnoKunde = verlaufseintrag.SozialVersicherungAN() + verlaufseintrag.SozialVersicherungPartnerAN();
@@ -516,16 +516,16 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				vorsorgeAufwendungMaxPausch = 300 * (2020 - termin.Year) * veranlagungFaktor;
 
 			//Anrechenbarkeit abziehbarer Kosten für alle versicherungspflichtige bzw. nicht weiterversicherte pflichtversicherte Personen
-			if (verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.GRV) > 0)
+			if (verlaufseintrag.GetSozialVersicherungAG(BT_ST_SozialversicherungArt.Rente) > 0)
 			{
 				// With employer pension contributions, the advance deduction shrinks by 16 % of
 				// gross income capped at the pension ceiling. A partner who is a civil servant is
 				// not counted.
-				vorsorgeAufwendungMaxPausch -= Math.Min(person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jahresbetrag, termin.Year, nettoVerlauf, taa), bbgRente) * 0.16M;
+				vorsorgeAufwendungMaxPausch -= Math.Min(person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jaehrlich_1, termin.Year, nettoVerlauf, taa), bbgRente) * 0.16M;
 
 				if (veranlagungFaktor == 2 && partner != null && !partner.IstBeamter())
 				{
-					vorsorgeAufwendungMaxPausch -= Math.Min(partner.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jahresbetrag, termin.Year, nettoVerlauf, taa), bbgRente) * 0.16M;
+					vorsorgeAufwendungMaxPausch -= Math.Min(partner.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jaehrlich_1, termin.Year, nettoVerlauf, taa), bbgRente) * 0.16M;
 				}
 
 				// The advance deduction never goes below 0.

@@ -56,9 +56,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
 						// The III/III note appears only when class III is itself not allowed for
 						// this person and the partner also holds class III.
-						if ((person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Z_LohnsteuerklasseIII) &&
+						if ((person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.III) &&
 							(partnerZurPerson != null) && (partnerZurPerson.Einkommenssteuer != null) && 
-							(partnerZurPerson.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Z_LohnsteuerklasseIII))
+							(partnerZurPerson.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.III))
 						{
 							meldungsText.Append(" (in Kombination mit III)");
 						}
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
 						// For class II the reason is added only when no child allowances are
 						// recorded, otherwise the message gives no reason.
-						if (person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Z_LohnsteuerklasseII)
+						if (person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.II)
 						{
 							if ((!HatKinderFreibetraege(person)))
 							{
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
 						// Every rejected class yields the same message code SIMULATION38; only the
 						// text differs.
-						return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Allgemein, new BT_ST_Meldung?(BT_ST_Meldung.SIMULATION38), meldungsText.ToString());
+						return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.SIMULATION38), meldungsText.ToString());
 					}
 
 			    }

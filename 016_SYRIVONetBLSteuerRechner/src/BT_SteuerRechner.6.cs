@@ -35,8 +35,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             switch (zw)
             {
-                case BT_ST_Zahlungsweise.Monatlich_0:
-                case BT_ST_Zahlungsweise.VorZulage_5:
+                case BT_ST_Zahlungsweise.Monatlich_8:
+                case BT_ST_Zahlungsweise.Sonstiges_5:
                     {
                         // Without income entries, one of the two approximations must supply the
                         // figures.
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 return null;
                         }
 
-                        if (zw == BT_ST_Zahlungsweise.Monatlich_0)
+                        if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             // Income tax needs an assessment type unless a tax rate approximation
                             // is used.
@@ -62,12 +62,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             // Alleinerziehend: 'Grundtabelle' - keine Kombination mit 'Splittingtabelle'
                             if (partnerObj.Haushalt != null && partnerObj.Haushalt.Haushaltsart == BT_EnumHaushaltsartBasis.Alleinerziehend_03)
                             {
-                                if (partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle_1)
+                                if (partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle)
                                     throw GetFehler("interner Fehler: SteuerRechner.CalcSteuer(..) erlaubt keine Kombination 'Alleinerziehend' und 'Splittingtabelle'");
                             }
                         }
 
-                        if (zw == BT_ST_Zahlungsweise.VorZulage_5)
+                        if (zw == BT_ST_Zahlungsweise.Sonstiges_5)
                         {
                             if (partnerObj.Einkommenssteuer == null || partnerObj.Einkommenssteuer.Lohnsteuerklasse == null)
                                 throw GetFehler("interner Fehler: Calc Steuer benötigt gültige BiPRO-Lohnsteuerklasse (I - VI)");
@@ -138,11 +138,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 // stKlasseV marks joint or class III cases for the surcharge
                                 // calculation. It is true for splitting in income tax or class III
                                 // in wage tax.
-                                if (zw == BT_ST_Zahlungsweise.Monatlich_0 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle_1)
+                                if (zw == BT_ST_Zahlungsweise.Monatlich_8 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle)
                                 {
                                     stKlasseV = true;
                                 }
-                                else if (zw == BT_ST_Zahlungsweise.VorZulage_5 && partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.III_2)
+                                else if (zw == BT_ST_Zahlungsweise.Sonstiges_5 && partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.III)
                                 {
                                     stKlasseV = true;
                                 }
@@ -152,21 +152,21 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                                 // Under joint assessment, the spouse's children count toward the
                                 // joint child allowance.
-                                if (stKlasseV && otherObj != null && zw == BT_ST_Zahlungsweise.Monatlich_0)
+                                if (stKlasseV && otherObj != null && zw == BT_ST_Zahlungsweise.Monatlich_8)
                                     anzSteuerlicheKinder += GetAnzahlSteuerlicherKinderZuPerson(new DateTime(jahr, monat, 1), otherObj.PartnerID, false, false);
 
                                 if (partnerObj.NaeherungsrechnungDurchZve()) /// Schritt (2)
                                 {
                                     zveKunde = partnerObj.Einkommenssteuer.ZuVersteuerndesEinkommen ?? 0;
 
-                                    decimal aufwandsPauschbetrag = verlaufsEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Basisrente_2);
+                                    decimal aufwandsPauschbetrag = verlaufsEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente);
                                     // The basic pension contribution is deducted, and taxable
                                     // income never goes below 0.
                                     if (zveKunde > aufwandsPauschbetrag)
                                         zveKunde -= aufwandsPauschbetrag;
                                     else zveKunde = 0;
 
-                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_3, zveKunde);
+                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerBrutto, zveKunde);
                                 }
                                 else
                                 {
@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         BT_DMErweiterungen.SetSteuerBruttoMtl(partnerObj, jahr, Math.Round(zveKunde / 12, 2));
 
                                     // Extra income counts only for income tax, not for wage tax.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_0)
+                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                                     {
                                         decimal? zusatzeinkuenfte = partnerObj.GetZusatzEinkuenfteJahr(jahr);
                                         if (zusatzeinkuenfte != null)
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                                     // Splitting adds the spouse's taxable income and extra income
                                     // to the client's before any allowances.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_0 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle_1 && otherObj != null)
+                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8 && partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle && otherObj != null)
                                     {
                                         decimal zvePartner = BT_DMErweiterungenAnalysePartnerDaten.CalcSteuerPflichtig(otherObj, zw, jahr, nettoVerlauf, TAA) * BT_DatenAllgemein.IntZahlweise(zw);
                                         decimal? zusatzeinkuenfteOther = otherObj.GetZusatzEinkuenfteJahr(jahr);
@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // The gross taxable value is stored before allowances.
                                     // Deductions below can make zveKunde negative, which is
                                     // clamped to 0 only inside the iteration.
-                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_3, zveKunde);
+                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerBrutto, zveKunde);
 
                                     // The allowance may push the value below zero. The floor
                                     // inside the iteration clamps it to 0.
@@ -220,20 +220,20 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     {
                                         // Class VI gets no employee lump sum in wage tax. Income
                                         // tax always gets it unless the job is a mini job.
-                                        if ((zw == BT_ST_Zahlungsweise.Monatlich_0) || (partnerObj.Einkommenssteuer.Lohnsteuerklasse != BT_ST_Lohnsteuerklasse.Vi_5))
+                                        if ((zw == BT_ST_Zahlungsweise.Monatlich_8) || (partnerObj.Einkommenssteuer.Lohnsteuerklasse != BT_ST_Lohnsteuerklasse.VI))
                                             zveKunde -= BT_Steuergroessen.AnPauschBetragAnno(partnerObj, monat, jahr, zw);
                                     }
 
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_0 && otherObj != null)
+                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8 && otherObj != null)
                                     {
                                         // AN Pauschbetrag für Splittingtabelle
                                         if (otherObj.IstAngestellt() || otherObj.IstBeamter())
                                         {
-                                            if (partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle_1)
+                                            if (partnerObj.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Splittingtabelle)
                                             {
                                                 // Mini-Jobs enthalten in Gesamteinkommen -> kein AN Pauschbetrag
                                                 if (!BT_DMErweiterungen.IstMiniJob(otherObj, jahr, nettoVerlauf, TAA))
-                                                    zveKunde -= BT_Steuergroessen.AnPauschBetragAnno(otherObj, monat, jahr, BT_ST_Zahlungsweise.Monatlich_0);
+                                                    zveKunde -= BT_Steuergroessen.AnPauschBetragAnno(otherObj, monat, jahr, BT_ST_Zahlungsweise.Monatlich_8);
                                             }
                                         }
                                     }
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // Income tax picks the special expense allowance by
                                     // assessment, wage tax by tax class. The value is kept because
                                     // the iteration compares church tax with it.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_0) // Einkommenssteuer
+                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8) // Einkommenssteuer
                                         sonderAusgabenPauscheKunde = BT_Steuergroessen.SonderausgabenPauschbetragAnno(null, partnerObj.Einkommenssteuer.Veranlagung, jahr);
                                     else
                                         sonderAusgabenPauscheKunde = BT_Steuergroessen.SonderausgabenPauschbetragAnno(partnerObj.Einkommenssteuer.Lohnsteuerklasse, null, jahr);
@@ -252,15 +252,15 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                                     // Income tax deducts actual provision expenses. Wage tax uses
                                     // the flat provision allowance instead.
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_0)
+                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                                     {
                                         decimal vorsorgeAufwand;
                                         // Vorsorgeaufwendungen als Sonderausgaben
                                         vorsorgeAufwand = CalcVorsorgeAufwendung(partnerObj, otherObj, nettoVerlauf, verlaufsEintrag, new DateTime(jahr, monat, 1));
-                                        verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.Vorsorgeaufwendung_4, vorsorgeAufwand);
+                                        verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.Vorsorgeaufwendung, vorsorgeAufwand);
                                         zveKunde -= vorsorgeAufwand;
                                     }
-                                    else if (zw == BT_ST_Zahlungsweise.VorZulage_5)
+                                    else if (zw == BT_ST_Zahlungsweise.Sonstiges_5)
                                     {
                                         bool opIstEhegatteBzwLebenspartner = false;
                                         BT_Person opPerson = EhegatteBzwLebenspartner;
@@ -276,23 +276,23 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 decimal beitrag = 0;
                                 decimal kgZulKunde = 0, kgZulPartner = 0;
                                 decimal summeZulagen = 0;
-                                if (zw == BT_ST_Zahlungsweise.Monatlich_0) // Einkommenssteuer
+                                if (zw == BT_ST_Zahlungsweise.Monatlich_8) // Einkommenssteuer
                                 {
                                     // If the entry has no year, the current year is used for the
                                     // subsidy cap.
-                                    decimal zulageMax = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(verlaufsEintrag.Jahr ?? DateTime.Today.Year, BT_ST_Zahlungsweise.Monatlich_0, partnerMaxFF32_39);
-                                    kgZulKunde = verlaufsEintrag.GrundUndKinderZulageKunde(BT_ST_Zahlungsweise.Monatlich_0);
-                                    kgZulPartner = verlaufsEintrag.GrundUndKinderZulagePartner(BT_ST_Zahlungsweise.Monatlich_0);
+                                    decimal zulageMax = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(verlaufsEintrag.Jahr ?? DateTime.Today.Year, BT_ST_Zahlungsweise.Monatlich_8, partnerMaxFF32_39);
+                                    kgZulKunde = verlaufsEintrag.GrundUndKinderZulageKunde(BT_ST_Zahlungsweise.Monatlich_8);
+                                    kgZulPartner = verlaufsEintrag.GrundUndKinderZulagePartner(BT_ST_Zahlungsweise.Monatlich_8);
 
                                     // The shared cap is skipped while the other person is in
                                     // parental leave, as the Elternzeit check decides.
                                     if (partnerMaxFF32_39 == BT_ST_Foerderungsberechtigung.Grundzulage_1 && !BT_ZulagenRechner.InElternzeit(jahr, otherObj, PartnerListe, zulagenDaten))
                                     {
                                         if (kgZulKunde > 0)
-                                            beitrag = verlaufsEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Riester_7) + kgZulKunde;
+                                            beitrag = verlaufsEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.ZulagenRente) + kgZulKunde;
 
                                         if (kgZulPartner > 0)
-                                            beitrag += verlaufsEintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.Riester_7) + kgZulPartner;
+                                            beitrag += verlaufsEintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.ZulagenRente) + kgZulPartner;
 
                                         // A partner who is only indirectly entitled shares one cap
                                         // with the client for both contributions. Otherwise each
@@ -302,10 +302,10 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     else
                                     {
                                         if (kgZulKunde > 0)
-                                            beitrag = Math.Min(verlaufsEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Riester_7) + kgZulKunde, zulageMax);
+                                            beitrag = Math.Min(verlaufsEintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.ZulagenRente) + kgZulKunde, zulageMax);
 
                                         if (kgZulPartner > 0)
-                                            beitrag += Math.Min(verlaufsEintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.Riester_7) + kgZulPartner, zulageMax);
+                                            beitrag += Math.Min(verlaufsEintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.ZulagenRente) + kgZulPartner, zulageMax);
                                     }
                                 }
 
@@ -337,21 +337,21 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                     // This is overwritten on every pass, and may be overwritten
                                     // again below by a cheaper variant. The entry always holds the
                                     // base of the tax finally chosen.
-                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_2, zveKunde);
+                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen, zveKunde);
 
                                     // um Zyklen bei der Iteration zu verhindern setzen wir das steuerpflichtige Einkommen wenn im Start kein Zulagen-Beitrag berücksichtigt wird
                                     if (jahr == partnerObj.Einkommenssteuer.SteuerTermin().Year && beitrag == 0 && !partnerObj.NaeherungsrechnungDurchZve())
                                         partnerObj.Einkommenssteuer.ZuVersteuerndesEinkommen = zveKunde;
 
                                     runIteration = false;
-                                    if (zw == BT_ST_Zahlungsweise.Monatlich_0)
+                                    if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                                         verlaufsEintrag.Steuer = BT_Steuergroessen.Steuer(zveKunde, jahr, partnerObj.Einkommenssteuer.Veranlagung, null, null);
                                     else // Zahlweise==5
                                     {
                                         // Classes V and VI use their own table on the annual
                                         // value. The other classes take a monthly income (a
                                         // twelfth) and an optional factor.
-                                        if (partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V_4 || partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Vi_5)
+                                        if (partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V || partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.VI)
                                             verlaufsEintrag.Steuer = BT_Steuergroessen.Lohnsteuer5Und6(zveKunde, jahr);
                                         else
                                             verlaufsEintrag.Steuer = BT_Steuergroessen.Steuer(zveKunde / 12, jahr, null, partnerObj.Einkommenssteuer.Lohnsteuerklasse, partnerObj.Einkommenssteuer.LohnsteuerFaktor);
@@ -387,14 +387,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         // The child allowance is applied to the floored taxable
                                         // income and cannot go below 0.
                                         zuVerSteuernAltN = Math.Max(0, zveKunde - BT_Steuergroessen.KinderFreiBetragAnno(partnerObj.Einkommenssteuer.Lohnsteuerklasse, jahr, anzSteuerlicheKinder, zw));
-                                        if (zw == BT_ST_Zahlungsweise.Monatlich_0)
+                                        if (zw == BT_ST_Zahlungsweise.Monatlich_8)
                                         {
                                             steuerMin = BT_Steuergroessen.Steuer((decimal)zuVerSteuernAltN, jahr, partnerObj.Einkommenssteuer.Veranlagung, null, null);
                                             // Child benefit is fetched as a monthly amount and
                                             // scaled to a year. The child count is decimal and is
                                             // floored, so fractional counts get no benefit for the
                                             // fraction.
-                                            kindergeldKunde = BT_Steuergroessen.Kindergeld((int)Math.Floor(anzSteuerlicheKinder), jahr, BT_ST_Zahlungsweise.VorZulage_5) * 12;
+                                            kindergeldKunde = BT_Steuergroessen.Kindergeld((int)Math.Floor(anzSteuerlicheKinder), jahr, BT_ST_Zahlungsweise.Sonstiges_5) * 12;
                                             // Child allowance variant: the lower tax plus the
                                             // child benefit that would be given up. It is
                                             // comparable with the plain tax, which keeps the
@@ -418,12 +418,12 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                                     // and church tax, while Steuer keeps the comparison
                                                     // value.
                                                     steuerMin = steuerGuenstigerAlt - (decimal)kindergeldKunde;
-                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_2, zuVerSteuernR12gAltN);
+                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen, zuVerSteuernR12gAltN);
                                                 }
                                                 else if (steuerAlternativ < verlaufsEintrag.Steuer && steuerAlternativ < steuerGuenstiger)
                                                 {
                                                     verlaufsEintrag.Steuer = steuerAlternativ;
-                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_2, (decimal)zuVerSteuernAltN);
+                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen, (decimal)zuVerSteuernAltN);
                                                 }
                                                 else if (steuerGuenstiger < verlaufsEintrag.Steuer)
                                                 {
@@ -433,7 +433,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                                     // takes the lower child-allowance based tax, with
                                                     // the benefit removed, as the base for surcharges.
                                                     steuerMin = Math.Min((decimal)steuerAlternativ, steuerGuenstigerAlt) - (decimal)kindergeldKunde;
-                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_2, zuVerSteuernR12g ?? 0);
+                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen, zuVerSteuernR12g ?? 0);
                                                 }
                                             }
                                             else
@@ -441,21 +441,21 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                                 if (steuerAlternativ < verlaufsEintrag.Steuer)
                                                 {
                                                     verlaufsEintrag.Steuer = steuerAlternativ;
-                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_2, (decimal)zuVerSteuernAltN);
+                                                    verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen, (decimal)zuVerSteuernAltN);
                                                 }
                                             }
                                         }
-                                        else if (zw == BT_ST_Zahlungsweise.VorZulage_5)
+                                        else if (zw == BT_ST_Zahlungsweise.Sonstiges_5)
                                         {
                                             // Classes V and VI get no child allowance reduction in
                                             // wage tax.
-                                            if (partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V_4 || partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Vi_5)
+                                            if (partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V || partnerObj.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.VI)
                                                 steuerMin = (decimal)verlaufsEintrag.Steuer;
                                             else
                                                 steuerMin = BT_Steuergroessen.Steuer(((decimal)zuVerSteuernAltN / 12), jahr, null, partnerObj.Einkommenssteuer.Lohnsteuerklasse, partnerObj.Einkommenssteuer.LohnsteuerFaktor);
                                         }
 
-                                        verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.Einkommensteuer_0, steuerMin);
+                                        verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerMitKinderfreibetrag, steuerMin);
                                     }
                                     else if (steuerGuenstiger != null)
                                     {
@@ -463,7 +463,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         {
                                             verlaufsEintrag.Steuer = steuerGuenstiger;
                                             steuerMin = (decimal)steuerGuenstiger;
-                                            verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.SteuerPflichtig_2, (decimal)zuVerSteuernR12g);
+                                            verlaufsEintrag.SetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen, (decimal)zuVerSteuernR12g);
                                         }
                                     }
 
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                         // Only income tax with a computed taxable income iterates.
                                         // Wage tax and the taxable-income approximation take a
                                         // single pass.
-                                        if (zw == BT_ST_Zahlungsweise.Monatlich_0 && !partnerObj.NaeherungsrechnungDurchZve())
+                                        if (zw == BT_ST_Zahlungsweise.Monatlich_8 && !partnerObj.NaeherungsrechnungDurchZve())
                                         {
                                             // Prüfe ob gegen Ausschlussbedingung für Iteration gelaufen wir
                                             if (Math.Abs(steuerVerlauf.Last() - (decimal)verlaufsEintrag.Kirchensteuer) >= 1 && steuerVerlauf.Count < 10)

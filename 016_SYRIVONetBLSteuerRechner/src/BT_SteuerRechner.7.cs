@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     }
 
                     BT_TerminWert.BT_Zeitraum gesbetrzeitraum = BT_TerminWert.BT_Zeitraum.Kalenderjahr;
-                    if (steuerBetrachtungsweise == BT_ST_Zahlungsweise.Monatlich)
+                    if (steuerBetrachtungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                     {
                         gesbetrzeitraum = BT_TerminWert.BT_Zeitraum.MonatImKalenderjahr;
                     }
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 ArtID = rechtlicheGestaltung,
                                 Betrag = ganzesJahr.Wert,
                                 AGBetrag = ganzesJahr.WertAG,
-                                Zahlungsweise = BT_ST_Zahlungsweise.Einmalig,
+                                Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                                 BeginnMonat = produkt.GetBeginnMonat()
                             };
                         if (beitragDesPartners)
@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 CalcSozVers(person.PartnerID, nettoVerlauf, steuerTermin.Month, beginnJahr, endeJahr, steuerBetrachtungsweise, partner);
                 // In the yearly view of the main person, the partner's contributions are also
                 // calculated, but only if the partner has income.
-                if (steuerBetrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich && !partner)
+                if (steuerBetrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1 && !partner)
                 {
                     BT_Person partnerZurPerson = GetPartnerZurPerson(person);
                     if (partnerZurPerson != null && partnerZurPerson.Einkommen.Any())
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 {
                     BT_GesetzlicherVersorgungsbaustein vsDrv = vs as BT_GesetzlicherVersorgungsbaustein;
                     BT_VorhandenerVersorgungsbaustein vsDeger = vs as BT_VorhandenerVersorgungsbaustein;
-                    BT_ST_Zahlungsweise zahlweise = vs.Auszahlungsweise ?? BT_ST_Zahlungsweise.Monatlich;
+                    BT_ST_Zahlungsweise zahlweise = vs.Auszahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8;
 
                     decimal wert;
                     // Falls back to Wert and then to 0 when the chosen weighted value is missing.
@@ -293,11 +293,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     else if (vsDeger != null)
                     {
                         // A bAV lump sum is kept whole, not converted, and is spread out later.
-                        if (vsDeger.IstBav() && vs.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig)
+                        if (vsDeger.IstBav() && vs.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                         {//Kapitalleistung der bAV
                             bemessungsEntgeltAGHefD += wert;
                         }
-                        else if (vsDeger.IstBav() || vsDeger.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Zusatzversorgung_OeffentlicherDienst)
+                        else if (vsDeger.IstBav() || vsDeger.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD)
                         {
                             bemessungsEntgeltAGkringV += wert * BT_DatenAllgemein.IntZahlweise(zahlweise) / 12;
                         }
@@ -319,9 +319,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                                                                                && x.Wert.HasValue))
                     {
                         decimal wert = nv.Wert ?? 0;
-                        BT_ST_Zahlungsweise zahlweise = nv.Auszahlungsweise ?? BT_ST_Zahlungsweise.Monatlich;
+                        BT_ST_Zahlungsweise zahlweise = nv.Auszahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8;
 
-                        if (nv.IstBav() && nv.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig)
+                        if (nv.IstBav() && nv.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                         {   //Kapitalleistung der bAV
                             bemessungsEntgeltAGHefD += wert;
                         }
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             if (kvPvBerechnen)
             {
-                decimal bemessungsgrenzeKVMax = BT_SozVers.BbgKV(termin, BT_ST_Zahlungsweise.Monatlich);
+                decimal bemessungsgrenzeKVMax = BT_SozVers.BbgKV(termin, BT_ST_Zahlungsweise.Monatlich_8);
 
                 decimal beitragssatzPflegeVAN = BT_SozVers.BeitragssatzPflegeAN(termin, this.PartnerListe, partnerID);
                 // For tax-free bAV deductions the employer's care rate is not added, and KV is not
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     // The extra contribution is only added as a percentage rate, with no unit
                     // counting as percent, and only from 2015 on.
                     if ((!gewuenschterPartner.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit.HasValue
-                         || gewuenschterPartner.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent)
+                         || gewuenschterPartner.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent_10)
                         && termin.Year >= 2015)
                     {
                         beitragssatzKVAN += gewuenschterPartner.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag.Value;
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 if (bemessungsEntgeltAGHefD > 0)
                 {
                     //Kapitalleistung auf 120 Monate verteilt
-                    if (bemessungsEntgeltAGHefD < BT_SozVers.GeringfuegigkeitsGrenze(termin, BT_ST_Zahlungsweise.Jaehrlich) * 10)
+                    if (bemessungsEntgeltAGHefD < BT_SozVers.GeringfuegigkeitsGrenze(termin, BT_ST_Zahlungsweise.Jaehrlich_1) * 10)
                     {
                         bemessungsEntgeltAGHefD = 0;
                     }
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 {
                     // The monthly threshold only applies to the bAV and public-service share; the
                     // statutory and private shares are always charged.
-                    if (bemessungsEntgeltAGkringV < BT_SozVers.GeringfuegigkeitsGrenze(termin, BT_ST_Zahlungsweise.Monatlich))
+                    if (bemessungsEntgeltAGkringV < BT_SozVers.GeringfuegigkeitsGrenze(termin, BT_ST_Zahlungsweise.Monatlich_8))
                     {
                         bemessungsEntgeltAGkringV = 0;
                     }
@@ -460,9 +460,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
                     // Any payment type other than a lump sum is set to monthly, to match the
                     // monthly bases.
-                    if (sumBaustein.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig)
+                    if (sumBaustein.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
-                        sumBaustein.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+                        sumBaustein.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                     }
 
                     // For the D-Konto type no KV or PV values are written, although they are still
@@ -474,18 +474,18 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         // stores no rate, because no single rate applies.
                         if ((bemessungsEntgeltAGkringV > 0 || bemessungsEntgeltAGHefD > 0) && bemessungsEntgeltAG == 0)
                         {
-                            sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV, beitragKVAN, beitragssatzKVAG);
+                            sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit, beitragKVAN, beitragssatzKVAG);
                         }
                         else if (bemessungsEntgeltAG > 0 && bemessungsEntgeltAGkringV == 0 && bemessungsEntgeltAGHefD == 0)
                         {
-                           sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV, beitragKVAN, beitragssatzKVAN);
+                           sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit, beitragKVAN, beitragssatzKVAN);
                         }
                         else
                         {
-                            sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV, beitragKVAN);
+                            sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit, beitragKVAN, null);
                         }
 
-                        sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.PV, beitragPVAN, beitragssatzPflegeVAN);                 
+                        sumBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege, beitragPVAN, beitragssatzPflegeVAN);                 
                     }
                 }
             }
@@ -518,11 +518,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 aktuellerElementarBaustein.NettoBerechnungsDaten = new BT_Nettoeinkommen();
             }
             aktuellerElementarBaustein.NettoBerechnungsTermin_DateTime = termin;
-            aktuellerElementarBaustein.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+            aktuellerElementarBaustein.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 
             //Verwaltung im AnalysePartner zu SummenBausteinen
-            aktuellerElementarBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.RV, beitragRVAN, beitragssatzGRVAN);
-            aktuellerElementarBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.ARV, beitragARVAN, beitragssatzARVAN);
+            aktuellerElementarBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente, beitragRVAN, beitragssatzGRVAN);
+            aktuellerElementarBaustein.NettoBerechnungsDaten.SetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente, beitragARVAN, beitragssatzARVAN);
         }
     }
 }

@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         BT_VorhandenerVersorgungsbaustein vb = new BT_VorhandenerVersorgungsbaustein
                         {
                             ArtID = leistBaustein.ArtID,
-                            Auszahlungsweise = leistBaustein.Auszahlungsweise ?? BT_ST_Zahlungsweise.ZAHLW_Monatlich,
+                            Auszahlungsweise = leistBaustein.Auszahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8,
                             Waehrung = leistBaustein.Waehrung,
                             Wert = leistBaustein.Wert
                         };
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             // A direct commitment carrying the Buerg attribute is treated as
                             // civil-law occupational provision. That kind is later taxed by
                             // Ertragsanteil rather than in full.
-                            if (version.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.DURCHFW_Direktzusage && version.FirmenProduktAttribut.Contains(BT_ST_FirmenProduktAttribut.FPATTR_Buerg))
+                            if (version.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionszusage && version.FirmenProduktAttribut.Contains(BT_ST_FirmenProduktAttribut.FPATTR_Buerg))
                             {
                                 vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_BuergerlRechtBAV;
                             }
@@ -101,20 +101,20 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 switch (version.BAV.Durchfuehrungsweg)
                                 {
 
-                                    case BT_ST_Durchfuehrungsweg.DURCHFW_Direktzusage:
+                                    case BT_ST_Durchfuehrungsweg.Pensionszusage:
                                         vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_EinzelvertragBAV;
                                         break;
-                                    case BT_ST_Durchfuehrungsweg.DURCHFW_Direktversicherung:
-                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_Direktversicherung;
+                                    case BT_ST_Durchfuehrungsweg.Direktversicherung:
+                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Direktversicherung3_63;
                                         break;
-                                    case BT_ST_Durchfuehrungsweg.DURCHFW_Pensionskasse:
-                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_Pensionskasse;
+                                    case BT_ST_Durchfuehrungsweg.Pensionskasse:
+                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Pensionskasse;
                                         break;
-                                    case BT_ST_Durchfuehrungsweg.DURCHFW_Pensionsfonds:
-                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_Pensionsfonds;
+                                    case BT_ST_Durchfuehrungsweg.Pensionsfonds:
+                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Pensionsfonds;
                                         break;
-                                    case BT_ST_Durchfuehrungsweg.DURCHFW_Unterstuetzungskasse:
-                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_Unterstuetzungskasse;
+                                    case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
+                                        vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Unterstuetzungskasse;
                                         break;
                                 }
                             }
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                             }
                             else
                             {
-                                vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RGEST_Privat;
+                                vb.RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.PrivateVersicherung;
                             }
                         }
                         if (leistBaustein.Termin_DateTime.HasValue && leistBaustein.Termin_DateTime.Value > DateTime.Now)
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 var grvBaustein = vers as BT_GesetzlicherVersorgungsbaustein;
                 var pVers = vers as BT_VorhandenerVersorgungsbaustein;
-                BT_ST_Zahlungsweise z = vers.Auszahlungsweise ?? BT_ST_Zahlungsweise.ZAHLW_Monatlich;//// Nullable ausschließen
+                BT_ST_Zahlungsweise z = vers.Auszahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8;//// Nullable ausschließen
 
                 decimal versorgungHoehe;
                  switch (artGewichteterWert)
@@ -233,18 +233,18 @@ namespace SYRIVO.Net.BL.SteuerRechner
                                 steuer += versorgungHP;
                                 break;
                             case BT_ST_RechtlicheGestaltung.RGEST_EinzelvertragBAV:
-                            case BT_ST_RechtlicheGestaltung.RGEST_Privat_Zulage:
-                            case BT_ST_RechtlicheGestaltung.RGEST_Direktversicherung:
-                            case BT_ST_RechtlicheGestaltung.RGEST_Pensionskasse:
-                            case BT_ST_RechtlicheGestaltung.RGEST_Unterstuetzungskasse:
+                            case BT_ST_RechtlicheGestaltung.ZulagenRente:
+                            case BT_ST_RechtlicheGestaltung.Direktversicherung3_63:
+                            case BT_ST_RechtlicheGestaltung.Pensionskasse:
+                            case BT_ST_RechtlicheGestaltung.Unterstuetzungskasse:
                             case BT_ST_RechtlicheGestaltung.RGEST_FondGesch:
-                            case BT_ST_RechtlicheGestaltung.RGEST_Pensionsfonds:
+                            case BT_ST_RechtlicheGestaltung.Pensionsfonds:
                             case BT_ST_RechtlicheGestaltung.RGEST_FondFlieisch:
                                 decimal versorgung = versorgungHoehe * BT_DatenAllgemein.IntZahlweise(z);
                                 steuer += versorgung;
                                 break;
                             case BT_ST_RechtlicheGestaltung.RGEST_BuergerlRechtBAV:
-                            case BT_ST_RechtlicheGestaltung.RGEST_Privat:
+                            case BT_ST_RechtlicheGestaltung.PrivateVersicherung:
                                 //// hier wird auch Beschreibung zur Ermittlung der BU- bzw. Veräußerungsbeginns herangezogen
                                 //// und nach Wert * Ertragsanteil gesteuert
                                 if (versArt == BT_ST_Versorgungsart.PERSV_Altersversorgung)
@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             
             //Grundfreibetrag abziehen
-            steuer = Math.Max(0.00M, steuer - BT_Steuergroessen.Grundfreibetrag(termin.Year, BT_ST_Zahlungsweise.ZAHLW_Jaehrlich));
+            steuer = Math.Max(0.00M, steuer - BT_Steuergroessen.Grundfreibetrag(termin.Year, BT_ST_Zahlungsweise.Jaehrlich_1));
 
             BT_VersorgungsSumme vSumme = analyse.GetVersorgungsSumme(versArt);
             
@@ -332,9 +332,9 @@ namespace SYRIVO.Net.BL.SteuerRechner
             vSumme.NettoBerechnungsTermin_DateTime = termin;
             
             // Any payout mode other than quarterly, including null, is set to monthly.
-            if (vSumme.Auszahlungsweise != BT_ST_Zahlungsweise.ZAHLW_Quartal || vSumme.Auszahlungsweise == null)
+            if (vSumme.Auszahlungsweise != BT_ST_Zahlungsweise.Vierteljaehrlich_4 || vSumme.Auszahlungsweise == null)
             {
-                vSumme.Auszahlungsweise = BT_ST_Zahlungsweise.ZAHLW_Monatlich;
+                vSumme.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
             }
                     
             //// angenommener Steuersatz im Alter in Prozent

@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 				switch (lVertrag.BAV.Durchfuehrungsweg.Value)
 				{
 					case BT_ST_Durchfuehrungsweg.Direktversicherung:
-						return BT_ST_RechtlicheGestaltung.Direktversicherung;
+						return BT_ST_RechtlicheGestaltung.Direktversicherung3_63;
 
 					case BT_ST_Durchfuehrungsweg.Pensionskasse:
 						return BT_ST_RechtlicheGestaltung.Pensionskasse;
@@ -40,8 +40,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 					case BT_ST_Durchfuehrungsweg.Pensionsfonds:
 						return BT_ST_RechtlicheGestaltung.Pensionsfonds;
 
-					case BT_ST_Durchfuehrungsweg.Unterstützungskasse:
-						return BT_ST_RechtlicheGestaltung.Unterstützungskasse;
+					case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
+						return BT_ST_RechtlicheGestaltung.Unterstuetzungskasse;
 
 					case BT_ST_Durchfuehrungsweg.Organzusage:
 						return BT_ST_RechtlicheGestaltung.Organzusage;
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
 			switch (_person.Familienstand)
 			{
-				case BT_ST_Familienstand.verwitwet:
+				case BT_ST_Familienstand.Verwitwet_4:
 					ergebnis.Add(BT_ST_Lohnsteuerklasse.I);
 					// _mitKindern is nullable. Only an explicit false drops class II, so null
 					// still offers it.
@@ -164,8 +164,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 						ergebnis.Add(BT_ST_Lohnsteuerklasse.II);
 					break;
 
-				case BT_ST_Familienstand.verheiratet:
-				case BT_ST_Familienstand.in_eingetragener_Lebenspartnerschaft:
+				case BT_ST_Familienstand.Verheiratet_2:
+				case BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7:
 					// Without an employed partner with tax data, all three combination classes are
 					// offered.
 					if (_partner == null || _partner.Einkommenssteuer == null || !_partner.IstAngestellt())
@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 					}
 					break;
 
-				case BT_ST_Familienstand.ledig:
+				case BT_ST_Familienstand.Ledig_1:
 					ergebnis.Add(BT_ST_Lohnsteuerklasse.I);
 					if (_mitKindern != false)
 						ergebnis.Add(BT_ST_Lohnsteuerklasse.II);

@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // updated and 0 is returned.
             if (einkommen != null && einkommen.Bruttomonatseinkommen.GetValueOrDefault() > decimal.Zero)
             {
-                IBT_Meldung meldung = this.CalcNetto(BT_ST_Zahlungsweise.monatlich, partnerRechnung);
+                IBT_Meldung meldung = this.CalcNetto(BT_ST_Zahlungsweise.Monatlich_8, partnerRechnung);
                 if (meldung != null)
                 {
                     base.Meldungen.Add(meldung);
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 BT_NettoVerlauf nettoVerlaufOhneVersorgung = base.AnalyseDaten.GetNettoVerlaufOhneVersorgung();
                 // Net values are taken from the history without pension products for the default
                 // tax year of the person.
-                SetNettoEinkommen(einkommen, nettoVerlaufOhneVersorgung, BT_DMErweiterungen.GetSteuerJahrDefault(person), BT_ST_Zahlungsweise.monatlich, partnerRechnung);
+                SetNettoEinkommen(einkommen, nettoVerlaufOhneVersorgung, BT_DMErweiterungen.GetSteuerJahrDefault(person), BT_ST_Zahlungsweise.Monatlich_8, partnerRechnung);
                 decimal? nettomonatseinkommen = einkommen.Nettomonatseinkommen;
                 return (nettomonatseinkommen.HasValue ? nettomonatseinkommen.GetValueOrDefault() : decimal.Zero);
             }
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 // The history without pension products is only filled for the client when it is
                 // still empty; the spouse's values are always recalculated below.
-                this.CalcSozVers(kundeAlsPerson.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.keine, false);
+                this.CalcSozVers(kundeAlsPerson.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.Beitragsfrei_9, false);
             }
             personen.Add(kundeAlsPerson);
             // The spouse counts only when married or in a registered partnership and a spouse
@@ -211,19 +211,19 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (mitPartner && (kundeAlsPerson.IstVerheiratet() || kundeAlsPerson.IstInEingetragenerLebenspartnerschaft()) && (partner = base.EhegatteBzwLebenspartner) != null)
             {
                 personen.Add(partner);
-                this.CalcSozVers(partner.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.keine, true);
+                this.CalcSozVers(partner.PartnerID, nettoVerlaufOhneVersorgung, 1, jahr, jahr, BT_ST_Zahlungsweise.Beitragsfrei_9, true);
             }
-            BT_Verlaufseintrag verlaufseintrag = nettoVerlaufOhneVersorgung.GetVerlaufseintrag(BT_ST_Zahlungsweise.keine, jahr);
+            BT_Verlaufseintrag verlaufseintrag = nettoVerlaufOhneVersorgung.GetVerlaufseintrag(BT_ST_Zahlungsweise.Beitragsfrei_9, jahr);
             decimal grvBeitrag = new decimal();
             if (verlaufseintrag != null)
             {
-                grvBeitrag = verlaufseintrag.SozialVersicherungAG(BT_ST_SozialversicherungArt.GesetzlicheRente, BT_ST_Zahlungsweise.keine) + verlaufseintrag.SozialVersicherungAN(BT_ST_SozialversicherungArt.GesetzlicheRente, BT_ST_Zahlungsweise.keine);
+                grvBeitrag = verlaufseintrag.SozialVersicherungAG(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9) + verlaufseintrag.SozialVersicherungAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9);
             }
             foreach (BT_Person person in personen)
             {
                 // Each counted person adds a single's maximum, so a couple gets twice the annual
                 // cap before reductions.
-                maxBeitrag = maxBeitrag + BT_Steuergroessen.MaxBasisBeitragSingle(jahr, BT_ST_Zahlungsweise.keine);
+                maxBeitrag = maxBeitrag + BT_Steuergroessen.MaxBasisBeitragSingle(jahr, BT_ST_Zahlungsweise.Beitragsfrei_9);
                 // Self-employed members of a professional pension scheme reduce the cap by their
                 // own scheme contribution only when no statutory pension contribution exists.
                 if (person.IstSelbststaendigVersorgungswerk() && person.Einkommenssteuer != null && grvBeitrag == decimal.Zero)
@@ -240,8 +240,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     // For civil servants a fictitious statutory pension contribution is taken off:
                     // gross capped at the eastern contribution ceiling, times the statutory rate.
                     // Example: gross 60,000, ceiling 80,000, rate 18.6 % gives 11,160.00.
-                    decimal bruttoeinkommen = BT_DMErweiterungen.SummeBruttoeinkommen(person, BT_ST_Zahlungsweise.keine, new int?(jahr), null, null);
-                    decimal bbgRente = BT_SozVers.BbgRenteOst(1, verlaufseintrag.Jahr.Value, BT_ST_Zahlungsweise.keine);
+                    decimal bruttoeinkommen = BT_DMErweiterungen.SummeBruttoeinkommen(person, BT_ST_Zahlungsweise.Beitragsfrei_9, new int?(jahr), null, null);
+                    decimal bbgRente = BT_SozVers.BbgRenteOst(1, verlaufseintrag.Jahr.Value, BT_ST_Zahlungsweise.Beitragsfrei_9);
                     decimal fiktiverBeitrag = decimal.Round(Math.Min(bruttoeinkommen, bbgRente) * BT_SozVers.BeitragssatzGrv(1, verlaufseintrag.Jahr.Value) / 100, 2);
                     maxBeitrag = maxBeitrag - fiktiverBeitrag;
                 }
@@ -253,8 +253,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 maxBeitrag = maxBeitrag - grvBeitrag;
                 if (personen.Count > 1)
                 {
-                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.GesetzlicheRente, BT_ST_Zahlungsweise.keine);
-                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.GesetzlicheRente, BT_ST_Zahlungsweise.keine);
+                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAG(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9);
+                    maxBeitrag = maxBeitrag - verlaufseintrag.SozialVersicherungPartnerAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Beitragsfrei_9);
                 }
             }
             // The yearly cap is split into payment periods; the result can be negative when
@@ -314,10 +314,10 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 nettoVerlauf.Verlaufseintrag.Remove(verlaufseintrag);
             }
             BT_ST_Zahlungsweise? steuerBetrachtungsweise = BT_DMErweiterungen.GetSteuerBetrachtungsweise(person);
-            BT_ST_Zahlungsweise zahlungsweise = (steuerBetrachtungsweise.HasValue ? steuerBetrachtungsweise.GetValueOrDefault() : BT_ST_Zahlungsweise.keine);
+            BT_ST_Zahlungsweise zahlungsweise = (steuerBetrachtungsweise.HasValue ? steuerBetrachtungsweise.GetValueOrDefault() : BT_ST_Zahlungsweise.Beitragsfrei_9);
             BT_AnalysePartnerDaten analysePartnerDaten = person.GetAnalysePartnerDaten();
             BT_Einkommen einkommen = person.AbfrageEinkommenObjekte(new int?(steuerTermin.Year), true).FirstOrDefault<BT_Einkommen>();
-            if (zahlungsweise == BT_ST_Zahlungsweise.monatlich && einkommen != null)
+            if (zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && einkommen != null)
             {
                 decimal? betrag = einkommen.AnzahlGehaelterProJahr;
                 if (betrag.HasValue)
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 else
                 {
                     BT_ST_VorgabeAnalyse? vorgabeArt = gewuenschterVertrag.VorgabeArt;
-                    if (vorgabeArt == BT_ST_VorgabeAnalyse.Beitrag || vorgabeArt == BT_ST_VorgabeAnalyse.BeitragUndLeistung)
+                    if (vorgabeArt == BT_ST_VorgabeAnalyse.BruttoBeitrag || vorgabeArt == BT_ST_VorgabeAnalyse.BeitragUndLeistung)
                     {
                         this.SchreibeVersorgungsbeitraegeInNettoverlauf(gewuenschterVertrag, null, nettoVerlauf, zahlungsweise, steuerTermin, false);
                     }

@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 // Once an assessment type is set, the view is forced to yearly.
                 if (kunde.Einkommenssteuer.Veranlagung.HasValue)
                 {
-                    kunde.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+                    kunde.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                 }
             }
 
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         // A default additional contribution is only set for statutorily insured
                         // persons who have none, and the unit is then percent.
                         kunde.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag = BT_ZalrorixMitZusatzInfo.ZusatzBeitragProzentDefault;
-                        kunde.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit = BT_ST_Berechnungseinheit.Prozent;
+                        kunde.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit = BT_ST_Berechnungseinheit.Prozent_10;
                     }
                 }
             }
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 // Null entries in the product list are skipped.
                 if (rente == null) continue;
                 // Throws if Produktattribut is null.
-                if (!rente.Produktattribut.Contains(BT_ST_Produktattribut.BasisRente)) continue;
+                if (!rente.Produktattribut.Contains(BT_ST_Produktattribut.Basisrente_21)) continue;
                 elementarProdukt = rente;
                 if (rente.BasisRenteDaten != null)
                 {
@@ -317,7 +317,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // Example: 500 product and 1500 statutory gives 0.25. If both are zero, the whole
             // allowance is used.
             decimal anteilGrv = (anteilSteuerpflichtigeLVMonatlich + beitragGrvMonatlich) > 0M ? beitragGrvMonatlich / (anteilSteuerpflichtigeLVMonatlich + beitragGrvMonatlich) : 1M;
-            decimal grundFreibetrag = BT_Steuergroessen.Grundfreibetrag(zahlungsStartJahr, BT_ST_Zahlungsweise.Jaehrlich) * anteilGrv;
+            decimal grundFreibetrag = BT_Steuergroessen.Grundfreibetrag(zahlungsStartJahr, BT_ST_Zahlungsweise.Jaehrlich_1) * anteilGrv;
             // Tax-free part of the annual product pension, fixed from the first payment year.
             // Example: 500 monthly with a taxable share of 0.8 gives 500 * 12 * 0.2 = 1200.
             decimal grv = beitragGrvMonatlich * 12M * (1M - BT_Steuergroessen.SteuerPflichtAnteilGrv(zahlungsStartJahr));
@@ -409,8 +409,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             {
                 // The contribution is summed over all dated years that have tax, even when the
                 // year is skipped below.
-                gesamtBeitrag += eintrag.Versorgungsbeitrag.Where(_vers => _vers.ArtID == BT_ST_RechtlicheGestaltung.Basisrente).Sum(_vers => _vers.BeitragAnno());
-                BT_Verlaufseintrag vergleichsEintrag = nettoOhneBasisRenteVerlauf == null ? null : nettoOhneBasisRenteVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich, eintrag.Jahr.Value);
+                gesamtBeitrag += eintrag.Versorgungsbeitrag.Where(_vers => _vers.ArtID == BT_ST_RechtlicheGestaltung.BasisRente).Sum(_vers => _vers.BeitragAnno());
+                BT_Verlaufseintrag vergleichsEintrag = nettoOhneBasisRenteVerlauf == null ? null : nettoOhneBasisRenteVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, eintrag.Jahr.Value);
                 // Without a comparison year, the year is skipped, unless the approximation by tax
                 // rate is active. In that case the comparison tax counts as 0.
                 if (vergleichsEintrag == null && !kunde.NaeherungsrechnungDurchSteuersatz())
@@ -506,7 +506,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             if (!person.Einkommenssteuer.Betrachtungsweise.HasValue)
             {
-                person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+                person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
             }
 
             // Sets the assessment type only when it is missing and the approximation by tax rate
@@ -514,8 +514,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (!person.Einkommenssteuer.Veranlagung.HasValue && (person.Einkommenssteuer.NaeherungsrechnungDurchSteuersatz != true))
             {
                 person.Einkommenssteuer.Veranlagung = (person.IstVerheiratet() || person.IstInEingetragenerLebenspartnerschaft())
-                    ? BT_ST_Veranlagung.Zusammen
-                    : BT_ST_Veranlagung.Einzeln;
+                    ? BT_ST_Veranlagung.Splittingtabelle
+                    : BT_ST_Veranlagung.Grundtabelle;
             }
 
             if (person.Einkommenssteuer.NaeherungsrechnungDurchZVE == true)
@@ -570,7 +570,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     if ((person.Einkommenssteuer.GrvVersorgungswerkBeitragJahr ?? 0) == 0
                         || person.Einkommenssteuer.GrvVersorgungswerkBeitragJahr != Math.Floor(person.Einkommenssteuer.GrvVersorgungswerkBeitragJahr ?? 0))
                     {   // Ermittlung des Versorgungswerk-Betrages: BT_SozVers.BbgRenteWest * BT_SozVers.BeitragssatzGrv / 100
-                        decimal grvVWBeitrag = BT_SozVers.BbgRenteWest(BT_ST_RVStatus.VersorgungswerkPflichtig, steuerJahr, BT_ST_Zahlungsweise.Jaehrlich)
+                        decimal grvVWBeitrag = BT_SozVers.BbgRenteWest(BT_ST_RVStatus.VersorgungswerkPflichtig, steuerJahr, BT_ST_Zahlungsweise.Jaehrlich_1)
                                                * BT_SozVers.BeitragssatzGrv(BT_ST_RVStatus.VersorgungswerkPflichtig, steuerJahr) * (decimal)0.01;
                         person.SetGrvVersorgungswerkBeitragJahr(Math.Floor(grvVWBeitrag));
                     }
@@ -587,7 +587,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     if (person.Einkommenssteuer.GrvVersorgungswerkBeitragJahr == null || person.Einkommenssteuer.GrvVersorgungswerkBeitragJahr == 0M)
                     {   // Ermittlung des Versorgungswerk-Betrages: BT_SozVers.BbgRenteWest * BT_SozVers.BeitragssatzGrv / 100
                         decimal grvPflichtigBeitrag = BT_SozVers.BbgRenteWest(BT_ST_RVStatus.VersorgungswerkPflichtig,
-                            steuerJahr, BT_ST_Zahlungsweise.Jaehrlich);
+                            steuerJahr, BT_ST_Zahlungsweise.Jaehrlich_1);
 
                         // For self-employed persons subject to statutory pension insurance, the
                         // assessment ceiling is capped at the person's gross income for that year.
@@ -698,7 +698,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             decimal maxBasisBeitrag = new decimal(500);
             // Bounds are per month. For other payment modes they are scaled by 12 / payments per
             // year, so for quarterly (4) the bounds 10 and 500 become 30 and 1500.
-            if (!(zahlweise == BT_ST_Zahlungsweise.Monatlich))
+            if (!(zahlweise == BT_ST_Zahlungsweise.Monatlich_8))
             {
                 int multiplizierer = 12 / BT_DatenAllgemein.IntZahlweise(zahlweise.Value);
                 minBasisBeitrag *= multiplizierer;
@@ -717,14 +717,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (backupAnalyseNichtSteuer == null)
                 throw new BT_Exception(FehlerBiproDatenUnvollstaendigOderFehlerhaft(BT_LogBereich.Datenprotokollierung, "interner Fehler in CalcBeitragSteuerFinBasisRente: Keine Analyse-Daten vorhanden -> keine Berechnung des steuerfinanzierten Basis-Renten-Beitrags möglich"));
             decimal beitragBasisRenteBeitrag0Min = AnalyseDaten.GetNettoVerlauf(produktId).Verlaufseintrag.Sum(
-                eintrag => eintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Basisrente));
+                eintrag => eintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente));
 
             decimal deltaSteuer = steuerSparBeitrag0Min - beitragBasisRenteBeitrag0Min;
             BT_DMErweiterungenAnalysePartnerDaten.BelegeNettoBeitragsVerlauf(lebenProdukt, maxBasisBeitrag);
             nullNettoSteuer = CalcSteuerSparSteuerFinBasisRente(produktId, false);
             decimal steuerSparBeitragMax = nullNettoSteuer ?? 0;
             decimal beitragBasisRenteBeitragMax = AnalyseDaten.GetNettoVerlauf(produktId).Verlaufseintrag.Sum(
-                eintrag => eintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Basisrente));
+                eintrag => eintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente));
 
             decimal deltaBeitrag = steuerSparBeitragMax - beitragBasisRenteBeitragMax;
 
@@ -754,7 +754,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 nullNettoSteuer = CalcSteuerSparSteuerFinBasisRente(produktId, false);
                 decimal steuerSparen = nullNettoSteuer ?? 0;
                 decimal beitragBasisRente = AnalyseDaten.GetNettoVerlauf(produktId).Verlaufseintrag.Sum(
-                    eintrag => eintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Basisrente));
+                    eintrag => eintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente));
                 deltaX = steuerSparen - beitragBasisRente;
 
                 // Hitting either bracket end exactly means the step made no progress, so the loop
@@ -797,7 +797,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // Entries without a year count as 9999, so they are only chosen when no entry has a
             // year.
             var jahrErsterEintrag = analyseVerlauf.Verlaufseintrag.Min(eintrag => eintrag.Jahr ?? 9999);
-            BT_Verlaufseintrag nettoVorJahr = analyseVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich, jahrErsterEintrag);
+            BT_Verlaufseintrag nettoVorJahr = analyseVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, jahrErsterEintrag);
 
             if (nettoVorJahr == null || nettoVorJahr.Steuer == null)
                 throw new BT_Exception(FehlerBiproDatenUnvollstaendigOderFehlerhaft(BT_LogBereich.Datenprotokollierung, "interner Fehler in CalcBeitragSteuerFinBasisRente: Keine Netto-Daten des Vorjahres vorhanden -> keine Berechnung der Steuerersparnis für steuerfinanzierte Basis-Rente möglich"));
@@ -862,7 +862,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             int steuerJahr = (int)verlaufseintrag.Jahr;
             // Capped at the maximum deductible amount for the person and partner, then reduced to
             // the year's deductible share.
-            decimal hoechsteBeitragViaBasisRente = Math.Min(verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Basisrente) + verlaufseintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.Basisrente),
+            decimal hoechsteBeitragViaBasisRente = Math.Min(verlaufseintrag.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente) + verlaufseintrag.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.BasisRente),
                                                             CalcMaxBasisBeitrag(person, partnerZurPerson, verlaufseintrag, new DateTime(steuerJahr, 1, 1)));
             decimal steuerAnteilBasisRente = BT_Steuergroessen.SteuerAnteilBasisRentenBeitrag(steuerJahr);
             hoechsteBeitragViaBasisRente = hoechsteBeitragViaBasisRente * steuerAnteilBasisRente;
@@ -922,14 +922,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
             BT_SteuerErgBasisRente retVal = new BT_SteuerErgBasisRente
             {
                 Jahr = _verlaufseintragMitBasisRente.Jahr ?? default(int),
-                BeitragBasisRente = _verlaufseintragMitBasisRente.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Basisrente)
+                BeitragBasisRente = _verlaufseintragMitBasisRente.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.BasisRente)
             };
 
             BT_Verlaufseintrag vergleichEintrag = null;
             BT_NettoVerlauf nettoOhneBasisRenteVerlauf = _analyseDaten.GetNettoVerlaufOhneVersorgung();
             if (nettoOhneBasisRenteVerlauf != null)
             {
-                vergleichEintrag = nettoOhneBasisRenteVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich, (int)_verlaufseintragMitBasisRente.Jahr);
+                vergleichEintrag = nettoOhneBasisRenteVerlauf.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, (int)_verlaufseintragMitBasisRente.Jahr);
             }
 
             decimal summeSteuer = _verlaufseintragMitBasisRente.GesamteSteuer();

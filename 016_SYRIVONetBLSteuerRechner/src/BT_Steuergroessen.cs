@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
         public static decimal MaxBavBeitrag(DateTime _termin, BT_ST_Zahlungsweise _zw) {
             // The limit is 4 % of the pension contribution ceiling, always taken for Bayern,
             // whatever the person's state.
-            return BT_SozVers.BbgRente(_termin, BT_ST_Bundesland.Bayern, _zw) * 0.04M;
+            return BT_SozVers.BbgRente(_termin, BT_ST_Bundesland.Bayern_BY, _zw) * 0.04M;
         }
         public static decimal MaxBeitrag40bMitRahmen(BT_ST_Zahlungsweise _zw) {
             int nPeriodentyp = BT_DatenAllgemein.IntZahlweise(_zw);
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             // From 2015 on the yearly cap is the Knappschaft West ceiling times its contribution
             // rate, rounded up to whole euros. Before 2015 the cap is a fixed 20000.
             if (jahr >= 2015) {
-                maxBeitragJahr = Math.Ceiling(BT_SozVers.KnappschaftWest(1, jahr, BT_ST_Zahlungsweise.Jahr) * BT_SozVers.BeitragssatzKnappschaft(1, jahr) * 0.01M);
+                maxBeitragJahr = Math.Ceiling(BT_SozVers.KnappschaftWest(1, jahr, BT_ST_Zahlungsweise.Jaehrlich_1) * BT_SozVers.BeitragssatzKnappschaft(1, jahr) * 0.01M);
             }
 			int nPeriodentyp = BT_DatenAllgemein.IntZahlweise(zw);
             // IntZahlweise must not be 0 here, or the division throws.
@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             _beitragsanteilProzent = chgPGSteuer;
             // The single cap is reduced by the deductible share of the year and rounded up. The
             // married cap is always twice the single cap.
-            _maxBeitragSingle = Math.Ceiling(MaxBasisBeitragSingle(_jahr, BT_ST_Zahlungsweise.Jahr) * chgPGSteuer);
+            _maxBeitragSingle = Math.Ceiling(MaxBasisBeitragSingle(_jahr, BT_ST_Zahlungsweise.Jaehrlich_1) * chgPGSteuer);
             _maxBeitragVerheiratet = 2 * _maxBeitragSingle;
             // The share is turned into a percentage only after it has been used as a factor above,
             // so these two steps must stay in this order.
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             // their income.
             if ((person.IstAngestellt() || person.IstBeamter()) && bruttoLohnAnno > geringGrenze || person.IstAzubi()) {
 				// In 2011 the 1000 applies only to a yearly view, and the monthly view gets 920.
-				if (  (jahr >= 2012 || jahr == 2011 && zw == BT_ST_Zahlungsweise.Jahr )  ) {
+				if (  (jahr >= 2012 || jahr == 2011 && zw == BT_ST_Zahlungsweise.Jaehrlich_1 )  ) {
 					return 1000;
 				} else if (jahr >= 2004 ) {
 					return 920;
@@ -318,18 +318,18 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			if ( _steuerKlasse.HasValue ) {
 				// From 2010 on, classes Verheiratet_II and Verheiratet_IV get 36 per person.
 				// Before 2010 only Verheiratet_II falls through to 72.
-				if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Ledig || _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verwitwet || 
-					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verheiratet_II && _jahr >= 2010) ||
-					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verheiratet_III || (_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verheiratet_IV && _jahr >= 2010)) ) {
+				if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.I || _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verwitwet || 
+					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.II && _jahr >= 2010) ||
+					(_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.III || (_steuerKlasse.Value == BT_ST_Lohnsteuerklasse.IV && _jahr >= 2010)) ) {
 					// ### wenn Option Betrachtungsweise für gesamtes Arbeitsverhältnis gesetzt wird oder keine Splittung besteht, gibt es keinen kleinen Freibetrag
 					return 36;
-				} else if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verheiratet_II ) {
+				} else if ( _steuerKlasse.Value == BT_ST_Lohnsteuerklasse.II ) {
 					// ### gilt immer für Option Betrachtungsweise für gesamtes Arbeitsverhältnis
 					return 72;
 				}
 			} else if ( _veranlagung.HasValue ) {
 				// ### for compatibility not checking if steuerKasse is 0 or 1
-				return _veranlagung.Value == BT_ST_Veranlagung.Gemeinschaftlich ? (decimal) 72 : 36;
+				return _veranlagung.Value == BT_ST_Veranlagung.Splittingtabelle ? (decimal) 72 : 36;
 			}
 			// A null class and a null veranlagung give 0. Classes that match neither branch also
 			// give 0.
@@ -354,14 +354,14 @@ namespace SYRIVO.Net.BL.SteuerRechner {
                 // ### es muss ein Kind vorhanden sein, um EntlastungsbetragAnno zu erhalten
                 // ### hier wird die Person überprüft, ob ein Entlastungsanspruch (bei Alleinerziehende) besteht.
                 if (
-                    (person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Monat && person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Verwitwet) ||
-                    (person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Jahr && person.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Getrennt && person.Haushalt != null && person.Haushalt.Haushaltsart == BT_EnumHaushaltsartBasis.Alleinerziehend_03)
+                    (person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Monatlich_8 && person.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Verwitwet) ||
+                    (person.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1 && person.Einkommenssteuer.Veranlagung == BT_ST_Veranlagung.Grundtabelle && person.Haushalt != null && person.Haushalt.Haushaltsart == BT_EnumHaushaltsartBasis.Alleinerziehend_03)
                     ) {
                     hatEntlastungsrecht = true;
                 }
 			}
 			if ( hatEntlastungsrecht ) {
-                if (jahr > 2015 || (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jahr)) {
+                if (jahr > 2015 || (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)) {
                     // Example for 2016 with 2 children: 1908 + 240 = 2148. A fractional number of
                     // children scales the extra amount pro rata.
                     return 1908m + (nSteuerlicheKinder - 1) * 240m;
@@ -475,19 +475,19 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				if ( verlaufseintrag.Jahr.Value <= 2009 ) {
 					// Up to 2009 the income capped at the Bayern pension ceiling is used as the
 					// basis.
-					vsAnRV = Math.Min( gehaltAnno, BT_SozVers.BbgRente( monat, verlaufseintrag.Jahr.Value, BT_ST_Bundesland.Bayern, BT_ST_Zahlungsweise.Jahr ) );
+					vsAnRV = Math.Min( gehaltAnno, BT_SozVers.BbgRente( monat, verlaufseintrag.Jahr.Value, BT_ST_Bundesland.Bayern_BY, BT_ST_Zahlungsweise.Jaehrlich_1 ) );
 				} else {
 					BT_Sozialversicherung vsaRV;
 					if ( istPartner ) {
-						vsaRV = verlaufseintrag.GetSozialVersicherungPartner( BT_ST_SozialversicherungArt.Rv );
+						vsaRV = verlaufseintrag.GetSozialVersicherungPartner( BT_ST_SozialversicherungArt.Rente );
 					} else {
-						vsaRV = verlaufseintrag.GetSozialVersicherung( BT_ST_SozialversicherungArt.Rv );
+						vsaRV = verlaufseintrag.GetSozialVersicherung( BT_ST_SozialversicherungArt.Rente );
 					}
                     // RV-Beitrag immer aus der Bemessungsgröße berechnen
 					if (vsaRV != null && vsaRV.Bemessungsgroesse.HasValue) {
 						// A monthly measurement basis is scaled by 12 so that it matches the
 						// yearly amount.
-						if (verlaufseintrag.Zeitraum.HasValue && verlaufseintrag.Zeitraum == BT_ST_Zahlungsweise.Monat) {
+						if (verlaufseintrag.Zeitraum.HasValue && verlaufseintrag.Zeitraum == BT_ST_Zahlungsweise.Monatlich_8) {
 							vsAnRV = vsaRV.Bemessungsgroesse.Value * 12;
 						} else {
 							vsAnRV = vsaRV.Bemessungsgroesse.Value;
@@ -498,7 +498,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 						} else {
 							// person.Berufstaetigkeit is dereferenced here without a null check.
 							// The null case is only tested in the branch above.
-							vsAnRV = Math.Min( gehaltAnno, BT_SozVers.BbgRente( monat, verlaufseintrag.Jahr.Value, person.Berufstaetigkeit.Bundesland ?? BT_ST_Bundesland.Bayern, BT_ST_Zahlungsweise.Jahr ) );
+							vsAnRV = Math.Min( gehaltAnno, BT_SozVers.BbgRente( monat, verlaufseintrag.Jahr.Value, person.Berufstaetigkeit.Bundesland ?? BT_ST_Bundesland.Bayern_BY, BT_ST_Zahlungsweise.Jaehrlich_1 ) );
 						}
 					}
 				}
@@ -514,14 +514,14 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				// Tax classes that are not listed keep the lump sum of 0, and class Verheiratet_V
 				// is handled only from 2010 on.
 				switch ( steuerklasse ) {
-					case BT_ST_Lohnsteuerklasse.Ledig:
+					case BT_ST_Lohnsteuerklasse.I:
 					case BT_ST_Lohnsteuerklasse.Verwitwet:
-					case BT_ST_Lohnsteuerklasse.Verheiratet_III:
-					case BT_ST_Lohnsteuerklasse.Verheiratet_IV:
-					case BT_ST_Lohnsteuerklasse.Verheiratet_V:
+					case BT_ST_Lohnsteuerklasse.III:
+					case BT_ST_Lohnsteuerklasse.IV:
+					case BT_ST_Lohnsteuerklasse.V:
 						vsAnKraVers = person.IstSelbststaendig() ? 2800 : (decimal) 1900;
 						break;
-					case BT_ST_Lohnsteuerklasse.Verheiratet_II:
+					case BT_ST_Lohnsteuerklasse.II:
 						vsAnKraVers = person.IstSelbststaendig() ? 4800 : (decimal) 3000;
 						break;
 				}
@@ -530,15 +530,15 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				vsAnKraVers = Math.Min( gehaltAnno * 0.12M, vsAnKraVers );
 				// ### KV AG-Beitragszuschuss (nur bei Gesetzlich Versicherten, da bei PKV
 				// ### Versorgungsbezügen pauschal abgezogen werden
-				BT_ST_Bundesland bundesland = person.Berufstaetigkeit != null && person.Berufstaetigkeit.Bundesland.HasValue ? person.Berufstaetigkeit.Bundesland.Value : BT_ST_Bundesland.Bayern;
+				BT_ST_Bundesland bundesland = person.Berufstaetigkeit != null && person.Berufstaetigkeit.Bundesland.HasValue ? person.Berufstaetigkeit.Bundesland.Value : BT_ST_Bundesland.Bayern_BY;
 				decimal anBeitragssatz = 0;
 
 				if ( person.IstGesetzlichKrankenVersichert() == true) {
 					BT_Sozialversicherung vsaKV;
 					if ( istPartner ) {
-						vsaKV = verlaufseintrag.GetSozialVersicherungPartner( BT_ST_SozialversicherungArt.Kv );
+						vsaKV = verlaufseintrag.GetSozialVersicherungPartner( BT_ST_SozialversicherungArt.Krankheit );
 					} else {
-						vsaKV = verlaufseintrag.GetSozialVersicherung( BT_ST_SozialversicherungArt.Kv );
+						vsaKV = verlaufseintrag.GetSozialVersicherung( BT_ST_SozialversicherungArt.Krankheit );
 					}
 					if ( vsaKV != null && vsaKV.Bemessungsgroesse.HasValue ) {
 						decimal zusatzBeitragssatz = BT_SozVers.BasisANBeitragssatzKVLohnsteuer( monat, verlaufseintrag.Jahr.Value, person );
@@ -558,7 +558,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 							zusatzBeitragssatz = zusatzBeitragssatz + BT_SozVers.BeitragssatzPflegeAG( monat, verlaufseintrag.Jahr.Value, bundesland );
 						}
 						anBeitragssatz = vsaKV.Bemessungsgroesse.Value * zusatzBeitragssatz / 100;
-						if ( verlaufseintrag.Zeitraum.HasValue && verlaufseintrag.Zeitraum == BT_ST_Zahlungsweise.Monat ) {
+						if ( verlaufseintrag.Zeitraum.HasValue && verlaufseintrag.Zeitraum == BT_ST_Zahlungsweise.Monatlich_8 ) {
 							anBeitragssatz = anBeitragssatz * 12;
 						}
 					}
@@ -578,7 +578,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 							// Employees have the employer subsidy deducted. The subsidy is the
 							// salary, capped at the health ceiling, times half the health rate
 							// plus the care rate.
-							decimal pkvZuschuss = Math.Round( Math.Min( gehaltAnno, BT_SozVers.BbgKV( monat, verlaufseintrag.Jahr.Value, BT_ST_Zahlungsweise.Jahr ) ) * pkvVersicherungssatz * 0.01M, 2, MidpointRounding.AwayFromZero );
+							decimal pkvZuschuss = Math.Round( Math.Min( gehaltAnno, BT_SozVers.BbgKV( monat, verlaufseintrag.Jahr.Value, BT_ST_Zahlungsweise.Jaehrlich_1 ) ) * pkvVersicherungssatz * 0.01M, 2, MidpointRounding.AwayFromZero );
 							anBeitragssatz = anBeitragssatz - pkvZuschuss;
 						}
 					}
@@ -588,12 +588,12 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				}
 			} else {	// ### Vorjahre
 				switch ( steuerklasse ) {
-					case BT_ST_Lohnsteuerklasse.Ledig:
+					case BT_ST_Lohnsteuerklasse.I:
 					case BT_ST_Lohnsteuerklasse.Verwitwet:
-					case BT_ST_Lohnsteuerklasse.Verheiratet_III:
+					case BT_ST_Lohnsteuerklasse.III:
 						vsAnKraVers = person.IstSelbststaendig() ? 2400 : (decimal) 1500;
 						break;
-					case BT_ST_Lohnsteuerklasse.Verheiratet_II:
+					case BT_ST_Lohnsteuerklasse.II:
 						vsAnKraVers = person.IstSelbststaendig() ? 4800 : (decimal) 3000;
 						break;
 				}
@@ -644,8 +644,8 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			// The monthly tariff is evaluated for singles at 0.75 and 1.25 times the income, and
 			// the result is scaled back to a year. The tax is twice the difference between the
 			// two, but never less than the entry rate applied to the whole income.
-			decimal steuer75 = Math.Round( BT_Steuergroessen.Steuer( zveAnno / 12m * 0.75M, jahr, null, BT_ST_Lohnsteuerklasse.Ledig, null ) * 12, 0 );
-			decimal steuer125 = Math.Round( BT_Steuergroessen.Steuer( zveAnno / 12m * 1.25M, jahr, null, BT_ST_Lohnsteuerklasse.Ledig, null ) * 12, 0 );
+			decimal steuer75 = Math.Round( BT_Steuergroessen.Steuer( zveAnno / 12m * 0.75M, jahr, null, BT_ST_Lohnsteuerklasse.I, null ) * 12, 0 );
+			decimal steuer125 = Math.Round( BT_Steuergroessen.Steuer( zveAnno / 12m * 1.25M, jahr, null, BT_ST_Lohnsteuerklasse.I, null ) * 12, 0 );
 			// Example: if the tax at 125 % is 6000 and the tax at 75 % is 2500, the difference
 			// gives 2 * 3500 = 7000.
 			decimal differenz = (decimal) ( 2 ) * ( steuer125 - steuer75 );
@@ -667,10 +667,10 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				} else {
 					steuer = steuer + ( zveAnno - BT_Steuergroessen.EinkommenGrenzeV2( jahr ) ) * BT_Steuergroessen.Spitzensteuersatz(jahr) * 0.01M;
 				}
-			} else if ( zveAnno > BT_Steuergroessen.EinkommenGrenzeV1( jahr, BT_ST_Zahlungsweise.Monat ) ) {
+			} else if ( zveAnno > BT_Steuergroessen.EinkommenGrenzeV1( jahr, BT_ST_Zahlungsweise.Monatlich_8 ) ) {
 				decimal steuer1 = LohnsteuerAnno5Und6Intern( zveAnno, jahr );
-				decimal steuer2 = LohnsteuerAnno5Und6Intern( BT_Steuergroessen.EinkommenGrenzeV1( jahr, BT_ST_Zahlungsweise.Monat ), jahr );
-				steuer2 = Math.Floor( steuer2 + ( zveAnno - BT_Steuergroessen.EinkommenGrenzeV1( jahr, BT_ST_Zahlungsweise.Monat ) ) * BT_Steuergroessen.Spitzensteuersatz(jahr) * 0.01M );
+				decimal steuer2 = LohnsteuerAnno5Und6Intern( BT_Steuergroessen.EinkommenGrenzeV1( jahr, BT_ST_Zahlungsweise.Monatlich_8 ), jahr );
+				steuer2 = Math.Floor( steuer2 + ( zveAnno - BT_Steuergroessen.EinkommenGrenzeV1( jahr, BT_ST_Zahlungsweise.Monatlich_8 ) ) * BT_Steuergroessen.Spitzensteuersatz(jahr) * 0.01M );
 				steuer = Math.Min( steuer1, steuer2 );
 			} else {
 				steuer = LohnsteuerAnno5Und6Intern( zveAnno, jahr );
@@ -702,7 +702,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 
 		// ### Kirchensteuersatz
 		public static int KirchenSteuersatz(BT_ST_Bundesland _bundesland ) {
-			if ( _bundesland == BT_ST_Bundesland.Bayern || _bundesland == BT_ST_Bundesland.Baden_Württemberg ) {
+			if ( _bundesland == BT_ST_Bundesland.Bayern_BY || _bundesland == BT_ST_Bundesland.BadenWuerttemberg_BW ) {
 				return 8;
 			} else {
 				return 9;
@@ -831,7 +831,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
         public static decimal KinderFreiBetragAnno(BT_ST_Lohnsteuerklasse? steuerKlasse, int jahr, decimal anzahlKinder, BT_ST_Zahlungsweise betrachtungsweise) {
             // Classes Verheiratet_IV and Verheiratet_V get no allowance, and class Verheiratet_III
             // gets half of it.
-            if ((steuerKlasse == BT_ST_Lohnsteuerklasse.Verheiratet_IV) || (steuerKlasse == BT_ST_Lohnsteuerklasse.Verheiratet_V)) {
+            if ((steuerKlasse == BT_ST_Lohnsteuerklasse.IV) || (steuerKlasse == BT_ST_Lohnsteuerklasse.V)) {
                 return 0;
             }
             decimal kinderFrBetragAnno;
@@ -844,7 +844,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             else if (jahr == 2016) {
                 kinderFrBetragAnno = 7248 * anzahlKinder;
             }
-            else if (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jahr) {
+            else if (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1) {
                 kinderFrBetragAnno = 7152 * anzahlKinder;
             }
             else if (jahr > 2009) {
@@ -856,7 +856,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             else {
                 kinderFrBetragAnno = 5808 * anzahlKinder;
             }
-            if (steuerKlasse.HasValue && steuerKlasse.Value == BT_ST_Lohnsteuerklasse.Verheiratet_III) {
+            if (steuerKlasse.HasValue && steuerKlasse.Value == BT_ST_Lohnsteuerklasse.III) {
                 return kinderFrBetragAnno / 2;
             }
             return kinderFrBetragAnno;
@@ -891,16 +891,16 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			BT_ST_Zahlungsweise zw;
 			if ( veranlagung.HasValue ) {
 				// ### Veranlagung : Jahresbetrag
-				zw = BT_ST_Zahlungsweise.Jahr;
+				zw = BT_ST_Zahlungsweise.Jaehrlich_1;
 			} else {
 				// ### Lohnsteuer : Monatsbetrag
-				zw = BT_ST_Zahlungsweise.Monat;
+				zw = BT_ST_Zahlungsweise.Monatlich_8;
 			}
 			// ### Eigentlich ist splitting2 gleich gemeinsame Veranlagung 
 			int splitting2;
 			// Splitting halves the income before the tariff and doubles the tax afterwards.
 			// Example: a joint income of 60000 is taxed as 30000, and the tax is multiplied by 2.
-			if ( veranlagung == BT_ST_Veranlagung.Gemeinschaftlich || steuerKlasse == BT_ST_Lohnsteuerklasse.Verheiratet_II ) {
+			if ( veranlagung == BT_ST_Veranlagung.Splittingtabelle || steuerKlasse == BT_ST_Lohnsteuerklasse.II ) {
 				splitting2 = 2;
 			}
 			else {
@@ -936,7 +936,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 				} else if ( jahr == 2016 ) {
 					// ### β	β_steuer = 993.62+EingangsSteuersatz(jahr)*100
 					zvestg = Math.Floor((y * 993.62M + Eingangssteuersatz(jahr) * 100) * y);
-				} else if ( jahr == 2015 && zw == BT_ST_Zahlungsweise.Jahr) {
+				} else if ( jahr == 2015 && zw == BT_ST_Zahlungsweise.Jaehrlich_1) {
 					// ### β	β_steuer = 997.6+EingangsSteuersatz(jahr)*100
 					zvestg = Math.Floor((y * 997.6M + Eingangssteuersatz(jahr) * 100) * y);
 				}
@@ -972,7 +972,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 					zvestg = Math.Floor((y * 223.76M + 2397) * y + 939.57M);
 				} else if ( jahr == 2016 ) {
 					zvestg = Math.Floor((y * 225.4M + 2397) * y + 952.48M);
-				} else if ( jahr == 2015 && zw == BT_ST_Zahlungsweise.Jahr) {
+				} else if ( jahr == 2015 && zw == BT_ST_Zahlungsweise.Jaehrlich_1) {
 					zvestg = Math.Floor((y * 228.74M + 2397) * y + 948.68M);
 				}
 				else if (jahr >= 2014) {
@@ -1000,7 +1000,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
                 else if (jahr == 2016) {
                     zvestg = Math.Floor(zve * Reichensteuersatz(jahr) * 0.01M - 16027.52M);
                 }
-                else if (jahr == 2015 && zw == BT_ST_Zahlungsweise.Jahr) {
+                else if (jahr == 2015 && zw == BT_ST_Zahlungsweise.Jaehrlich_1) {
                     zvestg = Math.Floor(zve * Reichensteuersatz(jahr) * 0.01M - 15783.19M);
                 }
                 else if (jahr >= 2014) {
@@ -1022,7 +1022,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
                 else if (jahr == 2016) {
                     zvestg = Math.Floor(zve * Spitzensteuersatz(jahr) * 0.01M - 8394.14M);
                 }
-                else if (jahr == 2015 && zw == BT_ST_Zahlungsweise.Jahr)  {
+                else if (jahr == 2015 && zw == BT_ST_Zahlungsweise.Jaehrlich_1)  {
                     zvestg = Math.Floor(zve * Spitzensteuersatz(jahr) * 0.01M - 8261.29M);
                 }
                 else if (jahr >= 2014) {
@@ -1044,7 +1044,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
 			}
 			// The factor is applied only for class Verheiratet_III, and only when a factor is
 			// given.
-			if ( steuerKlasse == BT_ST_Lohnsteuerklasse.Verheiratet_III && faktor != null ) {
+			if ( steuerKlasse == BT_ST_Lohnsteuerklasse.III && faktor != null ) {
 				zvestg = zvestg * (decimal) faktor;
 			}
 
@@ -1065,7 +1065,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             else if (jahr == 2016) {
                 return 8652;
             }
-            else if (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jahr) {
+            else if (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1) {
                 return 8472;
             }
             else if (jahr >= 2014) {
@@ -1145,7 +1145,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             else if (jahr == 2016) {
                 return 10070;
             }
-            else if (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jahr) {
+            else if (jahr == 2015 && betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1) {
                 return 9873;
             }
             else if (jahr >= 2014) {

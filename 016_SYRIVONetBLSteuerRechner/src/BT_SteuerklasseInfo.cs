@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         {
             // Only a yearly income view yields a list; a missing person, missing income tax data
             // or any other payment interval gives an empty list.
-            if (person == null || person.Einkommenssteuer == null || (person.Einkommenssteuer.Betrachtungsweise != BT_ST_Zahlungsweise.Jahr))
+            if (person == null || person.Einkommenssteuer == null || (person.Einkommenssteuer.Betrachtungsweise != BT_ST_Zahlungsweise.Jaehrlich_1))
             {
                 return new List<BT_AuswahlEintrag<string>>();
             }
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // A bare person with a yearly income view is built so the calculator returns the
             // classes of a person without further data.
             BT_Person person = new BT_Person(); 
-            person.Einkommenssteuer = new BT_Einkommenssteuer() { Betrachtungsweise = BT_ST_Zahlungsweise.Jahr };
+            person.Einkommenssteuer = new BT_Einkommenssteuer() { Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1 };
             // A null child count lifts to false here, so it is treated like no children; the first
             // employment flag is fixed to true.
             return BT_SteuerRechner.ErlaubteLohnsteuerklassen(person, null, anzahlKinder > 0, true).Select(item => Create(item).AuswahlEintrag()).ToList();

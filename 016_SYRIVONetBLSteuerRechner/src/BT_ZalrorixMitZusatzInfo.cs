@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 // Default = Prozent
                 if (person.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag.GetValueOrDefault() > 0)
                 {
-                    person.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit = BT_ST_Berechnungseinheit.Prozent;
+                    person.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit = BT_ST_Berechnungseinheit.Prozent_10;
                 }
             }
         }

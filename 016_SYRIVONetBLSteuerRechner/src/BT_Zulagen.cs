@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             // From 2012, when the partner is entitled through marriage, 60 is added. Example: 2160
             // / 12 = 180.
-            if (_jahr >= 2012 && _foerderungDesPartners == BT_ST_Foerderungsberechtigung.Ehepartner)
+            if (_jahr >= 2012 && _foerderungDesPartners == BT_ST_Foerderungsberechtigung.partner)
             {
                 temp += 60;
             }
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             DateTime limit = new DateTime(_beginJahr - 25, 1, 1);
             // Paid only to the insured person, only in the start year itself, and only from 2008.
             // Example: 200 / 12 = 16.67.
-            if (zahlweise != 0 && _foerderung == BT_ST_Foerderungsberechtigung.Versicherter && _jahr >= 2008 &&
+            if (zahlweise != 0 && _foerderung == BT_ST_Foerderungsberechtigung.selbst && _jahr >= 2008 &&
                 _jahr == _beginJahr && _gebDat > limit)
             {
                 maxZulage = Math.Round(200 / (decimal)zahlweise, 2);

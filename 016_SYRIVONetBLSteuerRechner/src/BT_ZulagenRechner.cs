@@ -101,15 +101,15 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // partner.
             if (person.IstAngestellt() && !person.IstMiniJob(jahr) || person.IstBeamter() || person.IstSelbststaendigGrvPflichtig())
             {
-                zulagenRente.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.Mittelbar_0;
+                zulagenRente.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.partner;
             }
             else if (partner != null && (partner.IstAngestellt() && !partner.IstMiniJob(jahr) || partner.IstBeamter() || partner.IstSelbststaendigGrvPflichtig()))
             {
-                zulagenRente.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.Unmittelbar_1;
+                zulagenRente.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.selbst;
             }
             else
             {
-                zulagenRente.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.NichtBerechtigt_2;
+                zulagenRente.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.keine;
             }
         }
         #endregion
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     if (!person.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag.HasValue)
                     {
                         person.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag = BT_ZalrorixMitZusatzInfo.ZusatzBeitragProzentDefault;
-                        person.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit = BT_ST_Berechnungseinheit.Prozent_0;
+                        person.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit = BT_ST_Berechnungseinheit.Prozent_10;
                     }
                 }
                 else if (person.IstBeamter() && person.Berufstaetigkeit.Besoldungsdaten == null)
@@ -305,16 +305,16 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     List<Tuple<int, decimal, decimal>> based = new List<Tuple<int, decimal, decimal>>();
                     foreach (BT_Verlaufseintrag item in this.BerechneZulagen(_produkt, _partnerProdukt, false, _weitereProduktIDs).Verlaufseintrag.Where(_eintrag => _eintrag.Jahr.HasValue))
                     {
-                        decimal minKunde = item.GesZulageKunde(BT_ST_Zahlungsweise.Jahreswert_0);
-                        decimal minPartner = item.GesZulagePartner(BT_ST_Zahlungsweise.Jahreswert_0);
+                        decimal minKunde = item.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
+                        decimal minPartner = item.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
 
                         based.Add(new Tuple<int, decimal, decimal>(item.Jahr.Value, minKunde, minPartner));
                     }
 
                     foreach (BT_Verlaufseintrag einkommenMitZulage in this.BerechneZulagen(_produkt, _partnerProdukt, true, _weitereProduktIDs).Verlaufseintrag.Where(_eintrag => _eintrag.Jahr.HasValue))
                     {
-                        decimal zulageProduktKunde = einkommenMitZulage.GesZulageKunde(BT_ST_Zahlungsweise.Jahreswert_0);
-                        decimal zulageProduktPartner = einkommenMitZulage.GesZulagePartner(BT_ST_Zahlungsweise.Jahreswert_0);
+                        decimal zulageProduktKunde = einkommenMitZulage.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
+                        decimal zulageProduktPartner = einkommenMitZulage.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
                         Tuple<int, decimal, decimal> found = null;
 
                         if (zulageProduktKunde > 0M || zulageProduktPartner > 0M)
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 throw new NullReferenceException("BerechneZulagen benötig gültigen HV-Tarif");
             }
 
-            if (!zulagenHV1.Produktattribut.Contains(BT_ST_Produktattribut.Riesterrente_19))
+            if (!zulagenHV1.Produktattribut.Contains(BT_ST_Produktattribut.Riesterrente_20))
             {
                 throw new System.IO.InvalidDataException("BerechneZulagen benötigt HV-Tarif mit Kennzeichen 'Riesterrente'");
             }
@@ -429,7 +429,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 }
             }
 
-            var nettoVerlauf = analyseDaten.GetNettoVerlauf(produktIDs);
+            var nettoVerlauf = analyseDaten.GetNettoVerlauf(produktIDs, null);
             if (nettoVerlauf == null)
             {
                 nettoVerlauf = new BT_NettoVerlauf();
@@ -548,17 +548,17 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 BT_ST_Foerderungsberechtigung? fbKundeOld = null;
                 // During parental leave a person is treated as indirectly eligible for that year
                 // only; the previous value is restored at the end of the iteration.
-                if (persAndVerKunde.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.Mittelbar_0 && InElternzeit(jahr, persAndVerKunde.Person, this.PartnerListe, persAndVerKunde.ZulagenDaten))
+                if (persAndVerKunde.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.partner && InElternzeit(jahr, persAndVerKunde.Person, this.PartnerListe, persAndVerKunde.ZulagenDaten))
                 {
                     fbKundeOld = persAndVerKunde.ZulagenDaten.Foerderungsberechtigung;
-                    persAndVerKunde.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.Mittelbar_0;
+                    persAndVerKunde.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.partner;
                 }
 
                 BT_ST_Foerderungsberechtigung? fbPartnerOld = null;
-                if (persAndVerKundePartner != null && persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.Mittelbar_0 && InElternzeit(jahr, persAndVerKundePartner.Person, this.PartnerListe, persAndVerKundePartner.ZulagenDaten))
+                if (persAndVerKundePartner != null && persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.partner && InElternzeit(jahr, persAndVerKundePartner.Person, this.PartnerListe, persAndVerKundePartner.ZulagenDaten))
                 {
                     fbPartnerOld = persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung;
-                    persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.Mittelbar_0;
+                    persAndVerKundePartner.ZulagenDaten.Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.partner;
                 }
 
                 var tmpZulage = this.BerechneZulage(persAndVerKunde, persAndVerKundePartner, jahr);
@@ -631,7 +631,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
 
             // nur für Max-Steuer-Kalkulation
-            if (this.m_kunde.Einkommenssteuer != null && lebenProdukt.Ablauf_DateTime.HasValue && (this.m_kunde.Einkommenssteuer.NaeherungsrechnungDurchZVE == true || (this.m_kunde.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Jahreswert_0 && this.m_kunde.Einkommenssteuer.Veranlagung != null)))
+            if (this.m_kunde.Einkommenssteuer != null && lebenProdukt.Ablauf_DateTime.HasValue && (this.m_kunde.Einkommenssteuer.NaeherungsrechnungDurchZVE == true || (this.m_kunde.Einkommenssteuer.Betrachtungsweise == BT_ST_Zahlungsweise.Jaehrlich_1 && this.m_kunde.Einkommenssteuer.Veranlagung != null)))
             {
                 BT_SteuerRechner stRechner = new BT_SteuerRechner(this.Daten);
                 if (this.m_kunde.Einkommenssteuer.NaeherungsrechnungDurchZVE == true)
@@ -673,26 +673,26 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 var partnerZurPerson = stRechner.GetPartnerZurPerson(this.m_kunde);
                 foreach (BT_Verlaufseintrag einkommen in kundenVerlauf.Where(item => item.Jahr.HasValue))
                 {
-                    BT_Verlaufseintrag tmp = new_analie.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jahreswert_0, einkommen.Jahr.Value);
+                    BT_Verlaufseintrag tmp = new_analie.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, einkommen.Jahr.Value);
                     if (tmp == null)
                     {
-                        tmp = new BT_Verlaufseintrag() { Zeitraum = BT_ST_Zahlungsweise.Jahreswert_0, Jahr = einkommen.Jahr.Value };
+                        tmp = new BT_Verlaufseintrag() { Zeitraum = BT_ST_Zahlungsweise.Jaehrlich_1, Jahr = einkommen.Jahr.Value };
                         new_analie.Verlaufseintrag.Add(tmp);
                     }
 
-                    stRechner.CalcSozVers(this.m_kunde.PartnerID, new_analie, 1, einkommen.Jahr.Value, einkommen.Jahr.Value, BT_ST_Zahlungsweise.Jahreswert_0, false);
+                    stRechner.CalcSozVers(this.m_kunde.PartnerID, new_analie, 1, einkommen.Jahr.Value, einkommen.Jahr.Value, BT_ST_Zahlungsweise.Jaehrlich_1, false);
                     if (partnerZurPerson != null && partnerZurPerson.Einkommen.Any())
                     {
-                        stRechner.CalcSozVers(partnerZurPerson.PartnerID, new_analie, 1, einkommen.Jahr.Value, einkommen.Jahr.Value, BT_ST_Zahlungsweise.Jahreswert_0, true);
+                        stRechner.CalcSozVers(partnerZurPerson.PartnerID, new_analie, 1, einkommen.Jahr.Value, einkommen.Jahr.Value, BT_ST_Zahlungsweise.Jaehrlich_1, true);
                     }
-                    stRechner.CalcSteuer(this.m_kunde.PartnerID, new_analie, 1, einkommen.Jahr.Value, einkommen.Jahr.Value, BT_ST_Zahlungsweise.Jahreswert_0);
+                    stRechner.CalcSteuer(this.m_kunde.PartnerID, new_analie, 1, einkommen.Jahr.Value, einkommen.Jahr.Value, BT_ST_Zahlungsweise.Jaehrlich_1);
                 }
-                stRechner.CalcSozVers(this.m_kunde.PartnerID, nettoVerlauf, 1, min, max, BT_ST_Zahlungsweise.Jahreswert_0, false);
+                stRechner.CalcSozVers(this.m_kunde.PartnerID, nettoVerlauf, 1, min, max, BT_ST_Zahlungsweise.Jaehrlich_1, false);
                 if (partnerZurPerson != null && partnerZurPerson.Einkommen.Any())
                 {
-                    stRechner.CalcSozVers(partnerZurPerson.PartnerID, nettoVerlauf, 1, min, max, BT_ST_Zahlungsweise.Jahreswert_0, true);
+                    stRechner.CalcSozVers(partnerZurPerson.PartnerID, nettoVerlauf, 1, min, max, BT_ST_Zahlungsweise.Jaehrlich_1, true);
                 }
-                stRechner.CalcSteuer(this.m_kunde.PartnerID, nettoVerlauf, 1, min, max, BT_ST_Zahlungsweise.Jahreswert_0);
+                stRechner.CalcSteuer(this.m_kunde.PartnerID, nettoVerlauf, 1, min, max, BT_ST_Zahlungsweise.Jaehrlich_1);
             }
             // unter Umständen ausradieren:
             else if (this.m_kunde.Einkommenssteuer != null && this.m_kunde.Einkommenssteuer.NaeherungsrechnungDurchSteuersatz == true && (this.m_kunde.Einkommenssteuer.Grenzsteuersatz ?? 0M) > 0)
@@ -709,7 +709,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// </summary>
         public static bool InElternzeit(int _jahr, BT_Person _person, IList<BT_Partner> _partnerListe, BT_ZulagenDaten _zulagenDaten)
         {
-            if (_person == null || _person.Geschlecht != BT_ST_Geschlecht.weiblich_1)
+            if (_person == null || _person.Geschlecht != BT_ST_Geschlecht.Weiblich_2)
             {
                 return false;
             }
@@ -825,7 +825,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
         public decimal BeitragFuerMaxZulage(int _jahr, BT_ST_Zahlungsweise _zw, BT_ZulagenDaten _zulagenDaten, bool _partner)
         {
-            return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.Min_0, null);
+            return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.min, null);
         }
 
         /// <summary>
@@ -859,7 +859,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             decimal beitragAnno = (decimal)BT_ZulagenGroessen.MinEigenBeitrag(_zw);
             // A directly eligible person only needs the minimum own contribution.
-            if (_zulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1)
+            if (_zulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst)
             {
                 return beitragAnno;
             }
@@ -869,16 +869,16 @@ namespace SYRIVO.Net.BL.SteuerRechner
             decimal beitragMaxZulage;
             switch (_zulageOderSteuer)
             {
-                case BT_ST_Eigenbeitragsart.Min_0:
-                    beitragMaxZulage = BT_ZulagenGroessen.GesBeitragFuerMaxZulage(_jahr, bruttoAnno, BT_ST_Zahlungsweise.Jahreswert_0);
+                case BT_ST_Eigenbeitragsart.min:
+                    beitragMaxZulage = BT_ZulagenGroessen.GesBeitragFuerMaxZulage(_jahr, bruttoAnno, BT_ST_Zahlungsweise.Jaehrlich_1);
                     break;
-                case BT_ST_Eigenbeitragsart.Max_1:
+                case BT_ST_Eigenbeitragsart.max:
                     BT_ST_Foerderungsberechtigung? fb = null;
                     if (_zulagenDaten.PartnerIstUnmittelbarFoerderberechtigt == false && _zulagenDaten.ZulagePartnerBeruecksichtigen != false)
                     {
-                        fb = BT_ST_Foerderungsberechtigung.Unmittelbar_1;
+                        fb = BT_ST_Foerderungsberechtigung.selbst;
                     }
-                    beitragMaxZulage = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(_jahr, BT_ST_Zahlungsweise.Jahreswert_0, fb);
+                    beitragMaxZulage = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(_jahr, BT_ST_Zahlungsweise.Jaehrlich_1, fb);
                     break;
                 default:
                     throw new ArgumentException("BeitragFürMaxZulageMaxSteuer benötigt Eigenbeitragsart-Min (zulagenoptimiert) oder Eigenbeitragsart-Max (steuerorientiert)", "_zulageOderSteuer");
@@ -915,28 +915,28 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     throw new NullReferenceException("GetAutoZulagenRechnerDatenPartner benötigt gültigen BiPRO-Partner, da Partner mittelbar zulagenberechtigt und Partner-Zulagen berücksichtigt werden sollen");
                 }
 
-                decimal defMinEigenbeitrag = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jahreswert_0);
+                decimal defMinEigenbeitrag = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1);
                 decimal beitragAnnoPartner = _beitragAnnoPartner ?? defMinEigenbeitrag;
                 zulPartner = new BT_ZulagenRechnerDaten();
                 zulPartner.BeitragAnno = beitragAnnoPartner;
                 zulPartner.BeitragEnum = BT_BeitragEnum.EigenBeitrag;
                 zulPartner.Beginn = new DateTime(_jahr, 1, 1);
                 zulPartner.Person = otherPartner;
-                zulPartner.ZulagenDaten = new BT_ZulagenDaten() { Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.Unmittelbar_1, Kinder = _zulagenDaten.Kinder };
+                zulPartner.ZulagenDaten = new BT_ZulagenDaten() { Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.selbst, Kinder = _zulagenDaten.Kinder };
 
                 // For the tax-oriented case the partner's contribution counts against the joint
                 // maximum, but the customer still pays at least what yields the full allowance.
-                if (_zulageOderSteuer == BT_ST_Eigenbeitragsart.Max_1)
+                if (_zulageOderSteuer == BT_ST_Eigenbeitragsart.max)
                 {
                     zulKunde.BeitragAnno -= zulPartner.BeitragAnno;
-                    decimal beitragMaxZulageDuchPerson = BT_ZulagenGroessen.GesBeitragFuerMaxZulage(_jahr, bruttoAnno, BT_ST_Zahlungsweise.Jahreswert_0);
+                    decimal beitragMaxZulageDuchPerson = BT_ZulagenGroessen.GesBeitragFuerMaxZulage(_jahr, bruttoAnno, BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (zulKunde.BeitragAnno < beitragMaxZulageDuchPerson)
                     {
                         zulKunde.BeitragAnno = beitragMaxZulageDuchPerson;
                     }
                 }
 
-                if (zulKunde.BeitragAnno < BT_ZulagenGroessen.GesBeitragFuerMaxZulage(_jahr, bruttoAnno, BT_ST_Zahlungsweise.Jahreswert_0))
+                if (zulKunde.BeitragAnno < BT_ZulagenGroessen.GesBeitragFuerMaxZulage(_jahr, bruttoAnno, BT_ST_Zahlungsweise.Jaehrlich_1))
                 {
                     if (zulKunde.BeitragAnno < defMinEigenbeitrag)
                     {
@@ -955,15 +955,15 @@ namespace SYRIVO.Net.BL.SteuerRechner
             var einkommen = this.BerechneZulage(zulKunde, zulPartner, _jahr);
             this.KeinBonus = oldKeinBonus;
 
-            decimal gesBeitrag = einkommen.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Riesterrente_7);
+            decimal gesBeitrag = einkommen.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.ZulagenRente);
             // If the computed contribution falls below the minimum, the minimum is used as own
             // contribution and the calculation repeated.
-            if (gesBeitrag < BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jahreswert_0))
+            if (gesBeitrag < BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1))
             {
-                zulKunde.BeitragAnno = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jahreswert_0);
+                zulKunde.BeitragAnno = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1);
                 zulKunde.BeitragEnum = BT_BeitragEnum.EigenBeitrag;
                 einkommen = this.BerechneZulage(zulKunde, zulPartner, _jahr);
-                gesBeitrag = einkommen.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Riesterrente_7);
+                gesBeitrag = einkommen.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.ZulagenRente);
             }
 
             // ggf. Kinder korrigieren
@@ -977,7 +977,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (_zulagenDaten.Verrechnungsmodell == true)
             {
                 // Rundung:
-                result = Math.Ceiling((gesBeitrag + einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jahreswert_0)) / zahlweisenFaktorJahr * 100) * 0.01M;
+                result = Math.Ceiling((gesBeitrag + einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1)) / zahlweisenFaktorJahr * 100) * 0.01M;
             }
             else
             {
@@ -989,7 +989,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
         public decimal BeitragFuerMaxSteuer(int _jahr, BT_ST_Zahlungsweise _zw, BT_ZulagenDaten _zulagenDaten, bool _partner, decimal? _beitragAnnoPartner)
         {
-            return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.Max_1, _beitragAnnoPartner);
+            return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.max, _beitragAnnoPartner);
         }
 
         public decimal BeitragFuerMaxZulageMaxSteuer(int _jahr, BT_ST_Zahlungsweise _zw, BT_ZulagenDaten _zulagenDaten, bool _partner, decimal? _beitragAnnoPartner)
@@ -1000,14 +1000,14 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
 
             // Directly eligible persons always use the allowance-optimised calculation.
-            if (_zulagenDaten.Eigenbeitragsart == BT_ST_Eigenbeitragsart.Min_0 || _zulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1)
+            if (_zulagenDaten.Eigenbeitragsart == BT_ST_Eigenbeitragsart.min || _zulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst)
             {
-                return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.Min_0, _beitragAnnoPartner);
+                return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.min, _beitragAnnoPartner);
             }
 
-            if (_zulagenDaten.Eigenbeitragsart == BT_ST_Eigenbeitragsart.Max_1)
+            if (_zulagenDaten.Eigenbeitragsart == BT_ST_Eigenbeitragsart.max)
             {
-                return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.Max_1, _beitragAnnoPartner);
+                return this.BeitragFuerMaxZulageMaxSteuer(_jahr, _zw, _zulagenDaten, _partner, BT_ST_Eigenbeitragsart.max, _beitragAnnoPartner);
             }
 
             throw new System.IO.InvalidDataException("BeitragFürMaxZulageMaxSteuer benötigt Eigenbeitragsart-Min (zulagenoptimiert) oder Eigenbeitragsart-Max (steuerorientiert)");
@@ -1027,7 +1027,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // A directly eligible customer with an indirectly eligible partner is computed from
             // the partner's side, then customer and partner allowances and the contribution flags
             // are swapped back.
-            if (datenKunde.ZulagenDaten != null && datenKunde.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1 && datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Mittelbar_0)
+            if (datenKunde.ZulagenDaten != null && datenKunde.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst && datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.partner)
             {
                 BT_Verlaufseintrag tmp = this.BerechneZulage(datenPartner, datenKunde, jahr);
                 var zulagePartner = tmp.PartnerZulage;
@@ -1038,7 +1038,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 tmp.Zulage = zulagePartner;
                 tmp.ZulageJanuar = zulagePartnerJan;
 
-                foreach (BT_Versorgungsbeitrag vers in tmp.Versorgungsbeitrag.Where(vers => vers.ArtID == BT_ST_RechtlicheGestaltung.Riesterrente_7))
+                foreach (BT_Versorgungsbeitrag vers in tmp.Versorgungsbeitrag.Where(vers => vers.ArtID == BT_ST_RechtlicheGestaltung.ZulagenRente))
                 {
                     if ( vers.BeitragDesPartners == true )
                     {
@@ -1068,11 +1068,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             BT_Verlaufseintrag einkommen = new BT_Verlaufseintrag();
             einkommen.Jahr = jahr;
-            einkommen.Zeitraum = BT_ST_Zahlungsweise.Jahreswert_0;
+            einkommen.Zeitraum = BT_ST_Zahlungsweise.Jaehrlich_1;
 
             // ein Beitrag mit Werten
             BT_Versorgungsbeitrag vb1 = new BT_Versorgungsbeitrag();
-            vb1.ArtID = BT_ST_RechtlicheGestaltung.Riesterrente_7;
+            vb1.ArtID = BT_ST_RechtlicheGestaltung.ZulagenRente;
             vb1.Zahlungsweise = BT_ST_Zahlungsweise.nicht_in_Arrays_enthalten_4;   // scheinbar wird da mit einem Beitrag, der als Basis fungiert, gerechnet
 
             // Beiträge, die hier verwurstet werden, fliessen auch aggregierend in den Steuerverlauf
@@ -1084,22 +1084,22 @@ namespace SYRIVO.Net.BL.SteuerRechner
             }
             else
             {
-                vb1.BeginnMonat = BT_ST_Monat.Januar_3;
+                vb1.BeginnMonat = BT_ST_Monat.Januar_01;
                 vb1.AnzahlBeitraegeImJahr = 1;
             }
 
             // When both are eligible in their own right (customer directly, partner not
             // indirectly), only the empty contribution entry is returned.
-            if (datenKunde.ZulagenDaten != null && datenKunde.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1 && datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.Mittelbar_0)
+            if (datenKunde.ZulagenDaten != null && datenKunde.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst && datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung != BT_ST_Foerderungsberechtigung.partner)
             {
                 return einkommen;
             }
 
             decimal brutto = GetBruttoAnno(datenKunde.Person);
-            decimal beitrag = BT_ZulagenGroessen.GesBeitragFuerMaxZulage(jahr, brutto, BT_ST_Zahlungsweise.Jahreswert_0);
-            decimal grundzulageAnno = BT_ZulagenGroessen.MaxGrundZulage(jahr, BT_ST_Zahlungsweise.Jahreswert_0);
+            decimal beitrag = BT_ZulagenGroessen.GesBeitragFuerMaxZulage(jahr, brutto, BT_ST_Zahlungsweise.Jaehrlich_1);
+            decimal grundzulageAnno = BT_ZulagenGroessen.MaxGrundZulage(jahr, BT_ST_Zahlungsweise.Jaehrlich_1);
 
-            BT_ST_Foerderungsberechtigung fbKunde = BT_ST_Foerderungsberechtigung.Mittelbar_0;
+            BT_ST_Foerderungsberechtigung fbKunde = BT_ST_Foerderungsberechtigung.partner;
             if (datenKunde.ZulagenDaten != null && datenKunde.ZulagenDaten.Foerderungsberechtigung != null)
             {
                 fbKunde = (BT_ST_Foerderungsberechtigung)datenKunde.ZulagenDaten.Foerderungsberechtigung;
@@ -1108,10 +1108,10 @@ namespace SYRIVO.Net.BL.SteuerRechner
             decimal bonusAnno = 0;
             if (gebDatumKunde != null && (this.KeinBonus != true))
             {
-                bonusAnno = BT_ZulagenGroessen.MaxBerufsEinsteigerBonus(jahr, datenKunde.Beginn.Year, (DateTime)gebDatumKunde, fbKunde, BT_ST_Zahlungsweise.Jahreswert_0);
+                bonusAnno = BT_ZulagenGroessen.MaxBerufsEinsteigerBonus(jahr, datenKunde.Beginn.Year, (DateTime)gebDatumKunde, fbKunde, BT_ST_Zahlungsweise.Jaehrlich_1);
             }
 
-            IEnumerable<BT_KinderZulage> kinderZulagenAnnoKunde = this.MaxKinderZulagenListe(jahr, BT_ST_Zahlungsweise.Jahreswert_0, datenKunde.Person.PartnerID, datenKunde.ZulagenDaten, out var ergMaxKinderZulageKunde);
+            IEnumerable<BT_KinderZulage> kinderZulagenAnnoKunde = this.MaxKinderZulagenListe(jahr, BT_ST_Zahlungsweise.Jaehrlich_1, datenKunde.Person.PartnerID, datenKunde.ZulagenDaten, out var ergMaxKinderZulageKunde);
 
             decimal grundzulageAnnoPartner = 0;
             decimal ergMaxKinderZulagePartner = 0;
@@ -1121,7 +1121,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (datenPartner != null && datenPartner.ZulagenDaten != null)
             {
                 // Partner unmittelbar Förderberechtig:
-                if (datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1)
+                if (datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst)
                 {
                     vb1Partner = (BT_Versorgungsbeitrag)vb1.Clone();
                     einkommen.Versorgungsbeitrag.Add(vb1Partner);
@@ -1141,16 +1141,16 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     // Before 2012 the directly eligible partner gets the allowance without a
                     // minimum contribution; from 2012 on the minimum own contribution must be
                     // paid.
-                    if (jahr <= zuPartnerJahr && (jahr < 2012 || datenPartner.BeitragAnno >= BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jahreswert_0)))
+                    if (jahr <= zuPartnerJahr && (jahr < 2012 || datenPartner.BeitragAnno >= BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1)))
                     {
-                        grundzulageAnnoPartner = BT_ZulagenGroessen.MaxGrundZulage(jahr, BT_ST_Zahlungsweise.Jahreswert_0);
-                        kinderZulagenAnnoPartner = this.MaxKinderZulagenListe(jahr, BT_ST_Zahlungsweise.Jahreswert_0, (datenPartner.Person == null ? null : datenPartner.Person.PartnerID), datenPartner.ZulagenDaten, out ergMaxKinderZulagePartner);
+                        grundzulageAnnoPartner = BT_ZulagenGroessen.MaxGrundZulage(jahr, BT_ST_Zahlungsweise.Jaehrlich_1);
+                        kinderZulagenAnnoPartner = this.MaxKinderZulagenListe(jahr, BT_ST_Zahlungsweise.Jaehrlich_1, (datenPartner.Person == null ? null : datenPartner.Person.PartnerID), datenPartner.ZulagenDaten, out ergMaxKinderZulagePartner);
                     }
                 }
                 // Partner nicht förderberechtigt
-                else if (datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.NichtBerechtigt_2)
+                else if (datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.keine)
                 {
-                    kinderZulagenAnnoPartner = this.MaxKinderZulagenListe(jahr, BT_ST_Zahlungsweise.Jahreswert_0, (datenPartner.Person == null ? null : datenPartner.Person.PartnerID), datenPartner.ZulagenDaten, out ergMaxKinderZulagePartner);
+                    kinderZulagenAnnoPartner = this.MaxKinderZulagenListe(jahr, BT_ST_Zahlungsweise.Jaehrlich_1, (datenPartner.Person == null ? null : datenPartner.Person.PartnerID), datenPartner.ZulagenDaten, out ergMaxKinderZulagePartner);
                     // Only the partner's children flagged as own contribution are added to the
                     // customer's list, while their full amount still enters the customer's child
                     // allowance sum.
@@ -1180,15 +1180,15 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 }
                 // The required contribution never drops below the statutory minimum own
                 // contribution, even when allowances exceed the threshold.
-                if (beitrag2 < BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jahreswert_0))
+                if (beitrag2 < BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1))
                 {
-                    beitrag2 = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jahreswert_0);
+                    beitrag2 = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1);
                 }
 
                 decimal faktor;
                 // Below the minimum own contribution no allowance is granted at all, regardless of
                 // the threshold.
-                if (datenKunde.BeitragAnno < BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jahreswert_0))
+                if (datenKunde.BeitragAnno < BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1))
                 {
                     faktor = 0;
                 }
@@ -1204,17 +1204,17 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 }
 
                 decimal gesMaxBeitragAnno = beitrag;
-                if (datenKunde.ZulagenDaten != null && datenKunde.ZulagenDaten.Eigenbeitragsart != BT_ST_Eigenbeitragsart.Min_0)
+                if (datenKunde.ZulagenDaten != null && datenKunde.ZulagenDaten.Eigenbeitragsart != BT_ST_Eigenbeitragsart.min)
                 {
                     BT_ST_Foerderungsberechtigung? fb = null;
                     if (datenKunde.ZulagenDaten.PartnerIstUnmittelbarFoerderberechtigt == false && datenKunde.ZulagenDaten.ZulagePartnerBeruecksichtigen != false)
                     {
-                        fb = BT_ST_Foerderungsberechtigung.Unmittelbar_1;
+                        fb = BT_ST_Foerderungsberechtigung.selbst;
                     }
-                    gesMaxBeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.Jahreswert_0, fb);
+                    gesMaxBeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.Jaehrlich_1, fb);
                 }
 
-                if (datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1)
+                if (datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst)
                 {
                     // The ratio is capped at 1 so overpaying never raises an allowance above its
                     // maximum.
@@ -1268,13 +1268,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
                 {
                     vb1.Betrag = datenKunde.BeitragAnno;
                 }
-                else if (datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1)
+                else if (datenPartner != null && datenPartner.ZulagenDaten != null && datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst)
                 {
-                    vb1.Betrag = datenKunde.BeitragAnno - einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jahreswert_0) - einkommen.GesZulagePartner(BT_ST_Zahlungsweise.Jahreswert_0);
+                    vb1.Betrag = datenKunde.BeitragAnno - einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1) - einkommen.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
                 }
                 else
                 {
-                    vb1.Betrag = datenKunde.BeitragAnno - einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jahreswert_0);
+                    vb1.Betrag = datenKunde.BeitragAnno - einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
                 }
 
                 // Child allowances paid as own contribution raise the stored own contribution.
@@ -1293,7 +1293,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             if (datenPartner != null && datenPartner.BeitragAnno > 0)
             {
                 // rückwärts - sprich wir fügen dem Einkommen die Versorgungbeiträge des Partners hinzu:
-                if (datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Mittelbar_0)
+                if (datenPartner.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.partner)
                 {
                     BT_Verlaufseintrag einkommenPartner = this.BerechneZulage(datenPartner, null, jahr);
 
@@ -1318,7 +1318,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             // allowances is estimated and stored as a negative tax.
             if (datenKunde.Person == this.m_kunde && this.m_kunde.Einkommenssteuer != null && this.m_kunde.Einkommenssteuer.NaeherungsrechnungDurchSteuersatz == true && (this.m_kunde.Einkommenssteuer.Grenzsteuersatz ?? 0M) > 0)
             {
-                decimal inAnspruchKunde = einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jahreswert_0);
+                decimal inAnspruchKunde = einkommen.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
                 if (inAnspruchKunde > 0M)
                 {
                     // Without a year the estimate falls back to 2010's figures.
@@ -1329,7 +1329,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                         fbPartner = datenPartner.ZulagenDaten.Foerderungsberechtigung;
                     }
 
-                    decimal maxBeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(tmpJahr, BT_ST_Zahlungsweise.Jahreswert_0, fbPartner);
+                    decimal maxBeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(tmpJahr, BT_ST_Zahlungsweise.Jaehrlich_1, fbPartner);
                     decimal gesBeitragAnno = vb1.BeitragAnno() + inAnspruchKunde;
                     if (einkommen.Zulage != null && einkommen.Zulage.KinderzulageAlsEigenbeitrag > 0M)
                     {
@@ -1344,7 +1344,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     }
                     if (vb1Partner != null)
                     {
-                        gesBeitragAnno += Math.Min(vb1Partner.BeitragAnno() + einkommen.GesZulagePartner(BT_ST_Zahlungsweise.Jahreswert_0), maxBeitragAnno);
+                        gesBeitragAnno += Math.Min(vb1Partner.BeitragAnno() + einkommen.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1), maxBeitragAnno);
                     }
                     // The marginal tax rate is in percent, e.g. 4000 times 42 times 0.01 gives
                     // 1680 saved tax, from which the allowances already received are deducted.
@@ -1352,7 +1352,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     decimal negZahlungAnno = Math.Round(maxZahlungWert * 0.01M, 2) - inAnspruchKunde;
                     if (vb1Partner != null)
                     {
-                        negZahlungAnno -= einkommen.GesZulagePartner(BT_ST_Zahlungsweise.Jahreswert_0);
+                        negZahlungAnno -= einkommen.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
                     }
 
                     if (negZahlungAnno > 0M)
@@ -1396,7 +1396,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
             BT_Zulage zulage;
             BT_Zulage zulageErsteller;
-            if (zulagenRechnerDaten.ZulagenDaten == null || zulagenRechnerDaten.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Mittelbar_0)
+            if (zulagenRechnerDaten.ZulagenDaten == null || zulagenRechnerDaten.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.partner)
             {
                 zulage = zulageErsteller = verlaufsEintrag.Zulage;
 
@@ -1408,7 +1408,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             else
             {
                 zulage = verlaufsEintrag.PartnerZulage;
-                zulageErsteller = zulagenRechnerDaten.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.Unmittelbar_1 ? verlaufsEintrag.Zulage : zulage;
+                zulageErsteller = zulagenRechnerDaten.ZulagenDaten.Foerderungsberechtigung == BT_ST_Foerderungsberechtigung.selbst ? verlaufsEintrag.Zulage : zulage;
 
                 if (zulage == null)
                 {
@@ -1596,11 +1596,11 @@ namespace SYRIVO.Net.BL.SteuerRechner
                     continue;
                 }
 
-                _zulageKunde += eintragMitZulagenRente.GesZulageKunde(BT_ST_Zahlungsweise.Jahreswert_0);
-                _zulagePartner += eintragMitZulagenRente.GesZulagePartner(BT_ST_Zahlungsweise.Jahreswert_0);
+                _zulageKunde += eintragMitZulagenRente.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
+                _zulagePartner += eintragMitZulagenRente.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
 
-                _eigenbeitragKunde += eintragMitZulagenRente.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Riesterrente_7);
-                _eigenbeitragPartner += eintragMitZulagenRente.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.Riesterrente_7);
+                _eigenbeitragKunde += eintragMitZulagenRente.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.ZulagenRente);
+                _eigenbeitragPartner += eintragMitZulagenRente.VersorgungsBeitragAnnoPartner(BT_ST_RechtlicheGestaltung.ZulagenRente);
 
                 if (ohneZulagenRente != null)
                 {

@@ -313,15 +313,15 @@ namespace SYRIVO.Net.BL.BasisDruck
             // Without a salutation all three checkboxes get null, which leaves them undecided
             // rather than unchecked.
             if (vn != null && vn.Anrede.HasValue)
-                lAnrede = (vn.Anrede == BT_ST_Anredeschluessel.Herr || vn.Anrede == BT_ST_Anredeschluessel.Firmenfrau) ? 1 : 0;
+                lAnrede = (vn.Anrede == BT_ST_Anredeschluessel.Herr_1 || vn.Anrede == BT_ST_Anredeschluessel.Firmenfrau) ? 1 : 0;
 			lVarwerte.Add(new BT_DruckVarWert("KMann", lAnrede) { Checkbox = true});
 
             if (vn != null && vn.Anrede.HasValue)
-                lAnrede = (vn.Anrede == BT_ST_Anredeschluessel.Frau || vn.Anrede == BT_ST_Anredeschluessel.Herrfamilie || vn.Anrede == BT_ST_Anredeschluessel.Firmenfrau) ? 1 : 0;
+                lAnrede = (vn.Anrede == BT_ST_Anredeschluessel.Frau_2 || vn.Anrede == BT_ST_Anredeschluessel.Herrfamilie || vn.Anrede == BT_ST_Anredeschluessel.Firmenfrau) ? 1 : 0;
             lVarwerte.Add(new BT_DruckVarWert("KFrau", lAnrede) { Checkbox = true });
 
             if (vn != null && vn.Anrede.HasValue)
-                lAnrede = vn.Anrede == BT_ST_Anredeschluessel.Firma ? 1 : 0;
+                lAnrede = vn.Anrede == BT_ST_Anredeschluessel.Firma_3 ? 1 : 0;
             lVarwerte.Add(new BT_DruckVarWert("KFirma", lAnrede) { Checkbox = true });
 
 			BT_DruckVarWert lVarwert;
@@ -1416,11 +1416,11 @@ namespace SYRIVO.Net.BL.BasisDruck
 							switch (lVnPers.Geschlecht)
 							{
 
-								case BT_ST_Geschlecht.Maennlich:
+								case BT_ST_Geschlecht.Maennlich_1:
 									lListeVarwerte.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
 									lListeVarwerte.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
 									break;
-								case BT_ST_Geschlecht.Weiblich:
+								case BT_ST_Geschlecht.Weiblich_2:
 									lListeVarwerte.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
 									lListeVarwerte.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
 									break;

@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.CytaVio
                 if (cf != null && cf.ExePfad.Length > 0)
                     return cf.ExePfad;
                 else
-                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, "Fehler beim Lesen des Exe-Pfades aus der BrainForceKonfiguration"));
+                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler beim Lesen des Exe-Pfades aus der BrainForceKonfiguration"));
    
             }
         }
@@ -48,7 +48,7 @@ namespace SYRIVO.Net.BL.CytaVio
                 if (cf != null && cf.BerechnungsGrundlagenPfad.Length > 0)
                     return cf.BerechnungsGrundlagenPfad;
                 else
-                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, "Fehler beim Lesen des Berechnungsgrundlagen-Pfades aus der BrainForceKonfiguration"));
+                    throw new BT_Exception(SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler beim Lesen des Berechnungsgrundlagen-Pfades aus der BrainForceKonfiguration"));
             }
         }
 
@@ -314,38 +314,38 @@ namespace SYRIVO.Net.BL.CytaVio
             // non-German values, falls through to the ArgumentException.
             switch (_bundeslandBipro)
             {
-                case BT_ST_Bundesland.BadenWuerttemberg:
+                case BT_ST_Bundesland.BadenWuerttemberg_BW:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.BadenWürttemberg;
-                case BT_ST_Bundesland.Bayern:
+                case BT_ST_Bundesland.Bayern_BY:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Bayern;
-                case BT_ST_Bundesland.Berlin:
-                case BT_ST_Bundesland.Ost_Berlin:
+                case BT_ST_Bundesland.BerlinWest_BLW:
+                case BT_ST_Bundesland.BerlinOst_BLO:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Berlin;
-                case BT_ST_Bundesland.Brandenburg:
+                case BT_ST_Bundesland.Brandenburg_BB:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Brandenburg;
-                case BT_ST_Bundesland.Bremen:
+                case BT_ST_Bundesland.Bremen_BR:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Bremen;
-                case BT_ST_Bundesland.Hamburg:
+                case BT_ST_Bundesland.Hamburg_HBG:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Hamburg;
-                case BT_ST_Bundesland.Hessen:
+                case BT_ST_Bundesland.Hessen_HES:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Hessen;
-                case BT_ST_Bundesland.MecklenburgVorpommern:
+                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.MecklenburgVorpommern;
-                case BT_ST_Bundesland.Niedersachsen:
+                case BT_ST_Bundesland.Niedersachsen_NDS:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Niedersachsen;
-                case BT_ST_Bundesland.NordrheinWestfalen:
+                case BT_ST_Bundesland.NordrheinWestfalen_NW:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.NordrheinWestfalen;
-                case BT_ST_Bundesland.Rheinland_Pfalz:
+                case BT_ST_Bundesland.RheinlandPfalz_RP:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.RheinlandPfalz;
-                case BT_ST_Bundesland.Saarland:
+                case BT_ST_Bundesland.Saarland_SL:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Saarland;
-                case BT_ST_Bundesland.Sachsen:
+                case BT_ST_Bundesland.Sachsen_SC:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Sachsen;
-                case BT_ST_Bundesland.Sachsen_Anhalt:
+                case BT_ST_Bundesland.SachsenAnhalt_SA:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.SachsenAnhalt;
-                case BT_ST_Bundesland.SchleswigHolstein:
+                case BT_ST_Bundesland.SchleswigHolstein_SH:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.SchleswigHolstein;
-                case BT_ST_Bundesland.Thüringen:
+                case BT_ST_Bundesland.Thueringen_TH:
                     return BeamteDerzeitigeSituationTypeBesoldungstabelleBeamte.Thüringen;
              }
 
@@ -370,38 +370,38 @@ namespace SYRIVO.Net.BL.CytaVio
             // two switches must be kept in step when states are added.
             switch (_bundeslandBipro)
             {
-                case BT_ST_Bundesland.BadenWuerttemberg:
+                case BT_ST_Bundesland.BadenWuerttemberg_BW:
                     return AltersgrenzenNachBundeslandTypeBundesland.BadenWürttemberg;
-                case BT_ST_Bundesland.Bayern:
+                case BT_ST_Bundesland.Bayern_BY:
                     return AltersgrenzenNachBundeslandTypeBundesland.Bayern;
-                case BT_ST_Bundesland.Berlin:
-                case BT_ST_Bundesland.Ost_Berlin:
+                case BT_ST_Bundesland.BerlinWest_BLW:
+                case BT_ST_Bundesland.BerlinOst_BLO:
                     return AltersgrenzenNachBundeslandTypeBundesland.Berlin;
-                case BT_ST_Bundesland.Brandenburg:
+                case BT_ST_Bundesland.Brandenburg_BB:
                     return AltersgrenzenNachBundeslandTypeBundesland.Brandenburg;
-                case BT_ST_Bundesland.Bremen:
+                case BT_ST_Bundesland.Bremen_BR:
                     return AltersgrenzenNachBundeslandTypeBundesland.Bremen;
-                case BT_ST_Bundesland.Hamburg:
+                case BT_ST_Bundesland.Hamburg_HBG:
                     return AltersgrenzenNachBundeslandTypeBundesland.Hamburg;
-                case BT_ST_Bundesland.Hessen:
+                case BT_ST_Bundesland.Hessen_HES:
                     return AltersgrenzenNachBundeslandTypeBundesland.Hessen;
-                case BT_ST_Bundesland.MecklenburgVorpommern:
+                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
                     return AltersgrenzenNachBundeslandTypeBundesland.MecklenburgVorpommern;
-                case BT_ST_Bundesland.Niedersachsen:
+                case BT_ST_Bundesland.Niedersachsen_NDS:
                     return AltersgrenzenNachBundeslandTypeBundesland.Niedersachsen;
-                case BT_ST_Bundesland.NordrheinWestfalen:
+                case BT_ST_Bundesland.NordrheinWestfalen_NW:
                     return AltersgrenzenNachBundeslandTypeBundesland.NordrheinWestfalen;
-                case BT_ST_Bundesland.Rheinland_Pfalz:
+                case BT_ST_Bundesland.RheinlandPfalz_RP:
                     return AltersgrenzenNachBundeslandTypeBundesland.RheinlandPfalz;
-                case BT_ST_Bundesland.Saarland:
+                case BT_ST_Bundesland.Saarland_SL:
                     return AltersgrenzenNachBundeslandTypeBundesland.Saarland;
-                case BT_ST_Bundesland.Sachsen:
+                case BT_ST_Bundesland.Sachsen_SC:
                     return AltersgrenzenNachBundeslandTypeBundesland.Sachsen;
-                case BT_ST_Bundesland.Sachsen_Anhalt:
+                case BT_ST_Bundesland.SachsenAnhalt_SA:
                     return AltersgrenzenNachBundeslandTypeBundesland.SachsenAnhalt;
-                case BT_ST_Bundesland.SchleswigHolstein:
+                case BT_ST_Bundesland.SchleswigHolstein_SH:
                     return AltersgrenzenNachBundeslandTypeBundesland.SchleswigHolstein;
-                case BT_ST_Bundesland.Thüringen:
+                case BT_ST_Bundesland.Thueringen_TH:
                     return AltersgrenzenNachBundeslandTypeBundesland.Thüringen;
              }
 
@@ -426,38 +426,38 @@ namespace SYRIVO.Net.BL.CytaVio
             // exception message puts the value into the parameter-name argument.
             switch (_bundeslandBipro)
             {
-                case BT_ST_Bundesland.BadenWuerttemberg:
+                case BT_ST_Bundesland.BadenWuerttemberg_BW:
                     return PersonendatenTypeBundeslandWohnort.BadenWürttemberg;
-                case BT_ST_Bundesland.Bayern:
+                case BT_ST_Bundesland.Bayern_BY:
                     return PersonendatenTypeBundeslandWohnort.Bayern;
-                case BT_ST_Bundesland.Berlin:
-                case BT_ST_Bundesland.Ost_Berlin:
+                case BT_ST_Bundesland.BerlinWest_BLW:
+                case BT_ST_Bundesland.BerlinOst_BLO:
                     return PersonendatenTypeBundeslandWohnort.Berlin;
-                case BT_ST_Bundesland.Brandenburg:
+                case BT_ST_Bundesland.Brandenburg_BB:
                     return PersonendatenTypeBundeslandWohnort.Brandenburg;
-                case BT_ST_Bundesland.Bremen:
+                case BT_ST_Bundesland.Bremen_BR:
                     return PersonendatenTypeBundeslandWohnort.Bremen;
-                case BT_ST_Bundesland.Hamburg:
+                case BT_ST_Bundesland.Hamburg_HBG:
                     return PersonendatenTypeBundeslandWohnort.Hamburg;
-                case BT_ST_Bundesland.Hessen:
+                case BT_ST_Bundesland.Hessen_HES:
                     return PersonendatenTypeBundeslandWohnort.Hessen;
-                case BT_ST_Bundesland.MecklenburgVorpommern:
+                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
                     return PersonendatenTypeBundeslandWohnort.MecklenburgVorpommern;
-                case BT_ST_Bundesland.Niedersachsen:
+                case BT_ST_Bundesland.Niedersachsen_NDS:
                     return PersonendatenTypeBundeslandWohnort.Niedersachsen;
-                case BT_ST_Bundesland.NordrheinWestfalen:
+                case BT_ST_Bundesland.NordrheinWestfalen_NW:
                     return PersonendatenTypeBundeslandWohnort.NordrheinWestfalen;
-                case BT_ST_Bundesland.Rheinland_Pfalz:
+                case BT_ST_Bundesland.RheinlandPfalz_RP:
                     return PersonendatenTypeBundeslandWohnort.RheinlandPfalz;
-                case BT_ST_Bundesland.Saarland:
+                case BT_ST_Bundesland.Saarland_SL:
                     return PersonendatenTypeBundeslandWohnort.Saarland;
-                case BT_ST_Bundesland.Sachsen:
+                case BT_ST_Bundesland.Sachsen_SC:
                     return PersonendatenTypeBundeslandWohnort.Sachsen;
-                case BT_ST_Bundesland.Sachsen_Anhalt:
+                case BT_ST_Bundesland.SachsenAnhalt_SA:
                     return PersonendatenTypeBundeslandWohnort.SachsenAnhalt;
-                case BT_ST_Bundesland.SchleswigHolstein:
+                case BT_ST_Bundesland.SchleswigHolstein_SH:
                     return PersonendatenTypeBundeslandWohnort.SchleswigHolstein;
-                case BT_ST_Bundesland.Thüringen:
+                case BT_ST_Bundesland.Thueringen_TH:
                     return PersonendatenTypeBundeslandWohnort.Thüringen;
              }
 
@@ -477,16 +477,16 @@ namespace SYRIVO.Net.BL.CytaVio
             // falls through to the exception.
             switch (_familienstandBipro)
             {
-                case BT_ST_Familienstand.ledig:
+                case BT_ST_Familienstand.Ledig_1:
                     return PersonendatenTypeFamilienstand.ledig;
-                case BT_ST_Familienstand.verheiratet:
-                case BT_ST_Familienstand.verheiratet_EP_verheiratet:
+                case BT_ST_Familienstand.Verheiratet_2:
+                case BT_ST_Familienstand.GetrenntLebend_5:
                     return PersonendatenTypeFamilienstand.verheiratet;
-                case BT_ST_Familienstand.verwitwet:
+                case BT_ST_Familienstand.Verwitwet_4:
                     return PersonendatenTypeFamilienstand.verwitwet;
-                case BT_ST_Familienstand.geschieden:
+                case BT_ST_Familienstand.Geschieden_3:
                     return PersonendatenTypeFamilienstand.geschieden;
-                case BT_ST_Familienstand.eingetrageneLebensgemeinschaft:
+                case BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7:
                     return PersonendatenTypeFamilienstand.EingetrageneLebensgemeinschaft;
                
             } 
@@ -504,9 +504,9 @@ namespace SYRIVO.Net.BL.CytaVio
             // Only male and female are accepted. Null or any other value throws.
             switch (_geschlechtBipro)
             {
-                case BT_ST_Geschlecht.maennlich:
+                case BT_ST_Geschlecht.Maennlich_1:
                     return PersonendatenTypeGeschlechtKunde.männlich;
-                case BT_ST_Geschlecht.weiblich:
+                case BT_ST_Geschlecht.Weiblich_2:
                     return PersonendatenTypeGeschlechtKunde.weiblich;
                     
             }

@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.CytaVio
 
             if (null == _person.Berufstaetigkeit.Besoldungsdaten)
             {
-                return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Keine Besoldungsdaten vorhanden.");
+                return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Keine Besoldungsdaten vorhanden.");
             }
 
             if (!LegeVerzeichnisAn(_verzeichnis, out meldung))
@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.CytaVio
                 // not end the external program.
                 if (!StarteBrainForceProzess(requestFile, responseFile))
                 {
-                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Die BrainForce.exe wurde nicht im angegebenen Timeout beendet.");
+                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Die BrainForce.exe wurde nicht im angegebenen Timeout beendet.");
                 }
 
                 // Ergebnisdaten auslesen und schreiben
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.CytaVio
             }
             catch (Exception _ex)
             {
-                meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, _ex.Message);
+                meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, _ex.Message);
             }
             finally
             {
@@ -135,9 +135,9 @@ namespace SYRIVO.Net.BL.CytaVio
             BT_AnalysePartnerDaten analyseDatenKunde = _person.GetAnalysePartnerDaten();
             if (null != analyseDatenKunde)
             {
-                analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Pension, 0M, BT_ST_NaeherungErfassung.Rechenprogramm, true);
-                analyseDatenKunde.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.DienstunfaehigkeitsRente);
-                analyseDatenKunde.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.HinterbliebenenPension);
+                analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Alter, 0M, BT_ST_NaeherungErfassung.NaeherungBrainForce, true);
+                analyseDatenKunde.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
+                analyseDatenKunde.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
             }
         }
         #endregion
@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.CytaVio
             }
             catch (Exception _ex)
             {
-                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, _ex.Message);
+                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, _ex.Message);
                 return false;
             }
             if (null != info && info.Exists)
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.CytaVio
             }
             else
             {
-                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Das Verzeichnis für die Beamtenberechnung konnte nicht angelegt werden.");
+                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Das Verzeichnis für die Beamtenberechnung konnte nicht angelegt werden.");
                 return false;
             }
         }
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.CytaVio
             if (anPartnerDatenKunde != null)
             {
                 // Don't add an early RB if a Regelrentenbeginn is wanted.
-                if (anPartnerDatenKunde.GewuenschterRentenbeginnVorgabe != BT_ST_RentenBeginn.Regelaltersgrenze)
+                if (anPartnerDatenKunde.GewuenschterRentenbeginnVorgabe != BT_ST_RentenBeginn.GrvRegelalter)
                 {
                     // Compute early retirement age and use this.
                     if (anPartnerDatenKunde.GewuenschtesRentenbeginnAlter != null)
@@ -459,7 +459,7 @@ namespace SYRIVO.Net.BL.CytaVio
             _request.SaveToFile(_requestFile, out requestException);
             if (requestException != null)
             {
-                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, requestException.Message);
+                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, requestException.Message);
                 return false;
             }
             //Warten, bis die Datei benutzbar ist
@@ -511,7 +511,7 @@ namespace SYRIVO.Net.BL.CytaVio
             // file still being locked or not yet visible.
             if (!WarteAufFreigabe(_responseFile, 1000))
             {
-                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Kein Responsefile von BrainForce vorhanden. Die Berechnungsergebnisse könnnen nicht ausgelesen werden.");
+                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Kein Responsefile von BrainForce vorhanden. Die Berechnungsergebnisse könnnen nicht ausgelesen werden.");
                 return;
             }
 
@@ -530,7 +530,7 @@ namespace SYRIVO.Net.BL.CytaVio
                     }
 
                     // Besoldungsdaten überschreiben (nicht für ME.)
-                    if (_person.Berufstaetigkeit.Besoldungsdaten.BruttoVorgabeArt != BT_ST_NaeherungErfassung.ManuelleEingabe)
+                    if (_person.Berufstaetigkeit.Besoldungsdaten.BruttoVorgabeArt != BT_ST_NaeherungErfassung.Manuell)
                     {
                         SchreibeBesoldungsdaten(_person, ergebnisse);
                     }
@@ -560,8 +560,8 @@ namespace SYRIVO.Net.BL.CytaVio
                     // non-standard start lies at or below the upper early-retirement limit.
                     // Example: desired age 62 with an upper early limit of 63 selects
                     // ergebnisHeute, while desired age 65 selects ergebnis67.
-                    Boolean vorzeitigerRentenbeginn = analyseDatenKunde.GewuenschterRentenbeginnVorgabe == BT_ST_RentenBeginn.Altersangabe ||
-                                                     (analyseDatenKunde.GewuenschterRentenbeginnVorgabe != BT_ST_RentenBeginn.Regelaltersgrenze &&
+                    Boolean vorzeitigerRentenbeginn = analyseDatenKunde.GewuenschterRentenbeginnVorgabe == BT_ST_RentenBeginn.Individuell ||
+                                                     (analyseDatenKunde.GewuenschterRentenbeginnVorgabe != BT_ST_RentenBeginn.GrvRegelalter &&
                                                       analyseDatenKunde.GewuenschtesRentenbeginnAlter <= vorzeitigesalter);
                     Decimal? pension = (vorzeitigerRentenbeginn) ? ergebnisHeute.Pension : ergebnis67.Pension;
 
@@ -579,7 +579,7 @@ namespace SYRIVO.Net.BL.CytaVio
 
                     _person.Berufstaetigkeit.Besoldungsdaten.BrainForceErgebnis.Add(new BT_BrainForceErgebnis()
                     {
-                        Art = BT_ST_Versorgungsart.DienstunfaehigkeitsRente,
+                        Art = BT_ST_Versorgungsart.Berufsunfaehigkeit,
                         IstMindestversorgung = beamteDetailsRuhegehaltDUType.Berechnungsfall == Berechnungsfall.AmtsabhängigeMindestversorgung ||
                                                beamteDetailsRuhegehaltDUType.Berechnungsfall == Berechnungsfall.AmtsunabhängigeMindestversorgung,
 
@@ -596,7 +596,7 @@ namespace SYRIVO.Net.BL.CytaVio
                     // is already past the desired age, or whenever the start is given as an age.
                     // Otherwise the method returns without changing the desired start.
                     if (!(ergebnisHeute.AlterJahre > analyseDatenKunde.GewuenschtesRentenbeginnAlter) &&
-                        analyseDatenKunde.GewuenschterRentenbeginnVorgabe != BT_ST_RentenBeginn.Altersangabe)
+                        analyseDatenKunde.GewuenschterRentenbeginnVorgabe != BT_ST_RentenBeginn.Individuell)
                         return;
 
                     //Der Zeitpunkt des gewünschten Rentenbeginns wird auf die erste Hochrechnung gesetzt
@@ -612,7 +612,7 @@ namespace SYRIVO.Net.BL.CytaVio
                 {
                     meldungstext += fehler;
                 }
-                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, meldungstext);
+                _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldungstext);
             }
         }
 
@@ -625,7 +625,7 @@ namespace SYRIVO.Net.BL.CytaVio
         /// <returns>Datenobjekt mit den Ergebnissen der Berechnung</returns>
         private BT_BrainForceErgebnis HochrechnungAuslesen(BeamteHochrechnungenType _hochrechnung, BT_Person _person, BeamteErgebnisdatenType _ergebnisse)
         {
-            BT_BrainForceErgebnis ergebnis = new BT_BrainForceErgebnis() { Art = BT_ST_Versorgungsart.Pension };
+            BT_BrainForceErgebnis ergebnis = new BT_BrainForceErgebnis() { Art = BT_ST_Versorgungsart.Alter };
             // Each read projection is appended to BrainForceErgebnis as a side effect. Calling
             // this twice for the same projection, when today's and the latest age coincide, adds
             // two entries.
@@ -742,14 +742,14 @@ namespace SYRIVO.Net.BL.CytaVio
             }
 
             // Speichern mit Naeherungserfassungsart Rechenprogramm
-            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Pension, _pension, BT_ST_NaeherungErfassung.Rechenprogramm, true);
-            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.DienstunfaehigkeitsRente, ruhegehalt, BT_ST_NaeherungErfassung.Rechenprogramm, true);
+            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Alter, _pension, BT_ST_NaeherungErfassung.NaeherungBrainForce, true);
+            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Berufsunfaehigkeit, ruhegehalt, BT_ST_NaeherungErfassung.NaeherungBrainForce, true);
 
             // The AlleinwaisenGeld types receive the widow's allowance and the half-orphan total,
             // while the survivor pension receives their sum.
-            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.AlleinwaisenGeld, _duDaten.WitwengeldDU, BT_ST_NaeherungErfassung.Rechenprogramm, true);
-            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.AlleinwaisenGeldGHK, halbwaisengeld, BT_ST_NaeherungErfassung.Rechenprogramm, true);
-            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.HinterbliebenenPension, witwengeld, BT_ST_NaeherungErfassung.Rechenprogramm, true);
+            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Witwengeld, _duDaten.WitwengeldDU, BT_ST_NaeherungErfassung.NaeherungBrainForce, true);
+            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Halbwaisengeld, halbwaisengeld, BT_ST_NaeherungErfassung.NaeherungBrainForce, true);
+            _analyseDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Tod, witwengeld, BT_ST_NaeherungErfassung.NaeherungBrainForce, true);
         }
 
         /// <summary>
@@ -772,7 +772,7 @@ namespace SYRIVO.Net.BL.CytaVio
             {
                 _person.Berufstaetigkeit.Besoldungsdaten.BrainForceErgebnis.Add(new BT_BrainForceErgebnis()
                     {
-                        Art = BT_ST_Versorgungsart.Pension,
+                        Art = BT_ST_Versorgungsart.Alter,
                         AlterJahre = vorzeitigesalter
                     });
             }
@@ -781,7 +781,7 @@ namespace SYRIVO.Net.BL.CytaVio
             {
                 _person.Berufstaetigkeit.Besoldungsdaten.BrainForceErgebnis.Add(new BT_BrainForceErgebnis()
                     {
-                        Art = BT_ST_Versorgungsart.Pension,
+                        Art = BT_ST_Versorgungsart.Alter,
                         AlterJahre = regelaltersgrenzeJahre
                     });
             }

@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.CytaVio
             if (teilzeit.JahreTeilzeitBisPension.Value > jahreBisPension)
             {
                 return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.Pruefung,
+                    BT_ST_Meldungsart.Fehler,
                     null,
                     String.Format("Die Teilzeit in Jahren bis Pensionsbeginn ({0}) ist größer als die Zeit bis zum Pensionsbeginn mit {1} ({2} Jahre).",
                         teilzeit.JahreTeilzeitBisPension.Value, pensionsalter, jahreBisPension));

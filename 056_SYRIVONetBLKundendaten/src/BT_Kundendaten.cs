@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.Kundendaten
                 // The send button's file data is only filled further down, and only when a switch
                 // to the business module has been requested.
                 BT_ErfassungsfeldInfo<bool?> efiAntragSenden = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonSenden", "");
-                efiAntragSenden.Typ = BT_Typ.DateiLaden;
+                efiAntragSenden.Typ = BT_Typ.ButtonDateiLaden;
                 efiAntragSenden.AddKennzeichen(BT_Kennzeichen.SpeichernAlsDialog);
                 buttonZeile.Add(efiAntragSenden);
 

@@ -18,7 +18,7 @@ namespace BiPROEnumModell.Allgemein
                  Oase hat keine explizite Zahlart.     
                 */
                 default:
-                    return BT_ST_Zahlungsart.Lastschrift;
+                    return BT_ST_Zahlungsart.Lastschrift_1;
             }
         }
     }

@@ -16,15 +16,15 @@ namespace BiPROEnumModell.Allgemein
             switch (zahlweise)
             {
                 case 1:
-                    return BT_ST_Zahlungsweise.Jaehrlich;
+                    return BT_ST_Zahlungsweise.Jaehrlich_1;
                 case 2:
-                    return BT_ST_Zahlungsweise.Halbjaehrlich;
+                    return BT_ST_Zahlungsweise.Halbjaehrlich_2;
                 case 4:
-                    return BT_ST_Zahlungsweise.Vierteljaehrlich;
+                    return BT_ST_Zahlungsweise.Vierteljaehrlich_4;
                 case 12:
-                    return BT_ST_Zahlungsweise.Einmalbeitrag;
+                    return BT_ST_Zahlungsweise.Einmalig_6;
                 default:
-                    return BT_ST_Zahlungsweise.ohne;
+                    return BT_ST_Zahlungsweise.Beitragsfrei_9;
             }
         }
     }

@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen
                 Schluessel = "ButtonBerechnen",
                 AnzeigeText = "Berechnen",
                 PflichtFeld = false,
-                Typ = DM.Schnittstelle.BT_Typ.BUTTON,
+                Typ = DM.Schnittstelle.BT_Typ.Button,
                 Wert = false,
                 Kennzeichen = DM.Schnittstelle.BT_Kennzeichen.UPDATE_BLOCKIEREN
             };

@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     Schluessel = "UmfangAusgabeAbschluss",
                     PflichtFeld = false,
                     UpdateNoetig = false,
-                    StandardWert = BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungNUERNBERGER.Schluessel,
+                    StandardWert = BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungEVRADOR.Schluessel,
                     Uid = "umfangAusgabe",
                     Kennzeichen = BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe
                 };

@@ -1278,9 +1278,9 @@ namespace SYRIVO.Net.BL.BasisOF
                         // Statutory insurance takes precedence. A person with both statutory and
                         // private records is reported as statutory.
                         if (person.GesetzlicheKrankenversicherung != null)
-                            return BT_Enumerationen.BT_Krankenkassetyp.gesetzlich.ToString();
+                            return BT_Enumerationen.BT_Krankenkassetyp.Zalrorix.ToString();
                         else if (person.PrivateKrankenversicherung != null)
-                            return BT_Enumerationen.BT_Krankenkassetyp.privat.ToString();
+                            return BT_Enumerationen.BT_Krankenkassetyp.Pkv.ToString();
                     }
                     return null;
                 #endregion

@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             {
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
-                                    Adresstyp = BT_ST_Adresstyp.Privatadresse,
+                                    Adresstyp = BT_ST_Adresstyp.privat,
                                     Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Strasse = strasse
                                 });
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             {
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
-                                    Adresstyp = BT_ST_Adresstyp.Privatadresse,
+                                    Adresstyp = BT_ST_Adresstyp.privat,
                                     Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Hausnummer = hausnummer
                                 });
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             {
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
-                                    Adresstyp = BT_ST_Adresstyp.Privatadresse,
+                                    Adresstyp = BT_ST_Adresstyp.privat,
                                 });
                             }
                             _partner.Anschrift.FirstOrDefault().SetLand(landkuerzel);
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             {
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
-                                    Adresstyp = BT_ST_Adresstyp.Privatadresse,
+                                    Adresstyp = BT_ST_Adresstyp.privat,
                                     Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Postleitzahl = plz
                                 });
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.BasisOF
                             {
                                 _partner.Anschrift.Add(new BT_Partneranschrift()
                                 {
-                                    Adresstyp = BT_ST_Adresstyp.Privatadresse,
+                                    Adresstyp = BT_ST_Adresstyp.privat,
                                     Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                                     Ort = ort
                                 });

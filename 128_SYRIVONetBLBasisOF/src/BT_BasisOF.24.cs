@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
             if( produkt != null )
             {
-                BT_Bezugsrecht bezugsrecht = produkt.GetBezugsrecht( BT_ST_Leistungsfall._2_Tod );
+                BT_Bezugsrecht bezugsrecht = produkt.GetBezugsrecht( BT_ST_Leistungsfall.Todesfall );
                 BT_Partner partner;
 
                 if ( bezugsrecht != null )

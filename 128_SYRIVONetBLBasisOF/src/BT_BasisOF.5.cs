@@ -332,7 +332,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         };
                         DatenpaareFuerFeldlaenge6Hinzufuegen(staatsangehoerigkeitInfo);
 
-                        pruefung = BT_ST_Laenderkennzeichen.LDS_37.ToString();
+                        pruefung = BT_ST_Laenderkennzeichen.Deutschland_D.ToString();
                         staatsangehoerigkeitInfo.AddTo(_elternInfo, person, this.GetWertPersonObj, pruefung, this.SetWertPersonObj);
                     }
 
@@ -366,14 +366,14 @@ namespace SYRIVO.Net.BL.BasisOF
                     {
                         var staatsangehoerigkeitDatumInfo = BT_ErfassungsfeldFabrik.InfoDatumPflicht("InDeutschlandSeit", "in Deutschland seit");
 
-                        if ((person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.LDS_37) || person.Staatsangehoerigkeit == null)
+                        if ((person.Staatsangehoerigkeit == BT_ST_Laenderkennzeichen.Deutschland_D) || person.Staatsangehoerigkeit == null)
                         {
                             staatsangehoerigkeitDatumInfo.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
                         }
 
                         staatsangehoerigkeitDatumInfo.AddTo(_elternInfo, person, this.GetWertPersonObj);
 
-                        _elternInfo.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("Staatsangehoerigkeit", BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.LDS_37.ToString(), "InDeutschlandSeit"));
+                        _elternInfo.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("Staatsangehoerigkeit", BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.Deutschland_D.ToString(), "InDeutschlandSeit"));
                     }
 
                     if (this.istkrank && !Antrag.IstKundenrechner())
@@ -640,7 +640,7 @@ namespace SYRIVO.Net.BL.BasisOF
                                 geburtslandInfo.AnzeigeText = "Geburtsland";
                                 geburtslandInfo.Uid = "kundeGeburtsland";
 
-                                pruefung = BT_ST_Laenderkennzeichen.LDS_37.ToString();
+                                pruefung = BT_ST_Laenderkennzeichen.Deutschland_D.ToString();
                                 geburtslandInfo.AddTo(_elternInfo, person, this.GetWertPersonObj, pruefung, this.SetWertPersonObj);
                             }
                         }
@@ -1451,8 +1451,8 @@ namespace SYRIVO.Net.BL.BasisOF
                     var krankverInfo = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("TypderKrankenversicherung",  TAA.GetLebenProdukte().Any(lp => lp.IstBieneMaja()) && person.IstKind(this.Antrag) ? "Wie ist das versicherte Kind krankenversichert?" : "Wie sind Sie krankenversichert?" ,
                         new List<BT_AuswahlEintrag<string>>()
                             {
-                                new BT_AuswahlEintrag<string>(Basis.BT_Enumerationen.BT_Krankenkassetyp.gesetzlich.ToString(),"gesetzlich" ),
-                                new BT_AuswahlEintrag<string>(Basis.BT_Enumerationen.BT_Krankenkassetyp.privat.ToString(),"privat"),
+                                new BT_AuswahlEintrag<string>(Basis.BT_Enumerationen.BT_Krankenkassetyp.Zalrorix.ToString(),"gesetzlich" ),
+                                new BT_AuswahlEintrag<string>(Basis.BT_Enumerationen.BT_Krankenkassetyp.Pkv.ToString(),"privat"),
                             });
                     krankverInfo.Typ = BT_Typ.Art6AuswahllisteMitDatentyp;
                     if (person.PrivateKrankenversicherung != null)
@@ -1470,7 +1470,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     expanderTG6nfo.AddBedingung(BT_BedingungFabrik.AddUpdateNoetig(BT_Verknuepfung.Und,
                             new List<BT_EfiBedingung>
                                 {
-                                    new BT_EfiBedingung("TypderKrankenversicherung", BT_Zugriff.Wert,BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.privat.ToString()),
+                                    new BT_EfiBedingung("TypderKrankenversicherung", BT_Zugriff.Wert,BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.Pkv.ToString()),
                                 }, "TypderKrankenversicherung"));
 
                     var zusatzTG6ZalrorixEfi = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("GesetzlicheKrankenkasse", "Wo", BT_ZalrorixInfo.Liste());
@@ -1479,7 +1479,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         zusatzTG6ZalrorixEfi.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
                     }
                     zusatzTG6ZalrorixEfi.AddTo(expanderTG6nfo, person, this.GetWertPersonObj);
-                    var bedingungGesetzlichkrankenkasse = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("TypderKrankenversicherung", BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.gesetzlich.ToString(), "GesetzlicheKrankenkasse");
+                    var bedingungGesetzlichkrankenkasse = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("TypderKrankenversicherung", BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.Zalrorix.ToString(), "GesetzlicheKrankenkasse");
                     bedingungGesetzlichkrankenkasse.AnweisungenTrue.Add(new BT_Anweisung("GesetzlicheKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
                     bedingungGesetzlichkrankenkasse.AnweisungenFalse.Add(new BT_Anweisung("GesetzlicheKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
                     expanderTG6nfo.AddBedingung(bedingungGesetzlichkrankenkasse);
@@ -1490,7 +1490,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         zusatzTG6PkvEfi.AddKennzeichen(BT_Kennzeichen.PKZ_8_NichtAendern);
                     }
                     zusatzTG6PkvEfi.AddTo(expanderTG6nfo, person, this.GetWertPersonObj);
-                    var bedingungPrivatKrankenkasse = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("TypderKrankenversicherung", BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.privat.ToString(), "PrivateKrankenkasse");
+                    var bedingungPrivatKrankenkasse = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("TypderKrankenversicherung", BT_Vergleich.Gleich, Basis.BT_Enumerationen.BT_Krankenkassetyp.Pkv.ToString(), "PrivateKrankenkasse");
                     bedingungPrivatKrankenkasse.AnweisungenTrue.Add(new BT_Anweisung("PrivateKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
                     bedingungPrivatKrankenkasse.AnweisungenFalse.Add(new BT_Anweisung("PrivateKrankenkasse", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.PKZ_2_PflichtFeld));
                     expanderTG6nfo.AddBedingung(bedingungPrivatKrankenkasse);

@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.BasisOF
             string text = "Sind Sie, der " + (this.TAA.IstVersicherungsnehmer(_partner) ? "Antragsteller" : "wirtschaftlich Berechtigte") + ", ausschließlich in Deutschland steueransässig und/oder steuerpflichtig?";
             BT_ErfassungsfeldInfo<bool?> steuer = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("SteuerpflichtInDeutschland", text);
             steuer.Uid = "steueransaessigkeitBesInDeutschland";
-            steuer.AddTo(_elternInfo, _partner, BT_Basis.GetWertPersonObj, BT_Basis.SetWertPersonObj);
+            steuer.AddTo(_elternInfo, _partner, GetWertPersonObj, SetWertPersonObj);
             int countTemp = 1;
             // Only the policyholder or the partner whose PartnerID matches the beneficial owner
             // gets foreign tax-data fields; for anyone else countTemp stays 1, so the hide list
@@ -108,13 +108,13 @@ namespace SYRIVO.Net.BL.BasisOF
                 staat.AuswahlListe.RemoveAll(a => _erfasstelaender.Contains(a.Schluessel.ToString()));
             }
 
-            staat.AddTo(_elternInfo, _partner, BT_Basis.GetWertPersonObj);
+            staat.AddTo(_elternInfo, _partner, GetWertPersonObj);
 
             var steuernummer = BT_ErfassungsfeldFabrik.InfoStringPflicht(
                 "SteuernummerImAusland" + _countnumber,
                 "Wie ist Ihre dortige Steuernummer?");
             steuernummer.Max = BT_Basis.GetMaxFeldlaenge("Steuernummer", typeof(SYRIVO.Net.DM.Zendelio.Partner.BT_SteuerdatenImAusland));
-            steuernummer.AddTo(_elternInfo, _partner, BT_Basis.GetWertPersonObj);
+            steuernummer.AddTo(_elternInfo, _partner, GetWertPersonObj);
 
             BT_ErfassungsfeldInfo<bool?> weiterestaat = null;
 
@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.BasisOF
             // The third follow-up question does not trigger an update, because no fourth group
             // follows it. The hint field takes that role.
             weiterestaat.UpdateNoetig = !(_countnumber == 3);
-            weiterestaat.AddTo(_elternInfo, _partner, BT_Basis.GetWertPersonObj);
+            weiterestaat.AddTo(_elternInfo, _partner, GetWertPersonObj);
             // For groups 1 and 2, the update flag is cleared once the answer equals false, so no
             // further groups are requested.
             if (_countnumber != 3)
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.BasisOF
 
                 // The salutation is nested under the "AnredeTitel" group, and s is passed as its
                 // value.
-                anrede2.AddTo(anrede, _partner, BT_Basis.GetWertPersonObj, s, BT_Basis.SetWertPersonObj);
+                anrede2.AddTo(anrede, _partner, GetWertPersonObj, s, SetWertPersonObj);
             }
             else if (jP != null)
             {
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.BasisOF
                     // The maximum length is taken from BT_Person even for legal entities.
                     anrede2.Max = BT_Basis.GetMaxFeldlaenge("Anrede", typeof(BT_Person));
                     s = BT_ST_Anredeschluessel.Firma_3.ToString();
-                    anrede2.AddTo(_elternInfo, _partner, BT_Basis.GetWertPersonObj, s, BT_Basis.SetWertPersonObj);
+                    anrede2.AddTo(_elternInfo, _partner, GetWertPersonObj, s, SetWertPersonObj);
                 }
             }
 
@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         temp = BT_ST_Anredeschluessel.Frau_2.ToString();
                     }
 
-                    anrede3.AddTo(anrede, _person, BT_Basis.GetWertPersonObj, temp, BT_Basis.SetWertPersonObj);
+                    anrede3.AddTo(anrede, _person, GetWertPersonObj, temp, SetWertPersonObj);
                 }
                 else
                 {
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.BasisOF
                         temp = BT_ST_Anredeschluessel.Frau_2.ToString();
                     }
 
-                    anrede2.AddTo(_elternInfo, _person, BT_Basis.GetWertPersonObj, temp, BT_Basis.SetWertPersonObj);
+                    anrede2.AddTo(_elternInfo, _person, GetWertPersonObj, temp, SetWertPersonObj);
                 }
             }
 

@@ -15,6 +15,27 @@ namespace SYRIVO.Net.BL.BasisOF
     /// </summary>
     public static class BT_BedingungFabrik
     {
+        /// <summary>
+        /// Liste von Schlüssel-Wert-Paaren (Schlüssel des zu lesenden Erfassungsfelds, Wert), die sich
+        /// mit Add fortlaufend füllen lässt, z.B. BT_BedingungFabrik.Eff().Add(null, "").
+        /// </summary>
+        public class BT_SchluesselWertPaare : List<Tuple<string, object>>
+        {
+            public BT_SchluesselWertPaare Add(string _schluessel, object _wert)
+            {
+                Add(new Tuple<string, object>(_schluessel, _wert));
+                return this;
+            }
+        }
+
+        /// <summary>
+        /// Liefert eine leere Liste von Schlüssel-Wert-Paaren zum Füllen mit Add.
+        /// </summary>
+        public static BT_SchluesselWertPaare Eff()
+        {
+            return new BT_SchluesselWertPaare();
+        }
+
         #region unsichtbar machen
 
         /// <summary>

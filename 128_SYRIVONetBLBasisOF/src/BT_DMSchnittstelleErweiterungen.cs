@@ -697,8 +697,8 @@ namespace SYRIVO.Net.BL.BasisOF
 
 			// The Max property of string entries is set from the attribute text; nothing changes
 			// when the attribute is missing.
-			if (validAttributSet != null && validAttributSet.ContainsKey(BT_ValidAttributEnum.maximalzeichen))
-				_efi.Max = validAttributSet[BT_ValidAttributEnum.maximalzeichen];
+			if (validAttributSet != null && validAttributSet.ContainsKey(BT_ValidAttributEnum.MaxLaenge))
+				_efi.Max = validAttributSet[BT_ValidAttributEnum.MaxLaenge];
 		}
 
 		/// <summary>

@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.BasisOF
             var gruppeKooperation = GetGruppeKooperation(_allg);
             // Which of the two groups gets the NV_PFLEGE_PROPONENT flag depends on the user's
             // right. One group always gets it and the other never does.
-            if (_allg.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_AntragsbegleitscheinFGFinanz))
+            if (_allg.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_AntragsbegleitscheinTelviVia))
             {
                 gruppeKooperation.AddKennzeichen(BT_Kennzeichen.NV_PFLEGE_PROPONENT);
             }

@@ -66,10 +66,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.
             // every other company is rejected.
             switch (konzerngesellschaft)
             {
-                case BT_ST_Konzerngesellschaft.NV_Lebensversicherung:
+                case BT_ST_Konzerngesellschaft.NLV:
                     return BestimmeAltersklasseNAV();
-                case BT_ST_Konzerngesellschaft.NV_Allgemeine:
-                case BT_ST_Konzerngesellschaft.NV_Krankenversicherung_Aktiengesellschaft:
+                case BT_ST_Konzerngesellschaft.NAV:
+                case BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV:
                     return BestimmeAltersklasseNBAoderGAV();
                 default:
                     throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(UnfallspezifischeMeldungstexte.KeineAltersklasseFürKonzerngesellschaft, konzerngesellschaft);

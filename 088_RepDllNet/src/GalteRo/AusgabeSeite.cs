@@ -144,7 +144,7 @@ namespace GalteRo
                         Bausteinname = _bausteinName;
                     }
                     Console.WriteLine("Nach Baustein öffnen, vor Ausgeben");
-                    if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BArcodeImage)
+                    if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Barcode)
                     {
                         page.OpenElmevexFile(Bausteinname, 0x2000);
                         String _varId = "";
@@ -177,7 +177,7 @@ namespace GalteRo
                             }
                         }
                         
-                        if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && _Info.GetType() != typeof(BT_DruckInfoErweitert))
+                        if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && _Info.GetType() != typeof(BT_DruckInfoErweitert))
                         {
                             Console.WriteLine("TabelleBausteinAusgeben(Info, _ersterBaustein)");
                             TabelleBausteinAusgeben(ref _ersterBaustein);
@@ -233,14 +233,14 @@ namespace GalteRo
                     {
                         StandardBausteinAusgeben(ref _ersterBaustein);
                     }
-                    else if (_Info.FussAusgabe == BT_BausteinFussAusgeben.NurFirstPage)
+                    else if (_Info.FussAusgabe == BT_BausteinFussAusgeben.NurErsteSeite)
                     {
                         if (Seitenzaehler == 0)
                         {
                             StandardBausteinAusgeben(ref _ersterBaustein);
                         }
                     }
-                    else if (_Info.FussAusgabe == BT_BausteinFussAusgeben.NurFollowingPages)
+                    else if (_Info.FussAusgabe == BT_BausteinFussAusgeben.AbZweiterSeite)
                     {
                         if (Seitenzaehler > 0)
                         {
@@ -371,11 +371,11 @@ namespace GalteRo
                     _Abstand = 2 * 40;
                 else if (_Info.Abstand == BT_BausteinAbstand.ZehnStellen)
                     _Abstand = 40;
-                else if (_Info.Abstand == BT_BausteinAbstand.HalberAbstand)
+                else if (_Info.Abstand == BT_BausteinAbstand.Halb)
                     _Abstand = 20;
                 else if (_Info.Abstand == BT_BausteinAbstand.KeinAbstand)
                     _Abstand = 10;
-                else if (_Info.Abstand == BT_BausteinAbstand.StandardAbstand)
+                else if (_Info.Abstand == BT_BausteinAbstand.Standard)
                     _Abstand = 5;
                 // The layout is rebuilt only after all variables and tables have been changed.
                 // This gives InsertObj and TestObj the final height.
@@ -388,7 +388,7 @@ namespace GalteRo
                     {
                         PageBreak();
                     }
-                    if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
+                    if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
                     {
                         // The condition above allows BT_DruckInfoGruppen as well. This cast
                         // therefore requires that type to derive from BT_DruckInfoErweitert, or it
@@ -428,14 +428,14 @@ namespace GalteRo
                         }
                         page.InsertObj(2, 4153, page.PageArea(2), new zPointNet(), _bereich);
                     }
-                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BStandardBaustein)
+                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Standard)
                     {
                         page.InsertObj(3, 4149, page.PageArea(3), new zPointNet(), _bereich);
 
                     }
                     else
                     {
-                        if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
+                        if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
                         {
                             BT_DruckInfoErweitert infoErweit = (BT_DruckInfoErweitert)_Info;
                             if (infoErweit.TestDruck == true)
@@ -445,7 +445,7 @@ namespace GalteRo
                                     btBlockNet block = (btBlockNet)_bereich;
                                     block.ReOrgBlock(page.GetDisplay());
                                 }
-                                else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert))
+                                else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert))
                                 {
                                     btTabNet tab = (btTabNet)_bereich;
                                     tab.ReOrgTab(page.GetDisplay());
@@ -556,11 +556,11 @@ namespace GalteRo
                             _Abstand = 2 * 40;
                         else if (_Info.Abstand == BT_BausteinAbstand.ZehnStellen)
                             _Abstand = 40;
-                        else if (_Info.Abstand == BT_BausteinAbstand.HalberAbstand)
+                        else if (_Info.Abstand == BT_BausteinAbstand.Halb)
                             _Abstand = 20;
                         else if (_Info.Abstand == BT_BausteinAbstand.KeinAbstand)
                             _Abstand = 10;
-                        else if (_Info.Abstand == BT_BausteinAbstand.StandardAbstand)
+                        else if (_Info.Abstand == BT_BausteinAbstand.Standard)
                             _Abstand = 5;
 
                         if (_Info.BausteinAufNeuerSeite == true)
@@ -626,11 +626,11 @@ namespace GalteRo
                         _AbstandGruppe = 2 * 40;
                     else if (_Info.Abstand == BT_BausteinAbstand.ZehnStellen)
                         _AbstandGruppe = 40;
-                    else if (_Info.Abstand == BT_BausteinAbstand.HalberAbstand)
+                    else if (_Info.Abstand == BT_BausteinAbstand.Halb)
                         _AbstandGruppe = 20;
                     else if (_Info.Abstand == BT_BausteinAbstand.KeinAbstand)
                         _AbstandGruppe = 10;
-                    else if (_Info.Abstand == BT_BausteinAbstand.StandardAbstand)
+                    else if (_Info.Abstand == BT_BausteinAbstand.Standard)
                         _AbstandGruppe = 5;
                     _appObjekt = null;
                 }
@@ -658,11 +658,11 @@ namespace GalteRo
                     _Abstand = 2 * 40;
                 else if (_Info.Abstand == BT_BausteinAbstand.ZehnStellen)
                     _Abstand = 40;
-                else if (_Info.Abstand == BT_BausteinAbstand.HalberAbstand)
+                else if (_Info.Abstand == BT_BausteinAbstand.Halb)
                     _Abstand = 20;
                 else if (_Info.Abstand == BT_BausteinAbstand.KeinAbstand)
                     _Abstand = 10;
-                else if (_Info.Abstand == BT_BausteinAbstand.StandardAbstand)
+                else if (_Info.Abstand == BT_BausteinAbstand.Standard)
                     _Abstand = 5;
 
                 // A member that arrives before any group has been started is dropped without being
@@ -712,7 +712,7 @@ namespace GalteRo
                         }
                         else
                         {
-                            if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
+                            if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
                             {
                                 BT_DruckInfoErweitert infoErweit = (BT_DruckInfoErweitert)_Info;
                                 if (infoErweit.TestDruck == true)
@@ -773,11 +773,11 @@ namespace GalteRo
                     _Abstand = 2 * 40;
                 else if (_Info.Abstand == BT_BausteinAbstand.ZehnStellen)
                     _Abstand = 40;
-                else if (_Info.Abstand == BT_BausteinAbstand.HalberAbstand)
+                else if (_Info.Abstand == BT_BausteinAbstand.Halb)
                     _Abstand = 20;
                 else if (_Info.Abstand == BT_BausteinAbstand.KeinAbstand)
                     _Abstand = 10;
-                else if (_Info.Abstand == BT_BausteinAbstand.StandardAbstand)
+                else if (_Info.Abstand == BT_BausteinAbstand.Standard)
                     _Abstand = 5;
                 _bereich.ReOrgObj(page.GetDisplay());
                 if (_Info.BausteinAufNeuerSeite == true)
@@ -788,7 +788,7 @@ namespace GalteRo
                     {
                         PageBreak();
                     }
-                    if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
+                    if ((_Info.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoErweitert)) || (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern && _Info.GetType() == typeof(BT_DruckInfoGruppen)))
                     {
                         if (((BT_DruckInfoErweitert)_Info).SeitenzaehlerAusgeben == true)
                         {
@@ -826,7 +826,7 @@ namespace GalteRo
                         }
                         page.InsertObj(2, 4153, page.PageArea(2), new zPointNet(), _bereich);
                     }
-                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BStandardBaustein)
+                    else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Standard)
                     {
                         page.InsertObj(3, 4149, page.PageArea(3), new zPointNet(), _bereich);
                     }
@@ -837,7 +837,7 @@ namespace GalteRo
                             btBlockNet block = (btBlockNet)_bereich;
                             block.ReOrgBlock(page.GetDisplay());
                         }
-                        else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle)
+                        else if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle)
                         {
                             btTabNet tab = (btTabNet)_bereich;
                             tab.ReOrgTab(page.GetDisplay());
@@ -1030,7 +1030,7 @@ namespace GalteRo
                             if (_infoItem.VariantenId != null)
                                 _varId2 = _infoItem.VariantenId;
 
-                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && !string.IsNullOrEmpty(_varId2))
+                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && !string.IsNullOrEmpty(_varId2))
                             {
                                 btTabNet tab = null;
                                 tab = (btTabNet)_bereich.Obj(0, _varId2, false);
@@ -1072,7 +1072,7 @@ namespace GalteRo
                             String _varId2 = "";
                             if (_infoItem.VariantenId != null)
                                 _varId2 = _infoItem.VariantenId;
-                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && !string.IsNullOrEmpty(_varId2))
+                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && !string.IsNullOrEmpty(_varId2))
                             {
                                 btTabNet tab = null;
                                 tab = (btTabNet)_bereich.Obj(0, _varId2, false);
@@ -1103,7 +1103,7 @@ namespace GalteRo
                                     }
                                 }
                             }
-                            else if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && !string.IsNullOrEmpty(_varId2))
+                            else if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && !string.IsNullOrEmpty(_varId2))
                             {
                                 btTabNet tab = (btTabNet)_bereich.Obj(0, _varId2, false);
                                 if (tab != null && tab.Spalten > _infoItem.SpaltenNummer)
@@ -1119,7 +1119,7 @@ namespace GalteRo
                                 _varId2 = _infoItem.VariantenId;
                             if (!string.IsNullOrEmpty(_varId2))
                             {
-                                if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle || _infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief || _infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BBild || _infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern)
+                                if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle || _infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BWillkommensbrief || _infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Bild || _infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BGruppeExtern)
                                 {
                                     btBereichNet _obj = _bereich.Obj(0, _varId2, false);
                                     if (_obj != null)
@@ -1127,7 +1127,7 @@ namespace GalteRo
                                 }
                             }
                         }
-                        if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BBild)
+                        if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Bild)
                         {
                             btBildNet btBild = null;
                             String _varId2 = "";
@@ -1155,7 +1155,7 @@ namespace GalteRo
                             String _varId2 = "";
                             if (_infoItem.VariantenId != null)
                                 _varId2 = _infoItem.VariantenId;
-                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && !string.IsNullOrEmpty(_varId2))
+                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && !string.IsNullOrEmpty(_varId2))
                             {
                                 btTabNet tab = null;
                                 tab = (btTabNet)_bereich.Obj(0, _varId2, false);
@@ -1198,7 +1198,7 @@ namespace GalteRo
                             String _varId2 = "";
                             if (_infoItem.VariantenId != null)
                                 _varId2 = _infoItem.VariantenId;
-                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && !string.IsNullOrEmpty(_varId2))
+                            if (_infoItem.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && !string.IsNullOrEmpty(_varId2))
                             {
                                 btTabNet tab = null;
                                 tab = (btTabNet)_bereich.Obj(0, _varId2, false);
@@ -1253,7 +1253,7 @@ namespace GalteRo
         /// </summary>
         public void TabellenInfosAbarbeiten(btBereichNet _bereich)
         {
-            if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle)
+            if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle)
             {
                 if (_Info.SpaltenSetzen == true)
                 {
@@ -1316,7 +1316,7 @@ namespace GalteRo
                     }
                 }
             }
-            if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BTabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert))
+            if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Tabelle && _Info.GetType() == typeof(BT_DruckInfoErweitert))
             {
                 BT_DruckInfoErweitert infoErweit = (BT_DruckInfoErweitert)_Info;
 
@@ -1436,7 +1436,7 @@ namespace GalteRo
                 btChartNet grafik = null;
                 if (infoGrafik.GrafikName != null)
                     grafik = (btChartNet)_bereich.Obj(0, infoGrafik.GrafikName, false);
-                if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.BLinienGrafik && grafik != null)
+                if (_Info.ZusatzInfo == BT_BausteinZusatzInfo.Liniengrafik && grafik != null)
                 {
                     // The data area is only recreated for two or more values. A single value is
                     // written into the area stored in the module.

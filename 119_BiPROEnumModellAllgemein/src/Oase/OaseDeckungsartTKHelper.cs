@@ -16,11 +16,11 @@ namespace BiPROEnumModell.Allgemein.Oase
             switch (deckungsArt)
             {
                 case 71:
-                    return BT_ST_DeckungsartKT.Haftpflicht_Teilkasko;
+                    return BT_ST_DeckungsartKT.TKOhneSB_71;
                 case 72:
-                    return BT_ST_DeckungsartKT.Haftpflicht_Teilkasko_mit_SB_150;
+                    return BT_ST_DeckungsartKT.TK150SB_72;
                 case 73:
-                    return BT_ST_DeckungsartKT.Haftpflicht_Teilkasko_mit_SB_300;
+                    return BT_ST_DeckungsartKT.TK300SB_73;
             }
             return null;
         }

@@ -12,7 +12,7 @@ namespace BiPROEnumModell.Allgemein.Oase
         /// </summary>
         public override BT_ST_Tarifstufe? GetTarifstufe()
         {
-            return BT_ST_Tarifstufe.Tarifstufe1;
+            return BT_ST_Tarifstufe.K1;
         }
     }
 }

@@ -13,16 +13,16 @@ namespace BiPROEnumModell.Allgemein.Oase
                 case 3:
                     break;
                 case 1:
-                    return BT_ST_Zahlungsweise.einmalig;
+                    return BT_ST_Zahlungsweise.Einmalig_6;
                 case 2:
-                    return BT_ST_Zahlungsweise.mtl;
+                    return BT_ST_Zahlungsweise.Monatlich_8;
                 case 4:
-                    return BT_ST_Zahlungsweise.vrtljhrl;
+                    return BT_ST_Zahlungsweise.Vierteljaehrlich_4;
                 // Code 12 maps to unterjhrg, while monthly comes from code 2.
                 case 12:
                     return BT_ST_Zahlungsweise.unterjhrg;
                 case 99:
-                    return BT_ST_Zahlungsweise.Sonstiges;
+                    return BT_ST_Zahlungsweise.Sonstiges_5;
             }
 
             return null;

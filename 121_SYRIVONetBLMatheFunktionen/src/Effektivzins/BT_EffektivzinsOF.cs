@@ -417,7 +417,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
 
             // For LV loans Vorgabe is locked, because SetWert always stores "LaufzeitEffektivzins"
             // when that loan kind is chosen.
-            if(ArtDesDarlehens == "LvDarlehen") efiVorgabe.AddKennzeichen(BT_Kennzeichen.NichtAenderbar); 
+            if(ArtDesDarlehens == "LvDarlehen") efiVorgabe.AddKennzeichen(BT_Kennzeichen.NurAnzeige); 
 
             efiVorgabe.AddTo(expander, GetWert, SetWert, true);
             #endregion Vorgabe
@@ -531,7 +531,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Effektivzins
             // its value.
             if (ArtDesDarlehens == "AnnuitaetenDarlehen" || ArtDesDarlehens == "TilgungsDarlehen")
             {
-                efiArtDerVerzinsung.AddKennzeichen(BT_Kennzeichen.NichtAenderbar);
+                efiArtDerVerzinsung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 ArtDerVerzinsung = "AuswahleintragNachschuessig";
             }
 

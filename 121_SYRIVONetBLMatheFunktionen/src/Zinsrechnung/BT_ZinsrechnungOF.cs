@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Zinsrechnung
                 }
                 else
                 {
-                    ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Barwert", ErgebnisBarwert.ToString(), true, false, HorizontaleAusrichtung.links, HorizontaleAusrichtung.rechts, 2, 1, true, false));
+                    ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Barwert", ErgebnisBarwert.ToString(), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                 }
             }
             else
@@ -305,7 +305,7 @@ namespace SYRIVO.Net.BL.MatheFunktionen.Zinsrechnung
                 }
                 else
                 {
-                    ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Endwert", ErgebnisEndwert.ToString(), true, false, HorizontaleAusrichtung.links, HorizontaleAusrichtung.rechts, 2, 1, true, false));
+                    ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Endwert", ErgebnisEndwert.ToString(), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                 }
             }
             ausgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());

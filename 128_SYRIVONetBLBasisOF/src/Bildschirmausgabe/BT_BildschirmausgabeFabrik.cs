@@ -1364,7 +1364,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 
             return new BT_Zeile
                    {
-                       Ausrichtung = VertikaleAusrichtung.Mittig,
+                       Ausrichtung = VertikaleAusrichtung.Mitte,
                        WortgruppenListe =
                        {
                            wgText,
@@ -1407,7 +1407,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 
             return new BT_Zeile
                    {
-                       Ausrichtung = VertikaleAusrichtung.Mittig,
+                       Ausrichtung = VertikaleAusrichtung.Mitte,
                        WortgruppenListe =
                        {
                            wgText,
@@ -1459,7 +1459,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 
             return new BT_Zeile
                    {
-                       Ausrichtung = VertikaleAusrichtung.Mittig,
+                       Ausrichtung = VertikaleAusrichtung.Mitte,
                        WortgruppenListe =
                        {
                            wgText,
@@ -1491,7 +1491,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 
             var zeile = new BT_Zeile
                         {
-                            Ausrichtung = VertikaleAusrichtung.Mittig,
+                            Ausrichtung = VertikaleAusrichtung.Mitte,
                             WortgruppenListe =
                             {
                                 wgText
@@ -1536,7 +1536,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 
             var zeile = new BT_Zeile
                         {
-                            Ausrichtung = VertikaleAusrichtung.Mittig,
+                            Ausrichtung = VertikaleAusrichtung.Mitte,
                             WortgruppenListe =
                             {
                                 wgText
@@ -1887,7 +1887,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
 			// Zeile mit Wortgruppen erstellen
 			var wgZeile = new BT_Zeile
 						  {
-							  Ausrichtung = VertikaleAusrichtung.Mittig
+							  Ausrichtung = VertikaleAusrichtung.Mitte
 						  };
 			for ( int i = 0; i < _spaltenListe.Count; i++ )
 							 {

@@ -604,6 +604,45 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ErweiterterKundenDatensatz,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="041")]
         Geschaeftsvermoegen_41,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AH")]
+        AH,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Auto")]
+        Auto,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BA")]
+        BA,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BH")]
+        BH,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FA")]
+        FA,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GewerbeKfz")]
+        GewerbeKfz,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KFZKraefteGenerell")]
+        KFZKraefteGenerell,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KFZKraefteMitglAssDienste")]
+        KFZKraefteMitglAssDienste,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KFZPKW")]
+        KFZPKW,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kfz")]
+        Kfz,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Krad")]
+        Krad,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Leasingsparte")]
+        Leasingsparte,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Lkw")]
+        Lkw,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Luftfahrzeug")]
+        Luftfahrzeug,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PKW")]
+        PKW,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Wasserfahrzeug")]
+        Wasserfahrzeug,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="auto")]
+        auto,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="lkw")]
+        lkw,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="motorrad")]
+        motorrad,
     }
     
     /// <summary>
@@ -683,6 +722,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Einzelkaufmann,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="AKaktienRechtlSelbstaendigeStiftungEG")]
         AKaktienRechtlSelbstaendigeStiftungEG,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NichtBekannt")]
+        NichtBekannt,
     }
     
     /// <summary>
@@ -877,8 +919,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         PROATTR_Geschlossenerfonds,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Privater_Versorgungsausgleich")]
         Privater_Versorgungsausgleich,
-        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZusatzversicherungZurPf")]
-        ZusatzversicherungZurPf,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZusatzversicherungZurPfändungsverhinderung")]
+        ZusatzversicherungZurPfändungsverhinderung,
     }
     
     /// <summary>

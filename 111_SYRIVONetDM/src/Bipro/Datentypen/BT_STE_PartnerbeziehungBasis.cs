@@ -123,6 +123,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="19")]
         Arbeitgeber_19,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VN_00")]
+        VN_00,
     }
 }
 #pragma warning restore 1591

@@ -159,6 +159,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
         Sonstiges_99,
+
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="UBS_1")]
+        UBS_1,
     }
 }
 #pragma warning restore 1591

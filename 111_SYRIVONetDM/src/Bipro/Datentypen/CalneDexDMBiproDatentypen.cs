@@ -69,6 +69,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMember(Value="R")]
         RotesKennzeichen_R,
+
+        [System.Runtime.Serialization.EnumMember(Value="Oldtimerkennzeichen")]
+        Oldtimerkennzeichen,
+        [System.Runtime.Serialization.EnumMember(Value="ZeitkennzeichenMarkeSchild")]
+        ZeitkennzeichenMarkeSchild,
     }
     
     /// <summary>
@@ -136,6 +141,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMember(Value="Mobil_Fax")]
         Mobil_Fax,
+
+        [System.Runtime.Serialization.EnumMember(Value="FaxMobil")]
+        FaxMobil,
+        [System.Runtime.Serialization.EnumMember(Value="Privat")]
+        Privat,
+        [System.Runtime.Serialization.EnumMember(Value="Telefon")]
+        Telefon,
     }
     
     /// <summary>
@@ -741,6 +753,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMember(Value="YU")]
         Jugoslawien_YU,
+
+        [System.Runtime.Serialization.EnumMember(Value="LDS_1")]
+        LDS_1,
     }
     
     /// <summary>
@@ -987,6 +1002,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         mitfahrerMitAnforderungen,
         [System.Runtime.Serialization.EnumMember(Value="mitfahrerInAllerRegionOhneQualifizierteAnforderungenStellen")]
         mitfahrerInAllerRegionOhneQualifizierteAnforderungenStellen,
+
+        [System.Runtime.Serialization.EnumMember(Value="EigenernutzungNurAngestellter")]
+        EigenernutzungNurAngestellter,
+        [System.Runtime.Serialization.EnumMember(Value="EigenernutzungMitVererbung")]
+        EigenernutzungMitVererbung,
+        [System.Runtime.Serialization.EnumMember(Value="FirmenflotteNurAngestellter")]
+        FirmenflotteNurAngestellter,
+        [System.Runtime.Serialization.EnumMember(Value="Mehrnutzer")]
+        Mehrnutzer,
+        [System.Runtime.Serialization.EnumMember(Value="SpaetereFahrer")]
+        SpaetereFahrer,
     }
     
     /// <summary>

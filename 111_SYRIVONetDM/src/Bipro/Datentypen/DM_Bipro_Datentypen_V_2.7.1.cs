@@ -679,6 +679,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Item6,
         [System.Runtime.Serialization.EnumMember(Value="7")]
         Item7,
+
+        [System.Runtime.Serialization.EnumMember(Value="Agenturinkasso")]
+        Agenturinkasso,
+        [System.Runtime.Serialization.EnumMember(Value="ZentralInkasso")]
+        ZentralInkasso,
+
+        [System.Runtime.Serialization.EnumMember(Value="durch_Versicherungsnehmer")]
+        durch_Versicherungsnehmer,
+        [System.Runtime.Serialization.EnumMember(Value="einmalPNA")]
+        einmalPNA,
     }
 
     /// <summary>

@@ -283,6 +283,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Hauptbankverbindung,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="IBAN_0")]
         IBAN_0,
+
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Kontoverbindung")]
+        Kontoverbindung,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Zahlung")]
+        Zahlung,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix

@@ -610,6 +610,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="5")]
         SonstigerAnzurechnender_5,
+
+        [EnumMember(Value="Lebensversicherung")]
+        Lebensversicherung,
+        [EnumMember(Value="Originaerversicherung")]
+        Originaerversicherung,
     }
     /// <summary>
     /// ST_Fuehrerscheinklasse (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1134,6 +1139,19 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="05")]
         Niessbrauch_05,
+
+        [EnumMember(Value="Ebz")]
+        Ebz,
+        [EnumMember(Value="Eigene_Wohnung")]
+        Eigene_Wohnung,
+        [EnumMember(Value="Versicherungsnehmer")]
+        Versicherungsnehmer,
+        [EnumMember(Value="WEG")]
+        WEG,
+        [EnumMember(Value="ZurVermietungBestimmt_und_nicht_eigen_genutzt")]
+        ZurVermietungBestimmt_und_nicht_eigen_genutzt,
+        [EnumMember(Value="Zweckfreies_Objekt")]
+        Zweckfreies_Objekt,
     }
     /// <summary>
     /// ST_Gebaeudewertermittlung (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1296,6 +1314,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="040")]
         Ueberspannung_040,
+
+        [EnumMember(Value="103")]
+        Überschwemmung_103,
     }
     /// <summary>
     /// ST_Gefahrgut (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -551,6 +551,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		/// </summary>
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="99")]
 		SonstigeStornogruende_99 = 32,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="NACHSFOLGEPRODUKT")]
+		NACHSFOLGEPRODUKT,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vertragsdaten_andere")]
+		Vertragsdaten_andere,
 	}
 	
 	[System.Serializable()]
@@ -593,6 +598,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="privat")]
 		privat = 1,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Direktadresse")]
+		Direktadresse,
 	}
 	
 	[System.Serializable()]
@@ -648,6 +656,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="3")]
 		Grosskundenadresse_3 = 2,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Privatanschrift")]
+		Privatanschrift,
 	}
 	
 	[System.Serializable()]

@@ -53,5 +53,26 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Oase,
         [EnumMember(Value = "VEMAF")]
         VEMAF,
+
+        [EnumMember(Value = "WEBPV")]
+        WEBPV,
+        [EnumMember(Value = "IXVAVEL_SachsenAnhalt_Lebewohl")]
+        IXVAVEL_SachsenAnhalt_Lebewohl,
+        [EnumMember(Value = "Aldavel")]
+        Aldavel,
+        [EnumMember(Value = "DIE")]
+        DIE,
+        [EnumMember(Value = "EUROKR")]
+        EUROKR,
+        [EnumMember(Value = "FENNODEX_Ixnetia")]
+        FENNODEX_Ixnetia,
+        [EnumMember(Value = "FENNODEX_Ixnetia_24plus")]
+        FENNODEX_Ixnetia_24plus,
+        [EnumMember(Value = "RVN")]
+        RVN,
+        [EnumMember(Value = "Solbeto")]
+        Solbeto,
+        [EnumMember(Value = "UeberRegional")]
+        UeberRegional,
     }
 }

@@ -25,5 +25,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         INNENDIENST,
         [EnumMember(Value = "ZALVEVEL")]
         ZALVEVEL,
+
+        [EnumMember(Value = "Agentur")]
+        Agentur,
     }
 }

@@ -13,6 +13,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
     public enum BT_ST_WeitereGeVoArt
     {
         [EnumMember(Value = "120010001")]
-        AltersumstellungUmstellung_120010001
+        AltersumstellungUmstellung_120010001,
+
+        [EnumMember(Value = "BeitragsanpassungAufVersicherungsangebot")]
+        BeitragsanpassungAufVersicherungsangebot,
     }
 }

@@ -158,6 +158,20 @@ namespace SYRIVO.Net.DM.Zendelio.Haftpflicht
 		}
 		#endregion Property Reitbeteiligung
 
+		#region Property GelieheneUndGemieteteSachen_0414
+		public static BT_EnumDeckungErweitert GelieheneUndGemieteteSachen_0414
+		{
+			get
+			{
+				return new BT_EnumDeckungErweitert()
+				{
+					Wert = SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_STE_DeckungErweitert.GelieheneUndGemieteteSachen_0414,
+					EnumTyp = typeof(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_STE_DeckungErweitert)
+				};
+			}
+		}
+		#endregion Property GelieheneUndGemieteteSachen_0414
+
 		#endregion Properties
 
 		#region Instanzmethoden
@@ -171,6 +185,10 @@ namespace SYRIVO.Net.DM.Zendelio.Haftpflicht
 			if (enumItem == SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustPrivat_0412.Wert.ToString())
 			{
 				return SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustPrivat_0412;
+			}
+			if (enumItem == SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.GelieheneUndGemieteteSachen_0414.Wert.ToString())
+			{
+				return SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.GelieheneUndGemieteteSachen_0414;
 			}
 			if (enumItem == SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.SchluesselverlustBeruf_0415.Wert.ToString())
 			{

@@ -27,6 +27,9 @@ namespace SYRIVO.Net.DM.Zendelio.Haftpflicht
         SchluesselverlustEhrenamt_0418,
         
         [EnumMember(Value = "Reitbeteiligung")]
-        Reitbeteiligung
+        Reitbeteiligung,
+
+        [EnumMember(Value = "0414")]
+        GelieheneUndGemieteteSachen_0414,
     }
 }

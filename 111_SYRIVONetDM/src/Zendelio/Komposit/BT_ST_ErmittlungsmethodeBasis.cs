@@ -32,6 +32,23 @@ namespace SYRIVO.Net.DM.Zendelio.Komposit
         UebernahmeVorversicherer_I,
         
         [EnumMember(Value = "W")]
-        Wohnflaechenmodell_W
+        Wohnflaechenmodell_W,
+
+        [EnumMember(Value = "Erklaerungswert")]
+        Erklaerungswert,
+        [EnumMember(Value = "Festsumme")]
+        Festsumme,
+        [EnumMember(Value = "GleitendNeuwertMitNeuwertfaktormodell")]
+        GleitendNeuwertMitNeuwertfaktormodell,
+        [EnumMember(Value = "GleitendNeuwertOhneNeuwertfaktormodell")]
+        GleitendNeuwertOhneNeuwertfaktormodell,
+        [EnumMember(Value = "InflationsindexOhneNeuwertfaktormodell")]
+        InflationsindexOhneNeuwertfaktormodell,
+        [EnumMember(Value = "Pauschal")]
+        Pauschal,
+        [EnumMember(Value = "VergleichswertMitNeuwertfaktormodell")]
+        VergleichswertMitNeuwertfaktormodell,
+        [EnumMember(Value = "VergleichswertOhneNeuwertfaktormodell")]
+        VergleichswertOhneNeuwertfaktormodell,
     }
 }

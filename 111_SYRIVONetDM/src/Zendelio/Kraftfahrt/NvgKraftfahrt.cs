@@ -214,7 +214,14 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         [EnumMember(Value = "Bis30Jahre")]
         Bis30Jahre,
         [EnumMember(Value = "Ueber30Jahre")]
-        Ueber30Jahre
+        Ueber30Jahre,
+
+        [EnumMember(Value = "Ab70")]
+        Ab70,
+        [EnumMember(Value = "Zwischen18_24")]
+        Zwischen18_24,
+        [EnumMember(Value = "Zwischen25_69")]
+        Zwischen25_69,
     }
     #endregion
 
@@ -365,6 +372,11 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
 
         [EnumMember(Value = "PersonenverkehrErlaubnispflichtig")]
         PersonenverkehrErlaubnispflichtig,
+
+        [EnumMember(Value = "PKW")]
+        PKW,
+        [EnumMember(Value = "PrivatPKW")]
+        PrivatPKW,
     }
     #endregion
 
@@ -424,6 +436,21 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         BisHundertsechzigKW,
         [EnumMember(Value = "Keine")]
         Keine,
+
+        [EnumMember(Value = "Bis50")]
+        Bis50,
+        [EnumMember(Value = "Zwischen105_125")]
+        Zwischen105_125,
+        [EnumMember(Value = "Zwischen130_150")]
+        Zwischen130_150,
+        [EnumMember(Value = "Zwischen56_65")]
+        Zwischen56_65,
+        [EnumMember(Value = "Zwischen72_80")]
+        Zwischen72_80,
+        [EnumMember(Value = "Zwischen85_100")]
+        Zwischen85_100,
+        [EnumMember(Value = "Über150")]
+        Über150,
     }
     #endregion
 
@@ -587,6 +614,25 @@ namespace SYRIVO.Net.DM.Zendelio.Kraftfahrt
         KraftRollerMotorradQuadMCVierradschweraubisMotogeradeNumReifenCitystromer,
         [EnumMember(Value = "KraftRollerMotorradQuadMCLeichtAnzahlReifenCitystromer")]
         KraftRollerMotorradQuadMCLeichtAnzahlReifenCitystromer,
+
+        [EnumMember(Value = "LieferwagenUeber_To_16")]
+        LieferwagenUeber_To_16,
+        [EnumMember(Value = "LkwAndere_17")]
+        LkwAndere_17,
+        [EnumMember(Value = "LkwBis_To_14")]
+        LkwBis_To_14,
+        [EnumMember(Value = "LkwUeber_7_5To_15")]
+        LkwUeber_7_5To_15,
+        [EnumMember(Value = "Reisemobil_gemischte_Benutzung")]
+        Reisemobil_gemischte_Benutzung,
+        [EnumMember(Value = "T330_Standardkurzrohrlader")]
+        T330_Standardkurzrohrlader,
+        [EnumMember(Value = "Trailer_24")]
+        Trailer_24,
+        [EnumMember(Value = "Wohnmobil_5")]
+        Wohnmobil_5,
+        [EnumMember(Value = "Zugfahrzeug_29")]
+        Zugfahrzeug_29,
     }
     #endregion
     #endregion

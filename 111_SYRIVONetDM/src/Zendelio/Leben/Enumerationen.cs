@@ -114,10 +114,13 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         FPATTR_Buerg,
         [EnumMember( Value = "NichtBAV" )]
         NichtBAV,
-        [EnumMember( Value = "Riesterf" )]
-        Riesterf,
+        [EnumMember( Value = "Riesterförderschädlich" )]
+        Riesterförderschädlich,
         [EnumMember( Value = "WertkontoBetriebsrente" )]
         WertkontoBetriebsrente,
+
+        [EnumMember( Value = "LVU_6_NEU_BERECHTIGT" )]
+        LVU_6_NEU_BERECHTIGT,
     }
 
     /// <summary>

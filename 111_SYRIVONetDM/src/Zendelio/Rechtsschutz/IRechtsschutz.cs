@@ -32,6 +32,9 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 		VerkehrsRechtsschutzFuer_PKWVN,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Torrania")]
 		Torrania,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Sportschützen_Rechtsschutz")]
+		Sportschützen_Rechtsschutz,
 	}
 
 	/// <summary>
@@ -56,6 +59,13 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 		Bootsliegeplatz_05,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"06")]
 		Einfamilienhaus_06,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Eigentumswohnung")]
+		Eigentumswohnung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Haus")]
+		Haus,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"MietwohnungGarage")]
+		MietwohnungGarage,
 	}
 
 	/// <summary>
@@ -94,6 +104,19 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 		VersicherungsKennzeichen,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"SaisonKennzeichen")]
 		SaisonKennzeichen,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Anhänger")]
+		Anhänger,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"E")]
+		E,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"K")]
+		K,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"KraftleichtfahrzeugMitZulässigemGesamtgewichtVon41bis85Tonnen")]
+		KraftleichtfahrzeugMitZulässigemGesamtgewichtVon41bis85Tonnen,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Lkw")]
+		Lkw,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Pkw")]
+		Pkw,
 	}
 
 	/// <summary>
@@ -152,6 +175,11 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 		Internet,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"XXLBaustein")]
 		XXLBaustein,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Maximal_zulässiges_Gesamtgewicht")]
+		Maximal_zulässiges_Gesamtgewicht,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Windschutzscheibe_Scheinwerfer")]
+		Windschutzscheibe_Scheinwerfer,
 	}
 
 	[System.Xml.Serialization.XmlTypeAttribute(TypeName = @"ST_LeistungsartBereich", Namespace = @"http://services.evrador.de/bipro/zendelio-rechtsschutz")]
@@ -174,6 +202,9 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Privat_Beruf_1")]
 		Privat_Beruf_1,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"LaufendeRechtsberatung")]
+		LaufendeRechtsberatung,
 	}
 
 	[System.Xml.Serialization.XmlTypeAttribute(TypeName = @"ST_LeistungsartTyp", Namespace = @"http://services.evrador.de/bipro/zendelio-rechtsschutz")]
@@ -226,6 +257,13 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 		Zusatzprodukt,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"XXLBaustein")]
 		XXLBaustein,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"BedingungsartenAbhaengig")]
+		BedingungsartenAbhaengig,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"BedingungsartenUnabhaengig")]
+		BedingungsartenUnabhaengig,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Beitrag")]
+		Beitrag,
 	}
 
 	[System.Xml.Serialization.XmlTypeAttribute(TypeName = @"ST_Versichertenkreis", Namespace = @"http://services.evrador.de/bipro/zendelio-rechtsschutz")]
@@ -237,6 +275,11 @@ namespace SYRIVO.Net.DM.Zendelio.Rechtsschutz
 		Single,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Familie")]
 		Familie,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Selbststaendige")]
+		Selbststaendige,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = @"Versicherungsnehmer")]
+		Versicherungsnehmer,
 	}
 
 	/// <summary>

@@ -10,6 +10,8 @@ namespace SYRIVO.Net.DM.Zendelio.Sach
 	/// 1309 = Sachen in Bankschließfächern
     /// 1310 = Sachen im Sportverein
     /// 1311 = Rollstuhl Schutz
+    /// 1312 = Aufräumkosten Bäume
+    /// 1313 = Zusatz Schutz Rohre
     /// 1314 = Zusatz Schutz Garten
     /// 1315 = Zusatz Schutz Solar
     /// 1316 = Zusatz Schutz Fotovoltaik
@@ -48,6 +50,16 @@ namespace SYRIVO.Net.DM.Zendelio.Sach
 		/// Rollstuhl Schutz
 		/// </summary>
         public static BT_EnumDeckungErweitert RollstuhlSchutz_1311 { get { return new BT_EnumDeckungErweitert() { Wert = BT_STE_DeckungErweitert.RollstuhlSchutz_1311, EnumTyp = typeof(BT_STE_DeckungErweitert) }; } }
+
+		/// <summary>
+		/// Aufräumkosten Bäume
+		/// </summary>
+        public static BT_EnumDeckungErweitert AufraeumkostenBaeume_1312 { get { return new BT_EnumDeckungErweitert() { Wert = BT_STE_DeckungErweitert.AufraeumkostenBaeume_1312, EnumTyp = typeof(BT_STE_DeckungErweitert) }; } }
+
+		/// <summary>
+		/// Zusatz Schutz Rohre
+		/// </summary>
+        public static BT_EnumDeckungErweitert ZusatzSchutzRohre_1313 { get { return new BT_EnumDeckungErweitert() { Wert = BT_STE_DeckungErweitert.ZusatzSchutzRohre_1313, EnumTyp = typeof(BT_STE_DeckungErweitert) }; } }
 
 		/// <summary>
 		/// Zusatz Schutz Garten
@@ -162,6 +174,14 @@ namespace SYRIVO.Net.DM.Zendelio.Sach
             if (enumItem == BT_EnumDeckungErweitert.DiebstahlPlus.Wert.ToString())
             {
                 return BT_EnumDeckungErweitert.DiebstahlPlus;
+            }
+            if (enumItem == BT_EnumDeckungErweitert.AufraeumkostenBaeume_1312.Wert.ToString())
+            {
+                return BT_EnumDeckungErweitert.AufraeumkostenBaeume_1312;
+            }
+            if (enumItem == BT_EnumDeckungErweitert.ZusatzSchutzRohre_1313.Wert.ToString())
+            {
+                return BT_EnumDeckungErweitert.ZusatzSchutzRohre_1313;
             }
             if (enumItem == BT_EnumDeckungErweitert.KomfortPlus.Wert.ToString())
             {

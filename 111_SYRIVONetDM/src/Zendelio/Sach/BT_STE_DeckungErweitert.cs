@@ -59,7 +59,12 @@ namespace SYRIVO.Net.DM.Zendelio.Sach
         KomfortPlus,
 
         [EnumMember(Value = "MobiliarUndInnenverglasung")]
-        MobiliarUndInnenverglasung
+        MobiliarUndInnenverglasung,
+
+        [EnumMember(Value = "1312")]
+        AufraeumkostenBaeume_1312,
+        [EnumMember(Value = "1313")]
+        ZusatzSchutzRohre_1313,
 
     }
 }

@@ -19,6 +19,21 @@ namespace SYRIVO.Net.DM.Zendelio.Sach
         Zweitwohnung,
 
         [EnumMember(Value = "Wochenendhaus")]
-        Wochenendhaus
+        Wochenendhaus,
+
+        [EnumMember(Value = "Feriendomizil_2")]
+        Feriendomizil_2,
+        [EnumMember(Value = "Ferienwohnung")]
+        Ferienwohnung,
+        [EnumMember(Value = "Ferienwohnung_03")]
+        Ferienwohnung_03,
+        [EnumMember(Value = "LeerstehendMöbliert_02")]
+        LeerstehendMöbliert_02,
+        [EnumMember(Value = "N001")]
+        N001,
+        [EnumMember(Value = "N002")]
+        N002,
+        [EnumMember(Value = "N003")]
+        N003,
     }
 }

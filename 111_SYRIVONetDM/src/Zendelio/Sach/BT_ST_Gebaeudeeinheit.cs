@@ -16,6 +16,15 @@ namespace SYRIVO.Net.DM.Zendelio.Sach
         Einfamilienhaus,
 
         [EnumMember(Value = "WohnungInMehrfamilienhaus")]
-        WohnungInMehrfamilienhaus
+        WohnungInMehrfamilienhaus,
+
+        [EnumMember(Value = "BauernhofWohnteil")]
+        BauernhofWohnteil,
+        [EnumMember(Value = "N001")]
+        N001,
+        [EnumMember(Value = "N002")]
+        N002,
+        [EnumMember(Value = "Wohnung_01")]
+        Wohnung_01,
     }
 }

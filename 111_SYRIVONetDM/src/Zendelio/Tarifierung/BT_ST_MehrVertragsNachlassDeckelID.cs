@@ -45,5 +45,12 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="7")]
         KfzHaftpflichtplusTeilkasko_7,
+
+        [EnumMemberAttribute(Value="Deckel1500")]
+        Deckel1500,
+        [EnumMemberAttribute(Value="Deckel500")]
+        Deckel500,
+        [EnumMemberAttribute(Value="Deckel750")]
+        Deckel750,
     }
 }

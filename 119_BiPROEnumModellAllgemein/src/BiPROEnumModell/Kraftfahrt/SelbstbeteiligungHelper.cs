@@ -46,11 +46,11 @@ namespace BiPROEnumModell.Kraftfahrt
         {
             switch (deckungsArt)
             {
-                case BT_ST_DeckungsartKT.Haftpflicht_Teilkasko_mit_SB_150:
+                case BT_ST_DeckungsartKT.TK150SB_72:
                     return BT_EnumSelbstbeteiligungKfzBasis.EuroSelbstbeteiligung150_150;
-                case BT_ST_DeckungsartKT.Haftpflicht_Teilkasko_mit_SB_300:
+                case BT_ST_DeckungsartKT.TK300SB_73:
                     return BT_EnumSelbstbeteiligungKfzBasis.EuroSelbstbeteiligung300_300;
-                case BT_ST_DeckungsartKT.Haftpflicht_Teilkasko:
+                case BT_ST_DeckungsartKT.TKOhneSB_71:
                     return BT_EnumSelbstbeteiligungKfzBasis.ohne;
                 default:
                     return null;

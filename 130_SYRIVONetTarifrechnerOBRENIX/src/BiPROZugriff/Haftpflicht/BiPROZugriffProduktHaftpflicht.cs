@@ -312,7 +312,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Haftpflicht
         /// <returns></returns>
         internal bool IstDeckungserweiterungAusrüstungDesArbeitgebersEnthalten()
         {
-            return this.IstDeckungMitArtIdVorhanden(BT_EnumDeckungErweitert.GelieheneUndGemieteteSachen_0414);
+            return this.IstDeckungMitArtIdVorhanden(SYRIVO.Net.DM.Zendelio.Haftpflicht.BT_EnumDeckungErweitert.GelieheneUndGemieteteSachen_0414);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
         /// </summary>
         internal decimal? GetFreibetragSonderkosten()
         {
-            var deckung = GetDeckungMitArtId(BT_EnumDeckungErweitert.VGVGlasSonderkosten);
+            var deckung = GetDeckungMitArtId(BT_EnumDeckungErweitert.GlasSonderkosten);
 
             var freibetrag = HoleFreibetragAusVersicherungssummeOderLeistung(deckung, BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
 
@@ -58,7 +58,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.BiPROZugriff.Sach
         /// </summary>
         internal decimal? GetSonderkosten()
         {
-            var deckung = GetDeckungMitArtId(BT_EnumDeckungErweitert.VGVGlasSonderkosten);
+            var deckung = GetDeckungMitArtId(BT_EnumDeckungErweitert.GlasSonderkosten);
 
             var sonderkosten =
                 HoleWertAusVersicherungssummeOderLeistung(deckung, BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);

@@ -40,13 +40,13 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             // its entries exactly. Vehicle types without a case here throw.
             switch (fahrzeugart)
             {
-                case BT_ST_WeitereFahrzeugart.PKW_20:
+                case BT_ST_WeitereFahrzeugart.Pkw_PKW:
                     wert = "PKW";
                     break;
-                case BT_ST_WeitereFahrzeugart.Krad_11:
+                case BT_ST_WeitereFahrzeugart.Kraftrad_KRAD:
                     wert = "KRAD";
                     break;
-                case BT_ST_WeitereFahrzeugart.Lkw_21:
+                case BT_ST_WeitereFahrzeugart.Lkw_LKW:
                     wert = "LKFZ";
                     break;
                 case BT_ST_WeitereFahrzeugart.Trailer_24:
@@ -67,10 +67,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
                 case BT_ST_WeitereFahrzeugart.LkwAndere_17:
                     wert = "LKW";
                     break;
-                case BT_ST_WeitereFahrzeugart.Zugmaschine_28:
+                case BT_ST_WeitereFahrzeugart.Zugmaschine_ZUGM:
                     wert = "WOAN";
                     break;
-                case BT_ST_WeitereFahrzeugart.Anhaenger_1:
+                case BT_ST_WeitereFahrzeugart.AnhaengerAuflieger_ANH:
                     wert = "ANH";
                     break;
                 case BT_ST_WeitereFahrzeugart.Zugfahrzeug_29:

@@ -248,7 +248,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.produktDatenKFZ.GetKennzeichenart(), KFZSpezifischeMeldungsTexte.Kennzeichenart);
             // Only season plates and vintage-car plates get the season factor. All other plate
             // types skip it.
-            if (this.produktDatenKFZ.GetKennzeichenart() != BT_ST_Kennzeichenart.Saisonkennzeichen
+            if (this.produktDatenKFZ.GetKennzeichenart() != BT_ST_Kennzeichenart.AmtlichesSaisonkennzeichen_ZS
                 && this.produktDatenKFZ.GetKennzeichenart() != BT_ST_Kennzeichenart.Oldtimerkennzeichen)
             {
                 return;
@@ -570,10 +570,10 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201504
             AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(this.produktDatenKFZ.GetTarifStufe(), KFZSpezifischeMeldungsTexte.Tarifstufe);
             // Only tariff levels 1, 2, 11 and 12 get this surcharge or discount. Any other level
             // skips the step.
-            if (this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.Tarifstufe_1
-                && this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.Tarifstufe_2
-                && this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.Tarifstufe_11
-                && this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.Tarifstufe_12)
+            if (this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.K1
+                && this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.K2
+                && this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.K11
+                && this.produktDatenKFZ.GetTarifStufe() != BT_ST_Tarifstufe.K12)
             {
                 return;
             }

@@ -135,7 +135,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneAbschlagWillkommensBonus()
         {
-            if (rechenVektor[(int)RechnenVektorElement.WillkommensBonusAbschlag]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.AbschlagWillkommensBonus]
                 && produktDatenKFZ.GetWillkommensBonusWirdGewährt())
             {
                 letztesZwischenErgebnis = rechenFunktionen.BerechneWillkommensBonus(aktuelleZwischenSumme, beitragsTabellenDaten);
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
         /// </summary>
         private void BerechneFaktorBeitragsanpassung()
         {
-            if (rechenVektor[(int)RechnenVektorElement.FaktorBeitragsanpassung])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.FaktorBeitragsAnpassung])
             {
                 letztesZwischenErgebnis = rechenFunktionen.BerechneFaktorBeitragsanpassung(grundBeitrag, beitragsTabellenDaten);
                 aktuelleZwischenSumme = letztesZwischenErgebnis.Ergebnis;
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneFaktorBeitragssatz()
         {
-            if (rechenVektor[(int)RechnenVektorElement.FaktorBeitragssatz])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.FaktorBeitragssatz])
             {
                 // Checks that the value exists before the cast, so the cast to decimal below
                 // cannot fail on a missing value.
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneFaktorSaisonkennzeichen()
         {
-            if (rechenVektor[(int)RechnenVektorElement.FaktorSaisonkennzeichen])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.FaktorSaisonkennzeichen])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetKennzeichenart(), KFZSpezifischeMeldungsTexte.Kennzeichenart);
                 // Only red plates and time-limited plates get a seasonal factor. Other plate types
@@ -230,28 +230,28 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
         {
             // Runs only when a sum insured is given. A null sum skips the step rather than pricing
             // it at zero.
-            if (rechenVektor[(int)RechnenVektorElement.GrundbeitragInsassenUnfallTodesfall]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.GrundbeitragInsassenUnfallTod]
                 && produktDatenKFZ.GetVersicherungssummeInsassenUnfallTod().HasValue)
             {
                 letztesZwischenErgebnis = rechenFunktionen.BerechneGrundbeitragInsassenUnfallTodesfall(grundBeitrag, (decimal)produktDatenKFZ.GetVersicherungssummeInsassenUnfallTod(), beitragsTabellenDaten);
                 grundBeitrag = letztesZwischenErgebnis.Ergebnis;
                 rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
             }
-            if (rechenVektor[(int)RechnenVektorElement.GrundbeitragInsassenUnfallInvalidität]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.GrundbeitragInsassenUnfallInvalidität]
                 && produktDatenKFZ.GetVersicherungssummeInsassenUnfallInvalidität().HasValue)
             {
                 letztesZwischenErgebnis = rechenFunktionen.BerechneGrundbeitragInsassenUnfallInvalidität(grundBeitrag, (decimal)produktDatenKFZ.GetVersicherungssummeInsassenUnfallInvalidität(), beitragsTabellenDaten);
                 grundBeitrag = letztesZwischenErgebnis.Ergebnis;
                 rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
             }
-            if (rechenVektor[(int)RechnenVektorElement.GrundbeitragSofortServiceUnfall]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.BeitragSofortServiceUnfall]
                 && produktDatenKFZ.GetSofortServiceUnfallWirdAbgeschlossen())
             {
                 letztesZwischenErgebnis = rechenFunktionen.BerechneBeitragSofortServiceUnfall(grundBeitrag, beitragsTabellenDaten);
                 grundBeitrag = letztesZwischenErgebnis.Ergebnis;
                 rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
             }
-            if (rechenVektor[(int)RechnenVektorElement.GrundbeitragKFZHaftpflichtKasko])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.GrundbeitragKfzHaftpflichtKasko])
             {
                 IGrundbeitragFabrik faktorfabrik = new TarifVersion201504.GrundbeitragKfzHaftpflichtKaskoFabrik(produktDatenKFZ);
                 letztesZwischenErgebnis = faktorfabrik.BerechneGrundbeitragKfzHaftpflichtKasko();
@@ -265,7 +265,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneMAIDAbschlag()
         {
-            if (rechenVektor[(int)RechnenVektorElement.MAIDAbschlag] && produktDatenKFZ.GetMAIDAbschlagVorhanden())
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.MAIDAbschlag] && produktDatenKFZ.GetMAIDAbschlagVorhanden())
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetMAIDAbschlagInProzent(), KFZSpezifischeMeldungsTexte.MAIDAbschlag);
                 // Receives both the snapshot and the current sum. The result replaces the current
@@ -278,7 +278,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneMehrvertragsnachlass()
         {
-            if (rechenVektor[(int)RechnenVektorElement.MehrVertragsNachlassInProzent]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.Mehrvertragsnachlass]
                 && SollBerechnetWerden(produktDatenKFZ.GetProzentSatzMehrVertragsNachlass()))
             {
                 // The cap id must exist before .Value is read below; otherwise .Value would throw
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneMitarbeiterNachlass()
         {
-            if (rechenVektor[(int)RechnenVektorElement.MitarbeiterNachlass])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.MitarbeiterNachlass])
             {
                 // Applies only to tariff variant Haustarif_2. The discount is computed from
                 // zwischenSumme15, and its result replaces the running sum.
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneSonderaufbau()
         {
-            if (rechenVektor[(int)RechnenVektorElement.SonderaufbauInEuro] && produktDatenKFZ.GetSonderaufbauVorhanden())
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagSonderaufbau] && produktDatenKFZ.GetSonderaufbauVorhanden())
             {
                 // Receives both the current sum and zwischenSumme15 as its base.
                 letztesZwischenErgebnis = rechenFunktionen.BerechneZuschlagSonderaufbau(aktuelleZwischenSumme, zwischenSumme15, beitragsTabellenDaten);
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
         /// </summary>
         private void BerechneWerkstattPlusTarifstufeK11K12()
         {
-            if (rechenVektor[(int)RechnenVektorElement.TarifstufeK11K12InEuro])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.AbschlagWerkstattPlusK11K12])
             {
                 // The tier must exist before either branch runs, because both factories read it.
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetTarifStufe(), KFZSpezifischeMeldungsTexte.Tarifstufe);
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagAufbauarten()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagAufbauarten])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagAufbauarten])
             {
                 // The body type must exist before the factory reads it.
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetAufbauArt(), KFZSpezifischeMeldungsTexte.Aufbauart);
@@ -433,7 +433,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagEinzelfahrerMehrnutzer()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagEinzelfahrerMehrnutzer])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagEinzelfahrerMehrnutzer])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetNutzerkreis(), KFZSpezifischeMeldungsTexte.Nutzerkreis);
                 var faktorFabrik = new TarifVersion201504.ZuAbschlagEinzelFahrerMehrnutzerElementIdFabrik(produktDatenKFZ);
@@ -445,7 +445,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagFahrzeugAlter()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagFahrzeugAlter])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagFahrzeugAlter])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetAltersKlasseFahrzeug(), KFZSpezifischeMeldungsTexte.AltersklasseFahrzeug);
                 // The cast to int relies on the existence check on the previous line.
@@ -457,7 +457,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagMaklertarif()
         {
-            if (rechenVektor[(int)RechnenVektorElement.MaklertarifZuAbschlag]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.Maklertarif]
                 && produktDatenKFZ.GetMaklertarif())
             {
                 // Priced from grundBeitrag1, not from the running sum. The result replaces the
@@ -470,7 +470,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagNutzer()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagNutzer])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagNutzer])
             {
                 // Both ages are checked up front because both are cast to int for the age-limit
                 // factories.
@@ -485,7 +485,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagSonstiges()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagSonstigesInProzent]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagSonstiges]
                 && SollBerechnetWerden(produktDatenKFZ.GetSonderZuAbschlagInProzent()))
             {
                 // Checked through the KFZ view, but the percentage is read through Produktdaten;
@@ -499,7 +499,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagTarifGruppeBCDEFH()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagTarifgruppeBCDEFH]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagTarifGruppeBCDEFH]
                 && ((BT_EnumItem)produktDatenKFZ.GetTarifGruppeDesVersicherungsnehmers() != (BT_EnumItem)BT_EnumTarifgruppeErweitert.PrivatwirtschaftN_0))
             {
                 var faktorFabrik = new TarifVersion201504.TarifGruppenBCDEFHElementIdFabrik(produktDatenKFZ);
@@ -511,7 +511,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuAbschlagWohneigentum()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagWohneigentum])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagWohneigentum])
             {
                 letztesZwischenErgebnis = rechenFunktionen.BerechneZuAbschlagWohneigentum(aktuelleZwischenSumme, produktDatenKFZ.GetVNHatWohneigentum(), beitragsTabellenDaten);
                 rechenweg.FügeRechenschrittHinzu(letztesZwischenErgebnis);
@@ -521,7 +521,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagEinschlussSchutzbrief()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagEinschlussSchutzbrief]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagEinschlussSchutzbrief]
                 && produktDatenKFZ.GetSchutzBriefWirdAbgeschlossen())
             {
                 // The change in euros becomes the annual add-on amount recorded below.
@@ -537,7 +537,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagFahrerSchutz()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagFahrerSchutzInEuro]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagFahrerSchutz]
                 && produktDatenKFZ.GetFahrerSchutzWirdAbgeschlossen())
             {
                 // Priced from zwischenSumme19, with a minimum surcharge supplied by the factory.
@@ -554,7 +554,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagGAPDeckung()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagGAPDeckungInEuro]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagGAPDeckung]
                 && produktDatenKFZ.GetGAPDeckungWirdAbgeschlossen())
             {
                 // Without a manual percentage, the table price is used. The two if blocks are
@@ -564,7 +564,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
                     // Table-based GAP pricing is allowed only for a trailer with PKW use in the
                     // Auto line. Any other combination throws, and the error lists all three
                     // values.
-                    if (produktDatenKFZ.GetFahrzeugart() != BT_ST_WeitereFahrzeugart.Anhänger
+                    if (produktDatenKFZ.GetFahrzeugart() != BT_ST_WeitereFahrzeugart.AnhaengerAuflieger_ANH
                         || produktDatenKFZ.GetFahrzeugverwendung() != BT_ST_Fahrzeugverwendung.PKW
                         || produktDatenKFZ.GetSparte() != BT_ST_Sparte.Auto)
                     {
@@ -594,7 +594,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagKaskoPlus()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagKaskoPlus]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagKaskoPlus]
                 && produktDatenKFZ.GetKaskoPlusWirdAbgeschlossen())
             {
                 var zusatzleistung = new ZusatzleistungenInfos();
@@ -617,7 +617,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagNutzerUnter23()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagNutzerUnter23Jahre])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagNutzerUnter23])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetAlterJüngsterNutzer(), KFZSpezifischeMeldungsTexte.AlterJüngsterNutzer);
                 // The age limit is checked inside the calculation. This step only passes the age
@@ -630,7 +630,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagNutzerUnter25()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagNutzerUnter25Jahre])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagNutzerUnter25])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetAlterJüngsterNutzer(), KFZSpezifischeMeldungsTexte.AlterJüngsterNutzer);
                 letztesZwischenErgebnis = rechenFunktionen.BerechneZuAbschlagNutzerUnter25Jahren(zwischenSumme9, aktuelleZwischenSumme, (int)produktDatenKFZ.GetAlterJüngsterNutzer(), beitragsTabellenDaten);
@@ -641,7 +641,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagNutzerUnter30()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagNutzerUnter30Jahre])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagNutzerUnter30])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetAlterJüngsterNutzer(), KFZSpezifischeMeldungsTexte.AlterJüngsterNutzer);
                 // Unlike the under-23 and under-25 steps, the age check happens here, and the age
@@ -657,7 +657,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagRabattSchutz()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagRabattSchutz]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagRabattSchutz]
                 && produktDatenKFZ.GetRabattSchutzVereinbart())
             {
                 var elementIDFabrik = new TarifVersion201504.ZuschlagRabattSchutzElementIdFabrik(produktDatenKFZ);
@@ -672,7 +672,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagSonderausstattung()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagSonderausstattungInEuro]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagSonderausstattung]
                 && SollBerechnetWerden(produktDatenKFZ.GetSummeDerZuschlagspflichtigenSonderausstattung()))
             {
                 letztesZwischenErgebnis = KFZRechenFunktionen.BerechneZuschlagSonderausstattung(aktuelleZwischenSumme, zwischenSumme15, (decimal)produktDatenKFZ.GetSummeDerZuschlagspflichtigenSonderausstattung(), (int)produktDatenKFZ.GetFahrzeugGesamtNeuwert());
@@ -683,7 +683,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagTarifstufeK2()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagTarifstufeK2])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuAbschlagTarifK1K2])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetTarifStufe(), KFZSpezifischeMeldungsTexte.Tarifstufe);
                 if (produktDatenKFZ.GetTarifStufe() == BT_ST_Tarifstufe.K2)
@@ -700,7 +700,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagUnfallHilfe()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagUnfallHilfeInEuro]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagUnfallHilfe]
                 && produktDatenKFZ.GetUnfallHilfeWirdAbgeschlossen())
             {
                 letztesZwischenErgebnis = rechenFunktionen.BerechneZuschlagUnfallHilfe(aktuelleZwischenSumme, beitragsTabellenDaten, ERundungsart.KaufmännischAufZweiStellenRunden);
@@ -720,7 +720,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagVersicherungsNehmerIstNichtHalter()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagVersicherungsNehmerIstNichtHalter])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagVersicherungsNehmerIstNichtHalter])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetHalterIstSonstigerAbweichenderHalter(), KFZSpezifischeMeldungsTexte.HalterBezugZuVN);
                 // The cast to bool relies on the existence check on the previous line.
@@ -732,7 +732,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagWertgutachten()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagWertgutachtenInProzent]
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagWertgutachten]
                 && SollBerechnetWerden(produktDatenKFZ.GetZuschlagWertgutachtenInProzent()))
             {
                 letztesZwischenErgebnis = KFZRechenFunktionen.BerechneZuschlagWertgutachten(aktuelleZwischenSumme, zwischenSumme15, (decimal)produktDatenKFZ.GetZuschlagWertgutachtenInProzent());
@@ -743,7 +743,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZuschlagZentralInkasso()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuschlagZentralInkasso])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.ZuschlagZentralInkasso])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(Produktdaten.GetZahlweg(), AllgemeineMeldungstexte.Zahlweg);
                 // The surcharge applies only to central collection. Other payment methods leave
@@ -759,7 +759,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.TarifVersion201604
 
         private void BerechneZweitwagennachlass()
         {
-            if (rechenVektor[(int)RechnenVektorElement.ZuAbschlagZweitwagen])
+            if (rechenVektor[(int)EFachlicheRechenFunktionen.Zweitwagennachlass])
             {
                 AllgemeinesPrüfungsModul.PrüfeAufExistenzInBiPRO(produktDatenKFZ.GetFahrzeugIstZweitwagen(), KFZSpezifischeMeldungsTexte.FahrzeugIstZweitwagen);
                 letztesZwischenErgebnis = rechenFunktionen.BerechneZuAbschlagZweitWagen(aktuelleZwischenSumme, produktDatenKFZ.GetFahrzeugIstZweitwagen(), beitragsTabellenDaten);

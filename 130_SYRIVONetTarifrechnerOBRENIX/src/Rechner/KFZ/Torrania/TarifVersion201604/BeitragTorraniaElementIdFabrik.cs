@@ -85,11 +85,11 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.KFZ.Torrania.TarifVersion201604
 
             // For risk code 3, drivers up to 17 share the 18 to 24 offset of 22; for other codes
             // they get their own offset of 18.
-            if (this.alterJüngsterNutzer == BT_ST_AltersgruppeJuengsterFahrer.Bis17 && this.wagniskennziffer != 3)
+            if (this.alterJüngsterNutzer == BT_ST_AltersgruppeJuengsterFahrer.Bis17Jahre && this.wagniskennziffer != 3)
             {
                 element += 18;
             }
-            else if (this.alterJüngsterNutzer == BT_ST_AltersgruppeJuengsterFahrer.Zwischen18_24 || (this.wagniskennziffer == 3 && alterJüngsterNutzer == BT_ST_AltersgruppeJuengsterFahrer.Bis17))
+            else if (this.alterJüngsterNutzer == BT_ST_AltersgruppeJuengsterFahrer.Zwischen18_24 || (this.wagniskennziffer == 3 && alterJüngsterNutzer == BT_ST_AltersgruppeJuengsterFahrer.Bis17Jahre))
             {
                 element += 22;
             }

@@ -209,7 +209,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Sach.WohngebäudeGlas.TarifVers
             aktuelleZwischensumme += letztesZwischenErgebnis.Ergebnis;
             summeEinschlüsse += letztesZwischenErgebnis.Ergebnis;
 
-            produktDatenWohngebäudeGlas.GetDeckungMitArtId(BT_EnumDeckungErweitert.VGVGlasSonderkosten).SetNettoBeitrag(letztesZwischenErgebnis.Ergebnis);
+            produktDatenWohngebäudeGlas.GetDeckungMitArtId(BT_EnumDeckungErweitert.GlasSonderkosten).SetNettoBeitrag(letztesZwischenErgebnis.Ergebnis);
         }
 
         private void BerechneSonderZuAbschlag()

@@ -597,43 +597,43 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
 
             // The first branch whose step is enabled and whose type matches wins. A type whose
             // step is disabled for this product falls through to the exception.
-            if (rechenVektor[(int)EFachlicheRechenfunktionen.InvaliditätsleistungNachGlieder] &&
+            if (rechenVektor[(int)EFachlicheRechenfunktionen.Invaliditätsleistung] &&
                 deckungszugriff.IstInvaliditätsleistung())
             {
                BerechneInvaliditätsleistung(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.RenteNachGlieder] && deckungszugriff.IstRente())
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.Rente] && deckungszugriff.IstRente())
             {
                BerechneRente(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.AktivSchadenhilfeFester] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.AktivSchadenHilfe] &&
                      deckungszugriff.IstAktivSchadenhilfe())
             {
                BerechneAktivSchadenhilfe(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KrankenhaustagegeldFest] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.Krankenhaustagegeld] &&
                      deckungszugriff.IstKrankenhaustagegeld())
             {
                BerechneKrankenhaustagegeld(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KosmetischeOperationenFester] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KosmetischeOperationen] &&
                      deckungszugriff.IstKosmetischeOperationen())
             {
                BerechneKosmetischeOperationen(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.TodesfallleistungNachGlieder] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.Todesfallleistung] &&
                      deckungszugriff.IstTodesfallleistung())
             {
                BerechneTodesfallleistung(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.SuchBergungsUndRettungskostenFester] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.SuchBergungsRettungsKosten] &&
                      deckungszugriff.IstSuchBergungsUndRettungskosten())
             {
                // Search, rescue and recovery costs use the same routine as AktivSchadenhilfe. The
                // table element comes from the factory found for this coverage.
                BerechneAktivSchadenhilfe(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.TagegeldNachGlieder] && deckungszugriff.IstTagegeld())
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.Tagegeld] && deckungszugriff.IstTagegeld())
             {
                BerechneTagegeld(deckungszugriff);
             }
@@ -642,7 +642,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
             {
                BerechneÜbergangsleistung(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KinderInvaliditätsschutzFesterNachFestprozenten]
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KinderInvaliditätsschutZ]
                      && deckungszugriff.IstKinderInvaliditätsschutz())
             {
                BerechneKinderInvaliditätsschutz(deckungszugriff);
@@ -678,7 +678,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
             {
                BerechneRehaPlus(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.RehaPlusErwachsener] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.RehaPlusErwachsene] &&
                      deckungszugriff.IstRehaPlusErwachsener())
             {
                BerechneRehaPlus(deckungszugriff);
@@ -688,27 +688,27 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
             {
                BerechneRehaPlus(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.SofortService] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.SofortServiceUnfall] &&
                      deckungszugriff.IstSofortServiceUnfall())
             {
                BerechneSofortServiceUnfall(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.Schutzbrief] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.UnfallSchutzbrief] &&
                      deckungszugriff.IstUnfallSchutzbrief())
             {
                BerechneUnfallSchutzbrief(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KomfortPlusFestNachFestprozenten] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KomfortPlus] &&
                      deckungszugriff.IstKomfortPlus())
             {
                BerechneKomfortPlus(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.FamSchutzBriefMitOhneBeitrag] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.FamilienSchutzBrief] &&
                      deckungszugriff.IstFamilienSchutzbrief())
             {
                BerechneFamilienSchutzbrief(deckungszugriff);
             }
-            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KundenPlusMobilFesterNachFestprozenten] &&
+            else if (rechenVektor[(int)EFachlicheRechenfunktionen.KundenPlus] &&
                      deckungszugriff.IstKundenPlusMobil())
             {
                BerechneKundenPlusMobil(deckungszugriff);
@@ -825,7 +825,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
          // Booking convalescence benefit together with hospital daily benefit is refused when the
          // product has no Genesungsgeld step. The daily benefit is not priced without it.
          if (deckungszugriff.GenesungsGeldIstAbgeschlossen() && !rechenVektor[(int)
-            EFachlicheRechenfunktionen.Genesungsgeld])
+            EFachlicheRechenfunktionen.KrankenhaustagegeldPlus])
          {
             throw AllgemeinesPrüfungsModul.ErstelleFehlermeldung(
                UnfallspezifischeMeldungstexte.DeckungNichtVerfügbar,
@@ -876,7 +876,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
 
       private void BerechnePersonenbezogeneZuAbschläge()
       {
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.HeilberuferzuschlagFestNachSummenabhaengigerGrundbeitragProzent])
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.ZuschlagHeilberufe])
          {
             // This writes into aktuelleSummeFürVersichertePersonen while enumerating the keys of
             // rechenwegeFürVersichertePersonen. Writing to the dictionary being enumerated would
@@ -898,7 +898,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
             }
          }
 
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.ReiterzuschlagNachPromilleNachSummenabhaengigerGrundbeitragProzent])
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.ReiterZuAbschlag])
          {
             foreach (string idDerPerson in rechenwegeFürVersichertePersonen.Keys)
             {
@@ -921,7 +921,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
             UnfallspezifischeMeldungstexte.ZwischenergebnisNachReiterzuschlagUndHeilberuf);
 
          // The risk surcharge is applied to the sum that includes both earlier surcharges.
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.RisikozuschlagNachPromilleDerVersicherungssumme])
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.Risikozuschlag])
          {
             foreach (string idDerPerson in rechenwegeFürVersichertePersonen.Keys)
             {
@@ -945,7 +945,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
       {
          // The electronic direct debit discount and the ZentaTor discount record no named subtotal
          // of their own. Their effect shows only in the next named subtotal.
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.ElektronischesEinzugsverfahrenMaximalJe100EuroGesamt] &&
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.ElektronischesEinzugsverfahrenEEVNachlass] &&
              zugriffUnfallProdukt.SollNachlassFürElektronischesEinzugsverfahrenGerechnetWerden())
          {
             BerechneElektronischesEinzugsverfahrenNachlass();
@@ -954,12 +954,12 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
          {
             BerechneZahlwegZuschlag();
          }
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.ZentaTorNachlagProduktNachFestprozenten] &&
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.ZentaTorNachlass] &&
              zugriffUnfallProdukt.GetZentaTornachlass())
          {
             BerechneZentaTorNachlass();
          }
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.DauernachlagProduktNachFestprozenten])
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.Dauernachlass])
          {
             BerechneDauerNachlass();
          }
@@ -1115,18 +1115,18 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
          // Order matters: each discount takes the sum left by the previous one, so the percentages
          // compound. If each takes its percentage of its input, 1000 with 10 % off and then 5 %
          // off ends at 855, not 850.
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.SonderzuabschlagProzentjedoch]) BerechneSonderZuAbschlag();
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.RahmenvertragsnachlagFestNachFestprozenten])
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.SonderZuAbschlag]) BerechneSonderZuAbschlag();
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.Rahmenvertragsnachlass])
             BerechneRahmenvertragsNachlass();
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.AktionsnachlagFestInProzent]) BerechneAktionsNachlass();
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.Aktionsnachlass]) BerechneAktionsNachlass();
          // The Kombi and Treue discounts need both the product step and the contract flag. When
          // either is missing, slots 6 and 7 get no subtotal at all.
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.KombinachlagFestNachFestprozenten] &&
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.Kombinachlass] &&
              zugriffUnfallProdukt.GetKombinachlass())
          {
             BerechneKombinachlass();
          }
-         if (rechenVektor[(int)EFachlicheRechenfunktionen.TreuenachlagFestNachFestprozenten] &&
+         if (rechenVektor[(int)EFachlicheRechenfunktionen.Treuebonus] &&
              zugriffUnfallProdukt.GetTreuenachlass())
          {
             BerechneTreuenachlass();
@@ -1212,7 +1212,7 @@ namespace SYRIVO.Net.TarifrechnerOBRENIX.Rechner.Unfall.Übergreifend.AbTarifVer
 
       private void BerechneZuAbschlagTarifniveaufaktor()
       {
-         if (!rechenVektor[(int)EFachlicheRechenfunktionen.FaktorNachFestwertAlsDaviation])
+         if (!rechenVektor[(int)EFachlicheRechenfunktionen.Tarifniveaufaktor])
          {
             return;
          }
