@@ -159,14 +159,14 @@ namespace Unfall
             
             BT_Unfall.setzeVersicherungssummeOderLeistungInDeckung(
                 deckung, BT_EnumVersicherungssummeOderLeistungBasis.DeckungssummePersonenschaden, info.Text,
-                BT_ST_Werteinheit.Wert, BT_ST_Waehrungsschluessel.EUR);
+                BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, BT_ST_Waehrungsschluessel.Euro_EUR);
             // Maximum payout = base sum × progression / 100, where progression is taken as a
             // percentage; for example 50000 at 500 gives 250000. Unlike the Hoechstsumme property,
             // this depends on the product's progression.
             BT_Unfall.setzeVersicherungssummeOderLeistungInDeckung(
                 deckung, BT_EnumVersicherungssummeOderLeistungBasis.Hoechstentschaedigungssumme, 
                 (Convert.ToDecimal(info.Text) * BT_Unfall.holeWertAusHandwerkerschutz(verkaufsprodukt, BT_EnumVersicherungssummeOderLeistungBasis.Progression) / progression).ToString(),
-                BT_ST_Werteinheit.Wert, BT_ST_Waehrungsschluessel.EUR);
+                BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, BT_ST_Waehrungsschluessel.Euro_EUR);
         }
     }
 }

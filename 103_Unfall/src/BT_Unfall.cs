@@ -157,7 +157,7 @@ namespace Unfall
             }
 
             //bei Bank/Postbank EZ oder Lastschrift gibt es 2%
-            if (zahlungsart == null || zahlungsart == BT_ST_Zahlungsart.Lastschrift_4)
+            if (zahlungsart == null || zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
             {
                 bankenZahlungRabatt = 0.02M;
             }
@@ -326,13 +326,13 @@ namespace Unfall
             // Innerhalb des Zweiges der Unfallsparte kommt eine Deckung.
             BT_Deckung Deckung = new BT_Deckung() { Bezeichnung = HANDWERKERUNFALLSCHUTZ};
             suh.Elementarprodukt.Add(Deckung);
-            suh.Sparte = BT_ST_Sparte.Unfall_43;
+            suh.Sparte = BT_ST_Sparte.Unfall_030;
             suh.Bezeichnung = HANDWERKERSCHUTZ;
 
             // Der Input der Deckung bezüglich der Progression des Handwerkerschutzes wird dabei 
             // ignoriert und immer 500€ in die Ausgabe geschrieben.
             setzeVersicherungssummeOderLeistungInDeckung(Deckung, BT_EnumVersicherungssummeOderLeistungBasis.Progression, "500",
-                                                         BT_ST_Werteinheit.Euro_1, BT_ST_Waehrungsschluessel.Euro_41);
+                                                         BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, BT_ST_Waehrungsschluessel.Euro_EUR);
 
             // Dauer wird fest auf drei Jahre gesetzt
             Deckung.Dauer = new BT_Dauer();
@@ -345,12 +345,12 @@ namespace Unfall
             setzeVersicherungssummeOderLeistungInDeckung(Deckung,
                                                             BT_EnumVersicherungssummeOderLeistungBasis.DeckungssummePersonenschaden,
                                                             "50000",
-                                                            BT_ST_Werteinheit.Waehrung_3, BT_ST_Waehrungsschluessel.Euro_41);
+                                                            BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, BT_ST_Waehrungsschluessel.Euro_EUR);
 
             setzeVersicherungssummeOderLeistungInDeckung(Deckung,
                                                             BT_EnumVersicherungssummeOderLeistungBasis.Hoechstentschaedigungssumme,
                                                             "250000",
-                                                            BT_ST_Werteinheit.Waehrung_3, BT_ST_Waehrungsschluessel.Euro_41);
+                                                            BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, BT_ST_Waehrungsschluessel.Euro_EUR);
 
 
             //  Dynamik wird gesetzt
@@ -378,7 +378,7 @@ namespace Unfall
 
 
             // Zahlungsweise wird zurzeit auf alle sechs Monate fixiert.
-            Deckung.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.AlleSechsMonate_5;
+            Deckung.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
 
             suh.GewuenschteZahlungsweise = Deckung.GewuenschteZahlungsweise;
             return suh;
@@ -410,7 +410,7 @@ namespace Unfall
 
                     BT_Beitrag b = new BT_Beitrag();
                     b.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
-                    b.Zahlungsweise = BT_ST_Zahlungsweise.AlleSechsMonate_5;
+                    b.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                     b.Betrag = betrag;
                     deckung.Beitrag.Add(b);
                     deckung.GewuenschteZahlungsweise = b.Zahlungsweise;
@@ -422,7 +422,7 @@ namespace Unfall
                     {
                         // der Beitrag wird auch noch im HW-Schutz gesetzt
                         handwerkerschutz.Beitrag = deckung.Beitrag;
-                        handwerkerschutz.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.AlleSechsMonate_5;
+                        handwerkerschutz.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                     }
                 }
             }
@@ -615,7 +615,7 @@ namespace Unfall
             //Steuer
             _steuerListe.Add(new BT_Steuer()
             {
-                ArtID = BT_ST_Steuerart.Versicherungssteuer_0,
+                ArtID = BT_ST_Steuerart.Versicherungsteuer_1,
                 Betrag = 19
             });
 
@@ -628,8 +628,8 @@ namespace Unfall
                 {
                     ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
                     Betrag = 10.97M,
-                    Waehrung = BT_ST_Waehrungsschluessel.Euro_41,
-                    Zahlungsweise = BT_ST_Zahlungsweise.AlleSechsMonate_5,
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
+                    Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2,
                     Steuer = _steuerListe
                 });
             }
@@ -639,8 +639,8 @@ namespace Unfall
                 {
                     ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
                     Betrag = 11.2M,
-                    Waehrung = BT_ST_Waehrungsschluessel.Euro_41,
-                    Zahlungsweise = BT_ST_Zahlungsweise.AlleSechsMonate_5,
+                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
+                    Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2,
                     Steuer = _steuerListe
                 });
             }
@@ -649,24 +649,24 @@ namespace Unfall
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.DeckungssummePersonenschaden,
                 Wert = 100000,
-                Waehrung = BT_ST_Waehrungsschluessel.Euro_41
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
             });
             _versSummenListe.Add(new BT_VersicherungssummeOderLeistung()
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Hoechstentschaedigungssumme,
                 Wert = 350000,
-                Waehrung = BT_ST_Waehrungsschluessel.Euro_41
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
             });
             _versSummenListe.Add(new BT_VersicherungssummeOderLeistung()
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Progression,
                 Wert = 350,
-                Werteinheit = BT_ST_Werteinheit.Euro_1
+                Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
             });
 
             //   KinderUnfall
             BT_SUHVersicherung suhVersicherung = new BT_SUHVersicherung();
-            suhVersicherung.Sparte = BT_ST_Sparte.Unfall_43;
+            suhVersicherung.Sparte = BT_ST_Sparte.Unfall_030;
             suhVersicherung.Bezeichnung = "UnfallKompakt";
             suhVersicherung.ID = Guid.NewGuid().ToString();
             suhVersicherung.Dauer = new BT_Dauer() { LaufzeitJahre = 3 };
@@ -699,7 +699,7 @@ namespace Unfall
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Krankenhaustagegeld,
                 Wert = 15,
-                Waehrung = BT_ST_Waehrungsschluessel.Euro_41
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
             });
 
             if (_versichertePersonPartnerId != null)
@@ -716,7 +716,7 @@ namespace Unfall
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                 Wert = 5000,
-                Waehrung = BT_ST_Waehrungsschluessel.Euro_41
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
             });
 
             if (_versichertePersonPartnerId != null)
@@ -733,7 +733,7 @@ namespace Unfall
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                 Wert = 25000,
-                Waehrung = BT_ST_Waehrungsschluessel.Euro_41
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
             });
 
             if (_versichertePersonPartnerId != null)
@@ -750,7 +750,7 @@ namespace Unfall
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.LeistungAbTag,
                 Wert = 15,
-                Waehrung = BT_ST_Waehrungsschluessel.Euro_41
+                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
             });
 
             if (_versichertePersonPartnerId != null)
