@@ -10,8 +10,6 @@ namespace SYRIVO.Net.Service.Leben
     using SYRIVO.Net.BL;
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Schnittstelle;
-    using SYRIVO.Net.Global.Settings;
-    using SYRIVO.Net.Service.Global;
     using iTextSharp.text.pdf;
 
     public static class helper
@@ -139,7 +137,7 @@ namespace SYRIVO.Net.Service.Leben
                 // as the start of its own block.
                 for (int i = idx; i >= 0; i--)
                 {
-                    if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiElementStart))
+                    if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.StartMehrfachAuswahl))
                     {
                         minIdx = i;
                         break;
@@ -151,7 +149,7 @@ namespace SYRIVO.Net.Service.Leben
                     var maxIdx = -1;
                     for (int i = minIdx; i < p.KindInfos.Count; i++)
                     {
-                        if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiElementEnde))
+                        if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.EndeMehrfachAuswahl))
                         {
                             maxIdx = i;
                             break;
@@ -179,7 +177,7 @@ namespace SYRIVO.Net.Service.Leben
                 var minIdx = -1;
                 for (int i = idx; i >= 0; i--)
                 {
-                    if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiElementStart))
+                    if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.StartMehrfachAuswahl))
                     {
                         minIdx = i;
                         break;
@@ -191,7 +189,7 @@ namespace SYRIVO.Net.Service.Leben
                     var maxIdx = -1;
                     for (int i = minIdx; i < p.KindInfos.Count; i++)
                     {
-                        if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiElementEnde))
+                        if (p.KindInfos[i].Kennzeichen.HasValue && p.KindInfos[i].Kennzeichen.Value.HasFlag(BT_Kennzeichen.EndeMehrfachAuswahl))
                         {
                             maxIdx = i;
                             break;

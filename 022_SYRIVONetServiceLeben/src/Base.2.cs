@@ -4,13 +4,10 @@ using System.IO;
 using System.Collections.Generic;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Kunde;
 using System.Xml.Serialization;
 using System.Text;
 using System.Linq;
 using Microsoft.CSharp.RuntimeBinder;
-using SYRIVO.Net.BL.Schnittstelle;
-
 namespace SYRIVO.Net.Service.Leben
 {
     public static partial class Base<T>
@@ -49,7 +46,7 @@ namespace SYRIVO.Net.Service.Leben
 				setNLD(store.BusinessObject, cp);
 				// Origin is Online or Offline from ConfigCollection.isonline, plus whether the
 				// request came by direct link.
-				store.BusinessObject.SetzeInfoVersion(((ConfigCollection.isonline) ? BT_ST_Herkunft.Online : BT_ST_Herkunft.Offline), cp.IsDirektlink);
+				store.BusinessObject.SetzeInfoVersion(((ConfigCollection.isonline) ? BT_ST_Herkunft.CalneDexOnline_0 : BT_ST_Herkunft.CalneDexOffline_1), cp.IsDirektlink);
 
 			}
 

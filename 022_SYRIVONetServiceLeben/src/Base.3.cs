@@ -99,7 +99,7 @@ namespace SYRIVO.Net.Service.Leben
             Store s = storeHouse.GetStore(cp);
             if (s.BusinessObject != null)
             {
-                (s.BusinessObject as dynamic).SetzeInfoVersion(ConfigCollection.isonline ? BT_ST_Herkunft.DeutscherBestandsbereich : BT_ST_Herkunft.DeutscherStandardbereich, cp.IsDirektlink);
+                (s.BusinessObject as dynamic).SetzeInfoVersion(ConfigCollection.isonline ? BT_ST_Herkunft.CalneDexOnline_0 : BT_ST_Herkunft.CalneDexOffline_1, cp.IsDirektlink);
             }
         } // end setInfover
     } // end Base<>

@@ -6,11 +6,7 @@ using System.Reflection;
 using System.Runtime.Remoting;
 using System.Text.RegularExpressions;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Inhalt;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Technik;
-using SYRIVO.Net.Service.NLD;
-using SV_I_Allg;
 using SYRIVO.Service;
 using System.Web;
 

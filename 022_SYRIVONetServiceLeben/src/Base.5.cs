@@ -3,23 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SYRIVO.Service;
+using SYRIVO.Service.Helper;
 using System.ServiceModel;
-using SYRIVO.Service.Basis;
-using SYRIVO.Net.Service.FDomain;
 using SYRIVO.Net.DM.Schnittstelle;
 using System.Diagnostics;
-using SYRIVO.Net.Service.WebServiceDaten.InfoBasis;
-using SYRIVO.Service.Helper;
-using SYRIVO.Service.Config;
-using SYRIVO.Net.Service.WebDaten;
-using SYRIVO.Net.DM.Schnittstelle.Funktionen;
-using SYRIVO.Net.DM.Schnittstelle.Objekte;
-using SYRIVO.Net.DM.Schnittstelle.Verwaltung;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global.Konfiguration;
 using iTextSharp.text.pdf;
-using SYRIVO.Net.EMail;
-
 namespace SYRIVO.Net.Service.Leben
 {
     public static partial class Base<T>
@@ -110,7 +100,7 @@ namespace SYRIVO.Net.Service.Leben
                 ConfigCollection.Log(ConfigCollection.Log_severity.debug, 12, callingMeth.GetMethod().ReflectedType.Name + " " + callingMeth.GetMethod().Name + " eingabe:", aes);
             }
 
-            T oLeben = DoRoundTrip(cp, dt, null, false, null, eBL).Item1;
+            T oLeben = (T)DoRoundTrip(cp, dt, null, false, null, eBL).Item1;
 
             var ret = new List<R>();
             // The same round-trip object serves as both output source and correction source here.
@@ -130,7 +120,7 @@ namespace SYRIVO.Net.Service.Leben
             dynamic __bl = ofs;
             dynamic st = __bl.ErzeugeBildschirmausgabe(TabSchluessel);
             // Creates the result through the parameterless constructor looked up for R.
-            R rl = (R)GetCalcMethods<R>().dC.Invoke(new object[0]);
+            R rl = (R)GetCalcMethods<R>().Constructor.Invoke(new object[0]);
             calcReturn hC = rl as calcReturn;
 
             // Null output or null errors become empty lists, so callers can enumerate them without

@@ -1,8 +1,4 @@
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Model_Steuerung;
-using SYRIVO.Net.DM.Schnittstelle.Tabellen;
-using SYRIVO.Net.Global.Helper;
-using SYRIVO.Net.Serialisierung;
 using SYRIVO.Service;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.Service;
 using SYRIVO.Service;
-using SYRIVO.Net.Service.Helper;
 using System.Text;
 using SYRIVO.Net.Service.Leben;
 using System.IO;
@@ -37,7 +36,7 @@ namespace SYRIVO.Net.Service.Leben
 
                 ServiceConfig serviceKonfiguration = konfiguration as ServiceConfig;
                 if (serviceKonfiguration == null)
-                    throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.MV_Getter, SYRIVO.Net.Global.Meldung.BT_ST_Meldung.BT, "Fehler: ServiceKonfiguration nicht gefunden."));
+                    throw new SYRIVO.Net.Global.Meldung.BT_Exception(SYRIVO.Net.Global.BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, SYRIVO.Net.Global.Meldung.BT_ST_Meldung.KonfigurationKeoenneNichtGelesenWerden, "Fehler: ServiceKonfiguration nicht gefunden."));
 
                 if (serviceKonfiguration.DS_UseSHRINK)
                 {
@@ -111,7 +110,7 @@ namespace SYRIVO.Net.Service.Leben
                             {
                                 // A failing check is treated the same as a negative result, so the
                                 // tab gets no screen output.
-                                canContinue = helper.check(errFInfo);
+                                canContinue = helper.check(errFInfo, null);
                             }
                             catch (Exception)
                             {
@@ -155,7 +154,7 @@ namespace SYRIVO.Net.Service.Leben
                                     // der Ausgabebildschirm im Locked-Mode auszugeben ist
                                     errFInfo = objectILead.GetTabErfassungsfeld(kvp.Value, true);
                                     if (canContinue)
-                                        canContinue = helper.check(errFInfo);
+                                        canContinue = helper.check(errFInfo, null);
                                     if (canContinue)
                                         bout = x.Item1;
                                 }

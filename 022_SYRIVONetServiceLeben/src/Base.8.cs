@@ -8,33 +8,15 @@ using SYRIVO.Net.BL.Basis;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Linq;
-using SYRIVO.Net.DM.Schnittstelle.BiPRO.BiPRO430.Kundendaten;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Tarifierung.TarifierungsAnforderung;
-
-using SYRIVO.Net.Service.Leben.Global;
-using SYRIVO.Net.DM.Bipro.Tarifierung.TarifierungsAntwort.Kalkulationsergebnis;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using SYRIVO.Net.DM.Bipro.Tarifierung.Typen;
-using SYRIVO.Net.DM.Bipro.Tarifierung.Global;
-using SYRIVO.Net.DM.Bipro430.Tarifierung;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.TarifierungAnforderung;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.ProduktAnforderung.SachPersonen;
-using SYRIVO.Net.DM.Bipro430.Global;
 using SYRIVO.Net.BL.Kundendaten;
 using System.Net.Mail;
 using System.Windows.Forms;
 using System.Net.Http;
-using SYRIVO.Net.DM.RestModels;
 using System.Net.Http.Headers;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.ProduktAnforderung.Risiken;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.ProduktAnforderung.Leistungen;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.ProduktAnforderung;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.ProduktAnforderung.NachPruefen;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.ProduktAnforderung.Anhaenge;
-using SYRIVO.Net.DM.Bipro430.Tarifierung.ProduktAnforderung.ErgaenzendeInformation;
 using System.Drawing.Imaging;
 using System.Threading;
 using SYRIVO.Net.Global.Konfiguration;
@@ -224,7 +206,7 @@ namespace SYRIVO.Net.Service.Leben
                     // in-memory business object is kept.
                     if (xparams.Count > 0) // irgend etwas was an die DB gesendet wurde..
                     {
-                        var nBL = storeHouse.getC(Type.GetType(xparams["typ"]));
+                        dynamic nBL = storeHouse.getC(Type.GetType(xparams["typ"]));
                         // An empty "BL" entry leaves the current business object in place even
                         // though a new instance of the stored type has already been created.
                         if (xparams["BL"].Length > 0)
@@ -263,7 +245,7 @@ namespace SYRIVO.Net.Service.Leben
 
                     if (sessionData.Count > 0)
                     {
-                        var freshBL = storeHouse.getC(Type.GetType(sessionData["typ"]));
+                        dynamic freshBL = storeHouse.getC(Type.GetType(sessionData["typ"]));
                         if (sessionData["BL"].Length > 0)
                         {
                             var blStream = new MemoryStream(System.Text.Encoding.Default.GetBytes(sessionData["BL"]));

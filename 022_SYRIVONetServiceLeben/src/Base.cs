@@ -2,11 +2,8 @@ using System;
 using System.Dynamic;
 using System.Text;
 using System.IO;
-using SYRIVO.Net.Model;
 using SYRIVO.Service;
 using System.Xml.Serialization;
-using SYRIVO.Net.Helper;
-
 namespace SYRIVO.Net.Service.Leben
 {
     public static partial class Base<T>

@@ -8,7 +8,6 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Runtime.Serialization.Json;
-using SYRIVO.Net.Service.Helper;
 using DRATEREX.Settings2;
 
 namespace SYRIVO.Net.Service.Leben
@@ -45,7 +44,7 @@ namespace SYRIVO.Net.Service.Leben
                         // data2Xchange.
                         if (goOnCounter < 1800)
                         {
-                            SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.Information, 8000, "Callback", "?lid=" + Aggregate.ClientId.ToString() + "&foid=" + ClientIdFo.ToString());
+                            SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.info, 8000, "Callback", "?lid=" + Aggregate.ClientId.ToString() + "&foid=" + ClientIdFo.ToString());
 
                             // Session values may carry surrounding double quotes, which are
                             // trimmed before they are put into the query string.
@@ -71,7 +70,7 @@ namespace SYRIVO.Net.Service.Leben
                                 using (Logger LX = new Logger())
                                     LX.IS2_4_polling_IS2_result(Aggregate.ClientId, "Abbruch! Es wurden nicht alle Unterschriftenfelder unterzeichnet.   " + response);
                                 D.Hostname = "Abbruch! Es wurden nicht alle Unterschriftenfelder unterzeichnet.";
-                                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.Information, 8000, "Break", D.Hostname);
+                                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.info, 8000, "Break", D.Hostname);
                                 return;
                             }
                             using (Logger LX = new Logger())
@@ -224,7 +223,7 @@ namespace SYRIVO.Net.Service.Leben
 
                                     using (Logger LX = new Logger())
                                         LX.IS2_6_PDFinTAA_data(Aggregate.ClientId, buf1);
-                                    SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.Information, 8000, "CreatedELAis2", cbID_InsertPDF.ToString());
+                                    SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.info, 8000, "CreatedELAis2", cbID_InsertPDF.ToString());
 
                                     // Stored for 60 days under a fresh id. The download link built
                                     // next points at this same file name.
@@ -340,7 +339,7 @@ namespace SYRIVO.Net.Service.Leben
                                                     // On failure the download link is cleared, so the
                                                     // client gets only the error text.
                                                     D.Endpoint = null;
-                                                    SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.Error, 8000, "ELAsend", D.Hostname);
+                                                    SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception, 8000, "ELAsend", D.Hostname);
                                                 }
                                                 else
                                                 {
@@ -353,7 +352,7 @@ namespace SYRIVO.Net.Service.Leben
                                                     // held before.
                                                     if (!string.IsNullOrWhiteSpace(serviceResult.ResultMessage))
                                                         D.Hostname = "Meldung aus Verarbeitung! " + serviceResult.ResultMessage;
-                                                    SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.Information, 8000, "ELAsend", "sucess");
+                                                    SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.info, 8000, "ELAsend", "sucess");
                                                 }
 
                                             }
@@ -362,7 +361,7 @@ namespace SYRIVO.Net.Service.Leben
                                         {
                                             using (Logger LX = new Logger())
                                                 LX.IS2_9_ELA_EX_Msg(Aggregate.ClientId, ex.ToString());
-                                            SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.Error, 8000, "ELAsend[EX]", ex.ToString());
+                                            SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception, 8000, "ELAsend[EX]", ex.ToString());
                                             // Any exception during load, parsing or submission
                                             // lands here. The result is still serialised below,
                                             // with Secure false.

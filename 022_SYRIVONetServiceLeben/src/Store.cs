@@ -285,7 +285,7 @@ namespace SYRIVO.Net.Service.Leben
             }
             catch (Exception ex)
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "saveAsync BL", ex.ToString(), false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveAsync BL", ex.ToString(), false);
             }
 
             try
@@ -307,7 +307,7 @@ namespace SYRIVO.Net.Service.Leben
             }
             catch (Exception ex)
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "saveAsync BLP", ex.ToString(), false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveAsync BLP", ex.ToString(), false);
             }
 
             try
@@ -326,7 +326,7 @@ namespace SYRIVO.Net.Service.Leben
             }
             catch (Exception ex)
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "saveAsync Allg", ex.ToString(), false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveAsync Allg", ex.ToString(), false);
             }
 
 
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.Service.Leben
                 catch (Exception ex)
                 {
                     this.stringCacheLock.ReleaseReaderLock();
-                    ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "saveAsync Allg", ex.ToString(), false);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveAsync Allg", ex.ToString(), false);
                 }
 
             }
@@ -361,7 +361,7 @@ namespace SYRIVO.Net.Service.Leben
                         lg.in_up_T_sessDat(this.clientID.ToString(), ts,
                             BLType, _1, _2, _3, _4);
 
-                        ConfigCollection.Log(ConfigCollection.Log_severity.traceMessage, 7001, "saveAsync DB", "saved: stringCache.Count" + this.stringCache.Count.ToString(), false);
+                        ConfigCollection.Log(ConfigCollection.Log_severity.debug, 7001, "saveAsync DB", "saved: stringCache.Count" + this.stringCache.Count.ToString(), false);
                     }
                 }
                 else
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.Service.Leben
             }
             catch (Exception ex)
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "saveAsync DB", ex.ToString(), false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveAsync DB", ex.ToString(), false);
             }
         }
 
@@ -446,7 +446,7 @@ namespace SYRIVO.Net.Service.Leben
                 }
                 catch (Exception ex)
                 {
-                    ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "saveBLOnlyAsync BL", ex.ToString(), false);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveBLOnlyAsync BL", ex.ToString(), false);
                 }
             }
 
@@ -507,7 +507,7 @@ namespace SYRIVO.Net.Service.Leben
             }
             catch (Exception ex)
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "saveBLOnlyAsync DB", ex.ToString(), false);
+                ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "saveBLOnlyAsync DB", ex.ToString(), false);
             }
         }
 
@@ -722,7 +722,7 @@ namespace SYRIVO.Net.Service.Leben
                         // skipped; an unknown key means the cache does not match the one used by
                         // shrink.
                         stringCacheLock.ReleaseReaderLock();
-                        ConfigCollection.Log(ConfigCollection.Log_severity.error, 7001, "store shrunk", "SHRUNK: Key {" + key + "} not found! CacheLength=" + stringCache.Count, false);
+                        ConfigCollection.Log(ConfigCollection.Log_severity.logic_Exception, 7001, "store shrunk", "SHRUNK: Key {" + key + "} not found! CacheLength=" + stringCache.Count, false);
                         throw new Exception("SHRUNK: Key {" + key + "} not found! CacheLength=" + stringCache.Count);
                     }
 

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.SessionState;
 using System.ServiceModel;
 using SYRIVO.Service;
-using SYRIVO.Service.Config;
 using SYRIVO.Net.DM.Schnittstelle;
 using System.Diagnostics.Contracts;
 using SYRIVO.Net.DM;

@@ -256,7 +256,7 @@ namespace SYRIVO.Net.Service.Leben
                             }
                             if (d["PL_Person"].Length > 0)
                             {
-                                sto.PersonBusinessObject = Logger.vC(Base<string>.AntragMethods.miL.Invoke(null, new object[] { new MemoryStream(Encoding.Default.GetBytes(d["PL_Person"])) }));
+                                sto.PersonBusinessObject = Logger.vC(Base<string>.AntragMethods.LadeGeschaeftsvorgang.Invoke(null, new object[] { new MemoryStream(Encoding.Default.GetBytes(d["PL_Person"])) }));
                             }
                             if (d["Meta_Data"].Length > 0)
                             {
@@ -266,13 +266,13 @@ namespace SYRIVO.Net.Service.Leben
                                 // list.
                                 sto.stringCache = dctjsonser.ReadObject(ms) as SortedList<int, string>;
                             }
-                            ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG_100, 7001, "storeHouse get", "Store from DB", false);
+                            ConfigCollection.Log(ConfigCollection.Log_severity.debug, 7001, "storeHouse get", "Store from DB", false);
                             Stores.Add(sto);
                         }
                     }
                     catch (Exception ex)
                     {
-                        ConfigCollection.Log(ConfigCollection.Log_severity.CRITICAL_0000, 7001, "storeHouse get_DB", ex.ToString(), false);
+                        ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 7001, "storeHouse get_DB", ex.ToString(), false);
                     }
                 }
                 if (sto == null)
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.Service.Leben
         {
             lock (Stores)
             {
-                var scfg = Konfiguration.BT_Konfiguration.GetKonfiguration("ServiceKonfiguration") as ServiceConfig;
+                var scfg = SYRIVO.Net.Global.Konfiguration.BT_Konfiguration.GetKonfiguration("ServiceKonfiguration") as ServiceConfig;
                 if (scfg == null)
                 {
                     throw new Exception("Fehler: ServiceKonfiguration nicht gefunden.");
@@ -303,7 +303,7 @@ namespace SYRIVO.Net.Service.Leben
                 // With DS_MaxBLsInRam 50 and 60 stores, the 10 least recently fetched are dropped.
                 foreach (var sto in Stores.OrderByDescending(x => x.LastGet).Skip(Math.Max(scfg.DS_MaxBLsInRam, 0)).ToList())
                 {
-                    ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG_100, 7001, "storeHouse clean", "remove cid" + sto.ClientID, false);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 7001, "storeHouse clean", "remove cid" + sto.ClientID, false);
                     Stores.Remove(sto);
                 }
                 Action a = () =>

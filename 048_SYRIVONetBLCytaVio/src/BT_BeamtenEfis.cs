@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.CytaVio
             efiZ.AddTo(result, person, GetWertBesoldungsdaten, SetWertBesoldungsdaten);
 
             var efiPanelDienstzeit = BT_ErfassungsfeldFabrik.InfoOberpunkt("ZeileDienstzeit", "Dienstzeit bis heute (Jahre/Monate) *");
-            efiPanelDienstzeit.Typ = BT_Typ.Unbekannt;
+            efiPanelDienstzeit.Typ = BT_Typ.ZeileZweiIntegerLabel;
             efiPanelDienstzeit.AddTo(result);
 
             var efiDJ = BT_ErfassungsfeldFabrik.InfoIntPflicht("DienstzeitInJahren", "Dienstzeit bis heute (Jahre)");
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.CytaVio
             efiDM.AddTo(efiPanelDienstzeit, person, GetWertBesoldungsdaten, SetWertBesoldungsdaten);
 
             var efiPanelSonstigeZeiten = BT_ErfassungsfeldFabrik.InfoOberpunkt("ZeileSonstigeZeiten", "Sonstige Zeiten (Jahre/Monate)");
-            efiPanelSonstigeZeiten.Typ = BT_Typ.Unbekannt;
+            efiPanelSonstigeZeiten.Typ = BT_Typ.ZeileZweiIntegerLabel;
             efiPanelSonstigeZeiten.AddTo(result);
 
             var efiSJ = BT_ErfassungsfeldFabrik.InfoInt("SonstigeZeitenInJahren", "sonstige Zeiten (Jahre)");

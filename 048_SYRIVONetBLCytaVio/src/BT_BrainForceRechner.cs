@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.CytaVio
             // to 0 instead of deleting it, so a pension entry from the calculator remains, valued
             // at zero.
             _person.SetEinkommenBruttoMonat(null);
-            _person.SetEinkommenBruttoJahr(null);
+            _person.SetEinkommenBruttoJahr(null, null);
 
             BT_AnalysePartnerDaten analyseDatenKunde = _person.GetAnalysePartnerDaten();
             if (null != analyseDatenKunde)
@@ -681,7 +681,7 @@ namespace SYRIVO.Net.BL.CytaVio
             _person.SetEinkommenBruttoMonat(monatszahlung);
 
             //Gesamtbezüge in Jahr
-            _person.SetEinkommenBruttoJahr(monatszahlung * 12M);
+            _person.SetEinkommenBruttoJahr(monatszahlung * 12M, null);
 
             //Gültigkeitsdatum der Besoldungstabelle
             _person.Berufstaetigkeit.Besoldungsdaten.DatumBesoldungstabelle_DateTime = _ergebnisse.BeamteBerechnungsgrundlagenHeute.Rechtsstand;

@@ -323,7 +323,7 @@ public BT_ErfassungsfeldInfo GetExpanderZusatzformulareAushaendigen(BT_Partner _
   if (_antrag != null && _zusatzformulareBenoetigt) {
     var expanderZusatzformulareAushaendigung = BT_ErfassungsfeldFabrik.InfoOberpunkt("ExpanderZusatzFormulareaushaendigen", "Formulare zum Antrag");
     BT_ErfassungsfeldInfo bt_ErfassungsfeldInfo = null;
-    _antrag.ZusatzformulareUebergabeform = BT_ST_BedingungUebergabeform.AushändigungPapier;
+    _antrag.ZusatzformulareUebergabeform = BT_ST_BedingungUebergabeform.Ausdruck_02;
     if (BT_FormDerAushaendigungZusatzformulare.Create(_antrag) != null) {
         var efiZusatzFormulareVerschluseln = BT_ErfassungsfeldFabrik.InfoBool("ZusatzformulareVerschluesseln");
         efiZusatzFormulareVerschluseln.AnzeigeText = "Formulare verschlüsseln"; 

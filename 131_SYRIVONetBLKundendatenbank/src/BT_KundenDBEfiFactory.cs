@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             BT_ErfassungsfeldInfo<string> efi = new BT_ErfassungsfeldInfo<string>();
             efi.Schluessel = "DatenSchluessel";
             efi.AnzeigeText = "DatenSchluessel";
-            efi.Kennzeichen = BT_Kennzeichen.NichtAnzeigen;
+            efi.Kennzeichen = BT_Kennzeichen.Unsichtbar;
             return efi;
         }
 
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             BT_ErfassungsfeldInfo efi = new BT_ErfassungsfeldInfo();
             efi.Schluessel = "TabellenUeberschrift";
             efi.AnzeigeText = "Tabellenüberschrift";
-            efi.Typ = BT_Typ.TabellenUeberschrift;
+            efi.Typ = BT_Typ.TabelleUeberschrift;
             return efi;
         }
 
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.AnzeigeText = "DetailTabelleBool";
             efi.Wert = false;
             efi.UpdateNoetig = true;
-            efi.Kennzeichen = BT_Kennzeichen.NichtAnzeigen;
+            efi.Kennzeichen = BT_Kennzeichen.Unsichtbar;
             return efi;
         }
 
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             BT_ErfassungsfeldInfo efi = new BT_ErfassungsfeldInfo();
             efi.Schluessel = schluessel;
             efi.AnzeigeText = "Buttonzeile";
-            efi.Typ = BT_Typ.HG_Buttonzeile;
+            efi.Typ = BT_Typ.ButtonZeile;
             return efi;
         }
 
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.Schluessel = "Benutzername";
             efi.AnzeigeText = "Benutzername";
             efi.Typ = BT_Typ.Text;
-            efi.Kennzeichen = BT_Kennzeichen.NichtAnzeigen;
+            efi.Kennzeichen = BT_Kennzeichen.Unsichtbar;
             return efi;
         }
 
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // The argument must not be null, because Anrede is read without a check. Use the
             // string overload below when only the text is at hand.
             efi.Wert = kunde.Anrede;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.Schluessel = "TabelleKundeAnrede";
             efi.AnzeigeText = "TabelleKundeAnrede";
             efi.Wert = wert;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // string. The other Kunde and Partner overloads read the argument directly, so they
             // need a non-null argument.
             efi.Wert = kunde != null ? kunde.Vorname : string.Empty;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // The partner must not be null. Name is passed through as it is, so a null name gives
             // a null cell value.
             efi.Wert = partner.Name;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -309,7 +309,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // postcode and no town the value is a single space " ", not an empty string, so it
             // never tests as empty. With only a town it starts with a space.
             efi.Wert = (!string.IsNullOrEmpty(partner.PLZ) ? partner.GetPlz() : string.Empty) + " " + (!string.IsNullOrEmpty(partner.Ort) ? partner.Ort : string.Empty);
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // number the value is " ", and with only a street it ends in a space.
             efi.Wert = (!string.IsNullOrEmpty(partner.Strasse) ? partner.Strasse : string.Empty) + " " +
                        (!string.IsNullOrEmpty(partner.Hausnummer) ? partner.Hausnummer : string.Empty);
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.AnzeigeText = "TabelleKundeBeruf";
             // The argument must not be null. Beruf is passed through unchanged, null included.
             efi.Wert = _kunde.Beruf;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // The argument must not be null. The shown text comes from GetFamilienstand, not from
             // a stored string.
             efi.Wert = _kunde.GetFamilienstand();
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // The last consultation time uses a fixed day.month.year hour:minute pattern, e.g.
             // "03.07.2015 14:05". With no value the cell is empty.
             efi.Wert = _kunde.LetzteBeratung.HasValue ? _kunde.LetzteBeratung.Value.ToString("dd.MM.yyyy HH:mm") : string.Empty;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -438,7 +438,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.Schluessel = "TabelleAngebotSparte";
             efi.AnzeigeText = "TabelleAngebotSparte";
             efi.Wert = _angebot.Sparte;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.Schluessel = "TabelleAngebotProdukt";
             efi.AnzeigeText = "TabelleAngebotProdukt";
             efi.Wert = _angebot.Produkt;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -460,7 +460,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // The premium is turned into text with 2 decimal places by KonvertToString. With no
             // premium the cell is empty.
             efi.Wert = _angebot.Beitrag.HasValue ? BT_AllgemeineFunktionen.KonvertToString(_angebot.Beitrag, 2) : string.Empty;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -470,7 +470,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efi.Schluessel = "TabelleAngebotZahlweise";
             efi.AnzeigeText = "TabelleAngebotZahlweise";
             efi.Wert = _angebot.Zahlweise;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -482,7 +482,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // Unlike the last-change columns, the start date uses the current culture's short date
             // format and carries no time. With no start date the cell is empty.
             efi.Wert = _angebot.Versicherungsbeginn.HasValue ? _angebot.Versicherungsbeginn.Value.ToShortDateString() : string.Empty;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -494,7 +494,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             // The save time uses the same fixed pattern as the customer's last-change column, so
             // both tables show times alike. With no save date the cell is empty.
             efi.Wert = _angebot.DatumSpeicherung.HasValue ? _angebot.DatumSpeicherung.Value.ToString("dd.MM.yyyy HH:mm") : string.Empty;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             return efi;
         }
 
@@ -569,7 +569,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             BT_ErfassungsfeldInfo<string> efi = new BT_ErfassungsfeldInfo<string>();
             efi.Schluessel = _schluessel;
             efi.AnzeigeText = _text;
-            efi.Kennzeichen = BT_Kennzeichen.NichtBearbeitbar;
+            efi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             efi.Typ = BT_Typ.Text;
             return efi;
         }

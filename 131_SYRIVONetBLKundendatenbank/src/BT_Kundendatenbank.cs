@@ -651,7 +651,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             if (SpeichereCalneDexFall(kudbKunde))
             {
                 string erKunde = String.Empty;
-                if (aktuellerKunde.Geschlecht == BT_ST_Geschlecht.BT_ST_Geschlecht_Weiblich)
+                if (aktuellerKunde.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                     erKunde = "Die neue Kundin";
                 else
                     erKunde = "Der neue Kunde";
@@ -1668,7 +1668,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             erfFeldInfo.Add(efiBenutzername);
             if (IstRechtVorhanden(BT_Rechtezugriff.EntwicklerSicht))
             {
-                efiBenutzername.RemoveKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiBenutzername.RemoveKennzeichen(BT_Kennzeichen.Unsichtbar);
                 erfFeldInfo.Add(new BT_ErfassungsfeldInfo("KudbName", IstAnalyse ? "AnalyseKUDB" : "KUDB"));
             }
 
@@ -1836,7 +1836,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         {
             string kundenTabelleId = kunde.KuID.ToString();
             BT_ErfassungsfeldInfo kundenZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("KU" + kundenTabelleId, String.Format("Tabellenzeile Kunde {0}", kundenTabelleId));
-            kundenZeile.Typ = BT_Typ.Tabellenzeile;
+            kundenZeile.Typ = BT_Typ.TabelleZeile;
             efi.Add(kundenZeile);
 
             BT_ErfassungsfeldInfo<bool?> efiTabelleBool = BT_KundenDBEfiFactory.EfiTabelleBool();
@@ -1866,7 +1866,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         {
             string agTabelleId = ag.AgID.ToString();
             BT_ErfassungsfeldInfo agZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("AG" + agTabelleId, String.Format("Tabellenzeile AG {0}", agTabelleId));
-            agZeile.Typ = BT_Typ.Tabellenzeile;
+            agZeile.Typ = BT_Typ.TabelleZeile;
             efi.Add(agZeile);
 
             BT_ErfassungsfeldInfo<bool?> efiTabelleBool = BT_KundenDBEfiFactory.EfiTabelleBool();
@@ -1896,7 +1896,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         {
             string kundenTabelleId = kunde.KuID.ToString();
             BT_ErfassungsfeldInfo kundenZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt(kundenTabelleId, String.Format("Tabellenzeile Kunde {0}", kundenTabelleId));
-            kundenZeile.Typ = BT_Typ.Tabellenzeile;
+            kundenZeile.Typ = BT_Typ.TabelleZeile;
             efi.Add(kundenZeile);
 
             kundenZeile.Add(BT_KundenDBEfiFactory.EfiTabelleKundePlzOrt(kunde));
@@ -1974,7 +1974,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         {
             string angId = angebot.AngID.ToString();
             BT_ErfassungsfeldInfo angebotsZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt(angId, String.Format("Tabellenzeile Angebot {0}", angId));
-            angebotsZeile.Typ = BT_Typ.Tabellenzeile;
+            angebotsZeile.Typ = BT_Typ.TabelleZeile;
             efi.Add(angebotsZeile);
 
             BT_ErfassungsfeldInfo<bool?> efiTabelleBool = BT_KundenDBEfiFactory.EfiTabelleBool();
@@ -2004,7 +2004,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         {
             string angId = angebot.AngID.ToString();
             BT_ErfassungsfeldInfo angebotsZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt(angId, String.Format("Tabellenzeile Angebot {0}", angId));
-            angebotsZeile.Typ = BT_Typ.Tabellenzeile;
+            angebotsZeile.Typ = BT_Typ.TabelleZeile;
             efi.Add(angebotsZeile);
 
             angebotsZeile.Add(new BT_ErfassungsfeldInfo<string>()
@@ -2012,49 +2012,49 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                 Schluessel = "TabelleKundeVorname",
                 AnzeigeText = "TabelleAngebotVorname",
                 Wert = angebot.Kunde.Vorname,
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
             angebotsZeile.Add(new BT_ErfassungsfeldInfo<string>()
             {
                 Schluessel = "TabelleKundeNachname",
                 AnzeigeText = "TabelleAngebotNachname",
                 Wert = angebot.Kunde.Name,
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
             angebotsZeile.Add(new BT_ErfassungsfeldInfo<string>()
             {
                 Schluessel = "TabelleKundeGeburtsdatum",
                 AnzeigeText = "TabelleAngebotGeburtsdatum",
                 Wert = angebot.Kunde.Geburtsdatum == null ? null : angebot.Kunde.Geburtsdatum.Value.ToShortDateString(),
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
             angebotsZeile.Add(new BT_ErfassungsfeldInfo<string>()
             {
                 Schluessel = "TabelleKundePlzOrt",
                 AnzeigeText = "TabelleAngebotPlz",
                 Wert = angebot.Kunde.GetPlz(),
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
             angebotsZeile.Add(new BT_ErfassungsfeldInfo<string>()
             {
                 Schluessel = "TabelleAngeboteAgenturnummer",
                 AnzeigeText = "TabelleAngebotAgenturnummer",
                 Wert = angebot.Agenturnummer,
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
             angebotsZeile.Add(new BT_ErfassungsfeldInfo<string>()
             {
                 Schluessel = "TabelleAngeboteVertragsdatum",
                 AnzeigeText = "TabelleAngebotVertragsdatum",
                 Wert = angebot.Vertragsdatum == null ? null : angebot.Vertragsdatum.Value.ToShortDateString(),
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
             angebotsZeile.Add(new BT_ErfassungsfeldInfo<string>()
             {
                 Schluessel = "TabelleAngeboteArchiv",
                 AnzeigeText = "TabelleAngebotDatev",
                 Wert = angebot.IstArchiv == true ? "Ja" : "Nein",
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
             angebotsZeile.Add(BT_KundenDBEfiFactory.EfiTabelleAngebotLetzteAenderung(angebot));
 
@@ -2100,7 +2100,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         {
             string docId = dokument.DokID.ToString();
             BT_ErfassungsfeldInfo tabellenZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt(docId, String.Format("Tabellenzeile Dokument {0}", docId));
-            tabellenZeile.Typ = BT_Typ.Tabellenzeile;
+            tabellenZeile.Typ = BT_Typ.TabelleZeile;
             tabelle.Add(tabellenZeile);
 
             tabellenZeile.Add(new BT_ErfassungsfeldInfo<string>()
@@ -2108,7 +2108,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                 Schluessel = "TabelleKundeNachname",
                 AnzeigeText = "TabelleDokumentName",
                 Wert = dokument.Name,
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
 
             tabellenZeile.Add(new BT_ErfassungsfeldInfo<string>()
@@ -2116,7 +2116,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                 Schluessel = "TabelleDokumenteKategorie",
                 AnzeigeText = "TabelleDokumentKategorie",
                 Wert = dokument.Kategorie,
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
 
             tabellenZeile.Add(new BT_ErfassungsfeldInfo<string>()
@@ -2124,7 +2124,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                 Schluessel = "TabelleKundeLetzteAenderung",
                 AnzeigeText = "TabelleDokumentDatum",
                 Wert = dokument.Datum == null ? null : dokument.Datum.Value.ToString("dd.MM.yyyy HH:mm"),
-                Kennzeichen = BT_Kennzeichen.NurLesen
+                Kennzeichen = BT_Kennzeichen.NurAnzeige
             });
 
             var checkbox = BT_KundenDBEfiFactory.EfiTabelleBool();
@@ -2152,9 +2152,9 @@ namespace SYRIVO.Net.BL.Kundendatenbank
 
             if (string.IsNullOrEmpty(GewaehltesAngebot))
             {
-                efiAngLoad.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
-                efiAngExport.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
-                efiAngDelete.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiAngLoad.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                efiAngExport.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                efiAngDelete.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
         }
 
@@ -2168,8 +2168,8 @@ namespace SYRIVO.Net.BL.Kundendatenbank
 
             if (string.IsNullOrEmpty(GewaehlterKunde))
             {
-                efiKndLoad.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
-                efiKndDelete.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiKndLoad.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                efiKndDelete.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
         }
 
@@ -2180,7 +2180,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
 
             if (string.IsNullOrEmpty(GewaehltesAngebot))
             {
-                efiAddDok.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiAddDok.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             BT_ErfassungsfeldInfo<bool?> efiDokLoad = BT_KundenDBEfiFactory.EfiButton("rBtn_DokLoad", "Dokument laden", "DokLoad");
@@ -2191,11 +2191,11 @@ namespace SYRIVO.Net.BL.Kundendatenbank
 
             if (IstDokumentArchiv)
             {
-                efiDokLoad.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiDokLoad.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             else
             {
-                efiArchivLoad.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiArchivLoad.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             BT_ErfassungsfeldInfo<bool?> efiDokDelete = BT_KundenDBEfiFactory.EfiButton("rBtn_DokDelete", "Dokument löschen", "DokDelete");
@@ -2203,8 +2203,8 @@ namespace SYRIVO.Net.BL.Kundendatenbank
 
             if (string.IsNullOrEmpty(GewaehltesDokument))
             {
-                efiDokDelete.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
-                efiDokLoad.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiDokDelete.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                efiDokLoad.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
         }
 
@@ -2373,7 +2373,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efiVorname.AddTo(gruppe, GetWertKundendaten);
             if (efiVorname.HatWert())
             {
-                efiVorname.AddKennzeichen(BT_Kennzeichen.NurLesen);
+                efiVorname.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             BT_ErfassungsfeldInfo<string> efiNachname = new BT_ErfassungsfeldInfo<string>("KuDbNachname", "Nachname");
@@ -2381,7 +2381,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efiNachname.AddTo(gruppe, GetWertKundendaten);
             if (efiNachname.HatWert())
             {
-                efiNachname.AddKennzeichen(BT_Kennzeichen.NurLesen);
+                efiNachname.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             BT_ErfassungsfeldInfo<DateTime?> efiGeburtsdatum = new BT_ErfassungsfeldInfo<DateTime?>("KuDbGeburtsdatum", "Geburtsdatum");
@@ -2389,7 +2389,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
             efiGeburtsdatum.AddTo(gruppe, GetWertKundendaten);
             if (efiGeburtsdatum.HatWert())
             {
-                efiGeburtsdatum.AddKennzeichen(BT_Kennzeichen.NurLesen);
+                efiGeburtsdatum.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             BT_ErfassungsfeldInfo buttonzeile = BT_KundenDBEfiFactory.EfiButtonzeile("rBtn_Row_Save");
@@ -2459,7 +2459,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
         private void AddTabellenZeile(BT_ErfassungsfeldInfo efi, string schluessel, string wert1, string wert2, string wert3)
         {
             BT_ErfassungsfeldInfo tabellenZeile = new BT_ErfassungsfeldInfo(schluessel);
-            tabellenZeile.Typ = BT_Typ.Tabellenzeile;
+            tabellenZeile.Typ = BT_Typ.TabelleZeile;
 
             tabellenZeile.Add(BT_KundenDBEfiFactory.EfiTabellenZelle("TabelleKundeSpeichernEintrag", wert1));
 
@@ -2490,8 +2490,8 @@ namespace SYRIVO.Net.BL.Kundendatenbank
 
             if (string.IsNullOrEmpty(GewaehlterKunde))
             {
-                efiUeberschreiben.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
-                efiUebernehmen.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                efiUeberschreiben.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                efiUebernehmen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
         }
         // ---------- Buttonzeilen ----------
@@ -2716,7 +2716,7 @@ namespace SYRIVO.Net.BL.Kundendatenbank
                 return null;
             }
 
-            foreach (BT_ErfassungsfeldInfo kindEfi in efi.KindInfos.Where(zeile => zeile.Typ == BT_Typ.Tabellenzeile && zeile.KindInfos != null && zeile.KindInfos.Count > 0))
+            foreach (BT_ErfassungsfeldInfo kindEfi in efi.KindInfos.Where(zeile => zeile.Typ == BT_Typ.TabelleZeile && zeile.KindInfos != null && zeile.KindInfos.Count > 0))
             {
                 if (kindEfi.KindInfos.OfType<BT_ErfassungsfeldInfo<bool?>>().FirstOrDefault(zelle => zelle.Schluessel == "DetailTabelleBool" && zelle.Wert == true) != null)
                 {

@@ -1,6 +1,5 @@
 using System.ServiceModel;
 using SYRIVO.Service;
-using SYRIVO.Service.Config;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
 

@@ -107,14 +107,14 @@ namespace SYRIVO.Net.BL.Kundendatenbank.KudbSvc
 
             // Gender is derived only from the salutation set just above; any other salutation
             // leaves Geschlecht unset.
-            if (person.Anrede != null && person.Anrede == BT_ST_Anredeschluessel.Herr)
+            if (person.Anrede != null && person.Anrede == BT_ST_Anredeschluessel.Herr_1)
             {
-                person.Geschlecht = BT_ST_Geschlecht.m;
+                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
             }
-            else if (person.Anrede != null && (person.Anrede == BT_ST_Anredeschluessel.Frau ||
-                                               person.Anrede == BT_ST_Anredeschluessel.Fraeulein))
+            else if (person.Anrede != null && (person.Anrede == BT_ST_Anredeschluessel.Frau_2 ||
+                                               person.Anrede == BT_ST_Anredeschluessel.Fraeulein_5))
             {
-                person.Geschlecht = BT_ST_Geschlecht.w;
+                person.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
             }
 
             return person;
@@ -141,8 +141,8 @@ namespace SYRIVO.Net.BL.Kundendatenbank.KudbSvc
             produktName = ErstelleProduktname(produkt, taa.Modulname);
 
             // Divisions other than Leben and Kranken are sent as an empty string, not null.
-            if (produkt.Sparte == BT_ST_Sparte.Leben) sparte = "Leben";
-            else if (produkt.Sparte == BT_ST_Sparte.Kranken) sparte = "Kranken";
+            if (produkt.Sparte == BT_ST_Sparte.Leben_010) sparte = "Leben";
+            else if (produkt.Sparte == BT_ST_Sparte.Krankenversicherung_020) sparte = "Kranken";
 
             var angebot = new Angebot
                               {
@@ -333,9 +333,9 @@ namespace SYRIVO.Net.BL.Kundendatenbank.KudbSvc
             // the labels sets the button width.
             BT_ErfassungsfeldInfo buttonzeile = BT_KundenDBEfiFactory.EfiButtonzeile("rBtn_Row_AngOverride");
             gruppe.Add(buttonzeile);
-            var buttonAngJa = BT_KundenDBEfiFactory.EfiButton<bool?>("rBtn_AngJa", "  Ja  ", "AngJa");
+            var buttonAngJa = BT_KundenDBEfiFactory.EfiButton("rBtn_AngJa", "  Ja  ", "AngJa");
             buttonzeile.KindInfos.Add(buttonAngJa);
-            var buttonAngNein = BT_KundenDBEfiFactory.EfiButton<bool?>("rBtn_AngNein", " Nein ", "AngNein");
+            var buttonAngNein = BT_KundenDBEfiFactory.EfiButton("rBtn_AngNein", " Nein ", "AngNein");
             buttonzeile.KindInfos.Add(buttonAngNein);
         }
 
