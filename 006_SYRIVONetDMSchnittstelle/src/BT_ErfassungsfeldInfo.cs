@@ -444,7 +444,8 @@ namespace SYRIVO.Net.DM.Schnittstelle
 	                      GetWertDelegateMitBiproObjekt _getWert,
 	                      T _standardWert,
 	                      SetWertDelegateMitBiproObjekt _setMethode,
-	                      bool _setStdwertWennNichtGueltig = false)
+	                      bool _setStdwertWennNichtGueltig = false,
+	                      bool _anzeigen = true)
 	    {
             if (_elternInfo == null)
 			{
@@ -462,6 +463,11 @@ namespace SYRIVO.Net.DM.Schnittstelle
             if (m_wert != null)
             {//merke standardwert, also set methode schreiben
                 _setMethode(this, _biproObjekt);
+                if (!_anzeigen)
+                {//Standardwert ist im Bipro-Objekt gesetzt, wird im Feld aber nicht angezeigt
+                    m_wert = default(T);
+                    return;
+                }
                 //nochmals abholen, da im _setMethode evtl. geändert
                 SetWert(_getWert(this, _biproObjekt));//setStandardwerterNichtGueltig == false, da Feld bereits vorhanden
             }

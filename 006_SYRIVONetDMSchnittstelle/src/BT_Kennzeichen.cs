@@ -4,10 +4,10 @@ namespace SYRIVO.Net.DM.Schnittstelle
 {
     /// <summary>
     /// Each value is a distinct power of two, so flags can be OR-combined; new flags must take the
-    /// next unused bit.
+    /// next unused bit. Mit mehr als 31 Kennzeichen ist der Grundtyp long (die bisherigen Werte bleiben).
     /// </summary>
     [Flags]
-    public enum BT_Kennzeichen
+    public enum BT_Kennzeichen : long
     {
         /// <summary>
         /// Der Bereich wurde aktualisiert.
@@ -140,5 +140,152 @@ namespace SYRIVO.Net.DM.Schnittstelle
         /// Button unter der Überganskategorie
         /// </summary>
         VideoButton = 268435456,
+
+        /// <summary>
+        /// Das Feld ist ein Pflichtfeld.
+        /// </summary>
+        Pflichtfeld = 536870912,
+
+        /// <summary>
+        /// Der Bereich wird versendet (Senden-Vorgang); beim Vergleich zweier Stände wird er gesondert behandelt.
+        /// </summary>
+        SENDEN = 1073741824,
+
+        /// <summary>
+        /// Der Wert (Kennwort) wird im Klartext angezeigt.
+        /// </summary>
+        PasswortAnzeigen = 2147483648,
+
+        /// <summary>
+        /// Sonderfall: das Feld ist gesperrt; wird das Kennzeichen entfernt, ist das Feld wieder bearbeitbar.
+        /// </summary>
+        PKZ_4_Sonderfall = 4294967296,
+
+        /// <summary>
+        /// Zurückgestelltes Feld: wird mit Unsichtbar gesetzt und mit ihm wieder entfernt, sobald eine Bedingung das Feld einblendet.
+        /// </summary>
+        Sack = 8589934592,
+
+        /// <summary>
+        /// Kennzeichen für Felder der bAV-Anschrift (Anrede der versicherten Person / Arbeitgeber).
+        /// </summary>
+        BAV3 = 17179869184,
+
+        /// <summary>
+        /// Kennzeichen für die Vermittler-Felder des Pflege-Kooperationspartners.
+        /// </summary>
+        NV_PFLEGE_PROPONENT = 34359738368,
+
+        /// <summary>
+        /// Auswahl des Umfangs der Ausgabe auf dem Reiter Ausgabe.
+        /// </summary>
+        UmfangDerAusgabeReiterAusgabe = 68719476736,
+
+        /// <summary>
+        /// Das Feld ist ausdrücklich aktiviert.
+        /// </summary>
+        Enabled = 137438953472,
+
+        /// <summary>
+        /// Das Feld ist deaktiviert.
+        /// </summary>
+        Deaktiviert = 274877906944,
+
+        /// <summary>
+        /// Ein Fehler am Feld wird nicht bewertet.
+        /// </summary>
+        UnbewerteterFehler = 549755813888,
+
+        /// <summary>
+        /// Der Wert wird als Zahl formatiert.
+        /// </summary>
+        Number = 1099511627776,
+
+        /// <summary>
+        /// Button ohne weitere Eingaben.
+        /// </summary>
+        OhneWeitereEingaben = 2199023255552,
+
+        /// <summary>
+        /// Button löst nur die Prüfung aus.
+        /// </summary>
+        PruefModus = 4398046511104,
+
+        /// <summary>
+        /// Beim Button werden keine Prüfungen ignoriert.
+        /// </summary>
+        KeinePruefungIgnorieren = 8796093022208,
+
+        /// <summary>
+        /// Zum Feld gibt es eine Information.
+        /// </summary>
+        Information = 17592186044416,
+
+        /// <summary>
+        /// Das Feld wird nur geprüft, ist aber nicht verpflichtend.
+        /// </summary>
+        Nur_Pruefen = 35184372088832,
+
+        /// <summary>
+        /// Der Button wird als Schalter dargestellt.
+        /// </summary>
+        AlsSchalter = 70368744177664,
+
+        /// <summary>
+        /// Das Feld wird auf einen leeren Wert geprüft.
+        /// </summary>
+        LeerPruefung = 140737488355328,
+
+        /// <summary>
+        /// Der Button ist ein Seiten-Button (Prüfung nur im eigenen Expander).
+        /// </summary>
+        IstSeitenButton = 281474976710656,
+
+        /// <summary>
+        /// Die Kinder werden mit Labels dargestellt (kein Expander).
+        /// </summary>
+        MitLabels = 562949953421312,
+
+        /// <summary>
+        /// Das Feld wird als selektiver Button dargestellt.
+        /// </summary>
+        ButtonSelektiv = 1125899906842624,
+
+        /// <summary>
+        /// Feld nur zur Anzeige, der Text kann aber kopiert werden.
+        /// </summary>
+        NurKopierbar = 2251799813685248,
+
+        #region andere Namen bestehender Kennzeichen
+
+        IstAktualisiert = Aktualisiert,
+        NurAnzeigen = NurAnzeige,
+        Nur_Anzeigen = NurAnzeige,
+        Nur_zur_Anzeige = NurAnzeige,
+        NurLesen = NurAnzeige,
+        Lesend = NurAnzeige,
+        Readonly = NurAnzeige,
+        ReadOnly = NurAnzeige,
+        Nichtbearbeitbar = NurAnzeige,
+        Gesperrt = NurAnzeige,
+        PKZ_8_NichtAendern = NurAnzeige,
+        Versteckt = Unsichtbar,
+        NichtAnzeigen = Unsichtbar,
+        Nicht_anzeigen = Unsichtbar,
+        AufGeklappt = ExpanderAufklappen,
+        ExpanderOffen = ExpanderAufklappen,
+        ProzessgruppeUeberschrift = Ueberschrift,
+        NURINFO_16777216 = VorschauOhnePruefung,
+        Mandatory = Pflichtfeld,
+        PKZ_2_PflichtFeld = Pflichtfeld,
+
+        #endregion
+
+        #region Kombinationen
+
+        AusgeblendetVerstecktNichtBearbeitbar = Unsichtbar | NurAnzeige,
+        UnsichtbarPflicht = Unsichtbar | Pflichtfeld,
+
+        #endregion
     }
 }

@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.Kundendaten
         {
             // The module name is set before logging is configured, because Log4BT.Applikation
             // takes its value from it.
-            _taa.Modulname = Modul.Firmendaten.ToString();
+            _taa.Modulname = Modul.LV_Firmendaten.ToString();
             Log4BT.Applikation = _taa.Modulname;
             base.SetzeInfoVersionKundenrechner(false);
             Daten = _taa;

@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.Kundendaten
         public BT_Kundendaten(BT_TAA _taa)
             : base(_taa)
         {
-            _taa.Modulname = Modul.Kundendaten.ToString();
+            _taa.Modulname = Modul.LV_Kundendaten.ToString();
             Global.Logging.Log4BT.Applikation = _taa.Modulname;
             SetzeInfoVersionKundenrechner(false);
             Daten = _taa;

@@ -6,6 +6,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
     public enum BT_AusgabeTyp
     {
         Ueberschrift,
-        ExpanderAlsTab
+        ExpanderAlsTab,
+        EbeneMitPlusMinus
     }
 }

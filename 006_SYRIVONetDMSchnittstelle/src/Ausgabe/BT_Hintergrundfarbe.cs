@@ -15,6 +15,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         EvradorOrange2,
         EvradorBlau6,
         EvradorBlau7,
-        Lila
+        Lila,
+        HintergrundGrau
     }
 }

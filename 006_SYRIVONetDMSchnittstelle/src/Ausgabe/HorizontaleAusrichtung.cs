@@ -7,6 +7,9 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
     {
         Linksbuendig,
         Zentriert,
-        Rechtsbuendig
+        Rechtsbuendig,
+
+        Links = Linksbuendig,
+        Rechts = Rechtsbuendig
     }
 }

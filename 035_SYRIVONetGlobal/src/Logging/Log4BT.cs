@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.Global.Logging
 {
@@ -119,6 +120,14 @@ namespace SYRIVO.Net.Global.Logging
         public static void FatalerFehler(BT_LogBereich _bereich, Exception _exception, String _meldung)
         {
             log(() => BT_LogDatenFactory.ErzeugeFatalerFehler(_bereich, _exception, _meldung));
+        }
+
+        /// <summary>
+        /// Fataler Fehler mit dem Text der Meldung und dem Fall als Anhang; die Fehler-Id ist eine neue Guid.
+        /// </summary>
+        public static void FatalerFehler(BT_LogBereich _bereich, IBT_Meldung _meldung, Stream _fall)
+        {
+            log(() => BT_LogDatenFactory.ErzeugeFatalerFehler(_bereich, _meldung.Text ?? String.Empty, Guid.NewGuid().ToString(), leseFall(_fall)));
         }
 
         /// <summary>

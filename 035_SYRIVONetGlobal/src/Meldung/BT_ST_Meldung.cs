@@ -316,6 +316,24 @@ namespace SYRIVO.Net.Global.Meldung
         UNSPEZIFISCHER_FEHLER,
         ValidierungFehlgeschlagen,
         _31_,
-        _76_
+        _76_,
+        Allgemein,
+        B_0,
+        DatensatzGeaendert,
+        E_Plausibilitaet,
+        E_ZALRORIX,
+        EfiMehrfachgefunden,
+        EingabenSummeGroesser100_76,
+        GueltigkeitDerBoersenabhaengigen,
+        Hinweis,
+        KON_06,
+        Keine,
+        Mail_EMail_falsch_00010076,
+        PROGRAMMFEHLER,
+        PflichtfeldNichtAusgefuellt,
+        Regelverweis,
+        UnbekanntesODERFehler,
+        Werteanpassung,
+        _0
     };
 }

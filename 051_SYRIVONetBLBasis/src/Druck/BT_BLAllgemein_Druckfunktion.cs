@@ -152,8 +152,8 @@ namespace SYRIVO.Net.BL.Basis.Druck
                     {
                         switch (_zahlw.Value)
                         {
-                            // Single payments and Quartal_4 stay unscaled, while Vierteljährig_4
-                            // is multiplied by 4, e.g. 50 per quarter becomes 200.
+                            // Single payments stay unscaled, quarterly payments are multiplied
+                            // by 4, e.g. 50 per quarter becomes 200.
                             case BT_ST_Zahlungsweise.Einmalig_6:
                                 break;
                             case BT_ST_Zahlungsweise.Halbjaehrlich_2:

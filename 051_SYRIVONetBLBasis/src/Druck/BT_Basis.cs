@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.Basis.Druck
                 using(MemoryStream _strm = new MemoryStream())
                 {
                     _geschaeftsvorgang.Speichern(_strm);
-                    Log4BT.FatalerFehler(BT_LogBereich.GUI, _ex, _meldung.Text);
+                    Log4BT.FatalerFehler(BT_LogBereich.GUI, _meldung, _strm);
                 }
                 throw;
             }
