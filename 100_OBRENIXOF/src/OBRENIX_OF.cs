@@ -167,7 +167,7 @@ namespace OBRENIX_OF
             if (beruflicheStellungVNEfi.Wert != Auswahllisten.Allgemein.BeruflicheStellungInfo.Beamte.Text
                 && beruflicheStellungVNEfi.Wert != Auswahllisten.Allgemein.BeruflicheStellungInfo.ÖffentlicherDienst.Text)
             {
-                dienststelleVNEfi.AddKennzeichen(BT_Kennzeichen.UnsichtbarDauerhaft);
+                dienststelleVNEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 dienststelleVNEfi.Wert = null;
             }
         }
@@ -181,7 +181,7 @@ namespace OBRENIX_OF
             if (beruflicheStellungVNEfi.Wert != Auswahllisten.Allgemein.BeruflicheStellungInfo.AutohausberechtigterNichtSelbständig.Text
                 && beruflicheStellungVNEfi.Wert != Auswahllisten.Allgemein.BeruflicheStellungInfo.AutohausberechtigterSelbständig.Text)
             {
-                arbeitgeberVNEfi.AddKennzeichen(BT_Kennzeichen.UnsichtbarDauerhaft);
+                arbeitgeberVNEfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 arbeitgeberVNEfi.Wert = null;
             }
         }
@@ -199,7 +199,7 @@ namespace OBRENIX_OF
             // LogikFürDienststelleVN, or the two rules disagree.
             var bedingungFürBeruflicheStellung = BT_BedingungFabrik.DelUnsichtbar(
                 Schlüssel.SetWertBeruflicheStellungVN,
-                BT_Vergleich.oderIstGleich,
+                BT_Vergleich.Gleich,
                 new[]
                 {
                     Auswahllisten.Allgemein.BeruflicheStellungInfo.Beamte.Text, Auswahllisten.Allgemein.BeruflicheStellungInfo.ÖffentlicherDienst.Text
@@ -209,7 +209,7 @@ namespace OBRENIX_OF
             // Despite the variable name, the target key here is the employer field. The texts must
             // stay the same as in LogikFürArbeitgeberVN.
             var bedingungFürBerufsgruppeArbeitgeber = BT_BedingungFabrik.DelUnsichtbar(
-                Schlüssel.SetWertBeruflicheStellungVN, BT_Vergleich.oderIstGleich,
+                Schlüssel.SetWertBeruflicheStellungVN, BT_Vergleich.Gleich,
                 new[]
                 {
                     Auswahllisten.Allgemein.BeruflicheStellungInfo.AutohausberechtigterNichtSelbständig.Text,
