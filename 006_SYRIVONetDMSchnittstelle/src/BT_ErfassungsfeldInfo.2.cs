@@ -681,16 +681,17 @@ namespace SYRIVO.Net.DM.Schnittstelle
     /// <summary>
     /// Fügt ein Kennzeichen hinzu.
     /// </summary>
-    public void AddKennzeichen(BT_Kennzeichen _kennzeichen)
+    public BT_ErfassungsfeldInfo AddKennzeichen(BT_Kennzeichen _kennzeichen)
     {
       if (this.Kennzeichen.HasValue)
       {
         // Flags are merged with bitwise OR, so adding a flag that is already set changes nothing.
         this.Kennzeichen |= _kennzeichen;
-        return;
+        return this;
       }
 
       this.Kennzeichen = _kennzeichen;
+      return this;
     } // Ende AddKennzeichen
 
     /// <summary> Fügt mehrere Kennzeichen hinzu. </summary>

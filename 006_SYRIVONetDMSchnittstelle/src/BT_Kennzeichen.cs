@@ -256,6 +256,61 @@ namespace SYRIVO.Net.DM.Schnittstelle
         /// </summary>
         NurKopierbar = 2251799813685248,
 
+        /// <summary>
+        /// Die Beratung wird auf eine Zeile reduziert dargestellt.
+        /// </summary>
+        BeratungAufZeileReduzieren = 4503599627370496,
+
+        /// <summary>
+        /// Der Bereich wird als Expander dargestellt.
+        /// </summary>
+        Expander = 9007199254740992,
+
+        /// <summary>
+        /// Der Bereich wird als Standard-Expander dargestellt.
+        /// </summary>
+        ExpanderStandard = 18014398509481984,
+
+        /// <summary>
+        /// Der Button ist im Normalfall ausgeschaltet (einfaches Szenario).
+        /// </summary>
+        GrundNormalAusgeschaltet_SzenarioTrivial = 36028797018963968,
+
+        /// <summary>
+        /// Der Bereich erhält den Hintergrund 5.
+        /// </summary>
+        HG5 = 72057594037927936,
+
+        /// <summary>
+        /// Der Kopf des Bereichs wird mit einem dünnen Strich abgesetzt.
+        /// </summary>
+        KopfDuennerStrich = 144115188075855872,
+
+        /// <summary>
+        /// Der Bereich ist der Expander der LV-Rendite.
+        /// </summary>
+        LV_RENDITE = 288230376151711744,
+
+        /// <summary>
+        /// Die Beschriftung des Buttons wird beim Laden gesetzt.
+        /// </summary>
+        LadeCaption = 576460752303423488,
+
+        /// <summary>
+        /// Der Bereich wird mit Rahmen dargestellt.
+        /// </summary>
+        MitRahmen = 1152921504606846976,
+
+        /// <summary>
+        /// Die Datei des Buttons wird über einen Speichern-Dialog abgelegt.
+        /// </summary>
+        SpeichernAlsDialog = 2305843009213693952,
+
+        /// <summary>
+        /// Der Button löst keine Aktualisierung aus.
+        /// </summary>
+        UPDATE_BLOCKIEREN = 4611686018427387904,
+
         #region andere Namen bestehender Kennzeichen
 
         IstAktualisiert = Aktualisiert,

@@ -138,6 +138,14 @@ namespace SYRIVO.Net.DM.Schnittstelle
         GruppeListeSektorSortiert,
         GruppeListeSortiert,
         GruppeListeTourSortiert,
+        ANZEIGEHEADLINE,
+        DateiLadenOhneSpeichern,
+        DateiSpeichern,
+        Datei_1,
+        KleinGruppe,
+        NeuBerechnen,
+        SEGMENTIERT,
+        ZaJaMo,
 
         #region andere Namen bestehender Typen (gleicher Wert)
 
@@ -164,7 +172,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
         VersichertenadreszeilePLZOrt = PlzOrt,
         N = TextBoxPasswort,
         TextFeld = TextBox,
-        Textfeld = TextBox
+        Textfeld = TextBox,
+        // Die Zahl am Ende des Namens ist der Wert des Typs (BT_Firmendaten: Menüzeile und ihre Buttons).
+        Unterpunkt_0 = ButtonZeile,
+        Knopf_2 = ButtonSpeichern,
+        Knopf_73 = ButtonNeuesAngebot,
+        Knopf_74 = ButtonFallLaden
 
         #endregion
     }

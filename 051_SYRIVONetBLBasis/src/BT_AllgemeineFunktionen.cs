@@ -6,6 +6,7 @@ using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.Text;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using SYRIVO.Net.Global.Version;
 
 namespace SYRIVO.Net.BL.Basis
 {
@@ -198,6 +199,134 @@ namespace SYRIVO.Net.BL.Basis
             foreach (char c in Math.Abs((long)_zahl).ToString())
                 sb.Append(HochgestellteZiffern[c - '0']);
             return sb.ToString();
+        }
+
+        #endregion
+
+        #region CalneDex-Datei
+
+        /// <summary>
+        /// Der Name, unter dem die CalneDex-Oberfläche das Modul öffnet (DataType der CalneDex-Datei,
+        /// NavigateUri der Navigation, z.B. "SL_Kundendaten"). Module ohne eigenen Einstieg in der
+        /// Oberfläche liefern einen leeren Text; dann wird keine CalneDex-Datei erzeugt bzw. angehängt.
+        /// </summary>
+        public static string GetModuleNameFuerCalneDexDatei(Modul _modul)
+        {
+            switch (_modul)
+            {
+                case Modul.KV_VollZusatz:
+                    return "SL_VollZusatz";
+                case Modul.KV_Vollversicherung:
+                    return "SL_KVVoll";
+                case Modul.KV_Zusatzversicherung:
+                    return "SL_KVZusatz";
+                case Modul.KV_ZusatzKompakt:
+                    return "SL_ZusatzKompakt";
+                case Modul.KV_Pflege:
+                    return "SL_Pflegerechner";
+                case Modul.KV_PflegeKompass:
+                    return "SL_PflegeKompass";
+                case Modul.KV_PflegeKundenrechner:
+                    return "SL_KundenrechnerPflege";
+                case Modul.KV_PflegeBestandsrechner:
+                    return "SL_PflegeBestand";
+                case Modul.KV_Auslandsreise:
+                    return "SL_Auslandsreise";
+                case Modul.KV_AuslandsreiseKundenrechner:
+                    return "SL_KundenrechnerAuslandsreise";
+                case Modul.KV_KundenrechnerSportlertarif:
+                    return "SL_KundenrechnerSportler";
+                case Modul.KV_Aktion:
+                    return "SL_Bestandsaktion_Neu";
+                case Modul.KV_Beihilfe:
+                    return "SL_Beihilfe";
+                case Modul.KV_Brillenversicherung:
+                    return "SL_Brille";
+                case Modul.KV_HostGesundheit:
+                    return "SL_KVHostGesundheit";
+                case Modul.KV_Voranfrage:
+                    return "SL_KVVoranfrage";
+                case Modul.KV_Betriebliche:
+                    return "SL_BetrieblicheKV";
+                case Modul.LV_Berufsunfähigkeit:
+                    return "SL_BU";
+                case Modul.LV_Grundfähigkeit:
+                    return "SL_GU";
+                case Modul.LV_DreadDisease:
+                    return "SL_SchwereErkrankung";
+                case Modul.LV_PrivatRente:
+                    return "SL_PrivateRente";
+                case Modul.LV_ZulagenRente:
+                    return "SL_Zulage";
+                case Modul.LV_BasisRente:
+                    return "SL_BasisRente";
+                case Modul.LV_BieneMaja:
+                    return "SL_BieneMajaNeu";
+                case Modul.LV_PflegeRente:
+                    return "SL_PflegeRente";
+                case Modul.LV_Bestattungsvorsorge:
+                    return "SL_Bestattung";
+                case Modul.LV_Sterbegeld:
+                    return "SL_Sterbegeld";
+                case Modul.LV_Kapitalisierung:
+                    return "SL_Kapitaltarife";
+                case Modul.LV_Kapitaltarife:
+                    return "SL_KlvRechner";
+                case Modul.LV_Risikotarife:
+                    return "SL_Risiko";
+                case Modul.LV_Risikovoranfrage:
+                    return "SL_Vorabanfrage";
+                case Modul.LV_Produktsuche:
+                    return "SL_Tarifsuche";
+                case Modul.LV_VorsorgeInfo:
+                    return "SL_VorsorgeInfo";
+                case Modul.LV_KompassAltersvorsorge:
+                    return "SL_Rentenkompass";
+                case Modul.LV_KompassArbeitskraft:
+                    return "SL_BUKompass";
+                case Modul.LV_AbgeltungssteuerRechner:
+                    return "SL_AbgeltSteuer";
+                case Modul.LV_BeamtenDarlehen:
+                    return "SL_BeamtenDarlehen";
+                case Modul.LV_Serienangebot:
+                    return "SL_Bestandsaktion_Leben_Neu";
+                case Modul.LV_Kundendaten:
+                    return "SL_Kundendaten";
+                case Modul.LV_Firmendaten:
+                    return "SL_Firmendaten";
+                case Modul.Analyse:
+                    return "SL_AnalyseNeu";
+                case Modul.Versicherungscheck:
+                    return "SL_VersCheck";
+                case Modul.Lebensplaner:
+                    return "SL_Lebensplaner";
+                case Modul.MatheFunktionen:
+                    return "SL_MathFkt";
+                case Modul.BAV_Analyse:
+                    return "SL_bAVAnalyse";
+                case Modul.BAV_Direktversicherung:
+                    return "SL_bAVDirekt";
+                case Modul.BAV_Pensionskasse:
+                    return "SL_bAVPensionskasse";
+                case Modul.BAV_PensionskasseMitarbeiter:
+                    return "SL_bAVNPK";
+                case Modul.BAV_Unterstützungskasse:
+                    return "SL_bAVUKasse";
+                case Modul.BAV_Pensionszusage:
+                    return "SL_bAVPension";
+                case Modul.BAV_Auslagerung:
+                    return "SL_bAVPensionAus";
+                case Modul.BAV_Gruppenangebot:
+                    return "SL_bAVGruppenangebot_Neu";
+                case Modul.BAV_Wertkonto:
+                    return "SL_Wertkonto";
+                case Modul.BAV_ApothekenrechnerAN:
+                    return "SL_ApoAN";
+                case Modul.BAV_ApothekenrechnerAG:
+                    return "SL_ApoAG";
+                default:
+                    return string.Empty;
+            }
         }
 
         #endregion

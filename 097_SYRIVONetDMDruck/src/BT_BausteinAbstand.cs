@@ -15,6 +15,11 @@ namespace SYRIVO.Net.DM.Druck
         Doppelt,
         Unten,
         KeinAbstand,
-        Viertel
+        Viertel,
+        ZwanzigStellen,
+        ZehnStellen,
+        AufNullStellen,
+        Abstand_Durchgezogen_2,
+        Abstand_Durchgezogen_5
     }
 }

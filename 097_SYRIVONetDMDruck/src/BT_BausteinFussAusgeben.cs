@@ -13,6 +13,8 @@ namespace SYRIVO.Net.DM.Druck
         AbZweiterSeite,
         AlleSeiten,
         KeineAusgabe,
-        NichtLetzteSeite
+        NichtLetzteSeite,
+        NachBausteinWechsel,
+        MehrfachAufSeite
     }
 }

@@ -20,6 +20,11 @@ namespace SYRIVO.Net.DM.Druck
         Tortengrafik,
         Liniengrafik,
         Fuss,
-        Barcode
+        Barcode,
+        BWillkommensbrief,
+        BGruppeExtern,
+        BVollLinienGrafik,
+        BildMitAnpassen,
+        ZeilenAusblendenHoehe
     }
 }

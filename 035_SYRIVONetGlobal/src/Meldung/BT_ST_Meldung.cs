@@ -334,6 +334,7 @@ namespace SYRIVO.Net.Global.Meldung
         Regelverweis,
         UnbekanntesODERFehler,
         Werteanpassung,
-        _0
+        _0,
+        SIMULATION38
     };
 }

@@ -123,6 +123,7 @@ namespace SYRIVO.Net.Global.Version
         BetrieblicheKV,
         GMZ,
         KFZ,
-        KSP
+        KSP,
+        AssisPlan
     }
 }
