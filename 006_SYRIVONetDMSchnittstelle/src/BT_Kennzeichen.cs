@@ -311,6 +311,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
         /// </summary>
         UPDATE_BLOCKIEREN = 4611686018427387904,
 
+        /// <summary>
+        /// Der Reiter gehört zu einem Job-Ready-Objekt (Formular bzw. Resultat): für ihn wird die
+        /// Bildschirmausgabe erzeugt und auf ungültige Schlüssel geprüft. Letztes freies Bit (Vorzeichenbit).
+        /// </summary>
+        KZ_ENTITY_IST_JOB_READY_FORMULAR = unchecked((long)0x8000000000000000),
+
         #region andere Namen bestehender Kennzeichen
 
         IstAktualisiert = Aktualisiert,
@@ -333,6 +339,21 @@ namespace SYRIVO.Net.DM.Schnittstelle
         NURINFO_16777216 = VorschauOhnePruefung,
         Mandatory = Pflichtfeld,
         PKZ_2_PflichtFeld = Pflichtfeld,
+        // Nur zusammen mit KZ_ENTITY_IST_JOB_READY_FORMULAR abgefragt (Job-Ready: Formular oder Resultat).
+        KZ_ENTITY_IST_JOB_READY_RESULTAT = KZ_ENTITY_IST_JOB_READY_FORMULAR,
+        // Die Gruppe steht auf der obersten Ebene, ohne eigenen Expander.
+        ObersteEbene = GruppeOhneExpander,
+        // Keine eigene Bezeichnung: der Text steht auf dem Button.
+        KeineBez = Button,
+        // Feld eines Mehrfachblocks: ein Fehler am Feld selbst (Pflicht, Min/Max) wird nicht bewertet.
+        MultiElement = UnbewerteterFehler,
+        MultiElementZwingend = UnbewerteterFehler,
+        // Feld nur zur Anzeige (Abschlussagentur in den Benutzer- und Programmeinstellungen).
+        Y = NurAnzeige,
+        // Hervorhebung (fett), z.B. Rollenname "nicht vorhanden".
+        B = AnzeigeFett,
+        // Gruppe der Benutzer- und Programmeinstellungen als Standard-Expander.
+        D = ExpanderStandard,
 
         #endregion
 
@@ -340,6 +361,11 @@ namespace SYRIVO.Net.DM.Schnittstelle
 
         AusgeblendetVerstecktNichtBearbeitbar = Unsichtbar | NurAnzeige,
         UnsichtbarPflicht = Unsichtbar | Pflichtfeld,
+
+        // Kein freies Bit mehr: die Werte werden an das BL übergeben (DoRoundTrip), sobald ein Feld
+        // dieses Kennzeichen trägt. Kodiert als Kombination zweier sich ausschließender Button-Arten
+        // (PDF-Button / Video-Button), die kein Feld zugleich trägt.
+        DBAutomatischErstellen = PdfButton | VideoButton,
 
         #endregion
     }

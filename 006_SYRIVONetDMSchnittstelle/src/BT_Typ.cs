@@ -146,6 +146,18 @@ namespace SYRIVO.Net.DM.Schnittstelle
         NeuBerechnen,
         SEGMENTIERT,
         ZaJaMo,
+        /// <summary>Nur Text (Wert als Text, z.B. Tabellenzelle, Spaltenüberschrift).</summary>
+        Text,
+        /// <summary>Tabelle der Kunden/Angebote mit Auswahl-Checkbox-Spalte (Kundendatenbank).</summary>
+        TabelleAngebot,
+        /// <summary>Vergleichstabelle beim Speichern eines Kunden (aktueller / gespeicherter Kunde).</summary>
+        TabelleKundeSpeichern,
+        /// <summary>Gruppe von Aktionen.</summary>
+        Aktionen,
+        /// <summary>Aktion, die eine Auswahl/einen anderen Bereich öffnet (z.B. Benutzerverwaltung).</summary>
+        Aktion_Auswahl,
+        /// <summary>Aktion, die immer eine Neuberechnung auslöst.</summary>
+        AktionPNDOnly,
 
         #region andere Namen bestehender Typen (gleicher Wert)
 

@@ -139,7 +139,7 @@ namespace SYRIVO.Service {
             , debug = 4
         }
 
-        public static void Log(Log_severity serv, int category, string tag, string txt, bool withStackTrace) {
+        public static void Log(Log_severity serv, int category, string tag, string txt, bool withStackTrace = false) {
             DateTime _ts = DateTime.Now;
             int _thread_id = System.Threading.Thread.CurrentThread.ManagedThreadId;
             Guid _client_id = Guid.Empty;

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global.Version;
 
@@ -327,6 +329,45 @@ namespace SYRIVO.Net.BL.Basis
                 default:
                     return string.Empty;
             }
+        }
+
+        /// <summary>
+        /// Liefert aus dem Inhalt einer CalneDex-Datei (DataContract-Dictionary mit den Einträgen
+        /// DataType, id, dataObject, ...) den darin als Text abgelegten Geschäftsvorgang (Eintrag
+        /// "dataObject") als Bytes, kodiert nach der XML-Deklaration des Geschäftsvorgangs (ohne
+        /// Angabe UTF-8). Hat der Text keinen Eintrag "dataObject", ist er bereits der
+        /// Geschäftsvorgang und wird selbst geliefert.
+        /// </summary>
+        public static byte[] ErzeugeCalneDexXML(string _calneDexDatei)
+        {
+            XNamespace arrayns = "http://schemas.microsoft.com/2003/10/Serialization/Arrays";
+            string geschaeftsvorgangXml = _calneDexDatei;
+
+            XDocument calneDexDokument = XDocument.Parse(_calneDexDatei);
+            XElement dataObject = calneDexDokument.Descendants(arrayns + "KeyValueOfstringstring")
+                .Where(x => (string)x.Element(arrayns + "Key") == "dataObject")
+                .Select(x => x.Element(arrayns + "Value"))
+                .FirstOrDefault();
+            if (dataObject != null)
+            {
+                geschaeftsvorgangXml = dataObject.Value;
+            }
+
+            Encoding encoding = Encoding.UTF8;
+            Match deklaration = Regex.Match(geschaeftsvorgangXml, @"^\s*<\?xml[^>]*?encoding\s*=\s*[""']([^""']+)[""']");
+            if (deklaration.Success)
+            {
+                try
+                {
+                    encoding = Encoding.GetEncoding(deklaration.Groups[1].Value);
+                }
+                catch (ArgumentException)
+                {
+                    // unbekannte Kodierung: UTF-8
+                }
+            }
+
+            return encoding.GetBytes(geschaeftsvorgangXml);
         }
 
         #endregion

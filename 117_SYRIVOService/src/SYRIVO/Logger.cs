@@ -758,6 +758,19 @@ namespace SYRIVO
 
         #endregion
         #region logging
+        /// <summary>
+        /// Wertkontrolle: gibt den Wert unverändert weiter; ist er null (z.B. ein Geschaeftsvorgang,
+        /// der sich nicht laden ließ), wird das protokolliert.
+        /// </summary>
+        public static object vC(object _wert)
+        {
+            if (_wert == null)
+                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.problem, 0, "vC", "Wert ist null (Aufrufer: " + new StackFrame(1).GetMethod() + ")", true);
+            else
+                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.debug, 0, "vC", "Wert vom Typ " + _wert.GetType().FullName, false);
+            return _wert;
+        }
+
         public void log_Msg(Guid client, int type, String message)
         {
             _db = SYRIVO.tech.DB.GetValidDB(_db);
