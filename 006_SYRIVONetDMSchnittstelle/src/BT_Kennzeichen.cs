@@ -354,6 +354,10 @@ namespace SYRIVO.Net.DM.Schnittstelle
         B = AnzeigeFett,
         // Gruppe der Benutzer- und Programmeinstellungen als Standard-Expander.
         D = ExpanderStandard,
+        // Ein Expander, der nur als einfacher Erfassungsfeld-Text erscheint: die Gruppe ohne eigenen Expander.
+        einfachesEFIText = GruppeOhneExpander,
+        // Feld länger bearbeiten: das Eingabefeld steht über die ganze Breite.
+        LaengerBearbeiten = UeberDieGanzeBreite,
 
         #endregion
 
