@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SYRIVO.Net.BL.BasisOF;
+using SYRIVO.Net.DM.Schnittstelle;
+using Xunit;
+
+namespace Program.Tests.OBRENIX
+{
+    public class OBRENIXOFTests
+    {
+        private static IEnumerable<BT_ErfassungsfeldInfo> Alle(BT_ErfassungsfeldInfo efi)
+        {
+            yield return efi;
+            foreach (var kind in efi.KindInfos.SelectMany(Alle)) yield return kind;
+        }
+
+        [Fact]
+        public void SetWert_schreibt_Eingabe_zurueck_und_Tab_zeigt_sie_wieder()
+        {
+            var oberflaeche = new OBRENIX_OF.OBRENIX_OF();
+            var tab = oberflaeche.GetWorkFlow().Select(s => oberflaeche.GetTabErfassungsfeld(s.EfiName, false))
+                                 .First(t => Alle(t).Any(e => e.Schluessel == "SetWertGeburtsdatumVN"));
+            Alle(tab).First(e => e.Schluessel == "SetWertGeburtsdatumVN").SetWert(new DateTime(1980, 5, 17));
+
+            oberflaeche.SetWert(new List<BT_ErfassungsfeldInfo> { tab });
+
+            var neu = oberflaeche.GetWorkFlow().Select(s => oberflaeche.GetTabErfassungsfeld(s.EfiName, false))
+                                 .SelectMany(Alle).First(e => e.Schluessel == "SetWertGeburtsdatumVN");
+            Assert.Equal(new DateTime(1980, 5, 17), neu.WertDatum());
+        }
+    }
+}
