@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.Compass
             string username = _config.UserName;
             // Overwrites any token given to the constructor; every service call fetches one only
             // when the current token is null or empty.
-            nvgToken = SYRIVO.Security.Sts.StsClient.GetNvgToken(_config.StsUrl, username, password, _config.ZebraSystemId);
+            nvgToken = SYRIVO.Security.Sts.StsClient.GetZendelioToken(_config.StsUrl, username, password, _config.ZebraSystemId);
         }
 
         /// <summary>

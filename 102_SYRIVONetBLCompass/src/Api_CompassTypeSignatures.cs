@@ -247,6 +247,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        
+        Finding,
     }
     
     [System.Serializable()]
@@ -255,6 +257,8 @@ namespace SYRIVO.Net.BL.Compass {
     public enum searchIdentityMatch {
         
         sameWords,
+        
+        None,
     }
 
     [System.Serializable()]
@@ -461,5 +465,90 @@ namespace SYRIVO.Net.BL.Compass {
         HTML,
         
         XML,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum CaseCaseMode {
+        
+        POS,
+        
+        Change,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum CaseComplete {
+        
+        Yes,
+        
+        No,
+        
+        IncompleteOffer,
+        
+        full,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("10")]
+        Item10,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum CaseResultSuppressedByType {
+        
+        RelatedId,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum ExplanationAddition {
+        
+        None,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum PosRequestSuppressedByResult {
+        
+        cheap,
+        
+        SuppressedByRuleResult,
+        
+        Herrings,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum ResultPolicyCanBeIssued {
+        
+        Yes,
+        
+        No,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum SourceComplete {
+        
+        Yes,
+        
+        No,
+    }
+
+    [System.Serializable()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    public enum SourceDefaultSource {
+        
+        Yes,
+        
+        No,
     }
 }

@@ -48,7 +48,9 @@ namespace SYRIVO.Net.BL.Compass
                         return config.CompassHost;
                 }
 
-                return "10.60.181.36";
+                // Without a configured host the appSetting CompassSocketHost names the server;
+                // without that too, connectToServer uses localhost.
+                return System.Configuration.ConfigurationManager.AppSettings["CompassSocketHost"] ?? "";
 
             }
         }
@@ -372,7 +374,7 @@ namespace SYRIVO.Net.BL.Compass
             }
             catch (Exception)
             {
-                host = "10.60.181.60";
+                host = System.Configuration.ConfigurationManager.AppSettings["CompassSocketErsatzHost"] ?? "localhost";
             }
             try
             {

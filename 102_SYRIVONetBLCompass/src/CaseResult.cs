@@ -3,7 +3,6 @@
 namespace SYRIVO.Net.BL.Compass {
     using System.ComponentModel;
     using System.Xml.Serialization;
-    using SYRIVO.Net.Data;
     using System.Collections.Generic;
     
     

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace SYRIVO.Net.BL.Compass {
-    using SYRIVO.Net.Data;
     using System;
     using System.ComponentModel;
     using System.Xml.Serialization;
