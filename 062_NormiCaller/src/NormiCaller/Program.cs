@@ -37,7 +37,7 @@ namespace NormiCaller
 
                     var res = normiIF.Request(doc);
 
-                    Console.OutputEncoding = Encoding.UTF8;    //Dies muss hier gesetzt werden, sonst fehlt beim Einlesen der Standardausgabe im InfoPlus Shell Aufruf die Zeichenkodierung.
+                    Console.OutputEncoding = new UTF8Encoding(false);    //Dies muss hier gesetzt werden, sonst fehlt beim Einlesen der Standardausgabe im InfoPlus Shell Aufruf die Zeichenkodierung.
                     // The separator goes only between answers, so three requests give "a;b;c" with
                     // no trailing semicolon.
                     Console.Out.Write(res.InnerXml + (ii < liste.Count() ? ";" : string.Empty));
