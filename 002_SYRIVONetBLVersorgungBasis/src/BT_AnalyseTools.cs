@@ -37,23 +37,23 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 				return true;
 
 			// Hausrat
-			BT_ST_RisikoSparte[] _hausrats = new[]{ BT_ST_RisikoSparte.PrivateWohngebaeudeversicherung,
-						  				   			BT_ST_RisikoSparte.PrivateHausratversicherung,
-										   			BT_ST_RisikoSparte.PrivateGlasversicherung };
+			BT_ST_RisikoSparte[] _hausrats = new[]{ BT_ST_RisikoSparte.Wohngebaeude,
+						  				   			BT_ST_RisikoSparte.Hausrat,
+										   			BT_ST_RisikoSparte.HaushaltGlas };
 			if (_hausrats.Contains(_sparte1.Value) && _hausrats.Contains(_sparte2.Value))
 				return true;
 
 			// Kraftfahrt
-			BT_ST_RisikoSparte[] _kraftfahrt = new[]{ BT_ST_RisikoSparte.Kfz_Versicherung,
+			BT_ST_RisikoSparte[] _kraftfahrt = new[]{ BT_ST_RisikoSparte.KFZHaftpflicht,
 													  BT_ST_RisikoSparte.Lkw_Versicherung,
 													  BT_ST_RisikoSparte.Wohnmobil_Versicherung };
 			if (_kraftfahrt.Contains(_sparte1.Value) && _kraftfahrt.Contains(_sparte2.Value))
 				return true;
 
 			// Rechtsschutz
-			BT_ST_RisikoSparte[] _rechtsschutz = new[]{ BT_ST_RisikoSparte.Rechtsschutzversicherung,
-														BT_ST_RisikoSparte.MietRechtsschutzversicherung,
-														BT_ST_RisikoSparte.VerkehrRechtsschutzversicherung };
+			BT_ST_RisikoSparte[] _rechtsschutz = new[]{ BT_ST_RisikoSparte.Rechtschutz,
+														BT_ST_RisikoSparte.RechtsschutzGrundstueckMiete,
+														BT_ST_RisikoSparte.RechtsschutzVerkehr };
 			if (_rechtsschutz.Contains(_sparte1.Value) && _rechtsschutz.Contains(_sparte2.Value))
 				return true;
 
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 				if (_beitrag.Betrag.HasValue)
 				{
 					StringBuilder _betragText = new StringBuilder(_beitrag.Betrag.Value.ToString("N2"));
-					if (_mitWaehrung && (_beitrag.Waehrung == BT_ST_Waehrungsschluessel.EUR || _beitrag.Waehrung == null))
+					if (_mitWaehrung && (_beitrag.Waehrung == BT_ST_Waehrungsschluessel.Euro_EUR || _beitrag.Waehrung == null))
 						_betragText.Append(" EUR");
 					_text[1] = _betragText.ToString();
 				}

@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 
 				// One-off payments are shown without decimals and all other modes with two, using
 				// the current culture's number format.
-				lBld.Append ( lLeist.Wert.Value.ToString( lLeist.Auszahlungsweise==DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung?"N0":"N2"));
+				lBld.Append ( lLeist.Wert.Value.ToString( lLeist.Auszahlungsweise==DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6?"N0":"N2"));
 
 				if ( _mitWaehrung ) {
 					if ( lLeist.Waehrung.HasValue ) {
@@ -84,9 +84,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 				// Contracts without occupational pension data are labelled by product attribute,
 				// and Riester takes precedence over Rürup.
 				if ( null == _lebenVertrag.BAV ) {
-					if ( _lebenVertrag.Produktattribut.Contains ( DM.Bipro.Datentypen.BT_ST_Produktattribut.RiesterRente ) )
+					if ( _lebenVertrag.Produktattribut.Contains ( DM.Bipro.Datentypen.BT_ST_Produktattribut.Riesterrente_20 ) )
 						rC.Add ( "Riester-Rente" );
-					else if ( _lebenVertrag.Produktattribut.Contains ( DM.Bipro.Datentypen.BT_ST_Produktattribut.RuerupRente ) )
+					else if ( _lebenVertrag.Produktattribut.Contains ( DM.Bipro.Datentypen.BT_ST_Produktattribut.Basisrente_21 ) )
 						rC.Add ( "Rürup-Rente" );
 					else
 						rC.Add ( "private Versicherung" );
@@ -102,18 +102,18 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 					rC.Add ( null );
 				// Pension, disability and death benefit fill three fixed cells in this order, each
 				// with currency omitted.
-				rC.Add ( _lebenVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.ErsteRenteMonatlich, null, false ) );
-				rC.Add ( _lebenVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.BerufsunfaehigkeitMonatlich, null, false ) );
-				rC.Add ( _lebenVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.TodesRisikoMonatlich, null, false ) );
+				rC.Add ( _lebenVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Alter, null, false ) );
+				rC.Add ( _lebenVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Berufsunfaehigkeit, null, false ) );
+				rC.Add ( _lebenVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Tod, null, false ) );
 				var lg = _lebenVertrag.Beitrag			// erhalte gezielt GesBeitrag
 					.Where ( _btrg => _btrg.ArtID==DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 )
 					.FirstOrDefault ();
 				if ( null == lg ) {
 					var lgAg = _lebenVertrag.Beitrag		// Summe AN+AG
-						.Where ( _btrg => _btrg.ArtID==DM.Nvg.Allgemein.BT_EnumBeitragErweitert.Arbeitnehmerbeitrag )
+						.Where ( _btrg => _btrg.ArtID==DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitnehmerbeitrag )
 						.FirstOrDefault ();
 					var lgArg = _lebenVertrag.Beitrag	
-						.Where ( _btrg => _btrg.ArtID==DM.Nvg.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag )
+						.Where ( _btrg => _btrg.ArtID==DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag )
 						.FirstOrDefault ();
 					// If only one side has a positive amount, that contribution is shown alone. A
 					// missing or non-positive employer share lets the employee contribution stand
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 			if ( null != _sonstigerVertrag ) {
 				// Only Teilruhegehalt contracts get insurer, premium and term cells. For all
 				// others these stay null.
-				var lIstAltersversorgung = _sonstigerVertrag.Verwendung==SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Verwendung.Teilruhegehalt;
+				var lIstAltersversorgung = _sonstigerVertrag.Verwendung==SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Verwendung.Versorgung;
 
 				rC.Add ( _sonstigerVertrag.Bezeichnung );
 				if ( lIstAltersversorgung )
@@ -176,11 +176,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 				// next cell its one-off amount. Otherwise the first pension and any disability
 				// benefit are used.
 				if ( lIstAltersversorgung )
-					rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.BerufsunfaehigkeitMonatlich, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.monatlich, false ) );
+					rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Berufsunfaehigkeit, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8, false ) );
 				else
-					rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.ErsteRenteMonatlich, null, false ) );
-				rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.BerufsunfaehigkeitMonatlich, lIstAltersversorgung ? DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung : (DM.Bipro.Datentypen.BT_ST_Zahlungsweise?)null, false ) );
-				rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.TodesRisikoMonatlich, null, false ) );
+					rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Alter, null, false ) );
+				rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Berufsunfaehigkeit, lIstAltersversorgung ? DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6 : (DM.Bipro.Datentypen.BT_ST_Zahlungsweise?)null, false ) );
+				rC.Add ( _sonstigerVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Tod, null, false ) );
 				if ( lIstAltersversorgung ) {
 					rC.AddRange ( BT_AnalyseTools.Text ( _sonstigerVertrag.Beitrag.Where ( _btrg => _btrg!=null && _btrg.ArtID==DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault (), false ) );
 					rC.AddRange ( BT_AnalyseTools.BeginnAblaufText ( _sonstigerVertrag ) );
@@ -212,9 +212,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 					rC.Add ( null );
 				// The same capital benefit kind is read twice with different payment modes. The
 				// one-off entry goes to the first cell and the monthly entry to the third.
-				rC.Add ( unfallVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.InvaliditaetsLeistungKapital, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung, false ) );
+				rC.Add ( unfallVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Unfall, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6, false ) );
 				rC.Add ( unfallVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.InvaliditaetsLeistungMonatlich, null, false ) );
-				rC.Add ( unfallVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.InvaliditaetsLeistungKapital, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.monatlich, false ) );
+				rC.Add ( unfallVertrag.LeistungText ( DM.Bipro.Analyse.BT_ST_Versorgungsart.Unfall, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8, false ) );
 				var lg = unfallVertrag.Beitrag
 					.Where ( _btrg => _btrg.ArtID==DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 )
 					.FirstOrDefault ();
@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 				// Fund policies show their own name, other kinds a fixed label or the enum name.
 				if ( (_kapitalVertrag.ArtID==DM.Bipro.Analyse.BT_ST_Anlageform.FondspolizeBasis1) || (_kapitalVertrag.ArtID==DM.Bipro.Analyse.BT_ST_Anlageform.FondspolizeBasis2) )
 					rC.Add ( _kapitalVertrag.Bezeichnung );
-				else if ( _kapitalVertrag.ArtID==DM.Bipro.Analyse.BT_ST_Anlageform.VermoegensbildungArb1961 )
+				else if ( _kapitalVertrag.ArtID==DM.Bipro.Analyse.BT_ST_Anlageform.VermoegenswirksameLeistungen_VWL )
 					rC.Add ( "vermögenswirksame Leistungen" );
 				else if ( _kapitalVertrag.ArtID.HasValue )
 					rC.Add ( _kapitalVertrag.ArtID.Value.ToString () );
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 			// For private health cover with tariffs, the third cell holds either the daily
 			// allowance amount or, without one, a comma-separated list of all tariff attributes.
 			// The fourth cell holds the week from which the allowance is paid.
-			if ( (pkv.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.privateKrankenVersicherung) && pkv.Tarifart.Any () ) {
+			if ( (pkv.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung) && pkv.Tarifart.Any () ) {
 				System.Text.StringBuilder lArtSB = null;
 				var lTagegeldBetragText = "";
 				if ( pkv.Tarifart.FirstOrDefault ( kvId => kvId.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld ) != null ) {
@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 				rC.Add ( lArtSB==null?null:lArtSB.ToString () );
 				rC.Add ( lTagegeldBetragText );
 			}
-			else if ( pkv.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.privatePflegeVersicherung ) {
+			else if ( pkv.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Pflegeversicherung ) {
 				var lKVi = pkv.Tarifart
 					.FirstOrDefault ( kvId => kvId.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld );
 				if ( lKVi!=null ) {
@@ -393,13 +393,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 				// value is used only when there is none.
 				if ( (lLeistung.MoeglicheMonatlicheRente??0) > 0 )
 					rC.Add ( (lLeistung.MoeglicheMonatlicheRente ?? 0.0m).ToString( "N2" ) );
-				else if ( lLeistung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.monatlich )
+				else if ( lLeistung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8 )
 					rC.Add ( (lLeistung.Wert ?? 0.0m).ToString( "N2" ) );
 				else
 					rC.Add ( null );
 				// A one-off benefit fills its own cell without decimals, so a contract has either
 				// a monthly or a one-off amount shown.
-				if ( lLeistung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung )
+				if ( lLeistung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6 )
 					rC.Add ( (lLeistung.Wert ?? 0.0m).ToString( "N0" ) );
 				else
 					rC.Add ( null );
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 			// The benefit is shown with its payment mode label, without decimals for one-off
 			// payments and with two otherwise.
 			if ( null != lLeistung )		// bei var.Leistung ist Wert direkt!
-				rC.Add ( lLeistung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung ? lLeistung.Auszahlungsweise.Zahlweise () + " " + (lLeistung.Wert??0.0m).ToString ( "N0" ) : lLeistung.Auszahlungsweise.Zahlweise () + " " + (lLeistung.Wert??0.0m).ToString ( "N2" ) );
+				rC.Add ( lLeistung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6 ? lLeistung.Auszahlungsweise.Zahlweise () + " " + (lLeistung.Wert??0.0m).ToString ( "N0" ) : lLeistung.Auszahlungsweise.Zahlweise () + " " + (lLeistung.Wert??0.0m).ToString ( "N2" ) );
 			else
 				rC.Add ( null );
 
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 		}
 		/// <summary>
 		/// Rentenbeginn-Datum anhand der im Analyseprozess getroffenen Einstellungen ermitteln und belegen
-		/// im Fall BT_ST_RentenBeginn.GesetzlicherRentenbeginn somit auch BT_AnalysePartnerDaten.GewuenschtesRentenbeginnAlter ergänzen
+		/// im Fall BT_ST_RentenBeginn.GrvRegelalter somit auch BT_AnalysePartnerDaten.GewuenschtesRentenbeginnAlter ergänzen
 		/// </summary>
 		public static void BelegeGewuenschtenRentenBeginn ( this SYRIVO.Net.DM.Bipro.Partner.BT_Person _person ) {
 			if ( (null == _person)||(null==_person.Geburtsdatum_DateTime)||(null==_person.Geburtsdatum_DateTime) )
@@ -499,15 +499,15 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 			// A missing choice defaults to the legal retirement start, so the check after it
 			// always finds a value.
 			if ( false == lAnalyse.GewuenschterRentenbeginnVorgabe.HasValue )
-				lAnalyse.GewuenschterRentenbeginnVorgabe = BT_ST_RentenBeginn.GesetzlicherRentenbeginn;
+				lAnalyse.GewuenschterRentenbeginnVorgabe = BT_ST_RentenBeginn.GrvRegelalter;
 			if ( lAnalyse.GewuenschterRentenbeginnVorgabe.HasValue ) {
 				switch ( lAnalyse.GewuenschterRentenbeginnVorgabe.Value ) {
-				case DM.Bipro.Analyse.BT_ST_RentenBeginn.GesetzlicherRentenbeginn :
+				case DM.Bipro.Analyse.BT_ST_RentenBeginn.GrvRegelalter :
 					// The legal start date is set first, and then the age is derived from it.
 					lAnalyse.GewuenschterRentenbeginn_DateTime = SYRIVO.Net.BL.SteuerRechner.BT_SozVers.GesetzlicherRentenBeginn ( _person.Geburtsdatum_DateTime.Value);
 					_person.BerechneGewuenschtesRentenBeginnAlter ();
 					return;
-				case DM.Bipro.Analyse.BT_ST_RentenBeginn.ErsteMoeglichkeitFrueh :
+				case DM.Bipro.Analyse.BT_ST_RentenBeginn.FruehstmoeglicheGrv :
 					// Early retirement defaults to age 63. For civil servants with computed
 					// results the lowest result age is used instead, and the date is then derived
 					// from that age.
@@ -538,9 +538,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 			// and legal dates compared.
 			if ( lAnalyse.GewuenschterRentenbeginnVorgabe.HasValue ) {
 				switch ( lAnalyse.GewuenschterRentenbeginnVorgabe.Value ) {
-				case BT_ST_RentenBeginn.GesetzlicherRentenbeginn :
+				case BT_ST_RentenBeginn.GrvRegelalter :
 					return false;
-				case BT_ST_RentenBeginn.ErsteMoeglichkeitFrueh :
+				case BT_ST_RentenBeginn.FruehstmoeglicheGrv :
 					return true;
 				}
 			}
@@ -590,20 +590,20 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 							.FirstOrDefault ();
 					}
 
-					if ( false == lAnalyse.BestehenderVertrag.OfType<BT_PkvVertrag> ().Any ( _pkv => _pkv.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.privateKrankenVersicherung ) )
-						lAnalyse.BestehenderVertrag.Add ( new BT_PkvVertrag { ArtID=SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.privateKrankenVersicherung } );
+					if ( false == lAnalyse.BestehenderVertrag.OfType<BT_PkvVertrag> ().Any ( _pkv => _pkv.ArtID==SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung ) )
+						lAnalyse.BestehenderVertrag.Add ( new BT_PkvVertrag { ArtID=SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung } );
 				}
 				else {
 					// entferne ggf. vorhandenen P-Vertrag
 					var lPkv = lAnalyse.BestehenderVertrag
 						.OfType<BT_PkvVertrag> ()
-						.Where ( _pkv => _pkv.ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.privateKrankenVersicherung )
+						.Where ( _pkv => _pkv.ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung )
 						.FirstOrDefault ();
 					while ( null != lPkv ) {
 						lAnalyse.BestehenderVertrag.Remove ( lPkv );
 						lPkv = lAnalyse.BestehenderVertrag
 							.OfType<BT_PkvVertrag> ()
-							.Where ( _pkv => _pkv.ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.privateKrankenVersicherung )
+							.Where ( _pkv => _pkv.ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung )
 							.FirstOrDefault ();
 					}
 
@@ -644,9 +644,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 			var lPKV = _analysePartner.BestehendePrivateKrankenVertraege ();
 			// Monthly amounts of all matching tariffs across all private contracts are summed, and
 			// missing amounts count as zero.
-			foreach ( var kVOrt in lPKV.SelectMany ( _vertrag => _vertrag.Tarifart.Where ( _art => _art.ArtID==DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld ) ) )
+			foreach ( var kVOrt in lPKV.SelectMany ( _vertrag => _vertrag.Tarifart.Where ( _art => _art.ArtID==DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld ) ) )
 				_krankenTagegeldProMonat += kVOrt.Monatsrente ?? 0.0m;
-			foreach ( var kVOrt in lPKV.SelectMany ( _vertrag => _vertrag.Tarifart.Where ( _art => _art.ArtID==DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld ) ) )
+			foreach ( var kVOrt in lPKV.SelectMany ( _vertrag => _vertrag.Tarifart.Where ( _art => _art.ArtID==DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld ) ) )
 				_pflegeRenteProMonat += kVOrt.Monatsrente ?? 0.0m;
 		}
 		/// <summary>
@@ -675,11 +675,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 					// Which tariffs are replaced depends on which amounts were passed. A null
 					// amount leaves that kind of cover untouched.
 					if ( _krankenTagegeldProMonat.HasValue && _pflegeRenteProMonat.HasValue )
-						lPKvKtg = lPKvK.Tarifart.FirstOrDefault ( _art => (_art.ArtID==DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld) || (_art.ArtID==DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld) );
+						lPKvKtg = lPKvK.Tarifart.FirstOrDefault ( _art => (_art.ArtID==DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld) || (_art.ArtID==DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld) );
 					else if ( _krankenTagegeldProMonat.HasValue )
-						lPKvKtg = lPKvK.Tarifart.FirstOrDefault ( _art => _art.ArtID==DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld );
+						lPKvKtg = lPKvK.Tarifart.FirstOrDefault ( _art => _art.ArtID==DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld );
 					else if ( _pflegeRenteProMonat.HasValue )
-						lPKvKtg = lPKvK.Tarifart.FirstOrDefault ( _art => _art.ArtID==DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld );
+						lPKvKtg = lPKvK.Tarifart.FirstOrDefault ( _art => _art.ArtID==DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld );
 					if ( null != lPKvKtg ) {
 						if ( lPKvK.Tarifart.Count == 1 )
 							lSammler.Add ( lPKvK );
@@ -694,13 +694,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 			// ergänze P-Vertrag
 			if ( (_krankenTagegeldProMonat??0.0m) > 0.0m ) {
 				_analysePartner.BestehenderVertrag.Add ( new SYRIVO.Net.DM.Bipro.Analyse.BT_PkvVertrag {
-										Tarifart = new SYRIVO.Net.DM.Basis.BT_List<SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart> { new SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart { ArtID = DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld, Monatsrente=_krankenTagegeldProMonat } }
+										Tarifart = new SYRIVO.Net.DM.Basis.BT_List<SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart> { new SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart { ArtID = DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Krankentagegeld, Monatsrente=_krankenTagegeldProMonat } }
 					}
 				);
 			}
 			if ( (_pflegeRenteProMonat??0.0m) > 0.0m ) {
 				_analysePartner.BestehenderVertrag.Add ( new SYRIVO.Net.DM.Bipro.Analyse.BT_PkvVertrag {
-										Tarifart = new SYRIVO.Net.DM.Basis.BT_List<SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart> { new SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart { ArtID = DM.Nvg.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld, Monatsrente=_pflegeRenteProMonat } }
+										Tarifart = new SYRIVO.Net.DM.Basis.BT_List<SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart> { new SYRIVO.Net.DM.Bipro.Analyse.BT_KVTarifart { ArtID = DM.Zendelio.Kranken.BT_ST_KVZusatzProduktattribut.Pflegetagegeld, Monatsrente=_pflegeRenteProMonat } }
 					}
 				);
 			}

@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         {
             // ZE takes the capital path with both rates. Every other payment interval is scaled to
             // a monthly amount and only discounted, because the next call passes 0 for accrual.
-            if (_zw == BT_ST_Zahlungsweise.ZE) return MtlRenteAusKapital(_person, _wunschBeginn, _leistung, _termin, _abZins, _aufZins);
+            if (_zw == BT_ST_Zahlungsweise.Einmalig_6) return MtlRenteAusKapital(_person, _wunschBeginn, _leistung, _termin, _abZins, _aufZins);
             var intZw = BT_DatenAllgemein.IntZahlweise(_zw);
             return MtlRente(_leistung * intZw / 12, _wunschBeginn, _termin, _abZins);
         }

@@ -35,10 +35,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 switch (geschlecht)
                 {
                     //  Mann
-                    case BT_ST_Geschlecht.Mann:
+                    case BT_ST_Geschlecht.Maennlich_1:
                         return MtlRenteBisexMann;
                     //  Frau
-                    case BT_ST_Geschlecht.Frau: 
+                    case BT_ST_Geschlecht.Weiblich_2: 
                         return MtlRenteBisexFrau;
                 }
             }

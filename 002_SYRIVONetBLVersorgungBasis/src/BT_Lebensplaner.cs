@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Analyse.Bestand;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global.Meldung;
@@ -61,11 +60,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             //Berufsunfähigkeit
             AddEmpfehlung("Berufsunfähigkeitsversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Berufsunfaehigkeit), GetAnzahlPlus(BT_ST_Versorgungsart.Berufsunfaehigkeit), GetTextBerufsunfaehigkeit(), listPrio0, listPrio1, listPrio2, listPrio3);
             //Privathaftpflicht
-            AddEmpfehlung("Privathaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Haftpflichtversicherung), GetAnzahlPlus(BT_ST_RisikoSparte.Haftpflichtversicherung), GetTextPrivathaftpflicht(), listPrio0, listPrio1, listPrio2, listPrio3);
+            AddEmpfehlung("Privathaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.PrivatHaftpflicht), GetAnzahlPlus(BT_ST_RisikoSparte.PrivatHaftpflicht), GetTextPrivathaftpflicht(), listPrio0, listPrio1, listPrio2, listPrio3);
             //Rechtschutz
-            AddEmpfehlung("Rechtsschutzversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Rechtschutzversicherung), GetAnzahlPlus(BT_ST_RisikoSparte.Rechtschutzversicherung), GetTextRechtschutz(), listPrio0, listPrio1, listPrio2, listPrio3);
+            AddEmpfehlung("Rechtsschutzversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Rechtschutz), GetAnzahlPlus(BT_ST_RisikoSparte.Rechtschutz), GetTextRechtschutz(), listPrio0, listPrio1, listPrio2, listPrio3);
             //Lebensversicherung(Risiko)
-            AddEmpfehlung("Lebensversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.LebensRisiko), GetAnzahlPlus(BT_ST_Versorgungsart.LebensRisiko), GetTextLebensversicherung(), listPrio0, listPrio1, listPrio2, listPrio3);
+            AddEmpfehlung("Lebensversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Tod), GetAnzahlPlus(BT_ST_Versorgungsart.Tod), GetTextLebensversicherung(), listPrio0, listPrio1, listPrio2, listPrio3);
             //Krankenzusatz
             AddEmpfehlung("Krankenzusatzversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Krankenzusatzversicherung), GetAnzahlPlus(BT_ST_Versorgungsart.Krankenzusatzversicherung), GetTextKrankenzusatzversicherung(), listPrio0, listPrio1, listPrio2, listPrio3);
             //Unfall
@@ -84,7 +83,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             //Auto
             if (HatAuto == true)
             {
-                AddEmpfehlung("KFZ Versicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Auto), GetAnzahlPlus(BT_ST_RisikoSparte.Auto), GetTextAuto(), listPrio0, listPrio1, listPrio2, listPrio3);
+                AddEmpfehlung("KFZ Versicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.KFZHaftpflicht), GetAnzahlPlus(BT_ST_RisikoSparte.KFZHaftpflicht), GetTextAuto(), listPrio0, listPrio1, listPrio2, listPrio3);
             }
             //Haus
             if (HatHaus == true)
@@ -94,7 +93,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             //Tier
             if (HatTier == true)
             {
-                AddEmpfehlung("Tierhalterhaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Tierhalterhaftpflicht), GetAnzahlPlus(BT_ST_RisikoSparte.Tierhalterhaftpflicht), GetTextTier(), listPrio0, listPrio1, listPrio2, listPrio3);
+                AddEmpfehlung("Tierhalterhaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.TierhalterHaftpflicht), GetAnzahlPlus(BT_ST_RisikoSparte.TierhalterHaftpflicht), GetTextTier(), listPrio0, listPrio1, listPrio2, listPrio3);
             }
             #endregion Sachversicherungen
 
@@ -160,11 +159,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     return KundeAlsPerson.Berufstaetigkeit != null && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06 ? 0 : 3;
                 // The && binds tighter than ||, so this reads "(married and no children) or
                 // retired". An unmarried customer without children still gets 3 unless retired.
-                case BT_ST_Versorgungsart.LebensRisiko:
+                case BT_ST_Versorgungsart.Tod:
                     //Risiko-Lebensversicherung:
                     //-verheiratet ohne Kinder oder Rentner/Pensionär   --> 1 Punkt
                     //-sonst                                             --> 3 Punkte
-                    if (KundeAlsPerson.Familienstand == BT_ST_Familienstand.Verheiratet_01 && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) <= 0 || KundeAlsPerson.Berufstaetigkeit != null && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06)
+                    if (KundeAlsPerson.Familienstand == BT_ST_Familienstand.Verheiratet_2 && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) <= 0 || KundeAlsPerson.Berufstaetigkeit != null && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06)
                         return 1;
                     return 3;
                 // Always scored, never 0: 1 for retired customers, otherwise 2.
@@ -200,15 +199,15 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         {
             switch(_risikoSparte)
             {
-                case BT_ST_RisikoSparte.Haftpflichtversicherung:
-                case BT_ST_RisikoSparte.Tierhalterhaftpflicht:
-                case BT_ST_RisikoSparte.Auto:
+                case BT_ST_RisikoSparte.PrivatHaftpflicht:
+                case BT_ST_RisikoSparte.TierhalterHaftpflicht:
+                case BT_ST_RisikoSparte.KFZHaftpflicht:
                 case BT_ST_RisikoSparte.Wohngebaeude:
                     //Punktbewertung: Immer, ohne Einschränkungen         
                     return 3;
                 case BT_ST_RisikoSparte.Hausrat:
                     return 2;
-                case BT_ST_RisikoSparte.Rechtschutzversicherung:
+                case BT_ST_RisikoSparte.Rechtschutz:
                     return 2;
                 // Any Risikosparte without a case throws, which stops the whole list from being
                 // built.
@@ -363,9 +362,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 // Only sole ownership, owned flat and co-ownership count as owning property. Every
                 // other Eigentum value gives false, not null.
                 return
-                immobilie.Eigentum == BT_ST_Gebaeudeeigentum.EigeneImmobilie_01 ||
-                immobilie.Eigentum == BT_ST_Gebaeudeeigentum.WohnungEigentum_02 ||
-                immobilie.Eigentum == BT_ST_Gebaeudeeigentum.MiteigentumImmobilie_04;
+                immobilie.Eigentum == BT_ST_Gebaeudeeigentum.AlleinEigentum_01 ||
+                immobilie.Eigentum == BT_ST_Gebaeudeeigentum.TeilEigentum_02 ||
+                immobilie.Eigentum == BT_ST_Gebaeudeeigentum.Eigentumsgemeinschaft_03;
             }
         }
 

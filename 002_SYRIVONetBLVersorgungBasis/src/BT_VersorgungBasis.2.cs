@@ -2,20 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Datentypen.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using System.Windows.Forms;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Bipro.Anliegen;
-using SYRIVO.Net.BL.Interfaces;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Geldanlage;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Analyse.BestandEintragen;
-using SYRIVO.Net.Global.Druck;
-using SYRIVO.Net.Collections.Basis;
 
 namespace SYRIVO.Net.BL.VersorgungBasis {
     public partial class BT_VersorgungBasis : SYRIVO.Net.BL.Basis.BT_Basis {
@@ -29,8 +21,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
         public static List<BT_LebenVertrag> BasisRiesterVersicherungen(BT_Partner partner) {
             var _versorgungsbausteine = from x
                     in partner.GetAnalysePartnerDaten().VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>()
-                                      where x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Basisrente
-                                      || x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZulagenbegünstigteRente
+                                      where x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BasisRente
+                                      || x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZulagenRente
                                       || x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZulagenunbegünstigteRente select x;
 
             List<BT_LebenVertrag> _ergebnis = new List<BT_LebenVertrag>(); ;
@@ -39,7 +31,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
             foreach (BT_VorhandenerVersorgungsbaustein baustein in _versorgungsbausteine.Where(x => x.IstLebenBaustein())) {
                 BT_LebenVertrag _lebenVertrag = null;
                 switch (baustein.RechtlicheGestaltung) {
-                    case BT_ST_RechtlicheGestaltung.Basisrente:
+                    case BT_ST_RechtlicheGestaltung.BasisRente:
                         // Reuses a contract that is marked as BAV and carries neither subsidy
                         // attribute. A contract made here gets no attributes, so it is never
                         // confused with the two subsidy groups.
@@ -51,7 +43,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
                             _ergebnis.Add(_lebenVertrag);
                         }
                         break;
-                    case BT_ST_RechtlicheGestaltung.ZulagenbegünstigteRente:
+                    case BT_ST_RechtlicheGestaltung.ZulagenRente:
                         // Only non-BAV contracts carrying this attribute are reused, so all
                         // subsidised modules gather in one contract.
                         _lebenVertrag = _ergebnis.Where(x => x.BAV == null && x.Produktattribut.Contains(BT_ST_Produktattribut.Riester_Zulagenbegünstigt)).FirstOrDefault();
@@ -106,8 +98,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
         public static List<BT_LebenVertrag> PrivateVersorgung(BT_Partner partner) {
             var _versorgungsbausteine = from x
                     in partner.GetAnalysePartnerDaten().VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>()
-                                        where x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Basisrente
-                                        || x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZulagenbegünstigteRente
+                                        where x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BasisRente
+                                        || x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZulagenRente
                                         || x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZulagenunbegünstigteRente select x;
 
             List<BT_LebenVertrag> _ergebnis = new List<BT_LebenVertrag>(); ;
@@ -116,7 +108,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
                 foreach (BT_VorhandenerVersorgungsbaustein baustein in _versorgungsbausteine.Where(x => x.IstLebenBaustein())) {
                     BT_LebenVertrag _lebenVertrag = null;
                     switch (baustein.RechtlicheGestaltung) {
-                        case BT_ST_RechtlicheGestaltung.Basisrente:
+                        case BT_ST_RechtlicheGestaltung.BasisRente:
                             // Here the basic pension group is marked with the general Riester
                             // attribute. This lets later calls find the group again by that
                             // attribute.
@@ -127,7 +119,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
                                 _ergebnis.Add(_lebenVertrag);
                             }
                             break;
-                        case BT_ST_RechtlicheGestaltung.ZulagenbegünstigteRente:
+                        case BT_ST_RechtlicheGestaltung.ZulagenRente:
                             _lebenVertrag = _ergebnis.Where(x => x.BAV == null && x.Produktattribut.Contains(BT_ST_Produktattribut.Riester_Zulagenbegünstigt)).FirstOrDefault();
                             if (_lebenVertrag == null) {
                                 _lebenVertrag = new BT_LebenVertrag();

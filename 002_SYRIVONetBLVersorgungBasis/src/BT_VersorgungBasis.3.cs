@@ -1,10 +1,8 @@
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.BE;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Basis;
 using System.Collections.Generic;
-using SYRIVO.Net.DM.Bipro.Sim;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio;
@@ -143,7 +141,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     // Krankenhaustagegeldversicherung, or when it has no Tarifart entries at all.
                     // Contracts without a tariff type therefore also appear in
                     // GetZusatzversicherungen.
-                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankenhaustagegeldversicherung) || !y.Tarifart.Any()).ToList();
+                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld) || !y.Tarifart.Any()).ToList();
                 }
             }
 
@@ -186,8 +184,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     // Keeps contracts tagged with any of the listed supplementary types, plus
                     // contracts with no Tarifart entries. A contract with several matching entries
                     // is still returned once.
-                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => (y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeldversicherung
-                        || x.ArtID == BT_ST_KVZusatzProduktattribut.Pflegerentenversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Krankenzusatzversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Arbeitsunfaehigkeitszusatzversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Pflegezusatzversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Zahnzusatzversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung)) || !y.Tarifart.Any()).ToList();
+                    rueckgabeList = person.GetAnalysePartnerDaten().AbfrageBestehendePrivateKrankenZusatzVertraege().ToList().Where(y => (y.Tarifart.Any(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeld
+                        || x.ArtID == BT_ST_KVZusatzProduktattribut.Pflegerentenversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Krankenzusatzversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Arbeitsunfaehigkeitszusatzversicherung || x.ArtID == BT_ST_KVZusatzProduktattribut.Pflegetagegeld || x.ArtID == BT_ST_KVZusatzProduktattribut.Zahnersatz || x.ArtID == BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung)) || !y.Tarifart.Any()).ToList();
                 }
             }
 
@@ -307,7 +305,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // Only private supplementary health contracts whose Tarifart includes
             // Pflegezusatzversicherung count as care contracts. Unlike GetZusatzversicherungen,
             // contracts without any Tarifart are excluded.
-            bestehendePflegeVertraege.AddRange(AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_PkvVertrag>().ToList().FindAll(x => x.ArtID == BT_ST_KVVersicherungart.PrivateKrankenZusatzversicherung && x.Tarifart.Any(y => y.ArtID == BT_ST_KVZusatzProduktattribut.Pflegezusatzversicherung)));
+            bestehendePflegeVertraege.AddRange(AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_PkvVertrag>().ToList().FindAll(x => x.ArtID == BT_ST_KVVersicherungart.Zusatzversicherung && x.Tarifart.Any(y => y.ArtID == BT_ST_KVZusatzProduktattribut.Pflegetagegeld)));
             if (EhegatteBzwLebenspartner != null)
             {
 
@@ -315,7 +313,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 {
                     EhegatteBzwLebenspartner.SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
                 }
-                bestehendePflegeVertraege.AddRange(AnalysePartnerDatenLebensEhepartner.BestehenderVertrag.OfType<BT_PkvVertrag>().ToList().FindAll(x => x.ArtID == BT_ST_KVVersicherungart.PrivateKrankenZusatzversicherung && x.Tarifart.Any(y => y.ArtID == BT_ST_KVZusatzProduktattribut.Pflegezusatzversicherung)));
+                bestehendePflegeVertraege.AddRange(AnalysePartnerDatenLebensEhepartner.BestehenderVertrag.OfType<BT_PkvVertrag>().ToList().FindAll(x => x.ArtID == BT_ST_KVVersicherungart.Zusatzversicherung && x.Tarifart.Any(y => y.ArtID == BT_ST_KVZusatzProduktattribut.Pflegetagegeld)));
             }
             List<BT_Person> kinder = Daten.GetKinderZuPerson(Kunde.PartnerID);
             foreach (BT_Person item in kinder)
@@ -324,7 +322,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 {
                     item.SetAnalysePartnerDaten(new BT_AnalysePartnerDaten());
                 }
-                bestehendePflegeVertraege.AddRange(item.GetAnalysePartnerDaten().BestehenderVertrag.OfType<BT_PkvVertrag>().ToList().FindAll(x => x.ArtID == BT_ST_KVVersicherungart.PrivateKrankenZusatzversicherung && x.Tarifart.Any(y => y.ArtID == BT_ST_KVZusatzProduktattribut.Pflegezusatzversicherung)));
+                bestehendePflegeVertraege.AddRange(item.GetAnalysePartnerDaten().BestehenderVertrag.OfType<BT_PkvVertrag>().ToList().FindAll(x => x.ArtID == BT_ST_KVVersicherungart.Zusatzversicherung && x.Tarifart.Any(y => y.ArtID == BT_ST_KVZusatzProduktattribut.Pflegetagegeld)));
 
             }
 

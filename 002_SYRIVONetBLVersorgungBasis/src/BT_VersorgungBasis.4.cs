@@ -353,8 +353,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             if (apdKunde != null)
             {
-                BT_GesetzlicherVersorgungsbaustein gv = apdKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.BU);
-                if (gv != null && gv.VorgabeArt == BT_ST_NaeherungErfassung.Feste_Vorgabe)
+                BT_GesetzlicherVersorgungsbaustein gv = apdKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
+                if (gv != null && gv.VorgabeArt == BT_ST_NaeherungErfassung.Kundeneingabe)
                     return Math.Round((gv.Wert??0) / 2, 2);
 
                 // The desired retirement start replaces the default start date (first of next
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
 
 
-            return BT_SozVers.GesetzlicheHalbeErwerbsminderungsRente(person, erwerbsminderungsAb, BT_ST_Zahlungsweise.monatlich);
+            return BT_SozVers.GesetzlicheHalbeErwerbsminderungsRente(person, erwerbsminderungsAb, BT_ST_Zahlungsweise.Monatlich_8);
 
         }
 
@@ -376,8 +376,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             if (apdKunde != null)
             {
-                BT_GesetzlicherVersorgungsbaustein gv = apdKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.BU);
-                if (gv != null && gv.VorgabeArt == BT_ST_NaeherungErfassung.Feste_Vorgabe)
+                BT_GesetzlicherVersorgungsbaustein gv = apdKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
+                if (gv != null && gv.VorgabeArt == BT_ST_NaeherungErfassung.Kundeneingabe)
                     return gv.Wert??0;
 
                 if (apdKunde.GewuenschterRentenbeginn_DateTime != null)
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
 
 
-            return BT_SozVers.GesetzlicheVolleErwerbsminderungsRente(person, erwerbsminderungsAb, BT_ST_Zahlungsweise.monatlich);
+            return BT_SozVers.GesetzlicheVolleErwerbsminderungsRente(person, erwerbsminderungsAb, BT_ST_Zahlungsweise.Monatlich_8);
 
         }
 
@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // as is.
             List<BT_Partner> kinder = this.Daten.GetKinder(kunde.PartnerID);
             DateTime rentenbeginn = BT_AllgemeineFunktionen.NaechsterMonatsErster();
-            return BT_SozVers.GesetzlicheGrosseWitwenRente(kunde, partner, kinder.Count, rentenbeginn, BT_ST_Zahlungsweise.monatlich);
+            return BT_SozVers.GesetzlicheGrosseWitwenRente(kunde, partner, kinder.Count, rentenbeginn, BT_ST_Zahlungsweise.Monatlich_8);
         }
 
         public decimal MtlGesetzlicheHalbWaisenRente()
@@ -405,7 +405,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             BT_Person kunde = this.KundeAlsPerson;
             List<BT_Partner> kinder = this.Daten.GetKinder(kunde.PartnerID);
             DateTime rentenbeginn = BT_AllgemeineFunktionen.NaechsterMonatsErster();
-            return BT_SozVers.GesetzlicheHalbwaisenRente(rentenbeginn.Month, rentenbeginn.Year, kunde, kinder.Count, BT_ST_Zahlungsweise.monatlich);
+            return BT_SozVers.GesetzlicheHalbwaisenRente(rentenbeginn.Month, rentenbeginn.Year, kunde, kinder.Count, BT_ST_Zahlungsweise.Monatlich_8);
         }
 
         public decimal MtlGesetzlicheKleineWitwenRenteKunde()
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // Without a spouse or life partner there is no small widow's pension, and the result
             // is 0.
             if (partner != null)
-                return BT_SozVers.GesetzlicheKleineWitwenRente(kunde, rentenbeginn, BT_ST_Zahlungsweise.monatlich);
+                return BT_SozVers.GesetzlicheKleineWitwenRente(kunde, rentenbeginn, BT_ST_Zahlungsweise.Monatlich_8);
             else
                 return 0;
         }
@@ -433,7 +433,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         {
             BT_Person kunde = this.KundeAlsPerson;
             List<BT_Partner> kinder = this.Daten.GetKinder(kunde.PartnerID);
-            return BT_SozVers.ZusatzversorgungOeDGrosseWitwenrente(kunde.GetAnalysePartnerDaten(), kinder.Count, BT_ST_Zahlungsweise.monatlich);
+            return BT_SozVers.ZusatzversorgungOeDGrosseWitwenrente(kunde.GetAnalysePartnerDaten(), kinder.Count, BT_ST_Zahlungsweise.Monatlich_8);
         }
 
         public decimal MtlZusatzOeDeHalbWaisenRente()
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             List<BT_Partner> kinder = this.Daten.GetKinder(kunde.PartnerID);
             // This calls the same widow's pension routine as MtlZusatzOeDeGrosseWitwenRenteKunde
             // with the same arguments, so both methods return the same amount.
-            return BT_SozVers.ZusatzversorgungOeDGrosseWitwenrente(kunde.GetAnalysePartnerDaten(), kinder.Count, BT_ST_Zahlungsweise.monatlich);
+            return BT_SozVers.ZusatzversorgungOeDGrosseWitwenrente(kunde.GetAnalysePartnerDaten(), kinder.Count, BT_ST_Zahlungsweise.Monatlich_8);
 
         }
 
@@ -463,7 +463,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
                 BT_ZulagenRechnerDaten rDatenEigen = new BT_ZulagenRechnerDaten()
                 {
-                    BeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.unterjaehrig),
+                    BeitragAnno = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.unterjhrg),
                     BeitragEnum = BT_BeitragEnum.in_ZR_eingeben,
                     Beginn = BT_AllgemeineFunktionen.NaechsterMonatsErster(),
                     Person = this.KundeAlsPerson

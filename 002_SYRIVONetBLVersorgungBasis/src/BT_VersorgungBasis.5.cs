@@ -11,6 +11,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
+    using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
 
     /// <summary>
     /// Stellt Funktionalität zur Steuerung von Versorgunsbedarfsanalyse und
@@ -43,11 +44,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             var p = KundeAlsPerson;
             var AnalyseDaten = p.GetAnalysePartnerDaten();
             var istBeamter = p.IstBeamter();
-            var kundeBeamtenEinkommen = p.SummeNettoeinkommen(BT_ST_Zahlungsweise.monatlich);
+            var kundeBeamtenEinkommen = p.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8);
             var luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(
                 AnalyseDaten,
-                BT_ST_Versorgungsart.Basis,
-                BT_ST_Zahlungsweise.monatlich);
+                BT_ST_Versorgungsart.Alter,
+                BT_ST_Zahlungsweise.Monatlich_8);
 
             // Green when the monthly gap is below 1% of monthly net income. With an income of 3000
             // the limit is 30. A zero or negative gap always lands here, as does any negative gap
@@ -55,15 +56,15 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (luecke < kundeBeamtenEinkommen * 0.01m)
             {
                 var he = new BT_Handlungsempfehlung(
-                    BT_ST_Versorgungsart.Basis,
+                    BT_ST_Versorgungsart.Alter,
                     null,
                     "Altersvorsorge",
-                    AnalyseDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Basis),
-                    BT_Enumerationen.Statusampel.gruen,
+                    AnalyseDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter),
+                    BT_Enumerationen.Statusampel.Gruen,
                     string.Empty);
 
                 empfehlungen.Add(he);
-                return BT_Enumerationen.Statusampel.gruen;
+                return BT_Enumerationen.Statusampel.Gruen;
             }
 
             // Yellow below 35% of monthly net income, which is 1050 for an income of 3000. From
@@ -71,26 +72,26 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (luecke < kundeBeamtenEinkommen * 0.35m)
             {
                 var he = new BT_Handlungsempfehlung(
-                    BT_ST_Versorgungsart.Basis,
+                    BT_ST_Versorgungsart.Alter,
                     null,
                     "Altersvorsorge",
-                    AnalyseDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Basis),
-                    BT_Enumerationen.Statusampel.gelb,
+                    AnalyseDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter),
+                    BT_Enumerationen.Statusampel.Gelb,
                     "Es besteht eine Versorgungslücke");
                 empfehlungen.Add(he);
-                return BT_Enumerationen.Statusampel.gelb;
+                return BT_Enumerationen.Statusampel.Gelb;
             }
             else
             {
                 var he = new BT_Handlungsempfehlung(
-                    BT_ST_Versorgungsart.Basis,
+                    BT_ST_Versorgungsart.Alter,
                     null,
                     "Altersvorsorge",
-                    AnalyseDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Basis),
-                    BT_Enumerationen.Statusampel.rot,
+                    AnalyseDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter),
+                    BT_Enumerationen.Statusampel.Rot,
                     "Es besteht eine Versorgungslücke");
                 empfehlungen.Add(he);
-                return BT_Enumerationen.Statusampel.rot;
+                return BT_Enumerationen.Statusampel.Rot;
             }
         }
 
@@ -104,11 +105,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             var p = KundeAlsPerson;
             var AnalyseDaten = p.GetAnalysePartnerDaten();
             string umfang = "Renten- und Kapitalversicherung";
-            var kundeBeamtenEinkommen = p.SummeNettoeinkommen(BT_ST_Zahlungsweise.monatlich);
+            var kundeBeamtenEinkommen = p.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8);
             var luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(
                 AnalyseDaten,
-                BT_ST_Versorgungsart.Basis,
-                BT_ST_Zahlungsweise.monatlich);
+                BT_ST_Versorgungsart.Alter,
+                BT_ST_Zahlungsweise.Monatlich_8);
             // Counts only existing private provision contracts, and the result is also passed on
             // as the "has product" flag.
             var existiertEchtePrivateVersorgung = AnalyseDaten.AbfrageBestehendeEchtePrivateVersorgungsVertraege().Any();
@@ -117,11 +118,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (luecke < kundeBeamtenEinkommen * 0.01m)
             {
                 var he = new BT_Handlungsempfehlung(
-                     BT_ST_Versorgungsart.Basis,
-                     BT_ST_RechtlicheGestaltung.LebensversicherungSteuerrechtVII,
+                     BT_ST_Versorgungsart.Alter,
+                     BT_ST_RechtlicheGestaltung.PrivateVersicherung,
                      umfang,
                      existiertEchtePrivateVersorgung,
-                     BT_Enumerationen.Statusampel.gruen,
+                     BT_Enumerationen.Statusampel.Gruen,
                      string.Empty);
                 empfehlungen.Add(he);
                 return;
@@ -132,11 +133,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (existiertEchtePrivateVersorgung)
             {
                 var he = new BT_Handlungsempfehlung(
-                     BT_ST_Versorgungsart.Basis,
-                     BT_ST_RechtlicheGestaltung.LebensversicherungSteuerrechtVII,
+                     BT_ST_Versorgungsart.Alter,
+                     BT_ST_RechtlicheGestaltung.PrivateVersicherung,
                      umfang,
                      true,
-                     BT_Enumerationen.Statusampel.gelb,
+                     BT_Enumerationen.Statusampel.Gelb,
                      "Es besteht eine Versorgungslücke");
                 empfehlungen.Add(he);
                 return;
@@ -144,11 +145,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             else
             {
                 var he = new BT_Handlungsempfehlung(
-                     BT_ST_Versorgungsart.Basis,
-                     BT_ST_RechtlicheGestaltung.LebensversicherungSteuerrechtVII,
+                     BT_ST_Versorgungsart.Alter,
+                     BT_ST_RechtlicheGestaltung.PrivateVersicherung,
                      umfang,
                      false,
-                     BT_Enumerationen.Statusampel.rot,
+                     BT_Enumerationen.Statusampel.Rot,
                      string.Empty);
                 empfehlungen.Add(he);
                 return;
@@ -172,25 +173,25 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             var besitztProdukt = AnalyseDaten.BestehenderVertrag
                 .OfType<BT_LebenVertrag>()
-                .Any(x => x.Produktattribut.Contains(BT_ST_Produktattribut.Vorsorgeform_Riester_Versorgungswerk));
+                .Any(x => x.Produktattribut.Contains(BT_ST_Produktattribut.Riesterrente_20));
 
             // A person also counts as owning the product when there is existing monthly subsidised
             // provision, even if no contract carries the attribute.
             if (!besitztProdukt)
             {
                 besitztProdukt = AnalyseDaten
-                    .GetMonatlicheVersorgung(BT_ST_Versorgungsart.Basis, BT_ST_RechtlicheGestaltung.RiesterRente) > 0;
+                    .GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZulagenRente) > 0;
             }
 
             decimal vorhandenerBeitrag = AnalyseDaten
-                .GetJaehrlicherGesBeitrag(BT_ST_RechtlicheGestaltung.RiesterRente);
+                .GetJaehrlicherGesBeitrag(BT_ST_RechtlicheGestaltung.ZulagenRente);
 
             // The subsidy period starts one year before the next first of the month, so the
             // current contributions are treated as a full year.
             BT_ZulagenRechnerDaten d1 = new BT_ZulagenRechnerDaten
             {
                 BeitragAnno = vorhandenerBeitrag,
-                BeitragEnum = BT_BeitragEnum.Eigenbeitrag,
+                BeitragEnum = BT_BeitragEnum.EigenBeitrag,
                 Beginn = BT_AllgemeineFunktionen.NaechsterMonatsErster().AddYears(-1),
                 Person = p,
             };
@@ -204,10 +205,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 d2 = new BT_ZulagenRechnerDaten
                 {
                     // aus dem Beitrag im Riesterrechner werden bis zur Mindesthöhe der jeweilige Beitrag gefüllt
-                    BeitragAnno = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.jährlich),
-                    BeitragEnum = BT_BeitragEnum.Eigenbeitrag,
+                    BeitragAnno = BT_ZulagenGroessen.MinEigenBeitrag(BT_ST_Zahlungsweise.Jaehrlich_1),
+                    BeitragEnum = BT_BeitragEnum.EigenBeitrag,
                     Beginn = d1.Beginn,
-                    ZulagenDaten = new BT_ZulagenDaten { Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.mittelbarBerechtigt },
+                    ZulagenDaten = new BT_ZulagenDaten { Foerderungsberechtigung = BT_ST_Foerderungsberechtigung.partner },
                     Person = EhegatteBzwLebenspartner,
                 };
             }
@@ -222,52 +223,52 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             // This is the annual own contribution plus the allowances for customer and partner. It
             // is compared below with the contribution that yields the maximum tax benefit.
-            decimal eigenbeitragMitZulagen = vorhandenerBeitrag + erg.GrundUndKinderZulageKunde(BT_ST_Zahlungsweise.jährlich) + erg.GesZulagePartner(BT_ST_Zahlungsweise.jährlich);
+            decimal eigenbeitragMitZulagen = vorhandenerBeitrag + erg.GrundUndKinderZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1) + erg.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
 
             // When the general retirement light is green, the product is green without checking
             // the gap or the subsidy limit.
-            if (ampelAlter == BT_Enumerationen.Statusampel.gruen)
+            if (ampelAlter == BT_Enumerationen.Statusampel.Gruen)
             {
                 var he = new BT_Handlungsempfehlung(
-                     BT_ST_Versorgungsart.Basis,
-              BT_ST_RechtlicheGestaltung.RiesterRente,
+                     BT_ST_Versorgungsart.Alter,
+              BT_ST_RechtlicheGestaltung.ZulagenRente,
                      "Riester-Rente",
                      besitztProdukt,
-                     BT_Enumerationen.Statusampel.gruen,
+                     BT_Enumerationen.Statusampel.Gruen,
                      string.Empty);
                 empfehlungen.Add(he);
                 return;
             }
 
-            BT_DMErweiterungen.SummeBruttoeinkommen(p, BT_ST_Zahlungsweise.jährlich, null, null, null);
+            BT_DMErweiterungen.SummeBruttoeinkommen(p, BT_ST_Zahlungsweise.Jaehrlich_1, null, null, null);
             // The gap is monthly. In the check below, adding 1 gives a tolerance of one unit: if
             // the maximum were 2100, a total of 2099.50 already counts as exhausted.
             decimal luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(
                 AnalyseDaten,
-                BT_ST_Versorgungsart.Basis,
-                BT_ST_Zahlungsweise.monatlich);
+                BT_ST_Versorgungsart.Alter,
+                BT_ST_Zahlungsweise.Monatlich_8);
 
             // Keine Lücke oder Förderung bereits ausgeschöpft
             if (luecke <= 0 ||
-                eigenbeitragMitZulagen + 1 > BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.jährlich, null))
+                eigenbeitragMitZulagen + 1 > BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.Jaehrlich_1, null))
             {
                 var he = new BT_Handlungsempfehlung(
-                     BT_ST_Versorgungsart.Basis,
-                     BT_ST_RechtlicheGestaltung.RiesterRente,
+                     BT_ST_Versorgungsart.Alter,
+                     BT_ST_RechtlicheGestaltung.ZulagenRente,
                      "Riester-Rente",
                      besitztProdukt,
-                     BT_Enumerationen.Statusampel.gruen,
+                     BT_Enumerationen.Statusampel.Gruen,
                      string.Empty);
                 empfehlungen.Add(he);
                 return;
             }
 
             var he2 = new BT_Handlungsempfehlung(
-                BT_ST_Versorgungsart.Basis,
-                BT_ST_RechtlicheGestaltung.RiesterRente,
+                BT_ST_Versorgungsart.Alter,
+                BT_ST_RechtlicheGestaltung.ZulagenRente,
                 "Riester-Rente",
                 besitztProdukt,
-                BT_Enumerationen.Statusampel.gelb,
+                BT_Enumerationen.Statusampel.Gelb,
                 "Die maximale Förderung ist noch nicht ausgeschöpft.");
             empfehlungen.Add(he2);
             return;
@@ -279,8 +280,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         /// </summary>
         private void StatusAmpelBasisRente(ICollection<BT_Handlungsempfehlung> empfehlungen, BT_Enumerationen.Statusampel? ampelAlter)
         {
-            var kart = BT_ST_Versorgungsart.Basis;
-            var rgest = BT_ST_RechtlicheGestaltung.Ruerup;
+            var kart = BT_ST_Versorgungsart.Alter;
+            var rgest = BT_ST_RechtlicheGestaltung.BasisRente;
 
             BT_Person p = KundeAlsPerson;
             BT_AnalysePartnerDaten AnalyseDaten = p.GetAnalysePartnerDaten();
@@ -289,13 +290,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // 35.
             decimal steuerSatzBei1000Euro = rechner.CalcGrenzSteuerSatz(1000);
             decimal vorhandeneVersorgung = AnalyseDaten
-                .GetMonatlicheVersorgung(BT_ST_Versorgungsart.Basis, BT_ST_RechtlicheGestaltung.Ruerup);
-            decimal vorhandenerBeitrag = AnalyseDaten.GetJaehrlicherGesBeitrag(BT_ST_RechtlicheGestaltung.Ruerup);
+                .GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRente);
+            decimal vorhandenerBeitrag = AnalyseDaten.GetJaehrlicherGesBeitrag(BT_ST_RechtlicheGestaltung.BasisRente);
             decimal beitragsgroesseOhnePartner = rechner
-                .MaxBasisBeitragOhnePartner(BT_ST_Zahlungsweise.jährlich, DateTime.Today.Year);
+                .MaxBasisBeitragOhnePartner(BT_ST_Zahlungsweise.Jaehrlich_1, DateTime.Today.Year);
 
             bool besitztProdukt = AnalyseDaten.BestehenderVertrag.OfType<BT_LebenVertrag>()
-                .Any(_lVtrg => _lVtrg.Produktattribut.Contains(BT_ST_Produktattribut.Basisrente_Ruerup_Versorgungswerk));
+                .Any(_lVtrg => _lVtrg.Produktattribut.Contains(BT_ST_Produktattribut.Basisrente_21));
 
             // Existing monthly provision of this type counts as owning the product, even without a
             // matching contract attribute.
@@ -305,14 +306,14 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
 
             // Gibt es eine Lücke?
-            if (ampelAlter == BT_Enumerationen.Statusampel.gruen)
+            if (ampelAlter == BT_Enumerationen.Statusampel.Gruen)
             {
                 var he = new BT_Handlungsempfehlung(
                     kart,
                     rgest,
                     "Rürup-Rente",
                     besitztProdukt,
-                    BT_Enumerationen.Statusampel.gruen,
+                    BT_Enumerationen.Statusampel.Gruen,
                     string.Empty);
                 empfehlungen.Add(he);
                 return;
@@ -327,7 +328,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     rgest,
                     "Rürup-Rente",
                     false,
-                    BT_Enumerationen.Statusampel.rot,
+                    BT_Enumerationen.Statusampel.Rot,
                     "Es besteht eine Versorgungslücke");
                 empfehlungen.Add(he);
                 return;
@@ -343,7 +344,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     rgest,
                     "Rürup-Rente",
                     besitztProdukt,
-                    BT_Enumerationen.Statusampel.gelb,
+                    BT_Enumerationen.Statusampel.Gelb,
                     "Es besteht eine Versorgungslücke");
                 empfehlungen.Add(he);
                 return;
@@ -356,7 +357,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 rgest,
                 "Rürup-Rente",
                 true,
-                BT_Enumerationen.Statusampel.gruen,
+                BT_Enumerationen.Statusampel.Gruen,
                 string.Empty);
             empfehlungen.Add(he3);
         }
@@ -367,7 +368,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private void StatusAmpelBav(ICollection<BT_Handlungsempfehlung> empfehlungen, BT_Enumerationen.Statusampel? ampelAlter)
         {
             // in dem OD wird dieses Produkt noch nicht vollständig genutzt. Beschränkung auf die Faktenfinderphase
-            var kart = BT_ST_Versorgungsart.Basis;
+            var kart = BT_ST_Versorgungsart.Alter;
             var rgest = BT_ST_RechtlicheGestaltung.BetrieblicheAltersvorsorgeNachARTIKEl;
 
             BT_Person p = KundeAlsPerson;
@@ -391,7 +392,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
 
             // Valide Deckungssumme bereits bemerkt (grün)?
-            if (ampelAlter == BT_Enumerationen.Statusampel.gruen ||
+            if (ampelAlter == BT_Enumerationen.Statusampel.Gruen ||
                 IstMaxBavBeitragErreicht(vorhandenerEigenBeitragAnno, vorhandenerArbeitgeberBeitragAnno, vorhandenerSonstBeitragAnno))
             {
                 var he = new BT_Handlungsempfehlung(
@@ -399,7 +400,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                  rgest,
                  "Betriebliche Altersversorgung",
                  besitztProdukt,
-                 BT_Enumerationen.Statusampel.gruen,
+                 BT_Enumerationen.Statusampel.Gruen,
                  string.Empty);
                 empfehlungen.Add(he);
                 return;
@@ -414,7 +415,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                          rgest,
                          "Betriebliche Altersversorgung",
                          besitztProdukt,
-                         BT_Enumerationen.Statusampel.rot,
+                         BT_Enumerationen.Statusampel.Rot,
                          string.Empty);
                 empfehlungen.Add(he);
                 return;
@@ -425,7 +426,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                             rgest,
                             "Betriebliche Altersversorgung",
                             true,
-                            BT_Enumerationen.Statusampel.gelb,
+                            BT_Enumerationen.Statusampel.Gelb,
                             "Die maximale Förderung ist noch nicht ausgeschöpft.");
             empfehlungen.Add(he1);
         }
@@ -436,12 +437,12 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         /// </summary>
         private void StatusAmpelBerufsunfaehigkeit(ICollection<BT_Handlungsempfehlung> empfehlungen)
         {
-            BT_ST_Versorgungsart kart = BT_ST_Versorgungsart.BUZ;
+            BT_ST_Versorgungsart kart = BT_ST_Versorgungsart.Berufsunfaehigkeit;
 
             BT_Person p = KundeAlsPerson;
             BT_AnalysePartnerDaten AnalyseDaten = p.GetAnalysePartnerDaten();
 
-            decimal nettoeinkommen = p.SummeNettoeinkommen(BT_ST_Zahlungsweise.monatlich);
+            decimal nettoeinkommen = p.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8);
 
             decimal nettoVersorgung = AnalyseDaten.GetNettoVersorgungsSumme(kart);
 
@@ -474,7 +475,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                      default(BT_ST_RechtlicheGestaltung?),
                      umfang,
                      besitztProdukt,
-                     BT_Enumerationen.Statusampel.gelb,
+                     BT_Enumerationen.Statusampel.Gelb,
                      "Es besteht eine Versorgungslücke");
                     empfehlungen.Add(he);
                     return;
@@ -485,7 +486,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                  default(BT_ST_RechtlicheGestaltung?),
                  umfang,
                  besitztProdukt,
-                 BT_Enumerationen.Statusampel.rot,
+                 BT_Enumerationen.Statusampel.Rot,
                  string.Empty);
                 empfehlungen.Add(heOhne);
                 return;
@@ -499,7 +500,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                               default(BT_ST_RechtlicheGestaltung?),
                               umfang,
                                besitztProdukt,
-                               BT_Enumerationen.Statusampel.gelb,
+                               BT_Enumerationen.Statusampel.Gelb,
                                "Es besteht eine Versorgungslücke");
                 empfehlungen.Add(he);
                 return;
@@ -513,7 +514,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     default(BT_ST_RechtlicheGestaltung?),
                     umfang,
                     besitztProdukt,
-                    BT_Enumerationen.Statusampel.gruen,
+                    BT_Enumerationen.Statusampel.Gruen,
                     string.Empty);
                 empfehlungen.Add(he);
                 return;

@@ -15,18 +15,18 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
         private void AddStatusampelTodesfallleistung(ICollection<BT_Handlungsempfehlung> empfehlungen)
         {
-            BT_ST_Versorgungsart versorgung = BT_ST_Versorgungsart.Todesfallleistung;
+            BT_ST_Versorgungsart versorgung = BT_ST_Versorgungsart.Tod;
 
             BT_AnalysePartnerDaten analysePartnerDaten = KundeAlsPerson.GetAnalysePartnerDaten();
-            Decimal bruttoSumme = analysePartnerDaten.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Todesfallleistung);
-            BT_Versorgungsbaustein normTagesEntgelt = analysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Todesfallleistung);
+            Decimal bruttoSumme = analysePartnerDaten.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod);
+            BT_Versorgungsbaustein normTagesEntgelt = analysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Tod);
             // A missing desired value, or one without a value, becomes 0. The checks below read 0
             // as "no target set", not as a target that is always met.
             var normSumme = normTagesEntgelt != null && normTagesEntgelt.Wert.HasValue ? normTagesEntgelt.Wert.Value : 0;
 
             // The contract flag means a non-statutory provision exists. It does not tell whether
             // the sum is enough, so it can be true on a red rating.
-            Boolean isNichtGesetzlich = analysePartnerDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Todesfallleistung);
+            Boolean isNichtGesetzlich = analysePartnerDaten.HatNichtGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
 
             // The checks run in order: green when the existing sum meets the desired sum, red
             // below 70 percent of it, otherwise yellow. With a desired sum of 100000, 100000 or
@@ -89,13 +89,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 AddStatusampelZalrorixZusatzbeitrag(empfehlungen, kunde);
 
                 //ZALRORIX-Ergänzung
-                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.ZALRORIXErgaenzung);
+                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.ZalrorixErgaenzung);
 
                 //zahnzusatzversicherung
-                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.zahn);
+                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.Zahnersatz);
 
                 //stationäre Heilbehandlung
-                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.stationaer);
+                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.Krankenhaus);
 
                 //krankenhaustagegeld
                 AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld);
@@ -104,13 +104,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.vorsorge);
 
                 //auslandsreise
-                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.auslandsreise);
+                AddStatusampelPkvZusatz(empfehlungen, privateZusatzVersicherungen, BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung);
 
                 //wechselmodell (wenn nicht pflichtig)
                 if (kunde.GesetzlicheKrankenversicherung.Pflichtig == false)
                 {
                     BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(BT_ST_KVVersicherungart.Zusatzversicherung
-                                                                                             , BT_ST_KVZusatzProduktattribut.vollversichert
+                                                                                             , BT_ST_KVZusatzProduktattribut.OptionVollversicherung
                                                                                              , "Krankenvollversicherung als Alternative"
                                                                                              , null
                                                                                              , BT_Enumerationen.Statusampel.Gelb
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // true. Every other case, including no contract at all, is yellow.
             if (krankenVollversicherung != null && krankenVollversicherung.BeiEvradorDranetra == true)
             {
-                BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(BT_ST_KVVersicherungart.privat
+                BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(BT_ST_KVVersicherungart.Vollversicherung
                                                                                          , null
                                                                                          , titel
                                                                                          , true
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             var zusatzText = versichererName + "Verträge müssen jedoch von Zeit zu Zeit überprüft und Ihren eventuell veränderten Lebenssituationen angepasst werden. Darum kümmert sich Ihr Vermittler gerne.";
 
             // The contract flag is true even when no full private contract was found.
-            BT_Handlungsempfehlung empfehlung = new BT_Handlungsempfehlung(BT_ST_KVVersicherungart.privat
+            BT_Handlungsempfehlung empfehlung = new BT_Handlungsempfehlung(BT_ST_KVVersicherungart.Vollversicherung
                                                                             , null
                                                                             , titel
                                                                             , true
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // A green entry is always added, whatever the surcharge is or whether it is known. The
             // text only explains it.
             BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(BT_ST_KVVersicherungart.Zusatzversicherung
-                                                                     , BT_ST_KVZusatzProduktattribut.zalrorixZusatz
+                                                                     , BT_ST_KVZusatzProduktattribut.ZalrorixZusatzBeitrag
                                                                      , "Gesetzliche Krankenversicherung"
                                                                      , true
                                                                      , BT_Enumerationen.Statusampel.Gruen
@@ -207,15 +207,15 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // A kvTyp with no case here leaves the title null and the status yellow.
             switch (kvTyp)
             {
-                case BT_ST_KVZusatzProduktattribut.ZALRORIXErgaenzung:
+                case BT_ST_KVZusatzProduktattribut.ZalrorixErgaenzung:
                     kvBezeichnung = "ZALRORIX-Ergänzung";
                     break;
 
-                case BT_ST_KVZusatzProduktattribut.zahn:
+                case BT_ST_KVZusatzProduktattribut.Zahnersatz:
                     kvBezeichnung = "Zahnersatz";
                     break;
 
-                case BT_ST_KVZusatzProduktattribut.stationaer:
+                case BT_ST_KVZusatzProduktattribut.Krankenhaus:
                     kvBezeichnung = "Stationäre Zusatzversicherung";
                     break;
 
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     kvBezeichnung = "Krankenhaustagegeld";
                     break;
 
-                case BT_ST_KVZusatzProduktattribut.krankentagegeld:
+                case BT_ST_KVZusatzProduktattribut.Krankentagegeld:
                     kvBezeichnung = "Krankentagegeld";
                     status = BT_Enumerationen.Statusampel.Rot;
                     break;
@@ -232,14 +232,14 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     kvBezeichnung = "Vorsorgeuntersuchungen";
                     break;
 
-                case BT_ST_KVZusatzProduktattribut.Pflegezusatz:
+                case BT_ST_KVZusatzProduktattribut.Pflegetagegeld:
                     // Civil servants get the title with the allowance wording. The rating logic
                     // does not change.
                     kvBezeichnung = KundeAlsPerson.IstBeamter() ? "Beihilfeversicherung (Pflegezusatz)" : "Pflegezusatz";
                     status = BT_Enumerationen.Statusampel.Rot;
                     break;
 
-                case BT_ST_KVZusatzProduktattribut.auslandsreise:
+                case BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung:
                     kvBezeichnung = "Auslandsreise-Krankenversicherung";
                     status = BT_Enumerationen.Statusampel.Rot;
                     break;
@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 // Supplementary care is the only category where an existing contract can still get
                 // yellow. This happens when a care gap is reported.
-                if (kvTyp == BT_ST_KVZusatzProduktattribut.Pflegezusatz)
+                if (kvTyp == BT_ST_KVZusatzProduktattribut.Pflegetagegeld)
                 {
                     // Only a gap greater than 0 counts. A gap of 0 or less is green.
                     if (AnalysePartnerDatenKunde.GetPflegeLuecke() > 0)
@@ -307,12 +307,12 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // Nothing is added unless new-build cover is needed.
             if (BenoetigtNeubauversicherungen())
             {
-                var bauHaftpflichtVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.BauherrenRohbau);
+                var bauHaftpflichtVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.BauherrenHaftpflicht);
                 // No contract gives yellow with the advice to get cover soon. Any contract gives
                 // green.
                 if (!bauHaftpflichtVertraege.Any())
                 {
-                    BT_Handlungsempfehlung gerot = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenRohbau
+                    BT_Handlungsempfehlung gerot = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenHaftpflicht
                                                                               , "Bauherren-Haftpflicht"
                                                                               , false
                                                                               , BT_Enumerationen.Statusampel.Gelb
@@ -323,7 +323,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
                 if (bauHaftpflichtVertraege.Any())
                 {
-                    BT_Handlungsempfehlung gegruen = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenRohbau
+                    BT_Handlungsempfehlung gegruen = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenHaftpflicht
                                                                                , "Bauherren-Haftpflicht"
                                                                                , true
                                                                                , BT_Enumerationen.Statusampel.Gruen
@@ -342,10 +342,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 // Nothing is added unless new-build cover is needed. Fire contracts decide the
                 // colour, and the entry is filed under the shell-construction line.
-                var brandVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Feuer);
+                var brandVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.RohbauFeuerschutz);
                 if (!brandVertraege.Any())
                 {
-                    BT_Handlungsempfehlung gerot = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenRohbau
+                    BT_Handlungsempfehlung gerot = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenHaftpflicht
                                                                               , "Feuerschutzversicherung Rohbau"
                                                                               , false
                                                                               , BT_Enumerationen.Statusampel.Gelb
@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
                 if (brandVertraege.Any())
                 {
-                    BT_Handlungsempfehlung gegruen = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenRohbau
+                    BT_Handlungsempfehlung gegruen = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.BauherrenHaftpflicht
                                                                               , "Feuerschutzversicherung Rohbau"
                                                                               , true
                                                                               , BT_Enumerationen.Statusampel.Gruen
@@ -374,10 +374,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 // Nothing is added unless new-build cover is needed. No contract gives yellow, and
                 // any contract gives green.
-                var bauLeistungVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Bauleistungsversicherung);
+                var bauLeistungVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Bauleistung);
                 if (!bauLeistungVertraege.Any())
                 {
-                    BT_Handlungsempfehlung gerot = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Bauleistungsversicherung
+                    BT_Handlungsempfehlung gerot = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Bauleistung
                                                                               , "Bauleistung"
                                                                               , false
                                                                               , BT_Enumerationen.Statusampel.Gelb
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
                 if (bauLeistungVertraege.Any())
                 {
-                    BT_Handlungsempfehlung gegruen = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Bauleistungsversicherung
+                    BT_Handlungsempfehlung gegruen = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Bauleistung
                                                                                , "Bauleistung"
                                                                                , true
                                                                                , BT_Enumerationen.Statusampel.Gruen

@@ -9,7 +9,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
     {
         private void AddStatusampelGewaesserschaden(List<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
-            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.SPARTE_PRIVAT_HP);
+            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.PrivatHaftpflicht);
             var benoetigtGewaesserhaftpflicht = BenoetigtGewaesserhaftpflicht();
 
             // Nothing is added when no water damage cover is needed, whether or not private
@@ -19,7 +19,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 // Yellow with a hint because the risk may already be included in a private
                 // liability contract that the customer has.
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_PRIVAT_HP,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.PrivatHaftpflicht,
                                                             "Gewässerschaden-Haftpflicht",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Gelb,
@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 // Any private liability contract counts as covering the risk; its content is not
                 // checked here.
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_PRIVAT_HP, "Gewässerschaden-Haftpflicht", true, BT_Enumerationen.Statusampel.Grün);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.PrivatHaftpflicht, "Gewässerschaden-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
@@ -57,13 +57,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
         private void AddStatusampelHaushaltGlas(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
-            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.SPARTE_HAUSHALT_GLAS);
+            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.HaushaltGlas);
 
             // Unlike the liability checks, this line always gets an entry: red without a contract,
             // green with any contract, and no circumstance of the customer is checked.
             if (!vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUSHALT_GLAS,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.HaushaltGlas,
                                                             "Haushalt-Glas",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Rot);
@@ -72,10 +72,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
             else
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUSHALT_GLAS,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.HaushaltGlas,
                                                             "Haushalt-Glas",
                                                             true,
-                                                            BT_Enumerationen.Statusampel.Grün);
+                                                            BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // else the customer has.
             if (!vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUSHALT_HAUSRAT,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Hausrat,
                                                             "Hausrat",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Rot);
@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
             else if (vertraege.Any(x => x.Elementar != true))
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUSHALT_HAUSRAT,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Hausrat,
                                                             "Hausrat",
                                                             true,
                                                             BT_Enumerationen.Statusampel.Rot);
@@ -107,10 +107,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
             else
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUSHALT_HAUSRAT,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Hausrat,
                                                             "Hausrat",
                                                             true,
-                                                            BT_Enumerationen.Statusampel.Grün);
+                                                            BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // The analysis data is read once into a local; Eigentum may be null and is checked
             // before use.
             var analyseDaten = AnalyseDaten;
-            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.SPARTE_HAUS_UND_GRUND_HP);
+            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht);
 
             int nummerierung = 1;
 
@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (analyseDaten.Eigentum != null && analyseDaten.Eigentum.VermieteteImmobilieVorhanden == true && !vertraege.Any())
             {
                 var empfehlung =
-                    new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUS_UND_GRUND_HP,
+                    new BT_Handlungsempfehlung(BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht,
                                                "Haus- und Grundbesitzer-Haftpflicht",
                                                false,
                                                BT_Enumerationen.Statusampel.Gelb,
@@ -162,16 +162,16 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 // still reports that a contract exists.
                 if (vertrag.BeiEvradorDranetra == true)
                 {
-                    var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUS_UND_GRUND_HP,
+                    var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht,
                                                                 titel,
                                                                 true,
-                                                                BT_Enumerationen.Statusampel.Grün);
+                                                                BT_Enumerationen.Statusampel.Gruen);
 
                     handlungsEmpfehlungen.Add(empfehlung);
                 }
                 else
                 {
-                    var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_HAUS_UND_GRUND_HP,
+                    var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht,
                                                                 titel,
                                                                 true,
                                                                 BT_Enumerationen.Statusampel.Rot);
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
         private void AddStatusampelJagdhaftpflicht(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
-            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.SPARTE_JAHGD_PLUS_FREIZEIT_HP);
+            var vertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.JagdHaftpflicht);
             var analyseDaten = AnalyseDaten;
 
             // Counts as a hunting risk only when leisure data exists and Jagd is exactly true;
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // exist.
             if (isVorhanden && !vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_JAHGD_PLUS_FREIZEIT_HP,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.JagdHaftpflicht,
                                                             "Jagd-Haftpflicht",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Gelb);
@@ -205,10 +205,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
             else if (isVorhanden && vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_JAHGD_PLUS_FREIZEIT_HP,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.JagdHaftpflicht,
                                                             "Jagd-Haftpflicht",
                                                             true,
-                                                            BT_Enumerationen.Statusampel.Grün);
+                                                            BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
@@ -222,9 +222,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // Only a Kasko contract type turns the light red, with the note that no Kasko cover
             // exists; this check runs before the Kombi/Vollkasko check, so a customer holding both
             // types gets red, not green.
-            if (vertraege.Any(x => x.ArtID == BT_ST_RisikoSparte.SPARTE_KFZ_KASKO_PKW))
+            if (vertraege.Any(x => x.ArtID == BT_ST_RisikoSparte.KFZHaftpflicht))
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_KASKO_PKW,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.KFZHaftpflicht,
                                                             "Kfz",
                                                             true,
                                                             BT_Enumerationen.Statusampel.Rot,
@@ -232,12 +232,12 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
-            else if (vertraege.Any(x => x.ArtID == BT_ST_RisikoSparte.SPARTE_KFZ_KOMBI_PKW || x.ArtID == BT_ST_RisikoSparte.SPARTE_KFZ_VOLLKASKO_PKW))
+            else if (vertraege.Any(x => x.ArtID == BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko || x.ArtID == BT_ST_RisikoSparte.KFZHaftpflichtVollkasko))
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_KASKO_PKW,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.KFZHaftpflicht,
                                                             "Kfz",
                                                             true,
-                                                            BT_Enumerationen.Statusampel.Grün);
+                                                            BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             else if (analyseDaten.Eigentum != null && analyseDaten.Eigentum.KfzVorhanden == true && !vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_KASKO_PKW,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.KFZHaftpflicht,
                                                             "Kfz",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Gelb);
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // added.
             if (analyseDaten.Eigentum != null && analyseDaten.Eigentum.MopedVorhanden == true && !vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_MOPED,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.MopedHaftpflicht,
                                                             "Moped",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Rot);
@@ -273,10 +273,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
             else if (vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_MOPED,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.MopedHaftpflicht,
                                                             "Moped",
                                                             true,
-                                                            BT_Enumerationen.Statusampel.Grün);
+                                                            BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
@@ -291,7 +291,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // any existing contract.
             if (analyseDaten.Eigentum != null && analyseDaten.Eigentum.MotorradVorhanden == true && !vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_MOTORRAD,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.MotorradHaftpflicht,
                                                             "Motorrad",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Rot);
@@ -300,10 +300,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             }
             else if (vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_MOTORRAD,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.MotorradHaftpflicht,
                                                             "Motorrad",
                                                             true,
-                                                            BT_Enumerationen.Statusampel.Grün);
+                                                            BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // contracts.
             if (analyseDaten.Eigentum != null && analyseDaten.Eigentum.OldtimerVorhanden == true && !vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_OLDTIMER,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.OldtimerHaftpflicht,
                                                             "Oldtimer",
                                                             false,
                                                             BT_Enumerationen.Statusampel.Rot);
@@ -328,10 +328,10 @@ namespace SYRIVO.Net.BL.VersorgungBasis
 
             else if (vertraege.Any())
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.SPARTE_KFZ_OLDTIMER,
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.OldtimerHaftpflicht,
                                                             "Oldtimer",
                                                             true,
-                                                            BT_Enumerationen.Statusampel.Grün);
+                                                            BT_Enumerationen.Statusampel.Gruen);
 
                 handlungsEmpfehlungen.Add(empfehlung);
             }

@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (HatEigentum() && !wohngebaeudeVertraege.Any())
             {
                 BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                    BT_ST_RisikoSparte.ID_10_Sachgebaeude,
+                    BT_ST_RisikoSparte.Wohngebaeude,
                     "Wohngebäude",
                     false,
                     BT_Enumerationen.Statusampel.Rot,
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 if (wohngebaeudeVertraege.Any(x => (x.Elementar == null || x.Elementar == false)))
                 {
                     BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                        BT_ST_RisikoSparte.ID_10_Sachgebaeude,
+                        BT_ST_RisikoSparte.Wohngebaeude,
                         "Wohngebäude",
                         true,
                         BT_Enumerationen.Statusampel.Gelb,
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 if (wohngebaeudeVertraege.Any(x => x.Elementar == true))
                 {
                     BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                        BT_ST_RisikoSparte.ID_10_Sachgebaeude,
+                        BT_ST_RisikoSparte.Wohngebaeude,
                         "Wohngebäude",
                         true,
                         BT_Enumerationen.Statusampel.Gruen,
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (wohngebaeudeVertraege.Any())
             {
                 BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                        BT_ST_RisikoSparte.ID_10_Sachgebaeude,
+                        BT_ST_RisikoSparte.Wohngebaeude,
                         "Wohngebäude",
                         true,
                         BT_Enumerationen.Statusampel.Gruen,
@@ -88,13 +88,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         /// </summary>
         private void AddStatusampelGebaeudeGlas(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
-            List<BT_KompositVertrag> gebaeudeGlasVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.ID_32_Glas);
+            List<BT_KompositVertrag> gebaeudeGlasVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.GebaeudeGlas);
             // VermieteteImmobilieVorhanden is compared with true, so null counts as false.
             bool vermieteteImmobilieVorhanden = AnalyseDaten.Eigentum != null && (AnalyseDaten.Eigentum.VermieteteImmobilieVorhanden) == true;
             if (vermieteteImmobilieVorhanden && !gebaeudeGlasVertraege.Any())
             {
                 BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                    BT_ST_RisikoSparte.ID_10_Sachgebaeude,
+                    BT_ST_RisikoSparte.Wohngebaeude,
                     "Wohngebäude",
                     false,
                     BT_Enumerationen.Statusampel.Gelb,
@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             if (vermieteteImmobilieVorhanden && gebaeudeGlasVertraege.Any())
             {
                 BT_Handlungsempfehlung handlungsempfehlung = new BT_Handlungsempfehlung(
-                    BT_ST_RisikoSparte.ID_10_Sachgebaeude,
+                    BT_ST_RisikoSparte.Wohngebaeude,
                     "Wohngebäude",
                     true,
                     BT_Enumerationen.Statusampel.Gruen,
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 pkvsonstigen.AddRange(
                     AnalysePartnerDatenKunde.BestehendePrivateKrankenVertraege()
                         .Where(x => (x.ArtID == BT_ST_KVVersicherungart.PKV_sonstige) ||
-                                    (x.ArtID == BT_ST_KVVersicherungart.Kommunale_Heilfuersorge_Polizei)));
+                                    (x.ArtID == BT_ST_KVVersicherungart.FreieHeilfuersorge)));
 
                 AddStatusampelPkvZusatz(handlungsEmpfehlungen,
                     pkvsonstigen,
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             StatusAmpelBerufsunfaehigkeit(handlungsEmpfehlungen);
             AddStatusampelPkvZusatz(handlungsEmpfehlungen,
                 pkvsonstigen,
-                BT_ST_KVZusatzProduktattribut.Krankentagegeldversicherung);
+                BT_ST_KVZusatzProduktattribut.Krankentagegeld);
 
             // The death benefit light is added only when the customer may leave dependants.
             if (HatHinterbliebene(KundeAlsPerson))
@@ -240,9 +240,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             AddStatusampelGebaeudeGlas(handlungsempfehlungen);
             AddStatusampelFeuerversicherung(handlungsempfehlungen);
             AddStatusampelBauleistung(handlungsempfehlungen);
-            AddStatusampelHaftpflichversicherung(handlungsempfehlungen, BT_ST_RisikoSparte.ID_35_Transportgut, "Reisegepäck");
-            AddStatusampelHaftpflichversicherung(handlungsempfehlungen, BT_ST_RisikoSparte.ID_36_SchmuckUndPelz, "Schmuck und Pelz");
-            AddStatusampelHaftpflichversicherung(handlungsempfehlungen, BT_ST_RisikoSparte.ID_37_Musikinstrumente, "Musikinstrumente");
+            AddStatusampelHaftpflichversicherung(handlungsempfehlungen, BT_ST_RisikoSparte.Reisegepaeck, "Reisegepäck");
+            AddStatusampelHaftpflichversicherung(handlungsempfehlungen, BT_ST_RisikoSparte.SchmuckPelz, "Schmuck und Pelz");
+            AddStatusampelHaftpflichversicherung(handlungsempfehlungen, BT_ST_RisikoSparte.Musikinstrumente, "Musikinstrumente");
             AddStatusampelPferdetransport(handlungsempfehlungen);
             AddStatusampelWassersportKasko(handlungsempfehlungen);
             return handlungsempfehlungen;
@@ -305,9 +305,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         /// </summary>
         private bool HatHinterbliebene(BT_Person kunde)
         {
-            if ((kunde.Familienstand == BT_ST_Familienstand.ID_6_Verwitwet
-                        || kunde.Familienstand == BT_ST_Familienstand.ID_0_ledig
-                        || kunde.Familienstand == BT_ST_Familienstand.ID_1_verheiratet)
+            if ((kunde.Familienstand == BT_ST_Familienstand.Verwitwet_4
+                        || kunde.Familienstand == BT_ST_Familienstand.Ledig_1
+                        || kunde.Familienstand == BT_ST_Familienstand.Verheiratet_2)
                         && AnzahlSteuerlicheKinderKunde() <= 0
                 )
             {
@@ -322,9 +322,9 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private bool IstDvPkPf(BT_LebenVertrag lebenVertrag)
         {
             if (lebenVertrag.BAV != null &&
-                (lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.ID_0_DV ||
-                 lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.ID_2_PF ||
-                 lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.ID_1_PK))
+                (lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung ||
+                 lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds ||
+                 lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse))
             {
                 return true;
             }
@@ -334,8 +334,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private bool IstUkPz(BT_LebenVertrag lebenVertrag)
         {
             if (lebenVertrag.BAV != null &&
-                (lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.ID_4_UK ||
-                 lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.ID_3_PZ))
+                (lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse ||
+                 lebenVertrag.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionszusage))
             {
                 return true;
             }
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 // Order of the branches decides the bucket; moving the IstDvPkPf or IstUkPz test
                 // above this one would move §40b contracts into those totals.
-                if (lebenVertrag.FirmenProduktAttribut.Contains(BT_ST_FirmenProduktAttribut.ID_1_bAV40bEStG))
+                if (lebenVertrag.FirmenProduktAttribut.Contains(BT_ST_FirmenProduktAttribut.Paragraph_40b))
                 {
                     decimal beitrag40b = lebenVertrag.GetBeitragAnno(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                     // A total contribution of 0 is taken as "not recorded", and the employee and
@@ -400,11 +400,11 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private bool IstMaxBavBeitragErreicht(decimal beitragDvPkPfAnno, decimal beitragUkPzAnno, decimal beitrag40bAnno)
         {
             if ((beitragDvPkPfAnno >= SYRIVO.Net.BL.SteuerRechner.BT_Steuergroessen.MaxBavBeitrag(
-                BT_AllgemeineFunktionen.NaechsterMonatsErster(), BT_ST_Zahlungsweise.ID_0_Monatlich)) &&
+                BT_AllgemeineFunktionen.NaechsterMonatsErster(), BT_ST_Zahlungsweise.Monatlich_8)) &&
                 (beitragUkPzAnno >= SYRIVO.Net.BL.SteuerRechner.BT_Steuergroessen.MaxBavBeitrag(
-                BT_AllgemeineFunktionen.NaechsterMonatsErster(), BT_ST_Zahlungsweise.ID_0_Monatlich)) &&
+                BT_AllgemeineFunktionen.NaechsterMonatsErster(), BT_ST_Zahlungsweise.Monatlich_8)) &&
                 (beitrag40bAnno >= SYRIVO.Net.BL.SteuerRechner.BT_Steuergroessen.MaxBeitrag40b(
-                BT_ST_Zahlungsweise.ID_0_Monatlich)))
+                BT_ST_Zahlungsweise.Monatlich_8)))
             {
                 return true;
             }
@@ -422,8 +422,8 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             {
                 if (wohnsituation.Immobilientyp != BT_ST_Immobilientyp.ID_0_Mietwohnung
                     && (wohnsituation.Eigentum == BT_ST_Gebaeudeeigentum.ID_0_Selbstgenutzt
-                        || wohnsituation.Eigentum == BT_ST_Gebaeudeeigentum.ID_2_Wohnungseigentum
-                        || wohnsituation.Eigentum == BT_ST_Gebaeudeeigentum.ID_1_Vermietet)
+                        || wohnsituation.Eigentum == BT_ST_Gebaeudeeigentum.TeilEigentum_02
+                        || wohnsituation.Eigentum == BT_ST_Gebaeudeeigentum.ZurVermietungBestimmt_und_nicht_eigen_genutzt)
                     && wohnsituation.OeltankVorhanden == true)
                 {
                     return true;

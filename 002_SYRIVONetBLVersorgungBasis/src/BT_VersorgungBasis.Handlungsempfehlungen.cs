@@ -16,30 +16,30 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         /// </summary>
         private void AddStatusampelPferdetransport(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
-            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Pferdetransport);
+            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.PferdeTransport);
             // A null Eigentum or a null horse flag both count as not owning horses.
             bool istPferdBesitzer = AnalyseDaten.Eigentum != null && AnalyseDaten.Eigentum.PferdeVorhanden == true;
             if( istPferdBesitzer && !kompositVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Pferdetransport, "Pferde-Transport", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.PferdeTransport, "Pferde-Transport", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
             else if( istPferdBesitzer && kompositVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Pferdetransport, "Pferde-Transport", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.PferdeTransport, "Pferde-Transport", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
         }
 
         private void AddStatusampelPrivathaftpflicht(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
-            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Privathaftpflicht);
+            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.PrivatHaftpflicht);
             BT_Handlungsempfehlung empfehlung;
             // Private liability is rated for every client, not only owners of something; with no
             // contract the rating is red and flagged as not existing.
             if( !kompositVertraege.Any() )
             {
-                empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Privathaftpflicht, "Privat-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
+                empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.PrivatHaftpflicht, "Privat-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
             else
@@ -50,14 +50,14 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                 // each give green.
                 if( summeDeckungssummen < 10000000m )
                 {
-                    empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Privathaftpflicht, "Privat-Haftpflicht", true, BT_Enumerationen.Statusampel.Gelb, "Die Deckungssumme ist nicht ausreichend.");
+                    empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.PrivatHaftpflicht, "Privat-Haftpflicht", true, BT_Enumerationen.Statusampel.Gelb, "Die Deckungssumme ist nicht ausreichend.");
                     handlungsEmpfehlungen.Add(empfehlung);
                     // Returning here keeps the yellow and green ratings mutually exclusive, so
                     // exactly one rating is added for this line of cover.
                     return;
                 }
 
-                empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Privathaftpflicht, "Privat-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
+                empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.PrivatHaftpflicht, "Privat-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
 
             }
@@ -69,13 +69,13 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         /// </summary>
         private void AddStatusampelUnfallKapital(ICollection<BT_Handlungsempfehlung> empfehlungen)
         {
-            var versorgungsart = BT_ST_Versorgungsart.UnfallKapital;
+            var versorgungsart = BT_ST_Versorgungsart.Unfall;
             var person = KundeAlsPerson;
             var analysePerson = person.GetAnalysePartnerDaten();
             var besteheneVertraege = analysePerson.AbfrageBestehendeUnfallVertraege();
             // Gross income is summed on a yearly basis so that it matches the capital benchmark
             // checked below; the three null arguments are passed as they stand.
-            var summeBrutto = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jährlich, null, null, null);
+            var summeBrutto = person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Jaehrlich_1, null, null, null);
             var hoeheDerLeistung = analysePerson.GetUnfallHoechstSumme();
             string bezeichnung = "Unfallversicherung (Kapitalleistung)";
 
@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             var analysePerson = person.GetAnalysePartnerDaten();
             var besteheneVertraege = analysePerson.AbfrageBestehendeUnfallVertraege();
             // Net income is taken monthly because the pension benchmark below is a monthly amount.
-            var nettoeinkommen = person.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich);
+            var nettoeinkommen = person.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8);
             var hoeheDerLeistung = analysePerson.GetUnfallRente();
 
             if( !besteheneVertraege.Any() )
@@ -169,12 +169,12 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         {
             if( rechtsschutzVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Rechtsschutzversicherung, spartenText, true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Rechtschutz, spartenText, true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
             else
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Rechtsschutzversicherung, spartenText, false, BT_Enumerationen.Statusampel.Gelb, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Rechtschutz, spartenText, false, BT_Enumerationen.Statusampel.Gelb, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
         }
@@ -186,16 +186,16 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private void AddStatusampelHundehalter(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
             var eigentum = AnalyseDaten;
-            var kompVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Hundehalterhaftpflicht);
+            var kompVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.TierhalterHaftpflicht);
             bool istHundeBesitzer = eigentum.Eigentum != null && eigentum.Eigentum.HundeVorhanden == true;
             if( istHundeBesitzer && !kompVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Hundehalterhaftpflicht, "Hundehalter-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.TierhalterHaftpflicht, "Hundehalter-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
             else if( istHundeBesitzer && kompVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Hundehalterhaftpflicht, "Hundehalter-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.TierhalterHaftpflicht, "Hundehalter-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
         }
@@ -206,16 +206,16 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private void AddStatusampelPferdehalter(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
             var eigentum = AnalyseDaten;
-            var kompVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Pferdehalterhaftpflicht);
+            var kompVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Pferdehalter);
             bool istPferdeBesitzer = eigentum.Eigentum != null && eigentum.Eigentum.PferdeVorhanden == true;
             if( istPferdeBesitzer && !kompVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Pferdehalterhaftpflicht, "Pferdehalter-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Pferdehalter, "Pferdehalter-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
             else if( istPferdeBesitzer && kompVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Pferdehalterhaftpflicht, "Pferdehalter-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Pferdehalter, "Pferdehalter-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
         }
@@ -234,12 +234,12 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             // Both public-service employees and civil servants count; only this group gets a
             // rating.
             bool istOeffentlicherDienst = person.IstOeffentlicherDienst() || person.IstBeamter();
-            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Vermögenshaftpflicht);
+            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.VermoegensschadenHaftpflicht);
             // Only the missing case is reported, and only as yellow; an existing contract adds no
             // green entry.
             if( istOeffentlicherDienst && !kompositVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Vermögenshaftpflicht, "Vermögensschaden-Haftpflicht (ÖD)", false, BT_Enumerationen.Statusampel.Gelb, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.VermoegensschadenHaftpflicht, "Vermögensschaden-Haftpflicht (ÖD)", false, BT_Enumerationen.Statusampel.Gelb, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
         }
@@ -247,19 +247,19 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private void AddStatusampelWassersportHaftpflicht(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
             var eigentum = AnalyseDaten;
-            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Wassersport_Haftpflicht);
+            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.WassersportHaftpflicht);
             // Owning either a motor boat or a sailing boat is enough; a null Eigentum means no
             // boats.
             bool istBooteBesitzer = eigentum.Eigentum != null && 
                 (eigentum.Eigentum.MotorbooteVorhanden == true || eigentum.Eigentum.SegelbooteVorhanden == true);
             if( istBooteBesitzer && !kompositVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Wassersport_Haftpflicht, "Wassersport-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.WassersportHaftpflicht, "Wassersport-Haftpflicht", false, BT_Enumerationen.Statusampel.Rot, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
             else if( istBooteBesitzer && kompositVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Wassersport_Haftpflicht, "Wassersport-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.WassersportHaftpflicht, "Wassersport-Haftpflicht", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
         }
@@ -271,17 +271,17 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         private void AddStatusampelWassersportKasko(ICollection<BT_Handlungsempfehlung> handlungsEmpfehlungen)
         {
             var eigentum = AnalyseDaten;
-            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.Wassersport_Kasko);
+            var kompositVertraege = AnalysePartnerDatenKunde.GetKompositVertraege(BT_ST_RisikoSparte.WassersportKasko);
             bool istBooteBesitzer = eigentum.Eigentum != null && 
                 (eigentum.Eigentum.MotorbooteVorhanden == true || eigentum.Eigentum.SegelbooteVorhanden == true);
             if( istBooteBesitzer && !kompositVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Wassersport_Kasko, "Wassersport-Kasko", false, BT_Enumerationen.Statusampel.Gelb, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.WassersportKasko, "Wassersport-Kasko", false, BT_Enumerationen.Statusampel.Gelb, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
             else if( istBooteBesitzer && kompositVertraege.Any() )
             {
-                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.Wassersport_Kasko, "Wassersport-Kasko", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
+                var empfehlung = new BT_Handlungsempfehlung(BT_ST_RisikoSparte.WassersportKasko, "Wassersport-Kasko", true, BT_Enumerationen.Statusampel.Gruen, string.Empty);
                 handlungsEmpfehlungen.Add(empfehlung);
             }
         }

@@ -10,9 +10,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Rechner.Inputs;
-using SYRIVO.Net.DM.Rechner.Inputs.Rente;
-using SYRIVO.Net.DM.Rechner.Outputs;
 
 namespace SYRIVO.Net.BL.VersorgungBasis
 {
@@ -52,17 +49,18 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                     // and that entitlement is skipped.
                     switch (baustein.RechtlicheGestaltung)
                     {
-                        case BT_ST_RechtlicheGestaltung.Direktzusage:
+                        case BT_ST_RechtlicheGestaltung.Pensionszusage:
                         case BT_ST_RechtlicheGestaltung.Unterstuetzungskasse:
                             bavWeg = BT_ST_Durchfuehrungsweg.Undefiniert;
                             break;
                         case BT_ST_RechtlicheGestaltung.Pensionskasse:
                             bavWeg = BT_ST_Durchfuehrungsweg.Pensionskasse;
                             break;
-                        case BT_ST_RechtlicheGestaltung.Pensionsfond:
-                            bavWeg = BT_ST_Durchfuehrungsweg.Pensionsfond;
+                        case BT_ST_RechtlicheGestaltung.Pensionsfonds:
+                            bavWeg = BT_ST_Durchfuehrungsweg.Pensionsfonds;
                             break;
-                        case BT_ST_RechtlicheGestaltung.Direktversicherung:
+                        case BT_ST_RechtlicheGestaltung.Direktversicherung3_63:
+                        case BT_ST_RechtlicheGestaltung.Direktversicherung40b:
                             bavWeg = BT_ST_Durchfuehrungsweg.Direktversicherung;
                             break;
                         // Versicherer_Pensionsfond is mapped to
@@ -82,7 +80,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                         // would create its own contract instead of adding to an existing one.
                         switch (baustein.RechtlicheGestaltung)
                         {
-                            case BT_ST_RechtlicheGestaltung.Direktzusage:
+                            case BT_ST_RechtlicheGestaltung.Pensionszusage:
                                 _bav =
                                     lVBav.Where(
                                         x =>
@@ -117,7 +115,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
                             // lookup above.
                             switch (baustein.RechtlicheGestaltung)
                             {
-                                case BT_ST_RechtlicheGestaltung.Direktzusage:
+                                case BT_ST_RechtlicheGestaltung.Pensionszusage:
                                     _bav.FirmenProduktAttribut.Add(BT_ST_FirmenProduktAttribut.Direktzusage);
                                     break;
                                 case BT_ST_RechtlicheGestaltung.Unterstuetzungskasse:
@@ -176,7 +174,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis
         {
             //Riesterverträge ausklammern
             BT_AnalysePartnerDaten _alpdaten = partner.GetAnalysePartnerDaten();
-            var riesterBasisAttribute = new[] { BT_ST_Produktattribut.Rente_Riester_Basis, BT_ST_Produktattribut.Versicherung_Riester_Basis };
+            var riesterBasisAttribute = new[] { BT_ST_Produktattribut.Riesterrente_20, BT_ST_Produktattribut.Basisrente_21 };
 
             List<BT_LebenVertrag> lVprivate =
             _alpdaten.AbfrageBestehendeEchtePrivateVersorgungsVertraege()

@@ -7,5 +7,6 @@ namespace SYRIVO.Net.BL.SteuerRechner
     {
         GesBeitrag,
         EigenBeitrag,
+        in_ZR_eingeben,
     }
 } 

@@ -15,7 +15,7 @@ namespace SYRIVO.Net.BL.Basis
 	/// value yields null, "", a placeholder text, or the raw enum member name, so callers must
 	/// expect that method's convention.
 	/// </summary>
-	public class BT_EnumToString
+	public static class BT_EnumToString
 	{
 		#region Tarifierung
 		
@@ -497,7 +497,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// Each text here must stay identical to the string compared in Zahlweise(string), or a
 		/// round trip through both methods loses the value.
 		/// </summary>
-		public static string Zahlweise(BT_ST_Zahlungsweise? _zw)
+		public static string Zahlweise(this BT_ST_Zahlungsweise? _zw)
 		{
 			if (!_zw.HasValue)
 				return null;
@@ -583,7 +583,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// BT_ST_Waehrungsschluessel therefore changes the output. Returns null when no value is
 		/// given.
 		/// </summary>
-		public static string Waehrung(BT_ST_Waehrungsschluessel? _waehrung)
+		public static string Waehrung(this BT_ST_Waehrungsschluessel? _waehrung)
 		{
 			if (!_waehrung.HasValue)
 				return null;
@@ -1078,7 +1078,7 @@ namespace SYRIVO.Net.BL.Basis
 			}
 		}
 
-		public static string BUArt(BT_ST_BuArtID? _buArt)
+		public static string BUArt(this BT_ST_BuArtID? _buArt)
 		{
 			if (!_buArt.HasValue)
 				return null;
@@ -1101,7 +1101,7 @@ namespace SYRIVO.Net.BL.Basis
 			}
 		}
 
-		public static string TodArt(BT_ST_RisikoArt? _todArt)
+		public static string TodArt(this BT_ST_RisikoArt? _todArt)
 		{
 			if (!_todArt.HasValue)
 				return null;
@@ -1122,7 +1122,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// Only two members have hand-written texts. All others return the enum member name as it
 		/// stands.
 		/// </summary>
-		public static string KVArt(BT_ST_KVVersicherungart? _kvArt)
+		public static string KVArt(this BT_ST_KVVersicherungart? _kvArt)
 		{
 			if (!_kvArt.HasValue)
 				return null;
@@ -1140,7 +1140,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// <summary>
 		/// Unlisted attributes return the enum member name unchanged.
 		/// </summary>
-		public static string KVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut? _kvZusatzAttribut)
+		public static string KVZusatzProduktAttribut(this BT_ST_KVZusatzProduktattribut? _kvZusatzAttribut)
 		{
 			if (!_kvZusatzAttribut.HasValue)
 				return null;
@@ -1266,7 +1266,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// Unlisted lines of business return the enum member name. Some texts carry a leading or
 		/// trailing space, which is part of the output.
 		/// </summary>
-		public static string RisikoSparte(BT_ST_RisikoSparte? _risikoSparte)
+		public static string RisikoSparte(this BT_ST_RisikoSparte? _risikoSparte)
 		{
 			if (_risikoSparte.HasValue)
 			{

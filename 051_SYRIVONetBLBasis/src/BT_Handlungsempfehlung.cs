@@ -29,6 +29,13 @@ namespace SYRIVO.Net.BL.Basis
       this.Hinweis = hinweis;
     }
 
+    /// <summary>
+    /// Same as the constructor above, without a hint text (Hinweis stays null).
+    /// </summary>
+    public BT_Handlungsempfehlung(BT_ST_RisikoSparte? artid, string sparte, bool? vertragvorhanden, Statusampel? ampel)
+      : this(artid, sparte, vertragvorhanden, ampel, null) {
+    }
+
     public BT_Handlungsempfehlung(BT_ST_Versorgungsart? versorgungsart, BT_ST_RechtlicheGestaltung? rechtlicheGestaltung, 
       string sparte, bool? vertragvorhanden, Statusampel? ampel, string hinweis) {
       this.Versorungsart = versorgungsart;

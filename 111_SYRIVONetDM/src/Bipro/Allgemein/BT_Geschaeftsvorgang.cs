@@ -1126,9 +1126,9 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		/// </summary>
 		/// <param name="_partnerID">Die ID des zugrundeliegenden Partners</param>
 		/// <returns>Die Kinder</returns>
-		public IEnumerable<BT_Person> GetKinderZuPerson(string _partnerID)
+		public List<BT_Person> GetKinderZuPerson(string _partnerID)
 		{
-			return this.GetKinder(_partnerID).OfType<BT_Person>();
+			return this.GetKinder(_partnerID).OfType<BT_Person>().ToList();
 		}
 
 		/// <summary>

@@ -80,6 +80,18 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "SonstigerKredit")]
         SonstigerKredit,
+        [System.Runtime.Serialization.EnumMember(Value = "grundschuld_kredit")]
+        grundschuld_kredit,
+        [System.Runtime.Serialization.EnumMember(Value = "forward_darlehn_grundschuld_kredit")]
+        forward_darlehn_grundschuld_kredit,
+        [System.Runtime.Serialization.EnumMember(Value = "auto_konsumkredit")]
+        auto_konsumkredit,
+        [System.Runtime.Serialization.EnumMember(Value = "existenzgrundlage_sonstige")]
+        existenzgrundlage_sonstige,
+        [System.Runtime.Serialization.EnumMember(Value = "existenzgrundlage_ausbildung")]
+        existenzgrundlage_ausbildung,
+        [System.Runtime.Serialization.EnumMember(Value = "existenzgrundlage_existenzgruendung")]
+        existenzgrundlage_existenzgruendung,
     }
 
 
@@ -190,6 +202,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "Immobilie")]
         Immobilie,
+        [System.Runtime.Serialization.EnumMember(Value = "FondspolizeBasis1")]
+        FondspolizeBasis1,
+        [System.Runtime.Serialization.EnumMember(Value = "FondspolizeBasis2")]
+        FondspolizeBasis2,
     }
 
 
@@ -287,7 +303,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Unbekannt,
         [EnumMember(Value = "UnterstuetzungskasseDeckungsKapital")]
         UnterstuetzungskasseDeckungsKapital,
-
+        [System.Runtime.Serialization.EnumMember(Value = "ZulagenunbegünstigteRente")]
+        ZulagenunbegünstigteRente,
+        [System.Runtime.Serialization.EnumMember(Value = "Versicherer_Pensionsfond")]
+        Versicherer_Pensionsfond,
+        [System.Runtime.Serialization.EnumMember(Value = "BetrieblicheAltersvorsorgeNachARTIKEl")]
+        BetrieblicheAltersvorsorgeNachARTIKEl,
+        [System.Runtime.Serialization.EnumMember(Value = "Nachrangige_Hinterbliebenenversorgung")]
+        Nachrangige_Hinterbliebenenversorgung,
     }
 
 
@@ -329,6 +352,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "Reihenhaus")] 
         Reihenhaus = 6,
+        [System.Runtime.Serialization.EnumMember(Value = "ID_0_Mietwohnung")]
+        ID_0_Mietwohnung,
     }
 
 
@@ -539,8 +564,26 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Pferdehalter,
         [EnumMember(Value = "Sportbootkasko")]
         Sportbootkasko,
-
-
+        [System.Runtime.Serialization.EnumMember(Value = "Lkw_Versicherung")]
+        Lkw_Versicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Wohnmobil_Versicherung")]
+        Wohnmobil_Versicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivateUnfallversicherung")]
+        PrivateUnfallversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivateUnfallversicherungMitGewisserGesundBeeintraechtigung")]
+        PrivateUnfallversicherungMitGewisserGesundBeeintraechtigung,
+        [System.Runtime.Serialization.EnumMember(Value = "UnfallzusatzVersicherung")]
+        UnfallzusatzVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivateKrankenversicherungSelbststaendige")]
+        PrivateKrankenversicherungSelbststaendige,
+        [System.Runtime.Serialization.EnumMember(Value = "KrankenversicherungAngestellte")]
+        KrankenversicherungAngestellte,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivateKrankenzusatzversicherung")]
+        PrivateKrankenzusatzversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "AuslandsKrankenversicherung")]
+        AuslandsKrankenversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Hausrat_InventarUndGebaeudeversicherung")]
+        Hausrat_InventarUndGebaeudeversicherung,
     }
 
 

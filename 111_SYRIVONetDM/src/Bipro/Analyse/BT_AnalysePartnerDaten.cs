@@ -1492,7 +1492,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
             return decimal.One;
         }
 
-        public decimal GetMonatlicheVersorgung(BT_ST_Versorgungsart versorgungsArt, BT_ST_RechtlicheGestaltung rechtlicheGestaltung, bool? mitSonstigenVertraegen)
+        public decimal GetMonatlicheVersorgung(BT_ST_Versorgungsart versorgungsArt, BT_ST_RechtlicheGestaltung rechtlicheGestaltung, bool? mitSonstigenVertraegen = null)
         {
             decimal betrag;
             List<BT_LebenVertrag> bestehendeVertraege = this.GetBestehenderLebenVertrag(rechtlicheGestaltung);

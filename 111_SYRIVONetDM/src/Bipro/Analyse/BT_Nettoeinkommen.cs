@@ -579,6 +579,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		}
 
 		/// <summary>
+		/// Liefert die gesamte jährliche Kundenzulage
+		/// </summary>
+		public decimal GesZulageKunde()
+		{
+			return GesZulageKunde( BT_ST_Zahlungsweise.Jaehrlich_1 );
+		}
+
+		/// <summary>
 		/// Liefert die gesamte Partnerzulage für die angegebene Zahlungsweise
 		/// </summary>
 		public decimal GesZulagePartner( BT_ST_Zahlungsweise _zw )

@@ -32,6 +32,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 
 		[System.Runtime.Serialization.EnumMember(Value = "Sonstiges")]
 		Sonstiges,
+		[System.Runtime.Serialization.EnumMember(Value = "Vermögensbildung")]
+		Vermögensbildung,
 	}
 }
 

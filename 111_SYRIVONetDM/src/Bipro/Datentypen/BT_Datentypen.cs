@@ -921,6 +921,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Privater_Versorgungsausgleich,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="ZusatzversicherungZurPfändungsverhinderung")]
         ZusatzversicherungZurPfändungsverhinderung,
+        [System.Runtime.Serialization.EnumMember(Value = "Riester")]
+        Riester,
+        [System.Runtime.Serialization.EnumMember(Value = "Riester_Zulagenbegünstigt")]
+        Riester_Zulagenbegünstigt,
+        [System.Runtime.Serialization.EnumMember(Value = "Riester_Zulagenunbegünstigt")]
+        Riester_Zulagenunbegünstigt,
+        [System.Runtime.Serialization.EnumMember(Value = "geerbte_private_Versicherung")]
+        geerbte_private_Versicherung,
     }
     
     /// <summary>

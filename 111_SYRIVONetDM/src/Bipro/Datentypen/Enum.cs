@@ -57,6 +57,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="Organzusage")]
         Organzusage,
+        [System.Runtime.Serialization.EnumMember(Value = "Undefiniert")]
+        Undefiniert,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1152,6 +1154,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ZurVermietungBestimmt_und_nicht_eigen_genutzt,
         [EnumMember(Value="Zweckfreies_Objekt")]
         Zweckfreies_Objekt,
+        [System.Runtime.Serialization.EnumMember(Value = "ID_0_Selbstgenutzt")]
+        ID_0_Selbstgenutzt,
     }
     /// <summary>
     /// ST_Gebaeudewertermittlung (nameSpace:http://www.bipro.net/namespace/datentypen) 

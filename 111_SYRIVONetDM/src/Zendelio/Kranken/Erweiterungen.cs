@@ -75,6 +75,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 
         [EnumMember(Value = "VollkostenTarif")]
         VollkostenTarif,
+        [System.Runtime.Serialization.EnumMember(Value = "gesetzlicheKrankenVersicherung")]
+        gesetzlicheKrankenVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PKV_sonstige")]
+        PKV_sonstige,
     }
 
     /// <summary>
@@ -143,7 +147,17 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "ZalrorixErgaenzung")]
         ZalrorixErgaenzung,
         [EnumMember(Value = "ZalrorixZusatzBeitrag")]
-        ZalrorixZusatzBeitrag
+        ZalrorixZusatzBeitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "vorsorge")]
+        vorsorge,
+        [System.Runtime.Serialization.EnumMember(Value = "Krankenhaustagegeld_Branchenfremd")]
+        Krankenhaustagegeld_Branchenfremd,
+        [System.Runtime.Serialization.EnumMember(Value = "Pflegerentenversicherung")]
+        Pflegerentenversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Krankenzusatzversicherung")]
+        Krankenzusatzversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Arbeitsunfaehigkeitszusatzversicherung")]
+        Arbeitsunfaehigkeitszusatzversicherung,
     }
 
     /// <summary>

@@ -121,6 +121,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
 
         [EnumMember( Value = "LVU_6_NEU_BERECHTIGT" )]
         LVU_6_NEU_BERECHTIGT,
+        [System.Runtime.Serialization.EnumMember(Value = "Direktzusage")]
+        Direktzusage,
+        [System.Runtime.Serialization.EnumMember(Value = "Unterstuetzungskasse")]
+        Unterstuetzungskasse,
     }
 
     /// <summary>
