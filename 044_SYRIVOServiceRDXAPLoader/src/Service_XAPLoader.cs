@@ -7,7 +7,6 @@ using System.IO;
 using System.Xml;
 using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
-using SYRIVO.Service.Config;
 using System.Data;
 
 namespace SYRIVO.Service.RD.XAPLoader
@@ -72,7 +71,7 @@ namespace SYRIVO.Service.RD.XAPLoader
                         if (!ret.ContainsKey(key)) { ret[key] = new List<string>(); }
                         ret[key].Add(value);
                         s = sr.ReadLine();
-                        ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "XAPLoader init offline", key + "->" + value);
+                        ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
                     }
                     sr.Close();
                 }
@@ -159,7 +158,7 @@ namespace SYRIVO.Service.RD.XAPLoader
                     if (!ret.ContainsKey(key)) { ret[key] = new List<string>(); }
                     ret[key].Add(value);
                     s = sr.ReadLine();
-                    ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "XAPLoader init offline", key + "->" + value);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "XAPLoader init offline", key + "->" + value);
                 }
                 sr.Close();
             }
@@ -180,7 +179,7 @@ namespace SYRIVO.Service.RD.XAPLoader
         // The base version list is the XAPVersion.xml next to this service. If it is absent, ret
         // stays null.
         string searchpath = AppDomain.CurrentDomain.BaseDirectory + "ClientBin";
-        ConfigCollection.Log(ConfigCollection.Log_severity.INFO, 1, "GetXAPList", "GetXAPList SearchPath:" + searchpath);
+        ConfigCollection.Log(ConfigCollection.Log_severity.info, 1, "GetXAPList", "GetXAPList SearchPath:" + searchpath);
         DirectoryInfo d = new DirectoryInfo(searchpath);
         if (d.GetFiles().Where(file => file.Name == "XAPVersion.xml").Count() > 0)
         {
@@ -214,7 +213,7 @@ namespace SYRIVO.Service.RD.XAPLoader
                     // SingleOrDefault throws on duplicate names in a list, which makes the whole
                     // call return null.
                     XAPFiles.XAPFile xapfile = ret2.XAPFilesList.SingleOrDefault(x => x.Name.Equals(subxap, StringComparison.CurrentCultureIgnoreCase));
-                    ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 9, "SV_XAMLloader", "searching 4 " + subxap + "->" + ((xapfile == null)?"<null>":xapfile.Name+";"+xapfile.Version));
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 9, "SV_XAMLloader", "searching 4 " + subxap + "->" + ((xapfile == null)?"<null>":xapfile.Name+";"+xapfile.Version));
                     if (xapfile != null)
                     {
                         // This dereferences ret, so with no local XAPVersion.xml a matching
@@ -222,14 +221,14 @@ namespace SYRIVO.Service.RD.XAPLoader
                         XAPFiles.XAPFile xapfile2 = ret.XAPFilesList.SingleOrDefault(x => x.Name.Equals(subxap, StringComparison.CurrentCultureIgnoreCase));
                         if (xapfile2 != null)
                         {
-                            ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 9, "SV_XAMLloader", "replacing Version "+xapfile2.Version+"->"+xapfile.Version);
+                            ConfigCollection.Log(ConfigCollection.Log_severity.debug, 9, "SV_XAMLloader", "replacing Version "+xapfile2.Version+"->"+xapfile.Version);
                             // A sibling's version overrides the local one. When several siblings
                             // list the same package, the last directory processed wins.
                             xapfile2.Version = xapfile.Version;
                         }
                         else
                         {
-                            ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 9, "SV_XAMLloader", "adding Version");
+                            ConfigCollection.Log(ConfigCollection.Log_severity.debug, 9, "SV_XAMLloader", "adding Version");
                             // The sibling's object is added as is, not copied.
                             ret.XAPFilesList.Add(xapfile);
                         }
@@ -242,7 +241,7 @@ namespace SYRIVO.Service.RD.XAPLoader
       }
       catch (Exception exc)
       {
-        ConfigCollection.Log(ConfigCollection.Log_severity.ERROR, 9, "SV_XAMLloader", exc.ToString());
+        ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 9, "SV_XAMLloader", exc.ToString());
         return null;
       }
     }
