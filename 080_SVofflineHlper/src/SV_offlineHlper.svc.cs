@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Net.Mail;
 using System.IO;
@@ -71,7 +72,7 @@ namespace SV_offlineHlper
 
             try
             {
-                SmtpClient smtp = new SmtpClient("mx1.sender.example");
+                SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["SmtpServer"]);
                 smtp.Send(mail);
 
                 return "Ihre E-Mail an " + to + " wurde erfolgreich versandt.";
