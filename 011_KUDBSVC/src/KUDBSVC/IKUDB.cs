@@ -1,6 +1,5 @@
 using System.ServiceModel;
 using System.ServiceModel.Activation;
-using KUDB;
 using System.Data.SqlClient;
 using System.Xml.XPath;
 using OGCS = System.Globalization.CultureInfo;
@@ -16,17 +15,17 @@ namespace KUDBSVC
     public interface IKUDB
     {
         [OperationContract]
-        Angebot[] AngeboteLaden(Zugangsdaten auth, KUDB.Kunde kuSuche, KUDB.Angebot angSuche);
+        Angebot[] AngeboteLaden(Zugangsdaten auth, Kunde kuSuche, Angebot angSuche);
         [OperationContract]
-        Angebot[] AngeboteKundeLaden(Zugangsdaten auth, ulong KuID, out KUDB.Kunde ku);
+        Angebot[] AngeboteKundeLaden(Zugangsdaten auth, ulong KuID, out Kunde ku);
         [OperationContract]
-        Angebot[] AngeboteArbeitgeberLaden(Zugangsdaten auth, ulong agID, out KUDB.Arbeitgeber ag);
+        Angebot[] AngeboteArbeitgeberLaden(Zugangsdaten auth, ulong agID, out Arbeitgeber ag);
         /// <summary>
         /// The ref parameters are sent back to the caller after saving, so any values the service
         /// sets on the customer and offer reach the client.
         /// </summary>
         [OperationContract]
-        void AngebotKundeSpeichern(Zugangsdaten auth, ref KUDB.Kunde ku, ref Angebot ang);
+        void AngebotKundeSpeichern(Zugangsdaten auth, ref Kunde ku, ref Angebot ang);
         [OperationContract]
         void AngebotKundeArbeitgeberSpeichern(Zugangsdaten auth, ref Kunde ku, ref Arbeitgeber ag, ref Angebot ang);
         [OperationContract]

@@ -1,4 +1,3 @@
-using BT.Helper.Common;
 using SYRIVO.Net.Global.Konfiguration;
 using System;
 using System.Collections.Generic;
