@@ -41,7 +41,8 @@ namespace SYRIVO.Service
         Risikofragen,
         LV_Allg,
         LV_PRenteRente_get_Ctrls,
-        LV_BUKompass_get_Ctrls
+        LV_BUKompass_get_Ctrls,
+        TarifationsService
     } 
 
     /// <summary>

@@ -124,6 +124,7 @@ namespace SYRIVO.Net.Global.Version
         GMZ,
         KFZ,
         KSP,
-        AssisPlan
+        AssisPlan,
+        Berechtigung
     }
 }
