@@ -126,5 +126,6 @@ namespace SYRIVO.Net.Global.Version
         KSP,
         AssisPlan,
         VersorgungBasis,
+        Berechtigung
     }
 }
