@@ -284,13 +284,13 @@ namespace SYRIVO.MELTENEX
 				fs = new FileStream(m_s_inifile, FileMode.Open, FileAccess.Read);
 
 				// Die Xml-Datei hat als Roottag MELTENEX_INI
-				serializer = new XmlSerializer(typeof(INI.IniDaten), new XmlRootAttribute(XML_MELTENEX_ROOT));
+				serializer = new XmlSerializer(typeof(IniDaten), new XmlRootAttribute(XML_MELTENEX_ROOT));
 				
 				// The lock is taken on the old instance while m_ini is replaced, so a second Load
 				// locks the new object; readers of the properties never take this lock.
 				lock (m_ini)
 				{
-					m_ini = (INI.IniDaten)serializer.Deserialize(fs);
+					m_ini = (IniDaten)serializer.Deserialize(fs);
 
 					// An element that is present but empty yields "", which triggers the default
 					// database path; a missing element keeps the IniDaten default "".
