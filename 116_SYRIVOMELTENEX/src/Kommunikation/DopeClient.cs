@@ -12,7 +12,7 @@ using System.Threading;
 using SYRIVO.Meltenex.Global.Caching.BasisCache;
 using EVNENEX.Kommunikation.Properties;
 
-using Win32;
+using SYRIVO.MELTENEX.Win32;
 
 namespace SYRIVO.MELTENEX.Kommunikation
 {
@@ -85,7 +85,7 @@ namespace SYRIVO.MELTENEX.Kommunikation
             // cache setting; with any other non-"Kein" setting it stays null.
             if (_cache == null)
             {
-                if (INI.CacheDaten.CacheArt == IniDaten.CacheEnum.Lokal)
+                if (INI.CacheDaten.CacheArt == IniDaten.CacheEnum.SimpleCache)
                 {
                     _cache = new BT_SimpleCache(INI.CacheDaten.MaxEntries, CachingStrategies.LFU);
                 }
@@ -350,7 +350,7 @@ namespace SYRIVO.MELTENEX.Kommunikation
             {
                 // Clears only when the cache exists and is still set to local; returns whether a
                 // reset happened.
-                if (INI.CacheDaten.CacheArt == IniDaten.CacheEnum.Lokal)
+                if (INI.CacheDaten.CacheArt == IniDaten.CacheEnum.SimpleCache)
                 {
                     _cache.Reset();
                     result = true;
@@ -380,7 +380,7 @@ namespace SYRIVO.MELTENEX.Kommunikation
 
             Stopwatch sw = new Stopwatch(); sw.Start();
 
-            if (INI.CacheDaten.CacheArt != IniDaten.CacheEnum.Kein)
+            if (INI.CacheDaten.CacheArt != IniDaten.CacheEnum.Aus)
             {
                 // The stop command is never looked up in the cache, so it always reaches Dope.
                 if (!sendeDaten.SendeXml.Equals(Settings.Default.StopDopeXml))
@@ -444,14 +444,14 @@ namespace SYRIVO.MELTENEX.Kommunikation
 
             if (!isResponseFromCache)
             {
-                if (INI.CacheDaten.CacheArt != IniDaten.CacheEnum.Kein)
+                if (INI.CacheDaten.CacheArt != IniDaten.CacheEnum.Aus)
                 {
                     //not from cache so add to cache
                     _cache.Put(hashKey, xml);
                 }
             }
             //#Analysedaten:
-            if (INI.LoggingArt == LogArt.Alle)
+            if (INI.LoggingArt == LogArt.Cache)
             {
                 StringBuilder sb = new StringBuilder();
                 // Fields are "#"-separated: request, elapsed ms, reply length, from cache, cache

@@ -1,7 +1,6 @@
 using System;
 using System.IO.Pipes;
 using System.Security.Principal;
-using SYRIVO.DOPE_Exceptions;
 
 namespace SYRIVO.MELTENEX.Kommunikation
 {

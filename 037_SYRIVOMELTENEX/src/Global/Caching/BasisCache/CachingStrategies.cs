@@ -31,6 +31,11 @@ namespace SYRIVO.Meltenex.Global.Caching.BasisCache
     /// <summary>
     /// With this strategy, the cached data has to be persistent over several calls.
     /// </summary>
-    LongLasting
+    LongLasting,
+
+    /// <summary>
+    /// Least frequently used: requested by the DOPE client for its local cache.
+    /// </summary>
+    LFU
   }
 }
