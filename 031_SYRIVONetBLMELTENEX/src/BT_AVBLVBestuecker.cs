@@ -3,7 +3,6 @@ namespace SYRIVO.Net.BL.MELTENEX
   using SYRIVO.MELTENEX;
   using SYRIVO.Net.BL.Basis;
   using SYRIVO.Net.DM.Bipro.Datentypen;
-  using Helper.Validation;
   using System;
   using System.Collections.Generic;
   using System.Linq;
@@ -140,9 +139,9 @@ namespace SYRIVO.Net.BL.MELTENEX
 
       // The financing form is compared against the enum member names, so renaming an enum member
       // changes which XML values match.
-      string finAG = System.Enum.GetName(typeof(BT_ST_Finanzierungsform), BT_ST_Finanzierungsform.AG);
-      string finAN = System.Enum.GetName(typeof(BT_ST_Finanzierungsform), BT_ST_Finanzierungsform.AN);
-      string finMis = System.Enum.GetName(typeof(BT_ST_Finanzierungsform), BT_ST_Finanzierungsform.Misch);
+      string finAG = System.Enum.GetName(typeof(BT_ST_Finanzierungsform), BT_ST_Finanzierungsform.Arbeitgeberfinanziert);
+      string finAN = System.Enum.GetName(typeof(BT_ST_Finanzierungsform), BT_ST_Finanzierungsform.Entgeldumwandlung);
+      string finMis = System.Enum.GetName(typeof(BT_ST_Finanzierungsform), BT_ST_Finanzierungsform.Mischfinanziert);
 
       // This always replaces ADG with one element whose value is "". A combination that matches no
       // branch below keeps that empty value.

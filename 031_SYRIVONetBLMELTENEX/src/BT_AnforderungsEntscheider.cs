@@ -8,7 +8,7 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 
 namespace SYRIVO.Net.BL.MELTENEX
 {
-    using SYRIVO.MELTENEX.Enumerationen;
+    using static SYRIVO.MELTENEX.Enumerationen;
     using SYRIVO.Net.Global.Serialisierung;
 
     /// <summary>

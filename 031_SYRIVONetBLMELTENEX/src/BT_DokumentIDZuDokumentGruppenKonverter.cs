@@ -1,6 +1,6 @@
 namespace SYRIVO.Net.BL.MELTENEX
 {
-    using SYRIVO.MELTENEX.Enumerationen;
+    using static SYRIVO.MELTENEX.Enumerationen;
     using SYRIVO.Net.BL.Basis;
 
     /// <summary>

@@ -5,15 +5,11 @@ using System.Xml.XPath;
 using System.Xml;
 using System.Globalization;
 
-using SYRIVO.Net.Dm;
 using SYRIVO.MELTENEX;
-using SYRIVO.MELTENEX.Enumerationen;
+using static SYRIVO.MELTENEX.Enumerationen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Prof;
-using SYRIVO.Net.Kom35.MELTENEX_Broker;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.Global.Util.Extension;
 
 namespace SYRIVO.Net.BL.MELTENEX
 {

@@ -1,10 +1,6 @@
 namespace SYRIVO.Net.BL.MELTENEX
 {
     using SYRIVO.MELTENEX;
-    using SYRIVO.Net.BL.MELTENEX.Dictionaries.Finanzamt;
-    using SYRIVO.Net.BL.MELTENEX.Dictionaries.Finanzsparte;
-    using SYRIVO.Net.BL.MELTENEX.Dictionaries.Waeherung;
-    using SYRIVO.Net.Global.Logger;
     using System.Xml.XPath;
 
     public class BT_MELTENEXGrundDatenBestuecker : BT_MELTENEXBestueckerBasis, IAVBBestuecker

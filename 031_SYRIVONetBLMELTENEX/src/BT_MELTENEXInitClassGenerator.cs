@@ -1,5 +1,5 @@
 using SYRIVO.MELTENEX;
-using SYRIVO.MELTENEX.Enumerationen;
+using static SYRIVO.MELTENEX.Enumerationen;
 
 namespace SYRIVO.Net.BL.MELTENEX
 {

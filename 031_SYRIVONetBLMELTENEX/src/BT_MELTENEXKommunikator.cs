@@ -1,7 +1,7 @@
 namespace SYRIVO.Net.BL.MELTENEX
 {
     using SYRIVO.MELTENEX;
-    using SYRIVO.MELTENEX.Enumerationen;
+    using static SYRIVO.MELTENEX.Enumerationen;
     using SYRIVO.MELTENEX.Kommunikation;
     using System;
     using System.Globalization;
@@ -139,8 +139,13 @@ namespace SYRIVO.Net.BL.MELTENEX
             if (this.KomDaten is BT_MELTENEXKommunikatorDatenWebService)
             {
                 var wsKomDaten = this.KomDaten as BT_MELTENEXKommunikatorDatenWebService;
-                // The URL is built from server name and version over plain http.
-                var adresseDesDienstes = string.Format("http://{0}/meltenex/{1}/EVNENEX_WebService.asmx", wsKomDaten.ServerName, wsKomDaten.Version);
+                // The URL is built from server name and version with the template of the appSetting
+                // MELTENEXWebServiceUrl ({0} server name, {1} version), e.g.
+                // "http://{0}/meltenex/{1}/EVNENEX_WebService.asmx".
+                var adressVorlage = System.Configuration.ConfigurationManager.AppSettings["MELTENEXWebServiceUrl"];
+                if (string.IsNullOrEmpty(adressVorlage))
+                    throw new BT_MELTENEXKommunikatorException("Die Einstellung MELTENEXWebServiceUrl (appSettings) fehlt.");
+                var adresseDesDienstes = string.Format(adressVorlage, wsKomDaten.ServerName, wsKomDaten.Version);
                 var wsClient = new Webservice.MeltenexWebServiceClient(adresseDesDienstes);
                 
                 var xmlStr = _initClass.ToXMLString();
@@ -224,7 +229,7 @@ namespace SYRIVO.Net.BL.MELTENEX
                         this.buildServerName(),
                     User = benutzerName
                 };
-            return pnb.BuildPipeName(PipeNameBuilder.PipeKunde.BT);
+            return pnb.BuildPipeName(PipeNameBuilder.PipeKunde.MELTENEXClient);
         }
     }
 

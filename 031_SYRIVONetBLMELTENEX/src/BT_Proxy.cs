@@ -5,7 +5,6 @@ namespace SYRIVO.Net.BL.MELTENEX
     using System.Linq;
 
     using SYRIVO.MELTENEX;
-    using SYRIVO.Net.BL.MELTENEX.Erweiterungen;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
@@ -13,6 +12,7 @@ namespace SYRIVO.Net.BL.MELTENEX
     using SYRIVO.Net.Global.Konfiguration;
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Serialisierung;
+    using BT_EnumMELTENEXAnforderungsArt = SYRIVO.MELTENEX.Enumerationen.AnsteuerungsArt;
 
     /// <summary>
     /// Finds, per product, the policy-condition document requests of a transaction and fills them
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.MELTENEX
                                                          _geschaeftsVorgang.Dokumentanforderung
                                                      where
                                                          dokAnforderung.Dokumentquelle
-                                                         == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.MELTENEX
+                                                         == SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Dokumentquelle.MELTENEXSteuerung
                                                          && dokAnforderung.ProduktID != null
                                                      group dokAnforderung by dokAnforderung.ProduktID)
                 {
@@ -62,8 +62,8 @@ namespace SYRIVO.Net.BL.MELTENEX
                     // masking rather than by equality.
                     bool isEinzelAnforderung = (BT_AnforderungsEntscheider.GetAnsteuerungsArt(
                         groupedAnforderungen,
-                        xmlQuelle) & BT_EnumMELTENEXAnforderungsArt.Einzelanforderung)
-                                               == BT_EnumMELTENEXAnforderungsArt.Einzelanforderung;
+                        xmlQuelle) & BT_EnumMELTENEXAnforderungsArt.EinzelAnforderung)
+                                               == BT_EnumMELTENEXAnforderungsArt.EinzelAnforderung;
                     // Only the first DokumentID of each request is sent; any further IDs in the
                     // same request are ignored.
                     string xmlSenke = buildSenkeXml(
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.MELTENEX
         /// </summary>
         private static string getMergedPdf(List<string> pdfsAsBase64, int startRange)
         {
-            return PdfHelper.MergePdfAsBase64(pdfsAsBase64.GetRange(startRange, pdfsAsBase64.Count - startRange).ToArray());
+            return SYRIVO.Net.BL.Basis.Druck.PdfHelfer.Base64basierendesZusammenführenVonPdfDateien(pdfsAsBase64.GetRange(startRange, pdfsAsBase64.Count - startRange).ToArray());
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ namespace SYRIVO.Net.BL.MELTENEX
     using System.Xml.XPath;
 
     using SYRIVO.MELTENEX;
-    using SYRIVO.Net.BL.MELTENEX.Erweiterungen;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.DM.Zendelio.Kranken;
 

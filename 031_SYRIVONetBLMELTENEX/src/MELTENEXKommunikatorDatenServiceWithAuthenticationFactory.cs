@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 
-using SYRIVO.Net.Prof;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Sicherheit;

@@ -28,6 +28,10 @@ namespace SYRIVO.MELTENEX
 			/// und kommuniziert im Hauptverzeichnis ToDaten
 			/// </summary>
 			Ohne=3,
+			/// <summary>
+			/// Ein- und Ausgabe im XML-Format der Version 3.0
+			/// </summary>
+			XML_V30=4,
 		}
 		/// <summary>
 		/// setzt den verwaltenden Typ ind er MELTENEX-Kommunikation
@@ -45,7 +49,15 @@ namespace SYRIVO.MELTENEX
 			/// <summary>
 			/// Aufruf erfolgt direkt aus der betreffenden BusinessLogic
 			/// </summary>
-			Direkt=3
+			Direkt=3,
+			/// <summary>
+			/// Anfrage im XML-Format des Versicherers (INS)
+			/// </summary>
+			XML_INS=4,
+			/// <summary>
+			/// Antwort besteht nur aus der Druckstückliste (P); die Antwort wird nach DruckstueckListe gekürzt
+			/// </summary>
+			XML_P=5
 		}
 		/// <summary>
 		/// Steuert wie die Schnittstelle mit den Aufrufen umzugehen hat
@@ -77,7 +89,19 @@ namespace SYRIVO.MELTENEX
 			/// <summary>
 			/// Alle Texte werden mitge
 			/// </summary>
-			MeltenexLogicBase = 0x020
+			MeltenexLogicBase = 0x020,
+			/// <summary>
+			/// Keine Anforderung, die MELTENEX-Steuerung wird nicht angesteuert
+			/// </summary>
+			NichtAnSteuern = 0,
+			/// <summary>
+			/// Das Ergebnis muss als PDF geliefert werden
+			/// </summary>
+			PdfNotwendig = 0x040,
+			/// <summary>
+			/// Die Druckstücke werden in der (alten) Gruppenstruktur zurückgegeben
+			/// </summary>
+			Gruppenstruktur = 0x080
 		}
 		/// <summary>
 		/// There are no explicit values, so Leben is 0, Kranken 1 and OBRENIX 2. Inserting a member
@@ -99,6 +123,16 @@ namespace SYRIVO.MELTENEX
 			PIB=2,
 			AllgemeineUndZusaetzlicheInformationen=3,
 			VertragsspezifischeInformationen=4,
+			WFP=5,
+			Ratenzahlung=6,
+			Mandat=7,
+			Unterschriftsqoute_RechtausP_Punkt=8,
+			/// <summary>
+			/// Die Dokument-ID gehört zu keiner Gruppe
+			/// </summary>
+			Undefiniert=9,
+			BEWEGUNG=10,
+			ABKOMMEN=11,
 		}
 		/// <summary>
 		/// Keine is 0 and is therefore also the value of a field that was never set.
@@ -112,7 +146,11 @@ namespace SYRIVO.MELTENEX
 			/// <summary>
 			/// Das DopeDokument wird ohne Fusszeile gedruckt
 			/// </summary>
-			ohneFusszeile=1
+			ohneFusszeile=1,
+			/// <summary>
+			/// Das DopeDokument wird im DIN-Format gedruckt
+			/// </summary>
+			DIN=2
 		}
 
 	}

@@ -379,7 +379,21 @@ namespace SYRIVO.Net.BL.Basis
             X176,
             X177,
             X178,
-            X173
+            X173,
+            SeitenID13,
+            SeitenID69,
+            SeitenID70,
+            SeitenID81,
+            SeitenID84,
+            VBAU_KFZ,
+            Erstinformation_KFZ,
+            Mandat,
+            Beitragsmitteilung_KFZ,
+            AntragsTeilDatenVs,
+            AntragsAllgemein,
+            BeratungsTeil,
+            ZusatzAllgemein,
+            AntragsObjektbezogen
         }
 
         public enum Sparte

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.Sicherheit
         /// <summary>
         /// Liefert den Klartext eines SecureString.
         /// </summary>
-        public static string ToInsecureString(SecureString _secure)
+        public static string ToInsecureString(this SecureString _secure)
         {
             if (_secure == null)
                 return null;
@@ -70,7 +70,7 @@ namespace SYRIVO.Net.Sicherheit
         /// <summary>
         /// Entschlüsselt einen mit EncryptString verschlüsselten Wert in einen SecureString.
         /// </summary>
-        public static SecureString DecryptString(string _verschluesselt)
+        public static SecureString DecryptString(this string _verschluesselt)
         {
             return ToSecureString(Entschluesseln(_verschluesselt, Schluessel("Sicher")));
         }

@@ -55,6 +55,10 @@ namespace SYRIVO.Net.Global.Caching.BasisCache
 	BigInput = 1,
 	BigOutput = 2,
 	Volatile = 3,
-	LongLasting = 4
+	LongLasting = 4,
+	/// <summary>
+	/// Least recently used: requested by the cached MELTENEX communicator.
+	/// </summary>
+	LRU = 5
   }
 }

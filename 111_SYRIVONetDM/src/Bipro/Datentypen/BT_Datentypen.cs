@@ -921,6 +921,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Privater_Versorgungsausgleich,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="ZusatzversicherungZurPfändungsverhinderung")]
         ZusatzversicherungZurPfändungsverhinderung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteRente")]
+        GarantierteRente,
     }
     
     /// <summary>
@@ -971,6 +973,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Kapitalisierungsprodukt")]
         Kapitalisierungsprodukt,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Dienstunfaehigkeit")]
+        Dienstunfaehigkeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Unfallzusatz")]
+        Unfallzusatz,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AlleinstehendeSpezial")]
+        AlleinstehendeSpezial,
     }
     
     /// <summary>

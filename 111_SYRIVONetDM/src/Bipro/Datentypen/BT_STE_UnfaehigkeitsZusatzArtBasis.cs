@@ -21,6 +21,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Beitragsbefreiung")]
         Beitragsbefreiung = 1,
+        
+        /// <summary>
+        /// Erwerbsunfaehigkeit
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Erwerbsunfaehigkeit")]
+        Erwerbsunfaehigkeit = 2,
     }
 }
 #pragma warning restore 1591

@@ -15,5 +15,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="Nettodaten")]
 		Nettodaten,
+
+		[EnumMember(Value="pdf")]
+		pdf,
 	}
 }

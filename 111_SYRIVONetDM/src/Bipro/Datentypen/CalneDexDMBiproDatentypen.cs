@@ -167,6 +167,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMember(Value="KEINE")]
         KeineKomprimierung_KEINE,
+
+        /// <summary>
+        /// The data are carried as they are (e.g. a PDF decoded from Base64), not compressed.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMember(Value="STRING")]
+        STRING,
     }
     
     /// <summary>

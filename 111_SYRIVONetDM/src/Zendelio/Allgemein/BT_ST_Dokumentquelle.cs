@@ -53,5 +53,10 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		MakroUnterschreiben,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="BT_E_MBSBriefdruck")]
 		BT_E_MBSBriefdruck,
+		///<summary>
+		///Quelle ist eine Dokumentenanforderung
+		///</summary>
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="A_Dokumentenanforderung")]
+		A_Dokumentenanforderung,
 	}
 }
