@@ -929,6 +929,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Riester_Zulagenunbegünstigt,
         [System.Runtime.Serialization.EnumMember(Value = "geerbte_private_Versicherung")]
         geerbte_private_Versicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteRente")]
+        GarantierteRente,
     }
     
     /// <summary>
@@ -979,6 +981,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Kapitalisierungsprodukt")]
         Kapitalisierungsprodukt,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Dienstunfaehigkeit")]
+        Dienstunfaehigkeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Unfallzusatz")]
+        Unfallzusatz,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AlleinstehendeSpezial")]
+        AlleinstehendeSpezial,
     }
     
     /// <summary>
