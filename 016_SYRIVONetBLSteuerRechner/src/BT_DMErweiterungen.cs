@@ -793,7 +793,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <param name="person"> </param>
 		/// <param name="jahr"> </param>
 		/// <returns> </returns>
-		public static decimal? GetEinkommenBruttoMonat(this BT_Person person, int? jahr, BT_NettoVerlauf nettoVerlauf, BT_TAA taa)
+		public static decimal? GetEinkommenBruttoMonat(this BT_Person person, int? jahr = null, BT_NettoVerlauf nettoVerlauf = null, BT_TAA taa = null)
 		{
 			return person.SummeBruttoeinkommen(BT_ST_Zahlungsweise.Monatlich_8, jahr, nettoVerlauf, taa);
 		}

@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
         {
             if (Daten.Dokumentanforderung != null
                 && Daten.Dokumentanforderung[0].ArtID != null
-                && Daten.Dokumentanforderung[0].ArtID[0] == BT_ST_DokumentartID.Beratungsdokumentation)
+                && Daten.Dokumentanforderung[0].ArtID[0] == BT_ST_DokumentartID.Beratungsdokumente)
             {
                 //Vorsorgedokument
                 if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Vorsorgedokument.ToString()))
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
             //Status des Kunden
             BT_AnalysePartnerDaten kundeStatus = kunde == null ? null : kunde.GetAnalysePartnerDaten();
             //ob Partner im Haushalt lebt
-            bool istPartnerImHaushalt = (kunde != null && kunde.Familienstand == BT_ST_Familienstand.FamilienstandStb_1065_1065006
+            bool istPartnerImHaushalt = (kunde != null && kunde.Familienstand == BT_ST_Familienstand.EheaehnlicheGemeinschaft_6
                 || AnzahlSteuerlicheKinderKunde() > 0);
 
             #endregion
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
             }
             info.VariantenNrInReport = 300;
             info.BausteinAufNeuerSeite = false;
-            info.Abstand = BT_BausteinAbstand.AbstandKlein;
+            info.Abstand = BT_BausteinAbstand.Klein;
             infos.Add(info);
 
             //BT003A050
@@ -228,20 +228,20 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
             if (kundeStatus != null)
             {
                 //ZALRORIX
-                gesetzlichBruttoMonatKV = Math.Round(kundeStatus.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Krankheit, false));
+                gesetzlichBruttoMonatKV = Math.Round(kundeStatus.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Krankentagegeld, false));
                 //PKV / Zusatzversicherungen
-                BT_DMErweiterung.BestehendeKrankenLeistungProMonat(kundeStatus, ref bestehendMonatKV, ref bestehendMonatPV);
+                BT_DMErweiterung.BestehendeKrankenLeistungProMonat(kundeStatus, out bestehendMonatKV, out bestehendMonatPV);
                 bestehendMonatKV = Math.Round(bestehendMonatKV);
-                nettoSummeKV = Math.Round(kundeStatus.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Krankheit));
-                bruttoSummeKV = Math.Round(kundeStatus.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Krankheit));
+                nettoSummeKV = Math.Round(kundeStatus.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Krankentagegeld));
+                bruttoSummeKV = Math.Round(kundeStatus.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Krankentagegeld));
 
                 //Berufsunfähigkeit
-                gesetzlichBruttoMonatBU = Math.Round(kundeStatus.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.BerufsUndErwerbsunfaehigkeit, false));
+                gesetzlichBruttoMonatBU = Math.Round(kundeStatus.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, false));
                 // Existing BU and RV cover is read with legal form Keine, while HV below uses
                 // Privat.
-                bestehendMonatBU = Math.Round(kundeStatus.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BerufsUndErwerbsunfaehigkeit, BT_ST_RechtlicheGestaltung.Keine, false));
-                nettoSummeBU = Math.Round(kundeStatus.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.BerufsUndErwerbsunfaehigkeit));
-                bruttoSummeBU = Math.Round(kundeStatus.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.BerufsUndErwerbsunfaehigkeit));
+                bestehendMonatBU = Math.Round(kundeStatus.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.Keine, false));
+                nettoSummeBU = Math.Round(kundeStatus.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit));
+                bruttoSummeBU = Math.Round(kundeStatus.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit));
 
                 //GRV
                 gesetzlichBruttoMonatRV = Math.Round(kundeStatus.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter, false));
@@ -259,10 +259,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
                 if (istPartnerImHaushalt)
                 {
                     //Hinterbliebenenvorsorge
-                    gesetzlichBruttoMonatHV = Math.Round(kundeStatus.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.TodLebenspartner, false));
-                    bestehendMonatHV = Math.Round(kundeStatus.GetMonatlicheVersorgung(BT_ST_Versorgungsart.TodLebenspartner, BT_ST_RechtlicheGestaltung.Privat, false));
-                    nettoSummeHV = Math.Round(kundeStatus.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.TodLebenspartner));
-                    bruttoSummeHV = Math.Round(kundeStatus.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.TodLebenspartner));
+                    gesetzlichBruttoMonatHV = Math.Round(kundeStatus.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod, false));
+                    bestehendMonatHV = Math.Round(kundeStatus.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.PrivateVersicherung, false));
+                    nettoSummeHV = Math.Round(kundeStatus.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Tod));
+                    bruttoSummeHV = Math.Round(kundeStatus.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod));
 
                     if (bestehendMonatKV > 0 || bestehendMonatBU > 0 || bestehendMonatRV > 0 || bestehendMonatPV > 0 || bestehendMonatHV > 0)
                     {
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
 
             // Text block and report number must change together: 360 for BT003A060, 362 for
             // BT003A062.
-            BT_DruckInfoErweitert info2 = new BT_DruckInfoErweitert(datenZeigen ? BT_DruckInfo.Bausteine.BT003A060.ToString() : BT_DruckInfo.Bausteine.BT003A062.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = datenZeigen ? 360 : 362, Abstand = BT_BausteinAbstand.AbstandKlein };
+            BT_DruckInfoErweitert info2 = new BT_DruckInfoErweitert(datenZeigen ? BT_DruckInfo.Bausteine.BT003A060.ToString() : BT_DruckInfo.Bausteine.BT003A062.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = datenZeigen ? 360 : 362, Abstand = BT_BausteinAbstand.Klein };
             // Without a partner, the HV rows of the table are removed from the template.
             if (!istPartnerImHaushalt)
                 info2.AddDeleteZeile(9, 2);
@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
             //BT005
             variablen = new List<BT_DruckVarWert>();
             // Without a partner, row 4 is removed; row 3 is always removed.
-            info2 = new BT_DruckInfoErweitert(BT_DruckInfo.Bausteine.BT005A000.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = 500, Abstand = BT_BausteinAbstand.AbstandKlein };
+            info2 = new BT_DruckInfoErweitert(BT_DruckInfo.Bausteine.BT005A000.ToString(), variablen) { ZusatzInfo = BT_BausteinZusatzInfo.Keine, VariantenNrInReport = 500, Abstand = BT_BausteinAbstand.Klein };
             if (!istPartnerImHaushalt)
                 info2.AddDeleteZeile(4, 1);
             info2.AddDeleteZeile(3, 1);
@@ -535,7 +535,7 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
 
                 // Tax children without the partnered civil status go straight to variant 7604,
                 // whatever the age. The remaining four variants split by age and by child count.
-                if (AnzahlSteuerlicheKinderKunde() > 0 && kunde != null && kunde.Familienstand != BT_ST_Familienstand.FamilienstandStb_1065_1065006)
+                if (AnzahlSteuerlicheKinderKunde() > 0 && kunde != null && kunde.Familienstand != BT_ST_Familienstand.EheaehnlicheGemeinschaft_6)
                 {
                     info = new BT_DruckInfo(BT_DruckInfo.Bausteine.BT076A004.ToString()) { VariantenNrInReport = 7604 };
                 }
@@ -611,10 +611,10 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
 
             infos.Add(ErzeugeBausteinÜberschrift12("Folgende Absicherungen wurden von Ihnen angegeben", BT_BausteinAbstand.Mittel));
             infos.Add(new BT_DruckInfo(BT_DruckInfo.Bausteine.BT014P000.ToString()) { VariantenNrInReport = 140, Abstand = BT_BausteinAbstand.GrößerAlsMittel10pt });
-            infos.Add(ErzeugeBausteinAbsicherung("Haben Sie Ihre Arbeitskraft abgesichert?", GetVersorgungVorhanden(BT_ST_Versorgungsart.BerufsUndErwerbsunfaehigkeit), BT_BausteinAbstand.GrößerAlsMittel10pt));
+            infos.Add(ErzeugeBausteinAbsicherung("Haben Sie Ihre Arbeitskraft abgesichert?", GetVersorgungVorhanden(BT_ST_Versorgungsart.Berufsunfaehigkeit), BT_BausteinAbstand.GrößerAlsMittel10pt));
             infos.Add(ErzeugeBausteinAbsicherung("Haben Sie sich gegen Schadenersatzansprüche Dritter finanziell abgesichert?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.PrivatHaftpflicht)));
-            infos.Add(ErzeugeBausteinAbsicherung("Sind Ihre Angehörigen finanziell abgesichert, falls Sie sterben?", GetVersorgungVorhanden(BT_ST_Versorgungsart.TodLebenspartner)));
-            infos.Add(ErzeugeBausteinAbsicherung("Haben Sie für Krankheitssituationen finanziell ausreichend vorgesorgt?", GetVersorgungVorhanden(BT_ST_Versorgungsart.Krankheit)));
+            infos.Add(ErzeugeBausteinAbsicherung("Sind Ihre Angehörigen finanziell abgesichert, falls Sie sterben?", GetVersorgungVorhanden(BT_ST_Versorgungsart.Tod)));
+            infos.Add(ErzeugeBausteinAbsicherung("Haben Sie für Krankheitssituationen finanziell ausreichend vorgesorgt?", GetVersorgungVorhanden(BT_ST_Versorgungsart.Krankentagegeld)));
             infos.Add(ErzeugeBausteinAbsicherung("Sind Sie nach einem Unfall finanziell abgesichert, wenn Sie länger ausfallen?", GetVersorgungVorhanden(BT_ST_Versorgungsart.Unfall)));
             infos.Add(ErzeugeBausteinAbsicherung("Können Sie Ihren Lebensstandard auch im Alter halten?", GetVersorgungVorhanden(BT_ST_Versorgungsart.Alter)));
             infos.Add(ErzeugeBausteinAbsicherung("Sind Sie im Pflegefall ausreichend abgesichert?", GetVersorgungVorhanden(BT_ST_Versorgungsart.Pflege)));
@@ -623,17 +623,17 @@ namespace SYRIVO.Net.BL.VorsorgeDruck
             // explicitly true.
             if (HatAuto == true)
             {
-                infos.Add(ErzeugeBausteinAbsicherung("Ist Ihr Auto ausreichend abgesichert (Eigenschäden, Fremdschäden)?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Kfz)));
+                infos.Add(ErzeugeBausteinAbsicherung("Ist Ihr Auto ausreichend abgesichert (Eigenschäden, Fremdschäden)?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.KFZHaftpflicht)));
             }
             if (HatHaus == true)
             {
-                infos.Add(ErzeugeBausteinAbsicherung("Ist Ihr Haus vor Schäden wie z. B. Feuer, Vandalismus oder Elementar geschützt?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Gebaeude)));
+                infos.Add(ErzeugeBausteinAbsicherung("Ist Ihr Haus vor Schäden wie z. B. Feuer, Vandalismus oder Elementar geschützt?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Wohngebaeude)));
             }
             if (HatTier == true)
             {
-                infos.Add(ErzeugeBausteinAbsicherung("Sind Sie finanziell abgesichert, wenn Ihr Hund / Pferd gegenüber Dritten einen Schaden anrichtet?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.HTF)));
+                infos.Add(ErzeugeBausteinAbsicherung("Sind Sie finanziell abgesichert, wenn Ihr Hund / Pferd gegenüber Dritten einen Schaden anrichtet?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.TierhalterHaftpflicht)));
             }
-            infos.Add(ErzeugeBausteinAbsicherung("Haben Sie sich gegen Kosten juristischen Auseinandersetzungen abgesichert?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Rechtsschutz)));
+            infos.Add(ErzeugeBausteinAbsicherung("Haben Sie sich gegen Kosten juristischen Auseinandersetzungen abgesichert?", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Rechtschutz)));
 
             infos.Add(new BT_DruckInfo(BT_DruckInfo.Bausteine.BT016P000.ToString()) { VariantenNrInReport = 160, Abstand = BT_BausteinAbstand.ExtraLarge });
             // The recommendations section always starts on a new page.

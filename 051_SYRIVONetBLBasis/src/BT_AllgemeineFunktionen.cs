@@ -7,6 +7,8 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global.Version;
 
@@ -368,6 +370,29 @@ namespace SYRIVO.Net.BL.Basis
             }
 
             return encoding.GetBytes(geschaeftsvorgangXml);
+        }
+
+        #endregion
+
+        #region Anrede
+
+        /// <summary>
+        /// Briefanrede für den Partner, z. B. "Sehr geehrter Herr Dr. Müller," oder "Sehr geehrte
+        /// Frau Müller,". Persönlich angeredet wird nur eine Person mit der Anrede Herr oder Frau
+        /// und einem Namen; sonst liefert _damenUndHerrenAlsErsatz die allgemeine Anrede "Sehr
+        /// geehrte Damen und Herren,", ohne ihn einen leeren Text.
+        /// </summary>
+        public static string AnredeZeile(BT_Partner _partner, bool _damenUndHerrenAlsErsatz)
+        {
+            BT_Person person = _partner as BT_Person;
+            if (person != null && !string.IsNullOrWhiteSpace(person.Name)
+                && (person.Anrede == BT_ST_Anredeschluessel.Herr_1 || person.Anrede == BT_ST_Anredeschluessel.Frau_2))
+            {
+                string anrede = person.Anrede == BT_ST_Anredeschluessel.Herr_1 ? "Sehr geehrter Herr " : "Sehr geehrte Frau ";
+                string titel = string.IsNullOrWhiteSpace(person.Titel) ? string.Empty : person.Titel.Trim() + " ";
+                return anrede + titel + person.Name.Trim() + ",";
+            }
+            return _damenUndHerrenAlsErsatz ? "Sehr geehrte Damen und Herren," : string.Empty;
         }
 
         #endregion

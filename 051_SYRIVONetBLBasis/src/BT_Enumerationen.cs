@@ -379,7 +379,9 @@ namespace SYRIVO.Net.BL.Basis
             X176,
             X177,
             X178,
-            X173
+            X173,
+            Vorsorgedokument,
+            Lebensplanung
         }
 
         public enum Sparte

@@ -20,6 +20,10 @@ namespace SYRIVO.Net.DM.Druck
         ZehnStellen,
         AufNullStellen,
         Abstand_Durchgezogen_2,
-        Abstand_Durchgezogen_5
+        Abstand_Durchgezogen_5,
+        Klein,
+        Mittel,
+        GrößerAlsMittel10pt,
+        ExtraLarge
     }
 }

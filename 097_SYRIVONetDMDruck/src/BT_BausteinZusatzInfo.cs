@@ -25,6 +25,8 @@ namespace SYRIVO.Net.DM.Druck
         BGruppeExtern,
         BVollLinienGrafik,
         BildMitAnpassen,
-        ZeilenAusblendenHoehe
+        ZeilenAusblendenHoehe,
+        Keine,
+        BalkenNichtInDruckAnzeigen
     }
 }

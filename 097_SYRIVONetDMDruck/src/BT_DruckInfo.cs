@@ -32,6 +32,45 @@ namespace SYRIVO.Net.DM.Druck
         private bool m_halberBaustein;
 
         /// <summary>
+        /// Namen der Bausteine (Varianten) in den ELMEVEX-Vorlagen; der Name ist die VariantenId.
+        /// </summary>
+        public enum Bausteine
+        {
+            BT001A000,
+            BT002A000,
+            BT003A000,
+            BT003A050,
+            BT003A060,
+            BT003A062,
+            BT004A000,
+            BT005A000,
+            BT006AoP0,
+            BT006AoP1,
+            BT007A000,
+            BT070A000,
+            BT071A000,
+            BT072A000,
+            BT073A000,
+            BT074A000,
+            BT076A000,
+            BT076A001,
+            BT076A002,
+            BT076A003,
+            BT076A004,
+            BT077A000,
+            BT010P000,
+            BT011P000,
+            BT012P000,
+            BT013P000,
+            BT014P000,
+            BT015P000,
+            BT016P000,
+            BT020P000,
+            BT021P000,
+            BT022P000
+        }
+
+        /// <summary>
         /// The parameterless constructor sets none of the defaults the other constructors set, so
         /// nullable flags stay null, enums take their zero values (Standard, Schmal,
         /// NurErsteSeite), ElmevexName is null and Fett is 0 instead of -1.

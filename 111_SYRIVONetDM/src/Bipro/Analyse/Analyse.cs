@@ -311,6 +311,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         BetrieblicheAltersvorsorgeNachARTIKEl,
         [System.Runtime.Serialization.EnumMember(Value = "Nachrangige_Hinterbliebenenversorgung")]
         Nachrangige_Hinterbliebenenversorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Keine")]
+        Keine,
     }
 
 
