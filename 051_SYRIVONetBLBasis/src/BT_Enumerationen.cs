@@ -393,7 +393,9 @@ namespace SYRIVO.Net.BL.Basis
             AntragsAllgemein,
             BeratungsTeil,
             ZusatzAllgemein,
-            AntragsObjektbezogen
+            AntragsObjektbezogen,
+            Vorsorgedokument,
+            Lebensplanung
         }
 
         public enum Sparte
