@@ -4,6 +4,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -13,7 +14,6 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Kernel.DVG;
 
 
 namespace SYRIVO.Net.BL.LebenBasis

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Leben;
 using System.Runtime.Caching;
 using SYRIVO.Net.Global.Logging;
 using System.Reflection;

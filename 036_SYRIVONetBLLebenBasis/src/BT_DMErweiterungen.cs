@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;

@@ -3,12 +3,10 @@ using System.Linq;
 
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Elementarproduktgruppen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 
-using SYRIVO.Net.BL.Benutzerverwaltung.Schnittstelle;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;

@@ -1,25 +1,15 @@
 using System;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.CheckEndung;
-using SYRIVO.Net.BL.Basis.Rechtschreibung;
-using SYRIVO.Net.BL.Basis.UI.Rahmen.Schnittstelle;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.LebenBasis.AltersGrenzen;
-using SYRIVO.Net.BL.LebenBasis.API;
 using SYRIVO.Net.BL.LebenBasis.Properties;
-using SYRIVO.Net.BL.SteuerRechner.API;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Schnittstelle.Dokumenten_Manager;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.BerufAllgemein;
-using SYRIVO.Net.Global.In_Out;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Net.Schnittstelle;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -3,6 +3,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Bipro.Leben;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 
 

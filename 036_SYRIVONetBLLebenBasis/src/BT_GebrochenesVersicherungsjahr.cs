@@ -4,9 +4,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.StandardService;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Fehler;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 

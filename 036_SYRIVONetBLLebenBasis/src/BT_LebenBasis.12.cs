@@ -5,6 +5,7 @@ using System.Text;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Druck;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;

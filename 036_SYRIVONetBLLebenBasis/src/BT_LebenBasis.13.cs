@@ -5,20 +5,15 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Steuerrechner;
+using SYRIVO.Net.BL.SteuerRechner;
 
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.DM.Zendelio;
 
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vvg;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Global.Basis;
-using SYRIVO.Net.BL.Benutzerverwaltung.Daten;
 
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.BL.LebenBasis {
     /// <summary>

@@ -4,27 +4,22 @@ using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Datenbasis;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.Datentypen.Util;
 
-using SYRIVO.Helper.Common.Caching;
 using System.Runtime.Caching;
 
-using SYRIVO.Helper.Common.Globalization;
 
-using SYRIVO.Net.BL.Berechnung;
 using SYRIVO.Net.BL.SteuerRechner;
 
-using SYRIVO.Net.DM.Global;
 
-using BerufsgruppenScoring.Bipro;
+using SYRIVO.Net.BL.BerufsgruppenScoring;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using DM = SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 

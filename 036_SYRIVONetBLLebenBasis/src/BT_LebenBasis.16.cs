@@ -11,7 +11,7 @@ using SYRIVO.Net.DM.Zendelio;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
-    public class BT_LebenBasis : BT_Basis
+    public partial class BT_LebenBasis : BT_Basis
     {
         public List<string> ErforderlicheInfosVorabanfrage(BT_Produkt _produkt)
         {

@@ -5,26 +5,20 @@ using SYRIVO.Net.BL.Basis;
 using System.ServiceModel;
 using System.Collections;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.Global.Utils;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.CustomAttributes;
 using System.Runtime.Caching;
-using SYRIVO.Net.DM.Schnittstelle.Verwaltung;
-using SYRIVO.Net.DM.Schnittstelle.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Global.Interfaces;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
-using SYRIVO.Helper.Common.Shared.Interfaces;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -2,16 +2,12 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Bipro;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using BT_TarifBegrenzungen;
+using BT_PersonEnum = SYRIVO.Net.BL.LebenBasis.BT_TarifBegrenzungen.BT_PersonEnum;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.SteuerRechner;
 
-using SYRIVO.Net.DM.Bipro.VBippVerwaltung;
-using SYRIVO.Net.DM.Bipro.Satzarten;
-using SYRIVO.Net.DM.Basis.EnumSatzarten;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;

@@ -7,7 +7,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Contracts;
 using SYRIVO.Net.Global.Version;
 using System.Collections.Generic;
 using System;

@@ -14,13 +14,8 @@ namespace SYRIVO.Net.BL.LebenBasis
     /// Basis-Klasse für Leben
     /// Jeder Versicherungstyp wird in eine extra Businesslayer-Klasse reingelegt..
     /// </summary>
-    public class BT_LebenBasis : BT_Basis
+    public partial class BT_LebenBasis : BT_Basis
     {
-        /// <summary>
-        /// Versicherte Person von der BU, Rente, bzw. des Schutzbrieves
-        /// </summary>
-        public BT_Person VersichertePerson { get; set; }
-
         /// <summary>
         /// Gibt die möglichen Fondsinformationen im Bezug eines bestimmten Kunden zurück.
         /// Es kann sein, dass mehrere abgeleitet werden, denn es kann ja mehrere Fondsoptionen geben.

@@ -10,11 +10,10 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Score;
 using System;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
-using BerufsgruppenScoring;
+using SYRIVO.Net.BL.BerufsgruppenScoring;
 
 
 namespace SYRIVO.Net.BL.LebenBasis

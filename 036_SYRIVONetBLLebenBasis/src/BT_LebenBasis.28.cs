@@ -6,8 +6,6 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
     
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.DM.Ruleset;
-    using SYRIVO.Net.DM.Protokoll;
     using SYRIVO.Net.DM.Zendelio;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.DM.Bipro;
@@ -15,13 +13,6 @@ namespace SYRIVO.Net.BL.LebenBasis {
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Techn;
-    using SYRIVO.Net.DM.Bipro.Risiko.Gebaeude;
-    using SYRIVO.Net.DM.Bipro.Risiko.Rechtsschutz;
-    using SYRIVO.Net.DM.Bipro.Risiko.Privat;
-    using SYRIVO.Net.DM.Bipro.Risiko.Kfz;
-    using SYRIVO.Net.DM.Bipro.Risiko.Tierhalter;
-    using SYRIVO.Net.DM.Bipro.Risiko.Unfall;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Schnittstelle;
 
@@ -29,7 +20,6 @@ namespace SYRIVO.Net.BL.LebenBasis {
     using SYRIVO.Net.BL.Basis; 
 using SYRIVO.Net.BL.SteuerRechner;
 using BerufsgruppenScoring;
-    using Helper_TimeZone;
 
     
 	public partial class BT_LebenBasis : BT_Basis {

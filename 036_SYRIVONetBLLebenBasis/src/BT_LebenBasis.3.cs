@@ -1,13 +1,12 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittlung;
 using SYRIVO.Net.DM;
 using System;
 using System.Linq;
-using SYRIVO.Net.DM.Bipro.Interfaces.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Basis;
 
 namespace SYRIVO.Net.BL.LebenBasis

@@ -1,6 +1,5 @@
 using System;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Validierung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio;

@@ -10,7 +10,6 @@ namespace SYRIVO.Net.BL.LebenBasis
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Sonstige;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
 

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Helper.Common.Configuration;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.Global.Configuration;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 namespace SYRIVO.Net.BL.LebenBasis

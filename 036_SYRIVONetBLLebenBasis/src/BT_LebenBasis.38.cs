@@ -4,10 +4,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.Global.Jahre;
-using SYRIVO.Net.Global.Sonstiges;
-using SYRIVO.Net.Global.SteuerGrenzen;
-using Evrador.Global.Sonstiges;
 using System.Linq;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 

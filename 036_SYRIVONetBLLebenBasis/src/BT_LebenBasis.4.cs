@@ -10,8 +10,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -19,60 +19,9 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
-    public class BT_LebenBasis : BT_Basis
+    public partial class BT_LebenBasis : BT_Basis
     {
         #region Baubloecke - Landmarks
-
-        /// <summary>
-        /// Diese Beraterklaerung, die diesem Objekt informiert, ob der Reiter 
-        /// "Serienangebote>BAV>Allgemeine und zusätzliche Information" der Beraterklärung mit umfasst ist.
-        /// </summary>
-        public bool IstSerienangebotBAV => (this as BT_SerienangebotLebenBasis).Serienangebot;
-
-        /// <summary>
-        /// Diese Beraterklaerung, die diesem Objekt informiert, ob die Seite "Wertkonto" in der Beraterklaerung zu erstellen ist.
-        /// </summary>
-        public bool IstWertkonto => (this as BT_WertkontoBasis).Wertkonto;
-
-        /// <summary>
-        /// Diese Beraterklaerung, das diesem Objekt informiert, ob die einzigartige Bav Beraterklaerung der Kapitalisierungsoptionen 
-        /// zu erstellen ist
-        /// </summary>
-        public bool IstKapitalisierungstarif => 
-            (this as BT_KapitalisierungstarifBasis).Kapitalisierungstarif;
-
-        /// <summary>
-        /// ARD Kennzeichen IstRentenkompass
-        /// </summary>
-        public bool IstRentenkompass { get; set; }
-
-        /// <summary>
-        /// ARD Kennzeichen IstBUkompass
-        /// </summary>
-        public bool IstBUkompass { get; set; }
-
-        /// <summary>
-        /// Zulagen Specific Data via Repository from Tarife.dat, relevant for "Eigenheim-/Arbeitnehmer-Sonderzulage, Nachweis Eigenheimausgaben"
-        /// </summary>
-        public BT_ZulagenDaten ZulagenDaten => (this as BT_ZulagenBasis).Zulagen;
-
-        /// <summary>
-        /// On "Welchen Bedarf decken Sie ab?" Screen in the Analysis within Professionalcopy, Client can pick multiple insurance from a list.
-        /// DM.Partner.LebensWeltwissen[] "public BT_Partner[] Partner; Class BT_Partner" relevant from which inside we retrieve "LebensWeltwissen" class
-        /// SYRIVO.Net.DM.Schnittstelle.LebensWeltwissen
-        /// </summary>
-        public BT_AnalysePartnerDaten AnalysePartnerDatenKunde
-        {
-            get
-            {
-                return (this as BT_AnalyseBasis).Analyse;
-            }
-        }
-
-        /// <summary>
-        /// First check for Tarif HV existing - relevant for "Antragsozeiten"
-        /// </summary>
-        public BT_Person VersichertePerson { get; set; }
 
         #endregion
 

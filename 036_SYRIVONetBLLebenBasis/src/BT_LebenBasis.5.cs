@@ -1,22 +1,13 @@
 using System;
 using System.Collections.Generic;
-using SYRIVO.Helper.Common.EnumBasis;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Reflection;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Satzarten;
-using SYRIVO.Net.DM.Bipro.Vereinbarungen;
-using SYRIVO.Net.DM.Bipro.Nachrichten;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.DM.Zendelio.Gui;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Nachricht;
-using SYRIVO.Net.DM.Zendelio.Satzarten;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vereinbarungen;
 
 
 namespace SYRIVO.Net.BL.LebenBasis

@@ -7,11 +7,8 @@ namespace SYRIVO.Net.BL.LebenBasis
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.Sparten;
-    using SYRIVO.Net.DM.Fehler;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.DM.VertriebsService.Tarifierung;
     using SYRIVO.Net.Global;
 
     /// <summary>

@@ -1,24 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Gtd_Helper;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.BLL;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Bipro.Global;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Schnittstelle.Globalenumeratoren;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Common.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using System.Text.RegularExpressions;
-using SYRIVO.Net.BL.Basis.Steuerberechnung_neu.Berechnung;
-using BT_BerufsgruppenScoring;
-using PraemienrechnungSchnittstellen;
+using SYRIVO.Net.BL.BerufsgruppenScoring;
 
 namespace SYRIVO.Net.BL.LebenBasis
     {

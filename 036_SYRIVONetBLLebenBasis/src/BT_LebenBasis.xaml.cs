@@ -1,45 +1,17 @@
 using System;
 using System.Data;
 using System.Linq;
-using SYRIVO.Net.DM.Angebot;
-using SYRIVO.Net.DM.Analyse;
-using SYRIVO.Net.DM.Antragsdokumente;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Antraege;
-using SYRIVO.Net.DM.Bipro.Beziehung;
-using SYRIVO.Net.DM.Bipro.Bestandsverwaltung;
-using SYRIVO.Net.DM.Bipro.Betriebsdaten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Hilfsdaten;
-using SYRIVO.Net.DM.Bipro.Hilfsstrukturen;
-using SYRIVO.Net.DM.Bipro.Identifikation;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Loginformation;
-using SYRIVO.Net.DM.Bipro.Maklerverwaltung;
-using SYRIVO.Net.DM.Bipro.Medien;
-using SYRIVO.Net.DM.Bipro.Module;
-using SYRIVO.Net.DM.Bipro.Nummernkreise;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Postservice;
-using SYRIVO.Net.DM.Bipro.Produktinformationsstelle;
-using SYRIVO.Net.DM.Bipro.Rechnung;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittlung;
-using SYRIVO.Net.DM.Bipro.Versicherungsschutzmitteilung;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Risikopruefung;
-using SYRIVO.Net.DM.Schnittstelle.Edifact;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DMSchnittstelle.Risikopruefung;
-using SYRIVO.Net.DM.Bipro.Beratungsgespraech;
-using SYRIVO.Net.BL.Maklerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Vermittlung;
-using SYRIVO.Net.DM.Global.Abrechnung;
-using SYRIVO.Net.DM.Global.Antraege;
-using SYRIVO.Net.DM.Global.Hilfsdaten.Produktinformationsstelle.Funktionen;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -1,12 +1,9 @@
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Validierung;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio;
 using System;
 using System.Linq;

@@ -7,14 +7,12 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Suche;
-using SYRIVO.Net.Global.Wf;
-using BT_BerufsgruppenScoring;
+using SYRIVO.Net.BL.BerufsgruppenScoring;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.LebenBasis

@@ -5,7 +5,6 @@ namespace SYRIVO.Net.BL.LebenBasis
     using System.Collections.Generic;
     using System.Linq;
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.LebenBasis.PIB;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
 

@@ -3,13 +3,12 @@ using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Collections.Generic;
-using SYRIVO.Helper.Common.Extensions;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Calc.Leben;
-using SYRIVO.Net.DM.Zendelio.Common;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
 namespace SYRIVO.Net.BL.LebenBasis

@@ -215,12 +215,12 @@ namespace SYRIVO.Net.BL.LebenBasis
             set { m_produktattribut = value; }
         }
 
-        private System.Collections.Generic.List<Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut> m_Weiteresproduktattribut;
+        private System.Collections.Generic.List<Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut> m_Weiteresproduktattribut;
 
         /// <summary>
         /// Liste weitere Produktattribute
         /// </summary>
-        public System.Collections.Generic.List<Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut> ListeWeitereProduktattribute
+        public System.Collections.Generic.List<Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut> ListeWeitereProduktattribute
         {
             get { return m_Weiteresproduktattribut ?? (m_Weiteresproduktattribut = new System.Collections.Generic.List<SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut>()); }
             set { m_Weiteresproduktattribut = value; }

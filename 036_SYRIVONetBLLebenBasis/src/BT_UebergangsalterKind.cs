@@ -7,7 +7,6 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.Benutzerverwaltung.Zugriff;
 using SYRIVO.Net.Global.Version;
 
 namespace SYRIVO.Net.BL.LebenBasis

@@ -5,10 +5,6 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Const;
-using SYRIVO.Net.Global.Typen;
-using SYRIVO.Net.Global.Struct;
-using SYRIVO.Net.Global.Configuration;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

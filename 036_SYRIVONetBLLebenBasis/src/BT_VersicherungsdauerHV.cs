@@ -8,6 +8,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Leben;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.Global;
 

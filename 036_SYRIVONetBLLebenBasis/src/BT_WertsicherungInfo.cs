@@ -3,8 +3,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.LebenBasis.Properties;
-using SYRIVO.Net.BL.SteuerRechner.BipRo.Dokument.Baustein.Elementarprodukt.Sonstiges;
-using SYRIVO.Net.BL.SteuerRechner.BipRo.Dokument.Baustein.Elementarprodukt.Sonstiges.Contracts;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Basis;

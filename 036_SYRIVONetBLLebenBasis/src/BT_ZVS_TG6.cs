@@ -13,6 +13,7 @@ namespace SYRIVO.Net.BL.LebenBasis
   using SYRIVO.Net.DM.Bipro.Allgemein;
   using SYRIVO.Net.DM.Bipro.Datentypen;
   using SYRIVO.Net.DM.Bipro.Kranken;
+  using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
   using SYRIVO.Net.DM.Bipro.Leben;
   using SYRIVO.Net.DM.Bipro.Partner;
   using SYRIVO.Net.DM.Bipro.Tarifierung;

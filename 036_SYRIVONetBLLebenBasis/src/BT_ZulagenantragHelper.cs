@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;

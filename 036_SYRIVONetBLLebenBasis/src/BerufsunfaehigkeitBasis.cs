@@ -1,11 +1,7 @@
-using BerufsgruppenScoring;
-using SYRIVO.Helper.Common.Resource;
+using SYRIVO.Net.BL.BerufsgruppenScoring;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis.Auswahllisten;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Zendelio.Antrag;
-using SYRIVO.Net.DM.Zendelio.Antragsprozess;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -3,13 +3,12 @@ using System;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.LebenBasis.Beitragsrueckgarantie;
-using SYRIVO.Net.BL.SteuerRechner.Berechnungen;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

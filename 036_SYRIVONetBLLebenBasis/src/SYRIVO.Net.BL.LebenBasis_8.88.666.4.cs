@@ -1,29 +1,20 @@
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Kundendatenbriefe;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Basis;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.DM.Bipro.Schaden;
-using SYRIVO.Net.DM.Bipro.Spartenuebergreifend;
-using SYRIVO.Net.DM.Bipro.Spartenuebergreifend.Datentypen;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.BL.Basis.Vertragsanfrage;
-using SYRIVO.Helper.Common.Extensions;
-using SYRIVO.Net.DM.Schnittstelle.TAG;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenBasis

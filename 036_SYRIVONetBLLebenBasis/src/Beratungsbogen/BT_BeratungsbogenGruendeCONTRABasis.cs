@@ -1,6 +1,5 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Beratungsbogen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
 namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
