@@ -5,12 +5,10 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Basis;
-using Endanwender = SYRIVO.Net.DM.Endanwender;
 using XmlWebTarifierung = SYRIVO.Net.DM.Bipro.Tarifierung;
 using PukXml = SYRIVO.Net.DM.Bipro;
 using PartnerXml = SYRIVO.Net.DM.Bipro.Partner;
 using DatentypenXml = SYRIVO.Net.DM.Bipro.Datentypen;
-using BTKernel = SYRIVO.Net.DM.BTKernel.BTKernel;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -11,7 +11,6 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using BT_UserException = SYRIVO.Helper.Common.BT_UserException;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -22,7 +22,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             Feldtext = "Rentengarantiezeit";
 
         private const BT_ST_Produktattribut
-            ProduktattributRGZ = BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD;
+            ProduktattributRGZ = BT_ST_Produktattribut.MitRentengarantiezeit_23;
 
         public int? MinWert { get; set; }
         public int? MaxWert { get; set; }
@@ -556,7 +556,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     var erseFeldbeschreibung = string.Format(Properties.Resources.FehlerProduktattributNichtBestueckt,
                                                              Feldtext,
-                                                             BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                                                             BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     return BT_MeldungsFactory.Instance.GetMeldungsfehlerFuerPruefeErfassung(erseFeldbeschreibung);
                 }
                 if (rgz < MinWert)
@@ -586,7 +586,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     var felderegebnissetext =
                         string.Format(Properties.Resources.FehlerProduktattributBestuecktAberNichtErlaubt, Feldtext,
-                                      BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                                      BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     return BT_MeldungsFactory.Instance.GetMeldungsfehlerFuerPruefeErfassung(felderegebnissetext);
                 }
             }
@@ -620,9 +620,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (!Rente.HatRentengarantiezeit())
                 {
                     Rente.ProduktAttributHinzufuegen(
-                        BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                        BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     var korrekturhinweis = string.Format(Properties.Resources.HinweisFehlendesProduktattribut,
-                                                         BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD,
+                                                         BT_ST_Produktattribut.MitRentengarantiezeit_23,
                                                          Feldtext);
                     _meldung =
                         BT_MeldungsFactory.Instance.GetHinweismeldungInnerhalbKorrekturFunktionen(
@@ -678,10 +678,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 if (LebenHv != null && LebenHv.HatRentengarantiezeit())
                 {
-                    LebenHv.LoescheProduktAttribut(BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                    LebenHv.LoescheProduktAttribut(BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     var korrekturhinweis = string.Format(Properties.Resources.HinweisFeldNichtErlaubtProduktattribut,
                                                          Feldtext,
-                                                         BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                                                         BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     _meldung =
                         BT_MeldungsFactory.Instance.GetHinweismeldungInnerhalbKorrekturFunktionen(
                             korrekturhinweis);

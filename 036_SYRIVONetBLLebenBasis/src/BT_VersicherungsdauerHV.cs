@@ -11,6 +11,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.Global;
+    using Version = SYRIVO.Net.Global.Version;
 
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.BL.LebenBasis.Properties;
