@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <summary>
         /// The display text has a space while the key, the enum name, does not.
         /// </summary>
-        public static readonly BT_AnlageRegion EmergingMarkets = new BT_AnlageRegion("Emerging Markets", BT_ST_AnlageRegion.EmergingMarkets);
+        public static readonly BT_AnlageRegion EmergingMarkets = new BT_AnlageRegion("Emerging Markets", BT_ST_AnlageRegion.Emerging_Markets);
 
         // ------------------------------------------------------------------
         public static IEnumerable<BT_AnlageRegion> Alle()
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     return "Nordamerika";
                 case BT_ST_AnlageRegion.Welt:
                     return "Welt";
-                case BT_ST_AnlageRegion.EmergingMarkets:
+                case BT_ST_AnlageRegion.Emerging_Markets:
                     return "Emerging Markets";
                 
                 default:

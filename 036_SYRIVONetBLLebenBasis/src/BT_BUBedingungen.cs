@@ -19,8 +19,8 @@ namespace SYRIVO.Net.BL.LebenBasis
     public class BT_BUBedingungen
     {
         public const string Feldtext = "BU-Bedingungen";
-        public static readonly BT_BUBedingungen Auswahl50 = new BT_BUBedingungen(BT_ST_BUStaffel.Staffel50, "50%-Standardregelung");
-        public static readonly BT_BUBedingungen Auswahl2575 = new BT_BUBedingungen(BT_ST_BUStaffel.Staffel2575, "25-75%-Klausel");
+        public static readonly BT_BUBedingungen Auswahl50 = new BT_BUBedingungen(BT_ST_BUStaffel._5050_1, "50%-Standardregelung");
+        public static readonly BT_BUBedingungen Auswahl2575 = new BT_BUBedingungen(BT_ST_BUStaffel._2575_2, "25-75%-Klausel");
         // Konstruktor
 
         private BT_BUBedingungen(BT_ST_BUStaffel _buStaffel, string _text)
@@ -196,31 +196,31 @@ namespace SYRIVO.Net.BL.LebenBasis
             // product or main policy above only produces a hint.
             if (hv.IstSgu())
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Zur SGU kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
             if (hv.IstPremiumBU())
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Zur Premium-BU kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
             if (hv.IstEinsteigerBU())
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Zur Einsteiger-BU kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
             if (hv.IstSchuelerOderStudentBU(_person))
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Zur Schüler-BU kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
             if (hv.IstSbuDC() || hv.IstIbuDC())
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Zur BU mit garantierter Rentensteigerung kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var shj = _lebenProdukt.SHJn(_person);
             if ((hv.IstSbu() || hv.IstIbu()) && shj)
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Bei SBU/IBU mit SH-Einschluss kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
@@ -237,14 +237,14 @@ namespace SYRIVO.Net.BL.LebenBasis
             var buzRenteRR = _lebenProdukt.GetBuzRenteRR(_person);
             if (buzRenteRR != null)
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Bei der BUZ zur ZulagenRente kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
             var bzusas = _lebenProdukt.GetZusatzVersicherungenArbeitskraftAbsicherung(_person);
             if (hv.IstBasisRente() && bzusas.Count > 0)
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Bei der BUZ zur BasisRente kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
@@ -252,13 +252,13 @@ namespace SYRIVO.Net.BL.LebenBasis
             // only when disability riders exist, so _person must not be null here.
             if (bzusas.Count > 0 && _person.IstSchuelerStudent())
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Zur Schüler-BUZ kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
             if (_lebenProdukt.HatBuzRd(_person))
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Bei der BUZ mit garantierter Rentensteigerung kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }
@@ -272,7 +272,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     zvs, false);
                 if (zatBp != null && erlaubt)
                 {
-                    _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                    _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                         BT_ST_Meldung.DialogZusatzinfoFehler, "Bei Zusatztarif Bp kann die 25-75%-Klausel nicht vereinbart werden.");
                     return false;
                 }
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // disability rider it does not.
             if (_lebenProdukt.HatUnfallAbsicherung() && bzusas.Count == 0)
             {
-                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung,
+                _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                     BT_ST_Meldung.DialogZusatzinfoFehler, "Bei alleinigem UBUZ-Einschluss kann die 25-75%-Klausel nicht vereinbart werden.");
                 return false;
             }

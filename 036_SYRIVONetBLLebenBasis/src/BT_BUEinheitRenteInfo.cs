@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				// first entry is set to monthly explicitly.
 				if (buz.VersicherungssummeOderLeistung != null && buz.VersicherungssummeOderLeistung.Count > 0)
 				{
-					buz.VersicherungssummeOderLeistung[0].Auszahlungsweise = BT_ST_Zahlungsweise._monatlich;
+					buz.VersicherungssummeOderLeistung[0].Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
 				bool _found = false;
 				foreach (BT_VorgabeBerechnung vb in _produkt.VorgabeBerechnung)
@@ -242,9 +242,9 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 				if (_text == BT_ST_Waehrungsschluessel._EUR.ToString())
 				{
-					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.Waehrungsbetrag;
+					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
 					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel._EUR;
-					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise._monatlich;
+					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
 				else if (_text == BT_ST_Werteinheit.Versicherungssumme.ToString())
 				{
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				// first entry is set to monthly explicitly.
 				if (ubuz.VersicherungssummeOderLeistung != null && ubuz.VersicherungssummeOderLeistung.Count > 0)
 				{
-					ubuz.VersicherungssummeOderLeistung[0].Auszahlungsweise = BT_ST_Zahlungsweise._monatlich;
+					ubuz.VersicherungssummeOderLeistung[0].Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
 				bool _found = false;
 				foreach (BT_VorgabeBerechnung vb in _produkt.VorgabeBerechnung)
@@ -395,9 +395,9 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 				if (_text == BT_ST_Waehrungsschluessel._EUR.ToString())
 				{
-					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.Waehrungsbetrag;
+					verssummeOderLeistung.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
 					verssummeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel._EUR;
-					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise._monatlich;
+					verssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 				}
 				else if (_text == BT_ST_Werteinheit.Versicherungssumme.ToString())
 				{
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 				// The currency key returned here has the same form as the EUR key in the selection
 				// list, so the current choice can be matched to a list item.
-				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Waehrungsbetrag)
+				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
 				{
 					if (!versssummeOderLeistung.Waehrung.HasValue)
 						return null;
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						_versSummeOderLeistung.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
 			if (versssummeOderLeistung != null)
 			{
-				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Waehrungsbetrag)
+				if (versssummeOderLeistung.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
 				{
 					if (!versssummeOderLeistung.Waehrung.HasValue)
 						return null;

@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var _vsol = _buz.VersicherungssummeOderLeistung.FirstOrDefault(_eintrag =>
                                                                          _eintrag.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
                                                                          _eintrag.Werteinheit == BT_ST_Werteinheit.Auszahlung &&
-                                                                         _eintrag.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                                                                         _eintrag.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
             // A monthly guaranteed pension entry is created only when a value was chosen; it is
             // added only if the list exists, otherwise it stays detached.
             if (_vsol == null && _wert != null && !String.IsNullOrEmpty(_wert))
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente ,
                     Werteinheit = BT_ST_Werteinheit.Auszahlung ,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.monatlich
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                 };
             }
         }

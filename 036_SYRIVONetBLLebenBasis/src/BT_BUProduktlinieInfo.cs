@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (buzcMaxEndalter != null && buzcMaxEndalter > 0 && lebensalter + 15 > buzcMaxEndalter)
                     {
                         altersueberpruefungOK = false;
-                        if (_meldungsListe != null) _meldungsListe.Add(meldungFactory.GetBT_Meldung(BT_ST_Meldungsart.Info
+                        if (_meldungsListe != null) _meldungsListe.Add(meldungFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis
                             , new Nullable<BT_ST_Meldung>(BT_ST_Meldung.LebensalterhoechstgrenzeUeberschritten)
                             , @"Aufgrund des Eintrittsalters und der berufsbezogenen Endalterbegrenzung wurde die Produktlinie eingegrenzt."
                             )
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (buzcMaxEndalter != null && buzcMaxEndalter > 0 && buzcMaxEndalter < 60)
                     {
                         einsteigerbuEnabled = false;
-                        if (_meldungsListe != null) _meldungsListe.Add(meldungFactory.GetBT_Meldung(BT_ST_Meldungsart.Info
+                        if (_meldungsListe != null) _meldungsListe.Add(meldungFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis
                             , new Nullable<BT_ST_Meldung>(BT_ST_Meldung.LebensalterhoechstgrenzeUeberschritten)
                             , SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisEinschraenkungEinsteigerBU)
                         );
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente,
                 Auspraegung = _auspraegung,
                 UeberschussverwendungVorLeistung = _ueberschussverwendung,
-                Produktgruppe = BT_ST_Produktgruppe.BU,
+                Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung,
                 Bezeichnung = String.Empty
             };
 
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente,
                 Auspraegung = BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU,
                 UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08,
-                Produktgruppe = BT_ST_Produktgruppe.BU,
+                Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung,
                 Bezeichnung = String.Empty
             };
 
@@ -463,7 +463,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Beginn = _produkt.Beginn,
                 Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente,
                 Auspraegung = _auspraegung,
-                Produktgruppe = BT_ST_Produktgruppe.BU,
+                Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung,
                 Bezeichnung = String.Empty
             };
 
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 IstHauptversicherung = true,
                 Beginn = _produkt.Beginn,
                 Bezeichnung = String.Empty,
-                Produktgruppe = BT_ST_Produktgruppe.LVRisiko
+                Produktgruppe = BT_ST_Produktgruppe.Risikoversicherung
             };
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.Todesfall_MitVsKlausel);
@@ -497,7 +497,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Beginn = _produkt.Beginn,
                 Bezeichnung = String.Empty,
                 UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08,
-                Produktgruppe = BT_ST_Produktgruppe.LVRisiko
+                Produktgruppe = BT_ST_Produktgruppe.Risikoversicherung
             };
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.BuDreadDisease_DD_IstKeinBeistandspflegefall);
             neueHV.Produktattribut.Add(BT_ST_Produktattribut.Todesfall_MitVsKlausel);
@@ -755,14 +755,14 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The waiver and the R coverage both take the given Auspraegung, so they match the
             // chosen BU line.
             beitragsbefreiung.Auspraegung = _auspraegung;//Erbe von HV_Risiko
-            beitragsbefreiung.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.EinmalBeitrag;
+            beitragsbefreiung.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
             neuesProdukt.Elementarprodukt.Add(beitragsbefreiung);
             // The fresh Guid ties this VorgabeBerechnung to the rent benefit below through
             // ObjektID. Both must come from the same value.
             BT_VorgabeBerechnung vorgabeBerechnung = new BT_VorgabeBerechnung() { ArtID = BT_EnumVorgabeBerechnungBasis.GarantierteRente, Kontext = BT_EnumVorgabeBerechnungKontextBasis.ArbeitskraftAbsicherung, ReferenzAufObjektID = Guid.NewGuid().ToString() };
             neuesProdukt.VorgabeBerechnung.Add(vorgabeBerechnung);
-            BT_ArbeitskraftAbsicherung zve = new BT_ArbeitskraftAbsicherung() { Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente, Auspraegung = _auspraegung, Bezeichnung = "R", VersichertePerson = new BT_VersichertePerson() { PartnerID = _person.PartnerID }, IstHauptversicherung = false, GewuenschteZahlungsweise = BT_ST_Zahlungsweise.EinmalBeitrag, Produktgruppe = BT_ST_Produktgruppe.BU };
-            BT_VersicherungssummeOderLeistung ubtLeistung = new BT_VersicherungssummeOderLeistung() { Auszahlungsweise = BT_ST_Zahlungsweise.EinmalBeitrag, ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, ObjektID = vorgabeBerechnung.ReferenzAufObjektID };
+            BT_ArbeitskraftAbsicherung zve = new BT_ArbeitskraftAbsicherung() { Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente, Auspraegung = _auspraegung, Bezeichnung = "R", VersichertePerson = new BT_VersichertePerson() { PartnerID = _person.PartnerID }, IstHauptversicherung = false, GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung };
+            BT_VersicherungssummeOderLeistung ubtLeistung = new BT_VersicherungssummeOderLeistung() { Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, ObjektID = vorgabeBerechnung.ReferenzAufObjektID };
             zve.VersicherungssummeOderLeistung.Add(ubtLeistung);
             neuesProdukt.Elementarprodukt.Add(zve);
             if (_aktuellerBenutzer != null && _aktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_RisikoTarifMitBUundSchnellHilfeRenteVorbelegen))

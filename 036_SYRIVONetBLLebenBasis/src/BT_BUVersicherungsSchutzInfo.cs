@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
 		        // Single payment comes before the bAV check, so a single-payment bAV product also
 		        // defaults to Rente.
-		        if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+		        if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
 		        {
 		            return BT_BUVersicherungsSchutzInfo.Rente.Schluessel;
 		        }
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 	    {
 		    // Unlike StandardWertBUVersicherungsSchutz, there is no null check and no bAV rule, so
 		    // a bAV product is offered both entries.
-		    if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+		    if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
 		    {
 		        return new List<BT_AuswahlEintrag<string>>() { Rente };
 		    }
@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         public static List<BT_AuswahlEintrag<string>> ListeBUKompass(BT_Produkt _produkt)
         {
             // Offers no Beitragsbefreiung-only entry.
-            if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+            if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 return new List<BT_AuswahlEintrag<string>>() { Rente };
             }
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 // Under single payment no B component is added, and any R components present at
                 // this point are removed. Every other key keeps or adds an R component.
-                if (_produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                if (_produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     if (!_produkt.HatBuzB(_alleAuspraegungen, _person))
                     {
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             BT_ArbeitskraftAbsicherung BU = ErzeugeBeitragsbefreiungB(_person, _produkt, dynamik);
             BU.Auspraegung = buz;
             // The payment mode is fixed to quarterly, whatever the product's own payment mode.
-            BU.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Quartal;
+            BU.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4;
             _produkt.Elementarprodukt.Add(BU);
         }
 
@@ -313,11 +313,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                 { Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente, Auspraegung = buz, Bezeichnung = "R" };
                 r.VersichertePerson = new BT_VersichertePerson { PartnerID = _person.PartnerID };
                 r.IstHauptversicherung = false;
-                r.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Quartal;
+                r.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4;
                 r.Produktgruppe = BT_ST_Produktgruppe.Versorger;
                 r.Beginn_DateTime = _lebenProdukt.Beginn_DateTime;
                 r.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
-                { Auszahlungsweise = BT_ST_Zahlungsweise.Quartal, ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, ObjektID = vorgabe.ReferenzAufObjektID });
+                { Auszahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4, ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, ObjektID = vorgabe.ReferenzAufObjektID });
                 _lebenProdukt.Elementarprodukt.Add(r);
             }
         }

@@ -22,19 +22,19 @@ namespace SYRIVO.Net.BL.LebenBasis
             switch (_buVorsorgeart)
             {
                 //volle Erwerbsminderung
-                case BT_ST_BUVorsorgeart.VolleErwerbsminderung:
+                case BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente:
 
                     Versorgungsart = BT_ST_Versorgungsart.VolleErwerbsminderung;
                     break;
 
                 //halbe Erwerbsminderung
-                case BT_ST_BUVorsorgeart.HalbeErwerbsMinderung:
+                case BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente:
 
-                    Versorgungsart = BT_ST_Versorgungsart.HalbeErwerbsMinderung;
+                    Versorgungsart = BT_ST_Versorgungsart.HalbeErwerbsminderungsrente;
                     break;
 
                 //keine Erwerbsminderung
-                case BT_ST_BUVorsorgeart.KeineErwerbsminderung:
+                case BT_ST_BUVorsorgeart.KeineErwerbsminderungsrente:
                 default:
 
                     Versorgungsart = null;
@@ -64,9 +64,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 return new BT_BUVorsorgeartVorgabeInfo(
-                    BT_ST_BUVorsorgeart.VolleErwerbsminderung.ToString(),
+                    BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente.ToString(),
                     "volle Erwerbsminderungsrente (Näherung)",
-                    BT_ST_BUVorsorgeart.VolleErwerbsminderung,
+                    BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente,
                     BT_ST_NaeherungErfassung.NaeherungJa);
             }
         }
@@ -76,9 +76,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 return new BT_BUVorsorgeartVorgabeInfo(
-                    BT_ST_BUVorsorgeart.HalbeErwerbsMinderung.ToString(),
+                    BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente.ToString(),
                     "halbe Erwerbsminderungsrente (Näherung)",
-                    BT_ST_BUVorsorgeart.HalbeErwerbsMinderung,
+                    BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente,
                     BT_ST_NaeherungErfassung.NaeherungJa);
             }
         }
@@ -87,9 +87,9 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 return new BT_BUVorsorgeartVorgabeInfo(
-                    BT_ST_BUVorsorgeart.KeineErwerbsminderung.ToString(),
+                    BT_ST_BUVorsorgeart.KeineErwerbsminderungsrente.ToString(),
                     "keine Erwerbsminderungsrente",
-                    BT_ST_BUVorsorgeart.KeineErwerbsminderung,
+                    BT_ST_BUVorsorgeart.KeineErwerbsminderungsrente,
                     null);
             }
         }
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return new BT_BUVorsorgeartVorgabeInfo(
                     "VorgabeRuhegehalt",
                     "Ruhegehalt (Näherung)",
-                    BT_ST_BUVorsorgeart.VolleErwerbsminderung,
+                    BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente,
                     BT_ST_NaeherungErfassung.NaeherungRuhegehalt);
             }
         }
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                                 var neueGesetzlicheVersorgunsBaustein = new BT_GesetzlicherVersorgungsbaustein
                                 {
                                     ArtID = BT_ST_Versorgungsart.VolleErwerbsminderung,
-                                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                     VorgabeArt = info.VorgabeArt,
                                     Waehrung = BT_ST_Waehrungsschluessel.Euro
                                 };

@@ -550,7 +550,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (xBeitrag.ArtID != (BT_ST_Beitragsbestandteil) BT_EnumBeitragErweitert.Anfangsbeitrag)
                 {
                     // Bei Einmalbeitrag keine Bzd setzen
-                    if (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                    if (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         xBeitrag.SetDauer(_bzdJahre, _bzdMonate);
                     }
@@ -650,7 +650,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // Einmalbeiträge und einmalige Zuzahlungen haben keine Dauer (sofern sie nicht bereits aus ex. Verträgen mit Dauer befüllt sind)
                     // dann wird der Wert mit Default True überschrieben. Ticket BSTPRO-953
-                    if (xBeitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                    if (xBeitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         // Die alte BeitragszahlungsDauer ist nicht die Abrufphase, also einfach prüfen
                         if ((xBeitrag.Dauer > xBeitragszahlungsDauer) || xBeitrag.Dauer.Equals(_alteDauer))
@@ -683,7 +683,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // A single payment clears the dynamic values and sets the duration to 0 years and 0
             // months on all premiums.
-            if (_lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+            if (_lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // V72 Einmalbeitrag bei KLV Dynamik: wenn die kLV mit der kLVKD gefüllt wurde, dann muss die Dyn-Einmalbeitrag-Werte an der HV gelöscht werden
                 // hier im Dll um die VorhandeneHauptversicherung leichter darauf zugreifen zu können
@@ -696,7 +696,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             int? xBeitragszahlungsdauer = xLebenHV.GetBeitragszahlungsdauerInJahren();
             // DSK-911: Dadurch wird _nur_ bei Ansparphasen beim RV-Zulagenmodell die Versicherungsdauer als BZD übernommen. Bei den richtigen Zulagentarifen des RV (C1B-R12 + C1B-R15 (DSK-3869)) wird die überhaupt nicht angeboten.
-            if (_lebenProdukt.IstZulagenRente() || (((xBeitragszahlungsdauer == null) || (xBeitragszahlungsdauer == 0)) && (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung) && !_lebenProdukt.IstWertkonto()))
+            if (_lebenProdukt.IstZulagenRente() || (((xBeitragszahlungsdauer == null) || (xBeitragszahlungsdauer == 0)) && (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6) && !_lebenProdukt.IstWertkonto()))
             {
                 int? xJahreMaxBzd = xLebenHV.DauerInJahren() - (xLebenHV.GetAbrufphaseJahre() ?? 0);
                 int? xMonateMaxBzd = xLebenHV.DauerInMonate();
@@ -704,7 +704,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             else
             {
-                if (xLebenHV.Dauer != null && (xLebenHV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung && !_lebenProdukt.IstKapitalisierungsTarif()))
+                if (xLebenHV.Dauer != null && (xLebenHV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && !_lebenProdukt.IstKapitalisierungsTarif()))
                 {
                     int? xVersicherungsdauerInJahren = xLebenHV.DauerInJahren();
                     if (xVersicherungsdauerInJahren != null)

@@ -324,19 +324,19 @@ namespace SYRIVO.Net.BL.LebenBasis
 			// Risikogruppe -> Enumeration
 			if (_risikogruppe == "A")
 			{
-				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.A;
+				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.RisikogruppeA_A;
 			}
 			if (_risikogruppe == "B")
 			{
-				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.B;
+				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.RisikogruppeB_B;
 			}
 			if (_risikogruppe == "C")
 			{
-				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.C;
+				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.RisikogruppeC_C;
 			}
 			if (_risikogruppe == "D")
 			{
-				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.D;
+				return SYRIVO.Net.DM.Zendelio.Leben.BT_ST_Risikogruppe.RisikogruppeD_D;
 			}
 
 			return null;

@@ -97,50 +97,50 @@ namespace SYRIVO.Net.BL.LebenBasis {
             get {
                 // Each access builds a new instance, so entries must be compared by Schluessel or
                 // BeruflicheAusbildung, never by reference.
-                return new BT_BeruflicheAusbildungInfo("Meisterprüfung", BT_ST_BeruflicheAusbildung.Meisterpruefung.ToString(), BT_ST_BeruflicheAusbildung.Meisterpruefung);
+                return new BT_BeruflicheAusbildungInfo("Meisterprüfung", BT_ST_BeruflicheAusbildung.Meisterpruefung_01.ToString(), BT_ST_BeruflicheAusbildung.Meisterpruefung_01);
             }
         }
 
 
         public static BT_BeruflicheAusbildungInfo WeiterbildungZumTechniker {
             get {
-                return new BT_BeruflicheAusbildungInfo("Weiterbildung zum Techniker", BT_ST_BeruflicheAusbildung.WeiterbildungZumTechniker.ToString(), BT_ST_BeruflicheAusbildung.WeiterbildungZumTechniker);
+                return new BT_BeruflicheAusbildungInfo("Weiterbildung zum Techniker", BT_ST_BeruflicheAusbildung.WeiterbildungZumTechniker_02.ToString(), BT_ST_BeruflicheAusbildung.WeiterbildungZumTechniker_02);
             }
         }
 
         public static BT_BeruflicheAusbildungInfo WeiterbildungZumFachBetriebswirt {
             get {
-                return new BT_BeruflicheAusbildungInfo("Weiterbildung zum Fach-/Betriebswirt", BT_ST_BeruflicheAusbildung.WeiterbildungZumFachBetriebswirt.ToString(), BT_ST_BeruflicheAusbildung.WeiterbildungZumFachBetriebswirt);
+                return new BT_BeruflicheAusbildungInfo("Weiterbildung zum Fach-/Betriebswirt", BT_ST_BeruflicheAusbildung.WeiterbildungZumFach_03.ToString(), BT_ST_BeruflicheAusbildung.WeiterbildungZumFach_03);
             }
         }
 
         public static BT_BeruflicheAusbildungInfo AbgeschlKaufmaennischeBerufsausbildung {
             get {
-                return new BT_BeruflicheAusbildungInfo("Kaufmännische Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlKaufmaennischeBerufsausbildung.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlKaufmaennischeBerufsausbildung);
+                return new BT_BeruflicheAusbildungInfo("Kaufmännische Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlKaufmaennische_04.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlKaufmaennische_04);
             }
         }
 
         public static BT_BeruflicheAusbildungInfo AbgeschlIndustrielleBerufsausbildung {
             get {
-                return new BT_BeruflicheAusbildungInfo("Industrielle Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlIndustrielleBerufsausbildung.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlIndustrielleBerufsausbildung);
+                return new BT_BeruflicheAusbildungInfo("Industrielle Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlIndustrielle_05.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlIndustrielle_05);
             }
         }
 
         public static BT_BeruflicheAusbildungInfo AbgeschlHandwerklicheBerufsausbildung {
             get {
-                return new BT_BeruflicheAusbildungInfo("Handwerkliche Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlHandwerklicheBerufsausbildung.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlHandwerklicheBerufsausbildung);
+                return new BT_BeruflicheAusbildungInfo("Handwerkliche Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlHandwerkliche_06.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlHandwerkliche_06);
             }
         }
 
         public static BT_BeruflicheAusbildungInfo AbgeschlSonstigeBerufsausbildung {
             get {
-                return new BT_BeruflicheAusbildungInfo("Sonstige Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlSonstigeBerufsausbildung.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlSonstigeBerufsausbildung);
+                return new BT_BeruflicheAusbildungInfo("Sonstige Berufsausbildung", BT_ST_BeruflicheAusbildung.AbgeschlSonstigeBerufsausbildung_07.ToString(), BT_ST_BeruflicheAusbildung.AbgeschlSonstigeBerufsausbildung_07);
             }
         }
 
         public static BT_BeruflicheAusbildungInfo KeineBeruflicheAusbildung {
             get {
-                return new BT_BeruflicheAusbildungInfo("Keine Berufsausbildung", BT_ST_BeruflicheAusbildung.KeineBeruflicheAusbildung.ToString(), BT_ST_BeruflicheAusbildung.KeineBeruflicheAusbildung);
+                return new BT_BeruflicheAusbildungInfo("Keine Berufsausbildung", BT_ST_BeruflicheAusbildung.KeineBeruflicheAusbildung_08.ToString(), BT_ST_BeruflicheAusbildung.KeineBeruflicheAusbildung_08);
             }
         }
 

@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     return bezugrecht.Individualabzug;
                 }
-                else if(bezugrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherungsnehmer)
+                else if(bezugrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherungsnehmer_1)
                 {
                     return "versicherter Versorger";
                 }

@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             rente.IstHauptversicherung = true;    // SG 093 SB = 0 / SG 294 SB = 1
             rente.ID = System.Guid.NewGuid().ToString();
             rente.Produktgruppe = BT_ST_Produktgruppe.Vorsorge;
-            rente.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalbeitrag;
+            rente.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
             rente.Produktattribut = new BT_List<BT_ST_Produktattribut>
                                                 {
                                                     BT_ST_Produktattribut.BU_Steigerung,

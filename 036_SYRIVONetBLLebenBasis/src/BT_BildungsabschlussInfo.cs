@@ -110,51 +110,51 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The lookup key and the stored value come from two different enums. The key is the
             // BT_STE name and the stored field is the BT_EnumBildungsabschlussBasis value. Keep
             // both columns in step when you add or change an entry.
-            get { return new BT_BildungsabschlussInfo("Staatsexamen (Universität)",     BT_STE_BildungsabschlussBasis.StaatsexamenUni.ToString(),   BT_EnumBildungsabschlussBasis.StaatsexamenUniversitaet_13); }
+            get { return new BT_BildungsabschlussInfo("Staatsexamen (Universität)",     BT_STE_BildungsabschlussBasis.StaatsexamenUniversitaet_13.ToString(),   BT_EnumBildungsabschlussBasis.StaatsexamenUniversitaet_13); }
         }
         public static BT_BildungsabschlussInfo DiplomMagister
         {
-            get { return new BT_BildungsabschlussInfo("Diplom, Magister",               BT_STE_BildungsabschlussBasis.DiplomMag.ToString(),         BT_EnumBildungsabschlussBasis.DiplomMagister_12); }
+            get { return new BT_BildungsabschlussInfo("Diplom, Magister",               BT_STE_BildungsabschlussBasis.DiplomMagister_12.ToString(),         BT_EnumBildungsabschlussBasis.DiplomMagister_12); }
         }
         public static BT_BildungsabschlussInfo DiplomFachhochschule
         {
-            get { return new BT_BildungsabschlussInfo("Diplom (Fachhochschule)",        BT_STE_BildungsabschlussBasis.DiplomFH.ToString(),          BT_EnumBildungsabschlussBasis.DiplomFachhochschule_11); }
+            get { return new BT_BildungsabschlussInfo("Diplom (Fachhochschule)",        BT_STE_BildungsabschlussBasis.DiplomFachhochschule_11.ToString(),          BT_EnumBildungsabschlussBasis.DiplomFachhochschule_11); }
         }
         public static BT_BildungsabschlussInfo MasterUniversitaet
         {
-            get { return new BT_BildungsabschlussInfo("Master (Universität)",           BT_STE_BildungsabschlussBasis.MasterUni.ToString(),         BT_EnumBildungsabschlussBasis.MasterUniversitaet_10); }
+            get { return new BT_BildungsabschlussInfo("Master (Universität)",           BT_STE_BildungsabschlussBasis.MasterUniversitaet_10.ToString(),         BT_EnumBildungsabschlussBasis.MasterUniversitaet_10); }
         }
         public static BT_BildungsabschlussInfo MasterFachhochschule
         {
-            get { return new BT_BildungsabschlussInfo("Master (Fachhochschule)",        BT_STE_BildungsabschlussBasis.MasterFH.ToString(),          BT_EnumBildungsabschlussBasis.MasterFachhochschule_09); }
+            get { return new BT_BildungsabschlussInfo("Master (Fachhochschule)",        BT_STE_BildungsabschlussBasis.MasterFachhochschule_09.ToString(),          BT_EnumBildungsabschlussBasis.MasterFachhochschule_09); }
         }
         public static BT_BildungsabschlussInfo BachelorUniversitaet
         {
-            get { return new BT_BildungsabschlussInfo("Bachelor (Universität)",         BT_STE_BildungsabschlussBasis.BachelorUni.ToString(),       BT_EnumBildungsabschlussBasis.BachelorUniversitaet_08); }
+            get { return new BT_BildungsabschlussInfo("Bachelor (Universität)",         BT_STE_BildungsabschlussBasis.BachelorUniversitaet_08.ToString(),       BT_EnumBildungsabschlussBasis.BachelorUniversitaet_08); }
         }
         public static BT_BildungsabschlussInfo BachelorFachhochschule
         {
-            get { return new BT_BildungsabschlussInfo("Bachelor (Fachhochschule)",      BT_STE_BildungsabschlussBasis.BachelorFH.ToString(),        BT_EnumBildungsabschlussBasis.BachelorFachhochschule_07); }
+            get { return new BT_BildungsabschlussInfo("Bachelor (Fachhochschule)",      BT_STE_BildungsabschlussBasis.BachelorFachhochschule_07.ToString(),        BT_EnumBildungsabschlussBasis.BachelorFachhochschule_07); }
         }
         public static BT_BildungsabschlussInfo Abitur
         {
-            get { return new BT_BildungsabschlussInfo("Abitur",                         BT_STE_BildungsabschlussBasis.Abitur.ToString(),            BT_EnumBildungsabschlussBasis.Abitur_06); }
+            get { return new BT_BildungsabschlussInfo("Abitur",                         BT_STE_BildungsabschlussBasis.Abitur_06.ToString(),            BT_EnumBildungsabschlussBasis.Abitur_06); }
         }
         public static BT_BildungsabschlussInfo Fachabitur
         {
-            get { return new BT_BildungsabschlussInfo("Fachabitur",                     BT_STE_BildungsabschlussBasis.Fachabitur.ToString(),        BT_EnumBildungsabschlussBasis.Fachabitur_05); }
+            get { return new BT_BildungsabschlussInfo("Fachabitur",                     BT_STE_BildungsabschlussBasis.Fachabitur_05.ToString(),        BT_EnumBildungsabschlussBasis.Fachabitur_05); }
         }
         public static BT_BildungsabschlussInfo Realschulabschluss
         {
-            get { return new BT_BildungsabschlussInfo("Realschulabschluss / Qualifizierter Hauptschulabschluss",        BT_STE_BildungsabschlussBasis.Realschulabschluss.ToString(),        BT_EnumBildungsabschlussBasis.MittlereReife_04); }
+            get { return new BT_BildungsabschlussInfo("Realschulabschluss / Qualifizierter Hauptschulabschluss",        BT_STE_BildungsabschlussBasis.MittlereReife_04.ToString(),        BT_EnumBildungsabschlussBasis.MittlereReife_04); }
         }
         public static BT_BildungsabschlussInfo QualifizierterHauptschulabschluss
         {
-            get { return new BT_BildungsabschlussInfo("Hauptschulabschluss",          BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss.ToString(),   BT_EnumBildungsabschlussBasis.Hauptschulabschluss_02); }
+            get { return new BT_BildungsabschlussInfo("Hauptschulabschluss",          BT_STE_BildungsabschlussBasis.QualifizierterHauptschulabschluss_03.ToString(),   BT_EnumBildungsabschlussBasis.Hauptschulabschluss_02); }
         }
         public static BT_BildungsabschlussInfo KeinAbschluss
         {
-            get { return new BT_BildungsabschlussInfo("Kein Abschluss",                 BT_STE_BildungsabschlussBasis.KeinAbschluss.ToString(),                        BT_EnumBildungsabschlussBasis.KeinAbschluss_01); }
+            get { return new BT_BildungsabschlussInfo("Kein Abschluss",                 BT_STE_BildungsabschlussBasis.KeinAbschluss_01.ToString(),                        BT_EnumBildungsabschlussBasis.KeinAbschluss_01); }
         }
 
         // Enumerationen

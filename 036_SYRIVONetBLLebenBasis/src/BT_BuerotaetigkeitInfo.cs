@@ -91,15 +91,15 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             // The text, key and stored value must describe the same band. The key is derived from
             // the enum so that the lookup through ToString() finds this entry.
-            get { return new BT_BuerotaetigkeitInfo("80 - 100 %", BT_ST_Buerotaetigkeit.A80_100.ToString(), BT_ST_Buerotaetigkeit.A80_100); }
+            get { return new BT_BuerotaetigkeitInfo("80 - 100 %", BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit80100_01.ToString(), BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit80100_01); }
         }
         public static BT_BuerotaetigkeitInfo Anteil41Bis80
         {
-            get { return new BT_BuerotaetigkeitInfo("40 - 79 %", BT_ST_Buerotaetigkeit.A40_79.ToString(), BT_ST_Buerotaetigkeit.A40_79); }
+            get { return new BT_BuerotaetigkeitInfo("40 - 79 %", BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit4079_02.ToString(), BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit4079_02); }
         }
         public static BT_BuerotaetigkeitInfo Anteil0Bis40
         {
-            get { return new BT_BuerotaetigkeitInfo("0 - 39 %", BT_ST_Buerotaetigkeit.A0_39.ToString(), BT_ST_Buerotaetigkeit.A0_39); }
+            get { return new BT_BuerotaetigkeitInfo("0 - 39 %", BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit039_03.ToString(), BT_ST_Buerotaetigkeit.UmfangBuerotaetigkeit039_03); }
         }
 
         // Enumerationen

@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_lebenProdukt.IstNPKR())
             {
-                if (_lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                if (_lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     mtlMinSumme = 12;
                 }
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // Percentage values are checked only against the fixed 999 cap. All other units are
             // compared with the occupational monthly limit.
-            if (vsol.Werteinheit == BT_ST_Werteinheit.ProzentJahrespraemie)
+            if (vsol.Werteinheit == BT_ST_Werteinheit.Prozent_10)
             {
                 if (vsol.Wert > max_prozent)
                 {
@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     _x.Werteinheit == BT_ST_Werteinheit.EuroMonatlich && _x.ObjektID != null);
 
                 // A percentage entry counts as a valid input, so no minimum is forced onto it.
-                bool hatProzentAngaben = _buzRente.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.ProzentJahrespraemie
+                bool hatProzentAngaben = _buzRente.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.Prozent_10
                                                                                                     && _x.ObjektID != null);
 
                 String feldtext = Feldtext + " " + PersonZusatz(_person);

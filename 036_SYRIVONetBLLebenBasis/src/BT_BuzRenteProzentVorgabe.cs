@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // enforced only in KorrekturProPerson, which raises values below Min to Min
                     // and values above Max to Max.
                     vsol.Wert = _buzVorgabe; // 195364 Wenn in Maske eine 0 eingegeben wird, wird 0 hier gesetzt
-                    vsol.Auszahlungsweise = BT_ST_Zahlungsweise.JaehrlicheRate;
+                    vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                     // The unit is set only when the value is null, so an existing entry that gets
                     // a non-null value keeps whatever unit it already had.
                     if (vsol.Wert == null)

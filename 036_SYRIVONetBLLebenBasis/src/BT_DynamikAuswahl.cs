@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_produkt.BAV != null || _produkt.FirmenProdukt != null)
             {
                 // bei Einmalbeitrag gibt es keine DynamikAuswahl
-                if (_produkt.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_produkt.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     temp.Add(BT_DynamikAuswahl.KeineDynamik.AuswahlEintrag());
                     // Only the product's BAV is read here, so a product with FirmenProdukt set but

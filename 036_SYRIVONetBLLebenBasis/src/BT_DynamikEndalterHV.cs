@@ -572,7 +572,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			if (_minAlter == null)
 				return null;
 
-			BT_Beitrag gueltigerBeitrag = teGesetzt.Beitrag.FirstOrDefault(_x => _x.Zahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag);
+			BT_Beitrag gueltigerBeitrag = teGesetzt.Beitrag.FirstOrDefault(_x => _x.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6);
 			// No check is done without a non-single premium with a positive number of years.
 			if (gueltigerBeitrag == null || gueltigerBeitrag.Dauer == null || gueltigerBeitrag.Dauer.LaufzeitJahre == 0)
 				return null;
@@ -605,7 +605,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						if (vp.Geburtsdatum_DateTime != null)
 						{
 							int _temp2 = vp.Geburtsdatum_DateTime.Value.Lebensalter(maxDynamikAblauf);
-							return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, default(BT_ST_Meldung), string.Format("PruefeDynamikEndalter: MaxDynamikEndalter: {0}.", _temp2));
+							return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), string.Format("PruefeDynamikEndalter: MaxDynamikEndalter: {0}.", _temp2));
 						}
 					}
 				}
@@ -626,7 +626,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					string meldungsText = string.Format(Properties.Resources.HinweisMaxEndalterDynamik, MaxVP);
 
-					return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweismeldung, BT_ST_Meldung.HinweisDynamikEndaltersManuellKorrigiert, meldungsText);
+					return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.HinweisDynamikEndaltersManuellKorrigiert, meldungsText);
 				}
 			}
 			else
@@ -637,7 +637,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					string meldungsText = string.Format(Properties.Resources.HinweisMaxEndalterDynamik, MaxVP);
 
-					return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweismeldung, BT_ST_Meldung.HinweisDynamikEndaltersManuellKorrigiert, meldungsText);
+					return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.HinweisDynamikEndaltersManuellKorrigiert, meldungsText);
 				}
 			}
 

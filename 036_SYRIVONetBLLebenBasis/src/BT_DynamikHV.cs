@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 _meldungsListe.Add(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.ERR, null, "Keine Dynamik bei Mischfananzierung erlaubt."));
+                        BT_ST_Meldungsart.Fehler, null, "Keine Dynamik bei Mischfananzierung erlaubt."));
                 return false;
             }
 
@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if ((HauptVersicherungRente != null) && (HauptVersicherungRente.IstSteuerfinanzierteBasisRente()))
                 {
                     _meldungsListe.Add(
-                        MeldungsSingleton.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN, "Bei einer steuerfinanzierten BasisRente kann keine Dynamik gerechnet werden."));
+                        MeldungsSingleton.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN, "Bei einer steuerfinanzierten BasisRente kann keine Dynamik gerechnet werden."));
                     return false;
                 }
             }
@@ -97,12 +97,12 @@ namespace SYRIVO.Net.BL.LebenBasis
                 decimal GarRente = HauptProd.GetVersicherungssummeOderLeistungWert(
                     SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis
                       .GarantierteRente,
-                    BT_ST_Zahlungsweise.Jaehrlich);
+                    BT_ST_Zahlungsweise.Jaehrlich_1);
                 if (GarRente == 0)
                 {
                     GarRente = HauptProd.GetVersicherungssummeOderLeistungWert(
                         SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis
-                          .GarantierteRente, BT_ST_Zahlungsweise.Einmalbetrag);
+                          .GarantierteRente, BT_ST_Zahlungsweise.Einmalig_6);
                 }
                 else
                 {
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if ((GarRente != 0) && (GarRente >= 36000))
                 {
                     _meldungsListe.Add(
-                        MeldungsSingleton.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN, Resources.HinweisDynamikPflegeRenteObergrenze));
+                        MeldungsSingleton.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN, Resources.HinweisDynamikPflegeRenteObergrenze));
                     return false;
                 }
             }
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         _meldungsListe.Add(
                             MeldungsSingleton.GetBT_Meldung(
-                                BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN,
+                                BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN,
                                 String.Format(Resources.HinweisDynamikBzd, Bezimit + 1)));
                     }
                     return false;
@@ -169,12 +169,12 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Same yearly-to-scaled and single-payment fallback as for care pensions.
                 decimal BuWert = Ergebnis.GetVersicherungssummeOderLeistungWert(
                     BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                    BT_ST_Zahlungsweise.Jaehrlich);
+                    BT_ST_Zahlungsweise.Jaehrlich_1);
                 if (BuWert == 0)
                 {
                     BuWert = Ergebnis.GetVersicherungssummeOderLeistungWert(
                         BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                        BT_ST_Zahlungsweise.Einmalbetrag);
+                        BT_ST_Zahlungsweise.Einmalig_6);
                 }
                 else
                 {
@@ -199,14 +199,14 @@ namespace SYRIVO.Net.BL.LebenBasis
                             {
                                 _meldungsListe.Add(
                                     MeldungsSingleton.GetBT_Meldung(
-                                        BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN,
+                                        BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN,
                                         Resources.HinweisDynamikSguObergrenze));
                             }
                             else
                             {
                                 _meldungsListe.Add(
                                     MeldungsSingleton.GetBT_Meldung(
-                                        BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN,
+                                        BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN,
                                         Resources.HinweisDynamikBUObergrenze));
                             }
                         }
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     _meldungsListe.Add(
                         MeldungsSingleton.GetBT_Meldung(
-                            BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN,
+                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN,
                             "Die Versicherungssumme von SH übersteigt die max. Dynamikgrenze"));
                     return false;
                 }
@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     _meldungsListe.Add(
                         MeldungsSingleton.GetBT_Meldung(
-                            BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN,
+                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN,
                             "Die Versicherungssumme übersteigt die max. Dynamikgrenze"));
                     return false;
                 }
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 if (_meldungsListe != null)
                 {
-                    _meldungsListe.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN, Resources.HinweisDynamikZahlweise));
+                    _meldungsListe.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN, Resources.HinweisDynamikZahlweise));
                 }
                 return false;                
             }
@@ -316,14 +316,14 @@ namespace SYRIVO.Net.BL.LebenBasis
             var TempBiProLebenProdukt = Lebenprodukt;
             if (TempBiProLebenProdukt == null)
             {
-                _meldung = Fabrik.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN,
+                _meldung = Fabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN,
                                                 "Dynamik nicht erlaubt, da kein Lebenprodukt vorhanden ist.");
                 return false;
             }
 
             if (TempBiProLebenProdukt.GetHauptVersicherung() == null)
             {
-                _meldung = Fabrik.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.INTERN,
+                _meldung = Fabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.INTERN,
                                                 "Dynamik nicht erlaubt, da kein Lebenelementarprodukt vorhanden ist.");
                 return false;
             }

@@ -113,14 +113,14 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (lebenprodukt == null)
             {
-                _meldung = meldung.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.FunktionNichtErlaubt,
+                _meldung = meldung.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FunktionNichtErlaubt,
                     "Dynamik nicht erlaubt, da kein Lebenprodukt vorhanden ist.");
                 return false;
             }
 
             if (lebenprodukt.GetHauptVersicherung() == null)
             {
-                _meldung = meldung.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.FunktionNichtErlaubt,
+                _meldung = meldung.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FunktionNichtErlaubt,
                     "Dynamik nicht erlaubt, da kein Lebenelementarprodukt vorhanden ist.");
                 return false;
             }
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Ohne Tarif-Begrenzungen für den Dynamik-Prozentsatz ist die Eingabe nicht erlaubt.
             if (MinWert == null && MaxWert == null)
             {
-                _meldung = meldung.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.FunktionNichtErlaubt,
+                _meldung = meldung.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FunktionNichtErlaubt,
                     Properties.Resources.HinweisDynamikTarif);
 
                 return false;

@@ -404,7 +404,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						}
 						else if(regionAusExcel =="Emerging Markets")
 						{
-							fondsRegion = ST.BT_ST_AnlageRegion.EmergingMarkets;
+							fondsRegion = ST.BT_ST_AnlageRegion.Emerging_Markets;
 						}
 						else
 						{
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					{
 						if (besonderheitAusExcel == "ETF")
 						{
-							anlageBesonderheit = ST.BT_ST_AnlageBesonderheit.ETF;
+							anlageBesonderheit = ST.BT_ST_AnlageBesonderheit.ExchangeTradedFund;
 						}
 						else if (besonderheitAusExcel == "Nachhaltigkeit")
 						{
@@ -595,19 +595,19 @@ namespace SYRIVO.Net.BL.LebenBasis
 						}
 						else if (fond.KategorieAusExcel == "Aktienfonds" && (fond.RegionAusExcel == "Pazifik/Asien" || fond.RegionAusExcel.Contains("Pazifik") || fond.RegionAusExcel.Contains("Asien")))
 						{
-							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsAsiatischerPazifik;
+							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsPazifikAsien;
 						}
 						else if (fond.KategorieAusExcel == "Aktienfonds" && fond.RegionAusExcel == "Welt")
 						{
-							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsWeltweit;
+							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsWelt;
 						}
 						else if (fond.BesonderheitAusExcel == "ETF")
 						{
-							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.ETF;
+							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.ExchangeTradedFunds;
 						}
 						else if (fond.KategorieAusExcel == "Mischfonds")
 						{
-							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.Mischfonds;
+							anlageSchwerpunkt = ST.BT_ST_Anlageschwerpunkt.GemischteFonds;
 						}
 						else if (fond.KategorieAusExcel == "Renten" || fond.KategorieAusExcel == "Rentenfonds")
 						{
@@ -766,11 +766,11 @@ namespace SYRIVO.Net.BL.LebenBasis
 							}
 							else if((kat == "Aktien" || kat == "Dachfonds")&& (reg.Contains("Pazifik") || reg.Contains("Asien")))
 							{
-								fondsAnteil.Anlageschwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsAsiatischerPazifik;
+								fondsAnteil.Anlageschwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsPazifikAsien;
 							}
 							else if((kat =="Aktien" && reg =="Welt") || (kat =="Dachfonds" && (reg=="Global" || reg=="Welt")))
 							{
-								fondsAnteil.Anlageschwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsWeltweit;
+								fondsAnteil.Anlageschwerpunkt = ST.BT_ST_Anlageschwerpunkt.AktienfondsWelt;
 							}
 							else if(kat =="Aktien" && reg =="Emerging Markets")
 							{
@@ -786,7 +786,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 							}
 							else if(kat =="Mischfonds")
 							{
-								fondsAnteil.Anlageschwerpunkt = ST.BT_ST_Anlageschwerpunkt.Mischfonds;
+								fondsAnteil.Anlageschwerpunkt = ST.BT_ST_Anlageschwerpunkt.GemischteFonds;
 							}
 							else if(kat =="Renten")
 							{
@@ -1282,7 +1282,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					if (_ep.IstHonorartarif())
 					{
-						if (_portfolioart == ST.BT_ST_Portfolioart.Profidepot)
+						if (_portfolioart == ST.BT_ST_Portfolioart.ProfiAuswahlDepot)
 						{
 							liste = GetProfiDepotAuswahlFuerProduktlinie(pos, rechte, indivDepots, familienschutzgelderstattung);
 						}
@@ -1293,7 +1293,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					}
 					else
 					{
-						if (_portfolioart == ST.BT_ST_Portfolioart.Vermögensverwaltung)
+						if (_portfolioart == ST.BT_ST_Portfolioart.Vermoegensverwaltung)
 						{
 							liste = GetVermoegensverwaltungDepotsAuswahlFuerProduktlinie(familienschutzgelderstattung);
 						}
@@ -1301,7 +1301,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						{
 							liste = GetDepotAuswahlFuerProduktlinie(pos, rechte, indivDepots, familienschutzgelderstattung);
 						}
-						else if (_portfolioart == ST.BT_ST_Portfolioart.Profidepot)
+						else if (_portfolioart == ST.BT_ST_Portfolioart.ProfiAuswahlDepot)
 						{
 							liste = GetProfiDepotAuswahlFuerProduktlinie(pos, rechte, indivDepots, familienschutzgelderstattung);
 						}

@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         if (hauptVersicherung.HatHinterbliebenenrente())
           return false;
 
-        if (bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.Direktzusage &&
+        if (bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.Pensionszusage &&
             bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.DirektzusageGehaltsumwandlung &&
             bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.DirektzusageSonstige)
           return false;

@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     /// <summary>
     /// Prozent
     /// </summary>
-    public static BT_HinterbliebenenVorgabeInfo Prozent => new BT_HinterbliebenenVorgabeInfo(BT_ST_VorgabeArt.Prozent.ToString(), "in Prozent der garantierten Altersrente", BT_ST_VorgabeArt.Prozent);
+    public static BT_HinterbliebenenVorgabeInfo Prozent => new BT_HinterbliebenenVorgabeInfo(BT_ST_VorgabeArt.Prozentsatz.ToString(), "in Prozent der garantierten Altersrente", BT_ST_VorgabeArt.Prozentsatz);
 
     /// <summary>
     /// Alle Informationen
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         // becomes 600. A null value stays null.
         if (hinterbliebenenvorgabeInfo.VorgabeArt == BT_ST_VorgabeArt.Euro && altevorgabe != BT_ST_VorgabeArt.Euro)
           _rente.Hinterbliebenenversorgung.VorgabeWert = _rente.Hinterbliebenenversorgung.VorgabeWert * monate;
-        else if (hinterbliebenenvorgabeInfo.VorgabeArt == BT_ST_VorgabeArt.Prozent && altevorgabe == BT_ST_VorgabeArt.Euro)
+        else if (hinterbliebenenvorgabeInfo.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz && altevorgabe == BT_ST_VorgabeArt.Euro)
         {
           // Converts back only from Euro, rounded to cents; e.g. 600 becomes 50.00, 100 becomes
           // 8.33. Setting the same type again leaves the value unchanged.

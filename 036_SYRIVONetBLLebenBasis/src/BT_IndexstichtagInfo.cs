@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             var _innerMonat = _indexPortfolio.IndexstichtagMonat;
             // Only the month June maps to a key. Any other month, or no month, gives null.
-            if (_innerMonat == BT_ST_Monat.Juni)
+            if (_innerMonat == BT_ST_Monat.Juni_06)
                 return BT_IndexstichtagInfo.Create(6m);
             
             return null;
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // instead of leaving an old value in place.
             if (schluessel != null && schluessel == 6m)
             {
-                var _monat = BT_ST_Monat.Juni;
+                var _monat = BT_ST_Monat.Juni_06;
                 
                 // This check repeats the lookup for key 6, so it succeeds as long as Alle still
                 // yields June.

@@ -48,7 +48,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 return new BT_KapitaltarifeProduktlinieInfo("Fondsgebunden",
-                    new[] { BT_ST_Produktattribut.fondsgebunden },
+                    new[] { BT_ST_Produktattribut.Fondsgebunden_01 },
                     null,
                     BT_ST_Produktgruppe.Ungebunden,
                     KapitalbildendeVersicherung
@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 return new BT_KapitaltarifeProduktlinieInfo("Vermögenswirksame fondsgebunden",
-                    new[] {BT_ST_Produktattribut.fondsgebunden, BT_ST_Produktattribut.vermögenswirksam, BT_ST_Produktattribut.fuer_Sozialversicherungspflichtige}, 
+                    new[] {BT_ST_Produktattribut.Fondsgebunden_01, BT_ST_Produktattribut.vermögenswirksam, BT_ST_Produktattribut.fuer_Sozialversicherungspflichtige}, 
                     null,
                     BT_ST_Produktgruppe.Ungebunden,
                     KapitalbildendeVersicherung

@@ -298,19 +298,19 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_lebenProdukt.IstPensionskasse() || _lebenProdukt.IstPensionsfonds())
             {
-                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
+                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
                 return false;
             }
 
             if (_person.IstBerufSchuelerStudentSchuelerBu())
             {
-                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Zur Schüler-BU kann Karenzzeit nicht vereinbart werden.");
+                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Zur Schüler-BU kann Karenzzeit nicht vereinbart werden.");
                 return false;
             }
 
             if (hv.IstIbu())
             {
-                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
+                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
                 return false;
             }
 
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // A missing scope of benefits or the EM_EM variant rules the waiting period out.
             if (buzVal == null || buzVal.Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EM_EM)
             {
-                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
+                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
                 return false;
             }
 
@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 if (hv.HatGarantierteRentensteigerung() || hv.IstEinsteigerBU())
                 {
-                    _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
+                    _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
                     return false;
                 }
                 if (hv.IstComfortBU() || hv.IstPremiumBU())
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     return true;
                 }
 
-                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
+                _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Tarif kann Karenzzeit nicht vereinbart werden.");
                 return false;
             }
 
@@ -352,20 +352,20 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (buzDyn.Schluessel != BT_DynamikAuswahl.KeineDynamik.Schluessel)
                     {
                         //Hat BUZ Dynamik-> Karenz nicht Erlaubt!
-                        _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Bei Einschluss einer Dynamik kann Karenzzeit nicht vereinbart werden.");
+                        _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Bei Einschluss einer Dynamik kann Karenzzeit nicht vereinbart werden.");
                         return false;
                     }
                 }
 
                 if (_lebenProdukt.HatBuzRa(_person))
                 {
-                    _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Ra kann Karenzzeit nicht vereinbart werden.");
+                    _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Ra kann Karenzzeit nicht vereinbart werden.");
                     return false;
                 }
 
                 if (_lebenProdukt.HatBuzRd(_person))
                 {
-                    _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnmeldung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Rd kann Karenzzeit nicht vereinbart werden.");
+                    _meldung = meldungFabrik.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.KarenzzeitNichtErlaubt, "Aufgrund Rd kann Karenzzeit nicht vereinbart werden.");
                     return false;
                 }
 

@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <returns>inkl. Zuzahlung</returns>
         public decimal GarantierteRenteMonatlich(BT_Elementarprodukt _eleProd)
         {
-            return _eleProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+            return _eleProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <returns>inkl. Zuzahlung</returns>
         public decimal GarantierteRenteJaehrlich(BT_Elementarprodukt _eleProd)
         {
-            return _eleProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich);
+            return _eleProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
         }
 
         /// <summary>

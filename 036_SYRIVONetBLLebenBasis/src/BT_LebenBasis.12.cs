@@ -235,14 +235,14 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <returns></returns>
         public static string[] LebenTarifbezeichnungenAlsArray()
         {
-            string tarifbezeichnungen = BT_TarifbezeichnungenCache.AusCache(BT_ST_Sparte.Leben);
+            string tarifbezeichnungen = BT_TarifbezeichnungenCache.AusCache(BT_ST_Sparte.Leben_010);
             if(string.IsNullOrEmpty(tarifbezeichnungen))
             {
                 // On a cache miss, the names are unpacked from the embedded resource and then
                 // cached. An empty result is cached too, so it will be unpacked again on the next
                 // call.
                 tarifbezeichnungen = Basis.BT_AllgemeineFunktionen.EntpackenZip(Properties.Resources.Tarifbezeichnungen, Encoding.UTF8, PdfHelfer.BtpdfPasswort);
-                BT_TarifbezeichnungenCache.Add(tarifbezeichnungen, BT_ST_Sparte.Leben);
+                BT_TarifbezeichnungenCache.Add(tarifbezeichnungen, BT_ST_Sparte.Leben_010);
             }
 
             if (!String.IsNullOrWhiteSpace(tarifbezeichnungen))

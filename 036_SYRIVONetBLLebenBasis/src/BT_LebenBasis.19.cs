@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // payment over more than one year, or under 48 months with a single payment over
                 // exactly one year. With K3 both payment cases need a term under 36 months. For
                 // example, 50 months with a single payment qualifies only without K3.
-                if (lebenProdukt.IstWertkonto() && HauptVersicherung.IstKapitalisierungstarif() && TarifEndung(HauptVersicherung, 1) == 4 && ((((aktuelleDauerInMonaten < 60 && HauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einzelzahlung && aktuelleBeitragsZahlungsdauerInJahren > 1) || (aktuelleDauerInMonaten < 48 && HauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einzelzahlung && aktuelleBeitragsZahlungsdauerInJahren == 1)) && HauptVersicherung.Variante != BT_EnumVarianteErweitert.RabattierterTarif_K3) || (((aktuelleDauerInMonaten < 36 && HauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einzelzahlung && aktuelleBeitragsZahlungsdauerInJahren > 1) || (aktuelleDauerInMonaten < 36 && HauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einzelzahlung && aktuelleBeitragsZahlungsdauerInJahren == 1)) && HauptVersicherung.Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)))
+                if (lebenProdukt.IstWertkonto() && HauptVersicherung.IstKapitalisierungstarif() && TarifEndung(HauptVersicherung, 1) == 4 && ((((aktuelleDauerInMonaten < 60 && HauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && aktuelleBeitragsZahlungsdauerInJahren > 1) || (aktuelleDauerInMonaten < 48 && HauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && aktuelleBeitragsZahlungsdauerInJahren == 1)) && HauptVersicherung.Variante != BT_EnumVarianteErweitert.RabattierterTarif_K3) || (((aktuelleDauerInMonaten < 36 && HauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && aktuelleBeitragsZahlungsdauerInJahren > 1) || (aktuelleDauerInMonaten < 36 && HauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && aktuelleBeitragsZahlungsdauerInJahren == 1)) && HauptVersicherung.Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)))
                 {
                     if (sonstigeWurdeGesetzt)
                     {
@@ -255,12 +255,12 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             if (IstBUkompass)
             {
-                return Modul.LbuKompass;
+                return Modul.LV_KompassArbeitskraft;
             }
 
             if (IstRentenkompass)
             {
-                return Modul.LbzKompass;
+                return Modul.LV_KompassAltersvorsorge;
             }
 
             if (AufrufAusSerienangebot)
@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_taa == null)
             {
-                return Modul.UninitialisiertesModul;
+                return Modul.NICHTDEFINIERT;
             }
 
             return GetModulNameAbhaengigVomLebenProdukt(_taa);
@@ -305,24 +305,24 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (lebenProdukt == null)
             {
-                return Modul.UninitialisiertesModul;
+                return Modul.NICHTDEFINIERT;
             }
 
             BT_Elementarprodukt HauptVersicherung = lebenProdukt.GetHauptVersicherung();
 
             if (HauptVersicherung == null)
             {
-                return Modul.UninitialisiertesModul;
+                return Modul.NICHTDEFINIERT;
             }
 
             if (lebenProdukt.IstBav())
             {
-                return Modul.LBav;
+                return Modul.BAV;
             }
 
             if (HauptVersicherung.IstBieneMaja())
             {
-                return Modul.LbieneMaja;
+                return Modul.LV_BieneMaja;
             }
 
             if (HauptVersicherung.IstSgu())
@@ -332,7 +332,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (HauptVersicherung.IstBerufsunfaehigkeit())
             {
-                return Modul.LBu;
+                return Modul.LV_Berufsunfähigkeit;
             }
 
             if (HauptVersicherung.IstPrivateRente())
@@ -342,17 +342,17 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (HauptVersicherung.IstZulagenRente())
             {
-                return Modul.LRiester;
+                return Modul.LV_ZulagenRente;
             }
 
             if (HauptVersicherung.IstBasisRente())
             {
-                return Modul.LRuerup;
+                return Modul.LV_BasisRente;
             }
 
             if (HauptVersicherung.IstRisikoOderTodesfallversicherung() && !HauptVersicherung.IstBestattungsvorsorge())
             {
-                return Modul.LRisikoLeben;
+                return Modul.LV_Risikotarife;
             }
 
             if ((HauptVersicherung.IstKapitallebensTarif() || HauptVersicherung.IstVWL()) && !HauptVersicherung.IstBestattungsvorsorge())
@@ -367,12 +367,12 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (HauptVersicherung.IstBestattungsversorgung())
             {
-                return Modul.LBestattungsvorsorge;
+                return Modul.LV_Bestattungsvorsorge;
             }
 
             if (HauptVersicherung.IstKapitalisierungstarif())
             {
-                return Modul.LKapitalisierer;
+                return Modul.LV_Kapitalisierung;
             }
 
             if (HauptVersicherung.IstNES())
@@ -380,7 +380,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return Modul.LNES;
             }
 
-            return Modul.UninitialisiertesModul;
+            return Modul.NICHTDEFINIERT;
         }
 
         /// <summary>
@@ -508,7 +508,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                             // gives 83.33 and a quarterly premium of 250.00 gives 83.33.
                             switch (produkt.GetZahlweise())
                             {
-                                case BT_ST_Zahlungsweise.HalbJaehrig:
+                                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     // A premium of 0 or less leaves the monthly amount at 0 while
                                     // the method still returns true.
                                     if (beitragProdukt > 0)
@@ -517,21 +517,21 @@ namespace SYRIVO.Net.BL.LebenBasis
                                     }
                                     break;
 
-                                case BT_ST_Zahlungsweise.Quartal:
+                                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     if (beitragProdukt > 0)
                                     {
                                         beitrag = Math.Round(beitragProdukt / 3, 2);
                                     }
                                     break;
 
-                                case BT_ST_Zahlungsweise.Jaehrlich:
+                                case BT_ST_Zahlungsweise.Jaehrlich_1:
                                     if (beitragProdukt > 0)
                                     {
                                         beitrag = Math.Round(beitragProdukt / 12, 2);
                                     }
                                     break;
 
-                                case BT_ST_Zahlungsweise.Monatlich:
+                                case BT_ST_Zahlungsweise.Monatlich_8:
                                     if (beitragProdukt > 0)
                                     {
                                         beitrag = beitragProdukt;

@@ -338,11 +338,11 @@ public partial class BT_LebenBasis : BT_Basis
         // cap, the single-payment entry gets the full yearly amount. For example, a yearly cap of
         // 24000 becomes 2000 monthly and 24000 as a single payment. Null values stay null through
         // the division.
-        SetzeMaxBURenteUndMaxWertDynamik(_ep, BT_ST_Zahlungsweise.MonatlichHinten, _jahreswert / 12, _jahreswertDynamik / 12);
+        SetzeMaxBURenteUndMaxWertDynamik(_ep, BT_ST_Zahlungsweise.Monatlich_8, _jahreswert / 12, _jahreswertDynamik / 12);
         // The single-payment entry is written after the monthly one. A monthly entry created just
         // before therefore cannot derive its Wert from a single-payment entry that is new in this
         // same call.
-        SetzeMaxBURenteUndMaxWertDynamik(_ep, BT_ST_Zahlungsweise.Einmalzahlung, _jahreswert, _jahreswertDynamik);
+        SetzeMaxBURenteUndMaxWertDynamik(_ep, BT_ST_Zahlungsweise.Einmalig_6, _jahreswert, _jahreswertDynamik);
     }
 
     static private void SetzeMaxBURenteUndMaxWertDynamik(BT_Elementarprodukt _ep, BT_ST_Zahlungsweise? _zahlweise, decimal? _maxWertBuRente, decimal? _maxWertDynamik)
@@ -368,7 +368,7 @@ public partial class BT_LebenBasis : BT_Basis
         {
             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
             Auszahlungsweise = _zahlweise,
-            Werteinheit = BT_ST_Werteinheit.Euro,
+            Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
             Waehrung = BT_ST_Waehrungsschluessel.EUR,
             MaxWert = _maxWertBuRente,
             MaxWertDynamik = _maxWertDynamik,
@@ -379,9 +379,9 @@ public partial class BT_LebenBasis : BT_Basis
         // the monthly entry does not already have one, so the dynamic is never added twice.
         if (_vsol.Wert == null)
         {
-            if (_vsol.Auszahlungsweise == BT_ST_Zahlungsweise.MonatlichHinten)
+            if (_vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
             {
-                var vsolEM = _ep.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Einmalzahlung);
+                var vsolEM = _ep.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Einmalig_6);
 
                 if (vsolEM != null)
                 {

@@ -33,11 +33,11 @@ namespace SYRIVO.Net.BL.LebenBasis
 				zuschlagstext += " "+Convert.ToDouble(_detailpruefergebnis.Kondition.Wert);// _detailpruefergebnis.Kondition.Wert werden auch Nachkommastellen angezeigt
 				// A unit other than percent or per mille adds no sign, for example 2 in another
 				// unit gives "Zuschlag 2".
-				if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Prozent)
+				if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Prozent_10)
 				{
 					zuschlagstext += "%";
 				}
-				else if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Promille)
+				else if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Promille_11)
 				{
 					zuschlagstext += "‰";
 				}

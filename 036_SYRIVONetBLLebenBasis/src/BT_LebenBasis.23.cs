@@ -105,11 +105,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (hv.IstBasisRente()) // VS: 300€ p.M.  20.000€ p.a.
                 {
                     var wz = _lebenProdukt.GetZahlweise();
-                    if (wz != null && wz == BT_ST_Zahlungsweise.Einmalbeitrag)
+                    if (wz != null && wz == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         // Only the first premium value of the list is compared; an empty list
                         // yields the default and never triggers health questions here.
-                        if (_lebenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Einmalbeitrag, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() > 20000)
+                        if (_lebenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Einmalig_6, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() > 20000)
                             return true;
                     }
 
@@ -121,11 +121,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                         // Ratenzahlung umrechnen, wenn nötig:
                         var beitrag = _lebenProdukt.GetBeitrag(wz, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                         var faktor = 1;
-                        if (wz == BT_ST_Zahlungsweise.Halbjaehrlich)
+                        if (wz == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                             faktor = 2;
-                        if (wz == BT_ST_Zahlungsweise.Vierteljaehrlich)
+                        if (wz == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                             faktor = 4;
-                        if (wz == BT_ST_Zahlungsweise.Monatlich)
+                        if (wz == BT_ST_Zahlungsweise.Monatlich_8)
                             faktor = 12;
                         // Premium is normalised to a monthly figure via faktor/12: 100 quarterly
                         // gives 100*4/12 = 33, 600 semi-annual gives 600*2/12 = 100. Yearly and
@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     bruttoZahlbeitrag *= faktor;
                 }
 
-                var buzRente = buz.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich);
+                var buzRente = buz.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 // Both limits must hold: the yearly guaranteed disability pension is at most 2102
                 // and at most the annual premium plus 2. Example: 150 monthly gives 1800 a year,
@@ -291,7 +291,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     var rente = elementarprodukt.GetVersicherungssummeOderLeistung(
                         BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                        BT_ST_Zahlungsweise.Jaehrlich);
+                        BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (rente == null)
                         continue;
 
@@ -311,9 +311,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                         // only used when no guaranteed value exists.
                         var todesfallRente = elementarprodukt.GetVersicherungssummeOderLeistung(
                         BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung,
-                        BT_ST_Zahlungsweise.Einmalbeitrag) ?? elementarprodukt.GetVersicherungssummeOderLeistung(
+                        BT_ST_Zahlungsweise.Einmalig_6) ?? elementarprodukt.GetVersicherungssummeOderLeistung(
                         BT_EnumVersicherungssummeOderLeistungBasis.GesamteTodesfallleistung,
-                        BT_ST_Zahlungsweise.Einmalbeitrag);
+                        BT_ST_Zahlungsweise.Einmalig_6);
                         if (todesfallRente != null)
                         {
                             // Strictly greater than 500000; exactly 500000 needs no ECG. The lab
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     var rente = elementarprodukt.GetVersicherungssummeOderLeistung(
                         BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                        BT_ST_Zahlungsweise.Jaehrlich);
+                        BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (rente == null)
                         continue;
 
@@ -367,9 +367,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         var todesfallRente = elementarprodukt.GetVersicherungssummeOderLeistung(
                         BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung,
-                        BT_ST_Zahlungsweise.Einmalbeitrag) ?? elementarprodukt.GetVersicherungssummeOderLeistung(
+                        BT_ST_Zahlungsweise.Einmalig_6) ?? elementarprodukt.GetVersicherungssummeOderLeistung(
                         BT_EnumVersicherungssummeOderLeistungBasis.GesamteTodesfallleistung,
-                        BT_ST_Zahlungsweise.Einmalbeitrag);
+                        BT_ST_Zahlungsweise.Einmalig_6);
                         if (todesfallRente != null)
                         {
                             // Strictly greater than 750000; between 500000 and 750000 an ECG is
@@ -387,22 +387,22 @@ namespace SYRIVO.Net.BL.LebenBasis
 
         public bool IstSerienangebotBAV
         {
-            get { return Daten.Modulname == Modul.LebenSerienangeboteBAV.ToString(); }
+            get { return Daten.Modulname == Modul.LV_Serienangebot.ToString(); }
         }
 
         public bool IstWertkonto
         {
-            get { return Daten.Modulname == Modul.LebenWertkonto.ToString(); }
+            get { return Daten.Modulname == Modul.BAV_Wertkonto.ToString(); }
         }
 
         public bool IstKapitalisierungstarif
         {
-            get { return Daten.Modulname == Modul.LebenKapitalisierungstarif.ToString(); }
+            get { return Daten.Modulname == Modul.LV_Kapitalisierung.ToString(); }
         }
 
         public bool IstGrundfaehigkeit
         {
-            get { return Daten.Modulname == Modul.LebenGrundfaehigkeit.ToString(); }
+            get { return Daten.Modulname == Modul.LV_Grundfähigkeit.ToString(); }
         }
 
         // Bug 50499, 51953
@@ -504,7 +504,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Risikoversicherung)) { return false; }
 
             // Only the four listed implementation routes qualify; any other route returns false.
-            if (_lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.DirektZusage && _lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.UnterstuetzungskasseIndirekt && _lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionskasse && _lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionsfonds) { return false; }
+            if (_lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionszusage && _lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.UnterstuetzungskasseIndirekt && _lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionskasse && _lebenProdukt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionsfonds) { return false; }
 
             if (hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.DynamischeAnpassung)) { return false; }
 
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (hv.Produktattribut.Contains(BT_ST_Produktattribut.LVTarif))
                     if (hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.LVTarif))
                         if (!hv.Produktattribut.Contains(BT_ST_Produktattribut.EarningsOhneGarantie))
-                            if (!hv.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden))
+                            if (!hv.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01))
                                 return true;
 
                 // Second path: contribution commitment with guarantee but without guaranteed
@@ -694,7 +694,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         return true;
                     }
-                    if (ZulagenDaten.Eigenbeitragsart == BT_ST_Eigenbeitragsart.Individuell)
+                    if (ZulagenDaten.Eigenbeitragsart == BT_ST_Eigenbeitragsart.individuell)
                     {
                         return false;
                     }
@@ -711,7 +711,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 // A null type, or no subsidy data, compares unequal and gives false.
-                return GetOptimierungEigenbeitrag == BT_ST_Eigenbeitragsart.Individuell;
+                return GetOptimierungEigenbeitrag == BT_ST_Eigenbeitragsart.individuell;
             }
         }
         /// <summary>

@@ -481,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // weil dort ja auch noch eine Beitragsgarantie geprueft wird
             if (hv.IstKonventionell() || hv is BT_ArbeitskraftAbsicherung)
             {
-                if (hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich)
+                if (hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich_1)
                 {
                     if (_meldungsListe != null)
                     {

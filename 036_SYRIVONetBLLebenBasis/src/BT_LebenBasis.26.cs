@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             
             // "E" marks single premium, whether actual or requested, but is left out for the
             // term-restriction hint attribute, benefit deposits and KB tariffs.
-            if (_lebenProdukt.GetZahlweise() == BT_ST_Zahlungsweise.JEN_EinmalZahlBeitrag || _lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.JEN_EinmalZahlBeitrag)
+            if (_lebenProdukt.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 || _lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if (_vv.Produktattribut.Contains(BT_ST_Produktattribut.HinweisLaufzeitbeschraenkungFuer15) == false && _lebenProdukt.HatLeistungsdepot() == false && _lebenProdukt.HatKBtarif() == false) { _s += "E"; }
             }
@@ -414,16 +414,16 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // either.
                 if (_vp != null && _vp.Geschlecht != null)
                 {
-		            if (_vp.Geschlecht != null && _vp.Geschlecht == BT_ST_Geschlecht.Mann) { _s += "*M"; }
-		            else if (_vp.Geschlecht != null && _vp.Geschlecht == BT_ST_Geschlecht.Frau) { _s += "*F"; }
+		            if (_vp.Geschlecht != null && _vp.Geschlecht == BT_ST_Geschlecht.Maennlich_1) { _s += "*M"; }
+		            else if (_vp.Geschlecht != null && _vp.Geschlecht == BT_ST_Geschlecht.Weiblich_2) { _s += "*F"; }
                 
 		            BT_Person _mvp = _vv.GetMitVersichertePerson(_partnerListe);
 		            if (_komplett && _mvp != null && _mvp.Geschlecht != null)
 		            {
 			            if (_vv.Produktattribut.Contains(BT_ST_Produktattribut.ParTCOmM3WK_F) || _vv.HatVerbundeneLeben())
 			            {
-				            if (_mvp.Geschlecht == BT_ST_Geschlecht.Mann) { _s += "M"; }
-				            else if (_mvp.Geschlecht == BT_ST_Geschlecht.Frau) { _s += "F"; }
+				            if (_mvp.Geschlecht == BT_ST_Geschlecht.Maennlich_1) { _s += "M"; }
+				            else if (_mvp.Geschlecht == BT_ST_Geschlecht.Weiblich_2) { _s += "F"; }
                         }
 		            }
 	            }
@@ -443,7 +443,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The main policy is not null-checked here, so a product without one throws when its
             // attributes are read.
             BT_Elementarprodukt _vv = _lebenProdukt.GetHauptVersicherung();
-            if (_lebenProdukt.GetZahlweise() == BT_ST_Zahlungsweise.JEN_EinmalZahlBeitrag || _lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.JEN_EinmalZahlBeitrag)
+            if (_lebenProdukt.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 || _lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if (!_vv.Produktattribut.Contains(BT_ST_Produktattribut.HinweisLaufzeitbeschraenkungFuer15) && !_lebenProdukt.HatLeistungsdepot()) { _ts += "E"; }
             }

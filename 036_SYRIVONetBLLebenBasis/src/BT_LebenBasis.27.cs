@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     return "KB";
                 }
-                if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden))
+                if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01))
                 {
                     return "NBF";
                 }
@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // Fund-linked old-age annuity takes precedence over the intermediary-check
                     // variants, so such a product returns "N" even when
                     // ProduktPruefungVermittlungsprozess is set.
-                    if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.FondsgebundeneRente) && hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Altersrente))
+                    if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01) && hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Altersrente))
                     {
                         return "N";
                     }
@@ -119,8 +119,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                     }
                     return "NR";
                 }
-                if ((hauptVersicherung.IstInvestGarant() && hauptVersicherung.IstBieneMaja()) || (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.FondsgebundeneRente) &&
-                    (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.InvestmentRente) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fond) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.FondsgebundeneRenteNeuerArt))))
+                if ((hauptVersicherung.IstInvestGarant() && hauptVersicherung.IstBieneMaja()) || (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01) &&
+                    (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.InvestmentRente) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fond) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01))))
                 {
                     // Within the fund branch, only the InvestGarant/BieneMaja combination without
                     // a co-insured person gets "NFR"; all other fund annuities, including that
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 else if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Kollektivlebensversicherung))
                 {
-                    if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden))
+                    if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01))
                     {
                         return "NFV";
                     }
@@ -179,11 +179,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                         return "NV";
                     }
                 }
-                else if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden))
+                else if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01))
                 {
                     // Fund-linked products without one of these three attributes fall back to
                     // "NFR".
-                    if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.InvestmentRente) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fond) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.FondsgebundeneRenteNeuerArt))
+                    if (hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.InvestmentRente) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fond) || hauptVersicherung.Produktattribut.Contains(BT_ST_Produktattribut.Fondsgebunden_01))
                     {
                         return "NF";
                     }

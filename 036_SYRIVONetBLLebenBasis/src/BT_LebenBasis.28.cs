@@ -683,7 +683,7 @@ using BerufsgruppenScoring;
             } else {
                 // Every line code not handled above ends here. The message is raised with type
                 // Information, but it still aborts the lookup as an exception.
-                throw new BT_Exception(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.TarifNichtVerfuegbar, "Kein passender Tarif gefunden"));
+                throw new BT_Exception(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.TarifNichtVerfuegbar, "Kein passender Tarif gefunden"));
             }
         }
 

@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // A funeral benefit is taken to be the first existing risk provision paid as a single
             // lump sum; further matches are ignored.
             BT_VorhandenerVersorgungsbaustein sterbegeldVorhanden = analysepartnerDaten.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>()
-                .FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Risiko_Versorgung && x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung);
+                .FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Risiko_Versorgung && x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
 
             if (sterbegeldVorhanden == null)
             {

@@ -835,7 +835,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         public decimal? RisikoUeberschussBtrg(BT_ST_Geschlecht _ges)
         {
             // Index 0 is used for women and index 1 for every other value.
-            double d = _ges == BT_ST_Geschlecht.weiblich ?
+            double d = _ges == BT_ST_Geschlecht.Weiblich_2 ?
                 Ueberschuesse.Rues_Btrg[0] : Ueberschuesse.Rues_Btrg[1];
             decimal? dummy;
             try

@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The surplus area is 0 for annual payment and 1 for every other payment mode. The
             // top-up always uses 0.
             int iUeberschussbereich = 1;
-            if (@hauptVersicherung.GetZahlweise() == BT_ST_Zahlungsweise.Jahreszahlung)
+            if (@hauptVersicherung.GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_1)
                 iUeberschussbereich = 0;
 
             // A missing value growth or technical interest rate is passed on as 0.

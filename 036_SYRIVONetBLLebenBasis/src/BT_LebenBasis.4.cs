@@ -763,7 +763,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // Wertkonto printouts pass only when the caller explicitly asks for them.
                     if (IstWertkonto == false || _anzeigenDruckWertkonto)
                     {
-                        if (hv != null && hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                        if (hv != null && hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             if (versichertePerson != null)
                             {

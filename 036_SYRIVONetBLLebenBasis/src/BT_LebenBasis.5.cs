@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Most exclusions below only apply to monthly payment. Any other payment frequency
                 // skips them.
-                Boolean _monatlicheZahlung = _hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich;
+                Boolean _monatlicheZahlung = _hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich_8;
 
                 // The tariff ending may be null. A null ending never counts as a conventional
                 // pension.

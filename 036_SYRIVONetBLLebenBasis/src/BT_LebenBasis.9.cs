@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             return
                 _elementarProdukt.GetVersicherungssummeOderLeistungWert(
-                    BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich);
+                    BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8);
         }
 
         #endregion

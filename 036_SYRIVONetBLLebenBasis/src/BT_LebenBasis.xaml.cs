@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					{
 						// The monthly projection entry for the start year is read. Without a start
 						// date the result is 0.
-						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_kunde != null && _kunde.ZulageJanuar != null)
 						{
 							if (_kunde.ZulageJanuar.Grundzulage != null)
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					if (LebenProdukt.Beginn_DateTime.HasValue)
 					{
-						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_partner != null && _partner.PartnerZulageJanuar != null)
 						{
 							if (_partner.PartnerZulageJanuar.Grundzulage != null)
@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					if (LebenProdukt.Beginn_DateTime.HasValue)
 					{
-						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_kunde != null && _kunde.ZulageJanuar != null)
 						{
 							if (_kunde.ZulageJanuar.Kinderzulage != null)
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					if (LebenProdukt.Beginn_DateTime.HasValue)
 					{
-						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_partner != null && _partner.PartnerZulageJanuar != null)
 						{
 							if (_partner.PartnerZulageJanuar.Kinderzulage != null)
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				var _gesamt = new decimal();
 				if (LebenProdukt.Beginn_DateTime.HasValue)
 				{
-					_gesamt = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+					_gesamt = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 				}
 				return _gesamt;
 			}			
@@ -479,7 +479,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					}
 					// A basic subsidy of 0 or less counts as not reduced. Only a positive amount
 					// below the maximum for the start year counts as reduced.
-					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 					if (_grundzulageSteuerOptimierterKunde < _maxGrundzulage)
 					{
 						return true;
@@ -502,7 +502,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 							{
 								return false;
 							}
-							var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+							var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 							if (_grundzulage < _maxGrundzulage)
 							{
 								return true;
@@ -528,7 +528,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					}
 					// This uses the same test as GrundKinderZulageGekuerztKunde and compares the
 					// basic subsidy with its maximum; it does not look at the bonus itself.
-					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 					if (_grundzulageSteuerOptimierterKunde < _maxGrundzulage)
 					{
 						return true;

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
         public static string[] LebenBerufsbezeichnungenAlsArray()
         {
-            string lebenBerufsbezeichnungenKomprimiert= BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.Leben);
+            string lebenBerufsbezeichnungenKomprimiert= BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.Leben_010);
 
 			// The cache holds the unpacked text, so the resource is unzipped only when the cache
 			// is empty or was cleared.
@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 				lebenBerufsbezeichnungenKomprimiert = BT_AllgemeineFunktionen.EntpackenZip(Resources.LVBerufsbezeichnungen, System.Text.Encoding.UTF8, Basis.Druck.PdfHelfer.BtpdfPasswort);
 
-				BT_BerufsbezeichnungenCache.Add(lebenBerufsbezeichnungenKomprimiert, BT_ST_Sparte.Leben);
+				BT_BerufsbezeichnungenCache.Add(lebenBerufsbezeichnungenKomprimiert, BT_ST_Sparte.Leben_010);
 			}
             // An empty unpacked list yields null rather than an empty array, so callers must check
             // for null.

@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_LeitungsfunktionInfo("Keine", BT_ST_Leitungsfunktion.Keine.ToString(), BT_ST_Leitungsfunktion.Keine);
+                return new BT_LeitungsfunktionInfo("Keine", BT_ST_Leitungsfunktion.KeineUnterstellten_01.ToString(), BT_ST_Leitungsfunktion.KeineUnterstellten_01);
             }
         }
 
@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_LeitungsfunktionInfo("1-3 Mitarbeiter", BT_ST_Leitungsfunktion.Zw1Und3MA.ToString(), BT_ST_Leitungsfunktion.Zw1Und3MA);
+                return new BT_LeitungsfunktionInfo("1-3 Mitarbeiter", BT_ST_Leitungsfunktion.Zw1Und3Mitarbeiter_02.ToString(), BT_ST_Leitungsfunktion.Zw1Und3Mitarbeiter_02);
             }
         }
 
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_LeitungsfunktionInfo("4-9 Mitarbeiter", BT_ST_Leitungsfunktion.Zw4Und9MA.ToString(), BT_ST_Leitungsfunktion.Zw4Und9MA);
+                return new BT_LeitungsfunktionInfo("4-9 Mitarbeiter", BT_ST_Leitungsfunktion.Zw4Und9Mitarbeiter_03.ToString(), BT_ST_Leitungsfunktion.Zw4Und9Mitarbeiter_03);
             }
         }
 
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_LeitungsfunktionInfo("10-15 Mitarbeiter", BT_ST_Leitungsfunktion.Zw10Und15MA.ToString(), BT_ST_Leitungsfunktion.Zw10Und15MA);
+                return new BT_LeitungsfunktionInfo("10-15 Mitarbeiter", BT_ST_Leitungsfunktion.Zw10Und15Mitarbeiter_04.ToString(), BT_ST_Leitungsfunktion.Zw10Und15Mitarbeiter_04);
             }
         }
 
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_LeitungsfunktionInfo("16-30 Mitarbeiter", BT_ST_Leitungsfunktion.Zw16Und30MA.ToString(), BT_ST_Leitungsfunktion.Zw16Und30MA);
+                return new BT_LeitungsfunktionInfo("16-30 Mitarbeiter", BT_ST_Leitungsfunktion.Zw16Und30Mitarbeiter_05.ToString(), BT_ST_Leitungsfunktion.Zw16Und30Mitarbeiter_05);
             }
         }
 
@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_LeitungsfunktionInfo("> 30 Mitarbeiter", BT_ST_Leitungsfunktion.MehrAls30MA.ToString(), BT_ST_Leitungsfunktion.MehrAls30MA);
+                return new BT_LeitungsfunktionInfo("> 30 Mitarbeiter", BT_ST_Leitungsfunktion.MehrAls30Mitarbeiter_06.ToString(), BT_ST_Leitungsfunktion.MehrAls30Mitarbeiter_06);
             }
         }
 

@@ -50,12 +50,12 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 			// Each access builds a new instance. Compare entries by Schluessel, never by
 			// reference.
-			get { return new BT_OptimierungBasisRenteInfo("Steuerfinanziert", BT_ST_Steuerfinanziert.Ja.ToString(), BT_ST_Steuerfinanziert.Ja); }
+			get { return new BT_OptimierungBasisRenteInfo("Steuerfinanziert", BT_ST_Steuerfinanziert.Steuerfinanziert.ToString(), BT_ST_Steuerfinanziert.Steuerfinanziert); }
 			}
 
 		public static BT_OptimierungBasisRenteInfo IndividuelleVorgabe
 			{
-			get { return new BT_OptimierungBasisRenteInfo("Individuelle Vorgabe", BT_ST_Steuerfinanziert.Nein.ToString(), BT_ST_Steuerfinanziert.Nein); }
+			get { return new BT_OptimierungBasisRenteInfo("Individuelle Vorgabe", BT_ST_Steuerfinanziert.NichtSteuerfinanziert.ToString(), BT_ST_Steuerfinanziert.NichtSteuerfinanziert); }
 			}
 
 		#endregion statische Bereiche

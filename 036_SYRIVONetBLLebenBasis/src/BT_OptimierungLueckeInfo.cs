@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // examined.
             foreach (BT_VorgabeBerechnung _vorgabeBerechnung in _lebenProdukt.VorgabeBerechnung)
             {
-                if (_vorgabeBerechnung.Optimierung == BT_ST_Optimierungsart.Versorgungslücke)
+                if (_vorgabeBerechnung.Optimierung == BT_ST_Optimierungsart.Versorgungsluecke)
                     return Create(Versorgungsluecke.Schluessel);
 
                 if (_vorgabeBerechnung.Optimierung == BT_ST_Optimierungsart.BURenteNetto)
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             foreach (BT_VorgabeBerechnung _vorgabeBerechnung in _lebenProdukt.VorgabeBerechnung)
             {
                 if (_info.Schluessel == BT_OptimierungLueckeInfo.Versorgungsluecke.Schluessel)
-                    _vorgabeBerechnung.Optimierung = BT_ST_Optimierungsart.Versorgungslücke;
+                    _vorgabeBerechnung.Optimierung = BT_ST_Optimierungsart.Versorgungsluecke;
                 else if (_info.Schluessel == BT_OptimierungLueckeInfo.BURente.Schluessel)
                     _vorgabeBerechnung.Optimierung = BT_ST_Optimierungsart.BURenteNetto;
                 else if (_info.Schluessel == BT_OptimierungLueckeInfo.Beitrag.Schluessel)

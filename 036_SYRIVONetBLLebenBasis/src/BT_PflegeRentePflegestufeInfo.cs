@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // A new GUID is used as the object ID so that the calculation default added
                     // below can refer to this entry.
                     var versicherungssummeOderLeistung = VersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1, wert, 
-                                                                                        BT_ST_Werteinheit.Prozent, System.Guid.NewGuid().ToString());
+                                                                                        BT_ST_Werteinheit.Prozent_10, System.Guid.NewGuid().ToString());
                     produkt.GetPflegeAbsicherungHV().VersicherungssummeOderLeistung.Add(versicherungssummeOderLeistung);
 
                     // The calculation default is added only together with a new entry, so an
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 else
                 {
                     var versicherungssummeOderLeistung = VersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2, wert,
-                                                                                        BT_ST_Werteinheit.Prozent, System.Guid.NewGuid().ToString());
+                                                                                        BT_ST_Werteinheit.Prozent_10, System.Guid.NewGuid().ToString());
                     produkt.GetPflegeAbsicherungHV().VersicherungssummeOderLeistung.Add(versicherungssummeOderLeistung);
 
                     produkt.VorgabeBerechnung.Add(VorgabeBerechnung(BT_EnumVorgabeBerechnungBasis.GarantiertePflegerenteStufe2,
@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 else
                 {
                     var versicherungssummeOderLeistung = VersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3, wert,
-                                                                                        BT_ST_Werteinheit.Prozent, System.Guid.NewGuid().ToString());
+                                                                                        BT_ST_Werteinheit.Prozent_10, System.Guid.NewGuid().ToString());
                     produkt.GetPflegeAbsicherungHV().VersicherungssummeOderLeistung.Add(versicherungssummeOderLeistung);
 
                     produkt.VorgabeBerechnung.Add(VorgabeBerechnung(BT_EnumVorgabeBerechnungBasis.GarantiertePflegerenteStufe3,

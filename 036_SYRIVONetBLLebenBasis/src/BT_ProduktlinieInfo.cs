@@ -288,8 +288,8 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (lebenHV.IstSofortbeginnendeRente() || lebenHV.IstBieneMaja() && lebenHV.IstKonventionelleRente() && !lebenHV.IstDaxRente())
             {
-                lebenHV.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.A_Einmalzahlung.ToString());
-                _lebenProdukt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.A_Einmalzahlung.ToString());
+                lebenHV.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Einmalig_6.ToString());
+                _lebenProdukt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Einmalig_6.ToString());
             }
 
             if (_istAktualisiert)

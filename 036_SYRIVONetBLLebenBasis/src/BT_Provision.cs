@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // one, there is no sum.
             if (beitrag == null) { return null; }
             // 5.1.3.1.5.9 Grundsätzliches zu Einmalbeiträgen
-            if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise._0000_Einmalzahlung) { return beitrag.Betrag; }
+            if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) { return beitrag.Betrag; }
             // For a single premium the amount itself is the sum, and the term is not needed. For a
             // running premium the term is required.
             if (beitrag.Dauer == null) { return null; }

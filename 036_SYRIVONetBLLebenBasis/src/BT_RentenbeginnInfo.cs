@@ -16,8 +16,8 @@ namespace SYRIVO.Net.BL.LebenBasis
     /// </summary>
     public class BT_RentenbeginnInfo : BT_InfoMitSchluessel
     {
-        public static readonly BT_RentenbeginnInfo Ganzjaehrig = new BT_RentenbeginnInfo(BT_ST_VorgabeRentenbeginn.Ganzjaehrig.ToString(), "ganzjährig");
-        public static readonly BT_RentenbeginnInfo VollendetesLebensjahr = new BT_RentenbeginnInfo(BT_ST_VorgabeRentenbeginn.VollendetesLebensjahr.ToString(), "vollendetes Lebensjahr");
+        public static readonly BT_RentenbeginnInfo Ganzjaehrig = new BT_RentenbeginnInfo(BT_ST_VorgabeRentenbeginn.ganzjaehrig.ToString(), "ganzjährig");
+        public static readonly BT_RentenbeginnInfo VollendetesLebensjahr = new BT_RentenbeginnInfo(BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr.ToString(), "vollendetes Lebensjahr");
         public static readonly BT_RentenbeginnInfo GesetzlicherRentenbeginn = new BT_RentenbeginnInfo(BT_ST_VorgabeRentenbeginn.GesetzlicherRentenbeginn.ToString(), "gesetzlicher Rentenbeginn");
 
         /// <summary>
@@ -100,11 +100,11 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <returns></returns>
         public static string GetSchluessel(BT_ST_VorgabeRentenbeginn? _vorgabeRentenbeginn)
         {
-            if (_vorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.Ganzjaehrig)
+            if (_vorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.ganzjaehrig)
             {
                 return Ganzjaehrig.Schluessel;
             }
-            if (_vorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.VollendetesLebensjahr)
+            if (_vorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr)
             {
                 return VollendetesLebensjahr.Schluessel;
             }
@@ -122,11 +122,11 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             if (_auswahl == Ganzjaehrig.Schluessel)
             {
-                _hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.Ganzjaehrig;
+                _hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.ganzjaehrig;
             }
             else if (_auswahl == VollendetesLebensjahr.Schluessel)
             {
-                _hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.VollendetesLebensjahr;
+                _hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr;
             }
             else if (_auswahl == GesetzlicherRentenbeginn.Schluessel)
             {
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_auswahl == Ganzjaehrig.Schluessel)
             {
-                hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.Ganzjaehrig;
+                hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.ganzjaehrig;
                 _aktualisiereEndalterHv(hv.Endalter, _produkt);
             }
 
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_auswahl == VollendetesLebensjahr.Schluessel)
             {
-                hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.VollendetesLebensjahr;
+                hv.VorgabeRentenbeginn = BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr;
 
                 // Without an end age no maturity can be derived. This returns before the
                 // supplementary covers are updated.
@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             if (_auswahl == Ganzjaehrig.Schluessel)
             {
-                _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID = BT_ST_VorgabeRentenbeginn.Ganzjaehrig;
+                _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID = BT_ST_VorgabeRentenbeginn.ganzjaehrig;
             }
             else if (_auswahl == GesetzlicherRentenbeginn.Schluessel)
             {
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             else if (_auswahl == VollendetesLebensjahr.Schluessel)
             {
-                _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID = BT_ST_VorgabeRentenbeginn.VollendetesLebensjahr;
+                _produkt.BAV.Zusage.AltersleistungsBeginn.ArtID = BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr;
                 // With a start at a completed age, only the age remains set on Alter; the term in
                 // months is cleared.
                 if (_produkt.BAV.Zusage.AltersleistungsBeginn.Alter != null)

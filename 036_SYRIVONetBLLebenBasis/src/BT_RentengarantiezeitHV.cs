@@ -469,7 +469,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // stored.
                     if (_produktAttribute.Contains(BT_ST_Produktattribut.BISEX))
                     {
-                        gender = BT_ST_Geschlecht.Maennlich;
+                        gender = BT_ST_Geschlecht.Maennlich_1;
                     }
                     // The start-age and entry-age comparisons use nullable ints. If
                     // _eintrittsalter is null, both conditions are false and faktor stays 1.0.

@@ -193,8 +193,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                 _lep.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
                 {
                     ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                    Werteinheit = BT_ST_Werteinheit.Euro,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich
+                    Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
 
                 });
                 // The filter is rebuilt after the default benefit is added so that the loop below
@@ -274,8 +274,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                 LEP.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
                 {
                     ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                    Werteinheit = BT_ST_Werteinheit.Euro,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich
+                    Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
 
                 });
                 VSOLS = LEP.VersicherungssummeOderLeistung.Where(

@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.LebenBasis
       {
         // The constant level is marked with the attribute TodesfallleistungSteigend, not a
         // "constant" attribute, so reading it back depends on that attribute.
-        return new BT_RisikotarifeStufeInfo("100 - Todesfallleistung gleichbleibend 100%", new[] { BT_ST_Produktattribut.TodesfallleistungSteigend }, 100);
+        return new BT_RisikotarifeStufeInfo("100 - Todesfallleistung gleichbleibend 100%", new[] { BT_ST_Produktattribut.TodesfallleistungSteigend_02 }, 100);
       }
     }
 
@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("monatlich gleichmäßig fallend", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 0);
+        return new BT_RisikotarifeStufeInfo("monatlich gleichmäßig fallend", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 0);
       }
     }
 
@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("1% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 1);
+        return new BT_RisikotarifeStufeInfo("1% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 1);
       }
     }
 
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("2% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 2);
+        return new BT_RisikotarifeStufeInfo("2% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 2);
       }
     }
 
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("3% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 3);
+        return new BT_RisikotarifeStufeInfo("3% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 3);
       }
     }
 
@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("4% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 4);
+        return new BT_RisikotarifeStufeInfo("4% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 4);
       }
     }
 
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("5% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 5);
+        return new BT_RisikotarifeStufeInfo("5% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 5);
       }
     }
 
@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("6% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 6);
+        return new BT_RisikotarifeStufeInfo("6% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 6);
       }
     }
 
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("7% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 7);
+        return new BT_RisikotarifeStufeInfo("7% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 7);
       }
     }
 
@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("8% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 8);
+        return new BT_RisikotarifeStufeInfo("8% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 8);
       }
     }
 
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
       get
       {
-        return new BT_RisikotarifeStufeInfo("9% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend }, 9);
+        return new BT_RisikotarifeStufeInfo("9% Zinssatz Annuitätendarlehen jährlich nachschüssige Tilgung", new[] { BT_ST_Produktattribut.TodesfallleistungFallend_03 }, 9);
       }
     }
 
@@ -191,9 +191,9 @@ namespace SYRIVO.Net.BL.LebenBasis
         // The steigend attribute stays when the product has a fixed maturity date, so clearing
         // does not remove it there.
         if (hauptProdukt.HatTodesfallleistungSteigend() && !hauptProdukt.HatFestenAblauftermin())
-          ((List<BT_ST_Produktattribut>)hauptProdukt.Produktattribut).Remove(BT_ST_Produktattribut.TodesfallleistungSteigend);
+          ((List<BT_ST_Produktattribut>)hauptProdukt.Produktattribut).Remove(BT_ST_Produktattribut.TodesfallleistungSteigend_02);
         if (hauptProdukt.HatTodesfallleistungFallend())
-          ((List<BT_ST_Produktattribut>)hauptProdukt.Produktattribut).Remove(BT_ST_Produktattribut.TodesfallleistungFallend);
+          ((List<BT_ST_Produktattribut>)hauptProdukt.Produktattribut).Remove(BT_ST_Produktattribut.TodesfallleistungFallend_03);
       }
     }
 

@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 						LebenHv.GewuenschteZahlungsweise;
 					if (gewuenschteZahlung.HasValue &&
 						gewuenschteZahlung.Value ==
-						BT_ST_Zahlungsweise.EinmalBetrag)
+						BT_ST_Zahlungsweise.Einmalig_6)
 					{
 						return false;
 					}

@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 var zahlweise = _lebenProdukt.GetZahlweise();
                 // Any payment mode other than a single payment, including an unknown one, gets the
                 // three regular death benefit levels.
-                if (zahlweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (zahlweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     yield return TodesfallGleichbleibend.AuswahlEintrag();
                 }

@@ -559,7 +559,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             BT_ST_Zahlungsweise? _zahlung = _lebenProdukt.GetZahlweise();
 
-            if (_zahlung == BT_ST_Zahlungsweise.Quartalszahlung)
+            if (_zahlung == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
             {
                 return "2";
             }

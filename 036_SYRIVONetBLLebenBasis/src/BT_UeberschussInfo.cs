@@ -479,7 +479,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // The payment mode is read through the tarification building block, so the
                     // elementary product has to be one. Otherwise the cast throws.
                     if (((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
-                        != BT_ST_Zahlungsweise.Einmalzahlung)
+                        != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         if (!liste.Contains(VerzinslicheAnsammlung.AuswahlEintrag()))
                         {
@@ -531,7 +531,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // Accumulation for concept tariffs: either a single premium, or self-payment
                     // combined with a guaranteed pension period.
                     if ((((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
-                         == BT_ST_Zahlungsweise.Einmalzahlung
+                         == BT_ST_Zahlungsweise.Einmalig_6
                          && _lebenElementarProdukt.IstKonzeptTarif())
                         || (((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
                             == BT_ST_Zahlungsweise.Selbstzahlung && _lebenElementarProdukt.IstKonzeptTarif()
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     }
 
                     if (((BT_Produktbaustein)_lebenElementarProdukt).GewuenschteZahlungsweise
-                        != BT_ST_Zahlungsweise.Einmalzahlung)
+                        != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         // For non-single premiums, non-conventional products always get
                         // accumulation. Conventional products get it only when they include a
@@ -812,7 +812,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var hv = produkt.GetHauptVersicherung();
 
             // DirektZusage
-            if (produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktzusage)
+            if (produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionszusage)
             {
                 // A direct promise only knows the three model options. Any other stored code gives
                 // null.
@@ -992,7 +992,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 && _produkt.FirmenProdukt.FirmenProduktAttribut.Contains(
                     BT_ST_FirmenProduktAttribut.Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8))
             {
-                if (_produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Direktzusage)
+                if (_produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionszusage)
                 {
                     if (_ueberschussText == Sicherheit.Text)
                     {
@@ -1197,7 +1197,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (istSerienangebot == true && _lebenProdukt.IstAuslagerungPensionszusage())
                 {
                     if (_lebenProdukt.BAV.Durchfuehrungsweg
-                        == BT_ST_Durchfuehrungsweg.Direktzusage)
+                        == BT_ST_Durchfuehrungsweg.Pensionszusage)
                     {
                         yield return DynamischeBonusrente.AuswahlEintrag();
                     }
@@ -1266,7 +1266,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // survivor pension.
                     if (istSerienangebot
                         && _lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds
-                        && ((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung
+                        && ((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                         && _hv.IstKonventionell() && (_hv.HatRentengarantiezeit() || _hv.HatHinterbliebenenrente())
                         && ((BT_Produktbaustein)_hv).Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)
                     {
@@ -1418,7 +1418,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 // Single premium stops after the bonus choice, so neither Beitragsabzug nor
                 // accumulation is offered.
-                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     yield break;
                 }
@@ -1523,17 +1523,17 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // Example: a private pension in class 1 with no profile offers Investbonus,
                     // Kapitalbonus, Beitragsabzug, accumulation. The intersection keeps
                     // Kapitalbonus, Beitragsabzug, accumulation.
-                    if (_rk == BT_ST_Risikoklasse.Risikoklasse1)
+                    if (_rk == BT_ST_Risikoklasse.RisikoklasseKonservativ_1)
                     {
                         _erlaubt.Add(Kapitalbonus.AuswahlEintrag());
                         _erlaubt.Add(Beitragsabzug.AuswahlEintrag());
                         _erlaubt.Add(VerzinslicheAnsammlung.AuswahlEintrag());
                     }
-                    else if (_rk == BT_ST_Risikoklasse.Risikoklasse2)
+                    else if (_rk == BT_ST_Risikoklasse.RisikoklasseSicherheitsorientiert_2)
                     {
                         _erlaubt.Add(Investbonus.AuswahlEintrag());
                     }
-                    else if (_rk == BT_ST_Risikoklasse.Risikoklasse3)
+                    else if (_rk == BT_ST_Risikoklasse.RisikoklasseAusgewogen_3)
                     {
                         _erlaubt.Add(Indexpartizipation.AuswahlEintrag());
                     }
@@ -1548,11 +1548,11 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     _moeglich = UeberschussListeZulagenRente(_lebenProdukt, _risikoprofil).ToList();
 
-                    if (_rk == BT_ST_Risikoklasse.Risikoklasse1)
+                    if (_rk == BT_ST_Risikoklasse.RisikoklasseKonservativ_1)
                     {
                         _erlaubt.Add(VerzinslicheAnsammlung.AuswahlEintrag());
                     }
-                    else if (_rk == BT_ST_Risikoklasse.Risikoklasse2)
+                    else if (_rk == BT_ST_Risikoklasse.RisikoklasseSicherheitsorientiert_2)
                     {
                         _erlaubt.Add(Investbonus.AuswahlEintrag());
                     }
@@ -1566,17 +1566,17 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     _moeglich = UeberschussListeBasisRente(_lebenProdukt, _risikoprofil).ToList();
 
-                    if (_rk == BT_ST_Risikoklasse.Risikoklasse1)
+                    if (_rk == BT_ST_Risikoklasse.RisikoklasseKonservativ_1)
                     {
                         _erlaubt.Add(Kapitalbonus.AuswahlEintrag());
                         _erlaubt.Add(Beitragsabzug.AuswahlEintrag());
                         _erlaubt.Add(VerzinslicheAnsammlung.AuswahlEintrag());
                     }
-                    else if (_rk == BT_ST_Risikoklasse.Risikoklasse2)
+                    else if (_rk == BT_ST_Risikoklasse.RisikoklasseSicherheitsorientiert_2)
                     {
                         _erlaubt.Add(Investbonus.AuswahlEintrag());
                     }
-                    else if (_rk == BT_ST_Risikoklasse.Risikoklasse3)
+                    else if (_rk == BT_ST_Risikoklasse.RisikoklasseAusgewogen_3)
                     {
                         _erlaubt.Add(Indexpartizipation.AuswahlEintrag());
                     }
@@ -1673,7 +1673,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // single-premium endowment or comfort pension never gets it.
                 if (_lebenProdukt.IstVWL() == false || _hv.IstLebenslangerTarif())
                 {
-                    if (!(((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung
+                    if (!(((BT_Produktbaustein)_hv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                           && (_hv is BT_KapitalbildendeVersicherung || _hv.IstComfortRente())))
                     {
                         yield return VerzinslicheAnsammlung.AuswahlEintrag();
@@ -1708,7 +1708,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         // only offered when none of the listed conditions apply and the age is at
                         // most 70.
                         if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise
-                            == BT_ST_Zahlungsweise.Einmalzahlung || _hv.HatVerbundeneLeben() || _hv.Ist14Tarif()
+                            == BT_ST_Zahlungsweise.Einmalig_6 || _hv.HatVerbundeneLeben() || _hv.Ist14Tarif()
                             || _hv.HatFestenAblauftermin() || _hv.IstLebenslangerTarif() || _endAlter > 70)
                         {
                         }
@@ -1721,7 +1721,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                 if (_hv is BT_TodesfallAbsicherung)
                 {
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         yield return Todesfallbonus.AuswahlEintrag();
                     }
@@ -1730,7 +1730,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Beitragsabzug needs regular premiums and is not offered for subsidy pensions,
                 // VWL, 14-tariffs, call phases, or deferred conventional products with spread
                 // costs.
-                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung
+                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
                     && _lebenProdukt.IstZulagenRente() == false && _lebenProdukt.IstVWL() == false
                     && _hv.Ist14Tarif() == false
                     && !(_hv.HatAbrufphase()
@@ -1786,7 +1786,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     yield return Investbonus.AuswahlEintrag();
 
-                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                    if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         yield return Todesfallbonus.AuswahlEintrag();
                         yield return Beitragsabzug.AuswahlEintrag();
@@ -1869,7 +1869,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_hv is BT_TodesfallAbsicherung)
             {
-                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)_hv).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     yield return Todesfallbonus.AuswahlEintrag();
                 }
@@ -1905,7 +1905,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             var result = new List<BT_AuswahlEintrag<string>>();
 
-            if (_produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktzusage)
+            if (_produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionszusage)
             {
                 var _vartInfo = BT_VorgabeArtInfo.Create(_produkt);
 
@@ -1990,7 +1990,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 result = UeberschussListeBav(_produkt, _benutzer).ToList();
 
                 var _product = _produkt.GetHauptVersicherung();
-                if (((BT_Produktbaustein)_product).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung
+                if (((BT_Produktbaustein)_product).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                     && _product.IstKonventionell() && (_product.HatRentengarantiezeit() || _product.HatHinterbliebenenrente())
                     && ((BT_Produktbaustein)_product).Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3)
                 {

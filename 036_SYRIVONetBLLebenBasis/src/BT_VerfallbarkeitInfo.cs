@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Only the death-benefit entry without an employer share counts. If several match, the
             // first one decides, which is the same entry FuelleBipro updates.
             var bestehendesBezugsrechtEintrag = _vkProdukt.Bezugsrecht.Where(x =>
-                                x.Leistungsfall == BT_Datentypen.BT_ST_Leistungsfall.Tod
+                                x.Leistungsfall == BT_Datentypen.BT_ST_Leistungsfall.Todesfall
                                 && x.AGAnteil == false);
             // With no matching entry, no choice has been made yet, so null is returned instead of
             // a default.
@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 var bestehendesBezugsrechtEintrag = _vkProdukt.Bezugsrecht.FirstOrDefault(x =>
                                 x.AGAnteil == false
-                                && x.Leistungsfall == BT_Datentypen.BT_ST_Leistungsfall.Tod);
+                                && x.Leistungsfall == BT_Datentypen.BT_ST_Leistungsfall.Todesfall);
                 // An empty value leaves an existing entry as it is. It is neither reset nor
                 // removed.
                 if (!string.IsNullOrEmpty(_wert))
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         {
                             var bezugsrecht = new BT_Bezugsrecht()
                             {
-                                Leistungsfall = BT_Datentypen.BT_ST_Leistungsfall.Tod,
+                                Leistungsfall = BT_Datentypen.BT_ST_Leistungsfall.Todesfall,
                                 // T4043.5
                                 AGAnteil = false,
                                 UnwiderruflichesBezugsrecht = true
@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         {
                             var bezugsrecht = new BT_Bezugsrecht()
                             {
-                                Leistungsfall = BT_Datentypen.BT_ST_Leistungsfall.Tod,
+                                Leistungsfall = BT_Datentypen.BT_ST_Leistungsfall.Todesfall,
                                 // T4043.5
                                 AGAnteil = false,
                                 UnwiderruflichesBezugsrecht = false

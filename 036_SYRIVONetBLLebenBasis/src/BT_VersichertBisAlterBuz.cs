@@ -505,7 +505,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             int? endalter = null;
             // With monthly payment the main insurance end age is used; any other payment mode uses
             // the product's premium-payment end age.
-            if (LebenHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.M)
+            if (LebenHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
             {
                 endalter = Lebenprodukt.GetEndalterBeitragszahlung();
             }

@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                                 maxVPBav = 70; // Max. 70 Jahre, falls Abrufalter überschritten wird.
                                 break;
                             case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
-                            case BT_ST_Durchfuehrungsweg.Direktzusage:
+                            case BT_ST_Durchfuehrungsweg.Pensionszusage:
                                 if (Lebenprodukt.IstPensionskasseMitarbeiter())
                                 {
                                     minVPBav = 65; //Einschränkung auf es: mind. 65 Jahre!

@@ -24,12 +24,12 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             // Each access creates a new instance, so options must be compared by Schluessel, never
             // by reference.
-            get { return new BT_VorgabeBeitragsdepotInfo("Depoteinzahlung", BT_ST_VorgabeBeitragsdepot.Einzahlphase.ToString()); }
+            get { return new BT_VorgabeBeitragsdepotInfo("Depoteinzahlung", BT_ST_VorgabeBeitragsdepot.Einzahlung.ToString()); }
         }
 
         public static BT_VorgabeBeitragsdepotInfo Entnahmedauer
         {
-            get { return new BT_VorgabeBeitragsdepotInfo("Entnahmedauer", BT_ST_VorgabeBeitragsdepot.Entnahmephase.ToString()); }
+            get { return new BT_VorgabeBeitragsdepotInfo("Entnahmedauer", BT_ST_VorgabeBeitragsdepot.Entnahmedauer.ToString()); }
         }
 
         // Methoden
@@ -115,13 +115,13 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (_vorgabeBeitragsdepotInfo.Schluessel == Depoteinzahlung.Schluessel)
             {
-                _lebenProdukt.Beitragsdepot.Vorgabe = BT_ST_VorgabeBeitragsdepot.Einzahlphase;
+                _lebenProdukt.Beitragsdepot.Vorgabe = BT_ST_VorgabeBeitragsdepot.Einzahlung;
                 return;
             }
 
             if (_vorgabeBeitragsdepotInfo.Schluessel == Entnahmedauer.Schluessel)
             {
-                _lebenProdukt.Beitragsdepot.Vorgabe = BT_ST_VorgabeBeitragsdepot.Entnahmephase;
+                _lebenProdukt.Beitragsdepot.Vorgabe = BT_ST_VorgabeBeitragsdepot.Entnahmedauer;
             }
         }
     }

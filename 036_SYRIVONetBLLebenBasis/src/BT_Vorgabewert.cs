@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             // Single payment and a missing value or frequency leave the amount unchanged, because
             // there is no instalment to convert to.
-            if (_beitrag.HasValue && _zahlungsweise.HasValue && _zahlungsweise != BT_ST_Zahlungsweise.einmalig)
+            if (_beitrag.HasValue && _zahlungsweise.HasValue && _zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // IntZahlweise is treated as payments per year, so a monthly limit is scaled to
                 // one instalment; e.g. 50 monthly at quarterly payment (4) gives 50 * 12 / 4 =
@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         private static decimal? Jahresrente2RenteLtZw(decimal? _rente, BT_ST_Zahlungsweise? _auszahlweise)
         {
             // Single payout and a missing value or frequency return the yearly amount unchanged.
-            if (_rente.HasValue && _auszahlweise.HasValue && _auszahlweise != BT_ST_Zahlungsweise.einmalig)
+            if (_rente.HasValue && _auszahlweise.HasValue && _auszahlweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // The yearly pension is split over the payouts per year; e.g. 6000 a year with
                 // monthly payout (12) gives 500 per payout.
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                         // The single-payment rules below run after the conversion and replace the
                         // converted maximum with fixed amounts.
-                        if (LebenHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmalig && !LebenHv.IstSofortbeginnendeRente()) // Bei einmalig dürften noch etwas mehr Beitrag rein                      
+                        if (LebenHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && !LebenHv.IstSofortbeginnendeRente()) // Bei einmalig dürften noch etwas mehr Beitrag rein                      
                         {
                             if (IstKonventionell() || IstKonzeptOderDax())
                             {

@@ -330,15 +330,15 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             // Text other than the percent or euro key leaves the benefit unchanged. Switching the
             // unit clears the amount, so an amount entered in the old unit is not carried over.
-            if (_text == BT_ST_Werteinheit.Prozent.ToString())
+            if (_text == BT_ST_Werteinheit.Prozent_10.ToString())
             {
-                vsumOderLeistung.Werteinheit = BT_ST_Werteinheit.Prozent;
+                vsumOderLeistung.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                 vsumOderLeistung.Waehrung = null;
                 vsumOderLeistung.Wert = null;
             }
             else if (_text == BT_ST_Waehrungsschluessel.EURO_41.ToString())
             {
-                vsumOderLeistung.Werteinheit = BT_ST_Werteinheit.Währungseinheit;
+                vsumOderLeistung.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                 vsumOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.EURO_41;
 
                 vsumOderLeistung.Wert = null;
@@ -363,11 +363,11 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // Any unit other than percent or currency unit reads back as null. A currency unit
             // always reads back as the euro key, whatever Waehrung holds.
-            if (vsumOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent)
+            if (vsumOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent_10)
             {
-                return BT_ST_Werteinheit.Prozent.ToString();
+                return BT_ST_Werteinheit.Prozent_10.ToString();
             }
-            if (vsumOderLeistung.Werteinheit == BT_ST_Werteinheit.Währungseinheit)
+            if (vsumOderLeistung.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
             {
                 return BT_ST_Waehrungsschluessel.EURO_41.ToString();
             }
@@ -481,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             // A lump-sum payout has no payout duration, so Dauer is removed. Otherwise it is
             // created when missing, then set.
-            if (vsumOderLeistung.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+            if (vsumOderLeistung.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if (vsumOderLeistung.Dauer == null)
                 {

@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Only the death-benefit right for the employer share with beneficiary index 1 is
             // considered. If Bezugsrecht is null, this throws.
             var bezugsrerchte = _vkProdukt.Bezugsrecht
-                .Where(_recht => _recht.Leistungsfall == BT_ST_Leistungsfall.Tod
+                .Where(_recht => _recht.Leistungsfall == BT_ST_Leistungsfall.Todesfall
                     && _recht.AGAnteil == true
                     && _recht.IndexBerechtigter == BT_ST_Bezugsrecht.Bezugsrecht_1)
                 .ToList();
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The list is copied with ToList so entries can be removed from Bezugsrecht while
             // iterating.
             var bezugsrerchte = _vkProdukt.Bezugsrecht
-                .Where(_recht => _recht.Leistungsfall == BT_ST_Leistungsfall.Tod
+                .Where(_recht => _recht.Leistungsfall == BT_ST_Leistungsfall.Todesfall
                     && _recht.AGAnteil == true)
                 .ToList();
 
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     hauptrecht = new BT_Bezugsrecht()
                     {
                         IndexBerechtigter = BT_ST_Bezugsrecht.Bezugsrecht_1,
-                        Leistungsfall = BT_ST_Leistungsfall.Tod,
+                        Leistungsfall = BT_ST_Leistungsfall.Todesfall,
                         AGAnteil = true
                     };
                     // If no suitable right exists, one is created with exactly the attributes that

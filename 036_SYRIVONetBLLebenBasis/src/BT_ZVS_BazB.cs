@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // This is added as an Info notice. PruefeBaz raises it to an Error before
                 // returning it.
-                _meldungsliste.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.BestandteilausschlussgrundText, Resources.HinweisBazBTarif));
+                _meldungsliste.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.BestandteilausschlussgrundText, Resources.HinweisBazBTarif));
                 return false;
             }
 
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     foreach (IBT_Meldung _meldung in meldungListe)
                     {
                         //Damit der Fehler zuerst angezeigt wird ist die Meldung immer eine Fehlermeldung
-                        _meldung.ArtID = BT_ST_Meldungsart.Error;
+                        _meldung.ArtID = BT_ST_Meldungsart.Fehler;
                         // Only the first notice of the first failing add-on is returned, and the
                         // remaining add-ons are not checked.
                         return _meldung;

@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // This is added as an Info notice. PruefeBaz in BT_ZVS_BazB raises it to an Error,
                 // which stops further add-on checks.
-                _meldungsliste.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.BestandteilausschlussgrundText, Resources.HinweisBazRTarif));
+                _meldungsliste.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.BestandteilausschlussgrundText, Resources.HinweisBazRTarif));
                 return false;
             }
 

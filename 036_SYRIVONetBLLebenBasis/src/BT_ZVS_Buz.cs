@@ -734,7 +734,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 // Premium deduction needs ongoing premiums, so single-premium main policies do not
                 // offer it. A missing payment mode still allows it.
-                if (_hv.GewuenschteZahlungsweise == null || _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_hv.GewuenschteZahlungsweise == null || _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     _rueckgabe.Add(BT_WeitereZvsBasis.Beitragsabzug);
                 }

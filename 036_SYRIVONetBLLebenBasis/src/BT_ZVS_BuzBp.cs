@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Die HV darf nicht gegen Einmalbeitrag versichert werden
             BT_ST_Zahlungsweise? gewaehlteZahlungsweiseHV = hv.GewuenschteZahlungsweise;
 
-            if (gewaehlteZahlungsweiseHV == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (gewaehlteZahlungsweiseHV == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 istBp = false;
             }
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // With company pensions, direct insurance always rules out Bp, and a pension fund
                 // rules it out only when the main cover is conventional.
-                if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.DirekteVersicherung)
+                if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
                 {
                     istBp = false;
                 }

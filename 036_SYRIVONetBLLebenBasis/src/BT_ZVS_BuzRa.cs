@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // For any payment mode other than single premium, Ra needs a premium waiver of at
             // least 5 years; a missing waiver or duration counts as zero and fails.
-            if (LZahlungsweise != BT_ST_Zahlungsweise.einmalig)
+            if (LZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if (BefDauer < 5)
                 {
@@ -307,14 +307,14 @@ namespace SYRIVO.Net.BL.LebenBasis
             // The monthly guaranteed pension in euro is looked up or created so it can be changed
             // below; when the rider's list is null the new entry is only used locally and never
             // attached.
-            BT_VersicherungssummeOderLeistung LGarantieRente = LBuzR.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vsol.Werteinheit == BT_ST_Werteinheit.EURO && _vsol.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+            BT_VersicherungssummeOderLeistung LGarantieRente = LBuzR.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vsol.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
             if (LGarantieRente == null)
             {
                 LGarantieRente = new BT_VersicherungssummeOderLeistung
                 {
                     ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                    Werteinheit = BT_ST_Werteinheit.EURO,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.monatlich,
+                    Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 };
                 if (LBuzR.VersicherungssummeOderLeistung != null)
                 {

@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     new BT_VersicherungssummeOderLeistung
                     {
                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
-                        Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig
+                        Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6
                     }
                 );
             }
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
 
             // Value is always stored as a euro amount, then linked to a calculation setting.
-            versSumme.Werteinheit = BT_ST_Werteinheit.WaehrungsbetragInEuro;
+            versSumme.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             versSumme.Waehrung = BT_ST_Waehrungsschluessel.Euro;
             versSumme.Wert = wert;
 
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
 
             // A one-off payout carries no duration, so any earlier one is cleared.
-            if (versSumme.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig)
+            if (versSumme.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 versSumme.Dauer = null;
                 return;

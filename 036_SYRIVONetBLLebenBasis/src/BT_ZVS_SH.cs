@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // a disability pension or a main labour-protection insurance.
             if (!_zvsErlaubt.Any(_eintrag => _eintrag.Schluessel == Tarifbezeichnung && !string.IsNullOrEmpty(_eintrag.Wert)) || (!_lebenProdukt.HatBuzR(_alleBuzAuspraegungen, _person) && !_lebenProdukt.HatHvArbeitskraftAbsicherung()))
             {
-                _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, BT_ST_Meldung.L_2600, Resources.HinweisSHNichtErlaubtTarif));
+                _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.L_2600, Resources.HinweisSHNichtErlaubtTarif));
                 return false;
             }
 
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 if (_beruf == BT_PersonBeruf.BerufSchueler || _beruf == BT_PersonBeruf.BerufStudentSchuelerBu)
                 {
-                    _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, BT_ST_Meldung.L_2600, Resources.HinweisSHBeruf));
+                    _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.L_2600, Resources.HinweisSHBeruf));
                     return false;
                 }
             }
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // An occupational-incapacity-only benefit scope does not allow the rider.
             if (_leisInfo != null && _leisInfo.Schluessel == BT_BULeistungsumfangInfo.Erwerbsunfaehigkeit.Schluessel)
             {
-                _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, BT_ST_Meldung.L_2600, Resources.HinweisSHNichtErlaubtEUZ));
+                _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.L_2600, Resources.HinweisSHNichtErlaubtEUZ));
                 return false;
             }
 
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var _hv = _lebenProdukt.GetArbeitskraftAbsicherungHV();
             if (_hv != null && _hv.Hat2575ProzentKlausel())
             {
-                _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, BT_ST_Meldung.L_2600, _meldung));
+                _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.L_2600, _meldung));
                 return false;
             }
             return true;
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (!_erlaubtFuerHV)
             {
                 _meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.error, 
+                    BT_ST_Meldungsart.Fehler, 
                     BT_ST_Meldung.L_2600, 
                     Resources.HinweisSHNichtErlaubtTarif));
             }

@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             var beitagsbefreiungSHB = ErzeugeBeitragsbefreiungSHB(_person, _produkt);
             // The waiver always gets a monthly payment mode, whatever mode the product has.
-            beitagsbefreiungSHB.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_04;
+            beitagsbefreiungSHB.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
             // Added without checking for an existing waiver, so callers must check for duplicates
             // first.
             _produkt.Elementarprodukt.Add(beitagsbefreiungSHB);

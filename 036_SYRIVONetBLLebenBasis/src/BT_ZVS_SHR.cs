@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // Beim ausgehenden Produkt liegt noch keine Zahlungsweise vor, 
             // daher muss auch die entsprechende Abfrage angepasst werden.
-            if ((_produkt.GewuenschteZahlungsweise == null) || (_produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Keine_09))
+            if ((_produkt.GewuenschteZahlungsweise == null) || (_produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Beitragsfrei_9))
             {
                 var beitragsbefreiungElementarProdukt = _produkt.BeitragsbefreiungElementarProdukt(_alleAuspraegungen, _person);
                 // Only add a waiver when no dread-disease waiver exists yet, to avoid duplicates.
@@ -285,8 +285,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Note the swap against the amount check: here an EUR entry is the competing
                 // value, and the percentage entry only counts as present.
-                var vorgabePerson = _ep.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Wert_EUR_1 && _x.ObjektID != null);
-                var hatMonatsBetrag = _ep.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.Wert_Prozent_3 && _x.ObjektID != null);
+                var vorgabePerson = _ep.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _x.ObjektID != null);
+                var hatMonatsBetrag = _ep.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.Prozent_10 && _x.ObjektID != null);
 
                 // With neither an EUR nor a percentage entry, the minimum is written as the
                 // default value, so even a missing entry counts as corrected.
@@ -334,8 +334,8 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // This method looks up the percentage entry, yet compares it against the EUR
                 // limits it is given; only entries with an ObjectID count.
-                var vorgabePerson = _ep.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Wert_Prozent_3 && _x.ObjektID != null);
-                var hatMonatsBetrag = _ep.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.Wert_EUR_1 && _x.ObjektID != null);
+                var vorgabePerson = _ep.VersicherungssummeOderLeistung.FirstOrDefault(_x => _x.Werteinheit == BT_ST_Werteinheit.Prozent_10 && _x.ObjektID != null);
+                var hatMonatsBetrag = _ep.VersicherungssummeOderLeistung.Any(_x => _x.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _x.ObjektID != null);
 
                 // As in the percentage check, a missing entry of both kinds gets the minimum as
                 // default and yields a notice.

@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.LebenBasis
           return false;
         }
 
-        if (hauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Genau_Einmalige_Praemienzahlung)
+        if (hauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
         {
           _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Sonstige_Meldung, Properties.Resources.HinweisTG6Zahlweise);
           return false;
@@ -372,11 +372,11 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
           // The monthly guaranteed pension is read first. If it is 0, the annual value divided by
           // 12 is used, so 10800 a year compares as 900 a month.
-          decimal buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+          decimal buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
           if (buvRente == 0)
           {
-            buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich) / 12;
+            buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1) / 12;
           }
 
           // A pension of 0 or less skips the minimum check, so a BU without a guaranteed pension

@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var versSummeOderLeistung = absicherung.VersicherungssummeOderLeistung.FirstOrDefault();
             versSummeOderLeistung.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
             versSummeOderLeistung.Wert = _ubuzVorgabe;
-            versSummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+            versSummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 
             // Jährliche EinmalEINheit ist immer Euro
             if (versSummeOderLeistung.Wert == null)

@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // add-on cannot be calculated in this version; the allowed list and the flag are not
             // used.
             meldung = _factory.GetBT_Meldung(
-                BT_ST_Meldungsart.Information,
+                BT_ST_Meldungsart.Hinweis,
                 BT_ST_Meldung.FehlerhafteEingabe,
                 "Eine UBUZ kann in dieser Version nicht berechnet werden.");
 

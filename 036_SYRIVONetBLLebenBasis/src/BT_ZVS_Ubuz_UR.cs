@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 Bezeichnung = Kurzbezeichnung,
                 VersichertePerson = new BT_VersichertePerson { PartnerID = _person.PartnerID },
                 IstHauptversicherung = false,
-                GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 Produktgruppe = BT_ST_Produktgruppe.Basis,
                 Beginn_DateTime = _produkt.Beginn_DateTime
             };
@@ -146,7 +146,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Versicherungssumme an den Ersatzbaustein hängen
             ersatzurUbuz.VersicherungssummeOderLeistung.Add(new SYRIVO.Net.DM.Bipro.Tarifierung.BT_VersicherungssummeOderLeistung()
             {
-                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
                 ObjektID = vbArbeitskraftGarantierteRente.ReferenzAufObjektID
             });
@@ -180,16 +180,16 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Only a main cover of the SGU kind is checked against the combined limit.
                 if (uberschussHauptversicherung.IstSgu() && lebenprodukt.HatUR())
                 {
-                    decimal summeRenteHaupt = uberschussHauptversicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
-                    decimal summeRenteUR = dieUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+                    decimal summeRenteHaupt = uberschussHauptversicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
+                    decimal summeRenteUR = dieUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
                     // A monthly value of zero falls back to the yearly value divided by 12, e.g.
                     // 36000 a year counts as 3000 a month.
                     if (summeRenteHaupt == 0)
-                        summeRenteHaupt = uberschussHauptversicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich) / 12;
+                        summeRenteHaupt = uberschussHauptversicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1) / 12;
 
                     if (summeRenteUR == 0)
-                        summeRenteUR = dieUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich) / 12;
+                        summeRenteUR = dieUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1) / 12;
 
                     // The 5000 check must come before the 2500 check; reversed, a total over 5000
                     // would only give the information message. Example: 3000 + 2500 = 5500 is an
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         return
                             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                BT_ST_Meldungsart.Error, null,
+                                BT_ST_Meldungsart.Fehler, null,
                                 String.Format("Die gesamte Monatsrente aus SGU und UR darf maximal {0} EUR betragen.",
                                               5000));
                     }
@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     {
                         return
                             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                BT_ST_Meldungsart.Information, null,
+                                BT_ST_Meldungsart.Hinweis, null,
                                 String.Format("Bei einer monatlichen  Gesamtrente aus SGU und UR über {0} EUR bitten wir um Nachfrage in der Generaldirektion.",
                                               2500));
                     }
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         {
                             // The first message is raised to Error and returned, which ends the
                             // whole check at the first cover that fails.
-                            meldung.ArtID = BT_ST_Meldungsart.Error;
+                            meldung.ArtID = BT_ST_Meldungsart.Fehler;
                             return meldung;
                         }
                         
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // With valid input the result is always false, together with a message that the add-on
             // cannot be calculated in this version.
             meldung = _factory.GetBT_Meldung(
-                BT_ST_Meldungsart.Information,
+                BT_ST_Meldungsart.Hinweis,
                 BT_ST_Meldung.FehlerhafteEingabe,
                 "Eine UBUZ kann in dieser Version nicht berechnet werden.");
 

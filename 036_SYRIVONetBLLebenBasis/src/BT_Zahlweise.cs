@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // Entries are matched by key against the string form of the product's frequency.
             if (!Liste.Any(_x => _x.Schluessel == zahlungsweise.ToString()))
             {
-                return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, default(BT_ST_Meldung), "Die gewünschte Zahlweise ist nicht erlaubt.");
+                return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), "Die gewünschte Zahlweise ist nicht erlaubt.");
             }
             return null;
         }

@@ -35,13 +35,13 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
         }
 
-        public static readonly BT_ZahlweiseInfo Monatlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Monatlich);
-        public static readonly BT_ZahlweiseInfo Vierteljaehrlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Vierteljaehrlich);
-        public static readonly BT_ZahlweiseInfo Halbjaehrlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Halbjaehrlich);
-        public static readonly BT_ZahlweiseInfo Jaehrlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Jaehrlich);
-        public static readonly BT_ZahlweiseInfo Einmalig = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Einmalig);
-        public static readonly BT_ZahlweiseInfo Beitragsfrei = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Beitragsfrei);
-        public static readonly BT_ZahlweiseInfo Sonstiges = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Sonstiges);
+        public static readonly BT_ZahlweiseInfo Monatlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Monatlich_8);
+        public static readonly BT_ZahlweiseInfo Vierteljaehrlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Vierteljaehrlich_4);
+        public static readonly BT_ZahlweiseInfo Halbjaehrlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Halbjaehrlich_2);
+        public static readonly BT_ZahlweiseInfo Jaehrlich = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Jaehrlich_1);
+        public static readonly BT_ZahlweiseInfo Einmalig = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Einmalig_6);
+        public static readonly BT_ZahlweiseInfo Beitragsfrei = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Beitragsfrei_9);
+        public static readonly BT_ZahlweiseInfo Sonstiges = new BT_ZahlweiseInfo(BT_ST_Zahlungsweise.Sonstiges_5);
 
         /// <summary>
         /// Yields every instance, including Beitragsfrei and Sonstiges, which the selection lists
@@ -238,23 +238,23 @@ namespace SYRIVO.Net.BL.LebenBasis
             // to yearly.
             if (_zahlungsweise.StartsWith("Monatlich"))
             {
-                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
             }
             else if (_zahlungsweise.StartsWith("Vierteljaehrlich"))
             {
-                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich;
+                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4;
             }
             else if (_zahlungsweise.StartsWith("Halbjaehrlich"))
             {
-                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich;
+                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
             }
             else if (_zahlungsweise.StartsWith("Einmalig"))
             {
-                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig;
+                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
             }
             else
             {
-                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+                _top.Beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
             }
         }
 
@@ -279,23 +279,23 @@ namespace SYRIVO.Net.BL.LebenBasis
                 
                 if (_zahlungsweise.StartsWith("Monatlich"))
                 {
-                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                 }
                 else if (_zahlungsweise.StartsWith("Vierteljaehrlich"))
                 {
-                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich;
+                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4;
                 }
                 else if (_zahlungsweise.StartsWith("Halbjaehrlich"))
                 {
-                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich;
+                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                 }
                 else if (_zahlungsweise.StartsWith("Einmalig"))
                 {
-                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig;
+                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
                 }
                 else if (_zahlungsweise.StartsWith("Jaehrlich"))
                 {
-                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+                    tmpBeitrag.Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                 }
                 else
                 {

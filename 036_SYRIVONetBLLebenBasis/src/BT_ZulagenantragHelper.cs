@@ -127,39 +127,39 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Takes the first income entry that holds a previous-year salary of this type and
                 // then the first matching salary in it; further entries of the same type are
                 // ignored. The same pattern repeats for the four types below.
-                var ersatzleistungen = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.Ersatzleistungen)).FirstOrDefault();
+                var ersatzleistungen = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.Ersatzleistung)).FirstOrDefault();
 
                 if (ersatzleistungen != null)
                 {
-                    m_ersatzleistung = ersatzleistungen.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.Ersatzleistungen);
+                    m_ersatzleistung = ersatzleistungen.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.Ersatzleistung);
                 }
 
-                var euRente = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.EURente)).FirstOrDefault();
+                var euRente = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.EuRente)).FirstOrDefault();
               
                 if (euRente != null)
                 {
-                    m_eurente = euRente.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.EURente);
+                    m_eurente = euRente.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.EuRente);
                 }
 
-                var auslaeandischesEinkommen = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.AuslandischesArbeitseinkommen)).FirstOrDefault();
+                var auslaeandischesEinkommen = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.Auslaendisch)).FirstOrDefault();
                 
                 if (auslaeandischesEinkommen != null)
                 {
-                    m_auslaendischeseinkommen = auslaeandischesEinkommen.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.AuslandischesArbeitseinkommen);
+                    m_auslaendischeseinkommen = auslaeandischesEinkommen.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.Auslaendisch);
                 }
 
-                var landForstwirtschaft = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.LandUndForstwirtschaft)).FirstOrDefault();
+                var landForstwirtschaft = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.LandForstwirtschaft)).FirstOrDefault();
                 
                 if (landForstwirtschaft != null)
                 {
-                    m_landforstwirtschaft = landForstwirtschaft.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.LandUndForstwirtschaft);
+                    m_landforstwirtschaft = landForstwirtschaft.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.LandForstwirtschaft);
                 }
 
-                var euRenteLandwirt = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.EURenteLandUndForstwirtschaft)).FirstOrDefault();
+                var euRenteLandwirt = vn.Einkommen.Where(e => e.VorjahresGehalt.Any(vg => vg.ArtID == BT_ST_GehaltArt.EuRenteLandwirt)).FirstOrDefault();
                
                 if (euRenteLandwirt != null)
                 {
-                    m_eurentelandwirt = euRenteLandwirt.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.EURenteLandUndForstwirtschaft);
+                    m_eurentelandwirt = euRenteLandwirt.VorjahresGehalt.FirstOrDefault(vg => vg.ArtID == BT_ST_GehaltArt.EuRenteLandwirt);
                 }
 
                 // Only children that are persons are kept; other partner kinds returned for the

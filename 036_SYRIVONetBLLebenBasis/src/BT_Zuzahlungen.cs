@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (Lebenprodukt == null)
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind nicht erlaubt, da kein Lebenprodukt vorhanden ist.");
                 return false;
@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (hauptVersicherung == null)
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind nicht erlaubt, da kein Lebenelementarprodukt vorhanden ist.");
                 return false;
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 AktuellerBenutzer.IstTarifVorhanden(BT_Tarifezugriff.L_NBRxx01_ZuzahlungenErlaubt))
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind bei diesem Tarif nicht erlaubt.");
                 return false;
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (MinWert == null && MaxWert == null)
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind für diesen Tarif nicht vorgesehen.");
                 return false;
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // The success path also returns a non-null message, of type Pruefung.
             _meldung = meldungsFactory.GetBT_Meldung(
-                BT_ST_Meldungsart.Information, 
+                BT_ST_Meldungsart.Hinweis, 
                 BT_ST_Meldung.Pruefung, 
                 "Zuzahlungen sind für diesen Tarif nicht vorgesehen.");
             return true;
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_index == anzahl)
             {
                 var neu = new BT_Beitrag {ArtID = BT_EnumBeitragErweitert.Zuzahlung, 
-                    Zahlungsweise = BT_ST_Zahlungsweise.Einmalig, 
+                    Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, 
                     Waehrung = BT_ST_Waehrungsschluessel.Code_EUR,
                     Erhebung = new BT_Zeitraum()
                 };

@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_VorgabeArtZvsInfo("monatliche BU-Rente", BT_EnumVorgabeBerechnungBasis.GarantierteRente, BT_EnumVorgabeBerechnungKontextBasis.ArbeitskraftAbsicherung, BT_ST_Zahlungsweise.Monatlich);
+                return new BT_VorgabeArtZvsInfo("monatliche BU-Rente", BT_EnumVorgabeBerechnungBasis.GarantierteRente, BT_EnumVorgabeBerechnungKontextBasis.ArbeitskraftAbsicherung, BT_ST_Zahlungsweise.Monatlich_8);
             }
         }
 

@@ -36,7 +36,17 @@ namespace SYRIVO.Net.BL.Basis
             LV008,
             LV009,
             LV010,
-            LV304
+            LV304,
+            ALZ,
+            BIKAG,
+            BUZ,
+            GU,
+            PVG_TG1,
+            PVG_TG2,
+            PVG_TG3,
+            PVG_TG4,
+            RIESTER,
+            Sonstige,
         }
 
         public static string GetDruckstuecknummerHaupt(BT_TAA _taa, BT_Produkt _lebenProdukt)

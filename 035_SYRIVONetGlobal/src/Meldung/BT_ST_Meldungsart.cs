@@ -18,7 +18,27 @@ namespace SYRIVO.Net.Global.Meldung
         Hinweis,
 
         [EnumMember ( Value = "Warnung" )]
-        Warnung
+        Warnung,
+        [System.Runtime.Serialization.EnumMember(Value="Ausrufezeichen")]
+        Ausrufezeichen,
+        [System.Runtime.Serialization.EnumMember(Value="BUZahlenmaessigeBeschraenkung")]
+        BUZahlenmaessigeBeschraenkung,
+        [System.Runtime.Serialization.EnumMember(Value="E")]
+        E,
+        [System.Runtime.Serialization.EnumMember(Value="Exception")]
+        Exception,
+        [System.Runtime.Serialization.EnumMember(Value="F")]
+        F,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerBipro")]
+        FehlerBipro,
+        [System.Runtime.Serialization.EnumMember(Value="L_0")]
+        L_0,
+        [System.Runtime.Serialization.EnumMember(Value="Pflichtfeld")]
+        Pflichtfeld,
+        [System.Runtime.Serialization.EnumMember(Value="Pruefung")]
+        Pruefung,
+        [System.Runtime.Serialization.EnumMember(Value="Systemfehler")]
+        Systemfehler,
     };
 
 }

@@ -19,6 +19,10 @@ namespace SYRIVO.Net.Global.Suche
         Abbreviation = 42,
         AbbreviationStartsWith,
         Berufe = 100,
-        Tarife
+        Tarife,
+        AndVerknuepft,
+        hatAlleSatzBausteine,
+        ignoriereGroßUndKlein,
+        ignoriereStellenabstand,
     }
 }

@@ -124,6 +124,16 @@ namespace SYRIVO.Net.Global.Version
         GMZ,
         KFZ,
         KSP,
-        AssisPlan
+        AssisPlan,
+        KA_P,
+        LBereuungUebernahmegarantie,
+        LBestandsaktionskompass,
+        LDirektRente,
+        LKapital,
+        LNES,
+        LPflegekasko,
+        LSerienangebotRentenkompass,
+        Lbav4betriebslebensversicherung,
+        Lbav4pensionsfondsversicherung,
     }
 }

@@ -470,7 +470,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen{
 			// the insured person, a payment mode other than monthly, and no additional
 			// workforce-cover component besides the main insurance.
 			if (LebenHV.IstJuniorSchutzBriefEinVersorger() && LebenProdukt.GetBeitragsbefreiung(vp) == null &&
-			    LebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich &&
+			    LebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8 &&
 			    !LebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(_ep => _ep != null &&
 			                                                                                   _ep.IstHauptversicherung ==
 			                                                                                   false)){
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen{
 			}
 
 			var contra = new BT_BeratungsbogenGruendeCONTRABasis {
-				ArtID = BT_ST_GrundContra.AbsicherungPflegeStufeIundIiVerzicht,
+				ArtID = BT_ST_GrundContra.AbsicherungPflegeStufeIundIIVerzicht,
 				GuiText = "Es ist keine Absicherung bei Pflegestufe I und II gewünscht."
 			};
 			var stufe2 = BT_PflegeRentePflegestufeInfo.CreatePflegeStufe2(LebenProdukt);

@@ -1055,7 +1055,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
             return new BT_BeratungsbogenGruendePROBasis()
             {
                 GuiText = "Eine (teilweise) Beitragsfinanzierung der ZulagenRente bei Berufsunfähigkeit ist gewünscht.",
-                ArtID = BT_ST_GrundPro.Buschutz,
+                ArtID = BT_ST_GrundPro.BUSchutz,
                 SollZugesteuertWerden = LebenHV.IstZulagenRente() && LebenProdukt.HatArbeitskraftAbsicherung()
             };
         }
@@ -1404,7 +1404,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
                     {
                         var hatBuzC = LebenProdukt.HatBuzC();
                         decimal? rente = BT_BuzRenteEurVorgabe.GetBuzMaxRenteAusBeruf(_person, hatBuzC);
-                        var tatsaechlicheRente = ((BT_Elementarprodukt)elementargrupe_EP.FirstOrDefault()).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monat);
+                        var tatsaechlicheRente = ((BT_Elementarprodukt)elementargrupe_EP.FirstOrDefault()).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
                         // Lifted equality on decimal?: two null values compare as equal and make
                         // the reason due. Any mismatch returns null instead of a non-due entry.
@@ -1421,7 +1421,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen
                     // applies, mirroring BUZ-C in the add-on case.
                     var hatBuzRdC = LebenHV.IstComfortBU();
                     decimal? rente = BT_BuzRenteEurVorgabe.GetBuzMaxRenteAusBeruf(_person, hatBuzRdC);
-                    var gewaehlteRente = ((BT_Elementarprodukt)LebenHV).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monat);
+                    var gewaehlteRente = ((BT_Elementarprodukt)LebenHV).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
                     if (rente == gewaehlteRente)
                     {

@@ -563,6 +563,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "Sicher")]
         Sicher,
+        [System.Runtime.Serialization.EnumMember(Value="L_RisikenEkel")]
+        L_RisikenEkel,
+        [System.Runtime.Serialization.EnumMember(Value="L_RisikenMaessig")]
+        L_RisikenMaessig,
+        [System.Runtime.Serialization.EnumMember(Value="L_RisikengrossVorsichtig")]
+        L_RisikengrossVorsichtig,
+        [System.Runtime.Serialization.EnumMember(Value="sicherheitsorientiert")]
+        sicherheitsorientiert,
     }
 
 

@@ -77,6 +77,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		SteuerFrei_DKonto,
 		[System.Runtime.Serialization.EnumMember(Value = "bAV_Abgabe_SteuerFrei")]
 		bAV_Abgabe_SteuerFrei,
+		[System.Runtime.Serialization.EnumMember(Value="Risiko_Versorgung")]
+		Risiko_Versorgung,
+		[System.Runtime.Serialization.EnumMember(Value="TeilweiseErwerbsminderung")]
+		TeilweiseErwerbsminderung,
+		[System.Runtime.Serialization.EnumMember(Value="VolleErwerbsminderung")]
+		VolleErwerbsminderung,
 	}
 }
 

@@ -21,6 +21,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Zuschlag")]
         Zuschlag = 1,
+        [System.Runtime.Serialization.EnumMember(Value="Gewerbe")]
+        Gewerbe,
     }
 }
 #pragma warning restore 1591

@@ -37,5 +37,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		/// </summary>
 		[EnumMember(Value="9")]
 		Individuell_9,
+		[System.Runtime.Serialization.EnumMember(Value="Bezugsrecht_1")]
+		Bezugsrecht_1,
+		[System.Runtime.Serialization.EnumMember(Value="Familienangehoerige_FA")]
+		Familienangehoerige_FA,
+		[System.Runtime.Serialization.EnumMember(Value="abweichendeBezugsberechtigung")]
+		abweichendeBezugsberechtigung,
 	}
 }

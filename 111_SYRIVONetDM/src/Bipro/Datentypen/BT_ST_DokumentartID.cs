@@ -154,5 +154,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		BT_ST_DokumentartID_D400,
 		[EnumMember(Value="BT_ST_DokumentartID_D920")]
 		BT_ST_DokumentartID_D920,
+		[System.Runtime.Serialization.EnumMember(Value="AngebotMitAllgBedingungen")]
+		AngebotMitAllgBedingungen,
+		[System.Runtime.Serialization.EnumMember(Value="AntragAllgemein")]
+		AntragAllgemein,
+		[System.Runtime.Serialization.EnumMember(Value="AntragProduktspezifisch")]
+		AntragProduktspezifisch,
+		[System.Runtime.Serialization.EnumMember(Value="Beratungsdokumentation")]
+		Beratungsdokumentation,
+		[System.Runtime.Serialization.EnumMember(Value="Hinweis")]
+		Hinweis,
+		[System.Runtime.Serialization.EnumMember(Value="Mitteilung_A")]
+		Mitteilung_A,
 	}
 }

@@ -756,6 +756,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMember(Value="LDS_1")]
         LDS_1,
+        [System.Runtime.Serialization.EnumMember(Value="DE")]
+        DE,
     }
     
     /// <summary>
@@ -797,6 +799,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMember(Value="Erlebensfall")]
         Erlebensfall,
+        [System.Runtime.Serialization.EnumMember(Value="TodesfallNachVertragsbeginn")]
+        TodesfallNachVertragsbeginn,
+        [System.Runtime.Serialization.EnumMember(Value="TodesfallVersicherteKinder")]
+        TodesfallVersicherteKinder,
     }
     
     /// <summary>

@@ -525,6 +525,18 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMember(Value="ZWD")]
         ZimbabweDollar_ZWD,
+        [System.Runtime.Serialization.EnumMember(Value="Code_EUR")]
+        Code_EUR,
+        [System.Runtime.Serialization.EnumMember(Value="EUR")]
+        EUR,
+        [System.Runtime.Serialization.EnumMember(Value="EURO_41")]
+        EURO_41,
+        [System.Runtime.Serialization.EnumMember(Value="Euro")]
+        Euro,
+        [System.Runtime.Serialization.EnumMember(Value="L_41")]
+        L_41,
+        [System.Runtime.Serialization.EnumMember(Value="_EUR")]
+        _EUR,
     }
 
     /// <summary>
@@ -612,6 +624,28 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMember(Value="71")]
         PSPferdestaerke_71,
+        [System.Runtime.Serialization.EnumMember(Value="A78")]
+        A78,
+        [System.Runtime.Serialization.EnumMember(Value="Auszahlung")]
+        Auszahlung,
+        [System.Runtime.Serialization.EnumMember(Value="EinmalEinheit")]
+        EinmalEinheit,
+        [System.Runtime.Serialization.EnumMember(Value="EuroMonatlich")]
+        EuroMonatlich,
+        [System.Runtime.Serialization.EnumMember(Value="L_1")]
+        L_1,
+        [System.Runtime.Serialization.EnumMember(Value="L_3")]
+        L_3,
+        [System.Runtime.Serialization.EnumMember(Value="Papierkorb")]
+        Papierkorb,
+        [System.Runtime.Serialization.EnumMember(Value="Rentenfaktorprozent")]
+        Rentenfaktorprozent,
+        [System.Runtime.Serialization.EnumMember(Value="Versicherungssumme")]
+        Versicherungssumme,
+        [System.Runtime.Serialization.EnumMember(Value="VertragswaehrungProJahr")]
+        VertragswaehrungProJahr,
+        [System.Runtime.Serialization.EnumMember(Value="je")]
+        je,
     }
 
     /// <summary>
@@ -733,6 +767,22 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UeberJahreHinweg,
         [System.Runtime.Serialization.EnumMember(Value="nicht_in_Arrays_enthalten_4")]
         nicht_in_Arrays_enthalten_4,
+        [System.Runtime.Serialization.EnumMember(Value="Entfaellt")]
+        Entfaellt,
+        [System.Runtime.Serialization.EnumMember(Value="L_Keine")]
+        L_Keine,
+        [System.Runtime.Serialization.EnumMember(Value="Selbstzahlung")]
+        Selbstzahlung,
+        [System.Runtime.Serialization.EnumMember(Value="VertragswaehrungProHalbjahr")]
+        VertragswaehrungProHalbjahr,
+        [System.Runtime.Serialization.EnumMember(Value="VertragswaehrungProJahr")]
+        VertragswaehrungProJahr,
+        [System.Runtime.Serialization.EnumMember(Value="VertragswaehrungProMonat")]
+        VertragswaehrungProMonat,
+        [System.Runtime.Serialization.EnumMember(Value="VertragswaehrungProVierteljahr")]
+        VertragswaehrungProVierteljahr,
+        [System.Runtime.Serialization.EnumMember(Value="Zweimonatlich")]
+        Zweimonatlich,
     }
 
     /// <summary>
@@ -749,5 +799,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMember(Value="02")]
         Beitragsorientierte_02,
+        [System.Runtime.Serialization.EnumMember(Value="DvMitAuslagRaldator")]
+        DvMitAuslagRaldator,
+        [System.Runtime.Serialization.EnumMember(Value="Leistungszusage")]
+        Leistungszusage,
     }
 }

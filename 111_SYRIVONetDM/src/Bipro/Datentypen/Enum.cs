@@ -57,6 +57,28 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="Organzusage")]
         Organzusage,
+        [System.Runtime.Serialization.EnumMember(Value="Auslagerung")]
+        Auslagerung,
+        [System.Runtime.Serialization.EnumMember(Value="Auslagerungszusage")]
+        Auslagerungszusage,
+        [System.Runtime.Serialization.EnumMember(Value="BAV_NPK")]
+        BAV_NPK,
+        [System.Runtime.Serialization.EnumMember(Value="BAV_TALDAZA")]
+        BAV_TALDAZA,
+        [System.Runtime.Serialization.EnumMember(Value="BVI")]
+        BVI,
+        [System.Runtime.Serialization.EnumMember(Value="DirektversicherungNP")]
+        DirektversicherungNP,
+        [System.Runtime.Serialization.EnumMember(Value="DirektzusageGehaltsumwandlung")]
+        DirektzusageGehaltsumwandlung,
+        [System.Runtime.Serialization.EnumMember(Value="DirektzusageSonstige")]
+        DirektzusageSonstige,
+        [System.Runtime.Serialization.EnumMember(Value="Rueckdeckung")]
+        Rueckdeckung,
+        [System.Runtime.Serialization.EnumMember(Value="UnterstuetzungskasseIndirekt")]
+        UnterstuetzungskasseIndirekt,
+        [System.Runtime.Serialization.EnumMember(Value="Versorgungswerk")]
+        Versorgungswerk,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -83,6 +105,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="Beitrag und Leistung")]
         Beitrag_und_Leistung,
+        [System.Runtime.Serialization.EnumMember(Value="Index")]
+        Index,
     }
     /// <summary>
     /// ST_Eigenbeitragsart (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -109,6 +133,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="individuell")]
         individuell,
+        [System.Runtime.Serialization.EnumMember(Value="BesondersGefoerdert")]
+        BesondersGefoerdert,
+        [System.Runtime.Serialization.EnumMember(Value="Vervielfaeltigungsbetrag")]
+        Vervielfaeltigungsbetrag,
+        [System.Runtime.Serialization.EnumMember(Value="Zulagenkonform")]
+        Zulagenkonform,
+        [System.Runtime.Serialization.EnumMember(Value="Zulagenoptimiert")]
+        Zulagenoptimiert,
     }
     /// <summary>
     /// ST_Eigentumsverhaeltnis (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -537,6 +569,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="BeitragsFinanziert")]
         BeitragsFinanziert,
+        [System.Runtime.Serialization.EnumMember(Value="ArbeitgeberZuschuss")]
+        ArbeitgeberZuschuss,
+        [System.Runtime.Serialization.EnumMember(Value="BAV_Bruttoumwandlung")]
+        BAV_Bruttoumwandlung,
+        [System.Runtime.Serialization.EnumMember(Value="BAV_arbeitnehmerfinanziert")]
+        BAV_arbeitnehmerfinanziert,
+        [System.Runtime.Serialization.EnumMember(Value="ErstmaligeUebertragung")]
+        ErstmaligeUebertragung,
+        [System.Runtime.Serialization.EnumMember(Value="GehaltsUmwandlung")]
+        GehaltsUmwandlung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -39,6 +39,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="DD")]
 		DreadDisease_DD = 5,
+		[System.Runtime.Serialization.EnumMember(Value="nichtsVergleichen")]
+		nichtsVergleichen,
 	}
 	
 	/// <summary>

@@ -1956,6 +1956,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             AMEDF = 93,
             VORSF = 94,
             ZAHNF = 95,
+            TA6E,
         }
 
         #endregion //KV_TARIFE

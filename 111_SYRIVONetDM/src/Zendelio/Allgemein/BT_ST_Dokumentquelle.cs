@@ -53,5 +53,15 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		MakroUnterschreiben,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="BT_E_MBSBriefdruck")]
 		BT_E_MBSBriefdruck,
+		[System.Runtime.Serialization.EnumMember(Value="Compass")]
+		Compass,
+		[System.Runtime.Serialization.EnumMember(Value="FA")]
+		FA,
+		[System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
+		NichtVorhanden,
+		[System.Runtime.Serialization.EnumMember(Value="Starsign")]
+		Starsign,
+		[System.Runtime.Serialization.EnumMember(Value="Versicherungsgesellschaft")]
+		Versicherungsgesellschaft,
 	}
 }

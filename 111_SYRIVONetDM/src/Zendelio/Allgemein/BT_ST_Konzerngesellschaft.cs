@@ -74,5 +74,17 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Solbeto,
         [EnumMember(Value = "UeberRegional")]
         UeberRegional,
+        [System.Runtime.Serialization.EnumMember(Value="Elmelia_Deutschland")]
+        Elmelia_Deutschland,
+        [System.Runtime.Serialization.EnumMember(Value="Ixrolia")]
+        Ixrolia,
+        [System.Runtime.Serialization.EnumMember(Value="LORDATRA")]
+        LORDATRA,
+        [System.Runtime.Serialization.EnumMember(Value="PRITANIX")]
+        PRITANIX,
+        [System.Runtime.Serialization.EnumMember(Value="R")]
+        R,
+        [System.Runtime.Serialization.EnumMember(Value="VNA")]
+        VNA,
     }
 }

@@ -14,5 +14,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		BeitragInklAg,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragZzglAg")]
 		BeitragZzglAg,
+		[System.Runtime.Serialization.EnumMember(Value="BeitraegeAbzgl")]
+		BeitraegeAbzgl,
 	}
 }

@@ -28,5 +28,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Offen,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Wachstum")]
 		Wachstum,
+		[System.Runtime.Serialization.EnumMember(Value="Garantie_Klassik")]
+		Garantie_Klassik,
+		[System.Runtime.Serialization.EnumMember(Value="Modellportfolio")]
+		Modellportfolio,
 	}
 }

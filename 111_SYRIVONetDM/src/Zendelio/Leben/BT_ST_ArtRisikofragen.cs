@@ -22,5 +22,17 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		PflegerenteAbAlter67,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="VorteilsrenteVerkuerzt")]
 		VorteilsrenteVerkuerzt,
+		[System.Runtime.Serialization.EnumMember(Value="EA")]
+		EA,
+		[System.Runtime.Serialization.EnumMember(Value="EA_Vorteilsrente")]
+		EA_Vorteilsrente,
+		[System.Runtime.Serialization.EnumMember(Value="LB")]
+		LB,
+		[System.Runtime.Serialization.EnumMember(Value="LBU")]
+		LBU,
+		[System.Runtime.Serialization.EnumMember(Value="Pflege")]
+		Pflege,
+		[System.Runtime.Serialization.EnumMember(Value="keineMeldeverpflichtung")]
+		keineMeldeverpflichtung,
 	}
 }

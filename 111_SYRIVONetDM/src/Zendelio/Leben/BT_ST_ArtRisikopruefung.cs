@@ -13,5 +13,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Voranfrage,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Antrag")]
 		Antrag,
+		[System.Runtime.Serialization.EnumMember(Value="keine")]
+		keine,
 	}
 }

@@ -32,7 +32,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Keine,
 
         [EnumMember( Value = "Versicherungsfoermig" )]
-        Versicherungsfoermig
+        Versicherungsfoermig,
+        [System.Runtime.Serialization.EnumMember(Value="Altbestand_Brancheneinheitliche_Pensionskasse")]
+        Altbestand_Brancheneinheitliche_Pensionskasse,
+        [System.Runtime.Serialization.EnumMember(Value="Finanzierungskonzept_10_Entgeltumwandlung_oder_Versorgerumlage")]
+        Finanzierungskonzept_10_Entgeltumwandlung_oder_Versorgerumlage,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -58,7 +62,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Individuell,
 
         [EnumMember( Value = "VollstaendigeAuslagerung" )]
-        VollstaendigeAuslagerung
+        VollstaendigeAuslagerung,
+        [System.Runtime.Serialization.EnumMember(Value="Einzelzusage")]
+        Einzelzusage,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -121,6 +127,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
 
         [EnumMember( Value = "LVU_6_NEU_BERECHTIGT" )]
         LVU_6_NEU_BERECHTIGT,
+        [System.Runtime.Serialization.EnumMember(Value="Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8")]
+        Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8,
     }
 
     /// <summary>
@@ -141,7 +149,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Rente,
 
         [EnumMember( Value = "Beitrag" )]
-        Beitrag
+        Beitrag,
+        [System.Runtime.Serialization.EnumMember(Value="BURenteNetto")]
+        BURenteNetto,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -236,7 +246,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Comfort,
 
         [EnumMember( Value = "Premium" )]
-        Premium
+        Premium,
+        [System.Runtime.Serialization.EnumMember(Value="Einzel")]
+        Einzel,
     }
 
     /// <summary>
@@ -411,7 +423,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         UebertragungDesKompletten_RALDATOR,
 
         [EnumMember( Value = "Individuell" )]
-        Individuell
+        Individuell,
+        [System.Runtime.Serialization.EnumMember(Value="versicherungFormVAulZpDafuerSolltigesKapitalGrossEntgeltumwandlung10")]
+        versicherungFormVAulZpDafuerSolltigesKapitalGrossEntgeltumwandlung10,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -440,6 +454,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
 
         [EnumMember( Value = "RestPastUndFutureService" )]
         RestPastUndFutureService,
+        [System.Runtime.Serialization.EnumMember(Value="JaehrlicheZuwendungInAltersleistung")]
+        JaehrlicheZuwendungInAltersleistung,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -483,7 +499,13 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Prozentsatz,
 
         [EnumMember( Value = "Hinterbliebenenrente" )]
-        Hinterbliebenenrente
+        Hinterbliebenenrente,
+        [System.Runtime.Serialization.EnumMember(Value="Euro")]
+        Euro,
+        [System.Runtime.Serialization.EnumMember(Value="Number0")]
+        Number0,
+        [System.Runtime.Serialization.EnumMember(Value="Tarif")]
+        Tarif,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -554,7 +576,17 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Maximal,
 
         [EnumMember( Value = "Individuell" )]
-        Individuell
+        Individuell,
+        [System.Runtime.Serialization.EnumMember(Value="GarantierteErlebensfallleistung")]
+        GarantierteErlebensfallleistung,
+        [System.Runtime.Serialization.EnumMember(Value="GarantierteVersorgung")]
+        GarantierteVersorgung,
+        [System.Runtime.Serialization.EnumMember(Value="GesamtZuschuss")]
+        GesamtZuschuss,
+        [System.Runtime.Serialization.EnumMember(Value="W10")]
+        W10,
+        [System.Runtime.Serialization.EnumMember(Value="W12")]
+        W12,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -579,7 +611,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         lautGRV,
 
         [EnumMember( Value = "vollendetesLebensjahr" )]
-        vollendetesLebensjahr
+        vollendetesLebensjahr,
+        [System.Runtime.Serialization.EnumMember(Value="GesetzlicherRentenbeginn")]
+        GesetzlicherRentenbeginn,
+        [System.Runtime.Serialization.EnumMember(Value="Standard")]
+        Standard,
     }
 
     /// <summary>
@@ -596,7 +632,13 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         /// Only one value exists, so a non-null property always means Leistungszusage.
         /// </summary>
         [EnumMember( Value = "Leistungszusage" )]
-        Leistungszusage
+        Leistungszusage,
+        [System.Runtime.Serialization.EnumMember(Value="Auslagerung")]
+        Auslagerung,
+        [System.Runtime.Serialization.EnumMember(Value="Earnings")]
+        Earnings,
+        [System.Runtime.Serialization.EnumMember(Value="ReineRALDATOR")]
+        ReineRALDATOR,
     }
 
     /// <summary>
@@ -671,7 +713,109 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         SBUWechseloption,
 
         [EnumMember( Value = "KuratoriumOhneMitgliedbeitrag" )]
-        KuratoriumOhneMitgliedbeitrag
+        KuratoriumOhneMitgliedbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value="AusschlussDerGesundheitsfragenOhneAntragsteller")]
+        AusschlussDerGesundheitsfragenOhneAntragsteller,
+        [System.Runtime.Serialization.EnumMember(Value="BIV")]
+        BIV,
+        [System.Runtime.Serialization.EnumMember(Value="BIV_BERUFSUNFAEHIGKEITSINFORMATIONEN")]
+        BIV_BERUFSUNFAEHIGKEITSINFORMATIONEN,
+        [System.Runtime.Serialization.EnumMember(Value="Basis")]
+        Basis,
+        [System.Runtime.Serialization.EnumMember(Value="BedarfsdeckungInvalide")]
+        BedarfsdeckungInvalide,
+        [System.Runtime.Serialization.EnumMember(Value="BeitragszusageGarantieOhneGarzins")]
+        BeitragszusageGarantieOhneGarzins,
+        [System.Runtime.Serialization.EnumMember(Value="BerufsunfaehigkeitsBausteinInklusive_15")]
+        BerufsunfaehigkeitsBausteinInklusive_15,
+        [System.Runtime.Serialization.EnumMember(Value="BioKlausel")]
+        BioKlausel,
+        [System.Runtime.Serialization.EnumMember(Value="DeklarationContribConfermata")]
+        DeklarationContribConfermata,
+        [System.Runtime.Serialization.EnumMember(Value="DynamischeAnpassung")]
+        DynamischeAnpassung,
+        [System.Runtime.Serialization.EnumMember(Value="ErlebenSterbensfallVarZusatzabgabeGarantiert")]
+        ErlebenSterbensfallVarZusatzabgabeGarantiert,
+        [System.Runtime.Serialization.EnumMember(Value="FondsgebundenjalveNexeinrichtung")]
+        FondsgebundenjalveNexeinrichtung,
+        [System.Runtime.Serialization.EnumMember(Value="FondskorbWithinRetire")]
+        FondskorbWithinRetire,
+        [System.Runtime.Serialization.EnumMember(Value="FondspolizzeOhneFA")]
+        FondspolizzeOhneFA,
+        [System.Runtime.Serialization.EnumMember(Value="Garantieverzicht_13")]
+        Garantieverzicht_13,
+        [System.Runtime.Serialization.EnumMember(Value="GruppenversicherungOhneVersorgungsberechtigung")]
+        GruppenversicherungOhneVersorgungsberechtigung,
+        [System.Runtime.Serialization.EnumMember(Value="HinweisTarifMGKommaFMGKommaFSK")]
+        HinweisTarifMGKommaFMGKommaFSK,
+        [System.Runtime.Serialization.EnumMember(Value="IHaveVsb")]
+        IHaveVsb,
+        [System.Runtime.Serialization.EnumMember(Value="LVTarif")]
+        LVTarif,
+        [System.Runtime.Serialization.EnumMember(Value="L_Aufgeschoben")]
+        L_Aufgeschoben,
+        [System.Runtime.Serialization.EnumMember(Value="L_DaxRente")]
+        L_DaxRente,
+        [System.Runtime.Serialization.EnumMember(Value="L_InvestGarant")]
+        L_InvestGarant,
+        [System.Runtime.Serialization.EnumMember(Value="L_Pflegeoption")]
+        L_Pflegeoption,
+        [System.Runtime.Serialization.EnumMember(Value="L_VerteilteKosten")]
+        L_VerteilteKosten,
+        [System.Runtime.Serialization.EnumMember(Value="MitBeiFall")]
+        MitBeiFall,
+        [System.Runtime.Serialization.EnumMember(Value="Mit_verteilter_Kostenverrechnung_3")]
+        Mit_verteilter_Kostenverrechnung_3,
+        [System.Runtime.Serialization.EnumMember(Value="NETTOSATZAUSFUEHRUNG")]
+        NETTOSATZAUSFUEHRUNG,
+        [System.Runtime.Serialization.EnumMember(Value="NUTZNIESSER_RENTE")]
+        NUTZNIESSER_RENTE,
+        [System.Runtime.Serialization.EnumMember(Value="NurRentenDynpossPunkt1fwd")]
+        NurRentenDynpossPunkt1fwd,
+        [System.Runtime.Serialization.EnumMember(Value="OhneBeiFall")]
+        OhneBeiFall,
+        [System.Runtime.Serialization.EnumMember(Value="OhnePruefungderPolizzeoderInternerRuecklaufverwaltung")]
+        OhnePruefungderPolizzeoderInternerRuecklaufverwaltung,
+        [System.Runtime.Serialization.EnumMember(Value="PlanAktivAPK")]
+        PlanAktivAPK,
+        [System.Runtime.Serialization.EnumMember(Value="PolicenModellohnepruefungderPolizze")]
+        PolicenModellohnepruefungderPolizze,
+        [System.Runtime.Serialization.EnumMember(Value="PolicenUndEinzahlungsmodellOhnePruefungDerPolizzeUndDerEinzahlungen")]
+        PolicenUndEinzahlungsmodellOhnePruefungDerPolizzeUndDerEinzahlungen,
+        [System.Runtime.Serialization.EnumMember(Value="ProduktPruefungVermittlungsprozess")]
+        ProduktPruefungVermittlungsprozess,
+        [System.Runtime.Serialization.EnumMember(Value="Prämienrückgewährohnetarifl")]
+        Prämienrückgewährohnetarifl,
+        [System.Runtime.Serialization.EnumMember(Value="Risikoversicherung")]
+        Risikoversicherung,
+        [System.Runtime.Serialization.EnumMember(Value="Rueckumverteilung")]
+        Rueckumverteilung,
+        [System.Runtime.Serialization.EnumMember(Value="SofortbeginnendeAltersversorgung")]
+        SofortbeginnendeAltersversorgung,
+        [System.Runtime.Serialization.EnumMember(Value="Spezialtarif50")]
+        Spezialtarif50,
+        [System.Runtime.Serialization.EnumMember(Value="UNierfolg10Prozent")]
+        UNierfolg10Prozent,
+        [System.Runtime.Serialization.EnumMember(Value="Umsatzbeteiligung")]
+        Umsatzbeteiligung,
+        [System.Runtime.Serialization.EnumMember(Value="V_VARIABLE_LEISTUNG")]
+        V_VARIABLE_LEISTUNG,
+        [System.Runtime.Serialization.EnumMember(Value="VereinfGesundheitsfragenUndWartezeit_NL")]
+        VereinfGesundheitsfragenUndWartezeit_NL,
+        [System.Runtime.Serialization.EnumMember(Value="Warteschleife")]
+        Warteschleife,
+        [System.Runtime.Serialization.EnumMember(Value="WeiterversicherungMoeglich")]
+        WeiterversicherungMoeglich,
+        [System.Runtime.Serialization.EnumMember(Value="ZielsparenGemaessSparpaketWertkontenmodell")]
+        ZielsparenGemaessSparpaketWertkontenmodell,
+        [System.Runtime.Serialization.EnumMember(Value="_13")]
+        _13,
+        [System.Runtime.Serialization.EnumMember(Value="_3")]
+        _3,
+        [System.Runtime.Serialization.EnumMember(Value="_8")]
+        _8,
+        [System.Runtime.Serialization.EnumMember(Value="zinsgarantieReineEi_7")]
+        zinsgarantieReineEi_7,
     }
 
     // ----------------------------------------------------------------------------------------------------

@@ -42,5 +42,21 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="08")]
         KeineBeruflicheAusbildung_08,
+        [System.Runtime.Serialization.EnumMember(Value="Anlernausbildung_03")]
+        Anlernausbildung_03,
+        [System.Runtime.Serialization.EnumMember(Value="Fachschulen_04")]
+        Fachschulen_04,
+        [System.Runtime.Serialization.EnumMember(Value="Hoehere_06")]
+        Hoehere_06,
+        [System.Runtime.Serialization.EnumMember(Value="Keine_00")]
+        Keine_00,
+        [System.Runtime.Serialization.EnumMember(Value="Lehr_02")]
+        Lehr_02,
+        [System.Runtime.Serialization.EnumMember(Value="Meister_05")]
+        Meister_05,
+        [System.Runtime.Serialization.EnumMember(Value="Schulisch_01")]
+        Schulisch_01,
+        [System.Runtime.Serialization.EnumMember(Value="Unbekannt_99")]
+        Unbekannt_99,
     }
 }

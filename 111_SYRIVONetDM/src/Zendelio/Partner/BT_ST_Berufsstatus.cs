@@ -45,5 +45,15 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="GescheftsfuehrerBeteiligungskapital")]
         GescheftsfuehrerBeteiligungskapital,
+        [System.Runtime.Serialization.EnumMember(Value="Berufsunfaehig_Minderheitsgesellschafter")]
+        Berufsunfaehig_Minderheitsgesellschafter,
+        [System.Runtime.Serialization.EnumMember(Value="Hinterbliebenenversorgung_aus_Berufsunfaehigkeit")]
+        Hinterbliebenenversorgung_aus_Berufsunfaehigkeit,
+        [System.Runtime.Serialization.EnumMember(Value="Selbstaendig_Einzelunternehmer_Landwirt_Organmitglied")]
+        Selbstaendig_Einzelunternehmer_Landwirt_Organmitglied,
+        [System.Runtime.Serialization.EnumMember(Value="Selbstaendig_freiberuflich_Mehrheitsgesellschafter")]
+        Selbstaendig_freiberuflich_Mehrheitsgesellschafter,
+        [System.Runtime.Serialization.EnumMember(Value="Selbstaendig_gewerblich_Mehrheitsgesellschafter")]
+        Selbstaendig_gewerblich_Mehrheitsgesellschafter,
     }
 }

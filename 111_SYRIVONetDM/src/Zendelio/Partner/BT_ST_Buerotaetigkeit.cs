@@ -25,5 +25,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="03")]
         UmfangBuerotaetigkeit039_03,
+        [System.Runtime.Serialization.EnumMember(Value="Keine_00")]
+        Keine_00,
+        [System.Runtime.Serialization.EnumMember(Value="Teilweise_01")]
+        Teilweise_01,
+        [System.Runtime.Serialization.EnumMember(Value="Ueberwiegend_02")]
+        Ueberwiegend_02,
     }
 }

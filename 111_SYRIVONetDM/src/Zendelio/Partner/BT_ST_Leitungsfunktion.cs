@@ -33,5 +33,17 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
         MehrAls30Mitarbeiter_06,
+        [System.Runtime.Serialization.EnumMember(Value="Bereichsleiter_01")]
+        Bereichsleiter_01,
+        [System.Runtime.Serialization.EnumMember(Value="Direktor_03")]
+        Direktor_03,
+        [System.Runtime.Serialization.EnumMember(Value="Geschaeftsstellenl_04")]
+        Geschaeftsstellenl_04,
+        [System.Runtime.Serialization.EnumMember(Value="Hauptabteilungsl_02")]
+        Hauptabteilungsl_02,
+        [System.Runtime.Serialization.EnumMember(Value="KeineLeitungsfunktion_00")]
+        KeineLeitungsfunktion_00,
+        [System.Runtime.Serialization.EnumMember(Value="Vorstand_05")]
+        Vorstand_05,
     }
 }

@@ -42,5 +42,13 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Netto_1,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="mBruttojahreseinkommen")]
         mBruttojahreseinkommen,
+        [System.Runtime.Serialization.EnumMember(Value="Naeherung")]
+        Naeherung,
+        [System.Runtime.Serialization.EnumMember(Value="NaeherungJa")]
+        NaeherungJa,
+        [System.Runtime.Serialization.EnumMember(Value="NaeherungNein")]
+        NaeherungNein,
+        [System.Runtime.Serialization.EnumMember(Value="NaeherungRuhegehalt")]
+        NaeherungRuhegehalt,
     }
 }

@@ -50,6 +50,34 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         GemischteFonds,
 
         [EnumMember(Value = "ExchangeTradedFunds")]
-        ExchangeTradedFunds
+        ExchangeTradedFunds,
+        [System.Runtime.Serialization.EnumMember(Value="AA")]
+        AA,
+        [System.Runtime.Serialization.EnumMember(Value="AE")]
+        AE,
+        [System.Runtime.Serialization.EnumMember(Value="AK")]
+        AK,
+        [System.Runtime.Serialization.EnumMember(Value="AN")]
+        AN,
+        [System.Runtime.Serialization.EnumMember(Value="AS")]
+        AS,
+        [System.Runtime.Serialization.EnumMember(Value="AW")]
+        AW,
+        [System.Runtime.Serialization.EnumMember(Value="AktienfondsUsaNebenwerte")]
+        AktienfondsUsaNebenwerte,
+        [System.Runtime.Serialization.EnumMember(Value="Garantiefonds")]
+        Garantiefonds,
+        [System.Runtime.Serialization.EnumMember(Value="MF")]
+        MF,
+        [System.Runtime.Serialization.EnumMember(Value="OF")]
+        OF,
+        [System.Runtime.Serialization.EnumMember(Value="RF")]
+        RF,
+        [System.Runtime.Serialization.EnumMember(Value="Spezialitaeten")]
+        Spezialitaeten,
+        [System.Runtime.Serialization.EnumMember(Value="TF")]
+        TF,
+        [System.Runtime.Serialization.EnumMember(Value="WF")]
+        WF,
     }
 }

@@ -160,5 +160,37 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "ZusatzleistungGrabpflege")]
         ZusatzleistungGrabpflege,
+        [System.Runtime.Serialization.EnumMember(Value="AbsicherungBeiLaengererKrankheitab7WocheVerzicht")]
+        AbsicherungBeiLaengererKrankheitab7WocheVerzicht,
+        [System.Runtime.Serialization.EnumMember(Value="BeitragsbefreiungBeiBuVerzicht")]
+        BeitragsbefreiungBeiBuVerzicht,
+        [System.Runtime.Serialization.EnumMember(Value="BeitragserhaltungsgarantieVerzichtet")]
+        BeitragserhaltungsgarantieVerzichtet,
+        [System.Runtime.Serialization.EnumMember(Value="BeitragsfinanzierungZulagenRenteNichtGewuenschtVerzicht")]
+        BeitragsfinanzierungZulagenRenteNichtGewuenschtVerzicht,
+        [System.Runtime.Serialization.EnumMember(Value="DynamikVerzichtet")]
+        DynamikVerzichtet,
+        [System.Runtime.Serialization.EnumMember(Value="EinschlussLeistungenBeiSchwerenErkrankungenVonPotenziellBerufsunfaehigenPersonenVerzicht")]
+        EinschlussLeistungenBeiSchwerenErkrankungenVonPotenziellBerufsunfaehigenPersonenVerzicht,
+        [System.Runtime.Serialization.EnumMember(Value="ErgaenzungMedizinischeVersorgungZurZalrorixKindVerzicht")]
+        ErgaenzungMedizinischeVersorgungZurZalrorixKindVerzicht,
+        [System.Runtime.Serialization.EnumMember(Value="KapitalleistungBeiInvaliditaetKindVerzichtet")]
+        KapitalleistungBeiInvaliditaetKindVerzichtet,
+        [System.Runtime.Serialization.EnumMember(Value="SchnellhilfeBeiSchwerenErkrankungenperson1verzicht")]
+        SchnellhilfeBeiSchwerenErkrankungenperson1verzicht,
+        [System.Runtime.Serialization.EnumMember(Value="VerzichtAufAbstrakteVerweisungBeiVersicherteVorversichererVersorger")]
+        VerzichtAufAbstrakteVerweisungBeiVersicherteVorversichererVersorger,
+        [System.Runtime.Serialization.EnumMember(Value="VerzichtAufAbstrakteVerweisungErhoehungsoptionNichtGewuenscht")]
+        VerzichtAufAbstrakteVerweisungErhoehungsoptionNichtGewuenscht,
+        [System.Runtime.Serialization.EnumMember(Value="WeitererGrundContraExplizitAbsicherungAufsErwerbsunfaehigkeitVerzicht")]
+        WeitererGrundContraExplizitAbsicherungAufsErwerbsunfaehigkeitVerzicht,
+        [System.Runtime.Serialization.EnumMember(Value="WeitererGrundContraExplizitHinterbliebenenabsicherungVerzicht")]
+        WeitererGrundContraExplizitHinterbliebenenabsicherungVerzicht,
+        [System.Runtime.Serialization.EnumMember(Value="WeitererGrundContraExplizitKeineBeitragsbefreiungBeiBerufsunfaehigkeitDesVersorgersGewuenscht")]
+        WeitererGrundContraExplizitKeineBeitragsbefreiungBeiBerufsunfaehigkeitDesVersorgersGewuenscht,
+        [System.Runtime.Serialization.EnumMember(Value="WeitererGrundContraExplizitKeineTodesfallleistungGewuenscht")]
+        WeitererGrundContraExplizitKeineTodesfallleistungGewuenscht,
+        [System.Runtime.Serialization.EnumMember(Value="WertsicherungVerzichtet")]
+        WertsicherungVerzichtet,
     }
 }

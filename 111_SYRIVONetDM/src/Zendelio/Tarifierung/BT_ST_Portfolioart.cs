@@ -31,5 +31,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="Garantiefonds")]
         Garantiefonds,
+        [System.Runtime.Serialization.EnumMember(Value="Einzelfonds")]
+        Einzelfonds,
+        [System.Runtime.Serialization.EnumMember(Value="EinzelfondsDepotFuerDachfonds")]
+        EinzelfondsDepotFuerDachfonds,
+        [System.Runtime.Serialization.EnumMember(Value="FondsSchwankend")]
+        FondsSchwankend,
     }
 }

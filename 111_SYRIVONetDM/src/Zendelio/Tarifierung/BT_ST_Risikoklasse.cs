@@ -33,5 +33,15 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="5")]
         RisikoklasseRisikofreudig_5,
+        [System.Runtime.Serialization.EnumMember(Value="A_RisikenEkel")]
+        A_RisikenEkel,
+        [System.Runtime.Serialization.EnumMember(Value="B_RisikenMolmig")]
+        B_RisikenMolmig,
+        [System.Runtime.Serialization.EnumMember(Value="C_RisikenMaessig")]
+        C_RisikenMaessig,
+        [System.Runtime.Serialization.EnumMember(Value="D_RisikenGrossVorsichtig")]
+        D_RisikenGrossVorsichtig,
+        [System.Runtime.Serialization.EnumMember(Value="E_RisikenAggressiv")]
+        E_RisikenAggressiv,
     }
 }

@@ -26,5 +26,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="keineAngabe")]
         keineAngabe,
+        [System.Runtime.Serialization.EnumMember(Value="_8100_WidersprochenOhneAngabeOption2")]
+        _8100_WidersprochenOhneAngabeOption2,
     }
 }
