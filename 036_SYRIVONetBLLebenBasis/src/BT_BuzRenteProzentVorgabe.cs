@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 namespace SYRIVO.Net.BL.LebenBasis
 {
     public class BT_BuzRenteProzentVorgabe : BT_LebenPruefung

@@ -20,6 +20,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
     using SYRIVO.Net.BL.Basis; 
 using SYRIVO.Net.BL.SteuerRechner;
 using BerufsgruppenScoring;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     
 	public partial class BT_LebenBasis : BT_Basis {

@@ -10,6 +10,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Sach;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Leben.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

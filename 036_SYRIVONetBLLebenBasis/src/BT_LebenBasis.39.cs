@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Linq;
 using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -21,6 +21,7 @@ namespace SYRIVO.Net.BL.LebenBasis
   using SYRIVO.Net.Global;
   using SYRIVO.Net.Global.Meldung;
   using SYRIVO.Net.Global.Version;
+  using BT_VersichertePerson = SYRIVO.Net.DM.Bipro.Kranken.BT_VersichertePerson;
 
   /// <summary>
     /// Prüfungen für Krankentagegeld ab der 7. Woche
