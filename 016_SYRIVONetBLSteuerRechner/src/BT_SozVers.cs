@@ -376,7 +376,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <summary>
 		/// Berechnet die frühestmögliche Rentenbeginn ohne Abschläge
 		/// </summary>
-		public static DateTime GesetzlicherRentenBeginn(DateTime gebDat)
+		public static DateTime GesetzlicherRentenBeginn(this DateTime gebDat)
 		{
 			int rentenAlterJahre;
 			int rentenAlterMonate;

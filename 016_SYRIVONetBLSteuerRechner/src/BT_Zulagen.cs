@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// minimaler Eigenbeitrag, den der Kunde einzahlen muss, um die "Zulage max" zu bekommen
         /// </summary>
-        public static decimal GesBeitragFuerMaxSteuer(int _jahr, BT_ST_Zahlungsweise _zw, BT_ST_Foerderungsberechtigung? _foerderungDesPartners)
+        public static decimal GesBeitragFuerMaxSteuer(int _jahr, BT_ST_Zahlungsweise _zw, BT_ST_Foerderungsberechtigung? _foerderungDesPartners = null)
         {
 
             // Example: 2100 a year paid monthly (12 periods) gives 175 per period.

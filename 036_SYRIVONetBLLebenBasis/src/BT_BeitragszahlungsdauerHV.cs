@@ -15,6 +15,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.SteuerRechner;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_ST_Beitragsbestandteil = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumBeitragBasis;
 
 
 namespace SYRIVO.Net.BL.LebenBasis
@@ -454,7 +455,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_lebenProdukt"></param>
         /// <param name="_bzdJahre"></param>
         /// <param name="_bzdMonate"></param>
-        public static void SetBeitragszahlungsDauer(BT_Produkt _lebenProdukt, int? _bzdJahre, int? _bzdMonate)
+        public static void SetBeitragszahlungsDauer(BT_Produkt _lebenProdukt, int? _bzdJahre, int? _bzdMonate = null)
         {
             if (_lebenProdukt == null)
             {

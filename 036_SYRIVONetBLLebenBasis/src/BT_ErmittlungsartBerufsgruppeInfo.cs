@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return;
             }
 
-            BT_BerufsstandInfo.FuelleBipro(null, vp);
+            BT_BerufsstandInfo.FuelleBipro((string)null, vp);
 
             if (vp.Berufstaetigkeit != null)
             {

@@ -49,6 +49,16 @@ namespace SYRIVO.Net.BL.LebenBasis
     public static BT_GesellschaftInfo LORDATRA => new BT_GesellschaftInfo("LORDATRA", BT_ST_Konzerngesellschaft.LORDATRA);
 
     /// <summary>
+    /// NBL
+    /// </summary>
+    public static BT_GesellschaftInfo NBL => new BT_GesellschaftInfo("NBL", BT_ST_Konzerngesellschaft.NBL);
+
+    /// <summary>
+    /// NLV
+    /// </summary>
+    public static BT_GesellschaftInfo NLV => new BT_GesellschaftInfo("NLV", BT_ST_Konzerngesellschaft.NLV);
+
+    /// <summary>
     /// Alle Informationen
     /// </summary>
     /// <returns></returns>

@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
                         // verdict. The overall ArtID is used only when that value is null, so the
                         // order of DetailPruefergebnis decides which tariff drives the message.
                         BT_ST_ArtPruefergebnis? ArtPruefergebnis = DetailPruefergebnisse.First().TarifergebnisArtID ?? Pruefergebnis.ArtID;
-                        if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.normal)
+                        if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.Normal)
                         {
                             _pruefergebnisNormal = true;
 
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
 
                         }
-                        else if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.techn_Probleme)
+                        else if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.PruefungTechnisch)
                         {
                             // _text is still empty at this point, so appending is the same as
                             // assigning.

@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                                 _text += " Die Normalannahme gilt auch für die Unfallversicherung.";
                         }
                     }
-                    else if (pruef.ArtID == BT_ST_ArtPruefergebnis.AblehnungRisiko)
+                    else if (pruef.ArtID == BT_ST_ArtPruefergebnis.Ablehnung)
                         _text += "Leider ist die Risikoprüfung aus technischen Gründen nicht möglich. Deshalb ist eine Antragsprüfung in der Generaldirektion erforderlich.";
                     else
                     {
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                             else if (hasAusschluss)
                                 _text = "Der Antrag wird mit Ausschluss Deckungselement angenommen. ";
                         }
-                        else if (pruef.ArtID == BT_ST_ArtPruefergebnis.ZusatzinfoErforderlich)
+                        else if (pruef.ArtID == BT_ST_ArtPruefergebnis.InfoAnforderung)
                         {
                             _text = "Zum Antrag sind weiterführende Informationen erforderlich.";
                             _hinweis = "Die Annahme des Antrags ist abhängig von der abschließenden Risikoprüfung in der Generaldirektion.";

@@ -362,10 +362,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // Searches nested sections depth-first and stops at the first yes/no question
                     // found.
-                    var HatJaNeinFragen = HatJaNeinFragen((element as BT_Gliederungspunkt).Element);
-                    if (HatJaNeinFragen)
+                    var hatJaNeinFragen = HatJaNeinFragen((element as BT_Gliederungspunkt).Element);
+                    if (hatJaNeinFragen)
                     {
-                        return HatJaNeinFragen;
+                        return hatJaNeinFragen;
                     }
                 }
             }

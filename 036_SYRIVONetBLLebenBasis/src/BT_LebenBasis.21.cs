@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 		/// <param name="_person">Die BT_Person </param>
 		protected static void SetBerufsgruppenScoringAnpassung(BT_Berufkriterien _berufkriterien, PukXml.Leben.BT_ArbeitskraftAbsicherung _arbeitskraftabsicherung, PukXml.Leben.BT_Elementarprodukt _lebenProdukt, SYRIVO.Net.DM.Bipro.Partner.BT_Person _person)
 		{
-			string meldung = Meldungen.Text("M81104");
+			string meldung = MeldungsText("M81104");
 
 			// Without Berufkriterien or a ClusterID, nothing is changed. _lebenProdukt and _person
 			// are dereferenced without a null check and must be set by the caller.
@@ -282,7 +282,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					// meldung starts with the text for M81104 and is passed by ref, so the lookup
 					// may replace it. The result is not used further in this method.
-					SYRIVO.Net.BL.BerufsgruppenScoring.BT_RueckgabeBG bRueckgabeBG = new BL.BerufsgruppenScoring.BT_BerufsgruppenScoringCache().TryGetBerufsgruppenScoring(cluster, bgSummenCash, berufAusbID, bildungsabschlusID, bueroID, leitungsfunktionID, beruflicheStatusID, raucherID, ref meldung);
+					SYRIVO.Net.BL.BerufsgruppenScoring.BT_RueckgabeBG bRueckgabeBG = new BL.BerufsgruppenScoring.BT_BerufsgruppenScoringCache().TryGetBerufsgruppenScoring(cluster, bgSummenCash, berufAusbID, bildungsabschlusID, bueroID, leitungsfunktionID, beruflicheStatusID, raucherID, out meldung);
 
 					SYRIVO.Net.DM.Zendelio.Leben.BT_EnumBerufsgruppeErweitert berufsgruppe = null;
 					// Only group values 1 to 11 are mapped. Any other BG leaves berufsgruppe null,

@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// the tail is not numeric. The short string always ends in four digits, so _stellen up to
         /// 4 cannot overrun it.
         /// </summary>
-        public int? TarifEndung(BT_Elementarprodukt _elProd, int _stellen)
+        public int? TarifEndung(BT_Elementarprodukt _elProd, int _stellen = 1)
         {
             string tmp = GetTarifStringKurz(_elProd);
             if (string.IsNullOrWhiteSpace(tmp))

@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// main insurance.
         /// </summary>
         public decimal? SucheBetragDecimal(BT_Produkt _lebenProdukt,int _zeile,
-         BT_EnumLeistungsArtVerlaufEintragBasis _artID, BT_ST_Szenario? _szenario,
+         BT_EnumLeistungsArtVerlaufEintragBasis _artID, BT_ST_Szenario? _szenario = null,
          DateTime? _termin = null)
         {
             int monatAnators = 0;
@@ -133,8 +133,8 @@ namespace SYRIVO.Net.BL.LebenBasis
                     if (hv.Hochrechnungszins != null)
                     {
                        BT_Verlauf verl = _lebenProdukt.Verlauf.FirstOrDefault(_ver => 
-                           _ver.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.Ablaufssumme
-                        && _ver.UeberschussSatzTypID == BT_EnumVariableSatz.HochrechnungszinsSatz);
+                           _ver.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamteKapitalzahlungBei_6
+                        && _ver.UeberschussSatzTyp == BT_ST_Szenario.HochrechnungszinsSatz);
                        if (verl != null)
                        {
                            verlauf = verl;
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 BT_Verlauf
             verlaufMitSzen = _lebenProdukt.Verlauf.FirstOrDefault(_ver =>
             _ver.ArtID == _artID
-            && _ver.UeberschussSatzTypID == BT_EnumVariableSatz.HochrechnungszinsSatz);
+            && _ver.UeberschussSatzTyp == BT_ST_Szenario.HochrechnungszinsSatz);
 
                 BT_Verlauf verlaufOhneSzen = _lebenProdukt.Verlauf.FirstOrDefault(_ver =>
                 _ver.ArtID == _artID);

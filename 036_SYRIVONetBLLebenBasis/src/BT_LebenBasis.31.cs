@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Null clears the link on the element but leaves the partner list untouched.
                 if (value == null)
                 {
-                    elem.SetVersichertePerson(null);
+                    elem.SetVersichertePerson((string)null);
                     return;
                 }
                 // es wurde ein neuer Versicherter vergeben
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     return;
                 if (value == null)
                 {
-                    elem.SetMitVersichertePerson(null);
+                    elem.SetMitVersichertePerson((string)null);
                     return;
                 }
                 // es wurde ein neuer Versicherter vergeben

@@ -19,7 +19,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // Only the last sales product is searched, and only accident-line composite
                 // products in it; the first matching cover with a sum wins, so later duplicates
                 // are ignored.
-                foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_EnumSparteBasis.Unfall_43))
+                foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_ST_Sparte.Unfall_030))
                 {
                     foreach (var _deckung in _produkt.Elementarprodukt)
                     {
@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Same search as KosmetischeOperationen, for the rescue-cost cover: last sales
                 // product, accident line only, first cover with an insured sum wins.
-                foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_EnumSparteBasis.Unfall_43))
+                foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_ST_Sparte.Unfall_030))
                 {
                     foreach (var _deckung in _produkt.Elementarprodukt)
                     {
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // Same search pattern, but the rooming-in cover is identified through the extended
                 // cover enum and its value is the LeistungAbTag entry, not an insured sum.
-                foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_EnumSparteBasis.Unfall_43))
+                foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_ST_Sparte.Unfall_030))
                 {
                     foreach (var _deckung in _produkt.Elementarprodukt)
                     {
@@ -434,7 +434,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                             return "SHR";
                         else if ((_zvs as BT_ArbeitskraftAbsicherung).Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU)
                             return "UR";
-                        else if ((_zvs as BT_ArbeitskraftAbsicherung).Produktattribut.Contains(BT_EnumProduktattribut.PremiumUnterstuetzung_19))
+                        else if ((_zvs as BT_ArbeitskraftAbsicherung).Produktattribut.Contains(BT_ST_Produktattribut.PremiumUnterstuetzung_19))
                             return "RR";
                         else if ((_zvs as BT_ArbeitskraftAbsicherung).AbweichendeLeistungsdauer != null)
                             return "Ra";
@@ -460,7 +460,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         else
                             return "R";
                     }
-                    else if ((_zvs as BT_ArbeitskraftAbsicherung).Art.Equals(BT_EnumUnfaehigkeitsZusatzArtErweitert.Kapital) || (_zvs as DM.Bipro.Leben.BT_Elementarprodukt).Produktattribut.Contains(BT_EnumProduktattribut.ZuKonKapital_35))
+                    else if ((_zvs as BT_ArbeitskraftAbsicherung).Art.Equals(BT_EnumUnfaehigkeitsZusatzArtErweitert.Kapital) || (_zvs as DM.Bipro.Leben.BT_Elementarprodukt).Produktattribut.Contains(BT_ST_Produktattribut.ZuKonKapital_35))
                     {
                         // Only DreadDisease gets a suffix for a Kapital rider; any other
                         // Auspraegung here falls through to the empty result.

@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             BT_Produkt produktZweiterHV = IstBUkompass ? null : LebenProduktMitZweiterHV;
 
             // The special pages are requested first, before any outsourcing or offer pages.
-            if (IstWeltalorSonderseitenErlaubt(produkt))
+            if (IstPallasSonderseitenErlaubt(produkt))
                 SetzeWeltalorSonderseiten();
 
             // Auslagerung hat andere Ausgabe als Kurzausgabe --> Vorschlagsseiten werden vor der Kurzausgabe angestoßen

@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // application page.
             if (!_lebenProdukt.IstUnterstuetzungskasse())
             {
-                SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt, drucken: true);
+                SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt);
             }
             if (IstDauerzulagenantragErlaubt(_lebenProdukt))
             {
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                     BT_SeitenAuswahlInfo.UkAntrag.AktualisiereDokAnforderungen(_lebenProdukt, TAA, true);
 
-                    SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt, drucken: true);
+                    SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt);
 
                     SetzeHinweisseiten(Antrag, true, _lebenProdukt);
 

@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return false;
             }
 
-            if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.Pallas_eigene_Seiten_drucken))
+            if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.Weltalor_eigene_Seiten_drucken))
             {
                 if (_lebenProdukt.IstBUSelbstaendig() || _lebenProdukt.HatBoderR())
                 {

@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_verlaufsart">Die gesuchte Verlaufsart.</param>
         /// <param name="_szenario">Szenario auf dessen Basis der gesuchte Wert ermittelt werden soll.<br/>WICHTIG: "Unverändert" bitte NICHT übergeben, da NULL entsprechend im Code behandelt wird.</param>
         /// <returns></returns>
-        public decimal? GetWertAusZuzahlungsverlauf(BT_Produkt _produkt, BT_EnumLeistungsArtVerlaufEintragBasis _verlaufsart, BT_ST_Szenario? _szenario)
+        public decimal? GetWertAusZuzahlungsverlauf(BT_Produkt _produkt, BT_EnumLeistungsArtVerlaufEintragBasis _verlaufsart, BT_ST_Szenario? _szenario = null)
         {
             if (_produkt != null && _produkt.VerlaufZuzahlung != null && _produkt.VerlaufZuzahlung.Count > 0)
             {

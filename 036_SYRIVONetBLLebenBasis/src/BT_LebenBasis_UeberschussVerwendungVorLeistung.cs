@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_elProd"></param>
         /// <param name="_fondsInfo"></param>
         /// <returns></returns>
-        public string FondsBezeichnung(BT_Produkt _prod, BT_Elementarprodukt _elProd, BT_FondsInfo _fondsInfo)
+        public string FondsBezeichnung(BT_Produkt _prod, BT_Elementarprodukt _elProd, BT_FondsInfo _fondsInfo = null)
         {
             // AnlageFLV aus der Investmentanlage Portfolio ermitteln
             BT_FondsPortfolio erstFondsauswahl = _elProd.GetInvestmentanlagePortfolio();

@@ -16,6 +16,14 @@ namespace SYRIVO.Net.BL.LebenBasis
     /// </summary>
     public class BT_ProduktAttributInfo : BT_InfoBasis
     {
+        /// <summary>
+        /// Info nur mit Produktattributen, ohne weitere Produktattribute.
+        /// </summary>
+        protected BT_ProduktAttributInfo(string _text, IEnumerable<BT_ST_Produktattribut> _attritute)
+            : this(_text, _attritute, new BT_ST_WeiteresProduktAttribut[0])
+        {
+        }
+
         protected BT_ProduktAttributInfo(string _text, IEnumerable<BT_ST_Produktattribut> _attritute,
                                          IEnumerable<BT_ST_WeiteresProduktAttribut> _weitereAttritute)
             : base(_text)

@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_lebenProdukt">Lebenprodukt</param>
         /// <param name="_aktuellerBenutzer">Benutzer</param>
         /// <returns>maximales Endalter</returns>
-        public static int GetMaxBuzEndalter(BT_Produkt _lebenProdukt, IBT_Benutzer _aktuellerBenutzer)
+        public static int GetMaxBuzEndalter(BT_Produkt _lebenProdukt, IBT_Benutzer _aktuellerBenutzer = null)
         {
             // The standard limit is 67; extended technical limits for the user and the product's
             // BAV flag raise it to 70.

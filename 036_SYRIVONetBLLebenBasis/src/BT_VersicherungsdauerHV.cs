@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_dauerMonate">Die neue Dauer in Monate.</param>
         /// <param name="_beginnDatum">Der neue Beginn.</param>
         /// <param name="_kuerzereDauerErlaubt">if set to <c>true</c> [_kuerzere dauer erlaubt].</param>
-        public static void KorrigiereDauer(IBT_ObjektMitDauer _objektMitDauer, int? _dauerJahre, int? _dauerMonate, DateTime? _beginnDatum, bool _kuerzereDauerErlaubt)
+        public static void KorrigiereDauer(IBT_ObjektMitDauer _objektMitDauer, int? _dauerJahre, int? _dauerMonate, DateTime? _beginnDatum, bool _kuerzereDauerErlaubt = false)
         {
             // A missing term or missing years means a new term is built from the given values,
             // even if both are null.

@@ -3,6 +3,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using SYRIVO.Net.Global;
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -14,6 +15,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     using SYRIVO.Net.BL.LebenBasis.Properties;
 
     using SYRIVO.Net.DM.Schnittstelle;
+    using BT_Dauer = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dauer;
 
     /// <summary>
     /// Checks and corrects the premium-waiver add-on (BUZ-B) for the insured person and the

@@ -3,6 +3,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using SYRIVO.Net.Global;
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;

@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
             // All requests go to the TAA with drucken: true, so they are printed rather than
             // deleted.
-            DokAnfListeDruckenOderLoeschen(this.TAA, _dokanf, drucken: true);
+            DokAnfListeDruckenOderLoeschen(this.TAA, _dokanf, _druckenOderLoeschen: true);
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
             }
             // With drucken: true, the requests are passed on for printing.
-            DokAnfListeDruckenOderLoeschen(this.TAA, _dokanf, drucken: true);
+            DokAnfListeDruckenOderLoeschen(this.TAA, _dokanf, _druckenOderLoeschen: true);
         }
 
         /// <summary>

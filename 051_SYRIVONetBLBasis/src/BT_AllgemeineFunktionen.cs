@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
@@ -74,7 +75,7 @@ namespace SYRIVO.Net.BL.Basis
         /// <summary>
         /// Der Erste des Monats, der auf den Monat von _datum folgt.
         /// </summary>
-        public static DateTime NaechsterMonatsErster(DateTime _datum)
+        public static DateTime NaechsterMonatsErster(this DateTime _datum)
         {
             return MonatsErster(_datum).AddMonths(1);
         }
@@ -175,7 +176,7 @@ namespace SYRIVO.Net.BL.Basis
         /// Betrag als Text im deutschen Format mit Tausenderpunkten und _nachkommastellen Stellen,
         /// z.B. 1234.5m mit 2 Stellen = "1.234,50". null ergibt null.
         /// </summary>
-        public static string KonvertToString(this decimal? _wert, int _nachkommastellen)
+        public static string KonvertToString(this decimal? _wert, int _nachkommastellen = 2)
         {
             if (!_wert.HasValue)
                 return null;
@@ -368,6 +369,78 @@ namespace SYRIVO.Net.BL.Basis
             }
 
             return encoding.GetBytes(geschaeftsvorgangXml);
+        }
+
+        #endregion
+
+        #region Daten und Texte
+
+        /// <summary>
+        /// Entpackt die erste Datei eines (ggf. mit _passwort geschützten) Zip-Archivs und liefert
+        /// ihren Inhalt als Text; ohne _encoding wird die Standardkodierung des Systems verwendet.
+        /// Ein leeres Archiv oder keine Daten ergeben null.
+        /// </summary>
+        public static string EntpackenZip(this byte[] _daten, Encoding _encoding, string _passwort)
+        {
+            if (_daten == null || _daten.Length == 0)
+                return null;
+            using (var datenStrom = new MemoryStream(_daten))
+            using (var zipStrom = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(datenStrom))
+            {
+                zipStrom.Password = string.IsNullOrEmpty(_passwort) ? null : _passwort;
+                ICSharpCode.SharpZipLib.Zip.ZipEntry eintrag;
+                while ((eintrag = zipStrom.GetNextEntry()) != null)
+                {
+                    if (!eintrag.IsFile)
+                        continue;
+                    using (var inhalt = new MemoryStream())
+                    {
+                        zipStrom.CopyTo(inhalt);
+                        return (_encoding ?? Encoding.Default).GetString(inhalt.ToArray());
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Wandelt einen Wert (Zahl oder Text) in eine ganze Zahl; null, leerer oder nicht
+        /// lesbarer Text ergeben null.
+        /// </summary>
+        public static int? ObjektNachInt(object _wert)
+        {
+            if (_wert == null || _wert is DBNull)
+                return null;
+            if (_wert is int)
+                return (int)_wert;
+            int zahl;
+            if (int.TryParse(Convert.ToString(_wert, CultureInfo.InvariantCulture).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out zahl))
+                return zahl;
+            decimal dezimal;
+            if (decimal.TryParse(Convert.ToString(_wert, DeutschesFormat).Trim(), NumberStyles.Number, DeutschesFormat, out dezimal))
+                return (int)Math.Round(dezimal, MidpointRounding.AwayFromZero);
+            return null;
+        }
+
+        /// <summary>
+        /// Rückdatierter Versicherungsbeginn: der 1. Januar des laufenden Jahres.
+        /// </summary>
+        public static DateTime RückdatierungAufJahresbeginn()
+        {
+            return new DateTime(DateTime.Today.Year, 1, 1);
+        }
+
+        /// <summary>
+        /// Schreibt die Umschreibungen ae, oe, ue (auch groß) als Umlaute ä, ö, ü, damit eine
+        /// Suche mit umschriebenen Umlauten die Einträge mit Umlauten findet.
+        /// </summary>
+        public static string ZuUmlautmachen(string _text)
+        {
+            if (string.IsNullOrEmpty(_text))
+                return _text;
+            return _text.Replace("ae", "ä").Replace("oe", "ö").Replace("ue", "ü")
+                        .Replace("Ae", "Ä").Replace("Oe", "Ö").Replace("Ue", "Ü")
+                        .Replace("AE", "Ä").Replace("OE", "Ö").Replace("UE", "Ü");
         }
 
         #endregion

@@ -135,5 +135,7 @@ namespace SYRIVO.Net.Global.Version
         LSerienangebotRentenkompass,
         Lbav4betriebslebensversicherung,
         Lbav4pensionsfondsversicherung,
+        LV_K,
+        WiAuslagerungspensionszusage,
     }
 }

@@ -49,6 +49,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
 
         //Lebenstarife
         public static string L_KeineDaxRenteEinmalbeitrag = "L_KeineDaxRenteEinmalbeitrag";
+        public static string L_KeineLordatra = "L_KeineLordatra";
         public static string L_TarifeingabeAusblenden = "L_TarifeingabeAusblenden";
         public static string L_BerufsunfaehigkeitAusblenden = "L_BerufsunfaehigkeitAusblenden";
         public static string L_PrivatrenteAusblenden = "L_PrivatrenteAusblenden";

@@ -1273,6 +1273,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         vereinfachte_Gesundheitspruefung,
         [System.Runtime.Serialization.EnumMember(Value="vermögenswirksam")]
         vermögenswirksam,
+        [System.Runtime.Serialization.EnumMember(Value="PremiumUnterstuetzung_19")]
+        PremiumUnterstuetzung_19,
+        [System.Runtime.Serialization.EnumMember(Value="ZuKonKapital_35")]
+        ZuKonKapital_35,
     }
     
     /// <summary>

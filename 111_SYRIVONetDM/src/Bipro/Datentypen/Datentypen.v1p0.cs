@@ -86,6 +86,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Garantie,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Mittel")]
         Mittel,
+        [System.Runtime.Serialization.EnumMember(Value="HochrechnungszinsSatz")]
+        HochrechnungszinsSatz,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is

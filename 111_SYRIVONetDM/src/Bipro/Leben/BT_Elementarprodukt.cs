@@ -1659,6 +1659,16 @@ namespace SYRIVO.Net.DM.Bipro.Leben
             if (this.IstSofortbeginnendeRenteMitWertsteigerung()) { return true; }
             return false;
         }
+
+        /// <summary>
+        /// Angenommene Wertsteigerung in % (der Hochrechnungszins), mit der die Verläufe der
+        /// Versicherung gerechnet sind; null, wenn keine Wertsteigerung angenommen werden darf
+        /// oder keine gesetzt ist.
+        /// </summary>
+        public decimal? Wertsteigerung()
+        {
+            return this.IstAngenommeneWertsteigerungErlaubt() ? this.Hochrechnungszins : null;
+        }
         #endregion
 
         #region protected methods

@@ -108,7 +108,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
         /// The term goes onto this product first and then onto the main insurance, if there is one,
         /// so both always hold the same duration.
         /// </summary>
-        public override      void SetDauer(int? _dauerJahre, int? _dauerMonate)
+        public override      void SetDauer(int? _dauerJahre, int? _dauerMonate = null)
         {
             base.SetDauer(_dauerJahre, _dauerMonate);
             var hvProd = GetHauptVersicherung();

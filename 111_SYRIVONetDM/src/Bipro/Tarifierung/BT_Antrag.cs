@@ -515,7 +515,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
 		/// <summary> Gets or sets the zusaetzliche Antragsdaten. </summary>
 		[System.Runtime.Serialization.DataMember]
 		[System.Xml.Serialization.XmlElement (ElementName="ZusaetzlicheAntragsdaten", IsNullable=false, Namespace="http://www.bipro.net/namespace/tarifierung")]
-		public BT_List<BT_ZusaetzlicheAntragsdaten> ZusaetzlicheAntragsdaten
+		public new BT_List<BT_ZusaetzlicheAntragsdaten> ZusaetzlicheAntragsdaten
 		{
 			// Created on first read, so callers and Add never see null; the setter can still store
 			// null, which the next read replaces with an empty list.

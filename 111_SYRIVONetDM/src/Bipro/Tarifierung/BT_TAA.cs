@@ -50,6 +50,15 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         private BT_List<BT_VorNebenVersicherung> m_VorNebenVersicherung;
 
         /// <summary>
+        /// Zusätzliche Antragsdaten: nur ein Antrag (<see cref="BT_Antrag"/>) trägt sie, für jeden
+        /// anderen Geschäftsvorfall ist der Wert null. Nicht serialisiert; der Antrag serialisiert
+        /// seine eigene Liste.
+        /// </summary>
+        [XmlIgnore]
+        [IgnoreDataMember]
+        public BT_List<BT_ZusaetzlicheAntragsdaten> ZusaetzlicheAntragsdaten => (this as BT_Antrag)?.ZusaetzlicheAntragsdaten;
+
+        /// <summary>
         /// Adds a new sales product that holds exactly one life product. It sets the same values as
         /// GetNeuesLebenProdukt, but writes them inline.
         /// </summary>

@@ -22,5 +22,19 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		PruefungTechnisch,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Ablehnung")]
 		Ablehnung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="normalUmZuschlag")]
+		normalUmZuschlag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="RisikopruefungerforderlichMitRuecksprache")]
+		RisikopruefungerforderlichMitRuecksprache,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="nurUmAntragspruefung")]
+		nurUmAntragspruefung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="nichtAmtrag")]
+		nichtAmtrag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="AnnahmeMitZuschlag")]
+		AnnahmeMitZuschlag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="WeiterleitungErforderlich")]
+		WeiterleitungErforderlich,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="AnnahmeOhneZuschlagAusschluss")]
+		AnnahmeOhneZuschlagAusschluss,
 	}
 }
