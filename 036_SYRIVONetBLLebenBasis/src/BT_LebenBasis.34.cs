@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // are ignored.
                 foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_ST_Sparte.Unfall_030))
                 {
-                    foreach (var _deckung in _produkt.Elementarprodukt)
+                    foreach (DM.Bipro.Komposit.BT_Deckung _deckung in _produkt.Elementarprodukt)
                     {
                         // The Any() check skips covers with an empty amount list before
                         // GetVersicherungssummeOderLeistung is asked for a specific kind.
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // product, accident line only, first cover with an insured sum wins.
                 foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_ST_Sparte.Unfall_030))
                 {
-                    foreach (var _deckung in _produkt.Elementarprodukt)
+                    foreach (DM.Bipro.Komposit.BT_Deckung _deckung in _produkt.Elementarprodukt)
                     {
                         if (_deckung.ArtID == BT_EnumDeckungBasis.UnfallBergungskosten_0307 && _deckung.VersicherungssummeOderLeistung.Any())
                         {
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 // cover enum and its value is the LeistungAbTag entry, not an insured sum.
                 foreach (var _produkt in this.TAA.Verkaufsprodukt.Last().Produkt.OfType<DM.Bipro.Komposit.BT_SUHVersicherung>().Where(prod => prod.Sparte == BT_ST_Sparte.Unfall_030))
                 {
-                    foreach (var _deckung in _produkt.Elementarprodukt)
+                    foreach (DM.Bipro.Komposit.BT_Deckung _deckung in _produkt.Elementarprodukt)
                     {
                         if (_deckung.ArtID == BT_EnumDeckungErweitert.UnfallRoomingInFuer_0399 && _deckung.VersicherungssummeOderLeistung.Any())
                         {

@@ -183,10 +183,10 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (!_wertBool.HasValue) return;
             // Only the first Risikoklassenfinder record of the person is used; further ones are
             // never read or written here.
-            DM.Nvg.Leben.BT_RisikoklassenFinder risikoklassenFinder = _person.GetErsteRisikoklassenfinderdaten();
+            DM.Zendelio.Leben.BT_RisikoklassenFinder risikoklassenFinder = _person.GetErsteRisikoklassenfinderdaten();
             if (risikoklassenFinder == null)
             {
-                risikoklassenFinder = new DM.Nvg.Leben.BT_RisikoklassenFinder();
+                risikoklassenFinder = new DM.Zendelio.Leben.BT_RisikoklassenFinder();
                 _person.ZusaetzlichePartnerdaten.Add(risikoklassenFinder);
             }
             // Read back through the same accessor so that later steps work on whatever
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             BT_SechsteFrageInfo metaInfo = BT_SechsteFrageInfo.Create(_schluessel);
             if (metaInfo == null) return null;
 
-            DM.Nvg.Leben.BT_RisikoklassenFinder risikoklassenFinder = _person.GetErsteRisikoklassenfinderdaten();
+            DM.Zendelio.Leben.BT_RisikoklassenFinder risikoklassenFinder = _person.GetErsteRisikoklassenfinderdaten();
             if (risikoklassenFinder == null) return null;
             SYRIVO.Net.DM.Bipro.Allgemein.BT_Fragenkomplex tempFragenkomplex = risikoklassenFinder.GetErstenFragekomplex();
             if (tempFragenkomplex == null) return null;

@@ -1669,6 +1669,14 @@ namespace SYRIVO.Net.DM.Bipro.Leben
         {
             return this.IstAngenommeneWertsteigerungErlaubt() ? this.Hochrechnungszins : null;
         }
+
+        /// <summary>
+        /// Ist die Versicherung als NuernbergerPlus gekennzeichnet (weiteres Produktattribut)
+        /// </summary>
+        public Boolean NuernbergerPlus()
+        {
+            return WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.NuernbergerPlus);
+        }
         #endregion
 
         #region protected methods

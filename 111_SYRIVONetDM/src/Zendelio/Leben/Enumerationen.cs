@@ -816,6 +816,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         _8,
         [System.Runtime.Serialization.EnumMember(Value="zinsgarantieReineEi_7")]
         zinsgarantieReineEi_7,
+        [System.Runtime.Serialization.EnumMember(Value="PRITANIX")]
+        PRITANIX,
+        [System.Runtime.Serialization.EnumMember(Value="Oevb")]
+        Oevb,
+        [System.Runtime.Serialization.EnumMember(Value="NuernbergerPlus")]
+        NuernbergerPlus,
     }
 
     // ----------------------------------------------------------------------------------------------------
