@@ -6,11 +6,13 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -182,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var _vsol = _buz.VersicherungssummeOderLeistung.FirstOrDefault(_eintrag =>
                                                                          _eintrag.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
                                                                          _eintrag.Werteinheit == BT_ST_Werteinheit.Auszahlung &&
-                                                                         _eintrag.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                                                                         _eintrag.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
             // A monthly guaranteed pension entry is created only when a value was chosen; it is
             // added only if the list exists, otherwise it stays detached.
             if (_vsol == null && _wert != null && !String.IsNullOrEmpty(_wert))
@@ -384,7 +386,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente ,
                     Werteinheit = BT_ST_Werteinheit.Auszahlung ,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.monatlich
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                 };
             }
         }

@@ -5,11 +5,13 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 namespace SYRIVO.Net.BL.LebenBasis
 {
     public class BT_BuzRenteProzentVorgabe : BT_LebenPruefung
@@ -204,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // enforced only in KorrekturProPerson, which raises values below Min to Min
                     // and values above Max to Max.
                     vsol.Wert = _buzVorgabe; // 195364 Wenn in Maske eine 0 eingegeben wird, wird 0 hier gesetzt
-                    vsol.Auszahlungsweise = BT_ST_Zahlungsweise.JaehrlicheRate;
+                    vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                     // The unit is set only when the value is null, so an existing entry that gets
                     // a non-null value keeps whatever unit it already had.
                     if (vsol.Wert == null)

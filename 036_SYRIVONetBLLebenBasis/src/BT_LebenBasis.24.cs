@@ -10,9 +10,9 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
-using BerufsgruppenScoring;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using SYRIVO.Net.BL.BerufsgruppenScoring;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Interfaces;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.BL.LebenBasis.Properties;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
@@ -481,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // weil dort ja auch noch eine Beitragsgarantie geprueft wird
             if (hv.IstKonventionell() || hv is BT_ArbeitskraftAbsicherung)
             {
-                if (hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich)
+                if (hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich_1)
                 {
                     if (_meldungsListe != null)
                     {

@@ -8,6 +8,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -142,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// the tail is not numeric. The short string always ends in four digits, so _stellen up to
         /// 4 cannot overrun it.
         /// </summary>
-        public int? TarifEndung(BT_Elementarprodukt _elProd, int _stellen)
+        public int? TarifEndung(BT_Elementarprodukt _elProd, int _stellen = 1)
         {
             string tmp = GetTarifStringKurz(_elProd);
             if (string.IsNullOrWhiteSpace(tmp))

@@ -3,11 +3,14 @@ using System.Linq;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Sach;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Leben.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -833,7 +836,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         public decimal? RisikoUeberschussBtrg(BT_ST_Geschlecht _ges)
         {
             // Index 0 is used for women and index 1 for every other value.
-            double d = _ges == BT_ST_Geschlecht.weiblich ?
+            double d = _ges == BT_ST_Geschlecht.Weiblich_2 ?
                 Ueberschuesse.Rues_Btrg[0] : Ueberschuesse.Rues_Btrg[1];
             decimal? dummy;
             try

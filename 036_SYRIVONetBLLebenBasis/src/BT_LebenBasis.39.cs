@@ -1,7 +1,6 @@
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.GenericBaseTypes;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -10,21 +9,16 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.BusinessPartner;
-using SYRIVO.Net.DM.Enumerationen;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.PersonengebundeneText;
-using SYRIVO.Net.DM.Zendelio.SteuerRechner;
-using SYRIVO.Net.DM.UserProfil;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Schnittstelle;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Steuerrechner;
+using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Vertrag.Leben.Kundeninteresse;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -31,7 +30,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     new[] {
                         BT_ST_Produktattribut.Konstanteleistung,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.RLV, null);
+                    }, null, BT_ST_Produktgruppe.Risikoversicherung, null);
             }
         }
 
@@ -47,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         BT_ST_Produktattribut.ZweiVerbundeneLeben,
                         BT_ST_Produktattribut.Konstanteleistung,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.RLV, null);
+                    }, null, BT_ST_Produktgruppe.Risikoversicherung, null);
             }
         }
 
@@ -62,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     new[] {
                         BT_ST_Produktattribut.VeraenderlicheLeistung,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.RLV, 0);
+                    }, null, BT_ST_Produktgruppe.Risikoversicherung, 0);
             }
         }
 
@@ -78,7 +77,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                         BT_ST_Produktattribut.VeraenderlicheLeistung,
                         BT_ST_Produktattribut.ZweiVerbundeneLeben,
                         BT_ST_Produktattribut.Todesfallleistung
-                    }, null, BT_ST_Produktgruppe.RLV, 0);
+                    }, null, BT_ST_Produktgruppe.Risikoversicherung, 0);
             }
         }
 

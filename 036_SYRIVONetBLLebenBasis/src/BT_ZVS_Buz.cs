@@ -8,6 +8,8 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -732,7 +734,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 // Premium deduction needs ongoing premiums, so single-premium main policies do not
                 // offer it. A missing payment mode still allows it.
-                if (_hv.GewuenschteZahlungsweise == null || _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_hv.GewuenschteZahlungsweise == null || _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     _rueckgabe.Add(BT_WeitereZvsBasis.Beitragsabzug);
                 }

@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Contracts;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Utility;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Partner.Neu;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -243,7 +241,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             var versSummeOderLeistung = absicherung.VersicherungssummeOderLeistung.FirstOrDefault();
             versSummeOderLeistung.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
             versSummeOderLeistung.Wert = _ubuzVorgabe;
-            versSummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+            versSummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 
             // Jährliche EinmalEINheit ist immer Euro
             if (versSummeOderLeistung.Wert == null)

@@ -6,6 +6,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
@@ -13,6 +14,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using BT_Zeitraum = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Zeitraum;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -124,7 +126,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (Lebenprodukt == null)
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind nicht erlaubt, da kein Lebenprodukt vorhanden ist.");
                 return false;
@@ -134,7 +136,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (hauptVersicherung == null)
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind nicht erlaubt, da kein Lebenelementarprodukt vorhanden ist.");
                 return false;
@@ -153,7 +155,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 AktuellerBenutzer.IstTarifVorhanden(BT_Tarifezugriff.L_NBRxx01_ZuzahlungenErlaubt))
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind bei diesem Tarif nicht erlaubt.");
                 return false;
@@ -173,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (MinWert == null && MaxWert == null)
             {
                 _meldung = meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Information, 
+                    BT_ST_Meldungsart.Hinweis, 
                     BT_ST_Meldung.FehlenderBeratungsbedarf, 
                     "Zuzahlungen sind für diesen Tarif nicht vorgesehen.");
                 return false;
@@ -181,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             // The success path also returns a non-null message, of type Pruefung.
             _meldung = meldungsFactory.GetBT_Meldung(
-                BT_ST_Meldungsart.Information, 
+                BT_ST_Meldungsart.Hinweis, 
                 BT_ST_Meldung.Pruefung, 
                 "Zuzahlungen sind für diesen Tarif nicht vorgesehen.");
             return true;
@@ -296,7 +298,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             if (_index == anzahl)
             {
                 var neu = new BT_Beitrag {ArtID = BT_EnumBeitragErweitert.Zuzahlung, 
-                    Zahlungsweise = BT_ST_Zahlungsweise.Einmalig, 
+                    Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, 
                     Waehrung = BT_ST_Waehrungsschluessel.Code_EUR,
                     Erhebung = new BT_Zeitraum()
                 };

@@ -4,6 +4,7 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -224,7 +225,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_VorgabeArtZvsInfo("monatliche BU-Rente", BT_EnumVorgabeBerechnungBasis.GarantierteRente, BT_EnumVorgabeBerechnungKontextBasis.ArbeitskraftAbsicherung, BT_ST_Zahlungsweise.Monatlich);
+                return new BT_VorgabeArtZvsInfo("monatliche BU-Rente", BT_EnumVorgabeBerechnungBasis.GarantierteRente, BT_EnumVorgabeBerechnungKontextBasis.ArbeitskraftAbsicherung, BT_ST_Zahlungsweise.Monatlich_8);
             }
         }
 

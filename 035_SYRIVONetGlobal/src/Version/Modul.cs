@@ -126,6 +126,18 @@ namespace SYRIVO.Net.Global.Version
         KSP,
         AssisPlan,
         VersorgungBasis,
-        Berechtigung
+        Berechtigung,
+        KA_P,
+        LBereuungUebernahmegarantie,
+        LBestandsaktionskompass,
+        LDirektRente,
+        LKapital,
+        LNES,
+        LPflegekasko,
+        LSerienangebotRentenkompass,
+        Lbav4betriebslebensversicherung,
+        Lbav4pensionsfondsversicherung,
+        LV_K,
+        WiAuslagerungspensionszusage,
     }
 }

@@ -81,6 +81,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Krankenzusatzversicherung,
 		[System.Runtime.Serialization.EnumMember(Value = "InvaliditaetsLeistungMonatlich")]
 		InvaliditaetsLeistungMonatlich,
+		[System.Runtime.Serialization.EnumMember(Value="Risiko_Versorgung")]
+		Risiko_Versorgung,
+		[System.Runtime.Serialization.EnumMember(Value="TeilweiseErwerbsminderung")]
+		TeilweiseErwerbsminderung,
+		[System.Runtime.Serialization.EnumMember(Value="VolleErwerbsminderung")]
+		VolleErwerbsminderung,
 	}
 }
 

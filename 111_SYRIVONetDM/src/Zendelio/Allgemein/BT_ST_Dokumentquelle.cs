@@ -58,5 +58,15 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		///</summary>
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="A_Dokumentenanforderung")]
 		A_Dokumentenanforderung,
+		[System.Runtime.Serialization.EnumMember(Value="Compass")]
+		Compass,
+		[System.Runtime.Serialization.EnumMember(Value="FA")]
+		FA,
+		[System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
+		NichtVorhanden,
+		[System.Runtime.Serialization.EnumMember(Value="Starsign")]
+		Starsign,
+		[System.Runtime.Serialization.EnumMember(Value="Versicherungsgesellschaft")]
+		Versicherungsgesellschaft,
 	}
 }
