@@ -18,7 +18,7 @@ namespace SYRIVO.Net.Service.Leben {
    /// The member order fixes the underlying integer values, so inserting or reordering members
    /// changes any value already stored or sent as a number.
    /// </summary>
-   public enum GUI_Action { navigate, showMessageFromPara, BurnWithName0inBlob1, VoreinstellungSpeichern, Save2RENVAREX_DFUE, graph, SaveAndOpen_DocCalneDex }
+   public enum GUI_Action { navigate, showMessageFromPara, BurnWithName0inBlob1, VoreinstellungSpeichern, Save2RENVAREX_DFUE, graph, SaveAndOpen_DocCalneDex, Download_AsFile_to_Clipboard }
 
    /// <summary>
    /// A WCF contract cannot stay open-generic; T and R are not used by any operation, so a concrete

@@ -38,7 +38,7 @@ namespace SYRIVO.Service
 			}
 			try
 			{
-				BT_Kundendatenbank dbBL = storeHouse.get(cp).BL as BT_Kundendatenbank;
+				BT_Kundendatenbank dbBL = storeHouse.GetStore(cp).BusinessObject as BT_Kundendatenbank;
         if (dbBL != null) // Analyse?
         {
           dbBL.IstAnalyse = (cp.commands == null ? false : cp.commands.Contains("IsAnalyse"));
@@ -99,13 +99,13 @@ namespace SYRIVO.Service
 						}
 						else if (flat.Any(x => x.Typ != null && x.Typ.Value == SYRIVO.Net.DM.Schnittstelle.BT_Typ.Button && x.DatenPaare.Any(y => y.Schluessel == "rBtn_Para" && y.Wert == "KndLoad")))
 						{
-							var ps = storeHouse.get(cp);
+							var ps = storeHouse.GetStore(cp);
 							var r = bl.ButtonKundeLaden();
 							if (r.Geschaeftsvorgang.Partner.Count > 0)
 							{
 								r.Geschaeftsvorgang.Partner[0].PartnerID = Guid.NewGuid().ToString();
 							}
-							ps.Pbl = r.Geschaeftsvorgang;
+							ps.PersonBusinessObject = r.Geschaeftsvorgang;
 							return true;
 						}
 						else if (flat.Any(x => x.Typ != null && x.Typ.Value == SYRIVO.Net.DM.Schnittstelle.BT_Typ.Button && x.DatenPaare.Any(y => y.Schluessel == "rBtn_Para" && y.Wert == "KndDelete")))
@@ -209,7 +209,7 @@ namespace SYRIVO.Service
 			ret.data.Add(new calcReturn());
 			try
 			{
-				BT_Kundendatenbank dbBL = storeHouse.get(cp).BL as BT_Kundendatenbank;
+				BT_Kundendatenbank dbBL = storeHouse.GetStore(cp).BusinessObject as BT_Kundendatenbank;
         if (dbBL != null) // Analyse?
         {
           dbBL.IstAnalyse = (cp.commands == null ? false : cp.commands.Contains("IsAnalyse"));

@@ -42,7 +42,8 @@ namespace SYRIVO.Service
         LV_Allg,
         LV_PRenteRente_get_Ctrls,
         LV_BUKompass_get_Ctrls,
-        TarifationsService
+        TarifationsService,
+        Service
     } 
 
     /// <summary>
