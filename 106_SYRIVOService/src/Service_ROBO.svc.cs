@@ -38,7 +38,7 @@ namespace SYRIVO.Service
             {
                 // Exceptions are not rethrown; they are recorded on resp, and data keeps its
                 // default of false.
-                allg_helper.Handle_Exception<bool>(cp, Guid.Empty, resp, ex, ErrorSources.ROBOTRON, "insertEntryToSession:");
+                allg_helper.Handle_Exception<bool>(cp, Guid.Empty, resp, ex, ErrorSources.Robo, "insertEntryToSession:");
             }
             return resp;
         }//  public Response<bool> insertEntryToSession(CallPara cp, Guid sess_id, int orderIDX, string actionName, string controlFindData, string dataBindingPath, string valueToSet)
@@ -66,7 +66,7 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, resp, ex, ErrorSources.ROBOTRON, "loadSession:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, resp, ex, ErrorSources.Robo, "loadSession:");
             }
             return resp;
         }//  public Response<List<Logger.ActionEntry>> loadSession(CallPara cp, Guid sess_id)
@@ -95,7 +95,7 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, resp, ex, ErrorSources.ROBOTRON, "newSession:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, resp, ex, ErrorSources.Robo, "newSession:");
             }
             return resp;
         }//  public Response<Guid> newSession(CallPara cp, string username, string sessionName)
@@ -124,7 +124,7 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, resp, ex, ErrorSources.ROBOTRON, "getSessions:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, resp, ex, ErrorSources.Robo, "getSessions:");
             }
             return resp;
         }//  public Response<List<Logger.ROBO_Session>> getSessions(CallPara cp)
