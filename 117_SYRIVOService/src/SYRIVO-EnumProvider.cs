@@ -67,6 +67,7 @@ namespace SYRIVO.Service
         /// <summary>
         /// Add new origins after this member so the existing numbers stay unchanged.
         /// </summary>
-        Leben_Rechner_BieneMaja
+        Leben_Rechner_BieneMaja,
+        Kind
     }
 }

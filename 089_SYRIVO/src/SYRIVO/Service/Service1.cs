@@ -8,11 +8,9 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO.Compression;
-using ICSharpCode.SharpZipLib.Checksums;
 using System.Diagnostics;
 using System.Web;
 using System.ServiceModel.Activation;
-using SYRIVO.Service.Config;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 
@@ -442,16 +440,16 @@ namespace SYRIVO.Service
                 }
                 try
                 {
-                    ConfigCollection.Log(ConfigCollection.Log_severity.Info, 0, "Service1.Login", @"cp.UserCreds=" + (_cp.UserCreds == null ? "" : "***"));
+                    ConfigCollection.Log(ConfigCollection.Log_severity.info, 0, "Service1.Login", @"cp.UserCreds=" + (_cp.UserCreds == null ? "" : "***"));
                     // -- Mit Fremdprofil laden oder aktuellem Profil?
                     string SelectedProfil = _cp.SelctProfile;
-                    ConfigCollection.Log(ConfigCollection.Log_severity.Info, 0, "Service1.Login", @"SelectedProfil=" + SelectedProfil);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.info, 0, "Service1.Login", @"SelectedProfil=" + SelectedProfil);
                     
                     if (!string.IsNullOrWhiteSpace(SelectedProfil) && _cp.CompleteProfileData != null)
                     {
                         string[] array = _cp.CompleteProfileData.Split(new string[] { "|#|" }, StringSplitOptions.RemoveEmptyEntries);
                         string nldDat = "";
-                        ConfigCollection.Log(ConfigCollection.Log_severity.Info, 0, "Service1.Login", @"getNlds(cp, user, user) " + _user + "=>" + (array == null ? ">null>" : array.Length.ToString()));
+                        ConfigCollection.Log(ConfigCollection.Log_severity.info, 0, "Service1.Login", @"getNlds(cp, user, user) " + _user + "=>" + (array == null ? ">null>" : array.Length.ToString()));
 
                         if (array != null)
                         {
@@ -464,7 +462,7 @@ namespace SYRIVO.Service
                                 }
                             }
                         }
-                        ConfigCollection.Log(ConfigCollection.Log_severity.Info, 0, "Service1.Login", @"nldDat=" + nldDat);
+                        ConfigCollection.Log(ConfigCollection.Log_severity.info, 0, "Service1.Login", @"nldDat=" + nldDat);
                         if (!string.IsNullOrWhiteSpace(nldDat))
                         {
                             Regex regex = new Regex(@"\<A3_01_Vermittlernr\>(?<agt>[^<]*)\</A3_01_Vermittlernr\>");
@@ -479,7 +477,7 @@ namespace SYRIVO.Service
                             if (mKen.Success)
                             {
                                 string abrarten_kennung = mKen.Groups["kenn"].Value;
-                                ConfigCollection.Log(ConfigCollection.Log_severity.Info, 0, "Service1.Login", @"kenn=" + abrarten_kennung);
+                                ConfigCollection.Log(ConfigCollection.Log_severity.info, 0, "Service1.Login", @"kenn=" + abrarten_kennung);
 
                                 List<string> tarifeRechte = new List<string>();
                                 try
@@ -522,7 +520,7 @@ namespace SYRIVO.Service
                                 tarifeRechte.ForEach(x =>
                                 {
                                     _ret.data.rights.Add(new Tuple<sec_Rights, string>(sec_Rights.BENUTZER_EINSCHRAENKUNG_NEU, x));
-                                    ConfigCollection.Log(ConfigCollection.Log_severity.Info, 0, "Service1.Login", @"bere=" + x);
+                                    ConfigCollection.Log(ConfigCollection.Log_severity.info, 0, "Service1.Login", @"bere=" + x);
 
                                     #region tarifeRechte Detail-IFs
                                     if (x == BT_Tarifezugriff.Bav_DirektversicherungAusblenden)
@@ -1516,7 +1514,7 @@ namespace SYRIVO.Service
                 }
                 catch (Exception ex)
                 {
-                    ConfigCollection.Log(ConfigCollection.Log_severity.Error, 0, "Service1.Login", @"Berechtigung:" + ex.ToString());
+                    ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "Service1.Login", @"Berechtigung:" + ex.ToString());
                 }
             }
             else

@@ -13,20 +13,11 @@ using System.ServiceModel.Channels;
 using System.Threading;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.Data;
-using sql = SYRIVO.Net.BL.Basis.Datenbankzugriff.SQLhelper;
-using allg_helper = SYRIVO.Net.BL.Basis.allg;
-using DS_KarExToXML.KarExTF;
-using SYRIVO.Service.Config;
+using allg_helper = SYRIVO.Service.allg_helper;
 using System.Web.Hosting;
-using SYRIVO.Net.DM.Schnittstelle.AusgabeStd;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Checker;
-using SYRIVO.Net.DM.Schnittstelle.InfoPanel;
 
-using SYRIVO.Net.BL.Suche.ergebnis;
-using SYRIVO.DT.TemplateInfrastruktur;
 using System.Xml.Serialization;
 
 namespace SYRIVO.Service
@@ -121,7 +112,7 @@ namespace SYRIVO.Service
         //** Verwaltung Options
         //******************************************************
 
-        public Response<Options> getOptions(Net.BL.Basis.CallPara cp, string username)
+        public Response<Options> getOptions(CallPara cp, string username)
         {
             var r = new Response<Options>(cp);
             try
@@ -136,7 +127,7 @@ namespace SYRIVO.Service
                         if (s_r.valid == true)
                             r.data = l.getOptions(username, s_r.AdditionalIdentifier);
                     }
-                    ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "getOptions", "no_DB==false; " + username);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "getOptions", "no_DB==false; " + username);
 
                 }
 
@@ -153,7 +144,7 @@ namespace SYRIVO.Service
 
                     r.data.OOB_UserName = r.data.OOB_UserName + Environment.UserName;
 
-                    ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "getOptions", username + "->" + r.data.OOB_UserName);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "getOptions", username + "->" + r.data.OOB_UserName);
                 }
 
                 if (String.IsNullOrWhiteSpace(r.data.SelectedProfil))
@@ -248,7 +239,7 @@ namespace SYRIVO.Service
                     XmlSerializer serializer = new XmlSerializer(r.data.GetType());
                     StringWriter sw = new StringWriter();
                     serializer.Serialize(sw, r.data);
-                    ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "getOptions<xml>", sw.GetStringBuilder().ToString());
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "getOptions<xml>", sw.GetStringBuilder().ToString());
                 }
                 catch
                 { }
@@ -257,7 +248,7 @@ namespace SYRIVO.Service
             return r;
         }
 
-        public Response<int> setOptions(Net.BL.Basis.CallPara cp, string username, Options data)
+        public Response<int> setOptions(CallPara cp, string username, Options data)
         {
             var r = new Response<int>(cp);
 
@@ -271,7 +262,7 @@ namespace SYRIVO.Service
                         if (s_r.valid == true)
                             l.setOptions(username, s_r.AdditionalIdentifier, data);
                     }
-                    ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "setOptions", username);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "setOptions", username);
 
                 }
             }
@@ -287,7 +278,7 @@ namespace SYRIVO.Service
                 XmlSerializer serializer = new XmlSerializer(r.data.GetType());
                 StringWriter sw = new StringWriter();
                 serializer.Serialize(sw, r.data);
-                ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "setOptions<xml>", sw.GetStringBuilder().ToString());
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "setOptions<xml>", sw.GetStringBuilder().ToString());
             }
             catch { }
 
@@ -324,7 +315,7 @@ namespace SYRIVO.Service
                 XmlSerializer serializer = new XmlSerializer(r.data.GetType());
                 StringWriter sw = new StringWriter();
                 serializer.Serialize(sw, r.data);
-                ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "getNlds<xml>", sw.GetStringBuilder().ToString());
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "getNlds<xml>", sw.GetStringBuilder().ToString());
             }
             catch { }
 
@@ -363,7 +354,7 @@ namespace SYRIVO.Service
 
             try
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "insertNLD<xml>", cont);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "insertNLD<xml>", cont);
             }
             catch { }
 
@@ -397,7 +388,7 @@ namespace SYRIVO.Service
 
             try
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "updNLD<xml>", cont);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "updNLD<xml>", cont);
             }
             catch { }
 
@@ -431,7 +422,7 @@ namespace SYRIVO.Service
 
             try
             {
-                ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "delNLD", key);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "delNLD", key);
             }
             catch { }
 
@@ -495,7 +486,7 @@ namespace SYRIVO.Service
         //******************************************************
         public Response<int> Navigate(CallPara cp, string url)
         {
-            ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "Navigate: ", url);
+            ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "Navigate: ", url);
 
             if (ConfigCollection.isonline)
             {
@@ -569,7 +560,7 @@ namespace SYRIVO.Service
                 allg_helper.Handle_Exception(cp, Guid.Empty, r, ex, ErrorSources.Service, "get_Help: ");
             }
 
-            ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "get_Help", key + ":" + (String.IsNullOrEmpty(r.data) ? "NOK" : "OK"));
+            ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "get_Help", key + ":" + (String.IsNullOrEmpty(r.data) ? "NOK" : "OK"));
 
             return r;
         }
@@ -620,7 +611,7 @@ namespace SYRIVO.Service
             if (!isPflegeKundenversion)
                 r.data.rights.Add(new Tuple<sec_Rights, string>(sec_Rights.TabVorhandeneDatenWerteZuordnen, ""));
 
-            ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "LoginTp", "LoginTp: " + LoginTp);
+            ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "LoginTp", "LoginTp: " + LoginTp);
 
             //OFFLINE-Modus ??
             if (LoginTp.Equals("offline", StringComparison.CurrentCultureIgnoreCase))
@@ -696,7 +687,7 @@ namespace SYRIVO.Service
                     catch { }
                 }
 
-                ConfigCollection.Log(ConfigCollection.Log_severity.DEBUG, 0, "Login", "Login: " + cp.UserCreds);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "Login", "Login: " + cp.UserCreds);
 
             }
             catch (Exception ex)

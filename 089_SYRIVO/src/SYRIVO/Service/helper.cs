@@ -11,50 +11,12 @@ using System.ServiceModel;
 using System.Text;
 using System.Xml.Linq;
 
-using Helper;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.BL.Basis.Global;
 using SYRIVO.Service.RD.XAPLoader;
-using SYRIVO.Service.Config;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Meldung;
-using DStuffI_S;
-using DstuffI_S.Attributes;
-using SYRIVO.Net.DM.Schnittstelle.Antrag_AKV;
-using SYRIVO.Net.DM.Schnittstelle.ApoAG;
-using SYRIVO.Net.DM.Schnittstelle.ApoAN;
-using SYRIVO.Net.DM.Schnittstelle.BAV;
-using SYRIVO.Net.DM.Schnittstelle.BAVAnalyse;
-using SYRIVO.Net.DM.Schnittstelle.BAVDirekt;
-using SYRIVO.Net.DM.Schnittstelle.BAVGruppenangebot;
-using SYRIVO.Net.DM.Schnittstelle.BAVGruppenangebot_Neu;
-using SYRIVO.Net.DM.Schnittstelle.BAVNPK;
-using SYRIVO.Net.DM.Schnittstelle.BAVPension;
-using SYRIVO.Net.DM.Schnittstelle.BAVPensionAus;
-using SYRIVO.Net.DM.Schnittstelle.BAVPensionskasse;
-using SYRIVO.Net.DM.Schnittstelle.BAVUKasse;
-using SYRIVO.Net.DM.Schnittstelle.Beihilfe;
-using SYRIVO.Net.DM.Schnittstelle.Brille;
-using SYRIVO.Net.DM.Schnittstelle.Bundle;
-using SYRIVO.Net.DM.Schnittstelle.DecisionTree;
-using SYRIVO.Net.DM.Schnittstelle.DNS;
-using SYRIVO.Net.DM.Schnittstelle.Elementare;
-using SYRIVO.Net.DM.Schnittstelle.ExchangeBUTarifData;
-using SYRIVO.Net.DM.Schnittstelle.ExchangeUnit;
-using SYRIVO.Net.DM.Schnittstelle.Firmendaten;
-using SYRIVO.Net.DM.Schnittstelle.HostGesundheit;
-using SYRIVO.Net.DM.Schnittstelle.Kapitaltarife;
-using SYRIVO.Net.DM.Schnittstelle.Kundendaten;
-using SYRIVO.Net.DM.Schnittstelle.NPK;
-using SYRIVO.Net.DM.Schnittstelle.Pflegerechner;
 using SYRIVO.Net.BL.Suche;
-using SYRIVO.Net.DM.Schnittstelle.Vorabanfrage;
-using SYRIVO.Net.DM.Schnittstelle.Wertkonto;
-using SYRIVO.Net.DM.Schnittstelle.XAP;
-using SYRIVO.Service.Enumeration;
-using SYRIVO.Net.DM.Schnittstelle.KFZ;
-using SYRIVO.Net.DM.Schnittstelle.ExchangeVPR;
 
 
 namespace SYRIVO.Service
@@ -111,7 +73,8 @@ namespace SYRIVO.Service
         /// <returns>true bei Erfolg</returns>
         public static bool CopyData2Datev(bool test, List<string> Files, string xmlFile)
         {
-            string postFach = @"\\203.0.113.38\Datev";
+            // Share of the Datev mailbox (UNC path), e.g. \\server\Datev: appSetting DatevPostfach.
+            string postFach = System.Configuration.ConfigurationManager.AppSettings["DatevPostfach"];
 
             var pcs = new ProcessStartInfo("net", "use  " + postFach + " /User:DOMAIN_PLACEHOLDER" + @"\" + "USER_PLACEHOLDER " + "PASSWORD_PLACEHOLDER");
             pcs.UseShellExecute = false;
@@ -135,7 +98,7 @@ namespace SYRIVO.Service
                         }
                         catch (Exception ex)
                         {
-                            ConfigCollection.Log(ConfigCollection.Log_severity.Fehler, 0, "MoveData2Datev", ex.ToString());
+                            ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "MoveData2Datev", ex.ToString());
                             return false;
                         }
                     }
@@ -146,7 +109,7 @@ namespace SYRIVO.Service
                     }
                     catch (Exception ex)
                     {
-                        ConfigCollection.Log(ConfigCollection.Log_severity.Fehler, 0, "MoveData2Datev", ex.ToString());
+                        ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "MoveData2Datev", ex.ToString());
                         return false;
                     }
                     return true;
@@ -588,7 +551,7 @@ namespace SYRIVO.Service
             if (!string.IsNullOrWhiteSpace(erg))
                 erg = " Mapping=\"" + App + ";" + erg + "\"";
             if(log)
-                ConfigCollection.Log(ConfigCollection.Log_severity.DebugReduced, 9, "getMapping4Navigation", "mappingenty[" + App + "]:" + erg);
+                ConfigCollection.Log(ConfigCollection.Log_severity.debug, 9, "getMapping4Navigation", "mappingenty[" + App + "]:" + erg);
             return erg;
         }
 
@@ -785,7 +748,7 @@ namespace SYRIVO.Service
             StringBuilder erg =  new StringBuilder();
             ServiceConfig config = BT_Konfiguration.GetKonfiguration("ServiceKonfiguration") as ServiceConfig;
             if (config == null)
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Softwarefehler, BT_ST_Meldung.Kein, "Fehler in getLoginNavigationData_Dokumente: ServiceKonfiguration nicht gefunden."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, "Fehler in getLoginNavigationData_Dokumente: ServiceKonfiguration nicht gefunden."));
             #region DOKnet
             if (ConfigCollection.isonline)
             {
