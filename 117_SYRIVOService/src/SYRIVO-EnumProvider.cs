@@ -42,7 +42,8 @@ namespace SYRIVO.Service
         LV_Allg,
         LV_PRenteRente_get_Ctrls,
         LV_BUKompass_get_Ctrls,
-        TarifationsService
+        TarifationsService,
+        Service
     } 
 
     /// <summary>
@@ -66,6 +67,7 @@ namespace SYRIVO.Service
         /// <summary>
         /// Add new origins after this member so the existing numbers stay unchanged.
         /// </summary>
-        Leben_Rechner_BieneMaja
+        Leben_Rechner_BieneMaja,
+        Kind
     }
 }
