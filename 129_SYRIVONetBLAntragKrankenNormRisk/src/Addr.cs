@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using A = SYRIVO.Net.BL.AntragKranken.NormRisk.AddressEntry;
 
 namespace SYRIVO.Net.BL.AntragKranken.NormRisk
 {

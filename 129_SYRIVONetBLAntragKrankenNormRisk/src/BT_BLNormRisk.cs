@@ -17,6 +17,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Meldung;
+    using A = SYRIVO.Net.BL.AntragKranken.NormRisk.AddressEntry;
 
     public class BT_BLNormRisk
     {
@@ -224,7 +225,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
                 {
                     throw new BT_Exception(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.Error,
+                            BT_ST_Meldungsart.Fehler,
                             BT_ST_Meldung.Allgemein,
                             $"Fehler in NormRisk-Aufruf:\ngesamtAufrufString =\n{strGesamtAufruf}\n\nstrResult =\n{strResult}"));
                 }
@@ -646,7 +647,7 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
             string _eingabe,
             AnfrageArt _art,
             Proposal _proposal,
-            A[] _contextObject)
+            A[] _contextObject = null)
         {
             var ergebnisse = new List<DiagnoseUntersuchung>();
             Result res = SuchAnfrage(_eingabe, _art, _proposal, _contextObject);
