@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             List<string> bezeichnungenAlsListe = KrankenBerufsbezeichnungen();
             // Strict mode with a threshold of 65. Only the hit texts are kept, so relevance values
             // are lost.
-            return BT_StringlistenSuche.GewichteteSuche(_suchbegriff, bezeichnungenAlsListe, Suchmodi.strict, 65, true, true, true).Select((_se) => { return _se.Treffer; }).ToList();
+            return BT_StringlistenSuche.GewichteteSuche(_suchbegriff, bezeichnungenAlsListe, Suchmodi.Exact, 65, true, true, true).Select((_se) => { return _se.Treffer; }).ToList();
         }
 
         public static List<string> SucheTrotzExaktemTrefferBerufesuche(string _suchbegriff)
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             List<string> bezeichnungenAlsListe = KrankenBerufsbezeichnungen();
             // Same as the simple search, but with the trailing flags set so that an exact hit does
             // not stop the search.
-            return BT_StringlistenSuche.GewichteteSuche(_suchbegriff, bezeichnungenAlsListe, Suchmodi.strict, 65, true, true, true, false, false, true).Select((_se) => { return _se.Treffer; }).ToList();
+            return BT_StringlistenSuche.GewichteteSuche(_suchbegriff, bezeichnungenAlsListe, Suchmodi.Exact, 65, true, true, true, false, false, true).Select((_se) => { return _se.Treffer; }).ToList();
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             string listeAusDatei = "nicht erzeugt";
             // A failure in the cache is only logged, and the code falls through to the bundled
             // resource.
-            try { bezeichnungenUnaufgeteilt = BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.Kranken); listeAusCache = bezeichnungenUnaufgeteilt; }
+            try { bezeichnungenUnaufgeteilt = BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.Krankenversicherung_020); listeAusCache = bezeichnungenUnaufgeteilt; }
             catch (Exception e) { bezeichnungenUnaufgeteilt = null; Log4BT.Fehler(BT_LogBereich.Kern, "Exception aus KrankenBerufsbezeichungenAlsArray nach AusCache: " + e.Message); }
             // hier wird schon auf "" und WhiteSpace gepruft, weil im Fehlerfall " " erzeugt wird. Das soll aber trotzdem versucht werden, wieder in die Datei Ressources.resx zu laden. 
             if (string.IsNullOrEmpty(bezeichnungenUnaufgeteilt) || string.IsNullOrWhiteSpace(bezeichnungenUnaufgeteilt))
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     throw;
                 }
                 listeAusDatei = bezeichnungenUnaufgeteilt;
-                BT_BerufsbezeichnungenCache.Add(bezeichnungenUnaufgeteilt, BT_ST_Sparte.Kranken);
+                BT_BerufsbezeichnungenCache.Add(bezeichnungenUnaufgeteilt, BT_ST_Sparte.Krankenversicherung_020);
             }
 
             if (!string.IsNullOrWhiteSpace(bezeichnungenUnaufgeteilt))
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             if (string.IsNullOrEmpty(_suche)) return null;
             try
             {
-                return BT_StringlistenSuche.GewichteteSuche(_suche, KrankenBerufsbezeichnungen(), Suchmodi.strict, 65, true, true, true, false, true, false);
+                return BT_StringlistenSuche.GewichteteSuche(_suche, KrankenBerufsbezeichnungen(), Suchmodi.Exact, 65, true, true, true, false, true, false);
             }catch(Exception e){ Log4BT.Fehler(BT_LogBereich.Kern, e, "Fehler in GetKrankenBeruf(string _suche)");throw;}
         }
         public static IEnumerable<BT_Suchergebniselement> GetLebenBerufOhneIndex(string _suche)

@@ -2,25 +2,19 @@ using SYRIVO.Net.BL.AntragKranken.NormRisk;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.DM_Func;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global.Tools.Security;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
-using SYRIVO.Net.DM.Zendelio.DM_Func;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Caching;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.Global.Tools.Serialization;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Linq;
-using SYRIVO.Net.Global.Tools;
 using SYRIVO.Net.BL.SteuerRechner;
 
 namespace SYRIVO.Net.BL.KrankenBasis
@@ -380,13 +374,13 @@ namespace SYRIVO.Net.BL.KrankenBasis
         {
             // Only these three states return a value. Every other state gets an empty string, not
             // null. The amounts are German-formatted text with a comma decimal separator.
-            if (_bundesland == BT_ST_Bundesland.Sachsen)
+            if (_bundesland == BT_ST_Bundesland.Sachsen_SC)
                 return "22";
 
-            if (_bundesland == BT_ST_Bundesland.Thueringen)
+            if (_bundesland == BT_ST_Bundesland.Thueringen_TH)
                 return "26";
 
-            if (_bundesland == BT_ST_Bundesland.MecklenburgVorpommern)
+            if (_bundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV)
                 return "18,90";
 
             return "";
@@ -423,7 +417,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             var naechsterMonatsErster = BT_AllgemeineFunktionen.NaechsterMonatsErster();
 
             int monat = naechsterMonatsErster.Month;
-            decimal bbgKV = BT_SozVers.BbgKV(1, _jahr, BT_ST_Zahlungsweise.Jaehrlich);
+            decimal bbgKV = BT_SozVers.BbgKV(1, _jahr, BT_ST_Zahlungsweise.Jaehrlich_1);
 
             var werte = new Dictionary<string, decimal?>
                             {
@@ -431,8 +425,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                 {BT_VersorgungsLueckeEnum.SozialversicherungsabzugProzentMitKindern.ToString(), BT_SozVers.BeitragssatzBeiKrankentagegeld(monat, _jahr, true)},
                                 {BT_VersorgungsLueckeEnum.SozialversicherungsabzugProzentOhneKinder.ToString(), BT_SozVers.BeitragssatzBeiKrankentagegeld(monat, _jahr, false)},
                                 {BT_VersorgungsLueckeEnum.Beitragsbemessungsgrenze.ToString(), bbgKV},
-                                {BT_VersorgungsLueckeEnum.ArbeitgeberzuschussKV.ToString(), BT_SozVers.MaxBeitragKVAG(1, _jahr, false, BT_ST_Zahlungsweise.Jaehrlich)},
-                                {BT_VersorgungsLueckeEnum.ArbeitgeberzuschlussPflege.ToString(), BT_SozVers.MaxBeitragPflegeAG(1, _jahr, BT_ST_Bundesland.Berlin, BT_ST_Zahlungsweise.Jaehrlich)}
+                                {BT_VersorgungsLueckeEnum.ArbeitgeberzuschussKV.ToString(), BT_SozVers.MaxBeitragKVAG(1, _jahr, false, BT_ST_Zahlungsweise.Jaehrlich_1)},
+                                {BT_VersorgungsLueckeEnum.ArbeitgeberzuschlussPflege.ToString(), BT_SozVers.MaxBeitragPflegeAG(1, _jahr, BT_ST_Bundesland.Berlin, BT_ST_Zahlungsweise.Jaehrlich_1)}
                              };
 
             var einkommen = _person.Einkommen.FirstOrDefault();

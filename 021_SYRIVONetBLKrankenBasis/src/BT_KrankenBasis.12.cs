@@ -19,6 +19,7 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenBasis
 {
@@ -48,7 +49,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             if(_berufKriterien.GetBegrenzung(BT_Berufkriterien.ZugriffEnum.BerufVersicherbarNeugruendung, out neugruendungMoeglich) 
                 && neugruendungMoeglich == false)
             {
-                MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Warnung, BT_ST_Meldung.MIBENIX_RegelVerletzung, string.Format(Properties.Resources.FehlerBerufNichtErlaubtNeugruendung, berufsBezeichnungKranken)));
+                MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.MIBENIX_RegelVerletzung, string.Format(Properties.Resources.FehlerBerufNichtErlaubtNeugruendung, berufsBezeichnungKranken)));
                 return false;
             }
 
@@ -59,7 +60,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                 if (_berufKriterien.GetBegrenzung(BT_Berufkriterien.ZugriffEnum.VollversicherungFuerBerufVersicherbarNeugruendung, out neugruendungMoeglich)
                     && neugruendungMoeglich == false)
                 {
-                    MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Warnung, BT_ST_Meldung.MIBENIX_RegelVerletzung, string.Format(Properties.Resources.FehlerBerufNichtVersicherbarNeugruendungVollVersicherung, berufsBezeichnungKranken)));
+                    MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.MIBENIX_RegelVerletzung, string.Format(Properties.Resources.FehlerBerufNichtVersicherbarNeugruendungVollVersicherung, berufsBezeichnungKranken)));
                     return false;
                 }
             }

@@ -9,23 +9,13 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.AntragKranken.NormRisk;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.Benutzerverwaltung.Datalayer;
 using System.Xml.Serialization;
 using System.IO;
 using System.Xml.Schema;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Schnittstelle;
-using SYRIVO.Net.BL.Workflow;
-using SYRIVO.Net.BL.KrankenBasis.Drucke;
-using SYRIVO.Net.DM.Schnittstelle.Gewerblich;
-using SYRIVO.Net.DM.Schnittstelle.Gewerblich.Objekte;
 using SYRIVO.Net.DM.Bipro.Sachen;
 using System.Runtime.Caching;
 using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
-using SYRIVO.Net.BL.Basis.MapTables;
-using SYRIVO.Net.BL.Basis.BL;
-using SYRIVO.Net.DM.ModulVar;
-using SYRIVO.Net.DM.Basis.ModulVar;
 
 namespace SYRIVO.Net.BL.KrankenBasis
 {
@@ -101,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     d.N = "geschlecht";
                     // A null sex is sent as an empty text. Any value other than m is sent as
                     // weiblich.
-                    d.Text = (person.Geschlecht == null ? "" : (person.Geschlecht == BT_ST_Geschlecht.m ? "maennlich" : "weiblich"));
+                    d.Text = (person.Geschlecht == null ? "" : (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? "maennlich" : "weiblich"));
                     o.DataCollection.Add(d);
                     d = new SYRIVO.Net.BL.AntragKranken.NormRisk.Data();
                     d.N = "geburtsdatum";
@@ -350,7 +340,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                 if (kp != null)
                                 {
                                     // falls die Vp im Vertrag ist
-                                    if (kp.VersichertePerson.Where(x => x == vp).Any())
+                                    if (kp.VersichertePerson.Where(x => x.PartnerID == vp.PartnerID).Any())
                                     {
                                         // A product whose tariffs are all Baustein adds nothing.
                                         // The inner check repeats the same test per tariff, so

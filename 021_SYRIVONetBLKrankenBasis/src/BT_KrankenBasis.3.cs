@@ -25,19 +25,6 @@ namespace SYRIVO.Net.BL.KrankenBasis
         : BT_Basis
     {
         /// <summary>
-        /// Produkt, das getarifiert werden soll, und für welches ein Angebot eingeholt wird.
-        /// </summary>
-        public BT_Verkaufsprodukt Verkaufsprodukt
-        {
-            get
-            {
-                // This throws if Daten is not a BT_TAA or has no sales product; only the first
-                // sales product is ever used.
-                return (Daten as BT_TAA).Verkaufsprodukt[0];
-            }
-        }
-
-        /// <summary>
         /// Anlegen der Dictionaries für Personen
         /// </summary>
         /// <param name="_persindex">Index für Versicherungspersonen</param>

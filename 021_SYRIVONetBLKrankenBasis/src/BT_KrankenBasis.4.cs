@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                         {
                             // Maps each accepted result to its tariff through the product ID in
                             // the person's health product; blank output IDs are left out.
-                            string tarifID = this.TarifIdFuerAusgabe(this.KV_TarifID(HoleKrankenProdukt(_person.PartnerID).Elementarprodukt.OfType<BT_Tarif>().Where(t => ((BT_Produktbaustein)t).ID == ergebnisTarif.ProduktID).FirstOrDefault().TarifID));
+                            string tarifID = TarifIdFuerAusgabe(KV_TarifID(HoleKrankenProdukt(_person.PartnerID).Elementarprodukt.OfType<BT_Tarif>().Where(t => ((BT_Produktbaustein)t).ID == ergebnisTarif.ProduktID).FirstOrDefault().TarifID));
                             if (!string.IsNullOrWhiteSpace(tarifID))
                             {
                                 rueckgabe.Add(tarifID);

@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                         // person sets it back.
                                         if (pruefungTarif.Kondition.Count > 2)
                                         {
-                                            art = BT_ST_ArtPruefergebnis.Prüfung;
+                                            art = BT_ST_ArtPruefergebnis.Pruefung;
                                         }
                                         else
                                         {
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                                                 // Prüfung, while 1 + 1 = 2 keeps the acceptance.
                                                 if (konditionen > 2)
                                                 {
-                                                    art = BT_ST_ArtPruefergebnis.Prüfung;
+                                                    art = BT_ST_ArtPruefergebnis.Pruefung;
                                                 }
                                             }
                                         }
@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                 },
                 ID = Guid.NewGuid().ToString(),
 
-                Sparte = BT_ST_Sparte.Kranken,
+                Sparte = BT_ST_Sparte.Krankenversicherung_020,
                 Versicherungsunternehmen = new BT_Versicherungsunternehmen()
                 {
                     Konzerngesellschaft = BT_ST_Konzerngesellschaft.ZendelioVersicherungsAG
@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             // tariff with a fresh ID that the other overload adds.
             krankenprodukt.SetzeOderLoescheTarif(_tarif, true);
             krankenprodukt.ID = Guid.NewGuid().ToString();
-            krankenprodukt.Sparte = BT_ST_Sparte.Kranken;
+            krankenprodukt.Sparte = BT_ST_Sparte.Krankenversicherung_020;
             krankenprodukt.Versicherungsunternehmen = new BT_Versicherungsunternehmen()
                                                 {
                                                     Konzerngesellschaft = BT_ST_Konzerngesellschaft.ZendelioVersicherungsAG

@@ -108,19 +108,19 @@ namespace SYRIVO.Net.BL.KrankenBasis
 			}
 			if (_tarif == "SuH")
 			{
-				return BT_Tarif.KV_TARIFE.SuH;
+				return BT_Tarif.KV_TARIFE.SUH;
 			}
 			if (_tarif == "inForm")
 			{
-				return BT_Tarif.KV_TARIFE.inForm;
+				return BT_Tarif.KV_TARIFE.INFORM;
 			}
 			if (_tarif == "AMed")
 			{
-				return BT_Tarif.KV_TARIFE.AMed;
+				return BT_Tarif.KV_TARIFE.AMED;
 			}
 			if (_tarif == "FTbKV")
 			{
-				return BT_Tarif.KV_TARIFE.FTbKV;
+				return BT_Tarif.KV_TARIFE.FTBKV;
 			}
 			return BT_Tarif.KV_TARIFE.UNDEFINED;
 		}
@@ -139,19 +139,19 @@ namespace SYRIVO.Net.BL.KrankenBasis
 			{
 				return "TOP6+";
 			}
-			if (_tarifid == BT_Tarif.KV_TARIFE.SuH)
+			if (_tarifid == BT_Tarif.KV_TARIFE.SUH)
 			{
 				return "SuH";
 			}
-			if (_tarifid == BT_Tarif.KV_TARIFE.inForm)
+			if (_tarifid == BT_Tarif.KV_TARIFE.INFORM)
 			{
 				return "inForm";
 			}
-			if (_tarifid == BT_Tarif.KV_TARIFE.AMed)
+			if (_tarifid == BT_Tarif.KV_TARIFE.AMED)
 			{
 				return "AMed";
 			}
-			if (_tarifid == BT_Tarif.KV_TARIFE.FTbKV)
+			if (_tarifid == BT_Tarif.KV_TARIFE.FTBKV)
 			{
 				return "FTbKV";
 			}
@@ -182,15 +182,15 @@ namespace SYRIVO.Net.BL.KrankenBasis
 			}
 			if (_tarifID == "SuH")
 			{
-				return BT_Tarif.KV_TARIFE.SuH;
+				return BT_Tarif.KV_TARIFE.SUH;
 			}
 			if (_tarifID == "inForm")
 			{
-				return BT_Tarif.KV_TARIFE.inForm;
+				return BT_Tarif.KV_TARIFE.INFORM;
 			}
 			if (_tarifID == "AMed")
 			{
-				return BT_Tarif.KV_TARIFE.AMed;
+				return BT_Tarif.KV_TARIFE.AMED;
 			}
 			return BT_KrankenBasis.KV_TarifID(_tarifID);
 		}

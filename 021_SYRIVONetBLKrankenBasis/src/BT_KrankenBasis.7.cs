@@ -48,8 +48,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
                 // starts or ends with a comma.
                 if (myStrTarife != null) myStrTarife += ", ";
                 myStrTarife += TarifIdFuerAusgabe(KV_TarifID(myTarif.TarifID));
-                if (myTarif.AnwartschaftID == BT_ST_Anwartschaft.kleine) myStrTarife += " kl. AwV";
-                else if (myTarif.AnwartschaftID == BT_ST_Anwartschaft.große) myStrTarife += " gr. AwV";
+                if (myTarif.AnwartschaftID == BT_ST_Anwartschaft.KleineAnwartschaft_1) myStrTarife += " kl. AwV";
+                else if (myTarif.AnwartschaftID == BT_ST_Anwartschaft.GrosseAnwartschaft_2) myStrTarife += " gr. AwV";
                 // Daily-benefit tariffs append their amount in EUR, e.g. "KT 50 EUR".
                 if (myTarif.IstTagegeld()) myStrTarife += " " + myTarif.HoleTagegeld() + " EUR";
                 // The statutory-surcharge reason is appended only for the NURSTGZ tariff and only
@@ -96,43 +96,43 @@ namespace SYRIVO.Net.BL.KrankenBasis
                 // later reads. Keys are care levels 1 to 3 and values are monthly costs in EUR.
                 return new Dictionary<BT_ST_Bundesland, Dictionary<int, decimal>>
                 {
-                    { BT_ST_Bundesland.Sachsen, 
+                    { BT_ST_Bundesland.Sachsen_SC, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2378},{ 2, 2819},{ 3, 3287}
                         } 
                     },
-                    { BT_ST_Bundesland.NRW, 
+                    { BT_ST_Bundesland.NordrheinWestfalen_NW, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2561},{ 2, 2998},{ 3, 3538}
                         } 
                     },
-                    { BT_ST_Bundesland.Rheinland_Pfalz, 
+                    { BT_ST_Bundesland.RheinlandPfalz_RP, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2467},{ 2, 2855},{ 3, 3142}
                         } 
                     },
-                    { BT_ST_Bundesland.Niedersachsen, 
+                    { BT_ST_Bundesland.Niedersachsen_NDS, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2368 },{ 2, 2908 },{ 3, 3296 }//Bremen
                         } 
                     },
-                    { BT_ST_Bundesland.Bremen, 
+                    { BT_ST_Bundesland.Bremen_BR, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2368 },{ 2, 2908 },{ 3, 3296 }//Bremen
                         } 
                     },
-                    { BT_ST_Bundesland.Hessen, 
+                    { BT_ST_Bundesland.Hessen_HES, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 1981},{ 2, 2300},{ 3, 2812}
                         } 
                     },
-                    { BT_ST_Bundesland.Schleswig_Holstein, 
+                    { BT_ST_Bundesland.SchleswigHolstein_SH, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2248 },{ 2, 2903 },{ 3, 3339 }
@@ -144,49 +144,49 @@ namespace SYRIVO.Net.BL.KrankenBasis
                             { 1, 2492 },{ 2, 3071 },{ 3, 3655 }
                         } 
                     },
-                    { BT_ST_Bundesland.Bayern, 
+                    { BT_ST_Bundesland.Bayern_BY, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2383 },{ 2, 2893 },{ 3, 3401 }
                         } 
                     },
-                    { BT_ST_Bundesland.Brandenburg, 
+                    { BT_ST_Bundesland.Brandenburg_BB, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 1930},{ 2, 2296},{ 3, 2738}
                         } 
                     },
-                    { BT_ST_Bundesland.Mecklenburg_Vorpommern, 
+                    { BT_ST_Bundesland.MecklenburgVorpommern_MV, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2276},{ 2, 2665},{ 3, 3064}
                         } 
                     },
-                    { BT_ST_Bundesland.Hamburg, 
+                    { BT_ST_Bundesland.Hamburg_HBG, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2732 },{ 2, 3282 },{ 3, 3853 }
                         } 
                     },
-                    { BT_ST_Bundesland.Saarland, 
+                    { BT_ST_Bundesland.Saarland_SL, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2407 },{ 2, 2802 },{ 3, 3460 }
                         } 
                     },
-                    { BT_ST_Bundesland.Thueringen, 
+                    { BT_ST_Bundesland.Thueringen_TH, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 2543 },{ 2, 3072 },{ 3, 3595 }
                         } 
                     },
-                    { BT_ST_Bundesland.Sachsen_Anhalt, 
+                    { BT_ST_Bundesland.SachsenAnhalt_SA, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 1811},{ 2, 2149},{ 3, 2641}
                         } 
                     },
-                    { BT_ST_Bundesland.BadenWuerttemberg, 
+                    { BT_ST_Bundesland.BadenWuerttemberg_BW, 
                         new Dictionary<int, decimal>
                         {
                             { 1, 1901},{ 2, 2268},{ 3, 2559}
@@ -291,38 +291,38 @@ namespace SYRIVO.Net.BL.KrankenBasis
             {
                 switch (_bundesland.Value)
                 {
-                    case BT_ST_Bundesland.Rheinland_Pfalz:
+                    case BT_ST_Bundesland.RheinlandPfalz_RP:
                     case BT_ST_Bundesland.Berlin:
-                    case BT_ST_Bundesland.Mecklenburg_Vorpommern:
-                    case BT_ST_Bundesland.Hamburg:
-                    case BT_ST_Bundesland.Sachsen_Anhalt:
+                    case BT_ST_Bundesland.MecklenburgVorpommern_MV:
+                    case BT_ST_Bundesland.Hamburg_HBG:
+                    case BT_ST_Bundesland.SachsenAnhalt_SA:
                     case BT_ST_Bundesland.Mecklenburg_Vorpomm:
                     case BT_ST_Bundesland.KeinBundesland:
                         return 18000;
-                    case BT_ST_Bundesland.Hessen:
-                    case BT_ST_Bundesland.Niedersachsen:
-                    case BT_ST_Bundesland.Bremen:
-                    case BT_ST_Bundesland.Brandenburg:
-                    case BT_ST_Bundesland.Sachsen:
+                    case BT_ST_Bundesland.Hessen_HES:
+                    case BT_ST_Bundesland.Niedersachsen_NDS:
+                    case BT_ST_Bundesland.Bremen_BR:
+                    case BT_ST_Bundesland.Brandenburg_BB:
+                    case BT_ST_Bundesland.Sachsen_SC:
                         return 17000;
-                    case BT_ST_Bundesland.BadenWuerttemberg:
+                    case BT_ST_Bundesland.BadenWuerttemberg_BW:
                         // In Baden-Württemberg the higher limit applies only to police officers
                         // who are neither trainees nor entitled to free medical care.
                         if (_istPolizist && !_istAzubi && !_hatFreieHeilfuersorge)
                             return 18000;
                         else return 17000;
-                    case BT_ST_Bundesland.NRW:
+                    case BT_ST_Bundesland.NordrheinWestfalen_NW:
                         // In NRW an unknown date of appointment (null) is treated like an
                         // appointment after the cut-off date.
                         if (_verbeamtungVorStichtag == true) return 18000;
                         else return 10000;
-                    case BT_ST_Bundesland.Saarland:
+                    case BT_ST_Bundesland.Saarland_SL:
                         return 20450;
-                    case BT_ST_Bundesland.Thueringen:
+                    case BT_ST_Bundesland.Thueringen_TH:
                         return 16000;
-                    case BT_ST_Bundesland.Schleswig_Holstein:
+                    case BT_ST_Bundesland.SchleswigHolstein_SH:
                         return 10000;
-                    case BT_ST_Bundesland.Bayern:
+                    case BT_ST_Bundesland.Bayern_BY:
                         return 8652;
                 }
             }

@@ -15,11 +15,6 @@ namespace SYRIVO.Net.BL.KrankenBasis
 
     public partial class BT_KrankenBasis : BT_Basis
     {
-        /// <summary>
-        /// This uses the first sales product only, and throws if the list is empty.
-        /// </summary>
-        public BT_Verkaufsprodukt Verkaufsprodukt => 
-            base.TAA.Verkaufsprodukt[0];
         protected void SortiereTarife(BT_KrankenProdukt _produkt)
         {
             if ((_produkt == null) || (_produkt.Elementarprodukt == null))

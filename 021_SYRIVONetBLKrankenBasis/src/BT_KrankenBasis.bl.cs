@@ -6,13 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Basis;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.Global.Logging.Schnittstelle;
 
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -22,9 +17,7 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Basis.Datentypen;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.Global.API.Schnittstelle;
 
 #endregion
 

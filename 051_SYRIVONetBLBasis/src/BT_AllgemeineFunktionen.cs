@@ -371,5 +371,53 @@ namespace SYRIVO.Net.BL.Basis
         }
 
         #endregion
+
+        #region Umlaute
+
+        /// <summary>
+        /// Ersetzt die Umschreibungen ae, oe, ue (auch groß geschrieben) durch die Umlaute ä, ö, ü,
+        /// z. B. "Baecker" zu "Bäcker". Null bleibt null.
+        /// </summary>
+        public static string ZuUmlautmachen(string _text)
+        {
+            if (_text == null)
+            {
+                return null;
+            }
+
+            return _text.Replace("ae", "ä").Replace("oe", "ö").Replace("ue", "ü")
+                        .Replace("Ae", "Ä").Replace("Oe", "Ö").Replace("Ue", "Ü");
+        }
+
+        #endregion
+
+        #region Zip
+
+        /// <summary>
+        /// Entpackt ein (ggf. mit Passwort verschlüsseltes) Zip-Archiv aus einer Ressource und
+        /// liefert den Text seiner Einträge, in der Reihenfolge des Archivs aneinandergehängt.
+        /// Ohne Kodierung wird die Standardkodierung des Systems verwendet.
+        /// </summary>
+        public static string EntpackenZip(this byte[] _bytes, Encoding _encoding = null, string _passwort = null)
+        {
+            var inhalt = new StringBuilder();
+            using (var stream = new System.IO.MemoryStream(_bytes))
+            using (var zipStream = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(stream))
+            {
+                zipStream.Password = _passwort;
+                while (zipStream.GetNextEntry() != null)
+                {
+                    using (var eintrag = new System.IO.MemoryStream())
+                    {
+                        zipStream.CopyTo(eintrag);
+                        inhalt.Append((_encoding ?? Encoding.Default).GetString(eintrag.ToArray()));
+                    }
+                }
+            }
+
+            return inhalt.ToString();
+        }
+
+        #endregion
     }
 }

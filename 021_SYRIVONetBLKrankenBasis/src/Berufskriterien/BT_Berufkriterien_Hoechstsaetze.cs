@@ -49,12 +49,12 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
 
             // Without the overall result there is no basic insurability, so the method gives up
             // before reading any limits.
-            if (!resultDic.Any(_dic => _dic.Key == BT_BLNormRisk.AnfrageArt.Gesamt.ToString()))
+            if (!resultDic.Any(_dic => _dic.Key == BT_BLNormRisk.AnfrageArt.Beruf.ToString()))
             {
                 return false;
             }
 
-            var gesamt = resultDic.FirstOrDefault(_dic => _dic.Key == BT_BLNormRisk.AnfrageArt.Gesamt.ToString()).Value;
+            var gesamt = resultDic.FirstOrDefault(_dic => _dic.Key == BT_BLNormRisk.AnfrageArt.Beruf.ToString()).Value;
 
             //Allgemeines zum Beruf: Versicherbarkeit allgemein
             if (gesamt == null || gesamt.Beruf == null)
@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
             if (output[EnumListe.IndexOf(ZugriffEnum.BerufVersicherbar)] == "1")
             {
                 //Vollversicherung mit Mitarbeiter, dazu die VPS-Freigaben für die TS- und TF-Tarife
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, false))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, false))))
                 {
                     return false;
                 }
@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 // GetDicIndexFuerNormRiskRequest builds from five flags. Judging by the block
                 // comments and pattern, the flags are TA, full cover, supplementary cover,
                 // employees and start-up.
-                var berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, false))).Value;
+                var berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, false))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -132,27 +132,27 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                     // The checks use Contains in an else-if chain, so a class name
                                     // matching several tariff names enables only the first one.
                                     // The order of the checks matters.
-                                    if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()))
+                                    if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()))
                                     {
                                         vpsTS2 = true;
                                     }
-                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()))
+                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()))
                                     {
                                         vpsTS3 = true;
                                     }
-                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()))
+                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()))
                                     {
                                         vpsTS4 = true;
                                     }
-                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()))
+                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()))
                                     {
                                         vpsTS6 = true;
                                     }
-                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()))
+                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()))
                                     {
                                         vpsTF3 = true;
                                     }
-                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()))
+                                    else if (VPSKlasse.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()))
                                     {
                                         vpsTF6 = true;
                                     }
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                         }
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                         }
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                         }
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                         }
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
@@ -292,11 +292,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Zusatzversicherung mit Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, false))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, false))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, false))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, false))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -311,28 +311,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_HoechstZusatzMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_HoechstZusatzMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_HoechstZusatzMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
@@ -368,14 +368,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_HoechstZusatzMitMitarbeiter)] = tf.Hoechstsatz;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
@@ -393,11 +393,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Allein mit Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, false))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, false))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, false))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, false))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -412,28 +412,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_AlleinVersicherbarMitMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_AlleinVersicherbarMitMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_AlleinVersicherbarMitMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -453,14 +453,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_AlleinVersicherbarMitMitarbeiter)] = tf.Versicherbar;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
@@ -473,11 +473,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Vollversicherung ohne Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, false))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, false))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, false))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, false))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -492,28 +492,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_HoechstVollOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_HoechstVollOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_HoechstVollOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
@@ -547,14 +547,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_HoechstVollOhneMitarbeiter)] = tf.Hoechstsatz;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
@@ -572,11 +572,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Zusatzversicherung ohne Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, false))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, false))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, false))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, false))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -591,28 +591,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_HoechstZusatzOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_HoechstZusatzOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_HoechstZusatzOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
@@ -646,14 +646,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_HoechstZusatzOhneMitarbeiter)] = tf.Hoechstsatz;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
@@ -671,11 +671,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Allein ohne Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, false))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, false))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, false))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, false))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -690,28 +690,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_AlleinVersicherbarOhneMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_AlleinVersicherbarOhneMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_AlleinVersicherbarOhneMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -731,14 +731,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_AlleinVersicherbarOhneMitarbeiter)] = tf.Versicherbar;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
@@ -751,11 +751,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Vollversicherung bei Neugründung mit Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, true))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, true))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, true))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, true, true))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -770,28 +770,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_HoechstVollNeugruendungMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_HoechstVollNeugruendungMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_HoechstVollNeugruendungMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
@@ -825,14 +825,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_HoechstVollNeugruendungMitMitarbeiter)] = tf.Hoechstsatz;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
@@ -850,11 +850,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Zusatzversicherung bei Neugründung mit Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, true))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, true))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, true))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, true, true))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -869,28 +869,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_HoechstZusatzNeugruendungMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_HoechstZusatzNeugruendungMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_HoechstZusatzNeugruendungMitMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
@@ -924,14 +924,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_HoechstZusatzNeugruendungMitMitarbeiter)] = tf.Hoechstsatz;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
@@ -949,11 +949,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Allein bei Neugründung mit Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, true))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, true))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, true))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, true, true))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -968,28 +968,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_AlleinVersicherbarNeugruendungMitMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_AlleinVersicherbarNeugruendungMitMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_AlleinVersicherbarNeugruendungMitMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -1009,14 +1009,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_AlleinVersicherbarNeugruendungMitMitarbeiter)] = tf.Versicherbar;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
@@ -1029,11 +1029,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Vollversicherung bei Neugründung ohne Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, true))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, true))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, true))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, true, false, false, true))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -1048,28 +1048,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_HoechstVollNeugruendungOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_HoechstVollNeugruendungOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_HoechstVollNeugruendungOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
@@ -1103,14 +1103,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_HoechstVollNeugruendungOhneMitarbeiter)] = tf.Hoechstsatz;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
@@ -1128,11 +1128,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Zusatzversicherung bei Neugründung ohne Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, true))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, true))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, true))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, true, false, true))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -1147,28 +1147,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_HoechstZusatzNeugruendungOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_HoechstZusatzNeugruendungOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_HoechstZusatzNeugruendungOhneMitarbeiter)] = ts.Hoechstsatz;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null && ts.Hoechstsatz != null)
                                     {
@@ -1202,14 +1202,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_HoechstZusatzNeugruendungOhneMitarbeiter)] = tf.Hoechstsatz;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null && tf.Hoechstsatz != null)
                                     {
@@ -1227,11 +1227,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                 }
 
                 //Allein bei Neugründung ohne Mitarbeiter
-                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, true))))
+                if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, true))))
                 {
                     return false;
                 }
-                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, true))).Value;
+                berufEinzel = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(false, false, false, false, true))).Value;
 
                 if (berufEinzel == null || berufEinzel.VPS == null)
                 {
@@ -1246,28 +1246,28 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ts.Name != null)
                             {
-                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS2.ToString()) && vpsTS2)
+                                if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS2.ToString()) && vpsTS2)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS2_AlleinVersicherbarNeugruendungOhneMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS3.ToString()) && vpsTS3)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS3.ToString()) && vpsTS3)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS3_AlleinVersicherbarNeugruendungOhneMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS4.ToString()) && vpsTS4)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS4.ToString()) && vpsTS4)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TS4_AlleinVersicherbarNeugruendungOhneMitarbeiter)] = ts.Versicherbar;
                                     }
                                 }
-                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TS6.ToString()) && vpsTS6)
+                                else if (ts.Name.Contains(BT_Tarif.KV_TARIFE.TS6.ToString()) && vpsTS6)
                                 {
                                     if (ts.Versicherbar != null)
                                     {
@@ -1287,14 +1287,14 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (tf.Name != null)
                             {
-                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF3.ToString()) && vpsTF3)
+                                if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF3.ToString()) && vpsTF3)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
                                         output[EnumListe.IndexOf(ZugriffEnum.TF3_AlleinVersicherbarNeugruendungOhneMitarbeiter)] = tf.Versicherbar;
                                     }
                                 }
-                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TF6.ToString()) && vpsTF6)
+                                else if (tf.Name.Contains(BT_Tarif.KV_TARIFE.TF6.ToString()) && vpsTF6)
                                 {
                                     if (tf.Versicherbar != null)
                                     {
@@ -1310,11 +1310,11 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
 
                 if (_mitTA)
                 {
-                    if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(true, false, false, false, false))))
+                    if (!resultDic.Any(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(true, false, false, false, false))))
                     {
                         return false;
                     }
-                    var berufTA = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.VpsTarifTarifwerkMitTFHalbJahr.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(true, false, false, false, false))).Value;
+                    var berufTA = resultDic.FirstOrDefault(_dic => _dic.Key == string.Concat(BT_BLNormRisk.AnfrageArt.Person.ToString(), BT_BLNormRisk.GetDicIndexFuerNormRiskRequest(true, false, false, false, false))).Value;
 
                     if (berufTA == null || berufTA.VPS == null)
                     {
@@ -1327,7 +1327,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                         {
                             if (ta.Name != null)
                             {
-                                if (ta.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TA6.ToString()))
+                                if (ta.Name.Contains(BT_Tarif.KV_TARIFE.TA6.ToString()))
                                 {
                                     if (ta.Versicherbar != null)
                                     {
@@ -1363,7 +1363,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                         }
                                     }
                                 }
-                                else if (ta.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TA13.ToString()))
+                                else if (ta.Name.Contains(BT_Tarif.KV_TARIFE.TA13.ToString()))
                                 {
                                     if (ta.Versicherbar != null)
                                     {
@@ -1382,7 +1382,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                         }
                                     }
                                 }
-                                else if (ta.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TA26.ToString()))
+                                else if (ta.Name.Contains(BT_Tarif.KV_TARIFE.TA26.ToString()))
                                 {
                                     if (ta.Versicherbar != null)
                                     {
@@ -1401,7 +1401,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
                                         }
                                     }
                                 }
-                                else if (ta.Name.Contains(BT_Tarif.KV_TARIFE.Tagegeld_TA52.ToString()) && ta.Versicherbar != null)
+                                else if (ta.Name.Contains(BT_Tarif.KV_TARIFE.TA52.ToString()) && ta.Versicherbar != null)
                                 {
                                     output[EnumListe.IndexOf(ZugriffEnum.TA52_Versicherbar)] = ta.Versicherbar;
 

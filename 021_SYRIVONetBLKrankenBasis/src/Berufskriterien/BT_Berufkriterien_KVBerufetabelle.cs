@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.EntitaetenKlassen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Services;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Bgvg;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sparte.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Schaden;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
 namespace SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv
@@ -153,13 +149,13 @@ namespace SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv
 
                 switch (zahlweise)
                 {
-                    case BT_ST_Zahlungsweise.Quart:
+                    case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                         zulageBasis = 3.0M;
                         break;
-                    case BT_ST_Zahlungsweise.HalbJ:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         zulageBasis = 6.0M;
                         break;
-                    case BT_ST_Zahlungsweise.J:
+                    case BT_ST_Zahlungsweise.Jaehrlich_1:
                         zulageBasis = 12.0M;
                         break;
                 }
@@ -180,7 +176,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv
             int anzahl = produkt.AnzahlPersonen(taa);
             // Without a chosen payment interval, monthly is assumed, which leaves fixed employer
             // amounts unscaled.
-            BT_ST_Zahlungsweise zahlweise = produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.M;
+            BT_ST_Zahlungsweise zahlweise = produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8;
 
             // The employer share is computed per tariff on the single-person premium and only then
             // multiplied by the head count. Rounding therefore happens per person, not on the
@@ -194,7 +190,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv
         public static decimal GetAgAnteil(this BT_Produkt produkt, BT_TAA taa)
         {
             int anzahl = produkt.AnzahlPersonen(taa);
-            BT_ST_Zahlungsweise zahlweise = produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.M;
+            BT_ST_Zahlungsweise zahlweise = produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8;
 
             return produkt.Elementarprodukt.Cast<BT_Tarif>().Select(tarif => anzahl * GetAgAnteil(tarif.Get_BruttobeitragGemaessZahlweise(), tarif.FinanzierungID, zahlweise, taa)).Sum();
         }

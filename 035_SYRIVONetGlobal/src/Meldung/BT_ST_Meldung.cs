@@ -335,6 +335,12 @@ namespace SYRIVO.Net.Global.Meldung
         UnbekanntesODERFehler,
         Werteanpassung,
         _0,
-        SIMULATION38
+        SIMULATION38,
+        [System.Runtime.Serialization.EnumMember(Value="HinweisBerufsgruppeNichtVersicherbar")]
+        HinweisBerufsgruppeNichtVersicherbar,
+        [System.Runtime.Serialization.EnumMember(Value="I600003")]
+        I600003,
+        [System.Runtime.Serialization.EnumMember(Value="MIBENIX_RegelVerletzung")]
+        MIBENIX_RegelVerletzung,
     };
 }

@@ -18,7 +18,11 @@ namespace SYRIVO.Net.Global.Meldung
         Hinweis,
 
         [EnumMember ( Value = "Warnung" )]
-        Warnung
+        Warnung,
+        [System.Runtime.Serialization.EnumMember(Value="E")]
+        E,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerBearbeitbar")]
+        FehlerBearbeitbar,
     };
 
 }

@@ -128,7 +128,7 @@ namespace SYRIVO.Net.Global.Suche
                                                                           bool _kleinGrossSchreibungIgnorieren,
                                                                           bool _sonderzeichenEntfernen,
                                                                           bool _nachRelevanzundAlphabetSortieren,
-                                                                          bool _useCache,
+                                                                          bool _useCache = true,
                                                                           bool _optimierungKVBeruf = false,
                                                                           bool _sucheTrotzExaktemTreffer = false)
         {

@@ -124,6 +124,8 @@ namespace SYRIVO.Net.Global.Version
         GMZ,
         KFZ,
         KSP,
-        AssisPlan
+        AssisPlan,
+        DuevKrankenanträgeOnline,
+        KrankenAntragModul2013,
     }
 }

@@ -77,6 +77,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		SteuerFrei_DKonto,
 		[System.Runtime.Serialization.EnumMember(Value = "bAV_Abgabe_SteuerFrei")]
 		bAV_Abgabe_SteuerFrei,
+		[System.Runtime.Serialization.EnumMember(Value="KV")]
+		KV,
+		[System.Runtime.Serialization.EnumMember(Value="PflegezusatzversicherungZahlbeitragV")]
+		PflegezusatzversicherungZahlbeitragV,
 	}
 }
 

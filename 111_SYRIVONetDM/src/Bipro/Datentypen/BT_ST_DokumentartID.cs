@@ -154,5 +154,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		BT_ST_DokumentartID_D400,
 		[EnumMember(Value="BT_ST_DokumentartID_D920")]
 		BT_ST_DokumentartID_D920,
+		[System.Runtime.Serialization.EnumMember(Value="BeratungsdokumentationMedizin")]
+		BeratungsdokumentationMedizin,
+		[System.Runtime.Serialization.EnumMember(Value="EEAntrag")]
+		EEAntrag,
+		[System.Runtime.Serialization.EnumMember(Value="Poststueck")]
+		Poststueck,
+		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
+		Sonstige,
 	}
 }

@@ -537,6 +537,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="BeitragsFinanziert")]
         BeitragsFinanziert,
+        [System.Runtime.Serialization.EnumMember(Value="AG")]
+        AG,
+        [System.Runtime.Serialization.EnumMember(Value="AN")]
+        AN,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

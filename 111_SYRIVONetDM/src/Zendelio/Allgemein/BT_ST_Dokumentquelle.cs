@@ -53,5 +53,11 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		MakroUnterschreiben,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="BT_E_MBSBriefdruck")]
 		BT_E_MBSBriefdruck,
+		[System.Runtime.Serialization.EnumMember(Value="Anbieter")]
+		Anbieter,
+		[System.Runtime.Serialization.EnumMember(Value="Antragsteller")]
+		Antragsteller,
+		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
+		Sonstige,
 	}
 }

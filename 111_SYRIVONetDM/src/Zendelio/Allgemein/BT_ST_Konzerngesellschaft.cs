@@ -74,5 +74,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Solbeto,
         [EnumMember(Value = "UeberRegional")]
         UeberRegional,
+        [System.Runtime.Serialization.EnumMember(Value="ZendelioVersicherungsAG")]
+        ZendelioVersicherungsAG,
     }
 }

@@ -162,6 +162,14 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 				this.m_Unterlage = value;
 			}
 		}
+		/// <summary>
+		/// Ordnungsbegriffe der Kostenart; der erste nennt die TarifID des Tarifs, zu dem die
+		/// Kostenart gehört.
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[XmlElement(ElementName="OrdnungsbegriffKostenart", IsNullable=false, Namespace="http://services.versicherer.example/bipro/nvg-kranken")]
+		public System.Collections.Generic.List<string> OrdnungsbegriffKostenart { get; set; }
+
 		#endregion
 
 

@@ -170,6 +170,13 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 				this.m_Kondition = value;
 			}
 		}
+		/// <summary>
+		/// TarifID des geprüften Tarifs.
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[XmlElement(ElementName="TarifID", IsNullable=false, Namespace="http://services.versicherer.example/bipro/nvg-kranken")]
+		public string TarifID { get; set; }
+
 		#endregion
 
 

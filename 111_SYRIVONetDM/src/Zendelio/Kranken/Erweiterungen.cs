@@ -75,6 +75,12 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 
         [EnumMember(Value = "VollkostenTarif")]
         VollkostenTarif,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Versicherungsart_Kranken")]
+        BT_Versicherungsart_Kranken,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Versicherungsart_Pflege")]
+        BT_Versicherungsart_Pflege,
+        [System.Runtime.Serialization.EnumMember(Value="ambulante")]
+        ambulante,
     }
 
     /// <summary>

@@ -66,7 +66,15 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "Gesundheit")]
         Gesundheit,
         [EnumMember(Value = "Gesamt")]
-        Gesamt
+        Gesamt,
+        [System.Runtime.Serialization.EnumMember(Value="ArtNormRisikopruefung")]
+        ArtNormRisikopruefung,
+        [System.Runtime.Serialization.EnumMember(Value="IstKrankenantrag")]
+        IstKrankenantrag,
+        [System.Runtime.Serialization.EnumMember(Value="Normrisikopruefung")]
+        Normrisikopruefung,
+        [System.Runtime.Serialization.EnumMember(Value="VVGAbsicherung")]
+        VVGAbsicherung,
     }
     #endregion
 
@@ -85,7 +93,35 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "Pruefung")]
         Pruefung,
         [EnumMember(Value = "Ablehnung")]
-        Ablehnung
+        Ablehnung,
+        [System.Runtime.Serialization.EnumMember(Value="Annahme")]
+        Annahme,
+        [System.Runtime.Serialization.EnumMember(Value="AnnahmeNachEntsprechung")]
+        AnnahmeNachEntsprechung,
+        [System.Runtime.Serialization.EnumMember(Value="IstAblehnung")]
+        IstAblehnung,
+        [System.Runtime.Serialization.EnumMember(Value="IstAblehnungVonEinzelleistungen")]
+        IstAblehnungVonEinzelleistungen,
+        [System.Runtime.Serialization.EnumMember(Value="IstInformationMitBearbeitung")]
+        IstInformationMitBearbeitung,
+        [System.Runtime.Serialization.EnumMember(Value="IstVertragsaenderung")]
+        IstVertragsaenderung,
+        [System.Runtime.Serialization.EnumMember(Value="NichtVersicherbar")]
+        NichtVersicherbar,
+        [System.Runtime.Serialization.EnumMember(Value="Pruefung_nicht_moeglich")]
+        Pruefung_nicht_moeglich,
+        [System.Runtime.Serialization.EnumMember(Value="VorlaeufigeDeckung")]
+        VorlaeufigeDeckung,
+        [System.Runtime.Serialization.EnumMember(Value="Zusatztarif_angenommen")]
+        Zusatztarif_angenommen,
+        [System.Runtime.Serialization.EnumMember(Value="erhöhtes_Risiko_Ablehnung")]
+        erhöhtes_Risiko_Ablehnung,
+        [System.Runtime.Serialization.EnumMember(Value="erhöhtes_Risiko_Angebot")]
+        erhöhtes_Risiko_Angebot,
+        [System.Runtime.Serialization.EnumMember(Value="gutachterliche_Pruefung_notwendig")]
+        gutachterliche_Pruefung_notwendig,
+        [System.Runtime.Serialization.EnumMember(Value="kein_erhöhtes_Risiko")]
+        kein_erhöhtes_Risiko,
     }
     #endregion
     #endregion

@@ -78,5 +78,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="NF")]
         NF,
+        [System.Runtime.Serialization.EnumMember(Value="Berlin")]
+        Berlin,
+        [System.Runtime.Serialization.EnumMember(Value="KeinBundesland")]
+        KeinBundesland,
+        [System.Runtime.Serialization.EnumMember(Value="Mecklenburg_Vorpomm")]
+        Mecklenburg_Vorpomm,
     }
 }

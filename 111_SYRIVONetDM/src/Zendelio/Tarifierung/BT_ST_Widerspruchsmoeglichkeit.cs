@@ -26,5 +26,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="keineAngabe")]
         keineAngabe,
+        [System.Runtime.Serialization.EnumMember(Value="Nein")]
+        Nein,
     }
 }
