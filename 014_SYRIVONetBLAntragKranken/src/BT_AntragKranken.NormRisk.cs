@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.AntragKranken
 
                 if (e is BT_Gliederungspunkt)
                 {
-                    var element = (e as BT_Gliederungspunkt).Element;
+                    List<BT_Element> element = (e as BT_Gliederungspunkt).Element;
                     // Sections are handled recursively on their own element list. The loop only
                     // goes on when every answer inside the section was accepted.
                     if (FuegeAntwortenInNormRiskSchnittstelleEin(_indexVP, ref element, ref _objectVP, 
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                     foreach (var f in (e as BT_KomplexeFrage).EinfacheFrage)
                     {
                         i2++;
-                        BT_EinfacheFrage vNext = null;
+                        vNext = null;
                         // Nachfolgende Frage vorhanden?
                         if (i2 < (e as BT_KomplexeFrage).EinfacheFrage.Count -1)
                             vNext = ((e as BT_KomplexeFrage).EinfacheFrage[i2 + 1]);
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                     }
                     else
                     {
-                        var element = frage.Element;
+                        List<BT_Element> element = frage.Element;
                         // prüfung Host nicht an und keine Antworten im XVV174 für die GP -> Frage in Array verankern (Gesundheit ohne Fragen!)
                         if (_hostGesundheitspruefung || element.Any(_e => _e is BT_EinfacheFrage && (_e as BT_EinfacheFrage).FachlicheID.Contains(Formular.Object.Name)))
                         {

@@ -4,8 +4,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Benutzerverwaltung;
-using SYRIVO.Net.Global.BT_Error;
 using SYRIVO.Net.BL.AntragKranken.NormRisk;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Basis;
@@ -362,12 +360,12 @@ namespace SYRIVO.Net.BL.AntragKranken
                                         if (objekt.DataCollection[ida].N == relation.Wert)
                                         {
                                             NormRisk.Relation relationAdresse = new NormRisk.Relation();
-                                            NormRisk.DataEntry dTemp = new NormRisk.DataEntry();
+                                            NormRisk.D dTemp = new NormRisk.D();
                                             dTemp.N = "/";
                                             relationAdresse.DCollection.Add(dTemp);
                                             foreach(NormRisk.AddressEntry aTemp in adresse.A)
                                             {
-                                                dTemp = new NormRisk.DataEntry();
+                                                dTemp = new NormRisk.D();
                                                 dTemp.N = aTemp.N;
                                                 // The relation path copies each address index,
                                                 // except the last one. That gets the index the new
@@ -403,12 +401,12 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                 if(objekt.DataCollection[ida].Object.DataCollection[f].N == relation.Wert)
                                                 {
                                                     NormRisk.Relation relationAdresse = new NormRisk.Relation();
-                                                    NormRisk.DataEntry dTemp = new NormRisk.DataEntry();
+                                                    NormRisk.D dTemp = new NormRisk.D();
                                                     dTemp.N = "/";
                                                     relationAdresse.DCollection.Add(dTemp);
                                                     foreach (NormRisk.AddressEntry aTemp in adresse.A)
                                                     {
-                                                        dTemp = new NormRisk.DataEntry();
+                                                        dTemp = new NormRisk.D();
                                                         dTemp.N = aTemp.N;
                                                         if (aTemp == adresse.A.Last())
                                                         {
@@ -453,12 +451,12 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                     data = new NormRisk.Data();
                                                     data.N = medikamentenGruppe;
                                                     NormRisk.Relation relationAdresse = new NormRisk.Relation();
-                                                    NormRisk.DataEntry dTemp = new NormRisk.DataEntry();
+                                                    NormRisk.D dTemp = new NormRisk.D();
                                                     dTemp.N = "/";
                                                     relationAdresse.DCollection.Add(dTemp);
                                                     foreach (NormRisk.AddressEntry aTemp in adresse.A)
                                                     {
-                                                        dTemp = new NormRisk.DataEntry();
+                                                        dTemp = new NormRisk.D();
                                                         dTemp.N = aTemp.N;
                                                         if (aTemp == adresse.A.Last())
                                                         {

@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                 if (this.basis.GesundheitsfragenNoetig(vp))
                 {
                     //Erstmal die Risikopruefung suchen, mit der alle kommenden Fragen gesammelt werden
-                    List<BT_Fragenkomplex> risikopruefungFuerVP = this.SucheErstelleRisikopruefungFuerVP(vp);
+                    List<BT_Fragenkomplex> risikopruefungFuerVP = SucheErstelleRisikopruefungFuerVP(vp);
                     // The locks are lifted before processing, so previously locked outline items
                     // can be changed again. The lock is set again at the end.
                     this.LoescheSperrenFlag(risikopruefungFuerVP);
@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                     // with InstanceID "true" if it has a first result with an ArtID.
                     if (this.LoescheAusFragenKomplex(ref risikopruefungFuerVP, _gesundheitspruefungHost))
                     {
-                        BT_Antragspruefung antragspruefung = this.SucheErstelleAntragspruefung(BT_ST_ArtAntragspruefung.NormRisk);
+                        BT_Antragspruefung antragspruefung = this.SucheErstelleAntragspruefung(BT_ST_ArtAntragspruefung.Normrisikopruefung);
                         if (antragspruefung.Pruefergebnis != null && antragspruefung.Pruefergebnis.Count > 0 && antragspruefung.Pruefergebnis[0].ArtID != null)
                         {
                             antragspruefung.InstanzID = "true";
@@ -89,13 +89,13 @@ namespace SYRIVO.Net.BL.AntragKranken
                                 letzteFrageDerVorherigenAntwort = letzteFrage;
                                 Addr riskAddr = new Addr();
                                 BT_WertMitID vpersnum_id = letzteFrage.LiefereTechnischeInfo("Adresse");
-                                this.ZerlegeFachlicheIdInAdresse(letzteFrage.FachlicheID, ref riskAddr, 0);
+                                ZerlegeFachlicheIdInAdresse(letzteFrage.FachlicheID, ref riskAddr, 0);
                                 // If the address ends at "vps", the person number from the
                                 // "Adresse" technical info is appended and the ID is split again,
                                 // so the address also holds the person level.
                                 if (riskAddr.A.Last().N == "vps" && vpersnum_id != null)
                                 {
-                                    this.ZerlegeFachlicheIdInAdresse(letzteFrage.FachlicheID + "/" + vpersnum_id.Wert, ref riskAddr, 0);
+                                    ZerlegeFachlicheIdInAdresse(letzteFrage.FachlicheID + "/" + vpersnum_id.Wert, ref riskAddr, 0);
                                 }
                                 // The follow-up works on a clone, so changing Class and address
                                 // does not affect NormRiskRequest, which is still used for the
@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                         }
                     }
                     //Zu verarebitende NormRiskResult in die technische Risikopruefung parsen
-                    risikopruefungFuerVP = this.SucheErstelleRisikopruefungFuerVP(vp);
+                    risikopruefungFuerVP = SucheErstelleRisikopruefungFuerVP(vp);
                     BT_Fragenkomplex risikoGesundheit = risikopruefungFuerVP.Where(_r => _r.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit).FirstOrDefault();
                     bool ignoreNormRiskWarning = false;
                     if (NormRiskResult != null)
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                         try
                         {
                             this.RisikoPruefungFuerArztanfrage(this.AktuellerBenutzer);
-                            BT_Antragspruefung antragspruefung = this.SucheErstelleAntragspruefung(BT_ST_ArtAntragspruefung.NormRisk);
+                            BT_Antragspruefung antragspruefung = this.SucheErstelleAntragspruefung(BT_ST_ArtAntragspruefung.Normrisikopruefung);
                             if (antragspruefung != null && antragspruefung.Pruefergebnis != null && antragspruefung.Pruefergebnis.Count > 0)
                             {
                                 BT_PruefergebnisJeVP pruefungFuerVP = antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.Where(_p => _p.BetroffenePerson.PartnerID == vp.PartnerID).FirstOrDefault();
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                 else
                 {
                     //falls keine Gesundheitsfragen noetig sind -> lösche die Gesundheitsfragen komplett
-                    List<BT_Fragenkomplex> risikopruefungFuerVP = this.SucheErstelleRisikopruefungFuerVP(vp);
+                    List<BT_Fragenkomplex> risikopruefungFuerVP = SucheErstelleRisikopruefungFuerVP(vp);
                     // Without a need for health questions, only the health question complex is
                     // removed. Other complexes of the risk check stay.
                     BT_Fragenkomplex gesundFragenkomplex = risikopruefungFuerVP.Where(_r => _r.ArtID == BT_EnumFragenkomplexArtBasis.Gesundheit).FirstOrDefault();

@@ -824,7 +824,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                 _neuesHost.SelectForm.IndexOf("Selection"), 9);
                                         }
 
-                                        var _zeigerInDrucktabelle = new DataEntry();
+                                        var _zeigerInDrucktabelle = new D();
                                         // The print-table pointer takes name and index from the
                                         // entry address. A missing name is replaced by a fixed
                                         // name per class.
@@ -1208,25 +1208,25 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             // service.
                                             if (_auswahl.Wert == "Medikament")
                                             {
-                                                _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.medikamente;
+                                                _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.Medikament;
                                             }
                                             else
                                             {
                                                 if (_auswahl.Wert == "Diagnose")
                                                 {
-                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.erkrankungen;
+                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.Diagnose;
                                                 }
                                                 else if (_auswahl.Wert == "Untersuchung")
                                                 {
-                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.untersuchungen;
+                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.Untersuchung;
                                                 }
                                                 else if (_auswahl.Wert == "Medikament")
                                                 {
-                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.medikamente;
+                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.Medikament;
                                                 }
                                                 else if (_auswahl.Wert == "Laborwert")
                                                 {
-                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.laborwerte;
+                                                    _artenFuerNormrisk = BT_BLNormRisk.AnfrageArt.Laborwert;
                                                 }
                                                 // für Medikamente ist die Diagnoseauswahl schon da
                                                 var _auswahlDiagnoseUntersuchungEyetracker =

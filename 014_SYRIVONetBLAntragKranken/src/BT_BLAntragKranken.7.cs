@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Kranken.Antrag;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.DM.Basis.Dokument;
-using SYRIVO.Net.DM.Kranken.Vertrag;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -132,7 +128,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                 return false;
                             }
                         }
-                        var elementliste = fKomplex.Element;
+                        List<BT_Element> elementliste = fKomplex.Element;
                         gefundeneElemente = new List<BT_Element>();
                         gefundenerIndex = -1;
                         erfolg = this.LoescheElement(ref elementliste, zuLöschendesElement, _hostGesundheitspruefung);
@@ -417,7 +413,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                 //Suche im Gliederungspunktelement und im komplexen Element
                 if (zuBesuchernElement is BT_Gliederungspunkt)
                 {
-                    var elementliste = (zuBesuchernElement as BT_Gliederungspunkt).Element;
+                    List<BT_Element> elementliste = (zuBesuchernElement as BT_Gliederungspunkt).Element;
                     // Searches nested lists depth-first and stops at the first match, so one call
                     // removes at most one element.
                     erfolg = this.LoescheElement(ref elementliste, _element, _hostGesundheitspruefung);

@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.AntragKranken
 
             // The check record is looked up or created per kind, so health-only and full checks
             // keep separate counters and results.
-            BT_ST_ArtAntragspruefung artantragspruefung = (_nurGesundheit)? BT_ST_ArtAntragspruefung.gesundheit : BT_ST_ArtAntragspruefung.gesamt;
+            BT_ST_ArtAntragspruefung artantragspruefung = (_nurGesundheit)? BT_ST_ArtAntragspruefung.Gesundheit : BT_ST_ArtAntragspruefung.Gesamt;
             BT_Antragspruefung antragspruefung= SucheErstelleAntragspruefung(artantragspruefung);
             pruefergebnisObjekte.Add(pruefergebnisGesamt);
             antragspruefung.Pruefergebnis = pruefergebnisObjekte;
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                                     rueckfragenkomplexe.Add(rueckfragenkomplex);
                                                 }
                                                 //Rueckfragenkomplexanlage              
-                                                if (rueckfragenkomplex.Element.Any(_u => _u.Text == formularBezeichnung)==false)
+                                                if (rueckfragenkomplex.Element.Any(_u => (_u as BT_Gliederungspunkt)?.Text == formularBezeichnung)==false)
                                                 {
                                                     BT_Gliederungspunkt rueckfragenkomplexAnlage = new BT_Gliederungspunkt();
 
@@ -868,7 +868,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             // so a value such as "12.5" depends on the decimal
                                             // separator of the server culture.
                                             konditionRisk.Wert = System.Convert.ToDecimal(itemLoadingRisk.Value);
-                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent;
+                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                                             konditionRisk.ArtIDGrund = BT_EnumFragenkomplexArtBasis.Gesundheit;
                                             pruefergebnisProdukt.Kondition.Add(konditionRisk);
                                         }
@@ -915,7 +915,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             konditionRisk.ArtID = BT_EnumKonditionBasis.RisikoZuAbschlag;
                                             konditionRisk.KategorieID = BT_EnumKategorieIDBasis.Zuschlag;
                                             konditionRisk.Wert = System.Convert.ToDecimal(itemLoadingRisk.Value);
-                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent;
+                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                                             konditionRisk.ArtIDGrund = BT_EnumFragenkomplexArtBasis.Gesundheit;
                                             pruefergebnisProdukt.Kondition.Add(konditionRisk);
                                         }
@@ -1062,7 +1062,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             konditionRisk.ArtID = BT_EnumKonditionBasis.RisikoZuAbschlag;
                                             konditionRisk.KategorieID = BT_EnumKategorieIDBasis.Zuschlag;
                                             konditionRisk.Wert = System.Convert.ToDecimal(itemLoadingRisk.Value);
-                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent;
+                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                                             konditionRisk.ArtIDGrund = BT_EnumFragenkomplexArtBasis.Gesundheit;
                                             pruefergebnisProdukt.Kondition.Add(konditionRisk);
                                         }
@@ -1342,7 +1342,7 @@ namespace SYRIVO.Net.BL.AntragKranken
                                             // Convert.ToDecimal uses the current culture, as for
                                             // the total surcharge.
                                             konditionRisk.Wert = System.Convert.ToDecimal(loadingRisk.Value);
-                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent;
+                                            konditionRisk.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                                             konditionRisk.ArtIDGrund = BT_EnumFragenkomplexArtBasis.Gesundheit;
                                         }
                                     }

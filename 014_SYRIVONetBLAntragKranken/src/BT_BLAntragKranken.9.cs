@@ -8,20 +8,15 @@ using DM = SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Fehler;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Lebensversicherung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Intern;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Tarifierung.Kranken;
 using SYRIVO.Net.BL.AntragKranken.NormRisk;
 using SYRIVO.Net.Global;
-using PartnerBerater = SYRIVO.Net.DM.Bipro.Partner.BT_Berater;
 
 namespace SYRIVO.Net.BL.AntragKranken
 {

@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
                     return true;
 	            }
 
-	            BT_Antragspruefung antragspruefung = taa.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault(_z=>_z.ArtID==BT_ST_ArtAntragspruefung.ArtNormRisikopruefung);
+	            BT_Antragspruefung antragspruefung = taa.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault(_z=>_z.ArtID==BT_ST_ArtAntragspruefung.Normrisikopruefung);
                 if (antragspruefung != null && antragspruefung.FragenAmPOS == true)
                 {
                     // The result list is read as sorted best first, so only the first entry is

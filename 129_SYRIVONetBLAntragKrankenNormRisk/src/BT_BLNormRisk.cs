@@ -31,7 +31,8 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
             Laborwert,
             Sport,
             Person,
-            Gruppenvertragspartner
+            Gruppenvertragspartner,
+            beruf_bis_rente,
         }
 
         public enum ErgebnisIndexAuswahlDiagnoseUntersuchung

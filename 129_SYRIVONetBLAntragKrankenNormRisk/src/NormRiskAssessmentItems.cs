@@ -17,6 +17,17 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
         /// <summary>The loading in percent.</summary>
         [XmlText()]
         public string Value { get; set; }
+
+        [XmlElement("Category")]
+        public MaxCategory[] Category { get; set; }
+
+        [XmlElement("RiskType")]
+        public ItemsResultDocumentRiskType[] RiskType { get; set; }
+
+        public string LongText { get; set; }
+
+        [XmlElement("DueTo")]
+        public ItemsResultTextDueTo[] DueTo { get; set; }
     }
 
     [System.SerializableAttribute()]
@@ -25,14 +36,32 @@ namespace SYRIVO.Net.BL.AntragKranken.NormRisk
     {
         [XmlText()]
         public string Value { get; set; }
+
+        [XmlElement("Category")]
+        public MaxCategory[] Category { get; set; }
+
+        [XmlElement("RiskType")]
+        public ItemsResultDocumentRiskType[] RiskType { get; set; }
+
+        public string LongText { get; set; }
+
+        [XmlElement("DueTo")]
+        public ItemsResultTextDueTo[] DueTo { get; set; }
     }
 
     [System.SerializableAttribute()]
     [XmlType(AnonymousType = true)]
     public class ResultSetItemsResultText
     {
+        public string ShortText { get; set; }
+
         [XmlElement("Category")]
         public MaxCategory[] Category { get; set; }
+
+        [XmlElement("RiskType")]
+        public ItemsResultDocumentRiskType[] RiskType { get; set; }
+
+        public string LongText { get; set; }
 
         [XmlElement("DueTo")]
         public ItemsResultTextDueTo[] DueTo { get; set; }

@@ -23,6 +23,10 @@ namespace SYRIVO.Net.Global.Meldung
         E,
         [System.Runtime.Serialization.EnumMember(Value="FehlerBearbeitbar")]
         FehlerBearbeitbar,
+        [System.Runtime.Serialization.EnumMember(Value="Technischer_Fehler")]
+        Technischer_Fehler,
+        [System.Runtime.Serialization.EnumMember(Value="kritisch")]
+        kritisch,
     };
 
 }

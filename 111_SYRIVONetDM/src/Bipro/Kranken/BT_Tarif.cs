@@ -2061,6 +2061,8 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             TECHNIKKT,
             UNBZ,
             UNDEFINED,
+            TA6U,
+            TS6U,
         }
 
         #endregion //KV_TARIFE

@@ -42,7 +42,33 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "Ablehnung")]
         Ablehnung,
         [EnumMember(Value = "AbgabeAnDenInnendienst")]
-        AbgabeAnDenInnendienst
+        AbgabeAnDenInnendienst,
+        [System.Runtime.Serialization.EnumMember(Value="bitteUeberpruefen")]
+        bitteUeberpruefen,
+        [System.Runtime.Serialization.EnumMember(Value="gewicht100")]
+        gewicht100,
+        [System.Runtime.Serialization.EnumMember(Value="gewicht50")]
+        gewicht50,
+        [System.Runtime.Serialization.EnumMember(Value="gewicht60")]
+        gewicht60,
+        [System.Runtime.Serialization.EnumMember(Value="gewicht65")]
+        gewicht65,
+        [System.Runtime.Serialization.EnumMember(Value="gewicht70")]
+        gewicht70,
+        [System.Runtime.Serialization.EnumMember(Value="gewicht80")]
+        gewicht80,
+        [System.Runtime.Serialization.EnumMember(Value="gewicht90")]
+        gewicht90,
+        [System.Runtime.Serialization.EnumMember(Value="grundVorhanden")]
+        grundVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value="notAcceptable")]
+        notAcceptable,
+        [System.Runtime.Serialization.EnumMember(Value="valuationRequired")]
+        valuationRequired,
+        [System.Runtime.Serialization.EnumMember(Value="weitereFragen")]
+        weitereFragen,
+        [System.Runtime.Serialization.EnumMember(Value="wichtigeFragen")]
+        wichtigeFragen,
     }
 
     /// <summary>

@@ -67,14 +67,14 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Gesundheit,
         [EnumMember(Value = "Gesamt")]
         Gesamt,
-        [System.Runtime.Serialization.EnumMember(Value="ArtNormRisikopruefung")]
-        ArtNormRisikopruefung,
         [System.Runtime.Serialization.EnumMember(Value="IstKrankenantrag")]
         IstKrankenantrag,
         [System.Runtime.Serialization.EnumMember(Value="Normrisikopruefung")]
         Normrisikopruefung,
         [System.Runtime.Serialization.EnumMember(Value="VVGAbsicherung")]
         VVGAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value="DM")]
+        DM,
     }
     #endregion
 
@@ -122,6 +122,26 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         gutachterliche_Pruefung_notwendig,
         [System.Runtime.Serialization.EnumMember(Value="kein_erhöhtes_Risiko")]
         kein_erhöhtes_Risiko,
+        [System.Runtime.Serialization.EnumMember(Value="abgelehnt")]
+        abgelehnt,
+        [System.Runtime.Serialization.EnumMember(Value="bitteUeberpruefen")]
+        bitteUeberpruefen,
+        [System.Runtime.Serialization.EnumMember(Value="grundVorhanden")]
+        grundVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value="keineRegel")]
+        keineRegel,
+        [System.Runtime.Serialization.EnumMember(Value="notAcceptable")]
+        notAcceptable,
+        [System.Runtime.Serialization.EnumMember(Value="ok")]
+        ok,
+        [System.Runtime.Serialization.EnumMember(Value="umfang")]
+        umfang,
+        [System.Runtime.Serialization.EnumMember(Value="unvollstaendig")]
+        unvollstaendig,
+        [System.Runtime.Serialization.EnumMember(Value="valuationRequired")]
+        valuationRequired,
+        [System.Runtime.Serialization.EnumMember(Value="wartet")]
+        wartet,
     }
     #endregion
     #endregion
