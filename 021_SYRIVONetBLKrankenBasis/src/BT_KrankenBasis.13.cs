@@ -152,7 +152,9 @@ namespace SYRIVO.Net.BL.KrankenBasis
             /// The spelling differs from ArbeitgeberzuschussKV; any name-based lookup must use it
             /// exactly as written.
             /// </summary>
-            ArbeitgeberzuschlussPflege
+            ArbeitgeberzuschlussPflege,
+            BeihilfeErhoehungspotenzial,
+            KVErhoehungspotenzial,
         }
         #endregion
     }

@@ -379,7 +379,15 @@ namespace SYRIVO.Net.BL.Basis
             X176,
             X177,
             X178,
-            X173
+            X173,
+            Beratung_029,
+            InhaltVVG_013,
+            Inhalt_012,
+            LeistungsübersichtBKv_134,
+            PflegekompassBKv_102,
+            URTGesundheitspruefungBKv_108,
+            UebersichtGesundheitspruefungFestangebotNPVBKv_103,
+            X130_090,
         }
 
         public enum Sparte

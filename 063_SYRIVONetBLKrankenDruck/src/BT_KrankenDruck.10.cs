@@ -1,18 +1,8 @@
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.KV_Tarife;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.BiproDynamik;
-using SYRIVO.Net.DM.Database.BaustInfo;
-using SYRIVO.Net.DM.Database.BL;
-using SYRIVO.Net.DM.Database.Documents;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global.Berechtigung;
-using SYRIVO.Net.DM.Global.Datum;
-using SYRIVO.Net.DM.Global.Partner;
-using SYRIVO.Net.DM.Global.Tarife;
-using SYRIVO.Net.DM.Global.Text;
 using System;
 using System.Collections.Generic;
 
@@ -21,7 +11,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
     /// <summary>
     /// Druckgeschäftslogik für Dokumente im Krankenbereich.
     /// </summary>
-    public class BT_KrankenDruck : BT_KrankenBasis
+    public partial class BT_KrankenDruck : BT_KrankenBasis
     {
         /// <summary>
         /// Erstellt die Druckinfos für die Tarifhinweise eines Krankentarifs.

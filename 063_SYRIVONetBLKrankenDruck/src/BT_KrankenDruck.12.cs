@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.Global.Basis;
 
 namespace SYRIVO.Net.BL.KrankenDruck {
     public partial class BT_KrankenDruck : BT_KrankenBasis {
@@ -100,7 +99,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
             if (this.VersicherungsNehmer != null) {
                 // The male salutation is printed in the accusative form for the address block.
                 // Every other salutation uses the plain enum text.
-                werteListe.Add((this.VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.Herr)
+                werteListe.Add((this.VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.Herr_1)
                                    ? new BT_DruckVarWert("Anrede", "Herrn")
                                    : new BT_DruckVarWert("Anrede", BT_EnumToString.Anrede(this.VersicherungsNehmer.Anrede)));
                 werteListe.Add(new BT_DruckVarWert("Name", this.VersicherungsNehmer.NamensString(true)));
@@ -312,8 +311,8 @@ namespace SYRIVO.Net.BL.KrankenDruck {
 
             if (this.VN != null && this.VN.Gruppenvertragspartner != null) {
                 vorlagen.Add(new BT_DruckInfo("BT113T000") { VariantenNrInReport = 1130, Abstand = BT_BausteinAbstand.EinmmXX });
-                vorlagen.Add(new BT_DruckInfo("BT114T000") { VariantenNrInReport = 1140, Abstand = BT_BausteinAbstand.OhneAbstand });
-                vorlagen.Add(new BT_DruckInfo("BT115T000") { VariantenNrInReport = 1150, Abstand = BT_BausteinAbstand.OhneAbstand });
+                vorlagen.Add(new BT_DruckInfo("BT114T000") { VariantenNrInReport = 1140, Abstand = BT_BausteinAbstand.KeinAbstand });
+                vorlagen.Add(new BT_DruckInfo("BT115T000") { VariantenNrInReport = 1150, Abstand = BT_BausteinAbstand.KeinAbstand });
             }
 
             // Only the first block of this section starts a new page. The rest follow on the same
@@ -353,7 +352,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
                 };
             vorlagen.Add(this.druckInf);
             if (this.HatTarif("OPT")) {
-                this.druckInf = new BT_DruckInfo("BT102T003") { VariantenNrInReport = 1023, Abstand = BT_BausteinAbstand.OhneAbstand, AnGruppeAnhaengen = true };
+                this.druckInf = new BT_DruckInfo("BT102T003") { VariantenNrInReport = 1023, Abstand = BT_BausteinAbstand.KeinAbstand, AnGruppeAnhaengen = true };
                 vorlagen.Add(this.druckInf);
             }
 
@@ -361,7 +360,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
                 this.druckInf = new BT_DruckInfo("BT102T004")
                 {
                     VariantenNrInReport = 1024,
-                    Abstand = BT_BausteinAbstand.OhneAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
                 vorlagen.Add(this.druckInf);
@@ -370,7 +369,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
             this.druckInf = new BT_DruckInfo("BT103T000")
             {
                 VariantenNrInReport = 1030,
-                Abstand = BT_BausteinAbstand.OhneAbstand,
+                Abstand = BT_BausteinAbstand.KeinAbstand,
                 AnGruppeAnhaengen = true
             };
             vorlagen.Add(this.druckInf);
@@ -382,7 +381,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
                     this._hatTarifNpv ? "BT104T003" : "BT104T002")
                 {
                     VariantenNrInReport = this._hatTarifNpv ? 1043 : 1042,
-                    Abstand = BT_BausteinAbstand.OhneAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
             }
@@ -391,7 +390,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
                     this._hatTarifNpv ? "BT104T001" : "BT104T000")
                 {
                     VariantenNrInReport = this._hatTarifNpv ? 1041 : 1040,
-                    Abstand = BT_BausteinAbstand.OhneAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
             }
@@ -401,7 +400,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
                 this.druckInf = new BT_DruckInfo("BT105T000")
                 {
                     VariantenNrInReport = 1050,
-                    Abstand = BT_BausteinAbstand.OhneAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true,
                     LetzterBausteinInGruppe = true
                 };
@@ -410,7 +409,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
                 this.druckInf = new BT_DruckInfo("BT105T001")
                 {
                     VariantenNrInReport = 1051,
-                    Abstand = BT_BausteinAbstand.OhneAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true,
                     LetzterBausteinInGruppe = true
                 };
@@ -470,7 +469,7 @@ namespace SYRIVO.Net.BL.KrankenDruck {
                         this.druckInf = new BT_DruckInfo("BT061T000", this.werteListe)
                         {
                             VariantenNrInReport = 610,
-                            Abstand = BT_BausteinAbstand.OhneAbstand
+                            Abstand = BT_BausteinAbstand.KeinAbstand
                         };
                         m_variantenListe.Add(this.druckInf);
                     }

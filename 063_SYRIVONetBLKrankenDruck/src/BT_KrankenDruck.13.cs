@@ -4,12 +4,10 @@ using System.Linq;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Partner;
@@ -41,7 +39,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 m_variantenListe.Add(new BT_DruckInfo("BT071T003")
                 {
                     VariantenNrInReport = 713,
-                    Abstand = BT_BausteinAbstand.keinAbstand
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 });
             }
             else if(_istAuslandsreise)
@@ -54,7 +52,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 m_variantenListe.Add(new BT_DruckInfo("BT071T001")
                 {
                     VariantenNrInReport = 711,
-                    Abstand = BT_BausteinAbstand.keinAbstand
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 });
             }
             else if(IstPflegjalvenexNPV() )
@@ -67,7 +65,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 m_variantenListe.Add(new BT_DruckInfo("BT071T002")
                 {
                     VariantenNrInReport = 712,
-                    Abstand = BT_BausteinAbstand.keinAbstand
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 });
             }
             else
@@ -82,7 +80,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 int? auswahl = null;
                 // Both checkboxes stay empty when there is no application, no answer, or the
                 // answer is "nein"; only then does auswahl remain null.
-                if (Antrag != null && Antrag.EinwilligungDatenschutz != null && Antrag.EinwilligungDatenschutz != BT_ST_Widerspruchsmoeglichkeit.nein)
+                if (Antrag != null && Antrag.EinwilligungDatenschutz != null && Antrag.EinwilligungDatenschutz != BT_ST_Widerspruchsmoeglichkeit.Nein)
                 {
                     // A value of 1 ticks the box. Only neinFuerUns ticks the first box.
                     auswahl = Antrag.EinwilligungDatenschutz == BT_ST_Widerspruchsmoeglichkeit.neinFuerUns ? 1 : 0;
@@ -108,7 +106,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 auswahl = null;
                 // The death-case declaration follows the same rule as the data protection consent.
                 // It is empty for null or "nein", 1 only for neinFuerUns, and 0 otherwise.
-                if (Antrag != null && Antrag.ErklaerungTodesfall != null && Antrag.ErklaerungTodesfall != BT_ST_Widerspruchsmoeglichkeit.nein)
+                if (Antrag != null && Antrag.ErklaerungTodesfall != null && Antrag.ErklaerungTodesfall != BT_ST_Widerspruchsmoeglichkeit.Nein)
                 {
                     auswahl = Antrag.ErklaerungTodesfall == BT_ST_Widerspruchsmoeglichkeit.neinFuerUns ? 1 : 0;
                 }
@@ -123,12 +121,12 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     m_variantenListe.Add(new BT_DruckInfo("BT071T004", werteListe)
                     {
                             VariantenNrInReport = 714,
-                            Abstand = BT_BausteinAbstand.keinAbstand
+                            Abstand = BT_BausteinAbstand.KeinAbstand
                     });
                     m_variantenListe.Add(new BT_DruckInfo("BT072T001")
                     {
                         VariantenNrInReport = 721,
-                        Abstand = BT_BausteinAbstand.keinAbstand
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     });
                 }
                 else
@@ -137,19 +135,19 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     m_variantenListe.Add(new BT_DruckInfo("BT071T000", werteListe)
                     {
                             VariantenNrInReport = 710,
-                            Abstand = BT_BausteinAbstand.keinAbstand
+                            Abstand = BT_BausteinAbstand.KeinAbstand
                     });
                     m_variantenListe.Add(new BT_DruckInfo("BT072T000")
                     {
                         VariantenNrInReport = 720,
-                        Abstand = BT_BausteinAbstand.keinAbstand
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     });
                     if (_hatTarifNpv)
                     {
                         m_variantenListe.Add(new BT_DruckInfo("BT073T000")
                             {
                                 VariantenNrInReport = 730,
-                                Abstand = BT_BausteinAbstand.keinAbstand
+                                Abstand = BT_BausteinAbstand.KeinAbstand
                             });
                     }
                 }
@@ -402,7 +400,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 VariantenNrInReport = 810,
                 LetzterBausteinInGruppe = true,
                 AnGruppeAnhaengen = true,
-                Abstand = BT_BausteinAbstand.keinAbstand
+                Abstand = BT_BausteinAbstand.KeinAbstand
             });
             return result;
 

@@ -8,15 +8,11 @@ using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Antragsdaten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
-using SYRIVO.Net.DM.Zendelio.Global;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
@@ -87,7 +83,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             werteListe.Add(new BT_DruckVarWert("Jahr", _jetzt.Year.ToString()));
             // The income limit for family coverage and the marginal-employment limit further down
             // are both monthly values for the current year, computed from _jetzt.
-            decimal summeEinnahmen = BT_SozVers.KVFamilienFreiGrenze(1, _jetzt.Year, BT_ST_Zahlungsweise.Monat);
+            decimal summeEinnahmen = BT_SozVers.KVFamilienFreiGrenze(1, _jetzt.Year, BT_ST_Zahlungsweise.Monatlich_8);
             werteListe.Add(new BT_DruckVarWert("Gesamteinkommen", summeEinnahmen.ToString()));
 
             werteListe.Add(
@@ -183,7 +179,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     FeldBreite = 1415
                 });
 
-            werteListe.Add(new BT_DruckVarWert("geringfuegig", BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(1, _jetzt.Year, BT_ST_Zahlungsweise.Monat).ToString()));
+            werteListe.Add(new BT_DruckVarWert("geringfuegig", BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(1, _jetzt.Year, BT_ST_Zahlungsweise.Monatlich_8).ToString()));
 
             result.Add(
                 new BT_DruckInfo(formularName, werteListe)
@@ -335,7 +331,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 if (VN.Gruppenvertragspartner.Mitgliedsstatus != null)
                     wert = VN.Gruppenvertragspartner.Mitgliedsstatus == BT_ST_Mitgliedsstatus.Mitglied ? 1 : 0;
                 if (VN.Gruppenvertragspartner.Mitgliedsstatus != null)
-                    wert = VN.Gruppenvertragspartner.Mitgliedsstatus == BT_ST_Mitgliedsstatus.FamilienversicherterAngehoerigerEinesMitgliedes ? 1 : 0;
+                    wert = VN.Gruppenvertragspartner.Mitgliedsstatus == BT_ST_Mitgliedsstatus.Familienangehoeriger ? 1 : 0;
                 varWert = new BT_DruckVarWert("VPfamilieJN", wert) { Checkbox = true };
                 werteListe.Add(varWert);
 

@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         // Each branch first checks that check_Verbraucherinfo is still null, so
                         // the first matching form wins and at most one of Papier, Datenträger,
                         // Mail and Sonstige is ever ticked.
-                        if (!check_Verbraucherinfo.HasValue && Antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.Papier)
+                        if (!check_Verbraucherinfo.HasValue && Antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.OriginalDruckstueck_01)
                         {
                             check_Verbraucherinfo = 1;
                             check_Papier = 1;
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                             check_Verbraucherinfo = 1;
                             check_Datenträger = 1;
                         }
-                        if (!check_Verbraucherinfo.HasValue && Antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.Email)
+                        if (!check_Verbraucherinfo.HasValue && Antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.EMail_03)
                         {
                             check_Verbraucherinfo = 1;
                             check_Mail = 1;
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             {
                 if (Antrag != null && Antrag.Zahlungsart.HasValue)
                 {
-                    ja = Antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift ? 1 : 0;
+                    ja = Antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1 ? 1 : 0;
                 }
             }
             varWert = new BT_DruckVarWert("Lastschrift_JN", ja) { Checkbox = true };
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             {
                 if (Antrag != null && Antrag.Zahlungsart.HasValue)
                 {
-                    ja = Antrag.Zahlungsart == BT_ST_Zahlungsart.Überweisung ? 1 : 0;
+                    ja = Antrag.Zahlungsart == BT_ST_Zahlungsart.RechnungUeberweisung_2 ? 1 : 0;
                 }
             }
             varWert = new BT_DruckVarWert("Ueberweisung_JN", ja) { Checkbox = true };
@@ -261,13 +261,13 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 check_VnId = null;
                 if (partner != null && partner.Anrede.HasValue)
                 {
-                    check_VnId = partner.Anrede == BT_ST_Anredeschluessel.Herr ? 1 : 0;
+                    check_VnId = partner.Anrede == BT_ST_Anredeschluessel.Herr_1 ? 1 : 0;
                 }
                 varWert = new BT_DruckVarWert("Herr", check_VnId) { Checkbox = true };
                 werteListe.Add(varWert);
                 if (partner != null && partner.Anrede.HasValue)
                 {
-                    check_VnId = (partner.Anrede == BT_ST_Anredeschluessel.Frau || partner.Anrede == BT_ST_Anredeschluessel.Ehepaar) ? 1 : 0;
+                    check_VnId = (partner.Anrede == BT_ST_Anredeschluessel.Frau_2 || partner.Anrede == BT_ST_Anredeschluessel.Ehepaar) ? 1 : 0;
                 }
                 varWert = new BT_DruckVarWert("Frau", check_VnId) { Checkbox = true };
                 werteListe.Add(varWert);

@@ -4,15 +4,12 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Template;
-using SYRIVO.Net.Global.SystemDefinition;
 
 namespace SYRIVO.Net.BL.KrankenDruck
 {
@@ -118,7 +115,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // Co-insured children get the "mitversichert" prefix and no premium amounts; this
                 // flag depends on the product, not the tariff, so it is the same for every row.
                 bool istZuschlag = krankenProdukt.Versichertengruppe ==
-                                    BT_ST_KVEinzelFamilie.KindMitversichert;
+                                    BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung;
 
                 werteListe = new List<BT_DruckVarWert>();
 

@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 druckInfos.Add(new BT_DruckInfo("BT120T000")
                 {
                     VariantenNrInReport = 1200,
-                    Abstand = BT_BausteinAbstand.OhneAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     ErsterBausteinInGruppe = true,
                     AnGruppeAnhaengen = true,
                 });
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 druckInfos.Add(new BT_DruckInfo("BT120T001")
                 {
                     VariantenNrInReport = 1201,
-                    Abstand = BT_BausteinAbstand.OhneAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     ErsterBausteinInGruppe = true,
                     AnGruppeAnhaengen = true,
                 });
@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
               druckInfos.Add(new BT_DruckInfo("BT120T002")
               {
                   VariantenNrInReport = 1202,
-                  Abstand = BT_BausteinAbstand.OhneAbstand,
+                  Abstand = BT_BausteinAbstand.KeinAbstand,
                   ErsterBausteinInGruppe = true,
                   AnGruppeAnhaengen = true,
               });
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 
         if(person.Geschlecht != null)
         {
-            testWertGeschlecht = person.Geschlecht == BT_ST_Geschlecht.maennlich_0 ? 1 : 0;
+            testWertGeschlecht = person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
         }
 
         // "mann" and "frau" share one field name, "geschlecht", so they act as two options of one
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
         // carries over to "frau", and both boxes stay without a value.
         if (person.Geschlecht != null)
         {
-            testWertGeschlecht = person.Geschlecht == BT_ST_Geschlecht.weiblich_1 ? 1 : 0;
+            testWertGeschlecht = person.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0;
         }
         varWert = new BT_DruckVarWert("frau", testWertGeschlecht)
         {
@@ -274,7 +274,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 
         if (person.Familienstand != null)
         {
-            testWertGeschlecht = person.Familienstand == BT_ST_Familienstand.verheiratet_7 ? 1 : 0;
+            testWertGeschlecht = person.Familienstand == BT_ST_Familienstand.Verheiratet_2 ? 1 : 0;
         }
         varWert = new BT_DruckVarWert("verheiratetJa", testWertGeschlecht)
         {
@@ -565,14 +565,14 @@ namespace SYRIVO.Net.BL.KrankenDruck
 
                     String wert = String.Empty;   
 
-                    if (bundesland == BT_ST_Bundesland.Bayern_4 || bundesland == BT_ST_Bundesland.Sachsen_11 || bundesland == BT_ST_Bundesland.Rheinland_Pfalz_7)
+                    if (bundesland == BT_ST_Bundesland.Bayern_BY || bundesland == BT_ST_Bundesland.Sachsen_SC || bundesland == BT_ST_Bundesland.RheinlandPfalz_RP)
                     {
                         bausteinName = "BT126T000";
 
                         // Amounts are fixed per state and use a decimal comma, for example "18,90"
                         // for Rheinland-Pfalz. Only these three states get the optional-benefit
                         // block with an amount.
-                        wert = bundesland == BT_ST_Bundesland.Bayern_4 ? "22" : bundesland == BT_ST_Bundesland.Sachsen_11 ? "26" : "18,90";
+                        wert = bundesland == BT_ST_Bundesland.Bayern_BY ? "22" : bundesland == BT_ST_Bundesland.Sachsen_SC ? "26" : "18,90";
                     }
                     else
                     {
@@ -627,7 +627,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         TabellenKopf = tabellenKopf
                     });
                     
-                    if(bundesland == BT_ST_Bundesland.Bayern_4)
+                    if(bundesland == BT_ST_Bundesland.Bayern_BY)
                     {
                         bausteinName = "BT127T000";
 
@@ -676,7 +676,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // is still printed, but only if that person is not among the insured persons, so
                 // the same person is never printed twice. A null list of insured persons counts as
                 // empty.
-                if ((bundesland == BT_ST_Bundesland.Hamburg_3 || bundesland == BT_ST_Bundesland.Rheinland_Pfalz_7) && EhegatteBzwLebenspartner != null)
+                if ((bundesland == BT_ST_Bundesland.Hamburg_HBG || bundesland == BT_ST_Bundesland.RheinlandPfalz_RP) && EhegatteBzwLebenspartner != null)
                 {
                     if (!Enumerable.Any(this.GetVersichertePersonen() ?? new List<BT_Person>(), p => p.PartnerID == this.EhegatteBzwLebenspartner.PartnerID))
                     {

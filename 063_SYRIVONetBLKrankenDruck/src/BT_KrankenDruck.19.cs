@@ -5,9 +5,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.BipSystem;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Zendelio.ExtObj;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.Global;
@@ -37,13 +35,13 @@ namespace SYRIVO.Net.BL.KrankenDruck
             // get 0.
             int? istMann = null;
             if (person.Geschlecht != null)
-                istMann = person.Geschlecht == BT_ST_Geschlecht.männlich_00 ? 1 : 0;
+                istMann = person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
             varWert = new BT_DruckVarWert("mann", istMann) { FeldName = string.Format("{0}geschlecht_{1}", nr, vpNrText), Checkbox = true };
             werteListe.Add(varWert);
 
             int? istFrau = null;
             if (person.Geschlecht != null)
-                istFrau = person.Geschlecht == BT_ST_Geschlecht.weiblich_01 ? 1 : 0;
+                istFrau = person.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0;
             varWert = new BT_DruckVarWert("frau", istFrau) { FeldName = string.Format("{0}geschlecht_{1}", nr, vpNrText), Checkbox = true };
             werteListe.Add(varWert);
 
@@ -63,7 +61,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 
             int? verheiratet = null;
             if (person.Familienstand != null)
-                verheiratet = person.Familienstand == BT_ST_Familienstand.Verheiratet_07 ? 1 : 0;
+                verheiratet = person.Familienstand == BT_ST_Familienstand.Verheiratet_2 ? 1 : 0;
             varWert = new BT_DruckVarWert("verheiratetJa", verheiratet) { FeldName = string.Format("{0}familienstand_{1}", nr, vpNrText), Checkbox = true };
             werteListe.Add(varWert);
 

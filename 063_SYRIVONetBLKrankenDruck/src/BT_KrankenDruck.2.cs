@@ -1,10 +1,7 @@
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Vorgaenge;
-using SYRIVO.Net.DM.Procs;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Invest;
 using System.Linq;
 using SYRIVO.Net.BL.KrankenDruck;
 using SYRIVO.Net.BL.KrankenBasis;

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Anfrage;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Security;
 using SYRIVO.Net.BL;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisDruck;
@@ -20,17 +17,9 @@ namespace SYRIVO.Net.BL.KrankenDruck
     /// <summary> 
     /// BT_KrankenDruck stellt Daten für den Service Druck für alle Sparten bereit.
     /// </summary>
-    public class BT_KrankenDruck : SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis
+    public partial class BT_KrankenDruck : SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis
     {
         #region Attribute
-        /// <summary>
-        /// These three fields are reused as scratch state by every block, so the method is not
-        /// reentrant. Two calls on the same instance running at once would overwrite each other's
-        /// lists and print blocks.
-        /// </summary>
-        List<BT_DruckVarWert> werteListe;
-        BT_DruckVarWert varWert;
-        BT_DruckInfo druckInf;
         #endregion
         #region Methoden private
         /// <summary>

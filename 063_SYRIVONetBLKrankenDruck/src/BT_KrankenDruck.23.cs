@@ -9,7 +9,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 
 namespace SYRIVO.Net.BL.KrankenDruck
 {
-    public class BT_KrankenDruck : BT_KrankenBasis
+    public partial class BT_KrankenDruck : BT_KrankenBasis
     {
         /// <summary>
         /// liefert vorvertragsfragen, Prüfung zalrorix, Prüfung pkv

@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             // "mann" and "frau" is 1.
             int? chkGeschlecht = null;
             if(person.Geschlecht != null)
-                chkGeschlecht = person.Geschlecht == BT_ST_Geschlecht.Mann ? 1 : 0;
+                chkGeschlecht = person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
             varWert = new BT_DruckVarWert("mann", chkGeschlecht)
             {
                 FeldName = String.Format("{0}geschlecht_{1}", muster, vpNrText),
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             // chkGeschlecht is reset only when a gender is set, so a null gender keeps null for
             // "frau" as well.
             if(person.Geschlecht != null)
-                chkGeschlecht = person.Geschlecht == BT_ST_Geschlecht.Frau ? 1 : 0;
+                chkGeschlecht = person.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0;
             varWert = new BT_DruckVarWert("frau", chkGeschlecht)
             {
                 FeldName = String.Format("{0}geschlecht_{1}", muster, vpNrText),

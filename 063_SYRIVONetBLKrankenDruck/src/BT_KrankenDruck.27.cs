@@ -1,18 +1,10 @@
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Datentypen;
-using SYRIVO.Net.DM.Datentypen.FeldInfos;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Interessenten;
-using SYRIVO.Net.DM.Interessenten.Kranken;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Zendelio.Kv;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Produkte;
-using SYRIVO.Net.DM.Tarifierung.Kranken;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,20 +12,11 @@ using System.Text;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.DM.Bipro.Bauspar;
-using SYRIVO.Net.DM.Bipro.Bausparkasse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Hypothekenfinanzierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Sach;
-using SYRIVO.Net.DM.Bipro.Sach.Immobilie;
-using SYRIVO.Net.DM.Bipro.Sach.P;
-using SYRIVO.Net.DM.Bipro.Sach.P.KraftfahrtSachversicherung;
-using SYRIVO.Net.DM.Bipro.Sach.P.KraftfahrtSachversicherung.Betriebsartklassen;
-using SYRIVO.Net.DM.Bipro.Sach.P.Reise;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Tarifierung.Kv;
 namespace SYRIVO.Net.BL.KrankenDruck
 {
     public partial class BT_KrankenDruck : SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis

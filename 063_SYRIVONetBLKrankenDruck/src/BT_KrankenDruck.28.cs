@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.BP;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.BasisDruck;

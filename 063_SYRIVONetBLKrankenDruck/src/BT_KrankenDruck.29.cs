@@ -3,10 +3,7 @@ using System.Collections.Generic;
 
 using SYRIVO.Net.DM.Basis;
 
-using SYRIVO.Net.DM.Edm.Entity.TimTariffs;
 
-using SYRIVO.Net.DM.Bipro.Sparte;
-using SYRIVO.Net.DM.Bipro.Admin;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 using SYRIVO.Net.DM.Bipro.Kranken;
@@ -14,17 +11,11 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using PartnerDM = SYRIVO.Net.DM.Zendelio.Partner;
 
-using SYRIVO.Net.DM.Bipro.KrankenBasis;
-using SYRIVO.Net.DM.Bipro.KrankenBasis.Invoice;
-using FreeUIDM = SYRIVO.Net.DM.Edm.Entity.TimTariffs.FreeUI;
 
-using BO = SYRIVO.Net.BL.Basis.BT_Objektwissen;
 
-using SYRIVO.Net.DM.Convertible;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 
-using SYRIVO.Net.DM.NvgKatalog;
 
 using SYRIVO.Net.BL.Benutzerverwaltung;
 

@@ -6,14 +6,9 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.Global;
 using DM = SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Kernel;
 using KrankenDM = SYRIVO.Net.DM.Bipro.Kranken;
 using TDM = SYRIVO.Net.DM.Bipro.Tarifierung;
 using PDM = SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Vsa;
-using SYRIVO.Net.DM.Bipro.KrankenParameter;
-using NvgDM = SYRIVO.Net.DM.Zendelio.Beratung;
-using SRDM = SYRIVO.Net.BL.SteuerRechner.BT_Steuerrechner;
 using DDM = SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
@@ -101,19 +96,19 @@ namespace SYRIVO.Net.BL.KrankenDruck
 				werteListe.Add(varWert);
 
 				decimal? grenzexx;
-				WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Grenze.ToString(), out grenzexx);
+				WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Beitragsbemessungsgrenze.ToString(), out grenzexx);
 				varWert = new DDM.BT_DruckVarWert("Grenze", grenzexx == null ? String.Empty : grenzexx.Value.ToString("#,##0.00"));
 				werteListe.Add(varWert);
 
 				decimal? abzugbeix;
-				WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.AbzugMitKind.ToString(), out abzugbeix);
+				WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.SozialversicherungsabzugProzentMitKindern.ToString(), out abzugbeix);
 				// The child-related deductions use three decimals, e.g. 1.525 prints as "1.525",
 				// unlike the two-decimal amounts.
 				varWert = new DDM.BT_DruckVarWert("AbzugMitK", abzugbeix == null ? String.Empty : abzugbeix.Value.ToString("#,##0.000"));
 				werteListe.Add(varWert);
 
 				decimal? abzugohne;
-				WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.AbzugOhneKind.ToString(), out abzugohne);
+				WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.SozialversicherungsabzugProzentOhneKinder.ToString(), out abzugohne);
 				varWert = new DDM.BT_DruckVarWert("AbzugOhneK", abzugohne == null ? String.Empty : abzugohne.Value.ToString("#,##0.000"));
 				werteListe.Add(varWert);
 
@@ -127,7 +122,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 				if (person.IstAngestellt())
 				{
 					decimal? mtlBrutto;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.MtlBrutto.ToString(), out mtlBrutto);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.BruttoeinkommenMonat.ToString(), out mtlBrutto);
 					// In this section a missing value is passed as null instead of an empty string
 					// as in the four values above.
 					varWert = new DDM.BT_DruckVarWert("mtlBrutto", mtlBrutto == null ? null : mtlBrutto.Value.ToString("#,##0.00"))
@@ -138,7 +133,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? brutto70;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Brutto70.ToString(), out brutto70);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.BruttoeinkommenMonat70.ToString(), out brutto70);
 					varWert = new DDM.BT_DruckVarWert("Brutto70", brutto70 == null ? null : brutto70.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -147,7 +142,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? netto90;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Netto90.ToString(), out netto90);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.NettoeinkommenMonat90.ToString(), out netto90);
 					varWert = new DDM.BT_DruckVarWert("Netto90", netto90 == null ? null : netto90.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -156,7 +151,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? niedrigsterWert;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.NiedrigsterWert.ToString(), out niedrigsterWert);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.NiedrigsterWertAusRechengroessen.ToString(), out niedrigsterWert);
 					varWert = new DDM.BT_DruckVarWert("niedrigsterWert", niedrigsterWert == null ? null : niedrigsterWert.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -165,7 +160,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? abzug;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Abzug.ToString(), out abzug);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Sozialversicherungsabzug.ToString(), out abzug);
 					varWert = new DDM.BT_DruckVarWert("Abzug", abzug == null ? null : abzug.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -174,7 +169,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? anspruchZALRORIX;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.AnspruchZALRORIX.ToString(), out anspruchZALRORIX);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Krankengeldanspruch.ToString(), out anspruchZALRORIX);
 					varWert = new DDM.BT_DruckVarWert("anspruchZALRORIX", anspruchZALRORIX == null ? null : anspruchZALRORIX.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -183,7 +178,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? mtlNetto;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.MtlNetto.ToString(), out mtlNetto);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.NettoeinkommenMonat.ToString(), out mtlNetto);
 					varWert = new DDM.BT_DruckVarWert("mtlNetto", mtlNetto == null ? null : mtlNetto.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -194,7 +189,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					decimal? anspruchZALRORIXMitWert;
 					// Reads the AnspruchZALRORIX key a second time and prints it under the name
 					// abzugZALRORIX, so both fields show the same amount.
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.AnspruchZALRORIX.ToString(), out anspruchZALRORIXMitWert);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Krankengeldanspruch.ToString(), out anspruchZALRORIXMitWert);
 					varWert = new DDM.BT_DruckVarWert("abzugZALRORIX", anspruchZALRORIXMitWert == null ? null : anspruchZALRORIXMitWert.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -203,7 +198,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? mtlLuecke;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.MtlLuecke.ToString(), out mtlLuecke);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Versorgungsluecke.ToString(), out mtlLuecke);
 					varWert = new DDM.BT_DruckVarWert("mtlLuecke", mtlLuecke == null ? null : mtlLuecke.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -217,7 +212,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					// The self-employed variant prints income-based figures instead of gross and
 					// net salary values.
 					decimal? einkuenfte;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Einkuenfte.ToString(), out einkuenfte);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.EinkuenfteJahr.ToString(), out einkuenfte);
 					varWert = new DDM.BT_DruckVarWert("Einkuenfte", einkuenfte == null ? null : einkuenfte.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -226,7 +221,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? einkuenfte70;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Einkuenfte70.ToString(), out einkuenfte70);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.EinkuenfteJahr70.ToString(), out einkuenfte70);
 					varWert = new DDM.BT_DruckVarWert("Einkuenfte70", einkuenfte70 == null ? null : einkuenfte70.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -235,7 +230,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? mtlBedarf;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.MtlBedarf.ToString(), out mtlBedarf);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.VersorgungsbedarfMonat.ToString(), out mtlBedarf);
 					varWert = new DDM.BT_DruckVarWert("mtlBedarf", mtlBedarf == null ? null : mtlBedarf.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -244,7 +239,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? anspruchZALRORIX;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.AnspruchZALRORIX.ToString(), out anspruchZALRORIX);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Krankengeldanspruch.ToString(), out anspruchZALRORIX);
 					varWert = new DDM.BT_DruckVarWert("anspruchZALRORIX", anspruchZALRORIX == null ? null : anspruchZALRORIX.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,
@@ -253,7 +248,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 					werteListe.Add(varWert);
 
 					decimal? mtlLuecke;
-					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.MtlLuecke.ToString(), out mtlLuecke);
+					WerteVersorgungsluecke(person, jahr).TryGetValue(BT_KrankenBasis.BT_VersorgungsLueckeEnum.Versorgungsluecke.ToString(), out mtlLuecke);
 					varWert = new DDM.BT_DruckVarWert("mtlLuecke", mtlLuecke == null ? null : mtlLuecke.Value.ToString("#,##0.00"))
 					{
 						FeldBreite = 200,

@@ -239,8 +239,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
          varWerte.Add(new BT_DruckVarWert("Nachname", person.Name ?? string.Empty));
          varWerte.Add(new BT_DruckVarWert("Titel", person.Titel ?? string.Empty));
          varWerte.Add(new BT_DruckVarWert("Vorname", person.Vorname ?? string.Empty));
-         varWerte.Add(new BT_DruckVarWert("mann", person.Geschlecht == BT_ST_Geschlecht.M ? 1 : 0) { Checkbox = true });
-         varWerte.Add(new BT_DruckVarWert("frau", person.Geschlecht == BT_ST_Geschlecht.W ? 1 : 0) { Checkbox = true });
+         varWerte.Add(new BT_DruckVarWert("mann", person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0) { Checkbox = true });
+         varWerte.Add(new BT_DruckVarWert("frau", person.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0) { Checkbox = true });
          varWerte.Add(new BT_DruckVarWert("Strasse", person.StrasseMitHausnummer() ?? string.Empty));
          varWerte.Add(new BT_DruckVarWert("Ort", person.LKZ_PLZMitOrt() ?? string.Empty));
          varWerte.Add(new BT_DruckVarWert("GebDat", person.Geburtsdatum_Datum ?? string.Empty));
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
          // on the "BT_Kranken_Antrag.elmevex" template.
          if (!string.IsNullOrWhiteSpace(dokAnford))
          {
-            if (dokAnford == BT_Enumerationen.SeitenID.Angebot_016.ToString())
+            if (dokAnford == BT_Enumerationen.SeitenID.Angebot.ToString())
             {
                m_elmevexDateiName = "BT_Kranken_Angebot.elmevex";
                if (IstBKv() || IstZentatorBkvSyvizo)
@@ -361,7 +361,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                m_elmevexDateiName = "BT_Kranken_Angebot.elmevex";
                m_variantenListe.AddRange(ErzeugeLeistungsübersichtBKv());
             }
-            else if (dokAnford == BT_Enumerationen.SeitenID.Antrag_026.ToString())
+            else if (dokAnford == BT_Enumerationen.SeitenID.Antrag.ToString())
             {
                // For the application, Zentator BKv has priority over telephone sales, then the
                // customer calculator. Everything else gets the standard application.
@@ -394,7 +394,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                m_elmevexDateiName = "BT_Kranken_Inhalt.elmevex";
                inhaltsSeiteKranken();
             }
-            else if (dokAnford == BT_Enumerationen.SeitenID.Anschreiben_067.ToString())
+            else if (dokAnford == BT_Enumerationen.SeitenID.Anschreiben.ToString())
             {
                m_elmevexDateiName = "BT_Kranken_Anschreiben.elmevex";
                if (IstBKKZalvaro())
@@ -428,7 +428,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                m_elmevexDateiName = "PW_XDokumente.elmevex";
                m_variantenListe.AddRange(AllgemeinDruckFormulare.FormularX130Seite(Antrag));
             }
-            else if (dokAnford == BT_Enumerationen.SeitenID.UebertragungswertBescheinigung_027.ToString())
+            else if (dokAnford == BT_Enumerationen.SeitenID.UebertragungswertBescheinigung.ToString())
             {
                m_elmevexDateiName = "BT_Kranken_Allgemein.elmevex";
                m_variantenListe.AddRange(UebertragungswertBescheinigung());

@@ -5,11 +5,10 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Zendelio.Analyse;
 
 namespace SYRIVO.Net.BL.KrankenDruck
 {
-    public class BT_KrankenDruck : BT_KrankenBasis
+    public partial class BT_KrankenDruck : BT_KrankenBasis
     {
         #region Druckaufbereitung zu Pflegekompass
 
@@ -91,35 +90,35 @@ namespace SYRIVO.Net.BL.KrankenDruck
             // group fills.
             BT_DruckInfoGruppen infoGruppen = new BT_DruckInfoGruppen("BT020U000", werteListe) { VariantenNrInReport = 200 };
             BT_DruckInfoErweitert infoErweitert = null;
-            if (this.KompassVarianteAnbieten(BT_KompassEnum.Variante3))
+            if (this.KompassVarianteAnbieten(BT_KompassEnum.KompassVariante3Anbieten))
             {
                 // A TryGetValue miss leaves text null, so the placeholder is written with a null
                 // value rather than being left out.
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_AmbHome0, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar3Stufe0, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_0v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_AmbHome1, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar3Stufe1, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_1v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_AmbHome2, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar3Stufe2, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_2v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_AmbHome3, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar3Stufe3, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_3v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Inpatient0, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar3Stufe0, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_0v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Inpatient1, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar3Stufe1, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_1v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Inpatient2, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar3Stufe2, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_2v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Inpatient3, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar3Stufe3, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_3v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Tarif, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.ProduktUeberschriftVar3, out text);
                 werteListe.Add(new BT_DruckVarWert("tarif_v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Beitrag, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragIndivVar3, out text);
                 werteListe.Add(new BT_DruckVarWert("beitrag_v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_NPV, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragNPVVar3, out text);
                 werteListe.Add(new BT_DruckVarWert("beitrag_npv_v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Förderung, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.FoerderungVar3, out text);
                 werteListe.Add(new BT_DruckVarWert("förderung_v3", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V3_Gesamt, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragGesamtVar3, out text);
                 werteListe.Add(new BT_DruckVarWert("gesamtbeitrag_v3", text));
             }
             else
@@ -134,33 +133,33 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 // DeleteSpalte count drives the width choice further down.
                 infoErweitert.AddDeleteSpalte(5, 2);
             }
-            if (this.KompassVarianteAnbieten(BT_KompassEnum.Variante2))
+            if (this.KompassVarianteAnbieten(BT_KompassEnum.KompassVariante2Anbieten))
             {
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_AmbHome0, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar2Stufe0, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_0v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_AmbHome1, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar2Stufe1, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_1v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_AmbHome2, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar2Stufe2, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_2v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_AmbHome3, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar2Stufe3, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_3v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Inpatient0, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar2Stufe0, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_0v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Inpatient1, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar2Stufe1, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_1v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Inpatient2, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar2Stufe2, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_2v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Inpatient3, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar2Stufe3, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_3v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Tarif, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.ProduktUeberschriftVar2, out text);
                 werteListe.Add(new BT_DruckVarWert("tarif_v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Beitrag, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragIndivVar2, out text);
                 werteListe.Add(new BT_DruckVarWert("beitrag_v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_NPV, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragNPVVar2, out text);
                 werteListe.Add(new BT_DruckVarWert("beitrag_npv_v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Förderung, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.FoerderungVar2, out text);
                 werteListe.Add(new BT_DruckVarWert("förderung_v2", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V2_Gesamt, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragGesamtVar2, out text);
                 werteListe.Add(new BT_DruckVarWert("gesamtbeitrag_v2", text));
             }
             else
@@ -168,33 +167,33 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 infoErweitert = infoErweitert ?? new BT_DruckInfoErweitert("Absicherung") { ZusatzInfo = BT_BausteinZusatzInfo.KompassDetailDruck, SpaltenSetzen = true };
                 infoErweitert.AddDeleteSpalte(3, 2);
             }
-            if (this.KompassVarianteAnbieten(BT_KompassEnum.Variante1))
+            if (this.KompassVarianteAnbieten(BT_KompassEnum.KompassVariante1Anbieten))
             {
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_AmbHome0, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar1Stufe0, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_0v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_AmbHome1, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar1Stufe1, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_1v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_AmbHome2, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar1Stufe2, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_2v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_AmbHome3, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.AmbVar1Stufe3, out text);
                 werteListe.Add(new BT_DruckVarWert("ambulant_3v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Inpatient0, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar1Stufe0, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_0v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Inpatient1, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar1Stufe1, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_1v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Inpatient2, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar1Stufe2, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_2v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Inpatient3, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.StatVar1Stufe3, out text);
                 werteListe.Add(new BT_DruckVarWert("stationär_3v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Tarif, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.ProduktUeberschriftVar1, out text);
                 werteListe.Add(new BT_DruckVarWert("tarif_v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Beitrag, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragIndivVar1, out text);
                 werteListe.Add(new BT_DruckVarWert("beitrag_v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_NPV, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragNPVVar1, out text);
                 werteListe.Add(new BT_DruckVarWert("beitrag_npv_v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Förderung, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.FoerderungVar1, out text);
                 werteListe.Add(new BT_DruckVarWert("förderung_v1", text));
-                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.V1_Gesamt, out text);
+                kompassTabelle.TryGetValue(BT_KompassTabelleZugriffEnum.BeitragGesamtVar1, out text);
                 werteListe.Add(new BT_DruckVarWert("gesamtbeitrag_v1", text));
             }
             else
@@ -241,12 +240,6 @@ namespace SYRIVO.Net.BL.KrankenDruck
             return listInfo;
         }
 
-        /// <summary>
-        /// These are instance fields, not locals, so each call starts a new werteListe. Two calls
-        /// running at the same time on one instance would overwrite each other's list.
-        /// </summary>
-        BT_DruckVarWert varWert;
-        List<BT_DruckVarWert> werteListe;
 
         #endregion
     }

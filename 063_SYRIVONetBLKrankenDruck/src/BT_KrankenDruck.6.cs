@@ -4,7 +4,6 @@ using System.Linq;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Log;
 
 namespace SYRIVO.Net.BL.KrankenDruck
 {

@@ -6,14 +6,12 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Druck;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.Global.FarbDefinitionen;
 
 namespace SYRIVO.Net.BL.KrankenDruck
 {
@@ -191,8 +189,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     // Mann and Frau share the field name ZF_Geschlecht_VN, so they form one
                     // checkbox pair; with no gender both get null, which leaves both unticked
                     // instead of ticking Frau.
-                    bausteinFragepostion.Add(new BT_DruckVarWert("Mann", versNehmer.Geschlecht.HasValue ? (versNehmer.Geschlecht == BT_ST_Geschlecht.Mannlich ? 1 : 0) : null as int?) { FeldName = string.Format("ZF_Geschlecht_VN", currentzeile, vpNr), Checkbox = true });
-                    bausteinFragepostion.Add(new BT_DruckVarWert("Frau", versNehmer.Geschlecht.HasValue ? (versNehmer.Geschlecht == BT_ST_Geschlecht.Weiblich ? 1 : 0) : null as int?) { FeldName = string.Format("ZF_Geschlecht_VN", currentzeile, vpNr), Checkbox = true });
+                    bausteinFragepostion.Add(new BT_DruckVarWert("Mann", versNehmer.Geschlecht.HasValue ? (versNehmer.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0) : null as int?) { FeldName = string.Format("ZF_Geschlecht_VN", currentzeile, vpNr), Checkbox = true });
+                    bausteinFragepostion.Add(new BT_DruckVarWert("Frau", versNehmer.Geschlecht.HasValue ? (versNehmer.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 1 : 0) : null as int?) { FeldName = string.Format("ZF_Geschlecht_VN", currentzeile, vpNr), Checkbox = true });
                     bausteinFragepostion.Add(new BT_DruckVarWert("Strasse", !string.IsNullOrWhiteSpace(versNehmer.StrasseMitHausnummer()) ? versNehmer.StrasseMitHausnummer() : null) { FeldName = string.Format("ZF_Strasse_VN", currentzeile, vpNr), FeldBreite = 1270 });
                     bausteinFragepostion.Add(new BT_DruckVarWert("Ort", !string.IsNullOrWhiteSpace(versNehmer.LKZ_PLZMitOrt()) ? versNehmer.LKZ_PLZMitOrt() : null) { FeldName = string.Format("ZF_Ort_VN", currentzeile, vpNr), FeldBreite = 1270 });
                     druckSeiten.Add(new BT_DruckInfo("BT501T000", bausteinFragepostion) { VariantenNrInReport = 5010, Abstand = BT_BausteinAbstand.normalerAbstand });
@@ -202,7 +200,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                     bausteinFragepostion.Add(new BT_DruckVarWert("Nachname", !string.IsNullOrWhiteSpace(penDruckinfo.Name) ? penDruckinfo.Name : null) { FeldName = string.Format("ZF_Nachname_VP_{0}_{1}", currentzeile, vpNr), FeldBreite = 1270 });
                     bausteinFragepostion.Add(new BT_DruckVarWert("Vorname", !string.IsNullOrWhiteSpace(penDruckinfo.Vorname) ? penDruckinfo.Vorname : null) { FeldName = string.Format("ZF_Vorname_VP_{0}_{1}", currentzeile, vpNr), FeldBreite = 1270 });
                     bausteinFragepostion.Add(new BT_DruckVarWert("GebDat", penDruckinfo.Geburtsdatum_Datum) { FeldName = string.Format("ZF_GebDat_VP_{0}_{1}", currentzeile, vpNr), FeldBreite = 420 });
-                    druckSeiten.Add(new BT_DruckInfo("BT502T000", bausteinFragepostion) { VariantenNrInReport = 5020, Abstand = BT_BausteinAbstand.keinAbstand });
+                    druckSeiten.Add(new BT_DruckInfo("BT502T000", bausteinFragepostion) { VariantenNrInReport = 5020, Abstand = BT_BausteinAbstand.KeinAbstand });
 
                     //Je Frage alle Antworten Durchgehen
                     Dictionary<string, string> mehrbausteinDruckstuecke = new Dictionary<string, string>();

@@ -9,7 +9,6 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
@@ -207,7 +206,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                             // Family group means the tariff is insured along with the other
                             // person; contribution and total are then left empty and the tariff id
                             // is prefixed with "mitversichert".
-                            bool mitversicherterEhepartner = kp.Versichertengruppe != null && kp.Versichertengruppe == BT_ST_KVEinzelFamilie.Familie;
+                            bool mitversicherterEhepartner = kp.Versichertengruppe != null && kp.Versichertengruppe == BT_ST_KVEinzelFamilie.Familienversicherung;
 
                             // Gruppe BT015
                             uebergabeVarWerte = new List<BT_DruckVarWert>();

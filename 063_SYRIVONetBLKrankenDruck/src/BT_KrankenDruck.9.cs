@@ -4,8 +4,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Adresse;
-using SYRIVO.Net.DM.Bipro.Gruppenvertrag;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;

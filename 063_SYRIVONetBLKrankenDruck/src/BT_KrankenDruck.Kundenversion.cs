@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 stringBuilder.Append(BT_EnumToString.Anrede(person.Anrede) ?? String.Empty);
                 // Only "Herr" gets an "n" appended, giving the accusative form "Herrn". All other
                 // salutations are followed by a plain space.
-                stringBuilder.Append(person.Anrede == BT_ST_Anredeschluessel.Herr ? "n " : " ");
+                stringBuilder.Append(person.Anrede == BT_ST_Anredeschluessel.Herr_1 ? "n " : " ");
                 stringBuilder.Append(person.NamensString(false) ?? String.Empty);
                 stringBuilder.Append(", ");
                 stringBuilder.Append(person.StrasseMitHausnummer() ?? String.Empty);
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 foreach (BT_KrankenProdukt kp in KrankenProdukte.Where(kp => kp.VersichertePerson.OfType<BT_VersichertePerson>().Any() && kp.Elementarprodukt.OfType<BT_Tarif>().Any()))
                 {
                     // Family contracts produce no tariff lines and no tariff notes here.
-                    if (kp.Versichertengruppe != BT_ST_KVEinzelFamilie.Familie)
+                    if (kp.Versichertengruppe != BT_ST_KVEinzelFamilie.Familienversicherung)
                     {
                         foreach (BT_Tarif et in kp.Elementarprodukt.OfType<BT_Tarif>().Where(t => String.IsNullOrWhiteSpace(t.TarifID) == false))
                         {
@@ -284,17 +284,17 @@ namespace SYRIVO.Net.BL.KrankenDruck
             beitragszahlerIstVN = null;
             if (beitragszahler != null && beitragszahler.Anrede != null)
             {
-                beitragszahlerIstVN = beitragszahler.Anrede == BT_ST_Anredeschluessel.Herr ? 1 : 0;
+                beitragszahlerIstVN = beitragszahler.Anrede == BT_ST_Anredeschluessel.Herr_1 ? 1 : 0;
             }
             varWertListe.Add(new BT_DruckVarWert("Herr", beitragszahlerIstVN ?? 0) { Checkbox = true });
             if (beitragszahler != null && beitragszahler.Anrede != null)
             {
-                beitragszahlerIstVN = (beitragszahler.Anrede == BT_ST_Anredeschluessel.Frau || beitragszahler.Anrede == BT_ST_Anredeschluessel.Fraeulein) ? 1 : 0;
+                beitragszahlerIstVN = (beitragszahler.Anrede == BT_ST_Anredeschluessel.Frau_2 || beitragszahler.Anrede == BT_ST_Anredeschluessel.Fraeulein_5) ? 1 : 0;
             }
             varWertListe.Add(new BT_DruckVarWert("Frau", beitragszahlerIstVN ?? 0) { Checkbox = true });
             if (beitragszahler != null && beitragszahler.Anrede != null)
             {
-                beitragszahlerIstVN = beitragszahler.Anrede == BT_ST_Anredeschluessel.Firma ? 1 : 0;
+                beitragszahlerIstVN = beitragszahler.Anrede == BT_ST_Anredeschluessel.Firma_3 ? 1 : 0;
             }
             varWertListe.Add(new BT_DruckVarWert("Firma", beitragszahlerIstVN ?? 0) { Checkbox = true });
 

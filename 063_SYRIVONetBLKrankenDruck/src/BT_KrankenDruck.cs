@@ -13,6 +13,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.Global;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 
 namespace SYRIVO.Net.BL.KrankenDruck
@@ -264,7 +265,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 			foreach (var kp in this.KrankenProdukte)
 				if (kp != null && kp.Elementarprodukt.Count > 0)
 					foreach (BT_Elementarprodukt ep in kp.Elementarprodukt)
-						if ((ep is BT_Tarif) && ((ep as BT_Tarif).AnwartschaftID == BT_ST_Anwartschaft.KleineAnwartschaft))
+						if ((ep is BT_Tarif) && ((ep as BT_Tarif).AnwartschaftID == BT_ST_Anwartschaft.KleineAnwartschaft_1))
 						{
 							return true;
 						}
@@ -276,7 +277,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 			foreach (var kp in this.KrankenProdukte)
 				if ((kp != null) && (kp.Elementarprodukt.Count > 0))
 					foreach (BT_Elementarprodukt ep in kp.Elementarprodukt)
-						if ((ep is BT_Tarif) && ((ep as BT_Tarif).AnwartschaftID == BT_ST_Anwartschaft.GrosseAnwartschaft))
+						if ((ep is BT_Tarif) && ((ep as BT_Tarif).AnwartschaftID == BT_ST_Anwartschaft.GrosseAnwartschaft_2))
 						{
 							return true;
 						}

@@ -137,10 +137,10 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         // such as 1500 prints with the culture's group separator, for example
                         // "1.500" in German. The amounts are written even when the TA tick and its
                         // sub-boxes are left out.
-                        werteListe.Add(new BT_DruckVarWert("Ta6EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TA6) ?? 0).ToString("#,##")));
-                        werteListe.Add(new BT_DruckVarWert("Ta13EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TA13) ?? 0).ToString("#,##")));
-                        werteListe.Add(new BT_DruckVarWert("Ta26EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TA26) ?? 0).ToString("#,##")));
-                        werteListe.Add(new BT_DruckVarWert("Ta52EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TA52) ?? 0).ToString("#,##")));
+                        werteListe.Add(new BT_DruckVarWert("Ta6EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TA6) ?? 0).ToString("#,##")));
+                        werteListe.Add(new BT_DruckVarWert("Ta13EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TA13) ?? 0).ToString("#,##")));
+                        werteListe.Add(new BT_DruckVarWert("Ta26EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TA26) ?? 0).ToString("#,##")));
+                        werteListe.Add(new BT_DruckVarWert("Ta52EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TA52) ?? 0).ToString("#,##")));
                         infoBausteine.Add(new BT_DruckInfo("BT123B000", werteListe) { VariantenNrInReport = 1230, Abstand = BT_BausteinAbstand.KlaerUmbruch });
                     }
 
@@ -159,10 +159,10 @@ namespace SYRIVO.Net.BL.KrankenDruck
                                 werteListe.Add(new BT_DruckVarWert("T4JN", krankenProdukt.HatTS4() ? 1 : 0) { Checkbox = true });
                                 werteListe.Add(new BT_DruckVarWert("T6JN", krankenProdukt.HatTS6() ? 1 : 0) { Checkbox = true });
                             }
-                            werteListe.Add(new BT_DruckVarWert("T2EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TS2) ?? 0).ToString("#,##")));
-                            werteListe.Add(new BT_DruckVarWert("T3EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TS3) ?? 0).ToString("#,##")));
-                            werteListe.Add(new BT_DruckVarWert("T4EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TS4) ?? 0).ToString("#,##")));
-                            werteListe.Add(new BT_DruckVarWert("T6EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TS6) ?? 0).ToString("#,##")));
+                            werteListe.Add(new BT_DruckVarWert("T2EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TS2) ?? 0).ToString("#,##")));
+                            werteListe.Add(new BT_DruckVarWert("T3EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TS3) ?? 0).ToString("#,##")));
+                            werteListe.Add(new BT_DruckVarWert("T4EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TS4) ?? 0).ToString("#,##")));
+                            werteListe.Add(new BT_DruckVarWert("T6EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TS6) ?? 0).ToString("#,##")));
                             infoBausteine.Add(new BT_DruckInfo("BT124B000", werteListe) { VariantenNrInReport = 1240, Abstand = BT_BausteinAbstand.KlaerUmbruch });
                         }
 
@@ -178,8 +178,8 @@ namespace SYRIVO.Net.BL.KrankenDruck
                                 werteListe.Add(new BT_DruckVarWert("T3JN", krankenProdukt.HatTF3() ? 1 : 0) { Checkbox = true });
                                 werteListe.Add(new BT_DruckVarWert("T6JN", krankenProdukt.HatTF6() ? 1 : 0) { Checkbox = true });
                             }
-                            werteListe.Add(new BT_DruckVarWert("T3EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TF3) ?? 0).ToString("#,##")));
-                            werteListe.Add(new BT_DruckVarWert("T6EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_TF6) ?? 0).ToString("#,##")));
+                            werteListe.Add(new BT_DruckVarWert("T3EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TF3) ?? 0).ToString("#,##")));
+                            werteListe.Add(new BT_DruckVarWert("T6EUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TF6) ?? 0).ToString("#,##")));
                             infoBausteine.Add(new BT_DruckInfo("BT129B000", werteListe) { VariantenNrInReport = 1290, Abstand = BT_BausteinAbstand.KlaerUmbruch });
                         }
                     }
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
 
                     werteListe = new List<BT_DruckVarWert>();
                     if (krankenProdukt.HatKHT()) werteListe.Add(varWertCheck);
-                    werteListe.Add(new BT_DruckVarWert("KhtEUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.TAGEGELD_KHT) ?? 0).ToString("#,##")));
+                    werteListe.Add(new BT_DruckVarWert("KhtEUR", (krankenProdukt.HoleTagegeld(BT_Tarif.KV_TARIFE.KHT) ?? 0).ToString("#,##")));
                     infoBausteine.Add(new BT_DruckInfo("BT125B000", werteListe) { VariantenNrInReport = 1250, Abstand = BT_BausteinAbstand.KlaerUmbruch });
                 }
 
@@ -438,7 +438,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                 };
                 // The heading goes in at index 0 after all feature blocks are built, so it always
                 // comes first and opens the group together with the flagged block above.
-                infoBausteine.Insert(0, new BT_DruckInfo("BT100B000", werteListe) { VariantenNrInReport = 1000, Abstand = BT_BausteinAbstand.StandardAbstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true });
+                infoBausteine.Insert(0, new BT_DruckInfo("BT100B000", werteListe) { VariantenNrInReport = 1000, Abstand = BT_BausteinAbstand.Standard, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true });
             }
 
             return infoBausteine;

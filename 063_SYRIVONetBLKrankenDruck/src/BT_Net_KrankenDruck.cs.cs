@@ -12,20 +12,14 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Anfrage;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Eigene;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Produkt;
 using SYRIVO.Net.DM.Druck;
 
-using SYRIVO.Net.BL.Druck;
 
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Zendelio.Basis;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
 #endregion Imports
@@ -134,7 +128,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             Int32? istMann = null;
             if(person.Geschlecht != null)
             {
-                istMann = (person.Geschlecht == BT_ST_Geschlecht.maennlich) ? 1 : 0;
+                istMann = (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1) ? 1 : 0;
             }
             varWert = new BT_DruckVarWert("mann", istMann)
                 {
@@ -145,7 +139,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             Int32? istFrau = null;
             if(person.Geschlecht != null)
             {
-                istFrau = (person.Geschlecht == BT_ST_Geschlecht.weiblich) ? 1 : 0;
+                istFrau = (person.Geschlecht == BT_ST_Geschlecht.Weiblich_2) ? 1 : 0;
             }
             varWert = new BT_DruckVarWert("frau", istFrau)
                 {
@@ -530,7 +524,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                             // The value is inverted on purpose: "verheiratetN" (no) is ticked when
                             // the person is not married. Any marital status other than verheiratet
                             // counts as not married. Null leaves both boxes unset.
-                            istVerheiratetN = (person.Familienstand == BT_ST_Familienstand.verheiratet)
+                            istVerheiratetN = (person.Familienstand == BT_ST_Familienstand.Verheiratet_2)
                                 ? 0
                                 : 1;
                         }
@@ -543,7 +537,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         Int32? istVerheiratetJ = null;
                         if(person.Familienstand != null)
                         {
-                            istVerheiratetJ = (person.Familienstand == BT_ST_Familienstand.verheiratet)
+                            istVerheiratetJ = (person.Familienstand == BT_ST_Familienstand.Verheiratet_2)
                                 ? 1
                                 : 0;
                         }

@@ -27,6 +27,8 @@ namespace SYRIVO.Net.Global.Meldung
         Technischer_Fehler,
         [System.Runtime.Serialization.EnumMember(Value="kritisch")]
         kritisch,
+        [System.Runtime.Serialization.EnumMember(Value="LD_INTERN_FEHLER")]
+        LD_INTERN_FEHLER,
     };
 
 }

@@ -127,5 +127,6 @@ namespace SYRIVO.Net.Global.Version
         AssisPlan,
         DuevKrankenanträgeOnline,
         KrankenAntragModul2013,
+        CheckantragSchnellpruefung,
     }
 }

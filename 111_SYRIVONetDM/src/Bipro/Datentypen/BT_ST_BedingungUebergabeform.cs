@@ -44,5 +44,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="Unbekannt")]
 		Unbekannt,
+		[System.Runtime.Serialization.EnumMember(Value="CDROM")]
+		CDROM,
+		[System.Runtime.Serialization.EnumMember(Value="Diskette")]
+		Diskette,
 	}
 }

@@ -756,6 +756,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMember(Value="LDS_1")]
         LDS_1,
+        [System.Runtime.Serialization.EnumMember(Value="L037")]
+        L037,
     }
     
     /// <summary>

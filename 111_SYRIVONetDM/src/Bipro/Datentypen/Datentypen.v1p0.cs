@@ -288,6 +288,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Kontoverbindung,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Zahlung")]
         Zahlung,
+        [System.Runtime.Serialization.EnumMember(Value="EinzugAB")]
+        EinzugAB,
+        [System.Runtime.Serialization.EnumMember(Value="primaer")]
+        primaer,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix

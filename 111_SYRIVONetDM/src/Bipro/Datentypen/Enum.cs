@@ -541,6 +541,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         AG,
         [System.Runtime.Serialization.EnumMember(Value="AN")]
         AN,
+        [System.Runtime.Serialization.EnumMember(Value="AGInitiiert")]
+        AGInitiiert,
+        [System.Runtime.Serialization.EnumMember(Value="Arbeitnehmer_1")]
+        Arbeitnehmer_1,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

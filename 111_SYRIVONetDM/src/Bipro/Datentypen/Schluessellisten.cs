@@ -635,6 +635,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Herrfamilie,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Firmenfrau")]
 		Firmenfrau,
+		[System.Runtime.Serialization.EnumMember(Value="Ehepaar")]
+		Ehepaar,
+		[System.Runtime.Serialization.EnumMember(Value="FirmaFirma")]
+		FirmaFirma,
 	}
 	
 	[System.Serializable()]
@@ -723,6 +727,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="2")]
 		GrosseAnwartschaft_2 = 2,
+		[System.Runtime.Serialization.EnumMember(Value="ST_ANW_50")]
+		ST_ANW_50,
 	}
 	
 	[System.Serializable()]

@@ -166,6 +166,8 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 
         [EnumMember(Value = "GoPTarife_GruppentarifeohneProvision_0")]
         GoPTarife_GruppentarifeohneProvision_0,
+        [System.Runtime.Serialization.EnumMember(Value="Umlagesatz")]
+        Umlagesatz,
     }
 
     /// <summary>

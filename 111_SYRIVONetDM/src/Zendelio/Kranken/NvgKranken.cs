@@ -75,6 +75,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         VVGAbsicherung,
         [System.Runtime.Serialization.EnumMember(Value="DM")]
         DM,
+        [System.Runtime.Serialization.EnumMember(Value="Gesamtpruefung")]
+        Gesamtpruefung,
+        [System.Runtime.Serialization.EnumMember(Value="ST_10007_001_3")]
+        ST_10007_001_3,
     }
     #endregion
 

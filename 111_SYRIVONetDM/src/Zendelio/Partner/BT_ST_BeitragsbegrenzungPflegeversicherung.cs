@@ -31,5 +31,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="EigenesEinkUnterFamVersPflichtgrenze")]
         EigenesEinkUnterFamVersPflichtgrenze,
+        [System.Runtime.Serialization.EnumMember(Value="geringfuegigeBeschaeftigung")]
+        geringfuegigeBeschaeftigung,
+        [System.Runtime.Serialization.EnumMember(Value="ja")]
+        ja,
+        [System.Runtime.Serialization.EnumMember(Value="kvEinkommen")]
+        kvEinkommen,
     }
 }

@@ -27,5 +27,15 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Behinderung")]
         Behinderung,
+        [System.Runtime.Serialization.EnumMember(Value="enuSTLeistungspflichtPrivateKV")]
+        enuSTLeistungspflichtPrivateKV,
+        [System.Runtime.Serialization.EnumMember(Value="kostenfreieRe65_Absatz_1")]
+        kostenfreieRe65_Absatz_1,
+        [System.Runtime.Serialization.EnumMember(Value="kostenfreieRe65_Absatz_2")]
+        kostenfreieRe65_Absatz_2,
+        [System.Runtime.Serialization.EnumMember(Value="kostenfreieRe65_Absatz_3")]
+        kostenfreieRe65_Absatz_3,
+        [System.Runtime.Serialization.EnumMember(Value="kostenfreieRe65_Absatz_4")]
+        kostenfreieRe65_Absatz_4,
     }
 }

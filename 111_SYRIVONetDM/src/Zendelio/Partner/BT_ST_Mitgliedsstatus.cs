@@ -24,5 +24,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Familienangehoeriger")]
         Familienangehoeriger,
+        [System.Runtime.Serialization.EnumMember(Value="Mitglied")]
+        Mitglied,
+        [System.Runtime.Serialization.EnumMember(Value="NichtMitglied")]
+        NichtMitglied,
     }
 }

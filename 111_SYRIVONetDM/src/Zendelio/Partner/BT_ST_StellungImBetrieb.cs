@@ -39,5 +39,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         NurAufsichtfuehrend_1,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="AuchMitgearbeitet_2")]
         AuchMitgearbeitet_2,
+        [System.Runtime.Serialization.EnumMember(Value="Aufsichtsführend")]
+        Aufsichtsführend,
     }
 }

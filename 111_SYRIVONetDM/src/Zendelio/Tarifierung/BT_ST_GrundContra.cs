@@ -160,5 +160,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "ZusatzleistungGrabpflege")]
         ZusatzleistungGrabpflege,
+        [System.Runtime.Serialization.EnumMember(Value="Interessentenbluatt_fürPflege")]
+        Interessentenbluatt_fürPflege,
     }
 }

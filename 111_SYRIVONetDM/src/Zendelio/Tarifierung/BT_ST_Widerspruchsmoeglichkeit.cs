@@ -28,5 +28,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         keineAngabe,
         [System.Runtime.Serialization.EnumMember(Value="Nein")]
         Nein,
+        [System.Runtime.Serialization.EnumMember(Value="neinFuerDaten")]
+        neinFuerDaten,
+        [System.Runtime.Serialization.EnumMember(Value="neinFuerUns")]
+        neinFuerUns,
     }
 }
