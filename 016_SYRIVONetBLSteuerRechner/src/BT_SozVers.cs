@@ -992,7 +992,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <summary>
 		/// liefert die Höhe der Familienfreigrenze
 		/// </summary>
-		public static Decimal KVFamilienFreiGrenze(Int32 _monat, Int32 _jahr, BT_ST_Zahlungsweise _zw)
+		public static Decimal KVFamilienFreiGrenze(Int32 _monat, Int32 _jahr, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Monatlich_8)
 		{
 			Int32 monatsFaktor = 12 / _zw.IntZahlweise();
 			Int32 zeit = BT_DatenAllgemein.ZeitWert(_monat, _jahr);

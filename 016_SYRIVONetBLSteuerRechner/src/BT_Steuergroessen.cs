@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.SteuerRechner {
             return 18;
         }
 
-        public static decimal GeringfuegigBeschaeftigtGrenze(int _monat, int _jahr, BT_ST_Zahlungsweise _zw) {
+        public static decimal GeringfuegigBeschaeftigtGrenze(int _monat, int _jahr, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Monatlich_8) {
             // IntZahlweise must not be 0 here, or the division throws. A yearly view multiplies
             // the monthly limit by 12, for example 450 becomes 5400 from 2012 on.
             int nPeriodentyp = 12 / BT_DatenAllgemein.IntZahlweise(_zw);

@@ -539,7 +539,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             return bemessung;
         }
 
-        public static decimal GetSelbstbehaltAnteilig(BT_Tarif _tarif, int _selbstBehalt, bool _istKind)
+        public static decimal GetSelbstbehaltAnteilig(BT_Tarif _tarif, int _selbstBehalt, bool _istKind = false)
         {
             // Without a tariff or a start date there is nothing to prorate, and the deductible
             // counts as zero.

@@ -372,6 +372,50 @@ namespace SYRIVO.Net.BL.Basis
 
         #endregion
 
+        #region Anrede
+
+        /// <summary>
+        /// Briefanrede für eine Person, z. B. "Sehr geehrter Herr Dr. Mustermann," oder mit
+        /// Vorname "Sehr geehrte Frau Erika Mustermann,". Für Partner ohne Anrede Herr/Frau
+        /// (Firmen, ohne Angabe) oder ohne Namen wird null geliefert.
+        /// </summary>
+        public static string AnredeZeile(SYRIVO.Net.DM.Bipro.Partner.BT_Partner _partner, bool _mitVorname)
+        {
+            var person = _partner as SYRIVO.Net.DM.Bipro.Partner.BT_Person;
+            if (person == null || string.IsNullOrWhiteSpace(person.Name))
+            {
+                return null;
+            }
+
+            string anrede = BT_EnumToString.Anrede(person.Anrede);
+            string zeile;
+            if (anrede == "Herr")
+            {
+                zeile = "Sehr geehrter Herr ";
+            }
+            else if (anrede == "Frau" || anrede == "Fräulein")
+            {
+                zeile = "Sehr geehrte Frau ";
+            }
+            else
+            {
+                return null;
+            }
+
+            if (!string.IsNullOrWhiteSpace(person.Titel))
+            {
+                zeile += person.Titel.Trim() + " ";
+            }
+            if (_mitVorname && !string.IsNullOrWhiteSpace(person.Vorname))
+            {
+                zeile += person.Vorname.Trim() + " ";
+            }
+
+            return zeile + person.Name.Trim() + ",";
+        }
+
+        #endregion
+
         #region Umlaute
 
         /// <summary>

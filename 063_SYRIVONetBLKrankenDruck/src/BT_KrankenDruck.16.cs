@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
                         var nameMitVorname = $"{person.Vorname ?? string.Empty} {person.Name ?? string.Empty}";
                         if (string.IsNullOrWhiteSpace(nameMitVorname))
                         {
-                            nameMitVorname = GetKundenbezeichnung(person, true, ausliefer: true);
+                            nameMitVorname = GetKundenbezeichnung(person, true, _fuerDruckausgabe: true);
                         }
                         // Tarifdaten des VP anhängen
                         durchschrift.AddRange(ErzeugeVersichertePersonTarifdaten(beitragUeberschrift, kp, person, i, partnernummertext, nameMitVorname));
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
             List<BT_DruckInfo> ergebnisse = new List<BT_DruckInfo>();
             // The printed name of the person falls back to the customer designation when the
             // passed name is blank; the heading at the end still uses nameVp as passed.
-            var namePers = !string.IsNullOrWhiteSpace(nameVp) ? nameVp : GetKundenbezeichnung(person, false, ausliefer: true);
+            var namePers = !string.IsNullOrWhiteSpace(nameVp) ? nameVp : GetKundenbezeichnung(person, false, _fuerDruckausgabe: true);
 
             // C Prüfung Zuschlag
             if (Beitragszuschlag(person, true))

@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.KrankenDruck
         /// an empty string, so the template never receives a missing value. The group flags let
         /// callers chain several lines into one group.
         /// </summary>
-        private static BT_DruckInfo ErzeugeZeile(string label, string inhalt, BT_BausteinAbstand abstand, bool anhängen = true, bool erster = false, bool letzter = false)
+        private static BT_DruckInfo ErzeugeZeile(string label, string inhalt, BT_BausteinAbstand abstand = BT_BausteinAbstand.Standard, bool anhängen = true, bool erster = false, bool letzter = false)
         {
             var gruppeelementeGruppe = new List<BT_DruckVarWert>();
             var info = new BT_DruckInfo("BT030T000", gruppeelementeGruppe)

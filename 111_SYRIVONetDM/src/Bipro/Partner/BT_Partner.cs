@@ -1524,6 +1524,11 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// </summary>
         /// <param name="_mitTitel"></param>
         /// <returns></returns>
+        public string NamensString()
+        {
+            return NamensString(true);
+        }
+
         public virtual string NamensString(bool _mitTitel)
         {
             // The title flag is ignored here. Name and Namenszusatz3 are joined without a
