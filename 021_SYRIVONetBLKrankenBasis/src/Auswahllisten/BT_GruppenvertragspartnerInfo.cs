@@ -345,6 +345,9 @@ namespace SYRIVO.Net.BL.KrankenBasis.Auswahllisten
             var exclude = new List<string>{ "FIT" };
             foreach (KV_TARIFE tarif in Enum.GetValues(typeof(KV_TARIFE)).Cast<KV_TARIFE>())
             {
+                // Namen, die länger sind als eine TarifID sein darf, können keine Tarife sein.
+                BT_Exception keineTarifID;
+                if (!SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_KVTarifID.IsValid(tarif.ToString(), out keineTarifID)) { continue; }
                 var tmpTarif = new BT_Tarif { TarifID = tarif.ToString() };
                 // A temporary tariff is built only to ask IstBeihilfeTarif by its ID.
                 if(tmpTarif.IstBeihilfeTarif()) { continue; }
