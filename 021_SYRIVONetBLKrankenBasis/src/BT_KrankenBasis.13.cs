@@ -1,42 +1,15 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.ProduktstrukturBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.ServiceBasis;
-using SYRIVO.Net.BL.ITextSharpBasis;
-using SYRIVO.Net.BL.Gdv21;
-using SYRIVO.Net.DM.Exceptions;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using System.Security.Cryptography.X509Certificates;
-using SYRIVO.Net.DM.POCOs;
-using SYRIVO.Net.Global.BT_Logging;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.BL.BtNvg;
-using SYRIVO.Net.BL.BiproBasis.Tarifierung;
-using SYRIVO.Net.BL.ConsolePattern;
-using SYRIVO.Net.BL.BiproBasis.Kranken;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.BiproBasis.Bits;
-using SYRIVO.Net.DM.Basis.StaticKeys;
-using SYRIVO.Net.DM.Bipro.Zahlung;
-using SYRIVO.Net.BL.Benutzerverwaltung.DarstellungBasis;
-using SYRIVO.Net.DM.Zendelio.SonstigeTabellen;
-using SYRIVO.Net.DM.Helfer;
-using SYRIVO.Net.BL.PFlegeAbsicherung;
-using SYRIVO.Net.DM.POCOs.Steuerrechner;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.POCOs.Kunde;
-using SYRIVO.Net.Global.Logik;
-using SYRIVO.Net.BL.BiproBasis.Provisionen;
-using SYRIVO.Net.BL.Global.QNetwork.Calculation;
 using System.Runtime.Caching;
-using SYRIVO.Net.DM.POCOs.CreditOnLine.Basis;
-using SYRIVO.Net.BL.BiproBasis.Provisionen.BasisBerechnung;
-using SYRIVO.Net.BL.BiproBasis.Provisionen.KrankenBerechnung;
-using SYRIVO.Net.BL.Basis.Interfaces;
 
 
 namespace SYRIVO.Net.BL.KrankenBasis
@@ -179,7 +152,9 @@ namespace SYRIVO.Net.BL.KrankenBasis
             /// The spelling differs from ArbeitgeberzuschussKV; any name-based lookup must use it
             /// exactly as written.
             /// </summary>
-            ArbeitgeberzuschlussPflege
+            ArbeitgeberzuschlussPflege,
+            BeihilfeErhoehungspotenzial,
+            KVErhoehungspotenzial,
         }
         #endregion
     }

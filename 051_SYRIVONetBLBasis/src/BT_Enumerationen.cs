@@ -449,6 +449,14 @@ namespace SYRIVO.Net.BL.Basis
             Sonstiges_MVTZverbSchaeden,
             VumaAntrag,
             ZVAbfrage,
+            Beratung_029,
+            InhaltVVG_013,
+            Inhalt_012,
+            LeistungsübersichtBKv_134,
+            PflegekompassBKv_102,
+            URTGesundheitspruefungBKv_108,
+            UebersichtGesundheitspruefungFestangebotNPVBKv_103,
+            X130_090,
         }
 
         public enum Sparte

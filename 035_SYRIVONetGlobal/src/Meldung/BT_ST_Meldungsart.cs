@@ -39,6 +39,14 @@ namespace SYRIVO.Net.Global.Meldung
         Pruefung,
         [System.Runtime.Serialization.EnumMember(Value="Systemfehler")]
         Systemfehler,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerBearbeitbar")]
+        FehlerBearbeitbar,
+        [System.Runtime.Serialization.EnumMember(Value="Technischer_Fehler")]
+        Technischer_Fehler,
+        [System.Runtime.Serialization.EnumMember(Value="kritisch")]
+        kritisch,
+        [System.Runtime.Serialization.EnumMember(Value="LD_INTERN_FEHLER")]
+        LD_INTERN_FEHLER,
     };
 
 }

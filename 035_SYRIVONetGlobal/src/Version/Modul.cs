@@ -139,5 +139,8 @@ namespace SYRIVO.Net.Global.Version
         Lbav4pensionsfondsversicherung,
         LV_K,
         WiAuslagerungspensionszusage,
+        DuevKrankenanträgeOnline,
+        KrankenAntragModul2013,
+        CheckantragSchnellpruefung,
     }
 }

@@ -581,6 +581,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ErstmaligeUebertragung,
         [System.Runtime.Serialization.EnumMember(Value="GehaltsUmwandlung")]
         GehaltsUmwandlung,
+        [System.Runtime.Serialization.EnumMember(Value="AG")]
+        AG,
+        [System.Runtime.Serialization.EnumMember(Value="AN")]
+        AN,
+        [System.Runtime.Serialization.EnumMember(Value="AGInitiiert")]
+        AGInitiiert,
+        [System.Runtime.Serialization.EnumMember(Value="Arbeitnehmer_1")]
+        Arbeitnehmer_1,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

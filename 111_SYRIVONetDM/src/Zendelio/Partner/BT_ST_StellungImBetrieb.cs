@@ -41,5 +41,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AuchMitgearbeitet_2,
         [System.Runtime.Serialization.EnumMember(Value="NurInhMitEhegattenGgfInDrittunsicherheit")]
         NurInhMitEhegattenGgfInDrittunsicherheit,
+        [System.Runtime.Serialization.EnumMember(Value="Aufsichtsführend")]
+        Aufsichtsführend,
     }
 }

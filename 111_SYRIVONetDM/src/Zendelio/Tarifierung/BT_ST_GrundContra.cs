@@ -192,5 +192,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         WeitererGrundContraExplizitKeineTodesfallleistungGewuenscht,
         [System.Runtime.Serialization.EnumMember(Value="WertsicherungVerzichtet")]
         WertsicherungVerzichtet,
+        [System.Runtime.Serialization.EnumMember(Value="Interessentenbluatt_fürPflege")]
+        Interessentenbluatt_fürPflege,
     }
 }

@@ -28,5 +28,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         keineAngabe,
         [System.Runtime.Serialization.EnumMember(Value="_8100_WidersprochenOhneAngabeOption2")]
         _8100_WidersprochenOhneAngabeOption2,
+        [System.Runtime.Serialization.EnumMember(Value="Nein")]
+        Nein,
+        [System.Runtime.Serialization.EnumMember(Value="neinFuerDaten")]
+        neinFuerDaten,
+        [System.Runtime.Serialization.EnumMember(Value="neinFuerUns")]
+        neinFuerUns,
     }
 }
