@@ -4,10 +4,6 @@ using System.Linq;
 using System.Text;
 
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Satz;
-using SYRIVO.Net.DM.Allgemein;
-using SYRIVO.Net.BL.Satz;
-using SYRIVO.Net.BL.Allgemein;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;

@@ -8,7 +8,6 @@ using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Druck.Partner_und_Vertrag;
 
 namespace SYRIVO.Net.BL.AnalyseDruck
 {

@@ -10,19 +10,8 @@ using System.Text;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vvg;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Enum;
-using SYRIVO.Net.DM.EO;
-using SYRIVO.Net.DM.Kalkulator;
-using SYRIVO.Net.DM.KV;
-using SYRIVO.Net.DM.KV.LVZ;
-using SYRIVO.Net.DM.KV.PVZ;
-using SYRIVO.Net.DM.KV.RVZ;
-using SYRIVO.Net.DM.Stern;
-using SYRIVO.Net.DM.Stern.Analyse;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.xtrm;
 
 namespace SYRIVO.Net.BL.AnalyseDruck
 {

@@ -14,11 +14,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
   /// Builds the print blocks of the analysis report. Each block goes into m_variantenListe, and its
   /// table-of-contents entry goes into m_inhaltsverzeichnis.
   /// </summary>
-  public class BT_AnalyseDruck : BT_VersorgungBasis
+  public partial class BT_AnalyseDruck : BT_VersorgungBasis
   {
 
-    private List<BT_DruckInfo> m_variantenListe;
-    private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
 
 
     #region Analyse

@@ -5,16 +5,13 @@ using System.Text;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Basispaket;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Frage;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.FormelGeber;
 using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
 
 namespace SYRIVO.Net.BL.AnalyseDruck {
-    public class BT_AnalyseDruck : SYRIVO.Net.BL.VersorgungBasis.BT_VersorgungBasis {
+    public partial class BT_AnalyseDruck : SYRIVO.Net.BL.VersorgungBasis.BT_VersorgungBasis {
         /// <summary>
         /// Fills the print variables and the row deletions for the existing motor policy. Both out
         /// values are set on every path. A null contract selects the "KeinAbsic" block with no

@@ -9,12 +9,10 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 
 namespace SYRIVO.Net.BL.AnalyseDruck
 {
-    public class BT_AnalyseDruck : BL.VersorgungBasis.BT_VersorgungBasis
+    public partial class BT_AnalyseDruck : BL.VersorgungBasis.BT_VersorgungBasis
     {
 
-        private List<DM.Druck.BT_DruckInfo> m_variantenListe;
 
-        private List<DM.Druck.BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
 
         /// <summary>
         /// Adds the assets chapter: a banner on a new page, the intro block, then one section per

@@ -11,7 +11,6 @@ namespace SYRIVO.Net.BL.AnalyseDruck
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Analyse;
-    using SYRIVO.Net.DM.Bipro.Analyse.Bedarf;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;

@@ -19,7 +19,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
     /// Beschreibung: Die Erweiterungen, die die Analyse betreffen, die
     /// zu den BT_VersorgungBasis hinzugeladen werden.
     /// </summary>
-    public class BT_AnalyseDruck : BT_VersorgungBasis
+    public partial class BT_AnalyseDruck : BT_VersorgungBasis
     {
         /// <summary>
         /// Fills the print block for the existing death cover of one contract: the insurer, policy

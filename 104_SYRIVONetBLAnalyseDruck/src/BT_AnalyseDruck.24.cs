@@ -6,18 +6,15 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.BasisDruck;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.RechnerSchnittstelle;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 
 namespace SYRIVO.Net.BL.AnalyseDruck
 {
-	public class BT_AnalyseDruck : BL.VersorgungBasis.BT_VersorgungBasis
+	public partial class BT_AnalyseDruck : BL.VersorgungBasis.BT_VersorgungBasis
 	{
 		/// <summary>
 		/// Fills the report block for one property, liability or legal-protection contract. Without

@@ -3,15 +3,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
     using SYRIVO.Net.BL.BasisDruck;
     using SYRIVO.Net.BL.SteuerRechner;
     using SYRIVO.Net.BL.VersorgungBasis;
-    using SYRIVO.Net.BL.VersorgungBasisAnalyse;
-    using SYRIVO.Net.BL.VersorgungDruck;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Analyse;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Steuer;
 
 
     /// <summary>

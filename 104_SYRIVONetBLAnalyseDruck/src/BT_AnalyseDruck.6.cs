@@ -2,16 +2,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Compliance;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Zendelio.PflegeVertrag;
-using SYRIVO.Net.DM.Bipro.Produkt;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Migration;
 using SYRIVO.Net.BL.VersorgungBasis;
 #endregion
 
@@ -20,7 +15,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
     /// <summary>
     /// Diese BL-Klasse unterstützt Empfehlungsdrucke der Analysephase
     /// </summary>
-    public class BT_AnalyseDruck : VersorgungBasis.BT_VersorgungBasis
+    public partial class BT_AnalyseDruck : VersorgungBasis.BT_VersorgungBasis
     {
         #region public methods
         /// <summary>

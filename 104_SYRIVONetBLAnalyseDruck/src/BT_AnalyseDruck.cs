@@ -5,21 +5,13 @@ using System.Linq;
 using System.Text;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.BL.Steuer.Berechnung;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Deckung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Kernfragen;
-using SYRIVO.Net.DM.Partner;
-using SYRIVO.Net.DM.Versorgung;
-using SYRIVO.Net.DM.Versorgung.Analyse;
-using SYRIVO.Net.DM.Versorgung.Beratung;
-using SYRIVO.Net.DM.Vorsorge;
 
 namespace SYRIVO.Net.BL.AnalyseDruck
 {
