@@ -24,6 +24,27 @@ namespace SYRIVO.Net.DM.Druck
         Klein,
         Mittel,
         GrößerAlsMittel10pt,
-        ExtraLarge
+        ExtraLarge,
+        Oben,
+        Gross,
+        VollerAbstand,
+        EineZeile,
+        ZweiZeilen,
+        DreiZeilen,
+        FuenfZeilen,
+        Zeilen1_5,
+        Ueberschrift,
+        Zwischenueberschrift,
+        Absatz,
+        Abschnitt,
+        Lang,
+        Laenger,
+        NachGross,
+        BASIS5,
+        BASIS9,
+        BzGruppenObjekt,
+        durchsuchdeckend,
+        durchsuchdeckend_mit_Zweispalter_ohne_Umbruch,
+        SpaltenbreiteGross
     }
 }

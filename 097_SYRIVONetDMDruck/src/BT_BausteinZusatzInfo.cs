@@ -27,6 +27,27 @@ namespace SYRIVO.Net.DM.Druck
         BildMitAnpassen,
         ZeilenAusblendenHoehe,
         Keine,
-        BalkenNichtInDruckAnzeigen
+        BalkenNichtInDruckAnzeigen,
+        Adresse,
+        Beamte,
+        DeckblattAnalyse,
+        Fussnote,
+        Grafik,
+        Hinweise20,
+        KopfWiederholen,
+        KundeAnzeigen,
+        LeerzeileAktiv,
+        LeerzeileNachGrafik,
+        LetzteZeile,
+        LetztenNeedleOeffnen,
+        Liste,
+        MitNumeration,
+        OhneLeereLinien,
+        Partner,
+        ZUSATZ_OHNE_UEBERSCHRIFT_OHNE_UMRANDUNG,
+        ZiGruppenBalkenObjekt,
+        Zusammengefasst,
+        Zusatzspace,
+        noPage
     }
 }

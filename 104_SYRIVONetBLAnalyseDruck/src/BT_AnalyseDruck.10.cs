@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund1 = new BT_DruckInfoGruppen("Grund1.1")
 				{
 					VariantenNrInReport = 10,
-					Abstand = BT_BausteinAbstand.eineZeile
+					Abstand = BT_BausteinAbstand.EineZeile
 				};
 				varListe = new List<BT_DruckVarWert>() {
 					new BT_DruckVarWert("Vorname1",(KundeAlsPerson.Vorname))
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund1 = new BT_DruckInfoGruppen("Grund1.2")
 				{
 					VariantenNrInReport = 11,
-					Abstand = BT_BausteinAbstand.eineZeile
+					Abstand = BT_BausteinAbstand.EineZeile
 				};
 				varListe = new List<BT_DruckVarWert>{
 					};
@@ -537,7 +537,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				druckInfoErweitert = new BT_DruckInfoErweitert("Grund2")
 				{
 					VariantenNrInReport = 21,
-					Abstand = BT_BausteinAbstand.eineZeile,
+					Abstand = BT_BausteinAbstand.EineZeile,
 					Inhaltsverzeichnis =
 						new BT_Inhaltsverzeichnis { Nummer1 = 1, Nummer2 = ++grundIndex, Inhalt = "Daten der Kinder", EintragAnzeigen = true }
 				};
@@ -572,21 +572,21 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 							druckInfoErweitert = new BT_DruckInfoErweitert("Grund2b")
 							{
 								VariantenNrInReport = 22,
-								Abstand = BT_BausteinAbstand.drei_Zeilen
+								Abstand = BT_BausteinAbstand.DreiZeilen
 							};
 							break;
 						case 2:
 							druckInfoErweitert = new BT_DruckInfoErweitert("Grund2c")
 							{
 								VariantenNrInReport = 23,
-								Abstand = BT_BausteinAbstand.drei_Zeilen
+								Abstand = BT_BausteinAbstand.DreiZeilen
 							};
 							break;
 						case 1:
 							druckInfoErweitert = new BT_DruckInfoErweitert("Grund2d")
 							{
 								VariantenNrInReport = 24,
-								Abstand = BT_BausteinAbstand.drei_Zeilen
+								Abstand = BT_BausteinAbstand.DreiZeilen
 							};
 							break;
 						default:
@@ -650,7 +650,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 						// three).
 						if (InhaltLeer > 0)
 						{
-							druckInfoErweitert.Abstand = BT_BausteinAbstand.zweiZeilen;
+							druckInfoErweitert.Abstand = BT_BausteinAbstand.ZweiZeilen;
 						}
 						druckInfoErweitert.VariablenListe = varListe;
 						druckInfoErweitert.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
@@ -671,7 +671,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 			grund1 = new BT_DruckInfoGruppen("Grund3.1")
 			{
 				VariantenNrInReport = 25,
-				Abstand = BT_BausteinAbstand.eineZeile
+				Abstand = BT_BausteinAbstand.EineZeile
 			};
 
 			// This number is the heading number that the later pre-increment will give this block,
@@ -850,8 +850,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(21, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Kontokorrent) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Kontokorrent);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Konsumentenkredit) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Konsumentenkredit);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -862,8 +862,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(20, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.KFZLeasing) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.KFZLeasing);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.KfzLeasing) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.KfzLeasing);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -874,8 +874,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(19, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.KFZKredit) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.KFZKredit);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.KfzFinanzierung) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.KfzFinanzierung);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -886,8 +886,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(18, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.DarlehenAufWohnImmobilie) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.DarlehenAufWohnImmobilie);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Baufinanzierung) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Baufinanzierung);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -898,8 +898,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(17, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Darlehen) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Darlehen);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Darlehensrate) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Darlehensrate);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -946,8 +946,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(13, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.GEZAbo) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.GEZAbo);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Rundfunkgebuehr) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Rundfunkgebuehr);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -958,8 +958,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(12, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Mobilfunktarif) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Mobilfunktarif);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.TelefonInternetHandy) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.TelefonInternetHandy);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -982,8 +982,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(10, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Abfall) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Abfall);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Abfallgebuehr) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Abfallgebuehr);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -994,8 +994,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(9, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Oel) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Oel);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Heizkosten) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Heizkosten);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -1042,8 +1042,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(5, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.SonstAusgabe) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.SonstAusgabe);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Sonstiges) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Sonstiges);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -1054,8 +1054,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(4, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.LebensUnterhalt) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.LebensUnterhalt);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Lebenserhaltung) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Lebenserhaltung);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -1066,8 +1066,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				grund32.AddDeleteZeile(3, 1);
 			}
 
-			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.Miete) +
-				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.Miete);
+			sum = analysePartnerDatenKunde.GetMonatlicheAusgabe(BT_ST_Ausgabe.MieteNebenkosten) +
+				  analysePartnerDatenEhepartner.GetMonatlicheAusgabe(BT_ST_Ausgabe.MieteNebenkosten);
 			sumAusgaben += sum;
 			if (sum > 0)
 			{
@@ -1157,7 +1157,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				druckInfo = new BT_DruckInfo("Grund3a")
 				{
 					VariantenNrInReport = 27,
-					Abstand = BT_BausteinAbstand.eineZeile,
+					Abstand = BT_BausteinAbstand.EineZeile,
 				};
 				varListe = new List<BT_DruckVarWert>(){
 							new BT_DruckVarWert("TextSoz",(sbTextSoz.ToString())),
@@ -1177,7 +1177,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				druckInfo = new BT_DruckInfo("Grund3b")
 				{
 					VariantenNrInReport = 28,
-					Abstand = (strSbAnlageFFVG2.ToString().Contains("1")) ? BT_BausteinAbstand.eineZeile : BT_BausteinAbstand.fuenfZeilen
+					Abstand = (strSbAnlageFFVG2.ToString().Contains("1")) ? BT_BausteinAbstand.EineZeile : BT_BausteinAbstand.FuenfZeilen
 				};
 				varListe = new List<BT_DruckVarWert>{
 						new BT_DruckVarWert("TextSoz",(sbTextSozPartner.ToString())),
@@ -1197,7 +1197,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				druckInfo = new BT_DruckInfo("Grund3c")
 				{
 					VariantenNrInReport = 29,
-					Abstand = (strSbAnlageFFWG.ToString().Contains("1")) ? BT_BausteinAbstand.eineZeile : BT_BausteinAbstand.fuenfZeilen
+					Abstand = (strSbAnlageFFWG.ToString().Contains("1")) ? BT_BausteinAbstand.EineZeile : BT_BausteinAbstand.FuenfZeilen
 				};
 				varListe = new List<BT_DruckVarWert>{
 				new BT_DruckVarWert("zwei", (strSbAnlageFFWG.ToString()))
@@ -1216,7 +1216,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				druckInfo = new BT_DruckInfo("Grund3d")
 				{
 					VariantenNrInReport = 30,
-					Abstand = (strSbAnlageFFKapital.ToString().Contains("1")) ? BT_BausteinAbstand.eineZeile : BT_BausteinAbstand.fuenfZeilen
+					Abstand = (strSbAnlageFFKapital.ToString().Contains("1")) ? BT_BausteinAbstand.EineZeile : BT_BausteinAbstand.FuenfZeilen
 				};
 				varListe = new List<BT_DruckVarWert>{
 				new BT_DruckVarWert("drei", (strSbAnlageFFKapital.ToString()))
@@ -1240,12 +1240,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
 			// The housing block appears only when the property sub-analysis was recorded. Only
 			// then does grundIndex advance for it.
-			if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Immobilie) == true)
+			if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut) == true)
 			{
 				grund1 = new BT_DruckInfoGruppen("Grund4")
 				{
 					VariantenNrInReport = 31,
-					Abstand = BT_BausteinAbstand.eineZeile
+					Abstand = BT_BausteinAbstand.EineZeile
 				};
 
 				varListe = new List<BT_DruckVarWert>() {
@@ -1320,22 +1320,22 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 					{
 						switch (immo.Eigentum)
 						{
-							case BT_ST_Gebaeudeeigentum.Laufendemiete:
+							case BT_ST_Gebaeudeeigentum.Miete_04:
 								{
 									varListe.Add(new BT_DruckVarWert("Wohnung", ("Miete")));
 									break;
 								}
-							case BT_ST_Gebaeudeeigentum.Mietfrei:
+							case BT_ST_Gebaeudeeigentum.Niessbrauch_05:
 								{
 									varListe.Add(new BT_DruckVarWert("Wohnung", ("mietfrei")));
 									break;
 								}
-							case BT_ST_Gebaeudeeigentum.Miteigentum:
+							case BT_ST_Gebaeudeeigentum.Eigentumsgemeinschaft_03:
 								{
 									varListe.Add(new BT_DruckVarWert("Wohnung", ("Eigentumsgemeinschaft")));
 									break;
 								}
-							case BT_ST_Gebaeudeeigentum.Alleineigentum:
+							case BT_ST_Gebaeudeeigentum.AlleinEigentum_01:
 								{
 									varListe.Add(new BT_DruckVarWert("Wohnung", ("Eigentum")));
 									break;
@@ -1355,7 +1355,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 					{
 						switch (immo.Immobilientyp)
 						{
-							case BT_ST_Immobilientyp.Gewerbeimmobilie:
+							case BT_ST_Immobilientyp.GewerblichesObjekt:
 								{
 									varListe.Add(new BT_DruckVarWert("Typ", ("gewerbliches Objekt")));
 									break;
@@ -1375,7 +1375,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 									varListe.Add(new BT_DruckVarWert("Typ", ("Mehrfamilienhaus")));
 									break;
 								}
-							case BT_ST_Immobilientyp.Eigentumswohnung:
+							case BT_ST_Immobilientyp.Wohnung:
 								{
 									varListe.Add(new BT_DruckVarWert("Typ", ("Wohnung")));
 									break;
@@ -1430,7 +1430,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 			grund1 = new BT_DruckInfoGruppen("Grund5")
 			{
 				VariantenNrInReport = 32,
-				Abstand = BT_BausteinAbstand.eineZeile
+				Abstand = BT_BausteinAbstand.EineZeile
 			};
 
 			varListe = new List<BT_DruckVarWert>{

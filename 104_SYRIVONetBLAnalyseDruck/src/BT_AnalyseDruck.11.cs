@@ -82,16 +82,16 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     switch (handlungsempfehlung.RisikoSparte.Value)
                     {
                         //HV
-                        case BT_ST_RisikoSparte.DienstHV:
+                        case BT_ST_RisikoSparte.DienstHaftpflicht:
                             spartenName.Append("Dienst-Haftpflichtversicherung");
                             break;
                         //ÖL
-                        case BT_ST_RisikoSparte.Öl:
+                        case BT_ST_RisikoSparte.GewaesserschadenHaftpflicht:
                             spartenName.Append("Öltank-Haftpflichtversicherung " +
                                                "(Gewässerschaden-Haftpflichtversicherung)");
                             break;
                         //GV
-                        case BT_ST_RisikoSparte.Glas:
+                        case BT_ST_RisikoSparte.HaushaltGlas:
                             spartenName.Append("Haushalt-Glasversicherung");
                             break;
                         //HR
@@ -99,15 +99,15 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             spartenName.Append("Hausratversicherung");
                             break;
                         //HH
-                        case BT_ST_RisikoSparte.Haus:
+                        case BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht:
                             spartenName.Append("Haus- und Grundbesitzer-Haftpflichtversicherung");
                             break;
                         //VE
-                        case BT_ST_RisikoSparte.VermögensHaftpflicht:
+                        case BT_ST_RisikoSparte.VermoegensschadenHaftpflicht:
                             spartenName.Append("Vermögensschaden-Haftpflichtversicherung");
                             break;
                         //JG
-                        case BT_ST_RisikoSparte.Jagd:
+                        case BT_ST_RisikoSparte.JagdHaftpflicht:
                             spartenName.Append("Jagd-Haftpflichtversicherung");
                             break;
                         //RTP
@@ -115,24 +115,24 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             spartenName.Append("Pferde-Transportversicherung");
                             break;
                         //PV
-                        case BT_ST_RisikoSparte.Privat:
+                        case BT_ST_RisikoSparte.PrivatHaftpflicht:
                             spartenName.Append("Privat-Haftpflichtversicherung");
                             break;
                         //RS
-                        case BT_ST_RisikoSparte.Rechtsschutz:
+                        case BT_ST_RisikoSparte.Rechtschutz:
                         // All four legal-protection kinds share one heading. This matches the
                         // single grouped section they produce.
-                        case BT_ST_RisikoSparte.RechtsschutzPKW:
+                        case BT_ST_RisikoSparte.RechtsschutzVerkehr:
                         case BT_ST_RisikoSparte.RechtsschutzPrivat:
-                        case BT_ST_RisikoSparte.RSSelbststaendige:
+                        case BT_ST_RisikoSparte.RechtsschutzSelbststaendige:
                             spartenName.Append("Rechtsschutzversicherung");
                             break;
                         //TV
-                        case BT_ST_RisikoSparte.Tier:
+                        case BT_ST_RisikoSparte.TierhalterHaftpflicht:
                             spartenName.Append("Tier-Haftpflichtversicherung");
                             break;
                         //WAS
-                        case BT_ST_RisikoSparte.Wassersport:
+                        case BT_ST_RisikoSparte.WassersportHaftpflicht:
                             spartenName.Append("Wassersport-Haftpflichtversicherung");
                             break;
                         //WAKA
@@ -140,11 +140,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             spartenName.Append("Wassersport-Kaskoversicherung");
                             break;
                         //WV
-                        case BT_ST_RisikoSparte.Wohngebäude:
+                        case BT_ST_RisikoSparte.Wohngebaeude:
                             spartenName.Append("Wohngebäudeversicherung");
                             break;
                         //BV
-                        case BT_ST_RisikoSparte.Bauhelfer:
+                        case BT_ST_RisikoSparte.BauherrenHaftpflicht:
                             spartenName.Append("Bauherren-Haftpflichtversicherung");
                             break;
                     }
@@ -179,10 +179,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // new list. All other lines are looked up by their insurance line.
                     switch (handlungsempfehlung.RisikoSparte.Value)
                     {
-                        case BT_ST_RisikoSparte.Rechtsschutz:
-                        case BT_ST_RisikoSparte.RechtsschutzPKW:
+                        case BT_ST_RisikoSparte.Rechtschutz:
+                        case BT_ST_RisikoSparte.RechtsschutzVerkehr:
                         case BT_ST_RisikoSparte.RechtsschutzPrivat:
-                        case BT_ST_RisikoSparte.RSSelbststaendige:
+                        case BT_ST_RisikoSparte.RechtsschutzSelbststaendige:
                             kompositVertragList =
                                 new List<BT_KompositVertrag>(AnalysePartnerDatenKunde.GetRechtsschutzVertraege());
                             break;
@@ -241,14 +241,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     foreach (var gleicheSparte in gleich)
                     {
                         x1++;
-                        Statusampel(out druckInfo, out varWertList, gleicheSparte, 0, BT_BausteinAbstand.keinerSeite);
+                        Statusampel(out druckInfo, out varWertList, gleicheSparte, 0, BT_BausteinAbstand.KeinAbstand);
                         // Only the first traffic light gets a "Nummer" and keeps its spacing. For
                         // later ones, AddDeleteZeile(0, 1) and Abstand Keiner are set, so they
                         // join on as plain rows without repeating the heading.
                         if (x1 > 1)
                         {
                             druckInfo.AddDeleteZeile(0, 1);
-                            druckInfo.Abstand = BT_BausteinAbstand.Keiner;
+                            druckInfo.Abstand = BT_BausteinAbstand.KeinAbstand;
                         }
                         else
                         {
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                 // Only the first group header gets top spacing, so the groups follow each other
                 // closely.
-                druckInfoPrompt.Abstand = i==0 ? BT_BausteinAbstand.Oben : BT_BausteinAbstand.Keiner;
+                druckInfoPrompt.Abstand = i==0 ? BT_BausteinAbstand.Oben : BT_BausteinAbstand.KeinAbstand;
                 druckInfoPrompt.VariablenListe = varWertList;
                 druckInfoPrompt.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
                                                          {
@@ -330,22 +330,22 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     case 0:
                         varWertList.Add(new BT_DruckVarWert("VersArt", "RundumSchutz mobil"));
                         // Comparing with "== true" treats both null and false as not enabled.
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.FahrerInhalieren) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.RundumSchutzMobil) == true)
                             m_variantenListe.Add(druckInfoPrompt);
                         break;
                     case 1:
                         varWertList.Add(new BT_DruckVarWert("VersArt", "Existenzsicherheit"));
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.FahrerEigentum) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
                             m_variantenListe.Add(druckInfoPrompt);
                         break;
                     case 2:
                         varWertList.Add(new BT_DruckVarWert("VersArt", "Schutz für Hab und Gut"));
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Hab) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut) == true)
                             m_variantenListe.Add(druckInfoPrompt);
                         break;
                     case 3:
                         varWertList.Add(new BT_DruckVarWert("VersArt", "Zukunftssicherheit"));
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.FahrerKonsum) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true)
                             m_variantenListe.Add(druckInfoPrompt);
                         break;
                     default:
@@ -360,19 +360,19 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 switch (i)
                 {
                     case 0:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.FahrerInhalieren) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.RundumSchutzMobil) == true)
                             handlungsempfehlungList = ErmittleBedarfRundumSchutzMobil();
                         break;
                     case 1:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.FahrerEigentum) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
                             handlungsempfehlungList = ErmittleBedarfExistenzsicherheit();
                         break;
                     case 2:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Hab) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut) == true)
                             handlungsempfehlungList = ErmittleBedarfHabUndGut();
                         break;
                     case 3:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.FahrerKonsum) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true)
                             handlungsempfehlungList = ErmittleBedarfZukunftssicherheit();
                         break;
                 }
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             druckInfoPrompt1 = new BT_DruckInfoErweitert("AmpelnZ2")
                                                    {
                                                        VariantenNrInReport = 62,
-                                                       Abstand = BT_BausteinAbstand.Keiner,
+                                                       Abstand = BT_BausteinAbstand.KeinAbstand,
                                                        TabellenKopf = druckInfoPrompt
                                                    };
                         }
@@ -409,7 +409,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             druckInfoPrompt1 = new BT_DruckInfoErweitert("AmpelnZei")
                                                    {
                                                        VariantenNrInReport = 61,
-                                                       Abstand = BT_BausteinAbstand.Keiner,
+                                                       Abstand = BT_BausteinAbstand.KeinAbstand,
                                                        TabellenKopf = druckInfoPrompt
                                                    };
                         }

@@ -5,6 +5,7 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Druck;
+using Druck = SYRIVO.Net.DM.Druck;
 
 namespace SYRIVO.Net.BL.AnalyseDruck
 {
@@ -95,14 +96,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // customer has no existing private full health insurance policy.
             if (
               AnalyseDaten.GetTeilanalyseErfassung(
-                    BT_ST_TeilanalyseArt.eTeilanalyse_Einkommensabsicherung) == true &&
+                    BT_ST_TeilanalyseArt.Existenzsicherheit) == true &&
               analyseKundenDaten.HatBestehendenPrivateKrankenVollVertrag() == false)
             {
                 #region private Krankenvollversorgung
 
                 // vsKTG stays null when this block is skipped, and it is also handed to the
                 // income/survivor chart below.
-                vsKTG = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.eKTG);
+                vsKTG = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Krankentagegeld);
                 df4 = new BT_DruckInfo("Situa_2.b")
                 {
                     VariantenNrInReport = 46,
@@ -151,7 +152,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         Abstand = Druck.BT_BausteinAbstand.Abschnitt,
                         VariablenListe = new List<BT_DruckVarWert> {
                     new BT_DruckVarWert("VersText","Vorhandene Versorgung gesetzlich"),
-                    new BT_DruckVarWert("KVVAlter",analyseKundenDaten.GetNettoGesetzlicheVersorgung(BT_ST_Versorgungsart.eKTG).ToString("#,##0")+ " EUR")
+                    new BT_DruckVarWert("KVVAlter",analyseKundenDaten.GetNettoGesetzlicheVersorgung(BT_ST_Versorgungsart.Krankentagegeld).ToString("#,##0")+ " EUR")
                          }
                         ,
                         Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
@@ -184,7 +185,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     m_variantenListe.Add(df4);
 
                     // keine Versorgungslücke, bereits ausreichend versorgt
-                    if (BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analyseKundenDaten, BT_ST_Versorgungsart.eKTG, BT_ST_Zahlungsweise.Monatlich) <= 0)
+                    if (BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analyseKundenDaten, BT_ST_Versorgungsart.Krankentagegeld, BT_ST_Zahlungsweise.Monatlich_8) <= 0)
                     {
                         df4 = new BT_DruckInfo("Situa_2.f")
                         {
@@ -212,7 +213,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             Abstand = Druck.BT_BausteinAbstand.Abschnitt,
                             VariablenListe = new List<BT_DruckVarWert> {
                     new BT_DruckVarWert("Luecke","Versorgungslücke"),
-                    new BT_DruckVarWert("KLAlter",BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analyseKundenDaten, BT_ST_Versorgungsart.eKTG, BT_ST_Zahlungsweise.Monatlich).ToString("#,##0")+ " EUR")
+                    new BT_DruckVarWert("KLAlter",BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analyseKundenDaten, BT_ST_Versorgungsart.Krankentagegeld, BT_ST_Zahlungsweise.Monatlich_8).ToString("#,##0")+ " EUR")
                          }
                         ,
                             Inhaltsverzeichnis = new BT_Inhaltsverzeichnis
@@ -264,10 +265,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             BT_Versorgungsbaustein vsEKS = null;
             if (
                 AnalyseDaten.GetTeilanalyseErfassung(
-                    BT_ST_TeilanalyseArt.eTeilanalyse_Einkommensabsicherung) == true)
+                    BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
             {
-                vsEKS = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.eEKS);
-                vsEKSErg = analyseKundenDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.eEKS);
+                vsEKS = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
+                vsEKSErg = analyseKundenDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                 df4 = new BT_DruckInfo("Situa_2.b")
                 {
                     VariantenNrInReport = 46,
@@ -394,11 +395,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // part of its own.
             if (
               AnalyseDaten.GetTeilanalyseErfassung(
-                    BT_ST_TeilanalyseArt.eTeilanalyse_Einkommensabsicherung) == true)
+                    BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
             {
 
-                vsGHVIV = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.eHVP);
-                vsGHVIVResult = analyseKundenDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.eHVP);
+                vsGHVIV = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Tod);
+                vsGHVIVResult = analyseKundenDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Tod);
                 df4 = new BT_DruckInfo("Situa_2.b")
                  {
                      VariantenNrInReport = 46,
@@ -517,11 +518,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             BT_Versorgungsbaustein vsGR = null;
             if (
                 AnalyseDaten.GetTeilanalyseErfassung(
-                    BT_ST_TeilanalyseArt.eTeilanalyse_Altersvorsorge) == true)
+                    BT_ST_TeilanalyseArt.Zukunftssicherheit) == true)
             {
 
-                vsGR = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.eAVP);
-                vsGRErgebnis = analyseKundenDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.eAVP);
+                vsGR = analyseKundenDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
+                vsGRErgebnis = analyseKundenDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
                 df4 = new BT_DruckInfo("Situa_2.b")
                 {
                     VariantenNrInReport = 46,
@@ -559,7 +560,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // The footnote text depends on whether the retirement target was entered
                         // by the customer. The check compares the enum's string name, so renaming
                         // that member silently switches to the net-income footnote.
-                        if (BT_NaeherungErfassungInfo.Create(AnalysePartnerDatenKunde.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.eAVP).VorgabeArt).NaeherungErfassung.ToString() == "Kundeneingabe")
+                        if (BT_NaeherungErfassungInfo.Create(AnalysePartnerDatenKunde.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.Alter).VorgabeArt).NaeherungErfassung.ToString() == "Kundeneingabe")
                         {
                             kundenEingabe = true;
                         }
@@ -657,7 +658,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             #region Grafiken
 
             // Grafik Lücke KVBUTOD
-            var vs = (AnalysePartnerDatenKunde != null ? AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.eKTG) : null);
+            var vs = (AnalysePartnerDatenKunde != null ? AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Krankentagegeld) : null);
              // The chart method may return null, so the block is only added when something was
              // produced.
              df4 = ErzeugeGrafikLückeKvBuTod(vsKTG, vsGHVIV, vs,

@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                Abstand = BT_BausteinAbstand.BzGruppenObjekt
                            };
 
-            var kkSumme = analyseD != null ? analyseD.GetVersorgungsSumme(BT_ST_Versorgungsart.KrankenSumme) : null;
+            var kkSumme = analyseD != null ? analyseD.GetVersorgungsSumme(BT_ST_Versorgungsart.Krankentagegeld) : null;
             var krankhausSumme = analyseD != null
                                      ? analyseD.GetVersorgungsSumme(BT_ST_Versorgungsart.KrankenhausSumme)
                                      : null;
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             BT_VersorgungsSumme todSumme)
         {
             // An unset flag counts as not captured, so no chart is produced.
-            var mitTgA = AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Erwerbsminderungsabsicherung) ?? false;
+            var mitTgA = AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) ?? false;
             if (!mitTgA)
                 return null;
             var isPerson = KundeAlsPerson != null;
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             var todWert = (todSumme != null && todSumme.Wert != null) ? Math.Round(todSumme.Wert.Value) : decimal.Zero;
             // The health target from the partner data takes precedence over the passed income-loss
             // target.
-            var ziel = Math.Round(AnalysePartnerDatenKunde.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Kranken) ?? 0);
+            var ziel = Math.Round(AnalysePartnerDatenKunde.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Krankentagegeld) ?? 0);
 
             // Fallback: falls kein Ziel für KV vorhanden ist, aber die BU-Lücke schon
             // (wenn keines der Felder mit Werten >0 gefüllt ist, wird gar kein Diagramm erzeugt)
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             if (alterWunsch == null || alterWunsch.Wert == null || alterWunsch.Wert <= 0)
                 return null;
 
-            var mitTgA = AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Altersabsicherung) ?? false;
+            var mitTgA = AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) ?? false;
             if (!mitTgA) 
                 return null;
 

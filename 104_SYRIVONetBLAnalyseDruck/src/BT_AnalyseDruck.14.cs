@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             info = new BT_DruckInfoErweitert("ZieleUeb")
             {
                 VariantenNrInReport = 180,
-                Abstand = BT_BausteinAbstand.doppelt,
+                Abstand = BT_BausteinAbstand.Doppelt,
                 VariablenListe = new List<BT_DruckVarWert>()
                  {
                    new BT_DruckVarWert ("Nummer", versicherungNr + "." + ++partnerNummer)
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleStd")
                             {
                                 VariantenNrInReport = 181,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktStandard", analyseDaten.WertLebensstandardBewahren.Value.ToString())
@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleZul")
                             {
                                 VariantenNrInReport = 182,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktZulagen", analyseDaten.WertFoerderungStaat.Value.ToString())
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleArb")
                             {
                                 VariantenNrInReport = 183,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktArbeit", analyseDaten.WertArbeitskraft.Value.ToString())
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleKind")
                             {
                                 VariantenNrInReport = 184,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktKinder", analyseDaten.WertKinder.Value.ToString())
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleGes")
                             {
                                 VariantenNrInReport = 185,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktGesundheit", analyseDaten.WertGesundheit.Value.ToString())
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleAben")
                             {
                                 VariantenNrInReport = 186,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktLebensabend", analyseDaten.WertLebensabendGeniessen.Value.ToString())
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleUnf")
                             {
                                 VariantenNrInReport = 187,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktUnfall", analyseDaten.WertHilfeBeiUnfall.Value.ToString())
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleElem")
                             {
                                 VariantenNrInReport = 188,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktElementar", analyseDaten.WertElementarschutz.Value.ToString())
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleStd")
                 {
                     VariantenNrInReport = 181,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                     {
                                         new BT_DruckVarWert ("PktStandard", "")
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleZul")
                 {
                     VariantenNrInReport = 182,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktZulagen", "")
@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleArb")
                 {
                     VariantenNrInReport = 183,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktArbeit", "")
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleKind")
                 {
                     VariantenNrInReport = 184,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktKinder", "")
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleGes")
                 {
                     VariantenNrInReport = 185,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktGesundheit", "")
@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleAben")
                 {
                     VariantenNrInReport = 186,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktLebensabend", "")
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleUnf")
                 {
                     VariantenNrInReport = 187,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktUnfall", "")
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleElem")
                 {
                     VariantenNrInReport = 188,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktElementar", "")
@@ -347,7 +347,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             info = new BT_DruckInfoErweitert("Ziele")
             {
                 VariantenNrInReport = 33,
-                Abstand = BT_BausteinAbstand.doppelt,
+                Abstand = BT_BausteinAbstand.Doppelt,
                 VariablenListe = new List<BT_DruckVarWert>()
             };
             if (analyseDaten != null)
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         info = new BT_DruckInfoErweitert("Risiko_A")
                         {
                             VariantenNrInReport = 34,
-                            Abstand = BT_BausteinAbstand.doppelt,
+                            Abstand = BT_BausteinAbstand.Doppelt,
                             VariablenListe = new List<BT_DruckVarWert>()
                                  {
                                        new BT_DruckVarWert ("Nummer", versicherungNr + "." + ++partnerNummer)
@@ -405,11 +405,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 // sicherheitsorientiert, gets the security-oriented wording.
                                 switch (kunde.Risikoprofil.Value)
                                 {
-                                    case BT_ST_Risikoprofil.chancenorientiert:
+                                    case BT_ST_Risikoprofil.Chance:
                                         sbt.Append(@"chancenorientierten");
                                         break;
 
-                                    case BT_ST_Risikoprofil.renditeorientiert:
+                                    case BT_ST_Risikoprofil.Rendite:
                                         sbt.Append(@"renditeorientierten");
                                         break;
 
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 // no detail block.
                                 switch (kunde.Risikoprofil.Value)
                                 {
-                                    case BT_ST_Risikoprofil.chancenorientiert:
+                                    case BT_ST_Risikoprofil.Chance:
                                         infoa = new BT_DruckInfo("Risiko_C")
                                         {
                                             VariantenNrInReport = 36
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                         m_variantenListe.Add(infoa);
                                         break;
 
-                                    case BT_ST_Risikoprofil.sicherheitsorientiert:
+                                    case BT_ST_Risikoprofil.Sicher:
                                         infoa = new BT_DruckInfo("Risiko_S")
                                         {
                                             VariantenNrInReport = 35
@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                         m_variantenListe.Add(infoa);
                                         break;
 
-                                    case BT_ST_Risikoprofil.renditeorientiert:
+                                    case BT_ST_Risikoprofil.Rendite:
                                         infoa = new BT_DruckInfo("Risiko_R")
                                         {
                                             VariantenNrInReport = 37
@@ -525,7 +525,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     info1 = new BT_DruckInfoErweitert("SonstVer2")
                     {
                         VariantenNrInReport = 209,
-                        Abstand = BT_BausteinAbstand.kleiner,
+                        Abstand = BT_BausteinAbstand.Schmal,
                         VariablenListe = new List<BT_DruckVarWert>() 
                     {
                         new BT_DruckVarWert ("Nummer", versicherungNr + "." + ++partnerNummer),
@@ -580,7 +580,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("NormalUeb")
                 {
                     VariantenNrInReport = 20,
-                    Abstand = BT_BausteinAbstand.normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
                 info.VariablenListe.Add(new BT_DruckVarWert("NormalUeb", " Keine Erfassungsdaten vorhanden"));
                 m_variantenListe.Add(info);
@@ -594,7 +594,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("TopUeb")
                 {
                     VariantenNrInReport = 10,
-                    Abstand = BT_BausteinAbstand.kleiner,
+                    Abstand = BT_BausteinAbstand.Schmal,
                     AnGruppeAnhaengen = true,
                     ErsterBausteinInGruppe = true
                 };

@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     _druckInfo = new SYRIVO.Net.DM.Druck.BT_DruckInfoErweitert("Zeile")
                     {
                         VariantenNrInReport = 30,
-                        Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Zeilen3
+                        Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.DreiZeilen
                     };
 
                     //Wenn der letztze angehängte Baustein auch zur aktuellen Gruppe gehört

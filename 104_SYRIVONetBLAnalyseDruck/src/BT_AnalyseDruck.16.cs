@@ -98,32 +98,32 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // a table-of-contents entry.
             switch ((BT_ST_RisikoSparte)he.RisikoSparte)
             {
-              case BT_ST_RisikoSparte.AutosonderklasseA:
-              case BT_ST_RisikoSparte.AutosonderklasseB:
-              case BT_ST_RisikoSparte.AutosonderklasseC:
+              case BT_ST_RisikoSparte.KFZHaftpflicht:
+              case BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.KFZHaftpflichtVollkasko:
                 sb.Append("Autoversicherung");
                 break;
 
-              case BT_ST_RisikoSparte.MoipedversicherungA:
-              case BT_ST_RisikoSparte.MopedversicherungB:
-              case BT_ST_RisikoSparte.MopedversicherungC:
+              case BT_ST_RisikoSparte.MopedHaftpflicht:
+              case BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.MopedHaftpflichtVollkasko:
                 sb.Append("Mopedversicherung");
                 break;
 
-              case BT_ST_RisikoSparte.MotorradversicherungA:
-              case BT_ST_RisikoSparte.MotorradversicherungB:
-              case BT_ST_RisikoSparte.MotorradversicherungC:
+              case BT_ST_RisikoSparte.MotorradHaftpflicht:
+              case BT_ST_RisikoSparte.MotorradHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.MotorradHaftpflichtVollkasko:
                 sb.Append("Motorradversicherung");
                 break;
 
-              case BT_ST_RisikoSparte.OldtimerversicherungA:
-              case BT_ST_RisikoSparte.OldtimerversicherungB:
-              case BT_ST_RisikoSparte.OldtimerversicherungC:
+              case BT_ST_RisikoSparte.OldtimerHaftpflicht:
+              case BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.OldtimerHaftpflichtVollkasko:
                 sb.Append("Oldtimerversicherung");
                 break;
               case BT_ST_RisikoSparte.RechtsschutzPrivat:
-              case BT_ST_RisikoSparte.RechtsschutzPrivatBusiness:
-              case BT_ST_RisikoSparte.RechtsschutzPrivatBusinessVerkehr:
+              case BT_ST_RisikoSparte.RechtsschutzPrivatBeruf:
+              case BT_ST_RisikoSparte.RechtsschutzPrivatBerufVerkehr:
               case BT_ST_RisikoSparte.RechtsschutzVerkehr:
                 sb.Append("Rechtsschutzversicherung");
                 break;
@@ -176,30 +176,30 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             switch ((BT_ST_RisikoSparte)he.RisikoSparte)
             {
               case BT_ST_RisikoSparte.RechtsschutzPrivat:
-              case BT_ST_RisikoSparte.RechtsschutzPrivatBusiness:
-              case BT_ST_RisikoSparte.RechtsschutzPrivatBusinessVerkehr:
+              case BT_ST_RisikoSparte.RechtsschutzPrivatBeruf:
+              case BT_ST_RisikoSparte.RechtsschutzPrivatBerufVerkehr:
               case BT_ST_RisikoSparte.RechtsschutzVerkehr:
                 vertraege = new List<BT_KompositVertrag>(AnalysePartnerDatenKunde.GetRechtsschutzVertraege());
                 break;
-              case BT_ST_RisikoSparte.AutosonderklasseA:
-              case BT_ST_RisikoSparte.AutosonderklasseB:
-              case BT_ST_RisikoSparte.AutosonderklasseC:
+              case BT_ST_RisikoSparte.KFZHaftpflicht:
+              case BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.KFZHaftpflichtVollkasko:
                 vertraegeKFZ = AnalysePartnerDatenKunde.GetAutoVertraege();
                 break;
-              case BT_ST_RisikoSparte.MoipedversicherungA:
-              case BT_ST_RisikoSparte.MopedversicherungB:
-              case BT_ST_RisikoSparte.MopedversicherungC:
+              case BT_ST_RisikoSparte.MopedHaftpflicht:
+              case BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.MopedHaftpflichtVollkasko:
                 vertraegeKFZ = AnalysePartnerDatenKunde.GetMopedVertraege();
                 break;
-              case BT_ST_RisikoSparte.MotorradversicherungA:
-              case BT_ST_RisikoSparte.MotorradversicherungB:
-              case BT_ST_RisikoSparte.MotorradversicherungC:
+              case BT_ST_RisikoSparte.MotorradHaftpflicht:
+              case BT_ST_RisikoSparte.MotorradHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.MotorradHaftpflichtVollkasko:
                 vertraegeKFZ = AnalysePartnerDatenKunde.GetMotorradVertraege();
                 break;
 
-              case BT_ST_RisikoSparte.OldtimerversicherungA:
-              case BT_ST_RisikoSparte.OldtimerversicherungB:
-              case BT_ST_RisikoSparte.OldtimerversicherungC:
+              case BT_ST_RisikoSparte.OldtimerHaftpflicht:
+              case BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko:
+              case BT_ST_RisikoSparte.OldtimerHaftpflichtVollkasko:
                 vertraegeKFZ = AnalysePartnerDatenKunde.GetOldtimerVertraege();
                 break;
 
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
               if (zeileStatus > 1)
               {
                 teil.AddDeleteZeile(0, 1);
-                teil.Abstand = BT_BausteinAbstand.NichtMachen;
+                teil.Abstand = BT_BausteinAbstand.KeinAbstand;
               }
               else
               {
@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
           {
 
             case BT_ST_Versorgungsart.UnfallGruppe:
-            case BT_ST_Versorgungsart.UnfallPrivate:
+            case BT_ST_Versorgungsart.Unfall:
 
               // bedarfeUnfall is set to null after the first accident section, so further accident
               // needs do not repeat the section.
@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                 teil.VariablenListe = buffvarianten;
                 
-                teil.Abstand = BT_BausteinAbstand.AbstandNachGrossUndTrenner;
+                teil.Abstand = BT_BausteinAbstand.Abstand_Durchgezogen_5;
 
 
                 teil.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis()
@@ -490,7 +490,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                   if (zeileStatus > 1)
                   {
                     teil.AddDeleteZeile(0, 1);
-                    teil.Abstand = BT_BausteinAbstand.NichtMachen;
+                    teil.Abstand = BT_BausteinAbstand.KeinAbstand;
                   }
                   else
                   {

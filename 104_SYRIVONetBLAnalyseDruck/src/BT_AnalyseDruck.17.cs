@@ -20,7 +20,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck {
         public void FuelleDerzeitigeAbsicherungKfz(out BT_DruckInfoErweitert _druckInf, out List<BT_DruckVarWert> _werteListe, BT_KfzVertrag _vertrag, int _mehrereTabs, String _artText) {
             _werteListe = new List<BT_DruckVarWert>();
             if (_vertrag != null) {
-                _druckInf = new BT_DruckInfoErweitert("AbsichKFZ") { VariantenNrInReport = 99, Abstand = BT_BausteinAbstand.OBEN, ZusatzInfo = BT_BausteinZusatzInfo.OHNE };
+                _druckInf = new BT_DruckInfoErweitert("AbsichKFZ") { VariantenNrInReport = 99, Abstand = BT_BausteinAbstand.Oben, ZusatzInfo = BT_BausteinZusatzInfo.Keine };
                 _werteListe.Add(new BT_DruckVarWert("arttext", _artText));
                 // A null amount fails the "> 0" test, so it prints empty just like 0. With German
                 // culture, 1234.5 formats as "1.234,50 EUR".
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck {
                     }
                 }
             } else {
-                _druckInf = new BT_DruckInfoErweitert("KeinAbsic") { VariantenNrInReport = 91, Abstand = BT_BausteinAbstand.OBEN };
+                _druckInf = new BT_DruckInfoErweitert("KeinAbsic") { VariantenNrInReport = 91, Abstand = BT_BausteinAbstand.Oben };
                 _werteListe = new List<BT_DruckVarWert>();
             }
 
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck {
         /// </summary>
         private void FuelleDerzeitigeAbsicherungUnfall(out BT_DruckInfoErweitert _druckInf, out List<BT_DruckVarWert> _werteListe, BT_UnfallVertrag _unfallVertrag) {
             if (_unfallVertrag != null) {
-                _druckInf = new BT_DruckInfoErweitert("AbsichUnf") { VariantenNrInReport = 96, Abstand = BT_BausteinAbstand.OBEN, ZusatzInfo = BT_BausteinZusatzInfo.OHNE };
+                _druckInf = new BT_DruckInfoErweitert("AbsichUnf") { VariantenNrInReport = 96, Abstand = BT_BausteinAbstand.Oben, ZusatzInfo = BT_BausteinZusatzInfo.Keine };
                 _werteListe = new List<BT_DruckVarWert>();
                 if (_unfallVertrag != null) {
                     _werteListe.Add(_unfallVertrag.GetBruttoNettoBeitragWert() > 0 ? new BT_DruckVarWert("KBeitrag", _unfallVertrag.GetBruttoNettoBeitragWert().Value.ToString("#,##0.00") + " EUR") : new BT_DruckVarWert("KBeitrag", ""));
@@ -175,8 +175,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck {
                             // An accident pension paid yearly goes into "res". Every other
                             // accident pension, including one with no payout mode, goes into
                             // "invaliditaet".
-                            if (_leistung.ArtID.HasValue && _leistung.ArtID.Value == BT_ST_Versorgungsart.Unfallrente) {
-                                if ((_leistung.Auszahlungsweise.HasValue && _leistung.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Jaehrlich)) {
+                            if (_leistung.ArtID.HasValue && _leistung.ArtID.Value == BT_ST_Versorgungsart.InvaliditaetsLeistungMonatlich) {
+                                if ((_leistung.Auszahlungsweise.HasValue && _leistung.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Jaehrlich_1)) {
                                     if (_leistung.Wert.HasValue) {
                                         res.Append(_leistung.Wert.Value.ToString("N2") + " EUR");
                                         continue;
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck {
                                     continue;
                                 }
                             }
-                            if (_leistung.ArtID.HasValue && _leistung.ArtID.Value == BT_ST_Versorgungsart.Unfalltod) {
+                            if (_leistung.ArtID.HasValue && _leistung.ArtID.Value == BT_ST_Versorgungsart.UnfallTod) {
                                 if (_leistung.Wert.HasValue) {
                                     todesfall.Append(_leistung.Wert.Value.ToString("N2") + " EUR");
                                     continue;
@@ -270,7 +270,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck {
                     _druckInf.AddDeleteZeile(11, 2);
                 }
             } else {
-                _druckInf = new BT_DruckInfoErweitert("KeinAbsic") { VariantenNrInReport = 91, Abstand = BT_BausteinAbstand.OBEN };
+                _druckInf = new BT_DruckInfoErweitert("KeinAbsic") { VariantenNrInReport = 91, Abstand = BT_BausteinAbstand.Oben };
                 _werteListe = new List<BT_DruckVarWert>();
             }
         }

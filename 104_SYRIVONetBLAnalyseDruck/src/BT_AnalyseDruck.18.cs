@@ -94,34 +94,34 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // still emitted, with an empty contents text.
                         switch (HE.RisikoSparte.Value)
                         {
-                            case BT_ST_RisikoSparte.Privathaftpflicht:
+                            case BT_ST_RisikoSparte.PrivatHaftpflicht:
                                 sb.Append("Privat-Haftpflichtversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.HausUndGrundbesitz:
+                            case BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht:
                                 sb.Append("Haus- und Grundbesitzer-Haftpflichtversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.Oeltank:
+                            case BT_ST_RisikoSparte.GewaesserschadenHaftpflicht:
                                 sb.Append("Öltank-Haftpflichtversicherung (Gewässerschaden-Haftpflichtversicherung)");
                                 break;
-                            case BT_ST_RisikoSparte.Bauherren:
+                            case BT_ST_RisikoSparte.BauherrenHaftpflicht:
                                 sb.Append("Bauherren-Haftpflichtversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.Dienst:
+                            case BT_ST_RisikoSparte.DienstHaftpflicht:
                                 sb.Append("Dienst-Haftpflichtversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.Vermoegensschaden:
+                            case BT_ST_RisikoSparte.VermoegensschadenHaftpflicht:
                                 sb.Append("Vermögensschaden-Haftpflichtversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.Pferd:
+                            case BT_ST_RisikoSparte.Pferdehalter:
                                 sb.Append("Pferdehalter-Haftpflicht");
                                 break;
-                            case BT_ST_RisikoSparte.Hund:
+                            case BT_ST_RisikoSparte.TierhalterHaftpflicht:
                                 sb.Append("Hundehalter-Haftpflicht");
                                 break;
-                            case BT_ST_RisikoSparte.Jagd:
+                            case BT_ST_RisikoSparte.JagdHaftpflicht:
                                 sb.Append("Jagd-Haftpflichtversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.Wassersport:
+                            case BT_ST_RisikoSparte.WassersportHaftpflicht:
                                 sb.Append("Wassersport-Haftpflichtversicherung");
                                 break;
                         }
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             if (zaehler > 1)
                             {
                                 druckInfo.AddDeleteZeile(0, 1);
-                                druckInfo.Abstand = BT_BausteinAbstand.Keiner;
+                                druckInfo.Abstand = BT_BausteinAbstand.KeinAbstand;
                             }
                             else
                             {
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                     switch (HE.KVVersicherungart.Value)
                     {
-                        case BT_ST_KVVersicherungart.BasisOderZusatz:
+                        case BT_ST_KVVersicherungart.Zusatzversicherung:
                             switch (HE.KVZusatzProduktattribut)
                             {
                                 case BT_ST_KVZusatzProduktattribut.Krankentagegeld:
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                     sb.Append("Krankentagegeld");
                                     break;
 
-                                case BT_ST_KVZusatzProduktattribut.Pflege:
+                                case BT_ST_KVZusatzProduktattribut.Pflegetagegeld:
                                     //Pflegezusatzversicherung
                                     druckInfo = new BT_DruckInfoErweitert("Pflege")
                                     {
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 // A missing gross income prints as 0,00 EUR, not as an empty
                                 // field.
                                 varListe.Add(new BT_DruckVarWert("Brutto", ((double)(KundeAlsPerson.GetBruttoMtlOhneVwl() ?? 0)).ToString("N2") + " EUR"));
-                                varListe.Add(new BT_DruckVarWert("Netto", ((double)KundeAlsPerson.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich)).ToString("N2") + " EUR"));
+                                varListe.Add(new BT_DruckVarWert("Netto", ((double)KundeAlsPerson.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8)).ToString("N2") + " EUR"));
                             }
                             else
                             {
@@ -333,8 +333,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             varListe.Add(new BT_DruckVarWert("PKTG", ((double)ap.GetPrivatKrankenTagegeldProMonat()).ToString("N2") + " EUR"));
 
                             // A gap of zero or less prints a text instead of an amount.
-                            varListe.Add(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Krankentagegeld, BT_ST_Zahlungsweise.Monatlich) > 0
-                                   ? new BT_DruckVarWert("Luecke", ((double)ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Krankentagegeld, BT_ST_Zahlungsweise.Monatlich)).ToString("N2") + " EUR")
+                            varListe.Add(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Krankentagegeld, BT_ST_Zahlungsweise.Monatlich_8) > 0
+                                   ? new BT_DruckVarWert("Luecke", ((double)ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Krankentagegeld, BT_ST_Zahlungsweise.Monatlich_8)).ToString("N2") + " EUR")
                                    : new BT_DruckVarWert("Luecke", "Keine Versorgungslücke vorhanden"));
                         }
 
@@ -393,15 +393,15 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                             // A missing unit counts as percent, so the additional contribution
                             // gets "%" unless EUR is set explicitly.
-                            BT_ST_Berechnungseinheit? zusatzBeitragEinheit = KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit ?? BT_ST_Berechnungseinheit.Prozent;
+                            BT_ST_Berechnungseinheit? zusatzBeitragEinheit = KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit ?? BT_ST_Berechnungseinheit.Prozent_10;
 
-                            varListe.Add(new BT_DruckVarWert("KZusatzbeitrag", KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag == null ? string.Empty : ((double)KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag).ToString("N2") + (zusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent ? " %" : " EUR")));
+                            varListe.Add(new BT_DruckVarWert("KZusatzbeitrag", KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag == null ? string.Empty : ((double)KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag).ToString("N2") + (zusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent_10 ? " %" : " EUR")));
 
                             // Falls back to an empty projection and an empty entry when no net
                             // projection exists, and to the current year when no tax year is set,
                             // so the contribution prints as a value instead of throwing.
-                            BT_Verlaufseintrag verlaufseintrag = (AnalyseDaten.GetNettoVerlaufOhneVersorgung() ?? new BT_NettoVerlauf()).GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich, KundeAlsPerson.GetSteuerJahr() ?? DateTime.Now.Year) ?? new BT_Verlaufseintrag();
-                            varListe.Add(new BT_DruckVarWert("KBeitrag", ((double)verlaufseintrag.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.zalrorix)).ToString("N2") + " EUR"));
+                            BT_Verlaufseintrag verlaufseintrag = (AnalyseDaten.GetNettoVerlaufOhneVersorgung() ?? new BT_NettoVerlauf()).GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, KundeAlsPerson.GetSteuerJahr() ?? DateTime.Now.Year) ?? new BT_Verlaufseintrag();
+                            varListe.Add(new BT_DruckVarWert("KBeitrag", ((double)verlaufseintrag.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ZALRORIX)).ToString("N2") + " EUR"));
                             varListe.Add(new BT_DruckVarWert("KZahlweise", "monatlich"));
 
                             varListe.Add(new BT_DruckVarWert("Nummer", lngNummer + "." + lngNummer2 + "." + (++lngNummer3)));
@@ -451,10 +451,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             IEnumerable<BT_PkvVertrag> listeVertraege = ap.AbfrageBestehendePrivateKrankenVertraege(HE.KVVersicherungart.Value, HE.KVZusatzProduktattribut);
 
                             //Bei Pflege werden zusätzlich die Pflege-Zusatzversicherungen berücksichtigt.
-                            if (HE.KVZusatzProduktattribut == BT_ST_KVZusatzProduktattribut.Pflege)
+                            if (HE.KVZusatzProduktattribut == BT_ST_KVZusatzProduktattribut.Pflegetagegeld)
                             {
                                 IEnumerable<BT_PkvVertrag> listeVertraege2 =
-                                    ap.AbfrageBestehendePrivateKrankenVertraege(BT_ST_KVVersicherungart.Zusatzversicherung, BT_ST_KVZusatzProduktattribut.Pflege);
+                                    ap.AbfrageBestehendePrivateKrankenVertraege(BT_ST_KVVersicherungart.Zusatzversicherung, BT_ST_KVZusatzProduktattribut.Pflegetagegeld);
 
                                 // Union drops duplicate contracts that both queries return, per
                                 // the contract type's equality.
@@ -537,7 +537,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // branches.
                     continue;
                 }
-                if (HE.Versorungsart.HasValue && HE.Versorungsart.Value == BT_ST_Versorgungsart.Einkommen)
+                if (HE.Versorungsart.HasValue && HE.Versorungsart.Value == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                 {
                     lngNummer2++;
                     // Starts at 1 and is advanced by hand instead of with pre-increments; title
@@ -625,14 +625,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     else
                         varListe.Add(new BT_DruckVarWert("EinkNS", ""));
 
-                    BT_GesetzlicherVersorgungsbaustein gesRente = ap.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.BU);
+                    BT_GesetzlicherVersorgungsbaustein gesRente = ap.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                     if (gesRente != null)
                     {
                         // Lines 16 and 17 of the template are removed for customer-supplied
                         // figures on non-civil-servants, which drops the approximation text. A
                         // missing setting leaves the "how calculated" text blank.
                         if (gesRente.VorgabeArt.HasValue)
-                            if (gesRente.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherung)
+                            if (gesRente.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherungsrechnung)
                             {
                                 varListe.Add(new BT_DruckVarWert("wie", "Näherungsrechnung*"));
                             }
@@ -652,32 +652,32 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // a monthly gap; the row indexes differ per template variant, so they must
                     // match the template that was chosen above.
                     if (KundeAlsPerson.IstBeamter())
-                        druckInfo.AddDeleteZeile(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.BU, BT_ST_Zahlungsweise.Monatlich) <= 0 ? 12 : 13, 1);
+                        druckInfo.AddDeleteZeile(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8) <= 0 ? 12 : 13, 1);
                     else if (KundeAlsPerson.IstOeffentlicherDienst())
-                        druckInfo.AddDeleteZeile(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.BU, BT_ST_Zahlungsweise.Monatlich) <= 0 ? 16 : 17, 1);
+                        druckInfo.AddDeleteZeile(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8) <= 0 ? 16 : 17, 1);
                     else
-                        druckInfo.AddDeleteZeile(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.BU, BT_ST_Zahlungsweise.Monatlich) <= 0 ? 14 : 15, 1);
+                        druckInfo.AddDeleteZeile(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8) <= 0 ? 14 : 15, 1);
 
                     if (gesRente != null && gesRente.Wert != null)
                         varListe.Add(new BT_DruckVarWert("GRenteVS", ((double)gesRente.Wert).ToString("N2") + " EUR"));
                     else
                         varListe.Add(new BT_DruckVarWert("GRenteVS", ""));
 
-                    varListe.Add(new BT_DruckVarWert("GRenteVSOed", ((double)ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BU, BT_ST_RechtlicheGestaltung.RentenversicherungOeffentlicherDienst)).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("GRenteVSOed", ((double)ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD)).ToString("N2") + " EUR"));
                     varListe.Add(new BT_DruckVarWert("GRenteNSOed", ""));
                     // Statutory pension sum = old-age + accident + reduced-earning-capacity
                     // pension for the BU case.
-                    varListe.Add(new BT_DruckVarWert("RVVS", ((double)(ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BU, BT_ST_RechtlicheGestaltung.Altersrente, true) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BU, BT_ST_RechtlicheGestaltung.Unfallrente) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BU, BT_ST_RechtlicheGestaltung.Erwerbsminderungsrente))).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("RVVS", ((double)(ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.Altersrente, true) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.Unfallrente) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.Erwerbsminderungsrente))).ToString("N2") + " EUR"));
                     varListe.Add(new BT_DruckVarWert("RVNS", ""));
-                    varListe.Add(new BT_DruckVarWert("BAVVS", ((double)ap.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.BU)).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("BAVVS", ((double)ap.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit)).ToString("N2") + " EUR"));
                     varListe.Add(new BT_DruckVarWert("BAVNS", ""));
 
-                    varListe.Add(new BT_DruckVarWert("SummeVS", ((double)ap.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.BU)).ToString("N2") + " EUR"));
-                    varListe.Add(new BT_DruckVarWert("SummeNS", ((double)ap.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.BU)).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("SummeVS", ((double)ap.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit)).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("SummeNS", ((double)ap.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit)).ToString("N2") + " EUR"));
                     // Gross gap = first gross income − gross provision sum, e.g. 3.000 − 1.800 =
                     // 1.200 EUR; it can come out negative, and with no income captured it is −sum.
-                    varListe.Add(new BT_DruckVarWert("Bruttoluecke", ((double)(tmpBruttoGKhamAP - ap.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.BU))).ToString("N2") + " EUR"));
-                    varListe.Add(new BT_DruckVarWert("Luecke", ((double)ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.BU, BT_ST_Zahlungsweise.Monatlich)).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("Bruttoluecke", ((double)(tmpBruttoGKhamAP - ap.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit))).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("Luecke", ((double)ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8)).ToString("N2") + " EUR"));
 
                     // This block takes x.y.2; the counter is advanced only later, just before the
                     // status indicator.
@@ -732,7 +732,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     this.m_variantenListe.Add(druckInfo);
                     continue;
                 }
-                if (HE.Versorungsart.HasValue && HE.Versorungsart.Value == BT_ST_Versorgungsart.TodHinterbliebene)
+                if (HE.Versorungsart.HasValue && HE.Versorungsart.Value == BT_ST_Versorgungsart.Tod)
                 {
                     lngNummer2++;
                     // Same numbering scheme as the income branch: title x.y.1, existing cover
@@ -794,7 +794,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
 
                     varListe = new List<BT_DruckVarWert>();
-                    BT_Versorgungsbaustein vb = ap.GetGewuenschteVersorgung(BT_ST_Versorgungsart.TodHinterbliebene);
+                    BT_Versorgungsbaustein vb = ap.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Tod);
                     if (vb != null && vb.Wert != null)
                     {
                         varListe.Add(new BT_DruckVarWert("EinkVS", ((double)vb.Wert).ToString("N2") + " EUR"));
@@ -807,7 +807,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // alternative row of its template variant.
                     BT_GewuenschterVersorgungsbaustein gewVorg = vb as BT_GewuenschterVersorgungsbaustein;
 
-                    if (gewVorg != null && gewVorg.VorgabeArt.HasValue && gewVorg.VorgabeArt.Value == BT_ST_NaeherungErfassung.Vorgabe)
+                    if (gewVorg != null && gewVorg.VorgabeArt.HasValue && gewVorg.VorgabeArt.Value == BT_ST_NaeherungErfassung.Kundeneingabe)
                     {
                         varListe.Add(new BT_DruckVarWert("EinkVS2", ((double)gewVorg.VorgeschlagenerWert).ToString("N2") + " EUR"));
                         if (KundeAlsPerson.IstBeamter())
@@ -830,7 +830,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     }
 
 
-                    BT_GesetzlicherVersorgungsbaustein gesHWR = ap.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene);
+                    BT_GesetzlicherVersorgungsbaustein gesHWR = ap.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
                     // Set when the statutory survivors' figure was entered directly; then the
                     // half-orphan rows were removed here and must not be removed again below.
                     bool blnHWZbeiGroReKeiineWeitereAngabe = false;
@@ -838,7 +838,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         // Approximation or "no details" both print the starred texts that point to
                         // the approximation footnotes.
-                        if (gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherung || gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.KeineAngabe)
+                        if (gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherungsrechnung || gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.KeineAngabe)
                         {
                             varListe.Add(new BT_DruckVarWert("wie", "Näherungsrechnung*"));
                             varListe.Add(new BT_DruckVarWert("wie2", "Näherungsrechnung**"));
@@ -882,26 +882,26 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // Civil servants: widow's pension = total statutory survivors' provision −
                     // half-orphan share; the others get it from the base calculation.
                     if (KundeAlsPerson.IstBeamter())
-                        grosseWitwenrenteKunde = (ap.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene, false) - ap.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene_Halbwaisenrente, false));
+                        grosseWitwenrenteKunde = (ap.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod, false) - ap.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld, false));
                     else
                         grosseWitwenrenteKunde = base.MtlGesetzlicheGrosseWitwenRenteKunde();
 
                     decimal HWRA = 0;
                     if (KundeAlsPerson.IstBeamter())
                     {
-                        HWRA = ap.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene_Halbwaisenrente, false);
+                        HWRA = ap.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld, false);
                     }
                     else
                         HWRA = base.MtlGesetzlicheHalbWaisenRente();
 
                     varListe.Add(new BT_DruckVarWert("GRenteVS", grosseWitwenrenteKunde.ToString("N2") + " EUR"));
-                    varListe.Add(new BT_DruckVarWert("GRenteVSOed", ((double)ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene, BT_ST_RechtlicheGestaltung.RentenversicherungOeffentlicherDienst)).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("GRenteVSOed", ((double)ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD)).ToString("N2") + " EUR"));
                     varListe.Add(new BT_DruckVarWert("GRenteVS2", HWRA.ToString("N2") + " EUR"));
-                    varListe.Add(new BT_DruckVarWert("RVVS", ((double)(ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene, BT_ST_RechtlicheGestaltung.Altersrente, true) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene, BT_ST_RechtlicheGestaltung.Unfallrente) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.TodHinterbliebene, BT_ST_RechtlicheGestaltung.Erwerbsminderungsrente))).ToString("N2") + " EUR"));
-                    varListe.Add(new BT_DruckVarWert("BAVVS", ((double)ap.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.TodHinterbliebene)).ToString("N2") + " EUR"));
-                    varListe.Add(new BT_DruckVarWert("SummeVS", ((double)ap.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.TodHinterbliebene)).ToString("N2") + " EUR"));
-                    varListe.Add(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.TodHinterbliebene, BT_ST_Zahlungsweise.Monatlich) > 0
-                           ? new BT_DruckVarWert("Luecke", ((double)ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.TodHinterbliebene, BT_ST_Zahlungsweise.Monatlich)).ToString("N2") + " EUR")
+                    varListe.Add(new BT_DruckVarWert("RVVS", ((double)(ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.Altersrente, true) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.Unfallrente) + ap.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.Erwerbsminderungsrente))).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("BAVVS", ((double)ap.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Tod)).ToString("N2") + " EUR"));
+                    varListe.Add(new BT_DruckVarWert("SummeVS", ((double)ap.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod)).ToString("N2") + " EUR"));
+                    varListe.Add(ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Tod, BT_ST_Zahlungsweise.Monatlich_8) > 0
+                           ? new BT_DruckVarWert("Luecke", ((double)ap.GetVersorgungsLuecke(BT_ST_Versorgungsart.Tod, BT_ST_Zahlungsweise.Monatlich_8)).ToString("N2") + " EUR")
                            : new BT_DruckVarWert("Luecke", "Keine Versorgungslücke vorhanden"));
 
                     // Post-increment: this block takes x.y.2 and the counter then moves on to 3

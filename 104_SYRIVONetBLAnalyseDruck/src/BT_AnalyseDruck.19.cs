@@ -74,13 +74,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             case BT_ST_RisikoSparte.Wohngebaeude:
                                 inhalt.Append("Wohngebäudeversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.Glas:
+                            case BT_ST_RisikoSparte.GebaeudeGlas:
                                 inhalt.Append("Gebäudeglas-Versicherung");
                                 break;
-                            case BT_ST_RisikoSparte.BaustelleFeuer:
+                            case BT_ST_RisikoSparte.RohbauFeuerschutz:
                                 inhalt.Append("Feuerversicherung für Rohbauten");
                                 break;
-                            case BT_ST_RisikoSparte.BaustelleBBV:
+                            case BT_ST_RisikoSparte.Bauleistung:
                                 inhalt.Append("Bauleistungs-Versicherung");
                                 break;
                             case BT_ST_RisikoSparte.SchmuckPelz:
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             case BT_ST_RisikoSparte.PferdeTransport:
                                 inhalt.Append("Pferde-Transportversicherung");
                                 break;
-                            case BT_ST_RisikoSparte.KaskoWasser:
+                            case BT_ST_RisikoSparte.WassersportKasko:
                                 inhalt.Append("Wassersport-Kaskoversicherung");
                                 break;
 
@@ -185,14 +185,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         foreach(var daempf in gleicheEmpfehlungen)
                         {
                             anzahl++;
-                            Statusampel(out varianteBanner, out variablen, daempf, 0, BT_BausteinAbstand.klein);
+                            Statusampel(out varianteBanner, out variablen, daempf, 0, BT_BausteinAbstand.Klein);
                             // Lights after the first are printed without spacing and with their
                             // first row removed, so they read as a continuation of the first light
                             // under one number.
                             if (anzahl > 1)
                             {
                                 varianteBanner.AddDeleteZeile(0, 1);
-                                varianteBanner.Abstand = BT_BausteinAbstand.keiner;
+                                varianteBanner.Abstand = BT_BausteinAbstand.KeinAbstand;
                             }
                             else
                             {

@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 druckInfoErw2 = new BT_DruckInfoErweitert("Sparbuch")
                 {
                     VariantenNrInReport = 200,
-                    Abstand = BT_BausteinAbstand.Nach
+                    Abstand = BT_BausteinAbstand.Unten
                 };
                 ++nInhaltsVerzNr2;
                 parameterListe = new List<BT_DruckVarWert>();
@@ -104,13 +104,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
 
             // Daten Fonds
-            kvResultListe = kvListe.Where(_p => _p.ArtID == BT_ST_Anlageform.Fonds);
+            kvResultListe = kvListe.Where(_p => _p.ArtID == BT_ST_Anlageform.Fondssparplan);
             if (kvResultListe.Count() > 0)
             {
                 druckInfoErw2 = new BT_DruckInfoErweitert("Fondsspar")
                 {
                     VariantenNrInReport = 201,
-                    Abstand = BT_BausteinAbstand.Nach
+                    Abstand = BT_BausteinAbstand.Unten
                 };
                 ++nInhaltsVerzNr2;
 
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 druckInfoErw2 = new BT_DruckInfoErweitert("Bankspar")
                 {
                     VariantenNrInReport = 202,
-                    Abstand = BT_BausteinAbstand.Nach
+                    Abstand = BT_BausteinAbstand.Unten
                 };
                 ++nInhaltsVerzNr2;
 
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 druckInfoErw2 = new BT_DruckInfoErweitert("Bauspar")
                 {
                     VariantenNrInReport = 203,
-                    Abstand = BT_BausteinAbstand.Nach
+                    Abstand = BT_BausteinAbstand.Unten
                 };
                 ++nInhaltsVerzNr2;
 
@@ -219,13 +219,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
 
             // Daten VWL
-            kvResultListe = kvListe.Where(_p => _p.ArtID == BT_ST_Anlageform.VWL);
+            kvResultListe = kvListe.Where(_p => _p.ArtID == BT_ST_Anlageform.VermoegenswirksameLeistungen_VWL);
             if (kvResultListe.Count() > 0)
             {
                 druckInfoErw2 = new BT_DruckInfoErweitert("VWLspar")
                 {
                     VariantenNrInReport = 204,
-                    Abstand = BT_BausteinAbstand.Nach
+                    Abstand = BT_BausteinAbstand.Unten
                 };
                 ++nInhaltsVerzNr2;
 
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
 
             // Daten Sonstige Vermoegensbildung
-            kvResultListe = kvListe.Where(_p => _p.ArtID == BT_ST_Anlageform.SonstigeVermoegensbildung);
+            kvResultListe = kvListe.Where(_p => _p.ArtID == BT_ST_Anlageform.Sonstige);
             if (kvResultListe.Count() > 0)
             {
                 int nI = 0;
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     druckInfoErw2 = new BT_DruckInfoErweitert("SoVermoe")
                     {
                         VariantenNrInReport = 211,
-                        Abstand = BT_BausteinAbstand.Nach
+                        Abstand = BT_BausteinAbstand.Unten
                     };
                     ++nInhaltsVerzNr2;
 
@@ -423,7 +423,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 BT_DruckInfoErweitert tabKopfZeile = new BT_DruckInfoErweitert("Spiegel4")
                 {
                     VariantenNrInReport = 173,
-                    Abstand = (nI == 0 ? BT_BausteinAbstand.Vor : BT_BausteinAbstand.Nichts),
+                    Abstand = (nI == 0 ? BT_BausteinAbstand.Oben : BT_BausteinAbstand.KeinAbstand),
                     ZusatzInfo = BT_BausteinZusatzInfo.KopfWiederholen
                 };
                 tabKopfZeile.AddDeleteZeile(3, 2);
@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 173,
                         ZusatzInfo = BT_BausteinZusatzInfo.KopfWiederholen,
-                        Abstand = (nI == 0 ? BT_BausteinAbstand.Vor : BT_BausteinAbstand.Nichts)
+                        Abstand = (nI == 0 ? BT_BausteinAbstand.Oben : BT_BausteinAbstand.KeinAbstand)
                     };
 
                     // Column order in each row list: 0 what, 1 carrier, 2 sum, 3 own share, 4

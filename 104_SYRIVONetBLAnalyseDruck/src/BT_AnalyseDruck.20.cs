@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // An unset retirement age prints as an empty field rather than "0".
             variablen.Add(new BT_DruckVarWert("RenAlt", (apdKunde.GewuenschtesRentenbeginnAlter == null) ? "" : apdKunde.GewuenschtesRentenbeginnAlter.Value.ToString()));
 
-            BT_Versorgungsbaustein vbausteinGewunschteVersorgung = apdKunde.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Altersrente);
+            BT_Versorgungsbaustein vbausteinGewunschteVersorgung = apdKunde.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
             if (vbausteinGewunschteVersorgung != null && vbausteinGewunschteVersorgung.Wert.HasValue)
             {
                 variablen.Add(new BT_DruckVarWert("Wunsch", vbausteinGewunschteVersorgung.Wert.Value.ToString("N2") + " EUR"));
@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
 
 
-            BT_GesetzlicherVersorgungsbaustein vbausteinGesetzlVers = apdKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente);
+            BT_GesetzlicherVersorgungsbaustein vbausteinGesetzlVers = apdKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
             // nummerGesetzl is the footnote number later printed for private or bAV
             // quarterly-payout remarks ("drei"/"dreia" and the AlterSic7 block). It starts at 2
             // and becomes 3 only when the statutory value is an approximation, because footnote 2
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // Ja and Spartentrenner both count as an approximation here. Everything else
                     // counts as a customer-supplied value, and footnote 2 is then printed only for
                     // an early retirement start.
-                    if ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Ja)
+                    if ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.JA)
                         || (vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Spartentrenner))
                     {
                         variablen.Add(new BT_DruckVarWert("zwei", "2"));
@@ -185,25 +185,25 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // The ...NS fields are always left empty. Only the gross (VS) column of these rows is
             // filled, except for the totals at 174–175, which have both gross and net.
-            variablen.Add(new BT_DruckVarWert("ZusatzOedVS", apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.OffentlicherDienst).ToString("N2") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("ZusatzOedVS", apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD).ToString("N2") + " EUR"));
             variablen.Add(new BT_DruckVarWert("ZusatzOedNS", ""));
 
-            variablen.Add(new BT_DruckVarWert("bAVVS", (apdKunde.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Altersrente)).ToString("N2") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("bAVVS", (apdKunde.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Alter)).ToString("N2") + " EUR"));
             variablen.Add(new BT_DruckVarWert("bAVNS", ""));
 
             variablen.Add(new BT_DruckVarWert("GRenteNS", ""));
 
-            variablen.Add(new BT_DruckVarWert("RVVS", (apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.Renten_und_Kapitalversicherungen, true)).ToString("N2") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("RVVS", (apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateVersicherung, true)).ToString("N2") + " EUR"));
             variablen.Add(new BT_DruckVarWert("RVNS", ""));
 
-            variablen.Add(new BT_DruckVarWert("RiesterVS", (apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.Riester, null)).ToString("N2") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("RiesterVS", (apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZulagenRente, null)).ToString("N2") + " EUR"));
             variablen.Add(new BT_DruckVarWert("RiesterNS", ""));
 
-            variablen.Add(new BT_DruckVarWert("BasisVS", (apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.Ruerup, null)).ToString("N2") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("BasisVS", (apdKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRente, null)).ToString("N2") + " EUR"));
             variablen.Add(new BT_DruckVarWert("BasisNS", ""));
 
-            variablen.Add(new BT_DruckVarWert("SummeRenteVS", apdKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Altersrente).ToString("N2") + " EUR"));
-            variablen.Add(new BT_DruckVarWert("SummeRenteNS", apdKunde.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Altersrente).ToString("N2") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("SummeRenteVS", apdKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Alter).ToString("N2") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("SummeRenteNS", apdKunde.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Alter).ToString("N2") + " EUR"));
 
             List<BT_LebenVertrag> privateVert = PrivateVersicherungen(Kunde);
             bool privateVersicherung = false;
@@ -214,14 +214,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // quarterly. Contracts without benefits, null benefit entries and entries without
             // ArtID or Auszahlungsweise are skipped. The flag controls footnote "drei" and the
             // AlterSic7 block.
-            if (privateVert.Select(_pvertrag => _pvertrag.Leistung).Where(_bStein => _bStein != null).SelectMany(_bStein => _bStein, (_bStein, _bs) => new { _bStein, _bs }).Where(e => e._bs != null && e._bs.ArtID.HasValue).Where(e => e._bs.ArtID.Value == BT_ST_Versorgungsart.Altersrente).Where(e => e._bs.Auszahlungsweise.HasValue && e._bs.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich).Select(e => e._bs).Any())
+            if (privateVert.Select(_pvertrag => _pvertrag.Leistung).Where(_bStein => _bStein != null).SelectMany(_bStein => _bStein, (_bStein, _bs) => new { _bStein, _bs }).Where(e => e._bs != null && e._bs.ArtID.HasValue).Where(e => e._bs.ArtID.Value == BT_ST_Versorgungsart.Alter).Where(e => e._bs.Auszahlungsweise.HasValue && e._bs.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich_4).Select(e => e._bs).Any())
             {
                 privateVersicherung = true;
             }
 
             // This is the same filter as above, applied to the bAV contracts. The loop body only
             // sets the flag, so the result equals Any() on this sequence.
-            foreach (var bs in bavVertraege.Select(_pvertrag => _pvertrag.Leistung).Where(_bStein => _bStein != null).SelectMany(_bStein => _bStein, (_bStein, _bs) => new { _bStein, _bs }).Where(e => e._bs != null && e._bs.ArtID.HasValue).Where(e => e._bs.ArtID.Value == BT_ST_Versorgungsart.Altersrente).Where(e => e._bs.Auszahlungsweise.HasValue && e._bs.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich).Select(e => e._bs))
+            foreach (var bs in bavVertraege.Select(_pvertrag => _pvertrag.Leistung).Where(_bStein => _bStein != null).SelectMany(_bStein => _bStein, (_bStein, _bs) => new { _bStein, _bs }).Where(e => e._bs != null && e._bs.ArtID.HasValue).Where(e => e._bs.ArtID.Value == BT_ST_Versorgungsart.Alter).Where(e => e._bs.Auszahlungsweise.HasValue && e._bs.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich_4).Select(e => e._bs))
             {
                 bavVersorgung = true;
             }
@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // A gap of zero or below means the desired pension is covered, so the AlterSic3 block
             // is used instead of the gap figures. The AlterSic3 variable is reused at 308, 326 and
             // 336 for other blocks; it is only a holder, not a fixed block.
-            decimal luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(apdKunde, BT_ST_Versorgungsart.Altersrente, BT_ST_Zahlungsweise.Monatlich);
+            decimal luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(apdKunde, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8);
             if (luecke <= 0)
             {
                 difAlterSic3 = new BT_DruckInfoErweitert("AlterSic3") { VariantenNrInReport = 67, Abstand = BT_BausteinAbstand.Ueberschrift };
@@ -282,8 +282,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // taken from GetVersorgungsLuecke again, so it can differ from the gross gap.
                 variablen = new List<BT_DruckVarWert>
                                 {
-                                    new BT_DruckVarWert("LueckeBrutto", (einkommen - apdKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Altersrente)).ToString("N2") + " EUR"),
-                                    new BT_DruckVarWert("LueckeNetto", (BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(apdKunde, BT_ST_Versorgungsart.Altersrente, BT_ST_Zahlungsweise.Monatlich)).ToString("N2") + " EUR")
+                                    new BT_DruckVarWert("LueckeBrutto", (einkommen - apdKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Alter)).ToString("N2") + " EUR"),
+                                    new BT_DruckVarWert("LueckeNetto", (BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(apdKunde, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8)).ToString("N2") + " EUR")
                                 };
                 if (KundeAlsPerson.IstBeamter())
                 {
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 m_variantenListe.Add(difAlterSic2);
             }
 
-            BT_DruckInfoErweitert difAlterSic4 = new BT_DruckInfoErweitert("AlterSic4") { VariantenNrInReport = 68, Abstand = BT_BausteinAbstand.Nein };
+            BT_DruckInfoErweitert difAlterSic4 = new BT_DruckInfoErweitert("AlterSic4") { VariantenNrInReport = 68, Abstand = BT_BausteinAbstand.KeinAbstand };
             variablen = new List<BT_DruckVarWert>();
             // The text of the tax base depends on how the net income was determined. Every path
             // not proven to be NettoBerechnungsArt Ja falls back to "Eingabe Kunde", so
@@ -313,18 +313,18 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         switch (KundeAlsPerson.Einkommen[0].NettoBerechnungsArt)
                         {
-                            case BT_ST_NaeherungErfassung.Ja:
+                            case BT_ST_NaeherungErfassung.JA:
                                 // For an approximated net income the taxable income is taken from
                                 // the first entry of the first net-income history. The amount is
                                 // printed only when the history, its first entry and the value all
                                 // exist; otherwise the sentence is printed without a figure.
-                                if (AnalyseDaten.NettoVerlauf.Count > 0 && AnalyseDaten.NettoVerlauf[0].Verlaufseintrag.Count > 0 && AnalyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.StApflZuVersteuerndesEinkommen) != null)
+                                if (AnalyseDaten.NettoVerlauf.Count > 0 && AnalyseDaten.NettoVerlauf[0].Verlaufseintrag.Count > 0 && AnalyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen) != null)
                                 {
-                                    if (AnalyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.StApflZuVersteuerndesEinkommen).Wert != null)
+                                    if (AnalyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen).Wert != null)
                                     {
                                         // "N0" drops the cents, unlike the "N2" amounts elsewhere
                                         // in this block.
-                                        variablen.Add(new BT_DruckVarWert("Grundlage", string.Format("Grundlage für die Steuerberechnung: zu versteuerndes Einkommen {0} EUR", AnalyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.StApflZuVersteuerndesEinkommen).Wert.Value.ToString("N0"))));
+                                        variablen.Add(new BT_DruckVarWert("Grundlage", string.Format("Grundlage für die Steuerberechnung: zu versteuerndes Einkommen {0} EUR", AnalyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen).Wert.Value.ToString("N0"))));
                                     }
                                     else
                                     {
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // The footnote block for an approximated statutory value prints the tax year as
             // "Stand". Civil servants get AltFussB instead of AlterSic5.
-            if (vbausteinGesetzlVers != null && ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Ja) || (vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Spartentrenner)))
+            if (vbausteinGesetzlVers != null && ((vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.JA) || (vbausteinGesetzlVers.VorgabeArt == BT_ST_NaeherungErfassung.Spartentrenner)))
             {
                 if (KundeAlsPerson.IstBeamter())
                 {
@@ -424,12 +424,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             BT_DruckInfoGrafik difAlterSic6 = new BT_DruckInfoGrafik("AlterSic6") { VariantenNrInReport = 70, Abstand = BT_BausteinAbstand.Ueberschrift, ZusatzInfo = BT_BausteinZusatzInfo.LeerzeileNachGrafik, GrafikName = "Grafik_12" };
             variablen = new List<BT_DruckVarWert>();
 
-            difAlterSic6.YWert.Add(apdKunde.GetNettoGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente));
-            difAlterSic6.YWert.Add(apdKunde.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Altersrente));
+            difAlterSic6.YWert.Add(apdKunde.GetNettoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter));
+            difAlterSic6.YWert.Add(apdKunde.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Alter));
             // The three private legal forms are added into one chart value. The first call passes
             // true and the other two pass null, mirroring the gross calls at 165–171.
-            difAlterSic6.YWert.Add(apdKunde.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.Renten_und_Kapitalversicherungen, true) + apdKunde.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.Riester, null) + apdKunde.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.Ruerup, null));
-            difAlterSic6.YWert.Add(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(apdKunde, BT_ST_Versorgungsart.Altersrente, BT_ST_Zahlungsweise.Monatlich));
+            difAlterSic6.YWert.Add(apdKunde.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateVersicherung, true) + apdKunde.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZulagenRente, null) + apdKunde.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRente, null));
+            difAlterSic6.YWert.Add(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(apdKunde, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8));
 
             difAlterSic6.VariablenListe = variablen;
             difAlterSic6.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false };
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // Those with a legal form are handled per subsection in the loop at 770.
             foreach (BT_Handlungsempfehlung empfBedarf in empfBedarfZukunftssicherheit)
             {
-                if (empfBedarf.Versorungsart == BT_ST_Versorgungsart.Altersrente)
+                if (empfBedarf.Versorungsart == BT_ST_Versorgungsart.Alter)
                 {
                     if (empfBedarf.RechtlicheGestaltung != null)
                     {
@@ -501,7 +501,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // The soldier hint is placed right after the subsection heading, before the detail
             // blocks, because it is added to the output list before them.
-            ErzeugeHinweisFürZeitsoldat(BT_BausteinAbstand.Zeile);
+            ErzeugeHinweisFürZeitsoldat(BT_BausteinAbstand.EineZeile);
 
 
             subNr++;
@@ -518,7 +518,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             if (vbausteinGesetzlVers != null && vbausteinGesetzlVers.VorgabeArt != null)
             {
-                if (vbausteinGesetzlVers.VorgabeArt.Value == BT_ST_NaeherungErfassung.Nein)
+                if (vbausteinGesetzlVers.VorgabeArt.Value == BT_ST_NaeherungErfassung.KeineNaeherung)
                 {
                     sbStern.Append("");
                     sbStern2.Append("");
@@ -562,7 +562,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 variablen.Add(new BT_DruckVarWert("KAltRente", vbausteinGesetzlVers.Wert.Value.ToString("#,##0") + " EUR"));
                 // The start date is appended only for NaeherungErfassung Ja. Spartentrenner counts
                 // as an approximation elsewhere but gets no date here.
-                if (vbausteinGesetzlVers.VorgabeArt != null && vbausteinGesetzlVers.VorgabeArt.Value == BT_ST_NaeherungErfassung.Ja)
+                if (vbausteinGesetzlVers.VorgabeArt != null && vbausteinGesetzlVers.VorgabeArt.Value == BT_ST_NaeherungErfassung.JA)
                 {
                     variablen.Add(new BT_DruckVarWert("Datum", " ab " + apdKunde.GewuenschterRentenbeginn_Datum));
                 }
@@ -588,8 +588,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 difAlterSic1.AddDeleteZeile(5, 2);
             }
-            variablen.Add(new BT_DruckVarWert("KVErwRente", apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.ErwerbsminderungsRente).ToString("#,##0") + " EUR"));
-            variablen.Add(new BT_DruckVarWert("KHErwRente", apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbwaisenRente_ErwerbsmindeungsRente).ToString("#,##0") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("KVErwRente", apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit).ToString("#,##0") + " EUR"));
+            variablen.Add(new BT_DruckVarWert("KHErwRente", apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente).ToString("#,##0") + " EUR"));
             variablen.Add(new BT_DruckVarWert("Stern", sbStern.ToString()));
             variablen.Add(new BT_DruckVarWert("Stern2", sbStern2.ToString()));
 
@@ -606,7 +606,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // large widow's pension.
             if (KundeAlsPerson.IstBeamter())
             {
-                grosseWitwenRente = apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Witwen_WitwerVersorgung) - apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbwaisenVersorgung);
+                grosseWitwenRente = apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod) - apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld);
             }
             else
             {
@@ -666,7 +666,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             decimal halbWaisenRente = 0;
             if (KundeAlsPerson.IstBeamter())
             {
-                halbWaisenRente = apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbwaisenVersorgung);
+                halbWaisenRente = apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld);
                 if (halbWaisenRente > 0)
                 {
                     dif = new BT_DruckInfoErweitert("AbsicGRV4") { VariantenNrInReport = 79, Abstand = BT_BausteinAbstand.Ueberschrift };
@@ -711,16 +711,16 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // row.
             if (KundeAlsPerson.IstBeamter() && !zeigeAnwartschaft)
             {
-                dif = new BT_DruckInfoErweitert("AbsGRVB2") { VariantenNrInReport = 551, Abstand = BT_BausteinAbstand.Nein, ZusatzInfo = BT_BausteinZusatzInfo.Hinweise20 };
+                dif = new BT_DruckInfoErweitert("AbsGRVB2") { VariantenNrInReport = 551, Abstand = BT_BausteinAbstand.KeinAbstand, ZusatzInfo = BT_BausteinZusatzInfo.Hinweise20 };
                 dif.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false };
                 dif.Inhaltsverzeichnis.Nummer1 = hauptNr;
                 m_inhaltsverzeichnis.Add(dif.Inhaltsverzeichnis);
-                if (apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbwaisenVersorgung) <= 0)
+                if (apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld) <= 0)
                 {
                     dif.AddDeleteZeile(2, 1);
                 }
 
-                if (apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Witwen_WitwerVersorgung) <= 0)
+                if (apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod) <= 0)
                 {
                     dif.AddDeleteZeile(1, 1);
                 }
@@ -733,7 +733,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // customer-supplied.
                 if (!zeigeAnwartschaft)
                 {
-                    dif = new BT_DruckInfoErweitert("AbsicGRV5") { VariantenNrInReport = 80, Abstand = BT_BausteinAbstand.Nein };
+                    dif = new BT_DruckInfoErweitert("AbsicGRV5") { VariantenNrInReport = 80, Abstand = BT_BausteinAbstand.KeinAbstand };
                     variablen = new List<BT_DruckVarWert>();
                     variablen.Add(new BT_DruckVarWert("Stand", SteuerJahr.Year.ToString()));
                     dif.VariablenListe = variablen;
@@ -746,9 +746,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // when the survivor marker is set and a remarried-widow or half-orphan amount
                 // exists. Its spacing depends on whether the "Stand" block came directly before
                 // it.
-                if (!string.IsNullOrEmpty(sbStern2.ToString()) || (!string.IsNullOrEmpty(sbStern2a.ToString()) && (apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.WiederverheirateteWitweRenteErsteEhe) > 0 || apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbwaisenVersorgung) > 0)))
+                if (!string.IsNullOrEmpty(sbStern2.ToString()) || (!string.IsNullOrEmpty(sbStern2a.ToString()) && (apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.WiederverheirateteWitweRenteErsteEhe) > 0 || apdKunde.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld) > 0)))
                 {
-                    dif = new BT_DruckInfoErweitert("AbsicGRV6") { VariantenNrInReport = 81, Abstand = (!zeigeAnwartschaft) ? BT_BausteinAbstand.Ueberschrift : BT_BausteinAbstand.Nein };
+                    dif = new BT_DruckInfoErweitert("AbsicGRV6") { VariantenNrInReport = 81, Abstand = (!zeigeAnwartschaft) ? BT_BausteinAbstand.Ueberschrift : BT_BausteinAbstand.KeinAbstand };
                     variablen = new List<BT_DruckVarWert> { new BT_DruckVarWert("Stern2b", sbStern2a.ToString()) };
                     dif.VariablenListe = variablen;
                     dif.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false };
@@ -800,7 +800,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // sbStern is reset to empty, so the Stern, Stern2 and Stern2a fields of this
                 // subsection are always empty, whatever was chosen at 429.
                 sbStern = new StringBuilder();
-                BT_VorhandenerVersorgungsbaustein vbausteinVorhandenVersorgung = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.OffentlicherDienst);
+                BT_VorhandenerVersorgungsbaustein vbausteinVorhandenVersorgung = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
 
                 dif = new BT_DruckInfoErweitert("AbsicGRV1") { VariantenNrInReport = 76, Abstand = BT_BausteinAbstand.Absatz, ZusatzInfo = BT_BausteinZusatzInfo.LeerzeileAktiv };
                 variablen = new List<BT_DruckVarWert>();
@@ -820,12 +820,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // The accrued-entitlement rows are always removed in the public-service variant.
                 dif.AddDeleteZeile(5, 2);
 
-                BT_VorhandenerVersorgungsbaustein vbausteinKVErwRente = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.ErwerbsminderungsRente, BT_ST_RechtlicheGestaltung.OffentlicherDienst);
+                BT_VorhandenerVersorgungsbaustein vbausteinKVErwRente = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 // A component that exists but has no value prints "0 EUR"; a missing component
                 // prints nothing.
                 variablen.Add(new BT_DruckVarWert("KVErwRente", vbausteinKVErwRente != null ? (vbausteinKVErwRente.Wert ?? 0).ToString("#,##0") + " EUR" : string.Empty));
 
-                BT_VorhandenerVersorgungsbaustein vbausteinKHErwRente = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.HalbwaisenRente_ErwerbsmindeungsRente, BT_ST_RechtlicheGestaltung.OffentlicherDienst);
+                BT_VorhandenerVersorgungsbaustein vbausteinKHErwRente = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 variablen.Add(new BT_DruckVarWert("KHErwRente", vbausteinKHErwRente != null ? (vbausteinKHErwRente.Wert ?? 0).ToString("#,##0") + " EUR" : string.Empty));
 
                 variablen.Add(new BT_DruckVarWert("Stern", sbStern.ToString()));
@@ -852,7 +852,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     m_variantenListe.Add(dif);
                 }
 
-                BT_VorhandenerVersorgungsbaustein vbausteinKKWiRente = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.WiederverheirateteWitweRenteErsteEhe, BT_ST_RechtlicheGestaltung.OffentlicherDienst);
+                BT_VorhandenerVersorgungsbaustein vbausteinKKWiRente = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.WiederverheirateteWitweRenteErsteEhe, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 if (vbausteinKKWiRente != null && (vbausteinKKWiRente.Wert ?? 0) > 0)
                 {
                     dif = new BT_DruckInfoErweitert("AbsicGRV3") { VariantenNrInReport = 78, Abstand = BT_BausteinAbstand.Ueberschrift };
@@ -880,7 +880,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     m_variantenListe.Add(dif);
                 }
 
-                dif = new BT_DruckInfoErweitert("AbsicGRV7") { VariantenNrInReport = 84, Abstand = BT_BausteinAbstand.Nein };
+                dif = new BT_DruckInfoErweitert("AbsicGRV7") { VariantenNrInReport = 84, Abstand = BT_BausteinAbstand.KeinAbstand };
                 dif.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false };
                 dif.Inhaltsverzeichnis.Nummer1 = hauptNr;
                 m_inhaltsverzeichnis.Add(dif.Inhaltsverzeichnis);
@@ -898,18 +898,18 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             foreach (BT_Handlungsempfehlung empfBedarf in empfBedarfZukunftssicherheit)
             {
                 var empfehlungstext = new StringBuilder();
-                if (empfBedarf.Versorungsart == BT_ST_Versorgungsart.Altersrente)
+                if (empfBedarf.Versorungsart == BT_ST_Versorgungsart.Alter)
                 {
                     if (empfBedarf.RechtlicheGestaltung != null)
                     {
                         switch (empfBedarf.RechtlicheGestaltung.Value)
                         {
                             case BT_ST_RechtlicheGestaltung.Individuell:
-                            case BT_ST_RechtlicheGestaltung.DirektversicherungLohnumwandlung:
-                            case BT_ST_RechtlicheGestaltung.DirektversicherungArbeitgeberfinanziert:
+                            case BT_ST_RechtlicheGestaltung.Entgeltumwandlung:
+                            case BT_ST_RechtlicheGestaltung.Direktversicherung3_63:
                             case BT_ST_RechtlicheGestaltung.UnterstuetzungskasseAnnex:
-                            case BT_ST_RechtlicheGestaltung.UnterstuetzungskasseIndividuell:
-                            case BT_ST_RechtlicheGestaltung.Pensionsfond:
+                            case BT_ST_RechtlicheGestaltung.Unterstuetzungskasse:
+                            case BT_ST_RechtlicheGestaltung.Pensionsfonds:
                                 // All listed bAV forms share one subsection text. For civil
                                 // servants nothing is created in this case.
                                 if (!KundeAlsPerson.IstBeamter())
@@ -920,15 +920,15 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                     variablen.Add(new BT_DruckVarWert("Stand", SteuerJahr.Year.ToString()));
                                     // BBG1 is the yearly maximum bAV contribution for the tax
                                     // year, printed without decimals.
-                                    variablen.Add(new BT_DruckVarWert("BBG1", BT_Steuergroessen.MaxBavBeitrag(SteuerJahr, BT_ST_Zahlungsweise.Jaehrlich).ToString("N0")));
+                                    variablen.Add(new BT_DruckVarWert("BBG1", BT_Steuergroessen.MaxBavBeitrag(SteuerJahr, BT_ST_Zahlungsweise.Jaehrlich_1).ToString("N0")));
                                     bAVAnlegen = true;
                                 }
                                 break;
-                            case BT_ST_RechtlicheGestaltung.Ruerup:
+                            case BT_ST_RechtlicheGestaltung.BasisRente:
                                 empfehlungstext.Append("Rürup-Rente");
                                 dif = new BT_DruckInfoErweitert("Basis") { VariantenNrInReport = 87, Abstand = BT_BausteinAbstand.Absatz };
                                 variablen = new List<BT_DruckVarWert>();
-                                var maxBasisbeitragSingle = BT_Steuergroessen.MaxBasisBeitragSingle(SteuerJahr.Year, BT_ST_Zahlungsweise.Jaehrlich);
+                                var maxBasisbeitragSingle = BT_Steuergroessen.MaxBasisBeitragSingle(SteuerJahr.Year, BT_ST_Zahlungsweise.Jaehrlich_1);
                                 // The married maximum is taken as twice the single maximum.
                                 // Example: a single maximum of 20,000 prints "40.000" as Max.
                                 var maxBasisbeitragMitFamilie = maxBasisbeitragSingle * 2;
@@ -966,7 +966,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                                 maxBasisbeitragMitFamilie.ToString("N0"))));
                                 }
                                 break;
-                            case BT_ST_RechtlicheGestaltung.Riester:
+                            case BT_ST_RechtlicheGestaltung.ZulagenRente:
                                 empfehlungstext.Append("Riester-Rente");
                                 dif = new BT_DruckInfoErweitert("Riester") { VariantenNrInReport = 85, Abstand = BT_BausteinAbstand.Absatz };
                                 variablen = new List<BT_DruckVarWert>();
@@ -981,7 +981,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                     variablen.Add(new BT_DruckVarWert("GRVPension", "GRV-pflichtigen Vorjahreseinkommens"));
                                 }
                                 break;
-                            case BT_ST_RechtlicheGestaltung.Renten_und_Kapitalversicherungen:
+                            case BT_ST_RechtlicheGestaltung.PrivateVersicherung:
                                 empfehlungstext.Append("Renten- und Kapitalversicherungen");
                                 dif = new BT_DruckInfoErweitert("PrivateV") { VariantenNrInReport = 88, Abstand = BT_BausteinAbstand.Absatz };
                                 variablen = new List<BT_DruckVarWert>();
@@ -1109,7 +1109,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             }
                             else if (apdKunde != null)
                             {
-                                BT_VorhandenerVersorgungsbaustein paVb = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.Altersrente, (BT_ST_RechtlicheGestaltung)empfBedarf.RechtlicheGestaltung);
+                                BT_VorhandenerVersorgungsbaustein paVb = apdKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.Alter, (BT_ST_RechtlicheGestaltung)empfBedarf.RechtlicheGestaltung);
                                 List<BT_BestehenderVertrag> paBesteVeArt = BT_AnalysePartnerDaten.BestehendeVertraege(apdKunde.GetBestehenderLebenVertrag((BT_ST_RechtlicheGestaltung)empfBedarf.RechtlicheGestaltung));
                                 if (paBesteVeArt != null && paBesteVeArt.Count > 0)
                                 {
@@ -1201,7 +1201,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     switch (empfBedarf.KVVersicherungart.Value)
                     {
-                        case BT_ST_KVVersicherungart.Krankenvollversicherung:
+                        case BT_ST_KVVersicherungart.Vollversicherung:
                             if (Kunde != null)
                             {
                                 // Full cover assumes Kunde is set and that KrankenVollVersicherung
@@ -1222,7 +1222,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             }
 
                             break;
-                        case BT_ST_KVVersicherungart.Krankenzusatz:
+                        case BT_ST_KVVersicherungart.Zusatzversicherung:
                             // Unlisted supplementary attributes leave dif null. No heading is
                             // printed then, but nebenNr is still incremented at 1114 and the
                             // traffic light is still added.
@@ -1230,7 +1230,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             {
                                 switch (empfBedarf.KVZusatzProduktattribut.Value)
                                 {
-                                    case BT_ST_KVZusatzProduktattribut.UmfassendeLeistungen_Ersatz:
+                                    case BT_ST_KVZusatzProduktattribut.ZalrorixErgaenzung:
                                         dif = new BT_DruckInfoErweitert("ZALRORIXErgaen") { VariantenNrInReport = 112, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
                                         empfehlungstext.Append("ZALRORIX-Ergänzungsversicherung");
                                         break;
@@ -1238,11 +1238,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                         dif = new BT_DruckInfoErweitert("Zahnersat") { VariantenNrInReport = 113, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
                                         empfehlungstext.Append("Zahnzusatzversicherung");
                                         break;
-                                    case BT_ST_KVZusatzProduktattribut.StationaereLeistungen_Ersatz:
+                                    case BT_ST_KVZusatzProduktattribut.Krankenhaus:
                                         dif = new BT_DruckInfoErweitert("Stationae") { VariantenNrInReport = 114, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
                                         empfehlungstext.Append("Stationäre Zusatzversicherung");
                                         break;
-                                    case BT_ST_KVZusatzProduktattribut.VorsorgeundZahnvorsorge:
+                                    case BT_ST_KVZusatzProduktattribut.vorsorge:
                                         dif = new BT_DruckInfoErweitert("Vorsorge") { VariantenNrInReport = 115, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
                                         empfehlungstext.Append("Vorsorgeuntersuchungen");
                                         break;
@@ -1254,11 +1254,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                         dif = new BT_DruckInfoErweitert("Ausland") { VariantenNrInReport = 119, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
                                         empfehlungstext.Append("Auslandsreise-Krankenversicherung");
                                         break;
-                                    case BT_ST_KVZusatzProduktattribut.WechselRechts:
+                                    case BT_ST_KVZusatzProduktattribut.OptionVollversicherung:
                                         dif = new BT_DruckInfoErweitert("WechselKV") { VariantenNrInReport = 120, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
                                         empfehlungstext.Append("Noch gesetzlich versichert? Jetzt wechseln!");
                                         break;
-                                    case BT_ST_KVZusatzProduktattribut.ZusatzbeitragZalrorix:
+                                    case BT_ST_KVZusatzProduktattribut.ZalrorixZusatzBeitrag:
                                         dif = new BT_DruckInfoErweitert("ZusatzBtr") { VariantenNrInReport = 121, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
                                         empfehlungstext.Append("Gesetzliche Krankenversicherung");
                                         break;
@@ -1287,7 +1287,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                     if (KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit != null)
                     {
-                        sbEmpf.Append(KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit.Value == BT_ST_Berechnungseinheit.Prozent ? " %," : " EUR,");
+                        sbEmpf.Append(KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit.Value == BT_ST_Berechnungseinheit.Prozent_10 ? " %," : " EUR,");
                     }
                 }
                 variablen.Add(new BT_DruckVarWert("ZusatzBtrg", sbEmpf.ToString()));
@@ -1316,7 +1316,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                         // Here an unset unit counts as percent, unlike at 1121 where it adds no
                         // unit at all.
-                        BT_ST_Berechnungseinheit zusatzBeitragEinheit = KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit ?? BT_ST_Berechnungseinheit.Prozent;
+                        BT_ST_Berechnungseinheit zusatzBeitragEinheit = KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit ?? BT_ST_Berechnungseinheit.Prozent_10;
 
                         variablen.Add(
                             new BT_DruckVarWert(
@@ -1324,16 +1324,16 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag == null
                                     ? string.Empty
                                     : KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag.Value.ToString("N2")
-                                      + (zusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent ? " %" : " EUR")));
+                                      + (zusatzBeitragEinheit == BT_ST_Berechnungseinheit.Prozent_10 ? " %" : " EUR")));
 
                         BT_NettoVerlauf nvOhneVersorgung = AnalyseDaten.GetNettoVerlaufOhneVersorgung();
                         if (nvOhneVersorgung == null) nvOhneVersorgung = new BT_NettoVerlauf();
                         // Without a tax year the current calendar year is used. A missing history
                         // or entry falls back to a new, empty object, so GetSozialVersicherungAN
                         // can still be called.
-                        BT_Verlaufseintrag vlEinkommen = nvOhneVersorgung.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich, BT_DMErweiterungen.GetSteuerJahr(KundeAlsPerson) ?? DateTime.Now.Year) ?? new BT_Verlaufseintrag();
+                        BT_Verlaufseintrag vlEinkommen = nvOhneVersorgung.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, BT_DMErweiterungen.GetSteuerJahr(KundeAlsPerson) ?? DateTime.Now.Year) ?? new BT_Verlaufseintrag();
 
-                        variablen.Add(new BT_DruckVarWert("KBeitrag", vlEinkommen.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankenversicherung).ToString("N2") + " EUR"));
+                        variablen.Add(new BT_DruckVarWert("KBeitrag", vlEinkommen.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
                         variablen.Add(new BT_DruckVarWert("KZahlweise", "monatlich"));
 
                         variablen.Add(new BT_DruckVarWert("Nummer", hauptNr + "." + nebenNr + "." + (++subNr)));
@@ -1359,7 +1359,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // customer is insured in the statutory scheme, or is not subject to compulsory
                     // insurance there.
                     bool wechselUeberspringen = (empfBedarf.KVZusatzProduktattribut != null)
-                        && empfBedarf.KVZusatzProduktattribut.Value == BT_ST_KVZusatzProduktattribut.WechselRechts && KundeAlsPerson != null && KundeAlsPerson.GesetzlicheKrankenversicherung != null && ((KundeAlsPerson.GesetzlicheKrankenversicherung.GesetzlichVersichert != null && KundeAlsPerson.GesetzlicheKrankenversicherung.GesetzlichVersichert.Value) || (KundeAlsPerson.GesetzlicheKrankenversicherung.Pflichtig != null && KundeAlsPerson.GesetzlicheKrankenversicherung.Pflichtig.Value == false));
+                        && empfBedarf.KVZusatzProduktattribut.Value == BT_ST_KVZusatzProduktattribut.OptionVollversicherung && KundeAlsPerson != null && KundeAlsPerson.GesetzlicheKrankenversicherung != null && ((KundeAlsPerson.GesetzlicheKrankenversicherung.GesetzlichVersichert != null && KundeAlsPerson.GesetzlicheKrankenversicherung.GesetzlichVersichert.Value) || (KundeAlsPerson.GesetzlicheKrankenversicherung.Pflichtig != null && KundeAlsPerson.GesetzlicheKrankenversicherung.Pflichtig.Value == false));
 
                     if (!wechselUeberspringen && empfBedarf.KVVersicherungart != null)
                     {
@@ -1438,7 +1438,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // BestehenderVertrag. Each savings type that has contracts opens one visible
             // subsection. Only the first contract is numbered, and the counter passed in lets
             // FuelleDerzeitigeAbsicherungVermoegen format follow-up entries.
-            var sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Sparbuch_Tagegeld select _p;
+            var sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Sparbuch select _p;
             if (sparverträge.Count() != 0)
             {
                 dif = new BT_DruckInfoErweitert("Sparbuch") { VariantenNrInReport = 200, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
@@ -1468,7 +1468,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
 
             // This follows the same pattern as the savings-book section, for fund savings plans.
-            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Fondssparen select _p;
+            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Fondssparplan select _p;
             if (sparverträge.Count() != 0)
             {
                 dif = new BT_DruckInfoErweitert("Fondsspar") { VariantenNrInReport = 201, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
@@ -1530,7 +1530,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
 
             // This follows the same pattern, for building-savings contracts.
-            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Bauspar_Vertrag select _p;
+            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Bausparvertrag select _p;
             if (sparverträge.Count() != 0)
             {
                 dif = new BT_DruckInfoErweitert("Bauspar") { VariantenNrInReport = 203, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
@@ -1561,7 +1561,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
 
             // This follows the same pattern, for capital-forming payments (VWL).
-            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.VWL select _p;
+            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.VermoegenswirksameLeistungen_VWL select _p;
             if (sparverträge.Count() != 0)
             {
                 dif = new BT_DruckInfoErweitert("VWLspar") { VariantenNrInReport = 204, Abstand = BT_BausteinAbstand.Zwischenueberschrift };
@@ -1593,7 +1593,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // Unlike the typed sections, each "Sonstiges" contract gets its own visible subsection
             // titled with its Bezeichnung. Its detail block is always numbered .2.
-            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Sonstiges select _p;
+            sparverträge = from _p in this.AnalysePartnerDatenKunde.BestehenderVertrag.OfType<BT_KapitalVertrag>() where _p.ArtID == BT_ST_Anlageform.Sonstige select _p;
             if (sparverträge.Count() != 0)
             {
                 int ersterEintrag = 0;

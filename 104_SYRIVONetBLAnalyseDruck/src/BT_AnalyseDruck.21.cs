@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 if (AnalysePartnerDatenKunde != null)
                 {
                     _werteListe.Add(new BT_DruckVarWert("KBuz", _strWert + AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, _gestaltung, true).ToString("N2") + " EUR"));
-                    _werteListe.Add(new BT_DruckVarWert("KTod", _strWert + AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Hinterbliebenenversorgung, _gestaltung, true).ToString("N2") + " EUR"));
+                    _werteListe.Add(new BT_DruckVarWert("KTod", _strWert + AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, _gestaltung, true).ToString("N2") + " EUR"));
 
                     _werteListe.Add(new BT_DruckVarWert("bisBuz", "bei Berufsunfähigkeit"));
                     _werteListe.Add(new BT_DruckVarWert("bisTod", "im Todesfall"));
@@ -207,18 +207,18 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         if (_v != null && _v.ArtID != null && _v.Termin_DateTime != null)
                         {
-                            if (_v.ArtID.Value == BT_ST_Versorgungsart.Altersvorsorge)
+                            if (_v.ArtID.Value == BT_ST_Versorgungsart.Alter)
                             {
                                 // A single payment reads "am <date>" and any other payout reads
                                 // "ab <date>".
-                                if (_v.Auszahlungsweise != null && _v.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalbeitrag)
+                                if (_v.Auszahlungsweise != null && _v.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
                                     _strRLV.Append("am ");
                                 else
                                     _strRLV.Append("ab ");
 
                                 _strRLV.Append(_v.Termin_Datum);
                             }
-                            if (_v.ArtID.Value == BT_ST_Versorgungsart.Hinterbliebenenversorgung)
+                            if (_v.ArtID.Value == BT_ST_Versorgungsart.Tod)
                             {
                                 _strRLV_Tod.Append("bis ");
                                 _strRLV_Tod.Append(_v.Termin_Datum);
@@ -240,9 +240,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                 // The text built with false is only used to check for content. The printed text is
                 // built again with true.
-                if (!String.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Hinterbliebenenversorgung, _bestVertrag.GewuenschteZahlungsweise, false)))
+                if (!String.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Tod, _bestVertrag.GewuenschteZahlungsweise, false)))
                 {
-                    _werteListe.Add(new BT_DruckVarWert("KTod", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Hinterbliebenenversorgung, _bestVertrag.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(new BT_DruckVarWert("KTod", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Tod, _bestVertrag.GewuenschteZahlungsweise, true)));
                     _werteListe.Add(new BT_DruckVarWert("bisTod", "im Todesfall " + _strRLV_Tod));
                 }
                 else
@@ -261,9 +261,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 else
                     _druckInf.AddDeleteZeile(17, 2);
 
-                if (!String.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Altersvorsorge, _bestVertrag.GewuenschteZahlungsweise, false)))
+                if (!String.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Alter, _bestVertrag.GewuenschteZahlungsweise, false)))
                 {
-                    _werteListe.Add(new BT_DruckVarWert("KAlter", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Altersvorsorge, _bestVertrag.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(new BT_DruckVarWert("KAlter", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Alter, _bestVertrag.GewuenschteZahlungsweise, true)));
                     _werteListe.Add(new BT_DruckVarWert("bis", "bei Erleben " + _strRLV));
                 }
                 else
@@ -363,13 +363,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // entry had one.
                 BT_ST_Zahlungsweise? _stZahl = null;
 
-                var _lbDD = _bestVertrag.Leistung.Where(p => p.ArtID == BT_ST_Versorgungsart.Arbeitsunfaehigkeitsrente).FirstOrDefault();
+                var _lbDD = _bestVertrag.Leistung.Where(p => p.ArtID == BT_ST_Versorgungsart.Berufsunfaehigkeit).FirstOrDefault();
                 if (_lbDD != null)
                     _stZahl = _lbDD.Auszahlungsweise;
 
                 // The incapacity row (report row 8) is removed when there is no benefit text.
-                if (!String.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Arbeitsunfaehigkeitsrente, _stZahl, false)))
-                    _werteListe.Add(new BT_DruckVarWert("KDD", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Arbeitsunfaehigkeitsrente, _stZahl, true)));
+                if (!String.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Berufsunfaehigkeit, _stZahl, false)))
+                    _werteListe.Add(new BT_DruckVarWert("KDD", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Berufsunfaehigkeit, _stZahl, true)));
                 else
                     _druckInf.AddDeleteZeile(8, 1);
 

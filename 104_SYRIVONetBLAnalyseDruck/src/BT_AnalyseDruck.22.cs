@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             _druckInf = new BT_DruckInfoErweitert("Abs_Tod2")
             {
                 VariantenNrInReport = 104,
-                Abstand = BT_BausteinAbstand.Groß,
+                Abstand = BT_BausteinAbstand.Gross,
                 ZusatzInfo = BT_BausteinZusatzInfo.Liste
             };
             _werteListe = new List<BT_DruckVarWert>();
@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             {
                                 if (bs.Termin_DateTime.HasValue)
                                 {
-                                    if (bs.ArtID.Value == BT_ST_Versorgungsart.LT)
+                                    if (bs.ArtID.Value == BT_ST_Versorgungsart.Tod)
                                     {
                                         sbBisTod.Append("bis ");
                                         sbBisTod.Append(bs.Termin_Datum);
@@ -147,9 +147,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // The text is built twice: first with false only to test for content, then with
                 // true for the printed value. When it is empty, neither "KTod" nor "bisTod" is
                 // added, and no row is removed.
-                if (!string.IsNullOrEmpty(BT_DMErweiterung.LeistungText(_bestVertrag, BT_ST_Versorgungsart.LT, _bestVertrag.GewuenschteZahlungsweise, false)))
+                if (!string.IsNullOrEmpty(BT_DMErweiterung.LeistungText(_bestVertrag, BT_ST_Versorgungsart.Tod, _bestVertrag.GewuenschteZahlungsweise, false)))
                 {
-                    _werteListe.Add(new BT_DruckVarWert("KTod", BT_DMErweiterung.LeistungText(_bestVertrag, BT_ST_Versorgungsart.LT, _bestVertrag.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(new BT_DruckVarWert("KTod", BT_DMErweiterung.LeistungText(_bestVertrag, BT_ST_Versorgungsart.Tod, _bestVertrag.GewuenschteZahlungsweise, true)));
                     // StringBuilder is concatenated through ToString. With no dated LT benefit the
                     // value is just "bei Tod ".
                     _werteListe.Add(new BT_DruckVarWert("bisTod", "bei Tod " + sbBisTod));
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 _druckInf = new BT_DruckInfoErweitert("KeinAbsic")
                 {
                     VariantenNrInReport = 91,
-                    Abstand = BT_BausteinAbstand.Groß
+                    Abstand = BT_BausteinAbstand.Gross
                 };
                 _werteListe = new List<BT_DruckVarWert>();
             }
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 _druckInfo = new BT_DruckInfoErweitert("AbsichBAV")
                 {
                     VariantenNrInReport = 90,
-                    Abstand = BT_BausteinAbstand.Groß,
+                    Abstand = BT_BausteinAbstand.Gross,
                     ZusatzInfo = BT_BausteinZusatzInfo.Liste
                 };
                 _werteListe = new List<BT_DruckVarWert>();
@@ -228,13 +228,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     switch (_leben.BAV.Finanzierungsform.Value)
                     {
-                        case BT_ST_Finanzierungsform.Arbeitgeber:
+                        case BT_ST_Finanzierungsform.Arbeitgeberfinanziert:
                             _werteListe.Add(new BT_DruckVarWert("KForm", "arbeitgeberfinanziert"));
                             break;
-                        case BT_ST_Finanzierungsform.Arbeitnehmer:
+                        case BT_ST_Finanzierungsform.Entgeldumwandlung:
                             _werteListe.Add(new BT_DruckVarWert("KForm", "arbeitnehmerfinanziert"));
                             break;
-                        case BT_ST_Finanzierungsform.Kombination:
+                        case BT_ST_Finanzierungsform.Mischfinanziert:
                             _werteListe.Add(new BT_DruckVarWert("KForm", "mischfinanziert"));
                             break;
                         default:
@@ -264,9 +264,9 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // with the report template.
                     _druckInfo.AddDeleteZeile(23, 2);
                 }
-                if (!string.IsNullOrEmpty(BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.LT, _leben.GewuenschteZahlungsweise, false)))
+                if (!string.IsNullOrEmpty(BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.Tod, _leben.GewuenschteZahlungsweise, false)))
                 {
-                    _werteListe.Add(new BT_DruckVarWert("KTod", BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.LT, _leben.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(new BT_DruckVarWert("KTod", BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.Tod, _leben.GewuenschteZahlungsweise, true)));
                     BT_List<BT_Leistungsbaustein> bp = _leben.Leistung;
                     if (bp != null)
                     {
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 {
                                     if (_bs.ArtID.HasValue)
                                     {
-                                        return _bs.ArtID.Value == BT_ST_Versorgungsart.LT;
+                                        return _bs.ArtID.Value == BT_ST_Versorgungsart.Tod;
                                     }
                                 }
                                 return false;
@@ -304,13 +304,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // left out.
                     _druckInfo.AddDeleteZeile(21, 2);
                 }
-                if (!string.IsNullOrEmpty(BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.BUZ, _leben.GewuenschteZahlungsweise, false)))
+                if (!string.IsNullOrEmpty(BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.Berufsunfaehigkeit, _leben.GewuenschteZahlungsweise, false)))
                 {
                     // The disability text is prefixed with "monatlich " unless it already contains
                     // that word, which avoids a doubled frequency word.
-                    _werteListe.Add(BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.BUZ, _leben.GewuenschteZahlungsweise, true).Contains("monatlich") ?
-                        new BT_DruckVarWert("KBUZ", BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.BUZ, _leben.GewuenschteZahlungsweise, true)) :
-                        new BT_DruckVarWert("KBUZ", "monatlich " + BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.BUZ, _leben.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.Berufsunfaehigkeit, _leben.GewuenschteZahlungsweise, true).Contains("monatlich") ?
+                        new BT_DruckVarWert("KBUZ", BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.Berufsunfaehigkeit, _leben.GewuenschteZahlungsweise, true)) :
+                        new BT_DruckVarWert("KBUZ", "monatlich " + BT_DMErweiterung.LeistungText(_leben, BT_ST_Versorgungsart.Berufsunfaehigkeit, _leben.GewuenschteZahlungsweise, true)));
                     BT_List<BT_Leistungsbaustein> bp = _leben.Leistung;
                     if (bp != null)
                     {
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 {
                                     if (_bs.ArtID.HasValue)
                                     {
-                                        return _bs.ArtID.Value == BT_ST_Versorgungsart.BUZ;
+                                        return _bs.ArtID.Value == BT_ST_Versorgungsart.Berufsunfaehigkeit;
                                     }
                                 }
                                 return false;
@@ -367,7 +367,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                         {
                                             if (bs.Auszahlungsweise.HasValue)
                                             {
-                                                if (bs.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalzahlung)
+                                                if (bs.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
                                                 {
                                                     sbBisErl.Append("am ");
                                                 }
@@ -408,7 +408,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 _druckInfo = new BT_DruckInfoErweitert("KeinAbsic")
                 {
                     VariantenNrInReport = 91,
-                    Abstand = BT_BausteinAbstand.Groß
+                    Abstand = BT_BausteinAbstand.Gross
                 };
                 _werteListe = new List<BT_DruckVarWert>();
             }

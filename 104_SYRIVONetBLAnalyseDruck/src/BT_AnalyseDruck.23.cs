@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // for the "KeinAbsic" block with an empty list, so callers always get a non-null block
             // and list back.
             _druckInf = new BT_DruckInfoErweitert("AbsichAlt")
-            { VariantenNrInReport = (int)DruckPositionen.AbsicherungAlt, Abstand = BT_BausteinAbstand.mittelGross, ZusatzInfo = BT_BausteinZusatzInfo.noPage };
+            { VariantenNrInReport = (int)DruckPositionen.AbsicherungAlt, Abstand = BT_BausteinAbstand.GrößerAlsMittel10pt, ZusatzInfo = BT_BausteinZusatzInfo.noPage };
             _werteListe = new List<BT_DruckVarWert>();
 
             // Fülle Werteliste
@@ -95,12 +95,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         {
                             if (_bestVertragLeistung.ArtID.HasValue && _bestVertragLeistung.Termin_DateTime.HasValue)
                             {
-                                if (_bestVertragLeistung.ArtID.Value == BT_ST_Versorgungsart.Leben)
+                                if (_bestVertragLeistung.ArtID.Value == BT_ST_Versorgungsart.Alter)
                                 {
                                     // Capital payout reads "am <date>" and any other known payout
                                     // mode reads "ab <date>"; with no payout mode only the bare
                                     // date is appended.
-                                    if (_bestVertragLeistung.Auszahlungsweise.HasValue && _bestVertragLeistung.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Kapital)
+                                    if (_bestVertragLeistung.Auszahlungsweise.HasValue && _bestVertragLeistung.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
                                     { _erlebenSB.Append("am "); }
                                     else if (_bestVertragLeistung.Auszahlungsweise.HasValue) { _erlebenSB.Append("ab "); }
                                     // Appends Termin_Datum, not Termin_DateTime, so the text form
@@ -109,14 +109,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                                 }
                                 // TAB            
-                                if (_bestVertragLeistung.ArtID.Value == BT_ST_Versorgungsart.TAB)
+                                if (_bestVertragLeistung.ArtID.Value == BT_ST_Versorgungsart.Tod)
                                 {
                                     _tabBISSB.Append("bis ");
                                     _tabBISSB.Append(_bestVertragLeistung.Termin_Datum);
                                 }
 
                                 // KH
-                                if (_bestVertragLeistung.ArtID.Value == BT_ST_Versorgungsart.KH)
+                                if (_bestVertragLeistung.ArtID.Value == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                                 {
                                     _kKSB.Append("bis ");
                                     _kKSB.Append(_bestVertragLeistung.Termin_Datum);
@@ -135,12 +135,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 else { _druckInf.AddDeleteZeile((int)DruckZeilenLoeschen.Absicherung_Alt_Notiz, 2); }
 
                 // TAB                
-                if (!string.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.TAB, _bestVertrag.GewuenschteZahlungsweise)))
+                if (!string.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Tod, _bestVertrag.GewuenschteZahlungsweise)))
                 {
                     // Each benefit block prints only if LeistungText without the final flag is
                     // non-empty, while the printed text calls it with true; the two calls may
                     // return different text.
-                    _werteListe.Add(new BT_DruckVarWert("KTod", BT_DMErweiterung.LeistungText(_bestVertrag, BT_ST_Versorgungsart.TAB, _bestVertrag.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(new BT_DruckVarWert("KTod", BT_DMErweiterung.LeistungText(_bestVertrag, BT_ST_Versorgungsart.Tod, _bestVertrag.GewuenschteZahlungsweise, true)));
                     // If no TAB benefit had a date, the builder is empty and this prints just "im
                     // Todesfall ".
                     _werteListe.Add(new BT_DruckVarWert("bisTod", "im Todesfall " + _tabBISSB));
@@ -149,12 +149,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
 
                 // KH                
-                if (!string.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.KH, _bestVertrag.GewuenschteZahlungsweise)))
+                if (!string.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Berufsunfaehigkeit, _bestVertrag.GewuenschteZahlungsweise)))
                 {
                     // "monatlich " is put in front only when the KH text does not already contain
                     // "monatlich", so the word never appears twice. The text is fetched up to
                     // three times here.
-                    _werteListe.Add(_bestVertrag.LeistungText(BT_ST_Versorgungsart.KH, _bestVertrag.GewuenschteZahlungsweise, true).Contains("monatlich") ? new BT_DruckVarWert("KBuz", _bestVertrag.LeistungText(BT_ST_Versorgungsart.KH, _bestVertrag.GewuenschteZahlungsweise, true)) : new BT_DruckVarWert("KBuz", "monatlich " + _bestVertrag.LeistungText(BT_ST_Versorgungsart.KH, _bestVertrag.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Berufsunfaehigkeit, _bestVertrag.GewuenschteZahlungsweise, true).Contains("monatlich") ? new BT_DruckVarWert("KBuz", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Berufsunfaehigkeit, _bestVertrag.GewuenschteZahlungsweise, true)) : new BT_DruckVarWert("KBuz", "monatlich " + _bestVertrag.LeistungText(BT_ST_Versorgungsart.Berufsunfaehigkeit, _bestVertrag.GewuenschteZahlungsweise, true)));
                     // As with the death case, an undated KH benefit leaves only "bei
                     // Berufsunfähigkeit ".
                     _werteListe.Add(new BT_DruckVarWert("bisBuz", "bei Berufsunfähigkeit " + _kKSB));
@@ -162,10 +162,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
            else { _druckInf.AddDeleteZeile((int)DruckZeilenLoeschen.Absicherung_Alt_Berufunfähigkeit, 2); }
 
                 // Erleben
-                if (!string.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Leben, _bestVertrag.GewuenschteZahlungsweise)))
+                if (!string.IsNullOrEmpty(_bestVertrag.LeistungText(BT_ST_Versorgungsart.Alter, _bestVertrag.GewuenschteZahlungsweise)))
                 {
                     // Survival benefit amount under "KAlter", with its date phrase under "bis".
-                    _werteListe.Add(new BT_DruckVarWert("KAlter", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Leben, _bestVertrag.GewuenschteZahlungsweise, true)));
+                    _werteListe.Add(new BT_DruckVarWert("KAlter", _bestVertrag.LeistungText(BT_ST_Versorgungsart.Alter, _bestVertrag.GewuenschteZahlungsweise, true)));
                     _werteListe.Add(new BT_DruckVarWert("bis", "bei Erleben " + _erlebenSB));
                 }
                 else { _druckInf.AddDeleteZeile((int)DruckZeilenLoeschen.Absicherung_Alt_Leben, 2); }
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 // Replaces the block created above, so no ZusatzInfo.noPage is set here and no
                 // rows are removed.
-                _druckInf = new BT_DruckInfoErweitert("KeinAbsic") { VariantenNrInReport = (int)DruckPositionen.AbsicherungKeine, Abstand = BT_BausteinAbstand.mittelGross };
+                _druckInf = new BT_DruckInfoErweitert("KeinAbsic") { VariantenNrInReport = (int)DruckPositionen.AbsicherungKeine, Abstand = BT_BausteinAbstand.GrößerAlsMittel10pt };
                 _werteListe = new List<BT_DruckVarWert>();
 
             }
@@ -196,108 +196,108 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 // Full and partial cover and owner liability for cars share one block; the same
                 // grouping holds for vintage cars, mopeds and motorcycles below.
-                case BT_ST_RisikoSparte.KFZVoll:
+                case BT_ST_RisikoSparte.KFZHaftpflichtVollkasko:
 
-                case BT_ST_RisikoSparte.KFZTeil:
-                case BT_ST_RisikoSparte.KFZHalter:
+                case BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko:
+                case BT_ST_RisikoSparte.KFZHaftpflicht:
 
-                    _druckInf = new BT_DruckInfoErweitert("KFZ-Auto") { VariantenNrInReport = (int)DruckPositionen.KraftfahrzeugVertragAuto, Abstand = BT_BausteinAbstand.gross };
+                    _druckInf = new BT_DruckInfoErweitert("KFZ-Auto") { VariantenNrInReport = (int)DruckPositionen.KraftfahrzeugVertragAuto, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.KFZOldie:
+                case BT_ST_RisikoSparte.OldtimerHaftpflicht:
 
-                case BT_ST_RisikoSparte.KfzOldie2:
-                case BT_ST_RisikoSparte.KFZOldieTeil:
-                    _druckInf = new BT_DruckInfoErweitert("KFZ-Oldie") { VariantenNrInReport = (int)DruckPositionen.KFZOldie, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.OldtimerHaftpflichtVollkasko:
+                case BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko:
+                    _druckInf = new BT_DruckInfoErweitert("KFZ-Oldie") { VariantenNrInReport = (int)DruckPositionen.KFZOldie, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.KFZMoped:
+                case BT_ST_RisikoSparte.MopedHaftpflichtVollkasko:
 
-                case BT_ST_RisikoSparte.KFZMopedTeil:
-                case BT_ST_RisikoSparte.KFZMopedHalter:
-                    _druckInf = new BT_DruckInfoErweitert("KFZ-Moped") { VariantenNrInReport = (int)DruckPositionen.KFZMoped, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko:
+                case BT_ST_RisikoSparte.MopedHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("KFZ-Moped") { VariantenNrInReport = (int)DruckPositionen.KFZMoped, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.KFZMrad:
+                case BT_ST_RisikoSparte.MotorradHaftpflichtVollkasko:
 
-                case BT_ST_RisikoSparte.KFZMradTeil:
-                case BT_ST_RisikoSparte.KFZMradHalter:
-                    _druckInf = new BT_DruckInfoErweitert("KFZ-MRad") { VariantenNrInReport = (int)DruckPositionen.KFZMrad, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.MotorradHaftpflichtTeilkasko:
+                case BT_ST_RisikoSparte.MotorradHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("KFZ-MRad") { VariantenNrInReport = (int)DruckPositionen.KFZMrad, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.DienstHaftpflichtV:
-                    _druckInf = new BT_DruckInfoErweitert("DienstH") { VariantenNrInReport = (int)DruckPositionen.DienstHaftpflicht, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.DienstHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("DienstH") { VariantenNrInReport = (int)DruckPositionen.DienstHaftpflicht, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.Oeltank:
-                    _druckInf = new BT_DruckInfoErweitert("Oeltank") { VariantenNrInReport = (int)DruckPositionen.Oeltank, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.GewaesserschadenHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("Oeltank") { VariantenNrInReport = (int)DruckPositionen.Oeltank, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.GlasV:
-                    _druckInf = new BT_DruckInfoErweitert("Glas") { VariantenNrInReport = (int)DruckPositionen.Glasversicherung, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.HaushaltGlas:
+                    _druckInf = new BT_DruckInfoErweitert("Glas") { VariantenNrInReport = (int)DruckPositionen.Glasversicherung, Abstand = BT_BausteinAbstand.Gross };
                     break;
 
                 // Hausrat and HausratV are separate blocks with different report positions.
                 case BT_ST_RisikoSparte.Hausrat:
-                    _druckInf = new BT_DruckInfoErweitert("Hausrat") { VariantenNrInReport = (int)DruckPositionen.Hausrat, Abstand = BT_BausteinAbstand.gross };
+                    _druckInf = new BT_DruckInfoErweitert("Hausrat") { VariantenNrInReport = (int)DruckPositionen.Hausrat, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.HausratV:
-                    _druckInf = new BT_DruckInfoErweitert("HausGrund") { VariantenNrInReport = (int)DruckPositionen.HausratgrundV, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("HausGrund") { VariantenNrInReport = (int)DruckPositionen.HausratgrundV, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.VermHaftpflicht:
-                    _druckInf = new BT_DruckInfoErweitert("VermHaft") { VariantenNrInReport = (int)DruckPositionen.VermHaft, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.VermoegensschadenHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("VermHaft") { VariantenNrInReport = (int)DruckPositionen.VermHaft, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.JaegerHPflicht:
-                    _druckInf = new BT_DruckInfoErweitert("JagdHaft") { VariantenNrInReport = (int)DruckPositionen.JagdHaft, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.JagdHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("JagdHaft") { VariantenNrInReport = (int)DruckPositionen.JagdHaft, Abstand = BT_BausteinAbstand.Gross };
                     break;
                 // PferdehaftpflichtV and PferdeHPflicht lead to different blocks ("Pferde" and
                 // "PferdHaft"), so the two risk lines must not be merged.
-                case BT_ST_RisikoSparte.PferdehaftpflichtV:
-                    _druckInf = new BT_DruckInfoErweitert("Pferde") { VariantenNrInReport = (int)DruckPositionen.Pferde, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.PferdeTransport:
+                    _druckInf = new BT_DruckInfoErweitert("Pferde") { VariantenNrInReport = (int)DruckPositionen.Pferde, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.PrivatHpflicht:
-                    _druckInf = new BT_DruckInfoErweitert("Haftpflic") { VariantenNrInReport = (int)DruckPositionen.Privhaft, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.PrivatHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("Haftpflic") { VariantenNrInReport = (int)DruckPositionen.Privhaft, Abstand = BT_BausteinAbstand.Gross };
                     break;
                 // All four legal expenses risk lines print the same block.
-                case BT_ST_RisikoSparte.RSVI:
+                case BT_ST_RisikoSparte.Rechtschutz:
 
-                case BT_ST_RisikoSparte.RSIVV:
-                case BT_ST_RisikoSparte.RSVIV:
-                case BT_ST_RisikoSparte.RSVMV:
-                    _druckInf = new BT_DruckInfoErweitert("Rechtssch") { VariantenNrInReport = (int)DruckPositionen.Rechtsschutz, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.RechtsschutzVerkehr:
+                case BT_ST_RisikoSparte.RechtsschutzPrivat:
+                case BT_ST_RisikoSparte.RechtsschutzSelbststaendige:
+                    _druckInf = new BT_DruckInfoErweitert("Rechtssch") { VariantenNrInReport = (int)DruckPositionen.Rechtsschutz, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.TierhalterpflichtV:
-                    _druckInf = new BT_DruckInfoErweitert("TierHaft") { VariantenNrInReport = (int)DruckPositionen.TierhaftV, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.TierhalterHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("TierHaft") { VariantenNrInReport = (int)DruckPositionen.TierhaftV, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.PferdeHPflicht:
-                    _druckInf = new BT_DruckInfoErweitert("PferdHaft") { VariantenNrInReport = (int)DruckPositionen.Pferdehaft, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.Pferdehalter:
+                    _druckInf = new BT_DruckInfoErweitert("PferdHaft") { VariantenNrInReport = (int)DruckPositionen.Pferdehaft, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.WasserSport:
-                    _druckInf = new BT_DruckInfoErweitert("Wasserspo") { VariantenNrInReport = (int)DruckPositionen.Wassersp, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.WassersportHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("Wasserspo") { VariantenNrInReport = (int)DruckPositionen.Wassersp, Abstand = BT_BausteinAbstand.Gross };
                     break;
                 // WasserSport and WasserSportVdnV print different blocks.
-                case BT_ST_RisikoSparte.WasserSportVdnV:
-                    _druckInf = new BT_DruckInfoErweitert("WasserK") { VariantenNrInReport = (int)DruckPositionen.Wasserkasko, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.WassersportKasko:
+                    _druckInf = new BT_DruckInfoErweitert("WasserK") { VariantenNrInReport = (int)DruckPositionen.Wasserkasko, Abstand = BT_BausteinAbstand.Gross };
                     break;
 
-                case BT_ST_RisikoSparte.WohnGeb:
-                    _druckInf = new BT_DruckInfoErweitert("Wohngeb") { VariantenNrInReport = (int)DruckPositionen.Wohngeb, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.Wohngebaeude:
+                    _druckInf = new BT_DruckInfoErweitert("Wohngeb") { VariantenNrInReport = (int)DruckPositionen.Wohngeb, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.BauherrenV:
-                    _druckInf = new BT_DruckInfoErweitert("Bauherren") { VariantenNrInReport = (int)DruckPositionen.Bauherren, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.BauherrenHaftpflicht:
+                    _druckInf = new BT_DruckInfoErweitert("Bauherren") { VariantenNrInReport = (int)DruckPositionen.Bauherren, Abstand = BT_BausteinAbstand.Gross };
                     break;
 
-                case BT_ST_RisikoSparte.Schmuck:
-                    _druckInf = new BT_DruckInfoErweitert("Schmuck") { VariantenNrInReport = (int)DruckPositionen.Schmuck, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.SchmuckPelz:
+                    _druckInf = new BT_DruckInfoErweitert("Schmuck") { VariantenNrInReport = (int)DruckPositionen.Schmuck, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.Gepaeck:
-                    _druckInf = new BT_DruckInfoErweitert("Gepaeck") { VariantenNrInReport = (int)DruckPositionen.Gepaeck, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.Reisegepaeck:
+                    _druckInf = new BT_DruckInfoErweitert("Gepaeck") { VariantenNrInReport = (int)DruckPositionen.Gepaeck, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.Musikinstrument:
-                    _druckInf = new BT_DruckInfoErweitert("Musik") { VariantenNrInReport = (int)DruckPositionen.Musikinst, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.Musikinstrumente:
+                    _druckInf = new BT_DruckInfoErweitert("Musik") { VariantenNrInReport = (int)DruckPositionen.Musikinst, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.GebaeudeGlasV:
-                    _druckInf = new BT_DruckInfoErweitert("GebGlas") { VariantenNrInReport = (int)DruckPositionen.Gebaeudeglas, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.GebaeudeGlas:
+                    _druckInf = new BT_DruckInfoErweitert("GebGlas") { VariantenNrInReport = (int)DruckPositionen.Gebaeudeglas, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.FeuerohneV:
-                    _druckInf = new BT_DruckInfoErweitert("FeuerRoh") { VariantenNrInReport = (int)DruckPositionen.Feuerroh, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.RohbauFeuerschutz:
+                    _druckInf = new BT_DruckInfoErweitert("FeuerRoh") { VariantenNrInReport = (int)DruckPositionen.Feuerroh, Abstand = BT_BausteinAbstand.Gross };
                     break;
-                case BT_ST_RisikoSparte.BauleistungeV:
-                    _druckInf = new BT_DruckInfoErweitert("Bauleist") { VariantenNrInReport = (int)DruckPositionen.Bauleist, Abstand = BT_BausteinAbstand.gross };
+                case BT_ST_RisikoSparte.Bauleistung:
+                    _druckInf = new BT_DruckInfoErweitert("Bauleist") { VariantenNrInReport = (int)DruckPositionen.Bauleist, Abstand = BT_BausteinAbstand.Gross };
                     break;
                 // Any risk line without a case, including ones added to the enum later, yields no
                 // block.

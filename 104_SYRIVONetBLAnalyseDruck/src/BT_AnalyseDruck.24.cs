@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     _werteListe.Add(_vertrag.Vertragssumme != leer ? new BT_DruckVarWert("KVSumme", _vertrag.Vertragssumme.Value.ToString("N0") + " EUR") : new BT_DruckVarWert("KVSumme", "unbegrenzte Deckung"));
 				}
 				else
-                    if (_vertrag.ArtID == BT_ST_RisikoSparte.HAUS || _vertrag.ArtID == BT_ST_RisikoSparte.WOHN || _vertrag.ArtID == BT_ST_RisikoSparte.ODVERMOEGEN || _vertrag.ArtID == BT_ST_RisikoSparte.BUNDHANDWERK || _vertrag.ArtID == BT_ST_RisikoSparte.BUNDIN || _vertrag.ArtID == BT_ST_RisikoSparte.FREIE || _vertrag.ArtID == BT_ST_RisikoSparte.BERUF)
+                    if (_vertrag.ArtID == BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht || _vertrag.ArtID == BT_ST_RisikoSparte.Wohngebaeude || _vertrag.ArtID == BT_ST_RisikoSparte.VermoegensschadenHaftpflicht || _vertrag.ArtID == BT_ST_RisikoSparte.BUNDHANDWERK || _vertrag.ArtID == BT_ST_RisikoSparte.BUNDIN || _vertrag.ArtID == BT_ST_RisikoSparte.FREIE || _vertrag.ArtID == BT_ST_RisikoSparte.DienstHaftpflicht)
 				{
 					_druckInf.AddDeleteZeile(25, 2);
 				}
@@ -268,10 +268,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				{
 					switch (_pkvVertrag.ArtID.Value)
 					{
-						case BT_ST_KVVersicherungart.KVVollTarif:
+						case BT_ST_KVVersicherungart.Vollversicherung:
 							_werteListe.Add(new BT_DruckVarWert("KVersArt", "Krankenvollversicherung"));
 							break;
-						case BT_ST_KVVersicherungart.KVZusatzTarif:
+						case BT_ST_KVVersicherungart.Zusatzversicherung:
 							_werteListe.Add(new BT_DruckVarWert("KVersArt", "Krankenzusatzversicherung"));
 							break;
 						// Every type other than full or supplementary cover prints as "Beihilfe".
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 				// Full cover prints the tariff name. Supplementary cover prints a text chosen by
 				// _id. An attribute not listed in the switch, or a null _id, leaves "KTarifArt"
 				// empty while the label still reads "Tarifart".
-				if (_pkvVertrag.ArtID.HasValue && _pkvVertrag.ArtID.Value == BT_ST_KVVersicherungart.KVVollTarif)
+				if (_pkvVertrag.ArtID.HasValue && _pkvVertrag.ArtID.Value == BT_ST_KVVersicherungart.Vollversicherung)
 				{
 					_werteListe.Add(new BT_DruckVarWert("Tarifart", "Tarif"));
 					text.Append(_pkvVertrag.Bezeichnung);
@@ -312,16 +312,16 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
 						switch (_id.Value)
 						{
-							case BT_ST_KVZusatzProduktattribut.Finanzschwaeche:
+							case BT_ST_KVZusatzProduktattribut.ZalrorixErgaenzung:
 								text.Append("ZALRORIX-Ergänzung");
 								break;
-							case BT_ST_KVZusatzProduktattribut.Sprothese:
+							case BT_ST_KVZusatzProduktattribut.Zahnersatz:
 								text.Append("Zahnersatz");
 								break;
-							case BT_ST_KVZusatzProduktattribut.Stationaer:
+							case BT_ST_KVZusatzProduktattribut.Krankenhaus:
 								text.Append("stationäre Zusatzversicherung");
 								break;
-							case BT_ST_KVZusatzProduktattribut.Vorsorge:
+							case BT_ST_KVZusatzProduktattribut.vorsorge:
 								text.Append("Vorsorge");
 								break;
 							case BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld:
@@ -330,13 +330,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 							case BT_ST_KVZusatzProduktattribut.Pflegetagegeld:
 								text.Append("Maximales Pflegetagegeld");
 								break;
-							case BT_ST_KVZusatzProduktattribut.Tagegeld:
+							case BT_ST_KVZusatzProduktattribut.Krankentagegeld:
 								text.Append("Krankentagegeld für Arbeitnehmer");
 								break;
-							case BT_ST_KVZusatzProduktattribut.KVAuslandsreise:
+							case BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung:
 								text.Append("Auslandsreise-Krankenversicherung");
 								break;
-							case BT_ST_KVZusatzProduktattribut.Zusatzbeitrag:
+							case BT_ST_KVZusatzProduktattribut.ZalrorixZusatzBeitrag:
 								text.Append("Zusatzbeiträge in der Gesetzlichen Krankenversicherung");
 								break;
 						}

@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 _druckInf = new BT_DruckInfoErweitert("AbsichVer")
                 {
                     VariantenNrInReport = 207,
-                    Abstand = BT_BausteinAbstand.Keiner,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     ZusatzInfo = BT_BausteinZusatzInfo.OhneLeereLinien
                 };
 
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // template gets no value for these two variables.
                 if (_vertrag.ArtID.HasValue)
                 {
-                    if (_vertrag.ArtID.Value == BT_ST_Anlageform.Zuwachs)
+                    if (_vertrag.ArtID.Value == BT_ST_Anlageform.Bausparvertrag)
                     {
                         _werteListe.Add(new BT_DruckVarWert("SumText", "Bausparsumme"));
                     }
@@ -123,13 +123,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                     switch (_vertrag.ArtID.Value)
                     {
-                        case BT_ST_Anlageform.Zuwachs:
+                        case BT_ST_Anlageform.Bausparvertrag:
                             _werteListe.Add(new BT_DruckVarWert("VertragsnummerTxt", "Bausparnummer"));
                             break;
-                        case BT_ST_Anlageform.Depot:
+                        case BT_ST_Anlageform.Fondssparplan:
                             _werteListe.Add(new BT_DruckVarWert("VertragsnummerTxt", "Konto-/Vertragsnummer"));
                             break;
-                        case BT_ST_Anlageform.Kfz:
+                        case BT_ST_Anlageform.SonstigeVersicherung:
                             _werteListe.Add(new BT_DruckVarWert("VertragsnummerTxt", "Versicherungsschein-Nummer"));
                             break;
                         default:
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 _druckInf = new BT_DruckInfoErweitert("KeinAbsic")
                 {
                     VariantenNrInReport = 91,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 // This repeats the assignment above; the list is empty either way.
                 _werteListe = new List<BT_DruckVarWert>();
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 _druckInf = new BT_DruckInfoErweitert("AbsichVer")
                 {
                     VariantenNrInReport = 207,
-                    Abstand = BT_BausteinAbstand.Keiner,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     ZusatzInfo = BT_BausteinZusatzInfo.OhneLeereLinien
                 };
 
@@ -226,13 +226,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     switch (_vertrag.ArtID.Value)
                     {
-                        case BT_ST_Anlageform.Zuwachs:
+                        case BT_ST_Anlageform.Bausparvertrag:
                             _werteListe.Add(new BT_DruckVarWert("VertragsnummerTxt", "Bausparnummer"));
                             break;
-                        case BT_ST_Anlageform.Depot:
+                        case BT_ST_Anlageform.Fondssparplan:
                             _werteListe.Add(new BT_DruckVarWert("VertragsnummerTxt", "Konto-/Vertragsnummer"));
                             break;
-                        case BT_ST_Anlageform.Kfz:
+                        case BT_ST_Anlageform.SonstigeVersicherung:
                             _werteListe.Add(new BT_DruckVarWert("VertragsnummerTxt", "Versicherungsschein-Nummer"));
                             break;
                         default:
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 _druckInf = new BT_DruckInfoErweitert("KeinAbsic")
                 {
                     VariantenNrInReport = 91,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 _werteListe = new List<BT_DruckVarWert>();
             }

@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     new BT_DruckInfoErweitert("Sp_RS_K")
                     {
                         VariantenNrInReport = 300,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration
                     };
                 // The header gets a different AddDeleteZeile range (2, 1) than the rows.
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                {
                                    VariantenNrInReport = 300,
                                    ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration,
-                                   Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                                   Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                                };
                     // Index 2 is skipped here on purpose. It is handled below because it needs the
                     // "-1" check, so "Summe" always ends up as the last variable in the list.
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     new BT_DruckInfoErweitert("Sp_RS_U")
                     {
                         VariantenNrInReport = 301,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration
                     };
                 ueberscript.AddDeleteZeile(2, 1);
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                {
                                    VariantenNrInReport = 301,
                                    ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration,
-                                   Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                                   Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                                };
                     // Variables are appended to the list the block already holds, in index order.
                     erg1.VariablenListe.Add((item.Count > 0) ? new BT_DruckVarWert("Traeger", item[0]) : new BT_DruckVarWert("Traeger", ""));
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     new BT_DruckInfoErweitert("Sp_RS_R")
                     {
                         VariantenNrInReport = 302,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration
                     };
                 ueberscript.AddDeleteZeile(2, 1);
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                {
                                    VariantenNrInReport = 302,
                                    ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration,
-                                   Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                                   Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                                };
                     erg1.VariablenListe.Add((item.Count > 0)
                                                 ? new BT_DruckVarWert("Wer", item[0])
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     new BT_DruckInfoErweitert("Sp_E_Ris")
                     {
                         VariantenNrInReport = 303,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration
                     };
                 ueberscript.AddDeleteZeile(2, 1);
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                {
                                    VariantenNrInReport = 303,
                                    ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration,
-                                   Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                                   Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                                };
                     // Index 2 is left out here and appended after the "-1" check below.
                     var variabel = new List<BT_DruckVarWert>
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     new BT_DruckInfoErweitert("Sp_Z_KTG")
                     {
                         VariantenNrInReport = 304,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration
                     };
                 ueberscript.AddDeleteZeile(2, 1);
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                {
                                    VariantenNrInReport = 304,
                                    ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration,
-                                   Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                                   Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                                };
                     erg1.VariablenListe.Add((item.Count > 0) ? new BT_DruckVarWert("Was", item[0]) : new BT_DruckVarWert("Was", ""));
                     erg1.VariablenListe.Add((item.Count > 1)
@@ -464,7 +464,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     new BT_DruckInfoErweitert("Sp_E_BU")
                     {
                         VariantenNrInReport = 305,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration
                     };
                 ueberscript.AddDeleteZeile(2, 1);
@@ -475,7 +475,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                {
                                    VariantenNrInReport = 305,
                                    ZusatzInfo = BT_BausteinZusatzInfo.MitNumeration,
-                                   Abstand = (i == 0) ? BT_BausteinAbstand.Normal : BT_BausteinAbstand.Ohne,
+                                   Abstand = (i == 0) ? BT_BausteinAbstand.Standard : BT_BausteinAbstand.KeinAbstand,
                                };
                     erg1.VariablenListe.Add((item.Count > 0) ? new BT_DruckVarWert("Was", item[0]) : new BT_DruckVarWert("Was", ""));
                     erg1.VariablenListe.Add((item.Count > 1)

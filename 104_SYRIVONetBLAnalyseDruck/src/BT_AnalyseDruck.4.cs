@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 BT_DruckInfoErweitert tabellenKopf = new BT_DruckInfoErweitert("Sp_E_Pfle")
                 {
                     VariantenNrInReport = 306,
-                    Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng,
+                    Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal,
                     ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace
                 };
                 // This block serves only as the header repeated for follow-up rows. It keeps the
@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 306,
                         ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal
                     };
                     // Each column is read by position. A list shorter than nine entries fills the
                     // missing columns with "" rather than failing on the index, so a row with an
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 BT_DruckInfoErweitert tabellenKopf = new BT_DruckInfoErweitert("Sp_E_Tod")
                 {
                     VariantenNrInReport = 307,
-                    Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng,
+                    Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal,
                     ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace
                 };
                 tabellenKopf.AddDeleteZeile(2, 1);
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 307,
                         ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal
                     };
                     d.VariablenListe.Add((daten.Count > 0) ? new BT_DruckVarWert("Was", daten[0]) : new BT_DruckVarWert("Was", ""));
                     d.VariablenListe.Add((daten.Count > 1) ? new BT_DruckVarWert("Traeger", daten[1]) : new BT_DruckVarWert("Traeger", ""));
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 BT_DruckInfoErweitert tabellenKopf = new BT_DruckInfoErweitert("Sp_RS_H&G")
                 {
                     VariantenNrInReport = 308,
-                    Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng,
+                    Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal,
                     ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace
                 };
                 tabellenKopf.AddDeleteZeile(2, 1);
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 308,
                         ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal
                     };
                     d.VariablenListe.Add((daten.Count > 0) ? new BT_DruckVarWert("Wer", daten[0]) : new BT_DruckVarWert("Wer", ""));
                     d.VariablenListe.Add((daten.Count > 1) ? new BT_DruckVarWert("Traeger", daten[1]) : new BT_DruckVarWert("Traeger", ""));
@@ -229,7 +229,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 BT_DruckInfoErweitert tabellenKopf = new BT_DruckInfoErweitert("Sp_Z_Rent")
                 {
                     VariantenNrInReport = 309,
-                    Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng,
+                    Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal,
                     ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace
                 };
                 tabellenKopf.AddDeleteZeile(2, 1);
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 309,
                         ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal
                     };
                     // The pension table has ten columns, the most of these tables. "Wer" is last,
                     // at position 9.
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 BT_DruckInfoErweitert tabellenKopf = new BT_DruckInfoErweitert("Sp_Z_KV")
                 {
                     VariantenNrInReport = 311,
-                    Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng,
+                    Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal,
                     ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace
                 };
                 tabellenKopf.AddDeleteZeile(2, 1);
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 311,
                         ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal
                     };
                     d.VariablenListe.Add((daten.Count > 0) ? new BT_DruckVarWert("Was", daten[0]) : new BT_DruckVarWert("Was", ""));
                     d.VariablenListe.Add((daten.Count > 1) ? new BT_DruckVarWert("Traeger", daten[1]) : new BT_DruckVarWert("Traeger", ""));
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 BT_DruckInfoErweitert tabellenKopf = new BT_DruckInfoErweitert("Sp_Z_Verm")
                 {
                     VariantenNrInReport = 310,
-                    Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng,
+                    Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal,
                     ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace
                 };
                 tabellenKopf.AddDeleteZeile(2, 1);
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 310,
                         ZusatzInfo = BT_BausteinZusatzInfo.Zusatzspace,
-                        Abstand = (i == 0) ? BT_BausteinAbstand.Groß : BT_BausteinAbstand.Eng
+                        Abstand = (i == 0) ? BT_BausteinAbstand.Gross : BT_BausteinAbstand.Schmal
                     };
                     // Investments use "Gesell" in place of "Traeger". Column 2 holds the sum,
                     // which is added after the other columns.

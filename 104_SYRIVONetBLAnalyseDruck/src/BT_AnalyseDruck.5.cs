@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         continue;
                     case BT_ST_RisikoSparte.Sonstige_Sachversicherung:
                         continue;
-                    case BT_ST_RisikoSparte.Sonstige_Versicherung:
+                    case BT_ST_RisikoSparte.Sonstige:
                         continue;
                 }
 
@@ -280,13 +280,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // leaves the switch and every other line skips to the next recommendation.
                     case BT_ST_RisikoSparte.Hausrat:
                     case BT_ST_RisikoSparte.Wohngebaeude:
-                    case BT_ST_RisikoSparte.KFZ_Haftpflicht:
-                    case BT_ST_RisikoSparte.PHV:
+                    case BT_ST_RisikoSparte.KFZHaftpflicht:
+                    case BT_ST_RisikoSparte.PrivatHaftpflicht:
                     case BT_ST_RisikoSparte.Private_Haftpflicht:
-                    case BT_ST_RisikoSparte.Tierhaftpflicht:
+                    case BT_ST_RisikoSparte.TierhalterHaftpflicht:
                     case BT_ST_RisikoSparte.Betriebshaftpflicht:
                     case BT_ST_RisikoSparte.Einbruchdiebstahl:
-                    case BT_ST_RisikoSparte.Glas:
+                    case BT_ST_RisikoSparte.HaushaltGlas:
                     case BT_ST_RisikoSparte.Feuer:
                         break;
                     default: 
@@ -341,14 +341,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             foreach (var runEmpf in kes.Where(x => x.KVVersicherungart.HasValue))
             {
                 //Auswertung nur der Krankenhaustagegeld-relevanten Empfehlungen
-                if (runEmpf.KVVersicherungart.Value != BT_ST_KVVersicherungart.PrivateKrankenvollversicherung) continue;
+                if (runEmpf.KVVersicherungart.Value != BT_ST_KVVersicherungart.Vollversicherung) continue;
 
                 //Krankenhaustagegeld: KVZusatzProduktattribute müssen gefüllt sein
-                if (runEmpf.KVZusatzProduktattribut == null || runEmpf.KVZusatzProduktattribut != BT_ST_KVZusatzProduktattribut.Krankenhaustagegeldversicherung) continue;
+                if (runEmpf.KVZusatzProduktattribut == null || runEmpf.KVZusatzProduktattribut != BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld) continue;
 
                 var pkvvertraege =
                                 pdAn.BestehenderVertrag.OfType<BT_PkvVertrag>()
-                                    .Where(p => p.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Krankenhaustagegeldversicherung));
+                                    .Where(p => p.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld));
 
                 ret.AddRange(pkvvertraege.Select(p => p.VertragsSpiegel(partner as BT_Person)));
             }
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
-                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Erwerbsminderung);
+                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Erwerbsunfaehigkeit);
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             bus = pdAn.BestehenderVertrag.OfType<BT_BuVertrag>()
-                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Grundfaehigkeit);
+                .Where(p => ((BT_Versorgungsbaustein) p.Leistung.FirstOrDefault()).BuArtID == BT_ST_BuArtID.Grundunfaehigkeit);
             ret.AddRange(bus.Select(bu => bu.VertragsSpiegel(partner as BT_Person)));
 
             return ret;

@@ -59,13 +59,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // example when care cover comes from investments.
                 if (eineEmpfehlung.KVVersicherungart == BT_ST_KVVersicherungart.VVaGAGKV)
                 {
-                    if (eineEmpfehlung.KVZusatzProduktattribut != null && eineEmpfehlung.KVZusatzProduktattribut == BT_ST_KVZusatzProduktattribut.PflEvntl)
+                    if (eineEmpfehlung.KVZusatzProduktattribut != null && eineEmpfehlung.KVZusatzProduktattribut == BT_ST_KVZusatzProduktattribut.Pflegerentenversicherung)
                     {
 
                         // The PKV contracts are queried once per matching recommendation. Two
                         // recommendations that both meet the condition add the same contracts
                         // twice.
-                        IEnumerable<BT_PkvVertrag> pkvEvntl = analysePartnerDaten.BestehenderVertrag.OfType<BT_PkvVertrag>().Where(p => p.ArtID == BT_ST_KVVersicherungart.PKV);
+                        IEnumerable<BT_PkvVertrag> pkvEvntl = analysePartnerDaten.BestehenderVertrag.OfType<BT_PkvVertrag>().Where(p => p.ArtID == BT_ST_KVVersicherungart.Vollversicherung);
 
                         listeGesamtInhalt.AddRange(pkvEvntl.Select(p => p.VertragsSpiegel(partner as BT_Person)));
                     }
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // Typ RisikoArt  Risiko:
 
-            IEnumerable<BT_RisikoVertrag> todRisiko = analysePartnerDaten.BestehenderVertrag.OfType<BT_RisikoVertrag>().Where(p => p.RisikoArt == BT_ST_RisikoArt.Risiko);
+            IEnumerable<BT_RisikoVertrag> todRisiko = analysePartnerDaten.BestehenderVertrag.OfType<BT_RisikoVertrag>().Where(p => p.RisikoArt == BT_ST_RisikoArt.RisikoVersicherung);
             // The three passes fix the print order as Risiko first, then BU, then UU. Contracts of
             // any other RisikoArt are not listed. partner as BT_Person yields null for partners
             // that are not persons, and that null is passed on to VertragsSpiegel.
@@ -157,14 +157,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     case (BT_ST_RisikoSparte.DrittesRisiko):
                     case (BT_ST_RisikoSparte.Einbruchdiebstahl):
                     case (BT_ST_RisikoSparte.Feuer):
-                    case (BT_ST_RisikoSparte.Haftpflicht):
+                    case (BT_ST_RisikoSparte.PrivatHaftpflicht):
                     case (BT_ST_RisikoSparte.Hausrat):
                     case (BT_ST_RisikoSparte.Sturm):
                     case (BT_ST_RisikoSparte.Wohngebaeude):
-                    case (BT_ST_RisikoSparte.WohngebaeudeHausrat):
+                    case (BT_ST_RisikoSparte.Hausrat_InventarUndGebaeudeversicherung):
                     case (BT_ST_RisikoSparte.Reisegepaeck):
-                    case (BT_ST_RisikoSparte.Gewaesserschaden):
-                    case (BT_ST_RisikoSparte.Glas):
+                    case (BT_ST_RisikoSparte.GewaesserschadenHaftpflicht):
+                    case (BT_ST_RisikoSparte.HaushaltGlas):
                         {
                             // Materialising with ToList is required because the inner loop removes
                             // these contracts from risikoKoll while iterating.
@@ -241,8 +241,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // nur Krankenversicherungen ohne Leistungsart Pflege/Pflegetag:
 
-            IEnumerable<BT_PkvVertrag> krankenVersVertraegeOhnePflegeart = analysePartnerDaten.BestehenderVertrag.OfType<BT_PkvVertrag>().Where(p => p.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.PflTg) == false &&
-                                                                                                                          p.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.PflEvntl) == false);
+            IEnumerable<BT_PkvVertrag> krankenVersVertraegeOhnePflegeart = analysePartnerDaten.BestehenderVertrag.OfType<BT_PkvVertrag>().Where(p => p.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Pflegetagegeld) == false &&
+                                                                                                                          p.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Pflegerentenversicherung) == false);
 
             // Health contracts with either care attribute (PflTg or PflEvntl) are left out here.
             // They are the ones considered in the care mirror instead.

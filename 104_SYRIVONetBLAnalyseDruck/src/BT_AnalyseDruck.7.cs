@@ -48,7 +48,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             var gesDaten = new BT_DruckInfoErweitert("Zusammen1")
             {
                 VariantenNrInReport = 160,
-                Abstand = BT_BausteinAbstand.VOLL,
+                Abstand = BT_BausteinAbstand.VollerAbstand,
                 ZusatzInfo = BT_BausteinZusatzInfo.LetztenNeedleOeffnen
             };
             variablenVar = new List<BT_DruckVarWert>();
@@ -64,10 +64,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 variablenVar.Add(new BT_DruckVarWert("Telefon1", Kunde.Telefon()));
                 // These filtered connections supply the type labels printed next to the first and
                 // second phone numbers.
-                BT_Kommunikationsverbindung[] tel = Kunde.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.H
-                                                                        || k.ArtID == BT_ST_Kommunikationstyp.F
-                                                                        || k.ArtID == BT_ST_Kommunikationstyp.B
-                                                                        || k.ArtID == BT_ST_Kommunikationstyp.T).ToArray();
+                BT_Kommunikationsverbindung[] tel = Kunde.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30
+                                                                        || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10
+                                                                        || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20
+                                                                        || k.ArtID == BT_ST_Kommunikationstyp.Telefon).ToArray();
 
                 if (String.IsNullOrWhiteSpace(Kunde.Telefon1()))
                 {
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             m_variantenListe.Add(gesDaten);
 
             // Hinweis für Zeitsoldaten
-            ErzeugeHinweisFürZeitsoldat(BT_BausteinAbstand.VIERTEL);
+            ErzeugeHinweisFürZeitsoldat(BT_BausteinAbstand.Viertel);
             
             // Ergebnis
             for (int i = 0; i < 4; i++)
@@ -117,10 +117,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 gesDaten = new BT_DruckInfoErweitert("Zusammen2")
                 {
                     VariantenNrInReport = 161,
-                    Abstand = i == 0 ? BT_BausteinAbstand.VOLL : BT_BausteinAbstand.KEINER
+                    Abstand = i == 0 ? BT_BausteinAbstand.VollerAbstand : BT_BausteinAbstand.KeinAbstand
                 };
                 variablenVar = new List<BT_DruckVarWert>();
-                gesDaten.Abstand = i == 0 ? BT_BausteinAbstand.VOLL : BT_BausteinAbstand.KEINER;
+                gesDaten.Abstand = i == 0 ? BT_BausteinAbstand.VollerAbstand : BT_BausteinAbstand.KeinAbstand;
                 gesDaten.VariablenListe = variablenVar;
 
                 switch (i)
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // rows below check the same condition.
                     case 0:
                         variablenVar.Add(new BT_DruckVarWert("VersArt", "RundumSchutz Mobil"));
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Aktive_Mobilitaet) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.RundumSchutzMobil) == true)
                         {
                             m_variantenListe.Add(gesDaten);
                         }
@@ -142,14 +142,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         break;
                     case 2:
                         variablenVar.Add(new BT_DruckVarWert("VersArt", "Schutz für Hab und Gut"));
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Sachversicherung) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut) == true)
                         {
                             m_variantenListe.Add(gesDaten);
                         }
                         break;
                     case 3:
                         variablenVar.Add(new BT_DruckVarWert("VersArt", "Zukunftssicherheit"));
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Invest) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true)
                         {
                             m_variantenListe.Add(gesDaten);
                         }
@@ -169,7 +169,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 switch (i)
                 {
                     case 0:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Aktive_Mobilitaet) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.RundumSchutzMobil) == true)
                         {
                             var bedarf1 = ErmittleBedarfRundumSchutzMobil();
                             // A null result from this call adds no rows for this part of the area.
@@ -181,19 +181,19 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         }
                         break;
                     case 1:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Todesfall) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
                         {
                             bedarfausAngebotsAnforderung = ErmittleBedarfExistenzsicherheit();
                         }
                         break;
                     case 2:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Sachversicherung) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut) == true)
                         {
                             bedarfausAngebotsAnforderung = ErmittleBedarfHabUndGut();
                         }
                         break;
                     case 3:
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Invest) == true)
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true)
                         {
                             bedarfausAngebotsAnforderung = ErmittleBedarfZukunftssicherheit();
                         }
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             gesDatenTeil3 = new BT_DruckInfoErweitert("Zusammen5")
                                             {
                                                 VariantenNrInReport = 164,
-                                                Abstand = BT_BausteinAbstand.KEINER
+                                                Abstand = BT_BausteinAbstand.KeinAbstand
                                             };
                         }
                         else
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             gesDatenTeil3 = new BT_DruckInfoErweitert("Zusammen3")
                                             {
                                                 VariantenNrInReport = 162,
-                                                Abstand = BT_BausteinAbstand.KEINER
+                                                Abstand = BT_BausteinAbstand.KeinAbstand
                                             };
                         }
                         variablenVar = new List<BT_DruckVarWert>();
@@ -269,13 +269,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         {
                             switch (eintrag.Ampel)
                             {
-                                case BT_Enumerationen.Statusampel.Alarm:
+                                case BT_Enumerationen.Statusampel.Rot:
                                     variablenVar.Add(new BT_DruckVarWert("TextG", ""));
                                     variablenVar.Add(new BT_DruckVarWert("TextR", ""));
                                     variablenVar.Add(new BT_DruckVarWert("Text2", eintrag.Ueberschrift));
                                     break;
 
-                                case BT_Enumerationen.Statusampel.Erledigt:
+                                case BT_Enumerationen.Statusampel.Gruen:
                                     variablenVar.Add(new BT_DruckVarWert("TextG", ""));
                                     variablenVar.Add(new BT_DruckVarWert("Text2", ""));
                                     variablenVar.Add(new BT_DruckVarWert("TextR", eintrag.Ueberschrift));
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             var gesDatenComY = new BT_DruckInfoGruppen("Zusam4a")
             {
                 VariantenNrInReport = 163,
-                Abstand = BT_BausteinAbstand.HALB,
+                Abstand = BT_BausteinAbstand.Halb,
                 ErsterBausteinInGruppe = true,
                 AnGruppeAnhaengen = true
             };
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     gesDatenComY = new BT_DruckInfoGruppen("Zusam4b")
                         {
                             VariantenNrInReport = 166,
-                            Abstand = BT_BausteinAbstand.DOPPELT,
+                            Abstand = BT_BausteinAbstand.Doppelt,
                             AnGruppeAnhaengen = true
                         };
 
@@ -369,7 +369,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 gesDatenComY = new BT_DruckInfoGruppen("Zusam4b")
                     {
                         VariantenNrInReport = 166,
-                        Abstand = BT_BausteinAbstand.DOPPELT,
+                        Abstand = BT_BausteinAbstand.Doppelt,
                         AnGruppeAnhaengen = true
                     };
 
@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             gesDatenComY = new BT_DruckInfoGruppen("Zusam4c")
             {
                 VariantenNrInReport = 167,
-                Abstand = BT_BausteinAbstand.HALB,
+                Abstand = BT_BausteinAbstand.Halb,
                 LetzterBausteinInGruppe = true,
                 AnGruppeAnhaengen = true
             };
@@ -489,7 +489,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             var allgemeineHinweise = new BT_DruckInfo("AllgHinw")
             {
                 VariantenNrInReport = 150,
-                Abstand = BT_BausteinAbstand.VOLL
+                Abstand = BT_BausteinAbstand.VollerAbstand
             };
             // The version text comes from GetVersionFuerDruck and is printed unchanged in the
             // general notes.

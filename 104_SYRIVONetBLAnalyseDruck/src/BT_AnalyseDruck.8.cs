@@ -80,19 +80,19 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVarianteKapitel = new BT_DruckInfoErweitert("AlterSicB");
                 __neueVarianteKapitel.VariantenNrInReport = 74;
-                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZweiZeilen;
             }
             else if (base.KundeAlsPerson.IstOeffentlicherDienst())
             {
                 __neueVarianteKapitel = new BT_DruckInfoErweitert("AlterSicÖ");
                 __neueVarianteKapitel.VariantenNrInReport = 73;
-                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZweiZeilen;
             }
             else
             {
                 __neueVarianteKapitel = new BT_DruckInfoErweitert("AlterSic1");
                 __neueVarianteKapitel.VariantenNrInReport = 65;
-                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZweiZeilen;
             }
 
             Decimal __einkommenMonatBrutto = 0;
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // Both approximation variants are treated alike here. Only plain
                     // Naeherungsrechnung adds the " ab <date>" suffix in the statutory table
                     // further down.
-                    if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaeherungsrechnungZugrundeliegendeWerte)
+                    if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema)
                     {
                         _varianteAktion.Add(new BT_DruckVarWert("zwei", "2"));
                         _varianteAktion.Add(new BT_DruckVarWert("wie", "Näherungsrechnung"));
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
 
             // Zusätzliche Alterseinkommen
-            _varianteAktion.Add(new BT_DruckVarWert("ZusatzOedVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.EZOeDVersorgung).ToString("N2") + " EUR"));
+            _varianteAktion.Add(new BT_DruckVarWert("ZusatzOedVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD).ToString("N2") + " EUR"));
             // The net (NS) columns are filled with empty strings so that every placeholder the
             // template uses still has a value.
             _varianteAktion.Add(new BT_DruckVarWert("ZusatzOedNS", ""));
@@ -215,11 +215,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             _varianteAktion.Add(new BT_DruckVarWert("GRenteNS", ""));
             // The extra true argument appears only for PrivateV, here and in the other PrivateV
             // sums. It changes what GetMonatlicheVersorgung counts for that product.
-            _varianteAktion.Add(new BT_DruckVarWert("RVVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateV, true).ToString("N2") + " EUR"));
+            _varianteAktion.Add(new BT_DruckVarWert("RVVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateVersicherung, true).ToString("N2") + " EUR"));
             _varianteAktion.Add(new BT_DruckVarWert("RVNS", ""));
-            _varianteAktion.Add(new BT_DruckVarWert("RiesterVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.RiesterRente).ToString("N2") + " EUR"));
+            _varianteAktion.Add(new BT_DruckVarWert("RiesterVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZulagenRente).ToString("N2") + " EUR"));
             _varianteAktion.Add(new BT_DruckVarWert("RiesterNS", ""));
-            _varianteAktion.Add(new BT_DruckVarWert("BasisVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRentn).ToString("N2") + " EUR"));
+            _varianteAktion.Add(new BT_DruckVarWert("BasisVS", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRente).ToString("N2") + " EUR"));
             _varianteAktion.Add(new BT_DruckVarWert("BasisNS", ""));
             _varianteAktion.Add(new BT_DruckVarWert("SummeRenteVS", analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Alter).ToString("N2") + " EUR"));
             _varianteAktion.Add(new BT_DruckVarWert("SummeRenteNS", analysePartner.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Alter).ToString("N2") + " EUR"));
@@ -309,11 +309,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             m_variantenListe.Add(__neueVarianteKapitel);
 
             // Grafik_09
-            if (BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich) <= 0)
+            if (BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8) <= 0)
             {
                 __neueVariante = new BT_DruckInfoErweitert("AlterSic3");
                 __neueVariante.VariantenNrInReport = 67;
-                __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
 
                 __neueVariante.Inhaltsverzeichnis = __neueVarianteKapitel.Inhaltsverzeichnis;
                 if (base.KundeAlsPerson.IstBeamter())
@@ -333,14 +333,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("AlterSic2");
                 __neueVariante.VariantenNrInReport = 66;
-                __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                 _varianteAktion = new List<BT_DruckVarWert>();
 
                 // The gross gap is plain monthly gross income minus the gross pension sum. With
                 // 4,000.00 income and 2,500.00 pensions it prints "1,500.00 EUR". The net gap on
                 // the next line comes from GetVersorgungsLuecke, so the two figures can disagree.
                 _varianteAktion.Add(new BT_DruckVarWert("LueckeBrutto", (__einkommenMonatBrutto - analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Alter)).ToString("N2") + " EUR"));
-                _varianteAktion.Add(new BT_DruckVarWert("LueckeNetto", BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
+                _varianteAktion.Add(new BT_DruckVarWert("LueckeNetto", BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
                 if (base.KundeAlsPerson.IstBeamter())
                 {
                     _varianteAktion.Add(new BT_DruckVarWert("Lueckentext", "Versorgungslücke"));
@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // Grafik_10
             __neueVariante = new BT_DruckInfoErweitert("AlterSic4");
             __neueVariante.VariantenNrInReport = 68;
-            __neueVariante.Abstand = BT_BausteinAbstand.KEIN_ABSTAND;
+            __neueVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
 
             _varianteAktion = new List<BT_DruckVarWert>();
             // The tax-basis text is printed only when net income was approximated. The taxable
@@ -368,13 +368,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     && KundeAlsPerson.Einkommen[0].NettoBerechnungsArt.Value == BT_ST_NaeherungErfassung.Naeherungsrechnung)
             {
                 if (analyseDaten.NettoVerlauf.Count > 0 && analyseDaten.NettoVerlauf[0].Verlaufseintrag.Count > 0
-                        && analyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.nee_jahreseinkommen) != null
-                        && analyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.nee_jahreseinkommen).Wert != null)
+                        && analyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen) != null
+                        && analyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen).Wert != null)
                 {
                     // "N0" rounds the taxable income to whole euros, while the other amounts in
                     // this section use "N2".
                     _varianteAktion.Add(new BT_DruckVarWert("Grundlage", "Grundlage für die Steuerberechnung: zu versteuerndes Einkommen " +
-                        analyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.nee_jahreseinkommen).Wert.Value.ToString("N0") + " EUR"));
+                        analyseDaten.NettoVerlauf[0].Verlaufseintrag[0].GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen).Wert.Value.ToString("N0") + " EUR"));
                 }
                 else
                 {
@@ -395,19 +395,19 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // graphic only when the pension start is brought forward.
             if (__gesetzlicheVS != null && __gesetzlicheVS.VorgabeArt.HasValue)
             {
-                if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaeherungsrechnungZugrundeliegendeWerte)
+                if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung || __gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema)
                 {
                     if (base.KundeAlsPerson.IstBeamter())
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AltFussB");
                         __neueVariante.VariantenNrInReport = 540;
-                        __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                        __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                     }
                     else
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AlterSic5");
                         __neueVariante.VariantenNrInReport = 69;
-                        __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                        __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                     }
 
                     _varianteAktion = new List<BT_DruckVarWert>();
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // Grafik_11
                         __neueVariante = new BT_DruckInfoErweitert("AlterSic8");
                         __neueVariante.VariantenNrInReport = 72;
-                        __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                        __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                         __neueVariante.Inhaltsverzeichnis = __neueVarianteKapitel.Inhaltsverzeichnis;
                         m_variantenListe.Add(__neueVariante);
                     }
@@ -437,7 +437,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("AlterSic7");
                 __neueVariante.VariantenNrInReport = 71;
-                __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                 _varianteAktion = new List<BT_DruckVarWert>();
                 _varianteAktion.Add(new BT_DruckVarWert("drei", __maxCount.ToString()));
 
@@ -457,7 +457,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // Grafik_12
             __neueVarianteGrafik = new BT_DruckInfoGrafik("AlterSic6");
             __neueVarianteGrafik.VariantenNrInReport = 70;
-            __neueVarianteGrafik.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+            __neueVarianteGrafik.Abstand = BT_BausteinAbstand.VollerAbstand;
             __neueVarianteGrafik.ZusatzInfo = BT_BausteinZusatzInfo.Grafik;
             __neueVarianteGrafik.GrafikName = "Grafik_12";
             _varianteAktion = new List<BT_DruckVarWert>();
@@ -466,10 +466,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // on this position order.
             __neueVarianteGrafik.YWert.Add(analysePartner.GetNettoGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter));
             __neueVarianteGrafik.YWert.Add(analysePartner.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Alter));
-            __neueVarianteGrafik.YWert.Add(analysePartner.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateV, true)
-                    + analysePartner.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.RiesterRente)
-                    + analysePartner.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRentn));
-            __neueVarianteGrafik.YWert.Add(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich));
+            __neueVarianteGrafik.YWert.Add(analysePartner.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateVersicherung, true)
+                    + analysePartner.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZulagenRente)
+                    + analysePartner.GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.BasisRente));
+            __neueVarianteGrafik.YWert.Add(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8));
             __neueVarianteGrafik.VariablenListe = _varianteAktion;
             __neueVarianteGrafik.Inhaltsverzeichnis = __neueVarianteKapitel.Inhaltsverzeichnis;
             m_variantenListe.Add(__neueVarianteGrafik);
@@ -484,7 +484,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                     // Statusampel can hand back a null block. In that case no number is used up,
                     // so the sub-numbers stay without gaps.
-                    Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.VOLLER_ABSTAND);
+                    Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.VollerAbstand);
                     if (__neueVariante != null)
                     {
                         _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer + "." + (++__variantenZaehler)));
@@ -536,7 +536,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             m_variantenListe.Add(__neueVarianteKapitel);
             // The notice for temporary soldiers comes straight after the heading and before the
             // entitlement table. Moving this call changes where it prints.
-            ErzeugeHinweisFürZeitsoldat(BT_BausteinAbstand.ERSTER_ZEILENABST);
+            ErzeugeHinweisFürZeitsoldat(BT_BausteinAbstand.EineZeile);
             __variantenZaehler++;
 
             // The footnote marks depend on where the statutory value came from. A customer value
@@ -552,7 +552,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             __kundenvorgabe = false;
             if (__gesetzlicheVS != null && __gesetzlicheVS.VorgabeArt.HasValue)
             {
-                if (__gesetzlicheVS.VorgabeArt.Value == BT_ST_NaeherungErfassung.Kundenvorgabe)
+                if (__gesetzlicheVS.VorgabeArt.Value == BT_ST_NaeherungErfassung.Kundeneingabe)
                 {
                     Fussnote.Append("");
                     Fussnote2.Append("");
@@ -574,13 +574,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("AbsGRVB1");
                 __neueVariante.VariantenNrInReport = 550;
-                __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
             }
             else
             {
                 __neueVariante = new BT_DruckInfoErweitert("AbsicGRV1");
                 __neueVariante.VariantenNrInReport = 76;
-                __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                 __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
             }
             _varianteAktion = new List<BT_DruckVarWert>();
@@ -622,8 +622,8 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
             // The full and half disability pensions are statutory values taken without the
             // customer-value flag (false), independent of the retirement entry above.
-            _varianteAktion.Add(new BT_DruckVarWert("KVErwRente", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraft, false).ToString("#,##0") + " EUR"));
-            _varianteAktion.Add(new BT_DruckVarWert("KHErwRente", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderung, false).ToString("#,##0") + " EUR"));
+            _varianteAktion.Add(new BT_DruckVarWert("KVErwRente", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, false).ToString("#,##0") + " EUR"));
+            _varianteAktion.Add(new BT_DruckVarWert("KHErwRente", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, false).ToString("#,##0") + " EUR"));
             _varianteAktion.Add(new BT_DruckVarWert("Stern", Fussnote.ToString()));
             _varianteAktion.Add(new BT_DruckVarWert("Stern2", Fussnote2.ToString()));
             __neueVariante.VariablenListe = _varianteAktion;
@@ -635,7 +635,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // from MtlGesetzlicheGrosseWitwenRenteKunde.
             if (base.KundeAlsPerson.IstBeamter())
             {
-                __einkommenRente = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod, false) - analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisen, false);
+                __einkommenRente = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod, false) - analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld, false);
             }
             else
             {
@@ -645,7 +645,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("AbsicGRV2");
                 __neueVariante.VariantenNrInReport = 77;
-                __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                 _varianteAktion = new List<BT_DruckVarWert>();
                 _varianteAktion.Add(new BT_DruckVarWert("KGWiRente", __einkommenRente.ToString("#,##0") + " EUR"));
                 if (base.KundeAlsPerson.IstBeamter())
@@ -667,7 +667,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("AbsicGRV3");
                 __neueVariante.VariantenNrInReport = 78;
-                __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                 _varianteAktion = new List<BT_DruckVarWert>();
                 _varianteAktion.Add(new BT_DruckVarWert("KKWiRente", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.KleineWitwenrente, false).ToString("#,##0") + " EUR"));
                 _varianteAktion.Add(new BT_DruckVarWert("Stern2a", Fussnote4.ToString()));
@@ -681,12 +681,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // cover".
             if (base.KundeAlsPerson.IstBeamter())
             {
-                __einkommenRenteBG = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisen, false);
+                __einkommenRenteBG = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld, false);
                 if (__einkommenRenteBG > 0)
                 {
                     __neueVariante = new BT_DruckInfoErweitert("AbsicGRV4");
                     __neueVariante.VariantenNrInReport = 79;
-                    __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                    __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("KHWRente", __einkommenRenteBG.ToString("#,##0") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("Stern2a", Fussnote4.ToString()));
@@ -703,7 +703,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     __neueVariante = new BT_DruckInfoErweitert("AbsicGRV4");
                     __neueVariante.VariantenNrInReport = 79;
-                    __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                    __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("KHWRente", __einkommenRenteBG.ToString("#,##0") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("Stern2a", Fussnote4.ToString()));
@@ -721,10 +721,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("AbsGRVB2");
                 __neueVariante.VariantenNrInReport = 551;
-                __neueVariante.Abstand = BT_BausteinAbstand.KEIN_ABSTAND;
+                __neueVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
                 __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Fussnote;
                 __neueVariante.Inhaltsverzeichnis = __neueVarianteKapitel.Inhaltsverzeichnis;
-                if (!(analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisen, false) > 0))
+                if (!(analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld, false) > 0))
                 {
                     __neueVariante.AddDeleteZeile(2, 1);
                 }
@@ -740,7 +740,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     __neueVariante = new BT_DruckInfoErweitert("AbsicGRV5");
                     __neueVariante.VariantenNrInReport = 80;
-                    __neueVariante.Abstand = BT_BausteinAbstand.KEIN_ABSTAND;
+                    __neueVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("Stand", this.SteuerJahr.Year.ToString()));
                     __neueVariante.VariablenListe = _varianteAktion;
@@ -753,11 +753,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 if (!string.IsNullOrEmpty(Fussnote2.ToString())
                         || (!string.IsNullOrEmpty(Fussnote4.ToString())
                             && (analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.KleineWitwenrente, false) > 0
-                                || analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisen, false) > 0)))
+                                || analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Halbwaisengeld, false) > 0)))
                 {
                     __neueVariante = new BT_DruckInfoErweitert("AbsicGRV6");
                     __neueVariante.VariantenNrInReport = 81;
-                    __neueVariante.Abstand = !__kundenvorgabe ? BT_BausteinAbstand.VOLLER_ABSTAND : BT_BausteinAbstand.KEIN_ABSTAND;
+                    __neueVariante.Abstand = !__kundenvorgabe ? BT_BausteinAbstand.VollerAbstand : BT_BausteinAbstand.KeinAbstand;
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("Stern2b", Fussnote4.ToString()));
                     __neueVariante.VariablenListe = _varianteAktion;
@@ -770,7 +770,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("EWaisenB");
                 __neueVariante.VariantenNrInReport = 501;
-                __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                 __neueVariante.Inhaltsverzeichnis = __neueVarianteKapitel.Inhaltsverzeichnis;
                 m_variantenListe.Add(__neueVariante);
             }
@@ -778,7 +778,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             {
                 __neueVariante = new BT_DruckInfoErweitert("ErlWaisen");
                 __neueVariante.VariantenNrInReport = 83;
-                __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                 __neueVariante.Inhaltsverzeichnis = __neueVarianteKapitel.Inhaltsverzeichnis;
                 m_variantenListe.Add(__neueVariante);
             }
@@ -806,10 +806,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 __variantenZaehler++;
 
                 Fussnote = new StringBuilder();
-                BT_VorhandenerVersorgungsbaustein __versVS = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.EZOeDVersorgung);
+                BT_VorhandenerVersorgungsbaustein __versVS = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 __neueVariante = new BT_DruckInfoErweitert("AbsicGRV1");
                 __neueVariante.VariantenNrInReport = 76;
-                __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                 __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
                 _varianteAktion = new List<BT_DruckVarWert>();
                 _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer + "." + __variantenZaehler));
@@ -829,11 +829,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 // value only exists for the statutory pension.
                 __neueVariante.AddDeleteZeile(5, 2);
 
-                BT_VorhandenerVersorgungsbaustein __versVSEu = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.Arbeitskraft, BT_ST_RechtlicheGestaltung.EZOeDVersorgung);
+                BT_VorhandenerVersorgungsbaustein __versVSEu = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 // A disability component that exists but has no value prints "0 EUR". One that
                 // does not exist at all leaves the cell empty.
                 _varianteAktion.Add(new BT_DruckVarWert("KVErwRente", __versVSEu == null ? string.Empty : (__versVSEu.Wert ?? 0).ToString("#,##0") + " EUR"));
-                BT_VorhandenerVersorgungsbaustein __versVSHalbEu = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderung, BT_ST_RechtlicheGestaltung.EZOeDVersorgung);
+                BT_VorhandenerVersorgungsbaustein __versVSHalbEu = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 _varianteAktion.Add(new BT_DruckVarWert("KHErwRente", __versVSHalbEu == null ? string.Empty : (__versVSHalbEu.Wert ?? 0).ToString("#,##0") + " EUR"));
                 _varianteAktion.Add(new BT_DruckVarWert("Stern", Fussnote.ToString()));
                 _varianteAktion.Add(new BT_DruckVarWert("Stern2", Fussnote.ToString()));
@@ -845,7 +845,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     __neueVariante = new BT_DruckInfoErweitert("AbsicGRV2");
                     __neueVariante.VariantenNrInReport = 77;
-                    __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                    __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("KGWiRente", MtlZusatzOeDeGrosseWitwenRenteKunde().ToString("#,##0") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("Wtext", "Große Witwenrente"));
@@ -855,12 +855,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     m_variantenListe.Add(__neueVariante);
                 }
 
-                BT_VorhandenerVersorgungsbaustein __versVSKleineWitwe = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.KleineWitwenrente, BT_ST_RechtlicheGestaltung.EZOeDVersorgung);
+                BT_VorhandenerVersorgungsbaustein __versVSKleineWitwe = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.KleineWitwenrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 if (__versVSKleineWitwe != null && (__versVSKleineWitwe.Wert ?? 0) > 0)
                 {
                     __neueVariante = new BT_DruckInfoErweitert("AbsicGRV3");
                     __neueVariante.VariantenNrInReport = 78;
-                    __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                    __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("KKWiRente", (__versVSKleineWitwe.Wert ?? 0).ToString("#,##0") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("Stern2a", Fussnote.ToString()));
@@ -873,7 +873,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     __neueVariante = new BT_DruckInfoErweitert("AbsicGRV4");
                     __neueVariante.VariantenNrInReport = 79;
-                    __neueVariante.Abstand = BT_BausteinAbstand.VOLLER_ABSTAND;
+                    __neueVariante.Abstand = BT_BausteinAbstand.VollerAbstand;
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("KHWRente", MtlZusatzOeDeHalbWaisenRente().ToString("#,##0") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("Stern2a", Fussnote.ToString()));
@@ -892,7 +892,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                 __neueVariante = new BT_DruckInfoErweitert("AbsicGRV7");
                 __neueVariante.VariantenNrInReport = 84;
-                __neueVariante.Abstand = BT_BausteinAbstand.KEIN_ABSTAND;
+                __neueVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
                 __neueVariante.Inhaltsverzeichnis = __neueVarianteKapitel.Inhaltsverzeichnis;
                 m_variantenListe.Add(__neueVariante);
             }
@@ -920,11 +920,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             // All the occupational legal forms lead to the same "Betriebliche
                             // Altersversorgung" section, so several such recommendations give
                             // several sections with the same title.
-                            case BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgg:
-                            case BT_ST_RechtlicheGestaltung.Direktversicherung:
+                            case BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung:
+                            case BT_ST_RechtlicheGestaltung.Direktversicherung3_63:
                             case BT_ST_RechtlicheGestaltung.Pensionskasse:
                             case BT_ST_RechtlicheGestaltung.Pensionsfonds:
-                            case BT_ST_RechtlicheGestaltung.Direktzusage:
+                            case BT_ST_RechtlicheGestaltung.Pensionszusage:
                             case BT_ST_RechtlicheGestaltung.Unterstuetzungskasse:
                                 // Civil servants get no occupational section. The heading stays
                                 // null and the whole recommendation is skipped, status light
@@ -934,21 +934,21 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                     __inhalt.Append("Betriebliche Altersversorgung");
                                     __neueVarianteKapitel = new BT_DruckInfoErweitert("bAV");
                                     __neueVarianteKapitel.VariantenNrInReport = 86;
-                                    __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                                    __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZweiZeilen;
                                     _varianteAktion = new List<BT_DruckVarWert>();
                                     _varianteAktion.Add(new BT_DruckVarWert("Stand", this.SteuerJahr.Year.ToString()));
-                                    _varianteAktion.Add(new BT_DruckVarWert("BBG1", BT_Steuergroessen.MaxBavBeitrag(this.SteuerJahr, BT_ST_Zahlungsweise.Jaehrlich).ToString("N0")));
+                                    _varianteAktion.Add(new BT_DruckVarWert("BBG1", BT_Steuergroessen.MaxBavBeitrag(this.SteuerJahr, BT_ST_Zahlungsweise.Jaehrlich_1).ToString("N0")));
                                     __bavAbsicherung = true;
                                 }
                                 break;
 
-                            case BT_ST_RechtlicheGestaltung.BasisRentn:
+                            case BT_ST_RechtlicheGestaltung.BasisRente:
                                 __inhalt.Append("BasisRente");
                                 __neueVarianteKapitel = new BT_DruckInfoErweitert("Basis");
                                 __neueVarianteKapitel.VariantenNrInReport = 87;
-                                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZweiZeilen;
                                 _varianteAktion = new List<BT_DruckVarWert>();
-                                var _maxBasisSingle = BT_Steuergroessen.MaxBasisBeitragSingle(this.SteuerJahr.Year, BT_ST_Zahlungsweise.Jaehrlich);
+                                var _maxBasisSingle = BT_Steuergroessen.MaxBasisBeitragSingle(this.SteuerJahr.Year, BT_ST_Zahlungsweise.Jaehrlich_1);
                                 // The married limit is always twice the single limit. For example,
                                 // a single limit of 20,000 gives 40,000.
                                 var _maxBasis = _maxBasisSingle * 2;
@@ -974,11 +974,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 }
                                 break;
 
-                            case BT_ST_RechtlicheGestaltung.RiesterRente:
+                            case BT_ST_RechtlicheGestaltung.ZulagenRente:
                                 __inhalt.Append("Riester-Rente");
                                 __neueVarianteKapitel = new BT_DruckInfoErweitert("Riester");
                                 __neueVarianteKapitel.VariantenNrInReport = 85;
-                                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZweiZeilen;
                                 _varianteAktion = new List<BT_DruckVarWert>();
                                 _varianteAktion.Add(new BT_DruckVarWert("LDauer", this.GewuenschteLVDauer().ToString()));
                                 _varianteAktion.Add(new BT_DruckVarWert("Zulagen", this.MaxZulagenGesamteDauer().ToString("N0")));
@@ -992,11 +992,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 }
                                 break;
 
-                            case BT_ST_RechtlicheGestaltung.PrivateV:
+                            case BT_ST_RechtlicheGestaltung.PrivateVersicherung:
                                 __inhalt.Append("Renten- und Kapitalversicherungen");
                                 __neueVarianteKapitel = new BT_DruckInfoErweitert("PrivateV");
                                 __neueVarianteKapitel.VariantenNrInReport = 88;
-                                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                                __neueVarianteKapitel.Abstand = BT_BausteinAbstand.ZweiZeilen;
                                 _varianteAktion = new List<BT_DruckVarWert>();
                                 __privatAbsicherung = true;
                                 break;
@@ -1012,7 +1012,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                         // This Abstand overrides the ZWEITER_ZEILENABST set in each case above, so
                         // every product heading ends up with DRITTEN_ZEILENABST.
-                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DRITTEN_ZEILENABST;
+                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DreiZeilen;
                         __neueVarianteKapitel.VariablenListe = _varianteAktion;
                         __neueVarianteKapitel.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis()
                         {
@@ -1168,7 +1168,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         }
 
                         // Statusampeln
-                        Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.ZWEITER_ZEILENABST);
+                        Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.ZweiZeilen);
                         if (__neueVariante != null)
                         {
                             _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer + "." + (++__variantenZaehler)));
@@ -1193,13 +1193,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         __neueVarianteKapitel = new BT_DruckInfoErweitert("TodBeam");
                         __neueVarianteKapitel.VariantenNrInReport = 520;
-                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DRITTEN_ZEILENABST;
+                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DreiZeilen;
                     }
                     else
                     {
                         __neueVarianteKapitel = new BT_DruckInfoErweitert("Tod");
                         __neueVarianteKapitel.VariantenNrInReport = 100;
-                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DRITTEN_ZEILENABST;
+                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DreiZeilen;
                     }
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer));
@@ -1219,21 +1219,21 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AbsTodB1");
                         __neueVariante.VariantenNrInReport = 560;
-                        __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                        __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                         __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
                     }
                     else if (base.KundeAlsPerson.IstOeffentlicherDienst())
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AbsTodOed");
                         __neueVariante.VariantenNrInReport = 561;
-                        __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                        __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                         __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
                     }
                     else
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AbsichTod");
                         __neueVariante.VariantenNrInReport = 95;
-                        __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                        __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                         __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
                     }
                     _varianteAktion = new List<BT_DruckVarWert>();
@@ -1256,7 +1256,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         __gewVS2 = (BT_GewuenschterVersorgungsbaustein)__gewVS;
                     }
 
-                    if (__gewVS2 != null && __gewVS2.VorgabeArt != null && __gewVS2.VorgabeArt == BT_ST_NaeherungErfassung.Kundenvorgabe)
+                    if (__gewVS2 != null && __gewVS2.VorgabeArt != null && __gewVS2.VorgabeArt == BT_ST_NaeherungErfassung.Kundeneingabe)
                     {
                         // .Value throws if a customer value is set without a proposed value.
                         _varianteAktion.Add(new BT_DruckVarWert("EinkVS2", __gewVS2.VorgeschlagenerWert.Value.ToString("N2") + " EUR"));
@@ -1296,7 +1296,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // __delWieZeile records this so the orphan rows are not deleted twice
                         // below.
                         if ((__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung)
-                                || (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaeherungsrechnungZugrundeliegendeWerte))
+                                || (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.NaherungNachBerechnungsschema))
                         {
                             _varianteAktion.Add(new BT_DruckVarWert("wie", "Näherungsrechnung*"));
                             _varianteAktion.Add(new BT_DruckVarWert("wie2", "Näherungsrechnung**"));
@@ -1335,15 +1335,15 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // These are the widow's and half-orphan amounts computed in the statutory
                     // section. This section therefore depends on that earlier code having run.
                     _varianteAktion.Add(new BT_DruckVarWert("GRenteVS", __einkommenRente.ToString("N2") + " EUR"));
-                    _varianteAktion.Add(new BT_DruckVarWert("GRenteVSOed", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.EZOeDVersorgung).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("GRenteVSOed", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD).ToString("N2") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("GRenteVS2", __einkommenRenteBG.ToString("N2") + " EUR"));
-                    _varianteAktion.Add(new BT_DruckVarWert("RVVS", (analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.PrivateV, true)
-                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.BasisRentn)
-                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.RiesterRente)).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("RVVS", (analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.PrivateVersicherung, true)
+                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.BasisRente)
+                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZulagenRente)).ToString("N2") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("BAVVS", analysePartner.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Tod).ToString("N2") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("SummeVS", analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod).ToString("N2") + " EUR"));
                     // A gap of 0 or less prints a text instead of an amount.
-                    _varianteAktion.Add(analysePartner.GetVersorgungsLuecke(BT_ST_Versorgungsart.Tod, BT_ST_Zahlungsweise.Monatlich) > 0 ? new BT_DruckVarWert("Luecke", analysePartner.GetVersorgungsLuecke(BT_ST_Versorgungsart.Tod, BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR") : new BT_DruckVarWert("Luecke", "Keine Versorgungslücke vorhanden"));
+                    _varianteAktion.Add(analysePartner.GetVersorgungsLuecke(BT_ST_Versorgungsart.Tod, BT_ST_Zahlungsweise.Monatlich_8) > 0 ? new BT_DruckVarWert("Luecke", analysePartner.GetVersorgungsLuecke(BT_ST_Versorgungsart.Tod, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR") : new BT_DruckVarWert("Luecke", "Keine Versorgungslücke vorhanden"));
                     _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer + "." + (++__variantenZaehler)));
 
                     // With no half-orphan benefit, its table row and the matching footnote row are
@@ -1374,7 +1374,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     m_variantenListe.Add(__neueVariante);
 
                     // Statusampeln
-                    Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.ZWEITER_ZEILENABST);
+                    Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.ZweiZeilen);
                     _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer + "." + (++__variantenZaehler)));
                     __neueVariante.VariablenListe = _varianteAktion;
 
@@ -1386,7 +1386,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // EU-Kapitel
             foreach (BT_Handlungsempfehlung _handlungsempfehlung in __handlungsEmpfehlungen)
             {
-                if (_handlungsempfehlung.Versorungsart.Value == BT_ST_Versorgungsart.Arbeitskraft)
+                if (_handlungsempfehlung.Versorungsart.Value == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                 {
                     __nummer = __nummer + 1;
                     __variantenZaehler = 1;
@@ -1394,19 +1394,19 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         __neueVarianteKapitel = new BT_DruckInfoErweitert("BU-EU_B");
                         __neueVarianteKapitel.VariantenNrInReport = 530;
-                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DRITTEN_ZEILENABST;
+                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DreiZeilen;
                     }
                     else if (base.KundeAlsPerson.IstOeffentlicherDienst())
                     {
                         __neueVarianteKapitel = new BT_DruckInfoErweitert("BU-EU_Ö");
                         __neueVarianteKapitel.VariantenNrInReport = 531;
-                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DRITTEN_ZEILENABST;
+                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DreiZeilen;
                     }
                     else
                     {
                         __neueVarianteKapitel = new BT_DruckInfoErweitert("BU-EU");
                         __neueVarianteKapitel.VariantenNrInReport = 101;
-                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DRITTEN_ZEILENABST;
+                        __neueVarianteKapitel.Abstand = BT_BausteinAbstand.DreiZeilen;
                     }
                     _varianteAktion = new List<BT_DruckVarWert>();
                     _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer));
@@ -1430,21 +1430,21 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AbsBUB1");
                         __neueVariante.VariantenNrInReport = 565;
-                        __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                        __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                         __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
                     }
                     else if (base.KundeAlsPerson.IstOeffentlicherDienst())
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AbsBUOed");
                         __neueVariante.VariantenNrInReport = 566;
-                        __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                        __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                         __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
                     }
                     else
                     {
                         __neueVariante = new BT_DruckInfoErweitert("AbsichBU");
                         __neueVariante.VariantenNrInReport = 94;
-                        __neueVariante.Abstand = BT_BausteinAbstand.ZWEITER_ZEILENABST;
+                        __neueVariante.Abstand = BT_BausteinAbstand.ZweiZeilen;
                         __neueVariante.ZusatzInfo = BT_BausteinZusatzInfo.Tabelle;
                     }
 
@@ -1474,7 +1474,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         _varianteAktion.Add(new BT_DruckVarWert("EinkNS", ""));
                     }
 
-                    __gesetzlicheVS = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraft);
+                    __gesetzlicheVS = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                     if (__gesetzlicheVS != null && __gesetzlicheVS.VorgabeArt.HasValue)
                     {
                         if (__gesetzlicheVS.VorgabeArt == BT_ST_NaeherungErfassung.Naeherungsrechnung)
@@ -1502,16 +1502,16 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // Exactly one of two adjacent rows is kept. A gap of 0 or less deletes the
                         // lower-index row, and a positive gap deletes the next one, so each
                         // template holds a "no gap" and a "gap" line next to each other.
-                        __neueVariante.AddDeleteZeile(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Arbeitskraft, BT_ST_Zahlungsweise.Monatlich) <= 0 ? 12 : 13, 1);
+                        __neueVariante.AddDeleteZeile(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8) <= 0 ? 12 : 13, 1);
 
                     }
                     else if (base.KundeAlsPerson.IstOeffentlicherDienst())
                     {
-                        __neueVariante.AddDeleteZeile(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Arbeitskraft, BT_ST_Zahlungsweise.Monatlich) <= 0 ? 16 : 17, 1);
+                        __neueVariante.AddDeleteZeile(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8) <= 0 ? 16 : 17, 1);
                     }
                     else
                     {
-                        __neueVariante.AddDeleteZeile(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Arbeitskraft, BT_ST_Zahlungsweise.Monatlich) <= 0 ? 14 : 15, 1);
+                        __neueVariante.AddDeleteZeile(BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLuecke(analysePartner, BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8) <= 0 ? 14 : 15, 1);
                     }
 
                     if (__gesetzlicheVS != null)
@@ -1523,22 +1523,22 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         _varianteAktion.Add(new BT_DruckVarWert("GRenteVS", ""));
                     }
 
-                    _varianteAktion.Add(new BT_DruckVarWert("GRenteVSOed", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraft, BT_ST_RechtlicheGestaltung.EZOeDVersorgung).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("GRenteVSOed", analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD).ToString("N2") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("GRenteNSOed", ""));
 
-                    _varianteAktion.Add(new BT_DruckVarWert("RVVS", (analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraft, BT_ST_RechtlicheGestaltung.PrivateV, true)
-                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraft, BT_ST_RechtlicheGestaltung.RiesterRente)
-                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraft, BT_ST_RechtlicheGestaltung.BasisRentn)).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("RVVS", (analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.PrivateVersicherung, true)
+                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZulagenRente)
+                            + analysePartner.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.BasisRente)).ToString("N2") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("RVNS", ""));
-                    _varianteAktion.Add(new BT_DruckVarWert("BAVVS", analysePartner.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Arbeitskraft).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("BAVVS", analysePartner.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit).ToString("N2") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("BAVNS", ""));
 
-                    _varianteAktion.Add(new BT_DruckVarWert("SummeVS", analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Arbeitskraft).ToString("N2") + " EUR"));
-                    _varianteAktion.Add(new BT_DruckVarWert("SummeNS", analysePartner.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Arbeitskraft).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("SummeVS", analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("SummeNS", analysePartner.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit).ToString("N2") + " EUR"));
                     // As in the retirement section, the gross gap is gross income minus the gross
                     // pension sum. It is 0 minus the sum when income is missing.
-                    _varianteAktion.Add(new BT_DruckVarWert("Bruttoluecke", (__einkommenBrutto - analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Arbeitskraft)).ToString("N2") + " EUR"));
-                    _varianteAktion.Add(new BT_DruckVarWert("Luecke", analysePartner.GetVersorgungsLuecke(BT_ST_Versorgungsart.Arbeitskraft, BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("Bruttoluecke", (__einkommenBrutto - analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit)).ToString("N2") + " EUR"));
+                    _varianteAktion.Add(new BT_DruckVarWert("Luecke", analysePartner.GetVersorgungsLuecke(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
                     _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer + "." + __variantenZaehler));
 
                     __neueVariante.VariablenListe = _varianteAktion;
@@ -1546,7 +1546,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     m_variantenListe.Add(__neueVariante);
 
                     // Statusampeln
-                    Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.ZWEITER_ZEILENABST);
+                    Statusampel(out __neueVariante, out _varianteAktion, _handlungsempfehlung, 0, BT_BausteinAbstand.ZweiZeilen);
                     ++__variantenZaehler;
                     _varianteAktion.Add(new BT_DruckVarWert("Nummer", __kapNr + "." + __nummer + "." + __variantenZaehler));
                     __neueVariante.VariablenListe = _varianteAktion;

@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                 switch (he.KVVersicherungart)
                 {
-                    case BT_ST_KVVersicherungart._1:
+                    case BT_ST_KVVersicherungart.Vollversicherung:
                         // Only Kunde is tested here, but KundeAlsPerson is used on the next line,
                         // so both must be set for full cover.
                         if (Kunde != null)
@@ -107,13 +107,13 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         }
 
                         break;
-                    case BT_ST_KVVersicherungart._2: //Zusatz
+                    case BT_ST_KVVersicherungart.Zusatzversicherung: //Zusatz
                         // Without an attribute there is no section to choose for supplementary
                         // cover.
                         if (he.KVZusatzProduktattribut == null) break;
                         switch (he.KVZusatzProduktattribut)
                         {
-                            case BT_ST_KVZusatzProduktattribut.ZALRORIXErgaenzungsversicherung:
+                            case BT_ST_KVZusatzProduktattribut.ZalrorixErgaenzung:
                                 di2 = new BT_DruckInfoErweitert("ZALRORIXErgaen")
                                 {
                                     VariantenNrInReport = 112,
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 sbUeberschrift.Append("Zahnzusatzversicherung");
                                 break;
 
-                            case BT_ST_KVZusatzProduktattribut.StationaereZusatzversicherung:
+                            case BT_ST_KVZusatzProduktattribut.Krankenhaus:
                                 di2 = new BT_DruckInfoErweitert("Stationae")
                                 {
                                     VariantenNrInReport = 114,
@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 sbUeberschrift.Append("Stationäre Zusatzversicherung");
                                 break;
 
-                            case BT_ST_KVZusatzProduktattribut.Vorsorgeuntersuchungen:
+                            case BT_ST_KVZusatzProduktattribut.vorsorge:
                                 di2 = new BT_DruckInfoErweitert("Vorsorge")
                                 {
                                     VariantenNrInReport = 115,
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 sbUeberschrift.Append("Vorsorgeuntersuchungen");
                                 break;
 
-                            case BT_ST_KVZusatzProduktattribut.StationaeresKrankenhaustagegeld:
+                            case BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld:
                                 di2 = new BT_DruckInfoErweitert("KHTG")
                                 {
                                     VariantenNrInReport = 116,
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 sbUeberschrift.Append("Krankentagegeld");
                                 break;
 
-                            case BT_ST_KVZusatzProduktattribut.Auslandsreiseversicherung:
+                            case BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung:
                                 di2 = new BT_DruckInfoErweitert("Ausland")
                                 {
                                     VariantenNrInReport = 119,
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 sbUeberschrift.Append("Auslandsreise-Krankenversicherung");
                                 break;
 
-                            case BT_ST_KVZusatzProduktattribut.KVInUbergang:
+                            case BT_ST_KVZusatzProduktattribut.OptionVollversicherung:
                                 di2 = new BT_DruckInfoErweitert("WechselKV")
                                 {
                                     VariantenNrInReport = 120,
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 sbUeberschrift.Append("Noch gesetzlich versichert? Jetzt wechseln!");
                                 break;
 
-                            case BT_ST_KVZusatzProduktattribut.ZusatzbeitragZALRORIX:
+                            case BT_ST_KVZusatzProduktattribut.ZalrorixZusatzBeitrag:
                                 di2 = new BT_DruckInfoErweitert("ZusatzBtr")
                                 {
                                     VariantenNrInReport = 121,
@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         break;
                     // Care supplement reuses the same "Pflege" variant as the care-per-day
                     // attribute, so the care figures below are filled for both.
-                    case BT_ST_KVVersicherungart._5: //Pflegeergänzung
+                    case BT_ST_KVVersicherungart.Pflegeversicherung: //Pflegeergänzung
                         di2 = new BT_DruckInfoErweitert("Pflege")
                         {
                             VariantenNrInReport = 117,
@@ -232,7 +232,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     // ZALRORIX block below instead falls back to percent.
                     if (KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit != null)
                         sbZusatzbeitrag.Append(KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit.Value ==
-                                               BT_ST_Berechnungseinheit.Prozent
+                                               BT_ST_Berechnungseinheit.Prozent_10
                             ? " %,"
                             : " EUR,");
                 }
@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             varListe.Add(new BT_DruckVarWert("Brutto",
                                 (KundeAlsPerson.GetBruttoMtlOhneVwl() ?? 0).ToString("N2") + " EUR"));
                             varListe.Add(new BT_DruckVarWert("Netto",
-                                KundeAlsPerson.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
+                                KundeAlsPerson.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
                         }
                         else
                         {
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         }
 
                         varListe.Add(new BT_DruckVarWert("KTG",
-                            analysePartnerDatenKunde.GetNettoGesetzlicheVersorgung(BT_ST_Versorgungsart.KrankentagegeldEigenstaendig)
+                            analysePartnerDatenKunde.GetNettoGesetzlicheVersorgung(BT_ST_Versorgungsart.Krankentagegeld)
                                 .ToString("N2") + " EUR"));
                         varListe.Add(new BT_DruckVarWert("PKTG",
                             analysePartnerDatenKunde.GetPrivatKrankenTagegeldProMonat().ToString("N2") + " EUR"));
@@ -269,10 +269,10 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         varListe.Add(
                             new BT_DruckVarWert("Luecke",
                                 analysePartnerDatenKunde.GetVersorgungsLuecke(
-                                    BT_ST_Versorgungsart.KrankentagegeldEigenstaendig,
-                                    BT_ST_Zahlungsweise.Monatlich) > 0
+                                    BT_ST_Versorgungsart.Krankentagegeld,
+                                    BT_ST_Zahlungsweise.Monatlich_8) > 0
                                     ? analysePartnerDatenKunde.GetVersorgungsLuecke(
-                                        BT_ST_Versorgungsart.KrankentagegeldEigenstaendig, BT_ST_Zahlungsweise.Monatlich)
+                                        BT_ST_Versorgungsart.Krankentagegeld, BT_ST_Zahlungsweise.Monatlich_8)
                                         .ToString("N2") + " EUR"
                                     : "Keine Versorgungslücke vorhanden"));
                     }
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     if (di2.VariantenId == "Pflege")
                     {
                         BT_Versorgungsbaustein gewVersorgung =
-                            analysePartnerDatenKunde.GetGewuenschteVersorgung(BT_ST_Versorgungsart.PflegeEigenstaendig);
+                            analysePartnerDatenKunde.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Pflege);
                         // No requested care amount prints an empty field rather than 0.
                         if (gewVersorgung != null && gewVersorgung.Wert != null)
                             varListe.Add(new BT_DruckVarWert("PFBrutto", ((decimal)gewVersorgung.Wert).ToString("N0") + " EUR"));
@@ -292,15 +292,15 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                         varListe.Add(new BT_DruckVarWert("PFGesetzlich",
                             analysePartnerDatenKunde.GetNettoGesetzlicheVersorgung(
-                                BT_ST_Versorgungsart.PflegeEigenstaendig).ToString("N0") + " EUR"));
+                                BT_ST_Versorgungsart.Pflege).ToString("N0") + " EUR"));
                         varListe.Add(new BT_DruckVarWert("PFPrivat",
                             analysePartnerDatenKunde.GetPrivatPflegeProMonat().ToString("N0") + " EUR"));
                         varListe.Add(
                             new BT_DruckVarWert("PFLuecke",
                                 analysePartnerDatenKunde.GetVersorgungsLuecke(
-                                    BT_ST_Versorgungsart.PflegeEigenstaendig, BT_ST_Zahlungsweise.Monatlich) > 0
+                                    BT_ST_Versorgungsart.Pflege, BT_ST_Zahlungsweise.Monatlich_8) > 0
                                     ? analysePartnerDatenKunde.GetVersorgungsLuecke(
-                                        BT_ST_Versorgungsart.PflegeEigenstaendig, BT_ST_Zahlungsweise.Monatlich)
+                                        BT_ST_Versorgungsart.Pflege, BT_ST_Zahlungsweise.Monatlich_8)
                                         .ToString("N0") + " EUR"
                                     : "Keine Versorgungslücke vorhanden"));
                     }
@@ -346,14 +346,14 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // here.
                         BT_ST_Berechnungseinheit? zusatzeinheit =
                             KundeAlsPerson.GesetzlicheKrankenversicherung.ZusatzBeitragEinheit ??
-                            BT_ST_Berechnungseinheit.Prozent;
+                            BT_ST_Berechnungseinheit.Prozent_10;
 
                         varListe.Add(new BT_DruckVarWert("KZusatzbeitrag",
                             KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag == null
                                 ? string.Empty
                                 : ((decimal)KundeAlsPerson.GesetzlicheKrankenversicherung.MonatlicherZusatzBeitrag)
                                       .ToString("N2") + (zusatzeinheit ==
-                                                         BT_ST_Berechnungseinheit.Prozent
+                                                         BT_ST_Berechnungseinheit.Prozent_10
                                           ? " %"
                                           : " EUR")));
 
@@ -361,11 +361,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // back to whatever an empty entry returns rather than failing.
                         BT_NettoVerlauf nvOhneVs = AnalyseDaten.GetNettoVerlaufOhneVersorgung()
                                                    ?? new BT_NettoVerlauf();
-                        BT_Verlaufseintrag ve = nvOhneVs.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich,
+                        BT_Verlaufseintrag ve = nvOhneVs.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8,
                             KundeAlsPerson.GetSteuerJahr() ?? DateTime.Now.Year) ?? new BT_Verlaufseintrag();
 
                         varListe.Add(new BT_DruckVarWert("KBeitrag",
-                            ve.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV).ToString("N2") + " EUR"));
+                            ve.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
                         varListe.Add(new BT_DruckVarWert("KZahlweise", "monatlich"));
 
                         varListe.Add(new BT_DruckVarWert("Nummer", (nummer1 + "." + nummer2 + "." + (++nummer2Versorgung))));
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     // For a switch recommendation nothing is listed when the person is statutorily
                     // insured or the insurance is marked not compulsory.
-                    if (he.KVZusatzProduktattribut == BT_ST_KVZusatzProduktattribut.KVInUbergang &&
+                    if (he.KVZusatzProduktattribut == BT_ST_KVZusatzProduktattribut.OptionVollversicherung &&
                         KundeAlsPerson != null && KundeAlsPerson.GesetzlicheKrankenversicherung != null &&
                         ((KundeAlsPerson.GesetzlicheKrankenversicherung.GesetzlichVersichert != null &&
                           (bool)KundeAlsPerson.GesetzlicheKrankenversicherung.GesetzlichVersichert) ||
@@ -414,7 +414,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         {
                             IEnumerable<BT_PkvVertrag> pkvTaggVertr =
                                 analysePartnerDatenKunde.AbfrageBestehendePrivateKrankenVertraege(
-                                    BT_ST_KVVersicherungart._5, BT_ST_KVZusatzProduktattribut.Pflegetagegeld);
+                                    BT_ST_KVVersicherungart.Pflegeversicherung, BT_ST_KVZusatzProduktattribut.Pflegetagegeld);
                             // Care per-day contracts are also kept under care supplement (_5);
                             // Union merges both and drops duplicates.
                             pkvVertraege = pkvVertraege.Union(pkvTaggVertr);

@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             if (Daten.Dokumentanforderung != null && Daten.Dokumentanforderung[0].ArtID != null)
             {
                 m_elmevexDateiName = "Analyse.elmevex";
-                if (Daten.Dokumentanforderung[0].ArtID[0] == BT_ST_DokumentartID.Item16)
+                if (Daten.Dokumentanforderung[0].ArtID[0] == BT_ST_DokumentartID.Risikoanalyse)
                 {
                     if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite18.ToString()))
                     {
@@ -76,12 +76,12 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         btAnalyseGrunddaten();
                         // The supply situation chapter is printed when at least one of the partial
                         // analyses Item1 or Item2 was captured.
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Item1) == true || AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Item2) == true) { btAnalyseVersorgungssituation(); }
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true || AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true) { btAnalyseVersorgungssituation(); }
                         btAnalyseStatusampel();
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Item0) == true) { btAnalyseRundumSchutz(); }
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Item1) == true) { btAnalyseExistenzsicherheit(); }
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Item3) == true) { btAnalyseHabUndGut(); }
-                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Item2) == true) { btAnalyseZukunftssicherheit(); }
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.RundumSchutzMobil) == true) { btAnalyseRundumSchutz(); }
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true) { btAnalyseExistenzsicherheit(); }
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut) == true) { btAnalyseHabUndGut(); }
+                        if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true) { btAnalyseZukunftssicherheit(); }
                         btAnalyseAllgemeineHinweise();
                     }
                     else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite8.ToString()))
@@ -162,20 +162,20 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 {
                     if (VIAN.Anrede != null)
                     {
-                        if (VIAN.Anrede.Value == BT_ST_Anredeschluessel.Item3)
+                        if (VIAN.Anrede.Value == BT_ST_Anredeschluessel.Firma_3)
                         {
                             sbAnredeVIA.Append(" Damen und Herren,");
                         }
                         else
                         {
                             // For Item1 the added "r" turns the greeting into "Sehr geehrter".
-                            if (VIAN.Anrede.Value == BT_ST_Anredeschluessel.Item1) { sbAnredeVIA.Append("r"); }
+                            if (VIAN.Anrede.Value == BT_ST_Anredeschluessel.Herr_1) { sbAnredeVIA.Append("r"); }
                             sbAnredeVIA.Append(" ");
                             sbAnredeVIA.Append(sbAnrede.ToString());
                             // The "n" goes only into the separate salutation variable. It is
                             // appended after sbAnrede has already been copied into the greeting,
                             // so the greeting keeps the plain form.
-                            if (VIAN.Anrede.Value == BT_ST_Anredeschluessel.Item1) { sbAnrede.Append("n"); }
+                            if (VIAN.Anrede.Value == BT_ST_Anredeschluessel.Herr_1) { sbAnrede.Append("n"); }
                             sbAnredeVIA.Append(" ");
                             if (!string.IsNullOrEmpty(VIA.Titel))
                             {
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             BT_DruckInfo info = new BT_DruckInfo("Leer") { VariantenNrInReport = 9999, BausteinAufNeuerSeite = true };
             m_variantenListe.Add(info);
 
-            info = new BT_DruckInfo("AnschRuec") { VariantenNrInReport = 16, Abstand = BT_BausteinAbstand.Abstand_mittel };
+            info = new BT_DruckInfo("AnschRuec") { VariantenNrInReport = 16, Abstand = BT_BausteinAbstand.Mittel };
             m_variantenListe.Add(info);
         }
 
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
         /// </summary>
         private void btAnalyseInhalt()
         {
-            BT_DruckInfoGruppen deckblatt = new BT_DruckInfoGruppen("Deckblatt") { VariantenNrInReport = 1, BausteinAufNeuerSeite = true, Abstand = BT_BausteinAbstand.Abstand_klein, ZusatzInfo = BT_BausteinZusatzInfo.DeckblattAnalyse };
+            BT_DruckInfoGruppen deckblatt = new BT_DruckInfoGruppen("Deckblatt") { VariantenNrInReport = 1, BausteinAufNeuerSeite = true, Abstand = BT_BausteinAbstand.Klein, ZusatzInfo = BT_BausteinZusatzInfo.DeckblattAnalyse };
 
             var vListe = new List<BT_DruckVarWert>();
 
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             }
             // For every request except Seite7, line 1 of the overview block on the cover is
             // removed.
-            if (ia != null && ia.ArtID.Count > 0 && ia.ArtID[0] == BT_ST_DokumentartID.Item16 && ia.DokumentID.Count > 0)
+            if (ia != null && ia.ArtID.Count > 0 && ia.ArtID[0] == BT_ST_DokumentartID.Risikoanalyse && ia.DokumentID.Count > 0)
             {
                 if (ia.DokumentID[0] != BT_Enumerationen.SeitenID.Seite7.ToString())
                 {
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 string komma = null;
                 // At most two contact numbers of the three communication types are shown, joined
                 // with ", ". Entries with a blank address are skipped.
-                foreach (var tel in VIAN.GetKommunikationsverbindungen(BT_ST_Kommunikationstyp.Item1, BT_ST_Kommunikationstyp.Item2, BT_ST_Kommunikationstyp.Item4).Where(t => !string.IsNullOrWhiteSpace(t.Kommunikationsadresse)).Take(2))
+                foreach (var tel in VIAN.GetKommunikationsverbindungen(BT_ST_Kommunikationstyp.TelefonnummerPrivat_10, BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20, BT_ST_Kommunikationstyp.TelefonnummerMobil_30).Where(t => !string.IsNullOrWhiteSpace(t.Kommunikationsadresse)).Take(2))
                 {
                     sb.Append(komma);
                     komma = ", ";
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             m_variantenListe.Add(deckblatt);
 
 
-            BT_DruckInfo info = new BT_DruckInfo("Vorwort") { VariantenNrInReport = 2, BausteinAufNeuerSeite = true, Abstand = BT_BausteinAbstand.Abstand_klein };
+            BT_DruckInfo info = new BT_DruckInfo("Vorwort") { VariantenNrInReport = 2, BausteinAufNeuerSeite = true, Abstand = BT_BausteinAbstand.Klein };
             vListe = new List<BT_DruckVarWert>()
             {
                 sAnrede?.Contains("Herr") == true ? new BT_DruckVarWert("Anrede", "Sehr geehrter "+sbAnrede+",") : new BT_DruckVarWert("Anrede", "Sehr geehrte "+sbAnrede+",")
@@ -394,7 +394,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             info.VariablenListe = vListe;
             m_variantenListe.Add(info);
 
-            info = new BT_DruckInfo("InhVerz1") { VariantenNrInReport = 3, BausteinAufNeuerSeite = true, Abstand = BT_BausteinAbstand.Abstand_klein };
+            info = new BT_DruckInfo("InhVerz1") { VariantenNrInReport = 3, BausteinAufNeuerSeite = true, Abstand = BT_BausteinAbstand.Klein };
             m_variantenListe.Add(info);
 
             // Page 4 is the first page after the cover, the foreword and the first
@@ -454,21 +454,21 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // block: 6, 5 or 4.
                         if (element.Nummer3 != 0)
                         {
-                            info = new BT_DruckInfo("InhVerz4") { VariantenNrInReport = 6, Abstand = BT_BausteinAbstand.Abstand_gross };
+                            info = new BT_DruckInfo("InhVerz4") { VariantenNrInReport = 6, Abstand = BT_BausteinAbstand.Gross };
                             vListe = new List<BT_DruckVarWert>() { new BT_DruckVarWert("Nr", element.Nummer1 + "." + element.Nummer2 + "." + element.Nummer3), new BT_DruckVarWert("von", SeitenzahlGesamt.ToString()), new BT_DruckVarWert("Seitenname", element.Inhalt) };
                             info.VariablenListe = vListe;
                             m_variantenListe.Add(info);
                         }
                         else if (element.Nummer2 != 0)
                         {
-                            info = new BT_DruckInfo("InhVerz3") { VariantenNrInReport = 5, Abstand = BT_BausteinAbstand.Abstand_gross };
+                            info = new BT_DruckInfo("InhVerz3") { VariantenNrInReport = 5, Abstand = BT_BausteinAbstand.Gross };
                             vListe = new List<BT_DruckVarWert>() { new BT_DruckVarWert("Nr", element.Nummer1 + "."  +element.Nummer2), new BT_DruckVarWert("von", SeitenzahlGesamt.ToString()), new BT_DruckVarWert("Seitenname", element.Inhalt) };
                             info.VariablenListe = vListe;
                             m_variantenListe.Add(info);
                         }
                         else
                         {
-                            info = new BT_DruckInfo("InhVerz2") { VariantenNrInReport = 4, Abstand = BT_BausteinAbstand.Abstand_gross };
+                            info = new BT_DruckInfo("InhVerz2") { VariantenNrInReport = 4, Abstand = BT_BausteinAbstand.Gross };
                             vListe = new List<BT_DruckVarWert>() { new BT_DruckVarWert("Nr", element.Nummer1.ToString()), new BT_DruckVarWert("von", SeitenzahlGesamt.ToString()), new BT_DruckVarWert("Seitenname", element.Inhalt) };
                             info.VariablenListe = vListe;
                             m_variantenListe.Add(info);

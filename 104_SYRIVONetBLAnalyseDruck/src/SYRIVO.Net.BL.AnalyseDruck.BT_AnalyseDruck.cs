@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     new BT_DruckInfoErweitert("Spiegel2")
                     {
                         VariantenNrInReport = 171,
-                        Abstand = cnt == 0 ? BT_BausteinAbstand.Laenger : BT_BausteinAbstand.Kein,
+                        Abstand = cnt == 0 ? BT_BausteinAbstand.Laenger : BT_BausteinAbstand.KeinAbstand,
                         ZusatzInfo = BT_BausteinZusatzInfo.LetzteZeile
                     };
                 // Header blocks across all these tables use the same AddDeleteZeile(3, 2) call.
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         VariantenNrInReport = 171,
                         ZusatzInfo = BT_BausteinZusatzInfo.LetzteZeile,
-                        Abstand = cnt == 0 ? BT_BausteinAbstand.Laenger : BT_BausteinAbstand.Kein
+                        Abstand = cnt == 0 ? BT_BausteinAbstand.Laenger : BT_BausteinAbstand.KeinAbstand
                     };
                     string Beitragspflichtig = string.Empty;
 

@@ -313,6 +313,18 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Nachrangige_Hinterbliebenenversorgung,
         [System.Runtime.Serialization.EnumMember(Value = "Keine")]
         Keine,
+        [System.Runtime.Serialization.EnumMember(Value = "BetrieblicheAltersversorgung")]
+        BetrieblicheAltersversorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Individuell")]
+        Individuell,
+        [System.Runtime.Serialization.EnumMember(Value = "UnterstuetzungskasseAnnex")]
+        UnterstuetzungskasseAnnex,
+        [System.Runtime.Serialization.EnumMember(Value = "Altersrente")]
+        Altersrente,
+        [System.Runtime.Serialization.EnumMember(Value = "Unfallrente")]
+        Unfallrente,
+        [System.Runtime.Serialization.EnumMember(Value = "Erwerbsminderungsrente")]
+        Erwerbsminderungsrente,
     }
 
 
@@ -437,6 +449,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "Bestattung")]
         Bestattung,
+        [EnumMember(Value = "BU")]
+        BU,
+        [EnumMember(Value = "UU")]
+        UU,
     }
 
 
@@ -586,6 +602,64 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         AuslandsKrankenversicherung,
         [System.Runtime.Serialization.EnumMember(Value = "Hausrat_InventarUndGebaeudeversicherung")]
         Hausrat_InventarUndGebaeudeversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Private_Haftpflicht")]
+        Private_Haftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzPrivat")]
+        RechtsschutzPrivat,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzPrivatBeruf")]
+        RechtsschutzPrivatBeruf,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzSelbststaendige")]
+        RechtsschutzSelbststaendige,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzPrivatAktiverVertrag")]
+        RechtsschutzPrivatAktiverVertrag,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzPrivatPassiverVertrag")]
+        RechtsschutzPrivatPassiverVertrag,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzFirmaAktiverVertrag")]
+        RechtsschutzFirmaAktiverVertrag,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzFirmaPassiverVertrag")]
+        RechtsschutzFirmaPassiverVertrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Hausrat_Rechtsschutz")]
+        Hausrat_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Kasko")]
+        Kasko,
+        [System.Runtime.Serialization.EnumMember(Value = "Kraftfahrtschutzbrief")]
+        Kraftfahrtschutzbrief,
+        [System.Runtime.Serialization.EnumMember(Value = "Direkter_Rechtsschutz")]
+        Direkter_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Firmen_Rechtsschutz")]
+        Firmen_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Landwirtschafts_Rechtsschutz")]
+        Landwirtschafts_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Neugebaeude_Rechtsschutz")]
+        Neugebaeude_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Neuwertversicherung")]
+        Neuwertversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Praxis_Rechtsschutz")]
+        Praxis_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Pruefpapiere")]
+        Pruefpapiere,
+        [System.Runtime.Serialization.EnumMember(Value = "Verkehrs_Rechtsschutz")]
+        Verkehrs_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Vermieter_Rechtsschutz")]
+        Vermieter_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Betriebshaftpflicht")]
+        Betriebshaftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "Einbruchdiebstahl")]
+        Einbruchdiebstahl,
+        [System.Runtime.Serialization.EnumMember(Value = "Feuer")]
+        Feuer,
+        [System.Runtime.Serialization.EnumMember(Value = "Sturm")]
+        Sturm,
+        [System.Runtime.Serialization.EnumMember(Value = "DrittesRisiko")]
+        DrittesRisiko,
+        [System.Runtime.Serialization.EnumMember(Value = "Sonstige_Sachversicherung")]
+        Sonstige_Sachversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "BUNDHANDWERK")]
+        BUNDHANDWERK,
+        [System.Runtime.Serialization.EnumMember(Value = "BUNDIN")]
+        BUNDIN,
+        [System.Runtime.Serialization.EnumMember(Value = "FREIE")]
+        FREIE,
     }
 
 

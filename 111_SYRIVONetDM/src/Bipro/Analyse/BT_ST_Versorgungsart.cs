@@ -81,6 +81,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Krankenzusatzversicherung,
 		[System.Runtime.Serialization.EnumMember(Value = "InvaliditaetsLeistungMonatlich")]
 		InvaliditaetsLeistungMonatlich,
+		[System.Runtime.Serialization.EnumMember(Value = "KrankenhausSumme")]
+		KrankenhausSumme,
+		[System.Runtime.Serialization.EnumMember(Value = "UnfallGruppe")]
+		UnfallGruppe,
+		[System.Runtime.Serialization.EnumMember(Value = "UnfallKrankenhausGeld")]
+		UnfallKrankenhausGeld,
+		[System.Runtime.Serialization.EnumMember(Value = "WiederverheirateteWitweRenteErsteEhe")]
+		WiederverheirateteWitweRenteErsteEhe,
 	}
 }
 

@@ -25,5 +25,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="21")]
 		Mark1914_21,
+		[EnumMember(Value="Jahr")]
+		Jahr,
+		[EnumMember(Value="Monat")]
+		Monat,
 	}
 }

@@ -733,6 +733,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UeberJahreHinweg,
         [System.Runtime.Serialization.EnumMember(Value="nicht_in_Arrays_enthalten_4")]
         nicht_in_Arrays_enthalten_4,
+        [System.Runtime.Serialization.EnumMember(Value="Rente")]
+        Rente,
     }
 
     /// <summary>

@@ -79,6 +79,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         gesetzlicheKrankenVersicherung,
         [System.Runtime.Serialization.EnumMember(Value = "PKV_sonstige")]
         PKV_sonstige,
+        [System.Runtime.Serialization.EnumMember(Value = "VVaGAGKV")]
+        VVaGAGKV,
+        [System.Runtime.Serialization.EnumMember(Value = "BetrieblicheKrankenversicherung")]
+        BetrieblicheKrankenversicherung,
     }
 
     /// <summary>
@@ -158,6 +162,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Krankenzusatzversicherung,
         [System.Runtime.Serialization.EnumMember(Value = "Arbeitsunfaehigkeitszusatzversicherung")]
         Arbeitsunfaehigkeitszusatzversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "WechselLinks")]
+        WechselLinks,
+        [System.Runtime.Serialization.EnumMember(Value = "Restkostenversicherung")]
+        Restkostenversicherung,
     }
 
     /// <summary>

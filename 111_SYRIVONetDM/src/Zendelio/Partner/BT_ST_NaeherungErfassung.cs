@@ -42,5 +42,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Netto_1,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="mBruttojahreseinkommen")]
         mBruttojahreseinkommen,
+        [EnumMember(Value="KeineAngabe")]
+        KeineAngabe,
+        [EnumMember(Value="Spartentrenner")]
+        Spartentrenner,
+        [EnumMember(Value="NaeherungErfassung816")]
+        NaeherungErfassung816,
     }
 }
