@@ -13,7 +13,7 @@ namespace SYRIVO.Net.BL.VersorgungBasis {
 		/// <ARG NAME="_mitWaehrungOhneUmbruch">Separator kein Umbruch einfügen mit Währung</ARG>
 		/// </summary>
 		public static string LeistungText ( this SYRIVO.Net.DM.Bipro.Analyse.BT_BestehenderVertrag _vertrag, SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart _art,
-				SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise? _ausZw, bool _mitWaehrungOhneUmbruch ) {
+				SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise? _ausZw, bool _mitWaehrungOhneUmbruch = false ) {
 			// Currency and line break are exclusive here: with currency the mode is followed by a
 			// space, without it by a line break.
 			return LeistungText ( _vertrag, _art, _ausZw, _mitWaehrungOhneUmbruch, !_mitWaehrungOhneUmbruch );

@@ -1539,11 +1539,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
 				// The hobby text for hauptperson: true fills the "Partner" column, and the one for
 				// false fills the "Kunde" column.
-				hbKunde = analyse.GetHobbyText(hauptperson: true);
+				hbKunde = analyse.GetHobbyText(_istHobbyDesPartners: true);
 			}
 
 			varListe.Add(new BT_DruckVarWert("Jagd", sbJagd.ToString()));
-			string hobbyKunde = analyse != null ? analyse.GetHobbyText(hauptperson: false) ?? string.Empty : string.Empty;
+			string hobbyKunde = analyse != null ? analyse.GetHobbyText(_istHobbyDesPartners: false) ?? string.Empty : string.Empty;
 
 			varListe.Add(new BT_DruckVarWert("Kunde", (KundeAlsPerson != null) ? KundeAlsPerson.NamensString(false) : "Kunde"));
 			varListe.Add(new BT_DruckVarWert("HobbyKunde", (hobbyKunde)));

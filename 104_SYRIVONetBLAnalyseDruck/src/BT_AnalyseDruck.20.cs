@@ -7,6 +7,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 {
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.SteuerRechner;
+    using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
     using SYRIVO.Net.BL.VersorgungBasis;
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Basis;
@@ -936,7 +937,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 variablen.Add(new BT_DruckVarWert("MaxSingle", maxBasisbeitragSingle.ToString("N0")));
                                 // This call fills the four values declared at 31–34 for the tax
                                 // year. They are printed directly below, in whole numbers.
-                                BT_Steuergroessen.BasisSteuerWerteAnno(SteuerJahr.Year, ref ibBasisSteuerSatz, ref icBasisMaxMeAn, ref idBasisMaxMeAu, ref ieBasisMaxMeAnAu);
+                                BT_Steuergroessen.BasisSteuerWerteAnno(SteuerJahr.Year, out ibBasisSteuerSatz, out icBasisMaxMeAn, out idBasisMaxMeAu, out ieBasisMaxMeAnAu);
                                 variablen.Add(new BT_DruckVarWert("BasisJahr", SteuerJahr.Year + ":"));
                                 variablen.Add(new BT_DruckVarWert("BasisProz", ibBasisSteuerSatz.ToString("N0")));
                                 variablen.Add(new BT_DruckVarWert("MaxBasis1", icBasisMaxMeAn.ToString("N0")));

@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
 
                 // When the flag is set, the fixed insurer name wins over any
                 // Versicherungsunternehmen on the contract.
-                if (_bestVertrag.BeiEvradorGaranta.HasValue && _bestVertrag.BeiEvradorGaranta.Value)
+                if (_bestVertrag.BeiEvradorDranetra.HasValue && _bestVertrag.BeiEvradorDranetra.Value)
                 {
                     _werteListe.Add(new BT_DruckVarWert("KGesellschaft", "EVRIDEX"));
                 }

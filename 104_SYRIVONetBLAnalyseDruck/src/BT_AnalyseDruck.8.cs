@@ -958,7 +958,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 // BasisSteuerWerteAnno fills the four values through ref
                                 // parameters, so their default(Decimal) start values only matter
                                 // if it leaves them unchanged.
-                                BT_Steuergroessen.BasisSteuerWerteAnno(this.SteuerJahr.Year, ref __MaxBasisSingle, ref __MaxBasis1, ref __MaxBasis2, ref __FaktorRentenWert);
+                                BT_Steuergroessen.BasisSteuerWerteAnno(this.SteuerJahr.Year, out __MaxBasisSingle, out __MaxBasis1, out __MaxBasis2, out __FaktorRentenWert);
                                 _varianteAktion.Add(new BT_DruckVarWert("BasisJahr", this.SteuerJahr.Year + ":"));
                                 _varianteAktion.Add(new BT_DruckVarWert("BasisProz", __MaxBasisSingle.ToString("N0")));
                                 _varianteAktion.Add(new BT_DruckVarWert("MaxBasis1", __MaxBasis1.ToString("N0")));

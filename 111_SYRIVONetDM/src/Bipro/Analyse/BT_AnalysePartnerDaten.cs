@@ -1531,7 +1531,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
             return gesBeitraege.Sum();
         }
 
-        public decimal GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart versorgungsArt, BT_ST_RechtlicheGestaltung rechtlicheGestaltung, bool? mitSonstigenVertraegen)
+        public decimal GetMonatlicheNettoVersorgung(BT_ST_Versorgungsart versorgungsArt, BT_ST_RechtlicheGestaltung rechtlicheGestaltung, bool? mitSonstigenVertraegen = null)
         {
             return Math.Round(this.GetMonatlicheVersorgung(versorgungsArt, rechtlicheGestaltung, mitSonstigenVertraegen) * this.BruttoNettoFaktor(versorgungsArt), 2);
         }

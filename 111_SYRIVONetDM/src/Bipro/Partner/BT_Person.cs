@@ -1053,7 +1053,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         #endregion
 
         #region GetBruttoMtlOhneVwl(int? jahr)
-        public Nullable<decimal> GetBruttoMtlOhneVwl(int? jahr)
+        public Nullable<decimal> GetBruttoMtlOhneVwl(int? jahr = null)
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte(jahr, true).FirstOrDefault();
             if (ek != null)
