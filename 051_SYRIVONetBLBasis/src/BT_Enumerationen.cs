@@ -381,15 +381,7 @@ namespace SYRIVO.Net.BL.Basis
             X178,
             X173,
             Vorsorgedokument,
-            Lebensplanung,
-            Seite6,
-            Seite7,
-            Seite8,
-            Seite9,
-            Seite10,
-            Seite11,
-            Seite18,
-            Seite90
+            Lebensplanung
         }
 
         public enum Sparte

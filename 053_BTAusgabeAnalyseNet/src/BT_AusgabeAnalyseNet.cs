@@ -45,7 +45,7 @@ namespace BT_AusgabeAnalyseNet
                 // Bestimmen, ob eine sss-Datei generiert werden soll (digitale Signatur)
                 bool erzeugeSignaturDatei = 
                     ((_gevo.GetType() == typeof(BT_Analyse)) && (((BT_Analyse)_gevo).ElektronischeUnterschriftArt.HasValue)
-                    && (((BT_Analyse)_gevo).ElektronischeUnterschriftArt.Value == BT_ST_ElektronischeUnterschriftArt.DigitaleSignatur));
+                    && (((BT_Analyse)_gevo).ElektronischeUnterschriftArt.Value == BT_ST_ElektronischeUnterschriftArt.elektroErwuenscht));
 
                 btPDFVariableNet preview = null; 
 
@@ -79,7 +79,7 @@ namespace BT_AusgabeAnalyseNet
                     }
 
                     // Bestimmen, ob ein Leerblatt am Ende des Dokuments angehängt werden soll (Duplexdruck)
-                    if ((dokumentAnforderung.DokumentID.Count > 0) && ((dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.Analyse_6.ToString()) || (dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.Analyse_7.ToString())))
+                    if ((dokumentAnforderung.DokumentID.Count > 0) && ((dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.Analyse.ToString()) || (dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.AnalyseKopie.ToString())))
                     {
                         t.Set_GeradeSeitenanzahl(true);
                     }
@@ -100,11 +100,11 @@ namespace BT_AusgabeAnalyseNet
                     preview = t.PDFVariable()[0];
 
                     // SonderFall: HO-Infobogen
-                    if (dokumentAnforderung.ArtID.Count > 0 && dokumentAnforderung.ArtID[0] == BT_ST_DokumentartID.Item16_HO_Infobogen)
+                    if (dokumentAnforderung.ArtID.Count > 0 && dokumentAnforderung.ArtID[0] == BT_ST_DokumentartID.Risikoanalyse)
                     {
                         // durch doppelten Aufruf der Drucksoftware wird ein Stapel mit allen Anlagedokumenten als Anhang erstellt
                         // dieser Anhang wird dann in die Druckinfoliste eingebunden
-                        if (dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.Analyse_6.ToString() || dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.Analyse_7.ToString())
+                        if (dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.Analyse.ToString() || dokumentAnforderung.DokumentID[0] == BT_Enumerationen.SeitenID.AnalyseKopie.ToString())
                         {
                             if (preview != null)
                             {

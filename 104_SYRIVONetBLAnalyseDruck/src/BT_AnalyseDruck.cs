@@ -57,17 +57,17 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 m_elmevexDateiName = "Analyse.elmevex";
                 if (Daten.Dokumentanforderung[0].ArtID[0] == BT_ST_DokumentartID.Risikoanalyse)
                 {
-                    if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite18.ToString()))
+                    if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Berechnungsgrundlagen.ToString()))
                     {
                         m_elmevexDateiName = "VersorgungsCheck.elmevex";
                         btEvradorVersorgungsCheck();
                     }
-                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite11.ToString()))
+                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Analysevertrag.ToString()))
                     {
                         m_elmevexDateiName = "Analyse.elmevex";
                         VB802();
                     }
-                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite6.ToString()) || Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite7.ToString()))
+                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Analyse.ToString()) || Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseKopie.ToString()))
                     {
                         // The chapter methods below append their table-of-contents entries to this
                         // list. Their call order is therefore both the print order and the order
@@ -84,19 +84,19 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true) { btAnalyseZukunftssicherheit(); }
                         btAnalyseAllgemeineHinweise();
                     }
-                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite8.ToString()))
+                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseZusammenfassung.ToString()))
                     {
                         btAnalyseZusammenfassung();
                     }
-                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite9.ToString()))
+                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseAnschreiben.ToString()))
                     {
                         btAnalyseAnschreibenVermittler();
                     }
-                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite10.ToString()))
+                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.AnalyseVersorgungsspiegel.ToString()))
                     {
                         btAnalyseVertragsspiegel();
                     }
-                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Seite90.ToString()))
+                    else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.EinwilligungserklaerungTelefonEmail.ToString()))
                     {
                         m_elmevexDateiName = "PW_XDokumente.elmevex";
 
@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             // removed.
             if (ia != null && ia.ArtID.Count > 0 && ia.ArtID[0] == BT_ST_DokumentartID.Risikoanalyse && ia.DokumentID.Count > 0)
             {
-                if (ia.DokumentID[0] != BT_Enumerationen.SeitenID.Seite7.ToString())
+                if (ia.DokumentID[0] != BT_Enumerationen.SeitenID.AnalyseKopie.ToString())
                 {
                     BT_DruckInfoErweitert zz = new BT_DruckInfoErweitert("BlockUeb_1") { ZusatzInfo = BT_BausteinZusatzInfo.Adresse };
                     zz.AddDeleteZeile(1, 1);
