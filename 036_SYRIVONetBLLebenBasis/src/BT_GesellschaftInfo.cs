@@ -6,6 +6,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
+using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using System;
 using System.Collections.Generic;
@@ -47,6 +48,16 @@ namespace SYRIVO.Net.BL.LebenBasis
     /// LORDATRA
     /// </summary>
     public static BT_GesellschaftInfo LORDATRA => new BT_GesellschaftInfo("LORDATRA", BT_ST_Konzerngesellschaft.LORDATRA);
+
+    /// <summary>
+    /// NBL
+    /// </summary>
+    public static BT_GesellschaftInfo NBL => new BT_GesellschaftInfo("NBL", BT_ST_Konzerngesellschaft.NBL);
+
+    /// <summary>
+    /// NLV
+    /// </summary>
+    public static BT_GesellschaftInfo NLV => new BT_GesellschaftInfo("NLV", BT_ST_Konzerngesellschaft.NLV);
 
     /// <summary>
     /// Alle Informationen
@@ -209,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         if (hauptVersicherung.HatHinterbliebenenrente())
           return false;
 
-        if (bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.Direktzusage &&
+        if (bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.Pensionszusage &&
             bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.DirektzusageGehaltsumwandlung &&
             bavDurchfuehrungswegenum != BT_ST_Durchfuehrungsweg.DirektzusageSonstige)
           return false;

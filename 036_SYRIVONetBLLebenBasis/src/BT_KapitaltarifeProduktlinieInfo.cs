@@ -3,7 +3,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.LebenBasis.Weiteres.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -49,7 +48,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 return new BT_KapitaltarifeProduktlinieInfo("Fondsgebunden",
-                    new[] { BT_ST_Produktattribut.fondsgebunden },
+                    new[] { BT_ST_Produktattribut.Fondsgebunden_01 },
                     null,
                     BT_ST_Produktgruppe.Ungebunden,
                     KapitalbildendeVersicherung
@@ -62,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             get
             {
                 return new BT_KapitaltarifeProduktlinieInfo("Vermögenswirksame fondsgebunden",
-                    new[] {BT_ST_Produktattribut.fondsgebunden, BT_ST_Produktattribut.vermögenswirksam, BT_ST_Produktattribut.fuer_Sozialversicherungspflichtige}, 
+                    new[] {BT_ST_Produktattribut.Fondsgebunden_01, BT_ST_Produktattribut.vermögenswirksam, BT_ST_Produktattribut.fuer_Sozialversicherungspflichtige}, 
                     null,
                     BT_ST_Produktgruppe.Ungebunden,
                     KapitalbildendeVersicherung

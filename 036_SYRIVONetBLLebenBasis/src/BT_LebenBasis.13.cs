@@ -5,20 +5,15 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Steuerrechner;
+using SYRIVO.Net.BL.SteuerRechner;
 
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.DM.Zendelio;
 
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vvg;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Global.Basis;
-using SYRIVO.Net.BL.Benutzerverwaltung.Daten;
 
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.BL.LebenBasis {
     /// <summary>
@@ -104,7 +99,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
                         // verdict. The overall ArtID is used only when that value is null, so the
                         // order of DetailPruefergebnis decides which tariff drives the message.
                         BT_ST_ArtPruefergebnis? ArtPruefergebnis = DetailPruefergebnisse.First().TarifergebnisArtID ?? Pruefergebnis.ArtID;
-                        if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.normal)
+                        if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.Normal)
                         {
                             _pruefergebnisNormal = true;
 
@@ -119,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
 
                         }
-                        else if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.techn_Probleme)
+                        else if (ArtPruefergebnis == BT_ST_ArtPruefergebnis.PruefungTechnisch)
                         {
                             // _text is still empty at this point, so appending is the same as
                             // assigning.

@@ -6,12 +6,13 @@ using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Voreinstellungen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
@@ -361,10 +362,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     // Searches nested sections depth-first and stops at the first yes/no question
                     // found.
-                    var HatJaNeinFragen = HatJaNeinFragen((element as BT_Gliederungspunkt).Element);
-                    if (HatJaNeinFragen)
+                    var hatJaNeinFragen = HatJaNeinFragen((element as BT_Gliederungspunkt).Element);
+                    if (hatJaNeinFragen)
                     {
-                        return HatJaNeinFragen;
+                        return hatJaNeinFragen;
                     }
                 }
             }

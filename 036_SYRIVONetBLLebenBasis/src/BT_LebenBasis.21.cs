@@ -5,12 +5,10 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Basis;
-using Endanwender = SYRIVO.Net.DM.Endanwender;
 using XmlWebTarifierung = SYRIVO.Net.DM.Bipro.Tarifierung;
 using PukXml = SYRIVO.Net.DM.Bipro;
 using PartnerXml = SYRIVO.Net.DM.Bipro.Partner;
 using DatentypenXml = SYRIVO.Net.DM.Bipro.Datentypen;
-using BTKernel = SYRIVO.Net.DM.BTKernel.BTKernel;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -35,11 +33,11 @@ namespace SYRIVO.Net.BL.LebenBasis
 				zuschlagstext += " "+Convert.ToDouble(_detailpruefergebnis.Kondition.Wert);// _detailpruefergebnis.Kondition.Wert werden auch Nachkommastellen angezeigt
 				// A unit other than percent or per mille adds no sign, for example 2 in another
 				// unit gives "Zuschlag 2".
-				if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Prozent)
+				if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Prozent_10)
 				{
 					zuschlagstext += "%";
 				}
-				else if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Promille)
+				else if (_detailpruefergebnis.Kondition.Werteinheit == DatentypenXml.BT_ST_Werteinheit.Promille_11)
 				{
 					zuschlagstext += "‰";
 				}
@@ -239,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 		/// <param name="_person">Die BT_Person </param>
 		protected static void SetBerufsgruppenScoringAnpassung(BT_Berufkriterien _berufkriterien, PukXml.Leben.BT_ArbeitskraftAbsicherung _arbeitskraftabsicherung, PukXml.Leben.BT_Elementarprodukt _lebenProdukt, SYRIVO.Net.DM.Bipro.Partner.BT_Person _person)
 		{
-			string meldung = Meldungen.Text("M81104");
+			string meldung = MeldungsText("M81104");
 
 			// Without Berufkriterien or a ClusterID, nothing is changed. _lebenProdukt and _person
 			// are dereferenced without a null check and must be set by the caller.
@@ -284,7 +282,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					// meldung starts with the text for M81104 and is passed by ref, so the lookup
 					// may replace it. The result is not used further in this method.
-					SYRIVO.Net.BL.BerufsgruppenScoring.BT_RueckgabeBG bRueckgabeBG = new BL.BerufsgruppenScoring.BT_BerufsgruppenScoringCache().TryGetBerufsgruppenScoring(cluster, bgSummenCash, berufAusbID, bildungsabschlusID, bueroID, leitungsfunktionID, beruflicheStatusID, raucherID, ref meldung);
+					SYRIVO.Net.BL.BerufsgruppenScoring.BT_RueckgabeBG bRueckgabeBG = new BL.BerufsgruppenScoring.BT_BerufsgruppenScoringCache().TryGetBerufsgruppenScoring(cluster, bgSummenCash, berufAusbID, bildungsabschlusID, bueroID, leitungsfunktionID, beruflicheStatusID, raucherID, out meldung);
 
 					SYRIVO.Net.DM.Zendelio.Leben.BT_EnumBerufsgruppeErweitert berufsgruppe = null;
 					// Only group values 1 to 11 are mapped. Any other BG leaves berufsgruppe null,

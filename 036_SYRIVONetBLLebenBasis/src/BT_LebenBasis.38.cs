@@ -4,12 +4,9 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.Global.Jahre;
-using SYRIVO.Net.Global.Sonstiges;
-using SYRIVO.Net.Global.SteuerGrenzen;
-using Evrador.Global.Sonstiges;
 using System.Linq;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -94,7 +91,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             // application page.
             if (!_lebenProdukt.IstUnterstuetzungskasse())
             {
-                SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt, drucken: true);
+                SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt);
             }
             if (IstDauerzulagenantragErlaubt(_lebenProdukt))
             {
@@ -160,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
                     BT_SeitenAuswahlInfo.UkAntrag.AktualisiereDokAnforderungen(_lebenProdukt, TAA, true);
 
-                    SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt, drucken: true);
+                    SetzeAlleBenoetigteAnlagenZumAntrag(_lebenProdukt);
 
                     SetzeHinweisseiten(Antrag, true, _lebenProdukt);
 

@@ -1,45 +1,17 @@
 using System;
 using System.Data;
 using System.Linq;
-using SYRIVO.Net.DM.Angebot;
-using SYRIVO.Net.DM.Analyse;
-using SYRIVO.Net.DM.Antragsdokumente;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Antraege;
-using SYRIVO.Net.DM.Bipro.Beziehung;
-using SYRIVO.Net.DM.Bipro.Bestandsverwaltung;
-using SYRIVO.Net.DM.Bipro.Betriebsdaten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Hilfsdaten;
-using SYRIVO.Net.DM.Bipro.Hilfsstrukturen;
-using SYRIVO.Net.DM.Bipro.Identifikation;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Loginformation;
-using SYRIVO.Net.DM.Bipro.Maklerverwaltung;
-using SYRIVO.Net.DM.Bipro.Medien;
-using SYRIVO.Net.DM.Bipro.Module;
-using SYRIVO.Net.DM.Bipro.Nummernkreise;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Postservice;
-using SYRIVO.Net.DM.Bipro.Produktinformationsstelle;
-using SYRIVO.Net.DM.Bipro.Rechnung;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittlung;
-using SYRIVO.Net.DM.Bipro.Versicherungsschutzmitteilung;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Risikopruefung;
-using SYRIVO.Net.DM.Schnittstelle.Edifact;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DMSchnittstelle.Risikopruefung;
-using SYRIVO.Net.DM.Bipro.Beratungsgespraech;
-using SYRIVO.Net.BL.Maklerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Vermittlung;
-using SYRIVO.Net.DM.Global.Abrechnung;
-using SYRIVO.Net.DM.Global.Antraege;
-using SYRIVO.Net.DM.Global.Hilfsdaten.Produktinformationsstelle.Funktionen;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -234,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					{
 						// The monthly projection entry for the start year is read. Without a start
 						// date the result is 0.
-						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_kunde != null && _kunde.ZulageJanuar != null)
 						{
 							if (_kunde.ZulageJanuar.Grundzulage != null)
@@ -332,7 +304,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					if (LebenProdukt.Beginn_DateTime.HasValue)
 					{
-						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_partner != null && _partner.PartnerZulageJanuar != null)
 						{
 							if (_partner.PartnerZulageJanuar.Grundzulage != null)
@@ -359,7 +331,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					if (LebenProdukt.Beginn_DateTime.HasValue)
 					{
-						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _kunde = _verlaufKunde.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_kunde != null && _kunde.ZulageJanuar != null)
 						{
 							if (_kunde.ZulageJanuar.Kinderzulage != null)
@@ -385,7 +357,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				{
 					if (LebenProdukt.Beginn_DateTime.HasValue)
 					{
-						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.monatlich, LebenProdukt.Beginn_DateTime.Value.Year);
+						var _partner = _verlaufPartner.GetVerlaufseintrag(BT_ST_Zahlungsweise.Monatlich_8, LebenProdukt.Beginn_DateTime.Value.Year);
 						if (_partner != null && _partner.PartnerZulageJanuar != null)
 						{
 							if (_partner.PartnerZulageJanuar.Kinderzulage != null)
@@ -410,7 +382,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 				var _gesamt = new decimal();
 				if (LebenProdukt.Beginn_DateTime.HasValue)
 				{
-					_gesamt = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+					_gesamt = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 				}
 				return _gesamt;
 			}			
@@ -507,7 +479,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					}
 					// A basic subsidy of 0 or less counts as not reduced. Only a positive amount
 					// below the maximum for the start year counts as reduced.
-					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 					if (_grundzulageSteuerOptimierterKunde < _maxGrundzulage)
 					{
 						return true;
@@ -530,7 +502,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 							{
 								return false;
 							}
-							var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+							var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 							if (_grundzulage < _maxGrundzulage)
 							{
 								return true;
@@ -556,7 +528,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 					}
 					// This uses the same test as GrundKinderZulageGekuerztKunde and compares the
 					// basic subsidy with its maximum; it does not look at the bonus itself.
-					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.monatlich);
+					var _maxGrundzulage = BT_ZulagenGroessen.MaxGrundZulage(LebenProdukt.Beginn_DateTime.Value.Year, BT_ST_Zahlungsweise.Monatlich_8);
 					if (_grundzulageSteuerOptimierterKunde < _maxGrundzulage)
 					{
 						return true;

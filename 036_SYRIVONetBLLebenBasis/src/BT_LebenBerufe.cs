@@ -7,14 +7,12 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Suche;
-using SYRIVO.Net.Global.Wf;
-using BT_BerufsgruppenScoring;
+using SYRIVO.Net.BL.BerufsgruppenScoring;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.LebenBasis
@@ -27,7 +25,7 @@ namespace SYRIVO.Net.BL.LebenBasis
     {
         public static string[] LebenBerufsbezeichnungenAlsArray()
         {
-            string lebenBerufsbezeichnungenKomprimiert= BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.Leben);
+            string lebenBerufsbezeichnungenKomprimiert= BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.Leben_010);
 
 			// The cache holds the unpacked text, so the resource is unzipped only when the cache
 			// is empty or was cleared.
@@ -35,7 +33,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 			{
 				lebenBerufsbezeichnungenKomprimiert = BT_AllgemeineFunktionen.EntpackenZip(Resources.LVBerufsbezeichnungen, System.Text.Encoding.UTF8, Basis.Druck.PdfHelfer.BtpdfPasswort);
 
-				BT_BerufsbezeichnungenCache.Add(lebenBerufsbezeichnungenKomprimiert, BT_ST_Sparte.Leben);
+				BT_BerufsbezeichnungenCache.Add(lebenBerufsbezeichnungenKomprimiert, BT_ST_Sparte.Leben_010);
 			}
             // An empty unpacked list yields null rather than an empty array, so callers must check
             // for null.

@@ -4,9 +4,7 @@ using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Fonds;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -290,8 +288,8 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             if (lebenHV.IstSofortbeginnendeRente() || lebenHV.IstBieneMaja() && lebenHV.IstKonventionelleRente() && !lebenHV.IstDaxRente())
             {
-                lebenHV.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.A_Einmalzahlung.ToString());
-                _lebenProdukt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.A_Einmalzahlung.ToString());
+                lebenHV.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Einmalig_6.ToString());
+                _lebenProdukt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Einmalig_6.ToString());
             }
 
             if (_istAktualisiert)

@@ -6,12 +6,14 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
@@ -21,7 +23,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             Feldtext = "Rentengarantiezeit";
 
         private const BT_ST_Produktattribut
-            ProduktattributRGZ = BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD;
+            ProduktattributRGZ = BT_ST_Produktattribut.MitRentengarantiezeit_23;
 
         public int? MinWert { get; set; }
         public int? MaxWert { get; set; }
@@ -468,7 +470,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                     // stored.
                     if (_produktAttribute.Contains(BT_ST_Produktattribut.BISEX))
                     {
-                        gender = BT_ST_Geschlecht.Maennlich;
+                        gender = BT_ST_Geschlecht.Maennlich_1;
                     }
                     // The start-age and entry-age comparisons use nullable ints. If
                     // _eintrittsalter is null, both conditions are false and faktor stays 1.0.
@@ -555,7 +557,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     var erseFeldbeschreibung = string.Format(Properties.Resources.FehlerProduktattributNichtBestueckt,
                                                              Feldtext,
-                                                             BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                                                             BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     return BT_MeldungsFactory.Instance.GetMeldungsfehlerFuerPruefeErfassung(erseFeldbeschreibung);
                 }
                 if (rgz < MinWert)
@@ -585,7 +587,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 {
                     var felderegebnissetext =
                         string.Format(Properties.Resources.FehlerProduktattributBestuecktAberNichtErlaubt, Feldtext,
-                                      BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                                      BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     return BT_MeldungsFactory.Instance.GetMeldungsfehlerFuerPruefeErfassung(felderegebnissetext);
                 }
             }
@@ -619,9 +621,9 @@ namespace SYRIVO.Net.BL.LebenBasis
                 if (!Rente.HatRentengarantiezeit())
                 {
                     Rente.ProduktAttributHinzufuegen(
-                        BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                        BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     var korrekturhinweis = string.Format(Properties.Resources.HinweisFehlendesProduktattribut,
-                                                         BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD,
+                                                         BT_ST_Produktattribut.MitRentengarantiezeit_23,
                                                          Feldtext);
                     _meldung =
                         BT_MeldungsFactory.Instance.GetHinweismeldungInnerhalbKorrekturFunktionen(
@@ -677,10 +679,10 @@ namespace SYRIVO.Net.BL.LebenBasis
                 }
                 if (LebenHv != null && LebenHv.HatRentengarantiezeit())
                 {
-                    LebenHv.LoescheProduktAttribut(BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                    LebenHv.LoescheProduktAttribut(BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     var korrekturhinweis = string.Format(Properties.Resources.HinweisFeldNichtErlaubtProduktattribut,
                                                          Feldtext,
-                                                         BT_ST_Produktattribut.RENTENGARANTIEZEIT_BEI_TOD);
+                                                         BT_ST_Produktattribut.MitRentengarantiezeit_23);
                     _meldung =
                         BT_MeldungsFactory.Instance.GetHinweismeldungInnerhalbKorrekturFunktionen(
                             korrekturhinweis);

@@ -9,6 +9,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
@@ -309,7 +310,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_lebenProdukt">Lebenprodukt</param>
         /// <param name="_aktuellerBenutzer">Benutzer</param>
         /// <returns>maximales Endalter</returns>
-        public static int GetMaxBuzEndalter(BT_Produkt _lebenProdukt, IBT_Benutzer _aktuellerBenutzer)
+        public static int GetMaxBuzEndalter(BT_Produkt _lebenProdukt, IBT_Benutzer _aktuellerBenutzer = null)
         {
             // The standard limit is 67; extended technical limits for the user and the product's
             // BAV flag raise it to 70.
@@ -504,7 +505,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             int? endalter = null;
             // With monthly payment the main insurance end age is used; any other payment mode uses
             // the product's premium-payment end age.
-            if (LebenHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.M)
+            if (LebenHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
             {
                 endalter = Lebenprodukt.GetEndalterBeitragszahlung();
             }

@@ -13,6 +13,7 @@ namespace SYRIVO.Net.BL.LebenBasis
   using SYRIVO.Net.DM.Bipro.Allgemein;
   using SYRIVO.Net.DM.Bipro.Datentypen;
   using SYRIVO.Net.DM.Bipro.Kranken;
+  using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
   using SYRIVO.Net.DM.Bipro.Leben;
   using SYRIVO.Net.DM.Bipro.Partner;
   using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -20,6 +21,7 @@ namespace SYRIVO.Net.BL.LebenBasis
   using SYRIVO.Net.Global;
   using SYRIVO.Net.Global.Meldung;
   using SYRIVO.Net.Global.Version;
+  using BT_VersichertePerson = SYRIVO.Net.DM.Bipro.Kranken.BT_VersichertePerson;
 
   /// <summary>
     /// Prüfungen für Krankentagegeld ab der 7. Woche
@@ -297,7 +299,7 @@ namespace SYRIVO.Net.BL.LebenBasis
           return false;
         }
 
-        if (hauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Genau_Einmalige_Praemienzahlung)
+        if (hauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
         {
           _meldung = meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Sonstige_Meldung, Properties.Resources.HinweisTG6Zahlweise);
           return false;
@@ -371,11 +373,11 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
           // The monthly guaranteed pension is read first. If it is 0, the annual value divided by
           // 12 is used, so 10800 a year compares as 900 a month.
-          decimal buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+          decimal buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
           if (buvRente == 0)
           {
-            buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich) / 12;
+            buvRente = buv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1) / 12;
           }
 
           // A pension of 0 or less skips the minimum check, so a BU without a guaranteed pension

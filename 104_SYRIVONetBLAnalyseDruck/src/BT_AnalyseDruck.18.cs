@@ -632,7 +632,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         // figures on non-civil-servants, which drops the approximation text. A
                         // missing setting leaves the "how calculated" text blank.
                         if (gesRente.VorgabeArt.HasValue)
-                            if (gesRente.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherungsrechnung)
+                            if (gesRente.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherung)
                             {
                                 varListe.Add(new BT_DruckVarWert("wie", "Näherungsrechnung*"));
                             }
@@ -838,7 +838,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     {
                         // Approximation or "no details" both print the starred texts that point to
                         // the approximation footnotes.
-                        if (gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherungsrechnung || gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.KeineAngabe)
+                        if (gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.Naeherung || gesHWR.VorgabeArt.Value == BT_ST_NaeherungErfassung.KeineAngabe)
                         {
                             varListe.Add(new BT_DruckVarWert("wie", "Näherungsrechnung*"));
                             varListe.Add(new BT_DruckVarWert("wie2", "Näherungsrechnung**"));

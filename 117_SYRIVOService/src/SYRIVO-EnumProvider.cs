@@ -41,7 +41,9 @@ namespace SYRIVO.Service
         Risikofragen,
         LV_Allg,
         LV_PRenteRente_get_Ctrls,
-        LV_BUKompass_get_Ctrls
+        LV_BUKompass_get_Ctrls,
+        TarifationsService,
+        Service
     } 
 
     /// <summary>
@@ -65,6 +67,7 @@ namespace SYRIVO.Service
         /// <summary>
         /// Add new origins after this member so the existing numbers stay unchanged.
         /// </summary>
-        Leben_Rechner_BieneMaja
+        Leben_Rechner_BieneMaja,
+        Kind
     }
 }

@@ -8,14 +8,14 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.ProduktBausteine;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Helper;
 using SYRIVO.Net.DM.Basis;
 
 #endregion
@@ -470,7 +470,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen{
 			// the insured person, a payment mode other than monthly, and no additional
 			// workforce-cover component besides the main insurance.
 			if (LebenHV.IstJuniorSchutzBriefEinVersorger() && LebenProdukt.GetBeitragsbefreiung(vp) == null &&
-			    LebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich &&
+			    LebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8 &&
 			    !LebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(_ep => _ep != null &&
 			                                                                                   _ep.IstHauptversicherung ==
 			                                                                                   false)){
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.BL.LebenBasis.Beratungsbogen{
 			}
 
 			var contra = new BT_BeratungsbogenGruendeCONTRABasis {
-				ArtID = BT_ST_GrundContra.AbsicherungPflegeStufeIundIiVerzicht,
+				ArtID = BT_ST_GrundContra.AbsicherungPflegeStufeIundIIVerzicht,
 				GuiText = "Es ist keine Absicherung bei Pflegestufe I und II gewünscht."
 			};
 			var stufe2 = BT_PflegeRentePflegestufeInfo.CreatePflegeStufe2(LebenProdukt);

@@ -167,6 +167,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMember(Value="KEINE")]
         KeineKomprimierung_KEINE,
+
+        /// <summary>
+        /// The data are carried as they are (e.g. a PDF decoded from Base64), not compressed.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMember(Value="STRING")]
+        STRING,
     }
     
     /// <summary>
@@ -756,6 +762,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMember(Value="LDS_1")]
         LDS_1,
+        [System.Runtime.Serialization.EnumMember(Value="DE")]
+        DE,
     }
     
     /// <summary>
@@ -797,6 +805,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         
         [System.Runtime.Serialization.EnumMember(Value="Erlebensfall")]
         Erlebensfall,
+        [System.Runtime.Serialization.EnumMember(Value="TodesfallNachVertragsbeginn")]
+        TodesfallNachVertragsbeginn,
+        [System.Runtime.Serialization.EnumMember(Value="TodesfallVersicherteKinder")]
+        TodesfallVersicherteKinder,
     }
     
     /// <summary>
