@@ -457,6 +457,7 @@ namespace SYRIVO.Net.BL.Basis
             URTGesundheitspruefungBKv_108,
             UebersichtGesundheitspruefungFestangebotNPVBKv_103,
             X130_090,
+            BoilerplateQuerformat,
         }
 
         public enum Sparte

@@ -91,6 +91,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		KV,
 		[System.Runtime.Serialization.EnumMember(Value="PflegezusatzversicherungZahlbeitragV")]
 		PflegezusatzversicherungZahlbeitragV,
+		[System.Runtime.Serialization.EnumMember(Value = "KrankenhausSumme")]
+		KrankenhausSumme,
+		[System.Runtime.Serialization.EnumMember(Value = "UnfallGruppe")]
+		UnfallGruppe,
+		[System.Runtime.Serialization.EnumMember(Value = "UnfallKrankenhausGeld")]
+		UnfallKrankenhausGeld,
+		[System.Runtime.Serialization.EnumMember(Value = "WiederverheirateteWitweRenteErsteEhe")]
+		WiederverheirateteWitweRenteErsteEhe,
 	}
 }
 

@@ -785,6 +785,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zweimonatlich,
         [System.Runtime.Serialization.EnumMember(Value="Jaehrlich_5")]
         Jaehrlich_5,
+        [System.Runtime.Serialization.EnumMember(Value="Rente")]
+        Rente,
     }
 
     /// <summary>

@@ -85,6 +85,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         BT_Versicherungsart_Pflege,
         [System.Runtime.Serialization.EnumMember(Value="ambulante")]
         ambulante,
+        [System.Runtime.Serialization.EnumMember(Value = "VVaGAGKV")]
+        VVaGAGKV,
+        [System.Runtime.Serialization.EnumMember(Value = "BetrieblicheKrankenversicherung")]
+        BetrieblicheKrankenversicherung,
     }
 
     /// <summary>
@@ -164,6 +168,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Krankenzusatzversicherung,
         [System.Runtime.Serialization.EnumMember(Value = "Arbeitsunfaehigkeitszusatzversicherung")]
         Arbeitsunfaehigkeitszusatzversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "WechselLinks")]
+        WechselLinks,
+        [System.Runtime.Serialization.EnumMember(Value = "Restkostenversicherung")]
+        Restkostenversicherung,
     }
 
     /// <summary>
