@@ -42,9 +42,9 @@ namespace SYRIVO.Net.BL.BavBasis.Bewertung
         public DateTime Bilanztermin { get; set; }
         public DateTime? Altersleistungsbeginn { get; set; }
 
-        public DM.Nvg.Leben.BT_BarwertErgebnis BarwertErgebnis { get; set; }
+        public DM.Zendelio.Leben.BT_BarwertErgebnis BarwertErgebnis { get; set; }
 
-        public DM.Nvg.Leben.BT_AltersVersorgung Altersversorgung { get; set; }
+        public DM.Zendelio.Leben.BT_AltersVersorgung Altersversorgung { get; set; }
         #endregion
 
         #region private members
