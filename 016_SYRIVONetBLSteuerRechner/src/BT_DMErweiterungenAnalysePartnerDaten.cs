@@ -1239,7 +1239,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// share, either per calendar year or per balance-sheet year. With mitZuzahlungen,
         /// additional payments are added on their own dates.
         /// </summary>
-        public static List<BT_TerminWert> BeitraegeAnno(this BT_Produkt lebenProdukt, BT_TerminWert.BT_Zeitraum betrachtungsweise, bool mitZuzahlungen)
+        public static List<BT_TerminWert> BeitraegeAnno(this BT_Produkt lebenProdukt, BT_TerminWert.BT_Zeitraum betrachtungsweise, bool mitZuzahlungen = false)
         {
             if (lebenProdukt == null)
                 throw new ArgumentNullException("lebenProdukt", "interner Fehler: ohne Leben-Produkt keine Jahres-Beitrags-Berechnung");

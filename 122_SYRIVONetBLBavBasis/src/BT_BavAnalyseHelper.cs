@@ -406,7 +406,7 @@ namespace SYRIVO.Net.BL.BavBasis
             // salary, so both are based on the same gross.
             if (NettoGehaltPlus != null)
             {
-                attribut = BT_ST_NettoVerlaufAttribut.bereinigtesGehalt;
+                attribut = BT_ST_NettoVerlaufAttribut.GehaltPlus;
             }
             NettoVerlaufNeueBav = AnalyseDaten.GetNettoVerlauf(lebensProduktId, attribut);
             if (NettoVerlaufNeueBav != null)
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 // conversion.
                 if (NeuesLebenProdukt != null && NeuesLebenProdukt.GetBavVwlAg() > 0)
                 {
-                    NeueBav.VwlVerwenden = BT_ST_VwlVerwenden.MitUmwandlung;
+                    NeueBav.VwlVerwenden = BT_ST_VwlVerwenden.BeitragInklVwl;
                 }
             }
         }

@@ -493,18 +493,18 @@ namespace SYRIVO.Net.BL.BavBasis
             BT_JuristischePerson j = new BT_JuristischePerson //#23606, #23618
             {
                 PartnerID = Guid.NewGuid().ToString(),
-                Rechtsform = BT_ST_Rechtsform._999,
+                Rechtsform = BT_ST_Rechtsform.Sonstiges_99,
                 Anrede = BT_ST_Anredeschluessel.Firma_3,
                 Anschrift = new BT_List<BT_Partneranschrift>()
                 {
                     new BT_Partneranschrift
                     {
-                        Adresstyp = BT_ST_Adresstyp.Geschaeftsanschrift_0,
+                        Adresstyp = BT_ST_Adresstyp.geschaeftlich,
                         Strasse = "Musterweg",
                         Hausnummer = "1",
                         Postleitzahl = "12345",
                         Ort = "Musterstadt",
-                        Land = BT_ST_Laenderkennzeichen.Bundesrepublik_Deutschland_37,
+                        Land = BT_ST_Laenderkennzeichen.Deutschland_D,
                         Landname = "Deutschland"
                     }
                 }
@@ -568,22 +568,22 @@ namespace SYRIVO.Net.BL.BavBasis
                 // the other cases, which move it earlier.
                 switch (hauptversicherung.GewuenschteZahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.Einmalbeitrag_04:
+                    case BT_ST_Zahlungsweise.Einmalig_6:
                         break;
 
-                    case BT_ST_Zahlungsweise.Monatlich_01:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         zusageEnde = zusageEnde.AddMonths(-6);
                         break;
 
-                    case BT_ST_Zahlungsweise.Halbjaehrlich_02:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         zusageEnde = zusageEnde.AddMonths(-3);
                         break;
 
-                    case BT_ST_Zahlungsweise.Jaehrlich_00:
+                    case BT_ST_Zahlungsweise.Jaehrlich_1:
                         zusageEnde = zusageEnde.AddYears(-1);
                         break;
 
-                    case BT_ST_Zahlungsweise.Unterjaehrlich_05:
+                    case BT_ST_Zahlungsweise.unterjhrg:
                         zusageEnde = zusageEnde.AddMonths(1);//25201
                         break;
                 }
@@ -752,11 +752,11 @@ namespace SYRIVO.Net.BL.BavBasis
             {
                 pastServiceFaktor = 1;//#23885
             }
-            else if (zusage.Auslagerung.PastService.Verfahren == BT_ST_VerfahrenAnwartschaft.Ratierliche_1)
+            else if (zusage.Auslagerung.PastService.Verfahren == BT_ST_VerfahrenAnwartschaft.Ratierlich)
             {
                 pastServiceFaktor = BerechneMNtelRatierlich(produkt, vp);
             }
-            else if (zusage.Auslagerung.PastService.Verfahren == BT_ST_VerfahrenAnwartschaft.Quotierung_0)
+            else if (zusage.Auslagerung.PastService.Verfahren == BT_ST_VerfahrenAnwartschaft.Quotierung)
             {
                 pastServiceFaktor = BerechneMNtelQuotierung(zusage);
             }
@@ -1003,7 +1003,7 @@ namespace SYRIVO.Net.BL.BavBasis
 
             if ((anwarter != null) && (zusage != null) && (MitVersichertePerson != null))
             {
-                if (anwarter.GetBerufsstatus() != BT_ST_Berufsstatus.Aktiver_4)
+                if (anwarter.GetBerufsstatus() != BT_ST_Berufsstatus.im_Beruf)
                 {
                     BT_WitwenVersorgung witwenVersorgung = zusage.GetVersorgung<BT_WitwenVersorgung>(false);
 
@@ -1011,7 +1011,7 @@ namespace SYRIVO.Net.BL.BavBasis
                     {
                         if (anwarter.Geburtsdatum_DateTime != null && anwarter.Geschlecht != null)
                         {
-                            if (anwarter.Geschlecht == BT_ST_Geschlecht.maennlich_0)
+                            if (anwarter.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                             {
                                 MitVersichertePerson.Geburtsdatum_DateTime = anwarter.Geburtsdatum_DateTime.Value.AddYears(3);
                             }
@@ -1541,7 +1541,7 @@ namespace SYRIVO.Net.BL.BavBasis
             // Monatsbasis_12360 counts days inclusively; the branch names and the counting units
             // are used as they stand. Any other method leaves both counts at zero, so the factor
             // ends up 0.
-            if (berechnungsmethodeFuerMnTel == BT_ST_BerechnungsmethodePastService.Taggenau_120)
+            if (berechnungsmethodeFuerMnTel == BT_ST_BerechnungsmethodePastService.Taggenau)
             {
                 // Inclusive month count from vesting start to the day before old-age benefit
                 // begins. Example: start 01.04.2010, benefit begins 01.04.2040, so the end is
@@ -1552,7 +1552,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 // 0.3333333333 after rounding to 10 places.
                 anzahlMonateAnwartschaft = (anwFrei.Year - anwGesichert.Year) * 12 + anwFrei.Month - anwGesichert.Month + 1;
             }
-            else if (berechnungsmethodeFuerMnTel == BT_ST_BerechnungsmethodePastService.Monatsbasis_12360)
+            else if (berechnungsmethodeFuerMnTel == BT_ST_BerechnungsmethodePastService.Monatsgenau)
             {
                 // Day differences plus one, so that both boundary days count. A start on the end
                 // day itself gives 1, not 0.
@@ -1585,14 +1585,14 @@ namespace SYRIVO.Net.BL.BavBasis
             DateTime? startAnwartschaft = null;
             BT_Zusage zusage = produkt.BAV.Zusage;
 
-            if (zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.NachZeitanteilenDerAnwartschaft_1)
+            if (zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.Dienstzeitabhaengig)
             {
                 if ((vp != null) && (vp.Berufstaetigkeit != null))
                 {
                     startAnwartschaft = vp.Berufstaetigkeit.Betriebseintritt_DateTime;
                 }
             }
-            else if (zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.EineZusageFuerJedeAbteilung_2)
+            else if (zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.Zusagedauerabhaengig)
             {
                 startAnwartschaft = produkt.GetZusageBeginn();
             }
@@ -1614,7 +1614,7 @@ namespace SYRIVO.Net.BL.BavBasis
             decimal zusatzRueckstellung = decimal.Zero;
             decimal gesamtTodesfallbarwert = decimal.Zero;
             decimal quotient = decimal.Zero;
-            BT_BarwertErgebnis barverErg = zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == BT_ST_TopArt.Steuerrechtlich_1);
+            BT_BarwertErgebnis barverErg = zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == BT_ST_TopArt.Barwert6a);
 
             if (barverErg != null)
             {
@@ -1693,7 +1693,7 @@ namespace SYRIVO.Net.BL.BavBasis
         {
             BT_ST_BerechnungsmethodePastService? beutelAsJMR = null;
 
-            if (berechnungsmethode == BT_ST_BerechnungsmethodePastService.Automatisch_121)
+            if (berechnungsmethode == BT_ST_BerechnungsmethodePastService.Automatisch)
             {
                 DateTime? ende;
                 DateTime? beginn;
@@ -1721,7 +1721,7 @@ namespace SYRIVO.Net.BL.BavBasis
         {
             BT_ST_BerechnungsmethodePastService? beutelAsJMR = null;
 
-            if (berechnungsmethode == BT_ST_BerechnungsmethodePastService.Automatisch_121)
+            if (berechnungsmethode == BT_ST_BerechnungsmethodePastService.Automatisch)
             {
                 beutelAsJMR = GetBerechnungsmethodeBeiAutomatisch(stichtag, beginn);
             }
@@ -1741,11 +1741,11 @@ namespace SYRIVO.Net.BL.BavBasis
             // start 01.04. gives 16 != 1, so Monatsbasis_12360.
             if (stichtag.AddDays(1).Day == beginn.Day)
             {
-                return BT_ST_BerechnungsmethodePastService.Taggenau_120;
+                return BT_ST_BerechnungsmethodePastService.Taggenau;
             }
             else
             {
-                return BT_ST_BerechnungsmethodePastService.Monatsbasis_12360;
+                return BT_ST_BerechnungsmethodePastService.Monatsgenau;
             }
         }
         #endregion

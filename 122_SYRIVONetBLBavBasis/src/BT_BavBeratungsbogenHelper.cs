@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 }
                 // Vorgabe Bruttobeitrag, Finanzierungsform arbeitgeberfinanzierte Entgeltumwandlung oder reine Finanzierung durch Arbeitgeber = unbekannt:
                 // P.Arbeitgeberbeitrag := I.Arbeitgeberbeitrag
-                else if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.ArbeitgeberfinanzierteEntgeltumwandlung))
+                else if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.Arbeitgeberfinanziert))
                 {
                     // Only the employer contribution counts here; if none exists, the amount stays
                     // null unless the total contribution below replaces it.
@@ -99,10 +99,10 @@ namespace SYRIVO.Net.BL.BavBasis
                 // A euro amount takes precedence over a percentage; if both are set, the
                 // percentage is never returned.
                 if (beitragArbeitgeber.Betrag != null)
-                    return new Tuple<Decimal?, BT_ST_Werteinheit>(beitragArbeitgeber.Betrag, BT_ST_Werteinheit.Euro);
+                    return new Tuple<Decimal?, BT_ST_Werteinheit>(beitragArbeitgeber.Betrag, BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
 
                 else if (beitragArbeitgeber.Prozentsatz != null)
-                    return Tuple.Create(beitragArbeitgeber.Prozentsatz, BT_ST_Werteinheit.Prozent);
+                    return Tuple.Create(beitragArbeitgeber.Prozentsatz, BT_ST_Werteinheit.Prozent_10);
             }
 
             // Also reached when the employer contribution has neither an amount nor a percentage.
@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.BavBasis
         {
             // wenn Finanzierungsform unbekannt ist (-> NULL) oder Entgeltumwandlung --> 
             // bei reiner Entgeltumwandlung kann Bezeichnung und Beitrag anders sein
-            return (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.ReineEntgeltumwandlung) || vertrag.Finanzierungsform == null);
+            return (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.Entgeldumwandlung) || vertrag.Finanzierungsform == null);
         }
 
         /// <summary>
@@ -181,13 +181,13 @@ namespace SYRIVO.Net.BL.BavBasis
                 // keep the empty name.
                 switch ((BT_ST_Durchfuehrungsweg)durchfuehrungsweg)
                 {
-                    case BT_ST_Durchfuehrungsweg.Direktzusage:
+                    case BT_ST_Durchfuehrungsweg.Pensionszusage:
                     case BT_ST_Durchfuehrungsweg.Direktversicherung:
                         // Direct commitment and direct insurance share this branch; any other
                         // group company leaves the name empty.
-                        if (produkt.GetKonzernGesellschaft() == BT_ST_Konzerngesellschaft.Evrador)
+                        if (produkt.GetKonzernGesellschaft() == BT_ST_Konzerngesellschaft.NLV)
                             sGesellschaft = "NÜRNBERGER Lebensversicherung AG";
-                        else if (produkt.GetKonzernGesellschaft() == BT_ST_Konzerngesellschaft.Beamtenlebensversicherung)
+                        else if (produkt.GetKonzernGesellschaft() == BT_ST_Konzerngesellschaft.NBL)
                             sGesellschaft = "NÜRNBERGER Beamten Lebensversicherung AG";
                         break;
                     case BT_ST_Durchfuehrungsweg.Pensionskasse:

@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.BavBasis {
                     }
                     break;
 
-                case BT_ST_Finanzierungsform.Entgeltumwandlung:
+                case BT_ST_Finanzierungsform.Entgeldumwandlung:
                     if (anBeitrag != null) {
                         if (agAnBeitrag != null) {
                             lebenVertrag.Beitrag.Remove(agAnBeitrag);
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.BavBasis {
                     }
                     break;
 
-                case BT_ST_Finanzierungsform.Mischung:
+                case BT_ST_Finanzierungsform.Mischfinanziert:
                     if (anBeitrag != null && agAnBeitrag != null && agBeitrag != null
                         && (anBeitrag.Betrag.HasValue || agAnBeitrag.Betrag.HasValue)) {
                         var hilfAn = anBeitrag.Betrag ?? 0;
@@ -518,7 +518,7 @@ namespace SYRIVO.Net.BL.BavBasis {
             }
             else {
                 // Rentenbezug 
-                if ((altersVerGen != null && altersVerGen.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                if ((altersVerGen != null && altersVerGen.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                     || vsgProdBaustein.IstRisikoKapitalOderVwltarif()) {
 
                     // Stichtag bis einschließlich erstes Bilanzfenster

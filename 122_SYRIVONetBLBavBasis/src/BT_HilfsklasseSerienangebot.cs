@@ -480,13 +480,13 @@ namespace SYRIVO.Net.BL.BavBasis
                 {
                     switch (this.Szenario.Value)
                     {
-                        case BT_ST_Szenario.Ungünstig:
+                        case BT_ST_Szenario.Szenario1_1:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_1);
                         case BT_ST_Szenario.Mittel:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_2);
-                        case BT_ST_Szenario.Günstig:
+                        case BT_ST_Szenario.Szenario3_3:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_3);
-                        case BT_ST_Szenario.Basis:
+                        case BT_ST_Szenario.Szenario4_4:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_4);
                     }
                 }
@@ -514,13 +514,13 @@ namespace SYRIVO.Net.BL.BavBasis
                 {
                     switch (Szenario.Value)
                     {
-                        case BT_ST_Szenario.Ungünstig:
+                        case BT_ST_Szenario.Szenario1_1:
                             return WertZuSchluessel(GES_RENTE_MTL_1);
                         case BT_ST_Szenario.Mittel:
                             return WertZuSchluessel(GES_RENTE_MTL_2);
-                        case BT_ST_Szenario.Günstig:
+                        case BT_ST_Szenario.Szenario3_3:
                             return WertZuSchluessel(GES_RENTE_MTL_3);
-                        case BT_ST_Szenario.Basis:
+                        case BT_ST_Szenario.Szenario4_4:
                             return WertZuSchluessel(GES_RENTE_MTL_4);
                     }
                 }

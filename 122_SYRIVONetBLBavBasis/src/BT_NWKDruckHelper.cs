@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.BavBasis
 			if (beitrag == null)
 			{
 				BT_ST_Finanzierungsform? finanzierungsform = vertragsProdukt.BAV.Finanzierungsform;
-				if (finanzierungsform == BT_ST_Finanzierungsform.Arbeitnehmerfinanziert)
+				if (finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
 				{
 					beitrag = vertragsProdukt.Beitrag.FirstOrDefault((BT_Beitrag x) => (BT_EnumItem)x.ArtID == (BT_EnumItem)BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 				}
@@ -227,18 +227,18 @@ namespace SYRIVO.Net.BL.BavBasis
 					{
 						switch (zahlungsweise.Value)
 						{
-						case BT_ST_Zahlungsweise.Jaehrlich:
+						case BT_ST_Zahlungsweise.Jaehrlich_1:
 							// Divisors as written: yearly /12, half-yearly /6, quarterly /4. Any
 							// other payment mode leaves monatsbeitrag at 0.
 							monatsbeitrag = beitrag.Betrag.Value / 12m;
 							break;
-						case BT_ST_Zahlungsweise.Halbjaehrlich:
+						case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 							monatsbeitrag = beitrag.Betrag.Value / 6m;
 							break;
-						case BT_ST_Zahlungsweise.Vierteljaehrlich:
+						case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 							monatsbeitrag = beitrag.Betrag.Value / 4m;
 							break;
-						case BT_ST_Zahlungsweise.Monatlich:
+						case BT_ST_Zahlungsweise.Monatlich_8:
 							monatsbeitrag = beitrag.Betrag.Value;
 							break;
 						}

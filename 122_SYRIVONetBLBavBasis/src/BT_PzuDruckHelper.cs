@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.BavBasis
             var v =  taa.Verkaufsprodukt.FirstOrDefault();
             if (v != null) { Produkt = v.Produkt.OfType<SYRIVO.Net.DM.Bipro.Leben.BT_Produkt>().FirstOrDefault(x => x.IstBav()); }
             if ((Produkt == null)) {throw new System.Exception("Die BAV-Daten fehlen");}
-            if (Produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Direktzusage
+            if (Produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Pensionszusage
                 || Produkt.BAV.Zusage == null)
             {
                 throw new System.Exception("Die Pensionszusage-Daten fehlen oder sie sind fehlerhaft");
@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.BavBasis
             if (Zusage == null)
                 return null;
             var istGgf = IstBeherrschenderGgf();
-            if (ArtDerRueckdeckung == BT_ST_TopArt.Pan)
+            if (ArtDerRueckdeckung == BT_ST_TopArt.Barwert6a)
             {
                 if (Zusage.BarwertFirma == null)
                     return null;
@@ -153,9 +153,9 @@ namespace SYRIVO.Net.BL.BavBasis
                 // a missing old-age benefit gives null.
                 switch (altersVers?.Auszahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.Monatlich_720:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         return true;
-                    case BT_ST_Zahlungsweise.Einmalig_720:
+                    case BT_ST_Zahlungsweise.Einmalig_6:
                         return false;
                     default:
                         return null;
@@ -169,13 +169,13 @@ namespace SYRIVO.Net.BL.BavBasis
                 var witwVers = WitwenVersorgung;
                 switch (witwVers?.Auszahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.Monatlich_720:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         // A monthly survivors' pension under a TOP present value is shown as
                         // capital (false), not as annuity.
                         if (Zusage.IstTopBarwert() != true)
                             return true;
                         break;
-                    case BT_ST_Zahlungsweise.Einmalig_720:
+                    case BT_ST_Zahlungsweise.Einmalig_6:
                         return false;
                 }
                 if (Zusage.IstTopBarwert() == true)
@@ -240,8 +240,8 @@ namespace SYRIVO.Net.BL.BavBasis
                 // annuity, the annuity bought from the old capital is subtracted from the
                 // commitment scaled by the funding ratio.
                 if (alteWitwenversorgung != null &&
-                    alteWitwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720 && witwenBlm != null &&
-                    witwenBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720 && ehegatte != null &&
+                    alteWitwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && witwenBlm != null &&
+                    witwenBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && ehegatte != null &&
                     ehegatte.Geburtsdatum_DateTime != null)
                 {
                     var kapitalRenteNachRentenbeginn = BT_BavBasis.GetWitwenrenteAusKapitalNachRentenbeginn(Produkt);
@@ -289,13 +289,13 @@ namespace SYRIVO.Net.BL.BavBasis
         {
             if (versorgung != null)
             {
-                if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720 || Zusage.IstTopBarwert() == true)
+                if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || Zusage.IstTopBarwert() == true)
                 {
                     return GetKapitalAltersleistung();
                 }
                 switch (versorgung.Auszahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.Monatlich_720:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         return GetRenteAltersleistung();
                 }
             }
@@ -513,7 +513,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 {
                     // Monthly annuity under a TOP present value is compared as capital, so the
                     // commitment becomes the old-age present value.
-                    if (altersVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720 && Zusage.IstTopBarwert() == true)
+                    if (altersVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && Zusage.IstTopBarwert() == true)
                     {
                         beitragAlter = BarwertAlter;
                     }
@@ -533,7 +533,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 BT_BarwertErgebnis barwertErgebnis = Zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == ArtDerRueckdeckung);
                 if (barwertErgebnis != null)
                 {
-                    var barwert = barwertErgebnis.Barwert.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Altersversorgung);
+                    var barwert = barwertErgebnis.Barwert.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter);
                     if (barwert != null)
                     {
                         var verlaufsEintrag = barwert.Wert.FirstOrDefault();
@@ -550,7 +550,7 @@ namespace SYRIVO.Net.BL.BavBasis
             BT_BarwertErgebnis barwertErgebnis = Zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == ArtDerRueckdeckung);
             if (barwertErgebnis != null)
             {
-                var barwert = barwertErgebnis.Barwert.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Hinterbliebenenrente);
+                var barwert = barwertErgebnis.Barwert.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Tod);
                 if (barwert != null)
                 {
                     // Without an index the first entry is used; an index past the end yields 0.
@@ -574,7 +574,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 var witwenVers = WitwenVersorgung;
                 if (witwenVers != null)
                 {
-                    if (witwenVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720 && Zusage.IstTopBarwert() == true)
+                    if (witwenVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && Zusage.IstTopBarwert() == true)
                     {
                         ergebnis = GetBarwertTod(null);
                     }
@@ -594,7 +594,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 var witwenVers = WitwenVersorgung;
                 if (witwenVers != null)
                 {
-                    if (witwenVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720 &&
+                    if (witwenVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 &&
                         Zusage.IstTopBarwert() == true)
                     {
                         ergebnis = GetBarwertTod(null);
@@ -645,19 +645,19 @@ namespace SYRIVO.Net.BL.BavBasis
                     if (aktBlm == null ||
                         (((altBlm.Auszahlungsweise == aktBlm.Auszahlungsweise) &&
                           Zusage.IstTopBarwert() != true)
-                         || (altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720
+                         || (altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                              && Zusage.IstTopBarwert() == true)))
                     {
                         return altBlm.Betrag ?? 0m;
                     }
-                    if (altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720
-                        && aktBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720)
+                    if (altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
+                        && aktBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                     {
                         return BT_BavBasis.GetAlterskapitalVerrentet(Zusage);
                     }
                     if (Zusage.IstTopBarwert() == true
-                        || (altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720
-                            && aktBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720))
+                        || (altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8
+                            && aktBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6))
                     {
                         return GetKapitalAltersleistung(altBlm.Betrag ?? 0m);
                     }
@@ -686,16 +686,16 @@ namespace SYRIVO.Net.BL.BavBasis
                 var alteLeistung = 0.0m;
                 var altBlm = BisherigeWitwenversorgung;
                 if (altBlm != null && WitwenleistungAlsRente == true &&
-                    altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720)
+                    altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     alteLeistung = BT_BavBasis.GetWitwenrenteAusKapitalErstesJahr(Produkt);
                 else if (altBlm != null && WitwenleistungAlsRente == true &&
-                         altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720)
+                         altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                     alteLeistung = altBlm.Betrag ?? 0m;
                 else if (altBlm != null && WitwenleistungAlsRente == false &&
-                         altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720)
+                         altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                     alteLeistung = GetKapitalTodErstesJahr(altBlm.Betrag ?? 0m);
                 else if (altBlm != null && WitwenleistungAlsRente == false &&
-                         altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720)
+                         altBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     alteLeistung = altBlm.Betrag ?? 0m;
                 else if (altBlm != null && WitwenleistungAlsRente == null)
                     alteLeistung = altBlm.Betrag ?? 0m;
@@ -710,16 +710,16 @@ namespace SYRIVO.Net.BL.BavBasis
                 decimal alteLeistung = 0m;
                 BT_WitwenVersorgung alteWitwVers = BisherigeWitwenversorgung;
                 if (alteWitwVers != null && WitwenleistungAlsRente == true &&
-                    alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720)
+                    alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     alteLeistung = BT_BavBasis.GetWitwenrenteAusKapitalNachRentenbeginn(Produkt);
                 else if (alteWitwVers != null && WitwenleistungAlsRente == true &&
-                         alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720)
+                         alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                     alteLeistung = alteWitwVers.Betrag ?? 0m;
                 else if (alteWitwVers != null && WitwenleistungAlsRente == false &&
-                         alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720)
+                         alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                     throw new NotImplementedException("Bei Darstellung der Witwenrente als Kapital, kann die bisherige Witwenversorgung nicht als Kapital einberechnet werden.");
                 else if (alteWitwVers != null && WitwenleistungAlsRente == false &&
-                         alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720)
+                         alteWitwVers.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     alteLeistung = alteWitwVers.Betrag ?? 0m;
                 return alteLeistung;
             }
@@ -955,7 +955,7 @@ namespace SYRIVO.Net.BL.BavBasis
             
             var rzdBlm = WitwenVersorgung;
             BT_WitwenVersorgung bisherigeWitwenVersorgung;
-            if (rzdBlm != null && rzdBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720) // bei erstmaliger Darstellung der Versorgung als Gesamt-Kapital
+            if (rzdBlm != null && rzdBlm.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) // bei erstmaliger Darstellung der Versorgung als Gesamt-Kapital
             {
                 o_dat.DarstellungAlsKapital = true;
                 o_dat.ZusageAlsKapital = true;
@@ -970,14 +970,14 @@ namespace SYRIVO.Net.BL.BavBasis
                         o_dat.ZusageAlsKapital = true;
                     }
                 }
-                else if (ArtDerRueckdeckung == BT_ST_TopArt.Past || ArtDerRueckdeckung == BT_ST_TopArt.Pan)
+                else if (ArtDerRueckdeckung == BT_ST_TopArt.Barwert253 || ArtDerRueckdeckung == BT_ST_TopArt.Barwert6a)
                 {
                     o_dat.DarstellungAlsKapital = true;
                 }
             }
 
             bisherigeWitwenVersorgung = BisherigeWitwenversorgung;
-            if (bisherigeWitwenVersorgung != null && bisherigeWitwenVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720)
+            if (bisherigeWitwenVersorgung != null && bisherigeWitwenVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 o_dat.AlteTodLeistungAlsKapital = true;
             }
@@ -1080,8 +1080,8 @@ namespace SYRIVO.Net.BL.BavBasis
         public string ArtDerLeistung(BT_Versorgung versorgung)  // mtlRente: Altersversorgung, Invalienversorgung, Witwenversorgung
         {
             if (versorgung == null){ return null;}
-            if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720){return "Kapital";}
-            if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_720) { return "Mtl. Rente";}
+            if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6){return "Kapital";}
+            if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8) { return "Mtl. Rente";}
             return null;
         }
         public List<BT_TerminWert> GetBeitraegeZurRueckdeckungsversicherung()
@@ -1090,7 +1090,7 @@ namespace SYRIVO.Net.BL.BavBasis
             // Without any course entries no premiums exist; amounts are rounded to tens in place.
             if (Produkt.Verlauf.Any())
             {
-                list = Produkt.BeitraegeAnno(BT_TerminWert.BT_Zeitraum.Monatlich_12);
+                list = Produkt.BeitraegeAnno(BT_TerminWert.BT_Zeitraum.MonatImKalenderjahr);
             }
             else
             {
@@ -1127,15 +1127,15 @@ namespace SYRIVO.Net.BL.BavBasis
                     var verlaufvor = bundlaufvor.Verlaufseintrag.ElementAtOrDefault(idx);
                     if (verlaufvor != null)
                     {
-                        out1.EinkommenVorUmwandlung = verlaufvor.GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.UebrigesEinkommen_1155).Wert;
+                        out1.EinkommenVorUmwandlung = verlaufvor.GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen).Wert;
                         out1.SteuerVorUmwandlung = verlaufvor.GesamteSteuer();
                     }
                     var verlaufnach = bundlaufnach.Verlaufseintrag.ElementAtOrDefault(idx);
                     if (verlaufnach != null)
                     {
-                        out1.EinkommenNachUmwandlung = verlaufnach.GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.UebrigesEinkommen_1155).Wert;
+                        out1.EinkommenNachUmwandlung = verlaufnach.GetNettoEinkommenEintrag(BT_ST_NettoeinkommenEintrag.ZuVersteuerndesEinkommen).Wert;
                         out1.SteuerNachUmwandlung = verlaufnach.GesamteSteuer();
-                        out1.Umwandlung = verlaufnach.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Entgeltumwandlung_11);
+                        out1.Umwandlung = verlaufnach.VersorgungsBeitragAnnoKunde(BT_ST_RechtlicheGestaltung.Entgeltumwandlung);
                     }
                 }
                 // Relief is tax before minus tax after conversion; with 3,000 before, 2,400 after
@@ -1222,8 +1222,8 @@ namespace SYRIVO.Net.BL.BavBasis
                 return ausgabe;
             }
 
-            var barwertHandelsbilanz = Zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == BT_ST_TopArt.Past);
-            var barwertSteuerbilanz = Zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == BT_ST_TopArt.Pan);
+            var barwertHandelsbilanz = Zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == BT_ST_TopArt.Barwert253);
+            var barwertSteuerbilanz = Zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == BT_ST_TopArt.Barwert6a);
 
             BT_BarwertErgebnis barwert;
             // The steuerbilanz flag selects the Past result and the handelsbilanz call selects
@@ -1424,10 +1424,10 @@ namespace SYRIVO.Net.BL.BavBasis
             // value, whatever the balance rows contain.
             if (altersVers != null)
             {
-                if (altersVers.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_720)
+                if (altersVers.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     ausgabe.Pensionsrueckstellung =
-                        Zusage.GetAltersrentenbarwert(BT_ST_TopArt.Past);
+                        Zusage.GetAltersrentenbarwert(BT_ST_TopArt.Barwert253);
                 }
             }
 
@@ -1471,7 +1471,7 @@ namespace SYRIVO.Net.BL.BavBasis
             BT_AltersVersorgung av = Altersversorgung;
             DateTime? altersbeginnerreicht = null;
             if(Altersleistungsbeginn != null){ altersbeginnerreicht = Altersleistungsbeginn.Termin_DateTime;}
-            if(av != null) if(av.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_720)
+            if(av != null) if(av.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 if (altersbeginnerreicht != null)
                     if (Produkt.Ablauf_DateTime != null)
                         if(altersbeginnerreicht.Value.Date < Produkt.Ablauf_DateTime.Value.Date)

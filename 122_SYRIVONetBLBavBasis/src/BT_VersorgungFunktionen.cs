@@ -102,18 +102,18 @@ namespace SYRIVO.Net.BL.BavBasis
 			{
 				try
 				{
-					if (steigerung.Art == BT_ST_SteigerungArt.Absolut)
+					if (steigerung.Art == BT_ST_SteigerungArt.SteigerungInEur)
 					{   // Steigerungsbetrag
 						ergebnis = zusagebetrag + (steigerung.Wert ?? 0) * anzahlSteigerungen;
 					}
-					else if (steigerung.Art == BT_ST_SteigerungArt.Eigener_Wert)
+					else if (steigerung.Art == BT_ST_SteigerungArt.SteigerungInProzentAltersleistung)
 					{
 						// The percentage always refers to the retirement base amount, whatever the
 						// benefit type. Example: base 1000 and Wert 2 give 20 per increase.
 						decimal steigerungsBetrag = ((GetSteigerungsbasis(versorgung) * steigerung.Wert) / festeWerte) ?? 0;
 						ergebnis = zusagebetrag + steigerungsBetrag * anzahlSteigerungen;
 					}
-					else if (steigerung.Art == BT_ST_SteigerungArt.Exponentiell)
+					else if (steigerung.Art == BT_ST_SteigerungArt.SteigerungInProzent)
 					{   // Exponentielle Steigerung: z.B. 7,12% von Betrag jedes Jahr
 						// Example: Wert 7.12 gives 1.0712 per year. After 3 increases, 1000
 						// becomes about 1229.17. The double power can lose precision, and

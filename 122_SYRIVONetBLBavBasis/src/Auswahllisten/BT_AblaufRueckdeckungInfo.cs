@@ -27,17 +27,17 @@ namespace SYRIVO.Net.BL.BavBasis.Auswahllisten
         /// </summary>
         public static BT_AblaufRueckdeckungInfo Gleich
         {
-            get { return new BT_AblaufRueckdeckungInfo("Gleich (Alters-)Leistungsbeginn","Gleich",BT_ST_AblaufRueckdeckung.Gleich); }
+            get { return new BT_AblaufRueckdeckungInfo("Gleich (Alters-)Leistungsbeginn","Gleich",BT_ST_AblaufRueckdeckung.GleichLeistungsbeginn); }
         }
 
         public static BT_AblaufRueckdeckungInfo Spaetestens
         {
-            get { return new BT_AblaufRueckdeckungInfo("Spätestens (Alters-)Leistungsbeginn","Spaetestens",BT_ST_AblaufRueckdeckung.Spaetestens); }
+            get { return new BT_AblaufRueckdeckungInfo("Spätestens (Alters-)Leistungsbeginn","Spaetestens",BT_ST_AblaufRueckdeckung.SpaetestensLeistungsbeginn); }
         }
 
         public static BT_AblaufRueckdeckungInfo Fruehestens
         {
-            get { return new BT_AblaufRueckdeckungInfo("Frühestens (Alters-)Leistungsbeginn","Fruehestens",BT_ST_AblaufRueckdeckung.Fruehestens); }
+            get { return new BT_AblaufRueckdeckungInfo("Frühestens (Alters-)Leistungsbeginn","Fruehestens",BT_ST_AblaufRueckdeckung.FruehestensLeistungsbeginn); }
         }
 
         #endregion
@@ -72,14 +72,14 @@ namespace SYRIVO.Net.BL.BavBasis.Auswahllisten
                     return new List<BT_AuswahlEintrag<string>>() { Spaetestens.Auswahleintrag, Fruehestens.Auswahleintrag };
                 }
                 //Einmalbeitrag
-                if (zusage.TarifOptimierung!=null && zusage.TarifOptimierung.Beitrag!=null && zusage.TarifOptimierung.Beitrag.Zahlungsweise==BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (zusage.TarifOptimierung!=null && zusage.TarifOptimierung.Beitrag!=null && zusage.TarifOptimierung.Beitrag.Zahlungsweise==BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     return new List<BT_AuswahlEintrag<string>>() { Spaetestens.Auswahleintrag, Fruehestens.Auswahleintrag };
                 }
                 // A one-off widow's payment counts only when its amount or percentage is above
                 // zero; a missing value is treated as 0, so an empty payout does not narrow the
                 // list.
-                if (wv!=null && wv.Auszahlungsweise==BT_ST_Zahlungsweise.Einmalzahlung && ((wv.Betrag??0)>0 || (wv.Prozentsatz??0)>0))
+                if (wv!=null && wv.Auszahlungsweise==BT_ST_Zahlungsweise.Einmalig_6 && ((wv.Betrag??0)>0 || (wv.Prozentsatz??0)>0))
                 {
                     return new List<BT_AuswahlEintrag<string>>() { Spaetestens.Auswahleintrag, Fruehestens.Auswahleintrag };
                 }

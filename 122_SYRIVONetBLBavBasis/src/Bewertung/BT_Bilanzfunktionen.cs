@@ -216,14 +216,14 @@ namespace SYRIVO.Net.BL.BavBasis.Bewertung
 
         public bool IstKapitalauszahlung()
         {
-            return this.Altersversorgung != null && this.Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.KapitalOderStundung;
+            return this.Altersversorgung != null && this.Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6;
         }
 
         public bool IstRentenauszahlung()
         {
             // Any payout other than capital or deferral counts as a pension; without retirement
             // provision data, it is neither.
-            return this.Altersversorgung != null && this.Altersversorgung.Auszahlungsweise != BT_ST_Zahlungsweise.KapitalOderStundung;
+            return this.Altersversorgung != null && this.Altersversorgung.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6;
         }
 
         #endregion
@@ -413,7 +413,7 @@ namespace SYRIVO.Net.BL.BavBasis.Bewertung
         {
             // The history after pension start is always read for scenario Zwei, whatever the
             // contract's scenario is.
-            var szenario = BT_ST_Szenario.Zwei;
+            var szenario = BT_ST_Szenario.Szenario2_2;
 
             var aktivwertNachRentenbeginnVerlauf = this.Produkt.Verlauf.FirstOrDefault(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.AktivwerteGesamtIm_239 && x.UeberschussSatzTyp == szenario);
             return aktivwertNachRentenbeginnVerlauf;

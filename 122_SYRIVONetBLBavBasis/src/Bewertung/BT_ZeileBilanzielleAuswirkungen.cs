@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.BavBasis.Bewertung
 			if (rentenbeginn.liegtZeitlichVor(Termin))
 			{
 				var rente = vers;
-				var nurEine = rente.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.einmalig;
+				var nurEine = rente.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6;
 
 				// Es ist Rentenbeginn im aktuellen Jahr
 				if (Termin.Year == rentenbeginn.Year)

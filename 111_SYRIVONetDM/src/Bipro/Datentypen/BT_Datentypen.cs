@@ -1287,6 +1287,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         PremiumUnterstuetzung_19,
         [System.Runtime.Serialization.EnumMember(Value="ZuKonKapital_35")]
         ZuKonKapital_35,
+        [System.Runtime.Serialization.EnumMember(Value="Risikoversicherung_als_RDV")]
+        Risikoversicherung_als_RDV,
+        [System.Runtime.Serialization.EnumMember(Value="keine_Kapitalisierung_in_der_Handelsbilanz")]
+        keine_Kapitalisierung_in_der_Handelsbilanz,
+        [System.Runtime.Serialization.EnumMember(Value="Vollstaendige_Verrentung_des_BBK")]
+        Vollstaendige_Verrentung_des_BBK,
+        [System.Runtime.Serialization.EnumMember(Value="GarantievariantePensionsplan")]
+        GarantievariantePensionsplan,
     }
     
     /// <summary>
@@ -1371,6 +1379,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ZVS,
         [System.Runtime.Serialization.EnumMember(Value="ZusatzBausteinRisiko")]
         ZusatzBausteinRisiko,
+        [System.Runtime.Serialization.EnumMember(Value="NA")]
+        NA,
     }
     
     /// <summary>

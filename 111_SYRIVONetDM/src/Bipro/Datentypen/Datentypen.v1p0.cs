@@ -88,6 +88,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Mittel,
         [System.Runtime.Serialization.EnumMember(Value="HochrechnungszinsSatz")]
         HochrechnungszinsSatz,
+        [System.Runtime.Serialization.EnumMember(Value="Altzusage_1")]
+        Altzusage_1,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is

@@ -620,6 +620,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         GesetzlicherRentenbeginn,
         [System.Runtime.Serialization.EnumMember(Value="Standard")]
         Standard,
+        [System.Runtime.Serialization.EnumMember(Value="FestesDatum")]
+        FestesDatum,
     }
 
     /// <summary>
@@ -643,6 +645,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Earnings,
         [System.Runtime.Serialization.EnumMember(Value="ReineRALDATOR")]
         ReineRALDATOR,
+        [System.Runtime.Serialization.EnumMember(Value="Hinterbliebenenrente")]
+        Hinterbliebenenrente,
     }
 
     /// <summary>
