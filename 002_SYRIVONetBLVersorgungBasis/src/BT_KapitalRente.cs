@@ -146,6 +146,12 @@ namespace SYRIVO.Net.BL.VersorgungBasis
             return Math.Round(mtlRente / rente * 100000M, 0);
         }
 
+        public static decimal KapitalAusMtlRente(int? alter, BT_ST_Geschlecht? geschlecht, decimal mtlRente)
+        {
+            // The inverse of MtlRenteAusKapital by age, without a reduction factor.
+            return KapitalAusMtlRente(alter, geschlecht, mtlRente, 1m);
+        }
+
         public static decimal KapitalAusMtlRente(int? alter, BT_ST_Geschlecht? geschlecht, decimal mtlRente, decimal? kuerzung)
         {
             var rente = MtlRente(alter, geschlecht);

@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// ermittelt den bestehenden Arbeitgeber-Beitrag des 'bestehenden' UK/P/Z-Vertrags
         /// </summary>
-        public static decimal GetBestehendenPzuUkBeitragAG(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw)
+        public static decimal GetBestehendenPzuUkBeitragAG(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             if (_analysePartnerDaten == null)
                 return decimal.Zero;
@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// ermittelt den bestehenden Arbeitnehmer-Beitrag des 'bestehenden' UK/P/Z-Vertrags
         /// </summary>
-        public static decimal GetBestehendenPzuUkBeitragAN(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw)
+        public static decimal GetBestehendenPzuUkBeitragAN(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             if (_analysePartnerDaten == null)
                 return decimal.Zero;
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// ermittelt den bestehenden Arbeitgeber-Beitrag des 'bestehenden' DV-/PK-/PF-Vertrags
         /// </summary>
-        public static decimal GetBestehendenDvPkPfBeitragAG(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw)
+        public static decimal GetBestehendenDvPkPfBeitragAG(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             decimal anBeitrag, agBeitrag;
             
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// ermittelt den bestehenden Arbeitnehmer-Beitrag des 'bestehenden' DV-/PK-/PF-Vertrags
         /// </summary>
-        public static decimal GetBestehendenDvPkPfBeitragAN(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw)
+        public static decimal GetBestehendenDvPkPfBeitragAN(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             decimal anBeitrag, agBeitrag;
 
@@ -387,7 +387,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// ermittelt den bestehenden Arbeitgeber-Beitrag des 'bestehenden' 40b-Vertrags
         /// </summary>
-        public static decimal GetBestehendenDv40bBeitragAG(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw)
+        public static decimal GetBestehendenDv40bBeitragAG(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             decimal anBeitrag, agBeitrag;
 
@@ -399,8 +399,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// <summary>
         /// ermittelt den bestehenden Arbeitnehmer-Beitrag des 'bestehenden' 40b-Vertrags
         /// </summary>
-        public static decimal GetBestehendenDv40bBeitragAN(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw,
-            bool? _ausSonderzahlung)
+        public static decimal GetBestehendenDv40bBeitragAN(this BT_AnalysePartnerDaten _analysePartnerDaten, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Jaehrlich_1,
+            bool? _ausSonderzahlung = null)
         {
             decimal anBeitrag, agBeitrag;
 
@@ -421,7 +421,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             return anBeitrag;
         }
 
-        public static decimal GetBestehendenWertkontoBeitragAN(this BT_AnalysePartnerDaten analysePartnerDaten, BT_ST_Zahlungsweise zw)
+        public static decimal GetBestehendenWertkontoBeitragAN(this BT_AnalysePartnerDaten analysePartnerDaten, BT_ST_Zahlungsweise zw = BT_ST_Zahlungsweise.Jaehrlich_1)
         {
             decimal anBeitrag, agBeitrag;
 

@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.BavBasis
 				}
 				// The KV rate is halved. PV uses the employer rate directly and is shown with
 				// three decimals.
-				return text += string.Format(", KV {0:N2}%, PV {1:N3}%)", BT_SozVers.BeitragssatzKV(Produkt.Beginn_DateTime.Value, p_NurKV: false) / 2m, BT_SozVers.BeitragssatzPflegeAG(Produkt.Beginn_DateTime.Value, null));
+				return text += string.Format(", KV {0:N2}%, PV {1:N3}%)", BT_SozVers.BeitragssatzKV(Produkt.Beginn_DateTime.Value, _ermaessigt: false) / 2m, BT_SozVers.BeitragssatzPflegeAG(Produkt.Beginn_DateTime.Value, null));
 			}
 		}
 
