@@ -4,6 +4,8 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 namespace SYRIVO.Net.BL.BavBasis
@@ -478,13 +480,13 @@ namespace SYRIVO.Net.BL.BavBasis
                 {
                     switch (this.Szenario.Value)
                     {
-                        case BT_ST_Szenario.Ungünstig:
+                        case BT_ST_Szenario.Szenario1_1:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_1);
                         case BT_ST_Szenario.Mittel:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_2);
-                        case BT_ST_Szenario.Günstig:
+                        case BT_ST_Szenario.Szenario3_3:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_3);
-                        case BT_ST_Szenario.Basis:
+                        case BT_ST_Szenario.Szenario4_4:
                             return WertZuSchluessel(GES_KAPITALABFINDUNG_4);
                     }
                 }
@@ -512,13 +514,13 @@ namespace SYRIVO.Net.BL.BavBasis
                 {
                     switch (Szenario.Value)
                     {
-                        case BT_ST_Szenario.Ungünstig:
+                        case BT_ST_Szenario.Szenario1_1:
                             return WertZuSchluessel(GES_RENTE_MTL_1);
                         case BT_ST_Szenario.Mittel:
                             return WertZuSchluessel(GES_RENTE_MTL_2);
-                        case BT_ST_Szenario.Günstig:
+                        case BT_ST_Szenario.Szenario3_3:
                             return WertZuSchluessel(GES_RENTE_MTL_3);
-                        case BT_ST_Szenario.Basis:
+                        case BT_ST_Szenario.Szenario4_4:
                             return WertZuSchluessel(GES_RENTE_MTL_4);
                     }
                 }

@@ -787,6 +787,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Jaehrlich_5,
         [System.Runtime.Serialization.EnumMember(Value="Rente")]
         Rente,
+        [System.Runtime.Serialization.EnumMember(Value="Gewichtung_09")]
+        Gewichtung_09,
     }
 
     /// <summary>
