@@ -6,10 +6,8 @@ using System.Linq;
 using System.Xml.Serialization;
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Eigenschaften;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.MatheFunktionen;
-using SYRIVO.Net.BL.OffeneVertraege;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
@@ -18,19 +16,14 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.Wkhs;
-using SYRIVO.Net.DM.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.BL.Unfall;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.CloudAntrag;
 
 namespace SYRIVO.Net.BL.Leben
 {

@@ -6,14 +6,12 @@ using System.Text;
 using System.Text.RegularExpressions;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Properties;
-using SYRIVO.Net.BL.Leben.DM;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Ausnahmen;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro;
@@ -21,8 +19,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Schnittstelle.XMLAufrufNachEvlarex;
-using SYRIVO.Net.BL.Leben.Normung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 namespace SYRIVO.Net.BL.Leben
 {
     public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden

@@ -18,12 +18,9 @@ using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.BL.BiproProtokollierung;
 using SYRIVO.Net.Global.IO;
-using SYRIVO.Net.BL.LebenBasis.Aufnahmestrecke;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.SonstigeFunktionen;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
@@ -31,7 +28,7 @@ using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.Leben
 {
-    public class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
+    public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
     {
         #region ***   Methoden         ***
 

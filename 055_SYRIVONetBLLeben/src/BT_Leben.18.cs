@@ -4,53 +4,30 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
-using SYRIVO.Helper.Common.Anonymisierung;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
-using SYRIVO.Net.BL.Basis.BT_Exceptions;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Leistung;
 using SYRIVO.Net.BL.MatheFunktionen;
-using SYRIVO.Net.BL.Reporting;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.Versorgungsbilanz;
 
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Global.Details;
-using SYRIVO.Net.DM.Leben;
-using SYRIVO.Net.DM.Leben.Anrede;
-using SYRIVO.Net.DM.Leben.Version;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Leben.VUPreis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 
-using SYRIVO.Net.Global.String;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.Global.Encoding;
-using SYRIVO.Net.Global.Web;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Berater;
-using SYRIVO.Net.BL.Unfall;
-using SYRIVO.Net.BL.Unfall.Reporting;
-using SYRIVO.Net.BL.Unfall.Statistik;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.Hilfsdienste;
-using SYRIVO.Net.BL.Wissensdatenbank;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Global;
 
 using System.ServiceModel;
-using SYRIVO.Net.BL.LebenBasis.KapitalAnderung;
-using SYRIVO.Net.BL.LebenBasis.KapitalAnderung.DM;
-using SYRIVO.Net.BL.LebenBasis.KapitalAnderung.Reporting;
 
 namespace SYRIVO.Net.BL.Leben
 {

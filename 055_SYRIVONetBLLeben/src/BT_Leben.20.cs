@@ -3,12 +3,9 @@ using System.Linq;
 using System.ServiceModel;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Bestandsaktion;
 using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Leben.Unfall;
-using SYRIVO.Net.BL.Leben.Unfall.Produkt;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
@@ -17,16 +14,12 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.SteuerRechner;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.ExceptionHelper;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Net.Global.WinCm;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.Global.Tools;
 
 using CloudAntrag = SYRIVO.Net.CloudAntrag;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
@@ -35,7 +28,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 
-using SYRIVO.Net.BL.Basis.Globals;
 
 namespace SYRIVO.Net.BL.Leben {
 

@@ -4,16 +4,12 @@ namespace SYRIVO.Net.BL.Leben
   using System.Collections.Generic;
   using System.Linq;
   using SYRIVO.Net.BL.Basis;
-  using SYRIVO.Net.BL.Basis.Logging;
   using SYRIVO.Net.BL.Benutzerverwaltung;
   using SYRIVO.Net.BL.LebenBasis;
   using SYRIVO.Net.BL.LebenBasis.Beratungsbogen;
-  using SYRIVO.Net.BL.LebenBasis.Preisanpassung;
   using SYRIVO.Net.BL.MatheFunktionen;
-  using SYRIVO.Net.BL.NVG;
   using SYRIVO.Net.BL.SteuerRechner;
   using SYRIVO.Net.BL.Versorgungsanalyse;
-  using SYRIVO.Net.BL.Versorgungsanalyse.Berechnung;
   using SYRIVO.Net.DM;
   using SYRIVO.Net.DM.Basis;
   using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -21,18 +17,9 @@ namespace SYRIVO.Net.BL.Leben
   using SYRIVO.Net.DM.Bipro.Datentypen;
   using SYRIVO.Net.DM.Bipro.Leben;
   using SYRIVO.Net.DM.Bipro.Partner;
-  using SYRIVO.Net.DM.Bipro.SteuerRechner;
   using SYRIVO.Net.DM.Bipro.Tarifierung;
-  using SYRIVO.Net.DM.Bipro.Tarifierung.AbLeben;
-  using SYRIVO.Net.DM.Bipro.Uberschuss;
-  using SYRIVO.Net.DM.Dokument;
   using SYRIVO.Net.DM.Zendelio.Allgemein;
-  using SYRIVO.Net.DM.SteuerRechner;
-  using SYRIVO.Net.DruckausgabeSteuerung;
-  using SYRIVO.Net.Global.Arbeitsumgebung;
-  using SYRIVO.Net.Global.Datentypen;
   using SYRIVO.Net.Global.Meldung;
-  using SYRIVO.Net.UnfallWebService;
   using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
   using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 

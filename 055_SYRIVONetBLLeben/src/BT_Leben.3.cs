@@ -3,47 +3,25 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Bipro;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Differenz;
 using SYRIVO.Net.Global.Version;
 
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Interessenten;
-using SYRIVO.Net.DM.Bipro.Kalkulationsdaten;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
-using SYRIVO.Net.DM.DAO.Allgemein;
-using SYRIVO.Net.DM.Zendelio.AbgabeAdmin;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Tool;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.DAO.Leben;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Adapter;
-using SYRIVO.Net.BL.Basis.Adapter.Allgemein;
-using SYRIVO.Net.BL.Basis.Funktionen;
-using SYRIVO.Net.BL.Basis.GDV;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.DruckausgabeSteuerung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.MatheFunktionen;
-using SYRIVO.Net.BL.MatheFunktionen.Allgemein;
-using SYRIVO.Net.BL.MatheFunktionen.ProzentTabellen;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.BENRengine;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.RisikoabsicherungEngine;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.RDa;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.HypothetischeRente;
-using SYRIVO.Net.BL.Versorgungsanalyse.Vermittlungserfolg;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Helper.Common;

@@ -9,7 +9,6 @@ namespace SYRIVO.Net.BL.Leben
     using System.Linq;
     using System.Text;
     using System.Xml;
-    using SYRIVO.Common;
     using SYRIVO.Helper.Common;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.Basis.KVWebServiceTest;
@@ -27,6 +26,7 @@ namespace SYRIVO.Net.BL.Leben
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Meldung;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     #endregion
 

@@ -4,16 +4,12 @@ using System.Linq;
 
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Anforderungsstruktur;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Rentenkomponentenanforderung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Tarifierungsanfordernugsstruktur;
 
 using SYRIVO.Net.Global.Meldung;
 
@@ -32,14 +28,8 @@ namespace SYRIVO.Net.BL.Leben
     /// aligns attached health and accident cover with the life contract, runs entry checks and
     /// corrections, and carries over risk surcharges.
     /// </summary>
-    public class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
+    public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
     {
-        /// <summary>
-        /// Counts nested calls of AktionenVorRechnung to limit the repeat below; it goes back to
-        /// zero at the end of each outermost run.
-        /// </summary>
-        private int AnzahlAufrufeAktionenVorRechnung = 0;
-
         public virtual void AktionenVorRechnung()
         {
             AnzahlAufrufeAktionenVorRechnung++;

@@ -11,20 +11,14 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.CloudService;
-using SYRIVO.Net.Global.ExceptionHandling;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.MeldungsTexte;
-using SYRIVO.Net.Global.StatistikGlobal;
 
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Basis.CodeGenerator;
 
 using SYRIVO.Net.BL.MatheFunktionen;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 
-using SYRIVO.Net.DM.Zendelio.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -32,7 +26,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Geraete;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Allgemein;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Helper.Common.Helper;
-using SYRIVO.Helper.Common.Helper.Math;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
@@ -11,10 +9,7 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Zusammenfassung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.DMS.TAA.Leben;
-using SYRIVO.Net.Global.BiproMock;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 
@@ -25,8 +20,6 @@ namespace SYRIVO.Net.BL.Leben
     /// </summary>
     public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
     {
-        private decimal? hinterbliebenenEuro = null;
-
         private void SetBuzcMaxEndalter(DM.Bipro.Leben.BT_Elementarprodukt _ep, DM.Bipro.Partner.BT_Person _person)
         {
             // Only income protection products get a maximum end age; without a profession or

@@ -16,6 +16,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 
 using System;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.Leben
 {
