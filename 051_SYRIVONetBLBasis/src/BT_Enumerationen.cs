@@ -142,7 +142,9 @@ namespace SYRIVO.Net.BL.Basis
             VollstaendigerAntrag,
             Individuell,
             AusgabeseitenSteuerSVAnalyse,
-            VerbraucherinformationenGemaessVVG
+            VerbraucherinformationenGemaessVVG,
+            Einseitig,
+            Zweiseitig,
         }
 
         public enum BT_UmfangAusgabeBeratung
@@ -252,7 +254,19 @@ namespace SYRIVO.Net.BL.Basis
             MM_JALRIRIO,
             LOTSE_JALRIRIO,
             AppBu,
-            BRASANOR
+            BRASANOR,
+            ElriVan,
+            Integration,
+            Interessent,
+            Partner,
+            PelvoTor,
+            Rentenbezug,
+            Selbstinformation,
+            StarterCenter,
+            Versorgungsinformation,
+            WEB_WS_IxleVik,
+            WEB_WS_SydaTo,
+            WebService,
         }
 
         /// <summary>
@@ -449,6 +463,24 @@ namespace SYRIVO.Net.BL.Basis
             Sonstiges_MVTZverbSchaeden,
             VumaAntrag,
             ZVAbfrage,
+            ANSonstigeVereinbarung,
+            ANStartseite,
+            Antragsdokument_vorspann,
+            BestaetigungBeratungsverzicht,
+            BestaetigungUebernahmeBeratung,
+            BestaetigungZahlungsweise,
+            DrSelbstbehalt,
+            Kundenwunsch,
+            LFQualitaetsSicherungToolDateien,
+            LeistungsfallArbeitnehmerInformation,
+            LeistungsfallErgaenzungArbeitnehmerInformation,
+            NichtProtokollieren,
+            PrognoseEinleitung,
+            ZentaTorLVDisclaimer,
+            ZentaTorNPFDisclaimer,
+            ZielerfuellungBeratungsprotokoll,
+            ZielerfuellungEinstiegsseite,
+            bAVAuslagerungVerpfaendungserklaerung,
         }
 
         public enum Sparte

@@ -40,11 +40,11 @@ namespace SYRIVO.Net.BL.Leben {
 			// accepted; anything else is an internal error, checked before the null test so that
 			// it throws even without product IDs.
 			if (_versArt != BT_ST_Versorgungsart.Alter &&
-						_versArt != BT_ST_Versorgungsart.Bu) {
+						_versArt != BT_ST_Versorgungsart.Berufsunfaehigkeit) {
 				throw new ArgumentException("interner Fehler in Leben.WandelBiproLebenProdukteInVersorgungsbausteine: nur Alter oder BU erlaubt", "_versArt");
 			}
-			if (_zw != BT_ST_Zahlungsweise.monatlich &&
-						_zw != BT_ST_Zahlungsweise.einmalig) {
+			if (_zw != BT_ST_Zahlungsweise.Monatlich_8 &&
+						_zw != BT_ST_Zahlungsweise.Einmalig_6) {
 				throw new ArgumentException("interner Fehler in Leben.WandelBiproLebenProdukteInVersorgungsbausteine: nur monatlich oder einmalig erlaubt", "_zw");
 			}
 			var ret = new List<BT_VorhandenerVersorgungsbaustein>();
@@ -68,8 +68,8 @@ namespace SYRIVO.Net.BL.Leben {
 				}
 				// Disability cover is always valued as a monthly pension, so the caller's payment
 				// mode is overridden for this product and for every later product in the loop.
-				if (_versArt == BT_ST_Versorgungsart.Bu) {
-					_zw = BT_ST_Zahlungsweise.monatlich;
+				if (_versArt == BT_ST_Versorgungsart.Berufsunfaehigkeit) {
+					_zw = BT_ST_Zahlungsweise.Monatlich_8;
 					// garantierte BU-Rente
 					var rlv = GarantierteBURenteMtl(prod) ?? 0;
 					// auch Bonusrente addieren
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.Leben {
 					}
 					vers_wert_decimal = rlv;
 				} else {
-					if (_zw == BT_ST_Zahlungsweise.monatlich) {
+					if (_zw == BT_ST_Zahlungsweise.Monatlich_8) {
 						var sz = GetSzenario();
 						// An unparsable pension amount counts as 0; the product is then dropped
 						// unless top-up payments bring its value above 0.
@@ -108,13 +108,13 @@ namespace SYRIVO.Net.BL.Leben {
 				}
 				// Products whose value is 0 or less yield no component at all.
 				if (vers_wert_decimal > 0) {
-					BT_ST_RechtlicheGestaltung recht = BT_ST_RechtlicheGestaltung.NichtDefiniert;
+					BT_ST_RechtlicheGestaltung recht = BT_ST_RechtlicheGestaltung.Unbekannt;
 					if (leistung.Produktattribut.Contains(BT_ST_Produktattribut.Zulageberechtigt)) {
 						// #4629
-						recht = BT_ST_RechtlicheGestaltung.BasisrentevertragAv10;
+						recht = BT_ST_RechtlicheGestaltung.BasisRente;
 					} else if (leistung.Produktattribut.Contains(BT_ST_Produktattribut.Unfallrente)) {
 						// AV 4940
-						recht = BT_ST_RechtlicheGestaltung.UnfallrentevertragAv7;
+						recht = BT_ST_RechtlicheGestaltung.ZulagenRente;
 						BT_ZulagenRente ze = leistung as BT_ZulagenRente;
 						if (ze != null && prod.Beginn_DateTime != null && prod.Ablauf_DateTime != null) {
 							BT_ST_Foerderungsberechtigung? foerdBerechtigt = null;
@@ -137,10 +137,10 @@ namespace SYRIVO.Net.BL.Leben {
 							}
 							if (zendelio != null) {
 								for (int jahr = prod.Beginn_DateTime.Value.Year; jahr <= prod.Ablauf_DateTime.Value.Year; jahr++) {
-									var netEins = zendelio.GetVerlaufseintrag(BT_ST_Zahlungsweise.jaehrlich, jahr);
+									var netEins = zendelio.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, jahr);
 									if (netEins != null) {
 										// förderfähigen Höchstbeitrag ermitteln
-										decimal gruenzHoehe = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.jaehrlich, foerdBerechtigt);
+										decimal gruenzHoehe = BT_ZulagenGroessen.GesBeitragFuerMaxSteuer(jahr, BT_ST_Zahlungsweise.Jaehrlich_1, foerdBerechtigt);
 										// tatsächliche Beiträge inkl. Zulagen summieren
 										decimal gruenzGesamtHoehe = netEins.VersorgungsBeitraegeMitKundenZulagen().Sum(
 											(_versBtrg) => _versBtrg.BeitragAnno());
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.Leben {
 										// the customer allowance is added to the actual total,
 										// which lowers the share.
 										if (ze.ZulagenDaten != null && ze.ZulagenDaten.Verrechnungsmodell != true) {
-											gruenzGesamtHoehe += netEins.GesZulageKunde(BT_ST_Zahlungsweise.jaehrlich);
+											gruenzGesamtHoehe += netEins.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
 										}
 										// The spouse's contributions and allowances count only
 										// when the spouse is indirectly entitled and is to be
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.Leben {
 										if (foerdBerechtigt == BT_ST_Foerderungsberechtigung.Antragsteller_und_Partner) {
 											gruenzGesamtHoehe += netEins.VersorgungsBeitraegeMitPartnerZulagen().Sum((_versBtrg) => _versBtrg.BeitragAnno());
 											if (ze.ZulagenDaten != null && ze.ZulagenDaten.Verrechnungsmodell != true) {
-												gruenzGesamtHoehe += netEins.GesZulagePartner(BT_ST_Zahlungsweise.jaehrlich);
+												gruenzGesamtHoehe += netEins.GesZulagePartner(BT_ST_Zahlungsweise.Jaehrlich_1);
 											}
 										}
 										if (gruenzGesamtHoehe > gruenzHoehe) {
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.Leben {
 									// places, is added as its own monthly component with undefined
 									// legal form. Example: 500 with a share of 0.8 gives 100 here
 									// and leaves 400 for the subsidised component.
-									ret.Add(new BT_VorhandenerVersorgungsbaustein() { ArtID = _versArt, Auszahlungsweise = BT_ST_Zahlungsweise.monatlich, Wert = Math.Round(vers_wert_decimal * (1 - anteil), 2), RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.NichtDefiniert, });
+									ret.Add(new BT_VorhandenerVersorgungsbaustein() { ArtID = _versArt, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Wert = Math.Round(vers_wert_decimal * (1 - anteil), 2), RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Unbekannt, });
 									vers_wert_decimal = Math.Round(vers_wert_decimal * anteil, 2);
 								}
 							}
@@ -187,19 +187,19 @@ namespace SYRIVO.Net.BL.Leben {
 					} else if (prod.BAV != null) {
 						switch (prod.BAV.Durchfuehrungsweg) {
 							case BT_ST_Durchfuehrungsweg.Direktversicherung:
-								recht = BT_ST_RechtlicheGestaltung.DirektversicherungAV1;
+								recht = BT_ST_RechtlicheGestaltung.Direktversicherung3_63;
 								break;
-							case BT_ST_Durchfuehrungsweg.AnteilsfinanzierungBasisVers:
-								recht = BT_ST_RechtlicheGestaltung.AnteilsgestaltungAv4;
+							case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
+								recht = BT_ST_RechtlicheGestaltung.Unterstuetzungskasse;
 								break;
 							case BT_ST_Durchfuehrungsweg.Pensionsfonds:
-								recht = BT_ST_RechtlicheGestaltung.PensionsfondsAv5;
+								recht = BT_ST_RechtlicheGestaltung.Pensionsfonds;
 								break;
 							case BT_ST_Durchfuehrungsweg.Pensionskasse:
-								recht = BT_ST_RechtlicheGestaltung.PensionskasseAv3;
+								recht = BT_ST_RechtlicheGestaltung.Pensionskasse;
 								break;
-							case BT_ST_Durchfuehrungsweg.UnmittelbareZusage:
-								recht = BT_ST_RechtlicheGestaltung.DirektzusageAv2;
+							case BT_ST_Durchfuehrungsweg.Pensionszusage:
+								recht = BT_ST_RechtlicheGestaltung.Pensionszusage;
 								break;
 							default:
 								break;
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.Leben {
 						rKeyBT_1.SetValue("ElmevexPath", Path.Combine(_pfad, "ELMEVEX"));
 						// Only the online application type has the tool contact the service; every
 						// other type writes 0 explicitly so that an earlier 1 does not persist.
-						if (BT_Version.GetBTAnwendungsTyp() == AnwendungsTyp.BT_ONLINE) {
+						if (BT_Version.GetBTAnwendungsTyp() == AnwendungsTyp.Online) {
 							rKeyBT_1.SetValue("Terminalserver", 1, RegistryValueKind.DWord);
 							Log4BT.Info(BT_LogBereich.BTLOG_BL, "SetBtPlusReg: Terminalserver auf 1 -> kontaktiert den MELTENEX Dienst ");
 						} else {
@@ -364,8 +364,8 @@ namespace SYRIVO.Net.BL.Leben {
 				// anything else is reported as a deserialisation failure. Both are logged and then
 				// thrown again as BT_Exception.
 				var bam = (ex is DirectoryNotFoundException) ?
-					fact.GetBT_Meldung(BT_ST_Meldungsart.FatalerFehler, BT_ST_Meldung.Lade_i81, LebenBasis.Properties.Resources.FehlerKonfiguration + " " + ex.Message + " " + ex.StackTrace) :
-					fact.GetBT_Meldung(BT_ST_Meldungsart.FatalerFehler, BT_ST_Meldung.Lade_i81, Basis.Properties.Resource.FehlerDeserialisierung + " " + ex.Message);
+					fact.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Lade_i81, LebenBasis.Properties.Resources.FehlerKonfiguration + " " + ex.Message + " " + ex.StackTrace) :
+					fact.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Lade_i81, Basis.Properties.Resource.FehlerDeserialisierung + " " + ex.Message);
 				Log4BT.FatalerFehler(BT_LogBereich.BTLOG_BL, new BT_Exception(bam));
 				throw new BT_Exception(bam);
 			}

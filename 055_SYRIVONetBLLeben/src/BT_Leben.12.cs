@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.Leben
             catch (Exception _ex)
             {
                 throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.BTxml_Exception, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
                     string.Format("{0} {1}", Properties.Resource.FehlerSerialisierung, _ex.Message)));
             }
 
@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.Leben
             catch (Exception _ex)
             {
                 throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.BTxml_Exception, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
                     string.Format("{0} {1}", Properties.Resource.FehlerSerialisierung, _ex.Message)));
             }
 
@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.Leben
             //     incl. Erstellung der bestätigung XML
 
             /* Im Fall eines Rechners spezielle Bereinigung */
-            if (TAA.Modulname == Modul.BT_Leben_AngebotAbgeltungssteuerRechner.ToString())
+            if (TAA.Modulname == Modul.LV_AbgeltungssteuerRechner.ToString())
             {
                 // Both collections are cleared before the page selection for the calculator is
                 // rebuilt, so no pages from an earlier run are kept.
@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.Leben
                 BT_SeitenAuswahlInfo.AktualisiereDokAnforderungen(LebenProdukt, TAA, 
                     BT_SeitenAuswahlInfo.AngebotAbgeltungssteuerRechner.Schluessel, true);
             }
-            else if (TAA.Modulname == Modul.BT_Leben_AngebotDarlehensRechner.ToString())
+            else if (TAA.Modulname == Modul.LV_BeamtenDarlehen.ToString())
             {
                 TAA.Dokumentanforderung.Clear();
                 TAA.Datei.Clear();
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.Leben
             catch (Exception _ex)
             {
                 throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.BTxml_Exception, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
                     string.Format("{0} {1}", Properties.Resource.FehlerSerialisierung, _ex.Message)));
             }
 

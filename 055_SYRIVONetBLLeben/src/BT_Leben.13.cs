@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.Leben
             {
                 if (new BT_LebenBasis.BT_EintrittsalterHV(LebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA)).EintrittsalterKind > 15)
                 {
-                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, BT_LebenBasis.Properties.Resources.FehlerMaxEintrittsalterUnfallSchutzBieneMaja));
+                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, BT_LebenBasis.Properties.Resources.FehlerMaxEintrittsalterUnfallSchutzBieneMaja));
                 }
             }
 
@@ -225,12 +225,12 @@ namespace SYRIVO.Net.BL.Leben
             {
                 if (lebenProdukt.BieneMajaDaten == null)
                 {
-                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, "PruefeErfassung: BieneMajaDaten im Lebenprodukt nicht bestückt."));
+                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "PruefeErfassung: BieneMajaDaten im Lebenprodukt nicht bestückt."));
                 }
 
                 if (lebenProdukt.BieneMajaDaten != null && lebenProdukt.BieneMajaDaten.UebergangsalterKind == null)
                 {
-                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, "PruefeErfassung: Übergangsalter des Kindes im Lebenprodukt nicht bestückt."));
+                    MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "PruefeErfassung: Übergangsalter des Kindes im Lebenprodukt nicht bestückt."));
                 }
 
                 if (lebenProdukt.BieneMajaDaten != null && lebenProdukt.BieneMajaDaten.UebergangsalterKind != null)
@@ -239,14 +239,14 @@ namespace SYRIVO.Net.BL.Leben
                     // insurance. For example, transition age 25 with end age 21 gives an error.
                     if (lebenProdukt.BieneMajaDaten.UebergangsalterKind > hv.Endalter)
                     {
-                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, BT_LebenBasis.Properties.Resources.FehlerVersorgungsphaseZuHoch));
+                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, BT_LebenBasis.Properties.Resources.FehlerVersorgungsphaseZuHoch));
                     }
                     int? beitragszahlungsdauer = hv.GetBeitragszahlungsdauerInJahren();
                     int? dauerVersorgungsphase = lebenProdukt.DauerVersorgungsphase(PartnerListe);
                     if (hv.IstJuniorSchutzBriefEinVersorger())
                         if (dauerVersorgungsphase > beitragszahlungsdauer)
                         {
-                            MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Die Versorgungsdauer darf nicht größer als die Beitragszahlungsdauer sein."));
+                            MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Die Versorgungsdauer darf nicht größer als die Beitragszahlungsdauer sein."));
                         }
                 }
             }
@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.Leben
             // so all checks before it have already added their messages.
             if (hv.IstSgu() && lebenProdukt.hatBeitragsbefreiung())
             {
-                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet,
+                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet,
                     "Beitragsbefreiung ist zu SGU nicht erlaubt!"));
                 return;
             }
@@ -426,7 +426,7 @@ namespace SYRIVO.Net.BL.Leben
                 {
                     if (berufKriterien.EuzMaxEndalter.GetValueOrDefault() > 0 && berufKriterien.EuzMaxEndalter < 60)
                     {
-                        return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.Pruefnummer_76, "Zum genannten Beruf ist der Abschluss einer MUSTERHAUS Grundfähigkeits-Versicherung leider nicht möglich.");
+                        return BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Nummer_76, "Zum genannten Beruf ist der Abschluss einer MUSTERHAUS Grundfähigkeits-Versicherung leider nicht möglich.");
                     }
                 }
             }
@@ -466,7 +466,7 @@ namespace SYRIVO.Net.BL.Leben
 
             // The end age and duration checks need an expiry date. They are skipped for the
             // transfer of a pension commitment when the insured person is a managing shareholder.
-            if (hv.Ablauf_DateTime != null && !(lebenProdukt.IstAuslagerungPensionszusage() == true && vpPerson.Berufstaetigkeit != null && vpPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.GeschäftsführenderGesellschafter))
+            if (hv.Ablauf_DateTime != null && !(lebenProdukt.IstAuslagerungPensionszusage() == true && vpPerson.Berufstaetigkeit != null && vpPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.GescheftsfuehrerBeteiligungskapital))
             {
                 IBT_Meldung fehlermeldungEndalterDauer = new BT_LebenBasis.BT_EndalterDauerHV(lebenProdukt,
                                                                                               TarifBegrenzungen,
@@ -524,7 +524,7 @@ namespace SYRIVO.Net.BL.Leben
                             // Without a start date, no age check is made.
                             if (vpPerson.Lebensalter(hv.Beginn_DateTime.Value) >= 74)
                             {
-                                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Dynamik nicht erlaubt"));
+                                MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Dynamik nicht erlaubt"));
                             }
                         }
                     }
@@ -532,7 +532,7 @@ namespace SYRIVO.Net.BL.Leben
                     {
                         if (hv.HatDynamikBuPlus())
                         {
-                            MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Dynamik Bu-Plus ab 01.2017 nicht mehr erlaubt"));
+                            MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Dynamik Bu-Plus ab 01.2017 nicht mehr erlaubt"));
                         }
                     }
                 }
@@ -544,13 +544,13 @@ namespace SYRIVO.Net.BL.Leben
                     {
                         // The message is raised to an error, whatever kind DynamikErlaubt created
                         // it as.
-                        meldungDynamikErlaubt.ArtID = BT_ST_Meldungsart.Fehlermeldung;
+                        meldungDynamikErlaubt.ArtID = BT_ST_Meldungsart.Fehler;
 
                         MeldungHinzufuegen(meldungDynamikErlaubt);
                     }
                     else
                     {
-                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Dynamik nicht erlaubt"));
+                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Dynamik nicht erlaubt"));
                     }
                 }
             }
@@ -565,7 +565,7 @@ namespace SYRIVO.Net.BL.Leben
                 {
                     if (dynamikProzent != 3 && dynamikProzent != 5)
                     {
-                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Ungültiger Dynamikprozentsatz. Erlaubte Dynamikprozentsätze: 3 % und 5 %."));
+                        MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet, "Ungültiger Dynamikprozentsatz. Erlaubte Dynamikprozentsätze: 3 % und 5 %."));
                     }
                 }
 

@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.Leben
                 {
                     foreach (IBT_Meldung meldung in zvsMeldungen)
                     {
-                        meldung.ArtID = BT_ST_Meldungsart.Bearbeitungshinweis;
+                        meldung.ArtID = BT_ST_Meldungsart.Hinweis;
                         MeldungHinzufuegen(meldung);
                     }
                 }
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.Leben
         {
             if (vPers.IstNichtraucher() == null)
             {
-                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, "Ohne Angaben des Rauchverhaltens ist keine BU möglich."));
+                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, "Ohne Angaben des Rauchverhaltens ist keine BU möglich."));
             }
         }
 
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.Leben
         {
             if (vPers.Berufstaetigkeit.StellungImBeruf == null)
             {
-                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Fehlversuch, "Ohne Berufsstand ist keine BU möglich."));
+                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Fehlversuch, "Ohne Berufsstand ist keine BU möglich."));
             }
         }
 
@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.Leben
         {
             if (vPers.Berufstaetigkeit.Buerotaetigkeit == null)
             {
-                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Fehlversuch, "Ohne Bürotätigkeit ist keine BU möglich."));
+                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Fehlversuch, "Ohne Bürotätigkeit ist keine BU möglich."));
             }
         }
 
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.Leben
         {
             if (vPers.Berufstaetigkeit.Leitungsfunktion == null)
             {
-                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Fehlversuch, "Ohne Leitungsfunktion ist keine BU möglich."));
+                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Fehlversuch, "Ohne Leitungsfunktion ist keine BU möglich."));
             }
         }
 
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.Leben
         {
             if (vPers.Berufstaetigkeit.BeruflicheAusbildung == null)
             {
-                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Fehlversuch, "Ohne Angabe der beruflichen Ausbildung ist keine BU möglich."));
+                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Fehlversuch, "Ohne Angabe der beruflichen Ausbildung ist keine BU möglich."));
             }
         }
 
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.Leben
                     {
                         versicherungsart = "BU-Rente";
                     }
-                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, string.Format("Das Endalter der {0} darf wegen des angegebenen Berufs maximal {1} Jahre betragen.", versicherungsart, maxVersichertbisAlter)));
+                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, string.Format("Das Endalter der {0} darf wegen des angegebenen Berufs maximal {1} Jahre betragen.", versicherungsart, maxVersichertbisAlter)));
                     // Only one notice is added, so a rider above the maximum is not also checked
                     // against the minimum.
                     return;
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.Leben
                     {
                         versicherungsart = "BU-Rente";
                     }
-                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, string.Format("Das Endalter der {0} muss mindestens {1} Jahre betragen.", versicherungsart, beitragsfreiheitBuzBisAlterWert)));
+                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, string.Format("Das Endalter der {0} muss mindestens {1} Jahre betragen.", versicherungsart, beitragsfreiheitBuzBisAlterWert)));
                 }
             }
         }
@@ -274,16 +274,16 @@ namespace SYRIVO.Net.BL.Leben
             {
                 // Group _11 combined with Ablehnung_BUZ refuses every variant. Group _11 without
                 // that refusal still allows EM_EM only, as checked below.
-                if (berufKriterien.Berufsgruppe == BT_EnumBerufsgruppeErweitert._11 && berufKriterien.EuzAblehnung == BT_BuzAblehnung.Ablehnung_BUZ)
+                if (berufKriterien.Berufsgruppe == BT_EnumBerufsgruppeErweitert._11 && berufKriterien.EuzAblehnung == BT_BuzAblehnung.Ablehnen)
                 {
-                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, "Für den angegebenen Beruf ist keine BU-Versicherung möglich."));
+                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, "Für den angegebenen Beruf ist keine BU-Versicherung möglich."));
                     return false;
                 }
 
                 if (berufKriterien.Berufsgruppe == BT_EnumBerufsgruppeErweitert._11
                     && !_buz.Auspraegung.Equals(BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.EM_EM))
                 {
-                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, "Für den angegebenen Beruf ist die gewünschte BU-Versicherung nicht möglich. Wählen Sie die Basis-Variante."));
+                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, "Für den angegebenen Beruf ist die gewünschte BU-Versicherung nicht möglich. Wählen Sie die Basis-Variante."));
                     return false;
                 }
 
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.Leben
                     && (berufKriterien.Berufsgruppe == BT_EnumBerufsgruppeErweitert._1 || berufKriterien.Berufsgruppe == BT_EnumBerufsgruppeErweitert._2)
                     && BT_Basis.IstRechtVorhanden(BT_Rechtezugriff.L_BAZ_BG1BG2Erlaubt, AktuellerBenutzer) == false)
                 {
-                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, "Die BU-Basis-Variante ist für Berufe mit Berufsgruppe 1 und 2 nicht möglich."));
+                    MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, "Die BU-Basis-Variante ist für Berufe mit Berufsgruppe 1 und 2 nicht möglich."));
                     return false;
                 }
 
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.Leben
                 {
                     if (_buz.Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU)
                     {
-                        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, "Schüler können eine BU-Zusatzversicherung in der Standard-Variante nicht abschließen."));
+                        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, "Schüler können eine BU-Zusatzversicherung in der Standard-Variante nicht abschließen."));
                         return false;
                     }
                 }
@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.Leben
                 {
                     if (!(_buz.Auspraegung == BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU))
                     {
-                        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, "Bitte ergänzen Sie den Studiengang, z.B. Student/in Lehramt."));
+                        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, "Bitte ergänzen Sie den Studiengang, z.B. Student/in Lehramt."));
                         return false;
                     }
                 }
@@ -327,7 +327,7 @@ namespace SYRIVO.Net.BL.Leben
             // period for this person. The rest of the check is not stopped.
             if (_buz.IstBuzBp() && _produkt.HatBuzmitKarenzzeit(_person))
             {
-                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis,
+                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis,
                     "Bei Karenzzeit darf die Beitragsbefreiung nicht dynamisiert werden. Anstelle Tarif Bp muss B verwendet werden."));
             }
         }
@@ -485,7 +485,7 @@ namespace SYRIVO.Net.BL.Leben
                 }
 
                 return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, meldungText);
+                    BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, meldungText);
             }
 
             return null;
@@ -503,26 +503,26 @@ namespace SYRIVO.Net.BL.Leben
 
             if (_lebenProdukt == null)
             {
-                return mf.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, 
+                return mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, 
                     "PruefeVersicherungsbeginn: Lebenprodukt nicht vorhanden.");
             }
 
             var hv = _lebenProdukt.GetHauptVersicherung();
             if(hv == null)
             {
-                return mf.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, 
+                return mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, 
                     "PruefeVersicherungsbeginn: Hauptversicherung im Lebenprodukt nicht vorhanden.");
             }
 
             if (!_lebenProdukt.Beginn_DateTime.HasValue)
             {
-                return mf.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, 
+                return mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, 
                     "PruefeVersicherungsbeginn: Lebenprodukt.Beginn nicht vorhanden.");
             }
 
             if (!hv.Beginn_DateTime.HasValue)
             {
-                return mf.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis, 
+                return mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, 
                     "PruefeVersicherungsbeginn: Hauptversicherung.Beginn nicht vorhanden.");
             }
 
@@ -551,12 +551,12 @@ namespace SYRIVO.Net.BL.Leben
                 // message names the maximum backdating as the reason.
                 if (!string.IsNullOrEmpty(ConsumerId))
                 {
-                    return mf.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis,
+                    return mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis,
                         "Fehler: keine Rückdatierung möglich. Bitte Versicherungsbeginn neu erfassen.");
                 }
                 else
                 {
-                    return mf.GetBT_Meldung(BT_ST_Meldungsart.Bearbeitungshinweis, BT_ST_Meldung.Hinweis,
+                    return mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis,
                         "PruefeVersicherungsbeginn: Bitte Versicherungsbeginn neu erfassen. Grund ist hier die max. Rückdatierung.");
                 }
             }

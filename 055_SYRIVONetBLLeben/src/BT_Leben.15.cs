@@ -183,35 +183,35 @@ namespace SYRIVO.Net.BL.Leben
 				{
 					if (ak.IstBasisBU())
 					{
-						if (berufKriterien.EuzAblehnung == BT_BuzAblehnung.Abgelehnt)
+						if (berufKriterien.EuzAblehnung == BT_BuzAblehnung.Ablehnen)
 							ablehnung = true;
 					}
 					else if (ak.IstStandardvariante())
 					{
-						if (berufKriterien.BuzAblehnung == BT_BuzAblehnung.Abgelehnt)
+						if (berufKriterien.BuzAblehnung == BT_BuzAblehnung.Ablehnen)
 							ablehnung = true;
 					}
 					else if (ak.IstComfortBU() || ak.IstPremiumBU())
 					{
-						if (berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Abgelehnt)
+						if (berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Ablehnen)
 							ablehnung = true;
 					}
 				}
-				else if (_hv.IstNES() && berufKriterien.DDAblehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (_hv.IstNES() && berufKriterien.DDAblehnung == BT_BuzAblehnung.Ablehnen)
 				{
 					ablehnung = true;
 				}
-				else if (!_hv.IstNES() && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (!_hv.IstNES() && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Ablehnen)
 				{
 					ablehnung = true;
 				}
-				else if (_hv is BT_ArbeitskraftAbsicherung && _hv.IstHauptversicherung == true && berufKriterien.BuzAblehnung == BT_BuzAblehnung.Abgelehnt &&
-					berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Abgelehnt && berufKriterien.EuzAblehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (_hv is BT_ArbeitskraftAbsicherung && _hv.IstHauptversicherung == true && berufKriterien.BuzAblehnung == BT_BuzAblehnung.Ablehnen &&
+					berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Ablehnen && berufKriterien.EuzAblehnung == BT_BuzAblehnung.Ablehnen)
 				{
 					//BUZ und BUZc und EUZ 
 					ablehnung = true;
 				}
-				else if (_hv != null && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (_hv != null && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Ablehnen)
 				{//Todesfallleistung oder Hinterbliebenenrente TGO
 					ablehnung = true; 
 				}
@@ -447,7 +447,7 @@ namespace SYRIVO.Net.BL.Leben
 			if (_hv.IstFondsgebunden())
 			{
 				BT_ST_Zahlungsweise? zahlweise = _hv.GewuenschteZahlungsweise;
-				if ((zahlweise == BT_ST_Zahlungsweise.Einmalbeitrag) && _versicherungsBeginnEfi != null)
+				if ((zahlweise == BT_ST_Zahlungsweise.Einmalig_6) && _versicherungsBeginnEfi != null)
 				{
 					// Only a start date already in the past touches the bounds; a future or empty
 					// date leaves Min and MinFehlerText unchanged, and users with

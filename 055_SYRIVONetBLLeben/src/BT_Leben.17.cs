@@ -23,6 +23,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 #endregion
 
@@ -453,19 +454,19 @@ namespace SYRIVO.Net.BL.Leben
 
             switch (version)
             {
-                case Global.Version.Modul.BAVdasBonusKombiRentnerRLV:
+                case Global.Version.Modul.BAV_SteuerSV:
                     tarifart = "bAVSteuerSv";
                     break;
-                case Global.Version.Modul.BAVdb:
+                case Global.Version.Modul.BAV_Direktversicherung:
                     tarifart = "DV";
                     break;
-                case Global.Version.Modul.BAVpkse:
+                case Global.Version.Modul.BAV_Pensionskasse:
                     tarifart = "PK";
                     break;
-                case Global.Version.Modul.BAVuk:
+                case Global.Version.Modul.BAV_Unterstützungskasse:
                     tarifart = "UK";
                     break;
-                case Global.Version.Modul.Leben:
+                case Global.Version.Modul.BAV:
                     //BAV            
                     if (_lebenProdukt != null && _lebenProdukt.BAV != null)
                     {
@@ -473,11 +474,11 @@ namespace SYRIVO.Net.BL.Leben
                         {
                             tarifart = "DV";
                         }
-                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.PEK)
+                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
                         {
                             tarifart = "PK";
                         }
-                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.UnterstuetzungskasseUK)
+                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                         {
                             tarifart = "UK";
                         }

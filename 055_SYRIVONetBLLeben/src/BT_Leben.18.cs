@@ -28,6 +28,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using System.ServiceModel;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.Leben
 {

@@ -64,10 +64,10 @@ namespace SYRIVO.Net.BL.Leben
                         this.SetzeAusgabeVollstaendigGemaessVVGFuerAngebot();
                     }
                     else
-                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungNUERNBERGER.Schluessel)
+                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungEVRADOR.Schluessel)
                     {
                         this.Daten.Dokumentanforderung.Clear();
-                        this.SetzeDruckausgabeAntragAusfertigungFuerNuernberger(produktLeben, false, true, true);
+                        this.SetzeDruckausgabeAntragAusfertigungFuerEvrador(produktLeben, false, true, true);
                     }
                     else
                     if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AusfuehrlichesAngebotInklusiveAntrag.Schluessel)
@@ -177,10 +177,10 @@ namespace SYRIVO.Net.BL.Leben
                         this.SetzeAusgabeVollstaendigGemaessVVGFuerAngebot();
                     }
                     else
-                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungNUERNBERGER.Schluessel)
+                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungEVRADOR.Schluessel)
                     {
                         this.Daten.Dokumentanforderung.Clear();
-                        this.SetzeDruckausgabeAntragAusfertigungFuerNuernberger(produktLeben, false, true, true);
+                        this.SetzeDruckausgabeAntragAusfertigungFuerEvrador(produktLeben, false, true, true);
                     }
                     else
                     if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AusfuehrlichesAngebotInklusiveAntrag.Schluessel)

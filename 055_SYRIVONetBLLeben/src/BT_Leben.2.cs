@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.Leben
                             {
                                 // An NES main insurance overrides the module name that
                                 // KorrigiereModulname set earlier.
-                                TAA.Modulname = Modul.NES.ToString();
+                                TAA.Modulname = Modul.LNES.ToString();
                             }
                             else
                             {

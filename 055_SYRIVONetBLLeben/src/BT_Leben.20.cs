@@ -27,6 +27,7 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 
 namespace SYRIVO.Net.BL.Leben {
@@ -375,7 +376,7 @@ namespace SYRIVO.Net.BL.Leben {
         /// </summary>
         public IEnumerable<IBT_Meldung> DruckeAnalyse(BT_Analyse _analyse, string _zielPdfPfad, Modul _modul) {
             var drucksteuerung = new BT_Druckausgabesteuerung(_analyse, base.AktuellerBenutzer);
-            drucksteuerung.Sparte = Sparten.Leben;
+            drucksteuerung.Sparte = Sparten.LV;
             drucksteuerung.Modul = _modul;
             drucksteuerung.InhaltsverzeichnisErstellen = false;
             var moduleName = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(_modul);

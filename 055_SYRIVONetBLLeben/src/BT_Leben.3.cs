@@ -25,6 +25,9 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Helper.Common;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Leben.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.Leben
 {
@@ -47,7 +50,7 @@ namespace SYRIVO.Net.BL.Leben
 
             Modul modul = BT_Basis.GetModul(_taa);
 
-            if (modul == Modul.Unbekannt || modul == Modul.XML)
+            if (modul == Modul.NICHTDEFINIERT || modul == Modul.XML)
             {
                 // An empty or whitespace name is left as it is, so the module stays unresolved.
                 if (!string.IsNullOrWhiteSpace(_taa.Modulname))
@@ -57,51 +60,51 @@ namespace SYRIVO.Net.BL.Leben
                     //Backup, der die alten TAAs kompatibel macht. Ist notwendig wegen wechsel der Modulnamen
                     if (_taa.Modulname == "bAV-Analyse")
                     {
-                        _taa.Modulname = Modul.bAVAnalyse.ToString();
+                        _taa.Modulname = Modul.BAV_Analyse.ToString();
                     }
                     else if (_taa.Modulname == "bAV Direktversicherung")
                     {
-                        _taa.Modulname = Modul.bAVDirektversicherung.ToString();
+                        _taa.Modulname = Modul.BAV_Direktversicherung.ToString();
                     }
                     else if (_taa.Modulname == "bAV Pensionskasse")
                     {
-                        _taa.Modulname = Modul.bAVPensionskasse.ToString();
+                        _taa.Modulname = Modul.BAV_Pensionskasse.ToString();
                     }
                     else if (_taa.Modulname == "bAV U-Kasse")
                     {
-                        _taa.Modulname = Modul.bAVUnterstuetzungskasse.ToString();
+                        _taa.Modulname = Modul.BAV_Unterstützungskasse.ToString();
                     }
                     else if (_taa.Modulname == "bAV Pensionszusage")
                     {
-                        _taa.Modulname = Modul.bAVPensionszusage.ToString();
+                        _taa.Modulname = Modul.BAV_Pensionszusage.ToString();
                     }
                     else if (_taa.Modulname == "Wertkonto")
                     {
-                        _taa.Modulname = Modul.bAVWertkonto.ToString();
+                        _taa.Modulname = Modul.BAV_Wertkonto.ToString();
                     }
                     else if (_taa.Modulname == "bav Auslagerung") // historisch
                     {
-                        _taa.Modulname = Modul.bAVPensionsfonds.ToString();
+                        _taa.Modulname = Modul.BAV_Auslagerung.ToString();
                     }
                     else if (_taa.Modulname == "LebenPrivat")
                     {
-                        _taa.Modulname = Modul.LebenPrivat.ToString();
+                        _taa.Modulname = Modul.LV_PrivatRente.ToString();
                     }
                     else if (_taa.Modulname == "Modul_Bestattung")
                     {
-                        _taa.Modulname = Modul.BestattungPrivat.ToString();
+                        _taa.Modulname = Modul.LV_Bestattungsvorsorge.ToString();
                     }
                     else if (_taa.Modulname == "bav Serienangebot")
                     {
-                        _taa.Modulname = Modul.bAVSerienangebot.ToString();
+                        _taa.Modulname = Modul.BAV_Gruppenangebot.ToString();
                     }
                     else if (_taa.Modulname == "bav Pensionskasse Mitarbeiter")
                     {
-                        _taa.Modulname = Modul.bAVPensionskasseMitarbeiter.ToString();
+                        _taa.Modulname = Modul.BAV_PensionskasseMitarbeiter.ToString();
                     }
                     else if (_taa.Modulname == "LV_Vorabanfrage")
                     {
-                        _taa.Modulname = Modul.LV_Vorabanfrage.ToString();
+                        _taa.Modulname = Modul.LV_Risikovoranfrage.ToString();
                     }
                     else if (modul != modul2)
                     {
@@ -115,7 +118,7 @@ namespace SYRIVO.Net.BL.Leben
                     }
                     else if (_taa.Modulname == "VorsorgeInfo")
                     {
-                        _taa.Modulname = Modul.VorsorgeInfo.ToString();
+                        _taa.Modulname = Modul.LV_VorsorgeInfo.ToString();
                     }
 
                 }
@@ -408,7 +411,7 @@ namespace SYRIVO.Net.BL.Leben
             if (hauptVersicherung is BT_Rente && (hauptVersicherung as BT_Rente).Hinterbliebenenversorgung != null)
             {
                 BT_ST_VorgabeArt? vorgabeart = (hauptVersicherung as BT_Rente).Hinterbliebenenversorgung.VorgabeArt;
-                if ((vorgabeart != null) && (vorgabeart == BT_ST_VorgabeArt.Prozentwert))
+                if ((vorgabeart != null) && (vorgabeart == BT_ST_VorgabeArt.Prozentsatz))
                 {
                     IBT_Meldung msg4_11;
                     if (new BT_HinterbliebenenrenteProzent(produkt, this.TarifBegrenzungen, aktuellBenutzer, partnerListe, modul).KorrigiereHinterbliebenenerenteProzent(out msg4_11))

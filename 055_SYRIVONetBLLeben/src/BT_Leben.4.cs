@@ -27,6 +27,7 @@ namespace SYRIVO.Net.BL.Leben
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Meldung;
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     #endregion
 
@@ -232,7 +233,7 @@ namespace SYRIVO.Net.BL.Leben
                 // shorter than the main policy term. For example, a 30-year term paid over 20
                 // years gives riders 20 years. With a single payment the full term is kept.
                 if ((hvBeitragszahlungsdauerInJahren != null) && (hvBeitragszahlungsdauerInJahren < hvDauer)
-                    && (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung))
+                    && (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6))
                 {
                     hvDauer = hvBeitragszahlungsdauerInJahren;
                 }
@@ -288,7 +289,7 @@ namespace SYRIVO.Net.BL.Leben
                         {
                             // A missing payment mode is treated like regular payment and gets its
                             // duration corrected.
-                            if ((beitrag.Zahlungsweise == null) || (beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung))
+                            if ((beitrag.Zahlungsweise == null) || (beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6))
                             {
                                 BT_VersicherungsdauerHV.KorrigiereDauer(
                                     beitrag,
@@ -335,7 +336,7 @@ namespace SYRIVO.Net.BL.Leben
 
                 // The rider's own requested payment mode decides this, not the mode of the
                 // premium.
-                if ((beitrag != null) && (((BT_Produktbaustein)zvs).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung))
+                if ((beitrag != null) && (((BT_Produktbaustein)zvs).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6))
                 {
                     if (beitrag.Erhebung == null)
                     {
@@ -441,9 +442,9 @@ namespace SYRIVO.Net.BL.Leben
                         // Every insured person of a health product ends up with health coverage
                         // marked as wanted before the call.
                         var person = krankenProdukt.GetVersichertePerson(this.PartnerListe);
-                        if (!person.GetAbsicherungGewuenscht(BT_ST_Versorgungsart.Gesundheitsabsicherung))
+                        if (!person.GetAbsicherungGewuenscht(BT_ST_Versorgungsart.Krankentagegeld))
                         {
-                            person.SetAbsicherungGewuenscht(BT_ST_Versorgungsart.Gesundheitsabsicherung, true);
+                            person.SetAbsicherungGewuenscht(BT_ST_Versorgungsart.Krankentagegeld, true);
                         }
                     }
                 }
@@ -522,23 +523,23 @@ namespace SYRIVO.Net.BL.Leben
             // A missing product or rate level falls back to the single rate.
             if (_lebenProdukt == null)
             {
-                return BT_ST_Berechnungsgrundlage.Einzeltarif;
+                return BT_ST_Berechnungsgrundlage.Einzel_0;
             }
 
             var tsi = BT_TarifstufeInfo.Create(_lebenProdukt);
             if (tsi == null)
             {
-                return BT_ST_Berechnungsgrundlage.Einzeltarif;
+                return BT_ST_Berechnungsgrundlage.Einzel_0;
             }
 
             if (tsi.Schluessel == BT_TarifstufeInfo.Einzeltarif.Schluessel)
             {
-                return BT_ST_Berechnungsgrundlage.Einzeltarif;
+                return BT_ST_Berechnungsgrundlage.Einzel_0;
             }
 
             if (tsi.Schluessel == BT_TarifstufeInfo.Mitarbeiter.Schluessel)
             {
-                return BT_ST_Berechnungsgrundlage.MitarbeiterVereinbarung;
+                return BT_ST_Berechnungsgrundlage.Mitarbeiter_2;
             }
 
             // Any rate level other than single and employee, including unknown keys, maps to a

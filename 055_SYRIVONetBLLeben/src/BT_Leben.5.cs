@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.Leben
 
             // Per-product preparation for life products runs before the ID pass below, so products
             // it adds still receive IDs there.
-            foreach (BT_Produkt preisvorgabeProdukt in TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Lebensversicherung)))
+            foreach (BT_Produkt preisvorgabeProdukt in TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Leben_010)))
             {
                 AktionenVorRechnung(preisvorgabeProdukt);
             }
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.Leben
                         }
 
                         #region Abfragen der Lebensdaten / die Aufruf Lebens liefert die Lebensdaten
-                        BT_Produkt lbProd = vkp.Produkt.OfType<BT_Produkt>().FirstOrDefault(_prod => _prod.Sparte == BT_ST_Sparte.Lebensversicherung);
+                        BT_Produkt lbProd = vkp.Produkt.OfType<BT_Produkt>().FirstOrDefault(_prod => _prod.Sparte == BT_ST_Sparte.Leben_010);
 
                         if (lbProd != null)
                         {
@@ -119,9 +119,9 @@ namespace SYRIVO.Net.BL.Leben
                             // A single-premium life payment mode is mapped to Einzel for the
                             // attached cover; the other modes are copied unchanged, including
                             // null.
-                            if (lbProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmal)
+                            if (lbProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
-                                kzw = BT_ST_Zahlungsweise.Einzel;
+                                kzw = BT_ST_Zahlungsweise.Einmalig_6;
                             }
 
                             koProd.GewuenschteZahlungsweise = kzw;
@@ -157,9 +157,9 @@ namespace SYRIVO.Net.BL.Leben
                 if (lvProd != null)
                 {
                     BT_ST_Zahlungsweise? zw = lvProd.GewuenschteZahlungsweise;
-                    if (lvProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmal)
+                    if (lvProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     {
-                        zw = BT_ST_Zahlungsweise.Einzel;
+                        zw = BT_ST_Zahlungsweise.Einmalig_6;
                     }
                     // A HandwerkerSchutz accident product keeps its own payment mode; every other
                     // one gets the life product's mode, with the same Einmal to Einzel mapping.

@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.Leben
                     }
                     
                     if (cmdLebenProdukt.BAV != null && (cmdLebenProdukt.BAV.Durchfuehrungsweg ==
-                                                        BT_ST_Durchfuehrungsweg.Unmittelbare_Versorgungszusage ||
+                                                        BT_ST_Durchfuehrungsweg.Pensionszusage ||
                                                         cmdLebenProdukt.BAV.Durchfuehrungsweg ==
                                                         BT_ST_Durchfuehrungsweg.Pensionskasse ||
                                                         cmdLebenProdukt.BAV.Durchfuehrungsweg ==
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.Leben
                         }
                         else if (cmdLebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => bu.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
                         {
-                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.BUZRente, false);
+                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Berufsunfaehigkeit, false);
                         }
 
                         foreach (BT_GesetzlicherVersorgungsbaustein versOrgItem in vorhandeneGesetzlicheVersorgungsbausteine)
@@ -269,13 +269,13 @@ namespace SYRIVO.Net.BL.Leben
                         }
                         else if (cmdLebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => bu.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
                         {
-                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.BUZRente, true);
+                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Berufsunfaehigkeit, true);
                             // Only in this branch does the product with a second main insurance
                             // also get its disability pension provision calculated.
                             BT_Produkt cmdLebenProduktMitZweiterHV = LebenProduktMitZweiterHV;
                             if (cmdLebenProduktMitZweiterHV != null)
                             {
-                                BerechneVersorgung(cmdLebenProduktMitZweiterHV.ID, BT_ST_Versorgungsart.BUZRente, true);
+                                BerechneVersorgung(cmdLebenProduktMitZweiterHV.ID, BT_ST_Versorgungsart.Berufsunfaehigkeit, true);
                             }
                         }
                     }

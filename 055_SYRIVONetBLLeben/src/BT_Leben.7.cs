@@ -17,6 +17,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 #pragma warning disable 1591
 namespace SYRIVO.Net.BL.Leben
@@ -499,9 +500,9 @@ namespace SYRIVO.Net.BL.Leben
                 if (_lebenProdukt.IstBUSelbstaendig())
                 {
                     var wertManuellerRisikozuschlag = LiefereWertManuellerRisikozuschlag(_hauptversicherung, vp);
-                    SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, wertManuellerRisikozuschlag);
+                    SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, wertManuellerRisikozuschlag);
                     var vorabanfrageManuellerRisikozuschlag = LiefereVorabanfrageManuellerRisikozuschlag(_hauptversicherung, vp);
-                    SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, vorabanfrageManuellerRisikozuschlag);
+                    SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, vorabanfrageManuellerRisikozuschlag);
                 }
                 else if (_lebenProdukt.HatBuzRente(vp))
                 {
@@ -509,9 +510,9 @@ namespace SYRIVO.Net.BL.Leben
                     if (buzRente != null)
                     {
                         var wertManuellerRisikozuschlag = LiefereWertManuellerRisikozuschlag(buzRente, vp);
-                        SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, wertManuellerRisikozuschlag);
+                        SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, wertManuellerRisikozuschlag);
                         var vorabanfrageManuellerRisikozuschlag = LiefereVorabanfrageManuellerRisikozuschlag(buzRente, vp);
-                        SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, vorabanfrageManuellerRisikozuschlag);
+                        SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, vorabanfrageManuellerRisikozuschlag);
                     }
                 }
             }

@@ -12,6 +12,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.Leben
 {
@@ -65,21 +66,21 @@ namespace SYRIVO.Net.BL.Leben
                 if (prod.IstBav())
                 {
                     renteProdukt = prod.GetHauptVersicherung() as BT_Rente;
-                    if (renteProdukt != null && renteProdukt.Hinterbliebenenversorgung != null && renteProdukt.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Wert)
+                    if (renteProdukt != null && renteProdukt.Hinterbliebenenversorgung != null && renteProdukt.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Euro)
                     {
                         hinterbliebenenEuro = renteProdukt.Hinterbliebenenversorgung.VorgabeWert;
                         // The original amount is kept in hinterbliebenenEuro before the mode is
                         // switched to percentage, because VorgabeWert is overwritten with the
                         // percentage below.
-                        renteProdukt.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Prozent;
+                        renteProdukt.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Prozentsatz;
                         decimal? wert;
 
-                        var vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Rente &&
-                                              x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig);
+                        var vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.GarantierteRente &&
+                                              x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
                         if (vsoplRenteprodukt == null)
                         {
                             //Versuch die alte einstellung auszulesen.
-                            vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Rente &&
+                            vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.GarantierteRente &&
                                               x.Auszahlungsweise == BT_ST_Zahlungsweise.Taeglich);
                         }
 
@@ -203,7 +204,7 @@ namespace SYRIVO.Net.BL.Leben
 
                 if (IstSteuerlicheBetrachtungGewuenscht)
                 {
-                    BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart.MitZulagen, true);
+                    BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart.Alter, true);
                 }
 
                 //Meldungen hinzufügen, alle meldungen der ersten Berechnung die durch die neuen nicht überschrieben wurden

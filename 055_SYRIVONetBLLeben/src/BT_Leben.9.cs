@@ -28,6 +28,9 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.MatheFunktionen;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenBasis.Properties;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumVorgabeBerechnungErweitert;
 
 // ReSharper disable once CheckNamespace
 namespace SYRIVO.Net.BL.Leben
@@ -398,7 +401,7 @@ namespace SYRIVO.Net.BL.Leben
 							// Falls Benutzer einen Wert in Euro eingegeben hat, dann wird der in die Vorgabe eingetragen.
 							if (this.hinterbliebenenEuro != null)
 							{
-								bavRente.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Fix;
+								bavRente.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Euro;
 								bavRente.Hinterbliebenenversorgung.VorgabeWert = this.hinterbliebenenEuro;
 
 								// Der Euro-Wert wird gelöscht für die nächste Rechnung
@@ -462,7 +465,7 @@ namespace SYRIVO.Net.BL.Leben
 									LebenProdukt.Beitragsdepot.Entnahmebetrag = nettobrutto;
 									LebenProdukt.Beitragsdepot.Wert = BT_Beitragsdepotrechner.BerechneDepoteinzahlung(LebenProdukt, AktuellerBenutzer);
 									Meldungen.Clear();
-									var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Service_Info_Hinweis, "Die Depoteinzahlung musste aufgrund von tariflichen\nMindestbeiträgen bzw. Mindestsummen angepasst werden.");
+									var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Service_Info_Hinweis, "Die Depoteinzahlung musste aufgrund von tariflichen\nMindestbeiträgen bzw. Mindestsummen angepasst werden.");
 									Meldungen.Add(msg);
 								}
 							}
@@ -478,11 +481,11 @@ namespace SYRIVO.Net.BL.Leben
 					// 15 computed years with 12 payment years gives 12 years; 1 computed year
 					// gives 2 years. When both corrections apply, the 2-year hint replaces the
 					// first one.
-					if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Wert ||
-						LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Laufzeit)
+					if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Einzahlung ||
+						LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Entnahmedauer)
 					{
 						LebenProdukt.Beitragsdepot.Entnahmebetrag = LebenProdukt.GetNettoBruttoBeitrag();
-						if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Wert)
+						if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Einzahlung)
 						{
 							if (LebenProdukt.Beitragsdepot.Entnahmedauer == null)
 							{
@@ -500,13 +503,13 @@ namespace SYRIVO.Net.BL.Leben
 							{
 								laufzeit = jahre;//Einzahlung auf Beitragszahlunsdauer reduzieren!
 								recalc = true;
-								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung übersteigt Ihre Vorgabe. Um Ihre gewünschte Einzahlung zu ermöglichen, wählen Sie bitte als Vorgabe \"Beitragsdepot\".");
+								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung übersteigt Ihre Vorgabe. Um Ihre gewünschte Einzahlung zu ermöglichen, wählen Sie bitte als Vorgabe \"Beitragsdepot\".");
 							}
 							if (laufzeit < 2)
 							{
 								laufzeit = 2;//Mindestlaufzeit von 2 Jahren
 								recalc = true;
-								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung muss erhöht werden, da Mindesteinzahlung von 2 Jahresbeiträgen nicht erreicht ist.");
+								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung muss erhöht werden, da Mindesteinzahlung von 2 Jahresbeiträgen nicht erreicht ist.");
 							}
 
 							LebenProdukt.Beitragsdepot.Entnahmedauer.LaufzeitJahre = laufzeit;
@@ -516,7 +519,7 @@ namespace SYRIVO.Net.BL.Leben
 								Meldungen.Add(meldung);
 							}
 						}
-						else if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Laufzeit)
+						else if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Entnahmedauer)
 						{
 							LebenProdukt.Beitragsdepot.Wert = BT_Beitragsdepotrechner.BerechneDepoteinzahlung(LebenProdukt, AktuellerBenutzer);
 						}
@@ -540,7 +543,7 @@ namespace SYRIVO.Net.BL.Leben
 							if (dp.Wert > BT_Beitragsdepotrechner.MAXDEPOTEINZAHLUNG(AktuellerBenutzer))
 							{
 								var factory = BT_Singleton<BT_MeldungsFactory>.Instance;
-								MeldungHinzufuegen(factory.GetBT_Meldung(BT_ST_Meldungsart.Info,BT_ST_Meldung.GUI_Hinweis, Resources.HinweisBeitragsdepotMaxEinzahlung));//dieses Zahl ist einstellbar und kann auch geändert werden.
+								MeldungHinzufuegen(factory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,BT_ST_Meldung.Hinweis, Resources.HinweisBeitragsdepotMaxEinzahlung));//dieses Zahl ist einstellbar und kann auch geändert werden.
 							}
 						}
 					}

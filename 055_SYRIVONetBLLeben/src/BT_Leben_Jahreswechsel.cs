@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.Leben
                         le.Kondition.FirstOrDefault
                         (_kon =>
                             _kon.ArtID == (BT_EnumKondition)BT_EnumKonditionBasis.Ratenzahlung
-                            && _kon.Werteinheit == BT_ST_Werteinheit.Werteinheit_Euro
+                            && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                         );
                 // The Euro rate-payment condition holds the loan amount, despite the variable
                 // name. A missing condition or a missing value leaves the policy unchanged.
@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.Leben
                             BT_Beitrag beitragNeu = new BT_Beitrag()
                             {
                                 Betrag = beitrag,
-                                Zahlungsweise = BT_ST_Zahlungsweise.monatlich,
+                                Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                 ArtID = BT_EnumBeitragBasis.BeiFondsgebundenenDerDer_06
                             };
          
@@ -90,14 +90,14 @@ namespace SYRIVO.Net.BL.Leben
                                     sparAnteil = 1.2m * le.Hochrechnungszins.Value;
                                 }
                                 var kond = le.Kondition.FirstOrDefault(_kon => _kon.ArtID == (BT_EnumKondition)BT_EnumKonditionBasis.Ratenzahlung
-                                                                            && _kon.Werteinheit == BT_ST_Werteinheit.Prozent);
+                                                                            && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10);
                                 if (kond != null)
                                 {
                                     kond.Wert = sparAnteil;
                                 }
                                 else
                                 {
-                                    le.Kondition.Add(new BT_Kondition() { ArtID = BT_EnumKonditionBasis.Ratenzahlung, Wert = sparAnteil, Werteinheit = BT_ST_Werteinheit.Prozent });
+                                    le.Kondition.Add(new BT_Kondition() { ArtID = BT_EnumKonditionBasis.Ratenzahlung, Wert = sparAnteil, Werteinheit = BT_ST_Werteinheit.Prozent_10 });
                                 }
                             }
                             else
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.Leben
                                 {
                                     ArtID = BT_EnumKonditionBasis.Ratenzahlung,
                                     Wert = daten.ErgebnisEffektivzins,
-                                    Werteinheit = BT_ST_Werteinheit.Prozent
+                                    Werteinheit = BT_ST_Werteinheit.Prozent_10
                                 });
                             }
                         }
@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.Leben
             // This throws if no Euro rate-payment condition exists. BerechneZins only calls this
             // after finding one.
             decimal? nominalKredit = hv.Kondition.FirstOrDefault(_kon => _kon.ArtID == (BT_EnumKondition)BT_EnumKonditionBasis.Ratenzahlung
-                                                                      && _kon.Werteinheit == BT_ST_Werteinheit.Werteinheit_Euro).Wert;
+                                                                      && _kon.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20).Wert;
             var daten = new BT_EffektivzinsDaten();
             daten.Nominalkredit = nominalKredit;
             daten.ArtDerZahlweise = "AuswahleintragNachschuessig";
@@ -180,10 +180,10 @@ namespace SYRIVO.Net.BL.Leben
             BT_Elementarprodukt hV = this.LebenElementarProduktHV;
             decimal allgemeinerTeil = hV.GetVersicherungssummeOderLeistungWert(
                 (BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.GesamteHinterbliebenenrente,
-                BT_ST_Zahlungsweise.monatlich);
+                BT_ST_Zahlungsweise.Monatlich_8);
             decimal endbetrag = hV.GetVersicherungssummeOderLeistungWert
                 ((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente,
-                 BT_ST_Zahlungsweise.monatlich);
+                 BT_ST_Zahlungsweise.Monatlich_8);
             // The surplus part is the total survivor pension minus the guaranteed one, both
             // monthly. The year argument is not used.
             return allgemeinerTeil - endbetrag;
@@ -204,11 +204,11 @@ namespace SYRIVO.Net.BL.Leben
                 // I.
                 if (_kunde.IstVerheiratet() || _kunde.IstInEingetragenerLebenspartnerschaft())
                 {
-                    _kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.Steuerklasse_III;
+                    _kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.III;
                 }
                 else
                 {
-                    _kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.Steuerklasse_I;
+                    _kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.I;
                 }
                 #endregion
                 #region Steuertermin setzen
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.Leben
                 }
                 // Netto berechnen
                 BL.SteuerRechner.BT_SteuerRechner calcNetto = new SteuerRechner.BT_SteuerRechner(Daten);
-                calcNetto.CalcNetto(BT_ST_Zahlungsweise.monatlich, false);
+                calcNetto.CalcNetto(BT_ST_Zahlungsweise.Monatlich_8, false);
             }
         }
         public void BerechneVersorgung(BT_Person _kunde)
@@ -265,8 +265,8 @@ namespace SYRIVO.Net.BL.Leben
         public void BerechneVersorgung(string _produktId, BT_ST_Versorgungsart _versArt, bool _mitGrv)
         {
             // Only disability (EM) and old-age (AP) provision are accepted. Any other type throws.
-            if (_versArt != BT_ST_Versorgungsart.Versorgung_EM
-                && _versArt != BT_ST_Versorgungsart.Versorgung_AP)
+            if (_versArt != BT_ST_Versorgungsart.Berufsunfaehigkeit
+                && _versArt != BT_ST_Versorgungsart.Alter)
             {
                 throw new ArgumentException
                     ("interner Fehler in Leben.BerechneVersorgung: nur Alter oder BU erlaubt", "_versArt");
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.Leben
             List<BT_VorhandenerVersorgungsbaustein> versBausteineBav = null;
             if (_produktId != null)
             {
-                versBausteine = WandelBiproLebenProdukteInVersorgungsbausteine(new string[]{ _produktId }, _versArt, BT_ST_Zahlungsweise.monatlich);
+                versBausteine = WandelBiproLebenProdukteInVersorgungsbausteine(new string[]{ _produktId }, _versArt, BT_ST_Zahlungsweise.Monatlich_8);
             }
 
             // Bei Änderung Produkt muss auch der Rentenbeginn angepasst werden!
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.Leben
                         // The company pension product is also converted as yearly old-age
                         // provision and calculated again separately below.
                         versBausteineBav = WandelBiproLebenProdukteInVersorgungsbausteine(
-                            new string[] { _produktId }, BT_ST_Versorgungsart.Versorgung_AP, BT_ST_Zahlungsweise.jaehrlich);
+                            new string[] { _produktId }, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Jaehrlich_1);
                     }
                 }
             }

@@ -17,6 +17,7 @@ using SYRIVO.Net.Global.Version;
 
 using System;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.Leben
 {
@@ -110,7 +111,7 @@ namespace SYRIVO.Net.BL.Leben
       if (! this.Lebenprodukt.HatZuzahlungen())
       {
         _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-          BT_ST_Meldungsart.Information,
+          BT_ST_Meldungsart.Hinweis,
           BT_ST_Meldung.BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
           "Zuzahlungen sind erlaubt, aber es sind keine erfasst worden.");
 
@@ -217,7 +218,7 @@ namespace SYRIVO.Net.BL.Leben
                     var meldung = String.Format("Zuzahlungen sind erst möglich, wenn die versicherte Person die Altersgrenze von {0} Jahren erreicht hat.", 14);
 
                     _pruefinformation.Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                          BT_ST_Meldungsart.Information,
+                          BT_ST_Meldungsart.Hinweis,
                           BT_ST_Meldung.BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
                           meldung);
 
@@ -242,7 +243,7 @@ namespace SYRIVO.Net.BL.Leben
                         var meldung = String.Format(@"Eine Zuzahlung ist grundsätzlich möglich. Sie kann erst dann berechnet werden, wenn die versicherte Person die Altersgrenze von {0} Jahren erreicht hat!", 8);
 
                         _pruefinformation.Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                          BT_ST_Meldungsart.Information,
+                          BT_ST_Meldungsart.Hinweis,
                           BT_ST_Meldung.BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
                          meldung);
 
@@ -295,7 +296,7 @@ namespace SYRIVO.Net.BL.Leben
           _pruefinformation.Termin = _lebenHV.Beginn_DateTime.Value.AddHours(-12);
         
         _pruefinformation.Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                          BT_ST_Meldungsart.Information,
+                          BT_ST_Meldungsart.Hinweis,
                           BT_ST_Meldung.BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
                          meldung);
         
@@ -420,7 +421,7 @@ namespace SYRIVO.Net.BL.Leben
       }
          
       _pruefinformation.Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-        BT_ST_Meldungsart.Information,
+        BT_ST_Meldungsart.Hinweis,
         BT_ST_Meldung.BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
         meldung);
 
@@ -473,7 +474,7 @@ namespace SYRIVO.Net.BL.Leben
 
           _pruefinformation.Termin = _bis;
           _pruefinformation.Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-            BT_ST_Meldungsart.Information,
+            BT_ST_Meldungsart.Hinweis,
             BT_ST_Meldung.BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
             "Zuzahlung kann nicht nach Ablauf der Zahlungsdauer erfolgen.");
 
@@ -520,7 +521,7 @@ namespace SYRIVO.Net.BL.Leben
           String meldung = String.Format("Die Summe aller Zuzahlungen überschreitet die Grenze von {0:n} EUR.", this.MaxWert);
 
           _pruefinformation.Meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-            BT_ST_Meldungsart.Information,
+            BT_ST_Meldungsart.Hinweis,
             BT_ST_Meldung.BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
             meldung);
 

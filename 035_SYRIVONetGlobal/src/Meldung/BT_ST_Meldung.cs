@@ -404,5 +404,33 @@ namespace SYRIVO.Net.Global.Meldung
         TarifNichtVerfuegbar,
         [System.Runtime.Serialization.EnumMember(Value="VR")]
         VR,
+        [System.Runtime.Serialization.EnumMember(Value="BT800_TarifbildungZuzahlungenZuzahlungenEntfernen")]
+        BT800_TarifbildungZuzahlungenZuzahlungenEntfernen,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Entwicklungsmeldung")]
+        BT_Entwicklungsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value="BTxml_Exception_TMPAngabe")]
+        BTxml_Exception_TMPAngabe,
+        [System.Runtime.Serialization.EnumMember(Value="DatenInterneVeraltetStruktur")]
+        DatenInterneVeraltetStruktur,
+        [System.Runtime.Serialization.EnumMember(Value="Fehler_Serialisierung")]
+        Fehler_Serialisierung,
+        [System.Runtime.Serialization.EnumMember(Value="Fehlversuch")]
+        Fehlversuch,
+        [System.Runtime.Serialization.EnumMember(Value="Lade_i81")]
+        Lade_i81,
+        [System.Runtime.Serialization.EnumMember(Value="MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet")]
+        MaxEintrittsalterVpUntenZusammengestelltNichtBeachtet,
+        [System.Runtime.Serialization.EnumMember(Value="NBL")]
+        NBL,
+        [System.Runtime.Serialization.EnumMember(Value="NichtErkannt")]
+        NichtErkannt,
+        [System.Runtime.Serialization.EnumMember(Value="Service_Info_Hinweis")]
+        Service_Info_Hinweis,
+        [System.Runtime.Serialization.EnumMember(Value="Technisch_Allgemeiner_Fehler")]
+        Technisch_Allgemeiner_Fehler,
+        [System.Runtime.Serialization.EnumMember(Value="UNDEFINIERT")]
+        UNDEFINIERT,
+        [System.Runtime.Serialization.EnumMember(Value="e_Max")]
+        e_Max,
     };
 }

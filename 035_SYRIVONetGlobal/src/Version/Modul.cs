@@ -139,5 +139,12 @@ namespace SYRIVO.Net.Global.Version
         Lbav4pensionsfondsversicherung,
         LV_K,
         WiAuslagerungspensionszusage,
+        BAV_SteuerSV,
+        XML,
+        LV_Tarifeingabe,
+        BT_NET_LEBEN,
+        BilanzmodulLF,
+        BilanzmodulLFAuslagerung,
+        Kalkulation,
     }
 }

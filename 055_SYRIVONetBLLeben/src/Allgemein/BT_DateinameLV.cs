@@ -9,6 +9,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global.Version;
 using System;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.Leben.Allgemein
 {
@@ -67,27 +68,27 @@ namespace SYRIVO.Net.BL.Leben.Allgemein
                     case Modul.BAV_SteuerSV:
                         modul = "bAVSteuerSv";
                         break;
-                    case Modul.BAV_DirektVersicherung:
+                    case Modul.BAV_Direktversicherung:
                         modul = "DV";
                         break;
-                    case Modul.BAV_PensionsKasse:
+                    case Modul.BAV_Pensionskasse:
                         modul = "PK";
                         break;
-                    case Modul.BAV_UnterstuetzungskKasse:
+                    case Modul.BAV_Unterstützungskasse:
                         modul = "UK";
                         break;
-                    case Modul.LV:
+                    case Modul.BAV:
                         if (Lebenprodukt != null && Lebenprodukt.BAV != null)
                         {
-                            if (Lebenprodukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.DV)
+                            if (Lebenprodukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
                             {
                                 modul = "DV";
                             }
-                            else if (Lebenprodukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.PK)
+                            else if (Lebenprodukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
                             {
                                 modul = "PK";
                             }
-                            else if (Lebenprodukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.US)
+                            else if (Lebenprodukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                             {
                                 modul = "UK";
                             }

@@ -655,6 +655,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         T,
         [System.Runtime.Serialization.EnumMember(Value="UnfaehigkeitsVersicherung")]
         UnfaehigkeitsVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value="Altersvorsorge")]
+        Altersvorsorge,
     }
     
     /// <summary>
@@ -1287,6 +1289,54 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         PremiumUnterstuetzung_19,
         [System.Runtime.Serialization.EnumMember(Value="ZuKonKapital_35")]
         ZuKonKapital_35,
+        [System.Runtime.Serialization.EnumMember(Value="AbzugsteuerpflichtigeVersicherungsleistung")]
+        AbzugsteuerpflichtigeVersicherungsleistung,
+        [System.Runtime.Serialization.EnumMember(Value="AufVertragIstAber")]
+        AufVertragIstAber,
+        [System.Runtime.Serialization.EnumMember(Value="AutomatischeZuzahlung")]
+        AutomatischeZuzahlung,
+        [System.Runtime.Serialization.EnumMember(Value="BUZBasisrenteAbsolut")]
+        BUZBasisrenteAbsolut,
+        [System.Runtime.Serialization.EnumMember(Value="BUZBasisrenteProzent")]
+        BUZBasisrenteProzent,
+        [System.Runtime.Serialization.EnumMember(Value="BefreiungVonDerBeitragszahlungInPflegestufe")]
+        BefreiungVonDerBeitragszahlungInPflegestufe,
+        [System.Runtime.Serialization.EnumMember(Value="BefreiungVonDerBeitragszahlungInPflegestufe1")]
+        BefreiungVonDerBeitragszahlungInPflegestufe1,
+        [System.Runtime.Serialization.EnumMember(Value="BefreiungVonDerBeitragszahlungInPflegestufe23")]
+        BefreiungVonDerBeitragszahlungInPflegestufe23,
+        [System.Runtime.Serialization.EnumMember(Value="BefreiungVonDerBeitragszahlungInPflegestufe23PartnerVersorgungsfall")]
+        BefreiungVonDerBeitragszahlungInPflegestufe23PartnerVersorgungsfall,
+        [System.Runtime.Serialization.EnumMember(Value="BeitragsbefreiungAllgemeinDemenztarif")]
+        BeitragsbefreiungAllgemeinDemenztarif,
+        [System.Runtime.Serialization.EnumMember(Value="DeathBenefit")]
+        DeathBenefit,
+        [System.Runtime.Serialization.EnumMember(Value="FreistellungVonAbschlusskosten")]
+        FreistellungVonAbschlusskosten,
+        [System.Runtime.Serialization.EnumMember(Value="GarantiertesKapital")]
+        GarantiertesKapital,
+        [System.Runtime.Serialization.EnumMember(Value="IdGarantierteRentensteigerung")]
+        IdGarantierteRentensteigerung,
+        [System.Runtime.Serialization.EnumMember(Value="MindeststandsicherungImTodesfall")]
+        MindeststandsicherungImTodesfall,
+        [System.Runtime.Serialization.EnumMember(Value="MitGarantierentenfaktor")]
+        MitGarantierentenfaktor,
+        [System.Runtime.Serialization.EnumMember(Value="MonatlicheRente")]
+        MonatlicheRente,
+        [System.Runtime.Serialization.EnumMember(Value="RentengarantiezeitMonate")]
+        RentengarantiezeitMonate,
+        [System.Runtime.Serialization.EnumMember(Value="RiskyOrigin")]
+        RiskyOrigin,
+        [System.Runtime.Serialization.EnumMember(Value="Unfallrente")]
+        Unfallrente,
+        [System.Runtime.Serialization.EnumMember(Value="VerfuegungsoptionBeiTodEuropaweiterAufenthalt")]
+        VerfuegungsoptionBeiTodEuropaweiterAufenthalt,
+        [System.Runtime.Serialization.EnumMember(Value="Wer")]
+        Wer,
+        [System.Runtime.Serialization.EnumMember(Value="Zulageberechtigt")]
+        Zulageberechtigt,
+        [System.Runtime.Serialization.EnumMember(Value="_49_BonusFondsgebunden")]
+        _49_BonusFondsgebunden,
     }
     
     /// <summary>

@@ -162,6 +162,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="UBS_1")]
         UBS_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rentenberater")]
+        Rentenberater,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Pensionsfondsvermittler")]
+        Pensionsfondsvermittler,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Versicherungsmakler")]
+        Versicherungsmakler,
     }
 }
 #pragma warning restore 1591

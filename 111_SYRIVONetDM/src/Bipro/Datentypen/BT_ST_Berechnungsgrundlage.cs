@@ -18,5 +18,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="2")]
 		Mitarbeiter_2,
+		[EnumMember(Value="Sondertarif")]
+		Sondertarif,
 	}
 }

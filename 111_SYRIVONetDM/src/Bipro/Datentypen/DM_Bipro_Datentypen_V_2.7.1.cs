@@ -783,6 +783,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VertragswaehrungProVierteljahr,
         [System.Runtime.Serialization.EnumMember(Value="Zweimonatlich")]
         Zweimonatlich,
+        [System.Runtime.Serialization.EnumMember(Value="Taeglich")]
+        Taeglich,
+        [System.Runtime.Serialization.EnumMember(Value="_4_Fraktioniert")]
+        _4_Fraktioniert,
     }
 
     /// <summary>

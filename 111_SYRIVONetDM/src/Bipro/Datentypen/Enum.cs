@@ -610,6 +610,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="Grundzulage_1")]
         Grundzulage_1,
+        [EnumMember(Value="Antragsteller_und_Partner")]
+        Antragsteller_und_Partner,
     }
     /// <summary>
     /// ST_Fremdversicherungsart (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -68,5 +68,11 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Starsign,
 		[System.Runtime.Serialization.EnumMember(Value="Versicherungsgesellschaft")]
 		Versicherungsgesellschaft,
+		[System.Runtime.Serialization.EnumMember(Value="AbgabeKlassisch")]
+		AbgabeKlassisch,
+		[System.Runtime.Serialization.EnumMember(Value="BiPRO")]
+		BiPRO,
+		[System.Runtime.Serialization.EnumMember(Value="Datensatz")]
+		Datensatz,
 	}
 }

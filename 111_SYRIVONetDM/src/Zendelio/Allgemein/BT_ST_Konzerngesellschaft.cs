@@ -86,5 +86,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         R,
         [System.Runtime.Serialization.EnumMember(Value="VNA")]
         VNA,
+        [System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
+        NichtVorhanden,
     }
 }

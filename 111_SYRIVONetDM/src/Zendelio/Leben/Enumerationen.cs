@@ -591,6 +591,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         W10,
         [System.Runtime.Serialization.EnumMember(Value="W12")]
         W12,
+        [System.Runtime.Serialization.EnumMember(Value="_0_nein")]
+        _0_nein,
+        [System.Runtime.Serialization.EnumMember(Value="_1_ja")]
+        _1_ja,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -826,6 +830,18 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Oevb,
         [System.Runtime.Serialization.EnumMember(Value="NuernbergerPlus")]
         NuernbergerPlus,
+        [System.Runtime.Serialization.EnumMember(Value="AnpassungUeberschussanteile")]
+        AnpassungUeberschussanteile,
+        [System.Runtime.Serialization.EnumMember(Value="AnsammlungKVStagniert")]
+        AnsammlungKVStagniert,
+        [System.Runtime.Serialization.EnumMember(Value="AufschubphaseBeitragsfrei")]
+        AufschubphaseBeitragsfrei,
+        [System.Runtime.Serialization.EnumMember(Value="BaRBesondereBesteuerung")]
+        BaRBesondereBesteuerung,
+        [System.Runtime.Serialization.EnumMember(Value="IndexPremium")]
+        IndexPremium,
+        [System.Runtime.Serialization.EnumMember(Value="_15_Ueberschreibungsabsicht")]
+        _15_Ueberschreibungsabsicht,
     }
 
     // ----------------------------------------------------------------------------------------------------

@@ -55,5 +55,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="62")]
         FreiwilligWehrdienstleistende_62,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Finanzanlagenvermittler")]
+        Finanzanlagenvermittler,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FinanzanlagenvermittlerMitHonorarberatung")]
+        FinanzanlagenvermittlerMitHonorarberatung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbständigerHandelsvertreter")]
+        SelbständigerHandelsvertreter,
     }
 }

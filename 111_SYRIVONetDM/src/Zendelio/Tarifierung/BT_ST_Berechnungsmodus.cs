@@ -19,6 +19,8 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Kompakt,
 
         [EnumMember(Value = "Experte")]
-        Experte
+        Experte,
+        [EnumMember(Value="AuswertungAbschlussentscheidung")]
+        AuswertungAbschlussentscheidung,
     }
 }

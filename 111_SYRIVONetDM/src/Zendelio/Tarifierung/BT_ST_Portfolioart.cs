@@ -37,5 +37,19 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         EinzelfondsDepotFuerDachfonds,
         [System.Runtime.Serialization.EnumMember(Value="FondsSchwankend")]
         FondsSchwankend,
+        [System.Runtime.Serialization.EnumMember(Value="Basis_Premium")]
+        Basis_Premium,
+        [System.Runtime.Serialization.EnumMember(Value="Basis_Premium_Net")]
+        Basis_Premium_Net,
+        [System.Runtime.Serialization.EnumMember(Value="BenutzerdefinierterFondsmix")]
+        BenutzerdefinierterFondsmix,
+        [System.Runtime.Serialization.EnumMember(Value="Fair_Premium")]
+        Fair_Premium,
+        [System.Runtime.Serialization.EnumMember(Value="Standardfonds")]
+        Standardfonds,
+        [System.Runtime.Serialization.EnumMember(Value="StandardfondsIndividuell")]
+        StandardfondsIndividuell,
+        [System.Runtime.Serialization.EnumMember(Value="VL")]
+        VL,
     }
 }
