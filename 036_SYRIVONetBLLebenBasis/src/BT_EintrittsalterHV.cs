@@ -13,7 +13,7 @@ using SYRIVO.Net.Global.Version;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {
-  public class BT_EintrittsalterHV : BT_LebenPruefung
+  public class BT_EintrittsalterHV : BT_LebenPruefung, IBT_LebenPruefung
   {
     private const int     AltersdifferenzVPundMVP                = 20;
     private const int     EintrittsalterErhoehungVPBeiAltersdifferenz = 5;

@@ -285,5 +285,35 @@ namespace SYRIVO.Net.BL.LebenBasis
       return true;
     }
 
+    /// <summary>
+    /// Prüft, ob für das Produkt die NBL als Gesellschaft erlaubt ist (Regeln der Gesellschaft,
+    /// für bAV-Produkte allein maßgeblich).
+    /// </summary>
+    /// <param name="_lebenProdukt"></param>
+    /// <param name="_partnerListe"></param>
+    /// <param name="_aktuellerBenutzer"></param>
+    /// <returns></returns>
+    public static bool IstNblErlaubt(BT_Produkt _lebenProdukt, IList<BT_Partner> _partnerListe, IBT_Benutzer _aktuellerBenutzer)
+    {
+      var hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
+      if (hauptVersicherung == null)
+        return false;
+      // A user holding the L_KeineNbl tariff is refused before any product rule is looked at.
+      if (_aktuellerBenutzer != null && _aktuellerBenutzer.IstTarifVorhanden(BT_Tarifezugriff.L_KeineNbl))
+        return false;
+
+      // Products already marked for PRITANIX or as Oevb belong to another company.
+      if (hauptVersicherung.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.PRITANIX) ||
+          hauptVersicherung.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Oevb))
+        return false;
+
+      // Pupil or student disability cover is not offered through NBL.
+      if (hauptVersicherung.IstSchuelerOderStudentBU(hauptVersicherung.GetVersichertePerson(_partnerListe)))
+        return false;
+
+      // NBL carries only fund-linked policies or a Comfort-Rente (as in the rate level rules).
+      return hauptVersicherung.IstFondsgebunden() || hauptVersicherung.IstComfortRente();
+    }
+
   }
 }

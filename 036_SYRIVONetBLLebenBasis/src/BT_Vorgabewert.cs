@@ -574,7 +574,7 @@ namespace SYRIVO.Net.BL.LebenBasis
 
         /// <param name="_bAVAgBeitragAbziehen">AG Beitrag muss abgezogen werden</param>
         /// <returns></returns>
-        public static decimal? GetVorgabeWert(BT_Produkt _lebenProdukt, bool _bAVAgBeitragAbziehen)
+        public static decimal? GetVorgabeWert(BT_Produkt _lebenProdukt, bool _bAVAgBeitragAbziehen = false)
         {
             if (_lebenProdukt == null)
                 return null;

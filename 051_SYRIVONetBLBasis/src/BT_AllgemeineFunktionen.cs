@@ -469,5 +469,72 @@ namespace SYRIVO.Net.BL.Basis
         }
 
         #endregion
+
+        #region Dateinamen
+
+        /// <summary>
+        /// Endung der CalneDex-Datei, die zu einer Druckausgabe gespeichert wird.
+        /// </summary>
+        private const string CalneDexDateiendung = ".calnedex";
+
+        /// <summary>
+        /// Hängt Datum (ttMMjjjj) und eine neue Guid als Endung des Ziel-Pdf-Dateinamens an,
+        /// z. B. "Name_" wird zu "Name_05032024_&lt;guid&gt;.pdf".
+        /// </summary>
+        /// <param name="_zielPdfDateiname">Der Pdf-Dateiname, der verlängert wird. Kann leer sein.</param>
+        public static string GetDatumGuidFuerZielPdfDateiname(string _zielPdfDateiname)
+        {
+            var datum = DateTime.Now.ToString("ddMMyyyy");
+            return _zielPdfDateiname + datum + "_" + Guid.NewGuid() + ".pdf";
+        }
+
+        /// <summary>
+        /// Macht aus einem Dateinamen einen konformen Dateinamen: Umlaute und ß werden umschrieben,
+        /// Leerzeichen durch "_" ersetzt und Zeichen, die in Dateinamen nicht erlaubt sind, entfernt.
+        /// Null bleibt null.
+        /// </summary>
+        public static string KonformenDateinamenHerstellen(string _dateiname)
+        {
+            if (_dateiname == null)
+                return null;
+
+            var ergebnis = _dateiname.Replace("ä", "ae").Replace("ö", "oe").Replace("ü", "ue")
+                                     .Replace("Ä", "Ae").Replace("Ö", "Oe").Replace("Ü", "Ue")
+                                     .Replace("ß", "ss");
+            ergebnis = Regex.Replace(ergebnis, @"\s+", "_");
+            ergebnis = BT_Dateiname.LiefereValidenDateinamen(ergebnis);
+            return new string(ergebnis.Where(_zeichen => !Path.GetInvalidFileNameChars().Contains(_zeichen)).ToArray());
+        }
+
+        /// <summary>
+        /// Liefert zum Ziel-Pdf-Dateinamen den Namen der CalneDex-Datei: gleicher Name, Endung
+        /// ".calnedex". Ein leerer Name bleibt unverändert.
+        /// </summary>
+        public static string DateinameFuerBTnetdateiAnpassen(this string _zielPdfDateiname)
+        {
+            if (string.IsNullOrWhiteSpace(_zielPdfDateiname))
+                return _zielPdfDateiname;
+
+            return Path.ChangeExtension(_zielPdfDateiname, CalneDexDateiendung);
+        }
+
+        /// <summary>
+        /// Ein Barcode (Druckstücknummer) wird nur erzeugt, wenn die Antragsdaten an die Cloud
+        /// übermittelt werden sollen (Programmeinstellung, ohne Angabe gilt der Standard "ja") und
+        /// der Vorgang einen Antrag druckt.
+        /// </summary>
+        public static bool BarcodeErzeugenErlaubt(BT_TAA _taa, BT_Programmeinstellung _programmeinstellung, bool _zentaTor)
+        {
+            if (_taa == null)
+                return false;
+
+            if (_programmeinstellung != null && _programmeinstellung.CloudAntragUebermittelnJN == false)
+                return false;
+
+            return _taa.HatDokumentanforderung(BT_ST_DokumentartID.Antrag)
+                || _taa.HatDokumentanforderung(BT_Enumerationen.SeitenID.Antrag.ToString());
+        }
+
+        #endregion
     }
 }

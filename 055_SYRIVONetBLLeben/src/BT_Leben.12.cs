@@ -20,6 +20,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using Properties = SYRIVO.Net.BL.Basis.Properties;
 namespace SYRIVO.Net.BL.Leben
 {
     public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden

@@ -143,8 +143,8 @@ namespace SYRIVO.Net.BL.Leben
                 IBT_Meldung budummyMsg = null;
                 IBT_Meldung komfortbudummyMsg = null;
                 // The messages returned by reference are not used; only the end ages matter here.
-                int? endAlterMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU, ref budummyMsg);
-                int? endAlterKomfortMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU, ref komfortbudummyMsg);
+                int? endAlterMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU, out budummyMsg);
+                int? endAlterKomfortMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU, out komfortbudummyMsg);
 
                 if (endAlterMax != null)
                 {
@@ -495,7 +495,7 @@ namespace SYRIVO.Net.BL.Leben
                 pdfDateiname = pdfDateiname + tarifart + "_";
 
             var charakterTarif =
-                GetWerbename(_lebenProdukt, genaueBezeichnungMitVersion: false, ohneFondsGarantieAbschlag: false);
+                GetWerbename(_lebenProdukt, false, false);
 
             if (!String.IsNullOrWhiteSpace(charakterTarif))
                 pdfDateiname = pdfDateiname + charakterTarif + "_";

@@ -394,7 +394,7 @@ namespace SYRIVO.Net.BL.Leben {
 
             this.SchreibeAktuelleBenutzerRechteInBiPRO();
 
-            var Versicherungen = this.TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Altersvorsorge));
+            var Versicherungen = this.TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Leben_010));
 
             foreach (var prod in Versicherungen) {
                 aktionenVorDruck(prod);

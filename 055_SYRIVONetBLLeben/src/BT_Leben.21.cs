@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.Leben
       // The line of business is set only when the base constructor has built a life product from
       // the quote request; the other constructors leave it unchanged.
       if (LebenProdukt != null)
-        LebenProdukt.Sparte = BT_EnumSparte.LebensBasisversicherung;
+        LebenProdukt.Sparte = BT_ST_Sparte.Leben_010;
     }
 
     /// <summary>

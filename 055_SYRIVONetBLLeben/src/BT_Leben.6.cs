@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.Leben
                                 if (NVGPerson.Einkommen.Any())
                                 {
                                     IBT_Meldung msg =
-                                        steuerrechner.Calc(LebenProdukt.ID, schreibeErgebnisInNvgDaten: true);
+                                        steuerrechner.Calc(LebenProdukt.ID, berechnungOhneProdukt: false);
                                     if (msg != null)
                                     {
                                         _meldungen.Add(msg);

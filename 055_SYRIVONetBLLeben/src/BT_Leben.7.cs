@@ -266,14 +266,13 @@ namespace SYRIVO.Net.BL.Leben
                     if (_zvsAV.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung)
                     {
                         var _erlaubt = BT_ZVS_BuzBp.BuzBpErlaubt(
-                            person: _person,
-                            produkt: _lebenProdukt,
-                            buzb: _zvsAV,
-                            erlaubt: BT_ZVSInfo.ZVSErlaubt(
-                                produkt: _lebenProdukt,
-                                tarifBeg: TarifBegrenzungen,
-                                epEnum: GetPersonEnumZuEp(_lebenProdukt, _zvsAV)),
-                            manuellDynamisierungErlaubt: true);
+                            _person: _person,
+                            _lebenProdukt: _lebenProdukt,
+                            _buz: _zvsAV,
+                            _zvsErlaubt: BT_ZVSInfo.ZVSErlaubt(
+                                _produkt: _lebenProdukt,
+                                _btTarifBegrenzungen: TarifBegrenzungen,
+                                _personEnum: GetPersonEnumZuEp(_lebenProdukt, _zvsAV)));
 
                         _zvsAV.DynamisierungDerHauptversicherungImLeistungsfall = _erlaubt;
 

@@ -75,12 +75,12 @@ namespace SYRIVO.Net.BL.Leben
                         renteProdukt.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Prozentsatz;
                         decimal? wert;
 
-                        var vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.GarantierteRente &&
+                        var vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
                                               x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
                         if (vsoplRenteprodukt == null)
                         {
                             //Versuch die alte einstellung auszulesen.
-                            vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.GarantierteRente &&
+                            vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
                                               x.Auszahlungsweise == BT_ST_Zahlungsweise.Taeglich);
                         }
 

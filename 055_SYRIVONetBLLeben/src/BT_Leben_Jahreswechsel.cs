@@ -15,6 +15,8 @@ using SYRIVO.Net.BL.MatheFunktionen.Effektivzins;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_EnumKondition = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumKonditionBasis;
+using BT_EnumVersicherungssummeOderLeistung = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis;
 
 namespace SYRIVO.Net.BL.Leben
 {

@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.Leben
 
       // IstErlaubt may set the message itself through the ref parameter, so it is not overwritten
       // here.
-      if (!this.IstErlaubt(ref _meldung))
+      if (!this.IstErlaubt(out _meldung))
       {
         return false;
       }

@@ -691,7 +691,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
         /// attribute throws ArgumentException. With one ID, the attribute is ignored. With several
         /// IDs, the first entry holding all of them is returned.
         /// </summary>
-        public BT_NettoVerlauf GetNettoVerlauf(IEnumerable<string> _produktIDs, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut) {
+        public BT_NettoVerlauf GetNettoVerlauf(IEnumerable<string> _produktIDs, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut = null) {
             BT_NettoVerlauf verlauf;
             // A null sequence and a sequence holding only null or whitespace IDs both count as "no
             // product". Whitespace IDs are not filtered out in the other branches.

@@ -655,8 +655,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         T,
         [System.Runtime.Serialization.EnumMember(Value="UnfaehigkeitsVersicherung")]
         UnfaehigkeitsVersicherung,
-        [System.Runtime.Serialization.EnumMember(Value="Altersvorsorge")]
-        Altersvorsorge,
     }
     
     /// <summary>
