@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Zustaendigkeit;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -16,6 +15,8 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.Leben
 {
@@ -182,35 +183,35 @@ namespace SYRIVO.Net.BL.Leben
 				{
 					if (ak.IstBasisBU())
 					{
-						if (berufKriterien.EuzAblehnung == BT_BuzAblehnung.Abgelehnt)
+						if (berufKriterien.EuzAblehnung == BT_BuzAblehnung.Ablehnen)
 							ablehnung = true;
 					}
 					else if (ak.IstStandardvariante())
 					{
-						if (berufKriterien.BuzAblehnung == BT_BuzAblehnung.Abgelehnt)
+						if (berufKriterien.BuzAblehnung == BT_BuzAblehnung.Ablehnen)
 							ablehnung = true;
 					}
 					else if (ak.IstComfortBU() || ak.IstPremiumBU())
 					{
-						if (berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Abgelehnt)
+						if (berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Ablehnen)
 							ablehnung = true;
 					}
 				}
-				else if (_hv.IstNES() && berufKriterien.DDAblehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (_hv.IstNES() && berufKriterien.DDAblehnung == BT_BuzAblehnung.Ablehnen)
 				{
 					ablehnung = true;
 				}
-				else if (!_hv.IstNES() && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (!_hv.IstNES() && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Ablehnen)
 				{
 					ablehnung = true;
 				}
-				else if (_hv is BT_ArbeitskraftAbsicherung && _hv.IstHauptversicherung == true && berufKriterien.BuzAblehnung == BT_BuzAblehnung.Abgelehnt &&
-					berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Abgelehnt && berufKriterien.EuzAblehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (_hv is BT_ArbeitskraftAbsicherung && _hv.IstHauptversicherung == true && berufKriterien.BuzAblehnung == BT_BuzAblehnung.Ablehnen &&
+					berufKriterien.BuzcAblehnung == BT_BuzAblehnung.Ablehnen && berufKriterien.EuzAblehnung == BT_BuzAblehnung.Ablehnen)
 				{
 					//BUZ und BUZc und EUZ 
 					ablehnung = true;
 				}
-				else if (_hv != null && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Abgelehnt)
+				else if (_hv != null && (_hv.HatTodesfallleistung() || _hv.HatHinterbliebenenrente()) && berufKriterien.Ablehnung == BT_BuzAblehnung.Ablehnen)
 				{//Todesfallleistung oder Hinterbliebenenrente TGO
 					ablehnung = true; 
 				}
@@ -446,7 +447,7 @@ namespace SYRIVO.Net.BL.Leben
 			if (_hv.IstFondsgebunden())
 			{
 				BT_ST_Zahlungsweise? zahlweise = _hv.GewuenschteZahlungsweise;
-				if ((zahlweise == BT_ST_Zahlungsweise.Einmalbeitrag) && _versicherungsBeginnEfi != null)
+				if ((zahlweise == BT_ST_Zahlungsweise.Einmalig_6) && _versicherungsBeginnEfi != null)
 				{
 					// Only a start date already in the past touches the bounds; a future or empty
 					// date leaves Min and MinFehlerText unchanged, and users with

@@ -3,12 +3,9 @@ using System.Linq;
 using System.ServiceModel;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Bestandsaktion;
 using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Leben.Unfall;
-using SYRIVO.Net.BL.Leben.Unfall.Produkt;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
@@ -17,16 +14,12 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.SteuerRechner;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.ExceptionHelper;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Net.Global.WinCm;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.Global.Tools;
 
 using CloudAntrag = SYRIVO.Net.CloudAntrag;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
@@ -34,8 +27,8 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
-using SYRIVO.Net.BL.Basis.Globals;
 
 namespace SYRIVO.Net.BL.Leben {
 
@@ -383,7 +376,7 @@ namespace SYRIVO.Net.BL.Leben {
         /// </summary>
         public IEnumerable<IBT_Meldung> DruckeAnalyse(BT_Analyse _analyse, string _zielPdfPfad, Modul _modul) {
             var drucksteuerung = new BT_Druckausgabesteuerung(_analyse, base.AktuellerBenutzer);
-            drucksteuerung.Sparte = Sparten.Leben;
+            drucksteuerung.Sparte = Sparten.LV;
             drucksteuerung.Modul = _modul;
             drucksteuerung.InhaltsverzeichnisErstellen = false;
             var moduleName = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(_modul);
@@ -401,7 +394,7 @@ namespace SYRIVO.Net.BL.Leben {
 
             this.SchreibeAktuelleBenutzerRechteInBiPRO();
 
-            var Versicherungen = this.TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Altersvorsorge));
+            var Versicherungen = this.TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Leben_010));
 
             foreach (var prod in Versicherungen) {
                 aktionenVorDruck(prod);

@@ -3,50 +3,31 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Bipro;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Differenz;
 using SYRIVO.Net.Global.Version;
 
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Interessenten;
-using SYRIVO.Net.DM.Bipro.Kalkulationsdaten;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
-using SYRIVO.Net.DM.DAO.Allgemein;
-using SYRIVO.Net.DM.Zendelio.AbgabeAdmin;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Tool;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.DAO.Leben;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Adapter;
-using SYRIVO.Net.BL.Basis.Adapter.Allgemein;
-using SYRIVO.Net.BL.Basis.Funktionen;
-using SYRIVO.Net.BL.Basis.GDV;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.DruckausgabeSteuerung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.MatheFunktionen;
-using SYRIVO.Net.BL.MatheFunktionen.Allgemein;
-using SYRIVO.Net.BL.MatheFunktionen.ProzentTabellen;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.BENRengine;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.RisikoabsicherungEngine;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.RDa;
-using SYRIVO.Net.BL.Versorgungsanalyse.BWRechner.HypothetischeRente;
-using SYRIVO.Net.BL.Versorgungsanalyse.Vermittlungserfolg;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Helper.Common;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Leben.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.Leben
 {
@@ -69,7 +50,7 @@ namespace SYRIVO.Net.BL.Leben
 
             Modul modul = BT_Basis.GetModul(_taa);
 
-            if (modul == Modul.Unbekannt || modul == Modul.XML)
+            if (modul == Modul.NICHTDEFINIERT || modul == Modul.XML)
             {
                 // An empty or whitespace name is left as it is, so the module stays unresolved.
                 if (!string.IsNullOrWhiteSpace(_taa.Modulname))
@@ -79,51 +60,51 @@ namespace SYRIVO.Net.BL.Leben
                     //Backup, der die alten TAAs kompatibel macht. Ist notwendig wegen wechsel der Modulnamen
                     if (_taa.Modulname == "bAV-Analyse")
                     {
-                        _taa.Modulname = Modul.bAVAnalyse.ToString();
+                        _taa.Modulname = Modul.BAV_Analyse.ToString();
                     }
                     else if (_taa.Modulname == "bAV Direktversicherung")
                     {
-                        _taa.Modulname = Modul.bAVDirektversicherung.ToString();
+                        _taa.Modulname = Modul.BAV_Direktversicherung.ToString();
                     }
                     else if (_taa.Modulname == "bAV Pensionskasse")
                     {
-                        _taa.Modulname = Modul.bAVPensionskasse.ToString();
+                        _taa.Modulname = Modul.BAV_Pensionskasse.ToString();
                     }
                     else if (_taa.Modulname == "bAV U-Kasse")
                     {
-                        _taa.Modulname = Modul.bAVUnterstuetzungskasse.ToString();
+                        _taa.Modulname = Modul.BAV_Unterstützungskasse.ToString();
                     }
                     else if (_taa.Modulname == "bAV Pensionszusage")
                     {
-                        _taa.Modulname = Modul.bAVPensionszusage.ToString();
+                        _taa.Modulname = Modul.BAV_Pensionszusage.ToString();
                     }
                     else if (_taa.Modulname == "Wertkonto")
                     {
-                        _taa.Modulname = Modul.bAVWertkonto.ToString();
+                        _taa.Modulname = Modul.BAV_Wertkonto.ToString();
                     }
                     else if (_taa.Modulname == "bav Auslagerung") // historisch
                     {
-                        _taa.Modulname = Modul.bAVPensionsfonds.ToString();
+                        _taa.Modulname = Modul.BAV_Auslagerung.ToString();
                     }
                     else if (_taa.Modulname == "LebenPrivat")
                     {
-                        _taa.Modulname = Modul.LebenPrivat.ToString();
+                        _taa.Modulname = Modul.LV_PrivatRente.ToString();
                     }
                     else if (_taa.Modulname == "Modul_Bestattung")
                     {
-                        _taa.Modulname = Modul.BestattungPrivat.ToString();
+                        _taa.Modulname = Modul.LV_Bestattungsvorsorge.ToString();
                     }
                     else if (_taa.Modulname == "bav Serienangebot")
                     {
-                        _taa.Modulname = Modul.bAVSerienangebot.ToString();
+                        _taa.Modulname = Modul.BAV_Gruppenangebot.ToString();
                     }
                     else if (_taa.Modulname == "bav Pensionskasse Mitarbeiter")
                     {
-                        _taa.Modulname = Modul.bAVPensionskasseMitarbeiter.ToString();
+                        _taa.Modulname = Modul.BAV_PensionskasseMitarbeiter.ToString();
                     }
                     else if (_taa.Modulname == "LV_Vorabanfrage")
                     {
-                        _taa.Modulname = Modul.LV_Vorabanfrage.ToString();
+                        _taa.Modulname = Modul.LV_Risikovoranfrage.ToString();
                     }
                     else if (modul != modul2)
                     {
@@ -137,7 +118,7 @@ namespace SYRIVO.Net.BL.Leben
                     }
                     else if (_taa.Modulname == "VorsorgeInfo")
                     {
-                        _taa.Modulname = Modul.VorsorgeInfo.ToString();
+                        _taa.Modulname = Modul.LV_VorsorgeInfo.ToString();
                     }
 
                 }
@@ -430,7 +411,7 @@ namespace SYRIVO.Net.BL.Leben
             if (hauptVersicherung is BT_Rente && (hauptVersicherung as BT_Rente).Hinterbliebenenversorgung != null)
             {
                 BT_ST_VorgabeArt? vorgabeart = (hauptVersicherung as BT_Rente).Hinterbliebenenversorgung.VorgabeArt;
-                if ((vorgabeart != null) && (vorgabeart == BT_ST_VorgabeArt.Prozentwert))
+                if ((vorgabeart != null) && (vorgabeart == BT_ST_VorgabeArt.Prozentsatz))
                 {
                     IBT_Meldung msg4_11;
                     if (new BT_HinterbliebenenrenteProzent(produkt, this.TarifBegrenzungen, aktuellBenutzer, partnerListe, modul).KorrigiereHinterbliebenenerenteProzent(out msg4_11))

@@ -6,7 +6,6 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
 using System.Text;
-using SYRIVO.Helper.BTPlus;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Properties;
 using SYRIVO.Net.BL.Benutzerverwaltung;
@@ -16,26 +15,22 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Nur200;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schreibzugriff;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Dokumente;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Dao;
-using SYRIVO.Net.Global.Export;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.UserInfo;
-using SYRIVO.Net.Global.VersionsNummer;
 using SYRIVO.Net.BL.MatheFunktionen;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenBasis.Properties;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumVorgabeBerechnungErweitert;
 
 // ReSharper disable once CheckNamespace
 namespace SYRIVO.Net.BL.Leben
@@ -406,7 +401,7 @@ namespace SYRIVO.Net.BL.Leben
 							// Falls Benutzer einen Wert in Euro eingegeben hat, dann wird der in die Vorgabe eingetragen.
 							if (this.hinterbliebenenEuro != null)
 							{
-								bavRente.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Fix;
+								bavRente.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Euro;
 								bavRente.Hinterbliebenenversorgung.VorgabeWert = this.hinterbliebenenEuro;
 
 								// Der Euro-Wert wird gelöscht für die nächste Rechnung
@@ -470,7 +465,7 @@ namespace SYRIVO.Net.BL.Leben
 									LebenProdukt.Beitragsdepot.Entnahmebetrag = nettobrutto;
 									LebenProdukt.Beitragsdepot.Wert = BT_Beitragsdepotrechner.BerechneDepoteinzahlung(LebenProdukt, AktuellerBenutzer);
 									Meldungen.Clear();
-									var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Service_Info_Hinweis, "Die Depoteinzahlung musste aufgrund von tariflichen\nMindestbeiträgen bzw. Mindestsummen angepasst werden.");
+									var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Service_Info_Hinweis, "Die Depoteinzahlung musste aufgrund von tariflichen\nMindestbeiträgen bzw. Mindestsummen angepasst werden.");
 									Meldungen.Add(msg);
 								}
 							}
@@ -486,11 +481,11 @@ namespace SYRIVO.Net.BL.Leben
 					// 15 computed years with 12 payment years gives 12 years; 1 computed year
 					// gives 2 years. When both corrections apply, the 2-year hint replaces the
 					// first one.
-					if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Wert ||
-						LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Laufzeit)
+					if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Einzahlung ||
+						LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Entnahmedauer)
 					{
 						LebenProdukt.Beitragsdepot.Entnahmebetrag = LebenProdukt.GetNettoBruttoBeitrag();
-						if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Wert)
+						if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Einzahlung)
 						{
 							if (LebenProdukt.Beitragsdepot.Entnahmedauer == null)
 							{
@@ -508,13 +503,13 @@ namespace SYRIVO.Net.BL.Leben
 							{
 								laufzeit = jahre;//Einzahlung auf Beitragszahlunsdauer reduzieren!
 								recalc = true;
-								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung übersteigt Ihre Vorgabe. Um Ihre gewünschte Einzahlung zu ermöglichen, wählen Sie bitte als Vorgabe \"Beitragsdepot\".");
+								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung übersteigt Ihre Vorgabe. Um Ihre gewünschte Einzahlung zu ermöglichen, wählen Sie bitte als Vorgabe \"Beitragsdepot\".");
 							}
 							if (laufzeit < 2)
 							{
 								laufzeit = 2;//Mindestlaufzeit von 2 Jahren
 								recalc = true;
-								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung muss erhöht werden, da Mindesteinzahlung von 2 Jahresbeiträgen nicht erreicht ist.");
+								meldung = fac.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Service_Info_Hinweis, "Depoteinzahlung muss erhöht werden, da Mindesteinzahlung von 2 Jahresbeiträgen nicht erreicht ist.");
 							}
 
 							LebenProdukt.Beitragsdepot.Entnahmedauer.LaufzeitJahre = laufzeit;
@@ -524,7 +519,7 @@ namespace SYRIVO.Net.BL.Leben
 								Meldungen.Add(meldung);
 							}
 						}
-						else if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Laufzeit)
+						else if (LebenProdukt.Beitragsdepot.Vorgabe == BT_ST_VorgabeBeitragsdepot.Entnahmedauer)
 						{
 							LebenProdukt.Beitragsdepot.Wert = BT_Beitragsdepotrechner.BerechneDepoteinzahlung(LebenProdukt, AktuellerBenutzer);
 						}
@@ -548,7 +543,7 @@ namespace SYRIVO.Net.BL.Leben
 							if (dp.Wert > BT_Beitragsdepotrechner.MAXDEPOTEINZAHLUNG(AktuellerBenutzer))
 							{
 								var factory = BT_Singleton<BT_MeldungsFactory>.Instance;
-								MeldungHinzufuegen(factory.GetBT_Meldung(BT_ST_Meldungsart.Info,BT_ST_Meldung.GUI_Hinweis, Resources.HinweisBeitragsdepotMaxEinzahlung));//dieses Zahl ist einstellbar und kann auch geändert werden.
+								MeldungHinzufuegen(factory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,BT_ST_Meldung.Hinweis, Resources.HinweisBeitragsdepotMaxEinzahlung));//dieses Zahl ist einstellbar und kann auch geändert werden.
 							}
 						}
 					}

@@ -74,5 +74,11 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Antragsteller,
 		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
 		Sonstige,
+		[System.Runtime.Serialization.EnumMember(Value="AbgabeKlassisch")]
+		AbgabeKlassisch,
+		[System.Runtime.Serialization.EnumMember(Value="BiPRO")]
+		BiPRO,
+		[System.Runtime.Serialization.EnumMember(Value="Datensatz")]
+		Datensatz,
 	}
 }

@@ -88,5 +88,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         VNA,
         [System.Runtime.Serialization.EnumMember(Value="ZendelioVersicherungsAG")]
         ZendelioVersicherungsAG,
+        [System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
+        NichtVorhanden,
     }
 }
