@@ -208,6 +208,35 @@ namespace SYRIVO.Net.BL.Basis
 
         #endregion
 
+        #region Dateinamen
+
+        /// <summary>
+        /// Macht einen Dateinamen für das Dateisystem verträglich: Umlaute und ß werden umschrieben
+        /// (ä zu ae usw.), Leerraum wird zu "_", und Zeichen, die in Dateinamen nicht erlaubt sind,
+        /// entfallen.
+        /// </summary>
+        public static string KonformenDateinamenHerstellen(this string _dateiname)
+        {
+            if (string.IsNullOrEmpty(_dateiname))
+                return _dateiname;
+            string ergebnis = _dateiname.Replace("ä", "ae").Replace("ö", "oe").Replace("ü", "ue")
+                                        .Replace("Ä", "Ae").Replace("Ö", "Oe").Replace("Ü", "Ue").Replace("ß", "ss");
+            ergebnis = Regex.Replace(ergebnis, @"\s+", "_");
+            return new string(ergebnis.Where(_z => !Path.GetInvalidFileNameChars().Contains(_z)).ToArray());
+        }
+
+        /// <summary>
+        /// Der Name der CalneDex-Datei zum PDF-Dokument: derselbe Name mit der Endung ".calnedex".
+        /// </summary>
+        public static string DateinameFuerBTnetdateiAnpassen(this string _pdfDateiname)
+        {
+            if (string.IsNullOrEmpty(_pdfDateiname))
+                return _pdfDateiname;
+            return Path.ChangeExtension(_pdfDateiname, ".calnedex");
+        }
+
+        #endregion
+
         #region CalneDex-Datei
 
         /// <summary>

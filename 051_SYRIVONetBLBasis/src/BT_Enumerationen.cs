@@ -449,6 +449,10 @@ namespace SYRIVO.Net.BL.Basis
             Sonstiges_MVTZverbSchaeden,
             VumaAntrag,
             ZVAbfrage,
+            Vorsorge,
+            Nachsorge,
+            Vorschau,
+            Zusammenfassung,
         }
 
         public enum Sparte

@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_AnlegerprofilInfo("Sicherheitsorientiert", BT_ST_Risikoprofil.Sicherheitsorientiert);
+                return new BT_AnlegerprofilInfo("Sicherheitsorientiert", BT_ST_Risikoprofil.Sicher);
             }
         }
 
@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_AnlegerprofilInfo("Renditeorientiert", BT_ST_Risikoprofil.Renditeorientiert);
+                return new BT_AnlegerprofilInfo("Renditeorientiert", BT_ST_Risikoprofil.Rendite);
             }
         }
 
@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_AnlegerprofilInfo("Chancenorientiert", BT_ST_Risikoprofil.Chancenorientiert);
+                return new BT_AnlegerprofilInfo("Chancenorientiert", BT_ST_Risikoprofil.Chance);
             }
         }
 

@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_BuArtInfo("Erwerbsunfähigkeit", BT_ST_BuArtID.Erwerbsunfähigkeit);
+                return new BT_BuArtInfo("Erwerbsunfähigkeit", BT_ST_BuArtID.Erwerbsunfaehigkeit);
             }
         }
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Basis.Datenanalyse;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -35,15 +34,15 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			{
 			    nettoAlter =
 			        Math.Round(
-			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Altersvorsorge));
+			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Alter));
 			    nettoVolleErwerbsminderung =
 			        Math.Round(
 			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.VolleErwerbsminderung));
 			    nettoHalbeErwerbsminderung =
 			        Math.Round(
-			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.HalberErwerbsminderung));
-			    bruttoTod = Math.Round(AnalysePartnerDaten.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Todesfall));
-			    nettoKrank = Math.Round(AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Krankheit));
+			            AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente));
+			    bruttoTod = Math.Round(AnalysePartnerDaten.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod));
+			    nettoKrank = Math.Round(AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Krankentagegeld));
 			    nettoPflege = Math.Round(AnalysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Pflege));
 			}
 		}
@@ -79,7 +78,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			{
 				mtlNettoeinkommen =
 					Math.Round(
-						analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Altersvorsorge) ?? 0);
+						analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Alter) ?? 0);
 			}
 		}
 
@@ -233,7 +232,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = BT_GraphFarbe.Weiss,
 				LegendeAnzeigen = false,
 				WerteAnzeigen = false,
@@ -248,7 +247,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
                 GraphFarbe = BT_GraphFarbe.Schwarz,
 				LegendeAnzeigen = LegendeGewuenscht,
                 GraphBeschriftung = "Ihr monatliches Nettoeinkommen",
@@ -272,7 +271,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
             var balken = new BT_Graph
             {
-                Typ = BT_Graphtyp.Balken,
+                Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeVersorgung,
 				LegendeAnzeigen = LegendeGewuenscht,
                 GraphBeschriftung = "Ihre vorhandene Versorgung",
@@ -290,7 +289,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			var luecke = Math.Max(mtlNettoeinkommen - nettoAlter, 0);
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
                 GraphFarbe = FarbeLuecke,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre Versorgungslücke",
@@ -316,7 +315,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeVersorgung,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre vorhandene Versorgung",
@@ -333,7 +332,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			var luecke = Math.Max(mtlNettoeinkommen - nettoVolleErwerbsminderung, 0);
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeLuecke,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre Versorgungslücke",
@@ -362,7 +361,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeVersorgung,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre vorhandene Versorgung",
@@ -406,7 +405,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			var luecke = Math.Max(mtlNettoeinkommen - nettoHalbeErwerbsminderung, 0);
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeLuecke,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre Versorgungslücke",
@@ -426,7 +425,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
 		    // Both graphs or none are returned. The caller depends on an empty list to reclaim the
 		    // position.
-		    if (kunde.Familienstand == BT_ST_Familienstand.Verheiratet_mit_Partner_Pauschalversorgung || anzSteuerlicheKinder > 0)
+		    if (kunde.Familienstand == BT_ST_Familienstand.Verheiratet_2 || anzSteuerlicheKinder > 0)
 		    {
 		        todesfallGraphen.Add(GetTodesfallleistungVersorgung(positionBalken));
 		        todesfallGraphen.Add(GetTodesfallleistungLuecke(positionBalken));
@@ -439,7 +438,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeVersorgung,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre vorhandene Versorgung",
@@ -458,7 +457,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			var luecke = Math.Max(mtlNettoeinkommen - bruttoTod, 0);
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeLuecke,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre Versorgungslücke",
@@ -485,7 +484,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeVersorgung,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre vorhandene Versorgung",
@@ -502,7 +501,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			var luecke = Math.Max(mtlNettoeinkommen - nettoKrank, 0);
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeLuecke,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre Versorgungslücke",
@@ -529,7 +528,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 		{
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeVersorgung,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre vorhandene Versorgung",
@@ -548,7 +547,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			var luecke = Math.Max(versorgungPflege - nettoPflege, 0);
 			var balken = new BT_Graph
 			{
-				Typ = BT_Graphtyp.Balken,
+				Typ = BT_Graphtyp.Saeulen,
 				GraphFarbe = FarbeLuecke,
 				LegendeAnzeigen = LegendeGewuenscht,
 				GraphBeschriftung = "Ihre Versorgungslücke",

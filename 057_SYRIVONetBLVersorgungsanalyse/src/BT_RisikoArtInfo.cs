@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_RisikoArtInfo("Risikolebensversicherung", BT_ST_RisikoArt.Risikoleben);
+                return new BT_RisikoArtInfo("Risikolebensversicherung", BT_ST_RisikoArt.RisikoVersicherung);
             }
         }
 
@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_RisikoArtInfo("Bestattungsvorsorge", BT_ST_RisikoArt.Bestattungsvorsorge);
+                return new BT_RisikoArtInfo("Bestattungsvorsorge", BT_ST_RisikoArt.Bestattung);
             }
         }
         /// <summary>

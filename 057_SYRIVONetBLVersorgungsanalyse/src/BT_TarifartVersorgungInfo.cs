@@ -60,40 +60,40 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.PrivWspaFondsgfInhab.ToString(),
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.PrivateVersicherung.ToString(),
                                                      "Private Renten- und Kapitalversicherung",
-                                                     BT_ST_RechtlicheGestaltung.PrivWspaFondsgfInhab,
-                                                     BT_ST_Produktattribut.PrivateRentenKaptialversicherung);
+                                                     BT_ST_RechtlicheGestaltung.PrivateVersicherung,
+                                                     BT_ST_Produktattribut.Privat_19);
             }
         }
         private static BT_TarifartVersorgungInfo RiesterRente
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.PrivVorwiegFoerderberecht.ToString(),
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.ZulagenRente.ToString(),
                                                      "Riester-Rente",
-                                                     BT_ST_RechtlicheGestaltung.PrivVorwiegFoerderberecht,
-                                                     BT_ST_Produktattribut.ElementarFoerderung);
+                                                     BT_ST_RechtlicheGestaltung.ZulagenRente,
+                                                     BT_ST_Produktattribut.Riesterrente_20);
             }
         }
         private static BT_TarifartVersorgungInfo BasisRente
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.PrivVorwiegSteuerrecht.ToString(),
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.BasisRente.ToString(),
                                                      "Rürup-Rente",
-                                                     BT_ST_RechtlicheGestaltung.PrivVorwiegSteuerrecht,
-                                                     BT_ST_Produktattribut.BasisRenteSteuerrecht);
+                                                     BT_ST_RechtlicheGestaltung.BasisRente,
+                                                     BT_ST_Produktattribut.Basisrente_21);
             }
         }
         private static BT_TarifartVersorgungInfo Direktversicherung40b
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.FirmaAlvazo40b.ToString(),
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.Direktversicherung40b.ToString(),
                                                      "Direktversicherung nach § 40b EStG",
-                                                     BT_ST_RechtlicheGestaltung.FirmaAlvazo40b,
-                                                     BT_ST_Durchfuehrungsweg.Alvazo40b, BT_ST_FirmenProduktAttribut.Alvazo40b);
+                                                     BT_ST_RechtlicheGestaltung.Direktversicherung40b,
+                                                     BT_ST_Durchfuehrungsweg.Direktversicherung, BT_ST_FirmenProduktAttribut.Paragraph_40b);
             }
         }
         /// <summary>
@@ -104,19 +104,19 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.FirmaDirektversicherung.ToString(),
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.Direktversicherung3_63.ToString(),
                                                      "Direktversicherung nach § 3.63 EStG",
-                                                     BT_ST_RechtlicheGestaltung.FirmaDirektversicherung,
-                                                     BT_ST_Durchfuehrungsweg.Alvazo40b,
-                                                     BT_ST_FirmenProduktAttribut.Direktversicherung);
+                                                     BT_ST_RechtlicheGestaltung.Direktversicherung3_63,
+                                                     BT_ST_Durchfuehrungsweg.Direktversicherung,
+                                                     BT_ST_FirmenProduktAttribut.Paragraph_3_63);
             }
         }
         private static BT_TarifartVersorgungInfo Pensionsfonds
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.FirmaPensionsfond.ToString(), "Pensionsfonds",
-                                                     BT_ST_RechtlicheGestaltung.FirmaPensionsfond, BT_ST_Durchfuehrungsweg.PFonds,
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.Pensionsfonds.ToString(), "Pensionsfonds",
+                                                     BT_ST_RechtlicheGestaltung.Pensionsfonds, BT_ST_Durchfuehrungsweg.Pensionsfonds,
                                                      null);
             }
         }
@@ -124,8 +124,8 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.FirmaPensionsKasse.ToString(), "Pensionskasse",
-                                                     BT_ST_RechtlicheGestaltung.FirmaPensionsKasse, BT_ST_Durchfuehrungsweg.PKasse,
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.Pensionskasse.ToString(), "Pensionskasse",
+                                                     BT_ST_RechtlicheGestaltung.Pensionskasse, BT_ST_Durchfuehrungsweg.Pensionskasse,
                                                      null);
             }
         }
@@ -133,18 +133,18 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.FirmaUnterstKasse.ToString(),
-                                                     "Unterstützungskasse", BT_ST_RechtlicheGestaltung.FirmaUnterstKasse,
-                                                     BT_ST_Durchfuehrungsweg.UKasse, null);
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.Unterstuetzungskasse.ToString(),
+                                                     "Unterstützungskasse", BT_ST_RechtlicheGestaltung.Unterstuetzungskasse,
+                                                     BT_ST_Durchfuehrungsweg.Unterstuetzungskasse, null);
             }
         }
         private static BT_TarifartVersorgungInfo Pensionszusage
         {
             get
             {
-                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.FirmaPensionszusage.ToString(), "Pensionszusage",
-                                                     BT_ST_RechtlicheGestaltung.FirmaPensionszusage,
-                                                     BT_ST_Durchfuehrungsweg.PensZusage, null);
+                return new BT_TarifartVersorgungInfo(BT_ST_RechtlicheGestaltung.Pensionszusage.ToString(), "Pensionszusage",
+                                                     BT_ST_RechtlicheGestaltung.Pensionszusage,
+                                                     BT_ST_Durchfuehrungsweg.Pensionszusage, null);
             }
         }
 

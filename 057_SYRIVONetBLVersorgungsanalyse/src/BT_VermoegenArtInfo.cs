@@ -26,37 +26,37 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
         private static BT_VermoegenArtInfo SparbuchTagegeld
         {
-            get { return new BT_VermoegenArtInfo("Sparbuch, Tagegeld", BT_ST_Anlageform.Term); }
+            get { return new BT_VermoegenArtInfo("Sparbuch, Tagegeld", BT_ST_Anlageform.Sparbuch); }
         }
         private static BT_VermoegenArtInfo Fondssparplan
         {
-            get { return new BT_VermoegenArtInfo("Fondssparplan", BT_ST_Anlageform.Fonds); }
+            get { return new BT_VermoegenArtInfo("Fondssparplan", BT_ST_Anlageform.Fondssparplan); }
         }
         private static BT_VermoegenArtInfo Banksparplan
         {
-            get { return new BT_VermoegenArtInfo("Banksparplan", BT_ST_Anlageform.Zinsen); }
+            get { return new BT_VermoegenArtInfo("Banksparplan", BT_ST_Anlageform.Banksparplan); }
         }
         private static BT_VermoegenArtInfo Bausparvertrag
         {
-            get { return new BT_VermoegenArtInfo("Bausparvertrag", BT_ST_Anlageform.Bauspar); }
+            get { return new BT_VermoegenArtInfo("Bausparvertrag", BT_ST_Anlageform.Bausparvertrag); }
         }
         private static BT_VermoegenArtInfo Vwl
         {
-            get { return new BT_VermoegenArtInfo("Vermögenswirksame Leistungen", BT_ST_Anlageform.VWL); }
+            get { return new BT_VermoegenArtInfo("Vermögenswirksame Leistungen", BT_ST_Anlageform.VermoegenswirksameLeistungen_VWL); }
         }
         internal static BT_VermoegenArtInfo SonstigesVermoegen
         {
             get
             {
                 return new BT_VermoegenArtInfo("Sonstige Vermögensanlage",
-                                               BT_ST_Anlageform.SonstVermoegensanlagen);
+                                               BT_ST_Anlageform.Sonstige);
             }
         }
         internal static BT_VermoegenArtInfo SonstigeVersicherung
         {
             get
             {
-                return new BT_VermoegenArtInfo("Sonstige Versicherung", BT_ST_Anlageform.SonstVersicherung);
+                return new BT_VermoegenArtInfo("Sonstige Versicherung", BT_ST_Anlageform.SonstigeVersicherung);
             }
         }
         internal static BT_VermoegenArtInfo Immobilie

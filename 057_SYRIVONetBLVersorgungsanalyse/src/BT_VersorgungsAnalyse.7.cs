@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
             // Only monthly or one-off payment is accepted; all other payment modes are rejected
             // before any data is changed.
-            if (zahlweise != BT_ST_Zahlungsweise.monatlich && zahlweise != BT_ST_Zahlungsweise.einmalig)
+            if (zahlweise != BT_ST_Zahlungsweise.Monatlich_8 && zahlweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 throw new ArgumentException("interner Fehler in Versorgungsanlayse.SetVersorgungsSumme: nur monatliche oder einmalige Zahlweise erlaubt");
             }
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     bruttoBasis = vorhandeneVersorgungSumme.GewichteterWertHeute ?? vorhandeneVersorgungSumme.Wert ?? decimal.Zero;
                     break;
 
-                case BT_GewichteterWert.RentenBeginn:
+                case BT_GewichteterWert.Rentenbeginn:
                     bruttoBasis = vorhandeneVersorgungSumme.GewichteterWertRentenBeginn ?? vorhandeneVersorgungSumme.Wert ?? decimal.Zero;
                     break;
 
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     vorhandeneVersorgungSumme.GewichteterNettoWertHeute = Math.Max(decimal.Zero, bruttoBasis);
                     break;
 
-                case BT_GewichteterWert.RentenBeginn:
+                case BT_GewichteterWert.Rentenbeginn:
                     vorhandeneVersorgungSumme.GewichteterNettoWertRentenBeginn = Math.Max(decimal.Zero, bruttoBasis);
                     break;
 
@@ -154,14 +154,14 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             BT_Person ehegatte = this.EhegatteBzwLebenspartner;
             BT_AnalysePartnerDaten nichtBerufsdemKunde = this.AnalysePartnerDatenKunde;
 
-            decimal kundenNettoeinkommen = kunde.SummeNettoeinkommen(BT_ST_Zahlungsweise.monatlich);
+            decimal kundenNettoeinkommen = kunde.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8);
 
             // The capital need is only preset while no death benefit sub-analysis has been
             // recorded, e.g. a gross income of 3000 gives 15000 as a one-off amount.
             if (analyseDaten != null && analyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Sterbegeld) == null)
             {
-                decimal kundenBruttoeinkommen = BT_DMErweiterungen.SummeBruttoeinkommen(kunde);
-                SetWunsch(kunde, BT_ST_Versorgungsart.Kapitalbedarf, Math.Round((new decimal(5)) * kundenBruttoeinkommen), BT_ST_Zahlungsweise.einmalig);
+                decimal kundenBruttoeinkommen = BT_DMErweiterungen.SummeBruttoeinkommen(kunde, BT_ST_Zahlungsweise.Jaehrlich_1, null);
+                SetWunsch(kunde, BT_ST_Versorgungsart.Kapitalbedarf, Math.Round((new decimal(5)) * kundenBruttoeinkommen), BT_ST_Zahlungsweise.Einmalig_6);
             }
 
             // The comparison with true also excludes a missing recording, so null goes to the else
@@ -169,22 +169,22 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             if (analyseDaten != null && analyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Hinterbliebenenversorgung) == true)
             {
                 // Kunde
-                SetWunsch(kunde, BT_ST_Versorgungsart.Witwen, kundenNettoeinkommen, BT_ST_Zahlungsweise.monatlich);
-                SetWunsch(kunde, BT_ST_Versorgungsart.Todesfallkapital, kundenNettoeinkommen, BT_ST_Zahlungsweise.monatlich);
-                SetWunsch(kunde, BT_ST_Versorgungsart.Bestattungskosten, new decimal(3252), BT_ST_Zahlungsweise.monatlich);
+                SetWunsch(kunde, BT_ST_Versorgungsart.Tod, kundenNettoeinkommen, BT_ST_Zahlungsweise.Monatlich_8);
+                SetWunsch(kunde, BT_ST_Versorgungsart.Todesfallkapital, kundenNettoeinkommen, BT_ST_Zahlungsweise.Monatlich_8);
+                SetWunsch(kunde, BT_ST_Versorgungsart.Bestattungskosten, new decimal(3252), BT_ST_Zahlungsweise.Monatlich_8);
                 decimal kundenTodWunschprozentsatz = this.GetTodWunschProzentsatz(kunde) / (new decimal(100));
                 // The death wish percentage is given in percent, so 60 becomes 0.6; with a net
                 // income of 2500 that gives 1500.00, rounded to cents.
-                SetWunsch(kunde, BT_ST_Versorgungsart.Scheidung, Math.Round(kundenNettoeinkommen * kundenTodWunschprozentsatz, 2), BT_ST_Zahlungsweise.monatlich);
+                SetWunsch(kunde, BT_ST_Versorgungsart.Scheidung, Math.Round(kundenNettoeinkommen * kundenTodWunschprozentsatz, 2), BT_ST_Zahlungsweise.Monatlich_8);
 
                 if (ehegatte != null)
                 {
-                    decimal ehegattenNettoeinkommen = ehegatte.SummeNettoeinkommen(BT_ST_Zahlungsweise.monatlich);
-                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Witwen, ehegattenNettoeinkommen, BT_ST_Zahlungsweise.monatlich);
-                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Todesfallkapital, ehegattenNettoeinkommen, BT_ST_Zahlungsweise.monatlich);
-                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Bestattungskosten, new decimal(3252), BT_ST_Zahlungsweise.monatlich);
+                    decimal ehegattenNettoeinkommen = ehegatte.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8);
+                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Tod, ehegattenNettoeinkommen, BT_ST_Zahlungsweise.Monatlich_8);
+                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Todesfallkapital, ehegattenNettoeinkommen, BT_ST_Zahlungsweise.Monatlich_8);
+                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Bestattungskosten, new decimal(3252), BT_ST_Zahlungsweise.Monatlich_8);
                     decimal ehegatteTodWunschprozentsatz = this.GetTodWunschProzentsatz(ehegatte) / (new decimal(100));
-                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Scheidung, Math.Round(ehegattenNettoeinkommen * ehegatteTodWunschprozentsatz, 2), BT_ST_Zahlungsweise.monatlich);
+                    SetWunsch(ehegatte, BT_ST_Versorgungsart.Scheidung, Math.Round(ehegattenNettoeinkommen * ehegatteTodWunschprozentsatz, 2), BT_ST_Zahlungsweise.Monatlich_8);
                 }
             }
             else if (nichtBerufsdemKunde != null)
@@ -227,14 +227,14 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 BT_GewuenschterVersorgungsbaustein gewuenschteBuRente = null;
                 if (nichtBerufsdemKunde != null)
                 {
-                    gewuenschteBuRente = nichtBerufsdemKunde.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.Rentengarantiezeit);
+                    gewuenschteBuRente = nichtBerufsdemKunde.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                 }
 
                 if (gewuenschteBuRente != null)
                 {
                     // Values entered as approximate by the user are kept; only the other wishes
                     // are reset to the net income.
-                    if (gewuenschteBuRente.VorgabeArt != BT_ST_NaeherungErfassung.NaeherungsweiseErfasst)
+                    if (gewuenschteBuRente.VorgabeArt != BT_ST_NaeherungErfassung.Naeherung)
                     {
                         gewuenschteBuRente.Wert = kundenNettoeinkommen;
                     }
@@ -242,18 +242,18 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
                 if (ehegatte != null)
                 {
-                    decimal ehegattenNettoeinkommen = ehegatte.SummeNettoeinkommen(BT_ST_Zahlungsweise.monatlich);
+                    decimal ehegattenNettoeinkommen = ehegatte.SummeNettoeinkommen(BT_ST_Zahlungsweise.Monatlich_8);
                     BT_AnalysePartnerDaten ehegattenPartnerdaten = ehegatte.GetAnalysePartnerDaten();
 
                     BT_GewuenschterVersorgungsbaustein ehegatteVersorgung = null;
                     if (ehegattenPartnerdaten != null)
                     {
-                        ehegatteVersorgung = ehegattenPartnerdaten.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.Rentengarantiezeit);
+                        ehegatteVersorgung = ehegattenPartnerdaten.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                     }
 
                     if (ehegatteVersorgung != null)
                     {
-                        if (ehegatteVersorgung.VorgabeArt != BT_ST_NaeherungErfassung.NaeherungsweiseErfasst)
+                        if (ehegatteVersorgung.VorgabeArt != BT_ST_NaeherungErfassung.Naeherung)
                         {
                             ehegatteVersorgung.Wert = ehegattenNettoeinkommen;
                         }
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             // Both branches write the same value; the cast only distinguishes the
             // approximate-entry subtype.
             BT_GewuenschterVersorgungsbaustein speziellerWunsch = gewuenschterVersorgungsbaustein as BT_GewuenschterVersorgungsbaustein;
-            if (speziellerWunsch != null && speziellerWunsch.VorgabeArt == BT_ST_NaeherungErfassung.NaeherungsweiseErfasst)
+            if (speziellerWunsch != null && speziellerWunsch.VorgabeArt == BT_ST_NaeherungErfassung.Naeherung)
             {
                 speziellerWunsch.Wert = wunsch;
             }

@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             return meldung;
         }
 
-        public List<IBT_Meldung> VersorgungsLueckenBerechnungFehlerliste(BT_Analyse analyseDaten, int? pflegeStufe, bool nettoAufVolleEuroRunden)
+        public List<IBT_Meldung> VersorgungsLueckenBerechnungFehlerliste(BT_Analyse analyseDaten, int? pflegeStufe = null, bool nettoAufVolleEuroRunden = false)
         {
             // A null argument keeps the data already set on this instance.
             if (analyseDaten != null)
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             // still set with a null person.
             if (person == null)
             {
-                IBT_Meldung unbekannt = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.unbekannt, "Es ist keine Person vorhanden, die Berechnung der Gesetzlichen Versorgung ist fehlgeschlagen.");
+                IBT_Meldung unbekannt = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.UnbekanntesODERFehler, "Es ist keine Person vorhanden, die Berechnung der Gesetzlichen Versorgung ist fehlgeschlagen.");
                 meldungen.Add(unbekannt);
             }
 
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             meldungen.AddRange(BerechneGesetzlicheVersorgung(KundeAlsPerson, pflegeStufe, produkteKunde));
 
             //für Ehepartner bzw. Lebenspartner (falls entsprechend vorhanden)
-            if (Daten.Modulname == Modul.Versorgungsanalyse.ToString() || Daten.Modulname == Modul.Finanzanalyse.ToString())
+            if (Daten.Modulname == Modul.Analyse.ToString() || Daten.Modulname == Modul.Finanzanalyse.ToString())
             {
                 BT_Person ehegatteBzwLebenspartner = EhegatteBzwLebenspartner;
 
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
             if (person == null)
             {
-                IBT_Meldung unbekannt = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.unbekannt, "Es ist keine Person vorhanden, die Berechnung der Gesetzlichen Versorgung ist fehlgeschlagen.");
+                IBT_Meldung unbekannt = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.UnbekanntesODERFehler, "Es ist keine Person vorhanden, die Berechnung der Gesetzlichen Versorgung ist fehlgeschlagen.");
                 meldungen.Add(unbekannt);
                 return meldungen;
             }
@@ -214,51 +214,51 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 int anzahlKinder = Convert.ToInt32(Math.Round(GetAnzahlSteuerlicherKinderKunde(altetTermin, false, true) + GetAnzahlSteuerlicherKinderPartner(altetTermin, false, true)));
                 // A pension is calculated only when nothing was entered or the capture mode is "no
                 // information"; user-supplied approximations are left untouched.
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Altersrente_45) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Altersrente_45).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
                 {
                     if (person.Geburtsdatum_DateTime == null)
                     {
-                        IBT_Meldung fehler = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.unbekannt, "Bitte das Geburtsdatum des Kunden oder Partners erfassen.");
+                        IBT_Meldung fehler = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.UnbekanntesODERFehler, "Bitte das Geburtsdatum des Kunden oder Partners erfassen.");
                         meldungen.Add(fehler);
                     }
                     else
                     {
-                        decimal altersRente = BT_SozVers.GesetzlicheRente(rentenTermin, person, BT_ST_Zahlungsweise.Monat_Einmalig, analysePartnerDaten.GewuenschterRentenbeginn_DateTime);
+                        decimal altersRente = BT_SozVers.GesetzlicheRente(rentenTermin, person, BT_ST_Zahlungsweise.Monatlich_8, analysePartnerDaten.GewuenschterRentenbeginn_DateTime);
                         // The previously entered entitlement is saved before the calculated
                         // pension is written and put back afterwards, because the setter may
                         // replace or reset the old-age entry.
                         decimal? bisherigeRentenanwartschaft = 0;
-                        if (analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45) != null)
+                        if (analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter) != null)
                         {
-                            bisherigeRentenanwartschaft = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45).BisherigeRentenanwartschaft;
+                            bisherigeRentenanwartschaft = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).BisherigeRentenanwartschaft;
                         }
 
-                        SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Altersrente_45, altersRente);
-                        if (analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45) != null)
+                        SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Alter, altersRente);
+                        if (analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter) != null)
                         {
-                            analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45).BisherigeRentenanwartschaft = bisherigeRentenanwartschaft;
+                            analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).BisherigeRentenanwartschaft = bisherigeRentenanwartschaft;
                         }
                     }
                 }
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Erwerbsminderung_10) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Erwerbsminderung_10).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
                 {
-                    decimal erwerbsminderungsRenteVoll = BT_SozVers.GesetzlicheVolleErwerbsminderungsRente(person, altetTermin, BT_ST_Zahlungsweise.Monat_Einmalig);
-                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Erwerbsminderung_10, erwerbsminderungsRenteVoll);
+                    decimal erwerbsminderungsRenteVoll = BT_SozVers.GesetzlicheVolleErwerbsminderungsRente(person, altetTermin, BT_ST_Zahlungsweise.Monatlich_8);
+                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.VolleErwerbsminderung, erwerbsminderungsRenteVoll);
 
-                    decimal erwerbsminderungsRenteHalb = BT_SozVers.GesetzlicheHalbeErwerbsminderungsRente(person, altetTermin, BT_ST_Zahlungsweise.Monat_Einmalig);
-                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.zBU_10_Rente, erwerbsminderungsRenteHalb);
+                    decimal erwerbsminderungsRenteHalb = BT_SozVers.GesetzlicheHalbeErwerbsminderungsRente(person, altetTermin, BT_ST_Zahlungsweise.Monatlich_8);
+                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, erwerbsminderungsRenteHalb);
                 }
                 else
                 {
                     BT_AnalysePartnerDaten partnerDaten = person.GetAnalysePartnerDaten();
                     if (partnerDaten != null)
                     {
-                        decimal bruttoErwerbsminderung = partnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Erwerbsminderung_10, false);
+                        decimal bruttoErwerbsminderung = partnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung, false);
                         // When disability was entered by the user rather than calculated, the
                         // partial disability pension is derived as half of the entered gross full
                         // amount, rounded to cents. For example, 1,234.57 gives 617.285, which
                         // rounds away from zero to 617.29.
-                        SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.zBU_10_Rente, Math.Round(bruttoErwerbsminderung * 0.5m, 2, MidpointRounding.AwayFromZero));
+                        SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, Math.Round(bruttoErwerbsminderung * 0.5m, 2, MidpointRounding.AwayFromZero));
                     }
                 }
 
@@ -266,39 +266,39 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     (Daten.Modulname == Modul.Pensionusberaten.ToString() ||
                     Daten.Modulname == Modul.Rentenanalyse.ToString() ||
                     Daten.Modulname == Modul.Finanzanalyse.ToString() ||
-                    Daten.Modulname == Modul.Versorgungsanalyse.ToString()))
+                    Daten.Modulname == Modul.Analyse.ToString()))
                 {
                     #region Berechnung der Zusatzversorgung im Alter
-                    decimal zusatzversorgungImAlter = BT_SozVers.ZusatzversorgungOeDAlter(person, analysePartnerDaten, BT_ST_Zahlungsweise.Monat_Einmalig);
+                    decimal zusatzversorgungImAlter = BT_SozVers.ZusatzversorgungOeDAlter(person, analysePartnerDaten, BT_ST_Zahlungsweise.Monatlich_8);
                     // Public-sector supplementary amounts are always stored on the client's
                     // analysis data, even when the person being processed is the spouse.
-                    SetVorhandeneVersorgung(zusatzversorgungImAlter, BT_ST_Versorgungsart.Altersrente_45, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(zusatzversorgungImAlter, BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     #endregion
 
                     #region Berechung der Zusatzversorgung bei Erwerbsminderung
-                    decimal zusatzversorgungErwerbsminderungPossibel = BT_SozVers.ZusatzversorgungOeDErwerbsminderung(person, BT_ST_Zahlungsweise.Monat_Einmalig);
+                    decimal zusatzversorgungErwerbsminderungPossibel = BT_SozVers.ZusatzversorgungOeDErwerbsminderung(person, BT_ST_Zahlungsweise.Monatlich_8);
                     //den Versorgungsbaustein 10 aus 7 übernehmen
-                    SetVorhandeneVersorgung(zusatzversorgungErwerbsminderungPossibel, BT_ST_Versorgungsart.Erwerbsminderung_10, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(zusatzversorgungErwerbsminderungPossibel, BT_ST_Versorgungsart.VolleErwerbsminderung, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     //den Versorgungsbaustein 9 berechnen
                     decimal zusatzversorgungErwerbsminderungNotPossibel = Math.Round(zusatzversorgungErwerbsminderungPossibel / 2, 2);
-                    SetVorhandeneVersorgung(zusatzversorgungErwerbsminderungNotPossibel, BT_ST_Versorgungsart.zBU_10_Rente, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(zusatzversorgungErwerbsminderungNotPossibel, BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     #endregion
 
                     #region Berechnung der Zusatzversorgung Witwenrente
-                    decimal hinterbliebenenrenteGross = BT_SozVers.ZusatzversorgungOeDGrosseWitwenrente(analysePartnerDaten, anzahlKinder, BT_ST_Zahlungsweise.Monat_Einmalig);
-                    SetVorhandeneVersorgung(hinterbliebenenrenteGross, BT_ST_Versorgungsart.großeWitwenrente_45, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
-                    decimal hinterbliebenenrenteKlein = BT_SozVers.ZusatzversorgungOeDKleineWitwenrente(analysePartnerDaten, anzahlKinder, BT_ST_Zahlungsweise.Monat_Einmalig);
-                    SetVorhandeneVersorgung(hinterbliebenenrenteKlein, BT_ST_Versorgungsart.kleineWitwenrente_45, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
+                    decimal hinterbliebenenrenteGross = BT_SozVers.ZusatzversorgungOeDGrosseWitwenrente(analysePartnerDaten, anzahlKinder, BT_ST_Zahlungsweise.Monatlich_8);
+                    SetVorhandeneVersorgung(hinterbliebenenrenteGross, BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
+                    decimal hinterbliebenenrenteKlein = BT_SozVers.ZusatzversorgungOeDKleineWitwenrente(analysePartnerDaten, anzahlKinder, BT_ST_Zahlungsweise.Monatlich_8);
+                    SetVorhandeneVersorgung(hinterbliebenenrenteKlein, BT_ST_Versorgungsart.KleineWitwenrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                     #endregion
                 }
                 else
                 {
                     //Empfehlung, also nichts hinzufügen
-                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.Altersrente_45, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
-                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.Erwerbsminderung_10, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
-                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.zBU_10_Rente, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
-                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.großeWitwenrente_45, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
-                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.kleineWitwenrente_45, BT_ST_RechtlicheGestaltung.BU_AVG, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.VolleErwerbsminderung, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
+                    SetVorhandeneVersorgung(decimal.Zero, BT_ST_Versorgungsart.KleineWitwenrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, AnalysePartnerDatenKunde);
                 }
                 BT_Person partner = null;
                 // The counterpart is determined by reference identity. A person who is neither the
@@ -312,11 +312,11 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     partner = KundeAlsPerson;
                 }
 
-                decimal hinterbliebenenRenteGesetzlich = BT_SozVers.GesetzlicheHinterbliebenenRente(altetTermin.Month, altetTermin.Year, person, partner, anzahlKinder, BT_ST_Zahlungsweise.Monat_Einmalig);
-                SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.großeWitwenrente_45, hinterbliebenenRenteGesetzlich);
+                decimal hinterbliebenenRenteGesetzlich = BT_SozVers.GesetzlicheHinterbliebenenRente(altetTermin.Month, altetTermin.Year, person, partner, anzahlKinder, BT_ST_Zahlungsweise.Monatlich_8);
+                SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Tod, hinterbliebenenRenteGesetzlich);
 
-                decimal kleineWitwenRenteGesetzlich = BT_SozVers.GesetzlicheKleineWitwenRente(person, altetTermin, BT_ST_Zahlungsweise.Monat_Einmalig);
-                SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.kleineWitwenrente_45, kleineWitwenRenteGesetzlich);
+                decimal kleineWitwenRenteGesetzlich = BT_SozVers.GesetzlicheKleineWitwenRente(person, altetTermin, BT_ST_Zahlungsweise.Monatlich_8);
+                SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.KleineWitwenrente, kleineWitwenRenteGesetzlich);
             }
             else if (person.IstBeamter())
             {
@@ -325,22 +325,22 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 // Wenn keine Angabe vorhanden ODER Näherung_erfassung == Keine_Angabe
                 // --> berechne die Versorgung.
 
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Altersrente_45) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Altersrente_45).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
                 {
-                    decimal altersRente = BT_SozVers.GesetzlicheRente(rentenTermin, person, BT_ST_Zahlungsweise.Monat_Einmalig, analysePartnerDaten.GewuenschterRentenbeginn_DateTime);
-                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Altersrente_45, altersRente);
+                    decimal altersRente = BT_SozVers.GesetzlicheRente(rentenTermin, person, BT_ST_Zahlungsweise.Monatlich_8, analysePartnerDaten.GewuenschterRentenbeginn_DateTime);
+                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Alter, altersRente);
                 }
 
                 // Wenn keine Angabe vorhanden ODER Näherung_erfassung == Keine_Angabe
                 // --> lösche die Versorgung.
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Erwerbsminderung_10) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Erwerbsminderung_10).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
                 {
-                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Erwerbsminderung_10);
+                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
                 }
 
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Hinterbliebenenrente_85) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Hinterbliebenenrente_85).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Tod).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
                 {
-                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Hinterbliebenenrente_85);
+                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
                 }
                 #endregion
             }
@@ -349,20 +349,20 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 : false))//selbständig oder Nichtbeschäftigt
             {
 				//Versorgung nur löschen wenn keine Angabe vorhanden oder Näherungserfassung == "Keine_Angabe"
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Altersrente_45) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Altersrente_45).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Alter).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
                 {
-                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45);
+                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
                 }
 
                 //Versorgung nur löschen wenn keine Angabe vorhanden oder Näherungserfassung == "Keine_Angabe"
-                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Erwerbsminderung_10) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.Erwerbsminderung_10).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
+                if (BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung) == null || BT_NaeherungErfassungInfo.CreateGrv(analysePartnerDaten, BT_ST_Versorgungsart.VolleErwerbsminderung).NaeherungErfassung == BT_ST_NaeherungErfassung.Keine_Angabe)
                 {
-                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Erwerbsminderung_10);
+                    analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
                 }
 
                 // The survivor entry is always removed here, even when it was entered by hand,
                 // unlike the old-age and disability entries above it.
-                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Hinterbliebenenrente_85);
+                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
             }
 
             #region Kranken- und Pflegegeld
@@ -404,11 +404,11 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             BT_AnalysePartnerDaten analysePartnerDaten = kunde.GetAnalysePartnerDaten();
             if (analysePartnerDaten != null)
             {
-                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45);
-                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Erwerbsminderung_10);
-                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.großeWitwenrente_45);
-                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.pflegebedürftigkeit_P4);
-                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.zBU_10_Rente);
+                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
+                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.VolleErwerbsminderung);
+                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
+                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Pflege);
+                analysePartnerDaten.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente);
             }
 
             #endregion
@@ -429,7 +429,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 throw new NullReferenceException("interner Fehler: Versorgungsanalyse.BerechneLueckeMitInflation() benötigt gültige BiPRO-Analyse-Partner-Daten");
             }
 
-            BT_Versorgungsbaustein gewuenschteVersorgung = analysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Altersrente_45);
+            BT_Versorgungsbaustein gewuenschteVersorgung = analysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
             if (gewuenschteVersorgung == null)
             {
                 throw new NullReferenceException("interner Fehler: Versorgungsanalyse.BerechneLueckeMitInflation() benötigt gültigen BiPRO-Versorgungsbaustein für den Wunsch im Alter");
@@ -449,9 +449,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 gewuenschteVersorgung.GewichteterWertHeute = gewuenschteVersorgung.Wert;
                 // This assumes a statutory old-age entry exists; without one the property access
                 // throws before any value has been saved.
-                decimal? gewuenschteVersorgungGesetzlichGewichteterWertHeuteOrg = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45).GewichteterWertHeute;
+                decimal? gewuenschteVersorgungGesetzlichGewichteterWertHeuteOrg = analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).GewichteterWertHeute;
 
-                BT_VersorgungsSumme summeOrg = analysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Altersrente_45);
+                BT_VersorgungsSumme summeOrg = analysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
                 decimal? gewichteterNettowertSummeOrg = null;
                 decimal? gewichteterNettowertRentenbeginnOrg = null;
                 if (summeOrg != null)
@@ -464,14 +464,14 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 // The sums are recomputed without a product list and with the weighting flag set,
                 // so the gap read on the next line reflects inflation-weighted values.
                 SetVorhandeneVersorgungSumme(person, null, true);
-                decimal versorgungsLueckeInflation = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(analysePartnerDaten, BT_ST_Versorgungsart.Altersrente_45, BT_ST_Zahlungsweise.Monat_Einmalig, BT_GewichteterWert.RentenbeginnHeute);
+                decimal versorgungsLueckeInflation = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(analysePartnerDaten, BT_ST_Versorgungsart.Alter, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.Heute);
 
                 //originale Werte wiederherstellen
-                analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersrente_45).GewichteterWertHeute = gewuenschteVersorgungGesetzlichGewichteterWertHeuteOrg;
+                analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).GewichteterWertHeute = gewuenschteVersorgungGesetzlichGewichteterWertHeuteOrg;
                 // The sum is fetched again instead of reusing the earlier reference, because the
                 // recomputation may have replaced the object. It must exist at this point, or the
                 // next assignment throws.
-                summeOrg = analysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Altersrente_45);
+                summeOrg = analysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
                 summeOrg.GewichteterNettoWertHeute = gewichteterNettowertSummeOrg;
                 summeOrg.GewichteterWertHeute = gewichteterNettowertRentenbeginnOrg;
 
@@ -483,7 +483,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     gewichteteZusatzrente = BT_SozVers.GewichteteRente(versorgungsLueckeInflation, analysePartnerDaten.Inflationsrate, null, terminAltersRente);
                 }
 
-                BT_VersorgungsSumme versorgungsSummeKunde = analysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Altersrente_45);
+                BT_VersorgungsSumme versorgungsSummeKunde = analysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
                 decimal? gewichteterNettoWertAltersrente = 0;
                 if (versorgungsSummeKunde != null)
                 {

@@ -6,8 +6,6 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Bipro.Bestand.Leben;
-using SYRIVO.Net.DM.Exceptions;
 
 namespace SYRIVO.Net.BL.Versorgungsanalyse
 {
@@ -69,12 +67,12 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
                     decimal krankengeld = BT_SozVers.GesetzlichesKrankenTagegeld(termin, person, BT_ST_Zahlungsweise.taeglich);
 
-                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.krankentagegeld, krankengeld);
+                    SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Krankentagegeld, krankengeld);
                 }
                 else
                 {
                     // Privates Krankentagesgeld wurde schon eigenständig an anderer Stelle berechnet
-                    apd.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.krankentagegeld);
+                    apd.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Krankentagegeld);
                 }
 
                 // Only care levels 1 and 2 count as having an own share; no level is treated as
@@ -83,10 +81,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
                 decimal pflegeRente = BT_SozVers.GesetzlichePflegeRente(pflegeStufe ?? 3, hatEigenanteil, termin, BT_ST_Zahlungsweise.taeglich);
 
-                SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.pflege, pflegeRente);
+                SetBerechneteGesetzlicheMonatlicheVersorgung(person, BT_ST_Versorgungsart.Pflege, pflegeRente);
 
 
-                BT_GesetzlicherVersorgungsbaustein gvbs = apd.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.pflege);
+                BT_GesetzlicherVersorgungsbaustein gvbs = apd.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Pflege);
 
                 if (gvbs != null)
                 {
@@ -99,8 +97,8 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             {
                 // Lösche den Krankenkassen Anteil
 
-                apd.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.krankentagegeld);
-                apd.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.pflege);
+                apd.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Krankentagegeld);
+                apd.LoescheGesetzlicheVersorgung(BT_ST_Versorgungsart.Pflege);
             }
         }
 
@@ -116,7 +114,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 versorgungsArt == BT_ST_Versorgungsart.npLebensversicherung)
             {
                 // Standardmäßg im Monat ncht im Tag
-                SetVorhandeneVersorgung(mtlRente, versorgungsArt, recht, BT_ST_Zahlungsweise.monatlich, _btAnalysePartnerDaten);
+                SetVorhandeneVersorgung(mtlRente, versorgungsArt, recht, BT_ST_Zahlungsweise.Monatlich_8, _btAnalysePartnerDaten);
             }
             else
             {
@@ -203,7 +201,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                         v.Auszahlungsweise = BT_ST_Zahlungsweise.taeglich;
                     }
 
-                    v.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+                    v.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                     v.RechtlicheGestaltung = recht;
                     v.Wert = wert;
                 }

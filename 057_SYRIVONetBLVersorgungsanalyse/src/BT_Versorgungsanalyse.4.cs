@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                                     // The weighting runs for every entry that has a type and a
                                     // value, before the BU preset is checked. It therefore also
                                     // runs for entries that a case below books elsewhere or skips.
-                                    this.AddGewichteteAltersRente(versorgung, inflationDouble, steigerungGrv, terminAltersrente, ref vorhandenesGRVEndalter, ref vorhandeneSummeGRVGesamt, rentenWert, grvRenteAufUndAbwerten);
+                                    AddGewichteteAltersRente(versorgung, inflationDouble, steigerungGrv, terminAltersrente, ref vorhandenesGRVEndalter, ref vorhandeneSummeGRVGesamt, rentenWert, grvRenteAufUndAbwerten);
 
                                     ////vom Kunden vorgegebene Art bei der BU-Vorsorge soll erfüllt werden
                                     if (analysePartnerDaten.BUVorsorgeartVorgabe != null)
@@ -118,7 +118,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                                                   ////wenn der vorgegebene Vorsorge-Typ nicht gewünscht ist, dann wird der Baustein der "sonstigen" gut geschrieben.
                                                   ////Ausnahme gilt, wenn sich der Vorhandene Versorgungsbaustein auf BU bezieht und eine "Zusatzversorgung des Öffentlichen Dienstes" ist.
                                                   ////In dem Fall soll die BU reduziert werden und die Zusatzversorgung berücksichtigt werden
-                                                if (versorgung is BT_VorhandenerVersorgungsbaustein && versorgung.ArtID == BT_ST_Versorgungsart.BerufsunfaehigkeitsRente)
+                                                if (versorgung is BT_VorhandenerVersorgungsbaustein && versorgung.ArtID == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                                                 {
                                                     // Here a BU entry that is not a public-service
                                                     // supplementary pension counts as other
@@ -126,16 +126,16 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                                                     // supplementary pension keeps its BU type.
                                                     if (!this.IstZusatzversorgungOed(versorgung))
                                                     {
-                                                        this.AddRentenWert(versorgung.Wert.Value, rentenWert, BT_ST_Versorgungsart.SonstigeZusatzVersorgung);
+                                                        AddRentenWert(versorgung.Wert.Value, rentenWert, BT_ST_Versorgungsart.SonstigeZusatzVersorgung);
                                                         continue;
                                                     }
 
-                                                    this.AddRentenWert(versorgung.Wert.Value, rentenWert, BT_ST_Versorgungsart.BerufsunfaehigkeitsRente);
+                                                    AddRentenWert(versorgung.Wert.Value, rentenWert, BT_ST_Versorgungsart.Berufsunfaehigkeit);
                                                     continue;
                                                 }
 
                                                 ////vorhandene Versorgung wird abgezogen
-                                                this.AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
+                                                AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
                                                 continue;
                                             case BT_ST_BUVorsorgeart.GesetzlichOderZusatz:
                                                 // Under this preset, statutory or supplementary
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                                                         continue;
                                                     }
 
-                                                    if (versorgung.ArtID == BT_ST_Versorgungsart.BerufsunfaehigkeitsRente)
+                                                    if (versorgung.ArtID == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                                                     {
                                                               ////vorhandene Gesetzliche oder Zusatzversorgung wird nicht berechnet.
                                                         continue;
@@ -157,14 +157,14 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                                                 }
 
                                                 ////vorhandene Versorgung wird abgezogen
-                                                this.AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
+                                                AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
                                                 continue;
                                         }
                                     }
                               
                                     ////gesetzliche Rente wird berücksichtigt
                                     ////vorhandene Versorgung wird abgezogen
-                                    this.AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
+                                    AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
                                 }
                             }
                         }
@@ -186,10 +186,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             }
 
             // Both Wert and ArtID must be set on these entries. Value throws on a null.
-            foreach (var versorgung in analysePartnerDaten.BestehenderVertrag.OfType<BT_SonstigerVertrag>().SelectMany(prop => prop.Baustein))
+            foreach (var versorgung in analysePartnerDaten.BestehenderVertrag.OfType<BT_SonstigerVertrag>().SelectMany(prop => prop.Leistung))
             {
                 ////Renten aus vorhanden Sonstigen Versicherungen, die noch nicht einer Analyse zugeordnet sind
-                this.AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
+                AddRentenWert(versorgung.Wert.Value, rentenWert, versorgung.ArtID.Value);
             }
 
             ////nicht von außen eingebundene Daten berechnen
@@ -198,16 +198,16 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             // sum.
             if (pflegeSummeProMonat > decimal.Zero)
             {
-                this.AddRentenWert(pflegeSummeProMonat, rentenWert, BT_ST_Versorgungsart.Pflege);
+                AddRentenWert(pflegeSummeProMonat, rentenWert, BT_ST_Versorgungsart.Pflege);
             }
 
             decimal kranktenTaggeldSummeProMonat = analysePartnerDaten.GetPrivatKrankenTagegeldProMonat();
             if (kranktenTaggeldSummeProMonat > decimal.Zero)
             {
-                this.AddRentenWert(kranktenTaggeldSummeProMonat, rentenWert, BT_ST_Versorgungsart.KrankenhaustageGeld);
+                AddRentenWert(kranktenTaggeldSummeProMonat, rentenWert, BT_ST_Versorgungsart.Krankentagegeld);
             }
 
-            var gewuenschteZahlweise = BT_ST_Zahlungsweise.MonatMitte;
+            var gewuenschteZahlweise = BT_ST_Zahlungsweise.Monatlich_8;
 
             if (neueRenten != null)
             {
@@ -215,9 +215,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 {
                     // The payout mode becomes start of year only when every new entry is a one-off
                     // payment. An empty list keeps the mid-month default.
-                    if (neueRenten.Count == neueRenten.Where(prop => prop.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung).Count())
+                    if (neueRenten.Count == neueRenten.Where(prop => prop.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6).Count())
                     {
-                        gewuenschteZahlweise = BT_ST_Zahlungsweise.Jahresanfang;
+                        gewuenschteZahlweise = BT_ST_Zahlungsweise.Einmalig_6;
                     }
                 }
 
@@ -231,17 +231,17 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                 foreach (var neueRente in neueRenten.Where(prop => !prop.IstUnfallBaustein()))
                 {
                     // A missing type is booked as a statutory pension.
-                    BT_ST_Versorgungsart versorgungsTyp = neueRente.ArtID ?? BT_ST_Versorgungsart.GesetzlicheRente;
+                    BT_ST_Versorgungsart versorgungsTyp = neueRente.ArtID ?? BT_ST_Versorgungsart.Alter;
 
                    ////neue Rente selbst
                     if (neueRente.ArtID == versorgungsTyp)
                     {
                         ////Rente wird nur gewichtet, wenn eine Art vorhanden ist
-                        this.AddGewichteteAltersRente(neueRente, inflationDouble, steigerungGrv, terminAltersrente, ref vorhandenesGRVEndalter, ref vorhandeneSummeGRVGesamt, rentenWert, grvRenteAufUndAbwerten);
+                        AddGewichteteAltersRente(neueRente, inflationDouble, steigerungGrv, terminAltersrente, ref vorhandenesGRVEndalter, ref vorhandeneSummeGRVGesamt, rentenWert, grvRenteAufUndAbwerten);
                     }
 
                     // Wert must be set on every remaining new entry, otherwise Value throws.
-                    this.AddRentenWert(neueRente.Wert.Value, rentenWert, versorgungsTyp);
+                    AddRentenWert(neueRente.Wert.Value, rentenWert, versorgungsTyp);
                 }
             }
 
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
                     // Only the statutory pension receives the retirement age and the total
                     // statutory sum. The other types are stored from their value alone.
-                    if (rente.Key == BT_ST_Versorgungsart.GesetzlicheRente)
+                    if (rente.Key == BT_ST_Versorgungsart.Alter)
                     {
                         ////bei GRV wird die tatsächliche Steigerung verwendet
                         SetVersorgungsSumme(person, rente.Key, rente.Value, vorhandenesGRVEndalter, vorhandeneSummeGRVGesamt, gewuenschteZahlweise);
@@ -261,12 +261,12 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     else
                     {
                         ////Grv wird nicht gesetzt, da Summe für alle Werte verwendet wird.
-                        SetVersorgungsSumme(person, rente.Key, rente.Value, gewuenschteZahlweise: gewuenschteZahlweise);
+                        SetVersorgungsSumme(person, rente.Key, rente.Value, null, null, gewuenschteZahlweise);
                     }
 
                     // A statutory pension without a birth date skips this branch and falls through
                     // to the general tax path below.
-                    if (rente.Key == BT_ST_Versorgungsart.GesetzlicheRente)
+                    if (rente.Key == BT_ST_Versorgungsart.Alter)
                     {
                         if (person.Geburtsdatum_DateTime != null)
                         {
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                             // Tax and social contributions for the statutory pension are levied at
                             // the chosen retirement start. They are not levied at the general tax
                             // date.
-                            if (analysePartnerDaten.GewuenschterRentenbeginnVorgabe == BT_ST_RentenBeginn.Gesetzlich)
+                            if (analysePartnerDaten.GewuenschterRentenbeginnVorgabe == BT_ST_RentenBeginn.GrvRegelalter)
                             {
                                 ////wenn Rentenbeginn Vorgabe=Gesetzlich, wird der gesetzliche Rentenbeginn verwendet für die Berechnung
                                 altersGrenze = BT_SozVers.GesetzlicherRentenBeginn(person.Geburtsdatum_DateTime.Value);
@@ -302,29 +302,29 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                             {
                                 ////Steuer als auch SozVers sollen für Grv , die tatsächliche Steigerung verwenden
                                 ////gewichtet---------------------------------------------------------------------------------
-                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.Gewichtet);
+                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Heute);
                                 // Each variant computes tax, then contributions, then the net sum.
                                 // The net sum depends on both deductions for the same variant, so
                                 // the order matters.
-                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.Gewichtet);
-                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Gewichtet);
+                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Heute);
+                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Heute);
 
                                 ////nicht gewichtet-------------------------------------------------------------------------------
-                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.NichtGewichtet);
-                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.NichtGewichtet);
-                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.NichtGewichtet);               
+                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Ohne);
+                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Ohne);
+                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Ohne);               
 
                                 ////gewichtet nach Berechnungsmethode 2---------------------------------------------------------------------------------
-                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.GewichtetBerechnungsmethode2);
-                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.GewichtetBerechnungsmethode2);
-                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.GewichtetBerechnungsmethode2);
+                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Rentenbeginn);
+                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Rentenbeginn);
+                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Rentenbeginn);
                             }
                             else
                             {
                                 ////es gibt keine Inflation. Die Steuer und SozVers werden normal aufgenommen
-                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.Gewichtet);
-                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.GesetzlicheRente, neueRenten, BT_GewichteterWert.Gewichtet);
-                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Gewichtet);
+                                steuerRechner.SteuerAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Heute);
+                                steuerRechner.SozVersAufVersorgung(altersGrenze, person.PartnerID, BT_ST_Versorgungsart.Alter, neueRenten, BT_GewichteterWert.Heute);
+                                this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Heute);
                             }
 
                             // This skips the general tax path, so the statutory pension is not
@@ -335,22 +335,22 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
                     // Death benefits are stored without tax or social contributions, so their net
                     // sum is not set here.
-                    if (rente.Key != BT_ST_Versorgungsart.Todesfallleistung)
+                    if (rente.Key != BT_ST_Versorgungsart.Tod)
                     {
                         DateTime steuerUndSozVersNiveau = BT_DMErweiterungen.GetSteuerTermin(person);
 
-                        steuerRechner.SteuerAufVersorgung(steuerUndSozVersNiveau, person.PartnerID, rente.Key, neueRenten, BT_GewichteterWert.Gewichtet);
-                        steuerRechner.SozVersAufVersorgung(steuerUndSozVersNiveau, person.PartnerID, rente.Key, neueRenten, BT_GewichteterWert.Gewichtet);
-                        this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Gewichtet);
+                        steuerRechner.SteuerAufVersorgung(steuerUndSozVersNiveau, person.PartnerID, rente.Key, neueRenten, BT_GewichteterWert.Heute);
+                        steuerRechner.SozVersAufVersorgung(steuerUndSozVersNiveau, person.PartnerID, rente.Key, neueRenten, BT_GewichteterWert.Heute);
+                        this.SetNettoVersorgungsSumme(person, rente.Key, BT_GewichteterWert.Heute);
                     }
                 }
             }
 
             ////Vorhandene Versorgung aus DM wird für diese Analyse gelöscht
-            this.LoescheVorhandeneVersorgungAusBestehendenVertraegen(person);
+            LoescheVorhandeneVersorgungAusBestehendenVertraegen(person);
             // This runs only after the sums are complete, because the contract entries added at
             // the start are needed while summing.
-            this.LoescheVorhandeneUnfallVersorgungAusUnfallVertraegen(person);
+            LoescheVorhandeneUnfallVersorgungAusUnfallVertraegen(person);
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 
             eigeneDaten.ArtID = versorgung.ArtID;
             eigeneDaten.Auszahlungsweise = versorgung.Auszahlungsweise;
-            eigeneDaten.Waehrung = BT_ST_Waehrungsschluessel.EUR;
+            eigeneDaten.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
             eigeneDaten.Wert = versorgung.Wert;
             // The net value equals the gross value because accident benefits receive no deduction
             // here.

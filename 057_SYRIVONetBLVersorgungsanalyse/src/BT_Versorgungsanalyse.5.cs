@@ -1,22 +1,13 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Steuern;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Wirtschaft;
-using SYRIVO.Net.DM.Bipro.Finanzplanung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Zeit;
-using SYRIVO.Net.DM.Bipro.Anlagen;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Bipro.Partner.Extended;
-using SYRIVO.Net.DM.Zendelio.Inv;
 
 namespace SYRIVO.Net.BL.Versorgungsanalyse {
     /// <summary>
@@ -42,7 +33,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
             IEnumerable<KeyValuePair<BT_ST_Versorgungsart, decimal>> rentenSumme, bool grvRenteAufUndAbwerten) {
 
             // Alter: nur relevant für Alterversorgung (=1)
-            if (versorgung.ArtID != BT_ST_Versorgungsart.Versorgung_Alter) {
+            if (versorgung.ArtID != BT_ST_Versorgungsart.Alter) {
                 return;
             }
 
@@ -199,11 +190,11 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                 partnerHelfer.LoescheGesetzlicheVersorgung(versorgungsArt);
                 BT_GesetzlicherVersorgungsbaustein gesetzlicheVersorgung = new BT_GesetzlicherVersorgungsbaustein();
                 gesetzlicheVersorgung.ArtID = versorgungsArt;
-                gesetzlicheVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+                gesetzlicheVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                 // Only the computed value is stored, as a monthly euro amount. Other fields of the
                 // earlier entry are not carried over.
                 gesetzlicheVersorgung.VorgabeArt = BT_ST_NaeherungErfassung.standardJaehrlich;
-                gesetzlicheVersorgung.Waehrung = BT_ST_Waehrungsschluessel.euro;
+                gesetzlicheVersorgung.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
                 gesetzlicheVersorgung.Wert = mtlRente;
                 gesetzlicheVersorgung.Beschreibung = versBeschreibung;
                 partnerHelfer.VorhandeneVersorgung.Add(gesetzlicheVersorgung);

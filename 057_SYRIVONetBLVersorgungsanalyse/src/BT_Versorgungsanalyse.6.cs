@@ -53,10 +53,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                 personEhe.Geburtsdatum_DateTime = person.Geburtsdatum_DateTime;
 
                 // fall es der selber Geschlecht ist, muss das Gegenangeschalt genommen werden
-                if (person.Geschlecht == BT_ST_Geschlecht.Maennlich)
-                    personEhe.Geschlecht = BT_ST_Geschlecht.Weiblich;
-                else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich)
-                    personEhe.Geschlecht = BT_ST_Geschlecht.Maennlich;
+                if (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
+                    personEhe.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
+                else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
+                    personEhe.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
             }
 
             // The counterpart is prepared before this early return, but only the Riester branch
@@ -83,37 +83,37 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                     // Default legal form for contracts that are neither occupational pension,
                     // Riester-subsidised nor allowance transfer. An unknown implementation path
                     // keeps this default too.
-                    BT_ST_RechtlicheGestaltung rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_Begrenzung_KV;
+                    BT_ST_RechtlicheGestaltung rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.PrivateVersicherung;
                     if (bestehenderLebenVertragImDatenbereich.BAV != null && bestehenderLebenVertragImDatenbereich.BAV.Durchfuehrungsweg != null)
                     {
                         switch (bestehenderLebenVertragImDatenbereich.BAV.Durchfuehrungsweg.Value)
                         {
                             case BT_ST_Durchfuehrungsweg.Pensionskasse:
                                 if (bestehenderLebenVertragImDatenbereich.IstDv40b())
-                                    rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_DV40b;
+                                    rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Direktversicherung40b;
                                 else
-                                    rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_DV40;
+                                    rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Pensionskasse;
                                 break;
                             case BT_ST_Durchfuehrungsweg.Pensionsfonds:
-                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_Pensionsfonds;
+                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Pensionsfonds;
                                 break;
-                            case BT_ST_Durchfuehrungsweg.DirektZusage:
-                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Begrenzung_DZAG;
+                            case BT_ST_Durchfuehrungsweg.Pensionszusage:
+                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Pensionszusage;
                                 break;
                             case BT_ST_Durchfuehrungsweg.Direktversicherung:
-                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_DVAG;
+                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Direktversicherung3_63;
                                 break;
                             case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
-                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_UKAG;
+                                rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Unterstuetzungskasse;
                                 break;
                             default:
                                 break;
                         }
                     }
-                    else if (bestehenderLebenVertragImDatenbereich.Produktattribut.Contains(BT_ST_Produktattribut.Riesterfoerderung))
-                        rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.RiesterBegrenzung;
+                    else if (bestehenderLebenVertragImDatenbereich.Produktattribut.Contains(BT_ST_Produktattribut.Riesterrente_20))
+                        rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.ZulagenRente;
                     else if (bestehenderLebenVertragImDatenbereich.Produktattribut.Contains(BT_ST_Produktattribut.Zulageuebertragung))
-                        rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_FoerderungZulage;
+                        rechtlicheGestaltung = BT_ST_RechtlicheGestaltung.ZulagenRente;
 
                     foreach (BT_Leistungsbaustein leistung in bestehenderLebenVertragImDatenbereich.Leistung)
                     {
@@ -137,15 +137,15 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                             ArtID = leistung.ArtID,
                             RechtlicheGestaltung = rechtlicheGestaltung,
                             Wert = 0,
-                            Waehrung = BT_ST_Waehrungsschluessel.EUR,
-                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich
+                            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
+                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                         };
 
                         BT_ST_Zahlungsweise? auszahlungsweise = leistung.Auszahlungsweise;
 
                         // The due date is kept as the description only for recurring benefits,
                         // including those whose payout mode is unset.
-                        if (auszahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                        if (auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             if (leistung.Termin_DateTime != null)
                             {
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                             // Einmalzahlung check above, so such benefits still get the due date
                             // as description.
                             if (auszahlungsweise == null)
-                                auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+                                auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 
                             // 67 is used only when there is no birth date. In this branch the
                             // earlier .Value call would already have thrown, so in practice it
@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
 
                             // A statutory pension that has already started, or that would start
                             // before age 60, counts as zero here.
-                            if (leistung.ArtID == BT_ST_Versorgungsart.GesetzlicheRente &&
+                            if (leistung.ArtID == BT_ST_Versorgungsart.Alter &&
                                 (rentenBeginnDatum.Value < DateTime.Today || lebensalter < 60))
                             {
                                 // die eigenen Rente M201.006 wird hier auf 0 gesetzt
@@ -217,19 +217,19 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                                     leistung.Wert.Value, (BT_ST_Zahlungsweise)auszahlungsweise,
                                     (DateTime)rentenBeginnDatum, analysePartnerDaten.Abzinsung, analysePartnerDaten.Aufzinsung);
                             }
-                            else if (auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                            else if (auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                             {
                                 leistung.MoeglicheMonatlicheRente = BT_KapitalRente.MtlRente(person, (DateTime)gesetzlicherRentenBeginn, leistung.Wert.Value,
-                                    BT_ST_Zahlungsweise.Monatlich, (DateTime)rentenBeginnDatum, analysePartnerDaten.Abzinsung, analysePartnerDaten.Aufzinsung);
+                                    BT_ST_Zahlungsweise.Monatlich_8, (DateTime)rentenBeginnDatum, analysePartnerDaten.Abzinsung, analysePartnerDaten.Aufzinsung);
                             }
-                            else if (auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                            else if (auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 // A one-off payment is ignored when the same contract has a
                                 // recurring benefit of the same kind worth more than zero.
                                 // Example: a 50000 lump sum plus a 300 monthly pension of the same
                                 // kind gives 0 for the lump sum.
                                 if (bestehenderLebenVertragImDatenbereich.Leistung.Any(
-                                        leist => leist.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung
+                                        leist => leist.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
                                                  && leist.Wert > 0
                                                  && leist.ArtID == leistung.ArtID))
                                 {
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                                 else
                                 {
                                     leistung.MoeglicheMonatlicheRente = BT_KapitalRente.MtlRente(person, (DateTime)gesetzlicherRentenBeginn,
-                                                leistung.Wert.Value, BT_ST_Zahlungsweise.Einmalzahlung, (DateTime)rentenBeginnDatum,
+                                                leistung.Wert.Value, BT_ST_Zahlungsweise.Einmalig_6, (DateTime)rentenBeginnDatum,
                                                 analysePartnerDaten.Abzinsung, analysePartnerDaten.Aufzinsung);
                                 }
                             }
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse {
                     || x.ArtID == BT_ST_Versorgungsart.RiesterRente
                     || (mitPrivat_Vertr && x.ArtID == BT_ST_Versorgungsart.PrivateRente)
                     || (mitBav_Vertr && x.ArtID == BT_ST_Versorgungsart.AltersvorsorgeBAV)
-                    || x.ArtID == BT_ST_Versorgungsart.GesetzlicheRente).ToList())
+                    || x.ArtID == BT_ST_Versorgungsart.Alter).ToList())
                 {
                     // remove emtypy existing vest
                     analysePartnerDaten.VorhandeneVersorgung.Remove(vorhandBaust);

@@ -5,14 +5,11 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Komfortfunktionen;
-using SYRIVO.Net.DM.Bipro.Druckausgabesteuerung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.BL.Versorgungsanalyse.Abschnitt;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.SteuerRechner;
 
@@ -221,7 +218,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			else if (versorgung is BT_VorhandenerVersorgungsbaustein)
 			{
 				var vorhaBaust = versorgung as BT_VorhandenerVersorgungsbaustein;
-				if (vorhaBaust.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Zusatzversorgung)
+				if (vorhaBaust.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD)
 				{
 					return true;
 				}
@@ -239,7 +236,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			if (versorgung is BT_VorhandenerVersorgungsbaustein)
 			{
 				var vorhaBaust = versorgung as BT_VorhandenerVersorgungsbaustein;
-				if (vorhaBaust.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Zusatzversorgung)
+				if (vorhaBaust.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD)
 				{
 					return true;
 				}
@@ -289,7 +286,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			// Hausrat
 			if (tmpGruppe.GetValueOrDefault() == tmpDefGruppe && tmpGruppe.HasValue)
 			{
-				risikoSparte.Add(BT_ST_RisikoSparte.HAUSRAT); 
+				risikoSparte.Add(BT_ST_RisikoSparte.Hausrat); 
 			}
 			else
 			{
@@ -299,7 +296,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 				// Wohngebaeude
 				if (tmpGruppe.GetValueOrDefault() == tmpDefGruppe && tmpGruppe.HasValue)
 				{
-					risikoSparte.Add(BT_ST_RisikoSparte.WOHNGEBAEUDE); 
+					risikoSparte.Add(BT_ST_RisikoSparte.Wohngebaeude); 
 				}
 				else
 				{
@@ -310,8 +307,8 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 					if (tmpGruppe.GetValueOrDefault() == tmpDefGruppe && tmpGruppe.HasValue)
 					{
 						// The Glas group covers both household glass and building glass.
-						risikoSparte.Add(BT_ST_RisikoSparte.HAUSHALT_GLAS); 
-						risikoSparte.Add(BT_ST_RisikoSparte.GEBAEUDE_GLAS); 
+						risikoSparte.Add(BT_ST_RisikoSparte.HaushaltGlas); 
+						risikoSparte.Add(BT_ST_RisikoSparte.GebaeudeGlas); 
 					}
 					else
 					{
@@ -321,13 +318,13 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 						// Weitere
 						if (tmpGruppe.GetValueOrDefault() == tmpDefGruppe && tmpGruppe.HasValue)
 						{
-							risikoSparte.Add(BT_ST_RisikoSparte.FEUERVERSICHERUNG_FUER_ROHBAUTEN); 
-							risikoSparte.Add(BT_ST_RisikoSparte.BAULEISTUNG); 
-							risikoSparte.Add(BT_ST_RisikoSparte.REISEGEPAECK); 
-							risikoSparte.Add(BT_ST_RisikoSparte.SCHMUCK_UND_PELZ); 
-							risikoSparte.Add(BT_ST_RisikoSparte.MUSIKINSTRUMENT); 
-							risikoSparte.Add(BT_ST_RisikoSparte.PFERDE_TRANSPORT); 
-							risikoSparte.Add(BT_ST_RisikoSparte.WASSERSPORT_KASKO); 
+							risikoSparte.Add(BT_ST_RisikoSparte.RohbauFeuerschutz); 
+							risikoSparte.Add(BT_ST_RisikoSparte.Bauleistung); 
+							risikoSparte.Add(BT_ST_RisikoSparte.Reisegepaeck); 
+							risikoSparte.Add(BT_ST_RisikoSparte.SchmuckPelz); 
+							risikoSparte.Add(BT_ST_RisikoSparte.Musikinstrumente); 
+							risikoSparte.Add(BT_ST_RisikoSparte.PferdeTransport); 
+							risikoSparte.Add(BT_ST_RisikoSparte.WassersportKasko); 
 						}
 						else
 						{
@@ -339,16 +336,16 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 							// Haftpflicht
 							if (tmpGruppe.GetValueOrDefault() == tmpDefGruppe && tmpGruppe.HasValue)
 							{
-								risikoSparte.Add(BT_ST_RisikoSparte.PRIVATHAFTPFLICHT); 
-								risikoSparte.Add(BT_ST_RisikoSparte.HUND); 
-								risikoSparte.Add(BT_ST_RisikoSparte.GRUNDBESITZHAFTPFLICHT); 
-								risikoSparte.Add(BT_ST_RisikoSparte.GEWAESSERSCHADENHAFTPFLICHT); 
-								risikoSparte.Add(BT_ST_RisikoSparte.DIENSTHAFTPFLICHT_OEFFENTLICHER_DIENST); 
-								risikoSparte.Add(BT_ST_RisikoSparte.VERMOEGENSSCHADENHAFTPFLICHT_OEFFENTLICHER_DIENST); 
-								risikoSparte.Add(BT_ST_RisikoSparte.JAGD); 
-								risikoSparte.Add(BT_ST_RisikoSparte.BAUHERREN); 
-								risikoSparte.Add(BT_ST_RisikoSparte.WASSERSPORT); 
-								risikoSparte.Add(BT_ST_RisikoSparte.PFERDE_HALTER); 
+								risikoSparte.Add(BT_ST_RisikoSparte.PrivatHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.TierhalterHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.GewaesserschadenHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.DienstHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.VermoegensschadenHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.JagdHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.BauherrenHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.WassersportHaftpflicht); 
+								risikoSparte.Add(BT_ST_RisikoSparte.Pferdehalter); 
 							}
 						}
 					}
@@ -368,109 +365,109 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			{
 				switch (vertrag.ArtID)
 				{
-					case BT_ST_RisikoSparte.RECHTSSCHUTZ:
+					case BT_ST_RisikoSparte.Rechtschutz:
 						return "Rechtsschutz";
 
-					case BT_ST_RisikoSparte.PRIVATHAFTPFLICHT:
+					case BT_ST_RisikoSparte.PrivatHaftpflicht:
 						return "Privat-Haftpflicht";
 
-					case BT_ST_RisikoSparte.HUND:
+					case BT_ST_RisikoSparte.TierhalterHaftpflicht:
 						return "Hundehalter-Haftpflicht";
 
-					case BT_ST_RisikoSparte.GRUNDBESITZHAFTPFLICHT:
+					case BT_ST_RisikoSparte.HausundGrundbesitzerHaftpflicht:
 						return "Haus- und Grundbesitzer-Haftpflicht";
 
-					case BT_ST_RisikoSparte.GEWAESSERSCHADENHAFTPFLICHT:
+					case BT_ST_RisikoSparte.GewaesserschadenHaftpflicht:
 						return "Gewässerschaden-Haftpflicht";
 
-					case BT_ST_RisikoSparte.DIENSTHAFTPFLICHT_OEFFENTLICHER_DIENST:
+					case BT_ST_RisikoSparte.DienstHaftpflicht:
 						return "Dienst-Haftpflicht (ÖD)";
 
-					case BT_ST_RisikoSparte.JAGD:
+					case BT_ST_RisikoSparte.JagdHaftpflicht:
 						return "Jagd-Haftpflicht";
 
-					case BT_ST_RisikoSparte.BAUHERREN:
+					case BT_ST_RisikoSparte.BauherrenHaftpflicht:
 						return "Bauherren-Haftpflicht";
 
-					case BT_ST_RisikoSparte.WASSERSPORT:
+					case BT_ST_RisikoSparte.WassersportHaftpflicht:
 						return "Wassersport-Haftpflicht";
 
-					case BT_ST_RisikoSparte.HAUSRAT:
+					case BT_ST_RisikoSparte.Hausrat:
 						return "Hausrat";
 
-					case BT_ST_RisikoSparte.HAUSHALT_GLAS:
+					case BT_ST_RisikoSparte.HaushaltGlas:
 						return "Haushalt-Glas";
 
-					case BT_ST_RisikoSparte.GEBAEUDE_GLAS:
+					case BT_ST_RisikoSparte.GebaeudeGlas:
 						return "Gebäude-Glas";
 
-					case BT_ST_RisikoSparte.WOHNGEBAEUDE:
+					case BT_ST_RisikoSparte.Wohngebaeude:
 						return "Wohngebäude";
 
-					case BT_ST_RisikoSparte.SONSTIGER_VERTRAG:
+					case BT_ST_RisikoSparte.Sonstige:
 						return "Sonstiger Vertrag";
 
-					case BT_ST_RisikoSparte.VERMOEGENSSCHADENHAFTPFLICHT_OEFFENTLICHER_DIENST:
+					case BT_ST_RisikoSparte.VermoegensschadenHaftpflicht:
 						return "Vermögensschaden-Haftpflicht (ÖD)";
 
-					case BT_ST_RisikoSparte.PFERDE_HALTER:
+					case BT_ST_RisikoSparte.Pferdehalter:
 						return "Pferdehalter-Haftpflicht";
 
-					case BT_ST_RisikoSparte.FEUERVERSICHERUNG_FUER_ROHBAUTEN:
+					case BT_ST_RisikoSparte.RohbauFeuerschutz:
 						return "Feuerversicherung für Rohbauten";
 
-					case BT_ST_RisikoSparte.BAULEISTUNG:
+					case BT_ST_RisikoSparte.Bauleistung:
 						return "Bauleistung";
 
-					case BT_ST_RisikoSparte.REISEGEPAECK:
+					case BT_ST_RisikoSparte.Reisegepaeck:
 						return "Reisegepäck";
 
-					case BT_ST_RisikoSparte.SCHMUCK_UND_PELZ:
+					case BT_ST_RisikoSparte.SchmuckPelz:
 						return "Schmuck und Pelz";
 
-					case BT_ST_RisikoSparte.MUSIKINSTRUMENT:
+					case BT_ST_RisikoSparte.Musikinstrumente:
 						return "Musikinstrumente";
 
-					case BT_ST_RisikoSparte.PFERDE_TRANSPORT:
+					case BT_ST_RisikoSparte.PferdeTransport:
 						return "Pferde-Transport";
 
-					case BT_ST_RisikoSparte.WASSERSPORT_KASKO:
+					case BT_ST_RisikoSparte.WassersportKasko:
 						return "WassersportKasko";
 
-					case BT_ST_RisikoSparte.KRAFTFAHRZEUG_HAFTPFLICHTVERSICHERUNG:
+					case BT_ST_RisikoSparte.KFZHaftpflicht:
 						return "Kfz-Haftpflicht";
 
-					case BT_ST_RisikoSparte.KRAFTFAHRZEUG_HAFTPFLICHT_TEILKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko:
 						return "Kfz-Haftpflicht / Teilkasko";
 
-					case BT_ST_RisikoSparte.KRAFTFAHRZEUG_HAFTPFLICHT_VOLLKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.KFZHaftpflichtVollkasko:
 						return "Kfz-Haftpflicht / Vollkasko";
 
-					case BT_ST_RisikoSparte.MOPED_HAFTPFLICHTVERSICHERUNG:
+					case BT_ST_RisikoSparte.MopedHaftpflicht:
 						return "Moped-Haftpflicht";
 
-					case BT_ST_RisikoSparte.MOPED_HAFTPFLICHT_TEILKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko:
 						return "Moped-Haftpflicht / Teilkasko";
 
-					case BT_ST_RisikoSparte.MOPED_HAFTPFLICHT_VOLLKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.MopedHaftpflichtVollkasko:
 						return "Moped-Haftpflicht / Vollkasko";
 
-					case BT_ST_RisikoSparte.MOTORRAD_HAFTPFLICHTVERSICHERUNG:
+					case BT_ST_RisikoSparte.MotorradHaftpflicht:
 						return "Motorrad-Haftpflicht";
 
-					case BT_ST_RisikoSparte.MOTORRAD_HAFTPFLICHT_TEILKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.MotorradHaftpflichtTeilkasko:
 						return "Motorrad-Haftpflicht / Teilkasko";
 
-					case BT_ST_RisikoSparte.MOTORRAD_HAFTPFLICHT_VOLLKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.MotorradHaftpflichtVollkasko:
 						return "Motorrad-Haftpflicht / Vollkasko";
 
-					case BT_ST_RisikoSparte.OLDTIMER_HAFTPFLICHT:
+					case BT_ST_RisikoSparte.OldtimerHaftpflicht:
 						return "Oldtimer-Haftpflicht";
 
-					case BT_ST_RisikoSparte.OLDTIMER_HAFTPFLICHT_TEILKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko:
 						return "Oldtimer-Haftpflicht / Teilkasko";
 
-					case BT_ST_RisikoSparte.OLDTIMER_HAFTPFLICHT_VOLLKASKO_VERSICHERUNG:
+					case BT_ST_RisikoSparte.OldtimerHaftpflichtVollkasko:
 						return "Oldtimer-Haftpflicht / Vollkasko";
 				}
 			}

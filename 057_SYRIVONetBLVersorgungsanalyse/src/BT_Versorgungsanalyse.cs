@@ -10,7 +10,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Privat.Analyse;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
@@ -20,14 +19,7 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.SteuerRechner;
 using System.IO;
 using System.Xml.Linq;
-using SYRIVO.Net.BL.Basis.Create;
-using SYRIVO.Net.DM.Privat.ProduktDatenUnfall;
-using SYRIVO.Net.Global.Validieren;
-using SYRIVO.Net.DM.Privat.Tarifierung;
-using SYRIVO.Net.BL.Basis.Datenaenderung;
-using SYRIVO.Net.BL.Basis.Values.Definition.Tarifierung;
-using SYRIVO.Net.Global.XMLSerialisierung;
-using SYRIVO.Net.Global.Extensions;
+using SeitenID = SYRIVO.Net.BL.Basis.BT_Enumerationen.SeitenID;
 
 namespace SYRIVO.Net.BL.Versorgungsanalyse
 {
@@ -170,7 +162,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             }
             if (ds != null)
             {
-                ds.Sparte = Sparten.PersRisiko;
+                ds.Sparte = Sparten.Analyse;
                 ds.Modul = Modul.Analyse;
             }
             return ds;
@@ -317,7 +309,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                     eleAdresse2.Add(new XElement("Name2", partnerVerm.Namenszusatz2));
                 }
 
-                BT_Adresse anschrift = partnerVerm.Anschrift.Where(_adr => _adr.ArtID == BT_ST_Anschriftart.PrivateAnschrift).FirstOrDefault();
+                BT_Adresse anschrift = partnerVerm.Anschrift.Where(_adr => _adr.ArtID == BT_ST_Anschriftart.Privatanschrift).FirstOrDefault();
                 if (anschrift == null)
                 {
                     anschrift = partnerVerm.Anschrift.FirstOrDefault();
@@ -382,9 +374,9 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             {
                 BT_Dokumentanforderung da = new BT_Dokumentanforderung
                 {
-                    ArtID = new BT_List<BT_ST_DokumentartID>() { BT_ST_DokumentartID.Versorgung },
+                    ArtID = new BT_List<BT_ST_DokumentartID>() { BT_ST_DokumentartID.Andere },
                     DokumentID = new BT_List<String>() { dokuID.Value.ToString() },
-                    Dokumentquelle = BT_ST_Dokumentquelle.Anforderung
+                    Dokumentquelle = BT_ST_Dokumentquelle.A_Dokumentenanforderung
                 };
                 Daten.Dokumentanforderung.Add(da);
             }

@@ -73,8 +73,8 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
                             existingVestKind = new BT_VorhandenerVersorgungsbaustein
                             {
                                 ArtID = leistung.ArtID,
-                                RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.Ertrag_Begrenzung_KV,
-                                Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                                RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.PrivateVersicherung,
+                                Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                                 Auszahlungsweise = leistung.Auszahlungsweise
                             };
                             analysePartnerDaten.VorhandeneVersorgung.Add(existingVestKind);

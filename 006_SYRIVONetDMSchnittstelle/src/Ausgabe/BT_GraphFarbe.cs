@@ -29,7 +29,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         HellesBlauRGB_128_255_255,
         BlauGruenRGB_9_122_142,
         MittleresGruenRGB_0_149_90,
-        DunklesGruenRGB_0_70_0
-
+        DunklesGruenRGB_0_70_0,
+        Weiss,
     }
 }

@@ -404,5 +404,11 @@ namespace SYRIVO.Net.Global.Meldung
         TarifNichtVerfuegbar,
         [System.Runtime.Serialization.EnumMember(Value="VR")]
         VR,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerVersorgung")]
+        FehlerVersorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "TextblockWarnung")]
+        TextblockWarnung,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerTextblock")]
+        FehlerTextblock,
     };
 }

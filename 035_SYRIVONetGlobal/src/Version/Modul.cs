@@ -139,5 +139,8 @@ namespace SYRIVO.Net.Global.Version
         Lbav4pensionsfondsversicherung,
         LV_K,
         WiAuslagerungspensionszusage,
+        Finanzanalyse,
+        Pensionusberaten,
+        Rentenanalyse,
     }
 }

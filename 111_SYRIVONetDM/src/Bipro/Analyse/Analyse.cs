@@ -313,6 +313,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Nachrangige_Hinterbliebenenversorgung,
         [System.Runtime.Serialization.EnumMember(Value = "Keine")]
         Keine,
+        [System.Runtime.Serialization.EnumMember(Value = "Gesetzlich")]
+        Gesetzlich,
+        [System.Runtime.Serialization.EnumMember(Value = "Uebergang")]
+        Uebergang,
     }
 
 
@@ -700,6 +704,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "BUART_AbgelaufeneRente")]
         BUART_AbgelaufeneRente,
+        [System.Runtime.Serialization.EnumMember(Value = "KeinAbgleich")]
+        KeinAbgleich,
     }
 
 
@@ -754,6 +760,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "HabUndGut")]
         HabUndGut,
+        [System.Runtime.Serialization.EnumMember(Value = "Sterbegeld")]
+        Sterbegeld,
+        [System.Runtime.Serialization.EnumMember(Value = "Hinterbliebenenversorgung")]
+        Hinterbliebenenversorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Berufsunfaehigkeit")]
+        Berufsunfaehigkeit,
     }
 
 
@@ -780,5 +792,15 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "KompassKlassisch")]
         KompassKlassisch,
+        [System.Runtime.Serialization.EnumMember(Value = "Nein")]
+        Nein,
+        [System.Runtime.Serialization.EnumMember(Value = "Invaliditaet")]
+        Invaliditaet,
+        [System.Runtime.Serialization.EnumMember(Value = "GesetzlichOderZusatz")]
+        GesetzlichOderZusatz,
+        [System.Runtime.Serialization.EnumMember(Value = "Hausfrau")]
+        Hausfrau,
+        [System.Runtime.Serialization.EnumMember(Value = "Schueler")]
+        Schueler,
     }
 }

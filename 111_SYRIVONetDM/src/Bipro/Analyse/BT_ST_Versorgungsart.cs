@@ -87,6 +87,32 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		TeilweiseErwerbsminderung,
 		[System.Runtime.Serialization.EnumMember(Value="VolleErwerbsminderung")]
 		VolleErwerbsminderung,
+		[System.Runtime.Serialization.EnumMember(Value = "Kapitalbedarf")]
+		Kapitalbedarf,
+		[System.Runtime.Serialization.EnumMember(Value = "Todesfallkapital")]
+		Todesfallkapital,
+		[System.Runtime.Serialization.EnumMember(Value = "Bestattungskosten")]
+		Bestattungskosten,
+		[System.Runtime.Serialization.EnumMember(Value = "Scheidung")]
+		Scheidung,
+		[System.Runtime.Serialization.EnumMember(Value = "Sterbegeld")]
+		Sterbegeld,
+		[System.Runtime.Serialization.EnumMember(Value = "SonstigeZusatzVersorgung")]
+		SonstigeZusatzVersorgung,
+		[System.Runtime.Serialization.EnumMember(Value = "AltersvorsorgeBAV")]
+		AltersvorsorgeBAV,
+		[System.Runtime.Serialization.EnumMember(Value = "AltersvorsorgePrivat")]
+		AltersvorsorgePrivat,
+		[System.Runtime.Serialization.EnumMember(Value = "PrivateRente")]
+		PrivateRente,
+		[System.Runtime.Serialization.EnumMember(Value = "RiesterRente")]
+		RiesterRente,
+		[System.Runtime.Serialization.EnumMember(Value = "anbLebensversicherung")]
+		anbLebensversicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "aupLebensversicherung")]
+		aupLebensversicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "npLebensversicherung")]
+		npLebensversicherung,
 	}
 }
 

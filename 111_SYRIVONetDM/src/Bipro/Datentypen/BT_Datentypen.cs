@@ -1287,6 +1287,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         PremiumUnterstuetzung_19,
         [System.Runtime.Serialization.EnumMember(Value="ZuKonKapital_35")]
         ZuKonKapital_35,
+        [System.Runtime.Serialization.EnumMember(Value = "Zulageuebertragung")]
+        Zulageuebertragung,
     }
     
     /// <summary>

@@ -50,5 +50,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         NaeherungNein,
         [System.Runtime.Serialization.EnumMember(Value="NaeherungRuhegehalt")]
         NaeherungRuhegehalt,
+        [System.Runtime.Serialization.EnumMember(Value = "Keine_Angabe")]
+        Keine_Angabe,
+        [System.Runtime.Serialization.EnumMember(Value = "standardJaehrlich")]
+        standardJaehrlich,
     }
 }
