@@ -580,7 +580,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// <summary>
 		/// Instanziert ein neues Objekt für die SeitenInformation für den Antrag.
 		/// </summary>
-		public static BT_SeitenAuswahlInfo Antrag(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt produkt)
+		public static BT_SeitenAuswahlInfo Antrag(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt produkt = null)
 		{
 			// The parameter type is the Tarifierung product, and the cast narrows it to the life
 			// product that carries BAV data. For any other component the cast yields null and the

@@ -36,6 +36,17 @@ namespace CloudAntrag
         }
 
         /// <summary>
+        /// UNC path of the share that receives the test copy. It has no default: it must be set
+        /// whenever TestAblageErlaubt is true.
+        /// </summary>
+        [ConfigurationProperty("TestAblageOrt")]
+        public string TestAblageOrt
+        {
+            get => (string)this["TestAblageOrt"];
+            set => this["TestAblageOrt"] = value;
+        }
+
+        /// <summary>
         /// Defaults to false, so no test copy is written unless the setting is present and true.
         /// </summary>
         [ConfigurationProperty("TestAblageErlaubt", DefaultValue = false)]

@@ -14,6 +14,7 @@ using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.Global.Konfiguration;
 using aejw.Network;
 using CloudAntrag;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 namespace SYRIVO.Net.CloudAntrag
 {
@@ -139,7 +140,7 @@ namespace SYRIVO.Net.CloudAntrag
 
         private void TestDuplikatCloudAntragAblegen(string tempSpeicherOrt, string cloudAntragPdfDateiname)
         {
-            string testAblageOrt = @"\\ablage.example\Antragseinreichung\Cloud";
+            string testAblageOrt = BT_Konfiguration.GetKonfiguration<CloudAntragTestAblageKonfiguration>("CloudAntragTestAblage").TestAblageOrt;
 
             // The configuration section is looked up again for every setting read here.
             if (BT_Konfiguration.GetKonfiguration<CloudAntragTestAblageKonfiguration>("CloudAntragTestAblage").TestAblageErlaubt)
