@@ -208,6 +208,35 @@ namespace SYRIVO.Net.BL.Basis
 
         #endregion
 
+        #region Dateinamen
+
+        /// <summary>
+        /// Macht einen Dateinamen für das Dateisystem verträglich: Umlaute und ß werden umschrieben
+        /// (ä zu ae usw.), Leerraum wird zu "_", und Zeichen, die in Dateinamen nicht erlaubt sind,
+        /// entfallen.
+        /// </summary>
+        public static string KonformenDateinamenHerstellen(this string _dateiname)
+        {
+            if (string.IsNullOrEmpty(_dateiname))
+                return _dateiname;
+            string ergebnis = _dateiname.Replace("ä", "ae").Replace("ö", "oe").Replace("ü", "ue")
+                                        .Replace("Ä", "Ae").Replace("Ö", "Oe").Replace("Ü", "Ue").Replace("ß", "ss");
+            ergebnis = Regex.Replace(ergebnis, @"\s+", "_");
+            return new string(ergebnis.Where(_z => !Path.GetInvalidFileNameChars().Contains(_z)).ToArray());
+        }
+
+        /// <summary>
+        /// Der Name der CalneDex-Datei zum PDF-Dokument: derselbe Name mit der Endung ".calnedex".
+        /// </summary>
+        public static string DateinameFuerBTnetdateiAnpassen(this string _pdfDateiname)
+        {
+            if (string.IsNullOrEmpty(_pdfDateiname))
+                return _pdfDateiname;
+            return Path.ChangeExtension(_pdfDateiname, ".calnedex");
+        }
+
+        #endregion
+
         #region CalneDex-Datei
 
         /// <summary>
@@ -473,11 +502,6 @@ namespace SYRIVO.Net.BL.Basis
         #region Dateinamen
 
         /// <summary>
-        /// Endung der CalneDex-Datei, die zu einer Druckausgabe gespeichert wird.
-        /// </summary>
-        private const string CalneDexDateiendung = ".calnedex";
-
-        /// <summary>
         /// Hängt Datum (ttMMjjjj) und eine neue Guid als Endung des Ziel-Pdf-Dateinamens an,
         /// z. B. "Name_" wird zu "Name_05032024_&lt;guid&gt;.pdf".
         /// </summary>
@@ -486,36 +510,6 @@ namespace SYRIVO.Net.BL.Basis
         {
             var datum = DateTime.Now.ToString("ddMMyyyy");
             return _zielPdfDateiname + datum + "_" + Guid.NewGuid() + ".pdf";
-        }
-
-        /// <summary>
-        /// Macht aus einem Dateinamen einen konformen Dateinamen: Umlaute und ß werden umschrieben,
-        /// Leerzeichen durch "_" ersetzt und Zeichen, die in Dateinamen nicht erlaubt sind, entfernt.
-        /// Null bleibt null.
-        /// </summary>
-        public static string KonformenDateinamenHerstellen(string _dateiname)
-        {
-            if (_dateiname == null)
-                return null;
-
-            var ergebnis = _dateiname.Replace("ä", "ae").Replace("ö", "oe").Replace("ü", "ue")
-                                     .Replace("Ä", "Ae").Replace("Ö", "Oe").Replace("Ü", "Ue")
-                                     .Replace("ß", "ss");
-            ergebnis = Regex.Replace(ergebnis, @"\s+", "_");
-            ergebnis = BT_Dateiname.LiefereValidenDateinamen(ergebnis);
-            return new string(ergebnis.Where(_zeichen => !Path.GetInvalidFileNameChars().Contains(_zeichen)).ToArray());
-        }
-
-        /// <summary>
-        /// Liefert zum Ziel-Pdf-Dateinamen den Namen der CalneDex-Datei: gleicher Name, Endung
-        /// ".calnedex". Ein leerer Name bleibt unverändert.
-        /// </summary>
-        public static string DateinameFuerBTnetdateiAnpassen(this string _zielPdfDateiname)
-        {
-            if (string.IsNullOrWhiteSpace(_zielPdfDateiname))
-                return _zielPdfDateiname;
-
-            return Path.ChangeExtension(_zielPdfDateiname, CalneDexDateiendung);
         }
 
         /// <summary>

@@ -490,6 +490,10 @@ namespace SYRIVO.Net.BL.Basis
             ZielerfuellungBeratungsprotokoll,
             ZielerfuellungEinstiegsseite,
             bAVAuslagerungVerpfaendungserklaerung,
+            Vorsorge,
+            Nachsorge,
+            Vorschau,
+            Zusammenfassung,
         }
 
         public enum Sparte

@@ -438,5 +438,11 @@ namespace SYRIVO.Net.Global.Meldung
         UNDEFINIERT,
         [System.Runtime.Serialization.EnumMember(Value="e_Max")]
         e_Max,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerVersorgung")]
+        FehlerVersorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "TextblockWarnung")]
+        TextblockWarnung,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerTextblock")]
+        FehlerTextblock,
     };
 }

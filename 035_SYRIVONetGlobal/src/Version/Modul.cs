@@ -149,5 +149,8 @@ namespace SYRIVO.Net.Global.Version
         BilanzmodulLF,
         BilanzmodulLFAuslagerung,
         Kalkulation,
+        Finanzanalyse,
+        Pensionusberaten,
+        Rentenanalyse,
     }
 }

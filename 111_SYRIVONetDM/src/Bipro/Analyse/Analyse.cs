@@ -325,6 +325,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Unfallrente,
         [System.Runtime.Serialization.EnumMember(Value = "Erwerbsminderungsrente")]
         Erwerbsminderungsrente,
+        [System.Runtime.Serialization.EnumMember(Value = "Gesetzlich")]
+        Gesetzlich,
+        [System.Runtime.Serialization.EnumMember(Value = "Uebergang")]
+        Uebergang,
     }
 
 
@@ -774,6 +778,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "BUART_AbgelaufeneRente")]
         BUART_AbgelaufeneRente,
+        [System.Runtime.Serialization.EnumMember(Value = "KeinAbgleich")]
+        KeinAbgleich,
     }
 
 
@@ -828,6 +834,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "HabUndGut")]
         HabUndGut,
+        [System.Runtime.Serialization.EnumMember(Value = "Sterbegeld")]
+        Sterbegeld,
+        [System.Runtime.Serialization.EnumMember(Value = "Hinterbliebenenversorgung")]
+        Hinterbliebenenversorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Berufsunfaehigkeit")]
+        Berufsunfaehigkeit,
     }
 
 
@@ -854,5 +866,15 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "KompassKlassisch")]
         KompassKlassisch,
+        [System.Runtime.Serialization.EnumMember(Value = "Nein")]
+        Nein,
+        [System.Runtime.Serialization.EnumMember(Value = "Invaliditaet")]
+        Invaliditaet,
+        [System.Runtime.Serialization.EnumMember(Value = "GesetzlichOderZusatz")]
+        GesetzlichOderZusatz,
+        [System.Runtime.Serialization.EnumMember(Value = "Hausfrau")]
+        Hausfrau,
+        [System.Runtime.Serialization.EnumMember(Value = "Schueler")]
+        Schueler,
     }
 }

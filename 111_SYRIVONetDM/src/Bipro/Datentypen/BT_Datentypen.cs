@@ -1343,6 +1343,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Zulageberechtigt,
         [System.Runtime.Serialization.EnumMember(Value="_49_BonusFondsgebunden")]
         _49_BonusFondsgebunden,
+        [System.Runtime.Serialization.EnumMember(Value = "Zulageuebertragung")]
+        Zulageuebertragung,
     }
     
     /// <summary>

@@ -793,6 +793,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Taeglich,
         [System.Runtime.Serialization.EnumMember(Value="_4_Fraktioniert")]
         _4_Fraktioniert,
+        [System.Runtime.Serialization.EnumMember(Value = "taeglich")]
+        taeglich,
     }
 
     /// <summary>

@@ -56,5 +56,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Spartentrenner,
         [EnumMember(Value="NaeherungErfassung816")]
         NaeherungErfassung816,
+        [System.Runtime.Serialization.EnumMember(Value = "Keine_Angabe")]
+        Keine_Angabe,
+        [System.Runtime.Serialization.EnumMember(Value = "standardJaehrlich")]
+        standardJaehrlich,
     }
 }
