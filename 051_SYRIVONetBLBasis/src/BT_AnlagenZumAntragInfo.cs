@@ -1628,7 +1628,7 @@ namespace SYRIVO.Net.BL.Basis
         /// and sports declarations, then the three group-contract forms. The forms without a check
         /// keep Noetig false.
         /// </summary>
-        public static IEnumerable<BT_AnlagenZumAntragInfo> Alle(BT_Produkt _lebenProdukt, BT_TAA _taa, string _consumerId)
+        public static IEnumerable<BT_AnlagenZumAntragInfo> Alle(BT_Produkt _lebenProdukt, BT_TAA _taa, string _consumerId = null)
         {
             foreach(var anlage in BT_AnlagenZumAntragInfo.AnlagenZumAntragImmer(_lebenProdukt, _taa, _consumerId))
             {

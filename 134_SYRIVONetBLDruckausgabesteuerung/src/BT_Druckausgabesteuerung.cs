@@ -17,7 +17,6 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.IdentifizierbaresObjektZuSaetzeImPDF;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -269,7 +268,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
             FußzeileErstellen = true;
             TempDateienLoeschen = true;
             FesteDokumenteAlsDateikopieSpeichern = false;
-            Sparte = Sparten.Unbestimmt;
+            Sparte = Sparten.NICHTDEFINIERT;
         }
 
         /// <summary>
@@ -833,7 +832,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                                     DateiID = Guid.NewGuid().ToString(),
                                     Dateityp = BT_ST_Dateityp.XML,
                                     DokumentartID = new BT_List<BT_ST_DokumentartID>() { BT_ST_DokumentartID.Dokument },
-                                    Komprimierungstyp = BT_ST_Komprimierungstyp.Keine,
+                                    Komprimierungstyp = BT_ST_Komprimierungstyp.KeineKomprimierung_KEINE,
                                     Dateiname = hochgeladenepdfdateiname,
                                     Erstelldatum_DateTime = DateTime.Now
                                 };
@@ -1124,7 +1123,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                     string mergeresult = Merge(Daten, mergedFile);
                     if (!string.IsNullOrWhiteSpace(mergeresult))
                     {
-                        var m = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information,
+                        var m = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                                                                 BT_ST_Meldung.F019InputInkonsistent,
                                                                 mergeresult);
                         Meldungen.Add(m);
@@ -1165,7 +1164,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
             catch (Exception e)
             {
                 FehlerBiproDatenUnvollstaendigOderFehlerhaft(BT_LogBereich.Bipro, e);
-                var strMeldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error,
+                var strMeldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                                             BT_ST_Meldung.F019InputInkonsistent,
                                             e.Message); 
                 Meldungen.Add(strMeldung);
@@ -1223,7 +1222,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                     ,
                     DokumentartID = m_tempDokAnfInhaltsverzeichnis.ArtID
                     ,
-                    Komprimierungstyp = BT_ST_Komprimierungstyp.Keine
+                    Komprimierungstyp = BT_ST_Komprimierungstyp.KeineKomprimierung_KEINE
                     ,
                     Erstelldatum_DateTime = DateTime.Now
                 };
@@ -1373,7 +1372,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                 else if (Enum.GetNames(typeof(BT_Enumerationen.BT_Hinweisseite)).Contains(dokumentId))
                 {
                     if (dokAnf.Dokumentquelle == BT_ST_Dokumentquelle.Dokumentenpool &&
-                        dokAnf.ArtID.Contains(BT_ST_DokumentartID.Hinweisseite) &&
+                        dokAnf.ArtID.Contains(BT_ST_DokumentartID.Hinweis) &&
                         Enum.GetNames(typeof(BT_Enumerationen.BT_Hinweisseite)).Contains(dokumentId))
                     {
                         seitenAnzahlninfo += seitenzahl;
@@ -1461,11 +1460,11 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                     // onward.
                     if (!erstesProdukt)
                     {
-                        if (prodFromTaa.Sparte == BT_ST_Sparte.Kranken)
+                        if (prodFromTaa.Sparte == BT_ST_Sparte.Krankenversicherung_020)
                         {
                             bezeichnung += " zur Krankenversicherung";
                         }
-                        else if (prodFromTaa.Sparte == BT_ST_Sparte.Unfall)
+                        else if (prodFromTaa.Sparte == BT_ST_Sparte.Unfall_030)
                         {
                             bezeichnung += " zur Unfallversicherung";
                         }
@@ -1621,7 +1620,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                     return "Aufwands- und Leistungsrechnung";
                 case BT_Enumerationen.SeitenID.VerAvzAkcPKDauerantrag:
                     return "Dauerantrag auf Altersvorsorgezulage";
-                case BT_Enumerationen.SeitenID.EVS:
+                case BT_Enumerationen.SeitenID.EinwilligungserklaerungTelefonEmail:
                     return "Einwilligungserklärung zur Telefon- und E-Mail-Werbung für Kunden";
                 case BT_Enumerationen.SeitenID.VerVerguetungsvereinbarung:
                     return "Vergütungsvereinbarung";
@@ -1744,7 +1743,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
 
         public IBT_Meldung Warnung(Exception _exception, BT_ST_Meldung? _meldung)
         {
-            IBT_Meldung strMeldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information,
+            IBT_Meldung strMeldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                                         _meldung,
                                         _exception.Message);
             if (Daten == null)
@@ -1814,17 +1813,17 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
             }
             catch (Exception ex)
             {
-                var strMeldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error,
+                var strMeldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                                            BT_ST_Meldung.F019InputInkonsistent,
                                            ex.Message);
                 var mStreamMeltenex = new MemoryStream();
                 using (mStreamMeltenex)
                 {
                     _gevoFuerMeltenex.Speichern(mStreamMeltenex);
-                    Log4BT.Fehler(BT_LogBereich.Bipro, ex, strMeldung, mStreamMeltenex);
+                    Log4BT.Fehler(BT_LogBereich.Bipro, ex, strMeldung.Text, mStreamMeltenex);
                 }
                 string txtMeltenex = Properties.Resources.FehlerAVBsNichtErstellt;
-                IBT_Meldung stm = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.F019InputInkonsistent, txtMeltenex);
+                IBT_Meldung stm = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.F019InputInkonsistent, txtMeltenex);
                 Meldungen.Add(stm);
             }
         }
@@ -2197,7 +2196,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                     DokumentartID = new BT_List<BT_ST_DokumentartID>()
                                                             { BT_ST_DokumentartID.Dokument },
                     Dateityp = BT_ST_Dateityp.XML,
-                    Komprimierungstyp = BT_ST_Komprimierungstyp.Keine,
+                    Komprimierungstyp = BT_ST_Komprimierungstyp.KeineKomprimierung_KEINE,
                     Erstelldatum_DateTime = Daten.Erstelldatum_DateTime,
                 };
                 BT_Datei formularDatei = null;
@@ -2280,7 +2279,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                         DokumentartID = new BT_List<BT_ST_DokumentartID>()
                                                                 { BT_ST_DokumentartID.Dokument },
                         Dateityp = BT_ST_Dateityp.XML,
-                        Komprimierungstyp = BT_ST_Komprimierungstyp.Keine,
+                        Komprimierungstyp = BT_ST_Komprimierungstyp.KeineKomprimierung_KEINE,
                         Erstelldatum_DateTime = Daten.Erstelldatum_DateTime,
                     };
                     
@@ -2461,14 +2460,14 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
 
             // Prüfung, ob ein Analyse-Dokument gedruckt werden soll
             if (Analyse != null &&
-                (dokumentId == BT_Enumerationen.SeitenID.ANALYSE.ToString() ||
+                (dokumentId == BT_Enumerationen.SeitenID.Analyse.ToString() ||
                  dokumentId == BT_Enumerationen.SeitenID.Analyse_ANG.ToString() ||
                  dokumentId == BT_Enumerationen.SeitenID.Analyse_Ber.ToString() ||
                  dokumentId == BT_Enumerationen.SeitenID.Analyse_Erg_Allgemein.ToString() ||
                  dokumentId == BT_Enumerationen.SeitenID.Analyse_ERG_BAV.ToString() ||
                  dokumentId == BT_Enumerationen.SeitenID.Analyse_ERG_KV.ToString() ||
                  dokumentId == BT_Enumerationen.SeitenID.Analyse_Ste.ToString() ||
-                 dokumentId == BT_Enumerationen.SeitenID.EVS.ToString()))
+                 dokumentId == BT_Enumerationen.SeitenID.EinwilligungserklaerungTelefonEmail.ToString()))
             {
                 BT_AusgabeAnalyseNet.BT_AusgabeAnalyseNet.StarteDruck(KlonDaten, zielDatei, m_ElmevexPfad, m_ImagesPfad, m_PWPfad);
                 // Analysis and care documents switch the table of contents off for the rest of
@@ -2527,7 +2526,7 @@ namespace SYRIVO.Net.BL.Druckausgabesteuerung
                 if (FußzeileErstellen & bisherige)
                 {
                     var sparte = GetSparte(Daten);
-                    if (Sparte == Sparten.Unbestimmt)
+                    if (Sparte == Sparten.NICHTDEFINIERT)
                     {
                         Sparte = sparte;
                     }

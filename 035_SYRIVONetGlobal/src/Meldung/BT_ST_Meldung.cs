@@ -410,5 +410,9 @@ namespace SYRIVO.Net.Global.Meldung
         I600003,
         [System.Runtime.Serialization.EnumMember(Value="MIBENIX_RegelVerletzung")]
         MIBENIX_RegelVerletzung,
+        [System.Runtime.Serialization.EnumMember(Value="F019InputInkonsistent")]
+        F019InputInkonsistent,
+        [System.Runtime.Serialization.EnumMember(Value="F163Alert")]
+        F163Alert,
     };
 }

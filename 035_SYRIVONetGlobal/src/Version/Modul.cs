@@ -142,5 +142,7 @@ namespace SYRIVO.Net.Global.Version
         DuevKrankenanträgeOnline,
         KrankenAntragModul2013,
         CheckantragSchnellpruefung,
+        BavNetzwerkrechner,
+        BavKundenrechner,
     }
 }

@@ -18,5 +18,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="pdf")]
 		pdf,
+		[EnumMember(Value="XML")]
+		XML,
 	}
 }

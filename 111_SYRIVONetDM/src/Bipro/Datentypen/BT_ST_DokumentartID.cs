@@ -174,5 +174,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Poststueck,
 		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
 		Sonstige,
+		[System.Runtime.Serialization.EnumMember(Value="Dokument")]
+		Dokument,
+		[System.Runtime.Serialization.EnumMember(Value="VerbraucherinformationGuV")]
+		VerbraucherinformationGuV,
 	}
 }

@@ -336,6 +336,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Elektronica,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="ElektronicaOhneUnterschrift")]
         ElektronicaOhneUnterschrift,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Extern")]
+        Extern,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Kunde")]
+        Kunde,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="KeineEvradorSSS")]
+        KeineEvradorSSS,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -74,5 +74,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Antragsteller,
 		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
 		Sonstige,
+		[System.Runtime.Serialization.EnumMember(Value="Creatoraufruf")]
+		Creatoraufruf,
+		[System.Runtime.Serialization.EnumMember(Value="Passivschreibenpool")]
+		Passivschreibenpool,
 	}
 }

@@ -22,5 +22,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         elektroErwuenscht,
         [EnumMember(Value = "keineelektronUnterschriftVn")]
         keineelektronUnterschriftVn,
+        [EnumMember(Value = "KeineEvradorSSS")]
+        KeineEvradorSSS,
     }
 }
