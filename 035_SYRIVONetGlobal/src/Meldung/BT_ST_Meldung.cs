@@ -444,5 +444,9 @@ namespace SYRIVO.Net.Global.Meldung
         TextblockWarnung,
         [System.Runtime.Serialization.EnumMember(Value = "FehlerTextblock")]
         FehlerTextblock,
+        [System.Runtime.Serialization.EnumMember(Value="F019InputInkonsistent")]
+        F019InputInkonsistent,
+        [System.Runtime.Serialization.EnumMember(Value="F163Alert")]
+        F163Alert,
     };
 }

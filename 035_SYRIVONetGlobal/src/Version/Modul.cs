@@ -152,5 +152,7 @@ namespace SYRIVO.Net.Global.Version
         Finanzanalyse,
         Pensionusberaten,
         Rentenanalyse,
+        BavNetzwerkrechner,
+        BavKundenrechner,
     }
 }

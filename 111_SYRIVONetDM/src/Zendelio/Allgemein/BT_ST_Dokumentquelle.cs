@@ -80,5 +80,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		BiPRO,
 		[System.Runtime.Serialization.EnumMember(Value="Datensatz")]
 		Datensatz,
+		[System.Runtime.Serialization.EnumMember(Value="Creatoraufruf")]
+		Creatoraufruf,
+		[System.Runtime.Serialization.EnumMember(Value="Passivschreibenpool")]
+		Passivschreibenpool,
 	}
 }

@@ -26,5 +26,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         PapierMitSignaturbox,
         [EnumMember(Value="SignaturPad")]
         SignaturPad,
+        [EnumMember(Value = "KeineEvradorSSS")]
+        KeineEvradorSSS,
     }
 }
