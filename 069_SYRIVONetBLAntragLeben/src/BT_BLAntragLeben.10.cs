@@ -3,21 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.XPath;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Partner;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.User;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Message;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.GlobalEx;
-using SYRIVO.Net.GlobalEx.Excelexport;
-using SYRIVO.Net.GlobalEx.Logging;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM._912.Antrag;
 using System.Security.Cryptography;
 
 namespace SYRIVO.Net.BL.AntragLeben

@@ -10,7 +10,6 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
-using CompassWs.Core;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {

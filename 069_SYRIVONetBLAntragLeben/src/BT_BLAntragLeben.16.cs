@@ -9,15 +9,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittlung;
-using SYRIVO.Net.DM.Lib.HelfeSchnittstelle;
-using SYRIVO.Net.DM.Zendelio.Kfz;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle.Funktion_Eingabe_Risiko;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle.Funktion_Eingabe_Tarifrisiko;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Validierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 

@@ -5,26 +5,17 @@ namespace SYRIVO.Net.BL.AntragLeben
     using System.ServiceModel;
     using System.Collections.Generic;
     using System.Linq;
-    using SYRIVO.Net.BL.Mapper.CompassToBiPRO.Common;
-    using SYRIVO.Net.BL.Mapper.CompassToBiPRO.Leben;
     using SYRIVO.Net.BL.Antrag;
-    using SYRIVO.Net.BL.Antrag.Idless;
     using SYRIVO.Helper.Common;
     using DM.Bipro.Allgemein;
     using DM.Bipro.Partner;
-    using DM.Bipro.Vertrag.Leben;
-    using DM.Bipro.Vertrag.Leben.Risikopruefung;
     using SYRIVO.Net.BL.Compass;           
     using SYRIVO.Net.Global;
     using Global.Meldung;
     using DM.Bipro.Leben;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.BL.Antrag.Fragenkomplexe;
-    using SYRIVO.Net.BL.Antrag.Fragenkomplexe.Basis;
-    using SYRIVO.Net.BL.Antrag.Fragenkomplexe.Leben;
     using SYRIVO.Net.DM.Zendelio.Sach;
-    using SYRIVO.Net.BL.LebenBasis.Allgemein.Antragspruefung.Basis;
     #endregion using
 
     public partial class BT_BLAntragLeben : BT_BLAntrag, IDisposable

@@ -8,19 +8,11 @@ namespace SYRIVO.Net.BL.AntragLeben
     using SYRIVO.Net.BL.Compass;
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
-    using SYRIVO.Net.DM.Bipro.Antrag;
-    using SYRIVO.Net.DM.Bipro.Basis.Kommunikation;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.ZendelioVertrag;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.VVG;
-    using SYRIVO.Net.DM.Global;
-    using SYRIVO.Net.DM.Zendelio.AngebotAntrag;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.Global.Aspekte.ExceptionHandling;
     using SYRIVO.Net.Global.Konfiguration;
-    using SYRIVO.Net.DM.Global.Konstanten;
     using Bipro = SYRIVO.Net.DM.Bipro.Datentypen;
 
     public partial class BT_BLAntragLeben : BT_BLAntrag, IDisposable

@@ -9,18 +9,10 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Data;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Compass;
-using SYRIVO.Net.DM.Zendelio.Admin;
-using SYRIVO.Net.DM.Zendelio.BiproWS;
-using SYRIVO.Net.DM.Error;
-using SYRIVO.Net.DM.Routing;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Session;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Zendelio.Destatis;
 
-using Compass_WS.InZahlung;
 
-using Helpers;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {

@@ -12,43 +12,19 @@ using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Compass;
-using SYRIVO.Net.DM.Compass.LebenBasis;
-using SYRIVO.Net.DM.Compass.Basis;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Kompass;
-using SYRIVO.Net.DM.Zendelio.LvWg;
-using SYRIVO.Net.DM.Zendelio.Leben.Kompass;
-using SYRIVO.Net.DM.Zendelio.Leben.Basis;
-using SYRIVO.Net.DM.Zendelio.Lexware;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Zendelio.Allgemein.Produktkatalog;
 using SYRIVO.Net.DM.Schnittstelle;
 //
-using SYRIVO.Net.DM.Schnittstelle.Classes;
-using SYRIVO.Net.DM.Schnittstelle.Compass;
-using SYRIVO.Net.DM.Schnittstelle.BipRo;
-using SYRIVO.Net.DM.Applikation;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Antrag.Leben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Navigation;
-using SYRIVO.Net.BL.Schnittstelle;
-using SYRIVO.Net.BL.Schnittstelle.Kompass;
-using SYRIVO.Net.DM.Schnittstelle.Kompass.Anfrage;
-using SYRIVO.Net.DM.Schnittstelle.Kompass.Antwort;
-using SYRIVO.Net.DM.Schnittstelle.Lexware;
-using SYRIVO.Net.DM.Schnittstelle.Lexware.Anfrage.XMLTypes;
-using SYRIVO.Net.DM.Schnittstelle.Lexware.Antwort.XMLTypes;
 using SYRIVO.Net.BL.Antrag;
 //
 using System.Security.Principal;
 //
-using SYRIVO.Net.Antrag.Base.Logist;
 
 #region SYRIVO-Version für Validierung
 namespace SYRIVO.Net.BL.AntragLeben

@@ -4,14 +4,11 @@ using System.Linq;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.Compass;
-using CompassWs.BL;
-using CompassWs.Core;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vertrieb;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -24,8 +21,6 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using System.Threading;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Helper.Common.Hilfe;
-using SYRIVO.Net.DM.Bipro.Produkt;
 
 
 namespace SYRIVO.Net.BL.AntragLeben

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -11,9 +9,7 @@ using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.Global.Enums;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 

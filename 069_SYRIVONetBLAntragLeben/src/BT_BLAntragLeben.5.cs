@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
-    public class BT_BLAntragLeben : SYRIVO.Net.BL.Antrag.BT_BLAntrag, IDisposable
+    public partial class BT_BLAntragLeben : SYRIVO.Net.BL.Antrag.BT_BLAntrag, IDisposable
     {
         private bool FuegeAntwortenInCompassSchnittstelleEin(List<BT_Element> _elementliste, ref Case _sourceCase, bool _nurVerarbeiteteFragen, ref BT_BLCompassSocket _socketSearch, ref int _idPosRequest, bool _equot, List<BT_WertMitID> _anderewert = null)
         {

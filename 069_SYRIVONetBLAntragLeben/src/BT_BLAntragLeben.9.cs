@@ -12,7 +12,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
-    public class BT_BLAntragLeben : BT_BLAntrag, System.IDisposable
+    public partial class BT_BLAntragLeben : BT_BLAntrag, System.IDisposable
     {
         /// <summary>
         /// Resolves a nationality to catalogue name, id and key. A null or undefined country keeps

@@ -13,7 +13,7 @@ using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
-    public class BT_BLAntragLeben : BT_BLAntrag, IDisposable
+    public partial class BT_BLAntragLeben : BT_BLAntrag, IDisposable
     {
         private bool ersterAufruf;
         private string compassSessionKey;

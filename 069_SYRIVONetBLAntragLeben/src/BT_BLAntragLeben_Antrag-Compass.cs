@@ -5,11 +5,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Datenbank;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Applikation;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Helper.Common.Helpers;
 using SYRIVO.Net.BL.Antrag;
 using System.Threading;
 

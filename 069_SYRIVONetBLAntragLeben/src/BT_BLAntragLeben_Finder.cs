@@ -3,30 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.Global.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Zendelio.Basis;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global.Konfiguration;
-using SYRIVO.Net.DM.Zendelio.Leben.Vertrieb;
-using SYRIVO.Net.DM.Zendelio.Leben.Versicherung;
-using SYRIVO.Net.DM.Bipro.Antrag.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Antrag.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.CodesKommunikationEntitaeten;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Finanz;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {

@@ -8,9 +8,7 @@ namespace SYRIVO.Net.BL.AntragLeben
   using SYRIVO.Net.DM.Bipro.Kranken;
   using SYRIVO.Net.DM.Bipro.Leben;
   using SYRIVO.Net.DM.Bipro.Partner;
-  using SYRIVO.Net.DM.Bipro.Sachwert;
   using SYRIVO.Net.DM.Bipro.Tarifierung;
-  using SYRIVO.Net.DM.Schnittstelle.Global.BiPRO;
   using System;
   using System.Collections.Generic;
   using System.Linq;
