@@ -14,6 +14,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.BL.Benutzerverwaltung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {

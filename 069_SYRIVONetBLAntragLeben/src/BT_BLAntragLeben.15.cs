@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             // If no request type is given, the NES type is used as soon as any life product of the
             // application is NES. Otherwise the standard type is used.
-            PosAnfrageTyp anfrageTyp = _anfrageTyp ?? (((BT_TAA)Antrag).GetLebenProdukte().Any(_p => _p.IstNES()) ? PosAnfrageTyp.NES : PosAnfrageTyp.Standard);
+            PosAnfrageTyp anfrageTyp = _anfrageTyp ?? (((BT_TAA)Antrag).GetLebenProdukte().Any(_p => _p.IstNES()) ? PosAnfrageTyp.AntragNES : PosAnfrageTyp.Antrag);
             // The call refreshes compassSessionKey as a side effect. Later user actions rely on
             // that key.
             return SendeFalldaten(_sourceCase, anfrageTyp, ref compassSessionKey, "BTN");

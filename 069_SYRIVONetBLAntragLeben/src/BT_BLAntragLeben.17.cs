@@ -74,17 +74,17 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // The first relation of the matching type in the whole case is
                                     // taken, not one linked to this entry; with several persons of
                                     // that relation type, the first one always wins.
-                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).RelationTypeId == ((int)CaseObjectRelationTypeId.Vertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
+                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).TypeId == ((int)CaseObjectRelationTypeId.Vertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
                                 }
                                 else if (ErgaenzungCaseObject.TypeId == "26")
                                 {
                                     caseAttribute = ErgaenzungCaseObject.CaseAttribute.Where(_ca => _ca.TypeId == "163").FirstOrDefault();
-                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).RelationTypeId == ((int)CaseObjectRelationTypeId.Vertragsnehmer).ToString()).FirstOrDefault() as CaseObjectRelation;
+                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).TypeId == ((int)CaseObjectRelationTypeId.Vertragsnehmer).ToString()).FirstOrDefault() as CaseObjectRelation;
                                 }
                                 else if (ErgaenzungCaseObject.TypeId == "31")
                                 {
                                     caseAttribute = ErgaenzungCaseObject.CaseAttribute.Where(_ca => _ca.TypeId == "45").FirstOrDefault();
-                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).RelationTypeId == ((int)CaseObjectRelationTypeId.Risikovertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
+                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).TypeId == ((int)CaseObjectRelationTypeId.Risikovertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
                                 }
                                 // cObjectId stays empty when the attribute, its values or a
                                 // DBRefValue is missing; the first answer search then runs with an

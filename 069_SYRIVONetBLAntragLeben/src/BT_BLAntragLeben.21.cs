@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // If a follow-up question about leisure factor, threshold or
                                     // country is pending, this person's questions are locked and
                                     // further risks are not created.
-                                    if (rueckfrageFreizeitfaktorSchwellenLand != AbbruchGruende.Kein)
+                                    if (rueckfrageFreizeitfaktorSchwellenLand != AbbruchGruende.OK)
                                     {
                                         LoeschenAktualisiertKennzeichen(ref tempFragenKomplexe);
                                         SperrtAndereGesundheitsfragen(tempFragenKomplexe);

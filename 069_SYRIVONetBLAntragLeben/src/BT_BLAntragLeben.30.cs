@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // first section that stops locks the form at the outline point found for it.
                     // Every later section for this person is then skipped, but the loop still goes
                     // on to the next person.
-                    if (abbruchGruendeTMP1 != AbbruchGruende.KEINABBRUCH)
+                    if (abbruchGruendeTMP1 != AbbruchGruende.OK)
                     {
                         base.LoeschenAktualisiertKennzeichen(ref riskListe);
                         // The second argument is true only for the health section. Every later
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                         LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                        if (abbruchGruendeTMP2 != AbbruchGruende.KEINABBRUCH)
+                        if (abbruchGruendeTMP2 != AbbruchGruende.OK)
                         {
                             base.LoeschenAktualisiertKennzeichen(ref riskListe);
                             BT_Gliederungspunkt go2 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 
                             LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                            if (abbruchGruendeTMP3 != AbbruchGruende.KEINABBRUCH)
+                            if (abbruchGruendeTMP3 != AbbruchGruende.OK)
                             {
                                 base.LoeschenAktualisiertKennzeichen(ref riskListe);
                                 BT_Gliederungspunkt go3 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                 LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                                if (abbruchGruendeTMP4 != AbbruchGruende.KEINABBRUCH)
+                                if (abbruchGruendeTMP4 != AbbruchGruende.OK)
                                 {
                                     base.LoeschenAktualisiertKennzeichen(ref riskListe);
                                     BT_Gliederungspunkt go4 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                     LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                                    if (abbruchGruendeTMP5 != AbbruchGruende.KEINABBRUCH)
+                                    if (abbruchGruendeTMP5 != AbbruchGruende.OK)
                                     {
                                         base.LoeschenAktualisiertKennzeichen(ref riskListe);
                                         BT_Gliederungspunkt go5 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);

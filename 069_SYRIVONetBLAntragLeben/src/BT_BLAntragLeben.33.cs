@@ -21,7 +21,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using System.Threading;
 using SYRIVO.Net.BL.Basis;
-
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             assess1.loggingArea = loggingArea;
             // Case data is not checked by the service, so structural errors in the case surface
             // only when the response is evaluated.
-            assess1.checkCaseData = assessCheckCaseData.No;
+            assess1.checkCaseData = assessCheckCaseData.NoCheck;
             caseSourceReference caseSourceReference1 = new caseSourceReference();
             directCaseReference directCaseReference1 = new directCaseReference();
             resultDestinationReference resultDestinationReference1 = new resultDestinationReference();

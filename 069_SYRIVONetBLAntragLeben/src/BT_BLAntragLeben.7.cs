@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // "nothing found". Only the first search hit is used.
             if (_beruf != null)
             {
-                List<candidate> foundCandidateResults = RufeCompassSuche(Wissensdatenbank.Beruf, _beruf.ToString());
+                List<candidate> foundCandidateResults = RufeCompassSuche(Wissensdatenbank.Berufe_DB, _beruf.ToString());
                 if (foundCandidateResults != null && foundCandidateResults.Count > 0)
                 {
                     _dbRefName = foundCandidateResults[0].text;

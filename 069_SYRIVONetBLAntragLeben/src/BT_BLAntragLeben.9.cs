@@ -9,6 +9,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
@@ -27,7 +28,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             if (_land != null && _land != BT_ST_Laenderkennzeichen.Undefiniert)
             {
                 string sStaat = BT_EnumToString.Staatsangehoerigkeit(_land);
-                List<candidate> StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Staatsangehoerigkeit, sStaat);
+                List<candidate> StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Land_DB, sStaat);
 
                 // With several hits, the exact text match is preferred. Otherwise the first hit is
                 // taken, so the result depends on the order the search returns.
@@ -54,7 +55,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // With exactly one hit whose text differs from the searched name, the
                         // search is repeated with only the first four characters of that name, and
                         // the result is again matched by exact text.
-                        StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Staatsangehoerigkeit, sStaat.Substring(0, 4));
+                        StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Land_DB, sStaat.Substring(0, 4));
                         if (StaatsangehoerigkeitsNamen.Any(s => s.text == sStaat))
                         {
                             setLand(StaatsangehoerigkeitsNamen.FirstOrDefault(s => s.text == sStaat), out _dbRefName, out _dbRefId, out _dbRefIdKey);

@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             SYRIVO.Net.BL.Compass.BT_BLCompassSocket socketLightMode = null;
             try
             {
-                socketLightMode = new BT_BLCompassSocket(API.LIGHTMODE);
+                socketLightMode = new BT_BLCompassSocket(API.LIGHT_MODE_API);
             }
             catch (Exception ex)
             {
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             try
                             {
 
-                                socketLightMode = new BT_BLCompassSocket(API.LIGHTMODE);
+                                socketLightMode = new BT_BLCompassSocket(API.LIGHT_MODE_API);
                             }
                             catch (Exception)
                             {
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             try
             {
-                socketSearch = new BT_BLCompassSocket(API.SEARCHMODE);
+                socketSearch = new BT_BLCompassSocket(API.SEARCH);
             }
             catch (Exception ex)
             {
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             try
                             {
 
-                                socketSearch = new BT_BLCompassSocket(API.SEARCHMODE);
+                                socketSearch = new BT_BLCompassSocket(API.SEARCH);
                             }
                             catch (Exception)
                             {

@@ -397,7 +397,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             _dbRefIdKey="D";
             if (_land != null && !_land.Contains("Deutschland"))
             {
-                List<candidate> candidates = RufeCompassSuche(Wissensdatenbank.tblckompassID, _land.ToString());
+                List<candidate> candidates = RufeCompassSuche(Wissensdatenbank.Land_DB, _land.ToString());
                 if (candidates != null && candidates.Count > 0 && candidates[0].text == _land)
                 {
                     setLand(candidates[0], out _dbRefName, out _dbRefId, out _dbRefIdKey);

@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             try
             {
                 ICompassTransportLayer wsTransportLayer = new CompassWsTransportLayer(nvgToken);
-                return wsTransportLayer.Risikopruefung(_dcr, _compassLoggingArea, assessCheckCaseData.NO);
+                return wsTransportLayer.Risikopruefung(_dcr, _compassLoggingArea, assessCheckCaseData.NoCheck);
             }
             catch (Exception _EX)
             {
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Further risks and the stored case are updated only when FuelleRisiko
                     // returned no abort reason; locking, emptying and flag reset below run for
                     // every person.
-                    if (abbruchGrund == AbbruchGruende.Keine)
+                    if (abbruchGrund == AbbruchGruende.OK)
                     {
                         ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot, true);
 

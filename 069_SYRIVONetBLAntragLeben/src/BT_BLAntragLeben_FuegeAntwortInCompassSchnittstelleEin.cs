@@ -750,7 +750,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                       {
                         sportStr = sportStr.Remove(sportStr.IndexOf(";"));
                       }
-                      List<candidate> result = RufeCompassSuche(Wissensdatenbank.Sport, sportStr);
+                      List<candidate> result = RufeCompassSuche(Wissensdatenbank.Sport_DB, sportStr);
 
                       //return candidate list if more than one candidate is returned
                       //Keine Duplicats -> neue Sportart

@@ -142,6 +142,18 @@ namespace SYRIVO.Net.BL.Compass
                 this.idField = value;
             }
         }
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string fixedID { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string title { get; set; }
+
+        public navigation navigation { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("person")]
+        public System.Collections.Generic.List<person> person { get; set; }
+
+        public group group { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
@@ -229,6 +241,11 @@ namespace SYRIVO.Net.BL.Compass
                 this.textField = value;
             }
         }
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string key { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string quality { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]

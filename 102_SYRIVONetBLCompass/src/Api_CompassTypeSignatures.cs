@@ -31,6 +31,7 @@ namespace SYRIVO.Net.BL.Compass {
         OnErrorWarning,
         
         OnErrorCancel,
+        ALL,
     }
 
     [System.Serializable()]
@@ -61,6 +62,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
     
     [System.Serializable()]
@@ -111,6 +114,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
 
     [System.Serializable()]
@@ -163,6 +168,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
     
     [System.Serializable()]
@@ -249,6 +256,7 @@ namespace SYRIVO.Net.BL.Compass {
         @false,
         
         Finding,
+        ALL,
     }
     
     [System.Serializable()]
@@ -259,6 +267,7 @@ namespace SYRIVO.Net.BL.Compass {
         sameWords,
         
         None,
+        ACCURATE,
     }
 
     [System.Serializable()]
@@ -269,6 +278,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
     
     [System.Serializable()]
@@ -279,6 +290,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
     
     [System.Serializable()]
@@ -299,6 +312,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
 
     [System.Serializable()]
@@ -321,6 +336,8 @@ namespace SYRIVO.Net.BL.Compass {
         Table,
         
         Invisible,
+        [System.Xml.Serialization.XmlEnumAttribute("3")]
+        Item3,
     }
 
     [System.Serializable()]
@@ -361,6 +378,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
     
     [System.Serializable()]
@@ -431,6 +450,8 @@ namespace SYRIVO.Net.BL.Compass {
         @true,
         
         @false,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
     }
 
     [System.Serializable()]

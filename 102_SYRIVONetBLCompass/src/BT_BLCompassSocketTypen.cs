@@ -30,5 +30,12 @@ namespace SYRIVO.Net.BL.Compass
     {
         LIGHT_MODE_API,
         SEARCH,
+        UAPI,
+        CSI,
+        EDV1,
+        VP,
+        VU,
+        GET_SESSION,
+        CASESTRUCTURES_GETBYCLIENTID,
     }
 }
