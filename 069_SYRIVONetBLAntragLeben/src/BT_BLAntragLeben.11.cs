@@ -28,15 +28,15 @@ namespace SYRIVO.Net.BL.AntragLeben
             if (_anredeschluessel != null)
                 switch (_anredeschluessel)
                 {
-                    case BT_ST_Anredeschluessel.Herr:
+                    case BT_ST_Anredeschluessel.Herr_1:
                         _dbRefId = "2";
                         _dbRefName = "männlich";
                         break;
-                    case BT_ST_Anredeschluessel.Firma:
+                    case BT_ST_Anredeschluessel.Firma_3:
                         _dbRefId = "1";
                         _dbRefName = "Firma";
                         break;
-                    case BT_ST_Anredeschluessel.Frau:
+                    case BT_ST_Anredeschluessel.Frau_2:
                     case BT_ST_Anredeschluessel.Mrs_Ms:
                         _dbRefId = "3";
                         _dbRefName = "weiblich";
@@ -60,11 +60,11 @@ namespace SYRIVO.Net.BL.AntragLeben
             if (_geschlecht != null)
                 switch (_geschlecht)
                 {
-                    case BT_ST_Geschlecht.maennlich:
+                    case BT_ST_Geschlecht.Maennlich_1:
                         _dbRefId = "2";
                         _dbRefName = "männlich";
                         break;
-                    case BT_ST_Geschlecht.weiblich:
+                    case BT_ST_Geschlecht.Weiblich_2:
                         _dbRefId = "3";
                         _dbRefName = "weiblich";
                         break;
@@ -237,27 +237,27 @@ namespace SYRIVO.Net.BL.AntragLeben
                 {
                     // These positions deliberately map to nothing. The caller then puts in the
                     // "Angestellter" default.
-                    case BT_STE_StellungImBerufBasis.sonstige_Angaben:
-                    case BT_STE_StellungImBerufBasis.Arbeitslos:
-                    case BT_STE_StellungImBerufBasis.Wehr_und_Zivildienstleistender:
+                    case BT_STE_StellungImBerufBasis.Sonstiges_99:
+                    case BT_STE_StellungImBerufBasis.Arbeitsloser_09:
+                    case BT_STE_StellungImBerufBasis.Wehrpflichtiger_18:
                     case BT_STE_StellungImBerufBasis.Geschaeftsfuehrer:
                     case BT_STE_StellungImBerufBasis.Geringfuegige_Beschaeftigung_519:
-                    case BT_STE_StellungImBerufBasis.Umschueler:
+                    case BT_STE_StellungImBerufBasis.InWeiterbildung_13:
                     case BT_STE_StellungImBerufBasis.Behinderte_in_einer_Werkstatt:
                         break;
-                    case BT_STE_StellungImBerufBasis.Angestellter:
+                    case BT_STE_StellungImBerufBasis.Angestellter_01:
                     case BT_STE_StellungImBerufBasis.Aushilfe:
                     case BT_STE_StellungImBerufBasis.LeitenderAngestellter:
                     case BT_STE_StellungImBerufBasis.ArbeitnehmerhnelicheTatigkeit:
-                    case BT_STE_StellungImBerufBasis.Soldat_auf_Zeit:
+                    case BT_STE_StellungImBerufBasis.Bundeswehrbeschaeftigter_10:
                         _dbRefName = "Angestellter";
                         _dbRefId = "11";
                         break;
-                    case BT_STE_StellungImBerufBasis.Arbeiter:
+                    case BT_STE_StellungImBerufBasis.Arbeiter_02:
                         _dbRefName = "Arbeiter";
                         _dbRefId = "4";
                         break;
-                    case BT_STE_StellungImBerufBasis.oeffentlich_Angestellter:
+                    case BT_STE_StellungImBerufBasis.AngestellteRImOeffentlichen_23:
                         _dbRefName = "Angestellter im Öffentlichen Dienst";
                         _dbRefId = "12";
                         break;
@@ -268,30 +268,30 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // sign that no mapping was found.
                         _dbRefId = "0";
                         break;
-                    case BT_STE_StellungImBerufBasis.Beamter_auf_Probe:
+                    case BT_STE_StellungImBerufBasis.Beamtenanwaerter_20:
                         _dbRefName = "Beamter auf Probe";
                         _dbRefId = "8";
                         break;
-                    case BT_STE_StellungImBerufBasis.Beamter:
+                    case BT_STE_StellungImBerufBasis.Beamter_03:
                         _dbRefName = "Beamter";
                         _dbRefId = "10";
                         break;
-                    case BT_STE_StellungImBerufBasis.Selbststaendig:
+                    case BT_STE_StellungImBerufBasis.Selbststaendiger_04:
                     case BT_STE_StellungImBerufBasis.Mitarbeitender_Ehepartner:
-                    case BT_STE_StellungImBerufBasis.Freiberufler:
+                    case BT_STE_StellungImBerufBasis.Freiberufler_05:
                         _dbRefName = "Selbständiger";
                         _dbRefId = "3";
                         break;
-                    case BT_STE_StellungImBerufBasis.Hausfrau:
+                    case BT_STE_StellungImBerufBasis.HausfrauMann_08:
                         _dbRefName = "Hausfrau";
                         _dbRefId = "6";
                         break;
-                    case BT_STE_StellungImBerufBasis.Rentner:
+                    case BT_STE_StellungImBerufBasis.RentnerPensionaer_06:
                         _dbRefName = "Rentner";
                         _dbRefId = "7";
                         break;
-                    case BT_STE_StellungImBerufBasis.Auszubildender:
-                    case BT_STE_StellungImBerufBasis.Schueler_Student:
+                    case BT_STE_StellungImBerufBasis.Auszubildender_17:
+                    case BT_STE_StellungImBerufBasis.Schueler_07:
                         _dbRefName = "Schüler/Student";
                         _dbRefId = "5";
                         break;
@@ -302,17 +302,17 @@ namespace SYRIVO.Net.BL.AntragLeben
             else
                 switch (((BT_STE_StellungImBerufErweitert)_stellung.Wert))
                 {
-                    case BT_STE_StellungImBerufErweitert.Selbststaendig:
-                    case BT_STE_StellungImBerufErweitert.Freiberufler:
+                    case BT_STE_StellungImBerufErweitert.SelbststaendigGRVPflichtig_53:
+                    case BT_STE_StellungImBerufErweitert.SelbststaendigVersorgungswerk_54:
                         _dbRefName = "Selbständiger";
                         _dbRefId = "3";
                         break;
-                    case BT_STE_StellungImBerufErweitert.Beamter:
-                    case BT_STE_StellungImBerufErweitert.Beamter_auf_Probe:
+                    case BT_STE_StellungImBerufErweitert.BeamterAufWiderruf_61:
+                    case BT_STE_StellungImBerufErweitert.BeamterAufProbe_60:
                         _dbRefName = "Beamter";
                         _dbRefId = "10";
                         break;
-                    case BT_STE_StellungImBerufErweitert.Schueler_Student:
+                    case BT_STE_StellungImBerufErweitert.Lehramtsstudent_55:
                     case BT_STE_StellungImBerufErweitert.Auszubildender:
                         _dbRefName = "Schüler/Student";
                         _dbRefId = "5";
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             if (_familienstand != null)
                 switch (_familienstand)
                 {
-                    case BT_ST_Familienstand.verheiratet:
+                    case BT_ST_Familienstand.Verheiratet_2:
                         _dbRefName = "verheiratet";
                         _dbRefId = "0";
                         break;

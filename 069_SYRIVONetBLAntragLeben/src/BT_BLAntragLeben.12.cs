@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             _dbRefName = "Deutschland";
             _dbRefId = "0";
             _dbRefIdKey = "D";
-            if (_land != null && (BT_ST_Laenderkennzeichen) _land != BT_ST_Laenderkennzeichen.Deutschland)
+            if (_land != null && (BT_ST_Laenderkennzeichen) _land != BT_ST_Laenderkennzeichen.Deutschland_D)
             {
                 string staatsangehoerigkeit = BT_EnumToString.Staatsangehoerigkeit(_land);
                 can = RufeCompassSuche(ref _socketSearch, "Land-DB", staatsangehoerigkeit);
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     // Nationalitaet Hauptfrage
                     if (person.Staatsangehoerigkeit != null &&
-                        person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.keine_Angabe)
+                        person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.Unbekannt_999)
                     {
                         StaatsangehoerigkeitDb(ref _socketSearch, person.Staatsangehoerigkeit, out  _dbRefName, out  _dbRefId, out  _dbRefIdKey);
                         vn.CaseAttribute.Add(new CaseAttribute("Nationalität", "61", "2", _dbRefName, _dbRefId, _dbRefIdKey));

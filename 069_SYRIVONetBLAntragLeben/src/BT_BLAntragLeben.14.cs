@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
 
                     // wegen gotolastfa, bei geänderten Produkten immer neu compasse holen!
-                    if (_geaendertesProdukt || (String.IsNullOrEmpty(anpruf.technischeDaten)) || (!BT_BLCompassSocket.Deserialize(this.KonvertBase64ByteZuString(anpruf.technischeDaten), out apcase)))
+                    if (_geaendertesProdukt || (String.IsNullOrEmpty(anpruf.technischeDaten)) || (!Case.Deserialize(KonvertBase64ByteZuString(anpruf.technischeDaten), out apcase)))
                     {
                         apcase = this.erstelleCompassFall(ref CompassSocketApp2, false, false, false, false, false);
                     }
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         if (_geaendertesProdukt || _geaenderteStellung
                             || (_facall.Count > vpIndex && _facall[vpIndex]))
                         {
-                            BT_BLAntragLeben.AbbruchGruende abbruch = BT_BLAntragLeben.AbbruchGruende.OK;
+                            AbbruchGruende abbruch = AbbruchGruende.OK;
                             string strBefragter = akteurLebAntr.NamensString(false);
                             // A person without a name is referred to as "1. VP", "2. VP" and so
                             // on, counting from 1.
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // one, and then moves on to the next person without the later
                                     // groups or attachments. Every group below handles an abort
                                     // the same way.
-                                    if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                    if (abbruch != AbbruchGruende.OK)
                                     {
                                         LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                         BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         ref iSocket, ref CompassSocketApp2, ref apcase, _maske, ref skipAnpFA, ref coId, ref bAnsSonstDel, ref snResponse, strBefragter, ref inextid,
                                         null, false, erkrankungen, false, _geaendertesProdukt, false);
                                     LoescheAusFragenKomplex(ref fragenkompl, ref bAnsSonstDel, ref apcase);
-                                    if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                    if (abbruch != AbbruchGruende.OK)
                                     {
                                         LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                         BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         ref iSocket, ref CompassSocketApp2, ref apcase, _maske, ref skipAnpFA, ref coId, ref bAnsSonstDel, ref snResponse, strBefragter, ref inextid,
                                         null, false, erkrankungen, false, _geaendertesProdukt, false);
                                     LoescheAusFragenKomplex(ref fragenkompl, ref bAnsSonstDel, ref apcase);
-                                    if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                    if (abbruch != AbbruchGruende.OK)
                                     {
                                         LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                         BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         }
                                         LoeschtEinkommenFormular(akteurLebAntr, snResponse.Item as screen, strBefragter);
                                     }
-                                    if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                    if (abbruch != AbbruchGruende.OK)
                                     {
                                         LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                         BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             }
                                         }
 
-                                        if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                        if (abbruch != AbbruchGruende.OK)
                                         {
                                             LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                             continue;
@@ -408,7 +408,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         // The result of processing mask 3352 is thrown away and
                                         // abbruch is restored, so that mask can never abort the
                                         // current person.
-                                        BT_BLAntragLeben.AbbruchGruende abbruch2 = abbruch;
+                                        AbbruchGruende abbruch2 = abbruch;
 
                                         // ppppp starts at 801, one below the 802 default of coId,
                                         // and is a separate counter, so coId does not move.
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                         abbruch = abbruch2;
 
                                     }
-                                    if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                    if (abbruch != AbbruchGruende.OK)
                                     {
                                         LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                         BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -469,7 +469,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // once more for "9029". The result of that second run is not
                                     // checked.
                                     bool _tmp = LoescheAusFragenKomplex(ref fragenkompl, ref bAnsSonstDel, ref apcase);
-                                    if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                    if (abbruch != AbbruchGruende.OK)
                                     {
                                         LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                         BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     ref iSocket, ref CompassSocketApp2, ref apcase, "9019", ref skipAnpFA, ref coId, ref bAnsSonstDel, ref snResponse, strBefragter, ref inextid,
                                     null, false, erkrankungen, false, _geaendertesProdukt, _geaenderteStellung);
                                 bool _tmp = LoescheAusFragenKomplex(ref fragenkompl, ref bAnsSonstDel, ref apcase);
-                                if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                if (abbruch != AbbruchGruende.OK)
                                 {
                                     LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                     BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -562,7 +562,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     ref iSocket, ref CompassSocketApp2, ref apcase, "17927", ref skipAnpFA, ref coId, ref bAnsSonstDel, ref snResponse, strBefragter, ref inextid,
                                     null, false, erkrankungen, false, _geaendertesProdukt, false);
                                 bool _tmp = LoescheAusFragenKomplex(ref fragenkompl, ref bAnsSonstDel, ref apcase);
-                                if (abbruch != BT_BLAntragLeben.AbbruchGruende.OK)
+                                if (abbruch != AbbruchGruende.OK)
                                 {
                                     LoeschenAktualisiertKennzeichen(ref fragenkompl);
                                     BT_Gliederungspunkt fkop = this.SucheGliederungspunktMitOkOhneWeitereAnlegen(fragenkompl, false);
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
 
                     if ((anpruf.technischeDaten == null || anpruf.technischeDaten.Length <= 0)
-                        || (!BT_BLCompassSocket.Deserialize(this.KonvertBase64ByteZuString(anpruf.technischeDaten), out apcase)))
+                        || (!Case.Deserialize(KonvertBase64ByteZuString(anpruf.technischeDaten), out apcase)))
                     {
                         apcase = this.erstelleCompassFall(ref CompassSocketApp2, false, false, false, false, false);
                     }

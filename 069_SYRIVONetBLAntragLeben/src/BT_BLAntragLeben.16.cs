@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // template is loaded instead of calling the rating service.
             if (ASprf.technischeDaten == null || 
                 ASprf.technischeDaten.Length == 0 || 
-                !Case.Deserialize(BT_BLAntrag.KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
+                !Case.Deserialize(KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
             {
                 if (pers.Count == 0 ||
                     pers[0].Geburtsdatum == null ||
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     if (_neuesProdukt == true ||
                         ASprf.technischeDaten == null || 
                         ASprf.technischeDaten.Length == 0 || 
-                        !Case.Deserialize(BT_BLAntrag.KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
+                        !Case.Deserialize(KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
                     {
                         if (pers.Count == 0 ||
                                     pers[0].Geburtsdatum == null ||
@@ -593,13 +593,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                             ASprf.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.FormalNichtOKveraendert;
                             if (angebot != null)
                             {
-                                ASprf.Pruefergebnis.gepruefteDaten = BT_BLAntrag.KonvertStringZuBase64Byte(angebot.Serialize());
+                                ASprf.Pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(angebot.Serialize());
                             }
                             ASprf.Voranfrage = true;
                         }
                     }
 
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.unbehandelteExceptionInFunktionDieKeineVersendetAuftuerligeVerzeichnenMeldungHerausgibt, null, e.Message), e);
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, e.Message), e);
                 }
             }
 

@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             // BUZPlus is only accepted as a product when the check
                                             // is a pre-request. Otherwise the health products are
                                             // searched next.
-                                            if (produktTarifText == BT_LebenBasis.BT_EnumProdukteVorabanfrage.BUZPlus.ToString() && _pruefergebnis.ArtRisikopruefung == BT_ST_ArtRisikopruefung.Vorabfrage)
+                                            if (produktTarifText == BT_LebenBasis.BT_EnumProdukteVorabanfrage.BUZPlus.ToString() && _pruefergebnis.ArtRisikopruefung == BT_ST_ArtRisikopruefung.Voranfrage)
                                             {
                                                detailPruefergebnis.ProduktID = produktTarifText;
                                             }
@@ -401,11 +401,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                 // stored as an absolute amount.
                                                                 if (sv.Unit == "12")
                                                                 {
-                                                                    kondition.Werteinheit = BT_ST_Werteinheit.Prozent;
+                                                                    kondition.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                                                                 }
                                                                 else
                                                                 {
-                                                                    kondition.Werteinheit = BT_ST_Werteinheit.Absolut;
+                                                                    kondition.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                                                                 }
                                                             }
                                                         }
@@ -422,11 +422,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                 kondition.Wert = Math.Max(kondition.Wert.Value, Convert.ToDecimal(sv.Value, new System.Globalization.CultureInfo("en-US")));
                                                                 if (sv.Unit == "12")
                                                                 {
-                                                                    kondition.Werteinheit = BT_ST_Werteinheit.Prozent;
+                                                                    kondition.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                                                                 }
                                                                 else
                                                                 {
-                                                                    kondition.Werteinheit = BT_ST_Werteinheit.Absolut;
+                                                                    kondition.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                                                                 }
                                                             }
                                                         }
@@ -615,11 +615,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                     kondition.Wert = Convert.ToDecimal(sv.Value, new System.Globalization.CultureInfo("en-US"));
                                                                     if (sv.Unit == "12")
                                                                     {
-                                                                        kondition.Werteinheit = BT_ST_Werteinheit.Prozent;
+                                                                        kondition.Werteinheit = BT_ST_Werteinheit.Prozent_10;
                                                                     }
                                                                     else
                                                                     {
-                                                                        kondition.Werteinheit = BT_ST_Werteinheit.Absolut;
+                                                                        kondition.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                                                                     }
                                                                 }
                                                             }
@@ -896,7 +896,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                             // repeated results give repeated forms.
                                                             BT_FormularPruefergebnis formular = new BT_FormularPruefergebnis();
                                                             (formular as BT_Datei).Dateiname = fileName;
-                                                            (formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.Zip;
+                                                            (formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
                                                             (formular as BT_Datei).Dateityp = BT_ST_Dateityp.Formular;
                                                             if ((formular as BT_Datei).Dateiname.IndexOf(" - ") >= 0)
                                                             {
@@ -1022,7 +1022,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         detailFormular.ProduktID = detailPruefergebnis.ProduktID;
                                                     }
                                                     detailFormular.Formular = new BT_FormularPruefergebnis();
-                                                    (detailFormular.Formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.Zip;
+                                                    (detailFormular.Formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
                                                     object oCaseResultAttribute = caseResult.Items.Where(_i => _i is CaseResultAttribute && (_i as CaseResultAttribute).ResultAttributeTypeId == "9").FirstOrDefault();
                                                     if (oCaseResultAttribute is CaseResultAttribute)
                                                     {
@@ -1166,7 +1166,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                     arztberichtBasic.Datei = new BT_Datei();
                                                                     arztberichtBasic.Datei.Dateiname = (oCaseResultAttribute as CaseResultAttribute).ResultAttributeTypeIdName;
                                                                     arztberichtBasic.Datei.Dateityp = BT_ST_Dateityp.Formular;
-                                                                    arztberichtBasic.Datei.Komprimierungstyp = BT_ST_Komprimierungstyp.Zip;
+                                                                    arztberichtBasic.Datei.Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
                                                                     if (arztberichtBasic.Datei.Dateiname.IndexOf(" - ") >= 0 && String.IsNullOrEmpty(arztberichtBasic.Datei.Datenlink))
                                                                     {
                                                                         String formularname = arztberichtBasic.Datei.Dateiname.Substring(0, arztberichtBasic.Datei.Dateiname.IndexOf(" - "));
@@ -1218,7 +1218,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                         }
                                                         detailFormular.Formular = new BT_FormularPruefergebnis();
                                                         (detailFormular.Formular as BT_Datei).Dateiname = klauselText;
-                                                        (detailFormular.Formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.Zip;
+                                                        (detailFormular.Formular as BT_Datei).Komprimierungstyp = BT_ST_Komprimierungstyp.ZIP_ZIP;
                                                         (detailFormular.Formular as BT_Datei).Dateityp = BT_ST_Dateityp.Formular;
                                                         if ((detailFormular.Formular as BT_Datei).Dateiname.IndexOf(" - ") >= 0)
                                                         {
@@ -1373,7 +1373,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                 BT_Weiterleitung weiterleitung = new BT_Weiterleitung();
                                                                 weiterleitung.Grund = weiterleitungsgrund;
                                                                 detailWeiterleitung.Weiterleitung = weiterleitung;
-                                                                _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Weiterleitung;
+                                                                _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.WeiterleitungErforderlich;
                                                             }
                                                         }
                                                         else
@@ -1415,7 +1415,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     BT_Weiterleitung weiterleitung = new BT_Weiterleitung();
                                                     weiterleitung.Grund = "Detailsangaben prüfen";
                                                     detailWeiterleitung.Weiterleitung = weiterleitung;
-                                                    _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Weiterleitung;
+                                                    _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.WeiterleitungErforderlich;
                                                     _pruefergebnis.DetailPruefergebnis.Add(detailWeiterleitung);
                                                 }
                                                 else if (caseResult.ResultTypeId == "29" || caseResult.ResultTypeId == "21" || caseResult.ResultTypeId == "24")      // Vertrag ?, Annahme, Annahme mit Nachfrage, Ablehnung, NichtÜberfällig, Zeitlich Unbegrenzt, Annahme oder Weiterleitung (Grenzprüfung)
@@ -1469,7 +1469,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                     weiterleitung.Grund = "interne Prüf-ID: Nummer " + caseResult.ResultTypeId;
                                                     weiterleitung.Text = "unbekanntes Ergebnis";
                                                     detailWeiterleitung.Weiterleitung = weiterleitung;
-                                                    _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Weiterleitung;
+                                                    _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.WeiterleitungErforderlich;
                                                     _pruefergebnis.DetailPruefergebnis.Add(detailWeiterleitung);
                                                 }
                                             }
@@ -1484,18 +1484,18 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // mapped to a verdict by its result level.
                     if (caseRisk.RiskTypeId == "36")    //36 = Antragsart
                     {
-                        BT_ST_ArtPruefergebnis art = BT_ST_ArtPruefergebnis.Annahme;
+                        BT_ST_ArtPruefergebnis art = BT_ST_ArtPruefergebnis.Normal;
                         if (caseRisk.ResultLevelId == "1") // Gruen
                         {
-                            art = BT_ST_ArtPruefergebnis.Annahme;
+                            art = BT_ST_ArtPruefergebnis.Normal;
                         }
                         else if (caseRisk.ResultLevelId == "4") // White
                         {
-                            art = BT_ST_ArtPruefergebnis.Annahme;
+                            art = BT_ST_ArtPruefergebnis.Normal;
                         }
                         else if (caseRisk.ResultLevelId == "0") // Rot
                         {
-                            art = BT_ST_ArtPruefergebnis.Abgelehnt;
+                            art = BT_ST_ArtPruefergebnis.Ablehnung;
                         }
                         else if (caseRisk.ResultLevelId == "3") // Gelb
                         {
@@ -1503,7 +1503,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                         else if (caseRisk.ResultLevelId == "5" || _result.ResultLevelId == "2" || _result.ResultLevelId == "6") // Gelb
                         {
-                            art = BT_ST_ArtPruefergebnis.Weiterleitung;
+                            art = BT_ST_ArtPruefergebnis.WeiterleitungErforderlich;
                             // Wenn Bedarfsermittlung, kommt sie Weiterleitung.Grund durch, wenn auch Beruf gesperrt ist, dann die Weiterleitung entfernen
                             // in dem spez. Fall soll der gesperrte Beruf im Vorgrund stehen
                             if (_result.ResultLevelId == "6" && (detailPruefergebnis.ProduktID != "Dread Disease"))
@@ -1545,7 +1545,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                         // Only details that are unrated, accepted or blocked take the new verdict.
                         // Details that already have a weaker verdict keep it.
-                        IEnumerable<BT_DetailPruefergebnis> detailErgebnissePasstHier = _pruefergebnis.DetailPruefergebnis.Where(_de => _de.TarifergebnisArtID == null || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Annahme || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Gesperrt);
+                        IEnumerable<BT_DetailPruefergebnis> detailErgebnissePasstHier = _pruefergebnis.DetailPruefergebnis.Where(_de => _de.TarifergebnisArtID == null || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Normal || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Gesperrt);
                         if (detailErgebnissePasstHier.Any())
                         {
                             // alle Details auf vorhandenes Ergebnis setzen wenn keins existiert oder ich noch die beste Entscheidung habe
@@ -1556,7 +1556,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             // eine BEdingung für Produkt BUZ+Plus, das muss Weiterleitung bleiben bis kein Risiko mehr vorliegt
                             if (!String.IsNullOrEmpty(detailPruefergebnis.ProduktID) && detailPruefergebnis.ProduktID.Contains("Berufsunfähigkeit"))
                             {
-                                foreach (BT_DetailPruefergebnis bdp in _pruefergebnis.DetailPruefergebnis.Where(_de => _de.TarifergebnisArtID == null || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Annahme || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Gesperrt || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Weiterleitung))
+                                foreach (BT_DetailPruefergebnis bdp in _pruefergebnis.DetailPruefergebnis.Where(_de => _de.TarifergebnisArtID == null || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Normal || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Gesperrt || _de.TarifergebnisArtID == BT_ST_ArtPruefergebnis.WeiterleitungErforderlich))
                                 {
                                     bdp.TarifergebnisArtID = art;
                                 }

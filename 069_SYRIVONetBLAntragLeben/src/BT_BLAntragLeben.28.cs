@@ -423,18 +423,18 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                         else if (_pruefergebnis.DetailPruefergebnis.Where(_detail => _detail.Kondition != null).Any())
                         {
-                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.mitErschwernis;
+                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
                             foreach (BT_DetailPruefergebnis _detaildkfz in _pruefergebnis.DetailPruefergebnis.Where(_detail => _detail.Kondition != null))
                             {
-                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.mitErschwernis;
+                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
                             }
                         }
                         else
                         {
-                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.vollAkz;
+                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Normal;
                             foreach (BT_DetailPruefergebnis _detaildkfz in _pruefergebnis.DetailPruefergebnis)
                             {
-                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.mitErschwernis;
+                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
                             }
                         }
                     }

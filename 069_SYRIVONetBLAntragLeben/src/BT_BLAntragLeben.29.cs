@@ -101,12 +101,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 // female.
                                 if (attDBRefValueGender.Name == "männlich")
                                 {
-                                    personVorabanfrage.Geschlecht = BT_ST_Geschlecht.maennlich;
+                                    personVorabanfrage.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
 
                                 }
                                 else
                                 {
-                                    personVorabanfrage.Geschlecht = BT_ST_Geschlecht.weiblich;
+                                    personVorabanfrage.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
                                 }
 
                             }
@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 					// A person without a nationality is treated as German before the question
 					// rounds start.
 					if(person.Staatsangehoerigkeit==null)
-						person.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland;
+						person.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland_D;
 
 					++zaehlerFuerRisikofragenIDFuerRisikopruefung;
 

@@ -38,15 +38,15 @@ namespace SYRIVO.Net.BL.AntragLeben
       var result = new List<BT_AuswahlEintrag<string>>();
       if (_produkt.IstPensionszusage())
       {
-        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VP.ToString(), "Versicherungsnehmer"));
-        _standardwert = BT_ST_Bezugsrecht.VP.ToString();
+        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VersichertePerson_2.ToString(), "Versicherungsnehmer"));
+        _standardwert = BT_ST_Bezugsrecht.VersichertePerson_2.ToString();
       }
       else if (_produkt.IstRueckdeckungsversicherungMitUk() || _produkt.IstAuslagerungPensionszusage())
       {
-        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VP.ToString(), "(Haupt-)versorgungsberechtigte Person"));
+        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VersichertePerson_2.ToString(), "(Haupt-)versorgungsberechtigte Person"));
         // The listed entry is VP, but the default is VN. Callers therefore get a default that is
         // not among the choices added here.
-        _standardwert = BT_ST_Bezugsrecht.VN.ToString();
+        _standardwert = BT_ST_Bezugsrecht.Versicherungsnehmer_1.ToString();
       }
       if (_produkt.IstArbeitgeberfinanzierteBav())
       {
@@ -89,30 +89,30 @@ namespace SYRIVO.Net.BL.AntragLeben
       var result = new List<BT_AuswahlEintrag<string>>();
       if(_produkt.IstPensionszusage())
       {
-        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VP.ToString(), "Versicherungsnehmer"));
+        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VersichertePerson_2.ToString(), "Versicherungsnehmer"));
         return result;
       }
       if (_produkt.GetHauptVersicherung().HatHinterbliebenenrente())
       {
-        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.MVP.ToString(), "mitversicherte Person"));
+        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.MitversichertePerson_4.ToString(), "mitversicherte Person"));
         return result;
       }
       // Shareholder insurance adds the policyholder in front of the spouse entry.
       if (_produkt.FirmenProdukt != null && _produkt.FirmenProdukt.FirmenProduktAttribut.Contains(BT_ST_FirmenProduktAttribut.Gesellschafterversicherung))
       {
-        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VP.ToString(), "Versicherungsnehmer"));
+        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.VersichertePerson_2.ToString(), "Versicherungsnehmer"));
       } 
-      result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.EL.ToString(), "Ehegatte/Lebenspartner/in zum Zeitpunkt des Ablebens"));
+      result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.EhepartnerZumZeitpunkt_3.ToString(), "Ehegatte/Lebenspartner/in zum Zeitpunkt des Ablebens"));
       // Under §40b, only spouse and "other" are offered. Children, partner and the funeral benefit
       // entry are not listed.
       if (_produkt.IstDirektversicherungNach40B())
       {
-        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.AB.ToString(), "Anderen Bezugsberechtigten erfassen"));
+        result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.abweichendeBezugsberechtigung.ToString(), "Anderen Bezugsberechtigten erfassen"));
         return result;
       }
-      result.Add(new BT_AuswahlEintrag<string>(BT_ST_BezugsrechtBav.KE.ToString(), "Kinder zu gleichen Teilen im Sinne des § 32 Abs. 3, 4 Satz 1 Nr. 1-3 und Absatz 5 EStG"));
-      result.Add(new BT_AuswahlEintrag<string>(BT_ST_BezugsrechtBav.LG.ToString(), "Lebensgefährte/in"));
-      result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.AB.ToString(), "Sterbegeldberechtigter"));
+      result.Add(new BT_AuswahlEintrag<string>(BT_ST_BezugsrechtBav.Kinder.ToString(), "Kinder zu gleichen Teilen im Sinne des § 32 Abs. 3, 4 Satz 1 Nr. 1-3 und Absatz 5 EStG"));
+      result.Add(new BT_AuswahlEintrag<string>(BT_ST_BezugsrechtBav.Lebensgefaehrte.ToString(), "Lebensgefährte/in"));
+      result.Add(new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.abweichendeBezugsberechtigung.ToString(), "Sterbegeldberechtigter"));
       return result;
     }
 
@@ -120,8 +120,8 @@ namespace SYRIVO.Net.BL.AntragLeben
     {
       var result = new List<BT_AuswahlEintrag<string>>()
                      {
-                       new BT_AuswahlEintrag<string>(BT_ST_Finanzierungsform.Arbeitgeber.ToString(), "Arbeitgeber"),
-                       new BT_AuswahlEintrag<string>(BT_ST_Finanzierungsform.Arbeitnehmer.ToString(), "Arbeitnehmer")
+                       new BT_AuswahlEintrag<string>(BT_ST_Finanzierungsform.Arbeitgeberfinanziert.ToString(), "Arbeitgeber"),
+                       new BT_AuswahlEintrag<string>(BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert.ToString(), "Arbeitnehmer")
                      };
 
       return result;
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.AntragLeben
       bool gleicherKontoinhaber = true;
 
       if (TAA.GetBeitragszahler() != null && 
-          TAA.GetBeitragszahler().GetBankverbindung(BT_ST_TypDerBankverbindung.Lastschrift) != null)
+          TAA.GetBeitragszahler().GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01) != null)
       {
         // The holder counts as different only when the contribution payer has a direct debit
         // account and a different PartnerID than the policyholder. Otherwise the attribute reports
@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         //Beitragsbefreiung
         beantrageLeistung.CaseAttribute.Add(new CaseAttribute("Rentenhöhe", "222", _source, Convert.ToDouble(0), "EUR/Jahr", "1"));
       }
-      else if (_leistung.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Rentenhoehe)
+      else if (_leistung.ArtID.Wert.Equals(BT_STE_VersicherungssummeOderLeistungBasis.GarantierteRente))
       {
         if (_leistung.Wert != null)
         {
@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.AntragLeben
           // its relations are still returned.
           if (_leistung.Auszahlungsweise != null)
           {
-            if(_leistung.Auszahlungsweise.Value == BT_ST_Zahlungsweise.einmalig)
+            if(_leistung.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
             {
               // A one-off payment is scaled by rBMonate into a yearly figure, because the
               // attribute unit is EUR/Jahr. For example, a Wert of 500 becomes 6000.
@@ -303,9 +303,9 @@ namespace SYRIVO.Net.BL.AntragLeben
           }
         }
       }
-      else if (_leistung.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Versicherungssumme
-        || _leistung.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Grundrente
-        || _leistung.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Tagegeld
+      else if (_leistung.ArtID.Wert.Equals(BT_STE_VersicherungssummeOderLeistungBasis.Versicherungssumme)
+        || _leistung.ArtID.Wert.Equals(BT_STE_VersicherungssummeOderLeistungBasis.Grundrente)
+        || _leistung.ArtID.Wert.Equals(BT_STE_VersicherungssummeOderLeistungBasis.Tagegeld)
         || _leistung.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme
           && TAA.GetLebenElementarProdukte().Any(ep => ep.IstHauptversicherung == true && (ep.IstFRV() || ep.IstFLV()))
         )                          

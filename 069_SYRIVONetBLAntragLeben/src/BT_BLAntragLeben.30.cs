@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // A person with no nationality set is treated as German before the questions
                     // are filled.
                     if (!bt_P.Staatsangehoerigkeit.HasValue)
-                        bt_P.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland;
+                        bt_P.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland_D;
                     selIdx++;
 
                     //ZENDELIO lösche hier die Risikoprüfungen
@@ -321,7 +321,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             antragspruefung.Pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(falldaten.Serialize());
                     }
                 }
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                     null, e.Message), e);
             }
 

@@ -98,11 +98,11 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     if (_vorabanfrage | _voranfrageMakler)
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                     }
                     else
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                     }                    
                 }
                 // Forms-only mode stops here with an empty result and does not contact the
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             }
             catch (Exception ex)
             {
-                BT_Exception btex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, (BT_ST_Meldung?)null, ex.Message), null);
+                BT_Exception btex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (BT_ST_Meldung?)null, ex.Message), null);
                 // alle Fehler müssen protokolliert werden
                 Log4BT.Fehler((BT_LogBereich)BT_LogBereich.Compass, btex, ex.Message);
                 if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
@@ -497,11 +497,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     if (_vorabanfrage | _voranfrageMakler)
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                     }
                     else
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                     }
                 }
                 FehlerAusRisikoprüfung = "Technischer Fehler: Ergebnisdaten konnten nicht ausgewertet werden - Deserialisierung";
@@ -524,11 +524,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                 pruefergebnis.PruefungGD = false;
                 if (_vorabanfrage | _voranfrageMakler)
                 {
-                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                 }
                 else
                 { 
-                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                 }
                 // Only return codes "0" and "1" count as a usable answer, and "1" additionally
                 // carries a warning. Any other code records a failed automatic check but still
@@ -631,11 +631,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             }
                                             if (_vorabanfrage | _voranfrageMakler)
                                             {
-                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                                             }
                                             else
                                             {
-                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                                             }
                                         }
                                         FehlerAusRisikoprüfung = "Technischer Fehler: Ergebnisdaten konnten nicht ausgewertet werden - AuswertungRisikoObjekte";
@@ -676,11 +676,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                         if (_vorabanfrage | _voranfrageMakler)
                         {
-                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                         }
                         else
                         {
-                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                         }
                     }
                     // A rejected return code is not reported as an error to the caller. The

@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             // Any payment type other than direct debit, a differing premium payer or a non-blank
             // free text each requires the intermediary's signature.
-            if (this.Antrag.Zahlungsart != BT_ST_Zahlungsart.Lastschrift)
+            if (this.Antrag.Zahlungsart != BT_ST_Zahlungsart.Lastschrift_1)
             {
                 return true;
             }
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     )
                 {
                     // Then the wife of a married male customer must also sign.
-                    if (this.KundeAlsPerson.Geschlecht == BT_ST_Geschlecht.M &&
+                    if (this.KundeAlsPerson.Geschlecht == BT_ST_Geschlecht.Maennlich_1 &&
                         this.KundeAlsPerson.IstVerheiratet()
                         )
                     {

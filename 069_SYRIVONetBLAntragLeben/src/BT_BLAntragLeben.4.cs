@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             // Only the main premium produces entries. Any other kind, or a missing ArtID, falls
             // through to the empty list below.
-            if (_beitrag.ArtID != null && (BT_STE_BeitragBasis)_beitrag.ArtID.Wert == BT_STE_BeitragBasis.hauptbeitrag)
+            if (_beitrag.ArtID != null && (BT_STE_BeitragBasis)_beitrag.ArtID.Wert == BT_STE_BeitragBasis.GesamtbeitragGemaessInkl_01)
             {
                 if (_beitrag.Zahlungsweise != null)
                 {
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // A one-off premium still sends a regular amount of 0 EUR/Monat, and a regular
                     // premium sends a one-off amount of 0. Either way, both amounts are always
                     // present.
-                    if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.einmalig)
+                    if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         coBeitrag.CaseAttribute.Add(new CaseAttribute("Einmalbeitrag", "15", _source, Convert.ToDouble(_beitrag.Betrag), "EUR", "14"));
                         coBeitrag.CaseAttribute.Add(new CaseAttribute("laufender Beitrag", "354", _source, Convert.ToDouble(0), "EUR/Monat", "3"));
@@ -61,22 +61,22 @@ namespace SYRIVO.Net.BL.AntragLeben
                     {
                         coBeitrag.CaseAttribute.Add(new CaseAttribute("Einmalbeitrag", "15", _source, 0, "EUR", "14"));
 
-                        if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                        if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             coBeitrag.CaseAttribute.Add(new CaseAttribute("laufender Beitrag", "354", _source, Convert.ToDouble(_beitrag.Betrag), "EUR/Monat", "3"));
                         }
-                        else if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.jährlich_nachschüssig)
+                        else if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                         {
                             // The amount is multiplied before it is converted. For example, a
                             // Betrag of 100 becomes 400 EUR/Jahr here and 200 EUR/Jahr in the next
                             // branch.
                             coBeitrag.CaseAttribute.Add(new CaseAttribute("laufender Beitrag", "354", _source, Convert.ToDouble(_beitrag.Betrag * lheJahreszahlwert), "EUR/Jahr", "1"));
                         }
-                        else if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.jährlich_vorschüssig)
+                        else if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                         {
                             coBeitrag.CaseAttribute.Add(new CaseAttribute("laufender Beitrag", "354", _source, Convert.ToDouble(_beitrag.Betrag * lhhJahreszahlwert), "EUR/Jahr", "1"));
                         }
-                        else if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.jährlich)
+                        else if (_beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
                         {
                             // Here the amount passes through unchanged as a yearly value. If the
                             // payment mode matches none of these branches, no regular amount is

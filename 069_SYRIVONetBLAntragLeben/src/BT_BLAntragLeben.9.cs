@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             _dbRefId = "0";
             _dbRefIdKey = "D";
 
-            if (_land != null && _land != BT_ST_Laenderkennzeichen.Undefiniert)
+            if (_land != null && _land != BT_ST_Laenderkennzeichen.Unbekannt_999)
             {
                 string sStaat = BT_EnumToString.Staatsangehoerigkeit(_land);
                 List<candidate> StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Land_DB, sStaat);
@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     // For German nationality, or none, the catalogue lookup is skipped. The other
                     // nationality is used if present, otherwise Deutschland.
-                    if (person.Staatsangehoerigkeit != null && person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.D)
+                    if (person.Staatsangehoerigkeit != null && person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.Deutschland_D)
                     {
                         StaatsangehoerigkeitDb(person.Staatsangehoerigkeit, out cmpName, out cmpId, out cmpIdKey);
                         VN.CaseAttribute.Add(new CaseAttribute("Nationalität", "61", "2", cmpName, cmpId, cmpIdKey));

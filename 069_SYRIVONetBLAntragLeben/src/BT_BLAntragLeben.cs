@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             {
                 String meldung = "Compass-Antwort konnte nicht deserialisiert werden!" + Environment.NewLine;
 
-                IBT_Meldung severity2Exception = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schwerer_Fehler,
+                IBT_Meldung severity2Exception = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler,
                                                                           null, meldung);
 
                 BT_Exception ex = new BT_Exception(severity2Exception);

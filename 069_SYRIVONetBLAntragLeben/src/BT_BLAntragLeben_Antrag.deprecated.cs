@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // The nationality is only looked up for non-German citizens. Otherwise a secondary
             // nationality is used, and Germany is only sent as a default for a preliminary
             // enquiry.
-            if (_person.Staatsangehoerigkeit != null && (BT_ST_Laenderkennzeichen.Deutschland) != _person.Staatsangehoerigkeit)
+            if (_person.Staatsangehoerigkeit != null && (BT_ST_Laenderkennzeichen.Deutschland_D) != _person.Staatsangehoerigkeit)
             {
                 string staatsangehoerigkeiCompAbbr, staatsangehoerigkeiCompKey, staatsangehoerigkeiBasisAbbr;
                 StaatsangehoerigkeitDb(_person.Staatsangehoerigkeit, out staatsangehoerigkeiCompAbbr, out staatsangehoerigkeiCompKey ,out staatsangehoerigkeiBasisAbbr);
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     {
                         //Zieldynamik
                         BT_TodesfallAbsicherung absicherung = new BT_TodesfallAbsicherung();
-                        absicherung.Produktgruppe = BT_ST_Produktgruppe.Leben;
+                        absicherung.Produktgruppe = BT_ST_Produktgruppe.Todesfallversicherung;
                         absicherung.Bezeichnung = produkt.GetHauptVersicherung().Bezeichnung;
                         absicherung.VersichertePerson = new BT_VersichertePerson();
                         absicherung.VersichertePerson.PartnerID = _person.PartnerID;
@@ -255,15 +255,15 @@ namespace SYRIVO.Net.BL.AntragLeben
                         beitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                         beitrag.Betrag = BUZzusatz;
                         beitrag.Dauer = absicherung.Dauer;
-                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.halbjaehrlich;
+                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                         absicherung.Beitrag.Add(beitrag);
 
                         BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung();
                         vsol.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme;
                         vsol.Wert = zielZusatz;
-                        vsol.Werteinheit = BT_ST_Werteinheit.EUR;
+                        vsol.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                         vsol.Dauer = absicherung.Dauer;
-                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.einmalig;
+                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
                         // caseAttributes and caseAttributeBasis were filled by ref in the tariff
                         // loop above. The edits go to clones, so the entry is labelled
                         // "Risikoversicherung" / "Einzelleben" without touching the attributes
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             caseAttributes = null;
                             caseAttributeBasis = null;
                             BT_ArbeitskraftAbsicherung absicherung = new BT_ArbeitskraftAbsicherung();
-                            absicherung.Produktgruppe = BT_ST_Produktgruppe.BU;
+                            absicherung.Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung;
                             absicherung.Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente;
                             absicherung.Bezeichnung = "BU-Option ";
                             absicherung.VersichertePerson = new BT_VersichertePerson();
@@ -312,15 +312,15 @@ namespace SYRIVO.Net.BL.AntragLeben
                             beitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                             beitrag.Betrag = 0;
                             beitrag.Dauer = absicherung.Dauer;
-                            beitrag.Zahlungsweise = BT_ST_Zahlungsweise.halbjaehrlich;
+                            beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                             absicherung.Beitrag.Add(beitrag);
 
                             BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung();
                             vsol.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
                             vsol.Wert = rente;
-                            vsol.Werteinheit = BT_ST_Werteinheit.EUR;
+                            vsol.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                             vsol.Dauer = absicherung.Dauer;
-                            vsol.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
+                            vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                             absicherung.VersicherungssummeOderLeistung.Add(vsol);
                             _objects.AddRange(TarifangabeFactory(antragsID, attrNode.Id, nr + p, _source, vpLebensalter, absicherung, true,
                                 ref caseAttributes, ref caseAttributeBasis, false));
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         caseAttributes = null;
                         caseAttributeBasis = null;
                         BT_ArbeitskraftAbsicherung absicherung = new BT_ArbeitskraftAbsicherung();
-                        absicherung.Produktgruppe = BT_ST_Produktgruppe.BU;
+                        absicherung.Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung;
                         absicherung.Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente;
                         // Without NES the label comes from the health product: TG6 takes
                         // precedence over TS6.
@@ -353,15 +353,15 @@ namespace SYRIVO.Net.BL.AntragLeben
                         beitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                         beitrag.Betrag = 0;
                         beitrag.Dauer = absicherung.Dauer;
-                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.halbjaehrlich;
+                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                         absicherung.Beitrag.Add(beitrag);
 
                         BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung();
                         vsol.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
                         vsol.Wert = rente2SauKG;
-                        vsol.Werteinheit = BT_ST_Werteinheit.EUR;
+                        vsol.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                         vsol.Dauer = absicherung.Dauer;
-                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
+                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                         absicherung.VersicherungssummeOderLeistung.Add(vsol);
                         _objects.AddRange(TarifangabeFactory(antragsID, attrNode.Id, nr + p, _source, vpLebensalter, absicherung, false,
                             ref caseAttributes, ref caseAttributeBasis, false));

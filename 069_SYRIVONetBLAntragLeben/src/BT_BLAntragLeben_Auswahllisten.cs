@@ -65,9 +65,9 @@ namespace SYRIVO.Net.BL.AntragLeben
         public static List<BT_AuswahlEintrag<string>> BeziehungVertragspartnerListe()
         {
             List<BT_AuswahlEintrag<string>> liste = new List<BT_AuswahlEintrag<string>>();
-            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VPIstMitgliedImVPNehmer.ToString(), "Versicherungsnehmer ist Mitarbeiter/Mitglied"));
-            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VPIstMitglied.ToString(), "versicherte Person ist Mitarbeiter/Mitglied"));
-            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VPistFamilienangehoerigeinesMitglieds.ToString(), "versicherte Person ist Familienangehöriger eines Mitarbeiters/Mitglieds"));
+            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.Versicherungsnehmer.ToString(), "Versicherungsnehmer ist Mitarbeiter/Mitglied"));
+            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VersichertePerson.ToString(), "versicherte Person ist Mitarbeiter/Mitglied"));
+            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.Familienangehoeriger.ToString(), "versicherte Person ist Familienangehöriger eines Mitarbeiters/Mitglieds"));
 
             return liste;
         }
@@ -90,8 +90,8 @@ namespace SYRIVO.Net.BL.AntragLeben
             // The BAV variant omits the family-member option and names the contract partner in the
             // texts; keys match the non-BAV list, so stored values stay interchangeable.
             List<BT_AuswahlEintrag<string>> liste = new List<BT_AuswahlEintrag<string>>();
-            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VPIstMitgliedImVPNehmer.ToString(), "Versicherungsnehmer ist Mitarbeiter/Mitglied des Vertragspartners"));
-            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VPIstMitglied.ToString(), "versicherte Person ist Mitarbeiter des Vertragspartners"));
+            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.Versicherungsnehmer.ToString(), "Versicherungsnehmer ist Mitarbeiter/Mitglied des Vertragspartners"));
+            liste.Add(new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VersichertePerson.ToString(), "versicherte Person ist Mitarbeiter des Vertragspartners"));
 
             return liste;
         }
@@ -135,12 +135,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // For a Basis pension the only choice is individuelleAngabe, labelled as
                         // survivors per the tariff conditions, so the key and the shown text
                         // differ in meaning.
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "Hinterbliebene gemäß §1 Tarifbedingungen"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "Hinterbliebene gemäß §1 Tarifbedingungen"));
                     }
                     else
                     {
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhegattenZumZeitpunkt, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "individuelle Angabe"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhepartnerZumZeitpunkt_3, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                     }
                 }
                 else if (element.IstBieneMaja())
@@ -157,10 +157,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     else if (element.IstSchuelerSchutzBrief())
                     {
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
                         Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.ElternDesVersicherten, "Eltern des Versicherten"));
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.NachGesetzlicherErbfolge, "nach gesetzlicher Erbfolge"));
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "individuelle Angabe"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.GesetzlicheErbfolge_5, "nach gesetzlicher Erbfolge"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                     }
                     else
                     {
@@ -169,12 +169,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // own estate.
                         if (!TAA.PersonIstErsteVP(TAA.Versicherungsnehmer.PartnerID))
                         {
-                            Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
+                            Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
                         }
 
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhegattenZumZeitpunkt, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.NachGesetzlicherErbfolge, "nach gesetzlicher Erbfolge"));
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "individuelle Angabe"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhepartnerZumZeitpunkt_3, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.GesetzlicheErbfolge_5, "nach gesetzlicher Erbfolge"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                     }
                 }
                 else if (element.HatVerbundeneLeben())
@@ -182,10 +182,10 @@ namespace SYRIVO.Net.BL.AntragLeben
                     
                     if (!TAA.PersonIstErsteVP(TAA.Versicherungsnehmer.PartnerID))
                     {
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
                     }
 
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhegattenZumZeitpunkt, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhepartnerZumZeitpunkt_3, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
 
                     // This looks up the main insurance again through TAA rather than reusing
                     // element; the surviving insured person is offered only when a co-insured
@@ -195,30 +195,30 @@ namespace SYRIVO.Net.BL.AntragLeben
                         Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.UeberlebendeVersichertePerson, "überlebende versicherte Person"));
                     }
 
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.NachGesetzlicherErbfolge, "nach gesetzlicher Erbfolge"));
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "individuelle Angabe"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.GesetzlicheErbfolge_5, "nach gesetzlicher Erbfolge"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                 }
                 else if (element.IstSterbegeld())
                 {
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "individuelle Angabe"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                 }
                 else if (element.IstWertkonto())
                 {
                     // For a value account the beneficiary key is Versicherungsnehmer but is shown
                     // as "Arbeitgeber", so stored data carries the policyholder key while the user
                     // sees employer.
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Arbeitgeber"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Arbeitgeber"));
                 }
                 else
                 {
                     if (!TAA.PersonIstErsteVP(TAA.Versicherungsnehmer.PartnerID))
                     {
-                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
+                        Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
                     }
 
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhegattenZumZeitpunkt, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.NachGesetzlicherErbfolge, "nach gesetzlicher Erbfolge"));
-                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "individuelle Angabe"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhepartnerZumZeitpunkt_3, "Ehegatte der VP, mit dem sie bei ihrem Ableben verheiratet war"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.GesetzlicheErbfolge_5, "nach gesetzlicher Erbfolge"));
+                    Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                 }
             }
 
@@ -262,8 +262,8 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             // Text differs from the general list ("at time of death" is omitted) though the key is
             // the same EhegattenZumZeitpunkt.
-            Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhegattenZumZeitpunkt, "Ehegatte der versicherten Person"));
-            Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelleAngabe, "individuelle Angabe"));
+            Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.EhepartnerZumZeitpunkt_3, "Ehegatte der versicherten Person"));
+            Liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
 
             return Liste;
         }
@@ -290,16 +290,16 @@ namespace SYRIVO.Net.BL.AntragLeben
             // used by the code. Entry order is the display order.
             return new List<BT_AuswahlEintrag<string>>()
             {
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.DM.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.DM)), //-- 5
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.DeutscheMark_DEM.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.DeutscheMark_DEM)), //-- 5
                 new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.Euro.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.Euro)), //-- 21
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.GBP.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.GBP)), //22
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.NOK.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.NOK)), //33
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.SEK.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.SEK)),//41
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.CHF.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.CHF)), //46
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.DKK.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.DKK)), //73
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.ATS.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.ATS)), //108
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.BEF.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.BEF)), //128
-                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.FRF.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.FRF))  //149
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.BritischesPfund_GBP.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.BritischesPfund_GBP)), //22
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.NorwegischeKrone_NOK.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.NorwegischeKrone_NOK)), //33
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.SchwedischeKrone_SEK.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.SchwedischeKrone_SEK)),//41
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.SchweizerFranken_CHF.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.SchweizerFranken_CHF)), //46
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.DaenischeKrone_DKK.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.DaenischeKrone_DKK)), //73
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.OesterreichischerSchilling_ATS.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.OesterreichischerSchilling_ATS)), //108
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.BelgischerFranc_BEF.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.BelgischerFranc_BEF)), //128
+                new BT_AuswahlEintrag<string>(BT_ST_Waehrungsschluessel.FranzoesischeFranc_FRF.ToString(), BT_EnumToString.WaehrungKomplettTexte(BT_ST_Waehrungsschluessel.FranzoesischeFranc_FRF))  //149
             };
         }
 
@@ -312,11 +312,11 @@ namespace SYRIVO.Net.BL.AntragLeben
             // declaration; keep them in step with that document.
             return new List<BT_AuswahlEintrag<string>>()
             {
-                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.PauschaleSchweigepflichtenbindung.ToString(),
+                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.Pauschal.ToString(),
                     "pauschale Schweigepflichtentbindung (Möglichkeit 2.1.I.)"),
-                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.Einzelfalleinwilligung.ToString(),
+                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.Einzelfall.ToString(),
                     "Einzelfalleinwilligung (Möglichkeit 2.1.II)"),
-                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.KeineAngabe.ToString(), "keine Angabe")
+                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.keineAngabe.ToString(), "keine Angabe")
             };
         }
 
@@ -329,9 +329,9 @@ namespace SYRIVO.Net.BL.AntragLeben
             // no statement.
             return new List<BT_AuswahlEintrag<string>>()
             {
-                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.PauschaleSchweigepflichtenbindung.ToString(),
+                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.Pauschal.ToString(),
                     "pauschale Schweigepflichtentbindung (Möglichkeit 2.2)"),
-                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.KeineAngabe.ToString(), "keine Angabe")
+                new BT_AuswahlEintrag<string>(BT_ST_Widerspruchsmoeglichkeit.keineAngabe.ToString(), "keine Angabe")
             };
         }
 
@@ -352,8 +352,8 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             return new List<BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>>()
             {
-                new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Aushändigung, "Aushändigung an Arbeitnehmer"),
-                new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Einsichtnahme, "Einsichtnahme im Personalbüro"),
+                new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Aushaendigung, "Aushändigung an Arbeitnehmer"),
+                new BT_AuswahlEintrag<BT_ST_DatenschutzerklaerungKenntnisnahme>(BT_ST_DatenschutzerklaerungKenntnisnahme.Einsicht, "Einsichtnahme im Personalbüro"),
             };
         }
     }

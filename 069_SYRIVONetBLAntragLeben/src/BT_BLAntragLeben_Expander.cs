@@ -77,7 +77,7 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
                     }
                     // For the NES case, a quarterly insured sum of 50000 or less needs no income
                     // questions; only sums above 50000 continue.
-                    if (_eh.IstNES() && _eh.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Vierteljaehrlich) <= 50000)
+                    if (_eh.IstNES() && _eh.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Vierteljaehrlich_4) <= 50000)
                     {
                         return false;
                     }
@@ -236,7 +236,7 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
             {
                 if (Daten.HatRiesterOderBasis())
                 {
-                    _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
+                    _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
                 }
                 else if (_leben.IstBieneMaja())
                 {
@@ -244,7 +244,7 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
                     {
                         // Junior products without a provider get the revocable right for the
                         // child, while a single provider gets the irrevocable one.
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherte_Person_widerruflich_bezugsberechtigt, "versichertes Kind"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.VersichertePerson_2, "versichertes Kind"));
                     }
                     else if (_leben.IstJuniorSchutzBriefEinVersorger())
                     {
@@ -252,9 +252,9 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
                     }
                     else
                     {
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherte_Person_widerruflich_bezugsberechtigt, "versichertes Kind"));
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelle_Angabe, "individuelle Angabe"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.VersichertePerson_2, "versichertes Kind"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                     }
                 }
                 else
@@ -270,32 +270,32 @@ using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
                             {
                                 // The entry is keyed revocable even though its label says
                                 // irrevocable.
-                                _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherte_Person_widerruflich_bezugsberechtigt, "versicherte Person unwiderruflich"));
+                                _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.VersichertePerson_2, "versicherte Person unwiderruflich"));
                                 return _liste;
                             }
                         }
                     }
                     if (_leben.HatVerbundeneLeben())
                     {
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherte_Person_widerruflich_bezugsberechtigt, "Hauptversicherte Person"));
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelle_Angabe, "individuelle Angabe"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.VersichertePerson_2, "Hauptversicherte Person"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                     }
                     else if (_leben.IstLeistungsdepot()) //Bedingt um Bestand zu unterstützen. Aktuell kein LD im AngebotNV.
                     {
                         // Only one entry is offered here and for value accounts, keyed as
                         // policyholder under another label.
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Vertragspartner"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Vertragspartner"));
                     }
                     else if (_leben.IstWertkonto())
                     {
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Arbeitgeber"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Arbeitgeber"));
                     }
                     else
                     {
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer, "Versicherungsnehmer"));
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherte_Person_widerruflich_bezugsberechtigt, "versicherte Person"));
-                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.individuelle_Angabe, "individuelle Angabe"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Versicherungsnehmer_1, "Versicherungsnehmer"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.VersichertePerson_2, "versicherte Person"));
+                        _liste.Add(new BT_AuswahlEintrag<BT_ST_Bezugsrecht>(BT_ST_Bezugsrecht.Individuell_9, "individuelle Angabe"));
                     }
                 }
             }

@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.AntragLeben
           {
             BT_TodesfallAbsicherung re = new BT_TodesfallAbsicherung
             {
-              Produktgruppe = BT_ST_Produktgruppe.Lebensversicherung,
+              Produktgruppe = BT_ST_Produktgruppe.Todesfallversicherung,
               Bezeichnung = p.GetHauptVersicherung().Bezeichnung,
               VersichertePerson = new DM.Bipro.Leben.BT_VersichertePerson { PartnerID = person.PartnerID },
               Endalter = 65,
@@ -267,12 +267,12 @@ namespace SYRIVO.Net.BL.AntragLeben
             re.SetDauerAusEndalter(this.PartnerListe.ToList());
             re.AblaufDatumAktualisieren();
             re.IstHauptversicherung = false;
-            re.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Betrag = weightBuz, Dauer = re.Dauer, Zahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung });
+            re.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Betrag = weightBuz, Dauer = re.Dauer, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6 });
             var zu = new BT_VersicherungssummeOderLeistung
             {
               ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
               Wert = weightRente,
-              Werteinheit = BT_ST_Werteinheit.EUR,
+              Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
               Dauer = re.Dauer,
               Auszahlungsweise = BT_ST_Zahlungsweise.Rente,
             };
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.AntragLeben
               hz = null;
               var ab = new BT_ArbeitskraftAbsicherung
               {
-                Produktgruppe = BT_ST_Produktgruppe.BerufsUnfaehigkeitsversicherung,
+                Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung,
                 Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente,
                 Bezeichnung = "BU-Option ",
                 VersichertePerson = new DM.Bipro.Leben.BT_VersichertePerson { PartnerID = person.PartnerID },
@@ -314,8 +314,8 @@ namespace SYRIVO.Net.BL.AntragLeben
               ab.SetDauerAusEndalter(this.PartnerListe.ToList());
               ab.AblaufDatumAktualisieren();
               ab.IstHauptversicherung = false;
-              ab.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Betrag = 0, Dauer = ab.Dauer, Zahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung });
-              ab.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, Wert = weightRenteBanf, Werteinheit = BT_ST_Werteinheit.EUR, Dauer = ab.Dauer, Auszahlungsweise = default(BT_ST_Zahlungsweise) });
+              ab.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Betrag = 0, Dauer = ab.Dauer, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6 });
+              ab.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, Wert = weightRenteBanf, Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, Dauer = ab.Dauer, Auszahlungsweise = default(BT_ST_Zahlungsweise) });
 
               result.AddRange(this.TarifangabeFactory(antragsID, cVP.Id, prio_leben + additional, _source, laenge_la, ab, true, ref hv, ref hz, false));
               additional++;
@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             hz = null;
             var ab = new BT_ArbeitskraftAbsicherung
             {
-              Produktgruppe = BT_ST_Produktgruppe.BerufsUnfaehigkeitsversicherung,
+              Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung,
               Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente,
               Bezeichnung = this.TAA.GetKrankenProdukt().HatTG6() ? "TG6" : "TS6",
               VersichertePerson = new DM.Bipro.Leben.BT_VersichertePerson { PartnerID = person.PartnerID },
@@ -338,8 +338,8 @@ namespace SYRIVO.Net.BL.AntragLeben
             ab.SetDauerAusEndalter(this.PartnerListe.ToList());
             ab.AblaufDatumAktualisieren();
             ab.IstHauptversicherung = false;
-            ab.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Betrag = 0, Dauer = ab.Dauer, Zahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung });
-            ab.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, Wert = weightNESRente, Werteinheit = BT_ST_Werteinheit.EUR, Dauer = ab.Dauer, Auszahlungsweise = default(BT_ST_Zahlungsweise) });
+            ab.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Betrag = 0, Dauer = ab.Dauer, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6 });
+            ab.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, Wert = weightNESRente, Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, Dauer = ab.Dauer, Auszahlungsweise = default(BT_ST_Zahlungsweise) });
 
             result.AddRange(this.TarifangabeFactory(antragsID, cVP.Id, prio_leben + additional, _source, laenge_la, ab, false, ref hv, ref hz, false));
             additional++;

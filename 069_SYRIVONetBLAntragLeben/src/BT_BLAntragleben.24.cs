@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     antragspruefung.Pruefergebnis.gepruefteDaten = null;
                     if (_vorabanfrage || _voranfrageMakler)
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                     }
                     else
                     {
@@ -408,18 +408,18 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // visible in the stored result.
                     BeendeCompassSitzung();
 
-                    BT_Exception btException = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHLER, null, ex.Message), null);
+                    BT_Exception btException = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, ex.Message), null);
                     if (antragspruefung != null)
                     {
                         antragspruefung.Pruefergebnis = new BT_Pruefergebnis();
-                        antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Technischer_Fehler;
+                        antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.PruefungTechnisch;
                         if (compassCase != null)
                         {
                             antragspruefung.Pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(compassCase.Serialize());
                         }
                         if (_vorabanfrage || _voranfrageMakler)
                         {
-                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                         }
                         else
                         {
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(compassCase.Serialize());
                     if (_vorabanfrage || _voranfrageMakler)
                     {
-                        pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                        pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                     }
                     else
                     {
@@ -507,11 +507,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // Any other level leaves ArtID unset.
                                     if ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "1")
                                     {
-                                        pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Ja;
+                                        pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Normal;
                                     }
                                     else if ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "4")
                                     {
-                                        pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Ja;
+                                        pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Normal;
                                     }
                                     else if ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "2" || (((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "6" ||
                                     (((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "0" || (((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "3" ||
@@ -519,7 +519,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     {
                                         if ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "0")
                                         {
-                                            pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Ja_mit_Erschwernis;
+                                            pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
                                         }
                                         else if ((((returnCode.Item as resultDestinationReference).Item as directResultReference).Result).ResultLevelId == "3")
                                         {
@@ -550,14 +550,14 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             if (antragspruefung != null)
                                             {
                                                 antragspruefung.Pruefergebnis = new BT_Pruefergebnis();
-                                                antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Technischer_Fehler;
+                                                antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.PruefungTechnisch;
                                                 if (compassCase != null)
                                                 {
                                                     antragspruefung.Pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(compassCase.Serialize());
                                                 }
                                                 if (_vorabanfrage || _voranfrageMakler)
                                                 {
-                                                    antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                                                    antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                                                 }
                                                 else
                                                 {
@@ -597,14 +597,14 @@ namespace SYRIVO.Net.BL.AntragLeben
                         if (antragspruefung != null)
                         {
                             antragspruefung.Pruefergebnis = new BT_Pruefergebnis();
-                            antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Technischer_Fehler;
+                            antragspruefung.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.PruefungTechnisch;
                             if (compassCase != null)
                             {
                                 antragspruefung.Pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(compassCase.Serialize());
                             }
                             if (_vorabanfrage || _voranfrageMakler)
                             {
-                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                             }
                             else
                             {
@@ -630,7 +630,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                         // With joint lives, every detail except occupation surcharges is removed.
                         // If anything was removed, the verdict becomes a telephone inquiry.
-                        if (pruefergebnis.ArtID != BT_ST_ArtPruefergebnis.Ja)
+                        if (pruefergebnis.ArtID != BT_ST_ArtPruefergebnis.Normal)
                         {
                             if (TAA.GetErstesLebenProdukt().Elementarprodukt.Any(_e => (_e as SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt).HatVerbundeneLeben()))
                             {
@@ -725,12 +725,12 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                             foreach (BT_DetailPruefergebnis detail in pruefergebnis.DetailPruefergebnis.Where(_d => _d.Weiterleitung != null))
                             {
-                                if (detail.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Nein)
+                                if (detail.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Ablehnung)
                                 {
                                     pruefergebnisErgebnis.DetailPruefergebnis.Add(detail.Clone() as BT_DetailPruefergebnis);
                                     // A single rejected referral turns the whole verdict into a
                                     // no.
-                                    pruefergebnisErgebnis.ArtID = BT_ST_ArtPruefergebnis.Nein;
+                                    pruefergebnisErgebnis.ArtID = BT_ST_ArtPruefergebnis.Ablehnung;
                                 }
                             }
 
@@ -784,7 +784,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                 foreach (BT_DetailPruefergebnis detail in alleOhneDread.Where(_d => _d.Weiterleitung != null))
                                 {
-                                    if (detail.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Nein)
+                                    if (detail.TarifergebnisArtID == BT_ST_ArtPruefergebnis.Ablehnung)
                                     {
                                         alleMitDread.Add(detail.Clone() as BT_DetailPruefergebnis);
                                     }

@@ -49,6 +49,10 @@ namespace SYRIVO.Net.BL.Compass
     {
         [XmlAttribute] public string language { get; set; }
         [XmlAttribute] public string sourceType { get; set; }
+        [XmlAttribute] public string loggingArea { get; set; }
+        [XmlAttribute] public captureCheckCaseData checkCaseData { get; set; }
+        public caseSourceReference caseSourceReference { get; set; }
+        public caseDestinationReference caseDestinationReference { get; set; }
     }
 
     public class search : EntityBase<search>
@@ -79,6 +83,8 @@ namespace SYRIVO.Net.BL.Compass
         [XmlAttribute] public string consistent { get; set; }
         [XmlAttribute] public string personName { get; set; }
         [XmlAttribute] public string order { get; set; }
+        [XmlAttribute] public string current { get; set; }
+        [XmlAttribute] public string objekt { get; set; }
         [XmlElement("question")] public List<question> question { get; set; }
         [XmlElement("relation")] public List<relation> relation { get; set; }
         [XmlElement("item")] public List<item> item1 { get; set; }
@@ -143,6 +149,7 @@ namespace SYRIVO.Net.BL.Compass
 
     public class relationElement : EntityBase<relationElement>
     {
+        [XmlAttribute] public string id { get; set; }
         [XmlAttribute] public string value { get; set; }
         public text text { get; set; }
         [XmlElement("question")] public List<question> question { get; set; }
@@ -175,6 +182,7 @@ namespace SYRIVO.Net.BL.Compass
         [XmlAttribute] public string id { get; set; }
         [XmlAttribute] public mandatory mandatory { get; set; }
         [XmlAttribute] public numberInputError error { get; set; }
+        public value value { get; set; }
         [XmlElement("unit")] public List<unit> unit { get; set; }
     }
 
@@ -183,6 +191,7 @@ namespace SYRIVO.Net.BL.Compass
         [XmlAttribute] public string id { get; set; }
         [XmlAttribute] public mandatory mandatory { get; set; }
         [XmlAttribute] public dateInputError error { get; set; }
+        public value value { get; set; }
         [XmlElement("unit")] public List<unit> unit { get; set; }
     }
 

@@ -541,6 +541,9 @@ namespace SYRIVO.Net.BL.Compass {
         SuppressedByRuleResult,
         
         Herrings,
+        UNANSWERED,
+        AnsweringRequestModule,
+        Anfrage_geben_wenn_Status_ungleich_OK,
     }
 
     [System.Serializable()]

@@ -404,5 +404,7 @@ namespace SYRIVO.Net.Global.Meldung
         TarifNichtVerfuegbar,
         [System.Runtime.Serialization.EnumMember(Value="VR")]
         VR,
+        [System.Runtime.Serialization.EnumMember(Value="CompassFehler")]
+        CompassFehler,
     };
 }

@@ -39,6 +39,10 @@ namespace SYRIVO.Net.Global.Meldung
         Pruefung,
         [System.Runtime.Serialization.EnumMember(Value="Systemfehler")]
         Systemfehler,
+        [System.Runtime.Serialization.EnumMember(Value="Nvg")]
+        Nvg,
+        [System.Runtime.Serialization.EnumMember(Value="Vtr_Bearbeitungsstand")]
+        Vtr_Bearbeitungsstand,
     };
 
 }

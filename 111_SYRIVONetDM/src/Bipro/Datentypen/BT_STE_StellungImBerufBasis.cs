@@ -162,6 +162,24 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="UBS_1")]
         UBS_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Geschaeftsfuehrer")]
+        Geschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Geringfuegige_Beschaeftigung_519")]
+        Geringfuegige_Beschaeftigung_519,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Behinderte_in_einer_Werkstatt")]
+        Behinderte_in_einer_Werkstatt,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Aushilfe")]
+        Aushilfe,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeitenderAngestellter")]
+        LeitenderAngestellter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitnehmerhnelicheTatigkeit")]
+        ArbeitnehmerhnelicheTatigkeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Sozialhilfeempfaenger")]
+        Sozialhilfeempfaenger,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitsLosengeldIIEmpfaenger")]
+        ArbeitsLosengeldIIEmpfaenger,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Mitarbeitender_Ehepartner")]
+        Mitarbeitender_Ehepartner,
     }
 }
 #pragma warning restore 1591

@@ -43,5 +43,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Familienangehoerige_FA,
 		[System.Runtime.Serialization.EnumMember(Value="abweichendeBezugsberechtigung")]
 		abweichendeBezugsberechtigung,
+		[System.Runtime.Serialization.EnumMember(Value="ElternDesVersicherten")]
+		ElternDesVersicherten,
+		[System.Runtime.Serialization.EnumMember(Value="UeberlebendeVersichertePerson")]
+		UeberlebendeVersichertePerson,
+		[System.Runtime.Serialization.EnumMember(Value="Versicherte_Person_unwiderruflich_bezugsberechtigt")]
+		Versicherte_Person_unwiderruflich_bezugsberechtigt,
 	}
 }

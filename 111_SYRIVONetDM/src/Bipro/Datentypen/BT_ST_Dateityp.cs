@@ -18,5 +18,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="pdf")]
 		pdf,
+		[EnumMember(Value="Formular")]
+		Formular,
+		[EnumMember(Value="SonstigeDateien")]
+		SonstigeDateien,
 	}
 }

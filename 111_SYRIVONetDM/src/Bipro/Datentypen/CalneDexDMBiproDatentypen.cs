@@ -764,6 +764,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         LDS_1,
         [System.Runtime.Serialization.EnumMember(Value="DE")]
         DE,
+        [System.Runtime.Serialization.EnumMember(Value="EP_Staat_der_EU_oder_des_EWR")]
+        EP_Staat_der_EU_oder_des_EWR,
     }
     
     /// <summary>

@@ -783,6 +783,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VertragswaehrungProVierteljahr,
         [System.Runtime.Serialization.EnumMember(Value="Zweimonatlich")]
         Zweimonatlich,
+        [System.Runtime.Serialization.EnumMember(Value="Rente")]
+        Rente,
     }
 
     /// <summary>

@@ -81,6 +81,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UnterstuetzungskasseIndirekt,
         [System.Runtime.Serialization.EnumMember(Value="Versorgungswerk")]
         Versorgungswerk,
+        [System.Runtime.Serialization.EnumMember(Value="ARAC")]
+        ARAC,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1427,6 +1429,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="2")]
         Weiblich_2,
+        [EnumMember(Value="unbestimmt")]
+        unbestimmt,
     }
     /// <summary>
     /// ST_Glasrisiko (nameSpace:http://www.bipro.net/namespace/datentypen) 

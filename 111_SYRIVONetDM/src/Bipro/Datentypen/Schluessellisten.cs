@@ -200,6 +200,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Werkstattbindung")]
 		Werkstattbindung = 47,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Grundrente")]
+		Grundrente = 48,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Tagegeld")]
+		Tagegeld = 49,
 	}
 	
 	/// <summary>
@@ -637,6 +641,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Herrfamilie,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Firmenfrau")]
 		Firmenfrau,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Mrs_Ms")]
+		Mrs_Ms,
 	}
 	
 	[System.Serializable()]

@@ -36,5 +36,37 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		WeiterleitungErforderlich,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="AnnahmeOhneZuschlagAusschluss")]
 		AnnahmeOhneZuschlagAusschluss,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="AutomatischeRisikoPruefungFehlgeschlagen")]
+		AutomatischeRisikoPruefungFehlgeschlagen,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Entscheidungsvorschlag")]
+		Entscheidungsvorschlag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="FormalNichtOKveraendert")]
+		FormalNichtOKveraendert,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Gesperrt")]
+		Gesperrt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="KeinAngebotCompass")]
+		KeinAngebotCompass,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Keine")]
+		Keine,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="KlaerenDurchExpertennetz")]
+		KlaerenDurchExpertennetz,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="KonditionenMuessenBestaetigtWerden")]
+		KonditionenMuessenBestaetigtWerden,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="KonfliktRueckkopplung")]
+		KonfliktRueckkopplung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="NichtMoeglich")]
+		NichtMoeglich,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="NichtQualifiziert")]
+		NichtQualifiziert,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="SonderkonditionenExpertennetz")]
+		SonderkonditionenExpertennetz,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="StatusAdditionalPremium")]
+		StatusAdditionalPremium,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Zurueckstellung")]
+		Zurueckstellung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="telefonischeNachfrage")]
+		telefonischeNachfrage,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="unzulaessig")]
+		unzulaessig,
 	}
 }

@@ -133,6 +133,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Unterstuetzungskasse,
         [System.Runtime.Serialization.EnumMember(Value="Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8")]
         Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8,
+        [System.Runtime.Serialization.EnumMember(Value="Gesellschafterversicherung")]
+        Gesellschafterversicherung,
     }
 
     /// <summary>

@@ -55,5 +55,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="62")]
         FreiwilligWehrdienstleistende_62,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Auszubildender")]
+        Auszubildender,
     }
 }
