@@ -27,6 +27,22 @@ namespace SYRIVO.Net.BL.Basis
 
         private static readonly char[] HochgestellteZiffern = { '\u2070', '\u00B9', '\u00B2', '\u00B3', '\u2074', '\u2075', '\u2076', '\u2077', '\u2078', '\u2079' };
 
+        /// <summary>
+        /// Die Daten als XML (BT_Serialisierer, UTF-8) in einem Stream ab Position 0, z. B. als Anhang
+        /// eines Fehlerprotokolls.
+        /// </summary>
+        public static MemoryStream GetMemoryStream(object _daten)
+        {
+            var stream = new MemoryStream();
+            if (_daten != null)
+            {
+                var serialisierer = new SYRIVO.Net.Global.Serialisierung.BT_Serialisierer(_daten.GetType()) { XmlEncoding = Encoding.UTF8 };
+                serialisierer.Serialisiere(stream, _daten);
+            }
+            stream.Position = 0;
+            return stream;
+        }
+
         #region Umgebung
 
         /// <summary>

@@ -449,6 +449,7 @@ namespace SYRIVO.Net.BL.Basis
             Sonstiges_MVTZverbSchaeden,
             VumaAntrag,
             ZVAbfrage,
+            GN_056,
         }
 
         public enum Sparte

@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             // Built from the first insured person only. The result is null when there are no
             // insured persons, and the checks below treat that as a missing question tree.
-            List<BT_Fragenkomplex> _r_istDieErsteRisikopruefung = pers.Count > 0 ? this.SucheErstelleRisikopruefungFuerVP(pers[0]) : null;
+            List<BT_Fragenkomplex> _r_istDieErsteRisikopruefung = pers.Count > 0 ? SucheErstelleRisikopruefungFuerVP(pers[0]) : null;
 
             #endregion
             

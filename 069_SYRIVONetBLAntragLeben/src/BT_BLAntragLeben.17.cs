@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                     // Short-circuit order matters: item2 is only read
                                                                     // when Deserialize reported success; a failed
                                                                     // deserialize just skips that question.
-                                                                    if (EntityBase<CaseObject>.Deserialize(frage.LiefereTechnischeInfo("AddedByPosRequest").Wert, ref item2, ref _e) && item2.Id == _posRequest.RelatedCaseObject)
+                                                                    if (EntityBase<CaseObject>.Deserialize(frage.LiefereTechnischeInfo("AddedByPosRequest").Wert, out item2, out _e) && item2.Id == _posRequest.RelatedCaseObject)
                                                                     {
                                                                         _antwortFrage = frage;
                                                                         break;

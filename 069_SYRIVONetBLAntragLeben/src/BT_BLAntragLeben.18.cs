@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             {
                 // The risk check is fetched before the null check on gliederungVp, so vpAlsPerson
                 // may be null here when no person matched.
-                var risikopruefung = this.SucheErstelleRisikopruefungFuerVP(vpAlsPerson);
+                var risikopruefung = SucheErstelleRisikopruefungFuerVP(vpAlsPerson);
 
                 if (gliederungVp != null)
                 {
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // Person lookup happens only when LV100_821 is missing from the navigation;
                 // otherwise nothing is changed.
                 var gliederungVp = this.LiefereVPundFormulareFuerVP(_vpname, out vpAlsPerson);
-                var risikopruefung = this.SucheErstelleRisikopruefungFuerVP(vpAlsPerson);
+                var risikopruefung = SucheErstelleRisikopruefungFuerVP(vpAlsPerson);
 
                 if (gliederungVp != null)
                 {
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             // Returns the first complex of the person's risk check whose Bezeichnung contains
             // "Anlagen", or null when there is none.
-            return this.SucheErstelleRisikopruefungFuerVP(_vp).FirstOrDefault(_r => _r.Bezeichnung != null && _r.Bezeichnung.Contains("Anlagen"));
+            return SucheErstelleRisikopruefungFuerVP(_vp).FirstOrDefault(_r => _r.Bezeichnung != null && _r.Bezeichnung.Contains("Anlagen"));
 
         }
 
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             BT_Person Person = null;
             var gliederungVp = this.LiefereVPundFormulareFuerVP(_vpname, out Person);
             //cachen der Risikoprüfung
-            var risikopruefung = this.SucheErstelleRisikopruefungFuerVP(Person);
+            var risikopruefung = SucheErstelleRisikopruefungFuerVP(Person);
             if (gliederungVp != null)
             {
                 // The clone is filtered while the original is being enumerated; removing from the

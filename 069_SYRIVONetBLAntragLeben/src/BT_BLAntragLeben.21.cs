@@ -98,12 +98,12 @@ namespace SYRIVO.Net.BL.AntragLeben
                     if (_inhaus)
                     {
                         xml =
-                        new StringReader(CompassWs.Core.ResourceCompass.Einstieg_VorabanfrageInhausWS);
+                        new StringReader(ResourceCompass.Einstieg_VorabanfrageInhausWS);
                     }
                     else
                     {
                         xml =
-                        new StringReader(CompassWs.Core.ResourceCompass.Einstieg_VorabanfrageWS);
+                        new StringReader(ResourceCompass.Einstieg_VorabanfrageWS);
                     }
 
                     // The resource text is re-encoded as UTF-8 bytes because AngebotOeffnen reads
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             // The lock from an earlier failed run is removed before the questions
                             // are asked again.
                             LoescheSperrenFlag(tempFragenKomplexe);
-                            string _buttonName = person.NamensString();
+                            string _buttonName = person.NamensString(false);
                             // The label is replaced by the 1-based position, for example "1. VP"
                             // for the first person.
                             _buttonName = (_vpID + 1) + ". VP";

@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     subId = _subID;
                 }
 
-                falldaten = ((ICompassTransportLayer)new CompassWsTransportLayer(zendelioToken)).HoleFalldatenMitId(base.Antrag.Antragsnummer, subId);
+                falldaten = ((ICompassTransportLayer)new CompassWsTransportLayer(nvgToken)).HoleFalldatenMitId(base.Antrag.Antragsnummer, subId);
                 response response = SendeFalldaten(wsThomasDaten, falldaten, false, false, false, true);
 
                 //Es gibt mehre Tarife (RT20, RT20Premium, RT21) dann immer den mit der höchsten id holen

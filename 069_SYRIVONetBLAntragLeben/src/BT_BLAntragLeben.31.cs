@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // in it.
                 if (String.IsNullOrEmpty(SucheScreenInNavigationsItems(_screen.navigation.item, "9029", true, _vpName)))
                 {
-                    LoeschtGliderungspunktAusRisikopruefung(risikopruefung, DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung, "Zweck");
+                    LoeschtGliderungspunktAusRisikopruefung(risikopruefung, DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung, "Zweck");
                 }
             }
             else
@@ -116,13 +116,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                 decimal dvs = ep.GetVersicherungssummeOderLeistungWert(DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme);
                 if (dvs == 0)
                 {
-                    dvs = ep.GetVersicherungssummeOderLeistungWert(DM.Nvg.Allgemein.BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
+                    dvs = ep.GetVersicherungssummeOderLeistungWert(DM.Zendelio.Allgemein.BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme);
                 }
                 // The section is kept only for 250000 to 500000 inclusive. For example, 300000
                 // keeps it, while 200000 or 600000 removes it.
                 if (dvs < 250000 || dvs > 500000)
                 {
-                    LoeschtGliderungspunktAusRisikopruefung(risikopruefung, DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung, "Zweck");
+                    LoeschtGliderungspunktAusRisikopruefung(risikopruefung, DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung, "Zweck");
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             {
                 return false;
             }
-            if (!rp.Any(_ris => _ris.Fragenkomplex != null && _ris.Fragenkomplex.Any(_f => _f.ArtID == DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Einkommen)))
+            if (!rp.Any(_ris => _ris.Fragenkomplex != null && _ris.Fragenkomplex.Any(_f => _f.ArtID == DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Einkommen)))
             {
                 return false;
             }
@@ -165,15 +165,15 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                 if (String.IsNullOrEmpty(SucheScreenInNavigationsItems(_screen.navigation.item, id, true, _vpName)))
                 {
-                    if (SucheEinfacheFrageMitContains(risikopruefung.Fragenkomplex, "27", "_135", false) is DM.Nvg.Allgemein.BT_FrageZahlMitEinheit)
+                    if (SucheEinfacheFrageMitContains(risikopruefung.Fragenkomplex, "27", "_135", false) is DM.Zendelio.Allgemein.BT_FrageZahlMitEinheit)
                     {
                         return true;
                     }
-                    if (SucheEinfacheFrageMitContains(risikopruefung.Fragenkomplex, "27", "_160", false) is DM.Nvg.Allgemein.BT_FrageZahlMitEinheit)
+                    if (SucheEinfacheFrageMitContains(risikopruefung.Fragenkomplex, "27", "_160", false) is DM.Zendelio.Allgemein.BT_FrageZahlMitEinheit)
                     {
                         return true;
                     }
-                    if (SucheEinfacheFrageMitContains(risikopruefung.Fragenkomplex, "27", "_171", false) is DM.Nvg.Allgemein.BT_FrageZahlMitEinheit)
+                    if (SucheEinfacheFrageMitContains(risikopruefung.Fragenkomplex, "27", "_171", false) is DM.Zendelio.Allgemein.BT_FrageZahlMitEinheit)
                     {
                         return true;
                     }
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             {
                 return;
             }
-            var rFragenkomplex = risikopruefung.Fragenkomplex.FirstOrDefault(_f => _f.ArtID == DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige);
+            var rFragenkomplex = risikopruefung.Fragenkomplex.FirstOrDefault(_f => _f.ArtID == DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige);
             if (rFragenkomplex == null)
             {
                 return;
@@ -226,7 +226,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 return;
             }
             // Bezeichnung is assumed non-null on Sonstige blocks.
-            var rFragenkomplex = risikopruefung.Fragenkomplex.FirstOrDefault(_f => _f.ArtID == DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung.Contains("Anlagen"));
+            var rFragenkomplex = risikopruefung.Fragenkomplex.FirstOrDefault(_f => _f.ArtID == DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung.Contains("Anlagen"));
             if (rFragenkomplex == null)
             {
                 return;
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // also dropped.
             if (rFragenkomplex.Element.Count == 0)
             {
-                risikopruefung.Fragenkomplex.RemoveAll(_f => _f.ArtID == DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung.Contains("Anlagen"));
+                risikopruefung.Fragenkomplex.RemoveAll(_f => _f.ArtID == DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Sonstige && _f.Bezeichnung.Contains("Anlagen"));
             }
         }
         #endregion
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     _risikopruefung.Remove(fragenkomplex);
                 }
             }
-            fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Ausland);
+            fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Ausland);
             if (fragenkomplex != null)
             {
                 if (fragenkomplex.Element.Count == 0)
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             }
             
             // Risikopruefung Fragenblock Versicherung
-            fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung);
+            fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung);
             if (fragenkomplex != null)
             {
                 if (fragenkomplex.Element.Count == 0)
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     _risikopruefung.Remove(fragenkomplex);
                     // A second empty Versicherung block is looked for and removed once more, so at
                     // most two are handled per call.
-                    fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung);
+                    fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Versicherung);
                     if (fragenkomplex != null)
                     {
                         if (fragenkomplex.Element.Count == 0)
@@ -403,7 +403,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 }
             }
             // Risikopruefung Fragenblock Einkommen
-            fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Nvg.Leben.BT_EnumFragenkomplexArtErweitert.Einkommen);
+            fragenkomplex = SucheFragenkomplex(_risikopruefung, DM.Zendelio.Leben.BT_EnumFragenkomplexArtErweitert.Einkommen);
             if (fragenkomplex != null)
             {
                 if (fragenkomplex.Element.Count == 0)

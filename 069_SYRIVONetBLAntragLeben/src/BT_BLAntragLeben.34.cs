@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             // Only relevant when a document request carries the GN_056 page ID in its DokumentID.
             if (this.Antrag.Dokumentanforderung.Any(
-                _dok => _dok.DokumentID.Contains(SeitenID.GN_056.ToString()))
+                _dok => _dok.DokumentID.Contains(BT_Enumerationen.SeitenID.GN_056.ToString()))
                     )
             {
                 // Requires a subsidised pension with at least one child in its subsidy data.

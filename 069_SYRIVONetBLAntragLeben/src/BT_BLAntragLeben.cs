@@ -89,8 +89,8 @@ namespace SYRIVO.Net.BL.AntragLeben
             if (_einfacheFrage == null)
                 return;
 
-            BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, _einfacheFrage.FachlicheID, _einfacheFrage.TechnischeID, out TailorElement,
-                                      out IndexInTailorliste, out PositionInListe);
+            BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, _einfacheFrage.FachlicheID, _einfacheFrage.TechnischeID, ref TailorElement,
+                                      ref IndexInTailorliste, ref PositionInListe);
 
             BT_FrageWerteliste frageD = new BT_FrageWerteliste
             {

@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Keeps elements with no insured person and elements belonging to this person,
                     // so elements of the other VP are not sent.
                     IEnumerable<SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt> bT_Elementarproduct =
-                        produkt.Elementarprodukt.Where(_e => _e.VersichertePerson == null || _person == null || (_e.VersichertePerson != null && _person != null && _e.VersichertePerson.PartnerID == _person.PartnerID));
+                        produkt.Elementarprodukt.Where(_e => (_e as BT_Elementarprodukt)?.VersichertePerson == null || _person == null || ((_e as BT_Elementarprodukt).VersichertePerson != null && _person != null && (_e as BT_Elementarprodukt).VersichertePerson.PartnerID == _person.PartnerID));
                     CaseAttribute caseAttributes = null;
                     CaseAttribute caseAttributeBasis = null;
                     bool hatBiene = false;

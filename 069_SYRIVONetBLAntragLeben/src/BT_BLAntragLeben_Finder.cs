@@ -357,17 +357,17 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // The stored case is reused when it is present and deserializes; otherwise a fresh
                 // case is built. _idCounter starts at 10 in both paths and is carried by reference
                 // through every later step so that IDs keep rising across all insured persons.
-                if (string.IsNullOrEmpty(compassDaten.technischeDaten) || !BT_Antragspruefung.Deserialize(KonvertBase64ByteZuString(compassDaten.technischeDaten), out _compassFall))
+                if (string.IsNullOrEmpty(compassDaten.technischeDaten) || !Case.Deserialize(KonvertBase64ByteZuString(compassDaten.technischeDaten), out _compassFall))
                 {
-                    _compassFall = erstelleCompassFall();
-                    ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot);
+                    _compassFall = erstelleCompassFall(false, false, false, false, false);
+                    ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot, false);
                 }
 
                 // ErgaenzeRisikodaten is called a second time here even when the case was just
                 // created above; only its result decides whether the per-person processing runs.
                 // On false, each person's question sets are locked and the method ends without
                 // serializing the case.
-                if (!ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot))
+                if (!ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot, false))
                 {
                     foreach (BT_Person _person in versPersList)
                     {
@@ -407,7 +407,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                             ref _compassFall,
                             ref _allgemeinVerarbeitet,
                             _vpName,
-                            ref _idCounter
+                            ref _idCounter,
+                            true
                         );
 
                     Boolean _besondereMerkmaleVermerken = false;

@@ -1430,7 +1430,7 @@ namespace SYRIVO.Net.BL.AntragLeben
               {
                 foreach(var addedByPosRequestObj in addedByPosRequest)
                 {
-                    if (EntityBase<CaseObject>.Deserialize(addedByPosRequestObj.Wert, ref hinzugefuegtesObjekt, ref objektFehler))
+                    if (EntityBase<CaseObject>.Deserialize(addedByPosRequestObj.Wert, out hinzugefuegtesObjekt, out objektFehler))
                     {
                         // The engine expects diagnosis (type 8) and sport (type 26) as attributes
                         // 115 and 163, so the key attribute is moved into a CaseAttribute and
@@ -1477,7 +1477,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 {
                     foreach(var relationAddedByPosRequestObj in relationAddedByPosRequest)
                     {
-                        if (EntityBase<CaseObjectRelation>.Deserialize(relationAddedByPosRequestObj.Wert, ref hinzugefuegteRelation, ref relationFehler))
+                        if (EntityBase<CaseObjectRelation>.Deserialize(relationAddedByPosRequestObj.Wert, out hinzugefuegteRelation, out relationFehler))
                         {
                             _sourceCase.Items.Add(hinzugefuegteRelation);
                         }

@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 						
 						int i2 = 0;
 						BT_Person versichertePerson = null;
-						BT_Fragenkomplex fragenkomplex = LiefereVPundFormulareFuerVP(_vpName, ref versichertePerson);
+						BT_Fragenkomplex fragenkomplex = LiefereVPundFormulareFuerVP(_vpName, out versichertePerson);
 
 						foreach (item itemPraemie in praemienInfoItems)
 						{

@@ -181,6 +181,8 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
         public static string L_ZuzahlungenGroesser20000 = "L_ZuzahlungenGroesser20000";
 
         public static string L_AntragsbegleitscheinTelviVia = "L_AntragsbegleitscheinTelviVia";
+
+        public static string L_AntragsbegleitscheinFGFinanz = "L_AntragsbegleitscheinFGFinanz";
         public static string L_Rollstuhlklausel = "L_Rollstuhlklausel";
 
         /// <summary>

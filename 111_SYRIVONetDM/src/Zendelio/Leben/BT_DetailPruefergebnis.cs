@@ -159,6 +159,16 @@ namespace SYRIVO.Net.DM.Zendelio.Leben{
 		}
 		
 		/// <summary>
+		/// Reason of this detail: the reason of its referral, otherwise that of its condition. Not
+		/// serialized; it is read from the parts that are.
+		/// </summary>
+		public string Grund {
+			get {
+				return this.Weiterleitung != null ? this.Weiterleitung.Grund : (this.Kondition != null ? this.Kondition.Grund : null);
+			}
+		}
+		
+		/// <summary>
 		/// Goes through the property setters, so the test ID "Test" must pass the same ID check as
 		/// caller input or construction with true would throw.
 		/// </summary>

@@ -38,6 +38,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         public static BT_EnumKonditionErweitert Starter { get { return new BT_EnumKonditionErweitert {  Wert = BT_STE_KonditionErweitert.Starter, EnumTyp = typeof(BT_STE_KonditionErweitert) }; } }
         public static BT_EnumKonditionErweitert Gesamtnachlass { get { return new BT_EnumKonditionErweitert {  Wert = BT_STE_KonditionErweitert.Gesamtnachlass, EnumTyp = typeof(BT_STE_KonditionErweitert) }; } }
         public static BT_EnumKonditionErweitert Provisionsverzicht { get { return new BT_EnumKonditionErweitert {  Wert = BT_STE_KonditionErweitert.Provisionsverzicht, EnumTyp = typeof(BT_STE_KonditionErweitert) }; } }
+        public static BT_EnumKonditionErweitert BUZZuschlagAntragsfragen { get { return new BT_EnumKonditionErweitert {  Wert = BT_STE_KonditionErweitert.BUZZuschlagAntragsfragen, EnumTyp = typeof(BT_STE_KonditionErweitert) }; } }
 
         /// <summary>
         /// Maps a name string to its item by comparing against Wert.ToString(), so the match is
@@ -63,6 +64,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
             else if (enumItem == Starter.Wert.ToString()) return Starter;
             else if (enumItem == Gesamtnachlass.Wert.ToString()) return Gesamtnachlass;
             else if (enumItem == Provisionsverzicht.Wert.ToString()) return Provisionsverzicht;
+            else if (enumItem == BUZZuschlagAntragsfragen.Wert.ToString()) return BUZZuschlagAntragsfragen;
             else return BT_EnumKonditionBasis.GetEnumItem(enumItem);
         }
     }

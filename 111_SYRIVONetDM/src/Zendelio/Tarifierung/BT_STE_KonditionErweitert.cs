@@ -59,6 +59,8 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Gesamtnachlass,
 
         [EnumMember(Value = "Provisionsverzicht")]
-        Provisionsverzicht
+        Provisionsverzicht,
+        [EnumMember(Value = "BUZZuschlagAntragsfragen")]
+        BUZZuschlagAntragsfragen
     }
 }
