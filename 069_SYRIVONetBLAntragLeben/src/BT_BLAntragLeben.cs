@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                           null, meldung);
 
                 BT_Exception ex = new BT_Exception(severity2Exception);
-                Log4BT.Fehler(BT_LogBereich.Letztes_Recht, ex, severity2Exception, BT_AllgemeineFunktionen.GetMemoryStream(this.TAA));
+                Log4BT.Fehler(BT_LogBereich.Letztes_Recht, ex, severity2Exception.Text, BT_AllgemeineFunktionen.GetMemoryStream(this.TAA));
 
                 throw ex;
             }
