@@ -549,6 +549,7 @@ namespace SYRIVO.Net.BL.Basis
             VvgDeckblattAblehnungswiderrufEntschaedigungswiderruf,
             VvgDeckblattAblehnungswiderrufEntschaedigungswiderrufE,
             VvgInhaltsverzeichnisLV,
+            GN_056,
         }
 
         public enum Sparte

@@ -5,26 +5,17 @@ namespace SYRIVO.Net.BL.AntragLeben
     using System.ServiceModel;
     using System.Collections.Generic;
     using System.Linq;
-    using SYRIVO.Net.BL.Mapper.CompassToBiPRO.Common;
-    using SYRIVO.Net.BL.Mapper.CompassToBiPRO.Leben;
     using SYRIVO.Net.BL.Antrag;
-    using SYRIVO.Net.BL.Antrag.Idless;
     using SYRIVO.Helper.Common;
     using DM.Bipro.Allgemein;
     using DM.Bipro.Partner;
-    using DM.Bipro.Vertrag.Leben;
-    using DM.Bipro.Vertrag.Leben.Risikopruefung;
     using SYRIVO.Net.BL.Compass;           
     using SYRIVO.Net.Global;
     using Global.Meldung;
     using DM.Bipro.Leben;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.BL.Antrag.Fragenkomplexe;
-    using SYRIVO.Net.BL.Antrag.Fragenkomplexe.Basis;
-    using SYRIVO.Net.BL.Antrag.Fragenkomplexe.Leben;
     using SYRIVO.Net.DM.Zendelio.Sach;
-    using SYRIVO.Net.BL.LebenBasis.Allgemein.Antragspruefung.Basis;
     #endregion using
 
     public partial class BT_BLAntragLeben : BT_BLAntrag, IDisposable
@@ -83,17 +74,17 @@ namespace SYRIVO.Net.BL.AntragLeben
                                     // The first relation of the matching type in the whole case is
                                     // taken, not one linked to this entry; with several persons of
                                     // that relation type, the first one always wins.
-                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).RelationTypeId == ((int)CaseObjectRelationTypeId.Vertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
+                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).TypeId == ((int)CaseObjectRelationTypeId.Vertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
                                 }
                                 else if (ErgaenzungCaseObject.TypeId == "26")
                                 {
                                     caseAttribute = ErgaenzungCaseObject.CaseAttribute.Where(_ca => _ca.TypeId == "163").FirstOrDefault();
-                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).RelationTypeId == ((int)CaseObjectRelationTypeId.Vertragsnehmer).ToString()).FirstOrDefault() as CaseObjectRelation;
+                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).TypeId == ((int)CaseObjectRelationTypeId.Vertragsnehmer).ToString()).FirstOrDefault() as CaseObjectRelation;
                                 }
                                 else if (ErgaenzungCaseObject.TypeId == "31")
                                 {
                                     caseAttribute = ErgaenzungCaseObject.CaseAttribute.Where(_ca => _ca.TypeId == "45").FirstOrDefault();
-                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).RelationTypeId == ((int)CaseObjectRelationTypeId.Risikovertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
+                                    relation = sourceCase.Items.Where(_i => _i is CaseObjectRelation && (_i as CaseObjectRelation).TypeId == ((int)CaseObjectRelationTypeId.Risikovertragsperson).ToString()).FirstOrDefault() as CaseObjectRelation;
                                 }
                                 // cObjectId stays empty when the attribute, its values or a
                                 // DBRefValue is missing; the first answer search then runs with an
@@ -172,7 +163,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                                                     // Short-circuit order matters: item2 is only read
                                                                     // when Deserialize reported success; a failed
                                                                     // deserialize just skips that question.
-                                                                    if (EntityBase<CaseObject>.Deserialize(frage.LiefereTechnischeInfo("AddedByPosRequest").Wert, ref item2, ref _e) && item2.Id == _posRequest.RelatedCaseObject)
+                                                                    if (EntityBase<CaseObject>.Deserialize(frage.LiefereTechnischeInfo("AddedByPosRequest").Wert, out item2, out _e) && item2.Id == _posRequest.RelatedCaseObject)
                                                                     {
                                                                         _antwortFrage = frage;
                                                                         break;

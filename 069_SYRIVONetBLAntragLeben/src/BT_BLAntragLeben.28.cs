@@ -9,18 +9,10 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Data;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Compass;
-using SYRIVO.Net.DM.Zendelio.Admin;
-using SYRIVO.Net.DM.Zendelio.BiproWS;
-using SYRIVO.Net.DM.Error;
-using SYRIVO.Net.DM.Routing;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Session;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Zendelio.Destatis;
 
-using Compass_WS.InZahlung;
 
-using Helpers;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
@@ -431,18 +423,18 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                         else if (_pruefergebnis.DetailPruefergebnis.Where(_detail => _detail.Kondition != null).Any())
                         {
-                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.mitErschwernis;
+                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
                             foreach (BT_DetailPruefergebnis _detaildkfz in _pruefergebnis.DetailPruefergebnis.Where(_detail => _detail.Kondition != null))
                             {
-                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.mitErschwernis;
+                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
                             }
                         }
                         else
                         {
-                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.vollAkz;
+                            _pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.Normal;
                             foreach (BT_DetailPruefergebnis _detaildkfz in _pruefergebnis.DetailPruefergebnis)
                             {
-                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.mitErschwernis;
+                                _detaildkfz.TarifergebnisArtID = BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag;
                             }
                         }
                     }

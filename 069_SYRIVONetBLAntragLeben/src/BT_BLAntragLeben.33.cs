@@ -4,14 +4,11 @@ using System.Linq;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.Compass;
-using CompassWs.BL;
-using CompassWs.Core;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vertrieb;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -24,9 +21,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using System.Threading;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Helper.Common.Hilfe;
-using SYRIVO.Net.DM.Bipro.Produkt;
-
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
@@ -103,11 +98,11 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     if (_vorabanfrage | _voranfrageMakler)
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                     }
                     else
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                     }                    
                 }
                 // Forms-only mode stops here with an empty result and does not contact the
@@ -453,7 +448,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             assess1.loggingArea = loggingArea;
             // Case data is not checked by the service, so structural errors in the case surface
             // only when the response is evaluated.
-            assess1.checkCaseData = assessCheckCaseData.No;
+            assess1.checkCaseData = assessCheckCaseData.NoCheck;
             caseSourceReference caseSourceReference1 = new caseSourceReference();
             directCaseReference directCaseReference1 = new directCaseReference();
             resultDestinationReference resultDestinationReference1 = new resultDestinationReference();
@@ -485,7 +480,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             }
             catch (Exception ex)
             {
-                BT_Exception btex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, (BT_ST_Meldung?)null, ex.Message), null);
+                BT_Exception btex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (BT_ST_Meldung?)null, ex.Message), null);
                 // alle Fehler müssen protokolliert werden
                 Log4BT.Fehler((BT_LogBereich)BT_LogBereich.Compass, btex, ex.Message);
                 if (compassWebservice != null) { compassWebservice.schliesseVerbindung(); compassWebservice = null; }
@@ -502,11 +497,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                     }
                     if (_vorabanfrage | _voranfrageMakler)
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                     }
                     else
                     {
-                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                        antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                     }
                 }
                 FehlerAusRisikoprüfung = "Technischer Fehler: Ergebnisdaten konnten nicht ausgewertet werden - Deserialisierung";
@@ -529,11 +524,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                 pruefergebnis.PruefungGD = false;
                 if (_vorabanfrage | _voranfrageMakler)
                 {
-                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                 }
                 else
                 { 
-                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                    pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                 }
                 // Only return codes "0" and "1" count as a usable answer, and "1" additionally
                 // carries a warning. Any other code records a failed automatic check but still
@@ -636,11 +631,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                                             }
                                             if (_vorabanfrage | _voranfrageMakler)
                                             {
-                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                                             }
                                             else
                                             {
-                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                                                antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                                             }
                                         }
                                         FehlerAusRisikoprüfung = "Technischer Fehler: Ergebnisdaten konnten nicht ausgewertet werden - AuswertungRisikoObjekte";
@@ -681,11 +676,11 @@ namespace SYRIVO.Net.BL.AntragLeben
                         }
                         if (_vorabanfrage | _voranfrageMakler)
                         {
-                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Vorabanfrage;
+                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Voranfrage;
                         }
                         else
                         {
-                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Gesamtrisiko;
+                            antragspruefung.Pruefergebnis.ArtRisikopruefung = BT_ST_ArtRisikopruefung.Antrag;
                         }
                     }
                     // A rejected return code is not reported as an error to the caller. The

@@ -9,10 +9,11 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
-    public class BT_BLAntragLeben : BT_BLAntrag, System.IDisposable
+    public partial class BT_BLAntragLeben : BT_BLAntrag, System.IDisposable
     {
         /// <summary>
         /// Resolves a nationality to catalogue name, id and key. A null or undefined country keeps
@@ -24,10 +25,10 @@ namespace SYRIVO.Net.BL.AntragLeben
             _dbRefId = "0";
             _dbRefIdKey = "D";
 
-            if (_land != null && _land != BT_ST_Laenderkennzeichen.Undefiniert)
+            if (_land != null && _land != BT_ST_Laenderkennzeichen.Unbekannt_999)
             {
                 string sStaat = BT_EnumToString.Staatsangehoerigkeit(_land);
-                List<candidate> StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Staatsangehoerigkeit, sStaat);
+                List<candidate> StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Land_DB, sStaat);
 
                 // With several hits, the exact text match is preferred. Otherwise the first hit is
                 // taken, so the result depends on the order the search returns.
@@ -54,7 +55,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         // With exactly one hit whose text differs from the searched name, the
                         // search is repeated with only the first four characters of that name, and
                         // the result is again matched by exact text.
-                        StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Staatsangehoerigkeit, sStaat.Substring(0, 4));
+                        StaatsangehoerigkeitsNamen = RufeCompassSuche(Wissensdatenbank.Land_DB, sStaat.Substring(0, 4));
                         if (StaatsangehoerigkeitsNamen.Any(s => s.text == sStaat))
                         {
                             setLand(StaatsangehoerigkeitsNamen.FirstOrDefault(s => s.text == sStaat), out _dbRefName, out _dbRefId, out _dbRefIdKey);
@@ -165,7 +166,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                     // For German nationality, or none, the catalogue lookup is skipped. The other
                     // nationality is used if present, otherwise Deutschland.
-                    if (person.Staatsangehoerigkeit != null && person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.D)
+                    if (person.Staatsangehoerigkeit != null && person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.Deutschland_D)
                     {
                         StaatsangehoerigkeitDb(person.Staatsangehoerigkeit, out cmpName, out cmpId, out cmpIdKey);
                         VN.CaseAttribute.Add(new CaseAttribute("Nationalität", "61", "2", cmpName, cmpId, cmpIdKey));

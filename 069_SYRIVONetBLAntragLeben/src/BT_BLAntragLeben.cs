@@ -13,7 +13,7 @@ using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
-    public class BT_BLAntragLeben : BT_BLAntrag, IDisposable
+    public partial class BT_BLAntragLeben : BT_BLAntrag, IDisposable
     {
         private bool ersterAufruf;
         private string compassSessionKey;
@@ -89,8 +89,8 @@ namespace SYRIVO.Net.BL.AntragLeben
             if (_einfacheFrage == null)
                 return;
 
-            BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, _einfacheFrage.FachlicheID, _einfacheFrage.TechnischeID, out TailorElement,
-                                      out IndexInTailorliste, out PositionInListe);
+            BT_BLAntrag.SucheElementListeMitEinfacherFrage(_elemente, _einfacheFrage.FachlicheID, _einfacheFrage.TechnischeID, ref TailorElement,
+                                      ref IndexInTailorliste, ref PositionInListe);
 
             BT_FrageWerteliste frageD = new BT_FrageWerteliste
             {
@@ -254,11 +254,11 @@ namespace SYRIVO.Net.BL.AntragLeben
             {
                 String meldung = "Compass-Antwort konnte nicht deserialisiert werden!" + Environment.NewLine;
 
-                IBT_Meldung severity2Exception = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Schwerer_Fehler,
+                IBT_Meldung severity2Exception = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler,
                                                                           null, meldung);
 
                 BT_Exception ex = new BT_Exception(severity2Exception);
-                Log4BT.Fehler(BT_LogBereich.Letztes_Recht, ex, severity2Exception, BT_AllgemeineFunktionen.GetMemoryStream(this.TAA));
+                Log4BT.Fehler(BT_LogBereich.Letztes_Recht, ex, severity2Exception.Text, BT_AllgemeineFunktionen.GetMemoryStream(this.TAA));
 
                 throw ex;
             }

@@ -8,9 +8,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.Global.Daten;
-using SYRIVO.Net.Global.Daten.AntragOptions;
-using SYRIVO.Net.Global.Daten.Prozesse;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -94,7 +91,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // The nationality is only looked up for non-German citizens. Otherwise a secondary
             // nationality is used, and Germany is only sent as a default for a preliminary
             // enquiry.
-            if (_person.Staatsangehoerigkeit != null && (BT_ST_Laenderkennzeichen.Deutschland) != _person.Staatsangehoerigkeit)
+            if (_person.Staatsangehoerigkeit != null && (BT_ST_Laenderkennzeichen.Deutschland_D) != _person.Staatsangehoerigkeit)
             {
                 string staatsangehoerigkeiCompAbbr, staatsangehoerigkeiCompKey, staatsangehoerigkeiBasisAbbr;
                 StaatsangehoerigkeitDb(_person.Staatsangehoerigkeit, out staatsangehoerigkeiCompAbbr, out staatsangehoerigkeiCompKey ,out staatsangehoerigkeiBasisAbbr);
@@ -206,7 +203,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Keeps elements with no insured person and elements belonging to this person,
                     // so elements of the other VP are not sent.
                     IEnumerable<SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt> bT_Elementarproduct =
-                        produkt.Elementarprodukt.Where(_e => _e.VersichertePerson == null || _person == null || (_e.VersichertePerson != null && _person != null && _e.VersichertePerson.PartnerID == _person.PartnerID));
+                        produkt.Elementarprodukt.Where(_e => (_e as BT_Elementarprodukt)?.VersichertePerson == null || _person == null || ((_e as BT_Elementarprodukt).VersichertePerson != null && _person != null && (_e as BT_Elementarprodukt).VersichertePerson.PartnerID == _person.PartnerID));
                     CaseAttribute caseAttributes = null;
                     CaseAttribute caseAttributeBasis = null;
                     bool hatBiene = false;
@@ -244,7 +241,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     {
                         //Zieldynamik
                         BT_TodesfallAbsicherung absicherung = new BT_TodesfallAbsicherung();
-                        absicherung.Produktgruppe = BT_ST_Produktgruppe.Leben;
+                        absicherung.Produktgruppe = BT_ST_Produktgruppe.Todesfallversicherung;
                         absicherung.Bezeichnung = produkt.GetHauptVersicherung().Bezeichnung;
                         absicherung.VersichertePerson = new BT_VersichertePerson();
                         absicherung.VersichertePerson.PartnerID = _person.PartnerID;
@@ -258,15 +255,15 @@ namespace SYRIVO.Net.BL.AntragLeben
                         beitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                         beitrag.Betrag = BUZzusatz;
                         beitrag.Dauer = absicherung.Dauer;
-                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.halbjaehrlich;
+                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                         absicherung.Beitrag.Add(beitrag);
 
                         BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung();
                         vsol.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme;
                         vsol.Wert = zielZusatz;
-                        vsol.Werteinheit = BT_ST_Werteinheit.EUR;
+                        vsol.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                         vsol.Dauer = absicherung.Dauer;
-                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.einmalig;
+                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
                         // caseAttributes and caseAttributeBasis were filled by ref in the tariff
                         // loop above. The edits go to clones, so the entry is labelled
                         // "Risikoversicherung" / "Einzelleben" without touching the attributes
@@ -300,7 +297,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             caseAttributes = null;
                             caseAttributeBasis = null;
                             BT_ArbeitskraftAbsicherung absicherung = new BT_ArbeitskraftAbsicherung();
-                            absicherung.Produktgruppe = BT_ST_Produktgruppe.BU;
+                            absicherung.Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung;
                             absicherung.Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente;
                             absicherung.Bezeichnung = "BU-Option ";
                             absicherung.VersichertePerson = new BT_VersichertePerson();
@@ -315,15 +312,15 @@ namespace SYRIVO.Net.BL.AntragLeben
                             beitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                             beitrag.Betrag = 0;
                             beitrag.Dauer = absicherung.Dauer;
-                            beitrag.Zahlungsweise = BT_ST_Zahlungsweise.halbjaehrlich;
+                            beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                             absicherung.Beitrag.Add(beitrag);
 
                             BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung();
                             vsol.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
                             vsol.Wert = rente;
-                            vsol.Werteinheit = BT_ST_Werteinheit.EUR;
+                            vsol.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                             vsol.Dauer = absicherung.Dauer;
-                            vsol.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
+                            vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                             absicherung.VersicherungssummeOderLeistung.Add(vsol);
                             _objects.AddRange(TarifangabeFactory(antragsID, attrNode.Id, nr + p, _source, vpLebensalter, absicherung, true,
                                 ref caseAttributes, ref caseAttributeBasis, false));
@@ -339,7 +336,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                         caseAttributes = null;
                         caseAttributeBasis = null;
                         BT_ArbeitskraftAbsicherung absicherung = new BT_ArbeitskraftAbsicherung();
-                        absicherung.Produktgruppe = BT_ST_Produktgruppe.BU;
+                        absicherung.Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung;
                         absicherung.Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente;
                         // Without NES the label comes from the health product: TG6 takes
                         // precedence over TS6.
@@ -356,15 +353,15 @@ namespace SYRIVO.Net.BL.AntragLeben
                         beitrag.ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                         beitrag.Betrag = 0;
                         beitrag.Dauer = absicherung.Dauer;
-                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.halbjaehrlich;
+                        beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                         absicherung.Beitrag.Add(beitrag);
 
                         BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung();
                         vsol.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
                         vsol.Wert = rente2SauKG;
-                        vsol.Werteinheit = BT_ST_Werteinheit.EUR;
+                        vsol.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                         vsol.Dauer = absicherung.Dauer;
-                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
+                        vsol.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                         absicherung.VersicherungssummeOderLeistung.Add(vsol);
                         _objects.AddRange(TarifangabeFactory(antragsID, attrNode.Id, nr + p, _source, vpLebensalter, absicherung, false,
                             ref caseAttributes, ref caseAttributeBasis, false));
@@ -400,7 +397,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             _dbRefIdKey="D";
             if (_land != null && !_land.Contains("Deutschland"))
             {
-                List<candidate> candidates = RufeCompassSuche(Wissensdatenbank.tblckompassID, _land.ToString());
+                List<candidate> candidates = RufeCompassSuche(Wissensdatenbank.Land_DB, _land.ToString());
                 if (candidates != null && candidates.Count > 0 && candidates[0].text == _land)
                 {
                     setLand(candidates[0], out _dbRefName, out _dbRefId, out _dbRefIdKey);

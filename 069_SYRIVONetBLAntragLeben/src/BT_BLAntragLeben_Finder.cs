@@ -3,30 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.Global.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Zendelio.Basis;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global.Konfiguration;
-using SYRIVO.Net.DM.Zendelio.Leben.Vertrieb;
-using SYRIVO.Net.DM.Zendelio.Leben.Versicherung;
-using SYRIVO.Net.DM.Bipro.Antrag.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Antrag.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.CodesKommunikationEntitaeten;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Finanz;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
@@ -141,7 +132,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             try
             {
                 ICompassTransportLayer wsTransportLayer = new CompassWsTransportLayer(nvgToken);
-                return wsTransportLayer.Risikopruefung(_dcr, _compassLoggingArea, assessCheckCaseData.NO);
+                return wsTransportLayer.Risikopruefung(_dcr, _compassLoggingArea, assessCheckCaseData.NoCheck);
             }
             catch (Exception _EX)
             {
@@ -366,17 +357,17 @@ namespace SYRIVO.Net.BL.AntragLeben
                 // The stored case is reused when it is present and deserializes; otherwise a fresh
                 // case is built. _idCounter starts at 10 in both paths and is carried by reference
                 // through every later step so that IDs keep rising across all insured persons.
-                if (string.IsNullOrEmpty(compassDaten.technischeDaten) || !BT_Antragspruefung.Deserialize(KonvertBase64ByteZuString(compassDaten.technischeDaten), out _compassFall))
+                if (string.IsNullOrEmpty(compassDaten.technischeDaten) || !Case.Deserialize(KonvertBase64ByteZuString(compassDaten.technischeDaten), out _compassFall))
                 {
-                    _compassFall = erstelleCompassFall();
-                    ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot);
+                    _compassFall = erstelleCompassFall(false, false, false, false, false);
+                    ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot, false);
                 }
 
                 // ErgaenzeRisikodaten is called a second time here even when the case was just
                 // created above; only its result decides whether the per-person processing runs.
                 // On false, each person's question sets are locked and the method ends without
                 // serializing the case.
-                if (!ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot))
+                if (!ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot, false))
                 {
                     foreach (BT_Person _person in versPersList)
                     {
@@ -416,7 +407,8 @@ namespace SYRIVO.Net.BL.AntragLeben
                             ref _compassFall,
                             ref _allgemeinVerarbeitet,
                             _vpName,
-                            ref _idCounter
+                            ref _idCounter,
+                            true
                         );
 
                     Boolean _besondereMerkmaleVermerken = false;
@@ -425,7 +417,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // Further risks and the stored case are updated only when FuelleRisiko
                     // returned no abort reason; locking, emptying and flag reset below run for
                     // every person.
-                    if (abbruchGrund == AbbruchGruende.Keine)
+                    if (abbruchGrund == AbbruchGruende.OK)
                     {
                         ErgaenzeRisikodaten(ref _compassFall, false, false, ref _idCounter, _equot, true);
 

@@ -7,13 +7,9 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.Compass;
 using System.Collections;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.DM.Bipro.Beziehung;
-using SYRIVO.Net.DM.Bipro.Produkt;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Sparte;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Antrag;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
@@ -335,7 +331,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 						
 						int i2 = 0;
 						BT_Person versichertePerson = null;
-						BT_Fragenkomplex fragenkomplex = LiefereVPundFormulareFuerVP(_vpName, ref versichertePerson);
+						BT_Fragenkomplex fragenkomplex = LiefereVPundFormulareFuerVP(_vpName, out versichertePerson);
 
 						foreach (item itemPraemie in praemienInfoItems)
 						{

@@ -49,6 +49,10 @@ namespace SYRIVO.Net.Global.Meldung
         LD_INTERN_FEHLER,
         [System.Runtime.Serialization.EnumMember(Value="KeinFehler")]
         KeinFehler,
+        [System.Runtime.Serialization.EnumMember(Value="Nvg")]
+        Nvg,
+        [System.Runtime.Serialization.EnumMember(Value="Vtr_Bearbeitungsstand")]
+        Vtr_Bearbeitungsstand,
     };
 
 }

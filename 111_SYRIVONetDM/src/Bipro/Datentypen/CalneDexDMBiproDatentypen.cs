@@ -766,6 +766,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         DE,
         [System.Runtime.Serialization.EnumMember(Value="L037")]
         L037,
+        [System.Runtime.Serialization.EnumMember(Value="EP_Staat_der_EU_oder_des_EWR")]
+        EP_Staat_der_EU_oder_des_EWR,
     }
     
     /// <summary>
