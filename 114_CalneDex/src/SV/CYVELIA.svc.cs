@@ -19,7 +19,6 @@ using ICSharpCode.SharpZipLib.BZip2;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel.Configuration;
 using System.Runtime.Serialization;
-using extended.System.ServiceModel.Web;
 using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
 using System.Net.Mail;

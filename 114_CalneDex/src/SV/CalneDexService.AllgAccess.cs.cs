@@ -7,8 +7,6 @@ using System.ServiceModel.Web;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Schnittstelle;
 using CalneDex.SV.h;
-using SYRIVO.Net.DM.Schnittstelle.ProxyDaten;
-using SYRIVO.Net.DM.Schnittstelle.ZitateFinden;
 using System.IO.Compression;
 using iTextSharp.text.pdf;
 using System.Security.Cryptography;
@@ -16,8 +14,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
 using System.Management;
-using BT.VirusScan.Client;
-using System.Configuration.Install;
 
 
 namespace CalneDex.SV

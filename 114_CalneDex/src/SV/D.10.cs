@@ -1,6 +1,5 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Service;
 using CalneDex.SV.h;
 using ICSharpCode.SharpZipLib.Zip;
 using System;

@@ -29,7 +29,7 @@ namespace CalneDex.SV
         {
             this.CompressResponseStream(dt != null ? dt.sid : null, null);
             DateTime tsStart = DateTime.Now;
-            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "aSTART(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : "");
+            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "aSTART(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             dynamic o = null;
             Guid storeID = Guid.Empty;
             CalneDex.SV.h.EiM ret = null;
@@ -44,7 +44,7 @@ namespace CalneDex.SV
                         store.ts = DateTime.Now;
                 }
 
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "a[1]SessionGet(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : ""); 
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "a[1]SessionGet(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : ""); 
             
             if (dt.tic != null && CalneDex.SV.h.StoreContainer.tokenCheck(Guid.Parse(dt.tic)) == true)   //damit keine fremden versuchen einzusteigen
             {
@@ -90,7 +90,7 @@ namespace CalneDex.SV
                     {
                         shit = a_WerteUpdate(dt, tsStart, ref o, ref storeID);
 
-                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "BigLOCK End(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.INFO), dt != null && dt.sid != null ? dt.sid : "");
+                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "BigLOCK End(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.info), dt != null && dt.sid != null ? dt.sid : "");
                     }
                     else
                     {
@@ -151,7 +151,7 @@ namespace CalneDex.SV
                             string[] spl = cuid.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
                             CalneDex.SV.h.StoreContainer.get(storeID).initDB(spl[0].Substring(5), spl[1]);
                         }
-                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "sidEmpty:" + (DateTime.Now - tsI).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : "");
+                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "sidEmpty:" + (DateTime.Now - tsI).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                     }
 
                     if (dt.sid != null && CalneDex.SV.h.StoreContainer.ContainsKey(storeID))
@@ -169,14 +169,14 @@ namespace CalneDex.SV
                                 CalneDex.SV.h.helper.doDB(x => { x.insert_T_Sta_Events("START", dt.bt); }, true);
                             }
                         }
-                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "newBLfromSess:" + (DateTime.Now - tsZ).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : ""); 
+                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "newBLfromSess:" + (DateTime.Now - tsZ).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : ""); 
                     }
 
                     if (o == null)   // init Haupttabelle nachdem o.bt==null festgestellt wurde  (rein weil a_HandleButton_RufeTab immer rein soll, muss im DevMode[CID][Code]^*gehen )
                     {
                         DateTime tsB;
                         a_newBL(dt, out o, storeID, out setUserDataNN, out tsB);
-                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "InitBL:" + (DateTime.Now - tsB).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : ""); 
+                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "InitBL:" + (DateTime.Now - tsB).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : ""); 
                     }
                         
 
@@ -275,7 +275,7 @@ namespace CalneDex.SV
                     a_Drucken(dt, o, storeID, ret);
                     a_BiproButton(dt, o, storeID, ret);
 
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "End ButtonHandling(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.INFO), dt != null && dt.sid != null ? dt.sid : "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "End ButtonHandling(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.info), dt != null && dt.sid != null ? dt.sid : "");
 
                     navigate(dt, ret, false, CalneDex.SV.h.StoreContainer.get(storeID));
 
@@ -318,7 +318,7 @@ namespace CalneDex.SV
                             }
                         }
 
-                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "a[1z]tokenEnd(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : ""); 
+                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "a[1z]tokenEnd(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : ""); 
                     }
                 }
             }
@@ -326,7 +326,7 @@ namespace CalneDex.SV
             {
                 if (dt.tic == null && dt.bt == null)
                 {
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "a[2]initCall(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : ""); 
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "a[2]initCall(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : ""); 
                     if (string.IsNullOrWhiteSpace(dt.sid) || dt.sid == Guid.Empty.ToString())   //1. aufruf von App.xaml.cs
                     {
                         a_initCall(dt, tsStart, ref o, ref storeID, ref ret);
@@ -384,7 +384,7 @@ namespace CalneDex.SV
                     ret.ms = "a: Es ist ein Fehler aufgetreten" + status + ". Bitte probieren Sie es nochmal.Sollte das Problem weiterhin bestehen, wenden Sie sich an die Hotline der EVRIDEX";
                 }
 
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", ex.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.FATAL), dt != null && dt.sid != null ? dt.sid : "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", ex.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.crit_Exception), dt != null && dt.sid != null ? dt.sid : "");
             }
             finally
             {
@@ -419,7 +419,7 @@ namespace CalneDex.SV
 
             }
 
-            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "aEND(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : "");
+            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "aEND(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             return ret;
         }
     }

@@ -8,12 +8,8 @@ using System.IO;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.FrmExcHelp;
-using STAT = SYRIVO.Net.DM.Schnittstelle.FrmExcHelp.FrmExHelpNS.FrmExHelpStatusValue;
-using DBResult = SYRIVO.Net.DM.Schnittstelle.DB_Result;
 using System.Drawing.Imaging;
 using System.Web.Security;
-using Ionic.Zlib;
 namespace CalneDex.SV
 {
     public partial class D:ID

@@ -15,7 +15,7 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using endo = SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen;
 
@@ -126,7 +126,7 @@ namespace CalneDex.SV
                 });
                 // The elapsed time covers the filtering and the button creation for all fields;
                 // the session id is passed as empty when none is available.
-                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "a_INFObutton:" + (System.DateTime.Now - dtInfoButtonStart).TotalMilliseconds + "ms", Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : "");
+                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "a_INFObutton:" + (System.DateTime.Now - dtInfoButtonStart).TotalMilliseconds + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                 //Ende INFO-Button
             }
         }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel.Web;
-using dpdt = SYRIVO.Net.DM.Schnittstelle.BT_Datenpaare;
 namespace CalneDex.SV
 {    
     using CalneDex.SV.h;
@@ -76,7 +75,7 @@ namespace CalneDex.SV
                     st.printData.waiter.Set();
                 }
                 hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371,
-                    "D.a", "a_PDFbutton:" + (DateTime.Now - d1).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                    "D.a", "a_PDFbutton:" + (DateTime.Now - d1).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             }
         }
         private static EiM a_GetEFI(EiM dt, dynamic bl, Guid sid)
@@ -86,7 +85,7 @@ namespace CalneDex.SV
             string TN = TabFromDandP(dt.bt, st, true, dt.ta, false);
             EiM eim = new EiM(helper.GetTab(typeof(helper), TN, bl, false));
             hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371,
-                    "D.a", "GetTabErfassungsfeld[1]{" + (dt != null && dt.bt != null ? dt.bt : "<null>") + "}{" + TN + "}:" + (DateTime.Now - d1).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                    "D.a", "GetTabErfassungsfeld[1]{" + (dt != null && dt.bt != null ? dt.bt : "<null>") + "}{" + TN + "}:" + (DateTime.Now - d1).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             // Only the "Allgemein" section is kept as the session's general options.
             if (eim.Shit != null && eim.Shit.Schluessel == "Allgemein")
             {

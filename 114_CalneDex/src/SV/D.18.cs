@@ -1,18 +1,15 @@
 using System;
 using System.Linq;
 using System.Resources;
-using System.Resources.Tools;
 
-using SV_Interface;
 
 using CalneDex.SV.h;
 using SYRIVO;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 
-using BTIF = SYRIVO.Interface.Basis;
 using Assert = System.Diagnostics.Debug;
 using TAB = System.Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>;
 using System.Xml.Serialization;
@@ -50,7 +47,7 @@ namespace CalneDex.SV
                 var TabKey = bl.GetTabErfassungsfeld(TabFromDandP(dt.bt, st, true, st.ta), false);
                 hlp.LOG(new TAB(4371, "D.a", "GetTabErfassungsfeld[0]:" +
                                                     (DateTime.Now - strt).TotalMilliseconds + "ms",
-                                                Log_severity.Debug), dt?.sid ?? "");
+                                                Log_severity.debug), dt?.sid ?? "");
                 // st is dereferenced on the lines above, so st != null here adds no protection.
                 // Only a result keyed "Allgemein" is stored.
                 if (TabKey != null && TabKey.Schluessel == "Allgemein" && st != null)
@@ -102,7 +99,7 @@ namespace CalneDex.SV
             hlp.LOG(new TAB(4370, "D.a",
                                     (dt.j.Contains("sneak") ? "sneak|" : "") + "st.runningTasks:" + st.runningTasks +
                                     (st.checkTask != null ? "|st.checkTask" + st.checkTask.Status : ""),
-                                    Log_severity.Debug), dt?.sid ?? "");
+                                    Log_severity.debug), dt?.sid ?? "");
             if (st.runningTasks > 0)
             {
                 #region wait for PCL to finish
@@ -113,10 +110,10 @@ namespace CalneDex.SV
                 hlp.LOG(new TAB(4370, "D.a",
                                     (dt.j.Contains("sneak") ? "sneak|" : "") + "st.runningTasks:" + st.runningTasks +
                                     (st.checkTask != null ? "|st.checkTask" + st.checkTask.Status : "") + "|waitResult:" + result,
-                                    Log_severity.Debug), dt?.sid ?? "");
+                                    Log_severity.debug), dt?.sid ?? "");
                 hlp.LOG(new TAB(4371, "D.a", "TabChangeCheck:" +
                                                     (DateTime.Now - s).TotalMilliseconds + "ms",
-                                                Log_severity.Debug), dt?.sid ?? "");
+                                                Log_severity.debug), dt?.sid ?? "");
                 #endregion
             }
             // A failed check returns the stored check data and output rows in place of the page.
@@ -134,7 +131,7 @@ namespace CalneDex.SV
                     }
                     hlp.LOG(new TAB(4371, "D.a", "TabChangeCheck[false]:" +
                                                         (DateTime.Now - strt).TotalMilliseconds + "ms",
-                                                    Log_severity.Debug), dt?.sid ?? "");
+                                                    Log_severity.debug), dt?.sid ?? "");
                 }
             }
 
@@ -179,7 +176,7 @@ namespace CalneDex.SV
 
                 hlp.LOG(new TAB(4371, "D.a", "TabChangeCheck[true]:" +
                                                     (DateTime.Now - strt).TotalMilliseconds + "ms",
-                                                Log_severity.Debug), dt?.sid ?? "");
+                                                Log_severity.debug), dt?.sid ?? "");
             }
             #endregion
             return ret;

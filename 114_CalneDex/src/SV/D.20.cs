@@ -10,18 +10,14 @@ using System.Xml.Serialization;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Service.Config;
 using CalneDex.SV.h;
 using System.Web;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Threading.Tasks;
 using iTextSharp.text.pdf;
 using System.ServiceModel.Activation;
-using SYRIVO.Service.ConfigCollection;
-using BT.VirusScan.Client;
-using SV_I_Allg;
+using static SYRIVO.Service.ConfigCollection;
 
 
 namespace CalneDex.SV
@@ -593,11 +589,11 @@ namespace CalneDex.SV
 
 							ef = fl.FirstOrDefault(x => x.DatenPaare.Any(y => y.Schluessel == "tec_same_check"));
 						}
-						hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing EfiCUT:" + (DateTime.Now - ds).TotalMilliseconds.ToString() + "ms", Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+						hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing EfiCUT:" + (DateTime.Now - ds).TotalMilliseconds.ToString() + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 					}
 
 				}
-				hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "StringCache.Count:" + st.StringCache.Count.ToString(), Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+				hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "StringCache.Count:" + st.StringCache.Count.ToString(), Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 
 			}
 			// Stored before logging as the baseline for the next silent comparison.
@@ -609,12 +605,12 @@ namespace CalneDex.SV
 				Action ac = () =>
 				{
 					var logText = hlp.Log(new BT_ErfassungsfeldInfo[] { ret.Shit }.ToList(), 0);
-					hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "retEFIs" + ":" + logText, Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+					hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "retEFIs" + ":" + logText, Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 				};
 				TaskFactory tf = new TaskFactory();
 				tf.StartNew(ac);
 			}
-			hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing ready:" + (DateTime.Now - ts).TotalMilliseconds.ToString() + "ms", Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+			hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing ready:" + (DateTime.Now - ts).TotalMilliseconds.ToString() + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 
 		}
 

@@ -7,20 +7,14 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Web;
 
-using BT.IO;
 
-using calnedexHlp = SYRIVO.Net.DL.BT_hlpClassData;
 
 using SYRIVO.Net;
-using BT.SV_I_Allg;
 
-using dratevel;
-using BTHlp;
 
 using SYRIVO.Service;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 
-using BTnev53V;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -153,7 +147,7 @@ namespace CalneDex.SV
                 str.paras.Remove("inNAVM_mode");
                 str.Session_set(false);
                 ret._j.Add("inNAV");
-                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "inNAVM_mode found", Log_severity.Debug), dt!=null && dt.sid!= null? dt.sid:"");
+                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "inNAVM_mode found", Log_severity.debug), dt!=null && dt.sid!= null? dt.sid:"");
             }
 
             // Unlike the start of this method, dt is dereferenced here without a null check, so
@@ -189,7 +183,7 @@ namespace CalneDex.SV
                     ret._j.Add("ModN:" + bl.clearName);
                 }
             }
-            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "navigate ready:" + (DateTime.Now - t).TotalMilliseconds.ToString() + "ms", Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "navigate ready:" + (DateTime.Now - t).TotalMilliseconds.ToString() + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
         }
 
     }

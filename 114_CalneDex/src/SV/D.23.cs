@@ -12,9 +12,7 @@ namespace CalneDex.SV
     using System.Web;
     using System.Diagnostics;
     using System.Collections.Generic;
-    using TV = BT.VirusScan.Client.BT_VirusScan_ClientBL;
     using System.ServiceModel;
-    using BT.Helper.DataStructures;
 
     public partial class D : ID
     {
@@ -79,13 +77,13 @@ namespace CalneDex.SV
                         // A change in either value means the session was served by another machine
                         // or another worker process since the last request.
                         if (LAST_machName != st.paras["machName"] || LAST_processID != st.paras["curPrcId"])
-                            hlp.LOG(Tuple.Create(4371, "D.CompressResponseStream session[CHANGE]", "APPoolChange! Mach:" + LAST_machName + "=>" + st.paras["machName"] + " || pid:" + LAST_processID + "=>" + st.paras["curPrcId"], ConfigCollection.Log_severity.LOG_WARNING), "");
+                            hlp.LOG(Tuple.Create(4371, "D.CompressResponseStream session[CHANGE]", "APPoolChange! Mach:" + LAST_machName + "=>" + st.paras["machName"] + " || pid:" + LAST_processID + "=>" + st.paras["curPrcId"], ConfigCollection.Log_severity.problem), "");
                     }
                 }
             }
             catch (Exception e)
             {
-                hlp.LOG(Tuple.Create(4371, "D.CompressResponseStream session[EX]", e.ToString(), ConfigCollection.Log_severity.LOG_WARNING), "");
+                hlp.LOG(Tuple.Create(4371, "D.CompressResponseStream session[EX]", e.ToString(), ConfigCollection.Log_severity.problem), "");
             }
         }
 
@@ -110,14 +108,14 @@ namespace CalneDex.SV
                 if (st != null && st.paras.ContainsKey("CallApp") && st.paras["CallApp"] == "fa_tablet")
                 {
                     var nud = st.cuD;
-                    hlp.LOG(Tuple.Create(4371, "D.setDealer", "CallApp:fa_tablet", ConfigCollection.Log_severity.LOG_DEBUG), st.sID.ToString());
+                    hlp.LOG(Tuple.Create(4371, "D.setDealer", "CallApp:fa_tablet", ConfigCollection.Log_severity.debug), st.sID.ToString());
 
                     // Only the first matching flag counts, in the order termfix,
                     // KapitalbildendeLV, schulunfaehigkeit. A session carrying several flags gets
                     // the id of the earliest one.
                     if (st.paras.ContainsKey("call_flag_termfix"))// TermFix
                     {
-                        hlp.LOG(Tuple.Create(4371, "D.setDealer", "call_flag_termfix", ConfigCollection.Log_severity.LOG_DEBUG), st.sID.ToString());
+                        hlp.LOG(Tuple.Create(4371, "D.setDealer", "call_flag_termfix", ConfigCollection.Log_severity.debug), st.sID.ToString());
                         setDealerData("GruppeAgenturDaten.Benutzerkennung", root, "TERMFIX_USER_ID");
                         // The same key is also written back to the session user data, so later
                         // steps reading C05_Ke see the id that was set here.
@@ -125,13 +123,13 @@ namespace CalneDex.SV
                     }
                     else if (st.paras.ContainsKey("fa_KapitalbildendeLV"))// Kapitalbildende LV
                     {
-                        hlp.LOG(Tuple.Create(4371, "D.setDealer", "fa_KapitalbildendeLV", ConfigCollection.Log_severity.LOG_DEBUG), st.sID.ToString());
+                        hlp.LOG(Tuple.Create(4371, "D.setDealer", "fa_KapitalbildendeLV", ConfigCollection.Log_severity.debug), st.sID.ToString());
                         setDealerData("GruppeAgenturDaten.Benutzerkennung", root, "DEFAULT_USER_ID");
                         if (nud != null) nud.C05_Ke = "DEFAULT_USER_ID";
                     }
                     else if (st.paras.ContainsKey("call_flag_schulunfaehigkeit"))// Schulunfaehigkeits Check
                     {
-                        hlp.LOG(Tuple.Create(4371, "D.setDealer", "call_flag_schulunfaehigkeit", ConfigCollection.Log_severity.LOG_DEBUG), st.sID.ToString());
+                        hlp.LOG(Tuple.Create(4371, "D.setDealer", "call_flag_schulunfaehigkeit", ConfigCollection.Log_severity.debug), st.sID.ToString());
                         setDealerData("GruppeAgenturDaten.Benutzerkennung", root, "SCHULUNFAEHIGKEIT_USER_ID");
                         if (nud != null) nud.C05_Ke = "SCHULUNFAEHIGKEIT_USER_ID";
                     }
@@ -153,7 +151,7 @@ namespace CalneDex.SV
                 {
                     // st.sID is read even when st is null. That throws, and the catch below only
                     // logs it, so no fields are set.
-                    hlp.LOG(Tuple.Create(4371, "D.setDealer", "CallApp:" + (st != null && st.paras.ContainsKey("CallApp") ? st.paras["CallApp"] : "-none-"), ConfigCollection.Log_severity.LOG_DEBUG), st.sID.ToString());
+                    hlp.LOG(Tuple.Create(4371, "D.setDealer", "CallApp:" + (st != null && st.paras.ContainsKey("CallApp") ? st.paras["CallApp"] : "-none-"), ConfigCollection.Log_severity.debug), st.sID.ToString());
                     // 1. Name des Vermittlers (Vertrieb) ist:
                     setDealerData("GruppeVermittlerAdresse.Name", root, ud.B00_Name == null ? "" : ud.B00_Name);
                     setDealerData("GruppeVermittlerAdresse.NameZusatz1", root, ud.B01_Name2);
@@ -251,13 +249,13 @@ namespace CalneDex.SV
                 // All earlier steps only change the in-memory field tree; this call is where the
                 // values are applied, and its duration is logged.
                 BT_VermittlerBL.SetWertVermittler(bt, root);
-                hlp.LOG(Tuple.Create(4371, "D.setDealer", "SetWertVermittler:" + (DateTime.Now - dt).TotalMilliseconds.ToString() + "ms", ConfigCollection.Log_severity.LOG_WARNING), st.sID.ToString());
+                hlp.LOG(Tuple.Create(4371, "D.setDealer", "SetWertVermittler:" + (DateTime.Now - dt).TotalMilliseconds.ToString() + "ms", ConfigCollection.Log_severity.problem), st.sID.ToString());
             }
             catch (Exception e)
             {
                 // Errors are logged and not rethrown, so callers cannot tell whether broker data
                 // was set.
-                hlp.LOG(Tuple.Create(4370, "D.setDealer", "[EX]:" + e.ToString(), ConfigCollection.Log_severity.LOG_ERROR), st.sID.ToString());
+                hlp.LOG(Tuple.Create(4370, "D.setDealer", "[EX]:" + e.ToString(), ConfigCollection.Log_severity.logic_Exception), st.sID.ToString());
                 System.Diagnostics.Trace.WriteLine(e.ToString() + (e.InnerException != null ? "\n" + e.InnerException.ToString() : ""));
             }
         }

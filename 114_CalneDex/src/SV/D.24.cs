@@ -12,14 +12,12 @@ using CalneDex.SV.h;
 using iTextSharp.text.pdf;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.GZip;
-using SYRIVO.VirusScan.Client;
 using SYRIVO.Net.DM;
 using System.Runtime.Serialization;
 using System.ServiceModel.Activation;
 using System.Dynamic;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using static SYRIVO.Net.BL.Basis.BasisXmlAndShit;
 
 
 namespace CalneDex.SV

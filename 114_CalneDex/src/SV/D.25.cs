@@ -9,21 +9,13 @@ using System.ServiceModel.Web;
 using System.Text;
 using System.Web;
 using CalneDex.SV.h;
-using CalneDex.SV.Json;
-using CalneDex.SV.Form;
-using CalneDex.Dokument;
 using Microsoft.Win32.SafeHandles;
-using CalneDex.Mathmatik;
 using System.Security.Cryptography.X509Certificates;
-using iTextSharp.text.pdf.qrcode;
 using System.CodeDom;
 using Control = System.Web.UI.Control;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 using System.Xml.XPath;
-using CalneDex.DPQ;
-using CalneDex.Dokument.BTFormcs.IO;
-using CalneDex.Dokument.XML;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace CalneDex.SV

@@ -9,9 +9,7 @@ using System.Net;
 using System.ServiceModel.Activation;
 
 using System.Management;
-using SYRIVO.Service.Config;
 using SYRIVO.Net;
-using SV_I_Allg;
 using CalneDex.SV.h;
 
 using System.Runtime.Serialization.Json;
@@ -21,13 +19,10 @@ using System.Security.Cryptography;
 using System.IO.Compression;
 using System.Web.UI;
 using SYRIVO.Net.Global;
-using CalneDex.SV.CSService_ClassLibrary;
 
-using SYRIVO.Net.DM.ViewModel.Liste;
 using SYRIVO.Net.BL;
 using SYRIVO.Net.DM;
-using BT.VirusScan.Client;
-using BT.Helper.Diagnostics;
+using SYRIVO.Helper.Diagnostics;
 using System.Threading.Tasks;
 
 namespace CalneDex.SV

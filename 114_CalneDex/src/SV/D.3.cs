@@ -2,7 +2,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Service;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using System;
 using System.Collections.Generic;
@@ -39,7 +39,7 @@ namespace CalneDex.SV
                     var Data = "";
                     WorkFlow.ForEach(x=> { Data += (x.DisplayName ?? "") + ":" + (x.EfiName ?? "") + ";"; });
 
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.TabFromDandP_i", "GetWorkFlow:" + Data, Log_severity.Debug), st.sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.TabFromDandP_i", "GetWorkFlow:" + Data, Log_severity.debug), st.sID.ToString());
                     // In EFI mode the phase steps become the %PH1% and %PH2% markers. All other
                     // steps use their EfiName. Markers from a workflow are returned as they are
                     // and do not go through DoKundenErgTabs.

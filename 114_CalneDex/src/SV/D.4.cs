@@ -1,16 +1,12 @@
-using BT.IO.Common;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using ICSharpCode.SharpZipLib.Zip;
-using SYRIVO.Service.Config;
-using SV_I_Allg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization.Formatters;
 using static iTextSharp.text.pdf.AcroFields;
 using System.Xml.Serialization;
-using SYRIVO.Net.GL;
 using System.Xml.XPath;
 using SYRIVO.Net.Global;
 using System.Linq.Expressions;
@@ -19,10 +15,7 @@ using System.ServiceModel;
 
 namespace CalneDex.SV
 {
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, AddressFilterMode = AddressFilterMode.Any)]
-
-    public class D : ID
+    public partial class D : ID
     {
         /// <summary>
         /// Decides whether a navigation node is shown. Checks run in a fixed order and the first

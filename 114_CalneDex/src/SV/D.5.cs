@@ -9,17 +9,14 @@ namespace CalneDex.SV
     using System.ServiceModel.Web; 
     using System.Text;
     using System.Web;
-    using CalneDex.BL;
     using System.Data.Odbc;
     using System.Linq;
     using System.IO;
-    using SYRIVO.Net.DM.DVSchema;
     using SYRIVO.Net.BL.Basis;
     using System.ServiceModel.Security;
     using System.ServiceModel.Description;
     using CalneDex.SV.h;
     using System.Security.Cryptography;
-    using SYRIVO.Service.Config;
     using SYRIVO.Net.BL.KrankenBasis;
 
     public partial class D : ID

@@ -50,7 +50,7 @@ namespace CalneDex.SV {
                 DateTime dum2 = DateTime.Now;
                 // Fields are reloaded after the calculation, so they reflect the new state.
                 ret = new EiM(bl.GetTabErfassungsfeld(TabFromDandP(dt.bt, StoreContainer.get(sid), true, dt.ta, false), false));
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", string.Format("GetTabErfassungsfeld[2]:{0}ms", (DateTime.Now - dum2).TotalMilliseconds.ToString()), SYRIVO.Service.ConfigCollection.Log_severity.VERBOSE), (dt != null && dt.sid != null) ? dt.sid : "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", string.Format("GetTabErfassungsfeld[2]:{0}ms", (DateTime.Now - dum2).TotalMilliseconds.ToString()), SYRIVO.Service.ConfigCollection.Log_severity.debug), (dt != null && dt.sid != null) ? dt.sid : "");
                 ret.MergeAll(addnAusgabe);
                 if (aqn != null) {
                     if (aqn.Item1 != null) {
@@ -84,7 +84,7 @@ namespace CalneDex.SV {
                         store.last_ausgabe_resp = aqn.Item2;
                     }
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a_calc", string.Format("a_calc ready:{0}ms", (DateTime.Now - dum).TotalMilliseconds.ToString()), SYRIVO.Service.ConfigCollection.Log_severity.VERBOSE), (dt != null && dt.sid != null) ? dt.sid : "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a_calc", string.Format("a_calc ready:{0}ms", (DateTime.Now - dum).TotalMilliseconds.ToString()), SYRIVO.Service.ConfigCollection.Log_severity.debug), (dt != null && dt.sid != null) ? dt.sid : "");
             }
             return ret;
         }

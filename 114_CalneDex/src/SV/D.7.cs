@@ -2,10 +2,7 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.Global;
-using BT.Reflection;
-using SYRIVO.Service.Config;
 using CalneDex.SV.h;
-using CalneDex.SV.h.UserHandling;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Linq;
@@ -14,40 +11,14 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 using System.Net.Mail;
 using System.Xml.Serialization;
-using SYRIVO.Net.DM.Helper;
-using CalneDex.SV.h.Pdf;
-using BT.Helper.GemDat;
-using BT.Helper.GemDat.Doc;
-using BT.Helper.GemDat.Gene;
-using BT.Helper.GemDat.Vm;
-using BT.Helper.GemDat.Helper;
-using BT.Helper.GemDat.Vm.Daten;
-using BT.Helper.GemDat.Vm.Pdf;
-using BT.Helper.GemDat.Vm.Romanit;
-using BT.Helper.GemDat.Vm.Sf;
-using BT.Helper.GemDat.Vm.Ve;
-using BT.Helper.GemDat.Doc.Msg;
-using BT.Helper.GemDat.Doc.Rom;
-using AGZ.Krankengeld;
-using BT.Helper.GemDat.Doc.Ai;
 using SYRIVO.Net.BL.Basis;
-using BT.Helper.GemDat.Gene.Transaction.Bl;
-using SYRIVO.Net.Global.Transaction.Bl;
-using BT.TransactionLib;
-using BT.TransactionLib.exIm;
-using SYRIVO.Net.DM.Daten;
-using BT.Helper.GemDat.Vm.Imp;
-using BT.Helper.Common.Extension;
-using Bt.Starter;
 
 namespace CalneDex.SV
 {
-	[ AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-	[ ServiceBehavior(IncludeExceptionDetailInFaults = true, AddressFilterMode = AddressFilterMode.Any)]
-	public class D : ID
+	public partial class D : ID
 	{
 		private void a_IS2(dynamic bl, Guid sid, CalneDex.SV.h.EiM ret, string fC, bool DanachZentaTor, bool VorgangFortsetzen)
 		{
@@ -177,12 +148,12 @@ namespace CalneDex.SV
 				// must exist or the lookup throws.
 				IS2userLaunch = info.paras["IS2_IS2Username"];
 				IS2userLaunch = obj.VorgangFortsetzen(IS2userLaunch, serverAdress[0] + "://" + serverAdress[1] + "/" + isTouch + "SV/S.svc/r?r=" + aufrufApp + (string.IsNullOrWhiteSpace(fC) ? "" : "&f=" + fC), out IS2userMessage);
-				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2 IS2-Callback", "a_IS2 VorgangFortsetzen:navURL:" + ((IS2userLaunch == null) ? "-" : IS2userLaunch) + "errorMessage:" + ((IS2userMessage == null) ? "-" : IS2userMessage), Log_severity.information), info != null ? info.sID.ToString() : "");
+				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2 IS2-Callback", "a_IS2 VorgangFortsetzen:navURL:" + ((IS2userLaunch == null) ? "-" : IS2userLaunch) + "errorMessage:" + ((IS2userMessage == null) ? "-" : IS2userMessage), Log_severity.info), info != null ? info.sID.ToString() : "");
 			}
 			else
 			{
 				IS2userLaunch = obj.UnterschreibeAntrag(useraccount, serverAdress[0] + "://" + serverAdress[1] + "/" + isTouch + "SV/S.svc/r?r=" + aufrufApp + (string.IsNullOrWhiteSpace(fC) ? "" : "&f=" + fC), out IS2userMessage);
-				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2 IS2-Callback", "a_IS2 UnterschreibeAntrag:navURL:" + ((IS2userLaunch == null) ? "-" : IS2userLaunch) + "errorMessage:" + ((IS2userMessage == null) ? "-" : IS2userMessage), Log_severity.information), info != null ? info.sID.ToString() : "");
+				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2 IS2-Callback", "a_IS2 UnterschreibeAntrag:navURL:" + ((IS2userLaunch == null) ? "-" : IS2userLaunch) + "errorMessage:" + ((IS2userMessage == null) ? "-" : IS2userMessage), Log_severity.info), info != null ? info.sID.ToString() : "");
 			}
 
 			// Any non-blank message from the signing service counts as failure: nothing is stored
@@ -207,14 +178,14 @@ namespace CalneDex.SV
 				info.Wait4_Session_set();
 				info.Session_set(true);
 
-				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2", "a_IS2 bipro:" + info.data, Log_severity.information), info != null ? info.sID.ToString() : "");
-				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2 a_IS2 Paras", "Paras:" + info.paras.Aggregate("", (x, y) => x += ";;;" + y.Key + "::" + (y.Value ?? "-")), Log_severity.information), info != null ? info.sID.ToString() : "");
+				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2", "a_IS2 bipro:" + info.data, Log_severity.info), info != null ? info.sID.ToString() : "");
+				hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2 a_IS2 Paras", "Paras:" + info.paras.Aggregate("", (x, y) => x += ";;;" + y.Key + "::" + (y.Value ?? "-")), Log_severity.info), info != null ? info.sID.ToString() : "");
 			}
 			else
 				ret.ms = "a_IS2:" + IS2userMessage;
 
 
-			hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2", "a_IS2 ready:" + (DateTime.Now - d).TotalMilliseconds.ToString() + "ms", Log_severity.information), info != null ? info.sID.ToString() : "");
+			hlp.LOG(new Tuple<int, string, string, Log_severity>((int)Log_cats.sonstiges, "D.a_IS2", "a_IS2 ready:" + (DateTime.Now - d).TotalMilliseconds.ToString() + "ms", Log_severity.info), info != null ? info.sID.ToString() : "");
 		}
 	}
 }

@@ -17,17 +17,13 @@ using SYRIVO.Net;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using BT.Helper.Common;
+using SYRIVO.Helper.Common;
 
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 
 using System.Dynamic;
-using SYRIVO.Service.Config;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Globals;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.KunStammdaten;
-using SYRIVO.Net.DM.Bipro.Globals.Kunden;
 
 namespace CalneDex.SV
 {

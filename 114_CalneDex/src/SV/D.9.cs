@@ -14,11 +14,9 @@ using System.ServiceModel.Web;
 using System.Runtime.Serialization.Json;
 using System.IO.Compression;
 using System.Text.RegularExpressions;
-using SYRIVO.Service.ConfigCollection;
-using BT.Helper.Common;
-using BT.Helper.Common.Exceptions;
+using static SYRIVO.Service.ConfigCollection;
+using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
-using BT.VirusScan;
 using Path = System.IO.Path;
 using CalneDex.SV;
 using CalneDex.SV.h;
@@ -37,7 +35,7 @@ namespace CalneDex.SV
                 string introString = "";
                 string[] uid_arr = hst.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
                 Store.initUser(uid_arr[0].Substring(5), uid_arr[1]);
-                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "a[2a]initUser(since start):" + (DateTime.Now - aStart).TotalMilliseconds + "ms", Log_severity.PERFORMANCE), dt != null ? (dt.sid != null ? dt.sid : "") : "");
+                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "a[2a]initUser(since start):" + (DateTime.Now - aStart).TotalMilliseconds + "ms", Log_severity.debug), dt != null ? (dt.sid != null ? dt.sid : "") : "");
                 Store st = null;
                 DateTime tS = DateTime.Now;
                 string str_sid = null;
@@ -48,7 +46,7 @@ namespace CalneDex.SV
                     }, false);
                 else
                     str_sid = helper.offline_get_Tnet_sdat_sid(uid_arr[0].Substring(5));
-                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "LastSessionID_get:" + (DateTime.Now - tS).TotalMilliseconds + "ms", Log_severity.PERFORMANCE), dt != null ? (dt.sid != null ? dt.sid : "") : "");
+                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "LastSessionID_get:" + (DateTime.Now - tS).TotalMilliseconds + "ms", Log_severity.debug), dt != null ? (dt.sid != null ? dt.sid : "") : "");
                 if (!String.IsNullOrWhiteSpace(str_sid))
                 {
                     sid = new Guid(str_sid);
@@ -66,7 +64,7 @@ namespace CalneDex.SV
                         if (isCallback)
                         {
                             st = Store.Session_get(sid);
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "Session_get:" + (DateTime.Now - tS2).TotalMilliseconds + "ms", Log_severity.PERFORMANCE), st.sID.ToString());
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "Session_get:" + (DateTime.Now - tS2).TotalMilliseconds + "ms", Log_severity.debug), st.sID.ToString());
                             if (dt.j.Any(x => x.StartsWith("callDat")))
                             {
                                 if (dt.j.First(x => x.StartsWith("callDat")).Length > 14)
@@ -74,14 +72,14 @@ namespace CalneDex.SV
                                     dt._j.Remove(dt.j.First(x => x.StartsWith("callDat")));
                                 }
                             }
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_init IS2-Callback", "Paras:" + st.paras.Aggregate("", (x, y) => x += ";;;" + y.Key + "::" + (y.Value == null ? "-" : y.Value)), Log_severity.PERFORMANCE), st != null ? st.sID.ToString() : "");
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_init IS1-Callback", "a_IS2 bipro:" + st.data, Log_severity.PERFORMANCE), st != null ? st.sID.ToString() : "");
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_init IS2-Callback", "Paras:" + st.paras.Aggregate("", (x, y) => x += ";;;" + y.Key + "::" + (y.Value == null ? "-" : y.Value)), Log_severity.debug), st != null ? st.sID.ToString() : "");
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_init IS1-Callback", "a_IS2 bipro:" + st.data, Log_severity.debug), st != null ? st.sID.ToString() : "");
                             st.StartSessionSaving();
                         }
                         else
                         {
                             st = Store.Session_get_noBLload(sid);
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "Session_get_noBLload:" + (DateTime.Now - tS2).TotalMilliseconds + "ms", Log_severity.PERFORMANCE), st.sID.ToString());
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "Session_get_noBLload:" + (DateTime.Now - tS2).TotalMilliseconds + "ms", Log_severity.debug), st.sID.ToString());
                         }
                         StoreContainer.set(sid, st);
                     }
@@ -89,7 +87,7 @@ namespace CalneDex.SV
                     using (MemoryStream ms = new MemoryStream())
                     {
                         parasSerializer.WriteObject(ms, st.paras);
-                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "D.a", "ParasFromStore:" + Encoding.UTF8.GetString(ms.GetBuffer(), 0, (int)ms.Length), Log_severity.PERFORMANCE), st.sID.ToString());
+                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "D.a", "ParasFromStore:" + Encoding.UTF8.GetString(ms.GetBuffer(), 0, (int)ms.Length), Log_severity.debug), st.sID.ToString());
                     }
                 }
                 else
@@ -194,7 +192,7 @@ namespace CalneDex.SV
                             {
                                 morePushing = true;
                                 string s = dt.j.First(x => x.StartsWith("callDat")).Substring("callDat".Length);
-                                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "callDat:" + s, Log_severity.PERFORMANCE), st.sID.ToString());
+                                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "callDat:" + s, Log_severity.debug), st.sID.ToString());
                                 callDat callD = null;
                                 using (MemoryStream callStream = new MemoryStream(Encoding.UTF8.GetBytes(s)))
                                 {
@@ -231,7 +229,7 @@ namespace CalneDex.SV
                                             if (blI != null)
                                             {
                                                 st.bl = blI.hereName;
-                                                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "callDat:tec_file-" + dataType + "->" + st.bl, Log_severity.PERFORMANCE), st.sID.ToString());
+                                                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "callDat:tec_file-" + dataType + "->" + st.bl, Log_severity.debug), st.sID.ToString());
                                                 if (helper.useDB)
                                                     helper.doDB(x => { x.insert_T_Sta_Events("INIT_tec_file", blI.clearName); }, true);
                                             }
@@ -253,7 +251,7 @@ namespace CalneDex.SV
                                     }
                                     else if (!String.IsNullOrWhiteSpace(callD.module) && blInfo.Any(x => (x.slName == callD.module) || (x.hereName == callD.module) || (x.clearName == callD.module)))
                                     {
-                                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "callDat:modFound" + s, Log_severity.PERFORMANCE), st.sID.ToString());
+                                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "callDat:modFound" + s, Log_severity.debug), st.sID.ToString());
                                         if (helper.useDB)
                                         {
                                             helper.doDB(x =>
@@ -292,7 +290,7 @@ namespace CalneDex.SV
                                                 }
                                                 catch (Exception ex)
                                                 {
-                                                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4370, "D.a_initCall", "XmlPartnerLesen[EX]:" + ex.ToString(), Log_severity.ERROR), st.sID.ToString());
+                                                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4370, "D.a_initCall", "XmlPartnerLesen[EX]:" + ex.ToString(), Log_severity.logic_Exception), st.sID.ToString());
                                                     st.msgs.Add("XmlPartnerLesen[EX]:" + ex.ToString());
                                                 }
                                                 try
@@ -300,7 +298,7 @@ namespace CalneDex.SV
                                                     using (MemoryStream ms2 = new MemoryStream(Convert.FromBase64String(callD.iData)))
                                                     {
                                                         StreamReader reader = new StreamReader(ms2, System.Text.Encoding.UTF8);
-                                                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "callDat:bl.XmlPartnerLesen" + reader.ReadToEnd(), Log_severity.PERFORMANCE), st.sID.ToString());
+                                                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "callDat:bl.XmlPartnerLesen" + reader.ReadToEnd(), Log_severity.debug), st.sID.ToString());
                                                     }
                                                 }
                                                 catch { }
@@ -361,7 +359,7 @@ namespace CalneDex.SV
                             ret = a(eim);
                             if (ret.au == null || ret.au.Length < 14)
                                 a_introString(dt, sid, ret);
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "a_roundtrip:" + (DateTime.Now - ts).TotalMilliseconds + "ms", Log_severity.PERFORMANCE), st.sID.ToString());
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "a_roundtrip:" + (DateTime.Now - ts).TotalMilliseconds + "ms", Log_severity.debug), st.sID.ToString());
                         }
                         if (ret != null)
                         {
@@ -408,7 +406,7 @@ namespace CalneDex.SV
                             bl = st.OBL;
                             DateTime tks = DateTime.Now;
                             ret = new EiM(bl.GetTabErfassungsfeld(TabFromDandP(st.bl, st, true, st.ta), false));
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "GetTabErfassungsfeld[4]:" + (DateTime.Now - tks).TotalMilliseconds + "ms", Log_severity.PERFORMANCE), st.sID.ToString());
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "GetTabErfassungsfeld[4]:" + (DateTime.Now - tks).TotalMilliseconds + "ms", Log_severity.debug), st.sID.ToString());
 
                             if (ret.Shit != null)
                             {
@@ -443,7 +441,7 @@ namespace CalneDex.SV
                 }
                 if (dt.j != null && dt.j.Any(x => x.StartsWith("fCred")))//BIPROLogin
                 {
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_InitCall", "IS2Workflow:fParas->" + dt.j.First(x => x.StartsWith("fCred")), Log_severity.SYSTEM_INFO), st.sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_InitCall", "IS2Workflow:fParas->" + dt.j.First(x => x.StartsWith("fCred")), Log_severity.info), st.sID.ToString());
 
                     string[] fParas = dt.j.First(x => x.StartsWith("fCred")).Substring(5).Split(new string[] { "__" }, StringSplitOptions.RemoveEmptyEntries);
                     if (fParas.Contains("UID"))
@@ -456,7 +454,7 @@ namespace CalneDex.SV
                         if (st.paras.ContainsKey("isUID"))
                             st.paras.Remove("isUID");
                     }
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_init IS2-Callback(2)", "Paras:" + st.paras.Aggregate("", (x, y) => x += ";;;" + y.Key + "::" + (y.Value == null ? "-" : y.Value)), Log_severity.PERFORMANCE), st != null ? st.sID.ToString() : "");
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_init IS2-Callback(2)", "Paras:" + st.paras.Aggregate("", (x, y) => x += ";;;" + y.Key + "::" + (y.Value == null ? "-" : y.Value)), Log_severity.debug), st != null ? st.sID.ToString() : "");
                     if (st.paras.ContainsKey("IS2_locSessID"))
                     {
                         if (fParas.Contains(st.paras["IS2_locSessID"]))
@@ -476,7 +474,7 @@ namespace CalneDex.SV
                                     x.DAinsert_T_Sta_Event("INIT", "IS2", "", "");
                                 }, true);
                             try { new Guid(st.paras["IS2_locSessID"].Substring(4).Insert(20, "-").Insert(16, "-").Insert(12, "-").Insert(8, "-")); }
-                            catch (Exception ex) { hlp.LOG(new Tuple<int, string, string, Log_severity>(4370, "D.a_InitCall", "get cbID[EX]" + ex.ToString(), Log_severity.ERROR), st.sID.ToString()); }
+                            catch (Exception ex) { hlp.LOG(new Tuple<int, string, string, Log_severity>(4370, "D.a_InitCall", "get cbID[EX]" + ex.ToString(), Log_severity.logic_Exception), st.sID.ToString()); }
 
                             st.paras.Remove("IS2");
                             st.paras.Remove("IS2_IS2Username");
@@ -488,7 +486,7 @@ namespace CalneDex.SV
                             ConstructorInfo seltenoCtor = Type.GetType("BT.Net.Selteno.BT_SeltenoAntrag, BT.Net.Selteno").GetConstructor(new Type[] { typeof(SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang) });
                             dynamic iAntrag = seltenoCtor.Invoke(new object[] { bl.Daten });
                             dynamic pdfData = iAntrag.StarteDokumentDownload(out errorMessage, out Success);
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall IS2-Callback", "a_IS2 StarteDokumentDownload:IS2_SuccMsg:" + (pdfData == null ? "-" : pdfData) + "errorMessage:" + (errorMessage == null ? "-" : errorMessage) + "success:" + Success.ToString(), Log_severity.PERFORMANCE), st != null ? st.sID.ToString() : "");
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall IS2-Callback", "a_IS2 StarteDokumentDownload:IS2_SuccMsg:" + (pdfData == null ? "-" : pdfData) + "errorMessage:" + (errorMessage == null ? "-" : errorMessage) + "success:" + Success.ToString(), Log_severity.debug), st != null ? st.sID.ToString() : "");
                             if (!String.IsNullOrWhiteSpace(errorMessage))
                                 st.msgs.Add(errorMessage);
                             if (!String.IsNullOrWhiteSpace(pdfData))
@@ -504,20 +502,20 @@ namespace CalneDex.SV
                                 string[] dw = saveFileForDownload(new EiM() { sid = st.sID.ToString() });
                                 introString = "NAV:" + "./f/" + dw[0];
                             }
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "IS2PostProcessing ready:" + (DateTime.Now - tSt).TotalMilliseconds + "ms", Log_severity.PERFORMANCE), dt != null ? (dt.sid != null ? dt.sid : "") : "");
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall", "IS2PostProcessing ready:" + (DateTime.Now - tSt).TotalMilliseconds + "ms", Log_severity.debug), dt != null ? (dt.sid != null ? dt.sid : "") : "");
                         }
                         else
                         {
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "initCall:fParas NO IS2_locSessID", Log_severity.PERFORMANCE), st.sID.ToString());
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "initCall:fParas NO IS2_locSessID", Log_severity.debug), st.sID.ToString());
                         }
                     }
                     else
                     {
-                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "initCall:paras NO IS2_locSessID", Log_severity.PERFORMANCE), st.sID.ToString());
+                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "initCall:paras NO IS2_locSessID", Log_severity.debug), st.sID.ToString());
                     }
                 }
                 else
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "initCall:NO fCreds", Log_severity.PERFORMANCE), st.sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "initCall:NO fCreds", Log_severity.debug), st.sID.ToString());
                 if (st.paras.ContainsKey("IS2_locSessID"))
                 {
                     st.paras.Remove("IS2");

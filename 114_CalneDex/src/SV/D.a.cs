@@ -6,20 +6,15 @@ using SYRIVO.Net.BL.Basis;
 
 using System.Diagnostics;
 using System.IO;
-using static CalneDex.SV.KI.Character;
 using System.Runtime.Serialization.Json;
 using CalneDex.SV;
 using System.ServiceModel;
-using CalneDex.SV.KI;
 using System.ServiceModel.Web;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.KrankenBasis;
-using SV_I;
-using ErPraxis;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 using SYRIVO.Net.BL.BasisOF;
-using BT.VirusScan.Client;
 using System.Collections.Concurrent;
 using System.ServiceModel.Activation;
 
@@ -45,7 +40,7 @@ namespace CalneDex.SV
                 h.StoreContainer.set(sid,new h.Store());
             }
             var se = h.StoreContainer.get(sid);
-            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "BigLOCK Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Trace), dt != null && dt.sid != null ? dt.sid : "");
+            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "BigLOCK Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             // Everything that reads or changes the session store runs under this lock, so two
             // requests with the same sid are handled one after the other.
             lock (se)
@@ -57,7 +52,7 @@ namespace CalneDex.SV
                     // Waits for the session object before it is read into bl, so bl is not taken
                     // while still pending.
                     se.Wait4OBL();
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "Wait4OBLMain Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Trace), dt != null && dt.sid != null ? dt.sid : "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "Wait4OBLMain Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                     bl = se.OBL;
                     // A lower tab index than the stored one means the user went back. Prefetch is
                     // stopped and the cached check and page results are dropped. The output lists
@@ -78,7 +73,7 @@ namespace CalneDex.SV
                         se.pagePrefetchResult = null;
 
                     }
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "")+"Start", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "")+"Start", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                     // Queued before any value is set and removed again after storeBL. The entry is
                     // still there if SetWert throws, because no finally block removes it.
                     se.setshit2Q(bl);
@@ -107,14 +102,14 @@ namespace CalneDex.SV
                                 EntferneAllesAusserZuruecksetzen(ret);
                             }
                             se.addshit2Q(ret);
-                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                             var fi = ret;
                             var tmps = hlp.Log(new BT_ErfassungsfeldInfo[] { fi }.ToList(), 0);
                            
-                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "setWert EFIs:" + tmps, SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "setWert EFIs:" + tmps, SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                                 bl.SetWert(new BT_ErfassungsfeldInfo[]  {  fi  }.ToList() );
 
-                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert Ready", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert Ready", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                             se.storeBL(bl, dt.bt);
                             se.remshit2Q(ret);
                             // A new value makes the previous calculation, page prefetch and check
@@ -122,12 +117,12 @@ namespace CalneDex.SV
                             se.LastCalcIsCurrent = false;
                             se.pagePrefetchResult = null;
                             se.last_checkData = null;
-                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "remshit2Q", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "remshit2Q", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 
                             if (dt.Shit != null && dt.Shit.Schluessel == "Allgemein")
                             {
                                 var ergTab = bl.GetTabErfassungsfeld(TabFromDandP(dt.bt, se, true, se.ta, false), false);
-                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "GetTabErfassungsfeld[5]:" + hlp.Log(new BT_ErfassungsfeldInfo[] { (BT_ErfassungsfeldInfo)ergTab }.ToList(), 0), SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "GetTabErfassungsfeld[5]:" + hlp.Log(new BT_ErfassungsfeldInfo[] { (BT_ErfassungsfeldInfo)ergTab }.ToList(), 0), SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                                 // The tab is stored only when the returned key is also
                                 // "Allgemein".
                                 if (ergTab != null && ergTab.Schluessel == "Allgemein" && se != null)
@@ -182,7 +177,7 @@ namespace CalneDex.SV
                         }
                     }
 
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "End", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "End", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                 }
                 else
                 {

@@ -1,24 +1,16 @@
-using BT.Helper.Common;
+using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Service.Config;
-using DPr.DPStrHelper;
 using ICSharpCode.SharpZipLib.Zip;
-using SV.Common.Settings;
-using SV.DataService;
-using SV.Processing.CalculationImpl.Calc2;
-using SV.SvDataGen;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.ServiceModel;
-using static SYRIVO.Net.BL.BasisOF.BasisOF;
 using static SYRIVO.Service.ConfigCollection;
-using static CYVELIA.Engine;
 
 namespace CalneDex.SV
 {
@@ -75,14 +67,14 @@ namespace CalneDex.SV
                     }
                     catch (Exception)
                     {
-                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4370, "D.CallAllBLs", "[EX] bei " + v.clearName, Log_severity.Info), "");
+                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4370, "D.CallAllBLs", "[EX] bei " + v.clearName, Log_severity.info), "");
                     }
                 }
 
             }
 
             // Logged once after the loop, whether or not any module failed.
-            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.CallAllBLs", "DurationINIT:"+ (DateTime.Now - t1).TotalMilliseconds.ToString()+ "ms", Log_severity.Info), "");
+            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.CallAllBLs", "DurationINIT:"+ (DateTime.Now - t1).TotalMilliseconds.ToString()+ "ms", Log_severity.info), "");
         }
 
 

@@ -9,11 +9,8 @@ using System.ServiceModel.Description;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
-using SYRIVO.Net.BL.Basis.Auswertung_XPath;
-using SYRIVO.Net.BL.Basis.ValidatorService;
-using SYRIVO.Net.BL.Dokumente;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using ICSharpCode.SharpZipLib.Zip;
 
@@ -71,7 +68,7 @@ namespace CalneDex.SV
                   }
                }
 
-               hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "prüfe Datei " + bl.DownloadFolder() + VvG.ToString() + ".pdf", Log_severity.Info), dt?.sid ?? "");
+               hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "prüfe Datei " + bl.DownloadFolder() + VvG.ToString() + ".pdf", Log_severity.info), dt?.sid ?? "");
             }
             // With VAMailDrucken set, the mail branch still runs even though no PDF exists on
             // disk.
@@ -130,7 +127,7 @@ namespace CalneDex.SV
                            // carries that name. A second concurrent call with the same
                            // ZielPdfDateiname would collide here.
                            System.IO.File.Move(bl.DownloadFolder() + VvG.ToString() + ".pdf", _filename);
-                           hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"maila {(empfaengerList != null && empfaengerList.Count > 0 ? empfaengerList.FirstOrDefault() : "<null>")}", Log_severity.Info), dt?.sid ?? "");
+                           hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"maila {(empfaengerList != null && empfaengerList.Count > 0 ? empfaengerList.FirstOrDefault() : "<null>")}", Log_severity.info), dt?.sid ?? "");
                         }
                         var mynAntrag = new System.Net.Mail.MailMessage();
                         mynAntrag.BodyEncoding = System.Text.Encoding.UTF8;
@@ -222,7 +219,7 @@ namespace CalneDex.SV
                            }
                            if (!VA)
                            {
-                              hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"fertig", Log_severity.Info), dt?.sid ?? "");
+                              hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"fertig", Log_severity.info), dt?.sid ?? "");
                            }
                         }
 
@@ -286,7 +283,7 @@ namespace CalneDex.SV
                // result.
                ret.cms = zSN + "<br/>";
             }
-            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "a_VVG ready:" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.Info), dt?.sid ?? "");
+            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "a_VVG ready:" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.info), dt?.sid ?? "");
             // The user-interaction branch below is skipped whenever the VVG branch ran.
             return;
          }

@@ -8,9 +8,7 @@ using System.ServiceModel.Web;
 using System.Net.Mail;
 using ICSharpCode.SharpZipLib.Zip;
 using SYRIVO.Net;
-using SYRIVO.Net.BL.BasisTypes;
 
-using md = SYRIVO.Net.BL.MethodDB;
 using sc = SYRIVO.Service.ConfigCollection;
 using st = CalneDex.SV.h.Store;
 
@@ -40,9 +38,9 @@ namespace CalneDex.SV
 			{
 				hlp.LOG(new Tuple<int, string, string, sc.Log_severity>(4371, "D.getRechte", "getRechteSTART(since start):" + (DateTime.Now - ST).TotalMilliseconds + "ms", sc.Log_severity.info), st.sID.ToString());
 				try { l = SYRIVO.Logger.getTarifeRechte(ud.C05_Ke); }
-				catch (Exception ex) { hlp.LOG(new Tuple<int, string, string, sc.Log_severity>(4370, "D.getRechte[EX]rechte", ex.ToString(), sc.Log_severity.err), st.sID.ToString()); }
+				catch (Exception ex) { hlp.LOG(new Tuple<int, string, string, sc.Log_severity>(4370, "D.getRechte[EX]rechte", ex.ToString(), sc.Log_severity.logic_Exception), st.sID.ToString()); }
 				try { srole = SYRIVO.Logger.HoleRolle(ud.C05_Ke); }
-				catch (Exception ex) { hlp.LOG(new Tuple<int, string, string, sc.Log_severity>(4370, "D.getRechte[EX]rolle", ex.ToString(), sc.Log_severity.err), st.sID.ToString()); }
+				catch (Exception ex) { hlp.LOG(new Tuple<int, string, string, sc.Log_severity>(4370, "D.getRechte[EX]rolle", ex.ToString(), sc.Log_severity.logic_Exception), st.sID.ToString()); }
 				hlp.LOG(new Tuple<int, string, string, sc.Log_severity>(4371, "D.getRechte", "getRechteEND(since start):" + (DateTime.Now - ST).TotalMilliseconds + "ms, #" + l.Count + " rolle=" + srole, sc.Log_severity.info), st.sID.ToString());
 			}
 			if (st.isDEBUGuser && !l.Contains("tec_isDEBUGuser")) { l.Add("tec_isDEBUGuser"); }

@@ -14,20 +14,12 @@ using System.ServiceModel.Web;
 using System.Web;
 using System.Management;
 
-using BT.Data.DAC.DB;
-using BT.Data.Global;
-using BT.Data.Service;
 
-using SYRIVO.Service.Config.Client;
-using SYRIVO.Service.WebServiceHost;
-using BT.VirusScan.Client;
 
 using ICSharpCode.SharpZipLib.Zip;
 
 using Microsoft.CSharp.RuntimeBinder;
 
-using SV_I;
-using SYRIVO.Net.DM.Schnittstelle.Enum.Gdv.RisikoDetail0210;
 
 namespace CalneDex.SV
 {
@@ -194,7 +186,7 @@ namespace CalneDex.SV
                     }
                 } catch (Exception ex) {
                         // Logged under code 4370 with severity EXC, with the full exception text.
-                        hlp.LOG (new Tuple<Int32, String, String, SYRIVO.Service.ConfigCollection.Log_severity> (4370, "D.BLfromD", "SetInfoVersion[EX]" + ex.ToString (), SYRIVO.Service.ConfigCollection.Log_severity.EXC), "");
+                        hlp.LOG (new Tuple<Int32, String, String, SYRIVO.Service.ConfigCollection.Log_severity> (4370, "D.BLfromD", "SetInfoVersion[EX]" + ex.ToString (), SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception), "");
                 }
 
 

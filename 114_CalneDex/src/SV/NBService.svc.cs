@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Net.DM.Common;
 
 namespace CalneDex.SV
 {

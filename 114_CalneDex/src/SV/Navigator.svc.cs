@@ -10,8 +10,6 @@ using System.Data;
 
 namespace CalneDex.SV
 {
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, AddressFilterMode = AddressFilterMode.Any)]
     public partial class D : ID
     {
 

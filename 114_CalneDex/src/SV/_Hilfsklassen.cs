@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CalneDex.PE;
 
-using setting = SYRIVO.Net.BL.Basis.BT_Net_DL_Service_Setting;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 

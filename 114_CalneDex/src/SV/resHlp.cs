@@ -17,7 +17,7 @@ namespace CalneDex.SV
                     try
                     {
 
-                        hlp.LOG(new System.Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4351, "resHlp+=AssemblyResolve", "args.Name:" + args.Name, SYRIVO.Service.ConfigCollection.Log_severity.Warn), "");
+                        hlp.LOG(new System.Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4351, "resHlp+=AssemblyResolve", "args.Name:" + args.Name, SYRIVO.Service.ConfigCollection.Log_severity.problem), "");
 
                         // The resource name is built from the simple name only, before the first
                         // comma; version, culture and key are ignored, so any requested version

@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using System.Web;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 
 
 
-using TextboxHelper = SYRIVO.Net.Interfaces.TextboxHelper;
 
 namespace CalneDex.SV.h
 {

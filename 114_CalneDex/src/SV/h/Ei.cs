@@ -61,7 +61,7 @@ namespace CalneDex.SV.h
                                     // The table is stored under the empty-Guid pair, and checkKey
                                     // writes it back under the same pair with the name "ch".
                                     var d = db.get_Tnet_udat(Guid.Empty.ToString(), Guid.Empty.ToString());
-                                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadDB:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadDB:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                                     t0 = DateTime.Now;
                                     if (d != null && d.ContainsKey("ch"))
                                     {
@@ -72,12 +72,12 @@ namespace CalneDex.SV.h
                                             // now in use.
                                             ch = new DataContractJsonSerializer(typeof(Dictionary<int, string>)).ReadObject(ms) as Dictionary<int, string>;
                                         }
-                                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadObject:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadObject:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                                     }
                                 }
                                 catch (Exception e)
                                 {
-                                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.ch_ini", "cacheEX:" + e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.Error), "");
+                                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.ch_ini", "cacheEX:" + e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception), "");
                                 }
                             }
                             // The logger is closed whether or not the read worked, and a failing
@@ -99,7 +99,7 @@ namespace CalneDex.SV.h
                             {
                                 var t0 = DateTime.Now;
                                 ch = new DataContractJsonSerializer(typeof(Dictionary<int, string>)).ReadObject(x) as Dictionary<int, string>;
-                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadObject:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.ch_ini", "cacheReadObject:" + (DateTime.Now - t0).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                             });
                         }
                     }
@@ -382,7 +382,7 @@ namespace CalneDex.SV.h
                 }
                 catch(Exception e)
                 {
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.getShit", e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.Error), "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.getShit", e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception), "");
                     shit = null;
                 }
             }
@@ -979,7 +979,7 @@ namespace CalneDex.SV.h
             }
             catch (Exception e)
             {
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.Conditionparser", "translateCondition(" + b + "):" + e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.Error), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.Conditionparser", "translateCondition(" + b + "):" + e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception), "");
             }
             return "";
         }
@@ -1229,7 +1229,7 @@ namespace CalneDex.SV.h
                     }
                     catch(Exception e)
                     {
-                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.Conditionparser", "translated:" + e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.Error), "");
+                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4380, "Ei.Conditionparser", "translated:" + e.ToString(), SYRIVO.Service.ConfigCollection.Log_severity.logic_Exception), "");
                     }
                     return "";
                 }
@@ -1569,7 +1569,7 @@ namespace CalneDex.SV.h
                                                                                     }
                                                                                     else
                                                                                     {
-                                                                                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.Z", "nicht unterstütztes ZahlenFormat:" + AF, SYRIVO.Service.ConfigCollection.Log_severity.Warning), "");
+                                                                                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4381, "Ei.Z", "nicht unterstütztes ZahlenFormat:" + AF, SYRIVO.Service.ConfigCollection.Log_severity.problem), "");
                                                                                     }
                         }
                         else

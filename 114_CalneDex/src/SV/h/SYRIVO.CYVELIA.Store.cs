@@ -1,4 +1,4 @@
-using BT.Helper.Common;
+using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM;

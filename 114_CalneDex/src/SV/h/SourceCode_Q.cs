@@ -35,7 +35,7 @@ namespace CalneDex.SV.h {
                 DateTime d1 = DateTime.Now;
                 Store s = Store.Session_get(key);
                 
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4391, "StoreContainer.get", "Session_get:" + (DateTime.Now - d1).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.PerformanceMonitoring), key.ToString());
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4391, "StoreContainer.get", "Session_get:" + (DateTime.Now - d1).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), key.ToString());
 
                 if (s.sID == key) {
                     set(key, s); // nur setzen wenn existiert
@@ -169,7 +169,7 @@ namespace CalneDex.SV.h {
                         if (hlp.flw != null) {
                             hlp.flw.Flush();
                         }
-                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4391, "StoreContainer._cleaner", "cleanALL:" + (DateTime.Now - t3).TotalMilliseconds.ToString() + "ms cleanInnerLOCK:" + (DateTime.Now - t2).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.PerformanceMonitoring), "");
+                        hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4391, "StoreContainer._cleaner", "cleanALL:" + (DateTime.Now - t3).TotalMilliseconds.ToString() + "ms cleanInnerLOCK:" + (DateTime.Now - t2).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), "");
                     }
                 } catch { }
                 System.Threading.Thread.Sleep(60 * 1000); // fine -> all 60 secs

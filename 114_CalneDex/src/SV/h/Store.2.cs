@@ -1,25 +1,12 @@
 using SYRIVO.Net.BL;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Kommunikation;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle_;
-using SYRIVO.Net.DM.Schnittstelle_.Fahrzeugschein_Format;
 using SYRIVO.Net.Global;
-using CalneDex.SV.A;
-using CalneDex.SV.A__Fahrzeugschein;
-using CalneDex.SV.BT_Fahrkostenpauschale_Helper;
-using CalneDex.SV.BT_Reise_Helper.Model;
-using SYRIVO.Service.ConfigCollection;
-using BT.VirusScan.Client;
+using static SYRIVO.Service.ConfigCollection;
 using ICSharpCode.SharpZipLib.Zip;
-using itextsharpdll;
-using itextsharpdll.api;
-using itextsharpdll.xml;
-using itextsharpdll.text;
-using itextsharpdll.text.pdf;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -30,10 +17,8 @@ using System.ServiceModel;
 using System.ServiceModel.Dispatcher;
 using System.ServiceModel.Web;
 using System.Threading;
-using System.Windows.Forms;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
-using SV_I_Allg.SV_T_GlobalData_Code;
 using System.Text;
 
 namespace CalneDex.SV.h {
@@ -114,7 +99,7 @@ namespace CalneDex.SV.h {
                // The waiter is keyed by the holder seen now, so releaseOBL of that holder sets it.
                _oBL_Waits.Add(new Tuple<int, AutoResetEvent>(oBL_cap, w));
             }
-            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "Wait4OBL", Log_severity.Info), sID.ToString());
+            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "Wait4OBL", Log_severity.info), sID.ToString());
             w.WaitOne();
             w.Dispose();
          }
@@ -151,13 +136,13 @@ namespace CalneDex.SV.h {
       public void addshit2Q(BT_ErfassungsfeldInfo s) {
          lock (_shitSetQ) {
             _shitSetQ.Add(s);
-            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "add " + _shitSetQ.Count.ToString(), Log_severity.Info), sID.ToString());
+            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "add " + _shitSetQ.Count.ToString(), Log_severity.info), sID.ToString());
          }
       }
       public void remshit2Q(BT_ErfassungsfeldInfo s) {
          lock (_shitSetQ) {
             _shitSetQ.Remove(s);
-            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "rem " + _shitSetQ.Count.ToString(), Log_severity.Info), sID.ToString());
+            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "rem " + _shitSetQ.Count.ToString(), Log_severity.info), sID.ToString());
          }
       }
       /// <summary>
@@ -166,7 +151,7 @@ namespace CalneDex.SV.h {
       /// </summary>
       public void setshit2Q(dynamic bl) {
          lock (_shitSetQ) {
-            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "set " + _shitSetQ.Count.ToString(), Log_severity.Info), sID.ToString());
+            hlp.LOG(new Tuple<int, String, String, Log_severity>(4390, "Store", "set " + _shitSetQ.Count.ToString(), Log_severity.info), sID.ToString());
             foreach (var s in _shitSetQ) {
                bl.SetWert(new List<BT_ErfassungsfeldInfo> { s });
             }

@@ -6,17 +6,12 @@ using System.Runtime.Serialization.Json;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service;
-using SYRIVO.Service.ConfigCollection;
-using SV.Schnittstelle;
+using static SYRIVO.Service.ConfigCollection;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using BT.VirusScan;
 using System.Web.Script.Serialization;
 using System.Threading.Tasks;
 using CalneDex.SV.h;
-using SYRIVO.Net.DM.Schnittstelle.Vergleich.LND;
-using SYRIVO.Net.BL.Tarif.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Tarif;
 
 namespace CalneDex.SV.h
 {
@@ -49,7 +44,7 @@ namespace CalneDex.SV.h
                         DateTime parst = DateTime.Now;
                         //wait until OBL is calculated 
                         Wait4OBL();
-                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.check", "Wait4OBLpreCalc Start(since start):" + (DateTime.Now - parst).TotalMilliseconds.ToString() + "ms", Log_severity.Info), sID.ToString());
+                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.check", "Wait4OBLpreCalc Start(since start):" + (DateTime.Now - parst).TotalMilliseconds.ToString() + "ms", Log_severity.info), sID.ToString());
                         obl = OBL;
                     }
                     else
@@ -118,7 +113,7 @@ namespace CalneDex.SV.h
                 }
                 catch (Exception e)
                 {
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store", "check:" + e, Log_severity.Error), sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store", "check:" + e, Log_severity.logic_Exception), sID.ToString());
                 }
                 // Runs after the catch, so OBL is released even when the check fails.
                 if (useOrgBL)

@@ -1,6 +1,6 @@
 namespace CalneDex.SV.h
 {
-	using SYRIVO.Service.ConfigCollection;
+	using static SYRIVO.Service.ConfigCollection;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -13,8 +13,6 @@ namespace CalneDex.SV.h
 
 		public sealed partial class Store : IDisposable
 		{
-			public int pagePrefetch_Tab;
-
 			public void pagePrefetch(StoreCheckData scd,dynamic bl)
 			{
 				pagePrefetchResult = null;
@@ -31,7 +29,7 @@ namespace CalneDex.SV.h
 					}
 					catch (Exception loge)
 					{
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "pagePrefetch:" + loge.ToString(), Log_severity.Error), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "pagePrefetch:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 					}
 				}
 			}
@@ -134,14 +132,14 @@ namespace CalneDex.SV.h
 								if ( ! prfd.running)
 									return;
 								_shitPrefetch[Ei.ch.Single(x => x.Value == prfData.Data2Fetch[0]).Key.ToString()+prfData.Data2Fetch[2]] = m;
-								hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "Added prefetch 4 :" + prfData.Data2Fetch[0] + prfData.Data2Fetch[2], Log_severity.Info), sID.ToString());
+								hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "Added prefetch 4 :" + prfData.Data2Fetch[0] + prfData.Data2Fetch[2], Log_severity.info), sID.ToString());
 							}
 
 						}
 					}
 					catch (Exception loge)
 					{
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "doShitPrefetch:" + loge.ToString(), Log_severity.Error), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "doShitPrefetch:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 					}
 				};
 
@@ -187,7 +185,7 @@ namespace CalneDex.SV.h
 					{
 						var req = WebOperationContext.Current.IncomingRequest;
 						var cuid = req.Headers["myCUID"];
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DBid_get", "cuid:" + ((cuid==null) ? "<null>" : cuid.Split(new string[] { "||" }, StringSplitOptions.None)[0]), Log_severity.Info), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DBid_get", "cuid:" + ((cuid==null) ? "<null>" : cuid.Split(new string[] { "||" }, StringSplitOptions.None)[0]), Log_severity.info), sID.ToString());
 						if (!string.IsNullOrWhiteSpace(cuid) && cuid.Contains("||"))
 						{
 							var ss1 = cuid.Split (new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
@@ -249,11 +247,11 @@ namespace CalneDex.SV.h
 								{
 								x.in_up_Tnet_udat(Working_DBid.ToString(),Working_key,tp,str_data);
 							},false);
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_set", "DB_set ready:"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_set", "DB_set ready:"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.info), sID.ToString());
 						}
 						catch(Exception loge)
 						{
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DB_set", "DB_set[EX]:" + loge.ToString(), Log_severity.Error), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DB_set", "DB_set[EX]:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 						}
 					});
 			}
@@ -279,12 +277,12 @@ namespace CalneDex.SV.h
 					if ((DateTime.Now - ZebraCacheUpdate).TotalHours > 1 && dbCache.ContainsKey(Working_DBid))
 					{
 						dbCache.Remove(Working_DBid);
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra Clear Cache", Log_severity.Info), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra Clear Cache", Log_severity.info), sID.ToString());
 					}
 					if (dbCache.ContainsKey(Working_DBid))
 					{
 						s = dbCache[Working_DBid].get(tp);
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From Cache[" + tp + "]:" + s, Log_severity.Info), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From Cache[" + tp + "]:" + s, Log_severity.info), sID.ToString());
 					}
 					else
 					{
@@ -305,11 +303,11 @@ namespace CalneDex.SV.h
 						if (dbCache.ContainsKey(Working_DBid))
 						{
 							s = dbCache[Working_DBid].get(tp);
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From DB[" + tp + "]:" + s, Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From DB[" + tp + "]:" + s, Log_severity.info), sID.ToString());
 						}
 						else
 						{
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra NOTHING ???[" + tp + "]:" + s, Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra NOTHING ???[" + tp + "]:" + s, Log_severity.info), sID.ToString());
 						}
 					}
 					
@@ -345,7 +343,7 @@ namespace CalneDex.SV.h
 			public void Session_set(bool sync = false)
 			{
 				if (noSessionSaving)
-					hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(noSessionSaving Flag found)", Log_severity.Info), sID.ToString());
+					hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(noSessionSaving Flag found)", Log_severity.info), sID.ToString());
 				if ((sID == Guid.Empty) || noSessionSaving)
 					return;
 				try
@@ -364,7 +362,7 @@ namespace CalneDex.SV.h
 							int myCount = (int)_o;
 							if (myCount != sessionSetCount)
 							{
-								hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(new save found):" + myCount.ToString() + "!="+ sessionSetCount, Log_severity.Info), sID.ToString());
+								hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(new save found):" + myCount.ToString() + "!="+ sessionSetCount, Log_severity.info), sID.ToString());
 
 							}
 							else
@@ -378,11 +376,11 @@ namespace CalneDex.SV.h
 										x.in_up_Tnet_sdat(sID.ToString(),_id,"Session",myData);
 										x.in_up_Tnet_sdat_close(sID.ToString());
 									},false);
-									hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set ready(sync:" + sync.ToString() + "):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.Info), sID.ToString());
+									hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set ready(sync:" + sync.ToString() + "):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.info), sID.ToString());
 								}
 								catch(Exception loge)
 								{
-									hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[i]:" + loge.ToString(), Log_severity.Error), sID.ToString());
+									hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[i]:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 								}
 							}
 						};
@@ -405,7 +403,7 @@ namespace CalneDex.SV.h
 				}
 				catch(Exception loge)
 				{
-					hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[o]:" + loge.ToString(), Log_severity.Error), sID.ToString());
+					hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[o]:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 				}
 			}
 
@@ -419,7 +417,7 @@ namespace CalneDex.SV.h
 						{
 							var start1 = DateTime.Now;
 							Session_set_Task.Wait(30000);
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Wait4_Session_set", "Wait4_Session_set ready):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Wait4_Session_set", "Wait4_Session_set ready):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.info), sID.ToString());
 						}
 					}
 				}

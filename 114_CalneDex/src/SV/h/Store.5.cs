@@ -7,7 +7,7 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
 using System.Runtime.Serialization.Json;
 using System.Threading;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 
 namespace CalneDex.SV.h
 {
@@ -33,7 +33,7 @@ namespace CalneDex.SV.h
                     sessData = helper.offline_get_Tnet_sdat(sesID.ToString());
             }
 
-            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadFromDB:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.Info), sesID.ToString());
+            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadFromDB:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.info), sesID.ToString());
 
             // Null, empty or whitespace-only data skips deserialization and falls through to the
             // new empty Store.
@@ -48,7 +48,7 @@ namespace CalneDex.SV.h
                         // The "as" cast gives null if the JSON does not produce a Store; the next
                         // line then throws and the catch below returns an empty Store.
                         Store s = ser.ReadObject(ms) as Store;
-                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadObjectSession:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.Info), sesID.ToString());
+                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadObjectSession:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.info), sesID.ToString());
                         // The timestamp is reset on every load, so it reflects when the session
                         // was read, not when it was saved.
                         s.ts = DateTime.Now;
@@ -87,14 +87,14 @@ namespace CalneDex.SV.h
                                         bl.GetTabErfassungsfeld("Allgemein", true);
                                     }
                                 }
-                                hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "CreateBL:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.Info), s.sID.ToString());
+                                hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "CreateBL:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.info), s.sID.ToString());
                                 // Saved data is applied last, after the dealer and general fields,
                                 // so it runs against the fully prepared calculation object.
                                 if (!string.IsNullOrWhiteSpace(s.data))
                                 {
                                     tt = DateTime.Now;
                                     deseralize(bl, s.data);
-                                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadBL:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.Info), s.sID.ToString());
+                                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadBL:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.info), s.sID.ToString());
                                     s.oBL = bl;
                                     return s;
                                 }
@@ -108,7 +108,7 @@ namespace CalneDex.SV.h
                 }
                 catch (Exception ex)
                 {
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store.Session_get[EX]", ex.ToString(), Log_severity.Info), sesID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store.Session_get[EX]", ex.ToString(), Log_severity.info), sesID.ToString());
                 }
             }
 
@@ -134,7 +134,7 @@ namespace CalneDex.SV.h
                     sessData = helper.offline_get_Tnet_sdat(sesID.ToString());
             }
 
-            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadFromDB:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.Info), sesID.ToString());
+            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadFromDB:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.info), sesID.ToString());
 
             if (!string.IsNullOrWhiteSpace(sessData))
             {
@@ -145,7 +145,7 @@ namespace CalneDex.SV.h
                         var ser = new DataContractJsonSerializer(typeof(Store));
                         tt = DateTime.Now;
                         Store s = ser.ReadObject(ms) as Store;
-                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadObjectSession:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.Info), sesID.ToString());
+                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.Session_get", "ReadObjectSession:" + (DateTime.Now - tt).TotalMilliseconds.ToString() + "ms", Log_severity.info), sesID.ToString());
                         s.ts = DateTime.Now;
 
                         return s;
@@ -153,7 +153,7 @@ namespace CalneDex.SV.h
                 }
                 catch (Exception ex)
                 {
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store.Session_get_noBLload[EX]", ex.ToString(), Log_severity.Info), sesID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store.Session_get_noBLload[EX]", ex.ToString(), Log_severity.info), sesID.ToString());
                 }
             }
 
@@ -232,11 +232,11 @@ namespace CalneDex.SV.h
                         {
                             start = DateTime.Now;
                             var i = x.get_Tnet_udat(uid, key);
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.initUser", "lg.get_Tnet_udat(uid, key):" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.Info), "");
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.initUser", "lg.get_Tnet_udat(uid, key):" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.info), "");
 
                             start = DateTime.Now;
                             dbCache[id] = new DB_store(i);
-                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.initUser", "new DB_store(i):" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.Info), "");
+                            hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.initUser", "new DB_store(i):" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.info), "");
                         }
                         catch
                         {

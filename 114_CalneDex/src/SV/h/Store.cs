@@ -8,17 +8,10 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using BT.BL;
-using BT.BL.Leben;
-using BT.BL.Kranken;
-using BT.Client.Exceptions;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.WF.Lebensversicherung;
-using SYRIVO.Net.WF.Krankenversicherung;
 using SYRIVO.Service;
-using BT_Json;
 
 
 namespace CalneDex.SV.h
@@ -245,14 +238,14 @@ namespace CalneDex.SV.h
                     // written JSON; the Length bound keeps unused trailing bytes out of the
                     // string.
                     var dat = Encoding.UTF8.GetString(str.GetBuffer(), 0, (int)str.Length);
-                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.aD_set", "_id:" + (this._id == null ? "<null>" : this._id) + ",DBid:" + DBid.ToString(), ConfigCollection.Log_severity.LOG_NORMAL_INFO), sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.aD_set", "_id:" + (this._id == null ? "<null>" : this._id) + ",DBid:" + DBid.ToString(), ConfigCollection.Log_severity.info), sID.ToString());
                     // The key uses bl as it is now. Setting aD before bl changes stores it under
                     // the old business line.
                     DB_set("Allg_" + bl, dat);
                 }
                 catch (Exception ex)
                 {
-                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.aD_set", ex.ToString(), ConfigCollection.Log_severity.LOG_IMPORTANT), sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.aD_set", ex.ToString(), ConfigCollection.Log_severity.info), sID.ToString());
                 }
             }
         }
@@ -296,7 +289,7 @@ namespace CalneDex.SV.h
                         }
                         catch (Exception ex)
                         {
-                            ConfigCollection.Log(ConfigCollection.Log_severity.LOG_IMPORTANT, 4379, "Store.uD_get", ex.ToString());
+                            ConfigCollection.Log(ConfigCollection.Log_severity.info, 4379, "Store.uD_get", ex.ToString());
                         }
                     }
                     else
@@ -336,7 +329,7 @@ namespace CalneDex.SV.h
                 }
                 catch (Exception ex)
                 {
-                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.uD_set", ex.ToString(), ConfigCollection.Log_severity.LOG_IMPORTANT), sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.uD_set", ex.ToString(), ConfigCollection.Log_severity.info), sID.ToString());
                 }
             }
         }
@@ -363,7 +356,7 @@ namespace CalneDex.SV.h
                         }
                         catch (Exception ex)
                         {
-                            hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.oD_get", ex.ToString(), ConfigCollection.Log_severity.LOG_IMPORTANT), sID.ToString());
+                            hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.oD_get", ex.ToString(), ConfigCollection.Log_severity.info), sID.ToString());
                         }
                     }
                     else
@@ -382,7 +375,7 @@ namespace CalneDex.SV.h
                         }
                         catch (Exception ex)
                         {
-                            hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.oD_get", ex.ToString(), ConfigCollection.Log_severity.LOG_IMPORTANT), sID.ToString());
+                            hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.oD_get", ex.ToString(), ConfigCollection.Log_severity.info), sID.ToString());
                         }
                     }
                 }
@@ -432,7 +425,7 @@ namespace CalneDex.SV.h
                 }
                 catch (Exception ex)
                 {
-                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.oD_set", ex.ToString(), ConfigCollection.Log_severity.LOG_IMPORTANT), sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store.oD_set", ex.ToString(), ConfigCollection.Log_severity.info), sID.ToString());
                 }
             }
         }
@@ -500,7 +493,7 @@ namespace CalneDex.SV.h
                 {
                 }
                 seralizeTaks = null;
-                hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store", "Store storeBL seralize ready (" + data.Length.ToString() + ")", ConfigCollection.Log_severity.LOG_NORMAL_INFO), sID.ToString());
+                hlp.LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4390, "Store", "Store storeBL seralize ready (" + data.Length.ToString() + ")", ConfigCollection.Log_severity.info), sID.ToString());
                 if (!loc_lastSerialize.SafeWaitHandle.IsClosed)
                 {
                     loc_lastSerialize.Set();

@@ -5,8 +5,6 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using BT.Services.ACLManager;
-using BT4.KISS.Common.Helper;
 using CalneDex.SV;
 using CalneDex.SV.h;
 using ICSharpCode.SharpZipLib.Core;
@@ -79,7 +77,7 @@ namespace CalneDex.SV.h
                 }
 
                 // Logs the length of the restored data, or 0 when there was none.
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4390, "Store", "Store OBL deseralize(" + (string.IsNullOrWhiteSpace(data) ? "0" : data.Length.ToString()) + ")", SYRIVO.Service.ConfigCollection.Log_severity.Debug), sID.ToString());
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4390, "Store", "Store OBL deseralize(" + (string.IsNullOrWhiteSpace(data) ? "0" : data.Length.ToString()) + ")", SYRIVO.Service.ConfigCollection.Log_severity.debug), sID.ToString());
                 return d;
             }
         }

@@ -397,7 +397,7 @@ namespace CalneDex.SV.h
                     }
                     catch (Exception e) {}
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_DOKNET_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_DOKNET_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                 return r;
             }
         }
@@ -422,7 +422,7 @@ namespace CalneDex.SV.h
                     }
                     catch (Exception e) { }
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_NAIS_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_NAIS_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                 return r;
             }
         }
@@ -453,7 +453,7 @@ namespace CalneDex.SV.h
                     }
                     catch (Exception e) {}
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_ElaSenden_Exe", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_ElaSenden_Exe", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
 
                 return r;
             }
@@ -512,7 +512,7 @@ namespace CalneDex.SV.h
                     r = System.IO.Path.Combine(r, "AngSTT");
                     r = System.IO.Path.Combine(r, "STTPlus.exe");
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.BTPlusPath", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.BTPlusPath", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
 
                 return r;
             }
