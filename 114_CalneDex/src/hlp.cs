@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Web;
 using SYRIVO.Net.BL.BasisOF;
 using System.IO;
+using h = CalneDex.SV.h;
 
 namespace CalneDex
 {

@@ -14,6 +14,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
 using System.Management;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV

@@ -11,6 +11,7 @@ using System.Resources;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Web;
+using CalneDex.CYVELIA;
 namespace CalneDex.SV {
     public partial class D : ID {
         /// <summary>

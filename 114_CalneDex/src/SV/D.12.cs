@@ -20,6 +20,7 @@ using System.ServiceModel.Channels;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
 using CalneDex.SV.h;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

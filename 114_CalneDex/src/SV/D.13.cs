@@ -17,6 +17,7 @@ using SYRIVO.Net.BL.Basis;
 using System.ServiceModel.Channels;
 using System.Runtime.Remoting.Messaging;
 using ICSharpCode.SharpZipLib.Zip;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV

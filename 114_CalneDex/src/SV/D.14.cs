@@ -2,6 +2,7 @@ using global::System.Linq;
 using r = global::SYRIVO.Net.SG;
 using t = global::System.Linq.Enumerable;
 using s = global::System.String;
+using CalneDex.CYVELIA;
 namespace CalneDex.SV {
 	public partial class D: ID {
 		/// <summary>

@@ -10,6 +10,7 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
 using System.Drawing.Imaging;
 using System.Web.Security;
+using CalneDex.CYVELIA;
 namespace CalneDex.SV
 {
     public partial class D:ID

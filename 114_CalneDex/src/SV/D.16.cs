@@ -18,6 +18,7 @@ using SYRIVO.Net.Global;
 using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using endo = SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

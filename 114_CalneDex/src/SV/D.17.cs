@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel.Web;
+using CalneDex.CYVELIA;
 namespace CalneDex.SV
 {    
     using CalneDex.SV.h;

@@ -19,6 +19,7 @@ using System.Dynamic;
 using System.ServiceModel.Channels;
 using System.Web;
 using System.ServiceModel.Activation;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

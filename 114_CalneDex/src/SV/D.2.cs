@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Net.Mail;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV {
     public partial class D: CalneDex.SV.ID {

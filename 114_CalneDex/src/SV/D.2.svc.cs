@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.IO;
 using CalneDex.SV.h;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

@@ -18,6 +18,7 @@ using System.Threading.Tasks;
 using iTextSharp.text.pdf;
 using System.ServiceModel.Activation;
 using static SYRIVO.Service.ConfigCollection;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV

@@ -18,6 +18,7 @@ using static SYRIVO.Service.ConfigCollection;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

@@ -1,4 +1,5 @@
 using System.ServiceModel.Activation;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

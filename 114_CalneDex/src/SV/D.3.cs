@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using BT_WorkFlowSchritt = SYRIVO.Net.BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

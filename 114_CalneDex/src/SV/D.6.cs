@@ -8,6 +8,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Web;
 using CalneDex.SV.h;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV {
     public partial class D : ID {

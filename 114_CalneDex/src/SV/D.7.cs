@@ -15,6 +15,7 @@ using static SYRIVO.Service.ConfigCollection;
 using System.Net.Mail;
 using System.Xml.Serialization;
 using SYRIVO.Net.BL.Basis;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

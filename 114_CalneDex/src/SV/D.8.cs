@@ -24,6 +24,7 @@ using static SYRIVO.Service.ConfigCollection;
 using System.Dynamic;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

@@ -21,6 +21,7 @@ using Path = System.IO.Path;
 using CalneDex.SV;
 using CalneDex.SV.h;
 using ICSharpCode.SharpZipLib.GZip;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV

@@ -17,6 +17,7 @@ using System.ServiceModel.Dispatcher;
 using SYRIVO.Net.BL.BasisOF;
 using System.Collections.Concurrent;
 using System.ServiceModel.Activation;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.ServiceModel;
 using static SYRIVO.Service.ConfigCollection;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

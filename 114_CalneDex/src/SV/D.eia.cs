@@ -13,6 +13,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using ICSharpCode.SharpZipLib.Zip;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

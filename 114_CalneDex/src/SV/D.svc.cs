@@ -11,6 +11,7 @@ using SYRIVO.Net;
 
 using sc = SYRIVO.Service.ConfigCollection;
 using st = CalneDex.SV.h.Store;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

@@ -18,6 +18,7 @@ using System.Linq.Expressions;
 using System.ServiceModel.Web;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Zip;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

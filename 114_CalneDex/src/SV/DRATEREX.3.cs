@@ -2,6 +2,7 @@ using DM = SYRIVO.Net.DM.Schnittstelle;
 using System;
 using System.IO;
 using System.Linq;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

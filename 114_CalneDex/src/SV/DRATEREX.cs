@@ -19,6 +19,7 @@ using System.Management;
 using ICSharpCode.SharpZipLib.Zip;
 
 using Microsoft.CSharp.RuntimeBinder;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV

@@ -7,6 +7,7 @@ using System.ServiceModel.Activation;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Data;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {

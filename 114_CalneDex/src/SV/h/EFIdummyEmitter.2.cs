@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {

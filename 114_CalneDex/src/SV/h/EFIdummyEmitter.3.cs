@@ -4,6 +4,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using System.Collections.Generic;
 
 using System.Linq;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {

@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using CalneDex.SV.h;
 using SYRIVO.Net.DM.Schnittstelle;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h 
 {
@@ -208,6 +209,14 @@ namespace CalneDex.SV.h
                     }
                 }
             }
+        }
+        /// <summary>
+        /// Wraps a live field s under parent p like Ei(s, p); t is the type Ti names when the field
+        /// itself carries none (a field that is not generic).
+        /// </summary>
+        public Ei(Type t, SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo s, SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo p) : this(s, p)
+        {
+            this.t = t;
         }
         internal SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo Shit
         {

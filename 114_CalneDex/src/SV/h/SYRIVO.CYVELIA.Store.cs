@@ -8,6 +8,7 @@ using CalneDex.SV.h;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h {
     

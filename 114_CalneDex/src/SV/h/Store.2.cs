@@ -20,6 +20,7 @@ using System.Threading;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h {
    public sealed partial class Store : IDisposable {

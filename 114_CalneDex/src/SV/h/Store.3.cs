@@ -12,6 +12,7 @@ using System.Web.Script.Serialization;
 using System.Threading.Tasks;
 using CalneDex.SV.h;
 using SYRIVO.Net.BL.LebenBasis;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {

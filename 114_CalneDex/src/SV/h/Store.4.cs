@@ -1,6 +1,7 @@
 namespace CalneDex.SV.h
 {
 	using static SYRIVO.Service.ConfigCollection;
+	using CalneDex.CYVELIA;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;

@@ -8,6 +8,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using System.Runtime.Serialization.Json;
 using System.Threading;
 using static SYRIVO.Service.ConfigCollection;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {

@@ -12,6 +12,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV.h

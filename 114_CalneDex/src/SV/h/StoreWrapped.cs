@@ -16,6 +16,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Timers;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {

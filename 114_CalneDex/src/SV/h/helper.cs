@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using System.Text;
 using System.Threading.Tasks;
 using System.Security.Cryptography;
+using CalneDex.CYVELIA;
 namespace CalneDex.SV.h
 {
     /// <summary>
