@@ -6,14 +6,12 @@ using System.Text;
 using System.Text.RegularExpressions;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Properties;
-using SYRIVO.Net.BL.Leben.DM;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Ausnahmen;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro;
@@ -21,8 +19,8 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Schnittstelle.XMLAufrufNachEvlarex;
-using SYRIVO.Net.BL.Leben.Normung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using Properties = SYRIVO.Net.BL.Basis.Properties;
 namespace SYRIVO.Net.BL.Leben
 {
     public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden
@@ -45,7 +43,7 @@ namespace SYRIVO.Net.BL.Leben
             catch (Exception _ex)
             {
                 throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.BTxml_Exception, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
                     string.Format("{0} {1}", Properties.Resource.FehlerSerialisierung, _ex.Message)));
             }
 
@@ -70,7 +68,7 @@ namespace SYRIVO.Net.BL.Leben
             catch (Exception _ex)
             {
                 throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.BTxml_Exception, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
                     string.Format("{0} {1}", Properties.Resource.FehlerSerialisierung, _ex.Message)));
             }
 
@@ -86,7 +84,7 @@ namespace SYRIVO.Net.BL.Leben
             //     incl. Erstellung der bestätigung XML
 
             /* Im Fall eines Rechners spezielle Bereinigung */
-            if (TAA.Modulname == Modul.BT_Leben_AngebotAbgeltungssteuerRechner.ToString())
+            if (TAA.Modulname == Modul.LV_AbgeltungssteuerRechner.ToString())
             {
                 // Both collections are cleared before the page selection for the calculator is
                 // rebuilt, so no pages from an earlier run are kept.
@@ -96,7 +94,7 @@ namespace SYRIVO.Net.BL.Leben
                 BT_SeitenAuswahlInfo.AktualisiereDokAnforderungen(LebenProdukt, TAA, 
                     BT_SeitenAuswahlInfo.AngebotAbgeltungssteuerRechner.Schluessel, true);
             }
-            else if (TAA.Modulname == Modul.BT_Leben_AngebotDarlehensRechner.ToString())
+            else if (TAA.Modulname == Modul.LV_BeamtenDarlehen.ToString())
             {
                 TAA.Dokumentanforderung.Clear();
                 TAA.Datei.Clear();
@@ -120,7 +118,7 @@ namespace SYRIVO.Net.BL.Leben
             catch (Exception _ex)
             {
                 throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.BTxml_Exception, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BTxml_Exception_TMPAngabe,
                     string.Format("{0} {1}", Properties.Resource.FehlerSerialisierung, _ex.Message)));
             }
 

@@ -18,20 +18,18 @@ using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.BL.BiproProtokollierung;
 using SYRIVO.Net.Global.IO;
-using SYRIVO.Net.BL.LebenBasis.Aufnahmestrecke;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.SonstigeFunktionen;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 #endregion
 
 namespace SYRIVO.Net.BL.Leben
 {
-    public class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
+    public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
     {
         #region ***   Methoden         ***
 
@@ -145,8 +143,8 @@ namespace SYRIVO.Net.BL.Leben
                 IBT_Meldung budummyMsg = null;
                 IBT_Meldung komfortbudummyMsg = null;
                 // The messages returned by reference are not used; only the end ages matter here.
-                int? endAlterMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU, ref budummyMsg);
-                int? endAlterKomfortMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU, ref komfortbudummyMsg);
+                int? endAlterMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU, out budummyMsg);
+                int? endAlterKomfortMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU, out komfortbudummyMsg);
 
                 if (endAlterMax != null)
                 {
@@ -456,19 +454,19 @@ namespace SYRIVO.Net.BL.Leben
 
             switch (version)
             {
-                case Global.Version.Modul.BAVdasBonusKombiRentnerRLV:
+                case Global.Version.Modul.BAV_SteuerSV:
                     tarifart = "bAVSteuerSv";
                     break;
-                case Global.Version.Modul.BAVdb:
+                case Global.Version.Modul.BAV_Direktversicherung:
                     tarifart = "DV";
                     break;
-                case Global.Version.Modul.BAVpkse:
+                case Global.Version.Modul.BAV_Pensionskasse:
                     tarifart = "PK";
                     break;
-                case Global.Version.Modul.BAVuk:
+                case Global.Version.Modul.BAV_Unterstützungskasse:
                     tarifart = "UK";
                     break;
-                case Global.Version.Modul.Leben:
+                case Global.Version.Modul.BAV:
                     //BAV            
                     if (_lebenProdukt != null && _lebenProdukt.BAV != null)
                     {
@@ -476,11 +474,11 @@ namespace SYRIVO.Net.BL.Leben
                         {
                             tarifart = "DV";
                         }
-                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.PEK)
+                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
                         {
                             tarifart = "PK";
                         }
-                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.UnterstuetzungskasseUK)
+                        else if (_lebenProdukt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                         {
                             tarifart = "UK";
                         }
@@ -497,7 +495,7 @@ namespace SYRIVO.Net.BL.Leben
                 pdfDateiname = pdfDateiname + tarifart + "_";
 
             var charakterTarif =
-                GetWerbename(_lebenProdukt, genaueBezeichnungMitVersion: false, ohneFondsGarantieAbschlag: false);
+                GetWerbename(_lebenProdukt, false, false);
 
             if (!String.IsNullOrWhiteSpace(charakterTarif))
                 pdfDateiname = pdfDateiname + charakterTarif + "_";

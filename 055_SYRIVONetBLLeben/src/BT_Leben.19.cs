@@ -4,7 +4,7 @@ using System.ServiceModel;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.Global;
@@ -64,10 +64,10 @@ namespace SYRIVO.Net.BL.Leben
                         this.SetzeAusgabeVollstaendigGemaessVVGFuerAngebot();
                     }
                     else
-                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungNUERNBERGER.Schluessel)
+                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungEVRADOR.Schluessel)
                     {
                         this.Daten.Dokumentanforderung.Clear();
-                        this.SetzeDruckausgabeAntragAusfertigungFuerNuernberger(produktLeben, false, true, true);
+                        this.SetzeDruckausgabeAntragAusfertigungFuerEvrador(produktLeben, false, true, true);
                     }
                     else
                     if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AusfuehrlichesAngebotInklusiveAntrag.Schluessel)
@@ -177,10 +177,10 @@ namespace SYRIVO.Net.BL.Leben
                         this.SetzeAusgabeVollstaendigGemaessVVGFuerAngebot();
                     }
                     else
-                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungNUERNBERGER.Schluessel)
+                    if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AntragAusfertigungEVRADOR.Schluessel)
                     {
                         this.Daten.Dokumentanforderung.Clear();
-                        this.SetzeDruckausgabeAntragAusfertigungFuerNuernberger(produktLeben, false, true, true);
+                        this.SetzeDruckausgabeAntragAusfertigungFuerEvrador(produktLeben, false, true, true);
                     }
                     else
                     if (umfangDerAusgabe.Schluessel == BT_UmfangDerAusgabeReiterAusgabe.AusfuehrlichesAngebotInklusiveAntrag.Schluessel)

@@ -11,20 +11,14 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.CloudService;
-using SYRIVO.Net.Global.ExceptionHandling;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.MeldungsTexte;
-using SYRIVO.Net.Global.StatistikGlobal;
 
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Basis.CodeGenerator;
 
 using SYRIVO.Net.BL.MatheFunktionen;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 
-using SYRIVO.Net.DM.Zendelio.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -32,7 +26,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Geraete;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -171,7 +164,7 @@ namespace SYRIVO.Net.BL.Leben
                                 if (NVGPerson.Einkommen.Any())
                                 {
                                     IBT_Meldung msg =
-                                        steuerrechner.Calc(LebenProdukt.ID, schreibeErgebnisInNvgDaten: true);
+                                        steuerrechner.Calc(LebenProdukt.ID, berechnungOhneProdukt: false);
                                     if (msg != null)
                                     {
                                         _meldungen.Add(msg);
@@ -229,7 +222,7 @@ namespace SYRIVO.Net.BL.Leben
                     }
                     
                     if (cmdLebenProdukt.BAV != null && (cmdLebenProdukt.BAV.Durchfuehrungsweg ==
-                                                        BT_ST_Durchfuehrungsweg.Unmittelbare_Versorgungszusage ||
+                                                        BT_ST_Durchfuehrungsweg.Pensionszusage ||
                                                         cmdLebenProdukt.BAV.Durchfuehrungsweg ==
                                                         BT_ST_Durchfuehrungsweg.Pensionskasse ||
                                                         cmdLebenProdukt.BAV.Durchfuehrungsweg ==
@@ -252,7 +245,7 @@ namespace SYRIVO.Net.BL.Leben
                         }
                         else if (cmdLebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => bu.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
                         {
-                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.BUZRente, false);
+                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Berufsunfaehigkeit, false);
                         }
 
                         foreach (BT_GesetzlicherVersorgungsbaustein versOrgItem in vorhandeneGesetzlicheVersorgungsbausteine)
@@ -276,13 +269,13 @@ namespace SYRIVO.Net.BL.Leben
                         }
                         else if (cmdLebenProdukt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Any(bu => bu.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente))
                         {
-                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.BUZRente, true);
+                            BerechneVersorgung(cmdLebenProdukt.ID, BT_ST_Versorgungsart.Berufsunfaehigkeit, true);
                             // Only in this branch does the product with a second main insurance
                             // also get its disability pension provision calculated.
                             BT_Produkt cmdLebenProduktMitZweiterHV = LebenProduktMitZweiterHV;
                             if (cmdLebenProduktMitZweiterHV != null)
                             {
-                                BerechneVersorgung(cmdLebenProduktMitZweiterHV.ID, BT_ST_Versorgungsart.BUZRente, true);
+                                BerechneVersorgung(cmdLebenProduktMitZweiterHV.ID, BT_ST_Versorgungsart.Berufsunfaehigkeit, true);
                             }
                         }
                     }

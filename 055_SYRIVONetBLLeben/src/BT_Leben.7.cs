@@ -6,45 +6,18 @@ using System.Xml.XPath;
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Cloud.Ver1.CloudAntrag;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.LebenBasis.Produkt;
-using SYRIVO.Net.BL.Versorgungsanalyse.API.Assistent.Leben;
-using SYRIVO.Net.BL.Versorgungsanalyse.Contracts.Assistent.Leben.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Definitionen;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Xml;
-using SYRIVO.Net.DM.DTO.HTML;
-using SYRIVO.Net.DM.Factories;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Global.Partner;
-using SYRIVO.Net.DM.Mmq.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Bipro;
-using SYRIVO.Net.DM.Schnittstelle.Bipro.Datentypen;
-using SYRIVO.Net.DM.Schnittstelle.Bipro.Leben.DSO_Anlegen;
-using SYRIVO.Net.DM.Schnittstelle.BiproAntwort;
-using SYRIVO.Net.DM.Schnittstelle.Definitionen;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Meldung.Implementation.Meldung_nach_Aufgabenbereich;
-using SYRIVO.Net.Global.Meldung.Meldung_Aufbereitung.Aufgabenbereich.Enum;
-using SYRIVO.Net.Global.Meldung.Resourcen;
-using SYRIVO.Net.Global.Meldung.Steuerung.Fabrik;
-using SYRIVO.Net.Global.Meldung.Steuerung.Schalter.Kontext.Konkret;
-using SYRIVO.Net.Global.Meldung.Utils;
-using SYRIVO.Net.Global.Resources.BT_Resources;
-using SYRIVO.Net.Xml;
-using Unfall.API;
-using Unfall.Contracts;
-using SYRIVO.Net.Basis;
-using SYRIVO.Net.Global.Utils;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 #pragma warning disable 1591
 namespace SYRIVO.Net.BL.Leben
@@ -293,14 +266,13 @@ namespace SYRIVO.Net.BL.Leben
                     if (_zvsAV.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Beitragsbefreiung)
                     {
                         var _erlaubt = BT_ZVS_BuzBp.BuzBpErlaubt(
-                            person: _person,
-                            produkt: _lebenProdukt,
-                            buzb: _zvsAV,
-                            erlaubt: BT_ZVSInfo.ZVSErlaubt(
-                                produkt: _lebenProdukt,
-                                tarifBeg: TarifBegrenzungen,
-                                epEnum: GetPersonEnumZuEp(_lebenProdukt, _zvsAV)),
-                            manuellDynamisierungErlaubt: true);
+                            _person: _person,
+                            _lebenProdukt: _lebenProdukt,
+                            _buz: _zvsAV,
+                            _zvsErlaubt: BT_ZVSInfo.ZVSErlaubt(
+                                _produkt: _lebenProdukt,
+                                _btTarifBegrenzungen: TarifBegrenzungen,
+                                _personEnum: GetPersonEnumZuEp(_lebenProdukt, _zvsAV)));
 
                         _zvsAV.DynamisierungDerHauptversicherungImLeistungsfall = _erlaubt;
 
@@ -527,9 +499,9 @@ namespace SYRIVO.Net.BL.Leben
                 if (_lebenProdukt.IstBUSelbstaendig())
                 {
                     var wertManuellerRisikozuschlag = LiefereWertManuellerRisikozuschlag(_hauptversicherung, vp);
-                    SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, wertManuellerRisikozuschlag);
+                    SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, wertManuellerRisikozuschlag);
                     var vorabanfrageManuellerRisikozuschlag = LiefereVorabanfrageManuellerRisikozuschlag(_hauptversicherung, vp);
-                    SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, vorabanfrageManuellerRisikozuschlag);
+                    SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, vorabanfrageManuellerRisikozuschlag);
                 }
                 else if (_lebenProdukt.HatBuzRente(vp))
                 {
@@ -537,9 +509,9 @@ namespace SYRIVO.Net.BL.Leben
                     if (buzRente != null)
                     {
                         var wertManuellerRisikozuschlag = LiefereWertManuellerRisikozuschlag(buzRente, vp);
-                        SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, wertManuellerRisikozuschlag);
+                        SetzeWertManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, wertManuellerRisikozuschlag);
                         var vorabanfrageManuellerRisikozuschlag = LiefereVorabanfrageManuellerRisikozuschlag(buzRente, vp);
-                        SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit._1_Prozent, vorabanfrageManuellerRisikozuschlag);
+                        SetzeVorabanfrageManuellenRisikozuschlag(tg6, vp, BT_ST_Werteinheit.Prozent_10, vorabanfrageManuellerRisikozuschlag);
                     }
                 }
             }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Helper.Common.Helper;
-using SYRIVO.Helper.Common.Helper.Math;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
@@ -11,12 +9,10 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Zusammenfassung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.DMS.TAA.Leben;
-using SYRIVO.Net.Global.BiproMock;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.Leben
 {
@@ -25,8 +21,6 @@ namespace SYRIVO.Net.BL.Leben
     /// </summary>
     public partial class BT_Leben : BT_LebenBasis, IBT_BiproLebenWebservice
     {
-        private decimal? hinterbliebenenEuro = null;
-
         private void SetBuzcMaxEndalter(DM.Bipro.Leben.BT_Elementarprodukt _ep, DM.Bipro.Partner.BT_Person _person)
         {
             // Only income protection products get a maximum end age; without a profession or
@@ -72,21 +66,21 @@ namespace SYRIVO.Net.BL.Leben
                 if (prod.IstBav())
                 {
                     renteProdukt = prod.GetHauptVersicherung() as BT_Rente;
-                    if (renteProdukt != null && renteProdukt.Hinterbliebenenversorgung != null && renteProdukt.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Wert)
+                    if (renteProdukt != null && renteProdukt.Hinterbliebenenversorgung != null && renteProdukt.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Euro)
                     {
                         hinterbliebenenEuro = renteProdukt.Hinterbliebenenversorgung.VorgabeWert;
                         // The original amount is kept in hinterbliebenenEuro before the mode is
                         // switched to percentage, because VorgabeWert is overwritten with the
                         // percentage below.
-                        renteProdukt.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Prozent;
+                        renteProdukt.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Prozentsatz;
                         decimal? wert;
 
-                        var vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Rente &&
-                                              x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig);
+                        var vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
+                                              x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
                         if (vsoplRenteprodukt == null)
                         {
                             //Versuch die alte einstellung auszulesen.
-                            vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID.Wert == BT_STE_VersicherungssummeOderLeistungBasis.Rente &&
+                            vsoplRenteprodukt = renteProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
                                               x.Auszahlungsweise == BT_ST_Zahlungsweise.Taeglich);
                         }
 
@@ -210,7 +204,7 @@ namespace SYRIVO.Net.BL.Leben
 
                 if (IstSteuerlicheBetrachtungGewuenscht)
                 {
-                    BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart.MitZulagen, true);
+                    BerechneVersorgung(LebenProdukt.ID, BT_ST_Versorgungsart.Alter, true);
                 }
 
                 //Meldungen hinzufügen, alle meldungen der ersten Berechnung die durch die neuen nicht überschrieben wurden

@@ -142,5 +142,12 @@ namespace SYRIVO.Net.Global.Version
         DuevKrankenanträgeOnline,
         KrankenAntragModul2013,
         CheckantragSchnellpruefung,
+        BAV_SteuerSV,
+        XML,
+        LV_Tarifeingabe,
+        BT_NET_LEBEN,
+        BilanzmodulLF,
+        BilanzmodulLFAuslagerung,
+        Kalkulation,
     }
 }

@@ -787,6 +787,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Jaehrlich_5,
         [System.Runtime.Serialization.EnumMember(Value="Rente")]
         Rente,
+        [System.Runtime.Serialization.EnumMember(Value="Gewichtung_09")]
+        Gewichtung_09,
+        [System.Runtime.Serialization.EnumMember(Value="Taeglich")]
+        Taeglich,
+        [System.Runtime.Serialization.EnumMember(Value="_4_Fraktioniert")]
+        _4_Fraktioniert,
     }
 
     /// <summary>
