@@ -70,7 +70,7 @@ namespace CalneDex
 				{
 					// Search fields and read-only fields skip the mandatory and range checks, but
 					// their children are still checked.
-					if (!e.Kennzeichen.HasValue || (!e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Searchfield) && !e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ReadOnly)))
+					if (!e.Kennzeichen.HasValue || (!e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurKopierbar) && !e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ReadOnly)))
 					{
 						// A single mandatory field passes if its Wert is not null. Types without a
 						// Wert property pass this step.
@@ -206,7 +206,7 @@ namespace CalneDex
 					{
 						if (p.KindInfos[st].Kennzeichen != null)
 						{
-							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiStart))
+							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.StartMehrfachAuswahl))
 							{
 								break;
 							}
@@ -220,7 +220,7 @@ namespace CalneDex
 						{
 							if (p.KindInfos[end].Kennzeichen != null)
 							{
-								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiEnd))
+								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.EndeMehrfachAuswahl))
 								{
 									break;
 								}
@@ -252,7 +252,7 @@ namespace CalneDex
 					{
 						if (p.KindInfos[st].Kennzeichen != null)
 						{
-							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiStart))
+							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.StartMehrfachAuswahl))
 							{
 								break;
 							}
@@ -266,7 +266,7 @@ namespace CalneDex
 						{
 							if (p.KindInfos[end].Kennzeichen != null)
 							{
-								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiEnd))
+								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.EndeMehrfachAuswahl))
 								{
 									break;
 								}

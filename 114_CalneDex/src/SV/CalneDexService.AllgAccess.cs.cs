@@ -115,7 +115,7 @@ namespace CalneDex.SV
         private static void a_startPrefetch(EiM dt, Guid sid, EiM ret, BT_ErfassungsfeldInfo shit_dt)
         {
             if (shit_dt != null
-                && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.LastAktivesRegFeld) && !dt.j.Contains("sneak"))
+                && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.IstSeitenButton) && !dt.j.Contains("sneak"))
                 || (StoreContainer.get(sid).ta != dt.ta)                      //namentlich wenn Calc-Tab aufgerufen wurde
                 )
             {
@@ -141,7 +141,7 @@ namespace CalneDex.SV
 
                         if (shit_dt != null)
                         {
-                            var lv = hlp.getFlatListOfShit(shit_dt).Where(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.LastAktivesRegFeld)).LastOrDefault();
+                            var lv = hlp.getFlatListOfShit(shit_dt).Where(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.IstSeitenButton)).LastOrDefault();
 
                             if (lv != null)
                             {

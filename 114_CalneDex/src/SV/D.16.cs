@@ -79,7 +79,7 @@ namespace CalneDex.SV
                             // XOR toggles Flagge6: set becomes cleared and cleared becomes set, so
                             // running this step twice on the same tree restores the original
                             // flags.
-                            x.Kennzeichen = x.Kennzeichen.Value ^ BT_Kennzeichen.Flagge6;
+                            x.Kennzeichen = x.Kennzeichen.Value ^ BT_Kennzeichen.KeinZeilenUmbruch;
                         }
                         x.DatenPaare.Add(new BT_AuswahlEintrag<String>("tec_LabelFarbe", "Leistungsseite"));
                     });
@@ -94,7 +94,7 @@ namespace CalneDex.SV
                 //Den Info Button hier anzeigen
                 DateTime dtInfoButtonStart = System.DateTime.Now;
                 //alle Blaetter durchgehen und den Info-Button anzeigen und die Texttemplates erzeugen
-                hlp.getFlatListOfShit(ret.Shit).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(endo.RefrehshNurGebundeneFelder)).ToList().ForEach(x =>
+                hlp.getFlatListOfShit(ret.Shit).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(endo.InfoButton)).ToList().ForEach(x =>
                 {
                     dynamic infoButton = bl.ErzeugeAusgabeInfoButton(x);
                     if (infoButton != null)
@@ -103,7 +103,7 @@ namespace CalneDex.SV
                         {
                             // The flag is known to be set here because of the filter above, so XOR
                             // clears it; a second run of this method will then skip this field.
-                            x.Kennzeichen ^= endo.RefrehshNurGebundeneFelder;
+                            x.Kennzeichen ^= endo.InfoButton;
                             x.Typ = null;
                             // Bullet characters get a line break in front so each point starts on
                             // its own line in the expandable text.

@@ -77,10 +77,10 @@ namespace CalneDex.SV
             #region Gebildereferenzen Checks
             // && binds tighter than ||. The last-check-key condition applies only to the second
             // group of flags, so a Gebildereferenzen flag alone always starts a check.
-            if (shit_dt != null && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Gebildereferenzen)) ||
-               shit_dt != null && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen.HasValue && (x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Referenznummer_Gebuehrenbelastung) ||
-                                                                                x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Basis_Referenzbetrag) ||
-                                                                                x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Alter))) && (st.last_checkData == null || st.last_checkData.Schluessel != TabFromDandP(dt.bt, st, true, st.ta)))
+            if (shit_dt != null && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ImmerRechnenBeiWeiter)) ||
+               shit_dt != null && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen.HasValue && (x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.PruefenBeiWeiter) ||
+                                                                                x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.RechnenBeiWeiter) ||
+                                                                                x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GesundheitsPruefungBeiWeiter))) && (st.last_checkData == null || st.last_checkData.Schluessel != TabFromDandP(dt.bt, st, true, st.ta)))
             {
                 //Gebildereferenzen
                 if (TabFromDandP(dt.bt, st, true, dt.ta) != "Allgemein")

@@ -98,7 +98,7 @@ namespace CalneDex.SV
 		{
 			// Keeps leaves that are not resettable and every TabItem; the recursion then visits
 			// only the children that remain.
-			dt.KindInfos.RemoveAll((BT_ErfassungsfeldInfo x) => x.KindInfos.Count == 0 && x.HatKennzeichen(BT_Kennzeichen.Zuruecksetzend) && x.Typ != BT_Typ.TabItem);
+			dt.KindInfos.RemoveAll((BT_ErfassungsfeldInfo x) => x.KindInfos.Count == 0 && x.HatKennzeichen(BT_Kennzeichen.DatenLoeschen) && x.Typ != BT_Typ.TabItem);
 			foreach (BT_ErfassungsfeldInfo kindInfo in dt.KindInfos)
 			{
 				EntferneAllesAusserZuruecksetzen(kindInfo);

@@ -188,7 +188,7 @@ namespace CalneDex.SV
 				BT_ErfassungsfeldInfo shti = dt.Shit;
 				if (shti != null)
 				{
-					var shtt = hlp.getFlatListOfShit(shti).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GuelstigBis));
+					var shtt = hlp.getFlatListOfShit(shti).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NachfrageErforderlich));
 
 					if (shtt.Count() > 0)
 					{
@@ -239,7 +239,7 @@ namespace CalneDex.SV
 						}
 						else
 						{
-							ssDt.Kennzeichen = BT_Kennzeichen.Mandant; //damit die clientseitige Verzweigung hier klappt.
+							ssDt.Kennzeichen = BT_Kennzeichen.Information; //damit die clientseitige Verzweigung hier klappt.
 						}
 					}
 				}
@@ -254,7 +254,7 @@ namespace CalneDex.SV
 				// unless the page is "Leistungsseite".
 				if (st.isKundenversion && !ret.j.Contains("Leistungsseite")) // Rev54 Bedingt im Kundenrechner sind die grünen Felder verboten
 				{
-					fl.Where(x => x.Typ != BT_Typ.Gruppe && x.Typ != BT_Typ.Klausel && !x.DatenPaare.Any(y => y.Schluessel == "ButtonAlsLink") && (!x.Kennzeichen.HasValue || !x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GueltigAbErforderlich)) && (x.Schluessel != "Hinweis" && x.Schluessel != "Fehler" && x.Schluessel != "Warnung")).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_KUNDENVERSION", Wert = "" }); });
+					fl.Where(x => x.Typ != BT_Typ.Gruppe && x.Typ != BT_Typ.Klausel && !x.DatenPaare.Any(y => y.Schluessel == "ButtonAlsLink") && (!x.Kennzeichen.HasValue || !x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ExpanderAufklappen)) && (x.Schluessel != "Hinweis" && x.Schluessel != "Fehler" && x.Schluessel != "Warnung")).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_KUNDENVERSION", Wert = "" }); });
 				}
 
 				if (st.OBL != null)
@@ -295,7 +295,7 @@ namespace CalneDex.SV
 								i.DatenPaare.Add(new BT_AuswahlEintrag<string>("tec_blDokumentName", d));
 							}
 						}
-						foreach (var i in fl.Where(x => x.Kennzeichen != null && x.BesitztKennzeichen(BT_Kennzeichen.VideoUrl)))
+						foreach (var i in fl.Where(x => x.Kennzeichen != null && x.BesitztKennzeichen(BT_Kennzeichen.VideoButton)))
 						{
 							string url; string tip;
 							st.OBL.HoleVideoURL(i.Schluessel, out url, out tip);
@@ -365,12 +365,12 @@ namespace CalneDex.SV
 				// error stays marked.
 				if (fl.Any(x => x.Schluessel == "Fehler"))
 				{
-					fl.Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GueltigAbErforderlich)).ToList().ForEach(x => { x.Kennzeichen = x.Kennzeichen != BT_Kennzeichen.GueltigAbErforderlich ? x.Kennzeichen ^ BT_Kennzeichen.GueltigAbErforderlich : null; });
+					fl.Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ExpanderAufklappen)).ToList().ForEach(x => { x.Kennzeichen = x.Kennzeichen != BT_Kennzeichen.ExpanderAufklappen ? x.Kennzeichen ^ BT_Kennzeichen.ExpanderAufklappen : null; });
 					var errEFI = fl.First(x => x.Schluessel == "Fehler");
 					BT_ErfassungsfeldInfo parNode = fl.FirstOrDefault(x => x.KindInfos.Contains(errEFI));
 					while (parNode != null)
 					{
-						parNode.Kennzeichen = parNode.Kennzeichen.HasValue ? parNode.Kennzeichen | BT_Kennzeichen.GueltigAbErforderlich : BT_Kennzeichen.GueltigAbErforderlich;
+						parNode.Kennzeichen = parNode.Kennzeichen.HasValue ? parNode.Kennzeichen | BT_Kennzeichen.ExpanderAufklappen : BT_Kennzeichen.ExpanderAufklappen;
 						parNode = fl.FirstOrDefault(x => x.KindInfos.Contains(parNode));
 					}
 				}

@@ -125,7 +125,7 @@ namespace CalneDex.SV
             BT_ErfassungsfeldInfo pass = retVal.Shit.getFlatListOfShit().FirstOrDefault(x => x.DatenPaare.Any(y => y.Schluessel == "ID" && y.Wert == blID));
             if (pass == null)
             {
-                pass = retVal.Shit.getFlatListOfShit().FirstOrDefault(x => x.Typ.HasValue && x.Typ.Value == BT_Typ.Datei);
+                pass = retVal.Shit.getFlatListOfShit().FirstOrDefault(x => x.Typ.HasValue && x.Typ.Value == BT_Typ.Datei_1);
             }
             if (pass != null)
             {

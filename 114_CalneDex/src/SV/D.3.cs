@@ -45,7 +45,7 @@ namespace CalneDex.SV
                     // steps use their EfiName. Markers from a workflow are returned as they are
                     // and do not go through DoKundenErgTabs.
                     if(EFI)
-                      d = WorkFlow.Select(x => x.WorkFlowSchritt == BT_WorkFlowSchritt.Phase1 ? "%PH1%": x.WorkFlowSchritt == BT_WorkFlowSchritt.Phase2 ? "%PH2%": x.EfiName).ToArray();
+                      d = WorkFlow.Select(x => x.WorkFlowSchritt == BT_WorkFlowSchritt.RechenErgebnisSeite ? "%PH1%": x.WorkFlowSchritt == BT_WorkFlowSchritt.PruefungErgebnisSeite ? "%PH2%": x.EfiName).ToArray();
                     else
                         d = WorkFlow.Select(x =>  x.DisplayName  ).ToArray();
                     // An empty or null workflow does not return here. It falls through to the

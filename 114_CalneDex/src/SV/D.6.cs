@@ -23,7 +23,7 @@ namespace CalneDex.SV {
             // that field is a plain single checkbox without the special flag or button pairs. It
             // also runs when the prior output asks for immediate screen output, or on a "KR"
             // request with no Shit.
-            if (fl.Any(x => { return (false == x.DatenPaare.Any(y => { return y.Schluessel == "RechneMich"; }) || ret._j.Any(y => { return y == "checkFailed"; })) && ((x.Typ != SYRIVO.Net.DM.Schnittstelle.BT_Typ.AnkreuzEinzelAuswahl) || (x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen._11Bitmaske)) || ((null != x.DatenPaare) && (x.DatenPaare.Any(y => { return y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"; }) || x.DatenPaare.Any(y => { return y.Schluessel == "ButtonWeitereEingaben" && y.Wert == "ButtonWeitereEingaben"; })))) ? x.Typ == SYRIVO.Net.DM.Schnittstelle.BT_Typ.aRechengroesse : true; }) || ((null != ret.Shit) && ret.Shit.DatenPaare.Any(x => { return x.Schluessel == "SofortBildschirmAusgabe"; })) || ((null == dt.Shit) && (dt.bt == "KR"))) {
+            if (fl.Any(x => { return (false == x.DatenPaare.Any(y => { return y.Schluessel == "RechneMich"; }) || ret._j.Any(y => { return y == "checkFailed"; })) && ((x.Typ != SYRIVO.Net.DM.Schnittstelle.BT_Typ.AnkreuzEinzelAuswahl) || (x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Button)) || ((null != x.DatenPaare) && (x.DatenPaare.Any(y => { return y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"; }) || x.DatenPaare.Any(y => { return y.Schluessel == "ButtonWeitereEingaben" && y.Wert == "ButtonWeitereEingaben"; })))) ? x.Typ == SYRIVO.Net.DM.Schnittstelle.BT_Typ.aRechengroesse : true; }) || ((null != ret.Shit) && ret.Shit.DatenPaare.Any(x => { return x.Schluessel == "SofortBildschirmAusgabe"; })) || ((null == dt.Shit) && (dt.bt == "KR"))) {
                 dynamic aqn = null;
                 DateTime dum = DateTime.Now;
                 if (fl.Any(x => { return x.Typ == SYRIVO.Net.DM.Schnittstelle.BT_Typ.aRechengroesse; })) {
@@ -38,7 +38,7 @@ namespace CalneDex.SV {
                     }
                     // "VA" requests and fields flagged _23Bitmaske get the risk check instead of
                     // the screen output, even on the CALC path.
-                    if (dt.bt == "VA" || fl.Any(x => {return x.HatKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen._23Bitmaske);})) {
+                    if (dt.bt == "VA" || fl.Any(x => {return x.HatKennzeichen(SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.GesundheitsPruefungBeiWeiter);})) {
                         aqn = new Tuple<List<SYRIVO.Net.DM.Schnittstelle.Ausgabe.BT_AusgabeObjekt>, List<SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo>>(bl.RisikoPruefung(false), null);
                     } else {
                         aqn = bl.ErzeugeBildschirmausgabe(TabFromDandP(dt.bt, StoreContainer.get(sid), true, dt.ta, false));

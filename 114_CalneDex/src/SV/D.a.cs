@@ -80,13 +80,13 @@ namespace CalneDex.SV
                     se.setshit2Q(bl);
                     if (ret != null)
                     {
-                        if ( hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Verteiltstart)))
+                        if ( hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.SetterNichtAufrufen)))
                         {
                             // A Verteiltstart field of type Blob rebuilds the object. A fresh
                             // object comes from BLfromD and the current state is copied into it
                             // through an XML round trip. The stream has to be rewound to position
                             // 0 before XmlLesen reads it.
-                            if (hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Verteiltstart) && x.Typ.HasValue && x.Typ.Value == BT_Typ.Blob))
+                            if (hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.SetterNichtAufrufen) && x.Typ.HasValue && x.Typ.Value == BT_Typ.Blob))
                             {
                                 dynamic newbbl = BLfromD(dt.bt, se, true, true);
                                 using (System.IO.MemoryStream wstr_bl = new System.IO.MemoryStream())
@@ -148,7 +148,7 @@ namespace CalneDex.SV
                         }
                     }
 
-                    bool verteiltstart = ret != null && hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Verteiltstart));
+                    bool verteiltstart = ret != null && hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.SetterNichtAufrufen));
                     // && binds tighter than ||, so this reads verteiltstart || (dt.S == 0 && bl !=
                     // null). When verteiltstart is true, bl is not null-checked here.
                     if (verteiltstart || (dt.S == 0) && (bl != null))

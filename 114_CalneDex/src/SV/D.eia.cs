@@ -24,28 +24,28 @@ namespace CalneDex.SV
          // Entry condition: a signature field, a print field without NichtMitSpeichern, or a
          // checkbox whose data pairs hold VVGAusfuehren/VVGAusfuehren. By C# precedence the
          // checkbox test binds with && first, so a Signatur field alone already qualifies.
-         if (fl.Any(x => ((x.Typ == BT_Typ.Signatur) || (x.Typ == BT_Typ.CheckBox) && (x.DatenPaare != null && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"))) || ((x.Typ == BT_Typ.Druck) && !x.HatKennzeichen(BT_Kennzeichen.NichtMitSpeichern))))
+         if (fl.Any(x => ((x.Typ == BT_Typ.ButtonUnterschreiben) || (x.Typ == BT_Typ.CheckBox) && (x.DatenPaare != null && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"))) || ((x.Typ == BT_Typ.ButtonDrucken) && !x.HatKennzeichen(BT_Kennzeichen.OhneWeitereEingaben))))
          {
             var aufruf = StoreContainer.get(sid);
             DateTime start = DateTime.Now;
             // A non-empty pSN marks the signature path; the print path below may still set
             // VVGPrint when it is empty.
-            var pSN = fl.Any(x => x.Typ == BT_Typ.Signatur) ? "SEND" : "";
+            var pSN = fl.Any(x => x.Typ == BT_Typ.ButtonUnterschreiben) ? "SEND" : "";
             var zSN = "";
             // The fresh Guid names the temporary PDF in the download folder and is the key under
             // which the file is stored for download, so parallel calls never share a file.
             var VvG = Guid.NewGuid();
-            var vvg = fl.FirstOrDefault(x => x.Typ == BT_Typ.Signatur || x.Typ == BT_Typ.Druck);
+            var vvg = fl.FirstOrDefault(x => x.Typ == BT_Typ.ButtonUnterschreiben || x.Typ == BT_Typ.ButtonDrucken);
 
             var VA = vvg == null ? false : vvg.DatenPaare != null && vvg.DatenPaare.Any(dp => dp.Schluessel == "VorabanfrageSenden");
             // When this holds, no PDF is generated or read, and bt stays null for the rest of the
             // method. The print job and mail branches must cope with a missing file.
-            var VAMailDrucken = vvg == null ? false : vvg.HatKennzeichen(BT_Kennzeichen.VorabanfrageAusdrucken) && (!(vvg.DatenPaare == null || !vvg.DatenPaare.Any(dp => dp.Schluessel == "VorabanfrageSenden")) || vvg.Typ == BT_Typ.Signatur || vvg.Typ == BT_Typ.Druck);
+            var VAMailDrucken = vvg == null ? false : vvg.HatKennzeichen(BT_Kennzeichen.VorschauOhnePruefung) && (!(vvg.DatenPaare == null || !vvg.DatenPaare.Any(dp => dp.Schluessel == "VorabanfrageSenden")) || vvg.Typ == BT_Typ.ButtonUnterschreiben || vvg.Typ == BT_Typ.ButtonDrucken);
             double bl1l = 0;
             IEnumerable<BT_ErfassungsfeldInfo> dPLs = null;
             if (!VAMailDrucken)
             {
-               if (fl.Any(x => x.Typ == BT_Typ.Druck))
+               if (fl.Any(x => x.Typ == BT_Typ.ButtonDrucken))
                {
                   // A print field takes precedence over the VVG print output; both write to the
                   // same temp path.

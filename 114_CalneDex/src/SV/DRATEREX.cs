@@ -136,7 +136,7 @@ namespace CalneDex.SV
                     // The mobile origin is written first as the default, so it stays in place
                     // unless a later branch overwrites it. Each SetzeInfoVersion call replaces the
                     // earlier one, so the last matching branch decides the origin.
-                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.SVClientMobile, false);
+                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexTouch_2, false);
 
                     Boolean kVersion = false;
                     if (st != null) {
@@ -150,16 +150,16 @@ namespace CalneDex.SV
 						// In offline mode the web cache origin is set and the isMobile and CallApp
 						// parameters are not read at all.
 						if (h.helper.isOffline) {
-							basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.SVClientWebCacheServer, false);
+							basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexOffline_1, false);
 						} else {
                             if (st.paras.ContainsKey("isMobile")) {
                                 // Only the exact string "false" selects desktop. Any other value,
                                 // including "False", counts as mobile. Without the key, the
                                 // default origin set above stays.
                                 if (st.paras["isMobile"] == "false") { // Desktop
-                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.SVClientDesktop, false);
+                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexOnline_0, false);
                                 } else { // Mobile Phone
-                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.SVClientMobile, false);
+                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexTouch_2, false);
                                 }
                             }
                             // CallApp is checked after isMobile, so a recognised app value
@@ -167,9 +167,9 @@ namespace CalneDex.SV
                             // other CallApp value leaves the isMobile result unchanged.
                             if (st.paras.ContainsKey("CallApp")) {
                                 if (st.paras["CallApp"] == "fa_tablet") {
-                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.KE_DigiVerkauf_Tablet, false);
+                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.FATouch_5, false);
                                 } else if (st.paras["CallApp"] == "calnedex") {
-                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.KE_bt_net, false);
+                                    basis.SetzeInfoVersion (SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Herkunft.CalneDexOnline_0, false);
                                 }
                             }
                         }

@@ -53,29 +53,29 @@ namespace CalneDex.SV.h
             gruppe.Add(abschnitt = new BT_ErfassungsfeldInfo() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Mit Buttons an den Feldern" });
 
             abschnitt.Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit PDF Button", 
-                                                           Kennzeichen= BT_Kennzeichen.ZeigeButtonPDF});
+                                                           Kennzeichen= BT_Kennzeichen.PdfButton});
 
             // The video button reads its data from the pairs keyed "tec_blVideoURL" and
             // "tec_blVideoTIP". Fields without the video flag carry no pairs.
             abschnitt
-             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit Video Button", Kennzeichen = BT_Kennzeichen.ZeigeButtonVideo, 
+             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit Video Button", Kennzeichen = BT_Kennzeichen.VideoButton, 
                                                         DatenPaare=new System.Collections.Generic.List<BT_AuswahlEintrag<string>>(new BT_AuswahlEintrag<string>[] 
                                                         {new BT_AuswahlEintrag<string>() {Schluessel="tec_blVideoURL", Wert="https://www.youtube.com/watch?v=-PshrRj3amo" },
                                                          new BT_AuswahlEintrag<string>() {Schluessel="tec_blVideoTIP", Wert= "Tooltip zum Video"} } )});
 
             abschnitt
-             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit Info Button", Kennzeichen = BT_Kennzeichen.ZeigeButtonInfo });
+             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit Info Button", Kennzeichen = BT_Kennzeichen.InfoButton });
 
             // The button flags are combined with bitwise OR, so one field can show several
             // buttons.
             abschnitt
-             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit PDF und Video Button", Kennzeichen = BT_Kennzeichen.ZeigeButtonPDF | BT_Kennzeichen.ZeigeButtonVideo, 
+             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit PDF und Video Button", Kennzeichen = BT_Kennzeichen.PdfButton | BT_Kennzeichen.VideoButton, 
                                                         DatenPaare = new System.Collections.Generic.List<BT_AuswahlEintrag<string>>(new BT_AuswahlEintrag<string>[] 
                                                         {new BT_AuswahlEintrag<string>() {Schluessel="tec_blVideoURL", Wert="https://www.youtube.com/watch?v=-PshrRj3amo" },
                                                          new BT_AuswahlEintrag<string>() {Schluessel="tec_blVideoTIP", Wert= "Tooltip zum Video"} } )});
 
             abschnitt
-             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit PDF, Video und INFO Button", Kennzeichen = BT_Kennzeichen.ZeigeButtonPDF | BT_Kennzeichen.ZeigeButtonVideo | BT_Kennzeichen.ZeigeButtonInfo, 
+             .Add(new BT_ErfassungsfeldInfo<string>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Textfeld mit PDF, Video und INFO Button", Kennzeichen = BT_Kennzeichen.PdfButton | BT_Kennzeichen.VideoButton | BT_Kennzeichen.InfoButton, 
                                                         DatenPaare = new System.Collections.Generic.List<BT_AuswahlEintrag<string>>(new BT_AuswahlEintrag<string>[] 
                                                         {new BT_AuswahlEintrag<string>() {Schluessel="tec_blVideoURL", Wert="https://www.youtube.com/watch?v=-PshrRj3amo" },
                                                          new BT_AuswahlEintrag<string>() {Schluessel="tec_blVideoTIP", Wert= "Tooltip zum Video"} } )});
@@ -212,7 +212,7 @@ namespace CalneDex.SV.h
             gruppe.Add(abschnitt = new BT_ErfassungsfeldInfo() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Buttons" });
 
             // This button is a bool field marked by Kennzeichen rather than by Typ.
-            abschnitt.Add(new BT_ErfassungsfeldInfo<bool>() { Schluessel = Guid.NewGuid().ToString(), Kennzeichen = BT_Kennzeichen.KennzeichenButton, AnzeigeText = "Kennzeichen Button", Wert = false});
+            abschnitt.Add(new BT_ErfassungsfeldInfo<bool>() { Schluessel = Guid.NewGuid().ToString(), Kennzeichen = BT_Kennzeichen.Button, AnzeigeText = "Kennzeichen Button", Wert = false});
                 
             // The container has default(BT_Typ) and no AnzeigeText. Each child shows one button
             // type with that type's name as its label, except "Berechnen", which reuses
@@ -377,28 +377,28 @@ namespace CalneDex.SV.h
             abschnitt.Add(new BT_ErfassungsfeldInfo<bool?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Frage für den Expander unten" });
 
             // The expander's flag is set on this container node, and its children follow below.
-            abschnitt.Add(unterAbschnitt = new BT_ErfassungsfeldInfo() { Schluessel = Guid.NewGuid().ToString(), Kennzeichen = BT_Kennzeichen.EFI_Expander_Anfang_Ende_ErsterVorLetzter, AnzeigeText = "Antwort zur Frage drüber" });
+            abschnitt.Add(unterAbschnitt = new BT_ErfassungsfeldInfo() { Schluessel = Guid.NewGuid().ToString(), Kennzeichen = BT_Kennzeichen.ExpanderAufklappen, AnzeigeText = "Antwort zur Frage drüber" });
 
-            unterAbschnitt.Add(new BT_ErfassungsfeldInfo() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Jetzt kommen ganz viele Möglichkeiten", Kennzeichen = BT_Kennzeichen.ExpanderBeiBesonderenWerten });
+            unterAbschnitt.Add(new BT_ErfassungsfeldInfo() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Jetzt kommen ganz viele Möglichkeiten", Kennzeichen = BT_Kennzeichen.Expander });
             
             // Enumerable.Range(1, 37) gives 1 to 37, which adds 37 options. Each one gets a new
             // key, so only the labels "Möglichkeit 1" to "Möglichkeit 37" stay the same between
             // calls.
             foreach (var i in Enumerable.Range(1, 37))
             {
-                unterAbschnitt.Add(new BT_ErfassungsfeldInfo<bool?>() { AnzeigeText = "Möglichkeit " + i, Schluessel = Guid.NewGuid().ToString(), Kennzeichen = BT_Kennzeichen.ExpanderBeiBesonderenWerten });
+                unterAbschnitt.Add(new BT_ErfassungsfeldInfo<bool?>() { AnzeigeText = "Möglichkeit " + i, Schluessel = Guid.NewGuid().ToString(), Kennzeichen = BT_Kennzeichen.Expander });
             }
 
             // This last entry uses AnderesFeld instead of ExpanderBeiBesonderenWerten, unlike the
             // entries above it.
-            unterAbschnitt.Add(new BT_ErfassungsfeldInfo<bool?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Was ganz anderes", Kennzeichen = BT_Kennzeichen.AnderesFeld });
+            unterAbschnitt.Add(new BT_ErfassungsfeldInfo<bool?>() { Schluessel = Guid.NewGuid().ToString(), AnzeigeText = "Was ganz anderes", Kennzeichen = BT_Kennzeichen.Information });
 
 
 
             // The match on the step name is exact and case-sensitive. Any other value of erf
             // leaves the flags as they are.
             if (erf == "EFI Schritt 2")
-                hlp.getFlatListOfShit(x).ForEach(xx => { if (xx.Kennzeichen.HasValue) xx.Kennzeichen = xx.Kennzeichen.Value | BT_Kennzeichen.StandardAnsicht; else xx.Kennzeichen = BT_Kennzeichen.StandardAnsicht; });
+                hlp.getFlatListOfShit(x).ForEach(xx => { if (xx.Kennzeichen.HasValue) xx.Kennzeichen = xx.Kennzeichen.Value | BT_Kennzeichen.ExpanderStandard; else xx.Kennzeichen = BT_Kennzeichen.ExpanderStandard; });
 
 
             // This runs after the StandardAnsicht pass, so in that step a field ends up with both

@@ -205,7 +205,7 @@ namespace CalneDex.SV.h
                         var kids = nld_var01.KindInfos;
                         // The tec_nld_varx2 pair makes Z emit TC:5 for this child.
                         kids.Insert(0,new BT_ErfassungsfeldInfo<string>() { Schluessel= "nld_varx2", AnzeigeText = "Benutzer",UpdateNoetig=true, DatenPaare=new List<BT_AuswahlEintrag<string>>(new [] { new BT_AuswahlEintrag<string>() { Schluessel="tec_nld_varx2", Wert=""} }) });
-                        nld_var01.KindInfos.Insert(1,new BT_ErfassungsfeldInfo<string>() { Schluessel = "nld_varx3", AnzeigeText = "Abschlussagentur", Kennzeichen = BT_Kennzeichen.NurLesend});
+                        nld_var01.KindInfos.Insert(1,new BT_ErfassungsfeldInfo<string>() { Schluessel = "nld_varx3", AnzeigeText = "Abschlussagentur", Kennzeichen = BT_Kennzeichen.NurAnzeige});
                     }
                 }
             }
@@ -335,7 +335,7 @@ namespace CalneDex.SV.h
                         var nx = (BT_Kennzeichen)Enum.GetValues(typeof(BT_Kennzeichen)).Cast<BT_Kennzeichen>().ToArray()[int.Parse(x.Substring( 3))];
                         // HTMLUnterschriftsPDF is not restored when the field also carries the
                         // DP:PDFBUTTON||AKT pair.
-                        if (nx == BT_Kennzeichen.HTMLUnterschriftsPDF && this.Z.Contains("DP:PDFBUTTON||AKT"))
+                        if (nx == BT_Kennzeichen.PdfButton && this.Z.Contains("DP:PDFBUTTON||AKT"))
                             continue;
                         if (_s.Kennzeichen.HasValue)
                         {
@@ -442,7 +442,7 @@ namespace CalneDex.SV.h
                         {
                             if (!(this.shit.GetType() == typeof(SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo)))
                             {
-                                if (!shit.Kennzeichen.HasValue || (shit.Kennzeichen.Value & BT_Kennzeichen.NurLesend) == 0)
+                                if (!shit.Kennzeichen.HasValue || (shit.Kennzeichen.Value & BT_Kennzeichen.NurAnzeige) == 0)
                                 {
                                     tp = this.shit.Typ;
                                     // This is true exactly when the type is Kopf. A null Typ
@@ -466,7 +466,7 @@ namespace CalneDex.SV.h
                         {
                             if (!(this.shit.GetType() == typeof(SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo)))
                             {
-                                if (!shit.Kennzeichen.HasValue || (shit.Kennzeichen.Value & BT_Kennzeichen.NurLesend) == 0)
+                                if (!shit.Kennzeichen.HasValue || (shit.Kennzeichen.Value & BT_Kennzeichen.NurAnzeige) == 0)
                                 {
                                     tp = this.shit.Typ;
                                     if (((tp.GetValueOrDefault() == (SYRIVO.Net.DM.Schnittstelle.BT_Typ.Kopf)) & tp.HasValue) == false)
@@ -1432,13 +1432,13 @@ namespace CalneDex.SV.h
                     // OhneBeschreibung already.
                     if (shit.KindInfos.Count((x) => !(new string[] { "Fehler", "Warnung", "Hinweis" }.Contains(x.Schluessel))) > 0)
                     {
-                        if (shit.Kennzeichen == null || !shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Spalte3))
+                        if (shit.Kennzeichen == null || !shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.UeberDieGanzeBreite))
                         { 
                             if (shit.ElternInfo != null && shit.ElternInfo.KindInfos.Count < 2)
                             {
-                                if (shit.Kennzeichen == null || !shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.OhneBeschreibung))
+                                if (shit.Kennzeichen == null || !shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.KeineBez))
                                 {
-                                    shit.Kennzeichen = shit.Kennzeichen == null ? BT_Kennzeichen.Spalte3 : shit.Kennzeichen.Value | BT_Kennzeichen.Spalte3;
+                                    shit.Kennzeichen = shit.Kennzeichen == null ? BT_Kennzeichen.UeberDieGanzeBreite : shit.Kennzeichen.Value | BT_Kennzeichen.UeberDieGanzeBreite;
                                 }
                             }
                         }
@@ -1468,7 +1468,7 @@ namespace CalneDex.SV.h
                     // TC:1 is sent unless the field needs no update, is not one of the listed
                     // interactive types, is not a passive type, and is not one of the module or
                     // switch buttons.
-                    if (!(shit.UpdateNoetig == false && shit.Typ != BT_Typ.Integer && shit.Typ != BT_Typ.Email && shit.Typ != BT_Typ.PDFSignatur && !(shit.Kennzeichen != null && shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.PassiverTyp)) && shit.Typ != BT_Typ.Dropdown && shit.Typ != BT_Typ.DropdownPflicht && shit.Typ != BT_Typ.Button && shit.Typ != BT_Typ.Radio && shit.Schluessel != "ButtonModulWechsel" && shit.Schluessel != "ButtonModulBUKompassWechsel" && shit.Schluessel != "ButtonModulRentenkompassWechsel" && shit.Schluessel != "ButtonZuFirmaWechseln" && shit.Schluessel != "ButtonZuKundeWechseln"))
+                    if (!(shit.UpdateNoetig == false && shit.Typ != BT_Typ.Integer && shit.Typ != BT_Typ.Email && shit.Typ != BT_Typ.PDFSignatur && !(shit.Kennzeichen != null && shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurAnzeige)) && shit.Typ != BT_Typ.Dropdown && shit.Typ != BT_Typ.DropdownPflicht && shit.Typ != BT_Typ.Button && shit.Typ != BT_Typ.AuswahllisteAlsRadiobuttons && shit.Schluessel != "ButtonModulWechsel" && shit.Schluessel != "ButtonModulBUKompassWechsel" && shit.Schluessel != "ButtonModulRentenkompassWechsel" && shit.Schluessel != "ButtonZuFirmaWechseln" && shit.Schluessel != "ButtonZuKundeWechseln"))
                     {
                         r.Add("TC:1");
                     }
@@ -1606,7 +1606,7 @@ namespace CalneDex.SV.h
                     }
                     if (shit.Typ != null)
                     {
-                        if (shit.Typ.Value == BT_Typ.PDFButton)
+                        if (shit.Typ.Value == BT_Typ.ButtonDruckenPdf)
                         {
                             r.Add("RID:" + Guid.NewGuid().ToString()); // eindeutige Zufalls-ID
                             if (shit.DatenPaare.Any((x) => x.Schluessel == "tec_blPDFName"))
@@ -1650,7 +1650,7 @@ namespace CalneDex.SV.h
                     }
                     if (shit.Typ != null)
                     {
-                        if (shit.Typ.Value == BT_Typ.DokumentButton)
+                        if (shit.Typ.Value == BT_Typ.ButtonDokument)
                         {
                             r.Add("RID:" + Guid.NewGuid().ToString()); // eindeutige Zufalls-ID
                             if (shit.DatenPaare.Any((x) => x.Schluessel == "tec_blDokumentName"))
@@ -1661,7 +1661,7 @@ namespace CalneDex.SV.h
                     }
                     if (shit.Kennzeichen != null)
                     {
-                        if (shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.MitInformationButton))
+                        if (shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.InfoButton))
                         {
                             r.Add("RID:" + Guid.NewGuid().ToString()); // eindeutige Zufalls-ID
                             r.Add("BLP:" + System.Web.HttpUtility.UrlPathEncode("Information"));
@@ -1669,7 +1669,7 @@ namespace CalneDex.SV.h
                     }
                     if (shit.Kennzeichen != null)
                     {
-                        if (shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.MitVideoURL))
+                        if (shit.Kennzeichen.Value.HasFlag(BT_Kennzeichen.VideoButton))
                         {
                             if (shit.DatenPaare.Any((x) => x.Schluessel == "tec_blVideoURL"))
                             {

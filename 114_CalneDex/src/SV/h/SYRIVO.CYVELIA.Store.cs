@@ -27,19 +27,19 @@ namespace CalneDex.SV.h
             var isOk = hlp.check(first_check, null);
 
             if (isOk && ((first_check.Kennzeichen != null &&
-                        (first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.EndeBerechnung)
+                        (first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.RechnenBeiWeiter)
                         ||
-                        first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ResultateSollenBerechnetWerdenInSeparatemLauf)))
+                        first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GesundheitsPruefungBeiWeiter)))
                         || (first_check.Schluessel == "Rechner" && str.bl != "KI")
                ))
             {
                 dynamic temsDingens = null;
                 // The separate risk check only fills output objects; responses stay null, so
                 // Fehler entries cannot clear isOk on this path.
-                if (first_check.Kennzeichen.HasValue && first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ResultateSollenBerechnetWerdenInSeparatemLauf))
+                if (first_check.Kennzeichen.HasValue && first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GesundheitsPruefungBeiWeiter))
                     temsDingens = new Tuple<List<BT_AusgabeObjekt>, List<BT_ErfassungsfeldInfo>>(bl.RisikoPruefung((_scd.NextTabName != null && _scd.NextTabName == "Abschluss")), null);
                 else if (!str.LastCalcIsCurrent ||
-                    (first_check.Kennzeichen.HasValue && first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NochmalRechnenNachRisikoPruefung)))
+                    (first_check.Kennzeichen.HasValue && first_check.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ImmerRechnenBeiWeiter)))
                 {
                     temsDingens = bl.ErzeugeBildschirmausgabe(_scd.TabName);
                     str.LastCalcIsCurrent = true;

@@ -108,9 +108,9 @@ namespace CalneDex.SV.h
 								pi.SetValue(data2set, prfData.Data2Fetch[2], null);
 							}
 							if (data2set.Kennzeichen != null)
-								data2set.Kennzeichen |= SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.verändert;
+								data2set.Kennzeichen |= SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Aktualisiert;
 							else
-								data2set.Kennzeichen = SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.verändert;
+								data2set.Kennzeichen = SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Aktualisiert;
 							
 
 							if ( ! prfd.running)
