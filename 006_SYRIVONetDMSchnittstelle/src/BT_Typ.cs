@@ -208,6 +208,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Zahl,
         aCalculation,
         aRechengroesse,
+        Container,
 
         #region andere Namen bestehender Typen (gleicher Wert)
 

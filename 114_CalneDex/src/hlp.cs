@@ -494,6 +494,17 @@ namespace CalneDex
 			}
 
 			/// <summary>
+			/// Short entry under key (category 4371, debug) without a session id; with off set nothing
+			/// is logged.
+			/// </summary>
+			public static void LOG(string key, string val, bool off = false)
+			{
+				if (off)
+					return;
+				LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4371, key, val, ConfigCollection.Log_severity.debug), "");
+			}
+
+			/// <summary>
 			/// Writes one line per field, indented by tabs tab characters, followed by its children
 			/// one level deeper. A null entry is written as "EFI=&lt;null&gt;".
 			/// </summary>

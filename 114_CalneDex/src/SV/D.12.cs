@@ -28,7 +28,7 @@ namespace CalneDex.SV
     {
         public CalneDex.SV.h.EiM a(CalneDex.SV.h.EiM dt)
         {
-            this.CompressResponseStream(dt != null ? dt.sid : null, null);
+            CompressResponseStream(dt != null ? dt.sid : null, null);
             DateTime tsStart = DateTime.Now;
             hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "aSTART(since start):" + (DateTime.Now - tsStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             dynamic o = null;
@@ -102,7 +102,7 @@ namespace CalneDex.SV
 
                             Stream PObytes = System.Reflection.Assembly.GetExecutingAssembly()
                             .GetManifestResourceStream("CalneDex.a.PO.xml");
-                            XmlLesen(o, PObytes);
+                            o.XmlLesen(PObytes);
                             PObytes.Close();
                         }
                         else if (dt.bt == "AB")
@@ -111,7 +111,7 @@ namespace CalneDex.SV
 
                             Stream DAbytes = System.Reflection.Assembly.GetExecutingAssembly()
                             .GetManifestResourceStream("CalneDex.a.AB.xml");
-                            XmlLesen(o, DAbytes);
+                            o.XmlLesen(DAbytes);
                             DAbytes.Close();
                         }
                         else if (dt.bt == "FA")
@@ -120,7 +120,7 @@ namespace CalneDex.SV
 
                             Stream FAbytes = System.Reflection.Assembly.GetExecutingAssembly()
                             .GetManifestResourceStream("CalneDex.a.Muster_FA.xml");
-                            XmlPartnerLesen(o, FAbytes, "");
+                            o.XmlPartnerLesen(FAbytes, "");
                             FAbytes.Close();
                         }
 

@@ -55,9 +55,9 @@ namespace CalneDex.SV {
 								doMod = "VVGPrint"; //Spezialroutine für Brillenversicherung: VVG-Druck
 							// This path builds its name by plain concatenation, not Path.Combine,
 							// so DownloadFolder must end with a separator.
-							d = bl.ErzeugeVvgDruckausgabe(bl.DownloadFolder() + g.ToString() + ".pdf", this.TabFromDandP(dt.bt, h.StoreContainer.get(sid), true, dt.ta, false), doMod);
+							d = bl.ErzeugeVvgDruckausgabe(bl.DownloadFolder() + g.ToString() + ".pdf", TabFromDandP(dt.bt, h.StoreContainer.get(sid), true, dt.ta, false), doMod);
 						} else if (dt.Shit == null || !hlp.getFlatListOfShit(dt.Shit).Any(x => (r.Enum_fd_tabAdditionalUsageMode?)x.Typ == r.Enum_fd_tabAdditionalUsageMode.EDITOR_FORMULARMODUS))
-							d = bl.ErzeugeDruckausgabe(FileName, this.TabFromDandP(dt.bt, h.StoreContainer.get(sid), true, dt.ta, false));
+							d = bl.ErzeugeDruckausgabe(FileName, TabFromDandP(dt.bt, h.StoreContainer.get(sid), true, dt.ta, false));
 						else {
 							d = bl.ErzeugeZusatzformulareFuerAntrag(FileName);
 							// Turns the returned array into a list so the Count and foreach below
@@ -73,7 +73,7 @@ namespace CalneDex.SV {
 					if (d != null && d.Count > 0)
 						foreach(var w in d)
 							ret.R.Add(new h.Ei(typeof(h.Ei), w, null));
-					this.a_GedrucktesFileAnzeigen(dt, bl, sid, g, FileName, ret);
+					a_GedrucktesFileAnzeigen(dt, bl, sid, g, FileName, ret);
 					hlp.LOG(new global::System.Tuple<int,s,s,SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "Print ready:" + ((global::System.DateTime.Now - fzStart).TotalMilliseconds) + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), (dt == null || dt.sid == null) ? "" : dt.sid);
 				}
 			}

@@ -46,7 +46,7 @@ namespace CalneDex.SV
                         {
                             // Stored under the waiting print job's id for 30 minutes. The waiter
                             // is then released so the print side can collect the bytes.
-                            helper.insertFO(typeof(helper), st.printData.DBid, new TimeSpan(0, 30, 0), bl.ZielPdfDateiname, fc);
+                            helper.insertFO(st.printData.DBid, new TimeSpan(0, 30, 0), bl.ZielPdfDateiname, fc);
                             st.printData.waiter.Set();
                         }
                         else if (fi.DatenPaare != null && fi.DatenPaare.Any(x => x.Schluessel == "tec_print"))
@@ -54,11 +54,11 @@ namespace CalneDex.SV
                             Guid fp = Guid.Empty;
                             // An unparsable tec_print value is skipped, so no file gets stored.
                             if(Guid.TryParse(fi.DatenPaare.First(x=>x.Schluessel == "tec_print").Wert,out fp))
-                                    helper.insertFO(typeof(helper), fp, new TimeSpan(0, 30, 0), bl.ZielPdfDateiname, fc);
+                                    helper.insertFO(fp, new TimeSpan(0, 30, 0), bl.ZielPdfDateiname, fc);
                         }
                         else
                         {
-                            helper.insertFO(typeof(helper), fg, new TimeSpan(0, 30, 0), bl.ZielPdfDateiname, fc);
+                            helper.insertFO(fg, new TimeSpan(0, 30, 0), bl.ZielPdfDateiname, fc);
                             // pP passes the download key to the client and pPN passes its label.
                             ret._j.Add("pP:" + fg.ToString());
                             ret._j.Add("pPN:Info zu " + fi.Schluessel);
@@ -84,7 +84,7 @@ namespace CalneDex.SV
             DateTime d1 = DateTime.Now;
             Store st = StoreContainer.get(sid);
             string TN = TabFromDandP(dt.bt, st, true, dt.ta, false);
-            EiM eim = new EiM(helper.GetTab(typeof(helper), TN, bl, false));
+            EiM eim = new EiM(helper.GetTab(TN, bl, false));
             hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371,
                     "D.a", "GetTabErfassungsfeld[1]{" + (dt != null && dt.bt != null ? dt.bt : "<null>") + "}{" + TN + "}:" + (DateTime.Now - d1).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             // Only the "Allgemein" section is kept as the session's general options.

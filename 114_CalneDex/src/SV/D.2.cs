@@ -413,7 +413,7 @@ namespace CalneDex.SV {
         /// Returns the tab at position idx of the tab list for b, or the last tab when idx is out
         /// of range.
         /// </summary>
-        public static string TabFromDandP(string b, Store st, bool EFI, int idx, bool noOBL) {
+        public static string TabFromDandP(string b, Store st, bool EFI, int idx, bool noOBL = false) {
             var t = TabFromDandP_i(b, st, EFI, noOBL);
             // An index past the end falls back to the last tab instead of throwing; an empty tab
             // array would make Last() throw.

@@ -83,12 +83,12 @@ namespace CalneDex.SV
 			// their parents. First() throws if a matched element has no parent in the flat list.
 			if (!String.IsNullOrWhiteSpace(ret.bt) && st.paras.ContainsKey("Darstellung") && st.paras["Darstellung"] == "Voll" && ret.Shit != null)
 			{
-				List<BT_ErfassungsfeldInfo> fl = hlp.getFlatListOfShit(ret.Shit);
-				var lasd = fl.Where(x => x.Typ == BT_Typ.Gruppe && (x.Schluessel == "ButtonBerechnen") ||
+				List<BT_ErfassungsfeldInfo> flVoll = hlp.getFlatListOfShit(ret.Shit);
+				var lasd = flVoll.Where(x => x.Typ == BT_Typ.Gruppe && (x.Schluessel == "ButtonBerechnen") ||
 									x.Typ == BT_Typ.ButtonLB && (x.Schluessel == "ButtonPruefen")).ToList();
 				foreach (var ele in lasd)
 				{
-					fl.First(x => x.KindInfos.Contains(ele)).KindInfos.Remove(ele);
+					flVoll.First(x => x.KindInfos.Contains(ele)).KindInfos.Remove(ele);
 				}
 			}
 

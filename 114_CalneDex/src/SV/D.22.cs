@@ -107,7 +107,7 @@ namespace CalneDex.SV
             if (ret == null) return;
             var fas = getRechte(st);
 
-            string dataND = getNavi(this, _NaviData, fas, st);
+            string dataND = getNavi(_NaviData, fas, st);
 
             // CR, tab and LF are stripped so the navigation data fits on one "NData" entry.
             dataND = dataND.Replace("\r", "").Replace("\t", "").Replace("\n", "");

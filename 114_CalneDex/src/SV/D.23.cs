@@ -278,7 +278,7 @@ namespace CalneDex.SV
             }
             // Null data is written as-is, so an empty user field clears the capture field rather
             // than leaving its earlier value.
-            if (curr != null) curr.Wert = data;
+            if (curr != null) curr.SetWert(data);
         }
 
         #endregion Common Functions

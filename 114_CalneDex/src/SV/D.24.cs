@@ -70,9 +70,9 @@ namespace CalneDex.SV
                 s4r.data = dataObject;
             }
             var OBL = BLfromD(retVal.bt, s4r,true,true);
-            deseralize(typeof(Store), OBL, s4r.data);
-            setDealerAndAllgInBL(s4r, OBL);
-            storeBL(s4r, OBL, retVal.bt); //WICHTIG für den Start
+            Store.deseralize(OBL, s4r.data);
+            s4r.setDealerAndAllgInBL(OBL);
+            s4r.storeBL(OBL, retVal.bt); //WICHTIG für den Start
             #region Neu 16.2.18 bevor navigate beschickt wird
             retVal.ta = s4r.StartTab; s4r.ta = retVal.ta;
             if (StoreContainer.ContainsKey(sid))

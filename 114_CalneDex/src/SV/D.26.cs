@@ -219,96 +219,96 @@ namespace CalneDex.SV
             }
         }
 
-        internal static object _NaviData = new
+        internal static dynamic _NaviData = new
         {
-            navi = new object[] {
-                new { title = "Beratung", show = true, showRight = "", hideRight = "", icon = "fa-comments", children = new object[] {
-                        new { title = "Wie alt werden Sie?", show = true, showRight = "", hideRight = "LebensalterRechnerAusblenden", children = new object[0] },
-                        new { title = "VorsorgeInfo", show = true, showRight = "", hideRight = "VorsorgeInfoAusblenden", children = new object[0] },
-                        new { title = "Kompass Arbeitskraft", show = true, showRight = "", hideRight = "L_BukompassAusblenden", children = new object[0] },
-                        new { title = "Kompass Altersvorsorge", show = true, showRight = "", hideRight = "L_RentenkompassAusblenden", children = new object[0] },
-                        new { title = "Kompass Pflegegeld", show = false, showRight = "", hideRight = "Kompass_PflegegeldAusblenden", children = new object[0] },
-                        new { title = "Versicherungs-Check Plus", show = false, showRight = "AnalyseEinblenden", hideRight = "", children = new object[0] },
-                        new { title = "Abgeltungsteuer", show = true, showRight = "", hideRight = "V_AbgeltungsrechnerAusblenden", children = new object[0] },
-                        new { title = "Lebensplaner", show = true, showRight = "", hideRight = "L_LebensplanerAusblenden", children = new object[0] },
+            nodes = new object[] {
+                new { title = "Beratung", show = true, showRight = "", hideRight = "", icon = "fa-comments", nodes = new object[] {
+                        new { title = "Wie alt werden Sie?", show = true, showRight = "", hideRight = "LebensalterRechnerAusblenden", nodes = new object[0] },
+                        new { title = "VorsorgeInfo", show = true, showRight = "", hideRight = "VorsorgeInfoAusblenden", nodes = new object[0] },
+                        new { title = "Kompass Arbeitskraft", show = true, showRight = "", hideRight = "L_BukompassAusblenden", nodes = new object[0] },
+                        new { title = "Kompass Altersvorsorge", show = true, showRight = "", hideRight = "L_RentenkompassAusblenden", nodes = new object[0] },
+                        new { title = "Kompass Pflegegeld", show = false, showRight = "", hideRight = "Kompass_PflegegeldAusblenden", nodes = new object[0] },
+                        new { title = "Versicherungs-Check Plus", show = false, showRight = "AnalyseEinblenden", hideRight = "", nodes = new object[0] },
+                        new { title = "Abgeltungsteuer", show = true, showRight = "", hideRight = "V_AbgeltungsrechnerAusblenden", nodes = new object[0] },
+                        new { title = "Lebensplaner", show = true, showRight = "", hideRight = "L_LebensplanerAusblenden", nodes = new object[0] },
                     } },
 
-                new { title = "Leben privat", show = true, showRight = "", hideRight = "", icon = "fa-leaf", children = new object[] {
-                        new { title = "Kundendaten", show = true, showRight = "", hideRight = "L_KundendatenAusblenden", children = new object[0] },
-                        new { title = "Produktsuche", show = true, showRight = "", hideRight = "L_TarifeingabeAusblenden", children = new object[0] },
-                        new { title = "Risikovoranfrage", show = true, showRight = "", hideRight = "L_RisikovoranfrageAusblenden", children = new object[0] },
-                        new { title = "Berufsunfähigkeit", show = true, showRight = "", hideRight = "L_BerufsunfaehigkeitAusblenden", children = new object[0] },
-                        new { title = "Grundfähigkeit", show = true, showRight = "", hideRight = "L_GrundfaehigkeitAusblenden", children = new object[0] },
-                        new { title = "Dread Disease", show = true, showRight = "", hideRight = "L_SchwereErkrankungAusblenden", children = new object[0] },
-                        new { title = "PrivatRente", show = true, showRight = "", hideRight = "L_PrivatrenteAusblenden", children = new object[0] },
-                        new { title = "ZulagenRente", show = false, showRight = "L_ZulagenRenteEinblenden", hideRight = "L_ZulagenrenteAusblenden", children = new object[0] },
-                        new { title = "BasisRente", show = true, showRight = "", hideRight = "L_BasisrenteAusblenden", children = new object[0] },
-                        new { title = "Kindervorsorge", show = true, showRight = "", hideRight = "L_BieneMajaAusblenden", children = new object[0] },
-                        new { title = "Kapitaltarife", show = true, showRight = "", hideRight = "L_KapitalAusblenden", children = new object[0] },
-                        new { title = "Risikotarife", show = true, showRight = "", hideRight = "L_RisikoAusblenden", children = new object[0] },
-                        new { title = "PflegeRente", show = false, showRight = "L_PflegeRenteEinblenden", hideRight = "L_PflegerenteAusblenden", children = new object[0] },
-                        new { title = "Bestattungsvorsorge", show = true, showRight = "", hideRight = "L_BestattungsvorsorgeAusblenden", children = new object[0] },
-                        new { title = "Serienangebote", show = false, showRight = "", hideRight = "", children = new object[0] },
+                new { title = "Leben privat", show = true, showRight = "", hideRight = "", icon = "fa-leaf", nodes = new object[] {
+                        new { title = "Kundendaten", show = true, showRight = "", hideRight = "L_KundendatenAusblenden", nodes = new object[0] },
+                        new { title = "Produktsuche", show = true, showRight = "", hideRight = "L_TarifeingabeAusblenden", nodes = new object[0] },
+                        new { title = "Risikovoranfrage", show = true, showRight = "", hideRight = "L_RisikovoranfrageAusblenden", nodes = new object[0] },
+                        new { title = "Berufsunfähigkeit", show = true, showRight = "", hideRight = "L_BerufsunfaehigkeitAusblenden", nodes = new object[0] },
+                        new { title = "Grundfähigkeit", show = true, showRight = "", hideRight = "L_GrundfaehigkeitAusblenden", nodes = new object[0] },
+                        new { title = "Dread Disease", show = true, showRight = "", hideRight = "L_SchwereErkrankungAusblenden", nodes = new object[0] },
+                        new { title = "PrivatRente", show = true, showRight = "", hideRight = "L_PrivatrenteAusblenden", nodes = new object[0] },
+                        new { title = "ZulagenRente", show = false, showRight = "L_ZulagenRenteEinblenden", hideRight = "L_ZulagenrenteAusblenden", nodes = new object[0] },
+                        new { title = "BasisRente", show = true, showRight = "", hideRight = "L_BasisrenteAusblenden", nodes = new object[0] },
+                        new { title = "Kindervorsorge", show = true, showRight = "", hideRight = "L_BieneMajaAusblenden", nodes = new object[0] },
+                        new { title = "Kapitaltarife", show = true, showRight = "", hideRight = "L_KapitalAusblenden", nodes = new object[0] },
+                        new { title = "Risikotarife", show = true, showRight = "", hideRight = "L_RisikoAusblenden", nodes = new object[0] },
+                        new { title = "PflegeRente", show = false, showRight = "L_PflegeRenteEinblenden", hideRight = "L_PflegerenteAusblenden", nodes = new object[0] },
+                        new { title = "Bestattungsvorsorge", show = true, showRight = "", hideRight = "L_BestattungsvorsorgeAusblenden", nodes = new object[0] },
+                        new { title = "Serienangebote", show = false, showRight = "", hideRight = "", nodes = new object[0] },
                     } },
 
-                new { title = "bAV", show = true, showRight = "bAV_erlaubt", hideRight = "", icon = "fa-building-o", children = new object[] {
-                        new { title = "Firmendaten", show = true, showRight = "", hideRight = "bAV_FirmendatenAusblenden", children = new object[0] },
-                        new { title = "Kapitalisierungstarife", show = false, showRight = "baV_Kapitalisierungstarife_Einblenden", hideRight = "L_KapitalisierungstarifeAusblenden", children = new object[0] },
-                        new { title = "Steuer- und SV-Analyse", show = true, showRight = "", hideRight = "Bav_AnalyseAusblenden", children = new object[0] },
-                        new { title = "Direktversicherung", show = true, showRight = "", hideRight = "Bav_DirektversicherungAusblenden", children = new object[0] },
-                        new { title = "Pensionskasse", show = true, showRight = "bAV_NpkMitarbeitertarifEinblenden", hideRight = "Bav_PensionskasseAusblenden", children = new object[0] },
-                        new { title = "Unterstützungskasse", show = true, showRight = "", hideRight = "Bav_UnterstuetzungskasseAusblenden", children = new object[0] },
-                        new { title = "Pensionszusage", show = true, showRight = "", hideRight = "Bav_PensionszusageAusblenden", children = new object[0] },
-                        new { title = "Auslagerung", show = false, showRight = "Bav_Auslagerung_PensionszusageEinblenden", hideRight = "", children = new object[0] },
-                        new { title = "Gruppenangebot", show = !helper.isOffline, showRight = "", hideRight = "Bav_GruppenangebotAusblenden", children = new object[0] },
-                        new { title = "Wertkonto", show = false, showRight = "bAV_Wertkonto_Einblenden", hideRight = "", children = new object[0] },
-                        new { title = "Unterschrift nacherfassen", show = true, showRight = "", hideRight = "Bav_UnterschriftNacherfassenAusblenden", children = new object[0] },
+                new { title = "bAV", show = true, showRight = "bAV_erlaubt", hideRight = "", icon = "fa-building-o", nodes = new object[] {
+                        new { title = "Firmendaten", show = true, showRight = "", hideRight = "bAV_FirmendatenAusblenden", nodes = new object[0] },
+                        new { title = "Kapitalisierungstarife", show = false, showRight = "baV_Kapitalisierungstarife_Einblenden", hideRight = "L_KapitalisierungstarifeAusblenden", nodes = new object[0] },
+                        new { title = "Steuer- und SV-Analyse", show = true, showRight = "", hideRight = "Bav_AnalyseAusblenden", nodes = new object[0] },
+                        new { title = "Direktversicherung", show = true, showRight = "", hideRight = "Bav_DirektversicherungAusblenden", nodes = new object[0] },
+                        new { title = "Pensionskasse", show = true, showRight = "bAV_NpkMitarbeitertarifEinblenden", hideRight = "Bav_PensionskasseAusblenden", nodes = new object[0] },
+                        new { title = "Unterstützungskasse", show = true, showRight = "", hideRight = "Bav_UnterstuetzungskasseAusblenden", nodes = new object[0] },
+                        new { title = "Pensionszusage", show = true, showRight = "", hideRight = "Bav_PensionszusageAusblenden", nodes = new object[0] },
+                        new { title = "Auslagerung", show = false, showRight = "Bav_Auslagerung_PensionszusageEinblenden", hideRight = "", nodes = new object[0] },
+                        new { title = "Gruppenangebot", show = !helper.isOffline, showRight = "", hideRight = "Bav_GruppenangebotAusblenden", nodes = new object[0] },
+                        new { title = "Wertkonto", show = false, showRight = "bAV_Wertkonto_Einblenden", hideRight = "", nodes = new object[0] },
+                        new { title = "Unterschrift nacherfassen", show = true, showRight = "", hideRight = "Bav_UnterschriftNacherfassenAusblenden", nodes = new object[0] },
                     } },
 
-                new { title = "Kranken", show = true, showRight = "KV_Erlaubt", hideRight = "", icon = "fa-medkit", children = new object[] {
-                        new { title = "Vollversicherung", show = true, showRight = "KV_ZusatzversicherungErlaubt", hideRight = "KV_VollZusatzAusblenden", children = new object[0] },
-                        new { title = "Zusatzversicherung", show = true, showRight = "KV_ZusatzversicherungErlaubt", hideRight = "KV_VollZusatzAusblenden", children = new object[0] },
-                        new { title = "Profirechner-Zusatz", show = true, showRight = "", hideRight = "KV_ProfiRechnerZusatzAusblenden", children = new object[0] },
-                        new { title = "Beihilfeversicherung", show = true, showRight = "", hideRight = "KV_BeihilfeAusblenden", children = new object[0] },
-                        new { title = "Pflegeabsicherung", show = true, showRight = "", hideRight = "KV_PflegerechnerAusblenden", children = new object[0] },
-                        new { title = "Auslandsreise", show = true, showRight = "", hideRight = "KV_AuslandsreiseAusblenden", children = new object[0] },
-                        new { title = "Betriebliche Krankenversicherung", show = false, showRight = "KV_BKVerlaubt", hideRight = "", children = new object[0] },
-                        new { title = "Kundenrechner Auslandsreise", show = false, showRight = "", hideRight = "KV_AuslandsreiseAusblenden", children = new object[0] },
-                        new { title = "Kundenrechner Sportler", show = false, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "Kundenpflegerechner", show = false, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "Brillenversicherung", show = false, showRight = "EntwicklerSicht", hideRight = "", children = new object[0] },
-                        new { title = "Aktionen", show = !helper.isOffline, showRight = "", hideRight = "KV_AktionAusblenden", children = new object[0] },
-                        new { title = "Pflege Bestandsrechner", show = false, showRight = "KV_PflegerechnerBestandErlaubt", hideRight = "", children = new object[0] },
-                        new { title = "Schnellprüfung", show = false, showRight = "KV_NormriskErgebnisse", hideRight = "", children = new object[0] },
+                new { title = "Kranken", show = true, showRight = "KV_Erlaubt", hideRight = "", icon = "fa-medkit", nodes = new object[] {
+                        new { title = "Vollversicherung", show = true, showRight = "KV_ZusatzversicherungErlaubt", hideRight = "KV_VollZusatzAusblenden", nodes = new object[0] },
+                        new { title = "Zusatzversicherung", show = true, showRight = "KV_ZusatzversicherungErlaubt", hideRight = "KV_VollZusatzAusblenden", nodes = new object[0] },
+                        new { title = "Profirechner-Zusatz", show = true, showRight = "", hideRight = "KV_ProfiRechnerZusatzAusblenden", nodes = new object[0] },
+                        new { title = "Beihilfeversicherung", show = true, showRight = "", hideRight = "KV_BeihilfeAusblenden", nodes = new object[0] },
+                        new { title = "Pflegeabsicherung", show = true, showRight = "", hideRight = "KV_PflegerechnerAusblenden", nodes = new object[0] },
+                        new { title = "Auslandsreise", show = true, showRight = "", hideRight = "KV_AuslandsreiseAusblenden", nodes = new object[0] },
+                        new { title = "Betriebliche Krankenversicherung", show = false, showRight = "KV_BKVerlaubt", hideRight = "", nodes = new object[0] },
+                        new { title = "Kundenrechner Auslandsreise", show = false, showRight = "", hideRight = "KV_AuslandsreiseAusblenden", nodes = new object[0] },
+                        new { title = "Kundenrechner Sportler", show = false, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "Kundenpflegerechner", show = false, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "Brillenversicherung", show = false, showRight = "EntwicklerSicht", hideRight = "", nodes = new object[0] },
+                        new { title = "Aktionen", show = !helper.isOffline, showRight = "", hideRight = "KV_AktionAusblenden", nodes = new object[0] },
+                        new { title = "Pflege Bestandsrechner", show = false, showRight = "KV_PflegerechnerBestandErlaubt", hideRight = "", nodes = new object[0] },
+                        new { title = "Schnellprüfung", show = false, showRight = "KV_NormriskErgebnisse", hideRight = "", nodes = new object[0] },
                     } },
 
-                new { title = "Finanzierung", show = true, showRight = "", hideRight = "", icon = "fa-money", children = new object[] {
-                        new { title = "Bausparen", show = true, showRight = "", hideRight = "F_BausparenAusblenden", children = new object[0] },
-                        new { title = "Beamtendarlehen", show = true, showRight = "", hideRight = "F_BeamtendarlehenAusblenden", children = new object[0] },
+                new { title = "Finanzierung", show = true, showRight = "", hideRight = "", icon = "fa-money", nodes = new object[] {
+                        new { title = "Bausparen", show = true, showRight = "", hideRight = "F_BausparenAusblenden", nodes = new object[0] },
+                        new { title = "Beamtendarlehen", show = true, showRight = "", hideRight = "F_BeamtendarlehenAusblenden", nodes = new object[0] },
                     } },
 
-                new { title = "Informationen", show = true, showRight = "", hideRight = "", icon = "fa-file-text-o", children = new object[] {
-                        new { title = "DOKnet", show = true, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "News", show = true, showRight = "", hideRight = "NewsAusblenden", children = new object[0] },
-                        new { title = "Support", show = false, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "Unterschrift auf Smartphone", show = false, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "Produkt Videos", show = true, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "BT4all Videos", show = true, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "Hilfe", show = true, showRight = "", hideRight = "", children = new object[0] },
+                new { title = "Informationen", show = true, showRight = "", hideRight = "", icon = "fa-file-text-o", nodes = new object[] {
+                        new { title = "DOKnet", show = true, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "News", show = true, showRight = "", hideRight = "NewsAusblenden", nodes = new object[0] },
+                        new { title = "Support", show = false, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "Unterschrift auf Smartphone", show = false, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "Produkt Videos", show = true, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "BT4all Videos", show = true, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "Hilfe", show = true, showRight = "", hideRight = "", nodes = new object[0] },
                     } },
 
-                new { title = "Programme", show = true, showRight = "", hideRight = "", icon = "fa-desktop", children = new object[] {
-                        new { title = "Verkaufsbüro", show = helper.hasBTPlus, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "NAIS", show = false, showRight = "V_NICE_Einblenden", hideRight = "", children = new object[0] },
-                        new { title = "Download offline Version", show = true, showRight = "", hideRight = "Navigationseintrag_OfflineDownload_Ausblenden", children = new object[0] },
-                        new { title = "Antragsversand", show = helper.hasElaSendenExe, showRight = "", hideRight = "", children = new object[0] },
+                new { title = "Programme", show = true, showRight = "", hideRight = "", icon = "fa-desktop", nodes = new object[] {
+                        new { title = "Verkaufsbüro", show = helper.hasBTPlus, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "NAIS", show = false, showRight = "V_NICE_Einblenden", hideRight = "", nodes = new object[0] },
+                        new { title = "Download offline Version", show = true, showRight = "", hideRight = "Navigationseintrag_OfflineDownload_Ausblenden", nodes = new object[0] },
+                        new { title = "Antragsversand", show = helper.hasElaSendenExe, showRight = "", hideRight = "", nodes = new object[0] },
                     } },
 
-                new { title = "TEST", show = false, showRight = "tec_isDEBUGuser", hideRight = "", icon = "fa-bug", children = new object[] {
-                        new { title = "Gesundheitsprüfung", show = true, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "Abschluss", show = true, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "FA LadeTest", show = true, showRight = "", hideRight = "", children = new object[0] },
-                        new { title = "Efi Emitter Dummy", show = true, showRight = "", hideRight = "", children = new object[0] },
+                new { title = "TEST", show = false, showRight = "tec_isDEBUGuser", hideRight = "", icon = "fa-bug", nodes = new object[] {
+                        new { title = "Gesundheitsprüfung", show = true, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "Abschluss", show = true, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "FA LadeTest", show = true, showRight = "", hideRight = "", nodes = new object[0] },
+                        new { title = "Efi Emitter Dummy", show = true, showRight = "", hideRight = "", nodes = new object[0] },
                     } },
             }
         };

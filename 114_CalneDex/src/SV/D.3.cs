@@ -21,7 +21,7 @@ namespace CalneDex.SV
         /// step names and display texts. With noOBL set, the workflow is only consulted when
         /// st.HasOBL is true.
         /// </summary>
-        public static string[] TabFromDandP_i(string b, Store st, Boolean EFI, Boolean noOBL)
+        public static string[] TabFromDandP_i(string b, Store st, Boolean EFI = true, Boolean noOBL = false)
         {
 
             string[] d = null;

@@ -161,7 +161,7 @@ namespace CalneDex.SV
 			// and the client only receives the message in ms.
 			if (string.IsNullOrWhiteSpace(IS2userMessage))
 			{
-				this.storeBL(info, bl, info.bl, true);
+				info.storeBL(bl, info.bl, true);
 			
 				// The client reads the "NAV:" prefix as the address to open next.
 				ret._j.Add("NAV:" + IS2userLaunch);

@@ -43,7 +43,7 @@ namespace CalneDex.SV
                 if (helper.useDB)
                     helper.doDB(x =>
                     {
-                        str_sid = x.DHdataStoreGetSessionIDByUID(uid_arr[0].Substring(5));
+                        str_sid = x.get_Tnet_sdat_sid(uid_arr[0].Substring(5), "Session");
                     }, false);
                 else
                     str_sid = helper.offline_get_Tnet_sdat_sid(uid_arr[0].Substring(5));
@@ -257,7 +257,7 @@ namespace CalneDex.SV
                                         {
                                             helper.doDB(x =>
                                             {
-                                                x.DAinsert_T_Sta_Event("INIT", callD.flag == "hostGesundheit" ? "Gesundheit_T_S" : callD.module, callD.bk, callD.vs);
+                                                x.insert_T_Sta_Events("INIT", callD.flag == "hostGesundheit" ? "Gesundheit_T_S" : callD.module);
                                             }, true);
                                         }
                                         st.clearBLandWFdata(true);
@@ -472,7 +472,7 @@ namespace CalneDex.SV
                             if (helper.useDB)
                                 helper.doDB(x =>
                                 {
-                                    x.DAinsert_T_Sta_Event("INIT", "IS2", "", "");
+                                    x.insert_T_Sta_Events("INIT", "IS2");
                                 }, true);
                             try { new Guid(st.paras["IS2_locSessID"].Substring(4).Insert(20, "-").Insert(16, "-").Insert(12, "-").Insert(8, "-")); }
                             catch (Exception ex) { hlp.LOG(new Tuple<int, string, string, Log_severity>(4370, "D.a_InitCall", "get cbID[EX]" + ex.ToString(), Log_severity.logic_Exception), st.sID.ToString()); }

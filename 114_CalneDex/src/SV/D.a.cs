@@ -97,7 +97,7 @@ namespace CalneDex.SV
                                     newbbl.XmlLesen(wstr_bl);
                                 }
                                 bl = newbbl;
-                                setDealer(this, bl, se.cuD, se);
+                                setDealer(bl, se.cuD, se);
                                 // Called on ret after the rebuild and before SetWert, so it
                                 // changes which fields are applied to the new object.
                                 EntferneAllesAusserZuruecksetzen(ret);

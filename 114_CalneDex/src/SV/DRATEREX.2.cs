@@ -113,7 +113,7 @@ namespace CalneDex.SV
                 // the uploaded data.
                 ret = new EiM( bl.GetTabErfassungsfeld( TabFromDandP(dt.bt,store, true, dt.ta, false), false ) );
 
-                this.navigate( dt, ret, true, store );
+                navigate( dt, ret, true, store );
                 a_introString( dt, sid, ret );
             }
         }

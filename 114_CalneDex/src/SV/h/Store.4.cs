@@ -25,7 +25,7 @@ namespace CalneDex.SV.h
 						pagePrefetchResult = helper.GetTab (scd.NextTabName, bl, false);
 						if (pagePrefetchResult != null && pagePrefetchResult.Schluessel=="Allgemein")
 							this.aD = pagePrefetchResult;
-						this.pagePrefetch_ser = this.seralize(bl);
+						this.pagePrefetch_ser = seralize(bl);
 						pagePrefetch_Tab = scd.Next_TabKey;
 					}
 					catch (Exception loge)
@@ -208,10 +208,7 @@ namespace CalneDex.SV.h
 					{
 						helper.doDB ((x) =>
 							{
-								x.ReadTnet_udat(new string[] {uid,key},DB_store.tp_all,(r) => 
-									{
-									dbCache[id] = new DB_store(r);
-									});
+								dbCache[id] = new DB_store(x.get_Tnet_udat(uid,key));
 							});
 					}
 					else
@@ -291,7 +288,7 @@ namespace CalneDex.SV.h
 						{
 							helper.doDB ((x) => 
 								{
-									var r = x.ReadTnet_udat(Working_DBid.ToString(),DB_store.tp_all);
+									var r = x.get_Tnet_udat(Working_DBid.ToString(),Working_DBid.ToString());
 									dbCache[Working_DBid] = new DB_store(r);
 								});
 

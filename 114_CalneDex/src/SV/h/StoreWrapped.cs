@@ -27,7 +27,7 @@ namespace CalneDex.SV.h
         /// unclaimed or was claimed by the calling thread; otherwise a new one is built from the
         /// saved state.
         /// </summary>
-        public object OBL
+        public dynamic OBL
         {
             get
             {

@@ -173,7 +173,7 @@ namespace CalneDex.SV.h
         /// Runs fun only when the database is enabled, the program is online and the logger's
         /// database is ready; otherwise nothing happens and no error is reported.
         /// </summary>
-        public static void doDB(Action<Logger> fun, bool async)
+        public static void doDB(Action<Logger> fun, bool async = false)
         {
             Action a = (() =>
             {
