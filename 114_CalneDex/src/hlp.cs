@@ -505,6 +505,18 @@ namespace CalneDex
 			}
 
 			/// <summary>
+			/// Entry of a log type: EH_* types are logged as exceptions (category 4370), the others as
+			/// information (category 4371), without a session id.
+			/// </summary>
+			public static void LOG(SYRIVO.Service.Config.SVConfig.LogTypes tp, string key, string val)
+			{
+				if (tp.ToString().StartsWith("EH_"))
+					LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4370, key, val, ConfigCollection.Log_severity.logic_Exception), "");
+				else
+					LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4371, key, val, ConfigCollection.Log_severity.info), "");
+			}
+
+			/// <summary>
 			/// Writes one line per field, indented by tabs tab characters, followed by its children
 			/// one level deeper. A null entry is written as "EFI=&lt;null&gt;".
 			/// </summary>

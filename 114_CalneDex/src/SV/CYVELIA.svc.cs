@@ -42,7 +42,7 @@ namespace CalneDex.SV
                 }
                 if (h.StoreContainer.ContainsKey(sid))
                 {
-                    st = h.StoreContainer[sid];
+                    st = h.StoreContainer.get(sid);
                     MemoryStream m = new MemoryStream();
                     GZipOutputStream _os = new GZipOutputStream(m);
                     DataContractSerializer _serializer = new DataContractSerializer(typeof(Dictionary<string, string>));
@@ -155,7 +155,7 @@ namespace CalneDex.SV
                 {
                     string[] secretPair = secret.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
                     h.Store.initUser(secretPair[0].Substring(5), secretPair[1]);
-                    h.StoreContainer[new Guid(sid)].initDB(secretPair[0].Substring(5), secretPair[1]);
+                    h.StoreContainer.get(new Guid(sid)).initDB(secretPair[0].Substring(5), secretPair[1]);
                 }
             }
         }
@@ -268,7 +268,7 @@ namespace CalneDex.SV
                     Guid _sid = Guid.Empty;
                     if (Guid.TryParse(sid, out _sid) && h.StoreContainer.ContainsKey(_sid))
                     {
-                        h.Store st = h.StoreContainer[_sid];
+                        h.Store st = h.StoreContainer.get(_sid);
                         st.uD = _importedUD;
                         st.oD.OpI_00 = null;
                         st.oD = st.oD;
@@ -285,7 +285,7 @@ namespace CalneDex.SV
             Guid _sid = Guid.Empty;
             if (Guid.TryParse(sid, out _sid) && h.StoreContainer.ContainsKey(_sid))
             {
-                h.Store st = h.StoreContainer[_sid];
+                h.Store st = h.StoreContainer.get(_sid);
                 h.UserData[] _exportedUD = st.uD.ToArray();
                 byte[] data = new byte[0];
                 using (MemoryStream m = new MemoryStream())

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using CalneDex.CYVELIA;
 using System.Web;
 using System.ServiceModel;
 using System.ServiceModel.Web;
@@ -299,10 +300,10 @@ namespace CalneDex.SV
         #region OpenPDF
         private Dictionary<string, string> OeffnePDF(Dictionary<string, string> ob, PdfReader reader)
         {
-            PdfDictionary Names = reader.Catalog.GetAsDict(PdfName.NAMES);
+            PdfDictionary Names = reader.Catalog.GetAsDict(PdfName.Names);
             if (Names != null)
             {
-                PdfDictionary EmbeddedFiles = Names.GetAsDict(PdfName.EMBEDDEDFILES);
+                PdfDictionary EmbeddedFiles = Names.GetAsDict(PdfName.EmbeddedFiles);
                 if (EmbeddedFiles != null)
                 {
                     IEnumerator it = EmbeddedFiles.Keys.GetEnumerator();
@@ -312,7 +313,7 @@ namespace CalneDex.SV
                         PdfDictionary refs = fileDict.GetAsDict(PdfName.EF);
                         foreach (PdfName ky in refs.Keys)
                         {
-                            PRStream stream = (PRStream)PdfReader.GetPdfObject(refs.GetAsIndirectObject(ky));
+                            PrStream stream = (PrStream)PdfReader.GetPdfObject(refs.GetAsIndirectObject(ky));
                             if (stream != null)
                             {
                                 byte[] b = PdfReader.GetStreamBytes(stream);

@@ -22,6 +22,7 @@ using SYRIVO.Net.Global;
 
 using SYRIVO.Net.BL;
 using SYRIVO.Net.DM;
+using BT.VirusScan.Client;
 using SYRIVO.Helper.Diagnostics;
 using System.Threading.Tasks;
 

@@ -12,6 +12,7 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web;
 using static SYRIVO.Service.ConfigCollection;
+using SYRIVO.Service.Config;
 using System.Net.Mail;
 using System.Xml.Serialization;
 using SYRIVO.Net.BL.Basis;

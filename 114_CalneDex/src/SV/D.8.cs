@@ -20,6 +20,7 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Helper.Common;
 
 using static SYRIVO.Service.ConfigCollection;
+using SYRIVO.Service.Config;
 
 using System.Dynamic;
 using SYRIVO.Net.DM.Bipro.Datentypen;

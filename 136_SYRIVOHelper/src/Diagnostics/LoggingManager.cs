@@ -15,5 +15,14 @@ namespace SYRIVO.Helper.Diagnostics
         {
             Trace.TraceInformation(message);
         }
+
+        /// <summary>
+        /// Schreibt eine kritische Meldung (als Fehler) in die Ablaufverfolgung.
+        /// </summary>
+        /// <param name="message">Die Meldung.</param>
+        public static void TraceCritical(string message)
+        {
+            Trace.TraceError(message);
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
+using System.Web;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 
@@ -56,12 +58,123 @@ namespace CalneDex.SV.h
         public List<Ei> R = new List<Ei>();
         /// <summary>result fields sent to the browser (R without repeats)</summary>
         public List<Ei> r { get; set; }
-        /// <summary>screen output of the calculation</summary>
-        public List<BT_AusgabeObjekt> ag { get; set; }
-
+        /// <summary>
+        /// Puts the screen output of a calculation into au as HTML: expanders become div blocks
+        /// with a head line, tables become tables (one cell per word group), words spans with their
+        /// size, weight and colour, graphs their titles and values, images img tags and place
+        /// holders empty divs with their ID. A null list clears au.
+        /// </summary>
         public void setAusgabe(List<BT_AusgabeObjekt> a)
         {
-            ag = a;
+            if (a == null)
+            {
+                au = null;
+                return;
+            }
+            var sb = new StringBuilder();
+            foreach (var o in a)
+                ausgabeHtml(o, sb);
+            au = sb.ToString();
+        }
+
+        private static void ausgabeHtml(BT_AusgabeObjekt o, StringBuilder sb)
+        {
+            if (o == null)
+                return;
+            string cls = "aus" + (o.HorizontalTrenner ? " ausTrenner" : "") + " ausBg_" + o.FarbigHinterlegen;
+            string style = string.Format("margin:{0}px {1}px {2}px {3}px", o.RandOben, o.RandRechts, o.RandUnten, o.RandLinks);
+            if (o is BT_ExpanderObjekt)
+            {
+                var e = (BT_ExpanderObjekt)o;
+                sb.Append("<div class='").Append(cls).Append(" ausExp").Append(e.ExpanderZu ? " ausExpZu" : "").Append("' style='").Append(style).Append("'");
+                if (!string.IsNullOrEmpty(e.ID))
+                    sb.Append(" id='").Append(HttpUtility.HtmlAttributeEncode(e.ID)).Append("'");
+                sb.Append("><div class='ausExpKopf'>").Append(HttpUtility.HtmlEncode(e.AnzeigeText ?? "")).Append("</div><div class='ausExpInhalt'>");
+                if (e.KindAusgabeObjekte != null)
+                    foreach (var k in e.KindAusgabeObjekte)
+                        ausgabeHtml(k, sb);
+                sb.Append("</div></div>");
+            }
+            else if (o is BT_Tabelle)
+            {
+                sb.Append("<table class='").Append(cls).Append("' style='").Append(style).Append("'>");
+                foreach (var z in ((BT_Tabelle)o).ZeilenListe)
+                    ausgabeHtml(z, sb);
+                sb.Append("</table>");
+            }
+            else if (o is BT_Zeile)
+            {
+                var z = (BT_Zeile)o;
+                sb.Append("<tr class='").Append(cls).Append("' style='vertical-align:").Append(z.Ausrichtung.ToString().ToLower()).Append("'>");
+                foreach (var g in z.WortgruppenListe)
+                {
+                    sb.Append("<td");
+                    if (g.HorizontaleGroesse.HasValue)
+                        sb.Append(" colspan='").Append(g.HorizontaleGroesse.Value).Append("'");
+                    sb.Append(">");
+                    ausgabeHtml(g, sb);
+                    sb.Append("</td>");
+                }
+                sb.Append("</tr>");
+            }
+            else if (o is BT_Wortgruppe)
+            {
+                var g = (BT_Wortgruppe)o;
+                sb.Append("<div class='").Append(cls).Append(" ausWg_").Append(g.Ausrichtung).Append("' style='").Append(style).Append(g.Umbruch ? "" : ";white-space:nowrap").Append("'>");
+                foreach (var w in g.WortListe)
+                    ausgabeHtml(w, sb);
+                sb.Append("</div>");
+            }
+            else if (o is BT_Wort)
+            {
+                var w = (BT_Wort)o;
+                sb.Append("<span class='ausW_").Append(w.Schriftgroesse).Append(w.TextFarbe.HasValue ? " ausF_" + w.TextFarbe.Value : "").Append("'>");
+                string txt = HttpUtility.HtmlEncode(w.Text ?? "");
+                if (w.Formatierung.HasValue)
+                {
+                    // Fett has the value 0, so it is compared, not tested as a flag.
+                    if (w.Formatierung.Value == Formatierung.Fett)
+                        txt = "<b>" + txt + "</b>";
+                    if (w.Formatierung.Value.HasFlag(Formatierung.Kursiv))
+                        txt = "<i>" + txt + "</i>";
+                    if (w.Formatierung.Value.HasFlag(Formatierung.Unterstrichen))
+                        txt = "<u>" + txt + "</u>";
+                }
+                sb.Append(txt).Append("</span> ");
+            }
+            else if (o is BT_GraphObjekt)
+            {
+                var gr = (BT_GraphObjekt)o;
+                sb.Append("<div class='").Append(cls).Append(" ausGraph' style='").Append(style).Append("'><div class='ausGraphTitel'>").Append(HttpUtility.HtmlEncode(gr.Titel ?? "")).Append("</div>");
+                if (!string.IsNullOrEmpty(gr.UnterTitel))
+                    sb.Append("<div class='ausGraphUntertitel'>").Append(HttpUtility.HtmlEncode(gr.UnterTitel)).Append("</div>");
+                if (gr.Graphen != null)
+                    foreach (var g in gr.Graphen)
+                    {
+                        sb.Append("<table class='ausGraphWerte'><caption>").Append(HttpUtility.HtmlEncode(g.GraphBezeichnung ?? g.GraphBeschriftung ?? "")).Append("</caption>");
+                        if (g.Werte != null)
+                            foreach (var v in g.Werte)
+                                sb.Append("<tr><td>").Append(v.Item1).Append("</td><td>").Append(v.Item2).Append("</td></tr>");
+                        sb.Append("</table>");
+                    }
+                if (gr.Fussnoten != null)
+                    foreach (var fn in gr.Fussnoten)
+                        sb.Append("<div class='ausGraphFussnote'>").Append(HttpUtility.HtmlEncode(fn ?? "")).Append("</div>");
+                sb.Append("</div>");
+            }
+            else if (o is BT_GraphikObjekt)
+            {
+                var b = (BT_GraphikObjekt)o;
+                sb.Append("<img class='").Append(cls).Append(" ausBild_").Append(b.AusrichtungHorizontal).Append("' style='").Append(style).Append("' src='").Append(HttpUtility.HtmlAttributeEncode(b.RessourcenPfad ?? "")).Append("'/>");
+            }
+            else if (o is BT_PlatzhalterObjekt)
+            {
+                sb.Append("<div class='").Append(cls).Append(" ausPlatzhalter' id='").Append(HttpUtility.HtmlAttributeEncode(((BT_PlatzhalterObjekt)o).ID ?? "")).Append("'></div>");
+            }
+            else
+            {
+                sb.Append("<div class='").Append(cls).Append("' style='").Append(style).Append("'></div>");
+            }
         }
 
         /// <summary>
@@ -83,7 +196,7 @@ namespace CalneDex.SV.h
 
         /// <summary>
         /// Takes over everything an earlier message of the same call carried besides its fields:
-        /// call data and flags (Merge), texts, tabs, user data, options, results and output.
+        /// call data and flags (Merge), texts and output (au), tabs, user data, options and results.
         /// </summary>
         public void MergeAll(EiM m)
         {
@@ -100,8 +213,6 @@ namespace CalneDex.SV.h
             o = m.o;
             Mldng = m.Mldng;
             R.AddRange(m.R);
-            if (m.ag != null)
-                ag = m.ag;
         }
     }
 }

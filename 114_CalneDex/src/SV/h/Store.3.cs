@@ -22,7 +22,7 @@ namespace CalneDex.SV.h
         /// Starts a background check of the entered data. Returns at once; the results land in the
         /// last_* fields only if no newer check has started meanwhile.
         /// </summary>
-        public void check(StoreCheckData scd, List<BT_ErfassungsfeldInfo> fl, bool withShitPrefetch, bool useOrgBL, bool checkNextPage)
+        public void check(StoreCheckData scd, List<BT_ErfassungsfeldInfo> fl, bool withShitPrefetch, bool useOrgBL, bool checkNextPage = true)
         {
             // Pending prefetches are cleared first so they do not keep working on data that this
             // check replaces.
