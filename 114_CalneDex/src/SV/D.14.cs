@@ -1,5 +1,4 @@
 using global::System.Linq;
-using r = global::SYRIVO.Net.SG;
 using t = global::System.Linq.Enumerable;
 using s = global::System.String;
 using CalneDex.CYVELIA;
@@ -56,7 +55,7 @@ namespace CalneDex.SV {
 							// This path builds its name by plain concatenation, not Path.Combine,
 							// so DownloadFolder must end with a separator.
 							d = bl.ErzeugeVvgDruckausgabe(bl.DownloadFolder() + g.ToString() + ".pdf", TabFromDandP(dt.bt, h.StoreContainer.get(sid), true, dt.ta, false), doMod);
-						} else if (dt.Shit == null || !hlp.getFlatListOfShit(dt.Shit).Any(x => (r.Enum_fd_tabAdditionalUsageMode?)x.Typ == r.Enum_fd_tabAdditionalUsageMode.EDITOR_FORMULARMODUS))
+						} else if (dt.Shit == null || !hlp.getFlatListOfShit(dt.Shit).Any(x => x.Typ == global::SYRIVO.Net.DM.Schnittstelle.BT_Typ.ButtonZusatzformulareDrucken))
 							d = bl.ErzeugeDruckausgabe(FileName, TabFromDandP(dt.bt, h.StoreContainer.get(sid), true, dt.ta, false));
 						else {
 							d = bl.ErzeugeZusatzformulareFuerAntrag(FileName);

@@ -303,7 +303,7 @@ namespace CalneDex.SV
             PdfDictionary Names = reader.Catalog.GetAsDict(PdfName.Names);
             if (Names != null)
             {
-                PdfDictionary EmbeddedFiles = Names.GetAsDict(PdfName.EmbeddedFiles);
+                PdfDictionary EmbeddedFiles = Names.GetAsDict(PdfName.Embeddedfiles);
                 if (EmbeddedFiles != null)
                 {
                     IEnumerator it = EmbeddedFiles.Keys.GetEnumerator();
