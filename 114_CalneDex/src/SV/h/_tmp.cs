@@ -1,2 +1,0 @@
-namespace SYRIVO.Net.SG { public enum Enum_fd_tabAdditionalUsageMode { EDITOR_FORMULARMODUS } }
-namespace CalneDex.AgenturWS { public class VermittlerAuswahlType{} }
