@@ -32,7 +32,7 @@ namespace SYRIVO.Service.Allg
 				// Unlike the searches, errors here are handled into resp and the response is still
 				// returned.
 				allg_helper.Handle_Exception(cp, System.Guid.Empty, resp, ex,
-					ErrorSources.Lv, @"getLVBerufe:");
+					ErrorSources.LV_Allg, @"getLVBerufe:");
 			}
 			return resp;
 		}

@@ -43,7 +43,8 @@ namespace SYRIVO.Service
         LV_PRenteRente_get_Ctrls,
         LV_BUKompass_get_Ctrls,
         TarifationsService,
-        Service
+        Service,
+        Sonstige
     } 
 
     /// <summary>
