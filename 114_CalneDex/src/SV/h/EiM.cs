@@ -31,6 +31,7 @@ namespace CalneDex.SV.h
         public string cid { get; set; }
 
         /// <summary>flags of the call; _j is the list they are kept in</summary>
+        [System.Runtime.Serialization.IgnoreDataMember]
         public List<string> _j = new List<string>();
         public string[] j
         {
