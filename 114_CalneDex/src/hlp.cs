@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Web;
 using SYRIVO.Net.BL.BasisOF;
 using System.IO;
+using h = CalneDex.SV.h;
 
 namespace CalneDex
 {
@@ -69,7 +70,7 @@ namespace CalneDex
 				{
 					// Search fields and read-only fields skip the mandatory and range checks, but
 					// their children are still checked.
-					if (!e.Kennzeichen.HasValue || (!e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Searchfield) && !e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ReadOnly)))
+					if (!e.Kennzeichen.HasValue || (!e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NurKopierbar) && !e.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ReadOnly)))
 					{
 						// A single mandatory field passes if its Wert is not null. Types without a
 						// Wert property pass this step.
@@ -205,7 +206,7 @@ namespace CalneDex
 					{
 						if (p.KindInfos[st].Kennzeichen != null)
 						{
-							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiStart))
+							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.StartMehrfachAuswahl))
 							{
 								break;
 							}
@@ -219,7 +220,7 @@ namespace CalneDex
 						{
 							if (p.KindInfos[end].Kennzeichen != null)
 							{
-								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiEnd))
+								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.EndeMehrfachAuswahl))
 								{
 									break;
 								}
@@ -251,7 +252,7 @@ namespace CalneDex
 					{
 						if (p.KindInfos[st].Kennzeichen != null)
 						{
-							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiStart))
+							if (p.KindInfos[st].Kennzeichen.Value.HasFlag(BT_Kennzeichen.StartMehrfachAuswahl))
 							{
 								break;
 							}
@@ -265,7 +266,7 @@ namespace CalneDex
 						{
 							if (p.KindInfos[end].Kennzeichen != null)
 							{
-								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.MultiEnd))
+								if (p.KindInfos[end].Kennzeichen.Value.HasFlag(BT_Kennzeichen.EndeMehrfachAuswahl))
 								{
 									break;
 								}
@@ -490,6 +491,29 @@ namespace CalneDex
 						);
 					}
 				});
+			}
+
+			/// <summary>
+			/// Short entry under key (category 4371, debug) without a session id; with off set nothing
+			/// is logged.
+			/// </summary>
+			public static void LOG(string key, string val, bool off = false)
+			{
+				if (off)
+					return;
+				LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4371, key, val, ConfigCollection.Log_severity.debug), "");
+			}
+
+			/// <summary>
+			/// Entry of a log type: EH_* types are logged as exceptions (category 4370), the others as
+			/// information (category 4371), without a session id.
+			/// </summary>
+			public static void LOG(SYRIVO.Service.Config.SVConfig.LogTypes tp, string key, string val)
+			{
+				if (tp.ToString().StartsWith("EH_"))
+					LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4370, key, val, ConfigCollection.Log_severity.logic_Exception), "");
+				else
+					LOG(new Tuple<int, string, string, ConfigCollection.Log_severity>(4371, key, val, ConfigCollection.Log_severity.info), "");
 			}
 
 			/// <summary>

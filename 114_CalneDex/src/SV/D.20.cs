@@ -10,18 +10,15 @@ using System.Xml.Serialization;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Service.Config;
 using CalneDex.SV.h;
 using System.Web;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Threading.Tasks;
 using iTextSharp.text.pdf;
 using System.ServiceModel.Activation;
-using SYRIVO.Service.ConfigCollection;
-using BT.VirusScan.Client;
-using SV_I_Allg;
+using static SYRIVO.Service.ConfigCollection;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV
@@ -86,12 +83,12 @@ namespace CalneDex.SV
 			// their parents. First() throws if a matched element has no parent in the flat list.
 			if (!String.IsNullOrWhiteSpace(ret.bt) && st.paras.ContainsKey("Darstellung") && st.paras["Darstellung"] == "Voll" && ret.Shit != null)
 			{
-				List<BT_ErfassungsfeldInfo> fl = hlp.getFlatListOfShit(ret.Shit);
-				var lasd = fl.Where(x => x.Typ == BT_Typ.Gruppe && (x.Schluessel == "ButtonBerechnen") ||
+				List<BT_ErfassungsfeldInfo> flVoll = hlp.getFlatListOfShit(ret.Shit);
+				var lasd = flVoll.Where(x => x.Typ == BT_Typ.Gruppe && (x.Schluessel == "ButtonBerechnen") ||
 									x.Typ == BT_Typ.ButtonLB && (x.Schluessel == "ButtonPruefen")).ToList();
 				foreach (var ele in lasd)
 				{
-					fl.First(x => x.KindInfos.Contains(ele)).KindInfos.Remove(ele);
+					flVoll.First(x => x.KindInfos.Contains(ele)).KindInfos.Remove(ele);
 				}
 			}
 
@@ -191,7 +188,7 @@ namespace CalneDex.SV
 				BT_ErfassungsfeldInfo shti = dt.Shit;
 				if (shti != null)
 				{
-					var shtt = hlp.getFlatListOfShit(shti).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GuelstigBis));
+					var shtt = hlp.getFlatListOfShit(shti).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.NachfrageErforderlich));
 
 					if (shtt.Count() > 0)
 					{
@@ -242,7 +239,7 @@ namespace CalneDex.SV
 						}
 						else
 						{
-							ssDt.Kennzeichen = BT_Kennzeichen.Mandant; //damit die clientseitige Verzweigung hier klappt.
+							ssDt.Kennzeichen = BT_Kennzeichen.Information; //damit die clientseitige Verzweigung hier klappt.
 						}
 					}
 				}
@@ -257,7 +254,7 @@ namespace CalneDex.SV
 				// unless the page is "Leistungsseite".
 				if (st.isKundenversion && !ret.j.Contains("Leistungsseite")) // Rev54 Bedingt im Kundenrechner sind die grünen Felder verboten
 				{
-					fl.Where(x => x.Typ != BT_Typ.Gruppe && x.Typ != BT_Typ.Klausel && !x.DatenPaare.Any(y => y.Schluessel == "ButtonAlsLink") && (!x.Kennzeichen.HasValue || !x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GueltigAbErforderlich)) && (x.Schluessel != "Hinweis" && x.Schluessel != "Fehler" && x.Schluessel != "Warnung")).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_KUNDENVERSION", Wert = "" }); });
+					fl.Where(x => x.Typ != BT_Typ.Gruppe && x.Typ != BT_Typ.Klausel && !x.DatenPaare.Any(y => y.Schluessel == "ButtonAlsLink") && (!x.Kennzeichen.HasValue || !x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ExpanderAufklappen)) && (x.Schluessel != "Hinweis" && x.Schluessel != "Fehler" && x.Schluessel != "Warnung")).ToList().ForEach(x => { x.DatenPaare.Add(new BT_AuswahlEintrag<string> { Schluessel = "tec_KUNDENVERSION", Wert = "" }); });
 				}
 
 				if (st.OBL != null)
@@ -298,7 +295,7 @@ namespace CalneDex.SV
 								i.DatenPaare.Add(new BT_AuswahlEintrag<string>("tec_blDokumentName", d));
 							}
 						}
-						foreach (var i in fl.Where(x => x.Kennzeichen != null && x.BesitztKennzeichen(BT_Kennzeichen.VideoUrl)))
+						foreach (var i in fl.Where(x => x.Kennzeichen != null && x.BesitztKennzeichen(BT_Kennzeichen.VideoButton)))
 						{
 							string url; string tip;
 							st.OBL.HoleVideoURL(i.Schluessel, out url, out tip);
@@ -368,12 +365,12 @@ namespace CalneDex.SV
 				// error stays marked.
 				if (fl.Any(x => x.Schluessel == "Fehler"))
 				{
-					fl.Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.GueltigAbErforderlich)).ToList().ForEach(x => { x.Kennzeichen = x.Kennzeichen != BT_Kennzeichen.GueltigAbErforderlich ? x.Kennzeichen ^ BT_Kennzeichen.GueltigAbErforderlich : null; });
+					fl.Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.ExpanderAufklappen)).ToList().ForEach(x => { x.Kennzeichen = x.Kennzeichen != BT_Kennzeichen.ExpanderAufklappen ? x.Kennzeichen ^ BT_Kennzeichen.ExpanderAufklappen : null; });
 					var errEFI = fl.First(x => x.Schluessel == "Fehler");
 					BT_ErfassungsfeldInfo parNode = fl.FirstOrDefault(x => x.KindInfos.Contains(errEFI));
 					while (parNode != null)
 					{
-						parNode.Kennzeichen = parNode.Kennzeichen.HasValue ? parNode.Kennzeichen | BT_Kennzeichen.GueltigAbErforderlich : BT_Kennzeichen.GueltigAbErforderlich;
+						parNode.Kennzeichen = parNode.Kennzeichen.HasValue ? parNode.Kennzeichen | BT_Kennzeichen.ExpanderAufklappen : BT_Kennzeichen.ExpanderAufklappen;
 						parNode = fl.FirstOrDefault(x => x.KindInfos.Contains(parNode));
 					}
 				}
@@ -593,11 +590,11 @@ namespace CalneDex.SV
 
 							ef = fl.FirstOrDefault(x => x.DatenPaare.Any(y => y.Schluessel == "tec_same_check"));
 						}
-						hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing EfiCUT:" + (DateTime.Now - ds).TotalMilliseconds.ToString() + "ms", Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+						hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing EfiCUT:" + (DateTime.Now - ds).TotalMilliseconds.ToString() + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 					}
 
 				}
-				hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "StringCache.Count:" + st.StringCache.Count.ToString(), Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+				hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "StringCache.Count:" + st.StringCache.Count.ToString(), Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 
 			}
 			// Stored before logging as the baseline for the next silent comparison.
@@ -609,12 +606,12 @@ namespace CalneDex.SV
 				Action ac = () =>
 				{
 					var logText = hlp.Log(new BT_ErfassungsfeldInfo[] { ret.Shit }.ToList(), 0);
-					hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "retEFIs" + ":" + logText, Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+					hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "retEFIs" + ":" + logText, Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 				};
 				TaskFactory tf = new TaskFactory();
 				tf.StartNew(ac);
 			}
-			hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing ready:" + (DateTime.Now - ts).TotalMilliseconds.ToString() + "ms", Log_severity.trace), dt != null && dt.sid != null ? dt.sid : "");
+			hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.finishing", "finishing ready:" + (DateTime.Now - ts).TotalMilliseconds.ToString() + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 
 		}
 

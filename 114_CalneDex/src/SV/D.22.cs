@@ -7,23 +7,18 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Web;
 
-using BT.IO;
 
-using calnedexHlp = SYRIVO.Net.DL.BT_hlpClassData;
 
 using SYRIVO.Net;
-using BT.SV_I_Allg;
 
-using dratevel;
-using BTHlp;
 
 using SYRIVO.Service;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 
-using BTnev53V;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {
@@ -112,7 +107,7 @@ namespace CalneDex.SV
             if (ret == null) return;
             var fas = getRechte(st);
 
-            string dataND = getNavi(this, _NaviData, fas, st);
+            string dataND = getNavi(_NaviData, fas, st);
 
             // CR, tab and LF are stripped so the navigation data fits on one "NData" entry.
             dataND = dataND.Replace("\r", "").Replace("\t", "").Replace("\n", "");
@@ -153,7 +148,7 @@ namespace CalneDex.SV
                 str.paras.Remove("inNAVM_mode");
                 str.Session_set(false);
                 ret._j.Add("inNAV");
-                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "inNAVM_mode found", Log_severity.Debug), dt!=null && dt.sid!= null? dt.sid:"");
+                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "inNAVM_mode found", Log_severity.debug), dt!=null && dt.sid!= null? dt.sid:"");
             }
 
             // Unlike the start of this method, dt is dereferenced here without a null check, so
@@ -189,7 +184,7 @@ namespace CalneDex.SV
                     ret._j.Add("ModN:" + bl.clearName);
                 }
             }
-            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "navigate ready:" + (DateTime.Now - t).TotalMilliseconds.ToString() + "ms", Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.navigate", "navigate ready:" + (DateTime.Now - t).TotalMilliseconds.ToString() + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
         }
 
     }

@@ -1,4 +1,3 @@
-using SYRIVO.SV.I.SyleLia;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,26 +6,19 @@ using System.Xml.Serialization;
 using CalneDex.SV.h;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Export;
 using System.Web;
 using System.Web.Caching;
 using System.Security.Cryptography.X509Certificates;
-using SYRIVO.Net.IDM;
-using System.ServiceProcess;
 using System.ServiceModel;
-using SYRIVO.Net.Sic;
 using System.Data.SqlClient;
-using SYRIVO.Helper.Common.DM;
 using SYRIVO.Helper.Common;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
-using SYRIVO.Net.Common.Plugin;
 using System.Linq.Expressions;
 using System.ServiceModel.Web;
-using Tarif.StatusbarService;
-using SYRIVO.VirusScan.Client;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Zip;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {
@@ -121,7 +113,7 @@ namespace CalneDex.SV
                 // the uploaded data.
                 ret = new EiM( bl.GetTabErfassungsfeld( TabFromDandP(dt.bt,store, true, dt.ta, false), false ) );
 
-                this.navigate( dt, ret, true, store );
+                navigate( dt, ret, true, store );
                 a_introString( dt, sid, ret );
             }
         }

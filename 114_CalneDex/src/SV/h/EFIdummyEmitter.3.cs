@@ -4,6 +4,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using System.Collections.Generic;
 
 using System.Linq;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {
@@ -69,7 +70,7 @@ namespace CalneDex.SV.h
                                 },
                                 new BT_Wortgruppe{
                                      HorizontaleGroesse = 1,
-                                     Ausrichtung= HorizontaleAusrichtung.rechts,
+                                     Ausrichtung= HorizontaleAusrichtung.Rechts,
                                      WortListe = new BT_Wort[]{ new BT_Wort { Text = "FERTIG"} }.ToList()
                                 }
                             }.ToList()
@@ -84,12 +85,12 @@ namespace CalneDex.SV.h
                                 },
                                 new BT_Wortgruppe{
                                      HorizontaleGroesse = 3,
-                                     Ausrichtung= HorizontaleAusrichtung.links,
+                                     Ausrichtung= HorizontaleAusrichtung.Links,
                                      WortListe = new BT_Wort[]{ new BT_Wort { Text = "Was in der Mitte" }}.ToList()
                                 },
                                 new BT_Wortgruppe{
                                      HorizontaleGroesse = 1,
-                                     Ausrichtung= HorizontaleAusrichtung.rechts,
+                                     Ausrichtung= HorizontaleAusrichtung.Rechts,
                                      WortListe = new BT_Wort[]{ new BT_Wort { Text = "FERTIG"} }.ToList()
                                 }
                             }.ToList()
@@ -109,7 +110,7 @@ namespace CalneDex.SV.h
                                         },
                                         new BT_Wortgruppe{
                                              HorizontaleGroesse = 1,
-                                             Ausrichtung= HorizontaleAusrichtung.rechts,
+                                             Ausrichtung= HorizontaleAusrichtung.Rechts,
                                              WortListe = new BT_Wort[]{ new BT_Wort { Text = "FERTIG"} }.ToList()
                                         }
                                     }.ToList()

@@ -6,17 +6,13 @@ using System.Runtime.Serialization.Json;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service;
-using SYRIVO.Service.ConfigCollection;
-using SV.Schnittstelle;
+using static SYRIVO.Service.ConfigCollection;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using BT.VirusScan;
 using System.Web.Script.Serialization;
 using System.Threading.Tasks;
 using CalneDex.SV.h;
-using SYRIVO.Net.DM.Schnittstelle.Vergleich.LND;
-using SYRIVO.Net.BL.Tarif.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Tarif;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV.h
 {
@@ -26,7 +22,7 @@ namespace CalneDex.SV.h
         /// Starts a background check of the entered data. Returns at once; the results land in the
         /// last_* fields only if no newer check has started meanwhile.
         /// </summary>
-        public void check(StoreCheckData scd, List<BT_ErfassungsfeldInfo> fl, bool withShitPrefetch, bool useOrgBL, bool checkNextPage)
+        public void check(StoreCheckData scd, List<BT_ErfassungsfeldInfo> fl, bool withShitPrefetch, bool useOrgBL, bool checkNextPage = true)
         {
             // Pending prefetches are cleared first so they do not keep working on data that this
             // check replaces.
@@ -49,7 +45,7 @@ namespace CalneDex.SV.h
                         DateTime parst = DateTime.Now;
                         //wait until OBL is calculated 
                         Wait4OBL();
-                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.check", "Wait4OBLpreCalc Start(since start):" + (DateTime.Now - parst).TotalMilliseconds.ToString() + "ms", Log_severity.Info), sID.ToString());
+                        hlp.LOG(new Tuple<int, string, string, Log_severity>(4391, "Store.check", "Wait4OBLpreCalc Start(since start):" + (DateTime.Now - parst).TotalMilliseconds.ToString() + "ms", Log_severity.info), sID.ToString());
                         obl = OBL;
                     }
                     else
@@ -118,7 +114,7 @@ namespace CalneDex.SV.h
                 }
                 catch (Exception e)
                 {
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store", "check:" + e, Log_severity.Error), sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4390, "Store", "check:" + e, Log_severity.logic_Exception), sID.ToString());
                 }
                 // Runs after the catch, so OBL is released even when the check fails.
                 if (useOrgBL)

@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using System.Text;
 using System.Threading.Tasks;
 using System.Security.Cryptography;
+using CalneDex.CYVELIA;
 namespace CalneDex.SV.h
 {
     /// <summary>
@@ -172,7 +173,7 @@ namespace CalneDex.SV.h
         /// Runs fun only when the database is enabled, the program is online and the logger's
         /// database is ready; otherwise nothing happens and no error is reported.
         /// </summary>
-        public static void doDB(Action<Logger> fun, bool async)
+        public static void doDB(Action<Logger> fun, bool async = false)
         {
             Action a = (() =>
             {
@@ -397,7 +398,7 @@ namespace CalneDex.SV.h
                     }
                     catch (Exception e) {}
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_DOKNET_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_DOKNET_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                 return r;
             }
         }
@@ -422,7 +423,7 @@ namespace CalneDex.SV.h
                     }
                     catch (Exception e) { }
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_NAIS_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_NAIS_Path", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
                 return r;
             }
         }
@@ -453,7 +454,7 @@ namespace CalneDex.SV.h
                     }
                     catch (Exception e) {}
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_ElaSenden_Exe", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.isOFFLINE_ElaSenden_Exe", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
 
                 return r;
             }
@@ -512,7 +513,7 @@ namespace CalneDex.SV.h
                     r = System.IO.Path.Combine(r, "AngSTT");
                     r = System.IO.Path.Combine(r, "STTPlus.exe");
                 }
-                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.BTPlusPath", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.Info), "");
+                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4400, "helper.BTPlusPath", r ?? "-", SYRIVO.Service.ConfigCollection.Log_severity.info), "");
 
                 return r;
             }
