@@ -344,9 +344,9 @@ namespace SYRIVO.Net.BL.Kranken {
       // to XFBTN.
       KV_Tarife tarifId = (_tar == KV_Tarife.XFBTN + "1") ? KV_Tarife.XFBTN : BT_KrankenBasis.KV_TarifID(_tar);
 
-      if (tarifId == KV_Tarife.Unbestimmt && _tar != "BTN0") { return -1; }
+      if (tarifId == KV_Tarife.UNDEFINED && _tar != "BTN0") { return -1; }
       // Behandlung der Prognosetarife. Hier Schätzwerte
-      if (tarifId == KV_Tarife.Unbestimmt && _tar == "BTN0") {
+      if (tarifId == KV_Tarife.UNDEFINED && _tar == "BTN0") {
         string gestzbuchIdA = _tar + ((_geschl == 0) ? "_M" : "_F") + "_dat";
         Dictionary<string, double[][]> prognose = SchaetzwerteLesen(gestzbuchIdA, _geschl);
         // Row 0 is age 21; e.g. age 30 reads row 9. Ages under 21 or over 80 go outside the 60
@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.Kranken {
       KV_Tarife tarifId = (_tar == KV_Tarife.XFBTN + "1") ? KV_Tarife.XFBTN
         : (_tar == KV_Tarife.XFBTENPLUS + "1") ? KV_Tarife.XFBTENPLUS : BT_KrankenBasis.KV_TarifID(_tar);
 
-      if (tarifId == KV_Tarife.Unbestimmt) return -1;
+      if (tarifId == KV_Tarife.UNDEFINED) return -1;
       string bdat;
       if (tarifId == KV_Tarife.XFBTN_k) bdat = _tar + "_kx"; // Kopfschaden
       else {

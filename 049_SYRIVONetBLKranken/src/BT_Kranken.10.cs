@@ -7,23 +7,14 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Vorgang;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.BL.Tarifierung;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Finanz;
-using SYRIVO.Net.DM.Datentypen;
 
-using SYRIVO.Net.DM.Zubehoer;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DB.DB_Basis;
-using SYRIVO.Net.DB.DB_Basis.Erweiterung;
-using SYRIVO.Net.BL.Krankensteuerung;
-using SYRIVO.Net.DM.Basis.Excel;
 using System.Data.SqlClient;
 using System.Data;
 using System.Transactions;
@@ -33,13 +24,8 @@ namespace SYRIVO.Net.BL.Kranken
     /// <summary>
     /// Beginn der Klasse mandatory
     /// </summary>
-    public class BT_Kranken : BT_KrankenBasis
+    public partial class BT_Kranken : BT_KrankenBasis
     {
-        /// <summary>
-        /// Beginn der Methode mandatory
-        /// Ende der Methode mandatory
-        /// </summary>
-        public override BT_Tarifierung Tarifierung { get; set; }
         /// <summary>
         /// Beginn der Methode mandatory
         /// Ende der Methode mandatory
@@ -67,9 +53,9 @@ namespace SYRIVO.Net.BL.Kranken
                                 BT_Beitrag _of_beitrag = new BT_Beitrag()
                                 {
                                     ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                                    Waehrung = BT_ST_Waehrungsschluessel.EURO,
+                                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                                     Betrag = 0m,
-                                    Zahlungsweise = BT_ST_Zahlungsweise.jaehrlich
+                                    Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1
                                 };
 
                                 // For KVK and KVT the table amount is recomputed for every
@@ -83,8 +69,8 @@ namespace SYRIVO.Net.BL.Kranken
                                         decimal risiko = 0m;
                                         if (_of.Kondition.Any(_kondition => _kondition.ArtID == BT_EnumKonditionBasis.Beitragsvorteil && _kondition.KategorieID == BT_EnumKategorieIDBasis.Abschlag))
                                             drabatt = _of.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == BT_EnumKonditionBasis.Beitragsvorteil && _kondition.KategorieID == BT_EnumKategorieIDBasis.Abschlag).Wert ?? 0m;
-                                        if (_of.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.percent))
-                                            risiko = _of.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.percent).Wert ?? 0m;
+                                        if (_of.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10))
+                                            risiko = _of.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10).Wert ?? 0m;
 
                                         // Only the first insured person of the product determines
                                         // age and sex.
@@ -94,8 +80,8 @@ namespace SYRIVO.Net.BL.Kranken
                                         // Sex is keyed 0 for weiblich and 1 otherwise.
                                         // Berechnungsgrundlage _0 maps to no discount, _1 to
                                         // discount, and any other value to mixed.
-                                        int _geschlecht = _person_temp.Geschlecht.Value == BT_ST_Geschlecht.weiblich ? 0 : 1;
-                                        BT_BTRG.Rabatt _rbt = _of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage._0 ? BT_BTRG.Rabatt.ZuSchaltOhneRabatt : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage._1 ? BT_BTRG.Rabatt.ZuSchaltMitRabatt : BT_BTRG.Rabatt.ZuSchaltMischRabatt);
+                                        int _geschlecht = _person_temp.Geschlecht.Value == BT_ST_Geschlecht.Weiblich_2 ? 0 : 1;
+                                        BT_BTRG.Rabatt _rbt = _of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Einzel_0 ? BT_BTRG.Rabatt.Einzel : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Gruppe_1 ? BT_BTRG.Rabatt.Gruppen : BT_BTRG.Rabatt.Mitarbeiter);
                                         decimal wert = Convert.ToDecimal(_btrg.Beitrag(_of.TarifID, _geschlecht, _alter, _rbt, true, null, "GrundBeitragPlus"));
 
                                         // A table value of 0 or less leaves the premium at 0 and
@@ -149,8 +135,8 @@ namespace SYRIVO.Net.BL.Kranken
                                         int _alter = BerechneAlter(_person_temp.Geburtsdatum_DateTime, _of.Beginn_DateTime, _of.TarifID);
                                         // A missing sex is treated like weiblich here, and a
                                         // missing Berechnungsgrundlage like _0.
-                                        int _geschlecht = _person_temp.Geschlecht == null ? 0 : _person_temp.Geschlecht == BT_ST_Geschlecht.weiblich ? 0 : 1;
-                                        BT_BTRG.Rabatt _rbt = _of.Berechnungsgrundlage == null ? BT_BTRG.Rabatt.ZuSchaltOhneRabatt : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage._0 ? BT_BTRG.Rabatt.ZuSchaltOhneRabatt : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage._1 ? BT_BTRG.Rabatt.ZuSchaltMitRabatt : BT_BTRG.Rabatt.ZuSchaltMischRabatt));
+                                        int _geschlecht = _person_temp.Geschlecht == null ? 0 : _person_temp.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 0 : 1;
+                                        BT_BTRG.Rabatt _rbt = _of.Berechnungsgrundlage == null ? BT_BTRG.Rabatt.Einzel : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Einzel_0 ? BT_BTRG.Rabatt.Einzel : (_of.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Gruppe_1 ? BT_BTRG.Rabatt.Gruppen : BT_BTRG.Rabatt.Mitarbeiter));
                                         decimal wert = Convert.ToDecimal(_btrg.Beitrag(_of.TarifID, _geschlecht, _alter, _rbt, true, null, "GrundBeitragPlus"));
 
                                         decimal _drabatt = 0m;
@@ -164,7 +150,7 @@ namespace SYRIVO.Net.BL.Kranken
                                         // surcharge.
                                         if (wert > 0)
                                         {
-                                            if (_of_kon.Werteinheit == BT_ST_Werteinheit.percent)
+                                            if (_of_kon.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                                             {
                                                 _berechnungsbetrag = wert - _drabatt;
                                                 // This uses decimal.Round without a mode, so it
@@ -181,9 +167,9 @@ namespace SYRIVO.Net.BL.Kranken
                                                 {
                                                     ArtID = BT_EnumKonditionBasis.RisikoZuAbschlag,
                                                     KategorieID = BT_EnumKategorieIDBasis.Zuschlag,
-                                                    Werteinheit = BT_ST_Werteinheit.CurrencySign,
+                                                    Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                                                     Wert = decimal.Round(Convert.ToDecimal(((wert - _drabatt) * _of_kon.Wert) / i_anteil_aenderung), 2),
-                                                    Waehrung = BT_ST_Waehrungsschluessel.EURO
+                                                    Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR
                                                 };
                                             }
                                             else
@@ -191,7 +177,7 @@ namespace SYRIVO.Net.BL.Kranken
                                         }
                                         else
                                         {
-                                            if (_of_kon.Werteinheit == BT_ST_Werteinheit.percent)
+                                            if (_of_kon.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                                             {
                                                 // When the table gives no positive value, the
                                                 // percentage applies to the running Betrag. That

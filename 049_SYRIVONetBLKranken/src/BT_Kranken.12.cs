@@ -29,20 +29,20 @@ namespace SYRIVO.Net.BL.Kranken
             // yearly entry.
             switch (_vkp.GewuenschteZahlungsweise)
             {
-                case BT_ST_Zahlungsweise.JaehrlichVorschuessig_5:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     faktor = 12m;
                     break;
                 case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     return;
-                case BT_ST_Zahlungsweise.Halbjaehrlich_3:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     return;
-                case BT_ST_Zahlungsweise.Monatlich_2:
+                case BT_ST_Zahlungsweise.Monatlich_8:
                     faktor = 4m;
                     break;
-                case BT_ST_Zahlungsweise.Sonstige_1:
+                case BT_ST_Zahlungsweise.Sonstiges_5:
                     faktor = 2m;
                     break;
-                case BT_ST_Zahlungsweise.Einmalig_0:
+                case BT_ST_Zahlungsweise.Einmalig_6:
                     faktor = 1m;
                     break;
                 default:
@@ -55,9 +55,9 @@ namespace SYRIVO.Net.BL.Kranken
             // The yearly total is always kept as one single-payment EUR entry. It is created with
             // amount 0 only when missing, so repeated calls reuse one entry instead of adding
             // duplicates.
-            if (!_vkp.Beitrag.Any(_beitrag => _beitrag.ArtID == BT_EnumBeitragErweitert.JaehrlicheBeitragssumme && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_0))
+            if (!_vkp.Beitrag.Any(_beitrag => _beitrag.ArtID == BT_EnumBeitragErweitert.JaehrlicheBeitragssumme && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6))
             {
-                _vkp.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragErweitert.JaehrlicheBeitragssumme, Waehrung = BT_ST_Waehrungsschluessel.EUR_41, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_0, Betrag = 0 });
+                _vkp.Beitrag.Add(new BT_Beitrag { ArtID = BT_EnumBeitragErweitert.JaehrlicheBeitragssumme, Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Betrag = 0 });
             }
 
             // The entry added above exists at this point, so this lookup cannot return null.
@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.Kranken
                 (
                     _beitrag => 
                         _beitrag.ArtID == BT_EnumBeitragErweitert.JaehrlicheBeitragssumme 
-                        && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_0
+                        && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                 );
 
             // The total is the matching premium times the factor. For example, a premium of 50
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 // Other tariffs use the yearly tariff premium without the statutory share. If it
                 // is missing or has no amount, the result stays 0.
-                BT_Beitrag beitrag = _tar.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.JaehrlichVorschuessig_5);
+                BT_Beitrag beitrag = _tar.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 if (beitrag != null)
                 {
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 // Other tariffs apply the "SummeAbschlusskosten" rate to the yearly tariff premium
                 // without the statutory share. Without that premium, only Stueckkosten counts.
-                BT_Beitrag beitrag = _tar.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.JaehrlichVorschuessig_5);
+                BT_Beitrag beitrag = _tar.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 if (beitrag != null)
                 {
@@ -327,7 +327,7 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 // Other tariffs base administration costs on the yearly tariff premium without the
                 // statutory share. If it is missing or empty, only the flat amount remains.
-                BT_Beitrag beitrag = _tar.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.JaehrlichVorschuessig_5);
+                BT_Beitrag beitrag = _tar.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 if (beitrag != null)
                 {

@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.Kranken
 					alter = 21;
 				}
 				int wartezeit = _produkt.Beginn_DateTime.Value.Year - _versichertSeit.Value.Year;
-				int geschlecht = _person.Geschlecht == BT_ST_Geschlecht.Maennlich ? 0 : 1;
+				int geschlecht = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
 				String braenche = "BTN0";
 				Double betragNeu = beitraege.Prognose(braenche, geschlecht, alter + wartezeit, "Nettopraemie");
 				Double betragAlt = beitraege.Prognose(braenche, geschlecht, alter, "Nettopraemie");
@@ -162,7 +162,7 @@ namespace SYRIVO.Net.BL.Kranken
 				tarifname = tarifname + "U";
 
 			String geschlecht = _geschlecht == 0 ? "M" : "W";
-			String rabatt = ErmittleRabatt(_tar) == BT_BTRG.Rabatt.Keiner ? "EIN" :
+			String rabatt = ErmittleRabatt(_tar) == BT_BTRG.Rabatt.Einzel ? "EIN" :
 				 ErmittleRabatt(_tar) == BT_BTRG.Rabatt.Gruppen ? "GRU" :
 				 ErmittleRabatt(_tar) == BT_BTRG.Rabatt.Nettotarife ? "GOP" : "MIT";
 
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.Kranken
 			// First pass over the unfiltered history finds the latest introduction year among the
 			// product's tariffs; the second read is then restricted to it. An unmatched tariff
 			// yields a default value, whose year is read without a check.
-			foreach (BT_Tarif dieser in ((IEnumerable)(_kprodukt.Elementarprodukt)).OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.None && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
+			foreach (BT_Tarif dieser in ((IEnumerable)(_kprodukt.Elementarprodukt)).OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.UNDEFINED && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
 			{
 				KeyValuePair<String, BT_BTRG.Beitragsentwicklung> dictdieser = TarifEntwicklung(dieser, _geschlecht, dictuni);
 				jahrBeitrag = dictdieser.Value.EinfuehrungsDatum.Year <= jahrBeitrag ? jahrBeitrag : dictdieser.Value.EinfuehrungsDatum.Year;
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.Kranken
 			Dictionary<String, BT_BTRG.Beitragsentwicklung> dict = beitraege.BeitragsHistorieLesen(
 				"bthist_dat",
 				jahrBeitrag);
-			foreach (BT_Tarif dieser in ((IEnumerable)(_kprodukt.Elementarprodukt)).OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.None && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
+			foreach (BT_Tarif dieser in ((IEnumerable)(_kprodukt.Elementarprodukt)).OfType<BT_Tarif>().Where(_tar => BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.UNDEFINED && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVB && BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.PVN && !_tar.IstPflegeTarif()))
 			{
 				KeyValuePair<String, BT_BTRG.Beitragsentwicklung> dictdieser = TarifEntwicklung(dieser, _geschlecht, dict);
 				if (dictdieser.Key != null)
@@ -226,7 +226,7 @@ namespace SYRIVO.Net.BL.Kranken
 					// Add throws if two tariffs of the product map to the same key.
 					kranken_ohne.Add(dictdieser.Key, dictdieser.Value);
 					String geschlecht = _geschlecht == 0 ? "M" : "W";
-					String rabatt = ErmittleRabatt(dieser) == BT_BTRG.Rabatt.Keiner ? "EIN" :
+					String rabatt = ErmittleRabatt(dieser) == BT_BTRG.Rabatt.Einzel ? "EIN" :
 						 ErmittleRabatt(dieser) == BT_BTRG.Rabatt.Gruppen ? "GRU" :
 						 ErmittleRabatt(dieser) == BT_BTRG.Rabatt.Nettotarife ? "GOP" : "MIT";
 					// The reference entry is looked up with the reference tariff name as stored,

@@ -52,9 +52,9 @@ namespace SYRIVO.Net.BL.Kranken
                     // The base amount is the existing TarifbeitragInklusiveGesetzlichen_02
                     // premium, or 0 if there is none. The tariff's yearly amount is added to it
                     // below.
-                    decimal? _betrag = _listeBeitraege.Any(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragInklusiveGesetzlichen_02) ?
-                                          _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragInklusiveGesetzlichen_02) == null ? 0 :
-                                          _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragInklusiveGesetzlichen_02).Betrag : 0;
+                    decimal? _betrag = _listeBeitraege.Any(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) ?
+                                          _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) == null ? 0 :
+                                          _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02).Betrag : 0;
 
                     // If there is no entry for the year, FirstOrDefault on the dictionary returns
                     // a default pair whose Value is 0. That 0 starts the fallback search below.
@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.Kranken
 
                     // When a _02 premium exists and a historical entry is already present, that
                     // single entry is overwritten instead of a new one being added for each year.
-                    if (_listeBeitraege.Any(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragInklusiveGesetzlichen_02) &&
+                    if (_listeBeitraege.Any(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02) &&
                         _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.HistorischerBeitrag) != null)
                         _listeBeitraege.FirstOrDefault(_beitrag => (BT_EnumBeitragBasis)_beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.HistorischerBeitrag).Betrag = _betrag;
                     else
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.Kranken
                     // Only comprehensive or subsidy products without a waiting-period option and
                     // without EZA tariffs count toward the tax-deductible amount.
                     if ((_kp.IstVollversicherung() || (_kp.IstBeihilfe())) &&
-                        _kp.Kurzbeschreibung == BT_ST_Anwartschaft.keine.ToString() &&
+                        _kp.Kurzbeschreibung == BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString() &&
                         !_kp.HatTarif(BT_Tarif.KV_TARIFE.EZA))
                     {
                         int geschlecht;
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.Kranken
                         }
 
                         // The value is 0 for male and 1 for every other gender value.
-                        geschlecht = pers.Geschlecht == BT_ST_Geschlecht.männlich ? 0 : 1;
+                        geschlecht = pers.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
                         alter = BerechneAlter(pers.Geburtsdatum_DateTime, _kp.Beginn_DateTime, "");
 
 
@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.Kranken
                                 _anteil = Convert.ToDecimal(1 - _btrg.Beitrag(tarif.TarifID, geschlecht, alter, _rabatt, true, null, "AnteilTarifwert"));
                             }
 
-                            decimal? _tarifbeitragMonatlich = tarif.Beitrag.Any(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich) ? tarif.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich).Betrag : 0;
+                            decimal? _tarifbeitragMonatlich = tarif.Beitrag.Any(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8) ? tarif.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).Betrag : 0;
 
                             // The yearly deductible amount is the monthly total premium times the
                             // share times 12. For example, 200 * 0.8 * 12 = 1920. Tariffs without

@@ -8,7 +8,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Ressourcen;
 using SYRIVO.Net.Global.Serialisierung;
 
 namespace SYRIVO.Net.BL.Kranken
@@ -16,23 +15,8 @@ namespace SYRIVO.Net.BL.Kranken
     /// <summary>
     ///  Klasse für die Krankenversicherung
     /// </summary>        
-    public class BT_Kranken : BT_KrankenBasis
+    public partial class BT_Kranken : BT_KrankenBasis
     {
-        /// <summary>
-        /// Überschreibt Eigenschaft
-        /// </summary>        
-        public override BT_Tarifierung Tarifierung { get; set; }
-
-        /// <summary>
-        /// Überschreibt Eigenschaft
-        /// </summary>        
-        public override BT_Angebot Angebot { get; set; }
-
-        /// <summary>
-        /// Überschreibt Eigenschaft
-        /// </summary>        
-        public override BT_Antrag Antrag { get; set; }
-                
         /// <summary>
         /// Holt BiPRO mit Ergebnissen.
         /// Es werden die Rechnungsergebnisse ermittelt, in den Vertrag eingetragen und der Vertrag wird serialisiert.
@@ -58,7 +42,7 @@ namespace SYRIVO.Net.BL.Kranken
                 // Any failure while writing is rethrown as a BT_Exception carrying a serialization
                 // error message, with the original exception text appended after the resource
                 // text.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
             }
 
             // Only the bare file name is returned, not the combined path; the caller must combine
@@ -89,7 +73,7 @@ namespace SYRIVO.Net.BL.Kranken
             }
             catch (Exception ex)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
             }
 
             return name;
@@ -140,7 +124,7 @@ namespace SYRIVO.Net.BL.Kranken
             }
             catch (Exception ex)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
             }
 
             return name;
@@ -173,13 +157,13 @@ namespace SYRIVO.Net.BL.Kranken
 
                 // The status starts as OK and is downgraded only if a collected message has error
                 // severity; warnings and infos are attached without changing it.
-                antragResponse.Response.Status = new BT_Status() { Zeitstempel_DateTime = DateTime.Now, StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.OK };
+                antragResponse.Response.Status = new BT_Status() { Zeitstempel_DateTime = DateTime.Now, StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_OK };
 
                 if (Meldungen != null && Meldungen.Count > 0)
                 {
                     // Meldungen vom Datencontainer werden übernommen:
-                    if (Meldungen.Any(mel => mel.ArtID == BT_ST_Meldungsart.ERR))
-                        antragResponse.Response.Status.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.Fehler;
+                    if (Meldungen.Any(mel => mel.ArtID == BT_ST_Meldungsart.Fehler))
+                        antragResponse.Response.Status.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_NOK;
 
                     // All collected messages are attached regardless of severity, so the response
                     // carries the same message list as the data container.
@@ -192,13 +176,13 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 angebotResponse = new BT_getOfferResponse { Response = new BT_OfferResponse { Angebot = Angebot } };
 
-                angebotResponse.Response.Status = new BT_Status() { Zeitstempel_DateTime = DateTime.Now, StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.OK };
+                angebotResponse.Response.Status = new BT_Status() { Zeitstempel_DateTime = DateTime.Now, StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_OK };
 
                 if (Meldungen != null && Meldungen.Count > 0)
                 {
                     // Meldungen vom Datencontainer werden übernommen:
-                    if (Meldungen.Any(mel => mel.ArtID == BT_ST_Meldungsart.ERR))
-                        angebotResponse.Response.Status.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.Fehler;
+                    if (Meldungen.Any(mel => mel.ArtID == BT_ST_Meldungsart.Fehler))
+                        angebotResponse.Response.Status.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_NOK;
 
                     angebotResponse.Response.Status.Meldung.AddRange(Meldungen);
                 }
@@ -208,13 +192,13 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 tarifierungResponse = new BT_getQuoteResponse { Response = new BT_QuoteResponse { Tarifierung = Tarifierung } };
 
-                tarifierungResponse.Response.Status = new BT_Status() { Zeitstempel_DateTime = DateTime.Now, StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.OK };
+                tarifierungResponse.Response.Status = new BT_Status() { Zeitstempel_DateTime = DateTime.Now, StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_OK };
 
                 if (Meldungen != null && Meldungen.Count > 0)
                 {
                     // Meldungen vom Datencontainer werden übernommen:
-                    if (Meldungen.Any(mel => mel.ArtID == BT_ST_Meldungsart.ERR))
-                        tarifierungResponse.Response.Status.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.Fehler;
+                    if (Meldungen.Any(mel => mel.ArtID == BT_ST_Meldungsart.Fehler))
+                        tarifierungResponse.Response.Status.StatusID = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Status.DieVerarbeitungKonnte_NOK;
 
                     tarifierungResponse.Response.Status.Meldung.AddRange(Meldungen);
                 }
@@ -250,7 +234,7 @@ namespace SYRIVO.Net.BL.Kranken
                 }
                 catch (Exception ex)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERR, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerSerialisierung, string.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
                 }
             }
 

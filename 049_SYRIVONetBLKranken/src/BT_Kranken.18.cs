@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Druckausgabesteuerung;
+//TMP134 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.Kranken
     private void VorbereitungAktionen(out Modul _modulAntrag)
     {
       // The module stays UNDEFINED when the application has no sales product or no health product.
-      _modulAntrag = Modul.UNDEFINED;
+      _modulAntrag = Modul.NICHTDEFINIERT;
       BT_Verkaufsprodukt vk = Antrag.Verkaufsprodukt.FirstOrDefault();
       if (vk == null)
         return;
@@ -168,17 +168,17 @@ namespace SYRIVO.Net.BL.Kranken
         // second IstBeihilfe branch can never be reached, because the first one already catches
         // it.
         if (ersteProdukt.IstVollversicherung() || ersteProdukt.IstZusatzversicherung())
-          _modulAntrag = Modul.KrankenVollUndZusatz;
+          _modulAntrag = Modul.KV_VollZusatz;
         else if (ersteProdukt.IstAuslandsreise())
           _modulAntrag = Modul.Auslandsreise;
         else if (ersteProdukt.IstBeihilfe())
-          _modulAntrag = Modul.Beihilfe;
+          _modulAntrag = Modul.KV_Beihilfe;
         else if (ersteProdukt.IstPflegeversicherung())
-          _modulAntrag = Modul.Pflegeversicherung;
+          _modulAntrag = Modul.KV_Pflege;
         else if (ersteProdukt.IstBeihilfe())
-          _modulAntrag = Modul.Beihilfe;
+          _modulAntrag = Modul.KV_Beihilfe;
         else if (ersteProdukt.IstBrillenversicherung())
-          _modulAntrag = Modul.Brillenversicherung;
+          _modulAntrag = Modul.KV_Brillenversicherung;
         else
           throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerExterneKomponente, null, "Fehler in VorbereitungAktionen: Modul nicht implementiert."));
 
@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.Kranken
 
       BT_Druckausgabesteuerung _drucken = new BT_Druckausgabesteuerung(Daten);
 
-      _drucken.Sparte = Sparten.Kranken;
+      _drucken.Sparte = Sparten.KV;
       _drucken.Modul = Modul.AntragCalneDexOnline;
 
       Modul _modulAntrag;
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.Kranken
 
       BT_Druckausgabesteuerung _drucken = new BT_Druckausgabesteuerung(Daten, AktuellerBenutzer);
 
-      _drucken.Sparte = Sparten.Kranken;
+      _drucken.Sparte = Sparten.KV;
       _drucken.Modul = GetModul(Daten);
     
       string _moduleName = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(GetModul(Daten));
@@ -279,13 +279,13 @@ namespace SYRIVO.Net.BL.Kranken
 
     protected bool BetrieblicheKrankenversicherung
     {
-      get { return TechnischeDaten.HatEintragMitSchluessel(BT_TechnischeDatenEnum.BetrieblicheKrankenversicherung.ToString()); }
+      get { return TechnischeDaten.HatEintragMitSchluessel(BT_TechnischeDatenEnum.betrieblicheKrankenversicherung.ToString()); }
       set
       {
         if (value)
-          TechnischeDaten.SetzeWertZuSchluessel(BT_TechnischeDatenEnum.BetrieblicheKrankenversicherung.ToString(), "");
+          TechnischeDaten.SetzeWertZuSchluessel(BT_TechnischeDatenEnum.betrieblicheKrankenversicherung.ToString(), "");
         else
-          TechnischeDaten.LoescheEintrag(BT_TechnischeDatenEnum.BetrieblicheKrankenversicherung.ToString());
+          TechnischeDaten.LoescheEintrag(BT_TechnischeDatenEnum.betrieblicheKrankenversicherung.ToString());
       }
     }
 
@@ -459,7 +459,7 @@ namespace SYRIVO.Net.BL.Kranken
       }
       // The wish is stored as given, including null, after the product has been created or
       // deleted.
-      _person.SetAbsicherungGewuenscht(BT_ST_Versorgungsart.AY122_Krankenabsicherung, _wert);
+      _person.SetAbsicherungGewuenscht(BT_ST_Versorgungsart.KV, _wert);
     }
 
     /// <summary>
@@ -524,13 +524,13 @@ namespace SYRIVO.Net.BL.Kranken
     /// <param name="_loeschen"></param>
     protected void SetPflegeTarifeGesetztFuerPerson(BT_Person _person, bool _loeschen)
     {
-      foreach (KV_TARIFE tarifID in new KV_TARIFE[] { KV_TARIFE.PFLEGEGELD_PT, KV_TARIFE.PFLEGEGELD_PTS, KV_TARIFE.PFLEGEGELD_NPT, KV_TARIFE.PFLEGEGELD_NPVT })
+      foreach (KV_TARIFE tarifID in new KV_TARIFE[] { KV_TARIFE.PFLEGEGELD_PT, KV_TARIFE.PTS, KV_TARIFE.PFLEGEGELD_NPT, KV_TARIFE.PFLEGEGELD_NPVT })
         SetTarifGesetztFuerPerson(tarifID, _person, _loeschen);
     }
 
     protected void SetPflegeTagegeldVoreinstellung(BT_Person _person, BT_PflegerechnerDaten pflegerechnerDaten = null)
     {
-      KV_TARIFE[] tarifIDsPflege = new KV_TARIFE[] { KV_TARIFE.PFLEGEGELD_PT, KV_TARIFE.PFLEGEGELD_PTS, KV_TARIFE.PFLEGEGELD_NPT, KV_TARIFE.PFLEGEGELD_NPVT };
+      KV_TARIFE[] tarifIDsPflege = new KV_TARIFE[] { KV_TARIFE.PFLEGEGELD_PT, KV_TARIFE.PTS, KV_TARIFE.PFLEGEGELD_NPT, KV_TARIFE.PFLEGEGELD_NPVT };
       // If all four care tariffs already count as set, the suggestion is skipped. This is always
       // the case while AlleTarifeGesetzt is on.
       if (tarifIDsPflege.All(tarif => GetTarifGesetztFuerPerson(tarif, _person)))
@@ -700,7 +700,7 @@ namespace SYRIVO.Net.BL.Kranken
         person.GetAnalysePartnerDaten().GewuenschteVersorgung.Add(
            new BT_GewuenschterVersorgungsbaustein()
            {
-             ArtID = BT_ST_Versorgungsart.AY122_Krankenabsicherung
+             ArtID = BT_ST_Versorgungsart.KV
            });
 
       // The flag is set on every wanted cover item, not only on health cover.

@@ -11,35 +11,20 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstellen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Kranken.Neulösung;
 using SYRIVO.Net.BL.Basis.Druck;
-using SYRIVO.Net.BL.Druckausgabesteuerung;
+//TMP134 using SYRIVO.Net.BL.Druckausgabesteuerung;
 
 namespace SYRIVO.Net.BL.Kranken
 {
-    public class BT_Kranken : BT_KrankenBasis
+    public partial class BT_Kranken : BT_KrankenBasis
     {
         #region Neuer Code
-
-        public override BT_Tarifierung Tarifierung
-        {
-            get;
-            set;
-        }
-
-        public override BT_Antrag Antrag
-        {
-            get;
-            set;
-        }
 
         #endregion Neuer Code
 
@@ -116,7 +101,7 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 if(((wert % schrittweite) != 0) || (wert==null))
                 {
-                    this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHLER, BT_ST_Meldung.unbekannt, string.Format(BL.KrankenBasis.Properties.Resources.FehlerTagessatzDurchFuenfTeilbar, tar, schrittweite)));
+                    this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.unbekannt, string.Format(BL.KrankenBasis.Properties.Resources.FehlerTagessatzDurchFuenfTeilbar, tar, schrittweite)));
                     return;
                 }
             }
@@ -136,7 +121,7 @@ namespace SYRIVO.Net.BL.Kranken
                     // value is still clamped for them.
                     if(mitMeldung && prod.Kurzbeschreibung!= "PflegeImHeim" &&  prod.Kurzbeschreibung!= "PflegeImHaus")
                     {
-                        this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.INFO, BT_ST_Meldung.unbekannt, String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuHoch, BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS, BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessaetzeAnpassen));
+                        this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.unbekannt, String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuHoch, BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS, BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessaetzeAnpassen));
                     }
                 }
                 // The combined cap covers the three partial rates plus the PTF value. Example:
@@ -147,7 +132,7 @@ namespace SYRIVO.Net.BL.Kranken
                 {
                     wert = BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS - allteiltassatz - altkonzeptionsgebuehr - altwachengebuehr;
                     if(mitMeldung && prod.Kurzbeschreibung != "PflegeImHeim" && prod.Kurzbeschreibung != "PflegeImHaus")
-                        this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.INFO, BT_ST_Meldung.unbekannt, String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuHoch, BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS, BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessaetzeAnpassen));
+                        this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.unbekannt, String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuHoch, BT_KrankenBegrenzungen.MaxTagessatzPTFbzwPTS, BT_KrankenBegrenzungen.MaxTagessatzPTFplusPTS) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessaetzeAnpassen));
                 }
                 if((wert != null) && (wert < BT_KrankenBegrenzungen.MinTagessatzPTS))
                 {
@@ -158,7 +143,7 @@ namespace SYRIVO.Net.BL.Kranken
                         wert = BT_KrankenBegrenzungen.MinTagessatzPTS;
                         if(mitMeldung && prod.Kurzbeschreibung!= "PflegeImHeim" && prod.Kurzbeschreibung != "PflegeImHaus")
                         {
-                            this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.INFO, BT_ST_Meldung.unbekannt, String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTS, BT_KrankenBegrenzungen.MinTagessatzPTS) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
+                            this.MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.unbekannt, String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTS, BT_KrankenBegrenzungen.MinTagessatzPTS) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
                         }
                     }
                 }
@@ -272,7 +257,7 @@ namespace SYRIVO.Net.BL.Kranken
                     {
                         partnerbeziehung.Art = DM.Bipro.Datentypen.BT_EnumPartnerbeziehungBasis.Ehepartner_01;
                     }
-                    person.Familienstand = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Familienstand.verheiratet_07;
+                    person.Familienstand = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Familienstand.Verheiratet_2;
                 }
                 else
                 {

@@ -3,27 +3,16 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using SYRIVO.Helper.Common.Extensionmethoden;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Druckausgabesteuerung;
+using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
-using SYRIVO.Net.BL.Properties;
-using SYRIVO.Net.Common.Mediator;
-using SYRIVO.Net.Common.Rechnerindependent;
-using SYRIVO.Net.Common.Trace;
 using SYRIVO.Net.DB;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.BetrieblichesAltersversorgungsgesetz.Tarif.Tc;
-using SYRIVO.Net.DM.Bipro.Common;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Tarifierung.Common;
-using SYRIVO.Net.DM.Bipro.Unternehmen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
@@ -111,7 +100,7 @@ namespace SYRIVO.Net.BL.Kranken
                 return;
 
             // Without a requested payment mode, the employer share is computed for annual payment.
-            var zahlungsweise = krankenProdukt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Jaehrlich;
+            var zahlungsweise = krankenProdukt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Jaehrlich_1;
             foreach (var finanzierung in TAA.Finanzierung)
             {
                 // Gross premium and employer share are summed per financing type, each using only
@@ -150,7 +139,7 @@ namespace SYRIVO.Net.BL.Kranken
             if (produkt == null)
                 return;
 
-            BT_Tarif sg = produkt.HoleTarif(BT_Tarif.KV_TARIFE.KV_Sg2A);
+            BT_Tarif sg = produkt.HoleTarif(BT_Tarif.KV_TARIFE.SG2A);
 
             if (sg == null)
                 return;
@@ -178,7 +167,7 @@ namespace SYRIVO.Net.BL.Kranken
                     anzahl[alter] = 1;
 
                 // Any sex other than female is rated as male.
-                var geb = kranker.Geschlecht != BT_ST_Geschlecht.Weiblich ? BT_ST_Geschlecht.Maennlich : BT_ST_Geschlecht.Weiblich;
+                var geb = kranker.Geschlecht != BT_ST_Geschlecht.Weiblich_2 ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2;
 
                 if (!personDieseAltersKategorie.ContainsKey(alter))
                 {
@@ -246,7 +235,7 @@ namespace SYRIVO.Net.BL.Kranken
             foreach (var vkp in Verkaufsproduktlist)
                 foreach (var kp in vkp.Produkt.OfType<BT_KrankenProdukt>())
                 {
-                    BT_Tarif sg = kp.HoleTarif(BT_Tarif.KV_TARIFE.KV_Sg2A);
+                    BT_Tarif sg = kp.HoleTarif(BT_Tarif.KV_TARIFE.SG2A);
                     
                     var conditionList = new BT_List<BT_Kondition> 
                         {   
@@ -255,7 +244,7 @@ namespace SYRIVO.Net.BL.Kranken
                                 KategorieID = BT_EnumKategorieIDBasis.Zuschlag, 
                                 ArtID = BT_EnumKonditionBasis.GesetzlicherZuAbschlag, 
                                 Grund = "Z" + Sg2AZuschlagProzent.ToString("".PadLeft(2, '0')),
-                                Werteinheit = BT_ST_Werteinheit.Prozent,
+                                Werteinheit = BT_ST_Werteinheit.Prozent_10,
                                 Wert = Sg2AZuschlagProzent
                             }
                         };
@@ -265,8 +254,6 @@ namespace SYRIVO.Net.BL.Kranken
         }
 
         #endregion BKV
-
-        private bool TarifIDModifiziert { get; set; }
 
         public IEnumerable<IBT_Meldung> RechneAngebotOhneDruck()
         {

@@ -13,11 +13,9 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Gui;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Constants;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
@@ -94,7 +92,7 @@ namespace SYRIVO.Net.BL.Kranken
 
                     var druckSteuerung = new Druckausgabesteuerung.BT_Druckausgabesteuerung(this.Daten, this.AktuellerBenutzer)
                     {
-                        Sparte = Sparten.Kranken,
+                        Sparte = Sparten.KV,
                         Modul = activeModul,
                         BarcodeID = barcodeId,
                         CloudAntragJN = cloudAntragJn
@@ -286,17 +284,17 @@ namespace SYRIVO.Net.BL.Kranken
             var pflgBstInList = ((BT_Partner)person)
                 .GetAnalysePartnerDaten().GewuenschteVersorgung
                 .FirstOrDefault(v => v is BT_GewuenschterVersorgungsbaustein
-                            && v.ArtID == BT_ST_Versorgungsart.Pflegetagegeld
+                            && v.ArtID == BT_ST_Versorgungsart.Pflege
                             && v.Pflegestufe == stufe);
             if (pflgBstInList is null)
             {
                 var pflgBst = new BT_GewuenschterVersorgungsbaustein()
                 {
-                    ArtID = BT_ST_Versorgungsart.Pflegetagegeld,
+                    ArtID = BT_ST_Versorgungsart.Pflege,
                     Wert = wert,
                     Waehrung = BT_ST_Waehrungsschluessel.EUR,
                     Pflegestufe = stufe,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.An_jedem_Monatsende_im_voraus,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 } as BT_Versorgungsbaustein;
 
                 ((BT_Partner)person).GetAnalysePartnerDaten().GewuenschteVersorgung.Add(pflgBst);

@@ -14,8 +14,6 @@ using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.KrankenBasis.Properties;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Versicherungssparten;
-using SYRIVO.Net.DM.Zendelio.Versicherungssparten.Datenobjekte;
 using SYRIVO.Net.DM.Basis;
 
 namespace SYRIVO.Net.BL.Kranken {
@@ -311,7 +309,7 @@ namespace SYRIVO.Net.BL.Kranken {
             }
             // Tariffs with no ID or with the UNDEFINIERT ID are not used as comparison anchors.
             // They are still counted, because the count matches on TarifID over all tariffs.
-            foreach (BT_Tarif tarif in produkt.Elementarprodukt.OfType<BT_Tarif>().Where(t => (!String.IsNullOrEmpty(t.ID) && (t.ID != BT_Tarif.KV_TARIFE.UNDEFINIERT.ToString())))) {
+            foreach (BT_Tarif tarif in produkt.Elementarprodukt.OfType<BT_Tarif>().Where(t => (!String.IsNullOrEmpty(t.ID) && (t.ID != BT_Tarif.KV_TARIFE.UNDEFINED.ToString())))) {
                 if (produkt.Elementarprodukt.OfType<BT_Tarif>().Count(t => t.TarifID == tarif.TarifID) > 1) {
                     MeldungHinzufuegen(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), string.Format(Resources.FehlerTarifDoppelt, tarif.TarifID)));
                     // Stops at the first duplicate, so only one duplicate message is reported per

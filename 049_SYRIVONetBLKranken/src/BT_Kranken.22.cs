@@ -1,39 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Basis.Konfiguration;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Attribute;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.Kranken.Attribute;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Auswahllisten.XmlData;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Geschaeftsvorgaenge;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Zendelio.Kranken.Request;
-using SYRIVO.Net.DM.XmlSchnittstelle.SperreBerechnen.Request;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Meldung.BT_MeldungsFactory;
-using KranKind = SYRIVO.Net.DM.Bipro.Kranken.Bausteine.KranKind;
-using BTRG = SYRIVO.Net.BL.Basis.BTRG.BT_BTRG;
+using static SYRIVO.Net.Global.Meldung.BT_MeldungsFactory;
 using Kranken = SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Basis.TechnischeDaten;
-using SYRIVO.Net.BL.DienstBasis;
-using SYRIVO.Net.BL.KrankenBasis.Exceptions;
-using SYRIVO.Net.BL.Basis.Korrespondenzsteuerung.Dokumente.DokumentObjekte;
-using SYRIVO.Net.BL.BipoB.Korrespondenzsteuerung.Dokumente;
-using SYRIVO.Net.DM.Zendelio.Kranken.DokumentenErgebnis;
-using SYRIVO.Net.DM.Zendelio.Kranken.TarifPass;
-using SYRIVO.Net.DM.Basis.StructMaps;
 
 namespace SYRIVO.Net.BL.Kranken
 {
@@ -194,7 +177,7 @@ namespace SYRIVO.Net.BL.Kranken
             int? tagegeldVomBenutzer = tarifNPV.HoleTagegeld();
             // Only in the Bkv module is the premium looked up, so the minimum rate can be derived
             // from it; the table must be filled for this tariff before GetBeitraege is read.
-            if ((this.Antrag as BT_Geschaeftsvorgang).Modulname == Modul.BT_Bkv.ToString())
+            if ((this.Antrag as BT_Geschaeftsvorgang).Modulname == Modul.KV_Betriebliche.ToString())
             {
                 BestueckeTarifBeitraege(tarifNPV, KundeAlsPerson, false, false);
                 BT_BTRG beitragsTabelle = GetBeitraege();
@@ -204,13 +187,13 @@ namespace SYRIVO.Net.BL.Kranken
                 int alter = BerechneAlter(KundeAlsPerson.Geburtsdatum_DateTime, tarifNPV.Beginn_DateTime, tarifNPV.TarifID);
 
                 // The premium table is indexed by sex: 0 for male, 1 for every other value.
-                int index = KundeAlsPerson.Geschlecht == BT_ST_Geschlecht.Maennlich ? 0 : 1;
+                int index = KundeAlsPerson.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
 
                 BT_Beitrag beitrag = new BT_Beitrag()
                 {
                     ArtID = BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04,
                     Waehrung = BT_ST_Waehrungsschluessel.Euro,
-                    Zahlungsweise = BT_ST_Zahlungsweise.Monatlich 
+                    Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8 
                 };
 
                 if (PVNErlaubt(KundeAlsPerson))
@@ -278,7 +261,7 @@ namespace SYRIVO.Net.BL.Kranken
 
             // NPV is accepted only with monthly payment; this check runs in every module after the
             // rate checks.
-            if (tarifNPV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich)
+            if (tarifNPV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
             {
                 MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Warnung,
                                 String.Format(Properties.Resources.HinweisTarifXnurBeiZahlweiseY, BT_Tarif.KV_TARIFE.NPV, "monatlicher")));

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Net.BL.Basis.Schnittstelle;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
@@ -20,12 +18,11 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using Modul = SYRIVO.Net.Global.Version.Modul;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 using Resources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
 
 namespace SYRIVO.Net.BL.Kranken {
     public partial class BT_Kranken : BT_KrankenBasis {
-
-        public override BT_Tarifierung Tarifierung { get; set; }
 
         /// <summary>
         /// Pflegetagegeld: Stufe 3 beachten und mindestens 1x mit Tarif PTF belegt
@@ -227,7 +224,7 @@ namespace SYRIVO.Net.BL.Kranken {
                 }
 
 
-                if (produkt.Elementarprodukt.OfType<BT_Tarif>().Any(t => t.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Gruppentarif)) {
+                if (produkt.Elementarprodukt.OfType<BT_Tarif>().Any(t => t.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Gruppe_1)) {
                     BT_Person versichertePerson = produkt.GetVersichertePerson(PartnerListe);
                     if (versichertePerson != null && versichertePerson.Gruppenvertragspartner != null &&
                         !string.IsNullOrEmpty(versichertePerson.Gruppenvertragspartner.Gruppenvertragsnummer)) {
@@ -266,7 +263,7 @@ namespace SYRIVO.Net.BL.Kranken {
                                                                          !string.IsNullOrEmpty(p.Gruppenvertragspartner.NameSonstigerGruppenvertragspartner));
             foreach (var person in personen) {
                 if (person.HoleKrankenProduktListe(TAA).Any(
-                    produkt => produkt.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Normaltarif)) {
+                    produkt => produkt.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Einzel_0)) {
                     // Builds "Vorname Name", dropping missing parts; if both are empty the partner
                     // ID is shown instead so the notice always names someone.
                     string s = string.IsNullOrEmpty(person.Vorname) ? "" : person.Vorname + " ";
@@ -302,7 +299,7 @@ namespace SYRIVO.Net.BL.Kranken {
             Boolean istNeugruendung = (person.Berufstaetigkeit != null) && person.Berufstaetigkeit.IstNeugruendung(produkt.Beginn_DateTime);
 
             //Nur für "Absicherung gewünscht" ja die Versicherbarkeitprüfung machen -> Dadurch wird die Fehlermeldung verhindert, wen man beispielsweisse #51 nur als TOP Absichern will.
-            Boolean result = person.GetAbsicherungGewuenscht(BT_ST_Versorgungsart.Kranken) && produkt.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => !tarif.IstNPV() && tarif.TarifID != KV_TARIFE.ERROR.ToString())
+            Boolean result = person.GetAbsicherungGewuenscht(BT_ST_Versorgungsart.KV) && produkt.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => !tarif.IstNPV() && tarif.TarifID != KV_TARIFE.ERROR.ToString())
                                 ? PersonVersicherbar(berufKriterien)
                                 : true;
 

@@ -2,73 +2,18 @@
 
 using System.Data.Common;
 using System.Linq;
-using SYRIVO.Net.BL.BT_Global;
-using SYRIVO.Net.BL.Interfaces;
-using SYRIVO.Net.BL.Kranken.Antragsprüfung;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Compilation;
-using SYRIVO.Net.BL.Kranken.Jahresberechnung;
-using SYRIVO.Net.BL.Kranken.Klassifizierung;
-using SYRIVO.Net.BL.Kranken.Outputsteuerung;
-using SYRIVO.Net.Linq;
 using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
-using SYRIVO.Net.BL.KrankenBasis.Outputsteuerung.BiproService;
-using SYRIVO.Net.BL.BT_Global.Mehrbetrag;
-using SYRIVO.Net.Communication;
-using SYRIVO.Net.DA;
-using SYRIVO.Net.DA.BTDataSetTableAdapters;
 using SYRIVO.Net.DB;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.KrankenRst;
-using SYRIVO.Net.DM.Bipro.KrankenRst.Anlagen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Interfaces;
-using SYRIVO.Net.DM.Produktrules.Kranken;
-using SYRIVO.Net.DM.Schnittstelle.Backup;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.TaskProgressing;
 using System.Transactions;
-using SYRIVO.Net.BL.BT_Global.Besonderheiten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.Basis.Compilation;
-using SYRIVO.Net.DM.Exceptions;
-using SYRIVO.Net.Global.Extensions.BT;
-using SYRIVO.Net.Global.Extensions.BT.DA;
-using SYRIVO.Net.Global.Extensions.BT.Services.Funktionen;
-using SYRIVO.Net.Global.Extensions.BT.Services.Produkte;
-using SYRIVO.Net.Global.Extensions.BT.Services.Zv;
-using SYRIVO.Net.Global.Extensions.BT.Transforms;
-using SYRIVO.Net.Global.ValueTypes.Health.Tarif;
-using SYRIVO.Net.Reporting.FastReport.Kranken;
-using FastReport.Export;
 using System.Runtime.Serialization.Json;
-using SYRIVO.Net.BL.BT_Global.AbrDat;
-using SYRIVO.Net.BL.KrankenBasis.Antrag.AnzeigeLogik;
-using SYRIVO.Net.BL.KrankenBasis.Antrag.AnzeigeLogik.Enumerations;
-using SYRIVO.Net.BL.KrankenBasis.Antrag.AnzeigeLogik.ViewModels;
-using SYRIVO.Net.BL.KrankenBasis.AntragSchalterEditieren;
-using SYRIVO.Net.BL.KrankenBasis.Berufskriterien.FachlicheDaten;
-using SYRIVO.Net.BL.KrankenBasis.Exceptions;
-using SYRIVO.Net.BL.KrankenBasis.OutputDownload;
-using SYRIVO.Net.BL.KrankenBasis.ProduktKombiBerechnung.Services;
-using SYRIVO.Net.BL.KrankenBasis.Rechnertreffer;
-using SYRIVO.Net.BL.KrankenBasis.Services;
-using SYRIVO.Net.BL.KrankenBasis.Studenteneigenschaft;
-using SYRIVO.Net.DM.Bipro.Lv.Kunde;
-using SYRIVO.Net.DM.Bipro.Tarifierung.KuFix;
-using SYRIVO.Net.DM.Factory;
-using SYRIVO.Net.DM.Kranken;
-using SYRIVO.Net.DM.Schluessel;
-using SYRIVO.Net.DM.Schnittstelle.Techniken.TIP.Bvag;
-using SYRIVO.Net.Global.Enumerations;
-using SYRIVO.Net.Global.Extensions.BT.Account;
-using SYRIVO.Net.Global.Extensions.BT.Services.Datum;
-using SYRIVO.Net.Global.ValueTypes.Health.Bo;
-using FachlicheFehlerprüfung.Krankheitenlisten;
-using SteuerungsDaten = SYRIVO.Net.DA.BTDataSetTableAdapters.SteuerungsdatenTableAdapter;
 
 #endregion
 
@@ -221,7 +166,7 @@ namespace SYRIVO.Net.BL.Kranken
                 if (produkt.Elementarprodukt
                     .OfType<BT_Tarif>().Any(el => el.TarifID != BT_Tarif.KV_TARIFE.AKF.ToString() &&
                                                   el.TarifID != BT_Tarif.KV_TARIFE.AKE.ToString() &&
-                                                  el.TarifID != BT_Tarif.KV_TARIFE.UNBEKANNT.ToString()))
+                                                  el.TarifID != BT_Tarif.KV_TARIFE.UNDEFINED.ToString()))
                 {
                     MeldungHinzufuegen(meldFac.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung),
                         KrankenBasis.Properties.Resources.FehlerKombinationAuslandsreise));

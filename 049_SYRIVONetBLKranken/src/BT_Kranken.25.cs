@@ -5,18 +5,15 @@ using System.Text.RegularExpressions;
 
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.BL.KrankenBasis.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.KrankenBasis.Beratung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.Global;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.BL.KrankenBasis.Produktionsdaten;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using KrankenBasisResources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
 
@@ -119,7 +116,7 @@ namespace SYRIVO.Net.BL.Kranken
                 if (nullable5.GetValueOrDefault() < minAlter && nullable5.HasValue)
                 {
                     message = string.Format(KrankenBasisResources.HinweisEintrittsalterZuKlein,
-                        tarif == BT_Tarif.KV_TARIFE.Inform ? "inForm" : tarif.ToString(),
+                        tarif == BT_Tarif.KV_TARIFE.INFORM ? "inForm" : tarif.ToString(),
                         minAlter);
                 }
                 nullable5 = intNullable1;
@@ -137,7 +134,7 @@ namespace SYRIVO.Net.BL.Kranken
                     message = anz == 1
                         ? string.Format(message, maxAlter)
                         : string.Format(message,
-                            maxAlter, string.IsNullOrEmpty(tarifBez) ? tarif == BT_Tarif.KV_TARIFE.Inform ? "inForm" : tarif.ToString() : tarifBez);
+                            maxAlter, string.IsNullOrEmpty(tarifBez) ? tarif == BT_Tarif.KV_TARIFE.INFORM ? "inForm" : tarif.ToString() : tarifBez);
                 }
                 // Any message means the age check failed; the tariff is removed from the product
                 // and unmarked for the person so it is not calculated.
@@ -250,7 +247,7 @@ namespace SYRIVO.Net.BL.Kranken
                     // The status object is cast without a type check, so any non-null value that
                     // is not a BT_ST_Berechnungsgrundlage throws InvalidCastException.
                     if (objState != null
-                        && (BT_ST_Berechnungsgrundlage)objState == BT_ST_Berechnungsgrundlage.Standard
+                        && (BT_ST_Berechnungsgrundlage)objState == BT_ST_Berechnungsgrundlage.Einzel_0
                         && BetrieblicheKrankenversicherung)
 
                     {
@@ -343,7 +340,7 @@ namespace SYRIVO.Net.BL.Kranken
                     && tarifAR.TarifID != BT_Tarif.KV_TARIFE.AR_HA.ToString()))
                 return true;
 
-            if (tarifAR.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich)
+            if (tarifAR.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 MeldungHinzufuegen(
                     BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
@@ -400,6 +397,22 @@ namespace SYRIVO.Net.BL.Kranken
         /// </summary>
         public static int ANZ_KV_TARIFE =
             Enum.GetValues(typeof(BT_Tarif.KV_TARIFE)).Cast<BT_Tarif.KV_TARIFE>().Count() - 1;
+
+        /// <summary>
+        /// Insurance types; a value is the position of its text in kvversarten, NIX (-1) means none.
+        /// </summary>
+        public enum KV_VERSART : int
+        {
+            NIX = -1,
+            ZALRORIX_ZUSATZ = 0,
+            VOLL_ASZ = 1,
+            VOLL_HAT = 2,
+            VOLL_TOP = 3,
+            VOLL_CC30 = 4,
+            BEIHILFE = 5,
+            ZALRORIX_ZUSATZB = 6,
+            AR = 7
+        }
 
         private static readonly string[] kvversarten =
         {

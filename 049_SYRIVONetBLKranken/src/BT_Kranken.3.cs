@@ -1,35 +1,16 @@
-using SYRIVO.Helper.Common.ApplikationEinstellungen;
-using SYRIVO.Net.BL.Basis.Datenversorgung;
-using SYRIVO.Net.BL.Basis.Datenversorgung.KataloglisteLaden;
-using SYRIVO.Net.BL.Basis.Datenversorgung.KDPtr;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Plausibilitäten;
+//TMPPLAUS using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.DB;
-using SYRIVO.Net.DB.SqlQueryResult;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Produkttarife;
-using SYRIVO.Net.DM.Bipro.Schreiben.AKT;
-using SYRIVO.Net.DM.Bipro.Schreiben.NKT;
-using SYRIVO.Net.DM.Bipro.Steuerung.Schadenfall;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.UPE_WKV;
-using SYRIVO.Net.DM.Interfaces;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Schnittstelle.Inhaltsatz;
-using SYRIVO.Net.DM.Schnittstelle.Inhaltsatz.Kranken;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Equal;
-using SYRIVO.Net.Global.ObjektInformationen;
-using SYRIVO.Net.Global.Plausibilitäten;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -37,23 +18,14 @@ using System.Data.SqlTypes;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Transactions;
-using SYRIVO.Net.DM.Bipro.Steuerung;
-using SYRIVO.Net.DM.Bipro.UPE_Exchange.Output;
-using SYRIVO.Net.DM.Zendelio.Akt;
 using SYRIVO.Net.DM.Schnittstelle;
 using static SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.Kranken
 {
-    public class BT_Kranken : BT_KrankenBasis
+    public partial class BT_Kranken : BT_KrankenBasis
     {
         private bool TarifIDModifiziert
-        {
-            get;
-            set;
-        }
-
-        public override BT_Tarifierung Tarifierung
         {
             get;
             set;
@@ -80,7 +52,7 @@ namespace SYRIVO.Net.BL.Kranken
                             // XXXX, so an unmappable code keeps its original value.
                             // TarifIDModifiziert records that at least one code changed.
                             var neueTarifID = TarifIdFuerBerechnung(ep.TarifID);
-                            if (neueTarifID.ToString() != ep.TarifID && neueTarifID != KV_TARIFE.XXXX)
+                            if (neueTarifID.ToString() != ep.TarifID && neueTarifID != KV_TARIFE.UNDEFINED)
                             {
                                 ep.TarifID = neueTarifID.ToString();
                                 TarifIDModifiziert = true;
@@ -157,7 +129,7 @@ namespace SYRIVO.Net.BL.Kranken
                     // Tariffs without a code or with the placeholder XXXX are dropped before any
                     // further step so they get no payment frequency, ID or name.
                     produkt.Elementarprodukt.RemoveAll(_tarif =>
-                        _tarif is BT_Tarif && (string.IsNullOrEmpty((_tarif as BT_Tarif).TarifID) || (_tarif as BT_Tarif).TarifID == BT_Tarif.KV_TARIFE.XXXX.ToString()));
+                        _tarif is BT_Tarif && (string.IsNullOrEmpty((_tarif as BT_Tarif).TarifID) || (_tarif as BT_Tarif).TarifID == BT_Tarif.KV_TARIFE.UNDEFINED.ToString()));
 
                     SetzeZahlweiseInAlleTarife(produkt);
 
@@ -218,7 +190,7 @@ namespace SYRIVO.Net.BL.Kranken
 
                     if (!produkt.Sparte.HasValue)
                     {
-                        produkt.Sparte = BT_ST_Sparte.Kranken;
+                        produkt.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                     }
 
                     //Fuer Privat-Vollversicherte oder Beihilfe-Kunden
@@ -229,7 +201,7 @@ namespace SYRIVO.Net.BL.Kranken
                         // set to the waiting-period flag.
                         if (string.IsNullOrEmpty(produkt.Kurzbeschreibung))
                         {
-                            produkt.Kurzbeschreibung = BT_ST_Anwartschaft.Ja.ToString();
+                            produkt.Kurzbeschreibung = BT_ST_Anwartschaft.mitAnwartschaft.ToString();
                         }
                     }
 
@@ -249,7 +221,7 @@ namespace SYRIVO.Net.BL.Kranken
                     if (tarifNpv != null)
                     {
                         BT_VersicherungssummeOderLeistung versicherungssumme = tarifNpv.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vsol.Auszahlungsweise == null);
-                        BT_VersicherungssummeOderLeistung leistung = tarifNpv.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich);
+                        BT_VersicherungssummeOderLeistung leistung = tarifNpv.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                         // Guarantees the NPV tariff has both the daily entry (no payout frequency)
                         // and the monthly entry, creating whichever is missing.
                         if (versicherungssumme == null)
@@ -258,7 +230,7 @@ namespace SYRIVO.Net.BL.Kranken
                             {
                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld,
                                 Waehrung = BT_ST_Waehrungsschluessel.EUR,
-                                Werteinheit = BT_ST_Werteinheit.SummeAbsolut
+                                Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                             };
                             tarifNpv.VersicherungssummeOderLeistung.Add(versicherungssumme);
                         }
@@ -268,8 +240,8 @@ namespace SYRIVO.Net.BL.Kranken
                             {
                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld,
                                 Waehrung = BT_ST_Waehrungsschluessel.EUR,
-                                Werteinheit = BT_ST_Werteinheit.SummeAbsolut,
-                                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich
+                                Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
+                                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                             };
                             tarifNpv.VersicherungssummeOderLeistung.Add(leistung);
                         }
@@ -302,10 +274,10 @@ namespace SYRIVO.Net.BL.Kranken
 
                         if (versicherungssumme != null && versicherungssumme.Wert != null)
                         {
-                            var leistung = ep.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich);
+                            var leistung = ep.VersicherungssummeOderLeistung.FirstOrDefault(_vsol => _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                             if (leistung == null)
                             {
-                                ep.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich, Wert = versicherungssumme.Wert * NPVTagessatz, Werteinheit = BT_ST_Werteinheit.SummeAbsolut, Waehrung = BT_ST_Waehrungsschluessel.EUR });
+                                ep.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung() { ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Wert = versicherungssumme.Wert * NPVTagessatz, Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20, Waehrung = BT_ST_Waehrungsschluessel.EUR });
                             }
                             else if (leistung.Wert != (versicherungssumme.Wert * NPVTagessatz))
                             {

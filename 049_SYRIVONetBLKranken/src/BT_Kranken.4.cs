@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.Kranken
                 // stay untouched.
                 if (TAA is BT_Antrag && ((BT_Antrag)TAA).ZusaetzlicheAntragsdaten != null && ((BT_Antrag)TAA).ZusaetzlicheAntragsdaten.Count > 0)
                 {
-                    BT_Antragspruefung oPruefung = ((BT_Antrag)TAA).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault(_z => _z.ArtID == BT_ST_ArtAntragspruefung.Risikopruefung);
+                    BT_Antragspruefung oPruefung = ((BT_Antrag)TAA).ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault(_z => _z.ArtID == BT_ST_ArtAntragspruefung.Normrisikopruefung);
 
                     if (oPruefung != null && oPruefung.Pruefergebnis != null && oPruefung.Pruefergebnis.Count > 0)
                     {
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.Kranken
                         // so the surcharge is always taken over. Otherwise a capped result of
                         // Abbruch or Beratungsbedarf strips the risk surcharges from all tariffs
                         // instead.
-                        if (_immerUebernehmen || (pruefErg != BT_ST_ArtPruefergebnis.Abbruch && pruefErg != BT_ST_ArtPruefergebnis.Beratungsbedarf))
+                        if (_immerUebernehmen || (pruefErg != BT_ST_ArtPruefergebnis.Ablehnung && pruefErg != BT_ST_ArtPruefergebnis.Pruefung))
                         {
                             // The person is matched only against the first insured person of the
                             // product. If no result exists for that person, the tariffs keep their
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.Kranken
                                     // per-tariff result, but the null checks below then add
                                     // nothing. The surcharge has already been removed above, so
                                     // the tariff ends up without one.
-                                    if (_immerUebernehmen || (oPruefergebnisJeTarif != null && oPruefergebnisJeTarif.ArtID != null && oPruefergebnisJeTarif.ArtID == BT_ST_ArtPruefergebnis.Zuschlag))
+                                    if (_immerUebernehmen || (oPruefergebnisJeTarif != null && oPruefergebnisJeTarif.ArtID != null && oPruefergebnisJeTarif.ArtID == BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Angebot))
                                     {
                                         // Only the first two conditions of the per-tariff result
                                         // are examined, and each is taken over only if it is a
@@ -386,13 +386,13 @@ namespace SYRIVO.Net.BL.Kranken
                         // alle Konditionen außer prozentualen Risikozuschlägen entfernen, der gesetzliche Zuschlag bleibt erhalten
                         BT_Kondition oZuschlagNeu = ep.Kondition.OfType<BT_Kondition>().FirstOrDefault(k => k.KategorieID == BT_EnumKategorieIDBasis.Zuschlag
                             && k.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag
-                            && k.Werteinheit == BT_ST_Werteinheit.Prozent);
+                            && k.Werteinheit == BT_ST_Werteinheit.Prozent_10);
                         // Removes every condition that is not a percentage RisikoZuAbschlag,
                         // including the GesetzlicherZuAbschlag captured above, which is why that
                         // one is re-added afterwards. Percentage risk surcharges survive so that a
                         // repeated calculation does not lose them, while all other conditions are
                         // rebuilt by the calculation.
-                        ep.Kondition.RemoveAll(_kon => _kon.ArtID != BT_EnumKonditionBasis.RisikoZuAbschlag || _kon.Werteinheit != BT_ST_Werteinheit.Prozent);
+                        ep.Kondition.RemoveAll(_kon => _kon.ArtID != BT_EnumKonditionBasis.RisikoZuAbschlag || _kon.Werteinheit != BT_ST_Werteinheit.Prozent_10);
 
                         if (oZuschlagNeu != null)
                         {

@@ -17,20 +17,14 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Daten;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.GlobalObjects;
-using SYRIVO.Net.DMExtension;
 
-using SYRIVO.Net.BL.Benutzerverwaltung.BL;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BL;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DB;
-using SYRIVO.Net.BL.Kranken.Beitragsdaten;
 
 #endregion
 
@@ -105,7 +99,7 @@ namespace SYRIVO.Net.BL.Kranken {
 
                     // Passed on as 0 for male and 1 for any other value; later calls use it as the
                     // sex index into the tables.
-                    int alt = personErster.Geschlecht == BT_ST_Geschlecht.maennlich ? 0 : 1;
+                    int alt = personErster.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
                     altRefA = this.BerechneAlter(personErster.Geburtsdatum_DateTime, kp.Beginn_DateTime, "");
 
                     // Premium development is only recorded for full-cover or subsidy products with
@@ -125,7 +119,7 @@ namespace SYRIVO.Net.BL.Kranken {
                     }
 
                     //Ermitteln der Haupt-TF
-                    foreach (BT_Tarif pTf in kp.Elementarprodukt.OfType<BT_Tarif>().Where(_tar => (SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.unbekannt)))
+                    foreach (BT_Tarif pTf in kp.Elementarprodukt.OfType<BT_Tarif>().Where(_tar => (SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.KV_TarifID(_tar.TarifID) != BT_Tarif.KV_TARIFE.UNDEFINED)))
                     {
                         // Skips a TF tariff only when all three conditions hold; a TF tariff
                         // calculated per VP, or one without a further calculation basis, is still
@@ -146,7 +140,7 @@ namespace SYRIVO.Net.BL.Kranken {
                         eRabattStufe = ErmittleRabatt(pTf);
 
                         //Einzelaufruf für den Haupttarif
-                        krBasis.BestueckeTarifBeitraege(pTf, personErster, IstVollversicherung(kp), kp.Versichertengruppe == BT_ST_KVEinzelFamilie.familie);
+                        krBasis.BestueckeTarifBeitraege(pTf, personErster, IstVollversicherung(kp), kp.Versichertengruppe == BT_ST_KVEinzelFamilie.Familienversicherung);
 
                         //Einzelaufruf für den Haupttarif nach Altersgruppe
                         krBasis.BestueckeTarifBeitraegeNachAltersgruppe(pTf, personErster, false);
@@ -241,7 +235,7 @@ namespace SYRIVO.Net.BL.Kranken {
                             _tarif.Einzeltarif = false;
                         }
                         break;
-                    case BT_ST_Berechnungsgrundlage.Mitarbeiter:
+                    case BT_ST_Berechnungsgrundlage.Mitarbeiter_2:
                         if (IstAuslandsreisekranken(_tarif.TarifID))
                         {
                             //Gruppen & Stufen außer Kraft setzen

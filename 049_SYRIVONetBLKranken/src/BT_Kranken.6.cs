@@ -4,17 +4,11 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Dokumentenversand;
-using SYRIVO.Net.DM.Bipro.GDV;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Stammdaten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Schnittstelle.Tarifierung;
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.Basis.Validierung;
-using SYRIVO.Helper.Common.UebertragungswertGeschaezt;
 #endregion
 
 // ReSharper disable PossibleInvalidOperationException
@@ -33,17 +27,17 @@ namespace SYRIVO.Net.BL.Kranken
         public virtual void BestueckeTarifBeitraege(BT_Tarif _tar, BT_Person _pers, bool _vollvers = false, bool _istMitversicherungInFamilienversicherung = false)
         {
             BT_BTRG btrg = GetBeitraege();
-            int _gsex = _pers.Geschlecht == BT_ST_Geschlecht.weiblich ? 0 : 1;           //  Geschlecht männlich oder unbekannt
+            int _gsex = _pers.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? 0 : 1;           //  Geschlecht männlich oder unbekannt
 
             if (!_tar.AnwartschaftID.HasValue)
-                _tar.AnwartschaftID = BT_ST_Anwartschaft.keineAnwartschaft;
+                _tar.AnwartschaftID = BT_ST_Anwartschaft.KeineAnwartschaft_0;
 
             BT_Beitrag beitrag = new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04, Waehrung = BT_ST_Waehrungsschluessel.EUR };
 
             if (IstAuslandsreisekranken(_tar.TarifID))
                 beitrag.Zahlungsweise = _tar.GewuenschteZahlungsweise.GetValueOrDefault();
             else
-                beitrag.Zahlungsweise = BT_ST_Zahlungsweise.monatlich;
+                beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 
             BT_BTRG.Rabatt rabatt = ErmittleRabatt(_tar);
             DateTime? beginn = _tar.Beginn_DateTime;
@@ -72,11 +66,11 @@ namespace SYRIVO.Net.BL.Kranken
                         alter = beginn.Value.Year - _pers.Geburtsdatum_DateTime.Value.Year;
                         beitrag.Prozentsatz = Convert.ToDecimal(btrg.Beitrag(_tar.TarifID, _gsex, alter, rabatt, _vollvers, _tar.Beginn_DateTime, null));
 
-                        BT_Kondition gesetzlicherZuschlag = _tar.Kondition.OfType<BT_Kondition>().FirstOrDefault(k => k.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && k.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag && k.Werteinheit == BT_ST_Werteinheit.Prozent);
+                        BT_Kondition gesetzlicherZuschlag = _tar.Kondition.OfType<BT_Kondition>().FirstOrDefault(k => k.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && k.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag && k.Werteinheit == BT_ST_Werteinheit.Prozent_10);
                         if (gesetzlicherZuschlag != null)
                         {
                             gesetzlicherZuschlag.Wert = Math.Round(Convert.ToDecimal(beitrag.Betrag * (gesetzlicherZuschlag.Wert / 100m)), 2);
-                            gesetzlicherZuschlag.Werteinheit = BT_ST_Werteinheit.Betrag;
+                            gesetzlicherZuschlag.Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
                             gesetzlicherZuschlag.Waehrung = beitrag.Waehrung;
                         }
                         break;
@@ -122,9 +116,9 @@ namespace SYRIVO.Net.BL.Kranken
                             beitragsvorteil = _tar.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == BT_EnumKonditionBasis.Beitragsvorteil && _kondition.KategorieID == BT_EnumKategorieIDBasis.Abschlag).Wert ?? 0;
                         }
 
-                        if (_tar.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent))
+                        if (_tar.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10))
                         {
-                            risikozuschlag = _tar.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent).Wert ?? 0;
+                            risikozuschlag = _tar.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10).Wert ?? 0;
                         }
 
                         decimal grundBeitragPlus = Convert.ToDecimal(btrg.Beitrag(_tar.TarifID, _gsex, alter, rabatt, true, null, "GrundBeitragPlus"));
@@ -146,7 +140,7 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 BT_Partnerdaten paDaPPV = (BT_Partnerdaten)_pers.ZusaetzlichePartnerdaten.FirstOrDefault(_x => _x is BT_Partnerdaten);
                 if (paDaPPV != null && paDaPPV.PPV != null &&
-                    (paDaPPV.PPV.Beitragsbegrenzung == BT_ST_PPVHoechstbeitrag.Beitragsfrei || paDaPPV.PPV.Beitragsbegrenzung == BT_ST_PPVHoechstbeitrag.Kinderbeitragsfrei))
+                    (paDaPPV.PPV.Beitragsbegrenzung == BT_ST_PPVHoechstbeitrag.BeitragsfreieSonstigeZB_5 || paDaPPV.PPV.Beitragsbegrenzung == BT_ST_PPVHoechstbeitrag.BeitragsfreiesKind_2))
                 {
                     beitrag.Betrag = 0;
                 }
@@ -170,10 +164,10 @@ namespace SYRIVO.Net.BL.Kranken
                     int? tagessatz = PruefeTagessatzNPV(beitrag.Betrag.Value, tagegeld);
                     if (tagessatz != tagegeld)
                     {
-                        BT_VersicherungssummeOderLeistung tagegeldTaeglich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.EUR && _vs.Werteinheit == BT_ST_Werteinheit.Betrag && _vs.Auszahlungsweise != BT_ST_Zahlungsweise.monatlich);
+                        BT_VersicherungssummeOderLeistung tagegeldTaeglich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.EUR && _vs.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _vs.Auszahlungsweise != BT_ST_Zahlungsweise.Monatlich_8);
                         tagegeldTaeglich.Wert = tagessatz;
 
-                        BT_VersicherungssummeOderLeistung tagegeldMonatlich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.EUR && _vs.Werteinheit == BT_ST_Werteinheit.Betrag && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                        BT_VersicherungssummeOderLeistung tagegeldMonatlich = _tar.VersicherungssummeOderLeistung.FirstOrDefault(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.Pflegetagegeld && _vs.Waehrung == BT_ST_Waehrungsschluessel.EUR && _vs.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                         tagegeldMonatlich.Wert = tagessatz * 30;
 
                         tagegeld = tagessatz;
@@ -189,12 +183,12 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 beitrag.Prozentsatz = Convert.ToDecimal(btrg.Beitrag(_tar.TarifID, _gsex, alter, rabatt, _vollvers, _tar.Beginn_DateTime, "Anwartschaft"));
             }
-            else if (_tar.AnwartschaftID == BT_ST_Anwartschaft.kleineAnwartschaft)
+            else if (_tar.AnwartschaftID == BT_ST_Anwartschaft.KleineAnwartschaft_1)
             {
                 beitrag.Prozentsatz = 0.05m;
             }
 
-            if (_tar.AnwartschaftID.HasValue && _tar.AnwartschaftID != BT_ST_Anwartschaft.keineAnwartschaft)
+            if (_tar.AnwartschaftID.HasValue && _tar.AnwartschaftID != BT_ST_Anwartschaft.KeineAnwartschaft_0)
             {
                 beitrag.Betrag = Math.Round(beitrag.Betrag.Value * beitrag.Prozentsatz.Value, 2, MidpointRounding.AwayFromZero);
                 beitrag.Prozentsatz = null;

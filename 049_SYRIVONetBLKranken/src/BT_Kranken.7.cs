@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.Kranken
 
             // Male maps to 0, every other value of Geschlecht to 1, as index for the premium
             // lookup.
-            var geschlecht = btPerson.Geschlecht == BT_ST_Geschlecht.Männlich ? 0 : 1;
+            var geschlecht = btPerson.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
 
             // Beitragsrabatt ermitteln
             var rabatt = ErmittleRabatt(btTarif);
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.Kranken
                 {
                     // Wenn kein Beitrag definiert wurde, dann hat die Benutzer vergessen den Beitrag
                     // zu bestimmen. Daher wird eine Exception geworfen.
-                    throw (new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ST_ART_FEHLER, BT_ST_Meldung.ST_02_MISSING_CONTRIBUTION, "Fehler in PruefeTagessatzNPV: _beitrag==0")));
+                    throw (new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ST_02_MISSING_CONTRIBUTION, "Fehler in PruefeTagessatzNPV: _beitrag==0")));
                 }
 
                 // Nun kann der minial Tagessatz errechnet werden. Diesen errechnen wir aus dem Mindestbeitrag und dem Wunschbeitrag.
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.Kranken
                     if (TAA.Modulname != Modul.Vertriebsschnittstelle.ToString())
                     {
                         // Einen Hinweis anhängen, dass der Mindestbeitrag angepasst wurde.
-                        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ST_ART_HINWEIS, BT_ST_Meldung.ST_01_CHANGES_BY_CHECK, "Der Mindestbeitrag für den Tarif NPV wurde  automatisch angepasst."));
+                        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ST_01_CHANGES_BY_CHECK, "Der Mindestbeitrag für den Tarif NPV wurde  automatisch angepasst."));
                     }
                 }
 
@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.Kranken
                 _tar.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
                                                                        {
                                                                            ArtID = BT_EnumVersicherungssummeOderLeistungErweitert.MonatlicheEntlastung,
-                                                                           Waehrung = BT_ST_Waehrungsschluessel.ST_EUR,
+                                                                           Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                                                                            Wert = Convert.ToDecimal((int)ent)
                                                                        });
             }

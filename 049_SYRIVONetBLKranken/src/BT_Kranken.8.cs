@@ -5,18 +5,14 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.DB.Procs;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using System.Collections.Generic;
-using SYRIVO.Net.DM.Bipro.Prozesse;
 
 namespace SYRIVO.Net.BL.Kranken
 {
-	public class BT_Kranken : BL.KrankenBasis.BT_KrankenBasis
+	public partial class BT_Kranken : BL.KrankenBasis.BT_KrankenBasis
 	{
 		#region Properties
-
-		public override SYRIVO.Net.DM.Bipro.Tarifierung.BT_Tarifierung Tarifierung { get; set; }
 
 		#endregion
 
@@ -44,7 +40,7 @@ namespace SYRIVO.Net.BL.Kranken
                     BT_BTRG.Rabatt rabatt = ErmittleRabatt(tarif);
 
                     // Column index for the premium tables: 1 for male, 0 for all other values.
-                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.maennlich ? 1 : 0;
+                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
 
                     double anteilBeitrag;
 
@@ -67,9 +63,9 @@ namespace SYRIVO.Net.BL.Kranken
                                 }
                                 // Only a percentage risk surcharge is used here, since it is
                                 // divided by 100 below.
-                                if (tarif.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent))
+                                if (tarif.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10))
                                 {
-                                    zuschlag = Convert.ToDouble(tarif.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kondition.Werteinheit == BT_ST_Werteinheit.Prozent).Wert);
+                                    zuschlag = Convert.ToDouble(tarif.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kondition.Werteinheit == BT_ST_Werteinheit.Prozent_10).Wert);
                                 }
                                 // Multiplikation mit Plusbausteintarifmerkmal
                                 double grundbetrag = livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, ColumnName: "GrundBeitragPlus");
@@ -210,7 +206,7 @@ namespace SYRIVO.Net.BL.Kranken
                     DateTime? produktDate = _produkt.Beginn_DateTime;
                     int alter = this.BerechneAlter(_person.Geburtsdatum_DateTime, produktDate, _tarif.TarifID);
                     BT_BTRG.Rabatt rabatt = ErmittleRabatt(_tarif);
-                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.maennlich ? 1 : 0;
+                    int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
                     double beitragsSatz = livo.Beitrag(BT_Tarif.KV_TARIFE.Bonus7Selbstbeteiligung.ToString(), geschlechtIndex, alter, rabatt, true, _gueltigAm: _tarif.Beginn_DateTime);
                     // The minimum for a desired premium is 2.5 times the same
                     // Bonus7Selbstbeteiligung rate, rounded up. For example, 2.5 * 1.2 = 3.0 gives

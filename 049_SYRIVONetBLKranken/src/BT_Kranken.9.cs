@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.Kranken
                 BT_KrankenProdukt krankenProdukt = HoleKrankenProdukt(_person);
                 if (krankenProdukt != null)
                 {
-                    var tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.Alterszuschlag_SG2A);
+                    var tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SG2A);
 
                     // SG2 Zuschlag für Alterszuschlag berechnen, schon bekannt = "SG2A"
                     // der einzelbeträge, ohne AW
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.Kranken
                         if (krankenProdukt != null)
                         {
                             //Abschnitt Zuschläge
-                            var tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.Alterszuschlag_SG2A);
+                            var tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SG2A);
 
                             if (tarif != null && tarif.Beitrag != null && tarif.Beitrag.Count > 0)
                             {
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.Kranken
                             continue;
 
                         // Tariffs that carry an entitlement other than none get no surcharge.
-                        if (!(currTariff.AnwartschaftID == null || currTariff.AnwartschaftID == Datentypen.BT_ST_Anwartschaft.OhneAnwartschaft))
+                        if (!(currTariff.AnwartschaftID == null || currTariff.AnwartschaftID == Datentypen.BT_ST_Anwartschaft.KeineAnwartschaft_0))
                             continue;
 
                         BT_Kondition zuschlag = new BT_Kondition();
@@ -282,8 +282,8 @@ namespace SYRIVO.Net.BL.Kranken
                             abschlag = currTariff.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == Datentypen.BT_EnumKonditionBasis.Beitragsvorteil && _kondition.KategorieID == Datentypen.BT_EnumKategorieIDBasis.Abschlag).Wert ?? 0m;
                         // Only a risk surcharge given in percent is used, and only for tariffs 77
                         // and 79.
-                        if (currTariff.Kondition.Any(_kon => _kon.ArtID == Datentypen.BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == Datentypen.BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == Datentypen.BT_ST_Werteinheit.Prozent))
-                            risikozuAbschlag = currTariff.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == Datentypen.BT_EnumKonditionBasis.RisikoZuAbschlag && _kondition.KategorieID == Datentypen.BT_EnumKategorieIDBasis.Zuschlag && _kondition.Werteinheit == Datentypen.BT_ST_Werteinheit.Prozent).Wert ?? 0m;
+                        if (currTariff.Kondition.Any(_kon => _kon.ArtID == Datentypen.BT_EnumKonditionBasis.RisikoZuAbschlag && _kon.KategorieID == Datentypen.BT_EnumKategorieIDBasis.Zuschlag && _kon.Werteinheit == Datentypen.BT_ST_Werteinheit.Prozent_10))
+                            risikozuAbschlag = currTariff.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == Datentypen.BT_EnumKonditionBasis.RisikoZuAbschlag && _kondition.KategorieID == Datentypen.BT_EnumKategorieIDBasis.Zuschlag && _kondition.Werteinheit == Datentypen.BT_ST_Werteinheit.Prozent_10).Wert ?? 0m;
 
                         if (currTariff.TarifID == BT_Tarif.KV_TARIFE._77.ToString() ||
                             currTariff.TarifID == BT_Tarif.KV_TARIFE._79.ToString())
@@ -291,12 +291,12 @@ namespace SYRIVO.Net.BL.Kranken
                             /*AZ * ((Brutto mit KEINEM AZ - Abschlag) * Plusfaktor * RisikoZ) 
                              */
 
-                            int mitZuschuss = p.Geschlecht.Value == Datentypen.BT_ST_Geschlecht.Maennlich ? 0 : 1;
+                            int mitZuschuss = p.Geschlecht.Value == Datentypen.BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
                             // R05 and No_R99 map to their own discount keys; every other
                             // calculation basis falls back to R99.
                             BT_BTRG.Rabatt istR05Tarif = currTariff.Berechnungsgrundlage == Datentypen.BT_ST_Berechnungsgrundlage.R05
-                                                         ? BT_BTRG.Rabatt.R05 :
-                                                               currTariff.Berechnungsgrundlage == Datentypen.BT_ST_Berechnungsgrundlage.No_R99 ? BT_BTRG.Rabatt.No_R99 : BT_BTRG.Rabatt.R99;
+                                                         ? BT_BTRG.Rabatt.Einzel :
+                                                               currTariff.Berechnungsgrundlage == Datentypen.BT_ST_Berechnungsgrundlage.No_R99 ? BT_BTRG.Rabatt.Einzel : BT_BTRG.Rabatt.Einzel;
 
                             decimal bruttoBeitrag = Convert.ToDecimal(_beitraege.Beitrag(currTariff.TarifID, mitZuschuss, currAge, istR05Tarif, true, null, "GrundBeitragPlus"));
                             // With a gross of zero or less, Wert stays unset, but the condition is
@@ -317,7 +317,7 @@ namespace SYRIVO.Net.BL.Kranken
                         else
                             zuschlag.Wert = Math.Round(((currTariff.Tarifbeitrag() - abschlag.Value) ?? 0m) * .1m, 2, MidpointRounding.AwayFromZero); // Normal auf Faktor 10 aufteilen
 
-                        zuschlag.Werteinheit = Datentypen.BT_ST_Werteinheit.Euro__pro_Mona;
+                        zuschlag.Werteinheit = Datentypen.BT_ST_Werteinheit.EuroMonatlich;
                         zuschlag.Waehrung = Datentypen.BT_ST_Waehrungsschluessel.EUR;
                         // Conditions are appended, so calling this twice adds a second surcharge.
                         currTariff.Kondition.Add(zuschlag);

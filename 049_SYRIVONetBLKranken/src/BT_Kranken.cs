@@ -25,7 +25,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 
 using mg = SYRIVO.Net.Global.Meldung;
 using krankenBasis = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
-using SYRIVO.Net.DM.Tarif;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
 
 
@@ -44,24 +43,6 @@ namespace SYRIVO.Net.BL.Kranken
 
         protected Dictionary<String, List<BT_Pflegevertrag>> m_vertragListe;
 
-        private BT_Tarifierung m_Tarifierung;
-        public override BT_Tarifierung Tarifierung
-        {
-            get
-            {
-                // Created lazily through the factory on first access; assigning null makes the
-                // next access create a new one.
-                if (this.m_Tarifierung == null)
-                {
-                    this.m_Tarifierung = BT_TarifierungFactory<BT_Tarifierung>.GetTarifierung(this);
-                }
-                return m_Tarifierung;
-            }
-            set
-            {
-                this.m_Tarifierung = value;
-            }
-        }
         #endregion Attribute
 
         #region Properties
@@ -176,7 +157,7 @@ namespace SYRIVO.Net.BL.Kranken
                 ID = Guid.NewGuid().ToString(),
                 VersichertePersonenGruppe =
                     new BT_VersichertePersonenGruppe { PersonengruppenID = persongruppe.PersonengruppenID },
-                Sparte = BT_ST_Sparte.Kranken,
+                Sparte = BT_ST_Sparte.Krankenversicherung_020,
                 Versicherungsunternehmen = new BT_Versicherungsunternehmen
                 {
                     Konzerngesellschaft = BT_ST_Konzerngesellschaft.BT_Net
@@ -452,7 +433,7 @@ namespace SYRIVO.Net.BL.Kranken
             {
                 // Any exception becomes an error message, so callers always get back the message
                 // list and never an exception.
-                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.GlobaleBerechnungsfunktionKv, ex.ToString()));
+                MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.GlobaleBerechnungsfunktionKv, ex.ToString()));
             }
 
             return Meldungen;

@@ -4,27 +4,16 @@ using System.Linq;
 using System.Data;
 
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Anbieter;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.Basis.BT_BiPRODataSetTableAdapters;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Partner;
-using SYRIVO.Net.BL.Basis.Anbieter;
-using SYRIVO.Net.BL.Basis.Tarifierung;
-using SYRIVO.Net.BL.Basis.Generated.BT_BiPRODataSetTableAdapters;
-using SYRIVO.Net.BL.Basis.Generated;
-using SYRIVO.Helper.Common.Enums;
 using System.Transactions;
 
-using BiPROv2_1.Tarifierung;
 
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.BL.KrankenBasis.BT_KrankenDataSetTableAdapters;
-using SYRIVO.Net.Global.Help;
 
 namespace SYRIVO.Net.BL.Kranken
 {
@@ -420,8 +409,8 @@ namespace SYRIVO.Net.BL.Kranken
                         vol.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Krankentagegeld;
                     }
                     vol.Wert = _tagegeld;
-                    vol.Waehrung = BT_ST_Waehrungsschluessel.WährungDerBundesrepublikDeutschland;
-                    vol.Werteinheit = BT_ST_Werteinheit.Tage;
+                    vol.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
+                    vol.Werteinheit = BT_ST_Werteinheit.Tage_60;
                     eLP.VersicherungssummeOderLeistung.Add(vol);
 
                     // vol2 chooses its kind by the same rules as vol, so both entries of a tariff
@@ -448,9 +437,9 @@ namespace SYRIVO.Net.BL.Kranken
                     // daily amount: a daily amount of 50 gives 1500, paid monthly. The int
                     // multiplication overflows above about 71 million.
                     vol2.Wert = _tagegeld * 30;
-                    vol2.Waehrung = BT_ST_Waehrungsschluessel.WährungDerBundesrepublikDeutschland;
-                    vol2.Werteinheit = BT_ST_Werteinheit.Tage;
-                    vol2.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+                    vol2.Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR;
+                    vol2.Werteinheit = BT_ST_Werteinheit.Tage_60;
+                    vol2.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                     eLP.VersicherungssummeOderLeistung.Add(vol2);
                 }
 

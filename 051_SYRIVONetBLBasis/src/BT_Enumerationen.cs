@@ -458,6 +458,7 @@ namespace SYRIVO.Net.BL.Basis
             UebersichtGesundheitspruefungFestangebotNPVBKv_103,
             X130_090,
             BoilerplateQuerformat,
+            Gesundheitsfragen,
         }
 
         public enum Sparte

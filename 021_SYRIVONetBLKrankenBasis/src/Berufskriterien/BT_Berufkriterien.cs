@@ -267,8 +267,8 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
 
 			BerufVersicherbarNeugruendung,
 			VollversicherungFuerBerufVersicherbarNeugruendung,
-			TS_TF_FuerBerufVersicherbarNeugruendung
-
+			TS_TF_FuerBerufVersicherbarNeugruendung,
+			TSprozent,
 		}
 
 		/// <summary>

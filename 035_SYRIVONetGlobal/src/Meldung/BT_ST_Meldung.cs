@@ -410,5 +410,29 @@ namespace SYRIVO.Net.Global.Meldung
         I600003,
         [System.Runtime.Serialization.EnumMember(Value="MIBENIX_RegelVerletzung")]
         MIBENIX_RegelVerletzung,
+        [System.Runtime.Serialization.EnumMember(Value="AuswahllisteNurEingeschraenkt")]
+        AuswahllisteNurEingeschraenkt,
+        [System.Runtime.Serialization.EnumMember(Value="EinzeltarifTrotzGruppenvertragspartner")]
+        EinzeltarifTrotzGruppenvertragspartner,
+        [System.Runtime.Serialization.EnumMember(Value="Error_EnsureNotNull")]
+        Error_EnsureNotNull,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerSerialisierung")]
+        FehlerSerialisierung,
+        [System.Runtime.Serialization.EnumMember(Value="Fehler_Allgemein")]
+        Fehler_Allgemein,
+        [System.Runtime.Serialization.EnumMember(Value="GlobaleBerechnungsfunktionKv")]
+        GlobaleBerechnungsfunktionKv,
+        [System.Runtime.Serialization.EnumMember(Value="KeineDokumentanforderung")]
+        KeineDokumentanforderung,
+        [System.Runtime.Serialization.EnumMember(Value="ST_01_CHANGES_BY_CHECK")]
+        ST_01_CHANGES_BY_CHECK,
+        [System.Runtime.Serialization.EnumMember(Value="ST_02_MISSING_CONTRIBUTION")]
+        ST_02_MISSING_CONTRIBUTION,
+        [System.Runtime.Serialization.EnumMember(Value="Warnung")]
+        Warnung,
+        [System.Runtime.Serialization.EnumMember(Value="_40")]
+        _40,
+        [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
+        unbekannt,
     };
 }

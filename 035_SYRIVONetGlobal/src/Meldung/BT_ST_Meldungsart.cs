@@ -47,6 +47,8 @@ namespace SYRIVO.Net.Global.Meldung
         kritisch,
         [System.Runtime.Serialization.EnumMember(Value="LD_INTERN_FEHLER")]
         LD_INTERN_FEHLER,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerExterneKomponente")]
+        FehlerExterneKomponente,
     };
 
 }

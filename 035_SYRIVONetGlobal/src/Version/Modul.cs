@@ -142,5 +142,10 @@ namespace SYRIVO.Net.Global.Version
         DuevKrankenanträgeOnline,
         KrankenAntragModul2013,
         CheckantragSchnellpruefung,
+        AntragCalneDexOnline,
+        BT_Flv,
+        Galdator,
+        Vertriebsschnittstelle,
+        WOT_Beihilfe,
     }
 }

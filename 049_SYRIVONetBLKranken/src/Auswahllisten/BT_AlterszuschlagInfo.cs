@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                                               Wert =
                                                   item.Zuschlag,
                                               Werteinheit =
-                                                  BT_ST_Werteinheit.x01_Prozent
+                                                  BT_ST_Werteinheit.Prozent_10
                                           }
                                   };
         }

@@ -2,7 +2,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 {
   using System.Collections.Generic;
 
-  using SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
+  using static SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
   /// <summary>
   /// Selection entries for outpatient supplementary cover; each entry pairs a list of tariffs with

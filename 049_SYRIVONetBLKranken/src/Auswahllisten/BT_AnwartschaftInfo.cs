@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
             // Each access builds a new object, so instances never compare equal by reference;
             // lookups in this class match on Text or on Anwartschaft instead.
-            get { return new BT_AnwartschaftInfo("Keine Anwartschaftsversicherung", BT_ST_Anwartschaft.keineAnwartschaft); }
+            get { return new BT_AnwartschaftInfo("Keine Anwartschaftsversicherung", BT_ST_Anwartschaft.KeineAnwartschaft_0); }
         }
 
         #endregion static BT_AnwartschaftInfo KeineAnwartschaftsversicherung
@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         /// </summary>
         public static BT_AnwartschaftInfo KleineAnwartschaft
         {
-            get { return new BT_AnwartschaftInfo("Kleine Anwartschaftsversicherung", BT_ST_Anwartschaft.kleineAnwartschaft); }
+            get { return new BT_AnwartschaftInfo("Kleine Anwartschaftsversicherung", BT_ST_Anwartschaft.KleineAnwartschaft_1); }
         }
 
         #endregion static BT_AnwartschaftInfo KleineAnwartschaftsversicherung
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         /// </summary>
         public static BT_AnwartschaftInfo GrosseAnwartschaft
         {
-            get { return new BT_AnwartschaftInfo("Große Anwartschaftsversicherung", BT_ST_Anwartschaft.grosseAnwartschaft); }
+            get { return new BT_AnwartschaftInfo("Große Anwartschaftsversicherung", BT_ST_Anwartschaft.GrosseAnwartschaft_2); }
         }
 
         #endregion static BT_AnwartschaftInfo GrosseAnwartschaftsversicherung
@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return null;
 
             return Alle().FirstOrDefault(_info => _info.Anwartschaft == _tarif.AnwartschaftID) != null &&
-                Alle().FirstOrDefault(_info => _info.Anwartschaft == _tarif.AnwartschaftID).Anwartschaft != BT_ST_Anwartschaft.keineAnwartschaft;
+                Alle().FirstOrDefault(_info => _info.Anwartschaft == _tarif.AnwartschaftID).Anwartschaft != BT_ST_Anwartschaft.KeineAnwartschaft_0;
         }
 
         #endregion static bool? Create(BT_Tarif _tarif)
@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return;
             }
             // A false value always resets to keineAnwartschaft, whichever kind was named.
-            _tarif.AnwartschaftID = BT_ST_Anwartschaft.keineAnwartschaft;
+            _tarif.AnwartschaftID = BT_ST_Anwartschaft.KeineAnwartschaft_0;
         }
 
         #endregion static void FuelleBipro(BT_Tarif _tarif, string _text, bool _wert)
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 {
                     // Only without dormant coverage does a tariff become substitutive, and even
                     // then care tariffs and the KTV and KT tariffs stay non-substitutive.
-                    if (_produkt.Kurzbeschreibung != BT_ST_Anwartschaft.keineAnwartschaft.ToString() ||
+                    if (_produkt.Kurzbeschreibung != BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString() ||
                         _tarif.IstPflegeTarif() ||
                         (_tarif.TarifID == BT_Tarif.KV_TARIFE.KTV.ToString() || _tarif.TarifID == BT_Tarif.KV_TARIFE.KT.ToString()))
                     {

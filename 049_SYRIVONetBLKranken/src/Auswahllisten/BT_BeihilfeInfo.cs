@@ -1,7 +1,7 @@
 using System.Collections
   .Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Kranken.Plausibilitäten;
+//TMPPLAUS using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -10,7 +10,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 {
     public class BT_BeihilfeInfo : BT_InfoTarifBasis<BT_BeihilfeInfo>
     {
-        #region KV_TARIFE.kv_BK21_W
+        #region KV_TARIFE.BK21
 
         /// <summary>
         /// Each property builds a new instance with a new list on every access. Callers can
@@ -18,68 +18,68 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         /// between two reads never holds.
         /// </summary>
         public static BT_BeihilfeInfo Kompakttarif3021
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK30_W, BT_Tarif.KV_TARIFE.kv_BK21_W }, Text = "Kompakttarif (BK30/BK21)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK30, BT_Tarif.KV_TARIFE.BK21 }, Text = "Kompakttarif (BK30/BK21)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif50
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK50_W }, Text = "Kompakttarif (BK50)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK50 }, Text = "Kompakttarif (BK50)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK50
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK50_W }, Text = "Kompakttarif (BAK50)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK50 }, Text = "Kompakttarif (BAK50)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif30
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK30_W }, Text = "Kompakttarif (BK30)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK30 }, Text = "Kompakttarif (BK30)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK30
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK30_W }, Text = "Kompakttarif (BAK30)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK30 }, Text = "Kompakttarif (BAK30)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif30H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK30H_W }, Text = "Kompakttarif (BK30H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK30H }, Text = "Kompakttarif (BK30H)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK30H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK30H_W }, Text = "Kompakttarif (BAK30H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK30H }, Text = "Kompakttarif (BAK30H)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif35
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK35_W }, Text = "Kompakttarif (BK35)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK35 }, Text = "Kompakttarif (BK35)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK35
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK35_W }, Text = "Kompakttarif (BAK35)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK35 }, Text = "Kompakttarif (BAK35)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif35H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK35H_W }, Text = "Kompakttarif (BK35H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK35H }, Text = "Kompakttarif (BK35H)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK35H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK35H_W }, Text = "Kompakttarif (BAK35H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK35H }, Text = "Kompakttarif (BAK35H)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif40
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK40_W }, Text = "Kompakttarif (BK40)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK40 }, Text = "Kompakttarif (BK40)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK40
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK40_W }, Text = "Kompakttarif (BAK40)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK40 }, Text = "Kompakttarif (BAK40)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif40H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK40H_W }, Text = "Kompakttarif (BK40H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK40H }, Text = "Kompakttarif (BK40H)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK40H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK40H_W }, Text = "Kompakttarif (BAK40H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK40H }, Text = "Kompakttarif (BAK40H)" }; } }
 
 
         public static BT_BeihilfeInfo Kompakttarif45
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK45_W }, Text = "Kompakttarif (BK45)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK45 }, Text = "Kompakttarif (BK45)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif45H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK45H_W }, Text = "Kompakttarif (BK45H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK45H }, Text = "Kompakttarif (BK45H)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK45
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK45_W }, Text = "Kompakttarif (BAK45)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK45 }, Text = "Kompakttarif (BAK45)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK45H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK45H_W }, Text = "Kompakttarif (BAK45H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK45H }, Text = "Kompakttarif (BAK45H)" }; } }
 
         public static BT_BeihilfeInfo Kompakttarif50H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK50H_W }, Text = "Kompakttarif (BK50H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK50H }, Text = "Kompakttarif (BK50H)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK50H
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK50H_W }, Text = "Kompakttarif (BAK50H)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK50H }, Text = "Kompakttarif (BAK50H)" }; } }
 
         #endregion
 
@@ -89,10 +89,10 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         /// Unlike the entries above, these two use the base tariff values without the _W suffix.
         /// </summary>
         public static BT_BeihilfeInfo Kompakttarif20
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BK20 }, Text = "Kompakttarif (BK20)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BK20 }, Text = "Kompakttarif (BK20)" }; } }
 
         public static BT_BeihilfeInfo KompakttarifBAK20
-        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.kv_BAK20 }, Text = "Kompakttarif (BAK20)" }; } }
+        { get { return new BT_BeihilfeInfo { Tarife = new List<BT_Tarif.KV_TARIFE> { BT_Tarif.KV_TARIFE.BAK20 }, Text = "Kompakttarif (BAK20)" }; } }
         #endregion
 
         /// <summary>

@@ -20,10 +20,10 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten {
         /// <summary>
         /// Each getter returns a new instance, so callers never share or alter one stored option.
         /// </summary>
-        public static BT_BeihilfePflegePflichtInfo VollerBeitrag { get { return new BT_BeihilfePflegePflichtInfo("voller Beitrag", BT_ST_PPVHoechstbeitrag.Voll); } }
-        public static BT_BeihilfePflegePflichtInfo Beitragslimitierung { get { return new BT_BeihilfePflegePflichtInfo("Beitragslimitierung", BT_ST_PPVHoechstbeitrag.Halb_plus_Herabsetzung); } }
-        public static BT_BeihilfePflegePflichtInfo BeitragsfreiKind { get { return new BT_BeihilfePflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.Beitragsbegrenzung_frei_Kind); } }
-        public static BT_BeihilfePflegePflichtInfo BeitragsfreiSonstige { get { return new BT_BeihilfePflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.Beitragsbegrenzung_frei_Konstige); } }
+        public static BT_BeihilfePflegePflichtInfo VollerBeitrag { get { return new BT_BeihilfePflegePflichtInfo("voller Beitrag", BT_ST_PPVHoechstbeitrag.Tarifbeitrag_0); } }
+        public static BT_BeihilfePflegePflichtInfo Beitragslimitierung { get { return new BT_BeihilfePflegePflichtInfo("Beitragslimitierung", BT_ST_PPVHoechstbeitrag.Hoechstbeitrag_1); } }
+        public static BT_BeihilfePflegePflichtInfo BeitragsfreiKind { get { return new BT_BeihilfePflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.BeitragsfreiesKind_2); } }
+        public static BT_BeihilfePflegePflichtInfo BeitragsfreiSonstige { get { return new BT_BeihilfePflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.BeitragsfreieSonstigeZB_5); } }
         /// <summary>
         /// Beitragsart null is how writing and reading recognise this option.
         /// </summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.Kranken.Plausibilitäten;
+//TMPPLAUS using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 
 namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 {
@@ -32,8 +32,8 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BS230_Stationär,
-            BT_Tarif.KV_TARIFE.Tarif_BS221_Stationär,
+            BT_Tarif.KV_TARIFE.BS230,
+            BT_Tarif.KV_TARIFE.BS221,
           },
           Text = "2-Bett-Zimmer, Privatarzt (BS230/BS221)"
         };
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BS250_Stationär
+            BT_Tarif.KV_TARIFE.BS250
           },
           Text = "2-Bett-Zimmer, Privatarzt (BS250)"
         };
@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BS230_Stationär
+            BT_Tarif.KV_TARIFE.BS230
           },
           Text = "2-Bett-Zimmer, Privatarzt (BS230)"
         };
@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BS235_Stationär
+            BT_Tarif.KV_TARIFE.BS235
           },
           Text = "2-Bett-Zimmer, Privatarzt (BS235)"
         };
@@ -97,7 +97,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BS225_Stationär
+            BT_Tarif.KV_TARIFE.BS225
           },
           Text = "2-Bett-Zimmer, Privatarzt (BS225)"
         };
@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BS220_Stationär
+            BT_Tarif.KV_TARIFE.BS220
           },
           Text = "2-Bett-Zimmer, Privatarzt (BS220)"
         };
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BS215_Stationär
+            BT_Tarif.KV_TARIFE.BS215
           },
           Text = "2-Bett-Zimmer, Privatarzt (BS215)"
         };
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BAS250_Stationär
+            BT_Tarif.KV_TARIFE.BAS250
           },
           Text = "2-Bett-Zimmer, Privatarzt (BAS250)"
         };
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BAS235_Stationär
+            BT_Tarif.KV_TARIFE.BAS235
           },
           Text = "2-Bett-Zimmer, Privatarzt (BAS235)"
         };
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BAS230_Stationär
+            BT_Tarif.KV_TARIFE.BAS230
           },
           Text = "2-Bett-Zimmer, Privatarzt (BAS230)"
         };
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BAS225_Stationär
+            BT_Tarif.KV_TARIFE.BAS225
           },
           Text = "2-Bett-Zimmer, Privatarzt (BAS225)"
         };
@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BAS220_Stationär
+            BT_Tarif.KV_TARIFE.BAS220
           },
           Text = "2-Bett-Zimmer, Privatarzt (BAS220)"
         };
@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BAS215_Stationär
+            BT_Tarif.KV_TARIFE.BAS215
           },
           Text = "2-Bett-Zimmer, Privatarzt (BAS215)"
         };
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_BAS200_Stationär
+            BT_Tarif.KV_TARIFE.BAS200
           },
           Text = "2-Bett-Zimmer, Privatarzt (BAS200)"
         };
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         {
           Tarife = new List<BT_Tarif.KV_TARIFE>() 
           {
-            BT_Tarif.KV_TARIFE.Tarif_S2_Stationär
+            BT_Tarif.KV_TARIFE.S2
           },
           Text = "2-Bett-Zimmer, Privatarzt (S2)"
         };

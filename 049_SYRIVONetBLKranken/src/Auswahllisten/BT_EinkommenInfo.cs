@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Helper;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Zendelio.Partner;

@@ -4,7 +4,6 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasis.Produkte;
 using SYRIVO.Net.DM.Basis;
 
 namespace SYRIVO.Net.BL.Kranken.Auswahllisten

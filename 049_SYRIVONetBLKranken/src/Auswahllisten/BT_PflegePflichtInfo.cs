@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         /// </summary>
         public static BT_PflegePflichtInfo VollerBeitrag
         {
-            get { return new BT_PflegePflichtInfo("voller Beitrag", BT_ST_PPVHoechstbeitrag.VollerBeitrag_0); }
+            get { return new BT_PflegePflichtInfo("voller Beitrag", BT_ST_PPVHoechstbeitrag.Tarifbeitrag_0); }
         }
         /// <summary>
         /// Beitragslimitierung is not yielded by Alle, AlleKind or AlleSonstige, so neither Create
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         /// </summary>
         public static BT_PflegePflichtInfo Beitragslimitierung
         {
-            get { return new BT_PflegePflichtInfo("Beitragslimitierung", BT_ST_PPVHoechstbeitrag.Beitragslimitierung_2); }
+            get { return new BT_PflegePflichtInfo("Beitragslimitierung", BT_ST_PPVHoechstbeitrag.Hoechstbeitrag_1); }
         }
         /// <summary>
         /// BeitragsfreiKind and BeitragsfreiSonstige share the text "beitragsfrei"; matching by
@@ -49,11 +49,11 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         /// </summary>
         public static BT_PflegePflichtInfo BeitragsfreiKind
         {
-            get { return new BT_PflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.BeitragsfreiKind_4); }
+            get { return new BT_PflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.BeitragsfreiesKind_2); }
         }
         public static BT_PflegePflichtInfo BeitragsfreiSonstige
         {
-            get { return new BT_PflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.BeitragsfreiSonstige_1); }
+            get { return new BT_PflegePflichtInfo("beitragsfrei", BT_ST_PPVHoechstbeitrag.BeitragsfreieSonstigeZB_5); }
         }
 
         public static BT_PflegePflichtInfo KeineAbsicherung

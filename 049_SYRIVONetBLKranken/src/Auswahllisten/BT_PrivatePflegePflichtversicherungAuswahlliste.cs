@@ -30,13 +30,13 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return new Dictionary<BT_ST_BeitragsbegrenzungPflegeversicherung, object>
                 {
                     // keine Beitragsbegrenzung, default
-                    {BT_ST_BeitragsbegrenzungPflegeversicherung.keine, "keine Beitragsbegrenzung"},
+                    {BT_ST_BeitragsbegrenzungPflegeversicherung.Keine, "keine Beitragsbegrenzung"},
                     // Partner hat kein eigenes Einkommen bzw. Einkommen übersteigt begrenzung nicht
-                    {BT_ST_BeitragsbegrenzungPflegeversicherung.PartnerhatkeinEigenesEinkommen, "Partner hat kein Einkommen bzw. es übersteigt " + begrenzung + " EUR monatlich nicht"},
+                    {BT_ST_BeitragsbegrenzungPflegeversicherung.KeinEinkPartner, "Partner hat kein Einkommen bzw. es übersteigt " + begrenzung + " EUR monatlich nicht"},
                     // Partner ist auch pflegepflichtversichert Einkommen übersteigt begrenzung nicht
-                    {BT_ST_BeitragsbegrenzungPflegeversicherung.PartnerIstSelbstpflegepflichtversichert, "Partner ist selbst pflegeversichert und SEIN Einkommen übersteigt " + begrenzung + " EUR nicht"},
+                    {BT_ST_BeitragsbegrenzungPflegeversicherung.EinkPartnerUnterFamVersPflichtgrenze, "Partner ist selbst pflegeversichert und SEIN Einkommen übersteigt " + begrenzung + " EUR nicht"},
                     // Versicherter ist auch pflegeplichtversichert und Eigenes Einkommen übersteigt begrenzung nicht
-                    {BT_ST_BeitragsbegrenzungPflegeversicherung.PartnerIstSelbstpflegepflichtversichertvomPartner,"Partner ist selbst pflegeversichert und MEIN Einkommen übersteigt "+ begrenzung+ " EUR nicht"}
+                    {BT_ST_BeitragsbegrenzungPflegeversicherung.EigenesEinkUnterFamVersPflichtgrenze,"Partner ist selbst pflegeversichert und MEIN Einkommen übersteigt "+ begrenzung+ " EUR nicht"}
                 };
             }
         }
@@ -60,15 +60,15 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 return new Dictionary<BT_ST_BeitragsfreiheitPflegeversicherung, object>
                 {
                     // keine Beitragsfreiheit, default
-                    {BT_ST_BeitragsfreiheitPflegeversicherung.keine, "keine Beitragsfreiheit"},
+                    {BT_ST_BeitragsfreiheitPflegeversicherung.Keine, "keine Beitragsfreiheit"},
                     // Unter 23 und nicht erwerbstätig Einkommen bis begrenzung
-                    {BT_ST_BeitragsfreiheitPflegeversicherung.Unter23pUndEinkommenBisBegrenzung, "jünger als 23 und nicht erwerbstätig; Einkommen nicht über " + begrenzung + " EUR"},
+                    {BT_ST_BeitragsfreiheitPflegeversicherung.NichtErwerbstaetig, "jünger als 23 und nicht erwerbstätig; Einkommen nicht über " + begrenzung + " EUR"},
                     // Unter 25 Job parallel Einkommen bis begrenzung
-                    {BT_ST_BeitragsfreiheitPflegeversicherung.Unter25UndJobparallelUndEinkommenBisBegrenzung,"jünger als 25 und in Ausbildung; Einkommen nicht über " + begrenzung + " EUR"},
+                    {BT_ST_BeitragsfreiheitPflegeversicherung.InAusbildung,"jünger als 25 und in Ausbildung; Einkommen nicht über " + begrenzung + " EUR"},
                     // Ausbildung wegen Dienstpflicht unterbrochen und Einkommen bis begrenzung
-                    {BT_ST_BeitragsfreiheitPflegeversicherung.AusbildungMitDienstpflichtUndEinkommenBisBegrenzung, "Ausbildung wegen Dienstpflicht unterbrochen; Einkommen nicht über " + begrenzung + " EUR" },
+                    {BT_ST_BeitragsfreiheitPflegeversicherung.DienstpflichtUnterbrochen, "Ausbildung wegen Dienstpflicht unterbrochen; Einkommen nicht über " + begrenzung + " EUR" },
                     // Invalid Einkommen bis begrenzung
-                    {BT_ST_BeitragsfreiheitPflegeversicherung.InvalidUndEinkommenBisBegrenzung, "wegen Behinderung kein Selbstunterhalt; Einkommen nicht über " + begrenzung + " EUR"},
+                    {BT_ST_BeitragsfreiheitPflegeversicherung.Behinderung, "wegen Behinderung kein Selbstunterhalt; Einkommen nicht über " + begrenzung + " EUR"},
                 };
             }
         }

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Exceptions;
-using SYRIVO.Net.DM.KrankenBasis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Tarifierung;
 using SYRIVO.Net.Global;
 
 

@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         Tarife =
                             new List<BT_Tarif.KV_TARIFE>
                             {
-                                BT_Tarif.KV_TARIFE.TS_TAGEGELD_NACH_2_WOCHEN
+                                BT_Tarif.KV_TARIFE.TS2
                             },
                         Text = "2"
                     };
@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         Tarife =
                             new List<BT_Tarif.KV_TARIFE>
                             {
-                                BT_Tarif.KV_TARIFE.TS_TAGEGELD_NACH_3_WOCHEN
+                                BT_Tarif.KV_TARIFE.TS3
                             },
                         Text = "3"
                     };
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         Tarife =
                             new List<BT_Tarif.KV_TARIFE>
                             {
-                                BT_Tarif.KV_TARIFE.TS_TAGEGELD_NACH_3_WOCHEN_FREIBERUFLER
+                                BT_Tarif.KV_TARIFE.TF3
                             },
                         Text = "3"
                     };
@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         Tarife =
                             new List<BT_Tarif.KV_TARIFE>
                             {
-                                BT_Tarif.KV_TARIFE.TS_TAGEGELD_NACH_4_WOCHEN
+                                BT_Tarif.KV_TARIFE.TS4
                             },
                         Text = "4"
                     };
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         Tarife =
                             new List<BT_Tarif.KV_TARIFE>
                             {
-                                BT_Tarif.KV_TARIFE.TS_TAGEGELD_NACH_6_WOCHEN
+                                BT_Tarif.KV_TARIFE.TS6
                             },
                         Text = "6"
                     };
@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                         Tarife =
                             new List<BT_Tarif.KV_TARIFE>
                             {
-                                BT_Tarif.KV_TARIFE.TS_TAGEGELD_NACH_6_WOCHEN_FREIBERUFLER
+                                BT_Tarif.KV_TARIFE.TF6
                             },
                         Text = "6"
                     };

@@ -40,8 +40,8 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
                 // The display text is the enum name itself, which is why Create(string) can find
                 // the entry by Text.
                 return new BT_UebertragungswertHistorischerVerlaufInfo(
-                    BT_ST_HistorischerVerlauf.Altbestandskunde.ToString(),
-                    BT_ST_HistorischerVerlauf.Altbestandskunde);
+                    BT_ST_HistorischerVerlauf.AltbestandskundeImVU_01.ToString(),
+                    BT_ST_HistorischerVerlauf.AltbestandskundeImVU_01);
             }
         }
 
@@ -50,8 +50,8 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             get
             {
                 return new BT_UebertragungswertHistorischerVerlaufInfo(
-                    BT_ST_HistorischerVerlauf.VersicherterImBasistarif.ToString(),
-                    BT_ST_HistorischerVerlauf.VersicherterImBasistarif);
+                    BT_ST_HistorischerVerlauf.VersicherterImBasistaif_02.ToString(),
+                    BT_ST_HistorischerVerlauf.VersicherterImBasistaif_02);
             }
         }
 

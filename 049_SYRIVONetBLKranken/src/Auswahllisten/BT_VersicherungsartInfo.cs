@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
               bool? boKannVoll;
               // A missing limit or a limit of false counts as no full cover for a founder; only a
               // limit that exists and is not false lets them through.
-              if (_berufKriterien.GetBegrenzung(BT_Berufkriterien.ZugriffEnum.KVVOL, out boKannVoll) && boKannVoll != false)
+              if (_berufKriterien.GetBegrenzung(BT_Berufkriterien.ZugriffEnum.VollversicherungFuerBerufVersicherbarNeugruendung, out boKannVoll) && boKannVoll != false)
               { }
               else
               {
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         bool? boKannVoll;
         if (_berufKriterien != null && _berufKriterien.IstNeugruendung)
         {
-          if (_berufKriterien.GetBegrenzung(BT_Berufkriterien.ZugriffEnum.KVVOL, out boKannVoll)
+          if (_berufKriterien.GetBegrenzung(BT_Berufkriterien.ZugriffEnum.VollversicherungFuerBerufVersicherbarNeugruendung, out boKannVoll)
             && boKannVoll != false)
           { }
           else

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       get
       {
-        return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.S1000.ToString(), "Einzelversicherung");
+        return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.Einzel_0.ToString(), "Einzelversicherung");
       }
     }
 
@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       get
       {
-        return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.S1006.ToString(), "Gruppenversicherung");
+        return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.Gruppe_1.ToString(), "Gruppenversicherung");
       }
     }
 
@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       get
       {
-        return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.S1007.ToString(), "Mitarbeiterversicherung");
+        return new BT_AuswahlEintrag<string>(BT_ST_Berechnungsgrundlage.Mitarbeiter_2.ToString(), "Mitarbeiterversicherung");
       }
     }
 
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       get
       {
-        return new BT_AuswahlEintrag<string>(BT_ST_WeitereBerechnungsgrundlage.Nettotarife.ToString(), "GoP-Tarife - Gruppentarife ohne Provision");
+        return new BT_AuswahlEintrag<string>(BT_ST_WeitereBerechnungsgrundlage.GoPTarife_GruppentarifeohneProvision_0.ToString(), "GoP-Tarife - Gruppentarife ohne Provision");
       }
     }
 
@@ -180,25 +180,25 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       if (_wert == BT_VertragsstatusInfo.Einzelversicherung.Schluessel ||
           _wert == BT_VertragsstatusInfo.Einzelversicherung.Wert)
       {
-        return BT_ST_Berechnungsgrundlage.S1000;
+        return BT_ST_Berechnungsgrundlage.Einzel_0;
       }
 
       if (_wert == BT_VertragsstatusInfo.Gruppenversicherung.Schluessel ||
           _wert == BT_VertragsstatusInfo.Gruppenversicherung.Wert)
       {
-        return BT_ST_Berechnungsgrundlage.S1006;
+        return BT_ST_Berechnungsgrundlage.Gruppe_1;
       }
 
       if (_wert == BT_VertragsstatusInfo.Mitarbeiterversicherung.Schluessel ||
           _wert == BT_VertragsstatusInfo.Mitarbeiterversicherung.Wert)
       {
-        return BT_ST_Berechnungsgrundlage.S1007;
+        return BT_ST_Berechnungsgrundlage.Mitarbeiter_2;
       }
 
       if (_wert == BT_VertragsstatusInfo.Nettotarife.Schluessel ||
           _wert == BT_VertragsstatusInfo.Nettotarife.Wert)
       {
-        return BT_ST_WeitereBerechnungsgrundlage.Nettotarife;
+        return BT_ST_WeitereBerechnungsgrundlage.GoPTarife_GruppentarifeohneProvision_0;
       }
 
       return null;

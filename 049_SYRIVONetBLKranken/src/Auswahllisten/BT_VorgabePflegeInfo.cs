@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Helper;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.Kranken.Auswahllisten

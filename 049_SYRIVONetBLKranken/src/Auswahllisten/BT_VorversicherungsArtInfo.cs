@@ -23,7 +23,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             get
             {
                 return new BT_AuswahlEintrag<string>(
-                    BT_ST_KVVersicherungart.V.ToString(),
+                    BT_ST_KVVersicherungart.Vollversicherung.ToString(),
                     "Vollversicherung");
             }
         }
@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             get
             {
                 return new BT_AuswahlEintrag<string>(
-                    BT_ST_KVVersicherungart.Z.ToString(),
+                    BT_ST_KVVersicherungart.Zusatzversicherung.ToString(),
                     "Zusatzversicherung");
             }
         }
@@ -109,13 +109,13 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             var _info = BT_VorversicherungsArtInfo.Create(_wert);
             string _schluessel = _info != null ? _info.Schluessel : null;
             if (_schluessel == null) return;
-            if (_schluessel == BT_ST_KVVersicherungart.V.ToString())
+            if (_schluessel == BT_ST_KVVersicherungart.Vollversicherung.ToString())
             {
                 // Without a PrivateKrankenversicherung object nothing is written; it is never
                 // created here.
                 if (_person.PrivateKrankenversicherung != null) _person.PrivateKrankenversicherung.Vollversicherung = true;
             }
-            else if (_schluessel == BT_ST_KVVersicherungart.Z.ToString())
+            else if (_schluessel == BT_ST_KVVersicherungart.Zusatzversicherung.ToString())
             {
                 if (_person.PrivateKrankenversicherung != null) _person.PrivateKrankenversicherung.Vollversicherung = false;
             }

@@ -99,6 +99,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		UnfallKrankenhausGeld,
 		[System.Runtime.Serialization.EnumMember(Value = "WiederverheirateteWitweRenteErsteEhe")]
 		WiederverheirateteWitweRenteErsteEhe,
+		[System.Runtime.Serialization.EnumMember(Value="Ambulant")]
+		Ambulant,
 	}
 }
 

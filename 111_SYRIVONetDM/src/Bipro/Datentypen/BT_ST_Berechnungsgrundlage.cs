@@ -18,5 +18,25 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="2")]
 		Mitarbeiter_2,
+		[System.Runtime.Serialization.EnumMember(Value="keine")]
+		keine,
+		[System.Runtime.Serialization.EnumMember(Value="VP")]
+		VP,
+		[System.Runtime.Serialization.EnumMember(Value="Netto")]
+		Netto,
+		[System.Runtime.Serialization.EnumMember(Value="BruttoSVFrei")]
+		BruttoSVFrei,
+		[System.Runtime.Serialization.EnumMember(Value="Festbetrag")]
+		Festbetrag,
+		[System.Runtime.Serialization.EnumMember(Value="Abschlussalter")]
+		Abschlussalter,
+		[System.Runtime.Serialization.EnumMember(Value="Beginn")]
+		Beginn,
+		[System.Runtime.Serialization.EnumMember(Value="Endalter")]
+		Endalter,
+		[System.Runtime.Serialization.EnumMember(Value="R05")]
+		R05,
+		[System.Runtime.Serialization.EnumMember(Value="No_R99")]
+		No_R99,
 	}
 }

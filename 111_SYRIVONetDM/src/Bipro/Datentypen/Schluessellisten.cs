@@ -731,6 +731,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		GrosseAnwartschaft_2 = 2,
 		[System.Runtime.Serialization.EnumMember(Value="ST_ANW_50")]
 		ST_ANW_50,
+		[System.Runtime.Serialization.EnumMember(Value="Leer")]
+		Leer,
+		[System.Runtime.Serialization.EnumMember(Value="BeitragsfreieAnwartschaft")]
+		BeitragsfreieAnwartschaft,
+		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
+		mitAnwartschaft,
 	}
 	
 	[System.Serializable()]

@@ -88,5 +88,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         VNA,
         [System.Runtime.Serialization.EnumMember(Value="ZendelioVersicherungsAG")]
         ZendelioVersicherungsAG,
+        [System.Runtime.Serialization.EnumMember(Value="Allemex")]
+        Allemex,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Net")]
+        BT_Net,
     }
 }

@@ -89,6 +89,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         VVaGAGKV,
         [System.Runtime.Serialization.EnumMember(Value = "BetrieblicheKrankenversicherung")]
         BetrieblicheKrankenversicherung,
+        [System.Runtime.Serialization.EnumMember(Value="Arbeitnehmer")]
+        Arbeitnehmer,
+        [System.Runtime.Serialization.EnumMember(Value="Selbststaendig")]
+        Selbststaendig,
     }
 
     /// <summary>
@@ -190,6 +194,14 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         GoPTarife_GruppentarifeohneProvision_0,
         [System.Runtime.Serialization.EnumMember(Value="Umlagesatz")]
         Umlagesatz,
+        [System.Runtime.Serialization.EnumMember(Value="keine")]
+        keine,
+        [System.Runtime.Serialization.EnumMember(Value="FixesDatum")]
+        FixesDatum,
+        [System.Runtime.Serialization.EnumMember(Value="GruppeI")]
+        GruppeI,
+        [System.Runtime.Serialization.EnumMember(Value="SummaryTarif")]
+        SummaryTarif,
     }
 
     /// <summary>

@@ -146,6 +146,8 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         valuationRequired,
         [System.Runtime.Serialization.EnumMember(Value="wartet")]
         wartet,
+        [System.Runtime.Serialization.EnumMember(Value="Nichts")]
+        Nichts,
     }
     #endregion
     #endregion
