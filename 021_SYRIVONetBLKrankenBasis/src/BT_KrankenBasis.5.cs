@@ -20,7 +20,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
 {    
     public partial class BT_KrankenBasis : BT_Basis
     {
-        public BT_ST_ArtPruefergebnis ErgebnisdeckelungPruefergebnis(BT_Pruefergebnis _pruefergebnis, bool _antragsDruck)
+        public BT_ST_ArtPruefergebnis ErgebnisdeckelungPruefergebnis(BT_Pruefergebnis _pruefergebnis, bool _antragsDruck = false)
         {
             // Work on a clone so that ErgebnisDeckelungWegenZahnangaben, which takes the result by
             // ref, never changes the caller's object.

@@ -4,6 +4,9 @@ using System.Linq;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.KrankenBasis;
+using Datentypen = SYRIVO.Net.DM.Bipro.Datentypen;
+using Tarifierung = SYRIVO.Net.DM.Bipro.Tarifierung;
+using Nvg = SYRIVO.Net.DM.Zendelio;
 
 namespace SYRIVO.Net.BL.Kranken
 {
@@ -21,44 +24,44 @@ namespace SYRIVO.Net.BL.Kranken
                 // These default entries guarantee that the FirstOrDefault lookups further down
                 // find a target to add into. An entry that already exists is kept together with
                 // its amount.
-                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig))
+                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8))
                     _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                     {
                         ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig,
+                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Monatlich_8,
                         Betrag = 0m
                     });
-                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig))
+                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4))
                     _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                     {
                         ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig,
+                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4,
                         Betrag = 0m
                     });
-                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig))
+                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2))
                     _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                     {
                         ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig,
+                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2,
                         Betrag = 0m
                     });
-                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig))
+                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1))
                     _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                     {
                         ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig,
+                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1,
                         Betrag = 0m
                     });
-                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig))
+                if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8))
                     _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                     {
                         ArtID = Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04,
-                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig,
+                        Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                        Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Monatlich_8,
                         Betrag = 0m
                     });
 
@@ -66,44 +69,44 @@ namespace SYRIVO.Net.BL.Kranken
                 // nothing to the totals built here.
                 foreach (DM.Bipro.Kranken.BT_KrankenProdukt _produkt in _vk.Produkt.OfType<DM.Bipro.Kranken.BT_KrankenProdukt>())
                 {
-                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig))
+                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8))
                         _produkt.Beitrag.Add(new Tarifierung.BT_Beitrag
                         {
                             ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig,
+                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Monatlich_8,
                             Betrag = 0m
                         });
-                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig))
+                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4))
                         _produkt.Beitrag.Add(new Tarifierung.BT_Beitrag
                         {
                             ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig,
+                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4,
                             Betrag = 0m
                         });
-                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig))
+                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2))
                         _produkt.Beitrag.Add(new Tarifierung.BT_Beitrag
                         {
                             ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig,
+                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2,
                             Betrag = 0m
                         });
-                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig))
+                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1))
                         _produkt.Beitrag.Add(new Tarifierung.BT_Beitrag
                         {
                             ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig,
+                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1,
                             Betrag = 0m
                         });
-                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig))
+                    if (!_produkt.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8))
                         _produkt.Beitrag.Add(new Tarifierung.BT_Beitrag
                         {
                             ArtID = Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04,
-                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig,
+                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Monatlich_8,
                             Betrag = 0m
                         });
                     // The Wunschbeitrag entry is matched by type only, with any frequency. A new
@@ -112,8 +115,8 @@ namespace SYRIVO.Net.BL.Kranken
                         _produkt.Beitrag.Add(new Tarifierung.BT_Beitrag
                         {
                             ArtID = Nvg.Allgemein.BT_EnumBeitragErweitert.Wunschbeitrag,
-                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig,
+                            Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                            Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Monatlich_8,
                             Betrag = 0m
                         });
 
@@ -127,7 +130,7 @@ namespace SYRIVO.Net.BL.Kranken
                         {
                             Nvg.Kranken.BT_ST_KVEinzelFamilie? _vgKasse = _produkt.Versichertengruppe;
                             if (_tarif.GewuenschteZahlungsweise != null)
-                                if (_vgKasse != Nvg.Kranken.BT_ST_KVEinzelFamilie.Familie_03)
+                                if (_vgKasse != Nvg.Kranken.BT_ST_KVEinzelFamilie.Familienversicherung)
                                 {
                                     _beitragGegenErhoehungssatz = _tarif.BruttobeitragMitZuschlag(_tarif.GewuenschteZahlungsweise.Value);
                                 }
@@ -135,18 +138,18 @@ namespace SYRIVO.Net.BL.Kranken
                             // This entry is created without an amount because the next two lines
                             // always set it. The lookup at the following line therefore always
                             // finds an entry.
-                            if (!_tarif.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig))
+                            if (!_tarif.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1))
                                 _tarif.Beitrag.Add(new Tarifierung.BT_Beitrag
                                 {
                                     ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                                    Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                                    Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig
+                                    Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                                    Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1
                                 });
 
-                            Tarifierung.BT_Beitrag _bE = _tarif.Beitrag.Where(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig).FirstOrDefault();
+                            Tarifierung.BT_Beitrag _bE = _tarif.Beitrag.Where(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1).FirstOrDefault();
                             _bE.Betrag = _beitragGegenErhoehungssatz;
 
-                            Tarifierung.BT_Beitrag _bE_Gesamt = _produkt.Beitrag.Where(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig).FirstOrDefault();
+                            Tarifierung.BT_Beitrag _bE_Gesamt = _produkt.Beitrag.Where(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1).FirstOrDefault();
                             // Only the yearly product total receives the travel premium. The
                             // premium is added as stored on the tariff, with no discount applied.
                             if (_bE_Gesamt != null)
@@ -178,8 +181,8 @@ namespace SYRIVO.Net.BL.Kranken
                                 }
                             }
 
-                            Tarifierung.BT_Beitrag _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig).FirstOrDefault();
-                            Tarifierung.BT_Beitrag _bGes = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig).FirstOrDefault();
+                            Tarifierung.BT_Beitrag _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
+                            Tarifierung.BT_Beitrag _bGes = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
                             if (_bGs != null)
                                 _bGs.Betrag = _bGs.Betrag + _bruttobeitrag;
 
@@ -196,8 +199,8 @@ namespace SYRIVO.Net.BL.Kranken
                             Tarifierung.BT_Beitrag _beitrag = new Tarifierung.BT_Beitrag
                             {
                                 ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig,
+                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4,
                                 Betrag = Math.Round(3 * _betragOhneGesetzlichen * 0.99m, 2, MidpointRounding.AwayFromZero)
                             };
                             // The derived entries are appended without checking for existing ones.
@@ -206,7 +209,7 @@ namespace SYRIVO.Net.BL.Kranken
                             // match.
                             _tarif.Beitrag.Add(_beitrag);
 
-                            _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig).FirstOrDefault();
+                            _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4).FirstOrDefault();
                             // Each product total adds the tariff amounts after they have been
                             // rounded, so the product total is a sum of rounded values. It is not
                             // the product's monthly total times the factor.
@@ -216,26 +219,26 @@ namespace SYRIVO.Net.BL.Kranken
                             _beitrag = new Tarifierung.BT_Beitrag
                             {
                                 ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig,
+                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2,
                                 Betrag = Math.Round(6 * _betragOhneGesetzlichen * 0.98m, 2, MidpointRounding.AwayFromZero)
                             };
                             _tarif.Beitrag.Add(_beitrag);
 
-                            _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig).FirstOrDefault();
+                            _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2).FirstOrDefault();
                             if (_bGs != null)
                                 _bGs.Betrag = _bGs.Betrag + _beitrag.Betrag;
 
                             _beitrag = new Tarifierung.BT_Beitrag
                             {
                                 ArtID = Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01,
-                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig,
+                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1,
                                 Betrag = Math.Round(12 * _betragOhneGesetzlichen * 0.96m, 2, MidpointRounding.AwayFromZero)
                             };
                             _tarif.Beitrag.Add(_beitrag);
 
-                            _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig).FirstOrDefault();
+                            _bGs = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1).FirstOrDefault();
                             if (_bGs != null)
                                 _bGs.Betrag = _bGs.Betrag + _beitrag.Betrag;
                         }
@@ -245,37 +248,37 @@ namespace SYRIVO.Net.BL.Kranken
                     // nursing-care calculation, or when daily nursing-care cover is wanted for the
                     // first insured person. Otherwise the product keeps its own totals but does
                     // not count towards the offer.
-                    if (!IstPflegerechner() || GetAbsicherungGewuenscht(_produkt.VersichertePerson.FirstOrDefault(), Analyse.BT_ST_Versorgungsart.Pflegetagegeld_03))
+                    if (!IstPflegerechner() || GetAbsicherungGewuenscht(_produkt.VersichertePerson.FirstOrDefault(), DM.Bipro.Analyse.BT_ST_Versorgungsart.Pflege))
                     {
                         // The offer and product entries exist at this point because they are
                         // ensured above. The null checks only matter if those entries were removed
                         // in between.
-                        Tarifierung.BT_Beitrag _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig).FirstOrDefault();
-                        Tarifierung.BT_Beitrag _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig).FirstOrDefault();
+                        Tarifierung.BT_Beitrag _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
+                        Tarifierung.BT_Beitrag _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
                         if (_beitragPFbM != null && _beitrag != null)
                             _beitragPFbM.Betrag = _beitragPFbM.Betrag + _beitrag.Betrag;
 
-                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig).FirstOrDefault();
-                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig).FirstOrDefault();
+                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
+                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
                         if (_beitragPFbM != null && _beitrag != null)
                             _beitragPFbM.Betrag = _beitragPFbM.Betrag + _beitrag.Betrag;
 
-                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig).FirstOrDefault();
-                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig).FirstOrDefault();
+                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4).FirstOrDefault();
+                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4).FirstOrDefault();
 
                         if (_beitragPFbM != null && _beitrag != null)
                             _beitragPFbM.Betrag = _beitragPFbM.Betrag + _beitrag.Betrag;
 
-                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig).FirstOrDefault();
-                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig).FirstOrDefault();
+                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2).FirstOrDefault();
+                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2).FirstOrDefault();
 
                         if (_beitragPFbM != null && _beitrag != null)
                             _beitragPFbM.Betrag = _beitragPFbM.Betrag + _beitrag.Betrag;
 
-                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig).FirstOrDefault();
-                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig).FirstOrDefault();
+                        _beitragPFbM = _vk.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1).FirstOrDefault();
+                        _beitrag = _produkt.Beitrag.Where(_beitrag_ => _beitrag_.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag_.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1).FirstOrDefault();
 
                         if (_beitragPFbM != null && _beitrag != null)
                             _beitragPFbM.Betrag = _beitragPFbM.Betrag + _beitrag.Betrag;
@@ -285,37 +288,37 @@ namespace SYRIVO.Net.BL.Kranken
                 // was requested. They are derived from the offer's monthly total, not from the
                 // summed quarterly, half-yearly or yearly totals. Because of that, they can differ
                 // by rounding from those summed totals.
-                if (_vk.GewuenschteZahlungsweise != null && _vk.GewuenschteZahlungsweise != Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig)
+                if (_vk.GewuenschteZahlungsweise != null && _vk.GewuenschteZahlungsweise != Datentypen.BT_ST_Zahlungsweise.Monatlich_8)
                 {
-                    Tarifierung.BT_Beitrag _bvER = _vk.Beitrag.Where(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.monatlichVorschuessig).FirstOrDefault();
+                    Tarifierung.BT_Beitrag _bvER = _vk.Beitrag.Where(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
                     // Betrag is nullable, and Value is read below, so a missing monthly amount
                     // skips the net derivation entirely.
                     if (_bvER != null && _bvER.Betrag!=null)
                     {
-                        if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig))
+                        if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4))
                             _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                             {
                                 ArtID = Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02,
-                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig,
+                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4,
                                 Betrag = 0m
                             }); ;
 
-                        if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig))
+                        if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2))
                             _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                             {
                                 ArtID = Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02,
-                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig,
+                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2,
                                 Betrag = 0m
                             }); ;
 
-                        if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig))
+                        if (!_vk.Beitrag.Any(_beitrag => _beitrag.ArtID == Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 && _beitrag.Zahlungsweise == Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1))
                             _vk.Beitrag.Add(new Tarifierung.BT_Beitrag
                             {
                                 ArtID = Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02,
-                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.DeutscheMark_41,
-                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig,
+                                Waehrung = Datentypen.BT_ST_Waehrungsschluessel.Euro_EUR,
+                                Zahlungsweise = Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1,
                                 Betrag = 0m
                             }); ;
 
@@ -326,18 +329,18 @@ namespace SYRIVO.Net.BL.Kranken
                         {
                             switch (_beitrag.Zahlungsweise)
                             {
-                                case Datentypen.BT_ST_Zahlungsweise.vierteljaehrlichVorschuessig:
+                                case Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     // The factors and rounding match the tariff-level derivation.
                                     // For example, a monthly total of 250.00 gives 742.50
                                     // quarterly.
                                     _beitrag.Betrag = Math.Round(3 * _bvER.Betrag.Value * 0.99m, 2, MidpointRounding.AwayFromZero);
                                     break;
-                                case Datentypen.BT_ST_Zahlungsweise.halbjaehrlichVorschuessig:
+                                case Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     // For example, a monthly total of 250.00 gives 6 * 250 * 0.98
                                     // = 1470.00 half-yearly.
                                     _beitrag.Betrag = Math.Round(6 * _bvER.Betrag.Value * 0.98m, 2, MidpointRounding.AwayFromZero);
                                     break;
-                                case Datentypen.BT_ST_Zahlungsweise.jaehrlichVorschuessig:
+                                case Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1:
                                     // For example, a monthly total of 250.00 gives 12 * 250 * 0.96
                                     // = 2880.00 yearly.
                                     _beitrag.Betrag = Math.Round(12 * _bvER.Betrag.Value * 0.96m, 2, MidpointRounding.AwayFromZero);

@@ -16,6 +16,8 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Meldung;
+using Resources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
+using BT_EnumPartnerbeziehungBasis = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumPartnerbeziehungBasis;
 
 namespace SYRIVO.Net.BL.Kranken
 {

@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.Kranken {
                 if (!PruefeKombiProdukte(verkaufsprodukt)) res = false;
 
                 //prüfe Personenlist
-                foreach (var person in PartnerListe.OfType<BT_Person>().Where(p => p.ID == verkaufsprodukt.VersichertePersonID)) {
+                foreach (var person in PartnerListe.OfType<BT_Person>().Where(p => p.PartnerID == verkaufsprodukt.VersichertePersonID)) {
                     // sind Daten der Person vollständig? falls Auslandsreise - Versicherung - Pers.-Daten rausschmeißen
                     if (TAA.IstAuslandsreiseVersicherung()) {
                         // For travel insurance, persons without a birth date have their health
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.Kranken {
             IBT_Meldung meldung = null;
             // PruefeIDsEindeutig supplies its own message through the ref parameter; it is added
             // only on failure.
-            if (!PruefeIDsEindeutig(Verkaufsproduktlist, ref meldung)) {
+            if (!PruefeIDsEindeutig(Verkaufsproduktlist, out meldung)) {
                 MeldungHinzufuegen(meldung);
                 res = false;
             }

@@ -17,6 +17,7 @@ using static SYRIVO.Net.Global.Meldung.BT_MeldungsFactory;
 using Kranken = SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.Benutzerverwaltung;
+using Properties = SYRIVO.Net.BL.KrankenBasis.Properties;
 
 namespace SYRIVO.Net.BL.Kranken
 {

@@ -13,6 +13,7 @@ using SYRIVO.Net.Global.Meldung;
 using System.Transactions;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
+using Properties = SYRIVO.Net.BL.KrankenBasis.Properties;
 using System.Runtime.Serialization.Json;
 
 #endregion

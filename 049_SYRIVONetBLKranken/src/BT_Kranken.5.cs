@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.Kranken {
                     // Passed on as 0 for male and 1 for any other value; later calls use it as the
                     // sex index into the tables.
                     int alt = personErster.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 0 : 1;
-                    altRefA = this.BerechneAlter(personErster.Geburtsdatum_DateTime, kp.Beginn_DateTime, "");
+                    altRefA = BerechneAlter(personErster.Geburtsdatum_DateTime, kp.Beginn_DateTime, "");
 
                     // Premium development is only recorded for full-cover or subsidy products with
                     // a waiting-period entitlement; for all other products any earlier development

@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.Kranken
                     DateTime? produktDate = _produkt.Beginn_DateTime;
                     // Age is computed per tariff because BerechneAlter takes the tariff ID into
                     // account.
-                    int alter = this.BerechneAlter(_person.Geburtsdatum_DateTime, produktDate, tarif.TarifID);
+                    int alter = BerechneAlter(_person.Geburtsdatum_DateTime, produktDate, tarif.TarifID);
                     BT_BTRG.Rabatt rabatt = ErmittleRabatt(tarif);
 
                     // Column index for the premium tables: 1 for male, 0 for all other values.
@@ -68,12 +68,12 @@ namespace SYRIVO.Net.BL.Kranken
                                     zuschlag = Convert.ToDouble(tarif.Kondition.FirstOrDefault(_kondition => _kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kondition.Werteinheit == BT_ST_Werteinheit.Prozent_10).Wert);
                                 }
                                 // Multiplikation mit Plusbausteintarifmerkmal
-                                double grundbetrag = livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, ColumnName: "GrundBeitragPlus");
+                                double grundbetrag = livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, _schluessel: "GrundBeitragPlus");
                                 // Without a positive GrundBeitragPlus, localBeitrag stays 0 for
                                 // these tariffs before the shared advantage deduction below.
                                 if (grundbetrag > 0)
                                 {
-                                    double plusbaustein = livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, ColumnName: "Plusfaktor");
+                                    double plusbaustein = livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, _schluessel: "Plusfaktor");
                                     // The advantage is deducted from the base amount before the
                                     // plus factor is applied, and the surcharge only scales the
                                     // plus factor. For example, (400 - 20) * (1 + 0.1 * 1.05) =
@@ -85,9 +85,9 @@ namespace SYRIVO.Net.BL.Kranken
                                 // AnteilTarifwert is the share excluded from the premium, so the
                                 // tariff value is scaled by its complement. For example, 0.3
                                 // leaves 0.7.
-                                anteilBeitrag = 1.00 - livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, ColumnName: "AnteilTarifwert");
-                                localBeitrag = livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, _gueltigAm: tarif.Beginn_DateTime) * anteilBeitrag;
-                                if (this.IstZuschlagspflichtig(tarif.TarifID, alter))
+                                anteilBeitrag = 1.00 - livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, _schluessel: "AnteilTarifwert");
+                                localBeitrag = livo.Beitrag(tarif.TarifID, geschlechtIndex, alter, rabatt, true, _versbeginn: tarif.Beginn_DateTime) * anteilBeitrag;
+                                if (IstZuschlagspflichtig(tarif.TarifID, alter))
                                 {
                                     var konAZVtoZuschlag = tarif.Kondition.FirstOrDefault(_kondition => _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kondition.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag);
                                     // A missing condition or a null Wert both count as no
@@ -147,8 +147,8 @@ namespace SYRIVO.Net.BL.Kranken
                             BT_Tarif elTarif = _produkt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_el => _el.TarifID == tarifID);
                             if (elTarif != null)
                             {
-                                double anteil = 1.0 - livo.Beitrag(elTarif.TarifID, geschlechtIndex, alter, rabatt, true, ColumnName: "AnteilTarifwert");
-                                localBeitrag += livo.Beitrag(elTarif.TarifID, geschlechtIndex, alter, rabatt, true, _gueltigAm: elTarif.Beginn_DateTime) * anteil;
+                                double anteil = 1.0 - livo.Beitrag(elTarif.TarifID, geschlechtIndex, alter, rabatt, true, _schluessel: "AnteilTarifwert");
+                                localBeitrag += livo.Beitrag(elTarif.TarifID, geschlechtIndex, alter, rabatt, true, _versbeginn: elTarif.Beginn_DateTime) * anteil;
                                 if (IstZuschlagspflichtig(elTarif.TarifID, alter))
                                 {
                                     var konAZVtoZuschlag = elTarif.Kondition.FirstOrDefault(_kondition => _kondition.KategorieID == BT_EnumKategorieIDBasis.Zuschlag && _kondition.ArtID == BT_EnumKonditionBasis.GesetzlicherZuAbschlag);
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.Kranken
                     {
                         // The rate is always read under Bonus7Selbstbeteiligung's enum name, while
                         // the validity date comes from the current tariff.
-                        double beitragsSatz = livo.Beitrag(BT_Tarif.KV_TARIFE.Bonus7Selbstbeteiligung.ToString(), geschlechtIndex, alter, rabatt, true, _gueltigAm: tarif.Beginn_DateTime);
+                        double beitragsSatz = livo.Beitrag(BT_Tarif.KV_TARIFE.Bonus7Selbstbeteiligung.ToString(), geschlechtIndex, alter, rabatt, true, _versbeginn: tarif.Beginn_DateTime);
                         // Desired premium: 10 % of the floored premium times the rate of
                         // Bonus7Selbstbeteiligung. For example, 480 * 0.10 * 1.2 = 57.6, which
                         // becomes 58. Convert.ToInt16 throws OverflowException above 32767.
@@ -204,10 +204,10 @@ namespace SYRIVO.Net.BL.Kranken
                 if (info.SchluesselWert == BT_BeitragsentlastungArtInfo.GewuenschterBeitrag.SchluesselWert)
                 {
                     DateTime? produktDate = _produkt.Beginn_DateTime;
-                    int alter = this.BerechneAlter(_person.Geburtsdatum_DateTime, produktDate, _tarif.TarifID);
+                    int alter = BerechneAlter(_person.Geburtsdatum_DateTime, produktDate, _tarif.TarifID);
                     BT_BTRG.Rabatt rabatt = ErmittleRabatt(_tarif);
                     int geschlechtIndex = _person.Geschlecht == BT_ST_Geschlecht.Maennlich_1 ? 1 : 0;
-                    double beitragsSatz = livo.Beitrag(BT_Tarif.KV_TARIFE.Bonus7Selbstbeteiligung.ToString(), geschlechtIndex, alter, rabatt, true, _gueltigAm: _tarif.Beginn_DateTime);
+                    double beitragsSatz = livo.Beitrag(BT_Tarif.KV_TARIFE.Bonus7Selbstbeteiligung.ToString(), geschlechtIndex, alter, rabatt, true, _versbeginn: _tarif.Beginn_DateTime);
                     // The minimum for a desired premium is 2.5 times the same
                     // Bonus7Selbstbeteiligung rate, rounded up. For example, 2.5 * 1.2 = 3.0 gives
                     // 3. It does not depend on any tariff premium.

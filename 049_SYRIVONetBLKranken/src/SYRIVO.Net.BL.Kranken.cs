@@ -14,6 +14,7 @@ using System.Transactions;
 
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Kranken;
+using BT_VersichertePerson = SYRIVO.Net.DM.Bipro.Kranken.BT_VersichertePerson;
 
 namespace SYRIVO.Net.BL.Kranken
 {

@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
             // _freiberuflerTarife counts as false.
             if ((tf != null)
                 && (tf.Berechnungsgrundlage == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Berechnungsgrundlage.Netto
-                    || tf.WeitereBerechnungsgrundlage == DM.Nvg.Kranken.BT_ST_WeitereBerechnungsgrundlage.Nichts)
+                    || tf.WeitereBerechnungsgrundlage == DM.Zendelio.Kranken.BT_ST_WeitereBerechnungsgrundlage.keine)
                 && (_freiberuflerTarife == true))
             {
                 // Without occupation criteria every option is allowed. Otherwise a week count

@@ -22,7 +22,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       get
       {
-        return new BT_AuswahlEintrag<string>(DM.Nvg.Kranken.BT_ST_KVVersicherungart.Vollversicherung.ToString(),
+        return new BT_AuswahlEintrag<string>(DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung.ToString(),
           "Private Krankheitskostenvollversicherung");
       }
     }
@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       get
       {
-        return new BT_AuswahlEintrag<string>(DM.Nvg.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung.ToString(),
+        return new BT_AuswahlEintrag<string>(DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung.ToString(),
           "ZALRORIX Zusatzversicherung");
       }
     }
@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       {
         // The key is the option tariff id followed by the Vollversicherung enum name, so it never
         // equals a plain enum name and FuelleBipro can tell it apart.
-        return new BT_AuswahlEintrag<string>(BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG + DM.Nvg.Kranken.BT_ST_KVVersicherungart.Vollversicherung,
+        return new BT_AuswahlEintrag<string>(BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG + DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung,
           "Option auf eine Krankheitskostenvollversicherung nach Tarif " + BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG);
       }
     }
@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       get
       {
-        return new BT_AuswahlEintrag<string>(DM.Nvg.Kranken.BT_ST_KVVersicherungart.Beihilfeversicherung.ToString(),
+        return new BT_AuswahlEintrag<string>(DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Beihilfe.ToString(),
           "Beihilfeversicherung");
       }
     }
@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       {
         // Not returned by Alle(), so Create(string) never resolves this key; FuelleBipro spots it
         // by the text "Hessen" instead.
-        return new BT_AuswahlEintrag<string>(DM.Nvg.Kranken.BT_ST_KVVersicherungart.Beihilfeversicherung.ToString() + " Hessen",
+        return new BT_AuswahlEintrag<string>(DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Beihilfe.ToString() + " Hessen",
           "Beihilfeversicherung (Hessen)");
       }
     }
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
           { }
           else
           {
-            _hinweis = string.Format(BL.Kranken.Properties.Resources.HinweisBerufNeugruendungPrivatVollKeinVertragMoeglich,
+            _hinweis = string.Format(BL.KrankenBasis.Properties.Resources.HinweisBerufNeugruendungPrivatVollKeinVertragMoeglich,
               _berufKriterien.BerufsbezeichnungKranken);
             // An empty list means no contract can be offered at all; the note explains why.
             return new List<BT_AuswahlEintrag<string>>() { };
@@ -178,9 +178,9 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
       }
 
       //Vollversicherung kann nur
-      if (_produkt != null && _produkt.WeitereBerechnungsgrundlage == DM.Nvg.Kranken.BT_ST_WeitereBerechnungsgrundlage.KeineAngabe)
+      if (_produkt != null && _produkt.WeitereBerechnungsgrundlage == DM.Zendelio.Kranken.BT_ST_WeitereBerechnungsgrundlage.keine)
       {
-        _hinweis = BL.Kranken.Properties.Resources.HinweisNurVollversicherungenFuerGop;
+        _hinweis = BL.KrankenBasis.Properties.Resources.HinweisNurVollversicherungenFuerGop;
         return new List<BT_AuswahlEintrag<string>>() { Vollversicherung };
       }
 
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
     {
       if (_produkt == null || _produkt.Versicherungsart == null)
         return null;
-      if (_produkt.Versicherungsart == DM.Nvg.Kranken.BT_ST_KVVersicherungart.Vollversicherung)
+      if (_produkt.Versicherungsart == DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung)
       {
         // A full cover product holding exactly one tariff, the option tariff, is shown as the
         // option entry rather than as full cover.
@@ -215,9 +215,9 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         else
           return BT_VersicherungsartInfo.Vollversicherung;
       }
-      if (_produkt.Versicherungsart == DM.Nvg.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung)
+      if (_produkt.Versicherungsart == DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung)
         return BT_VersicherungsartInfo.Zusatzversicherung;
-      if (_produkt.Versicherungsart == DM.Nvg.Kranken.BT_ST_KVVersicherungart.Beihilfeversicherung)
+      if (_produkt.Versicherungsart == DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Beihilfe)
         return BT_VersicherungsartInfo.Beihilfeversicherung;
       //Hotfix Hessen:
       if (_produkt.Versicherungsart.ToString().StartsWith("Beihilfe"))
@@ -254,24 +254,24 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         // choice leaves the product without tariffs.
         _produkt.Elementarprodukt.Clear();
 
-        if (strVersicherungsart == DM.Nvg.Kranken.BT_ST_KVVersicherungart.Vollversicherung.ToString()
-           || strVersicherungsart == BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG + DM.Nvg.Kranken.BT_ST_KVVersicherungart.Vollversicherung)
+        if (strVersicherungsart == DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung.ToString()
+           || strVersicherungsart == BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG + DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung)
         {
-          _produkt.Versicherungsart = DM.Nvg.Kranken.BT_ST_KVVersicherungart.Vollversicherung;
-          if (strVersicherungsart == BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG + DM.Nvg.Kranken.BT_ST_KVVersicherungart.Vollversicherung)
+          _produkt.Versicherungsart = DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung;
+          if (strVersicherungsart == BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG + DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Vollversicherung)
           {
             _produkt.SetzeOderLoescheTarif(BT_Tarif.TARIF_ID_OPTION_AUF_VOLLVERSICHERUNG, true);
             if (berechnungsgrundlage != null)
               _produkt.SetzeBerechnungsgrundlage(berechnungsgrundlage.Value);
           }
         }
-        else if (strVersicherungsart == DM.Nvg.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung.ToString())
+        else if (strVersicherungsart == DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung.ToString())
         {
-          _produkt.Versicherungsart = DM.Nvg.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung;
+          _produkt.Versicherungsart = DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Zusatzversicherung;
         }
-        else if (strVersicherungsart == DM.Nvg.Kranken.BT_ST_KVVersicherungart.Beihilfeversicherung.ToString())
+        else if (strVersicherungsart == DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Beihilfe.ToString())
         {
-          _produkt.Versicherungsart = DM.Nvg.Kranken.BT_ST_KVVersicherungart.Beihilfeversicherung;
+          _produkt.Versicherungsart = DM.Zendelio.Kranken.BT_ST_KVVersicherungart.Beihilfe;
         }
       }
       else

@@ -9,6 +9,15 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
     public partial class BT_Verkaufsprodukt
 	{
         /// <summary>
+        /// PartnerID of the person insured by this sales product: the first insured person of its
+        /// health products; null when it has none.
+        /// </summary>
+        public string VersichertePersonID
+        {
+            get { return Produkt.OfType<Kranken.BT_KrankenProdukt>().SelectMany(_produkt => _produkt.VersichertePerson).Select(_person => _person.PartnerID).FirstOrDefault(); }
+        }
+
+        /// <summary>
         /// Replaces any existing list with a new one holding a single initialised product, so
         /// earlier entries are dropped.
         /// </summary>
