@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.Kranken
 
             // Writes the unprotected PDF to the target path first; encryption then reads from a
             // temporary copy and writes the protected result back to the original path.
-            base.NurDruckAusgabeAlsPdf(zielPdfPfad, mitInhaltsverzeichnis, true, zentaTor);
+            NurDruckAusgabeAlsPdf(zielPdfPfad, mitInhaltsverzeichnis, true, zentaTor);
 
             if(File.Exists(zielPdfPfad) && Antrag != null && Antrag.AngebotVerschluesseln.HasValue && Antrag.AngebotVerschluesseln.Value == true)
             {

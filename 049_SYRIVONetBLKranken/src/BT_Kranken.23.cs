@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.Kranken {
                         // list than everyone else.
                         if (AktuellerBenutzer != null &&
                             AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BKKGS)) {
-                            listeGeltendeGruppenvertragspartner = BT_GruppenvertragspartnerInfo.ListeZalvaro().ToList();
+                            listeGeltendeGruppenvertragspartner = BT_GruppenvertragspartnerInfo.ListeGildemeister().ToList();
                         }
                         else {
                             listeGeltendeGruppenvertragspartner = BT_GruppenvertragspartnerInfo.Liste().ToList();

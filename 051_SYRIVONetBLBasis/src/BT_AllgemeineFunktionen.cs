@@ -211,6 +211,36 @@ namespace SYRIVO.Net.BL.Basis
         #region CalneDex-Datei
 
         /// <summary>
+        /// Name of the CalneDex data file that goes with a PDF file: the same name with the
+        /// extension ".calnedex" instead of ".pdf". An empty name is returned unchanged.
+        /// </summary>
+        public static string DateinameFuerBTnetdateiAnpassen(string _pdfDateiname)
+        {
+            if (string.IsNullOrEmpty(_pdfDateiname))
+                return _pdfDateiname;
+            return Path.ChangeExtension(_pdfDateiname, ".calnedex");
+        }
+
+        /// <summary>
+        /// Makes a name usable as a file name: umlauts and ß are written out (ä -> ae, ß -> ss),
+        /// blanks and characters that are not allowed in file names become "_".
+        /// </summary>
+        public static string KonformenDateinamenHerstellen(string _dateiname)
+        {
+            if (string.IsNullOrEmpty(_dateiname))
+                return _dateiname;
+            var name = _dateiname.Replace("ä", "ae").Replace("ö", "oe").Replace("ü", "ue")
+                                 .Replace("Ä", "Ae").Replace("Ö", "Oe").Replace("Ü", "Ue").Replace("ß", "ss");
+            var ungueltig = Path.GetInvalidFileNameChars();
+            var ergebnis = new StringBuilder(name.Length);
+            foreach (char zeichen in name)
+            {
+                ergebnis.Append(ungueltig.Contains(zeichen) || char.IsWhiteSpace(zeichen) ? '_' : zeichen);
+            }
+            return ergebnis.ToString();
+        }
+
+        /// <summary>
         /// Der Name, unter dem die CalneDex-Oberfläche das Modul öffnet (DataType der CalneDex-Datei,
         /// NavigateUri der Navigation, z.B. "SL_Kundendaten"). Module ohne eigenen Einstieg in der
         /// Oberfläche liefern einen leeren Text; dann wird keine CalneDex-Datei erzeugt bzw. angehängt.
