@@ -79,5 +79,395 @@ namespace SYRIVO.Net.BL.KrankenBasis.Properties {
                 return ((byte[])(obj));
             }
         }
+
+        public static string FehlerAnwartschaftMitTarif {
+            get {
+                return ResourceManager.GetString("FehlerAnwartschaftMitTarif", resourceCulture);
+            }
+        }
+
+        public static string FehlerAwvUnterschiedlich {
+            get {
+                return ResourceManager.GetString("FehlerAwvUnterschiedlich", resourceCulture);
+            }
+        }
+
+        public static string FehlerBasisTarifFuerPerson {
+            get {
+                return ResourceManager.GetString("FehlerBasisTarifFuerPerson", resourceCulture);
+            }
+        }
+
+        public static string FehlerBerechnungsgrundlageNichtBelegt {
+            get {
+                return ResourceManager.GetString("FehlerBerechnungsgrundlageNichtBelegt", resourceCulture);
+            }
+        }
+
+        public static string FehlerErgaenzungsTarifFuerPerson {
+            get {
+                return ResourceManager.GetString("FehlerErgaenzungsTarifFuerPerson", resourceCulture);
+            }
+        }
+
+        public static string FehlerGebDatNichtInZukunft {
+            get {
+                return ResourceManager.GetString("FehlerGebDatNichtInZukunft", resourceCulture);
+            }
+        }
+
+        public static string FehlerGruppenvertragspartnerUnbekannt {
+            get {
+                return ResourceManager.GetString("FehlerGruppenvertragspartnerUnbekannt", resourceCulture);
+            }
+        }
+
+        public static string FehlerGueltigesKrankenproduktErfassen {
+            get {
+                return ResourceManager.GetString("FehlerGueltigesKrankenproduktErfassen", resourceCulture);
+            }
+        }
+
+        public static string FehlerKeinRisikozuschlagFuerTarif {
+            get {
+                return ResourceManager.GetString("FehlerKeinRisikozuschlagFuerTarif", resourceCulture);
+            }
+        }
+
+        public static string FehlerKeinTarifGewaehlt {
+            get {
+                return ResourceManager.GetString("FehlerKeinTarifGewaehlt", resourceCulture);
+            }
+        }
+
+        public static string FehlerKombinationAuslandsreise {
+            get {
+                return ResourceManager.GetString("FehlerKombinationAuslandsreise", resourceCulture);
+            }
+        }
+
+        public static string FehlerKonzerngesellschaftNichtBelegt {
+            get {
+                return ResourceManager.GetString("FehlerKonzerngesellschaftNichtBelegt", resourceCulture);
+            }
+        }
+
+        public static string FehlerKrankenTarifLeer {
+            get {
+                return ResourceManager.GetString("FehlerKrankenTarifLeer", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxRisikozuschlagProzent {
+            get {
+                return ResourceManager.GetString("FehlerMaxRisikozuschlagProzent", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxSummeBeiKombiUeberschritten {
+            get {
+                return ResourceManager.GetString("FehlerMaxSummeBeiKombiUeberschritten", resourceCulture);
+            }
+        }
+
+        public static string FehlerMinBeitragsentlastungBET {
+            get {
+                return ResourceManager.GetString("FehlerMinBeitragsentlastungBET", resourceCulture);
+            }
+        }
+
+        public static string FehlerMinRisikozuschlagProzent {
+            get {
+                return ResourceManager.GetString("FehlerMinRisikozuschlagProzent", resourceCulture);
+            }
+        }
+
+        public static string FehlerNPVTagessatzZuNiedrig {
+            get {
+                return ResourceManager.GetString("FehlerNPVTagessatzZuNiedrig", resourceCulture);
+            }
+        }
+
+        public static string FehlerPVBBeitragsbegrenzungFuerPersonFehlt {
+            get {
+                return ResourceManager.GetString("FehlerPVBBeitragsbegrenzungFuerPersonFehlt", resourceCulture);
+            }
+        }
+
+        public static string FehlerPflegeTagessatzZuHoch {
+            get {
+                return ResourceManager.GetString("FehlerPflegeTagessatzZuHoch", resourceCulture);
+            }
+        }
+
+        public static string FehlerPflegeTagessatzZuNiedrigPTF {
+            get {
+                return ResourceManager.GetString("FehlerPflegeTagessatzZuNiedrigPTF", resourceCulture);
+            }
+        }
+
+        public static string FehlerPflegeTagessatzZuNiedrigPTS {
+            get {
+                return ResourceManager.GetString("FehlerPflegeTagessatzZuNiedrigPTS", resourceCulture);
+            }
+        }
+
+        public static string FehlerRabattstufeLeer {
+            get {
+                return ResourceManager.GetString("FehlerRabattstufeLeer", resourceCulture);
+            }
+        }
+
+        public static string FehlerRabattstufeUngueltig {
+            get {
+                return ResourceManager.GetString("FehlerRabattstufeUngueltig", resourceCulture);
+            }
+        }
+
+        public static string FehlerRueckdatierungBis {
+            get {
+                return ResourceManager.GetString("FehlerRueckdatierungBis", resourceCulture);
+            }
+        }
+
+        public static string FehlerStationaererTarifFuerPerson {
+            get {
+                return ResourceManager.GetString("FehlerStationaererTarifFuerPerson", resourceCulture);
+            }
+        }
+
+        public static string FehlerTFTSFuerBerufNeugruendungNichtVersicherbar {
+            get {
+                return ResourceManager.GetString("FehlerTFTSFuerBerufNeugruendungNichtVersicherbar", resourceCulture);
+            }
+        }
+
+        public static string FehlerTagegeldHoechstsatz {
+            get {
+                return ResourceManager.GetString("FehlerTagegeldHoechstsatz", resourceCulture);
+            }
+        }
+
+        public static string FehlerTagegeldMindestsatz {
+            get {
+                return ResourceManager.GetString("FehlerTagegeldMindestsatz", resourceCulture);
+            }
+        }
+
+        public static string FehlerTagessatzDurchFuenfTeilbar {
+            get {
+                return ResourceManager.GetString("FehlerTagessatzDurchFuenfTeilbar", resourceCulture);
+            }
+        }
+
+        public static string FehlerTagessatzNichtBelegt {
+            get {
+                return ResourceManager.GetString("FehlerTagessatzNichtBelegt", resourceCulture);
+            }
+        }
+
+        public static string FehlerTagessatzZuGross {
+            get {
+                return ResourceManager.GetString("FehlerTagessatzZuGross", resourceCulture);
+            }
+        }
+
+        public static string FehlerTagessatzZuKlein {
+            get {
+                return ResourceManager.GetString("FehlerTagessatzZuKlein", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifDoppelt {
+            get {
+                return ResourceManager.GetString("FehlerTarifDoppelt", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifIDNichtBekannt {
+            get {
+                return ResourceManager.GetString("FehlerTarifIDNichtBekannt", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifIDNichtBelegt {
+            get {
+                return ResourceManager.GetString("FehlerTarifIDNichtBelegt", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNichtAlleinVersicherbarBeruf {
+            get {
+                return ResourceManager.GetString("FehlerTarifNichtAlleinVersicherbarBeruf", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNichtAusBeihilfe {
+            get {
+                return ResourceManager.GetString("FehlerTarifNichtAusBeihilfe", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNichtVersicherbarBeruf {
+            get {
+                return ResourceManager.GetString("FehlerTarifNichtVersicherbarBeruf", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNurGruppeOderNetto {
+            get {
+                return ResourceManager.GetString("FehlerTarifNurGruppeOderNetto", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNurInKombi {
+            get {
+                return ResourceManager.GetString("FehlerTarifNurInKombi", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNurInKombiMitLV {
+            get {
+                return ResourceManager.GetString("FehlerTarifNurInKombiMitLV", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifeNichtKombinierbar {
+            get {
+                return ResourceManager.GetString("FehlerTarifeNichtKombinierbar", resourceCulture);
+            }
+        }
+
+        public static string FehlerVersicherungsBeginnFehlt {
+            get {
+                return ResourceManager.GetString("FehlerVersicherungsBeginnFehlt", resourceCulture);
+            }
+        }
+
+        public static string FehlerVersicherungsBeginnStimmtNichtUeberein {
+            get {
+                return ResourceManager.GetString("FehlerVersicherungsBeginnStimmtNichtUeberein", resourceCulture);
+            }
+        }
+
+        public static string FehlerVersicherungsbeginnNichtVor {
+            get {
+                return ResourceManager.GetString("FehlerVersicherungsbeginnNichtVor", resourceCulture);
+            }
+        }
+
+        public static string FehlerVersicherungsbeginnTarifNichtVor {
+            get {
+                return ResourceManager.GetString("FehlerVersicherungsbeginnTarifNichtVor", resourceCulture);
+            }
+        }
+
+        public static string FehlerVordatierungBis {
+            get {
+                return ResourceManager.GetString("FehlerVordatierungBis", resourceCulture);
+            }
+        }
+
+        public static string HinweisAbTagessatzZuHochGehaltsnachweis {
+            get {
+                return ResourceManager.GetString("HinweisAbTagessatzZuHochGehaltsnachweis", resourceCulture);
+            }
+        }
+
+        public static string HinweisAnfrageErforderlich {
+            get {
+                return ResourceManager.GetString("HinweisAnfrageErforderlich", resourceCulture);
+            }
+        }
+
+        public static string HinweisAuswahllisteEingeschraenktAlter {
+            get {
+                return ResourceManager.GetString("HinweisAuswahllisteEingeschraenktAlter", resourceCulture);
+            }
+        }
+
+        public static string HinweisAuswahllisteEingeschraenktWegenBeruf {
+            get {
+                return ResourceManager.GetString("HinweisAuswahllisteEingeschraenktWegenBeruf", resourceCulture);
+            }
+        }
+
+        public static string HinweisBerufNeugruendungPrivatVollKeinVertragMoeglich {
+            get {
+                return ResourceManager.GetString("HinweisBerufNeugruendungPrivatVollKeinVertragMoeglich", resourceCulture);
+            }
+        }
+
+        public static string HinweisEintrittsalterZuKlein {
+            get {
+                return ResourceManager.GetString("HinweisEintrittsalterZuKlein", resourceCulture);
+            }
+        }
+
+        public static string HinweisGruppenvertragspartnerUndEinzeltarif {
+            get {
+                return ResourceManager.GetString("HinweisGruppenvertragspartnerUndEinzeltarif", resourceCulture);
+            }
+        }
+
+        public static string HinweisKeineVollversicherungFuerNeugruender {
+            get {
+                return ResourceManager.GetString("HinweisKeineVollversicherungFuerNeugruender", resourceCulture);
+            }
+        }
+
+        public static string HinweisNurVollversicherungenFuerGop {
+            get {
+                return ResourceManager.GetString("HinweisNurVollversicherungenFuerGop", resourceCulture);
+            }
+        }
+
+        public static string HinweisTagessaetzeAnpassen {
+            get {
+                return ResourceManager.GetString("HinweisTagessaetzeAnpassen", resourceCulture);
+            }
+        }
+
+        public static string HinweisTagessatzAnpassen {
+            get {
+                return ResourceManager.GetString("HinweisTagessatzAnpassen", resourceCulture);
+            }
+        }
+
+        public static string HinweisTagessatzZuHochGehaltsnachweis {
+            get {
+                return ResourceManager.GetString("HinweisTagessatzZuHochGehaltsnachweis", resourceCulture);
+            }
+        }
+
+        public static string HinweisTarifXnurBeiZahlweiseY {
+            get {
+                return ResourceManager.GetString("HinweisTarifXnurBeiZahlweiseY", resourceCulture);
+            }
+        }
+
+        public static string HinweisUntersuchungBeihilfe {
+            get {
+                return ResourceManager.GetString("HinweisUntersuchungBeihilfe", resourceCulture);
+            }
+        }
+
+        public static string HinweisUntersuchungBeihilfeversicherung {
+            get {
+                return ResourceManager.GetString("HinweisUntersuchungBeihilfeversicherung", resourceCulture);
+            }
+        }
+
+        public static string HinweisUntersuchungVollversicherung {
+            get {
+                return ResourceManager.GetString("HinweisUntersuchungVollversicherung", resourceCulture);
+            }
+        }
+
+        public static string HinweisUntersuchungZusatzversicherung {
+            get {
+                return ResourceManager.GetString("HinweisUntersuchungZusatzversicherung", resourceCulture);
+            }
+        }
     }
 }
