@@ -5,7 +5,7 @@ using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-//TMPPLAUS using SYRIVO.Net.BL.Kranken.Plausibilitäten;
+using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-//TMP134 using SYRIVO.Net.BL.Druckausgabesteuerung;
+using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;

@@ -19,7 +19,7 @@ using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Druck;
 using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
-//TMP134 using SYRIVO.Net.BL.Druckausgabesteuerung;
+using SYRIVO.Net.BL.Druckausgabesteuerung;
 
 namespace SYRIVO.Net.BL.Kranken
 {

@@ -1,5 +1,5 @@
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-//TMPPLAUS using SYRIVO.Net.BL.Kranken.Plausibilitäten;
+using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.DB;

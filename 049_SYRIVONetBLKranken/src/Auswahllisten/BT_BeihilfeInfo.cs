@@ -1,7 +1,7 @@
 using System.Collections
   .Generic;
 using System.Linq;
-//TMPPLAUS using SYRIVO.Net.BL.Kranken.Plausibilitäten;
+using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Partner;

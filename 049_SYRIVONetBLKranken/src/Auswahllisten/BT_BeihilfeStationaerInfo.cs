@@ -4,7 +4,7 @@ using System.Linq;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-//TMPPLAUS using SYRIVO.Net.BL.Kranken.Plausibilitäten;
+using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 
 namespace SYRIVO.Net.BL.Kranken.Auswahllisten
 {
