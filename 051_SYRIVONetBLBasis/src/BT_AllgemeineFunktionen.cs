@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.Basis
         /// Name of the CalneDex data file that goes with a PDF file: the same name with the
         /// extension ".calnedex" instead of ".pdf". An empty name is returned unchanged.
         /// </summary>
-        public static string DateinameFuerBTnetdateiAnpassen(string _pdfDateiname)
+        public static string DateinameFuerBTnetdateiAnpassen(this string _pdfDateiname)
         {
             if (string.IsNullOrEmpty(_pdfDateiname))
                 return _pdfDateiname;
