@@ -550,6 +550,7 @@ namespace SYRIVO.Net.BL.Basis
             VvgDeckblattAblehnungswiderrufEntschaedigungswiderrufE,
             VvgInhaltsverzeichnisLV,
             GN_056,
+            Gesundheitsfragen,
         }
 
         public enum Sparte

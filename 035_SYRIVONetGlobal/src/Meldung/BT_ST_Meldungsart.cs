@@ -53,6 +53,8 @@ namespace SYRIVO.Net.Global.Meldung
         Nvg,
         [System.Runtime.Serialization.EnumMember(Value="Vtr_Bearbeitungsstand")]
         Vtr_Bearbeitungsstand,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerExterneKomponente")]
+        FehlerExterneKomponente,
     };
 
 }

@@ -154,5 +154,10 @@ namespace SYRIVO.Net.Global.Version
         Rentenanalyse,
         BavNetzwerkrechner,
         BavKundenrechner,
+        AntragCalneDexOnline,
+        BT_Flv,
+        Galdator,
+        Vertriebsschnittstelle,
+        WOT_Beihilfe,
     }
 }

@@ -90,5 +90,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         ZendelioVersicherungsAG,
         [System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
         NichtVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value="Allemex")]
+        Allemex,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Net")]
+        BT_Net,
     }
 }
