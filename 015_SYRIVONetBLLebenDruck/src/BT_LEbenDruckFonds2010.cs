@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Basis;

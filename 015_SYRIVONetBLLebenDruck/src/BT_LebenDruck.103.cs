@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Driver.GDV;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.SharedComponents;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Globals;
-using SYRIVO.Net.DM.Exceptions;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Bipro.Kranken;

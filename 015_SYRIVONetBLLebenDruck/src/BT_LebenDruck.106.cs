@@ -10,7 +10,7 @@ using SYRIVO.Net.DM.Druck;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {     
        // Member für Varianten-Implementierung
         private List<BT_DruckInfo> m_variantenListe;                // Liste aller Varianten

@@ -7,21 +7,15 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.BiproDokument;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Bipro.Werte;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Ui;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Ueberg;
-using SYRIVO.Net.GlobalDefs;
-using SYRIVO.Net.Hilfsmittel;
 
 #endregion Usings
 

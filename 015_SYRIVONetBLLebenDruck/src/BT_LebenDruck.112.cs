@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Zahlweise;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Partner;
 

@@ -5,33 +5,17 @@ using System.Text;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Tarifierung;
-using SYRIVO.Net.BL.LebenBasis.Vorgang;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Versorgung;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Art;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Person;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Global.Tarifierung;
-using SYRIVO.Net.DM.Global.VersorgungBasis;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vorgang;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.BL.BaseTaxcalculator;
-using SYRIVO.Net.BL.LebenBaseTaxCalculatorIntegration;
-using SYRIVO.Net.BL.BaseTaxcalculator.BaseTaxCalculatorBL;
-using SYRIVO.Net.BL.BaseTaxcalculator.BaseTaxCalculatorDM;
-using SYRIVO.Net.BL.BaseTaxcalculator.Xml;
-using SYRIVO.Net.DM.LvMapping;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Partner;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -17,7 +17,7 @@ namespace SYRIVO.Net.BL.LebenDruck
   /// Unbedingt die Bezeichnungen der Variablen und die Eigenschaften der Variablen genauestens beachten. 
   /// Das XDP und das Excel-File sind hierzu sehr hilfreich 
   /// </summary> 
-  public class BT_LebenDruck : BT_LebenBasis 
+  public partial class BT_LebenDruck : BT_LebenBasis 
   { 
     /// <summary>
     /// Null until assigned elsewhere. Every method here appends to it, so it must be assigned

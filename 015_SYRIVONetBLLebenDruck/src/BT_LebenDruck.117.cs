@@ -5,16 +5,13 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.BL.BasisDruck.Kranken;
-using SYRIVO.Net.BL.BasisDruck.Leben;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Global;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : SYRIVO.Net.BL.LebenBasis.BT_LebenBasis
+    public partial class BT_LebenDruck : SYRIVO.Net.BL.LebenBasis.BT_LebenBasis
     {
         private List<BT_DruckInfo> m_variantenListe = null;
         private BT_Produkt _hvProd = null;

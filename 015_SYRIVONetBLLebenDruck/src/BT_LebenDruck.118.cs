@@ -4,7 +4,6 @@ using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.NV;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.SteuerRechner;

@@ -13,8 +13,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Partner.Base;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;

@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// Collects the print blocks for life offers into m_variantenListe; every Liefere method
     /// appends to this list and never removes from it, so call order sets print order.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
 
         

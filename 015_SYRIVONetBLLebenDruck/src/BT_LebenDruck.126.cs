@@ -1,26 +1,18 @@
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Arbeitsfluss;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Plausi;
-using SYRIVO.Net.DM.Plausi.Basis;
-using SYRIVO.Net.DM.Plausi.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Sgr;
-using SYRIVO.Net.WpfControls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 

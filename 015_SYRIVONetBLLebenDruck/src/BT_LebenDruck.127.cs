@@ -8,20 +8,12 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Zendelio.Rechnung;
-using SYRIVO.Net.DM.Zendelio.Daten;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vertrag;
-using SYRIVO.Net.DM.Provtest;
 using SYRIVO.Net.DM.Schnittstelle;
 
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Enum;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
 
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Global.Common.Funktionen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BasisDruck;
 

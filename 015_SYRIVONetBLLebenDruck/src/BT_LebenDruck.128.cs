@@ -4,11 +4,9 @@ using System.Linq;
 using SYRIVO.Net.DB;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.CommonTypes;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Debugging;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.LebenBasis;
@@ -16,15 +14,9 @@ using System.Data;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Bipro.Haushalt;
-using SYRIVO.Net.BL.BasisTAA;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.FormCenter;
-using SYRIVO.Net.DM.FormCenter;
-using SYRIVO.Net.DM.Bipro.Versorgung;
-using SYRIVO.Net.DM.Versorgung;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

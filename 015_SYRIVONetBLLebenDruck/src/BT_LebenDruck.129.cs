@@ -6,8 +6,6 @@ using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Basis;
 
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Gdv;
-using SYRIVO.Net.DM.Bipro.Reduziert;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -17,13 +15,10 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SteuerRechner.Leben;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.BasisDruck.AntragsDruck;
 
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisDruck;
@@ -9,12 +8,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Berechnung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.DruckBasis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Leben.CHelper;
-using BT_Global_Net;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.VertextVertrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;

@@ -5,20 +5,12 @@ using System.Linq;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.BiproAngebot;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.BL.Versorgung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.VertragsDaten;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.Provision;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.AvTyp;
-using SYRIVO.Net.BL.DecisionSupportAnalyse;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Aendern;
-using SYRIVO.Net.BL.LebenAendern;
 
 #endregion
 

@@ -9,26 +9,22 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.BL.DruckBasis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.SteuerRechner;
 
 
 using SYRIVO.Net.BL.BasisDruck;
 
-using SYRIVO.Net.BL.Gesellschaft;
-using SYRIVO.Net.BL.Strukturen;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.TS.BL.Basis;
 
 using SYRIVO.Net.BL.LebenBasis;
 
 #endregion Using-Direktiven
 
 namespace SYRIVO.Net.BL.LebenDruck {
-	public class BT_LebenDruck : BT_LebenBasis {
+	public partial class BT_LebenDruck : BT_LebenBasis {
 
 		/// <summary>
 		/// Variantenliste

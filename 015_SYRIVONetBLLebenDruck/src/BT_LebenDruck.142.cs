@@ -8,7 +8,6 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Versorgung;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.PersoenlicheAngaben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Austausch;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Zusatzdaten;
 using SYRIVO.Net.BL.LebenBasis;
 
 using SYRIVO.Net.DM;

@@ -10,10 +10,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Provision;
-using SYRIVO.Net.DM.Zendelio.Provision.Logik;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Bipro.Kommunikation.Schnittstelle;
 using SYRIVO.Net.DM.Druck;
 
 namespace SYRIVO.Net.BL.LebenDruck {

@@ -7,7 +7,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.VersorgungBasis;

@@ -4,9 +4,7 @@ using System.Linq;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BeratungsProtokollBasis;
 
-using SYRIVO.Net.BL.Basis.SteuerDatenBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using SYRIVO.Net.DM.Basis;
@@ -14,10 +12,8 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Kfz;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Global;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;

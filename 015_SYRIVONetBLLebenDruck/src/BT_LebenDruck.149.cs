@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Versorgung.Basis;
-using SYRIVO.Net.BL.Versorgung.Basis.Mapper;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;

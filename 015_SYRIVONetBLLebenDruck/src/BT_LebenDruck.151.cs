@@ -11,24 +11,14 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.SteuerRechner;
-using SYRIVO.Net.DM.Bipro.Leben.Beratungsunterlagen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Global.Excel;
-using SYRIVO.Net.DM.Schnittstelle.Excel;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Schnittstelle.Global;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.Global.CriticalMessage;
-using SYRIVO.Net.Global.BT_Message;
-using SYRIVO.Net.Global.FileExtensions;
-using SYRIVO.Net.Global.Extensions;
-using SYRIVO.Net.DM.Leben;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         public BT_DruckInfoErweitert LiefereZeileFuerBeitragszerlegung(BT_Elementarprodukt _elProd, ref Boolean _esGibtBerufsZuschlag,
             ref Boolean _esGibtMedZuschlag, String _ueb, BT_ST_Zahlungsweise? _zw)

@@ -20,7 +20,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// <summary>
     /// Stellt Methoden zur Verfügung, um einen Angebotsausdruck zu realisieren.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         // 30.6.2010 von BT_LebenLex hierhin verschoben
         /// <summary>

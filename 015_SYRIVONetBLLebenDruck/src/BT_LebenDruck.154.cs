@@ -2,17 +2,12 @@ using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Versorgung;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Versorgung;
-using SYRIVO.Net.DM.Sonstiges;
-using SYRIVO.Net.DM.VnA;
 using SYRIVO.Net.Global;
 using System;
 using System.Collections.Generic;

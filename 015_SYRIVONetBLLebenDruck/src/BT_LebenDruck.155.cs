@@ -8,7 +8,6 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Role;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;

@@ -12,7 +12,7 @@ using SYRIVO.Net.BL.LebenBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : LebenBasis.BT_LebenBasis
+    public partial class BT_LebenDruck : LebenBasis.BT_LebenBasis
     {
         private List<BT_DruckInfo> m_variantenListe;
         private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;

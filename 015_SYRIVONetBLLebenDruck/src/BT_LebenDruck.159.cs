@@ -9,14 +9,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Lebenlst;
-using SYRIVO.Net.DM.Zendelio.Rcl;
-using SYRIVO.Net.DM.Zendelio.Setup;
-using SYRIVO.Net.DM.Zendelio.SustainabilityQuestionnaire;
-using SYRIVO.Net.DM.Zendelio.Vorsorge;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Validierung;
-using SYRIVO.Net.DM.Varianten;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

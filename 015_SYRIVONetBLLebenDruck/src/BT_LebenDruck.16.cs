@@ -12,11 +12,8 @@ namespace SYRIVO.Net.BL.LebenDruck {
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.ErgebnisFreunde;
-    using SYRIVO.Net.DM.Formel;
     using SYRIVO.Net.BL.VersorgungBasis;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
-    using SYRIVO.Net.DM.Globalisierung;
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     public partial class BT_LebenDruck : BT_LebenBasis {

@@ -16,7 +16,6 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Bestand;
 using SYRIVO.Net.Global;
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -28,13 +28,11 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using SYRIVO.Net.BL.VersorgungBasis;
 
-using SYRIVO.Net.DM.Bipro.Fondstarif;
 
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Net.BL.BasisDruck;
 
-using SYRIVO.Net.DM.Interfaces;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
 

@@ -8,7 +8,7 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : LebenBasis.BT_LebenBasis
+    public partial class BT_LebenDruck : LebenBasis.BT_LebenBasis
     {
         private List<BT_DruckInfo> m_variantenListe;
 

@@ -3,25 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Allgemein;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.LebenDruck.Global;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.BL.LebenDruck.LebenVersorgungDruck;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.BL.BasisDruck.AllgemeinesVermittler;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Global.Enums;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Bipro.Bausteine;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

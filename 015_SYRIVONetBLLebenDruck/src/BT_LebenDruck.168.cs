@@ -5,11 +5,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Drucksache;
-using SYRIVO.Net.DM.Drucksache.Schnittstelle;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.EnumType;
-using SYRIVO.Net.DM.LebenTarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -7,15 +7,12 @@ namespace SYRIVO.Net.BL.LebenDruck
     using System.Linq;
 
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.Basis.Print;
-    using SYRIVO.Net.BL.Basis.Vermittlerberater;
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Schnittstelle;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Druck;
     using SYRIVO.Net.DM.Zendelio.Leben;
@@ -30,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// <summary>
     /// Klasse zur Generierung des Lebenangebotes.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         private string m_elmevexDateiName;
 

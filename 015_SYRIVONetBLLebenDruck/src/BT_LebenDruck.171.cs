@@ -15,7 +15,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.BL.SteuerRechner.API;
 
 namespace SYRIVO.Net.BL.LebenDruck
 { 

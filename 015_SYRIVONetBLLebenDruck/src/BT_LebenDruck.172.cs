@@ -6,18 +6,12 @@ using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.API;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.LQ.LQpush;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Staemme;
-using SYRIVO.Net.DM.Tarifierung;
-using SYRIVO.Net.DM.Vertriebsweg;
 using SYRIVO.Net.DM.Druck;
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -3,14 +3,12 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Transfer;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 using Druck=SYRIVO.Net.DM.Druck.Allgemein;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt;
-using SYRIVO.Net.DM.Bipro.Antrag.Leben;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

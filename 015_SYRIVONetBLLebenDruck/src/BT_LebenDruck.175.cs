@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// one object passed in, so a shared instance can be used from any caller.
         /// </summary>
         [Serializable]
-        private sealed class BenefitFilters
+        private sealed partial class BenefitFilters
         {
             /// <summary>
             /// Single shared instance; the class keeps no fields, so every caller sees the same

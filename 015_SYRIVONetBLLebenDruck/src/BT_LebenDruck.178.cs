@@ -15,7 +15,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// Filter für Kosten, Beiträge, Leistungen und Verlaufseinträge.
         /// </summary>
         [Serializable]
-        private sealed class BenefitFilters
+        private sealed partial class BenefitFilters
         {
             /// <summary>
             /// Each member has the bool (T) shape of a Predicate, so it can be handed to a list

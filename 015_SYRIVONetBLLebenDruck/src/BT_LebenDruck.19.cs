@@ -3,22 +3,17 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using System.Text;
-using SYRIVO.Net.DM.Bipro.Leben.Vertieft;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Versorgung;
 using SYRIVO.Net.DM.Bipro.Komposit;
-using SYRIVO.Net.DM.Provisionen;
 using MasterSystem = SYRIVO.Net.DM.Bipro.Regelungen;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Global;
 using System.Runtime.CompilerServices;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.Benutzerverwaltung.RechteEin;
 using SYRIVO.Net.BL.VersorgungBasis;
 using DmSchnittstelle = SYRIVO.Net.DM.Schnittstelle;
 
@@ -28,7 +23,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// Collects the print blocks and their variables for life insurance offers in m_variantenListe,
     /// in the order they should be printed.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         #region Sucheinfos für Bausteine
 

@@ -3,21 +3,15 @@ using System.Linq;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Arbeit;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.BeratungsDaten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sparte;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Steuerrechner;
 
 
 namespace SYRIVO.Net.BL.LebenDruck {
-  public class BT_LebenDruck : BT_LebenBasis {
+  public partial class BT_LebenDruck : BT_LebenBasis {
 
 
 

@@ -10,14 +10,13 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Evrador;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         /// <summary>
         /// All methods append to this list. It must be set before any of them runs, or the first

@@ -8,7 +8,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.Person;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Druck;

@@ -7,26 +7,15 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Arbeitmittel;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Abschluss;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.Beteiligung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittlervorschlag;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.NvgProb;
-using SYRIVO.Net.DM.Message;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuer;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.BL.TabDatenbank;
-using SYRIVO.Net.DM.Globals;
 #endregion
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -7,7 +7,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Bipro.Haftung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 

@@ -9,10 +9,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuerung.JobDaten;
 using BT_Dynamik = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dynamik;
 
 

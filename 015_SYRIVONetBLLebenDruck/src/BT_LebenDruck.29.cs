@@ -1,11 +1,8 @@
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Leben.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Partner.Datentypen;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Schnittstelle.Base;
 using SYRIVO.Net.BL.LebenBasis;
 using System;
 using System.Collections.Generic;
@@ -20,7 +17,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// block goes into m_variantenListe, and its table-of-contents entry goes into the caller's
     /// list in the same order.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         #region Attribute
         private List<BT_DruckInfo> m_variantenListe = null;

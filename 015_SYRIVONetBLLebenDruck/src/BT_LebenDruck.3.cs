@@ -15,12 +15,10 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.Nachricht;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Jsa;
     using SYRIVO.Net.DM.Zendelio;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.Global;
@@ -31,7 +29,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// <summary>
     /// The leben druck.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         /// <summary>
         /// The insured person.

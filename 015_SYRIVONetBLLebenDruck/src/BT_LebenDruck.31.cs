@@ -2,24 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Net.BL.Basis.Logging;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Sparte;
-using SYRIVO.Net.DM.Constants;
-using SYRIVO.Net.DM.Constants.ELMEVEXAgevo;
-using SYRIVO.Net.DM.Constants.TBSalter;
-using SYRIVO.Net.DM.Enumeration;
-using SYRIVO.Net.DM.Enumeration.Const.VL;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Helfer;
-using SYRIVO.Net.DM.LebenHilfe;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.ResourcenSchnittstelle;
-using SYRIVO.Net.DM.VersorgungHilfe;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -27,7 +16,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// Builds print output for life and occupational pension offers: each method appends text
     /// blocks to m_variantenListe and matching table-of-contents entries, in print order.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         private List<BT_DruckInfo> m_variantenListe;
         private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;

@@ -10,15 +10,9 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Enums;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Zeigen;
-using SYRIVO.Net.BL.LebenBasis.DruckErgaenzung;
-using SYRIVO.Net.DM.Bipro.Bav;
-using SYRIVO.Net.BL.Produktdefinition.BusinessLogic.LebenBasis;
-using SYRIVO.Net.BL.Produktdefinition.Xsd;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 

@@ -11,9 +11,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.DM.Zendelio.Cache;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Tarif;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -15,7 +15,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung.API;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         private List<BT_DruckInfo> m_variantenListe;
         private bool _aktion202 = false;

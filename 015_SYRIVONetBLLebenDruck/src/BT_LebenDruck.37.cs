@@ -7,24 +7,18 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Exception.ExceptionHandlerBipro;
-using SYRIVO.Net.DM.Bipro.Exception.ExceptionIds;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Verwaltung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Exceptions.ExceptionHandlerBasis;
-using SYRIVO.Net.DM.Exceptions.ExceptionHandlerDatabase;
-using SYRIVO.Net.DM.Exceptions.ExceptionIds;
 
 
 #pragma warning disable 1591
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         // *************************************************************************
         //

@@ -8,7 +8,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.Global.Allgemein;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Logging;
 using System;

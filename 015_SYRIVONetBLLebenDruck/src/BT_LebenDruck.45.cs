@@ -11,18 +11,11 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Zusatz;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.DM.Bipro.Vorsorge;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
-using SYRIVO.Net.BL.SteuerRechner.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
-using SYRIVO.Net.DM.Zendelio.Kaufmaennisch;
 using SYRIVO.Net.BL.BasisDruck;
 using System.Linq;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 namespace SYRIVO.Net.BL.LebenDruck

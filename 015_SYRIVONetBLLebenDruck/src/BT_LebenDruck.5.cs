@@ -7,14 +7,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Zendelio.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Schnittstelle.API;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -9,7 +9,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.BL.SteuerRechner;
     using SYRIVO.Net.BL.VersorgungBasis;
-    using SYRIVO.Net.BL.VersorgungBasis.Druck;
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Allgemein;

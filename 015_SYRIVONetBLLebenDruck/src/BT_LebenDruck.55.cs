@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Druck.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// template variants to m_variantenListe, so the order of calls is the order of the blocks in
     /// the report.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         private NumberFormatInfo m_nfi;
         private List<BT_DruckInfo> m_variantenListe;

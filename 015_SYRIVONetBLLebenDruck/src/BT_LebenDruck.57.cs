@@ -1,13 +1,11 @@
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.Enumerations;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using System.Linq;
-using SYRIVO.Net.DM.Bipro.AnfragenParameter;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

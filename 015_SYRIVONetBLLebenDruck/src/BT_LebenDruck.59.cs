@@ -2,14 +2,11 @@ using System.Linq;
 using System.Text;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Vermittler;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Extensions;
 using SYRIVO.Net.BL.LebenBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -2,24 +2,17 @@ using System;
 using System.Linq;
 using System.Text;
 
-using SYRIVO.Net.Ausnahmen.Basis;
 
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Extensions;
 
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Druck;
-using SYRIVO.Net.DM.Bipro.Finanzdienstistungen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstellen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Basis.Reflection;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;

@@ -4,21 +4,15 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Base;
-using SYRIVO.Net.DM.Bipro.Collections;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Transfer;
-using SYRIVO.Net.DM.Brancheninfo;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Fonds;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Language;
 using SYRIVO.Net.BL.LebenBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -11,12 +11,9 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using NiJasVariable = SYRIVO.Net.DM.Niederlassung.BT_ST_Variable;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.NiAss;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -5,16 +5,9 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Entities.Vermittler;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Plausibilitaet;
-using SYRIVO.Net.DM.Steuerrechner;
-using SYRIVO.Net.DM.Versorgung;
-using SYRIVO.Net.Global.DokumentVerwaltung;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Antrag;
-using SYRIVO.Net.DM.Vorhersagerechnung;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -10,12 +10,8 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Zendelio.Druck;
-using SYRIVO.Net.DM.Bipro.Zahlung;
-using SYRIVO.Net.DM.Versorgung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.DruckAlt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

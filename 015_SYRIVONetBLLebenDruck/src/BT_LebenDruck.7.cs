@@ -4,7 +4,6 @@ using System.Linq;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.Global.Datentypen;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;

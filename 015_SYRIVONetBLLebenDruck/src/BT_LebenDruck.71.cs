@@ -11,17 +11,13 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Datentypen;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Meta;
-using SYRIVO.Net.DM.Zendelio.LeBfinF;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -6,21 +6,12 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Verlaufsjahr;
-using SYRIVO.Net.DM.Bipro.VLV;
-using SYRIVO.Net.DM.Bipro.VMV;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Druck.Interfaces;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Interaktion;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Stp;
-using SYRIVO.Net.DM.Zahlungsweg;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Tarifierung;
 
 #endregion
 

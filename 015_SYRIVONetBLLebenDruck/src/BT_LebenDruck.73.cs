@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Exceptions;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -17,7 +14,6 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.Global.xcs;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Schnittstelle;
 

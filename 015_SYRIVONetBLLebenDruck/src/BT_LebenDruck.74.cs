@@ -17,7 +17,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// BT_DruckInfo to m_variantenListe, except Z29 and Z28, which append nothing for payment mode
     /// E.
     /// </summary>
-    public class BT_LebenDruck : BL.LebenBasis.BT_LebenBasis
+    public partial class BT_LebenDruck : BL.LebenBasis.BT_LebenBasis
     {
         List<DM.Druck.BT_DruckInfo> m_variantenListe;
         public void AnhaengenBausteinBT003_Z42(BT_Produkt _prod,

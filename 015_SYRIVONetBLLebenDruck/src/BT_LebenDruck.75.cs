@@ -5,11 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Rechnungen;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;

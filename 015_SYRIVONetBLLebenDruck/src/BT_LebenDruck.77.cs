@@ -15,7 +15,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// Appends print text modules for an offer document to m_variantenListe, and table-of-contents
     /// entries to m_inhaltsverzeichnis; both lists must exist before any Anhaengen method runs.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         List<BT_DruckInfo> m_variantenListe;
         List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;

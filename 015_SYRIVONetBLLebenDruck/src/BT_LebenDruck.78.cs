@@ -5,15 +5,10 @@ using System.Text;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Produkt;
-using SYRIVO.Net.DM.Bipro.SonstigeProdukte;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Leistung;
-using SYRIVO.Net.DM.Zendelio.Verlauf;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Leben.VH;
 
 namespace SYRIVO.Net.BL.LebenDruck{
     public partial class BT_LebenDruck : BT_LebenBasis

@@ -3,20 +3,14 @@ using System.Collections.Generic;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.HlvPartner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL;
-using SYRIVO.Net.DM.Ndl.Leben;
-using SYRIVO.Net.DM.Zendelio.Kontrollen;
-using SYRIVO.Net.DM.Ndl.Allgemein;
 using SYRIVO.Net.DM.Bipro.Sach;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Sv;
-using SYRIVO.Net.DM.Sv.Rohstoffe;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -25,7 +19,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// to m_variantenListe and their table-of-contents entries to m_inhaltsverzeichnis, so call
     /// order decides document order.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         private List<BT_DruckInfo> m_variantenListe;
         private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;

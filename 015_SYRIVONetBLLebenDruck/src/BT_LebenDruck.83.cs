@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM;
@@ -12,7 +11,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.DM.Bipro.Rente;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

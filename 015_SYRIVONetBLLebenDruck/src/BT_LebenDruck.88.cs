@@ -3,28 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.SqlClient;
 using SYRIVO.Net.BL;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Anwendung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
-using SYRIVO.Net.DM.Bipro.Global;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Angebot;
-using SYRIVO.Net.DM.Bipro.Veraenderung;
-using SYRIVO.Net.DM.Bipro.Auswertung;
-using SYRIVO.Net.DM.Bipro.CB;
 using SYRIVO.Net.DM.Bipro;
 
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Rechner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Basis;
 

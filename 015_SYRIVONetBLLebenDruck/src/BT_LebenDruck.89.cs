@@ -5,8 +5,6 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Services.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Services.Basis;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Linq;

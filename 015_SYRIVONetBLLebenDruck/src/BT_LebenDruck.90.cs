@@ -10,7 +10,6 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Tools.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -9,14 +9,10 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sparten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Interface.Druck;
-using SYRIVO.Net.DM.Interface.Sparten.Leben;
 using Spar = SYRIVO.Net.DM.Bipro.Sparten;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Darstellung;
 using SYRIVO.Net.DM;
 
 namespace SYRIVO.Net.BL.LebenDruck

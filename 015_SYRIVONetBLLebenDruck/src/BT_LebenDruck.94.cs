@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Bipro.Common;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Misc;
 using DM = SYRIVO.Net.DM.Zendelio.Leben;
 using Basis = SYRIVO.Net.Global.Misc;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Staging.Nvg.Leben;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -9,19 +9,13 @@ using SYRIVO.Net.BL.Basis;
 
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Druck.Leben;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Tarif.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Tarifierung.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 
-using SYRIVO.Net.BL.StammdatenVerwaltung;
 
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;

@@ -9,7 +9,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.cSell;
 using SYRIVO.Net.DM;
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -11,7 +11,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     using global::SYRIVO.Net.DM.Bipro.Tarifierung;
     using global::SYRIVO.Net.DM.Druck;
     using global::SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.Global.Statische_Funktionen;
 
     public partial class BT_LebenDruck : global::SYRIVO.Net.BL.LebenBasis.BT_LebenBasis
         {

@@ -4,17 +4,12 @@ using System.Linq;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Sonstige;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Druck.Enum;
-using SYRIVO.Net.DM.Enum;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Global;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck

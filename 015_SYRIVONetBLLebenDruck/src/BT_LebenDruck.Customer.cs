@@ -1,4 +1,3 @@
-using SYRIVO.Net.DM.Elementary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,18 +6,13 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Produkte;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SV = SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Bipro.Leben.Interessentenverzeichnis;
 using SYRIVO.Net.BL.LebenDruck;
-using SYRIVO.Net.DM.Druck.Leben;
 using BDE = SYRIVO.Net.DM.Bipro.Datentypen;
 using VERSORGUNG = SYRIVO.Net.DM.Bipro.Versorgung;
-using SYRIVO.Net.BL.TarifierungBasis;
-using SYRIVO.Net.BL.BL_VersorgungBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -3,7 +3,6 @@ using System.Text;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Drucksache;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;

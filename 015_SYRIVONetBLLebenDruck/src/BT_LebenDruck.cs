@@ -11,11 +11,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Exceltypen;
-using SYRIVO.Net.DM.Bipro.Partner.Summe;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Exceltypen.Leben;
-using SYRIVO.Net.DM.Exceltypen.SteuerRechner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 

@@ -6,13 +6,9 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Lebensversicherung;
-    using SYRIVO.Net.DM.Zendelio.Leben.BT_VersicherungsArtDM;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
     using SYRIVO.Net.BL.LebenBasis;
-    using SYRIVO.Net.DM.Base.Druck;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.DM.Lebensversicherung.Bl._Leben;
 
     /// <summary>
     /// Erlaeterung produktunabhaengig - Baustein 7

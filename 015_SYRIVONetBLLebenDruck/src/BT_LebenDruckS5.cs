@@ -3,32 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Benutzerverwaltung.Security;
-using SYRIVO.Net.BL.DruckBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.BasisMA;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Benutzerverwaltung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Versorgung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Anonymisieren;
-using SYRIVO.Net.DM.Schnittstelle.Import;
-using SYRIVO.Net.DM.Schnittstelle.Druck;
-using SYRIVO.Net.DM.Schnittstelle.Provision;
-using SYRIVO.Net.DM.Tarifierung.Tarif;
-using SYRIVO.Net.DM.Vertrag;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.CalculationClasses;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -3,18 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Allg;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Kernprodukte;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.VersorgungAltersvorsorge;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Zendelio.Datenbanken.Common;
-using SYRIVO.Net.DM.Zendelio.Datenbanken.LOB;
-using SYRIVO.Net.DM.Zendelio.Datenbanken.LOB.LobKmt;
-using SYRIVO.Net.DM.Zendelio.Datenbanken.Preisbasis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 

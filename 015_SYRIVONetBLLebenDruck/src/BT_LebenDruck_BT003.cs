@@ -1,16 +1,8 @@
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Struktur.Common;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Versorgung;
-using SYRIVO.Net.DM.Datenstamm;
-using SYRIVO.Net.DM.FastService;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Produktinfo;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Struktur.Common.Helper;
-using SYRIVO.Net.DM.Struktur.Versorgung.Details;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL;

@@ -3,27 +3,16 @@ using System.Linq;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Druck.Bl;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Versicherungssumme;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.BL.Versorgung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.BL.LebenBasis.Angebot;
-using SYRIVO.Net.BL.SteuerRechner.Ergebnis;
-using SYRIVO.Net.BL.Basis.Angebot;
-using SYRIVO.Net.DM.Zendelio.Versorgung.Allgemein;
-using SYRIVO.Net.BL.Global;
-using SYRIVO.Net.BL.LebenBasis.Angebot._309_ModularerVertragbAV;
-using SYRIVO.Net.BL.LebenBasis.Angebot._425_KorA;    
-using SYRIVO.Net.DM.Druck.Bl.Paragraph;
 
 using SYRIVO.Net.BL.LebenDruck;
 

@@ -3,20 +3,16 @@ namespace SYRIVO.Net.BL.LebenDruck
   using SYRIVO.Net.BL.LebenBasis;
   using SYRIVO.Net.BL.SteuerRechner;
   using SYRIVO.Net.DM;
-  using SYRIVO.Net.DM.Bipro.Itext;
   using SYRIVO.Net.DM.Bipro.Kranken;
   using SYRIVO.Net.DM.Bipro.Leben;
   using SYRIVO.Net.DM.Bipro.Partner;
   using SYRIVO.Net.DM.Bipro.Tarifierung;
-  using SYRIVO.Net.DM.Complex;
   using SYRIVO.Net.DM.Druck;
   using SYRIVO.Net.DM.Zendelio.Kranken;
   using SYRIVO.Net.DM.Zendelio.Leben;
   using SYRIVO.Net.DM.Zendelio.Tarifierung;
-  using SYRIVO.Net.DM.Ungebunden;
   using System.Collections.Generic;
   using System.Linq;
-  using SYRIVO.Net.DM.Zendelio.Bipro;
 
   public partial class BT_LebenDruck
   {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Druck;
 using Nvg = SYRIVO.Net.DM.Zendelio.Leben;

@@ -4,17 +4,10 @@ using System.Linq;
 
 
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Falldaten;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Global.Konstanten;
-using SYRIVO.Net.DM.Global.Enumeration;
-using SYRIVO.Net.DM.MetaModell;
-using SYRIVO.Net.DM.SystemVariablen;
-using SYRIVO.Net.DM.Global.Klassen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.GS.Klassen;
 
 
 using SYRIVO.Net.BL.Basis;

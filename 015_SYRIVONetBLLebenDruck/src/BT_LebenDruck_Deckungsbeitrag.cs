@@ -2,9 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Database;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Vertrag;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.LebenBasis;

@@ -5,15 +5,9 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Bearbeitungsstatus;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.PrivateKrankenversicherung;
-using SYRIVO.Net.DM.Bipro.Transport;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Kundenstamm;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM;
 

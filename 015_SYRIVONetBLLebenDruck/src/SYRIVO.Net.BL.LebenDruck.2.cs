@@ -9,19 +9,13 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Kalkulation;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Tarifierung.BausteinInfoFactory;
-    using SYRIVO.Net.DM.Bipro.Tarifierung.TarifDateien;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Druck.Factories;
     using SYRIVO.Net.DM.Zendelio;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using MethodenErweiterung;
     using SYRIVO.Net.BL.LebenBasis;
-    using SYRIVO.Net.BL.Global;
     using SYRIVO.Net.BL.Basis;
     using SteuerRechner;
 

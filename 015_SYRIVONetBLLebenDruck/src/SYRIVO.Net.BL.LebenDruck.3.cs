@@ -6,15 +6,10 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.DM.Blaetter;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Interfaces;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.Global.Textloader;
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
