@@ -13,12 +13,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     public partial class BT_LebenDruck : BT_LebenBasis
     {     
        // Member für Varianten-Implementierung
-        private List<BT_DruckInfo> m_variantenListe;                // Liste aller Varianten
         
-        private BT_Produkt _hvProd; // hv-Produkt
-        private BT_Elementarprodukt _elProdHv; // hv-Elementarprodukt
-        private readonly BT_Produkt _todProd; // Tod-Produkt
-        private BT_Person insuredPerson; // Versicherte Person
 
 
         // --------------------------------------------------------------------------------------

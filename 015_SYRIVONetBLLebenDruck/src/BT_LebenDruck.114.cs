@@ -16,6 +16,7 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Benutzerverwaltung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

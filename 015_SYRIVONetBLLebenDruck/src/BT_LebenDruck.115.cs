@@ -19,11 +19,6 @@ namespace SYRIVO.Net.BL.LebenDruck
   /// </summary> 
   public partial class BT_LebenDruck : BT_LebenBasis 
   { 
-    /// <summary>
-    /// Null until assigned elsewhere. Every method here appends to it, so it must be assigned
-    /// before any of them run, or Add throws a NullReferenceException.
-    /// </summary>
-    private List<BT_DruckInfo> m_variantenListe = null; 
  
     #region Bausteine für den Beratungsdruck 
  

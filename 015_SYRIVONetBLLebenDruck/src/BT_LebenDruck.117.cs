@@ -13,9 +13,6 @@ namespace SYRIVO.Net.BL.LebenDruck
 {
     public partial class BT_LebenDruck : SYRIVO.Net.BL.LebenBasis.BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe = null;
-        private BT_Produkt _hvProd = null;
-        private BT_Elementarprodukt _elProdHv;
 
        #region Leben_Lebend/Leben_Risiko Bausteine
        /// <summary>

@@ -25,11 +25,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
         #region Variablen
 
-        private List<BT_DruckInfo> m_variantenListe;
-        private BT_Produkt _hvProd;
-        private BT_Elementarprodukt _elProdHv;
-        private readonly BT_Produkt _todProd;
-        private BT_Person insuredPerson;
 
         #endregion
 

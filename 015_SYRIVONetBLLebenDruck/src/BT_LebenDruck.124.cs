@@ -41,11 +41,6 @@ namespace SYRIVO.Net.BL.LebenDruck
         #region Eigenschaften
 
      
-        /// <summary>
-        /// Shared result list; it must exist before any Liefere method runs, since none of them
-        /// creates it.
-        /// </summary>
-        private List<BT_DruckInfo> m_variantenListe;
 
         #endregion
 

@@ -9,6 +9,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Basis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

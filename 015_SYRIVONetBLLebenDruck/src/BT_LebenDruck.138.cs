@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.SteuerRechner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 using SYRIVO.Net.BL.BasisDruck;
@@ -26,12 +27,7 @@ using SYRIVO.Net.BL.LebenBasis;
 namespace SYRIVO.Net.BL.LebenDruck {
 	public partial class BT_LebenDruck : BT_LebenBasis {
 
-		/// <summary>
-		/// Variantenliste
-		/// </summary>
-		private List<BT_DruckInfo> m_variantenListe;
 
-		BT_Produkt _hvProd;
 
 		/// <summary>
 		/// This builds the header group of the product information sheet. The product letter and

@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.LebenBasis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL;

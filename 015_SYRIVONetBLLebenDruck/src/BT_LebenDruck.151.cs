@@ -15,6 +15,7 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.VersorgungBasis;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

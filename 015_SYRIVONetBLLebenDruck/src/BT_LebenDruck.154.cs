@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global;
 using System;
 using System.Collections.Generic;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -14,10 +14,6 @@ namespace SYRIVO.Net.BL.LebenDruck
 {
     public partial class BT_LebenDruck : LebenBasis.BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe;
-        private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
-        private DM.Bipro.Leben.BT_Produkt _hvProd;  //Vertragsdaten
-        private DM.Bipro.Leben.BT_Elementarprodukt _elProdHv;  //Vertragsdaten
 
         public void BuildFondsDepotReport()
         {

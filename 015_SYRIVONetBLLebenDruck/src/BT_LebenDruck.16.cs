@@ -15,6 +15,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
     using SYRIVO.Net.BL.VersorgungBasis;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     public partial class BT_LebenDruck : BT_LebenBasis {
         public void AnhaengenBausteinBT000_A15a(BT_Produkt _prod) {

@@ -10,7 +10,6 @@ namespace SYRIVO.Net.BL.LebenDruck
 {
     public partial class BT_LebenDruck : LebenBasis.BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe;
 
         #region Es gibt neue Bausteine für berechneteVarianten
 

@@ -6,8 +6,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
-using Druck=SYRIVO.Net.DM.Druck.Allgemein;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -14,6 +14,7 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -14,7 +14,6 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <summary>
         /// Filter für Kosten, Beiträge, Leistungen und Verlaufseinträge.
         /// </summary>
-        [Serializable]
         private sealed partial class BenefitFilters
         {
             /// <summary>

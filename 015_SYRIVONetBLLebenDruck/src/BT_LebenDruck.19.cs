@@ -9,7 +9,6 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Komposit;
-using MasterSystem = SYRIVO.Net.DM.Bipro.Regelungen;
 using SYRIVO.Net.BL.SteuerRechner;
 using System.Runtime.CompilerServices;
 using System.Linq;
@@ -27,7 +26,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
         #region Sucheinfos für Bausteine
 
-        private  List<BT_DruckInfo> m_variantenListe;
 
         #endregion
 

@@ -12,17 +12,14 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
     public partial class BT_LebenDruck : BT_LebenBasis
     {
-        /// <summary>
-        /// All methods append to this list. It must be set before any of them runs, or the first
-        /// Add throws.
-        /// </summary>
-        List<BT_DruckInfo> m_variantenListe=null;
 
 		#region Erhöhungs- oder Wechselbaustein
 		/// <summary>

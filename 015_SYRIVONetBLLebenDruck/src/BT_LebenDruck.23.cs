@@ -12,6 +12,8 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Druck;
     using SYRIVO.Net.DM.Schnittstelle;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     public partial class BT_LebenDruck : BT_LebenBasis
     {

@@ -16,6 +16,7 @@ using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 #endregion
 namespace SYRIVO.Net.BL.LebenDruck
 {

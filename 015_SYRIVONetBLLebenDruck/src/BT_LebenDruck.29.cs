@@ -20,9 +20,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     public partial class BT_LebenDruck : BT_LebenBasis
     {
         #region Attribute
-        private List<BT_DruckInfo> m_variantenListe = null;
-        BT_Person insuredPerson = null;
-        BT_Person mitversicherterPerson = null;
         #endregion
 
         #region Methoden

@@ -31,10 +31,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// </summary>
     public partial class BT_LebenDruck : BT_LebenBasis
     {
-        /// <summary>
-        /// The insured person.
-        /// </summary>
-        private BT_Person insuredPerson;
 
         /// <summary>
         /// The prozentsatz nach der verzinsung allg.

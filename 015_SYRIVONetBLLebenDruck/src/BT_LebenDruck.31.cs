@@ -18,8 +18,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// </summary>
     public partial class BT_LebenDruck : BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe;
-        private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
 
         /// <summary>
         /// Appends the occupational pension information blocks; returns without change for products

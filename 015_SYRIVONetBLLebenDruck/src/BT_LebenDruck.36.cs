@@ -12,16 +12,12 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
     public partial class BT_LebenDruck : BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe;
-        private bool _aktion202 = false;
-        private bool _aktion206 = false;
-        private bool _aktion210 = false;
-        private bool _antragCloud = false;
         #region AnhängenBausteine
 
         public void AnhaengenBausteinBT000_100_A005(BT_TAA _taa, BT_Produkt _prod, BT_DruckInfo _fuss, bool _technischesDB = false)

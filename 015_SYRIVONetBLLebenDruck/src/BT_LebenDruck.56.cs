@@ -16,6 +16,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.BasisDruck;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -26,12 +28,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// </summary>
     public partial class BT_LebenDruck : BT_LebenBasis
     {
-        private NumberFormatInfo m_nfi;
-        private List<BT_DruckInfo> m_variantenListe;
-        private BT_Produkt _hvProd;
-        private BT_Elementarprodukt _elProdHv;
-        private BT_Person insuredPerson;
-        private bool _aktion202, _aktion206, _aktion110, _aktion210;
 
         /// <summary>
         /// Emits the contract data block of a life offer, then an optional payout phase block and

@@ -6,6 +6,7 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using System.Linq;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -9,12 +9,13 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using NiJasVariable = SYRIVO.Net.DM.Niederlassung.BT_ST_Variable;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.LebenBasis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 namespace SYRIVO.Net.BL.LebenDruck
 {
     /// <summary>

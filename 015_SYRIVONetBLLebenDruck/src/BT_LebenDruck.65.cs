@@ -12,6 +12,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -15,6 +15,7 @@ using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.Global;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -9,6 +9,7 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -19,7 +20,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// </summary>
     public partial class BT_LebenDruck : BL.LebenBasis.BT_LebenBasis
     {
-        List<DM.Druck.BT_DruckInfo> m_variantenListe;
         public void AnhaengenBausteinBT003_Z42(BT_Produkt _prod,
                                 bool _anhaengen,
                                 BT_EnumLeistungsArtVerlaufEintragErweitert _artid,

@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -17,8 +18,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// </summary>
     public partial class BT_LebenDruck : BT_LebenBasis
     {
-        List<BT_DruckInfo> m_variantenListe;
-        List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
 
         public void AnhaengenBausteinBT003_B1a(BT_Produkt _prod)
         {

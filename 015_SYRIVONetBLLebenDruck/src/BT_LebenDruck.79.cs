@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL;
 using SYRIVO.Net.DM.Bipro.Sach;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -21,10 +22,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// </summary>
     public partial class BT_LebenDruck : BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe;
-        private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
-        private BT_Produkt _hvProd;
-        private readonly String _mStandUeberschuss;
 
         /// <summary>
         /// Appends the block for benefits on death before annuity start, then its follow-up blocks;

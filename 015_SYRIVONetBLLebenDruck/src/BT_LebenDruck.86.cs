@@ -7,6 +7,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM.Druck;
     using System.Collections.Generic;
     using System.Text;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     public partial class BT_LebenDruck : BT_LebenBasis
     {

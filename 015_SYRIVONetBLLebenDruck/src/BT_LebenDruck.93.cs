@@ -11,7 +11,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using Spar = SYRIVO.Net.DM.Bipro.Sparten;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM;
 

@@ -5,11 +5,11 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global;
 using DM = SYRIVO.Net.DM.Zendelio.Leben;
-using Basis = SYRIVO.Net.Global.Misc;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

@@ -14,7 +14,6 @@ using System.Resources;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Basis;
-using B = SYRIVO.Net.BL.Basis.Benutzerverwaltung;
 using SYRIVO.Net.Global;
 using BL = SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.VersorgungBasis;

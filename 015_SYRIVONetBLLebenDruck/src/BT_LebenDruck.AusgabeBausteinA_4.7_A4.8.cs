@@ -3,7 +3,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     using System.Collections.Generic;
     using System.Linq;
     using global::SYRIVO.Net.BL.Basis;
-    using global::SYRIVO.Net.BL.VersorgungBasis.Druck;
     using global::SYRIVO.Net.DM.Bipro.Allgemein;
     using global::SYRIVO.Net.DM.Bipro.Datentypen;
     using global::SYRIVO.Net.DM.Bipro.Leben;
@@ -11,6 +10,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     using global::SYRIVO.Net.DM.Bipro.Tarifierung;
     using global::SYRIVO.Net.DM.Druck;
     using global::SYRIVO.Net.DM.Zendelio.Leben;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     public partial class BT_LebenDruck : global::SYRIVO.Net.BL.LebenBasis.BT_LebenBasis
         {

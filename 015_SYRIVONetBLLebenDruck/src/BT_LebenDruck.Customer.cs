@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SV = SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.BL.LebenDruck;
 using BDE = SYRIVO.Net.DM.Bipro.Datentypen;
-using VERSORGUNG = SYRIVO.Net.DM.Bipro.Versorgung;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -14,6 +14,8 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -21,42 +23,14 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
         #region private variable
 
-        private string m_elmevexDateiName;
-        private System.Globalization.NumberFormatInfo m_nfi;
 
-        private List<BT_DruckInfo> m_variantenListe;
-        private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
         #endregion
 
         #region private variable
 
-        private BT_Produkt _hvProd;
-        private BT_Elementarprodukt _elProdHv;
 
-        private readonly BT_Produkt _todProd;
-        private BT_Elementarprodukt _elProdTod;
 
-        /// <summary>
-        /// erste versicherte Person
-        /// </summary>
-        private BT_Person insuredPerson;
-        private BT_Person mitversicherterPerson;
-        private readonly string _mStandUeberschuss;
 
-        private bool _aktion103;
-        private bool _aktion104;
-        private bool _aktion107;
-        private bool _aktion201;
-        private bool _aktion202;
-        private bool _aktion204;
-        private bool _aktion206;
-        private bool _aktion208;
-        private bool _aktion301;
-        private bool _aktion302;
-        private bool _aktion110;
-        private bool _aktion210;
-        private bool _antragCloud;
-        private string _barcode;
 
         #endregion
         #region public functions

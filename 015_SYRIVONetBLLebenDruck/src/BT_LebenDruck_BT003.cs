@@ -12,6 +12,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using SYRIVO.Net.Global;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -13,6 +13,7 @@ namespace SYRIVO.Net.BL.LebenDruck
   using SYRIVO.Net.DM.Zendelio.Tarifierung;
   using System.Collections.Generic;
   using System.Linq;
+  using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
   public partial class BT_LebenDruck
   {
