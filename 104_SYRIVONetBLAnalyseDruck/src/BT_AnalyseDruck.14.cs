@@ -10,19 +10,8 @@ using System.Text;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vvg;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Enum;
-using SYRIVO.Net.DM.EO;
-using SYRIVO.Net.DM.Kalkulator;
-using SYRIVO.Net.DM.KV;
-using SYRIVO.Net.DM.KV.LVZ;
-using SYRIVO.Net.DM.KV.PVZ;
-using SYRIVO.Net.DM.KV.RVZ;
-using SYRIVO.Net.DM.Stern;
-using SYRIVO.Net.DM.Stern.Analyse;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.xtrm;
 
 namespace SYRIVO.Net.BL.AnalyseDruck
 {
@@ -71,7 +60,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             info = new BT_DruckInfoErweitert("ZieleUeb")
             {
                 VariantenNrInReport = 180,
-                Abstand = BT_BausteinAbstand.doppelt,
+                Abstand = BT_BausteinAbstand.Doppelt,
                 VariablenListe = new List<BT_DruckVarWert>()
                  {
                    new BT_DruckVarWert ("Nummer", versicherungNr + "." + ++partnerNummer)
@@ -114,7 +103,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleStd")
                             {
                                 VariantenNrInReport = 181,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktStandard", analyseDaten.WertLebensstandardBewahren.Value.ToString())
@@ -131,7 +120,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleZul")
                             {
                                 VariantenNrInReport = 182,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktZulagen", analyseDaten.WertFoerderungStaat.Value.ToString())
@@ -148,7 +137,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleArb")
                             {
                                 VariantenNrInReport = 183,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktArbeit", analyseDaten.WertArbeitskraft.Value.ToString())
@@ -165,7 +154,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleKind")
                             {
                                 VariantenNrInReport = 184,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktKinder", analyseDaten.WertKinder.Value.ToString())
@@ -182,7 +171,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleGes")
                             {
                                 VariantenNrInReport = 185,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktGesundheit", analyseDaten.WertGesundheit.Value.ToString())
@@ -199,7 +188,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleAben")
                             {
                                 VariantenNrInReport = 186,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktLebensabend", analyseDaten.WertLebensabendGeniessen.Value.ToString())
@@ -216,7 +205,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleUnf")
                             {
                                 VariantenNrInReport = 187,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktUnfall", analyseDaten.WertHilfeBeiUnfall.Value.ToString())
@@ -233,7 +222,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                             info = new BT_DruckInfoErweitert("ZieleElem")
                             {
                                 VariantenNrInReport = 188,
-                                Abstand = BT_BausteinAbstand.keinAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktElementar", analyseDaten.WertElementarschutz.Value.ToString())
@@ -253,7 +242,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleStd")
                 {
                     VariantenNrInReport = 181,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                     {
                                         new BT_DruckVarWert ("PktStandard", "")
@@ -266,7 +255,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleZul")
                 {
                     VariantenNrInReport = 182,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktZulagen", "")
@@ -279,7 +268,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleArb")
                 {
                     VariantenNrInReport = 183,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktArbeit", "")
@@ -292,7 +281,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleKind")
                 {
                     VariantenNrInReport = 184,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktKinder", "")
@@ -305,7 +294,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleGes")
                 {
                     VariantenNrInReport = 185,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktGesundheit", "")
@@ -318,7 +307,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleAben")
                 {
                     VariantenNrInReport = 186,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktLebensabend", "")
@@ -331,7 +320,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleUnf")
                 {
                     VariantenNrInReport = 187,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktUnfall", "")
@@ -344,7 +333,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("ZieleElem")
                 {
                     VariantenNrInReport = 188,
-                    Abstand = BT_BausteinAbstand.keinAbstand,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     VariablenListe = new List<BT_DruckVarWert>()
                                 {
                                     new BT_DruckVarWert ("PktElementar", "")
@@ -358,7 +347,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
             info = new BT_DruckInfoErweitert("Ziele")
             {
                 VariantenNrInReport = 33,
-                Abstand = BT_BausteinAbstand.doppelt,
+                Abstand = BT_BausteinAbstand.Doppelt,
                 VariablenListe = new List<BT_DruckVarWert>()
             };
             if (analyseDaten != null)
@@ -400,7 +389,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                         info = new BT_DruckInfoErweitert("Risiko_A")
                         {
                             VariantenNrInReport = 34,
-                            Abstand = BT_BausteinAbstand.doppelt,
+                            Abstand = BT_BausteinAbstand.Doppelt,
                             VariablenListe = new List<BT_DruckVarWert>()
                                  {
                                        new BT_DruckVarWert ("Nummer", versicherungNr + "." + ++partnerNummer)
@@ -416,11 +405,11 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 // sicherheitsorientiert, gets the security-oriented wording.
                                 switch (kunde.Risikoprofil.Value)
                                 {
-                                    case BT_ST_Risikoprofil.chancenorientiert:
+                                    case BT_ST_Risikoprofil.Chance:
                                         sbt.Append(@"chancenorientierten");
                                         break;
 
-                                    case BT_ST_Risikoprofil.renditeorientiert:
+                                    case BT_ST_Risikoprofil.Rendite:
                                         sbt.Append(@"renditeorientierten");
                                         break;
 
@@ -453,7 +442,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                 // no detail block.
                                 switch (kunde.Risikoprofil.Value)
                                 {
-                                    case BT_ST_Risikoprofil.chancenorientiert:
+                                    case BT_ST_Risikoprofil.Chance:
                                         infoa = new BT_DruckInfo("Risiko_C")
                                         {
                                             VariantenNrInReport = 36
@@ -461,7 +450,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                         m_variantenListe.Add(infoa);
                                         break;
 
-                                    case BT_ST_Risikoprofil.sicherheitsorientiert:
+                                    case BT_ST_Risikoprofil.Sicher:
                                         infoa = new BT_DruckInfo("Risiko_S")
                                         {
                                             VariantenNrInReport = 35
@@ -469,7 +458,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                                         m_variantenListe.Add(infoa);
                                         break;
 
-                                    case BT_ST_Risikoprofil.renditeorientiert:
+                                    case BT_ST_Risikoprofil.Rendite:
                                         infoa = new BT_DruckInfo("Risiko_R")
                                         {
                                             VariantenNrInReport = 37
@@ -536,7 +525,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                     info1 = new BT_DruckInfoErweitert("SonstVer2")
                     {
                         VariantenNrInReport = 209,
-                        Abstand = BT_BausteinAbstand.kleiner,
+                        Abstand = BT_BausteinAbstand.Schmal,
                         VariablenListe = new List<BT_DruckVarWert>() 
                     {
                         new BT_DruckVarWert ("Nummer", versicherungNr + "." + ++partnerNummer),
@@ -591,7 +580,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("NormalUeb")
                 {
                     VariantenNrInReport = 20,
-                    Abstand = BT_BausteinAbstand.normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
                 info.VariablenListe.Add(new BT_DruckVarWert("NormalUeb", " Keine Erfassungsdaten vorhanden"));
                 m_variantenListe.Add(info);
@@ -605,7 +594,7 @@ namespace SYRIVO.Net.BL.AnalyseDruck
                 info = new BT_DruckInfoErweitert("TopUeb")
                 {
                     VariantenNrInReport = 10,
-                    Abstand = BT_BausteinAbstand.kleiner,
+                    Abstand = BT_BausteinAbstand.Schmal,
                     AnGruppeAnhaengen = true,
                     ErsterBausteinInGruppe = true
                 };

@@ -767,6 +767,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UeberJahreHinweg,
         [System.Runtime.Serialization.EnumMember(Value="nicht_in_Arrays_enthalten_4")]
         nicht_in_Arrays_enthalten_4,
+<<<<<<< HEAD
         [System.Runtime.Serialization.EnumMember(Value="Entfaellt")]
         Entfaellt,
         [System.Runtime.Serialization.EnumMember(Value="L_Keine")]
@@ -783,6 +784,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VertragswaehrungProVierteljahr,
         [System.Runtime.Serialization.EnumMember(Value="Zweimonatlich")]
         Zweimonatlich,
+=======
+        [System.Runtime.Serialization.EnumMember(Value="Rente")]
+        Rente,
+>>>>>>> h/104
     }
 
     /// <summary>

@@ -50,5 +50,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         NaeherungNein,
         [System.Runtime.Serialization.EnumMember(Value="NaeherungRuhegehalt")]
         NaeherungRuhegehalt,
+        [EnumMember(Value="KeineAngabe")]
+        KeineAngabe,
+        [EnumMember(Value="Spartentrenner")]
+        Spartentrenner,
+        [EnumMember(Value="NaeherungErfassung816")]
+        NaeherungErfassung816,
     }
 }
