@@ -81,14 +81,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Krankenzusatzversicherung,
 		[System.Runtime.Serialization.EnumMember(Value = "InvaliditaetsLeistungMonatlich")]
 		InvaliditaetsLeistungMonatlich,
-<<<<<<< HEAD
 		[System.Runtime.Serialization.EnumMember(Value="Risiko_Versorgung")]
 		Risiko_Versorgung,
 		[System.Runtime.Serialization.EnumMember(Value="TeilweiseErwerbsminderung")]
 		TeilweiseErwerbsminderung,
 		[System.Runtime.Serialization.EnumMember(Value="VolleErwerbsminderung")]
 		VolleErwerbsminderung,
-=======
 		[System.Runtime.Serialization.EnumMember(Value = "KrankenhausSumme")]
 		KrankenhausSumme,
 		[System.Runtime.Serialization.EnumMember(Value = "UnfallGruppe")]
@@ -97,7 +95,6 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		UnfallKrankenhausGeld,
 		[System.Runtime.Serialization.EnumMember(Value = "WiederverheirateteWitweRenteErsteEhe")]
 		WiederverheirateteWitweRenteErsteEhe,
->>>>>>> h/104
 	}
 }
 

@@ -767,7 +767,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UeberJahreHinweg,
         [System.Runtime.Serialization.EnumMember(Value="nicht_in_Arrays_enthalten_4")]
         nicht_in_Arrays_enthalten_4,
-<<<<<<< HEAD
         [System.Runtime.Serialization.EnumMember(Value="Entfaellt")]
         Entfaellt,
         [System.Runtime.Serialization.EnumMember(Value="L_Keine")]
@@ -784,10 +783,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VertragswaehrungProVierteljahr,
         [System.Runtime.Serialization.EnumMember(Value="Zweimonatlich")]
         Zweimonatlich,
-=======
         [System.Runtime.Serialization.EnumMember(Value="Rente")]
         Rente,
->>>>>>> h/104
     }
 
     /// <summary>
