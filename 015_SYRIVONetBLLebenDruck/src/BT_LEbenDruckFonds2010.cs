@@ -32,7 +32,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Regular premiums without top-ups drop the whole BlockEinmalig. Regular premiums
                 // with top-ups keep it but remove row 5. A single premium never adds the block at
                 // all.
-                if ((_prod.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag) && (!_prod.HatZuzahlungen()))
+                if ((_prod.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6) && (!_prod.HatZuzahlungen()))
                 {
                     var d = new BT_DruckInfoErweitert("BlockEinmalig")
                     {
@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Only top-ups on a regular-premium contract reach this branch. A single
                     // premium with top-ups leaves the block out, as in the plain single-premium
                     // case.
-                    if (_prod.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag)
+                    if (_prod.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         var d = new BT_DruckInfoErweitert("BlockEinmalig")
                         {
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("ProzSicher", (100m - prozentsatzIndex).ToString()));
 
                 //einfache Grammatik
-                if (_prod.GetZahlweise() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_prod.GetZahlweise() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     druckInfo.VariablenListe.Add(new BT_DruckVarWert("a", "Ihre Versicherung"));
                     druckInfo.VariablenListe.Add(new BT_DruckVarWert("b", "Ihrer Versicherung"));
@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (elementarProdukt.GewuenschteZahlungsweise.HasValue)
                 {
                     SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise zahlweise = elementarProdukt.GewuenschteZahlungsweise.Value;
-                    if (zahlweise == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag)
+                    if (zahlweise == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                         istLaufendeBeitraege = false;
                 }
 

@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           {
             VariantenNrInReport = 4003,
             AnGruppeAnhaengen = true,
-            Abstand = BT_BausteinAbstand.Keiner,
+            Abstand = BT_BausteinAbstand.KeinAbstand,
           };
         }
         else
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           {
             VariantenNrInReport = 4004,
             AnGruppeAnhaengen = true,
-            Abstand = BT_BausteinAbstand.Keiner,
+            Abstand = BT_BausteinAbstand.KeinAbstand,
           };
         }
 

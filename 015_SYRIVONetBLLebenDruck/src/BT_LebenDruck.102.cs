@@ -563,10 +563,10 @@ namespace SYRIVO.Net.BL.LebenDruck
         druckinfo.VariablenListe.Add(new BT_DruckVarWert("BT005_N.Z10 ", ""));
       }
 
-      druckinfo.VariablenListe.Add(new BT_DruckVarWert("BUZ", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.JÄHRLICH).ToString("N2") + " EUR"));
+      druckinfo.VariablenListe.Add(new BT_DruckVarWert("BUZ", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1).ToString("N2") + " EUR"));
       // BUZ2 and Absicherung2 are half of the guaranteed annual pension and of the cover:
       // 12,000.00 gives 6,000.00 EUR.
-      druckinfo.VariablenListe.Add(new BT_DruckVarWert("BUZ2", (hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.JÄHRLICH) / 2).ToString("N2") + " EUR"));
+      druckinfo.VariablenListe.Add(new BT_DruckVarWert("BUZ2", (hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1) / 2).ToString("N2") + " EUR"));
 
       druckinfo.VariablenListe.Add(new BT_DruckVarWert("Absicherung", WertDerAbsicherungFuerEp(hvProd).ToString("N0") + " EUR"));
       druckinfo.VariablenListe.Add(new BT_DruckVarWert("Absicherung2", (WertDerAbsicherungFuerEp(hvProd) / 2).ToString("N0") + " EUR"));
@@ -577,7 +577,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       // template gets no BonRente key.
       if (UeberschussVerwendungVorLeistung(hvProd) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
       {
-        druckinfo.VariablenListe.Add(new BT_DruckVarWert("BonRente", hvProd.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.JÄHRLICH).ToString("N2") + " EUR"));
+        druckinfo.VariablenListe.Add(new BT_DruckVarWert("BonRente", hvProd.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Jaehrlich_1).ToString("N2") + " EUR"));
       }
 
       m_variantenListe.Add(druckinfo);

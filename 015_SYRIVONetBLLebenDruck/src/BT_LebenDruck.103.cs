@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // A single premium has no payment period of its own, so this block is
                         // skipped for Einmalbeitrag; an unset payment mode still counts as
                         // periodic.
-                        if (_prod.GewuenschteZahlungsweise == null || _prod.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+                        if (_prod.GewuenschteZahlungsweise == null || _prod.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             BT_DruckInfo bd = new BT_DruckInfo("5_N.Z2.1");
                             bd.VariantenNrInReport = 5900;
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // premiums end before the main insurance's Ablauf date.
                     if (urEnde < _hvElement.Ablauf_DateTime)
                     {
-                        if (_prod.GewuenschteZahlungsweise == null || _prod.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+                        if (_prod.GewuenschteZahlungsweise == null || _prod.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             BT_DruckInfo bd = new BT_DruckInfo("5_N.Z3.1");
                             bd.VariantenNrInReport = 5910;
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only a guaranteed monthly pension in euros qualifies; Werteinheit is read with
                 // .Value, so an entry of this kind with a null unit throws.
                 BT_VersicherungssummeOderLeistung _shr = _shrUr.VersicherungssummeOderLeistung.Where(_p => _p.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _p.Wert != null &&
-                                                                                                _p.Werteinheit.Value == BT_ST_Werteinheit.Euro && _p.Auszahlungsweise != null && _p.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich).FirstOrDefault();                
+                                                                                                _p.Werteinheit.Value == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && _p.Auszahlungsweise != null && _p.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();                
 
                 if (_shr != null && _shr.Wert != null)
                 {
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo bd = new BT_DruckInfo("5_N.Z5.1");
                 bd.VariantenNrInReport = 5930;
                 bd.Abstand = BT_BausteinAbstand.FuenfZeilen;
-                decimal _unfallUntauglich = Math.Round(_urProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich), 2);
+                decimal _unfallUntauglich = Math.Round(_urProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8), 2);
 
                 // A monthly amount of zero or less is treated as not present and printed as a
                 // placeholder.
@@ -377,7 +377,7 @@ namespace SYRIVO.Net.BL.LebenDruck
            
             if (bd != null)
             {
-                bd.VariablenListe.Add(new BT_DruckVarWert("GarRente", _hvElement.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
+                bd.VariablenListe.Add(new BT_DruckVarWert("GarRente", _hvElement.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
                 // The 9 is passed as given to the premium formatting helpers for both the gross
                 // and the net amount.
                 bd.VariablenListe.Add(new BT_DruckVarWert("Beitrag", BeitragBruttoGemaessZahlweise(_prod, 9)));
@@ -408,7 +408,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             BT_DruckInfo bd = new BT_DruckInfo("105_N000");
             bd.VariantenNrInReport = 11000;
-            bd.Abstand = BT_BausteinAbstand.Keiner;
+            bd.Abstand = BT_BausteinAbstand.KeinAbstand;
 
             m_variantenListe.Add(bd);
         }

@@ -35,9 +35,9 @@ namespace SYRIVO.Net.BL.LebenDruck
       LiefereBaustein_BT105_N_Z1();
 
       elmevex = new BT_DruckInfo("105_N002") { VariantenNrInReport = 11005, Abstand = BT_BausteinAbstand.verkuerzter_Abstand };
-      elmevex.VariablenListe.Add(new BT_DruckVarWert("BUZ", _hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
+      elmevex.VariablenListe.Add(new BT_DruckVarWert("BUZ", _hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
       // BUZ2 is half the guaranteed monthly pension, e.g. 1,000.00 gives 500.00.
-      elmevex.VariablenListe.Add(new BT_DruckVarWert("BUZ2", (_hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich) / 2).ToString("N2") + " EUR"));
+      elmevex.VariablenListe.Add(new BT_DruckVarWert("BUZ2", (_hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8) / 2).ToString("N2") + " EUR"));
       elmevex.VariablenListe.Add(new BT_DruckVarWert("Absicherung", WertDerAbsicherungFuerEp(_hv).ToString("N0") + " EUR"));
       // Absicherung2 is half the protection value, formatted without decimals. For example,
       // 150,000 gives 75,000.
@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       //Bonusrente
       if (UeberschussVerwendungVorLeistung(_hv) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
       {
-        elmevex.VariablenListe.Add(new BT_DruckVarWert("BonRente", _hv.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
+        elmevex.VariablenListe.Add(new BT_DruckVarWert("BonRente", _hv.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
       }
       m_variantenListe.Add(elmevex);
     }
@@ -199,11 +199,11 @@ namespace SYRIVO.Net.BL.LebenDruck
           // The factors treat the accident amount as a monthly premium and scale it to the main
           // product's payment frequency. For example, 10.00 becomes 30.00 quarterly, 60.00
           // half-yearly and 120.00 yearly. Any other frequency leaves it unchanged.
-          if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljährlich)
+          if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
             _betrag *= 3;
-          else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjährlich)
+          else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
             _betrag *= 6;
-          else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Jährlich)
+          else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_1)
             _betrag *= 12;
 
           elmevex.VariablenListe.Add(new BT_DruckVarWert("Brutto", _betrag.ToString("N2") + " EUR"));

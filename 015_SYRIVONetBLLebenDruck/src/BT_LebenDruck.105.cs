@@ -63,11 +63,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_kind.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.Maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             variablenListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             variablenListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // GN056EP field is kept. The cast with "as" gives null when Kunde is not a BT_Person,
             // and reading Geschlecht from it would then throw. The gender is read only when the
             // IDs match, because && evaluates the cast only after the first test passes.
-            if (_zuordnungsId == _partnerId && (Kunde as BT_Person).Geschlecht == BT_ST_Geschlecht.Weiblich)
+            if (_zuordnungsId == _partnerId && (Kunde as BT_Person).Geschlecht == BT_ST_Geschlecht.Weiblich_2)
             {
                 //Wenn Frau und wird in der Gruppe angezeigt, dann den Baustein löschen.
                 var levelEintrag = new BT_DruckInfoErweitert("GN056EP") { ZusatzInfo = BT_BausteinZusatzInfo.BausteinTrenner, DeleteObj = true };

@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // The rider header (report variant 4999) opens a group and is appended only when
                 // riders exist. The rider methods that follow then attach to that group.
-                variante = new BT_DruckInfo("A.ZVS0.1") {VariantenNrInReport = 4999, Abstand=BT_BausteinAbstand.Drei_Zeilen, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true};
+                variante = new BT_DruckInfo("A.ZVS0.1") {VariantenNrInReport = 4999, Abstand=BT_BausteinAbstand.DreiZeilen, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true};
                 m_variantenListe.Add(variante);
                 AmVariantenEnde = true;
             }
@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             #region Unserer Bausteine
 
             // Ergänzende Infos zu ASh0, wie durch die BT_Gruppenklammern gefordert
-            var ergaenzendeInfos = new BT_DruckInfoErweitert("304_A101") { VariantenNrInReport = 17020, Abstand = BT_BausteinAbstand.Drei_Zeilen, ZusatzInfo = BT_BausteinZusatzInfo.Loeschbaustein };
+            var ergaenzendeInfos = new BT_DruckInfoErweitert("304_A101") { VariantenNrInReport = 17020, Abstand = BT_BausteinAbstand.DreiZeilen, ZusatzInfo = BT_BausteinZusatzInfo.Loeschbaustein };
             // A new list is assigned here. The earlier list stays attached to the first offer
             // variant, which was already added.
             variablenListe =

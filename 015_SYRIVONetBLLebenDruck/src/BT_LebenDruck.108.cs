@@ -18,14 +18,14 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			BT_Elementarprodukt elProd = _prod.GetHauptVersicherung();
 			BT_DruckInfo di = null;
 
-			if (elProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung) {
+			if (elProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
 				// Single payment takes precedence; the deduction check is reached only for
 				// recurring payment modes.
 				di = new BT_DruckInfo("7_N5.3a") { VariantenNrInReport = 7094 };
-			} else if (elProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung
+			} else if (elProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
 				&& _prod.HatBeitragsabzug()) {
 				di = new BT_DruckInfo("7_N5.2a") { VariantenNrInReport = 7092 };
-			} else if (elProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung
+			} else if (elProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
 				&& !_prod.HatBeitragsabzug()) {
 				// Together the three branches cover every case, so di is always set here and the
 				// return below is never taken.
@@ -52,9 +52,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
 
 			// This selection mirrors the one above, so the closing block always matches the
 			// opening block's variant (N5.3b for N5.3a, and so on).
-			if (elProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung) {
+			if (elProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
 				di = new BT_DruckInfo("7_N5.3b") { VariantenNrInReport = 7095 };
-			} else if (elProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung
+			} else if (elProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
 				&& _prod.HatBeitragsabzug()) {
 				di = new BT_DruckInfo("7_N5.2b") { VariantenNrInReport = 7093 };
 			} else {
@@ -77,9 +77,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			BT_Elementarprodukt elProd = _prod.GetHauptVersicherung();
 
 			if (elProd is BT_ArbeitskraftAbsicherung) {
-				di = new BT_DruckInfo("7_N6.2") { VariantenNrInReport = 7101, Abstand = BT_BausteinAbstand.zwei_Zeilen };
+				di = new BT_DruckInfo("7_N6.2") { VariantenNrInReport = 7101, Abstand = BT_BausteinAbstand.ZweiZeilen };
 			} else if (elProd.IstFondsgebunden() || elProd.IstDaxRente()) {
-				di = new BT_DruckInfo("7_N6.1") { VariantenNrInReport = 7100, Abstand = BT_BausteinAbstand.zwei_Zeilen };
+				di = new BT_DruckInfo("7_N6.1") { VariantenNrInReport = 7100, Abstand = BT_BausteinAbstand.ZweiZeilen };
 			}
 
 			if (di != null) {
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			if (_elProdHv.IstIbu() && !_hvProd.IstBav()) {
 				BT_DruckInfo di = new BT_DruckInfo("BT005C1.1") {
 					VariantenNrInReport = 1300,
-					Abstand = BT_BausteinAbstand.zwei_Zeilen,
+					Abstand = BT_BausteinAbstand.ZweiZeilen,
 					Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "Finanzielle Flexibilität", EintragAnzeigen = true }
 				};
 				m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// block list while only the first part of a section is shown.
 				di = new BT_DruckInfo("304_D3.1b") {
 					VariantenNrInReport = 17021,
-					Abstand = BT_BausteinAbstand.eine_Zeile,
+					Abstand = BT_BausteinAbstand.EineZeile,
 					Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false }
 				};
 				m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 
 				di = new BT_DruckInfo("304_D3.1c") {
 					VariantenNrInReport = 17022,
-					Abstand = BT_BausteinAbstand.eine_Zeile,
+					Abstand = BT_BausteinAbstand.EineZeile,
 					Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false }
 				};
 				m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 
 				di = new BT_DruckInfo("304_D3.2b") {
 					VariantenNrInReport = 17026,
-					Abstand = BT_BausteinAbstand.eine_Zeile,
+					Abstand = BT_BausteinAbstand.EineZeile,
 					Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false }
 				};
 				m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 
 				di = new BT_DruckInfo("304_D3.2c") {
 					VariantenNrInReport = 17027,
-					Abstand = BT_BausteinAbstand.eine_Zeile,
+					Abstand = BT_BausteinAbstand.EineZeile,
 					Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false }
 				};
 				m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 
 				di = new BT_DruckInfo("304_D3.2d") {
 					VariantenNrInReport = 17028,
-					Abstand = BT_BausteinAbstand.eine_Zeile,
+					Abstand = BT_BausteinAbstand.EineZeile,
 					Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false }
 				};
 				m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
@@ -237,27 +237,27 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
 			m_variantenListe.Add(di);
 
-			di = new BT_DruckInfo("304_D1.1b") { VariantenNrInReport = 17001, Abstand = BT_BausteinAbstand.eine_Zeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
+			di = new BT_DruckInfo("304_D1.1b") { VariantenNrInReport = 17001, Abstand = BT_BausteinAbstand.EineZeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
 			m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
 			m_variantenListe.Add(di);
 
-			di = new BT_DruckInfo("304_D1.1c") { VariantenNrInReport = 17002, Abstand = BT_BausteinAbstand.eine_Zeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
+			di = new BT_DruckInfo("304_D1.1c") { VariantenNrInReport = 17002, Abstand = BT_BausteinAbstand.EineZeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
 			m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
 			m_variantenListe.Add(di);
 
-			di = new BT_DruckInfo("304_D1.1d") { VariantenNrInReport = 17003, Abstand = BT_BausteinAbstand.eine_Zeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
+			di = new BT_DruckInfo("304_D1.1d") { VariantenNrInReport = 17003, Abstand = BT_BausteinAbstand.EineZeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
 			m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
 			m_variantenListe.Add(di);
 
-			di = new BT_DruckInfo("304_D1.1e") { VariantenNrInReport = 17004, Abstand = BT_BausteinAbstand.eine_Zeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
+			di = new BT_DruckInfo("304_D1.1e") { VariantenNrInReport = 17004, Abstand = BT_BausteinAbstand.EineZeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
 			m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
 			m_variantenListe.Add(di);
 
-			di = new BT_DruckInfo("304_D1.1f") { VariantenNrInReport = 17005, Abstand = BT_BausteinAbstand.eine_Zeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
+			di = new BT_DruckInfo("304_D1.1f") { VariantenNrInReport = 17005, Abstand = BT_BausteinAbstand.EineZeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
 			m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
 			m_variantenListe.Add(di);
 
-			di = new BT_DruckInfo("304_D1.1g") { VariantenNrInReport = 17006, Abstand = BT_BausteinAbstand.eine_Zeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
+			di = new BT_DruckInfo("304_D1.1g") { VariantenNrInReport = 17006, Abstand = BT_BausteinAbstand.EineZeile, Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "", EintragAnzeigen = false } };
 			m_inhaltsverzeichnis.Add(di.Inhaltsverzeichnis);
 			m_variantenListe.Add(di);
 		}

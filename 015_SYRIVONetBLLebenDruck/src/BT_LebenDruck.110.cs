@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo = new BT_DruckInfo("9_A001");
                 tmpDruckInfo.VariantenNrInReport = 7500;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfo.VariablenListe = tmpDruckVarListe;
@@ -262,7 +262,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo = new BT_DruckInfo("9_A002");
                 tmpDruckInfo.VariantenNrInReport = 7501;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfo.VariablenListe = tmpDruckVarListe;
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo = new BT_DruckInfo("9_A007");
                 tmpDruckInfo.VariantenNrInReport = 7510;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfo.VariablenListe = tmpDruckVarListe;
@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("6_A001");
                 tmpDruckInfo.VariantenNrInReport = 6000;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                 #region Paramater für Stufenbestimmung setzen
@@ -368,21 +368,21 @@ namespace SYRIVO.Net.BL.LebenDruck
                         if (_clvers.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1
                             && _clvers.Wert != null
                             && _clvers.Werteinheit == BT_ST_Werteinheit.Waehrung
-                            && _clvers.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                            && _clvers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             _stufe1 = (decimal)_clvers.Wert;
                         }
                         if (_clvers.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2
                             && _clvers.Wert != null
                             && _clvers.Werteinheit == BT_ST_Werteinheit.Waehrung
-                            && _clvers.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                            && _clvers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             _stufe2 = (decimal)_clvers.Wert;
                         }
                         if (_clvers.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3
                             && _clvers.Wert != null
                             && _clvers.Werteinheit == BT_ST_Werteinheit.Waehrung
-                            && _clvers.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                            && _clvers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             _stufe3 = (decimal)_clvers.Wert;
                         }
@@ -445,7 +445,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("1_A005");
                 tmpDruckInfo.VariantenNrInReport = 1004;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KRiesteArtUmfangrFoerderungNicht", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KRiesterArtUmfangBeitragErfasst", 0) { Checkbox = true });
@@ -473,7 +473,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("2_A002");
                 tmpDruckInfo.VariantenNrInReport = 1501;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KBasisArtUmfangFoerderungNicht", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KBasisArtUmfangBeitragErfasst", 0) { Checkbox = true });
@@ -508,7 +508,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("204_A002");
                 tmpDruckInfo.VariantenNrInReport = 4510;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KVWLArtUmfangHinterbliebene", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KVWLArtUmfangKapitalbildung", 0) { Checkbox = true });
@@ -534,7 +534,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen.VariantenNrInReport = 6500;
                 tmpDruckInfoGruppen.LetzterBausteinInGruppe = true;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfoGruppen.VariablenListe = tmpDruckVarListe;
@@ -543,7 +543,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("7_A002");
                 tmpDruckInfo.VariantenNrInReport = 6510;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUmfangMajaVorsorgeAlter", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUmfangMajaTodSchutz", 0) { Checkbox = true });
@@ -565,7 +565,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen.VariantenNrInReport = 5500;
                 tmpDruckInfoGruppen.LetzterBausteinInGruppe = true;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfoGruppen.VariablenListe = tmpDruckVarListe;
@@ -573,7 +573,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("5_A007");
                 tmpDruckInfo.VariantenNrInReport = 5507;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUmfangAusreichendTod", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUmfangAusreichendAlter", 0) { Checkbox = true });
@@ -591,7 +591,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen.VariantenNrInReport = 4700;
                 tmpDruckInfoGruppen.LetzterBausteinInGruppe = true;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfoGruppen.VariablenListe = tmpDruckVarListe;
@@ -613,7 +613,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("304_A002");
                 tmpDruckInfo.VariantenNrInReport = 4710;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KNESArtUmfangFinanzierung", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KNESArtUmfangAngehoerige", 0) { Checkbox = true });
@@ -634,7 +634,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen.VariantenNrInReport = 4300;
                 tmpDruckInfoGruppen.LetzterBausteinInGruppe = true;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfoGruppen.VariablenListe = tmpDruckVarListe;
@@ -676,7 +676,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("104_A005");
                 tmpDruckInfo.VariantenNrInReport = 4340;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUmfangRisiko_Darlehen", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUUmfangRisiko_Absicherung", 0) { Checkbox = true });
@@ -714,7 +714,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("3_A005");
                 tmpDruckInfo.VariantenNrInReport = 2050;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KPrivatArtUmfangFoerderung", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KPrivatArtUmfangSteuerlich", 0) { Checkbox = true });
@@ -739,7 +739,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen.VariantenNrInReport = 2500;
                 tmpDruckInfoGruppen.LetzterBausteinInGruppe = true;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfoGruppen.VariablenListe = tmpDruckVarListe;
@@ -783,7 +783,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 tmpDruckInfo = new BT_DruckInfo("4_A005");
                 tmpDruckInfo.VariantenNrInReport = 2540;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.GrosserAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Gross;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUmfangRisiko_Darlehen", 0) { Checkbox = true });
                 tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("KArtUUmfangRisiko_Absicherung", 0) { Checkbox = true });
@@ -832,7 +832,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 400;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
 
             }
             //Biene Maja wird hier nicht verwendet
@@ -860,7 +860,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5a");
                     tmpDruckInfo.VariantenNrInReport = 405;
                     tmpDruckInfo.AnGruppeAnhaengen = true;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                     m_variantenListe.Add(tmpDruckInfo);
                     //Seite 405 Ende
@@ -870,7 +870,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     tmpDruckInfo.VariantenNrInReport = 406;
                     tmpDruckInfo.AnGruppeAnhaengen = true;
                     tmpDruckInfo.LetzterBausteinInGruppe = true;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                     if (_vnErweiterung != null)
@@ -911,7 +911,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     //Seite 407 Beginn
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5c");
                     tmpDruckInfo.VariantenNrInReport = 407;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                     if (_vnErweiterung != null)
@@ -944,7 +944,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     //Seite 408 Beginn
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5d");
                     tmpDruckInfo.VariantenNrInReport = 408;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                     if (_vnErweiterung != null)
@@ -975,7 +975,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     //Seite 409 Beginn
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5e");
                     tmpDruckInfo.VariantenNrInReport = 409;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                     if (_vnErweiterung != null)
@@ -1006,7 +1006,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     //Seite 410 Beginn
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5f");
                     tmpDruckInfo.VariantenNrInReport = 410;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                     if (_vnErweiterung != null)
@@ -1038,7 +1038,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     //Seite 411 Beginn
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5g");
                     tmpDruckInfo.VariantenNrInReport = 411;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                     if (_vnErweiterung != null)
@@ -1070,7 +1070,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     //Seite 412 Beginn
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5h");
                     tmpDruckInfo.VariantenNrInReport = 412;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
 
@@ -1108,7 +1108,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     //Seite 413 Beginn
                     tmpDruckInfo = new BT_DruckInfo("0_3_A7.5i");
                     tmpDruckInfo.VariantenNrInReport = 413;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                     tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                     if (_vnErweiterung != null)
@@ -1182,7 +1182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             tmpDruckInfo = new BT_DruckInfo("0_Z47.1");
                             tmpDruckInfo.VariantenNrInReport = 10200;
-                            tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                            tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                             tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
 
                             Int32 i6 = 0;
@@ -1255,7 +1255,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         tmpDruckInfo.VariantenNrInReport = 402;
                         tmpDruckInfo.AnGruppeAnhaengen = true;
                         tmpDruckInfo.LetzterBausteinInGruppe = true;
-                        tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                        tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                         // Separately done takes precedence over not wanted. If neither is set,
                         // both boxes stay open.
                         if (AnalysePartnerDatenKunde != null)
@@ -1292,7 +1292,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 6520;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
             }
             else if (_hvProd.IstNES())
             {
@@ -1300,7 +1300,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 4720;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
             }
             else if (_hvProd.IstVWL())
             {
@@ -1308,7 +1308,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 4520;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
             }
             else if (_hvProd.IstPflegeRente())
             {
@@ -1316,7 +1316,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 6005;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
             }
             else if (_hvProd.IstBestattungsvorsorge())
             {
@@ -1324,7 +1324,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 7503;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
             }
             else if (_hvProd.IstIbu() || _hvProd.IstSbu() || _elProdHv.IstSgu())
             {
@@ -1332,7 +1332,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 5501;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
             }
             else if (_hvProd.IstKapitalLebensversicherung())
             {
@@ -1341,7 +1341,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 401;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
 
             }
 
@@ -1497,7 +1497,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 7511;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 tmpDruckVarListe = new List<BT_DruckVarWert>();
                 tmpDruckInfo.VariablenListe = tmpDruckVarListe;
@@ -1546,7 +1546,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfo.VariantenNrInReport = 700;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfo);
                 // _cplt marks that page 700 or 713 has been printed. The disability block further
@@ -2199,7 +2199,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Whichever final page was chosen closes its group with small spacing.
             if (tmpDruckInfo != null)
             {
-                tmpDruckInfo.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfo.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfo.AnGruppeAnhaengen = true;
                 tmpDruckInfo.LetzterBausteinInGruppe = true;
                 m_variantenListe.Add(tmpDruckInfo);
@@ -2218,26 +2218,26 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 
                 // Single-premium contracts get page 7551. All other payment modes get 7552.
-                if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.einmalig)
+                if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     tmpDruckInfo = new BT_DruckInfo("9_A1.2");
                     tmpDruckInfo.VariantenNrInReport = 7551;
                     tmpDruckInfo.AnGruppeAnhaengen = true;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                 }
                 else
                 {
                     tmpDruckInfo = new BT_DruckInfo("9_A1.1");
                     tmpDruckInfo.VariantenNrInReport = 7552;
                     tmpDruckInfo.AnGruppeAnhaengen = true;
-                    tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                    tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                 }
                 m_variantenListe.Add(tmpDruckInfo);
 
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("9_A009");
                 tmpDruckInfoGruppen.VariantenNrInReport = 1005;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2251,7 +2251,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("1_A006");
                 tmpDruckInfoGruppen.VariantenNrInReport = 1005;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
 
@@ -2265,7 +2265,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("2_A007");
                 tmpDruckInfoGruppen.VariantenNrInReport = 1506;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2277,7 +2277,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("7_A007");
                 tmpDruckInfoGruppen.VariantenNrInReport = 6540;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2290,7 +2290,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("5_A006");
                 tmpDruckInfoGruppen.VariantenNrInReport = 5506;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2302,7 +2302,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("6_A007");
                 tmpDruckInfoGruppen.VariantenNrInReport = 6030;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2312,7 +2312,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("204_A005");
                 tmpDruckInfoGruppen.VariantenNrInReport = 4540;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfoGruppen.VariablenListe.Add(new BT_DruckVarWert("BT204_300_EAE.Z1", LiefereTextVariableBT204_300_EAE_Z1(_hvProd)));
 
@@ -2381,7 +2381,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("204_A008");
                 tmpDruckInfoGruppen.VariantenNrInReport = 4570;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
                 //Alias ABE 204 Seite 4570 Ende
@@ -2395,7 +2395,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("304_A005");
                 tmpDruckInfoGruppen.VariantenNrInReport = 4740;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2407,7 +2407,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("104_A006");
                 tmpDruckInfoGruppen.VariantenNrInReport = 4350;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2419,7 +2419,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("3_A007");
                 tmpDruckInfoGruppen.VariantenNrInReport = 2070;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2430,7 +2430,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("4_A006");
                 tmpDruckInfoGruppen.VariantenNrInReport = 2550;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Mittel;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
                 m_variantenListe.Add(tmpDruckInfoGruppen);
             }
@@ -2456,7 +2456,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("9_A005a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 7505;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.LetzterBausteinInGruppe = true;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
@@ -2515,7 +2515,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("1_A003a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 1002;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -2621,7 +2621,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("2_A004a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 1503;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -2704,7 +2704,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("5_A004a");
                 tmpDruckInfoErweitert.VariantenNrInReport = 5503;
                 tmpDruckInfoErweitert.AnGruppeAnhaengen = true;
-                tmpDruckInfoErweitert.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoErweitert.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoErweitert.FussBaustein = _tmpBausteinFuss;
                 tmpDruckInfoErweitert.ZusatzInfo = BT_BausteinZusatzInfo.IstTabelle;
                 if (!String.IsNullOrWhiteSpace(LiefereTextVariableBT005_300_EAB_Z12()))
@@ -2816,7 +2816,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("6_A004a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 6015;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -2912,7 +2912,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("204_A006a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 4550;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -2993,7 +2993,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("304_A006a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 4750;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -3079,7 +3079,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("104_A003a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 4320;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -3145,7 +3145,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("3_A003a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 2020;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -3246,7 +3246,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 tmpDruckInfoGruppen = new BT_DruckInfoGruppen("4_A003a");
                 tmpDruckInfoGruppen.VariantenNrInReport = 2520;
                 tmpDruckInfoGruppen.AnGruppeAnhaengen = true;
-                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.KleinerAbstand;
+                tmpDruckInfoGruppen.Abstand = BT_BausteinAbstand.Klein;
                 tmpDruckInfoGruppen.FussBaustein = _tmpBausteinFuss;
 
                 tmpDruckInfoErweitert = new BT_DruckInfoErweitert("Tabelle");
@@ -3454,7 +3454,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             }
                             tmpDruckInfo.FussBaustein = _tmpBausteinFuss;
                             tmpDruckInfo.VariablenListe.Add(new BT_DruckVarWert("Risikoklasse", BT_EnumToString.RisikoklasseNr(_vnErweiterung.RisikoklasseAusgewaehlt)));
-                            tmpDruckInfo.Abstand = BT_BausteinAbstand.MittlererAbstand;
+                            tmpDruckInfo.Abstand = BT_BausteinAbstand.Mittel;
                             m_variantenListe.Add(tmpDruckInfo);
 
 
@@ -3491,19 +3491,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_tmpHvBeitrag.Zahlungsweise)
                     {
-                        case BT_ST_Zahlungsweise.einmalig:
+                        case BT_ST_Zahlungsweise.Einmalig_6:
                             _tmpEinmalig = _tmpEinmalig + _tmpHvBeitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.jaehrlich:
+                        case BT_ST_Zahlungsweise.Jaehrlich_1:
                             _tmpJaehrlich = _tmpJaehrlich + _tmpHvBeitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.halbjaehrlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             _tmpHalbjaehrlich = _tmpHalbjaehrlich + _tmpHvBeitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.vierteljaehrlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             _tmpVierteljaehrlich = _tmpVierteljaehrlich + _tmpHvBeitrag.Betrag;
                             break;
-                        case BT_ST_Zahlungsweise.monatlich:
+                        case BT_ST_Zahlungsweise.Monatlich_8:
                             _tmpMonatlich = _tmpMonatlich + _tmpHvBeitrag.Betrag;
                             break;
                     }
@@ -3519,19 +3519,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         switch (_tmpTodBeitrag.Zahlungsweise)
                         {
-                            case BT_ST_Zahlungsweise.einmalig:
+                            case BT_ST_Zahlungsweise.Einmalig_6:
                                 _tmpEinmalig = _tmpEinmalig + _tmpTodBeitrag.Betrag;
                                 break;
-                            case BT_ST_Zahlungsweise.jaehrlich:
+                            case BT_ST_Zahlungsweise.Jaehrlich_1:
                                 _tmpJaehrlich = _tmpJaehrlich + _tmpTodBeitrag.Betrag;
                                 break;
-                            case BT_ST_Zahlungsweise.halbjaehrlich:
+                            case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                 _tmpHalbjaehrlich = _tmpHalbjaehrlich + _tmpTodBeitrag.Betrag;
                                 break;
-                            case BT_ST_Zahlungsweise.vierteljaehrlich:
+                            case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                 _tmpVierteljaehrlich = _tmpVierteljaehrlich + _tmpTodBeitrag.Betrag;
                                 break;
-                            case BT_ST_Zahlungsweise.monatlich:
+                            case BT_ST_Zahlungsweise.Monatlich_8:
                                 _tmpMonatlich = _tmpMonatlich + _tmpTodBeitrag.Betrag;
                                 break;
                         }
@@ -3566,19 +3566,19 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                             switch (_tmpKVBeitrag.Zahlungsweise)
                             {
-                                case BT_ST_Zahlungsweise.einmalig:
+                                case BT_ST_Zahlungsweise.Einmalig_6:
                                     _tmpEinmalig = _tmpEinmalig + _tmpKVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.jaehrlich:
+                                case BT_ST_Zahlungsweise.Jaehrlich_1:
                                     _tmpJaehrlich = _tmpJaehrlich + _tmpKVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.halbjaehrlich:
+                                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     _tmpHalbjaehrlich = _tmpHalbjaehrlich + _tmpKVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.vierteljaehrlich:
+                                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     _tmpVierteljaehrlich = _tmpVierteljaehrlich + _tmpKVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.monatlich:
+                                case BT_ST_Zahlungsweise.Monatlich_8:
                                     _tmpMonatlich = _tmpMonatlich + _tmpKVBeitrag.Betrag;
                                     break;
                             }
@@ -3597,19 +3597,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             switch (_tmpPegBeitrag.Zahlungsweise)
                             {
-                                case BT_ST_Zahlungsweise.einmalig:
+                                case BT_ST_Zahlungsweise.Einmalig_6:
                                     _tmpEinmalig = _tmpEinmalig + _tmpPegBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.jaehrlich:
+                                case BT_ST_Zahlungsweise.Jaehrlich_1:
                                     _tmpJaehrlich = _tmpJaehrlich + _tmpPegBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.halbjaehrlich:
+                                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     _tmpHalbjaehrlich = _tmpHalbjaehrlich + _tmpPegBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.vierteljaehrlich:
+                                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     _tmpVierteljaehrlich = _tmpVierteljaehrlich + _tmpPegBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.monatlich:
+                                case BT_ST_Zahlungsweise.Monatlich_8:
                                     _tmpMonatlich = _tmpMonatlich + _tmpPegBeitrag.Betrag;
                                     break;
                             }
@@ -3627,19 +3627,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             switch (_tmpSG1Beitrag.Zahlungsweise)
                             {
-                                case BT_ST_Zahlungsweise.einmalig:
+                                case BT_ST_Zahlungsweise.Einmalig_6:
                                     _tmpEinmalig = _tmpEinmalig + _tmpSG1Beitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.jaehrlich:
+                                case BT_ST_Zahlungsweise.Jaehrlich_1:
                                     _tmpJaehrlich = _tmpJaehrlich + _tmpSG1Beitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.halbjaehrlich:
+                                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     _tmpHalbjaehrlich = _tmpHalbjaehrlich + _tmpSG1Beitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.vierteljaehrlich:
+                                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     _tmpVierteljaehrlich = _tmpVierteljaehrlich + _tmpSG1Beitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.monatlich:
+                                case BT_ST_Zahlungsweise.Monatlich_8:
                                     _tmpMonatlich = _tmpMonatlich + _tmpSG1Beitrag.Betrag;
                                     break;
                             }
@@ -3661,19 +3661,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             switch (_tmpUZVBeitrag.Zahlungsweise)
                             {
-                                case BT_ST_Zahlungsweise.einmalig:
+                                case BT_ST_Zahlungsweise.Einmalig_6:
                                     _tmpEinmalig = _tmpEinmalig + _tmpUZVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.jaehrlich:
+                                case BT_ST_Zahlungsweise.Jaehrlich_1:
                                     _tmpJaehrlich = _tmpJaehrlich + _tmpUZVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.halbjaehrlich:
+                                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     _tmpHalbjaehrlich = _tmpHalbjaehrlich + _tmpUZVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.vierteljaehrlich:
+                                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     _tmpVierteljaehrlich = _tmpVierteljaehrlich + _tmpUZVBeitrag.Betrag;
                                     break;
-                                case BT_ST_Zahlungsweise.monatlich:
+                                case BT_ST_Zahlungsweise.Monatlich_8:
                                     _tmpMonatlich = _tmpMonatlich + _tmpUZVBeitrag.Betrag;
                                     break;
                             }

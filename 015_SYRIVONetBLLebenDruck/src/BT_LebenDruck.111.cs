@@ -118,12 +118,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // sex checkbox variables are added at all.
                     switch (_person.Geschlecht)
                     {
-                        case BT_ST_Geschlecht._1:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             liDiVar.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             liDiVar.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
 
-                        case BT_ST_Geschlecht._2:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             liDiVar.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             liDiVar.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;
@@ -136,14 +136,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_person.Anrede)
                     {
-                        case BT_ST_Anredeschluessel._1:
+                        case BT_ST_Anredeschluessel.Herr_1:
                             liDiVar.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             liDiVar.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
 
                         // Anrede keys _2 and _5 both mark the female box.
-                        case BT_ST_Anredeschluessel._2:
-                        case BT_ST_Anredeschluessel._5:
+                        case BT_ST_Anredeschluessel.Frau_2:
+                        case BT_ST_Anredeschluessel.Fraeulein_5:
                             liDiVar.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             liDiVar.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;

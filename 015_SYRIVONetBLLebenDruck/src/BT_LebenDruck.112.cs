@@ -177,11 +177,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // nor KFrau, and the salutation is not consulted.
                     switch (_person.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.Männlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             varWertListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true});
                             varWertListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             varWertListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             varWertListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;
@@ -195,12 +195,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         switch (_person.Anrede)
                         {
-                            case BT_ST_Anredeschluessel.Herr:
+                            case BT_ST_Anredeschluessel.Herr_1:
                                 varWertListe.Add(new BT_DruckVarWert("KMann", 1) {Checkbox = true});
                                 varWertListe.Add(new BT_DruckVarWert("KFrau", 0) {Checkbox = true});
                                 break;
-                            case BT_ST_Anredeschluessel.Frau:
-                            case BT_ST_Anredeschluessel.Fräulein:
+                            case BT_ST_Anredeschluessel.Frau_2:
+                            case BT_ST_Anredeschluessel.Fraeulein_5:
                                 varWertListe.Add(new BT_DruckVarWert("KFrau", 1) {Checkbox = true});
                                 varWertListe.Add(new BT_DruckVarWert("KMann", 0) {Checkbox = true});
                                 break;

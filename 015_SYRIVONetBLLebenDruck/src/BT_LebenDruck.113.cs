@@ -128,13 +128,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Gender values other than the two listed add no checkbox entries at all.
                     switch (_person.Geschlecht ?? default)
                     {
-                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Männlich_0:
+                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Maennlich_1:
                             {
                                 listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 1) { Checkbox = true});
                                 listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 0) { Checkbox = true});
                                 break;
                             }
-                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich_1:
+                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich_2:
                             {
                                 listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 1) { Checkbox = true});
                                 listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 0) { Checkbox = true});
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 break;
                             }
                         case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Frau_2:
-                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Firma_5:
+                        case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Firma_3:
                             {
                                 listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 1) { Checkbox = true});
                                 listVarWerte.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 0) { Checkbox = true});

@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only business, private, business-private and mobile connections are kept. The
                 // phone type labels below are read from this filtered array by position: the
                 // second entry labels Telefon2 and the first labels Telefon1.
-                BT_Kommunikationsverbindung[] komListNach = hauptvermittler.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.GeschaeftlichPrivat || k.ArtID == BT_ST_Kommunikationstyp.Geschäftlich || k.ArtID == BT_ST_Kommunikationstyp.Privat || k.ArtID == BT_ST_Kommunikationstyp.Mobiltelefon).ToArray();
+                BT_Kommunikationsverbindung[] komListNach = hauptvermittler.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.GeschaeftlichPrivat || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 || k.ArtID == BT_ST_Kommunikationstyp.Privat || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30).ToArray();
 
                 // An empty phone number also leaves its type label empty, so no label stands
                 // beside a blank field.

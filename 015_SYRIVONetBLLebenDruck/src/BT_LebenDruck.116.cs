@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The accident rent is fetched for the main insured person found above. It is used
                 // only when the row's text exists.
                 DM.Bipro.Leben.BT_ArbeitskraftAbsicherung fUnfallrente = _prod.GetUnfallrenteUR(fVersicherterHV);
-                fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAK.Z6", fUnfallrente.GetVersicherungssummeOderLeistungWert(DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+                fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAK.Z6", fUnfallrente.GetVersicherungssummeOderLeistungWert(DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                 fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAE.Z6", this.LiefereTextVariableBT005_300_EAE_Z6(_prod)));
             }
             if (String.IsNullOrWhiteSpace(this.LiefereTextVariableBT005_300_EAE_Z5(_prod)))
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAK.Z5b", "EUR/Monat"));
                     DM.Bipro.Leben.BT_ArbeitskraftAbsicherung fKarenzRente = _prod.GetSchnellHilfeRenteSHR(fVersicherterHV);
                     // N2 keeps two decimals, so 1234.5 prints as "1.234,50" under de-DE.
-                    fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAK.Z5a", fKarenzRente.GetVersicherungssummeOderLeistungWert(DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+                    fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAK.Z5a", fKarenzRente.GetVersicherungssummeOderLeistungWert(DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                 }
                 else
                 {
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAE.Z1", this.LiefereTextVariableBT005_300_EAE_Z1(_prod)));
             // The monthly guaranteed rent is formatted with two decimals, for example 850 prints
             // as "850,00" under de-DE.
-            fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAK.Z1", fEProd.GetVersicherungssummeOderLeistungWert(DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+            fTabelle.VariablenListe.Add(new BT_DruckVarWert("BT005_300_EAK.Z1", fEProd.GetVersicherungssummeOderLeistungWert(DM.Bipro.Datentypen.BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
             // Without a customer decision, columns are removed starting at column 2. Column 1 is
             // then widened to 1650 so the table still fills its width.
@@ -423,9 +423,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         if (item.Wert.HasValue)
                         {
-                            if (item.Werteinheit == DM.Bipro.Datentypen.BT_ST_Werteinheit.Prozent)
+                            if (item.Werteinheit == DM.Bipro.Datentypen.BT_ST_Werteinheit.Prozent_10)
                             {
-                                if (item.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich)
+                                if (item.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8)
                                 {
                                     fWertPflegeIII = item.Wert.Value;
                                 }

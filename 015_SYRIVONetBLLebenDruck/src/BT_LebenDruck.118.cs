@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 buz6_variablenListe.Add(new BT_DruckVarWert("KNettoBuz", 0) { Checkbox = true });
 
                 BT_VersorgungBasis versBasis = new BT_VersorgungBasis(base.Daten);
-                BT_GesetzlicherVersorgungsbaustein gesetzlicheVersorgung = this.AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersversorgung);
+                BT_GesetzlicherVersorgungsbaustein gesetzlicheVersorgung = this.AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
                 Decimal einkommen = 0;
                 BT_Versorgungsbaustein wunschVersorgung;
                 // Defaults to the overall weighting; only switched to the inflation-adjusted value
@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     buz6_variablenListe.Add(new BT_DruckVarWert("EinkommenBuz", ""));
 
 
-                wunschVersorgung = this.AnalysePartnerDatenKunde.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Altersversorgung);
+                wunschVersorgung = this.AnalysePartnerDatenKunde.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Alter);
                 if (wunschVersorgung != null && wunschVersorgung.Wert != null)
                     buz6_variablenListe.Add(new BT_DruckVarWert("VWunschBuz", wunschVersorgung.Wert.Value.ToString("N2")));
                 else if (pVP.GetAnalysePartnerDaten() == null)
@@ -126,14 +126,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         buz6_variablenListe.Add(new BT_DruckVarWert("vollhalb", "halbe"));
                         buz6_variablenListe.Add(new BT_DruckVarWert("GRVBuz", versBasis.MtlGesetzlicheHalbeErwerbsminderungsRenteKunde().ToString("N2")));
-                        buz6_variablenListe.Add(new BT_DruckVarWert("OedBuz", this.AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Altersrente, BT_ST_RechtlicheGestaltung.AnspruchsgrundlageEKZugewiesen).ToString("N2")));
+                        buz6_variablenListe.Add(new BT_DruckVarWert("OedBuz", this.AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.AnspruchsgrundlageEKZugewiesen).ToString("N2")));
                         
                     }
                     else
                     {
                         buz6_variablenListe.Add(new BT_DruckVarWert("vollhalb", "volle"));
                         buz6_variablenListe.Add(new BT_DruckVarWert("GRVBuz", versBasis.MtlGesetzlicheVolleErwerbsminderungsRenteKunde().ToString("N2")));
-                        buz6_variablenListe.Add(new BT_DruckVarWert("OedBuz", this.AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Altersversorgung, BT_ST_RechtlicheGestaltung.AnspruchsgrundlageEKZugewiesen).ToString("N2")));
+                        buz6_variablenListe.Add(new BT_DruckVarWert("OedBuz", this.AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.AnspruchsgrundlageEKZugewiesen).ToString("N2")));
                     }
 
                     // The civil-servant fields are blanked so that only one source group shows per
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     mitInflation = BT_GewichteterWert.MitInflation;
 
                 if (pVP.GetAnalysePartnerDaten() != null)
-                    buz6_variablenListe.Add(new BT_DruckVarWert("BAVBuz", pVP.GetAnalysePartnerDaten().GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+                    buz6_variablenListe.Add(new BT_DruckVarWert("BAVBuz", pVP.GetAnalysePartnerDaten().GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Alter).ToString("N2")));
                 else
                     buz6_variablenListe.Add(new BT_DruckVarWert("BAVBuz", "") { FormularfeldBleiben = true, FeldBreite = 550 });
                 // The company-pension source is always left for manual entry, even when the amount
@@ -202,9 +202,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     privatPension = 0;
                     // The private pension is the sum of risk, savings and annuity contracts for
                     // retirement, e.g. 100 + 50 + 200 = 350.00.
-                    privatPension = BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(pVP.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.Risikoversorgung, mitInflation, BT_ST_Versorgungsart.Altersversorgung);
-                    privatPension += BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(pVP.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.Sparvertrag, mitInflation, BT_ST_Versorgungsart.Altersversorgung);
-                    privatPension += BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(pVP.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.Rentenvertrag, mitInflation, BT_ST_Versorgungsart.Altersversorgung); buz6_variablenListe.Add(new BT_DruckVarWert("PrivatBuz", privatPension.ToString("N2")));
+                    privatPension = BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(pVP.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.Risikoversorgung, mitInflation, BT_ST_Versorgungsart.Alter);
+                    privatPension += BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(pVP.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.Sparvertrag, mitInflation, BT_ST_Versorgungsart.Alter);
+                    privatPension += BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(pVP.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.Rentenvertrag, mitInflation, BT_ST_Versorgungsart.Alter); buz6_variablenListe.Add(new BT_DruckVarWert("PrivatBuz", privatPension.ToString("N2")));
                 }
                 else
                     buz6_variablenListe.Add(new BT_DruckVarWert("PrivatBuz", "") { FormularfeldBleiben = true, FeldBreite = 550 });
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 buz6_variablenListe.Add(new BT_DruckVarWert("Kundenwunsch", ""));
                 buz6_variablenListe.Add(new BT_DruckVarWert("Wunschalter", ""));
 
-                Decimal summe = this.AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Altersversorgung);
+                Decimal summe = this.AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Alter);
                 // The gap never goes negative: with income 3,000 and pensions 3,400 it prints
                 // 0.00; with income 3,000 and pensions 2,200 it prints 800.00.
                 Decimal offen = einkommen > summe ? einkommen - summe : 0;

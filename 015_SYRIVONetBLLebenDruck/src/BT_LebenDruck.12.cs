@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // below always cover every scenario, whatever GetSzenario returns.
             if (el is BT_ArbeitskraftAbsicherung)
             {
-                s = BT_ST_Szenario.SzenarioMittel;
+                s = BT_ST_Szenario.Mittel;
             }
 
             // Only the types 120 and 159 set a value. For any other type, both values stay null
@@ -198,14 +198,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // Amounts from extra payments are formatted here with 0 decimals. The
                         // other helpers return text that is used as is.
                         varliste.Add(new BT_DruckVarWert("Rente1", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.SzenarioMin), 0)));
-                        varliste.Add(new BT_DruckVarWert("Rente2", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.SzenarioMittel), 0)));
+                        varliste.Add(new BT_DruckVarWert("Rente2", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.Mittel), 0)));
                         varliste.Add(new BT_DruckVarWert("Rente3", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.SzenarioMax), 0)));
                         varliste.Add(new BT_DruckVarWert("Rente4", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.SzenarioMaxMax), 0)));
                     }
                     else
                     {
                         varliste.Add(new BT_DruckVarWert("Rente1", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.SzenarioMin, _einstieg)));
-                        varliste.Add(new BT_DruckVarWert("Rente2", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.SzenarioMittel, _einstieg)));
+                        varliste.Add(new BT_DruckVarWert("Rente2", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                         varliste.Add(new BT_DruckVarWert("Rente3", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.SzenarioMax, _einstieg)));
                         varliste.Add(new BT_DruckVarWert("Rente4", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.SzenarioMaxMax, _einstieg)));
                     }
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     varliste.Add(new BT_DruckVarWert("Rente2",
                          BT_AllgemeineFunktionen.KonvertToString(
-                             BwrKapitalInclZuzahlungen(_prod, BT_ST_Szenario.SzenarioMittel), 0)));
+                             BwrKapitalInclZuzahlungen(_prod, BT_ST_Szenario.Mittel), 0)));
 
                     varliste.Add(new BT_DruckVarWert("Rente3",
                          BT_AllgemeineFunktionen.KonvertToString(
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (TarifEndung(el) == 10 && el.IstKonventionell())
                 {
                     var ges1 = _prod.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteTeilauszahlung_149) && (p.UeberschussSatzTyp == BT_ST_Szenario.SzenarioMin));
-                    var ges2 = _prod.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteTeilauszahlung_149) && (p.UeberschussSatzTyp == BT_ST_Szenario.SzenarioMittel));
+                    var ges2 = _prod.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteTeilauszahlung_149) && (p.UeberschussSatzTyp == BT_ST_Szenario.Mittel));
                     var ges3 = _prod.Verlauf.FirstOrDefault(p => (p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteTeilauszahlung_149) && (p.UeberschussSatzTyp == BT_ST_Szenario.SzenarioMax));
 
                     decimal wert1, wert2, wert3 = 0;
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                 BT_ST_Szenario.SzenarioMin) ?? decimal.Zero);
                     wert2 = wert2 +
                             (SucheBetragDecimal(_prod, _einstieg, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
-                                                BT_ST_Szenario.SzenarioMittel) ?? decimal.Zero);
+                                                BT_ST_Szenario.Mittel) ?? decimal.Zero);
                     wert3 = wert3 +
                             (SucheBetragDecimal(_prod, _einstieg, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120,
                                                 BT_ST_Szenario.SzenarioMax) ?? decimal.Zero);
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             varliste.Add(new BT_DruckVarWert("GesRente1",
                                                              KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.SzenarioMin)));
                             varliste.Add(new BT_DruckVarWert("GesRente2",
-                                                             KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.SzenarioMittel)));
+                                                             KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                             varliste.Add(new BT_DruckVarWert("GesRente3",
                                                              KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.SzenarioMax)));
                             varliste.Add(new BT_DruckVarWert("GesRente4",
@@ -321,7 +321,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             varliste.Add(new BT_DruckVarWert("GesRente1",
                                                              GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.SzenarioMin, _einstieg)));
                             varliste.Add(new BT_DruckVarWert("GesRente2",
-                                                             GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.SzenarioMittel, _einstieg)));
+                                                             GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                             varliste.Add(new BT_DruckVarWert("GesRente3",
                                                              GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.SzenarioMax, _einstieg)));
                             varliste.Add(new BT_DruckVarWert("GesRente4",
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.SzenarioMin)));
 
                         varliste.Add(new BT_DruckVarWert("GesRente2",
-                                GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.SzenarioMittel)));
+                                GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
 
                         varliste.Add(new BT_DruckVarWert("GesRente3",
                                 GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.SzenarioMax)));

@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			{
 				return "";
 			}
-			if(_zw == BT_ST_Zahlungsweise.Monatlich_12)
+			if(_zw == BT_ST_Zahlungsweise.Monatlich_8)
 			{
 				return "monatlich";
 			}
@@ -276,17 +276,17 @@ namespace SYRIVO.Net.BL.LebenDruck
 				{
 					switch(_vsl.BestattungVorsorgeVariante.Value)
 					{
-						case BT_ST_BestattungVorsorgeVariante.Standard_0:
+						case BT_ST_BestattungVorsorgeVariante.Standard:
 							return "Bestattungsvorsorge Standard mit einer Vorsorgesumme von 2.500 EUR";
-						case BT_ST_BestattungVorsorgeVariante.Classic_1:
+						case BT_ST_BestattungVorsorgeVariante.Classic:
 							return "Bestattungsvorsorge Classic mit einer Vorsorgesumme von 3.500 EUR";
-						case BT_ST_BestattungVorsorgeVariante.Tradition_2:
+						case BT_ST_BestattungVorsorgeVariante.Tradition:
 							return "Bestattungsvorsorge Tradition mit einer Vorsorgesumme von 4.500 EUR";
 						case BT_ST_BestattungVorsorgeVariante.Exklusiv_3:
 							return "Bestattungsvorsorge Exklusiv mit einer Vorsorgesumme von 6.500 EUR";
 						// Only the individual variant prints the stored sum; the fixed variants
 						// print their sums from the text regardless of Wert.
-						case BT_ST_BestattungVorsorgeVariante.Individuell_4:
+						case BT_ST_BestattungVorsorgeVariante.Individuell:
 							if(_vsl.Wert != null)
 							{
 								if(_vsl.Wert.Value > 0)
@@ -338,7 +338,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		{
 			// Every payment mode other than Einmalig_4 gets the shortened payment term tariff
 			// text.
-			if(_prod.GetHauptVersicherung().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_4)
+			if(_prod.GetHauptVersicherung().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
 			{
 				return "N2823E - Lebenslange Todesfallversicherung ohne Gesundheitsfragen gegen Einmalbeitrag im Rahmen eines Gruppenversicherungsvertrags zur Absicherung des Bestattungsvorsorge-Vertrags";
 			}
@@ -515,7 +515,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			if(_baustein != null)
 			{
 				// No spacing, so this block joins directly onto the preceding section.
-				_baustein.Abstand = BT_BausteinAbstand.Kein;
+				_baustein.Abstand = BT_BausteinAbstand.KeinAbstand;
 				_baustein.VariablenListe.Add(new BT_DruckVarWert("Fonds", LiefereTextVariableBT003_N_Z6(_prod)));
 				m_variantenListe.Add(_baustein);
 			}

@@ -110,9 +110,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The three guaranteed care pensions per care level are always shown as monthly
             // amounts, whatever the payment mode of the contract.
-            _deb.VariablenListe.Add(new BT_DruckVarWert("GarRenteI", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
-            _deb.VariablenListe.Add(new BT_DruckVarWert("GarRenteII", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
-            _deb.VariablenListe.Add(new BT_DruckVarWert("GarRenteIII", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR"));
+            _deb.VariablenListe.Add(new BT_DruckVarWert("GarRenteI", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
+            _deb.VariablenListe.Add(new BT_DruckVarWert("GarRenteII", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
+            _deb.VariablenListe.Add(new BT_DruckVarWert("GarRenteIII", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));
 
             _deb.VariablenListe.Add(new BT_DruckVarWert("Geszins", GesamtzinssatzVorRB(_hvProd, GetSzenario())));
 

@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {            
                 BT_DruckInfo di = new BT_DruckInfo("0_N3.1");
                 di.VariantenNrInReport = 260;
-                di.Abstand = BT_BausteinAbstand.Keine;
+                di.Abstand = BT_BausteinAbstand.KeinAbstand;
                 m_variantenListe.Add(di);
                 
             }
@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 BT_DruckInfo di = new BT_DruckInfo("0_N3.2");
                 di.VariantenNrInReport = 261;
-                di.Abstand = BT_BausteinAbstand.Keine;
+                di.Abstand = BT_BausteinAbstand.KeinAbstand;
                 m_variantenListe.Add(di);
             }
           
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 BT_DruckInfo di = new BT_DruckInfo("0_N4.1");
                 di.VariantenNrInReport = 270;
-                di.Abstand = BT_BausteinAbstand.Keine;
+                di.Abstand = BT_BausteinAbstand.KeinAbstand;
                 m_variantenListe.Add(di);
             }
         }
@@ -436,11 +436,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (_bur != null)
                 {
-                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ", _bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise._12).ToString("N2") + " EUR"));                                        
+                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ", _bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));                                        
                     _info.VariablenListe.Add(new BT_DruckVarWert("Absicherung", WertDerAbsicherungFuerEp(_bur).ToString("N0") + " EUR"));
                     // Half of the monthly guaranteed pension, formatted with two decimals; for
                     // example 1,500.00 gives 750.00 EUR. Formatting follows the current culture.
-                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ2", ((_bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise._12)/2)).ToString("N2") + " EUR"));                                        
+                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ2", ((_bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8)/2)).ToString("N2") + " EUR"));                                        
                     // Integer or decimal halving depends on the return type of
                     // WertDerAbsicherungFuerEp; N0 then rounds for display, so 1,001 may print as
                     // 501 or 500.

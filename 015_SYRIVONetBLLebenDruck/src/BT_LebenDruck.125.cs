@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.2")
                     {
                         VariantenNrInReport = 701,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else
@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.1")
                     {
                         VariantenNrInReport = 700,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
 
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.2")
                     {
                         VariantenNrInReport = 701,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.1")
                     {
                         VariantenNrInReport = 700,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
 

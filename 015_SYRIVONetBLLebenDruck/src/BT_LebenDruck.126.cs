@@ -474,7 +474,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_ST_Zahlungsweise? iZahlweise = prodElem.GetZahlweise();
                     // Konzept tariffs paid half-yearly get N5.3. Every other frequency, including
                     // none, gets N5.2.
-                    if (iZahlweise == BT_ST_Zahlungsweise.halbjaehrlich)
+                    if (iZahlweise == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                     {
                         druckInfoGrp = new BT_DruckInfoGruppen("3_N5.3");
                         druckInfoGrp.VariantenNrInReport = 3402;

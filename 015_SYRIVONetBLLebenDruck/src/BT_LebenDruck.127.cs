@@ -133,10 +133,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (insuredPerson.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.Maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
                             break;
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
                             break;
                         default:
@@ -150,13 +150,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         switch (insuredPerson.Anrede)
                         {
-                            case BT_ST_Anredeschluessel.Herr:
+                            case BT_ST_Anredeschluessel.Herr_1:
                                 varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
                                 break;
                             // Both Frau and Fräulein map to female. Any other salutation prints an
                             // empty gender.
-                            case BT_ST_Anredeschluessel.Frau:
-                            case BT_ST_Anredeschluessel.Fräulein:
+                            case BT_ST_Anredeschluessel.Frau_2:
+                            case BT_ST_Anredeschluessel.Fraeulein_5:
                                 varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
                                 break;
                             default:

@@ -54,12 +54,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (zuVP.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.Maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             vars.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             vars.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             break;
 
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             vars.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             vars.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             break;

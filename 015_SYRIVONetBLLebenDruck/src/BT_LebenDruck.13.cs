@@ -63,10 +63,10 @@ namespace SYRIVO.Net.BL.LebenDruck
           // prints an empty Z3.
           switch (_mVp.Geschlecht)
           {
-            case BT_ST_Geschlecht.maennlich:
+            case BT_ST_Geschlecht.Maennlich_1:
               variablen.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
               break;
-            case BT_ST_Geschlecht.weiblich:
+            case BT_ST_Geschlecht.Weiblich_2:
               variablen.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
               break;
             default:
@@ -84,10 +84,10 @@ namespace SYRIVO.Net.BL.LebenDruck
           {
             switch (_mVp.Anrede)
             {
-              case BT_ST_Anredeschluessel.Herr:
+              case BT_ST_Anredeschluessel.Herr_1:
                 variablen.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
                 break;
-              case BT_ST_Anredeschluessel.Frau:
+              case BT_ST_Anredeschluessel.Frau_2:
               case BT_ST_Anredeschluessel.Doktor:
                 variablen.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
                 break;
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       if (prod1.IstSofortbeginnendeRente())
         return;
 
-      if (prod1.GetZahlweise() == BT_ST_Zahlungsweise.einmalig)
+      if (prod1.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
         return;
 
       BT_DruckInfoErweitert abschnitt;
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       }
 
       // This repeats the early returns and is always true at this point.
-      if (!prod1.IstSofortbeginnendeRente() && prod1.GetZahlweise() != BT_ST_Zahlungsweise.einmalig)
+      if (!prod1.IstSofortbeginnendeRente() && prod1.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
         m_variantenListe.Add(abschnitt);
     }
     #endregion
@@ -488,9 +488,9 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
       if (_prod.BAV == null)
         return "";
-      if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.EntgeltUmwandlung)
+      if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
         return "Entgeltumwandlung";
-      if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.ArbeitgeberFinanzierung)
+      if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
         return "Arbeitgeberfinanzierung";
       return "Mischfinanzierung";
     }
@@ -510,10 +510,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 
       // Same mapping as LiefereTextVariableBt000_A27. BAV is dereferenced without a check, so
       // IstBav() is expected to guarantee that it exists.
-      if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.EntgeltUmwandlung)
+      if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
         bbDruck = new BT_DruckInfo("0_A27.2") { VariantenNrInReport = 210, Abstand = BT_BausteinAbstand.random1 };
       else
-        if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.ArbeitgeberFinanzierung)
+        if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
           bbDruck = new BT_DruckInfo("0_A27.3") { VariantenNrInReport = 211, Abstand = BT_BausteinAbstand.random1 };
         else
           bbDruck = new BT_DruckInfo("0_A27.4") { VariantenNrInReport = 212, Abstand = BT_BausteinAbstand.random1 };

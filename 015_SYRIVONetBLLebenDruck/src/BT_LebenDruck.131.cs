@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // age 100. A single premium leaves the whole span, because no payment years are
                 // subtracted.
                 dauer = 100 - EintrittsalterVp(_hvProd);
-                if (_hvProd.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_hvProd.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                     dauer -= _hvProd.GetBeitragszahlungsdauerInJahren() ?? 0;
             }
             else

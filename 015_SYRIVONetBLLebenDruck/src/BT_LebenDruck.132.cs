@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// leaves bBeitragsfrei false, which selects the wording and row deletions for running
 			// premiums.
 			bool bBeitragsfrei = false;
-			if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+			if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
 				bBeitragsfrei = true;
 			BT_DruckInfo DruckTemp;
 			BT_DruckInfoErweitert DruckTempErw;
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// This logo header block is configured but never added to m_variantenListe itself. The
 			// logos reach the print file through AnhaengenLogos instead.
 			DruckTempErw.VariantenNrInReport = 11;
-			DruckTempErw.Abstand = BT_BausteinAbstand.Normal;
+			DruckTempErw.Abstand = BT_BausteinAbstand.Standard;
 			DruckTempErw.ElmevexName = "BT_Leben_VVG.elmevex";
 			DruckTempErw.ZusatzInfo = BT_BausteinZusatzInfo.MitLogos;
 			DruckTempErw.SeitenzaehlerAusgeben = true;
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			DruckTemp = new BT_DruckInfo("AV_Kopf");
 			// The first AV_Kopf copy prints the heading text with normal spacing.
 			DruckTemp.VariantenNrInReport = 10;
-			DruckTemp.Abstand = BT_BausteinAbstand.Normal;
+			DruckTemp.Abstand = BT_BausteinAbstand.Standard;
 			DruckTemp.ElmevexName = "BT_Leben_VVG.elmevex";
             DruckTemp.VariablenListe.Add(new BT_DruckVarWert("Angebot", "Vertragsspezifische Informationen"));
 			DruckTemp.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// The second AV_Kopf copy uses the same variant 10 with no spacing, so the tariff
 			// string sits directly under the heading. It sets its own font size of 10.
 			DruckTempErw.VariantenNrInReport = 10;
-			DruckTempErw.Abstand = BT_BausteinAbstand.Keine;
+			DruckTempErw.Abstand = BT_BausteinAbstand.KeinAbstand;
 			DruckTempErw.ZusatzInfo = BT_BausteinZusatzInfo.MitLogos;
             DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Angebot", Tarifstring(_hvProd)));
 			DruckTempErw.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));

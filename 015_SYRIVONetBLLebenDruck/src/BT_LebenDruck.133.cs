@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             int? abSch = TarifEndung(_elProdHv, 2);
             int? abLV = TarifEndung(_elProdHv, 1);
             bool bag_keinEEB =
-                _hvProd.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag;
+                _hvProd.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6;
             // The && order matters here. FirstOrDefault() is dereferenced only after
             // HatZuzahlungen() returned true. bag_and holds when regular premiums are paid and the
             // first additional payment starts together with the contract.
@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // This is the exact complement of bag_keinEEB: exactly one of the two is true.
             bool bag_or_besonderArt_EEB =
-                _hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag;
+                _hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6;
 
             //Flags setzen wenn Produktart...
 

@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             seitenkopfBav.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
             m_variantenListe.Add(seitenkopfBav);
 
-            BT_DruckInfoErweitert seitenkopfBav2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.Normal, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.NichtZuBroschuereHinzufuegen };
+            BT_DruckInfoErweitert seitenkopfBav2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.Standard, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.NichtZuBroschuereHinzufuegen };
             seitenkopfBav2.VariablenListe.Add(new BT_DruckVarWert("Angebot", Tarifstring(_hvProd)));
             seitenkopfBav2.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
             seitenkopfBav2.SchriftsetzenJa = true;
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // visual groups of five rows. All other rows have no spacing above them.
                     if (i % 5 == 0)
                     {
-                        mrente1.Abstand = BT_BausteinAbstand.Normal;
+                        mrente1.Abstand = BT_BausteinAbstand.Standard;
                     }
 
                     BT_VerlaufsEintrag verlaufLinks = renteZumRentenbeginn.Verlaufseintrag.ElementAt(i);

@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			bool bolBeitragsfrei = false;
 			// A single-payment contract is handled as premium-free throughout. That drops the
 			// paid-up columns and picks the surrender-only wording.
-			if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung) {
+			if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) {
 				bolBeitragsfrei = true;
 			}
 			bool bolBeiProduktEinzelzusatzunfall = true;
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			
 			// Continuation-page header. It is attached below as TabellenKopf to the closing
 			// blocks, so a table that breaks across pages repeats this header.
-			var bdiD1 = new BT_DruckInfoErweitert("AV_KopfUm") { VariantenNrInReport = 11, Abstand = BT_BausteinAbstand.keiner, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
+			var bdiD1 = new BT_DruckInfoErweitert("AV_KopfUm") { VariantenNrInReport = 11, Abstand = BT_BausteinAbstand.KeinAbstand, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 			bdiD1.SeitenzaehlerAusgeben = true;
 			bdiD1.VariablenListe.Add(new BT_DruckVarWert("Angebot", "Vertragsspezifische Informationen"));
 			bdiD1.VariablenListe.Add(new BT_DruckVarWert("Tarifstring", Tarifstring(_hvProd)));
@@ -63,12 +63,12 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			// Logodruck
 			AllgemeinDruckFormulare.AnhaengenLogos(_hvProd, ref m_variantenListe, Daten.Vermittler, false, false, true, false);
 			
-			var bdi1 = new BT_DruckInfo("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.keiner, ElmevexName = "BT_Leben_VVG.elmevex" };
+			var bdi1 = new BT_DruckInfo("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.KeinAbstand, ElmevexName = "BT_Leben_VVG.elmevex" };
 			bdi1.VariablenListe.Add(new BT_DruckVarWert("Angebot", "Vertragsspezifische Informationen"));
 			bdi1.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
 			m_variantenListe.Add(bdi1);
 			
-			BT_DruckInfoErweitert bdi2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.gross, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
+			BT_DruckInfoErweitert bdi2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.Gross, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 			bdi2.VariablenListe.Add(new BT_DruckVarWert("Angebot", Tarifstring(_hvProd)));
 			bdi2.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
 			bdi2.SchriftsetzenJa = true;
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			BT_Verlauf afwsUeb = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.UebertragungswertBeiAVmG_207);
 			
 			// Container fuer alle Bausteine einer Druckseite
-			BT_DruckInfoGruppen bdiG1 = new BT_DruckInfoGruppen("GW_Kopf") { VariantenNrInReport = 2000, Abstand = BT_BausteinAbstand.keiner, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "BT_Leben_VVG.elmevex" };
+			BT_DruckInfoGruppen bdiG1 = new BT_DruckInfoGruppen("GW_Kopf") { VariantenNrInReport = 2000, Abstand = BT_BausteinAbstand.KeinAbstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "BT_Leben_VVG.elmevex" };
 			// The header wording depends on the riders the insured person has: both BU and
 			// accident, accident only, or neither.
 			if (_hvProd.URJn(insuredPerson) && _hvProd.RraRdRrJn(insuredPerson)) {
@@ -1070,7 +1070,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				|| (bolLwKapitalisierung && _hvProd.IstVTarif())
 				|| ((ibiTarifendungPS == 50 || ibiTarifendungPS == 52 || (ibiTarifendungFV == 70 && _elProdHv.HatVerteilteKosten())) && (_elProdHv.IstGTarif() || _elProdHv.HatSicherungskonzept()));
 			if (bolZahlweiseZeile) {
-				if (((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung) {
+				if (((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
 					bdiG2.AddDeleteZeile(0, 1);
 				} else {
 					bdiG2.AddDeleteZeile(1, 1);
@@ -1089,7 +1089,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// iAnzahlZeilenM starts at the 19 template lines and is reduced by every deletion.
 				// The block is added only if at least one line is left, so the deletion counts
 				// must match the template.
-				bdiG2 = new BT_DruckInfoErweitert("GW_Fuss1") { VariantenNrInReport = 2100, Abstand = BT_BausteinAbstand.standard, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
+				bdiG2 = new BT_DruckInfoErweitert("GW_Fuss1") { VariantenNrInReport = 2100, Abstand = BT_BausteinAbstand.Standard, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 				int iAnzahlZeilenM = 19;
 				if (bolStaUn && bolBeiProduktEinzelzusatzunfall) {
 					bdiG2.VariablenListe.Add(new BT_DruckVarWert("WertTxt", "auszahlbare Wert bei Kündigung"));
@@ -1688,7 +1688,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
 				if (bolStandaloneDU) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -1872,7 +1872,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// NR basis pensions without a BU rider for either person follow the heading block
 				// with no rider table in between. That is why standard spacing is used here.
 				if (bolFRVariante8 && !(_hvProd.HatBuzRente(insuredPerson) || (mitversicherterPerson != null && _hvProd.HatBuzRente(mitversicherterPerson)))) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -1895,7 +1895,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				if (_hvProd.IstDaxRente()) {
 					bdiG2.AddDeleteZeile(5, 3);
 					iAnzahlZeilenM = iAnzahlZeilenM - 3;
-					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung) {
+					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) {
 						bdiG2.AddDeleteZeile(4, 1);
 						iAnzahlZeilenM = iAnzahlZeilenM - 1;
 					} else {
@@ -1939,7 +1939,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2 = new BT_DruckInfoErweitert("GW_FRent7") { VariantenNrInReport = 2271, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
-				bdiG2.Abstand = BT_BausteinAbstand.standard;
+				bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				// Exactly one of lines 4 and 5 is always removed, depending on whether riders
 				// exist.
 				if (_hvProd.GetZusatzVersicherungen().Count() > 0) {
@@ -2029,7 +2029,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
 				if (bolFRVariante8 && !(_hvProd.HatBuzRente(insuredPerson) || (mitversicherterPerson != null && _hvProd.HatBuzRente(mitversicherterPerson)))) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -2112,7 +2112,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
 				if (bolStandaloneDU) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -2187,7 +2187,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// DAX pensions get their own closing sentence, which depends on single payment.
 				// All others get the surplus note.
 				if (_hvProd.IstDaxRente()) {
-					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung) {
+					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) {
 						bdiG2.VariablenListe.Add(new BT_DruckVarWert("immerText", "Die angegebenen Werte ergeben sich aus den vertraglich vereinbarten Beiträgen und erhöhen sich gegebenenfalls durch Werte aus der Indexpartizipation bzw. sicheren Verzinsung."));
 					} else {
 						bdiG2.VariablenListe.Add(new BT_DruckVarWert("immerText", "Die angegebenen Werte ergeben sich aus den vertraglich vereinbarten Beiträgen. Überschüsse und Werte aus der Indexpartizipation sind nicht enthalten."));
@@ -2288,7 +2288,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2 = new BT_DruckInfoErweitert("GW_FNPFFR") { VariantenNrInReport = 2360, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
-				bdiG2.Abstand = BT_BausteinAbstand.standard;
+				bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				m_variantenListe.Add(bdiG2);
 			}
 		}

@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.LebenDruck
          // comparisons.
          int? endung = TarifEndung(hVers, 2);
          bool istEinmalbeitrag = false;
-         if (hVers.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+         if (hVers.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
          {
             istEinmalbeitrag = true;
          }
@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
          // This flag is taken from _hvProd, a field, while the rest of the method uses hVers from
          // the product passed in.
-         bool hvOhneEinmalbeitrag = !(_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag);
+         bool hvOhneEinmalbeitrag = !(_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6);
          // This is true only when the first additional payment starts on the same date as the main
          // insurance. The texts then add a one-off administration cost. FirstOrDefault is
          // dereferenced only after HatZuzahlungen() has been checked, thanks to the short-circuit
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenDruck
          }
 
          decimal strK = 0;
-         k = kList.Where(p => p.ArtID == BT_ST_Kostenart.Stueckkosten).FirstOrDefault();
+         k = kList.Where(p => p.ArtID == BT_ST_Kostenart.StueckKosten).FirstOrDefault();
          if (k != null)
          {
             if (k.Wert.HasValue)

@@ -132,17 +132,17 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Every branch except the monthly one reads Beginn_DateTime.Value. A missing start
                 // date therefore throws InvalidOperationException here, because the quarter
                 // strings were skipped.
-                case BT_ST_Zahlungsweise.Einmalbetrag:
+                case BT_ST_Zahlungsweise.Einmalig_6:
                     {
                         sFaelligkeitsText = "(fällig am " + hauptVs.Beginn_DateTime.Value.ToString("dd.MM.yyyy");
                         break;
                     }
-                case BT_ST_Zahlungsweise.Jaehrlich:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     {
                         sFaelligkeitsText = "(fällig am 01." + sFaelligkeitQ1 + ". jedes Jahres";
                         break;
                     }
-                case BT_ST_Zahlungsweise.Halbjaehrlich:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     {
                         // The two half-yearly dates are ordered as they fall in the calendar year.
                         // A start in February gives "01.02. und 01.08.". A start in September
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         break;
                     }
-                case BT_ST_Zahlungsweise.Vierteljaehrlich:
+                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     {
                         // The quarter strings are rotated so that the four dates read in ascending
                         // calendar order. Example: a November start (month > 9) prints 02, 05, 08,
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         break;
                     }
-                case BT_ST_Zahlungsweise.Monatlich:
+                case BT_ST_Zahlungsweise.Monatlich_8:
                     {
                         sFaelligkeitsText = "(fällig am 01. jedes Monats";
                         break;
@@ -209,17 +209,17 @@ namespace SYRIVO.Net.BL.LebenDruck
             int iMonateVonEnde = -1;
             switch (hauptVs.GewuenschteZahlungsweise)
             {
-                case BT_ST_Zahlungsweise.Jaehrlich:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     {
                         iMonateVonEnde = -12;
                         break;
                     }
-                case BT_ST_Zahlungsweise.Halbjaehrlich:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     {
                         iMonateVonEnde = -6;
                         break;
                     }
-                case BT_ST_Zahlungsweise.Vierteljaehrlich:
+                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     {
                         iMonateVonEnde = -3;
                         break;
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // Only recurring payments get the "first due at insurance start" addition. A
                 // single premium just closes the bracket.
-                if (hauptVs.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbetrag)
+                if (hauptVs.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     artVarListe.Add(new BT_DruckVarWert("txtTB", sFaelligkeitsText + ", erstmals zu Versicherungsbeginn)"));    // txtTB                        
                 }
@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Single premium, capitalisation tariff and everything else differ only in the
                 // closing phrase. The capitalisation case refers to the contract start rather than
                 // the insurance start.
-                if (hauptVs.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbetrag)
+                if (hauptVs.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     artVarListe.Add(new BT_DruckVarWert("txtTB", sFaelligkeitsText + ")"));                             // txtTB
                 }
@@ -483,24 +483,24 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // arguments only together with that template.
                         switch(_prod.GetZahlweise())
                         {
-                            case BT_ST_Zahlungsweise.Monatlich:
+                            case BT_ST_Zahlungsweise.Monatlich_8:
                                 {
                                     artBaustein.AddDeleteZeile(0, 4);                   
                                     break;
                                 }
-                            case BT_ST_Zahlungsweise.Vierteljaehrlich:
+                            case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                 {
                                     artBaustein.AddDeleteZeile(4, 1);
                                     artBaustein.AddDeleteZeile(0, 3);
                                     break;
                                 }
-                            case BT_ST_Zahlungsweise.Halbjaehrlich:
+                            case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                 {
                                     artBaustein.AddDeleteZeile(3, 2);
                                     artBaustein.AddDeleteZeile(0, 2);
                                     break;
                                 }
-                            case BT_ST_Zahlungsweise.Jaehrlich:
+                            case BT_ST_Zahlungsweise.Jaehrlich_1:
                                 {
                                     artBaustein.AddDeleteZeile(2, 3);
                                     artBaustein.AddDeleteZeile(0, 1);
@@ -613,17 +613,17 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_prod.GetZahlweise())
                     {
-                        case (BT_ST_Zahlungsweise.Monatlich):
+                        case (BT_ST_Zahlungsweise.Monatlich_8):
                             {
                                 d_jahresbeitrag = (beitrag.Betrag ?? 0) * 12;
                                 break;
                             }
-                        case (BT_ST_Zahlungsweise.Vierteljaehrlich):
+                        case (BT_ST_Zahlungsweise.Vierteljaehrlich_4):
                             {
                                 d_jahresbeitrag = (beitrag.Betrag ?? 0) * 4;
                                 break;
                             }
-                        case (BT_ST_Zahlungsweise.Halbjaehrlich):
+                        case (BT_ST_Zahlungsweise.Halbjaehrlich_2):
                             {
                                 d_jahresbeitrag = (beitrag.Betrag ?? 0) * 2;
                                 break;

@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			BT_Elementarprodukt _hvProdukt;
 			int? _ztab;
 			if (_prod.GewuenschteZahlungsweise 
-                                != BT_ST_Zahlungsweise.Einmalbeitrag)
+                                != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 return false;
             }
@@ -244,15 +244,15 @@ namespace SYRIVO.Net.BL.LebenDruck {
             BT_ST_Zahlungsweise? _zw = _prod.GetZahlweise();
             if (_zw != null) {
                 switch (_zw) {
-                    case BT_ST_Zahlungsweise.monatlich:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         return "mtl.";
-                    case BT_ST_Zahlungsweise.vierteljaehrlich:
+                    case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                         return "vierteljährl.";
-                    case BT_ST_Zahlungsweise.halbjaehrlich:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         return "halbjährl.";
-                    case BT_ST_Zahlungsweise.jaehrlich:
+                    case BT_ST_Zahlungsweise.Jaehrlich_1:
                         return "jährl.";
-                    case BT_ST_Zahlungsweise.Einmalbeitrag:
+                    case BT_ST_Zahlungsweise.Einmalig_6:
                         return "mtl.";
                 }
             }
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
         public string LiefereTextVariable_Var_Z12(BT_Produkt _prod) {
             BT_Elementarprodukt _sparte = _prod.GetHauptVersicherung();
             if (_sparte.IstDaxRente()) {                                      // Dax Rente
-                if (_prod.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag) {
+                if (_prod.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
                     return "Bei der von Ihnen gewählten BasisRente handelt es sich um eine konventionelle Rentenversicherung mit einer Todesfallleistung in "
                     + "der Ansparphase zur Absicherung anspruchsberechtigter Hinter-\nbliebener und der Überschussverwendungsart „Indexpartizipation“. "
                     + "Sie können nach Maßgabe der allgemeinen Versicherungsbedin-\ngungen eine Überschussbeteiligung erhalten. "
@@ -540,7 +540,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
         /// string, which simply drops the sentence.
         /// </summary>
         public string LiefereTextVariable_Var_Z19(BT_Produkt _prod) {
-            if (_prod.GewuenschteZahlungsweise == (BT_ST_Zahlungsweise?)BT_ST_Zahlungsweise.Einmalbeitrag) {
+            if (_prod.GewuenschteZahlungsweise == (BT_ST_Zahlungsweise?)BT_ST_Zahlungsweise.Einmalig_6) {
                 return  "";
             }
             return "Zum Ende der Ansparphase können Sie einen Schlussüberschussanteil erhalten. ";
@@ -555,15 +555,15 @@ namespace SYRIVO.Net.BL.LebenDruck {
             _zw = _prod.GetZahlweise();
             if (_zw != null) {
                 switch (_zw) {
-                    case BT_ST_Zahlungsweise.monatlich:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         return "monatlicher";
-                    case BT_ST_Zahlungsweise.vierteljaehrlich:
+                    case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                         return "vierteljährlicher";
-                    case BT_ST_Zahlungsweise.halbjaehrlich:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         return "halbjährlicher";
-                    case BT_ST_Zahlungsweise.jaehrlich:
+                    case BT_ST_Zahlungsweise.Jaehrlich_1:
                         return "jährlicher";
-                    case BT_ST_Zahlungsweise.Einmalbeitrag:
+                    case BT_ST_Zahlungsweise.Einmalig_6:
                         return "einmaliger";
                 }
             }

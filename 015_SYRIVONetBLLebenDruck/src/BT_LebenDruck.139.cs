@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // VZ1 and VZ2 are added between 0_V1.1b and 0_V1.1c, so they print inside that
                 // group.
                 LiefereBausteinBT000_VZ1(_hvProd, _besoldung);
-                LiefereBausteinBT000_VZ2(_hvProd, _besoldung, BT_ST_Versorgungsart.Pension);
+                LiefereBausteinBT000_VZ2(_hvProd, _besoldung, BT_ST_Versorgungsart.Alter);
 
                 variante = new BT_DruckInfo(@"0_V1.1c")
                 {
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
 
                     BT_GesetzlicherVersorgungsbaustein _gesetzlichePension =
-                        base.AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Pension);
+                        base.AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
                     if (_gesetzlichePension != null)
                     {
                         // With inflation weighting switched on, the value weighted at pension
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_VersorgungsSumme _vs = null;
                     if (base.AnalysePartnerDatenKunde != null)
                     {
-                        _vs = base.AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Pension);
+                        _vs = base.AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
                     }
                     if (_vs != null)
                     {

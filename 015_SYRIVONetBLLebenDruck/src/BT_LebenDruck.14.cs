@@ -110,11 +110,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 		    // printed with no spacing.
 		    if (_schriftgroesse != null)
 		    {
-			    druckInfoAbu1.Abstand = BT_BausteinAbstand.LeerZeile;
+			    druckInfoAbu1.Abstand = BT_BausteinAbstand.EineZeile;
 		    }
 		    else
 		    {
-			    druckInfoAbu1.Abstand = BT_BausteinAbstand.Ohne;
+			    druckInfoAbu1.Abstand = BT_BausteinAbstand.KeinAbstand;
 		    }
 			
 		    List<BT_DruckVarWert> variablenListeAbu1 = new List<BT_DruckVarWert>()
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		        druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1a.3")
 		        {
 		            VariantenNrInReport = 5022,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
 		            AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1a.2")
 			    {
 				    VariantenNrInReport = 5021,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1a.1")
 			    {
 				    VariantenNrInReport = 5020,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.3")
 			    {
 				    VariantenNrInReport = 5026,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.4")
 			    {
 				    VariantenNrInReport = 5027,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.5")
 			    {
 				    VariantenNrInReport = 5028,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -232,7 +232,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.2")
 			    {
 				    VariantenNrInReport = 5025,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		
 		    BT_DruckInfo druckInfoAbu1 = new BT_DruckInfo("A.BU.1.8")
             {					
-			        Abstand = BT_BausteinAbstand.Ohne,
+			        Abstand = BT_BausteinAbstand.KeinAbstand,
 			        VariantenNrInReport = 5006
             };
 		    List<BT_DruckVarWert> variablenListeAbu1 = new List<BT_DruckVarWert>()
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		    {
 		        druckInfoAbu1 = new BT_DruckInfo("A.BU.1a.1")
 		        {
-		            Abstand = BT_BausteinAbstand.LeerZeile,
+		            Abstand = BT_BausteinAbstand.EineZeile,
 		            VariantenNrInReport = 5020,
 		            AnGruppeAnhaengen = _anGruppeAnhaengen
 		        };
@@ -325,7 +325,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfo("A.BU.1b.2")
 			    {
 				    VariantenNrInReport = 5025,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen
 			    };
 				
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 	            BT_DruckInfo druckInfoAbu1 = new BT_DruckInfo("A.NESZ1.1")
 	            {
                     VariantenNrInReport = 5035,
-                    Abstand = BT_BausteinAbstand.Ohne
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                
 				// This adds to the existing VariablenListe instead of assigning a new list, so it
@@ -376,7 +376,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				BT_DruckInfo druckInfoAbu1 = new BT_DruckInfo("A.SH.1.1")
 				{
 					VariantenNrInReport = 5030,
-					Abstand = BT_BausteinAbstand.Ohne
+					Abstand = BT_BausteinAbstand.KeinAbstand
 				};
 				List<BT_DruckVarWert> variablenListeAbu1 = new List<BT_DruckVarWert>()
 				{

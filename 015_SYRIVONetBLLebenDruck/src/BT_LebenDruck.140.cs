@@ -45,11 +45,11 @@ namespace SYRIVO.Net.BL.LebenDruck
           // In the LV module every choice prints both the full and the half statutory amounts.
           // Only the wording in BT000_VZ12 follows the chosen type. Any value other than half or
           // full, including none, prints "keine".
-          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
           {
             di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "halbe"));
           }
-          else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente_0)
+          else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente)
           {
             di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "volle"));
           }
@@ -59,14 +59,14 @@ namespace SYRIVO.Net.BL.LebenDruck
           }
           di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGrv", ots.MtlGesetzlicheVolleErwerbsminderungsRenteKunde().ToString("N0")));
           di.VariablenListe.Add(new BT_DruckVarWert("HErwerbGrv", ots.MtlGesetzlicheHalbeErwerbsminderungsRenteKunde().ToString("N0")));
-          di.VariablenListe.Add(new BT_DruckVarWert("HErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9, BT_ST_RechtlicheGestaltung.BasisRente_10).ToString("N0")));
-          di.VariablenListe.Add(new BT_DruckVarWert("VErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0, BT_ST_RechtlicheGestaltung.BasisRente_10).ToString("N0")));
+          di.VariablenListe.Add(new BT_DruckVarWert("HErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9, BT_ST_RechtlicheGestaltung.BasisRente).ToString("N0")));
+          di.VariablenListe.Add(new BT_DruckVarWert("VErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0, BT_ST_RechtlicheGestaltung.BasisRente).ToString("N0")));
           di.VariablenListe.Add(new BT_DruckVarWert("VErwerbG", AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0).ToString("N0")));
           di.VariablenListe.Add(new BT_DruckVarWert("VErwerbG2", AnalysePartnerDatenKunde.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0).ToString("N0")));
           m_variantenListe.Add(di);
           //Baustein b
 
-          di = new BT_DruckInfo("0_V1a.1b") { VariantenNrInReport = 501, Abstand = BT_BausteinAbstand.Kein_Abstand_0, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
+          di = new BT_DruckInfo("0_V1a.1b") { VariantenNrInReport = 501, Abstand = BT_BausteinAbstand.KeinAbstand, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
           di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ7", LiefereTextBT000_VZ7()));
           m_variantenListe.Add(di);
         }
@@ -76,17 +76,17 @@ namespace SYRIVO.Net.BL.LebenDruck
           // In the BU module the statutory amount and the top-up follow the chosen type. Half uses
           // the civil-servant pension fund kind and full uses the statutory kind. Any other choice
           // prints zeros.
-          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
           {
             di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "halbe"));
             di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGrv", ots.MtlGesetzlicheHalbeErwerbsminderungsRenteKunde().ToString("N0")));
-            di.VariablenListe.Add(new BT_DruckVarWert("VErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9, BT_ST_RechtlicheGestaltung.BasisRente_10).ToString("N0")));
+            di.VariablenListe.Add(new BT_DruckVarWert("VErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9, BT_ST_RechtlicheGestaltung.BasisRente).ToString("N0")));
           }
-          else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente_0)
+          else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.VolleErwerbsminderungsrente)
           {
             di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "volle"));
             di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGrv", ots.MtlGesetzlicheVolleErwerbsminderungsRenteKunde().ToString("N0")));
-            di.VariablenListe.Add(new BT_DruckVarWert("VErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0, BT_ST_RechtlicheGestaltung.BasisRente_10).ToString("N0")));
+            di.VariablenListe.Add(new BT_DruckVarWert("VErwerbZ", AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.GESETZLICHE_VERSORGUNG_0, BT_ST_RechtlicheGestaltung.BasisRente).ToString("N0")));
           }
           else// KeineVorgabe
           {
@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           di = new BT_DruckInfo("0_V1a.4b") { VariantenNrInReport = 516, Abstand = BT_BausteinAbstand.Kleiner_Abstand_5, AnGruppeAnhaengen = true };
           // Only the half type reads the sums of the civil-servant pension fund kind. Every other
           // choice reads the statutory sums, and the net block below follows the same rule.
-          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
           {
             di.VariablenListe.Add(new BT_DruckVarWert("VErwerbG", AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9).ToString("N0")));
           }
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
           //Baustein d          
           di = new BT_DruckInfo("0_V1a.4d") { VariantenNrInReport = 518, Abstand = BT_BausteinAbstand.Kleiner_Abstand_5, AnGruppeAnhaengen = true };
-          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+          if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
           {
             di.VariablenListe.Add(new BT_DruckVarWert("VErwerbG2", AnalysePartnerDatenKunde.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9).ToString("N0")));
           }
@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           m_variantenListe.Add(di);
 
           //Baustein e
-          di = new BT_DruckInfo("0_V1a.4e") { VariantenNrInReport = 519, Abstand = BT_BausteinAbstand.Kein_Abstand_0, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
+          di = new BT_DruckInfo("0_V1a.4e") { VariantenNrInReport = 519, Abstand = BT_BausteinAbstand.KeinAbstand, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
           di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ7", LiefereTextBT000_VZ7()));
           m_variantenListe.Add(di);
         }
@@ -240,12 +240,12 @@ namespace SYRIVO.Net.BL.LebenDruck
             di = new BT_DruckInfo("0_V1a.2a") { VariantenNrInReport = 505, Abstand = BT_BausteinAbstand.Minimaler_Abstand_2, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
             // Unlike the public-sector branch, this branch maps an unset choice to the full
             // pension. Only an explicit "none" prints "keine" with an amount of 0.
-            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "halbe"));
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGrv", ots.MtlGesetzlicheHalbeErwerbsminderungsRenteKunde().ToString("N0")));
             }
-            else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.KeineErwerbsminderungsrente_2)
+            else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.KeineErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "keine"));
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGrv", "0"));
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The brutto and netto blocks fill the same placeholder, VErwerbGes. The label in
             // "bruttonettto" tells the reader which of the two figures is shown.
             di.VariablenListe.Add(new BT_DruckVarWert("bruttonettto", "(brutto)"));
-            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGes", AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9).ToString("N0")));
             }
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             //Baustein c
             di = new BT_DruckInfo("0_V1a.2c") { VariantenNrInReport = 507, Abstand = BT_BausteinAbstand.Kleiner_Abstand_5, AnGruppeAnhaengen = true };
             di.VariablenListe.Add(new BT_DruckVarWert("bruttonettto", "(netto)"));
-            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGes", AnalysePartnerDatenKunde.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9).ToString("N0")));
             }
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             m_variantenListe.Add(di);
             //Baustein d
-            di = new BT_DruckInfo("0_V1a.2d") { VariantenNrInReport = 508, Abstand = BT_BausteinAbstand.Kein_Abstand_0, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
+            di = new BT_DruckInfo("0_V1a.2d") { VariantenNrInReport = 508, Abstand = BT_BausteinAbstand.KeinAbstand, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
             di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ7", LiefereTextBT000_VZ7()));
             m_variantenListe.Add(di);
           }
@@ -299,14 +299,14 @@ namespace SYRIVO.Net.BL.LebenDruck
             bool boVergleichsberechnung = false;
 
             di = new BT_DruckInfo("0_V1a.7a") { VariantenNrInReport = 530, Abstand = BT_BausteinAbstand.Minimaler_Abstand_2, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
-            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "halbe"));
               // Self-employed members of a professional pension scheme get no statutory amount, so
               // 0 is printed for them.
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGrv", (poVFehlendHV.IstSelbststaendigVersorgungswerk() ? 0 : ots.MtlGesetzlicheHalbeErwerbsminderungsRenteKunde()).ToString("N0")));
             }
-            else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.KeineErwerbsminderungsrente_2)
+            else if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.KeineErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ12", "keine"));
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGrv", "0"));
@@ -327,7 +327,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             //Baustein b
             di = new BT_DruckInfo("0_V1a.7b") { VariantenNrInReport = 531, Abstand = BT_BausteinAbstand.Kleiner_Abstand_5, AnGruppeAnhaengen = true };
             di.VariablenListe.Add(new BT_DruckVarWert("bruttonettto", "(brutto)"));
-            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGes", AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9).ToString("N0")));
             }
@@ -340,7 +340,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             //Baustein c
             di = new BT_DruckInfo("0_V1a.7c") { VariantenNrInReport = 532, Abstand = BT_BausteinAbstand.Kleiner_Abstand_5, AnGruppeAnhaengen = true };
             di.VariablenListe.Add(new BT_DruckVarWert("bruttonettto", "(netto)"));
-            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente_1)
+            if (AnalysePartnerDatenKunde.BUVorsorgeartVorgabe == BT_ST_BUVorsorgeart.HalbeErwerbsminderungsrente)
             {
               di.VariablenListe.Add(new BT_DruckVarWert("VErwerbGes", AnalysePartnerDatenKunde.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.BEAMTENVERSORGUNGSWERK_9).ToString("N0")));
             }
@@ -350,7 +350,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             m_variantenListe.Add(di);
             //Baustein d
-            di = new BT_DruckInfo("0_V1a.7d") { VariantenNrInReport = 533, Abstand = BT_BausteinAbstand.Kein_Abstand_0, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
+            di = new BT_DruckInfo("0_V1a.7d") { VariantenNrInReport = 533, Abstand = BT_BausteinAbstand.KeinAbstand, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true };
             di.VariablenListe.Add(new BT_DruckVarWert("BT000_VZ7", LiefereTextBT000_VZ7()));
             m_variantenListe.Add(di);
           }

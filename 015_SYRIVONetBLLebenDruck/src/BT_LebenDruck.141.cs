@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariantenEinfoRH = new BT_DruckInfo("0_V1c.3a")
                     {
                         VariantenNrInReport = 580,
-                        Abstand = BT_BausteinAbstand.Zeile_1,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         ErsterBausteinInGruppe = true,
                         AnGruppeAnhaengen = true
                     };
@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariantenEinfoRH = new BT_DruckInfo("0_V1c.4a")
                     {
                         VariantenNrInReport = 585,
-                        Abstand = BT_BausteinAbstand.Zeile_1,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         ErsterBausteinInGruppe = true,
                         AnGruppeAnhaengen = true                        
                     };
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariantenEinfoRH = new BT_DruckInfo("0_V1c.1a")
                     {
                         VariantenNrInReport = 570,
-                        Abstand = BT_BausteinAbstand.Zeile_1,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         ErsterBausteinInGruppe = true,
                         AnGruppeAnhaengen = true
                     };
@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariantenEinfoRH = new BT_DruckInfo("0_V1c.2a")
                     {
                         VariantenNrInReport = 575,
-                        Abstand = BT_BausteinAbstand.Zeile_1,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         ErsterBausteinInGruppe = true,
                         AnGruppeAnhaengen = true     
                     };
@@ -184,9 +184,9 @@ namespace SYRIVO.Net.BL.LebenDruck
             // gaps can follow different rules. The same flag as above chooses weighted or plain
             // values.
             if (this.Voreinstellungsdaten.Inflationsbetrachtung == true)
-                LueckeNetto = AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(versArt, BT_ST_Zahlungsweise.Monatlich, BT_GewichteterWert.GewichteterWert);
+                LueckeNetto = AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(versArt, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.GewichteterWert);
             else
-                LueckeNetto = AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(versArt, BT_ST_Zahlungsweise.Monatlich, BT_GewichteterWert.Wert);
+                LueckeNetto = AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(versArt, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.Wert);
 
             _werteListe.Add(new BT_DruckVarWert("LueckeNetto", LueckeNetto.ToString("N0")));
 
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             // The second block joins the group of the first, with 1.5 lines of spacing and no
             // legend.
-            Baustein.Abstand = BT_BausteinAbstand.Zeile_1_5;
+            Baustein.Abstand = BT_BausteinAbstand.Zeilen1_5;
             Baustein.AnGruppeAnhaengen = true;
             Baustein.ZusatzInfo = BT_BausteinZusatzInfo.OhneLegende;
 
@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Each pair of checkboxes gets exactly one tick when the status is known and none when
             // it is null. Both keys are always added so the template can set both boxes.
-            if (_vp.Familienstand != null && (_vp.Familienstand != null && _vp.Familienstand == BT_ST_Familienstand.Verheiratet))
+            if (_vp.Familienstand != null && (_vp.Familienstand != null && _vp.Familienstand == BT_ST_Familienstand.Verheiratet_2))
             {
                 _werteListe.Add(new BT_DruckVarWert("KFamstandVerh", 1) { Checkbox = true });
                 _werteListe.Add(new BT_DruckVarWert("KFamstandNichtV", 0) { Checkbox = true });
@@ -444,7 +444,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 1000,
                     AnGruppeAnhaengen = true,
-                    Abstand = BT_BausteinAbstand.Zeile_2
+                    Abstand = BT_BausteinAbstand.ZweiZeilen
                 };
 
                 if (_besoldungsdaten != null)

@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Values are formatted with "N0", which rounds to whole units and uses the current
                 // culture's group separator.
                 _info.VariablenListe.Add(new BT_DruckVarWert("RenteHinter", AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Erwerbsunfaehigkeit).ToString("N0")));
-                _info.VariablenListe.Add(new BT_DruckVarWert("VersorgungTod", AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Todfallversorgung).ToString("N0")));
+                _info.VariablenListe.Add(new BT_DruckVarWert("VersorgungTod", AnalysePartnerDatenKunde.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod).ToString("N0")));
                 m_variantenListe.Add(_info);
 
 
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _info.Abstand = BT_BausteinAbstand.MittelMid;
 
 
-                BT_GesetzlicherVersorgungsbaustein _gv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Todfallversorgung);
+                BT_GesetzlicherVersorgungsbaustein _gv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
 
                 // A missing entry prints as an empty string, while an entry with no value prints
                 // as 0. The same rule holds for every field below.
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 else
                     _info.VariablenListe.Add(new BT_DruckVarWert("kWitweGrv", ""));
 
-                BT_VorhandenerVersorgungsbaustein _vv = AnalysePartnerDatenKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.Todfallversorgung, BT_ST_RechtlicheGestaltung.ErstVersorgung);
+                BT_VorhandenerVersorgungsbaustein _vv = AnalysePartnerDatenKunde.GetVorhandenVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ErstVersorgung);
                 if (_vv != null)
                     _info.VariablenListe.Add(new BT_DruckVarWert("gWitweZ", (_vv.Wert ?? 0).ToString("N0")));
                 else
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 else
                     _info.VariablenListe.Add(new BT_DruckVarWert("kWitweZ", ""));
 
-                BT_VersorgungsSumme _vs = AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Todfallversorgung);
+                BT_VersorgungsSumme _vs = AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Tod);
                 if (_vs != null)
                     _info.VariablenListe.Add(new BT_DruckVarWert("gWitweTod", (_vs.Wert ?? 0).ToString("N0")));
                 else
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
 
                     {
-                        BT_GesetzlicherVersorgungsbaustein _gv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Todfallversorgung);
+                        BT_GesetzlicherVersorgungsbaustein _gv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
                         if (_gv != null)
                         {
                             _info.VariablenListe.Add(new BT_DruckVarWert("gWitweGrv", (_gv.Wert ?? 0).ToString("N0")));
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The BU module reports on disability provision; every other module reports on old-age
             // provision. The same choice is made in VZ5 and VZ6.
-            BT_ST_Versorgungsart versorgungsart = Daten.Modulname == Modul.BRARODOR_BU.ToString() ? BT_ST_Versorgungsart.Erwerbsunfaehigkeit : BT_ST_Versorgungsart.Altersruhegeld;
+            BT_ST_Versorgungsart versorgungsart = Daten.Modulname == Modul.BRARODOR_BU.ToString() ? BT_ST_Versorgungsart.Erwerbsunfaehigkeit : BT_ST_Versorgungsart.Alter;
 
             // The block is skipped when the gross occupational value is 0, even with inflation
             // adjustment on, where the printed figures are net. GetAnalysePartnerDaten is expected
@@ -266,8 +266,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             // parameter does not affect this.
             if (Voreinstellungsdaten.Inflationsbetrachtung == true)
             {
-                _info.VariablenListe.Add(new BT_DruckVarWert("DV40", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Riester, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
-                _info.VariablenListe.Add(new BT_DruckVarWert("DV3Nr63", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Ruerup, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
+                _info.VariablenListe.Add(new BT_DruckVarWert("DV40", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZulagenRente, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
+                _info.VariablenListe.Add(new BT_DruckVarWert("DV3Nr63", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.BasisRente, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("PF", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Fonds, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("PK", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Kapital, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("UK", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Umlagekasse, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
@@ -276,8 +276,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                _info.VariablenListe.Add(new BT_DruckVarWert("DV40", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Riester, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
-                _info.VariablenListe.Add(new BT_DruckVarWert("DV3Nr63", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Ruerup, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
+                _info.VariablenListe.Add(new BT_DruckVarWert("DV40", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZulagenRente, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
+                _info.VariablenListe.Add(new BT_DruckVarWert("DV3Nr63", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.BasisRente, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("PF", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Fonds, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("PK", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Kapital, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("UK", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Umlagekasse, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             BT_Person _vp = _prod.GetVersichertePersonHV(this.PartnerListe);
 
-            BT_ST_Versorgungsart versorgungsart = Daten.Modulname == Modul.BRARODOR_BU.ToString() ? BT_ST_Versorgungsart.Erwerbsunfaehigkeit : BT_ST_Versorgungsart.Altersruhegeld;
+            BT_ST_Versorgungsart versorgungsart = Daten.Modulname == Modul.BRARODOR_BU.ToString() ? BT_ST_Versorgungsart.Erwerbsunfaehigkeit : BT_ST_Versorgungsart.Alter;
 
             // Skipped when the gross private value is 0, for the same reasons as the occupational
             // check in VZ4.
@@ -329,13 +329,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (Voreinstellungsdaten.Inflationsbetrachtung == true)
             {
                 _info.VariablenListe.Add(new BT_DruckVarWert("Privat", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Private, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
-                _info.VariablenListe.Add(new BT_DruckVarWert("Zulage", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Zulage, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
+                _info.VariablenListe.Add(new BT_DruckVarWert("Zulage", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZulagenRente, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("Basis", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Basis, BT_GewichteterWert.Netto, versorgungsart).ToString("N0")));
             }
             else
             {
                 _info.VariablenListe.Add(new BT_DruckVarWert("Privat", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Private, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
-                _info.VariablenListe.Add(new BT_DruckVarWert("Zulage", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Zulage, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
+                _info.VariablenListe.Add(new BT_DruckVarWert("Zulage", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZulagenRente, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
                 _info.VariablenListe.Add(new BT_DruckVarWert("Basis", _vp.GetAnalysePartnerDaten().GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Basis, BT_GewichteterWert.Brutto, versorgungsart).ToString("N0")));
             }
 
@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             BT_Person _vp = _prod.GetVersichertePersonHV(this.PartnerListe);
 
-            BT_ST_Versorgungsart versorgungsart = Daten.Modulname == Modul.BRARODOR_BU.ToString() ? BT_ST_Versorgungsart.Erwerbsunfaehigkeit : BT_ST_Versorgungsart.Altersruhegeld;
+            BT_ST_Versorgungsart versorgungsart = Daten.Modulname == Modul.BRARODOR_BU.ToString() ? BT_ST_Versorgungsart.Erwerbsunfaehigkeit : BT_ST_Versorgungsart.Alter;
 
             // The check reads the customer analysis data, while the printed value below is read
             // from insuredPerson. The block is added whenever at least one "other" provision entry
@@ -382,9 +382,9 @@ namespace SYRIVO.Net.BL.LebenDruck
         public string LiefereTextBT000_VZ7(bool _alter)
         {
             //zuerst der Sonderfall fuer die gesetzliche Rente
-            if (_alter && AnalysePartnerDatenKunde != null && AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersruhegeld) != null)
+            if (_alter && AnalysePartnerDatenKunde != null && AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter) != null)
             {
-                if (AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Altersruhegeld).VorgabeArt == BT_ST_NaeherungErfassung.Naeherung)
+                if (AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter).VorgabeArt == BT_ST_NaeherungErfassung.Naeherung)
                 {
                     return "Näherungsrechnung der gesetzlichen Bruttorente auf Basis des heutigen Einkommens bei 45 Beitragsjahren";
                 }

@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // This note uses the adjusted value (BT_Wertbereinigt), while the bar chart in
                 // LiefereBausteinBT000_VZ11 uses BT_Wertheute. The two figures are therefore not
                 // necessarily equal.
-                decimal IstLueckeNetto = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, BT_ST_Versorgungsart.Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1, BT_ST_Zahlungsweise.Monatlich_05, BT_GewichteterWert.BT_Wertbereinigt);
+                decimal IstLueckeNetto = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, BT_ST_Versorgungsart.Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.BT_Wertbereinigt);
                 BT_DruckInfo dInfo = new BT_DruckInfo("0_VZ9.1") { VariantenNrInReport = 1130, AnGruppeAnhaengen = true, Abstand = BT_BausteinAbstand.SpalteVorhanden_1 };
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("bereinigtNetto", IstLueckeNetto.ToString("N0")));
                 m_variantenListe.Add(dInfo);
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The NVO module measures the gap against the 90/80 percent net-income benefit. Every
             // other module uses the full reduced-earnings pension, and only the other modules add
             // the half reduced-earnings values further down.
-            BT_ST_Versorgungsart versArt = Daten.Modulname == Modul.mLebenNVO.ToString() ? BT_ST_Versorgungsart.Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1 : BT_ST_Versorgungsart.VolleErwerbsminderung_0;
+            BT_ST_Versorgungsart versArt = Daten.Modulname == Modul.mLebenNVO.ToString() ? BT_ST_Versorgungsart.Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1 : BT_ST_Versorgungsart.VolleErwerbsminderung;
 
             dInfo.AnGruppeAnhaengen = true;
             decimal Netto = 0;
@@ -104,11 +104,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             // texts stay comparable.
             if (Voreinstellungsdaten.Inflationsbetrachtung == true)
             {
-                Luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_05, BT_GewichteterWert.BT_Wertheute);
+                Luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.BT_Wertheute);
             }
             else
             {
-                Luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_05, BT_GewichteterWert.BT_Wertnominal);
+                Luecke = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.BT_Wertnominal);
             }
 
             // If no provision sum exists for the kind, Alter stays 0 and its text is removed
@@ -154,15 +154,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             // read before this line.
             if (Daten.Modulname != Modul.mLebenNVO.ToString())
             {
-                versArt = BT_ST_Versorgungsart.HalbeErwerbsminderung_9;
+                versArt = BT_ST_Versorgungsart.HalbeErwerbsminderungsrente;
 
                 if (Voreinstellungsdaten.Inflationsbetrachtung == true)
                 {
-                    LueckeHalb = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_05, BT_GewichteterWert.BT_Wertheute);
+                    LueckeHalb = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.BT_Wertheute);
                 }
                 else
                 {
-                    LueckeHalb = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_05, BT_GewichteterWert.BT_Wertnominal);
+                    LueckeHalb = BT_DMErweiterungenAnalysePartnerDaten.GetVersorgungsLueckeInflation(AnalysePartnerDatenKunde, versArt, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.BT_Wertnominal);
                 }
 
                 if (AnalysePartnerDatenKunde.GetVersorgungsSumme(versArt) != null)

@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Row 18 is always removed.
             _tab.AddDeleteZeile(18, 1);
             //Beginn der Versicherung
-            if ((_hauptEp.GetZahlweise() == BT_ST_Zahlungsweise.keine) ||
+            if ((_hauptEp.GetZahlweise() == BT_ST_Zahlungsweise.Beitragsfrei_9) ||
                 (_prod.IstTarifMitAbrufzeitraum() && !_prod.IstNFV() && ((_hauptEp.GetBeitragszahlungsdauerInJahren() ?? 0) == (_hauptEp.DauerInJahren() ?? 0)) && ((_hauptEp.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0) == laufzeitMonate)))
             {
                 _tab.AddDeleteZeile(17, 1);

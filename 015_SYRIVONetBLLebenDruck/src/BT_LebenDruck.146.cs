@@ -277,8 +277,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     listeVar.Add(new BT_DruckVarWert("BUDU", _pflegeTexte[_stufe]));
                     // Without care coverage an empty BT_PflegeAbsicherung stands in, so the amount
                     // is whatever an empty object reports rather than an exception.
-                    listeVar.Add(new BT_DruckVarWert("ErlebGar", (_pflegeHV ?? new BT_PflegeAbsicherung()).GetVersicherungssummeOderLeistungWert(_pflegeRenten[_stufe], BT_ST_Zahlungsweise.Yearly).ToString("N2")));
-                    listeVar.Add(new BT_DruckVarWert("MonRate", (_pflegeHV ?? new BT_PflegeAbsicherung()).GetVersicherungssummeOderLeistungWert(_pflegeRenten[_stufe], BT_ST_Zahlungsweise.Monthly).ToString("N2")));
+                    listeVar.Add(new BT_DruckVarWert("ErlebGar", (_pflegeHV ?? new BT_PflegeAbsicherung()).GetVersicherungssummeOderLeistungWert(_pflegeRenten[_stufe], BT_ST_Zahlungsweise.Jaehrlich_1).ToString("N2")));
+                    listeVar.Add(new BT_DruckVarWert("MonRate", (_pflegeHV ?? new BT_PflegeAbsicherung()).GetVersicherungssummeOderLeistungWert(_pflegeRenten[_stufe], BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                     listeVar.Add(new BT_DruckVarWert("EUR", "EUR"));
                     if (_ohneFett) { bi.FettsetzenJa = true; bi.Fett = 0; }
                     bi.VariablenListe = listeVar;
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (izvWert == 6)
                 {
                     var _hinterbliebenenRenteJährlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return (BT_EnumVersicherungssummeOderLeistungBasis)_vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
-                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Yearly; }).FirstOrDefault();
+                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1; }).FirstOrDefault();
 
                     if (_hinterbliebenenRenteJährlich != null)
                         listeVar.Add(new BT_DruckVarWert("JRenH", (_hinterbliebenenRenteJährlich.Wert ?? 0M).ToString("N2")));
@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         listeVar.Add(new BT_DruckVarWert("JRenH", "<Fehler: Hinterbliebenenrente>"));
 
                     var _hinterbliebenenRenteMonatlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return (BT_EnumVersicherungssummeOderLeistungBasis)_vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
-                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monthly; }).FirstOrDefault();
+                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8; }).FirstOrDefault();
 
                     if (_hinterbliebenenRenteMonatlich != null)
                         listeVar.Add(new BT_DruckVarWert("MRenH", (_hinterbliebenenRenteMonatlich.Wert ?? 0M).ToString("N2")));
@@ -1685,7 +1685,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         if (prod.HatHinterbliebenenrente())
                         {
                             var _hinterbliebenenRenteJährlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return _vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
-                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Yearly; }).FirstOrDefault();
+                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1; }).FirstOrDefault();
 
                             if (_hinterbliebenenRenteJährlich != null)
                                 listeVar.Add(new BT_DruckVarWert("HJRente", (_hinterbliebenenRenteJährlich.Wert ?? 0M).ToString("N2")));
@@ -1694,7 +1694,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 
                             var _hinterbliebenenRenteMonatlich = _prod.VersicherungssummeOderLeistung.Where(_vsl => { return _vsl.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente
-                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monthly; }).FirstOrDefault();
+                                                                                                                 && _vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8; }).FirstOrDefault();
 
                             if (_hinterbliebenenRenteMonatlich != null)
                                 listeVar.Add(new BT_DruckVarWert("HMRente", (_hinterbliebenenRenteMonatlich.Wert ?? 0M).ToString("N2")));

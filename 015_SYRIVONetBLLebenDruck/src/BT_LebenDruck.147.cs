@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             vVariante.VariantenNrInReport = 160;
             vVariante.ZusatzInfo = BT_BausteinZusatzInfo.VorTabelle;
-            vVariante.Abstand = BT_BausteinAbstand.keinAbstand;
+            vVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
 
             List<BT_DruckVarWert> vVarListe = new List<BT_DruckVarWert>();
 
@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 vVariante.VariantenNrInReport = 160;
                 vVariante.ZusatzInfo = BT_BausteinZusatzInfo.VorTabelle;
-                vVariante.Abstand = BT_BausteinAbstand.keinAbstand;
+                vVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
                 vVarListe = new List<BT_DruckVarWert>();
                
 

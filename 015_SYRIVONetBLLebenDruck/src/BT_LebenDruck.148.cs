@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Only a guaranteed pension that is monthly in both unit and payment counts.
                     // If none exists, "RenteU" is left out, while "UDatum" is still printed.
-                    BT_VersicherungssummeOderLeistung cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_UR).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich).FirstOrDefault();
+                    BT_VersicherungssummeOderLeistung cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_UR).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
                     clvar.Add(new BT_DruckVarWert("UDatum", ((BT_Produktbaustein)cAK_UR).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
 
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         if (_prod.HatBaz(_person))
                         {
-                            clvar.Add(new BT_DruckVarWert("TeilErwer", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteTeilEA, BT_ST_Zahlungsweise.monatlich).ToString("N2")));
+                            clvar.Add(new BT_DruckVarWert("TeilErwer", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteTeilEA, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                         }
                         else
                         {
@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         cL.AddDeleteZeile(3,3);
                     }
                     
-                    cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich).FirstOrDefault();
+                    cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
                     if (cVs != null)
                     {
@@ -474,7 +474,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_ArbeitskraftAbsicherung cAK = _prod.GetSchnellHilfeRenteSHR(_person);
 
                 clvar.Add(new BT_DruckVarWert("Ablauf", ((BT_Produktbaustein)cAK).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
-                clvar.Add(new BT_DruckVarWert("RenteGarR", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.monatlich).ToString("N2")));
+                clvar.Add(new BT_DruckVarWert("RenteGarR", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
                 BT_DruckInfoErweitert cL = new BT_DruckInfoErweitert("Tab");                
                           

@@ -91,11 +91,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 					Text = "(fällig am " + elProd.Beginn_DateTime.Value.ToString("dd.MM.yyyy") + ")";
 					break;
 
-				case BT_ST_Zahlungsweise.Jaehrlich_01:
+				case BT_ST_Zahlungsweise.Jaehrlich_1:
 					Text = "(fällig am 01." + BegMonat + ". jedes Jahres)";
 					break;
 
-				case BT_ST_Zahlungsweise.Halbjaehrlich_02:
+				case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 					// The two half-yearly dates are ordered by calendar month. Example: start
 					// month 9 gives jul "03", which is not greater than 9, so the text reads
 					// "01.03. und 01.09.".
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					}
 					break;
 
-				case BT_ST_Zahlungsweise.Viertel__03:
+				case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 					// Each quarterly branch rotates the four months so they print in calendar
 					// order. Example: start month 8 falls in the "> 6" branch: jul 02, okt 05,
 					// BegMonat 08, apr 11.
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					}
 					break;
 
-				case BT_ST_Zahlungsweise.Monatlich_12:
+				case BT_ST_Zahlungsweise.Monatlich_8:
 					Text = "(fällig am 01. jedes Monats)";
 					break;
 			}
@@ -168,15 +168,15 @@ namespace SYRIVO.Net.BL.LebenDruck
 			var BefreiungMonat = -1;
 			switch (elProd.GewuenschteZahlungsweise)
 			{
-				case BT_ST_Zahlungsweise.Jaehrlich_01:
+				case BT_ST_Zahlungsweise.Jaehrlich_1:
 					BefreiungMonat = -12;
 					break;
 
-				case BT_ST_Zahlungsweise.Halbjaehrlich_02:
+				case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 					BefreiungMonat = -6;
 					break;
 
-				case BT_ST_Zahlungsweise.Viertel__03:
+				case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 					BefreiungMonat = -3;
 					break;
 			}
@@ -494,15 +494,15 @@ namespace SYRIVO.Net.BL.LebenDruck
 						// the amount stays 0,00.
 						switch (_prod.GetZahlweise())
 						{
-							case BT_ST_Zahlungsweise.Monatlich_12:
+							case BT_ST_Zahlungsweise.Monatlich_8:
 								JahresBeitrag = beitr.Betrag.GetValueOrDefault(0) * 12;
 								break;
 
-							case BT_ST_Zahlungsweise.Viertel__03:
+							case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 								JahresBeitrag = beitr.Betrag.GetValueOrDefault(0) * 4;
 								break;
 
-							case BT_ST_Zahlungsweise.Halbjaehrlich_02:
+							case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 								JahresBeitrag = beitr.Betrag.GetValueOrDefault(0) * 2;
 								break;
 						}
@@ -548,18 +548,18 @@ namespace SYRIVO.Net.BL.LebenDruck
 					// the rows that apply to that frequency remain.
 					switch (elProd.GetZahlweise())
 					{
-						case BT_ST_Zahlungsweise.Monatlich_12:
+						case BT_ST_Zahlungsweise.Monatlich_8:
 							druckInfo.AddDeleteZeile(0, 4);
 							break;
-						case BT_ST_Zahlungsweise.Viertel__03:
+						case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
 							druckInfo.AddDeleteZeile(4, 1);
 							druckInfo.AddDeleteZeile(0, 3);
 							break;
-						case BT_ST_Zahlungsweise.Halbjaehrlich_02:
+						case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 							druckInfo.AddDeleteZeile(3, 2);
 							druckInfo.AddDeleteZeile(0, 2);
 							break;
-						case BT_ST_Zahlungsweise.Jaehrlich_01:
+						case BT_ST_Zahlungsweise.Jaehrlich_1:
 							druckInfo.AddDeleteZeile(2, 3);
 							druckInfo.AddDeleteZeile(0, 1);
 							break;

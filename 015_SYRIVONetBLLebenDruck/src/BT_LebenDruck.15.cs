@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo varianteA = null;
 
             // The "other" payment mode selects a separate report variant, 5102, instead of 5100.
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Sonstige_4)
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Sonstiges_5)
             {
                 varianteA = new BT_DruckInfo("A.SH.2.1c")
                                 {
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             varianteA = new BT_DruckInfo("A.SH.2.1b")
                             {
                                 VariantenNrInReport = 5101,
-                                Abstand = BT_BausteinAbstand.Keine,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 AnGruppeAnhaengen = true
                             };
             // This trailing block always ends the group that was opened or continued by varianteA.
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Here the payment mode is read from the product, not from the rider. "Other" selects
             // variant 5146.
-            if (_prod.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Sonstige_4)
+            if (_prod.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Sonstiges_5)
             {
                 varianteA = new BT_DruckInfo("A.NESZ2.2")
                                 {
@@ -330,7 +330,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 if (item.Werteinheit != null)
                                 {
-                                    if (item.Werteinheit == BT_ST_Werteinheit.Prozent_3)
+                                    if (item.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                                     {
                                         if (item.Auszahlungsweise == BT_ST_Zahlungsweise.Sofortleistung_5)
                                         {
@@ -413,7 +413,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 if (item.Werteinheit != null)
                                 {
-                                    if (item.Werteinheit == BT_ST_Werteinheit.Prozent_3)
+                                    if (item.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                                     {
                                         if (item.Auszahlungsweise == BT_ST_Zahlungsweise.Sofortleistung_5)
                                         {

@@ -474,7 +474,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 _tab.AddDeleteZeile (2, 1);
             }
-            else if (((_btrgWert > _uberschuss.GetValueOrDefault ()) && (_uberschuss != null)) && (_prod.GetZahlweise () != DM.Bipro.Datentypen.BT_ST_Zahlungsweise._4_Einmalbeitrag))
+            else if (((_btrgWert > _uberschuss.GetValueOrDefault ()) && (_uberschuss != null)) && (_prod.GetZahlweise () != DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6))
             {
                 _vl.Add (new DM.Druck.BT_DruckVarWert ("Netto", BeitragNettoGemaessZahlweise (_prod, DM.Bipro.Datentypen.BT_ST_Szenario._0_garantierterUeberschussanteil)));
             }
@@ -518,7 +518,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 _gLaenge = (_gLaenge + 180);
             }
-            if ((_hv.GetZahlweise () == DM.Bipro.Datentypen.BT_ST_Zahlungsweise._4_Einmalbeitrag))
+            if ((_hv.GetZahlweise () == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6))
             {
                 _gLaenge = (_gLaenge + _gEntfaelltAbrufphase);
             }
@@ -908,7 +908,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             // A single premium has no payment-mode column, so column 1 is removed. Its width was
             // already added to column 0 above.
-            if ((_hv.GetZahlweise () == DM.Bipro.Datentypen.BT_ST_Zahlungsweise._4_Einmalbeitrag))
+            if ((_hv.GetZahlweise () == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6))
             {
                 // 2. Spalte löschen
                 _var.AddDeleteSpalte (1, 1);

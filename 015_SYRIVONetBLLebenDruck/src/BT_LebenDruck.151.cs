@@ -29,7 +29,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Variant number and layout settings select the report block that renders this line
             // and attach it to the preceding group.
             vInfo.VariantenNrInReport = 182;
-            vInfo.Abstand = BT_BausteinAbstand.Normal;
+            vInfo.Abstand = BT_BausteinAbstand.Standard;
             vInfo.AnGruppeAnhaengen = true;
             vInfo.ZusatzInfo = BT_BausteinZusatzInfo.MitUebernahmePunkt;
 

@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // regular payment removes row 2, and capitalisation or pension fund products also
             // remove row 1. Row 4 is always removed.
             druckInfoErw.AddDeleteZeile(4, 1);
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // Both branches assume the product has a start date. Beginn_DateTime.Value throws
                 // if it is missing.
@@ -71,11 +71,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     int monat = _prod.Beginn_DateTime.Value.Month;
                     int jahr = _prod.Beginn_DateTime.Value.Year;
 
-                    if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.HalbJaehrlich)
+                    if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                         monat += 6;
-                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich)
+                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                         monat += 3;
-                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich)
+                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich_8)
                         monat++;
                     else
                         monat += 12;
@@ -123,11 +123,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // when the start is not later than today.
                     while (monat <= heute.Month && jahr == heute.Year || jahr < heute.Year)
                     {
-                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.HalbJaehrlich)
+                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                             monat += 6;
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                             monat += 3;
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich_8)
                             monat++;
                         else
                             monat += 12;

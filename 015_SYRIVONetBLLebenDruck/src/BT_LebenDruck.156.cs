@@ -129,11 +129,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (vnPerson.Geschlecht != null)
                     switch (vnPerson.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.MAENNLICH:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             variablenListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.WEIBLICH:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             variablenListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;
@@ -333,11 +333,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (vpPerson.Geschlecht != null)
                     switch (vpPerson.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.MAENNLICH:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             variablenListe.Add(new BT_DruckVarWert("KMann2", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KFrau2", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.WEIBLICH:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             variablenListe.Add(new BT_DruckVarWert("KFrau2", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KMann2", 0) { Checkbox = true });
                             break;

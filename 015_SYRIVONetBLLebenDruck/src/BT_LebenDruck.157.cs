@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 gru = new BT_DruckInfoGruppen("1250/6");
                 gru.VariantenNrInReport = 105;
-                gru.Abstand = BT_BausteinAbstand.Kein;
+                gru.Abstand = BT_BausteinAbstand.KeinAbstand;
                 gru.VariablenListe.Add(new BT_DruckVarWert("Basis", "EUR-Basis"));
 
                 erw = new BT_DruckInfoErweitert("TabWert");

@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenNrInReport =
                                 405,
-                            Abstand = BT_BausteinAbstand.Normal,
+                            Abstand = BT_BausteinAbstand.Standard,
                             AnGruppeAnhaengen = true,
                             LetzterBausteinInGruppe = true
                         };
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         variante = new BT_DruckInfo("BT004D6.1")
                         {
                             VariantenNrInReport = 405,
-                            Abstand = BT_BausteinAbstand.Normal,
+                            Abstand = BT_BausteinAbstand.Standard,
                             AnGruppeAnhaengen = true,
                             LetzterBausteinInGruppe = true
                         };
@@ -146,7 +146,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variante = new BT_DruckInfo("BT004D6.2")
                     {
                         VariantenNrInReport = 406,
-                        Abstand = BT_BausteinAbstand.Normal,
+                        Abstand = BT_BausteinAbstand.Standard,
                         AnGruppeAnhaengen = true,
                         LetzterBausteinInGruppe = true
                     };

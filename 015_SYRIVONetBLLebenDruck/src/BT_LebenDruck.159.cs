@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infoTabelleAblaufZeilen = new BT_DruckInfo("8_B1.2c")
                 {
                     VariantenNrInReport = 2002, 
-                    Abstand = BT_BausteinAbstand.KleinerAbstand,
+                    Abstand = BT_BausteinAbstand.Klein,
                     ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infoTodvwl_B2a_2Zeilen = new BT_DruckInfo("8_B2a.2b")
                 {
                     VariantenNrInReport = 2012,
-                    Abstand = BT_BausteinAbstand.KleinerAbstand,
+                    Abstand = BT_BausteinAbstand.Klein,
                     ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infoKuendigungvwl_B3_3Zeilen = new BT_DruckInfo("8_B3.3b")
                 {
                     VariantenNrInReport = 2026, 
-                    Abstand = BT_BausteinAbstand.KleinerAbstand,
+                    Abstand = BT_BausteinAbstand.Klein,
                     ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
@@ -278,7 +278,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_DruckInfo infoKuendigungvwl_B3_2Zeilen = new BT_DruckInfo("8_B3.2b")
                     {
                         VariantenNrInReport = 2024,
-                        Abstand = BT_BausteinAbstand.KleinerAbstand,
+                        Abstand = BT_BausteinAbstand.Klein,
                         ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
@@ -329,7 +329,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_DruckInfo infoKuendigungvwl_B3_1Zeilen = new BT_DruckInfo("8_B3.1b")
                     {
                         VariantenNrInReport = 2022,
-                        Abstand = BT_BausteinAbstand.KleinerAbstand,
+                        Abstand = BT_BausteinAbstand.Klein,
                         ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                         VariablenListe = new List<BT_DruckVarWert>()
                     };
@@ -366,7 +366,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // 2 equals 5. It has no variables, and its table-of-contents entry is hidden.
             if (!_elProdHv.IstFondsgebunden() && TarifEndung(_elProdHv, 2) == 5)
             {
-                BT_DruckInfo infoKuendigungvwl_B3b_1 = new BT_DruckInfo("8_B3b.1") { VariantenNrInReport = 2035, Abstand = BT_BausteinAbstand.kKleinerAbstand };
+                BT_DruckInfo infoKuendigungvwl_B3b_1 = new BT_DruckInfo("8_B3b.1") { VariantenNrInReport = 2035, Abstand = BT_BausteinAbstand.Klein };
                 m_inhaltsverzeichnis.Add(infoKuendigungvwl_B3b_1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
                 m_variantenListe.Add(infoKuendigungvwl_B3b_1);
             }
@@ -403,7 +403,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infoBFvwl_B4_4Zeilen = new BT_DruckInfo("8_B4.1b")
                 {
                     VariantenNrInReport = 2042,
-                    Abstand = BT_BausteinAbstand.KleinerAbstand,
+                    Abstand = BT_BausteinAbstand.Klein,
                     ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infoBFvwl_B4_5Zeilen = new BT_DruckInfo("8_B4.2b")
                 {
                     VariantenNrInReport = 2044,
-                    Abstand = BT_BausteinAbstand.KleinerAbstand,
+                    Abstand = BT_BausteinAbstand.Klein,
                     ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };
@@ -489,7 +489,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infoBFvwl_B4_6Zeilen = new BT_DruckInfo("8_B4.3b")
                 {
                     VariantenNrInReport = 2046,
-                    Abstand = BT_BausteinAbstand.KleinerAbstand,
+                    Abstand = BT_BausteinAbstand.Klein,
                     ZusatzInfo = BT_BausteinZusatzInfo.TabellenBaustein,
                     VariablenListe = new List<BT_DruckVarWert>()
                 };

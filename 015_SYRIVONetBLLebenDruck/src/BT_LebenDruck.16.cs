@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 {
                     BT_DruckInfo bausteintext = new BT_DruckInfo("003A15a.1");
                     bausteintext.VariantenNrInReport = 1134;
-                    bausteintext.Abstand = BT_BausteinAbstand.e1Zeile;
+                    bausteintext.Abstand = BT_BausteinAbstand.EineZeile;
                     this.m_variantenListe.Add(bausteintext);
                     return;
                 }
@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
                     }
                     BT_DruckInfo bausteintext = new BT_DruckInfo("003A15a.3");
                     bausteintext.VariantenNrInReport = 1139;
-                    bausteintext.Abstand = BT_BausteinAbstand.e1Zeile;
+                    bausteintext.Abstand = BT_BausteinAbstand.EineZeile;
                     if (versicherterHV.Geburtsdatum_DateTime.HasValue)
                     {
                         // The key date is the insured child's 7th birthday. Example: born

@@ -142,11 +142,11 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 // Tariff ending 12 selects variant 1401; any other ending selects 1400.
                 if (TarifEndung(_elProdHv, 2) != 12) {
                     dI = new BT_DruckInfo("BT006C1.1") { VariantenNrInReport = 1400,
-                        Abstand = BT_BausteinAbstand.Anderthalbzeilen};
+                        Abstand = BT_BausteinAbstand.Zeilen1_5};
                 }
                 else {
                     dI = new BT_DruckInfo("BT006C1.2") { VariantenNrInReport = 1401,
-                        Abstand = BT_BausteinAbstand.Anderthalbzeilen};
+                        Abstand = BT_BausteinAbstand.Zeilen1_5};
                 }
 
                 dI.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt = "Finanzielle Flexibilität", EintragAnzeigen = true };

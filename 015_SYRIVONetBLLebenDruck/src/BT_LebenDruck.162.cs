@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // the same pair of tests, so the "a" and "b" variants match.
                 if (_elProdHv.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Ansammlung_00 || _elProdHv.HatInvestBonus())
                 {
-                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbetrag_4)
+                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         bausteinParent = new BT_DruckInfo("6_B2.7a")
                         {
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbetrag_4)
+                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         bausteinParent = new BT_DruckInfo("6_B2.6a")
                         {
@@ -499,7 +499,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 //Baustein B2
                 if (_elProdHv.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Ansammlung_00 || _elProdHv.HatInvestBonus())
                 {
-                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbetrag_4)
+                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         bausteinParent = new BT_DruckInfo("6_B2.7b")
                         {
@@ -518,7 +518,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbetrag_4)
+                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         bausteinParent = new BT_DruckInfo("6_B2.6b")
                         {
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             #region B3
 
             // RU-Baustein 'Leistungen bei ....'
-            if (_elProdHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbetrag_4)
+            if (_elProdHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
 
                 bausteinParent = new BT_DruckInfo("6_B3.1a") { VariantenNrInReport = 1560, BausteinAufNeuerSeite = true };

@@ -73,9 +73,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 				{
 					if (vsl.Wert != null)
 					{
-						if (vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+						if (vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
 						{
-							if (vsl.Werteinheit == BT_ST_Werteinheit.Euro)
+							if (vsl.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
 							{
 								GesamtPflegeRenteStufe3 += (Decimal)vsl.Wert;
 							}
@@ -272,7 +272,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		{
 			// This only chooses the module. Its variables are set and it is appended further down,
 			// after the care-level values are built.
-			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich)
+			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
 			{
 				//Textbaustein: Gleichbleibende Rentenzahlung + vierteljährliche Beitragszahlung
 				bstAngebot = new BT_DruckInfo("B006A3a.4");
@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		}
 		else // Monatliche Rente steigend oder Kapital bei Rentenbeginn
 		{
-			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich)
+			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
 			{
 				//Textbaustein: Monatliche Rente steigend oder Kapital bei Rentenbeginn + vierteljährliche Beitragszahlung
 				bstAngebot = new BT_DruckInfo("B006A3a.2");
@@ -307,9 +307,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 		// strPflegeStaffelung is only filled when PflegeStaffelung ran above, which needs a care
 		// product. Otherwise it stays empty.
 		liVars2.Add(new BT_DruckVarWert("Stufe",strPflegeStaffelung)); //Pflegestaffelung
-		liVars2.Add(new BT_DruckVarWert("RentePSI",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR")); //GarantiePflegerenteStufe1
-		liVars2.Add(new BT_DruckVarWert("RentePSII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR")); //GarantiePflegerenteStufe2
-		liVars2.Add(new BT_DruckVarWert("RentePSIII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR")); //GarantiePflegerenteStufe3
+		liVars2.Add(new BT_DruckVarWert("RentePSI",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR")); //GarantiePflegerenteStufe1
+		liVars2.Add(new BT_DruckVarWert("RentePSII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR")); //GarantiePflegerenteStufe2
+		liVars2.Add(new BT_DruckVarWert("RentePSIII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR")); //GarantiePflegerenteStufe3
 		bstAngebot.VariablenListe = liVars2;
 		m_variantenListe.Add(bstAngebot);
 		#endregion
@@ -444,7 +444,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					{
 						if (vsl.Wert != null)
 						{
-							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent)
+							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent_10)
 							{
 								GesPflegeStufe1 += (Decimal)vsl.Wert;
 							}
@@ -454,7 +454,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					{
 						if (vsl.Wert != null)
 						{
-							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent)
+							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent_10)
 							{
 								GesPflegeStufe2 += (Decimal)vsl.Wert;
 							}

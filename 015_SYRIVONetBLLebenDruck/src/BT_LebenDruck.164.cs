@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // than the guaranteed pension or the contribution sum.
             if (istDeckungVsVarianteSpezial || istSpez)
             {
-                decimal gesRente = hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.KeineZahlweise);
+                decimal gesRente = hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Beitragsfrei_9);
                 if (gesRente > 0)
                 {
                     valueListe.Add(new BT_DruckVarWert("BT000A15_Z6", gesRente.ToString("N0") + " EUR"));
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                decimal garRente = hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.KeineZahlweise);       //BUG_3790
+                decimal garRente = hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Beitragsfrei_9);       //BUG_3790
                 valueListe.Add(garRente > 0 ? new BT_DruckVarWert("BT000A15_Z6", garRente.ToString("N0") + " EUR") : new BT_DruckVarWert("BT000A15_Z6", "keine garantierte Rente"));
             }
 
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_Beitrag beitrag = hvProd.Beitrag[0];
                 // Immediate pensions and single premiums have no payment duration, so the label
                 // and the value are both left empty.
-                if (hvProd.IstSofortbeginnendeRente() || hvProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig)                 //LÜCKE HANDLING EInmalbeitrag
+                if (hvProd.IstSofortbeginnendeRente() || hvProd.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)                 //LÜCKE HANDLING EInmalbeitrag
                 {
                     valueListe.Add(new BT_DruckVarWert("BT003_Z4b", ""));
                     valueListe.Add(new BT_DruckVarWert("BT003_Z4a", ""));
@@ -289,8 +289,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             //Hinterbliebenen oder Todesfallleistung
             if (hvProd.GetVertragFuerPartner())
             {
-                hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente, BT_ST_Zahlungsweise.KeineZahlweise);
-                valueListe.Add(new BT_DruckVarWert("BT000A15_Z10", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente, BT_ST_Zahlungsweise.KeineZahlweise).ToString("N0") + " EUR"));
+                hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente, BT_ST_Zahlungsweise.Beitragsfrei_9);
+                valueListe.Add(new BT_DruckVarWert("BT000A15_Z10", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteHinterbliebenenrente, BT_ST_Zahlungsweise.Beitragsfrei_9).ToString("N0") + " EUR"));
             }
             else if (hvProd.Produktattribut.Contains(BT_ST_Produktattribut.PrivateRente))      //Private Rente
             {
@@ -305,7 +305,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     valueListe.Add(new BT_DruckVarWert("BT000A15_Z10", GarantierteTodesfallleistungAusVsol(hvProd) + " EUR"));
                 }
             }
-            else if (hvProd.Produktattribut.Contains(BT_ST_Produktattribut.Basisrente) || hvProd.Produktattribut.Contains(BT_ST_Produktattribut.RuerupRente))      //23.02.2016 CRQ-BU.3 Rürup stellen
+            else if (hvProd.Produktattribut.Contains(BT_ST_Produktattribut.Basisrente_21) || hvProd.Produktattribut.Contains(BT_ST_Produktattribut.Basisrente_21))      //23.02.2016 CRQ-BU.3 Rürup stellen
             {
                 valueListe.Add(new BT_DruckVarWert("BT000A15_Z10", GarantierteTodesfallleistungAusVsol(hvProd) + " EUR"));
             }
@@ -360,8 +360,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Products that are not fund-linked read the pension at the start and at the
                     // end of the call-off phase directly from their sum entries.
-                    valueListe.Add(new BT_DruckVarWert("RenteBeginnAbruf", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteBeginnAbrufphase, BT_ST_Zahlungsweise.KeineZahlweise).ToString("N0") + " EUR"));
-                    valueListe.Add(new BT_DruckVarWert("RenteEndeAbruf", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteEndeAbrufphase, BT_ST_Zahlungsweise.KeineZahlweise).ToString("N0") + " EUR"));
+                    valueListe.Add(new BT_DruckVarWert("RenteBeginnAbruf", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteBeginnAbrufphase, BT_ST_Zahlungsweise.Beitragsfrei_9).ToString("N0") + " EUR"));
+                    valueListe.Add(new BT_DruckVarWert("RenteEndeAbruf", hvProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteEndeAbrufphase, BT_ST_Zahlungsweise.Beitragsfrei_9).ToString("N0") + " EUR"));
                 }
             }
             else

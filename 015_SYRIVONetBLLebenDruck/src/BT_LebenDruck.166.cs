@@ -33,13 +33,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 dInfo = new BT_DruckInfo("2_Z88.2");
                 dInfo.VariantenNrInReport = 9101;
-                dInfo.Abstand = BT_BausteinAbstand.halbeZeile;                
+                dInfo.Abstand = BT_BausteinAbstand.Halb;                
             }
             else
             {
                 dInfo = new BT_DruckInfo("2_Z.1");
                 dInfo.VariantenNrInReport = 9100;
-                dInfo.Abstand = BT_BausteinAbstand.halbeZeile;                
+                dInfo.Abstand = BT_BausteinAbstand.Halb;                
             }
 
             // A missing dynamic percentage prints as 0 rather than leaving the variable empty.
@@ -79,22 +79,22 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // high, zero interest. The report template depends on this mapping, so it must
                     // not be reordered.
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", KapitalabfindungAusUeberschuessenGesamtAusZuzahlung(_prod, BT_ST_Szenario.Unterer)));
-                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", KapitalabfindungAusUeberschuessenGesamtAusZuzahlung(_prod, BT_ST_Szenario.Mittlerer)));
+                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", KapitalabfindungAusUeberschuessenGesamtAusZuzahlung(_prod, BT_ST_Szenario.Mittel)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", KapitalabfindungAusUeberschuessenGesamtAusZuzahlung(_prod, BT_ST_Szenario.Oberer)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z10", KapitalabfindungAusUeberschuessenGesamtAusZuzahlung(_prod, BT_ST_Szenario.OHNEZins)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital1", KapitalabfindungAusFondsguthabenAusZuzahlung(_prod, _einstieg, BT_ST_Szenario.Unterer)));
-                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital2", KapitalabfindungAusFondsguthabenAusZuzahlung(_prod, _einstieg, BT_ST_Szenario.Mittlerer)));
+                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital2", KapitalabfindungAusFondsguthabenAusZuzahlung(_prod, _einstieg, BT_ST_Szenario.Mittel)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital3", KapitalabfindungAusFondsguthabenAusZuzahlung(_prod, _einstieg, BT_ST_Szenario.Oberer)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital4", KapitalabfindungAusFondsguthabenAusZuzahlung(_prod, _einstieg, BT_ST_Szenario.OHNEZins)));
                 }
                 else if (_gesamt)
                 {
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", KapitalabfindungAusUeberschuessenGesamtInklZuzahlung(_prod, BT_ST_Szenario.Unterer)));
-                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", KapitalabfindungAusUeberschuessenGesamtInklZuzahlung(_prod, BT_ST_Szenario.Mittlerer)));
+                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", KapitalabfindungAusUeberschuessenGesamtInklZuzahlung(_prod, BT_ST_Szenario.Mittel)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", KapitalabfindungAusUeberschuessenGesamtInklZuzahlung(_prod, BT_ST_Szenario.Oberer)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z10", KapitalabfindungAusUeberschuessenGesamtInklZuzahlung(_prod, BT_ST_Szenario.OHNEZins)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital1", GesamtesKapitalInclZuzahlungenOhneBwrOhneUeberschuesse(_prod, BT_ST_Szenario.Unterer)));
-                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital2", GesamtesKapitalInclZuzahlungenOhneBwrOhneUeberschuesse(_prod, BT_ST_Szenario.Mittlerer)));
+                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital2", GesamtesKapitalInclZuzahlungenOhneBwrOhneUeberschuesse(_prod, BT_ST_Szenario.Mittel)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital3", GesamtesKapitalInclZuzahlungenOhneBwrOhneUeberschuesse(_prod, BT_ST_Szenario.Oberer)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital4", GesamtesKapitalInclZuzahlungenOhneBwrOhneUeberschuesse(_prod, BT_ST_Szenario.OHNEZins)));
                 }
@@ -103,11 +103,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // The regular-premium case is the only one of the three that passes the entry
                     // point _einstieg to the surplus calculation.
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z7", KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Unterer)));
-                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Mittlerer)));
+                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z8", KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Mittel)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z9", KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.Oberer)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_Z10", KapitalabfindungAusUeberschuessenZvs(_prod, _einstieg, BT_ST_Szenario.OHNEZins)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital1", KapitalabfindungAusFondsguthaben(_prod, _einstieg, BT_ST_Szenario.Unterer)));
-                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital2", KapitalabfindungAusFondsguthaben(_prod, _einstieg, BT_ST_Szenario.Mittlerer)));
+                    dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital2", KapitalabfindungAusFondsguthaben(_prod, _einstieg, BT_ST_Szenario.Mittel)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital3", KapitalabfindungAusFondsguthaben(_prod, _einstieg, BT_ST_Szenario.Oberer)));
                     dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_MKapital4", KapitalabfindungAusFondsguthaben(_prod, _einstieg, BT_ST_Szenario.OHNEZins)));
                 }
@@ -140,21 +140,21 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_zuzahlung)
             {
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital1", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.Unterer)));
-                dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital2", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.Mittlerer)));
+                dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital2", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital3", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.Oberer)));
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital4", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.OHNEZins)));
             }
             else if (_gesamt)
             {
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital1", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.Unterer)));
-                dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital2", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.Mittlerer)));
+                dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital2", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital3", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.Oberer)));
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital4", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.OHNEZins)));
             }
             else
             {
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital1", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.Unterer, _einstieg)));
-                dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital2", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.Mittlerer, _einstieg)));
+                dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital2", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital3", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.Oberer, _einstieg)));
                 dInfo.VariablenListe.Add(new BT_DruckVarWert("A3_GesKapital4", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.OHNEZins, _einstieg)));
             }

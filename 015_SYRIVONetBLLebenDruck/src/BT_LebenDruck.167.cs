@@ -408,9 +408,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // labels Telefon1 and element 1 labels Telefon2. Reordering the filter or the
                 // communication entries changes which label goes with which number.
                 var listeController = person.Kommunikationsverbindung
-                    .Where(k => k.ArtID == BT_ST_Kommunikationstyp.Fax
-                        || k.ArtID == BT_ST_Kommunikationstyp.Email
-                        || k.ArtID == BT_ST_Kommunikationstyp.Internet
+                    .Where(k => k.ArtID == BT_ST_Kommunikationstyp.Telefax_40
+                        || k.ArtID == BT_ST_Kommunikationstyp.EMail_50
+                        || k.ArtID == BT_ST_Kommunikationstyp.Website_60
                         || k.ArtID == BT_ST_Kommunikationstyp.Telefon).ToArray();
 
                 if (!string.IsNullOrWhiteSpace(person.Telefon2()))

@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             string zvs = "";
             if (prod.Sparte == BT_ST_Sparte.KrankenzusatzVertrag)
                 zvs += "Krankenzusatzversicherung(en)";
-            else if (prod.Sparte == BT_ST_Sparte.Unfall)
+            else if (prod.Sparte == BT_ST_Sparte.Unfall_030)
             {
                 // If any life product's main insurance carries the Biene Maja product attribute,
                 // the accident label switches to the bundled product name.

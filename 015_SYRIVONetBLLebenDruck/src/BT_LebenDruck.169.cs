@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenId = "8_A1",
                     VariantenNrInReport = 2002,
-                    Abstand = BT_BausteinAbstand.keine,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                 };
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenId = "BT010A2",
                             VariantenNrInReport = 3004,
-                            Abstand = BT_BausteinAbstand.keine,
+                            Abstand = BT_BausteinAbstand.KeinAbstand,
                             ElmevexName = "BT_Leben_A.elmevex",
                             ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                         };
@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenId = "9_A1",
                         VariantenNrInReport = 2301,
-                        Abstand = BT_BausteinAbstand.keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         ElmevexName = "BT_Leben_A.elmevex",
                         ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                     };
@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenId = "9_A1.b",
                             VariantenNrInReport = 2305,
-                            Abstand = BT_BausteinAbstand.keine,
+                            Abstand = BT_BausteinAbstand.KeinAbstand,
                             ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                         };
                         m_variantenListe.Add(_variante);
@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             _variante = new BT_DruckInfo("9_A10.1")
                             {
                                 VariantenNrInReport = 2310,
-                                Abstand = BT_BausteinAbstand.keine
+                                Abstand = BT_BausteinAbstand.KeinAbstand
                             };
                             m_variantenListe.Add(_variante);
                         }
@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             _variante = new BT_DruckInfo("9_A10.2")
                             {
                                 VariantenNrInReport = 2311,
-                                Abstand = BT_BausteinAbstand.keine
+                                Abstand = BT_BausteinAbstand.KeinAbstand
                             };
                             m_variantenListe.Add(_variante);
                         }
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         //Keine Tarifbeschreibung bei Risikolebensversicherung mit BienenmajaKündigungsverbot
                         _variante = new BT_DruckInfo
                         {
-                            Abstand = BT_BausteinAbstand.keine,
+                            Abstand = BT_BausteinAbstand.KeinAbstand,
                             ElmevexName = "BT_Leben_A.elmevex",
                             ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                         };
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenId = "7_A2a",
                             VariantenNrInReport = 1701,
-                            Abstand = BT_BausteinAbstand.keine,
+                            Abstand = BT_BausteinAbstand.KeinAbstand,
                             ElmevexName = "BT_Leben_A.elmevex",
                             ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                         };
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenId = "1_A2",
                         VariantenNrInReport = 1005,
-                        Abstand = BT_BausteinAbstand.keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         ElmevexName = "BT_Leben_A.elmevex",
                         ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                     };
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenId = "3_A2",
                         VariantenNrInReport = 1101,
-                        Abstand = BT_BausteinAbstand.keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         ElmevexName = "BT_Leben_A.elmevex",
                         ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                     };
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenId = "304_A2",
                         VariantenNrInReport = 17005,
-                        Abstand = BT_BausteinAbstand.keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         ElmevexName = "BT_Leben_A.elmevex",
                         ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                     };
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             VariantenId = "5_A2a",
                             VariantenNrInReport = 1501,
-                            Abstand = BT_BausteinAbstand.keine,
+                            Abstand = BT_BausteinAbstand.KeinAbstand,
                             ElmevexName = "BT_Leben_A.elmevex",
                             ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                         };
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenId = "6_A2",
                         VariantenNrInReport = 1601,
-                        Abstand = BT_BausteinAbstand.keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         ElmevexName = "BT_Leben_A.elmevex",
                         ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                     };
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenId = "4_A2",
                         VariantenNrInReport = 1301,
-                        Abstand = BT_BausteinAbstand.keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         ElmevexName = "BT_Leben_A.elmevex",
                         ZusatzInfo = BT_BausteinZusatzInfo.GruppenElement
                     };
@@ -353,11 +353,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (TarifeGarRentensteigerung(_elProd))
                     {
-                        _variante.Abstand = BT_BausteinAbstand.keine;
+                        _variante.Abstand = BT_BausteinAbstand.KeinAbstand;
                     }
                     else if ((!_prod.IstBSBU() || !_elProd.IstComfortBU()) && !_prod.HatSchuelerBU(PersonenListe) && !_prod.HatStudentBU(PersonenListe) && !_prod.IstCTarif(insuredPerson))
                     {
-                        _variante.Abstand = BT_BausteinAbstand.keine;
+                        _variante.Abstand = BT_BausteinAbstand.KeinAbstand;
                     }
                 }
                 if (_schriftgroesse != null)
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _variante = new BT_DruckInfo("BT000A1.4")
                     {
                         VariantenNrInReport = 22,
-                        Abstand = BT_BausteinAbstand.keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                     };
                     m_variantenListe.Add(_variante);
                 }
@@ -425,7 +425,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             _variante = new BT_DruckInfo("BT000A1.2")
                             {
                                 VariantenNrInReport = 20,
-                                Abstand = BT_BausteinAbstand.keine,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                             };
                         }
 
@@ -452,7 +452,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _variante = new BT_DruckInfo("BT000A1.3")
                         {
                             VariantenNrInReport = 21,
-                            Abstand = BT_BausteinAbstand.keine
+                            Abstand = BT_BausteinAbstand.KeinAbstand
                         };
                     }
 

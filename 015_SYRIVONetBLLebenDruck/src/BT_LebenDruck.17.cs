@@ -129,7 +129,7 @@ int? _schriftgroesse = null)
             // The && operators bind tighter than ||, so the dynamic-increase check applies only to
             // non-single-payment products with a main contract. Surplus offsetting on either
             // contract adds "Anfänglicher " on its own.
-            if (_prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung_04 && _hauptVersi != null && _hauptVersi.DynamikHochrechung() || _ueberschussBeitragsverrechnung || _ueberschussBeitragsverrechnung_TOD)
+            if (_prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6 && _hauptVersi != null && _hauptVersi.DynamikHochrechung() || _ueberschussBeitragsverrechnung || _ueberschussBeitragsverrechnung_TOD)
             {
                 _druckInfo.VariablenListe.Add(new BT_DruckVarWert("BT000_Z49", "Anfänglicher "));
             }
@@ -226,7 +226,7 @@ int? _schriftgroesse = null)
             // This reads _hauptVersi without a null check, although the code above allows it to be
             // null. The single-payment notes choose variant h.2 when both a health add-on and the
             // accident add-on exist, and h.1 when only one kind exists.
-            if (_hauptVersi.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung_04)
+            if (_hauptVersi.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if ((_tg6 != null || _sg1 != null || _peg != null) && _tgb != null)
                 {
@@ -355,8 +355,8 @@ int? _schriftgroesse = null)
             // only added below when the accident add-on exists. Single-payment and annuity
             // products get the d.1/d.4 variant even when the accident add-on is present.
             if (_tgb != null    &&
-                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung_04 &&
-                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Rente_05)
+                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6 &&
+                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Rente)
             {
                 if (!_ueberschussBeitragsverrechnung && !_ueberschussBeitragsverrechnung_TOD)
                 {
@@ -416,17 +416,17 @@ int? _schriftgroesse = null)
                         // marker 2, and monthly multiplies by 12 and sets marker 12. For example,
                         // a stored amount of 10.00 with quarterly payment prints as 60.00 EUR. Any
                         // other frequency keeps the amount unscaled and leaves the marker at 0.
-                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjahreszahlung_02)
+                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                         {
                             _betrag = _betrag * 3;
                             _zahlenZweierOderDreier = 4;
                         }
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljahreszahlung_01)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                         {
                             _betrag = _betrag * 6;
                             _zahlenZweierOderDreier = 2;
                         }
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatszahlung_00)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             _betrag = _betrag * 12;
                             _zahlenZweierOderDreier = 12;
@@ -457,7 +457,7 @@ int? _schriftgroesse = null)
             // The total variant depends on whether any extra contract exists. Single-payment
             // products always get the plain total e.1.
             if ((_todProd != null || _tg6 != null || _sg1 != null || _peg != null || _tgb != null) &&
-                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung_04)
+                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if (_ueberschussBeitragsverrechnung || _ueberschussBeitragsverrechnung_TOD)
                 {

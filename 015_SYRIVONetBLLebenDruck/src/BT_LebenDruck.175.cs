@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Aktuell and Reduziert each have their own check below, so the printout can
                 // select each column separately.
                 return p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteTeilauszahlung_149
-                    && p.UeberschussSatzTyp == BT_ST_Szenario.Garantiert;
+                    && p.UeberschussSatzTyp == BT_ST_Szenario.Garantie;
             }
 
             internal bool IsPartialTotalPayoutScenarioOne(BT_Verlauf p)
@@ -85,42 +85,42 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // is printed.
                 return p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                     && p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR;
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
 
             internal bool IsBonusrenteUnitValid(BT_VersicherungssummeOderLeistung p)
             {
                 return p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                     && p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR;
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
 
             internal bool IsBonusrenteUnitCheck(BT_VersicherungssummeOderLeistung p)
             {
                 return p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                     && p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR;
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
 
             internal bool IsBonusrenteUnitMatch(BT_VersicherungssummeOderLeistung p)
             {
                 return p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                     && p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR;
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
 
             internal bool IsBonusrenteUnitLinked(BT_VersicherungssummeOderLeistung p)
             {
                 return p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                     && p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR;
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
 
             internal bool IsBonusrenteUnitConfirmed(BT_VersicherungssummeOderLeistung p)
             {
                 return p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                     && p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR;
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
 
             internal bool IsSevereIllnessMainCoverageTypeZero(BT_SchwereErkrankungAbsicherung _p)
@@ -162,14 +162,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Care pension level 1 only counts with a value in EUR; the level 2 check below
                 // applies the same rule to level 2.
                 return p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                     && p.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1;
             }
 
             internal bool IsPflegerenteStufe2Amount(BT_VersicherungssummeOderLeistung p)
             {
                 return p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20
                     && p.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2;
             }
 
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 return p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                     && p.Wert.HasValue
-                    && p.Werteinheit == BT_ST_Werteinheit.EUR;
+                    && p.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20;
             }
 
             internal bool IsGuaranteedMonthlyFlag(BT_Verlauf p)
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only extra payments (Zuzahlung) made every quarter match; the same payment with
                 // any other payment frequency returns false.
                 return p.ArtID == BT_EnumBeitragErweitert.Zuzahlung
-                    && p.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich;
+                    && p.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4;
             }
 
             internal bool IsGuaranteedMonthlyBasic(BT_Verlauf p)

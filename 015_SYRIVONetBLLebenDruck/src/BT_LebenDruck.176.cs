@@ -230,14 +230,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// BT_ST_Versorgungsart.rente matches.
 				return (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?) p.ArtID
 				       == (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?)
-				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.rente;
+				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Rente;
 			}
 
 			internal bool IsVersorgungsbausteinArtTwoAlt(SYRIVO.Net.DM.Bipro.Analyse.BT_Versorgungsbaustein p)
 			{
 				return (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?) p.ArtID
 				       == (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?)
-				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.rente;
+				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Rente;
 			}
 			internal bool IsTariffTA6Alt5(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif p)
 			{

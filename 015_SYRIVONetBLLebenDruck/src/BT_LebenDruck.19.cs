@@ -138,13 +138,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         Info = new BT_DruckInfoGruppen("3_Z5.6");
                         Info.VariantenNrInReport = 9005;
-                        Info.Abstand = BT_BausteinAbstand.Eine_Leerzeile;
+                        Info.Abstand = BT_BausteinAbstand.EineZeile;
                     }
                     else
                     {
                         Info = new BT_DruckInfoGruppen("3_Z5.3");
                         Info.VariantenNrInReport = 9002;
-                        Info.Abstand = BT_BausteinAbstand.Eine_Leerzeile;
+                        Info.Abstand = BT_BausteinAbstand.EineZeile;
                     }
                 }
                 else // fondsgebunden - unitgyqrant
@@ -153,13 +153,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         Info = new BT_DruckInfoGruppen("3_Z5.4");
                         Info.VariantenNrInReport = 9003;
-                        Info.Abstand = BT_BausteinAbstand.Eine_Leerzeile;
+                        Info.Abstand = BT_BausteinAbstand.EineZeile;
                     }
                     else
                     {
                         Info = new BT_DruckInfoGruppen("3_Z5.1");
                         Info.VariantenNrInReport = 9000;
-                        Info.Abstand = BT_BausteinAbstand.Eine_Leerzeile;
+                        Info.Abstand = BT_BausteinAbstand.EineZeile;
                     }
                 }
             }
@@ -167,7 +167,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 Info = new BT_DruckInfoGruppen("3_Z5.6b");
                 Info.VariantenNrInReport = 9006;
-                Info.Abstand = BT_BausteinAbstand.Eine_Leerzeile;
+                Info.Abstand = BT_BausteinAbstand.EineZeile;
                 m_variantenListe.Add (Info );
                 Info = null;
             }

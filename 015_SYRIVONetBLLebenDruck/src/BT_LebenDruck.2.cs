@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
             {
             switch (_elProd.GewuenschteZahlungsweise.Value)
             {
-              case BT_ST_Zahlungsweise.Monatlich:
+              case BT_ST_Zahlungsweise.Monatlich_8:
                 if (_trennung)
                 {
                   sret = "Vereinbarter Monats-beitrag";
@@ -175,14 +175,14 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 // This label starts with a lowercase "v", unlike the others.
                 sret = "vereinbarter Beitrag 1/2-jährlich";
                 break;
-              case BT_ST_Zahlungsweise.Jahrlich:
+              case BT_ST_Zahlungsweise.Jaehrlich_1:
                 if (_trennung)
                 {
                   sret = "Vereinbarter Jahres-beitrag";
                 }
                 else { sret = "Vereinbarter Jahresbeitrag"; }
                 break;
-              case BT_ST_Zahlungsweise.Einmalig:
+              case BT_ST_Zahlungsweise.Einmalig_6:
                 if (_trennung)
                 {
                   sret = "Vereinbarter Einmal-beitrag";
@@ -489,7 +489,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
             // A growth rate of 6 gives 3 % in the pessimistic case; every other rate gives 5 %.
             if (BT_WertsteigerungInfo.Wertsteigerung(_elProd).Value == 6) { return "3,00 %"; }
             return "5,00 %";
-          case BT_ST_Szenario.Szenario_Mitte:
+          case BT_ST_Szenario.Mittel:
             return BT_WertsteigerungInfo.Wertsteigerung(_elProd).Value.ToString("N2") + " %";
           case BT_ST_Szenario.Szenario_Optimistisch:
 

@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vpName = "Geburtsdatum: ";
                 vpName += _vp.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy");
             }
-            BT_DruckInfo vari_Pos = new BT_DruckInfo("0_PosUeb") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.ohne_Abstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
+            BT_DruckInfo vari_Pos = new BT_DruckInfo("0_PosUeb") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.KeinAbstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
             tabellenKopf = new BT_DruckInfo("0_PosUU2") { VariantenNrInReport = 422, ElmevexName = "Gesundheitsfragen.elmevex" };
             vari_Pos.VariablenListe.Add(new BT_DruckVarWert("Vp", vpName));
             _mVariantenListe.Add(vari_Pos);
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The supplementary section gets its own heading and table header (423), and
                 // first-row handling is reset so its first group starts a fresh table.
                 erstezeile = true;
-                vari_Pos = new BT_DruckInfo("0_PosZusA") { VariantenNrInReport = 400, Abstand = BT_BausteinAbstand.ohne_Abstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
+                vari_Pos = new BT_DruckInfo("0_PosZusA") { VariantenNrInReport = 400, Abstand = BT_BausteinAbstand.KeinAbstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
                 vari_Pos.TabellenKopf = null;
                 vari_Pos.VariablenListe.Add(new BT_DruckVarWert("Vp", vpName));
                 _mVariantenListe.Add(vari_Pos);

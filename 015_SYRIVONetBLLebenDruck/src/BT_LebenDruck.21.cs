@@ -74,15 +74,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // a code, e.g. every lower-level or other certificate gives "1".
                 switch ((BT_STE_BildungsabschlussBasis)_person.Ausbildung.HoechsterAbschluss.Wert)
                 {
-                    case BT_STE_BildungsabschlussBasis.KeinAbschluss:
-                    case BT_STE_BildungsabschlussBasis.Hauptschulabschluss:
+                    case BT_STE_BildungsabschlussBasis.KeinAbschluss_01:
+                    case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_02:
                     case BT_STE_BildungsabschlussBasis.QualifizierenderHauptschulabschluss:
                     case BT_STE_BildungsabschlussBasis.Volksschulabschluss:
                     case BT_STE_BildungsabschlussBasis.Sonderschulabschluss:
                     case BT_STE_BildungsabschlussBasis.SonstigerAbschluss: { retVal += "1"; } break;
                     case BT_STE_BildungsabschlussBasis.MittlererAbschluss:
                     case BT_STE_BildungsabschlussBasis.PolytechnischeOberschule: { retVal += "2"; } break;
-                    case BT_STE_BildungsabschlussBasis.Abitur: { retVal += "3"; } break;
+                    case BT_STE_BildungsabschlussBasis.Abitur_06: { retVal += "3"; } break;
                     case BT_STE_BildungsabschlussBasis.AnderersAbgeschlossenesFachhochschulstudium: { retVal += "4"; } break;
                     case BT_STE_BildungsabschlussBasis.Universitaetsabschluss:
                     case BT_STE_BildungsabschlussBasis.Fachhochschulabschluss: { retVal += "5"; } break;
@@ -240,31 +240,31 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // gives "-".
                     switch ((BT_STE_StellungImBerufBasis)_person.Berufstaetigkeit.StellungImBeruf.Wert)
                     {
-                        case BT_STE_StellungImBerufBasis.Angestellter:
-                        case BT_STE_StellungImBerufBasis.AngestellterImOeffentlichenDienst: { retVal += "1"; } break;
+                        case BT_STE_StellungImBerufBasis.Angestellter_01:
+                        case BT_STE_StellungImBerufBasis.AngestellteRImOeffentlichen_23: { retVal += "1"; } break;
                         case BT_STE_StellungImBerufBasis.LeitenderAngestillter: { retVal += "2"; } break;
-                        case BT_STE_StellungImBerufBasis.Arbeiter_Facharbeiter: { retVal += "3"; } break;
-                        case BT_STE_StellungImBerufBasis.Auszubildender_Lehrverhaeltnis: { retVal += "4"; } break;
+                        case BT_STE_StellungImBerufBasis.Arbeiter_02: { retVal += "3"; } break;
+                        case BT_STE_StellungImBerufBasis.Auszubildender_17: { retVal += "4"; } break;
                         case BT_STE_StellungImBerufBasis.BeamterAufLebenszeit: { retVal += "5"; } break;
                         case BT_STE_StellungImBerufBasis.BeamterAufZeit: 
                         case BT_STE_StellungImBerufBasis.ArbeiterImOeffentlichenDienst: { retVal += "7"; } break;
                         case BT_STE_StellungImBerufBasis.BetriebsratVorstandJAV: 
                         case BT_STE_StellungImBerufBasis.Pastor: {retVal = "8"; } break;
                         case BT_STE_StellungImBerufBasis.Doktorand: { retVal += "9"; } break;
-                        case BT_STE_StellungImBerufBasis.Freiberufler: { retVal += "10"; } break;
+                        case BT_STE_StellungImBerufBasis.Freiberufler_05: { retVal += "10"; } break;
                         case BT_STE_StellungImBerufBasis.Heimarbeiter: { retVal += "11"; } break;
-                        case BT_STE_StellungImBerufBasis.Rentner: 
-                        case BT_STE_StellungImBerufBasis.HausmannHausfrau: { retVal += "12"; } break;
+                        case BT_STE_StellungImBerufBasis.RentnerPensionaer_06: 
+                        case BT_STE_StellungImBerufBasis.HausfrauMann_08: { retVal += "12"; } break;
                         case BT_STE_StellungImBerufBasis.Referendar: { retVal += "13"; } break;
-                        case BT_STE_StellungImBerufBasis.Student: { retVal += "14"; } break;
+                        case BT_STE_StellungImBerufBasis.Student_16: { retVal += "14"; } break;
                         case BT_STE_StellungImBerufBasis.SelbststaendigMitMAAchtungStb: 
                         case BT_STE_StellungImBerufBasis.SelbststaendigOhneMAAchtungStb: 
                         case BT_STE_StellungImBerufBasis.SelbststaendigeLehrerDozenten: 
-                        case BT_STE_StellungImBerufBasis.Schueler: 
+                        case BT_STE_StellungImBerufBasis.Schueler_07: 
                         case BT_STE_StellungImBerufBasis.Nichterwerbstaetig:
-                        case BT_STE_StellungImBerufBasis.Arbeitssuchend:
+                        case BT_STE_StellungImBerufBasis.Arbeitsloser_09:
                         case BT_STE_StellungImBerufBasis.Privatier:
-                        case BT_STE_StellungImBerufBasis.Sonstige: { retVal += "15"; } break;
+                        case BT_STE_StellungImBerufBasis.Sonstiges_99: { retVal += "15"; } break;
                         default: { retVal += "-"; } break;
 
                     }

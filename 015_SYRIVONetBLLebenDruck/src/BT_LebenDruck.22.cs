@@ -277,11 +277,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// the rows print as one tight table.
 				if (zaehler == 0)
 				{
-					druckInfo.Abstand = BT_BausteinAbstand.gross;
+					druckInfo.Abstand = BT_BausteinAbstand.Gross;
 				}
 				else
 				{
-					druckInfo.Abstand = BT_BausteinAbstand.keiner;
+					druckInfo.Abstand = BT_BausteinAbstand.KeinAbstand;
 				}
 
 				// Prozentsatz is printed with the current culture's default formatting and no
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// The closing block always follows the portfolio rows and ends the group with
 			// LetzterBausteinInGruppe. An empty portfolio still yields this block, with no rows
 			// before it.
-			druckInfo = new BT_DruckInfo("NueDep.1e") { VariantenNrInReport = 954, AnGruppeAnhaengen = true, LetzterBausteinInGruppe = true, Abstand = BT_BausteinAbstand.gross };
+			druckInfo = new BT_DruckInfo("NueDep.1e") { VariantenNrInReport = 954, AnGruppeAnhaengen = true, LetzterBausteinInGruppe = true, Abstand = BT_BausteinAbstand.Gross };
 
 			// If the caller leaves out the opening block, the text begins at "Wird". Otherwise
 			// "angelegt. Wird" finishes the sentence that the opening block began.

@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else if (_prod.RrJn(vp))
                     {
-                        lVariablen.Add(new BT_DruckVarWert("Proz1", UeberschussImLeistungsbezugZVS(BT_ZVSInfo.BT_Zusatzversicherungen.Rr).ToString()));
+                        lVariablen.Add(new BT_DruckVarWert("Proz1", UeberschussImLeistungsbezugZVS(BT_ZVSInfo.BT_Zusatzversicherungen.RR).ToString()));
                     }
                     else if (_prod.BpJn(vp))
                     {

@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (elprod.HatGebrochenesVersJahr())
                     {
                         zeile.Add(new BT_DruckVarWert("Btrg", SummeDerEinzahlungen(_prod, i)));
-                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.garantiert, null)));
+                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
                     }
                     else
                     {
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (elprod.HatGebrochenesVersJahr())
                     {
                         zeile.Add(new BT_DruckVarWert("Btrg", SummeDerEinzahlungen(_prod, i)));
-                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.garantiert, null)));
+                        zeile.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
                     }
                     else
                     {
@@ -494,7 +494,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // below.
                 DateTime? ttmm_ = null;
                 if (elprod.HatGebrochenesVersJahr())
-                { ttmm_ = SucheTerminZuBetragDateTime(_prod, 0, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.garantiert, null); }
+                { ttmm_ = SucheTerminZuBetragDateTime(_prod, 0, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null); }
                 else
                 { ttmm_ = SucheTerminZuBetragDateTime(_prod, 0, BT_EnumLeistungsArtVerlaufEintragBasis.BruttobeitragGemaess_1, null, null); }
                 for (int i = 0; i <= endjahr; i++)
@@ -526,8 +526,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (elprod.HatGebrochenesVersJahr())
                     {
                         spalten.Add(new BT_DruckVarWert("Btrg", SummeDerEinzahlungen(_prod, i)));
-                        spalten.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.garantiert, null)));
-                        SucheTerminZuBetragDateTime(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.garantiert, null);
+                        spalten.Add(new BT_DruckVarWert("JJJJ", SucheTerminZuBetrag(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null)));
+                        SucheTerminZuBetragDateTime(_prod, i, (BT_EnumLeistungsArtVerlaufEintragBasis)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151, BT_ST_Szenario.Garantie, null);
                     }
                     else
                     {

@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _info = new BT_DruckInfo("0_B2.4c")
                         {
                             VariantenNrInReport = 3532,
-                            Abstand = BT_BausteinAbstand.klein,
+                            Abstand = BT_BausteinAbstand.Klein,
                         };
                         _varListe = new List<BT_DruckVarWert> {
                         new BT_DruckVarWert("Netto_Z1",BeitragNettoGemaessZahlweise(_hvProd,BT_ST_Szenario.Ungünstig,i)),
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _info = new BT_DruckInfo("0_B2.1c")
                     {
                         VariantenNrInReport = 32,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _varListe = new List<BT_DruckVarWert> {
                         new BT_DruckVarWert("Netto_Z1",BeitragNettoGemaessZahlweise(_hvProd,BT_ST_Szenario.Ungünstig,i)),
@@ -256,7 +256,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _info = new BT_DruckInfo("0_B2.3c")
                     {
                         VariantenNrInReport = 35,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _varListe = new List<BT_DruckVarWert> {
                         new BT_DruckVarWert("Netto_Z1",BeitragNettoGemaessZahlweise(_hvProd,BT_ST_Szenario.MittelBest,i)),

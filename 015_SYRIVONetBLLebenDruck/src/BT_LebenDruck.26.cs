@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.LebenDruck
          BT_DruckInfo mTab = new BT_DruckInfo("0_B7.2c")
          {
             VariantenNrInReport = 42,
-            Abstand = BT_BausteinAbstand.normal,
+            Abstand = BT_BausteinAbstand.Standard,
             ZusatzInfo = BT_BausteinZusatzInfo.IstTabelle,
             VariablenListe = new List<BT_DruckVarWert>()
          };

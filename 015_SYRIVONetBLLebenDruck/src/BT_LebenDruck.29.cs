@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _mD1 = new BT_DruckInfo("B000D1c.1")
                  {
                      VariantenNrInReport = 45,
-                     Abstand = BT_BausteinAbstand.klein,
+                     Abstand = BT_BausteinAbstand.Klein,
                  };
 
                 // A hidden entry is still added so each block in the variant list has a matching
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _mD1 = new BT_DruckInfo("B000D1a.2")
                 {
                     VariantenNrInReport = 30,
-                    Abstand = BT_BausteinAbstand.klein,
+                    Abstand = BT_BausteinAbstand.Klein,
                 };
 
                 _mInhaltsverzeichnis.Add(_mD1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.8")
                     {
                         VariantenNrInReport = 41,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 else if (_hv is BT_Leben.BT_TodesfallAbsicherung)
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.4")
                     {
                         VariantenNrInReport = 37,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 // Basis-Rente
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.3")
                     {
                         VariantenNrInReport = 36,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 // Zulagenrente
@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.5")
                     {
                         VariantenNrInReport = 38,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 else
@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.2")
                     {
                         VariantenNrInReport = 35,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
 
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.6")
                     {
                         VariantenNrInReport = 39,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _mInhaltsverzeichnis.Add(_mD1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(_mD1);
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.7")
                     {
                         VariantenNrInReport = 40,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _mInhaltsverzeichnis.Add(_mD1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(_mD1);
@@ -270,7 +270,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                {
                     VariantenNrInReport = 50,
                     BausteinAufNeuerSeite = false,
-                    Abstand = BT_BausteinAbstand.groß,
+                    Abstand = BT_BausteinAbstand.Gross,
                     ElmevexName = "BT_Leben_D.elmevex",
                     Inhaltsverzeichnis = new BT_Inhaltsverzeichnis()
                     {

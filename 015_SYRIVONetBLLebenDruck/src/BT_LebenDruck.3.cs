@@ -502,7 +502,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // The guaranteed pension is requested in the annual payment mode, so the amount is the
             // yearly total.
-            return _elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich);
+            return _elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
         }
 
         /// <summary>

@@ -394,7 +394,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varInfo = new BT_DruckInfo("BT000_Z24")
                     {
                         VariantenNrInReport = 80,
-                        Abstand = BT_BausteinAbstand.EineLeerzeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
                 else
@@ -402,7 +402,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varInfo = new BT_DruckInfo("BT000_Z24")
                     {
                         VariantenNrInReport = 1506,
-                        Abstand = BT_BausteinAbstand.EineLeerzeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
              
@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 var varInfo = new BT_DruckInfo("BT000_Z25")
                 {
                     VariantenNrInReport = 1507,
-                    Abstand = BT_BausteinAbstand.EineLeerzeile
+                    Abstand = BT_BausteinAbstand.EineZeile
                 };
                 _mInhaltsverzeichnis.Add(
                     (varInfo.Inhaltsverzeichnis =
@@ -487,7 +487,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 var varInfo = new BT_DruckInfo("0_B1a.2")
                                   {
                                       VariantenNrInReport = 5000,
-                                      Abstand = BT_BausteinAbstand.EineLeerzeile
+                                      Abstand = BT_BausteinAbstand.EineZeile
                                   };
                 // The extended enum value SummeDerBruttobeitraege is cast to the base enum type
                 // accepted by the tariff product. The result is formatted with "N2" using the

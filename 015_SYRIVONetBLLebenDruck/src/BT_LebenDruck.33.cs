@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// payment. Variant 3 is the fallback for a safety concept or a partly dynamic
 				// bonus pension.
 				if (((!hv.IstZulagenRente() && hv.IstTeildynamischeBonusrente_I()) && AuslegungAnsammlung) ||
-					((!hv.IstZulagenRente() && AuslegungAnsammlung) && hv.GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_02))
+					((!hv.IstZulagenRente() && AuslegungAnsammlung) && hv.GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_1))
 				{
 					baustein = new BT_DruckInfo("0_B0c.4")
 					{
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					};
 				}
 				else if (((!hv.IstTeildynamischeBonusrente_I() && !hv.HatSicherungskonzept()) && AuslegungAnsammlung) &&
-						 hv.GetZahlweise() != BT_ST_Zahlungsweise.Jaehrlich_02)
+						 hv.GetZahlweise() != BT_ST_Zahlungsweise.Jaehrlich_1)
 				{
 					baustein = new BT_DruckInfo("0_B0c.2")
 					{
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				new BT_DruckVarWert("VEnde", _elProdHv.Ablauf_DateTime == null ? "<nicht vorhanden>" : _elProdHv.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")),
 				new BT_DruckVarWert("BT000_Z2", SummentextBt000Z2(_hvProd)),
 				new BT_DruckVarWert(
-					"MonatlicheRente", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,BT_ST_Zahlungsweise.Monatlich_05).ToString("N2") + " EUR")
+					"MonatlicheRente", _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR")
 			 };
 
 			String berufsgruppe = _elProdHv.GetBerufsgruppe();

@@ -40,11 +40,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     FussAusgabe = BT_BausteinFussAusgeben.Pflicht,
                     ElmevexName = "BT_Leben_G.elmevex"
                 };
-                if (_prod.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.dv)
+                if (_prod.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
                     varListeBaustein.Add(new BT_DruckVarWert("Antrag", "DV-Antrag von Antragsteller/versicherter Person"));
-                else if (_prod.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.pk)
+                else if (_prod.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
                     varListeBaustein.Add(new BT_DruckVarWert("Antrag", "PK-Antrag von Antragsteller/versicherter Person"));
-                else if (_prod.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.pf)
+                else if (_prod.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds)
                     varListeBaustein.Add(new BT_DruckVarWert("Antrag", "PF-Antrag von Antragsteller/versicherter Person"));
                 else if (_prod.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.vertrag_versorgungsberechtigter)
                     varListeBaustein.Add(new BT_DruckVarWert("Antrag", "Anmeldung des Versorgungsberechtigten/\nversicherte Person"));
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var bausteinAbschluss = new BT_DruckInfo("0_100A002")
             {
                 VariantenNrInReport = 2,
-                Abstand = BT_BausteinAbstand.Zero,
+                Abstand = BT_BausteinAbstand.KeinAbstand,
                 ElmevexName = "BT_Leben_G.elmevex"
             };
 
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     infObjekt = new BT_DruckInfo("3_100A3a3")
                     {
                         VariantenNrInReport = 4006,
-                        Abstand = BT_BausteinAbstand.Zero,//kann auch im Report stehen, daher kein Einrückung
+                        Abstand = BT_BausteinAbstand.KeinAbstand,//kann auch im Report stehen, daher kein Einrückung
                         AnGruppeAnhaengen = true, //wird hier gleich angehängt
                         ErsterBausteinInGruppe = true,
                         FussBaustein = _druckInfFuss
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     infObjekt = new BT_DruckInfo("3_100A3a1")
                     {
                         VariantenNrInReport = 4005,
-                        Abstand = BT_BausteinAbstand.Zero,//kann auch im Report stehen, daher kein Einrückung
+                        Abstand = BT_BausteinAbstand.KeinAbstand,//kann auch im Report stehen, daher kein Einrückung
                         AnGruppeAnhaengen = true,//wird hier gleich angehängt
                         ErsterBausteinInGruppe = true,
                         FussBaustein = _druckInfFuss
@@ -288,15 +288,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                 infObjekt.VariablenListe.Add(new BT_DruckVarWert("BT000_100_A15", LiefereVariableBT000_100_A15(_prod)));
 
                 //Finanzierungsform
-                if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitnehmer)
+                if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
                 {
                     infObjekt.VariablenListe.Add(new BT_DruckVarWert("BT000_100_Z49", "Arbeitnehmerfinanziert (Entgeltumwandlung)"));
                 }
-                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeber)
+                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
                 {
                     infObjekt.VariablenListe.Add(new BT_DruckVarWert("BT000_100_Z49", "Arbeitgeberfinanziert"));
                 }
-                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanzierung)
+                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert)
                 {
                     infObjekt.VariablenListe.Add(new BT_DruckVarWert("BT000_100_Z49", "Arbeitnehmer- und Arbeitgeberfinanziert (Mischfinanzierung)"));
                 }
@@ -335,7 +335,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infObjekt = new BT_DruckInfo("0_A21.3")
                 {
                     VariantenNrInReport = 297,
-                    Abstand = BT_BausteinAbstand.Zero, //kann auch im Report stehen, daher kein Einrückung
+                    Abstand = BT_BausteinAbstand.KeinAbstand, //kann auch im Report stehen, daher kein Einrückung
                     FussBaustein = _druckInfFuss
                 };
                 m_variantenListe.Add(infObjekt);
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infObjekt = new BT_DruckInfo("0_A21.2")
                 {
                     VariantenNrInReport = 296,
-                    Abstand = BT_BausteinAbstand.Zero, //kann auch im Report stehen, daher kein Einrückung
+                    Abstand = BT_BausteinAbstand.KeinAbstand, //kann auch im Report stehen, daher kein Einrückung
                     FussBaustein = _druckInfFuss
                 };
                 m_variantenListe.Add(infObjekt);
@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo infObjekt = new BT_DruckInfo("0_A21.1")
                 {
                     VariantenNrInReport = 295,
-                    Abstand = BT_BausteinAbstand.Zero, //kann auch im Report stehen, daher kein Einrückung
+                    Abstand = BT_BausteinAbstand.KeinAbstand, //kann auch im Report stehen, daher kein Einrückung
                     FussBaustein = _druckInfFuss
                 };
                 m_variantenListe.Add(infObjekt);

@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfoErweitert druckInfo = new BT_DruckInfoErweitert("0_100A005")
             {
                 VariantenNrInReport = 5,
-                Abstand = BT_BausteinAbstand.Eine,
+                Abstand = BT_BausteinAbstand.EineZeile,
                 ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
             };
 
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfo = new BT_DruckInfoErweitert("1_100X1.1")
                 {
                     VariantenNrInReport = 51000,
-                    Abstand = BT_BausteinAbstand.Keine,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
 
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfo = new BT_DruckInfoErweitert("5_100X1.1")
                 {
                     VariantenNrInReport = 55000,
-                    Abstand = BT_BausteinAbstand.Keine,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
 
@@ -338,7 +338,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfoErweitert("5_A6.2")
                     {
                         VariantenNrInReport = 5026,
-                        Abstand = BT_BausteinAbstand.Keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         AnGruppeAnhaengen = true
                     };
 
@@ -355,7 +355,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfo = new BT_DruckInfoErweitert("5_100A9.1")
                 {
                     VariantenNrInReport = 5029,
-                    Abstand = BT_BausteinAbstand.Keine,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
 
@@ -376,7 +376,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo druckInfo = new BT_DruckInfo("0_100A006")
             {
                 VariantenNrInReport = 6,
-                Abstand = BT_BausteinAbstand.Eine
+                Abstand = BT_BausteinAbstand.EineZeile
             };
 
             if (_fuss != null)
@@ -457,7 +457,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         druckInfo = new BT_DruckInfoErweitert("A.ZVS0.3")
                         {
                             VariantenNrInReport = 301,
-                            Abstand = BT_BausteinAbstand.Eine,
+                            Abstand = BT_BausteinAbstand.EineZeile,
                             ErsterBausteinInGruppe = true,
                             AnGruppeAnhaengen = true,
                             ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
@@ -469,7 +469,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         druckInfo = new BT_DruckInfoErweitert("A.ZVS0.4")
                         {
                             VariantenNrInReport = 302,
-                            Abstand = BT_BausteinAbstand.Eine,
+                            Abstand = BT_BausteinAbstand.EineZeile,
                             ErsterBausteinInGruppe = true,
                             AnGruppeAnhaengen = true,
                             ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
@@ -481,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         druckInfo = new BT_DruckInfoErweitert("A.ZVS0.1")
                         {
                             VariantenNrInReport = 300,
-                            Abstand = BT_BausteinAbstand.Eine,
+                            Abstand = BT_BausteinAbstand.EineZeile,
                             ErsterBausteinInGruppe = true,
                             AnGruppeAnhaengen = true,
                             ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
@@ -533,7 +533,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfoErweitert("A.ZVS0b.1")
                     {
                         VariantenNrInReport = 305,
-                        Abstand = BT_BausteinAbstand.Eine,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         ErsterBausteinInGruppe = true,
                         AnGruppeAnhaengen = true,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand

@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Without a premium waiver a single premium prints "nein", since nothing can be
                 // waived; regular payments leave both variants empty.
-                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     { varListe.Add(new BT_DruckVarWert("BtrgfreiBis", "nein"));
                     varListe.Add(new BT_DruckVarWert("BeitragsfreiBis", "nein"));
                     }
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     varListe.Add(new BT_DruckVarWert("BU.Z3", LiefereTextVariableBT000_BU_Z3(ra)));
                 }
-                else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     varListe.Add(new BT_DruckVarWert("BU.Z3", "keine"));
                 }
@@ -335,7 +335,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 //*** BU.Z2: Jahresrente
                 decimal vs =
                     ra.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                        BT_ST_Zahlungsweise.Jahreszahlung);
+                        BT_ST_Zahlungsweise.Jaehrlich_1);
                 varListe.Add(new BT_DruckVarWert("Jahresrente",
                     vs.ToString("N0") + " EUR"));
 
@@ -518,7 +518,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     decimal vs =
                         ra.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis
                             .GarantierteRente,
-                            BT_ST_Zahlungsweise.Jahreszahlung);
+                            BT_ST_Zahlungsweise.Jaehrlich_1);
                     varListe.Add(new BT_DruckVarWert("JahresrenteUR", vs.ToString("N0") + " EUR"));
 
                     varListe.Add(new BT_DruckVarWert("EinschlussProzUR",

@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The plain "(Gesamt-)Beitrag" label is used for a single premium, for a product
                 // without riders, or when the main insurance has no dynamic increase. Only in
                 // those cases the premium cannot change later.
-                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag_4 || _prod.GetZusatzVersicherungen().Count() == 0 || !prodHauptversicherung.HatDynamik())
+                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 || _prod.GetZusatzVersicherungen().Count() == 0 || !prodHauptversicherung.HatDynamik())
                     zvs1Var.Add(new BT_DruckVarWert("BeitragTxt", "(Gesamt-)Beitrag"));
                 else zvs1Var.Add(new BT_DruckVarWert("BeitragTxt", "Anfänglicher (Gesamt-)Beitrag"));
             }

@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (druckInfo != null)
             {
                 // Baustein Variante A9
-                druckInfo.Abstand = BT_BausteinAbstand.Normal;
+                druckInfo.Abstand = BT_BausteinAbstand.Standard;
                 // With no footer passed, FussBaustein keeps whatever the BT_DruckInfoErweitert
                 // constructor set.
                 if (_fuss != null)
@@ -286,7 +286,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // match the boxes directly.
                         switch (bez_ablauf.IndexBerechtigter)
                         {
-                            case BT_ST_Bezugsrecht.versicherte_Person:
+                            case BT_ST_Bezugsrecht.VersichertePerson_2:
                                 varWerte.Add(new BT_DruckVarWert("KLebenVN", 1) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
                                 varWerte.Add(new BT_DruckVarWert("KLebenVP", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
                                 varWerte.Add(new BT_DruckVarWert("KLebenSonst", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
@@ -324,9 +324,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     #region Bezugsrecht Todesfall
                     BT_Bezugsrecht bez_todes = null;
-                    if (_taa.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Tod) != null)
+                    if (_taa.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall) != null)
                     {
-                        bez_todes = _taa.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Tod);
+                        bez_todes = _taa.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall);
                     }
 
                     // Funeral cover only fills the two Kuratorium/Bestatter boxes, and only for an
@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             switch (bez_todes.IndexBerechtigter)
                             {
-                                case BT_ST_Bezugsrecht.versicherte_Person:
+                                case BT_ST_Bezugsrecht.VersichertePerson_2:
                                     varWerte.Add(new BT_DruckVarWert("KTodVN", 1) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
                                     varWerte.Add(new BT_DruckVarWert("KTodEhegatte", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
                                     varWerte.Add(new BT_DruckVarWert("KTodKind", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
@@ -445,7 +445,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                 break;
 
                                             case BT_ST_Bezugsrecht.individuelles_Begünstigungsrecht:
-                                                varWerte.Add(new BT_DruckVarWert("BezugTod", _taa.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Tod).Individualabzug) { FormularfeldBleiben = this._antragCloud, FeldBreite = 760 });
+                                                varWerte.Add(new BT_DruckVarWert("BezugTod", _taa.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall).Individualabzug) { FormularfeldBleiben = this._antragCloud, FeldBreite = 760 });
                                                 break;
 
                                             default:

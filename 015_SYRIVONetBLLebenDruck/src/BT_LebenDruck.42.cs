@@ -36,18 +36,18 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Erfolgs-/Misserfolgsmeldung
                 if (BT_LebenBasis.ErgebnisVoranfrageAnzeigen(this.TAA as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag))
                 {
-                    di = new BT_DruckInfo("0_A13.3") { VariantenNrInReport = 222, Abstand = BT_BausteinAbstand.klein };
+                    di = new BT_DruckInfo("0_A13.3") { VariantenNrInReport = 222, Abstand = BT_BausteinAbstand.Klein };
                 }
                 else
                 {
                     // Prüfung "negativ" - Anlass für einen Türöffner
                     if (!String.IsNullOrWhiteSpace(hinweis))
                     {
-                        di = new BT_DruckInfo("0_A13.1") { VariantenNrInReport = 220, Abstand = BT_BausteinAbstand.klein };
+                        di = new BT_DruckInfo("0_A13.1") { VariantenNrInReport = 220, Abstand = BT_BausteinAbstand.Klein };
                     }
                     else
                     {
-                        di = new BT_DruckInfo("0_A13.2") { VariantenNrInReport = 221, Abstand = BT_BausteinAbstand.klein };
+                        di = new BT_DruckInfo("0_A13.2") { VariantenNrInReport = 221, Abstand = BT_BausteinAbstand.Klein };
                     }
                 }
 
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (BT_LebenBasis.RebalancingErlaubt(_prod))
             {
                 BT_DruckInfo di = new BT_DruckInfo("_100A14.1") { VariantenNrInReport = 230 };
-                di.Abstand = BT_BausteinAbstand.klein;
+                di.Abstand = BT_BausteinAbstand.Klein;
 
                 if (_fuss != null)
                 {
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 
                 if (di != null)
                 {
-                    di.Abstand = BT_BausteinAbstand.klein;
+                    di.Abstand = BT_BausteinAbstand.Klein;
 
                     if (_fuss != null)
                     {
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Only employee-funded or mixed financing gets A16; employer-funded commitments return
             // false.
-            if (_prod.IstBav() && (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Anwartschaftsfinanziert || _prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Gemischtfinanziert))
+            if (_prod.IstBav() && (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Anwartschaftsfinanziert || _prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert))
             {
                 BT_DruckInfo di = new BT_DruckInfo("_100A16.1") { VariantenNrInReport = 240 };
 
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     di.FussBaustein = _fuss;
                 }
 
-                di.Abstand = BT_BausteinAbstand.normal;
+                di.Abstand = BT_BausteinAbstand.Standard;
                 di.AnGruppeAnhaengen = _anGruppeAnhaengen;
                 di.LetzterBausteinInGruppe = _letzterBaustein;
 
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     di.FussBaustein = _fuss;
                 }
 
-                di.Abstand = BT_BausteinAbstand.klein;
+                di.Abstand = BT_BausteinAbstand.Klein;
                 di.AnGruppeAnhaengen = _anGruppeAnhaengen;
 
                 // Exactly one of the three checkboxes is set to 1; for an unknown financing form
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     di.VariablenListe.Add(new BT_DruckVarWert("KFinanzierungsformAGFin", 1) { Checkbox = true });
                     di.VariablenListe.Add(new BT_DruckVarWert("KFinanzierungsformMix", 0) { Checkbox = true });
                 }
-                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Gemischtfinanziert)
+                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert)
                 {
                     di.VariablenListe.Add(new BT_DruckVarWert("KFinanzierungsformANFin", 0) { Checkbox = true });
                     di.VariablenListe.Add(new BT_DruckVarWert("KFinanzierungsformAGFin", 0) { Checkbox = true });
@@ -277,11 +277,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // FussBaustein is set directly, so a null _fuss leaves the block without a
                     // footer just as the null checks in the other methods do.
-                    di = new BT_DruckInfo("0_A18.3") { VariantenNrInReport = 261, Abstand = BT_BausteinAbstand.gar_nicht, FussBaustein = _fuss };
+                    di = new BT_DruckInfo("0_A18.3") { VariantenNrInReport = 261, Abstand = BT_BausteinAbstand.KeinAbstand, FussBaustein = _fuss };
                 }
                 else
                 {
-                    di = new BT_DruckInfo("0_A18.1") { VariantenNrInReport = 260, Abstand = BT_BausteinAbstand.gar_nicht, FussBaustein = _fuss };
+                    di = new BT_DruckInfo("0_A18.1") { VariantenNrInReport = 260, Abstand = BT_BausteinAbstand.KeinAbstand, FussBaustein = _fuss };
                 }
 
                 // Kontrolle,ob die Finanzierungsart direkt ist

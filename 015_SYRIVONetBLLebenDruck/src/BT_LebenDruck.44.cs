@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
 
             //Rueckgabewert aufbauen
-            BT_DruckInfoGruppen _baustein = new BT_DruckInfoGruppen("100A4.1a") { VariantenNrInReport = 125, Abstand = BT_BausteinAbstand.keinAbstand, AnGruppeAnhaengen = true };
+            BT_DruckInfoGruppen _baustein = new BT_DruckInfoGruppen("100A4.1a") { VariantenNrInReport = 125, Abstand = BT_BausteinAbstand.KeinAbstand, AnGruppeAnhaengen = true };
             // Each block gets the same footer block when one is passed.
             if (_fuss != null)
             {
@@ -126,13 +126,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_person.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.männlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             // Both checkboxes share one field name, so the form treats them as a
                             // single choice. A value of 1 marks the box as checked.
                             varwLeist.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
                             varwLeist.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
                             break;
-                        case BT_ST_Geschlecht.weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             varwLeist.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
                             varwLeist.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
                             break;
@@ -149,11 +149,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                         var _anrede = (BT_ST_Anredeschluessel)_person.Anrede;
                         switch (_anrede)
                         {
-                            case BT_ST_Anredeschluessel.Herr:
+                            case BT_ST_Anredeschluessel.Herr_1:
                                 varwLeist.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
                                 varwLeist.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
                                 break;
-                            case BT_ST_Anredeschluessel.Frau:
+                            case BT_ST_Anredeschluessel.Frau_2:
                             case BT_ST_Anredeschluessel.Frauundfrau:
                                 varwLeist.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
                                 varwLeist.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true, FeldName = "CA_KGeschlechtVP" + _nrPerson, FormularfeldBleiben = _antragCloud });
@@ -380,7 +380,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Phone entries are kept in their stored order. Index 0 labels the type of
                 // Telefon1 and index 1 labels Telefon2, so a filled Telefon1 or Telefon2 relies on
                 // at least that many phone entries being present.
-                var tele = _person.Kommunikationsverbindung.Where(k => (k.ArtID == BT_ST_Kommunikationstyp.Telefon) || (k.ArtID == BT_ST_Kommunikationstyp.MobilTelefon) || (k.ArtID == BT_ST_Kommunikationstyp.FestnetzTelefon) || (k.ArtID == BT_ST_Kommunikationstyp.WeitereTelefonnummer)).ToArray();
+                var tele = _person.Kommunikationsverbindung.Where(k => (k.ArtID == BT_ST_Kommunikationstyp.Telefon) || (k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30) || (k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10) || (k.ArtID == BT_ST_Kommunikationstyp.WeitereTelefonnummer)).ToArray();
 
 
                 if (string.IsNullOrWhiteSpace(_person.Telefon1()))
@@ -605,10 +605,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         case BT_ST_StellungImBetrieb.AngestellterOhneLeitendeFunktion:
                         case BT_ST_StellungImBetrieb.LeitendeAngestellter:
-                            _baustein2 = new BT_DruckInfo("0_Z34.1") { VariantenNrInReport = 9010, Abstand = BT_BausteinAbstand.keinAbstand };
+                            _baustein2 = new BT_DruckInfo("0_Z34.1") { VariantenNrInReport = 9010, Abstand = BT_BausteinAbstand.KeinAbstand };
                             break;
                         case BT_ST_StellungImBetrieb.Unternehmer:
-                            _baustein2 = new BT_DruckInfo("0_Z34.2") { VariantenNrInReport = 9011, Abstand = BT_BausteinAbstand.keinAbstand };
+                            _baustein2 = new BT_DruckInfo("0_Z34.2") { VariantenNrInReport = 9011, Abstand = BT_BausteinAbstand.KeinAbstand };
                             break;
                         // For self-employed persons and freelancers, PSV liability decides between
                         // the employee variant and the entrepreneur variant.
@@ -616,11 +616,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                         case BT_ST_StellungImBetrieb.FreiberuflerUngebunden:
                             if (_psv)
                             {
-                                _baustein2 = new BT_DruckInfo("0_Z34.1") { VariantenNrInReport = 9010, Abstand = BT_BausteinAbstand.keinAbstand };
+                                _baustein2 = new BT_DruckInfo("0_Z34.1") { VariantenNrInReport = 9010, Abstand = BT_BausteinAbstand.KeinAbstand };
                             }
                             else
                             {
-                                _baustein2 = new BT_DruckInfo("0_Z34.2") { VariantenNrInReport = 9011, Abstand = BT_BausteinAbstand.keinAbstand };
+                                _baustein2 = new BT_DruckInfo("0_Z34.2") { VariantenNrInReport = 9011, Abstand = BT_BausteinAbstand.KeinAbstand };
                             }
                             break;
                         default:

@@ -261,7 +261,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // Only phone kinds are kept, in list order. Entry 0 labels Telefon1 and entry 1
                 // labels Telefon2.
-                BT_Kommunikationsverbindung[] _kom = _versicherungsNehmer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.Telefon_Privat || k.ArtID == BT_ST_Kommunikationstyp.Telefon_Geschaeftlich || k.ArtID == BT_ST_Kommunikationstyp.Telefon_Mobil || k.ArtID == BT_ST_Kommunikationstyp.Telefon).ToArray();
+                BT_Kommunikationsverbindung[] _kom = _versicherungsNehmer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 || k.ArtID == BT_ST_Kommunikationstyp.Telefon).ToArray();
                 if (String.IsNullOrWhiteSpace(_versicherungsNehmer.Telefon1()))
                 {
                     // An empty phone field gets an empty kind label too, so the label column never

@@ -92,10 +92,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // original order. The type label for Telefon1 is read from the first entry here
                 // and the label for Telefon2 from the second, so the order of
                 // Kommunikationsverbindung decides which label is printed next to which number.
-                var _kommKanal = _person.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TEL_B ||
-                                                                  k.ArtID == BT_ST_Kommunikationstyp.TEL_P ||
-                                                                  k.ArtID == BT_ST_Kommunikationstyp.EMAIL ||
-                                                                  k.ArtID == BT_ST_Kommunikationstyp.URL).ToArray();
+                var _kommKanal = _person.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 ||
+                                                                  k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 ||
+                                                                  k.ArtID == BT_ST_Kommunikationstyp.EMail_50 ||
+                                                                  k.ArtID == BT_ST_Kommunikationstyp.Website_60).ToArray();
 
                 #region Telefon1
 
@@ -191,12 +191,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_person.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.m:
+                        case BT_ST_Geschlecht.Maennlich_1:
 
                             variablenListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.w:
+                        case BT_ST_Geschlecht.Weiblich_2:
 
                             variablenListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             variablenListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
@@ -211,14 +211,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         switch (_person.Anrede)
                         {
-                            case BT_ST_Anredeschluessel.HerrnAnschreiben:
+                            case BT_ST_Anredeschluessel.Herr_1:
 
                                 variablenListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 variablenListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 break;
 
-                            case BT_ST_Anredeschluessel.Frau:
-                            case BT_ST_Anredeschluessel.FraeuleinAnschreiben:
+                            case BT_ST_Anredeschluessel.Frau_2:
+                            case BT_ST_Anredeschluessel.Fraeulein_5:
                                 variablenListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 variablenListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 break;

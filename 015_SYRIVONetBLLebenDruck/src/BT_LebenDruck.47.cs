@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 1) { Checkbox = true, FormularfeldBleiben = this._antragCloud, FeldName = "CA_GeschlechtVP0" });
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud, FeldName = "CA_GeschlechtVP0" });
 								break;
-							case DM.Bipro.Datentypen.BT_ST_Geschlecht.w:
+							case DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich_2:
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 1) { Checkbox = true, FormularfeldBleiben = this._antragCloud, FeldName = "CA_GeschlechtVP0" });
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud, FeldName = "CA_GeschlechtVP0" });
 								break;
@@ -114,12 +114,12 @@ namespace SYRIVO.Net.BL.LebenDruck
 					{
 						switch ((SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel)Info_versicherungsNehmer.Anrede)
 						{
-							case DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Herr:
+							case DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Herr_1:
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 1) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
 								break;
 							case DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Gemeinschaft:
-							case DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Frau:
+							case DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Frau_2:
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 1) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
 								Info.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 0) { Checkbox = true, FormularfeldBleiben = this._antragCloud });
 								break;

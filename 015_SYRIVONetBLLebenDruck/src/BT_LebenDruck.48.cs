@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("9_100B1")
                 {
                     VariantenNrInReport = 6050,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 varListe.Add(new BT_DruckVarWert("Vertrag", "Bestattungsvorsorge"));
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("7_100B1")
                 {
                     VariantenNrInReport = 5760,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
 
@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     mfGesamt2 += "Schulunfähigkeits-Versicherung ";
                 }
-                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     mfGesamt2 += "gegen Einmalbeitrag";
                 }
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("304_B1")
                 {
                     VariantenNrInReport = 17020,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 varListe.Add(new BT_DruckVarWert("Vertrag", "Risikoversicherung"));
@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("5_100B1")
                 {
                     VariantenNrInReport = 5030,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (hv.IstSgu())
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("1_100B1")
                 {
                     VariantenNrInReport = 3030,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (hv.IstInvestGarant())
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("2_100B1")
                 {
                     VariantenNrInReport = 3580,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (hv.IstDaxRente())
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("6_100B1")
                 {
                     VariantenNrInReport = 5310,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 varListe.Add(new BT_DruckVarWert("Vertrag", "Pflegerenten-Versicherung"));
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("3_100B1")
                 {
                     VariantenNrInReport = 4010,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (_prod.IstBav())
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("8_100B1")
                 {
                     VariantenNrInReport = 5820,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 varListe.Add(new BT_DruckVarWert("Vertrag", "VWL-Lebensversicherung"));
@@ -372,7 +372,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("10_B001")
                 {
                     VariantenNrInReport = 7550,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 varListe.Add(new BT_DruckVarWert("Vertrag", "Kapitalisierungstarif"));
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("4_100B1")
                 {
                     VariantenNrInReport = 4550,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
 
@@ -494,7 +494,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variante = new BT_DruckInfo("6_100B1")
                     {
                         VariantenNrInReport = 5310,
-                        Abstand = BT_BausteinAbstand.LeerZeile,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         AnGruppeAnhaengen = true
                     };
 
@@ -524,7 +524,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("0_100B5.2")
                 {
                     VariantenNrInReport = 365,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 // A deposit without a value prints as 0,00 EUR.
@@ -543,7 +543,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("2_100B1")
                 {
                     VariantenNrInReport = 3580,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 varListe = new List<BT_DruckVarWert>();
@@ -597,7 +597,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfoGruppen trennerVariante = new BT_DruckInfoGruppen("5_100B1a")
                 {
                     VariantenNrInReport = 5031,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (_fuss != null)
@@ -625,7 +625,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
 
                 // Leistungsdaten der Krankenversicherung abhängig von der Zahlweise ausgeben
-                BT_ST_Zahlungsweise paymentMode = BT_ST_Zahlungsweise.Monatlich;
+                BT_ST_Zahlungsweise paymentMode = BT_ST_Zahlungsweise.Monatlich_8;
                 BT_DruckInfoErweitert leistungsKrankenvers;
 
                 // Tries monthly, then quarterly, half-yearly and yearly, stopping at the first
@@ -638,19 +638,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         case 0:
                             // monatlich
-                            paymentMode = BT_ST_Zahlungsweise.Monatlich;
+                            paymentMode = BT_ST_Zahlungsweise.Monatlich_8;
                             break;
                         case 1:
                             // vierteljährlich
-                            paymentMode = BT_ST_Zahlungsweise.Vierteljaehrlich;
+                            paymentMode = BT_ST_Zahlungsweise.Vierteljaehrlich_4;
                             break;
                         case 2:
                             // halbjährlich
-                            paymentMode = BT_ST_Zahlungsweise.Halbjaehrlich;
+                            paymentMode = BT_ST_Zahlungsweise.Halbjaehrlich_2;
                             break;
                         case 3:
                             // jährlich
-                            paymentMode = BT_ST_Zahlungsweise.Jaehrlich;
+                            paymentMode = BT_ST_Zahlungsweise.Jaehrlich_1;
                             break;
                     }
                     beitrgWertSummeItem = (from BT_Beitrag _btrg in tariff.Beitrag
@@ -684,7 +684,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfoGruppen trennerVariante = new BT_DruckInfoGruppen("5_100B1a")
                 {
                     VariantenNrInReport = 5031,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (_fuss != null)
@@ -749,7 +749,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfoGruppen trennerVariante = new BT_DruckInfoGruppen("5_100B1a")
                 {
                     VariantenNrInReport = 5031,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (_fuss != null)
@@ -816,21 +816,21 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variante = new BT_DruckInfo("0_100B6.2")
                     {
                         VariantenNrInReport = 371,
-                        Abstand = BT_BausteinAbstand.LeerZeile,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         AnGruppeAnhaengen = true
                     };
-                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.EntgeltUmwandlung)
+                else if (_prod.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
                     variante = new BT_DruckInfo("0_100B6.1")
                     {
                         VariantenNrInReport = 370,
-                        Abstand = BT_BausteinAbstand.LeerZeile,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         AnGruppeAnhaengen = true
                     };
                 else
                     variante = new BT_DruckInfo("0_100B6.3")
                     {
                         VariantenNrInReport = 372,
-                        Abstand = BT_BausteinAbstand.LeerZeile,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         AnGruppeAnhaengen = true
                     };
 
@@ -905,7 +905,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             variante = new BT_DruckInfo("0_B7.1b")
                             {
                                 VariantenNrInReport = 931,
-                                Abstand = BT_BausteinAbstand.LeerZeile,
+                                Abstand = BT_BausteinAbstand.EineZeile,
                                 AnGruppeAnhaengen = true
                             };
                             if (_fuss != null)
@@ -934,7 +934,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         variante = new BT_DruckInfo("0_B7.1c")
                         {
                             VariantenNrInReport = 932,
-                            Abstand = BT_BausteinAbstand.LeerZeile,
+                            Abstand = BT_BausteinAbstand.EineZeile,
                             AnGruppeAnhaengen = true
                         };
                         // The direct-debit box is always ticked under the extra-payment list.
@@ -998,7 +998,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             varListe = new List<BT_DruckVarWert>();
             variante.AnGruppeAnhaengen = true;
-            variante.Abstand = BT_BausteinAbstand.Zeile;
+            variante.Abstand = BT_BausteinAbstand.EineZeile;
             if (_fuss != null)
                 variante.FussBaustein = _fuss;
 
@@ -1007,7 +1007,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             bool vorNebenVers = false;
             if (antrag != null && antrag.VorNebenVersicherung != null)
             {
-                if (antrag.VorNebenVersicherung.Any(p => p.ArtID == BT_ST_Fremdversicherungsart.Lebens_versicherung && p.Abgangsgrund == BT_ST_Abgangsgrund.Nicht_wiederangelegt))
+                if (antrag.VorNebenVersicherung.Any(p => p.ArtID == BT_ST_Fremdversicherungsart.Lebensversicherung && p.Abgangsgrund == BT_ST_Abgangsgrund.Nicht_wiederangelegt))
                 {
                     vorNebenVers = true;
                 }
@@ -1023,7 +1023,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     varListe.Add(new BT_DruckVarWert("KEEV", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                     varListe.Add(new BT_DruckVarWert("KUeberweisung", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                 }
-                else if (antrag.Zahlungsart == BT_ST_Zahlungsart.LS)
+                else if (antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     varListe.Add(new BT_DruckVarWert("KEEV", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                     varListe.Add(new BT_DruckVarWert("KUeberweisung", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
@@ -1068,12 +1068,12 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (vorNebenVers)
             {
                 IEnumerable<BT_VorNebenVersicherung> nebenVerlaengern = antrag.VorNebenVersicherung.Where(
-                      p => p.ArtID == BT_ST_Fremdversicherungsart.Lebens_versicherung && p.Abgangsgrund == BT_ST_Abgangsgrund.Nicht_wiederangelegt);
+                      p => p.ArtID == BT_ST_Fremdversicherungsart.Lebensversicherung && p.Abgangsgrund == BT_ST_Abgangsgrund.Nicht_wiederangelegt);
 
                 variante = new BT_DruckInfo("0_100B1.2")
                 {
                     VariantenNrInReport = 330,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (_fuss != null)
@@ -1106,7 +1106,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variante = new BT_DruckInfo("0_100B1.3")
                 {
                     VariantenNrInReport = 331,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = true
                 };
                 if (_fuss != null)

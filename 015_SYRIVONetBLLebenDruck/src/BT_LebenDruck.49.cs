@@ -17,7 +17,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_Bankverbindung _kontoInhaberBankverbindung = null;
             BT_Partner _kontoinhaber = null;
             var taa = TAA as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag;
-            var EinzelzahlungDurchKunde = (taa != null && taa.Zahlungsart == BT_ST_Zahlungsart.SepaLastschrift) && (taa != null && taa.Zahlungsart != null);
+            var EinzelzahlungDurchKunde = (taa != null && taa.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1) && (taa != null && taa.Zahlungsart != null);
             _prod.IstVWL();
             // The section is built only when a contract exists and its payment type is either
             // unset or SEPA direct debit. VWL products are always skipped. If `taa` is null, the
@@ -30,26 +30,26 @@ namespace SYRIVO.Net.BL.LebenDruck
             // other BAV product. All remaining products fall into the default variant.
             if (_prod.IstKapitalisierungsTarif())
             {
-                grp = new BT_DruckInfoGruppen("10_B1.2") { VariantenNrInReport = 7560, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.AbstandKeiner };
+                grp = new BT_DruckInfoGruppen("10_B1.2") { VariantenNrInReport = 7560, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.KeinAbstand };
             }
             else if (_prod.IstBav())
             {
                 if (_prod.IstPensionskasse())
                 {
-                    grp = new BT_DruckInfoGruppen("0_100B2.3") { VariantenNrInReport = 341, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.AbstandKeiner };
+                    grp = new BT_DruckInfoGruppen("0_100B2.3") { VariantenNrInReport = 341, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else if (_prod.IstPensionsfonds())
                 {
-                    grp = new BT_DruckInfoGruppen("0_100B2.4") { VariantenNrInReport = 342, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.AbstandKeiner };
+                    grp = new BT_DruckInfoGruppen("0_100B2.4") { VariantenNrInReport = 342, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else
                 {
-                    grp = new BT_DruckInfoGruppen("0_100B2.5") { VariantenNrInReport = 343, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.AbstandKeiner };
+                    grp = new BT_DruckInfoGruppen("0_100B2.5") { VariantenNrInReport = 343, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
             }
             else
             {
-                grp = new BT_DruckInfoGruppen("0_100B2.2") { VariantenNrInReport = 340, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.AbstandKeiner };
+                grp = new BT_DruckInfoGruppen("0_100B2.2") { VariantenNrInReport = 340, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.KeinAbstand };
             }
 
             if (_fuss != null) { grp.FussBaustein = _fuss; }
@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 grp.VariablenListe = variablenliste;
                 m_variantenListe.Add(grp);
-                grp = new BT_DruckInfoGruppen("_100B2.a2") { VariantenNrInReport = 345, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.AbstandKeiner };
+                grp = new BT_DruckInfoGruppen("_100B2.a2") { VariantenNrInReport = 345, ZusatzInfo = BT_BausteinZusatzInfo.InReportAusgebenOhneNavigation, Abstand = BT_BausteinAbstand.KeinAbstand };
                 if (_fuss != null) { grp.FussBaustein = _fuss; }
                 grp.AnGruppeAnhaengen = true;
                 grp.LetzterBausteinInGruppe = true;
@@ -192,19 +192,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_kontoinhaber.Anrede.Value)
                     {
-                        case BT_ST_Anredeschluessel.Herr:
+                        case BT_ST_Anredeschluessel.Herr_1:
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberFirma", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberHerr", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberFrau", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             break;
-                        case BT_ST_Anredeschluessel.Firma:
+                        case BT_ST_Anredeschluessel.Firma_3:
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberFirma", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberHerr", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberFrau", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             break;
-                        case BT_ST_Anredeschluessel.Frau:
+                        case BT_ST_Anredeschluessel.Frau_2:
                         // "Fraeulein" is printed as "Frau".
-                        case BT_ST_Anredeschluessel.Fraeulein:
+                        case BT_ST_Anredeschluessel.Fraeulein_5:
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberFirma", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberHerr", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                             variablenliste.Add(new BT_DruckVarWert("KKontoinhaberFrau", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             bool? bzs = null;
             if (TAA.GetKrankenProdukt() != null)
             {
-                if (TAA.GetKrankenProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (TAA.GetKrankenProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     bzs = false;
                 }
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             bool? bzsu = null;
             if (TAA.GetUnfallZusatzProdukt() != null)
             {
-                if (TAA.GetUnfallZusatzProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (TAA.GetUnfallZusatzProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     bzsu = false;
                 }
@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             bool bzsn = true;
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag || _prod.HatBeitragsdepot())
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 || _prod.HatBeitragsdepot())
             {
                 bzsn = false;
             }

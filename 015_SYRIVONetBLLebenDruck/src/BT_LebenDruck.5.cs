@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (item.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                 {
-                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.Euro)
+                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         result += item.Wert.ToString();
                         result += "/";
@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (item.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                 {
-                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.Euro)
+                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         result += item.Wert.ToString();
                         result += "/";
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (item.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3)
                 {
-                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.Euro)
+                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         result += item.Wert.Value;
 
@@ -568,7 +568,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             var zahlweise = _prod.GetHauptVersicherung().GetZahlweise();
 
-            if (zahlweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (zahlweise == BT_ST_Zahlungsweise.Einmalig_6)
                 return "der entrichtete Einmalbeitrag";
             return "die bis zum Todeszeitpunkt entrichteten Beiträge";
         }

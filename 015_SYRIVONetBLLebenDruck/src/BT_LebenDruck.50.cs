@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // KeineAngabe is taken to mean a company and ticks the company box.
                             // Frau and Weiblich both tick the female box. Any other key leaves all
                             // three unticked and editable.
-                            case BT_ST_Anredeschluessel.KeineAngabe:
+                            case BT_ST_Anredeschluessel.OhneAnrede_0:
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFirmaWB", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGHerrWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFrauWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 liVarWert.Add(new BT_DruckVarWert("KGWGHerrWB", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFrauWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 break;
-                            case BT_ST_Anredeschluessel.Frau:
+                            case BT_ST_Anredeschluessel.Frau_2:
                             case BT_ST_Anredeschluessel.Weiblich:
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFirmaWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGHerrWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });

@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // on the last B10 block, so B10 must always be emitted after it.
             baustein = new BT_DruckInfoGruppen("0_B9.2");
             baustein.VariantenNrInReport = 355;
-            baustein.Abstand = BT_BausteinAbstand.Eineinhalb;
+            baustein.Abstand = BT_BausteinAbstand.Zeilen1_5;
 
 
             // SteuerpflichtNurInD is compared with true and false explicitly, so a null value
@@ -141,13 +141,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         baustein = new BT_DruckInfoGruppen("0_B10.2");
                         baustein.VariantenNrInReport = 358;
-                        baustein.Abstand = BT_BausteinAbstand.Einzeilig;
+                        baustein.Abstand = BT_BausteinAbstand.EineZeile;
                     }
                     else
                     {
                         baustein = new BT_DruckInfoGruppen("0_B10.1");
                         baustein.VariantenNrInReport = 357;
-                        baustein.Abstand = BT_BausteinAbstand.Einzeilig;
+                        baustein.Abstand = BT_BausteinAbstand.EineZeile;
                     }
 
                     if (_fuss != null)
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // the names the first filled block would have.
                 baustein = new BT_DruckInfoGruppen("0_B10.2");
                 baustein.VariantenNrInReport = 358;
-                baustein.Abstand = BT_BausteinAbstand.Einzeilig;
+                baustein.Abstand = BT_BausteinAbstand.EineZeile;
                 baustein.AnGruppeAnhaengen = true;
                 baustein.LetzterBausteinInGruppe = true;
                 if (_fuss != null)
@@ -243,7 +243,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             //?: Zahlungsart ist Lastschriftverfahren
-            bool selbstabbuchend = taa != null && taa.Zahlungsart != null && taa.Zahlungsart == BT_ST_Zahlungsart.Lastschriftverfahren_SEPA;
+            bool selbstabbuchend = taa != null && taa.Zahlungsart != null && taa.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1;
             // lbeitr is compared below against 12,000 for recurring payment and 100,000 for a
             // single payment.
             decimal lbeitr = Basis.Druck.BT_BLAllgemein_Druckfunktion.LaufenderBeitrag(_prod);
@@ -253,8 +253,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Example: a policyholder paying by SEPA direct debit with a recurring premium of
                 // 12,000 gets no B11, while 12,001 gets one. For a single payment the limit is
                 // 100,000.
-                if (((lbeitr <= 12000) && (_prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung)) ||
-                    ((lbeitr <= 100000) && (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)))
+                if (((lbeitr <= 12000) && (_prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)) ||
+                    ((lbeitr <= 100000) && (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)))
                 {
                     return;
                 }
@@ -288,13 +288,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         baustein = new BT_DruckInfo("10_B2.2a");
                         baustein.VariantenNrInReport = 7571;
-                        baustein.Abstand = BT_BausteinAbstand.Eineinhalb;
+                        baustein.Abstand = BT_BausteinAbstand.Zeilen1_5;
                     }
                     else
                     {
                         baustein = new BT_DruckInfo("0_B11.2");
                         baustein.VariantenNrInReport = 351;
-                        baustein.Abstand = BT_BausteinAbstand.Eineinhalb;
+                        baustein.Abstand = BT_BausteinAbstand.Zeilen1_5;
                     }
 
                     if (_fuss != null)
@@ -412,13 +412,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 baustein = new BT_DruckInfo("0_B12.3");
                 baustein.VariantenNrInReport = 1101;
-                baustein.Abstand = BT_BausteinAbstand.Eineinhalb;
+                baustein.Abstand = BT_BausteinAbstand.Zeilen1_5;
             }
             else if (!(_prod.IstBav()))
             {
                 baustein = new BT_DruckInfo("0_B12.2");
                 baustein.VariantenNrInReport = 1100;
-                baustein.Abstand = BT_BausteinAbstand.Eineinhalb;
+                baustein.Abstand = BT_BausteinAbstand.Zeilen1_5;
             }
 
             if (baustein != null)

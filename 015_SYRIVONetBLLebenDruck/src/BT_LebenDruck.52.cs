@@ -44,8 +44,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             // mode: up to 12000 for recurring premiums, up to 100000 for a single premium.
             // Example: a recurring premium of 12000 gives true and 12001 gives false; a single
             // premium of 100000 gives true.
-            bool pccAusgeben = currentBeitrag <= 12000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag
-                            || currentBeitrag <= 100000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag;
+            bool pccAusgeben = currentBeitrag <= 12000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6
+                            || currentBeitrag <= 100000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6;
 
             // && binds tighter than ||, so there are two alternatives. First, a
             // Direktversicherung, Pensionszusage, Rueckdeckungsversicherung without UK or
@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             case BT_ST_HerkunftVermoegenswerte.Immobilienverkauf:
                                 anzahlImmobilienverkauf = 1;
                                 break;
-                            case BT_ST_HerkunftVermoegenswerte.Sonstiges:
+                            case BT_ST_HerkunftVermoegenswerte.sonstige:
                                 anzahlSonstiges = 1;
                                 break;
                             case BT_ST_HerkunftVermoegenswerte.Betriebsvermoegen:
@@ -181,8 +181,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // nothing. BAV and non-BAV products use the same limits but get different
                 // variants.
                 if (
-                    (currentBeitrag > 6000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag)
-                  || (currentBeitrag > 50000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag))
+                    (currentBeitrag > 6000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
+                  || (currentBeitrag > 50000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6))
                 {
                     var baust3 = new BT_DruckInfo("0_B14.3")
                     {
@@ -334,8 +334,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // the policyholder's own employer and budget instead of the employer company's
                 // turnover.
                 if (
-                   (currentBeitrag > 6000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag)
-                  || (currentBeitrag > 50000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag))
+                   (currentBeitrag > 6000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
+                  || (currentBeitrag > 50000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6))
                 {
                     var baust2 = new BT_DruckInfo("0_B14.2")
                     {

@@ -49,15 +49,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         // The first block uses Abstand Keiner, while the following blocks use
                         // kleinerBlock. This means no spacing is put in before the section starts.
-                        druckInfZ17_1 = new BT_DruckInfo("0_C3.3a") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 385, Abstand = BT_BausteinAbstand.Keiner };
+                        druckInfZ17_1 = new BT_DruckInfo("0_C3.3a") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 385, Abstand = BT_BausteinAbstand.KeinAbstand };
                     }
                     else if (_r2 != null)
                     {
-                        druckInfZ17_1 = new BT_DruckInfo("0_C3.4a") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 415, Abstand = BT_BausteinAbstand.Keiner };
+                        druckInfZ17_1 = new BT_DruckInfo("0_C3.4a") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 415, Abstand = BT_BausteinAbstand.KeinAbstand };
                     }
                     else
                     {
-                        druckInfZ17_1 = new BT_DruckInfo("0_C3.2a") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 380, Abstand = BT_BausteinAbstand.Keiner };
+                        druckInfZ17_1 = new BT_DruckInfo("0_C3.2a") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 380, Abstand = BT_BausteinAbstand.KeinAbstand };
                     }
 
                     // A footer is attached only when one is supplied. The table header
@@ -402,7 +402,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // so one of the eight cases or none applies.
                         switch (_vp1.Berufstaetigkeit.BeruflicheAusbildung)
                         {
-                            case BT_ST_BeruflicheAusbildung.Meisterpruefung_00:
+                            case BT_ST_BeruflicheAusbildung.Meisterpruefung_01:
                                 Meisterpruefung = 1;
                                 break;
                             case BT_ST_BeruflicheAusbildung.Techniker_01:
@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         switch (_vp2.Berufstaetigkeit.BeruflicheAusbildung)
                         {
-                            case BT_ST_BeruflicheAusbildung.Meisterpruefung_00:
+                            case BT_ST_BeruflicheAusbildung.Meisterpruefung_01:
                                 Meisterpruefung = 1;
                                 break;
                             case BT_ST_BeruflicheAusbildung.Techniker_01:
@@ -549,19 +549,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             // Both doctorate values are shown in the box named Examen.
                             case BT_STE_BildungsabschlussBasis.PromotionNeu_12:
-                            case BT_STE_BildungsabschlussBasis.Promotion_13:
+                            case BT_STE_BildungsabschlussBasis.Promotion_14:
                                 Examen = 1;
                                 break;
                             case BT_STE_BildungsabschlussBasis.Diplom_Uni_11:
                                 Diplom = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Diplom_Fachhochschule_10:
+                            case BT_STE_BildungsabschlussBasis.DiplomFachhochschule_11:
                                 DiplomFachhochschule = 1;
                                 break;
                             case BT_STE_BildungsabschlussBasis.MasterUni_09:
                                 MasterUni = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.MasterFachhochschule_08:
+                            case BT_STE_BildungsabschlussBasis.MasterFachhochschule_09:
                                 MasterFachhochschule = 1;
                                 break;
                             // Only this bachelor value ticks the university bachelor box. The
@@ -569,25 +569,25 @@ namespace SYRIVO.Net.BL.LebenDruck
                             case BT_STE_BildungsabschlussBasis.BachelorNeu_BachelorOnly_07:
                                 BachelorUni = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.BachelorFachhochschule_06:
+                            case BT_STE_BildungsabschlussBasis.BachelorFachhochschule_07:
                                 BachelorFachhochschule = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Abitur_05:
+                            case BT_STE_BildungsabschlussBasis.Abitur_06:
                                 Abitur = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Fachabitur_04:
+                            case BT_STE_BildungsabschlussBasis.Fachabitur_05:
                                 Fachabitur = 1;
                                 break;
                             // Hochschulreife_03 and Mittlere_Reife_02 both end up in the
                             // Realschule box.
                             case BT_STE_BildungsabschlussBasis.Hochschulreife_03:
-                            case BT_STE_BildungsabschlussBasis.Mittlere_Reife_02:
+                            case BT_STE_BildungsabschlussBasis.MittlereReife_04:
                                 Realschule = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_01:
+                            case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_02:
                                 Hauptschule = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.KeinAbschluss_00:
+                            case BT_STE_BildungsabschlussBasis.KeinAbschluss_01:
                                 KeinAbschluss = 1;
                                 break;
                         }
@@ -638,41 +638,41 @@ namespace SYRIVO.Net.BL.LebenDruck
                         switch ((BT_STE_BildungsabschlussBasis)_vp2.Ausbildung.HoechsterAbschluss.Wert)
                         {
                             case BT_STE_BildungsabschlussBasis.PromotionNeu_12:
-                            case BT_STE_BildungsabschlussBasis.Promotion_13:
+                            case BT_STE_BildungsabschlussBasis.Promotion_14:
                                 Examen = 1;
                                 break;
                             case BT_STE_BildungsabschlussBasis.Diplom_Uni_11:
                                 Diplom = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Diplom_Fachhochschule_10:
+                            case BT_STE_BildungsabschlussBasis.DiplomFachhochschule_11:
                                 DiplomFachhochschule = 1;
                                 break;
                             case BT_STE_BildungsabschlussBasis.MasterUni_09:
                                 MasterUni = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.MasterFachhochschule_08:
+                            case BT_STE_BildungsabschlussBasis.MasterFachhochschule_09:
                                 MasterFachhochschule = 1;
                                 break;
                             case BT_STE_BildungsabschlussBasis.BachelorNeu_BachelorOnly_07:
                                 BachelorUni = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.BachelorFachhochschule_06:
+                            case BT_STE_BildungsabschlussBasis.BachelorFachhochschule_07:
                                 BachelorFachhochschule = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Abitur_05:
+                            case BT_STE_BildungsabschlussBasis.Abitur_06:
                                 Abitur = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Fachabitur_04:
+                            case BT_STE_BildungsabschlussBasis.Fachabitur_05:
                                 Fachabitur = 1;
                                 break;
                             case BT_STE_BildungsabschlussBasis.Hochschulreife_03:
-                            case BT_STE_BildungsabschlussBasis.Mittlere_Reife_02:
+                            case BT_STE_BildungsabschlussBasis.MittlereReife_04:
                                 Realschule = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_01:
+                            case BT_STE_BildungsabschlussBasis.Hauptschulabschluss_02:
                                 Hauptschule = 1;
                                 break;
-                            case BT_STE_BildungsabschlussBasis.KeinAbschluss_00:
+                            case BT_STE_BildungsabschlussBasis.KeinAbschluss_01:
                                 KeinAbschluss = 1;
                                 break;
                         }

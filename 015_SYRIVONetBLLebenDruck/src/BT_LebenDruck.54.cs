@@ -45,26 +45,26 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo dberzwischen = null;
             if (_prod.IstWertkonto())
             {
-                dig = new BT_DruckInfoGruppen("0_D2.16") { VariantenNrInReport = 465, Abstand = BT_BausteinAbstand.LeerZeile, ZusatzInfo = BT_BausteinZusatzInfo.NichtIn101, };
+                dig = new BT_DruckInfoGruppen("0_D2.16") { VariantenNrInReport = 465, Abstand = BT_BausteinAbstand.EineZeile, ZusatzInfo = BT_BausteinZusatzInfo.NichtIn101, };
             }
             else if (_prod.IstBav())
             {
-                dig = new BT_DruckInfoGruppen("0_D2.13") { VariantenNrInReport = 462, Abstand = BT_BausteinAbstand.LeerZeile, ZusatzInfo = BT_BausteinZusatzInfo.NichtIn101, };
+                dig = new BT_DruckInfoGruppen("0_D2.13") { VariantenNrInReport = 462, Abstand = BT_BausteinAbstand.EineZeile, ZusatzInfo = BT_BausteinZusatzInfo.NichtIn101, };
             }
             else if (_prod.IstKapitalisierungsTarif())
             {
                 // When the final digit of the tariff ending is not 4 and the four-digit ending is
                 // 2800 or more, dig stays null and this method adds no signature group.
                 if (TarifEndung(hauptVers, 1) == 4)
-                    dig = new BT_DruckInfoGruppen("10_D1.2") { VariantenNrInReport = 7591, Abstand = BT_BausteinAbstand.LeerZeile, };
+                    dig = new BT_DruckInfoGruppen("10_D1.2") { VariantenNrInReport = 7591, Abstand = BT_BausteinAbstand.EineZeile, };
                 else if (TarifEndung(hauptVers, 4) < 2800)
-                    dig = new BT_DruckInfoGruppen("10_D1.1") { VariantenNrInReport = 7590, Abstand = BT_BausteinAbstand.LeerZeile, };
+                    dig = new BT_DruckInfoGruppen("10_D1.1") { VariantenNrInReport = 7590, Abstand = BT_BausteinAbstand.EineZeile, };
             }
             else
             {
                 int? vpAlter = vp.Lebensalter();
                 int? VersnehmerAlter = (VersicherungsNehmer as BT_Person)?.Lebensalter();
-                LiefereBausteinBT00_100_Z94(_prod, antrag, BT_BausteinAbstand.LeerZeile, _druckInfFuss, _fuerWen);
+                LiefereBausteinBT00_100_Z94(_prod, antrag, BT_BausteinAbstand.EineZeile, _druckInfFuss, _fuerWen);
                 // The Z94 block was just appended by LiefereBausteinBT00_100_Z94, so Last()
                 // returns it. It is marked as the start of a group so the signature block chosen
                 // below is attached to it instead of standing alone.
@@ -275,11 +275,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo di;
             if (_prod.IstWertkonto())
             {
-                di = new BT_DruckInfoGruppen("0_D6.2") { VariantenNrInReport = 38, Abstand = BT_BausteinAbstand.LeerZeile, };
+                di = new BT_DruckInfoGruppen("0_D6.2") { VariantenNrInReport = 38, Abstand = BT_BausteinAbstand.EineZeile, };
             }
             else
             {
-                di = new BT_DruckInfoGruppen("0_D6.1a") { VariantenNrInReport = 32, Abstand = BT_BausteinAbstand.LeerZeile, };
+                di = new BT_DruckInfoGruppen("0_D6.1a") { VariantenNrInReport = 32, Abstand = BT_BausteinAbstand.EineZeile, };
                 string _zeileBT102 = "Verbraucherinformationen";
                 // When there is no BU rider, an IBU, SBU or SGU main insurance takes its place as
                 // the source of the TrixiJN flag.

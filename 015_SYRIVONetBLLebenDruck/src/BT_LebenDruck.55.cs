@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 var l_druckInfGr2 = new BT_DruckInfoGruppen("0_100D3.2")
                 {
                     VariantenNrInReport = 470,
-                    Abstand = BT_BausteinAbstand.Ohne,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true,
                     LetzterBausteinInGruppe = true,
                 };
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var l_druckInfGr3 = new BT_DruckInfoGruppen("0_100D004")
             {
                 VariantenNrInReport = 34,
-                Abstand = BT_BausteinAbstand.Ohne,
+                Abstand = BT_BausteinAbstand.KeinAbstand,
             };
             l_druckInfGr3.AnGruppeAnhaengen = neueGruppeanGruppe1;
             l_druckInfGr3.LetzterBausteinInGruppe = neueGruppeanGruppe1_;
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // premium. For example, a recurring 6000 adds nothing while 6001 adds the block, and a
             // single premium of 40000 adds nothing. Both limits are strict, so a value exactly at
             // the limit never adds the block.
-            if ((BT_BLAllgemein_Druckfunktion.LaufenderBeitrag(_prod) > 6000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag) || (BT_BLAllgemein_Druckfunktion.LaufenderBeitrag(_prod) > 50000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag))
+            if ((BT_BLAllgemein_Druckfunktion.LaufenderBeitrag(_prod) > 6000 && _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6) || (BT_BLAllgemein_Druckfunktion.LaufenderBeitrag(_prod) > 50000 && _prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6))
 			{
 				// An electronic signature, biometric or ESignatur, suppresses the manager
 				// signature block even above the premium limit.
@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					var l_druckInfGr4 = new BT_DruckInfoGruppen("0_D7.2")
 					{
 						VariantenNrInReport = 34,
-						Abstand = BT_BausteinAbstand.Ohne
+						Abstand = BT_BausteinAbstand.KeinAbstand
 					};
 					if (_druckInfFuss != null)
 					{
@@ -315,7 +315,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			var l_druckInfGr5 = new BT_DruckInfoGruppen("0_1_D5a.2")
 			{
 				VariantenNrInReport = 37,
-				Abstand = BT_BausteinAbstand.Ohne
+				Abstand = BT_BausteinAbstand.KeinAbstand
 			};
 			if (_druckInfFuss != null)
 			{
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// This collects phone, mobile, fax and e-mail entries in their stored order.
 				// Below, index 0 and index 1 supply the type labels for Telefon1 and Telefon2, so
 				// those numbers are assumed to come from the first and second of these entries.
-				BT_Kommunikationsverbindung[] szElectro = (from k in l_vermittler.Kommunikationsverbindung where k.ArtID == BT_ST_Kommunikationstyp.Festnetz || k.ArtID == BT_ST_Kommunikationstyp.Mobilnetz || k.ArtID == BT_ST_Kommunikationstyp.Telefax || k.ArtID == BT_ST_Kommunikationstyp.EMailAdr select k).ToArray<SYRIVO.Net.DM.Bipro.Partner.BT_Kommunikationsverbindung>();
+				BT_Kommunikationsverbindung[] szElectro = (from k in l_vermittler.Kommunikationsverbindung where k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 || k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 || k.ArtID == BT_ST_Kommunikationstyp.EMail_50 select k).ToArray<SYRIVO.Net.DM.Bipro.Partner.BT_Kommunikationsverbindung>();
 
 				// With no third name line, row 3 of the broker table is dropped instead of
 				// printing an empty line. The no-broker branch does the same.
@@ -529,7 +529,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 var l_druckInfGr6 = new BT_DruckInfoGruppen("0_D5.3")
                 {
                     VariantenNrInReport = 491,
-                    Abstand = BT_BausteinAbstand.Ohne
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 if (_druckInfFuss != null)
                 {
@@ -696,7 +696,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 var l_druckInfGr6 = new BT_DruckInfoGruppen("0_D5.2")
                 {
                     VariantenNrInReport = 490,
-                    Abstand = BT_BausteinAbstand.Ohne
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 if (_druckInfFuss != null)
                 {

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 4501,
                     AnGruppeAnhaengen = true,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
             }
             else if (elProd.IstFondsgebunden())
@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 4502,
                     AnGruppeAnhaengen = true,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
             }
             else
@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 4500,
                     AnGruppeAnhaengen = true,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
             }
 
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                decimal _vers = elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Einmalbeitrag);
+                decimal _vers = elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Einmalig_6);
                 variablen.Add((_vers > 0) ? new BT_DruckVarWert("VSumme", _vers.ToString("N0") + " EUR") : new BT_DruckVarWert("VSumme", "keine Versicherungssumme"));
             }
 
@@ -214,14 +214,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 4511,
                         AnGruppeAnhaengen = true,
-                        Abstand = BT_BausteinAbstand.klein
+                        Abstand = BT_BausteinAbstand.Klein
                     };
                 else
                     variante = new BT_DruckInfoGruppen("4_100A3a.1")
                     {
                         VariantenNrInReport = 4510,
                         AnGruppeAnhaengen = true,
-                        Abstand = BT_BausteinAbstand.klein
+                        Abstand = BT_BausteinAbstand.Klein
                     };
 
                 // A missing payout phase length counts as 0 years, so the phase would start and
@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariantenNrInReport = 410,
                     AnGruppeAnhaengen = true,
                     FussBaustein = _fuss,
-                    Abstand = BT_BausteinAbstand.mittel
+                    Abstand = BT_BausteinAbstand.Mittel
                 };
 
                 m_variantenListe.Add(variante);
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo variante = new BT_DruckInfo("5_100A5.1")
             {
                 VariantenNrInReport = 5020,
-                Abstand = BT_BausteinAbstand.klein
+                Abstand = BT_BausteinAbstand.Klein
             };
 
             if (_druckInfFuss != null)
@@ -345,7 +345,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo variante = new BT_DruckInfo("0_100X1.1")
                 {
                     VariantenNrInReport = 50000,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
 
 

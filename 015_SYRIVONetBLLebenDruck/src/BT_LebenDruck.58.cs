@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The cast exposes the payment mode on the building-block base type; single
                 // premium gets the single-premium wording, every other payment mode gets the
                 // shortened-payment wording.
-                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     _tarBeschreibung1 = "Kapitalversicherung auf den Todesfall ohne Gesundheitsfragen gegen Einmalbeitrag zur Absicherung des Bestattungsvorsorge-Vertrags ";
                 else
                     _tarBeschreibung1 = "Kapitalversicherung auf den Todesfall ohne Gesundheitsfragen mit abgekürzter Beitragszahlungsdauer zur Absicherung des Bestattungsvorsorge-Vertrags ";
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _tarBeschreibung2 = "mit aufgeschobener lebenslanger Rentenzahlung, Rentengarantiezeit und Beitragsrückgewähr bei Tod während der Aufschubdauer. Mit Investmentanlage in einem Fonds/Depot während der Aufschubdauer.";
                     }
                 }
-                else if (iIndex == 1 && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+                else if (iIndex == 1 && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     // Ending 1 only gets this text when the desired payment mode is single
                     // premium; ending 1 with regular payment falls through to the IBU and SBU
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 // Single premium and regular payment differ only in the words
                                 // mentioning the single premium.
-                                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag) // mit Kosten im ersten Jahr
+                                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) // mit Kosten im ersten Jahr
                                 {
                                     _tarBeschreibung1 = "Fondsgebundene Rentenversicherung im Rahmen der betrieblichen Altersversorgung mit Einmalbeitrag, aufgeschobener lebenslanger Rentenzahlung undRentenerhöhungsoption. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.\nZum Rentenbeginn oder während der Rentenbezugszeit besteht die Möglichkeit, die versicherte Todesfallleistung in eine erhöhte Altersrente umzuwandeln (Rentenerhöhungsoption).";
                                 }
@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             {
                                 // Same split by payment mode for the private fund-linked advantage
                                 // pension.
-                                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                                if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                                     _tarBeschreibung1 = "Fondsgebundene Rentenversicherung mit Einmalbeitrag, aufgeschobener lebenslanger Rentenzahlung und Pflegeoption. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.\nIst die versicherte Person zum Rentenbeginn oder während der Rentenbezugszeit pflegebedürftig, besteht die Möglichkeit, eine Erhöhung der Altersrente zu beantragen (Pflegeoption).";
                                 else
                                     _tarBeschreibung1 = "Fondsgebundene Rentenversicherung mit aufgeschobener lebenslanger Rentenzahlung und Pflegeoption. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.\nIst die versicherte Person zum Rentenbeginn oder während der Rentenbezugszeit pflegebedürftig, besteht die Möglichkeit, eine Erhöhung der Altersrente zu beantragen (Pflegeoption).";
@@ -377,7 +377,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         // Single premium is tested before IstBav, so a single-premium company
                         // pension still gets the private single-premium text.
-                        if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                        if (((BT_Produktbaustein)_elProdHv).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             // Ri013
                             _tarBeschreibung1 = "Fondsgebundene Rentenversicherung gegen Einmalbeitrag mit aufgeschobener lebenslanger Rentenzahlung, Rentengarantiezeit und Beitragsrückgewähr bei Tod während der Aufschubdauer. Mit Investmentanlage in einem Garantiefonds und einem weiteren frei wählbaren Fonds/Depot während der Aufschubdauer sowie einer individuell vereinbarten garantierten Erlebensfallleistung bei Rentenbeginn.";
@@ -589,7 +589,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // The explicit null check is redundant in effect, because a nullable
                         // compared with a value is false when null, but it documents that regular
                         // payment is the fallback when no desired mode is set.
-                        if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+                        if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             _tarBeschreibung1 = "Selbstständige Pflegerentenversicherung in Form einer monatlichen Rente bei Pflegebedürftigkeit mit lebenslanger Versicherungs- und Leistungsdauer, vereinfachten Gesundheitsfragen und 5- jähriger Wartezeit gegen Einmalbeitrag.";
                         }
@@ -612,7 +612,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // The T tariff adds a death benefit to the care wording.
                         if (_prod.IstTTarif()) // Pf028
                         {
-                            if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+                            if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 _tarBeschreibung1 = "Selbstständige Pflegerentenversicherung in Form einer monatlichen Rente bei Pflegebedürftigkeit mit lebenslanger Versicherung- und Leistungsdauer und Leistung bei Tod gegen Einmalbeitrag.";
                             }
@@ -623,7 +623,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         }
                         else // Pf020
                         {
-                            if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+                            if (((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise != null && ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 _tarBeschreibung1 = "Selbstständige Pflegerentenversicherung in Form einer monatlichen Rente bei Pflegebedürftigkeit mit lebenslanger Versicherungs- und Leistungsdauer gegen Einmalbeitrag.";
                             }

@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 //wenn bAV-Zusageform	"Beitragsorientierte Leistungszusage"   dann	 "Beitragsorientierte Leistungszusage gemäß § 1 (2) Nr. 1 BetrAVG" 
                 return "Beitragsorientierte Leistungszusage gemäß § 1 (2) Nr. 1 BetrAVG";
             }
-            else if (_prod.BAV.Zusageform == BT_ST_Zusageform.Beitragszusagemitmindestleistung)
+            else if (_prod.BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
             {
                 //wenn bAV-Zusageform	"Beitragszusage mit Mindestleistung" 	dann  "Beitragszusage mit Mindestleistung gemäß § 1 (2) Nr. 2 BetrAVG"
                 return "Beitragszusage mit Mindestleistung gemäß § 1 (2) Nr. 2 BetrAVG";

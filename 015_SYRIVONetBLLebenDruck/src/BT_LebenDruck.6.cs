@@ -51,29 +51,29 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // is 1. They are split by whether a capital bonus is set and how many
                 // supplementary covers exist (0, 1 or more than 1), so each printed sentence names
                 // exactly the bonus and covers present.
-                if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag
+                if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6
                     && kBonus && _prod.GetZusatzVersicherungen().Count == 0)
                     _txt = " Die angenommenen Gesamtverzinsungen für den Kapitalbonus liegen dabei jeweils um 1 % über den angegebenen Gesamtzinssätzen. ";
-                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag
+                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6
                       && !kBonus && _prod.GetZusatzVersicherungen().Count == 1)
                     _txt = " Die angenommenen Ansammlungszinssätze sowie die angenommenen Gesamtverzinsungen für die eingeschlossene Zusatzversicherung liegen dabei jeweils um 1 % über den angegebenen Gesamtzinssätzen. ";
-                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag
+                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6
                       && kBonus && _prod.GetZusatzVersicherungen().Count == 1)
                     _txt = " Die angenommenen Ansammlungszinssätze sowie die angenommenen Gesamtverzinsungen für den Rentenbonus und für die eingeschlossene Zusatzversicherung liegen dabei jeweils um 1 % über den angegebenen Gesamtzinssätzen. ";
-                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag
+                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6
                       && _el.HatBonusRente() == false && _prod.GetZusatzVersicherungen().Count > 1)
                     _txt = " Die angenommenen Ansammlungszinssätze sowie die angenommenen Gesamtverzinsungen für die eingeschlossenen Zusatzversicherungen liegen dabei jeweils um 1 % über den angegebenen Gesamtzinssätzen. ";
-                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag
+                else if (TarifEndung(_el, 2) == 1 && _el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6
                     && kBonus && _prod.GetZusatzVersicherungen().Count > 1)
                     _txt = " Die angenommenen Ansammlungszinssätze sowie die angenommenen Gesamtverzinsungen für den Kapitalbonus und für die eingeschlossenen Zusatzversicherungen liegen dabei jeweils um 1 % über den angegebenen Gesamtzinssätzen. ";
 
                 //Die folgenden Verarbeitungen sind nur noch für Bestandsprodukte erforderlich, neue Produkte müssen all diese Möglichkeiten abdecken
                 //und deshalb bereits in der vorherigen Abfrage berücksichtigt werden.
                 else if ((_prod.IstBav() && (_el.HatVerzinslicheAnsammlung() || zvst ||
-                    (_el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag && _el.HatInvestBonus() && _prod.GetZusatzVersicherungen().Count > 0))) ||
-                    (!_prod.IstBav() && _el.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag && !_prod.HatZuzahlungen()))
+                    (_el.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 && _el.HatInvestBonus() && _prod.GetZusatzVersicherungen().Count > 0))) ||
+                    (!_prod.IstBav() && _el.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6 && !_prod.HatZuzahlungen()))
                     _txt = " Die angenommenen Ansammlungszinssätze entsprechen dabei den angegebenen Gesamtzinssätzen. ";
-                else if (!_prod.IstBav() && _el.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag && _prod.HatZuzahlungen() && _el.IstKonventionell())
+                else if (!_prod.IstBav() && _el.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6 && _prod.HatZuzahlungen() && _el.IstKonventionell())
                 {
                     // On the value-progression page only the base sentence is printed. The extra
                     // sentence about top-up payments appears only on the other pages.
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Sonderfall BAV-Konventionell ohne Beitragsverrechnung EF bzw. NEF
                 else if (_hel.HatInvestBonus() &&
                      ((_prod.IstBav() && _prod.GetZusatzVersicherungen().Count > 0 && zvstBeit == false)
-                     || (!_prod.IstBav() && (_hel.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag || _prod.GetZusatzVersicherungen().Count > 0))
+                     || (!_prod.IstBav() && (_hel.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6 || _prod.GetZusatzVersicherungen().Count > 0))
                      ))
 
                 {
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else if (_hel.HatInvestBonus() &&
                      ((_prod.IstBav() && zvstAnsam == false && zvstInvest == false)
-                     || (!_prod.IstBav() && (_hel.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag && _prod.GetZusatzVersicherungen().Count == 0))
+                     || (!_prod.IstBav() && (_hel.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 && _prod.GetZusatzVersicherungen().Count == 0))
                      ))
                 {
                     _txt = " für verschiedene angenommene Gesamtzins- und Wertsteigerungssätze.";

@@ -213,7 +213,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // object, so variables added through it land in this block.
             BT_DruckInfoErweitert _baust = new BT_DruckInfoErweitert("0_Z40");
             _baust.VariantenNrInReport = 272;
-            _baust.Abstand = BT_BausteinAbstand.Ohne;
+            _baust.Abstand = BT_BausteinAbstand.KeinAbstand;
             _baust.ZusatzInfo = BT_BausteinZusatzInfo.ObereMinimierung;
             _baust.AnGruppeAnhaengen = true;
 
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             _baustein = new BT_DruckInfo("0_Z42");
             _baustein.VariantenNrInReport = 271;
-            _baustein.Abstand = BT_BausteinAbstand.Ohne;
+            _baustein.Abstand = BT_BausteinAbstand.KeinAbstand;
 
             _baustein.AnGruppeAnhaengen = true;
 
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo _baustein;
             _baustein = new BT_DruckInfo("0_Z42a");
             _baustein.VariantenNrInReport = 273;
-            _baustein.Abstand = BT_BausteinAbstand.Ohne;
+            _baustein.Abstand = BT_BausteinAbstand.KeinAbstand;
 
             _baustein.AnGruppeAnhaengen = true;
 
@@ -451,7 +451,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             _baustein = new BT_DruckInfo("0_Z47");
             _baustein.VariantenNrInReport = 270;
-            _baustein.Abstand = BT_BausteinAbstand.Ohne;
+            _baustein.Abstand = BT_BausteinAbstand.KeinAbstand;
 
             _baustein.AnGruppeAnhaengen = true;
 
@@ -509,7 +509,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         public string LiefereVariableBT000_100_Z63(BT_Produkt _produkt)
         {
             // The trailing space is kept so the text can be joined directly to the next words.
-            if (_produkt.GetHauptVersicherung().GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+            if (_produkt.GetHauptVersicherung().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 return "gegen Einmalbeitrag ";
             }

@@ -73,11 +73,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_wer == "VN")
             {
                 if ((VersicherungsNehmer == null) || (VersicherungsNehmer.Anrede == null) ||
-                    (VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.keine))
+                    (VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.OhneAnrede_0))
                 {
                     result = ".";
                 }
-                else if (VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.firma)
+                else if (VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.Firma_3)
                 {
                     result = ".";
                 }
@@ -110,11 +110,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
 
                 if ((RechnungEmpfaenger == null) || (RechnungEmpfaenger.Anrede == null) ||
-                    (RechnungEmpfaenger.Anrede == BT_ST_Anredeschluessel.keine))
+                    (RechnungEmpfaenger.Anrede == BT_ST_Anredeschluessel.OhneAnrede_0))
                 {
                     result = ".";
                 }
-                else if (RechnungEmpfaenger.Anrede == BT_ST_Anredeschluessel.firma)
+                else if (RechnungEmpfaenger.Anrede == BT_ST_Anredeschluessel.Firma_3)
                 {
                     result = ".";
                 }
@@ -651,7 +651,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // A euro amount is printed as entered; only non-euro values are turned into a
                     // percentage of the main policy.
-                    if (_zvsGetestet.Werteinheit == BT_ST_Werteinheit.Euro)
+                    if (_zvsGetestet.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         namedReturnValue += _zvsGetestet.Wert.ToString();
                     }
@@ -680,7 +680,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             }
                             else
                             {
-                                _hvWert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.a);
+                                _hvWert = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
                             }
                         }
 
@@ -701,13 +701,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                             if(_zvsGetestet.Auszahlungsweise != null)
                             switch (_zvsGetestet.Auszahlungsweise)
                             {
-                                case BT_ST_Zahlungsweise.m:
+                                case BT_ST_Zahlungsweise.Monatlich_8:
                                     _zvsWertAlsDecimalWert *= 12M;
                                     break;
-                                case BT_ST_Zahlungsweise.v:
+                                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                     _zvsWertAlsDecimalWert *= 4M;
                                     break;
-                                case BT_ST_Zahlungsweise.h:
+                                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                     _zvsWertAlsDecimalWert *= 2M;
                                     break;
                             }

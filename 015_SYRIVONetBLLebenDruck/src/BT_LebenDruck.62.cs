@@ -160,22 +160,22 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 // applies below for other salutations.
                 if (_person.Geschlecht != null) {
                     switch (_person.Geschlecht) {
-                        case BT_ST_Geschlecht.Maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             varListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             varListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             varListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             varListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;
                     }
                 } else if ((_person.Anrede != null) && (_person.Anrede != null) && (_person.Anrede != null)) {
                     switch (_person.Anrede) {
-                        case BT_ST_Anredeschluessel.Herrn:
+                        case BT_ST_Anredeschluessel.Herr_1:
                             varListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             varListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Anredeschluessel.Frau:
+                        case BT_ST_Anredeschluessel.Frau_2:
                         case BT_ST_Anredeschluessel.Familie:
                             varListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             varListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });

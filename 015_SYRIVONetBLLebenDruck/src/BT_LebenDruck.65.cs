@@ -149,11 +149,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_person.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             _varWertListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             _varWertListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             _varWertListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             _varWertListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     _varWertListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                                     break;
                                 case BT_ST_Anredeschluessel.Frau_2:
-                                case BT_ST_Anredeschluessel.FirmaSingular_5:
+                                case BT_ST_Anredeschluessel.Firma_3:
                                     _varWertListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                                     _varWertListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                                     break;

@@ -187,8 +187,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
 
                 var kommunikationen = betreuer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                                                                                   k.ArtID == BT_ST_Kommunikationstyp.Fax ||
-                                                                                   k.ArtID == BT_ST_Kommunikationstyp.Mobil ||
+                                                                                   k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 ||
+                                                                                   k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
                                                                                    k.ArtID == BT_ST_Kommunikationstyp.VpnTelefon).ToArray();
 
                 if (!string.IsNullOrWhiteSpace(betreuer.Telefon2()))

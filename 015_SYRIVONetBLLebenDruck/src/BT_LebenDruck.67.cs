@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // spacing, and the passed footer block is printed with it.
                 variante.VariantenNrInReport = 3550;
                 variante.AnGruppeAnhaengen = true;
-                variante.Abstand = BT_BausteinAbstand.Zeile;
+                variante.Abstand = BT_BausteinAbstand.EineZeile;
                 variante.FussBaustein = _fuss;
                 m_variantenListe.Add(variante);
             }
@@ -844,7 +844,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // leaves the result at 0 and no text is printed.
                     if (versSummeOderLeistung.ArtID == (BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                     {
-                        if (versSummeOderLeistung.Wert != null && versSummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent)
+                        if (versSummeOderLeistung.Wert != null && versSummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                             deklPflegerenteStufe2 = (decimal)versSummeOderLeistung.Wert;
                     }
                 }
@@ -876,7 +876,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // entry wins, and zero, negative or missing values suppress the text.
                     if (versSummeOderLeistung.ArtID == (BT_EnumItem)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                     {
-                        if (versSummeOderLeistung.Wert != null && versSummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent)
+                        if (versSummeOderLeistung.Wert != null && versSummeOderLeistung.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                             deklPflegerenteStufe1 = (decimal)versSummeOderLeistung.Wert;
                     }
                 }

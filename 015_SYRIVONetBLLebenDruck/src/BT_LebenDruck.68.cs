@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Single premium alone is not enough; the tariff ending must also be 1. DAX and
             // InvestGarant are checked first and take precedence.
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung && TarifEndung(vs, 2) == 1)
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 && TarifEndung(vs, 2) == 1)
             {
                 return "EVRIDEX konventionelle Rentenversicherung gegen Einmalbeitrag";
             }

@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // fields resolve to blank text.
                 if (VersicherungsNehmer != null)
                 {
-                    if (VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.FIRMA)
+                    if (VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.Firma_3)
                     {
                         hilfNameDrVarWert.Append(" Damen und Herren,");
                     }
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         BT_Person person = VersicherungsNehmer as BT_Person;
                         if (person != null)
                         {
-                            if (person.Anrede == BT_ST_Anredeschluessel.HERR)
+                            if (person.Anrede == BT_ST_Anredeschluessel.Herr_1)
                             {
                                 // "Sehr geehrte" plus "r Herr " gives "Sehr geehrter Herr ". Every
                                 // other salutation keeps "Sehr geehrte " followed by its text.
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // In the address block, HERR is printed in the accusative form "Herrn". Every
                     // other value goes through BT_EnumToString.Anrede.
-                    drVarWerte.Add((VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.HERR) ? new BT_DruckVarWert("Anrede", "Herrn") : new BT_DruckVarWert("Anrede", BT_EnumToString.Anrede(VersicherungsNehmer.Anrede)));
+                    drVarWerte.Add((VersicherungsNehmer.Anrede == BT_ST_Anredeschluessel.Herr_1) ? new BT_DruckVarWert("Anrede", "Herrn") : new BT_DruckVarWert("Anrede", BT_EnumToString.Anrede(VersicherungsNehmer.Anrede)));
                     drVarWerte.Add(new BT_DruckVarWert("Name", VersicherungsNehmer.NamensString(true)));
                     drVarWerte.Add(new BT_DruckVarWert("Strasse", VersicherungsNehmer.StrasseMitHausnummer()));
                     drVarWerte.Add(new BT_DruckVarWert("Ort", VersicherungsNehmer.LKZ_PLZMitOrt()));

@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 cvL.Add(new BT_DruckVarWert("SumText", "Versicherungssumme"));
                 // Kapital
-                decimal vsgesamt = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Einmalbeitrag_4);
+                decimal vsgesamt = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Einmalig_6);
                 if (vsgesamt > 0)
                 {
                     cvL.Add(new BT_DruckVarWert("VSumme", vsgesamt.ToString("N0") + " EUR"));
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
 
             // for display only 
-            decimal gesamt = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteAblaufleistung, BT_ST_Zahlungsweise.Einmalbeitrag_4);
+            decimal gesamt = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteAblaufleistung, BT_ST_Zahlungsweise.Einmalig_6);
             if (gesamt > 0)
             {
                 cvL.Add(new BT_DruckVarWert("LeistungErleben", gesamt.ToString("N0") + " EUR"));
@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 cvL.Add(new BT_DruckVarWert("LeistungErleben", "<Fehler: keine Ablaufleistung>"));
             }
-            decimal tod = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung, BT_ST_Zahlungsweise.Einmalbeitrag_4);
+            decimal tod = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung, BT_ST_Zahlungsweise.Einmalig_6);
             if (tod > 0)
             {
                 cvL.Add(new BT_DruckVarWert("TodLeistung", tod.ToString("N0") + " EUR"));
@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     decimal maxTod = bruttokreditForderung;
                     if (maxTod == 0)
                     {
-                        maxTod = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteAblaufleistung, BT_ST_Zahlungsweise.Einmalbeitrag_4);
+                        maxTod = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteAblaufleistung, BT_ST_Zahlungsweise.Einmalig_6);
                     }
                     if (maxTod == 0)
                     {

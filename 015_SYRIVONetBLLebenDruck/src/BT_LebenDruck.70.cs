@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             druckInfo.VariantenNrInReport = 1744;
 
-            druckInfo.Abstand = BT_BausteinAbstand.gross;
+            druckInfo.Abstand = BT_BausteinAbstand.Gross;
 
             cVarWerteListe = new List<BT_DruckVarWert>
             {
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                druckInfo.VariantenNrInReport = 1745;
 
-               druckInfo.Abstand = BT_BausteinAbstand.gross;
+               druckInfo.Abstand = BT_BausteinAbstand.Gross;
             }
             else
             {
@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                   druckInfo.VariantenNrInReport = 1740;
 
-                  druckInfo.Abstand = BT_BausteinAbstand.gross;
+                  druckInfo.Abstand = BT_BausteinAbstand.Gross;
                }
                else
                {
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                   druckInfo.VariantenNrInReport = 1742;
 
-                  druckInfo.Abstand = BT_BausteinAbstand.gross;
+                  druckInfo.Abstand = BT_BausteinAbstand.Gross;
                }
             }
 
@@ -491,7 +491,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinZVS0 = new BT_DruckInfo("A.ZVS0.1")
             {
                VariantenNrInReport = 4999,
-               Abstand = BT_BausteinAbstand.klein,
+               Abstand = BT_BausteinAbstand.Klein,
                ErsterBausteinInGruppe = true,
                AnGruppeAnhaengen = true
             };
@@ -522,7 +522,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinKrankZusatz = new BT_DruckInfo("A.KV.2.1")
             {
                VariantenNrInReport = 8001,
-               Abstand = BT_BausteinAbstand.normal,
+               Abstand = BT_BausteinAbstand.Standard,
             };
 
             cVarWerteListe = new List<BT_DruckVarWert>();
@@ -578,7 +578,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinUnfallZusatz = new BT_DruckInfo("A.U.2.1")
             {
                VariantenNrInReport = 8101,
-               Abstand = BT_BausteinAbstand.normal,
+               Abstand = BT_BausteinAbstand.Standard,
             };
 
             cVarWerteListe = new List<BT_DruckVarWert>();
@@ -639,7 +639,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // (LetzterBausteinInGruppe), so nothing else may be added between them.
             druckInfo = new BT_DruckInfo("BT000A007");
             druckInfo.VariantenNrInReport = 7;
-            druckInfo.Abstand = BT_BausteinAbstand.normal;
+            druckInfo.Abstand = BT_BausteinAbstand.Standard;
             druckInfo.AnGruppeAnhaengen = true;
             druckInfo.ErsterBausteinInGruppe = true;
 
@@ -817,7 +817,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                BT_DruckInfo bausteinZVS0 = new BT_DruckInfo("A.ZVS0.1")
                {
                   VariantenNrInReport = 4999,
-                  Abstand = BT_BausteinAbstand.klein,
+                  Abstand = BT_BausteinAbstand.Klein,
                   ErsterBausteinInGruppe = true,
                   AnGruppeAnhaengen = true
                };
@@ -852,7 +852,7 @@ namespace SYRIVO.Net.BL.LebenDruck
          {
             druckInfo = new BT_DruckInfo("BT005A101");
             druckInfo.VariantenNrInReport = 1540;
-            druckInfo.Abstand = BT_BausteinAbstand.klein;
+            druckInfo.Abstand = BT_BausteinAbstand.Klein;
             druckInfo.BausteinAufNeuerSeite = true;
 
             cVarWerteListe = new List<BT_DruckVarWert>
@@ -954,24 +954,24 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             bausteinkv = new BT_DruckInfo("A.KV.3.1b");
             bausteinkv.VariantenNrInReport = 8003;
-            bausteinkv.Abstand = BT_BausteinAbstand.mittel;
+            bausteinkv.Abstand = BT_BausteinAbstand.Mittel;
             m_variantenListe.Add(bausteinkv);
 
             bausteinkv = new BT_DruckInfo("A.KV.3.1c");
             bausteinkv.VariantenNrInReport = 8004;
-            bausteinkv.Abstand = BT_BausteinAbstand.gross;
+            bausteinkv.Abstand = BT_BausteinAbstand.Gross;
             m_variantenListe.Add(bausteinkv);
 
             bausteinkv = new BT_DruckInfo("A.KV.3.1d");
             bausteinkv.VariantenNrInReport = 8005;
-            bausteinkv.Abstand = BT_BausteinAbstand.gross;
+            bausteinkv.Abstand = BT_BausteinAbstand.Gross;
             m_variantenListe.Add(bausteinkv);
 
             // The five health add-on blocks A.KV.3.1a to e must keep their order and their variant
             // numbers 8002 to 8006.
             bausteinkv = new BT_DruckInfo("A.KV.3.1e");
             bausteinkv.VariantenNrInReport = 8006;
-            bausteinkv.Abstand = BT_BausteinAbstand.gross;
+            bausteinkv.Abstand = BT_BausteinAbstand.Gross;
             m_variantenListe.Add(bausteinkv);
          }
 
@@ -998,7 +998,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                   new BT_DruckVarWert("BT000_Z7", PlusText(_elProdTod)),
                   new BT_DruckVarWert("A3_GarTod", _elProdTod.GetVersicherungssummeOderLeistungWert(
                      BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung,
-                     BT_ST_Zahlungsweise.vierteljaehrlich_04).ToString("N0") + " EUR")
+                     BT_ST_Zahlungsweise.Vierteljaehrlich_4).ToString("N0") + " EUR")
                };
             bausteinTodesfall.VariablenListe = cVarWerteListe;
             m_variantenListe.Add(bausteinTodesfall);
@@ -1022,7 +1022,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                bausteinTodesfall = new BT_DruckInfo("07A10a.1a");
                bausteinTodesfall.VariantenNrInReport = 1801;
-               bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+               bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
 
             }
             else if (_elProdTod.UeberschussverwendungVorLeistung ==
@@ -1030,7 +1030,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                bausteinTodesfall = new BT_DruckInfo("07A10a.2a");
                bausteinTodesfall.VariantenNrInReport = 1803;
-               bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+               bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
             }
             else
             {
@@ -1092,13 +1092,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                {
                   bausteinTodesfall = new BT_DruckInfo("07A10a.1b");
                   bausteinTodesfall.VariantenNrInReport = 1802;
-                  bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+                  bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
                }
                else
                {
                   bausteinTodesfall = new BT_DruckInfo("07A10a.1b");
                   bausteinTodesfall.VariantenNrInReport = 1804;
-                  bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+                  bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
                }
                m_variantenListe.Add(bausteinTodesfall);
 
@@ -1109,7 +1109,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                {
                   bausteinTodesfall = new BT_DruckInfo("A.ZVS1.1");
                   bausteinTodesfall.VariantenNrInReport = 6000;
-                  bausteinTodesfall.Abstand = BT_BausteinAbstand.mittel;
+                  bausteinTodesfall.Abstand = BT_BausteinAbstand.Mittel;
                   m_variantenListe.Add(bausteinTodesfall);
 
                }

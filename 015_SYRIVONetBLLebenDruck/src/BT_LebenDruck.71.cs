@@ -223,12 +223,12 @@ namespace SYRIVO.Net.BL.LebenDruck
       if (druckInfo != null)
       {
         List<BT_DruckVarWert> variablen = new List<BT_DruckVarWert>();
-        variablen.Add(new BT_DruckVarWert("GarRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+        variablen.Add(new BT_DruckVarWert("GarRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
         variablen.Add(new BT_DruckVarWert("WertAbsicherung", WertDerAbsicherungFuerEp(hauptVersicherung).ToString("N2")));
 
         // For Premium BU, the care pension uses the same monthly guaranteed pension value.
         if (hauptVersicherung.IstPremiumBU())
-          variablen.Add(new BT_DruckVarWert("GarRentePflege", hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+          variablen.Add(new BT_DruckVarWert("GarRentePflege", hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
         if (hauptVersicherung.IstEinsteigerBU())
         {
@@ -260,14 +260,14 @@ namespace SYRIVO.Net.BL.LebenDruck
         // BonRente is added only when the surplus use is a bonus pension. The extended enum value
         // is cast to the base enum type for the lookup.
         if (UeberschussVerwendungVorLeistung(hauptVersicherung) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
-          variablen.Add(new BT_DruckVarWert("BonRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+          variablen.Add(new BT_DruckVarWert("BonRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
         // Only bonus pension entries given as a percentage with a value are included. If there are
         // several, the first one is used.
         IEnumerable<BT_VersicherungssummeOderLeistung> bonusrenteProzent = hauptVersicherung.VersicherungssummeOderLeistung
           .Where(p => p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente
                    && p.Wert.HasValue
-                   && p.Werteinheit == BT_ST_Werteinheit.Prozent);
+                   && p.Werteinheit == BT_ST_Werteinheit.Prozent_10);
 
         // If no percentage entry exists, a visible error text is printed in place of the value.
         if (bonusrenteProzent.Count() > 0)
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         else
           variablen.Add(new BT_DruckVarWert("BonRenProz", "<Fehler: Bonusrente Porzentsatz>"));
 
-        variablen.Add(new BT_DruckVarWert("GesRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+        variablen.Add(new BT_DruckVarWert("GesRente", hauptVersicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
         druckInfo.VariablenListe = variablen;
         m_variantenListe.Add(druckInfo);

@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
       // The guaranteed death benefit is printed with no decimals ("N0") and the suffix " EUR",
       // using the formatting culture of the current thread.
-      _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_GarTod", _f0_elementar.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung, BT_ST_Zahlungsweise.Einmalzahlung).ToString("N0") + " EUR"));
+      _druckBaustein.VariablenListe.Add(new BT_DruckVarWert("A3_GarTod", _f0_elementar.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung, BT_ST_Zahlungsweise.Einmalig_6).ToString("N0") + " EUR"));
       m_variantenListe.Add(_druckBaustein);
 
 

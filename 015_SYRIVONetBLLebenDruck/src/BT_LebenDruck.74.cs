@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // scenario, whatever GetSzenario returns.
             if (hauptversicherung is BT_ArbeitskraftAbsicherung)
             {
-                szenario = BT_ST_Szenario.durchschnittlich;
+                szenario = BT_ST_Szenario.Mittel;
             }
 
             // Only 120 and 159 fill the two amounts. For any other kind both stay null, so variant
@@ -110,30 +110,30 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // These values go through KonvertToString before printing, while the GesRente
                     // and RenteS values are passed to BT_DruckVarWert unchanged.
                     liste.Add(new BT_DruckVarWert("Rente1", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.pessimistisch))));
-                    liste.Add(new BT_DruckVarWert("Rente2", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich))));
+                    liste.Add(new BT_DruckVarWert("Rente2", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.Mittel))));
                     liste.Add(new BT_DruckVarWert("Rente3", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.optimistisch))));
                     liste.Add(new BT_DruckVarWert("Rente4", BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod, BT_ST_Szenario.bestenfalls))));
                     liste.Add(new BT_DruckVarWert("GesRente1", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                    liste.Add(new BT_DruckVarWert("GesRente2", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                    liste.Add(new BT_DruckVarWert("GesRente2", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                     liste.Add(new BT_DruckVarWert("GesRente3", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
                     liste.Add(new BT_DruckVarWert("GesRente4", KapitalabfindungGesamtInklBwrAusZuzahlungen(_prod, BT_ST_Szenario.bestenfalls)));
                     liste.Add(new BT_DruckVarWert("RenteS1", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                    liste.Add(new BT_DruckVarWert("RenteS2", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                    liste.Add(new BT_DruckVarWert("RenteS2", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                     liste.Add(new BT_DruckVarWert("RenteS3", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
                     liste.Add(new BT_DruckVarWert("RenteS4", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.bestenfalls)));
                 }
                 else
                 {
                     liste.Add(new BT_DruckVarWert("Rente1", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.pessimistisch, _einstieg)));
-                    liste.Add(new BT_DruckVarWert("Rente2", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.durchschnittlich, _einstieg)));
+                    liste.Add(new BT_DruckVarWert("Rente2", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                     liste.Add(new BT_DruckVarWert("Rente3", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.optimistisch, _einstieg)));
                     liste.Add(new BT_DruckVarWert("Rente4", KapitalzahlungAusBewertungsreserven(_prod, BT_ST_Szenario.bestenfalls, _einstieg)));
                     liste.Add(new BT_DruckVarWert("GesRente1", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.pessimistisch, _einstieg)));
-                    liste.Add(new BT_DruckVarWert("GesRente2", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.durchschnittlich, _einstieg)));
+                    liste.Add(new BT_DruckVarWert("GesRente2", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                     liste.Add(new BT_DruckVarWert("GesRente3", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.optimistisch, _einstieg)));
                     liste.Add(new BT_DruckVarWert("GesRente4", GesamteKapitalabfindungMitBwr(_prod, BT_ST_Szenario.bestenfalls, _einstieg)));
                     liste.Add(new BT_DruckVarWert("RenteS1", SchlussUeberschussKapital(_prod, BT_ST_Szenario.pessimistisch, _einstieg)));
-                    liste.Add(new BT_DruckVarWert("RenteS2", SchlussUeberschussKapital(_prod, BT_ST_Szenario.durchschnittlich, _einstieg)));
+                    liste.Add(new BT_DruckVarWert("RenteS2", SchlussUeberschussKapital(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                     liste.Add(new BT_DruckVarWert("RenteS3", SchlussUeberschussKapital(_prod, BT_ST_Szenario.optimistisch, _einstieg)));
                     liste.Add(new BT_DruckVarWert("RenteS4", SchlussUeberschussKapital(_prod, BT_ST_Szenario.bestenfalls, _einstieg)));
                 }
@@ -141,15 +141,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             else
             {
                 liste.Add(new BT_DruckVarWert("Rente1", BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod, BT_ST_Szenario.pessimistisch))));
-                liste.Add(new BT_DruckVarWert("Rente2", BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich))));
+                liste.Add(new BT_DruckVarWert("Rente2", BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod, BT_ST_Szenario.Mittel))));
                 liste.Add(new BT_DruckVarWert("Rente3", BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod, BT_ST_Szenario.optimistisch))));
                 liste.Add(new BT_DruckVarWert("Rente4", BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod, BT_ST_Szenario.bestenfalls))));
                 liste.Add(new BT_DruckVarWert("GesRente1", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                liste.Add(new BT_DruckVarWert("GesRente2", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                liste.Add(new BT_DruckVarWert("GesRente2", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                 liste.Add(new BT_DruckVarWert("GesRente3", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
                 liste.Add(new BT_DruckVarWert("GesRente4", GesamtesKapitalInclBWRInclZuzahlungen(_prod, BT_ST_Szenario.bestenfalls)));
                 liste.Add(new BT_DruckVarWert("RenteS1", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                liste.Add(new BT_DruckVarWert("RenteS2", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                liste.Add(new BT_DruckVarWert("RenteS2", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                 liste.Add(new BT_DruckVarWert("RenteS3", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
                 liste.Add(new BT_DruckVarWert("RenteS4", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.bestenfalls)));
             }
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
 
             // Nothing is printed for payment mode E.
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.E)
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 return;
             BT_Elementarprodukt hauptversicherung = _prod.GetHauptVersicherung();
 
@@ -195,20 +195,20 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (_zuzahlung)
                 {
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", SchlussUeberschussKapitalAusZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
                 }
                 else
                 {
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", SchlussUeberschussKapital(_prod, BT_ST_Szenario.pessimistisch, _einstieg)));
-                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussKapital(_prod, BT_ST_Szenario.durchschnittlich, _einstieg)));
+                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussKapital(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", SchlussUeberschussKapital(_prod, BT_ST_Szenario.optimistisch, _einstieg)));
                 }
             }
             else
             {
                 binfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                 binfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", SchlussUeberschussKapitalInklZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
 
             }
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 Int32 _einstieg = 0)
         {
 
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.E)
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 return;
             BT_Elementarprodukt hauptversicherung = _prod.GetHauptVersicherung();
 
@@ -247,20 +247,20 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (_zuzahlung)
                 {
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", SchlussUeberschussRenteAusZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussRenteAusZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussRenteAusZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", SchlussUeberschussRenteAusZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
                 }
                 else
                 {
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", SchlussUeberschussRente(_prod, BT_ST_Szenario.pessimistisch, _einstieg)));
-                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussRente(_prod, BT_ST_Szenario.durchschnittlich, _einstieg)));
+                    binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussRente(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                     binfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", SchlussUeberschussRente(_prod, BT_ST_Szenario.optimistisch, _einstieg)));
                 }
             }
             else
             {
                 binfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", SchlussUeberschussRenteInklZuzahlungen(_prod, BT_ST_Szenario.pessimistisch)));
-                binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussRenteInklZuzahlungen(_prod, BT_ST_Szenario.durchschnittlich)));
+                binfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", SchlussUeberschussRenteInklZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                 binfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", SchlussUeberschussRenteInklZuzahlungen(_prod, BT_ST_Szenario.optimistisch)));
 
             }

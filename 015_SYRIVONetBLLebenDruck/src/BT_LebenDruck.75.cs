@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variablenListe.Add(new BT_DruckVarWert("Rente2", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString( KapitalabfindungAusBwrAusZuzahlungen(_prod,
                             BT_ST_Szenario.DurchschnittDu))));
                     variablenListe.Add(new BT_DruckVarWert("Rente3", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(KapitalabfindungAusBwrAusZuzahlungen(_prod,
-                            BT_ST_Szenario.Durchschnittlich))));
+                            BT_ST_Szenario.Mittel))));
                     variablenListe.Add(new BT_DruckVarWert("Rente4", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString( KapitalabfindungAusBwrAusZuzahlungen(_prod,
                             BT_ST_Szenario.Minimum))));
                 }
@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variablenListe.Add(new BT_DruckVarWert("Rente2", KapitalzahlungAusBewertungsreserven(_prod,
                             BT_ST_Szenario.DurchschnittDu, _einstieg)));
                     variablenListe.Add(new BT_DruckVarWert("Rente3", KapitalzahlungAusBewertungsreserven(_prod,
-                            BT_ST_Szenario.Durchschnittlich, _einstieg)));
+                            BT_ST_Szenario.Mittel, _einstieg)));
                     variablenListe.Add(new BT_DruckVarWert("Rente4", KapitalzahlungAusBewertungsreserven(_prod,
                             BT_ST_Szenario.Minimum, _einstieg)));
                 }
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variablenListe.Add(new BT_DruckVarWert("Rente2", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod,
                         BT_ST_Szenario.DurchschnittDu))));
                 variablenListe.Add(new BT_DruckVarWert("Rente3", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod,
-                        BT_ST_Szenario.Durchschnittlich))));
+                        BT_ST_Szenario.Mittel))));
                 variablenListe.Add(new BT_DruckVarWert("Rente4", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrKapitalInclZuzahlungen(_prod,
                         BT_ST_Szenario.Minimum))));
             }
@@ -178,14 +178,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // new one as Z12 and Z10 do.
                     l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", TeildynamischeBonusrenteAusZuzahlungen(_prod, BT_ST_Szenario.Bestleistung)));
                     l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", TeildynamischeBonusrenteAusZuzahlungen(_prod, BT_ST_Szenario.DurchschnittDu)));
-                    l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", TeildynamischeBonusrenteAusZuzahlungen(_prod, BT_ST_Szenario.Durchschnittlich)));
+                    l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", TeildynamischeBonusrenteAusZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                     l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente4", TeildynamischeBonusrenteAusZuzahlungen(_prod, BT_ST_Szenario.Minimum)));
                 }
                 else
                 {
                     l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", TeildynamischeBonusrente(_prod, BT_ST_Szenario.Bestleistung, _einstieg)));
                     l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", TeildynamischeBonusrente(_prod, BT_ST_Szenario.DurchschnittDu, _einstieg)));
-                    l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", TeildynamischeBonusrente(_prod, BT_ST_Szenario.Durchschnittlich, _einstieg)));
+                    l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", TeildynamischeBonusrente(_prod, BT_ST_Szenario.Mittel, _einstieg)));
                     l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente4", TeildynamischeBonusrente(_prod, BT_ST_Szenario.Minimum, _einstieg)));
                 }
             }
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // payments.
                 l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente1", TeildynamischeBonusrenteInclZuzahlungen(_prod, BT_ST_Szenario.Bestleistung)));
                 l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente2", TeildynamischeBonusrenteInclZuzahlungen(_prod, BT_ST_Szenario.DurchschnittDu)));
-                l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", TeildynamischeBonusrenteInclZuzahlungen(_prod, BT_ST_Szenario.Durchschnittlich)));
+                l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente3", TeildynamischeBonusrenteInclZuzahlungen(_prod, BT_ST_Szenario.Mittel)));
                 l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Rente4", TeildynamischeBonusrenteInclZuzahlungen(_prod, BT_ST_Szenario.Minimum)));
             }
 
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variablenListe.Add(new BT_DruckVarWert("Rente2", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod,
                             BT_ST_Szenario.DurchschnittDu), 2)));
                     variablenListe.Add(new BT_DruckVarWert("Rente3", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod,
-                            BT_ST_Szenario.Durchschnittlich), 2)));
+                            BT_ST_Szenario.Mittel), 2)));
                     variablenListe.Add(new BT_DruckVarWert("Rente4", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(RenteAusBwrAusZuzahlungen(_prod,
                             BT_ST_Szenario.Minimum), 2)));
                 }
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variablenListe.Add(new BT_DruckVarWert("Rente2", RenteMtlAusBewertungsreserven(_prod,
                             BT_ST_Szenario.DurchschnittDu, einstieg)));
                     variablenListe.Add(new BT_DruckVarWert("Rente3", RenteMtlAusBewertungsreserven(_prod,
-                            BT_ST_Szenario.Durchschnittlich, einstieg)));
+                            BT_ST_Szenario.Mittel, einstieg)));
                     variablenListe.Add(new BT_DruckVarWert("Rente4", RenteMtlAusBewertungsreserven(_prod,
                             BT_ST_Szenario.Minimum, einstieg)));
                 }
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 variablenListe.Add(new BT_DruckVarWert("Rente2", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod,
                         BT_ST_Szenario.DurchschnittDu), 2)));
                 variablenListe.Add(new BT_DruckVarWert("Rente3", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod,
-                        BT_ST_Szenario.Durchschnittlich), 2)));
+                        BT_ST_Szenario.Mittel), 2)));
                 variablenListe.Add(new BT_DruckVarWert("Rente4", SYRIVO.Net.BL.Basis.BT_AllgemeineFunktionen.KonvertToString(BwrMtlRenteInclZuzahlungen(_prod,
                         BT_ST_Szenario.Minimum), 2)));
             }
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Minimum)));
             l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Stand", _mStandUeberschuss));
             l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Bestleistung)));
-            l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Durchschnittlich)));
+            l_druckinfo.VariablenListe.Add(new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Mittel)));
 
             m_variantenListe.Add(l_druckinfo);
         }

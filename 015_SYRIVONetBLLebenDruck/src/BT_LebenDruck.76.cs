@@ -504,7 +504,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // A row without a matching date gets an empty date cell instead of
                             // failing.
                             varBliste1.Add(new BT_DruckVarWert("Datum", datum.HasValue ? datum.Value.ToString("dd.MM.yyyy") : ""));
-                            varBliste1.Add(new BT_DruckVarWert("Rente", GesamteBeitragsfreieVersicherungssumme(_todProd, BT_ST_Szenario.Garantiert, i)));
+                            varBliste1.Add(new BT_DruckVarWert("Rente", GesamteBeitragsfreieVersicherungssumme(_todProd, BT_ST_Szenario.Garantie, i)));
                             varBliste = varBliste1;
 
                             druckInfo.VariablenListe.Add(
@@ -614,7 +614,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                                 List<BT_DruckVarWert> varBliste2 = new List<BT_DruckVarWert>();
                                 varBliste2.Add(new BT_DruckVarWert("Datum", datum.HasValue ? datum.Value.ToString("dd.MM.yyyy") : ""));
-                                varBliste2.Add(new BT_DruckVarWert("VSumme", GesamteBeitragsfreieVersicherungssumme(_todProd, BT_ST_Szenario.Garantiert, i)));
+                                varBliste2.Add(new BT_DruckVarWert("VSumme", GesamteBeitragsfreieVersicherungssumme(_todProd, BT_ST_Szenario.Garantie, i)));
                                 // GarantierteRenteBeiBeitragsfreistellung returns the literal text
                                 // "NULL" when there is no value. That text is turned into an empty
                                 // cell here. The call is made once for the comparison and once
@@ -710,7 +710,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                                     List<BT_DruckVarWert> varBliste2 = new List<BT_DruckVarWert>();
                                     varBliste2.Add(new BT_DruckVarWert("Datum", datum.HasValue ? datum.Value.ToString("dd.MM.yyyy") : ""));
-                                    varBliste2.Add(new BT_DruckVarWert("VSumme", GesamteBeitragsfreieVersicherungssumme(_todProd, BT_ST_Szenario.Garantiert, i)));
+                                    varBliste2.Add(new BT_DruckVarWert("VSumme", GesamteBeitragsfreieVersicherungssumme(_todProd, BT_ST_Szenario.Garantie, i)));
                                     // As in the two-column table, the year-0 date of _todProd is
                                     // passed as the reference date.
                                     varBliste2.Add(GarantierteRenteBeiBeitragsfreistellung(tauglichkeitProdOderStudium, i, date) != "NULL" ? new BT_DruckVarWert("Rente1", GarantierteRenteBeiBeitragsfreistellung(tauglichkeitProdOderStudium, i, date)) : new BT_DruckVarWert("Rente1", ""));

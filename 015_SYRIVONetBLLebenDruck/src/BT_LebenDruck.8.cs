@@ -615,14 +615,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 			// Versorgung
 			BT_VersorgungsSumme lVersSummeNettoLst;
-			lVersSummeNettoLst = AnalysePartnerDatenKunde.GetVersorgungNachAbschluss(BT_ST_Versorgungsart.Altersversorgung, new string[] { LebenProdukt.ID });
+			lVersSummeNettoLst = AnalysePartnerDatenKunde.GetVersorgungNachAbschluss(BT_ST_Versorgungsart.Alter, new string[] { LebenProdukt.ID });
 
 			// Versorgungssumme
 			BT_VersorgungsSumme lVersSumme;
 			lVersSumme = null;
 			if (AnalysePartnerDatenKunde != null)
 			{
-				lVersSumme = AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Altersversorgung);
+				lVersSumme = AnalysePartnerDatenKunde.GetVersorgungsSumme(BT_ST_Versorgungsart.Alter);
 			}
 
 			// Mischformulare: z.B. Selbstständige ohne GRV-Pflicht bekommen anderes Blatt als angestellte Selbstständige mit GRV-Pflicht
@@ -743,7 +743,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				decimal lVPprivLZWert;
 				// Both GRV columns get the same amount, and zero or less leaves them empty.
 				lVPprivLZWert = AnalysePartnerDatenKunde.GetBruttoGesetzlicheVersorgung(
-								BT_ST_Versorgungsart.Altersversorgung, true);
+								BT_ST_Versorgungsart.Alter, true);
 				if (lVPprivLZWert > 0)
 				{
 					lVarWertListe.Add(new BT_DruckVarWert("RenteGRV", lVPprivLZWert.ToString("N2")));
@@ -760,7 +760,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// Rentenhöhe der GRV in der Spalte ohne inflationsbereinigte Werte des Infoblatts
 				decimal lVPprivLZWert;
 				lVPprivLZWert = AnalysePartnerDatenKunde.GetBruttoGesetzlicheVersorgung(
-								BT_ST_Versorgungsart.Altersversorgung, false);
+								BT_ST_Versorgungsart.Alter, false);
 				if (lVPprivLZWert > 0)
 				{
 					lVarWertListe.Add(new BT_DruckVarWert("RenteGRV", lVPprivLZWert.ToString("N2")));
@@ -781,7 +781,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// zero. Example: 30 years total with 5 payout years gives 25.
 			lRestlaufzeit = Math.Max((_elProdHv.DauerInJahren() ?? 0) - (_elProdHv.GetAbrufphaseJahre() ?? 0), 0);
 			lGarantierteRenteMtl = GarantierteRenteMtlDec(_hvProd, lRestlaufzeit) ?? 0;
-			lGesamteRente = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich);
+			lGesamteRente = _elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
 			// With top-up payments the total and guaranteed pensions are parsed from formatted
 			// strings. Text that cannot be parsed prints as 0.
@@ -956,7 +956,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			lDruckInfoTab1.ZusatzInfo = BT_BausteinZusatzInfo.TabelleIstMastertemplateVorhanden;
 
 			// Sonstige vorhanden
-			if (AnalysePartnerDatenKunde.GetVorhandenVersorgungen(BT_ST_Versorgungsart.Altersversorgung, BT_ST_RechtlicheGestaltung.SonstigeVorhanden).Count > 0)
+			if (AnalysePartnerDatenKunde.GetVorhandenVersorgungen(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.SonstigeVorhanden).Count > 0)
 			{
 				if (Voreinstellungsdaten.Inflationsbetrachtung == true)
 				{
@@ -964,21 +964,21 @@ namespace SYRIVO.Net.BL.LebenDruck
 					// view and Wert otherwise.
 					lVarWertListe.Add(new BT_DruckVarWert("Sonst_o", BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(
 						insuredPerson.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.SonstigeVorhanden,
-						BT_GewichteterWert.Nettowert, BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_GewichteterWert.Nettowert, BT_ST_Versorgungsart.Alter).ToString("N2")));
 
 					lVarWertListe.Add(new BT_DruckVarWert("Sonst", BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(
 						insuredPerson.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.SonstigeVorhanden,
-						BT_GewichteterWert.Nettowert, BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_GewichteterWert.Nettowert, BT_ST_Versorgungsart.Alter).ToString("N2")));
 				}
 				else
 				{
 					lVarWertListe.Add(new BT_DruckVarWert("Sonst_o", BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(
 						insuredPerson.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.SonstigeVorhanden,
-						BT_GewichteterWert.Wert, BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_GewichteterWert.Wert, BT_ST_Versorgungsart.Alter).ToString("N2")));
 
 					lVarWertListe.Add(new BT_DruckVarWert("Sonst", BT_DMErweiterungenAnalysePartnerDaten.GetWertVorhandeneVersorgung(
 						insuredPerson.GetAnalysePartnerDaten(), BT_ST_RechtlicheGestaltung.SonstigeVorhanden,
-						BT_GewichteterWert.Wert, BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_GewichteterWert.Wert, BT_ST_Versorgungsart.Alter).ToString("N2")));
 				}
 			}
 			else
@@ -989,26 +989,26 @@ namespace SYRIVO.Net.BL.LebenDruck
 			}
 
 			// private Renten vorhanden
-			if (AnalysePartnerDatenKunde.GetVorhandenVersorgungen(BT_ST_Versorgungsart.Altersversorgung, BT_ST_RechtlicheGestaltung.PrivateRenteRechtFreigestellt).Count > 0)
+			if (AnalysePartnerDatenKunde.GetVorhandenVersorgungen(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.PrivateRenteRechtFreigestellt).Count > 0)
 			{
 				if (Voreinstellungsdaten.Inflationsbetrachtung == true)
 				{
 					lVarWertListe.Add(new BT_DruckVarWert("Privat", BT_DMErweiterungenAnalysePartnerDaten.GetPrivateVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Nettowert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 					lVarWertListe.Add(new BT_DruckVarWert("Privat_o", BT_DMErweiterungenAnalysePartnerDaten.GetPrivateVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Nettowert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 				}
 				else
 				{
 					lVarWertListe.Add(new BT_DruckVarWert("Privat", BT_DMErweiterungenAnalysePartnerDaten.GetPrivateVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Wert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 
 					lVarWertListe.Add(new BT_DruckVarWert("Privat_o", BT_DMErweiterungenAnalysePartnerDaten.GetPrivateVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Wert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 				}
 			}
 			else
@@ -1017,27 +1017,27 @@ namespace SYRIVO.Net.BL.LebenDruck
 			}
 
 			// Betriebliche Renten vorhanden
-			if (AnalysePartnerDatenKunde.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Altersversorgung) > 0)
+			if (AnalysePartnerDatenKunde.GetMonatlicheBavVersorgung(BT_ST_Versorgungsart.Alter) > 0)
 			{
 				if (Voreinstellungsdaten.Inflationsbetrachtung == true)
 				{
 					lVarWertListe.Add(new BT_DruckVarWert("Betrieb_o", BT_DMErweiterungenAnalysePartnerDaten.GetBetrieblicheVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Nettowert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 
 					lVarWertListe.Add(new BT_DruckVarWert("Betrieb", BT_DMErweiterungenAnalysePartnerDaten.GetBetrieblicheVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Nettowert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 				}
 				else
 				{
 					lVarWertListe.Add(new BT_DruckVarWert("Betrieb_o", BT_DMErweiterungenAnalysePartnerDaten.GetBetrieblicheVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Wert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 
 					lVarWertListe.Add(new BT_DruckVarWert("Betrieb", BT_DMErweiterungenAnalysePartnerDaten.GetBetrieblicheVersorgungWert(
 						insuredPerson.GetAnalysePartnerDaten(), BT_GewichteterWert.Wert,
-						BT_ST_Versorgungsart.Altersversorgung).ToString("N2")));
+						BT_ST_Versorgungsart.Alter).ToString("N2")));
 				}
 			}
 			else

@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 BT_DruckInfo di_BT003_B5e1 = new BT_DruckInfo(_body: "3_B5e.1");
                 di_BT003_B5e1.VariantenNrInReport = 494;
-                di_BT003_B5e1.Abstand = BT_BausteinAbstand.EinzeilenAbstand;
+                di_BT003_B5e1.Abstand = BT_BausteinAbstand.EineZeile;
                 di_BT003_B5e1.ElmevexName = "BT_Leben_B.elmevex";
 
                 // The table-of-contents entry is registered but hidden, so the module appears in

@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if ((_prod.IstBav() || _elProdHv.IstSofortbeginnendeRente()) ||
                 (_elProdHv.IstRententarif() &&
                  ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise ==
-                 BT_ST_Zahlungsweise.Einmalbeitrag))
+                 BT_ST_Zahlungsweise.Einmalig_6))
             {
                 return;
             }

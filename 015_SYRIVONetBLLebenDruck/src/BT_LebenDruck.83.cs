@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfoNeu.VariantenNrInReport = 594;
                 // Rows get one line of spacing, with a blank line before them and the end of
                 // indentation level 2.
-                druckInfoNeu.Abstand = BT_BausteinAbstand.eine;
+                druckInfoNeu.Abstand = BT_BausteinAbstand.EineZeile;
                 druckInfoNeu.ZusatzInfo = BT_BausteinZusatzInfo.freieZeileVor_EndeEinzug2;
 
 
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // BT003_B9a.1b Tabellenzeilen
                 druckInfoNeu = new BT_DruckInfo("3_B9a.1b");
                 druckInfoNeu.VariantenNrInReport = 592;
-                druckInfoNeu.Abstand = BT_BausteinAbstand.eine;
+                druckInfoNeu.Abstand = BT_BausteinAbstand.EineZeile;
                 druckInfoNeu.ZusatzInfo = BT_BausteinZusatzInfo.freieZeileVor_EndeEinzug2;
 
 

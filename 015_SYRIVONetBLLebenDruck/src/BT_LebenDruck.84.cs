@@ -207,15 +207,15 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 var varListe2 = new List<BT_DruckVarWert>
                 {
-                    new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3)),
-                    new BT_DruckVarWert("FondsProz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4))
+                    new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
+                    new BT_DruckVarWert("FondsProz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                 };
                 // The start day and month are taken from course entry 0 of scenario 1. The pension
                 // header uses the pension course 241, and the capital header further down uses the
                 // capital course 243.
-                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1);
+                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1_1);
                 varListe2.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                 var indexInfo = BT_IndexInfo.Create(echterektuelle);
@@ -240,13 +240,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, versichertePerson)
                             ),
                         new BT_DruckVarWert("Rente_Z1",
-                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                         new BT_DruckVarWert("Rente_Z2",
-                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                         new BT_DruckVarWert("Rente_Z3",
-                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax)),
+                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax)),
                         new BT_DruckVarWert("Rente_Z4",
-                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario4, terminMax))
+                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario4_4, terminMax))
                     };
                     varListe = varListeTab;
                     biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));
@@ -265,14 +265,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 var varListe3 = new List<BT_DruckVarWert>
                 {
-                    new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3)),
-                    new BT_DruckVarWert("FondsProz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4))
+                    new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
+                    new BT_DruckVarWert("FondsProz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                 };
                 // The header of the lump-sum table takes its start month from the capital course
                 // 243, not from the pension course.
-                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1);
+                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1_1);
                 varListe3.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                 varListe3.Add(new BT_DruckVarWert("Index", indexInfo.AuswahlEintrag().Wert));
@@ -293,13 +293,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, versichertePerson)
                             ),
                         new BT_DruckVarWert("Kapital_Z1",
-                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                         new BT_DruckVarWert("Kapital_Z2",
-                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                         new BT_DruckVarWert("Kapital_Z3",
-                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax)),
+                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax)),
                         new BT_DruckVarWert("Kapital_Z4",
-                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario4, terminMax))
+                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario4_4, terminMax))
                     };
                     varListe = varListeTab;
                     biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));
@@ -322,11 +322,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     var varListe2 = new List<BT_DruckVarWert>
                     {
-                        new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
-                        new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
-                        new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3))
+                        new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                        new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                        new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                     };
-                    strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1);
+                    strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1_1);
                     varListe2.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                     bi2.VariablenListe = varListe2;
@@ -346,11 +346,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, versichertePerson)
                                 ),
                             new BT_DruckVarWert("Rente_Z1",
-                                GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                             new BT_DruckVarWert("Rente_Z2",
-                                GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                             new BT_DruckVarWert("Rente_Z3",
-                                GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax))
+                                GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax))
                         };
                         varListe = varListeTab;
                         biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));
@@ -364,11 +364,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     var bi3 = new BT_DruckInfo("3_B12.4c") { VariantenNrInReport = 4284 };
                     var varListe3 = new List<BT_DruckVarWert>
                     {
-                        new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
-                        new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
-                        new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3))
+                        new BT_DruckVarWert("FondsProz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
+                        new BT_DruckVarWert("FondsProz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
+                        new BT_DruckVarWert("FondsProz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                     };
-                    strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1);
+                    strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1_1);
                     varListe3.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                     bi3.VariablenListe = varListe3;
@@ -387,11 +387,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, versichertePerson)
                                 ),
                             new BT_DruckVarWert("Kapital_Z1",
-                                GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                             new BT_DruckVarWert("Kapital_Z2",
-                                GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                             new BT_DruckVarWert("Kapital_Z3",
-                                GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax))
+                                GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax))
                         };
                         varListe = varListeTab;
                         biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));
@@ -414,11 +414,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         var varListe2 = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1)),
-                            new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2)),
-                            new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3))
+                            new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                            new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                            new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3))
                         };
-                        strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1);
+                        strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1_1);
                         varListe2.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                         bi2.VariablenListe = varListe2;
@@ -438,11 +438,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                         BT_EnumLeistungsArtVerlaufEintragErweitert.
                                             GesamteRenteBeiAufgeschobenen_241, versichertePerson)),
                                 new BT_DruckVarWert("Rente_Z1",
-                                    GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                    GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                                 new BT_DruckVarWert("Rente_Z2",
-                                    GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                    GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                                 new BT_DruckVarWert("Rente_Z3",
-                                    GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax))
+                                    GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax))
                             };
                             varListe = varListeTab;
                             biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));
@@ -460,11 +460,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         var varListe3 = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1)),
-                            new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2)),
-                            new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3))
+                            new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                            new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                            new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3))
                         };
-                        strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1);
+                        strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1_1);
                         varListe3.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                         bi3.VariablenListe = varListe3;
@@ -484,11 +484,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                         BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, versichertePerson)
                                     ),
                                 new BT_DruckVarWert("Kapital_Z1",
-                                    GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                    GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                                 new BT_DruckVarWert("Kapital_Z2",
-                                    GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                    GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                                 new BT_DruckVarWert("Kapital_Z3",
-                                    GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax))
+                                    GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax))
                             };
                             varListe = varListeTab;
                             biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));
@@ -512,19 +512,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                             var varListe2 = new List<BT_DruckVarWert>
                             {
                                 new BT_DruckVarWert("GesZinsVR_Z1",
-                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1)),
+                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
                                 new BT_DruckVarWert("GesZinsVR_Z2",
-                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2)),
+                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
                                 new BT_DruckVarWert("GesZinsVR_Z3",
-                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3)),
+                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
                                 new BT_DruckVarWert("FondsProz_Z1",
-                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
+                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                                 new BT_DruckVarWert("FondsProz_Z2",
-                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
+                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                                 new BT_DruckVarWert("FondsProz_Z3",
-                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3))
+                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                             };
-                            strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1);
+                            strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1_1);
                             varListe2.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                             bi2.VariablenListe = varListe2;
@@ -544,11 +544,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                             BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                 GesamteRenteBeiAufgeschobenen_241, versichertePerson)),
                                     new BT_DruckVarWert("Rente_Z1",
-                                        GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                        GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                                     new BT_DruckVarWert("Rente_Z2",
-                                        GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                        GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                                     new BT_DruckVarWert("Rente_Z3",
-                                        GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax))
+                                        GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax))
                                 };
                                 var list = varListeTab;
                                 biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, list));
@@ -567,19 +567,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                             var varListe3 = new List<BT_DruckVarWert>
                             {
                                 new BT_DruckVarWert("GesZinsVR_Z1",
-                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1)),
+                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario1_1)),
                                 new BT_DruckVarWert("GesZinsVR_Z2",
-                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2)),
+                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario2_2)),
                                 new BT_DruckVarWert("GesZinsVR_Z3",
-                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3)),
+                                    GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario3_3)),
                                 new BT_DruckVarWert("FondsProz_Z1",
-                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
+                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                                 new BT_DruckVarWert("FondsProz_Z2",
-                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
+                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                                 new BT_DruckVarWert("FondsProz_Z3",
-                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3))
+                                    ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3))
                             };
-                            strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1);
+                            strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1_1);
                             varListe3.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                             bi3.VariablenListe = varListe3;
@@ -599,11 +599,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                             BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, versichertePerson)
                                         ),
                                     new BT_DruckVarWert("Kapital_Z1",
-                                        GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                        GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                                     new BT_DruckVarWert("Kapital_Z2",
-                                        GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                        GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                                     new BT_DruckVarWert("Kapital_Z3",
-                                        GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax))
+                                        GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax))
                                 };
                                 varListe = varListeTab;
                                 biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));
@@ -627,15 +627,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 var varListe2 = new List<BT_DruckVarWert>
                                 {
                                     new BT_DruckVarWert("FondsProz_Z1",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                                     new BT_DruckVarWert("FondsProz_Z2",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                                     new BT_DruckVarWert("FondsProz_Z3",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3)),
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                                     new BT_DruckVarWert("FondsProz_Z4",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4))
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                                 };
-                                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1);
+                                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteRenteBeiAufgeschobenen_241, BT_ST_Szenario.Szenario1_1);
                                 varListe2.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                                 bi2.VariablenListe = varListe2;
@@ -655,13 +655,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                 BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                     GesamteRenteBeiAufgeschobenen_241, versichertePerson)),
                                         new BT_DruckVarWert("Rente_Z1",
-                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                                         new BT_DruckVarWert("Rente_Z2",
-                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                                         new BT_DruckVarWert("Rente_Z3",
-                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax)),
+                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax)),
                                         new BT_DruckVarWert("Rente_Z4",
-                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario4, terminMax))
+                                            GesamteRenteAufschub(_prod, i, BT_ST_Szenario.Szenario4_4, terminMax))
                                     };
                                     var list = varListeTab;
                                     biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, list));
@@ -678,15 +678,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 var varListe3 = new List<BT_DruckVarWert>
                                 {
                                     new BT_DruckVarWert("FondsProz_Z1",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1)),
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario1_1)),
                                     new BT_DruckVarWert("FondsProz_Z2",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2)),
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario2_2)),
                                     new BT_DruckVarWert("FondsProz_Z3",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3)),
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario3_3)),
                                     new BT_DruckVarWert("FondsProz_Z4",
-                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4))
+                                        ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4))
                                 };
-                                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1);
+                                strBegMon = TagMonatZuTerminZuVerlauf(_prod, 0, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlungBei_243, BT_ST_Szenario.Szenario1_1);
                                 varListe3.Add(new BT_DruckVarWert("BegMon", strBegMon));
 
                                 bi3.VariablenListe = varListe3;
@@ -706,13 +706,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                 BT_EnumLeistungsArtVerlaufEintragErweitert.
                                                     GesamteKapitalzahlungBei_243, versichertePerson)),
                                         new BT_DruckVarWert("Kapital_Z1",
-                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1, terminMax)),
+                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario1_1, terminMax)),
                                         new BT_DruckVarWert("Kapital_Z2",
-                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2, terminMax)),
+                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario2_2, terminMax)),
                                         new BT_DruckVarWert("Kapital_Z3",
-                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3, terminMax)),
+                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario3_3, terminMax)),
                                         new BT_DruckVarWert("Kapital_Z4",
-                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario4, terminMax))
+                                            GesamtesKapitalAufschub(_prod, i, BT_ST_Szenario.Szenario4_4, terminMax))
                                     };
                                     varListe = varListeTab;
                                     biTabelle.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, varListe));

@@ -240,7 +240,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 List<BT_DruckVarWert> BT004_B2b_1aVariablenListe =
                 new List<BT_DruckVarWert> { 
                     new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.pessimistisch_21)),
-                    new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.mittel_22)),
+                    new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Mittel)),
                     new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.optimistisch_23)),
                     new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.lebenserwartung))
                     };
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, Zeile, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteTodesfallleistung_12, BT_ST_Szenario.pessimistisch_21)),
                             new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, Zeile)),
                             new BT_DruckVarWert("WertGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.pessimistisch_21, Zeile)),
-                            new BT_DruckVarWert("WertGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.mittel_22, Zeile)),
+                            new BT_DruckVarWert("WertGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Mittel, Zeile)),
                             new BT_DruckVarWert("WertGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.optimistisch_23, Zeile)),
                             new BT_DruckVarWert("WertGes_Z4", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.lebenserwartung, Zeile))
                         };
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // uses add the medium-scenario total benefit as TodGes_Z1.
                     if (BasisProdukt.UeberschussverwendungVorLeistung != BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
                     {
-                        BT004_B2b_8bVariablenListe.Add(new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.mittel_22, Zeile)));
+                        BT004_B2b_8bVariablenListe.Add(new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Mittel, Zeile)));
                     }
                     BausteinD.VariablenListe.Add(new BT_DruckVarWert("Zeile" + Zeile, BT004_B2b_8bVariablenListe));
                 }
@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 List<BT_DruckVarWert> BT004_B2b_8cVariablenListe =
                 new List<BT_DruckVarWert>() {
                     new BT_DruckVarWert("Stand", Ueberschuesse.Beginn),
-                    new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.mittel_22)),
+                    new BT_DruckVarWert("Proz2", ProzentsatzFondsanteile(_hvProd, BT_ST_Szenario.Mittel)),
                     new BT_DruckVarWert("BT000_Z70", LiefereTextBT000_Z70(_prod))
                  };
                 BausteinD.VariablenListe = BT004_B2b_8cVariablenListe;
@@ -399,10 +399,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     List<BT_DruckVarWert> BT004_B2b_2aVariablenListe =
                         new List<BT_DruckVarWert>() { 
                             new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.pessimistisch_21)),
-                            new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.mittel_22)),
+                            new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Mittel)),
                             new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.optimistisch_23)),
                             new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.pessimistisch_21)),
-                            new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.mittel_22)),
+                            new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Mittel)),
                             new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.optimistisch_23))
                        };
                     BausteinD.VariablenListe = BT004_B2b_2aVariablenListe;
@@ -428,7 +428,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, Zeile, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteTodesfallleistung_12, BT_ST_Szenario.pessimistisch_21)),
                                     new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, Zeile)),
                                     new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.pessimistisch_21, Zeile)),
-                                    new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.mittel_22, Zeile)),
+                                    new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Mittel, Zeile)),
                                     new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.optimistisch_23, Zeile))
                              };
                         }
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     List<BT_DruckVarWert> BT004_B2b_3aVariablenListe =
                         new List<BT_DruckVarWert>() { 
                         new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.pessimistisch_21)),
-                        new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.mittel_22)),
+                        new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Mittel)),
                         new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.optimistisch_23))
                    };
                     BausteinD.VariablenListe = BT004_B2b_3aVariablenListe;
@@ -473,7 +473,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     new BT_DruckVarWert("Datum", SucheTerminZuBetrag(_prod, Zeile, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteTodesfallleistung_12, BT_ST_Szenario.pessimistisch_21)),
                                     new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, Zeile)),
                                     new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.pessimistisch_21, Zeile)),
-                                    new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.mittel_22, Zeile)),
+                                    new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Mittel, Zeile)),
                                     new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.optimistisch_23, Zeile))
                                 };
                         }

@@ -94,14 +94,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (prod.IstSbu())
                 {
-                    varlist_bt005_1.Add(new BT_DruckVarWert("GarRente", prod.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+                    varlist_bt005_1.Add(new BT_DruckVarWert("GarRente", prod.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
                     // Bonus pension amount and percentage are added only when the overplus is used
                     // as a bonus pension before the benefit starts. In any other case the template
                     // gets only GarRente.
                     if (UeberschussVerwendungVorLeistung(prod) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
                     {
-                        varlist_bt005_1.Add(new BT_DruckVarWert("BonRente", prod.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+                        varlist_bt005_1.Add(new BT_DruckVarWert("BonRente", prod.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
                         IEnumerable<BT_VersicherungssummeOderLeistung> listeBonusRente;
                         // Only bonus pension entries that have a value and are stated as a pro
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				BT_DruckInfo dilivp = null;
 				if (prod.IstIbu())
 				{
-                    dilivp = new BT_DruckInfo("5_B1c.1") { VariantenNrInReport = 1030, Abstand = BT_BausteinAbstand.zwei_Zeilen };
+                    dilivp = new BT_DruckInfo("5_B1c.1") { VariantenNrInReport = 1030, Abstand = BT_BausteinAbstand.ZweiZeilen };
 				}
 				if (dilivp != null)
 				{
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (uProd != null)
                 {
-                    decimal gerente = uProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+                    decimal gerente = uProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 
                     varlist_bt005_15.Add(new BT_DruckVarWert("URente", gerente.ToString("N2")));
 
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // use, while its amount is read from the accident pension product.
                     if (UeberschussVerwendungVorLeistung(prod) == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
                     {
-                        varlist_bt005_15.Add(new BT_DruckVarWert("BonRente", uProd.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich).ToString("N2")));
+                        varlist_bt005_15.Add(new BT_DruckVarWert("BonRente", uProd.GetVersicherungssummeOderLeistungWert((BT_EnumVersicherungssummeOderLeistungBasis)BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                     }
                 }
                 else

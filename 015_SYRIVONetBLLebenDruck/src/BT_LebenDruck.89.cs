@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     baustein3 = new BT_DruckInfo("5_B5b.4b") { VariantenNrInReport = 1104 };
                 }
-                baustein3.Abstand = BT_BausteinAbstand.ZweiLeerzeilen;
+                baustein3.Abstand = BT_BausteinAbstand.ZweiZeilen;
                 baustein3.ZusatzInfo = BT_BausteinZusatzInfo.innererRahmen;
                 baustein3.VariablenListe = new List<BT_DruckVarWert>();
 
@@ -239,11 +239,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // the same way.
                     if (UeberschussVerwendungVorLeistung(prodSh) == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
                     {
-                        baustein4 = new BT_DruckInfo("5_B5c.1") { VariantenNrInReport = 1071, Abstand = BT_BausteinAbstand.eineLeerzeile };
+                        baustein4 = new BT_DruckInfo("5_B5c.1") { VariantenNrInReport = 1071, Abstand = BT_BausteinAbstand.EineZeile };
                     }
                     else
                     {
-                        baustein4 = new BT_DruckInfo("5_B5c.3") { VariantenNrInReport = 1072, Abstand = BT_BausteinAbstand.eineLeerzeile };
+                        baustein4 = new BT_DruckInfo("5_B5c.3") { VariantenNrInReport = 1072, Abstand = BT_BausteinAbstand.EineZeile };
                     }
                     m_inhaltsverzeichnis.Add(new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(baustein4);
@@ -260,11 +260,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_DruckInfo baustein5;
                     if (UeberschussVerwendungVorLeistung(prodEz) == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
                     {
-                        baustein5 = new BT_DruckInfo("5_B5c.4") { VariantenNrInReport = 1073, Abstand = BT_BausteinAbstand.eineLeerzeile };
+                        baustein5 = new BT_DruckInfo("5_B5c.4") { VariantenNrInReport = 1073, Abstand = BT_BausteinAbstand.EineZeile };
                     }
                     else
                     {
-                        baustein5 = new BT_DruckInfo("5_B5c.5") { VariantenNrInReport = 1074, Abstand = BT_BausteinAbstand.eineLeerzeile };
+                        baustein5 = new BT_DruckInfo("5_B5c.5") { VariantenNrInReport = 1074, Abstand = BT_BausteinAbstand.EineZeile };
                     }
                     m_inhaltsverzeichnis.Add(new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(baustein5);
@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 baustein = new BT_DruckInfo("304_B6.2b")
                                 {
                                     VariantenNrInReport = 17071,
-                                    Abstand = BT_BausteinAbstand.ZweiLeerzeilen,
+                                    Abstand = BT_BausteinAbstand.ZweiZeilen,
                                     ZusatzInfo = BT_BausteinZusatzInfo.innererRahmen,
                                     VariablenListe = new List<BT_DruckVarWert>(),
                                 };
@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 baustein = new BT_DruckInfo("304_B6.3b")
                                 {
                                     VariantenNrInReport = 17073,
-                                    Abstand = BT_BausteinAbstand.ZweiLeerzeilen,
+                                    Abstand = BT_BausteinAbstand.ZweiZeilen,
                                     ZusatzInfo = BT_BausteinZusatzInfo.innererRahmen,
                                     VariablenListe = new List<BT_DruckVarWert>(),
                                 };
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (!prodHv.HatBeitragsabzug())
                 {
-                    baustein = new BT_DruckInfo("304_B7.1") { VariantenNrInReport = 17080, Abstand = BT_BausteinAbstand.eineLeerzeile };
+                    baustein = new BT_DruckInfo("304_B7.1") { VariantenNrInReport = 17080, Abstand = BT_BausteinAbstand.EineZeile };
                     m_inhaltsverzeichnis.Add(baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
                     m_variantenListe.Add(baustein);
                 }

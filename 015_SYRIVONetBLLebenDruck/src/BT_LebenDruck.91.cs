@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       {
         // D3 is left out only for tariff ending 1 combined with monthly payment.
         if (TarifEndung(_elProdHv, 2) != 1 ||
-            _elProdHv.GetZahlweise() != BT_ST_Zahlungsweise.Monatlich)
+            _elProdHv.GetZahlweise() != BT_ST_Zahlungsweise.Monatlich_8)
           LiefereBausteinBT003_D3(_hvProd, ref m_inhaltsverzeichnis);
       }
       LiefereBausteinBT003_D1(_hvProd, ref m_inhaltsverzeichnis);

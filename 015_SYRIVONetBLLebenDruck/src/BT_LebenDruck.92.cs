@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // single-payment top-up is printed, and any further ones are ignored.
                 var zuz = this._hvProd.Beitrag
                 .Where(p => p.ArtID == BT_EnumBeitragErweitert.Zuzahlung)
-                .Where(p => p.Zahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung);
+                .Where(p => p.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
 
                 // This list replaces any earlier one on this block. A missing duration falls back
                 // to 0 years for the base values.

@@ -60,10 +60,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (insuredPerson.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.maennlich_0:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             listeVar1.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
                             break;
-                        case BT_ST_Geschlecht.weiblich_1:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             listeVar1.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
                             break;
                         default:

@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     l_di = new BT_DruckInfo("010A4.2b");
                     l_di.VariantenNrInReport = 3021;
-                    l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                    l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
 
                     l_varVariablenListe = new List<BT_DruckVarWert>
                     {
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Section c is always added, even when section b was skipped.
                 l_di = new BT_DruckInfo("010A4.2c");
                 l_di.VariantenNrInReport = 3022;
-                l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
                 
                 l_varVariablenListe = new List<BT_DruckVarWert>
                 {
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     l_di = new BT_DruckInfo("010A4.1b");
                     l_di.VariantenNrInReport = 3011;
-                    l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                    l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
 
                     l_varVariablenListe = new List<BT_DruckVarWert>();
 
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Section c is added regardless of whether section b was printed.
                 l_di = new BT_DruckInfo("010A4.1c");
                 l_di.VariantenNrInReport = 3012;
-                l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
 
 
                 l_varVariablenListe = new List<BT_DruckVarWert>();

@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The dynamic sum steps are only printed for recurring premiums; a single premium gets
             // its own block without these values.
-            if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 #region VarianteBT_Leben_Kap_003e
                 druckInfo = new BT_DruckInfo("9_B1.2");
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Recurring and single premiums use different header and row blocks; the pair chosen
             // here and the pair chosen for the row table below must follow the same condition so
             // header and rows match.
-            if (_hvProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (_hvProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 druckInfo = new BT_DruckInfo("9_B100b");
                 druckInfo.VariantenNrInReport = 2501;
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // endalter 51 and rows 1 to 50.
             int endalter = 110 - BT_EintrittsalterHV.Eintrittsalter(_hvProd, insuredPerson) + 1;
 
-            if (_hvProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (_hvProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 druckInfo = new BT_DruckInfo("9_B100c");
                 druckInfo.VariantenNrInReport = 2502;

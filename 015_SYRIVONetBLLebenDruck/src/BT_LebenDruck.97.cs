@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             gruppe = new BT_DruckInfoGruppen("0_549A000", varliste);
             gruppe.ElmevexName = "Aktionen.elmevex";
             gruppe.VariantenNrInReport = 10;
-            gruppe.Abstand = BT_BausteinAbstand.Halbe;
+            gruppe.Abstand = BT_BausteinAbstand.Halb;
             gruppe.FussBaustein = fussBaustein;
             gruppe.AddGruppeelemente(delinfo);
 
@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("0_549B1.2", varliste);
                 info.VariantenNrInReport = 40;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.FussBaustein = fussBaustein;
 
                 m_variantenListe.Add(info);
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         if (Antrag.VorNebenVersicherung.Count >= i)
                         {
                             bestandsprodukt = Antrag.VorNebenVersicherung[i - 1];
-                            if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei)
+                            if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei_6)
                             {
                                 // Set once any of the first three earlier contracts is paid-up,
                                 // and never reset. At the end of the method it decides whether the
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // This gross monthly premium is a first value only. It is always
                             // replaced below, either by 0 for paid-up contracts or by the
                             // retrieved premium.
-                            vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich);
+                            vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
                             vertrag.Vsnr = vsnrDesAltenVertrages ?? string.Empty;
 
                             // Dynamik des Altvertrags lesen/setzen
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // only when the contract is not paid-up.
                         bool abrufErfolgreich = this.TryBestandsaktionenHoleVorvertragsbeitragMonatlich(bestandsprodukt, ref MonatsBeitrAltV, ref tarifierungRohdaten);
 
-                        if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei)
+                        if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei_6)
                         {
                             // A paid-up contract prints 0 and contributes 0 to the change forms,
                             // whatever the retrieval returned.
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // A contract is marked with a partial subsidy only when its subsidies were
                         // reduced and its status is applied-for or paid-up. Whether the
                         // ZulageAnteilig element is removed depends on this flag.
-                        if (zulagenAltvertrag != null && zulagenAltvertrag.ZulagenGekuerzt == true && bestandsprodukt != null && (bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beantragt || bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei))
+                        if (zulagenAltvertrag != null && zulagenAltvertrag.ZulagenGekuerzt == true && bestandsprodukt != null && (bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beantragt || bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei_6))
                         {
                             vertrag.ZulageAnteilig = zulagenAltvertrag.ZulagenGekuerzt.Value;
                         }
@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     vertraege.Add(vertrag);
 
-                    vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich);
+                    vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
                     vertrag.Vsnr = vsnrDesBestandsvertrages ?? string.Empty;
 
                     // Dynamik des Altvertrags lesen/setzen
@@ -541,7 +541,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("3_549E1.1", varliste);
                 info.VariantenNrInReport = 60;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.FussBaustein = fussBaustein;
                 m_variantenListe.Add(info);
 
@@ -552,7 +552,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("3_549E1.2", varliste);
                 info.VariantenNrInReport = 61;
-                info.Abstand = BT_BausteinAbstand.Normal;
+                info.Abstand = BT_BausteinAbstand.Standard;
                 // ErsterBausteinInGruppe and LetzterBausteinInGruppe mark the start and end of one
                 // group. The rows in between are appended with AnGruppeAnhaengen.
                 info.ErsterBausteinInGruppe = true;
@@ -615,7 +615,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("3_549E1.4", varliste);
                 info.VariantenNrInReport = 63;
-                info.Abstand = BT_BausteinAbstand.Normal;
+                info.Abstand = BT_BausteinAbstand.Standard;
                 info.LetzterBausteinInGruppe = true;
                 info.AnGruppeAnhaengen = true;
                 info.FussBaustein = fussBaustein;
@@ -626,7 +626,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("4_549E1.1", varliste);
                 info.VariantenNrInReport = 70;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.ErsterBausteinInGruppe = true;
                 info.AnGruppeAnhaengen = true;
                 info.FussBaustein = fussBaustein;
@@ -678,7 +678,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("4_549E1.3", varliste);
                 info.VariantenNrInReport = 72;
-                info.Abstand = BT_BausteinAbstand.Normal;
+                info.Abstand = BT_BausteinAbstand.Standard;
                 info.LetzterBausteinInGruppe = true;
                 info.AnGruppeAnhaengen = true;
                 info.FussBaustein = fussBaustein;
@@ -704,7 +704,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     info = new BT_DruckInfo("5_549E1.1", varliste);
                     info.VariantenNrInReport = 80;
-                    info.Abstand = BT_BausteinAbstand.Halbe;
+                    info.Abstand = BT_BausteinAbstand.Halb;
                     info.FussBaustein = fussBaustein;
                     m_variantenListe.Add(info);
                 }
@@ -719,7 +719,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     info = new BT_DruckInfo("6_549E1.1", varliste);
                     info.VariantenNrInReport = 90;
-                    info.Abstand = BT_BausteinAbstand.Halbe;
+                    info.Abstand = BT_BausteinAbstand.Halb;
                     info.ErsterBausteinInGruppe = true;
                     info.AnGruppeAnhaengen = true;
                     info.FussBaustein = fussBaustein;
@@ -746,7 +746,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     info = new BT_DruckInfo("6_549E1.3", varliste);
                     info.VariantenNrInReport = 92;
-                    info.Abstand = BT_BausteinAbstand.Normal;
+                    info.Abstand = BT_BausteinAbstand.Standard;
                     info.LetzterBausteinInGruppe = true;
                     info.AnGruppeAnhaengen = true;
                     info.FussBaustein = fussBaustein;
@@ -758,7 +758,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     info = new BT_DruckInfo("7_549E1.1");
                     info.VariantenNrInReport = 100;
-                    info.Abstand = BT_BausteinAbstand.Keiner;
+                    info.Abstand = BT_BausteinAbstand.KeinAbstand;
                     info.FussBaustein = fussBaustein;
                     m_variantenListe.Add(info);
                 }
@@ -781,7 +781,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("0_549E1.2", varliste);
                 info.VariantenNrInReport = 110;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.FussBaustein = fussBaustein;
                 m_variantenListe.Add(info);
            }
@@ -913,7 +913,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 #endregion
 
-                if (antrag != null && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (antrag != null && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     bool laufend = false;
                     bool? kompositeKrankenIstLaufend = null;
@@ -921,19 +921,19 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     if (this.TAA.GetKrankenProdukt() != null)
                     {
-                        kompositeKrankenIstLaufend = this.TAA.GetKrankenProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig ? false : true;
+                        kompositeKrankenIstLaufend = this.TAA.GetKrankenProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 ? false : true;
                     }
 
                     kompositeUnfallIstLaufend = null;
                     if (this.TAA.GetUnfallZusatzProdukt() != null)
                     {
-                        kompositeUnfallIstLaufend = this.TAA.GetUnfallZusatzProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig ? false : true;
+                        kompositeUnfallIstLaufend = this.TAA.GetUnfallZusatzProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 ? false : true;
                     }
 
                     laufend = true;
                     // A single payment or a premium deposit on the main product counts as not
                     // recurring.
-                    if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig || _hvProd.HatBeitragsdepot() == true)
+                    if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 || _hvProd.HatBeitragsdepot() == true)
                     {
                         laufend = false;
                     }
@@ -981,7 +981,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 gruppe = new BT_DruckInfoGruppen("0_549L1.1", varliste);
                 gruppe.VariantenNrInReport = 200;
-                gruppe.Abstand = BT_BausteinAbstand.Halbe;
+                gruppe.Abstand = BT_BausteinAbstand.Halb;
                 gruppe.FussBaustein = fussBaustein;
                 gruppe.AddGruppeelemente(infoErweitert);
                 m_variantenListe.Add(gruppe);
@@ -1024,13 +1024,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 info = new BT_DruckInfo("0_100D2.1", varliste);
                 info.VariantenNrInReport = 160;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
             }
             else
             {
                 info = new BT_DruckInfo("0_100D2.2", varliste);
                 info.VariantenNrInReport = 161;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
             }
 
             info.FussBaustein = fussBaustein;

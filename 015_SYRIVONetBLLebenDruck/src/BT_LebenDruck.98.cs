@@ -50,13 +50,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The same variable is reused for both checkboxes, so it must be reset to null before
             // the second test; an unknown or missing sex leaves both boxes unchecked.
             int? M = null;
-            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.M)
+            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
             {
                 M = 1;
             }
             varWerte.Add(new BT_DruckVarWert("Mann", M ?? 0) { Checkbox = true });
             M = null;
-            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.W)
+            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
             {
                 M = 1;
             }

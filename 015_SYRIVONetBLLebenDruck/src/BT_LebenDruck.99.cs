@@ -35,12 +35,12 @@ namespace SYRIVO.Net.BL.LebenDruck
             string anrede = "";
             // Herr gets a leading and a trailing space, while Frau and Ehepaar get only a trailing
             // space. Any other salutation, or a null one, adds no prefix before the name.
-            if (insuredPerson.Anrede != null && (insuredPerson.Anrede == BT_ST_Anredeschluessel.Herr))
+            if (insuredPerson.Anrede != null && (insuredPerson.Anrede == BT_ST_Anredeschluessel.Herr_1))
             {
                 anrede = " Herr ";
             }
             else if (insuredPerson.Anrede != null &&
-                (insuredPerson.Anrede == BT_ST_Anredeschluessel.Frau || insuredPerson.Anrede == BT_ST_Anredeschluessel.Ehepaar))
+                (insuredPerson.Anrede == BT_ST_Anredeschluessel.Frau_2 || insuredPerson.Anrede == BT_ST_Anredeschluessel.Ehepaar))
             {
                 anrede = "Frau ";
             }

@@ -52,9 +52,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // BT7_N3
             if (_hvProd.IstRententarif())
-                trennBlock = new BT_DruckInfo("7_N3.1") { VariantenNrInReport = 7030, Abstand = BT_BausteinAbstand.KleinerAbstand };
+                trennBlock = new BT_DruckInfo("7_N3.1") { VariantenNrInReport = 7030, Abstand = BT_BausteinAbstand.Klein };
             else
-                trennBlock = new BT_DruckInfo("7_N3.2") { VariantenNrInReport = 7031, Abstand = BT_BausteinAbstand.KleinerAbstand };
+                trennBlock = new BT_DruckInfo("7_N3.2") { VariantenNrInReport = 7031, Abstand = BT_BausteinAbstand.Klein };
 
             BT_Person eb = null;
             // Tariffs ending in 6 print the data of the co-insured person instead of the insured
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // before the policy ends, and never for a single premium.
                 if (endeBZD < _elProdHv.Ablauf_DateTime)
                 {
-                    if (_elProdHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+                    if (_elProdHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         //BT7_N3a.1
                         trennBlock = new BT_DruckInfo("7_N3a.1") { VariantenNrInReport = 7050, Abstand = BT_BausteinAbstand.VollerAbstand };
@@ -300,15 +300,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt hvElProd = _prod.GetHauptVersicherung(); 
             BT_DruckInfo vari = null;
             if (_prod.IstDaxRente())
-                vari = new BT_DruckInfo("7_N4.5") { VariantenNrInReport = 7084, Abstand = BT_BausteinAbstand.HalberAbstand };
+                vari = new BT_DruckInfo("7_N4.5") { VariantenNrInReport = 7084, Abstand = BT_BausteinAbstand.Halb };
             else if (_prod.IstSbu() || _prod.IstIbu())
-                vari = new BT_DruckInfo("7_N4.4") { VariantenNrInReport = 7083, Abstand = BT_BausteinAbstand.HalberAbstand };
+                vari = new BT_DruckInfo("7_N4.4") { VariantenNrInReport = 7083, Abstand = BT_BausteinAbstand.Halb };
             else if (hvElProd.HatSicherungskonzept() || hvElProd.HatInvestBonus())
-                vari = new BT_DruckInfo("7_N4.1") { VariantenNrInReport = 7080, Abstand = BT_BausteinAbstand.HalberAbstand };
+                vari = new BT_DruckInfo("7_N4.1") { VariantenNrInReport = 7080, Abstand = BT_BausteinAbstand.Halb };
             else if (hvElProd.IstFondsgebunden())
-                vari = new BT_DruckInfo("7_N4.2") { VariantenNrInReport = 7081, Abstand = BT_BausteinAbstand.HalberAbstand };
+                vari = new BT_DruckInfo("7_N4.2") { VariantenNrInReport = 7081, Abstand = BT_BausteinAbstand.Halb };
             else
-                vari = new BT_DruckInfo("7_N4.3") { VariantenNrInReport = 7082, Abstand = BT_BausteinAbstand.HalberAbstand };
+                vari = new BT_DruckInfo("7_N4.3") { VariantenNrInReport = 7082, Abstand = BT_BausteinAbstand.Halb };
 
             // Without the junior protection letter only the monthly guaranteed pension and the
             // coverage amount are printed; with it, the values at expiry are printed instead.

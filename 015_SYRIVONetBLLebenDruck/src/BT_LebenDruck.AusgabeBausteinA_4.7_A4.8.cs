@@ -23,7 +23,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfoGruppen _variante = new BT_DruckInfoGruppen("0_A4.7")
                 {
                 VariantenNrInReport = 900,
-                Abstand = BT_BausteinAbstand.Normal,
+                Abstand = BT_BausteinAbstand.Standard,
                 AnGruppeAnhaengen = true
                 };
 
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // when no gender is stored.
                     switch (_person.Geschlecht)
                         {
-                        case BT_ST_Geschlecht.männlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             // Both checkboxes share one FeldName per person, so they act as a
                             // single choice group. Exactly one is set to 1 when the gender is
                             // known.
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         // This is the female case. The entries are added in reverse order here,
                         // but the pair of values is the mirror of the male case.
-                        case BT_ST_Geschlecht.weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             _variablenListe.Add(new BT_DruckVarWert("KFrau", 1)
                                 {
                                 Checkbox = true,
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // When no gender is stored, the salutation is used instead.
                     switch (_person.Anrede)
                         {
-                        case BT_ST_Anredeschluessel.Herr:
+                        case BT_ST_Anredeschluessel.Herr_1:
                             _variablenListe.Add(new BT_DruckVarWert("KMann", 1)
                                 {
                                 Checkbox = true,
@@ -207,8 +207,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                             break;
 
                         // Frau and Fräulein both tick the female box.
-                        case BT_ST_Anredeschluessel.Frau:
-                        case BT_ST_Anredeschluessel.Fräulein:
+                        case BT_ST_Anredeschluessel.Frau_2:
+                        case BT_ST_Anredeschluessel.Fraeulein_5:
                             _variablenListe.Add(new BT_DruckVarWert("KFrau", 1)
                                 {
                                 Checkbox = true,
@@ -404,7 +404,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo _variante = new BT_DruckInfo("0_A4.8")
                 {
                 VariantenNrInReport = 901,
-                Abstand = BT_BausteinAbstand.Normal
+                Abstand = BT_BausteinAbstand.Standard
                 };
 
             if (_fuss is not null)
@@ -500,8 +500,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only e-mail, mobile, telephone and WAP connections are kept, in their stored
                 // order. The type labels for phone 1 and phone 2 are read from the first and
                 // second of these.
-                BT_Kommunikationsverbindung[] kommVerb = _versicherungsNehmer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.eMail ||
-                    k.ArtID == BT_ST_Kommunikationstyp.Mobiltelefon ||
+                BT_Kommunikationsverbindung[] kommVerb = _versicherungsNehmer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.EMail_50 ||
+                    k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
                     k.ArtID == BT_ST_Kommunikationstyp.Telefon ||
                     k.ArtID == BT_ST_Kommunikationstyp.WAP).ToArray();
                 if (string.IsNullOrWhiteSpace(_versicherungsNehmer.Telefon1()))

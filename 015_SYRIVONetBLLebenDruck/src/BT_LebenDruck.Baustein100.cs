@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinInfo = new BT_DruckInfo("100A4a.1")
                                         {
                                             VariantenNrInReport = 126,
-                                            Abstand                      = BT_BausteinAbstand.Zeile_2,
+                                            Abstand                      = BT_BausteinAbstand.ZweiZeilen,
                                             AnGruppeAnhaengen            = true,
                                         };
             if (_fuss != null)
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 bausteinInfo = new BT_DruckInfo("100A4b.4")
                                {
                                    VariantenNrInReport = 133,
-                                   Abstand                      = BT_BausteinAbstand.Zeile_2,
+                                   Abstand                      = BT_BausteinAbstand.ZweiZeilen,
                                    AnGruppeAnhaengen            = true,
                                };
             }
@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 bausteinInfo = new BT_DruckInfo("100A4b.4")
                 {
                     VariantenNrInReport = 133,
-                    Abstand = BT_BausteinAbstand.Zeile_2,
+                    Abstand = BT_BausteinAbstand.ZweiZeilen,
                     AnGruppeAnhaengen = true,
                 };
             }
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     bausteinInfo = new BT_DruckInfo("100A4b.3") { 
                         VariantenNrInReport = 132,
-                        Abstand = BT_BausteinAbstand.Zeile_2,
+                        Abstand = BT_BausteinAbstand.ZweiZeilen,
                         AnGruppeAnhaengen = true
                     };
                 }
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     bausteinInfo = new BT_DruckInfo("100A4b.1") { 
                         VariantenNrInReport = 130,
-                        Abstand = BT_BausteinAbstand.Zeile_2,
+                        Abstand = BT_BausteinAbstand.ZweiZeilen,
                         AnGruppeAnhaengen = true
                     };
                 }
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {// BUZ, UR,BBU, UBU,+ND
                 bausteinInfo = new BT_DruckInfo("100A4b.2") { 
                     VariantenNrInReport = 131,
-                    Abstand = BT_BausteinAbstand.Zeile_2,
+                    Abstand = BT_BausteinAbstand.ZweiZeilen,
                     AnGruppeAnhaengen = true
                 };
             }
@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {// BUZ, UR,BBU, UBU,- ND
                 bausteinInfo = new BT_DruckInfo("100A4b.4") { 
                     VariantenNrInReport = 133,
-                    Abstand = BT_BausteinAbstand.Zeile_2,
+                    Abstand = BT_BausteinAbstand.ZweiZeilen,
                     AnGruppeAnhaengen = true
                 };
             }
@@ -278,7 +278,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfoErweitert bausteinInfo = new BT_DruckInfoErweitert("100A4c.1")
             {
                 VariantenNrInReport = 129,
-                Abstand = BT_BausteinAbstand.Zeile_2,
+                Abstand = BT_BausteinAbstand.ZweiZeilen,
                 AnGruppeAnhaengen = true,
                 ZusatzInfo = BT_BausteinZusatzInfo.LeerzeilenZuloeschen
             };
@@ -409,17 +409,17 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // leave kapital at 0.
                 switch (_produkt.GetZahlweise())
                 {
-                    case BT_ST_Zahlungsweise.Monatlich:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         kapital = (_beitrag.Betrag ?? 0) * 12;
                         break;
-                    case BT_ST_Zahlungsweise.Vierteljaehrlich:
+                    case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                         kapital = (_beitrag.Betrag ?? 0) * 4;
                         break;
-                    case BT_ST_Zahlungsweise.Halbjaehrlich:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         kapital = (_beitrag.Betrag ?? 0) * 2;
                         break;
-                    case BT_ST_Zahlungsweise.Jaehrlich:
-                    case BT_ST_Zahlungsweise.Einmalzahlung:
+                    case BT_ST_Zahlungsweise.Jaehrlich_1:
+                    case BT_ST_Zahlungsweise.Einmalig_6:
                         kapital = (_beitrag.Betrag ?? 0);
                         break;
                 }
@@ -432,15 +432,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The block is needed if the person is under 18, or the yearly premium is above
                 // 6000 for recurring payment, or a single payment is above 50000. Example: 550
                 // monthly gives 6600, so the block prints; a 40000 single payment does not.
-                if ((_person.Lebensalter() < 18) || ((kapital > 6000) && (_produkt.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung)
-                        || (kapital > 50000) && (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)))
+                if ((_person.Lebensalter() < 18) || ((kapital > 6000) && (_produkt.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
+                        || (kapital > 50000) && (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)))
                 {
                     // The FussBaustein set in the initializer may be null. The check below repeats
                     // the assignment only for a non-null footer.
                     BT_DruckInfo bausteinInfo = new BT_DruckInfo("_100A4d.1")
                     {
                         VariantenNrInReport = 136,
-                        Abstand = BT_BausteinAbstand.Zeile_2,
+                        Abstand = BT_BausteinAbstand.ZweiZeilen,
                         AnGruppeAnhaengen = true,
                         FussBaustein = _fuss
                     };
@@ -481,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo bausteinInfo = new BT_DruckInfo("0_A4e.1")
                 {
                     VariantenNrInReport = 148,
-                    Abstand = BT_BausteinAbstand.Zeile_2,
+                    Abstand = BT_BausteinAbstand.ZweiZeilen,
                     AnGruppeAnhaengen = true
                 };
                 if (_fuss != null)
@@ -539,7 +539,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinInfo = new BT_DruckInfo("0_A4f.1")
             {
                 VariantenNrInReport = 910,
-                Abstand = BT_BausteinAbstand.Zeile_2,
+                Abstand = BT_BausteinAbstand.ZweiZeilen,
                 AnGruppeAnhaengen = true,
             };
             if (_fuss != null)
@@ -594,7 +594,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 switch (_person.Geschlecht)
                 {
-                    case (BT_ST_Geschlecht.Maennlich):
+                    case (BT_ST_Geschlecht.Maennlich_1):
                         VariablenListe.Add(new BT_DruckVarWert("KMann", 1)
                                            {
                                                Checkbox = true,
@@ -606,7 +606,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                FeldName = "CA_KGeschlechtMVP" + _nrPerson
                                            });
                         break;
-                    case (BT_ST_Geschlecht.Weiblich):
+                    case (BT_ST_Geschlecht.Weiblich_2):
                         VariablenListe.Add(new BT_DruckVarWert("KFrau", 1)
                                            {
                                                Checkbox = true,
@@ -624,7 +624,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 switch (_person.Anrede)
                 {
-                    case (BT_ST_Anredeschluessel.Herr):
+                    case (BT_ST_Anredeschluessel.Herr_1):
                         VariablenListe.Add(new BT_DruckVarWert("KMann", 1)
                                            {
                                                Checkbox = true,
@@ -636,8 +636,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                FeldName = "CA_KGeschlechtMVP" + _nrPerson
                                            });
                         break;
-                    case (BT_ST_Anredeschluessel.Frau):
-                    case (BT_ST_Anredeschluessel.Firma):
+                    case (BT_ST_Anredeschluessel.Frau_2):
+                    case (BT_ST_Anredeschluessel.Firma_3):
                         VariablenListe.Add(new BT_DruckVarWert("KFrau", 1)
                                            {
                                                Checkbox = true,

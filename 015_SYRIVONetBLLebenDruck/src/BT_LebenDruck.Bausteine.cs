@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					// 2900 or more.
 					if (elem.IstNES())
 					{
-                        info = new BT_DruckInfo("0_C5.5") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 430, Abstand = BT_BausteinAbstand.Nichts };
+                        info = new BT_DruckInfo("0_C5.5") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 430, Abstand = BT_BausteinAbstand.KeinAbstand };
 					}
 					else 
 						if (TarifEndung(elem, 1) == 6 
@@ -63,11 +63,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 							// blocks.
 							if (TarifEndung(elem, 4) < 2900)
 							{
-                                info = new BT_DruckInfo("0_100C5.4") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 392, Abstand = BT_BausteinAbstand.Nichts };
+                                info = new BT_DruckInfo("0_100C5.4") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 392, Abstand = BT_BausteinAbstand.KeinAbstand };
 							}
 							else
 							{
-                                info = new BT_DruckInfo("0_C5.7") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 432, Abstand = BT_BausteinAbstand.Nichts };
+                                info = new BT_DruckInfo("0_C5.7") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 432, Abstand = BT_BausteinAbstand.KeinAbstand };
 							}
 						}
 						else 
@@ -75,21 +75,21 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								if (TarifEndung(elem, 4) < 2900)
 								{
-                                    info = new BT_DruckInfo("0_100C5.3") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 391, Abstand = BT_BausteinAbstand.Nichts };
+                                    info = new BT_DruckInfo("0_100C5.3") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 391, Abstand = BT_BausteinAbstand.KeinAbstand };
 								}
 								else
 								{
-                                    info = new BT_DruckInfo("0_C5.6") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 431, Abstand = BT_BausteinAbstand.Nichts };
+                                    info = new BT_DruckInfo("0_C5.6") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 431, Abstand = BT_BausteinAbstand.KeinAbstand };
 								}
 							}
 							else 
 								if (TarifEndung(elem, 4) < 2900)
 								{
-                                    info = new BT_DruckInfo("0_100C5.2") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 390, Abstand = BT_BausteinAbstand.Nichts };
+                                    info = new BT_DruckInfo("0_100C5.2") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 390, Abstand = BT_BausteinAbstand.KeinAbstand };
 								}
 								else
 								{
-                                    info = new BT_DruckInfo("0_C5.5") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 430, Abstand = BT_BausteinAbstand.Nichts };
+                                    info = new BT_DruckInfo("0_C5.5") { ElmevexName = "BT_Leben_G.elmevex", VariantenNrInReport = 430, Abstand = BT_BausteinAbstand.KeinAbstand };
 								}
 					if (_druckKopf != null)
 					{
@@ -198,11 +198,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 			BT_DruckInfo info;
 			if (_vp2 != null)
 			{
-                info = new BT_DruckInfo("0_C11.3") { VariantenNrInReport = 10051, Abstand = BT_BausteinAbstand.NullZeilen, ElmevexName = "BT_Leben_G.elmevex" };
+                info = new BT_DruckInfo("0_C11.3") { VariantenNrInReport = 10051, Abstand = BT_BausteinAbstand.KeinAbstand, ElmevexName = "BT_Leben_G.elmevex" };
 			}
 			else
 			{
-                info = new BT_DruckInfo("0_C11.2") { VariantenNrInReport = 10050, Abstand = BT_BausteinAbstand.NullZeilen, ElmevexName = "BT_Leben_G.elmevex" };
+                info = new BT_DruckInfo("0_C11.2") { VariantenNrInReport = 10050, Abstand = BT_BausteinAbstand.KeinAbstand, ElmevexName = "BT_Leben_G.elmevex" };
 			}
 			if (_druckInfFuss != null)
 			{
@@ -260,11 +260,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 			BT_DruckInfo info;
 			if (NESEEjn())
 			{
-                info = new BT_DruckInfoGruppen("_100D1a.2") { VariantenNrInReport = 61, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.Nichts };
+                info = new BT_DruckInfoGruppen("_100D1a.2") { VariantenNrInReport = 61, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			else
 			{
-                info = new BT_DruckInfoGruppen("_100D1a.1") { VariantenNrInReport = 60, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.Nichts };
+                info = new BT_DruckInfoGruppen("_100D1a.1") { VariantenNrInReport = 60, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
             info.AnGruppeAnhaengen = true;
 			info.ErsterBausteinInGruppe = true;
@@ -278,11 +278,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 			// subsidised pension and gets D1b.1.
 			if (_prod.IstBasisRente())
 			{
-                info = new BT_DruckInfoGruppen("_100D1b.2") { VariantenNrInReport = 66, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.Nichts };
+                info = new BT_DruckInfoGruppen("_100D1b.2") { VariantenNrInReport = 66, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			else
 			{
-                info = new BT_DruckInfoGruppen("_100D1b.1") { VariantenNrInReport = 65, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.Nichts };
+                info = new BT_DruckInfoGruppen("_100D1b.1") { VariantenNrInReport = 65, ZusatzInfo = BT_BausteinZusatzInfo.KiesController, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
             info.AnGruppeAnhaengen = true;
 			info.LetzterBausteinInGruppe = true;

@@ -108,12 +108,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // When the gender is neither Maennlich nor Weiblich, or is null, no KMann or KFrau
                 // value is added at all, unlike the branch with no policyholder, which adds both
                 // as unticked.
-                if (vpPerson.Geschlecht != null && vpPerson.Geschlecht == BT_ST_Geschlecht.Maennlich)
+                if (vpPerson.Geschlecht != null && vpPerson.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                 {
                     vValuesBB01.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                     vValuesBB01.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                 }
-                else if (vpPerson.Geschlecht != null && vpPerson.Geschlecht == BT_ST_Geschlecht.Weiblich)
+                else if (vpPerson.Geschlecht != null && vpPerson.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                 {
                     vValuesBB01.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                     vValuesBB01.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
@@ -283,12 +283,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vValuesBB01.Add(new BT_DruckVarWert("SozNr2", ehegattePersonLPartner.Sozialversicherungsnummer));
                 }
                 // As with the policyholder, an unknown or null gender adds no gender boxes at all.
-                if (ehegattePersonLPartner.Geschlecht != null && ehegattePersonLPartner.Geschlecht == BT_ST_Geschlecht.Maennlich)
+                if (ehegattePersonLPartner.Geschlecht != null && ehegattePersonLPartner.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                 {
                     vValuesBB01.Add(new BT_DruckVarWert("KMann2", 1) { Checkbox = true });
                     vValuesBB01.Add(new BT_DruckVarWert("KFrau2", 0) { Checkbox = true });
                 }
-                else if (ehegattePersonLPartner.Geschlecht != null && ehegattePersonLPartner.Geschlecht == BT_ST_Geschlecht.Weiblich)
+                else if (ehegattePersonLPartner.Geschlecht != null && ehegattePersonLPartner.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                 {
                     vValuesBB01.Add(new BT_DruckVarWert("KFrau2", 1) { Checkbox = true });
                     vValuesBB01.Add(new BT_DruckVarWert("KMann2", 0) { Checkbox = true });

@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _renteProd5A.Hinterbliebenenversorgung != null &&
                 _renteProd5A.Hinterbliebenenversorgung.VorgabeWert != null &&
                 _renteProd5A.Hinterbliebenenversorgung.VorgabeWert > default(decimal) &&
-                _renteProd5A.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozent)
+                _renteProd5A.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz)
             {
                 elemDruck = new BT_DruckInfo("0_EA5a.2")
                 {

@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.4a")
                 {
                     VariantenNrInReport = 5060,
-                    Abstand = BT_BausteinAbstand.Zeile
+                    Abstand = BT_BausteinAbstand.EineZeile
                 };
             }
             else if (_prod.URJn(_person) && istBuz)
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.3a")
                     {
                         VariantenNrInReport = 5057,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
                 else
@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("BU.3.10a")
                     {
                         VariantenNrInReport = 5156,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
 
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.9a")
                     {
                         VariantenNrInReport = 5154,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
                 else
@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.8a")
                     {
                         VariantenNrInReport = 5152,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
             }
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.7a")
                 {
                     VariantenNrInReport = 5150,
-                    Abstand = BT_BausteinAbstand.Zeile
+                    Abstand = BT_BausteinAbstand.EineZeile
                 };
             }
             else if (_prod.RRaRdJn(_person))
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.2a")
                     {
                         VariantenNrInReport = 5055,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
                 else
@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.6a")
                     {
                         VariantenNrInReport = 5064,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
             }
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.5a")
                 {
                     VariantenNrInReport = 5062,
-                    Abstand = BT_BausteinAbstand.Zeile
+                    Abstand = BT_BausteinAbstand.EineZeile
                 };
             }
 
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.4b")
                 {
                     VariantenNrInReport = 5061,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
 
             }
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.3b")
                     {
                         VariantenNrInReport = 5058,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
                 else
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("BU.3.10b")
                     {
                         VariantenNrInReport = 5157,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
             }
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.9b")
                     {
                         VariantenNrInReport = 5155,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
                 else
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.8b")
                     {
                         VariantenNrInReport = 5153,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
             }
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.7b")
                 {
                     VariantenNrInReport = 5151,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 // Only the waiver is swapped to the accident waiver here. buz keeps whatever
                 // disability pension was found above.
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.2b")
                     {
                         VariantenNrInReport = 5056,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
                 else
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.6b")
                     {
                         VariantenNrInReport = 5065,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
             }
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.5b")
                 {
                     VariantenNrInReport = 5063,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
             }
             // One variable list is shared by reference. Variant b, A.BU.3.3c and A.BU.3a.1 all
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             decimal v_Beitrag = 0;
             if (beitragsbefreiung != null)
             {
-                if (((BT_Produktbaustein)beitragsbefreiung).GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)beitragsbefreiung).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     vb_ZahlWeiseMonatlich = false;
 
                 if (((BT_Produktbaustein)beitragsbefreiung).Dauer != null)
@@ -462,10 +462,10 @@ namespace SYRIVO.Net.BL.LebenDruck
             anrede.Append("");
             if (buz != null)
             {
-                if (((BT_Produktbaustein)buz).GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)buz).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     vb_ZahlWeiseMonatlich = false;
 
-                decimal vi_BuzWert = ((BT_Elementarprodukt)buz).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jahreszahlung);
+                decimal vi_BuzWert = ((BT_Elementarprodukt)buz).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 varListe.Add(new BT_DruckVarWert("BTA.BU.3.1_Z3", vi_BuzWert.ToString("N2") + " EUR"));
 
@@ -669,7 +669,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.3c")
                 {
                     VariantenNrInReport = 5059,
-                    Abstand = BT_BausteinAbstand.Keiner,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
                 if (unfallrente != null)
@@ -679,7 +679,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // prints as not present.
                     vi_Wert1 =
                            Math.Round((decimal)((BT_Elementarprodukt)unfallrente).GetVersicherungssummeOderLeistungWert(
-                             BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jahreszahlung), 2
+                             BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1), 2
                                );
 
                     if (vi_Wert1 > (decimal)0)
@@ -777,7 +777,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.4.1")
                     {
                         VariantenNrInReport = 5080,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                     m_variantenListe.Add(vi_druckInfo);
                 }
@@ -786,7 +786,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.4.1")
                     {
                         VariantenNrInReport = 5080,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                     m_variantenListe.Add(vi_druckInfo);
                 }
@@ -802,7 +802,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.5.1")
                 {
                     VariantenNrInReport = 5085,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 m_variantenListe.Add(vi_druckInfo);
             }

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // neuer Variantenblock eintragen
                 DM.Druck.BT_DruckInfo _variante = new DM.Druck.BT_DruckInfo( "A.ZVS1.1" ) {
                     VariantenNrInReport = 6000,
-                    Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                    Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
 
                 m_variantenListe.Add( _variante );
                 return true;
@@ -112,13 +112,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.5" ) {
                             VariantenNrInReport = 6004,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.1" ) {
                             VariantenNrInReport = 6001,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                 }
                 else
@@ -129,13 +129,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.4" ) {
                             VariantenNrInReport = 6003,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.3" ) {
                             VariantenNrInReport = 6002,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                 }
 
@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS2b.1" ) {
                             VariantenNrInReport = 6010,
-                            Abstand = DM.Druck.BT_BausteinAbstand.fuenfZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.FuenfZeilen };
 
                         _variablen = new List<DM.Druck.BT_DruckVarWert> {
                             _prod.GewuenschteZahlungsweise != null
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS2b.1" ) {
                             VariantenNrInReport = 6020,
-                            Abstand = DM.Druck.BT_BausteinAbstand.fuenfZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.FuenfZeilen };
 
                         _variablen = new List<DM.Druck.BT_DruckVarWert> {
                             _prod.GewuenschteZahlungsweise != null
@@ -345,13 +345,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 5200,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 1505,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
                     }
 
                     _wVariablen = new List<DM.Druck.BT_DruckVarWert>() {
@@ -395,14 +395,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 5200,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile
                         };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 1504,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile
                         };
                     }
                     
@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Always report number 5200 here, regardless of _elmevex.
                     _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                         VariantenNrInReport = 5200,
-                        Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                        Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
 
                     _variante.VariablenListe.Add( new DM.Druck.BT_DruckVarWert( "Karenzzeit", LiefereTextVariableBT000_BU_Z3( _mArbeitskraft )) );
                     if( _schriftgroesse != null )

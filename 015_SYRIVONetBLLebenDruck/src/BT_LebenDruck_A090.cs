@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // The payment duration and its label are printed only for recurring payment.
                 // Single premiums, or a missing duration, fall to the empty values.
-                if (beitrg != null && beitrg.Dauer != null && beitrg.Dauer.LaufzeitJahre != null && _elProdHv.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbetrag)
+                if (beitrg != null && beitrg.Dauer != null && beitrg.Dauer.LaufzeitJahre != null && _elProdHv.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     init_vorsorg1.Add(new BT_DruckVarWert("BT000A15_Z7", beitrg.Dauer.LaufzeitJahre.Value + " Jahre"));
                     init_vorsorg1.Add(new BT_DruckVarWert("BT009_Z6", "Beitragszahlungsdauer"));
@@ -176,27 +176,27 @@ namespace SYRIVO.Net.BL.LebenDruck
                         case BT_ST_BestattungVorsorgeVariante.AKG:
                             druckInfo = new BT_DruckInfo("BT009A3.1"); //P140d
                             druckInfo.VariantenNrInReport = 2330;
-                            druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                            druckInfo.Abstand = BT_BausteinAbstand.Schmal;
                             break;
                         case BT_ST_BestattungVorsorgeVariante.ASH:
                             druckInfo = new BT_DruckInfo("BT009A3.2");
                             druckInfo.VariantenNrInReport = 2331;
-                            druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                            druckInfo.Abstand = BT_BausteinAbstand.Schmal;
                             break;
                         case BT_ST_BestattungVorsorgeVariante.ASG:
                             druckInfo = new BT_DruckInfo("BT009A3.3");
                             druckInfo.VariantenNrInReport = 2332;
-                            druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                            druckInfo.Abstand = BT_BausteinAbstand.Schmal;
                             break;
                         case BT_ST_BestattungVorsorgeVariante.ASP:
                             druckInfo = new BT_DruckInfo("BT009A3.4"); //P140d
                             druckInfo.VariantenNrInReport = 2333;
-                            druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                            druckInfo.Abstand = BT_BausteinAbstand.Schmal;
                             break;
                         case BT_ST_BestattungVorsorgeVariante.SSG:
                             druckInfo = new BT_DruckInfo("BT009A3.5"); //P140d
                             druckInfo.VariantenNrInReport = 2334;
-                            druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                            druckInfo.Abstand = BT_BausteinAbstand.Schmal;
                             break;
 
                         default:
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 //P_2457, 2017-01-03: Rundung auf Ganze:
                 druckInfo = new BT_DruckInfo("BT009A4.1");
                 druckInfo.VariantenNrInReport = 2340;
-                druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                druckInfo.Abstand = BT_BausteinAbstand.Schmal;
                 if (bestattungVorsorgeTarif.Wert != null)
                     druckInfo.VariablenListe.Add(new BT_DruckVarWert("VorsorgeWert", bestattungVorsorgeTarif.Wert.Value.ToString("N0")));
                 m_variantenListe.Add(druckInfo);
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 //P_2457, 2017-01-03: Rundung auf Ganze:
                 druckInfo = new BT_DruckInfo("BT009A5.1");
                 druckInfo.VariantenNrInReport = 2345;
-                druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                druckInfo.Abstand = BT_BausteinAbstand.Schmal;
                 if (bestattungVorsorgeTarif.Wert != null)
                     druckInfo.VariablenListe.Add(new BT_DruckVarWert("VorsorgeWert", bestattungVorsorgeTarif.Wert.Value.ToString("N0")));
                 m_variantenListe.Add(druckInfo);
@@ -261,17 +261,17 @@ namespace SYRIVO.Net.BL.LebenDruck
             #region BT009_A4.1 Hinweise zu § 8
 
             // Recurring payment prints the 8.1 notes; only single premiums print 8.2.
-            if (_hvProd.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbetrag)
+            if (_hvProd.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 druckInfo = new BT_DruckInfo("BT009A8.1"); //P_2515
                 druckInfo.VariantenNrInReport = 2380;
-                druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                druckInfo.Abstand = BT_BausteinAbstand.Schmal;
             }
             else
             {
                 druckInfo = new BT_DruckInfo("BT009A8.2"); //P_2515
                 druckInfo.VariantenNrInReport = 2381;
-                druckInfo.Abstand = BT_BausteinAbstand.Eng;
+                druckInfo.Abstand = BT_BausteinAbstand.Schmal;
             }
             m_variantenListe.Add(druckInfo);
             #endregion
@@ -297,7 +297,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 
             //b. Alle anderen:
-            if (_elProdHv.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbetrag)   // P_1891:Fusion von IstEinmalbetrag(HT, false) und IstEinmalbetragAbErgTarif():
+            if (_elProdHv.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)   // P_1891:Fusion von IstEinmalbetrag(HT, false) und IstEinmalbetragAbErgTarif():
             {
                 // Like the § 8 notes, the choice between 7.1 and 7.2 depends only on whether the
                 // product is paid as a single premium.

@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // block ends up last after the A11 block.
             diB = new BT_DruckInfo("0_100A003");
             diB.VariantenNrInReport = 3;
-            diB.Abstand = BT_BausteinAbstand.Normal;
+            diB.Abstand = BT_BausteinAbstand.Standard;
             diB.AnGruppeAnhaengen = true;
             diB.ErsterBausteinInGruppe = true;
             m_variantenListe.Add(diB);

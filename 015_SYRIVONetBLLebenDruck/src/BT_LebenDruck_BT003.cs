@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (TarifEndung(prodEle, 2) == 5 || TarifEndung(prodEle, 2) == 2)
                     za = ((BT_Produktbaustein)prodEle).GetZahlweise();
                 // Single-premium contracts with tariff ending 2 or 5 get no cancellation section.
-                if (!(za != null && za == BT_ST_Zahlungsweise._4_Einmalbeitrag))
+                if (!(za != null && za == BT_ST_Zahlungsweise.Einmalig_6))
                 {
                     // Set only for some non-occupational variants (DAX annuity, Vorteils annuity,
                     // and the fund, Konzept, NCR or tariff-ending-1 group). When true, text block

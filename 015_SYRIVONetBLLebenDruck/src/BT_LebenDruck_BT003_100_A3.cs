@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                bausteinInfo.Abstand = BT_BausteinAbstand.None;
+                bausteinInfo.Abstand = BT_BausteinAbstand.KeinAbstand;
             }
             if (_druckInfFuss != null)
             {
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (!_prod.IstArbeitgeberfinanzierteBav() && !_prod.IstMischfinanzierteBav())
                     {
-                        druckInf = new BT_DruckInfo("3_100A4.4") { VariantenNrInReport = 4009, Abstand = BT_BausteinAbstand.None };  //bAV und Fremdfinanzierung
+                        druckInf = new BT_DruckInfo("3_100A4.4") { VariantenNrInReport = 4009, Abstand = BT_BausteinAbstand.KeinAbstand };  //bAV und Fremdfinanzierung
                     }
                 }
                 else
@@ -280,11 +280,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // employer-financed still gets the mixed clause.
                     if (_prod.IstMischfinanzierteBav())
                     {
-                        druckInf = new BT_DruckInfo("3_100A4.2") { VariantenNrInReport = 4008, Abstand = BT_BausteinAbstand.None }; //Gemischt finanzierte bAV
+                        druckInf = new BT_DruckInfo("3_100A4.2") { VariantenNrInReport = 4008, Abstand = BT_BausteinAbstand.KeinAbstand }; //Gemischt finanzierte bAV
                     }
                     else if (!_prod.IstArbeitgeberfinanzierteBav())
                     {
-                        druckInf = new BT_DruckInfo("3_100A4.1") { VariantenNrInReport = 4007, Abstand = BT_BausteinAbstand.None };  //Arbeitnehmer finanzierte bAV
+                        druckInf = new BT_DruckInfo("3_100A4.1") { VariantenNrInReport = 4007, Abstand = BT_BausteinAbstand.KeinAbstand };  //Arbeitnehmer finanzierte bAV
                     }
                 }
                 // Only when a clause was chosen is the footer attached and the block queued.

@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfo("2_Z10.1a")
                     {
                         VariantenNrInReport = 3910,
-                        Abstand = BT_BausteinAbstand.Normal,
+                        Abstand = BT_BausteinAbstand.Standard,
                         AnGruppeAnhaengen = true
                     };
                 }
@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfo("2_Z10.2a")
                     {
                         VariantenNrInReport = 3915,
-                        Abstand = BT_BausteinAbstand.Normal,
+                        Abstand = BT_BausteinAbstand.Standard,
                         AnGruppeAnhaengen = true
                     };
                 }
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfo("2_Z10.1b")
                     {
                         VariantenNrInReport = 3911,
-                        Abstand = BT_BausteinAbstand.Normal,
+                        Abstand = BT_BausteinAbstand.Standard,
                         AnGruppeAnhaengen = true,
                         LetzterBausteinInGruppe = true
                     };
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfo("2_Z10.2b")
                     {
                         VariantenNrInReport = 3916,
-                        Abstand = BT_BausteinAbstand.Normal,
+                        Abstand = BT_BausteinAbstand.Standard,
                         AnGruppeAnhaengen = true,
                         LetzterBausteinInGruppe = true
                     };
@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The termination block applies to a Vorteilsrente only when it is paid as a
                 // single premium.
                 if (_elProdHv.GetZahlweise()
-                    == BT_ST_Zahlungsweise.einmalig
+                    == BT_ST_Zahlungsweise.Einmalig_6
                     )
                 {
                     BT_DruckInfo druckInfo = new BT_DruckInfo("2D0a.1")

@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // filled in by hand; a given answer keeps the field only when _antragCloud is set.
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE1", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
           }
-          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.KeineAngabe)
+          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.keineAngabe)
           {
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE1", 0) { Checkbox = true, FormularfeldBleiben = true });
           }
@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // when the answer is KeineAngabe or missing.
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE2", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
           }
-          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.KeineAngabe)
+          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.keineAngabe)
           {
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE2", 0) { Checkbox = true, FormularfeldBleiben = true });
           }
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // only for Einwilligung, left open as a form field for KeineAngabe or no answer.
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_Nesee_22", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
           }
-          else if ((TAA as BT_Antrag).ErklaerungTodesfall.Value == BT_ST_Widerspruchsmoeglichkeit.KeineAngabe)
+          else if ((TAA as BT_Antrag).ErklaerungTodesfall.Value == BT_ST_Widerspruchsmoeglichkeit.keineAngabe)
           {
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_Nesee_22", 0) { Checkbox = true, FormularfeldBleiben = true });
           }

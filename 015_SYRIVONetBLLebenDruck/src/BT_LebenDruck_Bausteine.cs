@@ -399,18 +399,18 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (_akthbk.IstTeildynamischeBonusrente_I())
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.5") { VariantenNrInReport = (int)9554, Abstand = BT_BausteinAbstand.Null_mm };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.5") { VariantenNrInReport = (int)9554, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.6") { VariantenNrInReport = (int)9555, Abstand = BT_BausteinAbstand.Null_mm };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.6") { VariantenNrInReport = (int)9555, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
             }
             else
             {
                 if (_akthbk.IstSgu() || _akthbk.IstNES())
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.4") { VariantenNrInReport = (int)9553, Abstand = BT_BausteinAbstand.Null_mm };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.4") { VariantenNrInReport = (int)9553, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else
                 {
@@ -418,16 +418,16 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         if (_akthbk.IstTeildynamischeBonusrente_I())
                         {
-                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.1") { VariantenNrInReport = (int)9550, Abstand = BT_BausteinAbstand.Null_mm };
+                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.1") { VariantenNrInReport = (int)9550, Abstand = BT_BausteinAbstand.KeinAbstand };
                         }
                         else
                         {
-                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.2") { VariantenNrInReport = (int)9551, Abstand = BT_BausteinAbstand.Null_mm };
+                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.2") { VariantenNrInReport = (int)9551, Abstand = BT_BausteinAbstand.KeinAbstand };
                         }
                     }
                     else
                     {
-                        btDruckInfo2 = new BT_DruckInfo("BT000Y2.3") { VariantenNrInReport = (int)9552, Abstand = BT_BausteinAbstand.Null_mm };
+                        btDruckInfo2 = new BT_DruckInfo("BT000Y2.3") { VariantenNrInReport = (int)9552, Abstand = BT_BausteinAbstand.KeinAbstand };
                     }
                 }
             }

@@ -31,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var variante100 = new BT_DruckInfo("0_100A4.4")
             {
                 VariantenNrInReport = 135,
-                Abstand = BT_BausteinAbstand.Keiner,
+                Abstand = BT_BausteinAbstand.KeinAbstand,
             };
 
             if (_fuss != null)
@@ -103,9 +103,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Kommunikationsverbindung 
                 var kom = _person.Kommunikationsverbindung.Where(k =>
                     k.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                    k.ArtID == BT_ST_Kommunikationstyp.Email ||
-                    k.ArtID == BT_ST_Kommunikationstyp.Fax ||
-                    k.ArtID == BT_ST_Kommunikationstyp.Mobil).ToArray();
+                    k.ArtID == BT_ST_Kommunikationstyp.EMail_50 ||
+                    k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 ||
+                    k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30).ToArray();
 
                 if (string.IsNullOrWhiteSpace(_person.Telefon1()) == true)
                 {
@@ -189,14 +189,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Maennlich and Weiblich adds no checkbox at all.
                     switch (_person.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.Maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             VariablenListe.Add(new BT_DruckVarWert("KMann", 1)
                             { Checkbox = true, FormularfeldBleiben = _antragCloud, FeldName = "CA_GeschlechtVP" + _nummer });
                             VariablenListe.Add(new BT_DruckVarWert("KFrau", 0)
                             { Checkbox = true, FormularfeldBleiben = _antragCloud, FeldName = "CA_GeschlechtVP" + _nummer });
 
                             break;
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             VariablenListe.Add(new BT_DruckVarWert("KFrau", 1)
                             { Checkbox = true, FormularfeldBleiben = _antragCloud, FeldName = "CA_GeschlechtVP" + _nummer });
                             VariablenListe.Add(new BT_DruckVarWert("KMann", 0)
@@ -211,15 +211,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_person.Anrede)
                     {
-                        case BT_ST_Anredeschluessel.Herr:
+                        case BT_ST_Anredeschluessel.Herr_1:
                             VariablenListe.Add(new BT_DruckVarWert("KMann", 1)
                             { Checkbox = true, FormularfeldBleiben = _antragCloud, FeldName = "CA_GeschlechtVP" + _nummer });
                             VariablenListe.Add(new BT_DruckVarWert("KFrau", 0)
                             { Checkbox = true, FormularfeldBleiben = _antragCloud, FeldName = "CA_GeschlechtVP" + _nummer });
 
                             break;
-                        case BT_ST_Anredeschluessel.Frau:
-                        case BT_ST_Anredeschluessel.Fraeulein:
+                        case BT_ST_Anredeschluessel.Frau_2:
+                        case BT_ST_Anredeschluessel.Fraeulein_5:
 
                             VariablenListe.Add(new BT_DruckVarWert("KFrau", 1)
                             { Checkbox = true, FormularfeldBleiben = _antragCloud, FeldName = "CA_GeschlechtVP" + _nummer });

@@ -18,7 +18,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 return;
             }
-            BT_DruckInfo BT000_C1b = new BT_DruckInfo("B000C1b.1") { VariantenNrInReport = 60, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+            BT_DruckInfo BT000_C1b = new BT_DruckInfo("B000C1b.1") { VariantenNrInReport = 60, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
             // The entry is added to the TOC list but hidden (EintragAnzeigen false), so the block
             // can be tracked without showing a heading.
             _inhaltsverzeichnis.Add(BT000_C1b.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (b != null)
             {
                 b.BausteinAufNeuerSeite = false;
-                b.Abstand = BT_BausteinAbstand.einzeilig;
+                b.Abstand = BT_BausteinAbstand.EineZeile;
                 _inhaltsverzeichnis.Add(b.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                 m_variantenListe.Add(b);
             }
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 return;
             }
-            BT_DruckInfo BT000_C1d = new BT_DruckInfo("B000C1d.1") { VariantenNrInReport = 80, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+            BT_DruckInfo BT000_C1d = new BT_DruckInfo("B000C1d.1") { VariantenNrInReport = 80, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
             _inhaltsverzeichnis.Add(BT000_C1d.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
             m_variantenListe.Add(BT000_C1d);
         }
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // [B000C1e_9] DAX-Tarif
             if (_hv.IstDaxRente())
             {
-                BT_DruckInfo BT000_C1e_9 = new BT_DruckInfo("B000C1e.9") { VariantenNrInReport = 98, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                BT_DruckInfo BT000_C1e_9 = new BT_DruckInfo("B000C1e.9") { VariantenNrInReport = 98, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                 _inhaltsverzeichnis.Add(BT000_C1e_9.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
 
                 // The "Stand" variable takes the surplus start date from Ueberschuesse.Beginn, as
@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (_hv.HatInvestBonus())
                 {
-                    BT_DruckInfo BT000_C1e_7 = new BT_DruckInfo("B000C1e.7") { VariantenNrInReport = 96, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1e_7 = new BT_DruckInfo("B000C1e.7") { VariantenNrInReport = 96, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     _inhaltsverzeichnis.Add(BT000_C1e_7.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(BT000_C1e_7);
                     return;
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (_hv.HatVerzinslicheAnsammlung())
                 {
-                    BT_DruckInfo BT000_C1e_8 = new BT_DruckInfo("B000C1e.8") { VariantenNrInReport = 97, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1e_8 = new BT_DruckInfo("B000C1e.8") { VariantenNrInReport = 97, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     _inhaltsverzeichnis.Add(BT000_C1e_8.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(BT000_C1e_8);
                     return;
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (_prod.IstIbu())
             {
                 //IBU
-                BT_DruckInfo BT000_C1e_5 = new BT_DruckInfo("B000C1e.5") { VariantenNrInReport = 94, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                BT_DruckInfo BT000_C1e_5 = new BT_DruckInfo("B000C1e.5") { VariantenNrInReport = 94, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                 _inhaltsverzeichnis.Add(BT000_C1e_5.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                 m_variantenListe.Add(BT000_C1e_5);
                 return;
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if (_hv.IstKonzeptTarif())
             {
-                BT_DruckInfo BT000_C1e_4 = new BT_DruckInfo("B000C1e.4") { VariantenNrInReport = 93, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                BT_DruckInfo BT000_C1e_4 = new BT_DruckInfo("B000C1e.4") { VariantenNrInReport = 93, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                 _inhaltsverzeichnis.Add(BT000_C1e_4.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                 m_variantenListe.Add(BT000_C1e_4);
                 // Only the concept tariff also appends the Y1 block, right after its own C1e entry
@@ -215,12 +215,12 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (_hv.IstSofortbeginnendeRente())
                 {
-                    BT_DruckInfo BT000_C1e_6 = new BT_DruckInfo("B000C1e.6") { VariantenNrInReport = 95, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1e_6 = new BT_DruckInfo("B000C1e.6") { VariantenNrInReport = 95, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     // The three percentages come from the unfavourable, medium and favourable
                     // scenarios, in that order as IProz1 to IProz3.
                     BT000_C1e_6.VariablenListe = new List<BT_DruckVarWert>()
                     {new BT_DruckVarWert("IProz1",ProzentsatzInvestmentorientierteRente(_hvProd, BT_ST_Szenario.ungünstig)),
-                    new BT_DruckVarWert("IProz2",ProzentsatzInvestmentorientierteRente(_hvProd, BT_ST_Szenario.mittel)),
+                    new BT_DruckVarWert("IProz2",ProzentsatzInvestmentorientierteRente(_hvProd, BT_ST_Szenario.Mittel)),
                     new BT_DruckVarWert("IProz3",ProzentsatzInvestmentorientierteRente(_hvProd, BT_ST_Szenario.günstig))};
 
                     _inhaltsverzeichnis.Add(BT000_C1e_6.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    BT_DruckInfo BT000_C1e_3 = new BT_DruckInfo("B000C1e.3") { VariantenNrInReport = 92, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1e_3 = new BT_DruckInfo("B000C1e.3") { VariantenNrInReport = 92, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     BT000_C1e_3.VariablenListe = new List<BT_DruckVarWert>()
                     { new BT_DruckVarWert("Stand", Ueberschuesse.Beginn), new BT_DruckVarWert("BT003_Z46",LiefereTextBT003_Z46(_prod))};
                     _inhaltsverzeichnis.Add(BT000_C1e_3.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             if (_hv.HatInvestBonus())
             {
-                BT_DruckInfo BT000_C1e_2 = new BT_DruckInfo("B000C1e.2") { VariantenNrInReport = 91, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                BT_DruckInfo BT000_C1e_2 = new BT_DruckInfo("B000C1e.2") { VariantenNrInReport = 91, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                 _inhaltsverzeichnis.Add(BT000_C1e_2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                 m_variantenListe.Add(BT000_C1e_2);
                 return;
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // all.
             if (!_hv.IstSbu())
             {
-                BT_DruckInfo BT000_C1e_1 = new BT_DruckInfo("B000C1e.1") { VariantenNrInReport = 90, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                BT_DruckInfo BT000_C1e_1 = new BT_DruckInfo("B000C1e.1") { VariantenNrInReport = 90, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                 _inhaltsverzeichnis.Add(BT000_C1e_1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                 m_variantenListe.Add(BT000_C1e_1);
             }
@@ -285,13 +285,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             { 
                 if (beitragsWarteSchleife)
                 {
-                    BT_DruckInfo BT000_C1f_1 = new BT_DruckInfo("B000C1f.1") { VariantenNrInReport = 110, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1f_1 = new BT_DruckInfo("B000C1f.1") { VariantenNrInReport = 110, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     _inhaltsverzeichnis.Add(BT000_C1f_1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(BT000_C1f_1);
                 }
                 else
                 {
-                    BT_DruckInfo BT000_C1f_2 = new BT_DruckInfo("B000C1f.2") { VariantenNrInReport = 111, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1f_2 = new BT_DruckInfo("B000C1f.2") { VariantenNrInReport = 111, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     _inhaltsverzeichnis.Add(BT000_C1f_2.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(BT000_C1f_2);
                 }
@@ -301,13 +301,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (_prod.GetHauptVersicherung().UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 ||
                     beitragsWarteSchleife)
                 {
-                    BT_DruckInfo BT000_C1f_3 = new BT_DruckInfo("B000C1f.3") { VariantenNrInReport = 112, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1f_3 = new BT_DruckInfo("B000C1f.3") { VariantenNrInReport = 112, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     _inhaltsverzeichnis.Add(BT000_C1f_3.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(BT000_C1f_3);
                 }
                 else
                 {
-                    BT_DruckInfo BT000_C1f_4 = new BT_DruckInfo("B000C1f.4") { VariantenNrInReport = 113, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+                    BT_DruckInfo BT000_C1f_4 = new BT_DruckInfo("B000C1f.4") { VariantenNrInReport = 113, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
                     _inhaltsverzeichnis.Add(BT000_C1f_4.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(BT000_C1f_4);
                 }
@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 return;
             }
-            BT_DruckInfo BT000_C1g = new BT_DruckInfo("B000C1g.1") { VariantenNrInReport = 120, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.einzeilig };
+            BT_DruckInfo BT000_C1g = new BT_DruckInfo("B000C1g.1") { VariantenNrInReport = 120, BausteinAufNeuerSeite = false, Abstand = BT_BausteinAbstand.EineZeile };
             _inhaltsverzeichnis.Add(BT000_C1g.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
             m_variantenListe.Add(BT000_C1g);
         }

@@ -29,7 +29,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       BT_DruckInfoGruppen diG = new BT_DruckInfoGruppen("GN056/1-2") { VariantenNrInReport = 2, BausteinAufNeuerSeite = true, ZusatzInfo = BT_BausteinZusatzInfo.Kurzbeschreiber };
       m_variantenListe.Add(diG);
       // ---------------------------------------------------------------------------
-      diG = new BT_DruckInfoGruppen("GN056/1-3") { VariantenNrInReport = 3, Abstand = BT_BausteinAbstand.Halbzeilig };
+      diG = new BT_DruckInfoGruppen("GN056/1-3") { VariantenNrInReport = 3, Abstand = BT_BausteinAbstand.Halb };
       // vl1 collects the variables of group 1-3 and is attached to diG only after all branches
       // have run.
       List<SYRIVO.Net.DM.Druck.BT_DruckVarWert> vl1 = new List<SYRIVO.Net.DM.Druck.BT_DruckVarWert>();
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.LebenDruck
           {
             // Exactly one of KMann/KFrau gets 1; the other is printed as a fixed 0 without a form
             // field.
-            if (_kind.Geschlecht == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Maennlich)
+            if (_kind.Geschlecht == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Maennlich_1)
             {
               vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KMann", 1)
               {
@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 Checkbox = true
               });
             }
-            else if (_kind.Geschlecht == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich)
+            else if (_kind.Geschlecht == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich_2)
             {
               vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("KFrau", 1)
               {
@@ -379,7 +379,7 @@ namespace SYRIVO.Net.BL.LebenDruck
       m_variantenListe.Add(diG);
 
       // ---------------------------------------------------------------------------
-      diG = new BT_DruckInfoGruppen("GN056/1-5") { VariantenNrInReport = 5, ZusatzInfo = BT_BausteinZusatzInfo.Kurzbeschreiber, Abstand = BT_BausteinAbstand.Einzeilig };
+      diG = new BT_DruckInfoGruppen("GN056/1-5") { VariantenNrInReport = 5, ZusatzInfo = BT_BausteinZusatzInfo.Kurzbeschreiber, Abstand = BT_BausteinAbstand.EineZeile };
       // A new list is needed because the previous one now belongs to group 1-3.
       vl1 = new List<BT_DruckVarWert>();
       // 1.1.FILL GN056 _ CURDATE
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         vl1.Add(new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Datum", "") { FormularfeldBleiben = true, FeldBreite = 340 });
       }
       // 1.1.FILL GN056 _ Einwilligung
-      if (_zuordnungsId == _partnerId && (Kunde as SYRIVO.Net.DM.Bipro.Partner.BT_Person).Geschlecht == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich)
+      if (_zuordnungsId == _partnerId && (Kunde as SYRIVO.Net.DM.Bipro.Partner.BT_Person).Geschlecht == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Geschlecht.Weiblich_2)
       {
         BT_DruckInfoErweitert diErw = new BT_DruckInfoErweitert("GN056EP") { ZusatzInfo = BT_BausteinZusatzInfo.Seite_wechseln, DeleteObj = true };
         diG.AddGruppeelemente(diErw);

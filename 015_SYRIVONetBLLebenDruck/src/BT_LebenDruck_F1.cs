@@ -648,7 +648,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                 }
                 
-                zeile.Add(new BT_DruckVarWert("RenteZulage", Convert.ToDecimal(_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_5)).ToString("N2")));
+                zeile.Add(new BT_DruckVarWert("RenteZulage", Convert.ToDecimal(_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8)).ToString("N2")));
                 
                 BT_Elementarprodukt el = null;
 
@@ -661,7 +661,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (el != null)
                 {
-                    zeile.Add(new BT_DruckVarWert("RenteZulageP", Convert.ToDecimal(el.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_5)).ToString("N2")));
+                    zeile.Add(new BT_DruckVarWert("RenteZulageP", Convert.ToDecimal(el.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8)).ToString("N2")));
                 }
                 else
                 {

@@ -41,12 +41,12 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 (TarifEndung(hvEprod, 2) == 70)))
                 return;
 
-            var varInfo = new BT_DruckInfoGruppen("0_B9.1") { VariantenNrInReport = 3510, Abstand = BT_BausteinAbstand.AbstandGross };
+            var varInfo = new BT_DruckInfoGruppen("0_B9.1") { VariantenNrInReport = 3510, Abstand = BT_BausteinAbstand.Gross };
             // The table-of-contents entry is registered but hidden, so the page carries no visible
             // TOC line.
             m_inhaltsverzeichnis.Add(varInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
 
-            var ve_betr = _prod.Verlauf.FirstOrDefault(x => x.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_249 && (x.UeberschussSatzTyp == BT_ST_Szenario.Garantiert));
+            var ve_betr = _prod.Verlauf.FirstOrDefault(x => x.ArtID == (BT_EnumItem)BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_249 && (x.UeberschussSatzTyp == BT_ST_Szenario.Garantie));
 
             var wegfall_ueber = new BT_Verlauf();
             var ueber = new BT_Verlauf();
@@ -59,13 +59,13 @@ namespace SYRIVO.Net.BL.LebenDruck {
             {
                 // For the partly dynamic bonus pension, type 110 feeds TeilDynRente and 202 feeds
                 // DynRente; the dynamic surplus pension below swaps the two.
-                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantiert))) ?? new BT_Verlauf();
-                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantiert))) ?? new BT_Verlauf();
+                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
+                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
             }
             else if (hvEprod.IstDynamischeUeberschussrente_H())
             {
-                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantiert))) ?? new BT_Verlauf();
-                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantiert))) ?? new BT_Verlauf();
+                ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
+                wegfall_ueber = (_prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_202) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie))) ?? new BT_Verlauf();
             }
 
             // Both series must hold at least one entry; a new BT_Verlauf from the fallback has to
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			var dauerGeradeMonate = dauerFinanzielleFlexiJahre - abrufphase;
 
             varInfo.VariablenListe.Add(new BT_DruckVarWert("KapRenBeg", GesamteKapitalabfindungOhneBwr(_prod, GetSzenario(), dauerGeradeMonate)));
-            varInfo.VariablenListe.Add(new BT_DruckVarWert("GarZinsNRB", GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Garantiert)));
+            varInfo.VariablenListe.Add(new BT_DruckVarWert("GarZinsNRB", GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Garantie)));
 			
             if (bw != null)
 				varInfo.VariablenListe.Add(new BT_DruckVarWert("GarRente", (bw.Betrag ?? 0).ToString("N2")));
@@ -179,13 +179,13 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			if (!hvEprod.IstVorteilsRente())
                 return;
 
-            var varInfo = new BT_DruckInfoGruppen("0_B10.1") { VariantenNrInReport = 3520, Abstand = BT_BausteinAbstand.AbstandGross };
+            var varInfo = new BT_DruckInfoGruppen("0_B10.1") { VariantenNrInReport = 3520, Abstand = BT_BausteinAbstand.Gross };
             m_inhaltsverzeichnis.Add(varInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
 
-            var ve_betr = _prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_129) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantiert));
+            var ve_betr = _prod.Verlauf.FirstOrDefault(p => p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRente_129) && (p.UeberschussSatzTyp == BT_ST_Szenario.Garantie));
             var ueber = _prod.Verlauf.FirstOrDefault(p =>
                                                                         p.ArtID == (BT_EnumItem)(BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheRenteIm_110) &&
-                                                                        p.UeberschussSatzTyp == BT_ST_Szenario.Garantiert); 
+                                                                        p.UeberschussSatzTyp == BT_ST_Szenario.Garantie); 
 
             // Throws if no guaranteed type 110 series exists or if it is empty, because ueber is
             // dereferenced before any null check.
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
             var dauerGeradeMonate = dauerFinanzielleFlexiJahre - abrufphase;
 
             varInfo.VariablenListe.Add(new BT_DruckVarWert("KapRenBeg", GesamteKapitalabfindungOhneBwr(_prod, GetSzenario(), dauerGeradeMonate)));
-            varInfo.VariablenListe.Add(new BT_DruckVarWert("GarZinsNRB", GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Garantiert)));
+            varInfo.VariablenListe.Add(new BT_DruckVarWert("GarZinsNRB", GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Garantie)));
 
             varInfo.VariablenListe.Add(new BT_DruckVarWert("RenBeg", hvEprod.Endalter.ToString()));
             varInfo.VariablenListe.Add(new BT_DruckVarWert("Proz", (BT_Steuergroessen.ErtragsanteilPrv(hvEprod.Endalter ?? 0) * 100).ToString("N0")));
@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			// main insurances, between C5 and C6.
 			if (_elProdHv.IstIbu())
 			{
-				var varInfo1 = new BT_DruckInfo("BT005C1.1") { VariantenNrInReport = 1300, Abstand = BT_BausteinAbstand.AbstandMittel };
+				var varInfo1 = new BT_DruckInfo("BT005C1.1") { VariantenNrInReport = 1300, Abstand = BT_BausteinAbstand.Mittel };
 				varInfo1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt = "Finanzielle Flexibilität", EintragAnzeigen = true };
 				m_inhaltsverzeichnis.Add(varInfo1.Inhaltsverzeichnis);
 				m_variantenListe.Add(varInfo1);

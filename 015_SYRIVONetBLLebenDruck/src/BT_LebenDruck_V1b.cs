@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The first block of a group opens it with a half-line gap, and the closing block
                 // sets LetzterBausteinInGruppe. Together they frame the group, so this flag
                 // pattern must stay consistent when blocks are added or removed.
-                BT_DruckInfo variante540 = new BT_DruckInfo("0_V1b.1a") { VariantenNrInReport = 540, Abstand = BT_BausteinAbstand.halbeZeile, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
+                BT_DruckInfo variante540 = new BT_DruckInfo("0_V1b.1a") { VariantenNrInReport = 540, Abstand = BT_BausteinAbstand.Halb, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
                 variante540.VariablenListe.Add(new BT_DruckVarWert("RenBeg", AnalysePartnerDatenKunde.GewuenschtesRentenbeginnAlter != null ? AnalysePartnerDatenKunde.GewuenschtesRentenbeginnAlter.ToString() : ""));
                 variante540.VariablenListe.Add(new BT_DruckVarWert("AlterGrv", (hvGRV != null && hvGRV.Wert != null) ? hvGRV.Wert.Value.ToString("N0") : ""));
                 // Unlike RenBeg and AlterGrv, this value has no null fallback; the monthly total
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 //Variante 542
                 BT_DruckInfoErweitert variante542 = new BT_DruckInfoErweitert("0_V1b.1c")
-                              { VariantenNrInReport = 542, Abstand = BT_BausteinAbstand.keine, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true, ZusatzInfo = BT_BausteinZusatzInfo.vorErstellt };
+                              { VariantenNrInReport = 542, Abstand = BT_BausteinAbstand.KeinAbstand, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true, ZusatzInfo = BT_BausteinZusatzInfo.vorErstellt };
 
                 // With no VZ8 text, line 1 of the prepared block is removed. This happens before
                 // the VZ7 check removes line 0, so the higher index goes first and line 0 is still
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     //wenn privat und BAV vorhanden.
                     //Variante 550
-                    BT_DruckInfo variante550 = new BT_DruckInfo("0_V1b.3a") { VariantenNrInReport = 550, Abstand = BT_BausteinAbstand.halbeZeile, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
+                    BT_DruckInfo variante550 = new BT_DruckInfo("0_V1b.3a") { VariantenNrInReport = 550, Abstand = BT_BausteinAbstand.Halb, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
                     // This block leaves out the monthly total AlterZ that block 540 prints.
                     variante550.VariablenListe.Add(new BT_DruckVarWert("RenBeg", AnalysePartnerDatenKunde.GewuenschtesRentenbeginnAlter != null ? AnalysePartnerDatenKunde.GewuenschtesRentenbeginnAlter.ToString() : ""));
                     variante550.VariablenListe.Add(new BT_DruckVarWert("AlterGrv", (hvGRV != null && hvGRV.Wert != null) ? hvGRV.Wert.Value.ToString("N0") : ""));
@@ -239,7 +239,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Variante 552
                     BT_DruckInfoErweitert variante552 = new BT_DruckInfoErweitert("0_V1b.3c")
-                    { VariantenNrInReport = 552, Abstand = BT_BausteinAbstand.keine, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true, ZusatzInfo = BT_BausteinZusatzInfo.vorErstellt };
+                    { VariantenNrInReport = 552, Abstand = BT_BausteinAbstand.KeinAbstand, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true, ZusatzInfo = BT_BausteinZusatzInfo.vorErstellt };
 
                     // The same deletion order rule as block 542 applies: line 1 must be removed
                     // before line 0.
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     //ansonsten
                     //Variante 545
-                    BT_DruckInfo variante545 = new BT_DruckInfo("0_V1b.2a") { VariantenNrInReport = 545, Abstand = BT_BausteinAbstand.halbeZeile, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
+                    BT_DruckInfo variante545 = new BT_DruckInfo("0_V1b.2a") { VariantenNrInReport = 545, Abstand = BT_BausteinAbstand.Halb, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true };
 
                     List<BT_DruckVarWert> bausteinVariablenListe = new List<BT_DruckVarWert>();
                     bausteinVariablenListe.Add(new BT_DruckVarWert("RenBeg", AnalysePartnerDatenKunde.GewuenschtesRentenbeginnAlter != null ? AnalysePartnerDatenKunde.GewuenschtesRentenbeginnAlter.ToString() : ""));
@@ -323,7 +323,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     //Variante 546
                     BT_DruckInfoErweitert variante546 = new BT_DruckInfoErweitert("0_V1b.2b")
-                    { VariantenNrInReport = 546, Abstand = BT_BausteinAbstand.keine, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true, ZusatzInfo = BT_BausteinZusatzInfo.vorErstellt };
+                    { VariantenNrInReport = 546, Abstand = BT_BausteinAbstand.KeinAbstand, LetzterBausteinInGruppe = true, AnGruppeAnhaengen = true, ZusatzInfo = BT_BausteinZusatzInfo.vorErstellt };
 
                     // Only one optional line exists here, so deleting line 0 has no ordering
                     // dependency.

@@ -65,8 +65,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (versumm.ArtID == (int) BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                     {
                         if (versumm.Wert.HasValue)
-                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent_10)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }
@@ -94,8 +94,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (versumm.ArtID == (int)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                     {
                         if (versumm.Wert.HasValue)
-                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent_10)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.ProzentLebensOrsvRente)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }
@@ -240,7 +240,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.ProzentLebensOrsvRente)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }

@@ -20,7 +20,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The main policy must be a product component, or the cast throws. Single-premium
             // payment selects the 6-month scale text; every other payment mode selects the
             // 18-month one.
-            if (((BT_Produktbaustein)_prod.GetHauptVersicherung()).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmalig)
+            if (((BT_Produktbaustein)_prod.GetHauptVersicherung()).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 return "mit einmaliger Beitragszahlung und Staffelregelung in den ersten 6 Monaten";
             else
                 return "mit laufender, abgekürzter Beitragszahlungsdauer und Staffelregelung in den ersten 18 Monaten";

@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 						m_variantenListe.Add(new BT_DruckInfo("0_014A000", _lDruckVarWerte)
 						{
 							VariantenNrInReport = 140,
-							Abstand = BT_BausteinAbstand.ohneAbstand,
+							Abstand = BT_BausteinAbstand.KeinAbstand,
 							ElmevexName = "Vorabanfrage.elmevex"
 						});
 
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 {
                                     string zuschlagText = "Zuschlag ";
                                     zuschlagText += Convert.ToDouble(z.Wert);
-                                    if (z.Werteinheit == BT_ST_Werteinheit.Prozent)
+                                    if (z.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                                     {
                                         zuschlagText += " %";
                                     }
@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 									m_variantenListe.Add(new BT_DruckInfo("0_005A000", _lDruckVarWerte)
 									{
 										VariantenNrInReport = 50,
-										Abstand = BT_BausteinAbstand.ohneAbstand,
+										Abstand = BT_BausteinAbstand.KeinAbstand,
 										ElmevexName = "Vorabanfrage.elmevex"
 									});
                                 }                                
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     varAusschluesse.Add(new BT_DruckInfo("0_006A000", _lDruckVarWerte)
                                     {
                                         VariantenNrInReport = 60,
-                                        Abstand = BT_BausteinAbstand.ohneAbstand,
+                                        Abstand = BT_BausteinAbstand.KeinAbstand,
                                         ElmevexName = "Vorabanfrage.elmevex"
                                     });
                                 }
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 m_variantenListe.Add(new BT_DruckInfo("0_007A000", _lDruckVarWerte)
 								{
 									VariantenNrInReport = 70,
-									Abstand = BT_BausteinAbstand.ohneAbstand,
+									Abstand = BT_BausteinAbstand.KeinAbstand,
 									ElmevexName = "Vorabanfrage.elmevex"
 								});
                             }
@@ -423,7 +423,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 m_variantenListe.Add(new BT_DruckInfo("0_008A000", _lDruckVarWerte)
 								{
 									VariantenNrInReport = 80,
-									Abstand = BT_BausteinAbstand.ohneAbstand,
+									Abstand = BT_BausteinAbstand.KeinAbstand,
 									ElmevexName = "Vorabanfrage.elmevex"
 								});
                             }
@@ -457,7 +457,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 								m_variantenListe.Add(new BT_DruckInfo("0_009A000", _lDruckVarWerte)
 								{
 									VariantenNrInReport = 90,
-									Abstand = BT_BausteinAbstand.ohneAbstand,
+									Abstand = BT_BausteinAbstand.KeinAbstand,
 									ElmevexName = "Vorabanfrage.elmevex"
 								});
                             }
@@ -474,7 +474,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 								m_variantenListe.Add(new BT_DruckInfo("0_004A001", _lDruckVarWerte)
 								{
 									VariantenNrInReport = 41,
-									Abstand = BT_BausteinAbstand.ohneAbstand,
+									Abstand = BT_BausteinAbstand.KeinAbstand,
 									ElmevexName = "Vorabanfrage.elmevex"
 								});
                             }
@@ -550,7 +550,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             string zuschlagText = "Zuschlag ";
                             zuschlagText += Convert.ToDouble(z.Wert);
-                            if (z.Werteinheit == BT_ST_Werteinheit.Prozent)
+                            if (z.Werteinheit == BT_ST_Werteinheit.Prozent_10)
                             {
                                 zuschlagText += " %";
                             }
@@ -580,7 +580,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         m_variantenListe.Add(new BT_DruckInfo("0_005A000", _lDruckVarWerte)
 						{
 							VariantenNrInReport = 50,
-							Abstand = BT_BausteinAbstand.ohneAbstand,
+							Abstand = BT_BausteinAbstand.KeinAbstand,
 							ElmevexName = "Vorabanfrage.elmevex"
 						});
                     }
@@ -717,7 +717,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             varAusschluesse.Add(new BT_DruckInfo("0_006A000", _lDruckVarWerte)
                             {
                                 VariantenNrInReport = 60,
-                                Abstand = BT_BausteinAbstand.ohneAbstand,
+                                Abstand = BT_BausteinAbstand.KeinAbstand,
                                 ElmevexName = "Vorabanfrage.elmevex"
                             });
                         }
@@ -756,7 +756,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         m_variantenListe.Add(new BT_DruckInfo("0_007A000", _lDruckVarWerte)
 						{
 							VariantenNrInReport = 70,
-							Abstand = BT_BausteinAbstand.ohneAbstand,
+							Abstand = BT_BausteinAbstand.KeinAbstand,
 							ElmevexName = "Vorabanfrage.elmevex"
 						});
                     }
@@ -790,7 +790,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         m_variantenListe.Add(new BT_DruckInfo("0_008A000", _lDruckVarWerte)
 						{
 							VariantenNrInReport = 80,
-							Abstand = BT_BausteinAbstand.ohneAbstand,
+							Abstand = BT_BausteinAbstand.KeinAbstand,
 							ElmevexName = "Vorabanfrage.elmevex"
 						});
                     }
@@ -823,7 +823,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 						m_variantenListe.Add(new BT_DruckInfo("0_009A000", _lDruckVarWerte)
 						{
 							VariantenNrInReport = 90,
-							Abstand = BT_BausteinAbstand.ohneAbstand,
+							Abstand = BT_BausteinAbstand.KeinAbstand,
 							ElmevexName = "Vorabanfrage.elmevex"
 						});
                     }

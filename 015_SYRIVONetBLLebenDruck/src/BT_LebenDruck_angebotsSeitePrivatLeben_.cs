@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // The report variables are gathered in one list and attached to the block just
                 // before it is added to the variant list.
-                baustein.Abstand = BT_BausteinAbstand.Normal;
+                baustein.Abstand = BT_BausteinAbstand.Standard;
                 List<BT_DruckVarWert> _lstVarWerte2 = new List<BT_DruckVarWert>();
 
                 _lstVarWerte2.Add(new BT_DruckVarWert("BT003_Z1", HVTarifBez(_hvProd))); //Tarifbezeichnung
@@ -256,7 +256,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // A single premium has no payment period, so both its label and value stay
                     // empty.
-                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                    if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         _lstVarWerte2.Add(new BT_DruckVarWert("BT004_Z7a", ""));
                         _lstVarWerte2.Add(new BT_DruckVarWert("BT004_Z7b", ""));

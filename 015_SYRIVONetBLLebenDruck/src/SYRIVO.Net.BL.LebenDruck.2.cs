@@ -193,9 +193,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -214,10 +214,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         // Rows are named Zeile0, Zeile1 and so on. The template finds them by
                         // these names, so the prefix and the counting from 0 must stay as they
@@ -282,9 +282,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -299,10 +299,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -358,9 +358,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     VariablenListe = new List<BT_DruckVarWert> 
                 {
-                    new BT_DruckVarWert("Prozent_Z1", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("Prozent_Z2", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("Prozent_Z3", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3)),
+                    new BT_DruckVarWert("Prozent_Z1", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("Prozent_Z2", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("Prozent_Z3", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3_3)),
                     (BT_WertsteigerungInfo.Wertsteigerung(_elem) != null ? new BT_DruckVarWert("Prozent_Z4", BT_WertsteigerungInfo.Wertsteigerung(_elem).Value.ToString("N2") + " %") : new BT_DruckVarWert("Prozent_Z4", "<nicht gegeben>")),
                     new BT_DruckVarWert("Glaettungsfaktor", _elem.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Glaettungsfaktor).ToString("N2"))
                 };
@@ -376,9 +376,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
                     new BT_DruckVarWert("FondsZins_Z1",
-                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3))
+                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("FondsZins_Z2", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("FondsZins_Z3", this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -394,10 +394,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert> 
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -477,9 +477,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -494,10 +494,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -560,9 +560,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -577,10 +577,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -637,9 +637,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -653,10 +653,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert> 
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -726,9 +726,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -743,10 +743,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -813,9 +813,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -830,10 +830,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -882,9 +882,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -899,10 +899,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -967,9 +967,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -984,10 +984,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -1036,9 +1036,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -1052,10 +1052,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert> 
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -1117,9 +1117,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     new BT_DruckVarWert("TagMonat", this.TagMonatRenteRenteImRentenbezug(_prod, 0)),
                     new BT_DruckVarWert("GesWert",
                         this.GesamteKapitalabfindungOhneBwr(_prod, this.GetSzenario(), Rechenzeitraum)),
-                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+                    new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+                    new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+                    new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -1134,10 +1134,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, _hvProd)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -1172,11 +1172,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariablenListe = new List<BT_DruckVarWert> 
                 {
                     new BT_DruckVarWert("BT001B1.1_Z1",
-                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1)),
+                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1_1)),
                     new BT_DruckVarWert("BT001B1.1_Z2",
-                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2)),
+                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2_2)),
                     new BT_DruckVarWert("BT001B1.1_Z3",
-                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3)),
+                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3_3)),
                     new BT_DruckVarWert("Glaettungsfaktor",
                         _elem.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert
                             .Glaettungsfaktor).ToString("N2"))
@@ -1192,11 +1192,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     new BT_DruckVarWert("TagMonat", BT_LebenBasis.BeginnLeistung(_prod).ToString("dd.MM.")),
                     new BT_DruckVarWert("FondsZins_Z1",
-                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1)),
+                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario1_1)),
                     new BT_DruckVarWert("FondsZins_Z2",
-                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2)),
+                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario2_2)),
                     new BT_DruckVarWert("FondsZins_Z3",
-                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3))
+                        this.ProzentsatzInvestmentorientierteRente(_prod, BT_ST_Szenario.Szenario3_3))
                 };
                     DruckInfo.VariablenListe = VariablenListe;
                     m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -1211,13 +1211,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("JahrAlter", DatumRenteImRentenbezug(_prod, i, insuredPerson)),
                         new BT_DruckVarWert("GarRente",this.GarantierteRenteImRentenbezug(_prod, i)),
-                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("gRente_Z1", this.GarantierteRenteImRentenbezugUeberschussvewendungR(this._hvProd, BT_ST_Szenario.Szenario1, i)),
-                        new BT_DruckVarWert("gRente_Z2", this.GarantierteRenteImRentenbezugUeberschussvewendungR(this._hvProd, BT_ST_Szenario.Szenario2, i)),
-                        new BT_DruckVarWert("gRente_Z3", this.GarantierteRenteImRentenbezugUeberschussvewendungR(this._hvProd, BT_ST_Szenario.Szenario3, i)),
-                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+                        new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("gRente_Z1", this.GarantierteRenteImRentenbezugUeberschussvewendungR(this._hvProd, BT_ST_Szenario.Szenario1_1, i)),
+                        new BT_DruckVarWert("gRente_Z2", this.GarantierteRenteImRentenbezugUeberschussvewendungR(this._hvProd, BT_ST_Szenario.Szenario2_2, i)),
+                        new BT_DruckVarWert("gRente_Z3", this.GarantierteRenteImRentenbezugUeberschussvewendungR(this._hvProd, BT_ST_Szenario.Szenario3_3, i)),
+                        new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
                     };
                         DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                     }
@@ -1243,9 +1243,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert> 
 						{
                             new BT_DruckVarWert("TagMonat",_prod.Beginn_DateTime.Value.ToString("dd.MM.")),
-							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
 						};
                         DruckInfo.VariablenListe = VariablenListe;
                         m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -1259,12 +1259,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             VariablenListe = new List<BT_DruckVarWert> 
 							{
 								new BT_DruckVarWert("JahrAlter", this.DatumRenteImRentenbezug(_prod, i, insuredPerson)),
-                                new BT_DruckVarWert("Kapital", this.EinmaligeKapitalzahlungPflegeRente(_prod, i, BT_ST_Szenario.Szenario2)),
+                                new BT_DruckVarWert("Kapital", this.EinmaligeKapitalzahlungPflegeRente(_prod, i, BT_ST_Szenario.Szenario2_2)),
 								new BT_DruckVarWert("GarRente", this.GarantierteRenteImRentenbezug(_prod, i)),
-								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
 							};
 
                             // The "2)" footnote marker appears on the first row only. It is set
@@ -1310,9 +1310,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert> 
 						{
 							new BT_DruckVarWert("TagMonat", BT_LebenBasis.BeginnLeistung(_prod).ToString("dd.MM.")),
-							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
 						};
                         DruckInfo.VariablenListe = VariablenListe;
                         m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -1327,10 +1327,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								new BT_DruckVarWert("JahrAlter", this.DatumRenteImRentenbezug(_prod, i, insuredPerson)),
 								new BT_DruckVarWert("GarRente", this.GarantierteRenteImRentenbezug(_prod, i)),
-								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
 							};
                             DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                         }
@@ -1351,7 +1351,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         DruckInfoGruppen = new BT_DruckInfoGruppen("3_B1.16a") { VariantenNrInReport = 403, BausteinAufNeuerSeite = true };
                         VariablenListe = new List<BT_DruckVarWert> 
 						{
-							new BT_DruckVarWert("GesZins", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
+							new BT_DruckVarWert("GesZins", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
 						};
                         DruckInfoGruppen.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "Rentenverlauf", EintragAnzeigen = true };
                         m_inhaltsverzeichnis.Add(DruckInfoGruppen.Inhaltsverzeichnis);
@@ -1363,9 +1363,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert> 
 						{
                             new BT_DruckVarWert("TagMonat",_prod.Beginn_DateTime.Value.ToString("dd.MM.")),
-							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
 						};
                         DruckInfo.VariablenListe = VariablenListe;
                         m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -1379,12 +1379,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                             VariablenListe = new List<BT_DruckVarWert> 
 							{
 								new BT_DruckVarWert("JahrAlter", this.DatumRenteImRentenbezug(_prod, i, insuredPerson)),
-                                new BT_DruckVarWert("Kapital", this.EinmaligeKapitalzahlungPflegeRente(_prod, i, BT_ST_Szenario.Szenario2)),
+                                new BT_DruckVarWert("Kapital", this.EinmaligeKapitalzahlungPflegeRente(_prod, i, BT_ST_Szenario.Szenario2_2)),
 								new BT_DruckVarWert("GarRente", this.GarantierteRenteImRentenbezug(_prod, i)),
-								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
 							};
 
                             // Same footnote rule as in the H variant: the marker appears on the
@@ -1423,7 +1423,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         DruckInfoGruppen = new BT_DruckInfoGruppen("3_B1.14a") { VariantenNrInReport = 396, BausteinAufNeuerSeite = true };
                         VariablenListe = new List<BT_DruckVarWert> 
 						{
-							new BT_DruckVarWert("GesZins", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
+							new BT_DruckVarWert("GesZins", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
 						};
                         DruckInfoGruppen.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { Inhalt = "Rentenverlauf", EintragAnzeigen = true };
                         m_inhaltsverzeichnis.Add(DruckInfoGruppen.Inhaltsverzeichnis);
@@ -1435,9 +1435,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         VariablenListe = new List<BT_DruckVarWert> 
 						{
 							new BT_DruckVarWert("TagMonat",BT_LebenBasis.BeginnLeistung(_prod).ToString("dd.MM.")),
-							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1)),
-							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2)),
-							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3))
+							new BT_DruckVarWert("GesZinsNR_Z1", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario1_1)),
+							new BT_DruckVarWert("GesZinsNR_Z2", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario2_2)),
+							new BT_DruckVarWert("GesZinsNR_Z3", this.GesamtzinssatzNachRB(_prod, BT_ST_Szenario.Szenario3_3))
 						};
                         DruckInfo.VariablenListe = VariablenListe;
                         m_inhaltsverzeichnis.Add(DruckInfo.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis { EintragAnzeigen = false });
@@ -1452,10 +1452,10 @@ namespace SYRIVO.Net.BL.LebenDruck
 							{
 								new BT_DruckVarWert("JahrAlter", this.DatumRenteImRentenbezug(_prod, i, insuredPerson)),
 								new BT_DruckVarWert("GarRente", this.GarantierteRenteImRentenbezug(_prod, i)),
-								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1, i)),
-								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i)),
-								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3, i)),
-								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2, i))
+								new BT_DruckVarWert("Rente_Z1", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario1_1, i)),
+								new BT_DruckVarWert("Rente_Z2", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i)),
+								new BT_DruckVarWert("Rente_Z3", this.GesamteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario3_3, i)),
+								new BT_DruckVarWert("Rente_Sum", this.AusgezahlteRenteImRentenbezug(_prod, BT_ST_Szenario.Szenario2_2, i))
 							};
                             DruckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, VariablenListe));
                         }

@@ -89,8 +89,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     daten = new List<BT_DruckVarWert>() {
                  	    new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4)),
-                        new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario5)),
+                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
+                        new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario5_5)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                        };
                     // Inside this branch the test is always true, so the index selection entry is
@@ -135,8 +135,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)),
                         new BT_DruckVarWert("WertGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)),
                         new BT_DruckVarWert("WertGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)),
-                        new BT_DruckVarWert("WertGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i)),
-                        new BT_DruckVarWert("WertGes_Z4", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario5, i))
+                        new BT_DruckVarWert("WertGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i)),
+                        new BT_DruckVarWert("WertGes_Z4", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario5_5, i))
                     };
                         // A fresh list is built for every row. Reusing one list instance would
                         // make all rows share the same values.
@@ -169,8 +169,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4)),
-                        new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario5)),
+                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
+                        new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario5_5)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                     druckInfo.VariablenListe = daten;
@@ -193,8 +193,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)),
                         new BT_DruckVarWert("WertGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)),
                         new BT_DruckVarWert("WertGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)),
-                        new BT_DruckVarWert("WertGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i)),
-                        new BT_DruckVarWert("WertGes_Z4", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario5, i))
+                        new BT_DruckVarWert("WertGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i)),
+                        new BT_DruckVarWert("WertGes_Z4", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario5_5, i))
                     };
                         druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
                     }
@@ -212,8 +212,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("Proz_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("Proz_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4)),
-                        new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario5)),
+                        new BT_DruckVarWert("Proz_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
+                        new BT_DruckVarWert("Proz_Z4", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario5_5)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                 druckInfo.VariablenListe = daten;
@@ -236,8 +236,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)),
                         new BT_DruckVarWert("WertGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)),
                         new BT_DruckVarWert("WertGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)),
-                        new BT_DruckVarWert("WertGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i)),
-                        new BT_DruckVarWert("WertGes_Z4", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario5, i))
+                        new BT_DruckVarWert("WertGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i)),
+                        new BT_DruckVarWert("WertGes_Z4", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario5_5, i))
                     };
                     druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
                 }
@@ -265,10 +265,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                     druckInfo.VariablenListe = daten;
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         liste.Add(new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)));
                         liste.Add(new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)));
                         liste.Add(new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)));
-                        liste.Add(new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i)));
+                        liste.Add(new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i)));
                         daten = liste;
                         druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
                     }
@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                     druckInfo.VariablenListe = daten;
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         liste.Add(new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)));
                         liste.Add(new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)));
                         liste.Add(new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)));
-                        liste.Add(new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i)));
+                        liste.Add(new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i)));
                         daten = liste;
                         druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
                     }
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                 druckInfo.VariablenListe = daten;
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)),
                         new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)),
                         new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)),
-                        new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i))
+                        new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i))
                     };
                     druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
                 }
@@ -411,10 +411,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                     druckInfo.VariablenListe = daten;
@@ -439,7 +439,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         daten.Add(new BT_DruckVarWert("TodGar", HinterbliebenenrenteMonatlichGarantiert(_prod, i)));
                         daten.Add(new BT_DruckVarWert("TodGes_Z1", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.SzenarioMitteZins, i)));
                         daten.Add(new BT_DruckVarWert("TodGes_Z2", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.SzenarioMinZins, i)));
-                        daten.Add(new BT_DruckVarWert("TodGes_Z3", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.Szenario4, i)));
+                        daten.Add(new BT_DruckVarWert("TodGes_Z3", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.Szenario4_4, i)));
                         druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
                     }
                     druckInfo.TabellenKopf = tabKopf;
@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                     druckInfo.VariablenListe = daten;
@@ -479,7 +479,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         daten.Add(new BT_DruckVarWert("TodGar", HinterbliebenenrenteMonatlichGarantiert(_prod, i)));
                         daten.Add(new BT_DruckVarWert("TodGes_Z1", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.SzenarioMitteZins, i)));
                         daten.Add(new BT_DruckVarWert("TodGes_Z2", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.SzenarioMinZins, i)));
-                        daten.Add(new BT_DruckVarWert("TodGes_Z3", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.Szenario4, i)));
+                        daten.Add(new BT_DruckVarWert("TodGes_Z3", HinterbliebenenrenteMonatlichGesamt(_prod, BT_ST_Szenario.Szenario4_4, i)));
                         druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
                     }
                     druckInfo.TabellenKopf = tabKopf;
@@ -500,10 +500,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert("BT000_Z9", Beitragstext(elem, false)),
                         new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMitteZins)),
 		                new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("FondsZins_Z1", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("FondsZins_Z2", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("FondsZins_Z3", ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                 druckInfo.VariablenListe = daten;
@@ -525,7 +525,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)),
                         new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)),
                         new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)),
-                        new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i))
+                        new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i))
                     };
                     // The contribution column depends on the insurance year. With a fractional
                     // year the cumulative sum of payments is printed. Otherwise the gross
@@ -556,7 +556,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         new BT_DruckVarWert("GesZins_Z1", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMitteZins)),
                         new BT_DruckVarWert("GesZins_Z2", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.SzenarioMinZins)),
-                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4)),
+                        new BT_DruckVarWert("GesZins_Z3", GesamtzinssatzVorRB(_prod, BT_ST_Szenario.Szenario4_4)),
                         new BT_DruckVarWert("BT003_Z17", LiefereTextVariableBT003_Z17(_prod))
                     };
                 druckInfo.VariablenListe = daten;
@@ -578,7 +578,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         new BT_DruckVarWert("TodGar", GarantierteTodLeistung(_prod, i)),
                         new BT_DruckVarWert("TodGes_Z1", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMitteZins, i)),
                         new BT_DruckVarWert("TodGes_Z2", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.SzenarioMinZins, i)),
-                        new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4, i))
+                        new BT_DruckVarWert("TodGes_Z3", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.Szenario4_4, i))
                     };
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("Zeile" + i, daten));
             }

@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_Person _hvPerson = _prod.GetVersichertePersonHV(PartnerListe);
             // Only a single premium counts as not payable yearly. Every other payment mode, and a
             // missing one, keeps the yearly rates.
-            if (element.GewuenschteZahlungsweise.HasValue && element.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Einmalzahlung_4)
+            if (element.GewuenschteZahlungsweise.HasValue && element.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 bIstJaehrlFaelligeZahlweise = false;
             }
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // For a single premium, the accrued interest surplus is the single-premium interest
             // surplus. For every other mode, including a missing one, it reuses the same value as
             // _mLaufenderUb.
-            if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+            if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if (ZinsUeberschuss(false, false) == null)
                 {
@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Daxrente
                 _bausteinKopf = new BT_DruckInfo("000C1a.9a") { VariantenNrInReport = 35 };
                 _bausteinKopf.BausteinAufNeuerSeite = false;
-                _bausteinKopf.Abstand = BT_BausteinAbstand.halb_1;
+                _bausteinKopf.Abstand = BT_BausteinAbstand.Halb;
                 _bausteinKopf.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt="Hinweise zu den Verlaufswerten", EintragAnzeigen=true};
                 _inhaltsverzeichnis.Add(_bausteinKopf.Inhaltsverzeichnis);
                 m_variantenListe.Add(_bausteinKopf);
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _baustein = new BT_DruckInfo("000C1a.9b") { VariantenNrInReport = 36 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 // A hidden entry is still added so that every printed module has a
                 // table-of-contents entry at the same position.
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _baustein = new BT_DruckInfo("000C1a.9c") { VariantenNrInReport = 37 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                 m_variantenListe.Add(_baustein);
 
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _baustein = new BT_DruckInfo("000C1a.9d") { VariantenNrInReport = 38 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                 m_variantenListe.Add(_baustein);
                 // Baustein C.1.g.
@@ -403,7 +403,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 _baustein = new BT_DruckInfo("000C1a.8a") { VariantenNrInReport = 33 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt="Hinweise zur Unverbindlichkeit der beispielhaft dargestellten Leistungen", EintragAnzeigen=true};
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis);
                 m_variantenListe.Add(_baustein);
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 _baustein = new BT_DruckInfo("000C1a.4a") { VariantenNrInReport = 20 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt="Hinweise zu den Verlaufswerten", EintragAnzeigen=true};
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis);
                 m_variantenListe.Add(_baustein);
@@ -422,7 +422,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _baustein = new BT_DruckInfo("000C1a.4b") { VariantenNrInReport = 21 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                 m_variantenListe.Add(_baustein);
 
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 _bausteinKopf = new BT_DruckInfo("000C1a.5a") { VariantenNrInReport = 22 };
                 _bausteinKopf.BausteinAufNeuerSeite = false;
-                _bausteinKopf.Abstand = BT_BausteinAbstand.halb_1;
+                _bausteinKopf.Abstand = BT_BausteinAbstand.Halb;
                 // In this branch and the two below, the visible heading is the BT000_Z70 text of
                 // the main product, not a fixed title.
                 _bausteinKopf.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt= LiefereTextBT000_Z70(_hvProd), EintragAnzeigen=true};
@@ -443,7 +443,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _baustein = new BT_DruckInfo("000C1a.5b") { VariantenNrInReport = 23 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                 m_variantenListe.Add(_baustein);
 
@@ -452,7 +452,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 _baustein = new BT_DruckInfo("000C1a.5c") { VariantenNrInReport = 24 };
                 _baustein.BausteinAufNeuerSeite = false;
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                 m_variantenListe.Add(_baustein);
 
@@ -465,7 +465,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     _bausteinKopf = new BT_DruckInfo("000C1a.6a") { VariantenNrInReport = 25 };
                     _bausteinKopf.BausteinAufNeuerSeite = false;
-                    _bausteinKopf.Abstand = BT_BausteinAbstand.halb_1;
+                    _bausteinKopf.Abstand = BT_BausteinAbstand.Halb;
                     _bausteinKopf.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt = LiefereTextBT000_Z70(_hvProd), EintragAnzeigen=true};
                     _inhaltsverzeichnis.Add(_bausteinKopf.Inhaltsverzeichnis);
                     m_variantenListe.Add(_bausteinKopf);
@@ -479,7 +479,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.6b") { VariantenNrInReport = 26 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.6c") { VariantenNrInReport = 27 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -503,7 +503,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     _bausteinKopf = new BT_DruckInfo("000C1a.7a") { VariantenNrInReport = 29 };
                     _bausteinKopf.BausteinAufNeuerSeite = false;
-                    _bausteinKopf.Abstand = BT_BausteinAbstand.halb_1;
+                    _bausteinKopf.Abstand = BT_BausteinAbstand.Halb;
                     _bausteinKopf.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt = LiefereTextBT000_Z70(_hvProd), EintragAnzeigen=true};
                     _inhaltsverzeichnis.Add(_bausteinKopf.Inhaltsverzeichnis);
                     m_variantenListe.Add(_bausteinKopf);
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.7b") { VariantenNrInReport = 30 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -526,7 +526,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.7c") { VariantenNrInReport = 31 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -541,7 +541,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     _bausteinKopf = new BT_DruckInfo("000C1a.2a") { VariantenNrInReport = 13 };
                     _bausteinKopf.BausteinAufNeuerSeite = false;
-                    _bausteinKopf.Abstand = BT_BausteinAbstand.halb_1;
+                    _bausteinKopf.Abstand = BT_BausteinAbstand.Halb;
                     _bausteinKopf.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt="Hinweise zu den Verlaufswerten", EintragAnzeigen=true};
                     _inhaltsverzeichnis.Add(_bausteinKopf.Inhaltsverzeichnis);
                     m_variantenListe.Add(_bausteinKopf);
@@ -555,7 +555,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.2b") { VariantenNrInReport = 14 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -564,7 +564,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.2c") { VariantenNrInReport = 15 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -573,7 +573,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.2d") { VariantenNrInReport = 16 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -584,7 +584,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     _bausteinKopf = new BT_DruckInfo("000C1a.3a") { VariantenNrInReport = 17 };
                     _bausteinKopf.BausteinAufNeuerSeite = false;
-                    _bausteinKopf.Abstand = BT_BausteinAbstand.halb_1;
+                    _bausteinKopf.Abstand = BT_BausteinAbstand.Halb;
                     _bausteinKopf.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt="Hinweise zu den Verlaufswerten", EintragAnzeigen=true};
                     _inhaltsverzeichnis.Add(_bausteinKopf.Inhaltsverzeichnis);
                     m_variantenListe.Add(_bausteinKopf);
@@ -599,7 +599,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // This shares report variant number 15 with "000C1a.2c".
                     _baustein = new BT_DruckInfo("000C1a.3b") { VariantenNrInReport = 15 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -608,7 +608,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.3c") { VariantenNrInReport = 18 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -619,7 +619,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     _bausteinKopf = new BT_DruckInfo("000C1a.1a") { VariantenNrInReport = 10 };
                     _bausteinKopf.BausteinAufNeuerSeite = false;
-                    _bausteinKopf.Abstand = BT_BausteinAbstand.halb_1;
+                    _bausteinKopf.Abstand = BT_BausteinAbstand.Halb;
                     _bausteinKopf.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { Inhalt="Hinweise zu den Verlaufswerten", EintragAnzeigen=true};
                     _inhaltsverzeichnis.Add(_bausteinKopf.Inhaltsverzeichnis);
                     m_variantenListe.Add(_bausteinKopf);
@@ -634,7 +634,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.1b") { VariantenNrInReport = 11 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C1a.1c") { VariantenNrInReport = 12 };
                     _baustein.BausteinAufNeuerSeite = false;
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
 
@@ -686,7 +686,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             _bausteinKopf = null;
             if (element.IstDaxRente())
             {
-                _bausteinKopf = element.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung_4 ? new BT_DruckInfo("000C2a.31") { VariantenNrInReport = 230 } : new BT_DruckInfo("000C2a.30") { VariantenNrInReport = 229 };
+                _bausteinKopf = element.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 ? new BT_DruckInfo("000C2a.31") { VariantenNrInReport = 230 } : new BT_DruckInfo("000C2a.30") { VariantenNrInReport = 229 };
             }
             else if (element.IstKapitalisierungstarif())
             {
@@ -719,7 +719,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    _bausteinKopf = element.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung_4 ? new BT_DruckInfo("B000C2a.6") { VariantenNrInReport = 205 } : new BT_DruckInfo("B000C2a.1") { VariantenNrInReport = 200 };
+                    _bausteinKopf = element.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 ? new BT_DruckInfo("B000C2a.6") { VariantenNrInReport = 205 } : new BT_DruckInfo("B000C2a.1") { VariantenNrInReport = 200 };
                 }
             }
             else if (element.IstIbu())
@@ -804,7 +804,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                _bausteinKopf = element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? new BT_DruckInfo("B000C2a.9") { VariantenNrInReport = 208 } : new BT_DruckInfo("B000C2a.8") { VariantenNrInReport = 207 };                
+                _bausteinKopf = element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? new BT_DruckInfo("B000C2a.9") { VariantenNrInReport = 208 } : new BT_DruckInfo("B000C2a.8") { VariantenNrInReport = 207 };                
             }
 
             if (_bausteinKopf != null)
@@ -863,7 +863,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             _variablenliste = null;
             if (element.IstDaxRente())
             {
-                if (element.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung_4)
+                if (element.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     _baustein = new BT_DruckInfo("000C2b.34") { VariantenNrInReport = 331 };
                 }
@@ -995,7 +995,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Precedence: (single premium AND not immediate AND not Comfort) OR subsidised
                     // pension. Subsidised pensions always get B000C2b.2, whatever the payment
                     // mode.
-                    if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 && ((!element.IstSofortbeginnendeRente()) && (!element.IstComfortRente())) || element.IstZulagenRente())
+                    if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && ((!element.IstSofortbeginnendeRente()) && (!element.IstComfortRente())) || element.IstZulagenRente())
                     {
                         _baustein = new BT_DruckInfo("B000C2b.2") { VariantenNrInReport = 301 };
                         _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2b_Z1", _mLaufenderUeberschuss.ToString()) };
@@ -1009,7 +1009,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         }
                         else if (element.IstComfortRente())
                         {
-                            if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+                            if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                             {
                                 _baustein = new BT_DruckInfo("000C2b.13") { VariantenNrInReport = 312 };
                                 _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2b_Z1", _mLaufenderUeberschuss.ToString()) };
@@ -1058,7 +1058,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else if (element.IstLebenslangerTarif() && element.IstKonventionell())
             {
-                if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+                if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     _baustein = new BT_DruckInfo("000C2b.21") { VariantenNrInReport = 319 };
                     _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2b_Z5", _mZinsUeberschuss.ToString()) };
@@ -1078,7 +1078,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else
                 {
-                    if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+                    if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         _baustein = new BT_DruckInfo("000C2b.18") { VariantenNrInReport = 316 };
                         _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2b_Z3", _mZinsSatzUeberschuss.ToString()), new BT_DruckVarWert("BT000C2b_Z5", _mLaufenderUb.ToString()) };
@@ -1116,7 +1116,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _variablenliste = new List<BT_DruckVarWert>();
                     // The bonus-pension percentage is taken from the first entry given in percent.
                     // If there is none, the fixed text "33 1/3" is printed.
-                    IEnumerable<BT_VersicherungssummeOderLeistung> _versSum = element.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_1));                    
+                    IEnumerable<BT_VersicherungssummeOderLeistung> _versSum = element.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_10));                    
                     if (_versSum.Count() > 0)
                     {
                         _variablenliste.Add(new BT_DruckVarWert("BonRente", _versSum.FirstOrDefault().Wert.Value.ToString("N2")));
@@ -1141,7 +1141,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     _baustein = new BT_DruckInfo("000C2b.24") { VariantenNrInReport = 322 };
                     _variablenliste = new List<BT_DruckVarWert>();
-                    IEnumerable<BT_VersicherungssummeOderLeistung> _versSum = element.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_1)); if (_versSum.Count() > 0)
+                    IEnumerable<BT_VersicherungssummeOderLeistung> _versSum = element.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_10)); if (_versSum.Count() > 0)
                     {
                         _variablenliste.Add(new BT_DruckVarWert("BonRente", _versSum.FirstOrDefault().Wert.Value.ToString("N2")));
                     }
@@ -1182,7 +1182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else if (element.IstKonventionell() && !element.IstRententarif())
             {
-                if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+                if (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     _baustein = new BT_DruckInfo("000C2b.21") { VariantenNrInReport = 319 };
                     _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2b_Z5", _mLaufenderUb.ToString()) };
@@ -1224,7 +1224,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Baustein einhängen
             if (_baustein != null)
             {
-                _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                _baustein.Abstand = BT_BausteinAbstand.Halb;
                 _baustein.AnGruppeAnhaengen = true;
                 _baustein.LetzterBausteinInGruppe = true;
                 bBausteinUeberschussAngehaengt = true;
@@ -1250,7 +1250,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             _baustein = null;
             if (element.IstDaxRente())
             {
-                _baustein = new BT_DruckInfo("000C2c.30") { VariantenNrInReport = 428, Abstand = BT_BausteinAbstand.halb_1 };
+                _baustein = new BT_DruckInfo("000C2c.30") { VariantenNrInReport = 428, Abstand = BT_BausteinAbstand.Halb };
                 // The DAX pension prints the value of the selected index entry.
                 string _dyn = BT_IndexInfo.Create(element).AuswahlEintrag().Wert;
                 _baustein.VariablenListe.Add(new BT_DruckVarWert("IndexAm", _dyn));
@@ -1264,7 +1264,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (element.HatSicherungskonzept())
                     {
-                        _baustein = new BT_DruckInfo("B000C2c.2") { VariantenNrInReport = 401, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("B000C2c.2") { VariantenNrInReport = 401, Abstand = BT_BausteinAbstand.Halb };
                         _variablenliste = new List<BT_DruckVarWert>();
                         if (KostenUeberschussGarantiefonds() != null)
                             _variablenliste.Add(new BT_DruckVarWert("BT000C2c_Z1", _mKostenUeberschussGf.ToString()));
@@ -1288,7 +1288,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else
                     {
-                        _baustein = new BT_DruckInfo("B000C2c.1") { VariantenNrInReport = 400, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("B000C2c.1") { VariantenNrInReport = 400, Abstand = BT_BausteinAbstand.Halb };
                         _variablenliste = new List<BT_DruckVarWert>();
                         if (KostenUeberschuss() != null)
                             _variablenliste.Add(new BT_DruckVarWert("BT000C2c_Z1", _mKostenUeberschuss.ToString()));
@@ -1309,7 +1309,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (element.HatSicherungskonzept())
                     {
-                        _baustein = new BT_DruckInfo("B000C2c.4") { VariantenNrInReport = 403, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("B000C2c.4") { VariantenNrInReport = 403, Abstand = BT_BausteinAbstand.Halb };
                         // In this branch the cost surplus is printed even when it is missing,
                         // which then shows "<nicht gegeben>".
                         _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2c_Z1", _mKostenUeberschussGf.ToString()), new BT_DruckVarWert("BT000C2c_Z2", BT_GarantiefondsInfo.GetDrucktext(element)) };
@@ -1319,7 +1319,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else
                     {
-                        _baustein = new BT_DruckInfo("B000C2c.3") { VariantenNrInReport = 402, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("B000C2c.3") { VariantenNrInReport = 402, Abstand = BT_BausteinAbstand.Halb };
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
@@ -1331,7 +1331,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (element.HatInvestBonus())
                     {
-                        _baustein = new BT_DruckInfo("B000C2c.5") { VariantenNrInReport = 404, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("B000C2c.5") { VariantenNrInReport = 404, Abstand = BT_BausteinAbstand.Halb };
                         _variablenliste = new List<BT_DruckVarWert>() 
                         { 
                             element.FondsPortfolio.Any() ? new BT_DruckVarWert("BT000C2c_Z1", FondsBezeichnung(_prod, element, _fi)) : new BT_DruckVarWert("BT000C2c_Z1", "Kein Fonds ausgewählt?"),
@@ -1344,27 +1344,27 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else if (UeberschussVerwendungVorLeistung(element) != null && UeberschussVerwendungVorLeistung(element) == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
                     {
-                        _baustein = new BT_DruckInfo("000C2c.11") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("000C2c.11") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.Halb };
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
                     else if (UeberschussVerwendungVorLeistung(element) != null && UeberschussVerwendungVorLeistung(element) == BT_EnumUeberschussverwendungBasis.Ansammlung_00 && element.IstComfortRente())
                     {
-                        _baustein = new BT_DruckInfo("000C2c.7") { VariantenNrInReport = 406, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("000C2c.7") { VariantenNrInReport = 406, Abstand = BT_BausteinAbstand.Halb };
                         _baustein.VariablenListe.Add(new BT_DruckVarWert("BT000_Y4", LiefereTextBT000_Y4(_prod, false, true)));
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
                     else if (element.IstBasisRente() && (UeberschussVerwendungVorLeistung(element) != null) && (UeberschussVerwendungVorLeistung(element) == BT_EnumUeberschussverwendungErweitert.Kapitalbonus_107))
                     {
-                        _baustein = new BT_DruckInfo("B000C2c.8") { VariantenNrInReport = 407, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("B000C2c.8") { VariantenNrInReport = 407, Abstand = BT_BausteinAbstand.Halb };
                         _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusImBonus", _mBonusAufBonus.ToString()));
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
                     else if ((UeberschussVerwendungVorLeistung(element) != null) && (UeberschussVerwendungVorLeistung(element) == BT_EnumUeberschussverwendungErweitert.Kapitalbonus_107) && !element.IstComfortRente())
                     {
-                        _baustein = new BT_DruckInfo("000C2c.7a") { VariantenNrInReport = 427, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("000C2c.7a") { VariantenNrInReport = 427, Abstand = BT_BausteinAbstand.Halb };
                         _baustein.VariablenListe.Add(new BT_DruckVarWert("BT000_Y4", LiefereTextBT000_Y4(_prod, false, true)));
                         _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusImBonus", _mBonusAufBonus.ToString()));
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1375,14 +1375,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // Comfortrente
                         if (AbrufphaseJn(element))
                         {
-                            _baustein = new BT_DruckInfo("000C2c.29") { VariantenNrInReport = 426, Abstand = BT_BausteinAbstand.halb_1 };
+                            _baustein = new BT_DruckInfo("000C2c.29") { VariantenNrInReport = 426, Abstand = BT_BausteinAbstand.Halb };
                             _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusImBonus", _mBonusAufBonus.ToString()));
                             _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                             m_variantenListe.Add(_baustein);
                         }
                         else
                         {
-                            _baustein = new BT_DruckInfo("000C2c.28") { VariantenNrInReport = 425, Abstand = BT_BausteinAbstand.halb_1 };
+                            _baustein = new BT_DruckInfo("000C2c.28") { VariantenNrInReport = 425, Abstand = BT_BausteinAbstand.Halb };
                             _baustein.VariablenListe.Add(new BT_DruckVarWert("BT000_Y4", LiefereTextBT000_Y4(_prod, false, true)));
                             _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusImBonus", _mBonusAufBonus.ToString()));
                             _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1409,7 +1409,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 if (_baustein != null)
                 {
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _baustein.VariablenListe.Add(element.FondsPortfolio.Any() ? new BT_DruckVarWert("BT000C2c_Z1", FondsBezeichnung(_prod, element, _fi)) : new BT_DruckVarWert("BT000C2c_Z1", "Kein Fonds ausgewählt?"));
                     _baustein.VariablenListe.Add(element.FondsPortfolio.Any() ? new BT_DruckVarWert("FondsArt", FondsSchwerpunkt(element, _fi)) : new BT_DruckVarWert("FondsArt", ""));
                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BT000_Y4", LiefereTextBT000_Y4(_prod, false, true)));
@@ -1433,7 +1433,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 if (_baustein != null)
                 {
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     _baustein.VariablenListe.Add(element.FondsPortfolio.Any() ? new BT_DruckVarWert("BT000C2c_Z1", FondsBezeichnung(_prod, element, _fi)) : new BT_DruckVarWert("BT000C2c_Z1", "Kein Fonds ausgewählt?"));
                     _baustein.VariablenListe.Add(element.FondsPortfolio.Any() ? new BT_DruckVarWert("FondsArt", FondsSchwerpunkt(element, _fi)) : new BT_DruckVarWert("FondsArt", ""));
                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BT000_Y4", LiefereTextBT000_Y4(_prod, false, true)));
@@ -1445,14 +1445,14 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (element.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
                 {
-                    _baustein = new BT_DruckInfo("000C2c.18") { VariantenNrInReport = 416, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.18") { VariantenNrInReport = 416, Abstand = BT_BausteinAbstand.Halb };
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
                 }
             }
             else if (element.IstIbu())
             {
-                _baustein = new BT_DruckInfo("000C2c.21") { VariantenNrInReport = 419, Abstand = BT_BausteinAbstand.halb_1 };
+                _baustein = new BT_DruckInfo("000C2c.21") { VariantenNrInReport = 419, Abstand = BT_BausteinAbstand.Halb };
                 _variablenliste = new List<BT_DruckVarWert>() { element.FondsPortfolio.Any() ? new BT_DruckVarWert("BT000C2c_Z1", FondsBezeichnung(_prod, element, _fi)) : new BT_DruckVarWert("BT000C2c_Z1", "Kein Fonds ausgewählt?"), element.FondsPortfolio.Any() ? new BT_DruckVarWert("FondsArt", FondsSchwerpunkt(element, _fi)) : new BT_DruckVarWert("FondsArt", "") };
                 _baustein.VariablenListe = _variablenliste;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1462,7 +1462,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (element.HatInvestBonus())
                 {
-                    _baustein = new BT_DruckInfo("000C2c.22") { VariantenNrInReport = 420, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.22") { VariantenNrInReport = 420, Abstand = BT_BausteinAbstand.Halb };
                     _variablenliste = new List<BT_DruckVarWert>() { element.FondsPortfolio.Any() ? new BT_DruckVarWert("BT000C2c_Z1", FondsBezeichnung(_prod, element, _fi)) : new BT_DruckVarWert("BT000C2c_Z1", "Kein Fonds ausgewählt?"), element.FondsPortfolio.Any() ? new BT_DruckVarWert("FondsArt", FondsSchwerpunkt(element, _fi)) : new BT_DruckVarWert("FondsArt", "") };
                     _baustein.VariablenListe = _variablenliste;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1470,20 +1470,20 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else if (element.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Ansammlung_00)
                 {
-                    _baustein = new BT_DruckInfo("000C2c.24") { VariantenNrInReport = 422, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.24") { VariantenNrInReport = 422, Abstand = BT_BausteinAbstand.Halb };
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
                 }
                 else
                 {
-                    _baustein = new BT_DruckInfo("000C2c.23") { VariantenNrInReport = 421, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.23") { VariantenNrInReport = 421, Abstand = BT_BausteinAbstand.Halb };
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
                 }
             }
             else if (element.IstLebenslangerTarif() && element.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08)
             {
-                _baustein = new BT_DruckInfo("000C2c.20") { VariantenNrInReport = 418, Abstand = BT_BausteinAbstand.halb_1 };
+                _baustein = new BT_DruckInfo("000C2c.20") { VariantenNrInReport = 418, Abstand = BT_BausteinAbstand.Halb };
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                 m_variantenListe.Add(_baustein);
             }
@@ -1491,7 +1491,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (element.HatInvestBonus())
                 {
-                    _baustein = new BT_DruckInfo("000C2c.16") { VariantenNrInReport = 415, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.16") { VariantenNrInReport = 415, Abstand = BT_BausteinAbstand.Halb };
                     _variablenliste = new List<BT_DruckVarWert>() { element.FondsPortfolio.Any() ? new BT_DruckVarWert("BT000C2c_Z1", FondsBezeichnung(_prod, element, _fi)) : new BT_DruckVarWert("BT000C2c_Z1", "Kein Fonds ausgewählt?"), element.FondsPortfolio.Any() ? new BT_DruckVarWert("FondsArt", FondsSchwerpunkt(element, _fi)) : new BT_DruckVarWert("FondsArt", "") };
                     _baustein.VariablenListe = _variablenliste;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1501,20 +1501,20 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (element.IstBeitragszahlungsdauerAbgekuerzt())
                     {
-                        _baustein = new BT_DruckInfo("000C2c.19") { VariantenNrInReport = 417, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("000C2c.19") { VariantenNrInReport = 417, Abstand = BT_BausteinAbstand.Halb };
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
                     else
                     {
-                        _baustein = new BT_DruckInfo("000C2c.18") { VariantenNrInReport = 416, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("000C2c.18") { VariantenNrInReport = 416, Abstand = BT_BausteinAbstand.Halb };
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
                 }
                 else if (element.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Ansammlung_00)
                 {
-                    _baustein = new BT_DruckInfo("000C2c.13") { VariantenNrInReport = 412, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.13") { VariantenNrInReport = 412, Abstand = BT_BausteinAbstand.Halb };
                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BT000_Y4", LiefereTextBT000_Y4(_prod, false, true)));
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
@@ -1524,7 +1524,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (element.HatInvestBonus())
                 {
-                    _baustein = new BT_DruckInfo("000C2c.12") { VariantenNrInReport = 411, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.12") { VariantenNrInReport = 411, Abstand = BT_BausteinAbstand.Halb };
                     _variablenliste = new List<BT_DruckVarWert>() { element.FondsPortfolio.Any() ? new BT_DruckVarWert("BT000C2c_Z1", FondsBezeichnung(_prod, element, _fi)) : new BT_DruckVarWert("BT000C2c_Z1", "Kein Fonds ausgewählt?"), element.FondsPortfolio.Any() ? new BT_DruckVarWert("FondsArt", FondsSchwerpunkt(element, _fi)) : new BT_DruckVarWert("FondsArt", "") };
                     _baustein.VariablenListe = _variablenliste;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1532,25 +1532,25 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else if ((UeberschussVerwendungVorLeistung(element) != null) && (UeberschussVerwendungVorLeistung(element) == BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08))
                 {
-                    _baustein = new BT_DruckInfo("000C2c.11") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.11") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.Halb };
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
                 }
                 else if (element.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Ansammlung_00)
                 {
-                    _baustein = new BT_DruckInfo("000C2c.13") { VariantenNrInReport = 412, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.13") { VariantenNrInReport = 412, Abstand = BT_BausteinAbstand.Halb };
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
                 }
                 else if (element.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.BonusErlebensfall_06)
                 {
-                    _baustein = new BT_DruckInfo("000C2c.14") { VariantenNrInReport = 413, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.14") { VariantenNrInReport = 413, Abstand = BT_BausteinAbstand.Halb };
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
                 }
                 else if (element.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.BonusTodesUndErlebensfall_07)
                 {
-                    _baustein = new BT_DruckInfo("000C2c.15") { VariantenNrInReport = 414, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("000C2c.15") { VariantenNrInReport = 414, Abstand = BT_BausteinAbstand.Halb };
                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BT000_Z67", LiefereTextBT000_Z67(element)));
                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusImBonus", _mBonusAufBonus.ToString()));
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1562,7 +1562,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Baustein C.2.d
             if (element.IstZulagenRente() && element.IstKonventionell())
             {
-                _baustein = new BT_DruckInfo("B000C2d.3") { VariantenNrInReport = 501, Abstand = BT_BausteinAbstand.halb_1 };
+                _baustein = new BT_DruckInfo("B000C2d.3") { VariantenNrInReport = 501, Abstand = BT_BausteinAbstand.Halb };
                 _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2d_Z1", _mSchlussUeberschuss.ToString()) };
                 _baustein.VariablenListe = _variablenliste;
                 _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1570,7 +1570,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else if (element.IstRententarif() && element.IstFondsgebunden() && !element.IstInvestmentorientierteRente_R() && !element.IstInvestGarant() && !element.IstGTarif() && !element.HatSicherungskonzept())
             {
-                _baustein = new BT_DruckInfo("B000C2d.1") { VariantenNrInReport = 500, Abstand = BT_BausteinAbstand.halb_1 };
+                _baustein = new BT_DruckInfo("B000C2d.1") { VariantenNrInReport = 500, Abstand = BT_BausteinAbstand.Halb };
                 String _r = "";
                 String _rfgt = "";
                 // With a flexible drawdown phase, the guaranteed and total pension factors are
@@ -1603,7 +1603,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Baustein C.2.e
             if (element.IstSofortbeginnendeRente() && element.IstFondsgebunden())
             {
-                _baustein = new BT_DruckInfo("B000C2e.4") { VariantenNrInReport = 553, Abstand = BT_BausteinAbstand.halb_1 };                
+                _baustein = new BT_DruckInfo("B000C2e.4") { VariantenNrInReport = 553, Abstand = BT_BausteinAbstand.Halb };                
                 List<BT_DruckVarWert> _v = new List<BT_DruckVarWert>();
                 if (LaufenderUeberschuss(bIstJaehrlFaelligeZahlweise, false) != null)
                     _v.Add(new BT_DruckVarWert("BT000C2e_Z1", _mLaufenderUeberschuss.ToString()));
@@ -1624,7 +1624,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (element.IstInvestmentorientierteRente_R())
                 {
-                    _baustein = new BT_DruckInfo("B000C2e.1") { VariantenNrInReport = 550, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("B000C2e.1") { VariantenNrInReport = 550, Abstand = BT_BausteinAbstand.Halb };
                     List<BT_DruckVarWert> _v = new List<BT_DruckVarWert>();
                     // The null test is on the current surplus, but the value printed is the
                     // pension surplus.
@@ -1657,7 +1657,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _baustein = new BT_DruckInfo("B000C2e.2") { VariantenNrInReport = 551 };
                     }
-                    _baustein.Abstand = BT_BausteinAbstand.halb_1;
+                    _baustein.Abstand = BT_BausteinAbstand.Halb;
                     // Z3 and Z4 both take the guaranteed accumulation interest for partly dynamic
                     // pensions.
                     _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2e.2_Z1", _mBonusRente.ToString()), new BT_DruckVarWert("BT000C2e.2_Z2", _mStandUeberschuss), new BT_DruckVarWert("BT000C2e.2_Z3", _mGarantierteAnsammlungszinsenTeildyn.ToString()), new BT_DruckVarWert("BT000C2e.2_Z4", _mGarantierteAnsammlungszinsenTeildyn.ToString()) };
@@ -1667,7 +1667,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 else if (element.IstDynamischeUeberschussrente_H())
                 {
-                    _baustein = new BT_DruckInfo("B000C2e.3") { VariantenNrInReport = 552, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("B000C2e.3") { VariantenNrInReport = 552, Abstand = BT_BausteinAbstand.Halb };
                     _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("BT000C2e.3_Z1", _mUberschussRente.ToString()) };
                     _baustein.VariablenListe = _variablenliste;
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1688,11 +1688,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (_prod.IstZulagenRente() && _prod.RrJn(_hvPerson) && UeberschussVerwendungVorLeistungZvsKurz(_prod) == 'G')
                 {
-                    _baustein = new BT_DruckInfo("ZVS1.3") { VariantenNrInReport = 5050, Abstand = BT_BausteinAbstand.halb_1 };
+                    _baustein = new BT_DruckInfo("ZVS1.3") { VariantenNrInReport = 5050, Abstand = BT_BausteinAbstand.Halb };
                     _baustein.BausteinAufNeuerSeite = false;
                     // The bonus-pension percentage of the RR cover must exist here. With no
                     // percentage entry, FirstOrDefault returns null and the dereference throws.
-                    _baustein.VariablenListe.Add(new BT_DruckVarWert("BonRente", _prod.GetBuzRenteRR(_hvPerson).VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_1)).FirstOrDefault().Wert.Value.ToString("N2")));
+                    _baustein.VariablenListe.Add(new BT_DruckVarWert("BonRente", _prod.GetBuzRenteRR(_hvPerson).VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_10)).FirstOrDefault().Wert.Value.ToString("N2")));
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                     m_variantenListe.Add(_baustein);
                 }
@@ -1703,7 +1703,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     Boolean bPflege = false;
                     foreach (BT_Elementarprodukt _versOPList in _prod.GetZusatzVersicherungen())
                     {
-                        if (_versOPList.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung_4)
+                        if (_versOPList.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             bPflege = true;
                             break;
@@ -1711,11 +1711,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     if (bPflege)
                     {
-                        _baustein = new BT_DruckInfo("ZVS1.4a.a") { VariantenNrInReport = 5036, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("ZVS1.4a.a") { VariantenNrInReport = 5036, Abstand = BT_BausteinAbstand.Halb };
                     }
                     else
                     {
-                        _baustein = new BT_DruckInfo("ZVS1.1a.a") { VariantenNrInReport = 5000, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("ZVS1.1a.a") { VariantenNrInReport = 5000, Abstand = BT_BausteinAbstand.Halb };
                     }
                     _baustein.VariablenListe.Add(new BT_DruckVarWert("Stand", Ueberschuesse.Beginn));
                     _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1729,7 +1729,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             _baustein = new BT_DruckInfo("ZVS1.1b.3") { VariantenNrInReport = 5012 };
                             _baustein.Abstand = BT_BausteinAbstand.anderthalb_5;
-                            Boolean _mBeitragseinmalzahlung = (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false);
+                            Boolean _mBeitragseinmalzahlung = (element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false);
                             _variablenliste = new List<BT_DruckVarWert> { new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRRd, _mBeitragseinmalzahlung).ToString()) };
                             _baustein.VariablenListe = _variablenliste;
                             _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1808,27 +1808,27 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // the first cover present.
                             if (_prod.RJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteR, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteR, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else if (_prod.RaJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteRa, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteRa, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else if (_prod.RdJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteRd, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteRd, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else if (_prod.BpJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaBp, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaBp, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else if (_prod.BJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaB, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaB, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRRd, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRRd, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             _baustein.VariablenListe = _variablenliste;
                             _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1841,7 +1841,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _baustein = new BT_DruckInfo("ZVS1.1d.1") { VariantenNrInReport = 5004 };
                         _baustein.Abstand = BT_BausteinAbstand.anderthalb_5;
-                        _baustein.VariablenListe.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaSH, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                        _baustein.VariablenListe.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaSH, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
@@ -1879,11 +1879,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                             _baustein.Abstand = BT_BausteinAbstand.anderthalb_5;
                             if (_prod.UBJn(_hvPerson))
                             {
-                                _baustein.VariablenListe.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.UB, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _baustein.VariablenListe.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.UB, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else if (_prod.URJn(_hvPerson))
                             {
-                                _baustein.VariablenListe.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.UR, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _baustein.VariablenListe.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.UR, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                             m_variantenListe.Add(_baustein);
@@ -1906,11 +1906,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _variablenliste = new List<BT_DruckVarWert>();
                         if (_prod.SHBJn(_hvPerson))
                         {
-                            _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BSH, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                            _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BSH, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                         }
                         else if (_prod.SHRJn(_hvPerson))
                         {
-                            _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.RSH, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                            _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.RSH, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                         }
                         _baustein.VariablenListe = _variablenliste;
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -1971,15 +1971,15 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // Beginn BuzRente bzw. Beitragsbefreiung
                             if (_prod.BJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaB, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaB, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else if (_prod.BpJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaBp, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaBp, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             else if (_prod.RJn(_hvPerson))
                             {
-                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteR, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4 ? true : false).ToString()));
+                                _variablenliste.Add(new BT_DruckVarWert("Proz", LaufenderUeberschussZVS(BT_ZVSInfo.BT_Zusatzversicherungen.BaRenteR, element.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 ? true : false).ToString()));
                             }
                             // Ende BuzRente bzw. Beitragsbefreiung
                             _baustein.VariablenListe = _variablenliste;
@@ -2015,7 +2015,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // 1.1.h.1
                     if (UeberschussVerwendungVorLeistungZvsKurz(_prod) == 'F' && _prod.GetZusatzVersicherungen().Count > 0)
                     {
-                        _baustein = new BT_DruckInfo("ZVS1.1h.1") { VariantenNrInReport = 5008, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("ZVS1.1h.1") { VariantenNrInReport = 5008, Abstand = BT_BausteinAbstand.Halb };
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
                     }
@@ -2023,7 +2023,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // 1.1.h.2
                     if (UeberschussVerwendungVorLeistungZvsKurz(_prod) == 'J' && _prod.GetZusatzVersicherungen().Count > 0)
                     {
-                        _baustein = new BT_DruckInfo("ZVS1.1h.2") { VariantenNrInReport = 5009, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("ZVS1.1h.2") { VariantenNrInReport = 5009, Abstand = BT_BausteinAbstand.Halb };
                         _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("Ansammlungszins", _mZinsSatzUeberschuss.ToString()), new BT_DruckVarWert("Fondsdepotname", FondsBezeichnung(_prod, element, _fi)), new BT_DruckVarWert("FondsArt", FondsSchwerpunkt(element, _fi)) };
                         _baustein.VariablenListe = _variablenliste;
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
@@ -2033,7 +2033,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // 1.1.h.3
                     if (UeberschussVerwendungVorLeistungZvsKurz(_prod) == 'G' && _prod.GetZusatzVersicherungen().Count > 0)
                     {
-                        _baustein = new BT_DruckInfo("ZVS1.1h.3") { VariantenNrInReport = 5010, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("ZVS1.1h.3") { VariantenNrInReport = 5010, Abstand = BT_BausteinAbstand.Halb };
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});
                         m_variantenListe.Add(_baustein);
 
@@ -2041,23 +2041,23 @@ namespace SYRIVO.Net.BL.LebenDruck
                         if (_prod.UBJn(_hvPerson) || _prod.URJn(_hvPerson))
                         {
                             if (_prod.RRaRdJn(_hvPerson) || _prod.BpJn(_hvPerson) || _prod.BJn(_hvPerson))
-                            { _baustein = new BT_DruckInfo("ZVS1.1m.5") { VariantenNrInReport = 5044, Abstand = BT_BausteinAbstand.halb_1 }; }
+                            { _baustein = new BT_DruckInfo("ZVS1.1m.5") { VariantenNrInReport = 5044, Abstand = BT_BausteinAbstand.Halb }; }
                             else
                             {
-                                _baustein = new BT_DruckInfo("ZVS1.1m.4") { VariantenNrInReport = 5043, Abstand = BT_BausteinAbstand.halb_1 };
+                                _baustein = new BT_DruckInfo("ZVS1.1m.4") { VariantenNrInReport = 5043, Abstand = BT_BausteinAbstand.Halb };
                             }
                         }
                         else if (_prod.HatBaz(_hvPerson))
                         {
-                            _baustein = new BT_DruckInfo("ZVS1.1m.2") { VariantenNrInReport = 5041, Abstand = BT_BausteinAbstand.halb_1 };
+                            _baustein = new BT_DruckInfo("ZVS1.1m.2") { VariantenNrInReport = 5041, Abstand = BT_BausteinAbstand.Halb };
                         }
                         else if (_prod.HatSchuelerBU(PersonenListe) || _prod.HatStudentBU(PersonenListe))
                         {
-                            _baustein = new BT_DruckInfo("ZVS1.1m.7") { VariantenNrInReport = 5045, Abstand = BT_BausteinAbstand.halb_1 };
+                            _baustein = new BT_DruckInfo("ZVS1.1m.7") { VariantenNrInReport = 5045, Abstand = BT_BausteinAbstand.Halb };
                         }
                         else if (_prod.RRaRdJn(_hvPerson) || _prod.BpJn(_hvPerson) || _prod.BJn(_hvPerson))
                         {
-                            _baustein = new BT_DruckInfo("ZVS1.1m.1") { VariantenNrInReport = 5040, Abstand = BT_BausteinAbstand.halb_1 };
+                            _baustein = new BT_DruckInfo("ZVS1.1m.1") { VariantenNrInReport = 5040, Abstand = BT_BausteinAbstand.Halb };
                         }
                         else
                         {
@@ -2099,7 +2099,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                             if (_mainBUZ != null)
                             {
-                                BT_VersicherungssummeOderLeistung _vsBon = _mainBUZ.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_1)).FirstOrDefault();
+                                BT_VersicherungssummeOderLeistung _vsBon = _mainBUZ.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_10)).FirstOrDefault();
                                 if (_vsBon != null)
                                 {
                                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusrenteProz", _vsBon.Wert.Value.ToString("N2")));
@@ -2116,7 +2116,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                             if (_mainBUZUR != null)
                             {
-                                BT_VersicherungssummeOderLeistung _vsBonUR = _mainBUZUR.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_1)).FirstOrDefault();
+                                BT_VersicherungssummeOderLeistung _vsBonUR = _mainBUZUR.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_10)).FirstOrDefault();
                                 if (_vsBonUR != null)
                                 {
                                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusrenteProzUR", _vsBonUR.Wert.Value.ToString("N2")));
@@ -2137,13 +2137,13 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         if (_prod.SHRJn(_hvPerson))
                         {
-                            _baustein = new BT_DruckInfo("ZVS1.1m.8") { VariantenNrInReport = 5046, Abstand = BT_BausteinAbstand.halb_1 };
+                            _baustein = new BT_DruckInfo("ZVS1.1m.8") { VariantenNrInReport = 5046, Abstand = BT_BausteinAbstand.Halb };
                             BT_ArbeitskraftAbsicherung _schnellHilfeRenteSHR = null;
 
                             _schnellHilfeRenteSHR = _prod.GetSchnellHilfeRenteSHR(_hvPerson);
                             if (_schnellHilfeRenteSHR != null)
                             {
-                                BT_VersicherungssummeOderLeistung _vsBon = _schnellHilfeRenteSHR.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_1)).FirstOrDefault();
+                                BT_VersicherungssummeOderLeistung _vsBon = _schnellHilfeRenteSHR.VersicherungssummeOderLeistung.Where(p => (p.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente) && (p.Wert != null) && (p.Werteinheit == BT_ST_Werteinheit.Prozent_10)).FirstOrDefault();
                                 if (_vsBon != null)
                                 {
                                     _baustein.VariablenListe.Add(new BT_DruckVarWert("BonusrenteProz", _vsBon.Wert.Value.ToString("N2")));
@@ -2166,7 +2166,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // 1.1.h.4
                     if (UeberschussVerwendungVorLeistungZvsKurz(_prod) == 'E' && _prod.GetZusatzVersicherungen().Count > 0)
                     {
-                        _baustein = new BT_DruckInfo("ZVS1.1h.4") { VariantenNrInReport = 5011, Abstand = BT_BausteinAbstand.halb_1 };
+                        _baustein = new BT_DruckInfo("ZVS1.1h.4") { VariantenNrInReport = 5011, Abstand = BT_BausteinAbstand.Halb };
                         _variablenliste = new List<BT_DruckVarWert>() { new BT_DruckVarWert("Ansammlungszins", _mZinsSatzUeberschuss.ToString()) };
                         _baustein.VariablenListe = _variablenliste;
                         _inhaltsverzeichnis.Add(_baustein.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen=false});

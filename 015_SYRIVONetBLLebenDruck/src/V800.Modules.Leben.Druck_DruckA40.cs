@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 m_variantenListe.Add(bbiG);
             }
 
-            else if ((hv is BT_TodesfallAbsicherung) && (hvTarifEndung == 1 || hvTarifEndung == 11 || (hvTarifEndung == 22 && hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)))
+            else if ((hv is BT_TodesfallAbsicherung) && (hvTarifEndung == 1 || hvTarifEndung == 11 || (hvTarifEndung == 22 && hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)))
             {
                 // The a-block, the b-block and the closing c-block all use the same order of
                 // checks. Accumulation comes first, then invest bonus, then the death-bonus
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vl = new List<BT_DruckVarWert>() {
                   new BT_DruckVarWert("A3_GesTod", GesamteTodLeistungVorher(_prod, BT_ST_Szenario.NeutralesSzenario, 1) + " EUR"),
                   new BT_DruckVarWert("A3_GarTod", (SucheBetragDecimal(_prod, 0, BT_EnumLeistungsArtVerlaufEintragBasis.GarantierteTodesfallleistung_11) != null) ? GarantierteTodesfallleistung(_prod,1) + " EUR" 
-                      : hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,BT_ST_Zahlungsweise.Einmalbeitrag).ToString("N2")+" EUR" ),
+                      : hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,BT_ST_Zahlungsweise.Einmalig_6).ToString("N2")+" EUR" ),
                   new BT_DruckVarWert("BT004_Z9",LiefereTextVariableBT004_Z9(_prod)),
                 };
                 bb.VariablenListe = vl;

@@ -11,6 +11,21 @@ namespace SYRIVO.Net.BL.SteuerRechner
         /// </summary>
         Ohne,
         Heute,
-        Rentenbeginn
+        Rentenbeginn,
+        AusKapital,
+        BT_Wertbereinigt,
+        BT_Wertheute,
+        BT_Wertnominal,
+        Brutto,
+        Gesamt,
+        GewichteterWert,
+        GewichteterWertHeute,
+        ImmerInFlation0,
+        MitInflation,
+        Netto,
+        Nettowert,
+        Wert,
+        inflationsbereinigt,
+        kBrutto,
     }
 } 

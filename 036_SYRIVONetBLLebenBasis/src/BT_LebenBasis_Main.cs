@@ -22,6 +22,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             Grundfähigkeitsversicherung = 5,
             KindervorsorgeVersicherung = 6,
             DreadDisease = 7,
+            JuniorSchutzBriefOhneVersorger,
         }
     }
 }

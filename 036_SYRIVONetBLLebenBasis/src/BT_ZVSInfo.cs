@@ -29,6 +29,16 @@ namespace SYRIVO.Net.BL.LebenBasis
             SH,
             SHB,
             SHR,
+            BSH,
+            BaB,
+            BaBp,
+            BaRRd,
+            BaRenteR,
+            BaRenteRa,
+            BaRenteRd,
+            BaSH,
+            RSH,
+            SGU_UR,
         }
 
         /// <summary>

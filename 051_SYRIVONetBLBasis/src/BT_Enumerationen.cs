@@ -142,7 +142,9 @@ namespace SYRIVO.Net.BL.Basis
             VollstaendigerAntrag,
             Individuell,
             AusgabeseitenSteuerSVAnalyse,
-            VerbraucherinformationenGemaessVVG
+            VerbraucherinformationenGemaessVVG,
+            Aktueller_Berater,
+            Beratungsprotokoll,
         }
 
         public enum BT_UmfangAusgabeBeratung
@@ -449,6 +451,36 @@ namespace SYRIVO.Net.BL.Basis
             Sonstiges_MVTZverbSchaeden,
             VumaAntrag,
             ZVAbfrage,
+            Abgeltungssteuer,
+            AufwandsUndLeistungsrechnung,
+            DarlehensRechner,
+            DatenschutzInfoKV,
+            DokumenteDauerzulage,
+            Erlaeuterungsseite,
+            InfoPflegeoption,
+            Kostenausweis,
+            LebenBasisRenteNachmittag,
+            LebenFondsgebundeneRentenversicherung,
+            OnlineAbschlussCL,
+            Produktinformation,
+            Serienangebot,
+            Sonderseite_FGBeratungsprotokollZusatzinfosAbschlussdokumente,
+            Sonderseite_TelviVia,
+            SonderseitenNBL,
+            Tabellenseite,
+            Todesfall,
+            VVG_PW000ChancenRisikenHinweisSeite,
+            VVG_PW000Seite,
+            VVG_PW000TrennungZielmaerkte,
+            Vertragsangaben,
+            VorabanfrageAbschluss,
+            WhVVG,
+            WiederanlageRP,
+            XDokumente_Leben_BFM,
+            XDokumente_VersorgungsL,
+            Zusammenfassung,
+            ZusatzInfo,
+            ZusatzinfoSeite,
         }
 
         public enum Sparte

@@ -15,6 +15,14 @@ namespace SYRIVO.Net.DM.Druck
         KeineAusgabe,
         NichtLetzteSeite,
         NachBausteinWechsel,
-        MehrfachAufSeite
+        MehrfachAufSeite,
+        FormularKNr2Nr2,
+        Immer,
+        NichtAusgebenSeiteXvonY,
+        NurAusdruck_4,
+        NurVonKette,
+        Pflicht,
+        TireFuss,
+        gruppenFussElement,
     }
 }

@@ -39,6 +39,8 @@ namespace SYRIVO.Net.Global.Meldung
         Pruefung,
         [System.Runtime.Serialization.EnumMember(Value="Systemfehler")]
         Systemfehler,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerSchnittstelle")]
+        FehlerSchnittstelle,
     };
 
 }

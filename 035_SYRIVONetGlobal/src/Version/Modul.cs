@@ -139,5 +139,11 @@ namespace SYRIVO.Net.Global.Version
         Lbav4pensionsfondsversicherung,
         LV_K,
         WiAuslagerungspensionszusage,
+        BRARODOR_BU,
+        BRARODOR_SNA,
+        Investment,
+        LebensversicherungHV,
+        RenteHV,
+        mLebenNVO,
     }
 }

@@ -325,6 +325,56 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Unfallrente,
         [System.Runtime.Serialization.EnumMember(Value = "Erwerbsminderungsrente")]
         Erwerbsminderungsrente,
+        [System.Runtime.Serialization.EnumMember(Value = "AnspruchsgrundlageEKZugewiesen")]
+        AnspruchsgrundlageEKZugewiesen,
+        [System.Runtime.Serialization.EnumMember(Value = "Arbeitgeber_09")]
+        Arbeitgeber_09,
+        [System.Runtime.Serialization.EnumMember(Value = "Basis")]
+        Basis,
+        [System.Runtime.Serialization.EnumMember(Value = "BetriebAbschluss")]
+        BetriebAbschluss,
+        [System.Runtime.Serialization.EnumMember(Value = "ErstVersorgung")]
+        ErstVersorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Fonds")]
+        Fonds,
+        [System.Runtime.Serialization.EnumMember(Value = "Gesamt_7")]
+        Gesamt_7,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapital")]
+        Kapital,
+        [System.Runtime.Serialization.EnumMember(Value = "LebensversicherungMitBasisrentenRechtWeiterMitRueckfluss")]
+        LebensversicherungMitBasisrentenRechtWeiterMitRueckfluss,
+        [System.Runtime.Serialization.EnumMember(Value = "NichtSteuerlich_6")]
+        NichtSteuerlich_6,
+        [System.Runtime.Serialization.EnumMember(Value = "OeffentlicherDienst")]
+        OeffentlicherDienst,
+        [System.Runtime.Serialization.EnumMember(Value = "Privat_08")]
+        Privat_08,
+        [System.Runtime.Serialization.EnumMember(Value = "Private")]
+        Private,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivateAbsicherung")]
+        PrivateAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivateRenteRechtFreigestellt")]
+        PrivateRenteRechtFreigestellt,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivaterVertrag")]
+        PrivaterVertrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Rentenvertrag")]
+        Rentenvertrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoversorgung")]
+        Risikoversorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Sonstig")]
+        Sonstig,
+        [System.Runtime.Serialization.EnumMember(Value = "SonstigeVorhanden")]
+        SonstigeVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value = "Sparvertrag")]
+        Sparvertrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Steuerlich_9")]
+        Steuerlich_9,
+        [System.Runtime.Serialization.EnumMember(Value = "Umlagekasse")]
+        Umlagekasse,
+        [System.Runtime.Serialization.EnumMember(Value = "Versorgungswerk_06")]
+        Versorgungswerk_06,
+        [System.Runtime.Serialization.EnumMember(Value = "alleArten")]
+        alleArten,
     }
 
 
@@ -690,6 +740,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         L_RisikengrossVorsichtig,
         [System.Runtime.Serialization.EnumMember(Value="sicherheitsorientiert")]
         sicherheitsorientiert,
+        [System.Runtime.Serialization.EnumMember(Value="Sicherheit")]
+        Sicherheit,
     }
 
 
@@ -854,5 +906,13 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "KompassKlassisch")]
         KompassKlassisch,
+        [EnumMember(Value = "AlleEinbeziehen")]
+        AlleEinbeziehen,
+        [EnumMember(Value = "AltausBUHalbeRente")]
+        AltausBUHalbeRente,
+        [EnumMember(Value = "Beides_2")]
+        Beides_2,
+        [EnumMember(Value = "HalberEU")]
+        HalberEU,
     }
 }

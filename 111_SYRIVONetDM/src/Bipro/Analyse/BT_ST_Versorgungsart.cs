@@ -95,6 +95,36 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		UnfallKrankenhausGeld,
 		[System.Runtime.Serialization.EnumMember(Value = "WiederverheirateteWitweRenteErsteEhe")]
 		WiederverheirateteWitweRenteErsteEhe,
+		[System.Runtime.Serialization.EnumMember(Value = "BEAMTENVERSORGUNGSWERK_9")]
+		BEAMTENVERSORGUNGSWERK_9,
+		[System.Runtime.Serialization.EnumMember(Value = "BerufsunfaehigkeitHinterbliebene")]
+		BerufsunfaehigkeitHinterbliebene,
+		[System.Runtime.Serialization.EnumMember(Value = "Betrieblich")]
+		Betrieblich,
+		[System.Runtime.Serialization.EnumMember(Value = "Erwerbsminderung")]
+		Erwerbsminderung,
+		[System.Runtime.Serialization.EnumMember(Value = "Erwerbsunfaehigkeit")]
+		Erwerbsunfaehigkeit,
+		[System.Runtime.Serialization.EnumMember(Value = "GESETZLICHE_VERSORGUNG_0")]
+		GESETZLICHE_VERSORGUNG_0,
+		[System.Runtime.Serialization.EnumMember(Value = "Gesamtversorgung")]
+		Gesamtversorgung,
+		[System.Runtime.Serialization.EnumMember(Value = "GesetzlicheRente_00")]
+		GesetzlicheRente_00,
+		[System.Runtime.Serialization.EnumMember(Value = "KapitalzahlungAlsANK")]
+		KapitalzahlungAlsANK,
+		[System.Runtime.Serialization.EnumMember(Value = "Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1")]
+		Leistung_90_Prozent_des_letzten_Nettoeinkommens_80_Prozent_des_letzten_Nettoeinkommens_1,
+		[System.Runtime.Serialization.EnumMember(Value = "MindestSite_1")]
+		MindestSite_1,
+		[System.Runtime.Serialization.EnumMember(Value = "Sterbegeld")]
+		Sterbegeld,
+		[System.Runtime.Serialization.EnumMember(Value = "VollRenteGRV")]
+		VollRenteGRV,
+		[System.Runtime.Serialization.EnumMember(Value = "Waisenversorgung")]
+		Waisenversorgung,
+		[System.Runtime.Serialization.EnumMember(Value = "alleArten")]
+		alleArten,
 	}
 }
 

@@ -655,6 +655,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         T,
         [System.Runtime.Serialization.EnumMember(Value="UnfaehigkeitsVersicherung")]
         UnfaehigkeitsVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value="KrankenbehandlungsKostenProdukt")]
+        KrankenbehandlungsKostenProdukt,
+        [System.Runtime.Serialization.EnumMember(Value="KrankentagegeldProdukt")]
+        KrankentagegeldProdukt,
+        [System.Runtime.Serialization.EnumMember(Value="KrankenzusatzVertrag")]
+        KrankenzusatzVertrag,
+        [System.Runtime.Serialization.EnumMember(Value="UnfallVerbundenerTarif")]
+        UnfallVerbundenerTarif,
+        [System.Runtime.Serialization.EnumMember(Value="UnfallZusatzTarif")]
+        UnfallZusatzTarif,
     }
     
     /// <summary>
@@ -1287,6 +1297,60 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         PremiumUnterstuetzung_19,
         [System.Runtime.Serialization.EnumMember(Value="ZuKonKapital_35")]
         ZuKonKapital_35,
+        [System.Runtime.Serialization.EnumMember(Value="BAV_Tarif")]
+        BAV_Tarif,
+        [System.Runtime.Serialization.EnumMember(Value="Bestattungsvorsorge")]
+        Bestattungsvorsorge,
+        [System.Runtime.Serialization.EnumMember(Value="Betriebshaftpflicht_5")]
+        Betriebshaftpflicht_5,
+        [System.Runtime.Serialization.EnumMember(Value="BieneMaja")]
+        BieneMaja,
+        [System.Runtime.Serialization.EnumMember(Value="BienenMajaProdukt")]
+        BienenMajaProdukt,
+        [System.Runtime.Serialization.EnumMember(Value="DaxRente")]
+        DaxRente,
+        [System.Runtime.Serialization.EnumMember(Value="Evrador_PLUS")]
+        Evrador_PLUS,
+        [System.Runtime.Serialization.EnumMember(Value="HinterbliebenenversorgungAnbietbar")]
+        HinterbliebenenversorgungAnbietbar,
+        [System.Runtime.Serialization.EnumMember(Value="HinterbliebenenversorgungVorhanden")]
+        HinterbliebenenversorgungVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value="Instanz_99_5")]
+        Instanz_99_5,
+        [System.Runtime.Serialization.EnumMember(Value="Ist_BienenigProdukt")]
+        Ist_BienenigProdukt,
+        [System.Runtime.Serialization.EnumMember(Value="KRE")]
+        KRE,
+        [System.Runtime.Serialization.EnumMember(Value="Kapitalsummenbildner")]
+        Kapitalsummenbildner,
+        [System.Runtime.Serialization.EnumMember(Value="KinderTarif")]
+        KinderTarif,
+        [System.Runtime.Serialization.EnumMember(Value="LiquiDax")]
+        LiquiDax,
+        [System.Runtime.Serialization.EnumMember(Value="NCR")]
+        NCR,
+        [System.Runtime.Serialization.EnumMember(Value="NSPHinterbliebenenrente")]
+        NSPHinterbliebenenrente,
+        [System.Runtime.Serialization.EnumMember(Value="NSPTodesfallleistung")]
+        NSPTodesfallleistung,
+        [System.Runtime.Serialization.EnumMember(Value="NSPTodesfallleistungPM")]
+        NSPTodesfallleistungPM,
+        [System.Runtime.Serialization.EnumMember(Value="NurDax")]
+        NurDax,
+        [System.Runtime.Serialization.EnumMember(Value="PrivateRente")]
+        PrivateRente,
+        [System.Runtime.Serialization.EnumMember(Value="Rentenbildner")]
+        Rentenbildner,
+        [System.Runtime.Serialization.EnumMember(Value="Rentenbildner_Oeffentliche_Hand")]
+        Rentenbildner_Oeffentliche_Hand,
+        [System.Runtime.Serialization.EnumMember(Value="XDU")]
+        XDU,
+        [System.Runtime.Serialization.EnumMember(Value="enumBT_ST_Produktattribut")]
+        enumBT_ST_Produktattribut,
+        [System.Runtime.Serialization.EnumMember(Value="ohneTodesfallkapitalAlsLeistungBeiTod")]
+        ohneTodesfallkapitalAlsLeistungBeiTod,
+        [System.Runtime.Serialization.EnumMember(Value="vwl")]
+        vwl,
     }
     
     /// <summary>
@@ -1371,6 +1435,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ZVS,
         [System.Runtime.Serialization.EnumMember(Value="ZusatzBausteinRisiko")]
         ZusatzBausteinRisiko,
+        [System.Runtime.Serialization.EnumMember(Value="P130")]
+        P130,
     }
     
     /// <summary>

@@ -57,5 +57,37 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="StaatsexamenFachhochschule")]
         StaatsexamenFachhochschule,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AnderersAbgeschlossenesFachhochschulstudium")]
+        AnderersAbgeschlossenesFachhochschulstudium,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Bachelor1")]
+        Bachelor1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BachelorNeu_BachelorOnly_07")]
+        BachelorNeu_BachelorOnly_07,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Diplom_Uni_11")]
+        Diplom_Uni_11,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Fachhochschulabschluss")]
+        Fachhochschulabschluss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hochschulreife_03")]
+        Hochschulreife_03,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Master1")]
+        Master1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MasterUni_09")]
+        MasterUni_09,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MittlererAbschluss")]
+        MittlererAbschluss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PolytechnischeOberschule")]
+        PolytechnischeOberschule,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PromotionNeu_12")]
+        PromotionNeu_12,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="QualifizierenderHauptschulabschluss")]
+        QualifizierenderHauptschulabschluss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Sonderschulabschluss")]
+        Sonderschulabschluss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SonstigerAbschluss")]
+        SonstigerAbschluss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Universitaetsabschluss")]
+        Universitaetsabschluss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Volksschulabschluss")]
+        Volksschulabschluss,
     }
 }

@@ -162,6 +162,34 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="UBS_1")]
         UBS_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeiterImOeffentlichenDienst")]
+        ArbeiterImOeffentlichenDienst,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeamterAufLebenszeit")]
+        BeamterAufLebenszeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeamterAufZeit")]
+        BeamterAufZeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BetriebsratVorstandJAV")]
+        BetriebsratVorstandJAV,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Doktorand")]
+        Doktorand,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Heimarbeiter")]
+        Heimarbeiter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeitenderAngestillter")]
+        LeitenderAngestillter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Nichterwerbstaetig")]
+        Nichterwerbstaetig,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Pastor")]
+        Pastor,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Privatier")]
+        Privatier,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Referendar")]
+        Referendar,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbststaendigMitMAAchtungStb")]
+        SelbststaendigMitMAAchtungStb,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbststaendigOhneMAAchtungStb")]
+        SelbststaendigOhneMAAchtungStb,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbststaendigeLehrerDozenten")]
+        SelbststaendigeLehrerDozenten,
     }
 }
 #pragma warning restore 1591

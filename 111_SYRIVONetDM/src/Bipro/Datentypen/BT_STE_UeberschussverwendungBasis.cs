@@ -111,6 +111,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
         BonusErlebensfall_06,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        Grundfond_12,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="06")]
+        VerzinslicheAnsammlungAbrufbar,
     }
 }
 #pragma warning restore 1591

@@ -44,5 +44,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="Unbekannt")]
 		Unbekannt,
+		[EnumMember(Value="Brief")]
+		Brief,
+		[EnumMember(Value="CD")]
+		CD,
+		[EnumMember(Value="Emaildrucker")]
+		Emaildrucker,
+		[EnumMember(Value="Telefax")]
+		Telefax,
+		[EnumMember(Value="TelefaxAufAnforderung")]
+		TelefaxAufAnforderung,
 	}
 }

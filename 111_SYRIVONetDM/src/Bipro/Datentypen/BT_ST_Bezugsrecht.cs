@@ -43,5 +43,21 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Familienangehoerige_FA,
 		[System.Runtime.Serialization.EnumMember(Value="abweichendeBezugsberechtigung")]
 		abweichendeBezugsberechtigung,
+		[System.Runtime.Serialization.EnumMember(Value="Ehegatte_Lebenspartnerschaft")]
+		Ehegatte_Lebenspartnerschaft,
+		[System.Runtime.Serialization.EnumMember(Value="Kinder_der_versicherten_Person")]
+		Kinder_der_versicherten_Person,
+		[System.Runtime.Serialization.EnumMember(Value="Leistungsberechtigter_gem_EStG")]
+		Leistungsberechtigter_gem_EStG,
+		[System.Runtime.Serialization.EnumMember(Value="ehemaliger_Ehegatte")]
+		ehemaliger_Ehegatte,
+		[System.Runtime.Serialization.EnumMember(Value="ein_Ehegatte")]
+		ein_Ehegatte,
+		[System.Runtime.Serialization.EnumMember(Value="ein_Ehegatte_oder_Erben")]
+		ein_Ehegatte_oder_Erben,
+		[System.Runtime.Serialization.EnumMember(Value="gemeinschaftlich_Ehegatten")]
+		gemeinschaftlich_Ehegatten,
+		[System.Runtime.Serialization.EnumMember(Value="individuelles_Begünstigungsrecht")]
+		individuelles_Begünstigungsrecht,
 	}
 }

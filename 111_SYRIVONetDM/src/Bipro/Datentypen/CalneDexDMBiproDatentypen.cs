@@ -148,6 +148,20 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Privat,
         [System.Runtime.Serialization.EnumMember(Value="Telefon")]
         Telefon,
+        [System.Runtime.Serialization.EnumMember(Value="GeschaeftlichPrivat")]
+        GeschaeftlichPrivat,
+        [System.Runtime.Serialization.EnumMember(Value="Telefon_Fax_2")]
+        Telefon_Fax_2,
+        [System.Runtime.Serialization.EnumMember(Value="Telefon_Weitere")]
+        Telefon_Weitere,
+        [System.Runtime.Serialization.EnumMember(Value="Unbekannt")]
+        Unbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="VpnTelefon")]
+        VpnTelefon,
+        [System.Runtime.Serialization.EnumMember(Value="WAP")]
+        WAP,
+        [System.Runtime.Serialization.EnumMember(Value="WeitereTelefonnummer")]
+        WeitereTelefonnummer,
     }
     
     /// <summary>
@@ -809,6 +823,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         TodesfallNachVertragsbeginn,
         [System.Runtime.Serialization.EnumMember(Value="TodesfallVersicherteKinder")]
         TodesfallVersicherteKinder,
+        [System.Runtime.Serialization.EnumMember(Value="Ablauf")]
+        Ablauf,
+        [System.Runtime.Serialization.EnumMember(Value="BUZ")]
+        BUZ,
+        [System.Runtime.Serialization.EnumMember(Value="Tod_des_Versicherten")]
+        Tod_des_Versicherten,
     }
     
     /// <summary>

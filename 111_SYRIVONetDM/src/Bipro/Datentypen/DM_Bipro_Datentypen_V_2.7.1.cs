@@ -646,6 +646,20 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VertragswaehrungProJahr,
         [System.Runtime.Serialization.EnumMember(Value="je")]
         je,
+        [System.Runtime.Serialization.EnumMember(Value="Auszahlungsbetrag_3_P")]
+        Auszahlungsbetrag_3_P,
+        [System.Runtime.Serialization.EnumMember(Value="PromilleAbsolut")]
+        PromilleAbsolut,
+        [System.Runtime.Serialization.EnumMember(Value="ProzentLebensOrsvRente")]
+        ProzentLebensOrsvRente,
+        [System.Runtime.Serialization.EnumMember(Value="ProzentProrata")]
+        ProzentProrata,
+        [System.Runtime.Serialization.EnumMember(Value="Waehrung")]
+        Waehrung,
+        [System.Runtime.Serialization.EnumMember(Value="Zinssatz_1_P")]
+        Zinssatz_1_P,
+        [System.Runtime.Serialization.EnumMember(Value="monatlich")]
+        monatlich,
     }
 
     /// <summary>
@@ -723,6 +737,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         durch_Versicherungsnehmer,
         [System.Runtime.Serialization.EnumMember(Value="einmalPNA")]
         einmalPNA,
+        [System.Runtime.Serialization.EnumMember(Value="EE")]
+        EE,
     }
 
     /// <summary>
@@ -785,6 +801,30 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zweimonatlich,
         [System.Runtime.Serialization.EnumMember(Value="Rente")]
         Rente,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragspflichtige_Bonusrente")]
+        Beitragspflichtige_Bonusrente,
+        [System.Runtime.Serialization.EnumMember(Value="Einzahlung_04")]
+        Einzahlung_04,
+        [System.Runtime.Serialization.EnumMember(Value="JaehrlichNachschuessig")]
+        JaehrlichNachschuessig,
+        [System.Runtime.Serialization.EnumMember(Value="JaehrlichSpeziell")]
+        JaehrlichSpeziell,
+        [System.Runtime.Serialization.EnumMember(Value="MonatlichUeberweisung")]
+        MonatlichUeberweisung,
+        [System.Runtime.Serialization.EnumMember(Value="Ohne_05")]
+        Ohne_05,
+        [System.Runtime.Serialization.EnumMember(Value="Sofortleistung_5")]
+        Sofortleistung_5,
+        [System.Runtime.Serialization.EnumMember(Value="Unknown")]
+        Unknown,
+        [System.Runtime.Serialization.EnumMember(Value="V_2_Jahrlich")]
+        V_2_Jahrlich,
+        [System.Runtime.Serialization.EnumMember(Value="V_4_Jahrlich")]
+        V_4_Jahrlich,
+        [System.Runtime.Serialization.EnumMember(Value="monatlichErgaenzend_05")]
+        monatlichErgaenzend_05,
+        [System.Runtime.Serialization.EnumMember(Value="r")]
+        r,
     }
 
     /// <summary>
@@ -805,5 +845,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         DvMitAuslagRaldator,
         [System.Runtime.Serialization.EnumMember(Value="Leistungszusage")]
         Leistungszusage,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragsorientiert")]
+        Beitragsorientiert,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragsorientierteleistungszusage")]
+        Beitragsorientierteleistungszusage,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragszusage")]
+        Beitragszusage,
+        [System.Runtime.Serialization.EnumMember(Value="Kann")]
+        Kann,
+        [System.Runtime.Serialization.EnumMember(Value="Soll")]
+        Soll,
     }
 }

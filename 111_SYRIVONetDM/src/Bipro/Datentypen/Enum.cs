@@ -81,6 +81,32 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UnterstuetzungskasseIndirekt,
         [System.Runtime.Serialization.EnumMember(Value="Versorgungswerk")]
         Versorgungswerk,
+        [System.Runtime.Serialization.EnumMember(Value="Direktversicherungnachdem8_1_BetrAVG")]
+        Direktversicherungnachdem8_1_BetrAVG,
+        [System.Runtime.Serialization.EnumMember(Value="Durchführungsweg1")]
+        Durchführungsweg1,
+        [System.Runtime.Serialization.EnumMember(Value="Durchführungsweg2")]
+        Durchführungsweg2,
+        [System.Runtime.Serialization.EnumMember(Value="Fondsgebunden")]
+        Fondsgebunden,
+        [System.Runtime.Serialization.EnumMember(Value="Inflationsgesicherte_Leistung")]
+        Inflationsgesicherte_Leistung,
+        [System.Runtime.Serialization.EnumMember(Value="OptimierungsfaehigePensionsfonds")]
+        OptimierungsfaehigePensionsfonds,
+        [System.Runtime.Serialization.EnumMember(Value="OptimierungsfaehigePensionskasse")]
+        OptimierungsfaehigePensionskasse,
+        [System.Runtime.Serialization.EnumMember(Value="Planmaessige_Rente")]
+        Planmaessige_Rente,
+        [System.Runtime.Serialization.EnumMember(Value="Risikoversicherung")]
+        Risikoversicherung,
+        [System.Runtime.Serialization.EnumMember(Value="RueckdeckungquotalePensionszusage")]
+        RueckdeckungquotalePensionszusage,
+        [System.Runtime.Serialization.EnumMember(Value="Rueckdeckungsversicherung")]
+        Rueckdeckungsversicherung,
+        [System.Runtime.Serialization.EnumMember(Value="Versorgung_fuer_Zeitrente")]
+        Versorgung_fuer_Zeitrente,
+        [System.Runtime.Serialization.EnumMember(Value="vertrag_versorgungsberechtigter")]
+        vertrag_versorgungsberechtigter,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -581,6 +607,18 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ErstmaligeUebertragung,
         [System.Runtime.Serialization.EnumMember(Value="GehaltsUmwandlung")]
         GehaltsUmwandlung,
+        [System.Runtime.Serialization.EnumMember(Value="AVWLprivat")]
+        AVWLprivat,
+        [System.Runtime.Serialization.EnumMember(Value="Anwartschaftsfinanziert")]
+        Anwartschaftsfinanziert,
+        [System.Runtime.Serialization.EnumMember(Value="Barlohn")]
+        Barlohn,
+        [System.Runtime.Serialization.EnumMember(Value="Eigene_Beitraege")]
+        Eigene_Beitraege,
+        [System.Runtime.Serialization.EnumMember(Value="Finanzielle_Vortelle")]
+        Finanzielle_Vortelle,
+        [System.Runtime.Serialization.EnumMember(Value="Gummi")]
+        Gummi,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -610,6 +648,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="Grundzulage_1")]
         Grundzulage_1,
+        [EnumMember(Value="J")]
+        J,
+        [EnumMember(Value="Unmittelbar")]
+        Unmittelbar,
     }
     /// <summary>
     /// ST_Fremdversicherungsart (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1427,6 +1469,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="2")]
         Weiblich_2,
+        [EnumMember(Value="2")]
+        _offen,
+        [EnumMember(Value="2")]
+        g,
     }
     /// <summary>
     /// ST_Glasrisiko (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -558,6 +558,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		NACHSFOLGEPRODUKT,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vertragsdaten_andere")]
 		Vertragsdaten_andere,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Nicht_wiederangelegt")]
+		Nicht_wiederangelegt,
 	}
 	
 	[System.Serializable()]
@@ -637,6 +639,22 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Herrfamilie,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Firmenfrau")]
 		Firmenfrau,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Doktor")]
+		Doktor,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Ehepaar")]
+		Ehepaar,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Familie")]
+		Familie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Frauundfrau")]
+		Frauundfrau,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Gemeinschaft")]
+		Gemeinschaft,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="J_Unbekannt")]
+		J_Unbekannt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Maennl")]
+		Maennl,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Weiblich")]
+		Weiblich,
 	}
 	
 	[System.Serializable()]
@@ -905,5 +923,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
 		GenevaConventionIdentification_14 = 13,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+		Personalausweisnummer,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+		Reisepassnummer,
 	}
 }

@@ -32,5 +32,13 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		///</summary>
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vertrauensmann")]
 		Vertrauensmann,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Makler")]
+		Makler,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Makler_Abweichend")]
+		Makler_Abweichend,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Makler_Beratung")]
+		Makler_Beratung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vermittler")]
+		Vermittler,
 	}
 }

@@ -86,5 +86,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         R,
         [System.Runtime.Serialization.EnumMember(Value="VNA")]
         VNA,
+        [System.Runtime.Serialization.EnumMember(Value="NV_BANK_LEBEN")]
+        NV_BANK_LEBEN,
+        [System.Runtime.Serialization.EnumMember(Value="NV_LEBEN")]
+        NV_LEBEN,
     }
 }

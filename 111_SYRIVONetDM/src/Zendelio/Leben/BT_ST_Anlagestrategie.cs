@@ -32,5 +32,39 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Garantie_Klassik,
 		[System.Runtime.Serialization.EnumMember(Value="Modellportfolio")]
 		Modellportfolio,
+		[System.Runtime.Serialization.EnumMember(Value="Garantiefonds")]
+		Garantiefonds,
+		[System.Runtime.Serialization.EnumMember(Value="Garantiezins")]
+		Garantiezins,
+		[System.Runtime.Serialization.EnumMember(Value="Insgesamt")]
+		Insgesamt,
+		[System.Runtime.Serialization.EnumMember(Value="InvestmentRenditeKomplex")]
+		InvestmentRenditeKomplex,
+		[System.Runtime.Serialization.EnumMember(Value="Klassisch")]
+		Klassisch,
+		[System.Runtime.Serialization.EnumMember(Value="Spezial")]
+		Spezial,
+		[System.Runtime.Serialization.EnumMember(Value="Spezial2")]
+		Spezial2,
+		[System.Runtime.Serialization.EnumMember(Value="Standard")]
+		Standard,
+		[System.Runtime.Serialization.EnumMember(Value="StandardRuhestand")]
+		StandardRuhestand,
+		[System.Runtime.Serialization.EnumMember(Value="Wohlstandsfonds")]
+		Wohlstandsfonds,
+		[System.Runtime.Serialization.EnumMember(Value="anrop_chance")]
+		anrop_chance,
+		[System.Runtime.Serialization.EnumMember(Value="anrop_wertsicherer")]
+		anrop_wertsicherer,
+		[System.Runtime.Serialization.EnumMember(Value="fondsfinanziert")]
+		fondsfinanziert,
+		[System.Runtime.Serialization.EnumMember(Value="rueckgedeckt_fondsfinanziert")]
+		rueckgedeckt_fondsfinanziert,
+		[System.Runtime.Serialization.EnumMember(Value="rueckgedeckt_verrenten")]
+		rueckgedeckt_verrenten,
+		[System.Runtime.Serialization.EnumMember(Value="rueckgedeckt_versicherungsfinanziert")]
+		rueckgedeckt_versicherungsfinanziert,
+		[System.Runtime.Serialization.EnumMember(Value="versicherungsfinanziert")]
+		versicherungsfinanziert,
 	}
 }

@@ -13,5 +13,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		MitAngebot,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="NurDatenblatt")]
 		NurDatenblatt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Storno")]
+		Storno,
 	}
 }

@@ -20,5 +20,15 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		EtwasHoehereChancenRisiko_4,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
 		HoheChancenRisiko_5,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+		RisikoA,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+		RisikoB,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+		RisikoC,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+		RisikoD,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
+		RisikoE,
 	}
 }

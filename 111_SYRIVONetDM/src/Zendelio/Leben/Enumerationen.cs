@@ -37,6 +37,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Altbestand_Brancheneinheitliche_Pensionskasse,
         [System.Runtime.Serialization.EnumMember(Value="Finanzierungskonzept_10_Entgeltumwandlung_oder_Versorgerumlage")]
         Finanzierungskonzept_10_Entgeltumwandlung_oder_Versorgerumlage,
+        [System.Runtime.Serialization.EnumMember(Value="Direkt")]
+        Direkt,
+        [System.Runtime.Serialization.EnumMember(Value="rueckgedeckt_fondsfinanziert")]
+        rueckgedeckt_fondsfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -133,6 +137,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Unterstuetzungskasse,
         [System.Runtime.Serialization.EnumMember(Value="Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8")]
         Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8,
+        [System.Runtime.Serialization.EnumMember(Value="Mitarbeitertarif")]
+        Mitarbeitertarif,
+        [System.Runtime.Serialization.EnumMember(Value="hinterbliebenenrente_ehegattenstamm")]
+        hinterbliebenenrente_ehegattenstamm,
+        [System.Runtime.Serialization.EnumMember(Value="kSemiInvestStaGa")]
+        kSemiInvestStaGa,
     }
 
     /// <summary>
@@ -253,6 +263,14 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Premium,
         [System.Runtime.Serialization.EnumMember(Value="Einzel")]
         Einzel,
+        [System.Runtime.Serialization.EnumMember(Value="Alleinige_Absicherung_im_Todesfall_0")]
+        Alleinige_Absicherung_im_Todesfall_0,
+        [System.Runtime.Serialization.EnumMember(Value="Basis")]
+        Basis,
+        [System.Runtime.Serialization.EnumMember(Value="NivelierteAnwartschaft")]
+        NivelierteAnwartschaft,
+        [System.Runtime.Serialization.EnumMember(Value="PflegeZusatzbausteinInvalidität")]
+        PflegeZusatzbausteinInvalidität,
     }
 
     /// <summary>
@@ -510,6 +528,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Number0,
         [System.Runtime.Serialization.EnumMember(Value="Tarif")]
         Tarif,
+        [System.Runtime.Serialization.EnumMember(Value="Hoehe")]
+        Hoehe,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -591,6 +611,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         W10,
         [System.Runtime.Serialization.EnumMember(Value="W12")]
         W12,
+        [System.Runtime.Serialization.EnumMember(Value="MaximalerWert")]
+        MaximalerWert,
+        [System.Runtime.Serialization.EnumMember(Value="MinimalerWert")]
+        MinimalerWert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -643,6 +667,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Earnings,
         [System.Runtime.Serialization.EnumMember(Value="ReineRALDATOR")]
         ReineRALDATOR,
+        [System.Runtime.Serialization.EnumMember(Value="DirektversicherungUK")]
+        DirektversicherungUK,
     }
 
     /// <summary>
@@ -826,6 +852,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Oevb,
         [System.Runtime.Serialization.EnumMember(Value="NuernbergerPlus")]
         NuernbergerPlus,
+        [System.Runtime.Serialization.EnumMember(Value="BT_EKU_UnvrbndlGarantierenteRente")]
+        BT_EKU_UnvrbndlGarantierenteRente,
     }
 
     // ----------------------------------------------------------------------------------------------------

@@ -58,5 +58,35 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Schulisch_01,
         [System.Runtime.Serialization.EnumMember(Value="Unbekannt_99")]
         Unbekannt_99,
+        [System.Runtime.Serialization.EnumMember(Value="AnlernberufAbgeschlossen")]
+        AnlernberufAbgeschlossen,
+        [System.Runtime.Serialization.EnumMember(Value="BachelorAbgeschlossen")]
+        BachelorAbgeschlossen,
+        [System.Runtime.Serialization.EnumMember(Value="Diplom")]
+        Diplom,
+        [System.Runtime.Serialization.EnumMember(Value="FachschulabschlussBFS")]
+        FachschulabschlussBFS,
+        [System.Runtime.Serialization.EnumMember(Value="Fachwirt_02")]
+        Fachwirt_02,
+        [System.Runtime.Serialization.EnumMember(Value="HandwerklicherBerufsabschluss_05")]
+        HandwerklicherBerufsabschluss_05,
+        [System.Runtime.Serialization.EnumMember(Value="IndustriellerBerufsabschluss_04")]
+        IndustriellerBerufsabschluss_04,
+        [System.Runtime.Serialization.EnumMember(Value="KaufmaennischerBerufsabschluss_03")]
+        KaufmaennischerBerufsabschluss_03,
+        [System.Runtime.Serialization.EnumMember(Value="KeinBerufsabschluss_07")]
+        KeinBerufsabschluss_07,
+        [System.Runtime.Serialization.EnumMember(Value="LehreAbgeschlossen")]
+        LehreAbgeschlossen,
+        [System.Runtime.Serialization.EnumMember(Value="Master")]
+        Master,
+        [System.Runtime.Serialization.EnumMember(Value="OhneAbschluss")]
+        OhneAbschluss,
+        [System.Runtime.Serialization.EnumMember(Value="Promotion")]
+        Promotion,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigerBerufsabschluss_06")]
+        SonstigerBerufsabschluss_06,
+        [System.Runtime.Serialization.EnumMember(Value="Techniker_01")]
+        Techniker_01,
     }
 }

@@ -55,5 +55,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Selbstaendig_freiberuflich_Mehrheitsgesellschafter,
         [System.Runtime.Serialization.EnumMember(Value="Selbstaendig_gewerblich_Mehrheitsgesellschafter")]
         Selbstaendig_gewerblich_Mehrheitsgesellschafter,
+        [System.Runtime.Serialization.EnumMember(Value="Geschiedene_r")]
+        Geschiedene_r,
+        [System.Runtime.Serialization.EnumMember(Value="Invalide_r")]
+        Invalide_r,
+        [System.Runtime.Serialization.EnumMember(Value="Witwe_r")]
+        Witwe_r,
     }
 }

@@ -31,5 +31,17 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Teilweise_01,
         [System.Runtime.Serialization.EnumMember(Value="Ueberwiegend_02")]
         Ueberwiegend_02,
+        [System.Runtime.Serialization.EnumMember(Value="BisTO40Prozent_02")]
+        BisTO40Prozent_02,
+        [System.Runtime.Serialization.EnumMember(Value="Ja")]
+        Ja,
+        [System.Runtime.Serialization.EnumMember(Value="Nein")]
+        Nein,
+        [System.Runtime.Serialization.EnumMember(Value="Ueber40Prozent_01")]
+        Ueber40Prozent_01,
+        [System.Runtime.Serialization.EnumMember(Value="Ueber80Prozent_00")]
+        Ueber80Prozent_00,
+        [System.Runtime.Serialization.EnumMember(Value="WechselndPartialweise")]
+        WechselndPartialweise,
     }
 }

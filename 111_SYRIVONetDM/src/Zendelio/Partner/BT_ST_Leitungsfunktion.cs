@@ -45,5 +45,29 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         KeineLeitungsfunktion_00,
         [System.Runtime.Serialization.EnumMember(Value="Vorstand_05")]
         Vorstand_05,
+        [System.Runtime.Serialization.EnumMember(Value="FuehrungBisMax1Ebene")]
+        FuehrungBisMax1Ebene,
+        [System.Runtime.Serialization.EnumMember(Value="FuehrungMindestens2Ebenen")]
+        FuehrungMindestens2Ebenen,
+        [System.Runtime.Serialization.EnumMember(Value="GeschaeftsfuehrerAngemeldet")]
+        GeschaeftsfuehrerAngemeldet,
+        [System.Runtime.Serialization.EnumMember(Value="GeschaeftsfuehrerUnangemeldet")]
+        GeschaeftsfuehrerUnangemeldet,
+        [System.Runtime.Serialization.EnumMember(Value="MaximalMitarbeiterBis15_02")]
+        MaximalMitarbeiterBis15_02,
+        [System.Runtime.Serialization.EnumMember(Value="MaximalMitarbeiterBis30_03")]
+        MaximalMitarbeiterBis30_03,
+        [System.Runtime.Serialization.EnumMember(Value="MaximalMitarbeiterBis3_00")]
+        MaximalMitarbeiterBis3_00,
+        [System.Runtime.Serialization.EnumMember(Value="MaximalMitarbeiterBis9_01")]
+        MaximalMitarbeiterBis9_01,
+        [System.Runtime.Serialization.EnumMember(Value="MaximalMitarbeiterUeber30_04")]
+        MaximalMitarbeiterUeber30_04,
+        [System.Runtime.Serialization.EnumMember(Value="Nein")]
+        Nein,
+        [System.Runtime.Serialization.EnumMember(Value="Nie_05")]
+        Nie_05,
+        [System.Runtime.Serialization.EnumMember(Value="ProjektleitungOhneWeitereVollmachten")]
+        ProjektleitungOhneWeitereVollmachten,
     }
 }

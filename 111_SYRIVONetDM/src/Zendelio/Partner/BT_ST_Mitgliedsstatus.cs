@@ -24,5 +24,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Familienangehoeriger")]
         Familienangehoeriger,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PP1")]
+        PP1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PP2")]
+        PP2,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PP3")]
+        PP3,
     }
 }

@@ -41,5 +41,29 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AuchMitgearbeitet_2,
         [System.Runtime.Serialization.EnumMember(Value="NurInhMitEhegattenGgfInDrittunsicherheit")]
         NurInhMitEhegattenGgfInDrittunsicherheit,
+        [System.Runtime.Serialization.EnumMember(Value="Angehoeriger")]
+        Angehoeriger,
+        [System.Runtime.Serialization.EnumMember(Value="AngestellterAberEinflussreichePositioneTätigkeit")]
+        AngestellterAberEinflussreichePositioneTätigkeit,
+        [System.Runtime.Serialization.EnumMember(Value="AngestellterBereitsMitGewinnbeteiligung")]
+        AngestellterBereitsMitGewinnbeteiligung,
+        [System.Runtime.Serialization.EnumMember(Value="AngestellterMitUeberstundenvergütung")]
+        AngestellterMitUeberstundenvergütung,
+        [System.Runtime.Serialization.EnumMember(Value="AngestellterOhneLeitendeFunktion")]
+        AngestellterOhneLeitendeFunktion,
+        [System.Runtime.Serialization.EnumMember(Value="BeherrschenderGesellschafterGeschaeftsfuehrer")]
+        BeherrschenderGesellschafterGeschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMember(Value="FreiberuflerUngebunden")]
+        FreiberuflerUngebunden,
+        [System.Runtime.Serialization.EnumMember(Value="LeitendeAngestellter")]
+        LeitendeAngestellter,
+        [System.Runtime.Serialization.EnumMember(Value="NichtBeherrschenderGesellschafterGeschaeftsfuehrer")]
+        NichtBeherrschenderGesellschafterGeschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMember(Value="NichtBeteiligterGeschaeftsfuehrer")]
+        NichtBeteiligterGeschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMember(Value="Selbständiger")]
+        Selbständiger,
+        [System.Runtime.Serialization.EnumMember(Value="Unternehmer")]
+        Unternehmer,
     }
 }

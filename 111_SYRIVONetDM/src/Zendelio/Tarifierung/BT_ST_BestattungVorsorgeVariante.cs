@@ -25,6 +25,20 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Plus,
 
         [EnumMember(Value = "Individuell")]
-        Individuell
+        Individuell,
+        [EnumMember(Value = "AKG")]
+        AKG,
+        [EnumMember(Value = "ASG")]
+        ASG,
+        [EnumMember(Value = "ASH")]
+        ASH,
+        [EnumMember(Value = "ASP")]
+        ASP,
+        [EnumMember(Value = "Exklusiv")]
+        Exklusiv,
+        [EnumMember(Value = "Exklusiv_3")]
+        Exklusiv_3,
+        [EnumMember(Value = "SSG")]
+        SSG,
     }
 }

@@ -22,6 +22,12 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Lebensgefaehrte,
 
         [EnumMember(Value = "LebensgefaehrteHaeuslicheGemeinschaft")]
-        LebensgefaehrteHaeuslicheGemeinschaft
+        LebensgefaehrteHaeuslicheGemeinschaft,
+        [EnumMember(Value = "Kind")]
+        Kind,
+        [EnumMember(Value = "Lebensgef_in_kurz")]
+        Lebensgef_in_kurz,
+        [EnumMember(Value = "Lebensgef_in_lang")]
+        Lebensgef_in_lang,
     }
 }

@@ -22,5 +22,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         elektroErwuenscht,
         [EnumMember(Value = "keineelektronUnterschriftVn")]
         keineelektronUnterschriftVn,
+        [EnumMember(Value = "Biometrisch")]
+        Biometrisch,
+        [EnumMember(Value = "ESignatur")]
+        ESignatur,
     }
 }

@@ -53,5 +53,19 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
         SehrHohesWertschwankungsrisiko_7,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
+        Loesung_Nummer_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
+        Loesung_Nummer_2,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
+        Loesung_Nummer_3,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
+        Loesung_Nummer_4,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
+        Loesung_Nummer_5,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
+        Loesung_Nummer_6,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "7")]
+        SignatureFondsanlage,
     }
 }

@@ -192,5 +192,23 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         WeitererGrundContraExplizitKeineTodesfallleistungGewuenscht,
         [System.Runtime.Serialization.EnumMember(Value="WertsicherungVerzichtet")]
         WertsicherungVerzichtet,
+        [System.Runtime.Serialization.EnumMember(Value="Contra_AndereErschwerungen")]
+        Contra_AndereErschwerungen,
+        [System.Runtime.Serialization.EnumMember(Value="Contra_Risikozuschlag")]
+        Contra_Risikozuschlag,
+        [System.Runtime.Serialization.EnumMember(Value="NESK_Basisschutzkinder")]
+        NESK_Basisschutzkinder,
+        [System.Runtime.Serialization.EnumMember(Value="NESK_GrundvariantePremiumVerworfen")]
+        NESK_GrundvariantePremiumVerworfen,
+        [System.Runtime.Serialization.EnumMember(Value="NESK_GrundvarianteXtraKomfortKompaktVerworfen")]
+        NESK_GrundvarianteXtraKomfortKompaktVerworfen,
+        [System.Runtime.Serialization.EnumMember(Value="NESK_GrundvarianteXtraPremiumVerworfen")]
+        NESK_GrundvarianteXtraPremiumVerworfen,
+        [System.Runtime.Serialization.EnumMember(Value="Risiken")]
+        Risiken,
+        [System.Runtime.Serialization.EnumMember(Value="SchwererKontaktAbbruch")]
+        SchwererKontaktAbbruch,
+        [System.Runtime.Serialization.EnumMember(Value="Verzichtserklaerung")]
+        Verzichtserklaerung,
     }
 }

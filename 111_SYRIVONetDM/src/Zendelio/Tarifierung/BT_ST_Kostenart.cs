@@ -294,5 +294,43 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="AKBetragMitAKM")]
         AKBetragMitAKM,
+        [EnumMemberAttribute(Value="Ausgabeaufschlag")]
+        Ausgabeaufschlag,
+        [EnumMemberAttribute(Value="BezugsgroesseAbrufphase")]
+        BezugsgroesseAbrufphase,
+        [EnumMemberAttribute(Value="BezugsgroesseBeitragsfrei")]
+        BezugsgroesseBeitragsfrei,
+        [EnumMemberAttribute(Value="BezugsgroesseDeckungskapital")]
+        BezugsgroesseDeckungskapital,
+        [EnumMemberAttribute(Value="BezugsgroesseRentenbezug")]
+        BezugsgroesseRentenbezug,
+        [EnumMemberAttribute(Value="EinmaligeAbschlusskosten")]
+        EinmaligeAbschlusskosten,
+        [EnumMemberAttribute(Value="ErhoehungWeitereKosten")]
+        ErhoehungWeitereKosten,
+        [EnumMemberAttribute(Value="JaehrlicheKosten")]
+        JaehrlicheKosten,
+        [EnumMemberAttribute(Value="KostenAbrufphase")]
+        KostenAbrufphase,
+        [EnumMemberAttribute(Value="KostenBeitragsfrei")]
+        KostenBeitragsfrei,
+        [EnumMemberAttribute(Value="KostenDeckungskapital")]
+        KostenDeckungskapital,
+        [EnumMemberAttribute(Value="KostenFondsvermoegen")]
+        KostenFondsvermoegen,
+        [EnumMemberAttribute(Value="KostenRentenbezug")]
+        KostenRentenbezug,
+        [EnumMemberAttribute(Value="KostenRueckkaufswert")]
+        KostenRueckkaufswert,
+        [EnumMemberAttribute(Value="KostenSonderzahlung")]
+        KostenSonderzahlung,
+        [EnumMemberAttribute(Value="Kostenart_68")]
+        Kostenart_68,
+        [EnumMemberAttribute(Value="Kostenart_69")]
+        Kostenart_69,
+        [EnumMemberAttribute(Value="WeitereKosten")]
+        WeitereKosten,
+        [EnumMemberAttribute(Value="WeitereKostenNachAnfangsbeitrag")]
+        WeitereKostenNachAnfangsbeitrag,
     }
 }

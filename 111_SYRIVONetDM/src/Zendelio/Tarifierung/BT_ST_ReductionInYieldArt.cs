@@ -35,5 +35,29 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="Fondskosten")]
         Fondskosten,
+        [EnumMemberAttribute(Value="Ablehnung")]
+        Ablehnung,
+        [EnumMemberAttribute(Value="Abschlusskostensatz")]
+        Abschlusskostensatz,
+        [EnumMemberAttribute(Value="AbschlusszuschlagLVP")]
+        AbschlusszuschlagLVP,
+        [EnumMemberAttribute(Value="BezogenerAufwendungsersatz")]
+        BezogenerAufwendungsersatz,
+        [EnumMemberAttribute(Value="Diverses")]
+        Diverses,
+        [EnumMemberAttribute(Value="Fehlbetrag_062")]
+        Fehlbetrag_062,
+        [EnumMemberAttribute(Value="Fondsverwaltungegbuehr")]
+        Fondsverwaltungegbuehr,
+        [EnumMemberAttribute(Value="LaufendeKosten_FS")]
+        LaufendeKosten_FS,
+        [EnumMemberAttribute(Value="LaufendeKosten_S")]
+        LaufendeKosten_S,
+        [EnumMemberAttribute(Value="Nachtrag")]
+        Nachtrag,
+        [EnumMemberAttribute(Value="Stundung")]
+        Stundung,
+        [EnumMemberAttribute(Value="Verschiebung_008")]
+        Verschiebung_008,
     }
 }

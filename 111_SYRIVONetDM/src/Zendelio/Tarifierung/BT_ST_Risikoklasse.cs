@@ -43,5 +43,15 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         D_RisikenGrossVorsichtig,
         [System.Runtime.Serialization.EnumMember(Value="E_RisikenAggressiv")]
         E_RisikenAggressiv,
+        [System.Runtime.Serialization.EnumMember(Value="Drei_Premium")]
+        Drei_Premium,
+        [System.Runtime.Serialization.EnumMember(Value="Eins_Gehobener_Standard")]
+        Eins_Gehobener_Standard,
+        [System.Runtime.Serialization.EnumMember(Value="Klassik")]
+        Klassik,
+        [System.Runtime.Serialization.EnumMember(Value="Vier_Premium")]
+        Vier_Premium,
+        [System.Runtime.Serialization.EnumMember(Value="Zwei_Komfort")]
+        Zwei_Komfort,
     }
 }

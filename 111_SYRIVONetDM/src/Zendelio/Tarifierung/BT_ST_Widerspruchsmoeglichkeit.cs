@@ -28,5 +28,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         keineAngabe,
         [System.Runtime.Serialization.EnumMember(Value="_8100_WidersprochenOhneAngabeOption2")]
         _8100_WidersprochenOhneAngabeOption2,
+        [System.Runtime.Serialization.EnumMember(Value="Einwilligung")]
+        Einwilligung,
+        [System.Runtime.Serialization.EnumMember(Value="Widerspruch")]
+        Widerspruch,
     }
 }
