@@ -14,6 +14,7 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.LebenBasis;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using SYRIVO.Net.DM.Bipro.Partner;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

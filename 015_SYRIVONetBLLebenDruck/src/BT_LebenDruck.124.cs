@@ -23,6 +23,7 @@ using SYRIVO.Net.BL.LebenBasis;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt;
 using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
+using BT_Versicherung = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 

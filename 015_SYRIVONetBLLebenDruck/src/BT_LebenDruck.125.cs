@@ -16,6 +16,7 @@ using SYRIVO.Net.BL.SteuerRechner;
 using System.Data;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

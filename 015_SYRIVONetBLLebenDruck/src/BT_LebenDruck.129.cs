@@ -22,6 +22,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Risikopruefung = SYRIVO.Net.DM.Bipro.Leben.BT_Risikopruefung;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -11,6 +11,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 	using SYRIVO.Net.BL.LebenBasis;
 	using System;
 	using System.Linq;
+	using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 	
 	#endregion
 	

@@ -12,6 +12,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.SteuerRechner;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 using SYRIVO.Net.BL.BasisDruck;

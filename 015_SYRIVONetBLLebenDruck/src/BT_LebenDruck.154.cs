@@ -12,6 +12,7 @@ using SYRIVO.Net.Global;
 using System;
 using System.Collections.Generic;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

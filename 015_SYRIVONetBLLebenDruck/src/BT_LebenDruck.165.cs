@@ -8,6 +8,7 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Schnittstelle;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 using SYRIVO.Net.BL;
 

@@ -14,6 +14,7 @@ using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenDruck;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

@@ -8,6 +8,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     using System.Collections.Generic;
     using System.Text;
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     public partial class BT_LebenDruck : BT_LebenBasis
     {

@@ -15,6 +15,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 using SYRIVO.Net.DM.Druck;
