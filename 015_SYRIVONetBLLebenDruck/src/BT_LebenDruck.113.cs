@@ -12,7 +12,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// is used and no address block follows. A null _person yields a group whose fields are all
         /// left blank for handwriting.
         /// </summary>
-        public void AnhaengenBausteinBT000_300_A10_Neu(SYRIVO.Net.DM.Bipro.Partner.BT_Person _person, SYRIVO.Net.DM.Druck.BT_DruckInfo _druckInfFuss, bool _aktion, string _ueberschrift, bool KTarif)
+        public void AnhaengenBausteinBT000_300_A10_Neu(SYRIVO.Net.DM.Bipro.Partner.BT_Person _person, SYRIVO.Net.DM.Druck.BT_DruckInfo _druckInfFuss, bool _aktion, string _ueberschrift, bool KTarif = false)
         {
             SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen druckInfoGrp;
             List<SYRIVO.Net.DM.Druck.BT_DruckVarWert> listVarWerte = new List<SYRIVO.Net.DM.Druck.BT_DruckVarWert>();

@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <param name="_prod">Das Produkt, zu dem dieser Baustein gehört</param>
         /// <param name="_vpTod">die versicherte Tod</param>
         /// <returns>Ergebnis des Bausteins</returns>
-        public String LiefereTextVariableBT000_300_Z1_neu(BT_Produkt _prod, BT_Person _vpTod)
+        public String LiefereTextVariableBT000_300_Z1_neu(BT_Produkt _prod, BT_Person _vpTod = null)
         {
             String text = "";
             //auslesen des versorgten und 1. Versorgers

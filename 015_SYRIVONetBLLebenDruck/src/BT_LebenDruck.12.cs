@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <param name="_artid">ID der Verlaufszeile</param>
         /// <param name="_zuzahlung">Anhängen einer Zuzahlung</param>
         /// <param name="_einstieg">Jahresansatz</param>
-        public void AnhaengenBausteinBT000_A5(BT_Produkt _prod, bool _anhaengen, BT_EnumLeistungsArtVerlaufEintragErweitert _artid, bool _zuzahlung, int _einstieg = 0)
+        public void AnhaengenBausteinBT000_A5(BT_Produkt _prod, bool _anhaengen, BT_EnumLeistungsArtVerlaufEintragErweitert _artid, bool _zuzahlung = false, int _einstieg = 0)
         {
             BT_Elementarprodukt el = _prod.GetHauptVersicherung();
             int anzahlDerJahre;

@@ -22,7 +22,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 {
     public partial class BT_LebenDruck : SYRIVO.Net.BL.LebenBasis.BT_LebenBasis
     {
-        public void LiefereBaustein_BT003_N_Z3(BT_Produkt _prod, bool _anhaengen, BT_DruckInfo _druckFuss = null)
+        public void LiefereBaustein_BT003_N_Z3(BT_Produkt _prod, bool _anhaengen = false, BT_DruckInfo _druckFuss = null)
         {
             var prod = _prod.GetHauptVersicherung();
             // Only the main insurance is checked. Products without dynamics add no block.

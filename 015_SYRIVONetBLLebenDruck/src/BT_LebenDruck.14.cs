@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 	    /// The order is fixed: the BU blocks come first, then the accident blocks, then NESZ, then
 	    /// SH. The print list keeps this order.
 	    /// </summary>
-	    public void AnhaengenBaustein_ABu1_Ur_Sh1_Tz1_Rz1_Uz1(BT_Produkt _prod, BT_Person _person, int? _schriftgroesse)
+	    public void AnhaengenBaustein_ABu1_Ur_Sh1_Tz1_Rz1_Uz1(BT_Produkt _prod, BT_Person _person, int? _schriftgroesse = null)
 	    {
 		    AnhaengenBaustein_ABu1(_prod, _person, _schriftgroesse);
 			AnhaengenBaustein_ABu1_Ur(_prod, _person, _schriftgroesse);		

@@ -379,7 +379,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// </summary>
         /// <param name="_alter">EU (alter = false) oder Alter (alter = true)</param>
         /// <returns>Text der Erklährung</returns>
-        public string LiefereTextBT000_VZ7(bool _alter)
+        public string LiefereTextBT000_VZ7(bool _alter = false)
         {
             //zuerst der Sonderfall fuer die gesetzliche Rente
             if (_alter && AnalysePartnerDatenKunde != null && AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter) != null)

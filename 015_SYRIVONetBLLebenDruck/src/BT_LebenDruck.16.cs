@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
         /// <summary>
         /// 000_A18 muss auch Gruppen-fähig sein
         /// </summary>
-        public bool AnhaengenBausteinBT000_A18(BT_Elementarprodukt _elProd, BT_Person _person, bool _anGruppe, bool _letzter) {
+        public bool AnhaengenBausteinBT000_A18(BT_Elementarprodukt _elProd, BT_Person _person, bool _anGruppe = false, bool _letzter = false) {
             // 000_A18 prints occupation and risk surcharges, then health, sickness-pay and sports
             // clauses, all as blocks of one print group for the given person.
             string _AufZu = "";

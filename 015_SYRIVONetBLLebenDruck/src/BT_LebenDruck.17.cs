@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
         public void AnhaengenBausteinBT000_A29(
 BT_Produkt _prod,
-BT_Produkt _todProd,
+BT_Produkt _todProd = null,
 int? _schriftgroesse = null)
         {
             BT_Elementarprodukt _hauptVersi = _prod.GetHauptVersicherung();

@@ -768,7 +768,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <returns>
         /// The <see cref="string"/>.
         /// </returns>
-        public string TagMonatZuTerminZuVerlauf(BT_Produkt _prod, int _i, BT_EnumLeistungsArtVerlaufEintragErweitert _artid, BT_ST_Szenario _szen)
+        public string TagMonatZuTerminZuVerlauf(BT_Produkt _prod, int _i, BT_EnumLeistungsArtVerlaufEintragErweitert _artid, BT_ST_Szenario _szen = BT_ST_Szenario.Szenario1_1)
         {
             // If _prod.Verlauf is null, this throws. Unlike prozentsatzAllg, no exception is
             // caught here.

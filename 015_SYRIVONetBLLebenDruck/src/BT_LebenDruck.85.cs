@@ -23,7 +23,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
         #region B2a - Leistungen im Todesfall
 
-        private void AnhaengenBaustein_BT004_B2(BT_Produkt _prod, bool MajaJN)
+        private void AnhaengenBaustein_BT004_B2(BT_Produkt _prod, bool MajaJN = false)
         {
             // Both surplus caches are reset first so the projected values read below come from
             // this product and not from one printed earlier.

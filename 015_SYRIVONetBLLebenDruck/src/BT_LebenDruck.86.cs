@@ -17,7 +17,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// type and BAV. It is followed by the B5 block, the B3b tables and, for some products, the
         /// B3c block.
         /// </summary>
-        private void AnhaengenBaustein_BT004_B3(BT_Produkt _prod, bool MajaJN)
+        private void AnhaengenBaustein_BT004_B3(BT_Produkt _prod, bool MajaJN = false)
         {
             base.ResetUeberschuesse(_prod);
             base.ResetUeberschuesseZuzahlung(_prod);

@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// riders of _person; the first matching case decides even if it adds nothing.
         /// </summary>
         private void LiefereBausteinZuVariable_BT000_Z16(SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _prod, SYRIVO.Net.DM.Bipro.Partner.BT_Person _person, 
-            ref List<DM.Druck.BT_Inhaltsverzeichnis> _mInhaltsverzeichnis, char _elmevex, int? _schriftgroesse = null)
+            ref List<DM.Druck.BT_Inhaltsverzeichnis> _mInhaltsverzeichnis, char _elmevex = 'B', int? _schriftgroesse = null)
         {
             // Berechnungen
             bool _wBUR = false;

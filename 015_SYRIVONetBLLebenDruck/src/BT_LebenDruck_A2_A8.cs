@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// whether a group was opened. The "301" action takes precedence over the unit-linked
         /// single-premium case.
         /// </summary>
-        public bool AnhaengenBausteinBT000_300_A8_Neu(BT_Produkt _prod, BT_DruckInfo _druckInfFuss, bool _anhaengen)
+        public bool AnhaengenBausteinBT000_300_A8_Neu(BT_Produkt _prod, BT_DruckInfo _druckInfFuss, bool _anhaengen = false)
         {
             bool _gruppe = false;
 

@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <summary>
         /// SB A.BU7:
         /// </summary>
-        public void AnhaengenBaustein_ABu7(BT_Produkt _prod, BT_Person _person, BT_DruckInfo _infoFuss)
+        public void AnhaengenBaustein_ABu7(BT_Produkt _prod, BT_Person _person, BT_DruckInfo _infoFuss = null)
         {
 
             // Wird dieser Baustein angehängt ? So gesehen ein zweiter Test, denn der Caller hat vorher auch gefragt.

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 		/// chosen by product type and page orientation.
 		/// </summary>
 		public static void AnhaengenLogos(BT_Produkt _prod,
-			ref List<BT_DruckInfo> _mVariantenListe, BT_List<BT_Vermittler> _vermittler, bool _parterLogo, bool _querseite, bool _vvgSeite, bool _standardNVGLogo = false)
+			ref List<BT_DruckInfo> _mVariantenListe, BT_List<BT_Vermittler> _vermittler, bool _parterLogo = false, bool _querseite = false, bool _vvgSeite = false, bool _standardNVGLogo = false)
 		{
 			BT_DruckInfoGruppen lVariantenGrpLogos = null;
 
@@ -658,7 +658,7 @@ namespace SYRIVO.Net.BL.BasisDruck
 		/// opens it only when no group is open.
 		/// </summary>
 		public static void AusgebenGesundheitsfragen(BT_Fragenkomplex _btList, ref bool _angruppeAnhaengen, BT_DruckInfo _fuss, BT_DruckInfo _kopf,
-			ref List<BT_DruckInfo> _mVariantenListe, bool _nurJn, bool _nurFragen)
+			ref List<BT_DruckInfo> _mVariantenListe, bool _nurJn = false, bool _nurFragen = false)
 		{
 			BT_DruckInfoErweitert lDruckinfoErweitert = new BT_DruckInfoErweitert("0_PosGUeb")
 			{

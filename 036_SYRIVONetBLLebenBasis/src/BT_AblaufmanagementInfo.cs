@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// </summary>
         /// <param name="_lep">Elementarprodukt</param>
         /// <param name="_fondsInfo">Infobox zu den Fondsdepot</param>
-        public static bool IstAAAManagementErlaubt(BT_Elementarprodukt _lep, BT_FondsInfo _fondsInfo)
+        public static bool IstAAAManagementErlaubt(BT_Elementarprodukt _lep, BT_FondsInfo _fondsInfo = null)
         {
             // The exclusions below are checked before the portfolio type, so an excluded tariff is
             // rejected regardless of its depot.

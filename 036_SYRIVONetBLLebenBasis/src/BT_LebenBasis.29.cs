@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// contract. Any exception, including a missing main policy or a non-unique match in
         /// SingleOrDefault, yields null.
         /// </summary>
-        public DateTime? SucheTerminZuBetragDateTime(BT_Produkt _prod, int _zeile, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_ST_Szenario? _szen, DateTime? _termin = null)
+        public DateTime? SucheTerminZuBetragDateTime(BT_Produkt _prod, int _zeile, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_ST_Szenario? _szen = null, DateTime? _termin = null)
         {
             BT_VerlaufsEintrag tmp = null;
 
@@ -398,7 +398,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_prod">Spezifiziertes Produkt</param>
         /// <param name="_zeile">das Jahr der einzelnen Betragswerte</param>
         /// <param name="_wert">Die gewünschte Leistungsart</param>
-        public string SucheTerminZuBetrag(BT_Produkt _prod, int _zeile, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_ST_Szenario? _szen, DateTime? _termin = null)
+        public string SucheTerminZuBetrag(BT_Produkt _prod, int _zeile, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_ST_Szenario? _szen = null, DateTime? _termin = null)
         {
             var dt = SucheTerminZuBetragDateTime(_prod, _zeile, _wert, _szen, _termin);
             return dt.HasValue ? dt.Value.ToString("dd.MM.yyyy") : "NULL";
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_prod">Spezifiziertes Produkt</param>
         /// <param name="_zeile">der Monat der einzelnen Betragswerte</param>
         /// <param name="_wert">Die gewünschte Leistungsart</param>
-        public string SucheTerminZuBetragMonatsweise(BT_Produkt _prod, int _zeile, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_ST_Szenario? _szen, DateTime? _termin = null)
+        public string SucheTerminZuBetragMonatsweise(BT_Produkt _prod, int _zeile, BT_EnumLeistungsArtVerlaufEintragBasis _wert, BT_ST_Szenario? _szen = null, DateTime? _termin = null)
         {
             // Monthly variant: _zeile is added as months to the start date, with a rollover into
             // later years, e.g. start 11/2020 and _zeile 15 gives month 26, which becomes 02/2022.

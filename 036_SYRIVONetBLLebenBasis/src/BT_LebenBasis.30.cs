@@ -379,7 +379,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// date.
         /// </summary>
         public decimal? SucheBetragDecimalMonatsweise(BT_Produkt _prod,int _zeile,
-     BT_EnumLeistungsArtVerlaufEintragBasis _wert,BT_ST_Szenario? _szen,
+     BT_EnumLeistungsArtVerlaufEintragBasis _wert,BT_ST_Szenario? _szen = null,
      DateTime? _termin = null)
         {
             BT_VerlaufsEintrag eintrag = null;

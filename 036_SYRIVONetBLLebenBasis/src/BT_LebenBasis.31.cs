@@ -629,7 +629,7 @@ namespace SYRIVO.Net.BL.LebenBasis
                 return null;
         }
 
-        public string UeberschussVerwendungVorLeistungAsString( BT_Produkt _lebenProdukt, BT_Elementarprodukt _elProd, BT_FondsInfo _fondsInfo)
+        public string UeberschussVerwendungVorLeistungAsString( BT_Produkt _lebenProdukt, BT_Elementarprodukt _elProd, BT_FondsInfo _fondsInfo = null)
         {
             // die Bezeichnung des angewählten Fonds liefert entweder der Fondsnummernservice 
             // oder das DAVIG-Produkt: FondsBezeichnung() prüft, ob beide Datenquellen vorhanden sind und stellt sicher, 

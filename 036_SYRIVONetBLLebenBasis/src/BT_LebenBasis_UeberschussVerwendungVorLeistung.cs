@@ -15,7 +15,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <summary>
         /// neue, verwirrende und bis zur Verzweiflung komplizierte Verwendung der Überschüsse
         /// </summary>
-        public string UeberschussVerwendungVorLeistungAsStringNeuMitDepotnummer(BT_Produkt _prod, BT_Elementarprodukt _elProd, BT_FondsInfo _fondsInfo)
+        public string UeberschussVerwendungVorLeistungAsStringNeuMitDepotnummer(BT_Produkt _prod, BT_Elementarprodukt _elProd, BT_FondsInfo _fondsInfo = null)
         {
             // A caller may pass null; a depot list is then loaded for this product and the current
             // user, and it is used both for the fund name and for the footer text below.

@@ -227,7 +227,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
         /// OfType returns the first entry of type T or of a type derived from T. If several exist,
         /// only the first is used. With neuAnlegen true, a new T is appended when none is found.
         /// </summary>
-        public T GetVersorgung<T>(Boolean neuAnlegen)
+        public T GetVersorgung<T>(Boolean neuAnlegen = false)
             where T : BT_Versorgung, new() {
             T retVal = Versorgung.OfType<T>().FirstOrDefault();
             if (neuAnlegen && retVal == null) {
