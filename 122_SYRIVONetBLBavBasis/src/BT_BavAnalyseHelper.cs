@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Antragsteller;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.GeschaeftsvorgangTypUndSteuerung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
@@ -408,7 +406,7 @@ namespace SYRIVO.Net.BL.BavBasis
             // salary, so both are based on the same gross.
             if (NettoGehaltPlus != null)
             {
-                attribut = BT_ST_NettoVerlaufAttribut.bereinigtesGehalt;
+                attribut = BT_ST_NettoVerlaufAttribut.GehaltPlus;
             }
             NettoVerlaufNeueBav = AnalyseDaten.GetNettoVerlauf(lebensProduktId, attribut);
             if (NettoVerlaufNeueBav != null)
@@ -426,7 +424,7 @@ namespace SYRIVO.Net.BL.BavBasis
                 // conversion.
                 if (NeuesLebenProdukt != null && NeuesLebenProdukt.GetBavVwlAg() > 0)
                 {
-                    NeueBav.VwlVerwenden = BT_ST_VwlVerwenden.MitUmwandlung;
+                    NeueBav.VwlVerwenden = BT_ST_VwlVerwenden.BeitragInklVwl;
                 }
             }
         }

@@ -404,5 +404,11 @@ namespace SYRIVO.Net.Global.Meldung
         TarifNichtVerfuegbar,
         [System.Runtime.Serialization.EnumMember(Value="VR")]
         VR,
+        [System.Runtime.Serialization.EnumMember(Value="HinweisBerufsgruppeNichtVersicherbar")]
+        HinweisBerufsgruppeNichtVersicherbar,
+        [System.Runtime.Serialization.EnumMember(Value="I600003")]
+        I600003,
+        [System.Runtime.Serialization.EnumMember(Value="MIBENIX_RegelVerletzung")]
+        MIBENIX_RegelVerletzung,
     };
 }

@@ -87,6 +87,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		TeilweiseErwerbsminderung,
 		[System.Runtime.Serialization.EnumMember(Value="VolleErwerbsminderung")]
 		VolleErwerbsminderung,
+		[System.Runtime.Serialization.EnumMember(Value="KV")]
+		KV,
+		[System.Runtime.Serialization.EnumMember(Value="PflegezusatzversicherungZahlbeitragV")]
+		PflegezusatzversicherungZahlbeitragV,
 		[System.Runtime.Serialization.EnumMember(Value = "KrankenhausSumme")]
 		KrankenhausSumme,
 		[System.Runtime.Serialization.EnumMember(Value = "UnfallGruppe")]

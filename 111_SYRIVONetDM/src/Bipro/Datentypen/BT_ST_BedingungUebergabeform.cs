@@ -44,6 +44,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="Unbekannt")]
 		Unbekannt,
+		[System.Runtime.Serialization.EnumMember(Value="CDROM")]
+		CDROM,
+		[System.Runtime.Serialization.EnumMember(Value="Diskette")]
+		Diskette,
 		[EnumMember(Value="Brief")]
 		Brief,
 		[EnumMember(Value="CD")]

@@ -166,5 +166,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Hinweis,
 		[System.Runtime.Serialization.EnumMember(Value="Mitteilung_A")]
 		Mitteilung_A,
+		[System.Runtime.Serialization.EnumMember(Value="BeratungsdokumentationMedizin")]
+		BeratungsdokumentationMedizin,
+		[System.Runtime.Serialization.EnumMember(Value="EEAntrag")]
+		EEAntrag,
+		[System.Runtime.Serialization.EnumMember(Value="Poststueck")]
+		Poststueck,
+		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
+		Sonstige,
 	}
 }

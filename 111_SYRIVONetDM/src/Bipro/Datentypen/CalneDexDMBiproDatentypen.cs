@@ -778,6 +778,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         LDS_1,
         [System.Runtime.Serialization.EnumMember(Value="DE")]
         DE,
+        [System.Runtime.Serialization.EnumMember(Value="L037")]
+        L037,
     }
     
     /// <summary>

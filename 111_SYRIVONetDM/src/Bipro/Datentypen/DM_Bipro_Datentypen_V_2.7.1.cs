@@ -799,8 +799,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VertragswaehrungProVierteljahr,
         [System.Runtime.Serialization.EnumMember(Value="Zweimonatlich")]
         Zweimonatlich,
+        [System.Runtime.Serialization.EnumMember(Value="Jaehrlich_5")]
+        Jaehrlich_5,
         [System.Runtime.Serialization.EnumMember(Value="Rente")]
         Rente,
+        [System.Runtime.Serialization.EnumMember(Value="Gewichtung_09")]
+        Gewichtung_09,
         [System.Runtime.Serialization.EnumMember(Value="Beitragspflichtige_Bonusrente")]
         Beitragspflichtige_Bonusrente,
         [System.Runtime.Serialization.EnumMember(Value="Einzahlung_04")]

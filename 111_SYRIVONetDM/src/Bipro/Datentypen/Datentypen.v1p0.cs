@@ -88,6 +88,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Mittel,
         [System.Runtime.Serialization.EnumMember(Value="HochrechnungszinsSatz")]
         HochrechnungszinsSatz,
+        [System.Runtime.Serialization.EnumMember(Value="Altzusage_1")]
+        Altzusage_1,
         [System.Runtime.Serialization.EnumMember(Value="Actual")]
         Actual,
         [System.Runtime.Serialization.EnumMember(Value="Aktuell")]
@@ -554,6 +556,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Kontoverbindung,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Zahlung")]
         Zahlung,
+        [System.Runtime.Serialization.EnumMember(Value="EinzugAB")]
+        EinzugAB,
+        [System.Runtime.Serialization.EnumMember(Value="primaer")]
+        primaer,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Lastschrift")]
         Lastschrift,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="SEPA")]

@@ -607,6 +607,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ErstmaligeUebertragung,
         [System.Runtime.Serialization.EnumMember(Value="GehaltsUmwandlung")]
         GehaltsUmwandlung,
+        [System.Runtime.Serialization.EnumMember(Value="AG")]
+        AG,
+        [System.Runtime.Serialization.EnumMember(Value="AN")]
+        AN,
+        [System.Runtime.Serialization.EnumMember(Value="AGInitiiert")]
+        AGInitiiert,
+        [System.Runtime.Serialization.EnumMember(Value="Arbeitnehmer_1")]
+        Arbeitnehmer_1,
         [System.Runtime.Serialization.EnumMember(Value="AVWLprivat")]
         AVWLprivat,
         [System.Runtime.Serialization.EnumMember(Value="Anwartschaftsfinanziert")]

@@ -68,5 +68,11 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Starsign,
 		[System.Runtime.Serialization.EnumMember(Value="Versicherungsgesellschaft")]
 		Versicherungsgesellschaft,
+		[System.Runtime.Serialization.EnumMember(Value="Anbieter")]
+		Anbieter,
+		[System.Runtime.Serialization.EnumMember(Value="Antragsteller")]
+		Antragsteller,
+		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
+		Sonstige,
 	}
 }

@@ -86,6 +86,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         R,
         [System.Runtime.Serialization.EnumMember(Value="VNA")]
         VNA,
+        [System.Runtime.Serialization.EnumMember(Value="ZendelioVersicherungsAG")]
+        ZendelioVersicherungsAG,
         [System.Runtime.Serialization.EnumMember(Value="NV_BANK_LEBEN")]
         NV_BANK_LEBEN,
         [System.Runtime.Serialization.EnumMember(Value="NV_LEBEN")]

@@ -79,6 +79,12 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         gesetzlicheKrankenVersicherung,
         [System.Runtime.Serialization.EnumMember(Value = "PKV_sonstige")]
         PKV_sonstige,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Versicherungsart_Kranken")]
+        BT_Versicherungsart_Kranken,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Versicherungsart_Pflege")]
+        BT_Versicherungsart_Pflege,
+        [System.Runtime.Serialization.EnumMember(Value="ambulante")]
+        ambulante,
         [System.Runtime.Serialization.EnumMember(Value = "VVaGAGKV")]
         VVaGAGKV,
         [System.Runtime.Serialization.EnumMember(Value = "BetrieblicheKrankenversicherung")]
@@ -182,6 +188,8 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 
         [EnumMember(Value = "GoPTarife_GruppentarifeohneProvision_0")]
         GoPTarife_GruppentarifeohneProvision_0,
+        [System.Runtime.Serialization.EnumMember(Value="Umlagesatz")]
+        Umlagesatz,
     }
 
     /// <summary>

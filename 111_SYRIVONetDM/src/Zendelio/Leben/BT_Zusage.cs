@@ -213,7 +213,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
         /// <summary>
         /// Same lookup-or-create rule as GetVersorgung, but on the list of previous reinsurance.
         /// </summary>
-        public T GetBisherigeRueckdeckung<T>(Boolean neuAnlegen)
+        public T GetBisherigeRueckdeckung<T>(Boolean neuAnlegen = false)
             where T : BT_Versorgung, new() {
             T retVal = BisherigeRueckdeckung.OfType<T>().FirstOrDefault();
             if (neuAnlegen && retVal == null) {

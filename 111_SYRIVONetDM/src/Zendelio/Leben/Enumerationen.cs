@@ -644,6 +644,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         GesetzlicherRentenbeginn,
         [System.Runtime.Serialization.EnumMember(Value="Standard")]
         Standard,
+        [System.Runtime.Serialization.EnumMember(Value="FestesDatum")]
+        FestesDatum,
     }
 
     /// <summary>
@@ -667,6 +669,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Earnings,
         [System.Runtime.Serialization.EnumMember(Value="ReineRALDATOR")]
         ReineRALDATOR,
+        [System.Runtime.Serialization.EnumMember(Value="Hinterbliebenenrente")]
+        Hinterbliebenenrente,
         [System.Runtime.Serialization.EnumMember(Value="DirektversicherungUK")]
         DirektversicherungUK,
     }

@@ -24,6 +24,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Familienangehoeriger")]
         Familienangehoeriger,
+        [System.Runtime.Serialization.EnumMember(Value="Mitglied")]
+        Mitglied,
+        [System.Runtime.Serialization.EnumMember(Value="NichtMitglied")]
+        NichtMitglied,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="PP1")]
         PP1,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="PP2")]

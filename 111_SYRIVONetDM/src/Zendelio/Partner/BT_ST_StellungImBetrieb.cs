@@ -41,6 +41,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AuchMitgearbeitet_2,
         [System.Runtime.Serialization.EnumMember(Value="NurInhMitEhegattenGgfInDrittunsicherheit")]
         NurInhMitEhegattenGgfInDrittunsicherheit,
+        [System.Runtime.Serialization.EnumMember(Value="Aufsichtsführend")]
+        Aufsichtsführend,
         [System.Runtime.Serialization.EnumMember(Value="Angehoeriger")]
         Angehoeriger,
         [System.Runtime.Serialization.EnumMember(Value="AngestellterAberEinflussreichePositioneTätigkeit")]

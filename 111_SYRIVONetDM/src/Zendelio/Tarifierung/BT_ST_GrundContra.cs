@@ -192,6 +192,8 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         WeitererGrundContraExplizitKeineTodesfallleistungGewuenscht,
         [System.Runtime.Serialization.EnumMember(Value="WertsicherungVerzichtet")]
         WertsicherungVerzichtet,
+        [System.Runtime.Serialization.EnumMember(Value="Interessentenbluatt_fürPflege")]
+        Interessentenbluatt_fürPflege,
         [System.Runtime.Serialization.EnumMember(Value="Contra_AndereErschwerungen")]
         Contra_AndereErschwerungen,
         [System.Runtime.Serialization.EnumMember(Value="Contra_Risikozuschlag")]
