@@ -882,7 +882,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // stay open for hand entry.
                         for (i = 1; i < 4; i++)
                         {
-                            if (TryGetErgebnisRisikoKlassenFinderFrage1(i, insuredPerson, ref _boolGetErgebnisRisikoklasse, ref _getAbweichungsgrund))
+                            if (TryGetErgebnisRisikoKlassenFinderFrage1(i, insuredPerson, out _boolGetErgebnisRisikoklasse, out _getAbweichungsgrund))
                             {
                                 if (_boolGetErgebnisRisikoklasse == true)
                                 {
@@ -920,7 +920,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // three-box questions run 1 to 3.
                         for (i = 1; i < 3; i++)
                         {
-                            if (TryGetErgebnisRisikoKlassenFinderFrage2(i, insuredPerson, ref _boolGetErgebnisRisikoklasse, ref _getAbweichungsgrund))
+                            if (TryGetErgebnisRisikoKlassenFinderFrage2(i, insuredPerson, out _boolGetErgebnisRisikoklasse, out _getAbweichungsgrund))
                             {
                                 if (_boolGetErgebnisRisikoklasse == true)
                                 {
@@ -951,7 +951,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         for (i = 1; i < 4; i++)
                         {
-                            if (TryGetErgebnisRisikoKlassenFinderFrage3(i, insuredPerson, ref _boolGetErgebnisRisikoklasse, ref _getAbweichungsgrund))
+                            if (TryGetErgebnisRisikoKlassenFinderFrage3(i, insuredPerson, out _boolGetErgebnisRisikoklasse, out _getAbweichungsgrund))
                             {
                                 if (_boolGetErgebnisRisikoklasse == true)
                                 {
@@ -982,7 +982,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         for (i = 1; i < 3; i++)
                         {
-                            if (TryGetErgebnisRisikoKlassenFinderFrage4(i, insuredPerson, ref _boolGetErgebnisRisikoklasse, ref _getAbweichungsgrund))
+                            if (TryGetErgebnisRisikoKlassenFinderFrage4(i, insuredPerson, out _boolGetErgebnisRisikoklasse, out _getAbweichungsgrund))
                             {
                                 if (_boolGetErgebnisRisikoklasse == true)
                                 {
@@ -1013,7 +1013,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         for (i = 1; i < 4; i++)
                         {
-                            if (TryGetErgebnisRisikoKlassenFinderFrage5(i, insuredPerson, ref _boolGetErgebnisRisikoklasse, ref _getAbweichungsgrund))
+                            if (TryGetErgebnisRisikoKlassenFinderFrage5(i, insuredPerson, out _boolGetErgebnisRisikoklasse, out _getAbweichungsgrund))
                             {
                                 if (_boolGetErgebnisRisikoklasse == true)
                                 {
@@ -1045,7 +1045,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         for (i = 1; i < 4; i++)
                         {
-                            if (TryGetErgebnisRisikoKlassenFinderFrage6(i, insuredPerson, ref _boolGetErgebnisRisikoklasse, ref _getAbweichungsgrund))
+                            if (TryGetErgebnisRisikoKlassenFinderFrage6(i, insuredPerson, out _boolGetErgebnisRisikoklasse, out _getAbweichungsgrund))
                             {
                                 if (_boolGetErgebnisRisikoklasse == true)
                                 {
@@ -1078,7 +1078,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         // Question 7 is a yes/no pair: exactly one of the two boxes is ticked when
                         // an answer exists, and both stay open when it does not.
-                        if (TryGetErgebnisRisikoKlassenFinderFrage7(1, insuredPerson, ref _boolGetErgebnisRisikoklasse, ref _getAbweichungsgrund))
+                        if (TryGetErgebnisRisikoKlassenFinderFrage7(1, insuredPerson, out _boolGetErgebnisRisikoklasse, out _getAbweichungsgrund))
                         {
                             if (_boolGetErgebnisRisikoklasse == true)
                             {

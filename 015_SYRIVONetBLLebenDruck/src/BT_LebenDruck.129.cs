@@ -153,8 +153,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(rPruef, 
                     (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige, 
-                    ref fkJNSonstigen, 
-                    ref fkOhneJNSonstigen);
+                    out fkJNSonstigen, 
+                    out fkOhneJNSonstigen);
             }
 
             List<BT_DruckInfo> JNListe = new List<BT_DruckInfo>();

@@ -588,7 +588,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // finYear asks for the start year. Both sets are shown as own contribution,
                     // subsidies including tax part, tax saving and total support, for example 300
                     // + 154 + 120 = 574 EUR.
-                    zulagenRechner.GetZulagenWerte(null, this._hvProd.ID, ref quellenSteuerProzent, ref zulagenSumme, ref eAnlOhneKG, ref eigenBeitrag, ref spar_satz, ref foerderSatz);
+                    zulagenRechner.GetZulagenWerte(null, this._hvProd.ID, out quellenSteuerProzent, out zulagenSumme, out eAnlOhneKG, out eigenBeitrag, out spar_satz, out foerderSatz);
                     variablenListe = new List<BT_DruckVarWert>();
                     variablenListe.Add(new BT_DruckVarWert("EigenBGes", (eAnlOhneKG + eigenBeitrag).ToString("N2") + " EUR"));
                     variablenListe.Add(new BT_DruckVarWert("ZulagenGes", (quellenSteuerProzent + zulagenSumme).ToString("N2") + " EUR"));
@@ -596,7 +596,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     variablenListe.Add(new BT_DruckVarWert("FoerderGes", (quellenSteuerProzent + zulagenSumme + (spar_satz ?? 0)).ToString("N2") + " EUR"));
                     variablenListe.Add(new BT_DruckVarWert("FoerderProzGes", (foerderSatz ?? 0).ToString("N2") + " %"));
 
-                    zulagenRechner.GetZulagenWerte(finYear, this._hvProd.ID, ref quellenSteuerProzent, ref zulagenSumme, ref eAnlOhneKG, ref eigenBeitrag, ref spar_satz, ref foerderSatz);
+                    zulagenRechner.GetZulagenWerte(finYear, this._hvProd.ID, out quellenSteuerProzent, out zulagenSumme, out eAnlOhneKG, out eigenBeitrag, out spar_satz, out foerderSatz);
                     variablenListe.Add(new BT_DruckVarWert("Heute", finYear.ToString()));
                     variablenListe.Add(new BT_DruckVarWert("EigenBJahr", (eAnlOhneKG + eigenBeitrag).ToString("N2") + " EUR"));
                     variablenListe.Add(new BT_DruckVarWert("ZulagenJahr", (quellenSteuerProzent + zulagenSumme).ToString("N2") + " EUR"));

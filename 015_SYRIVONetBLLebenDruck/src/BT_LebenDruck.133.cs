@@ -202,22 +202,22 @@ namespace SYRIVO.Net.BL.LebenDruck
             var spalte1 = new BT_DruckInfoErweitert("Tabelle") {ZusatzInfo = BT_BausteinZusatzInfo.KeinNeuDruckenWennAnderesAufSeite};
             // Column 1 is compressed. The row deletions below pick which header line stays: with
             // Zulagenrente only row 0 remains, with bag_2 only row 1, otherwise only row 3.
-            spalte1.AddDeleteSpalte(iStartSpalteZuKomprimieren: 1, iAnzahlSpaltenZuKomprimieren: 1);
+            spalte1.AddDeleteSpalte(_delEineSpalte: 1, _wieOft: 1);
             if (_elProdHv.IstZulagenRente())
             {
-                spalte1.AddDeleteZeile(iStartZeile: 1, iAnzahlZeilenZuLoeschen: 3);
+                spalte1.AddDeleteZeile(_delEineZeile: 1, _wieOft: 3);
             }
             else if (bag_2)
             {
                 // Deleting rows 2–3 before row 0 keeps the lower row numbers valid. Deleting row 0
                 // first could shift the rows behind it, depending on how the deletions are
                 // applied.
-                spalte1.AddDeleteZeile(iStartZeile: 2, iAnzahlZeilenZuLoeschen: 2);
-                spalte1.AddDeleteZeile(iStartZeile: 0, iAnzahlZeilenZuLoeschen: 1);
+                spalte1.AddDeleteZeile(_delEineZeile: 2, _wieOft: 2);
+                spalte1.AddDeleteZeile(_delEineZeile: 0, _wieOft: 1);
             }
             else
             {
-                spalte1.AddDeleteZeile(iStartZeile: 0, iAnzahlZeilenZuLoeschen: 3);
+                spalte1.AddDeleteZeile(_delEineZeile: 0, _wieOft: 3);
             }
             tabKopf.AddGruppeelemente(spalte1);
 
@@ -383,7 +383,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             stoKo = new BT_DruckInfoErweitert("SA_Fuss1") {VariantenNrInReport = 4020, Abstand = BT_BausteinAbstand.Min2, ZusatzInfo = BT_BausteinZusatzInfo.KeinNeuDruckenWennAnderesAufSeite};
             stoKo.TabellenKopf = gkl;
             stoKo.FussBaustein = gfs;
-            stoKo.AddDeleteSpalte(iStartSpalteZuKomprimieren: 1, iAnzahlSpaltenZuKomprimieren: 1);
+            stoKo.AddDeleteSpalte(_delEineSpalte: 1, _wieOft: 1);
             string fussText = "";
             // The A and C branches leave fussText empty. The D text applies to all products not
             // caught earlier.
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             stoKo = new BT_DruckInfoErweitert("SA_Fuss2") {VariantenNrInReport = 4021, Abstand = BT_BausteinAbstand.Min0, ZusatzInfo = BT_BausteinZusatzInfo.KeinNeuDruckenWennAnderesAufSeite};
             stoKo.TabellenKopf = gkl;
             stoKo.FussBaustein = gfs;
-            stoKo.AddDeleteSpalte(iStartSpalteZuKomprimieren: 1, iAnzahlSpaltenZuKomprimieren: 1);
+            stoKo.AddDeleteSpalte(_delEineSpalte: 1, _wieOft: 1);
             // dlt counts the six lines of SA_Fuss2 still present. Each condition below names when
             // a line is kept and deletes it otherwise. The block is printed only if at least one
             // line remains.
@@ -558,7 +558,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             stoKo = new BT_DruckInfoErweitert("SA_Fuss3") {VariantenNrInReport = 4022, Abstand = BT_BausteinAbstand.Min0, ZusatzInfo = BT_BausteinZusatzInfo.KeinNeuDruckenWennAnderesAufSeite};
             stoKo.TabellenKopf = gkl;
             stoKo.FussBaustein = gfs;
-            stoKo.AddDeleteSpalte(iStartSpalteZuKomprimieren: 1, iAnzahlSpaltenZuKomprimieren: 1);
+            stoKo.AddDeleteSpalte(_delEineSpalte: 1, _wieOft: 1);
             // Only line 1 or line 2 is removed, never both. Line 0 is removed when there is no
             // projected dynamic increase.
             dlt = 3;

@@ -353,22 +353,22 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			}
 			
 			// an der Tabelle 1 zu loeschende Zeilen
-			bdiG11.AddDeleteZeile(Xtext: 17, XzuLoeschendeZeilen: 1);
+			bdiG11.AddDeleteZeile(_delEineZeile: 17, _wieOft: 1);
 			
 			// Term-risk tariffs keep the end-date line, with Beginn = start date plus the years to
 			// age 100. All other products pick which call-phase lines to keep.
 			if (bolRisiko) {
-				bdiG11.AddDeleteZeile(Xtext: 15, XzuLoeschendeZeilen: 1);
+				bdiG11.AddDeleteZeile(_delEineZeile: 15, _wieOft: 1);
 				bdiG1.VariablenListe.Add(new BT_DruckVarWert("Beginn", _elProdHv.Beginn_DateTime.Value.AddYears(alter).ToString("dd.MM.yyyy")));
 			} else {
 				// Without a call phase, both call-phase lines 15–16 go. Otherwise only one of them
 				// is kept, depending on the product.
 				if ((_elProdHv.GetAbrufphaseJahre() ?? 0) == 0) {
-					bdiG11.AddDeleteZeile(Xtext: 15, XzuLoeschendeZeilen: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 15, _wieOft: 2);
 				} else if ((_elProdHv.IstFLV() && !_elProdHv.IstGTarif()) || ((_elProdHv.IstNFR() || _elProdHv.IstNFCR()) && (!bolLgw && !_elProdHv.IstGTarif() && !_elProdHv.HatSicherungskonzept()))) {
-					bdiG11.AddDeleteZeile(Xtext: 15, XzuLoeschendeZeilen: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 15, _wieOft: 2);
 				} else {
-					bdiG11.AddDeleteZeile(Xtext: 16, XzuLoeschendeZeilen: 1);
+					bdiG11.AddDeleteZeile(_delEineZeile: 16, _wieOft: 1);
 				}
 			}
 			
@@ -384,11 +384,11 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			// Premium-free pension-fund and DAX club contracts drop lines 0–12 entirely. The other
 			// branches keep exactly one of lines 0–12 by deleting the span above and below it.
 			if (bolFRPensionskasse || (bolDAXClub && bolBeitragsfrei)) {
-				bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 13);
+				bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 13);
 				
 			} else if ((bolBeitragsfrei || bolFLVAbrufmodell) && !bolStaUn) {
-				bdiG11.AddDeleteZeile(Xtext: 13, XzuLoeschendeZeilen: 1);
-				bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 12);
+				bdiG11.AddDeleteZeile(_delEineZeile: 13, _wieOft: 1);
+				bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 12);
 				if (_elProdHv.IstKapitalisierungstarif()) {
 					bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ihrer", "Ihres"));
 					bdiG1.VariablenListe.Add(new BT_DruckVarWert("VS", "Kapitalisierungsvertrags."));
@@ -400,42 +400,42 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			} else {
 				// From here on, each branch deletes lines 12–13 and then everything except its own
 				// line. For example, Buz2 keeps line 9 by deleting lines 10–11 and 0–8.
-				bdiG11.AddDeleteZeile(Xtext: 12, XzuLoeschendeZeilen: 2);
+				bdiG11.AddDeleteZeile(_delEineZeile: 12, _wieOft: 2);
 				
 				if (bolRDE) {
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 11);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 11);
 				} else if (bolBuz2) {
-					bdiG11.AddDeleteZeile(Xtext: 10, XzuLoeschendeZeilen: 2);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 9);
+					bdiG11.AddDeleteZeile(_delEineZeile: 10, _wieOft: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 9);
 				} else if (bolBuz) {
-					bdiG11.AddDeleteZeile(Xtext: 9, XzuLoeschendeZeilen: 3);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 8);
+					bdiG11.AddDeleteZeile(_delEineZeile: 9, _wieOft: 3);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 8);
 				} else if (bolLwKapitalisierung) {
-					bdiG11.AddDeleteZeile(Xtext: 8, XzuLoeschendeZeilen: 4);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 7);
+					bdiG11.AddDeleteZeile(_delEineZeile: 8, _wieOft: 4);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 7);
 				} else if (bolStaUn) {
-					bdiG11.AddDeleteZeile(Xtext: 7, XzuLoeschendeZeilen: 5);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 6);
+					bdiG11.AddDeleteZeile(_delEineZeile: 7, _wieOft: 5);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 6);
 				} else if (bolFRPensionsfonds) {
-					bdiG11.AddDeleteZeile(Xtext: 6, XzuLoeschendeZeilen: 6);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 5);
+					bdiG11.AddDeleteZeile(_delEineZeile: 6, _wieOft: 6);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 5);
 				} else if (bolFRZulagenRente) {
-					bdiG11.AddDeleteZeile(Xtext: 5, XzuLoeschendeZeilen: 7);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 4);
+					bdiG11.AddDeleteZeile(_delEineZeile: 5, _wieOft: 7);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 4);
 				} else if (bolFRVariante || bolFRVariante8 || bolZusatzunfall || bolFRFond || bolFRHvpk || bolPKRent || bolEigeneBedingungFVV || bolDAXClub) {
-					bdiG11.AddDeleteZeile(Xtext: 4, XzuLoeschendeZeilen: 8);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 3);
+					bdiG11.AddDeleteZeile(_delEineZeile: 4, _wieOft: 8);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 3);
 				} else if (bolNurFRVariante && !bolBeiProduktEinzelzusatzunfall) {
-					bdiG11.AddDeleteZeile(Xtext: 3, XzuLoeschendeZeilen: 9);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 3, _wieOft: 9);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 2);
 				} else {
 					// Group tariffs with ending 94 keep line 1. Line 1 gets its wording from VS1
 					// in the next branch.
 					if (ibiTarifendungPS == 94 && GruppenTarif(_hvProd)) {
-						bdiG11.AddDeleteZeile(Xtext: 2, XzuLoeschendeZeilen: 10);
-						bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 1);
+						bdiG11.AddDeleteZeile(_delEineZeile: 2, _wieOft: 10);
+						bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 1);
 					} else if (bolUnterjaehrigRisiko || bolRisiko || bolRIET || bolZue || bolFLV || bolFRRR || bolFondPlusCo || (bolNurFRVariante && bolBeiProduktEinzelzusatzunfall) || bolDAX || bolDAXClub || bolNs || bolDAXKonzeptBasisRente) {
-						bdiG11.AddDeleteZeile(Xtext: 1, XzuLoeschendeZeilen: 11);
+						bdiG11.AddDeleteZeile(_delEineZeile: 1, _wieOft: 11);
 						
 						if (bolDAXKonzeptBasisRente) {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("VS1", "sind die prämienfreien Verrentungswerte"));
@@ -2211,9 +2211,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.FussBaustein = bdiD99;
 				bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				if (_elProdHv.IstFLV() || _elProdHv.IstNFCR() || _elProdHv.IstNFR() || _elProdHv.IstNFRP()) {
-					bdiG2.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 1);
+					bdiG2.AddDeleteZeile(_delEineZeile: 0, _wieOft: 1);
 				} else {
-					bdiG2.AddDeleteZeile(Xtext: 1, XzuLoeschendeZeilen: 1);
+					bdiG2.AddDeleteZeile(_delEineZeile: 1, _wieOft: 1);
 				}
 				bdiG2.AddDeleteSpalte(1, 1);
 				m_variantenListe.Add(bdiG2);

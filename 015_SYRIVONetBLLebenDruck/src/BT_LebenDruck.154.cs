@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			List<String> bgs = null;
 			// Fills both lists. bgs drives the loop, and beguenstigte may be shorter, in which
 			// case missing beneficiaries print as an empty label with ":".
-			erstelleBestandsgruppenTabelle(ref beguenstigte, ref bgs, _prod);
+			erstelleBestandsgruppenTabelle(out beguenstigte, out bgs, _prod);
 
 			int zIndex = 0;
 			string strBeguenstigter = null;

@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // The helper splits a question group into the part printed here and a copy that is
                 // printed later in the supplementary-check section.
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Beruf, ref __FK_Beruf, ref __FK_Beruf_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Beruf, out __FK_Beruf, out __FK_Beruf_copy);
                 if (__FK_Beruf != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Beruf, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Hobby
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Hobby, ref __FK_Hobby, ref __FK_Hobby_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Hobby, out __FK_Hobby, out __FK_Hobby_copy);
                 if (__FK_Hobby != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Hobby, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Groups are printed in a fixed order: occupation, hobby, foreign stay, insurance,
                 // then the health-insurer block, income and health. erstezeile is shared by
                 // reference, so only the first group actually printed gets first-row treatment.
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Ausland, ref __FK_Ausland, ref __FK_Ausland_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Ausland, out __FK_Ausland, out __FK_Ausland_copy);
                 if (__FK_Ausland != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Ausland, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Versicherung
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Versicherung, ref __FK_Versicherung, ref __FK_Versicherung_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Versicherung, out __FK_Versicherung, out __FK_Versicherung_copy);
                 if (__FK_Versicherung != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Versicherung, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Einkommen
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Einkommen, ref __FK_Einkommen, ref __FK_Einkommen_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Einkommen, out __FK_Einkommen, out __FK_Einkommen_copy);
                 if (__FK_Einkommen != null)
                 {
                     // Unlike the other question groups, the income group is printed without
@@ -299,7 +299,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Gesundheit
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Gesundheit, ref __FK_Gesundheit, ref __FK_Gesundheit_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Gesundheit, out __FK_Gesundheit, out __FK_Gesundheit_copy);
                 
                 if (_antrag.HatLeben() && produkt != null)
                 {

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             string hinweis = "";
 
             // Prüfen, welcher Baustein angehängt werden soll
-            this.Pruefergebnis(ref ergebnis, ref hinweis);
+            this.Pruefergebnis(out ergebnis, out hinweis);
 
             BT_DruckInfo di = null;
 

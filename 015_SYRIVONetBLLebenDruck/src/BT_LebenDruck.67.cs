@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Tariff ending 6 at idWERT 1 combined with the Biene Maja check on _elProdHv takes
             // priority. The pension tariff check is reached only when that combination fails, and
             // every remaining product gets the second insured person label.
-            if (TarifEndung(hv, idWERT: 1) == 6 && _elProdHv.IstBieneMaja())
+            if (TarifEndung(hv, _stellen: 1) == 6 && _elProdHv.IstBieneMaja())
             {
                 str = "Versichertes Kind";
             }
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var hv = _prod.GetHauptVersicherung();
             if (hv.HatVerbundeneLeben())
             {
-                var endung = TarifEndung(hv, idWERT: 2);
+                var endung = TarifEndung(hv, _stellen: 2);
                 // Only endings 11, 12 and 5 print the joint-lives text. A main insurance with
                 // linked lives but a different ending gives an empty string.
                 if (endung == 11 || endung == 12 || endung == 5)
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var hv = _prod.GetHauptVersicherung();
             // Ending 14 alone is enough. Ending 10 counts only for a fund-linked VWL main
             // insurance.
-            if (TarifEndung(hv, idWERT: 2) == 14 || (_prod.IstVWL() && hv.IstFondsgebunden() && TarifEndung(hv, idWERT: 2) == 10))
+            if (TarifEndung(hv, _stellen: 2) == 14 || (_prod.IstVWL() && hv.IstFondsgebunden() && TarifEndung(hv, _stellen: 2) == 10))
                 return "ohne Gesundheitsfragen";
             return "";
         }
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var hv = _prod.GetHauptVersicherung();
             // All three conditions must hold: a conventional tariff, not a pension tariff, and
             // ending 6. Z2 in the One section uses the same test with a different text.
-            if (hv.IstKonventionell() && !hv.IstRententarif() && TarifEndung(hv, idWERT: 2) == 6)
+            if (hv.IstKonventionell() && !hv.IstRententarif() && TarifEndung(hv, _stellen: 2) == 6)
                 return "mit festem Auszahlungstermin";
             return "";
         }
@@ -678,7 +678,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var hv = _prod.GetHauptVersicherung();
             // An immediately starting pension needs ending 2 to be 4, while a Vorteils pension
             // qualifies regardless of ending.
-            if ((hv.IstSofortbeginnendeRente() && TarifEndung(hv, idWERT: 2) == 4) || hv.IstVorteilsRente())
+            if ((hv.IstSofortbeginnendeRente() && TarifEndung(hv, _stellen: 2) == 4) || hv.IstVorteilsRente())
             {
                 return "Verfügungsoption";
             }
@@ -749,7 +749,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var hv = _prod.GetHauptVersicherung();
             // This uses the same condition as Z35 in the general section. Keep the two consistent
             // if the ending rule changes.
-            if (TarifEndung(hv, idWERT: 2) == 6 && hv.IstKonventionell() && !hv.IstRententarif())
+            if (TarifEndung(hv, _stellen: 2) == 6 && hv.IstKonventionell() && !hv.IstRententarif())
             {
                 return "mit Sparzielabsicherung zum festen Auszahlungstermin";
             }
@@ -765,7 +765,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             var hv = _prod.GetHauptVersicherung();
             // Endings 2 and 12 both mark a falling death benefit. Any other ending gives an empty
             // string.
-            if (TarifEndung(hv, idWERT: 2) == 2 || TarifEndung(hv, idWERT: 2) == 12)
+            if (TarifEndung(hv, _stellen: 2) == 2 || TarifEndung(hv, _stellen: 2) == 12)
             {
                 return "mit fallender Todesfallleistung";
             }

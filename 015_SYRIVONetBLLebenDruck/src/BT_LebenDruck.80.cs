@@ -26,7 +26,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // an age of exactly 7 does not.
             if (BT_EintrittsalterHV.Eintrittsalter(_prod, _person) < 7)
             {
-                BT_DruckInfo di_BT003_B5e1 = new BT_DruckInfo(_body: "3_B5e.1");
+                BT_DruckInfo di_BT003_B5e1 = new BT_DruckInfo(_variantenId: "3_B5e.1");
                 di_BT003_B5e1.VariantenNrInReport = 494;
                 di_BT003_B5e1.Abstand = BT_BausteinAbstand.EineZeile;
                 di_BT003_B5e1.ElmevexName = "BT_Leben_B.elmevex";
@@ -75,19 +75,19 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // the null check adds nothing; a missing ending falls to the else branch.
                         if (iTest == (int) BT_ElementarproduktEndung2.DauerRente_05 && iTest != null)
                         {
-                            di = new BT_DruckInfo(_body: "3_B6.10");
+                            di = new BT_DruckInfo(_variantenId: "3_B6.10");
                             di.VariantenNrInReport = 509;
                         }
                         else
                         {
-                            di = new BT_DruckInfo(_body: "3_B6.16");
+                            di = new BT_DruckInfo(_variantenId: "3_B6.16");
                             di.VariantenNrInReport = 665; // T921-Beitragsrückerstattung bei U-Kasse
                         }
                     }
                     else
                     {
                         // Weder Dauer-Rente noch U-Kasse, aber Tarif ohne Todesfall-Leistung
-                        di = new BT_DruckInfo(_body: "3_B6.13");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.13");
                         di.VariantenNrInReport = 662; // T921-Beitragsrückerstattung ohne U-Kasse
                     }
                 }
@@ -95,12 +95,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (_prod.IstUnterstuetzungskasse())
                     {
-                        di = new BT_DruckInfo(_body: "3_B6.15");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.15");
                         di.VariantenNrInReport = 664; // T915-Sofortbeginnende Leibrente bei U-Kasse
                     }
                     else
                     {
-                        di = new BT_DruckInfo(_body: "3_B6.12");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.12");
                         di.VariantenNrInReport = 661; // T915-Sofortbeginnende Leibrente ohne U-Kasse
                     }
                 }
@@ -109,12 +109,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (_prod.IstUnterstuetzungskasse())
                     {
                         // T908 darf nicht mit UKASSE geschlossen werden
-                        di = new BT_DruckInfo(_body: "3_B6.14");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.14");
                         di.VariantenNrInReport = 663; // T908-AufgeschobeneLeibrenteBeginn-Todfall bei U-Kasse
                     }
                     else
                     {
-                        di = new BT_DruckInfo(_body: "3_B6.11");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.11");
                         di.VariantenNrInReport = 660; // T908-AufgeschobeneLeibrenteBeginn-Todfall ohne U-Kasse
                     }
                 }
@@ -126,18 +126,18 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (_prod.IstBav())
                     {
-                        di = new BT_DruckInfo(_body: "3_B6.10");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.10");
                         di.VariantenNrInReport = 509; // T936-T953b - Variable, garantierte Dauerrente
                     }
                     else
                     {
-                        di = new BT_DruckInfo(_body: "3_B6.3");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.3");
                         di.VariantenNrInReport = 502; // T921 - Garantietarif
                     }
                 }
                 else
                 {
-                    di = new BT_DruckInfo(_body: "3_B6.4");
+                    di = new BT_DruckInfo(_variantenId: "3_B6.4");
                     di.VariantenNrInReport = 503; // T921 - Garantietarif
                 }
             }
@@ -148,13 +148,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     if (ep_hauptversicherung.IstSofortbeginnendeRente())
                     {
-                        di = new BT_DruckInfo(_body: "3_B6.9");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.9");
                         di.VariantenNrInReport = 508; // T915-garantierte Leibrente
                     }
                     else
                     {
                         // RGZ in M gefüllt  
-                        di = new BT_DruckInfo(_body: "3_B6.1");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.1");
                         di.VariantenNrInReport = 500; // T908-garantierte Leibrente
                     }
                 }
@@ -164,13 +164,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     if (TarifEndung(ep_hauptversicherung, 1) == 4)
                     {
                         // Dauerrente
-                        di = new BT_DruckInfo(_body: "3_B6.5");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.5");
                         di.VariantenNrInReport = 504; // T936-T953b - Variable, garantierte Dauerrente
                     }
                     else
                     {
                         // RGZ (noch) nicht in M gefüllt 
-                        di = new BT_DruckInfo(_body: "3_B6.6");
+                        di = new BT_DruckInfo(_variantenId: "3_B6.6");
                         di.VariantenNrInReport = 505; // ?? -  kann unabhängig von BAV sein 
                     }
                 }

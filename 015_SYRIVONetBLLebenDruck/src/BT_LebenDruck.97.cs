@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         string tarifierungRohdaten = string.Empty;
                         // The retrieval runs for every slot, even an empty one. Its result is used
                         // only when the contract is not paid-up.
-                        bool abrufErfolgreich = this.TryBestandsaktionenHoleVorvertragsbeitragMonatlich(bestandsprodukt, ref MonatsBeitrAltV, ref tarifierungRohdaten);
+                        bool abrufErfolgreich = this.TryBestandsaktionenHoleVorvertragsbeitragMonatlich(bestandsprodukt, out MonatsBeitrAltV, out tarifierungRohdaten);
 
                         if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei_6)
                         {
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         string hilf = "";
                         // If the retrieval fails, the value stays 0 and prints as "0.00 EUR" in
                         // the current culture.
-                        TryBestandsaktionenHoleVorvertragsBruttobeitragOhneZVS(bestandsprodukt, ref MonatsBruttogebuehr, ref hilf);
+                        TryBestandsaktionenHoleVorvertragsBruttobeitragOhneZVS(bestandsprodukt, out MonatsBruttogebuehr, out hilf);
                     }
                 }
                 

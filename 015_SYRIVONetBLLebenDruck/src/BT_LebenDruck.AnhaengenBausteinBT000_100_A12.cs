@@ -52,7 +52,7 @@ public partial class BT_LebenDruck :BT_LebenBasis
         string _inputCheckMitzu = "";
         // Both results are filled by reference. Only _inputCheck is read, at 459, where an empty
         // value decides whether the exclusion fields stay as editable form fields.
-        Pruefergebnis(ref _inputCheck,ref _inputCheckMitzu);
+        Pruefergebnis(out _inputCheck,out _inputCheckMitzu);
 
         BT_Person _versichertePerson = _prod.GetVersichertePersonHV(PartnerListe);
         BT_Person _mitversicherterPartner = _prod.GetMitVersichertePersonHV(PartnerListe);

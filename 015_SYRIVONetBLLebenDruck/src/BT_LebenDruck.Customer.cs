@@ -298,9 +298,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_Partner teil = Daten.GetPartner(item.PartnerID);
                     // Each name is followed by ", " and the trailing separator is removed below.
                     // For two attendees, "A, B, " becomes "A, B".
-                    if (!string.IsNullOrEmpty(teil.NamensString(isOutput: true)))
+                    if (!string.IsNullOrEmpty(teil.NamensString(_mitTitel: true)))
                     {
-                        weitereausser += teil.NamensString(isOutput: true);
+                        weitereausser += teil.NamensString(_mitTitel: true);
                         weitereausser += ", ";
                     }
                 }

@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // (bereits) Eingereichte Unterlagen
                         #region (bereits) Eingereichte Unterlagen
 
-                        var dateien = GetEinzureichendeFormulareVorabanfrage(_eProd, mitEingereichten: true);
+                        var dateien = GetEinzureichendeFormulareVorabanfrage(_eProd, _mitErfassbarenFormularen: true);
                         if (dateien != null && dateien.Count > 0)
                         {
                             einfacheVariante = false;
@@ -767,7 +767,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // (bereits) Eingereichte Unterlagen
                 #region (bereits) Eingereichte Unterlagen
 
-                var dateien = GetEinzureichendeFormulareVorabanfrage(produkt, mitEingereichten: true);
+                var dateien = GetEinzureichendeFormulareVorabanfrage(produkt, _mitErfassbarenFormularen: true);
                 if (dateien != null && dateien.Count > 0)
                 {
                     StringBuilder sb = new StringBuilder();
