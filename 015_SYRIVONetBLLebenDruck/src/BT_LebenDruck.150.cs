@@ -25,8 +25,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 return;
 
             DM.Bipro.Leben.BT_Elementarprodukt _hv = _prod.GetHauptVersicherung ();
-            DM.Bipro.Partner.BT_Partner _vp1 = _prod.GetVersichertePersonHV (PartnerListe);
-            DM.Bipro.Partner.BT_Partner _vp2 = _prod.GetMitVersichertePersonHV (PartnerListe);
+            DM.Bipro.Partner.BT_Person _vp1 = _prod.GetVersichertePersonHV (PartnerListe);
+            DM.Bipro.Partner.BT_Person _vp2 = _prod.GetMitVersichertePersonHV (PartnerListe);
             DM.Druck.BT_DruckInfoErweitert _var = new DM.Druck.BT_DruckInfoErweitert ("AV_BtrgZb");
             _var.VariantenNrInReport = 181;
             _var.Abstand = DM.Druck.BT_BausteinAbstand.Unten_Man_5;

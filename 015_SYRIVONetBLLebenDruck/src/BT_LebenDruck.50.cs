@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <param name="_fuss"></param>
         private void AusgebenBausteinBT000_100_B3(BT_Produkt _prod, BT_DruckInfo _fuss)
         {
-            BT_Partner zahlendePerson = null; //Hier landet der zahlenende Partner
+            BT_Partnerrolle zahlendePerson = null; //Hier landet der zahlenende Partner
             BT_Antrag antrag = TAA as BT_Antrag;
             // Pension-fund products (Pensionskasse) never get this block. The same product types
             // are excluded again below, together with the other occupational pension forms.
@@ -459,7 +459,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_Partner partner = null; //Hier landet der Versicherungsnehmer
             // The partner is always the policyholder. strForWBVN fixes the field-name suffix to
             // the policyholder variant for both checkboxes and for the foreign tax data block.
-            long? idWirtsch = TAA.GetPartnerIDVonWirtschaftlichBerechtigten();
+            string idWirtsch = TAA.GetPartnerIDVonWirtschaftlichBerechtigten();
             string strForWBVN = "VN"; 
             if (VersicherungsNehmer != null)
             {

@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                   ((BT_Produktbaustein) _elProdHv).Beitrag.FirstOrDefault(
                      beitr =>
                      beitr.Zahlungsweise == _hvProd.GetZahlweise() &&
-                     beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString()
+                     beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                      );
 
                // The payment end is the start date plus the premium term's years and months, with
@@ -383,7 +383,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                BT_Beitrag beitrag = ((BT_Produktbaustein) _elProdHv).Beitrag.FirstOrDefault(
                       beitr =>
                       beitr.Zahlungsweise == _hvProd.GetZahlweise() &&
-                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString()
+                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                       );
 
                // The premium payment end is the start plus the payment term in years and months,
@@ -543,7 +543,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // payment mode.
             BT_Tarif kvProdukt = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
             BT_Beitrag beitrag = kvProdukt.Beitrag.Where(
-               p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString() &&
+               p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                p.Zahlungsweise == kvProdukt.GewuenschteZahlungsweise
                ).FirstOrDefault();
 
@@ -662,7 +662,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_Beitrag nettoBeitrag = _elProdTod.Beitrag.FirstOrDefault(
                    beitr =>
                    beitr.Zahlungsweise == _todProd.GetZahlweise() &&
-                   beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02.ToString()
+                   beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02
                    );
 
             cVarWerteListe = new List<BT_DruckVarWert>()
@@ -719,7 +719,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                beitrag = _elProdTod.Beitrag.FirstOrDefault(
                       beitr =>
                       beitr.Zahlungsweise == _elProdTod.GewuenschteZahlungsweise &&
-                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString()
+                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                       );
 
                cVarWerteListe.Add(beitrag == null || beitrag.Betrag == null
@@ -1010,7 +1010,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             foreach (BT_Elementarprodukt zusatz in _todProd.GetZusatzVersicherungen())
             {
                if (zusatz.UeberschussverwendungVorLeistung ==
-                  BT_EnumUeberschussverwendungBasis.Ansammlung_00.ToString())
+                  BT_EnumUeberschussverwendungBasis.Ansammlung_00)
                {
                   zusatzAngeh = true;
                }
@@ -1026,7 +1026,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             }
             else if (_elProdTod.UeberschussverwendungVorLeistung ==
-                BT_EnumUeberschussverwendungBasis.Ansammlung_00.ToString() || zusatzAngeh == true)
+                BT_EnumUeberschussverwendungBasis.Ansammlung_00 || zusatzAngeh == true)
             {
                bausteinTodesfall = new BT_DruckInfo("07A10a.2a");
                bausteinTodesfall.VariantenNrInReport = 1803;

@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 bausteingruppe.VariablenListe.Add(new BT_DruckVarWert("Ablauf", "<Fehler>"));
             }
             //Grafik-------
-            BT_DruckInfoGrafik grafik_basis = new BT_DruckInfoGrafik("LinienEntwicklung") { ZusatzInfo = 9, GrafikName = "LinienEntwicklung" };
+            BT_DruckInfoGrafik grafik_basis = new BT_DruckInfoGrafik("LinienEntwicklung") { ZusatzInfo = (BT_BausteinZusatzInfo)9, GrafikName = "LinienEntwicklung" };
             // The chart gets values only when all three scenario series are non-empty. Otherwise
             // the chart element is added with no lines.
             if (rempte_zeitreihe1.Verlaufseintrag.Count() > 0 && rempte_zeitreihe2.Verlaufseintrag.Count() > 0 && rempte_zeitreihe3.Verlaufseintrag.Count() > 0)
@@ -224,7 +224,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             bausteingruppe.AddGruppeelemente(grafik_basis);  
                         
-            BT_DruckInfoErweitert tabelle_grafik = new BT_DruckInfoErweitert("TabelleUnterGrafik") { ZusatzInfo = 3 };
+            BT_DruckInfoErweitert tabelle_grafik = new BT_DruckInfoErweitert("TabelleUnterGrafik") { ZusatzInfo = (BT_BausteinZusatzInfo)3 };
 
             if (TarifEndung(haupt_versi, BT_EnumBuT.Rentenversicherung) == 6 && haupt_versi.IstBieneMaja())
             {
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // This element is marked for deletion, which drops the capital colour legend when
                 // no guarantee line is drawn.
-                tabelle_grafik = new BT_DruckInfoErweitert("FarbeKapital") { ZusatzInfo = 3, DeleteObj = true };
+                tabelle_grafik = new BT_DruckInfoErweitert("FarbeKapital") { ZusatzInfo = (BT_BausteinZusatzInfo)3, DeleteObj = true };
                 bausteingruppe.AddGruppeelemente(tabelle_grafik);
             }
 

@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             List<VertragInfo> vertraege = new List<VertragInfo>();
 
-            string bezugsjahr = this.BezugsjahreZulagengewährung(Antrag.VorNebenVersicherung);
+            string bezugsjahr = BezugsjahreZulagengewährung(Antrag.VorNebenVersicherung);
             decimal vorvertragsbeitrag = 0;
             SYRIVO.Net.DM.Bipro.Leben.BT_Produkt vorvertragsprodukt = null;
             BT_Elementarprodukt vorvertrag = null;
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 varliste = new List<BT_DruckVarWert>();
 
-                varliste.Add(new BT_DruckVarWert("Abruftag", this.BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
+                varliste.Add(new BT_DruckVarWert("Abruftag", BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
                 varliste.Add(new BT_DruckVarWert("Bezugsjahr", bezugsjahr ?? string.Empty));
                 varliste.Add(new BT_DruckVarWert("Abschluss", AktuellerVermittler != null && !string.IsNullOrWhiteSpace(AktuellerVermittler.GetBetreuungsstelle()) 
                     ? AktuellerVermittler.GetBetreuungsstelle() : string.Empty));
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 
                 #endregion
 
-                varliste.Add(new BT_DruckVarWert("Abruftag", this.BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
+                varliste.Add(new BT_DruckVarWert("Abruftag", BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
                 varliste.Add(new BT_DruckVarWert("VSNR", !string.IsNullOrWhiteSpace(vsnrDesBestandsvertrages) ? vsnrDesBestandsvertrages : string.Empty));
                 varliste.Add(new BT_DruckVarWert("Abschluss", AktuellerVermittler != null && !string.IsNullOrWhiteSpace(AktuellerVermittler.GetBetreuungsstelle())
                     ? AktuellerVermittler.GetBetreuungsstelle() : string.Empty));
@@ -826,7 +826,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_Antrag antrag = this.TAA as BT_Antrag;
                 if (antrag != null)
                 {
-                    BT_Partner zahlendePerson = antrag.Beitragszahler;
+                    BT_Partnerrolle zahlendePerson = antrag.Beitragszahler;
 
                     if (zahlendePerson != null)
                     {

@@ -25,11 +25,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             // before the benefit.
             foreach( DM.Bipro.Leben.BT_Elementarprodukt _elem in _prod.GetZusatzVersicherungen() ) 
             {
-                if( _elem.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Ansammlung_00 )
+                if( _elem.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Ansammlung_00 )
                 {
                     _wPoolzuweisungAnsammlung = true;
                 }
-                if( _elem.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Investmentanlage_12 )
+                if( _elem.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Investmentanlage_12 )
                 {
                     _wPoolzuweisungInvest = true;
                 }
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 foreach( DM.Bipro.Leben.BT_Elementarprodukt _elem in _prod.GetZusatzVersicherungen() )
                 {
-                    if( _elem.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 )
+                    if( _elem.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 )
                     {
                         _wPoolzuweisung = true;
                     }
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 DM.Druck.BT_DruckInfo _variante;
 
                 // Ad 2)
-                if( _mainProd.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 || _wPoolzuweisung )
+                if( _mainProd.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 || _wPoolzuweisung )
                 {
                     // The .5 and .4 variants are used only for a BT_ArbeitskraftAbsicherung main
                     // cover with a sickness or accident add-on; these blocks then also carry the
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // at the end.
                     _variablen.Add( new DM.Druck.BT_DruckVarWert( "BT000_Z8KV", BL.Basis.BT_EnumToString.Zahlweise( _tg6.GewuenschteZahlungsweise ) ) );
 
-                    DM.Bipro.Tarifierung.BT_Beitrag _b = _tg6.Beitrag.Where( p => p.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
+                    DM.Bipro.Tarifierung.BT_Beitrag _b = _tg6.Beitrag.Where( p => p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                                                                       && p.Zahlungsweise == _tg6.GewuenschteZahlungsweise ).FirstOrDefault();
                     if( _b != null
                         && _b.Betrag != null )
@@ -197,13 +197,13 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // Summenbildungen für das niedrigste Level
                     DM.Bipro.Tarifierung.BT_Beitrag _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                                       && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
+                                                                       && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
                     // The net premium actually payable is preferred; the total incl. premium for
                     // the product's payment mode is only the fallback when no net entry exists.
                     if( _b1 == null )
                     {
                         _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                         && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
+                                                         && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
                     }
 
                     if( _b1 != null
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     decimal? _wGesamtbeitrag = null;
 
                     // wg Betrag des Buendels kann der Beitrag für Unfall nicht herangezogen werden. Daher nach Basis suchen
-                    DM.Bipro.Tarifierung.BT_Beitrag _b = _unfall.Beitrag.Where( p => p.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
+                    DM.Bipro.Tarifierung.BT_Beitrag _b = _unfall.Beitrag.Where( p => p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                                                                       && p.Zahlungsweise == _unfall.GetZahlweise() ).FirstOrDefault();
                     if( _b != null
                         && _b.Betrag != null )
@@ -269,11 +269,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // Summenbildungen für das niedrigste Level
                     DM.Bipro.Tarifierung.BT_Beitrag _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                                       && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
+                                                                       && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
                     if( _b1 == null )
                     {
                         _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                         && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
+                                                         && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
                     }
 
                     if( _b1 != null

@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int) BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent_10)
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent_10)
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.ProzentLebensOrsvRente)
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.ProzentLebensOrsvRente)

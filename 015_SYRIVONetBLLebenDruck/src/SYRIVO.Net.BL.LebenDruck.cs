@@ -915,7 +915,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     if (rueckwert < 0)
                     {
-                        rueckwert = rueckwert * (Decimal)-1;
+                        rueckwert = rueckwert * (decimal)-1;
                     }
 
                     _variablenliste.Add(new BT_DruckVarWert("SchlussBonus", rueckwert.Value.ToString("N2")));
