@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             //versicherte Person ist SV bei allen anderen
             if (_hvProd.IstBieneMaja() && TarifEndung(_elProdHv, 1) == 6 || !_hvProd.IstBieneMaja())
             {
-                AnhaengenBausteinBT000_300_A002_Neu(insuredPerson, _tmpBausteinFuss, LiefereTextVariableBT000_300_Z1_neu(_hvProd), _complete);
+                AnhaengenBausteinBT000_300_A002_Neu(insuredPerson, _tmpBausteinFuss, LiefereTextVariableBT000_300_Z1_neu(_hvProd), _complete, _elProdHv.IstKapitalisierungstarif());
             }
 
             //versicherte Person

@@ -10,6 +10,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.Global;
+using Version = SYRIVO.Net.Global.Version;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

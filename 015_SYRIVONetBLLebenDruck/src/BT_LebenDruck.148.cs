@@ -285,14 +285,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // DateTime.MinValue and prints as 01.01.0001. Example: a start of
                             // 01.07.2020 with 10 years and 6 months gives 01.01.2031.
                             DateTime cBezDatum = new DateTime();
-                            if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer != null)
+                            if (((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer != null)
                             {
-                                if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre != null)
+                                if (((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre != null)
                                 {
-                                    cBezDatum = ((BT_Produktbaustein)cAK_BUZ).Beginn_DateTime.Value.AddYears(((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre.Value);
+                                    cBezDatum = ((BT_Produktbaustein)cAK_BUZ).Beginn_DateTime.Value.AddYears(((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre.Value);
                                     // Months are added only when years are present. With years and
                                     // no months, only the years count.
-                                    cBezDatum = cBezDatum.AddMonths(((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitMonate.GetValueOrDefault());
+                                    cBezDatum = cBezDatum.AddMonths(((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitMonate.GetValueOrDefault());
                                 }
                             }
                             clvar.Add(new BT_DruckVarWert("DatLeist", cBezDatum.ToString("dd.MM.yyyy")));                            

@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Only the first premium with type Brutto_0 and cycle Einmalbeitrag_1 is shown.
                 // Any other entries are ignored here.
-                DM.Bipro.Tarifierung.BT_Beitrag _beitrag = _hv.Beitrag.FirstOrDefault (r => (r.Typ == DM.Bipro.Datentypen.BT_EnumBeitragsart.Brutto_0) && (r.Zyklus == DM.Bipro.Datentypen.BT_EnumBeitragsperiode.Einmalbeitrag_1));
+                DM.Bipro.Tarifierung.BT_Beitrag _beitrag = _hv.Beitrag.FirstOrDefault (r => (r.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01) && (r.Zahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6));
                 if ((_beitrag != null) && (_beitrag.Betrag != null))
                 {
                     _vl.Add (new DM.Druck.BT_DruckVarWert ("HV-Btrg", _beitrag.Betrag.Value.ToString ("N2")));
@@ -129,8 +129,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             IEnumerable<DM.Bipro.Tarifierung.BT_Kondition> _konList2 = new DM.Basis.BT_List<DM.Bipro.Tarifierung.BT_Kondition> ();
             // Surcharge conditions (Zielgroesse 1) and reduction conditions (Zielgroesse 10) of
             // the main policy.
-            _konList1 = _hv.Kondition.Where (r => (r.Zielgroesse == DM.Bipro.Datentypen.BT_EnumKondZielgroesse._1____Beitragszuschlag_in_Promille_oder_Prozent));
-            _konList2 = _hv.Kondition.Where (r => (r.Zielgroesse == DM.Bipro.Datentypen.BT_EnumKondZielgroesse._10___Beitragsermässigung_in_Promille_oder_Prozent));
+            _konList1 = _hv.Kondition.Where (r => (r.KategorieID == DM.Bipro.Datentypen.BT_EnumKategorieIDBasis.Zuschlag));
+            _konList2 = _hv.Kondition.Where (r => (r.KategorieID == DM.Bipro.Datentypen.BT_EnumKategorieIDBasis.Abschlag));
             // Only the first matching condition is printed. "N1" gives one decimal place with
             // culture-dependent separators, so 2.5 prints as "2.5" or "2,5" depending on the
             // culture.
@@ -178,8 +178,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             // person's, so columns 4 and 6 always mirror 3 and 5 whenever they are filled.
             if ((_vp2 != null) && !_hv.IstRententarif ())
             {
-                _konList1 = _hv.Kondition.Where (r => (r.Zielgroesse == DM.Bipro.Datentypen.BT_EnumKondZielgroesse._1____Beitragszuschlag_in_Promille_oder_Prozent));
-                _konList2 = _hv.Kondition.Where (r => (r.Zielgroesse == DM.Bipro.Datentypen.BT_EnumKondZielgroesse._10___Beitragsermässigung_in_Promille_oder_Prozent));
+                _konList1 = _hv.Kondition.Where (r => (r.KategorieID == DM.Bipro.Datentypen.BT_EnumKategorieIDBasis.Zuschlag));
+                _konList2 = _hv.Kondition.Where (r => (r.KategorieID == DM.Bipro.Datentypen.BT_EnumKategorieIDBasis.Abschlag));
                 if ((_konList1.Count () > 0) && (_konList1.First ().Wert != null) && !_istRisiko)
                 {
                     _vl.Add (new DM.Druck.BT_DruckVarWert ("BZschl2", _konList1.First ().Wert.Value.ToString ("N1")));
@@ -459,7 +459,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The net-row check compares the product's single gross premium against the
             // guaranteed-surplus net amount. If no such premium exists, the value stays 0 and the
             // net row is dropped.
-            DM.Bipro.Tarifierung.BT_Beitrag _btrg = _prod.Beitrag.FirstOrDefault (r => (r.Typ == DM.Bipro.Datentypen.BT_EnumBeitragsart.Brutto_0) && (r.Zyklus == DM.Bipro.Datentypen.BT_EnumBeitragsperiode.Einmalbeitrag_1));
+            DM.Bipro.Tarifierung.BT_Beitrag _btrg = _prod.Beitrag.FirstOrDefault (r => (r.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01) && (r.Zahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6));
             decimal _btrgWert = 0;
             if ((_btrg != null))
             {

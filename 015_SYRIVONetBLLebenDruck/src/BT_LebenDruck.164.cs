@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The entry age of the insured person is always printed in years.
             List<BT_DruckVarWert> valueListe = new List<BT_DruckVarWert>()
             {
-                new BT_DruckVarWert("BT000A15_Z1", (BT_LebenBasis.BT_EintrittsalterHV.Eintrittsalter(_prod, vp).ToString() + " Jahre")),
+                new BT_DruckVarWert("BT000A15_Z1", (LebenBasis.BT_EintrittsalterHV.Eintrittsalter(_prod, vp).ToString() + " Jahre")),
 
             };
 
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if (hvProd.GetVertragFuerPartner() && mvp != null)
             {
                 StringBuilder sb = new StringBuilder();
-                sb.Append(BT_LebenBasis.BT_EintrittsalterHV.Eintrittsalter(_prod, mvp).ToString());
+                sb.Append(LebenBasis.BT_EintrittsalterHV.Eintrittsalter(_prod, mvp).ToString());
                 sb.Append(" Jahre");
                 valueListe.Add(new BT_DruckVarWert("BT000_Z3", "Eintrittsalter mitversicherte Person"));
                 valueListe.Add(new BT_DruckVarWert("BT000A15_Z2", sb.ToString()));

@@ -19,6 +19,11 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
         private sealed partial class PremiumBreakdownContext
         {
+            // Set before the filters run: the product and its first and second insured person.
+            public SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _prod;
+            public BT_Person FirstPerson;
+            public BT_Person SecondPerson;
+
             /// <summary>
             /// Predicates for LINQ filters; each pairs one condition kind with the first or second
             /// insured person, matched by PartnerID.

@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Accident cover is excluded for allowance pensions, basic pensions, InvestGarant and
             // company pension products, even when the attribute is set.
-            if (_hv.Produktattribut.Contains(BT_ST_Produktattribut.enumBT_ST_Produktattribut.Arbeitsunfall) &&
+            if (_hv.Produktattribut.Contains(BT_ST_Produktattribut.Arbeitsunfall) &&
                 !_hv.IstZulagenRente() &&
                 !_hv.IstBasisRente() &&
                 !_hv.IstInvestGarant() &&

@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 
                 // Anhängen Baustein A5
-                AnhaengenBausteinBT000_A5(_prod, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, false, 0);
+                AnhaengenBausteinBT000_A5(_prod, false, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, false, 0);
 
 
                 // Anhängen Baustein Y2 Gesamtablaufmitteilung
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
 
                 // Anhängen Baustein A5
-                AnhaengenBausteinBT000_A5(_prod, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, false, 0);
+                AnhaengenBausteinBT000_A5(_prod, false, BT_EnumLeistungsArtVerlaufEintragErweitert.KapitalzahlungAusBewertungsreserven_120, false, 0);
 
 
 

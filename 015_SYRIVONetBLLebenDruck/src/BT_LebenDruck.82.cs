@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // total pensions in one row refer to the same history position.
                     _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             _varListe = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
                                 new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i)),
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             _varListe = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             _varListe = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod,BT_ST_Szenario.Stagnation, i)),
@@ -503,7 +503,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     { 
                         _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -562,7 +562,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod,i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod,i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),

@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             List<BT_DruckVarWert> varListe = new List<BT_DruckVarWert>();
             vi_druckInfo.AnGruppeAnhaengen = true;
             vi_druckInfo.VariablenListe = varListe;
-            _prod.Eintrittsalter(_person);
+            LebenBasis.BT_EintrittsalterHV.Eintrittsalter(_prod, _person);
             StringBuilder anrede = new StringBuilder();
             // Anrede
             if (_person.Anrede != null && !_kind)

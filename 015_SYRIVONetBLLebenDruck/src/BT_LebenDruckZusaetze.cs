@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         // Only the employed position adds the variant; a missing occupation or
                         // position adds nothing, with no error.
-                        if (mVP.Berufstaetigkeit.StellungImBetrieb == DM.Nvg.Partner.BT_ST_StellungImBetrieb.Angestellt)
+                        if (mVP.Berufstaetigkeit.StellungImBetrieb == DM.Zendelio.Partner.BT_ST_StellungImBetrieb.Arbeitnehmer)
                         {
                             // Each qualifying call appends another entry, so calling twice adds
                             // "3_A15b.1" twice.

@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             //Wenn ein Angestelltenverhältnis vorhanden ist.
             if (hvPerson.IstAngestellt() == true)
             {
-                List<BT_Versorgungsbaustein> voAlle = this.AnalysePartnerDatenKunde.GetVorhandenVersorgungen(BT_ST_Versorgungsart.alleArten, BT_ST_RechtlicheGestaltung.BetriebAbschluss);
+                List<BT_VorhandenerVersorgungsbaustein> voAlle = this.AnalysePartnerDatenKunde.GetVorhandenVersorgungen(BT_ST_Versorgungsart.alleArten, BT_ST_RechtlicheGestaltung.BetriebAbschluss);
                 // The full group is used if any of these holds: a company-concluded provision
                 // exists, the weighted private provision today is above zero, or the monthly
                 // company pension is above zero. Only when all three are absent does the short

@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// Same as the product overload, but the id is the name of the given elementary product
         /// itself, with no fallback id.
         /// </summary>
-        public List<string> AusschlussDeckungselementVorabanfrage(BT_Elementarprodukt _produkt)
+        public List<string> AusschlussDeckungselementVorabanfrage(DM.Bipro.Tarifierung.BT_Elementarprodukt _produkt)
         {
             List<string> returnValue = new List<string>();
 

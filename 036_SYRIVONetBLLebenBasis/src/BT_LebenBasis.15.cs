@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// Variant for a single elementary product. When _istHV is true, detail results without a
         /// product ID also count, so results not tied to a product reach the main contract.
         /// </summary>
-        public List<string> GrundWeiterleitungVorabanfrage(BT_Elementarprodukt _produkt, ref bool _ablehnung, bool _istHV)
+        public List<string> GrundWeiterleitungVorabanfrage(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt _produkt, ref bool _ablehnung, bool _istHV)
         {
             _ablehnung = false;
             List<string> weiterleitung = new List<string>();
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <summary>
         /// Same as the overload above, but matches the given elementary product's name directly.
         /// </summary>
-        public List<BT_Datei> GetEinzureichendeFormulareVorabanfrage(BT_Elementarprodukt _produkt, bool _mitErfassbarenFormularen = true)
+        public List<BT_Datei> GetEinzureichendeFormulareVorabanfrage(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt _produkt, bool _mitErfassbarenFormularen = true)
         {
             List<BT_Datei> formulare = new List<BT_Datei>();
 
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// Lists the follow-up questions for one elementary product as "question: text", or just
         /// the text when the question is empty, with exact duplicates removed.
         /// </summary>
-        public List<string> ErforderlicheInfosVorabanfrage(BT_Elementarprodukt _produkt)
+        public List<string> ErforderlicheInfosVorabanfrage(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt _produkt)
         {
             List<string> list = new List<string>();
 

@@ -378,6 +378,25 @@ namespace SYRIVO.Net.BL.Basis
         #region Anrede
 
         /// <summary>
+        /// Schreibt den Text in Blöcken zu je _blockLaenge Zeichen, getrennt durch _trenner
+        /// (z. B. die IBAN in Vierergruppen: "DE12 3456 ..."); vorhandene Trenner werden vorher entfernt.
+        /// </summary>
+        public static string TextZuBlocktext(string _text, uint _blockLaenge, char _trenner)
+        {
+            if (string.IsNullOrEmpty(_text) || _blockLaenge == 0)
+                return _text;
+            string ohneTrenner = _text.Replace(_trenner.ToString(), string.Empty);
+            StringBuilder sb = new StringBuilder();
+            for (int pos = 0; pos < ohneTrenner.Length; pos += (int)_blockLaenge)
+            {
+                if (sb.Length > 0)
+                    sb.Append(_trenner);
+                sb.Append(ohneTrenner.Substring(pos, Math.Min((int)_blockLaenge, ohneTrenner.Length - pos)));
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
         /// Briefanrede für den Partner, z. B. "Sehr geehrter Herr Dr. Müller," oder "Sehr geehrte
         /// Frau Müller,". Persönlich angeredet wird nur eine Person mit der Anrede Herr oder Frau
         /// und einem Namen; sonst liefert _damenUndHerrenAlsErsatz die allgemeine Anrede "Sehr

@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// _fuerLeben changes only the wording for a registered partnership; all other texts are
 		/// the same for both callers. Returns null when no value is given or the value is unknown.
 		/// </summary>
-		public static string Familienstand(BT_ST_Familienstand? _famStand, bool _fuerLeben = false)
+		public static string Familienstand(this BT_ST_Familienstand? _famStand, bool _fuerLeben = false)
 		{
 			if (!_famStand.HasValue)
 				return null;
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// Unlisted countries give "sonstige", but a missing value gives null, so callers can tell
 		/// "not set" apart from "other".
 		/// </summary>
-		public static string Staatsangehoerigkeit(BT_ST_Laenderkennzeichen? _land)
+		public static string Staatsangehoerigkeit(this BT_ST_Laenderkennzeichen? _land)
 		{
 			if (!_land.HasValue)
 				return null;
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// These checks must stay ahead of the generic fallback below. Returns null when no value
 		/// is given.
 		/// </summary>
-		public static string Land(BT_ST_Laenderkennzeichen? _land)
+		public static string Land(this BT_ST_Laenderkennzeichen? _land)
 		{
 			if (!_land.HasValue)
 				return null;
@@ -1478,7 +1478,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// Falls through to "" when the argument is null or matches none of the listed relations;
 		/// it never returns null.
 		/// </summary>
-		public static string Partnerbeziehung(BT_EnumPartnerbeziehungBasis _getBeziehung)
+		public static string Partnerbeziehung(this BT_EnumPartnerbeziehungBasis _getBeziehung)
 		{
 			string s = "";
 			if (_getBeziehung != null)
@@ -1681,7 +1681,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// <summary>
 		/// Telephone and fax of the same kind share one label.
 		/// </summary>
-		public static string TelefonKommunikationstyp(BT_ST_Kommunikationstyp? _typ)
+		public static string TelefonKommunikationstyp(this BT_ST_Kommunikationstyp? _typ)
 		{
 			if (!_typ.HasValue)
 				return "";

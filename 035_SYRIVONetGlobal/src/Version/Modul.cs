@@ -148,5 +148,7 @@ namespace SYRIVO.Net.Global.Version
         LebensversicherungHV,
         RenteHV,
         mLebenNVO,
+        BT_VersorgungsCheck_LV,
+        BT_VersorgungsCheck_BU,
     }
 }

@@ -1353,8 +1353,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Rentenbildner_Oeffentliche_Hand,
         [System.Runtime.Serialization.EnumMember(Value="XDU")]
         XDU,
-        [System.Runtime.Serialization.EnumMember(Value="enumBT_ST_Produktattribut")]
-        enumBT_ST_Produktattribut,
+        [System.Runtime.Serialization.EnumMember(Value="Arbeitsunfall")]
+        Arbeitsunfall,
         [System.Runtime.Serialization.EnumMember(Value="ohneTodesfallkapitalAlsLeistungBeiTod")]
         ohneTodesfallkapitalAlsLeistungBeiTod,
         [System.Runtime.Serialization.EnumMember(Value="vwl")]

@@ -1524,6 +1524,14 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// </summary>
         /// <param name="_mitTitel"></param>
         /// <returns></returns>
+        /// <summary>
+        /// Basistyp des Partners: natürliche Person oder juristische Person.
+        /// </summary>
+        public BT_ST_Basistyp GetBasistyp()
+        {
+            return this is BT_Person ? BT_ST_Basistyp.Person : BT_ST_Basistyp.JuristischePerson;
+        }
+
         public string NamensString()
         {
             return NamensString(true);
