@@ -575,7 +575,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                         // This special page uses the FG_Finanz template
                                                         // rather than a life insurance template.
                                                         m_elmevexDateiName = "FG_Finanz.elmevex";
-                                                        SonderseiteTelviVia();
+                                                        SonderseiteFGFinanz();
                                                     }
                                                     else
                                                         if (Daten.Dokumentanforderung[0].DokumentID[0].Contains("eratungsbogen"))
@@ -586,11 +586,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                             // others get false.
                                                             if (Daten.Dokumentanforderung[0].DokumentID[0].Contains("Ausfertigung"))
                                                             {
-                                                               Beratungsbogen(true); 
+                                                               BeratungsbogenNeu(true); 
                                                             }
                                                             else
                                                             {
-                                                                Beratungsbogen(false); 
+                                                                BeratungsbogenNeu(false); 
                                                             }
 
                                                         }
@@ -743,7 +743,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                                                                                                                          // template, like the other special page earlier in
                                                                                                                                          // this method.
                                                                                                                                          m_elmevexDateiName = "FG_Finanz.elmevex";
-                                                                                                                                         BeratungsprotokollTelviVia();
+                                                                                                                                         BeratungsprotokollFGFinanz();
                                                                                                                                      }
                                                                                                                                  else
                                                                                                                                      if (Daten.Dokumentanforderung[0].DokumentID[0].Equals((BT_Enumerationen.SeitenID.VorabanfrageAbschluss).ToString()))

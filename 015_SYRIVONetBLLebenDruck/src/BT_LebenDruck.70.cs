@@ -868,7 +868,7 @@ namespace SYRIVO.Net.BL.LebenDruck
          }
          else
          {
-            AnhaengenBausteinBT003A3(_hvProd);
+            AnhaengenBausteinBT000_A3(_hvProd);
          }
 
          // AZvs1 for the death product runs only when the main product appended nothing (the call

@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The Z60 box is ticked only when the Z60 text is non-blank; the text itself is always
             // added, even when empty.
-            if (!string.IsNullOrWhiteSpace(LiefereVariableBT000_300_Z60_neu(_prod)))
+            if (!string.IsNullOrWhiteSpace(LiefereVariableBt000_300_Z60(_prod)))
             {
                 avh.VariablenListe.Add(new BT_DruckVarWert("KBT000_300_Z60", 1) { Checkbox = true });
             }
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 avh.VariablenListe.Add(new BT_DruckVarWert("KBT000_300_Z60", 0) { Checkbox = true });
             }
 
-            avh.VariablenListe.Add(new BT_DruckVarWert("BT000_300_Z60", LiefereVariableBT000_300_Z60_neu(_prod)));
+            avh.VariablenListe.Add(new BT_DruckVarWert("BT000_300_Z60", LiefereVariableBt000_300_Z60(_prod)));
 
             // A blank Z2 text leaves a fillable field of width 1330 instead of printing an empty
             // value.

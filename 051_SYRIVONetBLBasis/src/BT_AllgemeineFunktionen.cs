@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.Basis
         /// Schreibt den Text in Blöcken zu je _blockLaenge Zeichen, getrennt durch _trenner
         /// (z. B. die IBAN in Vierergruppen: "DE12 3456 ..."); vorhandene Trenner werden vorher entfernt.
         /// </summary>
-        public static string TextZuBlocktext(string _text, uint _blockLaenge, char _trenner)
+        public static string TextZuBlocktext(string _text, uint _blockLaenge, char _trenner = ' ')
         {
             if (string.IsNullOrEmpty(_text) || _blockLaenge == 0)
                 return _text;
