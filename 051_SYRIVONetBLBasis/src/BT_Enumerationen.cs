@@ -490,6 +490,19 @@ namespace SYRIVO.Net.BL.Basis
             Zusammenfassung,
             ZusatzInfo,
             ZusatzinfoSeite,
+            Antrag_Deckblatt,
+            Antrag_Folgeseiten,
+            Antrag_Schluss,
+            Antrag_SchlussGewerbegeschaeft,
+            ErlaeuterungenUndHinweiseAttr,
+            InhaltsverzeichnisAttr,
+            LE_TbrAPoolAkzeptanzKompendium,
+            LE_TbrRisikoPrognoseErklaerung,
+            Tarifierung_Auszug_BFinV,
+            Tarifierung_Gesundheitsmodul,
+            Tarifierung_TAA,
+            Tarifierung_TAB,
+            TbrDeckblatt,
         }
 
         public enum Sparte

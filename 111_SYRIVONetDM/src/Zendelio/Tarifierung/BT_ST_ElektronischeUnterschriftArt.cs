@@ -26,5 +26,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Biometrisch,
         [EnumMember(Value = "ESignatur")]
         ESignatur,
+        [EnumMember(Value = "Elektronisch_SSS")]
+        Elektronisch_SSS,
     }
 }
