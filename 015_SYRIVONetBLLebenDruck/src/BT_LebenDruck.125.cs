@@ -3,32 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.BL.BasisReport;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.LebenReport;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.TAA;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Dokumente;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Bipro.Bestand;
 using System.Data;
-using SYRIVO.Net.BL.Global;
-using SYRIVO.Net.BL.Versorgung.Parameter;
-using SYRIVO.Net.BL.Strings;
-using SYRIVO.Net.DM.Basis.StringVermittler;
-using SYRIVO.Net.DM.Provision;
-using SYRIVO.Net.DM.Struk;
-using SYRIVO.Net.DM.Struk.Pool;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Wir;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -77,7 +65,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.2")
                     {
                         VariantenNrInReport = 701,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else
@@ -85,7 +73,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.1")
                     {
                         VariantenNrInReport = 700,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
 
@@ -127,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.2")
                     {
                         VariantenNrInReport = 701,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else
@@ -135,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo_0_N_Z1_x = new BT_DruckInfo("0_N.Z1.1")
                     {
                         VariantenNrInReport = 700,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                 }
 

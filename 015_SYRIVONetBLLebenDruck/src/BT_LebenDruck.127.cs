@@ -8,28 +8,21 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Zendelio.Rechnung;
-using SYRIVO.Net.DM.Zendelio.Daten;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vertrag;
-using SYRIVO.Net.DM.Provtest;
 using SYRIVO.Net.DM.Schnittstelle;
 
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Enum;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
 
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Global.Common.Funktionen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BasisDruck;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
     public partial class BT_LebenDruck : SYRIVO.Net.BL.LebenBasis.BT_LebenBasis
     {
-        public void LiefereBaustein_BT003_N_Z3(BT_Produkt _prod, bool _anhaengen, BT_DruckInfo _druckFuss = null)
+        public void LiefereBaustein_BT003_N_Z3(BT_Produkt _prod, bool _anhaengen = false, BT_DruckInfo _druckFuss = null)
         {
             var prod = _prod.GetHauptVersicherung();
             // Only the main insurance is checked. Products without dynamics add no block.
@@ -140,10 +133,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (insuredPerson.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.Maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
                             break;
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
                             break;
                         default:
@@ -157,13 +150,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         switch (insuredPerson.Anrede)
                         {
-                            case BT_ST_Anredeschluessel.Herr:
+                            case BT_ST_Anredeschluessel.Herr_1:
                                 varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
                                 break;
                             // Both Frau and Fräulein map to female. Any other salutation prints an
                             // empty gender.
-                            case BT_ST_Anredeschluessel.Frau:
-                            case BT_ST_Anredeschluessel.Fräulein:
+                            case BT_ST_Anredeschluessel.Frau_2:
+                            case BT_ST_Anredeschluessel.Fraeulein_5:
                                 varWert.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
                                 break;
                             default:

@@ -6,8 +6,6 @@ using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Basis;
 
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Gdv;
-using SYRIVO.Net.DM.Bipro.Reduziert;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -17,16 +15,14 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SteuerRechner.Leben;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.BasisDruck.AntragsDruck;
 
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Risikopruefung = SYRIVO.Net.DM.Bipro.Leben.BT_Risikopruefung;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -59,12 +55,12 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (zuVP.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.Maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             vars.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             vars.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             break;
 
-                        case BT_ST_Geschlecht.Weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             vars.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             vars.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true, FeldName = "VA_KGeschlechtVP" });
                             break;
@@ -157,8 +153,8 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(rPruef, 
                     (BT_EnumFragenkomplexArtBasis)BT_EnumFragenkomplexArtErweitert.Sonstige, 
-                    ref fkJNSonstigen, 
-                    ref fkOhneJNSonstigen);
+                    out fkJNSonstigen, 
+                    out fkOhneJNSonstigen);
             }
 
             List<BT_DruckInfo> JNListe = new List<BT_DruckInfo>();

@@ -5,20 +5,12 @@ using System.Linq;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.BiproAngebot;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.BL.Versorgung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.VertragsDaten;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.Provision;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.AvTyp;
-using SYRIVO.Net.BL.DecisionSupportAnalyse;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Aendern;
-using SYRIVO.Net.BL.LebenAendern;
 
 #endregion
 
@@ -45,7 +37,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             seitenkopfBav.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
             m_variantenListe.Add(seitenkopfBav);
 
-            BT_DruckInfoErweitert seitenkopfBav2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.Normal, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.NichtZuBroschuereHinzufuegen };
+            BT_DruckInfoErweitert seitenkopfBav2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.Standard, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.NichtZuBroschuereHinzufuegen };
             seitenkopfBav2.VariablenListe.Add(new BT_DruckVarWert("Angebot", Tarifstring(_hvProd)));
             seitenkopfBav2.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
             seitenkopfBav2.SchriftsetzenJa = true;
@@ -205,7 +197,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // visual groups of five rows. All other rows have no spacing above them.
                     if (i % 5 == 0)
                     {
-                        mrente1.Abstand = BT_BausteinAbstand.Normal;
+                        mrente1.Abstand = BT_BausteinAbstand.Standard;
                     }
 
                     BT_VerlaufsEintrag verlaufLinks = renteZumRentenbeginn.Verlaufseintrag.ElementAt(i);

@@ -4,22 +4,14 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bausteintabellen;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden.Kranken;
-using SYRIVO.Net.DM.Bipro.Versorgung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.VersorgungBasis;
-using SYRIVO.Net.Global.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.BasisDruck;
-using SYRIVO.Net.DM.Benutzerverwaltung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
@@ -118,11 +110,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 		    // printed with no spacing.
 		    if (_schriftgroesse != null)
 		    {
-			    druckInfoAbu1.Abstand = BT_BausteinAbstand.LeerZeile;
+			    druckInfoAbu1.Abstand = BT_BausteinAbstand.EineZeile;
 		    }
 		    else
 		    {
-			    druckInfoAbu1.Abstand = BT_BausteinAbstand.Ohne;
+			    druckInfoAbu1.Abstand = BT_BausteinAbstand.KeinAbstand;
 		    }
 			
 		    List<BT_DruckVarWert> variablenListeAbu1 = new List<BT_DruckVarWert>()
@@ -156,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		        druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1a.3")
 		        {
 		            VariantenNrInReport = 5022,
-                    Abstand = BT_BausteinAbstand.LeerZeile,
+                    Abstand = BT_BausteinAbstand.EineZeile,
 		            AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -167,7 +159,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1a.2")
 			    {
 				    VariantenNrInReport = 5021,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
                     AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -178,7 +170,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1a.1")
 			    {
 				    VariantenNrInReport = 5020,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -207,7 +199,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.3")
 			    {
 				    VariantenNrInReport = 5026,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -218,7 +210,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.4")
 			    {
 				    VariantenNrInReport = 5027,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -229,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.5")
 			    {
 				    VariantenNrInReport = 5028,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -240,7 +232,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfoErweitert("A.BU.1b.2")
 			    {
 				    VariantenNrInReport = 5025,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen,
                     ElmevexName = "BT_Leben_A.elmevex",
                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
@@ -289,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		
 		    BT_DruckInfo druckInfoAbu1 = new BT_DruckInfo("A.BU.1.8")
             {					
-			        Abstand = BT_BausteinAbstand.Ohne,
+			        Abstand = BT_BausteinAbstand.KeinAbstand,
 			        VariantenNrInReport = 5006
             };
 		    List<BT_DruckVarWert> variablenListeAbu1 = new List<BT_DruckVarWert>()
@@ -314,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		    {
 		        druckInfoAbu1 = new BT_DruckInfo("A.BU.1a.1")
 		        {
-		            Abstand = BT_BausteinAbstand.LeerZeile,
+		            Abstand = BT_BausteinAbstand.EineZeile,
 		            VariantenNrInReport = 5020,
 		            AnGruppeAnhaengen = _anGruppeAnhaengen
 		        };
@@ -333,7 +325,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			    druckInfoAbu1 = new BT_DruckInfo("A.BU.1b.2")
 			    {
 				    VariantenNrInReport = 5025,
-			        Abstand = BT_BausteinAbstand.LeerZeile,
+			        Abstand = BT_BausteinAbstand.EineZeile,
 			        AnGruppeAnhaengen = _anGruppeAnhaengen
 			    };
 				
@@ -352,7 +344,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 	    /// The order is fixed: the BU blocks come first, then the accident blocks, then NESZ, then
 	    /// SH. The print list keeps this order.
 	    /// </summary>
-	    public void AnhaengenBaustein_ABu1_Ur_Sh1_Tz1_Rz1_Uz1(BT_Produkt _prod, BT_Person _person, int? _schriftgroesse)
+	    public void AnhaengenBaustein_ABu1_Ur_Sh1_Tz1_Rz1_Uz1(BT_Produkt _prod, BT_Person _person, int? _schriftgroesse = null)
 	    {
 		    AnhaengenBaustein_ABu1(_prod, _person, _schriftgroesse);
 			AnhaengenBaustein_ABu1_Ur(_prod, _person, _schriftgroesse);		
@@ -362,7 +354,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 	            BT_DruckInfo druckInfoAbu1 = new BT_DruckInfo("A.NESZ1.1")
 	            {
                     VariantenNrInReport = 5035,
-                    Abstand = BT_BausteinAbstand.Ohne
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                
 				// This adds to the existing VariablenListe instead of assigning a new list, so it
@@ -384,7 +376,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 				BT_DruckInfo druckInfoAbu1 = new BT_DruckInfo("A.SH.1.1")
 				{
 					VariantenNrInReport = 5030,
-					Abstand = BT_BausteinAbstand.Ohne
+					Abstand = BT_BausteinAbstand.KeinAbstand
 				};
 				List<BT_DruckVarWert> variablenListeAbu1 = new List<BT_DruckVarWert>()
 				{

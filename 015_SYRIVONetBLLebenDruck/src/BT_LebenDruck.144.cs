@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.PersoenlicheAngaben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Austausch;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Zusatzdaten;
 using SYRIVO.Net.BL.LebenBasis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL;
@@ -344,7 +343,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // Row 18 is always removed.
             _tab.AddDeleteZeile(18, 1);
             //Beginn der Versicherung
-            if ((_hauptEp.GetZahlweise() == BT_ST_Zahlungsweise.keine) ||
+            if ((_hauptEp.GetZahlweise() == BT_ST_Zahlungsweise.Beitragsfrei_9) ||
                 (_prod.IstTarifMitAbrufzeitraum() && !_prod.IstNFV() && ((_hauptEp.GetBeitragszahlungsdauerInJahren() ?? 0) == (_hauptEp.DauerInJahren() ?? 0)) && ((_hauptEp.GetBeitragszahlungsdauerLaufzeitMonate() ?? 0) == laufzeitMonate)))
             {
                 _tab.AddDeleteZeile(17, 1);

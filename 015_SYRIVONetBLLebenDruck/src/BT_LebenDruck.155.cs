@@ -8,11 +8,11 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Role;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // regular payment removes row 2, and capitalisation or pension fund products also
             // remove row 1. Row 4 is always removed.
             druckInfoErw.AddDeleteZeile(4, 1);
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // Both branches assume the product has a start date. Beginn_DateTime.Value throws
                 // if it is missing.
@@ -72,11 +72,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     int monat = _prod.Beginn_DateTime.Value.Month;
                     int jahr = _prod.Beginn_DateTime.Value.Year;
 
-                    if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.HalbJaehrlich)
+                    if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                         monat += 6;
-                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich)
+                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                         monat += 3;
-                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich)
+                    else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich_8)
                         monat++;
                     else
                         monat += 12;
@@ -124,11 +124,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // when the start is not later than today.
                     while (monat <= heute.Month && jahr == heute.Year || jahr < heute.Year)
                     {
-                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.HalbJaehrlich)
+                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                             monat += 6;
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                             monat += 3;
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich_8)
                             monat++;
                         else
                             monat += 12;

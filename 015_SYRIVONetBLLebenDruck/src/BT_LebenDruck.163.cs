@@ -9,28 +9,15 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Beratung;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Cache;
-using SYRIVO.Net.DM.Dokument;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Emmh;
-using SYRIVO.Net.DM.KalkAnalyse;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Vp;
-using SYRIVO.Net.DM.Zendelio.VsNehmerBasis;
-using SYRIVO.Net.DM.Pim;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Vap;
-using SYRIVO.Net.DM.Vtrg;
-using SYRIVO.Net.DM.Vwg;
-using SYRIVO.Net.DM.Vwg.KontrPhases;
-using SYRIVO.Net.DM.Vwg.PartnerProgress;
 using SYRIVO.Net.Global;
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -86,9 +73,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 				{
 					if (vsl.Wert != null)
 					{
-						if (vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+						if (vsl.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
 						{
-							if (vsl.Werteinheit == BT_ST_Werteinheit.Euro)
+							if (vsl.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
 							{
 								GesamtPflegeRenteStufe3 += (Decimal)vsl.Wert;
 							}
@@ -285,7 +272,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		{
 			// This only chooses the module. Its variables are set and it is appended further down,
 			// after the care-level values are built.
-			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich)
+			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
 			{
 				//Textbaustein: Gleichbleibende Rentenzahlung + vierteljährliche Beitragszahlung
 				bstAngebot = new BT_DruckInfo("B006A3a.4");
@@ -301,7 +288,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 		}
 		else // Monatliche Rente steigend oder Kapital bei Rentenbeginn
 		{
-			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich)
+			if (_elProdHv.GewuenschteZahlungsweise != null && _elProdHv.GewuenschteZahlungsweise.Value == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
 			{
 				//Textbaustein: Monatliche Rente steigend oder Kapital bei Rentenbeginn + vierteljährliche Beitragszahlung
 				bstAngebot = new BT_DruckInfo("B006A3a.2");
@@ -320,9 +307,9 @@ namespace SYRIVO.Net.BL.LebenDruck
 		// strPflegeStaffelung is only filled when PflegeStaffelung ran above, which needs a care
 		// product. Otherwise it stays empty.
 		liVars2.Add(new BT_DruckVarWert("Stufe",strPflegeStaffelung)); //Pflegestaffelung
-		liVars2.Add(new BT_DruckVarWert("RentePSI",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR")); //GarantiePflegerenteStufe1
-		liVars2.Add(new BT_DruckVarWert("RentePSII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR")); //GarantiePflegerenteStufe2
-		liVars2.Add(new BT_DruckVarWert("RentePSIII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,BT_ST_Zahlungsweise.Monatlich).ToString("N2") + " EUR")); //GarantiePflegerenteStufe3
+		liVars2.Add(new BT_DruckVarWert("RentePSI",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR")); //GarantiePflegerenteStufe1
+		liVars2.Add(new BT_DruckVarWert("RentePSII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR")); //GarantiePflegerenteStufe2
+		liVars2.Add(new BT_DruckVarWert("RentePSIII",_elProdHv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR")); //GarantiePflegerenteStufe3
 		bstAngebot.VariablenListe = liVars2;
 		m_variantenListe.Add(bstAngebot);
 		#endregion
@@ -457,7 +444,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					{
 						if (vsl.Wert != null)
 						{
-							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent)
+							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent_10)
 							{
 								GesPflegeStufe1 += (Decimal)vsl.Wert;
 							}
@@ -467,7 +454,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 					{
 						if (vsl.Wert != null)
 						{
-							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent)
+							if (vsl.Werteinheit == BT_ST_Werteinheit.Prozent_10)
 							{
 								GesPflegeStufe2 += (Decimal)vsl.Wert;
 							}

@@ -5,11 +5,7 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Drucksache;
-using SYRIVO.Net.DM.Drucksache.Schnittstelle;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.EnumType;
-using SYRIVO.Net.DM.LebenTarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -186,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             string zvs = "";
             if (prod.Sparte == BT_ST_Sparte.KrankenzusatzVertrag)
                 zvs += "Krankenzusatzversicherung(en)";
-            else if (prod.Sparte == BT_ST_Sparte.Unfall)
+            else if (prod.Sparte == BT_ST_Sparte.Unfall_030)
             {
                 // If any life product's main insurance carries the Biene Maja product attribute,
                 // the accident label switches to the bundled product name.

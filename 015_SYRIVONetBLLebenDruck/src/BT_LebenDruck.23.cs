@@ -8,11 +8,12 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.Person;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Druck;
     using SYRIVO.Net.DM.Schnittstelle;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     public partial class BT_LebenDruck : BT_LebenBasis
     {
@@ -130,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     else if (_prod.RrJn(vp))
                     {
-                        lVariablen.Add(new BT_DruckVarWert("Proz1", UeberschussImLeistungsbezugZVS(BT_ZVSInfo.BT_Zusatzversicherungen.Rr).ToString()));
+                        lVariablen.Add(new BT_DruckVarWert("Proz1", UeberschussImLeistungsbezugZVS(BT_ZVSInfo.BT_Zusatzversicherungen.RR).ToString()));
                     }
                     else if (_prod.BpJn(vp))
                     {

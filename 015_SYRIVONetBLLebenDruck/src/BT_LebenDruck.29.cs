@@ -1,11 +1,8 @@
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Leben.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Partner.Datentypen;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Schnittstelle.Base;
 using SYRIVO.Net.BL.LebenBasis;
 using System;
 using System.Collections.Generic;
@@ -20,12 +17,9 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// block goes into m_variantenListe, and its table-of-contents entry goes into the caller's
     /// list in the same order.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         #region Attribute
-        private List<BT_DruckInfo> m_variantenListe = null;
-        BT_Person insuredPerson = null;
-        BT_Person mitversicherterPerson = null;
         #endregion
 
         #region Methoden
@@ -135,7 +129,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _mD1 = new BT_DruckInfo("B000D1c.1")
                  {
                      VariantenNrInReport = 45,
-                     Abstand = BT_BausteinAbstand.klein,
+                     Abstand = BT_BausteinAbstand.Klein,
                  };
 
                 // A hidden entry is still added so each block in the variant list has a matching
@@ -150,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Accident cover is excluded for allowance pensions, basic pensions, InvestGarant and
             // company pension products, even when the attribute is set.
-            if (_hv.Produktattribut.Contains(BT_ST_Produktattribut.enumBT_ST_Produktattribut.Arbeitsunfall) &&
+            if (_hv.Produktattribut.Contains(BT_ST_Produktattribut.Arbeitsunfall) &&
                 !_hv.IstZulagenRente() &&
                 !_hv.IstBasisRente() &&
                 !_hv.IstInvestGarant() &&
@@ -159,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _mD1 = new BT_DruckInfo("B000D1a.2")
                 {
                     VariantenNrInReport = 30,
-                    Abstand = BT_BausteinAbstand.klein,
+                    Abstand = BT_BausteinAbstand.Klein,
                 };
 
                 _mInhaltsverzeichnis.Add(_mD1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
@@ -180,7 +174,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.8")
                     {
                         VariantenNrInReport = 41,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 else if (_hv is BT_Leben.BT_TodesfallAbsicherung)
@@ -188,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.4")
                     {
                         VariantenNrInReport = 37,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 // Basis-Rente
@@ -197,7 +191,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.3")
                     {
                         VariantenNrInReport = 36,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 // Zulagenrente
@@ -206,7 +200,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.5")
                     {
                         VariantenNrInReport = 38,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
                 else
@@ -214,7 +208,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.2")
                     {
                         VariantenNrInReport = 35,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                 }
 
@@ -239,7 +233,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.6")
                     {
                         VariantenNrInReport = 39,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _mInhaltsverzeichnis.Add(_mD1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(_mD1);
@@ -252,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _mD1 = new BT_DruckInfo("B000D1b.7")
                     {
                         VariantenNrInReport = 40,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _mInhaltsverzeichnis.Add(_mD1.Inhaltsverzeichnis = new BT_Inhaltsverzeichnis() { EintragAnzeigen = false });
                     m_variantenListe.Add(_mD1);
@@ -276,7 +270,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                {
                     VariantenNrInReport = 50,
                     BausteinAufNeuerSeite = false,
-                    Abstand = BT_BausteinAbstand.groß,
+                    Abstand = BT_BausteinAbstand.Gross,
                     ElmevexName = "BT_Leben_D.elmevex",
                     Inhaltsverzeichnis = new BT_Inhaltsverzeichnis()
                     {

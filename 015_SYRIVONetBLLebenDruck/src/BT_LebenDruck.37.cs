@@ -7,24 +7,18 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Exception.ExceptionHandlerBipro;
-using SYRIVO.Net.DM.Bipro.Exception.ExceptionIds;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Verwaltung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Exceptions.ExceptionHandlerBasis;
-using SYRIVO.Net.DM.Exceptions.ExceptionHandlerDatabase;
-using SYRIVO.Net.DM.Exceptions.ExceptionIds;
 
 
 #pragma warning disable 1591
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         // *************************************************************************
         //
@@ -287,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // Without a premium waiver a single premium prints "nein", since nothing can be
                 // waived; regular payments leave both variants empty.
-                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     { varListe.Add(new BT_DruckVarWert("BtrgfreiBis", "nein"));
                     varListe.Add(new BT_DruckVarWert("BeitragsfreiBis", "nein"));
                     }
@@ -307,7 +301,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     varListe.Add(new BT_DruckVarWert("BU.Z3", LiefereTextVariableBT000_BU_Z3(ra)));
                 }
-                else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag)
+                else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     varListe.Add(new BT_DruckVarWert("BU.Z3", "keine"));
                 }
@@ -341,7 +335,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 //*** BU.Z2: Jahresrente
                 decimal vs =
                     ra.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                        BT_ST_Zahlungsweise.Jahreszahlung);
+                        BT_ST_Zahlungsweise.Jaehrlich_1);
                 varListe.Add(new BT_DruckVarWert("Jahresrente",
                     vs.ToString("N0") + " EUR"));
 
@@ -524,7 +518,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     decimal vs =
                         ra.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis
                             .GarantierteRente,
-                            BT_ST_Zahlungsweise.Jahreszahlung);
+                            BT_ST_Zahlungsweise.Jaehrlich_1);
                     varListe.Add(new BT_DruckVarWert("JahresrenteUR", vs.ToString("N0") + " EUR"));
 
                     varListe.Add(new BT_DruckVarWert("EinschlussProzUR",

@@ -7,21 +7,15 @@ using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.NFOBaseLib;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Druck.Liste;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Liste;
-using SYRIVO.Net.DM.Zendelio.ToStringtabellen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.BL.Basis.Tarifierung;
-using SYRIVO.Net.BL.Basis.Benutzerfuehrung;
-using SYRIVO.Net.DM.Bipro.Vermittlungsunterlagen;
-using SYRIVO.Net.DM.Bipro.Partner.Beurteilung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -36,7 +30,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <param name="_fuss"></param>
         private void AusgebenBausteinBT000_100_B3(BT_Produkt _prod, BT_DruckInfo _fuss)
         {
-            BT_Partner zahlendePerson = null; //Hier landet der zahlenende Partner
+            BT_Partnerrolle zahlendePerson = null; //Hier landet der zahlenende Partner
             BT_Antrag antrag = TAA as BT_Antrag;
             // Pension-fund products (Pensionskasse) never get this block. The same product types
             // are excluded again below, together with the other occupational pension forms.
@@ -192,7 +186,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // KeineAngabe is taken to mean a company and ticks the company box.
                             // Frau and Weiblich both tick the female box. Any other key leaves all
                             // three unticked and editable.
-                            case BT_ST_Anredeschluessel.KeineAngabe:
+                            case BT_ST_Anredeschluessel.OhneAnrede_0:
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFirmaWB", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGHerrWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFrauWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
@@ -202,7 +196,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                 liVarWert.Add(new BT_DruckVarWert("KGWGHerrWB", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFrauWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 break;
-                            case BT_ST_Anredeschluessel.Frau:
+                            case BT_ST_Anredeschluessel.Frau_2:
                             case BT_ST_Anredeschluessel.Weiblich:
                                 liVarWert.Add(new BT_DruckVarWert("KGWGFirmaWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
                                 liVarWert.Add(new BT_DruckVarWert("KGWGHerrWB", 0) { Checkbox = true, FormularfeldBleiben = _antragCloud });
@@ -465,7 +459,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_Partner partner = null; //Hier landet der Versicherungsnehmer
             // The partner is always the policyholder. strForWBVN fixes the field-name suffix to
             // the policyholder variant for both checkboxes and for the foreign tax data block.
-            long? idWirtsch = TAA.GetPartnerIDVonWirtschaftlichBerechtigten();
+            string idWirtsch = TAA.GetPartnerIDVonWirtschaftlichBerechtigten();
             string strForWBVN = "VN"; 
             if (VersicherungsNehmer != null)
             {

@@ -10,12 +10,10 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Zendelio.Druck;
-using SYRIVO.Net.DM.Bipro.Zahlung;
-using SYRIVO.Net.DM.Versorgung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.DruckAlt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -152,11 +150,11 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (_person.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.maennlich:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             _varWertListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                             _varWertListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                             break;
-                        case BT_ST_Geschlecht.weiblich:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             _varWertListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                             _varWertListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                             break;
@@ -178,7 +176,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                                     _varWertListe.Add(new BT_DruckVarWert("KFrau", 0) { Checkbox = true });
                                     break;
                                 case BT_ST_Anredeschluessel.Frau_2:
-                                case BT_ST_Anredeschluessel.FirmaSingular_5:
+                                case BT_ST_Anredeschluessel.Firma_3:
                                     _varWertListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                                     _varWertListe.Add(new BT_DruckVarWert("KMann", 0) { Checkbox = true });
                                     break;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM;
@@ -12,7 +11,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.DM.Bipro.Rente;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -191,7 +189,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfoNeu.VariantenNrInReport = 594;
                 // Rows get one line of spacing, with a blank line before them and the end of
                 // indentation level 2.
-                druckInfoNeu.Abstand = BT_BausteinAbstand.eine;
+                druckInfoNeu.Abstand = BT_BausteinAbstand.EineZeile;
                 druckInfoNeu.ZusatzInfo = BT_BausteinZusatzInfo.freieZeileVor_EndeEinzug2;
 
 
@@ -302,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // BT003_B9a.1b Tabellenzeilen
                 druckInfoNeu = new BT_DruckInfo("3_B9a.1b");
                 druckInfoNeu.VariantenNrInReport = 592;
-                druckInfoNeu.Abstand = BT_BausteinAbstand.eine;
+                druckInfoNeu.Abstand = BT_BausteinAbstand.EineZeile;
                 druckInfoNeu.ZusatzInfo = BT_BausteinZusatzInfo.freieZeileVor_EndeEinzug2;
 
 

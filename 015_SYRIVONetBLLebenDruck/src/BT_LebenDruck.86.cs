@@ -7,6 +7,8 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM.Druck;
     using System.Collections.Generic;
     using System.Text;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     public partial class BT_LebenDruck : BT_LebenBasis
     {
@@ -15,7 +17,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// type and BAV. It is followed by the B5 block, the B3b tables and, for some products, the
         /// B3c block.
         /// </summary>
-        private void AnhaengenBaustein_BT004_B3(BT_Produkt _prod, bool MajaJN)
+        private void AnhaengenBaustein_BT004_B3(BT_Produkt _prod, bool MajaJN = false)
         {
             base.ResetUeberschuesse(_prod);
             base.ResetUeberschuesseZuzahlung(_prod);

@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Bipro.Common;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Misc;
 using DM = SYRIVO.Net.DM.Zendelio.Leben;
-using Basis = SYRIVO.Net.Global.Misc;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Staging.Nvg.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -109,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     l_di = new BT_DruckInfo("010A4.2b");
                     l_di.VariantenNrInReport = 3021;
-                    l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                    l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
 
                     l_varVariablenListe = new List<BT_DruckVarWert>
                     {
@@ -125,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Section c is always added, even when section b was skipped.
                 l_di = new BT_DruckInfo("010A4.2c");
                 l_di.VariantenNrInReport = 3022;
-                l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
                 
                 l_varVariablenListe = new List<BT_DruckVarWert>
                 {
@@ -186,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     l_di = new BT_DruckInfo("010A4.1b");
                     l_di.VariantenNrInReport = 3011;
-                    l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                    l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
 
                     l_varVariablenListe = new List<BT_DruckVarWert>();
 
@@ -202,7 +200,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Section c is added regardless of whether section b was printed.
                 l_di = new BT_DruckInfo("010A4.1c");
                 l_di.VariantenNrInReport = 3012;
-                l_di.Abstand = BT_BausteinAbstand.Anderthalb;
+                l_di.Abstand = BT_BausteinAbstand.Zeilen1_5;
 
 
                 l_varVariablenListe = new List<BT_DruckVarWert>();

@@ -1,4 +1,3 @@
-using SYRIVO.Net.DM.Elementary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,18 +6,12 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Produkte;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SV = SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Bipro.Leben.Interessentenverzeichnis;
 using SYRIVO.Net.BL.LebenDruck;
-using SYRIVO.Net.DM.Druck.Leben;
 using BDE = SYRIVO.Net.DM.Bipro.Datentypen;
-using VERSORGUNG = SYRIVO.Net.DM.Bipro.Versorgung;
-using SYRIVO.Net.BL.TarifierungBasis;
-using SYRIVO.Net.BL.BL_VersorgungBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -305,9 +298,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                     BT_Partner teil = Daten.GetPartner(item.PartnerID);
                     // Each name is followed by ", " and the trailing separator is removed below.
                     // For two attendees, "A, B, " becomes "A, B".
-                    if (!string.IsNullOrEmpty(teil.NamensString(isOutput: true)))
+                    if (!string.IsNullOrEmpty(teil.NamensString(_mitTitel: true)))
                     {
-                        weitereausser += teil.NamensString(isOutput: true);
+                        weitereausser += teil.NamensString(_mitTitel: true);
                         weitereausser += ", ";
                     }
                 }

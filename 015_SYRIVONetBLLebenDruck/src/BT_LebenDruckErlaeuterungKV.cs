@@ -6,13 +6,9 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Lebensversicherung;
-    using SYRIVO.Net.DM.Zendelio.Leben.BT_VersicherungsArtDM;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
     using SYRIVO.Net.BL.LebenBasis;
-    using SYRIVO.Net.DM.Base.Druck;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.DM.Lebensversicherung.Bl._Leben;
 
     /// <summary>
     /// Erlaeterung produktunabhaengig - Baustein 7
@@ -280,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 _renteProd5A.Hinterbliebenenversorgung != null &&
                 _renteProd5A.Hinterbliebenenversorgung.VorgabeWert != null &&
                 _renteProd5A.Hinterbliebenenversorgung.VorgabeWert > default(decimal) &&
-                _renteProd5A.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozent)
+                _renteProd5A.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz)
             {
                 elemDruck = new BT_DruckInfo("0_EA5a.2")
                 {

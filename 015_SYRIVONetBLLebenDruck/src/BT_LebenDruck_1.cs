@@ -25,11 +25,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             // before the benefit.
             foreach( DM.Bipro.Leben.BT_Elementarprodukt _elem in _prod.GetZusatzVersicherungen() ) 
             {
-                if( _elem.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Ansammlung_00 )
+                if( _elem.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Ansammlung_00 )
                 {
                     _wPoolzuweisungAnsammlung = true;
                 }
-                if( _elem.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Investmentanlage_12 )
+                if( _elem.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Investmentanlage_12 )
                 {
                     _wPoolzuweisungInvest = true;
                 }
@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // neuer Variantenblock eintragen
                 DM.Druck.BT_DruckInfo _variante = new DM.Druck.BT_DruckInfo( "A.ZVS1.1" ) {
                     VariantenNrInReport = 6000,
-                    Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                    Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
 
                 m_variantenListe.Add( _variante );
                 return true;
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 foreach( DM.Bipro.Leben.BT_Elementarprodukt _elem in _prod.GetZusatzVersicherungen() )
                 {
-                    if( _elem.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 )
+                    if( _elem.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 )
                     {
                         _wPoolzuweisung = true;
                     }
@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 DM.Druck.BT_DruckInfo _variante;
 
                 // Ad 2)
-                if( _mainProd.UeberschussverwendungVorLeistung == (int)DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 || _wPoolzuweisung )
+                if( _mainProd.UeberschussverwendungVorLeistung == DM.Bipro.Datentypen.BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08 || _wPoolzuweisung )
                 {
                     // The .5 and .4 variants are used only for a BT_ArbeitskraftAbsicherung main
                     // cover with a sickness or accident add-on; these blocks then also carry the
@@ -112,13 +112,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.5" ) {
                             VariantenNrInReport = 6004,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.1" ) {
                             VariantenNrInReport = 6001,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                 }
                 else
@@ -129,13 +129,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.4" ) {
                             VariantenNrInReport = 6003,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS.2.3" ) {
                             VariantenNrInReport = 6002,
-                            Abstand = DM.Druck.BT_BausteinAbstand.zweiZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.ZweiZeilen };
                     }
                 }
 
@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS2b.1" ) {
                             VariantenNrInReport = 6010,
-                            Abstand = DM.Druck.BT_BausteinAbstand.fuenfZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.FuenfZeilen };
 
                         _variablen = new List<DM.Druck.BT_DruckVarWert> {
                             _prod.GewuenschteZahlungsweise != null
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // at the end.
                     _variablen.Add( new DM.Druck.BT_DruckVarWert( "BT000_Z8KV", BL.Basis.BT_EnumToString.Zahlweise( _tg6.GewuenschteZahlungsweise ) ) );
 
-                    DM.Bipro.Tarifierung.BT_Beitrag _b = _tg6.Beitrag.Where( p => p.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
+                    DM.Bipro.Tarifierung.BT_Beitrag _b = _tg6.Beitrag.Where( p => p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                                                                       && p.Zahlungsweise == _tg6.GewuenschteZahlungsweise ).FirstOrDefault();
                     if( _b != null
                         && _b.Betrag != null )
@@ -197,13 +197,13 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // Summenbildungen für das niedrigste Level
                     DM.Bipro.Tarifierung.BT_Beitrag _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                                       && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
+                                                                       && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
                     // The net premium actually payable is preferred; the total incl. premium for
                     // the product's payment mode is only the fallback when no net entry exists.
                     if( _b1 == null )
                     {
                         _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                         && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
+                                                         && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
                     }
 
                     if( _b1 != null
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         _variante = new DM.Druck.BT_DruckInfo( "A.ZVS2b.1" ) {
                             VariantenNrInReport = 6020,
-                            Abstand = DM.Druck.BT_BausteinAbstand.fuenfZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.FuenfZeilen };
 
                         _variablen = new List<DM.Druck.BT_DruckVarWert> {
                             _prod.GewuenschteZahlungsweise != null
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     decimal? _wGesamtbeitrag = null;
 
                     // wg Betrag des Buendels kann der Beitrag für Unfall nicht herangezogen werden. Daher nach Basis suchen
-                    DM.Bipro.Tarifierung.BT_Beitrag _b = _unfall.Beitrag.Where( p => p.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
+                    DM.Bipro.Tarifierung.BT_Beitrag _b = _unfall.Beitrag.Where( p => p.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                                                                       && p.Zahlungsweise == _unfall.GetZahlweise() ).FirstOrDefault();
                     if( _b != null
                         && _b.Betrag != null )
@@ -269,11 +269,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     // Summenbildungen für das niedrigste Level
                     DM.Bipro.Tarifierung.BT_Beitrag _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                                       && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
+                                                                       && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02 ).FirstOrDefault();
                     if( _b1 == null )
                     {
                         _b1 = _prod.Beitrag.Where( _beitr => _beitr.Zahlungsweise == _prod.GetZahlweise()
-                                                         && _beitr.ArtID == (int)DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
+                                                         && _beitr.ArtID == DM.Bipro.Datentypen.BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 ).FirstOrDefault();
                     }
 
                     if( _b1 != null
@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// riders of _person; the first matching case decides even if it adds nothing.
         /// </summary>
         private void LiefereBausteinZuVariable_BT000_Z16(SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _prod, SYRIVO.Net.DM.Bipro.Partner.BT_Person _person, 
-            ref List<DM.Druck.BT_Inhaltsverzeichnis> _mInhaltsverzeichnis, char _elmevex, int? _schriftgroesse = null)
+            ref List<DM.Druck.BT_Inhaltsverzeichnis> _mInhaltsverzeichnis, char _elmevex = 'B', int? _schriftgroesse = null)
         {
             // Berechnungen
             bool _wBUR = false;
@@ -345,13 +345,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 5200,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 1505,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
                     }
 
                     _wVariablen = new List<DM.Druck.BT_DruckVarWert>() {
@@ -395,14 +395,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 5200,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile
                         };
                     }
                     else
                     {
                         _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                             VariantenNrInReport = 1504,
-                            Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand
+                            Abstand = DM.Druck.BT_BausteinAbstand.EineZeile
                         };
                     }
                     
@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // Always report number 5200 here, regardless of _elmevex.
                     _variante = new DM.Druck.BT_DruckInfo( "B000Z16.1" ) {
                         VariantenNrInReport = 5200,
-                        Abstand = DM.Druck.BT_BausteinAbstand.einZeilenAbstand };
+                        Abstand = DM.Druck.BT_BausteinAbstand.EineZeile };
 
                     _variante.VariablenListe.Add( new DM.Druck.BT_DruckVarWert( "Karenzzeit", LiefereTextVariableBT000_BU_Z3( _mArbeitskraft )) );
                     if( _schriftgroesse != null )

@@ -23,6 +23,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             KindervorsorgeVersicherung = 6,
             DreadDisease = 7,
             BUZPlus = 8,
+            JuniorSchutzBriefOhneVersorger,
         }
     }
 }

@@ -55,6 +55,8 @@ namespace SYRIVO.Net.Global.Meldung
         Vtr_Bearbeitungsstand,
         [System.Runtime.Serialization.EnumMember(Value="FehlerExterneKomponente")]
         FehlerExterneKomponente,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerSchnittstelle")]
+        FehlerSchnittstelle,
     };
 
 }

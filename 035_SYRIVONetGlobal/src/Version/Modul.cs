@@ -159,5 +159,13 @@ namespace SYRIVO.Net.Global.Version
         Galdator,
         Vertriebsschnittstelle,
         WOT_Beihilfe,
+        BRARODOR_BU,
+        BRARODOR_SNA,
+        Investment,
+        LebensversicherungHV,
+        RenteHV,
+        mLebenNVO,
+        BT_VersorgungsCheck_LV,
+        BT_VersorgungsCheck_BU,
     }
 }

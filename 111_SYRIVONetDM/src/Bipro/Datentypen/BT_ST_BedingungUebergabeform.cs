@@ -48,5 +48,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		CDROM,
 		[System.Runtime.Serialization.EnumMember(Value="Diskette")]
 		Diskette,
+		[EnumMember(Value="Brief")]
+		Brief,
+		[EnumMember(Value="CD")]
+		CD,
+		[EnumMember(Value="Emaildrucker")]
+		Emaildrucker,
+		[EnumMember(Value="Telefax")]
+		Telefax,
+		[EnumMember(Value="TelefaxAufAnforderung")]
+		TelefaxAufAnforderung,
 	}
 }

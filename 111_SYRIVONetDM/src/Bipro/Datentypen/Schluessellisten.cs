@@ -562,6 +562,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		NACHSFOLGEPRODUKT,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vertragsdaten_andere")]
 		Vertragsdaten_andere,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Nicht_wiederangelegt")]
+		Nicht_wiederangelegt,
 	}
 	
 	[System.Serializable()]
@@ -647,6 +649,20 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		FirmaFirma,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Mrs_Ms")]
 		Mrs_Ms,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Doktor")]
+		Doktor,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Familie")]
+		Familie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Frauundfrau")]
+		Frauundfrau,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Gemeinschaft")]
+		Gemeinschaft,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="J_Unbekannt")]
+		J_Unbekannt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Maennl")]
+		Maennl,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Weiblich")]
+		Weiblich,
 	}
 	
 	[System.Serializable()]
@@ -923,5 +939,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
 		GenevaConventionIdentification_14 = 13,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+		Personalausweisnummer,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+		Reisepassnummer,
 	}
 }

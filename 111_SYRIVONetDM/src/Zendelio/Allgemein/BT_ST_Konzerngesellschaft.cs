@@ -94,5 +94,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Allemex,
         [System.Runtime.Serialization.EnumMember(Value="BT_Net")]
         BT_Net,
+        [System.Runtime.Serialization.EnumMember(Value="NV_BANK_LEBEN")]
+        NV_BANK_LEBEN,
+        [System.Runtime.Serialization.EnumMember(Value="NV_LEBEN")]
+        NV_LEBEN,
     }
 }

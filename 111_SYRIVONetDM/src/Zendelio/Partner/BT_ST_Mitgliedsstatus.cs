@@ -28,5 +28,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Mitglied,
         [System.Runtime.Serialization.EnumMember(Value="NichtMitglied")]
         NichtMitglied,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PP1")]
+        PP1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PP2")]
+        PP2,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PP3")]
+        PP3,
     }
 }
