@@ -9,13 +9,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Vertrag;
-using SYRIVO.Net.DM.Leistung;
-using SYRIVO.Net.DM.Arten;
-using SYRIVO.Net.DM.Zendelio.Bav;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Personen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 

@@ -14,18 +14,15 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.BasisBipro;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BavBasis;
 
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 
-using SYRIVO.Net.BL.NVG;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.LebenDruck;
-using SYRIVO.Net.DM.Basis.BT_BAV;
-using SYRIVO.Net.DM.Friends.EVL;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 # region BT_BavDruck
 namespace SYRIVO.Net.BL.BavDruck

@@ -13,6 +13,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenDruck;
 using SYRIVO.Net.DM;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 namespace SYRIVO.Net.BL.BavDruck
 {
 	public partial class BT_BavDruck : SYRIVO.Net.BL.BavBasis.BT_BavBasis

@@ -5,9 +5,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.NET.BL.SteuerRechner;
+using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Kernel;
 using SYRIVO.Net.BL.LebenDruck;
 
 namespace SYRIVO.Net.BL.BavDruck

@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Druck.Kalkulation;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
 namespace SYRIVO.Net.BL.BavDruck {

@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.Global.Benutzer;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.Global;
@@ -21,16 +20,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-    public class BT_BavDruck : BT_BavBasis
+    public partial class BT_BavDruck : BT_BavBasis
     {
-        // Liste aller zu druckenden Varianten (BausteinInfos)
-        private List<BT_DruckInfo> m_variantenListe;
-
-        // Hilfsobjekt für Zugriff auf die Klasse BT_LebenDruck
-        private BT_LebenDruck m_lebenDruck;
-        private BT_Elementarprodukt _elProdHv;
-        private int _nummerAuslagerung;
-
         /// <summary>
         /// Builds the detail block for one variant: start date, pension start, surplus use,
         /// indexation and, for outsourced commitments, the calculation basis, then adds it to the

@@ -14,13 +14,8 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-    public class BT_BavDruck : BT_BavBasis
+    public partial class BT_BavDruck : BT_BavBasis
     {
-        #region Datamember
-        private List<BT_DruckInfo> m_variantenListe;
-        private BT_LebenDruck      m_lebenDruck;
-        #endregion
-
         public void LiefereBausteinBT014_A2(BT_Produkt _prod, bool _taldaza, bool _anhaengen = false)
         {
             BT_DruckInfo variante;

@@ -6,19 +6,14 @@ namespace SYRIVO.Net.BL.BavDruck
     using SYRIVO.Net.BL.BasisDruck;
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.BL.LebenDruck;
-    using SYRIVO.Net.BL.Nvg;
     using SYRIVO.Net.BL.SteuerRechner;
     using SYRIVO.Net.DM.Bipro.Analyse;
-    using SYRIVO.Net.DM.Bipro.Finanz;
-    using SYRIVO.Net.DM.Bipro.Infrastruktur;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Sparte;
     using SYRIVO.Net.DM.Bipro.Vertrag;
     using SYRIVO.Net.DM.Druck;
     using SYRIVO.Net.DM.Zendelio;
     using SYRIVO.Net.DM.Zendelio.Partner;
-    using SYRIVO.Net.DM.Zendelio.VorsorgeGAP;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using System;
     using System.Collections.Generic;
@@ -29,21 +24,8 @@ namespace SYRIVO.Net.BL.BavDruck
     /// Business Logik des Bavanalyse-Bausteine FÜR BERATUNGSPROTOKOLL und ANGEBOTSZUSAMMENFASSUNG
     /// </summary>
     /// <date>22.02.2013</date>
-    public class BT_BavDruck : BT_BavBasis
+    public partial class BT_BavDruck : BT_BavBasis
     {
-        #region Variablen
-
-        /// <summary>
-        /// Every block method appends its finished BT_DruckInfo here, carrying the block's variant
-        /// number.
-        /// </summary>
-        private List<BT_DruckInfo> m_variantenListe = null;  // die Variantenliste wird nicht mehr von außen gesetzt, sondern innerhalb der Bausteinberechnung mit den entsprechenden Variantennummern gefüllt
-        private BT_LebenDruck m_lebenDruck = null;
-        // Versorgungsperson //
-        private BT_Person _vp;
-
-        #endregion //Variablen
-
         #region Baustein-Methoden
 
         #region BT014_Z22 Leistungen

@@ -13,14 +13,12 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-    public class BT_BavDruck : BT_BavBasis
+    public partial class BT_BavDruck : BT_BavBasis
     {
         // der ursprüngliche PensionszusageDruck-Konstruktor wurde als öffentliche Methode der BAV_Klasse
         // umgewandelt, um die Administration der Druckaufrufe zu reduzieren,
         // die neue Methode wird die - entsprechend angepasste - Originalmethode sein
 
-        List<BT_DruckInfo> m_variantenListe;
-        BT_Person _vp;
         void SeiteVersorgungsverpflichtung()
         {
             // Without an elementary product there is nothing to print, and the method leaves

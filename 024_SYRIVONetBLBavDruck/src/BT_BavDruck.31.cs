@@ -3,20 +3,16 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using SYRIVO.Net.BL.LebenDruck;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Kundendaten;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Namespaces;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.BavBeratungLeben;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Benutzerverwaltung.Pool;
 
 namespace SYRIVO.Net.BL.BavDruck {
     /// <summary>

@@ -12,10 +12,8 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-  public class BT_BavDruck : BT_BavBasis
+  public partial class BT_BavDruck : BT_BavBasis
   {
-    List<BT_DruckInfo> m_variantenListe;
-
     /// <summary>
     /// Appends up to two print blocks to m_variantenListe. The first, "xx2.2a", holds the prior
     /// reinsurance benefits and is built only if this is not a cover proposal and a non-empty prior

@@ -5,7 +5,7 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-    public class BT_BavDruck : BT_BavBasis
+    public partial class BT_BavDruck : BT_BavBasis
     {
 
         public string LiefereVariableBT000_Z31(BT_Versorgung versorgung)

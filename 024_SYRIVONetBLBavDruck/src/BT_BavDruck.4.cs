@@ -16,7 +16,7 @@ namespace SYRIVO.Net.BL.BavDruck
     /// Builds the print blocks of the bAV analysis on top of BT_BavBasis. Finished blocks are
     /// collected in m_variantenListe in print order.
     /// </summary>
-    public class BT_BavDruck: BT_BavBasis
+    public partial class BT_BavDruck: BT_BavBasis
     {
         #region Analyse
 

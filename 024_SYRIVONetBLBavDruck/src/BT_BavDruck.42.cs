@@ -11,7 +11,6 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Grunddaten;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
@@ -27,7 +26,7 @@ namespace SYRIVO.Net.BL.BavDruck
 	/// Builds the print blocks for the pension agreement pages. Each block is added to
 	/// m_variantenListe in print order, so the order of the Add calls decides the page order.
 	/// </summary>
-	public class BT_BavDruck : BT_BavBasis
+	public partial class BT_BavDruck : BT_BavBasis
 	{
 		/// <summary>
 		/// Fills one block per page of the agreement: master data, then benefits and signatures,

@@ -4,14 +4,12 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Druck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenDruck;
 
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Zendelio.Analyse;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 

@@ -5,11 +5,8 @@ using System;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.LebenTarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Common;
 using SYRIVO.Net.DM.Druck;
 
 using SYRIVO.Net.BL.Basis;
@@ -20,7 +17,6 @@ using SYRIVO.Net.BL.LebenDruck;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.DatenManagement.Common;
 
 using SYRIVO.Net.Global;
 namespace SYRIVO.Net.BL.BavDruck

@@ -1,7 +1,6 @@
 namespace SYRIVO.Net.BL.BavDruck
 {
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Schnittstelle.Enums;
 
     /// <summary>
     /// Beinhaltet Bausteine in 14. Erläuterungen

@@ -2,11 +2,11 @@ namespace SYRIVO.Net.BL.BavDruck
 {
     using System;
     using SYRIVO.Net.BL.BasisDruck;
+    using SYRIVO.Net.BL.BavBasis;
     using SYRIVO.Net.DM.Bipro.Analyse;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Druck.Basis;
     using SYRIVO.Net.DM.Zendelio.Leben;
 
     /// <summary>

@@ -1,9 +1,9 @@
 namespace SYRIVO.Net.BL.BavDruck
 {
     using SYRIVO.Net.BL.BasisDruck;
+    using SYRIVO.Net.BL.BavBasis;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Druck.Basis;
 
     /// <summary>
     /// Beinhaltet Bausteine in 14. Erläuterungen

@@ -1,5 +1,6 @@
 namespace SYRIVO.Net.BL.BavDruck
 {
+    using SYRIVO.Net.BL.BavBasis;
     using System;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Zendelio.Leben;

@@ -37,11 +37,6 @@ namespace SYRIVO.Net.BL.BavDruck
 		int _variante = 0;
 		#endregion
 
-		public List<BT_DruckInfo> VariantenListe
-		{
-			get { return m_variantenListe; }
-		}
-		
 		#region öffentliche Functionen
 		public string LiefereVariableVb0001()
 		{

@@ -4,11 +4,8 @@ using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Druck.Bausteine;
-using SYRIVO.Net.DM.Basis.VN;
 using SYRIVO.Net.BL.BavBasis;
 
 
