@@ -17,13 +17,8 @@ namespace SYRIVO.Net.BL.LebenDruck
   /// Unbedingt die Bezeichnungen der Variablen und die Eigenschaften der Variablen genauestens beachten. 
   /// Das XDP und das Excel-File sind hierzu sehr hilfreich 
   /// </summary> 
-  public class BT_LebenDruck : BT_LebenBasis 
+  public partial class BT_LebenDruck : BT_LebenBasis 
   { 
-    /// <summary>
-    /// Null until assigned elsewhere. Every method here appends to it, so it must be assigned
-    /// before any of them run, or Add throws a NullReferenceException.
-    /// </summary>
-    private List<BT_DruckInfo> m_variantenListe = null; 
  
     #region Bausteine für den Beratungsdruck 
  

@@ -11,6 +11,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 	using SYRIVO.Net.BL.LebenBasis;
 	using System;
 	using System.Linq;
+	using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 	
 	#endregion
 	
@@ -24,7 +25,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			bool bolBeitragsfrei = false;
 			// A single-payment contract is handled as premium-free throughout. That drops the
 			// paid-up columns and picks the surrender-only wording.
-			if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung) {
+			if (_elProdHv.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) {
 				bolBeitragsfrei = true;
 			}
 			bool bolBeiProduktEinzelzusatzunfall = true;
@@ -52,7 +53,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			
 			// Continuation-page header. It is attached below as TabellenKopf to the closing
 			// blocks, so a table that breaks across pages repeats this header.
-			var bdiD1 = new BT_DruckInfoErweitert("AV_KopfUm") { VariantenNrInReport = 11, Abstand = BT_BausteinAbstand.keiner, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
+			var bdiD1 = new BT_DruckInfoErweitert("AV_KopfUm") { VariantenNrInReport = 11, Abstand = BT_BausteinAbstand.KeinAbstand, ElmevexName = "BT_Leben_VVG.elmevex", ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 			bdiD1.SeitenzaehlerAusgeben = true;
 			bdiD1.VariablenListe.Add(new BT_DruckVarWert("Angebot", "Vertragsspezifische Informationen"));
 			bdiD1.VariablenListe.Add(new BT_DruckVarWert("Tarifstring", Tarifstring(_hvProd)));
@@ -63,12 +64,12 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			// Logodruck
 			AllgemeinDruckFormulare.AnhaengenLogos(_hvProd, ref m_variantenListe, Daten.Vermittler, false, false, true, false);
 			
-			var bdi1 = new BT_DruckInfo("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.keiner, ElmevexName = "BT_Leben_VVG.elmevex" };
+			var bdi1 = new BT_DruckInfo("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.KeinAbstand, ElmevexName = "BT_Leben_VVG.elmevex" };
 			bdi1.VariablenListe.Add(new BT_DruckVarWert("Angebot", "Vertragsspezifische Informationen"));
 			bdi1.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
 			m_variantenListe.Add(bdi1);
 			
-			BT_DruckInfoErweitert bdi2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.gross, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
+			BT_DruckInfoErweitert bdi2 = new BT_DruckInfoErweitert("AV_Kopf") { VariantenNrInReport = 10, Abstand = BT_BausteinAbstand.Gross, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 			bdi2.VariablenListe.Add(new BT_DruckVarWert("Angebot", Tarifstring(_hvProd)));
 			bdi2.VariablenListe.Add(new BT_DruckVarWert("Nachname", ""));
 			bdi2.SchriftsetzenJa = true;
@@ -221,7 +222,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			BT_Verlauf afwsUeb = _hvProd.Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.UebertragungswertBeiAVmG_207);
 			
 			// Container fuer alle Bausteine einer Druckseite
-			BT_DruckInfoGruppen bdiG1 = new BT_DruckInfoGruppen("GW_Kopf") { VariantenNrInReport = 2000, Abstand = BT_BausteinAbstand.keiner, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "BT_Leben_VVG.elmevex" };
+			BT_DruckInfoGruppen bdiG1 = new BT_DruckInfoGruppen("GW_Kopf") { VariantenNrInReport = 2000, Abstand = BT_BausteinAbstand.KeinAbstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "BT_Leben_VVG.elmevex" };
 			// The header wording depends on the riders the insured person has: both BU and
 			// accident, accident only, or neither.
 			if (_hvProd.URJn(insuredPerson) && _hvProd.RraRdRrJn(insuredPerson)) {
@@ -352,22 +353,22 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			}
 			
 			// an der Tabelle 1 zu loeschende Zeilen
-			bdiG11.AddDeleteZeile(Xtext: 17, XzuLoeschendeZeilen: 1);
+			bdiG11.AddDeleteZeile(_delEineZeile: 17, _wieOft: 1);
 			
 			// Term-risk tariffs keep the end-date line, with Beginn = start date plus the years to
 			// age 100. All other products pick which call-phase lines to keep.
 			if (bolRisiko) {
-				bdiG11.AddDeleteZeile(Xtext: 15, XzuLoeschendeZeilen: 1);
+				bdiG11.AddDeleteZeile(_delEineZeile: 15, _wieOft: 1);
 				bdiG1.VariablenListe.Add(new BT_DruckVarWert("Beginn", _elProdHv.Beginn_DateTime.Value.AddYears(alter).ToString("dd.MM.yyyy")));
 			} else {
 				// Without a call phase, both call-phase lines 15–16 go. Otherwise only one of them
 				// is kept, depending on the product.
 				if ((_elProdHv.GetAbrufphaseJahre() ?? 0) == 0) {
-					bdiG11.AddDeleteZeile(Xtext: 15, XzuLoeschendeZeilen: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 15, _wieOft: 2);
 				} else if ((_elProdHv.IstFLV() && !_elProdHv.IstGTarif()) || ((_elProdHv.IstNFR() || _elProdHv.IstNFCR()) && (!bolLgw && !_elProdHv.IstGTarif() && !_elProdHv.HatSicherungskonzept()))) {
-					bdiG11.AddDeleteZeile(Xtext: 15, XzuLoeschendeZeilen: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 15, _wieOft: 2);
 				} else {
-					bdiG11.AddDeleteZeile(Xtext: 16, XzuLoeschendeZeilen: 1);
+					bdiG11.AddDeleteZeile(_delEineZeile: 16, _wieOft: 1);
 				}
 			}
 			
@@ -383,11 +384,11 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			// Premium-free pension-fund and DAX club contracts drop lines 0–12 entirely. The other
 			// branches keep exactly one of lines 0–12 by deleting the span above and below it.
 			if (bolFRPensionskasse || (bolDAXClub && bolBeitragsfrei)) {
-				bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 13);
+				bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 13);
 				
 			} else if ((bolBeitragsfrei || bolFLVAbrufmodell) && !bolStaUn) {
-				bdiG11.AddDeleteZeile(Xtext: 13, XzuLoeschendeZeilen: 1);
-				bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 12);
+				bdiG11.AddDeleteZeile(_delEineZeile: 13, _wieOft: 1);
+				bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 12);
 				if (_elProdHv.IstKapitalisierungstarif()) {
 					bdiG1.VariablenListe.Add(new BT_DruckVarWert("Ihrer", "Ihres"));
 					bdiG1.VariablenListe.Add(new BT_DruckVarWert("VS", "Kapitalisierungsvertrags."));
@@ -399,42 +400,42 @@ namespace SYRIVO.Net.BL.LebenDruck {
 			} else {
 				// From here on, each branch deletes lines 12–13 and then everything except its own
 				// line. For example, Buz2 keeps line 9 by deleting lines 10–11 and 0–8.
-				bdiG11.AddDeleteZeile(Xtext: 12, XzuLoeschendeZeilen: 2);
+				bdiG11.AddDeleteZeile(_delEineZeile: 12, _wieOft: 2);
 				
 				if (bolRDE) {
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 11);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 11);
 				} else if (bolBuz2) {
-					bdiG11.AddDeleteZeile(Xtext: 10, XzuLoeschendeZeilen: 2);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 9);
+					bdiG11.AddDeleteZeile(_delEineZeile: 10, _wieOft: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 9);
 				} else if (bolBuz) {
-					bdiG11.AddDeleteZeile(Xtext: 9, XzuLoeschendeZeilen: 3);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 8);
+					bdiG11.AddDeleteZeile(_delEineZeile: 9, _wieOft: 3);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 8);
 				} else if (bolLwKapitalisierung) {
-					bdiG11.AddDeleteZeile(Xtext: 8, XzuLoeschendeZeilen: 4);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 7);
+					bdiG11.AddDeleteZeile(_delEineZeile: 8, _wieOft: 4);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 7);
 				} else if (bolStaUn) {
-					bdiG11.AddDeleteZeile(Xtext: 7, XzuLoeschendeZeilen: 5);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 6);
+					bdiG11.AddDeleteZeile(_delEineZeile: 7, _wieOft: 5);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 6);
 				} else if (bolFRPensionsfonds) {
-					bdiG11.AddDeleteZeile(Xtext: 6, XzuLoeschendeZeilen: 6);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 5);
+					bdiG11.AddDeleteZeile(_delEineZeile: 6, _wieOft: 6);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 5);
 				} else if (bolFRZulagenRente) {
-					bdiG11.AddDeleteZeile(Xtext: 5, XzuLoeschendeZeilen: 7);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 4);
+					bdiG11.AddDeleteZeile(_delEineZeile: 5, _wieOft: 7);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 4);
 				} else if (bolFRVariante || bolFRVariante8 || bolZusatzunfall || bolFRFond || bolFRHvpk || bolPKRent || bolEigeneBedingungFVV || bolDAXClub) {
-					bdiG11.AddDeleteZeile(Xtext: 4, XzuLoeschendeZeilen: 8);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 3);
+					bdiG11.AddDeleteZeile(_delEineZeile: 4, _wieOft: 8);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 3);
 				} else if (bolNurFRVariante && !bolBeiProduktEinzelzusatzunfall) {
-					bdiG11.AddDeleteZeile(Xtext: 3, XzuLoeschendeZeilen: 9);
-					bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 2);
+					bdiG11.AddDeleteZeile(_delEineZeile: 3, _wieOft: 9);
+					bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 2);
 				} else {
 					// Group tariffs with ending 94 keep line 1. Line 1 gets its wording from VS1
 					// in the next branch.
 					if (ibiTarifendungPS == 94 && GruppenTarif(_hvProd)) {
-						bdiG11.AddDeleteZeile(Xtext: 2, XzuLoeschendeZeilen: 10);
-						bdiG11.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 1);
+						bdiG11.AddDeleteZeile(_delEineZeile: 2, _wieOft: 10);
+						bdiG11.AddDeleteZeile(_delEineZeile: 0, _wieOft: 1);
 					} else if (bolUnterjaehrigRisiko || bolRisiko || bolRIET || bolZue || bolFLV || bolFRRR || bolFondPlusCo || (bolNurFRVariante && bolBeiProduktEinzelzusatzunfall) || bolDAX || bolDAXClub || bolNs || bolDAXKonzeptBasisRente) {
-						bdiG11.AddDeleteZeile(Xtext: 1, XzuLoeschendeZeilen: 11);
+						bdiG11.AddDeleteZeile(_delEineZeile: 1, _wieOft: 11);
 						
 						if (bolDAXKonzeptBasisRente) {
 							bdiG1.VariablenListe.Add(new BT_DruckVarWert("VS1", "sind die prämienfreien Verrentungswerte"));
@@ -1070,7 +1071,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				|| (bolLwKapitalisierung && _hvProd.IstVTarif())
 				|| ((ibiTarifendungPS == 50 || ibiTarifendungPS == 52 || (ibiTarifendungFV == 70 && _elProdHv.HatVerteilteKosten())) && (_elProdHv.IstGTarif() || _elProdHv.HatSicherungskonzept()));
 			if (bolZahlweiseZeile) {
-				if (((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung) {
+				if (((BT_Produktbaustein) _elProdHv).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
 					bdiG2.AddDeleteZeile(0, 1);
 				} else {
 					bdiG2.AddDeleteZeile(1, 1);
@@ -1089,7 +1090,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// iAnzahlZeilenM starts at the 19 template lines and is reduced by every deletion.
 				// The block is added only if at least one line is left, so the deletion counts
 				// must match the template.
-				bdiG2 = new BT_DruckInfoErweitert("GW_Fuss1") { VariantenNrInReport = 2100, Abstand = BT_BausteinAbstand.standard, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
+				bdiG2 = new BT_DruckInfoErweitert("GW_Fuss1") { VariantenNrInReport = 2100, Abstand = BT_BausteinAbstand.Standard, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 				int iAnzahlZeilenM = 19;
 				if (bolStaUn && bolBeiProduktEinzelzusatzunfall) {
 					bdiG2.VariablenListe.Add(new BT_DruckVarWert("WertTxt", "auszahlbare Wert bei Kündigung"));
@@ -1688,7 +1689,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
 				if (bolStandaloneDU) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -1872,7 +1873,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// NR basis pensions without a BU rider for either person follow the heading block
 				// with no rider table in between. That is why standard spacing is used here.
 				if (bolFRVariante8 && !(_hvProd.HatBuzRente(insuredPerson) || (mitversicherterPerson != null && _hvProd.HatBuzRente(mitversicherterPerson)))) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -1895,7 +1896,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				if (_hvProd.IstDaxRente()) {
 					bdiG2.AddDeleteZeile(5, 3);
 					iAnzahlZeilenM = iAnzahlZeilenM - 3;
-					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung) {
+					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) {
 						bdiG2.AddDeleteZeile(4, 1);
 						iAnzahlZeilenM = iAnzahlZeilenM - 1;
 					} else {
@@ -1939,7 +1940,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2 = new BT_DruckInfoErweitert("GW_FRent7") { VariantenNrInReport = 2271, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
-				bdiG2.Abstand = BT_BausteinAbstand.standard;
+				bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				// Exactly one of lines 4 and 5 is always removed, depending on whether riders
 				// exist.
 				if (_hvProd.GetZusatzVersicherungen().Count() > 0) {
@@ -2029,7 +2030,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
 				if (bolFRVariante8 && !(_hvProd.HatBuzRente(insuredPerson) || (mitversicherterPerson != null && _hvProd.HatBuzRente(mitversicherterPerson)))) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -2112,7 +2113,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
 				if (bolStandaloneDU) {
-					bdiG2.Abstand = BT_BausteinAbstand.standard;
+					bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				} else {
 					bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				}
@@ -2187,7 +2188,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				// DAX pensions get their own closing sentence, which depends on single payment.
 				// All others get the surplus note.
 				if (_hvProd.IstDaxRente()) {
-					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung) {
+					if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) {
 						bdiG2.VariablenListe.Add(new BT_DruckVarWert("immerText", "Die angegebenen Werte ergeben sich aus den vertraglich vereinbarten Beiträgen und erhöhen sich gegebenenfalls durch Werte aus der Indexpartizipation bzw. sicheren Verzinsung."));
 					} else {
 						bdiG2.VariablenListe.Add(new BT_DruckVarWert("immerText", "Die angegebenen Werte ergeben sich aus den vertraglich vereinbarten Beiträgen. Überschüsse und Werte aus der Indexpartizipation sind nicht enthalten."));
@@ -2210,9 +2211,9 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2.FussBaustein = bdiD99;
 				bdiG2.Abstand = BT_BausteinAbstand.Abstand2;
 				if (_elProdHv.IstFLV() || _elProdHv.IstNFCR() || _elProdHv.IstNFR() || _elProdHv.IstNFRP()) {
-					bdiG2.AddDeleteZeile(Xtext: 0, XzuLoeschendeZeilen: 1);
+					bdiG2.AddDeleteZeile(_delEineZeile: 0, _wieOft: 1);
 				} else {
-					bdiG2.AddDeleteZeile(Xtext: 1, XzuLoeschendeZeilen: 1);
+					bdiG2.AddDeleteZeile(_delEineZeile: 1, _wieOft: 1);
 				}
 				bdiG2.AddDeleteSpalte(1, 1);
 				m_variantenListe.Add(bdiG2);
@@ -2288,7 +2289,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
 				bdiG2 = new BT_DruckInfoErweitert("GW_FNPFFR") { VariantenNrInReport = 2360, ZusatzInfo = BT_BausteinZusatzInfo.unverschieblich };
 				bdiG2.TabellenKopf = bdiD1;
 				bdiG2.FussBaustein = bdiD99;
-				bdiG2.Abstand = BT_BausteinAbstand.standard;
+				bdiG2.Abstand = BT_BausteinAbstand.Standard;
 				m_variantenListe.Add(bdiG2);
 			}
 		}

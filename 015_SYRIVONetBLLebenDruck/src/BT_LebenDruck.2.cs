@@ -3,21 +3,18 @@ using System.Linq;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Arbeit;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.BeratungsDaten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sparte;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Steuerrechner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Versicherung = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck {
-  public class BT_LebenDruck : BT_LebenBasis {
+  public partial class BT_LebenDruck : BT_LebenBasis {
 
 
 
@@ -165,7 +162,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
             {
             switch (_elProd.GewuenschteZahlungsweise.Value)
             {
-              case BT_ST_Zahlungsweise.Monatlich:
+              case BT_ST_Zahlungsweise.Monatlich_8:
                 if (_trennung)
                 {
                   sret = "Vereinbarter Monats-beitrag";
@@ -179,14 +176,14 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 // This label starts with a lowercase "v", unlike the others.
                 sret = "vereinbarter Beitrag 1/2-jährlich";
                 break;
-              case BT_ST_Zahlungsweise.Jahrlich:
+              case BT_ST_Zahlungsweise.Jaehrlich_1:
                 if (_trennung)
                 {
                   sret = "Vereinbarter Jahres-beitrag";
                 }
                 else { sret = "Vereinbarter Jahresbeitrag"; }
                 break;
-              case BT_ST_Zahlungsweise.Einmalig:
+              case BT_ST_Zahlungsweise.Einmalig_6:
                 if (_trennung)
                 {
                   sret = "Vereinbarter Einmal-beitrag";
@@ -493,7 +490,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
             // A growth rate of 6 gives 3 % in the pessimistic case; every other rate gives 5 %.
             if (BT_WertsteigerungInfo.Wertsteigerung(_elProd).Value == 6) { return "3,00 %"; }
             return "5,00 %";
-          case BT_ST_Szenario.Szenario_Mitte:
+          case BT_ST_Szenario.Mittel:
             return BT_WertsteigerungInfo.Wertsteigerung(_elProd).Value.ToString("N2") + " %";
           case BT_ST_Szenario.Szenario_Optimistisch:
 

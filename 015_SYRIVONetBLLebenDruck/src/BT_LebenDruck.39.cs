@@ -5,25 +5,18 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.BLN;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.VersorgungBasis;
-using SYRIVO.Net.DataAccessServices;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Antrag;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.BD_Projekt;
-using SYRIVO.Net.DM.Bipro.BDT;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Nachversicherung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Datentypen;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using NVG = SYRIVO.Net.DM.Zendelio;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 #endregion
 
@@ -95,7 +88,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The plain "(Gesamt-)Beitrag" label is used for a single premium, for a product
                 // without riders, or when the main insurance has no dynamic increase. Only in
                 // those cases the premium cannot change later.
-                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalbeitrag_4 || _prod.GetZusatzVersicherungen().Count() == 0 || !prodHauptversicherung.HatDynamik())
+                if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 || _prod.GetZusatzVersicherungen().Count() == 0 || !prodHauptversicherung.HatDynamik())
                     zvs1Var.Add(new BT_DruckVarWert("BeitragTxt", "(Gesamt-)Beitrag"));
                 else zvs1Var.Add(new BT_DruckVarWert("BeitragTxt", "Anfänglicher (Gesamt-)Beitrag"));
             }

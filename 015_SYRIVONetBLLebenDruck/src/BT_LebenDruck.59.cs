@@ -2,14 +2,11 @@ using System.Linq;
 using System.Text;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Vermittler;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Extensions;
 using SYRIVO.Net.BL.LebenBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -419,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 //wenn bAV-Zusageform	"Beitragsorientierte Leistungszusage"   dann	 "Beitragsorientierte Leistungszusage gemäß § 1 (2) Nr. 1 BetrAVG" 
                 return "Beitragsorientierte Leistungszusage gemäß § 1 (2) Nr. 1 BetrAVG";
             }
-            else if (_prod.BAV.Zusageform == BT_ST_Zusageform.Beitragszusagemitmindestleistung)
+            else if (_prod.BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
             {
                 //wenn bAV-Zusageform	"Beitragszusage mit Mindestleistung" 	dann  "Beitragszusage mit Mindestleistung gemäß § 1 (2) Nr. 2 BetrAVG"
                 return "Beitragszusage mit Mindestleistung gemäß § 1 (2) Nr. 2 BetrAVG";

@@ -13,7 +13,7 @@ using SYRIVO.Net.BL.LebenBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
         #region LiefereTextVariableBt006_300
 
@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // Single premium alone is not enough; the tariff ending must also be 1. DAX and
             // InvestGarant are checked first and take precedence.
-            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung && TarifEndung(vs, 2) == 1)
+            if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 && TarifEndung(vs, 2) == 1)
             {
                 return "EVRIDEX konventionelle Rentenversicherung gegen Einmalbeitrag";
             }

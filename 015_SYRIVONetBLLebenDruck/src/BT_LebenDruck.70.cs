@@ -5,20 +5,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using SYRIVO.Net.DM.Global.Nvg.AnfrageUndAntwort.AntwortBzgl;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Basis.Prov;
-using SYRIVO.Net.BL.Basis.MultiTarif;
-using SYRIVO.Net.BL.Basis.Beitrag;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Zendelio.Deklaration.Leben;
-using SYRIVO.Net.DM.Zendelio.AnfrageUndAntwort.AntwortBzgl;
 using SYRIVO.Net.BL.Basis.Druck;
-using SYRIVO.Net.BL.LebenBasis.Druck;
 
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Anbieter;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Druck;
@@ -128,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             druckInfo.VariantenNrInReport = 1744;
 
-            druckInfo.Abstand = BT_BausteinAbstand.gross;
+            druckInfo.Abstand = BT_BausteinAbstand.Gross;
 
             cVarWerteListe = new List<BT_DruckVarWert>
             {
@@ -158,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                   ((BT_Produktbaustein) _elProdHv).Beitrag.FirstOrDefault(
                      beitr =>
                      beitr.Zahlungsweise == _hvProd.GetZahlweise() &&
-                     beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString()
+                     beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                      );
 
                // The payment end is the start date plus the premium term's years and months, with
@@ -202,7 +194,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                druckInfo.VariantenNrInReport = 1745;
 
-               druckInfo.Abstand = BT_BausteinAbstand.gross;
+               druckInfo.Abstand = BT_BausteinAbstand.Gross;
             }
             else
             {
@@ -212,7 +204,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                   druckInfo.VariantenNrInReport = 1740;
 
-                  druckInfo.Abstand = BT_BausteinAbstand.gross;
+                  druckInfo.Abstand = BT_BausteinAbstand.Gross;
                }
                else
                {
@@ -220,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                   druckInfo.VariantenNrInReport = 1742;
 
-                  druckInfo.Abstand = BT_BausteinAbstand.gross;
+                  druckInfo.Abstand = BT_BausteinAbstand.Gross;
                }
             }
 
@@ -391,7 +383,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                BT_Beitrag beitrag = ((BT_Produktbaustein) _elProdHv).Beitrag.FirstOrDefault(
                       beitr =>
                       beitr.Zahlungsweise == _hvProd.GetZahlweise() &&
-                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString()
+                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                       );
 
                // The premium payment end is the start plus the payment term in years and months,
@@ -499,7 +491,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinZVS0 = new BT_DruckInfo("A.ZVS0.1")
             {
                VariantenNrInReport = 4999,
-               Abstand = BT_BausteinAbstand.klein,
+               Abstand = BT_BausteinAbstand.Klein,
                ErsterBausteinInGruppe = true,
                AnGruppeAnhaengen = true
             };
@@ -530,7 +522,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinKrankZusatz = new BT_DruckInfo("A.KV.2.1")
             {
                VariantenNrInReport = 8001,
-               Abstand = BT_BausteinAbstand.normal,
+               Abstand = BT_BausteinAbstand.Standard,
             };
 
             cVarWerteListe = new List<BT_DruckVarWert>();
@@ -551,7 +543,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // payment mode.
             BT_Tarif kvProdukt = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().Where(p => p.TarifID == "PEG").FirstOrDefault();
             BT_Beitrag beitrag = kvProdukt.Beitrag.Where(
-               p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString() &&
+               p => p.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
                p.Zahlungsweise == kvProdukt.GewuenschteZahlungsweise
                ).FirstOrDefault();
 
@@ -586,7 +578,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo bausteinUnfallZusatz = new BT_DruckInfo("A.U.2.1")
             {
                VariantenNrInReport = 8101,
-               Abstand = BT_BausteinAbstand.normal,
+               Abstand = BT_BausteinAbstand.Standard,
             };
 
             cVarWerteListe = new List<BT_DruckVarWert>();
@@ -647,7 +639,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // (LetzterBausteinInGruppe), so nothing else may be added between them.
             druckInfo = new BT_DruckInfo("BT000A007");
             druckInfo.VariantenNrInReport = 7;
-            druckInfo.Abstand = BT_BausteinAbstand.normal;
+            druckInfo.Abstand = BT_BausteinAbstand.Standard;
             druckInfo.AnGruppeAnhaengen = true;
             druckInfo.ErsterBausteinInGruppe = true;
 
@@ -670,7 +662,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_Beitrag nettoBeitrag = _elProdTod.Beitrag.FirstOrDefault(
                    beitr =>
                    beitr.Zahlungsweise == _todProd.GetZahlweise() &&
-                   beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02.ToString()
+                   beitr.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02
                    );
 
             cVarWerteListe = new List<BT_DruckVarWert>()
@@ -727,7 +719,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                beitrag = _elProdTod.Beitrag.FirstOrDefault(
                       beitr =>
                       beitr.Zahlungsweise == _elProdTod.GewuenschteZahlungsweise &&
-                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01.ToString()
+                      beitr.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
                       );
 
                cVarWerteListe.Add(beitrag == null || beitrag.Betrag == null
@@ -825,7 +817,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                BT_DruckInfo bausteinZVS0 = new BT_DruckInfo("A.ZVS0.1")
                {
                   VariantenNrInReport = 4999,
-                  Abstand = BT_BausteinAbstand.klein,
+                  Abstand = BT_BausteinAbstand.Klein,
                   ErsterBausteinInGruppe = true,
                   AnGruppeAnhaengen = true
                };
@@ -860,7 +852,7 @@ namespace SYRIVO.Net.BL.LebenDruck
          {
             druckInfo = new BT_DruckInfo("BT005A101");
             druckInfo.VariantenNrInReport = 1540;
-            druckInfo.Abstand = BT_BausteinAbstand.klein;
+            druckInfo.Abstand = BT_BausteinAbstand.Klein;
             druckInfo.BausteinAufNeuerSeite = true;
 
             cVarWerteListe = new List<BT_DruckVarWert>
@@ -962,24 +954,24 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             bausteinkv = new BT_DruckInfo("A.KV.3.1b");
             bausteinkv.VariantenNrInReport = 8003;
-            bausteinkv.Abstand = BT_BausteinAbstand.mittel;
+            bausteinkv.Abstand = BT_BausteinAbstand.Mittel;
             m_variantenListe.Add(bausteinkv);
 
             bausteinkv = new BT_DruckInfo("A.KV.3.1c");
             bausteinkv.VariantenNrInReport = 8004;
-            bausteinkv.Abstand = BT_BausteinAbstand.gross;
+            bausteinkv.Abstand = BT_BausteinAbstand.Gross;
             m_variantenListe.Add(bausteinkv);
 
             bausteinkv = new BT_DruckInfo("A.KV.3.1d");
             bausteinkv.VariantenNrInReport = 8005;
-            bausteinkv.Abstand = BT_BausteinAbstand.gross;
+            bausteinkv.Abstand = BT_BausteinAbstand.Gross;
             m_variantenListe.Add(bausteinkv);
 
             // The five health add-on blocks A.KV.3.1a to e must keep their order and their variant
             // numbers 8002 to 8006.
             bausteinkv = new BT_DruckInfo("A.KV.3.1e");
             bausteinkv.VariantenNrInReport = 8006;
-            bausteinkv.Abstand = BT_BausteinAbstand.gross;
+            bausteinkv.Abstand = BT_BausteinAbstand.Gross;
             m_variantenListe.Add(bausteinkv);
          }
 
@@ -1006,7 +998,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                   new BT_DruckVarWert("BT000_Z7", PlusText(_elProdTod)),
                   new BT_DruckVarWert("A3_GarTod", _elProdTod.GetVersicherungssummeOderLeistungWert(
                      BT_EnumVersicherungssummeOderLeistungBasis.GarantierteTodesfallleistung,
-                     BT_ST_Zahlungsweise.vierteljaehrlich_04).ToString("N0") + " EUR")
+                     BT_ST_Zahlungsweise.Vierteljaehrlich_4).ToString("N0") + " EUR")
                };
             bausteinTodesfall.VariablenListe = cVarWerteListe;
             m_variantenListe.Add(bausteinTodesfall);
@@ -1018,7 +1010,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             foreach (BT_Elementarprodukt zusatz in _todProd.GetZusatzVersicherungen())
             {
                if (zusatz.UeberschussverwendungVorLeistung ==
-                  BT_EnumUeberschussverwendungBasis.Ansammlung_00.ToString())
+                  BT_EnumUeberschussverwendungBasis.Ansammlung_00)
                {
                   zusatzAngeh = true;
                }
@@ -1030,15 +1022,15 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                bausteinTodesfall = new BT_DruckInfo("07A10a.1a");
                bausteinTodesfall.VariantenNrInReport = 1801;
-               bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+               bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
 
             }
             else if (_elProdTod.UeberschussverwendungVorLeistung ==
-                BT_EnumUeberschussverwendungBasis.Ansammlung_00.ToString() || zusatzAngeh == true)
+                BT_EnumUeberschussverwendungBasis.Ansammlung_00 || zusatzAngeh == true)
             {
                bausteinTodesfall = new BT_DruckInfo("07A10a.2a");
                bausteinTodesfall.VariantenNrInReport = 1803;
-               bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+               bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
             }
             else
             {
@@ -1100,13 +1092,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                {
                   bausteinTodesfall = new BT_DruckInfo("07A10a.1b");
                   bausteinTodesfall.VariantenNrInReport = 1802;
-                  bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+                  bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
                }
                else
                {
                   bausteinTodesfall = new BT_DruckInfo("07A10a.1b");
                   bausteinTodesfall.VariantenNrInReport = 1804;
-                  bausteinTodesfall.Abstand = BT_BausteinAbstand.klein;
+                  bausteinTodesfall.Abstand = BT_BausteinAbstand.Klein;
                }
                m_variantenListe.Add(bausteinTodesfall);
 
@@ -1117,7 +1109,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                {
                   bausteinTodesfall = new BT_DruckInfo("A.ZVS1.1");
                   bausteinTodesfall.VariantenNrInReport = 6000;
-                  bausteinTodesfall.Abstand = BT_BausteinAbstand.mittel;
+                  bausteinTodesfall.Abstand = BT_BausteinAbstand.Mittel;
                   m_variantenListe.Add(bausteinTodesfall);
 
                }

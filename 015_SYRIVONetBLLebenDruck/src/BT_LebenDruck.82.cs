@@ -7,11 +7,11 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Servicepaket;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             if ((_prod.IstBav() || _elProdHv.IstSofortbeginnendeRente()) ||
                 (_elProdHv.IstRententarif() &&
                  ((BT_Produktbaustein)_elProdHv).GewuenschteZahlungsweise ==
-                 BT_ST_Zahlungsweise.Einmalbeitrag))
+                 BT_ST_Zahlungsweise.Einmalig_6))
             {
                 return;
             }
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // total pensions in one row refer to the same history position.
                     _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             _varListe = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
                                 new BT_DruckVarWert(@"WertGes_Z3", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Optimistisch, i)),
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             _varListe = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         {
                             _varListe = new List<BT_DruckVarWert>
                             {
-                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                                new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                                 new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                                 new BT_DruckVarWert(@"WertGes_Z1",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                                 new BT_DruckVarWert(@"WertGes_Z2",GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -450,7 +450,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod,BT_ST_Szenario.Stagnation, i)),
@@ -503,7 +503,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     { 
                         _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod, i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),
@@ -562,7 +562,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         _varListe = new List<BT_DruckVarWert>
                         {
-                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod,i, BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheBetragsfreie_112)),
+                            new BT_DruckVarWert(@"Datum", SucheTerminZuBetrag(_prod,i, BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteMonatlicheBetragsfreie_112)),
                             new BT_DruckVarWert(@"GarRente", GarantierteRenteBeiBeitragsfreistellung(_prod, i)),
                             new BT_DruckVarWert(@"WertGes_Z1", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Pessimistisch, i)),
                             new BT_DruckVarWert(@"WertGes_Z2", GesamteRenteBeiBeitragsfreistellung(_prod, BT_ST_Szenario.Stagnation, i)),

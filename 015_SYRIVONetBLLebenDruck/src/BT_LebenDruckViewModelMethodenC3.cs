@@ -2,20 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using SYRIVO.Net.BL.AnlageModelle;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Bipro;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Opt;
-using SYRIVO.Net.DM.Vorschlag;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
@@ -87,7 +82,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.4a")
                 {
                     VariantenNrInReport = 5060,
-                    Abstand = BT_BausteinAbstand.Zeile
+                    Abstand = BT_BausteinAbstand.EineZeile
                 };
             }
             else if (_prod.URJn(_person) && istBuz)
@@ -97,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.3a")
                     {
                         VariantenNrInReport = 5057,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
                 else
@@ -105,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("BU.3.10a")
                     {
                         VariantenNrInReport = 5156,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
 
@@ -117,7 +112,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.9a")
                     {
                         VariantenNrInReport = 5154,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
                 else
@@ -125,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.8a")
                     {
                         VariantenNrInReport = 5152,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
             }
@@ -134,7 +129,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.7a")
                 {
                     VariantenNrInReport = 5150,
-                    Abstand = BT_BausteinAbstand.Zeile
+                    Abstand = BT_BausteinAbstand.EineZeile
                 };
             }
             else if (_prod.RRaRdJn(_person))
@@ -144,7 +139,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.2a")
                     {
                         VariantenNrInReport = 5055,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
                 else
@@ -152,7 +147,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.6a")
                     {
                         VariantenNrInReport = 5064,
-                        Abstand = BT_BausteinAbstand.Zeile
+                        Abstand = BT_BausteinAbstand.EineZeile
                     };
                 }
             }
@@ -161,7 +156,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.5a")
                 {
                     VariantenNrInReport = 5062,
-                    Abstand = BT_BausteinAbstand.Zeile
+                    Abstand = BT_BausteinAbstand.EineZeile
                 };
             }
 
@@ -189,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.4b")
                 {
                     VariantenNrInReport = 5061,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
 
             }
@@ -200,7 +195,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.3b")
                     {
                         VariantenNrInReport = 5058,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
                 else
@@ -208,7 +203,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("BU.3.10b")
                     {
                         VariantenNrInReport = 5157,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
             }
@@ -225,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.9b")
                     {
                         VariantenNrInReport = 5155,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
                 else
@@ -233,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.8b")
                     {
                         VariantenNrInReport = 5153,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
             }
@@ -242,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.7b")
                 {
                     VariantenNrInReport = 5151,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 // Only the waiver is swapped to the accident waiver here. buz keeps whatever
                 // disability pension was found above.
@@ -255,7 +250,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.2b")
                     {
                         VariantenNrInReport = 5056,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
                 else
@@ -263,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.3.6b")
                     {
                         VariantenNrInReport = 5065,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
             }
@@ -272,7 +267,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.5b")
                 {
                     VariantenNrInReport = 5063,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
             }
             // One variable list is shared by reference. Variant b, A.BU.3.3c and A.BU.3a.1 all
@@ -281,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             List<BT_DruckVarWert> varListe = new List<BT_DruckVarWert>();
             vi_druckInfo.AnGruppeAnhaengen = true;
             vi_druckInfo.VariablenListe = varListe;
-            _prod.Eintrittsalter(_person);
+            LebenBasis.BT_EintrittsalterHV.Eintrittsalter(_prod, _person);
             StringBuilder anrede = new StringBuilder();
             // Anrede
             if (_person.Anrede != null && !_kind)
@@ -380,7 +375,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             decimal v_Beitrag = 0;
             if (beitragsbefreiung != null)
             {
-                if (((BT_Produktbaustein)beitragsbefreiung).GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)beitragsbefreiung).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     vb_ZahlWeiseMonatlich = false;
 
                 if (((BT_Produktbaustein)beitragsbefreiung).Dauer != null)
@@ -467,10 +462,10 @@ namespace SYRIVO.Net.BL.LebenDruck
             anrede.Append("");
             if (buz != null)
             {
-                if (((BT_Produktbaustein)buz).GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)buz).GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                     vb_ZahlWeiseMonatlich = false;
 
-                decimal vi_BuzWert = ((BT_Elementarprodukt)buz).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jahreszahlung);
+                decimal vi_BuzWert = ((BT_Elementarprodukt)buz).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
 
                 varListe.Add(new BT_DruckVarWert("BTA.BU.3.1_Z3", vi_BuzWert.ToString("N2") + " EUR"));
 
@@ -674,7 +669,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.3.3c")
                 {
                     VariantenNrInReport = 5059,
-                    Abstand = BT_BausteinAbstand.Keiner,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
                 if (unfallrente != null)
@@ -684,7 +679,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     // prints as not present.
                     vi_Wert1 =
                            Math.Round((decimal)((BT_Elementarprodukt)unfallrente).GetVersicherungssummeOderLeistungWert(
-                             BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jahreszahlung), 2
+                             BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1), 2
                                );
 
                     if (vi_Wert1 > (decimal)0)
@@ -782,7 +777,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.4.1")
                     {
                         VariantenNrInReport = 5080,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                     m_variantenListe.Add(vi_druckInfo);
                 }
@@ -791,7 +786,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     vi_druckInfo = new BT_DruckInfo("A.BU.4.1")
                     {
                         VariantenNrInReport = 5080,
-                        Abstand = BT_BausteinAbstand.Keiner
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                     m_variantenListe.Add(vi_druckInfo);
                 }
@@ -807,7 +802,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vi_druckInfo = new BT_DruckInfo("A.BU.5.1")
                 {
                     VariantenNrInReport = 5085,
-                    Abstand = BT_BausteinAbstand.Keiner
+                    Abstand = BT_BausteinAbstand.KeinAbstand
                 };
                 m_variantenListe.Add(vi_druckInfo);
             }

@@ -3,20 +3,17 @@ namespace SYRIVO.Net.BL.LebenDruck
   using SYRIVO.Net.BL.LebenBasis;
   using SYRIVO.Net.BL.SteuerRechner;
   using SYRIVO.Net.DM;
-  using SYRIVO.Net.DM.Bipro.Itext;
   using SYRIVO.Net.DM.Bipro.Kranken;
   using SYRIVO.Net.DM.Bipro.Leben;
   using SYRIVO.Net.DM.Bipro.Partner;
   using SYRIVO.Net.DM.Bipro.Tarifierung;
-  using SYRIVO.Net.DM.Complex;
   using SYRIVO.Net.DM.Druck;
   using SYRIVO.Net.DM.Zendelio.Kranken;
   using SYRIVO.Net.DM.Zendelio.Leben;
   using SYRIVO.Net.DM.Zendelio.Tarifierung;
-  using SYRIVO.Net.DM.Ungebunden;
   using System.Collections.Generic;
   using System.Linq;
-  using SYRIVO.Net.DM.Zendelio.Bipro;
+  using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
   public partial class BT_LebenDruck
   {
@@ -95,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // filled in by hand; a given answer keeps the field only when _antragCloud is set.
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE1", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
           }
-          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.KeineAngabe)
+          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.keineAngabe)
           {
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE1", 0) { Checkbox = true, FormularfeldBleiben = true });
           }
@@ -133,7 +130,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // when the answer is KeineAngabe or missing.
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE2", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
           }
-          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.KeineAngabe)
+          else if ((TAA as BT_Antrag).EinwilligungDatenschutz.Value == BT_ST_Widerspruchsmoeglichkeit.keineAngabe)
           {
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_NESEE2", 0) { Checkbox = true, FormularfeldBleiben = true });
           }
@@ -160,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // only for Einwilligung, left open as a form field for KeineAngabe or no answer.
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_Nesee_22", 1) { Checkbox = true, FormularfeldBleiben = _antragCloud });
           }
-          else if ((TAA as BT_Antrag).ErklaerungTodesfall.Value == BT_ST_Widerspruchsmoeglichkeit.KeineAngabe)
+          else if ((TAA as BT_Antrag).ErklaerungTodesfall.Value == BT_ST_Widerspruchsmoeglichkeit.keineAngabe)
           {
             _aktVariant.VariablenListe.Add(new BT_DruckVarWert("K_Nesee_22", 0) { Checkbox = true, FormularfeldBleiben = true });
           }

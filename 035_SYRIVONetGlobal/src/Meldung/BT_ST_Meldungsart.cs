@@ -49,6 +49,8 @@ namespace SYRIVO.Net.Global.Meldung
         LD_INTERN_FEHLER,
         [System.Runtime.Serialization.EnumMember(Value="KeinFehler")]
         KeinFehler,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerSchnittstelle")]
+        FehlerSchnittstelle,
     };
 
 }

@@ -154,5 +154,13 @@ namespace SYRIVO.Net.Global.Version
         Rentenanalyse,
         BavNetzwerkrechner,
         BavKundenrechner,
+        BRARODOR_BU,
+        BRARODOR_SNA,
+        Investment,
+        LebensversicherungHV,
+        RenteHV,
+        mLebenNVO,
+        BT_VersorgungsCheck_LV,
+        BT_VersorgungsCheck_BU,
     }
 }

@@ -90,5 +90,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         ZendelioVersicherungsAG,
         [System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
         NichtVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value="NV_BANK_LEBEN")]
+        NV_BANK_LEBEN,
+        [System.Runtime.Serialization.EnumMember(Value="NV_LEBEN")]
+        NV_LEBEN,
     }
 }

@@ -37,6 +37,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Altbestand_Brancheneinheitliche_Pensionskasse,
         [System.Runtime.Serialization.EnumMember(Value="Finanzierungskonzept_10_Entgeltumwandlung_oder_Versorgerumlage")]
         Finanzierungskonzept_10_Entgeltumwandlung_oder_Versorgerumlage,
+        [System.Runtime.Serialization.EnumMember(Value="Direkt")]
+        Direkt,
+        [System.Runtime.Serialization.EnumMember(Value="rueckgedeckt_fondsfinanziert")]
+        rueckgedeckt_fondsfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -133,6 +137,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Unterstuetzungskasse,
         [System.Runtime.Serialization.EnumMember(Value="Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8")]
         Produkt_zur_Auslagerung_einer_Pensionszusage_in_eine_RALDATOR_8,
+        [System.Runtime.Serialization.EnumMember(Value="Mitarbeitertarif")]
+        Mitarbeitertarif,
+        [System.Runtime.Serialization.EnumMember(Value="hinterbliebenenrente_ehegattenstamm")]
+        hinterbliebenenrente_ehegattenstamm,
+        [System.Runtime.Serialization.EnumMember(Value="kSemiInvestStaGa")]
+        kSemiInvestStaGa,
     }
 
     /// <summary>
@@ -253,6 +263,14 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Premium,
         [System.Runtime.Serialization.EnumMember(Value="Einzel")]
         Einzel,
+        [System.Runtime.Serialization.EnumMember(Value="Alleinige_Absicherung_im_Todesfall_0")]
+        Alleinige_Absicherung_im_Todesfall_0,
+        [System.Runtime.Serialization.EnumMember(Value="Basis")]
+        Basis,
+        [System.Runtime.Serialization.EnumMember(Value="NivelierteAnwartschaft")]
+        NivelierteAnwartschaft,
+        [System.Runtime.Serialization.EnumMember(Value="PflegeZusatzbausteinInvalidität")]
+        PflegeZusatzbausteinInvalidität,
     }
 
     /// <summary>
@@ -510,6 +528,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Number0,
         [System.Runtime.Serialization.EnumMember(Value="Tarif")]
         Tarif,
+        [System.Runtime.Serialization.EnumMember(Value="Hoehe")]
+        Hoehe,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -595,6 +615,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         _0_nein,
         [System.Runtime.Serialization.EnumMember(Value="_1_ja")]
         _1_ja,
+        [System.Runtime.Serialization.EnumMember(Value="MaximalerWert")]
+        MaximalerWert,
+        [System.Runtime.Serialization.EnumMember(Value="MinimalerWert")]
+        MinimalerWert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -651,6 +675,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         ReineRALDATOR,
         [System.Runtime.Serialization.EnumMember(Value="Hinterbliebenenrente")]
         Hinterbliebenenrente,
+        [System.Runtime.Serialization.EnumMember(Value="DirektversicherungUK")]
+        DirektversicherungUK,
     }
 
     /// <summary>
@@ -846,6 +872,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         IndexPremium,
         [System.Runtime.Serialization.EnumMember(Value="_15_Ueberschreibungsabsicht")]
         _15_Ueberschreibungsabsicht,
+        [System.Runtime.Serialization.EnumMember(Value="BT_EKU_UnvrbndlGarantierenteRente")]
+        BT_EKU_UnvrbndlGarantierenteRente,
     }
 
     // ----------------------------------------------------------------------------------------------------

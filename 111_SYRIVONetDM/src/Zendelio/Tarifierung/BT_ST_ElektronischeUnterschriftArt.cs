@@ -28,5 +28,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SignaturPad,
         [EnumMember(Value = "KeineEvradorSSS")]
         KeineEvradorSSS,
+        [EnumMember(Value = "Biometrisch")]
+        Biometrisch,
+        [EnumMember(Value = "ESignatur")]
+        ESignatur,
     }
 }
