@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The conversation-type header comes first and states whether this is an employer or
             // employee conversation.
-            SYRIVO.Net.DM.Druck.BT_DruckInfo _article = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_AW00"){ VariantenNrInReport = 8090, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+            SYRIVO.Net.DM.Druck.BT_DruckInfo _article = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_AW00"){ VariantenNrInReport = 8090, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
             //Fall Arbeitgebergespräch
             string Dok = Daten.Dokumentanforderung.First().DokumentID.First();
             // The choice is made by comparing the first document ID of the first document request
@@ -275,18 +275,18 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         // The filter keeps the telephone-type links in their stored order, and
                         // their position is used below to skip fax entries.
-                        var TelVE = _arbeitgeberAntrag.Kommunikationsverbindung.Where(k => k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefon || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Handy || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Fax || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TelefonGeschaeftlich).ToArray();
+                        var TelVE = _arbeitgeberAntrag.Kommunikationsverbindung.Where(k => k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefon || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TelefonnummerMobil_30 || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_40 || k.ArtID == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20).ToArray();
                         String TelAnzeige = "";
                         if (!string.IsNullOrWhiteSpace(_arbeitgeberAntrag.Telefon1()))
                         {
-                            if (TelVE[0].ArtID != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Fax)
+                            if (TelVE[0].ArtID != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_40)
                             {
                                 TelAnzeige = _arbeitgeberAntrag.Telefon1();
                             }
                         }
                         if (!string.IsNullOrWhiteSpace(_arbeitgeberAntrag.Telefon2()))
                         {
-                            if (TelVE[1].ArtID != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Fax)
+                            if (TelVE[1].ArtID != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_40)
                             {
                                 // The two numbers are joined with " / " only when both are
                                 // printed. For example, "0123" and "0456" give "0123 / 0456".
@@ -466,10 +466,10 @@ namespace SYRIVO.Net.BL.BavDruck
                             case SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Sonderzahlung.Weihnachtsgeld:
                                 Sonder2 = 1;
                                 break;
-                            case SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Sonderzahlung.keine:
+                            case SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Sonderzahlung.Keine:
                                 Sonder3 = 1;
                                 break;
-                            case SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Sonderzahlung.Tantieme:
+                            case SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Sonderzahlung.Tantiemen:
                                 Sonder4 = 1;
                                 break;
                             case SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Sonderzahlung.Sonstige:
@@ -720,7 +720,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 m_variantenListe.Add(_articleGruppe);
 
                 // Every wish gets its own group, printed in this order with medium spacing.
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wb") { VariantenNrInReport = 8141, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wb") { VariantenNrInReport = 8141, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null)
                 {
                     BeratungWunsch = BeratungArbeitber.Wunsch.Where(_p => _p.ArtId == SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Wunsch.BeitragsbeteiligungAgVb);
@@ -740,7 +740,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wc") { VariantenNrInReport = 8142, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wc") { VariantenNrInReport = 8142, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null)
                 {
                     BeratungWunsch = BeratungArbeitber.Wunsch.Where(_p => _p.ArtId == SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Wunsch.EhebestimmteRente);
@@ -760,7 +760,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }                
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wd") { VariantenNrInReport = 8143, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wd") { VariantenNrInReport = 8143, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null)
                 {
                     BeratungWunsch = BeratungArbeitber.Wunsch.Where(_p => _p.ArtId == SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Wunsch.Ueberpruefung);
@@ -780,7 +780,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }                
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5We") { VariantenNrInReport = 8144, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5We") { VariantenNrInReport = 8144, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null)
                 {
                     BeratungWunsch = BeratungArbeitber.Wunsch.Where(_p => _p.ArtId == SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Wunsch.SubjectiveAnspruechVeraenderung);
@@ -800,7 +800,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }                
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wf") { VariantenNrInReport = 8145, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A5Wf") { VariantenNrInReport = 8145, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null)
                 {
                     BeratungWunsch = BeratungArbeitber.Wunsch.Where(_p => _p.ArtId == SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_Wunsch.Rueckdeckung);
@@ -841,13 +841,13 @@ namespace SYRIVO.Net.BL.BavDruck
                             case BT_ST_ArtDesAnsparens.Sonderzahlungen:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenSonderzahlungen", 1) { Checkbox = true });
                                 break;
-                            case BT_ST_ArtDesAnsparens.Urlaub:
+                            case BT_ST_ArtDesAnsparens.Urlaubstage:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenUrlaubstage", 1) { Checkbox = true });
                                 break;
                             case BT_ST_ArtDesAnsparens.Ueberstunden:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenUeberstunden", 1) { Checkbox = true });
                                 break;
-                            case BT_ST_ArtDesAnsparens.AgZuschuss:
+                            case BT_ST_ArtDesAnsparens.Arbeitgeberzuschuss:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenAGZuschuss", 1) { Checkbox = true });
                                 break;
                             default:
@@ -857,7 +857,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }                
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wb") { VariantenNrInReport = 8151, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wb") { VariantenNrInReport = 8151, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null && BeratungArbeitber.Zahlweisen != null)
                 {
                     // Payment frequencies work the same way as the savings types: each frequency
@@ -866,19 +866,19 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         switch (Zahlweise)
                         {
-                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig:
+                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenEinmalig", 1) { Checkbox = true });
                                 break;
                             case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatstakt:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenMonatlich", 1) { Checkbox = true });
                                 break;
-                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich:
+                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenHalb", 1) { Checkbox = true });
                                 break;
-                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich:
+                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenViertel", 1) { Checkbox = true });
                                 break;
-                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Jaehrlich:
+                            case SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1:
                                 _articleGruppe.VariablenListe.Add(new BT_DruckVarWert("KAnsparenJaehrlich", 1) { Checkbox = true });
                                 break;
                             default:
@@ -888,7 +888,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wc") { VariantenNrInReport = 8152, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wc") { VariantenNrInReport = 8152, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null)
                 {
                     // Only one spending option is ticked, chosen in priority order: sabbatical
@@ -916,7 +916,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
                 m_variantenListe.Add(_articleGruppe);                
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wd") { VariantenNrInReport = 8153, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wd") { VariantenNrInReport = 8153, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 if (BeratungArbeitber != null)
                 {
                     // Null leaves both boxes without a value. This branch adds the "Nein" variable
@@ -937,7 +937,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }                
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6We") { VariantenNrInReport = 8154, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6We") { VariantenNrInReport = 8154, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
                 // If the product has no variant, or its text form is empty or whitespace, the
                 // tariff level prints as "Einzeltarif". Otherwise the variant's string value is
                 // printed as it is.
@@ -951,7 +951,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 }
                 m_variantenListe.Add(_articleGruppe);
 
-                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wf") { VariantenNrInReport = 8155, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mitte };
+                _articleGruppe = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A6Wf") { VariantenNrInReport = 8155, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel };
 
                 DruckVarWerte = new List<BT_DruckVarWert>();
                 if (BeratungArbeitber != null && BeratungArbeitber.RegelungNeueBav != null)
@@ -1161,7 +1161,7 @@ namespace SYRIVO.Net.BL.BavDruck
             if (Dok.Equals(SYRIVO.Net.BL.Basis.BT_Enumerationen.SeitenID.WertkontoBeratungsbogenArbeitgeber.ToString()))
             {
                 /* Hinweise/Einschreibedatum */
-                SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen _articleGruppeHinweise = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A8W") { VariantenNrInReport = 8170, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Ohne };
+                SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen _articleGruppeHinweise = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("10_3_A8W") { VariantenNrInReport = 8170, FussBaustein = fuss, Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.KeinAbstand };
                 // Today's date is taken without the time of day. It is used when no trust
                 // agreement date is set.
                 DateTime today = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);

@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // This footer group is passed to the later blocks of every branch that take a footer,
             // so they all share one footer definition.
-            BT_DruckInfoGruppen ob = new BT_DruckInfoGruppen("0_Fuss") { VariantenNrInReport = 1, ZusatzInfo = BT_BausteinZusatzInfo.BT0161_Info, FussAusgabe = BT_BausteinFussAusgeben.FussausgabeImmer, ElmevexName = "Absicherung.elmevex" };
+            BT_DruckInfoGruppen ob = new BT_DruckInfoGruppen("0_Fuss") { VariantenNrInReport = 1, ZusatzInfo = BT_BausteinZusatzInfo.BT0161_Info, FussAusgabe = BT_BausteinFussAusgeben.Immer, ElmevexName = "Absicherung.elmevex" };
 
             AllgemeinDruckFormulare.AnhaengenLogos(BavProdukt(), ref m_variantenListe, Daten.Vermittler, true, false, false, false);
 
@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
                 ersparnisSteuer = ersparis;
 
-                decimal bavNeu = anHelp.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Nach);
+                decimal bavNeu = anHelp.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Bav);
 
 
                 dp8.VariablenListe.Add(new BT_DruckVarWert("Aufwand", anNebtoBeitrag.EuroUndVwlAn.ToString("N2") + " EUR"));

@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _ag = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p is BT_Einzahlung && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Zuzahlung && p.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                    .Where(p => p is BT_Einzahlung && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Zuzahlung && p.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     .FirstOrDefault();
             }
 
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 gruppeSoz.VariablenListe.Add(new BT_DruckVarWert("AGAnteilEUR", _agAnteil.ToString("N2") + " EUR"));
 
                 BT_DruckInfoErweitert bausteinDIE = new BT_DruckInfoErweitert("Tab1");
-                bausteinDIE.ZusatzInfo = BT_BausteinZusatzInfo.LinksAusrichten | BT_BausteinZusatzInfo.SeitenumbruchVorher;
+                bausteinDIE.ZusatzInfo = BT_BausteinZusatzInfo.LinksAusrichten | BT_BausteinZusatzInfo.SeitenumbruchVor;
 
 
                 // Tabellenzeile einfügen
@@ -370,7 +370,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     (_an != null && ((_an.Beitrag.Betrag ?? decimal.Zero) + (_au.Beitrag.Betrag ?? decimal.Zero) + (_at.Beitrag.Betrag ?? decimal.Zero)) > 300))
                 {
                     BT_DruckInfoErweitert tabUnten = new BT_DruckInfoErweitert("TabUnten");
-                    tabUnten.ZusatzInfo = BT_BausteinZusatzInfo.LinksAusrichten | BT_BausteinZusatzInfo.SeitenumbruchVorher;
+                    tabUnten.ZusatzInfo = BT_BausteinZusatzInfo.LinksAusrichten | BT_BausteinZusatzInfo.SeitenumbruchVor;
                     tabUnten.DeleteObj = true;
                     gruppeSoz.AddGruppeelemente(tabUnten);
                 }

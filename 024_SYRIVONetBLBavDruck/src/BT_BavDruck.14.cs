@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				DateTime bezdatum = _ruhestand.Zeitraum == null ? default(DateTime) : _ruhestand.Zeitraum.Von_DateTime.Value;
 				// Date and remaining capital both come from the mid scenario total surrender
 				// value, offset by the loop index in months from the start of the period.
-				var RückKaWe = SucheTerminZuBetragMonatsweise(BavProdukt(), _jahr, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mitte, bezdatum);
+				var RückKaWe = SucheTerminZuBetragMonatsweise(BavProdukt(), _jahr, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mittel, bezdatum);
 				el.VariablenListe.Add(new BT_DruckVarWert("Datum",    RückKaWe));
 				var auszDatum = bezdatum.AddMonths(_jahr);
 				int aDatM = auszDatum.Month;
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				else
 					el.VariablenListe.Add(new BT_DruckVarWert("Gehalt", _vp.Einkommen == null || _vp.Einkommen.FirstOrDefault() == null ? "" : _vp.Einkommen.FirstOrDefault().Bruttomonatseinkommen.GetValueOrDefault().ToString("N2") + " EUR"));
 				el.VariablenListe.Add(new BT_DruckVarWert("Entnahme",     _ruhestand.Betrag.GetValueOrDefault().ToString("N2") + " EUR"));
-				var restkap = SucheBetragDecimalMonatsweise(BavProdukt(), _jahr, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mitte, bezdatum);
+				var restkap = SucheBetragDecimalMonatsweise(BavProdukt(), _jahr, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mittel, bezdatum);
 				el.VariablenListe.Add(new BT_DruckVarWert("RestKapital",  restkap.GetValueOrDefault().ToString("N0") + " EUR"));
 				// The first row is glued to the group opened above and closes it; every later row
 				// repeats elm2rent as its table header, so the header appears again after a page
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			// Takes the total surrender value on the exact end date of the period; this needs a
 			// period, a matching mid scenario history and an entry on that date, otherwise it
 			// throws.
-			var gesKap = prod.Verlauf.First(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Mitte).Verlaufseintrag.FirstOrDefault(x => x.Termin_DateTime == _ruhestand.Zeitraum.Bis_DateTime);
+			var gesKap = prod.Verlauf.First(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Mittel).Verlaufseintrag.FirstOrDefault(x => x.Termin_DateTime == _ruhestand.Zeitraum.Bis_DateTime);
 			el.VariablenListe.Add(new BT_DruckVarWert("GesKapital",   gesKap.Betrag.GetValueOrDefault().ToString("N0") + " EUR"));
 			int alterJahre = 0;
 			int alterMonate = 0;
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				var bezdatum = _sabbatical.Zeitraum == null ? default(DateTime) : _sabbatical.Zeitraum.Von_DateTime.Value;
 				// Uses the passed product here, whereas the early retirement table looks up the
 				// occupational pension product.
-				var RückKaWe = SucheTerminZuBetragMonatsweise(_prod, _jahr,  BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mitte, bezdatum);
+				var RückKaWe = SucheTerminZuBetragMonatsweise(_prod, _jahr,  BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mittel, bezdatum);
 				el.VariablenListe.Add(new BT_DruckVarWert("Datum",    RückKaWe));
 				var auszDatum = bezdatum.AddMonths(_jahr);
 				int aDatM = auszDatum.Month;
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				else
 					el.VariablenListe.Add(new BT_DruckVarWert("Gehalt", _vp.Einkommen == null || _vp.Einkommen.FirstOrDefault() == null ? "" : _vp.Einkommen.FirstOrDefault().Bruttomonatseinkommen.GetValueOrDefault().ToString("N2") + " EUR"));
 				el.VariablenListe.Add(new BT_DruckVarWert("Entnahme",     _sabbatical.Betrag.GetValueOrDefault().ToString("N2") + " EUR"));
-				var restkap = SucheBetragDecimalMonatsweise(_prod, _jahr, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mitte, bezdatum);
+				var restkap = SucheBetragDecimalMonatsweise(_prod, _jahr, BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8, BT_ST_Szenario.Mittel, bezdatum);
 				el.VariablenListe.Add(new BT_DruckVarWert("RestKapital",  restkap.GetValueOrDefault().ToString("N0") + " EUR"));
 				if(_jahr == 0)  
 				{

@@ -50,22 +50,22 @@ namespace SYRIVO.Net.BL.BavDruck
             // Only the pension-insurance (RV) entry of the current net income is fetched here; its
             // assessment base is used as the social-insurance relevant gross for the "Ist" column
             // further down.
-            BT_Sozialversicherung svIst = ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherung(BT_ST_SozialversicherungArt.RV);
+            BT_Sozialversicherung svIst = ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
 
             decimal bestBavAn;
             decimal bestBavAg;
             // Existing bAV contributions are requested as monthly amounts so they line up with the
             // monthly figures of all other blocks.
-            vp1.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.monatlich, out bestBavAn, out bestBavAg);
+            vp1.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Monatlich_8, out bestBavAn, out bestBavAg);
 
-            decimal vwlAgist = helper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Vor);
+            decimal vwlAgist = helper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Ist);
             decimal vwlAgNE = helper.GetVwlAgUmgewandelt();
             decimal vwlAn = helper.GetAvwl();
 
             // Blocks are appended to m_variantenListe in print order: 0_V6a, then one or more
             // 0_V6b rows, then 0_V6c, 0_V6d and 0_V6e. Reordering the Add calls reorders the
             // printed page.
-            BT_DruckInfo each = new BT_DruckInfo("0_V6a") { VariantenNrInReport = 720, Abstand =BT_BausteinAbstand.Normal};
+            BT_DruckInfo each = new BT_DruckInfo("0_V6a") { VariantenNrInReport = 720, Abstand =BT_BausteinAbstand.Standard};
             List<BT_DruckVarWert> varwertliste = new List<BT_DruckVarWert>() 
             {
                 new BT_DruckVarWert("AN_VB0001",LiefereVariableVb0001()),
@@ -80,26 +80,26 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // 0_V6b is a reusable row template (Text, Wert1 = before, Wert2 = after); it may be
             // added several times with the same report variant number 721.
-            each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Large };
+            each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Gross };
             varwertliste = new List<BT_DruckVarWert>() 
             {
                 new BT_DruckVarWert("Text",         "künftige Umwandlung zugunsten NWK") ,
                 new BT_DruckVarWert("Wert1",        "0,00 EUR") , 
-                new BT_DruckVarWert("Wert2",        helper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.GesamtKeepPlan,BT_BavAnalyseHelper.BT_VorNach.Nach).ToString("N2") + " EUR"),      
+                new BT_DruckVarWert("Wert2",        helper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav,BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),      
             };
             each.VariablenListe = varwertliste;
             m_variantenListe.Add(each);
 
             // The separate employer-contribution row is only printed for the mixed financing form;
             // for other forms the employer share is not shown as its own row.
-            if (bav != null && (bav.GetFinanzierungsform() == BT_ST_Finanzierungsform.Mischform))
+            if (bav != null && (bav.GetFinanzierungsform() == BT_ST_Finanzierungsform.Mischfinanziert))
             {
-                each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Large };
+                each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Gross };
                 varwertliste = new List<BT_DruckVarWert>() 
                 {
                     new BT_DruckVarWert("Text",         "künftige bAV - Arbeitgeberbeitrag") ,
                     new BT_DruckVarWert("Wert1",        "0,00 EUR") , 
-                    new BT_DruckVarWert("Wert2",        helper.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.GesamtKeepPlan,BT_BavAnalyseHelper.BT_VorNach.Nach) .ToString("N2") + " EUR"),      
+                    new BT_DruckVarWert("Wert2",        helper.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav,BT_BavAnalyseHelper.BT_VorNach.Bav) .ToString("N2") + " EUR"),      
                 };
                 each.VariablenListe = varwertliste;
                 m_variantenListe.Add(each);   
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // fallbacks can never be reached inside this branch.
             if (bestBavAn > 0)
             {
-                each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Large };
+                each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Gross };
                 varwertliste = new List<BT_DruckVarWert>() 
                 {
                     new BT_DruckVarWert("Text",         "bestehende bAV - Arbeitnehmerbeitrag") ,
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (bestBavAg > 0)
             {
-                each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Large };
+                each = new BT_DruckInfo("0_V6b") { VariantenNrInReport = 721, Abstand = BT_BausteinAbstand.Gross };
                 varwertliste = new List<BT_DruckVarWert>() 
                 {
                     new BT_DruckVarWert("Text",         "bestehende bAV (Arbeitgeberanteil)") ,
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 m_variantenListe.Add(each);
             }
 
-            each = new BT_DruckInfo("0_V6c") { VariantenNrInReport = 722, Abstand =BT_BausteinAbstand.Large };
+            each = new BT_DruckInfo("0_V6c") { VariantenNrInReport = 722, Abstand =BT_BausteinAbstand.Gross };
 
             // Monatlicher Abzug von Steuer 
             varwertliste = new List<BT_DruckVarWert>() 
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 varwertliste.Add(new BT_DruckVarWert("SVPflichtBruttoIst", svIst.Bemessungsgroesse == null ? "-" : svIst.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
                 // The "after" assessment base is read only inside this branch, so svNE is never
                 // used for exempt persons.
-                BT_Sozialversicherung svNE = ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherung(BT_ST_SozialversicherungArt.RV);
+                BT_Sozialversicherung svNE = ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
                 varwertliste.Add(new BT_DruckVarWert("SVPflichtBruttoNE", svNE.Bemessungsgroesse == null ? "-" : svNE.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
             }
             else
@@ -278,9 +278,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (vp1.Berufstaetigkeit.SozVersBefreit != true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzRVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzRVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzRVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RV) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RV)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzRVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzRVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzRVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -291,9 +291,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (vp1.Berufstaetigkeit.SozVersBefreit != true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzAVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.AV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzAVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.AV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzAVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.AV) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.AV)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzAVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzAVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzAVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -307,9 +307,9 @@ namespace SYRIVO.Net.BL.BavDruck
             // share through payroll.
             if (vp1.IstGesetzlichKrankenVersichert() == true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzKVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzKVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzKVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KV)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzKVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzKVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzKVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -320,9 +320,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (vp1.IstGesetzlichKrankenVersichert() == true)
             {
-                varwertliste.Add(new BT_DruckVarWert("ProzPVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.PV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzPVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.PV).ToString("N2") + " EUR"));
-                varwertliste.Add(new BT_DruckVarWert("ProzPVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.PV) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.PV)).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzPVIst", ((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzPVNE", ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+                varwertliste.Add(new BT_DruckVarWert("ProzPVSpar", (((BT_Nettoeinkommen)nettoIstV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege) - ((BT_Nettoeinkommen)nettoNEV).GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege)).ToString("N2") + " EUR"));
             }
             else
             {
@@ -339,27 +339,27 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The net shown here excludes the bAV contribution; the actual payout including
             // capital-formation effects follows in block 0_V6e.
-            varwertliste.Add(new BT_DruckVarWert("NettoIst", helper.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Vor).ToString("N2") + " EUR"));
-            varwertliste.Add(new BT_DruckVarWert("NettoNE", helper.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Nach).ToString("N2") + " EUR"));
+            varwertliste.Add(new BT_DruckVarWert("NettoIst", helper.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"));
+            varwertliste.Add(new BT_DruckVarWert("NettoNE", helper.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"));
 
             each.VariablenListe = varwertliste;
             m_variantenListe.Add(each);
 
-            each = new BT_DruckInfo("0_V6d") { VariantenNrInReport = 723, Abstand = BT_BausteinAbstand.Large };
+            each = new BT_DruckInfo("0_V6d") { VariantenNrInReport = 723, Abstand = BT_BausteinAbstand.Gross };
             varwertliste = new List<BT_DruckVarWert>() 
             {
-                new BT_DruckVarWert("UeberwVLIst",      helper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Vor).ToString("N2") + " EUR"),
-                new BT_DruckVarWert("UeberwVLNE",      helper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Nach).ToString("N2") + " EUR"),
+                new BT_DruckVarWert("UeberwVLIst",      helper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"),
+                new BT_DruckVarWert("UeberwVLNE",      helper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),
             };
 
             each.VariablenListe = varwertliste;
             m_variantenListe.Add(each);
 
-            each = new BT_DruckInfo("0_V6e") { VariantenNrInReport = 724, Abstand =BT_BausteinAbstand.Large };
+            each = new BT_DruckInfo("0_V6e") { VariantenNrInReport = 724, Abstand =BT_BausteinAbstand.Gross };
             varwertliste = new List<BT_DruckVarWert>() 
             {
-                new BT_DruckVarWert("AuszahlungIst",    helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Vor).ToString("N2") + " EUR" ),
-                new BT_DruckVarWert("AuszahlungNE",    helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Nach).ToString("N2") + " EUR" ),
+                new BT_DruckVarWert("AuszahlungIst",    helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR" ),
+                new BT_DruckVarWert("AuszahlungNE",    helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR" ),
                 new BT_DruckVarWert("SummeSteuerSpar", (summeSteuerSpar + ((BT_Nettoeinkommen)nettoIstV).SozialVersicherungAN() - ((BT_Nettoeinkommen)nettoNEV).SozialVersicherungAN()).ToString("N2") + " EUR"),
             };
 

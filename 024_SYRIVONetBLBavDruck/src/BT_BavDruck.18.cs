@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The guaranteed pension is read as a monthly amount, whatever the contract's payment
             // mode.
-            decimal renteGarantiert = BavElementarProdukt().GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+            decimal renteGarantiert = BavElementarProdukt().GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
             varListe.Add(new BT_DruckVarWert("AltersRente", renteGarantiert.ToString("N2")));
 
             if (beitrAN != null)
@@ -258,8 +258,8 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_Bezugsrecht bezugsrechtTod = null;
             // First() throws when TAA.Verkaufsprodukt is empty. The death-benefit entitlement is
             // read from the first sales product only.
-            if (TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Tod) != null)
-                bezugsrechtTod = TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Tod);
+            if (TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall) != null)
+                bezugsrechtTod = TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall);
 
             // A beneficiary is printed only if the death-benefit entitlement is marked as eligible
             // for death grant. The partner must also resolve to a BT_Person, since any other

@@ -256,7 +256,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     dkVar = new BT_DruckInfoErweitert(_InfoName2)
                                 {
                                     VariantenNrInReport = _InfoNrInReport + 1,
-                                    Abstand = BT_BausteinAbstand.mittel,
+                                    Abstand = BT_BausteinAbstand.Mittel,
                                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
                                 };
                     // Each row points back to the header block so the renderer can place rows
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.BavDruck
             dkVar = new BT_DruckInfoErweitert(_InfoName3)
             {
                 VariantenNrInReport = _InfoNrInReport + 2,
-                Abstand = BT_BausteinAbstand.mittel,
+                Abstand = BT_BausteinAbstand.Mittel,
                 ZusatzInfo = BT_BausteinZusatzInfo.Leer
             };
             dkVar.TabellenKopf = dkVarTabKopf;
@@ -498,7 +498,7 @@ namespace SYRIVO.Net.BL.BavDruck
                                                        VariantenNrInReport = 36,
                                                        BausteinAufNeuerSeite = true,
                                                        ElmevexName = "Logo.elmevex",
-                                                       Abstand = BT_BausteinAbstand.mittel
+                                                       Abstand = BT_BausteinAbstand.Mittel
                                                    };
 
             m_variantenListe.Add(dkVarInfoGrp);

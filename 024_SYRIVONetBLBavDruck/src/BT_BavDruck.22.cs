@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C3.6")
                 {
                     VariantenNrInReport = 3519,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("Verzinsung", m_lebenDruck.GesamtzinssatzNachRB(_prod, GetSzenario())));
                 m_variantenListe.Add(druckInfo);
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C3.5")
                 {
                     VariantenNrInReport = 3518,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("BT014_Z13", LiefereVariableBT014_Z13(_prod)));
                 m_variantenListe.Add(druckInfo);
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C3.4")
                 {
                     VariantenNrInReport = 3517,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("BT014_Z13", LiefereVariableBT014_Z13(_prod)));
                 // Komplizierte Formel !
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C3.3")
                 {
                     VariantenNrInReport = 3516,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
 
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("IProz1", m_lebenDruck.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.S1)));
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C3.2")
                 {
                     VariantenNrInReport = 3515,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("Verzinsung", (Gesamtzins(false, false) ?? 0M).ToString("N2") + " %"));
                 m_variantenListe.Add(druckInfo);
@@ -146,7 +146,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C3.1a")
                 {
                     VariantenNrInReport = 3510,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
                 druckInfo.VariablenListe.Add(new BT_DruckVarWert("BT014_Z13", LiefereVariableBT014_Z13(_prod)));
 
@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 var druckInfo2 = new BT_DruckInfoErweitert("14_C3.1b")
                 {
                     VariantenNrInReport = 3511,
-                    Abstand = BT_BausteinAbstand.Normal,
+                    Abstand = BT_BausteinAbstand.Standard,
                     ErsterBausteinInGruppe = true,
                     AnGruppeAnhaengen = true,
                 };
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     druckInfo = new BT_DruckInfoErweitert("14_C3.1d")
                     {
                         VariantenNrInReport = 3513,
-                        Abstand = BT_BausteinAbstand.Normal
+                        Abstand = BT_BausteinAbstand.Standard
                     };
                     m_variantenListe.Add(druckInfo);
                 }
@@ -587,7 +587,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C9.1")
                 {
                     VariantenNrInReport = 3580,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
             }
             else
@@ -595,7 +595,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 druckInfo = new BT_DruckInfoErweitert("14_C9.2")
                 {
                     VariantenNrInReport = 3581,
-                    Abstand = BT_BausteinAbstand.Normal
+                    Abstand = BT_BausteinAbstand.Standard
                 };
             }
 

@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.BavDruck
         BT_DruckInfo di = new BT_DruckInfo("14_B1.2a")
             {
                 VariantenNrInReport = 2000,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5, 
+                Abstand = BT_BausteinAbstand.Zeilen1_5, 
                 ElmevexName = "BT_BavAuslagerung.elmevex"
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2b")
             {
                 VariantenNrInReport = 2001,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                Abstand = BT_BausteinAbstand.Zeilen1_5
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             di.VariablenListe.Add(new BT_DruckVarWert("BT014_Z11", LiefereVariableBT014_Z11(BavProdukt())));
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2c")
             {
                 VariantenNrInReport = 2002,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                Abstand = BT_BausteinAbstand.Zeilen1_5
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             di.VariablenListe.Add(new BT_DruckVarWert("BT014_Z12", LiefereVariableBT014_Z12(BavProdukt())));
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2d")
             {
                 VariantenNrInReport = 2005,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                Abstand = BT_BausteinAbstand.Zeilen1_5
             };
 
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2e")
             {
                 VariantenNrInReport = 2010,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                Abstand = BT_BausteinAbstand.Zeilen1_5
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer2", fussnoteNummer.ToString()));
@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2f")
             {
                 VariantenNrInReport = 2015,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5,
+                Abstand = BT_BausteinAbstand.Zeilen1_5,
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             m_variantenListe.Add(di);
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2g")
             {
                 VariantenNrInReport = 2020,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5,
+                Abstand = BT_BausteinAbstand.Zeilen1_5,
 
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2h")
             {
                 VariantenNrInReport = 2025,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5,
+                Abstand = BT_BausteinAbstand.Zeilen1_5,
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             m_variantenListe.Add(di);
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2i")
             {
                 VariantenNrInReport = 2030,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                Abstand = BT_BausteinAbstand.Zeilen1_5
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             m_variantenListe.Add(di);
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2j")
             {
                 VariantenNrInReport = 2035,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                Abstand = BT_BausteinAbstand.Zeilen1_5
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             m_variantenListe.Add(di);
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new BT_DruckInfo("14_B1.2k")
             {
                 VariantenNrInReport = 2040,
-                Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                Abstand = BT_BausteinAbstand.Zeilen1_5
             };
             di.VariablenListe.Add(new BT_DruckVarWert("Nummer", nummer.ToString()));
             // Footnote 14 is a fixed number here and is not taken from the running counter.
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 di = new BT_DruckInfo("14_B3.1")
                 {
                     VariantenNrInReport = 2510,
-                    Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                    Abstand = BT_BausteinAbstand.Zeilen1_5
                 };
             }
             else
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 di = new BT_DruckInfo("14_B3.2")
                 {
                     VariantenNrInReport = 2511,
-                    Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                    Abstand = BT_BausteinAbstand.Zeilen1_5
                 };
             }
 
@@ -357,7 +357,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         // guaranteed, low, medium, high. Hybrid lists four values and fund lists
                         // three, with "bzw." before the last one, for example "20,00, 30,00 bzw.
                         // 40,00".
-                        string prozentsatz = m_lebenDruck.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Garantiert);
+                        string prozentsatz = m_lebenDruck.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Garantie);
                         prozentsatz += ", ";
                         prozentsatz += m_lebenDruck.ProzentsatzFondsanteile(_prod, BT_ST_Szenario.Niedrig);
                         if (_prod.BAV.Zusage.Auslagerung.FinanzierungTaldaza.Kapitalanlagestrategie == BT_ST_Anlagestrategie.Hybrid)
@@ -502,7 +502,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 di = new BT_DruckInfo("14_B5.1")
                 {
                     VariantenNrInReport = 2540,
-                    Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                    Abstand = BT_BausteinAbstand.Zeilen1_5
                 };
             }
             else
@@ -510,7 +510,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 di = new BT_DruckInfo("14_B5.2")
                 {
                     VariantenNrInReport = 2541,
-                    Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                    Abstand = BT_BausteinAbstand.Zeilen1_5
                 };
             }
 
@@ -534,7 +534,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 di = new BT_DruckInfo("14_B6.1")
                 {
                     VariantenNrInReport = 2550,
-                    Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                    Abstand = BT_BausteinAbstand.Zeilen1_5
                 };
             }
             else
@@ -542,7 +542,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 di = new BT_DruckInfo("14_B6.2")
                 {
                     VariantenNrInReport = 2551,
-                    Abstand = BT_BausteinAbstand.Zeilenabstand_1_5
+                    Abstand = BT_BausteinAbstand.Zeilen1_5
                 };
             }
 

@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			// tel[0] and tel[1].
 			var tel = firma.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.Geschaeftlich ||
 															k.ArtID == BT_ST_Kommunikationstyp.Privat ||
-															k.ArtID == BT_ST_Kommunikationstyp.Mobil ||
+															k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
 															k.ArtID == BT_ST_Kommunikationstyp.Auto).ToArray();
 			if (string.IsNullOrWhiteSpace(firma.Telefon1()))
 			{
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			LiefereBausteinBT014_A12(BavProdukt(), _aenderungsanfrageProd);
 			LiefereBausteinBT014_A13(_aenderungsanfrageProd);
 
-			var di5b = new BT_DruckInfo("0_AngB4b") { VariantenNrInReport = 31, Abstand = BT_BausteinAbstand.keinAbstand };
+			var di5b = new BT_DruckInfo("0_AngB4b") { VariantenNrInReport = 31, Abstand = BT_BausteinAbstand.KeinAbstand };
 			m_variantenListe.Add(di5b);
 
 			// Seiten Block B5
@@ -297,11 +297,11 @@ namespace SYRIVO.Net.BL.BavDruck
 			{
 				switch (_person.Geschlecht)
 				{
-					case BT_ST_Geschlecht.maennlich:
+					case BT_ST_Geschlecht.Maennlich_1:
 						vars.Add(new BT_DruckVarWert("Geschlecht", "männlich"));
 						anrede = "Herr ";
 						break;
-					case BT_ST_Geschlecht.weiblich:
+					case BT_ST_Geschlecht.Weiblich_2:
 						vars.Add(new BT_DruckVarWert("Geschlecht", "weiblich"));
 						anrede = "Frau ";
 						break;
@@ -380,11 +380,11 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					switch (_person2.Geschlecht)
 					{
-						case BT_ST_Geschlecht.maennlich:
+						case BT_ST_Geschlecht.Maennlich_1:
 							vars.Add(new BT_DruckVarWert("Geschlecht2", "männlich"));
 							anrede = "Herr ";
 							break;
-						case BT_ST_Geschlecht.weiblich:
+						case BT_ST_Geschlecht.Weiblich_2:
 							vars.Add(new BT_DruckVarWert("Geschlecht2", "weiblich"));
 							anrede = "Frau ";
 							break;

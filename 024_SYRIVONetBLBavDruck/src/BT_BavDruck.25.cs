@@ -25,14 +25,14 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 variante = new BT_DruckInfo("14_A2.1")
                 {
-                    VariantenNrInReport = 1005,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1005,Abstand = BT_BausteinAbstand.Standard
                 };
             }
             else
             {
                 variante = new BT_DruckInfo("14_A2.2")
                 {
-                    VariantenNrInReport = 1006,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1006,Abstand = BT_BausteinAbstand.Standard
                 };
             }
 
@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 variante = new BT_DruckInfo("14_A3.2")
                 {
-                    VariantenNrInReport = 1011,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1011,Abstand = BT_BausteinAbstand.Standard
                 };
             }
             else if (_prod.BAV.Zusage.Auslagerung.HatAuslagerungPastService() ||
@@ -154,14 +154,14 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     variante = new BT_DruckInfo("14_A3.3")
                     {
-                        VariantenNrInReport = 1012,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1012,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else if (person.IstAusgeschiedener())
                 {
                     variante = new BT_DruckInfo("14_A3.1")
                     {
-                        VariantenNrInReport = 1010,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1010,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
             }
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The Z23 blocks are added in the fixed order retiree, departed, active, and all are
             // attached to the group opened above.
-            LiefereVariableBT014_Z23(_prod,BT_ST_Versorgungsart.rente,true);
+            LiefereVariableBT014_Z23(_prod,BT_ST_Versorgungsart.Rente,true);
             LiefereVariableBT014_Z23(_prod,BT_ST_Versorgungsart.ausgeschieden,true);
             LiefereVariableBT014_Z23(_prod,BT_ST_Versorgungsart.aktiv,true);
 
@@ -205,21 +205,21 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     variante = new BT_DruckInfo("14_A4.1a")
                     {
-                        VariantenNrInReport = 1020,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1020,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else if (_raldator.BAV.Zusageform == BT_ST_Zusageform.beitragsorientiertendgehalt)
                 {
                     variante = new BT_DruckInfo("14_A4.3a")
                     {
-                        VariantenNrInReport = 1022,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1022,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else
                 {
                     variante = new BT_DruckInfo("14_A4.2a")
                     {
-                        VariantenNrInReport = 1021,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1021,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
             }
@@ -227,21 +227,21 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 variante = new BT_DruckInfo("14_A4.7a")
                 {
-                    VariantenNrInReport = 1026,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1026,Abstand = BT_BausteinAbstand.Standard
                 };
             }
             else if (_prod.IstRaldatorAuslagerungGewuenscht())
             {
                 variante = new BT_DruckInfo("14_A4.5a")
                 {
-                    VariantenNrInReport = 1024,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1024,Abstand = BT_BausteinAbstand.Standard
                 };
             }
             else
             {
                 variante = new BT_DruckInfo("14_A4.4a")
                 {
-                    VariantenNrInReport = 1023,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1023,Abstand = BT_BausteinAbstand.Standard
                 };
             }
 
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The Z22 blocks go between the "a" and "b" parts, so the order of additions decides
             // the printed order.
-            LiefereVariableBT014_Z22(_prod,_raldator,BT_ST_Versorgungsart.rente,_anhaengen);
+            LiefereVariableBT014_Z22(_prod,_raldator,BT_ST_Versorgungsart.Rente,_anhaengen);
             LiefereVariableBT014_Z22(_prod,_raldator,BT_ST_Versorgungsart.ausgeschieden,_anhaengen);
             LiefereVariableBT014_Z22(_prod,_raldator,BT_ST_Versorgungsart.aktiv,_anhaengen);
 
@@ -260,21 +260,21 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     variante = new BT_DruckInfo("14_A4.1b")
                     {
-                        VariantenNrInReport = 1200,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1200,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else if (_raldator.BAV.Zusageform == BT_ST_Zusageform.beitragsorientiertendgehalt)
                 {
                     variante = new BT_DruckInfo("14_A4.3b")
                     {
-                        VariantenNrInReport = 1202,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1202,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
                 else
                 {
                     variante = new BT_DruckInfo("14_A4.2b")
                     {
-                        VariantenNrInReport = 1201,Abstand = BT_BausteinAbstand.eStandard
+                        VariantenNrInReport = 1201,Abstand = BT_BausteinAbstand.Standard
                     };
                 }
             }
@@ -282,21 +282,21 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 variante = new BT_DruckInfo("14_A4.7b")
                 {
-                    VariantenNrInReport = 1206,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1206,Abstand = BT_BausteinAbstand.Standard
                 };
             }
             else if (_prod.IstRaldatorAuslagerungGewuenscht())
             {
                 variante = new BT_DruckInfo("14_A4.5b")
                 {
-                    VariantenNrInReport = 1204,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1204,Abstand = BT_BausteinAbstand.Standard
                 };
             }
             else
             {
                 variante = new BT_DruckInfo("14_A4.4b")
                 {
-                    VariantenNrInReport = 1203,Abstand = BT_BausteinAbstand.eStandard
+                    VariantenNrInReport = 1203,Abstand = BT_BausteinAbstand.Standard
                 };
             }
 
@@ -412,14 +412,14 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     variante = new BT_DruckInfo("14_A5.4")
                     {
-                        VariantenNrInReport = 1032,Abstand = BT_BausteinAbstand.eOhne
+                        VariantenNrInReport = 1032,Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
                 else
                 {
                     variante = new BT_DruckInfo("14_A5.1")
                     {
-                        VariantenNrInReport = 1030,Abstand = BT_BausteinAbstand.eOhne
+                        VariantenNrInReport = 1030,Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                 }
 
@@ -446,7 +446,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 variante = new BT_DruckInfo("14_A5.2")
                 {
-                    VariantenNrInReport = 1031,Abstand = BT_BausteinAbstand.eOhne
+                    VariantenNrInReport = 1031,Abstand = BT_BausteinAbstand.KeinAbstand
                 };
 
                 variante.AnGruppeAnhaengen = _anhaengen;
@@ -502,7 +502,7 @@ namespace SYRIVO.Net.BL.BavDruck
             var variante = new BT_DruckInfoErweitert("14_A6.2")
             {
                 VariantenNrInReport = 1040,
-                Abstand = BT_BausteinAbstand.eStandard,
+                Abstand = BT_BausteinAbstand.Standard,
                 ZusatzInfo = BT_BausteinZusatzInfo.eListe
             };
 
@@ -606,7 +606,7 @@ namespace SYRIVO.Net.BL.BavDruck
             }
             variante = new BT_DruckInfo("14_A7.2")
             {
-                VariantenNrInReport = 1050,Abstand = BT_BausteinAbstand.eOhne
+                VariantenNrInReport = 1050,Abstand = BT_BausteinAbstand.KeinAbstand
             };
             variante.VariablenListe.Add(new BT_DruckVarWert("BT014_Z8b",LiefereVariableBT014_Z8b(_prod)));
             variante.VariablenListe.Add(new BT_DruckVarWert("Rate1",

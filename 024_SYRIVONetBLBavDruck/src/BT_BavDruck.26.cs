@@ -26,28 +26,28 @@ namespace SYRIVO.Net.BL.BavDruck
                 if (null != ausl.FinanzierungTaldaza.Kapitalanlagestrategie)
                     switch (ausl.FinanzierungTaldaza.Kapitalanlagestrategie.Value)
                     {
-                        case BT_ST_Anlagestrategie.Sicherheit_06:
+                        case BT_ST_Anlagestrategie.Sicherheit:
                             // For safety and yield strategies the label depends on AuslagerungTaldaza:
                             // Auslagerung_0 gives the short form ("S", "R"), any other value gives
                             // the combined form ("KS", "KR").
                             if (ausl.AuslagerungTaldaza == BT_ST_FinanzierungTaldaza.Auslagerung_0)
                                 return "S - Sicherheit";
                             return "KS - sicherheitsorientiert";
-                        case BT_ST_Anlagestrategie.Rendite_02:
+                        case BT_ST_Anlagestrategie.Rendite:
                             if (ausl.AuslagerungTaldaza == BT_ST_FinanzierungTaldaza.Auslagerung_0)
                                 return "R - Rendite";
                             return "KR - renditeorientiert";
-                        case BT_ST_Anlagestrategie.Balance_00:
+                        case BT_ST_Anlagestrategie.Balance:
                             return "B - Balance";
                         case BT_ST_Anlagestrategie.Kombipolice_03:
                             return "KRI - renditeorientiert mit Investmentanlage";
-                        case BT_ST_Anlagestrategie.Investment_01:
+                        case BT_ST_Anlagestrategie.Investment:
                             return "KI - investmentorientiert";
                         case BT_ST_Anlagestrategie.Konzepttarif_04:
                             return "Rendite mit Konzepttarif";
-                        case BT_ST_Anlagestrategie.RenditePlus_05:
+                        case BT_ST_Anlagestrategie.RenditePlus:
                             return "R+ Rendite plus";
-                        case BT_ST_Anlagestrategie.Wachstum_08:
+                        case BT_ST_Anlagestrategie.Wachstum:
                             return "W - Wachstum";
                     }
 
@@ -61,11 +61,11 @@ namespace SYRIVO.Net.BL.BavDruck
                     if (null != ausl.FinanzierungRaldator.Rueckdeckungsvariante)
                         switch (ausl.FinanzierungRaldator.Rueckdeckungsvariante.Value)
                         {
-                            case BT_ST_Anlagestrategie.Sicherheit_06:
+                            case BT_ST_Anlagestrategie.Sicherheit:
                                 return "S - Sicherheit";
-                            case BT_ST_Anlagestrategie.Rendite_02:
+                            case BT_ST_Anlagestrategie.Rendite:
                                 return "R - Rendite";
-                            case BT_ST_Anlagestrategie.Balance_00:
+                            case BT_ST_Anlagestrategie.Balance:
                                 return "B - Balance";
                             case BT_ST_Anlagestrategie.Konzepttarif_04:
                                 return "Rendite mit Konzepttarif";
@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.BavDruck
         /// ----------------------------------------------------------------------
         public string LiefereVariableBT014_Z8(BT_Produkt _produkt)
         {
-            if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+            if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 return "einmalig";
 
             // IstTaldazaBilanzfoermig is taken to guarantee that BAV.Zusage.Auslagerung is set,
@@ -95,11 +95,11 @@ namespace SYRIVO.Net.BL.BavDruck
             if (_produkt.GetBeitragszahlungsdauerInJahren() < _produkt.DauerInJahren())
                 return "in Raten";
 
-            if (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_0)
+            if (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.Jaehrlich_1)
                 return "jährlich";
-            if (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.HalbJaehrlich_1)
+            if (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 return "halbjährlich";
-            if (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_2)
+            if (_produkt.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                 return "vierteljährlich";
 
             // Every frequency not tested above, including unknown values, prints as "monatlich".
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // A single premium is shown either for a one-off payment or when premiums run for the
             // whole term. Only then is the amount printed here. N2 formats the value with the
             // current culture, for example 12345.5 becomes "12.345,50" under German settings.
-            if ((_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4) ||
+            if ((_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) ||
                 (_produkt.GetBeitragszahlungsdauerInJahren() == _produkt.DauerInJahren()))
             {
                 decimal? i = GetEinmalbeitragTaldaza(_produkt);
@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.BavDruck
         /// ----------------------------------------------------------------------
         public string LiefereVariableBT014_Z8b(BT_Produkt _produkt)
         {
-            if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+            if (_produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 return "Der Einlösebeitrag";
 
             return "Die erste Rate";
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.BavDruck
             if (null == _produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza) return "";
             if (null == _produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.TaldazaBilanzfoermig) return "";
             if (null == _produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.TaldazaBilanzfoermig.Rueckdeckungsversicherung) return "";
-            if (_produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.TaldazaBilanzfoermig.Rueckdeckungsversicherung.AnrechenbarerWert == BT_ST_Anrechenbar.Aktivwert_0)
+            if (_produkt.BAV.Zusage.Auslagerung.FinanzierungTaldaza.TaldazaBilanzfoermig.Rueckdeckungsversicherung.AnrechenbarerWert == BT_ST_Anrechenbar.Aktivwert)
                 return "Aktivwert";
 
             // Any credit value other than Aktivwert_0, as long as the reinsurance exists, prints
@@ -189,21 +189,21 @@ namespace SYRIVO.Net.BL.BavDruck
                 // fund either a future service (Fs) or a past service transfer gives "ja".
                 if ((null != pAusl) && _prod.IstPensionsfonds())
                 {
-                    if (_art == BT_ST_Versorgungsart.Hinterbliebene_2)
+                    if (_art == BT_ST_Versorgungsart.Tod)
                     {
                         if (pAusl.HatUebertragungPsWitwenTaldaza())
                             return "ja";
 
                         return "nein";
                     }
-                    else if (_art == BT_ST_Versorgungsart.Invalidität_0)
+                    else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                     {
                         if (pAusl.HatUebertragungPsInvalidenTaldaza())
                             return "ja";
 
                         return "nein";
                     }
-                    else if (_art == BT_ST_Versorgungsart.Alter_1)
+                    else if (_art == BT_ST_Versorgungsart.Alter)
                     {
                         if (pAusl.HatUebertragungPsAlterTaldaza())
                             return "ja";
@@ -214,21 +214,21 @@ namespace SYRIVO.Net.BL.BavDruck
                 else
                     if ((null != pAusl) && _prod.IstUnterstuetzungskasse())
                     {
-                        if (_art == BT_ST_Versorgungsart.Hinterbliebene_2)
+                        if (_art == BT_ST_Versorgungsart.Tod)
                         {
                             if (pAusl.HatUebertragungFsWitwenRaldator() || pAusl.HatUebertragungPsWitwenRaldator())
                                 return "ja";
 
                             return "nein";
                         }
-                        else if (_art == BT_ST_Versorgungsart.Invalidität_0)
+                        else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                         {
                             if (pAusl.HatUebertragungFsInvalidenRaldator() || pAusl.HatUebertragungPsInvalidenRaldator())
                                 return "ja";
 
                             return "nein";
                         }
-                        else if (_art == BT_ST_Versorgungsart.Alter_1)
+                        else if (_art == BT_ST_Versorgungsart.Alter)
                         {
                             if (pAusl.HatUebertragungFsAlterRaldator() || pAusl.HatUebertragungPsAlterRaldator())
                                 return "ja";
@@ -298,18 +298,18 @@ namespace SYRIVO.Net.BL.BavDruck
                         if (null != pAusl.AuslagerungTaldaza)
                             if (pAusl.AuslagerungTaldaza == BT_ST_FinanzierungTaldaza.Auslagerung_2)
                             {
-                                if (_art == BT_ST_Versorgungsart.Hinterbliebene_2)
+                                if (_art == BT_ST_Versorgungsart.Tod)
                                 {
                                     return "nein";
                                 }
                                 else
-                                    if (_art == BT_ST_Versorgungsart.Invalidität_0)
+                                    if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                                     {
                                         return "nein";
                                     }
                                     else
-                                        if ((_art == BT_ST_Versorgungsart.Alter_1) && (null != pAusl.FinanzierungTaldaza))
-                                            if (pAusl.FinanzierungTaldaza.Kapitalanlagestrategie == BT_ST_Anlagestrategie.Sicherheit_06)
+                                        if ((_art == BT_ST_Versorgungsart.Alter) && (null != pAusl.FinanzierungTaldaza))
+                                            if (pAusl.FinanzierungTaldaza.Kapitalanlagestrategie == BT_ST_Anlagestrategie.Sicherheit)
                                             {
                                                 return "nein";
                                             }
@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
                     if (_prod.HatLeistungszusage())
                     {
-                        if (_art == BT_ST_Versorgungsart.Hinterbliebene_2)
+                        if (_art == BT_ST_Versorgungsart.Tod)
                         {
                             // Survivor provision counts only with the partly dynamic bonus pension
                             // as surplus use after benefit start.
@@ -336,15 +336,15 @@ namespace SYRIVO.Net.BL.BavDruck
                             return "nein";
                         }
                         else
-                            if (_art == BT_ST_Versorgungsart.Invalidität_0)
+                            if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                             {
                                 return "nein";
                             }
                             else
-                                if (_art == BT_ST_Versorgungsart.Alter_1)
+                                if (_art == BT_ST_Versorgungsart.Alter)
                                 {
                                     if ((null != pAusl) && (null != pAusl.FinanzierungRaldator))
-                                        if (pAusl.FinanzierungRaldator.Rueckdeckungsvariante == BT_ST_Anlagestrategie.Sicherheit_06)
+                                        if (pAusl.FinanzierungRaldator.Rueckdeckungsvariante == BT_ST_Anlagestrategie.Sicherheit)
                                         {
                                             // With the safety variant, old age gives "nein" for
                                             // the dynamic bonus pension and empty text otherwise.
@@ -381,11 +381,11 @@ namespace SYRIVO.Net.BL.BavDruck
             // block that prints both sides.
             if ((null != ausl) && (null != ausl.AuslagerungTaldaza) && (ausl.AuslagerungTaldaza != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_FinanzierungTaldaza.Auslagerung_1) && (null != _raldator))
             {
-                if (_art == BT_ST_Versorgungsart.Alter_1)
+                if (_art == BT_ST_Versorgungsart.Alter)
                     var = new BT_DruckInfo("14_Z21.4") { VariantenNrInReport = 5093, Abstand = BT_BausteinAbstand.AbstandSelbstDefiniert_5 };
-                else if (_art == BT_ST_Versorgungsart.Invalidität_0)
+                else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                     var = new BT_DruckInfo("14_Z21.5") { VariantenNrInReport = 5094, Abstand = BT_BausteinAbstand.AbstandSelbstDefiniert_5 };
-                else if (_art == BT_ST_Versorgungsart.Hinterbliebene_2)
+                else if (_art == BT_ST_Versorgungsart.Tod)
                     var = new BT_DruckInfo("14_Z21.6") { VariantenNrInReport = 5095, Abstand = BT_BausteinAbstand.AbstandSelbstDefiniert_5 };
 
                 if (null != var)
@@ -430,7 +430,7 @@ namespace SYRIVO.Net.BL.BavDruck
             else
                 if ((null != ausl) && (null != ausl.UebertragungPastService))
                 {
-                    if (_art == BT_ST_Versorgungsart.Alter_1)
+                    if (_art == BT_ST_Versorgungsart.Alter)
                     {
                         // No block is produced when the past service transfer lacks this kind of
                         // provision; the method then returns with m_variantenListe unchanged.
@@ -439,14 +439,14 @@ namespace SYRIVO.Net.BL.BavDruck
 
                         var = new BT_DruckInfo("14_Z21.1") { VariantenNrInReport = 5090, Abstand = BT_BausteinAbstand.AbstandSelbstDefiniert_5 };
                     }
-                    else if (_art == BT_ST_Versorgungsart.Invalidität_0)
+                    else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                     {
                         if (ausl.UebertragungPastService.Invaliden == null)
                             return;
 
                         var = new BT_DruckInfo("14_Z21.2") { VariantenNrInReport = 5091, Abstand = BT_BausteinAbstand.AbstandSelbstDefiniert_5 };
                     }
-                    else if (_art == BT_ST_Versorgungsart.Hinterbliebene_2)
+                    else if (_art == BT_ST_Versorgungsart.Tod)
                     {
                         if (ausl.UebertragungPastService.Witwen == null)
                             return;
@@ -497,21 +497,21 @@ namespace SYRIVO.Net.BL.BavDruck
                         // This branch mirrors the past service branch and reuses the same block
                         // ids and report numbers 5090 to 5092. Only the null checks read
                         // UebertragungFutureService instead.
-                        if (_art == BT_ST_Versorgungsart.Alter_1)
+                        if (_art == BT_ST_Versorgungsart.Alter)
                         {
                             if (ausl.UebertragungFutureService.Alter == null)
                                 return;
 
                             var = new BT_DruckInfo("14_Z21.1") { VariantenNrInReport = 5090, Abstand = BT_BausteinAbstand.AbstandSelbstDefiniert_5 };
                         }
-                        else if (_art == BT_ST_Versorgungsart.Invalidität_0)
+                        else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                         {
                             if (ausl.UebertragungFutureService.Invaliden == null)
                                 return;
 
                             var = new BT_DruckInfo("14_Z21.2") { VariantenNrInReport = 5091, Abstand = BT_BausteinAbstand.AbstandSelbstDefiniert_5 };
                         }
-                        else if (_art == BT_ST_Versorgungsart.Hinterbliebene_2)
+                        else if (_art == BT_ST_Versorgungsart.Tod)
                         {
                             if (ausl.UebertragungFutureService.Witwen == null)
                                 return;

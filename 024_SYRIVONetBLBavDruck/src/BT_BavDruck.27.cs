@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     if (_prod.BAV.Zusage.Auslagerung != null)
                     _bavTS = _prod.BAV.Zusage.Auslagerung;
 
-            if (_art == BT_ST_Versorgungsart.Altersversorgung && _bavTS != null)
+            if (_art == BT_ST_Versorgungsart.Alter && _bavTS != null)
             {
                 // Both TALDAZA and RALDATOR outsourcing are wanted and both old-age transfers exist, so a
                 // combined block is chosen. Whether the RALDATOR has a Bolz decides between 14_Z22.7
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     m_variantenListe.Add(_baust);
                 }
             }
-            else if (_art == BT_ST_Versorgungsart.Invaliditaet && _bavTS != null)
+            else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit && _bavTS != null)
             {
                 // A disability block is only considered if at least one matching transfer exists.
                 // For TALDAZA this is the past-service transfer; for RALDATOR either the future- or the
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     }
                 }
             }
-            else if (_art == BT_ST_Versorgungsart.Hinterbliebenenversorgung && _bavTS != null)
+            else if (_art == BT_ST_Versorgungsart.Tod && _bavTS != null)
             {
                 // The combined survivor block needs both outsourcings plus both widow transfers:
                 // past service for TALDAZA and future service for RALDATOR. The RALDATOR's Bolz chooses
@@ -254,21 +254,21 @@ namespace SYRIVO.Net.BL.BavDruck
             if (_vp.HatStatusRentner() == true || _vp.IstAusgeschiedener() == true)
             {
                 // Altersversorgung
-                if (_art == BT_ST_Versorgungsart.Altersversorgung && _zusage.HatAltersversorgung() == true)
+                if (_art == BT_ST_Versorgungsart.Alter && _zusage.HatAltersversorgung() == true)
                 {
                     _var = new BT_DruckInfo("14_Z23.1");
                     _var.VariantenNrInReport = 5130;
                     _var.Abstand = BT_BausteinAbstand.Klein;
                 }
                 // Invaliditätsversorgung
-                else if (_art == BT_ST_Versorgungsart.Invaliditaet && _zusage.HatInvalidenversorgung() == true)
+                else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit && _zusage.HatInvalidenversorgung() == true)
                 {
                     _var = new BT_DruckInfo("14_Z23.2");
                     _var.VariantenNrInReport = 5131;
                     _var.Abstand = BT_BausteinAbstand.Klein;
                 }
                 // Hinterbliebenenversorgung
-                else if (_art == BT_ST_Versorgungsart.Hinterbliebenenversorgung && _zusage.HatWitwenversorgung() == true)
+                else if (_art == BT_ST_Versorgungsart.Tod && _zusage.HatWitwenversorgung() == true)
                 {
                     _var = new BT_DruckInfo("14_Z23.3");
                     _var.VariantenNrInReport = 5132;
@@ -284,21 +284,21 @@ namespace SYRIVO.Net.BL.BavDruck
                 if (_vp.GetBerufsstatus() == BT_ST_Berufsstatus.Versorgungsanwerter)
                 {
                     // Altersversorgung
-                    if (_art == BT_ST_Versorgungsart.Altersversorgung && _zusage.HatAltersversorgung() == true)
+                    if (_art == BT_ST_Versorgungsart.Alter && _zusage.HatAltersversorgung() == true)
                     {
                         _var = new BT_DruckInfo("14_Z23.4");
                         _var.VariantenNrInReport = 5133;
                         _var.Abstand = BT_BausteinAbstand.Klein;
                     }
                     // Invaliditätsversorgung
-                    else if (_art == BT_ST_Versorgungsart.Invaliditaet && _zusage.HatInvalidenversorgung() == true)
+                    else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit && _zusage.HatInvalidenversorgung() == true)
                     {
                         _var = new BT_DruckInfo("14_Z23.5");
                         _var.VariantenNrInReport = 5134;
                         _var.Abstand = BT_BausteinAbstand.Klein;
                     }
                     // Hinterbliebenenversorgung
-                    else if (_art == BT_ST_Versorgungsart.Hinterbliebenenversorgung && _zusage.HatWitwenversorgung() == true)
+                    else if (_art == BT_ST_Versorgungsart.Tod && _zusage.HatWitwenversorgung() == true)
                     {
                         _var = new BT_DruckInfo("14_Z23.6");
                         _var.VariantenNrInReport = 5135;
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 decimal? ausgelLeistung = null;
 
                 // Altersversorgung
-                if (_art == BT_ST_Versorgungsart.Altersversorgung)
+                if (_art == BT_ST_Versorgungsart.Alter)
                 {
                     // An existing benefit with no Betrag counts as 0, not as missing.
                     BT_AltersVersorgung tmpLeistung =_zusage.GetVersorgung<BT_AltersVersorgung>();
@@ -341,7 +341,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     einzelLeistung = GetFutureService<BT_AltersVersorgung>();
                 }
                 // Invaliditätsversorgung
-                else if (_art == BT_ST_Versorgungsart.Invaliditaet)
+                else if (_art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                 {
                     // The full disability amount comes from the base calculation, but only if the
                     // promise holds a disability benefit.
@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     einzelLeistung = GetFutureService<BT_InvalidenVersorgung>();
                 }
                 // Hinterbliebenenversorgung
-                else if (_art == BT_ST_Versorgungsart.Hinterbliebenenversorgung)
+                else if (_art == BT_ST_Versorgungsart.Tod)
                 {
                     // Same pattern as disability: the widow amount comes from the base helper only
                     // when a widow benefit exists.
@@ -484,7 +484,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 // A balance-sheet TALDAZA uses its own Kalkulationszins and skips the investment
                 // strategy; null shows as 0,00 %.
-                if (_zu.Auslagerung.AuslagerungTaldaza == BT_ST_FinanzierungTaldaza.TaldazaBilanzfoermig)
+                if (_zu.Auslagerung.AuslagerungTaldaza == BT_ST_FinanzierungTaldaza.Bilanzfoermig)
                     return (_zu.Auslagerung.FinanzierungTaldaza.TaldazaBilanzfoermig.Kalkulationszins ?? 0).ToString("N2") + " %";
                 
                 // A strategy not listed here falls through to the empty string at the end.

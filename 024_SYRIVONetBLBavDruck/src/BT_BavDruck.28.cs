@@ -35,13 +35,13 @@ namespace SYRIVO.Net.BL.BavDruck
                 VariantenNrInReport = 36,
                 BausteinAufNeuerSeite = true,
                 ElmevexName = "Logo.elmevex",
-                Abstand = BT_BausteinAbstand.sehrgross,
+                Abstand = BT_BausteinAbstand.Sehrgross,
             });
             this.m_lebenDruck.AusgebenBausteinBT000_A002(this.BavProdukt());
             var di = new DM.Druck.BT_DruckInfo("0_Inhalt1")
             {
                 VariantenNrInReport = 1,
-                Abstand = BT_BausteinAbstand.klein,
+                Abstand = BT_BausteinAbstand.Klein,
                 ElmevexName = "BT_BavAuslagerung.elmevex"
             };
             this.m_variantenListe.Add(di);
@@ -164,9 +164,9 @@ namespace SYRIVO.Net.BL.BavDruck
                 // 0 labels Telefon1 and index 1 labels Telefon2.
                 BT_Kommunikationsverbindung[] verbV = partner_von_Vermittler.Kommunikationsverbindung.Where(
                     k => k.ArtID == BT_ST_Kommunikationstyp.gesetzlTelefon ||
-                         k.ArtID == BT_ST_Kommunikationstyp.geschaeftlTelefon ||
-                         k.ArtID == BT_ST_Kommunikationstyp.mobil ||
-                         k.ArtID == BT_ST_Kommunikationstyp.privatTelefon).ToArray();
+                         k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 ||
+                         k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
+                         k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10).ToArray();
 
                 if (!String.IsNullOrWhiteSpace(partner_von_Vermittler.Telefon2()))
                 {
@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di = new DM.Druck.BT_DruckInfo("0_Inhalt3")
             {
                 VariantenNrInReport = 3,
-                Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.mittel,
+                Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Mittel,
                 BausteinAufNeuerSeite = true
             };
             this.m_variantenListe.Add(di);
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     // remove this row again or add subsection rows after it.
                     SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen diGruppe0_Inhalt4 = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("0_Inhalt4")
                     {
-                        Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.klein,
+                        Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Klein,
                         VariantenNrInReport = 4
                     };
                     // When SeitenAnzahl is null, seitenAnzahlBis keeps its previous value. The end
@@ -543,7 +543,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         this.m_variantenListe.RemoveAt(m_variantenListe.Count - 1);
                         diGruppe1_0_Inhalt4 = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("0_Inhalt4")
                         {
-                            Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.klein,
+                            Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Klein,
                             VariantenNrInReport = 4
                         };
 
@@ -654,7 +654,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         {
                             diGruppe1_0_Inhalt4 = new SYRIVO.Net.DM.Druck.BT_DruckInfoGruppen("0_Inhalt4")
                             {
-                                Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.klein,
+                                Abstand = SYRIVO.Net.DM.Druck.BT_BausteinAbstand.Klein,
                                 VariantenNrInReport = 4
                             };
 

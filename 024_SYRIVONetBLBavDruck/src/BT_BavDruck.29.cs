@@ -262,11 +262,11 @@ namespace SYRIVO.Net.BL.BavDruck
 			// Concept tariffs print Dxx9.1; all other tariffs print Dxx9.2.
 			if (_prod.GetHauptVersicherung().IstKonzeptTarif())
 			{
-				dxx9 = new BT_DruckInfo("Dxx9.1") { VariantenNrInReport = 2150, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx9 = new BT_DruckInfo("Dxx9.1") { VariantenNrInReport = 2150, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			else
 			{
-				dxx9 = new BT_DruckInfo("Dxx9.2") { VariantenNrInReport = 2151, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx9 = new BT_DruckInfo("Dxx9.2") { VariantenNrInReport = 2151, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			dxx9.AnGruppeAnhaengen = _anhaengen;
 			dxx9.VariablenListe.Add(new BT_DruckVarWert("Ueberschuss", Ueberschusstext(_prod)));
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
 		void Anhaengen_Baustein_BT000_Dxx10(BT_Produkt _prod, bool _anhaengen = false)
 		{
-			BT_DruckInfo dxx10 = new BT_DruckInfo("Dxx10.2") { VariantenNrInReport = 2161, Abstand = BT_BausteinAbstand.keinAbstand };
+			BT_DruckInfo dxx10 = new BT_DruckInfo("Dxx10.2") { VariantenNrInReport = 2161, Abstand = BT_BausteinAbstand.KeinAbstand };
 			dxx10.AnGruppeAnhaengen = _anhaengen;
 			dxx10.VariablenListe.Add(new BT_DruckVarWert("Ueberschuss", Ueberschusstext(_prod)));
 			m_variantenListe.Add(dxx10);
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			// The block is dropped for a lump-sum old-age benefit. When there is no old-age
 			// benefit, it is dropped for a lump-sum survivors' benefit instead. An old-age benefit
 			// that is not a lump sum always keeps the block, whatever the survivors' benefit says.
-			if ((besVsgAvBav != null && besVsgAvBav.Auszahlungsweise == BT_ST_Zahlungsweise.einmalig) || (besVsgAvBav == null && besVsgHvBav != null && besVsgHvBav.Auszahlungsweise == BT_ST_Zahlungsweise.einmalig))
+			if ((besVsgAvBav != null && besVsgAvBav.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) || (besVsgAvBav == null && besVsgHvBav != null && besVsgHvBav.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6))
 				return;
 
 			// PRODUKT IST AV ODER HINTERBLIEBENENLEISTUNG
@@ -302,11 +302,11 @@ namespace SYRIVO.Net.BL.BavDruck
 			BT_DruckInfo dxx11;
 			if (_vp.HatStatusRentner())
 			{
-				dxx11 = new BT_DruckInfo("Dxx11.3") { VariantenNrInReport = 2171, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx11 = new BT_DruckInfo("Dxx11.3") { VariantenNrInReport = 2171, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			else
 			{
-				dxx11 = new BT_DruckInfo("Dxx11.1") { VariantenNrInReport = 2170, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx11 = new BT_DruckInfo("Dxx11.1") { VariantenNrInReport = 2170, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			// When true, the block is attached to the preceding group rather than printed as a
 			// separate block.
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			{
 				return;
 			}
-			BT_DruckInfo dxx12 = new BT_DruckInfo("Dxx12.1") { VariantenNrInReport = 2180, Abstand = BT_BausteinAbstand.keinAbstand };
+			BT_DruckInfo dxx12 = new BT_DruckInfo("Dxx12.1") { VariantenNrInReport = 2180, Abstand = BT_BausteinAbstand.KeinAbstand };
 			dxx12.AnGruppeAnhaengen = _anhaengen;
 			//Pensionsalter
 			// Pensionsalter <- Sofortrente startet im Leistungsbausstein

@@ -45,8 +45,8 @@ namespace SYRIVO.Net.BL.BavDruck
                 tempString = "";
                 // Only male and female get a salutation; any other value leaves the name without a
                 // prefix.
-                if (_vp.Geschlecht == BT_ST_Geschlecht.MAENNLICH) tempString = "Herr ";
-                else if (_vp.Geschlecht == BT_ST_Geschlecht.WEIBLICH)
+                if (_vp.Geschlecht == BT_ST_Geschlecht.Maennlich_1) tempString = "Herr ";
+                else if (_vp.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                     tempString = "Frau ";
                 variablenListe.Add(new BT_DruckVarWert("Name", tempString + _vp.NamensString(true)));
 
@@ -88,8 +88,8 @@ namespace SYRIVO.Net.BL.BavDruck
                 if (ehepartner != null)
                 {
                     tempString = "";
-                    if (ehepartner.Geschlecht == BT_ST_Geschlecht.MAENNLICH) tempString = "Herr ";
-                    else if (ehepartner.Geschlecht == BT_ST_Geschlecht.WEIBLICH)
+                    if (ehepartner.Geschlecht == BT_ST_Geschlecht.Maennlich_1) tempString = "Herr ";
+                    else if (ehepartner.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                         tempString = "Frau ";
                     variablenListe.Add(new BT_DruckVarWert("NameEhepartner", tempString + ehepartner.NamensString(true)));
 
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.BavDruck
             Anhaengen_BausteinBT000_xx11(BavProdukt());
 
             //Informationen PSV Neu
-            gruppenInfo = new BT_DruckInfoGruppen("V1.2c") { VariantenNrInReport = 57, Abstand = BT_BausteinAbstand.halbeHoehe };
+            gruppenInfo = new BT_DruckInfoGruppen("V1.2c") { VariantenNrInReport = 57, Abstand = BT_BausteinAbstand.Halb };
             m_variantenListe.Add(gruppenInfo);
         }
 

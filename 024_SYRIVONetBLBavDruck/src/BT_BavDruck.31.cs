@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.BavDruck {
                 // Berechnung bAV vergleichen
                 var berechVergleichBavInfo = new BT_DruckInfoGruppen("xx0.1a") {
                     VariantenNrInReport = 51,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
                 berechVergleichBavInfo.VariablenListe.Add(new BT_DruckVarWert("BT000_Zx0", LiefereVariableBT000_Zx0(_prod)));
                 berechVergleichBavInfo.VariablenListe.Add(new BT_DruckVarWert("BT000_Zx2", LiefereVariableBT000_Zx2(_prod)));
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.BavDruck {
 
                 var leistungDerVsInfo = new BT_DruckInfoGruppen("xx0.1b") {
                     VariantenNrInReport = 52,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
                 m_variantenListe.Add(leistungDerVsInfo);
 
@@ -181,17 +181,17 @@ namespace SYRIVO.Net.BL.BavDruck {
 	    	if (IstLeistungsorientiert()) {
 				xx_1Info = new BT_DruckInfo("xx1.1") {
 					VariantenNrInReport = 60,
-					Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+					Abstand = BT_BausteinAbstand.EineZeilenschaltung
 				};
 	    	} else if (tarifueberoptimierung) {
                 xx_1Info = new BT_DruckInfo("xx1.2") {
                     VariantenNrInReport = 61,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
             } else {
                 xx_1Info = new BT_DruckInfo("xx1.3") {
                     VariantenNrInReport = 62,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
             }
             

@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
               // The label depends on the payout mode: a lump sum is shown as maturity capital, any
               // other mode as a maturity pension. A missing amount prints as 0.00.
-              if (AltersVersorgung.Auszahlungsweise == SST.Einmalzahlung)
+              if (AltersVersorgung.Auszahlungsweise == SST.Einmalig_6)
                 bausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("Leistung_Alter",
                                                  "voraussichtliches Ablaufkapital:\n" +
                                                  (AltersVersorgung.Betrag ?? 0).ToString("N2") +
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.BavDruck
               _prod.BAV.Zusage.GetBisherigeRueckdeckung<BT_WitwenVersorgung>(false);
             if (WitwenVersorgung != null)
             {
-              if (WitwenVersorgung.Auszahlungsweise == SST.Einmalzahlung)
+              if (WitwenVersorgung.Auszahlungsweise == SST.Einmalig_6)
                 bausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("Leistung_Tod",
                                                  "aktuelles Hinterbliebenenkapital:\n" +
                                                  (WitwenVersorgung.Betrag ?? 0).ToString("N2") +
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.BavDruck
                                                                            " %"));
         // A lump-sum disability commitment cannot be reinsured. Both reinsurance fields then get
         // that wording in place of an amount.
-        if (alteInvVsg.Auszahlungsweise == SST.Einmalzahlung)
+        if (alteInvVsg.Auszahlungsweise == SST.Einmalig_6)
         {
           bausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_Z32a_BU",
                                                                "Rückdeckung nicht möglich"));

@@ -44,7 +44,7 @@ public partial class BT_BavDruck : BT_BavBasis
         DM.Nvg.Leben.BT_AltersVersorgung wAltersVersorgung = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Nvg.Leben.BT_AltersVersorgung>(false);
         if (wAltersVersorgung != null)
         {
-          if (wAltersVersorgung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig)
+          if (wAltersVersorgung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
             wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextAlter1", "voraussichtliches Ablaufkapital"));
           else
             wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextAlter1", "voraussichtliche Ablaufrente"));
@@ -93,7 +93,7 @@ public partial class BT_BavDruck : BT_BavBasis
         DM.Nvg.Leben.BT_WitwenVersorgung wTod = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Nvg.Leben.BT_WitwenVersorgung>(false);
         if (wTod != null)
         {
-          if (wTod.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig)
+          if (wTod.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
             wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextTod1", "aktuelles Hinterbliebenenkapital"));
           else
             wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextTod1", "aktuelle Hinterbliebenenrente"));
@@ -108,7 +108,7 @@ public partial class BT_BavDruck : BT_BavBasis
             // amount.
             wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextTod3", "\nBitte beachten Sie: Die Umrechnung wurde mittels aktueller Tarife geschätzt."));
           }
-          else if (wTod.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig)
+          else if (wTod.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
           {
             wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextTod2", "aktuelles Hinterbliebenenkapital"));
             wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("Leistung_Tod2", "\n" + (wTod.Betrag ?? 0).ToString("N2") + " EUR"));
@@ -206,7 +206,7 @@ public partial class BT_BavDruck : BT_BavBasis
       wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("AusfinanzierungBU", (wInv.Ausfinanzierungsgrad ?? 0).ToString("N2") + " %"));
 
       // A one-off disability payout gets a fixed message in place of a reinsured amount.
-      if (wInv.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig)
+      if (wInv.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
         wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_Z32a_BU", "Rückdeckung nicht möglich"));
       else
         wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_Z32a_BU", LiefereVariableBT000_Z34(wInv) + wPzuHelper.RzdLeistungInvalide + " EUR"));

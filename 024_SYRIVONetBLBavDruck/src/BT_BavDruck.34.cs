@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // если Einmal цель это не "повышенный пкw" - тогда го дальше
             if (_prod.BAV.Zusage.TarifOptimierung == null)
             {
-                if (_witwe.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung && (!_prod.GetHauptVersicherung().HatHinterbliebenenrente()))
+                if (_witwe.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && (!_prod.GetHauptVersicherung().HatHinterbliebenenrente()))
                     return;
             }
 
@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // Picks the text variant. A lump sum with benefit-level reinsurance gives xx9.1 (130).
             // Any other known reinsurance type gives xx9.2 (131). With no type set, a running
             // payment gives xx9.2 and the rest fall back to xx9.1.
-            if (_witwe.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung && (_index.ArtDerRueckdeckung == BT_ST_TopArt.Leistungshoeheferientiert))
+            if (_witwe.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && (_index.ArtDerRueckdeckung == BT_ST_TopArt.Leistungshoeheferientiert))
             {
                 _gd1 = new BT_DruckInfoGruppen("xx9.1");
                 _gd1.VariantenNrInReport = 130;
@@ -612,17 +612,17 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 resultat = resultat + "\nSteigerungsbetrag p. a.: ";
 
-                if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.Prozent)
+                if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.SteigerungInProzent)
                 {
                     // A missing increase value prints as 0,00; an unlisted increase type prints no
                     // value after the label.
                     resultat = resultat + versorgung.Steigerung.Wert.GetValueOrDefault(0).ToString("N2") + " % des Vorjahresbetrages";
                 }
-                else if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.ProzentVonAltersleistung)
+                else if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.SteigerungInProzentAltersleistung)
                 {
                     resultat = resultat + versorgung.Steigerung.Wert.GetValueOrDefault(0).ToString("N2") + " % der Altersleistung";
                 }
-                else if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.Geldbetrag)
+                else if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.SteigerungInEur)
                 {
                     resultat = resultat + versorgung.Steigerung.Wert.GetValueOrDefault(0).ToString("N2") + " EUR";
                 }

@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     BT_ST_TopArt.AnwartschaftBetrag)
                     variableContent = @"monatliche Rente: ";
                 else if (versorgung.Auszahlungsweise ==
-                         DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung)
+                         DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                     variableContent = @"einmaliges Kapital: ";
                 else
                     variableContent = @"monatliche Rente: ";
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 // increase it follows the reachable entitlement instead.
                 if (versorgung.Steigerung == null &&
                     versorgung.Auszahlungsweise !=
-                    DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung)
+                    DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                     variableContent += @" (monatliche Rente)";
 
                 if (versorgung.Steigerung != null)
@@ -81,17 +81,17 @@ namespace SYRIVO.Net.BL.BavDruck
                     // A missing increase value prints as 0.00, and an unknown increase kind adds
                     // no value after the label.
                     if (versorgung.Steigerung.Art ==
-                        BT_ST_SteigerungArt.Prozent)
+                        BT_ST_SteigerungArt.SteigerungInProzent)
                         variableContent += (versorgung.Steigerung.Wert ??
                                             decimal.Zero).ToString("N2") +
                                            @" % des Vorjahresbetrages";
                     else if (versorgung.Steigerung.Art ==
-                             BT_ST_SteigerungArt.ProzentAltersleistung)
+                             BT_ST_SteigerungArt.SteigerungInProzentAltersleistung)
                         variableContent += (versorgung.Steigerung.Wert ??
                                             decimal.Zero).ToString("N2") +
                                            @" % der Altersleistung";
                     else if (versorgung.Steigerung.Art ==
-                             BT_ST_SteigerungArt.Festbetrag)
+                             BT_ST_SteigerungArt.SteigerungInEur)
                         variableContent += (versorgung.Steigerung.Wert ??
                                             decimal.Zero).ToString("N2") +
                                            @" EUR";
@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.BavDruck
                          decimal.Zero).ToString("N2") + @" EUR";
                     variableContent +=
                         versorgung.Auszahlungsweise !=
-                        DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung
+                        DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6
                             ? @" (monatliche Rente)"
                             : "";
                 }
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 // shortened; anything but true for lifelong prints as shortened.
                 if (versorgung is BT_InvalidenVersorgung)
                     if (versorgung.Auszahlungsweise !=
-                        DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung)
+                        DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                         variableContent +=
                             "\nVariante " +
                             (((BT_InvalidenVersorgung) versorgung).Lebenslang ==
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.BavDruck
                          BT_ST_TopArt.AnwartschaftBetrag)
                     variableContent = "einmaliges Kapital:\n";
                 else if (versorgung.Auszahlungsweise ==
-                         DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalzahlung)
+                         DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                     variableContent = "einmaliges Kapital:\n";
                 else
                     variableContent = "monatliche Rente\n";

@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     // A subsidy tuple whose amount is null still prints "0.00", and any unit other
                     // than Prozent is labelled "EUR".
                     druckVarWerte.Add(new BT_DruckVarWert("BestehendeBavZuschuss", betragLeistung.HasValue ? betragLeistung.GetValueOrDefault().ToString("N2") : 0.00m.ToString("N2")));   
-                    if (einheit == BT_ST_Werteinheit.Prozent)
+                    if (einheit == BT_ST_Werteinheit.Prozent_10)
                     {
                         druckVarWerte.Add(new BT_DruckVarWert("EUR/%", "%"));   
                     }

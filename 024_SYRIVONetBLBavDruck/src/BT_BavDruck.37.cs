@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     variablenliste.Add(new BT_DruckVarWert("a_ort", arbeitgeber.LKZ_PLZMitOrt()));
                 }
 
-                arbeitgeber.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.ffnTelefonfestnetz || k.ArtID == BT_ST_Kommunikationstyp.ffnTelefonmobil || k.ArtID == BT_ST_Kommunikationstyp.ffnTelefonprivat || k.ArtID == BT_ST_Kommunikationstyp.ffnFaxgeschaeftlich).ToArray();
+                arbeitgeber.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefaxGeschaeftlich_42).ToArray();
                 if (string.IsNullOrWhiteSpace(arbeitgeber.Telefon1()))
                 {
                     variablenliste.Add(new BT_DruckVarWert("a_tel1", "") { FeldBreite = 800, FormularfeldBleiben = true });

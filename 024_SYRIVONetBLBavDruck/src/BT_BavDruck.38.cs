@@ -190,9 +190,9 @@ namespace SYRIVO.Net.BL.BavDruck {
                     } else {
                         variablenListe.Add(new BT_DruckVarWert("a_gebdat", "") { FormularfeldBleiben = true, FeldBreite = 140 });
                     }// Gebdat VP
-                    if (_vp.Geschlecht == BT_ST_Geschlecht.maennlich) {
+                    if (_vp.Geschlecht == BT_ST_Geschlecht.Maennlich_1) {
                         variablenListe.Add(new BT_DruckVarWert("a_geschl", "m"));
-                    } else if (_vp.Geschlecht == BT_ST_Geschlecht.weiblich) {
+                    } else if (_vp.Geschlecht == BT_ST_Geschlecht.Weiblich_2) {
                         variablenListe.Add(new BT_DruckVarWert("a_geschl", "w"));
                     } else {
                         variablenListe.Add(new BT_DruckVarWert("a_geschl", "") { FormularfeldBleiben = true, FeldBreite = 50 });

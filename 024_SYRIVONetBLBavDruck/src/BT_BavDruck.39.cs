@@ -258,9 +258,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // First() throws if Verkaufsprodukt is empty, so at least one sales product is a
             // precondition. Only the death-benefit case is looked up.
-            if (TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Tod) != null)
+            if (TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall) != null)
             {
-                bsr = TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Tod);
+                bsr = TAA.Verkaufsprodukt.First().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall);
             }
 
 			if (bsr != null)

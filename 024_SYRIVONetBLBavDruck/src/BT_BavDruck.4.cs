@@ -37,13 +37,13 @@ namespace SYRIVO.Net.BL.BavDruck
 
             BT_Elementarprodukt elProd = BavElementarProdukt();
             BT_Person vp = VP1(elProd);
-            BT_Sozialversicherung sozIst = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.BT_Krankenversicherung);
+            BT_Sozialversicherung sozIst = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
 
             decimal beitragVorhandenAn = 0;
             decimal beitragVorhandenAg = 0;
             // Existing contributions are requested monthly so that they match the monthly amounts
             // in every other column.
-            vp.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.BT_monatlich, out beitragVorhandenAn, out beitragVorhandenAg);
+            vp.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Monatlich_8, out beitragVorhandenAn, out beitragVorhandenAg);
 
             BT_BavAnalyseHelper nettoNeu1 = null;
             BT_BavAnalyseHelper nettoNeu2 = null;
@@ -81,26 +81,26 @@ namespace SYRIVO.Net.BL.BavDruck
                 varianten += vp.NamensString(true);
             }
 
-            decimal vwlIst = bavAnHelper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Aktuell);
-            decimal vwlNE1 = nettoNeu1.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav);
+            decimal vwlIst = bavAnHelper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Ist);
+            decimal vwlNE1 = nettoNeu1.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Bav);
             decimal vwlNE1Umgewandelt = nettoNeu1.GetVwlAgUmgewandelt();
-            decimal vwlNE2 = nettoNeu2.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav);
+            decimal vwlNE2 = nettoNeu2.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Bav);
             decimal vwlNE2Umgewandelt = nettoNeu2.GetVwlAgUmgewandelt();
 
             decimal vwlNE3 = 0;
             decimal vwlNE3Umgewandelt = 0;
             if (nettoNeu3 != null)
             {
-                vwlNE3 = nettoNeu3.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav);
+                vwlNE3 = nettoNeu3.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Bav);
                 vwlNE3Umgewandelt = nettoNeu3.GetVwlAgUmgewandelt();
             }
 
             List<BT_DruckVarWert> VariablenListe = new List<BT_DruckVarWert>
                 {
                     new BT_DruckVarWert("Varianten", varianten),
-                    new BT_DruckVarWert("BruttoIst", bavAnHelper.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Aktuell).ToString("N2")+" EUR"),
-                    new BT_DruckVarWert("BruttoNE1", nettoNeu1.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"),
-                    new BT_DruckVarWert("BruttoNE2", nettoNeu2.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"),
+                    new BT_DruckVarWert("BruttoIst", bavAnHelper.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2")+" EUR"),
+                    new BT_DruckVarWert("BruttoNE1", nettoNeu1.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"),
+                    new BT_DruckVarWert("BruttoNE2", nettoNeu2.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"),
                     new BT_DruckVarWert("VWLIst", vwlIst.ToString("N2")+" EUR"),
                     new BT_DruckVarWert("VWLNE1", vwlNE1Umgewandelt>0 ? "0,00 EUR" : vwlNE1.ToString("N2")+" EUR"),
                     new BT_DruckVarWert("VWLNE2", vwlNE2Umgewandelt>0 ? "0,00 EUR" : vwlNE2.ToString("N2")+" EUR"),
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // Falls gewünschte Leistung
             if (nettoNeu3 != null)
             {
-                VariablenListe.Add(new BT_DruckVarWert("BruttoNE3", nettoNeu3.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
+                VariablenListe.Add(new BT_DruckVarWert("BruttoNE3", nettoNeu3.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
             }
             else
             {
@@ -152,14 +152,14 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     new BT_DruckVarWert("Text", "künftige bAV - Entgeltumwandlung"),
                     new BT_DruckVarWert("Wert1", "0,00 EUR"),
-                    new BT_DruckVarWert("Wert11", nettoNeu1.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"),
-                    new BT_DruckVarWert("Wert12", nettoNeu2.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR")
+                    new BT_DruckVarWert("Wert11", nettoNeu1.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"),
+                    new BT_DruckVarWert("Wert12", nettoNeu2.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR")
                 };
 
             // Falls gewünschte Leistung
             if (nettoNeu3 != null)
             {
-                VariablenListe.Add(new BT_DruckVarWert("Wert13", nettoNeu3.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
+                VariablenListe.Add(new BT_DruckVarWert("Wert13", nettoNeu3.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
             }
             else
             {
@@ -171,9 +171,9 @@ namespace SYRIVO.Net.BL.BavDruck
             di.VariablenListe = VariablenListe;
 
             // Falls Umwandlungsbetrag
-            if (nettoNeu1.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) > 0 ||
-                nettoNeu2.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) > 0 ||
-                (nettoNeu3 !=null  &&  nettoNeu3.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) > 0))
+            if (nettoNeu1.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav) > 0 ||
+                nettoNeu2.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav) > 0 ||
+                (nettoNeu3 !=null  &&  nettoNeu3.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav) > 0))
             {
                 // The conversion row is printed only when at least one variant converts an amount
                 // above 0. Its variable list is assigned first either way, so only whether the
@@ -226,14 +226,14 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     new BT_DruckVarWert("Text", "künftige bAV - AG-Beitrag"),
                     new BT_DruckVarWert("Wert1", "0,00 EUR"),
-                    new BT_DruckVarWert("Wert11", nettoNeu1.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"),
-                    new BT_DruckVarWert("Wert12", nettoNeu2.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR")
+                    new BT_DruckVarWert("Wert11", nettoNeu1.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"),
+                    new BT_DruckVarWert("Wert12", nettoNeu2.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR")
                 };
 
             // Falls gewünschte Leistung
             if (nettoNeu3 != null)
             {
-                VariablenListe.Add(new BT_DruckVarWert("Wert13", nettoNeu3.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
+                VariablenListe.Add(new BT_DruckVarWert("Wert13", nettoNeu3.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
             }
             else
             {
@@ -245,9 +245,9 @@ namespace SYRIVO.Net.BL.BavDruck
             di.VariablenListe = VariablenListe;
 
             // Falls AG-Beitrag
-            if (nettoNeu1.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) > 0 ||
-                nettoNeu2.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) > 0 ||
-                (nettoNeu3 != null && nettoNeu3.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehenderBav, BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) > 0))
+            if (nettoNeu1.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav) > 0 ||
+                nettoNeu2.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav) > 0 ||
+                (nettoNeu3 != null && nettoNeu3.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav) > 0))
             {
                 // The employer contribution row appears only when at least one variant has a
                 // contribution above 0.
@@ -492,7 +492,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     new BT_DruckVarWert("SVPflichtBruttoIst", sozIst.Bemessungsgroesse.Value.ToString("N2")+" EUR") : 
                     new BT_DruckVarWert("SVPflichtBruttoIst", "-"));
 
-                BT_Sozialversicherung sozNE1 = nettoNE1.GetSozialVersicherung(BT_ST_SozialversicherungArt.BT_Krankenversicherung);
+                BT_Sozialversicherung sozNE1 = nettoNE1.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
                 VariablenListe.Add(
                     sozNE1.Bemessungsgroesse != null ? 
                     new BT_DruckVarWert("SVPflichtBruttoNE1", sozNE1.Bemessungsgroesse.Value.ToString("N2")+" EUR") : 
@@ -501,7 +501,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 BT_Sozialversicherung sozNE2 = null;
                 if (nettoNE2 != null)
                 {
-                    sozNE2 = nettoNE2.GetSozialVersicherung(BT_ST_SozialversicherungArt.BT_Krankenversicherung);
+                    sozNE2 = nettoNE2.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
                 }
                 VariablenListe.Add(
                     sozNE2 != null && sozNE2.Bemessungsgroesse != null ? 
@@ -513,7 +513,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     BT_Sozialversicherung sozNE3 = null;
                     if (nettoNE3 != null)
                     {
-                        sozNE3 = nettoNE3.GetSozialVersicherung(BT_ST_SozialversicherungArt.BT_Krankenversicherung);
+                        sozNE3 = nettoNE3.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
                     }
                     VariablenListe.Add(
                         sozNE3 != null && sozNE3.Bemessungsgroesse != null ? 
@@ -542,33 +542,33 @@ namespace SYRIVO.Net.BL.BavDruck
             }
 
             // Netto
-            decimal nettoIstBetrag = bavAnHelper.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Aktuell);
+            decimal nettoIstBetrag = bavAnHelper.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Ist);
             VariablenListe.Add(new BT_DruckVarWert("NettoIst", nettoIstBetrag.ToString("N2")+" EUR"));
-            VariablenListe.Add(new BT_DruckVarWert("UeberwVLIst", bavAnHelper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Aktuell).ToString("N2")+" EUR"));
-            VariablenListe.Add(new BT_DruckVarWert("AuszahlungIst", bavAnHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Aktuell).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("UeberwVLIst", bavAnHelper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("AuszahlungIst", bavAnHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2")+" EUR"));
 
-            VariablenListe.Add(new BT_DruckVarWert("NettoNE1", nettoNeu1.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
-            VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE1", nettoNeu1.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
-            VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE1", nettoNeu1.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("NettoNE1", nettoNeu1.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE1", nettoNeu1.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE1", nettoNeu1.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
 
-            VariablenListe.Add(new BT_DruckVarWert("NettoNE2", nettoNeu2.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
-            VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE2", nettoNeu2.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
-            VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE2", nettoNeu2.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("NettoNE2", nettoNeu2.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE2", nettoNeu2.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
+            VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE2", nettoNeu2.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
 
             // Falls gewünschte Leistung
             if (nettoNeu3 != null)
             {
-                VariablenListe.Add(new BT_DruckVarWert("NettoNE3", nettoNeu3.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
-                VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE3", nettoNeu3.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
-                VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE3", nettoNeu3.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav).ToString("N2")+" EUR"));
+                VariablenListe.Add(new BT_DruckVarWert("NettoNE3", nettoNeu3.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
+                VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE3", nettoNeu3.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
+                VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE3", nettoNeu3.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2")+" EUR"));
             }
 
             // Falls keine ueberwiesenen VWL
-            if (bavAnHelper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Aktuell) == 0
-                && nettoNeu1.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) == 0
-                && nettoNeu2.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) == 0
+            if (bavAnHelper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Ist) == 0
+                && nettoNeu1.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav) == 0
+                && nettoNeu2.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav) == 0
                 && (nettoNeu3 == null
-                || nettoNeu3.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.NachBavNeueBav) == 0))
+                || nettoNeu3.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav) == 0))
             {
                 // When no column has transferred VWL, rows 4 and 5 of BS0007.2c are removed
                 // together, since the count is 2. This runs before the block is finished, and it
@@ -807,7 +807,7 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_Einkommenssteuer ESt = _vp.Einkommenssteuer;
             if (nettoIst != null)
             {
-                BT_Sozialversicherung pv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.BT_Pflegeversicherung);
+                BT_Sozialversicherung pv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Pflege);
 
                 di = new BT_DruckInfoErweitert("BS0007BG");
                 di.VariantenNrInReport = 120;

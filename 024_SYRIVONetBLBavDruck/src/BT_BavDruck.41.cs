@@ -411,17 +411,17 @@ namespace SYRIVO.Net.BL.BavDruck
 						// salutation boxes are added.
 						switch (partner.Anrede.Value)
 						{
-							case BT_ST_Anredeschluessel.Firma:
+							case BT_ST_Anredeschluessel.Firma_3:
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeFirma", 1) { Checkbox = true });
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeHerr", 0) { Checkbox = true });
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeFrau", 0) { Checkbox = true });
 								break;
-							case BT_ST_Anredeschluessel.Herr:
+							case BT_ST_Anredeschluessel.Herr_1:
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeFirma", 0) { Checkbox = true });
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeHerr", 1) { Checkbox = true });
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeFrau", 0) { Checkbox = true });
 								break;
-							case BT_ST_Anredeschluessel.Frau:
+							case BT_ST_Anredeschluessel.Frau_2:
 							case BT_ST_Anredeschluessel.Ehepaar:
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeFirma", 0) { Checkbox = true });
 								variablenListe.Add(new BT_DruckVarWert("KSepaAnredeHerr", 0) { Checkbox = true });

@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					bi = new BT_DruckInfoGruppen("BA443_1.1") { VariantenNrInReport = 140, BausteinAufNeuerSeite = true };
 				}
-				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform._0)
+				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
 				{
 					bi = new BT_DruckInfoGruppen("BA435_1-1") { VariantenNrInReport = 25, BausteinAufNeuerSeite = true };
 				}
@@ -141,11 +141,11 @@ namespace SYRIVO.Net.BL.BavDruck
 				vwListe = new List<BT_DruckVarWert>();
 				// Zusageform _1 and _0 select the printed subtitle. A missing BAV block or a
 				// missing Zusageform leaves the subtitle empty.
-				if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform._1)
+				if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform.Beitragsorientierteleistungszusage)
 				{
 					vwListe.Add(new BT_DruckVarWert("Zusageform", "(Beitragsorientierte Leistungszusage)"));
 				}
-				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform._0)
+				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
 				{
 					vwListe.Add(new BT_DruckVarWert("Zusageform", "(Beitragszusage mit Mindestleistung)"));
 				}
@@ -351,35 +351,35 @@ namespace SYRIVO.Net.BL.BavDruck
 					{
 						switch (agAnVwlBeitrag.Zahlungsweise)
 						{
-							case BT_ST_Zahlungsweise._5: //=monatlich
+							case BT_ST_Zahlungsweise.Monatlich_8: //=monatlich
 								vwListe.Add(new BT_DruckVarWert("KZW_monatlich", 1) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_viertel", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_jaehrlich", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_halb", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_einmalig", 0) { Checkbox = true });
 								break;
-							case BT_ST_Zahlungsweise._1: //=halbjaehrlich
+							case BT_ST_Zahlungsweise.Halbjaehrlich_2: //=halbjaehrlich
 								vwListe.Add(new BT_DruckVarWert("KZW_monatlich", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_viertel", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_jaehrlich", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_halb", 1) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_einmalig", 0) { Checkbox = true });
 								break;
-							case BT_ST_Zahlungsweise._2: //=vierteljaehrlich
+							case BT_ST_Zahlungsweise.Vierteljaehrlich_4: //=vierteljaehrlich
 								vwListe.Add(new BT_DruckVarWert("KZW_monatlich", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_viertel", 1) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_jaehrlich", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_halb", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_einmalig", 0) { Checkbox = true });
 								break;
-							case BT_ST_Zahlungsweise._0: //=jaehrlich
+							case BT_ST_Zahlungsweise.Jaehrlich_1: //=jaehrlich
 								vwListe.Add(new BT_DruckVarWert("KZW_monatlich", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_viertel", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_jaehrlich", 1) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_halb", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_einmalig", 0) { Checkbox = true });
 								break;
-							case BT_ST_Zahlungsweise._4: //=einmalig
+							case BT_ST_Zahlungsweise.Einmalig_6: //=einmalig
 								vwListe.Add(new BT_DruckVarWert("KZW_monatlich", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_viertel", 0) { Checkbox = true });
 								vwListe.Add(new BT_DruckVarWert("KZW_jaehrlich", 0) { Checkbox = true });
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				// Only a one-off top-up payment (Zahlungsweise _4) counts here. It is taken from
 				// the first matching entry.
-				BT_Beitrag zuzahlungsBeitragLfd = BavProdukt().Beitrag.Where(p => ((BT_EnumItem) p.ArtID) == BT_EnumBeitragErweitert.Zuzahlung && p.Zahlungsweise == BT_ST_Zahlungsweise._4).FirstOrDefault();
+				BT_Beitrag zuzahlungsBeitragLfd = BavProdukt().Beitrag.Where(p => ((BT_EnumItem) p.ArtID) == BT_EnumBeitragErweitert.Zuzahlung && p.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6).FirstOrDefault();
 
 				if (zuzahlungsBeitragLfd != null && zuzahlungsBeitragLfd.Erhebung != null && zuzahlungsBeitragLfd.Erhebung.Von_DateTime != null)
 				{
@@ -538,12 +538,12 @@ namespace SYRIVO.Net.BL.BavDruck
 				}
 				if (antragsdatenZusatz != null && antragsdatenZusatz.MitgliedsbeitraegeZurUK != null)
 				{
-					if (antragsdatenZusatz.MitgliedsbeitraegeZurUK == BT_ST_Finanzierungsform._0) //ausschließlich AG
+					if (antragsdatenZusatz.MitgliedsbeitraegeZurUK == BT_ST_Finanzierungsform.AG) //ausschließlich AG
 					{
 						vwListe.Add(new BT_DruckVarWert("KBeitragAN", 0) { Checkbox = true });
 						vwListe.Add(new BT_DruckVarWert("KBeitragAG", 1) { Checkbox = true });
 					}
-					else if (antragsdatenZusatz.MitgliedsbeitraegeZurUK == BT_ST_Finanzierungsform._1) //ausschießlich AN
+					else if (antragsdatenZusatz.MitgliedsbeitraegeZurUK == BT_ST_Finanzierungsform.AN) //ausschießlich AN
 					{
 						vwListe.Add(new BT_DruckVarWert("KBeitragAN", 1) { Checkbox = true });
 						vwListe.Add(new BT_DruckVarWert("KBeitragAG", 0) { Checkbox = true });
@@ -561,12 +561,12 @@ namespace SYRIVO.Net.BL.BavDruck
 				}
 				if (antragsdatenZusatz != null && antragsdatenZusatz.BeitraegeZurInsolvenzversicherung != null)
 				{
-					if (antragsdatenZusatz.BeitraegeZurInsolvenzversicherung == BT_ST_Finanzierungsform._0) //ausschließlich AG
+					if (antragsdatenZusatz.BeitraegeZurInsolvenzversicherung == BT_ST_Finanzierungsform.AG) //ausschließlich AG
 					{
 						vwListe.Add(new BT_DruckVarWert("KBeitragPSVAN", 0) { Checkbox = true });
 						vwListe.Add(new BT_DruckVarWert("KBeitragPSVAG", 1) { Checkbox = true });
 					}
-					else if (antragsdatenZusatz.BeitraegeZurInsolvenzversicherung == BT_ST_Finanzierungsform._1) //ausschießlich AN
+					else if (antragsdatenZusatz.BeitraegeZurInsolvenzversicherung == BT_ST_Finanzierungsform.AN) //ausschießlich AN
 					{
 						// For "employee only", the PSV employee box gets the value 2, not 1 as the
 						// other checked boxes do.
@@ -616,7 +616,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				// For a single payment the gross single premium is printed. Otherwise the sum of
 				// gross contributions is printed.
-				if (BavProdukt().GetZahlweise() == BT_ST_Zahlungsweise._4)
+				if (BavProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
 				{
 					vwListe.Add(new BT_DruckVarWert("a_anteil", BeitragBruttoGemaessZahlweise(BavProdukt(), 0)));
 				}
@@ -690,7 +690,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					bi = new BT_DruckInfoGruppen("BA443_1.2") { VariantenNrInReport = 141, BausteinAufNeuerSeite = true };
 				}
-				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform._0)
+				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
 				{
 					bi = new BT_DruckInfoGruppen("BA435_1-2") { VariantenNrInReport = 26, BausteinAufNeuerSeite = true };
 				}
@@ -762,13 +762,13 @@ namespace SYRIVO.Net.BL.BavDruck
 				// The row to delete from the table follows the Zusageform. Both _0 and an unknown
 				// form delete row 2, so an unknown form shows the same table as _0.
 				BT_DruckInfoErweitert diTab = new BT_DruckInfoErweitert("Tabelle") { ZusatzInfo = BT_BausteinZusatzInfo.PageBreakAfterOnPrint };
-				if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform._1)
+				if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform.Beitragsorientierteleistungszusage)
 				{
 					vwListe.Add(new BT_DruckVarWert("KBOLZ", 1) { Checkbox = true });
 					vwListe.Add(new BT_DruckVarWert("KBML", 0) { Checkbox = true });
 					diTab.AddDeleteZeile(3, 1);
 				}
-				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform._0)
+				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
 				{
 					vwListe.Add(new BT_DruckVarWert("KBOLZ", 0) { Checkbox = true });
 					vwListe.Add(new BT_DruckVarWert("KBML", 1) { Checkbox = true });
@@ -889,7 +889,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					bi = new BT_DruckInfoGruppen("BA443_1.3") { VariantenNrInReport = 142, Abstand = BT_BausteinAbstand.Lebensversicherung_Bindung };
 				}
-				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform._0)
+				else if (BavProdukt().BAV != null && BavProdukt().BAV.Zusageform != null && BavProdukt().BAV.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
 				{
 					bi = new BT_DruckInfoGruppen("BA435_1-3") { VariantenNrInReport = 27, BausteinAufNeuerSeite = true };
 				}

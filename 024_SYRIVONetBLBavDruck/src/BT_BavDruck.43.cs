@@ -44,10 +44,10 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_Elementarprodukt elProdukt = BavElementarProdukt();
             BT_Person _vp = VP1(elProdukt);
 
-            BT_Sozialversicherung svRV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.RV);
-            BT_Sozialversicherung svAV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.AV);
-            BT_Sozialversicherung svKV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.KV);
-            BT_Sozialversicherung svPV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.PV);
+            BT_Sozialversicherung svRV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
+            BT_Sozialversicherung svAV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Arbeitslos);
+            BT_Sozialversicherung svKV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
+            BT_Sozialversicherung svPV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Pflege);
 
             // Baustein-Info fertig stellen (Analyse A010)
             BT_DruckInfo druckinfo = new BT_DruckInfo("BAV_A010")
@@ -161,10 +161,10 @@ namespace SYRIVO.Net.BL.BavDruck
             // comes from the passed person.
             BT_Person _vp1 = VP1(_elProdukt);
 
-            BT_Sozialversicherung svRV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.RV);
-            BT_Sozialversicherung svAV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.AV);
-            BT_Sozialversicherung svKV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.KV);
-            BT_Sozialversicherung svPV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.PV);
+            BT_Sozialversicherung svRV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
+            BT_Sozialversicherung svAV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Arbeitslos);
+            BT_Sozialversicherung svKV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
+            BT_Sozialversicherung svPV = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Pflege);
 
             // Steuerdaten einer Person
             BT_Einkommenssteuer es = _vp.Einkommenssteuer;

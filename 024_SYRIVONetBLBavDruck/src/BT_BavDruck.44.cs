@@ -44,10 +44,10 @@ namespace SYRIVO.Net.BL.BavDruck
             BT_Person person1 = VP1(ElementargefoerdertjalveNex);
             // Any of these four entries can be null. The contribution rate and assessment base
             // then print as "-" instead of failing.
-            BT_Sozialversicherung svIstRv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.EnumRV);
-            BT_Sozialversicherung svIstKv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.EnumKV);
-            BT_Sozialversicherung svNettoNeueBavRv = nettoNeueBav.GetSozialVersicherung(BT_ST_SozialversicherungArt.EnumRV);
-            BT_Sozialversicherung svNettoNeueBavKv = nettoNeueBav.GetSozialVersicherung(BT_ST_SozialversicherungArt.EnumKV);
+            BT_Sozialversicherung svIstRv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
+            BT_Sozialversicherung svIstKv = nettoIst.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
+            BT_Sozialversicherung svNettoNeueBavRv = nettoNeueBav.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
+            BT_Sozialversicherung svNettoNeueBavKv = nettoNeueBav.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
 
             BT_Produkt bav = BavProdukt();
 
@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.BavDruck
             #region "bAV Umwandlung"
             int i = 0;
             decimal vwl1;
-            vwl1 = bavHelper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Vor);
+            vwl1 = bavHelper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Ist);
             // A row is added only for positive amounts. Zero and negative values give no row and
             // do not count toward the six.
             if (vwl1 > 0)
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // The before page shows the employer pension share without VWL, while the after page
             // uses GetBavAgInklVwl. The two rows with the same label are therefore computed
             // differently.
-            wertVor = bavHelper.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Alle, BT_BavAnalyseHelper.BT_VorNach.Vor);
+            wertVor = bavHelper.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Ist);
             if (wertVor > 0)
             {
                 di = new BT_DruckInfo("BAV_A009b");
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.BavDruck
             }
 
             decimal anVwlVor;
-            anVwlVor = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Alle, BT_BavAnalyseHelper.BT_VorNach.Vor);
+            anVwlVor = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Ist);
             if (anVwlVor > 0)
             {
                 di = new BT_DruckInfo("BAV_A009b");
@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.BavDruck
             di.VariantenNrInReport = 13;
             di.Abstand = BT_BausteinAbstand.Standard;
             vl = new List<BT_DruckVarWert>();
-            vl.Add(new BT_DruckVarWert("BruttoSumme", bavHelper.GetBruttoMitVwl(BT_BavAnalyseHelper.BT_VorNach.Vor).ToString("N2") + " EUR"));
+            vl.Add(new BT_DruckVarWert("BruttoSumme", bavHelper.GetBruttoMitVwl(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"));
             // The tax base from the net calculation is an annual figure and is divided by 12 for
             // the monthly payslip, for example 48000 gives 4.000,00 EUR. The "?? 0m" never applies
             // because null was already handled.
@@ -293,9 +293,9 @@ namespace SYRIVO.Net.BL.BavDruck
             steuer = 0;
             if (person1.IstGesetzlichKrankenVersichert() == true)
             {
-                vl.Add(new BT_DruckVarWert("KVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumKV).ToString("N2") + " EUR"));
-                vl.Add(new BT_DruckVarWert("PVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumPV).ToString("N2") + " EUR"));
-                steuer += nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumKV) + nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumPV);
+                vl.Add(new BT_DruckVarWert("KVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+                vl.Add(new BT_DruckVarWert("PVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+                steuer += nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit) + nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege);
             }
             else
             {
@@ -304,9 +304,9 @@ namespace SYRIVO.Net.BL.BavDruck
             }
             if (person1.Berufstaetigkeit.SozVersBefreit != true)
             {
-                vl.Add(new BT_DruckVarWert("RVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumRV).ToString("N2") + " EUR"));
-                vl.Add(new BT_DruckVarWert("AVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumAV).ToString("N2") + " EUR"));
-                steuer += nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumRV) + nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumAV);
+                vl.Add(new BT_DruckVarWert("RVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+                vl.Add(new BT_DruckVarWert("AVBeitrag", nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+                steuer += nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) + nettoIst.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos);
             }
             else
             {
@@ -317,10 +317,10 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The printed net includes the employee's pension contribution. The bAV and VWL lines
             // below subtract it again to arrive at the payout.
-            vl.Add(new BT_DruckVarWert("SummeNetto", bavHelper.GetNettoPlusBavAn(BT_BavAnalyseHelper.BT_VorNach.Vor).ToString("N2") + " EUR"));
+            vl.Add(new BT_DruckVarWert("SummeNetto", bavHelper.GetNettoPlusBavAn(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"));
             // This repeats the value already held in anVwlVor. It is shown negative because it
             // reduces the payout.
-            wertVor = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Alle, BT_BavAnalyseHelper.BT_VorNach.Vor);
+            wertVor = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Ist);
             if (wertVor > 0)
             {
                 vl.Add(new BT_DruckVarWert("bavText", "bAV"));
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // VWL paid out is likewise shown as a deduction and only when positive. Otherwise both
             // cells stay empty so the line disappears.
-            wertVor = bavHelper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Vor);
+            wertVor = bavHelper.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Ist);
             if (wertVor > 0)
             {
                 vl.Add(new BT_DruckVarWert("VWLText", "VWL"));
@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // The payout comes straight from the helper and is not recomputed from the printed
             // rows. The visible lines need not add up exactly.
-            vl.Add(new BT_DruckVarWert("Auszahlung", bavHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Vor).ToString("N2") + " EUR"));
+            vl.Add(new BT_DruckVarWert("Auszahlung", bavHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"));
             di.VariablenListe = vl;
             m_variantenListe.Add(di);
 
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // Every helper call on the after page must pass this value. Mixing in Vor would put
             // before-state figures on this page.
-            BT_BavAnalyseHelper.BT_VorNach nach = BT_BavAnalyseHelper.BT_VorNach.Nach;
+            BT_BavAnalyseHelper.BT_VorNach nach = BT_BavAnalyseHelper.BT_VorNach.Bav;
             di = new BT_DruckInfo("BAV_A009a");
             di.VariantenNrInReport = 10;
             di.Abstand = BT_BausteinAbstand.Gross;
@@ -462,7 +462,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 i++;
             }
             decimal anVwlNach;
-            anVwlNach = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Alle, nach);
+            anVwlNach = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, nach);
 
             if (anVwlNach > 0)
             {
@@ -573,9 +573,9 @@ namespace SYRIVO.Net.BL.BavDruck
             steuer = 0;
             if (person1.IstGesetzlichKrankenVersichert() == true)
             {
-                vl.Add(new BT_DruckVarWert("KVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumKV).ToString("N2") + " EUR"));
-                vl.Add(new BT_DruckVarWert("PVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumPV).ToString("N2") + " EUR"));
-                steuer += nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumKV) + nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumPV);
+                vl.Add(new BT_DruckVarWert("KVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+                vl.Add(new BT_DruckVarWert("PVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+                steuer += nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit) + nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege);
             }
             else
             {
@@ -584,9 +584,9 @@ namespace SYRIVO.Net.BL.BavDruck
             }
             if (person1.Berufstaetigkeit.SozVersBefreit != true)
             {
-                vl.Add(new BT_DruckVarWert("RVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumRV).ToString("N2") + " EUR"));
-                vl.Add(new BT_DruckVarWert("AVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumAV).ToString("N2") + " EUR"));
-                steuer += nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumRV) + nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.EnumAV);
+                vl.Add(new BT_DruckVarWert("RVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+                vl.Add(new BT_DruckVarWert("AVBeitrag", nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+                steuer += nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) + nettoNeueBav.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos);
             }
             else
             {
@@ -598,7 +598,7 @@ namespace SYRIVO.Net.BL.BavDruck
             vl.Add(new BT_DruckVarWert("SummeNetto", bavHelper.GetNettoPlusBavAn(nach).ToString("N2") + " EUR"));
             // This recomputes the same value as before. It is printed negative as a deduction from
             // the payout.
-            anVwlNach = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Alle, nach);
+            anVwlNach = bavHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, nach);
             if (anVwlNach > 0)
             {
                 vl.Add(new BT_DruckVarWert("bavText", "bAV"));

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.BavDruck
       BT_Person _ap = VP1 (BavElementarProdukt ());
       decimal _bestBavPlusGes, _bestBavMinusGes;
 
-      _ap.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Monatlich, out _bestBavPlusGes, out _bestBavMinusGes);
+      _ap.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Monatlich_8, out _bestBavPlusGes, out _bestBavMinusGes);
 
       // The bar width in print units must fit the layout that uses the block. The proposal uses
       // the narrower width.
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.BavDruck
       BT_DruckInfoGruppen _dg;
       _dg = new BT_DruckInfoGruppen ("002VT001h");
       _dg.VariantenNrInReport = 58;
-      _dg.Abstand = BT_BausteinAbstand.Abstand_2;
+      _dg.Abstand = BT_BausteinAbstand.Abstand2;
       _dg.ZusatzInfo = BT_BausteinZusatzInfo.SchalterInText;
       _dg.AnGruppeAnhaengen = true;
       _dg.LetzterBausteinInGruppe = true;
@@ -91,10 +91,10 @@ namespace SYRIVO.Net.BL.BavDruck
         if ((d = alt.Kirchensteuer) != null && (d = neu_null.Kirchensteuer) != null)
           lstSparung += ((d = neu.Kirchensteuer) != null ? d.Value : 0) - ((d = neu_null.Kirchensteuer) != null ? d.Value : 0);
 
-      decimal _bavNeu = _bavAnalyseHelper.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Nach);
+      decimal _bavNeu = _bavAnalyseHelper.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Bav);
       decimal _maxBetrag = _bavNeu;
       _varListe.Add (new BT_DruckVarWert ("BAVnE", _bavNeu.ToString ("N2") + " EUR"));
-      _varListe.Add (new BT_DruckVarWert ("AGBtrgGes", (_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.Ohne, BT_BavAnalyseHelper.BT_VorNach.Nach)).ToString ("N2") + " EUR"));
+      _varListe.Add (new BT_DruckVarWert ("AGBtrgGes", (_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.OhneBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav)).ToString ("N2") + " EUR"));
       _varListe.Add (new BT_DruckVarWert ("Ersparnis", ((_sozAn + lstSparung).ToString ("N2") + " EUR")));
       _varListe.Add (new BT_DruckVarWert ("ANBtrg", (anAnteil.EuroUndVwlAn.ToString ("N2") + " EUR")));
       _varListe.Add (new BT_DruckVarWert ("ANProz", (anAnteil.Prozent.ToString ("N0"))));
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
       // The employer total repeats the sum printed as AGBtrgGes. When it is exactly zero, row 2 of
       // TabBtrgBav is removed.
-      if ((_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.Ohne, BT_BavAnalyseHelper.BT_VorNach.Nach)) == 0)
+      if ((_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.OhneBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav)) == 0)
       {
         BT_DruckInfoErweitert _diGruppenSub = new BT_DruckInfoErweitert ("TabBtrgBav");
         _diGruppenSub.ZusatzInfo = BT_BausteinZusatzInfo.GrafikInTabelle;
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.BavDruck
       }
 
       decimal _agAnteil;
-      _agAnteil = _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.Ohne, BT_BavAnalyseHelper.BT_VorNach.Nach);
+      _agAnteil = _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.OhneBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav);
       if (_agAnteil > 0)
       {
         _varListe.Add (new BT_DruckVarWert ("AGBtrg", "" + (_agAnteil.ToString ("N2") + " EUR")));

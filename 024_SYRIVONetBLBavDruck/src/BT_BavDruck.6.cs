@@ -50,9 +50,9 @@ namespace SYRIVO.Net.BL.BavDruck
             // The monthly entry supplies the deduction rates and the pension deduction; the
             // quarterly one supplies the lump-sum deduction. If either is missing, its values stay
             // null and the print falls back to empty or "0,00".
-            var vsNeu = vs.FirstOrDefault(vers => vers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich);
+            var vsNeu = vs.FirstOrDefault(vers => vers.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
 
-            var vsNeuQuartalsweise = vs.FirstOrDefault(vers => vers.Auszahlungsweise == BT_ST_Zahlungsweise.Quartalsweise);
+            var vsNeuQuartalsweise = vs.FirstOrDefault(vers => vers.Auszahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4);
 
             BT_Sozialversicherung ergZalrorixPtv = null;
             BT_Sozialversicherung ergGrvArv = null;
@@ -60,7 +60,7 @@ namespace SYRIVO.Net.BL.BavDruck
             if (vsNeu != null)
             {
                 ergZalrorixPtv = vsNeu.NettoBerechnungsDaten.GetSozialVersicherung(BT_ST_SozialversicherungArt.ZALRORIX);
-                ergGrvArv = vsNeu.NettoBerechnungsDaten.GetSozialVersicherung(BT_ST_SozialversicherungArt.GRV);
+                ergGrvArv = vsNeu.NettoBerechnungsDaten.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
             }
 
             BT_Sozialversicherung ergZalrorixPtvQ = null;
@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.BavDruck
             if (vsNeuQuartalsweise != null)
             {
                 ergZalrorixPtvQ = vsNeuQuartalsweise.NettoBerechnungsDaten.GetSozialVersicherung(BT_ST_SozialversicherungArt.ZALRORIX);
-                ergGrvArvQ = vsNeuQuartalsweise.NettoBerechnungsDaten.GetSozialVersicherung(BT_ST_SozialversicherungArt.GRV);
+                ergGrvArvQ = vsNeuQuartalsweise.NettoBerechnungsDaten.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
             }
 
             //**********************************************
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.BavDruck
             m_variantenListe.Add(variante002);
             
             //**********************************************
-            if (ergebnisseRente.Count > 0 && ergebnisseRente[0].BetragMitSteuern < BT_SozVers.GeringfuegigkeitsGrenze(BT_LebenBasis.BeginnLeistung(BavProdukt()), BT_ST_Zahlungsweise.Monatlich) && BavElementarProdukt().GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteAblaufleistung) <= BT_SozVers.GeringfuegigkeitsGrenze(BT_LebenBasis.BeginnLeistung(BavProdukt()), BT_ST_Zahlungsweise.Jaehrlich) * 10)
+            if (ergebnisseRente.Count > 0 && ergebnisseRente[0].BetragMitSteuern < BT_SozVers.GeringfuegigkeitsGrenze(BT_LebenBasis.BeginnLeistung(BavProdukt()), BT_ST_Zahlungsweise.Monatlich_8) && BavElementarProdukt().GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteAblaufleistung) <= BT_SozVers.GeringfuegigkeitsGrenze(BT_LebenBasis.BeginnLeistung(BavProdukt()), BT_ST_Zahlungsweise.Jaehrlich_1) * 10)
             {
                 // This variant carries no variables; only its fixed text is printed.
                 var variante003b = new BT_DruckInfo("Erg_003b") {   VariantenNrInReport = 503, Abstand =  BT_BausteinAbstand.Doppelt};

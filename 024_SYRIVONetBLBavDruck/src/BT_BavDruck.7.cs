@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.BavDruck
             }
 
 
-            if (_vArt == BT_ST_Versorgungsart.Hinterbliebene)
+            if (_vArt == BT_ST_Versorgungsart.Tod)
             {
                 RentenText = "Rente bei Tod";
                 RentenTextUnten = "Rente bei Tod";
@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
                 _vvListe.Add(new BT_DruckVarWert("KBedarfsanalyseAbsicherungTod", 1) { Checkbox = true });
             }
-            else if (_vArt == BT_ST_Versorgungsart.Invalidität)
+            else if (_vArt == BT_ST_Versorgungsart.Berufsunfaehigkeit)
             {
                 RentenText = "Volle Erwerbsminderung";
                 RentenTextUnten = "Rente bei Invalidität";
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // betrieblich
             IEnumerable<BT_VorhandenerVersorgungsbaustein> _betrieblicheListe = AnalysePartnerDatenKunde.VorhandeneVersorgung
                 .OfType<BT_VorhandenerVersorgungsbaustein>()
-                .Where(_versorg => _versorg.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Betrieblich && _versorg.ArtID == _vArt);
+                .Where(_versorg => _versorg.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung && _versorg.ArtID == _vArt);
 
             // Only the first matching company entry is printed and subtracted; further company
             // entries of the same kind do not change the gap.
@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // privat
             _betrieblicheListe = AnalysePartnerDatenKunde.VorhandeneVersorgung
                 .OfType<BT_VorhandenerVersorgungsbaustein>()
-                .Where(_versorg => _versorg.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.Privat && _versorg.ArtID == _vArt);
+                .Where(_versorg => _versorg.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.PrivateVersicherung && _versorg.ArtID == _vArt);
 
             // As with company pensions, only the first private entry counts towards the printed
             // value and the gap.

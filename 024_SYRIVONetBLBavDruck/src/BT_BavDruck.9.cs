@@ -267,13 +267,13 @@ namespace SYRIVO.Net.BL.BavDruck
                     variablenListe.Add(new BT_DruckVarWert("KBestehendeBavAGFinanziert", 0) { Checkbox = true });
                     variablenListe.Add(new BT_DruckVarWert("KBestehendeBavZuschuss", 0) { Checkbox = true });
                 }
-                else if (bestehenderVertrag.Finanzierungsform == BT_ST_Finanzierungsform.AgFinanziert)
+                else if (bestehenderVertrag.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
                 {
                     variablenListe.Add(new BT_DruckVarWert("KBestehendeBavEntgelt", 0) { Checkbox = true });
                     variablenListe.Add(new BT_DruckVarWert("KBestehendeBavAGFinanziert", 1) { Checkbox = true });
                     variablenListe.Add(new BT_DruckVarWert("KBestehendeBavZuschuss", 0) { Checkbox = true });
                 }
-                else if (bestehenderVertrag.Finanzierungsform == BT_ST_Finanzierungsform.MischFinanzierung)
+                else if (bestehenderVertrag.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert)
                 {
                     variablenListe.Add(new BT_DruckVarWert("KBestehendeBavEntgelt", 1) { Checkbox = true });
                     variablenListe.Add(new BT_DruckVarWert("KBestehendeBavAGFinanziert", 0) { Checkbox = true });

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 BT_DruckInfo lVariante = new BT_DruckInfo("14_A10.2");
                 lVariante.VariantenNrInReport = 1090;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
                 m_variantenListe.Add(lVariante);
             }
         }

@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     BT_DruckInfo lVarianteDyn = new BT_DruckInfo("14_A12.2");
                     lVarianteDyn.VariantenNrInReport = 1111;
-                    lVarianteDyn.Abstand = BT_BausteinAbstand.Leerzeile;
+                    lVarianteDyn.Abstand = BT_BausteinAbstand.EineZeile;
 
                     m_variantenListe.Add(lVarianteDyn);
                     return;
@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 // benefit promise.
                 BT_DruckInfo lRaldatorVariante = new BT_DruckInfo("14_A12.3");
                 lRaldatorVariante.VariantenNrInReport = 1112;
-                lRaldatorVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lRaldatorVariante.Abstand = BT_BausteinAbstand.EineZeile;
 
                 m_variantenListe.Add(lRaldatorVariante);
                 return;
@@ -72,13 +72,13 @@ namespace SYRIVO.Net.BL.BavDruck
 
             // *** Baustein nur hinzufuegen, falls RALDATOR nicht gegen Einmalbeitrag
             if (_raldator != null &&
-                _raldator.GetZahlweise() != BT_ST_Zahlungsweise.Einmalbeitrag)
+                _raldator.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // At this point _raldator is always non-null; the check is kept for the single-premium
                 // exclusion. With a single premium, no 14_A12 block is added.
                 BT_DruckInfo lVariante = new BT_DruckInfo("14_A12.1");
                 lVariante.VariantenNrInReport = 1110;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
 
                 m_variantenListe.Add(lVariante);
             }

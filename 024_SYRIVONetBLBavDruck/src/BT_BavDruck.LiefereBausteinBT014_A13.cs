@@ -38,13 +38,13 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 lVariante = new BT_DruckInfo("14_A13.3");
                 lVariante.VariantenNrInReport = 1121;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else
             {
                 lVariante = new BT_DruckInfo("14_A13.2");
                 lVariante.VariantenNrInReport = 1120;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
 
             // Höhe des Zinses

@@ -43,7 +43,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 // Beitragsbezogene Leistungszusage, mit RALDATOR
                 lVariante = new BT_DruckInfo("14_A14.2");
                 lVariante.VariantenNrInReport = 1131;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else if (lAusl.AuslagerungTaldaza != null &&
                 _raldator != null)
@@ -51,14 +51,14 @@ namespace SYRIVO.Net.BL.BavDruck
                 // Beitragszusage mit Mindestzins, mit RALDATOR
                 lVariante = new BT_DruckInfo("14_A14.4");
                 lVariante.VariantenNrInReport = 1133;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else
             {
                 // Gesamtzins
                 lVariante = new BT_DruckInfo("14_A14.1");
                 lVariante.VariantenNrInReport = 1130;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
 
             // Struktur

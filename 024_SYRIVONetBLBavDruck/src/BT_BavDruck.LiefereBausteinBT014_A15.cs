@@ -51,19 +51,19 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 lVariante = new BT_DruckInfo("14_A15.4");
                 lVariante.VariantenNrInReport = 1162;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else if (lAusgeschieden)
             {
                 lVariante = new BT_DruckInfo("14_A15.2");
                 lVariante.VariantenNrInReport = 1160;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else
             {
                 lVariante = new BT_DruckInfo("14_A15.3");
                 lVariante.VariantenNrInReport = 1161;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
 
             m_variantenListe.Add(lVariante);

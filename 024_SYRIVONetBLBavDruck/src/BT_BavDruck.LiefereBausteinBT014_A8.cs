@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // -----------------------
             BT_DruckInfo lVariante = new BT_DruckInfoErweitert("14_A8.2");
             lVariante.VariantenNrInReport = 1060;
-            lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+            lVariante.Abstand = BT_BausteinAbstand.EineZeile;
 
             // Text mit oder ohne Antragsteller:in
             lVariante.VariablenListe.Add(
@@ -85,7 +85,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // -------------------------------------------------
             // *** Einmalbeitrag
             // -------------------------------------------------
-            if (_prod.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (_prod.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 // For a single premium, Wert2 receives the single premium amount. Wert is only
                 // overwritten when the reinsurance history entry carries a Betrag; otherwise it

@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // *** Variante
             BT_DruckInfoErweitert lVariante = new BT_DruckInfoErweitert("14_A8a.2");
             lVariante.VariantenNrInReport = 1070;
-            lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+            lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             // The block has no variables; it is added unchanged after the same checks as 14_A8.
             m_variantenListe.Add(lVariante);
         }

@@ -64,19 +64,19 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 lVariante = new BT_DruckInfo("14_A9.3");
                 lVariante.VariantenNrInReport = 1082;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else if (lUnverfallbarkeit)
             {
                 lVariante = new BT_DruckInfo("14_A9.1");
                 lVariante.VariantenNrInReport = 1080;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else if (lAktive)
             {
                 lVariante = new BT_DruckInfo("14_A9.2");
                 lVariante.VariantenNrInReport = 1081;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
 
             // Entries other than Aktive and Unverfallbarkeit leave lVariante null, and nothing is

@@ -26,7 +26,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 return "";
             }
 
-            if (_bav.BAV.Zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.dienstzeitabhaengig)
+            if (_bav.BAV.Zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.Dienstzeitabhaengig)
             {
                 return "dienstzeitabhängig";
             }

@@ -18,15 +18,15 @@ namespace SYRIVO.Net.BL.BavDruck
         {
             // The calculation method is determined up to three times with identical arguments.
             // Values other than the three listed give an empty string.
-            if (this.GetBerechnungsmethode(_bav, _bav.GetVersichertePersonHV(PartnerListe)) == BT_ST_BerechnungsmethodePastService.individuell)
+            if (this.GetBerechnungsmethode(_bav, _bav.GetVersichertePersonHV(PartnerListe)) == BT_ST_BerechnungsmethodePastService.Individuell)
             {
                 return "individuell";
             }
-            if (this.GetBerechnungsmethode(_bav, _bav.GetVersichertePersonHV(PartnerListe)) == BT_ST_BerechnungsmethodePastService.taggenau)
+            if (this.GetBerechnungsmethode(_bav, _bav.GetVersichertePersonHV(PartnerListe)) == BT_ST_BerechnungsmethodePastService.Taggenau)
             {
                 return "taggenau";
             }
-            if (this.GetBerechnungsmethode(_bav, _bav.GetVersichertePersonHV(PartnerListe)) == BT_ST_BerechnungsmethodePastService.monatsgenau)
+            if (this.GetBerechnungsmethode(_bav, _bav.GetVersichertePersonHV(PartnerListe)) == BT_ST_BerechnungsmethodePastService.Monatsgenau)
             {
                 return "monatsgenau";
             }

@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
       // A single premium is labelled only "Beitrag"; every other payment mode prints "anfänglicher
       // Beitrag".
-      if (_elProdHv.GetZahlweise() == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag) l_infoGruppe.VariablenListe.Add(new BT_DruckVarWert("BtrgTxt", "Beitrag"));
+      if (_elProdHv.GetZahlweise() == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6) l_infoGruppe.VariablenListe.Add(new BT_DruckVarWert("BtrgTxt", "Beitrag"));
       else l_infoGruppe.VariablenListe.Add(new BT_DruckVarWert("BtrgTxt", "anfänglicher Beitrag"));
 
       //  oder verkürzter/erhoehter Beitragszahlungsdauer
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.BavDruck
         // The payment end line is only filled when the premium term in months differs from the
         // contract term, for example 30 years against 25 years 0 months gives 360 against 300, and
         // the product is not single premium.
-        if (_hvProd.GewuenschteZahlungsweise != DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag)
+        if (_hvProd.GewuenschteZahlungsweise != DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
         {
           l_infoGruppe.VariablenListe.Add(new BT_DruckVarWert("Zahldauertext", "Beitragszahlungsdauer bis"));
           // The matching contribution entry has a term with years set and is neither a follow-up
@@ -370,7 +370,7 @@ namespace SYRIVO.Net.BL.BavDruck
           l_infoGruppe.VariablenListe.Add(new BT_DruckVarWert("Ruecktext", "Gesamter Vertragswert,"));
           // A single premium removes row 1, any other payment mode removes row 2, so one of the
           // two stays.
-          if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag) l_tabelleAktueller.AddDeleteZeile(1, 1);
+          if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6) l_tabelleAktueller.AddDeleteZeile(1, 1);
           else l_tabelleAktueller.AddDeleteZeile(2, 1);
           l_infoGruppe.AddGruppeelemente(l_tabelleAktueller);
 
@@ -402,7 +402,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
           l_tabelleAktueller.AddDeleteSpalte(3, 1);
           l_infoGruppe.VariablenListe.Add(new BT_DruckVarWert("Ruecktext", "Gesamter Vertragswert,"));
-          if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag) l_tabelleAktueller.AddDeleteZeile(1, 1);
+          if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6) l_tabelleAktueller.AddDeleteZeile(1, 1);
           else l_tabelleAktueller.AddDeleteZeile(2, 1);
           l_infoGruppe.AddGruppeelemente(l_tabelleAktueller);
         }
@@ -436,7 +436,7 @@ namespace SYRIVO.Net.BL.BavDruck
           // by payment mode, any other ending removes both.
           if (TarifEndung(_elProdHv, 1) == 1)
           {
-            if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
               l_tabelleAktueller.AddDeleteZeile(9, 1);
             else l_tabelleAktueller.AddDeleteZeile(10, 1);
           }
@@ -512,7 +512,7 @@ namespace SYRIVO.Net.BL.BavDruck
           }
           else
           {
-            if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag) l_tabelleAktueller.AddDeleteZeile(9, 1);
+            if (_elProdHv.GewuenschteZahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6) l_tabelleAktueller.AddDeleteZeile(9, 1);
             else l_tabelleAktueller.AddDeleteZeile(10, 1);
             l_hasRows = true;
             l_deleteRowCnt--;

@@ -70,13 +70,13 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         case BT_ST_StellungImBetrieb.Arbeitnehmer:
                             return "Arbeitnehmer";
-                        case BT_ST_StellungImBetrieb.BeherrschenderGGF_Vorstand:
+                        case BT_ST_StellungImBetrieb.BeherrschenderGesellschafterGeschaeftsfuehrer:
                             return "beherrschender GGF/Vorstand";
-                        case BT_ST_StellungImBetrieb.NichtbeherrschenderGGF_Vorstand:
+                        case BT_ST_StellungImBetrieb.NichtBeherrschenderGesellschafterGeschaeftsfuehrer:
                             return "nichtbeherrschender GGF/Vorstand";
-                        case BT_ST_StellungImBetrieb.Familienangehoeriger:
+                        case BT_ST_StellungImBetrieb.Angehoeriger:
                             return "Familienangehöriger";
-                        case BT_ST_StellungImBetrieb.NichtBeteiligterGGF_Vorstand:
+                        case BT_ST_StellungImBetrieb.NichtBeteiligterGeschaeftsfuehrer:
                             return "Nicht beteiligter Geschäftsführer/Vorstand";
                         default:
                             return "nicht belegt";

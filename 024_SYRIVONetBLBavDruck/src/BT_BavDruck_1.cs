@@ -165,8 +165,8 @@ namespace SYRIVO.Net.BL.BavDruck
                     else
                     {
                         // Nur die beiden ersten Telefonnummern
-                        BT_Kommunikationsverbindung[] kommv = _partner.Kommunikationsverbindung.Where(k => (k.ArtID == BT_ST_Kommunikationstyp.Festnetz ||
-                                                                                                            k.ArtID == BT_ST_Kommunikationstyp.Fax ||
+                        BT_Kommunikationsverbindung[] kommv = _partner.Kommunikationsverbindung.Where(k => (k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 ||
+                                                                                                            k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 ||
                                                                                                             k.ArtID == BT_ST_Kommunikationstyp.Satelit ||
                                                                                                             k.ArtID == BT_ST_Kommunikationstyp.DirektErreichbar)).ToArray();                       
 
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         {
                             // kommv is indexed without a length check. If Telefon1 comes from an
                             // entry outside this filter, kommv[0] may not exist or may not match.
-                            if (kommv[0].ArtID != BT_ST_Kommunikationstyp.Fax)
+                            if (kommv[0].ArtID != BT_ST_Kommunikationstyp.Telefax_40)
                             {
                                 firmaTelefon = _partner.Telefon1();
                             }
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.BavDruck
                         if (!string.IsNullOrWhiteSpace(_partner.Telefon2()))
                         {
                             // Same positional assumption as above, for the second entry.
-                            if (kommv[1].ArtID != BT_ST_Kommunikationstyp.Fax)
+                            if (kommv[1].ArtID != BT_ST_Kommunikationstyp.Telefax_40)
                             {
                                 // Inserts the separator only when a first number is already
                                 // present. Example: "0911 1" and "0911 2" become "0911 1 / 0911
@@ -571,10 +571,10 @@ namespace SYRIVO.Net.BL.BavDruck
                                 case BT_ST_Sonderzahlung.Weihnachtsgeld:
                                     sonder2 = 1;
                                     break;
-                                case BT_ST_Sonderzahlung.Tantieme:
+                                case BT_ST_Sonderzahlung.Tantiemen:
                                     sonder3 = 1;
                                     break;
-                                case BT_ST_Sonderzahlung.Sonstige_Zahlung:
+                                case BT_ST_Sonderzahlung.Sonstige:
                                     sonder4 = 1;
                                     sonderName = item.Name;
                                     break;
@@ -1364,7 +1364,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         // With a non-empty list, each rule kind is ticked by membership and all
                         // others are printed unticked.
-                        if (_beratungsAg.RegelungNeueBav.Any(x => x.Equals(BT_ST_RegelungBav.Einzelusage)))
+                        if (_beratungsAg.RegelungNeueBav.Any(x => x.Equals(BT_ST_RegelungBav.Einzelzusage)))
                         {
                             _variablenListe.Add(new BT_DruckVarWert("KRegelungEinzel", 1) {Checkbox = true});
                         }
@@ -1415,10 +1415,10 @@ namespace SYRIVO.Net.BL.BavDruck
                                 case BT_ST_InformationArbeitnehmer.Brief:
                                     _variablenListe.Add(new BT_DruckVarWert("KInfoSchriftlich", 1) {Checkbox = true});
                                     break;
-                                case BT_ST_InformationArbeitnehmer.Information_in_Betriebsversammlung:
+                                case BT_ST_InformationArbeitnehmer.Betriebsversammlung:
                                     _variablenListe.Add(new BT_DruckVarWert("KInfoPraesentation", 1) {Checkbox = true});
                                     break;
-                                case BT_ST_InformationArbeitnehmer.Sonstige:
+                                case BT_ST_InformationArbeitnehmer.Sonstiges:
                                     _variablenListe.Add(new BT_DruckVarWert("KInfoGespraech", 1) {Checkbox = true});
                                     break;
                             }
@@ -1797,7 +1797,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     }
 
                     // Any gender other than male, including an unset one, ticks "weiblich".
-                    if (_vp.Geschlecht == BT_ST_Geschlecht.Maennlich)
+                    if (_vp.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                     {
                         _variablenListe.Add(new BT_DruckVarWert("KMaennlich", 1) {Checkbox = true});
                         _variablenListe.Add(new BT_DruckVarWert("KWeiblich", 0) {Checkbox = true});
@@ -1827,13 +1827,13 @@ namespace SYRIVO.Net.BL.BavDruck
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungNichtBeherrschenderGGF", 0) {Checkbox = true});
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungBeherrschenderGGF", 0) {Checkbox = true});
                                     break;
-                                case BT_ST_StellungImBetrieb.Gesellschafter_Geschaeftsfuehrer_beherrschend:
+                                case BT_ST_StellungImBetrieb.BeherrschenderGesellschafterGeschaeftsfuehrer:
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungArbeitnehmer", 0) {Checkbox = true});
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungNichtBeteiligt", 0) {Checkbox = true});
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungNichtBeherrschenderGGF", 0) {Checkbox = true});
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungBeherrschenderGGF", 1) {Checkbox = true});
                                     break;
-                                case BT_ST_StellungImBetrieb.Gesellschafter_Geschaeftsfuehrer_nicht_beherrschend:
+                                case BT_ST_StellungImBetrieb.NichtBeherrschenderGesellschafterGeschaeftsfuehrer:
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungArbeitnehmer", 0) {Checkbox = true});
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungNichtBeteiligt", 0) {Checkbox = true});
                                     _variablenListe.Add(new BT_DruckVarWert("KStellungNichtBeherrschenderGGF", 1) {Checkbox = true});

@@ -42,17 +42,17 @@ namespace SYRIVO.Net.BL.BavDruck
             // The pension insurance entry of today's calculation is read once here because both
             // branches use it for the SV-liable gross of the Ist column. The other three entries
             // are read only for symmetry.
-            var svArtRvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.RentenVersicherung);
-            var svArtAvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung);
-            var svArtKvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.KrankenVersicherung);
-            var svArtPvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Pflegeversicherung);
+            var svArtRvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
+            var svArtAvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Arbeitslos);
+            var svArtKvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Krankheit);
+            var svArtPvIst = iNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Pflege);
             
             decimal bestehendeBavBeitragAnGes;
             decimal bestehendeBavBeitragAgGes;
             // Existing contributions are requested per month so they sit in the same unit as the
             // monthly rows of the table. The employee share and the employer share come back
             // separately, and each gets its own row further down.
-            BT_DMErweiterungenAnalysePartnerDaten.GetBestehendeBavBeitragGes(vp1.GetAnalysePartnerDaten(), BT_ST_Zahlungsweise.Monatlich, out bestehendeBavBeitragAnGes, out bestehendeBavBeitragAgGes);
+            BT_DMErweiterungenAnalysePartnerDaten.GetBestehendeBavBeitragGes(vp1.GetAnalysePartnerDaten(), BT_ST_Zahlungsweise.Monatlich_8, out bestehendeBavBeitragAnGes, out bestehendeBavBeitragAgGes);
 
 			// The page header is queued before the branch, so it always comes first, whichever
 			// layout follows.
@@ -76,8 +76,8 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					new BT_DruckVarWert("AN_VB0001",			 LiefereVariableVb0001()),
 					new BT_DruckVarWert("BruttoIst",			 analyse.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"),
-					new BT_DruckVarWert("BruttoAusZ",			 analyse.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Altersgrenze).ToString("N2") + " EUR"),
-					new BT_DruckVarWert("BruttoNE",				 analyse.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR"),
+					new BT_DruckVarWert("BruttoAusZ",			 analyse.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.GehaltPlus).ToString("N2") + " EUR"),
+					new BT_DruckVarWert("BruttoNE",				 analyse.GetBruttoOhneVwl(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("VWLIst",				 vwlAG.ToString("N2") + " EUR"),
 					new BT_DruckVarWert("VWLAusZ",				 vwlAG.ToString("N2") + " EUR"),
 					new BT_DruckVarWert("VWLNE",				 (vwlUmg > 0) ? "0,00 EUR" : vwlAG.ToString("N2") + " EUR")
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					new BT_DruckVarWert("Text",					 "künftige bAV - Entgeltumwandlung"),
 					new BT_DruckVarWert("Wert1",				 "0,00 EUR"),
-					new BT_DruckVarWert("Wert2",				 analyse.GetBavAnOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Ja, BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR"),
+					new BT_DruckVarWert("Wert2",				 analyse.GetBavAnOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("Wert3",				 "0,00 EUR")
 				};
 				m_variantenListe.Add(info);
@@ -272,9 +272,9 @@ namespace SYRIVO.Net.BL.BavDruck
 					// calculation. A missing assessment base prints as a dash rather than zero, so
 					// it is not read as a real amount.
 					info.VariablenListe.Add(svArtRvIst.Bemessungsgroesse == null			? new BT_DruckVarWert("SVPflichtBruttoIst",	 "-") : new BT_DruckVarWert("SVPflichtBruttoIst",	svArtRvIst.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
-					var svArtRvNe = nNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.RentenVersicherung);
+					var svArtRvNe = nNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
 				    info.VariablenListe.Add(svArtRvNe.Bemessungsgroesse == null         ? new BT_DruckVarWert("SVPflichtBruttoNE",	 "-") : new BT_DruckVarWert("SVPflichtBruttoNE",	svArtRvNe.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
-					var svArtRvAus = aNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.RentenVersicherung);
+					var svArtRvAus = aNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
                     info.VariablenListe.Add(svArtRvAus.Bemessungsgroesse == null        ? new BT_DruckVarWert("SVPflichtBruttoAusZ", "-") : new BT_DruckVarWert("SVPflichtBruttoAusZ", svArtRvAus.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
 				}
 				else
@@ -289,12 +289,12 @@ namespace SYRIVO.Net.BL.BavDruck
 				// switches to dashes on its own.
 				if (vp1.Berufstaetigkeit.SozVersBefreit != true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
 					// Each per-branch saving is the age-limit share minus the new share, which
 					// matches the tax rows.
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung)).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -306,10 +306,10 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				if (vp1.Berufstaetigkeit.SozVersBefreit != true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung)).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -324,10 +324,10 @@ namespace SYRIVO.Net.BL.BavDruck
 				// statutory health cover shows dashes in both groups.
 				if (vp1.IstGesetzlichKrankenVersichert() == true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung)).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -339,10 +339,10 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				if (vp1.IstGesetzlichKrankenVersichert() == true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung)).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVIst",	 iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVNE",		 nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVSpar",	 (aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVAusZ",	 aNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -365,20 +365,20 @@ namespace SYRIVO.Net.BL.BavDruck
 				// These are net values without the bAV. They are kept in locals because the chart
 				// and the summary block below compute differences from them.
 				var NettoIst =	analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Ist);
-				var NettoAltersgrenze =	analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Altersgrenze);
-				var NettoNeu = analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Neu);
+				var NettoAltersgrenze =	analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.GehaltPlus);
+				var NettoNeu = analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Bav);
 
 				info.VariablenListe.Add(new BT_DruckVarWert("NettoIst", NettoIst.ToString("N2") + " EUR"));
 				info.VariablenListe.Add(new BT_DruckVarWert("UeberwVLIst", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"));
 				info.VariablenListe.Add(new BT_DruckVarWert("AuszahlungIst", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"));
 
 				info.VariablenListe.Add(new BT_DruckVarWert("NettoAusZ", NettoAltersgrenze.ToString("N2") + " EUR"));
-				info.VariablenListe.Add(new BT_DruckVarWert("UeberwVLAusZ", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Altersgrenze).ToString("N2") + " EUR"));
-				info.VariablenListe.Add(new BT_DruckVarWert("AuszahlungAusZ", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Altersgrenze).ToString("N2") + " EUR"));
+				info.VariablenListe.Add(new BT_DruckVarWert("UeberwVLAusZ", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.GehaltPlus).ToString("N2") + " EUR"));
+				info.VariablenListe.Add(new BT_DruckVarWert("AuszahlungAusZ", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.GehaltPlus).ToString("N2") + " EUR"));
 
 				info.VariablenListe.Add(new BT_DruckVarWert("NettoNE", NettoNeu.ToString("N2") + " EUR"));
-				info.VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR"));
-				info.VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR"));
+				info.VariablenListe.Add(new BT_DruckVarWert("UeberwVLNE", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"));
+				info.VariablenListe.Add(new BT_DruckVarWert("AuszahlungNE", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"));
 
 				m_variantenListe.Add(info);
 
@@ -503,7 +503,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				// The employer contribution uses the new contract, including existing bAV and
 				// without VWL, so that VWL is not counted twice with the GrafVL bar.
-				decimal agBtrg = analyse.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Ja, BT_BavAnalyseHelper.BT_VorNach.Neu);
+				decimal agBtrg = analyse.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav);
 
 				if (agBtrg > 0)
 				{
@@ -560,7 +560,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				info = new BT_DruckInfo("002VT002f") { VariantenNrInReport = 65, Abstand = BT_BausteinAbstand.KleineLuecke };
 				info.VariablenListe = new List<BT_DruckVarWert>
 				{
-					new BT_DruckVarWert("Betrag",					 analyse.GetBavAnOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Ja, BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR"),
+					new BT_DruckVarWert("Betrag",					 analyse.GetBavAnOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("Diff",					 (NettoAltersgrenze - NettoIst).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("Ersparnis",             (lStSpar + svSpar).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("NettolohnaufwandProz",  anAnteil.Prozent.ToString("N2") + " %")
@@ -597,7 +597,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				{
 					new BT_DruckVarWert("Text",					 "künftige bAV - Entgeltumwandlung (inkl. VWL-Umwandlung AN-Anteil)"),
 					new BT_DruckVarWert("Wert1",				 "0,00 EUR"),
-					new BT_DruckVarWert("Wert2",				 analyse.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Ja, BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR")
+					new BT_DruckVarWert("Wert2",				 analyse.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR")
 				};
 				m_variantenListe.Add(info);
 
@@ -619,7 +619,7 @@ namespace SYRIVO.Net.BL.BavDruck
 					{
 						new BT_DruckVarWert("Text",					 "künftige bAV - AG-Beitrag"),
 						new BT_DruckVarWert("Wert1",				 "0,00 EUR"),
-						new BT_DruckVarWert("Wert2",				 analyse.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Ja, BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR")
+						new BT_DruckVarWert("Wert2",				 analyse.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR")
 					};
 					m_variantenListe.Add(info);
 				}
@@ -764,7 +764,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				if (vp1.Berufstaetigkeit.SozVersBefreit != true)
 				{
 					info.VariablenListe.Add(svArtRvIst.Bemessungsgroesse == null ? new BT_DruckVarWert("SVPflichtBruttoIst", "-") : new BT_DruckVarWert("SVPflichtBruttoIst", svArtRvIst.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
-					var svArtRvNe = nNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.RentenVersicherung);
+					var svArtRvNe = nNetto.GetSozialVersicherung(BT_ST_SozialversicherungArt.Rente);
 				    info.VariablenListe.Add(svArtRvNe.Bemessungsgroesse == null ? new BT_DruckVarWert("SVPflichtBruttoNE", "-") : new BT_DruckVarWert("SVPflichtBruttoNE", svArtRvNe.Bemessungsgroesse.Value.ToString("N2") + " EUR"));
 				}
 				else
@@ -775,9 +775,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				if (vp1.Berufstaetigkeit.SozVersBefreit != true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.RentenVersicherung)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzRVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Rente)).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -788,9 +788,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				if (vp1.Berufstaetigkeit.SozVersBefreit != true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.ArbeitslosenVersicherung)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzAVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Arbeitslos)).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -801,9 +801,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				if (vp1.IstGesetzlichKrankenVersichert() == true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.KrankenVersicherung)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzKVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Krankheit)).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -814,9 +814,9 @@ namespace SYRIVO.Net.BL.BavDruck
 
 				if (vp1.IstGesetzlichKrankenVersichert() == true)
 				{
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung).ToString("N2") + " EUR"));
-					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflegeversicherung)).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVIst", iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVNE", nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege).ToString("N2") + " EUR"));
+					info.VariablenListe.Add(new BT_DruckVarWert("ProzPVSpar", (iNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege) - nNetto.GetSozialVersicherungAN(BT_ST_SozialversicherungArt.Pflege)).ToString("N2") + " EUR"));
 				}
 				else
 				{
@@ -832,7 +832,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				info.VariablenListe.Add(new BT_DruckVarWert("SummeSozSpar", (iNetto.SozialVersicherungAN() - nNetto.SozialVersicherungAN()).ToString("N2") + " EUR"));
 
 				var NettoIst =	analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Ist);
-				var NettoNeu = analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Neu);
+				var NettoNeu = analyse.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Bav);
 
 				info.VariablenListe.Add(new BT_DruckVarWert("NettoIst", NettoIst.ToString("N2") + " EUR"));
 				info.VariablenListe.Add(new BT_DruckVarWert("NettoNE", NettoNeu.ToString("N2") + " EUR"));
@@ -845,7 +845,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				info.VariablenListe = new List<BT_DruckVarWert>
 				{
 					new BT_DruckVarWert("UeberwVLIst", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"),
-					new BT_DruckVarWert("UeberwVLNE", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR"),
+					new BT_DruckVarWert("UeberwVLNE", analyse.GetVwlAusgezahlt(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),
 				};
 				m_variantenListe.Add(info);
 
@@ -853,7 +853,7 @@ namespace SYRIVO.Net.BL.BavDruck
 				info.VariablenListe = new List<BT_DruckVarWert>
 				{
 					new BT_DruckVarWert("AuszahlungIst", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist).ToString("N2") + " EUR"),
-					new BT_DruckVarWert("AuszahlungNE", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Neu).ToString("N2") + " EUR"),
+					new BT_DruckVarWert("AuszahlungNE", analyse.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav).ToString("N2") + " EUR"),
 					new BT_DruckVarWert("SummeSteuerSpar", (lStSpar + (iNetto.SozialVersicherungAN() - nNetto.SozialVersicherungAN())).ToString("N2") + " EUR"),
 				};
 				m_variantenListe.Add(info);

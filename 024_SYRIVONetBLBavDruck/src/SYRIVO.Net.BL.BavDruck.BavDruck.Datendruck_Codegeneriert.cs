@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.BavDruck
             SYRIVO.Net.DM.Druck.BT_DruckInfo seiteGrundlagen = new SYRIVO.Net.DM.Druck.BT_DruckInfo("0_S4")
             {
                 VariantenNrInReport = 100,
-                Abstand = BT_BausteinAbstand.KeinZusatzAbstand,
+                Abstand = BT_BausteinAbstand.KeinAbstand,
                 ElmevexName = ("BT_BavWertkonto.elmevex")
             };
             // With no insured person, every personal field is still added as an empty string, so
@@ -54,10 +54,10 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         switch (this._vp.Geschlecht)
                         {
-                            case BT_ST_Geschlecht.Maennlich:
+                            case BT_ST_Geschlecht.Maennlich_1:
                                 seiteGrundlagen.VariablenListe.Add(new BT_DruckVarWert("KMann", 1) { Checkbox = true });
                                 break;
-                            case BT_ST_Geschlecht.Weiblich:
+                            case BT_ST_Geschlecht.Weiblich_2:
                                 seiteGrundlagen.VariablenListe.Add(new BT_DruckVarWert("KFrau", 1) { Checkbox = true });
                                 break;
                         }
@@ -195,14 +195,14 @@ namespace SYRIVO.Net.BL.BavDruck
                     // page.
                     SYRIVO.Net.DM.Bipro.Partner.BT_Person vp1 = this.VP1(elementar);
                     //Sozialabgaben
-                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung rv = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.RentenVers);
-                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung av = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.ArbeitslosenVers); //ARBEITSLOSENVERSICHERUNG
-                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung kv = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.KrankenVers); //KRANKENVERSICHERUNG
-                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung pv = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.PflegeVers);
+                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung rv = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.Rente);
+                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung av = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.Arbeitslos); //ARBEITSLOSENVERSICHERUNG
+                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung kv = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.Krankheit); //KRANKENVERSICHERUNG
+                    SYRIVO.Net.DM.Bipro.Analyse.BT_Sozialversicherung pv = analyseNetto.GetSozialVersicherung(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_SozialversicherungArt.Pflege);
                     SYRIVO.Net.DM.Druck.BT_DruckInfo seiteSteuern = new SYRIVO.Net.DM.Druck.BT_DruckInfo("0_S4a")
                     {
                         VariantenNrInReport = 101,
-                        Abstand = BT_BausteinAbstand.KeinZusatzAbstand
+                        Abstand = BT_BausteinAbstand.KeinAbstand
                     };
                     List<SYRIVO.Net.DM.Druck.BT_DruckVarWert> variablenListeSteuer = new List<SYRIVO.Net.DM.Druck.BT_DruckVarWert>();
                     variablenListeSteuer.Add(steuer.SteuerJahr != null ? new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Jahr", steuer.SteuerJahr.Value.ToString()) : new SYRIVO.Net.DM.Druck.BT_DruckVarWert("Jahr", ""));

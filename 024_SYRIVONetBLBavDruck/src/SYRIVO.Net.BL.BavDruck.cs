@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // Matches phone, fax, mobile and e-mail channels. Each alternative carries its own
             // null check, so a channel with no ArtID never matches, whatever the default value of
             // the type is. Other channel types are excluded.
-            return k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefon_1 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_0 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Mobiltelefon_2 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Email_4 & k.ArtID != null;
+            return k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefon & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_40 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TelefonnummerMobil_30 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.EMail_50 & k.ArtID != null;
          }
          internal bool IstZuzahlungVierteljaehrlich(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag p)
          {

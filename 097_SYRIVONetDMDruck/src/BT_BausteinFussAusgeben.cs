@@ -24,5 +24,6 @@ namespace SYRIVO.Net.DM.Druck
         Pflicht,
         TireFuss,
         gruppenFussElement,
+        ErsteVariante,
     }
 }

@@ -198,6 +198,7 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
         public static string L_ProfiDepotTelviVia = "L_ProfiDepotTelviVia";
         public static string L_ProfiDepotQUATALIX = "L_ProfiDepotQUATALIX";
         public static string L_ProfiDepotWelsaza = "L_ProfiDepotWelsaza";
+        public static string L_ProfiDepotFGFinanz = "L_ProfiDepotFGFinanz";
 
         /// <summary>
         /// SYRIVO-Rechnermandanten, die das Depot Garantiefonds vorbelegt bekommen.

@@ -142,6 +142,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "nettoNachSteuer")]
         nettoNachSteuer,
+        [EnumMember(Value="BemessungsgroesseSteuer")]
+        BemessungsgroesseSteuer,
+        [EnumMember(Value="EnumSteuerGrundlage")]
+        EnumSteuerGrundlage,
+        [EnumMember(Value="Kalendermonat")]
+        Kalendermonat,
+        [EnumMember(Value="zvEZusammenveranlagt")]
+        zvEZusammenveranlagt,
     }
 
 

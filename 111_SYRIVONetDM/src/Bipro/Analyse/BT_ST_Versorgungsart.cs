@@ -153,6 +153,20 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Waisenversorgung,
 		[System.Runtime.Serialization.EnumMember(Value = "alleArten")]
 		alleArten,
+		[System.Runtime.Serialization.EnumMember(Value="Aktive")]
+		Aktive,
+		[System.Runtime.Serialization.EnumMember(Value="Anwaerter")]
+		Anwaerter,
+		[System.Runtime.Serialization.EnumMember(Value="AnwartschaftDG")]
+		AnwartschaftDG,
+		[System.Runtime.Serialization.EnumMember(Value="AnwartschaftDN")]
+		AnwartschaftDN,
+		[System.Runtime.Serialization.EnumMember(Value="Unverfallbarkeit")]
+		Unverfallbarkeit,
+		[System.Runtime.Serialization.EnumMember(Value="aktiv")]
+		aktiv,
+		[System.Runtime.Serialization.EnumMember(Value="ausgeschieden")]
+		ausgeschieden,
 	}
 }
 

@@ -25,6 +25,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		BeitragUndLeistung,
 		[System.Runtime.Serialization.EnumMember(Value = "Vorgabe")]
 		Vorgabe,
+		[System.Runtime.Serialization.EnumMember(Value="AGBeitragMitVwlUmw")]
+		AGBeitragMitVwlUmw,
+		[System.Runtime.Serialization.EnumMember(Value="BruttoMehr")]
+		BruttoMehr,
+		[System.Runtime.Serialization.EnumMember(Value="NeueBavAlsGehaltPlus")]
+		NeueBavAlsGehaltPlus,
 	}
 }
 

@@ -1409,6 +1409,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ohneTodesfallkapitalAlsLeistungBeiTod,
         [System.Runtime.Serialization.EnumMember(Value="vwl")]
         vwl,
+        [System.Runtime.Serialization.EnumMember(Value="Hinterbliebenenorientierte_Leistungen")]
+        Hinterbliebenenorientierte_Leistungen,
+        [System.Runtime.Serialization.EnumMember(Value="Risiko")]
+        Risiko,
     }
     
     /// <summary>

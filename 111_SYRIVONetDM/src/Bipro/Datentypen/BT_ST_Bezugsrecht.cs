@@ -59,5 +59,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		gemeinschaftlich_Ehegatten,
 		[System.Runtime.Serialization.EnumMember(Value="individuelles_Begünstigungsrecht")]
 		individuelles_Begünstigungsrecht,
+		[System.Runtime.Serialization.EnumMember(Value="Todesfall")]
+		Todesfall,
 	}
 }

@@ -162,6 +162,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         WAP,
         [System.Runtime.Serialization.EnumMember(Value="WeitereTelefonnummer")]
         WeitereTelefonnummer,
+        [System.Runtime.Serialization.EnumMember(Value="Auto")]
+        Auto,
+        [System.Runtime.Serialization.EnumMember(Value="DirektErreichbar")]
+        DirektErreichbar,
+        [System.Runtime.Serialization.EnumMember(Value="Geschaeftlich")]
+        Geschaeftlich,
+        [System.Runtime.Serialization.EnumMember(Value="Satelit")]
+        Satelit,
+        [System.Runtime.Serialization.EnumMember(Value="gesetzlTelefon")]
+        gesetzlTelefon,
     }
     
     /// <summary>

@@ -739,6 +739,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         einmalPNA,
         [System.Runtime.Serialization.EnumMember(Value="EE")]
         EE,
+        [System.Runtime.Serialization.EnumMember(Value="Bankbeitrag")]
+        Bankbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value="DirektzahlungMitErmaechtigung")]
+        DirektzahlungMitErmaechtigung,
+        [System.Runtime.Serialization.EnumMember(Value="UeberweisungPerSEPA")]
+        UeberweisungPerSEPA,
+        [System.Runtime.Serialization.EnumMember(Value="ffnKontobelastungsverfahren")]
+        ffnKontobelastungsverfahren,
     }
 
     /// <summary>
@@ -835,6 +843,18 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         monatlichErgaenzend_05,
         [System.Runtime.Serialization.EnumMember(Value="r")]
         r,
+        [System.Runtime.Serialization.EnumMember(Value="Laufend")]
+        Laufend,
+        [System.Runtime.Serialization.EnumMember(Value="Lebenslängliche_leistung_nach_Erreichen_des_Alters")]
+        Lebenslängliche_leistung_nach_Erreichen_des_Alters,
+        [System.Runtime.Serialization.EnumMember(Value="Modalbeitrag")]
+        Modalbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value="Monatstakt")]
+        Monatstakt,
+        [System.Runtime.Serialization.EnumMember(Value="PraemienHoechsterTart")]
+        PraemienHoechsterTart,
+        [System.Runtime.Serialization.EnumMember(Value="VerzichtBetrag")]
+        VerzichtBetrag,
     }
 
     /// <summary>
@@ -865,5 +885,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Kann,
         [System.Runtime.Serialization.EnumMember(Value="Soll")]
         Soll,
+        [System.Runtime.Serialization.EnumMember(Value="Be")]
+        Be,
+        [System.Runtime.Serialization.EnumMember(Value="Bei")]
+        Bei,
+        [System.Runtime.Serialization.EnumMember(Value="LeistungszusageRaldator")]
+        LeistungszusageRaldator,
+        [System.Runtime.Serialization.EnumMember(Value="ReineUeberschussrente")]
+        ReineUeberschussrente,
+        [System.Runtime.Serialization.EnumMember(Value="beitragsorientiertendgehalt")]
+        beitragsorientiertendgehalt,
     }
 }

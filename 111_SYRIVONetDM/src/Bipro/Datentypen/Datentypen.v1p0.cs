@@ -354,6 +354,24 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ungewoerteteBerechnung_20,
         [System.Runtime.Serialization.EnumMember(Value="ungünstig")]
         ungünstig,
+        [System.Runtime.Serialization.EnumMember(Value="Einkurswert")]
+        Einkurswert,
+        [System.Runtime.Serialization.EnumMember(Value="IstWert")]
+        IstWert,
+        [System.Runtime.Serialization.EnumMember(Value="Obere_Ueberschusszahlung_1")]
+        Obere_Ueberschusszahlung_1,
+        [System.Runtime.Serialization.EnumMember(Value="Rechnungszins")]
+        Rechnungszins,
+        [System.Runtime.Serialization.EnumMember(Value="S1")]
+        S1,
+        [System.Runtime.Serialization.EnumMember(Value="S2")]
+        S2,
+        [System.Runtime.Serialization.EnumMember(Value="S3")]
+        S3,
+        [System.Runtime.Serialization.EnumMember(Value="S4")]
+        S4,
+        [System.Runtime.Serialization.EnumMember(Value="Zielwert")]
+        Zielwert,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is
@@ -566,6 +584,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SEPA,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Sonstige")]
         Sonstige,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Privat")]
+        Privat,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="ffnMitSEPAInformationen")]
+        ffnMitSEPAInformationen,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix

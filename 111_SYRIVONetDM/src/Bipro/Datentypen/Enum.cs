@@ -107,6 +107,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Versorgung_fuer_Zeitrente,
         [System.Runtime.Serialization.EnumMember(Value="vertrag_versorgungsberechtigter")]
         vertrag_versorgungsberechtigter,
+        [System.Runtime.Serialization.EnumMember(Value="PensionskassenmodellKap_04")]
+        PensionskassenmodellKap_04,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -627,6 +629,20 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Finanzielle_Vortelle,
         [System.Runtime.Serialization.EnumMember(Value="Gummi")]
         Gummi,
+        [System.Runtime.Serialization.EnumMember(Value="A")]
+        A,
+        [System.Runtime.Serialization.EnumMember(Value="Arbeitgeberbeitrag")]
+        Arbeitgeberbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value="ArbeitgeberfinanziertBav")]
+        ArbeitgeberfinanziertBav,
+        [System.Runtime.Serialization.EnumMember(Value="DirektversicherungGemaessParagraph40b")]
+        DirektversicherungGemaessParagraph40b,
+        [System.Runtime.Serialization.EnumMember(Value="E")]
+        E,
+        [System.Runtime.Serialization.EnumMember(Value="EntgeltUmgewandelt")]
+        EntgeltUmgewandelt,
+        [System.Runtime.Serialization.EnumMember(Value="NettoEntgelt")]
+        NettoEntgelt,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -66,5 +66,45 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		rueckgedeckt_versicherungsfinanziert,
 		[System.Runtime.Serialization.EnumMember(Value="versicherungsfinanziert")]
 		versicherungsfinanziert,
+		[System.Runtime.Serialization.EnumMember(Value="Alternative_2_Finanzwerte_mit_Maximalquote")]
+		Alternative_2_Finanzwerte_mit_Maximalquote,
+		[System.Runtime.Serialization.EnumMember(Value="Fonds")]
+		Fonds,
+		[System.Runtime.Serialization.EnumMember(Value="FondsIm1Prozentb3_3DeckungsFondStockholm")]
+		FondsIm1Prozentb3_3DeckungsFondStockholm,
+		[System.Runtime.Serialization.EnumMember(Value="Fondsanteile")]
+		Fondsanteile,
+		[System.Runtime.Serialization.EnumMember(Value="GarantiertGaKapital1Pr3_2")]
+		GarantiertGaKapital1Pr3_2,
+		[System.Runtime.Serialization.EnumMember(Value="GarantiertNurGaTod0_3")]
+		GarantiertNurGaTod0_3,
+		[System.Runtime.Serialization.EnumMember(Value="Garantiezinsindexierung")]
+		Garantiezinsindexierung,
+		[System.Runtime.Serialization.EnumMember(Value="Garantiezinsindexierungoption")]
+		Garantiezinsindexierungoption,
+		[System.Runtime.Serialization.EnumMember(Value="Hybrid")]
+		Hybrid,
+		[System.Runtime.Serialization.EnumMember(Value="Indexierung")]
+		Indexierung,
+		[System.Runtime.Serialization.EnumMember(Value="InvestmentOM_IM")]
+		InvestmentOM_IM,
+		[System.Runtime.Serialization.EnumMember(Value="Kombipolice_03")]
+		Kombipolice_03,
+		[System.Runtime.Serialization.EnumMember(Value="Kongruent")]
+		Kongruent,
+		[System.Runtime.Serialization.EnumMember(Value="Konzepttarif_04")]
+		Konzepttarif_04,
+		[System.Runtime.Serialization.EnumMember(Value="RenditeOM_IM")]
+		RenditeOM_IM,
+		[System.Runtime.Serialization.EnumMember(Value="UeberTarifNurGarantiertesKapital4_6")]
+		UeberTarifNurGarantiertesKapital4_6,
+		[System.Runtime.Serialization.EnumMember(Value="UnterstellterMindestzins")]
+		UnterstellterMindestzins,
+		[System.Runtime.Serialization.EnumMember(Value="UnterstellterMindestzinsindexierung")]
+		UnterstellterMindestzinsindexierung,
+		[System.Runtime.Serialization.EnumMember(Value="erweitert")]
+		erweitert,
+		[System.Runtime.Serialization.EnumMember(Value="kapitalgarantiert")]
+		kapitalgarantiert,
 	}
 }

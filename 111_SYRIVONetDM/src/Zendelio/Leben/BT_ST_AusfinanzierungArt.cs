@@ -15,5 +15,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Altersleistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungenExakt")]
 		AlleLeistungenExakt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="AkF")]
+		AkF,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Altersversorgung")]
+		Altersversorgung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Exakt")]
+		Exakt,
 	}
 }

@@ -41,6 +41,20 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Direkt,
         [System.Runtime.Serialization.EnumMember(Value="rueckgedeckt_fondsfinanziert")]
         rueckgedeckt_fondsfinanziert,
+        [System.Runtime.Serialization.EnumMember(Value="Auslagerung_0")]
+        Auslagerung_0,
+        [System.Runtime.Serialization.EnumMember(Value="Auslagerung_1")]
+        Auslagerung_1,
+        [System.Runtime.Serialization.EnumMember(Value="Auslagerung_2")]
+        Auslagerung_2,
+        [System.Runtime.Serialization.EnumMember(Value="NichtAngegeben")]
+        NichtAngegeben,
+        [System.Runtime.Serialization.EnumMember(Value="Pauschal")]
+        Pauschal,
+        [System.Runtime.Serialization.EnumMember(Value="ZusageMitleistungsorientierterTaldaza")]
+        ZusageMitleistungsorientierterTaldaza,
+        [System.Runtime.Serialization.EnumMember(Value="beitragsorientierteLeistungszusage")]
+        beitragsorientierteLeistungszusage,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -69,6 +83,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         VollstaendigeAuslagerung,
         [System.Runtime.Serialization.EnumMember(Value="Einzelzusage")]
         Einzelzusage,
+        [System.Runtime.Serialization.EnumMember(Value="fremdfinanziert")]
+        fremdfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -387,7 +403,19 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Barwert6a,
 
         [EnumMember( Value = "Leistung" )]
-        Leistung
+        Leistung,
+        [EnumMember( Value="AnwartschaftBetrag" )]
+        AnwartschaftBetrag,
+        [EnumMember( Value="BarwertorientiertEstG6a" )]
+        BarwertorientiertEstG6a,
+        [EnumMember( Value="BarwertorientiertNaeheresGesetz" )]
+        BarwertorientiertNaeheresGesetz,
+        [EnumMember( Value="Leistungshoeheferientiert" )]
+        Leistungshoeheferientiert,
+        [EnumMember( Value="Rechngsmaessig" )]
+        Rechngsmaessig,
+        [EnumMember( Value="TAA" )]
+        TAA,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -478,6 +506,14 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         RestPastUndFutureService,
         [System.Runtime.Serialization.EnumMember(Value="JaehrlicheZuwendungInAltersleistung")]
         JaehrlicheZuwendungInAltersleistung,
+        [System.Runtime.Serialization.EnumMember(Value="LaufendeZusageBis60ProzentInAktive")]
+        LaufendeZusageBis60ProzentInAktive,
+        [System.Runtime.Serialization.EnumMember(Value="LaufendeZusageUeber60ProzentInAktive")]
+        LaufendeZusageUeber60ProzentInAktive,
+        [System.Runtime.Serialization.EnumMember(Value="gekuerzt_entsprechend_Auslagerung")]
+        gekuerzt_entsprechend_Auslagerung,
+        [System.Runtime.Serialization.EnumMember(Value="voll_entsprechend_Auslagerung")]
+        voll_entsprechend_Auslagerung,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -677,6 +713,20 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Hinterbliebenenrente,
         [System.Runtime.Serialization.EnumMember(Value="DirektversicherungUK")]
         DirektversicherungUK,
+        [System.Runtime.Serialization.EnumMember(Value="Durchgefuehrt")]
+        Durchgefuehrt,
+        [System.Runtime.Serialization.EnumMember(Value="Eigene")]
+        Eigene,
+        [System.Runtime.Serialization.EnumMember(Value="Leistungszusage_BolzRaldator")]
+        Leistungszusage_BolzRaldator,
+        [System.Runtime.Serialization.EnumMember(Value="Versorgung")]
+        Versorgung,
+        [System.Runtime.Serialization.EnumMember(Value="ZusageAufUeberschuss")]
+        ZusageAufUeberschuss,
+        [System.Runtime.Serialization.EnumMember(Value="keine")]
+        keine,
+        [System.Runtime.Serialization.EnumMember(Value="ohne_Garantieverzinsung")]
+        ohne_Garantieverzinsung,
     }
 
     /// <summary>
@@ -918,7 +968,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Dienstzeitabhaengig,
 
         [EnumMember( Value = "Zusagedauerabhaengig" )]
-        Zusagedauerabhaengig
+        Zusagedauerabhaengig,
+        [EnumMember( Value="zusagezeitabhaengig" )]
+        zusagezeitabhaengig,
     }
 
 }

@@ -61,5 +61,17 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Invalide_r,
         [System.Runtime.Serialization.EnumMember(Value="Witwe_r")]
         Witwe_r,
+        [System.Runtime.Serialization.EnumMember(Value="ArbeitsVerdienstlosausgeschieden_4")]
+        ArbeitsVerdienstlosausgeschieden_4,
+        [System.Runtime.Serialization.EnumMember(Value="ErwerbsunfaehigkeitInvaliditaetRentner_6")]
+        ErwerbsunfaehigkeitInvaliditaetRentner_6,
+        [System.Runtime.Serialization.EnumMember(Value="Rentner_5")]
+        Rentner_5,
+        [System.Runtime.Serialization.EnumMember(Value="TodInvaliditaetRentner_7")]
+        TodInvaliditaetRentner_7,
+        [System.Runtime.Serialization.EnumMember(Value="Versorgungsanwerter")]
+        Versorgungsanwerter,
+        [System.Runtime.Serialization.EnumMember(Value="fgfuehrungskraftohnearbeitnehmer")]
+        fgfuehrungskraftohnearbeitnehmer,
     }
 }

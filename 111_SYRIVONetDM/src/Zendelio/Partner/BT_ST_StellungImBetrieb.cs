@@ -67,5 +67,17 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Selbständiger,
         [System.Runtime.Serialization.EnumMember(Value="Unternehmer")]
         Unternehmer,
+        [System.Runtime.Serialization.EnumMember(Value="Angestellter")]
+        Angestellter,
+        [System.Runtime.Serialization.EnumMember(Value="Gesellschafter__nicht_beteiligt")]
+        Gesellschafter__nicht_beteiligt,
+        [System.Runtime.Serialization.EnumMember(Value="Nicht_Aktiv_kein_Arbeitnehmer_ehemals_Arbeitnehmer")]
+        Nicht_Aktiv_kein_Arbeitnehmer_ehemals_Arbeitnehmer,
+        [System.Runtime.Serialization.EnumMember(Value="SelbststaendigArbeitnehmerAehnlich")]
+        SelbststaendigArbeitnehmerAehnlich,
+        [System.Runtime.Serialization.EnumMember(Value="aktivBeteiligt")]
+        aktivBeteiligt,
+        [System.Runtime.Serialization.EnumMember(Value="nichtAktiv")]
+        nichtAktiv,
     }
 }

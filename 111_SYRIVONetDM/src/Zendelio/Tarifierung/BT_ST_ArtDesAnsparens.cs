@@ -28,6 +28,12 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Ueberstunden,
 
         [EnumMember(Value = "Urlaubstage")]
-        Urlaubstage
+        Urlaubstage,
+        [EnumMember(Value="Entgeltumwandlung")]
+        Entgeltumwandlung,
+        [EnumMember(Value="im_Anschluss_an_ein_bestehendes_Beschaeftigungsverhaeltnis")]
+        im_Anschluss_an_ein_bestehendes_Beschaeftigungsverhaeltnis,
+        [EnumMember(Value="oeffentlichen_Dienst")]
+        oeffentlichen_Dienst,
     }
 }

@@ -180,5 +180,47 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "WertkontoStoerfallFolgearbeitgeber")]
         WertkontoStoerfallFolgearbeitgeber,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BHT_GHE")]
+        BHT_GHE,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hinweis_Steuerfreiheit_bei_Anlage_Nachgelagerte_Besteuerung")]
+        Hinweis_Steuerfreiheit_bei_Anlage_Nachgelagerte_Besteuerung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hinweis_Steuerfreiheit_bei_Auszahlung_Nachgelagerte_Besteuerung")]
+        Hinweis_Steuerfreiheit_bei_Auszahlung_Nachgelagerte_Besteuerung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hinweis_bei_nicht_vorhandenem_Dynamik_Baustein_wirtschaftliche_Nachteile_inflationsanpassung")]
+        Hinweis_bei_nicht_vorhandenem_Dynamik_Baustein_wirtschaftliche_Nachteile_inflationsanpassung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kunden_duerfen_staatliche_Beitragszulage_erhalten")]
+        Kunden_duerfen_staatliche_Beitragszulage_erhalten,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Oekonomische_und_bilanzielle_Grunde_gegen_Entgeltumwandlung")]
+        Oekonomische_und_bilanzielle_Grunde_gegen_Entgeltumwandlung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Werbungskosten_erlaeutert")]
+        Werbungskosten_erlaeutert,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dAuswirkungen")]
+        dAuswirkungen,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dBilaAusw")]
+        dBilaAusw,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dGebO")]
+        dGebO,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dGesParagr")]
+        dGesParagr,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dGesetzlVorg")]
+        dGesetzlVorg,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dGleichbeh")]
+        dGleichbeh,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dInsolvenz")]
+        dInsolvenz,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dKapVererb")]
+        dKapVererb,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dKapitaluebert")]
+        dKapitaluebert,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dKostenKaPl")]
+        dKostenKaPl,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dRahmenbedWk")]
+        dRahmenbedWk,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dStoerfall")]
+        dStoerfall,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dSvLabsEr")]
+        dSvLabsEr,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="dWeHaltbk")]
+        dWeHaltbk,
     }
 }

@@ -88,5 +88,29 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Besonderheit5")]
         Besonderheit5,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Beitragszusage")]
+        Beitragszusage,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="DurchführungswegArbeitnehmer")]
+        DurchführungswegArbeitnehmer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rat_von_Vermittler_abgelehnt_Par7Abs7VVG")]
+        Rat_von_Vermittler_abgelehnt_Par7Abs7VVG,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rat_von_Vermittler_angenommen")]
+        Rat_von_Vermittler_angenommen,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rat_von_Vermittler_angenommen_Paragraph7_Absatz7_Verordnung")]
+        Rat_von_Vermittler_angenommen_Paragraph7_Absatz7_Verordnung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Variable_00")]
+        Variable_00,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Variable_01")]
+        Variable_01,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Variable_02")]
+        Variable_02,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Variable_03")]
+        Variable_03,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Variable_04")]
+        Variable_04,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="WeitereZusagenMisch1")]
+        WeitereZusagenMisch1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="WeitereZusagenMisch2")]
+        WeitereZusagenMisch2,
     }
 }

@@ -212,5 +212,25 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SchwererKontaktAbbruch,
         [System.Runtime.Serialization.EnumMember(Value="Verzichtserklaerung")]
         Verzichtserklaerung,
+        [System.Runtime.Serialization.EnumMember(Value="Die_Kunden_ueberzeugt_abzuwarten")]
+        Die_Kunden_ueberzeugt_abzuwarten,
+        [System.Runtime.Serialization.EnumMember(Value="Freitext")]
+        Freitext,
+        [System.Runtime.Serialization.EnumMember(Value="Kunde_lehnt_Empfehlung_ab")]
+        Kunde_lehnt_Empfehlung_ab,
+        [System.Runtime.Serialization.EnumMember(Value="Kunde_lehnt_Entgeltumwandlung_ab")]
+        Kunde_lehnt_Entgeltumwandlung_ab,
+        [System.Runtime.Serialization.EnumMember(Value="Kunde_lehnt_Rente_ab")]
+        Kunde_lehnt_Rente_ab,
+        [System.Runtime.Serialization.EnumMember(Value="Kunde_ueberlaesst_Empfehlung")]
+        Kunde_ueberlaesst_Empfehlung,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Aufwand")]
+        SonstigesBedarfskriterium_Aufwand,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Endalter")]
+        SonstigesBedarfskriterium_Endalter,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Personen")]
+        SonstigesBedarfskriterium_Personen,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Wegfall")]
+        SonstigesBedarfskriterium_Wegfall,
     }
 }

@@ -28,5 +28,13 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="Versorgungsordnung")]
         Versorgungsordnung,
+        [EnumMemberAttribute(Value="BetriebsvereinbarungINursprung")]
+        BetriebsvereinbarungINursprung,
+        [EnumMemberAttribute(Value="InVersorgungerstehend")]
+        InVersorgungerstehend,
+        [EnumMemberAttribute(Value="Versorgungssyst")]
+        Versorgungssyst,
+        [EnumMemberAttribute(Value="Versorgungszusage")]
+        Versorgungszusage,
     }
 }

@@ -32,5 +32,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="Weihnachtsgeld")]
         Weihnachtsgeld,
+        [EnumMemberAttribute(Value="Sonstige")]
+        Sonstige,
     }
 }

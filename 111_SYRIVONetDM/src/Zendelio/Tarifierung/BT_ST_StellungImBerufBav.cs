@@ -34,5 +34,29 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="Vollzeit")]
         Vollzeit,
+        [EnumMemberAttribute(Value="Aktiv")]
+        Aktiv,
+        [EnumMemberAttribute(Value="AngestellterArbeitnehmer")]
+        AngestellterArbeitnehmer,
+        [EnumMemberAttribute(Value="Ausgeschieden")]
+        Ausgeschieden,
+        [EnumMemberAttribute(Value="FreiwilligVersicherterSonstigerSelbststaendiger")]
+        FreiwilligVersicherterSonstigerSelbststaendiger,
+        [EnumMemberAttribute(Value="Gesellschafter")]
+        Gesellschafter,
+        [EnumMemberAttribute(Value="Keine")]
+        Keine,
+        [EnumMemberAttribute(Value="RentenversicherungspflichtigerSelbststaendiger")]
+        RentenversicherungspflichtigerSelbststaendiger,
+        [EnumMemberAttribute(Value="Rentner")]
+        Rentner,
+        [EnumMemberAttribute(Value="Schueler")]
+        Schueler,
+        [EnumMemberAttribute(Value="Sonstiges")]
+        Sonstiges,
+        [EnumMemberAttribute(Value="Versorgungsanwärter")]
+        Versorgungsanwärter,
+        [EnumMemberAttribute(Value="Zusatzversorgung")]
+        Zusatzversorgung,
     }
 }

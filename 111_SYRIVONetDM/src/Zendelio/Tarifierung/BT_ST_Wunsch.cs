@@ -86,5 +86,27 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="AuswahlKonservativRenditeorientiert")]
         AuswahlKonservativRenditeorientiert,
+        [EnumMemberAttribute(Value="BehalteBestehendesWertkonto")]
+        BehalteBestehendesWertkonto,
+        [EnumMemberAttribute(Value="BeitragsbeteiligungAgVb")]
+        BeitragsbeteiligungAgVb,
+        [EnumMemberAttribute(Value="DoppelInvest")]
+        DoppelInvest,
+        [EnumMemberAttribute(Value="EhebestimmteRente")]
+        EhebestimmteRente,
+        [EnumMemberAttribute(Value="Gespraechsbereitschaft")]
+        Gespraechsbereitschaft,
+        [EnumMemberAttribute(Value="Rueckdeckung")]
+        Rueckdeckung,
+        [EnumMemberAttribute(Value="Sonderzahlungskonzept")]
+        Sonderzahlungskonzept,
+        [EnumMemberAttribute(Value="SubjectiveAnspruechVeraenderung")]
+        SubjectiveAnspruechVeraenderung,
+        [EnumMemberAttribute(Value="Tarifvertrag")]
+        Tarifvertrag,
+        [EnumMemberAttribute(Value="UmwandlungVwlSonderzahlung")]
+        UmwandlungVwlSonderzahlung,
+        [EnumMemberAttribute(Value="Weitere")]
+        Weitere,
     }
 }

@@ -821,6 +821,14 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         _370_BegruendungNichtErfuellenDarlehensabsicherung,
         [System.Runtime.Serialization.EnumMember(Value="_40_BegruendungNichtErfuellenWohnriester")]
         _40_BegruendungNichtErfuellenWohnriester,
+        [System.Runtime.Serialization.EnumMember(Value="Haftung_ist_steuerlich_keine_Charakteristik_der_bAV")]
+        Haftung_ist_steuerlich_keine_Charakteristik_der_bAV,
+        [System.Runtime.Serialization.EnumMember(Value="Kunde_hat_die_Empfehlung_akzeptiert")]
+        Kunde_hat_die_Empfehlung_akzeptiert,
+        [System.Runtime.Serialization.EnumMember(Value="Kunde_lehnt_Zusatz_BU_ab_und_vertraut_auf_die_Evrador")]
+        Kunde_lehnt_Zusatz_BU_ab_und_vertraut_auf_die_Evrador,
+        [System.Runtime.Serialization.EnumMember(Value="Kunde_moechte_keine_stabilen_und_gesicherten_Renten")]
+        Kunde_moechte_keine_stabilen_und_gesicherten_Renten,
     }
     
     /// <summary>
@@ -902,5 +910,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="SchriftlicheInformation")]
         SchriftlicheInformation,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Brief")]
+        Brief,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rundschreiben")]
+        Rundschreiben,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Sonstiges")]
+        Sonstiges,
     }
 }
