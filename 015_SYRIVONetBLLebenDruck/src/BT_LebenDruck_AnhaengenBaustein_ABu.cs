@@ -15,7 +15,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <summary>
         /// SB A.BU6:
         /// </summary>
-        public void AnhaengenBaustein_ABu6(BT_Produkt _prod, BT_Person _person, BT_DruckInfo _infoFuss, bool _anGruppeAnhaengen = false)
+        public void AnhaengenBaustein_ABu6(BT_Produkt _prod, BT_Person _person, BT_DruckInfo _infoFuss = null, bool _anGruppeAnhaengen = false)
         {
 
             // Wird dieser Baustein angehängt ? So gesehen ein zweiter Test, denn der Caller hat vorher auch gefragt.

@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.BavDruck
         /// <summary>
         /// Liefert für die Basisbriefe (R860 bzw. R861) Ausgabe das Beratungsdatum
         /// </summary>
-        public String LiefereBeratungsDatum(BT_Beratung _beratung, BT_BeratungArbeitgeber _arbeitgeber)
+        public String LiefereBeratungsDatum(BT_Beratung _beratung, BT_BeratungArbeitgeber _arbeitgeber = null)
         {
             String vErgebnis = "";
             // Time of day is dropped so the fallback matches a stored date with no time part. The

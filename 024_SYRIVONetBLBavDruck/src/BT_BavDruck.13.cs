@@ -17,6 +17,7 @@ namespace SYRIVO.Net.BL.BavDruck
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.DM.Schnittstelle;
+    using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumVorgabeBerechnungErweitert;
 
     /// <summary>
     /// Klasse, welche Druckfelder aus der BAV-Schnittstelle liefert.
@@ -59,7 +60,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _abgUmwandlung = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Arbeitgeberbeitrag)
+                    .Where(p => p.Beitrag != null && p.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag)
                     .FirstOrDefault();
             }
 
@@ -69,7 +70,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _an = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p is BT_Einzahlung && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
+                    .Where(p => p is BT_Einzahlung && p.Beitrag != null && p.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
                     .FirstOrDefault();
             }
 
@@ -79,7 +80,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _at = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p is BT_Ueberstunden && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
+                    .Where(p => p is BT_Ueberstunden && p.Beitrag != null && p.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
                     .FirstOrDefault();
             }
 
@@ -89,7 +90,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _au = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p is BT_Urlaub && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
+                    .Where(p => p is BT_Urlaub && p.Beitrag != null && p.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag)
                     .FirstOrDefault();
             }
 
@@ -99,7 +100,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _ag = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p is BT_Einzahlung && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Zuzahlung && p.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                    .Where(p => p is BT_Einzahlung && p.Beitrag != null && p.Beitrag.ArtID == BT_EnumBeitragErweitert.Zuzahlung && p.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     .FirstOrDefault();
             }
 
@@ -109,7 +110,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _ag2 = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p is BT_Ueberstunden && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Zuzahlung)
+                    .Where(p => p is BT_Ueberstunden && p.Beitrag != null && p.Beitrag.ArtID == BT_EnumBeitragErweitert.Zuzahlung)
                     .FirstOrDefault();
             }
 
@@ -119,7 +120,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.Ansparbaustein.Count > 0))
             {
                 _au3 = BavProdukt().BAV.Wertkonto.Ansparbaustein
-                    .Where(p => p is BT_Urlaub && p.Beitrag != null && p.Beitrag.ArtID == (int)BT_EnumBeitragErweitert.Zuzahlung)
+                    .Where(p => p is BT_Urlaub && p.Beitrag != null && p.Beitrag.ArtID == BT_EnumBeitragErweitert.Zuzahlung)
                     .FirstOrDefault();
             }
 
@@ -128,14 +129,14 @@ namespace SYRIVO.Net.BL.BavDruck
             // Only the first calculation setting is checked, and FirstOrDefault throws here when
             // the list is empty. Saving and withdrawal are each decided on their own, so at most
             // one of them can be true, and both stay false for any other setting.
-            if (BavProdukt().VorgabeBerechnung.FirstOrDefault().ArtID == (int)BT_EnumVorgabeBerechnungErweitert.Ansparen)
+            if (BavProdukt().VorgabeBerechnung.FirstOrDefault().ArtID == BT_EnumVorgabeBerechnungErweitert.Ansparen)
             {
                 einAnsparen = true;
             }
 
             bool einEntnehmen = false; // FB 102654
 
-            if (BavProdukt().VorgabeBerechnung.FirstOrDefault().ArtID == (int)BT_EnumVorgabeBerechnungErweitert.Entnahme)
+            if (BavProdukt().VorgabeBerechnung.FirstOrDefault().ArtID == BT_EnumVorgabeBerechnungErweitert.Entnahme)
             {
                 einEntnehmen = true;
             }
@@ -150,10 +151,10 @@ namespace SYRIVO.Net.BL.BavDruck
                 (BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Count > 0))
             {
                 _sabbatical = BavProdukt().BAV.Wertkonto.GeplanteEntnahme
-                    .Where(p => p.ArtID == BT_ST_EntnahmeArt.Sabbatical)
+                    .Where(p => p.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit)
                     .FirstOrDefault();
                 _ruhestand = BavProdukt().BAV.Wertkonto.GeplanteEntnahme
-                    .Where(p => p.ArtID == BT_ST_EntnahmeArt.Ruhestandsphase)
+                    .Where(p => p.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand)
                     .FirstOrDefault();
                 _stoerfall = BavProdukt().BAV.Wertkonto.GeplanteEntnahme
                     .Where(p => p.ArtID == BT_ST_EntnahmeArt.Stoerfall)
@@ -183,7 +184,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 if (_sozProd != null)
                 {
                     // Beitrag für das Sozialprodukt in der Beitragsliste finden
-                    BT_Beitrag btrg = _sozProd.Beitrag.Where(_btrg => _btrg.ArtID == (int)BT_EnumBeitragErweitert.Arbeitgeberbeitrag).FirstOrDefault();
+                    BT_Beitrag btrg = _sozProd.Beitrag.Where(_btrg => _btrg.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag).FirstOrDefault();
 
                     if (btrg != null)
                     {
@@ -588,16 +589,16 @@ namespace SYRIVO.Net.BL.BavDruck
 
             if (weiter)
             {
-                _rkwGar = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteKapitalzahlung_168);
+                _rkwGar = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GarantierteKapitalzahlung_168);
 
                 if (_rkwGar == null)
                 {
-                    _rkwGar = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7);
+                    _rkwGar = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7);
                 }
             }
             else
             {
-                _rkwGar = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7);
+                _rkwGar = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7);
             }
 
             BT_Verlauf _rkwGesamt = null;
@@ -605,24 +606,24 @@ namespace SYRIVO.Net.BL.BavDruck
             if (weiter)
             {
                 _rkwGesamt = BavProdukt().Verlauf.FirstOrDefault(p =>
-                    p.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlung_163 &&
+                    p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.GesamteKapitalzahlung_163 &&
                     p.UeberschussSatzTyp == GetSzenario());
 
                 if (_rkwGesamt == null)
                 {
                     _rkwGesamt = BavProdukt().Verlauf.FirstOrDefault(p =>
-                        p.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 &&
+                        p.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 &&
                         p.UeberschussSatzTyp == GetSzenario());
                 }
             }
             else
             {
                 _rkwGesamt = BavProdukt().Verlauf.FirstOrDefault(p =>
-                    p.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 &&
+                    p.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 &&
                     p.UeberschussSatzTyp == GetSzenario());
             }
 
-            BT_Verlauf _summeEinz = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151);
+            BT_Verlauf _summeEinz = BavProdukt().Verlauf.FirstOrDefault(p => p.ArtID == BT_EnumLeistungsArtVerlaufEintragErweitert.SummeDerEinzahlungenDer_151);
 
             // This uses First, so an empty net result list throws. The list is also reused further
             // down for the salary lookups.
@@ -815,13 +816,13 @@ namespace SYRIVO.Net.BL.BavDruck
                 // the series is missing, and a date with no matching entry leaves the value null,
                 // which makes the dereference in the print lines throw.
                 BT_VerlaufsEintrag _rkwGar1 = BavProdukt().Verlauf
-                    .Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
+                    .Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
                     .First()
                     .Verlaufseintrag.Where(x => x.Termin_DateTime == _ruhestand.Zeitraum.Von_DateTime)
                     .FirstOrDefault();
 
                 BT_VerlaufsEintrag _rkwGes1 = BavProdukt().Verlauf
-                    .Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
+                    .Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
                     .First()
                     .Verlaufseintrag.Where(x => x.Termin_DateTime == _ruhestand.Zeitraum.Von_DateTime)
                     .FirstOrDefault();
@@ -861,13 +862,13 @@ namespace SYRIVO.Net.BL.BavDruck
                 etd.VariablenListe.Add(new BT_DruckVarWert("EndeS", _sabbatical.Zeitraum.Bis_DateTime != null ? _sabbatical.Zeitraum.Bis_DateTime.Value.ToString("dd.MM.yyyy") : ""));
 
                 BT_VerlaufsEintrag _rkwGar1 = BavProdukt().Verlauf
-                    .Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
+                    .Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
                     .First()
                     .Verlaufseintrag.Where(x => x.Termin_DateTime == _sabbatical.Zeitraum.Von_DateTime)
                     .FirstOrDefault();
 
                 BT_VerlaufsEintrag _rkwGes1 = BavProdukt().Verlauf
-                    .Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
+                    .Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
                     .First()
                     .Verlaufseintrag.Where(x => x.Termin_DateTime == _sabbatical.Zeitraum.Von_DateTime)
                     .FirstOrDefault();
@@ -1045,14 +1046,14 @@ namespace SYRIVO.Net.BL.BavDruck
                 // Takes the first contribution with a duration in years that is neither an initial
                 // nor a follow-up contribution. If there is none, the dereference throws.
                 BT_Beitrag _betragEndeBezugsdauer = BavElementarProdukt().Beitrag
-                     .Where(_btrg => _btrg.Dauer != null && _btrg.ArtID != (int)BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != (int)BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre.HasValue).FirstOrDefault();
+                     .Where(_btrg => _btrg.Dauer != null && _btrg.ArtID != BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre.HasValue).FirstOrDefault();
 
                 etd.VariablenListe.Add(new BT_DruckVarWert("EndeBZD", _betragEndeBezugsdauer.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
                 etd.VariablenListe.Add(new BT_DruckVarWert("EndeHV", BavElementarProdukt().Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
 
                 // The capital is read at the end of the disruption, not at its start.
                 BT_VerlaufsEintrag _rentenAnfang = BavProdukt()
-                    .Verlauf.Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
+                    .Verlauf.Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
                     .First()
                     .Verlaufseintrag.Where(x => x.Termin_DateTime == _stoerfall.Zeitraum.Bis_DateTime)
                     .FirstOrDefault();
@@ -1063,7 +1064,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 etd.VariablenListe.Add(new BT_DruckVarWert("GarKapital", (_rentenAnfang.Betrag ?? decimal.Zero).ToString("N0") + " EUR"));
 
                 BT_VerlaufsEintrag _rkwGes = BavProdukt()
-                    .Verlauf.Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
+                    .Verlauf.Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
                     .First()
                     .Verlaufseintrag.Where(x => x.Termin_DateTime == _stoerfall.Zeitraum.Bis_DateTime)
                     .FirstOrDefault();
@@ -1126,7 +1127,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     etd.VariablenListe.Add(new BT_DruckVarWert("EndeHV", BavElementarProdukt().Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
 
                     BT_VerlaufsEintrag _rkwGes1 = BavProdukt()
-                        .Verlauf.Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
+                        .Verlauf.Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
                         .First()
                         .Verlaufseintrag.Where(x => x.Termin_DateTime == _sabbatical.Zeitraum.Bis_DateTime)
                         .FirstOrDefault();
@@ -1162,14 +1163,14 @@ namespace SYRIVO.Net.BL.BavDruck
                             etd.VariantenNrInReport = 670;
 
                             BT_Beitrag _betragEndeBezugsdauer = BavElementarProdukt().Beitrag
-                                .Where(_btrg => _btrg.Dauer != null && _btrg.ArtID != (int)BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != (int)BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre.HasValue).FirstOrDefault();
+                                .Where(_btrg => _btrg.Dauer != null && _btrg.ArtID != BT_EnumBeitragErweitert.Folgebeitrag && _btrg.ArtID != BT_EnumBeitragErweitert.Anfangsbeitrag && _btrg.Dauer.LaufzeitJahre.HasValue).FirstOrDefault();
 
                             etd.VariablenListe.Add(new BT_DruckVarWert("EndeBZD", _betragEndeBezugsdauer.Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
                             etd.VariablenListe.Add(new BT_DruckVarWert("EndeHV", BavElementarProdukt().Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
                             etd.VariablenListe.Add(new BT_DruckVarWert("DatumVon", _stoerfall.Zeitraum != null ? _stoerfall.Zeitraum.Von_DateTime.Value.ToString("dd.MM.yyyy") : ""));
 
                             BT_VerlaufsEintrag _rentenAnfangRKW = BavProdukt()
-                                .Verlauf.Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
+                                .Verlauf.Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GarantierterRueckkaufswert_7)
                                 .First()
                                 .Verlaufseintrag.Where(x => x.Termin_DateTime == _stoerfall.Zeitraum.Bis_DateTime)
                                 .FirstOrDefault();
@@ -1177,7 +1178,7 @@ namespace SYRIVO.Net.BL.BavDruck
                             etd.VariablenListe.Add(new BT_DruckVarWert("GarKapital", (_rentenAnfangRKW.Betrag ?? decimal.Zero).ToString("N0") + " EUR"));
 
                             BT_VerlaufsEintrag _rkwGes = BavProdukt()
-                                .Verlauf.Where(x => x.ArtID == (int)BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
+                                .Verlauf.Where(x => x.ArtID == BT_EnumLeistungsArtVerlaufEintragBasis.GesamterRueckkaufswert_8 && x.UeberschussSatzTyp == BT_ST_Szenario.Einkurswert)
                                 .First()
                                 .Verlaufseintrag.Where(x => x.Termin_DateTime == _stoerfall.Zeitraum.Bis_DateTime)
                                 .FirstOrDefault();

@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.BavDruck
                             // Salary comes from the net history entry ending exactly on that date;
                             // otherwise the first stored monthly gross income is used, or an empty
                             // value.
-                            BT_Verlaufseintrag _gehaltMonat = _verlauf.Where(_verlauf2 => _verlauf2.Datum.Ende_DateTime == _ersterLetzterTermin).FirstOrDefault(); ;
+                            BT_Verlaufseintrag _gehaltMonat = _verlauf.Where(_verlauf2 => _verlauf2.Termin_DateTime == _ersterLetzterTermin).FirstOrDefault(); ;
                             if (_gehaltMonat != null)
                             {
                                 _bausteinInfo.VariablenListe.Add(new BT_DruckVarWert("Gehalt", _gehaltMonat.Bruttoeinkommen.GetValueOrDefault(0).ToString("N2") + " EUR"));

@@ -16,6 +16,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 #endregion
 
@@ -259,7 +260,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // The email address comes from GetVermittler, which is a separate source from the
             // Vermittler list used above for the broker numbers.
             var liste = Daten.GetVermittler();
-            BT_Vermittler vermittler = null;
+            BT_Partner vermittler = null;
             if (liste.Count > 0)
             {
                 vermittler = liste[0];
@@ -431,9 +432,9 @@ namespace SYRIVO.Net.BL.BavDruck
             string tarifbeschreibungStr1 = null;
             string tarifbeschreibungStr2 = null;
             string gewinnangabenStr = null;
-            m_lebenDruck.GetTarifbeschreibung(BavProdukt(), ref tarifbeschreibungStr1,
-                                              ref tarifbeschreibungStr2,
-                                              ref gewinnangabenStr);
+            m_lebenDruck.GetTarifbeschreibung(BavProdukt(), out tarifbeschreibungStr1,
+                                              out tarifbeschreibungStr2,
+                                              out gewinnangabenStr);
             drVariantenProtokoll.VariablenListe.Add(new BT_DruckVarWert("Tarifbeschreibung1", tarifbeschreibungStr1));
             
             // Dynamik

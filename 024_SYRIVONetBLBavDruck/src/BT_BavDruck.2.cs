@@ -124,11 +124,11 @@ namespace SYRIVO.Net.BL.BavDruck {
 					}
 					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.LVAngebotsseite.ToString())) {  // Angebotsseite
 						m_elmevexDateiName = "BT_PW_LV.elmevex";
-						m_lebenDruck.LV000_800();
+						m_lebenDruck.BuildSignaturePage800();
 					}
 					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.LVVerlaufswerte.ToString())) {  // Verlaufswerte
 						m_elmevexDateiName = "BT_PW_LV.elmevex";
-						m_lebenDruck.LV000_801();
+						m_lebenDruck.BuildSignaturePage801();
 					}
 					else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.InfoObligatorischerHinweis.ToString())) {  // allgemeiner Hinweisparagraph
 						m_elmevexDateiName = "BT_Leben_X.elmevex";
@@ -293,9 +293,9 @@ namespace SYRIVO.Net.BL.BavDruck {
 							// Consultation-form IDs containing "Ausfertigung" print the copy
 							// variant of the form. All others print the normal one.
 							if (Daten.Dokumentanforderung[0].DokumentID[0].Contains("Ausfertigung")) {
-								m_lebenDruck.Beratungsbogen(true);
+								m_lebenDruck.BeratungsbogenNeu(true);
 							} else {
-								m_lebenDruck.Beratungsbogen(false);
+								m_lebenDruck.BeratungsbogenNeu(false);
 							}
 						}
 					} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Inhaltsverzeichnis.ToString())) {  // Inhaltsverzeichnis
@@ -424,10 +424,10 @@ namespace SYRIVO.Net.BL.BavDruck {
 								m_variantenListe.AddRange(AllgemeinDruckFormulare.FormularX130Seite(antrag));
 							} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.LVAngebotsseite.ToString())) {  // Angebotsseite LV
 								m_elmevexDateiName = "BT_PW_LV.elmevex";
-								m_lebenDruck.LV000_800();
+								m_lebenDruck.BuildSignaturePage800();
 							} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.LVVerlaufswerte.ToString())) {  // Verlaufswerte LV
 								m_elmevexDateiName = "BT_PW_LV.elmevex";
-								m_lebenDruck.LV000_801();
+								m_lebenDruck.BuildSignaturePage801();
 							} else if (Daten.Dokumentanforderung[0].DokumentID[0].Equals(BT_Enumerationen.SeitenID.Produktinformationsblatt.ToString())) {  // Produktinformationsblatt
 								m_elmevexDateiName = "BT_Leben_VVG.elmevex";
 								m_lebenDruck.seiteProduktinformationsblatt();

@@ -569,7 +569,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // Part 8
             m_lebenDruck.AnhaengenBausteinBT000_A29(hauptProdukt, null, null);
             // Part 9
-            m_lebenDruck.AnhaengenBausteinBT003A3(hauptProdukt);
+            m_lebenDruck.AnhaengenBausteinBT000_A3(hauptProdukt);
 
             // Part 11
             m_lebenDruck.AnhaengenBaustein_ABu6(hauptProdukt, vPerson, null);

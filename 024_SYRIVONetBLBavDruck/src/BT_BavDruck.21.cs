@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 m_lebenDruck.AnhaengenBausteinBT000_A29(BavProdukt());
 
                 //BT014_A22
-                m_lebenDruck.AnhaengenBausteinBT003A3(BavProdukt());
+                m_lebenDruck.AnhaengenBausteinBT000_A3(BavProdukt());
 
                 //BT014_A21
                 m_lebenDruck.AnhaengenBaustein_ABu6(BavProdukt(), versicherterP);

@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.BavDruck
 		/// with survivor benefits is chosen when the commitment contains widow's or orphan's
 		/// provision.
 		/// </summary>
-		public void LiefereBausteinBT014_A1(BT_Produkt _prod, BT_Person _person, BT_Person _person2, int? _nummer)
+		public void LiefereBausteinBT014_A1(BT_Produkt _prod, BT_Person _person, BT_Person _person2, int? _nummer = null)
 		{
 			var _zusage = _prod.BAV.Zusage;
 			var der = _zusage != null && (_zusage.HatWitwenversorgung() || _zusage.HatWaisenversorgung()) ? new BT_DruckInfoGruppen("14_A1.2") { VariantenNrInReport = 1001, Abstand = BT_BausteinAbstand.DreiZeilen } : new BT_DruckInfoGruppen("14_A1.1") { VariantenNrInReport = 1000, Abstand = BT_BausteinAbstand.DreiZeilen };

@@ -13,12 +13,40 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Druck;
 
 using SYRIVO.Net.BL.BavBasis;
+using SYRIVO.Net.BL.BasisDruck;
 
 
 namespace SYRIVO.Net.BL.BavDruck
 {
 	public partial class BT_BavDruck : BT_BavBasis
 	{
+		/// <summary>
+		/// Seite "bilanzielle Auswirkungen" der Pensionszusage: die Logos, dann die Dxx-Bausteine
+		/// in der Reihenfolge ihrer Variantennummern (Einleitung, Rückdeckung, Steuer- und
+		/// Handelsbilanz, Hinweise). Jeder Baustein entscheidet selbst, ob und in welcher Variante
+		/// er gedruckt wird; Dxx1 hängt Dxx3 an.
+		/// </summary>
+		void SeiteBilanzielleAuswirklungen()
+		{
+			if (BavElementarProdukt() == null)
+				return;
+
+			AllgemeinDruckFormulare.AnhaengenLogos(BavProdukt(), ref m_variantenListe, Daten.Vermittler, false, false, false, false);
+
+			Anhaengen_Baustein_BT000_Dxx0();
+			Anhaengen_Baustein_BT000_Dxx0a(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx0b(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx1a(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx2(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx2a(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx3(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx8();
+			Anhaengen_Baustein_BT000_Dxx9(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx10(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx11(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx12(BavProdukt());
+		}
+
 		// Der Versicherte hat keine bestehende Rückdeckungsversicherung
 		void Anhaengen_Baustein_BT000_Dxx0( ) {
 

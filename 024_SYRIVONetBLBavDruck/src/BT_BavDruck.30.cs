@@ -234,9 +234,9 @@ namespace SYRIVO.Net.BL.BavDruck
                     variablenListe.Add(new BT_DruckVarWert("Finanzierungsart", "Mischfinanziert"));
                 // Any Zusageform other than Bei or Be, including an unset one, prints as
                 // "Leistungszusage".
-                if (bavZusage.Zusageform == BT_ST_Zusageform.Bei)
+                if (bavZusage.Zusageform == BT_ST_Zusageform.Beitragsorientierteleistungszusage)
                     variablenListe.Add(new BT_DruckVarWert("Zusageart", "Beitragsorientierte Leistungszusage"));
-                else if (bavZusage.Zusageform == BT_ST_Zusageform.Be)
+                else if (bavZusage.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
                     variablenListe.Add(new BT_DruckVarWert("Zusageart", "Beitragszusage mit Mindestleistung"));
                 else
                     variablenListe.Add(new BT_DruckVarWert("Zusageart", "Leistungszusage"));

@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.BavDruck {
 		/// the text block "V1.2a". A non-null _schriftgroesse sets the font size on both blocks;
 		/// null keeps the report default.
 		/// </summary>
-		public void Anhaengen_BausteinBT000_V1_2(BT_Produkt _prod, int? _schriftgroesse, bool _mitText = true) {
+		public void Anhaengen_BausteinBT000_V1_2(BT_Produkt _prod, int? _schriftgroesse = null, bool _mitText = true) {
             var vsp = _prod.GetHauptVersicherung();
             var helfer = new BT_PzuDruckHelper(TAA);
 

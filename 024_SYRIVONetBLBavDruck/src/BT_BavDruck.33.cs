@@ -12,7 +12,7 @@ public partial class BT_BavDruck : BT_BavBasis
   /// <summary>
   /// Anfügen eines SYRIVO-Bausteins für ein BT_Produkt
   /// </summary>
-  private void Anhaengen_BausteinBT000_xx3(DM.Bipro.Leben.BT_Produkt _prod, bool _absicherungsvorschlag, int? _schriftgroesse, bool _anhaengen = false)
+  private void Anhaengen_BausteinBT000_xx3(DM.Bipro.Leben.BT_Produkt _prod, bool _absicherungsvorschlag, int? _schriftgroesse = null, bool _anhaengen = false)
   {
     BT_PzuDruckHelper wPzuHelper = new BT_PzuDruckHelper(TAA);
 
@@ -41,7 +41,7 @@ public partial class BT_BavDruck : BT_BavBasis
         // The earlier-coverage block closes the group, so _anhaengen is cleared here and the
         // right-side block that follows starts a new group instead of joining this one.
         _anhaengen = false;
-        DM.Nvg.Leben.BT_AltersVersorgung wAltersVersorgung = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Nvg.Leben.BT_AltersVersorgung>(false);
+        DM.Zendelio.Leben.BT_AltersVersorgung wAltersVersorgung = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Zendelio.Leben.BT_AltersVersorgung>(false);
         if (wAltersVersorgung != null)
         {
           if (wAltersVersorgung.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
@@ -78,7 +78,7 @@ public partial class BT_BavDruck : BT_BavBasis
           wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextAlter3", ""));
         }
 
-        DM.Nvg.Leben.BT_InvalidenVersorgung wInvaliden = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Nvg.Leben.BT_InvalidenVersorgung>(false);
+        DM.Zendelio.Leben.BT_InvalidenVersorgung wInvaliden = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Zendelio.Leben.BT_InvalidenVersorgung>(false);
         if (wInvaliden != null)
         {
           wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("TextBU1", "monatliche Berufsunfähigkeitsrente"));
@@ -90,7 +90,7 @@ public partial class BT_BavDruck : BT_BavBasis
           wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("Leistung_BU", ""));
         }
 
-        DM.Nvg.Leben.BT_WitwenVersorgung wTod = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Nvg.Leben.BT_WitwenVersorgung>(false);
+        DM.Zendelio.Leben.BT_WitwenVersorgung wTod = _prod.BAV.Zusage.GetBisherigeRueckdeckung<DM.Zendelio.Leben.BT_WitwenVersorgung>(false);
         if (wTod != null)
         {
           if (wTod.Auszahlungsweise == DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
@@ -182,7 +182,7 @@ public partial class BT_BavDruck : BT_BavBasis
     wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_Zx1", LiefereVariableBT000_Zx1(BavProdukt())));
     wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_Zx6", LiefereVariableBT000_Zx6(BavProdukt())));
 
-    DM.Nvg.Leben.BT_AltersVersorgung wGef = wPzuHelper.Altersversorgung;
+    DM.Zendelio.Leben.BT_AltersVersorgung wGef = wPzuHelper.Altersversorgung;
     if (wGef != null)
     {
       wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("AusfinanzierungAlter", (wGef.Ausfinanzierungsgrad ?? 0).ToString("N2") + " %"));
@@ -200,7 +200,7 @@ public partial class BT_BavDruck : BT_BavBasis
       wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("DeckungAlter", "-"));
     }
 
-    DM.Nvg.Leben.BT_InvalidenVersorgung wInv = wPzuHelper.InvalidenVersorgung;
+    DM.Zendelio.Leben.BT_InvalidenVersorgung wInv = wPzuHelper.InvalidenVersorgung;
     if (wInv != null)
     {
       wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("AusfinanzierungBU", (wInv.Ausfinanzierungsgrad ?? 0).ToString("N2") + " %"));
@@ -222,7 +222,7 @@ public partial class BT_BavDruck : BT_BavBasis
       wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("DeckungBU", "-"));
     }
 
-    DM.Nvg.Leben.BT_WitwenVersorgung wWit = wPzuHelper.WitwenVersorgung;
+    DM.Zendelio.Leben.BT_WitwenVersorgung wWit = wPzuHelper.WitwenVersorgung;
     if (wWit != null)
     {
       wBausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("AusfinanzierungTod", (wWit.Ausfinanzierungsgrad ?? 0).ToString("N2") + " %"));
@@ -295,13 +295,13 @@ public partial class BT_BavDruck : BT_BavBasis
           // Any other funding-type value leaves the group null, and nothing is added.
           switch (_prod.BAV.Zusage.TarifOptimierung.AusfinanzierungArt)
           {
-            case DM.Nvg.Leben.BT_ST_AusfinanzierungArt.Alter:
+            case DM.Zendelio.Leben.BT_ST_AusfinanzierungArt.Altersleistung:
               wBausteinGruppe = new BT_DruckInfoGruppen("xx4.1") { VariantenNrInReport = 100};
               break;
-            case DM.Nvg.Leben.BT_ST_AusfinanzierungArt.Invalide:
+            case DM.Zendelio.Leben.BT_ST_AusfinanzierungArt.Invalide:
               wBausteinGruppe = new BT_DruckInfoGruppen("xx4.2") { VariantenNrInReport = 101};
               break;
-            case DM.Nvg.Leben.BT_ST_AusfinanzierungArt.Tod:
+            case DM.Zendelio.Leben.BT_ST_AusfinanzierungArt.Tod:
               wBausteinGruppe = new BT_DruckInfoGruppen("xx4.3") { VariantenNrInReport = 102};
               break;
           }

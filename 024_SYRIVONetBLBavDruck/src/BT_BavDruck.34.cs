@@ -135,12 +135,12 @@ namespace SYRIVO.Net.BL.BavDruck
             // Picks the text variant. A lump sum with benefit-level reinsurance gives xx9.1 (130).
             // Any other known reinsurance type gives xx9.2 (131). With no type set, a running
             // payment gives xx9.2 and the rest fall back to xx9.1.
-            if (_witwe.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && (_index.ArtDerRueckdeckung == BT_ST_TopArt.Leistungshoeheferientiert))
+            if (_witwe.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && (_index.ArtDerRueckdeckung == BT_ST_TopArt.Leistung))
             {
                 _gd1 = new BT_DruckInfoGruppen("xx9.1");
                 _gd1.VariantenNrInReport = 130;
             }
-            else if (_index.ArtDerRueckdeckung != null && _index.ArtDerRueckdeckung != BT_ST_TopArt.Leistungshoeheferientiert)
+            else if (_index.ArtDerRueckdeckung != null && _index.ArtDerRueckdeckung != BT_ST_TopArt.Leistung)
             {
                 _gd1 = new BT_DruckInfoGruppen("xx9.2");
                 _gd1.VariantenNrInReport = 131;
@@ -263,9 +263,9 @@ namespace SYRIVO.Net.BL.BavDruck
                 // Both present-value types count; a null ArtID or any other type gives false.
                 switch (BavProdukt().BAV.Zusage.TarifOptimierung.ArtID)
                 {
-                    case BT_ST_TopArt.BarwertorientiertEstG6a:
+                    case BT_ST_TopArt.Barwert6a:
                         return true;
-                    case BT_ST_TopArt.BarwertorientiertNaeheresGesetz:
+                    case BT_ST_TopArt.Barwert253:
                         return true;
                 }
             }
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 // is false, not the opposite of IstBarwertorientiert.
                 switch (BavProdukt().BAV.Zusage.TarifOptimierung.ArtID)
                 {
-                    case BT_ST_TopArt.Leistungshoeheferientiert:
+                    case BT_ST_TopArt.Leistung:
                         return true;
                 }
             }
@@ -406,10 +406,10 @@ namespace SYRIVO.Net.BL.BavDruck
                 if (_prod.BAV.Zusage.TarifOptimierung.ArtID != null)
                     switch (_prod.BAV.Zusage.TarifOptimierung.ArtID)
                     {
-                        case BT_ST_TopArt.BarwertorientiertNaeheresGesetz:
+                        case BT_ST_TopArt.Barwert253:
                             return " barwertorientiert (gem. § 253 HGB)";
 
-                        case BT_ST_TopArt.BarwertorientiertEstG6a:
+                        case BT_ST_TopArt.Barwert6a:
                             return " barwertorientiert (gem. § 6a EStG)";
                     }
 
@@ -434,13 +434,13 @@ namespace SYRIVO.Net.BL.BavDruck
                 {
                     switch (_prod.BAV.Zusage.TarifOptimierung.AusfinanzierungArt)
                     {
-                        case BT_ST_AusfinanzierungArt.Altersversorgung:
+                        case BT_ST_AusfinanzierungArt.AlleLeistungen:
                             return "Ausfinanzierung aller Leistungskomponenten (Minimum 100 %)";
 
-                        case BT_ST_AusfinanzierungArt.AkF:
+                        case BT_ST_AusfinanzierungArt.Altersleistung:
                             return "Ausfinanzierung der Altersleistung";
 
-                        case BT_ST_AusfinanzierungArt.Exakt:
+                        case BT_ST_AusfinanzierungArt.AlleLeistungenExakt:
                             return "Ausfinanzierung aller Leistungskomponenten (exakt)";
                     }
                 }
@@ -486,7 +486,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 // The commercial-law present-value type takes the salary trend from the company
                 // present value; every other case, including no optimisation, takes it from the
                 // general present value.
-                if (_zusage.TarifOptimierung != null && _zusage.TarifOptimierung.ArtID == BT_ST_TopArt.BarwertorientiertNaeheresGesetz)
+                if (_zusage.TarifOptimierung != null && _zusage.TarifOptimierung.ArtID == BT_ST_TopArt.Barwert253)
                 {
                     if(_zusage.BarwertFirma.DynamikAnwartschaft!=null)
                     _ptzAbs = _zusage.BarwertFirma.DynamikAnwartschaft;

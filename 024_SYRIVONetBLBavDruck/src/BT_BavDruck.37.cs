@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         // Abweichende Person ist der Arbeitnehmer (es gibt keine weiter Person neben der Vertragspartei)
                         //im Fall abweichende Person: Daten der Abweichenden Person
-                        foreach (BT_Partner arbeitnehmer in PartnerListe.Where(p => p.Name.InstitutionJN == 0))
+                        foreach (BT_Partner arbeitnehmer in PartnerListe.Where(p => p is BT_Person))
                         {
                             bankverbindung = arbeitnehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.ffnMitSEPAInformationen);
                             bankInhaber = arbeitnehmer;

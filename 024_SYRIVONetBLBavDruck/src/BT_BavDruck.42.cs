@@ -19,6 +19,7 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
+using BT_DMErweiterungen = SYRIVO.Net.BL.BavBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavDruck
 {

@@ -14,6 +14,8 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
@@ -35,7 +37,7 @@ namespace SYRIVO.Net.BL.BavDruck
       else
         neu = alt;
 
-      BT_BavAnalyseHelper.BT_BavNeueBav bavNeu = _bavAnalyseHelper.NeueBav;
+      BT_GewuenschterBavVertrag bavNeu = _bavAnalyseHelper.NeueBav;
       // Without the no-new-plan net calculation no saving can be derived, so nothing is added to
       // the print list, not even the heading block.
       if (neu_null == null)
@@ -300,7 +302,7 @@ namespace SYRIVO.Net.BL.BavDruck
       BT_Person _ap = VP1 (_evp);
       BT_Geschaeftsvorgang _gjo = Daten;
       BT_BavAnalyseHelper _bavAnalyseHelper = new BT_BavAnalyseHelper (_gjo);
-      BT_BavAnalyseHelper.BT_BavNeueBav _neueBav = _bavAnalyseHelper.NeueBav;
+      BT_GewuenschterBavVertrag _neueBav = _bavAnalyseHelper.NeueBav;
       _di = new BT_DruckInfo ("BAV_A001");
       _di.VariantenNrInReport = 1;
       _di.BausteinAufNeuerSeite = true;

@@ -6,6 +6,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.BasisDruck;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavDruck
@@ -243,7 +244,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 _sbZvsTarif.Append(ZvsTarifStringLang(BavProdukt().GetVersichertePersonHV(PartnerListe).PartnerID));
 
             // Fills the three tariff description lines through ref parameters.
-            m_lebenDruck.GetTarifbeschreibung(BavProdukt(), ref _tarifbeschr1, ref _tarifbeschr2, ref _tarifbeschr3);
+            m_lebenDruck.GetTarifbeschreibung(BavProdukt(), out _tarifbeschr1, out _tarifbeschr2, out _tarifbeschr3);
 
             _var0.VariablenListe.Add(new BT_DruckVarWert("Tarif", _sbZvsTarif.ToString()));
             _var0.VariablenListe.Add(new BT_DruckVarWert("TarB1", _tarifbeschr1));

@@ -366,9 +366,9 @@ namespace SYRIVO.Net.BL.BavDruck
             // account or the list is empty, all three stay null and the page text ends up empty.
             if (this.BavProdukt().BAV != null && this.BavProdukt().BAV.Wertkonto != null && this.BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Count > 0)
             {
-                geplanteEntnahmeSabbatical = this.BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Where(p => p.ArtID == BT_ST_EntnahmeArt.Sabbatical).FirstOrDefault();
-                geplanteEntnahmeDerzeit = this.BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Where(p => p.ArtID == BT_ST_EntnahmeArt.Ruhestand).FirstOrDefault();
-                geplanteEntnahmeStoerfall = this.BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Where(p => p.ArtID == BT_ST_EntnahmeArt._5WoezLebensJahr).FirstOrDefault();
+                geplanteEntnahmeSabbatical = this.BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Where(p => p.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit).FirstOrDefault();
+                geplanteEntnahmeDerzeit = this.BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Where(p => p.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand).FirstOrDefault();
+                geplanteEntnahmeStoerfall = this.BavProdukt().BAV.Wertkonto.GeplanteEntnahme.Where(p => p.ArtID == BT_ST_EntnahmeArt.Stoerfall).FirstOrDefault();
             }
             string sabbatical;
             string storfall;

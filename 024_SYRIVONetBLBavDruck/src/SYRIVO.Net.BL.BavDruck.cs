@@ -21,11 +21,11 @@ namespace SYRIVO.Net.BL.BavDruck
             // Without the ArtID != null check, a missing ArtID would be compared as the default
             // value of its type and could match a member equal to that default. The single &
             // evaluates both operands; neither can throw, so the result is the same as with &&.
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Ruhestand & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.VorzeitigerRuhestand & p.ArtID != null;
          }
          internal bool IstSabbaticalEntnahme(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Sabbatical & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.ArbeitsfreieZeit & p.ArtID != null;
          }
          internal bool IstStoerfallEntnahme(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
@@ -117,11 +117,11 @@ namespace SYRIVO.Net.BL.BavDruck
          }
          internal bool IstRuhestandsEntnahme2(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Ruhestand & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.VorzeitigerRuhestand & p.ArtID != null;
          }
          internal bool IstSabbaticalEntnahme2(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Sabbatical & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.ArbeitsfreieZeit & p.ArtID != null;
          }
          internal bool IstStoerfallEntnahme2(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {

@@ -391,7 +391,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_prod"></param>
         /// <param name="_zeile"></param>
         /// <returns>Leere-String wenn kein Produkt oder nichts gesucht werden konnte.</returns>
-        public string GarantierteRenteMtl(BT_Produkt _prod, int _zeile)
+        public string GarantierteRenteMtl(BT_Produkt _prod, int _zeile = 0)
         {
             BT_Elementarprodukt ep = _prod.GetHauptVersicherung();
             bool mitZulagen = false;

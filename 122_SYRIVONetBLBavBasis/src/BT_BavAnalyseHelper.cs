@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.BavBasis
         /// Neue Instanz
         /// </summary>
         //---------------------------------------------------------------------------------
-        public BT_BavAnalyseHelper (BT_Geschaeftsvorgang daten, int? bavVariante) : base (daten)
+        public BT_BavAnalyseHelper (BT_Geschaeftsvorgang daten, int? bavVariante = null) : base (daten)
         {
             InitErfolgt = false;
             BavVariante = bavVariante;
@@ -1095,6 +1095,15 @@ namespace SYRIVO.Net.BL.BavBasis
                 neuBavAgOhneVwl = NeuesLebenProdukt.GetAgBeitrag() ?? 0;
             }
             return bestHalbBavAg + neuBavAgOhneVwl;
+        }
+        //---------------------------------------------------------------------------------
+        /// <summary>
+        /// Beitrag AG ohne VWL des Neu-BAV-Vertrages (ohne bestehende BAV)
+        /// </summary>
+        //---------------------------------------------------------------------------------
+        public decimal GetBavAgOhneVwl()
+        {
+            return GetBavAgOhneVwl(BT_BestehendeBav.OhneBestehendeBav, BT_VorNach.Bav);
         }
         //---------------------------------------------------------------------------------
         /// <summary>

@@ -545,7 +545,7 @@ namespace SYRIVO.Net.BL.BavBasis
             }
         }
 
-        public decimal GetBarwertTod(int? idx)
+        public decimal GetBarwertTod(int? idx = null)
         {
             BT_BarwertErgebnis barwertErgebnis = Zusage.BarwertErgebnis.FirstOrDefault(x => x.BerechnungsArt == ArtDerRueckdeckung);
             if (barwertErgebnis != null)

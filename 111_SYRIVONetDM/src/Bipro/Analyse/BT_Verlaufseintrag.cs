@@ -38,6 +38,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         private Decimal? m_Bruttoeinkommen;
 
         /// <summary>
+        /// member variable for the Termin_DateTime property
+        /// </summary>	
+        [XmlIgnore]
+        private DateTime? m_Termin_DateTime;
+
+        /// <summary>
         /// Ctor
         /// </summary>
         public BT_Verlaufseintrag()
@@ -58,6 +64,18 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
             {
                 Initialize();
             }
+        }
+
+        /// <summary>
+        /// Stichtag des Eintrags im Verlauf (Monatsverlauf); null, wenn der Verlauf den Eintrag
+        /// nur mit dem Jahr führt.
+        /// </summary>
+        [DataMember()]
+        [XmlIgnore]
+        public DateTime? Termin_DateTime
+        {
+            get { return m_Termin_DateTime; }
+            set { m_Termin_DateTime = value; }
         }
 
         /// <summary>

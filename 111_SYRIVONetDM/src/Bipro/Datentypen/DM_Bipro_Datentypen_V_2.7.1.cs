@@ -885,10 +885,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Kann,
         [System.Runtime.Serialization.EnumMember(Value="Soll")]
         Soll,
-        [System.Runtime.Serialization.EnumMember(Value="Be")]
-        Be,
-        [System.Runtime.Serialization.EnumMember(Value="Bei")]
-        Bei,
         [System.Runtime.Serialization.EnumMember(Value="LeistungszusageRaldator")]
         LeistungszusageRaldator,
         [System.Runtime.Serialization.EnumMember(Value="ReineUeberschussrente")]

@@ -391,7 +391,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
         /// </summary>
         /// <param name="neuAnlegen"></param>
         /// <returns></returns>
-        public BT_TaldazaBilanzfoermig GetTaldazaBilanzfoermig(bool neuAnlegen)
+        public BT_TaldazaBilanzfoermig GetTaldazaBilanzfoermig(bool neuAnlegen = false)
         {
             // Returns null when nothing exists and neuAnlegen is false; with neuAnlegen true any
             // missing link in FinanzierungTaldaza -> TaldazaBilanzfoermig is created and attached to this

@@ -15,11 +15,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Altersleistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungenExakt")]
 		AlleLeistungenExakt,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="AkF")]
-		AkF,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="Altersversorgung")]
-		Altersversorgung,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="Exakt")]
-		Exakt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Invalide")]
+		Invalide,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Tod")]
+		Tod,
 	}
 }

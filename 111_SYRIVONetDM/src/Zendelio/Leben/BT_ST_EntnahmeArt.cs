@@ -16,13 +16,5 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Stoerfall,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="VorzeitigerRuhestand")]
 		VorzeitigerRuhestand,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="Ruhestand")]
-		Ruhestand,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="Ruhestandsphase")]
-		Ruhestandsphase,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="Sabbatical")]
-		Sabbatical,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="_5WoezLebensJahr")]
-		_5WoezLebensJahr,
 	}
 }

@@ -406,12 +406,6 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Leistung,
         [EnumMember( Value="AnwartschaftBetrag" )]
         AnwartschaftBetrag,
-        [EnumMember( Value="BarwertorientiertEstG6a" )]
-        BarwertorientiertEstG6a,
-        [EnumMember( Value="BarwertorientiertNaeheresGesetz" )]
-        BarwertorientiertNaeheresGesetz,
-        [EnumMember( Value="Leistungshoeheferientiert" )]
-        Leistungshoeheferientiert,
         [EnumMember( Value="Rechngsmaessig" )]
         Rechngsmaessig,
         [EnumMember( Value="TAA" )]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Xml.Serialization;
@@ -615,5 +616,35 @@ public override void Initialize()
 	VorgabeBerechnung = new SYRIVO.Net.DM.Bipro.Leben.BT_VorgabeBerechnung(true);
 	VersicherungssummeOderLeistung = new SYRIVO.Net.DM.Bipro.Tarifierung.BT_VersicherungssummeOderLeistung(true);
 }
+
+   /// <summary>
+   /// Betrag für den Beratungsbogen: bei Vorgabe nach Rente die monatliche Altersrente, sonst
+   /// (Vorgabe Bruttobeitrag oder keine Vorgabe) der Monatsbeitrag aller Beiträge.
+   /// Null, wenn kein Wert erfasst ist.
+   /// </summary>
+   public decimal? GetBetragBavBeratungsbogen()
+   {
+      if (VorgabeBerechnung != null && VorgabeBerechnung.ArtID != SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumVorgabeBerechnungBasis.Bruttobeitrag)
+         return GetLeistungWert(SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Alter, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8);
+      var beitraege = Beitrag.Where(_btrg => _btrg.GetBetragProMonat() != null);
+      return beitraege.Any() ? beitraege.Sum(_btrg => (decimal)_btrg.GetBetragProMonat()) : (decimal?)null;
+   }
+
+   /// <summary>
+   /// Zuschuss des Arbeitgebers zur Entgeltumwandlung: die Arbeitgeberbeiträge, als Prozentsatz
+   /// (Werteinheit Prozent) wenn sie in Prozent erfasst sind, sonst als Monatsbetrag in EUR.
+   /// Null, wenn der Vertrag keinen Arbeitgeberbeitrag hat.
+   /// </summary>
+   public Tuple<decimal?, SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Werteinheit> GetZuschussZurEntgeltumwandlung()
+   {
+      var agBeitraege = Beitrag.Where(_btrg => _btrg.ArtID == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert.Arbeitgeberbeitrag
+                                               && (_btrg.Betrag != null || _btrg.Prozentsatz != null)).ToList();
+      if (agBeitraege.Count == 0)
+         return null;
+      if (agBeitraege.All(_btrg => _btrg.Betrag == null))
+         return Tuple.Create((decimal?)agBeitraege.Sum(_btrg => (decimal)_btrg.Prozentsatz), SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Werteinheit.Prozent_10);
+      return Tuple.Create((decimal?)agBeitraege.Where(_btrg => _btrg.Betrag != null).Sum(_btrg => _btrg.GetBetragProMonat() ?? (decimal)_btrg.Betrag),
+                          SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20);
+   }
 }
 }
