@@ -121,11 +121,11 @@ namespace SYRIVO.Net.BL.AnalyseApp
             // married, all others as single.
             if ((lsk == BT_ST_Lohnsteuerklasse.III) || (lsk == BT_ST_Lohnsteuerklasse.IV) || (lsk == BT_ST_Lohnsteuerklasse.V))
             {
-                kunde.Familienstand = BT_ST_Familienstand.Verheiratet_07;
+                kunde.Familienstand = BT_ST_Familienstand.Verheiratet_2;
             }
             else
             {
-                kunde.Familienstand = BT_ST_Familienstand.Ledig_06;
+                kunde.Familienstand = BT_ST_Familienstand.Ledig_1;
             }
 
              // alte Meldungen löschen
@@ -164,17 +164,17 @@ namespace SYRIVO.Net.BL.AnalyseApp
             var res = new List<BT_ErfassungsfeldInfoApp>()
 {
     BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgMtlNetto,kunde.Einkommen[0].Nettomonatseinkommen.Value),
-    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgKrankNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.GesetzlicheKrankenvsg_04)),
-    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgBuNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.GesetzlicheEleminderungsvsg_00)),
-    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgAlterNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.GesetzlicheRentenvsg_01)),
-    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgPflegeNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.GesetzlichePflegevsg_03)),
+    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgKrankNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Krankentagegeld)),
+    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgBuNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit)),
+    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgAlterNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Alter)),
+    BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgPflegeNetto,pd.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Pflege)),
 };
 
             // Survivors' benefits are added only when the client is married or has at least one
             // child for tax purposes, so callers must treat this output field as optional.
             if (kunde.IstVerheiratet() || (AnzahlSteuerlicheKinderKunde() > 0))
             {
-                res.Add(BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgTodBrutto, pd.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.GesetzlicheTodesfallvsg_02)));
+                res.Add(BT_ErfassungsfeldInfoApp.CreateNK0(SchluesselErgTodBrutto, pd.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod)));
             }
             return res;
         }
