@@ -204,6 +204,8 @@ namespace SYRIVO.Net.BL.Basis
         /// <summary> Personenbezogene GS - AachenMünchener</summary>
         LV110_868,
         /// <summary> Personenbezogene GS - LVM Unfall</summary>
-        LV110_856
+        LV110_856,
+        /// <summary> sonstige Erklärungen zum Antrag</summary>
+        ZusaetzlicheErklaerungen
     }
 } 

@@ -549,6 +549,13 @@ namespace SYRIVO.Net.BL.Basis
             VvgDeckblattAblehnungswiderrufEntschaedigungswiderruf,
             VvgDeckblattAblehnungswiderrufEntschaedigungswiderrufE,
             VvgInhaltsverzeichnisLV,
+            Pflegefall,
+            Zusatzversicherungskern,
+            Zusatzversicherungskern_M,
+            Aufbewahrungsfortfallfristen,
+            Aktennvernichtungsfrist,
+            Originalunterschriften,
+            B5,
         }
 
         public enum Sparte

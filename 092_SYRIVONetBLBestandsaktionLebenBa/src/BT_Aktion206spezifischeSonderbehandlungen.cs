@@ -427,7 +427,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis {
                                         // Every Leben product of action 206 is set to
                                         // Sicherheitsorientiert, and any existing value is
                                         // overwritten.
-                                        prod.Risikoprofil = BT_ST_Risikoprofil.Sicherheitsorientiert;
+                                        prod.Risikoprofil = BT_ST_Risikoprofil.sicherheitsorientiert;
                                     }
                                 }
                             }

@@ -4,7 +4,6 @@ using System;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.Global.Dateiausgabe;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Configuration;
 
-using SYRIVO.Net.Global.Extensions;
 
 namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
 {

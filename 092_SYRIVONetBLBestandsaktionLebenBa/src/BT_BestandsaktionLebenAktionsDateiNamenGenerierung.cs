@@ -75,13 +75,13 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                     switch (aktionsOptionen.AusgabeDateiNameFormat)
                     {
 
-                        case BT_ST_BestandsaktionAusgabeDateiNameFormat.Agenturnummer:
+                        case BT_ST_BestandsaktionAusgabeDateiNameFormat.MitVorgestellterAgenturnummer:
                             resultName = DateinameAuspraegungMitVorgestellterAgenturnummer(antrag);
                             break;
-                        case BT_ST_BestandsaktionAusgabeDateiNameFormat.FremdKZ:
+                        case BT_ST_BestandsaktionAusgabeDateiNameFormat.MitVorgestellterFremdKZ:
                             resultName = DateinameAuspraegungMitVorgestellterFremdKZ(antrag);
                             break;
-                        case BT_ST_BestandsaktionAusgabeDateiNameFormat.VSNR:
+                        case BT_ST_BestandsaktionAusgabeDateiNameFormat.MitVorgestellterVSNR:
                             resultName = DateinameAuspraegungMitVorgestellterVSNR(antrag);
                             break;
                         default:

@@ -3,17 +3,13 @@ using System.Reflection;
 
 using SYRIVO.Helper.Common;
 
-using SYRIVO.Net.Global.Extensions;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.Global.SystemUtils;
 using SYRIVO.Net.Sicherheit;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DB;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Basis;
-using SYRIVO.Net.Global.Gui;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
 

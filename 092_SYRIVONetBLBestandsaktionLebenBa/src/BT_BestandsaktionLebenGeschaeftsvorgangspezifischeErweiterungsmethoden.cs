@@ -4,7 +4,6 @@ using System.Reflection;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.Global.Basis;
 
 namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
 {
@@ -18,7 +17,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
         /// </summary>
         /// <param name="geschaeftsvorgang">Geschaeftsvorgang, vom dem die Bestandsaktionsdaten ausgelesen werden sollen.</param>
         /// <returns>Bestandsaktion falls vorhanden</returns>
-        public static DM.Nvg.Leben.BT_BestandsaktionDaten BestandsaktionDaten(this BT_Geschaeftsvorgang geschaeftsvorgang)
+        public static DM.Zendelio.Leben.BT_BestandsaktionDaten BestandsaktionDaten(this BT_Geschaeftsvorgang geschaeftsvorgang)
         {
             try
             {
@@ -27,11 +26,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
                 {
                     // Only the first entry of type BT_BestandsaktionDaten is returned; any further
                     // ones are ignored.
-                    DM.Nvg.Allgemein.BT_ZusaetzlicheGeschaeftsvorgangDaten data = geschaeftsvorgang.ZusaetzlicheGeschaeftsvorgangDaten.Where(item => item is DM.Nvg.Leben.BT_BestandsaktionDaten)
+                    DM.Zendelio.Allgemein.BT_ZusaetzlicheGeschaeftsvorgangDaten data = geschaeftsvorgang.ZusaetzlicheGeschaeftsvorgangDaten.Where(item => item is DM.Zendelio.Leben.BT_BestandsaktionDaten)
                         .FirstOrDefault();
                     if (data != null)
                     {
-                        return data as DM.Nvg.Leben.BT_BestandsaktionDaten;
+                        return data as DM.Zendelio.Leben.BT_BestandsaktionDaten;
                     }
                 }
                 return null;

@@ -672,6 +672,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="9")]
         Sonstiges_9,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Abgelehnt")]
+        Abgelehnt,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Annahmeunter_oder_abgelehnt")]
+        Annahmeunter_oder_abgelehnt,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="NurInKranktagegeld_Versichert")]
+        NurInKranktagegeld_Versichert,
     }
     /// <summary>
     /// The wire codes are the member names themselves, so here DataContractSerializer and

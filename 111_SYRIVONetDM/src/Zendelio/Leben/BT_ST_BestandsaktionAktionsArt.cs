@@ -13,5 +13,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		MitAngebot,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="NurDatenblatt")]
 		NurDatenblatt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Storno")]
+		Storno,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Ausgabe")]
+		Ausgabe,
 	}
 }

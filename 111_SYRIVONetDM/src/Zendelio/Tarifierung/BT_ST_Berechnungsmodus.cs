@@ -22,5 +22,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Experte,
         [EnumMember(Value="AuswertungAbschlussentscheidung")]
         AuswertungAbschlussentscheidung,
+        [EnumMember(Value="Nach_R_DS_SL_Stufenmodell")]
+        Nach_R_DS_SL_Stufenmodell,
     }
 }

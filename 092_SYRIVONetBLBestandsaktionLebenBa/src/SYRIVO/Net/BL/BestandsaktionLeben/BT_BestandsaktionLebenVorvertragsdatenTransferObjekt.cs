@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
-using SYRIVO.Helper.Common.Tools;
 #endregion
 #pragma warning disable 1591
 
