@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_lebenProdukt">Aktuelles Produkt</param>
         /// <param name="_zeile">Aktuelle Zeile</param>
         /// <returns>Bruttobeitrag</returns>
-        public string BeitragBruttoGemaessZahlweise(BT_Produkt _lebenProdukt, int _zeile)
+        public string BeitragBruttoGemaessZahlweise(BT_Produkt _lebenProdukt, int _zeile = 0)
         {
             // For row 0 or less, the total premium for the product's payment interval is
             // preferred. The history row is used only when there is no such premium or it has no
@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_szenario">Szenario</param>
         /// <param name="_zeile">Aktuelle Zeile</param>
         /// <returns>Nettoberitrag</returns>
-        public string BeitragNettoGemaessZahlweise(BT_Produkt _prod, BT_ST_Szenario? _szenario, int _zeile)
+        public string BeitragNettoGemaessZahlweise(BT_Produkt _prod, BT_ST_Szenario? _szenario = null, int _zeile = 0)
         {
             return SucheBetragDecimal(_prod, _zeile, BT_EnumLeistungsArtVerlaufEintragBasis.NettobeitragGemaess_2, _szenario).KonvertToString(2);
         }

@@ -556,6 +556,7 @@ namespace SYRIVO.Net.BL.Basis
             Aktennvernichtungsfrist,
             Originalunterschriften,
             B5,
+            D_AU_LB_Angebotsliste,
         }
 
         public enum Sparte

@@ -8,6 +8,6 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenBasis
         /// <summary>
         /// NichtGesetzt is the zero default, so an unset field reads as this value.
         /// </summary>
-        NichtGesetzt = 0, MitAngebot = 1, NurDatenblatt = 2
+        NichtGesetzt = 0, MitAngebot = 1, NurDatenblatt = 2, Beratung = 3
     }
 }

@@ -488,8 +488,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
             // never reassigned; only the existing object is changed.
             if (person != null)
             {
-                person.Familienstand = BT_ST_Familienstand.verwitwet_06;
-                person.Geschlecht = BT_ST_Geschlecht.männlich_00;
+                person.Familienstand = BT_ST_Familienstand.Verwitwet_4;
+                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 // The birth date is relative to the current time, including time of day. The
                 // sample person is therefore exactly 30 on the day of the call, and results based
                 // on age can differ from day to day.
@@ -515,8 +515,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
             // A null person is ignored, as in the other sample methods.
             if (person != null)
             {
-                person.Familienstand = BT_ST_Familienstand.verwitwet_06;
-                person.Geschlecht = BT_ST_Geschlecht.männlich_00;
+                person.Familienstand = BT_ST_Familienstand.Verwitwet_4;
+                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 // This is a child of four years at call time, which matches the child occupation
                 // and the non-employed status set below. No income is set for this variant.
                 person.Geburtsdatum_DateTime = DateTime.Now.AddYears(-4);
@@ -540,8 +540,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
             // A null person leaves nothing changed and raises no error.
             if (person != null)
             {
-                person.Familienstand = BT_ST_Familienstand.verwitwet_06;
-                person.Geschlecht = BT_ST_Geschlecht.männlich_00;
+                person.Familienstand = BT_ST_Familienstand.Verwitwet_4;
+                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 // This sample policyholder has the same data as the adult sample insured person
                 // except for the first name.
                 person.Geburtsdatum_DateTime = DateTime.Now.AddYears(-30);

@@ -366,7 +366,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 }
                 // The stored states are removed after both summaries. If creating the offer list
                 // fails, the method returns before this point and the states are kept.
-                this.DatenService.TryVerarbeitungsstandEntfernen(idBerechnungsdurchlauf, ref meldung);
+                this.DatenService.TryVerarbeitungsstandEntfernen(idBerechnungsdurchlauf, out meldung);
             }
             catch (Exception e)
             {
@@ -568,6 +568,115 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
             }
         }
 
+        #region TryErzeugeAusgabe
+
+        /// <summary>
+        /// Erzeugt die PDF-Ausgabe eines Antrags der Bestandsaktion: aktionsspezifische Dokumentenauswahl,
+        /// Rechnung und Druck über die Lebenlogik, danach Auslesen der Rechnungsergebnisse und Ablage der
+        /// Zeile für die Angebotsliste.
+        /// </summary>
+        /// <param name="antrag">Der zu verarbeitende Antrag</param>
+        /// <param name="istkorrigiert">Gibt an, ob die Annahmeentscheidung korrigiert wurde (Dateiname)</param>
+        /// <param name="pdfOutput">Erzeugtes Ausgabedokument</param>
+        /// <param name="vorgabeWert">Vorgabewert</param>
+        /// <param name="beitrag">Beitrag</param>
+        /// <param name="rueckgabeWert">Ergebniswert</param>
+        /// <param name="meldung">Resultatsmeldung</param>
+        /// <param name="istAngebotsliste">Ausgabe der Angebotsliste (ohne Rechnung und ohne Reorganisation der Dokumente)</param>
+        /// <param name="idBerechnungsdurchlauf">Identifikationsschluessel für den Berechnungsdurchlauf (Zeile der Angebotsliste)</param>
+        private bool TryErzeugeAusgabe(BT_Antrag antrag, bool istkorrigiert, out BT_BestandsaktionMelleNorteiTransferObjekt pdfOutput, out decimal vorgabeWert, out decimal beitrag, out decimal rueckgabeWert, out string meldung, bool istAngebotsliste, string idBerechnungsdurchlauf)
+        {
+            pdfOutput = null;
+            vorgabeWert = 0;
+            beitrag = 0;
+            rueckgabeWert = 0;
+            meldung = string.Empty;
+            string zielPdfPfad = null;
+            try
+            {
+                BT_ArgumentGuard.RequireNotNull(antrag, "antrag");
+                string dateiname = istAngebotsliste ? this.DateiNamenGenerator.GeneriereDateiNameAngebotsListe() : this.DateiNamenGenerator.GeneriereDateiName(antrag, istkorrigiert);
+                pdfOutput = new BT_BestandsaktionMelleNorteiTransferObjekt(dateiname, false, DateiEndungPDF);
+
+                BT_AktionsspezifischeSonderbehandlungen sonderbehandlung = this.AktionsspezifischeSonderbehandlungCOR;
+                if (!istAngebotsliste)
+                {
+                    if (!sonderbehandlung.ValidiereVorvertragsstatus(antrag, out meldung))
+                    {
+                        return false;
+                    }
+
+                    bool modifiziert;
+                    string sonderbehandlungMeldung;
+                    sonderbehandlung.SonderBehandlungAnlegerprofil(antrag);
+                    sonderbehandlung.SonderbehandlungDokumentenAuswahl(antrag, out modifiziert, out sonderbehandlungMeldung);
+                    sonderbehandlung.SonderbehandlungDokumentenAuswahlVorvertragsstatusAbhaengig(antrag, out modifiziert, out sonderbehandlungMeldung);
+                }
+
+                // Ausgabeaktionen und die Angebotsliste werden nicht gerechnet.
+                bool ohneRechnung = istAngebotsliste || (antrag.BestandsaktionDaten() != null && antrag.BestandsaktionDaten().Aktionsart == BT_ST_BestandsaktionAktionsArt.Ausgabe);
+                Leben.BT_Leben leben = new Leben.BT_Leben(antrag);
+                leben.AufrufAusBestandsaktion = true;
+                leben.AufrufAusBestandsaktionOhneRechnung = ohneRechnung;
+
+                zielPdfPfad = Path.Combine(DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR, dateiname + "_" + Guid.NewGuid().ToString() + "." + DateiEndungPDF);
+                IEnumerable<IBT_Meldung> druckMeldungen = leben.ErzeugeDruckAusgabeAlsPdfAktionsgenerator(zielPdfPfad,
+                    sonderbehandlung.SonderbehandlungSpezifischeDokumentsortierung,
+                    !istAngebotsliste,
+                    BT_BestandsaktionLebenBasisPraedikatmethoden.StartedMitAktion,
+                    new SYRIVO.Net.BL.BestandsaktionLebenBasis.BT_BestandsaktionLebenAusgabemethoden().MitInhaltsverzeichnis(antrag),
+                    sonderbehandlung.SonderbehandlungDokumentenAuswahlDauerzulagenantrag);
+
+                // Wie bei der Berechnung zählen Fehlermeldungen mit "angepasst" als Anpassung.
+                if (druckMeldungen != null && druckMeldungen.Any(_meldung => _meldung != null && _meldung.ArtID == BT_ST_Meldungsart.Fehler && !_meldung.Text.Contains("angepasst")))
+                {
+                    string fehler = string.Empty;
+                    foreach (IBT_Meldung druckMeldung in druckMeldungen)
+                    {
+                        fehler += druckMeldung.Text;
+                    }
+
+                    meldung = this.MeldungsGenerator.GeneriereMeldungsText(fehler);
+                    return false;
+                }
+
+                if (!File.Exists(zielPdfPfad))
+                {
+                    meldung = this.MeldungsGenerator.GeneriereMeldungsText("Die PDF-Ausgabe wurde nicht erzeugt.");
+                    return false;
+                }
+
+                pdfOutput.Content = File.ReadAllBytes(zielPdfPfad);
+
+                if (!ohneRechnung)
+                {
+                    if (!this.TryLeseErgebnisseFuerRechnungsausgabe(leben, out vorgabeWert, out beitrag, out rueckgabeWert))
+                    {
+                        meldung = this.MeldungsGenerator.GeneriereMeldungsText("Die Rechnungsergebnisse konnten nicht gelesen werden.");
+                        return false;
+                    }
+                }
+
+                this.SchreibeDatenFuerAngebotsliste(leben, idBerechnungsdurchlauf);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Log4BT.Fehler(BT_LogBereich.Bestandsaktionen, ex, "Fehler" + " " + MethodBase.GetCurrentMethod().Name);
+                meldung = this.MeldungsGenerator.GeneriereMeldungsText("Fehler" + ex.Message);
+                return false;
+            }
+            finally
+            {
+                if (zielPdfPfad != null)
+                {
+                    BT_Dateihandler.TryLoescheDatei(zielPdfPfad);
+                }
+            }
+        }
+
+        #endregion
+
         #region TryLeseErgebnisseFuerRechnungsausgabe
 
         private void SetzteSonderBedingungenFuerAktionskontext(BT_Antrag antrag)
@@ -628,7 +737,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                             {
                                 if (leben.LebenElementarProduktHV.IstPflegeRente())
                                 {
-                                    rueckgabeWert = leben.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3, BT_ST_Zahlungsweise.Jährlich);
+                                    rueckgabeWert = leben.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3, BT_ST_Zahlungsweise.Jaehrlich_1);
                                 }
                                 else if (leben.LebenElementarProduktHV.IstVorteilsRente())
                                 {
@@ -647,7 +756,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                                 }
                                 else if (leben.LebenElementarProduktHV.IstVorteilsRente())
                                 {
-                                    rueckgabeWert = leben.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jährlich);
+                                    rueckgabeWert = leben.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
                                 }
                                 else
                                 {
@@ -1375,7 +1484,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
             bool grenze62 = false;
             GetBerufsgrenzeBUZ(antragFuerVerarbeitung, out grenze55, out grenze62);
             // For a single premium there is no premium payment to waive, so null is returned.
-            if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 produkt.GetErsteBeitragsbefreiung();
                 endalterBeitBef = maxEndalterBeitBef;
@@ -1874,7 +1983,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 erg_wert = new BT_BestandsaktionLebenErgebnisWert();
                 erg_wert.Schluessel = "<Garantiert>";
                 erg_wert.StringWert = (lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(
-                BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich)).ToString();
+                BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8)).ToString();
 
                 zeile.Einzelergebnisdaten.Add(erg_wert);
 
@@ -1887,9 +1996,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 zeile.Einzelergebnisdaten.Add(erg_wert);
                 if (lebenInstanz.LebenElementarProduktHV.HatBonusRente())
                 {
-                    decimal garantierteRente = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+                    decimal garantierteRente = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
                     decimal bonusRente = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente,
-                    BT_ST_Zahlungsweise.Monatlich);
+                    BT_ST_Zahlungsweise.Monatlich_8);
                     erg_wert = new BT_BestandsaktionLebenErgebnisWert();
                     erg_wert.Schluessel = "<Gesamt>";
                     erg_wert.StringWert = ((garantierteRente) + (bonusRente)).ToString();
@@ -1918,7 +2027,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 string beitragsWertStringx = string.Empty;
                 if (angebotx != null)
                 {
-                    string tarifIDx = BT_Tarif.KV_TARIFE.KVTG6.ToString();
+                    string tarifIDx = BT_Tarif.KV_TARIFE.TG6.ToString();
                     BT_Tarif krankenERtarifTG6x = angebotx.Elementarprodukt.OfType<BT_Tarif>().Where(_p => _p.TarifID == tarifIDx).FirstOrDefault();
                     if (krankenERtarifTG6x != null && lebenInstanz.TAA.KrankenZusatzEingeschlossen(tarifIDx))
                     {
@@ -2003,15 +2112,15 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 erg_wert.Schluessel = "<Garantiert>";
 
                 decimal garantierteRenteZwoUBU = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                BT_ST_Zahlungsweise.Monatlich);
+                BT_ST_Zahlungsweise.Monatlich_8);
                 erg_wert.StringWert = garantierteRenteZwoUBU.ToString();
 
                 zeile.Einzelergebnisdaten.Add(erg_wert);
 
                 if (lebenInstanz.LebenElementarProduktHV.HatBonusRente())
                 {
-                    decimal garantierteRenteDreiUBU = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
-                    decimal garantierteBRenteElfUBU = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich);
+                    decimal garantierteRenteDreiUBU = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
+                    decimal garantierteBRenteElfUBU = lebenInstanz.LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8);
                     erg_wert = new BT_BestandsaktionLebenErgebnisWert();
                     erg_wert.Schluessel = "<Gesamt>";
                     erg_wert.StringWert = (garantierteRenteDreiUBU + garantierteBRenteElfUBU).ToString();
@@ -2047,7 +2156,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                             BT_ArbeitskraftAbsicherung buz = lebenInstanz.LebenProdukt.RentenElementarProdukt(AlleBuzAuspraegungen, lebenInstanz.LebenProdukt.GetVersichertePersonHV(lebenInstanz.PartnerListe)).FirstOrDefault();
                             if (buz != null)
                             {
-                            decimal garantierteRenteSechs = buz.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+                            decimal garantierteRenteSechs = buz.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
                             vorgabeR = (garantierteRenteSechs * tarif.Wert / einheit);
                             }
                         }
@@ -2068,7 +2177,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 erg_wert = new BT_BestandsaktionLebenErgebnisWert();
                 erg_wert.Schluessel = "<KTG>";
                 erg_wert.StringWert = "";
-                string tg6 = BT_Tarif.KV_TARIFE.KVTG6.ToString();
+                string tg6 = BT_Tarif.KV_TARIFE.TG6.ToString();
                 if (lebenInstanz.TAA.KrankenZusatzEingeschlossen(tg6, lebenInstanz.LebenProdukt.GetVersichertePersonHV(lebenInstanz.PartnerListe)))
                 {
                     BT_KrankenProdukt angebot = lebenInstanz.TAA.GetKrankenProdukt();
@@ -2094,7 +2203,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                 string beitragsWertString = string.Empty;
                 if (angebot1 != null)
                 {
-                    string tarifID = BT_Tarif.KV_TARIFE.KVTG6.ToString();
+                    string tarifID = BT_Tarif.KV_TARIFE.TG6.ToString();
                     BT_Tarif krankenERtarifTG6 = angebot1.Elementarprodukt.OfType<BT_Tarif>().Where(_p => _p.TarifID == tarifID).FirstOrDefault();
                     if (krankenERtarifTG6 != null && lebenInstanz.TAA.KrankenZusatzEingeschlossen(tarifID))
                     {

@@ -2,7 +2,6 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben {
     using SYRIVO.Net.BL.BestandsaktionLebenBasis;
     using SYRIVO.Net.BL.BestandsaktionLebenBasis.Allgemein;
     using SYRIVO.Net.BL.Leben;
-    using SYRIVO.Net.DM.Bipro.Shared.Allgemein.Extensions;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.Global.Logging;
@@ -160,7 +159,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben {
                             // The template bytes are passed through the Bipro transformation
                             // first; the result is read as XML into a fresh BT_Leben, and only its
                             // Antrag is kept.
-                            StringReader stringReader = BT_Transformator.BiproTransformieren(decompressedstorage, string.Empty);
+                            Stream stringReader = BT_Transformator.BiproTransformieren(decompressedstorage, string.Empty);
                             zipLeben.XmlLesen(stringReader);
                             zipAntrag = zipLeben.Antrag;
                         }

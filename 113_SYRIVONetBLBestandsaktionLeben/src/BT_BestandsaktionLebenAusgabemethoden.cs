@@ -4,7 +4,6 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
     using SYRIVO.Net.BL.Leben;
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.Global.Logging;
-    using DM.Bipro.Shared.Allgemein.Extensions;
     using DM.Bipro.Tarifierung;
     using System;
     using System.Linq;

@@ -113,8 +113,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLeben
                             CalnedexDateiId,
                             navigationsZuordnung,
                             String.Empty,
-                            ref calnedexDateiDaten,
-                            ref meldung
+                            out calnedexDateiDaten,
+                            out meldung
                             ))
                     {
                         // Always builds the regular name first; for an offer list it is then

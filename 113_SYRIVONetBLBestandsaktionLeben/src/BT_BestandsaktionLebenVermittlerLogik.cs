@@ -1,11 +1,9 @@
 namespace SYRIVO.Net.BL.BestandsaktionLeben {
     using SYRIVO.Net.BL.BestandsaktionLebenBasis;
     using SYRIVO.Net.BL.Leben;
-    using SYRIVO.Net.Global.Extensions;
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Transformation;
     using DM.Bipro.Partner;
-    using DM.Bipro.Shared.Allgemein.Extensions;
     using DM.Bipro.Tarifierung;
     using System;
     using System.Linq;

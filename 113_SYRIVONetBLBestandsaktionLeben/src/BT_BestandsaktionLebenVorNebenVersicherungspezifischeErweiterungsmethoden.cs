@@ -1,6 +1,5 @@
 namespace SYRIVO.Net.BL.BestandsaktionLeben {
     using SYRIVO.Net.DM.Bipro.Analyse;
-    using SYRIVO.Net.DM.Bipro.Shared.Allgemein.Extensions;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.Global.Logging;

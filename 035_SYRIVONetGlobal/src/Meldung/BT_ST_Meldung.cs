@@ -448,5 +448,7 @@ namespace SYRIVO.Net.Global.Meldung
         F019InputInkonsistent,
         [System.Runtime.Serialization.EnumMember(Value="F163Alert")]
         F163Alert,
+        [System.Runtime.Serialization.EnumMember(Value="ERipro31")]
+        ERipro31,
     };
 }

@@ -178,5 +178,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Dokument,
 		[System.Runtime.Serialization.EnumMember(Value="VerbraucherinformationGuV")]
 		VerbraucherinformationGuV,
+		[System.Runtime.Serialization.EnumMember(Value="Angebotsliste")]
+		Angebotsliste,
 	}
 }

@@ -646,6 +646,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VertragswaehrungProJahr,
         [System.Runtime.Serialization.EnumMember(Value="je")]
         je,
+        [System.Runtime.Serialization.EnumMember(Value="Wert")]
+        Wert,
     }
 
     /// <summary>

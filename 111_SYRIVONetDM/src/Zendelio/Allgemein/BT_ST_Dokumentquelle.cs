@@ -84,5 +84,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Creatoraufruf,
 		[System.Runtime.Serialization.EnumMember(Value="Passivschreibenpool")]
 		Passivschreibenpool,
+		[System.Runtime.Serialization.EnumMember(Value="Ausgabe")]
+		Ausgabe,
 	}
 }

@@ -24,5 +24,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         AuswertungAbschlussentscheidung,
         [EnumMember(Value="Nach_R_DS_SL_Stufenmodell")]
         Nach_R_DS_SL_Stufenmodell,
+        [EnumMember(Value="Bestandsaktionsmodus")]
+        Bestandsaktionsmodus,
     }
 }

@@ -665,6 +665,8 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         WahloptionRenteOderKapitalabfindung,
         [System.Runtime.Serialization.EnumMember(Value="ZusaetzlichErkrankungenSollFuerKinderAbgesichertSein")]
         ZusaetzlichErkrankungenSollFuerKinderAbgesichertSein,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rentenkalkulation")]
+        Rentenkalkulation,
     }
     
     /// <summary>
