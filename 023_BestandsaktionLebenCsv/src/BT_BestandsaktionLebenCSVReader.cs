@@ -3,7 +3,6 @@ namespace BestandsaktionLebenCsv
     using System;
     using System.Collections.Generic;
 
-    using SYRIVO.Net.DM.Bipro.Persoenliches;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
 
     /// <summary>

@@ -8,11 +8,9 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Klassen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global.Suche;
@@ -574,7 +572,7 @@ namespace BestandsaktionLebenCsv
                                     // handover interface, while the insured job becomes a fixed
                                     // default for campaigns "206" and "110" only; other campaigns
                                     // keep an empty job.
-                                    if (!BT_BestandsaktionLebenBerufsbezeichnungAusDeltaListeCache.TryGetBerufsbezeichnungAktionen(csvZeile.Beruf[art], ref aktionenBerufBezeichnungAusGemeinsamerDeltaListe, ref fehlermeldung))
+                                    if (!BT_BestandsaktionLebenBerufsbezeichnungAusDeltaListeCache.TryGetBerufsbezeichnungAktionen(csvZeile.Beruf[art], out aktionenBerufBezeichnungAusGemeinsamerDeltaListe, out fehlermeldung))
                                     {
                                         meldung = fehlermeldung;
                                         return false;
@@ -698,13 +696,13 @@ namespace BestandsaktionLebenCsv
                     // unset.
                     if (person.Geschlecht != null)
                     {
-                        if (person.Geschlecht == BT_ST_Geschlecht.Maennlich)
+                        if (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                         {
-                            person.Anrede = BT_ST_Anredeschluessel.Herr;
+                            person.Anrede = BT_ST_Anredeschluessel.Herr_1;
                         }
-                        else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich)
+                        else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                         {
-                            person.Anrede = BT_ST_Anredeschluessel.Frau;
+                            person.Anrede = BT_ST_Anredeschluessel.Frau_2;
                         }
                     }
 
@@ -775,7 +773,7 @@ namespace BestandsaktionLebenCsv
                     {
                         BT_Kommunikationsverbindung kommunikationsverbindungTelefonnummer = new BT_Kommunikationsverbindung();
 
-                        kommunikationsverbindungTelefonnummer.ArtID = BT_ST_Kommunikationstyp.PrivaterFestnetzAnschluss;
+                        kommunikationsverbindungTelefonnummer.ArtID = BT_ST_Kommunikationstyp.TelefonnummerPrivat_10;
                         kommunikationsverbindungTelefonnummer.Kommunikationsadresse = csvZeile.Telefonnummer[art];
 
                         person.Kommunikationsverbindung.Add(kommunikationsverbindungTelefonnummer);
@@ -785,7 +783,7 @@ namespace BestandsaktionLebenCsv
                     {
                         BT_Kommunikationsverbindung kommunikationsverbindungEmail = new BT_Kommunikationsverbindung();
 
-                        kommunikationsverbindungEmail.ArtID = BT_ST_Kommunikationstyp.PrivateEMailAdresse;
+                        kommunikationsverbindungEmail.ArtID = BT_ST_Kommunikationstyp.EMailPrivat_51;
                         kommunikationsverbindungEmail.Kommunikationsadresse = csvZeile.Email[art];
 
                         person.Kommunikationsverbindung.Add(kommunikationsverbindungEmail);
@@ -944,7 +942,7 @@ namespace BestandsaktionLebenCsv
             {
                 if (vorNebenVersicherung != null)
                 {
-                    vorNebenVersicherung.ArtID = BT_ST_Fremdversicherungsart.Vorversicherung;
+                    vorNebenVersicherung.ArtID = BT_ST_Fremdversicherungsart.Vorversicherung_1;
                     vorNebenVersicherung.Sparte = BT_ST_Sparte.LV_Einzel;
 
                     string ausgangsVsNummer = sqlDataReader.GetString(sqlDataReader.GetOrdinal("Vorvertragsnummer"));
@@ -986,7 +984,7 @@ namespace BestandsaktionLebenCsv
                         }
                         else
                         {
-                            vorNebenVersicherung.Vorvertragsstatus = BT_ST_Vertragsstatus.WirksamerVertrag;
+                            vorNebenVersicherung.Vorvertragsstatus = BT_ST_Vertragsstatus.Lebend_1;
                         }
                     }
 
@@ -1019,7 +1017,7 @@ namespace BestandsaktionLebenCsv
             {
                 if (vorNebenVersicherung != null)
                 {
-                    vorNebenVersicherung.ArtID = BT_ST_Fremdversicherungsart.Vorversicherung;
+                    vorNebenVersicherung.ArtID = BT_ST_Fremdversicherungsart.Vorversicherung_1;
                     vorNebenVersicherung.Sparte = BT_ST_Sparte.LV_Einzel;
 
                     BT_Verkaufsprodukt verkaufsprodukt = new BT_Verkaufsprodukt();
@@ -1370,7 +1368,7 @@ namespace BestandsaktionLebenCsv
                     versicherungssummeOderLeistung.ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
                     versicherungssummeOderLeistung.Wert = Convert.ToDecimal(sqlDataReader.GetString(sqlDataReader.GetOrdinal("BU_Jahresrente")));
                     // The yearly disability pension is stored as a single payout.
-                    versicherungssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung;
+                    versicherungssummeOderLeistung.Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
                     arbeitskraftAbsicherung.VersicherungssummeOderLeistung.Add(versicherungssummeOderLeistung);
                 }
             }

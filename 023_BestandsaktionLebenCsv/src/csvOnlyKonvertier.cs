@@ -339,7 +339,7 @@ namespace BestandsaktionLebenCsv
                     return BT_ST_Risikoprofil.Ausgewogen;
 
                 if (deckstOcksSchluesselObj == DeckstockSchluessel.Konventionell && schlechterTarif == false)
-                    return BT_ST_Risikoprofil.Sicherheitsorientiert;
+                    return BT_ST_Risikoprofil.sicherheitsorientiert;
 
                 // Fonds with any guarantee other than 0, 22 or 52 falls through to null.
                 if (deckstOcksSchluesselObj == DeckstockSchluessel.Fonds && fondsGarSchl == FondsGarantieSchluessel.Modus0)
@@ -352,7 +352,7 @@ namespace BestandsaktionLebenCsv
                     return BT_ST_Risikoprofil.Ausgewogen;
 
                 if (deckstOcksSchluesselObj == DeckstockSchluessel.Konventionell && schlechterTarif == false)
-                    return BT_ST_Risikoprofil.Sicherheitsorientiert;
+                    return BT_ST_Risikoprofil.sicherheitsorientiert;
 
                 if (deckstOcksSchluesselObj == DeckstockSchluessel.Fonds && fondsGarSchl == FondsGarantieSchluessel.Modus0)
                     return BT_ST_Risikoprofil.Renditeorientiert;

@@ -367,6 +367,30 @@ namespace SYRIVO.Net.Global.Suche
                         break;
                     }
 
+                case Suchmodi.AufgeteiltUngenau:
+                    {
+                        // Each word of the search text is looked up on its own by similarity. An
+                        // entry is a hit when it matches every word; its relevance is the mean of
+                        // the word ratings.
+                        var trefferJeWort = _gesuchterText.Split(new[] { ' ', '-', '/' }, StringSplitOptions.RemoveEmptyEntries)
+                            .Select(_wort => DelegatSucheMitGewichtungUnsortiertParallel(_wort, _bibliothek, AehnlichkeitsWert,
+                                                                                         _minimaleUebereinstimmung,
+                                                                                         _kleinGrossSchreibungIgnorieren,
+                                                                                         _sonderzeichenEntfernen)
+                                .GroupBy(_treffer => _treffer.Treffer)
+                                .ToDictionary(_gruppe => _gruppe.Key, _gruppe => _gruppe.Max(_treffer => _treffer.Relevanz)))
+                            .ToList();
+                        var treffer = trefferJeWort.Count == 0
+                            ? new List<BT_Suchergebniselement>()
+                            : trefferJeWort[0].Keys.Where(_eintrag => trefferJeWort.All(_woerter => _woerter.ContainsKey(_eintrag)))
+                                .Select(_eintrag => new BT_Suchergebniselement() { Relevanz = (int)trefferJeWort.Average(_woerter => _woerter[_eintrag]), Treffer = _eintrag })
+                                .ToList();
+                        ergebnis = _nachRelevanzundAlphabetSortieren
+                            ? treffer.OrderByDescending(_treffer => _treffer.Relevanz).ThenBy(_treffer => _treffer.Treffer).ToList()
+                            : treffer;
+                        break;
+                    }
+
                 // Any mode not listed above raises NotImplementedException.
                 default:
                     throw new NotImplementedException("Suchmodus wird nicht unterstützt");

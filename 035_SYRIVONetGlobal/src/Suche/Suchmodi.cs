@@ -24,5 +24,6 @@ namespace SYRIVO.Net.Global.Suche
         hatAlleSatzBausteine,
         ignoriereGroßUndKlein,
         ignoriereStellenabstand,
+        AufgeteiltUngenau,
     }
 }

@@ -694,6 +694,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         L_RisikengrossVorsichtig,
         [System.Runtime.Serialization.EnumMember(Value="sicherheitsorientiert")]
         sicherheitsorientiert,
+        [System.Runtime.Serialization.EnumMember(Value="Ausgewogen")]
+        Ausgewogen,
+        [System.Runtime.Serialization.EnumMember(Value="Renditeorientiert")]
+        Renditeorientiert,
     }
 
 

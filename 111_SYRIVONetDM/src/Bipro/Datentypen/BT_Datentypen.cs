@@ -655,6 +655,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         T,
         [System.Runtime.Serialization.EnumMember(Value="UnfaehigkeitsVersicherung")]
         UnfaehigkeitsVersicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LV_Einzel")]
+        LV_Einzel,
     }
     
     /// <summary>

@@ -589,6 +589,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         AGInitiiert,
         [System.Runtime.Serialization.EnumMember(Value="Arbeitnehmer_1")]
         Arbeitnehmer_1,
+        [EnumMember(Value="Bausparen")]
+        Bausparen,
+        [EnumMember(Value="BeteiligungsfondsBeim")]
+        BeteiligungsfondsBeim,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 
