@@ -1,26 +1,20 @@
 using System;
 using System.Linq;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.BL.Bipro.Leben;
-using SYRIVO.Net.BL.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Grunddaten;
-using SYRIVO.Net.DM.Kunde;
-using SYRIVO.Net.DM.Druck.Bausteine;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Anbahnung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.BL.NVP;
 using SYRIVO.Net.BL.LebenBasis;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using SYRIVO.Net.DM.Bipro.Partner;
 
 
 namespace SYRIVO.Net.BL.LebenDruck

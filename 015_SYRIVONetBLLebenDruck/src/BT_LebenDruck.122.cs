@@ -13,8 +13,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Partner.Base;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
@@ -27,11 +25,6 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
         #region Variablen
 
-        private List<BT_DruckInfo> m_variantenListe;
-        private BT_Produkt _hvProd;
-        private BT_Elementarprodukt _elProdHv;
-        private readonly BT_Produkt _todProd;
-        private BT_Person insuredPerson;
 
         #endregion
 

@@ -2,20 +2,17 @@ using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Versorgung;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Versorgung;
-using SYRIVO.Net.DM.Sonstiges;
-using SYRIVO.Net.DM.VnA;
 using SYRIVO.Net.Global;
 using System;
 using System.Collections.Generic;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -283,7 +280,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 			List<String> bgs = null;
 			// Fills both lists. bgs drives the loop, and beguenstigte may be shorter, in which
 			// case missing beneficiaries print as an empty label with ":".
-			erstelleBestandsgruppenTabelle(ref beguenstigte, ref bgs, _prod);
+			erstelleBestandsgruppenTabelle(out beguenstigte, out bgs, _prod);
 
 			int zIndex = 0;
 			string strBeguenstigter = null;

@@ -1,35 +1,16 @@
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Allgemein;
-using SYRIVO.Net.BL.Basis.Application;
-using SYRIVO.Net.BL.Basis.Berechnung;
 using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Abrechnung;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Bestandsfuehrung;
-using SYRIVO.Net.DM.Bipro.Common;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.BT_Berechnung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Risikodaten;
-using SYRIVO.Net.DM.Bipro.Schaden;
-using SYRIVO.Net.DM.Bipro.Sonstiges;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittler;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Common.DataTypes;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.DTO;
-using SYRIVO.Net.DM.DTO.Antrag;
-using SYRIVO.Net.DM.DTO.Antrag.Base;
 using SYRIVO.Net.DM.Schnittstelle;
-using SteuerRechner.PS.Driver.Common;
-using SteuerRechner.PS.Driver.DataBridges;
-using SteuerRechner.PS.Driver.DataBridges.Input;
-using SteuerRechner.PS.Driver.DataBridges.Output;
 using System.Linq;
 using BT_Bipro = SYRIVO.Net.DM.Bipro.Datentypen;
 using BT_Tarifierung = SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -46,7 +27,7 @@ namespace SYRIVO.Net.BL.LebenDruck
     {
         public void AnhaengenBausteinBT000_A29(
 BT_Produkt _prod,
-BT_Produkt _todProd,
+BT_Produkt _todProd = null,
 int? _schriftgroesse = null)
         {
             BT_Elementarprodukt _hauptVersi = _prod.GetHauptVersicherung();
@@ -148,7 +129,7 @@ int? _schriftgroesse = null)
             // The && operators bind tighter than ||, so the dynamic-increase check applies only to
             // non-single-payment products with a main contract. Surplus offsetting on either
             // contract adds "Anfänglicher " on its own.
-            if (_prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung_04 && _hauptVersi != null && _hauptVersi.DynamikHochrechung() || _ueberschussBeitragsverrechnung || _ueberschussBeitragsverrechnung_TOD)
+            if (_prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6 && _hauptVersi != null && _hauptVersi.DynamikHochrechung() || _ueberschussBeitragsverrechnung || _ueberschussBeitragsverrechnung_TOD)
             {
                 _druckInfo.VariablenListe.Add(new BT_DruckVarWert("BT000_Z49", "Anfänglicher "));
             }
@@ -245,7 +226,7 @@ int? _schriftgroesse = null)
             // This reads _hauptVersi without a null check, although the code above allows it to be
             // null. The single-payment notes choose variant h.2 when both a health add-on and the
             // accident add-on exist, and h.1 when only one kind exists.
-            if (_hauptVersi.GetZahlweise() == BT_ST_Zahlungsweise.Einmalzahlung_04)
+            if (_hauptVersi.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if ((_tg6 != null || _sg1 != null || _peg != null) && _tgb != null)
                 {
@@ -374,8 +355,8 @@ int? _schriftgroesse = null)
             // only added below when the accident add-on exists. Single-payment and annuity
             // products get the d.1/d.4 variant even when the accident add-on is present.
             if (_tgb != null    &&
-                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung_04 &&
-                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Rente_05)
+                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6 &&
+                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Rente)
             {
                 if (!_ueberschussBeitragsverrechnung && !_ueberschussBeitragsverrechnung_TOD)
                 {
@@ -435,17 +416,17 @@ int? _schriftgroesse = null)
                         // marker 2, and monthly multiplies by 12 and sets marker 12. For example,
                         // a stored amount of 10.00 with quarterly payment prints as 60.00 EUR. Any
                         // other frequency keeps the amount unscaled and leaves the marker at 0.
-                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjahreszahlung_02)
+                        if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                         {
                             _betrag = _betrag * 3;
                             _zahlenZweierOderDreier = 4;
                         }
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljahreszahlung_01)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                         {
                             _betrag = _betrag * 6;
                             _zahlenZweierOderDreier = 2;
                         }
-                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatszahlung_00)
+                        else if (_prod.GetZahlweise() == BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             _betrag = _betrag * 12;
                             _zahlenZweierOderDreier = 12;
@@ -476,7 +457,7 @@ int? _schriftgroesse = null)
             // The total variant depends on whether any extra contract exists. Single-payment
             // products always get the plain total e.1.
             if ((_todProd != null || _tg6 != null || _sg1 != null || _peg != null || _tgb != null) &&
-                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalzahlung_04)
+                _prod.GetZahlweise() != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 if (_ueberschussBeitragsverrechnung || _ueberschussBeitragsverrechnung_TOD)
                 {

@@ -3,11 +3,7 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Daten;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Zendelio.Analyse;
-using SYRIVO.Net.DM.Zendelio.EhV;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -15,12 +11,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Global.Druck;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Global.Langdat;
-using SYRIVO.Net.BL.Global.Bipro;
-using SYRIVO.Net.BL.Global.Rechner;
-using SYRIVO.Net.DM.Bipro.SepaMandat;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.LebenBasis;
@@ -239,14 +230,14 @@ namespace SYRIVO.Net.BL.LebenDruck
 				// BT_ST_Versorgungsart.rente matches.
 				return (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?) p.ArtID
 				       == (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?)
-				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.rente;
+				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Rente;
 			}
 
 			internal bool IsVersorgungsbausteinArtTwoAlt(SYRIVO.Net.DM.Bipro.Analyse.BT_Versorgungsbaustein p)
 			{
 				return (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?) p.ArtID
 				       == (SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart?)
-				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.rente;
+				       SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Rente;
 			}
 			internal bool IsTariffTA6Alt5(SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif p)
 			{

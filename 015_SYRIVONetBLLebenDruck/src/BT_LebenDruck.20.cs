@@ -3,22 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.BL.DruckFunktionen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Datentypen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sparten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Risikopruefung = SYRIVO.Net.DM.Bipro.Leben.BT_Risikopruefung;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -69,7 +67,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 vpName = "Geburtsdatum: ";
                 vpName += _vp.Geburtsdatum_DateTime.Value.ToString("dd.MM.yyyy");
             }
-            BT_DruckInfo vari_Pos = new BT_DruckInfo("0_PosUeb") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.ohne_Abstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
+            BT_DruckInfo vari_Pos = new BT_DruckInfo("0_PosUeb") { VariantenNrInReport = 410, Abstand = BT_BausteinAbstand.KeinAbstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
             tabellenKopf = new BT_DruckInfo("0_PosUU2") { VariantenNrInReport = 422, ElmevexName = "Gesundheitsfragen.elmevex" };
             vari_Pos.VariablenListe.Add(new BT_DruckVarWert("Vp", vpName));
             _mVariantenListe.Add(vari_Pos);
@@ -103,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 // The helper splits a question group into the part printed here and a copy that is
                 // printed later in the supplementary-check section.
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Beruf, ref __FK_Beruf, ref __FK_Beruf_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Beruf, out __FK_Beruf, out __FK_Beruf_copy);
                 if (__FK_Beruf != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Beruf, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -113,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Hobby
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Hobby, ref __FK_Hobby, ref __FK_Hobby_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Hobby, out __FK_Hobby, out __FK_Hobby_copy);
                 if (__FK_Hobby != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Hobby, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -126,7 +124,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Groups are printed in a fixed order: occupation, hobby, foreign stay, insurance,
                 // then the health-insurer block, income and health. erstezeile is shared by
                 // reference, so only the first group actually printed gets first-row treatment.
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Ausland, ref __FK_Ausland, ref __FK_Ausland_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Ausland, out __FK_Ausland, out __FK_Ausland_copy);
                 if (__FK_Ausland != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Ausland, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -135,7 +133,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Versicherung
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Versicherung, ref __FK_Versicherung, ref __FK_Versicherung_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Versicherung, out __FK_Versicherung, out __FK_Versicherung_copy);
                 if (__FK_Versicherung != null)
                 {
                     AllgemeinDruckFormulare.AusgebenGesundheitsfragen(__FK_Versicherung, ref erstezeile, _druckInfFuss, tabellenKopf, ref _mVariantenListe, formularVersion);
@@ -221,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Einkommen
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Einkommen, ref __FK_Einkommen, ref __FK_Einkommen_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtErweitert.Einkommen, out __FK_Einkommen, out __FK_Einkommen_copy);
                 if (__FK_Einkommen != null)
                 {
                     // Unlike the other question groups, the income group is printed without
@@ -301,7 +299,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 #region Gesundheit
 
-                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Gesundheit, ref __FK_Gesundheit, ref __FK_Gesundheit_copy);
+                AllgemeinDruckFormulare.liefereZerlegtenFragenkomplex(_mRisikopruefung, BT_EnumFragenkomplexArtBasis.Gesundheit, out __FK_Gesundheit, out __FK_Gesundheit_copy);
                 
                 if (_antrag.HatLeben() && produkt != null)
                 {
@@ -368,7 +366,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // The supplementary section gets its own heading and table header (423), and
                 // first-row handling is reset so its first group starts a fresh table.
                 erstezeile = true;
-                vari_Pos = new BT_DruckInfo("0_PosZusA") { VariantenNrInReport = 400, Abstand = BT_BausteinAbstand.ohne_Abstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
+                vari_Pos = new BT_DruckInfo("0_PosZusA") { VariantenNrInReport = 400, Abstand = BT_BausteinAbstand.KeinAbstand, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true, ElmevexName = "Gesundheitsfragen.elmevex" };
                 vari_Pos.TabellenKopf = null;
                 vari_Pos.VariablenListe.Add(new BT_DruckVarWert("Vp", vpName));
                 _mVariantenListe.Add(vari_Pos);

@@ -1,13 +1,12 @@
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.Enumerations;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using System.Linq;
-using SYRIVO.Net.DM.Bipro.AnfragenParameter;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {

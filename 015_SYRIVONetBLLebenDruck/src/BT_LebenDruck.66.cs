@@ -9,13 +9,13 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.DAO;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.Global;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -187,8 +187,8 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
 
                 var kommunikationen = betreuer.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                                                                                   k.ArtID == BT_ST_Kommunikationstyp.Fax ||
-                                                                                   k.ArtID == BT_ST_Kommunikationstyp.Mobil ||
+                                                                                   k.ArtID == BT_ST_Kommunikationstyp.Telefax_40 ||
+                                                                                   k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 ||
                                                                                    k.ArtID == BT_ST_Kommunikationstyp.VpnTelefon).ToArray();
 
                 if (!string.IsNullOrWhiteSpace(betreuer.Telefon2()))

@@ -9,23 +9,17 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Kommunikation;
-using SYRIVO.Net.DM.Zendelio.Kommunikation;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Resources;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Vke.BL;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Basis;
-using B = SYRIVO.Net.BL.Basis.Benutzerverwaltung;
 using SYRIVO.Net.Global;
 using BL = SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Sach;
-using SYRIVO.Net.DM.Global.DataBase;
-using SYRIVO.Net.DM.Global;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
@@ -56,13 +50,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The same variable is reused for both checkboxes, so it must be reset to null before
             // the second test; an unknown or missing sex leaves both boxes unchecked.
             int? M = null;
-            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.M)
+            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
             {
                 M = 1;
             }
             varWerte.Add(new BT_DruckVarWert("Mann", M ?? 0) { Checkbox = true });
             M = null;
-            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.W)
+            if (vn != null && vn.Geschlecht != null && vn.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
             {
                 M = 1;
             }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Druck;
 using Nvg = SYRIVO.Net.DM.Zendelio.Leben;
@@ -11,6 +10,8 @@ using Savve = SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -399,18 +400,18 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (_akthbk.IstTeildynamischeBonusrente_I())
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.5") { VariantenNrInReport = (int)9554, Abstand = BT_BausteinAbstand.Null_mm };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.5") { VariantenNrInReport = (int)9554, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.6") { VariantenNrInReport = (int)9555, Abstand = BT_BausteinAbstand.Null_mm };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.6") { VariantenNrInReport = (int)9555, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
             }
             else
             {
                 if (_akthbk.IstSgu() || _akthbk.IstNES())
                 {
-                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.4") { VariantenNrInReport = (int)9553, Abstand = BT_BausteinAbstand.Null_mm };
+                    btDruckInfo2 = new BT_DruckInfo("BT000Y2.4") { VariantenNrInReport = (int)9553, Abstand = BT_BausteinAbstand.KeinAbstand };
                 }
                 else
                 {
@@ -418,16 +419,16 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         if (_akthbk.IstTeildynamischeBonusrente_I())
                         {
-                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.1") { VariantenNrInReport = (int)9550, Abstand = BT_BausteinAbstand.Null_mm };
+                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.1") { VariantenNrInReport = (int)9550, Abstand = BT_BausteinAbstand.KeinAbstand };
                         }
                         else
                         {
-                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.2") { VariantenNrInReport = (int)9551, Abstand = BT_BausteinAbstand.Null_mm };
+                            btDruckInfo2 = new BT_DruckInfo("BT000Y2.2") { VariantenNrInReport = (int)9551, Abstand = BT_BausteinAbstand.KeinAbstand };
                         }
                     }
                     else
                     {
-                        btDruckInfo2 = new BT_DruckInfo("BT000Y2.3") { VariantenNrInReport = (int)9552, Abstand = BT_BausteinAbstand.Null_mm };
+                        btDruckInfo2 = new BT_DruckInfo("BT000Y2.3") { VariantenNrInReport = (int)9552, Abstand = BT_BausteinAbstand.KeinAbstand };
                     }
                 }
             }

@@ -6,6 +6,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -61,11 +63,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int) BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                     {
                         if (versumm.Wert.HasValue)
-                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent_10)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }
@@ -90,11 +92,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                     {
                         if (versumm.Wert.HasValue)
-                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                            if (versumm.Werteinheit == BT_ST_Werteinheit.Prozent_10)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }
@@ -210,11 +212,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.ProzentLebensOrsvRente)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }
@@ -235,11 +237,11 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 foreach (BT_VersicherungssummeOderLeistung versumm in elem.VersicherungssummeOderLeistung)
                 {
-                    if (versumm.ArtID == (int)BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
+                    if (versumm.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                     {
                         if (versumm.Wert.HasValue)
                             if (versumm.Werteinheit == BT_ST_Werteinheit.ProzentLebensOrsvRente)
-                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                                if (versumm.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                     prozRente = versumm.Wert.Value;
                     }
                 }

@@ -27,6 +27,22 @@ namespace SYRIVO.Net.BL.Basis
 
         private static readonly char[] HochgestellteZiffern = { '\u2070', '\u00B9', '\u00B2', '\u00B3', '\u2074', '\u2075', '\u2076', '\u2077', '\u2078', '\u2079' };
 
+        /// <summary>
+        /// Die Daten als XML (BT_Serialisierer, UTF-8) in einem Stream ab Position 0, z. B. als Anhang
+        /// eines Fehlerprotokolls.
+        /// </summary>
+        public static MemoryStream GetMemoryStream(object _daten)
+        {
+            var stream = new MemoryStream();
+            if (_daten != null)
+            {
+                var serialisierer = new SYRIVO.Net.Global.Serialisierung.BT_Serialisierer(_daten.GetType()) { XmlEncoding = Encoding.UTF8 };
+                serialisierer.Serialisiere(stream, _daten);
+            }
+            stream.Position = 0;
+            return stream;
+        }
+
         #region Umgebung
 
         /// <summary>
@@ -405,6 +421,25 @@ namespace SYRIVO.Net.BL.Basis
         #endregion
 
         #region Anrede
+
+        /// <summary>
+        /// Schreibt den Text in Blöcken zu je _blockLaenge Zeichen, getrennt durch _trenner
+        /// (z. B. die IBAN in Vierergruppen: "DE12 3456 ..."); vorhandene Trenner werden vorher entfernt.
+        /// </summary>
+        public static string TextZuBlocktext(string _text, uint _blockLaenge, char _trenner = ' ')
+        {
+            if (string.IsNullOrEmpty(_text) || _blockLaenge == 0)
+                return _text;
+            string ohneTrenner = _text.Replace(_trenner.ToString(), string.Empty);
+            StringBuilder sb = new StringBuilder();
+            for (int pos = 0; pos < ohneTrenner.Length; pos += (int)_blockLaenge)
+            {
+                if (sb.Length > 0)
+                    sb.Append(_trenner);
+                sb.Append(ohneTrenner.Substring(pos, Math.Min((int)_blockLaenge, ohneTrenner.Length - pos)));
+            }
+            return sb.ToString();
+        }
 
         /// <summary>
         /// Briefanrede für den Partner, z. B. "Sehr geehrter Herr Dr. Müller," oder "Sehr geehrte

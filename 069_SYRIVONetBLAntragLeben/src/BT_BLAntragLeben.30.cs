@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     subId = _subID;
                 }
 
-                falldaten = ((ICompassTransportLayer)new CompassWsTransportLayer(zendelioToken)).HoleFalldatenMitId(base.Antrag.Antragsnummer, subId);
+                falldaten = ((ICompassTransportLayer)new CompassWsTransportLayer(nvgToken)).HoleFalldatenMitId(base.Antrag.Antragsnummer, subId);
                 response response = SendeFalldaten(wsThomasDaten, falldaten, false, false, false, true);
 
                 //Es gibt mehre Tarife (RT20, RT20Premium, RT21) dann immer den mit der höchsten id holen
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // A person with no nationality set is treated as German before the questions
                     // are filled.
                     if (!bt_P.Staatsangehoerigkeit.HasValue)
-                        bt_P.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland;
+                        bt_P.Staatsangehoerigkeit = BT_ST_Laenderkennzeichen.Deutschland_D;
                     selIdx++;
 
                     //ZENDELIO lösche hier die Risikoprüfungen
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     // first section that stops locks the form at the outline point found for it.
                     // Every later section for this person is then skipped, but the loop still goes
                     // on to the next person.
-                    if (abbruchGruendeTMP1 != AbbruchGruende.KEINABBRUCH)
+                    if (abbruchGruendeTMP1 != AbbruchGruende.OK)
                     {
                         base.LoeschenAktualisiertKennzeichen(ref riskListe);
                         // The second argument is true only for the health section. Every later
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                         LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                        if (abbruchGruendeTMP2 != AbbruchGruende.KEINABBRUCH)
+                        if (abbruchGruendeTMP2 != AbbruchGruende.OK)
                         {
                             base.LoeschenAktualisiertKennzeichen(ref riskListe);
                             BT_Gliederungspunkt go2 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                                 
                             LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                            if (abbruchGruendeTMP3 != AbbruchGruende.KEINABBRUCH)
+                            if (abbruchGruendeTMP3 != AbbruchGruende.OK)
                             {
                                 base.LoeschenAktualisiertKennzeichen(ref riskListe);
                                 BT_Gliederungspunkt go3 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                 LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                                if (abbruchGruendeTMP4 != AbbruchGruende.KEINABBRUCH)
+                                if (abbruchGruendeTMP4 != AbbruchGruende.OK)
                                 {
                                     base.LoeschenAktualisiertKennzeichen(ref riskListe);
                                     BT_Gliederungspunkt go4 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
                                     LoescheAusFragenKomplex(ref riskListe, ref nachLetzterFrage, ref falldaten);
 
-                                    if (abbruchGruendeTMP5 != AbbruchGruende.KEINABBRUCH)
+                                    if (abbruchGruendeTMP5 != AbbruchGruende.OK)
                                     {
                                         base.LoeschenAktualisiertKennzeichen(ref riskListe);
                                         BT_Gliederungspunkt go5 = base.SucheGliederungspunktMitOkOhneWeitereAnlegen(riskListe, false);
@@ -321,7 +321,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             antragspruefung.Pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(falldaten.Serialize());
                     }
                 }
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                     null, e.Message), e);
             }
 

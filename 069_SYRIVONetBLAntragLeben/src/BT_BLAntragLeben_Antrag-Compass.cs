@@ -5,11 +5,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Datenbank;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Applikation;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Helper.Common.Helpers;
 using SYRIVO.Net.BL.Antrag;
 using System.Threading;
 
@@ -196,7 +193,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             SYRIVO.Net.BL.Compass.BT_BLCompassSocket socketLightMode = null;
             try
             {
-                socketLightMode = new BT_BLCompassSocket(API.LIGHTMODE);
+                socketLightMode = new BT_BLCompassSocket(API.LIGHT_MODE_API);
             }
             catch (Exception ex)
             {
@@ -215,7 +212,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             try
                             {
 
-                                socketLightMode = new BT_BLCompassSocket(API.LIGHTMODE);
+                                socketLightMode = new BT_BLCompassSocket(API.LIGHT_MODE_API);
                             }
                             catch (Exception)
                             {
@@ -253,7 +250,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             try
             {
-                socketSearch = new BT_BLCompassSocket(API.SEARCHMODE);
+                socketSearch = new BT_BLCompassSocket(API.SEARCH);
             }
             catch (Exception ex)
             {
@@ -270,7 +267,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                             try
                             {
 
-                                socketSearch = new BT_BLCompassSocket(API.SEARCHMODE);
+                                socketSearch = new BT_BLCompassSocket(API.SEARCH);
                             }
                             catch (Exception)
                             {

@@ -6,10 +6,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Bipro.Antrag.ZusatzDaten;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -752,7 +750,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                       {
                         sportStr = sportStr.Remove(sportStr.IndexOf(";"));
                       }
-                      List<candidate> result = RufeCompassSuche(Wissensdatenbank.Sport, sportStr);
+                      List<candidate> result = RufeCompassSuche(Wissensdatenbank.Sport_DB, sportStr);
 
                       //return candidate list if more than one candidate is returned
                       //Keine Duplicats -> neue Sportart
@@ -1432,7 +1430,7 @@ namespace SYRIVO.Net.BL.AntragLeben
               {
                 foreach(var addedByPosRequestObj in addedByPosRequest)
                 {
-                    if (EntityBase<CaseObject>.Deserialize(addedByPosRequestObj.Wert, ref hinzugefuegtesObjekt, ref objektFehler))
+                    if (EntityBase<CaseObject>.Deserialize(addedByPosRequestObj.Wert, out hinzugefuegtesObjekt, out objektFehler))
                     {
                         // The engine expects diagnosis (type 8) and sport (type 26) as attributes
                         // 115 and 163, so the key attribute is moved into a CaseAttribute and
@@ -1479,7 +1477,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                 {
                     foreach(var relationAddedByPosRequestObj in relationAddedByPosRequest)
                     {
-                        if (EntityBase<CaseObjectRelation>.Deserialize(relationAddedByPosRequestObj.Wert, ref hinzugefuegteRelation, ref relationFehler))
+                        if (EntityBase<CaseObjectRelation>.Deserialize(relationAddedByPosRequestObj.Wert, out hinzugefuegteRelation, out relationFehler))
                         {
                             _sourceCase.Items.Add(hinzugefuegteRelation);
                         }

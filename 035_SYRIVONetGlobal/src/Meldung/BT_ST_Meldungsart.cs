@@ -49,6 +49,14 @@ namespace SYRIVO.Net.Global.Meldung
         LD_INTERN_FEHLER,
         [System.Runtime.Serialization.EnumMember(Value="KeinFehler")]
         KeinFehler,
+        [System.Runtime.Serialization.EnumMember(Value="Nvg")]
+        Nvg,
+        [System.Runtime.Serialization.EnumMember(Value="Vtr_Bearbeitungsstand")]
+        Vtr_Bearbeitungsstand,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerExterneKomponente")]
+        FehlerExterneKomponente,
+        [System.Runtime.Serialization.EnumMember(Value="FehlerSchnittstelle")]
+        FehlerSchnittstelle,
     };
 
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using CalneDex.CYVELIA;
 using System.Web;
 using System.ServiceModel;
 using System.ServiceModel.Web;
@@ -12,14 +13,12 @@ using CalneDex.SV.h;
 using iTextSharp.text.pdf;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.GZip;
-using SYRIVO.VirusScan.Client;
 using SYRIVO.Net.DM;
 using System.Runtime.Serialization;
 using System.ServiceModel.Activation;
 using System.Dynamic;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using static SYRIVO.Net.BL.Basis.BasisXmlAndShit;
 
 
 namespace CalneDex.SV
@@ -72,9 +71,9 @@ namespace CalneDex.SV
                 s4r.data = dataObject;
             }
             var OBL = BLfromD(retVal.bt, s4r,true,true);
-            deseralize(typeof(Store), OBL, s4r.data);
-            setDealerAndAllgInBL(s4r, OBL);
-            storeBL(s4r, OBL, retVal.bt); //WICHTIG für den Start
+            Store.deseralize(OBL, s4r.data);
+            s4r.setDealerAndAllgInBL(OBL);
+            s4r.storeBL(OBL, retVal.bt); //WICHTIG für den Start
             #region Neu 16.2.18 bevor navigate beschickt wird
             retVal.ta = s4r.StartTab; s4r.ta = retVal.ta;
             if (StoreContainer.ContainsKey(sid))
@@ -127,7 +126,7 @@ namespace CalneDex.SV
             BT_ErfassungsfeldInfo pass = retVal.Shit.getFlatListOfShit().FirstOrDefault(x => x.DatenPaare.Any(y => y.Schluessel == "ID" && y.Wert == blID));
             if (pass == null)
             {
-                pass = retVal.Shit.getFlatListOfShit().FirstOrDefault(x => x.Typ.HasValue && x.Typ.Value == BT_Typ.Datei);
+                pass = retVal.Shit.getFlatListOfShit().FirstOrDefault(x => x.Typ.HasValue && x.Typ.Value == BT_Typ.Datei_1);
             }
             if (pass != null)
             {
@@ -301,10 +300,10 @@ namespace CalneDex.SV
         #region OpenPDF
         private Dictionary<string, string> OeffnePDF(Dictionary<string, string> ob, PdfReader reader)
         {
-            PdfDictionary Names = reader.Catalog.GetAsDict(PdfName.NAMES);
+            PdfDictionary Names = reader.Catalog.GetAsDict(PdfName.Names);
             if (Names != null)
             {
-                PdfDictionary EmbeddedFiles = Names.GetAsDict(PdfName.EMBEDDEDFILES);
+                PdfDictionary EmbeddedFiles = Names.GetAsDict(PdfName.Embeddedfiles);
                 if (EmbeddedFiles != null)
                 {
                     IEnumerator it = EmbeddedFiles.Keys.GetEnumerator();
@@ -314,7 +313,7 @@ namespace CalneDex.SV
                         PdfDictionary refs = fileDict.GetAsDict(PdfName.EF);
                         foreach (PdfName ky in refs.Keys)
                         {
-                            PRStream stream = (PRStream)PdfReader.GetPdfObject(refs.GetAsIndirectObject(ky));
+                            PrStream stream = (PrStream)PdfReader.GetPdfObject(refs.GetAsIndirectObject(ky));
                             if (stream != null)
                             {
                                 byte[] b = PdfReader.GetStreamBytes(stream);

@@ -9,13 +9,11 @@ using System.ServiceModel.Description;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
-using SYRIVO.Net.BL.Basis.Auswertung_XPath;
-using SYRIVO.Net.BL.Basis.ValidatorService;
-using SYRIVO.Net.BL.Dokumente;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using ICSharpCode.SharpZipLib.Zip;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {
@@ -26,28 +24,28 @@ namespace CalneDex.SV
          // Entry condition: a signature field, a print field without NichtMitSpeichern, or a
          // checkbox whose data pairs hold VVGAusfuehren/VVGAusfuehren. By C# precedence the
          // checkbox test binds with && first, so a Signatur field alone already qualifies.
-         if (fl.Any(x => ((x.Typ == BT_Typ.Signatur) || (x.Typ == BT_Typ.CheckBox) && (x.DatenPaare != null && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"))) || ((x.Typ == BT_Typ.Druck) && !x.HatKennzeichen(BT_Kennzeichen.NichtMitSpeichern))))
+         if (fl.Any(x => ((x.Typ == BT_Typ.ButtonUnterschreiben) || (x.Typ == BT_Typ.CheckBox) && (x.DatenPaare != null && x.DatenPaare.Any(y => y.Schluessel == "VVGAusfuehren" && y.Wert == "VVGAusfuehren"))) || ((x.Typ == BT_Typ.ButtonDrucken) && !x.HatKennzeichen(BT_Kennzeichen.OhneWeitereEingaben))))
          {
             var aufruf = StoreContainer.get(sid);
             DateTime start = DateTime.Now;
             // A non-empty pSN marks the signature path; the print path below may still set
             // VVGPrint when it is empty.
-            var pSN = fl.Any(x => x.Typ == BT_Typ.Signatur) ? "SEND" : "";
+            var pSN = fl.Any(x => x.Typ == BT_Typ.ButtonUnterschreiben) ? "SEND" : "";
             var zSN = "";
             // The fresh Guid names the temporary PDF in the download folder and is the key under
             // which the file is stored for download, so parallel calls never share a file.
             var VvG = Guid.NewGuid();
-            var vvg = fl.FirstOrDefault(x => x.Typ == BT_Typ.Signatur || x.Typ == BT_Typ.Druck);
+            var vvg = fl.FirstOrDefault(x => x.Typ == BT_Typ.ButtonUnterschreiben || x.Typ == BT_Typ.ButtonDrucken);
 
             var VA = vvg == null ? false : vvg.DatenPaare != null && vvg.DatenPaare.Any(dp => dp.Schluessel == "VorabanfrageSenden");
             // When this holds, no PDF is generated or read, and bt stays null for the rest of the
             // method. The print job and mail branches must cope with a missing file.
-            var VAMailDrucken = vvg == null ? false : vvg.HatKennzeichen(BT_Kennzeichen.VorabanfrageAusdrucken) && (!(vvg.DatenPaare == null || !vvg.DatenPaare.Any(dp => dp.Schluessel == "VorabanfrageSenden")) || vvg.Typ == BT_Typ.Signatur || vvg.Typ == BT_Typ.Druck);
+            var VAMailDrucken = vvg == null ? false : vvg.HatKennzeichen(BT_Kennzeichen.VorschauOhnePruefung) && (!(vvg.DatenPaare == null || !vvg.DatenPaare.Any(dp => dp.Schluessel == "VorabanfrageSenden")) || vvg.Typ == BT_Typ.ButtonUnterschreiben || vvg.Typ == BT_Typ.ButtonDrucken);
             double bl1l = 0;
             IEnumerable<BT_ErfassungsfeldInfo> dPLs = null;
             if (!VAMailDrucken)
             {
-               if (fl.Any(x => x.Typ == BT_Typ.Druck))
+               if (fl.Any(x => x.Typ == BT_Typ.ButtonDrucken))
                {
                   // A print field takes precedence over the VVG print output; both write to the
                   // same temp path.
@@ -71,7 +69,7 @@ namespace CalneDex.SV
                   }
                }
 
-               hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "prüfe Datei " + bl.DownloadFolder() + VvG.ToString() + ".pdf", Log_severity.Info), dt?.sid ?? "");
+               hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "prüfe Datei " + bl.DownloadFolder() + VvG.ToString() + ".pdf", Log_severity.info), dt?.sid ?? "");
             }
             // With VAMailDrucken set, the mail branch still runs even though no PDF exists on
             // disk.
@@ -130,7 +128,7 @@ namespace CalneDex.SV
                            // carries that name. A second concurrent call with the same
                            // ZielPdfDateiname would collide here.
                            System.IO.File.Move(bl.DownloadFolder() + VvG.ToString() + ".pdf", _filename);
-                           hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"maila {(empfaengerList != null && empfaengerList.Count > 0 ? empfaengerList.FirstOrDefault() : "<null>")}", Log_severity.Info), dt?.sid ?? "");
+                           hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"maila {(empfaengerList != null && empfaengerList.Count > 0 ? empfaengerList.FirstOrDefault() : "<null>")}", Log_severity.info), dt?.sid ?? "");
                         }
                         var mynAntrag = new System.Net.Mail.MailMessage();
                         mynAntrag.BodyEncoding = System.Text.Encoding.UTF8;
@@ -222,7 +220,7 @@ namespace CalneDex.SV
                            }
                            if (!VA)
                            {
-                              hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"fertig", Log_severity.Info), dt?.sid ?? "");
+                              hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", $"fertig", Log_severity.info), dt?.sid ?? "");
                            }
                         }
 
@@ -286,7 +284,7 @@ namespace CalneDex.SV
                // result.
                ret.cms = zSN + "<br/>";
             }
-            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "a_VVG ready:" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.Info), dt?.sid ?? "");
+            hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_VVG", "a_VVG ready:" + (DateTime.Now - start).TotalMilliseconds.ToString() + "ms", Log_severity.info), dt?.sid ?? "");
             // The user-interaction branch below is skipped whenever the VVG branch ran.
             return;
          }

@@ -7,11 +7,10 @@ using System.ServiceModel.Activation;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Data;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, AddressFilterMode = AddressFilterMode.Any)]
     public partial class D : ID
     {
 

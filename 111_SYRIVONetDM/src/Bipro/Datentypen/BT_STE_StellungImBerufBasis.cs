@@ -168,6 +168,52 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Pensionsfondsvermittler,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Versicherungsmakler")]
         Versicherungsmakler,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Geschaeftsfuehrer")]
+        Geschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Geringfuegige_Beschaeftigung_519")]
+        Geringfuegige_Beschaeftigung_519,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Behinderte_in_einer_Werkstatt")]
+        Behinderte_in_einer_Werkstatt,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Aushilfe")]
+        Aushilfe,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeitenderAngestellter")]
+        LeitenderAngestellter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitnehmerhnelicheTatigkeit")]
+        ArbeitnehmerhnelicheTatigkeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Sozialhilfeempfaenger")]
+        Sozialhilfeempfaenger,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitsLosengeldIIEmpfaenger")]
+        ArbeitsLosengeldIIEmpfaenger,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Mitarbeitender_Ehepartner")]
+        Mitarbeitender_Ehepartner,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeiterImOeffentlichenDienst")]
+        ArbeiterImOeffentlichenDienst,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeamterAufLebenszeit")]
+        BeamterAufLebenszeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeamterAufZeit")]
+        BeamterAufZeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BetriebsratVorstandJAV")]
+        BetriebsratVorstandJAV,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Doktorand")]
+        Doktorand,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Heimarbeiter")]
+        Heimarbeiter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeitenderAngestillter")]
+        LeitenderAngestillter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Nichterwerbstaetig")]
+        Nichterwerbstaetig,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Pastor")]
+        Pastor,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Privatier")]
+        Privatier,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Referendar")]
+        Referendar,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbststaendigMitMAAchtungStb")]
+        SelbststaendigMitMAAchtungStb,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbststaendigOhneMAAchtungStb")]
+        SelbststaendigOhneMAAchtungStb,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbststaendigeLehrerDozenten")]
+        SelbststaendigeLehrerDozenten,
     }
 }
 #pragma warning restore 1591

@@ -90,5 +90,13 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         ZendelioVersicherungsAG,
         [System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
         NichtVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value="Allemex")]
+        Allemex,
+        [System.Runtime.Serialization.EnumMember(Value="BT_Net")]
+        BT_Net,
+        [System.Runtime.Serialization.EnumMember(Value="NV_BANK_LEBEN")]
+        NV_BANK_LEBEN,
+        [System.Runtime.Serialization.EnumMember(Value="NV_LEBEN")]
+        NV_LEBEN,
     }
 }

@@ -61,5 +61,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         FinanzanlagenvermittlerMitHonorarberatung,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbständigerHandelsvertreter")]
         SelbständigerHandelsvertreter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Auszubildender")]
+        Auszubildender,
     }
 }

@@ -28,5 +28,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SignaturPad,
         [EnumMember(Value = "KeineEvradorSSS")]
         KeineEvradorSSS,
+        [EnumMember(Value = "Biometrisch")]
+        Biometrisch,
+        [EnumMember(Value = "ESignatur")]
+        ESignatur,
+        [EnumMember(Value = "Elektronisch_SSS")]
+        Elektronisch_SSS,
     }
 }

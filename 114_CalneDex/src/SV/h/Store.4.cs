@@ -1,6 +1,7 @@
 namespace CalneDex.SV.h
 {
-	using SYRIVO.Service.ConfigCollection;
+	using static SYRIVO.Service.ConfigCollection;
+	using CalneDex.CYVELIA;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -13,8 +14,6 @@ namespace CalneDex.SV.h
 
 		public sealed partial class Store : IDisposable
 		{
-			public int pagePrefetch_Tab;
-
 			public void pagePrefetch(StoreCheckData scd,dynamic bl)
 			{
 				pagePrefetchResult = null;
@@ -26,12 +25,12 @@ namespace CalneDex.SV.h
 						pagePrefetchResult = helper.GetTab (scd.NextTabName, bl, false);
 						if (pagePrefetchResult != null && pagePrefetchResult.Schluessel=="Allgemein")
 							this.aD = pagePrefetchResult;
-						this.pagePrefetch_ser = this.seralize(bl);
+						this.pagePrefetch_ser = seralize(bl);
 						pagePrefetch_Tab = scd.Next_TabKey;
 					}
 					catch (Exception loge)
 					{
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "pagePrefetch:" + loge.ToString(), Log_severity.Error), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "pagePrefetch:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 					}
 				}
 			}
@@ -109,9 +108,9 @@ namespace CalneDex.SV.h
 								pi.SetValue(data2set, prfData.Data2Fetch[2], null);
 							}
 							if (data2set.Kennzeichen != null)
-								data2set.Kennzeichen |= SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.verändert;
+								data2set.Kennzeichen |= SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Aktualisiert;
 							else
-								data2set.Kennzeichen = SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.verändert;
+								data2set.Kennzeichen = SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen.Aktualisiert;
 							
 
 							if ( ! prfd.running)
@@ -134,14 +133,14 @@ namespace CalneDex.SV.h
 								if ( ! prfd.running)
 									return;
 								_shitPrefetch[Ei.ch.Single(x => x.Value == prfData.Data2Fetch[0]).Key.ToString()+prfData.Data2Fetch[2]] = m;
-								hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "Added prefetch 4 :" + prfData.Data2Fetch[0] + prfData.Data2Fetch[2], Log_severity.Info), sID.ToString());
+								hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "Added prefetch 4 :" + prfData.Data2Fetch[0] + prfData.Data2Fetch[2], Log_severity.info), sID.ToString());
 							}
 
 						}
 					}
 					catch (Exception loge)
 					{
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "doShitPrefetch:" + loge.ToString(), Log_severity.Error), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "doShitPrefetch:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 					}
 				};
 
@@ -187,7 +186,7 @@ namespace CalneDex.SV.h
 					{
 						var req = WebOperationContext.Current.IncomingRequest;
 						var cuid = req.Headers["myCUID"];
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DBid_get", "cuid:" + ((cuid==null) ? "<null>" : cuid.Split(new string[] { "||" }, StringSplitOptions.None)[0]), Log_severity.Info), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DBid_get", "cuid:" + ((cuid==null) ? "<null>" : cuid.Split(new string[] { "||" }, StringSplitOptions.None)[0]), Log_severity.info), sID.ToString());
 						if (!string.IsNullOrWhiteSpace(cuid) && cuid.Contains("||"))
 						{
 							var ss1 = cuid.Split (new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
@@ -209,10 +208,7 @@ namespace CalneDex.SV.h
 					{
 						helper.doDB ((x) =>
 							{
-								x.ReadTnet_udat(new string[] {uid,key},DB_store.tp_all,(r) => 
-									{
-									dbCache[id] = new DB_store(r);
-									});
+								dbCache[id] = new DB_store(x.get_Tnet_udat(uid,key));
 							});
 					}
 					else
@@ -249,11 +245,11 @@ namespace CalneDex.SV.h
 								{
 								x.in_up_Tnet_udat(Working_DBid.ToString(),Working_key,tp,str_data);
 							},false);
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_set", "DB_set ready:"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_set", "DB_set ready:"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.info), sID.ToString());
 						}
 						catch(Exception loge)
 						{
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DB_set", "DB_set[EX]:" + loge.ToString(), Log_severity.Error), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store) + ".DB_set", "DB_set[EX]:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 						}
 					});
 			}
@@ -279,12 +275,12 @@ namespace CalneDex.SV.h
 					if ((DateTime.Now - ZebraCacheUpdate).TotalHours > 1 && dbCache.ContainsKey(Working_DBid))
 					{
 						dbCache.Remove(Working_DBid);
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra Clear Cache", Log_severity.Info), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra Clear Cache", Log_severity.info), sID.ToString());
 					}
 					if (dbCache.ContainsKey(Working_DBid))
 					{
 						s = dbCache[Working_DBid].get(tp);
-						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From Cache[" + tp + "]:" + s, Log_severity.Info), sID.ToString());
+						hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From Cache[" + tp + "]:" + s, Log_severity.info), sID.ToString());
 					}
 					else
 					{
@@ -292,7 +288,7 @@ namespace CalneDex.SV.h
 						{
 							helper.doDB ((x) => 
 								{
-									var r = x.ReadTnet_udat(Working_DBid.ToString(),DB_store.tp_all);
+									var r = x.get_Tnet_udat(Working_DBid.ToString(),Working_DBid.ToString());
 									dbCache[Working_DBid] = new DB_store(r);
 								});
 
@@ -305,11 +301,11 @@ namespace CalneDex.SV.h
 						if (dbCache.ContainsKey(Working_DBid))
 						{
 							s = dbCache[Working_DBid].get(tp);
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From DB[" + tp + "]:" + s, Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra From DB[" + tp + "]:" + s, Log_severity.info), sID.ToString());
 						}
 						else
 						{
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra NOTHING ???[" + tp + "]:" + s, Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".DB_get", "Zebra NOTHING ???[" + tp + "]:" + s, Log_severity.info), sID.ToString());
 						}
 					}
 					
@@ -345,7 +341,7 @@ namespace CalneDex.SV.h
 			public void Session_set(bool sync = false)
 			{
 				if (noSessionSaving)
-					hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(noSessionSaving Flag found)", Log_severity.Info), sID.ToString());
+					hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(noSessionSaving Flag found)", Log_severity.info), sID.ToString());
 				if ((sID == Guid.Empty) || noSessionSaving)
 					return;
 				try
@@ -364,7 +360,7 @@ namespace CalneDex.SV.h
 							int myCount = (int)_o;
 							if (myCount != sessionSetCount)
 							{
-								hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(new save found):" + myCount.ToString() + "!="+ sessionSetCount, Log_severity.Info), sID.ToString());
+								hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set abort(new save found):" + myCount.ToString() + "!="+ sessionSetCount, Log_severity.info), sID.ToString());
 
 							}
 							else
@@ -378,11 +374,11 @@ namespace CalneDex.SV.h
 										x.in_up_Tnet_sdat(sID.ToString(),_id,"Session",myData);
 										x.in_up_Tnet_sdat_close(sID.ToString());
 									},false);
-									hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set ready(sync:" + sync.ToString() + "):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.Info), sID.ToString());
+									hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Session_set", "Session_set ready(sync:" + sync.ToString() + "):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.info), sID.ToString());
 								}
 								catch(Exception loge)
 								{
-									hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[i]:" + loge.ToString(), Log_severity.Error), sID.ToString());
+									hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[i]:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 								}
 							}
 						};
@@ -405,7 +401,7 @@ namespace CalneDex.SV.h
 				}
 				catch(Exception loge)
 				{
-					hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[o]:" + loge.ToString(), Log_severity.Error), sID.ToString());
+					hlp.LOG (new Tuple<int, string, string, Log_severity>(4390, nameof(Store), "DB_set[o]:" + loge.ToString(), Log_severity.logic_Exception), sID.ToString());
 				}
 			}
 
@@ -419,7 +415,7 @@ namespace CalneDex.SV.h
 						{
 							var start1 = DateTime.Now;
 							Session_set_Task.Wait(30000);
-							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Wait4_Session_set", "Wait4_Session_set ready):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.Info), sID.ToString());
+							hlp.LOG (new Tuple<int, string, string, Log_severity>(4391, nameof(Store) + ".Wait4_Session_set", "Wait4_Session_set ready):"+ (DateTime.Now-start1).TotalMilliseconds.ToString()+ "ms", Log_severity.info), sID.ToString());
 						}
 					}
 				}
