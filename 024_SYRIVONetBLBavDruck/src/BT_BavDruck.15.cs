@@ -10,6 +10,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
@@ -124,7 +125,7 @@ namespace SYRIVO.Net.BL.BavDruck
                             // Salary comes from the net history entry ending exactly on that date;
                             // otherwise the first stored monthly gross income is used, or an empty
                             // value.
-                            BT_Verlaufseintrag _gehaltMonat = _verlauf.Where(_verlauf2 => _verlauf2.Datum.Ende_DateTime == _ersterLetzterTermin).FirstOrDefault(); ;
+                            BT_Verlaufseintrag _gehaltMonat = _verlauf.Where(_verlauf2 => _verlauf2.Termin_DateTime == _ersterLetzterTermin).FirstOrDefault(); ;
                             if (_gehaltMonat != null)
                             {
                                 _bausteinInfo.VariablenListe.Add(new BT_DruckVarWert("Gehalt", _gehaltMonat.Bruttoeinkommen.GetValueOrDefault(0).ToString("N2") + " EUR"));

@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.Global.Benutzer;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.Global;
@@ -21,16 +20,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-    public class BT_BavDruck : BT_BavBasis
+    public partial class BT_BavDruck : BT_BavBasis
     {
-        // Liste aller zu druckenden Varianten (BausteinInfos)
-        private List<BT_DruckInfo> m_variantenListe;
-
-        // Hilfsobjekt für Zugriff auf die Klasse BT_LebenDruck
-        private BT_LebenDruck m_lebenDruck;
-        private BT_Elementarprodukt _elProdHv;
-        private int _nummerAuslagerung;
-
         /// <summary>
         /// Builds the detail block for one variant: start date, pension start, surplus use,
         /// indexation and, for outsourced commitments, the calculation basis, then adds it to the
@@ -265,7 +256,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     dkVar = new BT_DruckInfoErweitert(_InfoName2)
                                 {
                                     VariantenNrInReport = _InfoNrInReport + 1,
-                                    Abstand = BT_BausteinAbstand.mittel,
+                                    Abstand = BT_BausteinAbstand.Mittel,
                                     ZusatzInfo = BT_BausteinZusatzInfo.Leer
                                 };
                     // Each row points back to the header block so the renderer can place rows
@@ -322,7 +313,7 @@ namespace SYRIVO.Net.BL.BavDruck
             dkVar = new BT_DruckInfoErweitert(_InfoName3)
             {
                 VariantenNrInReport = _InfoNrInReport + 2,
-                Abstand = BT_BausteinAbstand.mittel,
+                Abstand = BT_BausteinAbstand.Mittel,
                 ZusatzInfo = BT_BausteinZusatzInfo.Leer
             };
             dkVar.TabellenKopf = dkVarTabKopf;
@@ -507,7 +498,7 @@ namespace SYRIVO.Net.BL.BavDruck
                                                        VariantenNrInReport = 36,
                                                        BausteinAufNeuerSeite = true,
                                                        ElmevexName = "Logo.elmevex",
-                                                       Abstand = BT_BausteinAbstand.mittel
+                                                       Abstand = BT_BausteinAbstand.Mittel
                                                    };
 
             m_variantenListe.Add(dkVarInfoGrp);
@@ -578,7 +569,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // Part 8
             m_lebenDruck.AnhaengenBausteinBT000_A29(hauptProdukt, null, null);
             // Part 9
-            m_lebenDruck.AnhaengenBausteinBT003A3(hauptProdukt);
+            m_lebenDruck.AnhaengenBausteinBT000_A3(hauptProdukt);
 
             // Part 11
             m_lebenDruck.AnhaengenBaustein_ABu6(hauptProdukt, vPerson, null);

@@ -1,5 +1,6 @@
 namespace SYRIVO.Net.BL.BavDruck
 {
+    using SYRIVO.Net.BL.BavBasis;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Zendelio.Leben;
 
@@ -25,7 +26,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 return "";
             }
 
-            if (_bav.BAV.Zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.dienstzeitabhaengig)
+            if (_bav.BAV.Zusage.KuerzungBeiAusscheiden == BT_ST_Zusagekuerzung.Dienstzeitabhaengig)
             {
                 return "dienstzeitabhängig";
             }

@@ -37,11 +37,6 @@ namespace SYRIVO.Net.BL.BavDruck
 		int _variante = 0;
 		#endregion
 
-		public List<BT_DruckInfo> VariantenListe
-		{
-			get { return m_variantenListe; }
-		}
-		
 		#region öffentliche Functionen
 		public string LiefereVariableVb0001()
 		{
@@ -75,13 +70,13 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         case BT_ST_StellungImBetrieb.Arbeitnehmer:
                             return "Arbeitnehmer";
-                        case BT_ST_StellungImBetrieb.BeherrschenderGGF_Vorstand:
+                        case BT_ST_StellungImBetrieb.BeherrschenderGesellschafterGeschaeftsfuehrer:
                             return "beherrschender GGF/Vorstand";
-                        case BT_ST_StellungImBetrieb.NichtbeherrschenderGGF_Vorstand:
+                        case BT_ST_StellungImBetrieb.NichtBeherrschenderGesellschafterGeschaeftsfuehrer:
                             return "nichtbeherrschender GGF/Vorstand";
-                        case BT_ST_StellungImBetrieb.Familienangehoeriger:
+                        case BT_ST_StellungImBetrieb.Angehoeriger:
                             return "Familienangehöriger";
-                        case BT_ST_StellungImBetrieb.NichtBeteiligterGGF_Vorstand:
+                        case BT_ST_StellungImBetrieb.NichtBeteiligterGeschaeftsfuehrer:
                             return "Nicht beteiligter Geschäftsführer/Vorstand";
                         default:
                             return "nicht belegt";

@@ -41,8 +41,13 @@ namespace SYRIVO.Net.BL.Leben {
         /// <param name="_zielPdfPfad">der Pfad der PDF-Ausgabedatei.</param>
         /// <param name="_mitInhaltsverzeichnis">Inhaltsverzeichnis als erste Seite einfügen</param>
         public IEnumerable<IBT_Meldung> ErzeugeDruckAusgabeAlsPdf(string _zielPdfPfad, bool? _mitInhaltsverzeichnis = true, bool _zentaTor = false) {
+            return ErzeugeDruckAusgabeAlsPdf(_zielPdfPfad, _mitInhaltsverzeichnis, _zentaTor, true);
+        }
 
-            BT_Basis.LoeschePdf(base.TAA);
+        /// <param name="_loeschePdf">die bisherigen PDF-Dateien des Vorgangs vorher löschen</param>
+        public IEnumerable<IBT_Meldung> ErzeugeDruckAusgabeAlsPdf(string _zielPdfPfad, bool? _mitInhaltsverzeichnis, bool _zentaTor, bool _loeschePdf) {
+
+            if (_loeschePdf) BT_Basis.LoeschePdf(base.TAA);
 
             BT_Produkt produkt;
             if (base.IstBUkompass) {

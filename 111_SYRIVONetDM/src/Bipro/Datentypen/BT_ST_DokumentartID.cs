@@ -178,6 +178,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Dokument,
 		[System.Runtime.Serialization.EnumMember(Value="VerbraucherinformationGuV")]
 		VerbraucherinformationGuV,
+		[System.Runtime.Serialization.EnumMember(Value="ST_0")]
+		ST_0,
 		[System.Runtime.Serialization.EnumMember(Value="Angebotsliste")]
 		Angebotsliste,
 	}
