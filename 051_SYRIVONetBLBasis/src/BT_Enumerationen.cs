@@ -640,6 +640,14 @@ namespace SYRIVO.Net.BL.Basis
             ZusatzvereinbarungAntragBAV874,
             ZusatzvereinbarungVerzicht,
             ZuzahlungIndividueller,
+            Pflegefall,
+            Zusatzversicherungskern,
+            Zusatzversicherungskern_M,
+            Aufbewahrungsfortfallfristen,
+            Aktennvernichtungsfrist,
+            Originalunterschriften,
+            B5,
+            D_AU_LB_Angebotsliste,
         }
 
         public enum Sparte

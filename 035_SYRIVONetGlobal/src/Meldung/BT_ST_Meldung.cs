@@ -474,5 +474,7 @@ namespace SYRIVO.Net.Global.Meldung
         _40,
         [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
         unbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="ERipro31")]
+        ERipro31,
     };
 }

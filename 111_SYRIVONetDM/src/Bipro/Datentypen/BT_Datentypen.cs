@@ -665,6 +665,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         UnfallVerbundenerTarif,
         [System.Runtime.Serialization.EnumMember(Value="UnfallZusatzTarif")]
         UnfallZusatzTarif,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LV_Einzel")]
+        LV_Einzel,
     }
     
     /// <summary>

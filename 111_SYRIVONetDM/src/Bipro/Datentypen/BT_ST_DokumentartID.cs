@@ -180,5 +180,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		VerbraucherinformationGuV,
 		[System.Runtime.Serialization.EnumMember(Value="ST_0")]
 		ST_0,
+		[System.Runtime.Serialization.EnumMember(Value="Angebotsliste")]
+		Angebotsliste,
 	}
 }

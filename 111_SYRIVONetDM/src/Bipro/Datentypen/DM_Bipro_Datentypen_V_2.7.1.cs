@@ -660,6 +660,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zinssatz_1_P,
         [System.Runtime.Serialization.EnumMember(Value="monatlich")]
         monatlich,
+        [System.Runtime.Serialization.EnumMember(Value="Wert")]
+        Wert,
     }
 
     /// <summary>

@@ -645,6 +645,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         EntgeltUmgewandelt,
         [System.Runtime.Serialization.EnumMember(Value="NettoEntgelt")]
         NettoEntgelt,
+        [EnumMember(Value="Bausparen")]
+        Bausparen,
+        [EnumMember(Value="BeteiligungsfondsBeim")]
+        BeteiligungsfondsBeim,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -829,6 +829,8 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         Kunde_lehnt_Zusatz_BU_ab_und_vertraut_auf_die_Evrador,
         [System.Runtime.Serialization.EnumMember(Value="Kunde_moechte_keine_stabilen_und_gesicherten_Renten")]
         Kunde_moechte_keine_stabilen_und_gesicherten_Renten,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rentenkalkulation")]
+        Rentenkalkulation,
     }
     
     /// <summary>
