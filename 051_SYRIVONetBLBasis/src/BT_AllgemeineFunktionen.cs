@@ -434,7 +434,7 @@ namespace SYRIVO.Net.BL.Basis
         /// ihren Inhalt als Text; ohne _encoding wird die Standardkodierung des Systems verwendet.
         /// Ein leeres Archiv oder keine Daten ergeben null.
         /// </summary>
-        public static string EntpackenZip(this byte[] _daten, Encoding _encoding, string _passwort)
+        public static string EntpackenZip(this byte[] _daten, Encoding _encoding = null, string _passwort = null)
         {
             if (_daten == null || _daten.Length == 0)
                 return null;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenTOP.Hilfsklassen;
-using SYRIVO.Net.BL.LebenTOP.Hilfsklassen.Fehlermeldungen;
 using SYRIVO.Net.BL.LebenTOP.Tarife.Tarifauswahl;
 using SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen;
 using SYRIVO.Net.BL.LebenTOP.Vorgabe;

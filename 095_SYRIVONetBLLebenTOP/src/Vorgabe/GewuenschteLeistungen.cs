@@ -83,19 +83,19 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
         }
 
 
-        private void BestueckeGewuenschteAltersleistungen(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeGewuenschteAltersleistungen(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             BestueckeAltersleistungsBool(btZusageVerlauf);
             BestueckeAltersleistungsWerte(btZusageVerlauf);
         }
 
-        private void BestueckeGewuenschteBuLeistungen(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeGewuenschteBuLeistungen(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             BestueckeBuLeistungsBool(btZusageVerlauf);
             BestueckeBuLeistungsWerte(btZusageVerlauf);
         }
 
-        private void BestueckeGewuenschteTodesLeistungen(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeGewuenschteTodesLeistungen(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             BestueckeTodesLeistungenBool(btZusageVerlauf);
             BestueckeTodesLeistungenWerte(btZusageVerlauf);
@@ -103,10 +103,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
         
         //----- Altersleistung -----
 
-        private void BestueckeAltersleistungsBool(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeAltersleistungsBool(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             if (btZusageVerlauf.Auszahlungsweise != null &&
-                btZusageVerlauf.Auszahlungsweise.Value == BT_ST_Zahlungsweise.KapitalEnum)
+                btZusageVerlauf.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 AblaufleistungKapital = true;
             }
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             }
         }
 
-        private void BestueckeAltersleistungsWerte(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeAltersleistungsWerte(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             var verlaufseintraege = btZusageVerlauf.Verlaufseintrag;
 
@@ -137,10 +137,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
         
         //----- BU -----
 
-        private void BestueckeBuLeistungsBool(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeBuLeistungsBool(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             if (btZusageVerlauf.Auszahlungsweise != null &&
-                btZusageVerlauf.Auszahlungsweise.Value == BT_ST_Zahlungsweise.KapitalEnum)
+                btZusageVerlauf.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 InvalidenleistungKapital = true;
             }
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             }
         }
 
-        private void BestueckeBuLeistungsWerte(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeBuLeistungsWerte(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             foreach (var verlaufsEintrag in btZusageVerlauf.Verlaufseintrag)
             {
@@ -164,10 +164,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
 
         //----- TOD -----
 
-        private void BestueckeTodesLeistungenBool(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeTodesLeistungenBool(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             if (btZusageVerlauf.Auszahlungsweise != null && 
-                btZusageVerlauf.Auszahlungsweise.Value == BT_ST_Zahlungsweise.KapitalEnum)
+                btZusageVerlauf.Auszahlungsweise.Value == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 TodesfallleistungKapital = true;
             }
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
             }
         }
 
-        private void BestueckeTodesLeistungenWerte(DM.Nvg.Leben.BT_ZusageVerlauf btZusageVerlauf)
+        private void BestueckeTodesLeistungenWerte(DM.Zendelio.Leben.BT_ZusageVerlauf btZusageVerlauf)
         {
             var verlaufseintraege = btZusageVerlauf.Verlaufseintrag;
             var faktor = (TodesfallleistungRente) ? 12 : 1;

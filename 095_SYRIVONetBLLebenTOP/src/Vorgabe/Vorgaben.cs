@@ -3,7 +3,6 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zeitschiene.OrdnungsKriterien;
 
 namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
 {

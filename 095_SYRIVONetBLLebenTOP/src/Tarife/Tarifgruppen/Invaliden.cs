@@ -15,9 +15,8 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.XmlBtSchnittstellen;
 using SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen;
-using SYRIVO.Net.BL.BavBasis.Tarifdaten;
+using Attribute = SYRIVO.Net.BL.LebenTOP.Tarife.Basis.Attribute;
 
 namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
 {

@@ -13,7 +13,7 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen;
-using SYRIVO.Net.BL.BavBasis.Tarifdaten;
+using Attribute = SYRIVO.Net.BL.LebenTOP.Tarife.Basis.Attribute;
 
 namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
 {

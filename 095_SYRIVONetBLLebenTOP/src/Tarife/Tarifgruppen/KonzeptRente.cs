@@ -9,6 +9,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Leben;
+using Attribute = SYRIVO.Net.BL.LebenTOP.Tarife.Basis.Attribute;
 
 namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.BL.BavBasis.Benutzerverwaltung;
-using SYRIVO.Net.BL.BavBasis.Hilfe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -11,6 +9,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenTOP.Vorgabe.Daten
 {
@@ -108,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe.Daten
             // not capital: the end age is shifted by the difference. For example, 67 - 40 + 35
             // gives 62.
             if (termineUndDauern.Dauer.LaufzeitJahre != termineUndDauern.Bzd.LaufzeitJahre &&
-                (_top.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.KapitalEnum))
+                (_top.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6))
             {
                 int? endalter = null;
                 if (termineUndDauern.Endalter != null)

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The optimiser's types are internal; the tests drive the simplex solver directly.
+[assembly: InternalsVisibleTo("Program.Tests")]
