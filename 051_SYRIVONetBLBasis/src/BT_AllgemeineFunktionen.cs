@@ -133,6 +133,17 @@ namespace SYRIVO.Net.BL.Basis
             return BerechneDatumswerte(_beginn, _ablauf);
         }
 
+        /// <summary>
+        /// true, wenn beide Zeitpunkte auf denselben Kalendertag fallen (Uhrzeit egal).
+        /// Zwei fehlende Zeitpunkte gelten als gleich, ein fehlender und ein vorhandener nicht.
+        /// </summary>
+        public static bool GleicherTag(DateTime? _datum1, DateTime? _datum2)
+        {
+            if (_datum1 == null || _datum2 == null)
+                return _datum1 == null && _datum2 == null;
+            return _datum1.Value.Date == _datum2.Value.Date;
+        }
+
         #endregion
 
         #region Listen
@@ -141,7 +152,7 @@ namespace SYRIVO.Net.BL.Basis
         /// true, wenn beide Listen dieselben Werte enthalten (Reihenfolge egal, gleiche Anzahl).
         /// Zwei fehlende Listen gelten als gleich, eine fehlende und eine vorhandene nicht.
         /// </summary>
-        public static bool HatGleicheWerte<T>(IEnumerable<T> _werte1, IEnumerable<T> _werte2)
+        public static bool HatGleicheWerte<T>(this IEnumerable<T> _werte1, IEnumerable<T> _werte2)
         {
             if (_werte1 == null || _werte2 == null)
                 return _werte1 == null && _werte2 == null;

@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 				if (kunde.Einkommenssteuer.Veranlagung != null) {
 					// The tax view is switched to yearly whenever an assessment type is set,
 					// before the subsidised offer is calculated.
-					kunde.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jährlich;
+					kunde.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
 				}
 			}
 
@@ -213,7 +213,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 
 			// Any info message after the first offer run aborts the search, with no premium and
 			// false, so the caller skips the final offer run.
-			if (_rechner.Meldungen.Any(x => x.ArtID == BT_ST_Meldungsart.Info)) {
+			if (_rechner.Meldungen.Any(x => x.ArtID == BT_ST_Meldungsart.Hinweis)) {
 				_bruttobeitrag = null;
 				return false;
 			}
@@ -327,8 +327,8 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			BT_NettoVerlauf nvVS = analyseDaten.GetNettoVerlaufOhneVersorgung();
 			BT_NettoVerlauf nv = analyseDaten.GetNettoVerlauf(_produkt.ID);
 			if (nvVS != null && nv != null) {
-				BT_Verlaufseintrag VeVS = nvVS.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jährlich, _jahr);
-				BT_Verlaufseintrag Ve = nv.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jährlich, _jahr);
+				BT_Verlaufseintrag VeVS = nvVS.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, _jahr);
+				BT_Verlaufseintrag Ve = nv.GetVerlaufseintrag(BT_ST_Zahlungsweise.Jaehrlich_1, _jahr);
 				if (VeVS != null && Ve != null) {
 
 					decimal steuerOhneProdukt = VeVS.GesamteSteuer();
@@ -471,10 +471,10 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			HatAktuellGerechnet = false;
 			this.IstRentenkompass = true;
 			if (Daten != null) {
-				Daten.Modulname = Modul.Rentenkompass.ToString();
+				Daten.Modulname = Modul.LV_KompassAltersvorsorge.ToString();
 				AnalyseDaten.SteuerlicheAnalyse = true;
 			}
-			Log4BT.Applikation = Modul.Rentenkompass.ToString();
+			Log4BT.Applikation = Modul.LV_KompassAltersvorsorge.ToString();
 		}
 
 
@@ -799,13 +799,13 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			// registered partners get III/V, and everyone else gets I.
 			if (kunde.Einkommen.Any()) {		//Wenn der Kunde Einkommen hat, soll das Netto bestimmt werden
 				if (kunde.IstVerheiratet() || kunde.IstInEingetragenerLebenspartnerschaft()) {
-					kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.Steuerklasse_III_V;
+					kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.III;
 				} else {
-					kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.Steuerklasse_I;
+					kunde.Einkommenssteuer.Lohnsteuerklasse = BT_ST_Lohnsteuerklasse.I;
 				}
 
 				BT_SteuerRechner steuerRechner = new BT_SteuerRechner(Daten);
-				steuerRechner.CalcNetto(BT_ST_Zahlungsweise.Monatlich, false);
+				steuerRechner.CalcNetto(BT_ST_Zahlungsweise.Monatlich_8, false);
 			}
 
 			if (kunde.Geburtsdatum_DateTime != null) {
@@ -834,7 +834,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 		}
 
 		protected decimal GetNettoRentenLuecke() {
-			return GetNettoRentenLueckeInflation(BT_GewichteterWert.Wert);
+			return GetNettoRentenLueckeInflation(BT_GewichteterWert.Ohne);
 		}
 		protected decimal GetNettoRentenLueckeInflation(BT_GewichteterWert? gewichteterWert) {
 			// Uses inflation weighting only when the setting is true. A null weighting then
@@ -848,7 +848,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 					gewichteterWert = BT_GewichteterWert.Rentenbeginn /*2*/;
 				}
 			}
-			return AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung, BT_ST_Zahlungsweise.Monatlich, gewichteterWert ?? BT_GewichteterWert.Wert /*0*/);
+			return AnalysePartnerDatenKunde.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung, BT_ST_Zahlungsweise.Monatlich_8, gewichteterWert ?? BT_GewichteterWert.Ohne /*0*/);
 		}
 
 		protected decimal GetBeitragVorSteuerersparnis(BT_Produkt _produkt) {
@@ -873,7 +873,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			// gives 1000/(1-0.054) ≈ 1057.08.
 			decimal bruttoRenteSchaetzung = nettoRentenLuecke / (1 - ertragsAnteilInclProzent * Steuersatz / 100);
 			bruttoRenteSchaetzung = Math.Round(bruttoRenteSchaetzung, 2, MidpointRounding.AwayFromZero);
-            BT_Vorgabewert.SetVorgabeWert(BerechneBruttoRente(BT_ST_RechtlicheGestaltung.VersorgungPrivat_6, bruttoRenteSchaetzung), privatProdukt);
+            BT_Vorgabewert.SetVorgabeWert(BerechneBruttoRente(BT_ST_RechtlicheGestaltung.PrivateVersicherung, bruttoRenteSchaetzung), privatProdukt);
 
 			//Basisrente: Annahme 1
 			decimal steuerpflichteGrv = 1M;
@@ -885,14 +885,14 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			// Without an expiry date the full amount is taxable.
 			bruttoRenteSchaetzung = nettoRentenLuecke / (1 - steuerpflichteGrv * Steuersatz / 100);
 			bruttoRenteSchaetzung = Math.Round(bruttoRenteSchaetzung, 2, MidpointRounding.AwayFromZero);
-			decimal? bruttoRenteBasis = BerechneBruttoRente(BT_ST_RechtlicheGestaltung.VersorgungPrivataltersvorsorge_8, bruttoRenteSchaetzung);
+			decimal? bruttoRenteBasis = BerechneBruttoRente(BT_ST_RechtlicheGestaltung.BasisRente, bruttoRenteSchaetzung);
 			BT_VorgabeArtInfo.FuelleBipro(BT_VorgabeArtInfo.RenteMonatlichGesamt, basisProdukt);
 			BT_Vorgabewert.SetVorgabeWert(bruttoRenteBasis, basisProdukt);
 
 			//Zulageneinkommen
 			decimal nettoRentenLueckeZulage = nettoRentenLuecke / (1 - Steuersatz / 100);
 			nettoRentenLueckeZulage = Math.Round(nettoRentenLueckeZulage, 2, MidpointRounding.AwayFromZero);
-			decimal? bruttoRenteZulage = BerechneBruttoRente(BT_ST_RechtlicheGestaltung.VersorgungRuerup_7, nettoRentenLueckeZulage);
+			decimal? bruttoRenteZulage = BerechneBruttoRente(BT_ST_RechtlicheGestaltung.ZulagenRente, nettoRentenLueckeZulage);
             decimal mtlBruttoMitBwr, abweichung;
             decimal.TryParse(_zulagenRechner.GesamteRenteMtlMitBwr(zulagenProdukt, zulagenProdukt.GetHauptVersicherung().DauerInJahren() ?? 0, _zulagenRechner.GetSzenario(), 2), out mtlBruttoMitBwr);
 			abweichung = Math.Abs((bruttoRenteZulage ?? 0) - mtlBruttoMitBwr);
@@ -903,7 +903,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 				BT_Vorgabewert.SetVorgabeWert(bruttoRenteZulage, zulagenProdukt);
             }
 			// Resets the provision to a zero private pension after the search probes.
-			BerechneAltersVersorgung(BT_ST_RechtlicheGestaltung.VersorgungPrivat_6, 0);
+			BerechneAltersVersorgung(BT_ST_RechtlicheGestaltung.PrivateVersicherung, 0);
 		}
 
 		protected BT_VersorgungsSumme BerechneAltersVersorgung(BT_ST_RechtlicheGestaltung _rechtlicheGestaltung, decimal _bruttorente) {
@@ -911,7 +911,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 
 			BT_VorhandenerVersorgungsbaustein vsb = new BT_VorhandenerVersorgungsbaustein();
 			vsb.ArtID = BT_ST_Versorgungsart.Gesamtversorgung;
-			vsb.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+			vsb.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 			vsb.RechtlicheGestaltung = _rechtlicheGestaltung;
 			vsb.Wert = _bruttorente;
 			BT_VorhandenerVersorgungsbaustein vBaustein = vsb;
@@ -925,11 +925,11 @@ namespace SYRIVO.Net.BL.RentenKompass {
 		protected static BT_ST_RechtlicheGestaltung GetRechtlicheGestaltung(BT_Produkt _produkt) {
 			BT_ST_RechtlicheGestaltung ret;
 			if (_produkt.IstBasisRente()) {
-				ret = BT_ST_RechtlicheGestaltung.VersorgungPrivataltersvorsorge_8;
+				ret = BT_ST_RechtlicheGestaltung.BasisRente;
 			} else if (_produkt.IstZulagenRente()) {
-				ret = BT_ST_RechtlicheGestaltung.VersorgungRuerup_7;
+				ret = BT_ST_RechtlicheGestaltung.ZulagenRente;
 			} else if (_produkt.IstPrivateRente()) {
-				ret = BT_ST_RechtlicheGestaltung.VersorgungPrivat_6;
+				ret = BT_ST_RechtlicheGestaltung.PrivateVersicherung;
 			} else {
 				throw new ArgumentException("_produkt", "GetRechtlicheGestaltung benötigt Privat-, Basis- oder Zulagenrente");
 			}
@@ -1154,7 +1154,7 @@ namespace SYRIVO.Net.BL.RentenKompass {
 			if (produkt.IstPrivateRente()) {
 
 				decimal bruttorente = GetBruttoRenteGesamt(produkt) ?? 0;
-				BT_VersorgungsSumme rkVersorgungsSumme = BerechneAltersVersorgung(BT_ST_RechtlicheGestaltung.VersorgungPrivat_6, bruttorente);
+				BT_VersorgungsSumme rkVersorgungsSumme = BerechneAltersVersorgung(BT_ST_RechtlicheGestaltung.PrivateVersicherung, bruttorente);
 				PasseVersorgungssummeAn(produkt, rkVersorgungsSumme);
 				AddVersorgungNachAbschluss(rkVersorgungsSumme, new BT_List<string> { produkt.ID });
 

@@ -305,8 +305,8 @@ namespace SYRIVO.Net.BL.LebenTOP.Hilfsklassen
             {
                 foreach (var vsol in liste)
                     if ((vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente) 
-                        && (vsol.Werteinheit == BT_ST_Werteinheit.Wert)
-                        && (vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)) 
+                        && (vsol.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
+                        && (vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)) 
                     {
                         ergebnis = vsol.Wert;
                         break;
@@ -316,8 +316,8 @@ namespace SYRIVO.Net.BL.LebenTOP.Hilfsklassen
             {
                 foreach (var vsol in liste)
                     if ((vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente)
-                        && (vsol.Werteinheit == BT_ST_Werteinheit.Wert)
-                        && (vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich))
+                        && (vsol.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
+                        && (vsol.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8))
                     {
                         ergebnis = vsol.Wert;
                         break;

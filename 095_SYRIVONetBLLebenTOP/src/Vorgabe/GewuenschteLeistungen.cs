@@ -63,15 +63,15 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
                 {
                     switch (btZusageVerlauf.ArtID.Value)
                     {
-                        case BT_ST_Versorgungsart.AltersleistungenEnum:
+                        case BT_ST_Versorgungsart.Alter:
                             BestueckeGewuenschteAltersleistungen(btZusageVerlauf);
                             break;
 
-                        case BT_ST_Versorgungsart.InvaliditaetEnum:
+                        case BT_ST_Versorgungsart.Berufsunfaehigkeit:
                             BestueckeGewuenschteBuLeistungen(btZusageVerlauf);
                             break;
 
-                        case BT_ST_Versorgungsart.HinterbliebenenrenteEnum:
+                        case BT_ST_Versorgungsart.Tod:
                             BestueckeGewuenschteTodesLeistungen(btZusageVerlauf);
                             break;
                     }

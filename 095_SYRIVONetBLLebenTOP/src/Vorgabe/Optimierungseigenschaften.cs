@@ -26,21 +26,21 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe
         /// </summary>
         public void AendereOptimierungswegInAlleLeistungen()
         {
-            Optimierungsweg = BT_ST_AusfinanzierungArt.Alle;
+            Optimierungsweg = BT_ST_AusfinanzierungArt.AlleLeistungen;
         }
         public void AendereOptimierungswegInAltersLeistungen()
         {
-            Optimierungsweg = BT_ST_AusfinanzierungArt.Alter;
+            Optimierungsweg = BT_ST_AusfinanzierungArt.Altersleistung;
         }
 
         private void GetOptimierungseigenschaften(BT_TarifOptimierung top)
         {
-            Optimierungsweg = top.AusfinanzierungArt ?? BT_ST_AusfinanzierungArt.Alle;
+            Optimierungsweg = top.AusfinanzierungArt ?? BT_ST_AusfinanzierungArt.AlleLeistungen;
 
             // Missing values default to true. Optimising for retirement benefits only always turns
             // death-every-year off, whatever the stored value.
             TodAlleJahre = top.TodAlleJahre ?? true;
-            if(Optimierungsweg == BT_ST_AusfinanzierungArt.Alter)
+            if(Optimierungsweg == BT_ST_AusfinanzierungArt.Altersleistung)
             {
                 TodAlleJahre = false;
             }

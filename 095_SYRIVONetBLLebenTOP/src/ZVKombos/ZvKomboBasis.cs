@@ -73,9 +73,9 @@ namespace SYRIVO.Net.BL.LebenTOP.ZVKombos
 				{
 					ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
 					Wert = garantierteRente,
-					Werteinheit = BT_ST_Werteinheit.Euro,
+					Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
 					Waehrung = BT_ST_Waehrungsschluessel.Euro,
-					Auszahlungsweise = BT_ST_Zahlungsweise.Monat,
+					Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
 					Erweiterung = erweiterung
 				};
 
@@ -133,9 +133,9 @@ namespace SYRIVO.Net.BL.LebenTOP.ZVKombos
 			{
 				ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
 				Wert = prozentBuz,
-				Werteinheit = BT_ST_Werteinheit.Prozent,
+				Werteinheit = BT_ST_Werteinheit.Prozent_10,
 				Waehrung = BT_ST_Waehrungsschluessel.Euro,
-				Auszahlungsweise = BT_ST_Zahlungsweise.Monat,
+				Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
 				Erweiterung = erweiterung
 			};
 

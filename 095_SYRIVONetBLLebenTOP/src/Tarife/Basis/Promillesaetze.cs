@@ -266,8 +266,8 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Basis
             // matches.
             foreach (var versLstg in listen)
             {
-                if (versLstg.Werteinheit == BT_ST_Werteinheit.monatlich)
-                    if (versLstg.Auszahlungsweise == BT_ST_Zahlungsweise.einmalig)
+                if (versLstg.Werteinheit == BT_ST_Werteinheit.EuroMonatlich)
+                    if (versLstg.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         derBetr = versLstg.Wert;
                         break;
@@ -289,8 +289,8 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Basis
             decimal? derBetr = null;
             foreach (var versLstg in listen)
             {
-                if (versLstg.Werteinheit == BT_ST_Werteinheit.monatlich)
-                    if (versLstg.Auszahlungsweise == BT_ST_Zahlungsweise.einmalig)
+                if (versLstg.Werteinheit == BT_ST_Werteinheit.EuroMonatlich)
+                    if (versLstg.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         derBetr = versLstg.Wert;
                         break;

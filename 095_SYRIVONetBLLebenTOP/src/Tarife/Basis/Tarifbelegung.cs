@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Basis
             _leben = tarif.Properties.Leben;
             _attribute = tarif.Properties.Attribute;
 
-            Log4BT.Applikation = Global.Version.Modul.LebenTOP.ToString();
+            Log4BT.Applikation = Global.Version.Modul.LV_Tarifoptimierung.ToString();
         }
 
         #endregion
@@ -97,12 +97,12 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Basis
 
         private void SetzeAllgemeineDaten(BT_Produkt produkt)
         {
-            produkt.Sparte = DM.Bipro.Datentypen.BT_ST_Sparte.FR;
+            produkt.Sparte = DM.Bipro.Datentypen.BT_ST_Sparte.Leben_010;
             produkt.Versicherungsunternehmen = _daten.Konzerndaten.Versicherungsunternehmen;
-            produkt.BAV.Durchfuehrungsweg = DM.Bipro.Datentypen.BT_ST_Durchfuehrungsweg.DirektversicherungGemaessArt2DesLSt;
-            _leben.Daten.Modulname = Global.Version.Modul.LebenTOP.ToString();
-            Log4BT.Applikation = Global.Version.Modul.LebenTOP.ToString();
-            produkt.BAV.Finanzierungsform = DM.Bipro.Datentypen.BT_ST_Finanzierungsform.Arbeitnehmerfinanziert;
+            produkt.BAV.Durchfuehrungsweg = DM.Bipro.Datentypen.BT_ST_Durchfuehrungsweg.Direktversicherung;
+            _leben.Daten.Modulname = Global.Version.Modul.LV_Tarifoptimierung.ToString();
+            Log4BT.Applikation = Global.Version.Modul.LV_Tarifoptimierung.ToString();
+            produkt.BAV.Finanzierungsform = DM.Bipro.Datentypen.BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert;
         }
 
         private void SetzePersonenDaten()
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Basis
             {
                 hv.FondsPortfolio.Add(new BT_FondsPortfolio
                                           {
-                                              Portfolioart = BT_ST_Portfolioart.Profiauswahldepot,
+                                              Portfolioart = BT_ST_Portfolioart.ProfiAuswahlDepot,
                                               Depotnummer = 951
                                           });
                 hv.Hochrechnungszins = _daten.UeberschussUndInvestment.InvestBonusHochrechnungszins;
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Basis
             BT_IndexInfo.FuelleBipro(_daten.UeberschussUndInvestment.Index, hv);
 
             hv.IndexPortfolio.Indexbeteiligung = _daten.UeberschussUndInvestment.Indexbeteiligung;
-            hv.IndexPortfolio.IndexstichtagMonat = DM.Bipro.Datentypen.BT_ST_Monat.August;
+            hv.IndexPortfolio.IndexstichtagMonat = DM.Bipro.Datentypen.BT_ST_Monat.August_08;
             hv.Hochrechnungszins = _daten.UeberschussUndInvestment.DaxHochrechnungszins;
         }
 

@@ -14,6 +14,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
 {
@@ -249,10 +250,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             var vustrKarenzBasis = new BT_VersicherungssummeOderLeistung()
             {
                 Wert = wert,
-                Werteinheit = BT_ST_Werteinheit.E,
+                Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                 Waehrung = BT_ST_Waehrungsschluessel.EUR,
                 ArtID = BT_EnumVersicherungssummeOderLeistungErweitert.Beitragssumme,
-                Auszahlungsweise = BT_ST_Zahlungsweise.M
+                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
             };
             vustrKarenzBasis.Erweiterung = vustrKarenz;
             // With no product nothing is added, and the built amount is dropped.

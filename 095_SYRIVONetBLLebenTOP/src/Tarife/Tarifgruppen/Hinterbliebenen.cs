@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             hv.MitversichertePerson = id;
             hv.Hinterbliebenenversorgung = new BT_Hinterbliebenenversorgung
                 {
-                    VorgabeArt = BT_ST_VorgabeArt.ProzentBrutto,
+                    VorgabeArt = BT_ST_VorgabeArt.Prozentsatz,
                     VorgabeWert = _stufe
                 };
             // With a guarantee period, the period is set first. Its length is then replaced by the
@@ -433,7 +433,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             foreach (var lst in l)
             {
                 // Only the first yearly amount in currency is used.
-                if (lst.Werteinheit == BT_ST_Werteinheit.Waehrung && lst.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich)
+                if (lst.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20 && lst.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
                 {
                     wert = lst.Wert;
                     break;
@@ -545,7 +545,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             var hv = prod.GetHauptVersicherung();
             
             // A capital is a single payment, and a pension is paid monthly.
-            BT_ST_Zahlungsweise zw = Properties.Vorgabe.Wunsch.AblaufleistungKapital ? BT_ST_Zahlungsweise.Einmalzahlung : BT_ST_Zahlungsweise.Monatlich; 
+            BT_ST_Zahlungsweise zw = Properties.Vorgabe.Wunsch.AblaufleistungKapital ? BT_ST_Zahlungsweise.Einmalig_6 : BT_ST_Zahlungsweise.Monatlich_8; 
             var e = new BT_VersicherungssummeOderLeistungErweiterung
                         {
                             ObjektID = Properties.ObjectIdHv,
@@ -553,7 +553,7 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             var vsl = new BT_VersicherungssummeOderLeistung
                           {
                               Wert = wert,
-                              Werteinheit = BT_ST_Werteinheit.Waehrung,
+                              Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                               Waehrung = BT_ST_Waehrungsschluessel.EUR, 
                               ArtID = ver,
                               Auszahlungsweise = zw,

@@ -17,6 +17,8 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen;
 using Attribute = SYRIVO.Net.BL.LebenTOP.Tarife.Basis.Attribute;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
 {
@@ -239,10 +241,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             BT_VersicherungssummeOderLeistung vsoL = new BT_VersicherungssummeOderLeistung()
             {
                 Wert = wert,
-                Werteinheit = BT_ST_Werteinheit.EUR,
+                Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                 Waehrung = BT_ST_Waehrungsschluessel.EUR,
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_12
+                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
 
             };
             vsoL.Erweiterung = vsollE;

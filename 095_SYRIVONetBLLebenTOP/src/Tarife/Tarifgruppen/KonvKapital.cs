@@ -14,6 +14,8 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.LebenTOP.ZVKombos.ZvKombinationen;
 using Attribute = SYRIVO.Net.BL.LebenTOP.Tarife.Basis.Attribute;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
 {
@@ -194,10 +196,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             BT_VersicherungssummeOderLeistung vsoL = new BT_VersicherungssummeOderLeistung()
             {
                 Wert = wert,
-                Werteinheit = BT_ST_Werteinheit.EUR,
+                Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                 Waehrung = BT_ST_Waehrungsschluessel.EUR,
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
-                Auszahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_04
+                Auszahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4
 
             };
             vsoL.Erweiterung = vsollE;

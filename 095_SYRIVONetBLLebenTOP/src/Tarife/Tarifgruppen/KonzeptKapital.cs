@@ -148,10 +148,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             var vsoL = new BT_VersicherungssummeOderLeistung
                            {
                                Wert = wert,
-                               Werteinheit = BT_ST_Werteinheit.EUR,
+                               Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                                Waehrung = BT_ST_Waehrungsschluessel.EUR,
                                ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
-                               Auszahlungsweise = BT_ST_Zahlungsweise.Einmalszahlung,
+                               Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                                Erweiterung = erw
                            };
             // Without a main insurance, neither the sum nor the calculation spec is attached.

@@ -163,10 +163,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
             var vsoL = new BT_VersicherungssummeOderLeistung
                            {
                                Wert = wert,
-                               Werteinheit = BT_ST_Werteinheit.EUR,
+                               Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                                Waehrung = BT_ST_Waehrungsschluessel.EUR,
                                ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                               Auszahlungsweise = BT_ST_Zahlungsweise.monatlich_vorschüssig,
+                               Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                Erweiterung = erw
                            };
 

@@ -253,10 +253,10 @@ namespace SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen
 			var hv = new BT_VersicherungssummeOderLeistung
 			{
 				Wert = wert,
-				Werteinheit = BT_ST_Werteinheit.Euro,
+				Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
 				Waehrung = BT_ST_Waehrungsschluessel.Euro,
 				ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
-				Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig,
+				Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
 				Erweiterung = erw
 			};
 			if (hvEle != null)

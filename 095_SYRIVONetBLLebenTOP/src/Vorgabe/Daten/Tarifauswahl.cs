@@ -33,8 +33,8 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe.Daten
 
             // A preset increase with a rate above 0 means a guaranteed increase is wished; the
             // old-age rate wins over the disability rate.
-            var alter = Steigerungssatz(top, BT_ST_Versorgungsart.AltersleistungenEnum);
-            var invaliditaet = Steigerungssatz(top, BT_ST_Versorgungsart.InvaliditaetEnum);
+            var alter = Steigerungssatz(top, BT_ST_Versorgungsart.Alter);
+            var invaliditaet = Steigerungssatz(top, BT_ST_Versorgungsart.Berufsunfaehigkeit);
             GarantierteRentensteigerung = alter != null;
             GarantierteRentensteigerungBuz = invaliditaet != null;
             Rentensteigerungssatz = alter ?? invaliditaet;

@@ -25,6 +25,13 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe.Daten
         public decimal? HoechststandsicherungDoppelInvest { get; private set; }
         public string Index { get; private set; }
         public decimal? Indexbeteiligung { get; private set; }
+        public bool InvestbonusErlaubt { get; private set; }
+
+        /// <summary>
+        /// Premium guarantee level of InvestGarant; 0 when none is given. int.MaxValue and
+        /// int.MinValue stand for the guarantee kinds without a level.
+        /// </summary>
+        public int Beitragsgarantiestufe { get; private set; }
 
         public UeberschussUndInvestment(BT_BavBasis bav)
         {
@@ -45,6 +52,8 @@ namespace SYRIVO.Net.BL.LebenTOP.Vorgabe.Daten
             GarantieFond = ueberschuss.Garantiefond;
             HoechststandsicherungOptimumGarant = ueberschuss.HoechstandsicherungOptimumGarant;
             HoechststandsicherungDoppelInvest = ueberschuss.HoechstandsicherungDoppelInvest;
+            InvestbonusErlaubt = ueberschuss.InvestBonusErlaubt ?? false;
+            Beitragsgarantiestufe = ueberschuss.Beitragsgarantiestufe ?? 0;
             if (ueberschuss.IndexPortfolio != null)
             {
                 Index = ueberschuss.IndexPortfolio.Index;

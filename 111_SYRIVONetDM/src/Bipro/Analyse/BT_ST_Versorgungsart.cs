@@ -125,6 +125,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		aupLebensversicherung,
 		[System.Runtime.Serialization.EnumMember(Value = "npLebensversicherung")]
 		npLebensversicherung,
+		[System.Runtime.Serialization.EnumMember(Value="Gesamtversorgung")]
+		Gesamtversorgung,
 	}
 }
 

@@ -1345,6 +1345,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         _49_BonusFondsgebunden,
         [System.Runtime.Serialization.EnumMember(Value = "Zulageuebertragung")]
         Zulageuebertragung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PflegeRisikoversicherung")]
+        PflegeRisikoversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ProfitAussichtenSzenarioGarantie100")]
+        ProfitAussichtenSzenarioGarantie100,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TodesfallgeldRentenversicherung")]
+        TodesfallgeldRentenversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ansichtsprodukt")]
+        Ansichtsprodukt,
     }
     
     /// <summary>

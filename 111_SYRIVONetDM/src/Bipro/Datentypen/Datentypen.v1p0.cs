@@ -90,6 +90,18 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         HochrechnungszinsSatz,
         [System.Runtime.Serialization.EnumMember(Value="Altzusage_1")]
         Altzusage_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rente")]
+        Rente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Tarifpruefung_001")]
+        Tarifpruefung_001,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kunde")]
+        Kunde,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FullInsurance")]
+        FullInsurance,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VonKundemVorgegebenerTarifDerGesellschaftImAngebot")]
+        VonKundemVorgegebenerTarifDerGesellschaftImAngebot,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Zuweisung")]
+        Zuweisung,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is

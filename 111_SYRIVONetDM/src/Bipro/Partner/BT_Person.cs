@@ -1647,7 +1647,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         #endregion
 
         #region SetEinkommenBruttoJahr(Nullable<decimal> _einkommen, Nullable<int> _jahr)
-        public void SetEinkommenBruttoJahr(Nullable<decimal> _einkommen, Nullable<int> _jahr)
+        public void SetEinkommenBruttoJahr(Nullable<decimal> _einkommen, Nullable<int> _jahr = null)
         {
             this.SetEinkommenBruttoJahr(_einkommen, _jahr, true);
         }

@@ -90,5 +90,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         ZendelioVersicherungsAG,
         [System.Runtime.Serialization.EnumMember(Value="NichtVorhanden")]
         NichtVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value="Alle")]
+        Alle,
+        [System.Runtime.Serialization.EnumMember(Value="Dienstleistung")]
+        Dienstleistung,
     }
 }

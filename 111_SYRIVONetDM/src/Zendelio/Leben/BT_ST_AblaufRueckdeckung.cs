@@ -16,5 +16,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		SpaetestensLeistungsbeginn,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="GleichLeistungsbeginn")]
 		GleichLeistungsbeginn,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="StandardrueckdeckungsPraemie")]
+		StandardrueckdeckungsPraemie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="gebrocheneLaufzeitenMoeglichAblaufDerRueckdeckung")]
+		gebrocheneLaufzeitenMoeglichAblaufDerRueckdeckung,
 	}
 }

@@ -15,5 +15,21 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Altersleistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungenExakt")]
 		AlleLeistungenExakt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="beitrag")]
+		beitrag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="todesfallleistung")]
+		todesfallleistung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="keineOptimierung")]
+		keineOptimierung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Bonitaet")]
+		Bonitaet,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="KostenGesamt")]
+		KostenGesamt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="VsumAbLimit")]
+		VsumAbLimit,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="bt_st_AusfArtLeistung")]
+		bt_st_AusfArtLeistung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="bt_st_AusfArtBeitrag")]
+		bt_st_AusfArtBeitrag,
 	}
 }

@@ -595,6 +595,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         _0_nein,
         [System.Runtime.Serialization.EnumMember(Value="_1_ja")]
         _1_ja,
+        [System.Runtime.Serialization.EnumMember(Value="Garantienebenleistung")]
+        Garantienebenleistung,
+        [System.Runtime.Serialization.EnumMember(Value="GarantierteErlebensfallleistungAbVertragsende")]
+        GarantierteErlebensfallleistungAbVertragsende,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragsgarantie")]
+        Beitragsgarantie,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -846,6 +852,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         IndexPremium,
         [System.Runtime.Serialization.EnumMember(Value="_15_Ueberschreibungsabsicht")]
         _15_Ueberschreibungsabsicht,
+        [System.Runtime.Serialization.EnumMember(Value="BUZ")]
+        BUZ,
     }
 
     // ----------------------------------------------------------------------------------------------------
