@@ -10,15 +10,10 @@ using SYRIVO.Net.DM.Druck;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {     
        // Member für Varianten-Implementierung
-        private List<BT_DruckInfo> m_variantenListe;                // Liste aller Varianten
         
-        private BT_Produkt _hvProd; // hv-Produkt
-        private BT_Elementarprodukt _elProdHv; // hv-Elementarprodukt
-        private readonly BT_Produkt _todProd; // Tod-Produkt
-        private BT_Person insuredPerson; // Versicherte Person
 
 
         // --------------------------------------------------------------------------------------
@@ -217,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 // The rider header (report variant 4999) opens a group and is appended only when
                 // riders exist. The rider methods that follow then attach to that group.
-                variante = new BT_DruckInfo("A.ZVS0.1") {VariantenNrInReport = 4999, Abstand=BT_BausteinAbstand.Drei_Zeilen, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true};
+                variante = new BT_DruckInfo("A.ZVS0.1") {VariantenNrInReport = 4999, Abstand=BT_BausteinAbstand.DreiZeilen, ErsterBausteinInGruppe = true, AnGruppeAnhaengen = true};
                 m_variantenListe.Add(variante);
                 AmVariantenEnde = true;
             }
@@ -239,7 +234,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             #region Unserer Bausteine
 
             // Ergänzende Infos zu ASh0, wie durch die BT_Gruppenklammern gefordert
-            var ergaenzendeInfos = new BT_DruckInfoErweitert("304_A101") { VariantenNrInReport = 17020, Abstand = BT_BausteinAbstand.Drei_Zeilen, ZusatzInfo = BT_BausteinZusatzInfo.Loeschbaustein };
+            var ergaenzendeInfos = new BT_DruckInfoErweitert("304_A101") { VariantenNrInReport = 17020, Abstand = BT_BausteinAbstand.DreiZeilen, ZusatzInfo = BT_BausteinZusatzInfo.Loeschbaustein };
             // A new list is assigned here. The earlier list stays attached to the first offer
             // variant, which was already added.
             variablenListe =

@@ -5,33 +5,18 @@ using System.Text;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Tarifierung;
-using SYRIVO.Net.BL.LebenBasis.Vorgang;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Versorgung;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Art;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Datentypen.Person;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Global.Tarifierung;
-using SYRIVO.Net.DM.Global.VersorgungBasis;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vorgang;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.BL.BaseTaxcalculator;
-using SYRIVO.Net.BL.LebenBaseTaxCalculatorIntegration;
-using SYRIVO.Net.BL.BaseTaxcalculator.BaseTaxCalculatorBL;
-using SYRIVO.Net.BL.BaseTaxcalculator.BaseTaxCalculatorDM;
-using SYRIVO.Net.BL.BaseTaxcalculator.Xml;
-using SYRIVO.Net.DM.LvMapping;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Partner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -186,7 +171,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // Only business, private, business-private and mobile connections are kept. The
                 // phone type labels below are read from this filtered array by position: the
                 // second entry labels Telefon2 and the first labels Telefon1.
-                BT_Kommunikationsverbindung[] komListNach = hauptvermittler.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.GeschaeftlichPrivat || k.ArtID == BT_ST_Kommunikationstyp.Geschäftlich || k.ArtID == BT_ST_Kommunikationstyp.Privat || k.ArtID == BT_ST_Kommunikationstyp.Mobiltelefon).ToArray();
+                BT_Kommunikationsverbindung[] komListNach = hauptvermittler.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.GeschaeftlichPrivat || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20 || k.ArtID == BT_ST_Kommunikationstyp.Privat || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30).ToArray();
 
                 // An empty phone number also leaves its type label empty, so no label stands
                 // beside a blank field.

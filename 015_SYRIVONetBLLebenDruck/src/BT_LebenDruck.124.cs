@@ -23,6 +23,7 @@ using SYRIVO.Net.BL.LebenBasis;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt;
 using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
+using BT_Versicherung = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 
@@ -34,18 +35,13 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// Collects the print blocks for life offers into m_variantenListe; every Liefere method
     /// appends to this list and never removes from it, so call order sets print order.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
 
         
         #region Eigenschaften
 
      
-        /// <summary>
-        /// Shared result list; it must exist before any Liefere method runs, since none of them
-        /// creates it.
-        /// </summary>
-        private List<BT_DruckInfo> m_variantenListe;
 
         #endregion
 
@@ -75,7 +71,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {            
                 BT_DruckInfo di = new BT_DruckInfo("0_N3.1");
                 di.VariantenNrInReport = 260;
-                di.Abstand = BT_BausteinAbstand.Keine;
+                di.Abstand = BT_BausteinAbstand.KeinAbstand;
                 m_variantenListe.Add(di);
                 
             }
@@ -84,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 BT_DruckInfo di = new BT_DruckInfo("0_N3.2");
                 di.VariantenNrInReport = 261;
-                di.Abstand = BT_BausteinAbstand.Keine;
+                di.Abstand = BT_BausteinAbstand.KeinAbstand;
                 m_variantenListe.Add(di);
             }
           
@@ -115,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 BT_DruckInfo di = new BT_DruckInfo("0_N4.1");
                 di.VariantenNrInReport = 270;
-                di.Abstand = BT_BausteinAbstand.Keine;
+                di.Abstand = BT_BausteinAbstand.KeinAbstand;
                 m_variantenListe.Add(di);
             }
         }
@@ -441,11 +437,11 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (_bur != null)
                 {
-                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ", _bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise._12).ToString("N2") + " EUR"));                                        
+                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ", _bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2") + " EUR"));                                        
                     _info.VariablenListe.Add(new BT_DruckVarWert("Absicherung", WertDerAbsicherungFuerEp(_bur).ToString("N0") + " EUR"));
                     // Half of the monthly guaranteed pension, formatted with two decimals; for
                     // example 1,500.00 gives 750.00 EUR. Formatting follows the current culture.
-                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ2", ((_bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise._12)/2)).ToString("N2") + " EUR"));                                        
+                    _info.VariablenListe.Add(new BT_DruckVarWert("BUZ2", ((_bur.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8)/2)).ToString("N2") + " EUR"));                                        
                     // Integer or decimal halving depends on the return type of
                     // WertDerAbsicherungFuerEp; N0 then rounds for display, so 1,001 may print as
                     // 501 or 500.

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisDruck;
@@ -9,12 +8,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Berechnung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.DruckBasis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Leben.CHelper;
-using BT_Global_Net;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -80,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 // age 100. A single premium leaves the whole span, because no payment years are
                 // subtracted.
                 dauer = 100 - EintrittsalterVp(_hvProd);
-                if (_hvProd.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_hvProd.GetZahlweise() != SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Einmalig_6)
                     dauer -= _hvProd.GetBeitragszahlungsdauerInJahren() ?? 0;
             }
             else

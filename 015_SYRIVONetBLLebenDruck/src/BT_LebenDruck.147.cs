@@ -7,7 +7,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.VersorgungBasis;
@@ -42,7 +41,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             vVariante.VariantenNrInReport = 160;
             vVariante.ZusatzInfo = BT_BausteinZusatzInfo.VorTabelle;
-            vVariante.Abstand = BT_BausteinAbstand.keinAbstand;
+            vVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
 
             List<BT_DruckVarWert> vVarListe = new List<BT_DruckVarWert>();
 
@@ -120,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 vVariante.VariantenNrInReport = 160;
                 vVariante.ZusatzInfo = BT_BausteinZusatzInfo.VorTabelle;
-                vVariante.Abstand = BT_BausteinAbstand.keinAbstand;
+                vVariante.Abstand = BT_BausteinAbstand.KeinAbstand;
                 vVarListe = new List<BT_DruckVarWert>();
                
 

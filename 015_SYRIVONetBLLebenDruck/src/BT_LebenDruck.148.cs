@@ -4,9 +4,7 @@ using System.Linq;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BeratungsProtokollBasis;
 
-using SYRIVO.Net.BL.Basis.SteuerDatenBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using SYRIVO.Net.DM.Basis;
@@ -14,13 +12,12 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Kfz;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Global;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
@@ -218,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     // Only a guaranteed pension that is monthly in both unit and payment counts.
                     // If none exists, "RenteU" is left out, while "UDatum" is still printed.
-                    BT_VersicherungssummeOderLeistung cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_UR).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich).FirstOrDefault();
+                    BT_VersicherungssummeOderLeistung cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_UR).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
                     clvar.Add(new BT_DruckVarWert("UDatum", ((BT_Produktbaustein)cAK_UR).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
 
@@ -288,14 +285,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // DateTime.MinValue and prints as 01.01.0001. Example: a start of
                             // 01.07.2020 with 10 years and 6 months gives 01.01.2031.
                             DateTime cBezDatum = new DateTime();
-                            if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer != null)
+                            if (((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer != null)
                             {
-                                if (((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre != null)
+                                if (((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre != null)
                                 {
-                                    cBezDatum = ((BT_Produktbaustein)cAK_BUZ).Beginn_DateTime.Value.AddYears(((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre.Value);
+                                    cBezDatum = ((BT_Produktbaustein)cAK_BUZ).Beginn_DateTime.Value.AddYears(((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitJahre.Value);
                                     // Months are added only when years are present. With years and
                                     // no months, only the years count.
-                                    cBezDatum = cBezDatum.AddMonths(((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitMonate.GetValueOrDefault());
+                                    cBezDatum = cBezDatum.AddMonths(((SYRIVO.Net.DM.Bipro.Leben.IBT_ArbeitskraftAbsicherung)cAK_BUZ).AbweichendeLeistungsdauer.LaufzeitMonate.GetValueOrDefault());
                                 }
                             }
                             clvar.Add(new BT_DruckVarWert("DatLeist", cBezDatum.ToString("dd.MM.yyyy")));                            
@@ -307,7 +304,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                         if (_prod.HatBaz(_person))
                         {
-                            clvar.Add(new BT_DruckVarWert("TeilErwer", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteTeilEA, BT_ST_Zahlungsweise.monatlich).ToString("N2")));
+                            clvar.Add(new BT_DruckVarWert("TeilErwer", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GarantierteRenteTeilEA, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
                         }
                         else
                         {
@@ -319,7 +316,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         cL.AddDeleteZeile(3,3);
                     }
                     
-                    cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich).FirstOrDefault();
+                    cVs = ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK_BUZ).VersicherungssummeOderLeistung.Where(_vs => _vs.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vs.Werteinheit == BT_ST_Werteinheit.monatlich && _vs.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).FirstOrDefault();
 
                     if (cVs != null)
                     {
@@ -477,7 +474,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_ArbeitskraftAbsicherung cAK = _prod.GetSchnellHilfeRenteSHR(_person);
 
                 clvar.Add(new BT_DruckVarWert("Ablauf", ((BT_Produktbaustein)cAK).Ablauf_DateTime.Value.ToString("dd.MM.yyyy")));
-                clvar.Add(new BT_DruckVarWert("RenteGarR", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.monatlich).ToString("N2")));
+                clvar.Add(new BT_DruckVarWert("RenteGarR", ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt)cAK).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8).ToString("N2")));
 
                 BT_DruckInfoErweitert cL = new BT_DruckInfoErweitert("Tab");                
                           

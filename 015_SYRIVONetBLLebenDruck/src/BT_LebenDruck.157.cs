@@ -12,12 +12,8 @@ using SYRIVO.Net.BL.LebenBasis;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : LebenBasis.BT_LebenBasis
+    public partial class BT_LebenDruck : LebenBasis.BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe;
-        private List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
-        private DM.Bipro.Leben.BT_Produkt _hvProd;  //Vertragsdaten
-        private DM.Bipro.Leben.BT_Elementarprodukt _elProdHv;  //Vertragsdaten
 
         public void BuildFondsDepotReport()
         {
@@ -118,7 +114,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 gru = new BT_DruckInfoGruppen("1250/6");
                 gru.VariantenNrInReport = 105;
-                gru.Abstand = BT_BausteinAbstand.Kein;
+                gru.Abstand = BT_BausteinAbstand.KeinAbstand;
                 gru.VariablenListe.Add(new BT_DruckVarWert("Basis", "EUR-Basis"));
 
                 erw = new BT_DruckInfoErweitert("TabWert");

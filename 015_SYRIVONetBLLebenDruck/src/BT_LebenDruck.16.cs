@@ -12,12 +12,10 @@ namespace SYRIVO.Net.BL.LebenDruck {
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.ErgebnisFreunde;
-    using SYRIVO.Net.DM.Formel;
     using SYRIVO.Net.BL.VersorgungBasis;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
-    using SYRIVO.Net.DM.Globalisierung;
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     public partial class BT_LebenDruck : BT_LebenBasis {
         public void AnhaengenBausteinBT000_A15a(BT_Produkt _prod) {
@@ -33,7 +31,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
                 {
                     BT_DruckInfo bausteintext = new BT_DruckInfo("003A15a.1");
                     bausteintext.VariantenNrInReport = 1134;
-                    bausteintext.Abstand = BT_BausteinAbstand.e1Zeile;
+                    bausteintext.Abstand = BT_BausteinAbstand.EineZeile;
                     this.m_variantenListe.Add(bausteintext);
                     return;
                 }
@@ -49,7 +47,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
                     }
                     BT_DruckInfo bausteintext = new BT_DruckInfo("003A15a.3");
                     bausteintext.VariantenNrInReport = 1139;
-                    bausteintext.Abstand = BT_BausteinAbstand.e1Zeile;
+                    bausteintext.Abstand = BT_BausteinAbstand.EineZeile;
                     if (versicherterHV.Geburtsdatum_DateTime.HasValue)
                     {
                         // The key date is the insured child's 7th birthday. Example: born
@@ -74,7 +72,7 @@ namespace SYRIVO.Net.BL.LebenDruck {
         /// <summary>
         /// 000_A18 muss auch Gruppen-fähig sein
         /// </summary>
-        public bool AnhaengenBausteinBT000_A18(BT_Elementarprodukt _elProd, BT_Person _person, bool _anGruppe, bool _letzter) {
+        public bool AnhaengenBausteinBT000_A18(BT_Elementarprodukt _elProd, BT_Person _person, bool _anGruppe = false, bool _letzter = false) {
             // 000_A18 prints occupation and risk surcharges, then health, sickness-pay and sports
             // clauses, all as blocks of one print group for the given person.
             string _AufZu = "";

@@ -7,26 +7,17 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Arbeitmittel;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Abschluss;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.Beteiligung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittlervorschlag;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.NvgProb;
-using SYRIVO.Net.DM.Message;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuer;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.BL.TabDatenbank;
-using SYRIVO.Net.DM.Globals;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 #endregion
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -103,7 +94,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         _info = new BT_DruckInfo("0_B2.4c")
                         {
                             VariantenNrInReport = 3532,
-                            Abstand = BT_BausteinAbstand.klein,
+                            Abstand = BT_BausteinAbstand.Klein,
                         };
                         _varListe = new List<BT_DruckVarWert> {
                         new BT_DruckVarWert("Netto_Z1",BeitragNettoGemaessZahlweise(_hvProd,BT_ST_Szenario.Ungünstig,i)),
@@ -193,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _info = new BT_DruckInfo("0_B2.1c")
                     {
                         VariantenNrInReport = 32,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _varListe = new List<BT_DruckVarWert> {
                         new BT_DruckVarWert("Netto_Z1",BeitragNettoGemaessZahlweise(_hvProd,BT_ST_Szenario.Ungünstig,i)),
@@ -266,7 +257,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     _info = new BT_DruckInfo("0_B2.3c")
                     {
                         VariantenNrInReport = 35,
-                        Abstand = BT_BausteinAbstand.klein,
+                        Abstand = BT_BausteinAbstand.Klein,
                     };
                     _varListe = new List<BT_DruckVarWert> {
                         new BT_DruckVarWert("Netto_Z1",BeitragNettoGemaessZahlweise(_hvProd,BT_ST_Szenario.MittelBest,i)),

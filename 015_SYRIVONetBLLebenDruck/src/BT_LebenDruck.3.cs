@@ -15,12 +15,10 @@ namespace SYRIVO.Net.BL.LebenDruck
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.Nachricht;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Jsa;
     using SYRIVO.Net.DM.Zendelio;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.Global;
@@ -31,12 +29,8 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// <summary>
     /// The leben druck.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
-        /// <summary>
-        /// The insured person.
-        /// </summary>
-        private BT_Person insuredPerson;
 
         /// <summary>
         /// The prozentsatz nach der verzinsung allg.
@@ -508,7 +502,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             // The guaranteed pension is requested in the annual payment mode, so the amount is the
             // yearly total.
-            return _elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich);
+            return _elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
         }
 
         /// <summary>
@@ -774,7 +768,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         /// <returns>
         /// The <see cref="string"/>.
         /// </returns>
-        public string TagMonatZuTerminZuVerlauf(BT_Produkt _prod, int _i, BT_EnumLeistungsArtVerlaufEintragErweitert _artid, BT_ST_Szenario _szen)
+        public string TagMonatZuTerminZuVerlauf(BT_Produkt _prod, int _i, BT_EnumLeistungsArtVerlaufEintragErweitert _artid, BT_ST_Szenario _szen = BT_ST_Szenario.Szenario1_1)
         {
             // If _prod.Verlauf is null, this throws. Unlike prozentsatzAllg, no exception is
             // caught here.

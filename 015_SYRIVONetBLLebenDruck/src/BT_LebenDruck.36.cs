@@ -12,16 +12,12 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
-        private List<BT_DruckInfo> m_variantenListe;
-        private bool _aktion202 = false;
-        private bool _aktion206 = false;
-        private bool _aktion210 = false;
-        private bool _antragCloud = false;
         #region AnhängenBausteine
 
         public void AnhaengenBausteinBT000_100_A005(BT_TAA _taa, BT_Produkt _prod, BT_DruckInfo _fuss, bool _technischesDB = false)
@@ -82,7 +78,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfoErweitert druckInfo = new BT_DruckInfoErweitert("0_100A005")
             {
                 VariantenNrInReport = 5,
-                Abstand = BT_BausteinAbstand.Eine,
+                Abstand = BT_BausteinAbstand.EineZeile,
                 ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
             };
 
@@ -304,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfo = new BT_DruckInfoErweitert("1_100X1.1")
                 {
                     VariantenNrInReport = 51000,
-                    Abstand = BT_BausteinAbstand.Keine,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
 
@@ -317,7 +313,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfo = new BT_DruckInfoErweitert("5_100X1.1")
                 {
                     VariantenNrInReport = 55000,
-                    Abstand = BT_BausteinAbstand.Keine,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
 
@@ -342,7 +338,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfoErweitert("5_A6.2")
                     {
                         VariantenNrInReport = 5026,
-                        Abstand = BT_BausteinAbstand.Keine,
+                        Abstand = BT_BausteinAbstand.KeinAbstand,
                         AnGruppeAnhaengen = true
                     };
 
@@ -359,7 +355,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 druckInfo = new BT_DruckInfoErweitert("5_100A9.1")
                 {
                     VariantenNrInReport = 5029,
-                    Abstand = BT_BausteinAbstand.Keine,
+                    Abstand = BT_BausteinAbstand.KeinAbstand,
                     AnGruppeAnhaengen = true
                 };
 
@@ -380,7 +376,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo druckInfo = new BT_DruckInfo("0_100A006")
             {
                 VariantenNrInReport = 6,
-                Abstand = BT_BausteinAbstand.Eine
+                Abstand = BT_BausteinAbstand.EineZeile
             };
 
             if (_fuss != null)
@@ -461,7 +457,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         druckInfo = new BT_DruckInfoErweitert("A.ZVS0.3")
                         {
                             VariantenNrInReport = 301,
-                            Abstand = BT_BausteinAbstand.Eine,
+                            Abstand = BT_BausteinAbstand.EineZeile,
                             ErsterBausteinInGruppe = true,
                             AnGruppeAnhaengen = true,
                             ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
@@ -473,7 +469,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         druckInfo = new BT_DruckInfoErweitert("A.ZVS0.4")
                         {
                             VariantenNrInReport = 302,
-                            Abstand = BT_BausteinAbstand.Eine,
+                            Abstand = BT_BausteinAbstand.EineZeile,
                             ErsterBausteinInGruppe = true,
                             AnGruppeAnhaengen = true,
                             ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
@@ -485,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         druckInfo = new BT_DruckInfoErweitert("A.ZVS0.1")
                         {
                             VariantenNrInReport = 300,
-                            Abstand = BT_BausteinAbstand.Eine,
+                            Abstand = BT_BausteinAbstand.EineZeile,
                             ErsterBausteinInGruppe = true,
                             AnGruppeAnhaengen = true,
                             ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand
@@ -537,7 +533,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     druckInfo = new BT_DruckInfoErweitert("A.ZVS0b.1")
                     {
                         VariantenNrInReport = 305,
-                        Abstand = BT_BausteinAbstand.Eine,
+                        Abstand = BT_BausteinAbstand.EineZeile,
                         ErsterBausteinInGruppe = true,
                         AnGruppeAnhaengen = true,
                         ZusatzInfo = BT_BausteinZusatzInfo.MitSonderzeilenAbstand

@@ -7,14 +7,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Zendelio.Druck;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Schnittstelle.API;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -123,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 if (item.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1)
                 {
-                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.Euro)
+                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         result += item.Wert.ToString();
                         result += "/";
@@ -135,7 +132,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (item.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2)
                 {
-                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.Euro)
+                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         result += item.Wert.ToString();
                         result += "/";
@@ -147,7 +144,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 if (item.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3)
                 {
-                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.Euro)
+                    if (item.Wert != null && item.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20)
                     {
                         result += item.Wert.Value;
 
@@ -571,7 +568,7 @@ namespace SYRIVO.Net.BL.LebenDruck
         {
             var zahlweise = _prod.GetHauptVersicherung().GetZahlweise();
 
-            if (zahlweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (zahlweise == BT_ST_Zahlungsweise.Einmalig_6)
                 return "der entrichtete Einmalbeitrag";
             return "die bis zum Todeszeitpunkt entrichteten Beiträge";
         }

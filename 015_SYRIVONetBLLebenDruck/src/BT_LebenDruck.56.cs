@@ -16,6 +16,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.BasisDruck;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -24,14 +26,8 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// template variants to m_variantenListe, so the order of calls is the order of the blocks in
     /// the report.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
-        private NumberFormatInfo m_nfi;
-        private List<BT_DruckInfo> m_variantenListe;
-        private BT_Produkt _hvProd;
-        private BT_Elementarprodukt _elProdHv;
-        private BT_Person insuredPerson;
-        private bool _aktion202, _aktion206, _aktion110, _aktion210;
 
         /// <summary>
         /// Emits the contract data block of a life offer, then an optional payout phase block and
@@ -49,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 4501,
                     AnGruppeAnhaengen = true,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
             }
             else if (elProd.IstFondsgebunden())
@@ -58,7 +54,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 4502,
                     AnGruppeAnhaengen = true,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
             }
             else
@@ -67,7 +63,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     VariantenNrInReport = 4500,
                     AnGruppeAnhaengen = true,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
             }
 
@@ -145,7 +141,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             }
             else
             {
-                decimal _vers = elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Einmalbeitrag);
+                decimal _vers = elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme, BT_ST_Zahlungsweise.Einmalig_6);
                 variablen.Add((_vers > 0) ? new BT_DruckVarWert("VSumme", _vers.ToString("N0") + " EUR") : new BT_DruckVarWert("VSumme", "keine Versicherungssumme"));
             }
 
@@ -218,14 +214,14 @@ namespace SYRIVO.Net.BL.LebenDruck
                     {
                         VariantenNrInReport = 4511,
                         AnGruppeAnhaengen = true,
-                        Abstand = BT_BausteinAbstand.klein
+                        Abstand = BT_BausteinAbstand.Klein
                     };
                 else
                     variante = new BT_DruckInfoGruppen("4_100A3a.1")
                     {
                         VariantenNrInReport = 4510,
                         AnGruppeAnhaengen = true,
-                        Abstand = BT_BausteinAbstand.klein
+                        Abstand = BT_BausteinAbstand.Klein
                     };
 
                 // A missing payout phase length counts as 0 years, so the phase would start and
@@ -255,7 +251,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     VariantenNrInReport = 410,
                     AnGruppeAnhaengen = true,
                     FussBaustein = _fuss,
-                    Abstand = BT_BausteinAbstand.mittel
+                    Abstand = BT_BausteinAbstand.Mittel
                 };
 
                 m_variantenListe.Add(variante);
@@ -273,7 +269,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             BT_DruckInfo variante = new BT_DruckInfo("5_100A5.1")
             {
                 VariantenNrInReport = 5020,
-                Abstand = BT_BausteinAbstand.klein
+                Abstand = BT_BausteinAbstand.Klein
             };
 
             if (_druckInfFuss != null)
@@ -349,7 +345,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_DruckInfo variante = new BT_DruckInfo("0_100X1.1")
                 {
                     VariantenNrInReport = 50000,
-                    Abstand = BT_BausteinAbstand.klein
+                    Abstand = BT_BausteinAbstand.Klein
                 };
 
 

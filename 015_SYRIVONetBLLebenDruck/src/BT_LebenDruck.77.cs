@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -15,10 +16,8 @@ namespace SYRIVO.Net.BL.LebenDruck
     /// Appends print text modules for an offer document to m_variantenListe, and table-of-contents
     /// entries to m_inhaltsverzeichnis; both lists must exist before any Anhaengen method runs.
     /// </summary>
-    public class BT_LebenDruck : BT_LebenBasis
+    public partial class BT_LebenDruck : BT_LebenBasis
     {
-        List<BT_DruckInfo> m_variantenListe;
-        List<BT_Inhaltsverzeichnis> m_inhaltsverzeichnis;
 
         public void AnhaengenBausteinBT003_B1a(BT_Produkt _prod)
         {

@@ -9,14 +9,9 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sparten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Interface.Druck;
-using SYRIVO.Net.DM.Interface.Sparten.Leben;
-using Spar = SYRIVO.Net.DM.Bipro.Sparten;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Darstellung;
 using SYRIVO.Net.DM;
 
 namespace SYRIVO.Net.BL.LebenDruck
@@ -65,10 +60,10 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     switch (insuredPerson.Geschlecht)
                     {
-                        case BT_ST_Geschlecht.maennlich_0:
+                        case BT_ST_Geschlecht.Maennlich_1:
                             listeVar1.Add(new BT_DruckVarWert("BT000A010_Z3", "männlich"));
                             break;
-                        case BT_ST_Geschlecht.weiblich_1:
+                        case BT_ST_Geschlecht.Weiblich_2:
                             listeVar1.Add(new BT_DruckVarWert("BT000A010_Z3", "weiblich"));
                             break;
                         default:

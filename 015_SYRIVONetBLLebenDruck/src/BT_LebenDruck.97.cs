@@ -9,19 +9,14 @@ using SYRIVO.Net.BL.Basis;
 
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Druck.Leben;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Tarif.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Tarifierung.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
-using SYRIVO.Net.BL.StammdatenVerwaltung;
 
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.BL.BasisDruck;
@@ -101,7 +96,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             gruppe = new BT_DruckInfoGruppen("0_549A000", varliste);
             gruppe.ElmevexName = "Aktionen.elmevex";
             gruppe.VariantenNrInReport = 10;
-            gruppe.Abstand = BT_BausteinAbstand.Halbe;
+            gruppe.Abstand = BT_BausteinAbstand.Halb;
             gruppe.FussBaustein = fussBaustein;
             gruppe.AddGruppeelemente(delinfo);
 
@@ -111,7 +106,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             List<VertragInfo> vertraege = new List<VertragInfo>();
 
-            string bezugsjahr = this.BezugsjahreZulagengewährung(Antrag.VorNebenVersicherung);
+            string bezugsjahr = BezugsjahreZulagengewährung(Antrag.VorNebenVersicherung);
             decimal vorvertragsbeitrag = 0;
             SYRIVO.Net.DM.Bipro.Leben.BT_Produkt vorvertragsprodukt = null;
             BT_Elementarprodukt vorvertrag = null;
@@ -133,14 +128,14 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 varliste = new List<BT_DruckVarWert>();
 
-                varliste.Add(new BT_DruckVarWert("Abruftag", this.BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
+                varliste.Add(new BT_DruckVarWert("Abruftag", BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
                 varliste.Add(new BT_DruckVarWert("Bezugsjahr", bezugsjahr ?? string.Empty));
                 varliste.Add(new BT_DruckVarWert("Abschluss", AktuellerVermittler != null && !string.IsNullOrWhiteSpace(AktuellerVermittler.GetBetreuungsstelle()) 
                     ? AktuellerVermittler.GetBetreuungsstelle() : string.Empty));
 
                 info = new BT_DruckInfo("0_549B1.2", varliste);
                 info.VariantenNrInReport = 40;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.FussBaustein = fussBaustein;
 
                 m_variantenListe.Add(info);
@@ -159,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         if (Antrag.VorNebenVersicherung.Count >= i)
                         {
                             bestandsprodukt = Antrag.VorNebenVersicherung[i - 1];
-                            if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei)
+                            if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei_6)
                             {
                                 // Set once any of the first three earlier contracts is paid-up,
                                 // and never reset. At the end of the method it decides whether the
@@ -225,7 +220,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                             // This gross monthly premium is a first value only. It is always
                             // replaced below, either by 0 for paid-up contracts or by the
                             // retrieved premium.
-                            vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich);
+                            vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
                             vertrag.Vsnr = vsnrDesAltenVertrages ?? string.Empty;
 
                             // Dynamik des Altvertrags lesen/setzen
@@ -263,9 +258,9 @@ namespace SYRIVO.Net.BL.LebenDruck
                         string tarifierungRohdaten = string.Empty;
                         // The retrieval runs for every slot, even an empty one. Its result is used
                         // only when the contract is not paid-up.
-                        bool abrufErfolgreich = this.TryBestandsaktionenHoleVorvertragsbeitragMonatlich(bestandsprodukt, ref MonatsBeitrAltV, ref tarifierungRohdaten);
+                        bool abrufErfolgreich = this.TryBestandsaktionenHoleVorvertragsbeitragMonatlich(bestandsprodukt, out MonatsBeitrAltV, out tarifierungRohdaten);
 
-                        if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei)
+                        if (bestandsprodukt != null && bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei_6)
                         {
                             // A paid-up contract prints 0 and contributes 0 to the change forms,
                             // whatever the retrieval returned.
@@ -287,7 +282,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                         // A contract is marked with a partial subsidy only when its subsidies were
                         // reduced and its status is applied-for or paid-up. Whether the
                         // ZulageAnteilig element is removed depends on this flag.
-                        if (zulagenAltvertrag != null && zulagenAltvertrag.ZulagenGekuerzt == true && bestandsprodukt != null && (bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beantragt || bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei))
+                        if (zulagenAltvertrag != null && zulagenAltvertrag.ZulagenGekuerzt == true && bestandsprodukt != null && (bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beantragt || bestandsprodukt.Vorvertragsstatus == BT_ST_Vertragsstatus.Beitragsfrei_6))
                         {
                             vertrag.ZulageAnteilig = zulagenAltvertrag.ZulagenGekuerzt.Value;
                         }
@@ -415,13 +410,13 @@ namespace SYRIVO.Net.BL.LebenDruck
                         string hilf = "";
                         // If the retrieval fails, the value stays 0 and prints as "0.00 EUR" in
                         // the current culture.
-                        TryBestandsaktionenHoleVorvertragsBruttobeitragOhneZVS(bestandsprodukt, ref MonatsBruttogebuehr, ref hilf);
+                        TryBestandsaktionenHoleVorvertragsBruttobeitragOhneZVS(bestandsprodukt, out MonatsBruttogebuehr, out hilf);
                     }
                 }
                 
                 #endregion
 
-                varliste.Add(new BT_DruckVarWert("Abruftag", this.BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
+                varliste.Add(new BT_DruckVarWert("Abruftag", BestandsdatenStand(Antrag.VorNebenVersicherung) ?? string.Empty));
                 varliste.Add(new BT_DruckVarWert("VSNR", !string.IsNullOrWhiteSpace(vsnrDesBestandsvertrages) ? vsnrDesBestandsvertrages : string.Empty));
                 varliste.Add(new BT_DruckVarWert("Abschluss", AktuellerVermittler != null && !string.IsNullOrWhiteSpace(AktuellerVermittler.GetBetreuungsstelle())
                     ? AktuellerVermittler.GetBetreuungsstelle() : string.Empty));
@@ -454,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     vertraege.Add(vertrag);
 
-                    vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich);
+                    vertrag.BeitragMtl = ((BT_Produktbaustein)vorvertragsprodukt).Get_Bruttobeitrag(BT_ST_Zahlungsweise.Monatlich_8);
                     vertrag.Vsnr = vsnrDesBestandsvertrages ?? string.Empty;
 
                     // Dynamik des Altvertrags lesen/setzen
@@ -547,7 +542,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("3_549E1.1", varliste);
                 info.VariantenNrInReport = 60;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.FussBaustein = fussBaustein;
                 m_variantenListe.Add(info);
 
@@ -558,7 +553,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("3_549E1.2", varliste);
                 info.VariantenNrInReport = 61;
-                info.Abstand = BT_BausteinAbstand.Normal;
+                info.Abstand = BT_BausteinAbstand.Standard;
                 // ErsterBausteinInGruppe and LetzterBausteinInGruppe mark the start and end of one
                 // group. The rows in between are appended with AnGruppeAnhaengen.
                 info.ErsterBausteinInGruppe = true;
@@ -621,7 +616,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("3_549E1.4", varliste);
                 info.VariantenNrInReport = 63;
-                info.Abstand = BT_BausteinAbstand.Normal;
+                info.Abstand = BT_BausteinAbstand.Standard;
                 info.LetzterBausteinInGruppe = true;
                 info.AnGruppeAnhaengen = true;
                 info.FussBaustein = fussBaustein;
@@ -632,7 +627,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("4_549E1.1", varliste);
                 info.VariantenNrInReport = 70;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.ErsterBausteinInGruppe = true;
                 info.AnGruppeAnhaengen = true;
                 info.FussBaustein = fussBaustein;
@@ -684,7 +679,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("4_549E1.3", varliste);
                 info.VariantenNrInReport = 72;
-                info.Abstand = BT_BausteinAbstand.Normal;
+                info.Abstand = BT_BausteinAbstand.Standard;
                 info.LetzterBausteinInGruppe = true;
                 info.AnGruppeAnhaengen = true;
                 info.FussBaustein = fussBaustein;
@@ -710,7 +705,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     info = new BT_DruckInfo("5_549E1.1", varliste);
                     info.VariantenNrInReport = 80;
-                    info.Abstand = BT_BausteinAbstand.Halbe;
+                    info.Abstand = BT_BausteinAbstand.Halb;
                     info.FussBaustein = fussBaustein;
                     m_variantenListe.Add(info);
                 }
@@ -725,7 +720,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     info = new BT_DruckInfo("6_549E1.1", varliste);
                     info.VariantenNrInReport = 90;
-                    info.Abstand = BT_BausteinAbstand.Halbe;
+                    info.Abstand = BT_BausteinAbstand.Halb;
                     info.ErsterBausteinInGruppe = true;
                     info.AnGruppeAnhaengen = true;
                     info.FussBaustein = fussBaustein;
@@ -752,7 +747,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                     }
                     info = new BT_DruckInfo("6_549E1.3", varliste);
                     info.VariantenNrInReport = 92;
-                    info.Abstand = BT_BausteinAbstand.Normal;
+                    info.Abstand = BT_BausteinAbstand.Standard;
                     info.LetzterBausteinInGruppe = true;
                     info.AnGruppeAnhaengen = true;
                     info.FussBaustein = fussBaustein;
@@ -764,7 +759,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 {
                     info = new BT_DruckInfo("7_549E1.1");
                     info.VariantenNrInReport = 100;
-                    info.Abstand = BT_BausteinAbstand.Keiner;
+                    info.Abstand = BT_BausteinAbstand.KeinAbstand;
                     info.FussBaustein = fussBaustein;
                     m_variantenListe.Add(info);
                 }
@@ -787,7 +782,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 info = new BT_DruckInfo("0_549E1.2", varliste);
                 info.VariantenNrInReport = 110;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
                 info.FussBaustein = fussBaustein;
                 m_variantenListe.Add(info);
            }
@@ -831,7 +826,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 BT_Antrag antrag = this.TAA as BT_Antrag;
                 if (antrag != null)
                 {
-                    BT_Partner zahlendePerson = antrag.Beitragszahler;
+                    BT_Partnerrolle zahlendePerson = antrag.Beitragszahler;
 
                     if (zahlendePerson != null)
                     {
@@ -919,7 +914,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 }
                 #endregion
 
-                if (antrag != null && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (antrag != null && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     bool laufend = false;
                     bool? kompositeKrankenIstLaufend = null;
@@ -927,19 +922,19 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                     if (this.TAA.GetKrankenProdukt() != null)
                     {
-                        kompositeKrankenIstLaufend = this.TAA.GetKrankenProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig ? false : true;
+                        kompositeKrankenIstLaufend = this.TAA.GetKrankenProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 ? false : true;
                     }
 
                     kompositeUnfallIstLaufend = null;
                     if (this.TAA.GetUnfallZusatzProdukt() != null)
                     {
-                        kompositeUnfallIstLaufend = this.TAA.GetUnfallZusatzProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig ? false : true;
+                        kompositeUnfallIstLaufend = this.TAA.GetUnfallZusatzProdukt().GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 ? false : true;
                     }
 
                     laufend = true;
                     // A single payment or a premium deposit on the main product counts as not
                     // recurring.
-                    if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig || _hvProd.HatBeitragsdepot() == true)
+                    if (_hvProd.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6 || _hvProd.HatBeitragsdepot() == true)
                     {
                         laufend = false;
                     }
@@ -987,7 +982,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
                 gruppe = new BT_DruckInfoGruppen("0_549L1.1", varliste);
                 gruppe.VariantenNrInReport = 200;
-                gruppe.Abstand = BT_BausteinAbstand.Halbe;
+                gruppe.Abstand = BT_BausteinAbstand.Halb;
                 gruppe.FussBaustein = fussBaustein;
                 gruppe.AddGruppeelemente(infoErweitert);
                 m_variantenListe.Add(gruppe);
@@ -1030,13 +1025,13 @@ namespace SYRIVO.Net.BL.LebenDruck
             {
                 info = new BT_DruckInfo("0_100D2.1", varliste);
                 info.VariantenNrInReport = 160;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
             }
             else
             {
                 info = new BT_DruckInfo("0_100D2.2", varliste);
                 info.VariantenNrInReport = 161;
-                info.Abstand = BT_BausteinAbstand.Halbe;
+                info.Abstand = BT_BausteinAbstand.Halb;
             }
 
             info.FussBaustein = fussBaustein;

@@ -3,32 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Benutzerverwaltung.Security;
-using SYRIVO.Net.BL.DruckBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.BasisMA;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Benutzerverwaltung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Versorgung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Anonymisieren;
-using SYRIVO.Net.DM.Schnittstelle.Import;
-using SYRIVO.Net.DM.Schnittstelle.Druck;
-using SYRIVO.Net.DM.Schnittstelle.Provision;
-using SYRIVO.Net.DM.Tarifierung.Tarif;
-using SYRIVO.Net.DM.Vertrag;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.CalculationClasses;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -153,7 +142,7 @@ namespace SYRIVO.Net.BL.LebenDruck
 
             // The Z60 box is ticked only when the Z60 text is non-blank; the text itself is always
             // added, even when empty.
-            if (!string.IsNullOrWhiteSpace(LiefereVariableBT000_300_Z60_neu(_prod)))
+            if (!string.IsNullOrWhiteSpace(LiefereVariableBt000_300_Z60(_prod)))
             {
                 avh.VariablenListe.Add(new BT_DruckVarWert("KBT000_300_Z60", 1) { Checkbox = true });
             }
@@ -162,7 +151,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 avh.VariablenListe.Add(new BT_DruckVarWert("KBT000_300_Z60", 0) { Checkbox = true });
             }
 
-            avh.VariablenListe.Add(new BT_DruckVarWert("BT000_300_Z60", LiefereVariableBT000_300_Z60_neu(_prod)));
+            avh.VariablenListe.Add(new BT_DruckVarWert("BT000_300_Z60", LiefereVariableBt000_300_Z60(_prod)));
 
             // A blank Z2 text leaves a fillable field of width 1330 instead of printing an empty
             // value.

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.BasisDruck;
-using SYRIVO.Net.DM.Elba.Druck;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Mitgeben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Lbv;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.LebenBasis;
@@ -134,7 +131,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // block ends up last after the A11 block.
             diB = new BT_DruckInfo("0_100A003");
             diB.VariantenNrInReport = 3;
-            diB.Abstand = BT_BausteinAbstand.Normal;
+            diB.Abstand = BT_BausteinAbstand.Standard;
             diB.AnGruppeAnhaengen = true;
             diB.ErsterBausteinInGruppe = true;
             m_variantenListe.Add(diB);

@@ -1,16 +1,8 @@
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Struktur.Common;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Versorgung;
-using SYRIVO.Net.DM.Datenstamm;
-using SYRIVO.Net.DM.FastService;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Produktinfo;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Struktur.Common.Helper;
-using SYRIVO.Net.DM.Struktur.Versorgung.Details;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL;
@@ -20,6 +12,8 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using SYRIVO.Net.Global;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -74,7 +68,7 @@ namespace SYRIVO.Net.BL.LebenDruck
                 if (TarifEndung(prodEle, 2) == 5 || TarifEndung(prodEle, 2) == 2)
                     za = ((BT_Produktbaustein)prodEle).GetZahlweise();
                 // Single-premium contracts with tariff ending 2 or 5 get no cancellation section.
-                if (!(za != null && za == BT_ST_Zahlungsweise._4_Einmalbeitrag))
+                if (!(za != null && za == BT_ST_Zahlungsweise.Einmalig_6))
                 {
                     // Set only for some non-occupational variants (DAX annuity, Vorteils annuity,
                     // and the fund, Konzept, NCR or tariff-ending-1 group). When true, text block

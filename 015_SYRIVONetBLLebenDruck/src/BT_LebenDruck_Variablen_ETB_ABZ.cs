@@ -6,6 +6,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenDruck
 {
@@ -19,7 +21,7 @@ namespace SYRIVO.Net.BL.LebenDruck
             // The main policy must be a product component, or the cast throws. Single-premium
             // payment selects the 6-month scale text; every other payment mode selects the
             // 18-month one.
-            if (((BT_Produktbaustein)_prod.GetHauptVersicherung()).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmalig)
+            if (((BT_Produktbaustein)_prod.GetHauptVersicherung()).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 return "mit einmaliger Beitragszahlung und Staffelregelung in den ersten 6 Monaten";
             else
                 return "mit laufender, abgekürzter Beitragszahlungsdauer und Staffelregelung in den ersten 18 Monaten";

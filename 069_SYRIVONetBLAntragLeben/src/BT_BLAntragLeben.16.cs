@@ -9,15 +9,8 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vermittlung;
-using SYRIVO.Net.DM.Lib.HelfeSchnittstelle;
-using SYRIVO.Net.DM.Zendelio.Kfz;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle.Funktion_Eingabe_Risiko;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle.Funktion_Eingabe_Tarifrisiko;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Validierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 
@@ -63,7 +56,7 @@ namespace SYRIVO.Net.BL.AntragLeben
 
             // Built from the first insured person only. The result is null when there are no
             // insured persons, and the checks below treat that as a missing question tree.
-            List<BT_Fragenkomplex> _r_istDieErsteRisikopruefung = pers.Count > 0 ? this.SucheErstelleRisikopruefungFuerVP(pers[0]) : null;
+            List<BT_Fragenkomplex> _r_istDieErsteRisikopruefung = pers.Count > 0 ? SucheErstelleRisikopruefungFuerVP(pers[0]) : null;
 
             #endregion
             
@@ -73,7 +66,7 @@ namespace SYRIVO.Net.BL.AntragLeben
             // template is loaded instead of calling the rating service.
             if (ASprf.technischeDaten == null || 
                 ASprf.technischeDaten.Length == 0 || 
-                !Case.Deserialize(BT_BLAntrag.KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
+                !Case.Deserialize(KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
             {
                 if (pers.Count == 0 ||
                     pers[0].Geburtsdatum == null ||
@@ -213,7 +206,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     if (_neuesProdukt == true ||
                         ASprf.technischeDaten == null || 
                         ASprf.technischeDaten.Length == 0 || 
-                        !Case.Deserialize(BT_BLAntrag.KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
+                        !Case.Deserialize(KonvertBase64ByteZuString(ASprf.technischeDaten), out angebot))
                     {
                         if (pers.Count == 0 ||
                                     pers[0].Geburtsdatum == null ||
@@ -600,13 +593,13 @@ namespace SYRIVO.Net.BL.AntragLeben
                             ASprf.Pruefergebnis.ArtID = BT_ST_ArtPruefergebnis.FormalNichtOKveraendert;
                             if (angebot != null)
                             {
-                                ASprf.Pruefergebnis.gepruefteDaten = BT_BLAntrag.KonvertStringZuBase64Byte(angebot.Serialize());
+                                ASprf.Pruefergebnis.gepruefteDaten = KonvertStringZuBase64Byte(angebot.Serialize());
                             }
                             ASprf.Voranfrage = true;
                         }
                     }
 
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.unbehandelteExceptionInFunktionDieKeineVersendetAuftuerligeVerzeichnenMeldungHerausgibt, null, e.Message), e);
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Exception, null, e.Message), e);
                 }
             }
 

@@ -3,11 +3,8 @@ using System.Linq;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.DecisionEngine;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Objektkatalog;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.Global;
@@ -15,6 +12,7 @@ using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.AntragLeben
 {
@@ -164,7 +162,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             // Any payment type other than direct debit, a differing premium payer or a non-blank
             // free text each requires the intermediary's signature.
-            if (this.Antrag.Zahlungsart != BT_ST_Zahlungsart.Lastschrift)
+            if (this.Antrag.Zahlungsart != BT_ST_Zahlungsart.Lastschrift_1)
             {
                 return true;
             }
@@ -192,7 +190,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         {
             // Only relevant when a document request carries the GN_056 page ID in its DokumentID.
             if (this.Antrag.Dokumentanforderung.Any(
-                _dok => _dok.DokumentID.Contains(SeitenID.GN_056.ToString()))
+                _dok => _dok.DokumentID.Contains(BT_Enumerationen.SeitenID.GN_056.ToString()))
                     )
             {
                 // Requires a subsidised pension with at least one child in its subsidy data.
@@ -205,7 +203,7 @@ namespace SYRIVO.Net.BL.AntragLeben
                     )
                 {
                     // Then the wife of a married male customer must also sign.
-                    if (this.KundeAlsPerson.Geschlecht == BT_ST_Geschlecht.M &&
+                    if (this.KundeAlsPerson.Geschlecht == BT_ST_Geschlecht.Maennlich_1 &&
                         this.KundeAlsPerson.IstVerheiratet()
                         )
                     {

@@ -154,5 +154,18 @@ namespace SYRIVO.Net.Global.Version
         Rentenanalyse,
         BavNetzwerkrechner,
         BavKundenrechner,
+        AntragCalneDexOnline,
+        BT_Flv,
+        Galdator,
+        Vertriebsschnittstelle,
+        WOT_Beihilfe,
+        BRARODOR_BU,
+        BRARODOR_SNA,
+        Investment,
+        LebensversicherungHV,
+        RenteHV,
+        mLebenNVO,
+        BT_VersorgungsCheck_LV,
+        BT_VersorgungsCheck_BU,
     }
 }

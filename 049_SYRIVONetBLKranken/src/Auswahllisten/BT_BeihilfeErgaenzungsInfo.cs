@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.BL.Kranken.Basis;
 using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;

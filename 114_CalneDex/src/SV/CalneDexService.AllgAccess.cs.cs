@@ -7,8 +7,6 @@ using System.ServiceModel.Web;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM.Schnittstelle;
 using CalneDex.SV.h;
-using SYRIVO.Net.DM.Schnittstelle.ProxyDaten;
-using SYRIVO.Net.DM.Schnittstelle.ZitateFinden;
 using System.IO.Compression;
 using iTextSharp.text.pdf;
 using System.Security.Cryptography;
@@ -16,8 +14,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
 using System.Management;
-using BT.VirusScan.Client;
-using System.Configuration.Install;
+using CalneDex.CYVELIA;
 
 
 namespace CalneDex.SV
@@ -118,7 +115,7 @@ namespace CalneDex.SV
         private static void a_startPrefetch(EiM dt, Guid sid, EiM ret, BT_ErfassungsfeldInfo shit_dt)
         {
             if (shit_dt != null
-                && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.LastAktivesRegFeld) && !dt.j.Contains("sneak"))
+                && hlp.getFlatListOfShit(shit_dt).Any(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.IstSeitenButton) && !dt.j.Contains("sneak"))
                 || (StoreContainer.get(sid).ta != dt.ta)                      //namentlich wenn Calc-Tab aufgerufen wurde
                 )
             {
@@ -144,7 +141,7 @@ namespace CalneDex.SV
 
                         if (shit_dt != null)
                         {
-                            var lv = hlp.getFlatListOfShit(shit_dt).Where(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.LastAktivesRegFeld)).LastOrDefault();
+                            var lv = hlp.getFlatListOfShit(shit_dt).Where(x => x.Kennzeichen != null && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.IstSeitenButton)).LastOrDefault();
 
                             if (lv != null)
                             {

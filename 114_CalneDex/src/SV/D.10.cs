@@ -1,6 +1,5 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Service;
 using CalneDex.SV.h;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
@@ -12,6 +11,7 @@ using System.Resources;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Web;
+using CalneDex.CYVELIA;
 namespace CalneDex.SV {
     public partial class D : ID {
         /// <summary>

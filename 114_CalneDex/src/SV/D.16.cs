@@ -15,9 +15,10 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using endo = SYRIVO.Net.DM.Schnittstelle.BT_Kennzeichen;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {
@@ -78,7 +79,7 @@ namespace CalneDex.SV
                             // XOR toggles Flagge6: set becomes cleared and cleared becomes set, so
                             // running this step twice on the same tree restores the original
                             // flags.
-                            x.Kennzeichen = x.Kennzeichen.Value ^ BT_Kennzeichen.Flagge6;
+                            x.Kennzeichen = x.Kennzeichen.Value ^ BT_Kennzeichen.KeinZeilenUmbruch;
                         }
                         x.DatenPaare.Add(new BT_AuswahlEintrag<String>("tec_LabelFarbe", "Leistungsseite"));
                     });
@@ -93,7 +94,7 @@ namespace CalneDex.SV
                 //Den Info Button hier anzeigen
                 DateTime dtInfoButtonStart = System.DateTime.Now;
                 //alle Blaetter durchgehen und den Info-Button anzeigen und die Texttemplates erzeugen
-                hlp.getFlatListOfShit(ret.Shit).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(endo.RefrehshNurGebundeneFelder)).ToList().ForEach(x =>
+                hlp.getFlatListOfShit(ret.Shit).Where(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(endo.InfoButton)).ToList().ForEach(x =>
                 {
                     dynamic infoButton = bl.ErzeugeAusgabeInfoButton(x);
                     if (infoButton != null)
@@ -102,7 +103,7 @@ namespace CalneDex.SV
                         {
                             // The flag is known to be set here because of the filter above, so XOR
                             // clears it; a second run of this method will then skip this field.
-                            x.Kennzeichen ^= endo.RefrehshNurGebundeneFelder;
+                            x.Kennzeichen ^= endo.InfoButton;
                             x.Typ = null;
                             // Bullet characters get a line break in front so each point starts on
                             // its own line in the expandable text.
@@ -126,7 +127,7 @@ namespace CalneDex.SV
                 });
                 // The elapsed time covers the filtering and the button creation for all fields;
                 // the session id is passed as empty when none is available.
-                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "a_INFObutton:" + (System.DateTime.Now - dtInfoButtonStart).TotalMilliseconds + "ms", Log_severity.DEBUG), dt != null && dt.sid != null ? dt.sid : "");
+                hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a", "a_INFObutton:" + (System.DateTime.Now - dtInfoButtonStart).TotalMilliseconds + "ms", Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                 //Ende INFO-Button
             }
         }

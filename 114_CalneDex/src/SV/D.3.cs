@@ -2,13 +2,14 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Service;
-using SYRIVO.Service.ConfigCollection;
+using static SYRIVO.Service.ConfigCollection;
 using CalneDex.SV.h;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using BT_WorkFlowSchritt = SYRIVO.Net.BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {
@@ -20,7 +21,7 @@ namespace CalneDex.SV
         /// step names and display texts. With noOBL set, the workflow is only consulted when
         /// st.HasOBL is true.
         /// </summary>
-        public static string[] TabFromDandP_i(string b, Store st, Boolean EFI, Boolean noOBL)
+        public static string[] TabFromDandP_i(string b, Store st, Boolean EFI = true, Boolean noOBL = false)
         {
 
             string[] d = null;
@@ -39,12 +40,12 @@ namespace CalneDex.SV
                     var Data = "";
                     WorkFlow.ForEach(x=> { Data += (x.DisplayName ?? "") + ":" + (x.EfiName ?? "") + ";"; });
 
-                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.TabFromDandP_i", "GetWorkFlow:" + Data, Log_severity.Debug), st.sID.ToString());
+                    hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.TabFromDandP_i", "GetWorkFlow:" + Data, Log_severity.debug), st.sID.ToString());
                     // In EFI mode the phase steps become the %PH1% and %PH2% markers. All other
                     // steps use their EfiName. Markers from a workflow are returned as they are
                     // and do not go through DoKundenErgTabs.
                     if(EFI)
-                      d = WorkFlow.Select(x => x.WorkFlowSchritt == BT_WorkFlowSchritt.Phase1 ? "%PH1%": x.WorkFlowSchritt == BT_WorkFlowSchritt.Phase2 ? "%PH2%": x.EfiName).ToArray();
+                      d = WorkFlow.Select(x => x.WorkFlowSchritt == BT_WorkFlowSchritt.RechenErgebnisSeite ? "%PH1%": x.WorkFlowSchritt == BT_WorkFlowSchritt.PruefungErgebnisSeite ? "%PH2%": x.EfiName).ToArray();
                     else
                         d = WorkFlow.Select(x =>  x.DisplayName  ).ToArray();
                     // An empty or null workflow does not return here. It falls through to the

@@ -6,22 +6,18 @@ using SYRIVO.Net.BL.Basis;
 
 using System.Diagnostics;
 using System.IO;
-using static CalneDex.SV.KI.Character;
 using System.Runtime.Serialization.Json;
 using CalneDex.SV;
 using System.ServiceModel;
-using CalneDex.SV.KI;
 using System.ServiceModel.Web;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.KrankenBasis;
-using SV_I;
-using ErPraxis;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 using SYRIVO.Net.BL.BasisOF;
-using BT.VirusScan.Client;
 using System.Collections.Concurrent;
 using System.ServiceModel.Activation;
+using CalneDex.CYVELIA;
 
 namespace CalneDex.SV
 {
@@ -45,7 +41,7 @@ namespace CalneDex.SV
                 h.StoreContainer.set(sid,new h.Store());
             }
             var se = h.StoreContainer.get(sid);
-            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "BigLOCK Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Trace), dt != null && dt.sid != null ? dt.sid : "");
+            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "BigLOCK Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
             // Everything that reads or changes the session store runs under this lock, so two
             // requests with the same sid are handled one after the other.
             lock (se)
@@ -57,7 +53,7 @@ namespace CalneDex.SV
                     // Waits for the session object before it is read into bl, so bl is not taken
                     // while still pending.
                     se.Wait4OBL();
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "Wait4OBLMain Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.Trace), dt != null && dt.sid != null ? dt.sid : "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", "Wait4OBLMain Start(since start):" + (DateTime.Now - aStart).TotalMilliseconds.ToString() + "ms", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                     bl = se.OBL;
                     // A lower tab index than the stored one means the user went back. Prefetch is
                     // stopped and the cached check and page results are dropped. The output lists
@@ -78,19 +74,19 @@ namespace CalneDex.SV
                         se.pagePrefetchResult = null;
 
                     }
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "")+"Start", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "")+"Start", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                     // Queued before any value is set and removed again after storeBL. The entry is
                     // still there if SetWert throws, because no finally block removes it.
                     se.setshit2Q(bl);
                     if (ret != null)
                     {
-                        if ( hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Verteiltstart)))
+                        if ( hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.SetterNichtAufrufen)))
                         {
                             // A Verteiltstart field of type Blob rebuilds the object. A fresh
                             // object comes from BLfromD and the current state is copied into it
                             // through an XML round trip. The stream has to be rewound to position
                             // 0 before XmlLesen reads it.
-                            if (hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Verteiltstart) && x.Typ.HasValue && x.Typ.Value == BT_Typ.Blob))
+                            if (hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.SetterNichtAufrufen) && x.Typ.HasValue && x.Typ.Value == BT_Typ.Blob))
                             {
                                 dynamic newbbl = BLfromD(dt.bt, se, true, true);
                                 using (System.IO.MemoryStream wstr_bl = new System.IO.MemoryStream())
@@ -101,20 +97,20 @@ namespace CalneDex.SV
                                     newbbl.XmlLesen(wstr_bl);
                                 }
                                 bl = newbbl;
-                                setDealer(this, bl, se.cuD, se);
+                                setDealer(bl, se.cuD, se);
                                 // Called on ret after the rebuild and before SetWert, so it
                                 // changes which fields are applied to the new object.
                                 EntferneAllesAusserZuruecksetzen(ret);
                             }
                             se.addshit2Q(ret);
-                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                             var fi = ret;
                             var tmps = hlp.Log(new BT_ErfassungsfeldInfo[] { fi }.ToList(), 0);
                            
-                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "setWert EFIs:" + tmps, SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "setWert EFIs:" + tmps, SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                                 bl.SetWert(new BT_ErfassungsfeldInfo[]  {  fi  }.ToList() );
 
-                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert Ready", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "Set Wert Ready", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                             se.storeBL(bl, dt.bt);
                             se.remshit2Q(ret);
                             // A new value makes the previous calculation, page prefetch and check
@@ -122,12 +118,12 @@ namespace CalneDex.SV
                             se.LastCalcIsCurrent = false;
                             se.pagePrefetchResult = null;
                             se.last_checkData = null;
-                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "remshit2Q", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                            hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "remshit2Q", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
 
                             if (dt.Shit != null && dt.Shit.Schluessel == "Allgemein")
                             {
                                 var ergTab = bl.GetTabErfassungsfeld(TabFromDandP(dt.bt, se, true, se.ta, false), false);
-                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "GetTabErfassungsfeld[5]:" + hlp.Log(new BT_ErfassungsfeldInfo[] { (BT_ErfassungsfeldInfo)ergTab }.ToList(), 0), SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                                hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4371, "D.a", "GetTabErfassungsfeld[5]:" + hlp.Log(new BT_ErfassungsfeldInfo[] { (BT_ErfassungsfeldInfo)ergTab }.ToList(), 0), SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                                 // The tab is stored only when the returned key is also
                                 // "Allgemein".
                                 if (ergTab != null && ergTab.Schluessel == "Allgemein" && se != null)
@@ -152,7 +148,7 @@ namespace CalneDex.SV
                         }
                     }
 
-                    bool verteiltstart = ret != null && hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.Verteiltstart));
+                    bool verteiltstart = ret != null && hlp.getFlatListOfShit(ret).Any(x => x.Kennzeichen.HasValue && x.Kennzeichen.Value.HasFlag(BT_Kennzeichen.SetterNichtAufrufen));
                     // && binds tighter than ||, so this reads verteiltstart || (dt.S == 0 && bl !=
                     // null). When verteiltstart is true, bl is not null-checked here.
                     if (verteiltstart || (dt.S == 0) && (bl != null))
@@ -182,7 +178,7 @@ namespace CalneDex.SV
                         }
                     }
 
-                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "End", SYRIVO.Service.ConfigCollection.Log_severity.Debug), dt != null && dt.sid != null ? dt.sid : "");
+                    hlp.LOG(new Tuple<int, string, string, SYRIVO.Service.ConfigCollection.Log_severity>(4370, "D.a", (dt.j.Contains("sneak") ? "sneak|" : "") + "End", SYRIVO.Service.ConfigCollection.Log_severity.debug), dt != null && dt.sid != null ? dt.sid : "");
                 }
                 else
                 {

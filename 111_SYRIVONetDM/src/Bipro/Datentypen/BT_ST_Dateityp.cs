@@ -20,5 +20,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		pdf,
 		[EnumMember(Value="XML")]
 		XML,
+		[EnumMember(Value="Formular")]
+		Formular,
+		[EnumMember(Value="SonstigeDateien")]
+		SonstigeDateien,
 	}
 }

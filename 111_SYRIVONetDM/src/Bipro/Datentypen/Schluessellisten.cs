@@ -200,6 +200,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Werkstattbindung")]
 		Werkstattbindung = 47,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Grundrente")]
+		Grundrente = 48,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Tagegeld")]
+		Tagegeld = 49,
 	}
 	
 	/// <summary>
@@ -558,6 +562,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		NACHSFOLGEPRODUKT,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vertragsdaten_andere")]
 		Vertragsdaten_andere,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Nicht_wiederangelegt")]
+		Nicht_wiederangelegt,
 	}
 	
 	[System.Serializable()]
@@ -641,6 +647,22 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Ehepaar,
 		[System.Runtime.Serialization.EnumMember(Value="FirmaFirma")]
 		FirmaFirma,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Mrs_Ms")]
+		Mrs_Ms,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Doktor")]
+		Doktor,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Familie")]
+		Familie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Frauundfrau")]
+		Frauundfrau,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Gemeinschaft")]
+		Gemeinschaft,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="J_Unbekannt")]
+		J_Unbekannt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Maennl")]
+		Maennl,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Weiblich")]
+		Weiblich,
 	}
 	
 	[System.Serializable()]
@@ -731,6 +753,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		GrosseAnwartschaft_2 = 2,
 		[System.Runtime.Serialization.EnumMember(Value="ST_ANW_50")]
 		ST_ANW_50,
+		[System.Runtime.Serialization.EnumMember(Value="Leer")]
+		Leer,
+		[System.Runtime.Serialization.EnumMember(Value="BeitragsfreieAnwartschaft")]
+		BeitragsfreieAnwartschaft,
+		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
+		mitAnwartschaft,
 	}
 	
 	[System.Serializable()]
@@ -911,5 +939,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
 		GenevaConventionIdentification_14 = 13,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+		Personalausweisnummer,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="14")]
+		Reisepassnummer,
 	}
 }

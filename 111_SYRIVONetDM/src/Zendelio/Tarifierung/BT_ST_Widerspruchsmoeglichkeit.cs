@@ -34,5 +34,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         neinFuerDaten,
         [System.Runtime.Serialization.EnumMember(Value="neinFuerUns")]
         neinFuerUns,
+        [System.Runtime.Serialization.EnumMember(Value="Einwilligung")]
+        Einwilligung,
+        [System.Runtime.Serialization.EnumMember(Value="Widerspruch")]
+        Widerspruch,
     }
 }
