@@ -1416,7 +1416,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         [System.Runtime.Serialization.EnumMemberAttribute(Value="TodesfallgeldRentenversicherung")]
         TodesfallgeldRentenversicherung,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Ansichtsprodukt")]
-        Ansichtsprodukt,    }
+        Ansichtsprodukt,
+    }
     
     /// <summary>
     /// Here the codes are whole words, not numbers, and must match exactly, including case.

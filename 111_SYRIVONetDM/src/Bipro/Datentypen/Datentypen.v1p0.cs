@@ -365,7 +365,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         [System.Runtime.Serialization.EnumMemberAttribute(Value="VonKundemVorgegebenerTarifDerGesellschaftImAngebot")]
         VonKundemVorgegebenerTarifDerGesellschaftImAngebot,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Zuweisung")]
-        Zuweisung,    }
+        Zuweisung,
+    }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is
     /// indistinguishable from a field that was never set.

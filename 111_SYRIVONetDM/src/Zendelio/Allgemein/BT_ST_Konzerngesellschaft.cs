@@ -101,5 +101,6 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         [System.Runtime.Serialization.EnumMember(Value="Alle")]
         Alle,
         [System.Runtime.Serialization.EnumMember(Value="Dienstleistung")]
-        Dienstleistung,    }
+        Dienstleistung,
+    }
 }
