@@ -9,13 +9,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Vertrag;
-using SYRIVO.Net.DM.Leistung;
-using SYRIVO.Net.DM.Arten;
-using SYRIVO.Net.DM.Zendelio.Bav;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Personen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 
@@ -36,7 +30,7 @@ namespace SYRIVO.Net.BL.BavDruck
         /// <summary>
         /// Liefert für die Basisbriefe (R860 bzw. R861) Ausgabe das Beratungsdatum
         /// </summary>
-        public String LiefereBeratungsDatum(BT_Beratung _beratung, BT_BeratungArbeitgeber _arbeitgeber)
+        public String LiefereBeratungsDatum(BT_Beratung _beratung, BT_BeratungArbeitgeber _arbeitgeber = null)
         {
             String vErgebnis = "";
             // Time of day is dropped so the fallback matches a stored date with no time part. The

@@ -13,12 +13,40 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Druck;
 
 using SYRIVO.Net.BL.BavBasis;
+using SYRIVO.Net.BL.BasisDruck;
 
 
 namespace SYRIVO.Net.BL.BavDruck
 {
 	public partial class BT_BavDruck : BT_BavBasis
 	{
+		/// <summary>
+		/// Seite "bilanzielle Auswirkungen" der Pensionszusage: die Logos, dann die Dxx-Bausteine
+		/// in der Reihenfolge ihrer Variantennummern (Einleitung, Rückdeckung, Steuer- und
+		/// Handelsbilanz, Hinweise). Jeder Baustein entscheidet selbst, ob und in welcher Variante
+		/// er gedruckt wird; Dxx1 hängt Dxx3 an.
+		/// </summary>
+		void SeiteBilanzielleAuswirklungen()
+		{
+			if (BavElementarProdukt() == null)
+				return;
+
+			AllgemeinDruckFormulare.AnhaengenLogos(BavProdukt(), ref m_variantenListe, Daten.Vermittler, false, false, false, false);
+
+			Anhaengen_Baustein_BT000_Dxx0();
+			Anhaengen_Baustein_BT000_Dxx0a(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx0b(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx1a(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx2(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx2a(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx3(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx8();
+			Anhaengen_Baustein_BT000_Dxx9(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx10(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx11(BavProdukt());
+			Anhaengen_Baustein_BT000_Dxx12(BavProdukt());
+		}
+
 		// Der Versicherte hat keine bestehende Rückdeckungsversicherung
 		void Anhaengen_Baustein_BT000_Dxx0( ) {
 
@@ -262,11 +290,11 @@ namespace SYRIVO.Net.BL.BavDruck
 			// Concept tariffs print Dxx9.1; all other tariffs print Dxx9.2.
 			if (_prod.GetHauptVersicherung().IstKonzeptTarif())
 			{
-				dxx9 = new BT_DruckInfo("Dxx9.1") { VariantenNrInReport = 2150, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx9 = new BT_DruckInfo("Dxx9.1") { VariantenNrInReport = 2150, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			else
 			{
-				dxx9 = new BT_DruckInfo("Dxx9.2") { VariantenNrInReport = 2151, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx9 = new BT_DruckInfo("Dxx9.2") { VariantenNrInReport = 2151, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			dxx9.AnGruppeAnhaengen = _anhaengen;
 			dxx9.VariablenListe.Add(new BT_DruckVarWert("Ueberschuss", Ueberschusstext(_prod)));
@@ -275,7 +303,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
 		void Anhaengen_Baustein_BT000_Dxx10(BT_Produkt _prod, bool _anhaengen = false)
 		{
-			BT_DruckInfo dxx10 = new BT_DruckInfo("Dxx10.2") { VariantenNrInReport = 2161, Abstand = BT_BausteinAbstand.keinAbstand };
+			BT_DruckInfo dxx10 = new BT_DruckInfo("Dxx10.2") { VariantenNrInReport = 2161, Abstand = BT_BausteinAbstand.KeinAbstand };
 			dxx10.AnGruppeAnhaengen = _anhaengen;
 			dxx10.VariablenListe.Add(new BT_DruckVarWert("Ueberschuss", Ueberschusstext(_prod)));
 			m_variantenListe.Add(dxx10);
@@ -292,7 +320,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			// The block is dropped for a lump-sum old-age benefit. When there is no old-age
 			// benefit, it is dropped for a lump-sum survivors' benefit instead. An old-age benefit
 			// that is not a lump sum always keeps the block, whatever the survivors' benefit says.
-			if ((besVsgAvBav != null && besVsgAvBav.Auszahlungsweise == BT_ST_Zahlungsweise.einmalig) || (besVsgAvBav == null && besVsgHvBav != null && besVsgHvBav.Auszahlungsweise == BT_ST_Zahlungsweise.einmalig))
+			if ((besVsgAvBav != null && besVsgAvBav.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) || (besVsgAvBav == null && besVsgHvBav != null && besVsgHvBav.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6))
 				return;
 
 			// PRODUKT IST AV ODER HINTERBLIEBENENLEISTUNG
@@ -302,11 +330,11 @@ namespace SYRIVO.Net.BL.BavDruck
 			BT_DruckInfo dxx11;
 			if (_vp.HatStatusRentner())
 			{
-				dxx11 = new BT_DruckInfo("Dxx11.3") { VariantenNrInReport = 2171, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx11 = new BT_DruckInfo("Dxx11.3") { VariantenNrInReport = 2171, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			else
 			{
-				dxx11 = new BT_DruckInfo("Dxx11.1") { VariantenNrInReport = 2170, Abstand = BT_BausteinAbstand.keinAbstand };
+				dxx11 = new BT_DruckInfo("Dxx11.1") { VariantenNrInReport = 2170, Abstand = BT_BausteinAbstand.KeinAbstand };
 			}
 			// When true, the block is attached to the preceding group rather than printed as a
 			// separate block.
@@ -333,7 +361,7 @@ namespace SYRIVO.Net.BL.BavDruck
 			{
 				return;
 			}
-			BT_DruckInfo dxx12 = new BT_DruckInfo("Dxx12.1") { VariantenNrInReport = 2180, Abstand = BT_BausteinAbstand.keinAbstand };
+			BT_DruckInfo dxx12 = new BT_DruckInfo("Dxx12.1") { VariantenNrInReport = 2180, Abstand = BT_BausteinAbstand.KeinAbstand };
 			dxx12.AnGruppeAnhaengen = _anhaengen;
 			//Pensionsalter
 			// Pensionsalter <- Sofortrente startet im Leistungsbausstein

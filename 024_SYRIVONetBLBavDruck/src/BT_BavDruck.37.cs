@@ -5,7 +5,6 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Provision;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Basis;
@@ -80,7 +79,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     variablenliste.Add(new BT_DruckVarWert("a_ort", arbeitgeber.LKZ_PLZMitOrt()));
                 }
 
-                arbeitgeber.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.ffnTelefonfestnetz || k.ArtID == BT_ST_Kommunikationstyp.ffnTelefonmobil || k.ArtID == BT_ST_Kommunikationstyp.ffnTelefonprivat || k.ArtID == BT_ST_Kommunikationstyp.ffnFaxgeschaeftlich).ToArray();
+                arbeitgeber.Kommunikationsverbindung.Where(k => k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30 || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10 || k.ArtID == BT_ST_Kommunikationstyp.TelefaxGeschaeftlich_42).ToArray();
                 if (string.IsNullOrWhiteSpace(arbeitgeber.Telefon1()))
                 {
                     variablenliste.Add(new BT_DruckVarWert("a_tel1", "") { FeldBreite = 800, FormularfeldBleiben = true });
@@ -179,7 +178,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     {
                         // Abweichende Person ist der Arbeitnehmer (es gibt keine weiter Person neben der Vertragspartei)
                         //im Fall abweichende Person: Daten der Abweichenden Person
-                        foreach (BT_Partner arbeitnehmer in PartnerListe.Where(p => p.Name.InstitutionJN == 0))
+                        foreach (BT_Partner arbeitnehmer in PartnerListe.Where(p => p is BT_Person))
                         {
                             bankverbindung = arbeitnehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.ffnMitSEPAInformationen);
                             bankInhaber = arbeitnehmer;

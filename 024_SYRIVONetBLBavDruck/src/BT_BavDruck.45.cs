@@ -4,19 +4,18 @@ using System.Text;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Bipro.Correspondence;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Druck;
-using SYRIVO.Net.DM.Adresse;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
@@ -38,7 +37,7 @@ namespace SYRIVO.Net.BL.BavDruck
       else
         neu = alt;
 
-      BT_BavAnalyseHelper.BT_BavNeueBav bavNeu = _bavAnalyseHelper.NeueBav;
+      BT_GewuenschterBavVertrag bavNeu = _bavAnalyseHelper.NeueBav;
       // Without the no-new-plan net calculation no saving can be derived, so nothing is added to
       // the print list, not even the heading block.
       if (neu_null == null)
@@ -46,7 +45,7 @@ namespace SYRIVO.Net.BL.BavDruck
       BT_Person _ap = VP1 (BavElementarProdukt ());
       decimal _bestBavPlusGes, _bestBavMinusGes;
 
-      _ap.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Monatlich, out _bestBavPlusGes, out _bestBavMinusGes);
+      _ap.GetAnalysePartnerDaten().GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Monatlich_8, out _bestBavPlusGes, out _bestBavMinusGes);
 
       // The bar width in print units must fit the layout that uses the block. The proposal uses
       // the narrower width.
@@ -69,7 +68,7 @@ namespace SYRIVO.Net.BL.BavDruck
       BT_DruckInfoGruppen _dg;
       _dg = new BT_DruckInfoGruppen ("002VT001h");
       _dg.VariantenNrInReport = 58;
-      _dg.Abstand = BT_BausteinAbstand.Abstand_2;
+      _dg.Abstand = BT_BausteinAbstand.Abstand2;
       _dg.ZusatzInfo = BT_BausteinZusatzInfo.SchalterInText;
       _dg.AnGruppeAnhaengen = true;
       _dg.LetzterBausteinInGruppe = true;
@@ -94,10 +93,10 @@ namespace SYRIVO.Net.BL.BavDruck
         if ((d = alt.Kirchensteuer) != null && (d = neu_null.Kirchensteuer) != null)
           lstSparung += ((d = neu.Kirchensteuer) != null ? d.Value : 0) - ((d = neu_null.Kirchensteuer) != null ? d.Value : 0);
 
-      decimal _bavNeu = _bavAnalyseHelper.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Nach);
+      decimal _bavNeu = _bavAnalyseHelper.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Bav);
       decimal _maxBetrag = _bavNeu;
       _varListe.Add (new BT_DruckVarWert ("BAVnE", _bavNeu.ToString ("N2") + " EUR"));
-      _varListe.Add (new BT_DruckVarWert ("AGBtrgGes", (_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.Ohne, BT_BavAnalyseHelper.BT_VorNach.Nach)).ToString ("N2") + " EUR"));
+      _varListe.Add (new BT_DruckVarWert ("AGBtrgGes", (_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.OhneBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav)).ToString ("N2") + " EUR"));
       _varListe.Add (new BT_DruckVarWert ("Ersparnis", ((_sozAn + lstSparung).ToString ("N2") + " EUR")));
       _varListe.Add (new BT_DruckVarWert ("ANBtrg", (anAnteil.EuroUndVwlAn.ToString ("N2") + " EUR")));
       _varListe.Add (new BT_DruckVarWert ("ANProz", (anAnteil.Prozent.ToString ("N0"))));
@@ -114,7 +113,7 @@ namespace SYRIVO.Net.BL.BavDruck
 
       // The employer total repeats the sum printed as AGBtrgGes. When it is exactly zero, row 2 of
       // TabBtrgBav is removed.
-      if ((_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.Ohne, BT_BavAnalyseHelper.BT_VorNach.Nach)) == 0)
+      if ((_bavAnalyseHelper.GetVwlAgUmgewandelt () + _bavAnalyseHelper.GetAvwl () + _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.OhneBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav)) == 0)
       {
         BT_DruckInfoErweitert _diGruppenSub = new BT_DruckInfoErweitert ("TabBtrgBav");
         _diGruppenSub.ZusatzInfo = BT_BausteinZusatzInfo.GrafikInTabelle;
@@ -221,7 +220,7 @@ namespace SYRIVO.Net.BL.BavDruck
       }
 
       decimal _agAnteil;
-      _agAnteil = _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.Ohne, BT_BavAnalyseHelper.BT_VorNach.Nach);
+      _agAnteil = _bavAnalyseHelper.GetBavAgOhneVwl (BT_BavAnalyseHelper.BT_BestehendeBav.OhneBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav);
       if (_agAnteil > 0)
       {
         _varListe.Add (new BT_DruckVarWert ("AGBtrg", "" + (_agAnteil.ToString ("N2") + " EUR")));
@@ -303,7 +302,7 @@ namespace SYRIVO.Net.BL.BavDruck
       BT_Person _ap = VP1 (_evp);
       BT_Geschaeftsvorgang _gjo = Daten;
       BT_BavAnalyseHelper _bavAnalyseHelper = new BT_BavAnalyseHelper (_gjo);
-      BT_BavAnalyseHelper.BT_BavNeueBav _neueBav = _bavAnalyseHelper.NeueBav;
+      BT_GewuenschterBavVertrag _neueBav = _bavAnalyseHelper.NeueBav;
       _di = new BT_DruckInfo ("BAV_A001");
       _di.VariantenNrInReport = 1;
       _di.BausteinAufNeuerSeite = true;

@@ -15,10 +15,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Altersleistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungenExakt")]
 		AlleLeistungenExakt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Invalide")]
+		Invalide,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Tod")]
+		Tod,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="beitrag")]
 		beitrag,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="todesfallleistung")]
-		todesfallleistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="keineOptimierung")]
 		keineOptimierung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Bonitaet")]
