@@ -1415,6 +1415,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Hinterbliebenenorientierte_Leistungen,
         [System.Runtime.Serialization.EnumMember(Value="Risiko")]
         Risiko,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PflegeRisikoversicherung")]
+        PflegeRisikoversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ProfitAussichtenSzenarioGarantie100")]
+        ProfitAussichtenSzenarioGarantie100,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TodesfallgeldRentenversicherung")]
+        TodesfallgeldRentenversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ansichtsprodukt")]
+        Ansichtsprodukt,
     }
     
     /// <summary>
