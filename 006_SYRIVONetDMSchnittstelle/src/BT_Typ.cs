@@ -209,6 +209,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
         aCalculation,
         aRechengroesse,
         Container,
+        Sonstige,
 
         #region andere Namen bestehender Typen (gleicher Wert)
 

@@ -2,7 +2,7 @@
 using System.Data.SqlClient;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
-using System.Linq; using SYRIVO.Net.BL.Benutzerverwaltung; using SYRIVO.Net.SQL;
+using System.Linq; using SYRIVO.Net.BL.Benutzerverwaltung;
 using System.Collections.Generic;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.Kranken;
@@ -10,17 +10,13 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.DM.Global;
 
-using SYRIVO.Net.DM.Bipro.Bestand;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Versicherungsvertrag;
 using SYRIVO.Net.DM.Bipro;
 
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.BasisOF;
 
@@ -46,7 +42,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     "Antragsteller und versicherte Person(en) willigen in die datenschutzrechtlichen Einwilligungs- und Schweigepflichtentbindungserklärungen ein.",
                 PflichtFeld = true,
                 UpdateNoetig = true,
-                Kennzeichen = BT_Kennzeichen.AUSAUSAUS87
+                Kennzeichen = BT_Kennzeichen.NachfrageErforderlich
             }.AddTo(_eltern,
                 TAA as BT_Antrag,
                 GetWertAntragObj);
@@ -55,28 +51,28 @@ namespace SYRIVO.Net.BL.AntragOF
             // AUSAUS87 marker, are set to true, and get the AUSAUS85 marker with RO. When it is
             // false, the AUSAUS85 marker switches to RW and both values are reset to false.
             BT_BedingungGenerator _gen = BT_BedingungFabrik.DelUpdateNoetig("NeseeEinwilligungserklaerungDatenschutz",
-                BT_Vergleich.IST, true, "NeseeEinwilligungserklaerungDatenschutz");
+                BT_Vergleich.Gleich, true, "NeseeEinwilligungserklaerungDatenschutz");
 
             // The marker instructions come before the value instructions in each list, so a
             // maintainer reordering them should keep that order.
-            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.ART_KENNZEICHEN, BT_Methode.RO, BT_Kennzeichen.AUSAUS87));
-            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.ART_KENNZEICHEN, BT_Methode.RO, BT_Kennzeichen.AUSAUS87));
+            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NachfrageErforderlich));
+            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NachfrageErforderlich));
 
-            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.ART_DATEN, BT_Methode.WERT, true));
-            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.ART_DATEN, BT_Methode.WERT, true));
+            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.Wert, BT_Methode.Zuweisen, true));
+            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.Wert, BT_Methode.Zuweisen, true));
 
 
-            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.ART_KENNZEICHEN, BT_Methode.RO, BT_Kennzeichen.AUSAUS85_ZaLebenVarianteTarifKennzeichenObligatorischeAgb));
-            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.ART_KENNZEICHEN, BT_Methode.RO, BT_Kennzeichen.AUSAUS85_ZaLebenVarianteTarifKennzeichenObligatorischeAgb));
+            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
+            _gen.AnweisungenTrue.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
 
             // There is no matching instruction for AUSAUS87 in the false branch, so this condition
             // never removes that marker.
-            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.ART_KENNZEICHEN, BT_Methode.RW, BT_Kennzeichen.AUSAUS85_ZaLebenVarianteTarifKennzeichenObligatorischeAgb));
-            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.ART_KENNZEICHEN, BT_Methode.RW, BT_Kennzeichen.AUSAUS85_ZaLebenVarianteTarifKennzeichenObligatorischeAgb));
+            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
+            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
 
 
-            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.ART_DATEN, BT_Methode.WERT, false));
-            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.ART_DATEN, BT_Methode.WERT, false));
+            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzGesundheitsdaten", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
+            _gen.AnweisungenFalse.Add(new BT_Anweisung("EinwilligungserklaerungDatenschutzTodesfall", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
 
             // The condition is registered on the parent after the main consent field, so it can
             // refer to that field's key.
@@ -96,14 +92,14 @@ namespace SYRIVO.Net.BL.AntragOF
             // A waiver that is null counts the same as false, because only an explicit true skips
             // the marker.
             if (_antrag != null && _antrag.EntbindungSchweigepflicht != true)
-                _gesundheitsdaten.AddKennzeichen(BT_Kennzeichen.AUSAUS87);
+                _gesundheitsdaten.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
             // The default answer is NEIN, and the field can be written back through
             // SetWertAntragObj.
             _gesundheitsdaten.AddTo(_eltern,
                 TAA as BT_Antrag,
                 GetWertAntragObj,
-                BT_ST_Widerspruchsmoeglichkeit.NEIN.ToString(),
+                BT_ST_Widerspruchsmoeglichkeit.Nein.ToString(),
                 SetWertAntragObj, false);
 
 
@@ -115,8 +111,8 @@ namespace SYRIVO.Net.BL.AntragOF
             BT_DMSchnittstelleErweiterungen.AddBedingung(_eltern,
                             BT_BedingungFabrik.DelUpdateNoetig(
                             "EinwilligungserklaerungDatenschutzGesundheitsdaten",
-                            BT_Vergleich.IstNicht,
-                            BT_ST_Widerspruchsmoeglichkeit.JA.ToString(),
+                            BT_Vergleich.Ungleich,
+                            BT_ST_Widerspruchsmoeglichkeit.Pauschal.ToString(),
                             "EinwilligungserklaerungDatenschutzGesundheitsdaten"));
 
             // Unlike the health-data field, this field also sets UpdateNoetig.
@@ -133,12 +129,12 @@ namespace SYRIVO.Net.BL.AntragOF
             // both follow-ups start with the same marker state.
             _antrag = TAA as BT_Antrag;
             if (_antrag != null && _antrag.EntbindungSchweigepflicht != true)
-                _todesfall.AddKennzeichen(BT_Kennzeichen.AUSAUS87);
+                _todesfall.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 
             _todesfall.AddTo(_eltern,
                 TAA as BT_Antrag,
                 GetWertAntragObj,
-                BT_ST_Widerspruchsmoeglichkeit.NEIN.ToString(),
+                BT_ST_Widerspruchsmoeglichkeit.Nein.ToString(),
                 SetWertAntragObj, false);
 
             // This mirrors the health-data condition for the death-case field. It holds for every
@@ -146,8 +142,8 @@ namespace SYRIVO.Net.BL.AntragOF
             BT_DMSchnittstelleErweiterungen.AddBedingung(_eltern,
     BT_BedingungFabrik.DelUpdateNoetig(
     "EinwilligungserklaerungDatenschutzTodesfall",
-    BT_Vergleich.IstNicht,
-    BT_ST_Widerspruchsmoeglichkeit.JA.ToString(),
+    BT_Vergleich.Ungleich,
+    BT_ST_Widerspruchsmoeglichkeit.Pauschal.ToString(),
     "EinwilligungserklaerungDatenschutzTodesfall"));
         }
 
@@ -166,7 +162,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     "Antragsteller und versicherte Person(en) willigen in die datenschutzrechtlichen Einwilligungs- und Schweigepflichtentbindungserklärungen ein.",
                 UpdateNoetig = true,
                 PflichtFeld = true,
-                Kennzeichen = BT_Kennzeichen.AUSAUSAUS87
+                Kennzeichen = BT_Kennzeichen.NachfrageErforderlich
             }.AddTo(_eltern,
                 TAA as BT_Antrag,
                 GetWertAntragObj);
@@ -213,7 +209,7 @@ namespace SYRIVO.Net.BL.AntragOF
             {
                 Schluessel = "Gruppenvertragsnummer",
                 PflichtFeld = true,
-                Kennzeichen = BT_Kennzeichen.VIA_IN_DATEN_GEAENDERT,
+                Kennzeichen = BT_Kennzeichen.Aktualisiert,
                 AnzeigeText = "Gruppenvertragsnummer",
 
             }.AddTo(_grAS, _p, GetWertPersonObj,

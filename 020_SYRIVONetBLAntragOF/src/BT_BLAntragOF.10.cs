@@ -187,9 +187,9 @@ namespace SYRIVO.Net.BL.AntragOF
                         // earlier by FormDerAushaendigung.
                         if (zurkenntnis == false)
                         {
-                            Antrag.BedingungUebergabeform = BT_ST_BedingungUebergabeform.keine;
+                            Antrag.BedingungUebergabeform = BT_ST_BedingungUebergabeform.KeineAngabe_00;
                         }
-                        else if (Antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.keine)
+                        else if (Antrag.BedingungUebergabeform == BT_ST_BedingungUebergabeform.KeineAngabe_00)
                         {
                             // For glasses insurance, the technical data records that the
                             // consumer-information answer was switched to true. This applies both
@@ -424,37 +424,37 @@ namespace SYRIVO.Net.BL.AntragOF
                                                                             new BT_Kommunikationsverbindung
                                                                                 {
                                                                                     ArtID = BT_ST_Kommunikationstyp
-                                                                                        .TelefonGeschaeftlich,
+                                                                                        .TelefonnummerGeschaeftlich_20,
                                                                                     Kommunikationsadresse = fil.Telefon
                                                                                 },
                                                                             new BT_Kommunikationsverbindung
                                                                                 {
                                                                                     ArtID = BT_ST_Kommunikationstyp
-                                                                                        .TelefonPrivat,
+                                                                                        .TelefonnummerPrivat_10,
                                                                                     Kommunikationsadresse = fil.Telefon
                                                                                 },
                                                                             new BT_Kommunikationsverbindung
                                                                                 {
                                                                                     ArtID = BT_ST_Kommunikationstyp
-                                                                                        .EmailGeschaeftlich,
+                                                                                        .EMailGeschaeftlich_52,
                                                                                     Kommunikationsadresse = fil.EMail
                                                                                 },
                                                                             new BT_Kommunikationsverbindung
                                                                                 {
                                                                                     ArtID = BT_ST_Kommunikationstyp
-                                                                                        .EmailPrivat,
+                                                                                        .EMailPrivat_51,
                                                                                     Kommunikationsadresse = fil.EMail
                                                                                 },
                                                                             new BT_Kommunikationsverbindung
                                                                                 {
                                                                                     ArtID = BT_ST_Kommunikationstyp
-                                                                                        .FaxGeschaeftlich,
+                                                                                        .TelefaxGeschaeftlich_42,
                                                                                     Kommunikationsadresse = fil.Fax
                                                                                 },
                                                                             new BT_Kommunikationsverbindung
                                                                                 {
                                                                                     ArtID =
-                                                                                        BT_ST_Kommunikationstyp.FaxPrivat,
+                                                                                        BT_ST_Kommunikationstyp.TelefaxPrivat_41,
                                                                                     Kommunikationsadresse = fil.Fax
                                                                                 },
                                                                         };
@@ -575,7 +575,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (begleitzettel1 == null)
                         {
-                            begleitzettel1 = new BT_Antragsbegleitschein { ArtID = BT_ST_BegleitscheinArt.FGVertrauenskaufmann };
+                            begleitzettel1 = new BT_Antragsbegleitschein { ArtID = BT_ST_BegleitscheinArt.Vertrauensmann };
                             Antrag.Vermittler.OfType<BT_Vermittler>().FirstOrDefault().Niederlassungsdaten.Antragsbegleitschein.Add(begleitzettel1);
 
                         }
@@ -597,7 +597,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // created as a trusted-merchant slip. A null number is stored as null.
                     if (begleitzettel2 == null)
                     {
-                        begleitzettel2 = new BT_Antragsbegleitschein { ArtID = BT_ST_BegleitscheinArt.FGVertrauenskaufmann };
+                        begleitzettel2 = new BT_Antragsbegleitschein { ArtID = BT_ST_BegleitscheinArt.Vertrauensmann };
                         Antrag.Vermittler.OfType<BT_Vermittler>().FirstOrDefault().Niederlassungsdaten.Antragsbegleitschein.Add(begleitzettel2);
 
                     }

@@ -130,14 +130,14 @@ namespace SYRIVO.Net.BL.AntragOF
 
             if (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("Unsichtbar") != null)
             {
-                _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Kennzeichen_Unsichtbar);
+                _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             // A non-short-circuit "&" is used, so both sides are always evaluated. Both are
             // side-effect free, so the result is the same as with "&&".
             if (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("LoeschenErwuenscht") != null & _nLoeschen)
             {
-                _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Kennzeichen_HatLoeschen);
+                _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.DatenLoeschenErwuenscht);
                 _efiGPPunkt.DatenPaare.Add(new BT_AuswahlEintrag<string>("hatloeschenwunsch", "hatloeschenwunsch"));
                 // The delete wish is sent back as a data pair, so the screen has to update this
                 // point.
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 // contrast, stays and appears on every rebuild.
                 BT_MeldungsFactory mf = BT_Singleton<BT_MeldungsFactory>.Instance;
 
-                _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Anzeige, meldung.Wert));
+                _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, meldung.Wert));
                 ((BT_Element)_gliederungspunkt).TechnischeInfo.Remove(meldung);
             }
 
@@ -163,13 +163,13 @@ namespace SYRIVO.Net.BL.AntragOF
             if (hinweis != null)
             {
                 BT_MeldungsFactory mf = BT_Singleton<BT_MeldungsFactory>.Instance;
-                _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Anzeige, hinweis.Wert));
+                _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, hinweis.Wert));
 
             }
 
             if (((BT_Element)_gliederungspunkt).LiefereTechnischeInfo("ExpanderOeffnen") != null)
             {
-                _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Kennzeichen_ExpanderOeffnen);
+                _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
             }
 
             return _neueElemente;
@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         if (((BT_Element)_gp).LiefereTechnischeInfo("Unsichtbar") != null)
                         {
-                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Kennzeichen_Unsichtbar);
+                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }
 
                         _neueElemente.Add(_efiGPPunkt);
@@ -336,8 +336,8 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         if (_nLoeschen)
                         {
-                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Kennzeichen_HatLoeschen);
-                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Kennzeichen_BAVNichtBAValsDatenpaar);
+                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.DatenLoeschenErwuenscht);
+                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Information);
                             _efiGPPunkt.DatenPaare.Add(new BT_AuswahlEintrag<string>("hatloeschenwunsch", "hatloeschenwunsch"));
                             BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, _efiGPPunkt);
                         }
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 if (((BT_Element)_gp).LiefereTechnischeInfo("ButtonZeile", "true") == null)
                                 {
                                     BT_ErfassungsfeldInfo _efiUpdateOk = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                                    _efiUpdateOk.Typ = BT_Typ.BT_Typ_Button;
+                                    _efiUpdateOk.Typ = BT_Typ.Button;
                                     _efiGPPunkt.Add(_efiUpdateOk);
                                 }
 
@@ -371,7 +371,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (((BT_Element)_gp).LiefereTechnischeInfo("ButtonZeile", "true") != null)
                         {
                             BT_ErfassungsfeldInfo _efiUpdateOk = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                            _efiUpdateOk.Typ = BT_Typ.BT_Typ_Button;
+                            _efiUpdateOk.Typ = BT_Typ.Button;
                             _efiGPPunkt.Add(_efiUpdateOk);
 
                         }
@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (meldung != null)
                         {
                             BT_MeldungsFactory mf = BT_Singleton<BT_MeldungsFactory>.Instance;
-                            _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Anzeige, meldung.Wert));
+                            _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, meldung.Wert));
                             ((BT_Element)_gp).TechnischeInfo.Remove(meldung);
                         }
 
@@ -390,13 +390,13 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (hinweis != null)
                         {
                             BT_MeldungsFactory mf = BT_Singleton<BT_MeldungsFactory>.Instance;
-                            _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Anzeige, hinweis.Wert));
+                            _efiGPPunkt.AddMeldung(mf.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, hinweis.Wert));
 
                         }
 
                         if (((BT_Element)_gp).LiefereTechnischeInfo("ExpanderOeffnen") != null)
                         {
-                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.Kennzeichen_ExpanderOeffnen);
+                            _efiGPPunkt.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
                         }
 
                         if (_bedingungen1.Count > 0)
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         var _efi = new BT_ErfassungsfeldInfo(null)
                         {
                             AnzeigeText = (bt_element as BT_Gliederungspunkt).Text,
-                            Kennzeichen = BT_Kennzeichen.Kennzeichen_NurAnzeige
+                            Kennzeichen = BT_Kennzeichen.NurAnzeige
                         };
 
                         // This key has no text part, unlike an expander key. If two sibling points
@@ -427,16 +427,16 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         _efi.Schluessel = efiSchluesselBereinigen(_efi.Schluessel);
 
-                        _efi.AddKennzeichen(BT_Kennzeichen.Kennzeichen_NurAnzeige);
+                        _efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                         if (_seitenTeilung2zu1)
                         {
-                            _efi.AddKennzeichen(BT_Kennzeichen.Kennzeichen_CSVDateiNeueSeiteMitIndividuellenWerten);
+                            _efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                         }
 
                         if (((BT_Element)_gp).LiefereTechnischeInfo("Unsichtbar") != null)
                         {
-                            _efi.AddKennzeichen(BT_Kennzeichen.Kennzeichen_Unsichtbar);
+                            _efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }
 
                         _neueElemente.Add(_efi);
@@ -460,7 +460,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         var _efi = new BT_ErfassungsfeldInfo(null)
                         {
                             AnzeigeText = "???",
-                            Kennzeichen = BT_Kennzeichen.Kennzeichen_NurAnzeige
+                            Kennzeichen = BT_Kennzeichen.NurAnzeige
                         };
 
                         _efi.Schluessel =
@@ -469,11 +469,11 @@ namespace SYRIVO.Net.BL.AntragOF
 
                         _efi.Schluessel = efiSchluesselBereinigen(_efi.Schluessel);
 
-                        _efi.AddKennzeichen(BT_Kennzeichen.Kennzeichen_NurAnzeige);
+                        _efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                         if (_seitenTeilung2zu1)
                         {
-                            _efi.AddKennzeichen(BT_Kennzeichen.Kennzeichen_CSVDateiNeueSeiteMitIndividuellenWerten);
+                            _efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                         }
 
                         _neueElemente.Add(_efi);

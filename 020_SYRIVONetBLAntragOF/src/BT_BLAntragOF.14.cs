@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     efi.Schluessel = efiSchluesselBereinigen(efi.Schluessel);
                     if (_seitenTeilung2zu1)
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                        efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                     }
                     erg.Add(efi);
                 }
@@ -175,21 +175,21 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     if (_felderNieSperren == false)
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                        efi.AddKennzeichen(BT_Kennzeichen.OFSperren);
                         efi.PflichtFeld = false;
                     }
                 }
                 // Kennzeichen Sichtbarkeit Seitenbreite für logische Zusammenhänge
                 if (_seitenTeilung2zu1)
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                    efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                 }
                 // technischeInfo konvertieren (Fehler, Hinweise)
                 BT_WertMitID fehler = _frage.LiefereTechnischeInfo("Fehler");
                 if (fehler != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                     // The error entry is removed from the question after use. A later lookup, or a
                     // later call for the same question, finds no error. The hint entry is not
                     // removed and is attached again each time.
@@ -199,7 +199,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 if (hinweis != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                 }
                 BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, efi);
                 erg.Add(efi);
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         AnzeigeText = erstezeile,
                         UpdateNoetig = updateNoetig,
-                        Kennzeichen = BT_Kennzeichen.GruppenUeberschrift
+                        Kennzeichen = BT_Kennzeichen.StartMehrfachAuswahl
                     };
 
                     if (frage.LiefereTechnischeInfo("Unsichtbar", "true") != null)
@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // The last option closes the group opened by the group heading.
                         if (wertIdx == frage.WertMitID.Count - 1)
                         {
-                            fwie.AddKennzeichen(BT_Kennzeichen.GruppenEnde);
+                            fwie.AddKennzeichen(BT_Kennzeichen.EndeMehrfachAuswahl);
                         }
                         // This check uses LiefereTechnischeInfo with the value "true", unlike the
                         // single-choice types.
@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             BT_EfiBedingung testUnknown = new BT_EfiBedingung(keinBedarfSchluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, true);
                             if (_bedingungen.Any(bg => bg.Bedingung.Schluessel == testUnknown.Schluessel && bg.Bedingung.Zugriff == testUnknown.Zugriff && bg.Bedingung.Vergleich == testUnknown.Vergleich))
                             {
-                                _bedingungen.Where(bg => bg.Bedingung.Schluessel == testUnknown.Schluessel && bg.Bedingung.Zugriff == testUnknown.Zugriff && bg.Bedingung.Vergleich == testUnknown.Vergleich).FirstOrDefault().AnweisungenTrue.Add(new BT_Anweisung(fwie.Schluessel, BT_Zugriff.Wert, BT_Methode.Setze, false));
+                                _bedingungen.Where(bg => bg.Bedingung.Schluessel == testUnknown.Schluessel && bg.Bedingung.Zugriff == testUnknown.Zugriff && bg.Bedingung.Vergleich == testUnknown.Vergleich).FirstOrDefault().AnweisungenTrue.Add(new BT_Anweisung(fwie.Schluessel, BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
                             }
                             else
                             {
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             if (_felderNieSperren == false)
                             {
-                                fwie.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                                fwie.AddKennzeichen(BT_Kennzeichen.OFSperren);
                                 efi.PflichtFeld = false;
                                 fwie.PflichtFeld = false;
                             }
@@ -384,14 +384,14 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (fehler != null)
                         {
                             var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                            fwie.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                            fwie.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                             _frage.TechnischeInfo.Remove(fehler);
                         }
                         BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                         if (hinweis != null)
                         {
                             var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                            fwie.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                            fwie.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                         }
 
                         BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, fwie);
@@ -399,7 +399,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     }
                     if (kurzeAntwort && _seitenTeilung2zu1)
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                        efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                     }
 
                     // Bedingungsgeneratoren für Mengeneinfos mit keinAngabe einstellen.
@@ -552,7 +552,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (_felderNieSperren == false)
                         {
-                            efi.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                            efi.AddKennzeichen(BT_Kennzeichen.OFSperren);
                             efi.PflichtFeld = false;
                         }
                     }
@@ -562,7 +562,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (fehler != null)
                         {
                             var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                            efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                            efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                             _frage.TechnischeInfo.Remove(fehler);
                         }
                         {
@@ -570,7 +570,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             if (hinweis != null)
                             {
                                 var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                                efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                                efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                             }
                             {
                                 BT_AuswahlEintrag<String> datenpaar = new BT_AuswahlEintrag<String>();
@@ -579,7 +579,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 efi.DatenPaare.Add(datenpaar);
                                 if (kurzeAntwort && _seitenTeilung2zu1)
                                 {
-                                    efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                                    efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                                 }
                                 BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, efi);
                                 efi.UpdateNoetig = updateNoetig;
@@ -601,7 +601,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 efi.Schluessel = efiSchluesselBereinigen(efi.Schluessel);
                 if (_seitenTeilung2zu1)
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                    efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                 }
                 erg.Add(efi);
                 BT_FrageZeitraum frage = _frage as BT_FrageZeitraum;
@@ -616,13 +616,13 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     if (_felderNieSperren == false)
                     {
-                        fbeginn.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                        fbeginn.AddKennzeichen(BT_Kennzeichen.OFSperren);
                         fbeginn.PflichtFeld = false;
                     }
                 }
                 if (_seitenTeilung2zu1)
                 {
-                    fbeginn.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                    fbeginn.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                 }
                 BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, fbeginn);
                 erg.Add(fbeginn);
@@ -631,21 +631,21 @@ namespace SYRIVO.Net.BL.AntragOF
                 // one input format.
                 if (efiTyp != null && efiTyp.Wert == "MM.JJJJ")
                 {
-                    fbeginn.Typ = BT_Typ.Woche;  // entspricht MM.JJJJ
-                    fende.Typ = BT_Typ.Woche;  // entspricht MM.JJJJ
+                    fbeginn.Typ = BT_Typ.DatumMMJJJJ;  // entspricht MM.JJJJ
+                    fende.Typ = BT_Typ.DatumMMJJJJ;  // entspricht MM.JJJJ
                 }
                 fende.Schluessel = efiSchluesselBereinigen(fende.Schluessel);
                 if (_frage.LiefereTechnischeInfo("NurAnzeige") != null || _frage.LiefereTechnischeInfo("Sperren") != null)
                 {
                     if (_felderNieSperren == false)
                     {
-                        fende.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                        fende.AddKennzeichen(BT_Kennzeichen.OFSperren);
                         fende.PflichtFeld = false;
                     }
                 }
                 if (_seitenTeilung2zu1)
                 {
-                    fende.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                    fende.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                 }
                 BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, fende);
                 erg.Add(fende);
@@ -674,14 +674,14 @@ namespace SYRIVO.Net.BL.AntragOF
                 if (fehler != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    fbeginn.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                    fbeginn.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                     _frage.TechnischeInfo.Remove(fehler);
                 }
                 BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                 if (hinweis != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    fbeginn.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                    fbeginn.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                 }
             }
             else if (_frage as BT_FrageDatum != null)
@@ -699,7 +699,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 BT_WertMitID efiTyp = _frage.LiefereTechnischeInfo("EfiTyp");
                 if (efiTyp != null && efiTyp.Wert == "MM.JJJJ")
                 {
-                    fdatum.Typ = BT_Typ.Woche;  // entspricht MM.JJJJ
+                    fdatum.Typ = BT_Typ.DatumMMJJJJ;  // entspricht MM.JJJJ
                 }
                 if (_frage.LiefereTechnischeInfo("Unsichtbar") != null)
                 {
@@ -721,27 +721,27 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     if (_felderNieSperren == false)
                     {
-                        fdatum.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                        fdatum.AddKennzeichen(BT_Kennzeichen.OFSperren);
                         fdatum.PflichtFeld = false;
                     }
                 }
                 if (_seitenTeilung2zu1)
                 {
-                    fdatum.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                    fdatum.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                 }
                 // technischeInfo konvertieren (Fehler, Hinweise)
                 BT_WertMitID fehler = _frage.LiefereTechnischeInfo("Fehler");
                 if (fehler != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    fdatum.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                    fdatum.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                     _frage.TechnischeInfo.Remove(fehler);
                 }
                 BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                 if (hinweis != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    fdatum.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                    fdatum.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                 }
                 BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, fdatum);
                 erg.Add(fdatum);
@@ -756,7 +756,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         Schluessel = schluessel,
                         AnzeigeText = erstezeile,
                         Min = min,
-                        Typ = BT_Typ.Zahl01,
+                        Typ = BT_Typ.Zahl,
                         UpdateNoetig = updateNoetig,
                         AnzeigeFormat = "#,##0.00",
                     };
@@ -779,27 +779,27 @@ namespace SYRIVO.Net.BL.AntragOF
                         // Sperren is set.
                         if (_frage.LiefereTechnischeInfo("ObersteEbene") == null && _felderNieSperren == false)
                         {
-                            faktor.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                            faktor.AddKennzeichen(BT_Kennzeichen.OFSperren);
                             faktor.PflichtFeld = false;
                         }
                     }
                     if (_seitenTeilung2zu1)
                     {
-                        faktor.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                        faktor.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                     }
                     // technischeInfo konvertieren (Fehler, Hinweise)
                     BT_WertMitID fehler = _frage.LiefereTechnischeInfo("Fehler");
                     if (fehler != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                         _frage.TechnischeInfo.Remove(fehler);
                     }
                     BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                     if (hinweis != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                     }
 
                     BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, faktor);
@@ -841,27 +841,27 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (_frage.LiefereTechnischeInfo("ObersteEbene") == null && _felderNieSperren == false)
                         {
-                            faktor.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                            faktor.AddKennzeichen(BT_Kennzeichen.OFSperren);
                             faktor.PflichtFeld = false;
                         }
                     }
                     if (_seitenTeilung2zu1)
                     {
-                        faktor.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                        faktor.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                     }
                     // technischeInfo konvertieren (Fehler, Hinweise)
                     BT_WertMitID fehler = _frage.LiefereTechnischeInfo("Fehler");
                     if (fehler != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                         _frage.TechnischeInfo.Remove(fehler);
                     }
                     BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                     if (hinweis != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                        faktor.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                     }
                     BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, faktor);
                     erg.Add(faktor);
@@ -905,27 +905,27 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (_felderNieSperren == false)
                         {
-                            zahl.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                            zahl.AddKennzeichen(BT_Kennzeichen.OFSperren);
                             zahl.PflichtFeld = false;
                         }
                     }
                     if (_seitenTeilung2zu1)
                     {
-                        zahl.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                        zahl.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                     }
                     // technischeInfo konvertieren (Fehler, Hinweise)
                     BT_WertMitID fehler = _frage.LiefereTechnischeInfo("Fehler");
                     if (fehler != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                         _frage.TechnischeInfo.Remove(fehler);
                     }
                     BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                     if (hinweis != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                     }
                     // When both MaxWert and Max are numeric, Max is applied last and wins.
                     BT_WertMitID max2 = _frage.LiefereTechnischeInfo("Max");
@@ -948,7 +948,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (_felderNieSperren == false)
                         {
-                            zahl.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                            zahl.AddKennzeichen(BT_Kennzeichen.OFSperren);
                             zahl.PflichtFeld = false;
                         }
                     }
@@ -974,7 +974,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (_felderNieSperren == false)
                         {
-                            faktor.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                            faktor.AddKennzeichen(BT_Kennzeichen.OFSperren);
                             // Locking the unit list also clears the mandatory state of the number
                             // field.
                             zahl.PflichtFeld = false;
@@ -984,25 +984,25 @@ namespace SYRIVO.Net.BL.AntragOF
                     // Kennzeichen Sichtbarkeit Seitenbreite für logische Zusammenhänge
                     if (_seitenTeilung2zu1)
                     {
-                        faktor.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                        faktor.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                     }
                     if (_seitenTeilung2zu1)
                     {
-                        zahl.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                        zahl.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                     }
                     // technischeInfo konvertieren (Fehler, Hinweise)
                     BT_WertMitID fehler = _frage.LiefereTechnischeInfo("Fehler");
                     if (fehler != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                         _frage.TechnischeInfo.Remove(fehler);
                     }
                     BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                     if (hinweis != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                        zahl.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                     }
 
                     // The recalculation step may change UpdateNoetig on the unit list, so the
@@ -1018,12 +1018,12 @@ namespace SYRIVO.Net.BL.AntragOF
                     if (updateNoetig == true)
                     {
                         List<BT_EfiBedingung> bedingungen = new List<BT_EfiBedingung>();
-                        BT_EfiBedingung bedingung = new BT_EfiBedingung(zahl.Schluessel, BT_Zugriff.Wert, BT_Vergleich.NichtLeer, null);
+                        BT_EfiBedingung bedingung = new BT_EfiBedingung(zahl.Schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, null);
                         bedingungen.Add(bedingung);
-                        BT_EfiBedingung bedingung2 = new BT_EfiBedingung(faktor.Schluessel, BT_Zugriff.Wert, BT_Vergleich.NichtLeer, null);
+                        BT_EfiBedingung bedingung2 = new BT_EfiBedingung(faktor.Schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, null);
                         bedingungen.Add(bedingung2);
-                        _bedingungen.Add(BT_BedingungFabrik.AddUpdateNoetig(BT_Verknuepfung.Bedingung_Und, bedingungen, zahl.Schluessel));
-                        _bedingungen.Add(BT_BedingungFabrik.AddUpdateNoetig(BT_Verknuepfung.Bedingung_Und, bedingungen, faktor.Schluessel));
+                        _bedingungen.Add(BT_BedingungFabrik.AddUpdateNoetig(BT_Verknuepfung.Und, bedingungen, zahl.Schluessel));
+                        _bedingungen.Add(BT_BedingungFabrik.AddUpdateNoetig(BT_Verknuepfung.Und, bedingungen, faktor.Schluessel));
                     }
                 }
             }
@@ -1042,7 +1042,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // die Felder führen dann keine Updates auf dem Client aus, die, die das Kennzeichen haben, schon
                     if (frage.AntwortJaNein.Entscheidung == true && _frage.LiefereTechnischeInfo("keinUpdateBeiFalse", "false") != null)
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.keinUpdateBeiFalse);
+                        efi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }
                 }
                 efi.Schluessel = efiSchluesselBereinigen(efi.Schluessel);
@@ -1070,7 +1070,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (_felderNieSperren == false)
                         {
-                            efi.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                            efi.AddKennzeichen(BT_Kennzeichen.OFSperren);
                             efi.PflichtFeld = false;
                         }
                     }
@@ -1078,21 +1078,21 @@ namespace SYRIVO.Net.BL.AntragOF
                 // Kennzeichen Sichtbarkeit Seitenbreite für logische Zusammenhänge
                 if (_seitenTeilung2zu1)
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                    efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                 }
                 // technischeInfo konvertieren (Fehler, Hinweise)
                 BT_WertMitID fehler = _frage.LiefereTechnischeInfo("Fehler");
                 if (fehler != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                     _frage.TechnischeInfo.Remove(fehler);
                 }
                 BT_WertMitID hinweis = _frage.LiefereTechnischeInfo("Hinweis");
                 if (hinweis != null)
                 {
                     var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                    efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                 }
 
                 BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, efi);
@@ -1108,7 +1108,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         efiErlaeuterung.Schluessel = efiSchluesselBereinigen(efiErlaeuterung.Schluessel);
                         if (_seitenTeilung2zu1)
                         {
-                            efiErlaeuterung.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                            efiErlaeuterung.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                         }
                         erg.Add(efiErlaeuterung);
                     }
@@ -1156,7 +1156,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     if (fehler != null)
                     {
                         var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                        efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Leer, fehler.Wert));
+                        efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, fehler.Wert));
                         _frage.TechnischeInfo.Remove(fehler);
                     }
                     {
@@ -1164,7 +1164,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (hinweis != null)
                         {
                             var meldungsfabrik = BT_Singleton<BT_MeldungsFactory>.Instance;
-                            efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Leer, hinweis.Wert));
+                            efi.AddMeldung(meldungsfabrik.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Keine, hinweis.Wert));
                         }
 
                         // A filled text field hides the diagnosis list. While the diagnosis list
@@ -1250,8 +1250,8 @@ namespace SYRIVO.Net.BL.AntragOF
                             {
                                 efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                                 BT_BedingungGenerator testNotUnknown = BT_BedingungFabrik.DelUnsichtbar(_efiAuswahlArzt.Schluessel, BT_Vergleich.Gleich, "999999", efi.Schluessel);
-                                testNotUnknown.AnweisungenTrue.Add(new BT_Anweisung(efi.Schluessel, BT_Zugriff.Inhalt, BT_Methode.Setze, "Name"));
-                                testNotUnknown.AnweisungenFalse.Add(new BT_Anweisung(efi.Schluessel, BT_Zugriff.Inhalt, BT_Methode.Setze, _efiAuswahlArzt.AnzeigeText));
+                                testNotUnknown.AnweisungenTrue.Add(new BT_Anweisung(efi.Schluessel, BT_Zugriff.Wert, BT_Methode.Zuweisen, "Name"));
+                                testNotUnknown.AnweisungenFalse.Add(new BT_Anweisung(efi.Schluessel, BT_Zugriff.Wert, BT_Methode.Zuweisen, _efiAuswahlArzt.AnzeigeText));
                                 _bedingungen.Add(testNotUnknown);
 
                                 if ((efi.Wert != null && efi.Wert != "") || efi.PflichtFeld)
@@ -1291,7 +1291,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             if (_felderNieSperren == false)
                             {
-                                efi.AddKennzeichen(BT_Kennzeichen.AufBalkenAnzeigen);
+                                efi.AddKennzeichen(BT_Kennzeichen.OFSperren);
                                 efi.PflichtFeld = false;
                             }
                         }
@@ -1308,7 +1308,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 idTeil = _frage.TechnischeID.Substring(0, _frage.TechnischeID.IndexOf("_"));
                             }
                             // wegen funktionaler Handhabung: Pflichtfelder von PLZ-Feld und ort-Feld müssen in der Domäne erledigt werden.
-                            BT_ErfassungsfeldInfo<String> efi2 = new BT_ErfassungsfeldInfo<String>() { Schluessel = "PlzOrt" + idTeil, AnzeigeText = "PLZ Ort", Typ = BT_Typ.PLZOrt };
+                            BT_ErfassungsfeldInfo<String> efi2 = new BT_ErfassungsfeldInfo<String>() { Schluessel = "PlzOrt" + idTeil, AnzeigeText = "PLZ Ort", Typ = BT_Typ.PlzOrt };
                             // The mandatory state of PLZ and place is decided by the doctor-name
                             // rules below, not by the question's Optional flag.
                             efi.PflichtFeld = false;
@@ -1321,8 +1321,8 @@ namespace SYRIVO.Net.BL.AntragOF
                                 // is still added.
                                 if (string.IsNullOrEmpty(_efiNameArzt.Wert) && !_pflichtfeldPLZ)
                                 {
-                                    BT_BedingungGenerator azrtKeinName = BT_BedingungFabrik.AddPflichtfeld(_efiNameArzt.Schluessel, BT_Vergleich.NichtLeer, "", "PlzOrt" + idTeil + "." + efi.Schluessel);
-                                    azrtKeinName.AddBedingungen(BT_Verknuepfung.Bedingung_Und, new BT_EfiBedingung[] { new BT_EfiBedingung(_efiNameArzt.Schluessel, BT_Zugriff.Wert, BT_Vergleich.NichtLeer, null) });
+                                    BT_BedingungGenerator azrtKeinName = BT_BedingungFabrik.AddPflichtfeld(_efiNameArzt.Schluessel, BT_Vergleich.Ungleich, "", "PlzOrt" + idTeil + "." + efi.Schluessel);
+                                    azrtKeinName.AddBedingungen(BT_Verknuepfung.Und, new BT_EfiBedingung[] { new BT_EfiBedingung(_efiNameArzt.Schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, null) });
                                     _bedingungen.Add(azrtKeinName);
                                 }
                                 else
@@ -1331,8 +1331,8 @@ namespace SYRIVO.Net.BL.AntragOF
                                     efi2.PflichtFeld = true;
                                     // The PLZ-Ort field takes its own key as its value.
                                     efi2.Wert = efi2.Schluessel;
-                                    BT_BedingungGenerator azrtName = BT_BedingungFabrik.AddPflichtfeld(_efiNameArzt.Schluessel, BT_Vergleich.NichtLeer, "", "PlzOrt" + idTeil + "." + efi.Schluessel);
-                                    azrtName.AddBedingungen(BT_Verknuepfung.Bedingung_Und, new BT_EfiBedingung[] { new BT_EfiBedingung(_efiNameArzt.Schluessel, BT_Zugriff.Wert, BT_Vergleich.NichtLeer, null) });
+                                    BT_BedingungGenerator azrtName = BT_BedingungFabrik.AddPflichtfeld(_efiNameArzt.Schluessel, BT_Vergleich.Ungleich, "", "PlzOrt" + idTeil + "." + efi.Schluessel);
+                                    azrtName.AddBedingungen(BT_Verknuepfung.Und, new BT_EfiBedingung[] { new BT_EfiBedingung(_efiNameArzt.Schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, null) });
                                     _bedingungen.Add(azrtName);
                                 }
                             }
@@ -1348,7 +1348,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             }
                             if (_seitenTeilung2zu1)
                             {
-                                efi2.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                                efi2.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                             }
                         }
                         else if (efi.AnzeigeText.Contains("Ort") && _efiAuswahlArzt != null)
@@ -1357,7 +1357,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             erg.Add(efi);
                             if (_seitenTeilung2zu1)
                             {
-                                efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                                efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                             }
                         }
                         else
@@ -1365,7 +1365,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             // Kennzeichen Sichtbarkeit Seitenbreite für logische Zusammenhänge
                             if (_seitenTeilung2zu1)
                             {
-                                efi.AddKennzeichen(BT_Kennzeichen.SeitenbreiteAusblenden);
+                                efi.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
                             }
                             BT_BasisOF.RechneMichDatenpaarHinzufuegen(_rechneMich, efi);
                             erg.Add(efi);

@@ -6,12 +6,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Global.Encoding.Base64;
-using SYRIVO.Net.DM.Global.Konverter;
-using SYRIVO.Net.DM.Global.Reflection;
-using SYRIVO.Net.DM.LEBEN.Basis;
-using SYRIVO.Net.DM.LEBEN.Schnittstelle;
-using SYRIVO.Net.DM.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 namespace SYRIVO.Net.BL.AntragOF
 {
@@ -79,7 +73,7 @@ namespace SYRIVO.Net.BL.AntragOF
         {
             BT_ErfassungsfeldInfo<bool?> okDatenpaar = new BT_ErfassungsfeldInfo<bool?>
                                                             {
-                                                                Typ = BT_Typ.Boolean,
+                                                                Typ = BT_Typ.Bool,
                                                                 Kennzeichen = BT_Kennzeichen.ReadOnly,
                                                                 AnzeigeText = "Übernehmen",
                                                                 Schluessel = _gruppe.Schluessel + "OK",

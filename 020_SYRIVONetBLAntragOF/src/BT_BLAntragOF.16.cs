@@ -8,7 +8,6 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Exceptions;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.BasisOF;
@@ -19,7 +18,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 
 namespace SYRIVO.Net.BL.AntragOF
 {
-    public class BT_BLAntragOF: BT_BLAntrag, IBT_Oberflaechensteuerung
+    public partial class BT_BLAntragOF: BT_BLAntrag, IBT_Oberflaechensteuerung
     {
         /// <summary>
         /// Maps one captured form field into the question groups of an insured person, then
@@ -173,7 +172,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                     // A deletion mark is only set for fields flagged
                                     // DatenAbsicherung on a complete section. Sections are marked
                                     // with "Loeschen" and never removed here.
-                                    if (efi.Kennzeichen != null && ((BT_Kennzeichen)efi.Kennzeichen).HasFlag(BT_Kennzeichen.DatenAbsicherung) && gliederungspunkt != null)
+                                    if (efi.Kennzeichen != null && ((BT_Kennzeichen)efi.Kennzeichen).HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && gliederungspunkt != null)
                                     {
                                         gliederungspunkt.AddTechnischeInfo("Loeschen", "true");
 
@@ -192,7 +191,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             // A missing Kennzeichen gives the default value, which does not carry
                             // the DatenAbsicherung flag.
                             BT_Kennzeichen kennzeichenFK = efi.Kennzeichen.GetValueOrDefault();
-                            if (kennzeichenFK.HasFlag(BT_Kennzeichen.DatenAbsicherung) && FK != null)
+                            if (kennzeichenFK.HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && FK != null)
                             {
                                 if (efi.Schluessel.Contains("eaeaea") && !(efi.Schluessel.Contains("eaeaea6")))
                                 {
@@ -234,7 +233,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         BT_Kennzeichen kennzeichen = efi.Kennzeichen.GetValueOrDefault();
                         // A DatenAbsicherung field on a question also marks its whole section for
                         // deletion. The answer is still written below.
-                        if (((BT_Kennzeichen) kennzeichen).HasFlag(BT_Kennzeichen.DatenAbsicherung) && _gliederungspunkt != null)
+                        if (((BT_Kennzeichen) kennzeichen).HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && _gliederungspunkt != null)
                         {
                             _gliederungspunkt.AddTechnischeInfo("Loeschen", "true");
                         }

@@ -90,10 +90,10 @@ namespace SYRIVO.Net.BL.AntragOF
 
                     // Only PDF handover gets the reminder to give the customer the consumer
                     // information.
-                    if (this.TAA is BT_Antrag && (this.TAA as BT_Antrag).BedingungUebergabeform == BT_ST_BedingungUebergabeform.alsPDF)
+                    if (this.TAA is BT_Antrag && (this.TAA as BT_Antrag).BedingungUebergabeform == BT_ST_BedingungUebergabeform.Download_04)
                     {
                         // Hinweis zu den VBI hinzufügen
-                        BT_DMSchnittstelleErweiterungen.AddMeldung(lErfassungsfeldInfoVerbraucherInfoAusgehaendigt, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.BasisInformation, "Bitte händigen Sie dem Kunden noch die Verbraucherinformationen aus."));
+                        BT_DMSchnittstelleErweiterungen.AddMeldung(lErfassungsfeldInfoVerbraucherInfoAusgehaendigt, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, "Bitte händigen Sie dem Kunden noch die Verbraucherinformationen aus."));
                     }
 
                     // Children keyed "Warnung" are marked as information so the reminder is not
@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     BT_Antrag lBATAA = TAA as BT_Antrag;
                     if (lBATAA != null)
                     {
-                        if (lBATAA.BedingungUebergabeform == BT_ST_BedingungUebergabeform.alsPDF)
+                        if (lBATAA.BedingungUebergabeform == BT_ST_BedingungUebergabeform.Download_04)
                         {
 
 
@@ -156,11 +156,11 @@ namespace SYRIVO.Net.BL.AntragOF
                         // consumer-info box is true: false hides the box's dependent field and
                         // disables the form choice, true reverses both.
                         BT_BedingungGenerator lVerbraucherBG = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Verbraucherinformation", BT_Vergleich.Gleich, true, lErfassungsfeldInfoVerbraucherinfoAuswahl.Schluessel);
-                        lVerbraucherBG.AnweisungenFalse.Add(new BT_Anweisung("Verbraucherinformation", BT_Zugriff.Unsichtbarmachen, BT_Methode.Methode, true));
-                        lVerbraucherBG.AnweisungenTrue.Add(new BT_Anweisung("Verbraucherinformation", BT_Zugriff.Unsichtbarmachen, BT_Methode.Methode, false));
+                        lVerbraucherBG.AnweisungenFalse.Add(new BT_Anweisung("Verbraucherinformation", BT_Zugriff.Unsichtbarmachen, BT_Methode.Zuweisen, true));
+                        lVerbraucherBG.AnweisungenTrue.Add(new BT_Anweisung("Verbraucherinformation", BT_Zugriff.Unsichtbarmachen, BT_Methode.Zuweisen, false));
 
-                        lVerbraucherBG.AnweisungenFalse.Add(new BT_Anweisung(lErfassungsfeldInfoVerbraucherinfoAuswahl.Schluessel, BT_Zugriff.Erscheinungsbild, BT_Methode.AddKennzeichen, BT_Kennzeichen.Disabled));
-                        lVerbraucherBG.AnweisungenTrue.Add(new BT_Anweisung(lErfassungsfeldInfoVerbraucherinfoAuswahl.Schluessel, BT_Zugriff.Erscheinungsbild, BT_Methode.RemoveKennzeichen, BT_Kennzeichen.Disabled));
+                        lVerbraucherBG.AnweisungenFalse.Add(new BT_Anweisung(lErfassungsfeldInfoVerbraucherinfoAuswahl.Schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Deaktiviert));
+                        lVerbraucherBG.AnweisungenTrue.Add(new BT_Anweisung(lErfassungsfeldInfoVerbraucherinfoAuswahl.Schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Deaktiviert));
 
                         lInfoKategorieLetzterPunkt.AddBedingung(lVerbraucherBG);
                     }
@@ -244,9 +244,9 @@ namespace SYRIVO.Net.BL.AntragOF
 
 
 
-                if (lIstUnterschreibenErlaubt && BT_Version.GetBTAnwendungsTyp() == AnwendungsTyp.Standard)
+                if (lIstUnterschreibenErlaubt && BT_Version.GetBTAnwendungsTyp() == AnwendungsTyp.Online)
                 {
-                    lInformationLC102.Typ = BT_Typ.Hinweis; //Servicehinweis
+                    lInformationLC102.Typ = BT_Typ.BlauerHinweis; //Servicehinweis
                 }
 
                 // An uninsurable answer overrides the text even when signing is allowed, so the
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     Schluessel = "LabelHandschriftlichesUnterschriftsverfahren",
                     AnzeigeText = "Den unterschriebenen und gescannten Antrag (PDF, 200 dpi, S/W) können Sie nun den Antragsdaten hinzufügen und dann als elektronischen Antrag einreichen. Bitte klicken Sie dazu auf <Ausführen>.",
-                    Typ = BT_Typ.er_Label_11
+                    Typ = BT_Typ.Label
                 };
                 lInfoKategorieLetzterPunkt.Add(lErfassungsfeldInfoLabelUnterschrift);
                 var lUnterschrift = BT_ErfassungsfeldFabrik.InfoStringPflicht("Unterschriftverfahren", "Antrag abschließen durch");
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             if (Antrag.IstBrilleVersicherung() == false)
                             {
                                 //Beide Systeme sind okay (alle aktuellen Sparten)
-                                this.Antrag.Unterschriftsverfahren = BT_ST_Unterschriftsverfahren.FormArt_SVeK_ElektronischeUnterschrift;
+                                this.Antrag.Unterschriftsverfahren = BT_ST_Unterschriftsverfahren.ElektronischeUnterzeichnung_01;
                             }
                             else if (this.Antrag.Unterschriftsverfahren == null) //kann Signatur oder BV sein
                             {
@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (this.Antrag.Unterschriftsverfahren != null && (lAntragspruefung != null && lAntragspruefung.fragenAmPOS == true ||
                             lAntragspruefungKranken != null && lAntragspruefungKranken.FragenAmPOS == true)) //wichtig: bool ist nullable
                         {
-                            this.Antrag.Unterschriftsverfahren = BT_ST_Unterschriftsverfahren.FormArt_SVeK_ElektronischeUnterschrift;
+                            this.Antrag.Unterschriftsverfahren = BT_ST_Unterschriftsverfahren.ElektronischeUnterzeichnung_01;
                         }
 
                     }
@@ -377,7 +377,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     else if (this.Antrag.Unterschriftsverfahren != null && (lAntragspruefung != null && lAntragspruefung.fragenAmPOS == true ||
                        lAntragspruefungKranken != null && lAntragspruefungKranken.FragenAmPOS == true))
                     {
-                        this.Antrag.Unterschriftsverfahren = BT_ST_Unterschriftsverfahren.FormArt_SVeK_ElektronischeUnterschrift;
+                        this.Antrag.Unterschriftsverfahren = BT_ST_Unterschriftsverfahren.ElektronischeUnterzeichnung_01;
                     }
 
 
@@ -390,14 +390,14 @@ namespace SYRIVO.Net.BL.AntragOF
                         if (lAntragspruefung != null && (lAntragspruefung.ScanAntrag != null || lAntragspruefung.fragenAmPOS != null) ||
                             lAntragspruefungKranken != null && lAntragspruefungKranken.FragenAmPOS != null)
                         {
-                            lUnterschrift.AddKennzeichen(BT_Kennzeichen.nichtBearbeitbarNurAnzeige);
+                            lUnterschrift.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                     }
                 }
                 else if (lVoreinstellungen.ScanAntrag != true && !Antrag.IstBrilleVersicherung())
                 {
                     this.Antrag.Unterschriftsverfahren = BT_ST_Unterschriftsverfahren.FormArt_BV;
-                    lUnterschrift.AddKennzeichen(BT_Kennzeichen.nichtBearbeitbarNurAnzeige);
+                    lUnterschrift.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -413,7 +413,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if ((DateTime)this.Antrag.Antragsdatum_DateTime > DateTime.Today)
                         {
-                            BT_DMSchnittstelleErweiterungen.AddMeldung(lUnterschrift, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.BasisInformation, Properties.Resource.FehlerAntragsdatumNichtInZukunft));
+                            BT_DMSchnittstelleErweiterungen.AddMeldung(lUnterschrift, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, Properties.Resource.FehlerAntragsdatumNichtInZukunft));
 
                         }
 
@@ -423,20 +423,20 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if ((DateTime)this.Antrag.Antragsdatum_DateTime < DateTime.Today)
                         {
-                            BT_DMSchnittstelleErweiterungen.AddMeldung(lUnterschrift, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.BasisInformation, Properties.Resource.FehlerAntragsdatumNichtInVergangenheit));
+                            BT_DMSchnittstelleErweiterungen.AddMeldung(lUnterschrift, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, Properties.Resource.FehlerAntragsdatumNichtInVergangenheit));
 
                         }
 
                     }
                 }
 
-                if (this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.FormArt_SVeK_UnterschriftPapier)
+                if (this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.HandschriftlicheUnterzeichnung_03)
                 {
                     if (this.Antrag.Antragsdatum_DateTime is DateTime)
                     {
                         if ((DateTime)this.Antrag.Antragsdatum_DateTime > DateTime.Today)
                         {
-                            BT_DMSchnittstelleErweiterungen.AddMeldung(lUnterschrift, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.BasisInformation, Properties.Resource.FehlerAntragsdatumNichtInZukunft));
+                            BT_DMSchnittstelleErweiterungen.AddMeldung(lUnterschrift, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinweis, Properties.Resource.FehlerAntragsdatumNichtInZukunft));
 
                         }
 
@@ -452,7 +452,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                 // The scan instruction label is only meaningful for paper signing; it stays in the
                 // tree but hidden for every other method.
-                if (this.Antrag.Unterschriftsverfahren != BT_ST_Unterschriftsverfahren.FormArt_SVeK_UnterschriftPapier)
+                if (this.Antrag.Unterschriftsverfahren != BT_ST_Unterschriftsverfahren.HandschriftlicheUnterzeichnung_03)
                 {
                     lErfassungsfeldInfoLabelUnterschrift.AddKennzeichen(BT_Kennzeichen.Versteckt);
                 }
@@ -463,7 +463,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 // need not pick it.
                 if (TAA.GetLebenProdukte().Any(lp => { return lp.IstBav(); }))
                 {
-                    if (this.Antrag.Unterschriftsverfahren != BT_ST_Unterschriftsverfahren.FormArt_SVeK_UnterschriftPapier)
+                    if (this.Antrag.Unterschriftsverfahren != BT_ST_Unterschriftsverfahren.HandschriftlicheUnterzeichnung_03)
                     {
                         BT_ErfassungsfeldInfo<string> lUnterzeichnende = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("UnterzeichnendeBav", "Unterzeichnende(r)", BT_Auswahllisten.ListeUnterzeichnende());
                         if (lUnterzeichnende.AuswahlListe.Count == 1)
@@ -500,13 +500,13 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     if (!this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.FA_VVGaufAbschlussSeite))
                     {
-                        if (!(this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.FormArt_SVeK_ElektronischeUnterschrift || this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.FormArt_BV))
+                        if (!(this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.ElektronischeUnterzeichnung_01 || this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.FormArt_BV))
                         {
                             BT_ErfassungsfeldInfo lInfoVersendenHinweis = new BT_ErfassungsfeldInfo()
                             {
                                 Schluessel = "VersendenHinweis",
                                 AnzeigeText = getHinweisTextFuerUnterschreiben(),
-                                Typ = BT_Typ.Anzeige
+                                Typ = BT_Typ.Label
                             };
 
                             if (TechnischeDaten.GetWertZuSchluessel("SchonAusgefuehrt") == "true")
@@ -537,10 +537,10 @@ namespace SYRIVO.Net.BL.AntragOF
                 BT_Kennzeichen? lButtonUnterschreibenGruppe = null;
 
 
-                if (this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.FormArt_SVeK_UnterschriftPapier)
+                if (this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.HandschriftlicheUnterzeichnung_03)
                 {
 
-                    if (_sparte == BT_ST_Sparte.Kranken)
+                    if (_sparte == BT_ST_Sparte.Krankenversicherung_020)
                     {
                         // The health risk check runs only while no check result is stored yet. Its
                         // flags are all passed as false and any exception is swallowed, so a
@@ -569,7 +569,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                     if (Antrag.IstBrilleVersicherung())
                     {
-                        if (Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.FormArt_SVeK_UnterschriftPapier)
+                        if (Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.HandschriftlicheUnterzeichnung_03)
                         {
                             // The inner condition repeats the outer one, so eyewear with paper
                             // signing always gets the scan button and the else branch is not
@@ -631,7 +631,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
             // Set on every path, including when signing is disallowed, so the category always
             // closes.
-            lInfoKategorieLetzterPunkt.AddKennzeichen(BT_Kennzeichen.KategorieItemSchliessenNeu);
+            lInfoKategorieLetzterPunkt.AddKennzeichen(BT_Kennzeichen.Information);
 
 
             return (lInfoKategorieLetzterPunkt);

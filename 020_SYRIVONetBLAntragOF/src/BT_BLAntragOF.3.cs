@@ -10,7 +10,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Ressourcen.Text;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 using System.Collections;
@@ -104,7 +103,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     catch(Exception ex)
                     {
                         Meldungen.Add(new BT_MeldungsFactory().GetBT_Meldung(
-                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Ausnahme,
+                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Anwendungsfehler,
                             "Technischer Fehler beim Antragsversand: " + ex.Message));
                     }
                 }
@@ -136,7 +135,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 "Ausführen");
             buttonPdfHinzu.PflichtFeld = false;
             buttonPdfHinzu.Uid = "AnlageHinzufuegen";
-            buttonPdfHinzu.Typ = BT_Typ.btPdfUpload;
+            buttonPdfHinzu.Typ = BT_Typ.ButtonPdfHochladen;
             buttonPdfHinzu.Wert = false;
             buttonPdfHinzu.Wert = false;
             // These pairs configure the upload dialog: multiple selection, a PDF-only filter, and
@@ -235,7 +234,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // stops here.
                         if (value == false)
                         {
-                            taaNachFolge.BedingungUebergabeform = BT_ST_BedingungUebergabeform.DerzeitNichtAusGehaendigt;
+                            taaNachFolge.BedingungUebergabeform = BT_ST_BedingungUebergabeform.AushaendigungNichtErfolgt_07;
                             break;
                         }
 
@@ -243,7 +242,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // insurance the flag "VerbraucherinformationJaNeinAufTrue" is also stored
                         // in the technical data.
                         if (taaNachFolge.BedingungUebergabeform ==
-                            BT_ST_BedingungUebergabeform.DerzeitNichtAusGehaendigt)
+                            BT_ST_BedingungUebergabeform.AushaendigungNichtErfolgt_07)
                         {
                             if (taaNachFolge.IstBrilleVersicherung())
                             {

@@ -10,12 +10,10 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.SEPA;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Exceptions;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 
@@ -70,12 +68,12 @@ namespace SYRIVO.Net.BL.AntragOF
             {
                 // A payer without an account gets an empty Auszug account attached, so the SEPA
                 // fields always have an object to bind to.
-                bankverbindung = new BT_Bankverbindung { Bankverbindung = BT_ST_TypDerBankverbindung.Auszug };
+                bankverbindung = new BT_Bankverbindung { Bankverbindung = BT_ST_TypDerBankverbindung.OhneSpezifikation_03 };
                 beitragszahler.Bankverbindung.Add(bankverbindung);
             }
             // The policyholder's own Bankkonto account, used only for the payout account; it may
             // be null here and is created further down when it is needed.
-            var bankverbindungVersicherungsnehmer = VersicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Bankkonto);
+            var bankverbindungVersicherungsnehmer = VersicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Kontoverbindung);
 
             // Sets the product flags (istbav, istVWL, istZulagenRente, istBasisRente) that the
             // branches below read. This call must stay before them.
@@ -88,12 +86,12 @@ namespace SYRIVO.Net.BL.AntragOF
             // added to, cleared). Every later call works on the changed list, so entries can pile
             // up when the form is built more than once.
             var liste_zahlung = BT_Auswahllisten.Zahlweg;
-            string vorbelegungZahlweg = BT_ST_Zahlungsart.Lastschrift.ToString();
+            string vorbelegungZahlweg = BT_ST_Zahlungsart.Lastschrift_1.ToString();
             // Only the first matching branch applies. A premium deposit comes first, then health
             // only, bAV, VWL, ordinary life, and finally the AVWL allowance pension.
             if (lebProdukt != null && lebProdukt.HatBeitragsdepot())
             {
-                BT_AuswahlEintrag<string> Zahlungsverfahren = liste_zahlung.FirstOrDefault(z => z.Schluessel == BT_ST_Zahlungsart.Lastschrift.ToString());
+                BT_AuswahlEintrag<string> Zahlungsverfahren = liste_zahlung.FirstOrDefault(z => z.Schluessel == BT_ST_Zahlungsart.Lastschrift_1.ToString());
                 if (Zahlungsverfahren != null)
                 {
                     // With a premium deposit, the existing direct debit entry is relabelled
@@ -102,9 +100,9 @@ namespace SYRIVO.Net.BL.AntragOF
                 }
                 else
                 {
-                    liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Lastschrift.ToString(), "Lastschrift Beitragsdepoteinzahlung"));
+                    liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Lastschrift_1.ToString(), "Lastschrift Beitragsdepoteinzahlung"));
                 }
-                liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Ueberweisung.ToString(), "Überweisung Beitragsdepot"));
+                liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.RechnungUeberweisung_2.ToString(), "Überweisung Beitragsdepot"));
             }
             else if (TAA.HatKranken() && !TAA.HatLeben())
             {
@@ -126,11 +124,11 @@ namespace SYRIVO.Net.BL.AntragOF
                         // or GoP, no Standard or Quadratisch basis, neither Brille nor
                         // Kundenrechner). The ZentatorBkv technical entries allow it regardless of
                         // those conditions.
-                        if ((!istNPV && !istAKEAKF && !istGoP && bg != BT_ST_Berechnungsgrundlage.Standard && bg != BT_ST_Berechnungsgrundlage.Quadratisch
+                        if ((!istNPV && !istAKEAKF && !istGoP && bg != BT_ST_Berechnungsgrundlage.Einzel_0 && bg != BT_ST_Berechnungsgrundlage.Quadratisch
                              && !Antrag.IstBrilleVersicherung() && !Antrag.IstKundenrechner())
                             || TechnischeDaten.HatEintragMitSchluessel("ZentatorBkv") || TechnischeDaten.HatEintragMitSchluessel("ZentatorBkvSyvizo"))
                         {
-                            liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Ueberweisung.ToString(), "Überweisung"));
+                            liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.RechnungUeberweisung_2.ToString(), "Überweisung"));
                         }
                     }
 
@@ -138,7 +136,7 @@ namespace SYRIVO.Net.BL.AntragOF
             }
             else if (istbav)
             {
-                liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Dauerauftrag.ToString(), "Dauerauftrag"));
+                liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Dauerauftrag_3.ToString(), "Dauerauftrag"));
             }
             else if (istVWL)
             {
@@ -146,21 +144,21 @@ namespace SYRIVO.Net.BL.AntragOF
                 // a stored payment method other than Ueberweisung is dropped so the selection is
                 // not left pointing at a missing entry.
                 liste_zahlung.Clear();
-                liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Ueberweisung.ToString(), "Überweisung VWL"));
-                vorbelegungZahlweg = BT_ST_Zahlungsart.Ueberweisung.ToString();
-                if (TAA.Zahlungsart != BT_ST_Zahlungsart.Ueberweisung)
+                liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.RechnungUeberweisung_2.ToString(), "Überweisung VWL"));
+                vorbelegungZahlweg = BT_ST_Zahlungsart.RechnungUeberweisung_2.ToString();
+                if (TAA.Zahlungsart != BT_ST_Zahlungsart.RechnungUeberweisung_2)
                 {
                     TAA.Zahlungsart = null;
                 }
             }
             else if (!istZulagenRente && !istBasisRente && !(TAA.GetLebenElementarProdukte().Any(ep => ep.IstHauptversicherung == true && (ep.IstBestattungsvorsorge() || ep.IstSterbegeld()))))
             {
-                if (TAA.HoleZahlweisen().Contains(BT_ST_Zahlungsweise.Monatlich))
+                if (TAA.HoleZahlweisen().Contains(BT_ST_Zahlungsweise.Monatlich_8))
                 {
                     // With monthly payment, the "Dauerauftrag" label is stored with the key
                     // Ueberweisung. Without monthly payment it uses the key Dauerauftrag, so the
                     // same label leads to different stored values.
-                    liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Ueberweisung.ToString(), "Dauerauftrag"));
+                    liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.RechnungUeberweisung_2.ToString(), "Dauerauftrag"));
                     if (Daten.HatLeben())
                     {
                         liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Gutschrift.ToString(), "Wiederanlage aus Versicherung"));
@@ -168,7 +166,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 }
                 else
                 {
-                    liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Dauerauftrag.ToString(), "Dauerauftrag"));
+                    liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Dauerauftrag_3.ToString(), "Dauerauftrag"));
                 }
             }
             else if (lebProdukt != null && istZulagenRente && lebProdukt.GetZusatzVersicherungen().Count == 0 && lebProdukt.GetZulagenRenteHV().ZulagenDaten != null && lebProdukt.GetZulagenRenteHV().ZulagenDaten.AVWL == true
@@ -179,7 +177,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 liste_zahlung.Clear();
                 liste_zahlung.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsart.Gutschrift.ToString(), "Überweisung AVWL"));
                 vorbelegungZahlweg = BT_ST_Zahlungsart.Gutschrift.ToString();
-                if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     TAA.Zahlungsart = null; // aufgrund unterschiedlicher Zahlartenlisten muss umgestellt werden
                 }
@@ -199,8 +197,8 @@ namespace SYRIVO.Net.BL.AntragOF
             // and the field is placed in the third grouping.
             if (Antrag.Verkaufsprodukt.FirstOrDefault() != null && TAA.HatKranken() && !TAA.HatLeben() && liste_zahlung.Count == 1)
             {
-                vorbelegungZahlweg = BT_ST_Zahlungsart.Lastschrift.ToString();
-                zahlweg.AddKennzeichen(BT_Kennzeichen.Gruppierung3);
+                vorbelegungZahlweg = BT_ST_Zahlungsart.Lastschrift_1.ToString();
+                zahlweg.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             zahlweg.AddTo(zahlung, TAA, GetWertTAAObj, vorbelegungZahlweg, SetWertTAAObj);
             if (Antrag.IstKundenrechner())
@@ -212,10 +210,10 @@ namespace SYRIVO.Net.BL.AntragOF
 
             // The SEPA block runs for direct debit or for an immediate annuity. The payout account
             // part inside it depends only on the annuity.
-            if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift || Daten.HatSofortbeginnendeRente())
+            if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1 || Daten.HatSofortbeginnendeRente())
             {
 
-                if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     AllgemeinOF.getSepaBankbindungsErfassungsfelder(zahlung, bankverbindung, _pruefen, false /*istbav*/);
                     // Kontoinhaberdaten
@@ -228,7 +226,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 var akont = new BT_ErfassungsfeldInfo {
                                                 Schluessel = "KontoinhaberLabel",
                                                 AnzeigeText = "Kontoinhaber",
-                                                Kennzeichen = BT_Kennzeichen.Gruppierung3FetteUeberschrift
+                                                Kennzeichen = BT_Kennzeichen.AnzeigeFett
                                             };
                                 zahlung.Add(akont);
 
@@ -245,7 +243,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 }
 
                                 // unsichbar, damit nicht vergessen wird, Daten zu prfen
-                                var bzunsichtbar = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen("VnIstKontoinhaber", BT_Vergleich.ungleich, "anderePerson",
+                                var bzunsichtbar = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen("VnIstKontoinhaber", BT_Vergleich.Ungleich, "anderePerson",
                                                                                                         new[] { "AnredeTitel.Anrede", "AnredeTitel.Titel", "Vorname", "Nachname",
                                                                                                         "StrasseHausnummer.Strasse", "StrasseHausnummer.Hausnummer", "LandPlzOrt.Laenderkuerzel",
                                                                                                         "LandPlzOrt.PLZ", "LandPlzOrt.Ort" });
@@ -262,7 +260,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 if (Daten.HatSofortbeginnendeRente())
                 {
                     BT_ErfassungsfeldInfo<bool?> auszahlungkontoidentisch;
-                    if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                    if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                     {
                         auszahlungkontoidentisch = new BT_ErfassungsfeldInfo<bool?> {
                                                                                         Schluessel = "AuszahlungskontoIdentischJN",
@@ -273,7 +271,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // Inside this branch Zahlungsart is always Lastschrift, so ja is always
                         // true and the invisible flag is never set.
                         bool ja;
-                        if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                        if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                         {
                             ja = true;
                         }
@@ -288,7 +286,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // Payout account fields appear when the debit account is not also used for
                     // payouts, or when there is no direct debit at all. In the second case
                     // AuszahlungskontoIdentischJN was never shown.
-                    if (!AuszahlungskontoIdentisch(TAA) || TAA.Zahlungsart != BT_ST_Zahlungsart.Lastschrift)
+                    if (!AuszahlungskontoIdentisch(TAA) || TAA.Zahlungsart != BT_ST_Zahlungsart.Lastschrift_1)
                     {
                         // to assure, that there is a bankverbindung Versicherungsnehmer
                         if (bankverbindungVersicherungsnehmer == null)
@@ -296,8 +294,8 @@ namespace SYRIVO.Net.BL.AntragOF
                             // Adding the account and then reading it back through
                             // GetBankverbindung makes sure the variable points at the same object
                             // that is stored on the policyholder.
-                            VersicherungsNehmer.Bankverbindung.Add(new BT_Bankverbindung { Bankverbindung = BT_ST_TypDerBankverbindung.Bankkonto });
-                            bankverbindungVersicherungsnehmer = VersicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Bankkonto);
+                            VersicherungsNehmer.Bankverbindung.Add(new BT_Bankverbindung { Bankverbindung = BT_ST_TypDerBankverbindung.Kontoverbindung });
+                            bankverbindungVersicherungsnehmer = VersicherungsNehmer.GetBankverbindung(BT_ST_TypDerBankverbindung.Kontoverbindung);
                         }
 
                         // die Erweiterung für SEPA
@@ -312,12 +310,12 @@ namespace SYRIVO.Net.BL.AntragOF
                             bve.SEPAMandat = true;
                         }
 
-                        var kontoinhaber = new BT_ErfassungsfeldInfo { Schluessel = "AuszahlungenLabel", AnzeigeText = "Konto für Auszahlungen", Kennzeichen = BT_Kennzeichen.Gruppierung3FetteUeberschrift };
+                        var kontoinhaber = new BT_ErfassungsfeldInfo { Schluessel = "AuszahlungenLabel", AnzeigeText = "Konto für Auszahlungen", Kennzeichen = BT_Kennzeichen.AnzeigeFett };
                         zahlung.Add(kontoinhaber);
                         if (!TAA.IstBrilleVersicherung() && !TAA.IstKundenrechner())
                         {
                             var akont = BT_ErfassungsfeldFabrik.InfoOberpunkt("ZeileIBANAuszahlung", "IBAN");
-                            akont.Typ = BT_Typ.IBANGruppiert;
+                            akont.Typ = BT_Typ.Iban;
                             zahlung.Add(akont);
                             var laenderkuerzelAuszahlung = BT_ErfassungsfeldFabrik.InfoComboBoxMitVorbelegung("IBANLandAuszahlung", "Land",
                                                                                                                 BT_Auswahllisten.IBANLaenderListe, "DE", true, false);
@@ -326,7 +324,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             {
                                 bankverbindungAuszahlungIBAN.UpdateNoetig = true;// Felder mit IBAN Gruppierung muessen nach Neustart aktualisiert werden
                                 {
-                                    bankverbindungAuszahlungIBAN.Typ = BT_Typ.IBANNummerGruppiert;
+                                    bankverbindungAuszahlungIBAN.Typ = BT_Typ.IbanNummer;
                                 }
                                 bankverbindungAuszahlungIBAN.AddTo(akont, bankverbindungVersicherungsnehmer, GetWertBankverbindungObj);
                                 if (bankverbindungAuszahlungIBAN != null)
@@ -357,7 +355,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                                                        AnzeigeText = "IBAN",
                                                                        Max = BT_Basis.GetMaxFeldlaenge("IBAN", typeof(BT_Bankverbindung)),
                                                                        Min = BT_Basis.GetMinFeldlaenge("IBAN", typeof(BT_Bankverbindung)),
-                                                                       Typ = BT_Typ.IBANNummerGruppiert,
+                                                                       Typ = BT_Typ.IbanNummer,
                                                                        PflichtFeld = true,
                                                                        UpdateNoetig = true
                                                                    };
@@ -386,7 +384,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             // generator, which the technical entry IBANErzeugen marks.
                             if (bankverbindungAuszahlungIBAN.Wert != null && TechnischeDaten.HatEintragMitSchluessel("IBANErzeugen"))
                             {
-                                bankverbindungAuszahlungIBAN.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.IBAN_Eingabe_Overlay_Genutzt, "Bitte prüfen Sie die erzeugte IBAN und korrigieren sie gegebenenfalls."));
+                                bankverbindungAuszahlungIBAN.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.IBAN_Eingabe_Overlay_Genutzt, "Bitte prüfen Sie die erzeugte IBAN und korrigieren sie gegebenenfalls."));
                             }
                         }
                         var bankverbindungAuszahlungBIC = new BT_ErfassungsfeldInfo<string>
@@ -404,7 +402,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // group, while 8 or 11 characters pass.
                         if (!String.IsNullOrEmpty(bankverbindungVersicherungsnehmer.BIC) && bankverbindungVersicherungsnehmer.BIC.Count() != 8 && bankverbindungVersicherungsnehmer.BIC.Count() != 11)
                         {
-                            bankverbindungAuszahlungBIC.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Ungueltig, "BIC muss 8 oder 11 stellig sein!"));
+                            bankverbindungAuszahlungBIC.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.DatenUngueltig, "BIC muss 8 oder 11 stellig sein!"));
                             BT_BasisOF.setAufklappenKennzeichenFuerElternInfo(zahlung);
                         }
                         // wenn Bankverbindung aus einem anderen EU-Land, dann ist BIC-Eingabe nicht optional
@@ -417,9 +415,9 @@ namespace SYRIVO.Net.BL.AntragOF
                         // Condition on an empty or null BIC: the field's minimum is set to "0" so
                         // an empty BIC passes the length check, and in the false case the minimum
                         // is "8" per the AnweisungenFalse entry.
-                        var uns = BT_BedingungFabrik.Min("BICAuszahlung", BT_Vergleich.gleich, String.Empty, "BICAuszahlung", new[] { new Tuple<string, object>(null, "0") });
-                        uns.AddBedingungen(BT_Verknuepfung.Undverknuepft, new[] { new BT_EfiBedingung("BICAuszahlung", BT_Zugriff.Feldwert, BT_Vergleich.gleich, null) });
-                        uns.AnweisungenFalse.Add(new BT_Anweisung("BICAuszahlung", BT_Zugriff.Inhaltsverzeichnis, BT_Methode.unsichtbar, "8"));
+                        var uns = BT_BedingungFabrik.Min("BICAuszahlung", BT_Vergleich.Gleich, String.Empty, "BICAuszahlung", new[] { new Tuple<string, object>(null, "0") });
+                        uns.AddBedingungen(BT_Verknuepfung.Und, new[] { new BT_EfiBedingung("BICAuszahlung", BT_Zugriff.Wert, BT_Vergleich.Gleich, null) });
+                        uns.AnweisungenFalse.Add(new BT_Anweisung("BICAuszahlung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, "8"));
                         BT_DMSchnittstelleErweiterungen.AddBedingung(zahlung, uns);
 
 
@@ -427,7 +425,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                                          {
                                                              Schluessel = "SEPAGeldinstitutAuszahlung",
                                                              AnzeigeText = "Geldinstitut",
-                                                             Kennzeichen = BT_Kennzeichen.Gruppierung3
+                                                             Kennzeichen = BT_Kennzeichen.NurAnzeige
                                                          };
                         if (bve.SEPAMandat == false)
                         {
@@ -464,16 +462,16 @@ namespace SYRIVO.Net.BL.AntragOF
                             kontoinhaber2.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }
                         kontoinhaber2.AddTo(zahlung, bankverbindungVersicherungsnehmer, GetWertBankverbindungObj);
-                        BT_DMSchnittstelleErweiterungen.AddBedingung(zahlung, BT_BedingungFabrik.DelUnsichtbarPflichtfeld("VNistKontoinhaberAuszahlung", BT_Vergleich.gleich, "anderePerson", "KontoinhaberAuszahlung"));
+                        BT_DMSchnittstelleErweiterungen.AddBedingung(zahlung, BT_BedingungFabrik.DelUnsichtbarPflichtfeld("VNistKontoinhaberAuszahlung", BT_Vergleich.Gleich, "anderePerson", "KontoinhaberAuszahlung"));
                     }
 
                 }
 
-                if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     // The IBAN/BIC generator button is offered only for direct debit, not for an
                     // annuity paid by another method.
-                    zahlung.Add(BT_BasisOF.GetButtonZeile("ButtonErzeugenIbanBic", "IBAN/BIC erzeugen", null, BT_Kennzeichen.ButtonOverlay));
+                    zahlung.Add(BT_BasisOF.GetButtonZeile("ButtonErzeugenIbanBic", "IBAN/BIC erzeugen", null, BT_Kennzeichen.Button));
                 }
             }
             else if (TAA.Zahlungsart == BT_ST_Zahlungsart.Gutschrift && !istZulagenRente && !istVWL)
@@ -495,7 +493,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     Schluessel = "Gesamtbeitrag",
                     AnzeigeText = "Gesamtbeitrag/Betrag",
                     Einheit = "EUR",
-                    Kennzeichen = BT_Kennzeichen.Gruppierung3,
+                    Kennzeichen = BT_Kennzeichen.NurAnzeige,
                     Min = new decimal(min)
                 };
                 if (TAA.Zahlungsart != BT_ST_Zahlungsart.Gutschrift)
@@ -503,7 +501,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     gesamtbeitrag.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
                 gesamtbeitrag.AddTo(zahlung, TAA, GetWertTAAObj, null, SetWertTAAObj);
-                zahlung.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Zahlweg", BT_Vergleich.gleich, BT_ST_Zahlungsart.Gutschrift.ToString(), new[] { "Versicherungsnummer", "Gesamtbeitrag" }));
+                zahlung.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Zahlweg", BT_Vergleich.Gleich, BT_ST_Zahlungsart.Gutschrift.ToString(), new[] { "Versicherungsnummer", "Gesamtbeitrag" }));
             }
 
             // geldwäscherelevante Daten abfragen, wenn Leben
@@ -513,10 +511,10 @@ namespace SYRIVO.Net.BL.AntragOF
             // transfer only counts when the net premium is above 40; the premium check
             // zuHoeheBeitragzuIdentifizierung can still force the block.
             if (Daten.HatLeben() &&
-                !((TAA.Zahlungsart != BT_ST_Zahlungsart.Ueberweisung || istVWL) &&
-                  (TAA.Zahlungsart != BT_ST_Zahlungsart.Dauerauftrag) &&
-                  ((TAA.Zahlungsart != BT_ST_Zahlungsart.Lastschrift) || !(Daten is BT_Antrag) || TAA.IstVersicherungsnehmerBeitragszahler() || (istbav && TAA.GetBeitragszahler().IstArbeitgeber())) &&
-                  !(((TAA.Zahlungsart == BT_ST_Zahlungsart.Gutschrift && istZulagenRente) || (istVWL && TAA.Zahlungsart == BT_ST_Zahlungsart.Ueberweisung)) &&
+                !((TAA.Zahlungsart != BT_ST_Zahlungsart.RechnungUeberweisung_2 || istVWL) &&
+                  (TAA.Zahlungsart != BT_ST_Zahlungsart.Dauerauftrag_3) &&
+                  ((TAA.Zahlungsart != BT_ST_Zahlungsart.Lastschrift_1) || !(Daten is BT_Antrag) || TAA.IstVersicherungsnehmerBeitragszahler() || (istbav && TAA.GetBeitragszahler().IstArbeitgeber())) &&
+                  !(((TAA.Zahlungsart == BT_ST_Zahlungsart.Gutschrift && istZulagenRente) || (istVWL && TAA.Zahlungsart == BT_ST_Zahlungsart.RechnungUeberweisung_2)) &&
                     lebProdukt.GetHauptVersicherung().GetBeitrag(BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02).FirstOrDefault() > 40) &&
                   !zuHoeheBeitragzuIdentifizierung()))
             {
@@ -534,7 +532,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // below the limit, the group is added but hidden. That also skips the ID
                     // fields, which are only created for a visible group.
                     if (TAA.IstVersicherungsnehmerBeitragszahler() &&
-                        TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift &&
+                        TAA.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1 &&
                         !zuHoeheBeitragzuIdentifizierung())
                     {
                         ufIdentifizierung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
@@ -555,8 +553,8 @@ namespace SYRIVO.Net.BL.AntragOF
                     var vn_labeln = new BT_ErfassungsfeldInfo<string>();
                     vn_labeln.Schluessel = "Versicherungsnehmerdaten";
                     vn_labeln.AnzeigeText = "Versicherungsnehmer";
-                    vn_labeln.Kennzeichen = BT_Kennzeichen.Gruppierung3;
-                    vn_labeln.Typ = BT_Typ.XBold;
+                    vn_labeln.Kennzeichen = BT_Kennzeichen.NurAnzeige;
+                    vn_labeln.Typ = BT_Typ.Label;
                     vn_labeln.Wert = vn_.Vorname + " " + vn_.Name + ", geb. " + vn_.Geburtsdatum_Datum;
                     vn_labeln.AddTo(ufIdentifizierung);
 

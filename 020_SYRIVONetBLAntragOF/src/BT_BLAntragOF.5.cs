@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.AntragLeben;
-using SYRIVO.Net.BL.AntragLeben.API;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.KrankenBasis;
@@ -10,8 +9,6 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Daten;
-using SYRIVO.Net.DM.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -32,13 +29,13 @@ namespace SYRIVO.Net.BL.AntragOF
                 if (zp != null)
                 {
                     var pr = 0;
-                    if (zp == BT_ST_Zahlungsweise.Monat)
+                    if (zp == BT_ST_Zahlungsweise.Monatlich_8)
                         pr = 1;
-                    else if (zp == BT_ST_Zahlungsweise.Quart)
+                    else if (zp == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                         pr = 3;
-                    else if (zp == BT_ST_Zahlungsweise.Halbjahr)
+                    else if (zp == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                         pr = 6;
-                    else if (zp == BT_ST_Zahlungsweise.Jahr)
+                    else if (zp == BT_ST_Zahlungsweise.Jaehrlich_1)
                         pr = 12;
                     var beitrag = ph.GetBeitrag(zp, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
                     // Converts the premium per payment interval into a monthly amount before the
@@ -46,7 +43,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // which exceeds 1000 and returns true.
                     if (pr != 0)
                         return beitrag.FirstOrDefault()/pr > 1000;
-                    else if (zp == BT_ST_Zahlungsweise.PrmLp)
+                    else if (zp == BT_ST_Zahlungsweise.Einmalig_6)
                         return beitrag.FirstOrDefault() > 100000;
                 }
             }
@@ -59,7 +56,7 @@ namespace SYRIVO.Net.BL.AntragOF
         {
             // The label entry is added first so that it heads the group tariff fields in the
             // collection.
-            var content = new BT_ErfassungsfeldInfo { Schluessel = "GruppentarifKlauselLabel", AnzeigeText = "Gruppentarif-Klausel", Kennzeichen = BT_Kennzeichen.IsLabel };
+            var content = new BT_ErfassungsfeldInfo { Schluessel = "GruppentarifKlauselLabel", AnzeigeText = "Gruppentarif-Klausel", Kennzeichen = BT_Kennzeichen.NurAnzeige };
             vereinbarungen.Add(content);
             
             var p = LebenBasis.BT_LebenBasis.GetVertragspartner(TAA);
@@ -108,15 +105,15 @@ namespace SYRIVO.Net.BL.AntragOF
             // "Sonstiger" is selected. It reads the value stored by the AddTo call above, so it
             // must stay after that call.
             if (gv.WertText() != "Individueller Vertragspartner" && gv.WertText() != "Sonstiger")
-                gvTn.AddKennzeichen(BT_Kennzeichen.IsBlind);
+                gvTn.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             gvTn.AddTo(vereinbarungen, p, GetWertGvPartner);
             // Sichtbarkeit des Gruppenvertragsfeld ändern, je nach ausgewähtem Gruppenvertragspartner
-            var gvNr = new BT_ErfassungsfeldInfo<string> { Schluessel = "Gruppenvertragsnummer", AnzeigeText = "Gruppenvertrag Nr.", Typ = BT_Typ.Vertragsnummer2 };
+            var gvNr = new BT_ErfassungsfeldInfo<string> { Schluessel = "Gruppenvertragsnummer", AnzeigeText = "Gruppenvertrag Nr.", Typ = BT_Typ.Gruppenvertragsnummer };
             gvNr.AddKennzeichen(BT_Kennzeichen.ReadOnly);
             // The group contract number is hidden in exactly the cases where the free-text fields
             // are shown.
             if (gv.WertText() == "Individueller Vertragspartner" || gv.WertText() == "Sonstiger")
-                gvNr.AddKennzeichen(BT_Kennzeichen.IsBlind);
+                gvNr.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             if (istBestattungsvorsorge)
             {
                 gvNr.AddTo(vereinbarungen, p, GetWertGvPartner, "5214769", SetWertGvPartner, defaultgetter: false);
@@ -132,7 +129,7 @@ namespace SYRIVO.Net.BL.AntragOF
             // The other-group-number field uses the same visibility rule as the free-text partner
             // field.
             if (gv.WertText() != "Individueller Vertragspartner" && gv.WertText() != "Sonstiger")
-                gvNrSon.AddKennzeichen(BT_Kennzeichen.IsBlind);
+                gvNrSon.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             gvNrSon.AddTo(vereinbarungen, p, GetWertGvPartner);
 
             var gvm = new BT_ErfassungsfeldInfo<string>
@@ -162,9 +159,9 @@ namespace SYRIVO.Net.BL.AntragOF
                 // Funeral provision allows only one relationship, and it is preset as the default.
                 gvVp.AuswahlListe = new List<BT_AuswahlEintrag<string>>
                 {
-                    new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.VR.ToString(), "Der Versicherungsnehmer unterhält den hier beantragten Bestattungsvorsorge-Vertrag mit dem Vertragspartner")
+                    new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.Versicherungsnehmer.ToString(), "Der Versicherungsnehmer unterhält den hier beantragten Bestattungsvorsorge-Vertrag mit dem Vertragspartner")
                 };
-                gvVp.AddTo(vereinbarungen, p, GetWertGvPartner, BT_ST_Mitgliedsstatus.VR.ToString(), SetWertGvPartner, defaultgetter: false);
+                gvVp.AddTo(vereinbarungen, p, GetWertGvPartner, BT_ST_Mitgliedsstatus.Versicherungsnehmer.ToString(), SetWertGvPartner, defaultgetter: false);
             }
             else
             {

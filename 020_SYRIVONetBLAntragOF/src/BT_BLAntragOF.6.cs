@@ -10,7 +10,6 @@ namespace SYRIVO.Net.BL.AntragOF
     using System.Linq;
     using Global;
     using DM;
-    using DM.Allgemein;
     using DM.Basis;
     using DM.Bipro.Allgemein;
     using DM.Bipro.Datentypen;
@@ -19,7 +18,6 @@ namespace SYRIVO.Net.BL.AntragOF
     using DM.Bipro.Partner;
     using DM.Bipro.Tarifierung;
     using DM.Schnittstelle;
-    using DM.XSD.BiPRO_V240.Tarifierung;
 
     #region SYRIVO Anwendungslogik
 
@@ -115,7 +113,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         Antrag.Beitragszahler = new BT_Beitragszahler() { PartnerID = arbeitgeber.PartnerID };
                     }
-                    arbeitgeberOberpunkt.AddKennzeichen(BT_Kennzeichen.Abgeschlossen);
+                    arbeitgeberOberpunkt.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                     infos.Add(arbeitgeberOberpunkt);
                     BT_ErfassungsfeldInfo arbeitnehmerOberpunkt =
                         BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschriftArbeitnehmer", "Arbeitnehmer");
@@ -186,8 +184,8 @@ namespace SYRIVO.Net.BL.AntragOF
             BT_Partner _wirtschaftlichBerechtiger = TAA.GetWirtschaftlichBerechtigten();
 
             #region Container für Kundendaten
-            istkrank = _sparte == BT_ST_Sparte.Kranken;
-            istleben = _sparte == BT_ST_Sparte.Leben;
+            istkrank = _sparte == BT_ST_Sparte.Krankenversicherung_020;
+            istleben = _sparte == BT_ST_Sparte.Leben_010;
 
             BT_ErfassungsfeldInfo kundendaten
                 = null;
@@ -281,7 +279,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
             }
 
-            kundendaten.AddKennzeichen(BT_Kennzeichen.Abgeschlossen);
+            kundendaten.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
             infos.Add(kundendaten);
 
 
@@ -346,7 +344,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         else
                         {
                             _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", GetUeberschrift(TAA, (part as BT_Partner), partnerIndex, false));
-                            _adress.AddKennzeichen(BT_Kennzeichen.Abgeschlossen);
+                            _adress.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                         }
                         if (Antrag.IstBrilleVersicherung())
                         {
@@ -397,7 +395,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // Leben.
                         if (GetVersichertePersonen().Any(vp => vp != null && vp.PartnerID == part.PartnerID) && TAA.HatLeben())
                         {
-                            BT_BasisOF.setKennzeichen("Anrede", BT_Kennzeichen.Ausgeblendet, _adress);
+                            BT_BasisOF.setKennzeichen("Anrede", BT_Kennzeichen.Unsichtbar, _adress);
                         }
                         // The index moves on only when the policyholder is also insured, so later
                         // insured persons are numbered from 2 onward.
@@ -424,7 +422,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             _adress = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", GetUeberschrift(TAA, (part as BT_Partner), partnerIndex, false));
                             _adress.Uid = "kundeExpander";
                             kundendaten.Add(_adress);
-                            _adress.AddKennzeichen(BT_Kennzeichen.Abgeschlossen);
+                            _adress.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                             AllgemeinOF.AddPersonAnschriftErfassungsfeldInfo(part as BT_Person, _adress, true, _pruefen);
 
                         }
@@ -481,7 +479,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     AllgemeinOF.AddPersonAnschriftErfassungsfeldInfo(part as BT_Person, _adress, true, _pruefen);
                     if (!Antrag.IstKundenrechner())
                     {
-                        BT_BasisOF.setKennzeichen("Anrede", BT_Kennzeichen.Ausgeblendet, _adress);
+                        BT_BasisOF.setKennzeichen("Anrede", BT_Kennzeichen.Unsichtbar, _adress);
                     }
                 }
 
@@ -634,25 +632,25 @@ namespace SYRIVO.Net.BL.AntragOF
                         // of child group i and, when they differ, acts on the first group's field,
                         // so the first group's address and contact data is matched against every
                         // later group's.
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(strasse0, BT_Vergleich.NUNGL, null, strasse1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(strasse0, BT_Vergleich.Ungleich, null, strasse1
                             , new[] { new Tuple<String, object>(strasse0, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(hausnummer0, BT_Vergleich.NUNGL, null, hausnummer1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(hausnummer0, BT_Vergleich.Ungleich, null, hausnummer1
                             , new[] { new Tuple<String, object>(hausnummer0, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(laenderKuerzel0, BT_Vergleich.NUNGL, null, laenderKuerzel1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(laenderKuerzel0, BT_Vergleich.Ungleich, null, laenderKuerzel1
                             , new[] { new Tuple<String, object>(laenderKuerzel0, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(plz0, BT_Vergleich.NUNGL, null, plz1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(plz0, BT_Vergleich.Ungleich, null, plz1
                             , new[] { new Tuple<String, object>(plz0, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(ort0, BT_Vergleich.NUNGL, null, ort1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(ort0, BT_Vergleich.Ungleich, null, ort1
                             , new[] { new Tuple<String, object>(ort0, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(auswahl0, BT_Vergleich.NUNGL, null, auswahl1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(auswahl0, BT_Vergleich.Ungleich, null, auswahl1
                             , new[] { new Tuple<String, object>(auswahl0, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(tel0, BT_Vergleich.NUNGL, null, tel1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(tel0, BT_Vergleich.Ungleich, null, tel1
                             , new[] { new Tuple<String, object>(tel0, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(auswahl0_2, BT_Vergleich.NUNGL, null, auswahl1_2
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(auswahl0_2, BT_Vergleich.Ungleich, null, auswahl1_2
                             , new[] { new Tuple<String, object>(auswahl0_2, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(tel0_2, BT_Vergleich.NUNGL, null, tel1_2
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(tel0_2, BT_Vergleich.Ungleich, null, tel1_2
                             , new[] { new Tuple<String, object>(tel0_2, null) }));
-                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(email0, BT_Vergleich.NUNGL, null, email1
+                        kundendaten.AddBedingung(BT_BedingungFabrik.Wert(email0, BT_Vergleich.Ungleich, null, email1
                             , new[] { new Tuple<String, object>(email0, null) }));
                     }
                 }

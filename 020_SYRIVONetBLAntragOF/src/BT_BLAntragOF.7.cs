@@ -85,7 +85,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     if (!BT_BerufeSucheKV.KrankenBerufsbezeichnungen().Contains(eingabe))
                     {
                         // Dieser Fehler wird angezeigt, wenn die eingegebene Berufsbezeichnung nicht gefunden wird
-                        kvberuf.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.eFehler, BT_ST_Meldung.BT_NichtGefunden, SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerBerufNichtGefunden));
+                        kvberuf.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerBerufeSuche, SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerBerufNichtGefunden));
                         
                         // Kennzeichen loeschen, damit das Feld editierbar ist
                         kvberuf.Kennzeichen = null;
@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 {                    
                     // Only the first error message from the occupation check is attached. If the
                     // check fails with no error-type message, null is passed to AddMeldung.
-                    kvberuf.AddMeldung(kranken.Meldungen.FirstOrDefault(m => m.ArtID == BT_ST_Meldungsart.eFehler));
+                    kvberuf.AddMeldung(kranken.Meldungen.FirstOrDefault(m => m.ArtID == BT_ST_Meldungsart.Fehler));
                 }
 
                 List<BT_KrankenProdukt> produkte = TAA.GetKrankenProdukte();
@@ -119,9 +119,9 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             // The Any check comes before First so that a failed check with only
                             // non-error messages does not throw.
-                            if (kranken.Meldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.eFehler))
+                            if (kranken.Meldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler))
                             {
-                                kvberuf.AddMeldung(kranken.Meldungen.First(_meldung => _meldung.ArtID == BT_ST_Meldungsart.eFehler));
+                                kvberuf.AddMeldung(kranken.Meldungen.First(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler));
                             }
                         }
                     }
@@ -173,8 +173,8 @@ namespace SYRIVO.Net.BL.AntragOF
         /// </summary>
         private String ErzeugeVersicherungsnehmerfuerUKasse()
         {
-            BT_JuristischePerson ukasse = new BT_JuristischePerson() { Rechtsform = BT_ST_Rechtsform.eM }; // Rechtsform der Ukasse ist immer Verein
-            ukasse.Anschrift = new BT_List<BT_Partneranschrift>() { new BT_Partneranschrift() { Adresstyp = BT_ST_Adresstyp.eStandard, Strasse = "Musterstraße",Hausnummer = "1", Postleitzahl ="12345", Ort ="Musterstadt", Land = BT_ST_Laenderkennzeichen.eDEU, Landname ="Deutschland" } }; 
+            BT_JuristischePerson ukasse = new BT_JuristischePerson() { Rechtsform = BT_ST_Rechtsform.EV_10 }; // Rechtsform der Ukasse ist immer Verein
+            ukasse.Anschrift = new BT_List<BT_Partneranschrift>() { new BT_Partneranschrift() { Adresstyp = BT_ST_Adresstyp.geschaeftlich, Strasse = "Musterstraße",Hausnummer = "1", Postleitzahl ="12345", Ort ="Musterstadt", Land = BT_ST_Laenderkennzeichen.Deutschland_D, Landname ="Deutschland" } }; 
             ukasse.SetNameLang("Beispiel Unterstuetzungseinrichtung");
 
             // Partner mit diesem Namen in der PartnerListe suchen
@@ -325,11 +325,11 @@ namespace SYRIVO.Net.BL.AntragOF
                 wunschbestatter.KindInfos.Remove(wunschbestatter.KindInfos.FirstOrDefault(k => k.Schluessel == "Anrede"));
                 wunschbestatter.KindInfos.Remove(wunschbestatter.KindInfos.FirstOrDefault(k => k.Schluessel == "ArbeitgeberAnsprechpartner"));
                 wunschbestatter.KindInfos.Remove(wunschbestatter.KindInfos.FirstOrDefault(k => k.Schluessel == "FunktionDesAnsprechpartners"));
-                wunschbestatter.AddKennzeichen(BT_Kennzeichen.GruppeGewuenschterBestatter);
+                wunschbestatter.AddKennzeichen(BT_Kennzeichen.Information);
 
                 _eltern.Add(wunschbestatter);
                 // The marker is set on the parent too, so it can tell that the group is present.
-                _eltern.AddKennzeichen(BT_Kennzeichen.GruppeGewuenschterBestatter);
+                _eltern.AddKennzeichen(BT_Kennzeichen.Information);
             }
         }
 
@@ -355,35 +355,35 @@ namespace SYRIVO.Net.BL.AntragOF
         {
             switch (_BrancheOberbegriff)
             {
-                case BT_STE_BerufsBrancheBasis.Branche01xx:
+                case BT_STE_BerufsBrancheBasis.AgrarRohstoffgewinnung_0100:
                     return BT_Auswahllisten.Branchen01xx;
-                case BT_STE_BerufsBrancheBasis.Branche02xx:
+                case BT_STE_BerufsBrancheBasis.NaturstoffeChemieKonsumgueterproduktion_0200:
                     return BT_Auswahllisten.Branchen02xx;
-                case BT_STE_BerufsBrancheBasis.Branche03xx:
+                case BT_STE_BerufsBrancheBasis.MetallMaschinenbau_0300:
                     return BT_Auswahllisten.Branchen03xx;
-                case BT_STE_BerufsBrancheBasis.Branche04xx:
+                case BT_STE_BerufsBrancheBasis.HandelAuchKFZ_0400:
                     return BT_Auswahllisten.Branchen04xx;
-                case BT_STE_BerufsBrancheBasis.Branche05xx:
+                case BT_STE_BerufsBrancheBasis.BauHandwerkKFZ_0500:
                     return BT_Auswahllisten.Branchen05xx;
-                case BT_STE_BerufsBrancheBasis.Branche06xx:
+                case BT_STE_BerufsBrancheBasis.FreieBerufe_0600:
                     return BT_Auswahllisten.Branchen06xx;
-                case BT_STE_BerufsBrancheBasis.Branche07xx:
+                case BT_STE_BerufsBrancheBasis.BankKreditgewerbeUnd_0700:
                     return BT_Auswahllisten.Branchen07xx;
-                case BT_STE_BerufsBrancheBasis.Branche08xx:
+                case BT_STE_BerufsBrancheBasis.VersicherungsgewerbeUnd_0800:
                     return BT_Auswahllisten.Branchen08xx;
-                case BT_STE_BerufsBrancheBasis.Branche09xx:
+                case BT_STE_BerufsBrancheBasis.Gastgewerbe_0900:
                     return BT_Auswahllisten.Branchen09xx;
-                case BT_STE_BerufsBrancheBasis.Branche10xx:
+                case BT_STE_BerufsBrancheBasis.ITTelekommunikation_1000:
                     return BT_Auswahllisten.Branchen10xx;
-                case BT_STE_BerufsBrancheBasis.Branche11xx:
+                case BT_STE_BerufsBrancheBasis.VerkehrTransportTouristik_1100:
                     return BT_Auswahllisten.Branchen11xx;
-                case BT_STE_BerufsBrancheBasis.Branche12xx:
+                case BT_STE_BerufsBrancheBasis.MedienKulturSport_1200:
                     return BT_Auswahllisten.Branchen12xx;
-                case BT_STE_BerufsBrancheBasis.Branche13xx:
+                case BT_STE_BerufsBrancheBasis.GesundheitBildungSozialwesen_1300:
                     return BT_Auswahllisten.Branchen13xx;
-                case BT_STE_BerufsBrancheBasis.Branche14xx:
+                case BT_STE_BerufsBrancheBasis.OeffentlSektorOrganisationen_1400:
                     return BT_Auswahllisten.Branchen14xx;
-                case BT_STE_BerufsBrancheBasis.Branche15xx:
+                case BT_STE_BerufsBrancheBasis.SonstigeDienstleistungen_1500:
                     return BT_Auswahllisten.Branchen15xx;
                 default:
                     return null;
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         // For the "other" partner entry, the free-text name is shown instead of
                         // the enum value.
-                        if ((BT_STE_GruppenvertragspartnerErweitert)partner.Gruppenvertragspartner.ID.Wert == BT_STE_GruppenvertragspartnerErweitert.Sonstiger)
+                        if ((BT_STE_GruppenvertragspartnerErweitert)partner.Gruppenvertragspartner.ID.Wert == BT_STE_GruppenvertragspartnerErweitert.SonstigerGruppenvertragspartner)
                         {
                             return partner.Gruppenvertragspartner.NameSonstigerGruppenvertragspartner;
                         }

@@ -69,13 +69,13 @@ namespace SYRIVO.Net.BL.AntragOF
             // conditions are joined with OR, so the read value is copied only into an empty field,
             // and a value the user typed is kept.
             List<BT_EfiBedingung> bedingungen = new List<BT_EfiBedingung>();
-            BT_EfiBedingung bedingungNichtEingegeben = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Mussleer, BT_Vergleich.Gleich, null);
-            BT_EfiBedingung bedingungNichtUgeltig = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Mussleer, BT_Vergleich.Gleich, "");
+            BT_EfiBedingung bedingungNichtEingegeben = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Wert, BT_Vergleich.Gleich, null);
+            BT_EfiBedingung bedingungNichtUgeltig = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Wert, BT_Vergleich.Gleich, "");
             bedingungen.Add(bedingungNichtEingegeben);
             bedingungen.Add(bedingungNichtUgeltig);
             // The read key is passed with a null value. Its current value is supplied when the
             // condition is evaluated.
-            return BT_BedingungFabrik.Wert(BT_Verknuepfung.ODER, bedingungen, _schluesselZumSetzen, new[] { new Tuple<string, object>(_schluesselZumLesen, null) });
+            return BT_BedingungFabrik.Wert(BT_Verknuepfung.Oder, bedingungen, _schluesselZumSetzen, new[] { new Tuple<string, object>(_schluesselZumLesen, null) });
         }
 
         private BT_BedingungGenerator WertAnpassung(string[] _schluesselZumLesen, string _schluesselZumSetzen)
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.AntragOF
             // Unlike the public overload, this one triggers on the first read key being non-empty
             // and ignores the target's content. Callers must pass at least one key, or the [0]
             // access throws.
-            return BT_BedingungFabrik.Wert(_schluesselZumLesen[0], BT_Vergleich.UngleichLeer, null, _schluesselZumSetzen, temp);
+            return BT_BedingungFabrik.Wert(_schluesselZumLesen[0], BT_Vergleich.Ungleich, null, _schluesselZumSetzen, temp);
         }
 
         /// <summary>

@@ -4,9 +4,6 @@ using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Servicegruppen.Versicherungskunde;
-using SYRIVO.Net.DM.Bipro.Einheiten;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.BasisOF;
@@ -17,21 +14,10 @@ using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.AntragLeben;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Global.Datentypen.Global;
-using SYRIVO.Net.DM.Schnittstelle.Output.Online;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Global.Fehler;
-using SYRIVO.Net.DM.Bipro.Allgemein.Input;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Global.Ausgabe.Online.Dokumentendownload;
-using SYRIVO.Net.DM.Bipro.Einheiten.Basis;
-using SYRIVO.Net.DM.Bipro.Allgemein.ProduktUndBeitrag;
-using SYRIVO.Net.DM.Global.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Global.Datentypen.Bankverbindung;
-using SYRIVO.Net.DM.Bipro.Nichtleben;
 
 namespace SYRIVO.Net.BL.AntragOF
 {
@@ -126,11 +112,11 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (TAA != null && TAA.GetBeitragszahler() != null)
                         {
-                            bankverbindung = TAA.GetBeitragszahler().GetBankverbindung(BT_ST_TypDerBankverbindung.Beitragseinzug);
+                            bankverbindung = TAA.GetBeitragszahler().GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01);
                         }
                         else
                         {
-                            bankverbindung = new BT_Bankverbindung() { Bankverbindung = BT_ST_TypDerBankverbindung.Beitragseinzug };
+                            bankverbindung = new BT_Bankverbindung() { Bankverbindung = BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01 };
                         }
                     }
 
@@ -205,7 +191,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // Payout fields always go to the policyholder's payout account, not to the
                         // payer. If the policyholder has no such account, the null returned is
                         // passed straight on to SetWertBankverbindung.
-                        BT_Bankverbindung bg = TAA.GetVersicherungsnehmer().GetBankverbindung(BT_ST_TypDerBankverbindung.Leistungsauszahlung);
+                        BT_Bankverbindung bg = TAA.GetVersicherungsnehmer().GetBankverbindung(BT_ST_TypDerBankverbindung.AuszahlungskontoSchaden_02);
                         if (e.Schluessel == "ZeileBLZInstitutAuszahlung")
                         {
                             foreach (BT_ErfassungsfeldInfo e2 in e.KindInfos)
@@ -386,11 +372,11 @@ namespace SYRIVO.Net.BL.AntragOF
                     // The repeated e-mail is stored as an extra e-mail entry whose address starts
                     // with the marker "Wiederholung", so it can be found again and reused instead
                     // of adding a new entry on each pass. Entries without a type never match.
-                    BT_Kommunikationsverbindung k = _partner.Kommunikationsverbindung.Where(_komm => (_komm.ArtID.HasValue ? _komm.ArtID.Value == BT_ST_Kommunikationstyp.EMail : false) && _komm.Kommunikationsadresse.Contains("Wiederholung")).FirstOrDefault();
+                    BT_Kommunikationsverbindung k = _partner.Kommunikationsverbindung.Where(_komm => (_komm.ArtID.HasValue ? _komm.ArtID.Value == BT_ST_Kommunikationstyp.EMail_50 : false) && _komm.Kommunikationsadresse.Contains("Wiederholung")).FirstOrDefault();
                     if (k == null)
                     {
                         k = new BT_Kommunikationsverbindung();
-                        k.ArtID = BT_ST_Kommunikationstyp.EMail;
+                        k.ArtID = BT_ST_Kommunikationstyp.EMail_50;
                         _partner.Kommunikationsverbindung.Add(k);
                     }
 
@@ -565,7 +551,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         string sGP = _erfassungsfeldInfo.WertText();
 
                         //Setzen ID "Sonstige" 
-                        gvPart.Gruppenvertragspartner.SetID(BT_STE_GruppenvertragspartnerErweitert.Sonstige.ToString());
+                        gvPart.Gruppenvertragspartner.SetID(BT_STE_GruppenvertragspartnerErweitert.SonstigerGruppenvertragspartner.ToString());
                         gvPart.Gruppenvertragspartner.NameSonstigerGruppenvertragspartner = sGP;
                     }
                     break;

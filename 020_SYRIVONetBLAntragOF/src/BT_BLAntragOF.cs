@@ -44,8 +44,8 @@ namespace SYRIVO.Net.BL.AntragOF
         {
 
             //***Standardwert, bei Sparte Leben ist/bav ueberschrieben
-            istleben = _sparte == BT_ST_Sparte.Leben;
-            istkrank = _sparte == BT_ST_Sparte.Kranken;
+            istleben = _sparte == BT_ST_Sparte.Leben_010;
+            istkrank = _sparte == BT_ST_Sparte.Krankenversicherung_020;
 
 
             List<BT_ErfassungsfeldInfo> liste = new List<BT_ErfassungsfeldInfo>();
@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.AntragOF
         {
             BT_ErfassungsfeldInfo _layout = BT_ErfassungsfeldFabrik.InfoOberpunkt("ExpanderVerbraucherinformationenVVGaushaendigen", "Verbraucherinformationen (VVG) aushändigen");
             _layout.AnzeigeText = string.Empty;
-            _layout.AddKennzeichen(BT_Kennzeichen.KeineKennzeichnung);
+            _layout.AddKennzeichen(BT_Kennzeichen.KeineBez);
 
             BT_ErfassungsfeldInfo<string> formAent = BT_BasisEfiFactory.FormDerAushaendigungEfi;
             formAent.AuswahlListe = BT_FormDerAushaendigung.ListeBrille().ToList();
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
             // Gruppe für Button-Zeile'
             BT_ErfassungsfeldInfo gruppeButtons = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-            gruppeButtons.Typ = BT_Typ.Kein;
+            gruppeButtons.Typ = BT_Typ.Leer;
             // Passwort
             BT_ErfassungsfeldInfo<string> efiPasswortVVGVerschluesseltVersenden = BT_ErfassungsfeldFabrik.InfoString("PasswortEmailVersandVollstaendigeUnterlagenVVG", "Kennwort zur Verschlüsselung");
             efiPasswortVVGVerschluesseltVersenden.PflichtFeld = true;
@@ -173,7 +173,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
 
             BT_BasisOF.AddButtonZurButtonzeileVVGAushaendigen(gruppeButtons, "ButtonEmailVVGVerschluesseltSenden", BT_Typ.ButtonZeile, "Senden", false);
-            BT_BasisOF.AddButtonZurButtonzeileVVGAushaendigen(gruppeButtons, "ButtonDrucken", BT_Typ.ButtonZuVersendenerPDF, "PDF anzeigen", false);
+            BT_BasisOF.AddButtonZurButtonzeileVVGAushaendigen(gruppeButtons, "ButtonDrucken", BT_Typ.ButtonDruckenPdf, "PDF anzeigen", false);
 
             BT_FormDerAushaendigung _aushaendigung = BT_FormDerAushaendigung.Create(_antrag);
             // The buttons are looked up again by key so the result must be unique within the
@@ -230,8 +230,8 @@ namespace SYRIVO.Net.BL.AntragOF
         private BT_ErfassungsfeldInfo GetAntragUmfangErfassungsfeldInfo() {
             // Used inside the closing mask, so no hint text is shown and the group can be
             // expanded.
-            BT_ErfassungsfeldInfo _hinweiseFuerAntragsteller = GetAntragUmfangErfassungsfeldInfo("Antrag anzeigen", false, BT_Typ.GruppeAufklappbar);
-            _hinweiseFuerAntragsteller.AddKennzeichen(BT_Kennzeichen.EFIMasterKennzeichenAntragsausgabe);
+            BT_ErfassungsfeldInfo _hinweiseFuerAntragsteller = GetAntragUmfangErfassungsfeldInfo("Antrag anzeigen", false, BT_Typ.Oberpunkt);
+            _hinweiseFuerAntragsteller.AddKennzeichen(BT_Kennzeichen.ExpanderStandard);
             return _hinweiseFuerAntragsteller;
         }
 
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.AntragOF
             if (TAA.IstBrilleVersicherung()) {
                 //Überschrift (Label nicht benötigt) der Gruppe 'Antrag anzeigen' soll in der BÜ nicht angezeigt werden. Als Hinweis genügt eine Überschrift oberhalb der EFi-Felder.
                 _gruppe.AnzeigeText = string.Empty;
-                _gruppe.AddKennzeichen(BT_Kennzeichen.KeineKennzeichnung);
+                _gruppe.AddKennzeichen(BT_Kennzeichen.KeineBez);
             }
 
             // Hinweis für Ausgabe ohne Prüfung
@@ -257,7 +257,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     Schluessel = "vorschauhinweis",
                     AnzeigeText = TAA.GetLebenProdukte().Any(lp => lp.IstUnterstuetzungskasse()) == true ? "Unterlagen für Anmeldung ohne Prüfung auf Vollständigkeit" : "Antrag ohne Prüfung auf Vollständigkeit",
-                    Kennzeichen = BT_Kennzeichen.HinweisDarstellungAsInfoKennzeichen
+                    Kennzeichen = BT_Kennzeichen.Information
                 };
                 hinweise.AddTo(_gruppe);
             }
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.AntragOF
             }
             else
             {
-                defaultSchluessel = BT_UmfangDerAusgabeReiterAbschluss.EVRADOR.Schluessel;
+                defaultSchluessel = BT_UmfangDerAusgabeReiterAbschluss.NUERNBERGER.Schluessel;
             }
             efiumfang.AddTo(_gruppe, TAA, GetWertAbschlussObj, defaultSchluessel, SetWertAbschlussObj);
 
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.AntragOF
             // For eyewear insurance a change of this checkbox is also applied in the shortcut
             // view.
             if (TAA.IstBrilleVersicherung()) {
-                efiberatungprefausgehaendigt.AddKennzeichen(BT_Kennzeichen.UpdateInShortcut);
+                efiberatungprefausgehaendigt.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             }
             efiberatungprefausgehaendigt.AddTo(_gruppe, TAA, GetWertAbschlussObj, SetWertAbschlussObj);
 

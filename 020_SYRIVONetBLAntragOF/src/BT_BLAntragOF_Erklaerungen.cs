@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.AntragOF.Properties;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -60,7 +59,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     Schluessel = "EinwilligungserklaerungLabel",
                     AnzeigeText = "Antragsteller"
                 };
-                einwilligungInfo.AddKennzeichen(BT_Kennzeichen.BId);
+                einwilligungInfo.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
                 bInfo.Add(einwilligungInfo);
 
@@ -121,7 +120,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // with the text HinweisAbschlussNichtMoeglich.
                     if (antragFlyer != null && antragFlyer.ZusaetzlicheInformationenAusgehaendigt == false)
                     {
-                        flyerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.bHinweis,
+                        flyerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                                                                                                     BT_ST_Meldung.bAntrag_FehlerFilialnummerUnbekannt,
                                                                                                     Resource.HinweisAbschlussNichtMoeglich));
                     }
@@ -137,7 +136,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     BT_ErfassungsfeldInfo<Boolean?> einwilligungDatenuebermittlungInfo
                         = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("EinwilligungDatenuebermittlung",
                                                                       "Einwilligung zur Datenübermittlung gemäß Bürgerentlastungsgesetz.");
-                    einwilligungDatenuebermittlungInfo.AddKennzeichen(BT_Kennzeichen.BRidpK);
+                    einwilligungDatenuebermittlungInfo.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                     // The default value is true. The trailing false is passed through to AddTo
                     // unchanged.
                     einwilligungDatenuebermittlungInfo.AddTo(bInfo, TAA, GetWertAntragObj, true, SetWertAntragObj, false);
@@ -150,13 +149,13 @@ namespace SYRIVO.Net.BL.AntragOF
                     BT_ErfassungsfeldInfo<Boolean?> zulageberechtigungPflegetarifInfo
                         = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ZulageberechtigungPflegetarif",
                                                                       "Zulagenberechtigung liegt vor und Vollmacht zur Beantragung wird erteilt.");
-                    zulageberechtigungPflegetarifInfo.AddKennzeichen(BT_Kennzeichen.BRidpK);
+                    zulageberechtigungPflegetarifInfo.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                     zulageberechtigungPflegetarifInfo.AddTo(bInfo, TAA, GetWertAntragObj, true, SetWertAntragObj, false);
 
                     // The rule registers this field with UpdateNoetig, comparing it against true,
                     // so answering it refreshes the form.
                     BT_DMSchnittstelleErweiterungen.AddBedingung(bInfo, BT_BedingungFabrik.DelUpdateNoetig("ZulageberechtigungPflegetarif",
-                        BT_Vergleich.IstGleich,
+                        BT_Vergleich.Gleich,
                         true,
                         "ZulageberechtigungPflegetarif"));
                 }
@@ -213,7 +212,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // Life branch: the questions must be at the point of sale ("!= false", so null
                     // passes too), there must be a check result, and the result must be neither an
                     // exclusion of benefits nor offered terms.
-                    if (TAA.HatLeben() && antragsPruefung != null && antragsPruefung.fragenAmPOS != false && antragsPruefung.Pruefergebnis != null && antragsPruefung.Pruefergebnis.ArtID != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_ArtPruefergebnis.PrüfungMitLeistungsausschluss && antragsPruefung.Pruefergebnis.ArtID != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_ArtPruefergebnis.BedingungenUnterbreitet)
+                    if (TAA.HatLeben() && antragsPruefung != null && antragsPruefung.fragenAmPOS != false && antragsPruefung.Pruefergebnis != null && antragsPruefung.Pruefergebnis.ArtID != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_ArtPruefergebnis.AnnahmeOhneZuschlagAusschluss && antragsPruefung.Pruefergebnis.ArtID != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_ArtPruefergebnis.Angebot)
                     {
                         // Company pension (BAV) products never get this lock. For them the field
                         // stays open.
@@ -227,7 +226,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 Antrag.BeiblaetterVerwendet = null;
                             }
 
-                            zusatzblaetterInfo.AddKennzeichen(BT_Kennzeichen.BUng);
+                            zusatzblaetterInfo.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                         }
                     }
 
@@ -238,7 +237,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // The lock applies when the current user may carry check results in the
                         // application, or when the first result offers terms. This is the opposite
                         // of the life branch, which leaves out offered terms.
-                        if (kBasisSchluesselanfrage.PruefergebnisseImAntragErlaubt(AktuellerBenutzer) ||  antragspruefung_kranken.Pruefergebnis[0].ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.BedingungenUnterbreitet)
+                        if (kBasisSchluesselanfrage.PruefergebnisseImAntragErlaubt(AktuellerBenutzer) ||  antragspruefung_kranken.Pruefergebnis[0].ArtID == SYRIVO.Net.DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Angebot)
                         {
                             if (!TAA.GetLebenProdukte().Any(lp => lp.IstBav()))
                             {
@@ -247,7 +246,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 {
                                     Antrag.BeiblaetterVerwendet = null;
                                 }
-                                zusatzblaetterInfo.AddKennzeichen(BT_Kennzeichen.BUng);
+                                zusatzblaetterInfo.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                             }
                         }
                     }
@@ -275,13 +274,13 @@ namespace SYRIVO.Net.BL.AntragOF
             {
                 Schluessel = "VermittlerLabel",
                 AnzeigeText = "Vermittler",
-                Kennzeichen = BT_Kennzeichen.BId
+                Kennzeichen = BT_Kennzeichen.AnzeigeFett
             };
 
             // Abschluss
             if (TAA.IstBrilleVersicherung())
             {
-                verInfo.AddKennzeichen(BT_Kennzeichen.BRidF);
+                verInfo.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
             }
 
             bInfo.Add(verInfo);
@@ -303,7 +302,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                     if (TAA.IstBrilleVersicherung())
                     {
-                        verbraucherInfo.AddKennzeichen(BT_Kennzeichen.BRidF);
+                        verbraucherInfo.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                         // For optical insurance the confirmation defaults to true and carries
                         // BRidF.
                         verbraucherInfo.StandardWert = true;
@@ -313,7 +312,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // is a BT_Antrag set to that hand-over form.
                     if (TAA is BT_Antrag && ((BT_Antrag)TAA).BedingungUebergabeform == BT_ST_BedingungUebergabeform.PolicierungImAntragsmodell)
                     {
-                        verbraucherInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.bHinweis,
+                        verbraucherInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                                                                                        BT_ST_Meldung.bAntrag_PolicierungImAntragsmodellNichMöglich,
                                                                                        Resource.HinweisPolicierungImAntragsmodellNichMöglich));
                     }
@@ -325,7 +324,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         if (einfo.Schluessel == "Warnung")
                         {
-                            einfo.AddKennzeichen(BT_Kennzeichen.BRidF);
+                            einfo.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                         }
                     }
 
@@ -342,7 +341,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // For optical insurance, every change of the hand-over form triggers a
                         // rebuild.
                         feldFormDerAushaendigungEfi.UpdateNoetig = true;
-                        feldFormDerAushaendigungEfi.AddKennzeichen(BT_Kennzeichen.BRidF);
+                        feldFormDerAushaendigungEfi.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                     }
                     else if (Antrag.IstTouch())
                     {
@@ -365,7 +364,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         }
                         else
                         {
-                            feldFormDerAushaendigungEfi.AddKennzeichen(BT_Kennzeichen.BRidF);
+                            feldFormDerAushaendigungEfi.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                         }
                     }
 
@@ -387,19 +386,19 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         BT_BedingungGenerator einwilligungErlaeuterungBedingung
                           = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Verbraucherinformation",
-                                                                        BT_Vergleich.IstGleich,
+                                                                        BT_Vergleich.Gleich,
                                                                         true,
                                                                         feldFormDerAushaendigungEfi.Schluessel);
 
                         einwilligungErlaeuterungBedingung.AnweisungenFalse.Add(new BT_Anweisung("Verbraucherinformation",
-                                                                                                BT_Zugriff.bInfoKennzeichen, BT_Methode.Setze, true));
+                                                                                                BT_Zugriff.bInfoKennzeichen, BT_Methode.Zuweisen, true));
                         einwilligungErlaeuterungBedingung.AnweisungenTrue.Add(new BT_Anweisung("Verbraucherinformation",
-                                                                                               BT_Zugriff.bInfoKennzeichen, BT_Methode.Setze, false));
+                                                                                               BT_Zugriff.bInfoKennzeichen, BT_Methode.Zuweisen, false));
 
                         einwilligungErlaeuterungBedingung.AnweisungenFalse.Add(new BT_Anweisung(feldFormDerAushaendigungEfi.Schluessel,
-                                                                                                BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BAen));
+                                                                                                BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
                         einwilligungErlaeuterungBedingung.AnweisungenTrue.Add(new BT_Anweisung(feldFormDerAushaendigungEfi.Schluessel,
-                                                                                               BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BAen));
+                                                                                               BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
                         bInfo.AddBedingung(einwilligungErlaeuterungBedingung);
                     }
 
@@ -414,9 +413,9 @@ namespace SYRIVO.Net.BL.AntragOF
                     // antrag_VerbraucherInfo is used here without a null check, although above it
                     // is only read behind one. The "other form" text field is locked with BRidF
                     // unless the stored form is "keine".
-                    if (antrag_VerbraucherInfo.BedingungUebergabeform != BT_ST_BedingungUebergabeform.keine)
+                    if (antrag_VerbraucherInfo.BedingungUebergabeform != BT_ST_BedingungUebergabeform.KeineAngabe_00)
                     {
-                        feldVerbraucherInfoSonstige.AddKennzeichen(BT_Kennzeichen.BRidF);
+                        feldVerbraucherInfoSonstige.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                     }
 
                     feldVerbraucherInfoSonstige.AddTo(bInfo, TAA as BT_Antrag, GetWertAntragObj);
@@ -424,8 +423,8 @@ namespace SYRIVO.Net.BL.AntragOF
                     // The text field for "other form" is visible and required only while the
                     // hand-over form equals "keine", compared by its enum name.
                     bInfo.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(feldFormDerAushaendigungEfi.Schluessel,
-                                                                                    BT_Vergleich.IstGleich,
-                                                                                    BT_ST_BedingungUebergabeform.keine.ToString(),
+                                                                                    BT_Vergleich.Gleich,
+                                                                                    BT_ST_BedingungUebergabeform.KeineAngabe_00.ToString(),
                                                                                     "VerbraucherinformationSonstige"));
 
                     // Arbeitnehmer
@@ -451,7 +450,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             }
                             else
                             {
-                                feldDatenschutzerklaerung.AddKennzeichen(BT_Kennzeichen.BRidF);
+                                feldDatenschutzerklaerung.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                             }
                         }
 
@@ -463,32 +462,32 @@ namespace SYRIVO.Net.BL.AntragOF
                         // declaration is required only while the confirmation is true.
                         BT_BedingungGenerator datenschutzBedingung
                             = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Verbraucherinformation",
-                                                                          BT_Vergleich.IstGleich,
+                                                                          BT_Vergleich.Gleich,
                                                                           true,
                                                                           feldFormDerAushaendigungEfi.Schluessel);
 
                         datenschutzBedingung.AnweisungenFalse.Add(new BT_Anweisung("Verbraucherinformation",
-                                                                                   BT_Zugriff.bInfoKennzeichen, BT_Methode.Setze, true));
+                                                                                   BT_Zugriff.bInfoKennzeichen, BT_Methode.Zuweisen, true));
                         datenschutzBedingung.AnweisungenTrue.Add(new BT_Anweisung("Verbraucherinformation",
-                                                                                  BT_Zugriff.bInfoKennzeichen, BT_Methode.Setze, false));
+                                                                                  BT_Zugriff.bInfoKennzeichen, BT_Methode.Zuweisen, false));
 
                         datenschutzBedingung.AnweisungenFalse.Add(new BT_Anweisung(feldFormDerAushaendigungEfi.Schluessel,
-                                                                                   BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BAen));
+                                                                                   BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
                         datenschutzBedingung.AnweisungenTrue.Add(new BT_Anweisung(feldFormDerAushaendigungEfi.Schluessel,
-                                                                                  BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BAen));
+                                                                                  BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
                         datenschutzBedingung.AnweisungenFalse.Add(new BT_Anweisung("Datenschutzerklaerung",
-                                                                                   BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BRidF));
+                                                                                   BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.UeberDieGanzeBreite));
                         datenschutzBedingung.AnweisungenTrue.Add(new BT_Anweisung("Datenschutzerklaerung",
-                                                                                  BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BRidF));
+                                                                                  BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.UeberDieGanzeBreite));
                         datenschutzBedingung.AnweisungenFalse.Add(new BT_Anweisung("Datenschutzerklaerung",
-                                                                                   BT_Zugriff.bPflichtFeld, BT_Methode.Setze, false));
+                                                                                   BT_Zugriff.PflichtFeld, BT_Methode.Zuweisen, false));
                         datenschutzBedingung.AnweisungenTrue.Add(new BT_Anweisung("Datenschutzerklaerung",
-                                                                                  BT_Zugriff.bPflichtFeld, BT_Methode.Setze, true));
+                                                                                  BT_Zugriff.PflichtFeld, BT_Methode.Zuweisen, true));
 
                         datenschutzBedingung.AnweisungenFalse.Add(new BT_Anweisung("Datenschutzerklaerung",
-                                                                                   BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BAen));
+                                                                                   BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
                         datenschutzBedingung.AnweisungenTrue.Add(new BT_Anweisung("Datenschutzerklaerung",
-                                                                                  BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BAen));
+                                                                                  BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
 
                         bInfo.AddBedingung(datenschutzBedingung);
                     }
@@ -507,7 +506,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             Schluessel = "EinwilligungInformationsanfrage",
                             AnzeigeText = "Dem Antragsteller wurde die EVRIDEX Einwilligungserklärung zur Kontaktaufnahme per Telefon/E-Mail vollständig erläutert.",
                             PflichtFeld = true,
-                            Kennzeichen = BT_Kennzeichen.BRidpK
+                            Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite
                         };
 
                     feldEinwilligungInformationsanfrage.AddTo(bInfo, TAA as BT_Antrag, GetWertAntragObj);
@@ -526,7 +525,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     // explained, both are required.
                     if (Antrag.EinwilligungInformationsanfrage != true)
                     {
-                        feldTelefonInfo.AddKennzeichen(BT_Kennzeichen.BUng);
+                        feldTelefonInfo.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                     }
                     else
                     {
@@ -541,7 +540,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             Schluessel = "KontaktTelefonNr",
                             AnzeigeText = "Telefonnummer",
-                            Typ = BT_Typ.TelefonempfangsberechtigteNummerVollerLänge,
+                            Typ = BT_Typ.Telefon,
                             PflichtFeld = true,
                             Max = BT_Basis.GetMaxFeldlaenge("Kommunikationsadresse", typeof(BT_Kommunikationsverbindung))
                         };
@@ -550,8 +549,8 @@ namespace SYRIVO.Net.BL.AntragOF
                     // replaced by BRidF plus BAen. Both branches then add the field the same way.
                     if (Antrag.TelefonwerbungErwuenscht != true)
                     {
-                        feldTelefonnummerInfo.Kennzeichen = BT_Kennzeichen.BRidF;
-                        feldTelefonnummerInfo.AddKennzeichen(BT_Kennzeichen.BAen);
+                        feldTelefonnummerInfo.Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite;
+                        feldTelefonnummerInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         feldTelefonnummerInfo.AddTo(bInfo, TAA as BT_Antrag, GetWertAntragObj);
                     }
                     else
@@ -563,15 +562,15 @@ namespace SYRIVO.Net.BL.AntragOF
                     // is set on true and removed on false.
                     BT_BedingungGenerator telefonnummerInfoBedingung
                         = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("KontaktTelefon",
-                                                                      BT_Vergleich.IstGleich,
+                                                                      BT_Vergleich.Gleich,
                                                                       true,
                                                                       feldTelefonnummerInfo.Schluessel);
 
                     telefonnummerInfoBedingung.AnweisungenTrue.Add(new BT_Anweisung(feldTelefonnummerInfo.Schluessel,
-                                                                                    BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BAen));
+                                                                                    BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
 
                     telefonnummerInfoBedingung.AnweisungenFalse.Add(new BT_Anweisung(feldTelefonnummerInfo.Schluessel,
-                                                                                     BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BAen));
+                                                                                     BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
 
                     bInfo.AddBedingung(telefonnummerInfoBedingung);
 
@@ -579,7 +578,7 @@ namespace SYRIVO.Net.BL.AntragOF
 
                     if (Antrag.EinwilligungInformationsanfrage != true)
                     {
-                        feldEMailInfo.AddKennzeichen(BT_Kennzeichen.BUng);
+                        feldEMailInfo.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                     }
                     else
                     {
@@ -602,8 +601,8 @@ namespace SYRIVO.Net.BL.AntragOF
                     // required-field check.
                     if (Antrag.MailwerbungErwuenscht != true)
                     {
-                        feldEmailAdresseInfo.Kennzeichen = BT_Kennzeichen.BRidF;
-                        feldEmailAdresseInfo.AddKennzeichen(BT_Kennzeichen.BAen);
+                        feldEmailAdresseInfo.Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite;
+                        feldEmailAdresseInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     else
                     {
@@ -612,7 +611,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             // The message id is the one for the date check, with the text of the
                             // invalid e-mail error.
-                            feldEmailAdresseInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.bFehler,
+                            feldEmailAdresseInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                                                                                                 BT_ST_Meldung.bAntrag_FehlerAntragsdatumNichtInVergangenheit,
                                                                                                 SYRIVO.Net.BL.Basis.Properties.Resource.FehlerEmailadresseFalsch));
                         }
@@ -622,15 +621,15 @@ namespace SYRIVO.Net.BL.AntragOF
 
                     BT_BedingungGenerator eMailAdresseInfoBedingung
                         = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("KontaktEmail",
-                                                                      BT_Vergleich.IstGleich,
+                                                                      BT_Vergleich.Gleich,
                                                                       true,
                                                                       feldEmailAdresseInfo.Schluessel);
 
                     eMailAdresseInfoBedingung.AnweisungenTrue.Add(new BT_Anweisung(feldEmailAdresseInfo.Schluessel,
-                                                                                   BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BAen));
+                                                                                   BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
 
                     eMailAdresseInfoBedingung.AnweisungenFalse.Add(new BT_Anweisung(feldEmailAdresseInfo.Schluessel,
-                                                                                    BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BAen));
+                                                                                    BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
 
                     bInfo.AddBedingung(eMailAdresseInfoBedingung);
 
@@ -639,33 +638,33 @@ namespace SYRIVO.Net.BL.AntragOF
                     // optional.
                     BT_BedingungGenerator einwilliungInfoDrittAnbieterTelefonBedingung
                         = BT_BedingungFabrik.DelPflichtfeld("EinwilligungInformationsanfrage",
-                                                            BT_Vergleich.IstGleich,
+                                                            BT_Vergleich.Gleich,
                                                             true,
                                                             "KontaktTelefon");
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenTrue.Add(new BT_Anweisung("KontaktTelefon",
-                                                                                    BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BUng));
+                                                                                    BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NachfrageErforderlich));
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail",
-                                                                                    BT_Zugriff.bPflichtFeld, BT_Methode.Setze, true));
+                                                                                    BT_Zugriff.PflichtFeld, BT_Methode.Zuweisen, true));
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail",
-                                                                                    BT_Zugriff.bKennzeichen, BT_Methode.SetzeMit, BT_Kennzeichen.BUng));
+                                                                                    BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NachfrageErforderlich));
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon",
-                                                                                    BT_Zugriff.bVisible, BT_Methode.Setze, false));
+                                                                                    BT_Zugriff.bVisible, BT_Methode.Zuweisen, false));
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon",
-                                                                                    BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BUng));
+                                                                                    BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NachfrageErforderlich));
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail",
-                                                                                    BT_Zugriff.bPflichtFeld, BT_Methode.Setze, false));
+                                                                                    BT_Zugriff.PflichtFeld, BT_Methode.Zuweisen, false));
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail",
-                                                                                    BT_Zugriff.bKennzeichen, BT_Methode.Lösche, BT_Kennzeichen.BUng));
+                                                                                    BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NachfrageErforderlich));
 
                     einwilliungInfoDrittAnbieterTelefonBedingung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail",
-                                                                                    BT_Zugriff.bVisible, BT_Methode.Setze, false));
+                                                                                    BT_Zugriff.bVisible, BT_Methode.Zuweisen, false));
 
                     bInfo.AddBedingung(einwilliungInfoDrittAnbieterTelefonBedingung);
                 }
@@ -690,7 +689,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     Schluessel = "AbschlussdatenLabel",
                     AnzeigeText = "Abschlussdaten",
-                    Kennzeichen = BT_Kennzeichen.BId
+                    Kennzeichen = BT_Kennzeichen.AnzeigeFett
                 };
 
             bInfo.Add(absInfo);
@@ -703,14 +702,14 @@ namespace SYRIVO.Net.BL.AntragOF
                         Schluessel = "Vermittlernummer",
                         AnzeigeText = "Abschlussstelle",
                         PflichtFeld = true,
-                        Typ = BT_Typ.ZahlendeVermittlernummer
+                        Typ = BT_Typ.Agenturnummer
                     };
 
                 // With the staff-number-required right, the issuing office field is locked with
                 // BUng, and the staff number below becomes required instead.
                 if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_MitarbeiterNummmerPflicht))
                 {
-                    feldAbschlussstelleInfo.AddKennzeichen(BT_Kennzeichen.BUng);
+                    feldAbschlussstelleInfo.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 }
 
                 feldAbschlussstelleInfo.AddTo(bInfo, TAA as BT_Antrag, GetWertAntragObj);
@@ -737,7 +736,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 // rebuild.
                 if (bVmBrille != null && bVmBrille.VermittlernummerVU == "-1")
                 {
-                    feldFilialnummerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.bFehler,
+                    feldFilialnummerInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                                                                                         BT_ST_Meldung.bAntrag_FehlerFilialnummerUnbekannt,
                                                                                         Resource.FehlerFilialnummerUnbekannt));
                     bVmBrille.VermittlernummerVU = null;
@@ -782,7 +781,7 @@ namespace SYRIVO.Net.BL.AntragOF
             if (AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_AntragsbegleitscheinFGFinanz))
             {
                 BT_ErfassungsfeldInfo<String> feldVertrauenskaufmannInfo = BT_ErfassungsfeldFabrik.InfoStringPflicht("FGNameVertrauenskaufmann", "Name Vertrauensmann/frau");
-                feldVertrauenskaufmannInfo.AddKennzeichen(BT_Kennzeichen.BId);
+                feldVertrauenskaufmannInfo.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 feldVertrauenskaufmannInfo.AddTo(bInfo, TAA as BT_Antrag, GetWertAntragObj);
 
                 BT_ErfassungsfeldInfo<String> feldGPNummerInfo = BT_ErfassungsfeldFabrik.InfoString("FGVertrauenskaufmannGPNummer", "GP-Nummer");
@@ -828,7 +827,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 if (antragspruefung != null && (antragspruefung.ScanAntrag == null || antragspruefung.ScanAntrag == false)
                                             && Antrag.Antragsdatum_DateTime.Value < DateTime.Today)
                 {
-                    feldDatumInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.bFehler,
+                    feldDatumInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                                                                                  BT_ST_Meldung.bAntrag_FehlerAntragsdatumNichtInVergangenheit,
                                                                                  Resource.FehlerAntragsdatumNichtInVergangenheit));
                 }
@@ -837,7 +836,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                             && antragspruefung.ScanAntrag == true
                                             && Antrag.Antragsdatum_DateTime.Value > DateTime.Today)
                 {
-                    feldDatumInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.bFehler,
+                    feldDatumInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                                                                                  BT_ST_Meldung.bAntrag_FehlerAntragsdatumNichtInVergangenheit,
                                                                                  Resource.FehlerAntragsdatumNichtInZukunft));
                 }
@@ -850,7 +849,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     if (prufVoreinstellung != null && (prufVoreinstellung.ScanAntrag == null || prufVoreinstellung.ScanAntrag == false)
                                             && Antrag.Antragsdatum_DateTime.Value < DateTime.Today)
                     {
-                        feldDatumInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.bFehler,
+                        feldDatumInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                                                                                      BT_ST_Meldung.bAntrag_FehlerAntragsdatumNichtInVergangenheit,
                                                                                      Resource.FehlerAntragsdatumNichtInVergangenheit));
                     }

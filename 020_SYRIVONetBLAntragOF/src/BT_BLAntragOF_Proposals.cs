@@ -6,37 +6,23 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Schnittstelle.DMFeldListe;
-using SYRIVO.Net.DM.Schnittstelle.Definition;
-using SYRIVO.Net.DM.Taa;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.Antrag.Bearbeitung;
-using SYRIVO.Net.BL.Global.Global;
-using SYRIVO.Net.DM.Bipro.Zahlung;
-using SYRIVO.Net.BL.Global.Pakete;
-using SYRIVO.Net.BL.Antrag.Reiter.Vorvertrag;
-using SYRIVO.Net.DM.Bipro.Provisionsdaten;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.GDV.Nutzdatenblock;
-using SYRIVO.Net.DM.Bipro.Kranken.Datentypen;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.DM.Bipro.Transport;
-using SYRIVO.Net.DM.Api;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
 
@@ -46,7 +32,6 @@ namespace SYRIVO.Net.BL.AntragOF
     public partial class BT_BLAntragOF : BT_BLAntrag, IBT_Oberflaechensteuerung
     {
         #region Private members
-        private bool istbav = false;
 
         #region GetWertAntrag
         /// <summary>
@@ -104,7 +89,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         // A restricted consent still returns its value; the field only carries the
                         // error that the contract cannot be concluded.
-                        if (_antrag.EinwilligungDatenschutz == BT_ST_Widerspruchsmoeglichkeit.Eingeschraenkt)
+                        if (_antrag.EinwilligungDatenschutz == BT_ST_Widerspruchsmoeglichkeit.Einzelfall)
                         {
                             BT_DMSchnittstelleErweiterungen.AddMeldung(_erfassungsfeldInfo,
                                 BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_ABBRUHCHECKUMGANGENORMALO,
@@ -117,7 +102,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 case "EinwilligungserklaerungDatenschutzTodesfall":
                     if (_antrag.ErklaerungTodesfall != null)
                     {
-                        if (_antrag.ErklaerungTodesfall == BT_ST_Widerspruchsmoeglichkeit.Eingeschraenkt)
+                        if (_antrag.ErklaerungTodesfall == BT_ST_Widerspruchsmoeglichkeit.Einzelfall)
                         {
                             BT_DMSchnittstelleErweiterungen.AddMeldung(_erfassungsfeldInfo,
                                 BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_ABBRUHCHECKUMGANGENORMALO,
@@ -158,7 +143,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         // "Sonstige" always gives false. Any other handover form gives true,
                         // except for glasses insurance, which gives true only when the technical
                         // data has the key checked below. Otherwise null.
-                        if (_antrag.BedingungUebergabeform.Value == BT_ST_BedingungUebergabeform.Sonstige)
+                        if (_antrag.BedingungUebergabeform.Value == BT_ST_BedingungUebergabeform.KeineAngabe_00)
                         {
                             return false;
                         }
@@ -534,9 +519,9 @@ namespace SYRIVO.Net.BL.AntragOF
             info.Typ = BT_Typ.Sonstige;
 
             BT_ErfassungsfeldInfo<Boolean?> b = BT_ErfassungsfeldFabrik.InfoBool(_schluessel, _anzeigetext);
-            b.Typ = BT_Typ.AufrufButton;
+            b.Typ = BT_Typ.Button;
             b.Wert = false;
-            b.AddKennzeichen(BT_Kennzeichen.Vorschau);
+            b.AddKennzeichen(BT_Kennzeichen.VorschauOhnePruefung);
 
             info.Add(b);
             return info;

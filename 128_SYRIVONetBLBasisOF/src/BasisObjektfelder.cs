@@ -442,7 +442,10 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Das Objektfeld existiert und enthält die Fehlertextformatierung
         /// </summary>
-        MaxFehlerText 
+        MaxFehlerText,
+        bInfoKennzeichen,
+        bVisible,
+        Unsichtbarmachen,
     };
 
     /// <summary>

@@ -47,6 +47,12 @@ namespace SYRIVO.Net.BL.KrankenBasis.Properties {
             }
         }
 
+        public static string FehlerEintrittsalterZuHoch {
+            get {
+                return ResourceManager.GetString("FehlerEintrittsalterZuHoch", resourceCulture);
+            }
+        }
+
         public static string FehlerBerufNichtVersicherbarNeugruendungVollVersicherung {
             get {
                 return ResourceManager.GetString("FehlerBerufNichtVersicherbarNeugruendungVollVersicherung", resourceCulture);

@@ -6,6 +6,7 @@ namespace SYRIVO.Net.Global.Konfiguration
     public enum AnwendungsTyp
     {
         Online = 0,
-        Offline
+        Offline,
+        Play,
     }
 }

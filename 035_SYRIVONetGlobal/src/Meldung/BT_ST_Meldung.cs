@@ -474,5 +474,15 @@ namespace SYRIVO.Net.Global.Meldung
         _40,
         [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
         unbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="BT_ABBRUHCHECKUMGANGENORMALO")]
+        BT_ABBRUHCHECKUMGANGENORMALO,
+        [System.Runtime.Serialization.EnumMember(Value="IBAN_Eingabe_Overlay_Genutzt")]
+        IBAN_Eingabe_Overlay_Genutzt,
+        [System.Runtime.Serialization.EnumMember(Value="bAntrag_FehlerAntragsdatumNichtInVergangenheit")]
+        bAntrag_FehlerAntragsdatumNichtInVergangenheit,
+        [System.Runtime.Serialization.EnumMember(Value="bAntrag_FehlerFilialnummerUnbekannt")]
+        bAntrag_FehlerFilialnummerUnbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="bAntrag_PolicierungImAntragsmodellNichMöglich")]
+        bAntrag_PolicierungImAntragsmodellNichMöglich,
     };
 }

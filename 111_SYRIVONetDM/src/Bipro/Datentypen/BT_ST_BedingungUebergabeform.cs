@@ -58,5 +58,21 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Telefax,
 		[EnumMember(Value="TelefaxAufAnforderung")]
 		TelefaxAufAnforderung,
+		[EnumMember(Value="NichtErfolgteUebergabe")]
+		NichtErfolgteUebergabe,
+		[EnumMember(Value="SpaeterStattfindendeUebergabe")]
+		SpaeterStattfindendeUebergabe,
+		[EnumMember(Value="Information")]
+		Information,
+		[EnumMember(Value="PolicierungImAntragsmodell")]
+		PolicierungImAntragsmodell,
+		[EnumMember(Value="proforma")]
+		proforma,
+		[EnumMember(Value="Text")]
+		Text,
+		[EnumMember(Value="uebergebenUndErlaeutert")]
+		uebergebenUndErlaeutert,
+		[EnumMember(Value="zurKenntnisverschickt")]
+		zurKenntnisverschickt,
 	}
 }

@@ -782,6 +782,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         L037,
         [System.Runtime.Serialization.EnumMember(Value="EP_Staat_der_EU_oder_des_EWR")]
         EP_Staat_der_EU_oder_des_EWR,
+        [System.Runtime.Serialization.EnumMember(Value="GeburtsLand")]
+        GeburtsLand,
     }
     
     /// <summary>

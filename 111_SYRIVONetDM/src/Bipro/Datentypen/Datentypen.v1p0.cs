@@ -612,6 +612,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Kunde,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="KeineEvradorSSS")]
         KeineEvradorSSS,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="FormArt_BV")]
+        FormArt_BV,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="WetAnschliessendUeberNVScanLeben")]
+        WetAnschliessendUeberNVScanLeben,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -2484,6 +2484,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             _77,
             _79,
             mammo_Almero,
+            KVUsatzHEV,
         }
 
         #endregion //KV_TARIFE

@@ -40,5 +40,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Makler_Beratung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vermittler")]
 		Vermittler,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="ZuKunde")]
+		ZuKunde,
 	}
 }
