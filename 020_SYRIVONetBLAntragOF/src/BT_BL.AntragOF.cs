@@ -1,4 +1,5 @@
 #region ZENDELIO_UsingStatements...
+using System;
 using System.Data.SqlClient;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;

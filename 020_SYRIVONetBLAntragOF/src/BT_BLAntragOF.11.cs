@@ -23,6 +23,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Suche;
+using BT_Berufkriterien = SYRIVO.Net.BL.KrankenBasis.Berufskriterien.BT_Berufkriterien;
 
 namespace SYRIVO.Net.BL.AntragOF
 {

@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.AntragOF
             schluessel = schluessel + "CCCErlaeuterung =" + _frage.Erlaeuterung;
             // zunächst eine Zeile des Fragetextes für Name, ggf. weitere Zeilen in Erfassungsfelder vom Typ Info
             List<string> text = null;
-            ZerlegeFragetext(ref text, _frage);
+            ZerlegeFragetext(out text, _frage);
             string erstezeile = "";
             // Without health insurance, or with life insurance present, the last text line is the
             // field label and the earlier lines become info fields above it. Otherwise a yes/no

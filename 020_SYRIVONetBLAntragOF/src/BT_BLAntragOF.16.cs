@@ -451,5 +451,77 @@ namespace SYRIVO.Net.BL.AntragOF
                 }
             }
         }
+
+        /// <summary>
+        /// Reads the parts of a question field key back out of it. The key was built as
+        /// "[Zuordnung]CCCFragenkomplex=..[CCCKomplexeFrage=..][CCCOrdnungsnummerGliederungspunkt=..[CCCText=..EndeText]]..
+        /// CCCfachlicheID=..CCCtechnischeID=..CCCErlaeuterung =..[CCCvonCCC|CCCbisCCC]" and then cleaned
+        /// (efiSchluesselBereinigen), so it is turned back first. Each part runs up to the next "CCC".
+        /// A part missing from the key leaves its argument as it was; the outline numbers are added
+        /// in key order, one per level.
+        /// </summary>
+        public void ErmittleIdsAusEfiSchluessel(string _schluessel, ref string _fragenkomplexschluessel, ref string _elementschluessel,
+                                                ref List<string> _ordnungsnummerGliederungspunkt, ref string _fragenschluessel,
+                                                ref string _fragenText, ref string _zuordnung, ref string _erlaeuterung,
+                                                ref bool _istVonBis, ref string _gliederungspunktText)
+        {
+            if (string.IsNullOrEmpty(_schluessel))
+            {
+                return;
+            }
+
+            string schluessel = efiSchluesselZurueckBereinigen(_schluessel);
+            string[] teile = schluessel.Split(new[] { "CCC" }, StringSplitOptions.None);
+
+            // The assignment (e.g. the insured person "VP1") stands before the first part.
+            if (teile[0].Length > 0 && schluessel.Contains("CCCFragenkomplex="))
+            {
+                _zuordnung = teile[0];
+            }
+
+            bool textGefunden = false;
+            foreach (string teil in teile.Skip(1))
+            {
+                if (teil.StartsWith("Fragenkomplex="))
+                {
+                    _fragenkomplexschluessel = teil.Substring("Fragenkomplex=".Length);
+                }
+                else if (teil.StartsWith("KomplexeFrage="))
+                {
+                    _elementschluessel = teil.Substring("KomplexeFrage=".Length);
+                }
+                else if (teil.StartsWith("OrdnungsnummerGliederungspunkt="))
+                {
+                    if (_ordnungsnummerGliederungspunkt == null)
+                    {
+                        _ordnungsnummerGliederungspunkt = new List<string>();
+                    }
+                    _ordnungsnummerGliederungspunkt.Add(teil.Substring("OrdnungsnummerGliederungspunkt=".Length));
+                }
+                else if (teil.StartsWith("Text=") && !textGefunden)
+                {
+                    string text = teil.Substring("Text=".Length);
+                    int ende = text.LastIndexOf("EndeText", StringComparison.Ordinal);
+                    _gliederungspunktText = ende >= 0 ? text.Substring(0, ende) : text;
+                    textGefunden = true;
+                }
+                else if (teil.StartsWith("fachlicheID="))
+                {
+                    _fragenschluessel = teil.Substring("fachlicheID=".Length);
+                }
+                else if (teil.StartsWith("technischeID="))
+                {
+                    _fragenText = teil.Substring("technischeID=".Length);
+                }
+                else if (teil.StartsWith("Erlaeuterung ="))
+                {
+                    _erlaeuterung = teil.Substring("Erlaeuterung =".Length);
+                }
+                else if (teil == "von" || teil == "bis")
+                {
+                    _istVonBis = true;
+                }
+            }
+        }
     }
 }

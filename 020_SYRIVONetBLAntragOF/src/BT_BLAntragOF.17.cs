@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     {
                         frage.AntwortWerteliste = new BT_AntwortWerteliste();
 
-                        string wert = BT_DMSchnittstelleErweiterungen.GetWert(_efi);
+                        string wert = Convert.ToString(BT_DMSchnittstelleErweiterungen.GetWert(_efi));
 
                         frage.AntwortWerteliste.Listeneintrag.Add(BT_DMSchnittstelleErweiterungen.WertText(_efi));
                         frage.RemoveTechnischeInfo("keinDruck");

@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 gvNr.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             if (istBestattungsvorsorge)
             {
-                gvNr.AddTo(vereinbarungen, p, GetWertGvPartner, "5214769", SetWertGvPartner, defaultgetter: false);
+                gvNr.AddTo(vereinbarungen, p, GetWertGvPartner, "5214769", SetWertGvPartner, _setStdwertWennNichtGueltig: false);
             }
             else
             {
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 {
                     new BT_AuswahlEintrag<string>(BT_ST_Mitgliedsstatus.Versicherungsnehmer.ToString(), "Der Versicherungsnehmer unterhält den hier beantragten Bestattungsvorsorge-Vertrag mit dem Vertragspartner")
                 };
-                gvVp.AddTo(vereinbarungen, p, GetWertGvPartner, BT_ST_Mitgliedsstatus.Versicherungsnehmer.ToString(), SetWertGvPartner, defaultgetter: false);
+                gvVp.AddTo(vereinbarungen, p, GetWertGvPartner, BT_ST_Mitgliedsstatus.Versicherungsnehmer.ToString(), SetWertGvPartner, _setStdwertWennNichtGueltig: false);
             }
             else
             {

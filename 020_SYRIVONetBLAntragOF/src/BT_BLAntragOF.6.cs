@@ -18,6 +18,8 @@ namespace SYRIVO.Net.BL.AntragOF
     using DM.Bipro.Partner;
     using DM.Bipro.Tarifierung;
     using DM.Schnittstelle;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     #region SYRIVO Anwendungslogik
 
@@ -532,7 +534,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             anInfo.UpdateNoetig = false;
                         }
                     }
-                    BT_ErfassungsfeldInfo berechtigterGebortsortInfo
+                    BT_ErfassungsfeldInfo<String> berechtigterGebortsortInfo
                         = new BT_ErfassungsfeldInfo<String>()
                     {
                         Schluessel = "GeburtsortBerechtigter",
@@ -541,7 +543,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         Max = BT_Basis.GetMaxFeldlaenge("Geburtsort", typeof(BT_Person)),
                     };
                     berechtigterGebortsortInfo.AddTo(wirtschftlBerechtInfo, _wirtschaftlichBerechtiger, GetWertPersonObj);
-                    BT_ErfassungsfeldInfo berechtigterGebortslandInfo
+                    BT_ErfassungsfeldInfo<String> berechtigterGebortslandInfo
                         = new BT_ErfassungsfeldInfo<String>()
                         {
                             Schluessel = "GeburtslandBerechtigter",
@@ -557,7 +559,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         , schluessel
                         , SetWertPersonObj
                         , false);
-                    BT_ErfassungsfeldInfo berechtigterNatInfo
+                    BT_ErfassungsfeldInfo<String> berechtigterNatInfo
                         = new BT_ErfassungsfeldInfo<String>()
                         {
                             Schluessel = "StaatsangehoerigkeitdesBerechtigters",

@@ -27,6 +27,7 @@ namespace SYRIVO.Net.BL.AntragOF
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.Global.Suche;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
     public partial class BT_BLAntragOF : BT_BLAntrag, IBT_Oberflaechensteuerung
     {

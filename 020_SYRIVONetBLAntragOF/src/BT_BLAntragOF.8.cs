@@ -140,6 +140,23 @@ namespace SYRIVO.Net.BL.AntragOF
         }
 
         /// <summary>
+        /// Setzt Fachdaten aus View bzw. Erfassungsabhängigkeiten in Datenobjekte: jede Gruppe bekommt
+        /// ihre Eltern-Kind-Beziehungen, danach geht jedes ihrer Felder an SetWertAllgAntragsdaten.
+        /// </summary>
+        /// <param name="_infos">Erfassungsfelder mit Abhängigkeiten</param>
+        public virtual void SetWert(List<BT_ErfassungsfeldInfo> _infos)
+        {
+            foreach (BT_ErfassungsfeldInfo gruppe in _infos)
+            {
+                BT_DMSchnittstelleErweiterungen.SetElternKindBeziehung(gruppe);
+                foreach (BT_ErfassungsfeldInfo feld in gruppe.KindInfos)
+                {
+                    SetWertAllgAntragsdaten(feld);
+                }
+            }
+        }
+
+        /// <summary>
         /// Setzt die Werte der besonderen Antragsdaten.
         /// (Rauchen, Gerfährliche Sportarten, Beruf, Größe und Gewicht)
         /// </summary>
@@ -243,7 +260,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 if (k.Schluessel == "ArbeitgeberAnsprechpartner")
                                 {
                                     BT_Partner ansprechpartner = Daten.GetPartner(partnerID);
-                                    this.SetWertAnsprechparnter(k, ansprechpartner, Daten);
+                                    SetWertAnsprechparnter(k, ansprechpartner, Daten);
                                     continue;
                                 }//Mittelherkunft
                                 else if (k.Schluessel == "MittelherkuftZweckDesVertragsabschlusses" || k.Schluessel == "MittelherkuftGrundDerVertragskonstellation" || k.Schluessel == "MittelherkuftWeitereVersicherungen")
@@ -322,7 +339,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             foreach (BT_ErfassungsfeldInfo k in ef.KindInfos)
                             {
-                                this.SetWertAntrag(k, this.Antrag);
+                                SetWertAntrag(k, this.Antrag);
                             }
                         }
                         else if (ef.Schluessel == "GruppeAntragAnzeigen" ||
@@ -337,7 +354,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     }
                     break;
                 case "FlyerAusgehaendigt":
-                    this.SetWertAntrag(_erfassungInfo, this.Antrag);
+                    SetWertAntrag(_erfassungInfo, this.Antrag);
                     break;
                 case "GruppeAnschriftKunde":
                 case "GruppeAnschrift":
@@ -350,7 +367,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 case "GruppeEinwilligung":
                     foreach (BT_ErfassungsfeldInfo k in _erfassungInfo.KindInfos)
                     {
-                        this.SetWertAntrag(k, this.Antrag);
+                        SetWertAntrag(k, this.Antrag);
                     }
                     break;
                 case "GruppeAntragAnzeigen":

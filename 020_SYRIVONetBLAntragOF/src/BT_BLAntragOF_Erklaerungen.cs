@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SYRIVO.Net.BL.AntragOF.Properties;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -20,6 +21,7 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.AntragOF
 {

@@ -25,6 +25,7 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.AntragOF
 {

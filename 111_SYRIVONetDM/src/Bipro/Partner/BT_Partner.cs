@@ -699,6 +699,14 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             return Bankverbindung.OfType<BT_Bankverbindung>().FirstOrDefault(_bv => _bv.Bankverbindung == _typ);
         }
 
+        /// <summary>
+        /// Gibt die (erste) Bankverbindung eines Geschäftspartners zurück, gleich welchen Typs; null, wenn er keine hat.
+        /// </summary>
+        public BT_Bankverbindung GetBankverbindung()
+        {
+            return Bankverbindung == null ? null : Bankverbindung.OfType<BT_Bankverbindung>().FirstOrDefault();
+        }
+
         public void SetAnalysePartnerDaten(BT_AnalysePartnerDaten _daten)
         {
             // Removes all earlier analysis entries before adding the new one. This keeps at most
