@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     if (produkt.IstPensionskasseMitarbeiter())
                     {
 
-                        BT_ErfassungsfeldInfo arbeitgeberNameInfo
+                        BT_ErfassungsfeldInfo<String> arbeitgeberNameInfo
                             = new BT_ErfassungsfeldInfo<String>("ArbeitgeberName", "Firmenname") { AuswahlListe = Basis.Auswahllisten.BT_ArbeitgeberInfo.Liste() };
                         arbeitgeberNameInfo.AddTo(arbeitgeberOberpunkt
                             , new Tuple<BT_Partner, BT_Produktbaustein>(arbeitgeber, produkt)

@@ -167,6 +167,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
                 return (new BT_EnumPartnerbeziehungBasis() { Wert = BT_STE_PartnerbeziehungBasis.Arbeitgeber_19, EnumTyp = typeof(BT_STE_PartnerbeziehungBasis) });
             }
         }
+
+        public static BT_EnumPartnerbeziehungBasis VN_00
+        {
+            get
+            {
+                return (new BT_EnumPartnerbeziehungBasis() { Wert = BT_STE_PartnerbeziehungBasis.VN_00, EnumTyp = typeof(BT_STE_PartnerbeziehungBasis) });
+            }
+        }
         
         /// <summary>
         /// Maps a text code to its list entry. The code must equal the text form of the Wert

@@ -1990,6 +1990,30 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         }
 
         /// <summary>
+        /// Prüft, ob der Partner Beitragszahler ist: er hat ein Prämienzahlungskonto hinterlegt.
+        /// </summary>
+        public bool IstPBeitragszahler()
+        {
+            return GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01) != null;
+        }
+
+        /// <summary>
+        /// Prüft, ob der Partner als Beitragszahler in Frage kommt: er hat eine Bankverbindung hinterlegt.
+        /// </summary>
+        public bool IstPotBeitragszahler()
+        {
+            return GetBankverbindung() != null;
+        }
+
+        /// <summary>
+        /// Prüft, ob der Partner als Versicherungsnehmer in Frage kommt: er steht in einer Partnerbeziehung der Art Versicherungsnehmer.
+        /// </summary>
+        public bool IstPotVn()
+        {
+            return Partnerbeziehung.Any(pb => pb.Art == BT_EnumPartnerbeziehungBasis.VN_00);
+        }
+
+        /// <summary>
         /// Anhand des Index eine Telefonnummer heraussuchen. Index darf nicht größer als 1 sein.
         /// </summary>
         /// <param name="_index"></param>
