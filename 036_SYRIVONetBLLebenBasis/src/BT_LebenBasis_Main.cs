@@ -24,6 +24,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             DreadDisease = 7,
             BUZPlus = 8,
             JuniorSchutzBriefOhneVersorger,
+            BU_OPT = 10,
         }
     }
 }

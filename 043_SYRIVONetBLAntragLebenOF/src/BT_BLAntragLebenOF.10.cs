@@ -5,7 +5,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Bipro.Geld;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.BL.BasisOF;
@@ -37,7 +36,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			// Each check compares a customer field with its counterpart in the standing request.
 			// The customer field is also passed in the tuple list, apparently so its value is
 			// available when the condition is shown.
-			BT_BedingungGenerator bg = BT_BedingungFabrik.Wert(kundeName + "Geburtsort", BT_Vergleich.HATWERT, "", kundeEhegatteName + "Geburtsort",
+			BT_BedingungGenerator bg = BT_BedingungFabrik.Wert(kundeName + "Geburtsort", BT_Vergleich.Ungleich, "", kundeEhegatteName + "Geburtsort",
                       new[] { new Tuple<string, object>(kundeName + "Geburtsort", null) });
 			antrag.AddBedingung(bg);
 			#endregion
@@ -60,7 +59,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 							// follow whatever that group is named.
 							string kundendatenEhegatteName = "GruppeKundendaten" + "." + antrag.KindInfos.FirstOrDefault(k => k.Schluessel == "GruppeKundendaten").KindInfos[1].Schluessel + ".";
 							string ehegatteteilName = "GruppeDauerantragEhegatte" + "." + "GruppeDauerantragsteller_Kunde" + ".";
-							bg = BT_BedingungFabrik.Wert(kundendatenEhegatteName + "Geburtsort", BT_Vergleich.HATWERT, "", ehegatteteilName + "Geburtsort",
+							bg = BT_BedingungFabrik.Wert(kundendatenEhegatteName + "Geburtsort", BT_Vergleich.Ungleich, "", ehegatteteilName + "Geburtsort",
 							                             new[] { new Tuple<string, object>(kundendatenEhegatteName + "Geburtsort", null) });
 							antrag.AddBedingung(bg);
 							
@@ -71,15 +70,15 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 							if (ehegatteEFI != null)
 							{
 								string kundendatenEhegatte2Name = "GruppeDauerantragEhegatte" + "." + ehegatteEFI.Schluessel + ".";
-								BT_BedingungGenerator bgname1 = BT_BedingungFabrik.Wert(kundeName + "Nachname", BT_Vergleich.HATWERT, "", kundendatenEhegatte2Name + "Nachname",
+								BT_BedingungGenerator bgname1 = BT_BedingungFabrik.Wert(kundeName + "Nachname", BT_Vergleich.Ungleich, "", kundendatenEhegatte2Name + "Nachname",
 								                                                        new[] { new Tuple<string, object>(kundeName + "Nachname", null) });
-								BT_BedingungGenerator bgname2 = BT_BedingungFabrik.Wert(kundeName + "Vorname", BT_Vergleich.HATWERT, "", kundendatenEhegatte2Name + "Vorname",
+								BT_BedingungGenerator bgname2 = BT_BedingungFabrik.Wert(kundeName + "Vorname", BT_Vergleich.Ungleich, "", kundendatenEhegatte2Name + "Vorname",
 								                                                        new[] { new Tuple<string, object>(kundeName + "Vorname", null) });
-								BT_BedingungGenerator bgstaats = BT_BedingungFabrik.Wert(kundeName + "Staatsangehoerigkeit", BT_Vergleich.HATWERT, "", kundendatenEhegatte2Name + "Staatsangehoerigkeit",
+								BT_BedingungGenerator bgstaats = BT_BedingungFabrik.Wert(kundeName + "Staatsangehoerigkeit", BT_Vergleich.Ungleich, "", kundendatenEhegatte2Name + "Staatsangehoerigkeit",
 								                                                         new[] { new Tuple<string, object>(kundeName + "Staatsangehoerigkeit", null) });
-								BT_BedingungGenerator bgort = BT_BedingungFabrik.Wert(kundeName + "Geburtsort", BT_Vergleich.HATWERT, "", kundendatenEhegatte2Name + "Geburtsort",
+								BT_BedingungGenerator bgort = BT_BedingungFabrik.Wert(kundeName + "Geburtsort", BT_Vergleich.Ungleich, "", kundendatenEhegatte2Name + "Geburtsort",
 								                                                      new[] { new Tuple<string, object>(kundeName + "Geburtsort", null) });
-								BT_BedingungGenerator bgdat = BT_BedingungFabrik.Wert(kundeName + "Geburtsdatum", BT_Vergleich.HATWERT, "", kundendatenEhegatte2Name + "Geburtsdatum",
+								BT_BedingungGenerator bgdat = BT_BedingungFabrik.Wert(kundeName + "Geburtsdatum", BT_Vergleich.Ungleich, "", kundendatenEhegatte2Name + "Geburtsdatum",
 								                                                      new[] { new Tuple<string, object>(kundeName + "Geburtsdatum", null) });
 								BT_BedingungGenerator bgsteuer = null;
 								// The tax ID check is added only when the SteuerID field in the
@@ -91,7 +90,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 								    antrag.KindInfos.Where(k => k.Schluessel == "GruppeKundendaten").FirstOrDefault().KindInfos.Where(k => k.Schluessel == "GruppeAnschrift").FirstOrDefault().KindInfos.Any(k => k.Schluessel == "SteuerID") &&
 								    antrag.KindInfos.Where(k => k.Schluessel == "GruppeKundendaten").FirstOrDefault().KindInfos.Where(k => k.Schluessel == "GruppeAnschrift").FirstOrDefault().KindInfos.Where(k => k.Schluessel == "SteuerID").FirstOrDefault().KindInfos.Count == 0)
 								{
-									bgsteuer = BT_BedingungFabrik.Wert(kundeName + "SteuerID", BT_Vergleich.HATWERT, "", kundendatenEhegatte2Name + "SteuerID",
+									bgsteuer = BT_BedingungFabrik.Wert(kundeName + "SteuerID", BT_Vergleich.Ungleich, "", kundendatenEhegatte2Name + "SteuerID",
 									                                   new[] { new Tuple<string, object>(kundeName + "SteuerID", null) });
 								}
 								
@@ -136,7 +135,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 		{
 			var efi = BT_ErfassungsfeldFabrik.InfoDatum(_schluessel, _anzeigetext);
 			// The date picker from the factory is switched to month and year only.
-			efi.Typ = BT_Typ.MMJJJJ_Datum;
+			efi.Typ = BT_Typ.DatumMMJJJJ;
 			return efi;
 		}
 		

@@ -15,7 +15,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 
-using SYRIVO.Net.DM.Bipro.Translator;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Net.BL.AntragLeben;
@@ -251,7 +250,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 {
                                     if (erfi.Schluessel != "BelehrungAkzeptiert" )
                                     {
-                                        erfi.AddKennzeichen(BT_Kennzeichen.KeinNext);
+                                        erfi.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                                     }
                                 }
                             }
@@ -360,7 +359,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 BT_DMSchnittstelleErweiterungen.AddHinweis(HinweisErkrankung, "Bitte beenden Sie zunächst die Erfassung der Erkrankungsdaten. Bestätigen Sie hierzu Ihre Eingaben mit Übernehmen.");
                                 // KeinNext is set on each notice so that, while one is visible,
                                 // the form cannot move past the unfinished section.
-                                HinweisErkrankung.AddKennzeichen(BT_Kennzeichen.KeinNext);
+                                HinweisErkrankung.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                                 vorabanfrageInfos[0].Add(HinweisErkrankung);
                                 BT_ErfassungsfeldInfo HinweisFreizeit = new BT_ErfassungsfeldInfo()
                                 {
@@ -368,7 +367,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     AnzeigeText = ""
                                 };
                                 BT_DMSchnittstelleErweiterungen.AddHinweis(HinweisFreizeit, "Bitte beenden Sie zunächst die Erfassung der Daten zum Freizeitrisiko. Bestätigen Sie hierzu Ihre Eingaben mit Übernehmen.");
-                                HinweisFreizeit.AddKennzeichen(BT_Kennzeichen.KeinNext);
+                                HinweisFreizeit.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                                 vorabanfrageInfos[0].Add(HinweisFreizeit);
                                 BT_ErfassungsfeldInfo HinweisLand = new BT_ErfassungsfeldInfo()
                                 {
@@ -376,7 +375,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     AnzeigeText = ""
                                 };
                                 BT_DMSchnittstelleErweiterungen.AddHinweis(HinweisLand, "Bitte beenden Sie zunächst die Erfassung der Daten zum Land. Bestätigen Sie hierzu Ihre Eingaben mit Übernehmen.");
-                                HinweisLand.AddKennzeichen(BT_Kennzeichen.KeinNext);
+                                HinweisLand.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
                                 vorabanfrageInfos[0].Add(HinweisLand);
 
                                 if (COMFirmengruppePAD1 != null && !COMFirmengruppePAD1.KindInfos[0].HatWert())
@@ -440,14 +439,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             erfbelehrung.Wert = Antrag.BelehrungAkzeptiert ?? false;
 
             erfbelehrung.UpdateNoetig = true;
-            erfbelehrung.AddKennzeichen(BT_Kennzeichen.FrageZeileUnterbrechen);
+            erfbelehrung.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
 
             // The "no consent" message is attached only on the normal application. On the
             // pre-check, hiding plus KeinNext take its place.
             if (Antrag.BelehrungAkzeptiert != true && !_vorabanfrage)
             {
                 BT_DMSchnittstelleErweiterungen.AddMeldung(erfbelehrung, SYRIVO.Net.Global.BT_Singleton <BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.keine, BT_ST_Meldung.BELEHRUNGKEINEZUSTIMMUNG,
+                    global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.KeinFehler, BT_ST_Meldung.BELEHRUNGKEINEZUSTIMMUNG,
                     "Ohne Zustimmung kann die Risikoprüfung nicht ausgeführt werden."));
             }
 

@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     // as the baseline. If there is no country, an empty string is
                                     // the baseline.
                                     BT_Partner tmpVN = this.GetPartner(this.TAA.Versicherungsnehmer.PartnerID);
-                                    BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeit = BT_ST_Laenderkennzeichen._100;
+                                    BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeit = BT_ST_Laenderkennzeichen.Unbekannt_999;
                                     string tmpAnschriftLkz = string.Empty;
                                     BT_Person tmpVNPerson = tmpVN as BT_Person;
                                     if (tmpVNPerson != null)
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     // For the spouse, only a change of nationality clears the
                                     // check results. A change of address country does not.
                                     BT_Person tmpPerson = this.TAA.GetKundeAusWeiterenTAA();
-                                    BT_ST_Laenderkennzeichen tmpEPStaatsangehoerigkeit = BT_ST_Laenderkennzeichen._100;
+                                    BT_ST_Laenderkennzeichen tmpEPStaatsangehoerigkeit = BT_ST_Laenderkennzeichen.Unbekannt_999;
                                     if (tmpPerson != null)
                                     {
                                         if (tmpPerson.Staatsangehoerigkeit.HasValue)
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     if (tmpVPs1.Count > 0)
                                     {
                                         BT_Person tmpVP1 = tmpVPs1[0];
-                                        BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeitVP1 = BT_ST_Laenderkennzeichen._100;
+                                        BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeitVP1 = BT_ST_Laenderkennzeichen.Unbekannt_999;
                                         string tmpAnschriftLkzVP1 = string.Empty;
                                         if (tmpVP1 != null)
                                         {
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                         if (tmpVPs.Count > 1)
                                         {
                                             BT_Person tmpVP2 = tmpVPs[1];
-                                            BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeitVP2 = BT_ST_Laenderkennzeichen._100;
+                                            BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeitVP2 = BT_ST_Laenderkennzeichen.Unbekannt_999;
                                             string tmpAnschriftLkzVP2 = string.Empty;
                                             if (tmpVP2 != null)
                                             {
@@ -313,7 +313,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                         else
                                         {
                                             BT_Person tmpVP2 = tmpVPs[0];
-                                            BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeitVP2 = BT_ST_Laenderkennzeichen._100;
+                                            BT_ST_Laenderkennzeichen tmpStaatsangehoerigkeitVP2 = BT_ST_Laenderkennzeichen.Unbekannt_999;
                                             string tmpAnschriftLkzVP2 = string.Empty;
                                             if (tmpVP2 != null)
                                             {
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             BT_Antrag tmpAntrag = _antrag as BT_Antrag;
             if (_antrag != null && tmpAntrag == null)
             {
-                BT_Exception tmpException = new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BD, null, "setWertAntrag benötigt BT_Antrag"));
+                BT_Exception tmpException = new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "setWertAntrag benötigt BT_Antrag"));
                 Log4BT.Fehler(BT_LogBereich.Gesamt, tmpException, "setWertAntrag benötigt BT_Antrag");
                 throw tmpException;
             }

@@ -13,23 +13,15 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Finanz;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Antrag;
-using SYRIVO.Net.DM.Schnittstelle.Benutzerverwaltung;
-using SYRIVO.Net.DM.Schnittstelle.Compass;
-using SYRIVO.Net.DM.Schnittstelle.Compass.Antraege;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Config;
-using SYRIVO.Net.Global.Konstanten;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Meldungen;
 namespace SYRIVO.Net.BL.AntragLebenOF
 {
     public partial class BT_BLAntragLebenOF : BT_BLAntragLeben, IBT_Oberflaechensteuerung
@@ -231,7 +223,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             }
                         }
                     }
-                    else if (_info.KindInfos.Count == 1 && _info.KindInfos.FirstOrDefault().Schluessel.Contains("PlzOrt8") &&  _info.BesitztKennzeichen(BT_Kennzeichen.KeinAusgabewert))
+                    else if (_info.KindInfos.Count == 1 && _info.KindInfos.FirstOrDefault().Schluessel.Contains("PlzOrt8") &&  _info.BesitztKennzeichen(BT_Kennzeichen.Information))
                     {
                        _info.KindInfos.Clear();
                     }
@@ -328,7 +320,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             //Bezugsrecht ausProduktbaustein des ersten Verkaufsprodukts 
                             //Bezugsrecht on Leistungsart = Leben "Erleben" und Bezug im AgAnteil = false, da der Arbetigberanteil einen separaten Erfassungsschlüssel hat
                             BT_Bezugsrecht bezugLeben = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(
-                                br => br != null && br.Leistungsfall == BT_ST_Leistungsfall.Erleben && (br.AGAnteil != true));
+                                br => br != null && br.Leistungsfall == BT_ST_Leistungsfall.Erlebensfall && (br.AGAnteil != true));
                             SetWertBezug(info, bezugLeben);
                             break;
 
@@ -337,7 +329,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         case "BezugTodErklaerung":
                         case "BezugTodBav":
                         case "BezugTodBavDirektversicherungNach40B":
-                            BT_Bezugsrecht bezugsrecht = GetBezug(BT_ST_Leistungsfall.Tod);
+                            BT_Bezugsrecht bezugsrecht = GetBezug(BT_ST_Leistungsfall.Todesfall);
                             SetWertBezug(info, bezugsrecht);
                             break;
 
@@ -345,12 +337,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                              // Both the flag and its text read the beneficiary right for
                              // Leistungsfall.Leben. Only the flag also receives the first sales
                              // product.
-                             BT_Bezugsrecht bezugsrechtHdl = GetBezug(BT_ST_Leistungsfall.Leben);
+                             BT_Bezugsrecht bezugsrechtHdl = GetBezug(BT_ST_Leistungsfall.Erlebensfall);
                             SetWertBezug(info, bezugsrechtHdl, TAA.Verkaufsprodukt.FirstOrDefault());
                             break;
 
                         case "TexteabweichendeBezugsberechtigung":
-                             BT_Bezugsrecht bezugsrechttext = GetBezug(BT_ST_Leistungsfall.Leben);
+                             BT_Bezugsrecht bezugsrechttext = GetBezug(BT_ST_Leistungsfall.Erlebensfall);
                             SetWertBezug(info, bezugsrechttext);
                             break;
                         
@@ -362,7 +354,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             BT_Person versichertePerson = Antrag.GetLebenProdukte().FirstOrDefault().GetHauptVersicherung().GetVersichertePerson(Antrag.Partnerliste());
                             if (versichertePerson == null)
                                 continue;
-                            BT_Bezugsrecht bezugVersorger = GetBezugfuerVersorger(BT_ST_Leistungsfall.Erleben, versichertePerson);
+                            BT_Bezugsrecht bezugVersorger = GetBezugfuerVersorger(BT_ST_Leistungsfall.Erlebensfall, versichertePerson);
                             SetWertBezug(info, bezugVersorger);
                             break;
                         
@@ -374,13 +366,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 continue;
                             // The last life product that is a term life insurance is used. If
                             // there is none, null is passed on as the product.
-                            BT_Bezugsrecht bezug1Versorger = GetBezugausLebenProduktfuerVersorger(BT_ST_Leistungsfall.Tod, TAA.GetLebenProdukte().LastOrDefault(lp => lp.IstRisikoLebensversicherung()), versichertePerson);
+                            BT_Bezugsrecht bezug1Versorger = GetBezugausLebenProduktfuerVersorger(BT_ST_Leistungsfall.Todesfall, TAA.GetLebenProdukte().LastOrDefault(lp => lp.IstRisikoLebensversicherung()), versichertePerson);
                             SetWertBezug(info, bezug1Versorger);
                             break;
 
                         // Bav: Hinterbliebenenversorgung mit Risikoverischerung bei Tod
                         case "hatabweichendeBezugsberechtigungfuerRisikotarife":
-                            BT_Bezugsrecht bezugsrechtRisiko = GetBezugausLebenProdukt(BT_ST_Leistungsfall.Leben, TAA.GetLebenProdukte().LastOrDefault(lp => lp.IstRisikoLebensversicherung()));
+                            BT_Bezugsrecht bezugsrechtRisiko = GetBezugausLebenProdukt(BT_ST_Leistungsfall.Erlebensfall, TAA.GetLebenProdukte().LastOrDefault(lp => lp.IstRisikoLebensversicherung()));
                             // LastOrDefault is evaluated again here with the same condition, so
                             // the right and the product come from the same term life product.
                             SetWertBezug(info, bezugsrechtRisiko, TAA.GetLebenProdukte().LastOrDefault(lp => lp.IstRisikoLebensversicherung()));
@@ -388,7 +380,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                         // Bav: Hinterbliebenenversorgung mit Risikoverischerung bei Tod - Text für Abweichenden Bezugsberechtigung
                         case "TexteabweichendeBezugsberechtigungfuerRisikotarife":
-                            BT_Bezugsrecht bezugsrechtTextRisiko = GetBezugausLebenProdukt(BT_ST_Leistungsfall.Leben, TAA.GetLebenProdukte().LastOrDefault(lp => lp.IstRisikoLebensversicherung()));
+                            BT_Bezugsrecht bezugsrechtTextRisiko = GetBezugausLebenProdukt(BT_ST_Leistungsfall.Erlebensfall, TAA.GetLebenProdukte().LastOrDefault(lp => lp.IstRisikoLebensversicherung()));
                             SetWertBezug(info, bezugsrechtTextRisiko);
                             break;
 
@@ -400,12 +392,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 continue;
                             // The right is looked up for the customer's PartnerID. A missing first
                             // sales product skips the field instead of throwing.
-                            SetWertBezug(info, TAAVerkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Tod, Kunde.PartnerID));
+                            SetWertBezug(info, TAAVerkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Todesfall, Kunde.PartnerID));
                             break;
 
                         case "BezugLebenArbeitgeberAnteil":
                             BT_Bezugsrecht bezugArbeitgeberAnteil = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(
-                               br => br != null && br.Leistungsfall == BT_ST_Leistungsfall.Erleben && (br.AGAnteil == true));
+                               br => br != null && br.Leistungsfall == BT_ST_Leistungsfall.Erlebensfall && (br.AGAnteil == true));
 
                             SetWertBezug(info, bezugArbeitgeberAnteil);
                             break;
@@ -437,7 +429,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             // Only the first death benefit right of the first sales product is
                             // used. The bezug lambda has no null check, unlike the ones for the
                             // survival rights.
-                            BT_Bezugsrecht bezugsrechtWunsch = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(bezug => bezug.Leistungsfall == BT_ST_Leistungsfall.Tod);
+                            BT_Bezugsrecht bezugsrechtWunsch = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(bezug => bezug.Leistungsfall == BT_ST_Leistungsfall.Todesfall);
                             BT_Partner Bezugsberechtigter = GetBezugsberechtigter(bezugsrechtWunsch);
                             foreach (BT_ErfassungsfeldInfo infoKind in info.KindInfos)
                             {
@@ -450,7 +442,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         case "StrasseHausnummer":
                         case "LandPlzOrt":
                         case "Geburtsdatum":
-                            BT_Bezugsrecht bezugsrechtKind = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(bezug => bezug.Leistungsfall == BT_ST_Leistungsfall.Tod);
+                            BT_Bezugsrecht bezugsrechtKind = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(bezug => bezug.Leistungsfall == BT_ST_Leistungsfall.Todesfall);
                             BT_Partner bezugsberKind = GetBezugsberechtigter(bezugsrechtKind);
                             // Person fields are filled only when a death beneficiary exists. A
                             // missing beneficiary leaves the field unset.

@@ -6,14 +6,11 @@ using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Plugin;
-using SYRIVO.Net.DM.Bipro.Produktinformation;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.DM.Bipro.Datentypen.Aenderungsgrund;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BasisOF;
 
@@ -201,20 +198,20 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             {
                 // For the survival benefit, anything other than the Vp text makes the policyholder
                 // the beneficiary, with irrevocability only for the value "Vpunwiderruflich".
-                if (wert == BT_ST_Bezugsrecht.Vp.ToString())
+                if (wert == BT_ST_Bezugsrecht.VersichertePerson_2.ToString())
                 {
-                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.Vp;
+                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.VersichertePerson_2;
                     bz.UnwiderruflichesBezugsrecht = false;
                 }
                 else
                 {
-                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.Vn;
+                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.Versicherungsnehmer_1;
                     bz.UnwiderruflichesBezugsrecht = (wert == "Vpunwiderruflich");
                 }
             }
             else if (_erfassungsfeldInfo.Schluessel == "BezugLebenArbeitgeberAnteil")
             {
-                bz.IndexBerechtigter = BT_ST_Bezugsrecht.Vn;
+                bz.IndexBerechtigter = BT_ST_Bezugsrecht.Versicherungsnehmer_1;
                 bz.UnwiderruflichesBezugsrecht = (wert == "Vpunwiderruflich");
             }
             else if (_erfassungsfeldInfo.Schluessel == "BezugTodBav")
@@ -233,13 +230,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     TAA.LoeschePartner(bz.Bezugsberechtigter.PartnerID);
                     bz.Bezugsberechtigter = null;
                 }
-                if (wert == BT_ST_Bezugsrecht.Vp.ToString())
+                if (wert == BT_ST_Bezugsrecht.VersichertePerson_2.ToString())
                 {
-                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.Vp;
+                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.VersichertePerson_2;
                 }
-                else if (wert == BT_ST_Bezugsrecht.VpRechtsnachfolger.ToString())
+                else if (wert == BT_ST_Bezugsrecht.GesetzlicheErbfolge_5.ToString())
                 {
-                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.VpRechtsnachfolger;
+                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.GesetzlicheErbfolge_5;
                 }
                 else if (wert == BT_ST_Bezugsrecht.AbLebendenErstenVersorger.ToString())
                 {
@@ -285,9 +282,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     TAA.LoeschePartner(bz.Bezugsberechtigter.PartnerID);
                     bz.Bezugsberechtigter = null;
                 }
-                if (wert == BT_ST_Bezugsrecht.VpRechtsnachfolger.ToString())
+                if (wert == BT_ST_Bezugsrecht.GesetzlicheErbfolge_5.ToString())
                 {
-                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.VpRechtsnachfolger;
+                    bz.IndexBerechtigter = BT_ST_Bezugsrecht.GesetzlicheErbfolge_5;
                 }
                 else if (wert == BT_ST_Bezugsrecht.Teilbezugsberechtigter.ToString())
                 {

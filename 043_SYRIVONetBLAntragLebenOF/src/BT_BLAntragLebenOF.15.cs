@@ -10,9 +10,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Mkv.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Antragsdaten;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -21,6 +18,7 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using BlAntLeben = SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragLeben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.AntragLebenOF
 {

@@ -4,12 +4,10 @@ using System.Linq;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Compass;
-using SYRIVO.Net.DM.Antrag;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Penalty;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -21,7 +19,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
     /// into the application model. Each setter returns silently on null input or when
     /// IstSetterNichtAufrufen says the setter must not run.
     /// </summary>
-    public class BT_BLAntragLebenOF : BL.AntragLeben.BT_BLAntragLeben, Basis.IBT_Oberflaechensteuerung
+    public partial class BT_BLAntragLebenOF : BL.AntragLeben.BT_BLAntragLeben, Basis.IBT_Oberflaechensteuerung
     {
         public void SetWertKindzulagendaten(BT_ErfassungsfeldInfo _erfassungsfeldInfo, BT_Person _kind, BT_TAA _taa)
         {
@@ -274,7 +272,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // (AuslaendischeBezuege_a_2) prior-year entry. If there is no such income,
                     // FirstOrDefault yields null and the member access throws.
                     _person.Einkommen.FirstOrDefault(e => e.VorjahresGehalt.Any(
-                        vg => vg.ArtID == BT_ST_GehaltArt.AuslaendischeBezuege_a_2)).VorjahresGehalt.Remove(vjg);
+                        vg => vg.ArtID == BT_ST_GehaltArt.Auslaendisch)).VorjahresGehalt.Remove(vjg);
                 }
             }
         }

@@ -6,8 +6,6 @@ using System.Collections;
 
 
 
-using SYRIVO.Net.DM.Schnittstelle.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Benutzerverwaltung;
 
 
 using SYRIVO.Net.DM.Basis;
@@ -15,7 +13,6 @@ using SYRIVO.Net.BL.BasisOF;
 
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Tarifierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 
@@ -23,80 +20,37 @@ using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.BL.BasisOF.Reiter;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.AntragOF;
 
-using SYRIVO.Net.DM.Bipro.Anhang;
 
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Bankverbindung;
-using SYRIVO.Net.DM.Bipro.BeitragVsart;
 
-using SYRIVO.Net.DM.Bipro.Datenaustausch.Anlagen;
 
-using SYRIVO.Net.DM.Datenaustausch;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
-using SYRIVO.Net.DM.Bipro.Einleitung;
-using SYRIVO.Net.DM.Bipro.Ereignis;
-using SYRIVO.Net.DM.Bipro.Gesundheitsfragen;
-using SYRIVO.Net.DM.Bipro.Geschaeftsvorfaelle;
-using SYRIVO.Net.DM.Bipro.Global;
 
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kunde;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.LiControl;
-using SYRIVO.Net.DM.Bipro.Nachfrage;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
-using SYRIVO.Net.DM.Bipro.SEPA_BasisDebitMandat;
-using SYRIVO.Net.DM.Bipro.Service;
-using SYRIVO.Net.DM.Bipro.Vermittlung;
-using SYRIVO.Net.DM.Bipro.VersicherungsBeteiligte;
-using SYRIVO.Net.DM.Bipro.Verwaltungsauftrag;
-using SYRIVO.Net.DM.Bipro.Verweisung;
 
-using SYRIVO.Net.DM.Bipro.Provision;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.DM.Antrag;
-using SYRIVO.Net.DM.Bipro.RahmenvertragsdatenNvg;
 
 
 
 
-using SYRIVO.Net.BL.LebenAdapter;
 
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Reiter;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.BL.Provisionsdaten;
-using SYRIVO.Net.BL.BasisOF.Navigation;
-using SYRIVO.Net.BL.BasisOF.Komponente;
-using SYRIVO.Net.BL.BasisOF.Administration;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.BL.AntragLeben;
-using SYRIVO.Net.BL.Berechnung;
-using SYRIVO.Net.BL.ParameterPruefungLeben;
-using SYRIVO.Net.BL.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Provision;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.BasisOF.Dienste;
-using SYRIVO.Net.BL.BasisOF.Formulardaten;
-using SYRIVO.Net.BL.BiproOF;
-using SYRIVO.Net.BL.BasisAnwendungsablauf;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Bipro.Vermittlung;
-using SYRIVO.Net.DM.Bipro.Verwaltungsauftrag;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -141,7 +95,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                     if (!String.IsNullOrEmpty(ergebnis.Hinweis))
                     {
-                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(ergebnis.Hinweis, BT_Hintergrundfarbe.Weiss));
+                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(ergebnis.Hinweis, BT_Hintergrundfarbe.KeineFarbe));
                     }
                     bool istfbAnmeldung = false;
                     string sBuAntrag = "";
@@ -153,44 +107,44 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // The branches are mutually exclusive by ArtID. Only the final else looks at
                     // DetailPruefergebnis, so normal acceptance and "no recommendation" never list
                     // details.
-                    if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Normalannahme)
+                    if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Normal)
                     {
                         ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/OK_20xp.png", HorizontaleAusrichtung.Links));
                         if (istfbAnmeldung) { sBuAntrag = "Die Anmeldung"; } else { sBuAntrag = "Der Antrag"; }
-                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sBuAntrag + " wird zu normalen Bedingungen angenommen.", BT_Hintergrundfarbe.Weiss));
+                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sBuAntrag + " wird zu normalen Bedingungen angenommen.", BT_Hintergrundfarbe.KeineFarbe));
                         // Only the first matching add-on tariff is reported, in the order TA6,
                         // TG6, TS6, PEG, ZR. The first three also require income protection cover.
                         if (Daten.HatArbeitskraftAbsicherung() && taa.KrankenZusatzEingeschlossen(KV_TARIFE.TA6.ToString()))
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für den Tarif TA6.", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für den Tarif TA6.", BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (Daten.HatArbeitskraftAbsicherung() && taa.KrankenZusatzEingeschlossen(KV_TARIFE.TG6.ToString()))
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für den Tarif TG6.", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für den Tarif TG6.", BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (Daten.HatArbeitskraftAbsicherung() && taa.KrankenZusatzEingeschlossen(KV_TARIFE.TS6.ToString()))
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für den Tarif TS6.", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für den Tarif TS6.", BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (taa.KrankenZusatzEingeschlossen("PEG"))
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für die Tarife PEG und SG1 erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für die Tarife PEG und SG1 erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (taa.KrankenZusatzEingeschlossen("ZR"))
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für den Tarif ZR erfolgt gesondert in der Generaldirektion.", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für den Tarif ZR erfolgt gesondert in der Generaldirektion.", BT_Hintergrundfarbe.KeineFarbe));
                         }
-                        if (TAA.GetUnfallZusatzProdukt() != null && ergebnis.ArtID == BT_ST_ArtPruefergebnis.Normalannahme)
+                        if (TAA.GetUnfallZusatzProdukt() != null && ergebnis.ArtID == BT_ST_ArtPruefergebnis.Normal)
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für die Unfallversicherung.", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Normalannahme gilt auch für die Unfallversicherung.", BT_Hintergrundfarbe.KeineFarbe));
                         }
                     }
-                    else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.KeineEmpfehlung)
+                    else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Keine)
                     {
                         ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links));
-                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Leider ist die Risikoprüfung aus technischen Gründen nicht möglich.", BT_Hintergrundfarbe.Weiss));
+                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Leider ist die Risikoprüfung aus technischen Gründen nicht möglich.", BT_Hintergrundfarbe.KeineFarbe));
                         if (istfbAnmeldung) { sBuAntrag = "Prüfung"; } else { sBuAntrag = "Antragsprüfung"; }
-                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Deshalb ist eine " + sBuAntrag + " in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.Weiss));
+                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Deshalb ist eine " + sBuAntrag + " in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.KeineFarbe));
                     }
                     else
                     {
@@ -209,7 +163,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         // but this is only reached when none of the earlier flags applied.
                         bool isRentenReduzierung = ergebnis.DetailPruefergebnis.Where(_d => (_d.Kondition != null) && (_d.Kondition.ArtID != BT_EnumKonditionBasis.RisikoZuAbschlag) && (_d.Kondition.ArtID != BT_EnumKonditionErweitert.Klausel)).Any();
                         string zusatzText = "";
-                        if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.AnnahmeZusatzkondition)
+                        if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.AnnahmeMitZuschlag)
                         {
                             if (isRisikoZuAbschlagTabelle)
                             {
@@ -259,34 +213,34 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             // Conditional acceptance still shows the OK icon. If no flag matched,
                             // zusatzText stays empty and an empty line is added.
                             ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/OK_20xp.png", HorizontaleAusrichtung.Links));
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(zusatzText, BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(zusatzText, BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Ablehnung)
                         {
                             ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links));
                             if (istfbAnmeldung) { sBuAntrag = "Zur Anmeldung"; } else { sBuAntrag = "Zum Antrag"; }
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sBuAntrag + " sind weiterführende Informationen erforderlich.", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sBuAntrag + " sind weiterführende Informationen erforderlich.", BT_Hintergrundfarbe.KeineFarbe));
                         }
-                        else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.PruefungErforderlich)
+                        else if (ergebnis.ArtID == BT_ST_ArtPruefergebnis.Pruefung)
                         {
                             ausgabeObjekte.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links));
                             string sTextAV = "";
                             if (istfbAnmeldung) { sBuAntrag = "Prüfung"; } else { sBuAntrag = "Antragsprüfung"; }
                             sTextAV = "Es ist eine " + sBuAntrag + " in der Generaldirektion erforderlich.";
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sTextAV, BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sTextAV, BT_Hintergrundfarbe.KeineFarbe));
                         }
                         if (taa.KrankenZusatzEingeschlossen("PEG"))
                         {
-                                ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für die Tarife PEG und SG1 erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.Weiss));
+                                ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für die Tarife PEG und SG1 erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.KeineFarbe));
                         }
                         else if (taa.KrankenZusatzEingeschlossen("ZR"))
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für den Tarif ZR erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für den Tarif ZR erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.KeineFarbe));
                         }
                        
                         if (TAA.GetUnfallZusatzProdukt() != null)
                         {
-                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für die Unfallversicherung erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.Weiss));
+                            ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Die Risikoprüfung für die Unfallversicherung erfolgt gesondert in der Generaldirektion", BT_Hintergrundfarbe.KeineFarbe));
                         }
                       
                         // Any detail with a loading, clause, exclusion, form, doctor's report or
@@ -298,9 +252,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             PartnerMatcher partnerMatcher = new PartnerMatcher();
                             // The "Prüfungsdetails" heading is omitted for rejection and
                             // head-office review, which already carry their own lead sentence.
-                            if (ergebnis.ArtID != BT_ST_ArtPruefergebnis.PruefungErforderlich && ergebnis.ArtID != BT_ST_ArtPruefergebnis.Ablehnung)
+                            if (ergebnis.ArtID != BT_ST_ArtPruefergebnis.Pruefung && ergebnis.ArtID != BT_ST_ArtPruefergebnis.Ablehnung)
                             {
-                                ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Prüfungsdetails", BT_Hintergrundfarbe.Weiss));
+                                ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Prüfungsdetails", BT_Hintergrundfarbe.KeineFarbe));
                             }
                             partnerMatcher.PartnerId = "";
                             // When set, each insured person's details go into their own expander.
@@ -351,14 +305,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                                         ExpanderZu = false,
                                                         FarbigHinterlegen = BT_Hintergrundfarbe.Gruen
                                                     };
-                                                    expanderVPHV.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Normalannahme", BT_Hintergrundfarbe.Weiss));
+                                                    expanderVPHV.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Normalannahme", BT_Hintergrundfarbe.KeineFarbe));
                                                     ausgabeObjekte.Add(expanderVPHV);
                                                 }
                                                 // A blank separator line is inserted only if the
                                                 // last top-level item is a non-empty text row.
                                                 BT_Zeile letzteZeile = ausgabeObjekte.Last() as BT_Zeile;
                                                 if (letzteZeile != null && letzteZeile.WortgruppenListe != null && letzteZeile.WortgruppenListe.Count > 0)
-                                                    ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeereZeileMitFarbe(BT_Hintergrundfarbe.Weiss));
+                                                    ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeereZeileMitFarbe(BT_Hintergrundfarbe.KeineFarbe));
                                             }
 
                                             BT_ExpanderObjekt expander = new BT_ExpanderObjekt() { AnzeigeText = PartnerName, ExpanderZu = true, FarbigHinterlegen = BT_Hintergrundfarbe.Gruen };
@@ -384,16 +338,16 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     IEnumerable<BT_DetailPruefergebnis> listeArztberichtDetails = ergebnis.DetailPruefergebnis.Where(partnerMatcher.MatchesArztberichtPartner);
                                     if (gruendeWeiterleitung.Count > 0)
                                     {
-                                        ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Grund für die Weiterleitung", BT_Hintergrundfarbe.Weiss));
+                                        ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Grund für die Weiterleitung", BT_Hintergrundfarbe.KeineFarbe));
                                         foreach (String sGrund in gruendeWeiterleitung)
                                         {
-                                            ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sGrund, BT_Hintergrundfarbe.Weiss));
+                                            ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sGrund, BT_Hintergrundfarbe.KeineFarbe));
                                         }
                                     }
                                     List<string> gefordertesZiel = new List<string>();
                                     if (listeNachfrageDetails.Any() || listeFormularDetails.Any())
                                     {
-                                        ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruchRandLinks("Erforderliche Informationen", BT_Hintergrundfarbe.Weiss));
+                                        ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruchRandLinks("Erforderliche Informationen", BT_Hintergrundfarbe.KeineFarbe));
                                     }
                                     if (listeNachfrageDetails.Any())
                                     {
@@ -409,7 +363,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                                 if (!gefordertesZiel.Contains(tmpFormular))
                                                 {
                                                     gefordertesZiel.Add(tmpFormular);
-                                                    ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(tmpFormular, BT_Hintergrundfarbe.Weiss));
+                                                    ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(tmpFormular, BT_Hintergrundfarbe.KeineFarbe));
                                                 }
 
                                             }
@@ -423,7 +377,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                         if (detailMitFormular != null && !doppelterFormular.Where(_a => _a.Formular.Dateiname == detailMitFormular.Formular.Dateiname).Any())
                                         {
 
-                                            ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(detailMitFormular.Formular.Dateiname != null ? detailMitFormular.Formular.Dateiname : "", BT_Hintergrundfarbe.Weiss));
+                                            ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(detailMitFormular.Formular.Dateiname != null ? detailMitFormular.Formular.Dateiname : "", BT_Hintergrundfarbe.KeineFarbe));
                                             doppelterFormular.Add(detailMitFormular);
                                         }
                                     }
@@ -438,11 +392,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                         {
                                             string s;
                                             s = detailMitArztbericht.Arztbericht.Datei.Dateiname;
-                                            ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(s != null ? s : "", BT_Hintergrundfarbe.Weiss));
+                                            ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(s != null ? s : "", BT_Hintergrundfarbe.KeineFarbe));
                                             foreach (String sAnf in detailMitArztbericht.Arztbericht.Untersuchungen)
                                             {
                                                 s = " - " + sAnf;
-                                                ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(s != null ? s : "", BT_Hintergrundfarbe.Weiss));
+                                                ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(s != null ? s : "", BT_Hintergrundfarbe.KeineFarbe));
                                             }
 
                                             doppelterFormular.Add(detailMitArztbericht);
@@ -483,7 +437,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     if (detail.Kondition != null && detail.Kondition.KlauselTextKurz.Contains("Option"))
                                     {
                                         string textAusgabe = detail.Kondition.KlauselTextKurz + " wegen " + detail.Kondition.Grund;
-                                        ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(textAusgabe, BT_Hintergrundfarbe.Weiss));
+                                        ausgabelisteDetailPruefung.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(textAusgabe, BT_Hintergrundfarbe.KeineFarbe));
                                     }
                                 }
                             }
@@ -501,7 +455,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                         ExpanderZu = false,
                                         FarbigHinterlegen = BT_Hintergrundfarbe.Gruen
                                     };
-                                    expanderVPHV.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Normalannahme", BT_Hintergrundfarbe.Weiss));
+                                    expanderVPHV.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Normalannahme", BT_Hintergrundfarbe.KeineFarbe));
                                     ausgabeObjekte.Add(expanderVPHV);
                                 }
                             }
@@ -518,10 +472,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 List<string> gruende = new BT_LebenBasis(Daten).GrundWeiterleitung();
                                 if (gruende.Count > 0)
                                 {
-                                    ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Grund für die Weiterleitung", BT_Hintergrundfarbe.Weiss));
+                                    ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Grund für die Weiterleitung", BT_Hintergrundfarbe.KeineFarbe));
                                     foreach (String sGrund in gruende)
                                     {
-                                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sGrund, BT_Hintergrundfarbe.Weiss));
+                                        ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(sGrund, BT_Hintergrundfarbe.KeineFarbe));
                                     }
                                 }
                             }

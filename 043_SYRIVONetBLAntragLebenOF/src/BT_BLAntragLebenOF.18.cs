@@ -37,11 +37,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         // The fixed tariffs R, Ra and B get their own headings; other keys are
                         // mapped to a product name only for a pre-check request.
                         if (tid == "R")
-                            _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Tarif R", BT_Hintergrundfarbe.Weiss));
+                            _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Tarif R", BT_Hintergrundfarbe.KeineFarbe));
                         else if (tid == "Ra")
-                            _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Tarif Ra", BT_Hintergrundfarbe.Weiss));
+                            _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Tarif Ra", BT_Hintergrundfarbe.KeineFarbe));
                         else if (tid == "B")
-                            _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Tarif B", BT_Hintergrundfarbe.Weiss));
+                            _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Tarif B", BT_Hintergrundfarbe.KeineFarbe));
                         else if (tid != null)
                         {
                             if (_vorabanfrage)
@@ -50,20 +50,20 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 // also match "NBP", so the more specific codes must be tested
                                 // first.
                                 if (tid != null && tid.Contains("SBU"))
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Berufsunfähigkeitsversicherung", BT_Hintergrundfarbe.Weiss));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Berufsunfähigkeitsversicherung", BT_Hintergrundfarbe.KeineFarbe));
                                 else if (tid != null && tid.Contains("NBP"))
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Pflegeversicherung", BT_Hintergrundfarbe.Weiss));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Pflegeversicherung", BT_Hintergrundfarbe.KeineFarbe));
                                 else if (tid != null && tid.Contains("SGU"))
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Grundfähigkeitsversicherung", BT_Hintergrundfarbe.Weiss));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Grundfähigkeitsversicherung", BT_Hintergrundfarbe.KeineFarbe));
                                 else if (tid != null && tid.Contains("IBA"))
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Basis-Erwerbsausfall-Versicherung", BT_Hintergrundfarbe.Weiss));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Basis-Erwerbsausfall-Versicherung", BT_Hintergrundfarbe.KeineFarbe));
                                 else if (tid != null && tid.Contains("N"))
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Risiko- und Kapitalversicherung", BT_Hintergrundfarbe.Weiss));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Risiko- und Kapitalversicherung", BT_Hintergrundfarbe.KeineFarbe));
                                 else
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe(tid, BT_Hintergrundfarbe.Weiss));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe(tid, BT_Hintergrundfarbe.KeineFarbe));
                             }
                             else
-                                _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe(tid, BT_Hintergrundfarbe.Weiss));
+                                _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe(tid, BT_Hintergrundfarbe.KeineFarbe));
                         }
                     }
 
@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     bezeichnung += " wegen " + detail.Kondition.Grund;
                                 }
 
-                                _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.Weiss, null, 6));
+                                _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.KeineFarbe, null, 6));
                             }
                             else if (detail.Arztbericht != null)
                             {
@@ -114,15 +114,15 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     // No space is put between the file name and this phrase.
                                     bezeichnung += "mit nachfolgenden Unterlagen: ";
 
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.Weiss, null, 0));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.KeineFarbe, null, 0));
 
                                     foreach (var untersuchung in detail.Arztbericht.Untersuchungen)
                                     {
                                         bezeichnung = "- " + untersuchung;
-                                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.Weiss, null, 0));
+                                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.KeineFarbe, null, 0));
                                     }
                                 }
-                                else _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.Weiss, null, 0));
+                                else _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung, BT_Hintergrundfarbe.KeineFarbe, null, 0));
                             }
                             else if (detail.Nachfrage != null)
                             {
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 {
                                     // Indent 6 lines the question up with the surcharge and clause
                                     // lines; medical report lines use 0.
-                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung.TrimStart(), BT_Hintergrundfarbe.Weiss, null, 6));
+                                    _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(bezeichnung.TrimStart(), BT_Hintergrundfarbe.KeineFarbe, null, 6));
                                 }
                             }
                         }
@@ -213,16 +213,16 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                     if (!string.IsNullOrEmpty(pruefergebnis.Hinweis))
                     {
-                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(pruefergebnis.Hinweis, BT_Hintergrundfarbe.Weiss, null, 6));
+                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks(pruefergebnis.Hinweis, BT_Hintergrundfarbe.KeineFarbe, null, 6));
                     }
 
                     // A technical error replaces all detail output with the red icon and the two
                     // fixed hint lines.
-                    if (pruefergebnis.ArtID == BT_ST_ArtPruefergebnis.Technischer_Fehler)
+                    if (pruefergebnis.ArtID == BT_ST_ArtPruefergebnis.PruefungTechnisch)
                     {
                         _ausgabe.Add(new BT_GraphikObjekt("/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Linksbuendig, 1));
-                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Leider ist die Risikoprüfung aus technischen Gründen nicht möglich.", BT_Hintergrundfarbe.Weiss, null, 6));
-                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Deshalb ist eine Antragsprüfung in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.Weiss, null, 6));
+                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Leider ist die Risikoprüfung aus technischen Gründen nicht möglich.", BT_Hintergrundfarbe.KeineFarbe, null, 6));
+                        _ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Deshalb ist eine Antragsprüfung in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.KeineFarbe, null, 6));
                     }
                     else
                     {
@@ -398,7 +398,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         versicherung = "Dread Disease Versicherung (NES)";
                     }
 
-                    expanderInhalt.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Eine " + versicherung + " kann zu normalen Bedingungen angenommen werden", BT_Hintergrundfarbe.Weiss, null, 6));
+                    expanderInhalt.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Eine " + versicherung + " kann zu normalen Bedingungen angenommen werden", BT_Hintergrundfarbe.KeineFarbe, null, 6));
                 }
             }
             else
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     versicherung = "Dread Disease Versicherung (NES)";
                 }
 
-                expanderInhalt.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Eine " + versicherung + " kann zu normalen Bedingungen angenommen werden", BT_Hintergrundfarbe.Weiss, null, 6));
+                expanderInhalt.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruchRandLinks("Eine " + versicherung + " kann zu normalen Bedingungen angenommen werden", BT_Hintergrundfarbe.KeineFarbe, null, 6));
             }
 
             // The expander is added before its children are attached, and the icon follows it in

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.AntragLeben;
-using SYRIVO.Net.BL.AntragOF.Bildschirme;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.LebenBasis;
@@ -160,7 +159,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // _grafik null.
                 switch (tarifergebnisse.First().TarifergebnisArtID)
                 {
-                    case BT_ST_ArtPruefergebnis.Annehmbar:
+                    case BT_ST_ArtPruefergebnis.Normal:
                         if (risikozuschlag)
                         {
                             // Builds phrases such as "Eine X kann mit Zuschlag und Klausel
@@ -221,32 +220,32 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         }
                         _grafik = new BT_GraphikObjekt($"/Res/OK_20xp.png", HorizontaleAusrichtung.Links, 1);
                         _konkreteTarifergebnisse.Add(
-                            BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(desc, BT_Hintergrundfarbe.Link)
+                            BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(desc, BT_Hintergrundfarbe.EvradorBlau1)
                             );
                         break;
-                    case BT_ST_ArtPruefergebnis.Anlass:
+                    case BT_ST_ArtPruefergebnis.Pruefung:
                         _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links, 1);
                         _konkreteTarifergebnisse.Add(
                             BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(
-                                $"Für eine {key} sind weiterführende Informationen erforderlich.", BT_Hintergrundfarbe.Link));
+                                $"Für eine {key} sind weiterführende Informationen erforderlich.", BT_Hintergrundfarbe.EvradorBlau1));
                         AusgabeInfoanforderungen(formulare, anfragen, ref _konkreteTarifergebnisse,
                             ref _zwischenergebnisse);
                         break;
-                    case BT_ST_ArtPruefergebnis.WeitereUnterlagenNachfordern:
+                    case BT_ST_ArtPruefergebnis.InfoAnforderung:
                         _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links, 1);
                         _konkreteTarifergebnisse.Add(
                             BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(
-                                $"Für eine {key} ist eine Prüfung in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.Link));
+                                $"Für eine {key} ist eine Prüfung in der Generaldirektion erforderlich.", BT_Hintergrundfarbe.EvradorBlau1));
                         if (weiterleiungsgrund.Count > 0)
                         {
                             _konkreteTarifergebnisse.Add(
                                 BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
-                                    "Grund für die Weiterleitung: ", BT_Hintergrundfarbe.Link));
+                                    "Grund für die Weiterleitung: ", BT_Hintergrundfarbe.EvradorBlau1));
                             foreach (var _weiter in weiterleiungsgrund)
                             {
                                 _konkreteTarifergebnisse.Add(
                                     BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(_weiter,
-                                        BT_Hintergrundfarbe.Link));
+                                        BT_Hintergrundfarbe.EvradorBlau1));
                             }
                             // Makes the next condition or report line start with a
                             // "Zwischenergebnisse:" heading below the reasons.
@@ -257,21 +256,21 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             AusgabeInfoanforderungen(formulare, anfragen, ref _konkreteTarifergebnisse, ref _zwischenergebnisse);
                         }
                         break;
-                    case BT_ST_ArtPruefergebnis.NichtAnnehmbar:
+                    case BT_ST_ArtPruefergebnis.Ablehnung:
                         _grafik = new BT_GraphikObjekt($"/Res/AusfuehrenRot_20xp.png", HorizontaleAusrichtung.Links, 1);
                         _konkreteTarifergebnisse.Add(
                             BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch($"Eine {key} kann nicht angenommen werden.",
-                                BT_Hintergrundfarbe.Link));
+                                BT_Hintergrundfarbe.EvradorBlau1));
                         if (weiterleiungsgrund.Count > 0)
                         {
                             _konkreteTarifergebnisse.Add(
                                 BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
-                                    "Grund für die Ablehnung: ", BT_Hintergrundfarbe.Link));
+                                    "Grund für die Ablehnung: ", BT_Hintergrundfarbe.EvradorBlau1));
                             foreach (var _weiter in weiterleiungsgrund)
                             {
                                 _konkreteTarifergebnisse.Add(
                                     BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(_weiter,
-                                        BT_Hintergrundfarbe.Link));
+                                        BT_Hintergrundfarbe.EvradorBlau1));
                             }
                             _zwischenergebnisse = true;
                         }
@@ -281,7 +280,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // For a declined product only the reasons are shown, and no conditions, reports or
                 // queries are listed.
                 if (tarifergebnisse.First().TarifergebnisArtID !=
-                    BT_ST_ArtPruefergebnis.NichtAnnehmbar)
+                    BT_ST_ArtPruefergebnis.Ablehnung)
                 {
                     foreach (var d in tarifergebnisse)
                     {
@@ -324,18 +323,18 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             {
                                 _konkreteTarifergebnisse.Add(
                                     BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
-                                        "Zwischenergebnisse: ", BT_Hintergrundfarbe.Link));
+                                        "Zwischenergebnisse: ", BT_Hintergrundfarbe.EvradorBlau1));
                                 _zwischenergebnisse = false;
                             }
                             if (_details)
                             {
                                 _konkreteTarifergebnisse.Add(
                                     BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch("Details: ",
-                                        BT_Hintergrundfarbe.Link));
+                                        BT_Hintergrundfarbe.EvradorBlau1));
                                 _details = false;
                             }
                             _konkreteTarifergebnisse.Add(
-                                BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(zeile, BT_Hintergrundfarbe.Link));
+                                BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(zeile, BT_Hintergrundfarbe.EvradorBlau1));
                         }
                         else if (d.Arztbericht != null)
                         {
@@ -353,7 +352,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     _konkreteTarifergebnisse.Add(
                                         BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(
                                             "Zwischenergebnisse: ",
-                                            BT_Hintergrundfarbe.Link));
+                                            BT_Hintergrundfarbe.EvradorBlau1));
                                     _zwischenergebnisse = false;
                                 }
                                 // Appended directly to the file name with no separator, e.g.
@@ -361,13 +360,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 zeile += "mit nachfolgenden Unterlagen: ";
                                 _konkreteTarifergebnisse.Add(
                                     BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(zeile,
-                                        BT_Hintergrundfarbe.Link));
+                                        BT_Hintergrundfarbe.EvradorBlau1));
                                 foreach (var un in d.Arztbericht.Untersuchungen)
                                 {
                                     zeile = "- " + un;
                                     _konkreteTarifergebnisse.Add(
                                         BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(zeile,
-                                            BT_Hintergrundfarbe.Link));
+                                            BT_Hintergrundfarbe.EvradorBlau1));
                                 }
                             }
                             else
@@ -378,12 +377,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 {
                                     _konkreteTarifergebnisse.Add(
                                         BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
-                                            "Zwischenergebnisse: ", BT_Hintergrundfarbe.Link));
+                                            "Zwischenergebnisse: ", BT_Hintergrundfarbe.EvradorBlau1));
                                     _zwischenergebnisse = false;
                                 }
                                 _konkreteTarifergebnisse.Add(
                                     BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(zeile,
-                                        BT_Hintergrundfarbe.Link));
+                                        BT_Hintergrundfarbe.EvradorBlau1));
                             }
                         }
                         else if (d.Nachfrage != null)
@@ -409,12 +408,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 {
                                     _konkreteTarifergebnisse.Add(
                                         BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
-                                            "Zwischenergebnisse: ", BT_Hintergrundfarbe.Link));
+                                            "Zwischenergebnisse: ", BT_Hintergrundfarbe.EvradorBlau1));
                                     _zwischenergebnisse = false;
                                 }
                                 _konkreteTarifergebnisse.Add(
                                     BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(
-                                        zeile, BT_Hintergrundfarbe.Link));
+                                        zeile, BT_Hintergrundfarbe.EvradorBlau1));
                             }
                         }
                     }

@@ -26,7 +26,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
             List<BT_Person> _personen = GetVersichertePersonen();
 
             BT_ErfassungsfeldInfo info = BT_ErfassungsfeldFabrik.InfoOberpunkt("GuppeAntragLebenGesundheitErgaenzungPerson", "Angaben zur Person");
-            info.AddKennzeichen(BT_Kennzeichen.DM_Erfassungsfeld_Schnittstelle__UIEditor_OF);
+            info.AddKennzeichen(BT_Kennzeichen.Information);
             
             // Null when the application carries no BT_Antragspruefung; the gender re-check below
             // then never applies.
@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
             if (kundeIstZp && vnPerson is BT_Person) {
                 var _vnPerson = TAA.GetVersicherungsnehmer() as BT_Person;
                 var _gruppeAnschriftVersicherungsNehmer = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", "Kunde");
-                _gruppeAnschriftVersicherungsNehmer.AddKennzeichen(BT_Kennzeichen.DM_Erfassungsfeld_Schnittstelle__Beratungsdokument);
+                _gruppeAnschriftVersicherungsNehmer.AddKennzeichen(BT_Kennzeichen.Information);
                 info.KindInfos.Add(_gruppeAnschriftVersicherungsNehmer);
 
                 // An entry under PartnerID + "Geschlecht" in the technical data suppresses the
@@ -67,9 +67,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                         // m. Any other salutation leaves it null so the field stays empty.
                         if (_vnPerson.Titel != null) {
                             if (_vnPerson.Titel == "Herr" || _vnPerson.Titel == "1")
-                                _vnPerson.Geschlecht = BT_ST_Geschlecht.m;
+                                _vnPerson.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                             else if (_vnPerson.Titel == "Frau" || _vnPerson.Titel == "2")
-                                _vnPerson.Geschlecht = BT_ST_Geschlecht.w;
+                                _vnPerson.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
                         }
                     }
 
@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                     // mandatory field must be chosen.
                     _efiGeschlecht.StandardWert = null;
                     _efiGeschlecht.PflichtFeld = true;
-                    _efiGeschlecht.Typ = BT_Typ.EinfachAuswahl;
+                    _efiGeschlecht.Typ = BT_Typ.Dropdown;
                     _efiGeschlecht.AddTo(_gruppeAnschriftVersicherungsNehmer, _vnPerson, GetWertPersonObj);
                 }
 
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                 _efiStaatsangehoerigkeit.AnzeigeText = "Staatsangehörigkeit";
 
                 // Nationality defaults to Germany when the person has none.
-                String _defaultWert = BT_ST_Laenderkennzeichen.Deutschland.ToString();
+                String _defaultWert = BT_ST_Laenderkennzeichen.Deutschland_D.ToString();
 
                 // Records in the technical data that the nationality of this partner was offered
                 // for checking.
@@ -180,17 +180,17 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                 // The free-text field is kept internal unless "Sonstige" is selected. If a
                 // clarification was already made (a "StaatsangehoerigkeitCombo" entry), it is
                 // marked as computed.
-                if (_vnPerson.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.Sonstige)
-                    _efiStaatsangehoerigkeitEintragen.AddKennzeichen(BT_Kennzeichen.DM_Erfassungsfeld_Schnittstelle__intern);
+                if (_vnPerson.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.Sonstige_998)
+                    _efiStaatsangehoerigkeitEintragen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 else if (TechnischeDaten.HatEintragMitSchluessel(_vnPerson.PartnerID + "StaatsangehoerigkeitCombo")) {
-                    _efiStaatsangehoerigkeitEintragen.AddKennzeichen(BT_Kennzeichen.DM_Erfassungsfeld_Schnittstelle__Berechnet);
+                    _efiStaatsangehoerigkeitEintragen.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 // Hides the free-text field and drops its mandatory rule unless the nationality
                 // equals "Sonstige". The condition is added again below, so the group ends up with
                 // it twice.
                 _gruppeAnschriftVersicherungsNehmer.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Staatsangehoerigkeit",
-                      BT_Vergleich.GleichAllgemein, BT_ST_Laenderkennzeichen.Sonstige.ToString(), "SonstigeStaatsangehoerigkeit"));
+                      BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.Sonstige_998.ToString(), "SonstigeStaatsangehoerigkeit"));
 
                 // The clarification combo appears only when the input is non-empty, matches
                 // several entries and has not been clarified before.
@@ -236,12 +236,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                 if (_neueListe) {
                         _gruppeAnschriftVersicherungsNehmer.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Staatsangehoerigkeit",
 
-                      BT_Vergleich.GleichAllgemein, BT_ST_Laenderkennzeichen.Sonstige.ToString(), new[] { "SonstigeStaatsangehoerigkeit", "SonstigeStaatsangehoerigkeitCombobox" }));
+                      BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.Sonstige_998.ToString(), new[] { "SonstigeStaatsangehoerigkeit", "SonstigeStaatsangehoerigkeitCombobox" }));
                 }
                 else {
                     _gruppeAnschriftVersicherungsNehmer.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Staatsangehoerigkeit",
 
-                      BT_Vergleich.GleichAllgemein, BT_ST_Laenderkennzeichen.Sonstige.ToString(), "SonstigeStaatsangehoerigkeit"));
+                      BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.Sonstige_998.ToString(), "SonstigeStaatsangehoerigkeit"));
                 }
 
                 BT_ErfassungsfeldInfo<string> _efiLaenderkuerzel = new BT_ErfassungsfeldInfo<string>();
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                 // default is Germany.
                 TechnischeDaten.SetzeWertZuSchluessel(_vnPerson.PartnerID + "LaenderkuerzelPruefung", "true");
 
-                _efiLaenderkuerzel.AddTo(_gruppeAnschriftVersicherungsNehmer, _vnPerson, GetWertPersonObj, BT_ST_Laenderkennzeichen.Deutschland.ToString(), SetWertPersonObj, false);
+                _efiLaenderkuerzel.AddTo(_gruppeAnschriftVersicherungsNehmer, _vnPerson, GetWertPersonObj, BT_ST_Laenderkennzeichen.Deutschland_D.ToString(), SetWertPersonObj, false);
 
                 // The extra questions for foreign nationals are added to the policyholder group
                 // only when the shown nationality and residence data require research questions.
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                 else
                     _gruppeAnschriftVersicherungsNehmer = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschriftVP2", _ueberschrift);
 
-                _gruppeAnschriftVersicherungsNehmer.AddKennzeichen(BT_Kennzeichen.DM_Erfassungsfeld_Schnittstelle__Beratungsdokument);
+                _gruppeAnschriftVersicherungsNehmer.AddKennzeichen(BT_Kennzeichen.Information);
 
                 info.Add(_gruppeAnschriftVersicherungsNehmer);
 
@@ -323,9 +323,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                     if (person.Geschlecht == null) {
                         if (person.Titel != null) {
                             if (person.Titel == "Herr" || person.Titel == "1")
-                                person.Geschlecht = BT_ST_Geschlecht.m;
+                                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                             else if (person.Titel == "Frau" || person.Titel == "2")
-                                person.Geschlecht = BT_ST_Geschlecht.w;
+                                person.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
                         }
                     }
 
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
 
                     _efiGeschlecht.StandardWert = null;
                     _efiGeschlecht.PflichtFeld = true;
-                    _efiGeschlecht.Typ = BT_Typ.EinfachAuswahl;
+                    _efiGeschlecht.Typ = BT_Typ.Dropdown;
                     _efiGeschlecht.AddTo(_gruppeAnschriftVersicherungsNehmer, person, GetWertPersonObj);
                 }
 
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                         _efiStaatsangehoerigkeit.AuswahlListe = BT_LandInfo.NationalitaetenListe;
                         _efiStaatsangehoerigkeit.AnzeigeText = "Staatsangehörigkeit";
 
-                        String _defaultWert = BT_ST_Laenderkennzeichen.Deutschland.ToString();
+                        String _defaultWert = BT_ST_Laenderkennzeichen.Deutschland_D.ToString();
 
                         TechnischeDaten.SetzeWertZuSchluessel(person.PartnerID + "StaatsangehoerigkeitPruefung", "true");
 
@@ -422,8 +422,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
 
                         // Unlike the policyholder group, no "Berechnet" mark is set after an
                         // earlier clarification here.
-                        if (person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.Sonstige)
-                            _efiStaatsangehoerigkeitSonstige.AddKennzeichen(BT_Kennzeichen.DM_Erfassungsfeld_Schnittstelle__intern);
+                        if (person.Staatsangehoerigkeit != BT_ST_Laenderkennzeichen.Sonstige_998)
+                            _efiStaatsangehoerigkeitSonstige.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
                         if (!String.IsNullOrEmpty(person.SonstigeStaatsangehoerigkeit) && _NationalitaetsEintraege.Count > 1 &&
                 TechnischeDaten.HatEintragMitSchluessel(person.PartnerID + "StaatsangehoerigkeitCombo") == false) {
@@ -460,12 +460,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                         if (_neueListe) {
                             _gruppeAnschriftVersicherungsNehmer.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Staatsangehoerigkeit",
 
-                              BT_Vergleich.GleichAllgemein, BT_ST_Laenderkennzeichen.Sonstige.ToString(), new[] { "SonstigeStaatsangehoerigkeit", "SonstigeStaatsangehoerigkeitCombobox" }));
+                              BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.Sonstige_998.ToString(), new[] { "SonstigeStaatsangehoerigkeit", "SonstigeStaatsangehoerigkeitCombobox" }));
                         }
                         else {
                             _gruppeAnschriftVersicherungsNehmer.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Staatsangehoerigkeit",
 
-                              BT_Vergleich.GleichAllgemein, BT_ST_Laenderkennzeichen.Sonstige.ToString(), "SonstigeStaatsangehoerigkeit"));
+                              BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.Sonstige_998.ToString(), "SonstigeStaatsangehoerigkeit"));
                         }
 
                         BT_ErfassungsfeldInfo<string> _efiLaenderkuerzel = new BT_ErfassungsfeldInfo<string>();
@@ -476,7 +476,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
 
                         TechnischeDaten.SetzeWertZuSchluessel(person.PartnerID + "LaenderkuerzelPruefung", "true");
 
-                        _efiLaenderkuerzel.AddTo(_gruppeAnschriftVersicherungsNehmer, person, GetWertPersonObj, BT_ST_Laenderkennzeichen.Deutschland.ToString(), SetWertPersonObj, false);
+                        _efiLaenderkuerzel.AddTo(_gruppeAnschriftVersicherungsNehmer, person, GetWertPersonObj, BT_ST_Laenderkennzeichen.Deutschland_D.ToString(), SetWertPersonObj, false);
 
                     // Adds the questions for foreign nationals for the policyholder regardless of
                     // the research check used in the "Kunde" group.

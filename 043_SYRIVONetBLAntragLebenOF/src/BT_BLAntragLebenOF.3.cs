@@ -41,9 +41,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			// at all, only the nationality decides.
 			if (!this.IstRecherchefragenErforderlich(_person.Staatsangehoerigkeit)
 				|| (_person.Anschrift.FirstOrDefault() != null
-					&& _person.Anschrift.FirstOrDefault().Land != BT_ST_Laenderkennzeichen.ID_2lstellig_LEXIKOGRAFISCH_VORSCHLAGSLISTE_17_Mexiko))
+					&& _person.Anschrift.FirstOrDefault().Land != BT_ST_Laenderkennzeichen.Mexiko_MEX))
 			{
-				_inDeutschlandSeit.AddKennzeichen(BT_Kennzeichen.PruefergebnisOK);
+				_inDeutschlandSeit.AddKennzeichen(BT_Kennzeichen.Information);
 			}
 			_inDeutschlandSeit.AddTo(_eltern, _person, GetWertPersonObj);
 
@@ -57,7 +57,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			_typDerArbeitsgenehmigung.AuswahlListe = _arbeitsgenehmigung;
 			if (!IstRecherchefragenErforderlich(_person.Staatsangehoerigkeit))
 			{
-				_typDerArbeitsgenehmigung.AddKennzeichen(BT_Kennzeichen.PruefergebnisOK);
+				_typDerArbeitsgenehmigung.AddKennzeichen(BT_Kennzeichen.Information);
 			}
 			_typDerArbeitsgenehmigung.AddTo(_eltern, _person, GetWertPersonObj);
 
@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 				|| _person.ArbeitsgenehmigungGueltigBis_DateTime == null 
 				|| _person.ArbeitsgenehmigungGueltigBis_DateTime == DateTime.MaxValue.Date)
 			{
-				_dauerDesAufenthaltsLeben.AddKennzeichen(BT_Kennzeichen.PruefergebnisOK);
+				_dauerDesAufenthaltsLeben.AddKennzeichen(BT_Kennzeichen.Information);
 			}
 			// The end of stay must fall between today and 100 years from today.
 			_dauerDesAufenthaltsLeben.Min = DateTime.Today;
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			// InDeutschlandSeit is hidden when Laenderkuerzel differs from the value given here,
 			// or when the nationality is in the list that needs no research questions. Each list
 			// entry is added as one more Oder term.
-			_generator = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen("Laenderkuerzel", BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.ID_2lstellig_LEXIKOGRAFISCH_VORSCHLAGSLISTE_17_Mexiko.ToString(), new List<string>() { "InDeutschlandSeit" });
+			_generator = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen("Laenderkuerzel", BT_Vergleich.Ungleich, BT_ST_Laenderkennzeichen.Mexiko_MEX.ToString(), new List<string>() { "InDeutschlandSeit" });
 			foreach (BT_ST_Laenderkennzeichen? _abfragewert in BT_LebenBasis.RecherchefragenNichtErforderlich())
 			{
 				BT_EfiBedingung _bedingung = new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Gleich, _abfragewert.ToString());
@@ -99,10 +99,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
 			// The base condition covers Deutschland, so that country is skipped in the loop below
 			// to avoid adding the same Oder term twice.
-			_generator = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Staatsangehoerigkeit", BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.ID_2lstellig_LEXIKOGRAFISCH_VORSCHLAGSLISTE_1_Deutschland.ToString(), new List<string>() { "TypDerArbeitsgenehmigung", "DauerDesAufenthaltsLeben" });
+			_generator = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Staatsangehoerigkeit", BT_Vergleich.Gleich, BT_ST_Laenderkennzeichen.Deutschland_D.ToString(), new List<string>() { "TypDerArbeitsgenehmigung", "DauerDesAufenthaltsLeben" });
 			foreach (BT_ST_Laenderkennzeichen? _tmpLand in BT_LebenBasis.RecherchefragenErforderlich())
 			{
-				if (_tmpLand != BT_ST_Laenderkennzeichen.ID_2lstellig_LEXIKOGRAFISCH_VORSCHLAGSLISTE_1_Deutschland)
+				if (_tmpLand != BT_ST_Laenderkennzeichen.Deutschland_D)
 				{
 					BT_EfiBedingung _bedingung = new BT_EfiBedingung("Staatsangehoerigkeit", BT_Zugriff.Wert, BT_Vergleich.Gleich, _tmpLand.ToString());
 					_generator.Bedingung.WeitereBedingungen.Add(new System.Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Oder, _bedingung));
@@ -110,8 +110,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			}
 			// When the nationality condition is false, both answers are set to null, so a hidden
 			// field keeps no stale value.
-			_generator.AnweisungenFalse.Add(new BT_Anweisung("TypDerArbeitsgenehmigung", BT_Zugriff.Wert, BT_Methode.Null, null));
-			_generator.AnweisungenFalse.Add(new BT_Anweisung("DauerDesAufenthaltsLeben", BT_Zugriff.Wert, BT_Methode.Null, null));
+			_generator.AnweisungenFalse.Add(new BT_Anweisung("TypDerArbeitsgenehmigung", BT_Zugriff.Wert, BT_Methode.Zuweisen, null));
+			_generator.AnweisungenFalse.Add(new BT_Anweisung("DauerDesAufenthaltsLeben", BT_Zugriff.Wert, BT_Methode.Zuweisen, null));
 			_eltern.AddBedingung(_generator);
 
 			// This compares against the key "begrenzt" of the selection entry, not its display
@@ -129,9 +129,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			// only gets during its own recursive call does not reach this level.
 			foreach (BT_ErfassungsfeldInfo _kennzeichenGruppe in _erfassungsfelder.KindInfos)
 			{
-				if (_kennzeichenGruppe.HatKennzeichen(BT_Kennzeichen.AufklappenBeiEingabe) && (!_erfassungsfelder.HatKennzeichen(BT_Kennzeichen.AufklappenBeiEingabe)))
+				if (_kennzeichenGruppe.HatKennzeichen(BT_Kennzeichen.ExpanderAufklappen) && (!_erfassungsfelder.HatKennzeichen(BT_Kennzeichen.ExpanderAufklappen)))
 				{
-					_erfassungsfelder.AddKennzeichen(BT_Kennzeichen.AufklappenBeiEingabe);
+					_erfassungsfelder.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
 				}
 				if (_kennzeichenGruppe.KindInfos.Count > 0)
 				{
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 					}
 					if (_sperrenVorhanden)
 					{
-						_buttonRisikoPruefung.AddKennzeichen(BT_Kennzeichen.HatHinweise);
+						_buttonRisikoPruefung.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 						if (_risikoPruefungErfassungsanlass != null)
 						{
 							BT_ErfassungsfeldInfo _hinweis = new BT_ErfassungsfeldInfo();
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
 							if (_aktuelleErfassung != null)
 							{
-								_aktuelleErfassung.AddKennzeichen(BT_Kennzeichen.AufklappenBeiEingabe);
+								_aktuelleErfassung.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
 							}
 							// The hint goes at fixed position 5 in the first group's children, so
 							// that group must already have at least five children when this runs.
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 								}
 							},
 							new List<string>() { _fahrzeugInfo.Schluessel + "." + _fahrzeugInfo.KindInfos[0].Schluessel },
-							new BT_Kennzeichen[] { BT_Kennzeichen.HatHinweise });
+							new BT_Kennzeichen[] { BT_Kennzeichen.NachfrageErforderlich });
 						_erfSammlungPruefung[0].AddBedingung(_generator);
 					}
 				}

@@ -6,7 +6,7 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Properties;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.AntragLeben.Properties;
+using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragOF.Properties;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -55,14 +55,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 //           BAV
                 //********************************************************************************
 
-                BT_Bezugsrecht bezug = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(br => br.Leistungsfall == (BT_ST_Leistungsfall.Erleben) && br.AGAnteil != true);
+                BT_Bezugsrecht bezug = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(br => br.Leistungsfall == (BT_ST_Leistungsfall.Erlebensfall) && br.AGAnteil != true);
 
                 // When no entry exists, one is added to the model, so building the fields also
                 // changes the application data. The next call then finds this entry instead of
                 // adding a second one.
                 if (bezug == null)
                 {
-                    bezug = new BT_Bezugsrecht() { Leistungsfall = BT_ST_Leistungsfall.Erleben };
+                    bezug = new BT_Bezugsrecht() { Leistungsfall = BT_ST_Leistungsfall.Erlebensfall };
                     TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.Add(bezug);
                 }
 
@@ -79,11 +79,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // For mixed-financed BAV the employer share gets its own Erleben entry, with
                     // AGAnteil set to true. It is kept apart from the employee entry above, so the
                     // two never share a value.
-                    BT_Bezugsrecht bezugag = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(br => br.Leistungsfall == (BT_ST_Leistungsfall.Erleben) && br.AGAnteil == true);
+                    BT_Bezugsrecht bezugag = TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.FirstOrDefault(br => br.Leistungsfall == (BT_ST_Leistungsfall.Erlebensfall) && br.AGAnteil == true);
 
                     if (bezugag == null)
                     {
-                        bezugag = new BT_Bezugsrecht() { Leistungsfall = BT_ST_Leistungsfall.Erleben, AGAnteil = true };
+                        bezugag = new BT_Bezugsrecht() { Leistungsfall = BT_ST_Leistungsfall.Erlebensfall, AGAnteil = true };
                         TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.Add(bezugag);
                     }
                     // No default value or setter is passed, so the employer-share choice only
@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     }.AddTo(bezugsrechterfassungsfeldinfo, bezugag, GetWertBezug);
 
                 }
-                BT_Bezugsrecht bezugberechtigter = GetBezug(BT_ST_Leistungsfall.Tod);
+                BT_Bezugsrecht bezugberechtigter = GetBezug(BT_ST_Leistungsfall.Todesfall);
 
                 if (lebenProdukt.IstDirektversicherungNach40B())
                 {
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     if (bezugberechtigter.IndexBerechtigter != BT_ST_Bezugsrecht.keinBezugsrecht)
                     {
                         erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                        erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+                        erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     }
 
                     erfassungsfeldErklaerung.AddTo(bezugsrechterfassungsfeldinfo, bezugberechtigter, GetWertBezug);
@@ -140,9 +140,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // "keinBezugsrecht" is chosen, and hides it again otherwise. The two
                     // instructions below also drive the Inaktiv flag, which keeps the initial
                     // flags set above in step with the selection.
-                    BT_BedingungGenerator bedingungBezugTodErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugTodBavDirektversicherungNach40B", BT_Vergleich.Is, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugTodErklaerung");
-                    bedingungBezugTodErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Entfernen, BT_Kennzeichen.Inaktiv));
-                    bedingungBezugTodErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Hinzufuegen, BT_Kennzeichen.Inaktiv));
+                    BT_BedingungGenerator bedingungBezugTodErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugTodBavDirektversicherungNach40B", BT_Vergleich.Gleich, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugTodErklaerung");
+                    bedingungBezugTodErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Deaktiviert));
+                    bedingungBezugTodErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Deaktiviert));
                     BT_DMSchnittstelleErweiterungen.AddBedingung(bezugsrechterfassungsfeldinfo, bedingungBezugTodErklaerung);
                 }
                 else // alle anderen BAV
@@ -176,7 +176,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         string labelbez = bezugberechtigter.Sterbegeldberechtigt == true ? "Sterbegeldberechtigter" : "Lebensgefährte";
                         BT_ErfassungsfeldInfo<string> erfassungsfeldLabelbezugsberechtigter = BT_ErfassungsfeldFabrik.InfoString("Labelbezugsberechtigter", labelbez);
                         erfassungsfeldLabelbezugsberechtigter.Typ = BT_Typ.Label;
-                        erfassungsfeldLabelbezugsberechtigter.Kennzeichen = BT_Kennzeichen.Fett;
+                        erfassungsfeldLabelbezugsberechtigter.Kennzeichen = BT_Kennzeichen.AnzeigeFett;
                         erfassungsfeldLabelbezugsberechtigter.AddTo(bezugsrechterfassungsfeldinfo);
 
                         // Person and address fields for the beneficiary are placed under the same
@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 {
                     BT_Bezugsrecht Bezug; // lv-Erlebensfall
 
-                    Bezug = GetBezug(BT_ST_Leistungsfall.Erleben);
+                    Bezug = GetBezug(BT_ST_Leistungsfall.Erlebensfall);
 
                     string haupt = base.GetVersichertePersonen().Count > 1 ? "haupt" : "";
                     BT_ErfassungsfeldInfo<string> erfassungsfeldinfo_Basisrente = new BT_ErfassungsfeldInfo<string>
@@ -245,14 +245,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         if (Bezug.IndexBerechtigter != BT_ST_Bezugsrecht.keinBezugsrecht)
                         {
                             erfassungsfeldLebenErklaerung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                            erfassungsfeldLebenErklaerung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+                            erfassungsfeldLebenErklaerung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                         }
 
                         erfassungsfeldLebenErklaerung.AddTo(bezugsrechterfassungsfeldinfo, Bezug, GetWertBezug);
 
-                        BT_BedingungGenerator bedingungBezugLebenErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugLeben", BT_Vergleich.Is, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugLebenErklaerung");
-                        bedingungBezugLebenErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugLebenErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Entfernen, BT_Kennzeichen.Inaktiv));
-                        bedingungBezugLebenErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugLebenErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Hinzufuegen, BT_Kennzeichen.Inaktiv));
+                        BT_BedingungGenerator bedingungBezugLebenErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugLeben", BT_Vergleich.Gleich, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugLebenErklaerung");
+                        bedingungBezugLebenErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugLebenErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Deaktiviert));
+                        bedingungBezugLebenErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugLebenErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Deaktiviert));
                         BT_DMSchnittstelleErweiterungen.AddBedingung(bezugsrechterfassungsfeldinfo, bedingungBezugLebenErklaerung);
                     }
                 }
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         {
                             bool hatbestattungvorsorgatodbestattung = hatBestattungsvorsorge();
 
-                            BT_Bezugsrecht bezugtod = GetBezug(BT_ST_Leistungsfall.Tod);
+                            BT_Bezugsrecht bezugtod = GetBezug(BT_ST_Leistungsfall.Todesfall);
                             BT_ErfassungsfeldInfo<string> erfassungsfeldbezugnachdeme = new BT_ErfassungsfeldInfo<string>
                                                                                         {
                                                                                             Schluessel = hatbestattungvorsorgatodbestattung ? "BezugTodBestattung" : "BezugTod",
@@ -302,7 +302,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                            hauptversicherung.IstBasisRente())
                                 {
                                     erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                                    erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+                                    erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 
                                     if (hauptversicherung.IstBasisRente())
                                     {
@@ -312,9 +312,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                                 erfassungsfeldErklaerung.AddTo(bezugsrechterfassungsfeldinfo, bezugtod, GetWertBezug);
 
-                                BT_BedingungGenerator bedingungBezugTodErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugTod", BT_Vergleich.Is, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugTodErklaerung");
-                                bedingungBezugTodErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Entfernen, BT_Kennzeichen.Inaktiv));
-                                bedingungBezugTodErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Hinzufuegen, BT_Kennzeichen.Inaktiv));
+                                BT_BedingungGenerator bedingungBezugTodErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugTod", BT_Vergleich.Gleich, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugTodErklaerung");
+                                bedingungBezugTodErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Deaktiviert));
+                                bedingungBezugTodErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugTodErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Deaktiviert));
                                 BT_DMSchnittstelleErweiterungen.AddBedingung(bezugsrechterfassungsfeldinfo, bedingungBezugTodErklaerung);
                             }
                             else if (hatbestattungsvorsorge)
@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                                 if (versor != null)
                                 {
-                                    BT_Bezugsrecht bezugsversor = GetBezugfuerVersorger(BT_ST_Leistungsfall.Tod, versor);
+                                    BT_Bezugsrecht bezugsversor = GetBezugfuerVersorger(BT_ST_Leistungsfall.Todesfall, versor);
                                     List<BT_AuswahlEintrag<string>> versorgerauswahlliste = new List<BT_AuswahlEintrag<string>>
                                                                                             {
                                                                                                 new BT_AuswahlEintrag<string>(BT_ST_Bezugsrecht.Sonstige.ToString(), "versichertes Kind")
@@ -375,13 +375,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         // looked up and created if it is missing.
                         if (produkt.IstRisikoTarif() && hauptversicherung.IstBasisRente())
                         {
-                            BT_Bezugsrecht bezugrisikolv = TAA.Verkaufsprodukt.FirstOrDefault().GetBezugsrecht(BT_ST_Leistungsfall.Tod, Kunde.PartnerID);
+                            BT_Bezugsrecht bezugrisikolv = TAA.Verkaufsprodukt.FirstOrDefault().GetBezugsrecht(BT_ST_Leistungsfall.Todesfall, Kunde.PartnerID);
 
                             if (bezugrisikolv == null)
                             {
                                 bezugrisikolv = new BT_Bezugsrecht()
                                 {
-                                    Leistungsfall = BT_ST_Leistungsfall.Tod,
+                                    Leistungsfall = BT_ST_Leistungsfall.Todesfall,
                                     VersichertePersonLeistungsfall = new BT_VersichertePersonLeistungsfall { PartnerID = Kunde.PartnerID }
                                 };
                                 TAA.Verkaufsprodukt.FirstOrDefault().Bezugsrecht.Add(bezugrisikolv);
@@ -407,14 +407,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             if (bezugrisikolv.IndexBerechtigter != BT_ST_Bezugsrecht.keinBezugsrecht)
                             {
                                 erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
-                                erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+                                erfassungsfeldErklaerung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                             }
 
                             erfassungsfeldErklaerung.AddTo(bezugsrechterfassungsfeldinfo, bezugrisikolv, GetWertBezug);
 
-                            BT_BedingungGenerator bedingungRisikolvErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugTodRisikolv", BT_Vergleich.Is, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugTodRisikolvErklaerung");
-                            bedingungRisikolvErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugTodRisikolvErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Entfernen, BT_Kennzeichen.Inaktiv));
-                            bedingungRisikolvErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugTodRisikolvErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Hinzufuegen, BT_Kennzeichen.Inaktiv));
+                            BT_BedingungGenerator bedingungRisikolvErklaerung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BezugTodRisikolv", BT_Vergleich.Gleich, BT_ST_Bezugsrecht.keinBezugsrecht.ToString(), "BezugTodRisikolvErklaerung");
+                            bedingungRisikolvErklaerung.AnweisungenTrue.Add(new BT_Anweisung("BezugTodRisikolvErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Deaktiviert));
+                            bedingungRisikolvErklaerung.AnweisungenFalse.Add(new BT_Anweisung("BezugTodRisikolvErklaerung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Deaktiviert));
                             BT_DMSchnittstelleErweiterungen.AddBedingung(bezugsrechterfassungsfeldinfo, bedingungRisikolvErklaerung);
 
                             #endregion
@@ -490,7 +490,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     erfassungsfeldinfo_BesondereVoraussetzungenText.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
-            BT_DMSchnittstelleErweiterungen.AddBedingung(bezugsrechterfassungsfeldinfo, BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BesondereVoraussetzungen", BT_Vergleich.Is, true, "BesondereVoraussetzungenText"));
+            BT_DMSchnittstelleErweiterungen.AddBedingung(bezugsrechterfassungsfeldinfo, BT_BedingungFabrik.DelUnsichtbarPflichtfeld("BesondereVoraussetzungen", BT_Vergleich.Gleich, true, "BesondereVoraussetzungenText"));
 
             // The && binds tighter than the ||. So the fields show for a support fund with salary
             // conversion, or for any pension-promise outsourcing.
@@ -505,9 +505,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 {
                     var wertmitgliedsbeitraege = BT_ErfassungsfeldFabrik.InfoComboBox("MitgliedsbeitraegeZurUk", "Verwaltungsgebühren zur UK trägt der", auswahlen);
 
-                    if (auswahlen.Any(p => p.Schluessel == BT_ST_Finanzierungsform.AGvollstaendig.ToString()))
+                    if (auswahlen.Any(p => p.Schluessel == BT_ST_Finanzierungsform.Arbeitgeberfinanziert.ToString()))
                     {
-                        wert = auswahlen.FirstOrDefault(p => p.Schluessel == BT_ST_Finanzierungsform.AGvollstaendig.ToString()).Schluessel;
+                        wert = auswahlen.FirstOrDefault(p => p.Schluessel == BT_ST_Finanzierungsform.Arbeitgeberfinanziert.ToString()).Schluessel;
                     }
                     else
                     {
@@ -538,7 +538,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                     BT_BedingungGenerator gruppenkonstellationbedingung = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(
                         "Gruppenvertragspartner",
-                        BT_Vergleich.Is2,
+                        BT_Vergleich.Gleich,
                         "Individueller Vertragspartner",
                         new[]
                         {
@@ -562,16 +562,16 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // and "do not call setter" effects. The instructions added next then drive the
                     // Gruppenvertragsnummer field itself.
                     gruppenkonstellationbedingung.AnweisungenFalse.RemoveAll(anw => anw.Wert.Equals(BT_Kennzeichen.Pflichtfeld));
-                    gruppenkonstellationbedingung.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Entfernen, BT_Kennzeichen.Unsichtbar));
-                    gruppenkonstellationbedingung.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Hinzufuegen, BT_Kennzeichen.Unsichtbar));
+                    gruppenkonstellationbedingung.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Unsichtbar));
+                    gruppenkonstellationbedingung.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Unsichtbar));
 
-                    gruppenkonstellationbedingung.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Entfernen, BT_Kennzeichen.Inaktiv));
-                    gruppenkonstellationbedingung.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Hinzufuegen, BT_Kennzeichen.Inaktiv));
+                    gruppenkonstellationbedingung.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Deaktiviert));
+                    gruppenkonstellationbedingung.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Deaktiviert));
                     // Besides showing and enabling Gruppenvertragsnummer, the condition writes
                     // true or false into its content. When the comparison holds the field holds
                     // true, otherwise false, so the stored value follows the partner choice.
-                    gruppenkonstellationbedingung.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Inhalt, BT_Methode.Setzen, true));
-                    gruppenkonstellationbedingung.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Inhalt, BT_Methode.Setzen, false));
+                    gruppenkonstellationbedingung.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Wert, BT_Methode.Zuweisen, true));
+                    gruppenkonstellationbedingung.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
 
                     BT_DMSchnittstelleErweiterungen.AddBedingung(bezugsrechterfassungsfeldinfo, gruppenkonstellationbedingung);
 

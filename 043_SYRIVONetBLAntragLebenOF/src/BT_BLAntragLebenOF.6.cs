@@ -42,9 +42,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // The text field only gets the Standard11 flag when the beneficiary is not
             // Individuelle_Angaben or when there is no text yet. Once individual text exists, the
             // field is added without that flag.
-            if (_bezug.IndexBerechtigter != DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben || string.IsNullOrEmpty(_bezug.Individualabzug))
+            if (_bezug.IndexBerechtigter != DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9 || string.IsNullOrEmpty(_bezug.Individualabzug))
             {
-                info.AddKennzeichen(BT_Kennzeichen.Standard11);
+                info.AddKennzeichen(BT_Kennzeichen.ExpanderStandard);
             }
 
             info.AddTo(_elterinfo, _bezug, GetWertBezug);
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // The text field stays mandatory only while the switch is true. When _schluesselhat is
             // anything else, the mandatory rule on _schluesseltexte is dropped, so a hidden empty
             // text field does not block the form.
-            _elterinfo.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(_schluesselhat, BT_Vergleich.IstGleich, true, _schluesseltexte));
+            _elterinfo.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(_schluesselhat, BT_Vergleich.Gleich, true, _schluesseltexte));
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             {
                 // Item1 is the partner name compared against the selected Gruppenvertragspartner.
                 // Item2 is the number written into Gruppenvertragsnummer.
-                _erfassungsfeldInfo.AddBedingung(BT_BedingungFabrik.Wert("Gruppenvertragspartner", BT_Vergleich.IstGleich, liste.Item1, "Gruppenvertragsnummer", new[] { new Tuple<string, object>(null, liste.Item2), }));
+                _erfassungsfeldInfo.AddBedingung(BT_BedingungFabrik.Wert("Gruppenvertragspartner", BT_Vergleich.Gleich, liste.Item1, "Gruppenvertragsnummer", new[] { new Tuple<string, object>(null, liste.Item2), }));
             }
         }
 
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     }
                     // Only the first communication entry of type EMail is used. When there is
                     // none, the method falls through to null.
-                    var kommVerbindung = _antrag.GetPartner(vermittler.PartnerID).Kommunikationsverbindung.Where(_k => _k.ArtID == DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.EMail).FirstOrDefault();
+                    var kommVerbindung = _antrag.GetPartner(vermittler.PartnerID).Kommunikationsverbindung.Where(_k => _k.ArtID == DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.EMail_50).FirstOrDefault();
                     if (kommVerbindung != null)
                     {
                         return kommVerbindung.Kommunikationsadresse;
@@ -335,7 +335,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // Individual beneficiary details with text map to the Kuratorium option, and
                 // without text to the Bestatter option. Any other beneficiary gives null.
                 case "BezugTodBestattung":
-                    if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben)
+                    if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9)
                     {
                         if (!string.IsNullOrEmpty(bezug.Individualabzug))
                         {
@@ -358,10 +358,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // Individuelle_Angaben and individual text exists. This matches the flag rule used
                 // when the text field is built.
                 case "hatabweichendeBezugsberechtigung":
-                    return bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben && !string.IsNullOrEmpty(bezug.Individualabzug);
+                    return bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9 && !string.IsNullOrEmpty(bezug.Individualabzug);
 
                 case "hatabweichendeBezugsberechtigungfuerRisikotarife":
-                    return bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben && !string.IsNullOrEmpty(bezug.Individualabzug);
+                    return bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9 && !string.IsNullOrEmpty(bezug.Individualabzug);
 
                 case "BezugTodRisikolv":
                     return bezug.IndexBerechtigter.Value.ToString();
@@ -370,7 +370,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     {
                         return DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Versicherungsnehmer_oder_versicherte_Person.ToString();
                     }
-                    else if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Versicherungsnehmer)
+                    else if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Versicherungsnehmer_1)
                     {
                         // An unset UnwiderruflichesBezugsrecht is treated as revocable. Only an
                         // explicit true yields "Vpunwiderruflich".
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     break;
 
                 case "BezugLebenArbeitgeberAnteil":
-                    if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Versicherungsnehmer)
+                    if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Versicherungsnehmer_1)
                     {
                         if (bezug.UnwiderruflichesBezugsrecht != true)
                         {
@@ -415,9 +415,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     {
                         return DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Rueckkaufsfaehig.ToString();
                     }
-                    else if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben && bezug.Sterbegeldberechtigt == true)
+                    else if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9 && bezug.Sterbegeldberechtigt == true)
                     {
-                        return DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben.ToString();
+                        return DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9.ToString();
                     }
                     else
                         if (bezug.BezugsrechtBav != null)
@@ -430,9 +430,9 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     {
                         return DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Nicht_rueckkaufsfaehig.ToString();
                     }
-                    else if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben)
+                    else if (bezug.IndexBerechtigter == DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9)
                     {
-                        return DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuelle_Angaben.ToString();
+                        return DM.Bipro.Datentypen.BT_ST_Bezugsrecht.Individuell_9.ToString();
                     }
 
                     break;
@@ -468,7 +468,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     break;
                 case "Abschluss":
                     rueckgabe.AnzeigeText = "Abschluss";
-                    rueckgabe.KindInfos.AddRange(allgAntragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Leben, _pruefen));
+                    rueckgabe.KindInfos.AddRange(allgAntragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Leben_010, _pruefen));
                     break;
             }
 

@@ -37,26 +37,26 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 && antragspruefungen.FirstOrDefault().Pruefergebnis != null)
             {
                 var grundgruppeProtokoll = BT_ErfassungsfeldFabrik.InfoOberpunkt("Protokoll", "Protokoll erstellen");
-                grundgruppeProtokoll.AddKennzeichen(BT_Kennzeichen.MultiSelectPflichtfeld);
+                grundgruppeProtokoll.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 grundgruppeProtokoll.Uid = "Protokoll";
                 erfassungsfeldInfos.Add(grundgruppeProtokoll);
                 var erfErkenntnisse = BT_ErfassungsfeldFabrik.InfoOberpunkt("TextProtokoll", "Es wird ein Protokoll von Eingabedaten und Prüfergebnis erstellt.");
                 grundgruppeProtokoll.Add(erfErkenntnisse);
 
-                var ueberschriftsgruppe = new BT_ErfassungsfeldInfo { Schluessel = "GruppeButtonZeileProtokoll", AnzeigeText = "ButtonZeile", Typ = BT_Typ.Unterpunkt };
+                var ueberschriftsgruppe = new BT_ErfassungsfeldInfo { Schluessel = "GruppeButtonZeileProtokoll", AnzeigeText = "ButtonZeile", Typ = BT_Typ.ButtonZeile };
                 ueberschriftsgruppe.AddTo(grundgruppeProtokoll);
                 var buttonPdfAnzeigen = new BT_ErfassungsfeldInfo<bool?>
                 {
                     Schluessel = "ButtonDrucken",
                     AnzeigeText = "PDF anzeigen",
-                    Typ = BT_Typ.Knopf,
+                    Typ = BT_Typ.Button,
                     PflichtFeld = false,
                     Uid = "Drucken",
                     Wert = false
                 };
                 // The AnzeigeDateiButton mark is what makes this Knopf open a file; Wert false
                 // means it starts unpressed.
-                buttonPdfAnzeigen.AddKennzeichen(BT_Kennzeichen.AnzeigeDateiButton);
+                buttonPdfAnzeigen.AddKennzeichen(BT_Kennzeichen.PdfButton);
                 ueberschriftsgruppe.Add(buttonPdfAnzeigen);
             }
 
@@ -78,21 +78,21 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             if (!antragspruefungen.Any()
                 || (antragspruefungen.Count() > 0
                     && (antragspruefungen.FirstOrDefault().Pruefergebnis == null
-                        || (antragspruefungen.FirstOrDefault().Pruefergebnis.ArtID != BT_ST_ArtPruefergebnis.Annahme
-                            && antragspruefungen.FirstOrDefault().Pruefergebnis.ArtID != BT_ST_ArtPruefergebnis.Vorabanfragebedarf))))
+                        || (antragspruefungen.FirstOrDefault().Pruefergebnis.ArtID != BT_ST_ArtPruefergebnis.Normal
+                            && antragspruefungen.FirstOrDefault().Pruefergebnis.ArtID != BT_ST_ArtPruefergebnis.RisikopruefungerforderlichMitRuecksprache))))
             {
                 return erfassungsfeldInfos;
             }
 
             var grundgruppeVorabanfrageGD = BT_ErfassungsfeldFabrik.InfoOberpunkt("AnfrageGD", "Anfrage Generaldirektion");
-            grundgruppeVorabanfrageGD.AddKennzeichen(BT_Kennzeichen.MultiSelectPflichtfeld);
+            grundgruppeVorabanfrageGD.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             erfassungsfeldInfos.Add(grundgruppeVorabanfrageGD);
             var erfErkenntnisseGD = BT_ErfassungsfeldFabrik.InfoOberpunkt("TextAnfrageGD", Resources.HinweisVorabanfrageAnfrageGD);
             grundgruppeVorabanfrageGD.Add(erfErkenntnisseGD);
 
             // The consent hint starts visible and is hidden only when consent is already stored as
             // true; a null consent counts as not given.
-            var hinweisUnterlagsEinwilligung = new BT_ErfassungsfeldInfo { Schluessel = "HinweisUnterlagenseinwilligung", AnzeigeText = "Bitte willigen Sie in die vorübergehende Dateispeicherung ein.", Typ = BT_Typ.HinweistextFett, Kennzeichen = BT_Kennzeichen.HinweisText };
+            var hinweisUnterlagsEinwilligung = new BT_ErfassungsfeldInfo { Schluessel = "HinweisUnterlagenseinwilligung", AnzeigeText = "Bitte willigen Sie in die vorübergehende Dateispeicherung ein.", Typ = BT_Typ.BlauerHinweis, Kennzeichen = BT_Kennzeichen.NachfrageErforderlich };
             if (Antrag.EinwilligungSpeicherungDateiupload == true)
             {
                 hinweisUnterlagsEinwilligung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
@@ -106,11 +106,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // send buttons are no longer display-only and the hint is hidden, and when it turns
             // false the hint becomes visible again. The keys must match the Schluessel values of
             // the button group and buttons built further down, with the group key as prefix.
-            generator = BT_BedingungFabrik.DelNurAnzeige("UnterlagensEinwilligung", BT_Vergleich.IstGleich, true, new[] { "GruppeButtonZeileSenden.ButtonPdfHinzufuegen", "GruppeButtonZeileSenden.ButtonSenden" });
+            generator = BT_BedingungFabrik.DelNurAnzeige("UnterlagensEinwilligung", BT_Vergleich.Gleich, true, new[] { "GruppeButtonZeileSenden.ButtonPdfHinzufuegen", "GruppeButtonZeileSenden.ButtonSenden" });
             generator.AnweisungenTrue
-                .Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Nichts, BT_Methode.ZugriffsModus, BT_Kennzeichen.Unsichtbar));
+                .Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Unsichtbar));
             generator.AnweisungenFalse
-                .Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Nichts, BT_Methode.ZugriffsModusEntfernen, BT_Kennzeichen.Unsichtbar));
+                .Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Unsichtbar));
 
             // The condition is attached to the top group, so it covers the hint, the checkbox and
             // the button row beneath it.
@@ -152,11 +152,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             }
 
             var ueberschriftsgruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeileSenden", "ButtonZeile");
-            ueberschriftsgruppe.Typ = BT_Typ.Unterpunkt;
+            ueberschriftsgruppe.Typ = BT_Typ.ButtonZeile;
             grundgruppeVorabanfrageGD.Add(ueberschriftsgruppe);
             var buttonDateiUpload = BT_ErfassungsfeldFabrik.InfoBool("ButtonPdfHinzufuegen", "Anlage hinzufügen");
             buttonDateiUpload.PflichtFeld = false;
-            buttonDateiUpload.Typ = BT_Typ.MultifunktionsFeld;
+            buttonDateiUpload.Typ = BT_Typ.ButtonDateiLaden;
             buttonDateiUpload.Wert = false;
             // The data pairs set up the upload dialog: multiple selection, a filter showing only
             // PDF files, and the button's own key as ID.
@@ -180,7 +180,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // UpdateNoetig makes pressing send trigger a rebuild, which is when
             // voranfrageSendeButtonGedrueckt can be set and checked below.
             btnSenden.UpdateNoetig = true;
-            btnSenden.Typ = BT_Typ.Aktionsknopf;
+            btnSenden.Typ = BT_Typ.Button;
             btnSenden.Wert = false;
             btnSenden.DatenPaare = new List<BT_AuswahlEintrag<string>> { new BT_AuswahlEintrag<string> { Schluessel = "ID", Wert = "VorabanfrageSenden" } };
             if (Antrag.EinwilligungSpeicherungDateiupload != true)
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             {
                 // The missing sender address is reported only after send was pressed, not while
                 // the form is first being filled in.
-                emailBestaetigung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, "Bitte geben Sie Ihre Absender-Email-Adresse an."));
+                emailBestaetigung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Bitte geben Sie Ihre Absender-Email-Adresse an."));
             }
 
             return erfassungsfeldInfos;
@@ -237,11 +237,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // set the number of child groups and their keys and labels.
             var infoKindergruppe = GetZugeordneteKinder(_zulagenRente.ZulagenDaten, person.PartnerID, TAA);
             var grundgruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeDauerantragKunde", "Dauerantrag auf Altersvorsorgezulage");
-            grundgruppe.AddKennzeichen(BT_Kennzeichen.DAProtokollSeiteZahlenbasiert);
+            grundgruppe.AddKennzeichen(BT_Kennzeichen.Information);
             erfassungsfeldInfos.Add(grundgruppe);
             var dauerzulagenantrag = BT_ErfassungsfeldFabrik.InfoBool("Dauerantraggewuenscht", "Dauerzulagenantrag ausfüllen");
             dauerzulagenantrag.PflichtFeld = true;
-            dauerzulagenantrag.AddKennzeichen(BT_Kennzeichen.DADublettenkontrollePflicht);
+            dauerzulagenantrag.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
             dauerzulagenantrag.AddTo(grundgruppe, _zulagenRente, GetWertZulagenrenteObj);
             grundgruppe.KindInfos.Add(GetAntragstellerKundeErfassungsfeldInfo(person, _istunmittelbar));
 
@@ -260,11 +260,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // When the AusschliesslichBezuegealsBeamter field is false the income group
                 // becomes visible and its fields get enabled, otherwise they are disabled. The key
                 // path assumes the applicant group is named GruppeDauerantragsteller_Kunde.
-                var ausBeamterGenerator = BT_BedingungFabrik.DelUnsichtbar("GruppeDauerantragsteller_Kunde.AusschliesslichBezuegealsBeamter", BT_Vergleich.IstGleich, false, "GruppeBeitragsjahr_Kunde");
+                var ausBeamterGenerator = BT_BedingungFabrik.DelUnsichtbar("GruppeDauerantragsteller_Kunde.AusschliesslichBezuegealsBeamter", BT_Vergleich.Gleich, false, "GruppeBeitragsjahr_Kunde");
                 foreach (var info in hauptgruppeBeitragsjahr.KindInfos)
                 {
-                    ausBeamterGenerator.AnweisungenTrue.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + info.Schluessel, BT_Zugriff.Nichts, BT_Methode.ZugriffsModusEntfernen, BT_Kennzeichen.Deaktiviert));
-                    ausBeamterGenerator.AnweisungenFalse.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + info.Schluessel, BT_Zugriff.Nichts, BT_Methode.ZugriffsModus, BT_Kennzeichen.Deaktiviert));
+                    ausBeamterGenerator.AnweisungenTrue.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + info.Schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Deaktiviert));
+                    ausBeamterGenerator.AnweisungenFalse.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + info.Schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Deaktiviert));
                 }
 
                 BT_DMSchnittstelleErweiterungen.AddBedingung(grundgruppe, ausBeamterGenerator);
@@ -338,7 +338,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 grundgruppe,
                 BT_BedingungFabrik.AddKennzeichen(
                     "Dauerantraggewuenscht",
-                    BT_Vergleich.IstGleich,
+                    BT_Vergleich.Gleich,
                     false,
                     selektionsgruppe.ToArray(),
                     new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.Deaktiviert }));

@@ -4,24 +4,15 @@ using System.Linq;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.TAA;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.GDV;
-using SYRIVO.Net.DM.Status;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Resources;
-using SYRIVO.Net.Global.Status;
-using SYRIVO.Net.Global.Validierung;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.DM.Bipro.Leben.TAA.Zulagen;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.DM.Bipro.Nvg.Kompatibilitaet;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.DM.Bipro.Gdv;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
 namespace SYRIVO.Net.BL.AntragLebenOF
@@ -84,22 +75,22 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // condition below then takes over at runtime.
                 if (antragsteller.GetBezuegealsBeamter() == true)
                 {
-                    seitaVorjahr.AddKennzeichen(BT_Kennzeichen.Verborgen);
+                    seitaVorjahr.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
 
                 seitenPunkt.Add(seitaVorjahr);
 
                 // This reacts to the "only civil-servant pay" answer in the customer group. If
                 // that question was not created, no field with this key exists for it to read.
-                BT_BedingungGenerator bedingungInvisible = BT_BedingungFabrik.DelUnsichtbar("GruppeDauerantragsteller_Kunde.AusschliesslichBezuegealsBeamter", BT_Vergleich.istGleich, false, "GruppeBeitragsjahr_Kunde");
+                BT_BedingungGenerator bedingungInvisible = BT_BedingungFabrik.DelUnsichtbar("GruppeDauerantragsteller_Kunde.AusschliesslichBezuegealsBeamter", BT_Vergleich.Gleich, false, "GruppeBeitragsjahr_Kunde");
 
                 // One instruction pair is built for every field already in the income group, so
                 // this loop must run after the group is filled. A false answer removes the lock
                 // from each field, and any other answer sets the lock again.
                 foreach (var erfi in seitaVorjahr.KindInfos)
                 {
-                    bedingungInvisible.AnweisungenTrue.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + erfi.Schluessel, BT_Zugriff.holeAusVorgabe, BT_Methode.setzeZurueck, BT_Kennzeichen.Zugriffsperre));
-                    bedingungInvisible.AnweisungenFalse.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + erfi.Schluessel, BT_Zugriff.holeAusVorgabe, BT_Methode.setzeFest, BT_Kennzeichen.Zugriffsperre));
+                    bedingungInvisible.AnweisungenTrue.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + erfi.Schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.OFSperren));
+                    bedingungInvisible.AnweisungenFalse.Add(new BT_Anweisung("GruppeBeitragsjahr_Kunde." + erfi.Schluessel, BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.OFSperren));
                 }
 
                 seitenPunkt.AddBedingung(bedingungInvisible);
@@ -163,14 +154,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // null counts as not requested.
                     if (zulagenAntragsteller.ZulagenDaten.DauerantragGewuenscht != true)
                     {
-                        erf.AddKennzeichen(BT_Kennzeichen.Verborgen);
+                        erf.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     }
                 }
             };
 
             // The groups become visible only while the toggle is true. This condition is attached
             // after all groups exist, so the key list is complete.
-            seitenPunkt.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("Dauerantraggewuenscht", BT_Vergleich.istGleich, true, listeuebergeordnert.ToArray()));
+            seitenPunkt.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("Dauerantraggewuenscht", BT_Vergleich.Gleich, true, listeuebergeordnert.ToArray()));
 
             // Only the top group is returned. All other fields hang below it as children.
             return returnList;
@@ -188,11 +179,11 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                                            ? kunde.Vorname + " " + kunde.Name + ")"
                                                            : "Kunde)"));
 
-            seitenPunkt4.AddKennzeichen(BT_Kennzeichen.VertragszuordnungZulageDauerantrag);
+            seitenPunkt4.AddKennzeichen(BT_Kennzeichen.Information);
 
             // Preset to true and read-only, so the allowance is always assigned to this contract.
             BT_ErfassungsfeldInfo<bool?> diesemVertragzuordnen = BT_ErfassungsfeldFabrik.InfoBoolMitVorbelegung("ZulageVertragzuordnen", "Zulage diesem Vertrag zuordnen", true);
-            diesemVertragzuordnen.AddKennzeichen(BT_Kennzeichen.Schreibgeschuetzt);
+            diesemVertragzuordnen.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             seitenPunkt4.Add(diesemVertragzuordnen);
 
             var mgeburtsname = BT_ErfassungsfeldFabrik.InfoString("Geburtsname", "Geburtsname");
@@ -226,7 +217,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // customer.
                 if (kunde.GetBezuegealsBeamter() == true)
                 {
-                    ausschliesslichBezuegealsBeamter.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.DatenveraenderungstabelleNichtAktualisiert, "Bitte Einwilligungserklärung ausdrucken und beim Dienstherrn einreichen!"));
+                    ausschliesslichBezuegealsBeamter.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.DatenveraenderungstabelleNichtAktualisiert, "Bitte Einwilligungserklärung ausdrucken und beim Dienstherrn einreichen!"));
                 }
 
                 // Flagged for update so that other fields and conditions react to a change here.
@@ -253,7 +244,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             }
             else 
             {
-                BT_Exception fehler = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.System, null, "GetAngabenfuerdasBeitragsjahrErfassungsfeldInfo benötigt Beginndatum"));
+                BT_Exception fehler = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, "GetAngabenfuerdasBeitragsjahrErfassungsfeldInfo benötigt Beginndatum"));
                 Log4BT.Fehler(BT_LogBereich.Business, fehler, "GetAngabenfuerdasBeitragsjahrErfassungsfeldInfo benötigt Beginndatum");
                 throw fehler;
             }
@@ -262,7 +253,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             {
                 Schluessel = "NichtGRVpflichtigeEinnahmenLabel",
                 AnzeigeText = "Nicht GRV-pflichtige Einnahmen im Kalenderjahr " + (beginnbeitragsjahr - 1),
-                Kennzeichen = BT_Kennzeichen.Trenner
+                Kennzeichen = BT_Kennzeichen.KopfDuennerStrich
             };
             seiteAngsbeitrsjahr.Add(nichtGRVPflichtigeEinnahmenLabel);
 
@@ -287,10 +278,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // An initial false is handled by the condition further down.
             if (this.GetVorjahresGehalt("HatAuslaendischeEinnahme", person) == null)
             {
-                auslaen.AddKennzeichen(BT_Kennzeichen.Verborgen);
-                wa.AddKennzeichen(BT_Kennzeichen.Verborgen);
-                von.AddKennzeichen(BT_Kennzeichen.Verborgen);
-                bis.AddKennzeichen(BT_Kennzeichen.Verborgen);
+                auslaen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                wa.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                von.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                bis.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             // The visibility flags are set before the fields are added, so they apply from the
@@ -302,13 +293,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
             // While "foreign income" is false, the four fields are hidden and locked. These keys
             // must match the ones created above.
-            seiteAngsbeitrsjahr.AddBedingung(BT_BedingungFabrik.AddKennzeichen("HatAuslaendischeEinnahme", BT_Vergleich.istGleich, false, new string[] { "AuslaendischeEinnahme", "AuslaendischeEinnahmeWaehrung", "AuslaendischeEinnahmeVon", "AuslaendischeEinnahmeBis" }, BT_Kennzeichen.Verborgen, BT_Kennzeichen.Zugriffsperre));
+            seiteAngsbeitrsjahr.AddBedingung(BT_BedingungFabrik.AddKennzeichen("HatAuslaendischeEinnahme", BT_Vergleich.Gleich, false, new string[] { "AuslaendischeEinnahme", "AuslaendischeEinnahmeWaehrung", "AuslaendischeEinnahmeVon", "AuslaendischeEinnahmeBis" }, BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.OFSperren));
 
             var wirtschaftLabel = new BT_ErfassungsfeldInfo()
            {
                Schluessel = "wirtschaftLabel",
                AnzeigeText = "Land- und Forstwirtschaft Einnahmen aus Land- und Forstwirtschaft im Kalenderjahr " + (beginnbeitragsjahr - 2),
-               Kennzeichen = BT_Kennzeichen.Trenner
+               Kennzeichen = BT_Kennzeichen.KopfDuennerStrich
            };
             wirtschaftLabel.AddTo(seiteAngsbeitrsjahr);
 

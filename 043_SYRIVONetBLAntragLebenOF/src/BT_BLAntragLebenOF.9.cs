@@ -8,16 +8,11 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
-using SYRIVO.Net.DM.Bipro.Sparte;
-using SYRIVO.Net.DM.Bipro.TAA;
-using SYRIVO.Net.DM.Bipro.Umwelt;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Compass;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.Global.Configuration;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
@@ -71,7 +66,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             {
                 Schluessel = "AnredeTitel",
                 AnzeigeText = "Anrede Titel",
-                Typ = BT_Typ.NurLesbar
+                Typ = BT_Typ.Label
             };
             ANREDETITEL.AddTo(AntragsErfassungsfeldInfo);
 
@@ -79,7 +74,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             ANREDE.PflichtFeld = istpflichtfeld;
 
             //setzt das Kennzeichen "Lesbar" auf diese Person des/der Antragsteller(s)/in, wenn Anrede 'gesetzt' war
-            if (_partner.Anrede != null && istpflichtfeld) ANREDE.AddKennzeichen(BT_Kennzeichen.NurLesbar);
+            if (_partner.Anrede != null && istpflichtfeld) ANREDE.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             
             // Salutation and title are attached to the read-only ANREDETITEL container, not
             // directly to the group, so they are shown together in one row.
@@ -110,7 +105,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     // When _zulagenRente or ZulagenDaten is null, nothing is hidden.
                     if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
                     {
-                        NACHNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                        NACHNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                     }
                 }
             }
@@ -128,7 +123,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 {
                     if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
                     {
-                        VORNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                        VORNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                     }
                 }
             }
@@ -145,13 +140,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 {
                     if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
                     {
-                        STAATSANGEHOERIGKEIT.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                        STAATSANGEHOERIGKEIT.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                     }
                 }
             }
             // Nationality defaults to the country code D and is written back through
             // SetWertPersonObj.
-            STAATSANGEHOERIGKEIT.AddTo(AntragsErfassungsfeldInfo, _partner, GetWertPersonObj, BT_ST_Laenderkennzeichen.D.ToString(), SetWertPersonObj, false);
+            STAATSANGEHOERIGKEIT.AddTo(AntragsErfassungsfeldInfo, _partner, GetWertPersonObj, BT_ST_Laenderkennzeichen.Deutschland_D.ToString(), SetWertPersonObj, false);
 
 
             BT_ErfassungsfeldFabrik.InfoString("Geburtsname", "Geburtsname").AddTo(AntragsErfassungsfeldInfo, _partner, GetWertPersonObj);
@@ -165,7 +160,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 {
                     if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
                     {
-                        GEBURTSORT.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                        GEBURTSORT.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                     }
                 }
             }
@@ -181,14 +176,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 {
                     if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
                     {
-                        GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                        GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                     }
                 }
             }
             // A known birth date is locked and prefilled only when entry is mandatory.
             if (_partner.Geburtsdatum_DateTime.HasValue && istpflichtfeld)
             {
-                GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.NurLesbar);
+                GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 GEBURTSDATUM.Wert =  _partner.Geburtsdatum_DateTime;
             }
             GEBURTSDATUM.AddTo(AntragsErfassungsfeldInfo, _partner, GetWertPersonObj);
@@ -240,7 +235,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // including null, hides the field while it stays mandatory.
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                VORNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                VORNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             // The maximum length and prefill are only applied when a first name exists, so an
             // unnamed child's field has no length limit from here.
@@ -255,7 +250,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             NACHNAME.PflichtFeld = true;
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                NACHNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                NACHNAME.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             if (_kind.Name != null)
             {
@@ -268,7 +263,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             BT_ErfassungsfeldInfo<string> GESCHLECHT = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("Geschlecht", "Geschlecht", BT_Auswahllisten.Geschlechter);
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                GESCHLECHT.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                GESCHLECHT.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             if (_kind.Geschlecht != null)
             {
@@ -281,12 +276,12 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             GEBURTSDATUM.PflichtFeld = true;
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             // A child's known birth date is always locked, independent of any mandatory setting.
             if (_kind.Geburtsdatum_DateTime != null)
             {
-                GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.NurLesbar);
+                GEBURTSDATUM.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 GEBURTSDATUM.Wert = _kind.Geburtsdatum_DateTime;
             }
             GEBURTSDATUM.AddTo(KindErfassungsfeldInfoV, _kind, GetWertKinderzulagenObj);
@@ -311,7 +306,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             FAMILIENKASSE.PflichtFeld = true;
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                FAMILIENKASSE.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                FAMILIENKASSE.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             FAMILIENKASSE.AddTo(KindErfassungsfeldInfoV, _kind, GetWertKinderzulagenObj);
 
@@ -320,7 +315,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             KINDERGELDNUMMER.PflichtFeld = true;
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                KINDERGELDNUMMER.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                KINDERGELDNUMMER.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             KINDERGELDNUMMER.AddTo(KindErfassungsfeldInfoV, _kind, GetWertKinderzulagenObj);
 
@@ -328,30 +323,30 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             BT_ErfassungsfeldInfo<DateTime?> KINDERGELDANSPRUCHZEITRAUMVON = BT_ErfassungsfeldFabrik.InfoDatum("KindergeldanspruchszeitVon", "Anspruchszeitraum von");
             // Only the year can be set for the entitlement period, for both the start and end
             // fields.
-            KINDERGELDANSPRUCHZEITRAUMVON.Typ = BT_Typ.NurJahreinstellbarDatum;
+            KINDERGELDANSPRUCHZEITRAUMVON.Typ = BT_Typ.DatumJJJJ;
             KINDERGELDANSPRUCHZEITRAUMVON.PflichtFeld = true;
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                KINDERGELDANSPRUCHZEITRAUMVON.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                KINDERGELDANSPRUCHZEITRAUMVON.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             KINDERGELDANSPRUCHZEITRAUMVON.AddTo(KindErfassungsfeldInfoV, _kind, GetWertKinderzulagenObj);
 
             BT_ErfassungsfeldInfo<DateTime?> KINDERGELDANSPRUCHSZEITRAUMBIS = BT_ErfassungsfeldFabrik.InfoDatum("KindergeldanspruchszeitBis", "bis");
-            KINDERGELDANSPRUCHSZEITRAUMBIS.Typ = BT_Typ.NurJahreinstellbarDatum;
+            KINDERGELDANSPRUCHSZEITRAUMBIS.Typ = BT_Typ.DatumJJJJ;
             KINDERGELDANSPRUCHSZEITRAUMBIS.PflichtFeld = true;
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                KINDERGELDANSPRUCHSZEITRAUMBIS.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                KINDERGELDANSPRUCHSZEITRAUMBIS.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             KINDERGELDANSPRUCHSZEITRAUMBIS.AddTo(KindErfassungsfeldInfoV, _kind, GetWertKinderzulagenObj);
 
             BT_ErfassungsfeldInfo<string> KINDERGELDBERECHTIGTE = BT_ErfassungsfeldFabrik.InfoComboBoxPflicht("Kindergeldberechtigter", "Kindergeldberechtigter", BT_BLAntragLeben.Kindergeldberechtigter());
             // Aktualisieren makes a change of the recipient selection refresh the form, which the
             // condition attached at the end of this method relies on.
-            KINDERGELDBERECHTIGTE.AddKennzeichen(BT_Kennzeichen.Aktualisieren);
+            KINDERGELDBERECHTIGTE.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             if (_zulagenRente.ZulagenDaten.DauerantragGewuenscht != true)
             {
-                KINDERGELDBERECHTIGTE.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                KINDERGELDBERECHTIGTE.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
             }
             // "Zulagenberechtigter" is the value used when the child has none, and
             // SetWertKindergeldberechtigterObj writes the selection back instead of the default
@@ -377,8 +372,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 if (steuerlichesKind.Zuordnung.PartnerID == TAA.Versicherungsnehmer.PartnerID
                     || (TAA.GetKundeAusWeiterenTAA() != null && steuerlichesKind.Zuordnung.PartnerID == TAA.GetKundeAusWeiterenTAA().PartnerID))
                 {
-                    FAMILIENNAMEBERECHTIGTER.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
-                    VORNAMEBERECHTIGTER.AddKennzeichen(BT_Kennzeichen.UnsichtbaresPflichtfeld);
+                    FAMILIENNAMEBERECHTIGTER.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
+                    VORNAMEBERECHTIGTER.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                 }
             }
 
@@ -388,8 +383,8 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             // choice do not carry over.
             BT_BedingungGenerator bedingung = BT_BedingungFabrik.DelUnsichtbarPflichtfeld("Kindergeldberechtigter", BT_Vergleich.Gleich, "anderePerson",
                 new string[] { "FamiliennamedesKindergeldberechtigters", "VornamedesKindergeldberechtigters" });
-            bedingung.AnweisungenTrue.Add(new BT_Anweisung("FamiliennamedesKindergeldberechtigters", BT_Zugriff.Wert, BT_Methode.Setzen, ""));
-            bedingung.AnweisungenTrue.Add(new BT_Anweisung("VornamedesKindergeldberechtigters", BT_Zugriff.Wert, BT_Methode.Setzen, ""));
+            bedingung.AnweisungenTrue.Add(new BT_Anweisung("FamiliennamedesKindergeldberechtigters", BT_Zugriff.Wert, BT_Methode.Zuweisen, ""));
+            bedingung.AnweisungenTrue.Add(new BT_Anweisung("VornamedesKindergeldberechtigters", BT_Zugriff.Wert, BT_Methode.Zuweisen, ""));
             BT_DMSchnittstelleErweiterungen.AddBedingung(KindErfassungsfeldInfoV, bedingung);
 
             return KindErfassungsfeldInfoV;

@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.AntragLebenOF {
@@ -27,7 +28,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
             // otherwise "Antrag".
             var ueberschrift = TAA.GetLebenProdukte().Any(lp => lp.IstUnterstuetzungskasse()) ? "Anmeldung" : "Antrag";
             var antrag = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAntragAllgemein", ueberschrift);
-            antrag.AddKennzeichen(BT_Kennzeichen.AufgeklapptOderScrollbar);
+            antrag.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
             erfassungsfelder.Add(antrag);
 
             FuegeExpanderUnterAntrag(antrag, _pruefen);
@@ -38,13 +39,13 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
         public void FuegeExpanderUnterAntrag(BT_ErfassungsfeldInfo _eltern, bool _pruefen) {
             allgAntragOF.Daten = Daten;
             allgAntragOF.AktuellerBenutzer = AktuellerBenutzer;
-            _eltern.KindInfos.AddRange(allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.Leben, _pruefen, false));
-            _eltern.KindInfos.AddRange(allgAntragOF.GetAllgAntragZahlwegErfassungsfeldInfo(_pruefen, BT_ST_Sparte.Leben));
+            _eltern.KindInfos.AddRange(allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.Leben_010, _pruefen, false));
+            _eltern.KindInfos.AddRange(allgAntragOF.GetAllgAntragZahlwegErfassungsfeldInfo(_pruefen, BT_ST_Sparte.Leben_010));
             // Copies the shared data back after the customer and payment sections, so the
             // beneficiary sections built next see the changes made there.
             Daten = allgAntragOF.Daten;            
             _eltern.KindInfos.AddRange(GetBezugsrechteVereinbarungenErfassungsfeldInfo(_pruefen));
-            _eltern.AddKennzeichen(BT_Kennzeichen.AufgeklapptOderScrollbar);
+            _eltern.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
             // Hands the current data to the shared object again before the declarations, and
             // copies it back afterwards; dropping either copy loses changes.
             allgAntragOF.Daten = Daten;
@@ -87,7 +88,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                 antrag.DatenPaare.Add(new BT_AuswahlEintrag<string>("istUnmittelbar", _istunmittelbar.ToString()));
 
             if(_istaufklappen)
-                antrag.AddKennzeichen((BT_Kennzeichen.AufgeklapptOderScrollbar));
+                antrag.AddKennzeichen((BT_Kennzeichen.ExpanderAufklappen));
 
             erfassungsfelder.Add(antrag);
 

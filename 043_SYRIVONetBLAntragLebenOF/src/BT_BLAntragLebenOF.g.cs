@@ -9,7 +9,6 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.Global.Allgemein.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +24,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             {
                 #region Erstellung Informationen aus Formularen und Nachfragen
 
-                _konkreteTarifergebnisse.Add(BL.BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch("Erforderliche Informationen:", BT_Hintergrundfarbe.LightGray));
+                _konkreteTarifergebnisse.Add(BL.BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch("Erforderliche Informationen:", BT_Hintergrundfarbe.HintergrundGrau));
 
                 _textZwischenergebnisseAusgeben = true;
 
@@ -41,7 +40,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         if (!nachfragen.Contains(nachfrageText))
                         {
                             nachfragen.Add(nachfrageText);
-                            _konkreteTarifergebnisse.Add(BL.BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(" " + nachfrageText, BT_Hintergrundfarbe.LightGray));
+                            _konkreteTarifergebnisse.Add(BL.BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(" " + nachfrageText, BT_Hintergrundfarbe.HintergrundGrau));
                         }
                     }
                 }
@@ -53,7 +52,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         continue;
                     if (dateinamen.Where(_a => _a.Formular.Dateiname == detailMitFormular.Formular.Dateiname).Any())
                         continue;
-                    _konkreteTarifergebnisse.Add(BL.BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(detailMitFormular.Formular.Dateiname ?? "", BT_Hintergrundfarbe.LightGray));
+                    _konkreteTarifergebnisse.Add(BL.BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(detailMitFormular.Formular.Dateiname ?? "", BT_Hintergrundfarbe.HintergrundGrau));
                     dateinamen.Add(detailMitFormular);
                 }
                 #endregion

@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 }
                 _antragsart = BT_ErfassungsfeldFabrik.InfoComboBoxPflichtUpdate("PosFrageListe", "Antragsart", BT_Auswahllisten.ListeUnterschreibenVerfahren(unterschreibenInfo, _genVWVerfahrenParInMaskeErlaubt));
                 _antragsart.PflichtFeld = true;
-                _antragsart.AddKennzeichen(BT_Kennzeichen.LadeWert);
+                _antragsart.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 Boolean _mitRisikoHinweis = false;
                 foreach (BT_Elementarprodukt _ep in TAA.GetLebenElementarProdukte())
                 {
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     List<IBT_Meldung> _rMeldungen = new List<IBT_Meldung>();
                     _rMeldungen.Add(
                         Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Info,
+                        BT_ST_Meldungsart.Hinweis,
                         BT_ST_Meldung.Hinweis,
                         SYRIVO.Net.BL.LebenBasis.Properties.Resources.ManuellerRisikozuschlagGesundheitsfragenNichtMoeglich));
                     _antragsart.AddMeldung(_rMeldungen.FirstOrDefault());
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 // fragenAmPOS is explicitly false. A null value counts as answering at the point
                 // of sale.
                 if (_ap == null || _ap.fragenAmPOS != false)
-                    _gesundheitsfragenHinweis.AddKennzeichen(BT_Kennzeichen.VerstecktPflicht);
+                    _gesundheitsfragenHinweis.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                 _gesundheitsfragenHinweis.AddTo(persoenInfo);
 
                 // The first application check is read again here, because adding the
@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         _antragsart.AddMeldung(
                             Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(
                             BT_ST_Meldungsart.Fehler,
-                            BT_ST_Meldung.FehlendeEingabe,
+                            BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                             "Bitte erfassen Sie zunächst das Geschlecht aller versicherten Personen"));
                     }
                     if ((_vpListe.Any(vp => vp.Berufstaetigkeit == null || String.IsNullOrEmpty(vp.Berufstaetigkeit.Beruf))))
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         _antragsart.AddMeldung(
                             Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(
                             BT_ST_Meldungsart.Fehler,
-                            BT_ST_Meldung.FehlendeEingabe,
+                            BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                             "Bitte erfassen Sie zunächst den Beruf aller versicherten Personen"));
                     }
                     // Gender and occupation are checked again per person. A single person missing
@@ -168,10 +168,10 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     if (_alleGeschlechteVorhanden)
                     {
                         var _FragenKomplexGesundheitErg = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAntragGesundheit", "Gesundheit und Risiko");
-                        _FragenKomplexGesundheitErg.AddKennzeichen(BT_Kennzeichen.GrenzeOben);
+                        _FragenKomplexGesundheitErg.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                         // The top border moves from the person data block to the health group, so
                         // that only one separator line appears between them.
-                        if (persoenInfo != null) persoenInfo.RemoveKennzeichen(BT_Kennzeichen.GrenzeOben);
+                        if (persoenInfo != null) persoenInfo.RemoveKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                         personenInfos.Add(_FragenKomplexGesundheitErg);
 
                         //--------------------------------------
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             }
                             if (_vpErgOr != null)
                             {
-                                _vpErgOr.AddKennzeichen(BT_Kennzeichen.GrenzeOben);
+                                _vpErgOr.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                                 _FragenKomplexGesundheitErg.KindInfos.Add(_vpErgOr);
                             }
                             String parameternamefuerID = "VP" + vpIndex.ToString();
@@ -312,14 +312,14 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             //--------------------------------------
                             // Button-Zeile
                             var _pruefErg = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "Button Zeile");
-                            _pruefErg.Typ = BT_Typ.FormularSpeichern;
+                            _pruefErg.Typ = BT_Typ.ButtonSpeichern;
                             BT_BLAntragOF.RisikoPruefungButtonHinzufuegen(_pruefErg);
 
                             _FragenKomplexGesundheitErg.KindInfos.Add(_pruefErg);
 
                             //Muss für Meldung und Bedingung auf Aenderungsabfrage der Risikopruefung
                             // Zeile für Gestrichen Ergebnis ergaenzen
-                            var _aufklappbarInfo = _pruefErg.KindInfos.First(_k => _k.Typ == BT_Typ.AufklappbarInfo);
+                            var _aufklappbarInfo = _pruefErg.KindInfos.First(_k => _k.Typ == BT_Typ.Art9NurInfoMitExpander);
                             // Sperren-Flag aus EFI auslesen
                             var _sperrFlag = false;
                             var _vps = GetVersichertePersonen(); ;
@@ -341,7 +341,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                             if (_sperrFlag)
                             {
-                                _aufklappbarInfo.AddKennzeichen(BT_Kennzeichen.Warnung);
+                                _aufklappbarInfo.AddKennzeichen(BT_Kennzeichen.Information);
                                 if (_vpGlSperre != null)
                                 {
                                     BT_ErfassungsfeldInfo warnHinweis = new BT_ErfassungsfeldInfo()
@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 }
 
                 var _FragenKomplexSonstigesErg = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAntragAnlagen", "Anlagen zum Antrag");
-                _FragenKomplexSonstigesErg.AddKennzeichen(BT_Kennzeichen.GrenzeOben);
+                _FragenKomplexSonstigesErg.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                 Boolean _AnlagenEnthalten = false;
                 var _vn = TAA.GetVersicherungsnehmerAlsPerson();
                 // Attachments for the policyholder are collected separately only when the
@@ -475,7 +475,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     }
                                 }
                                 #endregion Anlagen Person 1 - Person bis 10
-                                _erfeVP.AddKennzeichen(BT_Kennzeichen.GrenzeOben);
+                                _erfeVP.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                                 _FragenKomplexSonstigesErg.KindInfos.Add(_erfeVP);
                             }
                         }
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                     {
                         if (anlageJN_Efi.Wert == null)
                         {
-                            _FragenKomplexSonstigesErg.AddKennzeichen(BT_Kennzeichen.VerstecktPflicht);
+                            _FragenKomplexSonstigesErg.AddKennzeichen(BT_Kennzeichen.UnsichtbarPflicht);
                         }
                     }
                 }
@@ -534,7 +534,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             if (_apErgebnis != null && _apErgebnis.Pruefergebnis != null && _apErgebnis.Pruefergebnis != null)
                             {
                                 BT_ErfassungsfeldInfo _weiteresVorgehenInfos = BT_ErfassungsfeldFabrik.InfoOberpunkt("WeiteresVorgehen", "Weiteres Vorgehen");
-                                _weiteresVorgehenInfos.AddKennzeichen(BT_Kennzeichen.GrenzeOben);
+                                _weiteresVorgehenInfos.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                                 _weiteresVorgehenInfos.KindInfos.AddRange(GetErfassungsfelderProtokoll());
                                 _weiteresVorgehenInfos.KindInfos.AddRange(GetErfassungsfelderAnfrageGD());
                                 personenInfos.Add(_weiteresVorgehenInfos);

@@ -375,7 +375,8 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Alle Namen, die kleiner gleich dem Suchstring sind, als Treffer melden
         /// </summary>
-        KleinerGleich 
+        KleinerGleich,
+        GleichNichtBefuellt,
     };
 
     /// <summary>

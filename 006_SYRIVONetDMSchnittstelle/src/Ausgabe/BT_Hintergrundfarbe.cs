@@ -16,6 +16,8 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         EvradorBlau6,
         EvradorBlau7,
         Lila,
-        HintergrundGrau
+        HintergrundGrau,
+        Gruen,
+        Rosa,
     }
 }

@@ -484,5 +484,13 @@ namespace SYRIVO.Net.Global.Meldung
         bAntrag_FehlerFilialnummerUnbekannt,
         [System.Runtime.Serialization.EnumMember(Value="bAntrag_PolicierungImAntragsmodellNichMöglich")]
         bAntrag_PolicierungImAntragsmodellNichMöglich,
+        [System.Runtime.Serialization.EnumMember(Value="BELEHRUNGKEINEZUSTIMMUNG")]
+        BELEHRUNGKEINEZUSTIMMUNG,
+        [System.Runtime.Serialization.EnumMember(Value="BezugsberechtigungBav")]
+        BezugsberechtigungBav,
+        [System.Runtime.Serialization.EnumMember(Value="DatenveraenderungstabelleNichtAktualisiert")]
+        DatenveraenderungstabelleNichtAktualisiert,
+        [System.Runtime.Serialization.EnumMember(Value="UeberpruefungDurchKunden")]
+        UeberpruefungDurchKunden,
     };
 }

@@ -65,5 +65,21 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		gemeinschaftlich_Ehegatten,
 		[System.Runtime.Serialization.EnumMember(Value="individuelles_Begünstigungsrecht")]
 		individuelles_Begünstigungsrecht,
+		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
+		Sonstige,
+		[System.Runtime.Serialization.EnumMember(Value="AbLebendenErstenVersorger")]
+		AbLebendenErstenVersorger,
+		[System.Runtime.Serialization.EnumMember(Value="Versicherungsnehmer_oder_versicherte_Person")]
+		Versicherungsnehmer_oder_versicherte_Person,
+		[System.Runtime.Serialization.EnumMember(Value="Nicht_rueckkaufsfaehig")]
+		Nicht_rueckkaufsfaehig,
+		[System.Runtime.Serialization.EnumMember(Value="Rueckkaufsfaehig")]
+		Rueckkaufsfaehig,
+		[System.Runtime.Serialization.EnumMember(Value="Widerruflich")]
+		Widerruflich,
+		[System.Runtime.Serialization.EnumMember(Value="keinBezugsrecht")]
+		keinBezugsrecht,
+		[System.Runtime.Serialization.EnumMember(Value="Teilbezugsberechtigter")]
+		Teilbezugsberechtigter,
 	}
 }

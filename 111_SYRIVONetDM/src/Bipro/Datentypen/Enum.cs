@@ -109,6 +109,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Versorgung_fuer_Zeitrente,
         [System.Runtime.Serialization.EnumMember(Value="vertrag_versorgungsberechtigter")]
         vertrag_versorgungsberechtigter,
+        [System.Runtime.Serialization.EnumMember(Value="Anmeldung")]
+        Anmeldung,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -27,5 +27,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="EuRenteLandwirt")]
         EuRenteLandwirt,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Sonstiges")]
+        Sonstiges,
     }
 }

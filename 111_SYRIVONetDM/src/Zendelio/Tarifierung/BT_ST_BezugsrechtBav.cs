@@ -29,5 +29,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Lebensgef_in_kurz,
         [EnumMember(Value = "Lebensgef_in_lang")]
         Lebensgef_in_lang,
+        [EnumMember(Value="AbLebendenErstenVersorger")]
+        AbLebendenErstenVersorger,
+        [EnumMember(Value="Vp")]
+        Vp,
+        [EnumMember(Value="VpRechtsnachfolger")]
+        VpRechtsnachfolger,
     }
 }
