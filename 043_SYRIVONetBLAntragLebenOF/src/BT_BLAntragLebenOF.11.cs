@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     efisUnterBelehrung.Add(erfi.Schluessel);
                                 }
                             }
-                            BT_Bedingung bedWschlBelehrung = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen("BelehrungAkzeptiert", BT_Vergleich.GleichNichtBefuellt, true, efisUnterBelehrung.ToArray());
+                            BT_BedingungGenerator bedWschlBelehrung = BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufen("BelehrungAkzeptiert", BT_Vergleich.GleichNichtBefuellt, true, efisUnterBelehrung.ToArray());
                             vorabanfrageInfos[0].AddBedingung(bedWschlBelehrung);
 
                             // On top of hiding, each child gets KeinNext as long as consent is not

@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                             {
                                 // When any address field was updated, the stored risk check result
                                 // is cleared before the new values are copied in.
-                                if (tmpRiskInfo.KindInfos.Any(g => g.IstAktualisiertWorden))
+                                if (tmpRiskInfo.KindInfos.Any(g => g.IstAktualisiert()))
                                 {
                                     BT_LebenBasis.LoescheErgebnisRisikopruefung(this.Antrag);
                                 }
@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                 case "GruppeAnschriftVP":
                                     // This works like "GruppeAnschrift" but for the first insured
                                     // person. With no insured persons, nothing is stored.
-                                    if (tmpRiskInfo.KindInfos.Any(g => g.IstAktualisiertWorden))
+                                    if (tmpRiskInfo.KindInfos.Any(g => g.IstAktualisiert()))
                                     {
                                         BT_LebenBasis.LoescheErgebnisRisikopruefung(this.Antrag);
                                     }
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                                     // An updated field in this group clears the stored risk check
                                     // result, even when the fields are later written to the first
                                     // insured person.
-                                    if (tmpRiskInfo.KindInfos.Any(g => g.IstAktualisiertWorden))
+                                    if (tmpRiskInfo.KindInfos.Any(g => g.IstAktualisiert()))
                                     {
                                         BT_LebenBasis.LoescheErgebnisRisikopruefung(this.Antrag);
                                     }
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
                                     // This passes null when Daten is not a BT_Antrag.
                                     // SetWertAntragObj allows a null application through.
-                                    this.SetWertAntragObj(tmpRiskInfo, this.Daten as BT_Antrag);
+                                    SetWertAntragObj(tmpRiskInfo, this.Daten as BT_Antrag);
                                     break;
                             }
                         }
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         // application object separately.
                         foreach (var fragengruppe in groupV1.KindInfos)
                         {
-                            this.SetWertAntrag(fragengruppe, this.Daten as BT_Antrag);
+                            SetWertAntrag(fragengruppe, this.Daten as BT_Antrag);
                         }
 
                         continue;

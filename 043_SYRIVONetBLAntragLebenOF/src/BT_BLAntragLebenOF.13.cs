@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 }
                 else
                 {
-                    tempVP = _info.Wert;
+                    tempVP = _info.WertText();
                 }
                 List<BT_Person> versichertepersonen = GetVersichertePersonen();
                 if (versichertepersonen == null || versichertepersonen.Count == 0)
@@ -156,7 +156,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                         }
                         else
                         {
-                            tempVP = _info.Wert;
+                            tempVP = _info.WertText();
                         }
                         // Unlike the leaf branch, there is no null or empty check on the list of
                         // insured persons here. An empty list throws on the index.

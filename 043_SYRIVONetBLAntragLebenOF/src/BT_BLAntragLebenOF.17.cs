@@ -55,6 +55,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.AntragLebenOF
@@ -499,6 +500,35 @@ namespace SYRIVO.Net.BL.AntragLebenOF
                 ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             }
             return ausgabeObjekte;
+        }
+
+        /// <summary>
+        /// Selects the check details of one insured person (PartnerId) that carry an inquiry, a form
+        /// or a doctor's report. PartnerId is set before the lists are taken.
+        /// </summary>
+        private sealed class PartnerMatcher
+        {
+            public string PartnerId;
+
+            private bool BetrifftPartner(BT_DetailPruefergebnis _detail)
+            {
+                return _detail.BetroffenePerson != null && _detail.BetroffenePerson.PartnerID == PartnerId;
+            }
+
+            internal bool MatchesNachfragePartner(BT_DetailPruefergebnis _detail)
+            {
+                return _detail.Nachfrage != null && BetrifftPartner(_detail);
+            }
+
+            internal bool MatchesFormularPartner(BT_DetailPruefergebnis _detail)
+            {
+                return _detail.Formular != null && BetrifftPartner(_detail);
+            }
+
+            internal bool MatchesArztberichtPartner(BT_DetailPruefergebnis _detail)
+            {
+                return _detail.Arztbericht != null && BetrifftPartner(_detail);
+            }
         }
     }
 }

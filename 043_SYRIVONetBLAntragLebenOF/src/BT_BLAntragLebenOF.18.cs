@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
         /// as any surcharge other than an occupational surcharge or discount is found. Nothing
         /// happens for a null or empty dictionary.
         /// </summary>
-        private static void AusgabeTarifergebnisse(Dictionary<string, List<BT_DetailPruefergebnis>> _tarifergebnisse, ref List<BT_AusgabeObjekt> _ausgabe, ref string _inklZuschlaege, bool _vorabanfrage)
+        private static void AusgabeTarifergebnisse(Dictionary<string, List<BT_DetailPruefergebnis>> _tarifergebnisse, ref List<BT_AusgabeObjekt> _ausgabe, ref string _inklZuschlaege, bool _vorabanfrage = false)
         {
             if (_tarifergebnisse != null && _tarifergebnisse.Count > 0)
             {

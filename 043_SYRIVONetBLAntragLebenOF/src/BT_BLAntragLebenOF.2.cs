@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                         _vnPerson.Berufstaetigkeit = new DM.Bipro.Partner.BT_Berufstaetigkeit();
                     if (_vnPerson.Berufstaetigkeit.Beruf == null)
                         _vnPerson.Berufstaetigkeit.Beruf = string.Empty;
-                    _gruppeAnschriftVersicherungsNehmer.BerufEfiHinzufuegen(_vnPerson, TAA.Verkaufsprodukt.FirstOrDefault(), AktuellerBenutzer);
+                    BT_BasisOF.BerufEfiHinzufuegen(_gruppeAnschriftVersicherungsNehmer, _vnPerson, TAA.Verkaufsprodukt.FirstOrDefault(), AktuellerBenutzer);
                     // Relies on BerufEfiHinzufuegen having appended its field as the last child of
                     // the group; the "Warnung" child it may carry is removed so no warning shows
                     // in this form.
@@ -373,7 +373,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF {
                             person.Berufstaetigkeit.Beruf = string.Empty;
                         // Passes _pruefen so the occupation can be validated; the policyholder
                         // group calls this without it.
-                        _gruppeAnschriftVersicherungsNehmer.BerufEfiHinzufuegen(person, TAA.Verkaufsprodukt.FirstOrDefault(), AktuellerBenutzer, null, false, _pruefen);
+                        BT_BasisOF.BerufEfiHinzufuegen(_gruppeAnschriftVersicherungsNehmer, person, TAA.Verkaufsprodukt.FirstOrDefault(), AktuellerBenutzer, null, false, _pruefen);
                         BT_ErfassungsfeldInfo _efiParent = _gruppeAnschriftVersicherungsNehmer.KindInfos.Last();
                         BT_ErfassungsfeldInfo _efiWarnung = _efiParent.KindInfos.FirstOrDefault(_k => _k.Schluessel == "Warnung");
                         if (_efiWarnung != null)

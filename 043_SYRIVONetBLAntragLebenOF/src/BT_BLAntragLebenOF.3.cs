@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			// The check is marked as passed when the nationality needs no research questions, or
 			// when the first address has a country other than the one given here. With no address
 			// at all, only the nationality decides.
-			if (!this.IstRecherchefragenErforderlich(_person.Staatsangehoerigkeit)
+			if (!IstRecherchefragenErforderlich(_person.Staatsangehoerigkeit)
 				|| (_person.Anschrift.FirstOrDefault() != null
 					&& _person.Anschrift.FirstOrDefault().Land != BT_ST_Laenderkennzeichen.Mexiko_MEX))
 			{
@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			if (!String.IsNullOrEmpty(_staatsangehoerigkeit))
 			{
 				BT_BLCompassSocket _zugriffModus = BT_BLAntragLeben.GetSocketSearchMode();
-				candidate[] _liste = RufeCompassSuche(ref _zugriffModus, "Land-DB", _staatsangehoerigkeit);
+				List<candidate> _liste = RufeCompassSuche(ref _zugriffModus, "Land-DB", _staatsangehoerigkeit);
 				foreach (candidate _eintrag in _liste)
 				{
 					_listeLaender.Add(_eintrag.text);
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 			if (_person != null && _personBT == null) //Wert is nicht null, aber als BT_Person umwandeln fehlgeschlagen
 			{
 				//Interner Systemfehler. getWertPerson benötigt BT_Person
-				BT_Exception _exp = new BT_Exception(Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Systemfehler, systemService: "getWertPerson benötigt BT_Person"), null);
+				Global.Meldung.BT_Exception _exp = new Global.Meldung.BT_Exception(Global.BT_Singleton<Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Systemfehler, null, "getWertPerson benötigt BT_Person"), null);
 				Global.Logging.Log4BT.Fehler(Global.Logging.BT_LogBereich.BL, _exp, "getWertPerson benötigt BT_Person");
 				throw _exp;
 			}
@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
 					// buttonPruefen, der zu Risikopruefung führt
 					var _buttonRisikoPruefung = BT_ErfassungsfeldFabrik.InfoBool("ButtonPruefen", "Risikoprüfung");
-					BT_ErfassungsfeldFabrik.Info("ButtonPruefen", "Risikoprüfung");
+					BT_ErfassungsfeldFabrik.InfoString("ButtonPruefen", "Risikoprüfung");
 					_buttonRisikoPruefung.Typ = BT_Typ.Button;
 					// The button starts out unpressed.
 					_buttonRisikoPruefung.Wert = false;

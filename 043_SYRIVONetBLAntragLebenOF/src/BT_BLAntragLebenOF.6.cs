@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Basis;
+using BT_ST_Sparte = SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Sparte;
 
 namespace SYRIVO.Net.BL.AntragLebenOF
 {

@@ -14,6 +14,7 @@ using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Partner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.AntragLebenOF
 {
@@ -276,7 +277,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
             // The foreign-income fields start hidden only when the question is unanswered (null).
             // An initial false is handled by the condition further down.
-            if (this.GetVorjahresGehalt("HatAuslaendischeEinnahme", person) == null)
+            if (GetVorjahresGehalt("HatAuslaendischeEinnahme", person) == null)
             {
                 auslaen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 wa.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
@@ -293,7 +294,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
 
             // While "foreign income" is false, the four fields are hidden and locked. These keys
             // must match the ones created above.
-            seiteAngsbeitrsjahr.AddBedingung(BT_BedingungFabrik.AddKennzeichen("HatAuslaendischeEinnahme", BT_Vergleich.Gleich, false, new string[] { "AuslaendischeEinnahme", "AuslaendischeEinnahmeWaehrung", "AuslaendischeEinnahmeVon", "AuslaendischeEinnahmeBis" }, BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.OFSperren));
+            seiteAngsbeitrsjahr.AddBedingung(BT_BedingungFabrik.AddKennzeichen("HatAuslaendischeEinnahme", BT_Vergleich.Gleich, false, new string[] { "AuslaendischeEinnahme", "AuslaendischeEinnahmeWaehrung", "AuslaendischeEinnahmeVon", "AuslaendischeEinnahmeBis" }, new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.OFSperren }));
 
             var wirtschaftLabel = new BT_ErfassungsfeldInfo()
            {

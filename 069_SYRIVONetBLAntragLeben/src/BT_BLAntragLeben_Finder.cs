@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         /// <param name="_mitFormularen">Ob die Compass-Formulare angelegt werden.</param>
         /// <param name="_equot">Ob die Daten für e-Quote Riskcheck verwendet werden.</param>
         /// <returns>Starten der Risikoprüfung.</returns>
-        public void FuelleRisikopruefungWebservice(bool _mitFormularen, bool _equot)
+        public void FuelleRisikopruefungWebservice(bool _mitFormularen, bool _equot = false)
         {
             List<BT_Person> versPersList = GetVersichertePersonen();
             BT_Antragspruefung compassDaten = Antrag.GetErsteAntragspruefung();

@@ -998,7 +998,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		/// <param name="_partnerID">partnerID des anderen Partners</param>
 		/// <param name="_loeschen">Schalter, ob doppelte Partnerbeziehungen gelöscht werden sollen</param>
 		/// <returns>Der Ehegatte bzw. Lebenspartner</returns>
-		public BT_Person GetLebenspartnerEhepartner(string _partnerID, bool _loeschen)
+		public BT_Person GetLebenspartnerEhepartner(string _partnerID, bool _loeschen = false)
 		{
 			if (string.IsNullOrWhiteSpace(_partnerID))
 			{

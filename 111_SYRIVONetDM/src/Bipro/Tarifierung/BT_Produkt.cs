@@ -254,6 +254,14 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
     }
 
     /// <summary>
+    /// prüft, ob das Versicherungsunternehmen der Konzerngesellschaft SYLAVEL angehört
+    /// </summary>
+    public Boolean IstSYLAVEL()
+    {
+      return this.Versicherungsunternehmen != null && this.Versicherungsunternehmen.Konzerngesellschaft == BT_ST_Konzerngesellschaft.SYLAVEL;
+    }
+
+    /// <summary>
     /// prüft, ob das Versicherungsunternehmen der Konzerngesellschaft NBL angehört
     /// </summary>
     public Boolean IstNbl()

@@ -98,5 +98,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         NV_BANK_LEBEN,
         [System.Runtime.Serialization.EnumMember(Value="NV_LEBEN")]
         NV_LEBEN,
+        [System.Runtime.Serialization.EnumMember(Value="SYLAVEL")]
+        SYLAVEL,
     }
 }
