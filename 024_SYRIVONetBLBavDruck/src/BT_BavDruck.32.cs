@@ -12,10 +12,8 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-  public class BT_BavDruck : BT_BavBasis
+  public partial class BT_BavDruck : BT_BavBasis
   {
-    List<BT_DruckInfo> m_variantenListe;
-
     /// <summary>
     /// Appends up to two print blocks to m_variantenListe. The first, "xx2.2a", holds the prior
     /// reinsurance benefits and is built only if this is not a cover proposal and a non-empty prior
@@ -52,7 +50,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
               // The label depends on the payout mode: a lump sum is shown as maturity capital, any
               // other mode as a maturity pension. A missing amount prints as 0.00.
-              if (AltersVersorgung.Auszahlungsweise == SST.Einmalzahlung)
+              if (AltersVersorgung.Auszahlungsweise == SST.Einmalig_6)
                 bausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("Leistung_Alter",
                                                  "voraussichtliches Ablaufkapital:\n" +
                                                  (AltersVersorgung.Betrag ?? 0).ToString("N2") +
@@ -117,7 +115,7 @@ namespace SYRIVO.Net.BL.BavDruck
               _prod.BAV.Zusage.GetBisherigeRueckdeckung<BT_WitwenVersorgung>(false);
             if (WitwenVersorgung != null)
             {
-              if (WitwenVersorgung.Auszahlungsweise == SST.Einmalzahlung)
+              if (WitwenVersorgung.Auszahlungsweise == SST.Einmalig_6)
                 bausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("Leistung_Tod",
                                                  "aktuelles Hinterbliebenenkapital:\n" +
                                                  (WitwenVersorgung.Betrag ?? 0).ToString("N2") +
@@ -230,7 +228,7 @@ namespace SYRIVO.Net.BL.BavDruck
                                                                            " %"));
         // A lump-sum disability commitment cannot be reinsured. Both reinsurance fields then get
         // that wording in place of an amount.
-        if (alteInvVsg.Auszahlungsweise == SST.Einmalzahlung)
+        if (alteInvVsg.Auszahlungsweise == SST.Einmalig_6)
         {
           bausteinGruppe.VariablenListe.Add(new BT_DruckVarWert("BT000_Z32a_BU",
                                                                "Rückdeckung nicht möglich"));

@@ -4,11 +4,9 @@ using SYRIVO.Net.BL.BasisDruck;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Produktkern;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Schnittstelle.Tarifierung;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -134,7 +132,7 @@ namespace SYRIVO.Net.BL.BavDruck
                     // A subsidy tuple whose amount is null still prints "0.00", and any unit other
                     // than Prozent is labelled "EUR".
                     druckVarWerte.Add(new BT_DruckVarWert("BestehendeBavZuschuss", betragLeistung.HasValue ? betragLeistung.GetValueOrDefault().ToString("N2") : 0.00m.ToString("N2")));   
-                    if (einheit == BT_ST_Werteinheit.Prozent)
+                    if (einheit == BT_ST_Werteinheit.Prozent_10)
                     {
                         druckVarWerte.Add(new BT_DruckVarWert("EUR/%", "%"));   
                     }

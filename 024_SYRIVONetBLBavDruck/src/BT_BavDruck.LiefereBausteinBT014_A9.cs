@@ -1,10 +1,10 @@
 namespace SYRIVO.Net.BL.BavDruck
 {
     using SYRIVO.Net.BL.BasisDruck;
+    using SYRIVO.Net.BL.BavBasis;
     using SYRIVO.Net.DM.Bipro.Analyse;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Druck.Basis;
     using SYRIVO.Net.DM.Zendelio.Leben;
 
     /// <summary>
@@ -64,19 +64,19 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 lVariante = new BT_DruckInfo("14_A9.3");
                 lVariante.VariantenNrInReport = 1082;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else if (lUnverfallbarkeit)
             {
                 lVariante = new BT_DruckInfo("14_A9.1");
                 lVariante.VariantenNrInReport = 1080;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
             else if (lAktive)
             {
                 lVariante = new BT_DruckInfo("14_A9.2");
                 lVariante.VariantenNrInReport = 1081;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
             }
 
             // Entries other than Aktive and Unverfallbarkeit leave lVariante null, and nothing is

@@ -21,11 +21,11 @@ namespace SYRIVO.Net.BL.BavDruck
             // Without the ArtID != null check, a missing ArtID would be compared as the default
             // value of its type and could match a member equal to that default. The single &
             // evaluates both operands; neither can throw, so the result is the same as with &&.
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Ruhestand & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.VorzeitigerRuhestand & p.ArtID != null;
          }
          internal bool IstSabbaticalEntnahme(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Sabbatical & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.ArbeitsfreieZeit & p.ArtID != null;
          }
          internal bool IstStoerfallEntnahme(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
@@ -117,11 +117,11 @@ namespace SYRIVO.Net.BL.BavDruck
          }
          internal bool IstRuhestandsEntnahme2(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Ruhestand & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.VorzeitigerRuhestand & p.ArtID != null;
          }
          internal bool IstSabbaticalEntnahme2(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
-            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.Sabbatical & p.ArtID != null;
+            return p.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_EntnahmeArt.ArbeitsfreieZeit & p.ArtID != null;
          }
          internal bool IstStoerfallEntnahme2(SYRIVO.Net.DM.Zendelio.Leben.BT_GeplanteEntnahme p)
          {
@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.BavDruck
             // Matches phone, fax, mobile and e-mail channels. Each alternative carries its own
             // null check, so a channel with no ArtID never matches, whatever the default value of
             // the type is. Other channel types are excluded.
-            return k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefon_1 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_0 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Mobiltelefon_2 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Email_4 & k.ArtID != null;
+            return k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefon & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.Telefax_40 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.TelefonnummerMobil_30 & k.ArtID != null || k.ArtID.GetValueOrDefault() == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp.EMail_50 & k.ArtID != null;
          }
          internal bool IstZuzahlungVierteljaehrlich(SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag p)
          {

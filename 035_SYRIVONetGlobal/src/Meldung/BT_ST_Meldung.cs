@@ -474,6 +474,8 @@ namespace SYRIVO.Net.Global.Meldung
         _40,
         [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
         unbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="ERipro31")]
+        ERipro31,
         [System.Runtime.Serialization.EnumMember(Value="BT_ABBRUHCHECKUMGANGENORMALO")]
         BT_ABBRUHCHECKUMGANGENORMALO,
         [System.Runtime.Serialization.EnumMember(Value="IBAN_Eingabe_Overlay_Genutzt")]

@@ -142,6 +142,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "nettoNachSteuer")]
         nettoNachSteuer,
+        [EnumMember(Value="BemessungsgroesseSteuer")]
+        BemessungsgroesseSteuer,
+        [EnumMember(Value="EnumSteuerGrundlage")]
+        EnumSteuerGrundlage,
+        [EnumMember(Value="Kalendermonat")]
+        Kalendermonat,
+        [EnumMember(Value="zvEZusammenveranlagt")]
+        zvEZusammenveranlagt,
     }
 
 
@@ -746,6 +754,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         sicherheitsorientiert,
         [System.Runtime.Serialization.EnumMember(Value="Sicherheit")]
         Sicherheit,
+        [System.Runtime.Serialization.EnumMember(Value="Ausgewogen")]
+        Ausgewogen,
+        [System.Runtime.Serialization.EnumMember(Value="Renditeorientiert")]
+        Renditeorientiert,
     }
 
 

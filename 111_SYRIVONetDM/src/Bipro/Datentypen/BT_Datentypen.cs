@@ -665,6 +665,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         UnfallVerbundenerTarif,
         [System.Runtime.Serialization.EnumMember(Value="UnfallZusatzTarif")]
         UnfallZusatzTarif,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LV_Einzel")]
+        LV_Einzel,
     }
     
     /// <summary>
@@ -1409,6 +1411,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ohneTodesfallkapitalAlsLeistungBeiTod,
         [System.Runtime.Serialization.EnumMember(Value="vwl")]
         vwl,
+        [System.Runtime.Serialization.EnumMember(Value="Hinterbliebenenorientierte_Leistungen")]
+        Hinterbliebenenorientierte_Leistungen,
+        [System.Runtime.Serialization.EnumMember(Value="Risiko")]
+        Risiko,
     }
     
     /// <summary>

@@ -65,6 +65,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		gemeinschaftlich_Ehegatten,
 		[System.Runtime.Serialization.EnumMember(Value="individuelles_Begünstigungsrecht")]
 		individuelles_Begünstigungsrecht,
+		[System.Runtime.Serialization.EnumMember(Value="Todesfall")]
+		Todesfall,
 		[System.Runtime.Serialization.EnumMember(Value="Sonstige")]
 		Sonstige,
 		[System.Runtime.Serialization.EnumMember(Value="AbLebendenErstenVersorger")]

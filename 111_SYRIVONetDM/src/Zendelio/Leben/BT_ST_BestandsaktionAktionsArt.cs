@@ -15,5 +15,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		NurDatenblatt,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Storno")]
 		Storno,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Ausgabe")]
+		Ausgabe,
 	}
 }
