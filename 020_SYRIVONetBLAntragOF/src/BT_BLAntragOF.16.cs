@@ -8,7 +8,6 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Exceptions;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.BasisOF;
@@ -19,7 +18,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 
 namespace SYRIVO.Net.BL.AntragOF
 {
-    public class BT_BLAntragOF: BT_BLAntrag, IBT_Oberflaechensteuerung
+    public partial class BT_BLAntragOF: BT_BLAntrag, IBT_Oberflaechensteuerung
     {
         /// <summary>
         /// Maps one captured form field into the question groups of an insured person, then
@@ -173,7 +172,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                     // A deletion mark is only set for fields flagged
                                     // DatenAbsicherung on a complete section. Sections are marked
                                     // with "Loeschen" and never removed here.
-                                    if (efi.Kennzeichen != null && ((BT_Kennzeichen)efi.Kennzeichen).HasFlag(BT_Kennzeichen.DatenAbsicherung) && gliederungspunkt != null)
+                                    if (efi.Kennzeichen != null && ((BT_Kennzeichen)efi.Kennzeichen).HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && gliederungspunkt != null)
                                     {
                                         gliederungspunkt.AddTechnischeInfo("Loeschen", "true");
 
@@ -192,7 +191,7 @@ namespace SYRIVO.Net.BL.AntragOF
                             // A missing Kennzeichen gives the default value, which does not carry
                             // the DatenAbsicherung flag.
                             BT_Kennzeichen kennzeichenFK = efi.Kennzeichen.GetValueOrDefault();
-                            if (kennzeichenFK.HasFlag(BT_Kennzeichen.DatenAbsicherung) && FK != null)
+                            if (kennzeichenFK.HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && FK != null)
                             {
                                 if (efi.Schluessel.Contains("eaeaea") && !(efi.Schluessel.Contains("eaeaea6")))
                                 {
@@ -234,7 +233,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         BT_Kennzeichen kennzeichen = efi.Kennzeichen.GetValueOrDefault();
                         // A DatenAbsicherung field on a question also marks its whole section for
                         // deletion. The answer is still written below.
-                        if (((BT_Kennzeichen) kennzeichen).HasFlag(BT_Kennzeichen.DatenAbsicherung) && _gliederungspunkt != null)
+                        if (((BT_Kennzeichen) kennzeichen).HasFlag(BT_Kennzeichen.DatenLoeschenErwuenscht) && _gliederungspunkt != null)
                         {
                             _gliederungspunkt.AddTechnischeInfo("Loeschen", "true");
                         }
@@ -449,6 +448,78 @@ namespace SYRIVO.Net.BL.AntragOF
                     SetWertFrageKomplexAusEfi(efi, ref _fragenKomplexListe, ref _zuordnung, ref _letzteAktualisierteFragen,
                                        ref _antwortGeaendert);
 
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the parts of a question field key back out of it. The key was built as
+        /// "[Zuordnung]CCCFragenkomplex=..[CCCKomplexeFrage=..][CCCOrdnungsnummerGliederungspunkt=..[CCCText=..EndeText]]..
+        /// CCCfachlicheID=..CCCtechnischeID=..CCCErlaeuterung =..[CCCvonCCC|CCCbisCCC]" and then cleaned
+        /// (efiSchluesselBereinigen), so it is turned back first. Each part runs up to the next "CCC".
+        /// A part missing from the key leaves its argument as it was; the outline numbers are added
+        /// in key order, one per level.
+        /// </summary>
+        public void ErmittleIdsAusEfiSchluessel(string _schluessel, ref string _fragenkomplexschluessel, ref string _elementschluessel,
+                                                ref List<string> _ordnungsnummerGliederungspunkt, ref string _fragenschluessel,
+                                                ref string _fragenText, ref string _zuordnung, ref string _erlaeuterung,
+                                                ref bool _istVonBis, ref string _gliederungspunktText)
+        {
+            if (string.IsNullOrEmpty(_schluessel))
+            {
+                return;
+            }
+
+            string schluessel = efiSchluesselZurueckBereinigen(_schluessel);
+            string[] teile = schluessel.Split(new[] { "CCC" }, StringSplitOptions.None);
+
+            // The assignment (e.g. the insured person "VP1") stands before the first part.
+            if (teile[0].Length > 0 && schluessel.Contains("CCCFragenkomplex="))
+            {
+                _zuordnung = teile[0];
+            }
+
+            bool textGefunden = false;
+            foreach (string teil in teile.Skip(1))
+            {
+                if (teil.StartsWith("Fragenkomplex="))
+                {
+                    _fragenkomplexschluessel = teil.Substring("Fragenkomplex=".Length);
+                }
+                else if (teil.StartsWith("KomplexeFrage="))
+                {
+                    _elementschluessel = teil.Substring("KomplexeFrage=".Length);
+                }
+                else if (teil.StartsWith("OrdnungsnummerGliederungspunkt="))
+                {
+                    if (_ordnungsnummerGliederungspunkt == null)
+                    {
+                        _ordnungsnummerGliederungspunkt = new List<string>();
+                    }
+                    _ordnungsnummerGliederungspunkt.Add(teil.Substring("OrdnungsnummerGliederungspunkt=".Length));
+                }
+                else if (teil.StartsWith("Text=") && !textGefunden)
+                {
+                    string text = teil.Substring("Text=".Length);
+                    int ende = text.LastIndexOf("EndeText", StringComparison.Ordinal);
+                    _gliederungspunktText = ende >= 0 ? text.Substring(0, ende) : text;
+                    textGefunden = true;
+                }
+                else if (teil.StartsWith("fachlicheID="))
+                {
+                    _fragenschluessel = teil.Substring("fachlicheID=".Length);
+                }
+                else if (teil.StartsWith("technischeID="))
+                {
+                    _fragenText = teil.Substring("technischeID=".Length);
+                }
+                else if (teil.StartsWith("Erlaeuterung ="))
+                {
+                    _erlaeuterung = teil.Substring("Erlaeuterung =".Length);
+                }
+                else if (teil == "von" || teil == "bis")
+                {
+                    _istVonBis = true;
                 }
             }
         }

@@ -69,13 +69,13 @@ namespace SYRIVO.Net.BL.AntragOF
             // conditions are joined with OR, so the read value is copied only into an empty field,
             // and a value the user typed is kept.
             List<BT_EfiBedingung> bedingungen = new List<BT_EfiBedingung>();
-            BT_EfiBedingung bedingungNichtEingegeben = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Mussleer, BT_Vergleich.Gleich, null);
-            BT_EfiBedingung bedingungNichtUgeltig = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Mussleer, BT_Vergleich.Gleich, "");
+            BT_EfiBedingung bedingungNichtEingegeben = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Wert, BT_Vergleich.Gleich, null);
+            BT_EfiBedingung bedingungNichtUgeltig = new BT_EfiBedingung(_schluesselZumSetzen, BT_Zugriff.Wert, BT_Vergleich.Gleich, "");
             bedingungen.Add(bedingungNichtEingegeben);
             bedingungen.Add(bedingungNichtUgeltig);
             // The read key is passed with a null value. Its current value is supplied when the
             // condition is evaluated.
-            return BT_BedingungFabrik.Wert(BT_Verknuepfung.ODER, bedingungen, _schluesselZumSetzen, new[] { new Tuple<string, object>(_schluesselZumLesen, null) });
+            return BT_BedingungFabrik.Wert(BT_Verknuepfung.Oder, bedingungen, _schluesselZumSetzen, new[] { new Tuple<string, object>(_schluesselZumLesen, null) });
         }
 
         private BT_BedingungGenerator WertAnpassung(string[] _schluesselZumLesen, string _schluesselZumSetzen)
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.AntragOF
             // Unlike the public overload, this one triggers on the first read key being non-empty
             // and ignores the target's content. Callers must pass at least one key, or the [0]
             // access throws.
-            return BT_BedingungFabrik.Wert(_schluesselZumLesen[0], BT_Vergleich.UngleichLeer, null, _schluesselZumSetzen, temp);
+            return BT_BedingungFabrik.Wert(_schluesselZumLesen[0], BT_Vergleich.Ungleich, null, _schluesselZumSetzen, temp);
         }
 
         /// <summary>
@@ -137,6 +137,23 @@ namespace SYRIVO.Net.BL.AntragOF
         public virtual List<WorkFlowSchrittDaten> GetWorkFlow()
         {
             return null;
+        }
+
+        /// <summary>
+        /// Setzt Fachdaten aus View bzw. Erfassungsabhängigkeiten in Datenobjekte: jede Gruppe bekommt
+        /// ihre Eltern-Kind-Beziehungen, danach geht jedes ihrer Felder an SetWertAllgAntragsdaten.
+        /// </summary>
+        /// <param name="_infos">Erfassungsfelder mit Abhängigkeiten</param>
+        public virtual void SetWert(List<BT_ErfassungsfeldInfo> _infos)
+        {
+            foreach (BT_ErfassungsfeldInfo gruppe in _infos)
+            {
+                BT_DMSchnittstelleErweiterungen.SetElternKindBeziehung(gruppe);
+                foreach (BT_ErfassungsfeldInfo feld in gruppe.KindInfos)
+                {
+                    SetWertAllgAntragsdaten(feld);
+                }
+            }
         }
 
         /// <summary>
@@ -243,7 +260,7 @@ namespace SYRIVO.Net.BL.AntragOF
                                 if (k.Schluessel == "ArbeitgeberAnsprechpartner")
                                 {
                                     BT_Partner ansprechpartner = Daten.GetPartner(partnerID);
-                                    this.SetWertAnsprechparnter(k, ansprechpartner, Daten);
+                                    SetWertAnsprechparnter(k, ansprechpartner, Daten);
                                     continue;
                                 }//Mittelherkunft
                                 else if (k.Schluessel == "MittelherkuftZweckDesVertragsabschlusses" || k.Schluessel == "MittelherkuftGrundDerVertragskonstellation" || k.Schluessel == "MittelherkuftWeitereVersicherungen")
@@ -322,7 +339,7 @@ namespace SYRIVO.Net.BL.AntragOF
                         {
                             foreach (BT_ErfassungsfeldInfo k in ef.KindInfos)
                             {
-                                this.SetWertAntrag(k, this.Antrag);
+                                SetWertAntrag(k, this.Antrag);
                             }
                         }
                         else if (ef.Schluessel == "GruppeAntragAnzeigen" ||
@@ -337,7 +354,7 @@ namespace SYRIVO.Net.BL.AntragOF
                     }
                     break;
                 case "FlyerAusgehaendigt":
-                    this.SetWertAntrag(_erfassungInfo, this.Antrag);
+                    SetWertAntrag(_erfassungInfo, this.Antrag);
                     break;
                 case "GruppeAnschriftKunde":
                 case "GruppeAnschrift":
@@ -350,7 +367,7 @@ namespace SYRIVO.Net.BL.AntragOF
                 case "GruppeEinwilligung":
                     foreach (BT_ErfassungsfeldInfo k in _erfassungInfo.KindInfos)
                     {
-                        this.SetWertAntrag(k, this.Antrag);
+                        SetWertAntrag(k, this.Antrag);
                     }
                     break;
                 case "GruppeAntragAnzeigen":

@@ -375,7 +375,8 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Alle Namen, die kleiner gleich dem Suchstring sind, als Treffer melden
         /// </summary>
-        KleinerGleich 
+        KleinerGleich,
+        GleichNichtBefuellt,
     };
 
     /// <summary>
@@ -442,7 +443,10 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Das Objektfeld existiert und enthält die Fehlertextformatierung
         /// </summary>
-        MaxFehlerText 
+        MaxFehlerText,
+        bInfoKennzeichen,
+        bVisible,
+        Unsichtbarmachen,
     };
 
     /// <summary>

@@ -476,5 +476,23 @@ namespace SYRIVO.Net.Global.Meldung
         unbekannt,
         [System.Runtime.Serialization.EnumMember(Value="ERipro31")]
         ERipro31,
+        [System.Runtime.Serialization.EnumMember(Value="BT_ABBRUHCHECKUMGANGENORMALO")]
+        BT_ABBRUHCHECKUMGANGENORMALO,
+        [System.Runtime.Serialization.EnumMember(Value="IBAN_Eingabe_Overlay_Genutzt")]
+        IBAN_Eingabe_Overlay_Genutzt,
+        [System.Runtime.Serialization.EnumMember(Value="bAntrag_FehlerAntragsdatumNichtInVergangenheit")]
+        bAntrag_FehlerAntragsdatumNichtInVergangenheit,
+        [System.Runtime.Serialization.EnumMember(Value="bAntrag_FehlerFilialnummerUnbekannt")]
+        bAntrag_FehlerFilialnummerUnbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="bAntrag_PolicierungImAntragsmodellNichMöglich")]
+        bAntrag_PolicierungImAntragsmodellNichMöglich,
+        [System.Runtime.Serialization.EnumMember(Value="BELEHRUNGKEINEZUSTIMMUNG")]
+        BELEHRUNGKEINEZUSTIMMUNG,
+        [System.Runtime.Serialization.EnumMember(Value="BezugsberechtigungBav")]
+        BezugsberechtigungBav,
+        [System.Runtime.Serialization.EnumMember(Value="DatenveraenderungstabelleNichtAktualisiert")]
+        DatenveraenderungstabelleNichtAktualisiert,
+        [System.Runtime.Serialization.EnumMember(Value="UeberpruefungDurchKunden")]
+        UeberpruefungDurchKunden,
     };
 }

@@ -749,6 +749,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UeberweisungPerSEPA,
         [System.Runtime.Serialization.EnumMember(Value="ffnKontobelastungsverfahren")]
         ffnKontobelastungsverfahren,
+        [System.Runtime.Serialization.EnumMember(Value="Gutschrift")]
+        Gutschrift,
     }
 
     /// <summary>

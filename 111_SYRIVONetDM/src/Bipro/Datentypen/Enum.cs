@@ -111,6 +111,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         vertrag_versorgungsberechtigter,
         [System.Runtime.Serialization.EnumMember(Value="PensionskassenmodellKap_04")]
         PensionskassenmodellKap_04,
+        [System.Runtime.Serialization.EnumMember(Value="Anmeldung")]
+        Anmeldung,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 

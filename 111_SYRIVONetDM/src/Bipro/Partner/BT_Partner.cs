@@ -699,6 +699,14 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             return Bankverbindung.OfType<BT_Bankverbindung>().FirstOrDefault(_bv => _bv.Bankverbindung == _typ);
         }
 
+        /// <summary>
+        /// Gibt die (erste) Bankverbindung eines Geschäftspartners zurück, gleich welchen Typs; null, wenn er keine hat.
+        /// </summary>
+        public BT_Bankverbindung GetBankverbindung()
+        {
+            return Bankverbindung == null ? null : Bankverbindung.OfType<BT_Bankverbindung>().FirstOrDefault();
+        }
+
         public void SetAnalysePartnerDaten(BT_AnalysePartnerDaten _daten)
         {
             // Removes all earlier analysis entries before adding the new one. This keeps at most
@@ -1979,6 +1987,30 @@ namespace SYRIVO.Net.DM.Bipro.Partner
              // This is true when any relationship has the employer type. The target partner ID is
              // not checked.
              return Partnerbeziehung.Any(pb => pb.Art == BT_EnumPartnerbeziehungBasis.Arbeitgeber_19);
+        }
+
+        /// <summary>
+        /// Prüft, ob der Partner Beitragszahler ist: er hat ein Prämienzahlungskonto hinterlegt.
+        /// </summary>
+        public bool IstPBeitragszahler()
+        {
+            return GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01) != null;
+        }
+
+        /// <summary>
+        /// Prüft, ob der Partner als Beitragszahler in Frage kommt: er hat eine Bankverbindung hinterlegt.
+        /// </summary>
+        public bool IstPotBeitragszahler()
+        {
+            return GetBankverbindung() != null;
+        }
+
+        /// <summary>
+        /// Prüft, ob der Partner als Versicherungsnehmer in Frage kommt: er steht in einer Partnerbeziehung der Art Versicherungsnehmer.
+        /// </summary>
+        public bool IstPotVn()
+        {
+            return Partnerbeziehung.Any(pb => pb.Art == BT_EnumPartnerbeziehungBasis.VN_00);
         }
 
         /// <summary>

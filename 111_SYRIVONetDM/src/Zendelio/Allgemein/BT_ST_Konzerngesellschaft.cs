@@ -102,5 +102,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Alle,
         [System.Runtime.Serialization.EnumMember(Value="Dienstleistung")]
         Dienstleistung,
+        [System.Runtime.Serialization.EnumMember(Value="SYLAVEL")]
+        SYLAVEL,
     }
 }

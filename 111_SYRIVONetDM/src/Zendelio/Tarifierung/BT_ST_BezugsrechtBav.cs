@@ -35,5 +35,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Regulär,
         [EnumMember(Value="WiderrufsverzichtEinschraenkung")]
         WiderrufsverzichtEinschraenkung,
+        [EnumMember(Value="AbLebendenErstenVersorger")]
+        AbLebendenErstenVersorger,
+        [EnumMember(Value="Vp")]
+        Vp,
+        [EnumMember(Value="VpRechtsnachfolger")]
+        VpRechtsnachfolger,
     }
 }
