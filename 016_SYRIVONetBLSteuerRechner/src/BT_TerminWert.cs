@@ -47,7 +47,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		{
 			Kalenderjahr,
 			MonatImKalenderjahr,
-			Bilanzjahr
+			Bilanzjahr,
+			EinJahr,
 		}
 
 		public System.DateTime Termin { get; internal set; }

@@ -269,6 +269,10 @@ namespace SYRIVO.Net.BL.Basis
             WEB_WS_IxleVik,
             WEB_WS_SydaTo,
             WebService,
+            BIasPrimas,
+            BIasYSL,
+            Privat,
+            rtfYourself,
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.BAV
 			// is stored.
 			var inkl = true;
 			if ((lebenProdukt.BAV != null)
-				&& (lebenProdukt.BAV.VorgabeAgBeitrag == Nvg.Leben.BT_ST_AgBeitrag.Zzgl))
+				&& (lebenProdukt.BAV.VorgabeAgBeitrag == Nvg.Leben.BT_ST_AgBeitrag.BeitragZzglAg))
 			{
 					inkl = false;
 			}
@@ -142,11 +142,11 @@ namespace SYRIVO.Net.BL.BAV
 
 			if (aktZu.Inkl)
 			{
-				lebenProdukt.BAV.VorgabeAgBeitrag = Nvg.Leben.BT_ST_AgBeitrag.Inkl;
+				lebenProdukt.BAV.VorgabeAgBeitrag = Nvg.Leben.BT_ST_AgBeitrag.BeitragInklAg;
 			}
 			else
 			{
-				lebenProdukt.BAV.VorgabeAgBeitrag = Nvg.Leben.BT_ST_AgBeitrag.Zzgl;
+				lebenProdukt.BAV.VorgabeAgBeitrag = Nvg.Leben.BT_ST_AgBeitrag.BeitragZzglAg;
 			}
 
             // The premium is only recalculated when the share actually changes. No stored setting

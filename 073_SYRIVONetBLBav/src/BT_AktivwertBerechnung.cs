@@ -3,8 +3,6 @@ using System.Linq;
 using SYRIVO.Net.BL.BAV.Datenklassen;
 using SYRIVO.Net.BL.BAV.Naeherung;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Exceptions;
-using SYRIVO.Net.DM.Bipro.FIZ_Kodes;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;

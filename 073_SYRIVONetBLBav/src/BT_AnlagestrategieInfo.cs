@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.BAV
         /// </summary>
         public static BT_AnlagestrategieInfo RenditePlus
         {
-            get { return new BT_AnlagestrategieInfo("Rplus", "R+ - Rendite plus", BT_ST_Anlagestrategie.Renditeplus, "Rendite Plus"); }
+            get { return new BT_AnlagestrategieInfo("Rplus", "R+ - Rendite plus", BT_ST_Anlagestrategie.RenditePlus, "Rendite Plus"); }
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.BAV
         /// </summary>
         public static BT_AnlagestrategieInfo RenditeInvest
         {
-            get { return new BT_AnlagestrategieInfo("KRI", "KRI - Rendite plus", BT_ST_Anlagestrategie.RenditeInvestment, "NichtDefiniert"); }
+            get { return new BT_AnlagestrategieInfo("KRI", "KRI - Rendite plus", BT_ST_Anlagestrategie.RenditeInvest, "NichtDefiniert"); }
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace SYRIVO.Net.BL.BAV
         {
             get
             {
-                return new BT_ArbeitnehmerStatusInfo("Geringfügig Beschäftigte/r (Minijob)", "Mini", null, BT_ST_Arbeitsrecht.NichtVersicherungspflichtigAufgrundGeringfuegigerBeschaeftigung, null);
+                return new BT_ArbeitnehmerStatusInfo("Geringfügig Beschäftigte/r (Minijob)", "Mini", null, BT_ST_Arbeitsrecht.MiniJob, null);
             }
         }
 
@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.BAV
         {
             get
             {
-                return new BT_ArbeitnehmerStatusInfo("Arbeitnehmer/in", "AnMini", BT_EnumStellungImBerufBasis.Angestellter_01, BT_ST_Arbeitsrecht.NichtVersicherungspflichtigAufgrundGeringfuegigerBeschaeftigung, null);
+                return new BT_ArbeitnehmerStatusInfo("Arbeitnehmer/in", "AnMini", BT_EnumStellungImBerufBasis.Angestellter_01, BT_ST_Arbeitsrecht.MiniJob, null);
             }
         }
 
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.BAV
                 // A person already flagged as a minijob worker is offered "AnMini" instead of
                 // "An", so that saving keeps the minijob Arbeitsrecht. "Mini" itself is never
                 // offered by this list.
-                if (person.Berufstaetigkeit.Arbeitsrecht == BT_ST_Arbeitsrecht.NichtVersicherungspflichtigAufgrundGeringfuegigerBeschaeftigung)
+                if (person.Berufstaetigkeit.Arbeitsrecht == BT_ST_Arbeitsrecht.MiniJob)
                 {
                     return new List<BT_AuswahlEintrag<string>>() 
                     { 

@@ -16,25 +16,15 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.BAV.Datenklassen;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SteuerRechner.SonstigeFunktionen;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Basis.SKViewModel;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.Leben.Basis;
-using SYRIVO.Net.Global.IPersistenz;
-using SYRIVO.Net.BL.Basis.SKModel;
-using SYRIVO.Net.BL.Leben.DTO;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.Basis.BiproWS;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.AusbildnerServices.Rpc.Datatype;
-using SYRIVO.Net.BL.Basis.SKViewModels;
 using SYRIVO.Helper;
-using SYRIVO.Net.Global.BT_FaultException;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 #if NVG_SAC
-using SYRIVO.Net.BL.Benutzerverwaltung.Interface;
 #endif
 
 namespace SYRIVO.Net.BL.BAV
@@ -47,7 +37,6 @@ namespace SYRIVO.Net.BL.BAV
     {
         #region Eigenschaften
 
-        public Boolean BeitragszahldauerGewuenscht { get; set; }
 
         #endregion
 
@@ -69,7 +58,7 @@ namespace SYRIVO.Net.BL.BAV
             var invalidenVersorgung = zusage.GetVersorgung<BT_InvalidenVersorgung>();
             var witwenVersorgung = zusage.GetVersorgung<BT_WitwenVersorgung>();
 
-            BT_ZusageVerlauf invaliditaetsleistungETB = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Invalidenleistung);
+            BT_ZusageVerlauf invaliditaetsleistungETB = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Berufsunfaehigkeit);
             BT_VerlaufsEintrag invaliditaetsleistungETBVerlaufseintrag = null;
             if (invaliditaetsleistungETB != null)
             {
@@ -131,11 +120,11 @@ namespace SYRIVO.Net.BL.BAV
             }
 
             ///// 2) Wenn die Hinterbliebenenleistung als Einmalzahlung größer Null ist und ausfinanziert werden soll, dann ist ein Angebot je nach Tarifoptimierung ausgeschlossen.
-            if (berufsstatus != BT_ST_Berufsstatus.Rentner)
+            if (berufsstatus != BT_ST_Berufsstatus.Altersrentner)
             {
                 if (witwenVersorgung != null)
                 {
-                    if (witwenVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung && witwenVersorgung.Betrag > 0 && witwenVersorgung.Ausfinanzierungsgrad > 0)
+                    if (witwenVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && witwenVersorgung.Betrag > 0 && witwenVersorgung.Ausfinanzierungsgrad > 0)
                     {
                         if (zusage.TarifOptimierung.ArtID == BT_ST_TopArt.FLV)
                         {
@@ -295,7 +284,7 @@ namespace SYRIVO.Net.BL.BAV
 
             BT_TarifOptimierung topnz = zusage.TarifOptimierung;
 
-            BT_ZusageVerlauf beitragETBVerlauf = topnz.GetZusageVerlauf(BT_ST_Versorgungsart.Invalidenleistung);
+            BT_ZusageVerlauf beitragETBVerlauf = topnz.GetZusageVerlauf(BT_ST_Versorgungsart.Berufsunfaehigkeit);
             BT_VerlaufsEintrag beitragETBVerlaufseintrag = null;
             if (beitragETBVerlauf != null)
             {

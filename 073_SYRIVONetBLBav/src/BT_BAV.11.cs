@@ -9,7 +9,6 @@ namespace SYRIVO.Net.BL.BAV
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
-    using SYRIVO.Net.DM.Enumeration;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.Global;
@@ -17,14 +16,10 @@ namespace SYRIVO.Net.BL.BAV
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
-    public class BT_BAV : BT_BavBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden
+    public partial class BT_BAV : BT_BavBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden
     {
-        /// <summary>
-        /// Wird benötigt, wenn die Analyse unabhängig vom Angebot aufgerufen wird
-        /// </summary>
-        public bool WarSchonAufAnalyse { get; set; }
-
         protected void AktualisiereZusagen(BT_Zusage zusage)
         {
             if (zusage == null)
@@ -457,7 +452,7 @@ namespace SYRIVO.Net.BL.BAV
             // target contribution targets. Other target types add nothing in this switch.
             switch (neueBav.VorgabeArt)
             {
-                case BT_ST_VorgabeAnalyse.Bruttobeitrag:
+                case BT_ST_VorgabeAnalyse.BruttoBeitrag:
                 case BT_ST_VorgabeAnalyse.ZielBeitrag:
                     if (neueBavMitStufe)
                     {
@@ -466,7 +461,7 @@ namespace SYRIVO.Net.BL.BAV
                     }
                     MeldungListe.AddRange(this.RechneAnalyseBeiBruttovorgabe(steuerRechner, neueBav, person, Analyse));
                     break;
-                case BT_ST_VorgabeAnalyse.Nettobeitrag:
+                case BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV:
                     MeldungListe.AddRange(RechneAnalyseBeiNettovorgabe(steuerRechner, neueBav, person, Analyse, base.AktuellerBenutzer));
                     break;
             }

@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.BAV
                 // next variant. No exception is thrown.
                 if (neueBav == null)
                 {
-                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "interner Fehler in BT_BAV.RechneAnalyse: keine zukünftige bAV erfasst " + variante));
+                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "interner Fehler in BT_BAV.RechneAnalyse: keine zukünftige bAV erfasst " + variante));
                     continue;
                 }
 
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.BAV
                 }
                 if (dw == null)
                 {
-                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "interner Fehler in BT_BAV.RechneAnalyse: kein Durchführungsweg der zukünftigen bAV erfasst" + variante));
+                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "interner Fehler in BT_BAV.RechneAnalyse: kein Durchführungsweg der zukünftigen bAV erfasst" + variante));
                     continue;
                 }
                 // 3. Beiträge prüfen.
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.BAV
                             BT_ST_VorgabeAnalyse? vorgabe = neueBav.VorgabeArt;
                             if (vorgabe == BT_ST_VorgabeAnalyse.BavBeitrag)
                             {
-                                meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resource.FehlerAnalyseVwlGroesserGesBeitrag + variante));
+                                meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resource.FehlerAnalyseVwlGroesserGesBeitrag + variante));
                                 continue;
                             }
                         }
@@ -110,14 +110,14 @@ namespace SYRIVO.Net.BL.BAV
                 // enough to pass.
                 if (NeuerBeitrag <= 0 && neueBav.VwlVerwenden == null && neueAvwl <= 0 && neueLebensVers <= 0)
                 {
-                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, Resource.FehlerAnalyseUmwandlungNurPositiv + variante));
+                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resource.FehlerAnalyseUmwandlungNurPositiv + variante));
                     continue;
                 }
 
                 // 5. AnalyseDaten müssen vorhanden sein.
                 if (AnalyseDaten == null)
                 {
-                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "interner Fehler in BT_BAV.RechneAnalyse: keine AnalyseDaten" + variante));
+                    meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "interner Fehler in BT_BAV.RechneAnalyse: keine AnalyseDaten" + variante));
                     continue;
                 }
 
@@ -150,7 +150,7 @@ namespace SYRIVO.Net.BL.BAV
         private IBT_Meldung BerechnungGehaltPlus(BT_Person person, BT_GewuenschterBavVertrag neueBav, BT_SteuerRechner calc)
         {
             // Erst hier wird der BAV-Beitrag für die Berechnung mit zum Gehalt addiert, da ein Gehalt erforderlich wird.
-            if (neueBav.VorgabeArt == BT_ST_VorgabeAnalyse.GehaltPlus)
+            if (neueBav.VorgabeArt == BT_ST_VorgabeAnalyse.BetragGehaltPlus)
             {
                 decimal neuerBeitrag = neueBav.GetBeitragBavAnalyse(person) ?? 0;
                 decimal? _dummy, _GehaltSteuer, _GehaltSV;
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.BL.BAV
             BT_ST_Durchfuehrungsweg? d = neueBav.GetDurchfuehrungsweg();
             if (d == BT_ST_Durchfuehrungsweg.Unmittelbar_oder_gestuetzte_Zusage ||
                d == BT_ST_Durchfuehrungsweg.Unmittelbar_oder_nicht_gestuetzte_Zusage ||
-               d == BT_ST_Durchfuehrungsweg.Unmittelbare_Zusage)
+               d == BT_ST_Durchfuehrungsweg.Pensionszusage)
             {
                 // BAV.400 prüfen
                 BT_AnalysePartnerDaten apd = person.GetAnalysePartnerDaten();
@@ -248,19 +248,19 @@ namespace SYRIVO.Net.BL.BAV
                     gibtV = apd.GetBestehendeDv40b().Any();
                     if (gibtV)
                     {
-                        decimal maxBav = BT_Steuergroessen.MaxBavBeitrag(d0, BT_ST_Zahlungsweise.Monatlich);
+                        decimal maxBav = BT_Steuergroessen.MaxBavBeitrag(d0, BT_ST_Zahlungsweise.Monatlich_8);
                         if (nb > maxBav)
                         {
-                            return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.inNutzungsFehler, String.Format(Resource.FehlerMaxBavBeitragDv40bMtl, maxBav, d0.Year));
+                            return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.inNutzungsFehler, String.Format(Resource.FehlerMaxBavBeitragDv40bMtl, maxBav, d0.Year));
                         }
                     }
                 }
                 if (!gibtV)
                 {
-                    decimal maxBavBeitrag = BT_Steuergroessen.MaxBavBeitragMitSonderbeitrag(d0, BT_ST_Zahlungsweise.Monatlich);
+                    decimal maxBavBeitrag = BT_Steuergroessen.MaxBavBeitragMitSonderbeitrag(d0, BT_ST_Zahlungsweise.Monatlich_8);
                     if (nb > maxBavBeitrag)
                     {
-                        return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.inNutzungsFehler, String.Format(Resource.FehlerMaxBavBeitragMtl, maxBavBeitrag, d0.Year));
+                        return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.inNutzungsFehler, String.Format(Resource.FehlerMaxBavBeitragMtl, maxBavBeitrag, d0.Year));
                     }
                 }
             }
@@ -269,9 +269,9 @@ namespace SYRIVO.Net.BL.BAV
             BT_BavAnalyseHelper h = new BT_BavAnalyseHelper(this.Daten, neueBav.Stufe);
             // This check runs for every implementation route, not only for direct commitments. It
             // reads the payout after the change (Nach) from this.Daten for this variant's Stufe.
-            if (h.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Nach) < 0)
+            if (h.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav) < 0)
             {
-                return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.inNutzungsFehler, Resource.FehlerBeitragAuszahlungNegativ);
+                return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.inNutzungsFehler, Resource.FehlerBeitragAuszahlungNegativ);
             }
 
             // Keine Fehlermeldung, sondern gültiger BAV-Vertrag in der man

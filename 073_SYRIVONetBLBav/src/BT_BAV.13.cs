@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Presentation;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.XMLSerialize;
 
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Funktionen;
-using SYRIVO.Net.DM.Zendelio.Datentypen.Types;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
@@ -26,7 +22,6 @@ using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 
 using SYRIVO.Helper.Common;
-using SYRIVO.Helper.Common.Viewbezogen;
 
 namespace SYRIVO.Net.BL.BAV
 {
@@ -129,7 +124,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 // The requested annual pension is restored only if the calculation did not report
                 // that the target value was changed.
-                if (!meldung.Any(x => x.ArtID == BT_ST_Meldungsart.Information && x.Text.StartsWith("Der Vorgabewert")))
+                if (!meldung.Any(x => x.ArtID == BT_ST_Meldungsart.Hinweis && x.Text.StartsWith("Der Vorgabewert")))
                 {
                     BT_Vorgabewert.SetVorgabeWert(jahresrenteSkepulieren, produkt);
                 }
@@ -138,7 +133,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 // For mixed-financed plans, a changed target under a gross contribution makes the
                 // contribution correction run again; only an error from it is passed on.
-                if (meldung.Any(x => x.ArtID == BT_ST_Meldungsart.Information && x.Text.StartsWith("Der Vorgabewert")) && produkt.IstMischfinanzierteBav())
+                if (meldung.Any(x => x.ArtID == BT_ST_Meldungsart.Hinweis && x.Text.StartsWith("Der Vorgabewert")) && produkt.IstMischfinanzierteBav())
                 {
                     IBT_Meldung result = produkt.KorrigiereAnBeitrag();
                     if (result != null && result.ArtID == BT_ST_Meldungsart.Fehler)
@@ -161,7 +156,7 @@ namespace SYRIVO.Net.BL.BAV
                 // 1210 gives about 1.008 and is accepted.
                 if (_vorgabeNeuHR / _vorgabewertHR > ((decimal)101.5 / 100) || _vorgabeNeuHR / _vorgabewertHR < (decimal)98.5/100)
                 {
-                    ((List<IBT_Meldung>)base.Meldungen).Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.Allgemein, Resource.HinweisHinterbliebenenrenteAngepasst));
+                    ((List<IBT_Meldung>)base.Meldungen).Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, Resource.HinweisHinterbliebenenrenteAngepasst));
 
                     if (IstSerienangebotBAV)
                     {
@@ -182,7 +177,7 @@ namespace SYRIVO.Net.BL.BAV
 
             // Only when information messages exist and no errors do, the pension contribution is
             // checked again, and any failure there turns into a general error.
-            if (meldung.Any(meld => meld.ArtID == BT_ST_Meldungsart.Information))
+            if (meldung.Any(meld => meld.ArtID == BT_ST_Meldungsart.Hinweis))
             {
                 if (!meldung.Any(meld => meld.ArtID == BT_ST_Meldungsart.Fehler))
                 {

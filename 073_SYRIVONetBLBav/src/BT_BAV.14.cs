@@ -12,9 +12,7 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.Biprobasis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Unternehmen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -41,7 +39,7 @@ namespace SYRIVO.Net.BL.BAV {
             // ends the analysis before net values are computed.
             if (angebotRechnen && TAA != null) {
                 meldungenAngebot = RechneAngebot();
-                if (meldungenAngebot != null && meldungenAngebot.Any(fehlerMeldung => fehlerMeldung.ArtID == BT_ST_Meldungsart.FEHLER))
+                if (meldungenAngebot != null && meldungenAngebot.Any(fehlerMeldung => fehlerMeldung.ArtID == BT_ST_Meldungsart.Fehler))
                     return meldungenAngebot;
                 BT_GewuenschterBavVertrag bavVertrag = GetGewuenschterBavVertrag();
                 int? stufe = bavVertrag?.Stufe;
@@ -96,9 +94,9 @@ namespace SYRIVO.Net.BL.BAV {
             BT_BavAnalyseHelper helper = new BT_BavAnalyseHelper(Daten);
             // A negative payout after conversion is reported as a tariff error, and any net
             // message is dropped.
-            if (helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.NACH) < decimal.Zero)
+            if (helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav) < decimal.Zero)
                 return new IBT_Meldung[] {
-                    BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHLER,
+                    BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                       BT_ST_Meldung.Tarifierungsfehler, Resource.FehlerBeitragAuszahlungNegativ)
                 };
             // Offer messages and the net message are returned together. When neither exists, the

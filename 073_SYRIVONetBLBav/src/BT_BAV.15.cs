@@ -42,8 +42,8 @@ namespace SYRIVO.Net.BL.BAV
             if (analyseBav == null) return;
             // A missing analysis contribution counts as 0.
             decimal analyseBeitrag = analyseBav.GetBeitragBavAnalyse(analyseInfo.Person) ?? 0;
-            decimal steuerlBeitrag = analyseInfo.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Vor) -
-                                     analyseInfo.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Nach);
+            decimal steuerlBeitrag = analyseInfo.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist) -
+                                     analyseInfo.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav);
             // The net adjustment only runs when the tax-based contribution is within 2 cents of
             // the analysis contribution.
             if ( Math.Abs( steuerlBeitrag - analyseBeitrag ) <= 0.02M )
@@ -54,8 +54,8 @@ namespace SYRIVO.Net.BL.BAV
                 {
                     decimal steuerIst = nettoIst.Steuer ?? decimal.Zero;
                     decimal steuerNeueBav = nettoNeueBav.Steuer ?? decimal.Zero;
-                    decimal svPflichIst = nettoIst.SozialVersicherungAN(BT_ST_SozialversicherungArt.Renten, BT_ST_Zahlungsweise.jaehrlich);
-                    decimal svPflichNeueBav = nettoNeueBav.SozialVersicherungAN(BT_ST_SozialversicherungArt.Renten, BT_ST_Zahlungsweise.jaehrlich);
+                    decimal svPflichIst = nettoIst.SozialVersicherungAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Jaehrlich_1);
+                    decimal svPflichNeueBav = nettoNeueBav.SozialVersicherungAN(BT_ST_SozialversicherungArt.Rente, BT_ST_Zahlungsweise.Jaehrlich_1);
                     // Tax is adjusted only when both tax values are positive and the new pension
                     // scheme lowers the tax. In that case social security is left alone.
                     if (steuerIst > decimal.Zero && steuerNeueBav > decimal.Zero && steuerNeueBav < steuerIst)
@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.BAV
                     }
                     else if ( svPflichIst > decimal.Zero && svPflichNeueBav > decimal.Zero && svPflichNeueBav < svPflichIst )
                     {
-                        nettoNeueBav.GetSozialVersicherung( BT_ST_SozialversicherungArt.Renten ).ANBeitrag = svPflichNeueBav + analyseBeitrag - steuerlBeitrag;
+                        nettoNeueBav.GetSozialVersicherung( BT_ST_SozialversicherungArt.Rente ).ANBeitrag = svPflichNeueBav + analyseBeitrag - steuerlBeitrag;
                     }
                 }
             }
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.BAV
                     {
                         // For a percentage target the survivor percentage moves by a fixed 60
                         // points, up before the calculation and back down afterwards.
-                        if ( hv.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozent )
+                        if ( hv.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz )
                         {
                             if ( vorRechnung )
                             {
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.BL.BAV
                                 hv.Hinterbliebenenversorgung.VorgabeWert -= hinterbliebenenversorgungErhoeht;
                             }
                         }
-                        else if ( hv.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Betrag && u != null)
+                        else if ( hv.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Euro && u != null)
                         {
                             if ( vorRechnung )
                             {

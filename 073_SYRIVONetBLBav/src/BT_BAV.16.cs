@@ -13,6 +13,7 @@ using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BAV
 {
@@ -34,14 +35,14 @@ namespace SYRIVO.Net.BL.BAV
             {
                 // Only the first death-case right is kept; any further death-case rights are not
                 // copied into the new list and are lost on write-back.
-                _bez = _bSg.Bezugsrecht.FirstOrDefault(x => x.Leistungsfall == BT_ST_Leistungsfall.ImTodesfall);
+                _bez = _bSg.Bezugsrecht.FirstOrDefault(x => x.Leistungsfall == BT_ST_Leistungsfall.Todesfall);
 
                 if (_bez == null)
                 {
                     _bez = new BT_Bezugsrecht
                     {
-                        Leistungsfall = BT_ST_Leistungsfall.ImTodesfall,
-                        IndexBerechtigter = BT_ST_Bezugsrecht.Antragsteller,
+                        Leistungsfall = BT_ST_Leistungsfall.Todesfall,
+                        IndexBerechtigter = BT_ST_Bezugsrecht.Versicherungsnehmer_1,
                         UnwiderruflichesBezugsrecht = true
                     };
                 }
@@ -50,20 +51,20 @@ namespace SYRIVO.Net.BL.BAV
                 _bezListe.Add(_bez);
 
                 // alle anderen Bezugsrechte außer Todesfall
-                _bezListe.AddRange(_bSg.Bezugsrecht.Where(x => x.Leistungsfall != BT_ST_Leistungsfall.ImTodesfall));
+                _bezListe.AddRange(_bSg.Bezugsrecht.Where(x => x.Leistungsfall != BT_ST_Leistungsfall.Todesfall));
             }
             else if (bavProdukt.IstArbeitgeberfinanzierteBav())
             {
                 // Employer-funded plans keep only the first death-case right too, but mark it as
                 // employer share and revocable.
-                _bez = _bSg.Bezugsrecht.FirstOrDefault(x => x.Leistungsfall == BT_ST_Leistungsfall.ImTodesfall);
+                _bez = _bSg.Bezugsrecht.FirstOrDefault(x => x.Leistungsfall == BT_ST_Leistungsfall.Todesfall);
 
                 if (_bez == null)
                 {
                     _bez = new BT_Bezugsrecht
                     {
-                        Leistungsfall = BT_ST_Leistungsfall.ImTodesfall,
-                        IndexBerechtigter = BT_ST_Bezugsrecht.Antragsteller,
+                        Leistungsfall = BT_ST_Leistungsfall.Todesfall,
+                        IndexBerechtigter = BT_ST_Bezugsrecht.Versicherungsnehmer_1,
                         UnwiderruflichesBezugsrecht = false
                     };
                 }
@@ -72,12 +73,12 @@ namespace SYRIVO.Net.BL.BAV
                 _bezListe.Add(_bez);
 
                 // alle anderen Bezugsrechte außer Todesfall
-                _bezListe.AddRange(_bSg.Bezugsrecht.Where(x => x.Leistungsfall != BT_ST_Leistungsfall.ImTodesfall));
+                _bezListe.AddRange(_bSg.Bezugsrecht.Where(x => x.Leistungsfall != BT_ST_Leistungsfall.Todesfall));
             }
             else if (bavProdukt.IstMischfinanzierteBav())
             {
                 // alle Bezugsrechte zum Todesfall
-                _bezListe.AddRange(_bSg.Bezugsrecht.Where(x => x.Leistungsfall == BT_ST_Leistungsfall.ImTodesfall));
+                _bezListe.AddRange(_bSg.Bezugsrecht.Where(x => x.Leistungsfall == BT_ST_Leistungsfall.Todesfall));
 
                 // Only death-case rights are in the list here, so this looks for an existing
                 // employer share among them; an existing one is made irrevocable rather than
@@ -88,8 +89,8 @@ namespace SYRIVO.Net.BL.BAV
                 {
                     _bezListe.Add(new BT_Bezugsrecht
                     {
-                        Leistungsfall = BT_ST_Leistungsfall.ImTodesfall,
-                        IndexBerechtigter = BT_ST_Bezugsrecht.Antragsteller,
+                        Leistungsfall = BT_ST_Leistungsfall.Todesfall,
+                        IndexBerechtigter = BT_ST_Bezugsrecht.Versicherungsnehmer_1,
                         AGAnteil = true,
                         UnwiderruflichesBezugsrecht = true
                     });
@@ -106,8 +107,8 @@ namespace SYRIVO.Net.BL.BAV
                 {
                     _bezListe.Add(new BT_Bezugsrecht
                     {
-                        Leistungsfall = BT_ST_Leistungsfall.ImTodesfall,
-                        IndexBerechtigter = BT_ST_Bezugsrecht.Antragsteller,
+                        Leistungsfall = BT_ST_Leistungsfall.Todesfall,
+                        IndexBerechtigter = BT_ST_Bezugsrecht.Versicherungsnehmer_1,
                         AGAnteil = false,
                         UnwiderruflichesBezugsrecht = true
                     });

@@ -16,6 +16,7 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV
 {
@@ -226,9 +227,9 @@ namespace SYRIVO.Net.BL.BAV
             // A product that is neither 3.63 nor 40b keeps an allowance of 0, so the result is 0
             // whatever the service years.
             if (produkt.IstVervielfaeltigung363())
-                vervielfaeltigungsbetrag = BT_Steuergroessen.GetSonderbeitrag(BT_ST_Zahlungsweise.Einmalbeitrag);
+                vervielfaeltigungsbetrag = BT_Steuergroessen.GetSonderbeitrag(BT_ST_Zahlungsweise.Einmalig_6);
             else if (produkt.IstVervielfaeltigung40b())
-                vervielfaeltigungsbetrag = BT_Steuergroessen.MaxBeitrag40b((BT_ST_Zahlungsweise.Einmalbeitrag));
+                vervielfaeltigungsbetrag = BT_Steuergroessen.MaxBeitrag40b((BT_ST_Zahlungsweise.Einmalig_6));
             // The sum skips null amounts. With no past payments it is 0, so the full product is
             // returned.
             decimal? gesamtbetrag = produkt.BAV.GeleisteterBavBeitrag.Sum(x => x.Betrag);

@@ -8,21 +8,15 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Nvg;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.BlAllgemein;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.SteuerRechner.Contracts;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Statistik;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Analyse;
-using SYRIVO.Net.ISO;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_AnalysePartnerDaten = SYRIVO.Net.DM.Bipro.Analyse.BT_AnalysePartnerDaten;
@@ -145,9 +139,9 @@ namespace SYRIVO.Net.BL.BAV
 			BT_Berufkriterien berufskriterium = BT_LebenBerufe.GetBerufkriterien(vp);
 			if (berufskriterium != null)
 			{
-				bool Bca = berufskriterium.BuzcAblehnung == BT_BuzAblehnung.KeinBuzWegenBerufsrisiko;
-				bool Bu = berufskriterium.BuzAblehnung == BT_BuzAblehnung.KeinBuzWegenBerufsrisiko;
-				bool Eu = berufskriterium.EuzAblehnung == BT_BuzAblehnung.KeinBuzWegenBerufsrisiko;
+				bool Bca = berufskriterium.BuzcAblehnung == BT_BuzAblehnung.Ablehnen;
+				bool Bu = berufskriterium.BuzAblehnung == BT_BuzAblehnung.Ablehnen;
+				bool Eu = berufskriterium.EuzAblehnung == BT_BuzAblehnung.Ablehnen;
 				bool xKom = produkt.HatKomfortBuz();
 				bool Sta = produkt.HatStandardBuz();
 				// When the occupation excludes both the comfort and standard cover but not the
@@ -201,7 +195,7 @@ namespace SYRIVO.Net.BL.BAV
 			if ((beitrag ?? minimum) < minimum)
 			{
 				beitrag = minimum;
-				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.BT_BEITRAG_HAT_MAXIMUM_ANGEPASST,
+				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.BT_BEITRAG_HAT_MAXIMUM_ANGEPASST,
 					string.Format("Beitrag wurde auf den Mindestbeitrag von {0} EUR angehoben.", minimum));
 			}
 			return null;
@@ -209,7 +203,7 @@ namespace SYRIVO.Net.BL.BAV
 
 		private IBT_Meldung PruefeAufMaximalbeitrag(ref decimal? beitrag)
 		{
-			BT_ST_Zahlungsweise zw = BavElementarProdukt().GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.MonatsBeitrag;
+			BT_ST_Zahlungsweise zw = BavElementarProdukt().GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8;
 			// The cap is four percent of the western pension contribution ceiling for the payment
 			// mode plus the special contribution for that mode; monthly payment is assumed when no
 			// mode is chosen.
@@ -220,7 +214,7 @@ namespace SYRIVO.Net.BL.BAV
 			{
 				beitrag = max;
 				return
-					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information,
+					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
 					                                                        BT_ST_Meldung.BT_BEITRAG_HAT_MAXIMUM_ANGEPASST,
 					                                                        string.Format("Beitrag wurde auf den Maximalbeitrag von {0} EUR abgesenkt.", max));
 			}
@@ -299,7 +293,7 @@ namespace SYRIVO.Net.BL.BAV
 				                 	                maxBzDauer.LaufzeitJahre, maxBzDauer.LaufzeitMonate)
 				                 	: string.Format(Resource.HinweisBzdGekuerzt, maxBzDauer.LaufzeitJahre);
 				return
-					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information,
+					BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
 					                                                        BT_ST_Meldung.BT_BEITRAG_HAT_MAXIMUM_ANGEPASST, meldung);
 			}
 			return null;
@@ -341,7 +335,7 @@ namespace SYRIVO.Net.BL.BAV
 			{
 				// The maximum is computed for the year the first extra payment is levied, as an
 				// annual amount, so every comparison in this method works in yearly figures.
-				maxBavBeitrag = MaxBavBeitrag(produkt, zaZzHo.Value.Year, BT_ST_Zahlungsweise.JahresBeitrag, benutzer, true);
+				maxBavBeitrag = MaxBavBeitrag(produkt, zaZzHo.Value.Year, BT_ST_Zahlungsweise.Jaehrlich_1, benutzer, true);
 			}
 			// Without a dated extra payment there is no maximum to test against, so the method
 			// ends here and maxZuzahlung stays null.
@@ -353,15 +347,15 @@ namespace SYRIVO.Net.BL.BAV
 			if (nAnPaKu != null)
 			{
 				decimal ntotalDvEk = BT_DMErweiterungenAnalysePartnerDaten.GetBestehendenDvPkPfBeitragAN(nAnPaKu,
-					BT_ST_Zahlungsweise.JahresBeitrag);
+					BT_ST_Zahlungsweise.Jaehrlich_1);
 				ntotalDvEk += BT_DMErweiterungenAnalysePartnerDaten.GetBestehendenDvPkPfBeitragAG(nAnPaKu,
 				                                                                                  BT_ST_Zahlungsweise.
-				                                                                                  	JahresBeitrag);
+				                                                                                  	Jaehrlich_1);
 				decimal totalDvPkPfMaries = BT_DMErweiterungenAnalysePartnerDaten.GetBestehendenDv40bBeitragAN(nAnPaKu,
-					BT_ST_Zahlungsweise.JahresBeitrag, null);
+					BT_ST_Zahlungsweise.Jaehrlich_1, null);
 				totalDvPkPfMaries += BT_DMErweiterungenAnalysePartnerDaten.GetBestehendenDv40bBeitragAG(nAnPaKu,
 				                                                                                        BT_ST_Zahlungsweise.
-				                                                                                        	JahresBeitrag);
+				                                                                                        	Jaehrlich_1);
 				if (ntotalDvEk > 0 || totalDvPkPfMaries > 0)
 				{
 					// The limit is tested against the new contract's own yearly contribution in

@@ -6,7 +6,6 @@ namespace SYRIVO.Net.BL.BAV {
 
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.BavBasis;
-    using SYRIVO.Net.BL.BavBasis.Sparkasse;
     using SYRIVO.Net.BL.Benutzerverwaltung.API;
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
     using SYRIVO.Net.BL.BAV.Auslagerung;
@@ -21,7 +20,6 @@ namespace SYRIVO.Net.BL.BAV {
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Partner;
     using SYRIVO.Net.DM.Schnittstelle;
-    using SYRIVO.Net.Global.Konstanten;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.Sicherheit;
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
@@ -39,7 +37,7 @@ namespace SYRIVO.Net.BL.BAV {
             // festgelegt bzw. kann nicht ermittelt werden.
             if (rente != null &&
                 rente.Hinterbliebenenversorgung != null &&
-                rente.Hinterbliebenenversorgung.VorgabeArt == NVG.BT_ST_VorgabeArt.EUR &&
+                rente.Hinterbliebenenversorgung.VorgabeArt == NVG.BT_ST_VorgabeArt.Euro &&
                 (rente.Hinterbliebenenversorgung.VorgabeWert ?? 0) == 0)
             {
                 return BT_MeldungsFactory.Instance.GetBT_Meldung(
@@ -292,7 +290,7 @@ namespace SYRIVO.Net.BL.BAV {
             // muss der Mindesteinmalbeitrag von 10.000 EUR erreicht werden
             BT_ST_Zahlungsweise? zahlungsweise = produkt.GewuenschteZahlungsweise;
 
-            if (zahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 decimal? einmalbeitrag = BT_BavBasis.GetEinmalbeitragTaldaza(produkt);
 
@@ -659,7 +657,7 @@ namespace SYRIVO.Net.BL.BAV {
 
                 if (auslagerung != null && (auslagerung.AuslagerungTaldaza == NVG.BT_ST_FinanzierungTaldaza.UebertragungPsWitwen || auslagerung.AuslagerungRaldator == true))
                 {
-                    if (berufsstatus == BT_ST_Berufsstatus.Aktiv)
+                    if (berufsstatus == BT_ST_Berufsstatus.im_Beruf)
                     {
                         if (zusage.GetVersorgung<NVG.BT_AltersVersorgung>(false) == null)
                         {

@@ -6,7 +6,6 @@ using System.Linq;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.LebenBasis;
 
-using _MeldungType = SYRIVO.Net.Global.Meldung.BT_RechnungMeldungsTyp;
 using _Meldung = SYRIVO.Net.Global.Meldung.IBT_Meldung;
 
 using _BahDM = SYRIVO.Net.DM.Zendelio.Leben;
@@ -16,15 +15,12 @@ using _BiproDM = SYRIVO.Net.DM.Bipro;
 using _BiproAllgemeinDM = SYRIVO.Net.DM.Bipro.Allgemein;
 using _BiproDatentypenDM = SYRIVO.Net.DM.Bipro.Datentypen;
 using _BiproPartnerDM = SYRIVO.Net.DM.Bipro.Partner;
-using _BiproNachrichtenDM = SYRIVO.Net.DM.Bipro.Nachrichten;
 using _BiproLebenDM = SYRIVO.Net.DM.Bipro.Leben;
-using _BiproFsDM = SYRIVO.Net.DM.Bipro.Fs;
 
 using _PartnerDM = SYRIVO.Net.DM.Zendelio.Partner;
 
 using _BwrLebenDM = SYRIVO.Net.DM.Zendelio.Leben;
 using _BwrPartnerDM = SYRIVO.Net.DM.Zendelio.Partner;
-using _BwrNachrichtenDM = SYRIVO.Net.DM.Zendelio.Nachrichten;
 
 using _Naeherung = SYRIVO.Net.BL.BAV.Naeherung;
 
@@ -153,7 +149,7 @@ namespace SYRIVO.Net.BL.BAV
                 SetAltersVersorgung(bavProdukt, zusageAltersVersorgung, betragAltersVersorgung, enumVorgabeBerechnung, enumVorgabeSummeOderLeistung);
 
             }
-            else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerInvalidenrentner)
+            else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Invalidenrentner)
             {
                 // A current disability pensioner uses the disability benefit as the main benefit.
                 // The disability riders are removed afterwards because the insured event has
@@ -172,7 +168,7 @@ namespace SYRIVO.Net.BL.BAV
                 this.LoescheBuzBeitragsbefreiung(bavProdukt);
                 this.LoescheBuzRente(bavProdukt);
             }
-            else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerWitwenrentner)
+            else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Witwenrentner)
             {
                 // A current widow pensioner uses the widow benefit as the main benefit. Other
                 // pensioner statuses set nothing in this method.
@@ -256,8 +252,8 @@ namespace SYRIVO.Net.BL.BAV
 
             // For current disability or widow pensioners the amount comes from the dedicated
             // getters. Any other T gives 0.
-            if( berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerInvalidenrentner ||
-                berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerWitwenrentner )
+            if( berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Invalidenrentner ||
+                berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Witwenrentner )
             {
                 if (typeof(T) == typeof(_BahDM.BT_WitwenVersorgung))
                 {
@@ -312,8 +308,8 @@ namespace SYRIVO.Net.BL.BAV
                     }
                     // Vorgabe als Betrag
                     if (auslagerung.GetFinanzierungPastServiceTaldaza() == _BwrLebenDM.BT_ST_FinanzierungPastService.teilfinanziert
-                        || berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerWitwenrentner
-                        || berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerInvalidenrentner)
+                        || berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Witwenrentner
+                        || berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Invalidenrentner)
                     {
                         BT_HinterbliebenenVorgabeInfo.FuelleBipro( BT_HinterbliebenenVorgabeInfo.Euro.Schluessel, hauptVersicherung );
                         // The monthly amount is turned into a yearly one, for example 150 × 12 =
@@ -462,12 +458,12 @@ namespace SYRIVO.Net.BL.BAV
                             enumVorgabeSummeOderLeistung = _BiproDatentypenDM.BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente;
                         }
                     }
-                    else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerInvalidenrentner)
+                    else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Invalidenrentner)
                     {
                         versorgung = zusage.GetVersorgung<_BwrLebenDM.BT_InvalidenVersorgung>();
                         betrag = this.GetRaldatorBetrag<_BwrLebenDM.BT_InvalidenVersorgung>();
                     }
-                    else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerWitwenrentner)
+                    else if (berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Witwenrentner)
                     {
                         versorgung = zusage.GetVersorgung<_BwrLebenDM.BT_WitwenVersorgung>();
                         betrag = this.GetRaldatorBetrag<_BwrLebenDM.BT_WitwenVersorgung>();
@@ -500,7 +496,7 @@ namespace SYRIVO.Net.BL.BAV
             _BiproPartnerDM.BT_Person versicherterPartner = VersichertePerson;
             _PartnerDM.BT_ST_Berufsstatus? berufsstatus = versicherterPartner.GetBerufsstatus();
 
-            if (!(berufsstatus == _PartnerDM.BT_ST_Berufsstatus.AktuellerInvalidenrentner))
+            if (!(berufsstatus == _PartnerDM.BT_ST_Berufsstatus.Invalidenrentner))
             {
                 if (auslagerung.HatUebertragungPsInvalidenRaldator() || auslagerung.HatUebertragungFsInvalidenRaldator())
                 {

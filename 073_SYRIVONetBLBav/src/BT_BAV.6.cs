@@ -6,7 +6,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Information;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
@@ -16,12 +15,10 @@ using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.Global;
 using System;
-using SYRIVO.Net.BL.SteuerRechner.Contracts;
 using SYRIVO.Net.BL.BAV.Naeherung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Information;
-using SYRIVO.Helper.Common.Helper;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV
 {
@@ -196,7 +193,7 @@ namespace SYRIVO.Net.BL.BAV
                 produkt.VorgabeBerechnung.Add(vorgabeBerechnung);
 
                 // With no payout mode given, a lump sum is assumed.
-                BT_ST_Zahlungsweise auszahlungsweise = versorgung.Auszahlungsweise.GetValueOrDefault(BT_ST_Zahlungsweise.Einmalzahlung);
+                BT_ST_Zahlungsweise auszahlungsweise = versorgung.Auszahlungsweise.GetValueOrDefault(BT_ST_Zahlungsweise.Einmalig_6);
                 
                 BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung();
                 vsol.ArtID = enumVsol;

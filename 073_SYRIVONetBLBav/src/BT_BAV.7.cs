@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.BAV
                                                            ArtID =
                                                                BT_EnumVersicherungssummeOderLeistungBasis.
                                                                    GarantierteRente,
-                                                           Werteinheit = BT_ST_Werteinheit.EUR,
+                                                           Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
                                                            Waehrung = BT_ST_Waehrungsschluessel.EUR,
                                                            Wert = betrag,
                                                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatsleistung,
@@ -174,7 +174,7 @@ namespace SYRIVO.Net.BL.BAV
                                                            ArtID =
                                                                BT_EnumVersicherungssummeOderLeistungBasis.
                                                                    GarantierteRente,
-                                                           Werteinheit = BT_ST_Werteinheit.Prozent,
+                                                           Werteinheit = BT_ST_Werteinheit.Prozent_10,
                                                            Wert = prozent,
                                                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatsleistung,
                                                            ObjektID = vb.ReferenzAufObjektID
@@ -340,7 +340,7 @@ namespace SYRIVO.Net.BL.BAV
             // Old presettings are cleared so each run builds its course only from the current
             // provisions.
             tarifOptimierung.Vorgabe.Clear();
-            if (tarifOptimierung.ArtID == BT_ST_TopArt.Leistungsorientiert)
+            if (tarifOptimierung.ArtID == BT_ST_TopArt.Leistung)
             {
                 foreach (BT_Versorgung versorgung in zusage.Versorgung)
                 {
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.BAV
                 {
                     // When the maximum entry age for the disability rider is exceeded, the old-age
                     // presettings are dropped before the optimiser runs.
-                    zusage.TarifOptimierung.Vorgabe.RemoveAll(x => x.ArtID == SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Altersversorgung);
+                    zusage.TarifOptimierung.Vorgabe.RemoveAll(x => x.ArtID == SYRIVO.Net.DM.Bipro.Analyse.BT_ST_Versorgungsart.Alter);
                 }
 
                 var resultlist =  new Optimierungsmodul(true).Optimiere(TAA, AktuellerBenutzer);

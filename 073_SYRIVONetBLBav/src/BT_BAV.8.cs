@@ -4,19 +4,14 @@ using System.Linq;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Bausteine;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Nvg;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Logging;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.ObjectLoader;
-using SYRIVO.Net.DM.ObjectLoader.Exceptions;
-using SYRIVO.Net.DM.IDManagement;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Partner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV
 {
@@ -343,7 +338,7 @@ namespace SYRIVO.Net.BL.BAV
             BT_ZusageVerlauf verlauf = null;
             // Active employees record the survivor amount under the retirement course; everyone
             // else records it under VozVersichert.
-            if (VersichertePerson.GetBerufsstatus() == BT_ST_Berufsstatus.Aktiv)
+            if (VersichertePerson.GetBerufsstatus() == BT_ST_Berufsstatus.im_Beruf)
             {
                 verlauf = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Alter, true);
             }
@@ -401,7 +396,7 @@ namespace SYRIVO.Net.BL.BAV
                 }
                 else
                 {
-                    vart = BT_ST_Versorgungsart.Invalide;
+                    vart = BT_ST_Versorgungsart.Berufsunfaehigkeit;
                 }
 
                 // The course is still written when disability cover is not allowed, but with

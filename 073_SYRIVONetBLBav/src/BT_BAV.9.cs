@@ -5,36 +5,14 @@ using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Leben.Helper;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Produkt.Leben;
-using SYRIVO.Net.DM.Bipro.Vertrag.Leben;
-using SYRIVO.Net.DM.DS.Bipro;
-using SYRIVO.Net.DM.DS.Bipro.Basis;
-using SYRIVO.Net.DM.DS.Bipro.Leben;
-using SYRIVO.Net.DM.DS.Bipro.Partner;
-using SYRIVO.Net.DM.DS.Bipro.Produkt;
-using SYRIVO.Net.DM.DS.Bipro.Vertrag.Leben;
-using SYRIVO.Net.DM.DS.BL.BavBasis;
-using SYRIVO.Net.DM.DS.BL.Leben;
-using SYRIVO.Net.DM.Global.Message;
-using SYRIVO.Net.DM.Zendelio.Absicherung;
-using SYRIVO.Net.DM.Zendelio.Angebot;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Basis.Header;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
-using SYRIVO.Net.Global.GFunc;
-using SYRIVO.Net.Global.PublicEnum;
-using SYRIVO.Helper.Common.Erweiterungen;
 using SYRIVO.Net.Sicherheit;
-using Extensions;
-using SYRIVO.Net.BL.BavBasis.Helper;
-using SYRIVO.Net.Sicherheit.Rechte;
 
 namespace SYRIVO.Net.BL.BAV
 {
@@ -53,10 +31,10 @@ namespace SYRIVO.Net.BL.BAV
 
             if (invalenVersorgung != null && invalenVersorgung.Lebenslang == true)
             {
-                bool istTopBarwert = (zusage.TarifOptimierung.ArtID == BT_ST_TopArt.Leistungsorientiert);
+                bool istTopBarwert = (zusage.TarifOptimierung.ArtID == BT_ST_TopArt.Leistung);
 
                 var rentenEntwickung = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Alter);
-                var rentenAlt = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Invalide).Verlaufseintrag.SingleOrDefault();
+                var rentenAlt = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Berufsunfaehigkeit).Verlaufseintrag.SingleOrDefault();
 
                 var kapitalAlt = rentenEntwickung.Verlaufseintrag.SingleOrDefault();
 
@@ -220,7 +198,7 @@ namespace SYRIVO.Net.BL.BAV
 
                 if (IstBuErlaubt())
                 {
-                    var invaliditaetVerlauf = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Invalide);
+                    var invaliditaetVerlauf = zusage.TarifOptimierung.GetZusageVerlauf(BT_ST_Versorgungsart.Berufsunfaehigkeit);
 
                     invaliditaetVerlauf.Auszahlungsweise = versorgung.Auszahlungsweise;
 
@@ -232,13 +210,13 @@ namespace SYRIVO.Net.BL.BAV
             else if (versorgung is BT_WitwenVersorgung)
             {
                 var witweVerlauf = zusage.TarifOptimierung.GetZusageVerlauf(
-                    BT_ST_Versorgungsart.Witwen);
+                    BT_ST_Versorgungsart.Tod);
 
                 witweVerlauf.Auszahlungsweise = BT_ST_Zahlungsweise.KapitalLeben;
 
                 if (barwert != null)
                 {
-                    var barwertWitwe = barwert.Barwert.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Witwen);
+                    var barwertWitwe = barwert.Barwert.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Tod);
 
                     if (barwertWitwe != null)
                     {
@@ -311,7 +289,7 @@ namespace SYRIVO.Net.BL.BAV
                 umrechnungsart = istTodNachRentenBeginn ? BT_UmrechnungsArt.TodNachRentenbeginn : BT_UmrechnungsArt.TodErstesJahr;
             }
 
-            if (zusage.TarifOptimierung != null && zusage.TarifOptimierung.ArtID != BT_ST_TopArt.Leistungsorientiert)
+            if (zusage.TarifOptimierung != null && zusage.TarifOptimierung.ArtID != BT_ST_TopArt.Leistung)
             {
                 return BerechneRzdBarwertorientiert(zusage, person, betrag, bisherigeRueckdeckungVersorgung, beitragsverrentungVersorgung, umrechnungsart);
             }

@@ -15,6 +15,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 #endregion
 
@@ -127,7 +128,7 @@ namespace SYRIVO.Net.BL.BAV
             }
             else
             {
-                neuesLebenProdukt.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Arbeitnehmerfinanziert;
+                neuesLebenProdukt.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Entgeldumwandlung;
                 neuesLebenProdukt.Beitrag.RemoveAll(btrObj =>
                                                     btrObj.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
             }
@@ -294,8 +295,8 @@ namespace SYRIVO.Net.BL.BAV
 
             //Quetsche zum Angebotsbeitrag
             var nettodiffZuJetzigenMin =
-                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Nach) -
-                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Vor) + bavBezugBeitrag;
+                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav) -
+                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist) + bavBezugBeitrag;
 
             var durchfuehrungsweg = neuesLebenProdukt.GetDurchfuehrungsweg();
             if (!durchfuehrungsweg.HasValue)
@@ -336,8 +337,8 @@ namespace SYRIVO.Net.BL.BAV
             bavAnalyseHelper = new BT_BavAnalyseHelper(Daten, neueBav.Stufe);
 
             var nettodiffZuJetzigenMax =
-                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Nach) -
-                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Vor) + bavBezugBeitrag;
+                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav) -
+                bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist) + bavBezugBeitrag;
 
 
             // If the capped maximum still leaves more than 0.50 of net difference, the target
@@ -347,7 +348,7 @@ namespace SYRIVO.Net.BL.BAV
 	            return new[]
 		                   {
 			                   BT_Singleton
-				                   <BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HINWEIS,
+				                   <BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
 				                                                               default(BT_ST_Meldung),
 				                                                               string.Format(
 					                                                               Resource.FehlerMaxBavBeitragOhneWertGewaehlt,
@@ -429,8 +430,8 @@ namespace SYRIVO.Net.BL.BAV
                 bavAnalyseHelper = new BT_BavAnalyseHelper(Daten, neueBav.Stufe);
 
                 nettodiffNeu =
-                    bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Nach) -
-                    bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Vor) + bavBezugBeitrag;
+                    bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav) -
+                    bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist) + bavBezugBeitrag;
 
                 // The end whose difference has the same sign as the new trial's is replaced, so
                 // the sign change stays inside the bracket.
@@ -448,7 +449,7 @@ namespace SYRIVO.Net.BL.BAV
                 searchCount++;
             } while (Math.Abs(nettodiffNeu) > (decimal)0.0001 && searchCount < 100);
 
-            neueBav.VorgabeArt = BT_ST_VorgabeAnalyse.NettoVorgabe;
+            neueBav.VorgabeArt = BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV;
             var agBeitragVonNetto = neuesLebenProdukt.GetAgBeitrag() ?? 0;
             // The employee share is what is left of the gross contribution after the employer
             // share, the VWL parts and AVWL are taken out.

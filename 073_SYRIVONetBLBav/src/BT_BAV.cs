@@ -5,31 +5,20 @@ using System;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Beitraege;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Common.Kalkulation;
-using SYRIVO.Net.DM.Bipro.Common.Wrapper;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global.Allgemein;
-using SYRIVO.Net.DM.Global.Analyse;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Analyse;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Schnittstelle.MeldeSchnittstelle;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.TR.TRStatistik;
-using SYRIVO.Net.Global.Berufe;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using BT.Helper.Common.IO;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV
@@ -37,7 +26,7 @@ namespace SYRIVO.Net.BL.BAV
     /// <summary>
     /// Businesslogik für pickBAV
     /// </summary>
-    public class BT_BAV : BT_BavBasis, IBT_BiproLebenWebservice
+    public partial class BT_BAV : BT_BavBasis, IBT_BiproLebenWebservice
     {
         private BT_Leben blLeben;
         private BT_UmwandlungKapitalRente kapitalWandler;
@@ -189,7 +178,7 @@ namespace SYRIVO.Net.BL.BAV
             // Only monthly payment is allowed. A product financed by the employer is always
             // refused, whatever its payment mode.
             var zahlweise = _produkt.GetZahlweise();
-            if (zahlweise != BT_ST_Zahlungsweise.Monatlich || _produkt.IstArbeitgeberfinanzierteBav())
+            if (zahlweise != BT_ST_Zahlungsweise.Monatlich_8 || _produkt.IstArbeitgeberfinanzierteBav())
                 return false;
 
             return true;
@@ -503,7 +492,7 @@ namespace SYRIVO.Net.BL.BAV
             if (_da == null)
             {
                 BT_Exception be = new BT_Exception(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Fehler,
-                                                                                           BT_ST_Meldung.allgemeinerFehler,
+                                                                                           BT_ST_Meldung.Fehler_Allgemein,
                                                                                            "keine Analyse vorhanden"));
                 Log4BT.Fehler(BT_LogBereich.BT, be);
                 // The error is logged before it is thrown, so callers still get the exception.

@@ -1,7 +1,6 @@
 using System.Configuration;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Basis.Tarifinformationen;
 
 namespace SYRIVO.Net.BL.BAV
 {

@@ -12,6 +12,7 @@ using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.Global.Meldung;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.BAV
@@ -55,7 +56,7 @@ namespace SYRIVO.Net.BL.BAV
             if (gewuenschterBavVertrag != null)
             {
                 // korrigiere den Beitrag bzgl. VWL des AN oder einer GS
-                if (gewuenschterBavVertrag.VwlVerwenden == BT_ST_VwlVerwenden.@false && gewuenschterBavVertrag.VorgabeArt != BT_ST_VorgabeAnalyse.ArbeitnehmerbeitragAbzg)
+                if (gewuenschterBavVertrag.VwlVerwenden == BT_ST_VwlVerwenden.Nein && gewuenschterBavVertrag.VorgabeArt != BT_ST_VorgabeAnalyse.ArbeitnehmerbeitragAbzg)
                 {
                     // A VWL object on the contract takes priority, and the person's VWL is used
                     // only when no such object exists.
@@ -114,7 +115,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 res = beitragAN.Betrag;
                 // wenn VWl des AN verwendet wird, korrigiere den anzuzeigenden Betrag
-                if (gewuenschterBavVertrag.VwlVerwenden == BT_ST_VwlVerwenden.@false)
+                if (gewuenschterBavVertrag.VwlVerwenden == BT_ST_VwlVerwenden.Nein)
                 {
                     if (gewuenschterBavVertrag.GetAvwlBeitragObjekt() != null)   // Vorgang: ANverz                             
                     {
@@ -315,7 +316,7 @@ namespace SYRIVO.Net.BL.BAV
                                    {
                                        ArtID = BT_EnumKonditionBasis.RisikoZuAbschlag,
                                        KategorieID = BT_EnumKategorieIDBasis.Zuschlag,
-                                       Werteinheit = BT_ST_Werteinheit.Prozentsatz,
+                                       Werteinheit = BT_ST_Werteinheit.Prozent_10,
                                        Wert = _wert,
                                        Gueltigkeit = new BT_Zeitraum()
                                                          {
@@ -374,7 +375,7 @@ namespace SYRIVO.Net.BL.BAV
                 return false;
             // Only messages of type FEHL count as errors. Null entries and messages without a type
             // are ignored.
-            if (meldungen.Any(x => x != null && x.ArtID.HasValue && x.ArtID == BT_ST_Meldungsart.FEHL))
+            if (meldungen.Any(x => x != null && x.ArtID.HasValue && x.ArtID == BT_ST_Meldungsart.Fehler))
                 return true;
             return false;
         }

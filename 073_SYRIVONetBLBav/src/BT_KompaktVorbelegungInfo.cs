@@ -134,7 +134,7 @@ namespace SYRIVO.Net.BL.BAV
             // look at user rights, unlike Liste.
             var res = new List<BT_KompaktVorbelegungInfo>();
 
-            if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.DVDirekt)
+            if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
             {
                 res.Add(DaxRente);
                 res.Add(DaxVorteilsRente);
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.BAV
             if (benutzer.IstRechtVorhanden(BT_Rechtezugriff.L_WelsazaTarifbezeichnung))
             {
                 // vertriebsspezifische Sicht
-                if (weg == BT_ST_Durchfuehrungsweg.DVDirekt)
+                if (weg == BT_ST_Durchfuehrungsweg.Direktversicherung)
                 {
                     eintraege.Add(DaxRente.AuswahlEintrag());
                     eintraege.Add(InvestGarant.AuswahlEintrag());
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.BAV
             else
             {
                 // gesamte Sicht
-                if (weg == BT_ST_Durchfuehrungsweg.DVDirekt)
+                if (weg == BT_ST_Durchfuehrungsweg.Direktversicherung)
                 {
                     eintraege.Add(DaxRente.AuswahlEintrag());
                     eintraege.Add(DaxVorteilsRente.AuswahlEintrag());

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BAV
 		/// </summary>
 		public static BT_KuerzungZusageInfo Zusagedauerabhaengig
 		{
-			get { return new BT_KuerzungZusageInfo(BT_ST_Zusagekuerzung.Zusagedauerabhängig.ToString(), "Zusagedauerabhängig", BT_ST_Zusagekuerzung.Zusagedauerabhängig); }
+			get { return new BT_KuerzungZusageInfo(BT_ST_Zusagekuerzung.Zusagedauerabhaengig.ToString(), "Zusagedauerabhängig", BT_ST_Zusagekuerzung.Zusagedauerabhaengig); }
 		}
 
 		/// <summary>
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.BAV
 		/// </summary>
 		public static BT_KuerzungZusageInfo Dienstzeitabhaengig
 		{
-			get { return new BT_KuerzungZusageInfo(BT_ST_Zusagekuerzung.Dienstzeitabhängig.ToString(), "Dienstzeitdauerabhängig", BT_ST_Zusagekuerzung.Dienstzeitabhängig); }
+			get { return new BT_KuerzungZusageInfo(BT_ST_Zusagekuerzung.Dienstzeitabhaengig.ToString(), "Dienstzeitdauerabhängig", BT_ST_Zusagekuerzung.Dienstzeitabhaengig); }
 		}
 
 		public static IEnumerable<BT_KuerzungZusageInfo> Alle()

@@ -1,17 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.BavBasis.ExtensionMethoden;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Nvg.Bav;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Code.Exceptions;
-using SYRIVO.Net.DM.WorkItem.Geschaeftsvorfall;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using Util = SYRIVO.Net.BL.Basis.Util;
 using vkben = SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.BavBasis.Singletons;
 using SYRIVO.Net.Global;
 
 namespace SYRIVO.Net.BL.BAV
@@ -46,7 +40,7 @@ namespace SYRIVO.Net.BL.BAV
     }
     public static BT_RatenVorgabeArtInfo EuroGewichtet
     {
-      get { return new BT_RatenVorgabeArtInfo(BT_ST_RatenVorgabeArt.EURGewichtet.ToString(), "EUR/Gewichtet", BT_ST_RatenVorgabeArt.EURGewichtet, "eurgewicht"); }
+      get { return new BT_RatenVorgabeArtInfo(BT_ST_RatenVorgabeArt.EuroGewichtet.ToString(), "EUR/Gewichtet", BT_ST_RatenVorgabeArt.EuroGewichtet, "eurgewicht"); }
     }
 
     public static IEnumerable<BT_RatenVorgabeArtInfo> Alle()

@@ -22,26 +22,26 @@ namespace SYRIVO.Net.BL.BAV
     {
         public static readonly BT_TarifArtInfo FondsRente =
             new BT_TarifArtInfo("Fondsgebundene Rentenversicherung", "FondsRente", typeof(BT_Rente),
-                                BT_ST_Produktgruppe.Rente,
+                                BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
-                                        BT_ST_Produktattribut.Konventionell,
-                                        BT_ST_Produktattribut.Fondsgebunden
+                                        BT_ST_Produktattribut.konventionell,
+                                        BT_ST_Produktattribut.Fondsgebunden_01
                                     }, null);
 
         public static readonly BT_TarifArtInfo KonzeptRente =
             new BT_TarifArtInfo("Konzept-Rentenversicherung", "KonzeptRente", typeof(BT_Rente),
-                                BT_ST_Produktgruppe.Rente,
+                                BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.FlexibleAlternativeRente,
                                         BT_ST_Produktattribut.HybridUeberschuss,
-                                        BT_ST_Produktattribut.Fondsgebunden
+                                        BT_ST_Produktattribut.Fondsgebunden_01
                                     }, null);
 
         public static readonly BT_TarifArtInfo KonventionelleComfortRente =
             new BT_TarifArtInfo("Konventionelle Comfort-Rentenversicherung", "KonventionelleComfortRente",
-                                typeof(BT_Rente), BT_ST_Produktgruppe.Rente,
+                                typeof(BT_Rente), BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss,
@@ -50,20 +50,20 @@ namespace SYRIVO.Net.BL.BAV
 
         public static readonly BT_TarifArtInfo KlassischeRente =
             new BT_TarifArtInfo("Konventionelle Rentenversicherung", "KlassischeRente", typeof(BT_Rente),
-                                BT_ST_Produktgruppe.Rente,
+                                BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss,
-                                        BT_ST_Produktattribut.Fondsgebunden
+                                        BT_ST_Produktattribut.Fondsgebunden_01
                                     }, null);
 
         public static readonly BT_TarifArtInfo DaxRente =
             new BT_TarifArtInfo("DAX®-Rentenversicherung", "DAX-Rente", typeof(BT_Rente),
-                                BT_ST_Produktgruppe.Rente,
+                                BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss,
-                                        BT_ST_Produktattribut.Fondsgebunden
+                                        BT_ST_Produktattribut.Fondsgebunden_01
                                     }, new[] {BT_ST_WeiteresProduktAttribut.DaxGebunden});
 
         public static readonly BT_TarifArtInfo Risiko =
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.BAV
 
         public static readonly BT_TarifArtInfo KlassischeKapital =
             new BT_TarifArtInfo("Konventionelle Kapitalversicherung", "KlassischeKapital",
-                                typeof(BT_KapitalbildendeVersicherung), BT_ST_Produktgruppe.Kapitalversicherung,
+                                typeof(BT_KapitalbildendeVersicherung), BT_ST_Produktgruppe.Kapitallebensversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss
@@ -87,8 +87,8 @@ namespace SYRIVO.Net.BL.BAV
                                 BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung,
                                 new[]
                                     {
-                                        BT_ST_Produktattribut.Konventionell,
-                                        BT_ST_Produktattribut.Fondsgebunden,
+                                        BT_ST_Produktattribut.konventionell,
+                                        BT_ST_Produktattribut.Fondsgebunden_01,
                                         BT_ST_Produktattribut.Rente
                                     }, null);
 
@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.BAV
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss,
-                                        BT_ST_Produktattribut.Fondsgebunden,
+                                        BT_ST_Produktattribut.Fondsgebunden_01,
                                         BT_ST_Produktattribut.Rente
                                     }, null);
 
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.BAV
                                     }, null);
 
         public static readonly BT_TarifArtInfo TopKonventionell =
-            new BT_TarifArtInfo("Konventionell", "TopKonventionell", null, BT_ST_Produktgruppe.Rente,
+            new BT_TarifArtInfo("Konventionell", "TopKonventionell", null, BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss,
@@ -120,14 +120,14 @@ namespace SYRIVO.Net.BL.BAV
 
         public static readonly BT_TarifArtInfo TopFondsgebundenOhneGarantie =
             new BT_TarifArtInfo("Fondsgebunden ohne Garantie", "TopFondsgebundenOhneGarantie", null,
-                                BT_ST_Produktgruppe.Rente, new[]
+                                BT_ST_Produktgruppe.Rentenversicherung, new[]
                                     {
                                         default(BT_ST_Produktattribut)
                                     }, null);
 
         public static readonly BT_TarifArtInfo TopFondsgebundenInvestGarant =
             new BT_TarifArtInfo("Fondsgebunden InvestGarant", "TopFondsgebundenInvestGarant", null,
-                                BT_ST_Produktgruppe.Rente,
+                                BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         default(BT_ST_Produktattribut)
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.BAV
                                     });
 
         public static readonly BT_TarifArtInfo TopKonzept =
-            new BT_TarifArtInfo("Konzeptversicherungen", "TopKonzept", null, BT_ST_Produktgruppe.Rente,
+            new BT_TarifArtInfo("Konzeptversicherungen", "TopKonzept", null, BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.FlexibleAlternativeRente,
@@ -147,11 +147,11 @@ namespace SYRIVO.Net.BL.BAV
                                     }, null);
 
         public static readonly BT_TarifArtInfo TopDaxRente =
-            new BT_TarifArtInfo("DAX®-Rente", "TopDaxRente", null, BT_ST_Produktgruppe.Rente,
+            new BT_TarifArtInfo("DAX®-Rente", "TopDaxRente", null, BT_ST_Produktgruppe.Rentenversicherung,
                                 new[]
                                     {
                                         BT_ST_Produktattribut.HybridUeberschuss,
-                                        BT_ST_Produktattribut.Fondsgebunden
+                                        BT_ST_Produktattribut.Fondsgebunden_01
                                     }, new[] { BT_ST_WeiteresProduktAttribut.DaxGebunden });
 
         private BT_TarifArtInfo(string text, string schluessel, Type elementarProduktTyp, BT_ST_Produktgruppe produktGruppe, IEnumerable<BT_ST_Produktattribut> produktAttribute, IEnumerable<BT_ST_WeiteresProduktAttribut> weitereProduktAttribute) : base(text, schluessel)

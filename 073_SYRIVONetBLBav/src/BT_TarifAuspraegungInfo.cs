@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.BAV
         /// This is the bisex side of the pair, recognised by the Bisex further attribute that
         /// IstBisex() checks.
         /// </summary>
-        public static readonly BT_TarifAuspraegungInfo NIRxx01BIV = new BT_TarifAuspraegungInfo("DAX®-Rente", "NIRxx01BIV", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.ProgressiveDynamik, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), new[] { BT_ST_WeiteresProduktAttribut.Verwaltungskostenrueckvergütung, BT_ST_WeiteresProduktAttribut.DaxRenteSofortbeginnend, BT_ST_WeiteresProduktAttribut.Bisex }) { SchluesselKorrespondierend = "NIRxx01V" };
+        public static readonly BT_TarifAuspraegungInfo NIRxx01BIV = new BT_TarifAuspraegungInfo("DAX®-Rente", "NIRxx01BIV", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.ProgressiveDynamik, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), new[] { BT_ST_WeiteresProduktAttribut.Verwaltungskostenrueckvergütung, BT_ST_WeiteresProduktAttribut.DaxRenteSofortbeginnend, BT_ST_WeiteresProduktAttribut.BiSex }) { SchluesselKorrespondierend = "NIRxx01V" };
 
         public static readonly BT_TarifAuspraegungInfo NIRPxx01V = new BT_TarifAuspraegungInfo("DAX®-VorteilsRente", "NIRPxx01V", new[] { BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), new[] { BT_ST_WeiteresProduktAttribut.BIV_Pflege_Erwerbsminderung, BT_ST_WeiteresProduktAttribut.Verwaltungskostenrueckvergütung, BT_ST_WeiteresProduktAttribut.DaxRenteSofortbeginnend });
 
@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.BAV
 
         public static readonly BT_TarifAuspraegungInfo NRxx61V = new BT_TarifAuspraegungInfo("Mit Todesfall-Leistungen", "NRxx61V", new[] { BT_ST_Produktattribut.BISEX, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.ProgressiveDynamik, BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), new[] { BT_ST_WeiteresProduktAttribut.Verwaltungskostenrueckvergütung }) { SchluesselKorrespondierend = "NRxx61BIV" };
 
-        public static readonly BT_TarifAuspraegungInfo NRxx61BIV = new BT_TarifAuspraegungInfo("Mit Todesfall-Leistungen", "NRxx61BIV", new[] { BT_ST_Produktattribut.BISEX, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.ProgressiveDynamik, BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), new[] { BT_ST_WeiteresProduktAttribut.Verwaltungskostenrueckvergütung, BT_ST_WeiteresProduktAttribut.Bisex }) { SchluesselKorrespondierend = "NRxx61V" };
+        public static readonly BT_TarifAuspraegungInfo NRxx61BIV = new BT_TarifAuspraegungInfo("Mit Todesfall-Leistungen", "NRxx61BIV", new[] { BT_ST_Produktattribut.BISEX, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.ProgressiveDynamik, BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), new[] { BT_ST_WeiteresProduktAttribut.Verwaltungskostenrueckvergütung, BT_ST_WeiteresProduktAttribut.BiSex }) { SchluesselKorrespondierend = "NRxx61V" };
 
         public static readonly BT_TarifAuspraegungInfo NRxx61 = new BT_TarifAuspraegungInfo("Mit Todesfall-Leistungen", "NRxx61", new[] { BT_ST_Produktattribut.BISEX, BT_ST_Produktattribut.BeitragsrueckgewaehrLeistung, BT_ST_Produktattribut.ProgressiveDynamik, BT_ST_Produktattribut.RentengarantiezeitMitHalbeRenteUeberlebende, BT_ST_Produktattribut.RentengarantiezeitBerechnen }, typeof(BT_Rente), null);
 
@@ -469,7 +469,7 @@ namespace SYRIVO.Net.BL.BAV
 
         public bool IstBisex()
         {
-            return WeitereProduktAttribute != null && WeitereProduktAttribute.Contains(BT_ST_WeiteresProduktAttribut.Bisex);
+            return WeitereProduktAttribute != null && WeitereProduktAttribute.Contains(BT_ST_WeiteresProduktAttribut.BiSex);
         }
 
         /// <summary>
@@ -592,8 +592,8 @@ namespace SYRIVO.Net.BL.BAV
             // passes person null, so it runs at most once more.
             if (person != null && !string.IsNullOrWhiteSpace(info.SchluesselKorrespondierend))
             {
-                if ((IstLeistungszusageOderOrgan(produkt, person) && !eiProdukt.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Bisex))
-                    || (!IstLeistungszusageOderOrgan(produkt, person) && eiProdukt.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Bisex)))
+                if ((IstLeistungszusageOderOrgan(produkt, person) && !eiProdukt.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.BiSex))
+                    || (!IstLeistungszusageOderOrgan(produkt, person) && eiProdukt.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.BiSex)))
                 {
                     FuelleBipro(info.SchluesselKorrespondierend, produkt, null);
                 }

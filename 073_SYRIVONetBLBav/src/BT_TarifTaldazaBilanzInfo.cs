@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.BavBasis.ExtensionMethoden;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Nvg;
-using SYRIVO.Net.DM.Bipro.Nvg.Bav;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Code.Exceptions;
-using SYRIVO.Net.DM.WorkItem.Geschaeftsvorfall;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using Util = SYRIVO.Net.BL.Basis.Util;
 using vkben = SYRIVO.Net.BL.Benutzerverwaltung.API;
 
 // ReSharper disable once CheckNamespace
@@ -38,9 +32,9 @@ namespace SYRIVO.Net.BL.BAV
     private BT_ST_WeiteresProduktAttribut? WeiteresProduktattribut { get; set; }
     private BT_ST_Zahlungsweise Zahlweise { get; set; }
 
-    public static BT_TarifTaldazaBilanzInfo TALDAZARxx01L => new BT_TarifTaldazaBilanzInfo("TALDAZARxx01L", "Einmalbeitragstarif", null, BT_ST_Zahlungsweise.Einmalbeitrag);
-    public static BT_TarifTaldazaBilanzInfo TALDAZARxx02L => new BT_TarifTaldazaBilanzInfo("TALDAZARxx02L", "Ratentarif mit verteilten Abschlusskosten", BT_ST_WeiteresProduktAttribut.VerteilteAbschlusskosten, BT_ST_Zahlungsweise.Jaehrlich);
-    public static BT_TarifTaldazaBilanzInfo TALDAZARxx03L => new BT_TarifTaldazaBilanzInfo("TALDAZARxx03L", "Ratentarif", null, BT_ST_Zahlungsweise.Jaehrlich);
+    public static BT_TarifTaldazaBilanzInfo TALDAZARxx01L => new BT_TarifTaldazaBilanzInfo("TALDAZARxx01L", "Einmalbeitragstarif", null, BT_ST_Zahlungsweise.Einmalig_6);
+    public static BT_TarifTaldazaBilanzInfo TALDAZARxx02L => new BT_TarifTaldazaBilanzInfo("TALDAZARxx02L", "Ratentarif mit verteilten Abschlusskosten", BT_ST_WeiteresProduktAttribut.VerteilteKosten, BT_ST_Zahlungsweise.Jaehrlich_1);
+    public static BT_TarifTaldazaBilanzInfo TALDAZARxx03L => new BT_TarifTaldazaBilanzInfo("TALDAZARxx03L", "Ratentarif", null, BT_ST_Zahlungsweise.Jaehrlich_1);
 
     public static IEnumerable<BT_TarifTaldazaBilanzInfo> Alle()
     {
@@ -61,9 +55,9 @@ namespace SYRIVO.Net.BL.BAV
     /// </summary>
     public static BT_TarifTaldazaBilanzInfo Create(BT_Elementarprodukt hv)
     {
-      if (hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+      if (hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
         return TALDAZARxx01L;
-      if (hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.VerteilteAbschlusskosten))
+      if (hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.VerteilteKosten))
         return TALDAZARxx02L;
       return TALDAZARxx03L;
     }
@@ -76,7 +70,7 @@ namespace SYRIVO.Net.BL.BAV
     public static List<BT_AuswahlEintrag<string>> Liste(BT_Produkt produkt, IBT_Benutzer benutzer)
     {
       var result = new List<BT_AuswahlEintrag<string>>();
-      if (produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+      if (produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
       {
         result.Add(TALDAZARxx01L.AuswahlEintrag());
       }

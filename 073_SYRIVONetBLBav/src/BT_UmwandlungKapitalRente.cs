@@ -138,11 +138,11 @@ namespace SYRIVO.Net.BL.BAV
             if (versrg == null) return false;
             if ((zusage.TarifOptimierung == null
                 || zusage.TarifOptimierung.ArtID == BT_ST_TopArt.Werteverlust)
-                && (versrg.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung))
+                && (versrg.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6))
             {
                 var versrgAktVersorgung = zusage.GetVersorgung<T>();
                 if (versrgAktVersorgung != null
-                    && versrgAktVersorgung.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+                    && versrgAktVersorgung.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     return true;
                 }
@@ -249,12 +249,12 @@ namespace SYRIVO.Net.BL.BAV
                 BT_AltersVersorgung altverrg = zusage.GetVersorgung<BT_AltersVersorgung>();
                 BT_WitwenVersorgung witverrg = zusage.GetVersorgung<BT_WitwenVersorgung>();
                 if (altverrg != null
-                    && altverrg.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                    && altverrg.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     this.Daten.ZugesagteAltersrente = altverrg.Betrag;
                 }
                 if (witverrg != null
-                    && witverrg.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                    && witverrg.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     if (witverrg.Prozentsatz != null)
                     {
@@ -532,7 +532,7 @@ namespace SYRIVO.Net.BL.BAV
                 {
                     verg = zusage.GetBisherigeRueckdeckung<BT_WitwenVersorgung>();
                 }
-                if (verg != null && verg.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (verg != null && verg.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     return verg.Betrag ?? 0;
                 }
@@ -647,7 +647,7 @@ namespace SYRIVO.Net.BL.BAV
             prod.Sparte = BT_ST_Sparte.BetrieblicheAltersVsg_41;
             prod.BAV = this.ErstelleBav();
             prod.Beginn_DateTime = this.Daten.Leistungsbeginn;
-            prod.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung;
+            prod.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
             return prod;
         }
 
@@ -657,7 +657,7 @@ namespace SYRIVO.Net.BL.BAV
             hv.IstHauptversicherung = true;
             hv.Beginn_DateTime = Daten.Leistungsbeginn;
             hv.VersichertePerson = new BT_VersichertePerson() { PartnerID = this.Vp.PartnerID };
-            hv.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung;
+            hv.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
             hv.UeberschussverwendungNachLeistung = this.Daten.Ueberschuss;
             if (this.Mvp != null)
             {

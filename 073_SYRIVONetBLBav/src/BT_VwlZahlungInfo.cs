@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.BavBasis.ExtensionMethoden;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Code.Exceptions;
-using SYRIVO.Net.DM.WorkItem.Geschaeftsvorfall;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using Util = SYRIVO.Net.BL.Basis.Util;
 using vkben = SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Schnittstelle;
 

@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.BAV
 				&& lebenProdukt.FirmenProdukt.FirmenProduktAttribut != null)
 			{
 				((List<BT_ST_FirmenProduktAttribut>)lebenProdukt.FirmenProdukt.FirmenProduktAttribut).Remove(
-					BT_ST_FirmenProduktAttribut.Liquidationsverischerung);
+					BT_ST_FirmenProduktAttribut.Liquidationsversicherung);
 			}
 
 			// Liquidation is stored as a company product attribute, not as a Zusageform, which is
@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.BAV
 				}
 
 				lebenProdukt.FirmenProdukt.AddFirmenProduktAttribut(
-					BT_ST_FirmenProduktAttribut.Liquidationsverischerung);
+					BT_ST_FirmenProduktAttribut.Liquidationsversicherung);
 			}
 			else
 			{

@@ -38,7 +38,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA371VerwendungBestehenderVwlVertrag.ToString(),
+                        .BA371.ToString(),
                     Text = "BA371 Verwendung des bestehenden VWL-Vertrags"
                 };
             }
@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA372_VWL_Optimieren_Gespraechsleitfaden_Firma.ToString(),
+                        .BA372.ToString(),
                     Text = "BA372 VWL-Optimieren / Gesprächsleitfaden Firma"
                 };
             }
@@ -64,7 +64,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA373_Umwandlung_VWL_Betriebsrente_Checkliste_Firma.ToString(),
+                        .BA373.ToString(),
                     Text = "BA373 Umwandlung VWL Betriebsrente Checkliste Firma"
                 };
             }
@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA378_FAQ_VWL_Arbeitgeber.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA378.ToString(),
                     Text =
                         "BA378 10 Antworten auf häufige Fragen von Arbeitgebern zum Thema Umwandlung VWL in Betriebsrente"
                 };
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA379_FAQ_VWL_Arbeitnehmer.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA379.ToString(),
                     Text =
                         "BA379 10 Antworten auf häufige Fragen von Arbeitnehmern zum Thema Umwandlung VWL in Betriebsrente"
                 };
@@ -102,7 +102,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA380_Merkblatt_VWL_Optimieren.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA380.ToString(),
                     Text = "BA380 Merkblatt VWL-Optimieren"
                 };
             }
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA453_Merkblatt_Direktversicherung_arbeitgeberfinanziert___63_EStG.ToString(),
+                        .BA453.ToString(),
                     Text = "BA453 Merkblatt Direktversicherung arbeitgeberfinanziert § 3.63 EStG"
                 };
             }
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA454_Merkblatt_Direktversicherung_durch_Entgeltumwandlung___63_EStG.ToString(),
+                        .BA454.ToString(),
                     Text = "BA454 Merkblatt Direktversicherung durch Entgeltumwandlung § 3.63 EStG"
                 };
             }
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA455_Merkblatt_Direktversicherung_arbeitgeberfinanziert___40b_EStG.ToString(),
+                        .BA455.ToString(),
                     Text = "BA455 Merkblatt Direktversicherung arbeitgeberfinanziert § 40b EStG"
                 };
             }
@@ -158,7 +158,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA456_Merkblatt_Direktversicherung_durch_Entgeltumwandlung___40b_EStG.ToString(),
+                        .BA456.ToString(),
                     Text = "BA456 Merkblatt Direktversicherung durch Entgeltumwandlung § 40b EStG"
                 };
             }
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA520_Pensionszusage_mit_Rueckdeckungsversicherung.ToString(),
+                        .BA520.ToString(),
                     Text = "BA520 Pensionszusage mit Rückdeckungsversicherung"
                 };
             }
@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA521_Fachinformation_BilMoG_Rente_Pensionszusage_Entgeltumwandlung.ToString(),
+                        .BA521.ToString(),
                     Text =
                         "BA521 Fachinformation BonusVorsorge flex - Pensionszusage durch Entgeltumwandlung"
                 };
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA552_Merkblatt_Finanzierungsluecke_bei_Pensionszusagen.ToString(),
+                        .BA552.ToString(),
                     Text = "BA552 Merkblatt Finanzierungslücken bei Pensionszusagen"
                 };
             }
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA620_Fachinfo_Arbeitgeberfinanzierte_Ukasse.ToString(),
+                        .BA620.ToString(),
                     Text = "BA620 Fachinfo Arbeitgeberfinanzierte Unterstützungskasse"
                 };
             }
@@ -224,7 +224,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA621_Fachinfo_Ukasse_Entgeltumwandlung.ToString(),
+                        .BA621.ToString(),
                     Text = "BA621 Fachinfo Unterstützungskasse durch Entgeltumwandlung"
                 };
             }
@@ -236,7 +236,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA648_Merkblatt_Ukasse.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA648.ToString(),
                     Text = "BA648 Merkblatt Unterstützungskasse arbeitgeberfinanziert"
                 };
             }
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA649_Merkblatt_Ukasse_Entgeltumwandlung.ToString(),
+                        .BA649.ToString(),
                     Text = "BA649 Merkblatt Unterstützungskasse durch Entgeltumwandlung"
                 };
             }
@@ -262,7 +262,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA658_Zulaessige_Tarife_Rueckdeckung_Ukasse.ToString(),
+                        .BA658.ToString(),
                     Text = "BA658 Zulässige Tarife zur Rückdeckung von UK-Zusagen"
                 };
             }
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA665_Status_Versorgungsberechtigter_Insolvenzschutz.ToString(),
+                        .BA665.ToString(),
                     Text = "BA665 Status Versorgungsberechtigte/Insolvenzschutz"
                 };
             }
@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA720_Fachinfo_Pensionsfonds_Arbeitgeberfinanziert.ToString(),
+                        .BA720.ToString(),
                     Text = "BA720 Fachinfo Arbeitgeberfinanzierter Pensionsfonds"
                 };
             }
@@ -305,7 +305,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA721_Fachinfo_Pensionsfonds_Entgeltumwandlung.ToString(),
+                        .BA721.ToString(),
                     Text = "BA721 Fachinfo Pensionsfonds durch Entgeltumwandlung"
                 };
             }
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA723_Fachinfo_Auslagerungsmodelle.ToString(),
+                        .BA723.ToString(),
                     Text = "BA723 Fachinfo Auslagerungsmodelle"
                 };
             }
@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA736_Merkblatt_Rahmenbedingungen_Uebertragung.ToString(),
+                        .BA736.ToString(),
                     Text =
                         "BA736 Merkblatt zu den Rahmenbedingungen der Übertragung von unverfallbaren Ansprüchen ausgeschiedener Mitarbeiter auf den Pensionsfonds"
                 };
@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA737_Merkblatt_Verteilung_Einmalbeitrag.ToString(),
+                        .BA737.ToString(),
                     Text =
                         "BA737 Merkblatt zu den Möglichkeiten der Verteilung des Einmalbeitrags bei Auslagerung von Pensionszusagen"
                 };
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA743_Merkblatt_Arbeitgeberfinanzierter_Pensionsfonds_Beitragszusage_Mindestleistung
+                        .BA743
                         .ToString(),
                     Text = "BA743 Merkblatt arbeitgeberfinanzierter Pensionsfonds Beitragszusage mit Mindestleistung"
                 };
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA744_Merkblatt_Pensionsfonds_Entgeltumwandlung.ToString(),
+                        .BA744.ToString(),
                     Text =
                         "BA744 Merkblatt Pensionsfonds durch Entgeltumwandlung Beitragszusage mit Mindestleistung"
                 };
@@ -395,7 +395,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA762_Checkliste_Pensionsfonds.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA762.ToString(),
                     Text = "BA762 Checkliste zum EVRIDEX Pensionsfonds"
                 };
             }
@@ -407,7 +407,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA770_Bilanzielle_Behandlung.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA770.ToString(),
                     Text = "BA770 Die bilanzielle Behandlung einer Auslagerung"
                 };
             }
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA779_Beratungsbogen_Auslagerung.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA779.ToString(),
                     Text = "BA779 Beratungsbogen Auslagerung"
                 };
             }
@@ -430,7 +430,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA780_Checkliste_Auslagerung.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA780.ToString(),
                     Text = "BA780 Checkliste Auslagerung"
                 };
             }
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA798_Abtretungserklaerung_RDV.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA798.ToString(),
                     Text = "BA798 Abtretungserklärung RDV an TALDAZA"
                 };
             }
@@ -454,7 +454,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA807_Unternehmensinfo_Betriebsrenten.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA807.ToString(),
                     Text = "BA807 Unternehmensinfo EVRIDEX Betriebsrenten"
                 };
             }
@@ -466,7 +466,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA815_Vergangenheitsberechnung_Konzept_V_Tarif_Laufzeit25.ToString(),
+                        .BA815.ToString(),
                     Text = "BA815 Vergangenheitsberechnung Konzept-V-Tarif Laufzeit 25"
                 };
             }
@@ -483,7 +483,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA815_001_Vergangenheitsberechnung_Konzept_V_Tarif_Laufzeit30.ToString(),
+                        .BA815_001.ToString(),
                     Text = "BA815_001 Vergangenheitsberechnung Konzept-V-Tarif Laufzeit 30"
                 };
             }
@@ -499,7 +499,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA821_Dienstleistungsuebersicht_NBB_ohne_Honorare.ToString(),
+                        .BA821.ToString(),
                     Text = "BA821 Dienstleistungsübersicht NBB ohne Honorare"
                 };
             }
@@ -516,7 +516,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA821_001_Dienstleistungsuebersicht_NBB_mit_Honorare.ToString(),
+                        .BA821_001.ToString(),
                     Text = "BA821_001 Dienstleistungsübersicht NBB mit Honorare"
                 };
             }
@@ -529,7 +529,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA823_Fachinfo_Vergleich_Durchfuehrungswege.ToString(),
+                        .BA823.ToString(),
                     Text = "BA823 Fachinfo Vergleich Durchführungswege"
                 };
             }
@@ -541,7 +541,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA826_Beratungsverzicht_bAV.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA826.ToString(),
                     Text = "BA826 Beratungsverzicht bAV"
                 };
             }
@@ -553,7 +553,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA860_SV_Behandlung_BavLeistungen.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA860.ToString(),
                     Text = "BA860 SV-Behandlung von bAV-Leistungen"
                 };
             }
@@ -565,7 +565,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA862_Kennzahlen_Bav.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA862.ToString(),
                     Text = "BA862 Wichtige Kennzahlen auf einen Blick 2017"
                 };
             }
@@ -578,7 +578,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA953_Merkblatt_Pensionskasse_arbeitgeberfinanziert_Bolz.ToString(),
+                        .BA953.ToString(),
                     Text =
                         "BA953 Merkblatt Pensionskasse (arbeitgeberfinanziert) Beitragsorientierte Leistungszusage (NPK)"
                 };
@@ -592,7 +592,7 @@ namespace SYRIVO.Net.BL.BAV
                 return new BT_ZusatzinfoInfo()
                 {
                     DokumentId = BT_Enumerationen.BT_Zusatzinfo
-                        .BA957_Merkblatt_Pensionskasse_Entgeltumwandlung_Bolz.ToString(),
+                        .BA957.ToString(),
                     Text =
                         "BA957 Merkblatt Pensionskasse (Entgeltumwandlung) Beitragsorientierte Leistungszusage (NPK)"
                 };
@@ -609,7 +609,7 @@ namespace SYRIVO.Net.BL.BAV
             {
                 return new BT_ZusatzinfoInfo()
                 {
-                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA990_Fachinformation_Gruppentarife.ToString(),
+                    DokumentId = BT_Enumerationen.BT_Zusatzinfo.BA990.ToString(),
                     Text = "BA990 Fachinformation Gruppentarife"
                 };
             }

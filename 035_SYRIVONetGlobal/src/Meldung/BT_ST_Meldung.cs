@@ -474,5 +474,19 @@ namespace SYRIVO.Net.Global.Meldung
         _40,
         [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
         unbekannt,
+        [System.Runtime.Serialization.EnumMember(Value = "BAV_DATENFEHLER")]
+        BAV_DATENFEHLER,
+        [System.Runtime.Serialization.EnumMember(Value = "BT_BEITRAG_HAT_MAXIMUM_ANGEPASST")]
+        BT_BEITRAG_HAT_MAXIMUM_ANGEPASST,
+        [System.Runtime.Serialization.EnumMember(Value = "BT_NICHT_DEFINIERT")]
+        BT_NICHT_DEFINIERT,
+        [System.Runtime.Serialization.EnumMember(Value = "KonfigurationBavUngueltig")]
+        KonfigurationBavUngueltig,
+        [System.Runtime.Serialization.EnumMember(Value = "Tarifierungsfehler")]
+        Tarifierungsfehler,
+        [System.Runtime.Serialization.EnumMember(Value = "TopEnthaeltKeinenTarif76")]
+        TopEnthaeltKeinenTarif76,
+        [System.Runtime.Serialization.EnumMember(Value = "inNutzungsFehler")]
+        inNutzungsFehler,
     };
 }

@@ -57,6 +57,8 @@ namespace SYRIVO.Net.Global.Meldung
         FehlerExterneKomponente,
         [System.Runtime.Serialization.EnumMember(Value="FehlerSchnittstelle")]
         FehlerSchnittstelle,
+        [System.Runtime.Serialization.EnumMember(Value="HinweisTop")]
+        HinweisTop,
     };
 
 }

@@ -167,5 +167,6 @@ namespace SYRIVO.Net.Global.Version
         mLebenNVO,
         BT_VersorgungsCheck_LV,
         BT_VersorgungsCheck_BU,
+        Pruefung_HV,
     }
 }

@@ -6,6 +6,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV.Auslagerung
 {
@@ -62,7 +63,7 @@ namespace SYRIVO.Net.BL.BAV.Auslagerung
         {
             bool istAbgekuerztePrLfdErlaubt = false;
 
-            if (Produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.monatlich &&
+            if (Produkt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 &&
                 HatRechtAbgekuerzteLfdZahlweise() &&
                 HatMindestlaufzeitFuerLfdZahlweise() &&
                 BT_TarifAuspraegungInfo.Create(Produkt).Schluessel == BT_TarifAuspraegungInfo.TALDAZARxx01V.Schluessel)

@@ -10,6 +10,7 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV.Auslagerung
 {
@@ -201,7 +202,7 @@ namespace SYRIVO.Net.BL.BAV.Auslagerung
             BT_VersicherungssummeOderLeistung vsol = new BT_VersicherungssummeOderLeistung
             {
                 ArtID = GetArtVsol(),
-                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 Wert = rente,
                 ObjektID = Guid.NewGuid().ToString()
             };
@@ -271,12 +272,12 @@ namespace SYRIVO.Net.BL.BAV.Auslagerung
                 vp = auslagerung.PastService.GetVersorgung<BT_AltersVersorgung>();
             }
 
-            else if (status == BT_ST_Berufsstatus.InvalidePension)
+            else if (status == BT_ST_Berufsstatus.Invalidenrentner)
             {
                 vp = auslagerung.PastService.GetVersorgung<BT_InvalidenVersorgung>();
             }
 
-            else if (status == BT_ST_Berufsstatus.Witwenpension)
+            else if (status == BT_ST_Berufsstatus.Witwenrentner)
             {
                 vp = auslagerung.PastService.GetVersorgung<BT_WitwenVersorgung>();
             }

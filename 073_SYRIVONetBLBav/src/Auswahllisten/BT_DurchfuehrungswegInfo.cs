@@ -13,6 +13,7 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV.Auswahllisten
 {
@@ -46,7 +47,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
         /// </summary>
         public static readonly BT_DurchfuehrungswegInfo Dv363 = new BT_DurchfuehrungswegInfo(
             text: "Direktversicherung § 3.63",
-            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.DirektVersicherung,
+            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.Direktversicherung,
             firmenAttribute: new[] { BT_ST_FirmenProduktAttribut.V40b363_63 });
 
         /// <summary>
@@ -54,7 +55,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
         /// </summary>
         public static readonly BT_DurchfuehrungswegInfo Dv40b = new BT_DurchfuehrungswegInfo(
             text: "Direktversicherung § 40b",
-            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.DirektVersicherung,
+            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.Direktversicherung,
             firmenAttribute: new[] { BT_ST_FirmenProduktAttribut.V40b363_40b });
 
         /// <summary>
@@ -62,7 +63,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
         /// </summary>
         public static readonly BT_DurchfuehrungswegInfo Dv = new BT_DurchfuehrungswegInfo(
             text: "Direktversicherung",
-            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.DirektVersicherung,
+            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.Direktversicherung,
             firmenAttribute: null);
 
         /// <summary>
@@ -78,7 +79,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
         /// </summary>
         public static readonly BT_DurchfuehrungswegInfo Pf = new BT_DurchfuehrungswegInfo(
             text: "Pensionsfonds",
-            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.Pf,
+            durchfuehrungsweg: BT_ST_Durchfuehrungsweg.Pensionsfonds,
             firmenAttribute: null);
 
         /// <summary>

@@ -10,6 +10,7 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV.Auswahllisten
 {
@@ -40,22 +41,22 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             new BT_VwlUmwandlungInfo("Keine", "keineVwl", null, null, false);
 
         public readonly static BT_VwlUmwandlungInfo NettoZzglVwlUmwandlung =
-            new BT_VwlUmwandlungInfo("Nettobeitrag zuzüglich VWL", "NettoZzglVwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.netto, false);
+            new BT_VwlUmwandlungInfo("Nettobeitrag zuzüglich VWL", "NettoZzglVwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV, false);
 
         public readonly static BT_VwlUmwandlungInfo NettoZzglAvwl =
-            new BT_VwlUmwandlungInfo("Nettobeitrag zuzüglich AVWL", "NettoZzglAvwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.netto, true);
+            new BT_VwlUmwandlungInfo("Nettobeitrag zuzüglich AVWL", "NettoZzglAvwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV, true);
 
         public readonly static BT_VwlUmwandlungInfo BruttoZzglVwlUmwandlung =
-            new BT_VwlUmwandlungInfo("Bruttobeitrag zuzüglich VWL", "BruttoZzglVwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.brutto, false);
+            new BT_VwlUmwandlungInfo("Bruttobeitrag zuzüglich VWL", "BruttoZzglVwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.BruttoBeitrag, false);
 
         public readonly static BT_VwlUmwandlungInfo BruttoZzglAvwl =
-            new BT_VwlUmwandlungInfo("Bruttobeitrag zuzüglich AVWL", "BruttoZzglAvwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.brutto, true);
+            new BT_VwlUmwandlungInfo("Bruttobeitrag zuzüglich AVWL", "BruttoZzglAvwl", BT_ST_VwlVerwenden.Ja, BT_ST_VorgabeAnalyse.BruttoBeitrag, true);
 
         public readonly static BT_VwlUmwandlungInfo BruttoInklVwlUmwandlung =
-            new BT_VwlUmwandlungInfo("Bruttobeitrag einschließlich VWL", "BruttoInklVwl", BT_ST_VwlVerwenden.Nein, BT_ST_VorgabeAnalyse.brutto, false);
+            new BT_VwlUmwandlungInfo("Bruttobeitrag einschließlich VWL", "BruttoInklVwl", BT_ST_VwlVerwenden.Nein, BT_ST_VorgabeAnalyse.BruttoBeitrag, false);
 
         public readonly static BT_VwlUmwandlungInfo BruttoInklAvwl =
-            new BT_VwlUmwandlungInfo("Bruttobeitrag einschließlich AVWL", "BruttoInklAvwl", BT_ST_VwlVerwenden.Nein, BT_ST_VorgabeAnalyse.brutto, true);
+            new BT_VwlUmwandlungInfo("Bruttobeitrag einschließlich AVWL", "BruttoInklAvwl", BT_ST_VwlVerwenden.Nein, BT_ST_VorgabeAnalyse.BruttoBeitrag, true);
 
 
         /// <summary>
@@ -108,10 +109,10 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             // Old cases may hold a netto default together with a VwlVerwenden value that matches
             // no entry. Such a case is moved to the netto entry with the same AVWL flag, and the
             // corrected value is written back to the contract.
-            if (zusammengesetzterSchluessel == null && gewuenschterBavVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.netto && gewuenschterBavVertrag.VwlVerwenden != null)
+            if (zusammengesetzterSchluessel == null && gewuenschterBavVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV && gewuenschterBavVertrag.VwlVerwenden != null)
             {
                 // Altfallklärung
-                zusammengesetzterSchluessel = Alle().FirstOrDefault(inf => inf.Vwl != null && inf.VorgabeAnalyse == BT_ST_VorgabeAnalyse.netto &&
+                zusammengesetzterSchluessel = Alle().FirstOrDefault(inf => inf.Vwl != null && inf.VorgabeAnalyse == BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV &&
                     inf.Avwl == avwlUmwandlungGewuenscht);
                 if (zusammengesetzterSchluessel != null)
                 {
@@ -193,12 +194,12 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             if (vwl)
             {
                 // für nicht vorgegebenen Beitrag und für Vorgabe Bruttoprognose
-                if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.brutto || gewuenschterVertrag.VorgabeArt == null)
+                if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.BruttoBeitrag || gewuenschterVertrag.VorgabeArt == null)
                 {
                     ergebnis.Add(BruttoInklVwlUmwandlung.AuswahlEintrag());
                     ergebnis.Add(BruttoZzglVwlUmwandlung.AuswahlEintrag());
                 }   // für Vorgabe Nettoprognose
-                else if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.netto)
+                else if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV)
                 {
                     ergebnis.Add(NettoZzglVwlUmwandlung.AuswahlEintrag());
                 }
@@ -207,12 +208,12 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             if (avwlAnzeigen)
             {
                 // für nicht vorgegebenen Beitrag und für Vorgabe Bruttoprognose
-                if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.brutto || gewuenschterVertrag.VorgabeArt == null)
+                if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.BruttoBeitrag || gewuenschterVertrag.VorgabeArt == null)
                 {
                     ergebnis.Add(BruttoInklAvwl.AuswahlEintrag());
                     ergebnis.Add(BruttoZzglAvwl.AuswahlEintrag());
                 }   // für Vorgabe Nettoprognose
-                else if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.netto)
+                else if (gewuenschterVertrag.VorgabeArt == BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV)
                 {
                     ergebnis.Add(NettoZzglAvwl.AuswahlEintrag());
                 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Leben.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -212,7 +211,7 @@ namespace SYRIVO.Net.BL.Bav.Auswahllisten
                 }
                 else if (auswahl == Hinterbliebenenrente.Schluessel || auswahl == Ablaufrente.Schluessel)
                 {
-                    versorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+                    versorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                 }
             }
         }
@@ -231,7 +230,7 @@ namespace SYRIVO.Net.BL.Bav.Auswahllisten
             }
             else if (auswahl == Ablaufrente.Schluessel)
             {
-                finanzierung.ZahlweiseAltersleistung = BT_ST_Zahlungsweise.Monatlich;
+                finanzierung.ZahlweiseAltersleistung = BT_ST_Zahlungsweise.Monatlich_8;
             }
         }
 
@@ -255,7 +254,7 @@ namespace SYRIVO.Net.BL.Bav.Auswahllisten
                     return Keine;
                 }
 
-                if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     if (versorgung is BT_WitwenVersorgung)
                     {
@@ -285,7 +284,7 @@ namespace SYRIVO.Net.BL.Bav.Auswahllisten
                     }
                 }
 
-                if (versorgung != null && versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich)
+                if (versorgung != null && versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     return Ablaufrente;
                 }
@@ -309,7 +308,7 @@ namespace SYRIVO.Net.BL.Bav.Auswahllisten
                 return Keine;
             }
 
-            if (finanzierung.ZahlweiseAltersleistung == BT_ST_Zahlungsweise.Monatlich)
+            if (finanzierung.ZahlweiseAltersleistung == BT_ST_Zahlungsweise.Monatlich_8)
             {
                 return Ablaufrente;
             }

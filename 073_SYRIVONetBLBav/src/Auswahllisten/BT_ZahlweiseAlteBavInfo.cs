@@ -8,7 +8,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using System;
-using SYRIVO.Net.BL.Leben.UI;
 
 namespace SYRIVO.Net.BL.BAV.Auswahllisten
 {
@@ -35,27 +34,27 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
         /// </summary>
         public static BT_ZahlweiseAlteBavInfo Monatlich
         {
-            get { return new BT_ZahlweiseAlteBavInfo("monatlich",                        BT_ST_Zahlungsweise.Monatlich,     null); }
+            get { return new BT_ZahlweiseAlteBavInfo("monatlich",                        BT_ST_Zahlungsweise.Monatlich_8,     null); }
         }
         public static BT_ZahlweiseAlteBavInfo Jaehrlich
         {
-            get { return new BT_ZahlweiseAlteBavInfo("jährlich",                         BT_ST_Zahlungsweise.Jaehrlich,     null); }
+            get { return new BT_ZahlweiseAlteBavInfo("jährlich",                         BT_ST_Zahlungsweise.Jaehrlich_1,     null); }
         }
         public static BT_ZahlweiseAlteBavInfo Halbjaehrlich
         {
-            get { return new BT_ZahlweiseAlteBavInfo("halbjährlich",                     BT_ST_Zahlungsweise.Halbjaehrlich, null); }
+            get { return new BT_ZahlweiseAlteBavInfo("halbjährlich",                     BT_ST_Zahlungsweise.Halbjaehrlich_2, null); }
         }
         public static BT_ZahlweiseAlteBavInfo Vierteljaehrlich
         {
-            get { return new BT_ZahlweiseAlteBavInfo("vierteljährlich",                  BT_ST_Zahlungsweise.Vierteljaehrlich, null); }
+            get { return new BT_ZahlweiseAlteBavInfo("vierteljährlich",                  BT_ST_Zahlungsweise.Vierteljaehrlich_4, null); }
         }
         public static BT_ZahlweiseAlteBavInfo JaehrlichAusSonderzahlung
         {
-            get { return new BT_ZahlweiseAlteBavInfo("jährlich aus Sonderzahlung",       BT_ST_Zahlungsweise.Jaehrlich, BT_ST_FirmenProduktAttribut.SONDERZAHLUNG); }
+            get { return new BT_ZahlweiseAlteBavInfo("jährlich aus Sonderzahlung",       BT_ST_Zahlungsweise.Jaehrlich_1, BT_ST_FirmenProduktAttribut.SONDERZAHLUNG); }
         }
         public static BT_ZahlweiseAlteBavInfo HalbjaehrlichAusSonderzahlung
         {
-            get { return new BT_ZahlweiseAlteBavInfo("halbjährlich aus Sonderzahlung",   BT_ST_Zahlungsweise.Halbjaehrlich, BT_ST_FirmenProduktAttribut.SONDERZAHLUNG); }
+            get { return new BT_ZahlweiseAlteBavInfo("halbjährlich aus Sonderzahlung",   BT_ST_Zahlungsweise.Halbjaehrlich_2, BT_ST_FirmenProduktAttribut.SONDERZAHLUNG); }
         }
 
         /// <summary>
@@ -145,7 +144,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
                 // Conversion plus employer subsidy gets both contributions, the employee one from
                 // the branch above.
                 if (_bav.BAV != null && (_bav.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert ||
-                                             _bav.BAV.Finanzierungsform == BT_ST_Finanzierungsform.EntgeltumwandlungPlusArbeitgeberzuschuss))
+                                             _bav.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert))
                 {
                     _bav.Beitrag.Add(new BT_Beitrag { ArtID = (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag });
                 }

@@ -214,10 +214,10 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             return ret;
         }
 
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend12 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend12", BT_ST_Zahlungsweise.Z12, null, null);
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend1 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend1", BT_ST_Zahlungsweise.Z1, null, null);
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend2 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend2", BT_ST_Zahlungsweise.Z2, null, null);
-        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend4 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend4", BT_ST_Zahlungsweise.Z4, null, null);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend12 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend12", BT_ST_Zahlungsweise.Monatlich_8, null, null);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend1 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend1", BT_ST_Zahlungsweise.Jaehrlich_1, null, null);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend2 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend2", BT_ST_Zahlungsweise.Halbjaehrlich_2, null, null);
+        public static readonly BT_ZahlweiseFinanzierungsartInfo Laufend4 = new BT_ZahlweiseFinanzierungsartInfo("Laufende Beitragszahlung", "Laufend4", BT_ST_Zahlungsweise.Vierteljaehrlich_4, null, null);
         public static readonly BT_ZahlweiseFinanzierungsartInfo Einmalig = new BT_ZahlweiseFinanzierungsartInfo("Einmalige Beitragszahlung", "Einmal", BT_ST_Zahlungsweise.Freiebeistragsgestaltung, null, null);
         public static readonly BT_ZahlweiseFinanzierungsartInfo Vervielfaeltigung363 = new BT_ZahlweiseFinanzierungsartInfo("Vervielfältigung § 3.63 EStG", "Vervielfältigung363", BT_ST_Zahlungsweise.Freiebeistragsgestaltung, BT_ST_FirmenProduktAttribut.EinmaligePraemienzahlung_fuerPensionsverpflichtung, BT_ST_FirmenProduktAttribut.Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung);
         public static readonly BT_ZahlweiseFinanzierungsartInfo Vervielfaeltigung40b = new BT_ZahlweiseFinanzierungsartInfo("Vervielfältigung § 40b a.F. EStG", "Vervielfältigung40b", BT_ST_Zahlungsweise.Freiebeistragsgestaltung, BT_ST_FirmenProduktAttribut.EinmaligePraemienzahlung_fuerPensionsverpflichtung, BT_ST_FirmenProduktAttribut.Regelfall);

@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.BAV.Datenklassen
       // Single premium counts as "only single premium" unless the contract is a pension promise
       // with a benefit promise; e.g. single premium plus Pensionszusage plus Leistungszusage gives
       // false.
-      NurEinmalbeitrag = zahlweise == BT_ST_Zahlungsweise.Einmalbeitrag && (!produkt.IstPensionszusage() || !produkt.HatLeistungszusage());
+      NurEinmalbeitrag = zahlweise == BT_ST_Zahlungsweise.Einmalig_6 && (!produkt.IstPensionszusage() || !produkt.HatLeistungszusage());
       IstComfortRente = hv.HatLeistungsartGemischt();
       HatBzml = produkt.HatBzml();
       HatBolz = produkt.HatBolz();

@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
                 // 2400/12/500*100 = 40.
                 if (IstHinterbliebenenEinschlussErfasst)
                 {
-                    if (VorgabeArtHintebliebenenrente == BT_ST_VorgabeArt.relative_Vorgabe_in_Prozent)
+                    if (VorgabeArtHintebliebenenrente == BT_ST_VorgabeArt.Prozentsatz)
                         hinterbliebenenrenteInProzent = VorgabeWertHinterbliebenenrente.HasValue ? VorgabeWertHinterbliebenenrente.Value : 0;
                     else
                         hinterbliebenenrenteInProzent = Math.Round((VorgabeWertHinterbliebenenrente.HasValue ? VorgabeWertHinterbliebenenrente.Value : 0) / 12 / werte.Vorgabe * 100, 2);
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
 
 
 
-                rente.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.relative_Vorgabe_in_Prozent;
+                rente.Hinterbliebenenversorgung.VorgabeArt = BT_ST_VorgabeArt.Prozentsatz;
                 // The survivor percentage is capped at 100.
                 rente.Hinterbliebenenversorgung.VorgabeWert = Math.Min(100m, hinterbliebenenrenteInProzent);
             }
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
             BT_VersicherungssummeOderLeistung garantierteRente = new BT_VersicherungssummeOderLeistung
             {
                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                Auszahlungsweise = BT_ST_Zahlungsweise.monatlich_Vorschuessig,
+                Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 Wert = werte.Vorgabe,
                 Waehrung = BT_ST_Waehrungsschluessel.Euro,
                 Werteinheit = BT_ST_Werteinheit.Prozent_der_gewaehlten_Rente,

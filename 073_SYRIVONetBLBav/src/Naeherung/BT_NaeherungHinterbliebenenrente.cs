@@ -50,7 +50,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
         {
             BT_VersicherungssummeOderLeistung garantierteRente = Rente.VersicherungssummeOderLeistung.FirstOrDefault(x =>
                 (BT_EnumItem)x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente &&
-                x.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich_Vorschuessig);
+                x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
 
             return garantierteRente != null
                        ? (garantierteRente.Wert ?? 0) * 0.0003m
@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.BAV.Naeherung
         {
             if (Rente.Hinterbliebenenversorgung == null) Rente.Hinterbliebenenversorgung = new BT_Hinterbliebenenversorgung();
 
-            Rente.Hinterbliebenenversorgung.VorgabeArt    = BT_ST_VorgabeArt.relative_Vorgabe_in_Prozent;
+            Rente.Hinterbliebenenversorgung.VorgabeArt    = BT_ST_VorgabeArt.Prozentsatz;
             Rente.Hinterbliebenenversorgung.VorgabeWert   = werte.Vorgabe;
         }
 

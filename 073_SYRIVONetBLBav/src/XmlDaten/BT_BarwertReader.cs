@@ -315,16 +315,16 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
                     var barwertErgebnis = Zusage.GetBarwertErgebnis(berechnungsArt, true);
 
                     var basisTermin = DateTime.Parse(ergebnisDeserializiert.Termin);
-                    if (versArten.Contains(BT_ST_Versorgungsart.Altersrente))
+                    if (versArten.Contains(BT_ST_Versorgungsart.Alter))
                     {
                         // The old-age value includes the death-in-deferment value; a missing part
                         // counts as zero. Example: 1000 and 200 give 1200.
                         var wert = (ergebnisDeserializiert.Werte.BarwertAltersrente ?? 0) + (ergebnisDeserializiert.Werte.BarwertTodAnwartschaft ?? 0);
-                        GetBarwert(barwertErgebnis, BT_ST_Versorgungsart.Altersrente).Wert.AddWert(basisTermin, wert);
+                        GetBarwert(barwertErgebnis, BT_ST_Versorgungsart.Alter).Wert.AddWert(basisTermin, wert);
                     }
-                    if (versArten.Contains(BT_ST_Versorgungsart.HinterbliebenenRente))
+                    if (versArten.Contains(BT_ST_Versorgungsart.Tod))
                     {
-                        GetBarwert(barwertErgebnis, BT_ST_Versorgungsart.HinterbliebenenRente).Wert.AddWert(basisTermin, ergebnisDeserializiert.Werte.BarwertTod);
+                        GetBarwert(barwertErgebnis, BT_ST_Versorgungsart.Tod).Wert.AddWert(basisTermin, ergebnisDeserializiert.Werte.BarwertTod);
                     }
                     // Only the first valid result of a variant feeds the total present value and
                     // the provision, and only when the commitment is outsourced; later results
@@ -563,11 +563,11 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
             switch (art)
             {
                 case "alter":
-                    return BT_ST_Versorgungsart.Altersrente;
+                    return BT_ST_Versorgungsart.Alter;
                 case "invalide":
-                    return BT_ST_Versorgungsart.Invalide;
+                    return BT_ST_Versorgungsart.Berufsunfaehigkeit;
                 case "hinterbliebene":
-                    return BT_ST_Versorgungsart.HinterbliebenenRente;
+                    return BT_ST_Versorgungsart.Tod;
                 default:
                     return null;
             }

@@ -11,7 +11,6 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Dienstleistung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -20,6 +19,7 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.LebenBasis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAV.XmlDaten
 {
@@ -182,19 +182,19 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
             // With istZusage the short codes are used. Leaving employees are still "anwaerter" as
             // a commitment but "ausgeschieden" as a person. Every other or null status becomes
             // "anwaerter".
-            if (berufsstatus == BT_ST_Berufsstatus.Rentner)
+            if (berufsstatus == BT_ST_Berufsstatus.Altersrentner)
             {
                 status = istZusage ? "a" : "rentner";
             }
-            else if (berufsstatus == BT_ST_Berufsstatus.BerufsunfaehigRente)
+            else if (berufsstatus == BT_ST_Berufsstatus.Invalidenrentner)
             {
                 status = istZusage ? "i" : "invalide";
             }
-            else if (berufsstatus == BT_ST_Berufsstatus.HinterbliebenerRente)
+            else if (berufsstatus == BT_ST_Berufsstatus.Witwenrentner)
             {
                 status = istZusage ? "wi" : "witwe";
             }
-            else if (berufsstatus == BT_ST_Berufsstatus.AusgeschiedenPassivenAblauf)
+            else if (berufsstatus == BT_ST_Berufsstatus.Ausgeschiedener)
             {
                 status = istZusage ? "anwaerter" : "ausgeschieden";
             }
@@ -322,8 +322,8 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
             // Monthly payouts are written as Rentenzusagen and yearly payouts as Kapitalzusagen.
             // Versorgungen with any other Auszahlungsweise appear in neither group and are not
             // written.
-            List<BT_Versorgung> rentenenversorgungen = Zusage.Versorgung.Where(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich).ToList();
-            List<BT_Versorgung> kapitalversorgungen = Zusage.Versorgung.Where(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich).ToList();
+            List<BT_Versorgung> rentenenversorgungen = Zusage.Versorgung.Where(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).ToList();
+            List<BT_Versorgung> kapitalversorgungen = Zusage.Versorgung.Where(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1).ToList();
             // The renten group is added first, so when both groups exist it gets id 1 and the
             // kapital group id 2.
             AddKnotenZusage(zusagen, rentenenversorgungen, true, ref id, istTaldazaBilanzfoermig, false);
@@ -407,7 +407,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
 
             // Bei Invalidenrentnern soll das Endalter 75 gehen.
             // Ansonsten soll bei Nicht-Rentnern als Leistung "termin" angegeben werden.
-            if (berufsstatus == BT_ST_Berufsstatus.BerufsunfaehigRente)
+            if (berufsstatus == BT_ST_Berufsstatus.Invalidenrentner)
             {
                 // Invalide pensioners get end age 75. Other non-pensioners get leistung "termin".
                 // Pensioners get neither.
@@ -435,11 +435,11 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
             }
 
             BT_ST_Finanzierungsform? finanzierung = Produkt.BAV.Finanzierungsform;
-            if (finanzierung == BT_ST_Finanzierungsform.DurchArbeitgeber)
+            if (finanzierung == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
             {
                 knotenZusage.Add(new XElement("finanzierung", "arbeitgeber"));
             }
-            else if (finanzierung == BT_ST_Finanzierungsform.DurchArbeitnehmerenrgeltumwandlung)
+            else if (finanzierung == BT_ST_Finanzierungsform.Entgeldumwandlung)
             {
                 knotenZusage.Add(new XElement("finanzierung", "entgelt"));
             }
@@ -513,7 +513,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
                     rente = elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente);
 
                 else if (versorgung is BT_WitwenVersorgung)
-                    rente = elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GesamteHinterbliebenenrente, BT_ST_Zahlungsweise.Monatlich);
+                    rente = elProd.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.GesamteHinterbliebenenrente, BT_ST_Zahlungsweise.Monatlich_8);
             }
             return rente;
         }
@@ -624,8 +624,8 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
         {
             BT_ST_Berufsstatus? berufstatus = Person.GetBerufsstatus();
 
-            bool istWitwe = berufstatus == BT_ST_Berufsstatus.HinterbliebenerRente;
-            bool istAuschiedenerAnwaerter = berufstatus == BT_ST_Berufsstatus.AusgeschiedenPassivenAblauf;
+            bool istWitwe = berufstatus == BT_ST_Berufsstatus.Witwenrentner;
+            bool istAuschiedenerAnwaerter = berufstatus == BT_ST_Berufsstatus.Ausgeschiedener;
 
             // For a widow's pension the insured person is written as the partner and the person
             // fields are left out. Psv and ggf are still taken from Person.
@@ -640,7 +640,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
             if (berufstaetigkeit != null)
             {
                 knotenPerson.Add(new XAttribute("psv", berufstaetigkeit.PsvPflichtig ?? false));
-                knotenPerson.Add(new XAttribute("ggf", berufstaetigkeit.StellungImBetrieb == BT_ST_StellungImBetrieb.BeherrschenderGeschaeftsfuehrer));
+                knotenPerson.Add(new XAttribute("ggf", berufstaetigkeit.StellungImBetrieb == BT_ST_StellungImBetrieb.BeherrschenderGesellschafterGeschaeftsfuehrer));
             }
 
             if (person != null)
@@ -649,7 +649,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
 
                 if (person.Geschlecht.HasValue)
                 {
-                    string geschlecht = (person.Geschlecht.Value == BT_ST_Geschlecht.maennlich) ? "m" : "w";
+                    string geschlecht = (person.Geschlecht.Value == BT_ST_Geschlecht.Maennlich_1) ? "m" : "w";
                     knotenPerson.Add(new XElement("geschlecht", geschlecht));
                 }
 
@@ -670,7 +670,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
                 knotenPerson.Add(new XElement("partnername", GetPersonenName(partner, "Partner")));
                 if (partner.Geschlecht.HasValue)
                 {
-                    string geschlecht = (partner.Geschlecht.Value == BT_ST_Geschlecht.maennlich) ? "m" : "w";
+                    string geschlecht = (partner.Geschlecht.Value == BT_ST_Geschlecht.Maennlich_1) ? "m" : "w";
                     knotenPerson.Add(new XElement("partnergeschlecht", geschlecht));
                 }
 
@@ -801,7 +801,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
                 // Invalidity is not considered when it is excluded from valuation in the TALDAZA data.
                 // For the TALDAZA file, it is also not considered when the past service for invalidity
                 // is not transferred to the TALDAZA. Without TALDAZA data it is always considered.
-                if (Zusage.Auslagerung.FinanzierungTaldaza.TaldazaBilanzfoermig.NichtBewertung.Contains(BT_ST_Versorgungsart.Invaliditaet) ||
+                if (Zusage.Auslagerung.FinanzierungTaldaza.TaldazaBilanzfoermig.NichtBewertung.Contains(BT_ST_Versorgungsart.Berufsunfaehigkeit) ||
                     ( (istTaldazaBilanzfoermig) && (!Zusage.Auslagerung.HatUebertragungPsInvalidenTaldaza())))
                 {
                     return false;

@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten.XmlGenerator
             XElement xSteigerung = new XElement("steigerung");
             xSteigerungList.Add(xSteigerung);
             // Typen
-            if (steigerung.Art == BT_ST_SteigerungArt.Betrag || steigerung.Art == BT_ST_SteigerungArt.Prozentsatz)
+            if (steigerung.Art == BT_ST_SteigerungArt.SteigerungInEur || steigerung.Art == BT_ST_SteigerungArt.SteigerungInProzent)
                 xSteigerung.Add(new XAttribute("typ", "anw add"));
             else if (steigerung.Art == BT_ST_SteigerungArt.Feststehend)
                 xSteigerung.Add(new XAttribute("typ", "anw mul"));
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten.XmlGenerator
             {
                 // Only the individual-amount method counts. Other past-service methods fall back
                 // to the regular amounts.
-                if (this.Zusage.Auslagerung.PastService.Berechnungsmethode == BT_ST_BerechnungsmethodePastService.PS_IndividuellerBetrag)
+                if (this.Zusage.Auslagerung.PastService.Berechnungsmethode == BT_ST_BerechnungsmethodePastService.Individuell)
                     return true;
             }
 
@@ -291,7 +291,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten.XmlGenerator
             decimal? berechneterBetrag = null;
             // A percentage step-up is applied to the base from GetSteigerungsbasis. For example,
             // base 1200 at Wert 3 gives 36. Other kinds use Wert directly as an amount.
-            if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.Prozentsatz)
+            if (versorgung.Steigerung.Art == BT_ST_SteigerungArt.SteigerungInProzent)
             {
                 decimal? wert = new BavBasis.BT_VersorgungFunktionen(this.Zusage).GetSteigerungsbasis(versorgung);
                 decimal? steigerungsbetrag = versorgung.Steigerung.Wert;

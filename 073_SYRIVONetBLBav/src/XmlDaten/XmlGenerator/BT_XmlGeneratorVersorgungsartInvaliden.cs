@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten.XmlGenerator
         public override bool IstAttributKeineBewertungErlaubt()
         {
             // Überprüfung ob in der Auslagerung Versorgungsart Invalide in der Aufzählung NichtBewertung ist
-            if (this.IstAttributKeineBewertungErlaubt(this.Zusage, BT_ST_Versorgungsart.Invalide)
+            if (this.IstAttributKeineBewertungErlaubt(this.Zusage, BT_ST_Versorgungsart.Berufsunfaehigkeit)
                 || (this.IstTaldazaBilanzfoermig && this.Zusage != null && this.Zusage.Auslagerung != null && !this.Zusage.Auslagerung.HatUebertragungPsInvalidenTaldaza()))
             {
                 // True if the disability type is listed under NichtBewertung. It is also true in

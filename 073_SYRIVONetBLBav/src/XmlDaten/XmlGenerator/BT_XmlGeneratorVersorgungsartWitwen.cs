@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten.XmlGenerator
         public override bool IstAttributKeineBewertungErlaubt()
         {
             // Überprüfung ob in der Auslagerung Versorgungsart Witwe in der Aufzählung NichtBewertung ist
-            if (this.IstAttributKeineBewertungErlaubt(this.Zusage, BT_ST_Versorgungsart.Witwe)
+            if (this.IstAttributKeineBewertungErlaubt(this.Zusage, BT_ST_Versorgungsart.Tod)
                 || (this.IstTaldazaBilanzfoermig && this.Zusage != null && this.Zusage.Auslagerung != null && !this.Zusage.Auslagerung.HatUebertragungPsWitwenTaldaza()))
             {
                 // True if the surviving-spouse type is listed under NichtBewertung. It is also

@@ -109,6 +109,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         /// </summary>
         [EnumMember(Value = "GehaltPlus")]
         GehaltPlus,
+        [System.Runtime.Serialization.EnumMember(Value = "ORIGINAL")]
+        ORIGINAL,
 
     }
 

@@ -155,6 +155,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Waisenversorgung,
 		[System.Runtime.Serialization.EnumMember(Value = "alleArten")]
 		alleArten,
+		[System.Runtime.Serialization.EnumMember(Value = "VozVersichert")]
+		VozVersichert,
 	}
 }
 

@@ -25,6 +25,24 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		BeitragUndLeistung,
 		[System.Runtime.Serialization.EnumMember(Value = "Vorgabe")]
 		Vorgabe,
+		[System.Runtime.Serialization.EnumMember(Value = "ArbeitnehmerbeitragAbzg")]
+		ArbeitnehmerbeitragAbzg,
+		[System.Runtime.Serialization.EnumMember(Value = "BavBeitrag")]
+		BavBeitrag,
+		[System.Runtime.Serialization.EnumMember(Value = "Beitrag")]
+		Beitrag,
+		[System.Runtime.Serialization.EnumMember(Value = "BeitragAmSelben")]
+		BeitragAmSelben,
+		[System.Runtime.Serialization.EnumMember(Value = "NichtBekannt")]
+		NichtBekannt,
+		[System.Runtime.Serialization.EnumMember(Value = "STEUERFUSSVORGABE")]
+		STEUERFUSSVORGABE,
+		[System.Runtime.Serialization.EnumMember(Value = "ZielBeitrag")]
+		ZielBeitrag,
+		[System.Runtime.Serialization.EnumMember(Value = "selbstGetragenEndbetrag")]
+		selbstGetragenEndbetrag,
+		[System.Runtime.Serialization.EnumMember(Value = "selbstGetragenMitZuschuss")]
+		selbstGetragenMitZuschuss,
 	}
 }
 

@@ -21,6 +21,18 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		/// </summary>
 		[System.Runtime.Serialization.EnumMember(Value = "BeitragZzgllVwl")]
 		BeitragZzgllVwl,
+		[System.Runtime.Serialization.EnumMember(Value = "AbJe1000")]
+		AbJe1000,
+		[System.Runtime.Serialization.EnumMember(Value = "Bav")]
+		Bav,
+		[System.Runtime.Serialization.EnumMember(Value = "Ja")]
+		Ja,
+		[System.Runtime.Serialization.EnumMember(Value = "Maximal")]
+		Maximal,
+		[System.Runtime.Serialization.EnumMember(Value = "MitVwlBruttobasiertGefoerdert")]
+		MitVwlBruttobasiertGefoerdert,
+		[System.Runtime.Serialization.EnumMember(Value = "Nein")]
+		Nein,
 	}
 }
 

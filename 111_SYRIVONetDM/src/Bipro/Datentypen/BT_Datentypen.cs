@@ -665,6 +665,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         UnfallVerbundenerTarif,
         [System.Runtime.Serialization.EnumMember(Value="UnfallZusatzTarif")]
         UnfallZusatzTarif,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BetrieblicheAltersVsg_41")]
+        BetrieblicheAltersVsg_41,
     }
     
     /// <summary>
@@ -1409,6 +1411,66 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ohneTodesfallkapitalAlsLeistungBeiTod,
         [System.Runtime.Serialization.EnumMember(Value="vwl")]
         vwl,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="A41_Dread_Disease_oder_SGU")]
+        A41_Dread_Disease_oder_SGU,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragsrueckgewaehrEinmal")]
+        BeitragsrueckgewaehrEinmal,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragsrueckgewaehrLeistung")]
+        BeitragsrueckgewaehrLeistung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ClassicUeberschuss")]
+        ClassicUeberschuss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="DVaG")]
+        DVaG,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Direktversicherung")]
+        Direktversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FlexibleAlternativeRente")]
+        FlexibleAlternativeRente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantiertePensionsRente")]
+        GarantiertePensionsRente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GarantierteTodesfallleistung")]
+        GarantierteTodesfallleistung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="HeranwachsenderBeitrag")]
+        HeranwachsenderBeitrag,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="HinterbliebenenrenteSofortbeginnend")]
+        HinterbliebenenrenteSofortbeginnend,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Hinterbliebenenversorgung")]
+        Hinterbliebenenversorgung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="HybridUeberschuss")]
+        HybridUeberschuss,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KeinBeginnHRProDyn")]
+        KeinBeginnHRProDyn,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Keine_VerstorbenenLeistung_BS")]
+        Keine_VerstorbenenLeistung_BS,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="MitAnwartschaftBU")]
+        MitAnwartschaftBU,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="NurAbschlusskostenTarif")]
+        NurAbschlusskostenTarif,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="OhneLeistungsfortschreibung")]
+        OhneLeistungsfortschreibung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Pensionsfonds")]
+        Pensionsfonds,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ProgressiveDynamik")]
+        ProgressiveDynamik,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="RechnungsMindestAlter")]
+        RechnungsMindestAlter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rente")]
+        Rente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="RenteFreigestellt")]
+        RenteFreigestellt,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="RentengarantiezeitBerechnen")]
+        RentengarantiezeitBerechnen,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="RentengarantiezeitMitHalbeRenteUeberlebende")]
+        RentengarantiezeitMitHalbeRenteUeberlebende,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SofortbeginnendOhneHalbeRente")]
+        SofortbeginnendOhneHalbeRente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="UeberschussbeteiligungErmitteln")]
+        UeberschussbeteiligungErmitteln,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="XBU")]
+        XBU,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZeitrenteNichtVorschuessig")]
+        ZeitrenteNichtVorschuessig,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ZeitrenteV1")]
+        ZeitrenteV1,
     }
     
     /// <summary>
@@ -1497,6 +1559,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         NA,
         [System.Runtime.Serialization.EnumMember(Value="P130")]
         P130,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="EeB")]
+        EeB,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SchweresGesundheitsproblemVersicherung")]
+        SchweresGesundheitsproblemVersicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Unfaehigkeitsversicherung")]
+        Unfaehigkeitsversicherung,
     }
     
     /// <summary>

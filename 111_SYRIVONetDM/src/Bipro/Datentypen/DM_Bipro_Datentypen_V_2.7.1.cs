@@ -660,6 +660,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zinssatz_1_P,
         [System.Runtime.Serialization.EnumMember(Value="monatlich")]
         monatlich,
+        [System.Runtime.Serialization.EnumMember(Value="PositiverBetrag")]
+        PositiverBetrag,
+        [System.Runtime.Serialization.EnumMember(Value="Prozent_der_gewaehlten_Rente")]
+        Prozent_der_gewaehlten_Rente,
     }
 
     /// <summary>
@@ -835,6 +839,26 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         monatlichErgaenzend_05,
         [System.Runtime.Serialization.EnumMember(Value="r")]
         r,
+        [System.Runtime.Serialization.EnumMember(Value = "EinmalzahlungMitArrondierung")]
+        EinmalzahlungMitArrondierung,
+        [System.Runtime.Serialization.EnumMember(Value = "Freiebeistragsgestaltung")]
+        Freiebeistragsgestaltung,
+        [System.Runtime.Serialization.EnumMember(Value = "InFormEinerBetragsrente")]
+        InFormEinerBetragsrente,
+        [System.Runtime.Serialization.EnumMember(Value = "KapitalLeben")]
+        KapitalLeben,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalauszahlung")]
+        Kapitalauszahlung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalzahlung")]
+        Kapitalzahlung,
+        [System.Runtime.Serialization.EnumMember(Value = "LebenslangeRente")]
+        LebenslangeRente,
+        [System.Runtime.Serialization.EnumMember(Value = "Monatlich_5")]
+        Monatlich_5,
+        [System.Runtime.Serialization.EnumMember(Value = "Monatsleistung")]
+        Monatsleistung,
+        [System.Runtime.Serialization.EnumMember(Value = "RenteFrei")]
+        RenteFrei,
     }
 
     /// <summary>
@@ -865,5 +889,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Kann,
         [System.Runtime.Serialization.EnumMember(Value="Soll")]
         Soll,
+        [System.Runtime.Serialization.EnumMember(Value="zusage")]
+        zusage,
+        [System.Runtime.Serialization.EnumMember(Value="zusage_zml")]
+        zusage_zml,
     }
 }

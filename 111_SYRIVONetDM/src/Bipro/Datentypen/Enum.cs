@@ -109,6 +109,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Versorgung_fuer_Zeitrente,
         [System.Runtime.Serialization.EnumMember(Value="vertrag_versorgungsberechtigter")]
         vertrag_versorgungsberechtigter,
+        [System.Runtime.Serialization.EnumMember(Value = "AuslagerungRALDATOR")]
+        AuslagerungRALDATOR,
+        [System.Runtime.Serialization.EnumMember(Value = "Indirekt")]
+        Indirekt,
+        [System.Runtime.Serialization.EnumMember(Value = "Rent")]
+        Rent,
+        [System.Runtime.Serialization.EnumMember(Value = "Unmittelbar_oder_gestuetzte_Zusage")]
+        Unmittelbar_oder_gestuetzte_Zusage,
+        [System.Runtime.Serialization.EnumMember(Value = "Unmittelbar_oder_nicht_gestuetzte_Zusage")]
+        Unmittelbar_oder_nicht_gestuetzte_Zusage,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -629,6 +639,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Finanzielle_Vortelle,
         [System.Runtime.Serialization.EnumMember(Value="Gummi")]
         Gummi,
+        [System.Runtime.Serialization.EnumMember(Value="EntgeltUmwandlungRaus")]
+        EntgeltUmwandlungRaus,
+        [System.Runtime.Serialization.EnumMember(Value="EntgeltUmwandlungRein")]
+        EntgeltUmwandlungRein,
+        [System.Runtime.Serialization.EnumMember(Value="Versicherung")]
+        Versicherung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -98,5 +98,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         NV_BANK_LEBEN,
         [System.Runtime.Serialization.EnumMember(Value="NV_LEBEN")]
         NV_LEBEN,
+        [System.Runtime.Serialization.EnumMember(Value = "Basler")]
+        Basler,
+        [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
+        Konzern,
     }
 }

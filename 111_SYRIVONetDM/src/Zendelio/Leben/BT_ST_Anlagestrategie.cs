@@ -66,5 +66,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		rueckgedeckt_versicherungsfinanziert,
 		[System.Runtime.Serialization.EnumMember(Value="versicherungsfinanziert")]
 		versicherungsfinanziert,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="FKB_Anlagestrategie")]
+		FKB_Anlagestrategie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="RenditeGestüzt")]
+		RenditeGestüzt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="_06")]
+		_06,
 	}
 }

@@ -15,5 +15,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Altersleistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungenExakt")]
 		AlleLeistungenExakt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Beitrag")]
+		Beitrag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Versorgungshoehe")]
+		Versorgungshoehe,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="versicherungsmathematisch")]
+		versicherungsmathematisch,
 	}
 }

@@ -41,6 +41,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Direkt,
         [System.Runtime.Serialization.EnumMember(Value="rueckgedeckt_fondsfinanziert")]
         rueckgedeckt_fondsfinanziert,
+        [EnumMember( Value = "Beitragsfinanzierung" )]
+        Beitragsfinanzierung,
+        [EnumMember( Value = "UebertragungPsWitwen" )]
+        UebertragungPsWitwen,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -69,6 +73,16 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         VollstaendigeAuslagerung,
         [System.Runtime.Serialization.EnumMember(Value="Einzelzusage")]
         Einzelzusage,
+        [EnumMember( Value = "UeberweisungOhneBeitrag" )]
+        UeberweisungOhneBeitrag,
+        [EnumMember( Value = "Versorgung" )]
+        Versorgung,
+        [EnumMember( Value = "teilfinanziert" )]
+        teilfinanziert,
+        [EnumMember( Value = "voll_arbeitgeberfinanziert" )]
+        voll_arbeitgeberfinanziert,
+        [EnumMember( Value = "voll_arbeitnehmerfinanziert" )]
+        voll_arbeitnehmerfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -145,6 +159,32 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         hinterbliebenenrente_ehegattenstamm,
         [System.Runtime.Serialization.EnumMember(Value="kSemiInvestStaGa")]
         kSemiInvestStaGa,
+        [EnumMember( Value = "Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung" )]
+        Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung,
+        [EnumMember( Value = "AlterskapitalAnsparen" )]
+        AlterskapitalAnsparen,
+        [EnumMember( Value = "Altersteilzeitanspruch" )]
+        Altersteilzeitanspruch,
+        [EnumMember( Value = "BMAltTzKonto" )]
+        BMAltTzKonto,
+        [EnumMember( Value = "BMRuecklg" )]
+        BMRuecklg,
+        [EnumMember( Value = "BMWertkont" )]
+        BMWertkont,
+        [EnumMember( Value = "BetragsLimit" )]
+        BetragsLimit,
+        [EnumMember( Value = "EinmaligePraemienzahlung_fuerPensionsverpflichtung" )]
+        EinmaligePraemienzahlung_fuerPensionsverpflichtung,
+        [EnumMember( Value = "EvdenorVersicherungsnachtrag" )]
+        EvdenorVersicherungsnachtrag,
+        [EnumMember( Value = "Regelfall" )]
+        Regelfall,
+        [EnumMember( Value = "SONDERZAHLUNG" )]
+        SONDERZAHLUNG,
+        [EnumMember( Value = "V40b363_40b" )]
+        V40b363_40b,
+        [EnumMember( Value = "V40b363_63" )]
+        V40b363_63,
     }
 
     /// <summary>
@@ -215,7 +255,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Prozent,
 
         [EnumMember( Value = "Gewichtet" )]
-        Gewichtet
+        Gewichtet,
+        [EnumMember( Value = "EUR" )]
+        EUR,
+        [EnumMember( Value = "WertProzentTest" )]
+        WertProzentTest,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -296,7 +340,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         SteigerungInProzent,
 
         [EnumMember( Value = "SteigerungInProzentAltersleistung" )]
-        SteigerungInProzentAltersleistung
+        SteigerungInProzentAltersleistung,
+        [EnumMember( Value = "Feststehend" )]
+        Feststehend,
+        [EnumMember( Value = "dynamisch" )]
+        dynamisch,
     }
 
     /// <summary>
@@ -389,7 +437,17 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Barwert6a,
 
         [EnumMember( Value = "Leistung" )]
-        Leistung
+        Leistung,
+        [EnumMember( Value = "BilMog" )]
+        BilMog,
+        [EnumMember( Value = "EStB" )]
+        EStB,
+        [EnumMember( Value = "FLV" )]
+        FLV,
+        [EnumMember( Value = "Firma" )]
+        Firma,
+        [EnumMember( Value = "Werteverlust" )]
+        Werteverlust,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -450,6 +508,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Individuell,
         [System.Runtime.Serialization.EnumMember(Value="versicherungFormVAulZpDafuerSolltigesKapitalGrossEntgeltumwandlung10")]
         versicherungFormVAulZpDafuerSolltigesKapitalGrossEntgeltumwandlung10,
+        [EnumMember( Value = "VorsorgeTranferUndUnternehmensfinanziert" )]
+        VorsorgeTranferUndUnternehmensfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -480,6 +540,14 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         RestPastUndFutureService,
         [System.Runtime.Serialization.EnumMember(Value="JaehrlicheZuwendungInAltersleistung")]
         JaehrlicheZuwendungInAltersleistung,
+        [EnumMember( Value = "AnwartschaftenNachBetrAvg" )]
+        AnwartschaftenNachBetrAvg,
+        [EnumMember( Value = "AusschliesslichPast_ServiceLeistung" )]
+        AusschliesslichPast_ServiceLeistung,
+        [EnumMember( Value = "UngekuerzteAltersversorgung" )]
+        UngekuerzteAltersversorgung,
+        [EnumMember( Value = "gesamt" )]
+        gesamt,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -532,6 +600,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Tarif,
         [System.Runtime.Serialization.EnumMember(Value="Hoehe")]
         Hoehe,
+        [EnumMember( Value = "Archivwert" )]
+        Archivwert,
+        [EnumMember( Value = "JahresrenteGesamtBezogenaufenthHinterbliebenenrente" )]
+        JahresrenteGesamtBezogenaufenthHinterbliebenenrente,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -652,6 +724,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Standard,
         [System.Runtime.Serialization.EnumMember(Value="FestesDatum")]
         FestesDatum,
+        [EnumMember( Value = "bitte_waehlen" )]
+        bitte_waehlen,
     }
 
     /// <summary>
@@ -876,6 +950,26 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         _15_Ueberschreibungsabsicht,
         [System.Runtime.Serialization.EnumMember(Value="BT_EKU_UnvrbndlGarantierenteRente")]
         BT_EKU_UnvrbndlGarantierenteRente,
+        [EnumMember( Value = "BIV_Pflege_Erwerbsminderung" )]
+        BIV_Pflege_Erwerbsminderung,
+        [EnumMember( Value = "DaxGebunden" )]
+        DaxGebunden,
+        [EnumMember( Value = "DaxRenteSofortbeginnend" )]
+        DaxRenteSofortbeginnend,
+        [EnumMember( Value = "InvestGarant" )]
+        InvestGarant,
+        [EnumMember( Value = "InvestGarantV2" )]
+        InvestGarantV2,
+        [EnumMember( Value = "KostenverteilBestand" )]
+        KostenverteilBestand,
+        [EnumMember( Value = "StornoAnDataCompany" )]
+        StornoAnDataCompany,
+        [EnumMember( Value = "Verwaltungskostenrueckvergütung" )]
+        Verwaltungskostenrueckvergütung,
+        [EnumMember( Value = "ZURVERPFAENDUNG_ABGETRETEN" )]
+        ZURVERPFAENDUNG_ABGETRETEN,
+        [EnumMember( Value = "kein_GDV_Vertrag" )]
+        kein_GDV_Vertrag,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -920,7 +1014,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Dienstzeitabhaengig,
 
         [EnumMember( Value = "Zusagedauerabhaengig" )]
-        Zusagedauerabhaengig
+        Zusagedauerabhaengig,
+        [EnumMember( Value = "ExakteFormel" )]
+        ExakteFormel,
+        [EnumMember( Value = "VereinfachteFormel" )]
+        VereinfachteFormel,
     }
 
 }

@@ -61,5 +61,37 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Invalide_r,
         [System.Runtime.Serialization.EnumMember(Value="Witwe_r")]
         Witwe_r,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AGeschaeftsfuehrer")]
+        AGeschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AktiverAltersrentner")]
+        AktiverAltersrentner,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AktiverMitAnwartschaft")]
+        AktiverMitAnwartschaft,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AktiverOhneAnwartschaft")]
+        AktiverOhneAnwartschaft,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AlterspensionaerOhneAnwartschaft")]
+        AlterspensionaerOhneAnwartschaft,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="AngestellterMitAltersleistung")]
+        AngestellterMitAltersleistung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ArbeitnehmerArbeiter")]
+        ArbeitnehmerArbeiter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="BerufsunfaehigAktiv")]
+        BerufsunfaehigAktiv,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="GGeschaeftsfuehrer")]
+        GGeschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Gesellschafter")]
+        Gesellschafter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="IndividuelleAnstellungsdaten")]
+        IndividuelleAnstellungsdaten,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbstaendigerGesellschafterGmbH")]
+        SelbstaendigerGesellschafterGmbH,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbstaendigerGesellschafterGmbHUndCoKG")]
+        SelbstaendigerGesellschafterGmbHUndCoKG,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbstaendigerPersoenlichHaftenderGesellschafter")]
+        SelbstaendigerPersoenlichHaftenderGesellschafter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="UAN")]
+        UAN,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorstand")]
+        Vorstand,
     }
 }

@@ -29,5 +29,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Verwitwet")]
         Verwitwet,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KeinEinkuenftevonArbeitslohn")]
+        KeinEinkuenftevonArbeitslohn,
     }
 }

@@ -60,5 +60,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Keine_Angabe,
         [System.Runtime.Serialization.EnumMember(Value = "standardJaehrlich")]
         standardJaehrlich,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorgabe")]
+        Vorgabe,
     }
 }

@@ -67,5 +67,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Selbständiger,
         [System.Runtime.Serialization.EnumMember(Value="Unternehmer")]
         Unternehmer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Aussendienst")]
+        Aussendienst,
     }
 }

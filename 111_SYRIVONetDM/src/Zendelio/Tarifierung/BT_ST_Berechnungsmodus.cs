@@ -22,5 +22,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Experte,
         [EnumMember(Value="AuswertungAbschlussentscheidung")]
         AuswertungAbschlussentscheidung,
+        [System.Runtime.Serialization.EnumMember(Value = "FixerSparbetrag")]
+        FixerSparbetrag,
     }
 }

@@ -34,5 +34,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         
         [EnumMemberAttribute(Value="Vollzeit")]
         Vollzeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TeilzeitGGF")]
+        TeilzeitGGF,
     }
 }
