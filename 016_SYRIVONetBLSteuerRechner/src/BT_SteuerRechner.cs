@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
             return this.CalcNetto(_person, new List<string>(), null, null, null);
         }
 
-        public IBT_Meldung CalcNetto(BT_Person _person, string _gewuneschtesProduktID, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut, int? _startJahr = null, int? _endJahr = null)
+        public IBT_Meldung CalcNetto(BT_Person _person, string _gewuneschtesProduktID, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut = null, int? _startJahr = null, int? _endJahr = null)
         {
             List<string> strs = new List<string>();
             if (!string.IsNullOrWhiteSpace(_gewuneschtesProduktID))

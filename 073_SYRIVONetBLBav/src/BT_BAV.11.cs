@@ -17,6 +17,7 @@ namespace SYRIVO.Net.BL.BAV
     using System.Collections.Generic;
     using System.Linq;
     using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     public partial class BT_BAV : BT_BavBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden
     {
@@ -291,8 +292,8 @@ namespace SYRIVO.Net.BL.BAV
                             // Each variant writes its employee contribution into the product and
                             // recalculates. The product therefore holds the last variant's state
                             // until it is reset below.
-                            decimal? beitrag = alternativerVertrag.GetBeitrag(enumerationsAdapter: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
-                            this.BeitragAusNeuerBavInsProduktSchreiben(person, alternativerVertrag, base.LebenProdukt, beitrag);
+                            decimal? beitrag = alternativerVertrag.GetBeitrag(beitragArt: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                            BeitragAusNeuerBavInsProduktSchreiben(person, alternativerVertrag, base.LebenProdukt, beitrag);
                             List<IBT_Meldung> tarifrechnung, steuerRechnung;
                             this.RechneAngebotUndSteuer(out tarifrechnung, out steuerRechnung);
                             if (steuerRechnung != null)
@@ -324,8 +325,8 @@ namespace SYRIVO.Net.BL.BAV
                         }
                         //Korrigiert den Beitrag im Produkt wieder
                         gewuenschterVertrag = base.GetGewuenschterBavVertrag(null);
-                        decimal? produktbeitrag = gewuenschterVertrag.GetBeitrag(enumerationsAdapter: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
-                        this.BeitragAusNeuerBavInsProduktSchreiben(person, gewuenschterVertrag as BT_GewuenschterBavVertrag, base.LebenProdukt, produktbeitrag);
+                        decimal? produktbeitrag = gewuenschterVertrag.GetBeitrag(beitragArt: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                        BeitragAusNeuerBavInsProduktSchreiben(person, gewuenschterVertrag as BT_GewuenschterBavVertrag, base.LebenProdukt, produktbeitrag);
                     }
                 }
             }
@@ -402,7 +403,7 @@ namespace SYRIVO.Net.BL.BAV
             BT_GewuenschterBavVertrag neueBav = GetNeueBav();
             // Whether the new bAV has a level is captured before the calculations start.
             bool neueBavMitStufe = neueBav.Stufe != null;
-            MeldungListe.AddRange(base.PruefeAlleNeuenVertraegeVorRechnung(person, Bav));
+            MeldungListe.AddRange(PruefeAlleNeuenVertraegeVorRechnung(person, Bav));
             // Any message from the pre-check aborts the analysis, not just errors.
             if (MeldungListe.Any())
             {
@@ -412,7 +413,7 @@ namespace SYRIVO.Net.BL.BAV
             // calculated again.
             LoescheNettoVerlauf(Analyse);
             SetzeSteuerTermin(Bav, angebotRechnen, person);
-            IBT_Meldung meldung = base.BerechnungGehaltPlus(person, neueBav, steuerRechner);
+            IBT_Meldung meldung = BerechnungGehaltPlus(person, neueBav, steuerRechner);
             // If the salary-plus calculation or the net calculation returns a message, the
             // analysis stops there.
             if (meldung != null)

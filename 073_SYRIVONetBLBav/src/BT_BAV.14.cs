@@ -18,6 +18,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Helper.Common;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.BAV {
@@ -89,7 +90,7 @@ namespace SYRIVO.Net.BL.BAV {
                     nettoSpanne = nettoVerlauf.Verlaufseintrag.Min(x => x.Jahr);
                     nettoVerlaufSpanne = nettoVerlauf.Verlaufseintrag.Max(x => x.Jahr);
                 }
-                calc.CalcNetto(person, null, null, nettoSpanne, nettoVerlaufSpanne);
+                calc.CalcNetto(person, (string)null, null, nettoSpanne, nettoVerlaufSpanne);
             }
             BT_BavAnalyseHelper helper = new BT_BavAnalyseHelper(Daten);
             // A negative payout after conversion is reported as a tariff error, and any net

@@ -423,7 +423,7 @@ namespace SYRIVO.Net.BL.BAV
                     // Which calculation runs depends on whether a tax view is wanted. Either one
                     // has to finish before the data is saved, so that the file contains its
                     // results.
-                    RechneAnalyse(SichereAenderung: true, schwarzTheme: false);
+                    RechneAnalyse(angebotRechnen: true, mitPdf: false);
                 }
                 else
                 {

@@ -478,7 +478,7 @@ namespace SYRIVO.Net.BL.BAV
         /// attributes to the partner. The call can therefore change the product. A null
         /// erlaubteWerte means no restriction.
         /// </summary>
-        public static BT_TarifAuspraegungInfo Create(BT_Produkt produkt, IEnumerable<BT_AuswahlEintrag<string>> erlaubteWerte)
+        public static BT_TarifAuspraegungInfo Create(BT_Produkt produkt, IEnumerable<BT_AuswahlEintrag<string>> erlaubteWerte = null)
         {
             if (produkt == null)
             {
@@ -539,7 +539,7 @@ namespace SYRIVO.Net.BL.BAV
         /// attribute that the variant also lists is kept. Remove drops only the first occurrence,
         /// so duplicates that were already present can remain.
         /// </summary>
-        public static void FuelleBipro(BT_TarifAuspraegungInfo info, BT_Produkt produkt, BT_Person person)
+        public static void FuelleBipro(BT_TarifAuspraegungInfo info, BT_Produkt produkt, BT_Person person = null)
         {
             BT_Elementarprodukt eiProdukt = produkt.GetHauptVersicherung();
 

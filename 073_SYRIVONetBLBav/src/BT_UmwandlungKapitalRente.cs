@@ -666,9 +666,9 @@ namespace SYRIVO.Net.BL.BAV
             return hv;
         }
 
-        private BT_BAV ErstelleBav()
+        private DM.Bipro.Leben.BT_BAV ErstelleBav()
         {
-            var bav = new BT_BAV();
+            var bav = new DM.Bipro.Leben.BT_BAV();
             bav.Durchfuehrungsweg = this.Daten.Durchfuehrungsweg;
             bav.Finanzierungsform = this.Daten.Finanzierungsform;
 

@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.BAV
 
 			if (lebenProdukt.BAV == null)
 			{
-				lebenProdukt.BAV = new BT_BAV();
+				lebenProdukt.BAV = new DM.Bipro.Leben.BT_BAV();
 			}
 
 			// Both forms and the liquidation attribute are cleared before the new choice is

@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.BavBasis
         /// Neue Instanz
         /// </summary>
         //---------------------------------------------------------------------------------
-        public BT_BavAnalyseHelper (BT_Geschaeftsvorgang daten, int? bavVariante) : base (daten)
+        public BT_BavAnalyseHelper (BT_Geschaeftsvorgang daten, int? bavVariante = null) : base (daten)
         {
             InitErfolgt = false;
             BavVariante = bavVariante;

@@ -685,7 +685,7 @@ namespace SYRIVO.Net.BL.BavBasis
             return hauptVersicherung;
         }
 
-        protected BT_GewuenschterBavVertrag GetGewuenschterBavVertrag(int? variante)
+        protected BT_GewuenschterBavVertrag GetGewuenschterBavVertrag(int? variante = null)
         {
             return AnalysePartnerDatenKunde.GetGewuenschterBavVertrag(variante);
         }
@@ -725,7 +725,7 @@ namespace SYRIVO.Net.BL.BavBasis
         /// </summary>
         /// <param name="neuAnlegen"></param>
         /// <returns></returns>
-        public BT_Zusage GetZusage(bool neuAnlegen)
+        public BT_Zusage GetZusage(bool neuAnlegen = false)
         {
             return BavProdukt().GetZusage(neuAnlegen);
         }

@@ -21,7 +21,7 @@ namespace SYRIVO.Net.BL.BavBasis {
         #region Analyse
 
         public static BT_GewuenschterBavVertrag GetGewuenschterBavVertrag(this BT_AnalysePartnerDaten analysePartnerDaten,
-            Int32? variante) {
+            Int32? variante = null) {
 
             if(analysePartnerDaten == null) {
                 throw new ArgumentNullException("analysePartnerDaten, interner Fehler: GetGewünschterBavVertrag benötigt gültige BiPRO-Analyse-Partner-Daten");
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.BavBasis {
         }
 
         public static BT_ZusageVerlauf GetZusageVerlauf(this BT_TarifOptimierung top, BT_ST_Versorgungsart? versorgungsart,
-            Boolean istAnlegen) {
+            Boolean istAnlegen = false) {
             // istAnlegen decides whether a missing entry for this pension type is created and
             // added, or whether null is returned.
             var verlauf = top.Vorgabe.FirstOrDefault(x => x.ArtID == versorgungsart);

@@ -533,7 +533,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             if (info != null && info.Durchfuehrungsweg != null
                 && bavVertrag.BAV == null)
             {
-                bavVertrag.BAV = new BT_BAV();
+                bavVertrag.BAV = new DM.Bipro.Leben.BT_BAV();
             }
 
             if (bavVertrag.BAV != null)
@@ -579,7 +579,7 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
             if (info != null && info.Durchfuehrungsweg != null
                 && bavProdukt.BAV == null)
             {
-                bavProdukt.BAV = new BT_BAV();
+                bavProdukt.BAV = new DM.Bipro.Leben.BT_BAV();
             }
 
             if (bavProdukt.BAV != null)

@@ -299,8 +299,8 @@ namespace SYRIVO.Net.BL.BAV.Auswahllisten
                 {
                     if (vwlZusammengesetzt.Vwl != null)
                     {
-                        Decimal? vwlAn = BT_DMErweiterungen.GetVwlAG(person);
-                        beitragavwl = BT_DMErweiterungen.GetVwl(person);
+                        Decimal? vwlAn = SteuerRechner.BT_DMErweiterungen.GetVwlAG(person);
+                        beitragavwl = SteuerRechner.BT_DMErweiterungen.GetVwl(person);
                         // The employee share is the total VWL minus the employer share. Example:
                         // total 40 and employer 26 give VwlAn 14 and an employer portion of 26.
                         gewuenschterVertrag.SetBeitrag(beitragavwl - vwlAn, BT_EnumBeitragErweitert.VwlAn);

@@ -7,6 +7,7 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
+using SYRIVO.Net.DM.Basis;
 
 namespace SYRIVO.Net.BL.BAV.Naeherung
 {

@@ -20,6 +20,7 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BAV.XmlDaten
 {
@@ -956,7 +957,7 @@ namespace SYRIVO.Net.BL.BAV.XmlDaten
                 {
                     BT_Antrag antrag = new BT_Antrag();
                     antrag.Partner = new BT_List<BT_Partner>() { Person };
-                    antrag.Verkaufsprodukt = new BT_List<BT_Verkaufsprodukt>() { new BT_Verkaufsprodukt() { Produkt = new BT_List<BT_Produkt>() { Produkt } } };
+                    antrag.Verkaufsprodukt = new BT_List<BT_Verkaufsprodukt>() { new BT_Verkaufsprodukt() { Produkt = new BT_List<SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt>() { Produkt } } };
                     BT_LebenBasis lebenBasis = new BT_LebenBasis(antrag);
                     lebenBasis.ResetUeberschuesse(Produkt);
                     dynamikRente = lebenBasis.UeberschussRente() ?? 0;

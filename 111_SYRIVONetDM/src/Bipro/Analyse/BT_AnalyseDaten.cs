@@ -794,7 +794,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
         /// This loops until no match remains. With a product ID, every entry containing it is
         /// removed one at a time.
         /// </summary>
-        public void LoescheNettoVerlauf(string _produktID, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut) {
+        public void LoescheNettoVerlauf(string _produktID = null, BT_ST_NettoVerlaufAttribut? _nettoVerlaufAttribut = null) {
             var netto = GetNettoVerlauf(_produktID, _nettoVerlaufAttribut);
             while (netto != null) {
                 this.NettoVerlauf.Remove(netto);

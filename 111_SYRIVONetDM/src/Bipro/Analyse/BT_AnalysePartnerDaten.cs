@@ -2016,7 +2016,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         /// <summary>
         /// Gibt alle bestehenden Direktversicherungen nach 40b zurück.
         /// </summary>
-        public IEnumerable<BT_LebenVertrag> GetBestehendeDv40b(bool? ausSonderzahlung)
+        public IEnumerable<BT_LebenVertrag> GetBestehendeDv40b(bool? ausSonderzahlung = null)
         {
             if (ausSonderzahlung == true)
             {

@@ -91,7 +91,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
         /// </summary>
         /// <param name="neuAnlegen"></param>
         /// <returns></returns>
-        public BT_Zusage GetZusage(bool neuAnlegen)
+        public BT_Zusage GetZusage(bool neuAnlegen = false)
         {
             // Only with neuAnlegen set are BAV and Zusage created on demand, which changes this
             // object. Without it the call only reads and may return null.

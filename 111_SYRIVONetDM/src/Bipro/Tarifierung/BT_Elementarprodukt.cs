@@ -262,7 +262,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         /// </summary>
         /// <param name="_typ">Gesuchter VSOL-Typ</param>
         /// <param name="_auszahlungsweise">Gesuchte Auszahlungsweise</param>
-        public decimal GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis _typ, BT_ST_Zahlungsweise _auszahlungsweise)
+        public decimal GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis _typ, BT_ST_Zahlungsweise? _auszahlungsweise)
         {
             // Payout mode is required here and must match exactly. Unit is restricted to
             // WaehrungGemWaehrungsschluessel_20.

@@ -40,7 +40,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
         /// <typeparam name="T">Typ des Zielobjektes</typeparam>
         /// <param name="neuAnlegen">[true] neues anlegen, wenn nicht vorhanden</param>
         /// <returns>geliefertes Objekt oder null</returns>
-        public T GetVersorgung<T> (bool neuAnlegen)
+        public T GetVersorgung<T> (bool neuAnlegen = false)
             where T : BT_Versorgung, new()
         {
             // The list may hold several Versorgung subtypes; the first instance of T is used and

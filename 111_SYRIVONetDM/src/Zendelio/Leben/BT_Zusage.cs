@@ -58,7 +58,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
         /// Returns the existing TarifOptimierung. With neuAnlegen true, it first creates and stores
         /// an empty one if none exists. With false, it may return null.
         /// </summary>
-        public BT_TarifOptimierung GetTarifOptimierung(Boolean neuAnlegen)
+        public BT_TarifOptimierung GetTarifOptimierung(Boolean neuAnlegen = false)
         {
             if (neuAnlegen && TarifOptimierung == null)
             {
