@@ -157,15 +157,15 @@ namespace SYRIVO.Net.BL.BUApp
             // built, so the code fails at once.
             if (prod == null)
                 throw new Exception("Fehler beim Erstellen von BT_LebenProdukt!");
-            prod.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Mtliche);
+            prod.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Monatlich_8);
 
             var eprod = new BT_ArbeitskraftAbsicherung
             {
-                Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeit,
+                Produktgruppe = BT_ST_Produktgruppe.Berufsunfaehigkeitsversicherung,
                 IstHauptversicherung = true,
                 Art = BT_EnumUnfaehigkeitsZusatzArtBasis.Rente,
                 Auspraegung = BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.KomfortBU,
-                GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Mtliche,
+                GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 UeberschussverwendungVorLeistung = BT_EnumUeberschussverwendungBasis.Beitragsverrechnung_08,
                 Tarifgeneration = LebenBasis.BT_LebenBasis.AktuelleTarifgeneration
             };
@@ -234,15 +234,15 @@ namespace SYRIVO.Net.BL.BUApp
                     // Only an explicit true adds the OED attribute. False or an unreadable value
                     // leaves the product unchanged.
                     if (_efi.WertBool() == true)
-                        ep.ProduktAttributHinzufuegen(BT_ST_Produktattribut.Zusatz_OED);
+                        ep.ProduktAttributHinzufuegen(BT_ST_Produktattribut.OeffentlicherDienst_49);
                     break;
                 case SchluesselBURente:
                     var rente = new BT_VersicherungssummeOderLeistung
                     {
                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
                         Wert = _efi.WertDecimal(),
-                        Werteinheit = BT_ST_Werteinheit.EUR,
-                        Auszahlungsweise = BT_ST_Zahlungsweise.Mtliche,
+                        Werteinheit = BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20,
+                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                         ObjektID = Guid.NewGuid().ToString()
                     };
                     ep.VersicherungssummeOderLeistung.Add(rente);
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.BUApp
                     {
                         ArtID = BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02,
                         Betrag = _efi.WertDecimal(),
-                        Zahlungsweise = BT_ST_Zahlungsweise.Mtliche,
+                        Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                         ObjektID = Guid.NewGuid().ToString()
                     };
                     prod.Beitrag.Add(beitrag);
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.BUApp
                 result.Add(BT_ErfassungsfeldInfoApp.CreateHinweis("Für diesen Beruf beträgt das maximale Endalter " + endalter2.ToString() + " Jahre."));
                 result.Add(BT_ErfassungsfeldInfoApp.CreateKeyValue(SchluesselEndalter, endalter2.ToString()));
             }
-            var rente = LebenElementarProduktHV.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Mtliche);
+            var rente = LebenElementarProduktHV.GetVersicherungssummeOderLeistung(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
             if (rente != null)
             {
                 // A missing or zero BuzcMaxRente means the occupation has no annual cap of its
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.BL.BUApp
 
             // The pension is read again after the calculation, because the value returned to the
             // app is the one the calculation produced, not the value that was entered.
-            decimal? bruttorente = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Mtliche);
+            decimal? bruttorente = LebenElementarProduktHV.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
             var absicherung = WertDerAbsicherungFuerEp(LebenElementarProduktHV);
             var beitrag = BeitragNettoGemaessZahlweise(LebenProdukt);
             var beruf = LebenElementarProduktHV.GetBerufsgruppe();

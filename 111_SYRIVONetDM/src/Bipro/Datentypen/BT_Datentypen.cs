@@ -1471,6 +1471,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ZeitrenteNichtVorschuessig,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="ZeitrenteV1")]
         ZeitrenteV1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Zusatz_USA")]
+        Zusatz_USA,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Gesundheitspruefung_ohneBearbeitung")]
+        Gesundheitspruefung_ohneBearbeitung,
     }
     
     /// <summary>
