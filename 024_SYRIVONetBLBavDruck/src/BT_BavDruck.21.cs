@@ -6,8 +6,6 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.StNatur;
-using SYRIVO.Net.DM.StLeben;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -220,7 +218,7 @@ namespace SYRIVO.Net.BL.BavDruck
                 m_lebenDruck.AnhaengenBausteinBT000_A29(BavProdukt());
 
                 //BT014_A22
-                m_lebenDruck.AnhaengenBausteinBT003A3(BavProdukt());
+                m_lebenDruck.AnhaengenBausteinBT000_A3(BavProdukt());
 
                 //BT014_A21
                 m_lebenDruck.AnhaengenBaustein_ABu6(BavProdukt(), versicherterP);

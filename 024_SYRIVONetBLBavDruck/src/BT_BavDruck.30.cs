@@ -13,14 +13,12 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 
 namespace SYRIVO.Net.BL.BavDruck
 {
-    public class BT_BavDruck : BT_BavBasis
+    public partial class BT_BavDruck : BT_BavBasis
     {
         // der ursprüngliche PensionszusageDruck-Konstruktor wurde als öffentliche Methode der BAV_Klasse
         // umgewandelt, um die Administration der Druckaufrufe zu reduzieren,
         // die neue Methode wird die - entsprechend angepasste - Originalmethode sein
 
-        List<BT_DruckInfo> m_variantenListe;
-        BT_Person _vp;
         void SeiteVersorgungsverpflichtung()
         {
             // Without an elementary product there is nothing to print, and the method leaves
@@ -47,8 +45,8 @@ namespace SYRIVO.Net.BL.BavDruck
                 tempString = "";
                 // Only male and female get a salutation; any other value leaves the name without a
                 // prefix.
-                if (_vp.Geschlecht == BT_ST_Geschlecht.MAENNLICH) tempString = "Herr ";
-                else if (_vp.Geschlecht == BT_ST_Geschlecht.WEIBLICH)
+                if (_vp.Geschlecht == BT_ST_Geschlecht.Maennlich_1) tempString = "Herr ";
+                else if (_vp.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                     tempString = "Frau ";
                 variablenListe.Add(new BT_DruckVarWert("Name", tempString + _vp.NamensString(true)));
 
@@ -90,8 +88,8 @@ namespace SYRIVO.Net.BL.BavDruck
                 if (ehepartner != null)
                 {
                     tempString = "";
-                    if (ehepartner.Geschlecht == BT_ST_Geschlecht.MAENNLICH) tempString = "Herr ";
-                    else if (ehepartner.Geschlecht == BT_ST_Geschlecht.WEIBLICH)
+                    if (ehepartner.Geschlecht == BT_ST_Geschlecht.Maennlich_1) tempString = "Herr ";
+                    else if (ehepartner.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                         tempString = "Frau ";
                     variablenListe.Add(new BT_DruckVarWert("NameEhepartner", tempString + ehepartner.NamensString(true)));
 
@@ -187,7 +185,7 @@ namespace SYRIVO.Net.BL.BavDruck
             Anhaengen_BausteinBT000_xx11(BavProdukt());
 
             //Informationen PSV Neu
-            gruppenInfo = new BT_DruckInfoGruppen("V1.2c") { VariantenNrInReport = 57, Abstand = BT_BausteinAbstand.halbeHoehe };
+            gruppenInfo = new BT_DruckInfoGruppen("V1.2c") { VariantenNrInReport = 57, Abstand = BT_BausteinAbstand.Halb };
             m_variantenListe.Add(gruppenInfo);
         }
 
@@ -236,9 +234,9 @@ namespace SYRIVO.Net.BL.BavDruck
                     variablenListe.Add(new BT_DruckVarWert("Finanzierungsart", "Mischfinanziert"));
                 // Any Zusageform other than Bei or Be, including an unset one, prints as
                 // "Leistungszusage".
-                if (bavZusage.Zusageform == BT_ST_Zusageform.Bei)
+                if (bavZusage.Zusageform == BT_ST_Zusageform.Beitragsorientierteleistungszusage)
                     variablenListe.Add(new BT_DruckVarWert("Zusageart", "Beitragsorientierte Leistungszusage"));
-                else if (bavZusage.Zusageform == BT_ST_Zusageform.Be)
+                else if (bavZusage.Zusageform == BT_ST_Zusageform.BeitragszusageMitMindestleistung_01)
                     variablenListe.Add(new BT_DruckVarWert("Zusageart", "Beitragszusage mit Mindestleistung"));
                 else
                     variablenListe.Add(new BT_DruckVarWert("Zusageart", "Leistungszusage"));

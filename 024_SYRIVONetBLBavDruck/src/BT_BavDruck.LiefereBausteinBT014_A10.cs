@@ -1,9 +1,9 @@
 namespace SYRIVO.Net.BL.BavDruck
 {
     using SYRIVO.Net.BL.BasisDruck;
+    using SYRIVO.Net.BL.BavBasis;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Druck;
-    using SYRIVO.Net.DM.Druck.Basis;
     using SYRIVO.Net.DM.Zendelio.Leben;
 
     /// <summary>
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.BavDruck
             {
                 BT_DruckInfo lVariante = new BT_DruckInfo("14_A10.2");
                 lVariante.VariantenNrInReport = 1090;
-                lVariante.Abstand = BT_BausteinAbstand.Leerzeile;
+                lVariante.Abstand = BT_BausteinAbstand.EineZeile;
                 m_variantenListe.Add(lVariante);
             }
         }

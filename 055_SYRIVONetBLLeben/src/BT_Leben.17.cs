@@ -592,7 +592,7 @@ namespace SYRIVO.Net.BL.Leben
             // above.
             var istAntrag = Daten.Dokumentanforderung.Count >= 2; //Kundenbestätigung und Zusatzformulare
 
-            ErzeugeDruckAusgabeAlsPdf(pfad: path, isAntrag: istAntrag, loeschePdfDateiname: false);
+            ErzeugeDruckAusgabeAlsPdf(path, istAntrag, false, false);
 
             if (File.Exists(path))
             {

@@ -1098,6 +1098,15 @@ namespace SYRIVO.Net.BL.BavBasis
         }
         //---------------------------------------------------------------------------------
         /// <summary>
+        /// Beitrag AG ohne VWL des Neu-BAV-Vertrages (ohne bestehende BAV)
+        /// </summary>
+        //---------------------------------------------------------------------------------
+        public decimal GetBavAgOhneVwl()
+        {
+            return GetBavAgOhneVwl(BT_BestehendeBav.OhneBestehendeBav, BT_VorNach.Bav);
+        }
+        //---------------------------------------------------------------------------------
+        /// <summary>
         /// Beitrag an AN inkl. best. BAV und incl. VWL
         /// </summary>
         //---------------------------------------------------------------------------------

@@ -15,6 +15,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Altersleistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="AlleLeistungenExakt")]
 		AlleLeistungenExakt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Invalide")]
+		Invalide,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Tod")]
+		Tod,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Beitrag")]
 		Beitrag,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Versorgungshoehe")]
