@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.BAV
                         {
                             meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resource.FehlerHnweisKeineRueckdeckungBuEintrittsalterUeberschritten));
                         }
-                        else if (zusage.TarifOptimierung.AusfinanzierungArt == BT_ST_AusfinanzierungArt.Beitrag)
+                        else if (zusage.TarifOptimierung.AusfinanzierungArt == BT_ST_AusfinanzierungArt.beitrag)
                         {
                             meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisTop, null, Resource.FehlerHnweisKeineRueckdeckungBuEintrittsalterUeberschritten));
                         }

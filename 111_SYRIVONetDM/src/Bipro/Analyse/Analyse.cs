@@ -756,6 +756,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         sicherheitsorientiert,
         [System.Runtime.Serialization.EnumMember(Value="Sicherheit")]
         Sicherheit,
+        [System.Runtime.Serialization.EnumMember(Value="Ausgewogen")]
+        Ausgewogen,
+        [System.Runtime.Serialization.EnumMember(Value="Renditeorientiert")]
+        Renditeorientiert,
     }
 
 

@@ -665,6 +665,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         UnfallVerbundenerTarif,
         [System.Runtime.Serialization.EnumMember(Value="UnfallZusatzTarif")]
         UnfallZusatzTarif,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LV_Einzel")]
+        LV_Einzel,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="BetrieblicheAltersVsg_41")]
         BetrieblicheAltersVsg_41,
     }
@@ -1415,6 +1417,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Hinterbliebenenorientierte_Leistungen,
         [System.Runtime.Serialization.EnumMember(Value="Risiko")]
         Risiko,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PflegeRisikoversicherung")]
+        PflegeRisikoversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ProfitAussichtenSzenarioGarantie100")]
+        ProfitAussichtenSzenarioGarantie100,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TodesfallgeldRentenversicherung")]
+        TodesfallgeldRentenversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ansichtsprodukt")]
+        Ansichtsprodukt,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="A41_Dread_Disease_oder_SGU")]
         A41_Dread_Disease_oder_SGU,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="BeitragsrueckgewaehrEinmal")]

@@ -655,6 +655,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         EntgeltUmgewandelt,
         [System.Runtime.Serialization.EnumMember(Value="NettoEntgelt")]
         NettoEntgelt,
+        [EnumMember(Value="Bausparen")]
+        Bausparen,
+        [EnumMember(Value="BeteiligungsfondsBeim")]
+        BeteiligungsfondsBeim,
         [System.Runtime.Serialization.EnumMember(Value="EntgeltUmwandlungRaus")]
         EntgeltUmwandlungRaus,
         [System.Runtime.Serialization.EnumMember(Value="EntgeltUmwandlungRein")]

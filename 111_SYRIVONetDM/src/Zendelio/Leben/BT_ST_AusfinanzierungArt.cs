@@ -19,8 +19,20 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Invalide,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Tod")]
 		Tod,
-		[System.Runtime.Serialization.EnumMemberAttribute(Value="Beitrag")]
-		Beitrag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="beitrag")]
+		beitrag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="keineOptimierung")]
+		keineOptimierung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Bonitaet")]
+		Bonitaet,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="KostenGesamt")]
+		KostenGesamt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="VsumAbLimit")]
+		VsumAbLimit,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="bt_st_AusfArtLeistung")]
+		bt_st_AusfArtLeistung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="bt_st_AusfArtBeitrag")]
+		bt_st_AusfArtBeitrag,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Versorgungshoehe")]
 		Versorgungshoehe,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="versicherungsmathematisch")]

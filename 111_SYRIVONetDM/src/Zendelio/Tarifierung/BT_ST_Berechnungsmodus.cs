@@ -22,6 +22,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Experte,
         [EnumMember(Value="AuswertungAbschlussentscheidung")]
         AuswertungAbschlussentscheidung,
+        [EnumMember(Value="Nach_R_DS_SL_Stufenmodell")]
+        Nach_R_DS_SL_Stufenmodell,
+        [EnumMember(Value="Bestandsaktionsmodus")]
+        Bestandsaktionsmodus,
         [System.Runtime.Serialization.EnumMember(Value = "FixerSparbetrag")]
         FixerSparbetrag,
     }
