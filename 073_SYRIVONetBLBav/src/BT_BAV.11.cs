@@ -9,7 +9,6 @@ namespace SYRIVO.Net.BL.BAV
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
-    using SYRIVO.Net.DM.Enumeration;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.Global;
@@ -17,14 +16,11 @@ namespace SYRIVO.Net.BL.BAV
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
-    public class BT_BAV : BT_BavBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden
+    public partial class BT_BAV : BT_BavBasis, IBT_BiproLebenWebservice, IBT_BiproWebservice, IBT_BusinesslogikMethoden
     {
-        /// <summary>
-        /// Wird benötigt, wenn die Analyse unabhängig vom Angebot aufgerufen wird
-        /// </summary>
-        public bool WarSchonAufAnalyse { get; set; }
-
         protected void AktualisiereZusagen(BT_Zusage zusage)
         {
             if (zusage == null)
@@ -296,8 +292,8 @@ namespace SYRIVO.Net.BL.BAV
                             // Each variant writes its employee contribution into the product and
                             // recalculates. The product therefore holds the last variant's state
                             // until it is reset below.
-                            decimal? beitrag = alternativerVertrag.GetBeitrag(enumerationsAdapter: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
-                            this.BeitragAusNeuerBavInsProduktSchreiben(person, alternativerVertrag, base.LebenProdukt, beitrag);
+                            decimal? beitrag = alternativerVertrag.GetBeitrag(beitragArt: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                            BeitragAusNeuerBavInsProduktSchreiben(person, alternativerVertrag, base.LebenProdukt, beitrag);
                             List<IBT_Meldung> tarifrechnung, steuerRechnung;
                             this.RechneAngebotUndSteuer(out tarifrechnung, out steuerRechnung);
                             if (steuerRechnung != null)
@@ -329,8 +325,8 @@ namespace SYRIVO.Net.BL.BAV
                         }
                         //Korrigiert den Beitrag im Produkt wieder
                         gewuenschterVertrag = base.GetGewuenschterBavVertrag(null);
-                        decimal? produktbeitrag = gewuenschterVertrag.GetBeitrag(enumerationsAdapter: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
-                        this.BeitragAusNeuerBavInsProduktSchreiben(person, gewuenschterVertrag as BT_GewuenschterBavVertrag, base.LebenProdukt, produktbeitrag);
+                        decimal? produktbeitrag = gewuenschterVertrag.GetBeitrag(beitragArt: (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
+                        BeitragAusNeuerBavInsProduktSchreiben(person, gewuenschterVertrag as BT_GewuenschterBavVertrag, base.LebenProdukt, produktbeitrag);
                     }
                 }
             }
@@ -407,7 +403,7 @@ namespace SYRIVO.Net.BL.BAV
             BT_GewuenschterBavVertrag neueBav = GetNeueBav();
             // Whether the new bAV has a level is captured before the calculations start.
             bool neueBavMitStufe = neueBav.Stufe != null;
-            MeldungListe.AddRange(base.PruefeAlleNeuenVertraegeVorRechnung(person, Bav));
+            MeldungListe.AddRange(PruefeAlleNeuenVertraegeVorRechnung(person, Bav));
             // Any message from the pre-check aborts the analysis, not just errors.
             if (MeldungListe.Any())
             {
@@ -417,7 +413,7 @@ namespace SYRIVO.Net.BL.BAV
             // calculated again.
             LoescheNettoVerlauf(Analyse);
             SetzeSteuerTermin(Bav, angebotRechnen, person);
-            IBT_Meldung meldung = base.BerechnungGehaltPlus(person, neueBav, steuerRechner);
+            IBT_Meldung meldung = BerechnungGehaltPlus(person, neueBav, steuerRechner);
             // If the salary-plus calculation or the net calculation returns a message, the
             // analysis stops there.
             if (meldung != null)
@@ -457,7 +453,7 @@ namespace SYRIVO.Net.BL.BAV
             // target contribution targets. Other target types add nothing in this switch.
             switch (neueBav.VorgabeArt)
             {
-                case BT_ST_VorgabeAnalyse.Bruttobeitrag:
+                case BT_ST_VorgabeAnalyse.BruttoBeitrag:
                 case BT_ST_VorgabeAnalyse.ZielBeitrag:
                     if (neueBavMitStufe)
                     {
@@ -466,7 +462,7 @@ namespace SYRIVO.Net.BL.BAV
                     }
                     MeldungListe.AddRange(this.RechneAnalyseBeiBruttovorgabe(steuerRechner, neueBav, person, Analyse));
                     break;
-                case BT_ST_VorgabeAnalyse.Nettobeitrag:
+                case BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV:
                     MeldungListe.AddRange(RechneAnalyseBeiNettovorgabe(steuerRechner, neueBav, person, Analyse, base.AktuellerBenutzer));
                     break;
             }

@@ -12,14 +12,13 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle.Biprobasis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Unternehmen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Helper.Common;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.BAV {
@@ -41,7 +40,7 @@ namespace SYRIVO.Net.BL.BAV {
             // ends the analysis before net values are computed.
             if (angebotRechnen && TAA != null) {
                 meldungenAngebot = RechneAngebot();
-                if (meldungenAngebot != null && meldungenAngebot.Any(fehlerMeldung => fehlerMeldung.ArtID == BT_ST_Meldungsart.FEHLER))
+                if (meldungenAngebot != null && meldungenAngebot.Any(fehlerMeldung => fehlerMeldung.ArtID == BT_ST_Meldungsart.Fehler))
                     return meldungenAngebot;
                 BT_GewuenschterBavVertrag bavVertrag = GetGewuenschterBavVertrag();
                 int? stufe = bavVertrag?.Stufe;
@@ -91,14 +90,14 @@ namespace SYRIVO.Net.BL.BAV {
                     nettoSpanne = nettoVerlauf.Verlaufseintrag.Min(x => x.Jahr);
                     nettoVerlaufSpanne = nettoVerlauf.Verlaufseintrag.Max(x => x.Jahr);
                 }
-                calc.CalcNetto(person, null, null, nettoSpanne, nettoVerlaufSpanne);
+                calc.CalcNetto(person, (string)null, null, nettoSpanne, nettoVerlaufSpanne);
             }
             BT_BavAnalyseHelper helper = new BT_BavAnalyseHelper(Daten);
             // A negative payout after conversion is reported as a tariff error, and any net
             // message is dropped.
-            if (helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.NACH) < decimal.Zero)
+            if (helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav) < decimal.Zero)
                 return new IBT_Meldung[] {
-                    BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.FEHLER,
+                    BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
                       BT_ST_Meldung.Tarifierungsfehler, Resource.FehlerBeitragAuszahlungNegativ)
                 };
             // Offer messages and the net message are returned together. When neither exists, the

@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.BAV
 
 			if (lebenProdukt.BAV == null)
 			{
-				lebenProdukt.BAV = new BT_BAV();
+				lebenProdukt.BAV = new DM.Bipro.Leben.BT_BAV();
 			}
 
 			// Both forms and the liquidation attribute are cleared before the new choice is
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.BAV
 				&& lebenProdukt.FirmenProdukt.FirmenProduktAttribut != null)
 			{
 				((List<BT_ST_FirmenProduktAttribut>)lebenProdukt.FirmenProdukt.FirmenProduktAttribut).Remove(
-					BT_ST_FirmenProduktAttribut.Liquidationsverischerung);
+					BT_ST_FirmenProduktAttribut.Liquidationsversicherung);
 			}
 
 			// Liquidation is stored as a company product attribute, not as a Zusageform, which is
@@ -130,7 +130,7 @@ namespace SYRIVO.Net.BL.BAV
 				}
 
 				lebenProdukt.FirmenProdukt.AddFirmenProduktAttribut(
-					BT_ST_FirmenProduktAttribut.Liquidationsverischerung);
+					BT_ST_FirmenProduktAttribut.Liquidationsversicherung);
 			}
 			else
 			{

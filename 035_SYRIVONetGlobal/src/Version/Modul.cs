@@ -168,5 +168,6 @@ namespace SYRIVO.Net.Global.Version
         BT_VersorgungsCheck_LV,
         BT_VersorgungsCheck_BU,
         Modul_BiPROGateway,
+        Pruefung_HV,
     }
 }

@@ -169,6 +169,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		aktiv,
 		[System.Runtime.Serialization.EnumMember(Value="ausgeschieden")]
 		ausgeschieden,
+		[System.Runtime.Serialization.EnumMember(Value = "VozVersichert")]
+		VozVersichert,
 	}
 }
 

@@ -662,6 +662,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         monatlich,
         [System.Runtime.Serialization.EnumMember(Value="Wert")]
         Wert,
+        [System.Runtime.Serialization.EnumMember(Value="PositiverBetrag")]
+        PositiverBetrag,
+        [System.Runtime.Serialization.EnumMember(Value="Prozent_der_gewaehlten_Rente")]
+        Prozent_der_gewaehlten_Rente,
     }
 
     /// <summary>
@@ -859,6 +863,26 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         PraemienHoechsterTart,
         [System.Runtime.Serialization.EnumMember(Value="VerzichtBetrag")]
         VerzichtBetrag,
+        [System.Runtime.Serialization.EnumMember(Value = "EinmalzahlungMitArrondierung")]
+        EinmalzahlungMitArrondierung,
+        [System.Runtime.Serialization.EnumMember(Value = "Freiebeistragsgestaltung")]
+        Freiebeistragsgestaltung,
+        [System.Runtime.Serialization.EnumMember(Value = "InFormEinerBetragsrente")]
+        InFormEinerBetragsrente,
+        [System.Runtime.Serialization.EnumMember(Value = "KapitalLeben")]
+        KapitalLeben,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalauszahlung")]
+        Kapitalauszahlung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalzahlung")]
+        Kapitalzahlung,
+        [System.Runtime.Serialization.EnumMember(Value = "LebenslangeRente")]
+        LebenslangeRente,
+        [System.Runtime.Serialization.EnumMember(Value = "Monatlich_5")]
+        Monatlich_5,
+        [System.Runtime.Serialization.EnumMember(Value = "Monatsleistung")]
+        Monatsleistung,
+        [System.Runtime.Serialization.EnumMember(Value = "RenteFrei")]
+        RenteFrei,
     }
 
     /// <summary>
@@ -895,5 +919,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ReineUeberschussrente,
         [System.Runtime.Serialization.EnumMember(Value="beitragsorientiertendgehalt")]
         beitragsorientiertendgehalt,
+        [System.Runtime.Serialization.EnumMember(Value="zusage")]
+        zusage,
+        [System.Runtime.Serialization.EnumMember(Value="zusage_zml")]
+        zusage_zml,
     }
 }

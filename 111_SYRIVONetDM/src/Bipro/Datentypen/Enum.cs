@@ -113,6 +113,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         PensionskassenmodellKap_04,
         [System.Runtime.Serialization.EnumMember(Value="Anmeldung")]
         Anmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "AuslagerungRALDATOR")]
+        AuslagerungRALDATOR,
+        [System.Runtime.Serialization.EnumMember(Value = "Indirekt")]
+        Indirekt,
+        [System.Runtime.Serialization.EnumMember(Value = "Rent")]
+        Rent,
+        [System.Runtime.Serialization.EnumMember(Value = "Unmittelbar_oder_gestuetzte_Zusage")]
+        Unmittelbar_oder_gestuetzte_Zusage,
+        [System.Runtime.Serialization.EnumMember(Value = "Unmittelbar_oder_nicht_gestuetzte_Zusage")]
+        Unmittelbar_oder_nicht_gestuetzte_Zusage,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -651,6 +661,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Bausparen,
         [EnumMember(Value="BeteiligungsfondsBeim")]
         BeteiligungsfondsBeim,
+        [System.Runtime.Serialization.EnumMember(Value="EntgeltUmwandlungRaus")]
+        EntgeltUmwandlungRaus,
+        [System.Runtime.Serialization.EnumMember(Value="EntgeltUmwandlungRein")]
+        EntgeltUmwandlungRein,
+        [System.Runtime.Serialization.EnumMember(Value="Versicherung")]
+        Versicherung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -104,5 +104,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Dienstleistung,
         [System.Runtime.Serialization.EnumMember(Value="SYLAVEL")]
         SYLAVEL,
+        [System.Runtime.Serialization.EnumMember(Value = "Basler")]
+        Basler,
+        [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
+        Konzern,
     }
 }

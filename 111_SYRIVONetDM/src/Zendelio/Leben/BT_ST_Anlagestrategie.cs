@@ -106,5 +106,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		erweitert,
 		[System.Runtime.Serialization.EnumMember(Value="kapitalgarantiert")]
 		kapitalgarantiert,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="FKB_Anlagestrategie")]
+		FKB_Anlagestrategie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="RenditeGestüzt")]
+		RenditeGestüzt,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="_06")]
+		_06,
 	}
 }

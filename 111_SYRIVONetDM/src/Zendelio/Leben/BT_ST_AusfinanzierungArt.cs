@@ -33,5 +33,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		bt_st_AusfArtLeistung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="bt_st_AusfArtBeitrag")]
 		bt_st_AusfArtBeitrag,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Versorgungshoehe")]
+		Versorgungshoehe,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="versicherungsmathematisch")]
+		versicherungsmathematisch,
 	}
 }

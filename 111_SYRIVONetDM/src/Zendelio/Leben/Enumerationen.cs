@@ -55,6 +55,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         ZusageMitleistungsorientierterTaldaza,
         [System.Runtime.Serialization.EnumMember(Value="beitragsorientierteLeistungszusage")]
         beitragsorientierteLeistungszusage,
+        [EnumMember( Value = "Beitragsfinanzierung" )]
+        Beitragsfinanzierung,
+        [EnumMember( Value = "UebertragungPsWitwen" )]
+        UebertragungPsWitwen,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -85,6 +89,16 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Einzelzusage,
         [System.Runtime.Serialization.EnumMember(Value="fremdfinanziert")]
         fremdfinanziert,
+        [EnumMember( Value = "UeberweisungOhneBeitrag" )]
+        UeberweisungOhneBeitrag,
+        [EnumMember( Value = "Versorgung" )]
+        Versorgung,
+        [EnumMember( Value = "teilfinanziert" )]
+        teilfinanziert,
+        [EnumMember( Value = "voll_arbeitgeberfinanziert" )]
+        voll_arbeitgeberfinanziert,
+        [EnumMember( Value = "voll_arbeitnehmerfinanziert" )]
+        voll_arbeitnehmerfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -161,6 +175,32 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         hinterbliebenenrente_ehegattenstamm,
         [System.Runtime.Serialization.EnumMember(Value="kSemiInvestStaGa")]
         kSemiInvestStaGa,
+        [EnumMember( Value = "Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung" )]
+        Absetzbarkeit_der_Beitraege_bei_Vervielfaeltigungsregelung,
+        [EnumMember( Value = "AlterskapitalAnsparen" )]
+        AlterskapitalAnsparen,
+        [EnumMember( Value = "Altersteilzeitanspruch" )]
+        Altersteilzeitanspruch,
+        [EnumMember( Value = "BMAltTzKonto" )]
+        BMAltTzKonto,
+        [EnumMember( Value = "BMRuecklg" )]
+        BMRuecklg,
+        [EnumMember( Value = "BMWertkont" )]
+        BMWertkont,
+        [EnumMember( Value = "BetragsLimit" )]
+        BetragsLimit,
+        [EnumMember( Value = "EinmaligePraemienzahlung_fuerPensionsverpflichtung" )]
+        EinmaligePraemienzahlung_fuerPensionsverpflichtung,
+        [EnumMember( Value = "EvdenorVersicherungsnachtrag" )]
+        EvdenorVersicherungsnachtrag,
+        [EnumMember( Value = "Regelfall" )]
+        Regelfall,
+        [EnumMember( Value = "SONDERZAHLUNG" )]
+        SONDERZAHLUNG,
+        [EnumMember( Value = "V40b363_40b" )]
+        V40b363_40b,
+        [EnumMember( Value = "V40b363_63" )]
+        V40b363_63,
     }
 
     /// <summary>
@@ -231,7 +271,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Prozent,
 
         [EnumMember( Value = "Gewichtet" )]
-        Gewichtet
+        Gewichtet,
+        [EnumMember( Value = "EUR" )]
+        EUR,
+        [EnumMember( Value = "WertProzentTest" )]
+        WertProzentTest,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -312,7 +356,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         SteigerungInProzent,
 
         [EnumMember( Value = "SteigerungInProzentAltersleistung" )]
-        SteigerungInProzentAltersleistung
+        SteigerungInProzentAltersleistung,
+        [EnumMember( Value = "Feststehend" )]
+        Feststehend,
+        [EnumMember( Value = "dynamisch" )]
+        dynamisch,
     }
 
     /// <summary>
@@ -412,6 +460,16 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Rechngsmaessig,
         [EnumMember( Value="TAA" )]
         TAA,
+        [EnumMember( Value = "BilMog" )]
+        BilMog,
+        [EnumMember( Value = "EStB" )]
+        EStB,
+        [EnumMember( Value = "FLV" )]
+        FLV,
+        [EnumMember( Value = "Firma" )]
+        Firma,
+        [EnumMember( Value = "Werteverlust" )]
+        Werteverlust,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -472,6 +530,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Individuell,
         [System.Runtime.Serialization.EnumMember(Value="versicherungFormVAulZpDafuerSolltigesKapitalGrossEntgeltumwandlung10")]
         versicherungFormVAulZpDafuerSolltigesKapitalGrossEntgeltumwandlung10,
+        [EnumMember( Value = "VorsorgeTranferUndUnternehmensfinanziert" )]
+        VorsorgeTranferUndUnternehmensfinanziert,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -510,6 +570,14 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         gekuerzt_entsprechend_Auslagerung,
         [System.Runtime.Serialization.EnumMember(Value="voll_entsprechend_Auslagerung")]
         voll_entsprechend_Auslagerung,
+        [EnumMember( Value = "AnwartschaftenNachBetrAvg" )]
+        AnwartschaftenNachBetrAvg,
+        [EnumMember( Value = "AusschliesslichPast_ServiceLeistung" )]
+        AusschliesslichPast_ServiceLeistung,
+        [EnumMember( Value = "UngekuerzteAltersversorgung" )]
+        UngekuerzteAltersversorgung,
+        [EnumMember( Value = "gesamt" )]
+        gesamt,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -562,6 +630,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Tarif,
         [System.Runtime.Serialization.EnumMember(Value="Hoehe")]
         Hoehe,
+        [EnumMember( Value = "Archivwert" )]
+        Archivwert,
+        [EnumMember( Value = "JahresrenteGesamtBezogenaufenthHinterbliebenenrente" )]
+        JahresrenteGesamtBezogenaufenthHinterbliebenenrente,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -688,6 +760,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Standard,
         [System.Runtime.Serialization.EnumMember(Value="FestesDatum")]
         FestesDatum,
+        [EnumMember( Value = "bitte_waehlen" )]
+        bitte_waehlen,
     }
 
     /// <summary>
@@ -928,6 +1002,26 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         BT_EKU_UnvrbndlGarantierenteRente,
         [System.Runtime.Serialization.EnumMember(Value="BUZ")]
         BUZ,
+        [EnumMember( Value = "BIV_Pflege_Erwerbsminderung" )]
+        BIV_Pflege_Erwerbsminderung,
+        [EnumMember( Value = "DaxGebunden" )]
+        DaxGebunden,
+        [EnumMember( Value = "DaxRenteSofortbeginnend" )]
+        DaxRenteSofortbeginnend,
+        [EnumMember( Value = "InvestGarant" )]
+        InvestGarant,
+        [EnumMember( Value = "InvestGarantV2" )]
+        InvestGarantV2,
+        [EnumMember( Value = "KostenverteilBestand" )]
+        KostenverteilBestand,
+        [EnumMember( Value = "StornoAnDataCompany" )]
+        StornoAnDataCompany,
+        [EnumMember( Value = "Verwaltungskostenrueckvergütung" )]
+        Verwaltungskostenrueckvergütung,
+        [EnumMember( Value = "ZURVERPFAENDUNG_ABGETRETEN" )]
+        ZURVERPFAENDUNG_ABGETRETEN,
+        [EnumMember( Value = "kein_GDV_Vertrag" )]
+        kein_GDV_Vertrag,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -975,6 +1069,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Zusagedauerabhaengig,
         [EnumMember( Value="zusagezeitabhaengig" )]
         zusagezeitabhaengig,
+        [EnumMember( Value = "ExakteFormel" )]
+        ExakteFormel,
+        [EnumMember( Value = "VereinfachteFormel" )]
+        VereinfachteFormel,
     }
 
 }

@@ -79,5 +79,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         aktivBeteiligt,
         [System.Runtime.Serialization.EnumMember(Value="nichtAktiv")]
         nichtAktiv,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Aussendienst")]
+        Aussendienst,
     }
 }

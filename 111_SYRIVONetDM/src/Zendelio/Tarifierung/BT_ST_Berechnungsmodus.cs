@@ -26,5 +26,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Nach_R_DS_SL_Stufenmodell,
         [EnumMember(Value="Bestandsaktionsmodus")]
         Bestandsaktionsmodus,
+        [System.Runtime.Serialization.EnumMember(Value = "FixerSparbetrag")]
+        FixerSparbetrag,
     }
 }

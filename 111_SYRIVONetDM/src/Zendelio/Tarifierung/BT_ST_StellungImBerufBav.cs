@@ -58,5 +58,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Versorgungsanwärter,
         [EnumMemberAttribute(Value="Zusatzversorgung")]
         Zusatzversorgung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TeilzeitGGF")]
+        TeilzeitGGF,
     }
 }
