@@ -11,9 +11,6 @@ using SYRIVO.Net.BL.KrankenBestandsaktion.Builder;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Daten;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Stapelverarbeitung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Content;
-using SYRIVO.Net.Global.Content.Extensions;
-using SYRIVO.Net.Global.Content.PrintClass;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.IO.Csv.Objecter.Bestücker;
 using SYRIVO.Net.Global.Konfiguration;
@@ -162,7 +159,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             }
             catch (Exception exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
                     "Bei der Erzeugung der Musterdatei ist ein Fehler aufgetreten."), exception);
             }
         }
@@ -186,13 +183,13 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             }
             catch (CsvFileException exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_UNBEKANNT,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.unbekannt,
                         string.Format("Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n{0}", exception.Message)),
                     exception);
             }
             catch (Exception exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_INVALID_FILE,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BM_INVALID_FILE,
                     string.Format("Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n{0}", exception.Message)), exception);
             }
         }
@@ -219,7 +216,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             }
             catch (Exception exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
                     "Bei der Erzeugung der Allgemeinen Vertragsbedingungen ist ein Fehler aufgetreten."), exception);
             }
         }
@@ -253,7 +250,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             }
             catch (Exception exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
                     "Bei der Erzeugung der Ergebnisdatei ist ein Fehler aufgetreten."), exception);
             }
             return csvZielPfad;
@@ -297,7 +294,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             }
             catch (Exception exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BM_MIME_TYPE_MISSMATCH,
                     "Bei der Erzeugung der Archivdatei ist ein Fehler aufgetreten."), exception);
             }
 
@@ -449,7 +446,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 // No clone is made here, so this step changes the shared template application.
                 var krankenVersicherung = new BT_Kranken((BT_Antrag)_musterAntrag) { AktuellerBenutzer = _benutzer };
                 // Only the first person's product is checked for the LhStZ tariff.
-                if (krankenVersicherung.HoleKrankenProdukt(krankenVersicherung.PartnerListe.OfType<DM.Bipro.Partner.BT_Person>().First()).HatTarif(DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.KV_TARIFE_LhStZ))
+                if (krankenVersicherung.HoleKrankenProdukt(krankenVersicherung.PartnerListe.OfType<DM.Bipro.Partner.BT_Person>().First()).HatTarif(DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.SG2A))
                 {
                     IList<IKrankenDatenBuilder> krankenVersicherungen = new List<IKrankenDatenBuilder>();
                     IKrankenDatenBuilder personenBauer = null;
@@ -509,13 +506,13 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             public static DruckFortschrittEventArgs MeltenexFortschritt(int anzahlVerarbeiteterKunden, int anzahlKunden)
             {
                 return new DruckFortschrittEventArgs(anzahlVerarbeiteterKunden, anzahlKunden, "Allgemeine Vertragsbedingungen\nwerden erstellt..",
-                    BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_INFO, BT_ST_Meldung.BM_KONVERT_INFO, string.Empty));
+                    BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.BM_KONVERT_INFO, string.Empty));
             }
 
             public static DruckFortschrittEventArgs ArchivFortschritt(int anzahlVerarbeiteterKunden, int anzahlKunden)
             {
                 return new DruckFortschrittEventArgs(anzahlVerarbeiteterKunden, anzahlKunden, "Archivdatei wird erstellt..",
-                    BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_INFO, BT_ST_Meldung.BM_KONVERT_INFO, string.Empty));
+                    BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.BM_KONVERT_INFO, string.Empty));
             }
 
             public static DruckFortschrittEventArgs VerarbeitungFortschritt(int anzF, int anz, TimeSpan? zeit)

@@ -36,12 +36,12 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             }
             catch (XlsxFileException exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_UNBEKANNT,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.unbekannt,
                     string.Format("Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n{0}", exception.Message)), exception);
             }
             catch (Exception exception)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BK_MELDUNGSART_FEHLER, BT_ST_Meldung.BM_INVALID_FILE,
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BM_INVALID_FILE,
                     string.Format("Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n{0}", exception.Message)), exception);
             }
         }

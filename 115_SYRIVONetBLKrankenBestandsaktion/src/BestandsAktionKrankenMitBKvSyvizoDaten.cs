@@ -61,8 +61,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 // reported as a functional error the user can correct.
                 throw new BT_Exception(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Error,
-                        BT_ST_Meldung.Functional,
+                        BT_ST_Meldungsart.Fehler,
+                        BT_ST_Meldung.FachlicheMeldung,
                         "Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n" + ex.Message),
                     ex);
             }
@@ -72,8 +72,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 // stays attached as the inner exception for diagnosis.
                 throw new BT_Exception(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Error,
-                        BT_ST_Meldung.Technical,
+                        BT_ST_Meldungsart.Fehler,
+                        BT_ST_Meldung.Technisch_Allgemeiner_Fehler,
                         "Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n" + ex.Message),
                     ex);
             }

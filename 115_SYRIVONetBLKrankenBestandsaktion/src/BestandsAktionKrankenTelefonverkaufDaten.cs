@@ -58,8 +58,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 // problem with the uploaded file.
                 throw new BT_Exception(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Error,
-                        BT_ST_Meldung.Functional,
+                        BT_ST_Meldungsart.Fehler,
+                        BT_ST_Meldung.FachlicheMeldung,
                         string.Format("Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n{0}", ex.Message)),
                     ex);
             }
@@ -69,8 +69,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 // exception is also kept as the inner exception.
                 throw new BT_Exception(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Error,
-                        BT_ST_Meldung.Technical,
+                        BT_ST_Meldungsart.Fehler,
+                        BT_ST_Meldung.Technisch_Allgemeiner_Fehler,
                         string.Format("Beim Laden der Kundendaten ist ein Fehler aufgetreten.\n{0}", ex.Message)),
                     ex);
             }

@@ -49,8 +49,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 krankenDaten.TAA.Dokumentanforderung.Add(
                     new BT_Dokumentanforderung
                     {
-                        ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.MELTENEX_54000 },
-                        Dokumentquelle = BT_ST_Dokumentquelle.Erzeuger,
+                        ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.MELTENEX },
+                        Dokumentquelle = BT_ST_Dokumentquelle.Creatoraufruf,
                         DokumentID = new BT_List<string> { ((Basis.BT_Enumerationen.SeitenID)13).ToString() },
                         ProduktID = produkt.ID
                     });
@@ -58,8 +58,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 krankenDaten.TAA.Dokumentanforderung.Add(
                     new BT_Dokumentanforderung
                     {
-                        ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.MELTENEX_54000 },
-                        Dokumentquelle = BT_ST_Dokumentquelle.Erzeuger,
+                        ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.MELTENEX },
+                        Dokumentquelle = BT_ST_Dokumentquelle.Creatoraufruf,
                         DokumentID = new BT_List<string> { ((Basis.BT_Enumerationen.SeitenID)81).ToString() },
                         ProduktID = produkt.ID
                     });
@@ -67,8 +67,8 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
                 krankenDaten.TAA.Dokumentanforderung.Add(
                     new BT_Dokumentanforderung
                     {
-                        ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.MELTENEX_54000 },
-                        Dokumentquelle = BT_ST_Dokumentquelle.Erzeuger,
+                        ArtID = new BT_List<BT_ST_DokumentartID> { BT_ST_DokumentartID.MELTENEX },
+                        Dokumentquelle = BT_ST_Dokumentquelle.Creatoraufruf,
                         DokumentID = new BT_List<string> { ((Basis.BT_Enumerationen.SeitenID)70).ToString() },
                         ProduktID = produkt.ID
                     });
@@ -86,11 +86,11 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
         {
             // Herr maps to male; Frau and Frf map to female; every other salutation, and null,
             // gives null.
-            if (anrede != null && anrede == BT_ST_Anredeschluessel.Herr)
-                return BT_ST_Geschlecht.Männlich;
+            if (anrede != null && anrede == BT_ST_Anredeschluessel.Herr_1)
+                return BT_ST_Geschlecht.Maennlich_1;
 
-            if (anrede != null && (anrede == BT_ST_Anredeschluessel.Frau || anrede == BT_ST_Anredeschluessel.Frf))
-                return BT_ST_Geschlecht.Weiblich;
+            if (anrede != null && (anrede == BT_ST_Anredeschluessel.Frau_2 || anrede == BT_ST_Anredeschluessel.Fraeulein_5))
+                return BT_ST_Geschlecht.Weiblich_2;
 
             return null;
         }
@@ -182,7 +182,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion
             {
                 throw new BT_Exception(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Error,
+                        BT_ST_Meldungsart.Fehler,
                         BT_ST_Meldung.CalneDex,
                         string.Format("Beim Erzeugen der CalneDex-Datei ist ein Fehler aufgetreten.\n{0}", meldung)));
             }

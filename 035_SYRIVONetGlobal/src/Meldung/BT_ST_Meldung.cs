@@ -474,5 +474,19 @@ namespace SYRIVO.Net.Global.Meldung
         _40,
         [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
         unbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="BM_MIME_TYPE_MISSMATCH")]
+        BM_MIME_TYPE_MISSMATCH,
+        [System.Runtime.Serialization.EnumMember(Value="BM_INVALID_FILE")]
+        BM_INVALID_FILE,
+        [System.Runtime.Serialization.EnumMember(Value="BM_KONVERT_INFO")]
+        BM_KONVERT_INFO,
+        [System.Runtime.Serialization.EnumMember(Value="Warnung_fehlendesAttribut")]
+        Warnung_fehlendesAttribut,
+        [System.Runtime.Serialization.EnumMember(Value="Pfad")]
+        Pfad,
+        [System.Runtime.Serialization.EnumMember(Value="Exception")]
+        Exception,
+        [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
+        CalneDex,
     };
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Daten;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Helper;
 
 namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
 {
@@ -79,7 +78,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             }
             if (errorBuilder.Length > 0)
             {
-                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.BT_FEHLER, global::SYRIVO.Net.Global.Meldung.BT_ST_Meldung.BT_SYSTEM_ALLGEMEINER_FEHLER, errorBuilder.ToString()));
+                throw new global::SYRIVO.Net.Global.Meldung.BT_Exception(global::SYRIVO.Net.Global.BT_Singleton<global::SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.Instance.GetBT_Meldung(global::SYRIVO.Net.Global.Meldung.BT_ST_Meldungsart.Fehler, global::SYRIVO.Net.Global.Meldung.BT_ST_Meldung.Technisch_Allgemeiner_Fehler, errorBuilder.ToString()));
             }
             // Without a start date the products keep whatever start date they already have.
             if (KundenDatenHelper.GetVersicherungsbeginn().HasValue)
@@ -94,7 +93,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         public void SetMusterKundenDaten()
         {
             KundenDaten.Pos = 1;
-            KundenDaten.Anrede = global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.HERR;
+            KundenDaten.Anrede = global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Herr_1;
             KundenDaten.Titel = "Doktor";
             KundenDaten.Nachname = "Mustermann";
             KundenDaten.Vorname = "Max";
@@ -116,7 +115,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         /// </summary>
         public void SetMusterKundenDatenMeltenex() {
             KundenDaten.Pos = 1;
-            KundenDaten.Anrede = global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.HERR;
+            KundenDaten.Anrede = global::SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Anredeschluessel.Herr_1;
             KundenDaten.Titel = "";
             KundenDaten.Nachname = "_Allgemeine";
             KundenDaten.Vorname = "Versicherungsbedingungen";
@@ -318,12 +317,12 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
                 throw new ArgumentNullException("krankenProdukt");
             }
             KundenDaten.Gesamtbeitrag = krankenProdukt.Get_BruttobeitragGemaessZahlweise();
-            var tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.BORDBUCH);
+            var tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.SZU);
             if (tarif != null)
             {
                 KundenDaten.SZU = tarif.Get_BruttobeitragGemaessZahlweise();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.SELBST_GESETZLICH_VERSICHERTE_A);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.SG2A);
             // For this tariff the base premium and the statutory surcharge are stored separately,
             // together with the reason for the surcharge.
             if (tarif != null)
@@ -332,17 +331,17 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
                 KundenDaten.AlterszuschlagSG2A = tarif.GesetzlZuschlag();
                 KundenDaten.AlterszuschlagSG2ABezeichnung = tarif.GesetzlZuschlagGrund();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.STUDENTEN_UND_HOCHSCHULANGEH);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.SUH);
             if (tarif != null)
             {
                 KundenDaten.SuH = tarif.Get_BruttobeitragGemaessZahlweise();   
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.SB);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.AMED);
             if (tarif != null)
             {
                 KundenDaten.AMed = tarif.Get_BruttobeitragGemaessZahlweise();   
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.BZR);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.FTBKV);
             if (tarif != null)
             {
                 KundenDaten.FTBKV = tarif.Get_BruttobeitragGemaessZahlweise();
@@ -367,40 +366,40 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             {
                 KundenDaten.ZR = tarif.Get_BruttobeitragGemaessZahlweise();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZAHNPLUS_80);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZEP80);
             if (tarif != null)
             {
                 KundenDaten.ZEP80 = tarif.Get_BruttobeitragGemaessZahlweise();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZAHNERSATZ_30);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZE30);
             if (tarif != null)
             {
                 KundenDaten.ZE30 = tarif.Get_BruttobeitragGemaessZahlweise();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZAHNERSATZ_40);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZE40);
             if (tarif != null)
             {
                 KundenDaten.ZE40 = tarif.Get_BruttobeitragGemaessZahlweise();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZAHNERSATZ_50);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZE50);
             if (tarif != null)
             {
                 KundenDaten.ZE50 = tarif.Get_BruttobeitragGemaessZahlweise();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PFLEGETAGEGEL);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.PTS);
             // The two daily-benefit tariffs also carry the insured daily rate.
             if (tarif != null)
             {
                 KundenDaten.PTS = tarif.Get_BruttobeitragGemaessZahlweise();
                 KundenDaten.TagessatzPTS = tarif.HoleTagegeld();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.AMBULANT_STATIONAER);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.TA6);
             if (tarif != null)
             {
                 KundenDaten.TA6 = tarif.Get_BruttobeitragGemaessZahlweise();
                 KundenDaten.TagessatzTA6 = tarif.HoleTagegeld();
             }
-            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ANALG_BASIS_CARE);
+            tarif = krankenProdukt.HoleTarif(global::SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE.ZV);
             if (tarif != null)
             {
                 KundenDaten.ZV = tarif.Get_BruttobeitragGemaessZahlweise();

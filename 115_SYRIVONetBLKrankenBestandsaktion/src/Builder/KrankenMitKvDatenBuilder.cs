@@ -1,7 +1,6 @@
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Daten;
-using SYRIVO.Net.DM.Bipro.Adresse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
@@ -55,7 +54,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         /// </summary>
         public void SetMusterKundenDaten()
         {
-            this.KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr;
+            this.KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr_1;
             this.KundenDaten.Vorname = "Max";
             this.KundenDaten.Name = "Mustermann";
             this.KundenDaten.Strasse = "Musterstrasse 1";
@@ -75,7 +74,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         /// </summary>
         public void SetMusterKundenDatenMeltenex()
         {
-            this.KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr;
+            this.KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr_1;
             this.KundenDaten.Vorname = "Versicherungsbedingungen";
             this.KundenDaten.Name = "_Allgemeine";
             this.KundenDaten.Strasse = "Musterstrasse 1";
@@ -222,7 +221,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             {
                 // Every failure of the age surcharge calculation becomes the same "not insurable"
                 // message (type F, _31). The original exception is kept as the inner exception.
-                throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.F, BT_ST_Meldung._31, "Diese Konstellation ist nicht versicherbar!"), ex);
+                throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.F, BT_ST_Meldung._31_, "Diese Konstellation ist nicht versicherbar!"), ex);
             }
         }
 
@@ -284,19 +283,19 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
                 this.KundenDaten.AlterszuschlagSG2ABezeichnung = tarif.GesetzlZuschlagGrund();
             }
 
-            tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.inFORM);
+            tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.INFORM);
             if (null != tarif)
             {
                 this.KundenDaten.inForm = tarif.Get_BruttobeitragGemaessZahlweise();
             }
 
-            tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.AMed);
+            tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.AMED);
             if (null != tarif)
             {
                 this.KundenDaten.AMed = tarif.Get_BruttobeitragGemaessZahlweise();
             }
 
-            tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SuH);
+            tarif = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SUH);
             if (null != tarif)
             {
                 this.KundenDaten.SuH = tarif.Get_BruttobeitragGemaessZahlweise();

@@ -1,4 +1,3 @@
-using SYRIVO.Net.BL.Allgemein.Partner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Properties;
 using SYRIVO.Net.BL.Kranken;
@@ -17,7 +16,6 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.String;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -287,7 +285,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             {
                 throw new BT_Exception(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Ausgabe, BT_ST_Meldung.Warnung_fehlendesAttribut, meldungsBuilder.ToString()));
+                        BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Warnung_fehlendesAttribut, meldungsBuilder.ToString()));
 
             }
             // Only reached when validation passed; the start date is applied to all health
@@ -307,7 +305,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             // Sample data for a demo application; the values are fixed and do not come from user
             // input.
             KundenDaten.Pos = 1;
-            KundenDaten.VN_Anrede = BT_ST_Anredeschluessel.Anredefirma;
+            KundenDaten.VN_Anrede = BT_ST_Anredeschluessel.Firma_3;
             KundenDaten.VN_Titel = "Doktor";
             KundenDaten.VN_Nachname = "Mustermann";
             KundenDaten.VN_Vorname = "Max";
@@ -316,7 +314,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             KundenDaten.VN_PLZ = "54321";
             KundenDaten.VN_Wohnort = "Musterhausen";
             KundenDaten.VN_Geburtsdatum = new DateTime(1970, 1, 1);
-            KundenDaten.VP_Anrede = BT_ST_Anredeschluessel.Anredefirma;
+            KundenDaten.VP_Anrede = BT_ST_Anredeschluessel.Firma_3;
             KundenDaten.VP_Nachname = "_Allgemeine";
             KundenDaten.VP_Vorname = "Versicherungsbedingungen";
             KundenDaten.VP_Straße = "Beispielstr.";
@@ -588,23 +586,23 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         {
             // Both tariffs are removed first so that only tariffs named in the current text remain
             // after repeated calls.
-            krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH_Schutz_Ambulant, false);
-            krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH_VorsorgeSchutz, false);
+            krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH, false);
+            krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.VORS, false);
             // Tarife must not be null here; the validation requires it to be filled.
             if (KundenDaten.Tarife.ToUpper().Contains("SUH"))
-                krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH_Schutz_Ambulant, true);
+                krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH, true);
             if (KundenDaten.Tarife.ToUpper().Contains("VORS"))
-                krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH_VorsorgeSchutz, true);
+                krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.VORS, true);
             if (KundenDaten.Tarife.ToUpper().Contains("SZU"))
-                krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SUH_SchutzPlus_Zahn, true);
+                krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.SZU, true);
             // setze Zahlungsart
             if (string.IsNullOrEmpty(KundenDatenHelper.GetZahlweg()))
             {
-                KrankenDaten.Antrag.Zahlungsart = BT_ST_Zahlungsart.Rechnung;
+                KrankenDaten.Antrag.Zahlungsart = BT_ST_Zahlungsart.RechnungUeberweisung_2;
             }
             else
             {
-                KrankenDaten.Antrag.Zahlungsart = BT_ST_Zahlungsart.Bankverbindung;
+                KrankenDaten.Antrag.Zahlungsart = BT_ST_Zahlungsart.Lastschrift_1;
             }
             KrankenDaten.Antrag.Antragsdatum_DateTime = KundenDatenHelper.GetAnrufdatum();
             KrankenDaten.Antrag.BeratungsbogenJN = false;
@@ -632,17 +630,17 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             KundenDaten.Gesamtbeitrag = krankenProdukt.Get_BruttobeitragGemaessZahlweise();
             // A tariff missing from the product leaves the previous value in the customer data
             // unchanged.
-            BT_Tarif t1 = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SUH_Schutz_Ambulant);
+            BT_Tarif t1 = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SUH);
             if (t1 != null)
             {
                 KundenDaten.SuH = t1.Get_BruttobeitragGemaessZahlweise();
             }
-            BT_Tarif t2 = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SUH_VorsorgeSchutz);
+            BT_Tarif t2 = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.VORS);
             if (t2 != null)
             {
                 KundenDaten.VORS = t2.Get_BruttobeitragGemaessZahlweise();
             }
-            BT_Tarif t3 = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SUH_SchutzPlus_Zahn);
+            BT_Tarif t3 = krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.SZU);
             if (t3 != null)
             {
                 KundenDaten.SZU = t3.Get_BruttobeitragGemaessZahlweise();
@@ -677,10 +675,10 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
                 person.Staatsangehoerigkeit = KundenDatenHelper.GetStaatsangehoerigkeit();
 
                 // Bezugsrecht mit VN füllen
-                BT_Bezugsrecht bezugsrecht = KrankenDaten.Verkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Leben);
+                BT_Bezugsrecht bezugsrecht = KrankenDaten.Verkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Erlebensfall);
                 if (bezugsrecht == null)
                 {
-                    bezugsrecht = new BT_Bezugsrecht { Leistungsfall = BT_ST_Leistungsfall.Leben };
+                    bezugsrecht = new BT_Bezugsrecht { Leistungsfall = BT_ST_Leistungsfall.Erlebensfall };
                     KrankenDaten.Verkaufsprodukt.Bezugsrecht.Add(bezugsrecht);
                 }
                 if (bezugsrecht.Bezugsberechtigter == null)
@@ -689,13 +687,13 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
                 }
                 // The policyholder becomes the beneficiary in the event of life.
                 bezugsrecht.Bezugsberechtigter.PartnerID = person.PartnerID;
-                bezugsrecht.IndexBerechtigter = BT_ST_Bezugsrecht.p00;
+                bezugsrecht.IndexBerechtigter = BT_ST_Bezugsrecht.Versicherungsnehmer_1;
                 // Bank details and the contributor are set only when an IBAN was entered.
                 if (!string.IsNullOrEmpty(KundenDatenHelper.GetZahlweg()))
                 {
                     person.Bankverbindung = new BT_List<BT_Bankverbindung>();
                     BT_Bankverbindung bankverbindung = new BT_Bankverbindung();
-                    bankverbindung.Bankverbindung = BT_ST_TypDerBankverbindung.Konto;
+                    bankverbindung.Bankverbindung = BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01;
                     bankverbindung.Kontoinhaber = KundenDatenHelper.GetKontoinhaber();
                     bankverbindung.Institut = KundenDatenHelper.GetBank();
                     BT_Beitragszahler beitragszahler = new BT_Beitragszahler();
@@ -805,13 +803,13 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             // Only the beginning of the text counts, case-insensitively, e.g. "Monatlich" and
             // "mon" both give monthly; a null argument throws.
             if (_wert.ToLower().StartsWith("mon"))
-                wert = BT_ST_Zahlungsweise.einMonatlich;
+                wert = BT_ST_Zahlungsweise.Monatlich_8;
             else if (_wert.ToLower().StartsWith("jaehr") || _wert.ToLower().StartsWith("jähr"))
-                wert = BT_ST_Zahlungsweise.einJaehrlich;
+                wert = BT_ST_Zahlungsweise.Jaehrlich_1;
             else if (_wert.ToLower().StartsWith("halb"))
-                wert = BT_ST_Zahlungsweise.einHalbjaehrlich;
+                wert = BT_ST_Zahlungsweise.Halbjaehrlich_2;
             else if (_wert.ToLower().StartsWith("vier"))
-                wert = BT_ST_Zahlungsweise.einVierteljaehrlich;
+                wert = BT_ST_Zahlungsweise.Vierteljaehrlich_4;
 
             return wert;
         }

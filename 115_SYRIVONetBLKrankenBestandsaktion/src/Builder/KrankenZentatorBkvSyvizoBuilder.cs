@@ -17,7 +17,6 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.Global.Werkzeug;
 
 namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
 {
@@ -50,9 +49,9 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             { "AUGEF", BT_Tarif.KV_TARIFE.AUGEF },
             { "VORSF", BT_Tarif.KV_TARIFE.VORSF },
             { "FTBKV", BT_Tarif.KV_TARIFE.FTBKV },
-            { "KOMP", BT_Tarif.KV_TARIFE.NK_KOMP },
-            { "KOMPZ", BT_Tarif.KV_TARIFE.NK_KOMPZ },
-            { "CARE", BT_Tarif.KV_TARIFE.NK_CARE },
+            { "KOMP", BT_Tarif.KV_TARIFE.KOMP },
+            { "KOMPZ", BT_Tarif.KV_TARIFE.KOMPZ },
+            { "CARE", BT_Tarif.KV_TARIFE.CARE },
             { "AMED", BT_Tarif.KV_TARIFE.AMED },
             { "VORS", BT_Tarif.KV_TARIFE.VORS },
             { "SUH", BT_Tarif.KV_TARIFE.SUH },
@@ -64,7 +63,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
             { "ZR", BT_Tarif.KV_TARIFE.ZR },
             { "SG2A", BT_Tarif.KV_TARIFE.SG2A },
             { "SZU", BT_Tarif.KV_TARIFE.SZU },
-            { "PTS", BT_Tarif.KV_TARIFE.PT_STATIONAER },
+            { "PTS", BT_Tarif.KV_TARIFE.PTS },
             { "TA6", BT_Tarif.KV_TARIFE.TA1 }
         };
         #endregion
@@ -162,7 +161,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         public void SetMusterKundenDaten()
         {
             KundenDaten.Pos = 1;
-            KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr;
+            KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr_1;
             KundenDaten.Titel = "Doktor";
             KundenDaten.Nachname = "Mustermann";
             KundenDaten.Vorname = "Max";
@@ -180,7 +179,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
         public void SetMusterKundenDatenMeltenex()
         {
             KundenDaten.Pos = 1;
-            KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr;
+            KundenDaten.Anrede = BT_ST_Anredeschluessel.Herr_1;
             KundenDaten.Titel = "";
             KundenDaten.Nachname = "_Allgemeine";
             KundenDaten.Vorname = "Versicherungsbedingungen";
@@ -465,15 +464,15 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
                         KundenDaten.FTBKV = bruttoBeitrag;
                         break;
 
-                    case BT_Tarif.KV_TARIFE.NK_KOMP:
+                    case BT_Tarif.KV_TARIFE.KOMP:
                         KundenDaten.Komp = bruttoBeitrag;
                         break;
 
-                    case BT_Tarif.KV_TARIFE.NK_KOMPZ:
+                    case BT_Tarif.KV_TARIFE.KOMPZ:
                         KundenDaten.KompZ = bruttoBeitrag;
                         break;
 
-                    case BT_Tarif.KV_TARIFE.NK_CARE:
+                    case BT_Tarif.KV_TARIFE.CARE:
                         KundenDaten.Care = bruttoBeitrag;
                         break;
 
@@ -502,7 +501,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
                         break;
 
                     case BT_Tarif.KV_TARIFE.ZE50:
-                        KundenDaten.ZE30 = bruttoBeitrag;
+                        KundenDaten.ZE50 = bruttoBeitrag;
                         break;
 
                     case BT_Tarif.KV_TARIFE.ZR:
@@ -527,7 +526,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Builder
 
                     // For the daily-allowance tariffs, the daily rate is reported next to the
                     // premium.
-                    case BT_Tarif.KV_TARIFE.PT_STATIONAER:
+                    case BT_Tarif.KV_TARIFE.PTS:
                         KundenDaten.PTS = bruttoBeitrag;
                         KundenDaten.TagessatzPTS = tarifBeitrag.HoleTagegeld();
                         break;

@@ -20,24 +20,24 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Converter
 				// Both spellings are accepted, and this check must precede "Frau", which is a
 				// prefix of neither but keeps the order safe.
 				if (von.StartsWith("Fräulein", true, CultureInfo.CurrentCulture) || von.StartsWith("Fraeulein", true, CultureInfo.CurrentCulture))
-					return BT_ST_Anredeschluessel.Fräulein;
+					return BT_ST_Anredeschluessel.Fraeulein_5;
 
 				// "Herr und Frau" must be tested before "Frau" and "Herr", which would otherwise
 				// match it by prefix first.
 				if (von.StartsWith("Herr und Frau", true, CultureInfo.CurrentCulture))
-					return BT_ST_Anredeschluessel.HerrundFrau;
+					return BT_ST_Anredeschluessel.HerrUndFrau_4;
 
 				if (von.StartsWith("Firma", true, CultureInfo.CurrentCulture))
-					return BT_ST_Anredeschluessel.Firma;
+					return BT_ST_Anredeschluessel.Firma_3;
 
 				if (von.StartsWith("Frau", true, CultureInfo.CurrentCulture))
-					return BT_ST_Anredeschluessel.Frau;
+					return BT_ST_Anredeschluessel.Frau_2;
 
 				if (von.StartsWith("Herr", true, CultureInfo.CurrentCulture))
-					return BT_ST_Anredeschluessel.Herr;
+					return BT_ST_Anredeschluessel.Herr_1;
 
 				if (von.StartsWith("ohne Anrede", true, CultureInfo.CurrentCulture))
-					return BT_ST_Anredeschluessel.ohneAnrede;
+					return BT_ST_Anredeschluessel.OhneAnrede_0;
 			}
 
 			return null;
@@ -51,22 +51,22 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Converter
 			if (von != null)
 				switch (von.Value)
 				{
-					case BT_ST_Anredeschluessel.Herr:
+					case BT_ST_Anredeschluessel.Herr_1:
 						return "Herr";
 
-					case BT_ST_Anredeschluessel.Frau:
+					case BT_ST_Anredeschluessel.Frau_2:
 						return "Frau";
 
-					case BT_ST_Anredeschluessel.Firma:
+					case BT_ST_Anredeschluessel.Firma_3:
 						return "Firma";
 
-					case BT_ST_Anredeschluessel.HerrundFrau:
+					case BT_ST_Anredeschluessel.HerrUndFrau_4:
 						return "Herr und Frau";
 
-					case BT_ST_Anredeschluessel.Fräulein:
+					case BT_ST_Anredeschluessel.Fraeulein_5:
 						return "Fräulein";
 
-					case BT_ST_Anredeschluessel.ohneAnrede:
+					case BT_ST_Anredeschluessel.OhneAnrede_0:
 						return "ohne Anrede";
 				}
 

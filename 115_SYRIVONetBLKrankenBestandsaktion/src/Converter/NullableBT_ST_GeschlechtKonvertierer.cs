@@ -18,12 +18,12 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Converter
 				// The single-letter "m" test covers "männlich" too; ordering matters because "m"
 				// catches any text starting with m.
 				if (von.StartsWith("männlich", true, CultureInfo.CurrentCulture) || von.StartsWith("m", true, CultureInfo.CurrentCulture))
-					return BT_ST_Geschlecht.männlich;
+					return BT_ST_Geschlecht.Maennlich_1;
 
 				// Only reached when the text does not start with "m", so "w" matches anything else
 				// beginning with w.
 				if (von.StartsWith("weiblich", true, CultureInfo.CurrentCulture) || von.StartsWith("w", true, CultureInfo.CurrentCulture))
-					return BT_ST_Geschlecht.weiblich;
+					return BT_ST_Geschlecht.Weiblich_2;
 			}
 
 			return null;
@@ -37,10 +37,10 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Converter
 			if (von != null)
 				switch (von.Value)
 				{
-					case BT_ST_Geschlecht.männlich:
+					case BT_ST_Geschlecht.Maennlich_1:
 						return "männlich";
 
-					case BT_ST_Geschlecht.weiblich:
+					case BT_ST_Geschlecht.Weiblich_2:
 						return "weiblich";
 				}
 

@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
 				Hausnummer = GetHausnummer(),
 				Postleitzahl = GetPostleitzahl(),
 				Ort = GetOrt(),
-				ArtID = BT_ST_Anschriftart.privat
+				ArtID = BT_ST_Anschriftart.Privatanschrift
 			};
 		}
 		#endregion

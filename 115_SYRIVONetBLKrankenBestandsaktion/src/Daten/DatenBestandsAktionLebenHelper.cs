@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
             var bestandsbaktion = new BT_Person();
             // The comparison with true treats a null flag like false, so a record without the flag
             // takes the search-based branch below.
-            if (_kundenDaten.EvradorBestandsaktion == true)
+            if (_kundenDaten.NuernbergerBestandsaktion == true)
             {
                 // An empty or blank occupation sets nothing, and the returned Berufstaetigkeit is
                 // whatever a fresh BT_Person holds.
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
             // of them may be null independently.
             var adr = new BT_Partneranschrift
             {
-                ArtID = BT_ST_Anschriftart.Privat,
+                ArtID = BT_ST_Anschriftart.Privatanschrift,
                 Strasse = GetStraße(),
                 Hausnummer = GetHausnummer(),
                 Postleitzahl = GetPostleitzahl(),

@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
         /// </summary>
         private static BT_ST_Laenderkennzeichen GetLand()
         {
-            return BT_ST_Laenderkennzeichen.LAND_NT_DEUTSCHLANDBUANDF;
+            return BT_ST_Laenderkennzeichen.Deutschland_D;
         }
 
         public DateTime? GetGeburtsdatum()
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
             // address type is always a private address.
             var partneranschrift = new BT_Partneranschrift
             {
-                ArtID = BT_ST_Anschriftart.SonstigePrivatadresse_00,
+                ArtID = BT_ST_Anschriftart.Privatanschrift,
                 Adresszusatz = GetAdresszusatz(),
                 Strasse = GetStraße(),
                 Hausnummer = GetHausnummer(),
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten
         public BT_ST_Laenderkennzeichen GetStaatsangehoerigkeit()
         {
             // The nationality is always German, whatever the row contains.
-            return BT_ST_Laenderkennzeichen.LAND_NT_DEUTSCHLANDBUANDF;
+            return BT_ST_Laenderkennzeichen.Deutschland_D;
         }
     }
 }

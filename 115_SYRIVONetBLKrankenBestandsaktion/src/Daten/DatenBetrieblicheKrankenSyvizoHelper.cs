@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
     }
 
     private static BT_ST_Laenderkennzeichen GetLand() {
-      return BT_ST_Laenderkennzeichen.Bundesrepublik_Deutschland_37;
+      return BT_ST_Laenderkennzeichen.Deutschland_D;
     }
 
     public DateTime?               GetGeburtsdatum() {
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
 
     public BT_Partneranschrift  GetPartneranschrift() {
       // Every address is built as a private address in Germany; no country comes from the row.
-      var pa = new BT_Partneranschrift { ArtID = BT_ST_Anschriftart.privat_0, Adresszusatz = GetAdresszusatz() };
+      var pa = new BT_Partneranschrift { ArtID = BT_ST_Anschriftart.Privatanschrift, Adresszusatz = GetAdresszusatz() };
       pa.Strasse = GetStraße();
       pa.Hausnummer = GetHausnummer();
       pa.Postleitzahl = GetPostleitzahl();
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
     }
 
     public BT_ST_Laenderkennzeichen GetStaatsangehoerigkeit() {
-      return BT_ST_Laenderkennzeichen.Bundesrepublik_Deutschland_37;
+      return BT_ST_Laenderkennzeichen.Deutschland_D;
     }
   }
 }

@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
     }
 
     private static BT_ST_Laenderkennzeichen GetLand() {
-      return BT_ST_Laenderkennzeichen.Bundesrepublik_Deutschland_37;
+      return BT_ST_Laenderkennzeichen.Deutschland_D;
     }
 
     public DateTime?                  GetGeburtsdatumVN() {
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
 
     public BT_Partneranschrift GetPartneranschriftVN() {
       // Every address is built as a private address in Germany regardless of the row contents.
-      var pa = new BT_Partneranschrift { ArtID = BT_ST_Anschriftart.privat_0, Adresszusatz = GetAdresszusatzVN() };
+      var pa = new BT_Partneranschrift { ArtID = BT_ST_Anschriftart.Privatanschrift, Adresszusatz = GetAdresszusatzVN() };
       pa.Strasse = GetStraßeVN();
       pa.Hausnummer = GetHausnummerVN();
       pa.Postleitzahl = GetPostleitzahlVN();
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
     }
 
     public BT_Partneranschrift GetPartneranschriftVP() {
-      var pa = new BT_Partneranschrift { ArtID = BT_ST_Anschriftart.privat_0, Adresszusatz = GetAdresszusatzVP() };
+      var pa = new BT_Partneranschrift { ArtID = BT_ST_Anschriftart.Privatanschrift, Adresszusatz = GetAdresszusatzVP() };
       pa.Strasse = GetStraßeVP();
       pa.Hausnummer = GetHausnummerVP();
       pa.Postleitzahl = GetPostleitzahlVP();
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
     /// Nationality is always German; the row has no column for it.
     /// </summary>
     public BT_ST_Laenderkennzeichen GetStaatsangehoerigkeit() {
-      return BT_ST_Laenderkennzeichen.Bundesrepublik_Deutschland_37;
+      return BT_ST_Laenderkennzeichen.Deutschland_D;
     }
   }
 }

@@ -40,5 +40,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		R05,
 		[System.Runtime.Serialization.EnumMember(Value="No_R99")]
 		No_R99,
+		[System.Runtime.Serialization.EnumMember(Value="Brutto")]
+		Brutto,
 	}
 }

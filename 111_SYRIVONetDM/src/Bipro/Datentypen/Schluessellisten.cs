@@ -590,6 +590,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="InvitatiomodellMitStellvertreter")]
 		InvitatiomodellMitStellvertreter = 3,
+		
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="unbekannt")]
+		unbekannt = 4,
 	}
 	
 	[System.Serializable()]
