@@ -1,6 +1,5 @@
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.BL.KrankenToHost
 {

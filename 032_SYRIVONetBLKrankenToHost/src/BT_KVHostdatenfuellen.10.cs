@@ -16,15 +16,12 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.Global.Allgemein;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.KrankenToHost
 {
     public partial class BT_KVHostdatenfuellen : BT_Basis
     {
-        public List<IBT_Meldung> Meldungen;
-
         /// <summary>
         /// Liefert alle Krankenprodukte zur Person
         /// </summary>

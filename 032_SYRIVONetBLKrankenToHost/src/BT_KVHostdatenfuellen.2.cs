@@ -8,10 +8,10 @@ namespace SYRIVO.Net.BL.KrankenToHost
     using BL.KrankenBasis.Auswahllisten;
     using BL.Kranken;
     using BL.AntragKranken;
-    using DM.Nvg.Allgemein;
-    using DM.Nvg.Kranken;
-    using DM.Nvg.Partner;
-    using DM.Nvg.Tarifierung;
+    using DM.Zendelio.Allgemein;
+    using DM.Zendelio.Kranken;
+    using DM.Zendelio.Partner;
+    using DM.Zendelio.Tarifierung;
     using DM.Bipro.Allgemein;
     using DM.Bipro.Datentypen;
     using DM.Bipro.Kranken;

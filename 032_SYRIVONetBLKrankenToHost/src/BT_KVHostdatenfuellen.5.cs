@@ -9,14 +9,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
     using DM.Bipro.Kranken;
     using DM.Bipro.Partner;
     using DM.Bipro.Tarifierung;
-    using DM.Nvg.Kranken;
-    using DM.Nvg.Partner;
+    using DM.Zendelio.Kranken;
+    using DM.Zendelio.Partner;
     using Hostschnittstelle;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using T = DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
-    using Typ = BL.AntragKranken.BT_AntragKranken.VorgangstypTyp;
 
     /// <summary>
     ///   Klasse zum Ausfüllen von Host-Schnittstelen-Klassen bzw. liefert auch gleich einzelne Datensegmente im String-Format
@@ -24,10 +23,6 @@ namespace SYRIVO.Net.BL.KrankenToHost
     public partial class BT_KVHostdatenfuellen : BT_Basis
     {
         #region Private Felder
-        /// <summary>
-        /// Pairs of partner ID and host person ID. A partner may appear more than once.
-        /// </summary>
-        private List<Tuple<string, string>> m_partnerIDListe;
         #endregion
 
         #region Private Methods

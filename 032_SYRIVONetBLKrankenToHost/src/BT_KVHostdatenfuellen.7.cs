@@ -14,7 +14,6 @@ namespace SYRIVO.Net.BL.KrankenToHost
         /// Tariff IDs in first-seen order; a tariff's number is its 1-based position here, so
         /// entries must never be removed or reordered.
         /// </summary>
-        private List<String> m_tarifIDs;
 
         #region private Methoden
         /// <summary>

@@ -15,7 +15,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.KrankenToHost.Bipro;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 
 namespace SYRIVO.Net.BL.KrankenToHost
@@ -24,8 +23,6 @@ namespace SYRIVO.Net.BL.KrankenToHost
     {
         #region Private Felder
 
-        public List<IBT_Meldung> Meldungen;
-        List<System.Tuple<string, string>> m_partnerIDListe;
 
         #endregion Private Felder
 
@@ -464,12 +461,6 @@ namespace SYRIVO.Net.BL.KrankenToHost
         #region Private Eigenschaften
 
         BT_BiPro.Allgemein.BT_Geschaeftsvorgang Geschaeftsvorgang
-        {
-            get;
-            set;
-        }
-
-        public override BT_BiPro.Tarifierung.BT_Antrag Antrag
         {
             get;
             set;
