@@ -123,7 +123,12 @@ namespace SYRIVO.Net.BL.KrankenBasis
             PflegeabsicherungGewuenschtFuerProdukt,
             TarifGewuenschtFuerPerson,
             VollZusatzKompaktMeldungen,
-            WarSchonAufProdukt
+            WarSchonAufProdukt,
+            VerkaeuferPersonalnummer,
+            Telefonverkauf,
+            ZentatorBkv,
+            ZentatorBkvSyvizo,
+            firmaKundennrNoch,
         }
 
         /// <summary>

@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
             foreach (var vkp in Antrag.Verkaufsprodukt.Where(_vkp => null == _vkp.GetKonzernGesellschaft()))
             {
                 // Korrektur der Konzerngesellschaft ablegen falls null, diese wird compliantmaessig vorausgesetzt
-                vkp.SetKonzernGesellschaft(BT_ST_Konzerngesellschaft.MIBENIX.ToString());
+                vkp.SetKonzernGesellschaft(BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV.ToString());
             }
         }
 

@@ -48,11 +48,11 @@ namespace SYRIVO.Net.BL.KrankenToHost
             // it.
             switch (this.Antrag.Zahlungsart)
             {
-                case BT_ST_Zahlungsart.Bankeinzug:
+                case BT_ST_Zahlungsart.Lastschrift_1:
                     _antragsdaten.Zahlweg = "0";
                     break;
 
-                case BT_ST_Zahlungsart.Rechnung:
+                case BT_ST_Zahlungsart.RechnungUeberweisung_2:
                     _antragsdaten.Zahlweg = "1";
                     break;
 
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 // used when it is missing or not positive.
                 var beitrag = verkaufsprodukt
                     .Beitrag
-                    .FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                    .FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                 decimal? gesamtbeitrag = 0;
 
                 if ((beitrag != null) && (beitrag.Betrag > 0))
@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         // Travel products carry a one-off total instead of a monthly amount, so
                         // they are summed by their total premium while all others use the monthly
                         // one.
-                        BT_ST_Zahlungsweise zahlweise = (_krankenprodukt.IstAuslandsreise()) ? BT_ST_Zahlungsweise.Gesamtbeitrag : BT_ST_Zahlungsweise.monatlich;
+                        BT_ST_Zahlungsweise zahlweise = (_krankenprodukt.IstAuslandsreise()) ? BT_ST_Zahlungsweise.Jaehrlich_1 : BT_ST_Zahlungsweise.Monatlich_8;
 
                         // A product without a positive premium of the chosen kind adds 0, so a
                         // product lacking a premium never drops out of the sum as null. Example:
@@ -228,19 +228,19 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     // this record. Yearly and other intervals leave Zahlweise unset.
                     switch (krankenprodukt.GewuenschteZahlungsweise)
                     {
-                        case BT_ST_Zahlungsweise.Gesamtbeitrag:
+                        case BT_ST_Zahlungsweise.Jaehrlich_1:
                             _antragsdaten.Zahlweise = "1";
                             break;
 
-                        case BT_ST_Zahlungsweise.halbjaehrlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             _antragsdaten.Zahlweise = "2";
                             break;
 
-                        case BT_ST_Zahlungsweise.vierteljaehrlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             _antragsdaten.Zahlweise = "4";
                             break;
 
-                        case BT_ST_Zahlungsweise.monatlich:
+                        case BT_ST_Zahlungsweise.Monatlich_8:
                             _antragsdaten.Zahlweise = "8";
                             break;
                     }
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 {
                     switch (krankenprodukt.Berechnungsgrundlage)
                     {
-                        case BT_ST_Berechnungsgrundlage.NichtPflegeversichert:
+                        case BT_ST_Berechnungsgrundlage.Gruppe_1:
                             {
                                 // Within this calculation basis the group flag is 1 only when the
                                 // product has no NPV; with NPV it falls back to 0.
@@ -261,7 +261,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                             }
 
 
-                        case BT_ST_Berechnungsgrundlage.Ehepartnerdeal:
+                        case BT_ST_Berechnungsgrundlage.Mitarbeiter_2:
                             _antragsdaten.Gruppenversicherung = "2";
                             break;
                         default:
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         _antragsdaten.G_Mitarbeiter = "1";
                     }
 
-                    if (vertrPerson.Gruppenvertragspartner.Mitgliedsstatus == BT_ST_Mitgliedsstatus.Familienangehoerige)
+                    if (vertrPerson.Gruppenvertragspartner.Mitgliedsstatus == BT_ST_Mitgliedsstatus.Familienangehoeriger)
                     {
                         _antragsdaten.G_Familieangehoeriger = "1";
                     }
@@ -396,7 +396,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
             {
                 // Signature methods or electronic signature types not listed here leave
                 // ZentatorKennzeichen unset.
-                if (this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.elektronischeSignatur)
+                if (this.Antrag.Unterschriftsverfahren == BT_ST_Unterschriftsverfahren.ElektronischeUnterzeichnung_01)
                 {
                     if (this.Antrag.ElektronischeUnterschriftArt == BT_ST_ElektronischeUnterschriftArt.iLS)
                     {
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 (antragspruefung != null && 
                  antragspruefung.Pruefergebnis != null && 
                  antragspruefung.Pruefergebnis.Count > 0 && 
-                 antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.Any(_jeVP => _jeVP.ArtID != BT_ST_ArtPruefergebnis.GruenVerfolgen)))
+                 antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.Any(_jeVP => _jeVP.ArtID != BT_ST_ArtPruefergebnis.Normal)))
             {
                 _antragsdaten.VertragManuellNachpruefenJN = "J";
             }
@@ -536,12 +536,12 @@ namespace SYRIVO.Net.BL.KrankenToHost
             {
                 switch (this.Antrag.DatenschutzerklaerungKenntnisnahme)
                 {
-                    case BT_ST_DatenschutzerklaerungKenntnisnahme.Anlage:
+                    case BT_ST_DatenschutzerklaerungKenntnisnahme.Aushaendigung:
                         {
                             _antragsdaten.KenntnisnahmeMerkblattzurDatenverarbeitung = "A";
                             break;
                         }
-                    case BT_ST_DatenschutzerklaerungKenntnisnahme.Elektronisch:
+                    case BT_ST_DatenschutzerklaerungKenntnisnahme.Einsicht:
                         {
                             _antragsdaten.KenntnisnahmeMerkblattzurDatenverarbeitung = "E";
                             break;
@@ -589,30 +589,30 @@ namespace SYRIVO.Net.BL.KrankenToHost
             // unset and clear the form. Every unlisted handover type goes to code s with J.
             switch (this.Antrag.BedingungUebergabeform)
             {
-                case BT_ST_BedingungUebergabeform.keineVersandGewuenscht:
+                case BT_ST_BedingungUebergabeform.VomKundenNichtGewuenscht_06:
                     {
                         _antragsdaten.AVBausgehaendigt = "N";
                         break;
                     }
-                case BT_ST_BedingungUebergabeform.persoenlicheAushaendigung:
+                case BT_ST_BedingungUebergabeform.OriginalDruckstueck_01:
                     {
                         _antragsdaten.FormderMELTENEXAushaendigung = "P";
                         _antragsdaten.AVBausgehaendigt = "J";
                         break;
                     }
-                case BT_ST_BedingungUebergabeform.downloadCD:
+                case BT_ST_BedingungUebergabeform.Datentraeger_05:
                     {
                         _antragsdaten.FormderMELTENEXAushaendigung = "D";
                         _antragsdaten.AVBausgehaendigt = "J";
                         break; 
                     }
-                case BT_ST_BedingungUebergabeform.postversand:
+                case BT_ST_BedingungUebergabeform.Brief:
                     {
                         _antragsdaten.FormderMELTENEXAushaendigung = "E";
                         _antragsdaten.AVBausgehaendigt = "J";
                         break; 
                     }
-                case BT_ST_BedingungUebergabeform.keineAngabe:
+                case BT_ST_BedingungUebergabeform.KeineAngabe_00:
                 case null:
                     {
                         _antragsdaten.FormderMELTENEXAushaendigung = "";

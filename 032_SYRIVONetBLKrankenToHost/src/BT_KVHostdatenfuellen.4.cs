@@ -167,7 +167,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     if (Verkaufsproduktlist.Count > 0 && Verkaufsproduktlist[0].Bezugsrecht.Any(_b =>
                         _b.Bezugsberechtigter != null &&
                         _b.Bezugsberechtigter.PartnerID == firma.PartnerID &&
-                        _b.Leistungsfall == BT_ST_Leistungsfall.Tod))
+                        _b.Leistungsfall == BT_ST_Leistungsfall.Todesfall))
                     {
                         personDatenBezugsrecht = personendaten.Clone();
                         personDatenBezugsrecht.PersonID = "L";
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     personendaten.Anrede = "0";
                     if (_hostGesundheitspruefung)
                     {
-                        if (person.Geschlecht == BT_ST_Geschlecht.maennlich)
+                        if (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                         {
                             personendaten.Anrede = "1";
                         }
@@ -229,15 +229,15 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 {
                     switch (person.Anrede)
                     {
-                        case BT_ST_Anredeschluessel.Herr:
+                        case BT_ST_Anredeschluessel.Herr_1:
                             personendaten.Anrede = "1";
                             break;
-                        case BT_ST_Anredeschluessel.Frau:
+                        case BT_ST_Anredeschluessel.Frau_2:
                             personendaten.Anrede = "2";
                             break;
                         // A company salutation also sets gender "0". That value is overwritten
                         // below if the person has a male or female gender.
-                        case BT_ST_Anredeschluessel.Firma:
+                        case BT_ST_Anredeschluessel.Firma_3:
                             personendaten.Anrede = "3";
                             personendaten.Geschlecht = "0";
                             break;
@@ -263,10 +263,10 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 // salutation and unset otherwise.
                 switch (person.Geschlecht)
                 {
-                    case BT_ST_Geschlecht.maennlich:
+                    case BT_ST_Geschlecht.Maennlich_1:
                         personendaten.Geschlecht = "1";
                         break;
-                    case BT_ST_Geschlecht.weiblich:
+                    case BT_ST_Geschlecht.Weiblich_2:
                         personendaten.Geschlecht = "2";
                         break;
                 }
@@ -313,19 +313,19 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     // Other marital states leave the field unset.
                     switch (person.Familienstand)
                     {
-                        case BT_ST_Familienstand.LP_verheiratet:
+                        case BT_ST_Familienstand.Verheiratet_2:
                             personendaten.Familienstand = "1";
                             break;
-                        case BT_ST_Familienstand.LP_verwitwet:
+                        case BT_ST_Familienstand.Verwitwet_4:
                             personendaten.Familienstand = "2";
                             break;
                         case BT_ST_Familienstand.LP_verwandt:
                             personendaten.Familienstand = "3";
                             break;
-                        case BT_ST_Familienstand.EP_ledig:
+                        case BT_ST_Familienstand.Ledig_1:
                             personendaten.Familienstand = "4";
                             break;
-                        case BT_ST_Familienstand.EP_geschieden:
+                        case BT_ST_Familienstand.Geschieden_3:
                             personendaten.Familienstand = "5";
                             break;
                     }
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 {
                     personendaten.Stellung_Beruf = "A"; //Arbeiter (inkl. Schwerstarbeiter, Landwirt)
                 }
-                else if (berufId == BT_STE_StellungImBerufBasis.Angestellter_05.ToString() || berufId == BT_STE_StellungImBerufErweitert.LeitenderAngestellter_03.ToString() || berufId == BT_STE_StellungImBerufErweitert.Angestellter_04.ToString())
+                else if (berufId == BT_STE_StellungImBerufBasis.Angestellter_01.ToString() || berufId == BT_STE_StellungImBerufErweitert.LeitenderAngestellter_03.ToString() || berufId == BT_STE_StellungImBerufErweitert.Angestellter_04.ToString())
                 {
                     BT_Verkaufsprodukt verkaufsprodukt = this.Antrag.Verkaufsprodukt.FirstOrDefault();
                     // With no sales product, the first day of next month is used as the term
@@ -361,11 +361,11 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     DateTime? laufzeitbeginn = verkaufsprodukt != null
                         ? verkaufsprodukt.Beginn_DateTime
                         : BT_AllgemeineFunktionen.NaechsterMonatsErster();
-                    if (berufsstand == BT_STE_StellungImBerufBasis.WehrUndZivildienstleistender_20.ToString())
+                    if (berufsstand == BT_STE_StellungImBerufBasis.Wehrpflichtiger_18.ToString())
                     {
                         personendaten.Stellung_Beruf = "B";
                     }
-                    else if (berufsstand == BT_STE_StellungImBerufBasis.ArbeitsUndStudienplatzsuchender_21.ToString())
+                    else if (berufsstand == BT_STE_StellungImBerufBasis.Arbeitsloser_09.ToString())
                     {
                         personendaten.Stellung_Beruf = "W";
                     }
@@ -393,11 +393,11 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         personendaten.Stellung_Beruf = "F";
                     }
                 }
-                else if (berufId == BT_STE_StellungImBerufBasis.WehrUndZivildienstleistender_20.ToString())
+                else if (berufId == BT_STE_StellungImBerufBasis.Wehrpflichtiger_18.ToString())
                 {
                     personendaten.Stellung_Beruf = "B";
                 }
-                else if (berufId == BT_STE_StellungImBerufBasis.ArbeitsUndStudienplatzsuchender_21.ToString())
+                else if (berufId == BT_STE_StellungImBerufBasis.Arbeitsloser_09.ToString())
                 {
                     personendaten.Stellung_Beruf = "W";
                 }
@@ -411,11 +411,11 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 }
                 else if (person.Partnerbeziehung.Any(_partnerBez => _partnerBez.Art == BT_EnumPartnerbeziehungBasis.Kind_03))
                 {
-                    if (berufsstand == BT_STE_StellungImBerufBasis.WehrUndZivildienstleistender_20.ToString())
+                    if (berufsstand == BT_STE_StellungImBerufBasis.Wehrpflichtiger_18.ToString())
                     {
                         personendaten.Stellung_Beruf = "B";
                     }
-                    else if (berufsstand == BT_STE_StellungImBerufBasis.ArbeitsUndStudienplatzsuchender_21.ToString())
+                    else if (berufsstand == BT_STE_StellungImBerufBasis.Arbeitsloser_09.ToString())
                     {
                         personendaten.Stellung_Beruf = "W";
                     }
@@ -424,13 +424,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         personendaten.Stellung_Beruf = "K"; //Kind
                     }
                 }
-                else if (berufId == BT_STE_StellungImBerufBasis.RentnerInnen_14.ToString())
+                else if (berufId == BT_STE_StellungImBerufBasis.RentnerPensionaer_06.ToString())
                 {
-                    if (berufsstand == BT_STE_StellungImBerufBasis.WehrUndZivildienstleistender_20.ToString())
+                    if (berufsstand == BT_STE_StellungImBerufBasis.Wehrpflichtiger_18.ToString())
                     {
                         personendaten.Stellung_Beruf = "B";
                     }
-                    else if (berufsstand == BT_STE_StellungImBerufBasis.ArbeitsUndStudienplatzsuchender_21.ToString())
+                    else if (berufsstand == BT_STE_StellungImBerufBasis.Arbeitsloser_09.ToString())
                     {
                         personendaten.Stellung_Beruf = "W";
                     }
@@ -783,7 +783,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 // any tariff in the application has this waiting period waiver.
                 if (personendaten.PersonID != "0")
                 {
-                    if (Antrag.Verkaufsprodukt.Any(_vkp => _vkp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.Elementarprodukt.OfType<BT_Tarif>().Any(_tarif => _tarif.Wartezeiterlass == BT_ST_Wartezeiterlass.Zirkumduktion10))))
+                    if (Antrag.Verkaufsprodukt.Any(_vkp => _vkp.Produkt.OfType<BT_KrankenProdukt>().Any(_prod => _prod.Elementarprodukt.OfType<BT_Tarif>().Any(_tarif => _tarif.Wartezeiterlass == BT_ST_Wartezeiterlass.AerztlicheUntersuchung_2))))
                     {
                         personendaten.Wartezeit = "1";
                     }
@@ -823,56 +823,56 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         {
                             switch (bundesland)
                             {
-                                case BT_ST_Bundesland._Bad_wuerttemberg:
+                                case BT_ST_Bundesland.BadenWuerttemberg_BW:
                                     personendaten.Beihilfetraeger = "Bad";
                                     break;
-                                case BT_ST_Bundesland._Bayern:
+                                case BT_ST_Bundesland.Bayern_BY:
                                     personendaten.Beihilfetraeger = "Bay";
                                     break;
-                                case BT_ST_Bundesland._Berlin:
-                                case BT_ST_Bundesland._Berlin_Ost:
+                                case BT_ST_Bundesland.Berlin:
+                                case BT_ST_Bundesland.BerlinOst_BLO:
                                     personendaten.Beihilfetraeger = "Ber";
                                     break;
-                                case BT_ST_Bundesland._Brandenburg:
+                                case BT_ST_Bundesland.Brandenburg_BB:
                                     personendaten.Beihilfetraeger = "Bra";
                                     break;
-                                case BT_ST_Bundesland._Bremen:
+                                case BT_ST_Bundesland.Bremen_BR:
                                     personendaten.Beihilfetraeger = "Bre";
                                     break;
-                                case BT_ST_Bundesland.Bund:
+                                case BT_ST_Bundesland.Bund_BUN:
                                     personendaten.Beihilfetraeger = "Bun";
                                     break;
-                                case BT_ST_Bundesland._Hamburg:
+                                case BT_ST_Bundesland.Hamburg_HBG:
                                     personendaten.Beihilfetraeger = "Ham";
                                     break;
-                                case BT_ST_Bundesland._Hessen:
+                                case BT_ST_Bundesland.Hessen_HES:
                                     personendaten.Beihilfetraeger = "Hes";
                                     break;
-                                case BT_ST_Bundesland._Mecklenberg_Vorpommern:
+                                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
                                     personendaten.Beihilfetraeger = "Mec";
                                     break;
-                                case BT_ST_Bundesland._Niedersachsen:
+                                case BT_ST_Bundesland.Niedersachsen_NDS:
                                     personendaten.Beihilfetraeger = "Nie";
                                     break;
-                                case BT_ST_Bundesland._Nordrhein_Westfalen:
+                                case BT_ST_Bundesland.NordrheinWestfalen_NW:
                                     personendaten.Beihilfetraeger = "Nor";
                                     break;
-                                case BT_ST_Bundesland._Rheinland_Pfalz:
+                                case BT_ST_Bundesland.RheinlandPfalz_RP:
                                     personendaten.Beihilfetraeger = "Rhe";
                                     break;
-                                case BT_ST_Bundesland._Saarland:
+                                case BT_ST_Bundesland.Saarland_SL:
                                     personendaten.Beihilfetraeger = "Sar";
                                     break;
-                                case BT_ST_Bundesland._Sachsen:
+                                case BT_ST_Bundesland.Sachsen_SC:
                                     personendaten.Beihilfetraeger = "Sac";
                                     break;
-                                case BT_ST_Bundesland._Sachsen_Anhalt:
+                                case BT_ST_Bundesland.SachsenAnhalt_SA:
                                     personendaten.Beihilfetraeger = "SaA";
                                     break;
-                                case BT_ST_Bundesland._Schleswig_Holstein:
+                                case BT_ST_Bundesland.SchleswigHolstein_SH:
                                     personendaten.Beihilfetraeger = "Sch";
                                     break;
-                                case BT_ST_Bundesland._Thueringen:
+                                case BT_ST_Bundesland.Thueringen_TH:
                                     // This code holds a non-ASCII character, so the host field has
                                     // to accept that encoding.
                                     personendaten.Beihilfetraeger = "Thü";
@@ -1054,7 +1054,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 {
                     foreach (BT_KrankenProdukt kp in krankenProdukt1.Where(_prod => _prod.IstAuslandsreise()))
                     {
-                        if (kp.Versichertengruppe == BT_ST_KVEinzelFamilie.Familie)
+                        if (kp.Versichertengruppe == BT_ST_KVEinzelFamilie.Familienversicherung)
                         {
                             if (kp.Elementarprodukt.OfType<BT_Tarif>().Any(_tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.AKFW_AupZ_TagesfreistellungAMS.ToString()))
                             {
@@ -1162,7 +1162,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                     if (Verkaufsproduktlist.Count > 0 && Verkaufsproduktlist[0].Bezugsrecht.Any(_b =>
                         _b.Bezugsberechtigter != null &&
                         _b.Bezugsberechtigter.PartnerID == person.PartnerID &&
-                        _b.Leistungsfall == BT_ST_Leistungsfall.Tod))
+                        _b.Leistungsfall == BT_ST_Leistungsfall.Todesfall))
                     {
                         personDatenBezugsrecht = personendaten.Clone();
                         personDatenBezugsrecht.PersonID = "L";

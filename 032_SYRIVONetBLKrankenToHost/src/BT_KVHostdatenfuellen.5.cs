@@ -109,13 +109,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 // The lookup table writes "PLUS" as "+".
                 if (tarifId.Contains("PLUS"))
                     tarifId = tarifId.Replace("PLUS", "+");
-                var tarif = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId);
-                var tarifNr = tarif != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId).TarifNr : string.Empty;
+                var tarif = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId);
+                var tarifNr = tarif != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId).TarifNr : string.Empty;
                 // For "AKF", an empty tariff number leads to a second lookup. It is made only if
                 // an "AKF" entry exists and uses the same "1" suffix rule as KVB.
                 if (String.IsNullOrEmpty(tarifNr) && tarifId == "AKF")
                 {
-                    var tarifNRI = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId) != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId + (BT_Kranken.PVNErlaubt(_person) || BT_Kranken.PVBErlaubt(_person) ? "" : "1")).TarifNr : string.Empty;
+                    var tarifNRI = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId) != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId + (BT_Kranken.PVNErlaubt(_person) || BT_Kranken.PVBErlaubt(_person) ? "" : "1")).TarifNr : string.Empty;
                     return tarifNRI;
                 }
                 return tarifNr;

@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                                                 case BT_ST_ArtPruefergebnisIntern.Rueckfrage:
                                                     daten.Risikoart = "RZ";
                                                     break;
-                                                case BT_ST_ArtPruefergebnisIntern.LeistungsAusschluss:
+                                                case BT_ST_ArtPruefergebnisIntern.Leistungsausschluss:
                                                     daten.Risikoart = "LA";
                                                     break;
                                                 case BT_ST_ArtPruefergebnisIntern.Tarifausschluss:
@@ -111,13 +111,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
 
                                         if (kostenArt.Kondition != null && kostenArt.Kondition.Count > 0)
                                         {
-                                            daten.Zuschlag = kostenArt.Kondition[0].Wert.HasValue ? KonvertToStringOhneNachkommastellen(kostenArt.Kondition[0].Wert.Value) : String.Empty.PadLeft(base.GetLaengeEintrag(BT_BeschreibungKVHostSchnittstelle.Risikodaten, "Zuschlag"), '0');
+                                            daten.Zuschlag = kostenArt.Kondition[0].Wert.HasValue ? KonvertToStringOhneNachkommastellen(kostenArt.Kondition[0].Wert.Value) : String.Empty.PadLeft(GetLaengeEintrag(BT_BeschreibungKVHostSchnittstelle.Risikodaten, "Zuschlag"), '0');
                                             daten.DiagnoseSL = kostenArt.Kondition[0].KlassifizierungGrund;  // das Strukturlevel ist Pflicht
                                             daten.Diagnose = kostenArt.Kondition[0].Grund;
                                         }
                                         else
                                         {
-                                            daten.Zuschlag = String.Empty.PadLeft(base.GetLaengeEintrag(BT_BeschreibungKVHostSchnittstelle.Risikodaten, "Zuschlag"), '0');
+                                            daten.Zuschlag = String.Empty.PadLeft(GetLaengeEintrag(BT_BeschreibungKVHostSchnittstelle.Risikodaten, "Zuschlag"), '0');
                                         }
 
                                         if (kostenArt.Unterlage != null)
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                                     if (pruefung.Kondition.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag)
                                     {
                                         daten.Risikoart = "RZ";
-                                        daten.Zuschlag = pruefung.Kondition.Wert.HasValue ? KonvertToStringOhneNachkommastellen(pruefung.Kondition.Wert.Value) : String.Empty.PadLeft(base.GetLaengeEintrag(BT_BeschreibungKVHostSchnittstelle.Risikodaten, "Zuschlag"), '0');
+                                        daten.Zuschlag = pruefung.Kondition.Wert.HasValue ? KonvertToStringOhneNachkommastellen(pruefung.Kondition.Wert.Value) : String.Empty.PadLeft(GetLaengeEintrag(BT_BeschreibungKVHostSchnittstelle.Risikodaten, "Zuschlag"), '0');
                                     }
                                     else if (pruefung.Kondition.ArtID == BT_EnumKonditionErweitert.Klausel)
                                     {

@@ -93,8 +93,8 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         // The surcharge amounts below are computed on this amount.
                         var _beitrag = (_tarif.TarifID == BT_Tarif.KV_TARIFE.M100.ToString()
                             || _tarif.TarifID == BT_Tarif.KV_TARIFE.M50.ToString()) 
-                            ? _tarif.Beitrag.FirstOrDefault(_b => _b.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich)
-                            : _tarif.Beitrag.FirstOrDefault(_b => _b.Zahlungsweise == BT_ST_Zahlungsweise.Jährlich);
+                            ? _tarif.Beitrag.FirstOrDefault(_b => _b.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
+                            : _tarif.Beitrag.FirstOrDefault(_b => _b.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
 
                         if (_beitrag != null && _beitrag.Betrag > 0)
                         {
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                                     }
                                     // The sex is passed as 0 for male and 1 for anything else.
                                     _beitragNachZW.Betrag = (decimal)_host.Beitrag(_tarifID,
-                                                                        _gesuchterKv.Geschlecht ==  BT_ST_Geschlecht.MaennlichZENDELIO ? 0:1,
+                                                                        _gesuchterKv.Geschlecht ==  BT_ST_Geschlecht.Maennlich_1 ? 0:1,
                                                                         _alter,
                                                                         _zRabatt,
                                                                         _tarif.IstVollversicherungsTarif(),
@@ -268,10 +268,10 @@ namespace SYRIVO.Net.BL.KrankenToHost
                         // Qualifying period: "L" for benefit, "P" for premium, a blank for none.
                         switch (_tarif.AnwartschaftID)
                         {
-                            case BT_ST_Anwartschaft.Leistungsanwartschaft:
+                            case BT_ST_Anwartschaft.KleineAnwartschaft_1:
                                 _tarifdaten.Anwartschaft = "L";
                                 break;
-                            case BT_ST_Anwartschaft.Prämienanwartschaft:
+                            case BT_ST_Anwartschaft.GrosseAnwartschaft_2:
                                 _tarifdaten.Anwartschaft = "P";
                                 break;
                             default:

@@ -552,7 +552,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 if (Geschaeftsvorgang == null)
                 {
                     string meldung = "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!";
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, meldung + "Eingegebene XML-Datei: " + _xmlDatei));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung + "Eingegebene XML-Datei: " + _xmlDatei));
                 }
             }
             Initialisierung();
@@ -565,13 +565,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 Geschaeftsvorgang = BT_AllgemeineFunktionen.XmlLesen(_xmlStream);
                 if (Geschaeftsvorgang == null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
                 }
             }
             else
             {
                 // Unlike the file constructor, a missing input here is rejected at once.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, "LebenToHost benötigt Stream"));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "LebenToHost benötigt Stream"));
             }
             Initialisierung();
         }
@@ -582,7 +582,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
 
             if (Geschaeftsvorgang == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
             }
 
             Initialisierung();

@@ -565,5 +565,32 @@ namespace SYRIVO.Net.BL.Basis
         }
 
         #endregion
+
+        /// <summary>
+        /// Liest einen Geschäftsvorgang aus einer XML-Datei (Serialisierer nach dem Root-Element, wie BT_Basis.XmlLesen).
+        /// </summary>
+        /// <returns>Der Geschäftsvorgang oder null, wenn der Inhalt nicht erkannt wird.</returns>
+        public static SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang XmlLesen(string _dateiname)
+        {
+            using (var stream = File.OpenRead(_dateiname))
+            {
+                return XmlLesen(stream);
+            }
+        }
+
+        /// <summary>
+        /// Liest einen Geschäftsvorgang aus einem XML-Stream (Serialisierer nach dem Root-Element, wie BT_Basis.XmlLesen).
+        /// </summary>
+        /// <returns>Der Geschäftsvorgang oder null, wenn der Inhalt nicht erkannt wird.</returns>
+        public static SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang XmlLesen(Stream _stream)
+        {
+            var serialisierer = BT_Basis.GetSerialisierer(_stream);
+            if (serialisierer == null)
+            {
+                return null;
+            }
+            var daten = BT_Basis.LeseStream(_stream, serialisierer);
+            return BT_Basis.GetGeschaeftsvorgang(daten, new List<SYRIVO.Net.Global.Meldung.IBT_Meldung>());
+        }
     }
 }

@@ -214,6 +214,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SelbststaendigOhneMAAchtungStb,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="SelbststaendigeLehrerDozenten")]
         SelbststaendigeLehrerDozenten,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Schwerarbeiter_01")]
+        Schwerarbeiter_01,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Bergmann_24")]
+        Bergmann_24,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Landwirt_18")]
+        Landwirt_18,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="KommandoTruppe_05")]
+        KommandoTruppe_05,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Berufssoldat_12")]
+        Berufssoldat_12,
     }
 }
 #pragma warning restore 1591

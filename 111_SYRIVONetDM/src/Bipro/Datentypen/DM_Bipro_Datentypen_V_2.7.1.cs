@@ -739,6 +739,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         einmalPNA,
         [System.Runtime.Serialization.EnumMember(Value="EE")]
         EE,
+        [System.Runtime.Serialization.EnumMember(Value="Barzahlung")]
+        Barzahlung,
     }
 
     /// <summary>

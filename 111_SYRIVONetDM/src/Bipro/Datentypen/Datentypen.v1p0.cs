@@ -612,6 +612,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Kunde,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="KeineEvradorSSS")]
         KeineEvradorSSS,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Fax")]
+        Fax,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Scan")]
+        Scan,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

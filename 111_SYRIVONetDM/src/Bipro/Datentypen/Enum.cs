@@ -570,6 +570,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="AufgehobeneLPartnerschaft")]
         AufgehobeneLPartnerschaft,
+        [System.Runtime.Serialization.EnumMember(Value="LP_verwandt")]
+        LP_verwandt,
     }
     /// <summary>
     /// ST_Finanzierungsform (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1628,6 +1630,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="02")]
         NeuesMitglied_02,
+        [System.Runtime.Serialization.EnumMember(Value="Mitarbeiter")]
+        Mitarbeiter,
     }
     /// <summary>
     /// ST_HistorischerVerlauf (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1648,6 +1652,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="02")]
         VersicherterImBasistaif_02,
+        [System.Runtime.Serialization.EnumMember(Value="fortsetzung")]
+        fortsetzung,
+        [System.Runtime.Serialization.EnumMember(Value="neustart")]
+        neustart,
     }
     /// <summary>
     /// ST_Inkassoart (nameSpace:http://www.bipro.net/namespace/datentypen) 

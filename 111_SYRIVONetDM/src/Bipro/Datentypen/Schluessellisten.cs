@@ -593,6 +593,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="unbekannt")]
 		unbekannt = 4,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Onlineabschluss")]
+		Onlineabschluss = 5,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Interimsgesellschaft")]
+		Interimsgesellschaft = 6,
 	}
 	
 	[System.Serializable()]

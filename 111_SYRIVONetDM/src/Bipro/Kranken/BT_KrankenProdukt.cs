@@ -227,6 +227,13 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
         }
 
         [XmlIgnore]
+        public string AntragsnummerJeTarif
+        {
+            get { return KrankenProduktErweiterung.AntragsnummerJeTarif; }
+            set { KrankenProduktErweiterung.AntragsnummerJeTarif = value; }
+        }
+
+        [XmlIgnore]
         public BT_ST_WeitereBerechnungsgrundlage? WeitereBerechnungsgrundlage
         {
             get { return KrankenProduktErweiterung.WeitereBerechnungsgrundlage; }

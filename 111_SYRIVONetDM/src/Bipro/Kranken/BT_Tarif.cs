@@ -1742,6 +1742,13 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             }
         }
 
+        /// <summary>
+        /// Risiko des Tarifs (Bezug der Tarifergebnisse der Antragsprüfung, siehe BT_PruefergebnisJeTarif.Risiko)
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        [System.Xml.Serialization.XmlElement(ElementName = "Risiko", IsNullable = false, Namespace = "http://www.bipro.net/namespace/kranken")]
+        public string Risiko { get; set; }
+
         #endregion // Bipro
 
 
@@ -2484,6 +2491,16 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             _77,
             _79,
             mammo_Almero,
+            MV,
+            M100,
+            M50,
+            BisMSOP,
+            AMB_JVK,
+            ENT_GS,
+            KVB,
+            KVZ,
+            KVV,
+            AKFW_AupZ_TagesfreistellungAMS,
         }
 
         #endregion //KV_TARIFE

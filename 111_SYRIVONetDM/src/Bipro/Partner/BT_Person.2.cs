@@ -594,6 +594,15 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             }
 
         }
+
+        /// <summary>
+        /// Nummer der Person in ihrer Partnerrolle (1 = 1. versicherte Person, ...), auf die sich die Prüfergebnisse
+        /// (GesuchterVpNummer, Gesuchter) beziehen; 0 = nicht gesetzt und wird dann nicht serialisiert.
+        /// </summary>
+        [DataMember]
+        [XmlElement(ElementName = "Partnerrollenindex", Namespace = "http://www.bipro.net/namespace/partner")]
+        [System.ComponentModel.DefaultValue(0)]
+        public int Partnerrollenindex { get; set; }
         [DataMember]
         [XmlElement(ElementName = "Ausweis", IsNullable = false, Namespace = "http://www.bipro.net/namespace/partner")]
 

@@ -69,6 +69,36 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         weitereFragen,
         [System.Runtime.Serialization.EnumMember(Value="wichtigeFragen")]
         wichtigeFragen,
+        [System.Runtime.Serialization.EnumMember(Value="Antrag")]
+        Antrag,
+        [System.Runtime.Serialization.EnumMember(Value="Fremdgesellschaft")]
+        Fremdgesellschaft,
+        [System.Runtime.Serialization.EnumMember(Value="Santrax")]
+        Santrax,
+        [System.Runtime.Serialization.EnumMember(Value="UmV")]
+        UmV,
+        [System.Runtime.Serialization.EnumMember(Value="Rueckfrage")]
+        Rueckfrage,
+        [System.Runtime.Serialization.EnumMember(Value="Rückfragebestätigung")]
+        Rückfragebestätigung,
+        [System.Runtime.Serialization.EnumMember(Value="Tarifausschluss")]
+        Tarifausschluss,
+        [System.Runtime.Serialization.EnumMember(Value="Nachversicherungsgarantie")]
+        Nachversicherungsgarantie,
+        [System.Runtime.Serialization.EnumMember(Value="Anzeigepflicht")]
+        Anzeigepflicht,
+        [System.Runtime.Serialization.EnumMember(Value="Praxisgebühr")]
+        Praxisgebühr,
+        [System.Runtime.Serialization.EnumMember(Value="VariabelAbhaengig")]
+        VariabelAbhaengig,
+        [System.Runtime.Serialization.EnumMember(Value="Arztanfrage")]
+        Arztanfrage,
+        [System.Runtime.Serialization.EnumMember(Value="Ergaenzung")]
+        Ergaenzung,
+        [System.Runtime.Serialization.EnumMember(Value="Ausschluss")]
+        Ausschluss,
+        [System.Runtime.Serialization.EnumMember(Value="Zuschlagspruefung")]
+        Zuschlagspruefung,
     }
 
     /// <summary>

@@ -305,6 +305,13 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 				set { this.m_Produktvariante = value; }
 			}
 
+			/// <summary>
+			/// Antragsnummer, unter der die Tarife dieses Produkts geprüft werden (Bezug der Tarifergebnisse der Antragsprüfung).
+			/// </summary>
+			[DataMember()]
+			[XmlElement(ElementName = "AntragsnummerJeTarif", Namespace = "http://services.versicherer.example/bipro/zendelio-kranken", IsNullable = false)]
+			public System.String AntragsnummerJeTarif { get; set; }
+
 			[DataMember()]
 			[XmlElement(ElementName = "WeitereBerechnungsgrundlage", Namespace = "http://services.versicherer.example/bipro/zendelio-kranken", IsNullable = true)]
 			public System.Nullable<BT_ST_WeitereBerechnungsgrundlage> WeitereBerechnungsgrundlage

@@ -177,6 +177,20 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 		[XmlElement(ElementName="TarifID", IsNullable=false, Namespace="http://services.versicherer.example/bipro/nvg-kranken")]
 		public string TarifID { get; set; }
 
+		/// <summary>
+		/// Antragsnummer des Produkts, zu dem das Tarifergebnis gehört (siehe BT_KrankenProdukt.AntragsnummerJeTarif).
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[XmlElement(ElementName="Antragsnummer", IsNullable=false, Namespace="http://services.versicherer.example/bipro/nvg-kranken")]
+		public string Antragsnummer { get; set; }
+
+		/// <summary>
+		/// Risiko des Tarifs, zu dem das Ergebnis gehört (siehe BT_Tarif.Risiko).
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[XmlElement(ElementName="Risiko", IsNullable=false, Namespace="http://services.versicherer.example/bipro/nvg-kranken")]
+		public string Risiko { get; set; }
+
 		#endregion
 
 

@@ -163,6 +163,22 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
 				this.m_Unterlage = value;
 			}
 		}
+
+		/// <summary>
+		/// Nummer der versicherten Person, auf die sich das Ergebnis bezieht (1 = 1. VP, ...).
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[XmlElement(ElementName="GesuchterVpNummer", IsNullable=true, Namespace="http://services.versicherer.example/bipro/nvg-kranken")]
+		public decimal? GesuchterVpNummer { get; set; }
+
+		/// <summary>
+		/// PartnerID der versicherten Person, auf die sich das Ergebnis bezieht; aus BetroffenePerson gelesen, nicht serialisiert.
+		/// </summary>
+		[XmlIgnore()]
+		public string VersichertePerson
+		{
+			get { return this.BetroffenePerson != null ? this.BetroffenePerson.PartnerID : null; }
+		}
 		#endregion
 
 

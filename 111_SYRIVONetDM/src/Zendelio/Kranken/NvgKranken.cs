@@ -79,6 +79,22 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Gesamtpruefung,
         [System.Runtime.Serialization.EnumMember(Value="ST_10007_001_3")]
         ST_10007_001_3,
+        [System.Runtime.Serialization.EnumMember(Value="ExSantePruefung")]
+        ExSantePruefung,
+        [System.Runtime.Serialization.EnumMember(Value="HausaerztlicheAnamnese")]
+        HausaerztlicheAnamnese,
+        [System.Runtime.Serialization.EnumMember(Value="Kranken")]
+        Kranken,
+        [System.Runtime.Serialization.EnumMember(Value="ZusatzKranken")]
+        ZusatzKranken,
+        [System.Runtime.Serialization.EnumMember(Value="SantraxEmit")]
+        SantraxEmit,
+        [System.Runtime.Serialization.EnumMember(Value="SantraxUMV")]
+        SantraxUMV,
+        [System.Runtime.Serialization.EnumMember(Value="Annahme")]
+        Annahme,
+        [System.Runtime.Serialization.EnumMember(Value="Ablehnung")]
+        Ablehnung,
     }
     #endregion
 

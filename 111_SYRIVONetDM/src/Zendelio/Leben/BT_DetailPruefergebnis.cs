@@ -169,6 +169,30 @@ namespace SYRIVO.Net.DM.Zendelio.Leben{
 		}
 		
 		/// <summary>
+		/// PartnerID der betroffenen Person; aus BetroffenePerson gelesen, nicht serialisiert.
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore()]
+		public string Person {
+			get {
+				return this.BetroffenePerson != null ? this.BetroffenePerson.PartnerID : null;
+			}
+		}
+		
+		/// <summary>
+		/// Nummer der gesuchten (versicherten) Person, auf die sich das Ergebnis bezieht.
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[System.Xml.Serialization.XmlElementAttribute(ElementName="Gesuchter", IsNullable=true, Namespace="http://services.evrador.de/bipro/zendelio-leben")]
+		public System.Nullable<int> Gesuchter { get; set; }
+		
+		/// <summary>
+		/// Tarif, auf den sich das Ergebnis bezieht.
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		[System.Xml.Serialization.XmlElementAttribute(ElementName="TarifID", IsNullable=false, Namespace="http://services.evrador.de/bipro/zendelio-leben")]
+		public string TarifID { get; set; }
+		
+		/// <summary>
 		/// Goes through the property setters, so the test ID "Test" must pass the same ID check as
 		/// caller input or construction with true would throw.
 		/// </summary>

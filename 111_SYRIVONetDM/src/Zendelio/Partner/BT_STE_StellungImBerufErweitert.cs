@@ -63,5 +63,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         SelbständigerHandelsvertreter,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Auszubildender")]
         Auszubildender,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LeitenderAngestellter_03")]
+        LeitenderAngestellter_03,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Angestellter_04")]
+        Angestellter_04,
     }
 }

@@ -34,5 +34,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         ESignatur,
         [EnumMember(Value = "Elektronisch_SSS")]
         Elektronisch_SSS,
+        [System.Runtime.Serialization.EnumMember(Value="iLS")]
+        iLS,
+        [System.Runtime.Serialization.EnumMember(Value="PayPal")]
+        PayPal,
     }
 }
