@@ -3,20 +3,16 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using SYRIVO.Net.BL.LebenDruck;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Kundendaten;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Namespaces;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Druck;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.BavBeratungLeben;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Benutzerverwaltung.Pool;
 
 namespace SYRIVO.Net.BL.BavDruck {
     /// <summary>
@@ -29,7 +25,7 @@ namespace SYRIVO.Net.BL.BavDruck {
 		/// the text block "V1.2a". A non-null _schriftgroesse sets the font size on both blocks;
 		/// null keeps the report default.
 		/// </summary>
-		public void Anhaengen_BausteinBT000_V1_2(BT_Produkt _prod, int? _schriftgroesse, bool _mitText = true) {
+		public void Anhaengen_BausteinBT000_V1_2(BT_Produkt _prod, int? _schriftgroesse = null, bool _mitText = true) {
             var vsp = _prod.GetHauptVersicherung();
             var helfer = new BT_PzuDruckHelper(TAA);
 
@@ -144,7 +140,7 @@ namespace SYRIVO.Net.BL.BavDruck {
                 // Berechnung bAV vergleichen
                 var berechVergleichBavInfo = new BT_DruckInfoGruppen("xx0.1a") {
                     VariantenNrInReport = 51,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
                 berechVergleichBavInfo.VariablenListe.Add(new BT_DruckVarWert("BT000_Zx0", LiefereVariableBT000_Zx0(_prod)));
                 berechVergleichBavInfo.VariablenListe.Add(new BT_DruckVarWert("BT000_Zx2", LiefereVariableBT000_Zx2(_prod)));
@@ -155,7 +151,7 @@ namespace SYRIVO.Net.BL.BavDruck {
 
                 var leistungDerVsInfo = new BT_DruckInfoGruppen("xx0.1b") {
                     VariantenNrInReport = 52,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
                 m_variantenListe.Add(leistungDerVsInfo);
 
@@ -185,17 +181,17 @@ namespace SYRIVO.Net.BL.BavDruck {
 	    	if (IstLeistungsorientiert()) {
 				xx_1Info = new BT_DruckInfo("xx1.1") {
 					VariantenNrInReport = 60,
-					Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+					Abstand = BT_BausteinAbstand.EineZeilenschaltung
 				};
 	    	} else if (tarifueberoptimierung) {
                 xx_1Info = new BT_DruckInfo("xx1.2") {
                     VariantenNrInReport = 61,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
             } else {
                 xx_1Info = new BT_DruckInfo("xx1.3") {
                     VariantenNrInReport = 62,
-                    Abstand = BT_BausteinAbstand.Eine_Zeilenschaltung
+                    Abstand = BT_BausteinAbstand.EineZeilenschaltung
                 };
             }
             
