@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Builder;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Converter;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.Global.IO.Csv.Objecter;
 using SYRIVO.Net.Global.IO.Csv.Objecter.Attributes;
 
 namespace SYRIVO.Net.BL.KrankenBestandsaktion.Daten {
