@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenTOP.Hilfsklassen;
-using SYRIVO.Net.BL.LebenTOP.Hilfsklassen.Fehlermeldungen;
 using SYRIVO.Net.BL.LebenTOP.Tarife.Tarifauswahl;
 using SYRIVO.Net.BL.LebenTOP.Tarife.Tarifgruppen;
 using SYRIVO.Net.BL.LebenTOP.Vorgabe;
@@ -131,7 +130,7 @@ namespace SYRIVO.Net.BL.LebenTOP
         private void AufrufTarifberechnungOhneTodeswunsch(IEnumerable<ITarif> tarifListe)
         {
             // Tarifberechnung ohne Todeswunsch
-            if (_vorgabe.Optimierungseigenschaften.Optimierungsweg == BT_ST_AusfinanzierungArt.todesfallleistung
+            if (_vorgabe.Optimierungseigenschaften.Optimierungsweg == BT_ST_AusfinanzierungArt.Tod
                 && _vorgabe.Wunsch.Todesfallleistung
                 && _vorgabe.Wunsch.Ablaufleistung)
             {
@@ -151,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenTOP
         private void AufrufTarifberechnungOhneTodeswunschFallsKeinErgebnis(IEnumerable<ITarif> tarifListe)
         {
             //Aufruf falls kein Ergebnis herausgekommen ist
-            if (_vorgabe.Optimierungseigenschaften.Optimierungsweg == BT_ST_AusfinanzierungArt.todesfallleistung
+            if (_vorgabe.Optimierungseigenschaften.Optimierungsweg == BT_ST_AusfinanzierungArt.Tod
                 && _vorgabe.Wunsch.Ablaufleistung
                 && _ergebnisse.GetErgebnisseVerkaufsprodukt().Count == 0)
             {

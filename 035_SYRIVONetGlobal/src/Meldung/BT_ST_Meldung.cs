@@ -474,6 +474,8 @@ namespace SYRIVO.Net.Global.Meldung
         _40,
         [System.Runtime.Serialization.EnumMember(Value="unbekannt")]
         unbekannt,
+        [System.Runtime.Serialization.EnumMember(Value="ERipro31")]
+        ERipro31,
         [System.Runtime.Serialization.EnumMember(Value="BM_MIME_TYPE_MISSMATCH")]
         BM_MIME_TYPE_MISSMATCH,
         [System.Runtime.Serialization.EnumMember(Value="BM_INVALID_FILE")]

@@ -665,6 +665,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         UnfallVerbundenerTarif,
         [System.Runtime.Serialization.EnumMember(Value="UnfallZusatzTarif")]
         UnfallZusatzTarif,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="LV_Einzel")]
+        LV_Einzel,
     }
     
     /// <summary>
@@ -1413,6 +1415,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Hinterbliebenenorientierte_Leistungen,
         [System.Runtime.Serialization.EnumMember(Value="Risiko")]
         Risiko,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="PflegeRisikoversicherung")]
+        PflegeRisikoversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="ProfitAussichtenSzenarioGarantie100")]
+        ProfitAussichtenSzenarioGarantie100,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="TodesfallgeldRentenversicherung")]
+        TodesfallgeldRentenversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Ansichtsprodukt")]
+        Ansichtsprodukt,
     }
     
     /// <summary>

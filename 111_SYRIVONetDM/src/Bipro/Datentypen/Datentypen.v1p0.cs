@@ -372,6 +372,18 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         S4,
         [System.Runtime.Serialization.EnumMember(Value="Zielwert")]
         Zielwert,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Rente")]
+        Rente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Tarifpruefung_001")]
+        Tarifpruefung_001,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Kunde")]
+        Kunde,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="FullInsurance")]
+        FullInsurance,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="VonKundemVorgegebenerTarifDerGesellschaftImAngebot")]
+        VonKundemVorgegebenerTarifDerGesellschaftImAngebot,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Zuweisung")]
+        Zuweisung,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is
@@ -970,6 +982,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Sonstiges_9,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="9")]
         Beantragt,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Abgelehnt")]
+        Abgelehnt,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="Annahmeunter_oder_abgelehnt")]
+        Annahmeunter_oder_abgelehnt,
+        [global::System.Runtime.Serialization.EnumMemberAttribute(Value="NurInKranktagegeld_Versichert")]
+        NurInKranktagegeld_Versichert,
     }
     /// <summary>
     /// The wire codes are the member names themselves, so here DataContractSerializer and

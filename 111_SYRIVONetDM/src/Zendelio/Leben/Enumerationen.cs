@@ -651,6 +651,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         MaximalerWert,
         [System.Runtime.Serialization.EnumMember(Value="MinimalerWert")]
         MinimalerWert,
+        [System.Runtime.Serialization.EnumMember(Value="Garantienebenleistung")]
+        Garantienebenleistung,
+        [System.Runtime.Serialization.EnumMember(Value="GarantierteErlebensfallleistungAbVertragsende")]
+        GarantierteErlebensfallleistungAbVertragsende,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragsgarantie")]
+        Beitragsgarantie,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -920,6 +926,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         _15_Ueberschreibungsabsicht,
         [System.Runtime.Serialization.EnumMember(Value="BT_EKU_UnvrbndlGarantierenteRente")]
         BT_EKU_UnvrbndlGarantierenteRente,
+        [System.Runtime.Serialization.EnumMember(Value="BUZ")]
+        BUZ,
     }
 
     // ----------------------------------------------------------------------------------------------------
