@@ -16,15 +16,12 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.Global.Allgemein;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.KrankenToHost
 {
     public partial class BT_KVHostdatenfuellen : BT_Basis
     {
-        public List<IBT_Meldung> Meldungen;
-
         /// <summary>
         /// Liefert alle Krankenprodukte zur Person
         /// </summary>
@@ -151,7 +148,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
             foreach (var vkp in Antrag.Verkaufsprodukt.Where(_vkp => null == _vkp.GetKonzernGesellschaft()))
             {
                 // Korrektur der Konzerngesellschaft ablegen falls null, diese wird compliantmaessig vorausgesetzt
-                vkp.SetKonzernGesellschaft(BT_ST_Konzerngesellschaft.MIBENIX.ToString());
+                vkp.SetKonzernGesellschaft(BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV.ToString());
             }
         }
 

@@ -9,14 +9,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
     using DM.Bipro.Kranken;
     using DM.Bipro.Partner;
     using DM.Bipro.Tarifierung;
-    using DM.Nvg.Kranken;
-    using DM.Nvg.Partner;
+    using DM.Zendelio.Kranken;
+    using DM.Zendelio.Partner;
     using Hostschnittstelle;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using T = DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
-    using Typ = BL.AntragKranken.BT_AntragKranken.VorgangstypTyp;
 
     /// <summary>
     ///   Klasse zum Ausfüllen von Host-Schnittstelen-Klassen bzw. liefert auch gleich einzelne Datensegmente im String-Format
@@ -24,10 +23,6 @@ namespace SYRIVO.Net.BL.KrankenToHost
     public partial class BT_KVHostdatenfuellen : BT_Basis
     {
         #region Private Felder
-        /// <summary>
-        /// Pairs of partner ID and host person ID. A partner may appear more than once.
-        /// </summary>
-        private List<Tuple<string, string>> m_partnerIDListe;
         #endregion
 
         #region Private Methods
@@ -114,13 +109,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 // The lookup table writes "PLUS" as "+".
                 if (tarifId.Contains("PLUS"))
                     tarifId = tarifId.Replace("PLUS", "+");
-                var tarif = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId);
-                var tarifNr = tarif != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId).TarifNr : string.Empty;
+                var tarif = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId);
+                var tarifNr = tarif != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId).TarifNr : string.Empty;
                 // For "AKF", an empty tariff number leads to a second lookup. It is made only if
                 // an "AKF" entry exists and uses the same "1" suffix rule as KVB.
                 if (String.IsNullOrEmpty(tarifNr) && tarifId == "AKF")
                 {
-                    var tarifNRI = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId) != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.TarifkennzeichnungAlt == tarifId + (BT_Kranken.PVNErlaubt(_person) || BT_Kranken.PVBErlaubt(_person) ? "" : "1")).TarifNr : string.Empty;
+                    var tarifNRI = TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId) != null ? TarifdatenListe.FirstOrDefault(_tarifdaten => _tarifdaten.Tarif == tarifId + (BT_Kranken.PVNErlaubt(_person) || BT_Kranken.PVBErlaubt(_person) ? "" : "1")).TarifNr : string.Empty;
                     return tarifNRI;
                 }
                 return tarifNr;

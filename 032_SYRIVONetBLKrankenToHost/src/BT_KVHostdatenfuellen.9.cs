@@ -15,7 +15,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.KrankenToHost.Bipro;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 
 namespace SYRIVO.Net.BL.KrankenToHost
@@ -24,8 +23,6 @@ namespace SYRIVO.Net.BL.KrankenToHost
     {
         #region Private Felder
 
-        public List<IBT_Meldung> Meldungen;
-        List<System.Tuple<string, string>> m_partnerIDListe;
 
         #endregion Private Felder
 
@@ -469,12 +466,6 @@ namespace SYRIVO.Net.BL.KrankenToHost
             set;
         }
 
-        public override BT_BiPro.Tarifierung.BT_Antrag Antrag
-        {
-            get;
-            set;
-        }
-
         BT_Antragsdaten Antragsdaten
         {
             get;
@@ -561,7 +552,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 if (Geschaeftsvorgang == null)
                 {
                     string meldung = "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!";
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, meldung + "Eingegebene XML-Datei: " + _xmlDatei));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, meldung + "Eingegebene XML-Datei: " + _xmlDatei));
                 }
             }
             Initialisierung();
@@ -574,13 +565,13 @@ namespace SYRIVO.Net.BL.KrankenToHost
                 Geschaeftsvorgang = BT_AllgemeineFunktionen.XmlLesen(_xmlStream);
                 if (Geschaeftsvorgang == null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
                 }
             }
             else
             {
                 // Unlike the file constructor, a missing input here is rejected at once.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, "LebenToHost benötigt Stream"));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "LebenToHost benötigt Stream"));
             }
             Initialisierung();
         }
@@ -591,7 +582,7 @@ namespace SYRIVO.Net.BL.KrankenToHost
 
             if (Geschaeftsvorgang == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_203, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Aus eingegebene XML-Datei kann Geschäftsvorgang nicht erstellt! Fehler bei Deserialisierung!"));
             }
 
             Initialisierung();

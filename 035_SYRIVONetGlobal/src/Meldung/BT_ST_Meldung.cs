@@ -508,5 +508,19 @@ namespace SYRIVO.Net.Global.Meldung
         TopEnthaeltKeinenTarif76,
         [System.Runtime.Serialization.EnumMember(Value = "inNutzungsFehler")]
         inNutzungsFehler,
+        [System.Runtime.Serialization.EnumMember(Value="BM_MIME_TYPE_MISSMATCH")]
+        BM_MIME_TYPE_MISSMATCH,
+        [System.Runtime.Serialization.EnumMember(Value="BM_INVALID_FILE")]
+        BM_INVALID_FILE,
+        [System.Runtime.Serialization.EnumMember(Value="BM_KONVERT_INFO")]
+        BM_KONVERT_INFO,
+        [System.Runtime.Serialization.EnumMember(Value="Warnung_fehlendesAttribut")]
+        Warnung_fehlendesAttribut,
+        [System.Runtime.Serialization.EnumMember(Value="Pfad")]
+        Pfad,
+        [System.Runtime.Serialization.EnumMember(Value="Exception")]
+        Exception,
+        [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
+        CalneDex,
     };
 }

@@ -42,5 +42,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		No_R99,
 		[System.Runtime.Serialization.EnumMember(Value="Quadratisch")]
 		Quadratisch,
+		[System.Runtime.Serialization.EnumMember(Value="Brutto")]
+		Brutto,
 	}
 }

@@ -755,6 +755,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ffnKontobelastungsverfahren,
         [System.Runtime.Serialization.EnumMember(Value="Gutschrift")]
         Gutschrift,
+        [System.Runtime.Serialization.EnumMember(Value="Barzahlung")]
+        Barzahlung,
     }
 
     /// <summary>

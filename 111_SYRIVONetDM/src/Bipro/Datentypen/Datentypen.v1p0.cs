@@ -650,6 +650,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         FormArt_BV,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="WetAnschliessendUeberNVScanLeben")]
         WetAnschliessendUeberNVScanLeben,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Fax")]
+        Fax,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="Scan")]
+        Scan,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -584,6 +584,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
         [EnumMember(Value="AufgehobeneLPartnerschaft")]
         AufgehobeneLPartnerschaft,
+        [System.Runtime.Serialization.EnumMember(Value="LP_verwandt")]
+        LP_verwandt,
     }
     /// <summary>
     /// ST_Finanzierungsform (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1666,6 +1668,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="02")]
         NeuesMitglied_02,
+        [System.Runtime.Serialization.EnumMember(Value="Mitarbeiter")]
+        Mitarbeiter,
     }
     /// <summary>
     /// ST_HistorischerVerlauf (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1686,6 +1690,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [EnumMember(Value="02")]
         VersicherterImBasistaif_02,
+        [System.Runtime.Serialization.EnumMember(Value="fortsetzung")]
+        fortsetzung,
+        [System.Runtime.Serialization.EnumMember(Value="neustart")]
+        neustart,
     }
     /// <summary>
     /// ST_Inkassoart (nameSpace:http://www.bipro.net/namespace/datentypen) 

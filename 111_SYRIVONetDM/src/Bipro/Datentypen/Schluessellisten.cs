@@ -590,6 +590,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="InvitatiomodellMitStellvertreter")]
 		InvitatiomodellMitStellvertreter = 3,
+		
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="unbekannt")]
+		unbekannt = 4,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Onlineabschluss")]
+		Onlineabschluss = 5,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Interimsgesellschaft")]
+		Interimsgesellschaft = 6,
 	}
 	
 	[System.Serializable()]
