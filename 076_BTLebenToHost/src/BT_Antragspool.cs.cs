@@ -1,7 +1,5 @@
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Exception;
-using SYRIVO.Net.BL.Kalkulation;
 using SYRIVO.Net.BL.BasisOF;
 
 namespace BT_LebenToHost

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Order;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vorschlag;
 
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;

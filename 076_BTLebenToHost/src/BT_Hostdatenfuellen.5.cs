@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Core;
-using BT_HostBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 

@@ -7,25 +7,17 @@ using System.Security.Cryptography;
 using System.Security.Permissions;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.BasisOF.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
 using Unfall;
-using SYRIVO.Net.BL.BasisOF.Unfall;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.BL.Bipro.Common;
-using SYRIVO.Net.DM.Bipro.Allgemein.Kommunikation;
-using SYRIVO.Net.BL.LebenBasis.Tarifierung;
-using SYRIVO.Net.BL.LebenBasis.Exception;
-using SYRIVO.Net.DM.Basis.Datentypen;
-using SYRIVO.Net.BL.Bipro.DataManagement;
 
 
 

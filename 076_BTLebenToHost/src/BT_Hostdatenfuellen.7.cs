@@ -3,7 +3,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Bav;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Antrag;
 

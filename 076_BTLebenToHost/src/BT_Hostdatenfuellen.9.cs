@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Basis.BC_Basis;
-using SYRIVO.Net.BL.Bipro;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -11,7 +9,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Basis.BC_Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Antrag;
 using Unfall;

@@ -8,6 +8,8 @@ using System.IO;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Basis;
@@ -18,7 +20,7 @@ namespace BT_LebenToHost
     /// Generiert binäre Daten eines Host-Datensatzes
     /// basierend auf der Produktdatenschnittstelle (Haben)
     /// </summary>
-    public class BT_Hostdatenfuellen
+    public partial class BT_Hostdatenfuellen
     {
 
         #region Member

@@ -1,9 +1,4 @@
-using BT_LebenHD;
 using BT_LebenToHost;
-using BT_LebenDM;
-using BT_LebenBL;
-using BT_GlobalBL;
-using BT_Global;
 
 namespace BT_LebenToHost
 {

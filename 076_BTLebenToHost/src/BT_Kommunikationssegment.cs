@@ -1,7 +1,4 @@
 using BT_LebenToHost;
-using BT_GlobalBL;
-using BT_LebenHD;
-using BT_LebenDM;
 
 namespace BT_LebenToHost
 {

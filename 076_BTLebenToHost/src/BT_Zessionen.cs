@@ -1,7 +1,4 @@
-using SYRIVO.Net.Global.Assertions;
-using SYRIVO.Net.Global.Extensions;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Basis_und_Token;
 
 namespace BT_LebenToHost
 {
