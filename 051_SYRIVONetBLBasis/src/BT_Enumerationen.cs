@@ -652,6 +652,8 @@ namespace SYRIVO.Net.BL.Basis
             Originalunterschriften,
             B5,
             D_AU_LB_Angebotsliste,
+            VerzichtAufAbgabe,
+            DauerantragUeberhangDemographieprogramm,
         }
 
         public enum Sparte

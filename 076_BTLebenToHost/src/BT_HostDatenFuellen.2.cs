@@ -50,13 +50,13 @@ namespace BT_LebenToHost
                 else
                     grunddaten.Zahlweg = "0333";
             }
-            else if (antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift && !hauptversicherung.IstVWL() &&
-                     !antrag.HoleZahlweisen().Contains(BT_ST_Zahlungsweise.Einmalbeitrag))
+            else if (antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1 && !hauptversicherung.IstVWL() &&
+                     !antrag.HoleZahlweisen().Contains(BT_ST_Zahlungsweise.Einmalig_6))
                 grunddaten.Zahlweg = "0444";
             else if (
                 antrag.Zahlungsart == BT_ST_Zahlungsart.BarUeberweisung ||
                 (hauptversicherung.IstZulagenRente() && antrag.Zahlungsart == BT_ST_Zahlungsart.Inkasso) ||
-                antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift && antrag.HoleZahlweisen().Contains(BT_ST_Zahlungsweise.Einmalbeitrag))
+                antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1 && antrag.HoleZahlweisen().Contains(BT_ST_Zahlungsweise.Einmalig_6))
                 grunddaten.Zahlweg = "0411";
             else if (hauptversicherung.IstVWL())
                 grunddaten.Zahlweg = "0511";
@@ -275,14 +275,14 @@ namespace BT_LebenToHost
             {
                 var teil = hauptversicherung
                     .GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                        BT_ST_Zahlungsweise.Monatsbeitrag).ToString();
+                        BT_ST_Zahlungsweise.Monatlich_8).ToString();
                 // A care pension with no guaranteed pension falls back to the care-level-3
                 // pension. The comparison is against the string "0", so it only holds when
                 // ToString yields exactly that text.
                 if (teil == "0" && hauptversicherung.IstPflegeRente())
                     teil = hauptversicherung
                         .GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,
-                            BT_ST_Zahlungsweise.Monatsbeitrag).ToString();
+                            BT_ST_Zahlungsweise.Monatlich_8).ToString();
                 grunddaten.Versicherungssumme = teil;
             }
             else

@@ -550,7 +550,7 @@ namespace BT_LebenToHost
                             leistung =>
                             {
                                 if (leistung != null)
-                                    if (leistung.Werteinheit == BT_ST_Werteinheit.Euro) return true;
+                                    if (leistung.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20) return true;
                                 return false;
                             });
                 if (v1 != null)
@@ -564,7 +564,7 @@ namespace BT_LebenToHost
                             leistung =>
                             {
                                 if (leistung != null)
-                                    if (leistung.Werteinheit == BT_ST_Werteinheit.Euro) return true;
+                                    if (leistung.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20) return true;
                                 return false;
                             });
                 if (v2 != null)

@@ -74,11 +74,11 @@ namespace BT_LebenToHost
                 {
                     // Regular payment intervals are marked "D" and a single premium is marked "E".
                     // Any other interval, or no interval at all, leaves ArtderZahlung unchanged.
-                    if (zw == BT_ST_Zahlungsweise.halbjaehrlich || zw == BT_ST_Zahlungsweise.jaehrlich || zw == BT_ST_Zahlungsweise.monatlich || zw == BT_ST_Zahlungsweise.vierteljaehrlich)
+                    if (zw == BT_ST_Zahlungsweise.Halbjaehrlich_2 || zw == BT_ST_Zahlungsweise.Jaehrlich_1 || zw == BT_ST_Zahlungsweise.Monatlich_8 || zw == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                     {
                         zbs.ArtderZahlung = "D";
                     }
-                    else if (zw == BT_ST_Zahlungsweise.einmaleinlage)
+                    else if (zw == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         zbs.ArtderZahlung = "E";
                     }

@@ -253,13 +253,13 @@ namespace BT_LebenToHost
             {
                 case BT_ST_ChanceRisikoKlasse.APlus:
                     return "1";
-                case BT_ST_ChanceRisikoKlasse.A:
+                case BT_ST_ChanceRisikoKlasse.RisikoA:
                     return "2";
-                case BT_ST_ChanceRisikoKlasse.B:
+                case BT_ST_ChanceRisikoKlasse.RisikoB:
                     return "3";
-                case BT_ST_ChanceRisikoKlasse.C:
+                case BT_ST_ChanceRisikoKlasse.RisikoC:
                     return "4";
-                case BT_ST_ChanceRisikoKlasse.D:
+                case BT_ST_ChanceRisikoKlasse.RisikoD:
                     return "5";
             }
             return "0"; // kann beim Produkt BR1 nicht gemappt werden - "0" = keine Angabe

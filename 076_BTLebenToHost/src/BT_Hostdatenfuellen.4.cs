@@ -285,7 +285,7 @@ namespace BT_LebenToHost
                         }
                     }
                 }
-                else if (erlebensbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherungsnehmer ||
+                else if (erlebensbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherungsnehmer_1 ||
                         hauptversicherung.IstSterbegeld()) // Erlebensfallbegünstigung bei Sterbegeld immer VN
                 {
                     stammsegment.Erlebensfallbeguenstigung = 10;
@@ -294,7 +294,7 @@ namespace BT_LebenToHost
                 {
                     stammsegment.Erlebensfallbeguenstigung = 18;
                 }
-                else if (erlebensbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherter)
+                else if (erlebensbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.VersichertePerson_2)
                 {
                     stammsegment.Erlebensfallbeguenstigung = produkt.IstNES() ? 69 : 19;
                 }
@@ -333,7 +333,7 @@ namespace BT_LebenToHost
                 {
                     stammsegment.Todesfallbeguenstigung = 26;
                 }
-                else if (todesbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherter &&
+                else if (todesbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.VersichertePerson_2 &&
                             !hauptversicherung.IstSterbegeld())
                 {
                     // A code of 20 marks the policyholder as the insured person. The comparison is
@@ -352,7 +352,7 @@ namespace BT_LebenToHost
                     else
                         stammsegment.Todesfallbeguenstigung = 25;
                 }
-                else if (todesbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherungsnehmer &&
+                else if (todesbezugsrecht.IndexBerechtigter == BT_ST_Bezugsrecht.Versicherungsnehmer_1 &&
                             !hauptversicherung.IstSterbegeld())
                 {
 
@@ -446,16 +446,16 @@ namespace BT_LebenToHost
 
                     switch (zahlweise)
                     {
-                        case BT_ST_Zahlungsweise.Jahrlich:
+                        case BT_ST_Zahlungsweise.Jaehrlich_1:
                             stammsegment.Beitragsfaelligkeit = monat;
                             break;
-                        case BT_ST_Zahlungsweise.Halbjahrlich:
+                        case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                             stammsegment.Beitragsfaelligkeit = (20 + monat2);
                             break;
-                        case BT_ST_Zahlungsweise.Vierteljahrlich:
+                        case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                             stammsegment.Beitragsfaelligkeit = (40 + monat3);
                             break;
-                        case BT_ST_Zahlungsweise.Einmalzahlung:
+                        case BT_ST_Zahlungsweise.Einmalig_6:
                             stammsegment.Beitragsfaelligkeit = 99;
                             break;
                         default:

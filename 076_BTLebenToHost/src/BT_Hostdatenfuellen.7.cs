@@ -26,30 +26,30 @@ namespace BT_LebenToHost
 						return 0;
 
 					// Both the short and the two-letter form of a country map to the same code.
-					case BT_ST_Laenderkennzeichen.D:
+					case BT_ST_Laenderkennzeichen.Deutschland_D:
 					case BT_ST_Laenderkennzeichen.DE:
 						return 72070000;
 
-					case BT_ST_Laenderkennzeichen.GB:
+					case BT_ST_Laenderkennzeichen.VereinigtesKoenigreich_GB:
 						return 72010000;
 						
-					case BT_ST_Laenderkennzeichen.FR:
-					case BT_ST_Laenderkennzeichen.F:
+					case BT_ST_Laenderkennzeichen.Faeroeer_FR:
+					case BT_ST_Laenderkennzeichen.Frankreich_F:
 						return 72020000;								
 						
 					case BT_ST_Laenderkennzeichen.AT:	// Österreich
 						return 72030000;
 
-					case BT_ST_Laenderkennzeichen.CH:
+					case BT_ST_Laenderkennzeichen.Schweiz_CH:
 						return 72040000;
 
-					case BT_ST_Laenderkennzeichen.ES:	// Spanien
+					case BT_ST_Laenderkennzeichen.ElSalvador_ES:	// Spanien
 						return 72050000;
 
 					case BT_ST_Laenderkennzeichen.BE:
-					case BT_ST_Laenderkennzeichen.NL:
+					case BT_ST_Laenderkennzeichen.Niederlande_NL:
 					case BT_ST_Laenderkennzeichen.IT:
-					case BT_ST_Laenderkennzeichen.DK:
+					case BT_ST_Laenderkennzeichen.Daenemark_DK:
 					case BT_ST_Laenderkennzeichen.SE:
 					case BT_ST_Laenderkennzeichen.PT:	
 
@@ -69,12 +69,12 @@ namespace BT_LebenToHost
 			// listed exceptions get 72070000, the same code as Germany, while every other country
 			// gets the group code 72060000.
 			if(   land != BT_ST_Laenderkennzeichen.ZZ
-			   && land != BT_ST_Laenderkennzeichen.IR
-			   && land != BT_ST_Laenderkennzeichen.GR
+			   && land != BT_ST_Laenderkennzeichen.Iran_IR
+			   && land != BT_ST_Laenderkennzeichen.Griechenland_GR
 			   && land != BT_ST_Laenderkennzeichen.GS
 			   && land != BT_ST_Laenderkennzeichen.FK
-			   && land != BT_ST_Laenderkennzeichen.E
-			   && land != BT_ST_Laenderkennzeichen.UA
+			   && land != BT_ST_Laenderkennzeichen.Spanien_E
+			   && land != BT_ST_Laenderkennzeichen.Ukraine_UA
 			   && land != BT_ST_Laenderkennzeichen.XK
 			   
 			)

@@ -12,6 +12,7 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Leben;
+using LebenToHost.Properties;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace BT_LebenToHost
@@ -52,7 +53,7 @@ namespace BT_LebenToHost
                     // A rider whose guaranteed pension is given in percent fills only the
                     // percentage field, otherwise the monthly amount is written to the sum field.
                     // A null unit from getWerteinheit counts as an amount.
-                    if (_werteinheit == BT_ST_Werteinheit.Prozent)
+                    if (_werteinheit == BT_ST_Werteinheit.Prozent_10)
                     {
                         zusatzversicherungen.BR_Einschluss_Prozentsatz =
                             Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente));
@@ -61,7 +62,7 @@ namespace BT_LebenToHost
                     {
                         zusatzversicherungen.BR_Versicherungssumme =
                             Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                                                                                        BT_ST_Zahlungsweise.Monatlich));
+                                                                                        BT_ST_Zahlungsweise.Monatlich_8));
                     }
                 }
                 else if (_zv.IstBuzRenteRa())
@@ -99,7 +100,7 @@ namespace BT_LebenToHost
                         }
                     }
                     var _werteinheit = getWerteinheit(_zv, BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
-                    if (_werteinheit==BT_ST_Werteinheit.Prozent)
+                    if (_werteinheit==BT_ST_Werteinheit.Prozent_10)
                     {
                         zusatzversicherungen.BR_Einschluss_Prozentsatz =
                             Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente));
@@ -108,7 +109,7 @@ namespace BT_LebenToHost
                     {
                         zusatzversicherungen.BR_Versicherungssumme =
                             Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                                                                                        BT_ST_Zahlungsweise.Monatlich));
+                                                                                        BT_ST_Zahlungsweise.Monatlich_8));
                     }
 
                 }
@@ -122,7 +123,7 @@ namespace BT_LebenToHost
                         zusatzversicherungen.BR_Dauer = Convert.ToDouble(_zv.Dauer.LaufzeitJahre);
                     }
                     var _werteinheit = getWerteinheit(_zv, BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
-                    if (_werteinheit == BT_ST_Werteinheit.Prozent)
+                    if (_werteinheit == BT_ST_Werteinheit.Prozent_10)
                     {
                         zusatzversicherungen.BR_Einschluss_Prozentsatz =
                             Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente));
@@ -132,7 +133,7 @@ namespace BT_LebenToHost
                     {
                         zusatzversicherungen.BR_Versicherungssumme =
                             Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                                                                                        BT_ST_Zahlungsweise.Monatlich));
+                                                                                        BT_ST_Zahlungsweise.Monatlich_8));
                     }
                 }
 
@@ -148,7 +149,7 @@ namespace BT_LebenToHost
                         Convert.ToDouble(_zv.Dauer.LaufzeitJahre);
 
                     var _werteinheit = getWerteinheit(_zv, BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
-                    if (_werteinheit == BT_ST_Werteinheit.Prozent)
+                    if (_werteinheit == BT_ST_Werteinheit.Prozent_10)
                     {
                         zusatzversicherungen.RU_Einschluss_Prozentsatz = Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente));
                     }
@@ -191,7 +192,7 @@ namespace BT_LebenToHost
                     zusatzversicherungen.UR_Dauer =
                         Convert.ToDouble(_zv.Dauer.LaufzeitJahre);
                     var _werteinheit = getWerteinheit(_zv, BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
-                    if (_werteinheit == BT_ST_Werteinheit.Prozent)
+                    if (_werteinheit == BT_ST_Werteinheit.Prozent_10)
                     {
                         zusatzversicherungen.UR_Einschluss_Prozentsatz = Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente));
                     }
@@ -199,7 +200,7 @@ namespace BT_LebenToHost
                     {
                         zusatzversicherungen.UR_Versicherungssumme =
                             Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                                                                                        BT_ST_Zahlungsweise.Monatlich));
+                                                                                        BT_ST_Zahlungsweise.Monatlich_8));
 
                     }
                 }
@@ -221,14 +222,14 @@ namespace BT_LebenToHost
                     zusatzversicherungen.SR_Dauer =
                         Convert.ToDouble(_zv.Dauer.LaufzeitJahre);
                     var _werteinheit = getWerteinheit(_zv, BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente);
-                    if (_werteinheit == BT_ST_Werteinheit.Prozent)
+                    if (_werteinheit == BT_ST_Werteinheit.Prozent_10)
                     {
                         zusatzversicherungen.SR_Einschluss_Prozentsatz = Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente));
 
                     }
                     else
                     {
-                        zusatzversicherungen.SR_Versicherungssumme = Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich));
+                        zusatzversicherungen.SR_Versicherungssumme = Convert.ToDouble(_zv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8));
 
                     }
                     BT_Kondition _medKondition = _zv.Kondition.Where(k => k.ArtID == BT_EnumKonditionBasis.RisikoZuAbschlag && k.KategorieID == BT_EnumKategorieIDBasis.Zuschlag).FirstOrDefault();

@@ -354,7 +354,7 @@ namespace BT_LebenToHost
 
                 // Zahlweg is set by fuellenGrunddaten, so this check is valid only after that
                 // call; it must match the condition used when the bytes are joined.
-                if (Grunddaten.Zahlweg == "0418" && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (Grunddaten.Zahlweg == "0418" && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     fuellenInformationen_Nota(this.Informationen_Nota);
                 }
@@ -448,7 +448,7 @@ namespace BT_LebenToHost
                     datenliste.AddRange(this.m_beguenstigungstexte.Daten);
                 }
                 // Same condition as the Nota filling above.
-                if (Grunddaten.Zahlweg == "0418" && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (Grunddaten.Zahlweg == "0418" && antrag.Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                 {
                     datenliste.AddRange(this.m_informationenNota.Daten);
                 }
@@ -565,7 +565,7 @@ namespace BT_LebenToHost
                                        _errorMessage));
             }
 
-            erlebensbezugsrecht = verkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Erleben);
+            erlebensbezugsrecht = verkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Erlebensfall);
             // A survival-case beneficiary is not required for funeral-provision and death-benefit
             // products; for all others, its absence throws.
             if (erlebensbezugsrecht == null && !hauptversicherung.IstBestattungsvorsorge() && !hauptversicherung.IstSterbegeld())
@@ -575,7 +575,7 @@ namespace BT_LebenToHost
                                        _errorMessage));
             }
 
-            todesbezugsrecht = verkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Tod);
+            todesbezugsrecht = verkaufsprodukt.GetBezugsrecht(BT_ST_Leistungsfall.Tod_des_Versicherten);
 
             // For this product, a beneficiary for accidental death replaces the death-case
             // beneficiary, but only if it is named as a single person.

@@ -169,5 +169,6 @@ namespace SYRIVO.Net.Global.Version
         BT_VersorgungsCheck_BU,
         Modul_BiPROGateway,
         Pruefung_HV,
+        Leben,
     }
 }

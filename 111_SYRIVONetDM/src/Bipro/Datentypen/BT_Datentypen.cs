@@ -1489,6 +1489,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Zusatz_USA,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Gesundheitspruefung_ohneBearbeitung")]
         Gesundheitspruefung_ohneBearbeitung,
+        [System.Runtime.Serialization.EnumMember(Value="ATT_BaLVsMi")]
+        ATT_BaLVsMi,
+        [System.Runtime.Serialization.EnumMember(Value="ATT_BaLVsUe")]
+        ATT_BaLVsUe,
+        [System.Runtime.Serialization.EnumMember(Value="M_Riester")]
+        M_Riester,
     }
     
     /// <summary>

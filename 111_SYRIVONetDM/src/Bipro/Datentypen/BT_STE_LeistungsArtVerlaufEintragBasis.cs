@@ -100,6 +100,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         [System.Runtime.Serialization.EnumMemberAttribute(Value="13")]
         [SYRIVO.Net.Global.Serialisierung.BT_CommentAttribute(Item="Ignore", Content="Garantierte beitragsfreie Versicherungssumme/Jahresrente")]
         GarantierteBeitragsfreie_13 = 12,
+        [System.Runtime.Serialization.EnumMember(Value="Rente")]
+        Rente,
     }
 }
 #pragma warning restore 1591

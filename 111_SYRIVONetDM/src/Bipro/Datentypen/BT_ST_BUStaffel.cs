@@ -30,5 +30,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="9")]
 		SieheBesondereVereinbarungen_9,
+		[System.Runtime.Serialization.EnumMember(Value="Staffel2_2")]
+		Staffel2_2,
 	}
 }

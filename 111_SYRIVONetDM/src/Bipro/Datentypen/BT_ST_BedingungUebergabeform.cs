@@ -74,5 +74,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		uebergebenUndErlaeutert,
 		[EnumMember(Value="zurKenntnisverschickt")]
 		zurKenntnisverschickt,
+		[System.Runtime.Serialization.EnumMember(Value="Anderes_Dokument")]
+		Anderes_Dokument,
+		[System.Runtime.Serialization.EnumMember(Value="CDingScannen")]
+		CDingScannen,
+		[System.Runtime.Serialization.EnumMember(Value="EmailAnKunde")]
+		EmailAnKunde,
+		[System.Runtime.Serialization.EnumMember(Value="Papier")]
+		Papier,
+		[System.Runtime.Serialization.EnumMember(Value="Verzicht")]
+		Verzicht,
+		[System.Runtime.Serialization.EnumMember(Value="VorliegendInElektronischerForm")]
+		VorliegendInElektronischerForm,
 	}
 }

@@ -83,5 +83,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		keinBezugsrecht,
 		[System.Runtime.Serialization.EnumMember(Value="Teilbezugsberechtigter")]
 		Teilbezugsberechtigter,
+		[System.Runtime.Serialization.EnumMember(Value="Ehepartner")]
+		Ehepartner,
+		[System.Runtime.Serialization.EnumMember(Value="Kind")]
+		Kind,
+		[System.Runtime.Serialization.EnumMember(Value="KindEltern")]
+		KindEltern,
+		[System.Runtime.Serialization.EnumMember(Value="SonstigerBerechtigter")]
+		SonstigerBerechtigter,
+		[System.Runtime.Serialization.EnumMember(Value="NamentlichAlsEinzelperson")]
+		NamentlichAlsEinzelperson,
 	}
 }

@@ -172,6 +172,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Satelit,
         [System.Runtime.Serialization.EnumMember(Value="gesetzlTelefon")]
         gesetzlTelefon,
+        [System.Runtime.Serialization.EnumMember(Value="M")]
+        M,
+        [System.Runtime.Serialization.EnumMember(Value="TelefonPrivat_2")]
+        TelefonPrivat_2,
     }
     
     /// <summary>
@@ -794,6 +798,26 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         EP_Staat_der_EU_oder_des_EWR,
         [System.Runtime.Serialization.EnumMember(Value="GeburtsLand")]
         GeburtsLand,
+        [System.Runtime.Serialization.EnumMember(Value="AT")]
+        AT,
+        [System.Runtime.Serialization.EnumMember(Value="BE")]
+        BE,
+        [System.Runtime.Serialization.EnumMember(Value="IT")]
+        IT,
+        [System.Runtime.Serialization.EnumMember(Value="SE")]
+        SE,
+        [System.Runtime.Serialization.EnumMember(Value="PT")]
+        PT,
+        [System.Runtime.Serialization.EnumMember(Value="XX")]
+        XX,
+        [System.Runtime.Serialization.EnumMember(Value="ZZ")]
+        ZZ,
+        [System.Runtime.Serialization.EnumMember(Value="GS")]
+        GS,
+        [System.Runtime.Serialization.EnumMember(Value="FK")]
+        FK,
+        [System.Runtime.Serialization.EnumMember(Value="XK")]
+        XK,
     }
     
     /// <summary>
@@ -845,6 +869,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         BUZ,
         [System.Runtime.Serialization.EnumMember(Value="Tod_des_Versicherten")]
         Tod_des_Versicherten,
+        [System.Runtime.Serialization.EnumMember(Value="Unfalltod")]
+        Unfalltod,
     }
     
     /// <summary>

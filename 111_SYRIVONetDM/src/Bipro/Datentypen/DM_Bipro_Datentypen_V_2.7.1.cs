@@ -757,6 +757,20 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Gutschrift,
         [System.Runtime.Serialization.EnumMember(Value="Barzahlung")]
         Barzahlung,
+        [System.Runtime.Serialization.EnumMember(Value="SEPALastschrift")]
+        SEPALastschrift,
+        [System.Runtime.Serialization.EnumMember(Value="BarUeberweisung")]
+        BarUeberweisung,
+        [System.Runtime.Serialization.EnumMember(Value="Inkasso")]
+        Inkasso,
+        [System.Runtime.Serialization.EnumMember(Value="Bankeinzug")]
+        Bankeinzug,
+        [System.Runtime.Serialization.EnumMember(Value="Bareinzahlung")]
+        Bareinzahlung,
+        [System.Runtime.Serialization.EnumMember(Value="ZA_Ervertrag")]
+        ZA_Ervertrag,
+        [System.Runtime.Serialization.EnumMember(Value="Bankeinzug_5")]
+        Bankeinzug_5,
     }
 
     /// <summary>
@@ -925,5 +939,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         zusage,
         [System.Runtime.Serialization.EnumMember(Value="zusage_zml")]
         zusage_zml,
+        [System.Runtime.Serialization.EnumMember(Value="Sonderausgabenabzug_1")]
+        Sonderausgabenabzug_1,
+        [System.Runtime.Serialization.EnumMember(Value="Steuerliche_Foerderung_0")]
+        Steuerliche_Foerderung_0,
     }
 }

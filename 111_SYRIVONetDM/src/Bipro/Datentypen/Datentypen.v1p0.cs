@@ -600,6 +600,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Privat,
         [global::System.Runtime.Serialization.EnumMemberAttribute(Value="ffnMitSEPAInformationen")]
         ffnMitSEPAInformationen,
+        [System.Runtime.Serialization.EnumMember(Value="Bankeinzug")]
+        Bankeinzug,
+        [System.Runtime.Serialization.EnumMember(Value="Standard")]
+        Standard,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix
@@ -654,6 +658,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Fax,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Scan")]
         Scan,
+        [System.Runtime.Serialization.EnumMember(Value="US_AutoFormular")]
+        US_AutoFormular,
+        [System.Runtime.Serialization.EnumMember(Value="US_PDF")]
+        US_PDF,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -669,6 +669,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         EntgeltUmwandlungRein,
         [System.Runtime.Serialization.EnumMember(Value="Versicherung")]
         Versicherung,
+        [System.Runtime.Serialization.EnumMember(Value="GehaltsumwandlungAuf2Schienen")]
+        GehaltsumwandlungAuf2Schienen,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

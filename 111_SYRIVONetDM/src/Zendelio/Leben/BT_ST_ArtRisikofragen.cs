@@ -34,5 +34,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Pflege,
 		[System.Runtime.Serialization.EnumMember(Value="keineMeldeverpflichtung")]
 		keineMeldeverpflichtung,
+		[System.Runtime.Serialization.EnumMember(Value="Personenbezogen")]
+		Personenbezogen,
 	}
 }

@@ -30,5 +30,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		RisikoD,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="5")]
 		RisikoE,
+		[System.Runtime.Serialization.EnumMember(Value="APlus")]
+		APlus,
 	}
 }

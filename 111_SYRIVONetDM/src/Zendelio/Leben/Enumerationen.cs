@@ -729,6 +729,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         GarantierteErlebensfallleistungAbVertragsende,
         [System.Runtime.Serialization.EnumMember(Value="Beitragsgarantie")]
         Beitragsgarantie,
+        [System.Runtime.Serialization.EnumMember(Value="Beitraege")]
+        Beitraege,
+        [System.Runtime.Serialization.EnumMember(Value="Einzahlung")]
+        Einzahlung,
+        [System.Runtime.Serialization.EnumMember(Value="Gemaess_Beitragsgarantiestufe")]
+        Gemaess_Beitragsgarantiestufe,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -803,6 +809,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         keine,
         [System.Runtime.Serialization.EnumMember(Value="ohne_Garantieverzinsung")]
         ohne_Garantieverzinsung,
+        [System.Runtime.Serialization.EnumMember(Value="Leistungsorientierte_Zusage")]
+        Leistungsorientierte_Zusage,
     }
 
     /// <summary>
@@ -1022,6 +1030,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         ZURVERPFAENDUNG_ABGETRETEN,
         [EnumMember( Value = "kein_GDV_Vertrag" )]
         kein_GDV_Vertrag,
+        [System.Runtime.Serialization.EnumMember(Value="KlassischeKapitalanlage")]
+        KlassischeKapitalanlage,
     }
 
     // ----------------------------------------------------------------------------------------------------

@@ -88,5 +88,21 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         SonstigerBerufsabschluss_06,
         [System.Runtime.Serialization.EnumMember(Value="Techniker_01")]
         Techniker_01,
+        [System.Runtime.Serialization.EnumMember(Value="Anlernzeit_15")]
+        Anlernzeit_15,
+        [System.Runtime.Serialization.EnumMember(Value="ErlernterBeruf_17")]
+        ErlernterBeruf_17,
+        [System.Runtime.Serialization.EnumMember(Value="ErsteAusbildung_QFassistentenausbildung_PraktikumderglStufe_14")]
+        ErsteAusbildung_QFassistentenausbildung_PraktikumderglStufe_14,
+        [System.Runtime.Serialization.EnumMember(Value="HandwerklicheAusbildung_19")]
+        HandwerklicheAusbildung_19,
+        [System.Runtime.Serialization.EnumMember(Value="Meister_18")]
+        Meister_18,
+        [System.Runtime.Serialization.EnumMember(Value="Studium_21")]
+        Studium_21,
+        [System.Runtime.Serialization.EnumMember(Value="Technikerausbildung_20")]
+        Technikerausbildung_20,
+        [System.Runtime.Serialization.EnumMember(Value="Volontariat_16")]
+        Volontariat_16,
     }
 }

@@ -43,5 +43,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Ueber80Prozent_00,
         [System.Runtime.Serialization.EnumMember(Value="WechselndPartialweise")]
         WechselndPartialweise,
+        [System.Runtime.Serialization.EnumMember(Value="Buerotaetigkeit_50bisUeber80Prozent_8")]
+        Buerotaetigkeit_50bisUeber80Prozent_8,
+        [System.Runtime.Serialization.EnumMember(Value="Buerotaetigkeit_unter50Prozent_9")]
+        Buerotaetigkeit_unter50Prozent_9,
+        [System.Runtime.Serialization.EnumMember(Value="KeineBuerotaetigkeit_10")]
+        KeineBuerotaetigkeit_10,
     }
 }

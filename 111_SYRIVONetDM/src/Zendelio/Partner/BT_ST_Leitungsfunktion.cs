@@ -69,5 +69,17 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Nie_05,
         [System.Runtime.Serialization.EnumMember(Value="ProjektleitungOhneWeitereVollmachten")]
         ProjektleitungOhneWeitereVollmachten,
+        [System.Runtime.Serialization.EnumMember(Value="DirekteFuehrungskraft_2")]
+        DirekteFuehrungskraft_2,
+        [System.Runtime.Serialization.EnumMember(Value="LeitenderAngestellterBereichsleiterAbteilungsleiter_4")]
+        LeitenderAngestellterBereichsleiterAbteilungsleiter_4,
+        [System.Runtime.Serialization.EnumMember(Value="MittlererManagerMitFachdisziplinverantwortung_3")]
+        MittlererManagerMitFachdisziplinverantwortung_3,
+        [System.Runtime.Serialization.EnumMember(Value="NichtLeitenderAngestellter_1")]
+        NichtLeitenderAngestellter_1,
+        [System.Runtime.Serialization.EnumMember(Value="OberesManagementVorstand_6")]
+        OberesManagementVorstand_6,
+        [System.Runtime.Serialization.EnumMember(Value="Selbststaendig_5")]
+        Selbststaendig_5,
     }
 }

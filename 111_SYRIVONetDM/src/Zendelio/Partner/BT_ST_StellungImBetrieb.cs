@@ -81,5 +81,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         nichtAktiv,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Aussendienst")]
         Aussendienst,
+        [System.Runtime.Serialization.EnumMember(Value="Geschaeftsfuehrer")]
+        Geschaeftsfuehrer,
+        [System.Runtime.Serialization.EnumMember(Value="Inhaber")]
+        Inhaber,
+        [System.Runtime.Serialization.EnumMember(Value="Vorstand")]
+        Vorstand,
     }
 }

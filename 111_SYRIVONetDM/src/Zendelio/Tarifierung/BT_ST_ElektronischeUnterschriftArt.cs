@@ -38,5 +38,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         iLS,
         [System.Runtime.Serialization.EnumMember(Value="PayPal")]
         PayPal,
+        [System.Runtime.Serialization.EnumMember(Value="ELU_Scanner")]
+        ELU_Scanner,
+        [System.Runtime.Serialization.EnumMember(Value="Initiativ")]
+        Initiativ,
     }
 }

@@ -38,5 +38,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Einwilligung,
         [System.Runtime.Serialization.EnumMember(Value="Widerspruch")]
         Widerspruch,
+        [System.Runtime.Serialization.EnumMember(Value="KeineAenderung")]
+        KeineAenderung,
+        [System.Runtime.Serialization.EnumMember(Value="MehrfachOption")]
+        MehrfachOption,
     }
 }
