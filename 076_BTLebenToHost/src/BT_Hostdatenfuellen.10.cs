@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Order;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vorschlag;
 
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
@@ -553,7 +550,7 @@ namespace BT_LebenToHost
                             leistung =>
                             {
                                 if (leistung != null)
-                                    if (leistung.Werteinheit == BT_ST_Werteinheit.Euro) return true;
+                                    if (leistung.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20) return true;
                                 return false;
                             });
                 if (v1 != null)
@@ -567,7 +564,7 @@ namespace BT_LebenToHost
                             leistung =>
                             {
                                 if (leistung != null)
-                                    if (leistung.Werteinheit == BT_ST_Werteinheit.Euro) return true;
+                                    if (leistung.Werteinheit == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20) return true;
                                 return false;
                             });
                 if (v2 != null)

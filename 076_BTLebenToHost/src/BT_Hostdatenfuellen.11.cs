@@ -7,19 +7,15 @@ using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Additional;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Manager;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Kv;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using System.IO;
-using SYRIVO.Net.DM.Enums;
 using System.Reflection;
 using SYRIVO.Net.BL.BasisOF;
 using Unfall;
@@ -78,11 +74,11 @@ namespace BT_LebenToHost
                 {
                     // Regular payment intervals are marked "D" and a single premium is marked "E".
                     // Any other interval, or no interval at all, leaves ArtderZahlung unchanged.
-                    if (zw == BT_ST_Zahlungsweise.halbjaehrlich || zw == BT_ST_Zahlungsweise.jaehrlich || zw == BT_ST_Zahlungsweise.monatlich || zw == BT_ST_Zahlungsweise.vierteljaehrlich)
+                    if (zw == BT_ST_Zahlungsweise.Halbjaehrlich_2 || zw == BT_ST_Zahlungsweise.Jaehrlich_1 || zw == BT_ST_Zahlungsweise.Monatlich_8 || zw == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                     {
                         zbs.ArtderZahlung = "D";
                     }
-                    else if (zw == BT_ST_Zahlungsweise.einmaleinlage)
+                    else if (zw == BT_ST_Zahlungsweise.Einmalig_6)
                     {
                         zbs.ArtderZahlung = "E";
                     }

@@ -6,24 +6,15 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Basis;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Leben.Risiko;
-using SYRIVO.Net.DM.Zendelio.Leben.Risiko.Wahlbaustein;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.Global.CommonExtensions;
-using SYRIVO.Net.Global.Service.Helpers;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.DM.Bipro.Protokoll;
-using SYRIVO.Net.DM.Bipro.Leben.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Eigenschaften;
 using Unfall;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
@@ -262,13 +253,13 @@ namespace BT_LebenToHost
             {
                 case BT_ST_ChanceRisikoKlasse.APlus:
                     return "1";
-                case BT_ST_ChanceRisikoKlasse.A:
+                case BT_ST_ChanceRisikoKlasse.RisikoA:
                     return "2";
-                case BT_ST_ChanceRisikoKlasse.B:
+                case BT_ST_ChanceRisikoKlasse.RisikoB:
                     return "3";
-                case BT_ST_ChanceRisikoKlasse.C:
+                case BT_ST_ChanceRisikoKlasse.RisikoC:
                     return "4";
-                case BT_ST_ChanceRisikoKlasse.D:
+                case BT_ST_ChanceRisikoKlasse.RisikoD:
                     return "5";
             }
             return "0"; // kann beim Produkt BR1 nicht gemappt werden - "0" = keine Angabe
