@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 		/// <summary>
 		/// liefert den Krankenversicherungs-Beitragssatz zzgl. evtl. Sonderbeitrag
 		/// </summary>
-		public static Decimal BeitragssatzKVMitSonderbeitrag(int _monat, int _jahr, Boolean _ermaessigt)
+		public static Decimal BeitragssatzKVMitSonderbeitrag(int _monat, int _jahr, Boolean _ermaessigt = false)
 		{
 			return BeitragssatzKV(_monat, _jahr, _ermaessigt) + SonderBeitragssatzKV(_monat, _jahr);
 		}

@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.BavApp
 
         private BT_ST_Zahlungsweise VorbelegungZahlweise
         {
-            get { return BT_ST_Zahlungsweise.Monatlich; }
+            get { return BT_ST_Zahlungsweise.Monatlich_8; }
         }
 
         private BT_ST_Durchfuehrungsweg VorbelegungDurchfuehrungsweg
@@ -324,7 +324,7 @@ namespace SYRIVO.Net.BL.BavApp
             // replaced by ','.
             if (aEfi == null || (aEfi.WertDecimal() ?? 0) == 0)
             {
-                produkt.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Entgeltumwandlung;
+                produkt.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Entgeldumwandlung;
                 return;
             }
 
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.BavApp
                 return;
             }
 
-            produkt.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Gemischt;
+            produkt.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Mischfinanziert;
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.BavApp
 
             // Taxes are looked at monthly and calculated for the preset start date, so they match
             // the monthly income and monthly contributions.
-            person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich;
+            person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8;
             person.Einkommenssteuer.SetSteuerTermin(vorbelegungBeginn);
 
             person.SetGesetzlichKrankenVersichert(true);
@@ -531,7 +531,7 @@ namespace SYRIVO.Net.BL.BavApp
                 if (!gbav.VwlVerwenden.HasValue)
                 {
                     return new[] { BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.fehler, null,
+                    BT_ST_Meldungsart.Fehler, null,
                     "Bitte Nettolohninvestition oder Umwandlungsbetrag der vermögenswirksamen Leistungen erfassen.")};
                 }
             }
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.BavApp
             var fehlerEfis = new List<BT_ErfassungsfeldInfoApp>();
 
             // Only messages of type fehler become error entries; an empty list means success.
-            foreach (var meldung in meldungen.Where(x => x.ArtID == BT_ST_Meldungsart.fehler))
+            foreach (var meldung in meldungen.Where(x => x.ArtID == BT_ST_Meldungsart.Fehler))
             {
                 fehlerEfis.Add(BT_ErfassungsfeldInfoApp.CreateFehler(meldung.Text));
             }
@@ -615,8 +615,8 @@ namespace SYRIVO.Net.BL.BavApp
             erg.Add(BT_ErfassungsfeldInfoApp.CreateNK2("Foerderquote", foerderung));
             erg.Add(BT_ErfassungsfeldInfoApp.CreateNK2("GarantierteRente", rente));
             erg.Add(BT_ErfassungsfeldInfoApp.CreateNK2("GesamtRente", gesamtRente));
-            erg.Add(BT_ErfassungsfeldInfoApp.CreateNK2("Nettoeinkommen", ah.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.DANACH_Analyseproduktneu)));
-            erg.Add(BT_ErfassungsfeldInfoApp.CreateNK2("BruttoeinkommenInklVwl", ah.GetBruttoMitVwl(BT_BavAnalyseHelper.BT_VorNach.DANACH_Analyseproduktneu)));
+            erg.Add(BT_ErfassungsfeldInfoApp.CreateNK2("Nettoeinkommen", ah.GetNettoOhneBav(BT_BavAnalyseHelper.BT_VorNach.Bav)));
+            erg.Add(BT_ErfassungsfeldInfoApp.CreateNK2("BruttoeinkommenInklVwl", ah.GetBruttoMitVwl(BT_BavAnalyseHelper.BT_VorNach.Bav)));
 
             return erg;
         }

@@ -7,7 +7,6 @@ namespace SYRIVO.Net.BL.BavApp
 	using SYRIVO.Net.BL.BasisOF;
 	using SYRIVO.Net.BL.SteuerRechner;
 
-	using SYRIVO.Net.GL;
 
 	/// <summary>
 	/// Fixed key names shared by both sides of the pension calculator exchange; each value is the

@@ -26,7 +26,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// </summary>
         public decimal? SucheBetragDecimal(BT_Produkt _lebenProdukt,
     BT_EnumLeistungsArtVerlaufEintragBasis _wert,
-    BT_ST_Szenario? _szen,
+    BT_ST_Szenario? _szen = null,
     DateTime? _termin = null)
         {
             BT_VerlaufsEintrag eintrag = null;

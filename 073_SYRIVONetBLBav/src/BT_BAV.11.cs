@@ -370,7 +370,7 @@ namespace SYRIVO.Net.BL.BAV
         /// </summary>
         /// <param name="angebotRechnen"></param>
         /// <param name="mitPdf"></param>
-        public List<IBT_Meldung> RechneAnalyse(bool angebotRechnen, bool mitPdf)
+        public List<IBT_Meldung> RechneAnalyse(bool angebotRechnen, bool mitPdf = false)
         {
             List<IBT_Meldung> MeldungListe = new List<IBT_Meldung>();
             BT_AnalyseDaten Analyse = base.AnalyseDaten;

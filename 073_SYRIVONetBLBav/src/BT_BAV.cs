@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.BAV
         /// </summary>
         /// <param name="stufe">Kalkulations-Stufe, falls vorhanden. Sonst NULL</param>
         /// <returns>Dier neu angelegte gewüschte Rente</returns>
-        protected BT_GewuenschterBavVertrag NeuerGewuenschterBavVertrag(int? stufe)
+        protected BT_GewuenschterBavVertrag NeuerGewuenschterBavVertrag(int? stufe = null)
         {
             var _pd = AnalysePartnerDatenKunde;
 

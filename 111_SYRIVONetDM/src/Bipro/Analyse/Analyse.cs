@@ -760,6 +760,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Ausgewogen,
         [System.Runtime.Serialization.EnumMember(Value="Renditeorientiert")]
         Renditeorientiert,
+        [System.Runtime.Serialization.EnumMember(Value="kapitalmarktorientiert")]
+        kapitalmarktorientiert,
+        [System.Runtime.Serialization.EnumMember(Value="fondsgebunden")]
+        fondsgebunden,
     }
 
 

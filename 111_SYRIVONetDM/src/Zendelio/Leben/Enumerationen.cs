@@ -729,6 +729,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         GarantierteErlebensfallleistungAbVertragsende,
         [System.Runtime.Serialization.EnumMember(Value="Beitragsgarantie")]
         Beitragsgarantie,
+        [System.Runtime.Serialization.EnumMember(Value="Rentengarantiefaktor")]
+        Rentengarantiefaktor,
     }
 
     // ----------------------------------------------------------------------------------------------------
