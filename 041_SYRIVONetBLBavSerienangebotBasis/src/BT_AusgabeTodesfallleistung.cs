@@ -1,5 +1,4 @@
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Producer;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 namespace SYRIVO.Net.BL.BavSerienangebotBasis

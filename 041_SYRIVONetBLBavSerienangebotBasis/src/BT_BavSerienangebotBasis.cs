@@ -986,7 +986,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 versichertePerson.Einkommenssteuer = new BT_Einkommenssteuer();
             }
-            versichertePerson.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.monatlich;
+            versichertePerson.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8;
             // Marks the analysis as already visited, so later steps treat these prefilled values
             // as set.
             this.WarSchonAufAnalyse = true;
@@ -1186,9 +1186,9 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     var neuEintrag = altersAv == null;
                     if (altersAv == null)
                     {
-                        altersAv = new BT_AltersVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.monatlich };
+                        altersAv = new BT_AltersVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8 };
                     }
-                    var ieob = this.LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                    var ieob = this.LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                     if (ieob != null)
                     {
                         altersAv.Betrag = ieob.Wert;
@@ -1205,14 +1205,14 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                         // An invalidity benefit is added on every call without removing the
                         // earlier one. Printing the same contract twice therefore adds it again,
                         // and the same applies to the survivors' benefit below.
-                        var iuoAv = new BT_InvalidenVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.monatlich, Betrag = aa.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.monatlich) };
+                        var iuoAv = new BT_InvalidenVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Betrag = aa.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8) };
                         p.BAV.Zusage.Versorgung.Add(iuoAv);
                     }
 
                     if (((BT_Rente)hv).Hinterbliebenenversorgung != null)
                     {
-                        var witwenAv = new BT_WitwenVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.monatlich };
-                        var ieoWittwe = this.LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                        var witwenAv = new BT_WitwenVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8 };
+                        var ieoWittwe = this.LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                         if (ieoWittwe != null)
                         {
                             witwenAv.Betrag = ieoWittwe.Wert;
@@ -1239,7 +1239,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     var aa = hv as BT_ArbeitskraftAbsicherung;
                     if (aa != null)
                     {
-                        var iuoAv = new BT_InvalidenVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.monatlich, Betrag = aa.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.monatlich) };
+                        var iuoAv = new BT_InvalidenVersorgung { Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Betrag = aa.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8) };
                         p.BAV.Zusage.Versorgung.Add(iuoAv);
                     }
                 }

@@ -810,7 +810,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                             {
                                 vsL = new BT_VersicherungssummeOderLeistung()
                                     {
-                                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                         Werteinheit = BT_ST_Werteinheit.EURO,
                                         Waehrung = BT_ST_Waehrungsschluessel.EUR
                                     };
@@ -1562,12 +1562,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             if (wert == "männlich")
             {
-                return BT_ST_Geschlecht.Maennlich;
+                return BT_ST_Geschlecht.Maennlich_1;
             }
 
             if (wert == "weiblich")
             {
-                return BT_ST_Geschlecht.Weiblich;
+                return BT_ST_Geschlecht.Weiblich_2;
             }
 
             return null;
@@ -1575,12 +1575,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
         private string StringWertGeschlecht(BT_ST_Geschlecht? wert)
         {
-            if (wert == BT_ST_Geschlecht.Maennlich)
+            if (wert == BT_ST_Geschlecht.Maennlich_1)
             {
                 return "männlich";
             }
 
-            if (wert == BT_ST_Geschlecht.Weiblich)
+            if (wert == BT_ST_Geschlecht.Weiblich_2)
             {
                 return "weiblich";
             }

@@ -4,10 +4,6 @@ using System.Linq;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SteuerRechner.Basis;
-using SYRIVO.Net.BO;
-using SYRIVO.Net.BO.Nvg.Leben;
-using SYRIVO.Net.BO.Nvg.Leben.Page;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -16,9 +12,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Allgemein.Page;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Leben.Page;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 
@@ -280,7 +274,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 zeile++;
                 daten[zeile][0] = "Bezugsrechte:";
                 zeile++;
-                if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeltumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert)
+                if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert)
                 {
                     daten[zeile][0] = "Entgeltumwandlung:";
                     if (produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung || produkt.BAV.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
@@ -346,7 +340,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 // The footer gets two extra rows only for index participation with salary
                 // conversion or mixed financing. FormatInfosFuss repeats the same condition, and
                 // the two must stay the same so the formats land on the matching rows.
-                bool hatIndexpartizipation = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Indexpartizipation) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeltumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
+                bool hatIndexpartizipation = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Indexpartizipation) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
                 int zusatzzeilen = 0;
                 if (hatIndexpartizipation) zusatzzeilen = 2;
                 // Base footer is 16 rows (0–15). With zusatzzeilen = 2 it becomes 18, and all
@@ -655,7 +649,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         protected override List<BT_ZellInfo> FormatInfosFuss()
         {
             List<BT_ZellInfo> result = new List<BT_ZellInfo>();
-            bool hatIndexpartizipation = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Indexpartizipation) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeltumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
+            bool hatIndexpartizipation = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Indexpartizipation) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
             int zusatzzeilen = 0;
             if (hatIndexpartizipation)
             {

@@ -12,8 +12,6 @@ using BdA = SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using BdL = SYRIVO.Net.DM.Bipro.Lebenserstversicherung;
-using SYRIVO.Net.DM.Dto;
 using Leben = SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.SteuerRechner;
 

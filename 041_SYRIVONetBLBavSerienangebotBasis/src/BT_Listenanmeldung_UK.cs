@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 if (produkt.BAV.Finanzierungsform.HasValue)
                 {
                     headList[i1][0] = "Finanzierungsform:";
-                    if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.bAV__Entgeltumwandlung_1)
+                    if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
                     {
                         headList[i1][4] = "Entgeltumwandlung; unverfallbarer Anspruch des Arbeitnehmers/der Arbeitnehmerin ab Beginn mit Verpfändung der Rückdeckungsversicherung an den Arbeitnehmer/ die Arbeitnehmerin";
                     }
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             get
             {
                 // Indexpartizipation
-                bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.bAV__Entgeltumwandlung_1 || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.mischfinanziert_2);
+                bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
 
                 // Hinweise zur Insolvenzsicherungspflicht (PSV)
                 bool psv = false;
@@ -593,7 +593,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             bool psv = false;
             int psvLines = 0;
             BT_Berufstaetigkeit berufstaetigkeit = vp.Berufstaetigkeit;
-            bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.bAV__Entgeltumwandlung_1 || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.mischfinanziert_2);
+            bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
             
             if (berufstaetigkeit != null)
             {

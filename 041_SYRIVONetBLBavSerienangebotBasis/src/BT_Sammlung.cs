@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.BAV;
 using System.Linq;
 using System;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.DavBasis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -19,9 +18,7 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.Global.Extensions;
 using SYRIVO.Net.Global.Suche;
-using SYRIVO.Net.DM.Bipro.Berufe;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
@@ -304,9 +301,9 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             if (person == null || person.Geschlecht == null)
                 return string.Empty;
-            if (person.Geschlecht == BT_ST_Geschlecht.Maennlich)
+            if (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
                 return "männlich";
-            else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich)
+            else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
                 return "weiblich";
             return string.Empty;
         }
@@ -376,7 +373,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             if (produkt.BAV.Finanzierungsform == null)
                 return string.Empty;
-            if (produkt.BAV.Finanzierungsform.Value == BT_ST_Finanzierungsform.Entgeltumwandlung)
+            if (produkt.BAV.Finanzierungsform.Value == BT_ST_Finanzierungsform.Entgeldumwandlung)
                 return "Entgeltumwandlung";
             return produkt.BAV.Finanzierungsform.Value.ToString();
         }
@@ -564,15 +561,15 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
             switch (hv.GewuenschteZahlungsweise.Value)
             {
-                case BT_ST_Zahlungsweise.ZahlungMonatlich:
+                case BT_ST_Zahlungsweise.Monatlich_8:
                     return "monatlich";
-                case BT_ST_Zahlungsweise.ZahlungVierteljaehrlich:
+                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     return "vierteljährlich";
-                case BT_ST_Zahlungsweise.ZahlungHalbjaehrlich:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     return "halbjährlich";
-                case BT_ST_Zahlungsweise.ZahlungJaehrlich:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     return "jährlich";
-                case BT_ST_Zahlungsweise.ZahlungEinmalig:
+                case BT_ST_Zahlungsweise.Einmalig_6:
                     return "einmalig";
                 default:
                     return string.Empty;
@@ -870,7 +867,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         internal static string GetBURenteAusUeberschuessen(BT_Elementarprodukt hv)
         {
             // Always the monthly bonus annuity of the given insurance.
-            return hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.ZahlungMonatlich).ToString();
+            return hv.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente, BT_ST_Zahlungsweise.Monatlich_8).ToString();
         }
 
         internal static string GetFondsguthabenBeiAblaufIBU(BT_Produkt prod, BT_ST_Szenario szen)
@@ -967,7 +964,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             if (buz != null)
             {
                 var vlEintrag = buz.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente 
-                    && x.Auszahlungsweise == BT_ST_Zahlungsweise.ZahlungMonatlich);
+                    && x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                 if (vlEintrag != null)
                     if (vlEintrag.Wert.HasValue)
                         return vlEintrag.Wert.Value.ToString();
@@ -989,7 +986,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     return "0";
 
                 var vlEintrag = buz.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente 
-                    && x.Auszahlungsweise == BT_ST_Zahlungsweise.ZahlungMonatlich);
+                    && x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                 if (vlEintrag != null)
                     if (vlEintrag.Wert.HasValue)
                         return vlEintrag.Wert.Value.ToString();
@@ -1136,17 +1133,17 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 switch (steuerklasse.GetValueOrDefault())
                 {
-                    case BT_ST_Lohnsteuerklasse.Eins:
+                    case BT_ST_Lohnsteuerklasse.I:
                         return "I";
-                    case BT_ST_Lohnsteuerklasse.Zwei:
+                    case BT_ST_Lohnsteuerklasse.II:
                         return "II";
-                    case BT_ST_Lohnsteuerklasse.Drei:
+                    case BT_ST_Lohnsteuerklasse.III:
                         return "III";
-                    case BT_ST_Lohnsteuerklasse.Vier:
+                    case BT_ST_Lohnsteuerklasse.IV:
                         return "IV";
-                    case BT_ST_Lohnsteuerklasse.Fuenf:
+                    case BT_ST_Lohnsteuerklasse.V:
                         return "V";
-                    case BT_ST_Lohnsteuerklasse.Sechs:
+                    case BT_ST_Lohnsteuerklasse.VI:
                         return "VI";
                 }
             }
@@ -1317,9 +1314,9 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
         internal static string StringWertGeschlecht(BT_ST_Geschlecht? wert)
         {
-            if (wert == BT_ST_Geschlecht.Maennlich)
+            if (wert == BT_ST_Geschlecht.Maennlich_1)
                 return "männlich";
-            else if (wert == BT_ST_Geschlecht.Weiblich)
+            else if (wert == BT_ST_Geschlecht.Weiblich_2)
                 return "weiblich";
             return null;
         }
@@ -1351,15 +1348,15 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 return string.Empty;
             switch (wert.Value)
             {
-                case BT_ST_Zahlungsweise.ZahlungMonatlich:
+                case BT_ST_Zahlungsweise.Monatlich_8:
                     return "monatlich";
-                case BT_ST_Zahlungsweise.ZahlungVierteljaehrlich:
+                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     return "vierteljährlich";
-                case BT_ST_Zahlungsweise.ZahlungHalbjaehrlich:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     return "halbjährlich";
-                case BT_ST_Zahlungsweise.ZahlungJaehrlich:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     return "jährlich";
-                case BT_ST_Zahlungsweise.ZahlungEinmalig:
+                case BT_ST_Zahlungsweise.Einmalig_6:
                     return "einmalig";
                 default:
                     return string.Empty;

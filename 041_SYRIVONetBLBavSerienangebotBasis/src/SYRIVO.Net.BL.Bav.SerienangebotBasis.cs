@@ -7,11 +7,9 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.BAV;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Nvg;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -692,7 +690,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 					// cell empty.
 					if (hv is BT_Rente || hv is BT_ArbeitskraftAbsicherung)
 					{
-						return BT_Sammlung.StringWertVSOL(produkt, BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Jaehrlich);
+						return BT_Sammlung.StringWertVSOL(produkt, BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Jaehrlich_1);
 					}
 					if (hv is BT_KapitalbildendeVersicherung || hv is BT_TodesfallAbsicherung)
 					{

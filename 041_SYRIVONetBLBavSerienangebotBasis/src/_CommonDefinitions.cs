@@ -1,6 +1,5 @@
 using System;
 
-using BT_StringConvert = SYRIVO.Net.StringConvert;
 
 namespace SYRIVO.Net.BL.BavSerienangebotBasis
 {
