@@ -53,7 +53,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             /// <summary>
             /// bei Berechnung ZALRORIX im Modul VersicherungscheckGesundheit
             /// </summary>
-            VersicherungscheckGesundheit
+            VersicherungscheckGesundheit,
+            pkv,
         }
 
         /// <summary>

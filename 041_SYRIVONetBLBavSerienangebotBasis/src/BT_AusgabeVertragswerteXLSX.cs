@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 if (hv.Produktattribut.Contains(BT_ST_Produktattribut.Konventionell))
                 {
-                    if (!hv.Produktattribut.Contains(BT_ST_Produktattribut.Sofortbeginnend))
+                    if (!hv.Produktattribut.Contains(BT_ST_Produktattribut.Sofortbeginnend_18))
                     {
                         if (!hv.Produktattribut.Contains(BT_ST_Produktattribut.HiBli))
                         {

@@ -21,6 +21,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
     using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
     using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
+    using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
     public class BT_CSVReaderWriter
     {
@@ -847,7 +848,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                     break;
                                 }
 
-                            case BT_ST_VorgabeArt.Prozentual:
+                            case BT_ST_VorgabeArt.Prozentsatz:
                                 rvers.Hinterbliebenenversorgung.VorgabeWert
                                     = this.inZahlKonvertieren(wert);
                                 break;
@@ -1141,13 +1142,13 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                 this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.AktiverAeR;
                                 break;
                             case "Ausgeschiedener":
-                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Ausgeschieden;
+                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Ausgeschiedener;
                                 break;
                             case "Hinterbliebener":
                                 this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Hinterbliebener;
                                 break;
                             case "Rentner":
-                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Rentner;
+                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Rentner_5;
                                 break;
                         }
 
@@ -1662,7 +1663,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                             return BT_ST_VorgabeArt.Absolut;
 
                         case "Prozentsatz":
-                            return BT_ST_VorgabeArt.Prozentual;
+                            return BT_ST_VorgabeArt.Prozentsatz;
 
                         default:
                             return null;

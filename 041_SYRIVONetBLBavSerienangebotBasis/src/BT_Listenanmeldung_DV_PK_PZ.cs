@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 // Written into row 5 after all the optional rows are set. Row 5 is never removed,
                 // so its position is unaffected by the removal loop that follows.
                 daten[5][4] = "Zahlweg:";
-                if (null != ((BT_TAA)Antrag).Zahlungsart && ((BT_TAA)Antrag).Zahlungsart == BT_ST_Zahlungsart.Lastschrift)
+                if (null != ((BT_TAA)Antrag).Zahlungsart && ((BT_TAA)Antrag).Zahlungsart == BT_ST_Zahlungsart.Lastschrift_1)
                     daten[5][6] = "Lastschrift";
 
                 // Walks the rows with two indices: i indexes the shrinking list, k indexes the

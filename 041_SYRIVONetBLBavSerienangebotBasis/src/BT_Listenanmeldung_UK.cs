@@ -258,10 +258,10 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     // Any other Zusageform keeps the label but leaves the value cell empty.
                     switch (produkt.BAV.Zusageform.Value)
                     {
-                        case BT_ST_Zusageform.Beitragsorientiert_1:
+                        case BT_ST_Zusageform.Beitragsorientiert:
                             headList[i1][4] = "Beitragsorientierte Leistungszusage";
                             break;
-                        case BT_ST_Zusageform.Beitragszusage_0:
+                        case BT_ST_Zusageform.Beitragszusage:
                             headList[i1][4] = "Beitragszusage mit Mindestleistung";
                             break;
                     }
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     // notice appears only for the two named statuses when PsvPflichtig is not true
                     // (false or null).
                     if( berufstaetigkeit.StellungImBetrieb.HasValue &&
-                        berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter_1 &&
+                        berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter &&
                         (((   berufstaetigkeit.StellungImBetrieb.Value == BT_ST_StellungImBetrieb.FamilienangehoerigerDesAltinhabersOhneAV_3) &&
                           berufstaetigkeit.PsvPflichtig != true)
                          ||
@@ -598,7 +598,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             if (berufstaetigkeit != null)
             {
                 if( berufstaetigkeit.StellungImBetrieb.HasValue &&
-                    berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter_1 &&
+                    berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter &&
                     (((   berufstaetigkeit.StellungImBetrieb.Value == BT_ST_StellungImBetrieb.FamilienangehoerigerDesAltinhabersOhneAV_3) &&
                       berufstaetigkeit.PsvPflichtig != true)
                      ||

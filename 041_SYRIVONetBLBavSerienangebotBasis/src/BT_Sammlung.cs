@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             {
                 case BT_ST_Berufsstatus.Aktiver: return "Aktiver";
                 case BT_ST_Berufsstatus.Ausgeschiedener: return "Ausgeschiedener";
-                case BT_ST_Berufsstatus.Rentner: return "Rentner";
+                case BT_ST_Berufsstatus.Rentner_5: return "Rentner";
                 case BT_ST_Berufsstatus.Hinterbliebener: return "Hinterbliebener";
                 default: return string.Empty;
             }

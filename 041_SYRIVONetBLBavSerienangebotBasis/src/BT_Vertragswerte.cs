@@ -496,33 +496,33 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 case "gesamte Kapitalabfindung (1)":
                     // Scenarios A to D map to footnotes (1) to (4), in the same order as the rates
                     // in Zinssaetze.
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario1_1);
                 case "gesamte Kapitalabfindung (2)":
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario2_2);
                 case "gesamte Kapitalabfindung (3)":
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario3_3);
                 case "gesamte Kapitalabfindung (4)":
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.D);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario4_4);
                 case "mtl. garantierte Rente":
                     return BT_Sammlung.GetGarantierteRenteMonatlich(produkt);
                 // These "Rente aus Fonds" cases are not produced by either header method in this
                 // region.
                 case "mtl. Rente aus Fonds (1)":
-                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.Szenario1_1);
                 case "mtl. Gesamtrente (1)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario1_1);
                 case "mtl. Rente aus Fonds (2)":
-                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.Szenario2_2);
                 case "mtl. Gesamtrente (2)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario2_2);
                 case "mtl. Rente aus Fonds (3)":
-                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.Szenario3_3);
                 case "mtl. Gesamtrente (3)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario3_3);
                 case "mtl. Rente aus Fonds (4)":
-                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.D);
+                    return BT_Sammlung.GetRenteMtlAusFonds(produkt, BT_ST_Szenario.Szenario4_4);
                 case "mtl. Gesamtrente (4)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.D);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario4_4);
                 case "Bruttobeitrag (Hauptversicherung)":
                     return BT_Sammlung.GetBruttoBeitragHV(produkt);
                 case "Bruttobeitrag (B)":
@@ -1553,24 +1553,24 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 case "garantierte Kapitalabfindung":
                     return BT_Sammlung.GetGarantierteKapitalabfindung(produkt);
                 case "gesamte Kapitalabfindung (1)":
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario1_1);
                 case "gesamte Kapitalabfindung (2)":
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario2_2);
                 case "gesamte Kapitalabfindung (3)":
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario3_3);
                 // Scenario D only appears in the DAX headers. The other variants stop at (3).
                 case "gesamte Kapitalabfindung (4)":
-                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.D);
+                    return BT_Sammlung.GetGesamteKapitalabfindung(produkt, BT_ST_Szenario.Szenario4_4);
                 case "mtl. garantierte Rente":
                     return BT_Sammlung.GetGarantierteRenteMonatlich(produkt);
                 case "mtl. Gesamtrente (1)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario1_1);
                 case "mtl. Gesamtrente (2)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario2_2);
                 case "mtl. Gesamtrente (3)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario3_3);
                 case "mtl. Gesamtrente (4)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.D);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario4_4);
                 case "Bruttobeitrag (Hauptversicherung)":
                     return BT_Sammlung.GetBruttoBeitragHV(produkt);
                 case "Bruttobeitrag (B)":
@@ -1890,11 +1890,11 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     return BT_Sammlung.GetBerufsgruppe(vp);
                 case "gesamte Erlebensfalleistung (1)":
                     // IBU survivor benefits are the fund balance at expiry per scenario A to C.
-                    return BT_Sammlung.GetFondsguthabenBeiAblaufIBU(produkt, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetFondsguthabenBeiAblaufIBU(produkt, BT_ST_Szenario.Szenario1_1);
                 case "gesamte Erlebensfalleistung (2)":
-                    return BT_Sammlung.GetFondsguthabenBeiAblaufIBU(produkt, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetFondsguthabenBeiAblaufIBU(produkt, BT_ST_Szenario.Szenario2_2);
                 case "gesamte Erlebensfalleistung (3)":
-                    return BT_Sammlung.GetFondsguthabenBeiAblaufIBU(produkt, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetFondsguthabenBeiAblaufIBU(produkt, BT_ST_Szenario.Szenario3_3);
                 case "garantierte BU-Rente (monatlich)":
                     // The same method feeds "mtl. garantierte Rente" elsewhere in this class.
                     return BT_Sammlung.GetGarantierteRenteMonatlich(produkt);
@@ -2543,30 +2543,30 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 case "garantierte Erlebensfalleistung":
                     return BT_Sammlung.GetGarantierteErlebensfallleistung(produkt);
                 case "laufende Überschüsse (1)":
-                    return BT_Sammlung.GetKapitalauszahlungAusLaufendenUeberschuessen(antrag, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetKapitalauszahlungAusLaufendenUeberschuessen(antrag, BT_ST_Szenario.Szenario1_1);
                 case "Schlussüberschuss (1)":
-                    return BT_Sammlung.GetKapitalauszahlungAusSchlussueberschuss(antrag, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetKapitalauszahlungAusSchlussueberschuss(antrag, BT_ST_Szenario.Szenario1_1);
                 case "gesamte Erlebensfalleistung (1)":
-                    return BT_Sammlung.GetGesamteErlebensfallleistung(antrag, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetGesamteErlebensfallleistung(antrag, BT_ST_Szenario.Szenario1_1);
                 case "laufende Überschüsse (2)":
-                    return BT_Sammlung.GetKapitalauszahlungAusLaufendenUeberschuessen(antrag, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetKapitalauszahlungAusLaufendenUeberschuessen(antrag, BT_ST_Szenario.Szenario2_2);
                 case "Schlussüberschuss (2)":
-                    return BT_Sammlung.GetKapitalauszahlungAusSchlussueberschuss(antrag, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetKapitalauszahlungAusSchlussueberschuss(antrag, BT_ST_Szenario.Szenario2_2);
                 case "gesamte Erlebensfalleistung (2)":
-                    return BT_Sammlung.GetGesamteErlebensfallleistung(antrag, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetGesamteErlebensfallleistung(antrag, BT_ST_Szenario.Szenario2_2);
                 case "laufende Überschüsse (3)":
-                    return BT_Sammlung.GetKapitalauszahlungAusLaufendenUeberschuessen(antrag, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetKapitalauszahlungAusLaufendenUeberschuessen(antrag, BT_ST_Szenario.Szenario3_3);
                 case "Schlussüberschuss (3)":
-                    return BT_Sammlung.GetKapitalauszahlungAusSchlussueberschuss(antrag, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetKapitalauszahlungAusSchlussueberschuss(antrag, BT_ST_Szenario.Szenario3_3);
                 case "gesamte Erlebensfalleistung (3)":
-					return BT_Sammlung.GetGesamteErlebensfallleistung(antrag, BT_ST_Szenario.C);
+					return BT_Sammlung.GetGesamteErlebensfallleistung(antrag, BT_ST_Szenario.Szenario3_3);
 				// Used only by the term life headers.
 				case "Erlebensfalleistung aus Überschüssen (1)":
-					return BT_Sammlung.GetErlebensfallleistungAusUeberschuss(produkt, BT_ST_Szenario.A);
+					return BT_Sammlung.GetErlebensfallleistungAusUeberschuss(produkt, BT_ST_Szenario.Szenario1_1);
 				case "Erlebensfalleistung aus Überschüssen (2)":
-					return BT_Sammlung.GetErlebensfallleistungAusUeberschuss(produkt, BT_ST_Szenario.B);
+					return BT_Sammlung.GetErlebensfallleistungAusUeberschuss(produkt, BT_ST_Szenario.Szenario2_2);
 				case "Erlebensfalleistung aus Überschüssen (3)":
-					return BT_Sammlung.GetErlebensfallleistungAusUeberschuss(produkt, BT_ST_Szenario.C);
+					return BT_Sammlung.GetErlebensfallleistungAusUeberschuss(produkt, BT_ST_Szenario.Szenario3_3);
                 case "Bruttobeitrag (Hauptversicherung)":
                     return BT_Sammlung.GetBruttoBeitragHV(produkt);
                 case "Bruttobeitrag (B)":
@@ -2925,17 +2925,17 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 case "mtl. Rente aus Überschüssen (1)":
                     // The surplus part uses the whole application, while the total uses the
                     // product.
-                    return BT_Sammlung.GetRenteMtlAusUeberschuessen(antrag, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetRenteMtlAusUeberschuessen(antrag, BT_ST_Szenario.Szenario1_1);
                 case "mtl. Gesamtrente (1)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.A);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario1_1);
                 case "mtl. Rente aus Überschüssen (2)":
-                    return BT_Sammlung.GetRenteMtlAusUeberschuessen(antrag, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetRenteMtlAusUeberschuessen(antrag, BT_ST_Szenario.Szenario2_2);
                 case "mtl. Gesamtrente (2)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.B);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario2_2);
                 case "mtl. Rente aus Überschüssen (3)":
-                    return BT_Sammlung.GetRenteMtlAusUeberschuessen(antrag, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetRenteMtlAusUeberschuessen(antrag, BT_ST_Szenario.Szenario3_3);
                 case "mtl. Gesamtrente (3)":
-                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.C);
+                    return BT_Sammlung.GetGesamteRenteMonatlich(produkt, BT_ST_Szenario.Szenario3_3);
                 default:
                     return null;
             }

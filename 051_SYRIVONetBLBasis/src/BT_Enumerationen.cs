@@ -652,6 +652,8 @@ namespace SYRIVO.Net.BL.Basis
             Originalunterschriften,
             B5,
             D_AU_LB_Angebotsliste,
+            BavGruppenangebot,
+            Veraenderungsmeldung_Bav,
         }
 
         public enum Sparte

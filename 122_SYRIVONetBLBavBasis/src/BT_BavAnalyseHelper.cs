@@ -507,7 +507,9 @@ namespace SYRIVO.Net.BL.BavBasis
         //---------------------------------------------------------------------------------
         public enum BT_VorNach
         {
-            Ist, GehaltPlus, Bav
+            Ist, GehaltPlus, Bav,
+            GeaenderterBav,
+            OhneBav,
         }
         //---------------------------------------------------------------------------------
         /// <summary>

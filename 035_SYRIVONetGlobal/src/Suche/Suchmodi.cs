@@ -25,5 +25,6 @@ namespace SYRIVO.Net.Global.Suche
         ignoriereGroßUndKlein,
         ignoriereStellenabstand,
         AufgeteiltUngenau,
+        Praefix100,
     }
 }

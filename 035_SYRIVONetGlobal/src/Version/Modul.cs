@@ -169,5 +169,11 @@ namespace SYRIVO.Net.Global.Version
         BT_VersorgungsCheck_BU,
         Modul_BiPROGateway,
         Pruefung_HV,
+        Bav_Direktversicherung,
+        Bav_Direktzusage,
+        Bav_Gruppenangebot,
+        Bav_Pensionsfonds,
+        Bav_ukasseExtern,
+        Bav_ukasseIntern,
     }
 }

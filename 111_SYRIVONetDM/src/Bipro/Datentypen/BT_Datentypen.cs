@@ -751,6 +751,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
 
         [System.Runtime.Serialization.EnumMemberAttribute(Value="NichtBekannt")]
         NichtBekannt,
+        [System.Runtime.Serialization.EnumMember(Value="Konzernfremde_Unterstuetzungskasse_AG")]
+        Konzernfremde_Unterstuetzungskasse_AG,
     }
     
     /// <summary>
@@ -1489,6 +1491,40 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Zusatz_USA,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Gesundheitspruefung_ohneBearbeitung")]
         Gesundheitspruefung_ohneBearbeitung,
+        [System.Runtime.Serialization.EnumMember(Value="AktuelleRentenverordnung")]
+        AktuelleRentenverordnung,
+        [System.Runtime.Serialization.EnumMember(Value="FaireBAV")]
+        FaireBAV,
+        [System.Runtime.Serialization.EnumMember(Value="Hausmitteilung1")]
+        Hausmitteilung1,
+        [System.Runtime.Serialization.EnumMember(Value="HiBli")]
+        HiBli,
+        [System.Runtime.Serialization.EnumMember(Value="HybridKlassikBV45EZV")]
+        HybridKlassikBV45EZV,
+        [System.Runtime.Serialization.EnumMember(Value="Konventionell")]
+        Konventionell,
+        [System.Runtime.Serialization.EnumMember(Value="Kostenkonzept")]
+        Kostenkonzept,
+        [System.Runtime.Serialization.EnumMember(Value="MitversicherungERVal")]
+        MitversicherungERVal,
+        [System.Runtime.Serialization.EnumMember(Value="OBAV_8")]
+        OBAV_8,
+        [System.Runtime.Serialization.EnumMember(Value="ParitaetischeFinanzierung")]
+        ParitaetischeFinanzierung,
+        [System.Runtime.Serialization.EnumMember(Value="Rentenkauf")]
+        Rentenkauf,
+        [System.Runtime.Serialization.EnumMember(Value="_000")]
+        _000,
+        [System.Runtime.Serialization.EnumMember(Value="_014")]
+        _014,
+        [System.Runtime.Serialization.EnumMember(Value="_017")]
+        _017,
+        [System.Runtime.Serialization.EnumMember(Value="_021")]
+        _021,
+        [System.Runtime.Serialization.EnumMember(Value="_042")]
+        _042,
+        [System.Runtime.Serialization.EnumMember(Value="_049")]
+        _049,
     }
     
     /// <summary>

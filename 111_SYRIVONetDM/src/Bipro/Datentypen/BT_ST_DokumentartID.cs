@@ -182,5 +182,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		ST_0,
 		[System.Runtime.Serialization.EnumMember(Value="Angebotsliste")]
 		Angebotsliste,
+		[System.Runtime.Serialization.EnumMember(Value="PDF")]
+		PDF,
 	}
 }

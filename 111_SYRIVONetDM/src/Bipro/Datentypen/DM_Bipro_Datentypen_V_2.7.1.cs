@@ -666,6 +666,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         PositiverBetrag,
         [System.Runtime.Serialization.EnumMember(Value="Prozent_der_gewaehlten_Rente")]
         Prozent_der_gewaehlten_Rente,
+        [System.Runtime.Serialization.EnumMember(Value="EURO")]
+        EURO,
     }
 
     /// <summary>
@@ -757,6 +759,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Gutschrift,
         [System.Runtime.Serialization.EnumMember(Value="Barzahlung")]
         Barzahlung,
+        [System.Runtime.Serialization.EnumMember(Value="Einzugsermaechtigung_4")]
+        Einzugsermaechtigung_4,
     }
 
     /// <summary>
@@ -885,6 +889,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Monatsleistung,
         [System.Runtime.Serialization.EnumMember(Value = "RenteFrei")]
         RenteFrei,
+        [System.Runtime.Serialization.EnumMember(Value="Altbeitrag")]
+        Altbeitrag,
     }
 
     /// <summary>
@@ -925,5 +931,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         zusage,
         [System.Runtime.Serialization.EnumMember(Value="zusage_zml")]
         zusage_zml,
+        [System.Runtime.Serialization.EnumMember(Value="Direktzusage")]
+        Direktzusage,
+        [System.Runtime.Serialization.EnumMember(Value="DirektzusageMindestleistung")]
+        DirektzusageMindestleistung,
     }
 }

@@ -123,6 +123,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Unmittelbar_oder_gestuetzte_Zusage,
         [System.Runtime.Serialization.EnumMember(Value = "Unmittelbar_oder_nicht_gestuetzte_Zusage")]
         Unmittelbar_oder_nicht_gestuetzte_Zusage,
+        [System.Runtime.Serialization.EnumMember(Value="Direktzusage")]
+        Direktzusage,
+        [System.Runtime.Serialization.EnumMember(Value="PensionsfondsExtern")]
+        PensionsfondsExtern,
+        [System.Runtime.Serialization.EnumMember(Value="UnterstuetzungskasseExtern")]
+        UnterstuetzungskasseExtern,
+        [System.Runtime.Serialization.EnumMember(Value="UnterstuetzungskasseIntern")]
+        UnterstuetzungskasseIntern,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -669,6 +677,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         EntgeltUmwandlungRein,
         [System.Runtime.Serialization.EnumMember(Value="Versicherung")]
         Versicherung,
+        [System.Runtime.Serialization.EnumMember(Value="Entgeldumwandlung_mit_Zuschuss")]
+        Entgeldumwandlung_mit_Zuschuss,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

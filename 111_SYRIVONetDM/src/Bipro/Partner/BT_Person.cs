@@ -1092,7 +1092,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         #endregion
         
         #region SetBruttoMtlOhneVwl(decimal? bruttoOhneVwl, int? jahr)
-        public void SetBruttoMtlOhneVwl(decimal? bruttoOhneVwl, int? jahr)
+        public void SetBruttoMtlOhneVwl(decimal? bruttoOhneVwl, int? jahr = null)
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte(jahr, true).FirstOrDefault();
             if(bruttoOhneVwl == null)

@@ -86,5 +86,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Passivschreibenpool,
 		[System.Runtime.Serialization.EnumMember(Value="Ausgabe")]
 		Ausgabe,
+		[System.Runtime.Serialization.EnumMember(Value="VU_erstellt")]
+		VU_erstellt,
+		[System.Runtime.Serialization.EnumMember(Value="VU_vorhanden")]
+		VU_vorhanden,
 	}
 }

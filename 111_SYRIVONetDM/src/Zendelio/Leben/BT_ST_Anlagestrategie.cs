@@ -112,5 +112,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		RenditeGestüzt,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="_06")]
 		_06,
+		[System.Runtime.Serialization.EnumMember(Value="FondsgebundenePolice")]
+		FondsgebundenePolice,
+		[System.Runtime.Serialization.EnumMember(Value="GarantiegebundenePolice")]
+		GarantiegebundenePolice,
 	}
 }

@@ -18,5 +18,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Taggenau,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Automatisch")]
 		Automatisch,
+		[System.Runtime.Serialization.EnumMember(Value="BilanzwertRuckdeckung")]
+		BilanzwertRuckdeckung,
 	}
 }

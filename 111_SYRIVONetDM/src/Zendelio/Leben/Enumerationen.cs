@@ -59,6 +59,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Beitragsfinanzierung,
         [EnumMember( Value = "UebertragungPsWitwen" )]
         UebertragungPsWitwen,
+        [System.Runtime.Serialization.EnumMember(Value="ExterneFinanzierung")]
+        ExterneFinanzierung,
+        [System.Runtime.Serialization.EnumMember(Value="ÜbertragungPastService_Aktivenbestand")]
+        ÜbertragungPastService_Aktivenbestand,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -201,6 +205,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         V40b363_40b,
         [EnumMember( Value = "V40b363_63" )]
         V40b363_63,
+        [System.Runtime.Serialization.EnumMember(Value="AuslagerungGewuenscht")]
+        AuslagerungGewuenscht,
     }
 
     /// <summary>
@@ -498,7 +504,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         /// empty.
         /// </summary>
         [EnumMember( Value = "Keine" )]
-        Keine
+        Keine,
+        [System.Runtime.Serialization.EnumMember(Value="Branchenverband")]
+        Branchenverband,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -634,6 +642,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Archivwert,
         [EnumMember( Value = "JahresrenteGesamtBezogenaufenthHinterbliebenenrente" )]
         JahresrenteGesamtBezogenaufenthHinterbliebenenrente,
+        [System.Runtime.Serialization.EnumMember(Value="Absolut")]
+        Absolut,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -1024,6 +1034,14 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         ZURVERPFAENDUNG_ABGETRETEN,
         [EnumMember( Value = "kein_GDV_Vertrag" )]
         kein_GDV_Vertrag,
+        [System.Runtime.Serialization.EnumMember(Value="Indexpartizipation")]
+        Indexpartizipation,
+        [System.Runtime.Serialization.EnumMember(Value="MitTodesfallabssicherung")]
+        MitTodesfallabssicherung,
+        [System.Runtime.Serialization.EnumMember(Value="UKVBPlus")]
+        UKVBPlus,
+        [System.Runtime.Serialization.EnumMember(Value="_017")]
+        _017,
     }
 
     // ----------------------------------------------------------------------------------------------------

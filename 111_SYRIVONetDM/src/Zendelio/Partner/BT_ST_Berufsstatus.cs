@@ -105,5 +105,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         UAN,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorstand")]
         Vorstand,
+        [System.Runtime.Serialization.EnumMember(Value="Aktiver")]
+        Aktiver,
+        [System.Runtime.Serialization.EnumMember(Value="AktiverAeR")]
+        AktiverAeR,
+        [System.Runtime.Serialization.EnumMember(Value="Hinterbliebener")]
+        Hinterbliebener,
     }
 }

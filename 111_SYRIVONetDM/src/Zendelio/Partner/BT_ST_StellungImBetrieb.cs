@@ -81,5 +81,25 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         nichtAktiv,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Aussendienst")]
         Aussendienst,
+        [System.Runtime.Serialization.EnumMember(Value="ArbeitnehmerAngestellter")]
+        ArbeitnehmerAngestellter,
+        [System.Runtime.Serialization.EnumMember(Value="Beamter")]
+        Beamter,
+        [System.Runtime.Serialization.EnumMember(Value="BeherrschenderGesellschafterGeschaeftsfuehrerMitAV_2")]
+        BeherrschenderGesellschafterGeschaeftsfuehrerMitAV_2,
+        [System.Runtime.Serialization.EnumMember(Value="FamilienangehoerigerAngestellter")]
+        FamilienangehoerigerAngestellter,
+        [System.Runtime.Serialization.EnumMember(Value="FamilienangehoerigerDesAltinhabersOhneAV_3")]
+        FamilienangehoerigerDesAltinhabersOhneAV_3,
+        [System.Runtime.Serialization.EnumMember(Value="Freiberufler")]
+        Freiberufler,
+        [System.Runtime.Serialization.EnumMember(Value="Gesellschafter")]
+        Gesellschafter,
+        [System.Runtime.Serialization.EnumMember(Value="MehrheitsGesellschafter")]
+        MehrheitsGesellschafter,
+        [System.Runtime.Serialization.EnumMember(Value="Organ")]
+        Organ,
+        [System.Runtime.Serialization.EnumMember(Value="Selbststaendig")]
+        Selbststaendig,
     }
 }

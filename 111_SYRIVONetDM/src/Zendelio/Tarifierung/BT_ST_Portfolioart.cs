@@ -51,5 +51,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         StandardfondsIndividuell,
         [System.Runtime.Serialization.EnumMember(Value="VL")]
         VL,
+        [System.Runtime.Serialization.EnumMember(Value="Garantieportfolio")]
+        Garantieportfolio,
     }
 }
