@@ -21,6 +21,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
     using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
     using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
+    using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
     public class BT_CSVReaderWriter
     {
@@ -810,7 +811,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                             {
                                 vsL = new BT_VersicherungssummeOderLeistung()
                                     {
-                                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                         Werteinheit = BT_ST_Werteinheit.EURO,
                                         Waehrung = BT_ST_Waehrungsschluessel.EUR
                                     };
@@ -847,7 +848,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                     break;
                                 }
 
-                            case BT_ST_VorgabeArt.Prozentual:
+                            case BT_ST_VorgabeArt.Prozentsatz:
                                 rvers.Hinterbliebenenversorgung.VorgabeWert
                                     = this.inZahlKonvertieren(wert);
                                 break;
@@ -1141,13 +1142,13 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                                 this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.AktiverAeR;
                                 break;
                             case "Ausgeschiedener":
-                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Ausgeschieden;
+                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Ausgeschiedener;
                                 break;
                             case "Hinterbliebener":
                                 this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Hinterbliebener;
                                 break;
                             case "Rentner":
-                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Rentner;
+                                this.vp.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Rentner_5;
                                 break;
                         }
 
@@ -1562,12 +1563,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
         {
             if (wert == "männlich")
             {
-                return BT_ST_Geschlecht.Maennlich;
+                return BT_ST_Geschlecht.Maennlich_1;
             }
 
             if (wert == "weiblich")
             {
-                return BT_ST_Geschlecht.Weiblich;
+                return BT_ST_Geschlecht.Weiblich_2;
             }
 
             return null;
@@ -1575,12 +1576,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 
         private string StringWertGeschlecht(BT_ST_Geschlecht? wert)
         {
-            if (wert == BT_ST_Geschlecht.Maennlich)
+            if (wert == BT_ST_Geschlecht.Maennlich_1)
             {
                 return "männlich";
             }
 
-            if (wert == BT_ST_Geschlecht.Weiblich)
+            if (wert == BT_ST_Geschlecht.Weiblich_2)
             {
                 return "weiblich";
             }
@@ -1662,7 +1663,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                             return BT_ST_VorgabeArt.Absolut;
 
                         case "Prozentsatz":
-                            return BT_ST_VorgabeArt.Prozentual;
+                            return BT_ST_VorgabeArt.Prozentsatz;
 
                         default:
                             return null;

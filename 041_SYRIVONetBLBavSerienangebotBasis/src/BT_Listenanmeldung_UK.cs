@@ -258,10 +258,10 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     // Any other Zusageform keeps the label but leaves the value cell empty.
                     switch (produkt.BAV.Zusageform.Value)
                     {
-                        case BT_ST_Zusageform.Beitragsorientiert_1:
+                        case BT_ST_Zusageform.Beitragsorientiert:
                             headList[i1][4] = "Beitragsorientierte Leistungszusage";
                             break;
-                        case BT_ST_Zusageform.Beitragszusage_0:
+                        case BT_ST_Zusageform.Beitragszusage:
                             headList[i1][4] = "Beitragszusage mit Mindestleistung";
                             break;
                     }
@@ -277,7 +277,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 if (produkt.BAV.Finanzierungsform.HasValue)
                 {
                     headList[i1][0] = "Finanzierungsform:";
-                    if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.bAV__Entgeltumwandlung_1)
+                    if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
                     {
                         headList[i1][4] = "Entgeltumwandlung; unverfallbarer Anspruch des Arbeitnehmers/der Arbeitnehmerin ab Beginn mit Verpfändung der Rückdeckungsversicherung an den Arbeitnehmer/ die Arbeitnehmerin";
                     }
@@ -342,7 +342,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             get
             {
                 // Indexpartizipation
-                bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.bAV__Entgeltumwandlung_1 || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.mischfinanziert_2);
+                bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
 
                 // Hinweise zur Insolvenzsicherungspflicht (PSV)
                 bool psv = false;
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                     // notice appears only for the two named statuses when PsvPflichtig is not true
                     // (false or null).
                     if( berufstaetigkeit.StellungImBetrieb.HasValue &&
-                        berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter_1 &&
+                        berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter &&
                         (((   berufstaetigkeit.StellungImBetrieb.Value == BT_ST_StellungImBetrieb.FamilienangehoerigerDesAltinhabersOhneAV_3) &&
                           berufstaetigkeit.PsvPflichtig != true)
                          ||
@@ -593,12 +593,12 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
             bool psv = false;
             int psvLines = 0;
             BT_Berufstaetigkeit berufstaetigkeit = vp.Berufstaetigkeit;
-            bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.bAV__Entgeltumwandlung_1 || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.mischfinanziert_2);
+            bool liste = hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.UKVBPlus) && (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Mischfinanziert);
             
             if (berufstaetigkeit != null)
             {
                 if( berufstaetigkeit.StellungImBetrieb.HasValue &&
-                    berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter_1 &&
+                    berufstaetigkeit.StellungImBetrieb.Value != BT_ST_StellungImBetrieb.Angestellter &&
                     (((   berufstaetigkeit.StellungImBetrieb.Value == BT_ST_StellungImBetrieb.FamilienangehoerigerDesAltinhabersOhneAV_3) &&
                       berufstaetigkeit.PsvPflichtig != true)
                      ||

@@ -654,6 +654,8 @@ namespace SYRIVO.Net.BL.Basis
             D_AU_LB_Angebotsliste,
             VerzichtAufAbgabe,
             DauerantragUeberhangDemographieprogramm,
+            BavGruppenangebot,
+            Veraenderungsmeldung_Bav,
         }
 
         public enum Sparte

@@ -170,5 +170,11 @@ namespace SYRIVO.Net.Global.Version
         Modul_BiPROGateway,
         Pruefung_HV,
         Leben,
+        Bav_Direktversicherung,
+        Bav_Direktzusage,
+        Bav_Gruppenangebot,
+        Bav_Pensionsfonds,
+        Bav_ukasseExtern,
+        Bav_ukasseIntern,
     }
 }

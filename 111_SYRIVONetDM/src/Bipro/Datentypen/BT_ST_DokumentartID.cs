@@ -184,5 +184,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Angebotsliste,
 		[System.Runtime.Serialization.EnumMember(Value="Datenschutzeinverstaendnis")]
 		Datenschutzeinverstaendnis,
+		[System.Runtime.Serialization.EnumMember(Value="PDF")]
+		PDF,
 	}
 }

@@ -666,6 +666,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         PositiverBetrag,
         [System.Runtime.Serialization.EnumMember(Value="Prozent_der_gewaehlten_Rente")]
         Prozent_der_gewaehlten_Rente,
+        [System.Runtime.Serialization.EnumMember(Value="EURO")]
+        EURO,
     }
 
     /// <summary>
@@ -771,6 +773,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ZA_Ervertrag,
         [System.Runtime.Serialization.EnumMember(Value="Bankeinzug_5")]
         Bankeinzug_5,
+        [System.Runtime.Serialization.EnumMember(Value="Einzugsermaechtigung_4")]
+        Einzugsermaechtigung_4,
     }
 
     /// <summary>
@@ -899,6 +903,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Monatsleistung,
         [System.Runtime.Serialization.EnumMember(Value = "RenteFrei")]
         RenteFrei,
+        [System.Runtime.Serialization.EnumMember(Value="Altbeitrag")]
+        Altbeitrag,
     }
 
     /// <summary>
@@ -943,5 +949,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Sonderausgabenabzug_1,
         [System.Runtime.Serialization.EnumMember(Value="Steuerliche_Foerderung_0")]
         Steuerliche_Foerderung_0,
+        [System.Runtime.Serialization.EnumMember(Value="Direktzusage")]
+        Direktzusage,
+        [System.Runtime.Serialization.EnumMember(Value="DirektzusageMindestleistung")]
+        DirektzusageMindestleistung,
     }
 }
