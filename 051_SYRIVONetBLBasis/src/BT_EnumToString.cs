@@ -1037,7 +1037,7 @@ namespace SYRIVO.Net.BL.Basis
 			return "";
 		}
 
-		public static string Anrede(BT_ST_Anredeschluessel? _anrede)
+		public static string Anrede(this BT_ST_Anredeschluessel? _anrede)
 		{
 			if (!_anrede.HasValue)
 				return null;

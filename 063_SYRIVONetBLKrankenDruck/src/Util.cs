@@ -70,21 +70,5 @@ namespace SYRIVO.Net.BL.KrankenDruck
             var nichtBerufstaetig = new[] { "Unbekannt_00", "RentnerPensionaer_06", "Schueler_07", "HausfrauMann_08", "Arbeitsloser_09", "UnbeschaeftigerNicht_14", "Erwerbsunfaehiger_15", "Student_16" };
             return !nichtBerufstaetig.Any(stellung.Contains);
         }
-
-        /// <summary>
-        /// Anrede als Text ("Herr", "Frau", ...), siehe BT_EnumToString.Anrede.
-        /// </summary>
-        public static string Anrede(this BT_ST_Anredeschluessel? _anrede)
-        {
-            return BT_EnumToString.Anrede(_anrede);
-        }
-
-        /// <summary>
-        /// Staatsangehörigkeit als Text, siehe BT_EnumToString.Staatsangehoerigkeit.
-        /// </summary>
-        public static string Staatsangehoerigkeit(this BT_ST_Laenderkennzeichen? _land)
-        {
-            return BT_EnumToString.Staatsangehoerigkeit(_land);
-        }
     }
 }
