@@ -37,7 +37,7 @@ namespace Program.Tests.Host
                     Assert.Contains("URL reservation successfully added", ausgabe);
                 }
                 var urls = File.ReadAllLines(reservierungen).Select(_z => _z.Split('\t')[0]).ToArray();
-                Assert.Equal(new[] { "/", "/Analyse", "/BieneMaja", "/Allg", "/XAPLoader", "/Leben" }.Select(_p => "http://+:2000/Navigation" + _p), urls);
+                Assert.Equal(new[] { "/", "/Analyse/", "/BieneMaja/", "/Allg/", "/XAPLoader/", "/Leben/" }.Select(_p => "http://+:2000/Navigation" + _p), urls);
             }
             finally
             {
