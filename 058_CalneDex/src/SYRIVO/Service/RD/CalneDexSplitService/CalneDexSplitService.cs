@@ -3,8 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
-using SYRIVO.Service.RD.Request.Request;
-using SYRIVO.Service.RD.Response.Response;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {

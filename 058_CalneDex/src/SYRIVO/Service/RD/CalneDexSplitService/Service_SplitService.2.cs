@@ -8,8 +8,6 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
     using System.Xml;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.Druckausgabesteuerung;
-    using SYRIVO.Net.Business.SpartenUebergreifend.Basis;
-    using SYRIVO.Net.Business.SpartenUebergreifend.Transformation;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;

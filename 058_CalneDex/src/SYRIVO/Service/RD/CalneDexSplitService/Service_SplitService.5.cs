@@ -5,7 +5,6 @@ using System.ServiceModel;
 
 using System.ServiceModel.Activation;
 using System.Xml.Serialization;
-using SYRIVO.Net.DBAccess;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global;
@@ -18,14 +17,11 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.BL.AntragKranken;
-using SYRIVO.Net.BL.AntragKranken.DiskAbfrage;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using BL.Services;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.BL.PseudoRechner.KrankenBasis;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {

@@ -9,23 +9,14 @@ using System.ServiceModel.Web;
 using System.Xml.Serialization;
 using System.ServiceModel.Activation;
 
-using SYRIVO.Helper.Log;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Nvg.Lebensversicherung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.BL.Basis.Bipro.Common.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenToHost.Kranken.Search;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.Basis.Interface.Search;
-using SYRIVO.Net.DM.Bipro.Produktbaustein.Krankenversicherung;
-using SYRIVO.Net.DM.Bipro.Krankenversicherung.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Krankenversicherung;
-using SYRIVO.Net.BL.Krankenversicherung.Search;
 using System.IO.Compression;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService

@@ -7,16 +7,15 @@ using System.ServiceModel.Activation;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
-using SYRIVO.Helper.Xml;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenToHost;
 using SYRIVO.Net.DB;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Lv;
 using SYRIVO.Net.DM.Bipro.Sach;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Antrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
@@ -25,20 +24,10 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Serialisierung;
 using SYRIVO.Net.Global.Transformation;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Net.Global.Xml;
-using SYRIVO.Net.Global.XPath;
 using BT_LebenToHost;
-using ZENDELIOTransfer;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung;
-using SYRIVO.Net.Daten.Bipro.Tarifierung;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein;
-using CalneDex.Specifications.Services.Globale;
-using SYRIVO.Net.Daten.Bipro.Allgemein;
 using CalneDex.Specifications.Services.Properties;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Intern;
-using SYRIVO.Net.Global.Meldung.Constants;
-using SYRIVO.Net.DM.ZENDELIOPdf.BiproAntrag;
-using SYRIVO.Net.VG.Baustein.Logic.Pdf;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {

@@ -13,20 +13,15 @@ using CalneDex.Specifications.Services.Properties;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.Basis.Extensions;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.IO;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using Unfall;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.BL.Hash;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {
     // HINWEIS: Mit dem Befehl "Umbenennen" im Menü "Umgestalten" können Sie den Klassennamen "Service_SplitService" sowohl im Code als auch in der SVC- und der Konfigurationsdatei ändern.
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
     public partial class Service_SplitService : IService_SplitService
     {
         #region IService_SplitService Members

@@ -1,11 +1,9 @@
 using System;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using StandardUtilities = CalneDex.Specifications.Services.VelteNix.Basis.BT_StandardUtilities;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Serialisierung.Rules;
 using SYRIVO.Net.Global.Logging;
 
 namespace CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen

@@ -1,15 +1,13 @@
 using CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein;
-using CalneDex.Specifications.Services.VelteNix.Zendelio.Allgemein;
+using CalneDex.Specifications.Services.VelteNix.Nvg.Allgemein;
 using System;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Xml.Schema;
-using StandardUtilities = CalneDex.Specifications.Services.VelteNix.Basis.BT_StandardUtilities;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Serialisierung;
-using SYRIVO.Net.Global.Serialisierung.Rules;
 using SYRIVO.Net.Global.Logging;
 
 namespace CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen

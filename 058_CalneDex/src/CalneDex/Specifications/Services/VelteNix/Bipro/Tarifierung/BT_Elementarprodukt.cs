@@ -5,7 +5,6 @@ using CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using CalneDex.Specifications.Services.VelteNix.Basis;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen;
-using SYRIVO.Net.Global.Log;
 
 namespace CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung
 {

@@ -7,8 +7,6 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung {
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen;
     using CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein;
-    using CalneDex.Specifications.Services.VelteNix.Bipro.Sparte.Leben.Xml;
-    using SYRIVO.Net.DM.Leben;
     
 
     /// <remarks/>

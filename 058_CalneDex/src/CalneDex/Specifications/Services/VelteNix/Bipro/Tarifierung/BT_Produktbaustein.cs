@@ -5,7 +5,7 @@ using ns4 = CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen;
 using ns5 = CalneDex.Specifications.Services.VelteNix.Basis;
 using ns6 = SYRIVO.Net.DM.Bipro.Datentypen;
 using ns7 = CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein;
-using ns8 = CalneDex.Specifications.Services.VelteNix.Zendelio.Tarifierung;
+using ns8 = CalneDex.Specifications.Services.VelteNix.Nvg.Tarifierung;
 
 namespace CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung
 {
@@ -297,7 +297,7 @@ public abstract class BT_Produktbaustein
                 this.Erweiterung = new
                     ns8.BT_ProduktbausteinErweiterung();
             }
-            global::CalneDex.Specifications.Services.VelteNix.Zendelio.Tarifierung.BT_ProduktbausteinErweiterung produktbausteinErweiterung = this.Erweiterung as ns8.BT_ProduktbausteinErweiterung;
+            ns8.BT_ProduktbausteinErweiterung produktbausteinErweiterung = this.Erweiterung as ns8.BT_ProduktbausteinErweiterung;
             if(produktbausteinErweiterung == null)
             {
                 produktbausteinErweiterung = (ns8.BT_ProduktbausteinErweiterung)this.Erweiterung.Clone(typeof(ns8.BT_ProduktbausteinErweiterung));

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Kranken;
-using SYRIVO.Net.Global.Log;
 
 namespace CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung
 {

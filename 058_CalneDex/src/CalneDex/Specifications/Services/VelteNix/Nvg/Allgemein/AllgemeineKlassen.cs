@@ -12,6 +12,8 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using CalneDex.Specifications.Services.VelteNix.Basis;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein;
+using BT_Objekt = CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein.BT_Objekt;
+using BT_Erweiterung = CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein.BT_Erweiterung;
 
 namespace CalneDex.Specifications.Services.VelteNix.Nvg.Allgemein
 {
