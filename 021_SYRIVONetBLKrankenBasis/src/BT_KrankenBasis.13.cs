@@ -129,6 +129,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             ZentatorBkv,
             ZentatorBkvSyvizo,
             firmaKundennrNoch,
+            TD_BESONDERETARIFEAN,
         }
 
         /// <summary>

@@ -656,6 +656,7 @@ namespace SYRIVO.Net.BL.Basis
             DauerantragUeberhangDemographieprogramm,
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
+            VermittlungsauftragTelefonBefrage,
         }
 
         public enum Sparte

@@ -63,7 +63,7 @@ namespace SYRIVO.Net.Global.Transformation
         /// </summary>
         private static List<BT_XslCompiledTransform> trList = new List<BT_XslCompiledTransform>();
 
-        public static Stream BiproTransformieren(Stream xmlStream, string revision)
+        public static Stream BiproTransformieren(Stream xmlStream, string revision = "")
         {
             int i;
             int maxTransRevNr = MaxTransRevNr;

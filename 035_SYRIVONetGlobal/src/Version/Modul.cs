@@ -176,5 +176,8 @@ namespace SYRIVO.Net.Global.Version
         Bav_Pensionsfonds,
         Bav_ukasseExtern,
         Bav_ukasseIntern,
+        NV,
+        Medi360,
+        SpÜb_Druckausgabesteuerung,
     }
 }

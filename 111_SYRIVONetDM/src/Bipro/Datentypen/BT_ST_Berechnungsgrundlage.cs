@@ -44,5 +44,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Quadratisch,
 		[System.Runtime.Serialization.EnumMember(Value="Brutto")]
 		Brutto,
+	    [System.Runtime.Serialization.EnumMember(Value="C")]
+	    C,
 	}
 }

@@ -186,5 +186,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Datenschutzeinverstaendnis,
 		[System.Runtime.Serialization.EnumMember(Value="PDF")]
 		PDF,
+	    [System.Runtime.Serialization.EnumMember(Value="Formular")]
+	    Formular,
+	    [System.Runtime.Serialization.EnumMember(Value="Vermittlungsauftrag")]
+	    Vermittlungsauftrag,
+	    [System.Runtime.Serialization.EnumMember(Value="Item1_6_0_Ausweisdokument_zur_Identifikation")]
+	    Item1_6_0_Ausweisdokument_zur_Identifikation,
 	}
 }

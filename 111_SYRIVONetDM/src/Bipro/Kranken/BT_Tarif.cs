@@ -2502,6 +2502,9 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             KVZ,
             KVV,
             AKFW_AupZ_TagesfreistellungAMS,
+            ASZ,
+            ALT,
+            TGT,
         }
 
         #endregion //KV_TARIFE

@@ -108,5 +108,21 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Basler,
         [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
         Konzern,
+        [System.Runtime.Serialization.EnumMember(Value = "nichtOeffentlicheOeD")]
+        nichtOeffentlicheOeD,
+        [System.Runtime.Serialization.EnumMember(Value = "BaM")]
+        BaM,
+        [System.Runtime.Serialization.EnumMember(Value = "Velvavel")]
+        Velvavel,
+        [System.Runtime.Serialization.EnumMember(Value = "BankersLife")]
+        BankersLife,
+        [System.Runtime.Serialization.EnumMember(Value = "BaslerLebenSBK")]
+        BaslerLebenSBK,
+        [System.Runtime.Serialization.EnumMember(Value = "BaslerSterbegeldkasse")]
+        BaslerSterbegeldkasse,
+        [System.Runtime.Serialization.EnumMember(Value = "BaslerLebenSBK2")]
+        BaslerLebenSBK2,
+        [System.Runtime.Serialization.EnumMember(Value = "VelvavelLife")]
+        VelvavelLife,
     }
 }

@@ -57,11 +57,11 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                     // Keeps only health products whose ProduktID matches one of the item's
                     // RelatedProductIds as text; products of any other type are always removed,
                     // even if their id matches.
-                    verkaufsproduk.Produkt.RemoveAll(produkt => (!(produkt is BT_KrankenProdukt) || !_applicationItem.RelatedProductIds.Any(id => id.ToString() == ((BT_KrankenProdukt)produkt).ProduktID)));
+                    verkaufsproduk.Produkt.RemoveAll(produkt => (!(produkt is BT_KrankenProdukt) || !_applicationItem.RelatedProductIds.Any(id => id.ToString() == ((BT_KrankenProdukt)produkt).ID)));
                 }
             }
 
-            if (_applicationItem.Category == ST_EntryType.Person)
+            if (_applicationItem.Category == Category.Health)
             {
                 // Collects the PartnerID of the first insured person of every remaining health
                 // product; these are the persons that still belong to this split.
@@ -71,7 +71,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                 if ((antragNeu.Versicherungsnehmer != null) && (antragNeu.Partner != null) && (persIDs.Count > 0))
                 {
                     // hat der Vertrag einen Versicherungsnehmer bzw. Partner? Falls ja, dann diesen löschen, wenn er zu keinem betroffenen Produkt gehört
-                    antragNeu.Partner.RemoveAll(_pers => (!_pers.PartnerID.Contains("_Pers") && (!persIDs.Any(strID => _pers.Partnerreferenz.Any(@ref => @ref.PartnerreferenzAttributeID == strID)) && !persIDs.Any(strID => strID == _pers.PartnerID))));
+                    antragNeu.Partner.RemoveAll(_pers => (!_pers.PartnerID.Contains("_Pers") && (!persIDs.Any(strID => _pers.Partnerbeziehung.Any(@ref => @ref.PartnerID == strID)) && !persIDs.Any(strID => strID == _pers.PartnerID))));
                 }
 
                 // Bankdaten: falls keine Bankdaten in Partner vorhanden sind: in den ursprünglichen (nicht geclonten) Antrag schauen, ob einer der verbliebenen Partner Bankdaten besitzt.
@@ -98,7 +98,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                     // product.
                     foreach (BT_Produkt produkt in antragNeu.Verkaufsprodukt.FirstOrDefault().Produkt)
                     {
-                        produkt.Elementarprodukt.RemoveAll(epro => !(epro is BT_KrankenElementarprodukt) || !_applicationItem.RelatedElementaryProductIds.Any(id => id.ToString() == ((BT_KrankenElementarprodukt)epro).EUVorsorgeElementarbaustein.ElementarbausteinID));
+                        produkt.Elementarprodukt.RemoveAll(epro => !(epro is BT_Tarif) || !_applicationItem.RelatedElementaryProductIds.Any(id => id.ToString() == ((BT_Tarif)epro).ID));
                     }
                 }
 
@@ -132,7 +132,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
             var kunde = _antragNeu.Partner.FirstOrDefault(_pers => _antragNeu.Versicherungsnehmer != null && _pers.PartnerID == _antragNeu.Versicherungsnehmer.PartnerID);
             // Insurance data is cleared only if no other partner references the policyholder, that
             // is, when the policyholder is not also an insured person in this split.
-            if (kunde != null && !_antragNeu.Partner.Any(_pers => _pers != kunde && _pers.Partnerreferenz.Any(@ref => @ref.PartnerreferenzAttributeID == kunde.PartnerID)))
+            if (kunde != null && !_antragNeu.Partner.Any(_pers => _pers != kunde && _pers.Partnerbeziehung.Any(@ref => @ref.PartnerID == kunde.PartnerID)))
             {
                 var kundePerson = kunde as BT_Person;
                 if (kundePerson != null)
@@ -157,7 +157,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                     // Only the first check result is trimmed; check results per insured person
                     // whose VPID is not in persIDs are dropped, so an application without health
                     // products loses all of them.
-                    antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.RemoveAll(_pruefergebnisJeVP => !persIDs.Contains(_pruefergebnisJeVP.VPID));
+                    antragspruefung.Pruefergebnis[0].PruefergebnisJeVP.RemoveAll(_pruefergebnisJeVP => !persIDs.Contains(_pruefergebnisJeVP.VersichertePerson));
                 }
             }
 

@@ -30,6 +30,8 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 
 using SYRIVO.Net.BL.AntragKranken;
+using BT_Antragspruefung = SYRIVO.Net.DM.Zendelio.Kranken.BT_Antragspruefung;
+using BT_Pruefergebnis = SYRIVO.Net.DM.Zendelio.Kranken.BT_Pruefergebnis;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
    {
@@ -171,7 +173,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
             {
             // Every life product gets the first health linking number. Any further entries in the
             // list are ignored.
-            lebenProdukt.Verbundprodukt = new BT_Verbundprodukt { Sparte = BT_ST_Sparte.Krankenversicherung, Verbundnummer = _verbundNrListeKranken.FirstOrDefault().Value };
+            lebenProdukt.Verbundprodukt = new BT_Verbundprodukt { Sparte = BT_ST_Sparte.Krankenversicherung_020, Verbundnummer = _verbundNrListeKranken.FirstOrDefault().Value };
             }
          }
 

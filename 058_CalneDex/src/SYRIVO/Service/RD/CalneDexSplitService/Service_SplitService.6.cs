@@ -24,6 +24,8 @@ using CalneDex;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen;
 using System.Data;
 using CalneDex.Specifications.Services.VelteNix.Basis;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt;
+using BT_ST_Konzerngesellschaft = SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Konzerngesellschaft;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {

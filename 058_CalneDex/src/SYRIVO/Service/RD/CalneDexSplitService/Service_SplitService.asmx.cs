@@ -192,7 +192,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                     beitragVkp.Betrag = 0;
                     foreach (BT_Produkt hvProdukt in hvVkp.Produkt)
                     {
-                        hvVkp.GetBeitrag(BT_ST_Zahlungsweise.monatlich, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+                        hvVkp.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 
                         //Der Beitrag eines unkapitels wird auf dem höchsten elementar aufsummiert
                         foreach (BT_Beitrag beitragProdukt in hvProdukt.Beitrag

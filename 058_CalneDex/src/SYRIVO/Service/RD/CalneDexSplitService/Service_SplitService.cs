@@ -16,6 +16,9 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Sach;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using BT_Antrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag;
+using BT_Vermittler = SYRIVO.Net.DM.Bipro.Allgemein.BT_Vermittler;
+using BT_getOrder = CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung.BT_getOrder;
+using BT_OrderRequest = CalneDex.Specifications.Services.VelteNix.Bipro.Tarifierung.BT_OrderRequest;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
@@ -249,7 +252,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                 if (!e.Message.Contains("Der Text ist zu lang"))
                 {
                     IBT_Meldung bt_meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), string.Format(Resource.FehlerValidate, Environment.MachineName, e.Message));
-                    Log4BT.Fehler(BT_LogBereich.SplitService, e, bt_meldung, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
+                    Log4BT.Fehler(BT_LogBereich.SplitService, e, bt_meldung.Text, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
                 }
                 // The exception is rethrown, so the caller never receives the response that was
                 // just filled in.
@@ -393,7 +396,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
             IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), string.Format(Resource.FehlerSplit, exception.Message));
             // This reads request.BiPROXml again, so a null request or null BiPROXml throws inside
             // the catch block, and that exception escapes the method.
-            Log4BT.Fehler(BT_LogBereich.SplitService, exception, meldung, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
+            Log4BT.Fehler(BT_LogBereich.SplitService, exception, meldung.Text, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
 
             // Errorreponse zurückgeben
             return (_response);
@@ -481,7 +484,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
             _response.Message = exception.Message;
 
             IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), string.Format(Resource.FehlerSplit, exception.Message));
-            Log4BT.Fehler(BT_LogBereich.SplitService, exception, meldung, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
+            Log4BT.Fehler(BT_LogBereich.SplitService, exception, meldung.Text, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
 
             // Errorreponse zurückgeben
             return (_response);

@@ -18,6 +18,8 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using Unfall;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {
@@ -121,7 +123,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                         BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Standard,
                                                                   String.Format(Resource.FehlerGetHostFile,
                                                                                 ex.Message));
-                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
+                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung.Text, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
                 }
                 else
                 {
@@ -225,7 +227,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                         BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Standard,
                                                                   String.Format(Resource.FehlerGetHostFile,
                                                                                 ex.Message));
-                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
+                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung.Text, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
                 }
                 else
                 {

@@ -140,7 +140,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Allgemein
 				// stands at that point.
 				if (returnValue == null)
 				{
-					BT_Meldung bt_Meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, (BT_ST_Meldung?)null,
+					IBT_Meldung bt_Meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, (BT_ST_Meldung?)null,
 																												   string.Format("FalscheErweiterung {0}", Erweiterung.GetType().Name));
 					throw new BT_Exception(bt_Meldung);
 				}

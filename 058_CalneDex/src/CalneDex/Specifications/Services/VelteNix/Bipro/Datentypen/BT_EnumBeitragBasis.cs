@@ -71,7 +71,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen
 			if (enumItem == TarifbeitragOhneGesetzlichen_04.Wert.ToString()) return TarifbeitragOhneGesetzlichen_04;
 			if (enumItem == BeiFondsgebundenenDerGem_05.Wert.ToString()) return BeiFondsgebundenenDerGem_05;
 			if (enumItem == BeiFondsgebundenenDerDer_06.Wert.ToString()) return BeiFondsgebundenenDerDer_06;
-			throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Error, default(BT_ST_Meldung?), "EnummemberNichtGefunden " + enumItem));
+			throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung?), "EnummemberNichtGefunden " + enumItem));
 		}
 	}
 }

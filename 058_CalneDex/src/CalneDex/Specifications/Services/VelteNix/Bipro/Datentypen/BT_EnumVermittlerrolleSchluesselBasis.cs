@@ -22,7 +22,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen
 		{
 			// Always throws, whatever the input. Derived classes are expected to hide this method,
 			// check their own members first and fall back here only for codes they do not know.
-			throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Error, default(BT_ST_Meldung?), "EnummemberNichtGefunden " + enumItem));
+			throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung?), "EnummemberNichtGefunden " + enumItem));
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen
             _e = null;
             if (_postleitzahl.Length > m_MaxLength)
             {
-                IBT_Meldung m = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Error, default(BT_ST_Meldung?), "TextZuLang");
+                IBT_Meldung m = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung?), "TextZuLang");
                 _e = new BT_Exception(m);
                 return false;
             }
@@ -33,7 +33,7 @@ namespace CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen
             // valid.
             if (_postleitzahl.Length < m_MinLength)
             {
-                IBT_Meldung m = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Error, default(BT_ST_Meldung?), "TextZuKurz");
+                IBT_Meldung m = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung?), "TextZuKurz");
                 _e = new BT_Exception(m);
                 return false;
             }
