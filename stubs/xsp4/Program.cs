@@ -5,7 +5,8 @@
 // --verbose) and serves each application folder through ASP.NET's own hosting API
 // (System.Web.Hosting.ApplicationHost, HttpRuntime.ProcessRequest) over plain HTTP
 // (System.Net.HttpListener); .aspx, .asmx, .svc, Global.asax and Web.config are handled by Mono's
-// System.Web and System.ServiceModel as under xsp4. No SSL.
+// System.Web and System.ServiceModel as under xsp4. No SSL. Paths are found regardless of case, as
+// with MONO_IOMAP=all, which Mono 6 no longer honours.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -132,11 +133,15 @@ namespace Xsp4
                         request.InputStream.CopyTo(puffer);
                     body = puffer.ToArray();
                 }
+                string rawUrl = request.RawUrl;
+                string korrigiert = anwendung.Schreibweise(pfad);
+                if (korrigiert != pfad && rawUrl.StartsWith(pfad, StringComparison.Ordinal))
+                    rawUrl = korrigiert + rawUrl.Substring(pfad.Length);
                 var anfrage = new Anfrage
                 {
                     Verb = request.HttpMethod,
-                    RawUrl = request.RawUrl,
-                    Pfad = Uri.UnescapeDataString(pfad),
+                    RawUrl = rawUrl,
+                    Pfad = Uri.UnescapeDataString(korrigiert),
                     Query = request.Url.Query.TrimStart('?'),
                     Protokoll = "HTTP/" + request.ProtocolVersion.ToString(2),
                     Kopfnamen = request.Headers.AllKeys,
@@ -206,6 +211,38 @@ namespace Xsp4
         {
             return VPath == "/" || _pfad.Equals(VPath, StringComparison.OrdinalIgnoreCase)
                 || _pfad.StartsWith(VPath + "/", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The path with each part spelled as the file or folder is on disk, found regardless of case
+        /// (as on the Windows file system the applications were made for, e.g. /sv/s.svc for SV/S.svc);
+        /// parts that name nothing on disk (path info) stay as they are.
+        /// </summary>
+        public string Schreibweise(string _pfad)
+        {
+            string ordner = Ordner;
+            var teile = _pfad.Substring(VPath == "/" ? 0 : VPath.Length).Split('/');
+            for (int i = 0; i < teile.Length; i++)
+            {
+                if (teile[i].Length == 0)
+                    continue;
+                string name = Uri.UnescapeDataString(teile[i]);
+                string pfad = Path.Combine(ordner, name);
+                if (!Directory.Exists(pfad) && !File.Exists(pfad))
+                {
+                    string gefunden = Directory.Exists(ordner)
+                        ? Directory.EnumerateFileSystemEntries(ordner).Select(Path.GetFileName).FirstOrDefault(_n => String.Equals(_n, name, StringComparison.OrdinalIgnoreCase))
+                        : null;
+                    if (gefunden == null)
+                        break;
+                    teile[i] = Uri.EscapeDataString(gefunden);
+                    pfad = Path.Combine(ordner, gefunden);
+                }
+                if (!Directory.Exists(pfad))
+                    break;
+                ordner = pfad;
+            }
+            return (VPath == "/" ? "" : VPath) + String.Join("/", teile);
         }
 
         public AnwendungsHost Host

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="BAVLeben.cs" Class="Dialyse.Web.REST.bAVLeben" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="BUrechner.asmx.cs" Class="Dialyse.Web.REST.BUrechner" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="GeoWebService.cs" Class="Dialyse.Web.REST.GeoWebService" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="Leben.asmx.cs" Class="Dialyse.Web.REST.Leben" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="lg.asmx.cs" Class="Dialyse.Web.REST.Logging.LogService" %>

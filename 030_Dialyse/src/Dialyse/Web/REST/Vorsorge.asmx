@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="Vorsorge.asmx.cs" Class="Dialyse.Web.REST.Vorsorge" %>

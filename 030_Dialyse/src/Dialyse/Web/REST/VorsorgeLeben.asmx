@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="VorsorgeLeben.asmx.cs" Class="Dialyse.Web.REST.VorsorgeLeben" %>

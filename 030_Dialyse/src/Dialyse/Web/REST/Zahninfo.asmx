@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="Zahninfo.asmx.cs" Class="Dialyse.Web.REST.Zahninfo" %>

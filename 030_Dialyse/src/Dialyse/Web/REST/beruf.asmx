@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="beruf.asmx.cs" Class="Dialyse.Web.REST.beruf" %>
