@@ -23,6 +23,8 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 
 using Resource = SYRIVO.Net.BL.Basis.Properties.Resource;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Leben.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -4,19 +4,15 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.DM.Bipro.Depot;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.PersonUnternehmen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Global.API;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Anwender;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

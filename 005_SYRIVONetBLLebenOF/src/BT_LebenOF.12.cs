@@ -5,16 +5,11 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.BL.Aktionen96;
+using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.LebenOF.Leistungsoptionen;
-using SYRIVO.Net.BL.ValidierungLeben;
-using SYRIVO.Net.DM.Global.Global;
-using SYRIVO.Net.BL.BestandsaktionLebenBasis.Fabrik;
-using SYRIVO.Net.BL.VersorgungsanalyseOF.LebensversPlus;
-using SYRIVO.Net.BL.BestandsaktionLebenBasis.Fabrik.BestandsinformationenFabrik;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

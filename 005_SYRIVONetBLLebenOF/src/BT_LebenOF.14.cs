@@ -10,18 +10,15 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.R4;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.LebenOF {
-  public class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck {
+  public partial class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck {
     #region Properties
 
-    public List<BT_ErfassungsfeldInfo> VoreinstellungenEfiListe { get; set; }
 
     #endregion
 

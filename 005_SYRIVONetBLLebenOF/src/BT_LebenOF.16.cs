@@ -13,6 +13,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Antrag;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

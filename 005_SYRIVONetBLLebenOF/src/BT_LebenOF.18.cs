@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Spezifische;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Kranken;
 
 namespace SYRIVO.Net.BL.LebenOF

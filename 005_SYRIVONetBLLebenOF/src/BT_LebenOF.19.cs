@@ -13,6 +13,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -1,11 +1,8 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.Beratung.Erfassung.Contracts;
-using SYRIVO.Net.BL.Beratung.Interfaces;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Contracts;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
@@ -22,6 +19,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenOF

@@ -7,12 +7,10 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis.Auswahllisten;
 using SYRIVO.Net.BL.LebenBasis.Beratungsbogen;
-using SYRIVO.Net.BL.Produktkonfiguration.V2;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Unfall;
+using Unfall;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.BiproTypeHelper;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -20,13 +18,10 @@ using SYRIVO.Net.DM.Bipro.Unfall;
 using SYRIVO.Net.DM.Zendelio.Unfall;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Exceptions;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Support;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.BL.Basis.BT_DeckungGesamtausgabe;
-using SYRIVO.Net.BL.Druckausgabesteuerung.RasterTextDruck;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -18,7 +18,6 @@ namespace SYRIVO.Net.BL.LebenOF
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.Global.SpracheMonitor;
 
     /// <summary>
     /// Oberflächensteuerung Leben

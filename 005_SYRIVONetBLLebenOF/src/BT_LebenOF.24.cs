@@ -19,6 +19,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using Unfall;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenOF

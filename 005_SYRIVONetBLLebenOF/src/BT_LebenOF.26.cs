@@ -5,10 +5,8 @@ using System.Linq;
 using System.IO;
 
 // BIPRO-Refs:
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
 // SYRIVO-Refs:
@@ -26,16 +24,13 @@ using SYRIVO.Net.BL.BasisOF;
 using Unfall;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Service.Config;
-using SYRIVO.Net.DM.Schnittstelle.Meldung;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BT_Leben_Basis;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.BestandsaktionLebenOF;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Antrag.API;
-using SYRIVO.Net.BL.Antrag.XML;
-using SYRIVO.Net.BL.AntragLeben.XML;
-using SYRIVO.Net.BL.AntragOF.XML;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Schnittstelle;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
@@ -22,14 +17,12 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Leben.S3548;
-using SYRIVO.Net.DM.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuerrechner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Service.Config;
-using SYRIVO.Helper.Common.Extensions;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -6,60 +6,27 @@
 
 namespace SYRIVO.Net.BL.LebenOF {
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.Basis.Einstellungen;
-    using SYRIVO.Net.BL.Basis.Test;
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Benutzerverwaltung.API;
     using SYRIVO.Net.BL.BestandsaktionLeben;
     using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-    using SYRIVO.Net.BL.BestandsaktionLebenOF;
-    using SYRIVO.Net.BL.Cache;
-    using SYRIVO.Net.BL.Daten;
-    using SYRIVO.Net.BL.DatenSichern;
     using SYRIVO.Net.BL.Druckausgabesteuerung;
-    using SYRIVO.Net.BL.Kernel;
-    using SYRIVO.Net.BL.Laden;
     using SYRIVO.Net.BL.Leben;
     using SYRIVO.Net.BL.LebenBasis;
     using SYRIVO.Net.BL.LebenOF;
-    using SYRIVO.Net.BL.Neu;
-    using SYRIVO.Net.BL.Objektliste;
-    using SYRIVO.Net.BL.Online;
-    using SYRIVO.Net.BL.Oberflaechenstruktur;
-    using SYRIVO.Net.BL.ParallelVorgang;
     #region Manuell Codestelle nicht loeschen, Standard #1, BT_Leben
-    using SYRIVO.Net.BL.Plausi;
     #endregion Manuell
-    using SYRIVO.Net.BL.Sonstiges;
     using SYRIVO.Net.BL.SteuerRechner;
-    using SYRIVO.Net.DM.API;
     using SYRIVO.Net.DM.Bipro.Allgemein;
-    using SYRIVO.Net.DM.Bipro.AllgemeineObjekte;
-    using SYRIVO.Net.DM.Bipro.Cache;
-    using SYRIVO.Net.DM.Bipro.Datensicherung;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Test;
     using SYRIVO.Net.DM.Basis;
-    using SYRIVO.Net.DM.Basis.Enum;
-    using SYRIVO.Net.DM.Basis.Interfaces;
-    using SYRIVO.Net.DM.Basis.Test;
     using SYRIVO.Net.DM.Bipro;
-    using SYRIVO.Net.DM.Bipro.BestandsaktionLeben;
-    using SYRIVO.Net.DM.Bipro.BestandsaktionLebenBasis;
-    using SYRIVO.Net.DM.Bipro.BestandsaktionLebenOF;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Hilfsklassen;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.LebenBasis;
-    using SYRIVO.Net.DM.Bipro.LebenOF;
-    using SYRIVO.Net.DM.Bipro.Online;
-    using SYRIVO.Net.DM.Bipro.SteuerRechner;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Global;
-    using SYRIVO.Net.Global.ErrorHandling;
     using SYRIVO.Net.Global.Logging;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.Helper.Common;
     using System;
     using System.Collections.Generic;
 

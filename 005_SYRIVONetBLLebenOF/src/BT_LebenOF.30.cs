@@ -4,7 +4,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Lasche;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
@@ -17,21 +16,15 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.SchnittstelleBrainForceBeamte;
 using SYRIVO.Net.DM.Schnittstelle;
-using Auswahllisten = SYRIVO.Net.BL.LebenOF.Auswahllisten;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
-using VergleichAntragPhasenKontext = SYRIVO.Net.DM.AntragLeben.BT_Vergleich_Antrag_Phasen_Kontext;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
 	public partial class BT_LebenOF : SYRIVO.Net.BL.Leben.BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
 	{
-	    public List<BT_AuswahlEintrag<string>> KrankenversicherungArt
-        {
-	        get { return Auswahllisten.KrankenversicherungArt.AuswahlEintraege; }
-	    }
-
 	    #region SetWert
 
 	    protected virtual void setWertPerson(BT_ErfassungsfeldInfo _erfassungInfo, BT_Person _person)

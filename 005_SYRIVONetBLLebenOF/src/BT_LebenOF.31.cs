@@ -4,32 +4,22 @@ using System.Linq;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.DM.Zendelio.Analyse;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Versorgung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Finanzbedarfsermittlung;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
-using SYRIVO.Net.DM.Schnittstelle.NVG;
-using SYRIVO.Net.DM.Schnittstelle.NVG.E3;
-using SYRIVO.Net.DM.Schnittstelle.NVG.Leben;
-using SYRIVO.Net.DM.Schnittstelle.NVG.Partner;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.ModalObjectDataType;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using BL.Basis.BL_VersorgungsanalyseFHV;
-using BL.Basis.BL_VersorgungsanalyseFHV.Versorgungsanalyse;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Basis;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

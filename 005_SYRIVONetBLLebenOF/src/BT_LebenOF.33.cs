@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Net.BL.AntragBasisOF;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
@@ -11,7 +10,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
@@ -19,12 +18,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.BiproNl.Datentypen;
-using SYRIVO.Net.DM.Druckausgabe;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Service.Config.Interface;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -7,7 +7,6 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Personen;
 using SYRIVO.Net.BL.LebenBasis.Properties;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -17,10 +16,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Person = SYRIVO.Net.DM.Bipro.Partner.BT_Person;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

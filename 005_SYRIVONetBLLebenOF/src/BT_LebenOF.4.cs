@@ -9,30 +9,25 @@ namespace SYRIVO.Net.BL.LebenOF
     using SYRIVO.Net.BL.AntragLebenOF;
     using SYRIVO.Net.BL.AntragOF;
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.Basis.Datentyp;
     using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
     using SYRIVO.Net.BL.Leben;
     using SYRIVO.Net.BL.LebenBasis;
-    using SYRIVO.Net.BL.LebenOF.Nettorechner;
-    using SYRIVO.Net.BL.Unfall;
+    using Unfall;
     using SYRIVO.Net.BL.Versorgungsanalyse;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Analyse;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Enums;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-    using SYRIVO.Net.DM.Schnittstelle.Datentyp;
-    using SYRIVO.Net.BL.LebenBasis.KalkulationLVMasterReport;
     using SYRIVO.Net.BL.Benutzerverwaltung;
-    using SYRIVO.Net.DM.Schnittstelle.BiproExtension;
     using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     #endregion
 
-    public class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
     {
         #region bestehendeAuszahlungOF
 

@@ -12,30 +12,23 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Crm.Modul;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Leistungsbausteine;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.CRM;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using BT_Helper_Allgemein;
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.ProtokollFehler;
-using SYRIVO.Net.Global.Validierung.Legacy;
-using BT_Net.BL.Konfiguration;
 using Unfall;
-using Validierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

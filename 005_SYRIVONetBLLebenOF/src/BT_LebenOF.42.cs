@@ -16,25 +16,17 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
     /// <summary>
     /// Class: BT_LebenOF
     /// </summary>
-    public class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
     {
         #region Fields
-        /// <summary>
-        /// Display text for the disability waiting-period field.
-        /// </summary>
-        private const string TextPflegerenteKarenzzeit = "Karenzzeit";
         #endregion Fields
-        /// <summary>
-        /// True while presets are being edited rather than a real quotation. It changes the
-        /// behaviour of both field builders below.
-        /// </summary>
-        public bool IstVoreinstellungBl { get; set; }
 
         #region Methods
 

@@ -3,11 +3,9 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.IO;
 using System.Management;
-using SYRIVO.Net.BL.LebenOF.Navigation;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vertragsdaten;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service.Config;
 

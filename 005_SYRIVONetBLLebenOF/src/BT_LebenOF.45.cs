@@ -21,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Unfall;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

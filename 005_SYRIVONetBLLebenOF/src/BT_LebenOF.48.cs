@@ -11,7 +11,6 @@ using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using StringResources = SYRIVO.Net.DM.Bipro.Datentypen.StringResources;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF

@@ -10,10 +10,10 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Helper.Common.Datentypen;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.DM.BipBt.Global;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.TO;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.AntragOF;
@@ -14,22 +13,15 @@ using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Fabriken;
-using SYRIVO.Net.Global.TypenDict;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Allgemein.VPE;
-using SYRIVO.Net.DM.Zendelio.Allgemein.Zahlungswege;
-using SYRIVO.Net.DM.Zendelio.AntragLeben;
-using SYRIVO.Net.DM.Zendelio.Beratung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Eingabe;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Service.Config;
 
@@ -37,15 +29,7 @@ using SYRIVO.Helper.Common;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Antrag_1_0_220;
-using SYRIVO.Net.DM.Bipro.Transaktion;
-using SYRIVO.Net.DM.Zendelio.Antrag;
-using SYRIVO.Net.DM.Zendelio.BaseXmlObjects.Base;
-using SYRIVO.Net.DM.Schnittstelle.BasisAntrag;
-using SYRIVO.Net.DM.Zendelio.Agentur.Adresse;
-using SYRIVO.Net.DM.Datentypen;
-using SYRIVO.Net.BL.Versorgung;
-using SYRIVO.Net.BL.Steuerrechner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

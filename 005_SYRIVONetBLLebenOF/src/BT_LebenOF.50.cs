@@ -11,25 +11,10 @@ using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF.Rechner;
 using SYRIVO.Net.BL.LebenOF.Rechner.BU;
-using SYRIVO.Net.BL.LebenOF.Rechner.DI;
-using SYRIVO.Net.BL.LebenOF.Rechner.FB;
-using SYRIVO.Net.BL.LebenOF.Rechner.KA;
-using SYRIVO.Net.BL.LebenOF.Rechner.KV;
-using SYRIVO.Net.BL.LebenOF.Rechner.KVA;
 using SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife;
-using SYRIVO.Net.BL.LebenOF.Rechner.NV_Rechner;
-using SYRIVO.Net.BL.LebenOF.Rechner.PV_Rechner;
-using SYRIVO.Net.BL.LebenOF.Rechner.RI;
-using SYRIVO.Net.BL.LebenOF.Rechner.RV_Rechner;
-using SYRIVO.Net.BL.LebenOF.Rechner.SG;
-using SYRIVO.Net.BL.LebenOF.Rechner.SU;
-using SYRIVO.Net.BL.LebenOF.Rechner.TP;
-using SYRIVO.Net.BL.LebenOF.Rechner.VA;
-using SYRIVO.Net.BL.LebenOF.Rechner.ZP_Rechner;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using Unfall;
-using SYRIVO.Net.BL.Versorgungsanalyse.VK;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -41,7 +26,7 @@ using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Base_Strings;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 #endregion
 

@@ -5,26 +5,20 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Nachrichten;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Helper.Logging;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Versicherte;
-using SYRIVO.Net.BL.LebenBasis.Policierung;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.Berechnung.Oberflaechensteuerung;
 
 using SYRIVO.Net.BL.BasisOF;
 
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using Global.Helper;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 

@@ -21,14 +21,11 @@ namespace SYRIVO.Net.BL.LebenOF
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.DM.Sachzustand;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
     using SYRIVO.Net.Global;
-    using EnumAnzeigeart = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumAnzeigeart;
-    using EnumKontakt = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumKontaktdatentyp;
-    using Global = SYRIVO.Net.Global.BT_Global;
     using SYRIVO.Net.BL.LebenBasis;
+    using BT_DMErweiterungen = SYRIVO.Net.BL.Basis.BT_DMErweiterungen;
 
 
     /// <summary>

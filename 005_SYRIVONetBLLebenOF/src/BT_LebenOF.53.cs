@@ -3,25 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Ueberschriften;
-using SYRIVO.Net.BL.BasisOF.Wertetabelle;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Switch.Global;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using ZENDELIO.BL.BasisOF.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using ZENDELIO.BL.BasisOF.Wertetabelle;
-using ZENDELIO.BL.SchnittstelleBrainForceBeamte.Kv;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using Unfall.BL.BasisOF.Bildschirmausgabe;
 using Bildschirmausgabe = SYRIVO.Net.BL.BasisOF.Bildschirmausgabe.BT_BildschirmausgabeFabrik;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -5,13 +5,11 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.Basis;
 using Unfall;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Grunddaten;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 

@@ -7,18 +7,10 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.SteuerRechner.Schaden;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Enumerationen.Vsv;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Versorgungsanalyse;
-using SYRIVO.Net.DM.Rechner;
-using SYRIVO.Net.DM.Schaden;
-using SYRIVO.Net.DM.Schaden.SapBasis;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Xml.WSA;
-using SYRIVO.Service.Config.Extensions;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -4,15 +4,7 @@ using System.Linq;
 //Model
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Worte;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.JobsAntworten;
-using SYRIVO.Net.DM.Worte;
-using SYRIVO.Net.DM.Worte.Details;
-using SYRIVO.Net.DM.Antrag;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Allgemein;
-using SYRIVO.Net.DM.WerteAllgemein;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
@@ -21,8 +13,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.VersorgungsAnalyse;
-using SYRIVO.Net.BL.DruckausgabeSteuerung;
 using SYRIVO.Net.DM.Bipro.Partner;
 //Parameter
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;

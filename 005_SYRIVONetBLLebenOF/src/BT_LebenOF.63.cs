@@ -7,15 +7,11 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.AntragOF.AntragshaftPruefung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.Leben.Berechnungen;
-using P = SYRIVO.Net.BL.LebenOF.Rechner.IntegrierteTarifierung.BT_IntegrierteTarifierung;
-using T = SYRIVO.Net.BL.LebenOF.Rechner.ProRenteTarifierung.BT_ProRenteTarifierung;
-using SYRIVO.Net.BL.AntragLeben.Berechnungen;
 using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
-using SYRIVO.Net.BL.LebenBasis.Berechnungen;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -12,10 +12,9 @@ using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.DM.AusgabeExtensions;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -23,8 +22,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Eingabe;
-using SYRIVO.Net.DM.Schnittstelle.Logging;
 using SYRIVO.Net.Global.Logging;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
@@ -276,22 +273,6 @@ namespace SYRIVO.Net.BL.LebenOF
         #endregion NFRExtern data
 
         #region NP
-        private const string TextPflegerenteJahresbetragPflegeStufeIII = "Jahresbetrag der Rente bei Pflegestufe III";
-        private const string TextPflegerenteJahresbetragPflegeStufeII = "Jahresbetrag der Rente bei Pflegestufe II";
-        private const string TextPflegerenteJahresbetragPflegeStufeI = "Jahresbetrag der Rente bei Pflegestufe I";
-
-        private const string TextPflegerenteBeispiel = "Beispiel";
-        private const string TextPflegerenteRenteAusLaufendemUeberschuss = "+ Rente aus laufendem Überschuss ";
-        private const string TextPflegerenteMonatlich = "Pflegerente monatlich";
-        private const string TextPflegerenteBeiErstmaligenEintrittVonPflegebeduerftigkeitPflegestufe3Teil1 = "Bei erstmaligem Eintritt von Pflegebedürftigkeit (Pflegestufe III) ";
-        private const string TextPflegerenteBeiErstmaligenEintrittVonPflegebeduerftigkeitPflegestufe3Teil2 = "im Alter ";
-        private const string TextPflegerenteNachAblaufDerKarenzzeit = "nach Ablauf der Karenzzeit von {0} Monaten";
-        private const string TextPflegerenteKarenzzeit = "Karenzzeit";
-        private const string TextPflegerenteKeinWertVerfuegbar = "Kein Wert für {0} verfügbar.";
-        private const string TextPflegerenteInklusiveErhoehungNach = "inkl. Erhöhung nach ";
-
-        private const int PflegerenteAlterKonstanteBeispiel1 = 70;
-        private const int PflegerenteAlterKonstanteBeispiel2 = 85;
 
         /// <summary>
         /// Builds the care-annuity output: yearly amounts for care levels III, II and I, premium,

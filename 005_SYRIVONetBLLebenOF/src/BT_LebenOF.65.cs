@@ -18,19 +18,18 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
 
-using SYRIVO.Net.DM.Bipro.Status;
 using SYRIVO.Net.BL.LebenBasis;
 
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Antrag;
 
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
-using SYRIVO.Net.BL.Global;
 
 
 namespace SYRIVO.Net.BL.LebenOF

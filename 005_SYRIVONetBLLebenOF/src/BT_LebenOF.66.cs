@@ -8,25 +8,16 @@ using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Beratungsdokumentation;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Gesundheit;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.RisikoPruefung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.ProduktschutzServiceLib;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using Unfall;
-using Unfall.Leben;
-using Unfall.Nvg.Leben.BlauMit;
-using SYRIVO.Net.DM.InputLib.Filterschicht;
-using SYRIVO.Net.DM.InputLib.Hilfsklassen;
-using SYRIVO.Net.DM.Schnittstelle.Antrag;
-using SYRIVO.Net.DM.Schnittstelle.Antrag.Gesundheit;
-using SYRIVO.Net.DM.Schnittstelle.Endkunde;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

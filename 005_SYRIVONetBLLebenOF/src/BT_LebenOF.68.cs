@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Allgemein;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BausteineOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
@@ -18,6 +16,8 @@ using SYRIVO.Net.DM.Bipro.Unfall;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 

@@ -11,6 +11,8 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using System.Diagnostics.CodeAnalysis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

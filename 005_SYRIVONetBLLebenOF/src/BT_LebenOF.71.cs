@@ -23,6 +23,8 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -13,7 +13,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Helper.Common.Erweiterungen;
 
 namespace SYRIVO.Net.BL.LebenOF
     {

@@ -10,8 +10,9 @@ namespace SYRIVO.Net.BL.LebenOF
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
-    public class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
     {
         /// <summary>
         /// Builds the category field for fund slot _index and hands back its stored key.

@@ -5,12 +5,8 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.LebenBasis.Beratungsdokument;
-using SYRIVO.Net.BL.LebenOF.Antrag;
-using SYRIVO.Net.BL.SchnittstelleFBInVorsorge;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.LebenKrankenOElement;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 

@@ -2,9 +2,6 @@ using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Rechnung;
-using SYRIVO.Net.BL.BasisOF.Rechnung.Parameter;
-using SYRIVO.Net.BL.BasisOF.Rentenversicherung;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Leben;
@@ -24,6 +21,8 @@ using SYRIVO.Net.Global.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {

@@ -11,10 +11,11 @@ using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.DM.Schnittstelle.Darstellungstypen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
 {

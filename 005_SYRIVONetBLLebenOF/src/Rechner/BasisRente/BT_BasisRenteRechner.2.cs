@@ -5,18 +5,15 @@ using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Interfaces;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.RuleSets;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -24,6 +21,8 @@ using BasisResource = SYRIVO.Net.BL.Basis.Properties.Resource;
 using LebenBasisResources = SYRIVO.Net.BL.LebenBasis.Properties.Resources;
 
 using Unfall;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {

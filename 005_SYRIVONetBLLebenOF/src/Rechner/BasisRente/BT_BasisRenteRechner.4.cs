@@ -18,6 +18,8 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_ErfassungsfeldInfo = SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 #endregion
 

@@ -6,19 +6,18 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Buchungsmodul;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.TechnischeAnbindung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global.Meldung;
 
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {

@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using SYRIVO.Helper.Common.MethodenErweiterungen;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Rates;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Benutzerverwaltung.Berechtigung;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.Berechnung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Pmv;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -23,14 +18,10 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using BT_Helper;
-using BT_Helper.Datenbank;
-using BT_Helper.Datenbank.Struktur;
-using DM.Logging;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Produkte;
-using SYRIVO.Net.DM.Schnittstelle.Tarif;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {

@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.SchnittstelleRoot;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Vertrag;
-using SYRIVO.Net.DM.Zendelio.Zahlung;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.SchnittstelleBipro;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
@@ -26,10 +21,8 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.Global.Meldung;
 
 
-using SYRIVO.Net.DM.Zendelio.Erfassung;
-using SYRIVO.Net.BL.SRLeben;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragLebenOF;

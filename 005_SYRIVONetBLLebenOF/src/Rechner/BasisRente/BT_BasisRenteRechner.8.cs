@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.BL.Antrag.Tarifierung;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.BestandsaktionLebenBasis.Umrechnungen;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Definitionsqualitaet;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -16,6 +13,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Version;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {

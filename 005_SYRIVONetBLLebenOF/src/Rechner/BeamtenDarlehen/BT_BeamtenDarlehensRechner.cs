@@ -20,20 +20,18 @@ using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Antrag.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenBasis.Properties;
-using SYRIVO.Net.BL.Versorgungsanalyse.Berechnung;
-using SYRIVO.Net.BL.Versorgungsanalyse.Leben;
 using SYRIVO.Net.BL.Basis.Properties;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Antrag.API.Beantragung;
 using SYRIVO.Service;
 using SYRIVO.Net.Global.Konfiguration;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
 {

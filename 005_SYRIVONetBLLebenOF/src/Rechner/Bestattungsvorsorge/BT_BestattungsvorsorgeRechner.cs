@@ -4,7 +4,6 @@ using System.Linq;
 
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
@@ -27,6 +26,7 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 {
 	public class BT_BestattungsvorsorgeRechner : BT_BestattungBasis

@@ -10,7 +10,6 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 
     using SYRIVO.Net.BL.Antrag;
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.BasisOF.Aktion;
     using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
     using SYRIVO.Net.BL.Leben;
     using SYRIVO.Net.BL.LebenBasis;

@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Antrag.NewRuleEngine.Regel;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Leben.Tarifierung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Rechner.Basis;
-using SYRIVO.Net.BL.LebenOF.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Kranken;

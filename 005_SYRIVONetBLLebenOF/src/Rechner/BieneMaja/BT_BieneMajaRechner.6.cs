@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.AntragLebenOF.Antragsrechner.BieneMaja;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja;
-using SYRIVO.Net.BL.LebenOF.Rechner.BrainForce;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
-using SYRIVO.Net.BL.Versorgungsanalyse.Service_Layer.Services;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis.Plausibilitäten;

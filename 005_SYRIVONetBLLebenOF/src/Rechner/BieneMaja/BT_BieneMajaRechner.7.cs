@@ -22,6 +22,7 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja

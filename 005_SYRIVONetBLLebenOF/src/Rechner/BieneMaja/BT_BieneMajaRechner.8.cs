@@ -13,11 +13,10 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.ConstPara;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using Bav = SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
-using RE = SYRIVO.Net.BL.SteuerRechner.BT_SteuerHelfer;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 #endregion
 

@@ -16,7 +16,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Service.Config.Abstraction;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 {

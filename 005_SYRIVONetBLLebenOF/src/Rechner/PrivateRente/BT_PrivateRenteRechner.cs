@@ -13,38 +13,25 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente.Extern;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Darstellung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Tarifwechsel.Dynamik;
-using SYRIVO.Net.DM.Bipro.Leben.Zuzahlung;
-using SYRIVO.Net.DM.Bipro.Provision;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Nachrichten.Leben;
-using SYRIVO.Net.DM.Bipro.Rechner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Schaden;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Rechner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vorgang;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.WebUi.Leben;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Converter;
-using SYRIVO.Net.Global.Html;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Service.Config.Settings;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente

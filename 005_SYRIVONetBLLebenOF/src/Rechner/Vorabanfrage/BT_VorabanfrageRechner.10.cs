@@ -9,15 +9,11 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Text;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Fachlogik;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Geschaeftslogik;
-using SYRIVO.Net.DM.Bipro.Geschaeftslogik.Leben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
@@ -27,6 +23,7 @@ using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.AntragLeben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 {
@@ -34,20 +31,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
     /// Screen logic for the pre-inquiry: it records which buttons were pressed, the chosen
     /// processing type and product selections, and the uploaded documents for the application.
     /// </summary>
-    public class BT_VorabanfrageRechner : BT_LebenOF
+    public partial class BT_VorabanfrageRechner : BT_LebenOF
     {
-        private bool PruefenButtonGedrueckt { get; set; }
-        private bool ModulWechselButtonGedrueckt { get; set; }
-        private bool SendeButtonGedrueckt { get; set; }
-
-        private bool FehlerBeimHochladen { get; set; }
-
-        private string Produktauswahl { get; set; }
-        private string ArtDerBearbeitung { get; set; }
-        private string ProduktauswahlGDAnfrage { get; set; }
-
-        private bool ProduktHinzugefuegt { get; set; }
-
         /// <summary>
         /// Liefert true@ wenn das Produkt neben dem Hauptprodukt in im gleichen Antrag beantragt wird
         /// </summary>

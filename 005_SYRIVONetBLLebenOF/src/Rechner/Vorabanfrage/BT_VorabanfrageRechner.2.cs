@@ -7,16 +7,12 @@ using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.BestandsaktionLebenOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.Angebot;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Nvg.Tarifierung;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.Versorgungsanalyse.Enums;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -27,15 +23,13 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Logging;
-using inject = SYRIVO.Net.BL.Basis.BT_InjectMethods;
 
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 {
 
-    public class BT_VorabanfrageRechner : BT_LebenOF
+    public partial class BT_VorabanfrageRechner : BT_LebenOF
     {
-        Dictionary<BT_LebenBasis.BT_EnumProdukteVorabanfrage, string> produktzuordnung;
 
         public BT_VorabanfrageRechner(BT_TAA _taa)
             : base(_taa)

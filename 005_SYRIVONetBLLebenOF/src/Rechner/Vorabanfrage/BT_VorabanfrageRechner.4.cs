@@ -9,7 +9,7 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -18,11 +18,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.SchnittstelleBrainForceBeamte;
-using SYRIVO.Net.DM.Manipulator;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Anwendung;
-using SYRIVO.Net.Global.Config;
 using SYRIVO.Net.Global.Meldung;
 
 // Teilbereich des Rechners für die Vorabprüfung des Antrags

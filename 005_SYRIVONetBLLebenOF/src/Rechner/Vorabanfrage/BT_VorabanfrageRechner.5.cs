@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.AntragLeben.Prozess;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis.Properties;

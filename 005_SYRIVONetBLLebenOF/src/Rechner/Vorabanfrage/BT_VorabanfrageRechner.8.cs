@@ -20,7 +20,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
     /// <summary>
     /// Rechner für Vorabanfrage
     /// </summary>
-    public class BT_VorabanfrageRechner : BT_LebenOF
+    public partial class BT_VorabanfrageRechner : BT_LebenOF
     {
         /// <summary>
         /// Inhalt der Vorabanfrage erzeugen

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Common;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -11,9 +10,7 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.LebenOF.Common;
 using SYRIVO.Net.BL.LebenOF.Erfassungsfelder;
-using SYRIVO.Net.BL.LebenOF.TarifierenOF;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 {

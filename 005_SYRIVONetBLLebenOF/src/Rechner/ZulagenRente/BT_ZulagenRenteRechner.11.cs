@@ -12,7 +12,6 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Erfassungsfelder;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.DM.BaseDB;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -20,11 +19,11 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Versorgungsanalyse;
-using SYRIVO.Net.DM.ZPArchiv;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 {

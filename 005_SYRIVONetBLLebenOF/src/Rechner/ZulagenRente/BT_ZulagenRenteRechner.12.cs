@@ -3,40 +3,21 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
     using System;
     using System.Linq;
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.BestandsaktionLebenBasis.Bestand;
-    using SYRIVO.Net.BL.Basis.Rechner;
     using SYRIVO.Net.BL.Benutzerverwaltung;
     using SYRIVO.Net.BL.BasisOF;
-    using SYRIVO.Net.BL.BasisOF.OFUnterstuetzung;
-    using SYRIVO.Net.BL.Druckausgabe.BT_Renderer;
-    using SYRIVO.Net.BL.Druckausgabe.BT_Renderer.Dokumentenparameter;
     using SYRIVO.Net.BL.LebenBasis;
-    using SYRIVO.Net.BL.Recht;
-    using SYRIVO.Net.BL.SteuerRechner.SteuerRechnerExportNV;
-    using SYRIVO.Net.Global.Log;
-    using Erfassung;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Allgemein;
-    using SYRIVO.Net.DM.Bipro.Additiv;
     using SYRIVO.Net.DM.Bipro.Analyse;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
-    using SYRIVO.Net.DM.Zendelio.Dokument;
     using SYRIVO.Net.DM.Zendelio.Partner;
     using SYRIVO.Net.DM.Schnittstelle;
-    using SYRIVO.Net.Druckausgabesteuerung;
-    using SYRIVO.Net.BL.Beratungsprotokoll;
-    using SYRIVO.Net.BL.Rechner;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.BL.LebenOF.Erfassung;
     using SYRIVO.Net.BL.SteuerRechner;
-    using SYRIVO.Net.VersorgungsanalyseLeben;
-    using SYRIVO.Net.RechnerAntragAllgemein;
-    using SYRIVO.Service.Common.Helper.Lib;
-    using SYRIVO.Net.DM.Schnittstelle.Interface;
 
     public partial class BT_ZulagenRenteRechner : BT_LebenOF
     {

@@ -3,10 +3,6 @@ using System.Linq;
 using System.Diagnostics;
 
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Rechner;
-using SYRIVO.Net.Global.NiceView;
-using SYRIVO.Net.DM.Bipro.Tarifierung.dto;
-using SYRIVO.Net.Global.HTML;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -14,12 +10,9 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Berechnungsschema;
 using SYRIVO.Net.BL.LebenOF.Erfassungsfelder;
-using SYRIVO.Net.BL.LebenOF.VoreinstellungenOF;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.Basis.Auswahllisten.Leben;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.AntragLeben;
 

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
-using SYRIVO.Net.BL.Analyse;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Haftung;
-using SYRIVO.Net.BL.BBGRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
-using SYRIVO.Net.BL.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;

@@ -3,9 +3,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using SYRIVO.Net.BL.Antrag.Rechner;
     using SYRIVO.Net.BL.AntragLeben;
-    using SYRIVO.Net.BL.AntragOF.Link;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Benutzerverwaltung;
@@ -18,17 +16,15 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
     using SYRIVO.Net.BL.Versorgungsanalyse;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
-    using SYRIVO.Net.DM.Bipro.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.Objektbeschreibung;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.Global.Tracing;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     /// <summary>
     /// Rechnerklasse für die Riester-Rente

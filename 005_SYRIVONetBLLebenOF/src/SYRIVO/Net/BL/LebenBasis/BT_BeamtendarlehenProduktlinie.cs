@@ -6,6 +6,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenBasis
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Extentions;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.LebenBasis

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Extentions;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.LebenBasis
