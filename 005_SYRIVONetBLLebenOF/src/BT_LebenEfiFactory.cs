@@ -47,9 +47,9 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeProgrammeinstellungen", "Programmeinstellungen");
-                gruppe.AddKennzeichen(BT_Kennzeichen.GruppeEinPopupRechteClick);
-                gruppe.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
-                gruppe.AddKennzeichen(BT_Kennzeichen.GruppeMussZuProduktKonfigurationGehoeren);
+                gruppe.AddKennzeichen(BT_Kennzeichen.InfoButton);
+                gruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                gruppe.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 return gruppe;
             }
         }
@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     var voreinstellung = _taa.GetVoreinstellungsdaten();
                     if (voreinstellung != null) voreinstellung.EinstiegAngebotPlus = true;
                     // Locks the field so the user cannot switch back to the compact calculator.
-                    efi.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 // This right only changes the default. Unlike the right above, the user may still
@@ -421,8 +421,8 @@ namespace SYRIVO.Net.BL.LebenOF
         public static BT_ErfassungsfeldInfo GetGruppeVersichertePersonEFI(BT_Person _vp, BT_Person _mvp)
         {
             var efi = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeVersichertePerson", "Versicherte Person");
-            efi.AddKennzeichen(BT_Kennzeichen.GruppeEinPopupRechteClick);
-            efi.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
+            efi.AddKennzeichen(BT_Kennzeichen.InfoButton);
+            efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
             // Both persons must be present for the "1." prefix. With only one, the plain
             // "Versicherte Person" title stays, so it does not suggest a second person.
@@ -461,8 +461,8 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var efi = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeMitversichertePerson", "2. Versicherte Person");
-                efi.AddKennzeichen(BT_Kennzeichen.GruppeEinPopupRechteClick);
-                efi.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
+                efi.AddKennzeichen(BT_Kennzeichen.InfoButton);
+                efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 return efi;
             }
         }
@@ -633,7 +633,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     if (!hvProdukt.IstJuniorSchutzBriefEinVersorger())
                     {
-                        meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.hinweis, BT_ST_Meldung.AenderungGesellschaft, LebenBasis.Properties.Resources.HinweisNurPRITANIX));
+                        meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AenderungGesellschaft, LebenBasis.Properties.Resources.HinweisNurPRITANIX));
                     }
                 }
                 else
@@ -643,14 +643,14 @@ namespace SYRIVO.Net.BL.LebenOF
                     // conventional immediate private annuities.
                     if (hvProdukt.IstVWL() || hvProdukt.IstKapitallebensTarif() || hvProdukt.IstPflegeRente() || hvProdukt.IstZulagenRente() || hvProdukt.IstBasisRente() || (hvProdukt.IstPrivateRente() && hvProdukt.IstSofortbeginnendeRente() && hvProdukt.IstKonventionell()))
                     {
-                        meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.hinweis, BT_ST_Meldung.AenderungGesellschaft, LebenBasis.Properties.Resources.HinweisNurPRITANIX));
+                        meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AenderungGesellschaft, LebenBasis.Properties.Resources.HinweisNurPRITANIX));
                     }
 
                     // A second insured person without a survivor's pension is only possible with
                     // PRITANIX, so such a product is locked to that insurer as well.
                     if (!hvProdukt.HatHinterbliebenenrente() && hvProdukt.MitversichertePerson != null)
                     {
-                        meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.hinweis, BT_ST_Meldung.GesellschaftgeaendertDeshalbMitversichertenPersonMitversichertenPersonNichtHinzufuegenMoeglich, LebenBasis.Properties.Resources.HinweisNurPRITANIXBeiVerbundeneLeben));
+                        meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.GesellschaftgeaendertDeshalbMitversichertenPersonMitversichertenPersonNichtHinzufuegenMoeglich, LebenBasis.Properties.Resources.HinweisNurPRITANIXBeiVerbundeneLeben));
                     }
                 }
             }
@@ -659,7 +659,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // product is.
             if (_aktuellerBenutzer != null && _aktuellerBenutzer.IstTarifVorhanden(BT_Tarifezugriff.L_KeineLordatra))
             {
-                meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.hinweis, BT_ST_Meldung.AenderungGesellschaft, LebenBasis.Properties.Resources.HinweisNurPRITANIX));
+                meldungen.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AenderungGesellschaft, LebenBasis.Properties.Resources.HinweisNurPRITANIX));
             }
 
             // The user's preset value is applied before the locking below. A preset may therefore
@@ -683,7 +683,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
                 else
                 {
-                    infoAdb.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar);
+                    infoAdb.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
             else if (_person != null)
@@ -769,7 +769,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // tied to the product configuration. All other product groups are.
             if (!_lebenProdukt.IstBerufsunfaehigkeit() && !_lebenProdukt.IstPrivateRente() && !_lebenProdukt.IstZulagenRente() && !_lebenProdukt.IstBasisRente())
             {
-                infoAdb.AddKennzeichen(BT_Kennzeichen.GruppeMussZuProduktKonfigurationGehoeren);
+                infoAdb.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             return infoAdb;
@@ -785,7 +785,7 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             var infoAdb = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeVersicherungsschutz", "Versicherungsschutz");
             infoAdb.Uid = "versicherungsschutzExpander";
-            infoAdb.AddKennzeichen(BT_Kennzeichen.GruppeMussZuProduktKonfigurationGehoeren);
+            infoAdb.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             return infoAdb;
         }
 
@@ -939,7 +939,7 @@ namespace SYRIVO.Net.BL.LebenOF
             UpdateNoetig = true,
             PflichtFeld = true,
             Uid = "beitragsdepot",
-            Kennzeichen = BT_Kennzeichen.Beitragsdepot
+            Kennzeichen = BT_Kennzeichen.Aktualisiert
         };
 
         public static BT_ErfassungsfeldInfo<string> VorgabeBeitragsdepot => new BT_ErfassungsfeldInfo<string>
@@ -1095,7 +1095,7 @@ namespace SYRIVO.Net.BL.LebenOF
             Schluessel = "DynamikDauerJahre",
             PflichtFeld = false,
             UpdateNoetig = false,
-            Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
         };
 
         /// <summary>
@@ -1107,7 +1107,7 @@ namespace SYRIVO.Net.BL.LebenOF
             Schluessel = "DynamikDauerMonate",
             PflichtFeld = false,
             UpdateNoetig = false,
-            Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
         };
 
         #endregion
@@ -1604,7 +1604,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (_person.GetBeruf() != null && _person.GetBeruf().Contains("(mindestens 90% Schreibtischtätigkeit)"))
             {
                 _person.SetNichtKoerperlichTaetig(anteilSchreibtisch);
-                erfi.Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar;
+                erfi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             }
 
             // The default is reset and then derived only from the physical share, not from the
@@ -1643,7 +1643,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // For a desk job the physical share is set to 10, matching the 90 % desk share
                 // written by the companion field.
                 _person.SetKoerperlichTaetig(maxPflegeKoerperlich);
-                erfi.Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar;
+                erfi.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             }
 
             erfi.StandardWert = null;
@@ -1681,7 +1681,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // A percent unit allows up to 999 with no number format. A euro unit has no upper
                 // limit and uses thousands separators.
-                if (BT_BUEinheitRenteInfo.Create(_produkt, _person, _alleBuzAuspraegungen) == BT_ST_Werteinheit.prozent.ToString())
+                if (BT_BUEinheitRenteInfo.Create(_produkt, _person, _alleBuzAuspraegungen) == BT_ST_Werteinheit.Prozent_10.ToString())
                 {
                     einheit = "%";
                     infoAdb.Max = 999;
@@ -1831,7 +1831,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     // Messages from the list are only informational here, so errors and warnings
                     // are shown as hints.
-                    meldung.ArtID = BT_ST_Meldungsart.hinweis;
+                    meldung.ArtID = BT_ST_Meldungsart.Hinweis;
                 }
 
                 infoAdb.AddMeldung(meldungen.FirstOrDefault());
@@ -1914,7 +1914,7 @@ namespace SYRIVO.Net.BL.LebenOF
             Schluessel = "BuzMaxEndalterRente",
             AnzeigeText = "DEBUG => Max. Endalter Buz",
             StandardWert = _maxEndalter,
-            Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
         };
 
         public static BT_ErfassungsfeldInfo<decimal?> BuzVorgabewertProzentEfi => new BT_ErfassungsfeldInfo<decimal?>
@@ -1971,10 +1971,10 @@ namespace SYRIVO.Net.BL.LebenOF
                 StandardWert = true,
                 PflichtFeld = true,
                 UpdateNoetig = false,
-                Kennzeichen = BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar
+                Kennzeichen = BT_Kennzeichen.Unsichtbar
             };
 
-            if (_erlaubt != true) infoAdb.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar);
+            if (_erlaubt != true) infoAdb.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             // Only the first message passed in is attached.
             if (_meldungen != null && _meldungen.Count > 0) infoAdb.AddMeldung(_meldungen.FirstOrDefault());
@@ -2054,7 +2054,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (hvProdukt.Endalter.HasValue)
                 {
                     erfi.Min = hvProdukt.Endalter;
-                    erfi.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar);
+                    erfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
 
@@ -2075,8 +2075,8 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var adb = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeBieneMajaUnfall", BieneMajaUnfallSchutzKompaktEfi.AnzeigeText);
-                adb.AddKennzeichen(BT_Kennzeichen.GruppeEinPopupRechteClick);
-                adb.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
+                adb.AddKennzeichen(BT_Kennzeichen.InfoButton);
+                adb.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 return adb;
             }
         }
@@ -2086,8 +2086,8 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var adb = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeBieneMajaKrankenZusatz", BieneMajaKrankenZusatzversicherungEfi.AnzeigeText);
-                adb.AddKennzeichen(BT_Kennzeichen.GruppeEinPopupRechteClick);
-                adb.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
+                adb.AddKennzeichen(BT_Kennzeichen.InfoButton);
+                adb.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 return adb;
             }
         }
@@ -2201,7 +2201,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (hvProdukt.Endalter.HasValue)
                 {
                     erfi.Min = hvProdukt.Endalter;
-                    erfi.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar);
+                    erfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
 
@@ -2216,7 +2216,7 @@ namespace SYRIVO.Net.BL.LebenOF
         public static BT_ErfassungsfeldInfo GruppeKompaktRechner()
         {
             var adb = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeKompaktRechner", "KompaktRechner ");
-            adb.AddKennzeichen(BT_Kennzeichen.GruppeMussZuProduktKonfigurationGehoeren);
+            adb.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             return adb;
         }
 
@@ -2225,7 +2225,7 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var infoAdb = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe("GruppeKundeKompaktRechner", "Kunde");
-                infoAdb.AddKennzeichen(BT_Kennzeichen.GruppeMussZuProduktKonfigurationGehoeren);
+                infoAdb.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 return infoAdb;
             }
         }
@@ -2559,8 +2559,8 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var adb = BT_ErfassungsfeldFabrik.InfoOberpunkt("Beratungsergebnis", "Beratungsergebnis");
-                adb.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
-                adb.AddKennzeichen(BT_Kennzeichen.GruppeEinPopupRechteClick);
+                adb.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                adb.AddKennzeichen(BT_Kennzeichen.InfoButton);
                 return adb;
             }
         }
@@ -2570,9 +2570,9 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var erfi = BT_ErfassungsfeldFabrik.InfoString("EmpfohleneAbsicherung", "Empfohlene Absicherung");
-                erfi.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar);
-                erfi.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
-                erfi.Typ = BT_Typ.Textbox;
+                erfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
+                erfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                erfi.Typ = BT_Typ.TextBox;
                 return erfi;
             }
         }
@@ -2600,7 +2600,7 @@ namespace SYRIVO.Net.BL.LebenOF
             var text = "Eine Bedarfsanalyse";
             if (_istBav) text = "Die Bedarfsanalyse...";
             var adb = BT_ErfassungsfeldFabrik.InfoComboBox("BedarfsanalyseAuswahl", text, BT_BedarfsanalyseAuswahlInfo.ListeFuerErfassung(_istBav));
-            if(!_istBav) adb.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
+            if(!_istBav) adb.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             if (_istBav) adb.UpdateNoetig = true;
             return adb;
         }
@@ -2630,7 +2630,7 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var erfi = BT_ErfassungsfeldFabrik.InfoComboBox("RisikoklassenFinderErmittlungRisikoklasseKundeAuswahl", "Eine Ermittlung der Risikoklasse des Kunden", LebenBasis.Auswahllisten.BT_RisikoklassenFinderErmittlungRisikoklasseKundeAuswahlInfo.ListeFuerErfassung());
-                erfi.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
+                erfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 // No default, so the user has to choose explicitly.
                 erfi.StandardWert = null;
                 return erfi;
@@ -2642,9 +2642,9 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var erfi = BT_ErfassungsfeldFabrik.InfoString("Verzicht", "Verzicht");
-                erfi.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar);
-                erfi.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
-                erfi.Typ = BT_Typ.Textbox;
+                erfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
+                erfi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                erfi.Typ = BT_Typ.TextBox;
                 return erfi;
             }
         }
@@ -2671,7 +2671,7 @@ namespace SYRIVO.Net.BL.LebenOF
             Schluessel = "AnzeigeSH7Vericht",
             AnzeigeText = "Der Kunde hat auf die Absicherung bei längerer Krankheit (ab 7. Woche) verzichtet.",
             StandardWert = true,
-            Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
         };
 
         public static BT_ErfassungsfeldInfo<bool?> AnzeigeAbstrakteVerweisungVerzichtEfi => new BT_ErfassungsfeldInfo<bool?>
@@ -2679,7 +2679,7 @@ namespace SYRIVO.Net.BL.LebenOF
             Schluessel = "AnzeigeAbstrakteVerweisungVerzicht",
             AnzeigeText = "Der Kunde hat den Verzicht auf abstrakte Verweisung nicht gewünscht.",
             StandardWert = true,
-            Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
         };
 
         public static BT_ErfassungsfeldInfo<bool?> AnzeigeKapitalleistungKrankheitVerzichtEfi => new BT_ErfassungsfeldInfo<bool?>
@@ -2687,7 +2687,7 @@ namespace SYRIVO.Net.BL.LebenOF
             Schluessel = "AnzeigeKapitalleistungBeiKrankheitVerzicht",
             AnzeigeText = "Der Kunde hat die Kapitalleistung bei bestimmten schweren Krankheiten nicht gewünscht.",
             StandardWert = true,
-            Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
         };
 
         #endregion
@@ -2720,7 +2720,7 @@ namespace SYRIVO.Net.BL.LebenOF
             AuswahlListe = BT_PflegeRentePflegestufeInfo.Auswahlliste,
             UpdateNoetig = true,
             Einheit = "%",
-            Kennzeichen = BT_Kennzeichen.SchreibgeschuetztNichtLoeschbar,
+            Kennzeichen = BT_Kennzeichen.NurAnzeige,
             Uid = "versicherteRentePflegeStufe3"
         };
 
@@ -2821,8 +2821,8 @@ namespace SYRIVO.Net.BL.LebenOF
             get
             {
                 var gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeManuellerRisikozuschlagVorabanfrageEfi", "Vorabanfrage");
-                gruppe.AddKennzeichen(BT_Kennzeichen.GruppeEinPopupRechteClick);
-                gruppe.AddKennzeichen(BT_Kennzeichen.UnsichtbardeshalbGruppeLeerUndAuchNichtMehrLoeschbar);
+                gruppe.AddKennzeichen(BT_Kennzeichen.InfoButton);
+                gruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 return gruppe;
             }
         }

@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.LebenOF
       {
         BT_Produkt _produkt = new BT_Produkt();
         _produkt.ID = Guid.NewGuid().ToString();
-        _produkt.Sparte = BT_ST_Sparte.Leben;
+        _produkt.Sparte = BT_ST_Sparte.Leben_010;
         _produkt.DynamikAusVoreinstellungen = true;
         return _produkt;
       }
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.LebenOF
       {
         toHaupt.Produktattribut = new BT_List<BT_ST_Produktattribut>() { BT_ST_Produktattribut.StaatlichgefoerderteVersicherung,
                                                                          BT_ST_Produktattribut.BeitragsbefreiungDurchBerufsunfaehigkeitsversicherung,
-                                                                         BT_ST_Produktattribut.RiesterRente};
+                                                                         BT_ST_Produktattribut.Riesterrente_20};
       }
       // A new allowance data object with direct eligibility, so every default allowance annuity
       // starts as directly eligible.
@@ -876,13 +876,13 @@ namespace SYRIVO.Net.BL.LebenOF
                                          BT_ST_Produktattribut.AufgeschobeneRente,
                                          BT_ST_Produktattribut.BeitragskalkulationOhneUAP,
                                          BT_ST_Produktattribut.StaatlichgefoerderteVersicherung_AltZertifiziert,
-                                         BT_ST_Produktattribut.RiesterRente,
+                                         BT_ST_Produktattribut.Riesterrente_20,
                                          BT_ST_Produktattribut.BeitragsbefreiungDurchBerufsunfaehigkeitsversicherung,
                                        };
       
       // Quarterly payment and dynamic bonus annuity are fixed values for this internal
       // calculation.
-      tRente.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Quartal;
+      tRente.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4;
       tRente.UeberschussverwendungNachLeistung = BT_EnumUeberschussverwendungBasis.DynamischeBonusrente_14;
       tRente.VersichertePerson = new BT_VersichertePerson() { PartnerID = versichertePerson.PartnerID };
       tuteState.Add(tRente);

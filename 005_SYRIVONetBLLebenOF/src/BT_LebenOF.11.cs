@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.LebenOF
             var depotnummer = BT_EinzelfondsDepotAuswahl.GetDepotnummer(_fp);
             if (depotnummer.HasValue)
             {
-                ueberschriftEinzelfondsZeile.AddKennzeichen(BT_Kennzeichen.Dynamisch);
+                ueberschriftEinzelfondsZeile.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             }
 
             // Einzelfondsauswahl holen: Depot
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // Falls nur ein Eintrag in der Auswahlliste vorhanden ist, wird dieser ausgewaehlt
             if (!BT_Basis.IstTarifVorhanden(BT_Tarifezugriff.L_FondsfilterungSperren, AktuellerBenutzer) && einzelfondsDepotAuswahl.AuswahlListe.Count == 1)
             {
-                einzelfondsDepotAuswahl.AddKennzeichen(BT_Kennzeichen.DropdownfeldGrau);
+                einzelfondsDepotAuswahl.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 var efd = einzelfondsDepotAuswahl.AuswahlListe.FirstOrDefault();
                 if (efd != null)
                 {
@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // before the field reads its value back from the portfolio.
             BT_PadFondsanteilInfo.Set(100, _fp, fondsindex, AktuellerBenutzer.Rechte);
             fondsgewichtungErfassungsfeld.Wert = BT_PadFondsanteilInfo.GetWert(_fp, fondsindex);
-            fondsgewichtungErfassungsfeld.AddKennzeichen(BT_Kennzeichen.Pflichteingabe);
+            fondsgewichtungErfassungsfeld.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             ueberschriftEinzelfondsZeile.Add(fondsgewichtungErfassungsfeld);
 
             // Fondsanzahl / Button zum "Filter zurücksetzen"
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenOF
             var angebotsausgabe = GetAngebotsausgabeErfassungsfelder(_pruefen, true);
             zielListe.Add(angebotsausgabe);
 
-            var abschlussfelder = antragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Leben, _pruefen);
+            var abschlussfelder = antragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Leben_010, _pruefen);
             // The data is taken back from the helper because building the closing fields may
             // replace it.
             Daten = antragOF.Daten;

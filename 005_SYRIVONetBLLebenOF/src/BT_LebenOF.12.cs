@@ -76,7 +76,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 efiBegruendungDerAbsicherung.Max = BT_Basis.GetMaxFeldlaenge("Beschreibung", typeof(BT_Grund));
 				// The justification is locked and only shown for display, even though a setter is
 				// passed.
-				efiBegruendungDerAbsicherung.AddKennzeichen(BT_Kennzeichen.Locked);
+				efiBegruendungDerAbsicherung.AddKennzeichen(BT_Kennzeichen.OFSperren);
                 efiBegruendungDerAbsicherung.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj, false);
             }
 
@@ -374,9 +374,9 @@ namespace SYRIVO.Net.BL.LebenOF
 				// The "Falls Nein" heading is enabled only for an explicit false; true and
 				// still-unanswered (null) both disable it.
 				if (benoetigtUmfassendeBeratung == true || benoetigtUmfassendeBeratung == null)
-					ueberschriftFallsNein.AddKennzeichen(BT_Kennzeichen.Disabled);
+					ueberschriftFallsNein.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				else
-					ueberschriftFallsNein.RemoveKennzeichen(BT_Kennzeichen.Disabled);
+					ueberschriftFallsNein.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
 
 				gruppe.Add(ueberschriftFallsNein);
 			}
@@ -388,12 +388,12 @@ namespace SYRIVO.Net.BL.LebenOF
 			// comprehensive advice.
 			if (benoetigtUmfassendeBeratung == true || benoetigtUmfassendeBeratung == null)
 			{
-				vertrautAufgrundBerufserfahrung.AddKennzeichen(BT_Kennzeichen.Disabled);
+				vertrautAufgrundBerufserfahrung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				if (beratungsDaten != null && beratungsDaten.BeratungVorkenntnisKunde != null)
 					beratungsDaten.BeratungVorkenntnisKunde.VertrautAufgrundBeruf = null;
 			}
 			else
-				vertrautAufgrundBerufserfahrung.RemoveKennzeichen(BT_Kennzeichen.Disabled);
+				vertrautAufgrundBerufserfahrung.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
 
 			vertrautAufgrundBerufserfahrung.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
@@ -401,12 +401,12 @@ namespace SYRIVO.Net.BL.LebenOF
 
 			if (benoetigtUmfassendeBeratung == true || benoetigtUmfassendeBeratung == null)
 			{
-				bereitsDurchSpezialistenAufgeklaertEfi.AddKennzeichen(BT_Kennzeichen.Disabled);
+				bereitsDurchSpezialistenAufgeklaertEfi.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				if (beratungsDaten != null && beratungsDaten.BeratungVorkenntnisKunde != null)
 					beratungsDaten.BeratungVorkenntnisKunde.DurchSpezialistenAufgeklaert = null;
 			}
 			else
-				bereitsDurchSpezialistenAufgeklaertEfi.RemoveKennzeichen(BT_Kennzeichen.Disabled);
+				bereitsDurchSpezialistenAufgeklaertEfi.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
 
 			bereitsDurchSpezialistenAufgeklaertEfi.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
@@ -425,12 +425,12 @@ namespace SYRIVO.Net.BL.LebenOF
 			// and AufgeklaertAm_DateTime in the stored data.
 			if (bereitsDurchSpezialistenAufgeklaert == false || bereitsDurchSpezialistenAufgeklaert == null)
 			{
-				aufgeklaertDurchEfi.AddKennzeichen(BT_Kennzeichen.Disabled);
+				aufgeklaertDurchEfi.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				if (beratungsDaten != null && beratungsDaten.BeratungVorkenntnisKunde != null)
 					beratungsDaten.BeratungVorkenntnisKunde.AufgeklaertDurch = null;
 			}
 			else
-				aufgeklaertDurchEfi.RemoveKennzeichen(BT_Kennzeichen.Disabled);
+				aufgeklaertDurchEfi.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
 
 			aufgeklaertDurchEfi.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
@@ -438,12 +438,12 @@ namespace SYRIVO.Net.BL.LebenOF
 
 			if (bereitsDurchSpezialistenAufgeklaert == false || bereitsDurchSpezialistenAufgeklaert == null)
 			{
-				aufgeklaertAmEfi.AddKennzeichen(BT_Kennzeichen.Disabled);
+				aufgeklaertAmEfi.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				if (beratungsDaten != null && beratungsDaten.BeratungVorkenntnisKunde != null)
 					beratungsDaten.BeratungVorkenntnisKunde.AufgeklaertAm_DateTime = null;
 			}
 			else
-				aufgeklaertAmEfi.RemoveKennzeichen(BT_Kennzeichen.Disabled);
+				aufgeklaertAmEfi.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
 
 			aufgeklaertAmEfi.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 

@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 efiAnalyseBeendenNachProdukteBerechnen.StandardWert = false;
                 efiAnalyseBeendenNachProdukteBerechnen.Wert = false;
-                efiAnalyseBeendenNachProdukteBerechnen.AddKennzeichen(BT_Kennzeichen.Eingabegesperrt);
+                efiAnalyseBeendenNachProdukteBerechnen.AddKennzeichen(BT_Kennzeichen.OFSperren);
                 
                 if (AnalyseDaten != null)
                 {
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (AktuellerBenutzer != null && AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_KeinRisikoUndFondsfinderErlaubt))
             {
                 efiRisikoKlassenFondsFinderJN.Wert = false;
-                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.Eingabegesperrt);
+                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.OFSperren);
             }
 
             // This check runs after the lock above, so for private pensions with the mandatory
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (_privatRente && AktuellerBenutzer != null && AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_PrivatRenteVerpflichtendMitRisikoUndFondsfinder))
             {
                 efiRisikoKlassenFondsFinderJN.Wert = true;
-                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.Eingabegesperrt);
+                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.OFSperren);
                 RisikoUndFondsfinderAktivieren();
             }
             efiRisikoKlassenFondsFinderJN.AddTo(_gruppe, GetWertVoreinstellungenRisikoUndFondsfinder, SetWertVoreinstellungenRisikoUndFondsfinder);

@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.LebenOF {
         // The birth date field is greyed only when the insured person is the customer and already
         // has a birth date. Otherwise the customer's birth date stays editable.
         if (_vp.Geburtsdatum_DateTime.HasValue && _vp.PartnerID == _kundeAlsPerson.PartnerID) {
-          gebDatKundeEfi.AddKennzeichen(BT_Kennzeichen.GREY);
+          gebDatKundeEfi.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
         }
       }
       gebDatKundeEfi.AddTo(_gruppe, _kundeAlsPerson, getWertPersonObj, setWertPersonObj, false);
@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenOF {
       // whenever the insured person may not become the customer. It is still added to the group,
       // just invisible.
       if (_lebenProdukt.IstZulagenRente() || _lebenProdukt.IstBasisRente() || _lebenProdukt.IstVWL() || !BT_LebenBasis.DarfVPKundeWerden(_lebenProdukt, VersichertePerson)) {
-        efKundeVersichern.AddKennzeichen(BT_Kennzeichen.INVIS);
+        efKundeVersichern.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
       }
       efKundeVersichern.AddTo(_gruppeAdressdaten, _kundeAlsPerson, getWertPersonObj);
     }
@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenOF {
       BT_ErfassungsfeldInfo gruppeAusgabe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAngebotsausgabe", "Ausgabe");
       gruppeAusgabe.Uid = "ausgabeExpander";
       if (!_istabschluss) {
-        gruppeAusgabe.AddKennzeichen(BT_Kennzeichen.NUR_IN_OF_VERFUEGBAR);
+        gruppeAusgabe.AddKennzeichen(BT_Kennzeichen.Sack);
       }
       // Within the compass the compass product is used, and otherwise the life product. Scope and
       // page selection below depend on this choice.
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.LebenOF {
 
         BT_ErfassungsfeldInfo<bool?> checkbox = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("BannerSelteNo", "BannerSelteNo");
         checkbox.PflichtFeld = false;
-        checkbox.Typ = BT_Typ.CHECKBOX;
+        checkbox.Typ = BT_Typ.CheckBox;
         checkbox.Wert = false;
         checkbox.Uid = "bannerSelteNo";
         gruppeAusgabe.Add(checkbox);
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.LebenOF {
         // Each page selection group is still added when the output is not individual, but marked
         // invisible, so the conditions added below can still reference it.
         if (!BT_BasisOF.IstIndividuelleAusgabe(Daten, _istabschluss)) {
-          gruppeAngebotAntrag.AddKennzeichen(BT_Kennzeichen.INVIS);
+          gruppeAngebotAntrag.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
         }
         _gruppe.Add(gruppeAngebotAntrag);
       }
@@ -226,10 +226,10 @@ namespace SYRIVO.Net.BL.LebenOF {
       if (gruppeKundenInformationen != null) {
         gruppeKundenInformationen.SetPflichtfeldFuerAlle(false);
         gruppeKundenInformationen.PflichtFeld = false;
-        gruppeKundenInformationen.SetKennzeichenFuerAlle(BT_Kennzeichen.NUR_IN_VORSCHAU);
+        gruppeKundenInformationen.SetKennzeichenFuerAlle(BT_Kennzeichen.VorschauOhnePruefung);
         if (!BT_BasisOF.IstIndividuelleAusgabe(Daten, _istabschluss)) {
 
-          gruppeKundenInformationen.AddKennzeichen(BT_Kennzeichen.INVIS);
+          gruppeKundenInformationen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
         }
         _gruppe.Add(gruppeKundenInformationen);
       }
@@ -237,9 +237,9 @@ namespace SYRIVO.Net.BL.LebenOF {
       if (gruppeAnlagenZumAntrag != null) {
         gruppeAnlagenZumAntrag.SetPflichtfeldFuerAlle(false);
         gruppeAnlagenZumAntrag.PflichtFeld = false;
-        gruppeAnlagenZumAntrag.SetKennzeichenFuerAlle(BT_Kennzeichen.NUR_IN_VORSCHAU);
+        gruppeAnlagenZumAntrag.SetKennzeichenFuerAlle(BT_Kennzeichen.VorschauOhnePruefung);
         if (!BT_BasisOF.IstIndividuelleAusgabe(Daten, _istabschluss)) {
-          gruppeAnlagenZumAntrag.AddKennzeichen(BT_Kennzeichen.INVIS);
+          gruppeAnlagenZumAntrag.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
         }
         _gruppe.Add(gruppeAnlagenZumAntrag);
       }
@@ -247,9 +247,9 @@ namespace SYRIVO.Net.BL.LebenOF {
       if (gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen != null) {
         gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen.SetPflichtfeldFuerAlle(false);
         gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen.PflichtFeld = false;
-        gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen.SetKennzeichenFuerAlle(BT_Kennzeichen.NUR_IN_VORSCHAU);
+        gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen.SetKennzeichenFuerAlle(BT_Kennzeichen.VorschauOhnePruefung);
         if (!BT_BasisOF.IstIndividuelleAusgabe(Daten, _istabschluss)) {
-          gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen.AddKennzeichen(BT_Kennzeichen.INVIS);
+          gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
         }
         _gruppe.Add(gruppeZusaetzlicheErklaerungenZuDenGesundheitsfragen);
       }
@@ -264,11 +264,11 @@ namespace SYRIVO.Net.BL.LebenOF {
 
       BT_ErfassungsfeldInfo gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAngebotAntrag", "Angebot/Antrag");
       if (!_istabschluss) {
-        gruppe.AddKennzeichen(BT_Kennzeichen.NUR_IN_OF_VERFUEGBAR);
+        gruppe.AddKennzeichen(BT_Kennzeichen.Sack);
       }
       // The preview-only flag is set for all members while the group is still empty. Whether
       // children added later inherit it depends on SetKennzeichenFuerAlle.
-      gruppe.SetKennzeichenFuerAlle(BT_Kennzeichen.NUR_IN_VORSCHAU);
+      gruppe.SetKennzeichenFuerAlle(BT_Kennzeichen.VorschauOhnePruefung);
 
       BT_ErfassungsfeldInfo gruppeAngebotMitPcAntrag = GetGruppeAngebotMitPcAntrag(_lebenProdukt);
       if (gruppeAngebotMitPcAntrag != null) {
@@ -351,7 +351,7 @@ namespace SYRIVO.Net.BL.LebenOF {
     public BT_ErfassungsfeldInfo GetGruppeAngebotMitPcAntrag(BT_Produkt _lebenProdukt) {
       BT_ErfassungsfeldInfo<bool?> efMitPCAntrag = BT_ErfassungsfeldFabrik.InfoBool("GruppeAngebotMitPCAntrag", "Angebot mit PC-Antrag");
       efMitPCAntrag.Typ = BT_Typ.UEBERSCHRIFT_LINKS_SYMBOL;
-      efMitPCAntrag.AddKennzeichen(BT_Kennzeichen.NUR_IN_VORSCHAU);
+      efMitPCAntrag.AddKennzeichen(BT_Kennzeichen.VorschauOhnePruefung);
       AddAngebotDruckauswahl(efMitPCAntrag, _lebenProdukt);
       AddAntragDruckauswahl(efMitPCAntrag, _lebenProdukt);
       return efMitPCAntrag;
@@ -363,14 +363,14 @@ namespace SYRIVO.Net.BL.LebenOF {
 
       BT_ErfassungsfeldInfo<bool?> buttonSpeichern = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonSpeichern", "Speichern");
       buttonSpeichern.PflichtFeld = false;
-      buttonSpeichern.Typ = BT_Typ.BUTTON;
+      buttonSpeichern.Typ = BT_Typ.Button;
       buttonSpeichern.Wert = false;
       gruppeButtonZeile.Add(buttonSpeichern);
 
       BT_ErfassungsfeldInfo<bool?> buttonVorschau = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonDrucken", "PDF anzeigen");
       buttonVorschau.PflichtFeld = false;
       buttonVorschau.Typ = BT_Typ.BUTTON_VORSCHAU;
-      buttonVorschau.AddKennzeichen(BT_Kennzeichen.WIRD_IN_DRUCKEINSTELLUNGEN_NICHT_ANGEZEIGT);
+      buttonVorschau.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
       buttonVorschau.Wert = false;
       gruppeButtonZeile.Add(buttonVorschau);
 

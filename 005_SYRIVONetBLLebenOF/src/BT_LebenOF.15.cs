@@ -49,8 +49,8 @@ namespace SYRIVO.Net.BL.LebenOF
                 // output.
                 var cloudAnzeigen = BT_ErfassungsfeldFabrik.InfoBool("EntwicklersichtCloudAntrag");
                 cloudAnzeigen.AnzeigeText = "Cloud-Antrag drucken?";
-                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Nichtdrucken);
-                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Direkt);
+                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 cloudAnzeigen.Wert = BT_AllgemeineFunktionen.IstDokumentanforderungAntragEnthalten(_taa);
                 info.Add(cloudAnzeigen);
 

@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // Es können hier Bedingungen hinzugefügt werden, da die Efis zur Gruppe hinzugefügt wurden. Ohne die obere Zeile ist das nicht gewährleistet.
                             _gruppeAngebotMitPcAntrag.AddBedingung(
                                 BT_BedingungFabrik.DelUnsichtbarSetterNichtAufrufen(
-                                    efiAnschreiben.Schluessel, BT_Vergleich.Ist, true, efiFreitext.Schluessel));
+                                    efiAnschreiben.Schluessel, BT_Vergleich.Gleich, true, efiFreitext.Schluessel));
                             // The default text is handed to the value condition as an ignore
                             // action under a null key.
                             Tuple<string, object>[] ignoreAktions =
@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             _gruppeAngebotMitPcAntrag.AddBedingung(
                                 BT_BedingungFabrik.Wert(
                                     efiAnschreiben.Schluessel, 
-                                    BT_Vergleich.Ist, 
+                                    BT_Vergleich.Gleich, 
                                     true, 
                                     efiFreitext.Schluessel, 
                                     ignoreAktions));

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // for documents.
             SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo gvgVVG = BT_ErfassungsfeldFabrik.InfoBool(schluessel, anzeigeText);
             gvgVVG.Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.ANW_BGB;
-            gvgVVG.AddKennzeichen(BT_Kennzeichen.KEIN_AUSDRUCK);
+            gvgVVG.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
             // Every page is added with the last argument true, and the order of these calls is the
             // order the pages appear in the group. New pages must go in at the place they should
@@ -193,7 +193,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 gvgVVG.Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.ANW_BGB;
                 // As in the life group, the group entry is not printed; its four pages always come
                 // in this fixed order.
-                gvgVVG.AddKennzeichen(BT_Kennzeichen.KEIN_AUSDRUCK);
+                gvgVVG.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
                 SeitenAuswahlEfiHinzufuegen(gvgVVG, "VVGInhaltsverzeichnis", BT_SeitenAuswahlInfo.VvgInhaltsverzeichnisKranken, _krankenProdukt, true);
                 SeitenAuswahlEfiHinzufuegen(gvgVVG, "Produktinformationsblatt", BT_SeitenAuswahlInfo.ProduktinformationsblattKranken, _krankenProdukt, true);
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 gvgVVG.Typ = SYRIVO.Net.DM.Schnittstelle.BT_Typ.ANW_BGB;
                 // The accident group has only two pages, and the product information sheet and the
                 // contract conditions are one combined entry here.
-                gvgVVG.AddKennzeichen(BT_Kennzeichen.KEIN_AUSDRUCK);
+                gvgVVG.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 
                 SeitenAuswahlEfiHinzufuegen(gvgVVG, "VVGInhaltsverzeichnis", BT_SeitenAuswahlInfo.VvgInhaltsverzeichnisUnfall, _unfallProdukt, true);
                 SeitenAuswahlEfiHinzufuegen(gvgVVG, "ProduktinformationsblattUndVertragsbedingungen", BT_SeitenAuswahlInfo.ProduktinformationsblattUndVertragsbedingungenUnfall, _unfallProdukt, true);

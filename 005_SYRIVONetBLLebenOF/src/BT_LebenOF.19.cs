@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // Length follows the Hinweise property of BT_Beratung so multi-line input is not cut
             // on saving.
             efiHinweise.Max = BT_Basis.GetMaxFeldlaenge("Hinweise", typeof(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_Beratung));
-            efiHinweise.AddKennzeichen(BT_Kennzeichen.Mehrzeilig);
+            efiHinweise.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
             efiHinweise.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
         }
 

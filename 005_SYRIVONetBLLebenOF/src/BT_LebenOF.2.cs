@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     // The accident heading always names annual payment, whatever modes the
                     // accident products actually request.
-                    result.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Unfall-Beitrag " + BT_ST_Zahlungsweise.Jahreszahlung.Zahlweise() + imErstenVersicherungsjahrUnfall));
+                    result.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Unfall-Beitrag " + BT_ST_Zahlungsweise.Jaehrlich_1.Zahlweise() + imErstenVersicherungsjahrUnfall));
                 }
                 else
                 {

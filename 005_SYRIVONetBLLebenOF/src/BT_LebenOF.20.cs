@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.LebenOF
       if (_person != null && person == null)
       {
         BT_Exception exc = new BT_Exception(
-          BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_Fehler, null, "SetWertBeratung benötigt BT_Partner"),
+          BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "SetWertBeratung benötigt BT_Partner"),
           null);
         Log4BT.Fehler(BT_LogBereich.Programmlogik, exc, "SetWertBeratung benötigt BT_Partner");
         throw exc;

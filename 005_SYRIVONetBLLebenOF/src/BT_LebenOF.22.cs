@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.LebenOF
             foreach (BT_ErsteFrageInfo e in BT_ErsteFrageInfo.Alle())
             {
                 BT_ErfassungsfeldInfo<bool?> efi = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld(e.TechnischeIDFuerFrage, e.FrageText);
-                efi.AddKennzeichen(BT_Kennzeichen.Obligatorisch);
+                efi.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 // The field's value on the surface is compared as "not equal to false". It is
                 // combined with Und and keyed to the question's own ID, so the group is asked to
                 // refresh when that answer changes.
@@ -106,19 +106,19 @@ namespace SYRIVO.Net.BL.LebenOF
                 // Die Fragen sind "wahrheitsverpflichtend", daher müssen alle *mit* "true" beantwortet werden.
                 if (efi.Wert == false)
                 {
-                    efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, BT_ST_Meldung.Sonstiges, "Ohne diese Kenntnisse kann die Beratung über den RisikoklassenFinder nicht fortgeführt werden. Bitte klicken Sie auf das PDF-Symbol, um dem Kunden dieses Thema zu erläutern."));
+                    efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Sonstiges_99999, "Ohne diese Kenntnisse kann die Beratung über den RisikoklassenFinder nicht fortgeführt werden. Bitte klicken Sie auf das PDF-Symbol, um dem Kunden dieses Thema zu erläutern."));
                 }
             }
 
             BT_ErfassungsfeldInfo efiGruppeExtra = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe(BT_ZweiteFrageInfo.GliederungspunktTechnischeID, BT_ZweiteFrageInfo.Ueberschrift);
             // Unlike the headings of the first block, the heading of the second block is flagged
             // AuchFamilienbegleitendeGruppe.
-            efiGruppeExtra.AddKennzeichen(BT_Kennzeichen.AuchFamilienbegleitendeGruppe);
+            efiGruppeExtra.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             efiGruppeExtra.AddTo(ret);
             foreach (BT_ZweiteFrageInfo zfi in BT_ZweiteFrageInfo.Alle())
             {
                 BT_ErfassungsfeldInfo<bool?> efi = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld(zfi.TechnischeIDFuerFrage, zfi.FrageText);
-                efi.AddKennzeichen(BT_Kennzeichen.Obligatorisch);
+                efi.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 // Same refresh condition as for the first block of questions, one per question of
                 // the second block.
                 List<BT_EfiBedingung> efiBedingungInvisibleListe = new List<BT_EfiBedingung>()
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // Die Fragen sind "wahrheitsverpflichtend", daher müssen alle *mit* "true" beantwortet werden.
                 if (efi.Wert == false)
                 {
-                    efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, BT_ST_Meldung.Sonstiges, "Ohne diese Kenntnisse kann die Beratung über den RisikoklassenFinder nicht fortgeführt werden. Bitte klicken Sie auf das PDF-Symbol, um dem Kunden dieses Thema zu erläutern."));
+                    efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Sonstiges_99999, "Ohne diese Kenntnisse kann die Beratung über den RisikoklassenFinder nicht fortgeführt werden. Bitte klicken Sie auf das PDF-Symbol, um dem Kunden dieses Thema zu erläutern."));
                 }
             }
 
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // required choice among its children.
             efiTrg.Typ = BT_Typ.RadiogruppeDichotom;
             efiTrg.PflichtFeld = true;
-            efiTrg.AddKennzeichen(BT_Kennzeichen.Mussangabe);
+            efiTrg.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             efiTrg.AddTo(ret);
 
             foreach (BT_DritteFrageInfo e in BT_DritteFrageInfo.Alle())
@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             efiRadioGrpZwei.Typ = BT_Typ.RadiogruppeDichotom;
             efiRadioGrpZwei.PflichtFeld = true;
-            efiRadioGrpZwei.AddKennzeichen(BT_Kennzeichen.Mussangabe);
+            efiRadioGrpZwei.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             efiRadioGrpZwei.AddTo(ret);
 
             foreach (BT_VierteFrageInfo e in BT_VierteFrageInfo.Alle())
@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             efiRadioGrpEins.Typ = BT_Typ.RadiogruppeDichotom;
             efiRadioGrpEins.PflichtFeld = true;
-            efiRadioGrpEins.AddKennzeichen(BT_Kennzeichen.Mussangabe);
+            efiRadioGrpEins.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             efiRadioGrpEins.AddTo(ret);
 
             foreach (BT_FuenfteFrageInfo e in BT_FuenfteFrageInfo.Alle())
@@ -225,13 +225,13 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             BT_ErfassungsfeldInfo ret = BT_ErfassungsfeldFabrik.InfoOberpunkt("GeplanteAnlagedauer", "Geplante Anlagedauer");
             // The flag is set on the whole section here, not only on a heading.
-            ret.AddKennzeichen(BT_Kennzeichen.AuchFamilienbegleitendeGruppe);
+            ret.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
 
             BT_ErfassungsfeldInfo<bool?> efiTrg = new BT_ErfassungsfeldInfo<bool?>(BT_SechsteFrageInfo.FrageTechnischeID, BT_SechsteFrageInfo.FrageUeberschrift);
 
             efiTrg.Typ = BT_Typ.RadiogruppeDichotom;
             efiTrg.PflichtFeld = true;
-            efiTrg.AddKennzeichen(BT_Kennzeichen.Mussangabe);
+            efiTrg.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
             efiTrg.AddTo(ret);
 
             foreach (BT_SechsteFrageInfo e in BT_SechsteFrageInfo.Alle())
@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.LebenOF
         protected BT_ErfassungsfeldInfo GetGruppeUeberschussbeteiligungFuerRisikoklassenFinder(BT_Person _person, bool _pruefen)
         {
             BT_ErfassungsfeldInfo ret = BT_ErfassungsfeldFabrik.InfoOberpunkt("Ueberschussbeteiligung", "Überschussbeteiligung");
-            ret.AddKennzeichen(BT_Kennzeichen.AuchFamilienbegleitendeGruppe);
+            ret.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
 
             BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe(BT_SiebteFrageInfo.GliederungspunktTechnischeID, BT_SiebteFrageInfo.Ueberschrift).AddTo(ret);
 
@@ -317,22 +317,22 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (_schluessel == "RisikoklassenfinderAuswahlPunkt2")
             {
-                return BT_ST_Risikoklasse.Eins;
+                return BT_ST_Risikoklasse.Eins_Gehobener_Standard;
             }
 
             if (_schluessel == "RisikoklassenfinderAuswahlPunkt3")
             {
-                return BT_ST_Risikoklasse.Zwei;
+                return BT_ST_Risikoklasse.Zwei_Komfort;
             }
 
             if (_schluessel == "RisikoklassenfinderAuswahlPunkt4")
             {
-                return BT_ST_Risikoklasse.Drei;
+                return BT_ST_Risikoklasse.Drei_Premium;
             }
 
             if (_schluessel == "RisikoklassenfinderAuswahlPunkt5")
             {
-                return BT_ST_Risikoklasse.Vier;
+                return BT_ST_Risikoklasse.Vier_Premium;
             }
 
             // An unknown key gives null, not an exception, so callers must handle a missing class.
@@ -375,8 +375,8 @@ namespace SYRIVO.Net.BL.LebenOF
             ret.KindInfos = this.GetKundenprofilErfassungsfelder(_pruefen);
             // Both flags are combined bit by bit; replacing the value instead of combining would
             // drop one of them.
-            ret.Kennzeichen = BT_Kennzeichen.ErsteSeiteOeffnen |
-                              BT_Kennzeichen.ReiterGesperrt;
+            ret.Kennzeichen = BT_Kennzeichen.IstSeitenButton |
+                              BT_Kennzeichen.OFSperren;
             // These pairs go to the server together with the page submit.
             ret.DatenPaare = this.GetDatenpaarFuerStartbildschirm();
             return ret;
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // ends up as a null value in GetWertKundenprofil.
             if (_person != null && p == null)
             {
-                BT_Exception excp = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.error, null, "GetWertPerson benötigt BT_Person"), null);
+                BT_Exception excp = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "GetWertPerson benötigt BT_Person"), null);
                 Log4BT.Fehler(BT_LogBereich.BT_Oberflaeche, excp, "GetWertPerson benötigt BT_Person");
                 // The error is logged before it is thrown, so the failure is recorded even if a
                 // caller catches it.

@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     //Hinweis mit entsprechendem Text erzeugen
                     // #7036: MASTER VP ungleich verzichtender VP -> Leistungsumfang vom Master wird als Default genommen
-                    efiAnlageDerUeberschuesse.AddKennzeichen(BT_Kennzeichen.WertgeaedertVonSystemAusgangswert);
+                    efiAnlageDerUeberschuesse.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     efiAnlageDerUeberschuesse.AddHinweis(Resources.HinweisAuswahl2VPidentisch1VP, true);
 
                     efiAnlageDerUeberschuesse.StandardWert = 

@@ -475,8 +475,8 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             var efiGruppeUeberschussinvest = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnlageDerUeberschuesse", "Überschussbeteiligung");
             // The surplus group starts on a new page and is highlighted.
-            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.SeitenUmbruch);
-            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.Hervorheben);
+            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
+            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
             FuegeAnlageDerUeberschuesseZVSHinzu(efiGruppeUeberschussinvest, _lebenProdukt, _person);
             return efiGruppeUeberschussinvest;
         }

@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // Abhängik von der Vorgabe
                     string ubuzEinheitVorgabe = BT_BUEinheitRenteInfo.CreateUbuz(_lebenProdukt, _person, new List<BT_EnumUnfaehigkeitsZusatzAuspraegungBasis>() { BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.UnfallBU_UBU });
 
-                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.EUR_41.ToString())
+                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.EUR.ToString())
                     {
                         // Einheit bereitstellen
                         ubuzVorgabewertEfi.Einheit = "EUR";
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // caps are skipped and the earlier maximum stays in force.
                             BT_VersicherungssummeOderLeistung hvsol = ((BT_Elementarprodukt)hprod).VersicherungssummeOderLeistung.FirstOrDefault(_vsol =>
                                 _lebenProdukt.VorgabeBerechnung.Any(_vorgabe => _vorgabe.ReferenzAufObjektID == _vsol.ObjektID &&
-                                    _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vsol.Waehrung == BT_ST_Waehrungsschluessel.EUR_41));
+                                    _vsol.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && _vsol.Waehrung == BT_ST_Waehrungsschluessel.EUR));
 
                             // Maximum nach Ausnahmeregelung ermitteln
                             if (hvsol != null)
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.LebenOF
                                 // The guaranteed pension can be on a yearly basis while the
                                 // accident pension is monthly. Dividing by 12 brings both to a
                                 // monthly base before they are compared.
-                                if (hvsol.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_0)
+                                if (hvsol.Auszahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
                                 {
                                     sbmaWert = sbmaWert / 12;
                                 }
@@ -175,7 +175,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             }
                         }
                     }
-                    else if (ubuzEinheitVorgabe == BT_ST_Werteinheit.Prozent_1.ToString())
+                    else if (ubuzEinheitVorgabe == BT_ST_Werteinheit.Prozent_10.ToString())
                     {
                         // Einheit bereitstellen
                         ubuzVorgabewertEfi.Einheit = "%";
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                     // The EUR branch without a work-capacity cover leaves Einheit unset, so the
                     // error texts are built with whatever unit the factory supplied.
-                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.EUR_41.ToString())
+                    if (ubuzEinheitVorgabe == BT_ST_Waehrungsschluessel.EUR.ToString())
                     {
                         BT_ArbeitskraftAbsicherung ubez = _lebenProdukt.GetUnfallrenteUR(_person);
 
@@ -281,7 +281,7 @@ namespace SYRIVO.Net.BL.LebenOF
                                 ubuzVorgabewertEfi.AnzeigeText, ubuzVorgabewertEfi.Max, ubuzVorgabewertEfi.Einheit);
                         }
                     }
-                    else if (ubuzEinheitVorgabe == BT_ST_Werteinheit.Prozent_1.ToString())
+                    else if (ubuzEinheitVorgabe == BT_ST_Werteinheit.Prozent_10.ToString())
                     {
                         // Einheit bereitstellen
                         ubuzVorgabewertEfi.Einheit = "%";

@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 buzJNEfi.AddTo(_gruppe, tupelProduktPartner, this.GetWertZvsObj);
 
 
-                buzJNEfi.AddKennzeichen(BT_Kennzeichen.Liste);
+                buzJNEfi.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl);
 
                 #endregion
             }
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 // The list flag stays set so the yes/no field can still carry the message, even
                 // though the BU was removed.
-                buzJNEfi.AddKennzeichen(BT_Kennzeichen.Liste); // bleibt evtl sichtbar wegen Meldung
+                buzJNEfi.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl); // bleibt evtl sichtbar wegen Meldung
                 // Only the first message from the BU check is shown. If the check gave none,
                 // FirstOrDefault yields null.
                 buzJNEfi.AddMeldung(meldungen.FirstOrDefault());
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
 
                 BT_ErfassungsfeldInfo gruppeArbeitskraftBeiUnfallEFI = BT_LebenEfiFactory.GruppeArbeitskraftBeiUnfallEFI;
-                gruppeArbeitskraftBeiUnfallEFI.AddKennzeichen(BT_Kennzeichen.ZVSBeiMitPartner);
+                gruppeArbeitskraftBeiUnfallEFI.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
 
                 _gruppe.Add(gruppeArbeitskraftBeiUnfallEFI);
 
@@ -464,7 +464,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // the user to switch quick help off and on again.
                 if (AufrufAusSerienangebot == true)
                 {
-                    endalterEfiSh.AddKennzeichen(BT_Kennzeichen.Liste);
+                    endalterEfiSh.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl);
                     // bleibt unsichtbar wegen Meldung
                     endalterEfiSh.MaxFehlerText = "Der Wert ist nicht zulässig. Bitte löschen Sie die Eingabe durch Auswahl <SchnellHilfe Versichern Nein> und schließen Sie zur Korrektur des Wertes die Schnellhilfe wieder mit ein.";
                     endalterEfiSh.MinFehlerText = "Der Wert ist nicht zulässig. Bitte löschen Sie die Eingabe durch Auswahl <SchnellHilfe Versichern Nein> und schließen Sie zur Korrektur des Wertes die Schnellhilfe wieder mit ein.";
@@ -538,7 +538,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // When quick help is not allowed, the yes/no field is still added, carrying the
                 // refusal message.
-                schnellHilfeVersichertJN.AddKennzeichen(BT_Kennzeichen.Liste);
+                schnellHilfeVersichertJN.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl);
                 schnellHilfeVersichertJN.AddTo(_gruppe, _person, this.GetWertZvsObj, this.SetWertInZvsObj);
             }
             #endregion

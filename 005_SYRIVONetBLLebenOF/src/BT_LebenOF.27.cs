@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     LoeschenDerScoringFragen(_person);
                     SetWeitereBerufsangaben(false, _person, hauptVersicherung);
 
-                    efiWeitereBerufsfragenVp.AddKennzeichen(BT_Kennzeichen.DontUpdate);
+                    efiWeitereBerufsfragenVp.AddKennzeichen(BT_Kennzeichen.UPDATE_BLOCKIEREN);
                     efiWeitereBerufsfragenVp.AddTo(_gruppe, _person, getWertPersonObj);
                 }
                 else
@@ -341,7 +341,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     LoeschenDerScoringFragen(_person);
                     SetWeitereBerufsangaben(false, _person, hauptVersicherung);
 
-                    efiWeitereBerufsfragenMvp.AddKennzeichen(BT_Kennzeichen.DontUpdate);
+                    efiWeitereBerufsfragenMvp.AddKennzeichen(BT_Kennzeichen.UPDATE_BLOCKIEREN);
                     efiWeitereBerufsfragenMvp.AddTo(_gruppe, _person, getWertPersonObj);
                 }
                 else
@@ -517,7 +517,7 @@ namespace SYRIVO.Net.BL.LebenOF
             };
             // The Lightbox marker is set on both smoker variants so the field can show its extra
             // explanation.
-            efi.AddKennzeichen(BT_Kennzeichen.Lightbox);
+            efi.AddKennzeichen(BT_Kennzeichen.InfoButton);
             return efi;
         }
 
@@ -541,7 +541,7 @@ namespace SYRIVO.Net.BL.LebenOF
             efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                 BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Berufsangaben,
                 HINWEISTEXT));
-            efi.AddKennzeichen(BT_Kennzeichen.Lightbox);
+            efi.AddKennzeichen(BT_Kennzeichen.InfoButton);
             // This variant always adds the hint and attaches the field itself, unlike
             // NikotinkonsumFrageHinzufuegenBU, which only returns the field.
             efi.AddTo(gruppe, person, getWertPersonObj, setWertPersonObj, false);

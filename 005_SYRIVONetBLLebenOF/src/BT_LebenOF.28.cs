@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
 			// Users with this right get the field marked with the Pflegebeduerftig flag.
 			if (BT_Basis.IstRechtVorhanden(BT_Rechtezugriff.FA_SchulunfaehigkeitTaetigkeitslisteEingeschraenkt, AktuellerBenutzer))
-				efi.AddKennzeichen(BT_Kennzeichen.Pflegebeduerftig);
+				efi.AddKennzeichen(BT_Kennzeichen.NV_PFLEGE_PROPONENT);
 
 			efi.AddTo(_gruppe, _person, getWertPersonObj, setWertPersonObj);
 
@@ -192,8 +192,8 @@ namespace SYRIVO.Net.BL.LebenOF
 						if (IstRechtVorhanden(BT_Rechtezugriff.EntwicklerSicht))
 						{
 							zalrorixBeitrag.AnzeigeText += " (Anzeige wegen EntwicklerSicht)";
-							zalrorixBeitrag.RemoveKennzeichen(BT_Kennzeichen.Pflegebeduerftig);
-							zalrorixBeitrag.AddKennzeichen(BT_Kennzeichen.EntwicklerSicht);
+							zalrorixBeitrag.RemoveKennzeichen(BT_Kennzeichen.NV_PFLEGE_PROPONENT);
+							zalrorixBeitrag.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 							zalrorixBeitrag.Max = null;
 							zalrorixBeitrag.Min = null;
 						}

@@ -129,13 +129,13 @@ namespace SYRIVO.Net.BL.LebenOF {
             }
 
             // nicht verheiratet (d.h. marriageStatus 7.verwitwet oder 4.geschieden) ODER einmalig
-            BT_EfiBedingung efiBedingung = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_ST_Familienstand.Verwitwet.ToString());
-            BT_EfiBedingung efiBedingung2 = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_ST_Familienstand.Geschieden.ToString());
+            BT_EfiBedingung efiBedingung = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_ST_Familienstand.Verwitwet_4.ToString());
+            BT_EfiBedingung efiBedingung2 = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, BT_ST_Familienstand.Geschieden_3.ToString());
 
             // verheiratet ODER eingetragene Lebenspartnerschaft
             if (_person.IstVerheiratet() || _person.IstInEingetragenerLebenspartnerschaft()) {
-                efiBedingung = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Familienstand.Verwitwet.ToString());
-                efiBedingung2 = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Familienstand.Geschieden.ToString());
+                efiBedingung = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Familienstand.Verwitwet_4.ToString());
+                efiBedingung2 = new BT_EfiBedingung(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Ungleich, BT_ST_Familienstand.Geschieden_3.ToString());
             }
 
             var contextTrue = new BT_Anweisung(_schluessel, BT_Zugriff.ZweiterPartner, BT_Methode.Hidden, true);

@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // The accident premium is always read for the single-premium payment mode,
                 // whatever mode the contract uses.
-                decimal? Bruttobeitrag = Tarif.GetBruttobeitragWert(BT_ST_Zahlungsweise.Einmalbeitrag);
+                decimal? Bruttobeitrag = Tarif.GetBruttobeitragWert(BT_ST_Zahlungsweise.Einmalig_6);
                 // Elements without a designation get no row at all, in either the gross-only or
                 // the gross-and-net layout.
                 if (Tarif.Bezeichnung != null)
@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     //Zeile aus Tarif bilden
                     if (_nettobeitragAusgeben)
                     {
-                        decimal? Nettobeitrag = Tarif.GetNettobeitragWert(BT_ST_Zahlungsweise.Einmalbeitrag);
+                        decimal? Nettobeitrag = Tarif.GetNettobeitragWert(BT_ST_Zahlungsweise.Einmalig_6);
                         // As for health tariffs, a net premium of 0 falls back to the gross
                         // premium.
                         if (Nettobeitrag == 0) Nettobeitrag = Bruttobeitrag;
@@ -201,9 +201,9 @@ namespace SYRIVO.Net.BL.LebenOF
             // This overwrites the customer's marital status before the analysis runs, so it
             // changes the data model itself.
             if (!Kunde.Einkommenssteuer.Lohnsteuerklasse.IsIn(BT_ST_Lohnsteuerklasse._SK_3, BT_ST_Lohnsteuerklasse._KEIN_ANSPRUCH, BT_ST_Lohnsteuerklasse._SK_4))
-                Kunde.Familienstand = BT_ST_Familienstand.Ledig;
+                Kunde.Familienstand = BT_ST_Familienstand.Ledig_1;
             else
-                Kunde.Familienstand = BT_ST_Familienstand.Verheiratet;
+                Kunde.Familienstand = BT_ST_Familienstand.Verheiratet_2;
 
             BT_Versorgungsanalyse VA = new BT_Versorgungsanalyse(this.Daten);
             // The errors collected by the analysis are not evaluated here. The results are checked

@@ -314,10 +314,10 @@ namespace SYRIVO.Net.BL.LebenOF
 					// before FuelleBiPro, because they read the old status.
 					if (BT_DMSchnittstelleErweiterungen.IstAktualisiert(_erfassungInfo) && IstSteuerlicheBetrachtungGewuenscht)
 					{
-						if ((_person.IstVerheiratet() && value != BT_ST_Familienstand.Verheiratet.ToString()) ||
-							(_person.IstVerheiratet() == false && value == BT_ST_Familienstand.Verheiratet.ToString()) ||
-							(_person.IstInEingetragenerLebenspartnerschaft() && value != BT_ST_Familienstand.EingetrageneLebenspartnerschaft.ToString()) ||
-							(_person.IstInEingetragenerLebenspartnerschaft() == false && value == BT_ST_Familienstand.EingetrageneLebenspartnerschaft.ToString()))
+						if ((_person.IstVerheiratet() && value != BT_ST_Familienstand.Verheiratet_2.ToString()) ||
+							(_person.IstVerheiratet() == false && value == BT_ST_Familienstand.Verheiratet_2.ToString()) ||
+							(_person.IstInEingetragenerLebenspartnerschaft() && value != BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7.ToString()) ||
+							(_person.IstInEingetragenerLebenspartnerschaft() == false && value == BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7.ToString()))
 							BT_SteuerberechnungInfo.Zuruecksetzen(_person);
 					}
 

@@ -267,11 +267,11 @@ namespace SYRIVO.Net.BL.LebenOF
             // marker is removed; otherwise it is always set.
             if (IstVoreinstellungBl)
             {
-                investmentAnlageArt.RemoveKennzeichen(BT_Kennzeichen.Zugriffsrecht);
+                investmentAnlageArt.RemoveKennzeichen(BT_Kennzeichen.OFSperren);
             }
             else
             {
-                investmentAnlageArt.AddKennzeichen(BT_Kennzeichen.Zugriffsrecht);
+                investmentAnlageArt.AddKennzeichen(BT_Kennzeichen.OFSperren);
             }
             return investmentAnlageArt;
         }

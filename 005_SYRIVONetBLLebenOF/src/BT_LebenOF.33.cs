@@ -185,11 +185,11 @@ namespace SYRIVO.Net.BL.LebenOF
                 // stored; in normal mode it is flagged to be ignored.
                 if(IstVoreinstellungBl ||_istVoreinstellungBl)
                 {
-                    efiFondsAnlageIn.RemoveKennzeichen(BT_Kennzeichen.IgnorierenOnLeave);
+                    efiFondsAnlageIn.RemoveKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
                 }
                 else
                 {
-                    efiFondsAnlageIn.AddKennzeichen(BT_Kennzeichen.IgnorierenOnLeave);
+                    efiFondsAnlageIn.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
                 }
                 #endregion
                 return efiFondsAnlageIn;
@@ -371,11 +371,11 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 if (_istVoreinstellungBl)
                 {
-                    efiGarantiefonds.RemoveKennzeichen(BT_Kennzeichen.IgnorierenOnLeave);
+                    efiGarantiefonds.RemoveKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
                 }
                 else
                 {
-                    efiGarantiefonds.AddKennzeichen(BT_Kennzeichen.IgnorierenOnLeave);
+                    efiGarantiefonds.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
                 }
 
                 return efiGarantiefonds;

@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     zahlweiseEfi.AuswahlListe = new List<BT_AuswahlEintrag<string>>
                                                     {
                                                         new BT_AuswahlEintrag<string>
-                                                            (BT_ST_Zahlungsweise.Monatlich.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich))
+                                                            (BT_ST_Zahlungsweise.Monatlich_8.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich_8))
                                                     };
                     // Wert of the sole entry is used here, while the other branches use Schluessel
                     // as the default.
@@ -214,18 +214,18 @@ namespace SYRIVO.Net.BL.LebenOF
                         if (vpHaupt.IstKonventionell())
                         {
                             zahlweiseEfi.AuswahlListe.RemoveAll(
-                                _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich.ToString()
-                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalbeitrag.ToString()
-                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.halbJaehrlich.ToString()
-                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Jaehrlich.ToString());
+                                _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich_8.ToString()
+                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalig_6.ToString()
+                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Halbjaehrlich_2.ToString()
+                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Jaehrlich_1.ToString());
                         }
                     }
 
                     // Bugfix 23.05.2013 (Eingabe Zahlweise Einzalung): Wenn Einmalbeitrag in Auswahl Liste ist und es handelt sich 
                     // nicht um eine Rente mit Sonderregeln, so Einmalbeitrag auf default setzen
-                    if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalbeitrag.ToString()))
+                    if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalig_6.ToString()))
                     {
-                        zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalbeitrag.ToString();
+                        zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalig_6.ToString();
                     }
                     else
                         zahlweiseEfi.StandardWert = zahlweiseEfi.AuswahlListe != null && zahlweiseEfi.AuswahlListe.Count > 0 ? zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel : null;
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     // Wenn zusätzlich Todesfallleistung variabel und Rentengarantiezeit für Konzepttarif gilt, dann keine monatliche Zahlung, außer für Todesfallstufe fest
                     BT_AuswahlEintrag<string> monatlich = zahlweiseEfi.AuswahlListe.FirstOrDefault(
-                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich.ToString());
+                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich_8.ToString());
                     if (monatlich != null)
                     {
                         zahlweiseEfi.AuswahlListe.Remove(monatlich);
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     && !AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_AlleEinmalbeitraegeErlaubt))
                 {
                     BT_AuswahlEintrag<string> monatlich = zahlweiseEfi.AuswahlListe.FirstOrDefault(
-                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich.ToString());
+                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich_8.ToString());
                     if (monatlich != null)
                     {
                         zahlweiseEfi.AuswahlListe.Remove(monatlich);
@@ -283,15 +283,15 @@ namespace SYRIVO.Net.BL.LebenOF
                     zahlweiseEfi.AuswahlListe = new List<BT_AuswahlEintrag<string>>
                     {
                         new BT_AuswahlEintrag<string>
-                            (BT_ST_Zahlungsweise.Monatlich.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich))
+                            (BT_ST_Zahlungsweise.Monatlich_8.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich_8))
                     };
                 }
 
                 ((BT_Produktbaustein)vpHaupt).SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
-                ((BT_Produktbaustein)vpHaupt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich);
+                ((BT_Produktbaustein)vpHaupt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
 
                 ((BT_Produktbaustein)_lebenProdukt).SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_lebenProdukt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich);
+                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_lebenProdukt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
 
                 zahlweiseEfi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
 
@@ -301,9 +301,9 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // Outside private pensions, a single premium in the list becomes the default before
             // presets are applied, so a preset value can still override it.
-            if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalbeitrag.ToString()))
+            if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalig_6.ToString()))
             {
-                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalbeitrag.ToString();
+                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalig_6.ToString();
             }
 
             BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(zahlweiseEfi, _voreinstellungEfiListe);
@@ -312,13 +312,13 @@ namespace SYRIVO.Net.BL.LebenOF
             // premium always wins over any preset.
             if (vpHaupt.IstBasisRente() && TAA.IstKompaktRechner())
             {
-                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalbeitrag.ToString();
+                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalig_6.ToString();
             }
 
             if (_lebenProdukt.IstHauptversicherungBieneMaja() && vpHaupt.IstKonventionelleRenteEinmalbeitrag() && !vpHaupt.IstDaxRente())
             {
                 // Hat die Hauptversicherung das Kennzeichen BieneMaja, so wird hier das Kennzeichen DirektzahlerStart gesetzt.
-                zahlweiseEfi.Kennzeichen = BT_Kennzeichen.DirekzahlerStart;
+                zahlweiseEfi.Kennzeichen = BT_Kennzeichen.Aktualisiert;
             }
 
             // An allowance pension on the offset model gets the same DirekzahlerStart flag; this
@@ -328,14 +328,14 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (vZulagenRente.IstVerrechnungsmodell())
                 {
-                    zahlweiseEfi.Kennzeichen = BT_Kennzeichen.DirekzahlerStart;
+                    zahlweiseEfi.Kennzeichen = BT_Kennzeichen.Aktualisiert;
                 }
             }
 
             // Unreachable as shown, since preset mode returned at the start of the method.
             if (IstVoreinstellungBl && !vpHaupt.IstBestattungsvorsorge())
             {
-                zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.ZulagenkennzeichenOderGRVDynamik);
+                zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             }
 
             // An empty list here clears the product's payment frequency using the last sales

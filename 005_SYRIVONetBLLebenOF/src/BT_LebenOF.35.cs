@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // _person is dereferenced here even though the earlier occupation lookup received it,
             // so a null person is not handled by this method.
             if(_person.IstBerufSchuelerStudentSchuelerBu())
-                efi.AddKennzeichen(BT_Kennzeichen.EinmalbeitragAzButtonAnzeigen);
+                efi.AddKennzeichen(BT_Kennzeichen.Button);
 
             return efi;
         }
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // the right that suppresses it.
             if (!this.IstVoreinstellungBl && !IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
             {
-                efi.AddKennzeichen(BT_Kennzeichen.DargestelltesProduktAlsPdfOeffnen);
+                efi.AddKennzeichen(BT_Kennzeichen.PdfButton);
             }
 
             BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(efi, _voreinstellungEfiListe);
@@ -640,8 +640,8 @@ namespace SYRIVO.Net.BL.LebenOF
             // limits at all.
             if (_lebenProdukt.GetHauptVersicherung().IstVorgabeRentenbeginnVollendetesLebensjahrOderGRV())
             {
-                dauerJahre.AddKennzeichen(BT_Kennzeichen.SpeziellerWertLabelSichtbarUndEnabled);
-                dauerMonate.AddKennzeichen(BT_Kennzeichen.SpeziellerWertLabelSichtbarUndEnabled);
+                dauerJahre.AddKennzeichen(BT_Kennzeichen.Enabled);
+                dauerMonate.AddKennzeichen(BT_Kennzeichen.Enabled);
 
                 var logikDauerHV = new BT_EndalterDauerHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
 

@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 var efi = BT_LebenEfiFactory.RentenbeginnEfi;
 
                 // A single premium only offers the whole-year entry in the selection list.
-                if (_lebenProdukt.GetHauptVersicherung().GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+                if (_lebenProdukt.GetHauptVersicherung().GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     efi.SetAuswahlListe(BT_RentenbeginnInfo.AuswahlEintragGanzjaehrig.ToList());
                 }

@@ -126,7 +126,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // outside the adviser's input. Users without the MusterPIB right see it read-only.
                 if (IstVoreinstellungBl)
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.PruefungAusserhalbBeraterErfasser);
+                    efi.AddKennzeichen(BT_Kennzeichen.PruefModus);
                 }
                 else if (!IstRechtVorhanden(BT_Rechtezugriff.MusterPIB))
                 {
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.LebenOF
             var efi = new BT_ErfassungsfeldInfo<string> { Schluessel = "BUProduktlinie", AnzeigeText = "Produktlinie", PflichtFeld = false, UpdateNoetig = true };
 
             if (!IstVoreinstellungBl && !IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
-                efi.Kennzeichen = BT_Kennzeichen.MarkeAusschneiden;
+                efi.Kennzeichen = BT_Kennzeichen.NurKopierbar;
 
             List<IBT_Meldung> gesammelteMeldungen = new List<IBT_Meldung>();
 

@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 if (IstVoreinstellungBl)
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.Vorbelegt);
+                    efi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 }
 
                 var elementaerprodukt = _lebenProdukt.GetHauptVersicherung();
@@ -332,7 +332,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (IstVoreinstellungBl || _unsichtbar)
                 {
                     efi.StandardWert = BT_VorgabeEndalterDauerInfo.Endalter.Schluessel;
-                    efi.AddKennzeichen(BT_Kennzeichen.Vorbelegt);
+                    efi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 }
                 else if (AufrufAusSerienangebot)
                 {
@@ -438,14 +438,14 @@ namespace SYRIVO.Net.BL.LebenOF
                     // to basic ability products.
                     if (_lebenProdukt.IstVorgabeDauer() || (IstVoreinstellungBl && !IstGrundfaehigkeit))
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.Vorbelegt);
+                        efi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }
                 }
                 if (dauerefi != null)
                 {
                     if (_lebenProdukt.IstVorgabeEndalter() || IstVoreinstellungBl)
                     {
-                        dauerefi.AddKennzeichen(BT_Kennzeichen.Vorbelegt);
+                        dauerefi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }
                 }
 
@@ -485,7 +485,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     }
                     else
                     {
-                        efi.AddKennzeichen(BT_Kennzeichen.Vorbelegt);
+                        efi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }
                 }
 

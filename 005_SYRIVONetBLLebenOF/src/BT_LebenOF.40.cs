@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (vt6TagVonVPNoetig && _tabSchluessel != "Rechner")
             {
                 var gruppeKrankenTagegeld = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeKrankenTagegeld", "Krankentagegeld-Versicherung für ZALRORIX-Versicherte (Arbeitnehmer und Selbstständige)");
-                gruppeKrankenTagegeld.AddKennzeichen(BT_Kennzeichen.IstDeaktiviert);
+                gruppeKrankenTagegeld.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 TAA.GetErstesKrankenProdukt(_person.PartnerID);
 
                 _gruppe.Add(gruppeKrankenTagegeld);
@@ -137,12 +137,12 @@ namespace SYRIVO.Net.BL.LebenOF
             // them. Any other refusal makes it display-only. The test depends on these exact
             // phrases in the message text.
             if (!ktErlaubt && !meldungstext.Contains("monatliche BU-Rente") && !meldungstext.Contains("beruflicher Stellung"))
-                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.IstNurAnzeige);
+                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             // Only editable when sick pay is tied to the main insured person. In the other cases
             // it is shown but disabled.
             if (!vt6TagVonVPNoetig)
-                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.IstDeaktiviert);
+                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 
             if (_tabSchluessel == "Rechner")
             {
@@ -179,19 +179,19 @@ namespace SYRIVO.Net.BL.LebenOF
             // mandatory and forced to the standard value, so a valid rate is always stored.
             if (!TAA.HatKrankenVersicherung())
             {
-                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.IstNichtSichtbar);
-                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.IstPflichtfeld);
+                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 krankentagegeldVorgabe.Wert = krankentagegeldVorgabe.StandardWert;
             }
 
             if (_tabSchluessel == "Rechner")
             {
-                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.IstNichtSichtbar);                
+                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);                
             }
             else
             {
                 //Bedingung zum ein- bzw. ausblenden des Vorgabewertes
-                _gruppe.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("KrankentagegeldJN", BT_Vergleich.IstGleich, true, new[] { krankentagegeldVorgabe.Schluessel }));
+                _gruppe.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("KrankentagegeldJN", BT_Vergleich.Gleich, true, new[] { krankentagegeldVorgabe.Schluessel }));
             }            
         }
 
@@ -375,7 +375,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     var aka = _lebenProdukt.GetArbeitskraftAbsicherungen(((BT_LebenBasis)this).AlleBuzAuspraegungen, versichertePerson).FirstOrDefault();
                     if (aka != null)
                     {
-                        info.AddKennzeichen(BT_Kennzeichen.IstNurAnzeige);
+                        info.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         info.AddHinweis(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisAuswahl2VPidentisch1VP, true);
                         BT_BUBedingungen bubed = BT_BUBedingungen.Create(aka);
                         if (bubed != null)

@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 var meldungsFactory  = BT_Singleton<BT_MeldungsFactory>.Instance;
                 if (rente.Hinterbliebenenversorgung != null)
                 {
-                    meldungsListe.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.HinweisAnwender, BT_ST_Meldung.Hinterbliebenenversorgung_nicht_selbstaendig_kalkulierbar, SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisEinschraenkungHinterbliebenenrente));
+                    meldungsListe.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinterbliebenenversorgung_nicht_selbstaendig_kalkulierbar, SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisEinschraenkungHinterbliebenenrente));
                 }
 
                 if (meldungsListe.Count > 0)
@@ -203,9 +203,9 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (hv.IstSofortbeginnend())
                 {
                     // Every occurrence of sofortbeginnend is removed, not just the first.
-                    if (hv.Produktattribut.Contains(BT_ST_Produktattribut.sofortbeginnend))
+                    if (hv.Produktattribut.Contains(BT_ST_Produktattribut.Sofortbeginnend_18))
                     {
-                        hv.Produktattribut.RemoveAll(_eintrag => _eintrag == BT_ST_Produktattribut.sofortbeginnend);
+                        hv.Produktattribut.RemoveAll(_eintrag => _eintrag == BT_ST_Produktattribut.Sofortbeginnend_18);
                     }
                 }
 
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (!IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.NichtSichtbarButtonBenutzerpruefung);
+                    efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
             }
 
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // hidden in the overview, and the value already stored is deleted so it matches
                 // the reduced list.
                 efi.AuswahlListe.RemoveAll(_a => _a.Schluessel > 0);
-                efi.AddKennzeichen(BT_Kennzeichen.NichtSichtbarUebersicht);
+                efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 IBT_Meldung meldungLoeschen = null;
                 new BT_Karenzzeit(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA), AlleBuzAuspraegungen).LoescheKarenzzeit(_person, ref meldungLoeschen);
             }

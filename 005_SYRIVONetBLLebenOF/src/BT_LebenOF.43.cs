@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeManuellerRisikozuschlag",
                                                       "Erfassung manueller Risikozuschläge");
 
-            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.BerechnungRisikozuschlag);
+            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
 
             // When a prior risk enquiry exists the group only holds a notice and no input fields.
             // In that case the surcharges are kept, not deleted.

@@ -64,15 +64,15 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // Fields other than HV and Vorabanfrage, such as NP, BU, UBU and SH, always use an
             // amount unit.
-            BT_ST_Werteinheit? wertEinheit = BT_ST_Werteinheit.Betrag;
+            BT_ST_Werteinheit? wertEinheit = BT_ST_Werteinheit.Waehrung;
             if (_erfassungInfo.Schluessel == "ManuellerRisikozuschlagHV")
             {
                 // Default wert ist Manueller Zuschlag in Tsd.
-                wertEinheit = BT_ST_Werteinheit.Promille;
+                wertEinheit = BT_ST_Werteinheit.Promille_11;
                 // Health tariffs and the disability, care-pension and NES main covers take the
                 // surcharge as an amount; every other main cover keeps the per-mille default.
                 if (tarif != null || (el != null && (el.IstBerufsunfaehigkeit() || el.IstPflegeRente() || el.IstNES())))
-                    wertEinheit = BT_ST_Werteinheit.Betrag;
+                    wertEinheit = BT_ST_Werteinheit.Waehrung;
             }
             if (_erfassungInfo.Schluessel == "ManuellerRisikozuschlagVorabanfrage")
             {

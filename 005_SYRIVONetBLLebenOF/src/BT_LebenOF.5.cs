@@ -244,7 +244,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         var graph = new BT_Graph
                                         {
                                             GraphFarbe = BT_GraphFarbe.IndianRed,
-                                            Typ = BT_Graphtyp.Linie
+                                            Typ = BT_Graphtyp.Linien
                                         };
                         graph.GraphBeschriftung = "garantierte Kapitalabfindung: ";
                         var versummeProzBeitrSumme =

@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     BT_WertsicherungInfo.FuelleBipro(BT_WertsicherungInfo.Keine.Schluessel, hv);
                     if (wertssicherung != null)
                     {
-                        wertssicherung.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                        wertssicherung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     }
                 }
                 BT_WertsteigerungInfo.FuelleBipro(BT_WertsteigerungInfo.GetStandardvorbelegung(hv), hv);
@@ -435,12 +435,12 @@ namespace SYRIVO.Net.BL.LebenOF
                             var fondsInfo = (from x in _erfassungInfo.ElternInfo.KindInfos.OfType<BT_ErfassungsfeldInfo<string>>() where x.Schluessel == "FondsAnlageIn" select x).FirstOrDefault();
                             if (fondsInfo != null)
                             {
-                                fondsInfo.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                                fondsInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                             }
                             var p = (from x in _erfassungInfo.ElternInfo.KindInfos where x.Schluessel == "Portfolioart" select x).FirstOrDefault();
                             if (p != null)
                             {
-                                p.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                                p.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                             }
 
                         }
@@ -462,7 +462,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         var fondsInfo = (from x in _erfassungInfo.ElternInfo.KindInfos.OfType<BT_ErfassungsfeldInfo<string>>() where x.Schluessel == "FondsAnlageIn" select x).FirstOrDefault();
                         if (fondsInfo != null)
                         {
-                            fondsInfo.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                            fondsInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }
                     }
                     break;

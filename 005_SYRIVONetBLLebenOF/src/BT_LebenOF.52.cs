@@ -456,9 +456,9 @@ namespace SYRIVO.Net.BL.LebenOF
             // For care annuities a positive duration and a start date are enough. In both cases a
             // tariff that does not allow end age or duration always qualifies.
             if ((((_beitragszahlungsdauerInJahren > 0 && _beitragszahlungsdauerInJahren != _dauerInJahren && _hv.Beginn_DateTime != null) || !_hv.EndalterDauerErlaubt())
-                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag && !_hv.IstPflegeRente())
+                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && !_hv.IstPflegeRente())
                 || (((_beitragszahlungsdauerInJahren > 0 && _hv.Beginn_DateTime != null) || !_hv.EndalterDauerErlaubt())
-                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag && _hv.IstPflegeRente()))
+                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && _hv.IstPflegeRente()))
             {
                 int? _alter = null;
                 if (_rentnerOderAdoloeszenten != null && _rentnerOderAdoloeszenten.Geburtsdatum_DateTime != null)

@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente jährlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente)));
                 // Same benefit as the row above, requested with monthly payment mode instead of
                 // the default.
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente monatlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.monatlich)));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente monatlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8)));
             }
         }
 

@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
+using Bildschirmausgabe = SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -46,8 +47,8 @@ namespace SYRIVO.Net.BL.LebenOF
                                              sZuschlagErgzText,
                                              _istUeberschrift: false,
                                              _istHintergrundGrau: false,
-                                             _ausrichtungLinks: HorizontaleAusrichtung.links,
-                                             _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                                             _ausrichtungLinks: HorizontaleAusrichtung.Links,
+                                             _ausrichtungRechts: HorizontaleAusrichtung.Rechts));
                 }
             }
         }
@@ -216,8 +217,8 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
 
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte Erlebensfallleistung", garantierteKapitalabfindung, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", garantierteRente, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte Erlebensfallleistung", garantierteKapitalabfindung, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.Links, _ausrichtungRechts: HorizontaleAusrichtung.Rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", garantierteRente, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.Links, _ausrichtungRechts: HorizontaleAusrichtung.Rechts));
             }
         }
 
@@ -456,13 +457,13 @@ namespace SYRIVO.Net.BL.LebenOF
             // age compares as false and leads to the dated text.
             if (_vp.Lebensalter() >= 7 && _vp.Lebensalter().HasValue)
             {
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert", GarantierteTodesfallleistung(_hv), _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert", GarantierteTodesfallleistung(_hv), _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.Links, _ausrichtungRechts: HorizontaleAusrichtung.Rechts));
             }
             else
             {
                 // ToShortDateString uses the current culture's date format.
                 string ab17Jahre = versorgtBis17.ToShortDateString();
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert ab " + ab17Jahre, GarantierteTodesfallleistung(_hv), _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert ab " + ab17Jahre, GarantierteTodesfallleistung(_hv), _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.Links, _ausrichtungRechts: HorizontaleAusrichtung.Rechts));
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("bis " + ab17Jahre + " siehe § 1 der Bedingungen"));
             }
 
@@ -512,7 +513,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     bezeichnung = string.Format("{0} bei {1:0} % " + BT_AllgemeineFunktionen.KonvertToHochgestelltString(quellenhinweis) + ")", bezeichnung, _hv.Hochrechnungszins);
                 }
 
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, sAblaufleistungKonzept, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, sAblaufleistungKonzept, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.Links, _ausrichtungRechts: HorizontaleAusrichtung.Rechts));
             }
 
             #endregion

@@ -269,11 +269,11 @@ namespace SYRIVO.Net.BL.LebenOF
 
                     // The total at the end of the drawdown phase is requested for the Gut
                     // scenario, while the start-of-phase totals pass null.
-                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.Gut)));
+                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.gut)));
                 }
                 else
                 {
-                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"mögliche gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.Gut)));
+                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"mögliche gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.gut)));
                     var renteAusBewRes = RenteMtlAusBewertungsreservenAbrufphase(_produkt, jahre, null);
                     // As with the lump sum at the end of the drawdown phase, only "NULL" hides the
                     // "davon" breakdown, and "0,00" is displayed.
@@ -335,7 +335,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // For a single premium the minimum is the single premium. For regular premiums it
                 // is the premiums paid into the main insurance.
-                if (((BT_Produktbaustein)_elementarprodukt).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)_elementarprodukt).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                     IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett(@"bei Tod"));

@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         BT_EnumVersicherungssummeOderLeistungErweitert.Bonusrente)
                     {
                         if (cv83_hv.VersicherungssummeOderLeistung[i].Auszahlungsweise ==
-                            BT_ST_Zahlungsweise.einmalig)
+                            BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             texte[8] =
                                 BT_AllgemeineFunktionen.KonvertToString(
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.LebenOF
             _TextZeile[0] = _lebenProdukt.IstBav() && _hv.IstKonventionell() && _hv.HatBeitragsRueckgewaehr()
                             && _hv.HatRentengarantiezeit() && _hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Todesfallleistungskompitalabzeitrente)
                             && _hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Todesfallleistung)
-                            || !_hv.IstVorteilsRente() && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.einmalig
+                            || !_hv.IstVorteilsRente() && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6
                                && _hv.IstKonventionell() && !_hv.HatTodesfallleistungKonstant()
                             || IstNRxx51(_lebenProdukt)
                             || _hv.IstRenteOhneBasisZulagenRenteBieneMaja() && !_lebenProdukt.IstNbl() &&
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.LebenOF
                                _hv.HatRentengarantiezeit() && !_hv.HatHinterbliebenenrente() &&
                                (_hv.WeiteresProduktAttribut == null || _hv.WeiteresProduktAttribut.Count() == 0 ||
                                (_hv.WeiteresProduktAttribut.Count == 1 && _hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Todesfallleistung))) &&
-                               _hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmalig
+                               _hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                             || _hv.IstSofortbeginnendeRente() && _hv.HatBeitragsRueckgewaehr() && _hv.IstKonventionell();
             // A Comfort-Rente never shows slot 0, whichever alternative matched above.
             if (_hv.IstComfortRente())
@@ -387,16 +387,16 @@ namespace SYRIVO.Net.BL.LebenOF
             _TextZeile[6] = _hv.IstBasisRenteMitBtrgRueck();
             // TextZeile 6395 (Konv, Rentengarantiezeit oder Pflegeoption, keine Einmalzahlung, keine Basisrente)
             _TextZeile[7] = _hv.IstKonventionell() && (_hv.HatRentengarantiezeit() || _hv.HatPflegeoption()) &&
-                            _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.einmalig && !_hv.IstBasisRente();
+                            _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && !_hv.IstBasisRente();
             // TextZeile 6398
             _TextZeile[8] = _hv.IstKonventionell() && (_hv.HatRentengarantiezeit() || _hv.HatPflegeoption()) &&
-                            _hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmalig;
+                            _hv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6;
             // TextZeile 6401 SofortbeginendeRente - Todesfallleistung bei noch nicht begonnener Auszahlung in den ersten ... Jahren wird die Summer 1 bezahlt
             _TextZeile[9] = _hv.IstSofortbeginnendeRente() && _hv.HatBeitragsRueckgewaehr() && _hv.IstKonventionell();
             // Zeile 6404
             _TextZeile[10] = false;
             // TextZeile 6407 Einmal-Beitragszahlung
-            _TextZeile[11] = _lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmalig;
+            _TextZeile[11] = _lebenProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6;
             // TextZeile 6410
             _TextZeile[12] = _hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.TasPlus);
 

@@ -167,7 +167,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							{
 								// Only the first pension cover's monthly guaranteed pension is
 								// shown, even if several exist.
-								decimal garantierteRente = arbeitskraftRentenElementarprodukteL.FirstOrDefault().GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+								decimal garantierteRente = arbeitskraftRentenElementarprodukteL.FirstOrDefault().GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 								_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(monatlicheAnfangsrente, garantierteRente, 2, true));
 							}
 						}
@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.LebenOF
 						{
 							_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("bei Berufsunfähigkeit oder Pflegebedürftigkeit durch Unfall"));
 							BT_ArbeitskraftAbsicherung arbeitskraftUnfallrenteUR = _lebenProdukt.GetUnfallrenteUR(_person);
-							decimal garantierteRenteUR = arbeitskraftUnfallrenteUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+							decimal garantierteRenteUR = arbeitskraftUnfallrenteUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 							_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("monatliche Rente zusätzlich bis Alter " + arbeitskraftUnfallrenteUR.Endalter, garantierteRenteUR, 2, true));
 							if (arbeitskraftUnfallrenteUR.UeberschussverwendungVorLeistung != null && arbeitskraftUnfallrenteUR.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Bonusrente_10)
 							{
@@ -332,7 +332,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
 							BT_ArbeitskraftAbsicherung arbeitskraftrRente = _lebenProdukt.RentenElementarProdukt(AlleBuzAuspraegungen, _person).FirstOrDefault();
 							// A missing pension cover shows 0 rather than skipping the row.
-							decimal garantierteRenteOhneUSHundER = arbeitskraftrRente != null ? arbeitskraftrRente.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich) : 0;
+							decimal garantierteRenteOhneUSHundER = arbeitskraftrRente != null ? arbeitskraftrRente.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8) : 0;
 							_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(monatlicheAnfangsrente, garantierteRenteOhneUSHundER, 2, true));
 						}
 
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenOF
 					{
 						BT_ArbeitskraftAbsicherung arbeitskraftRRente = _lebenProdukt.RentenElementarProdukt(AlleBuzAuspraegungen, _person).FirstOrDefault();
 						String monatlicheAnfangsrente = "monatliche Rente bis Alter " + BT_ZVS_BuzR.GetBuzEndalterRente(_lebenProdukt, _person, AlleBuzAuspraegungen);
-						decimal garantierteRenteR = arbeitskraftRRente != null ? arbeitskraftRRente.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich) : 0;
+						decimal garantierteRenteR = arbeitskraftRRente != null ? arbeitskraftRRente.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8) : 0;
 						if (_lebenProdukt.HatBasisBuz())
 						{
 							_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift(monatlicheAnfangsrente));
@@ -562,12 +562,12 @@ namespace SYRIVO.Net.BL.LebenOF
 					// A percentage-based value is derived from the cover's pension. Any other unit
 					// is shown as the stored amount. If no pension cover exists, the amount stays
 					// null and the row is still added.
-					if (vsOderLeistungGarantierteRenteDesBaustein.Werteinheit == BT_ST_Werteinheit.Prozent)
+					if (vsOderLeistungGarantierteRenteDesBaustein.Werteinheit == BT_ST_Werteinheit.Prozent_10)
 					{
 						var arbeitskraftRenteRI = _lebenProdukt.RentenElementarProdukt(AlleBuzAuspraegungen, _person).FirstOrDefault();
 						if (arbeitskraftRenteRI != null)
 						{
-							decimal garantierteRenteRI = arbeitskraftRenteRI.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+							decimal garantierteRenteRI = arbeitskraftRenteRI.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 							decimal? garantierteRenteRAuswahlH = garantierteRenteRI * vsOderLeistungGarantierteRenteDesBaustein.Wert;
 							// The percentage is applied to the monthly guaranteed pension of the
 							// first pension cover and then divided by the constant set above. For
@@ -613,7 +613,7 @@ namespace SYRIVO.Net.BL.LebenOF
 					_ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 					_ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFettNormal("bei Berufsunfähigkeit oder Pflegebedürftigkeit durch Unfall", ""));
 					String monatlicheAnfangsrente = "monatliche Rente zusätzlich";
-					decimal garantierteRenteUR = arbeitskraftUnfallrenteUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+					decimal garantierteRenteUR = arbeitskraftUnfallrenteUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 					_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(monatlicheAnfangsrente, garantierteRenteUR, 2, true));
 				}
 			}

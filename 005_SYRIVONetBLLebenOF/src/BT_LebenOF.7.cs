@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 AnzeigeText = "DEBUG => Berufsgruppe",
                 UpdateNoetig = false,
                 PflichtFeld = false,
-                Kennzeichen = BT_Kennzeichen.Invisible
+                Kennzeichen = BT_Kennzeichen.Unsichtbar
             };
             string wert = _buz.GetBerufsgruppe();
 
@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (_efi.Kennzeichen == BT_Kennzeichen.Unsichtbar)
                 {
                     _efi.AnzeigeText = _efi.AnzeigeText + "DEBUG => eigentlich unsichtbar";
-                    _efi.Kennzeichen = BT_Kennzeichen.Invisible;
+                    _efi.Kennzeichen = BT_Kennzeichen.Unsichtbar;
                 }
             }
         }
@@ -412,7 +412,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (_efi.Kennzeichen == BT_Kennzeichen.Unsichtbar)
                 {
                     _efi.AnzeigeText = _efi.AnzeigeText + "DEBUG => eigentlich unsichtbar";
-                    _efi.Kennzeichen = BT_Kennzeichen.Invisible;
+                    _efi.Kennzeichen = BT_Kennzeichen.Unsichtbar;
                 }
             }
         }

@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.LebenOF
 				_kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Berufsunfähigkeit infolge eines Unfalls"));
 				_kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Beitragsfreiheit"));
 				var brLeistungUR = _produkt.GetUnfallrenteUR(_person);
-				var ausgabewert = brLeistungUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+				var ausgabewert = brLeistungUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 				_kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("monatliche Rente", ausgabewert, true));
 				// The bonus row appears only when the accident pension carries a bonus pension.
 				if (brLeistungUR.HatBonusRente())
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.LebenOF
 			if (!String.IsNullOrEmpty(tarifBezeichnung))
 			{
 				// If no payment mode is requested, the text uses the monthly mode.
-				var zahlweise = BT_EnumToString.Zahlweise(TAA.GetKrankenProdukt().GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich);
+				var zahlweise = BT_EnumToString.Zahlweise(TAA.GetKrankenProdukt().GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8);
 				var tabelle1Bezeichnung = String.Format("Beitrag für {0} {1} zusätzlich", tarifBezeichnung, zahlweise);
 				_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(tabelle1Bezeichnung, KrankenZusatzBeitrag(tarifBezeichnung) ?? 0, true));
 				_ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							Schluessel = _tabSchluessel,
 							AnzeigeText = "AngebotPlus",
 							KindInfos = GetAngebotPlusErfassungsfelder(_pruefen),
-							Kennzeichen = BT_Kennzeichen.AnbietenUeberschreibend | BT_Kennzeichen.Mussfeld,
+							Kennzeichen = BT_Kennzeichen.Aktualisiert | BT_Kennzeichen.Pflichtfeld,
 						};
                         // Labels are set after the child fields have been built for the tab.
                         SetzeAlleBezeichnungen();
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							Schluessel = _tabSchluessel,
 							AnzeigeText = "Angebot",
 							KindInfos = GetAngebotErfassungsfelder(_pruefen),
-							Kennzeichen = BT_Kennzeichen.AnbietenUeberschreibend | BT_Kennzeichen.Mussfeld,
+							Kennzeichen = BT_Kennzeichen.Aktualisiert | BT_Kennzeichen.Pflichtfeld,
 						};
                         SetzeAlleBezeichnungen();
                     }
@@ -416,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							Schluessel = _tabSchluessel,
 							AnzeigeText = _tabSchluessel,
 							KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-							Kennzeichen = BT_Kennzeichen.AendernErlaubt | BT_Kennzeichen.OnlineAusgefuellt | BT_Kennzeichen.Mussfeld,
+							Kennzeichen = BT_Kennzeichen.Enabled | BT_Kennzeichen.Aktualisiert | BT_Kennzeichen.Pflichtfeld,
 						};
 
 					return new BT_ErfassungsfeldInfo

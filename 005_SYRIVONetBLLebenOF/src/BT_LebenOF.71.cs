@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (_rechnerName == "SL_Maja" ||
                 _rechnerName == "SL_BieneMajaNeu" ||
-                _rechnerName == Modul.BieneMaja.ToString() ||
+                _rechnerName == Modul.LV_BieneMaja.ToString() ||
                 _rechnerName == "LebenBieneMaja")
             {
                 return BT_LebenFactory.CreateBieneMajaRechnerRente();
@@ -171,14 +171,14 @@ namespace SYRIVO.Net.BL.LebenOF
             }
 
             if (_rechnerName == "SL_Kapitaltarife" ||
-                _rechnerName == Modul.Kapitalisierung.ToString() ||
+                _rechnerName == Modul.LV_Kapitalisierung.ToString() ||
                 _rechnerName == "Modul_Kapitalisierung")
             {
                 return BT_LebenFactory.CreateKapitalisierungstarif();
             }
 
             if (_rechnerName == "SL_KlvRechner" ||
-                _rechnerName == Modul.KapitaltarifeRechner.ToString())
+                _rechnerName == Modul.LV_Kapitaltarife.ToString())
             {
                 return BT_LebenFactory.CreateKapitaltarifeRechner();
             }
@@ -217,14 +217,14 @@ namespace SYRIVO.Net.BL.LebenOF
             }
 
             if (_rechnerName == "SL_Risiko" ||
-                _rechnerName == Modul.RisikotarifeRechner.ToString() ||
+                _rechnerName == Modul.LV_Risikotarife.ToString() ||
                 _rechnerName == "Modul_Risiko")
             {
                 return BT_LebenFactory.CreateRisikotarifeRechner();
             }
             
             if (_rechnerName == "SL_SchwereErkrankung" ||
-                _rechnerName == Modul.SchwereErkrankung.ToString() ||
+                _rechnerName == Modul.LV_DreadDisease.ToString() ||
                 _rechnerName == "Modul_SchwereErkrankung")
             {
                 return BT_LebenFactory.ErstelleDreadDiseaseRechner();

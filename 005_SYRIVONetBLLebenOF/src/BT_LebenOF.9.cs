@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 erfassungsfeldRegion.AuswahlListe.Add(BT_AnlageRegion.Welt.AuswahlEintrag);
             }
-            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageRegion == BT_ST_AnlageRegion.EmergingMarkets)))
+            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageRegion == BT_ST_AnlageRegion.Emerging_Markets)))
             {
                 erfassungsfeldRegion.AuswahlListe.Add(BT_AnlageRegion.EmergingMarkets.AuswahlEintrag);
             }
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 erfassungsfeldBesonderheit.Wert = null;
                 erfassungsfeldBesonderheit.AuswahlListe = null;
-                erfassungsfeldBesonderheit.AddKennzeichen(BT_Kennzeichen.Ausgeblendet);
+                erfassungsfeldBesonderheit.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 return;
             }
             // The stored key is set only once the list is known to have entries. A hidden field

@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     {
                         GraphBeschriftung = "Summe der Beiträge nach Steuer",
                         GraphFarbe = BT_GraphFarbe.Gruen,
-                        Typ = BT_Graphtyp.Linie
+                        Typ = BT_Graphtyp.Linien
                     };
                     // The contribution line is flat: the same total net contribution is plotted
                     // from MinX through every pension age to MaxX, so it spans the whole chart.
@@ -478,7 +478,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     if (!String.IsNullOrWhiteSpace(depot.Depottext))
                     {
                         expander.KindAusgabeObjekte.Add(
-                            BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch("Beschreibung:", BT_Hintergrundfarbe.Weiß, depot.Depottext));
+                            BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch("Beschreibung:", BT_Hintergrundfarbe.KeineFarbe, depot.Depottext));
                     }
 
                     //Liste der Fonds

@@ -361,7 +361,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             string beschriftungTxt = @"bis hier Renten-" + Environment.NewLine + @"garantiezeit";
                             // The line is drawn at the full guarantee period in years on the X
                             // axis, which counts years of pension payments.
-                            graphObj.AddEinzelwertlinie(BT_Achse.X, beschriftungTxt, rentengarantieNrJahre.Value, BT_GraphFarbe.DunkelBlau);
+                            graphObj.AddEinzelwertlinie(BT_Achse.X, beschriftungTxt, rentengarantieNrJahre.Value, BT_GraphFarbe.DunkelblauRGB_17_104_176);
                         }
                     }
                     string fussnoteIsAbfindung = @"Angenommes Kapital bei Rentenbeginn: ";
@@ -407,7 +407,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
 
                 BT_Graph graphGa = new BT_Graph();
-                graphGa.GraphFarbe = BT_GraphFarbe.GrauHell;
+                graphGa.GraphFarbe = BT_GraphFarbe.HellgrauRGB190_190_195;
 
                 // Die Kapitalabfindung muss aus dem ersten Verlaufeintrag entnommen werden
                 BT_VerlaufsEintrag eintrag = verlaufEintrag.Verlaufseintrag.First();

@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenOF
       // A row that already has a fund stored is flagged as marked.
       if (elementfondsidpflicht.HasValue)
       {
-        eFuehrung.AddKennzeichen(BT_Kennzeichen.Markiert);
+        eFuehrung.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
       }
 
       List<BT_AuswahlEintrag<int?>> fundAuswahl = new List<BT_AuswahlEintrag<int?>>();

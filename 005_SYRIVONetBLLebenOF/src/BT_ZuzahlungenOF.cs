@@ -66,13 +66,13 @@ namespace SYRIVO.Net.BL.LebenOF
 
             BT_ErfassungsfeldInfo<string> _ufzs2 =
                 BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte2", "Termin");
-            _ufzs2.AddKennzeichen(BT_Kennzeichen.Ausgabe);
+            _ufzs2.AddKennzeichen(BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe);
             _ufzs2.Typ = BT_Typ.Statisch;
             _ufz.Add(_ufzs2);
 
             BT_ErfassungsfeldInfo<string> _ufzs3 =
                 BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte3", "Betrag in EUR");
-            _ufzs3.AddKennzeichen(BT_Kennzeichen.Ausgabe);
+            _ufzs3.AddKennzeichen(BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe);
             _ufzs3.Typ = BT_Typ.Statisch;
             _ufz.Add(_ufzs3);
 
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     BT_ErfassungsfeldFabrik.InfoOberpunkt("Zuzahlung", "Zuzahlung");
                 _spalte0.Schluessel = GetZuzahlungZeileSchluessel(_i);
                 _spalte0.Typ = BT_Typ.Gruppe;
-                _spalte0.AddKennzeichen(BT_Kennzeichen.AusgabeObjekt);
+                _spalte0.AddKennzeichen(BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe);
                 _tabelle.Add(_spalte0);
 
                 BT_ErfassungsfeldInfo<DateTime?> _spalte0Termin =

@@ -27,5 +27,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         Wert,
         inflationsbereinigt,
         kBrutto,
+        GewichteterWertRentenbeginn,
+        GewichteterWertAbsolut,
     }
 } 

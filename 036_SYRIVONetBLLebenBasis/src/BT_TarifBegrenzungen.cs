@@ -92,7 +92,12 @@ namespace SYRIVO.Net.BL.LebenBasis
 
             Kind,
 
-            Aeltere
+            Aeltere,
+            Nicht_Definiert,
+            Dritte_Person,
+            ZweitePerson,
+            erstePerson,
+            zweitePerson,
         }
 
         #endregion

@@ -53,7 +53,8 @@ namespace SYRIVO.Net.BL.LebenBasis
     /// <summary>
     /// Nachfragen
     /// </summary>
-    Nachfragen
+    Nachfragen,
+    ArztZustSachbearbRueckstellung,
   }
 
   /// <summary>

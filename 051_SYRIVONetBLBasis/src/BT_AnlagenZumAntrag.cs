@@ -206,6 +206,7 @@ namespace SYRIVO.Net.BL.Basis
         /// <summary> Personenbezogene GS - LVM Unfall</summary>
         LV110_856,
         /// <summary> sonstige Erklärungen zum Antrag</summary>
-        ZusaetzlicheErklaerungen
+        ZusaetzlicheErklaerungen,
+        BA981AngebotWithBiometrieKomponenten,
     }
 } 

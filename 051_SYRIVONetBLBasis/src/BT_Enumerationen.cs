@@ -147,6 +147,14 @@ namespace SYRIVO.Net.BL.Basis
             Zweiseitig,
             Aktueller_Berater,
             Beratungsprotokoll,
+            AngebotskurzzusammenfassungAngebot,
+            Verbraucherinformationen,
+            AngebotAntragGemaessVVGEntwurf,
+            AntragInternVersichertePersonFuerNDV_NippTarok,
+            AngebotAusfuehrlichInklusiveAntrag,
+            AngebotsausgabeInklusiveAntragUndKundeninfos,
+            ZuMeinerEntscheidungAufBasisIndividuellerAngaben,
+            VersorgungsstaendeUndGesetzlicheSponsoringLuecke,
         }
 
         public enum BT_UmfangAusgabeBeratung
@@ -176,7 +184,13 @@ namespace SYRIVO.Net.BL.Basis
         {
             EfiSeite,
             RechenErgebnisSeite,
-            PruefungErgebnisSeite
+            PruefungErgebnisSeite,
+            Einstellungen,
+            BILDSCHIRMAUSGABE,
+            Nichts,
+            Standard,
+            Start,
+            Preisrechner,
         }
 
         public enum BT_Zusatzinfo
@@ -656,6 +670,9 @@ namespace SYRIVO.Net.BL.Basis
             DauerantragUeberhangDemographieprogramm,
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
+            AnwendungVervielfaeltigung40b,
+            BA751PensionsplanL,
+            BA747Pensionsplan2L,
         }
 
         public enum Sparte

@@ -230,6 +230,8 @@ namespace SYRIVO.Net.BL.Basis
         LV003_517,
         LV003_518,
         LV105_699,
-        LV105_500
+        LV105_500,
+        KundeninformationBezeichnung_LV000_204,
+        KundeninformationBezeichnung_LV000_055,
     }
 }

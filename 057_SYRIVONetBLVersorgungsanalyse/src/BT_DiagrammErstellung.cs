@@ -570,7 +570,10 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			HalbeErwerbsminderung,
 			Todesfalleistung,
 			Krankenversicherung,
-			Pflegeversicherung
+			Pflegeversicherung,
+			VersorgungsuebersichtNetto,
+			Versorgungsluecke,
+			GesetzlicheUnfallversicherung,
 		}
 
 	    private decimal mtlNettoeinkommen;

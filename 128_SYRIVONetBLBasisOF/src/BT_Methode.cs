@@ -21,5 +21,9 @@ namespace SYRIVO.Net.BL.BasisOF
         /// Wert eines Berechnungsergebnisses bei (z.B. Gesamtbeitrag-Berechnungslogik, Erfassungsfeld GrossspartenrabattAbs )
         /// </summary>
         Subtrahieren,
+        Hidden,
+        UPDATE_ANZEIGE,
+        Sichtbarkeit_an,
+        Sichtbarkeit_aus,
     }
 }

@@ -447,6 +447,10 @@ namespace SYRIVO.Net.BL.BasisOF
         bInfoKennzeichen,
         bVisible,
         Unsichtbarmachen,
+        Oberflaeche,
+        ZweiterPartner,
+        AENDERN,
+        Methode,
     };
 
     /// <summary>

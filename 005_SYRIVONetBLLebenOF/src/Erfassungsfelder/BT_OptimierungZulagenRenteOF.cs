@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenOF.Erfassungsfelder
                 {
                     // For indirectly entitled persons the field is read-only, and the one
                     // remaining option is the only value they can hold.
-                    res.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.SchreibgeschuetztenburchParent);
+                    res.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.NurAnzeige);
                     res.AuswahlListe = AuswahllisteMittelbar().ToList();
                 }
 

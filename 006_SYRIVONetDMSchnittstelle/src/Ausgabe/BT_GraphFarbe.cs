@@ -31,5 +31,11 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         MittleresGruenRGB_0_149_90,
         DunklesGruenRGB_0_70_0,
         Weiss,
+        Gold,
+        IndianRed,
+        Maroon,
+        DimGray,
+        Aqua,
+        Orange,
     }
 }

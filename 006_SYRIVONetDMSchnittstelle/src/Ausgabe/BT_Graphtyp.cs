@@ -11,6 +11,8 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         GestappelteSaeulen,
         Blase,
         Flaeche,
-        AbgerundeteSaeulen
+        AbgerundeteSaeulen,
+        Kurve,
+        Gewinde,
     }
 }

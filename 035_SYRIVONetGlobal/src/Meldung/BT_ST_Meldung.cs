@@ -522,5 +522,85 @@ namespace SYRIVO.Net.Global.Meldung
         Exception,
         [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
         CalneDex,
+        [System.Runtime.Serialization.EnumMember(Value = "AenderungGesellschaft")]
+        AenderungGesellschaft,
+        [System.Runtime.Serialization.EnumMember(Value = "GesellschaftgeaendertDeshalbMitversichertenPersonMitversichertenPersonNichtHinzufuegenMoeglich")]
+        GesellschaftgeaendertDeshalbMitversichertenPersonMitversichertenPersonNichtHinzufuegenMoeglich,
+        [System.Runtime.Serialization.EnumMember(Value = "zurInformation")]
+        zurInformation,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerBedingungNichtErfuellt")]
+        FehlerBedingungNichtErfuellt,
+        [System.Runtime.Serialization.EnumMember(Value = "ZVSAbgekuerztGegenueberHV")]
+        ZVSAbgekuerztGegenueberHV,
+        [System.Runtime.Serialization.EnumMember(Value = "PruefeAlter")]
+        PruefeAlter,
+        [System.Runtime.Serialization.EnumMember(Value = "BerufAusschlussSGU")]
+        BerufAusschlussSGU,
+        [System.Runtime.Serialization.EnumMember(Value = "Berufsangaben")]
+        Berufsangaben,
+        [System.Runtime.Serialization.EnumMember(Value = "vorbelegung_zusatzvsnehmer")]
+        vorbelegung_zusatzvsnehmer,
+        [System.Runtime.Serialization.EnumMember(Value = "BeitragsdepotZins")]
+        BeitragsdepotZins,
+        [System.Runtime.Serialization.EnumMember(Value = "Hinterbliebenenversorgung_nicht_selbstaendig_kalkulierbar")]
+        Hinterbliebenenversorgung_nicht_selbstaendig_kalkulierbar,
+        [System.Runtime.Serialization.EnumMember(Value = "Kein_Produkt_gefunden")]
+        Kein_Produkt_gefunden,
+        [System.Runtime.Serialization.EnumMember(Value = "RisikoZuschlag_Voranfrage")]
+        RisikoZuschlag_Voranfrage,
+        [System.Runtime.Serialization.EnumMember(Value = "Information")]
+        Information,
+        [System.Runtime.Serialization.EnumMember(Value = "Schluessel")]
+        Schluessel,
+        [System.Runtime.Serialization.EnumMember(Value = "e76_")]
+        e76_,
+        [System.Runtime.Serialization.EnumMember(Value = "HinweisText")]
+        HinweisText,
+        [System.Runtime.Serialization.EnumMember(Value = "AlleBuzRisikogruppeMitFSM")]
+        AlleBuzRisikogruppeMitFSM,
+        [System.Runtime.Serialization.EnumMember(Value = "BUZNichtVereinbar")]
+        BUZNichtVereinbar,
+        [System.Runtime.Serialization.EnumMember(Value = "GroesserHV")]
+        GroesserHV,
+        [System.Runtime.Serialization.EnumMember(Value = "AngefordertDurchInputValidierung")]
+        AngefordertDurchInputValidierung,
+        [System.Runtime.Serialization.EnumMember(Value = "EmailAdresseFalsch")]
+        EmailAdresseFalsch,
+        [System.Runtime.Serialization.EnumMember(Value = "BesonderheitBetreuung76")]
+        BesonderheitBetreuung76,
+        [System.Runtime.Serialization.EnumMember(Value = "st000004")]
+        st000004,
+        [System.Runtime.Serialization.EnumMember(Value = "keine_Schnellhilfe")]
+        keine_Schnellhilfe,
+        [System.Runtime.Serialization.EnumMember(Value = "BN_Bearbeitung_allgemein")]
+        BN_Bearbeitung_allgemein,
+        [System.Runtime.Serialization.EnumMember(Value = "ProduktBerechnungFehlerhaft")]
+        ProduktBerechnungFehlerhaft,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerVertragsdatenNichtKonsistent")]
+        FehlerVertragsdatenNichtKonsistent,
+        [System.Runtime.Serialization.EnumMember(Value = "Kein")]
+        Kein,
+        [System.Runtime.Serialization.EnumMember(Value = "VersorgungsluckeZuGross")]
+        VersorgungsluckeZuGross,
+        [System.Runtime.Serialization.EnumMember(Value = "TarifLeistungErgaenzt")]
+        TarifLeistungErgaenzt,
+        [System.Runtime.Serialization.EnumMember(Value = "GanzerTarifAuftragPruefenVertriebswegBeachten")]
+        GanzerTarifAuftragPruefenVertriebswegBeachten,
+        [System.Runtime.Serialization.EnumMember(Value = "tarSucheMehrereTreffer")]
+        tarSucheMehrereTreffer,
+        [System.Runtime.Serialization.EnumMember(Value = "BiPro")]
+        BiPro,
+        [System.Runtime.Serialization.EnumMember(Value = "Ungueltig")]
+        Ungueltig,
+        [System.Runtime.Serialization.EnumMember(Value = "LebenOF_Beitrag_ueber_Max_76")]
+        LebenOF_Beitrag_ueber_Max_76,
+        [System.Runtime.Serialization.EnumMember(Value = "MitEingaben")]
+        MitEingaben,
+        [System.Runtime.Serialization.EnumMember(Value = "_76_HinweisZulageNull")]
+        _76_HinweisZulageNull,
+        [System.Runtime.Serialization.EnumMember(Value = "_4_EPruefungRegel")]
+        _4_EPruefungRegel,
+        [System.Runtime.Serialization.EnumMember(Value = "BackOfficeInfo")]
+        BackOfficeInfo,
     };
 }

@@ -59,6 +59,16 @@ namespace SYRIVO.Net.Global.Meldung
         FehlerSchnittstelle,
         [System.Runtime.Serialization.EnumMember(Value="HinweisTop")]
         HinweisTop,
+        [System.Runtime.Serialization.EnumMember(Value = "BLF")]
+        BLF,
+        [System.Runtime.Serialization.EnumMember(Value = "Info")]
+        Info,
+        [System.Runtime.Serialization.EnumMember(Value = "BTApplikationsmeldung")]
+        BTApplikationsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "Schluessel")]
+        Schluessel,
+        [System.Runtime.Serialization.EnumMember(Value = "xBearbeitungNichtOK")]
+        xBearbeitungNichtOK,
     };
 
 }

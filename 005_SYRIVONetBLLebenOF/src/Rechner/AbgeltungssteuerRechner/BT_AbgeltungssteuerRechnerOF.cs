@@ -309,7 +309,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
       if (_auswahlliste.Any()) {
         var _vorgabeefi = BT_ErfassungsfeldFabrik.InfoComboBoxUpdate("VorgabeArt", "Vorgabe",      
                                                                       _auswahlliste.ToList());
-        _vorgabeefi.AddKennzeichen(BT_Kennzeichen.AjaxCallback);
+        _vorgabeefi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
         // The first entry in the selection list is the default.
         _vorgabeefi.AddTo(_gruppe, _lebenProdukt, getWertVersicherungsschutzObj, _auswahlliste.FirstOrDefault().Schluessel, setWertInVersicherungsschutzObj);
       }
@@ -325,7 +325,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
         if (_lebenProdukt != null) {
           var rentenGarantieZeitEfi = BT_LebenEfiFactory.RentengarantiezeitEfi;
           if (_lebenProdukt.GetHauptVersicherung() != null) {
-            rentenGarantieZeitEfi.AddKennzeichen(BT_Kennzeichen.AjaxCallback);
+            rentenGarantieZeitEfi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
             BT_RentengarantiezeitHV _rentengarantiezeitHV = new BT_RentengarantiezeitHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
             rentenGarantieZeitEfi.Min = _rentengarantiezeitHV.MinWert;
@@ -480,14 +480,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
             };
 
             BT_Graph _vorsorgeFondsAbgeltungssteuerGraf = new BT_Graph();
-            _vorsorgeFondsAbgeltungssteuerGraf.Typ = BT_Graphtyp.Spalten;
-            _vorsorgeFondsAbgeltungssteuerGraf.GraphFarbe = BT_GraphFarbe.Hellgrau;
+            _vorsorgeFondsAbgeltungssteuerGraf.Typ = BT_Graphtyp.Saeulen;
+            _vorsorgeFondsAbgeltungssteuerGraf.GraphFarbe = BT_GraphFarbe.HellgrauRGB190_190_195;
             _vorsorgeFondsAbgeltungssteuerGraf.GraphBeschriftung = "Fondsgebundene Rentenversicherung " + _vorsorgeFondsGesamt.ToString("N0") + " EUR";
             _vorsorgeFondsAbgeltungssteuerGraf.addWerte(Convert.ToDecimal(0.2), _vorsorgeFondsGesamt);
 
             BT_Graph _vorsorgeFondsInvestmentfondsGraph = new BT_Graph();
-            _vorsorgeFondsInvestmentfondsGraph.Typ = BT_Graphtyp.Spalten;
-            _vorsorgeFondsInvestmentfondsGraph.GraphFarbe = BT_GraphFarbe.Dunkelgrau;
+            _vorsorgeFondsInvestmentfondsGraph.Typ = BT_Graphtyp.Saeulen;
+            _vorsorgeFondsInvestmentfondsGraph.GraphFarbe = BT_GraphFarbe.DunkelgrauRGB127_127_131;
             _vorsorgeFondsInvestmentfondsGraph.GraphBeschriftung = "Investmentfonds mit Abgeltungsteuer " + _vorsorgeFondsInvestmentfonds.ToString("N0") + " EUR";
             _vorsorgeFondsInvestmentfondsGraph.addWerte(Convert.ToDecimal(0.5), _vorsorgeFondsInvestmentfonds);
 
@@ -547,22 +547,22 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
           return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Einstellungen", KindInfos = GetAllgemeinErfassungsfelder(_pruefen) };
 
           case ("Personen"):
-          return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Personen", KindInfos = GetPersonenErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Einzelzeile };
+          return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Personen", KindInfos = GetPersonenErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.KeinZeilenUmbruch };
 
           case ("AngebotAngebotPlus"):
           // The product tab is locked and shown as single rows.
-          return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "AngebotPlus", KindInfos = GetProduktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.TabGesperrt | BT_Kennzeichen.Einzelzeile };
+          return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "AngebotPlus", KindInfos = GetProduktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.OFSperren | BT_Kennzeichen.KeinZeilenUmbruch };
 
           case ("Ausgabe"):
           return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Ausgabe", KindInfos = GetAngebotErfassungsfelder(_pruefen) };
 
           case ("Antrag"):
-          return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Antrag", Kennzeichen = BT_Kennzeichen.Einzelzeile, KindInfos = GetAntragErfassungsfelder(_pruefen) };
+          return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Antrag", Kennzeichen = BT_Kennzeichen.KeinZeilenUmbruch, KindInfos = GetAntragErfassungsfelder(_pruefen) };
 
           case("Gesundheit"):
           // The two branches differ only in their flags.
           if (GesundheitsfragenNoetig()) {
-            return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Darstellaer | BT_Kennzeichen.Einzelzeile };
+            return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.GesundheitsPruefungBeiWeiter | BT_Kennzeichen.KeinZeilenUmbruch };
           }
           else {
             return new BT_ErfassungsfeldInfo() { Schluessel = _tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(_pruefen) };
@@ -665,10 +665,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
 
     private void SetModulName() {            
       if (TAA != null) {
-        TAA.Modulname = Modul.AbgeltungssteuerRechner.ToString();
+        TAA.Modulname = Modul.LV_AbgeltungssteuerRechner.ToString();
       }
 
-      Log4BT.Applikation = Modul.AbgeltungssteuerRechner.ToString();
+      Log4BT.Applikation = Modul.LV_AbgeltungssteuerRechner.ToString();
     }
 
 
@@ -898,7 +898,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
         }
         if (_person.Anrede != null) {
           // Gender follows the salutation. Anything other than "Herr" counts as female.
-          _person.Geschlecht = (_person.Anrede == BT_ST_Anredeschluessel.Herr ? BT_ST_Geschlecht.Maennlich : BT_ST_Geschlecht.Weiblich);
+          _person.Geschlecht = (_person.Anrede == BT_ST_Anredeschluessel.Herr_1 ? BT_ST_Geschlecht.Maennlich_1 : BT_ST_Geschlecht.Weiblich_2);
         }
         return;
       }
@@ -998,7 +998,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
             ObjektID = Guid.NewGuid().ToString(),
             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente,
             Wert = _fondsanlage.GetLebenslangeMehrrenteMonatlich().Value,
-            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich
+            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
           };
           // Surplus use for the temporary calculation, applied to the extra pension amount given
           // below.
@@ -1074,7 +1074,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
 
       //Payment
       int _zahlInt = 0;
-      if (_rente.GewuenschteZahlungsweise != null && _rente.GewuenschteZahlungsweise.Value != BT_ST_Zahlungsweise.Einmalig) {
+      if (_rente.GewuenschteZahlungsweise != null && _rente.GewuenschteZahlungsweise.Value != BT_ST_Zahlungsweise.Einmalig_6) {
         _zahlInt = _rente.GewuenschteZahlungsweise.Value.IntZahlweise();
       }
 
@@ -1113,7 +1113,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
       _agstSatz = Math.Min(_agstSatz, 0.28);
 
       int _zahlInt = 0;
-      if (_rente.GewuenschteZahlungsweise != null && _rente.GewuenschteZahlungsweise.Value != BT_ST_Zahlungsweise.Einmalig) {
+      if (_rente.GewuenschteZahlungsweise != null && _rente.GewuenschteZahlungsweise.Value != BT_ST_Zahlungsweise.Einmalig_6) {
         _zahlInt = _rente.GewuenschteZahlungsweise.Value.IntZahlweise();
       }
       int _anwEndeJahr = _rente.Endalter ?? 0;
@@ -1321,7 +1321,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.AbgeltungssteuerRechner {
           _vkp.ID = Guid.NewGuid().ToString();
         }
       }
-      foreach (BT_Produkt _prod in TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Leben))) {
+      foreach (BT_Produkt _prod in TAA.Verkaufsprodukt.SelectMany(_vkp => _vkp.Produkt.OfType<BT_Produkt>().Where(_prod => _prod.Sparte == BT_ST_Sparte.Leben_010))) {
         base.AktionenVorRechnung(_prod);
       }
 

@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
             if (lebenProdukt.IstBUMitRisikoLV())
             {
                 BT_ErfassungsfeldInfo gruppeDetailsAnlageUeberschuesse = BT_LebenEfiFactory.GruppeDetails;
-                gruppeDetailsAnlageUeberschuesse.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+                gruppeDetailsAnlageUeberschuesse.AddKennzeichen(BT_Kennzeichen.Expander);
                 gruppeDetailsAnlageUeberschuesse.Schluessel += "3";
                 gruppeDetailsAnlageUeberschuesse.AnzeigeText += " Teil 3";
 
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         private void AddGruppeDetailsAngebotKompakt1(BT_ErfassungsfeldInfo _gruppe, ref BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo gruppeDetails = BT_LebenEfiFactory.GruppeDetails;
-            gruppeDetails.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            gruppeDetails.AddKennzeichen(BT_Kennzeichen.Expander);
             gruppeDetails.Schluessel += "1";
             gruppeDetails.AnzeigeText += " Teil 1";
 
@@ -240,7 +240,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         private void AddGruppeDetailsAngebotKompakt2(BT_ErfassungsfeldInfo _gruppe, ref BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo gruppeDetails = BT_LebenEfiFactory.GruppeDetails;
-            gruppeDetails.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            gruppeDetails.AddKennzeichen(BT_Kennzeichen.Expander);
             gruppeDetails.Schluessel += "2";
             gruppeDetails.AnzeigeText += " Teil 2";
 
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                     Voreinstellungsdaten.SH = false;
                     voreinstellungSchnellHilfeEFI.StandardWert = false;
                     voreinstellungSchnellHilfeEFI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.HinweisText, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                    voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         {
                             voreinstellungSchnellHilfeEFI.AddMeldung(entfernungsMeldungen.FirstOrDefault());
                         }
-                        voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                        voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                     Voreinstellungsdaten.TA6 = false;
                     voreinstellungKrankenTageGeldEFI.StandardWert = false;
                     voreinstellungKrankenTageGeldEFI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.HinweisText, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                    voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         {
                             voreinstellungKrankenTageGeldEFI.AddMeldung(entfernungsMeldung);
                         }
-                        voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                        voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -500,13 +500,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         {
             //Felder für die einzelnen Personen
             BT_ErfassungsfeldInfo personendatenExpander = BT_LebenEfiFactory.PersonendatenExpander;
-            personendatenExpander.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            personendatenExpander.AddKennzeichen(BT_Kennzeichen.Expander);
 
             BT_Person kunde = VersichertePerson;
 
             // Versicherte Personen
             BT_ErfassungsfeldInfo versichertePersonGrp = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(kunde, null);
-            versichertePersonGrp.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            versichertePersonGrp.AddKennzeichen(BT_Kennzeichen.Expander);
 
             // Geburtstag versichtertePerson
             GeburtsdatumEfiHinzufuegen(versichertePersonGrp, kunde);
@@ -768,7 +768,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.StyleInklusiveExpander,
+                            Kennzeichen = BT_Kennzeichen.Expander,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                         break;
@@ -779,7 +779,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Gesundheit",
                             KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.StyleInklusiveExpander | BT_Kennzeichen.GesundheitsFragebogen
+                            Kennzeichen = BT_Kennzeichen.Expander | BT_Kennzeichen.GesundheitsPruefungBeiWeiter
                         };
                         break;
 
@@ -1174,7 +1174,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         // Amounts that already have both keep them.
                         if (!vsOderLs.Werteinheit.HasValue || !vsOderLs.Waehrung.HasValue)
                         {
-                            vsOderLs.Werteinheit = BT_ST_Werteinheit.Euro;
+                            vsOderLs.Werteinheit = BT_ST_Werteinheit.EURO;
                             vsOderLs.Waehrung = BT_ST_Waehrungsschluessel.EUR;
                         }
                         break;
@@ -1252,12 +1252,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                 };
 
                 // Uses the default message id because the hint is identified only by its text.
-                IBT_Meldung meldungWegenSgu = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.AllgemeinerHinweis, default(BT_ST_Meldung), "Dies ist ein Alt-Fall mit SGU-Tarif, bitte wechseln Sie ins Programm 'Grundfähigkeit'.");
+                IBT_Meldung meldungWegenSgu = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), "Dies ist ein Alt-Fall mit SGU-Tarif, bitte wechseln Sie ins Programm 'Grundfähigkeit'.");
                 buttonModulWechsel.AddMeldung(meldungWegenSgu);
 
                 _tabEfi.Add(buttonModulWechsel);
 
-                Global.Version.Modul urpsrungsModul = Global.Version.Modul.Grundfaehigkeit;
+                Global.Version.Modul urpsrungsModul = Global.Version.Modul.LV_Grundfähigkeit;
                 // From here on the contract and the log are tagged with the target module rather
                 // than this one, so anything saved or logged later for this case carries the
                 // 'Grundfaehigkeit' name.
@@ -1302,7 +1302,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         /// </summary>
         private void SetModulName()
         {
-            string modulname = SYRIVO.Net.Global.Version.Modul.Berufsunfaehigkeit.ToString();
+            string modulname = SYRIVO.Net.Global.Version.Modul.LV_Berufsunfähigkeit.ToString();
             // Without a TAA only the logging name is set.
             if (TAA != null)
             {

@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             if (gruppeSteuerdaten != null)
             {
                 // The tax group is flagged as holding stored values.
-                gruppeSteuerdaten.Kennzeichen = BT_Kennzeichen.gespeicherteWerte;
+                gruppeSteuerdaten.Kennzeichen = BT_Kennzeichen.Aktualisiert;
                 personenErfassungsfelder.Add(gruppeSteuerdaten);
             }
 
@@ -727,7 +727,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                     BT_VorgabeArtInfo.BURente.Schluessel)
                 {
                     efiBUZJNEfi.Wert = true;
-                    efiBUZJNEfi.Kennzeichen = BT_Kennzeichen.zwingend;
+                    efiBUZJNEfi.Kennzeichen = BT_Kennzeichen.Pflichtfeld;
 
                     if (!_lebenProdukt.hatBuz())
                     {

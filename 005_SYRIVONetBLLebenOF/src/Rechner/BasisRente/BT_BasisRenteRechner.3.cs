@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 {
                     if (this.IstSteuerfinanzierteBasisRente)
                     {
-                        VertragsgutErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.KZ_Vorgabewert_ist_Kann_oder_Muss);
+                        VertragsgutErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                         VertragsgutErfassungsfeldInfo.UpdateNoetig = true;
                     }
                     else

@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,
                                                           "aufgrund anderer Eingaben kann keine BUZ abgeschlossen werden"));
             _efiBUZVersicherungsschutz.StandardWert = null;
-            _efiBUZVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBUZVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
           }
           else
           {
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             }
             AktualisiereEndalterFuerElementarprodukt(_efiBuzEndalterBeitragsbefreiung.StandardWert,
                                                      _lebenProdukt, _buzBeitragsbefreiung);
-            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
           }
           else
           {
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             AktualisiereEndalterFuerElementarprodukt(
               _efiBuzEndalterBeitragsbefreiung.Max,
               _lebenProdukt, _buzBeitragsbefreiung);
-            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
           }
 
           #endregion Restlaufzeit Analyse
@@ -347,7 +347,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                                                             _buzEndalterMax);
           if (_inNahererZukunftBuzMoeglich)
           {
-            _efiBuzEndalterLeistungsstufe.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBuzEndalterLeistungsstufe.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             BT_BULeistungsstufeRenteInfo.SetBuzEndalterLeistungsstufe(GRENZE_62, _lebenProdukt, _person, AlleBuzAuspraegungen);
             
           }
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
               AktualisiereEndalterFuerElementarprodukt(_efiBuzEndalterRente.Max,
                        _lebenProdukt,
                        _arbeitskraftAbsicherung2);
-              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
           }
           else if (_inNaechsterZeitBuzMoeglich)
@@ -473,7 +473,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
               AktualisiereEndalterFuerElementarprodukt(_efiBuzEndalterRente.Max,
                                                        _lebenProdukt,
                                                        _arbeitskraftAbsicherung2);
-              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
           }
           else

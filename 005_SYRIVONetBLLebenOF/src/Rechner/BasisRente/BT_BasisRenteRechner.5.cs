@@ -276,8 +276,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                      GarantierteRenteMtl(Produkt, haupt.DauerInJahren() ?? default(int)),
                      true,
                      false,
-                     HorizontaleAusrichtung.links,
-                     HorizontaleAusrichtung.rechts,
+                     HorizontaleAusrichtung.Links,
+                     HorizontaleAusrichtung.Rechts,
                      2,
                      1);
 

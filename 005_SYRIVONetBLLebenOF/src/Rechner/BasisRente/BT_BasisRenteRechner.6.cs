@@ -427,7 +427,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // the payment mode is not half-yearly.
             if (_lebenProdukt.IstNbl())
             {
-                if (lebenElementarProduktHV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjährlich)
+                if (lebenElementarProduktHV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 {
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFettNormal("Nur für Beamte und Öffentl. Dienst versicherbar", string.Empty));
                 }
@@ -481,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             if (lebenElementarProduktHV.IstSteuerfinanzierteBasisRente())
             {
                 // Half-yearly payment never counts the GRV deduction.
-                if (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjährlich)
+                if (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 {
                     if ( _beruflicheStellungVP != null)
                     {

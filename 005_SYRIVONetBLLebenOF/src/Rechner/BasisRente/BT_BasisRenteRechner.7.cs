@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
         /// </summary>
         private void GruppeDetailsFuerAngebotKompaktTeilEinsHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 1";
 
             GesellschaftEfiHinzufuegen(_gruppeDetailsKunde, _lebenProdukt, VoreinstellungenEfiListe);
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
         private void GruppeDetailsFuerAngebotKompaktTeilZweiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 2";
             _gruppeDetailsKunde.Schluessel = "GruppeDetailsKundeTeilZwei";
 
@@ -214,7 +214,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
         private void GruppeDetailsFuerAngebotKompaktTeilDreiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 3";
             _gruppeDetailsKunde.Schluessel = "GruppeDetailsKundeTeilDrei";
 
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
         private void GruppeDetailsFuerAngebotKompaktTeilVierHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 4";
             _gruppeDetailsKunde.Schluessel = "GruppeDetailsKundeTeilVier";
 

@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             // A missing payment frequency is treated like a non-monthly one, so only a monthly
             // main policy can keep the tax-financed option.
-            bool istSonder = ((hv.GewuenschteZahlungsweise == null) || hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich) ? true : false;
+            bool istSonder = ((hv.GewuenschteZahlungsweise == null) || hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8) ? true : false;
 
             bool istSelbststaendigerGrvPflichtigVersorgungswerkOderAngestellter =
                 (voreinstellungBerufsstand != null &&
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // below.
             bool startenhinweisdialog = (_taa.Modulname == Modul.VersorgungsanalyseLeben_WarteschlangeKUMigration.ToString());
 
-            _taa.Modulname = Modul.BasisRentenRechner.ToString();
+            _taa.Modulname = Modul.LV_BasisRente.ToString();
             Log4BT.Applikation = _taa.Modulname;
 
             AnalyseDaten.SteuerlicheAnalyse = true;

@@ -269,8 +269,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                                 // with marriage. A switch between the two types leaves the
                                 // relation unchanged.
                                 if (this.EhegatteBzwLebenspartner != null &&
-                                    (familienstand == BT_ST_Familienstand.verpartnert && _person.IstInEingetragenerLebenspartnerschaft() ||
-                                     familienstand == BT_ST_Familienstand.verheiratet && _person.IstVerheiratet()))
+                                    (familienstand == BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 && _person.IstInEingetragenerLebenspartnerschaft() ||
+                                     familienstand == BT_ST_Familienstand.Verheiratet_2 && _person.IstVerheiratet()))
                                 {
                                     _person.SetPartnerBeziehungAbhängigVomFamilienstand(this.EhegatteBzwLebenspartner);
 
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                     base.setWertInVersicherungsschutz(_erfassungInfo,ref _lebenProdukt);
                     // The tax-financed flag is switched off only for single payment, only when the
                     // field changed, and only inside the listed groups.
-                    if (_wert == BT_ST_Zahlungsweise.einmalig.ToString() && _erfassungInfo.IstAktualisiert() && 
+                    if (_wert == BT_ST_Zahlungsweise.Einmalig_6.ToString() && _erfassungInfo.IstAktualisiert() && 
                        (_erfassungInfo.IstInGruppe("GruppeKunde")||
                         _erfassungInfo.IstInGruppe("GruppeSteuerdaten") ||
                         _erfassungInfo.IstInGruppe("GruppeVersicherungsschutz") ||
@@ -678,7 +678,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.SET_WERT, 
+                            Kennzeichen = BT_Kennzeichen.Aktualisiert, 
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                         break;
@@ -693,8 +693,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                         // needed; otherwise the tab is shown without these flags.
                         if (this.GesundheitsfragenNoetig())
                         {
-                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.SET_WERT);
-                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.MussfeldPruefen);
+                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
+                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                         }
                         break;
                     case "Abschluss":

@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
         public BT_ErfassungsfeldInfo GetTabAngebotsanforderungErfassungsfeld(bool _pruefen)
         {
             var tInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("Angebotsanforderung", "Angebot");
-            tInfo.AddKennzeichen(BT_Kennzeichen.OhneLeerzeilenNachher);
+            tInfo.AddKennzeichen(BT_Kennzeichen.KeineLinie);
 
             var tPerson = KundeAlsPerson;
 
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             tMitteilung.AddTo(tInfo, tPerson, getWertPersonObj, setWertPersonObj, false);
 
             var tDatenschutz = BT_ErfassungsfeldFabrik.InfoOberpunkt("Datenschutz", "Einwilligung zum Datenschutz*");
-            tDatenschutz.AddKennzeichen(BT_Kennzeichen.HellesBG);
+            tDatenschutz.AddKennzeichen(BT_Kennzeichen.Information);
             tDatenschutz.AddTo(tInfo);
 
             var tDatenschutzErklaerung = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("DatenschutzErklaerung", string.Empty);
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             // the message, not the mandatory flag, blocks sending.
             if (Antrag.DatenschutzerklaerungKenntnisnahme != BT_ST_DatenschutzerklaerungKenntnisnahme.JA)
             {
-                tDatenschutzErklaerung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerAllgemein, Resources.FehlerDatenschutzErklaerung));
+                tDatenschutzErklaerung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Fehler_Allgemein, Resources.FehlerDatenschutzErklaerung));
             }
 
             tDatenschutzErklaerung.UpdateNoetig = true;
@@ -240,7 +240,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
         private BT_ErfassungsfeldInfo GetErfassungsfeldKunde()
         {
             var tInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeKunde", "Persönliche Angaben");
-            tInfo.AddKennzeichen(BT_Kennzeichen.HellesBG);
+            tInfo.AddKennzeichen(BT_Kennzeichen.Information);
 
             var tPerson = KundeAlsPerson;
 
@@ -273,19 +273,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                 {
                     // A warning is shown only for states outside this list, and only for
                     // applicants under 40 on the first of the next month.
-                    if (tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Bayern
+                    if (tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Bayern_BY
                         && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.BerlinVorBezirksreform
-                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Bremen
-                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Hamburg
-                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Mecklenburg_Vorpommern
-                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Niedersachsen
-                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Schleswig_Holstein
+                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Bremen_BR
+                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Hamburg_HBG
+                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.MecklenburgVorpommern_MV
+                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.Niedersachsen_NDS
+                        && tPerson.Berufstaetigkeit.Bundesland != BT_ST_Bundesland.SchleswigHolstein_SH
 
                         && tPerson.Geburtsdatum_DateTime.HasValue
                         && tPerson.Geburtsdatum_DateTime.Value.Lebensalter(GetNaechsterMonatserster(LebenElementarProduktHV)) < 40
                         )
                     {
-                        tBundesland.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.FehlerAllgemein, Resources.FehlerBeamtendarlehenBundesland));
+                        tBundesland.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Fehler_Allgemein, Resources.FehlerBeamtendarlehenBundesland));
                     }
                 }
             }
@@ -316,11 +316,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                     {
                         if (tPerson.IstAkademiker())
                         {
-                            tBeschaeftDa.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.FehlerAllgemein, string.Format(Resources.FehlerBeamtendarlehenMinBeschaeftigungAkademiker, tMinAlterBeschaeftigungOeD)));
+                            tBeschaeftDa.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Fehler_Allgemein, string.Format(Resources.FehlerBeamtendarlehenMinBeschaeftigungAkademiker, tMinAlterBeschaeftigungOeD)));
                         }
                         else
                         {
-                            tBeschaeftDa.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.FehlerAllgemein, string.Format(Resources.FehlerBeamtendarlehenMinBeschaeftigung, tMinAlterBeschaeftigungOeD)));
+                            tBeschaeftDa.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Fehler_Allgemein, string.Format(Resources.FehlerBeamtendarlehenMinBeschaeftigung, tMinAlterBeschaeftigungOeD)));
                         }
                     }
                 }
@@ -346,7 +346,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                 var tUebergangszeit = BT_ErfassungsfeldFabrik.InfoString("UebergangsZeit", "ursprüngliche Gesamtverpflichtungszeit");
                 tUebergangszeit.AuswahlListe = BT_UebergangszeitInfo.Liste(tPerson).ToList();
                 // This warning is always attached. It does not check the values entered.
-                tUebergangszeit.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.FehlerAllgemein, "Ein Beamtendarlehen ist nur möglich bei einer Restverpflichtungszeit zzgl. Übergangsgebürnissen von min. 12 Jahren."));
+                tUebergangszeit.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Fehler_Allgemein, "Ein Beamtendarlehen ist nur möglich bei einer Restverpflichtungszeit zzgl. Übergangsgebürnissen von min. 12 Jahren."));
                 tUebergangszeit.AddTo(tInfo, tPerson, getWertPersonObj, setWertPersonObj, false);
             }
             else
@@ -421,7 +421,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
 
             if (AktuellerBenutzer != null && AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_DarlehensrechnerEingeschraenkt))
             {
-                tBeginn.AddKennzeichen(BT_Kennzeichen.Disabled);
+                tBeginn.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
 
             tBeginn.AnzeigeText = "Beginn";
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             var tDarlehensArt = BT_ErfassungsfeldFabrik.InfoStringPflicht("ProduktlinieBeamtenDarlehen", "Produktlinie");
             tDarlehensArt.UpdateNoetig = true;
             tDarlehensArt.AuswahlListe = BT_BeamtendarlehenProduktlinie.Liste(tLebenProdukt, PartnerListe).ToList();
-            tDarlehensArt.AddKennzeichen(BT_Kennzeichen.Disabled);
+            tDarlehensArt.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             tDarlehensArt.StandardWert = BT_BeamtendarlehenProduktlinie.Beamte.Schluessel;
             tDarlehensArt.AddTo(tInfoProdukt, tLebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutzObj, false);
 
@@ -444,7 +444,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             if (AktuellerBenutzer != null && AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_DarlehensrechnerEingeschraenkt))
             {
                 tTarifstufe.StandardWert = BT_TarifstufeInfo.K2.Schluessel;
-                tTarifstufe.AddKennzeichen(BT_Kennzeichen.Disabled);
+                tTarifstufe.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
             else
             {
@@ -536,7 +536,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.Antrag,
+                            Kennzeichen = BT_Kennzeichen.PruefenBeiWeiter,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
 
@@ -546,7 +546,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                                 Schluessel = _tabSchluessel,
                                 AnzeigeText = "Prüfung",
                                 KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-                                Kennzeichen = BT_Kennzeichen.Gesundheitsfragen
+                                Kennzeichen = BT_Kennzeichen.GesundheitsPruefungBeiWeiter
                             };
                     case "Abschluss":
                         return new BT_ErfassungsfeldInfo
@@ -673,14 +673,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                     {
                         var tDarlCondition = tHauptVs.Kondition.Any(_kon =>
                             _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                            && _kon.Werteinheit == BT_ST_Werteinheit.Geldeinheit);
+                            && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung);
 
                         if (tDarlCondition)
                         {
                             return Convert.ToInt32(
                                 tHauptVs.Kondition.FirstOrDefault(_kon =>
                                 _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                                && _kon.Werteinheit == BT_ST_Werteinheit.Geldeinheit).Wert);
+                                && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung).Wert);
                         }
                     }
 
@@ -1196,7 +1196,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                                             new BT_VersicherungssummeOderLeistung()
                                             {
                                                 ObjektID = _lebenProdukt.VorgabeBerechnung.FirstOrDefault(_vb => _vb.ArtID == BT_EnumVorgabeBerechnungBasis.GarantierteAblaufleistung).ReferenzAufObjektID,
-                                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig,
+                                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteAblaufleistung,
                                                 Wert = Convert.ToDecimal(_erfassungInfo.WertZahl())
                                             };
@@ -1239,7 +1239,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                                             new BT_VersicherungssummeOderLeistung()
                                             {
                                                 ObjektID = _lebenProdukt.VorgabeBerechnung.FirstOrDefault(_vb => _vb.ArtID == BT_EnumVorgabeBerechnungBasis.Versicherungssumme).ReferenzAufObjektID,
-                                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig,
+                                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                                                 Wert =
                                                     Convert.ToDecimal(_erfassungInfo.WertZahl())
@@ -1261,14 +1261,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                             if (tHauptVs != null)
                             {
                                 // Ist die Condition noch nicht vorhanden, dann alles neu setzen.
-                                if (!tHauptVs.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung && _kon.Werteinheit == BT_ST_Werteinheit.Geldeinheit))
+                                if (!tHauptVs.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung))
                                 {
                                     var tCondition =
                                         new BT_Kondition()
                                         {
                                             Wert = Convert.ToDecimal(_erfassungInfo.WertZahl()),
                                             ArtID = BT_EnumKonditionBasis.Ratenzahlung,
-                                            Werteinheit = BT_ST_Werteinheit.Geldeinheit
+                                            Werteinheit = BT_ST_Werteinheit.Waehrung
                                         };
 
                                     tHauptVs.Kondition.Add(tCondition);
@@ -1419,7 +1419,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
 
             // SingleOrDefault throws if more than one monthly total contribution exists. If none
             // exists, reading .Betrag fails.
-            var tGesamtkosten = tLebenProdukt.Beitrag.SingleOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich
+            var tGesamtkosten = tLebenProdukt.Beitrag.SingleOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8
                                                                    && _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).Betrag;
 
             var tFond = tLebensVs.Beitrag.FirstOrDefault(_beitrag => _beitrag.ArtID == BT_EnumBeitragBasis.BeiFondsgebundenenDerDer_06).Betrag;
@@ -1440,7 +1440,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             {
                 // The effective annual rate is the Ratenzahlung condition in percent. First()
                 // requires that this condition exists after the calculation.
-                var tSummeEffektiverJahreszins = (decimal)tLebensVs.Kondition.Where(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung && _kon.Werteinheit == BT_ST_Werteinheit.Prozent).First().Wert;
+                var tSummeEffektiverJahreszins = (decimal)tLebensVs.Kondition.Where(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung && _kon.Werteinheit == BT_ST_Werteinheit.Prozent_10).First().Wert;
                 tAusgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1FettEinheit(Resources.EffektiverJahreszins, tSummeEffektiverJahreszins, "%", 2));
             }
 
@@ -1655,13 +1655,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                                 var tBundesland = tPerson.GetBundesland();
 
                                 // Öffentlicher Dienst und bereits 15 Jahre aktiv - Sonderzins
-                                if (tBundesland == BT_ST_Bundesland.Bayern ||
+                                if (tBundesland == BT_ST_Bundesland.Bayern_BY ||
                                    tBundesland == BT_ST_Bundesland.BerlinVorBezirksreform ||
-                                   tBundesland == BT_ST_Bundesland.Bremen ||
-                                   tBundesland == BT_ST_Bundesland.Hamburg ||
-                                   tBundesland == BT_ST_Bundesland.Mecklenburg_Vorpommern ||
-                                   tBundesland == BT_ST_Bundesland.Niedersachsen ||
-                                   tBundesland == BT_ST_Bundesland.Schleswig_Holstein)
+                                   tBundesland == BT_ST_Bundesland.Bremen_BR ||
+                                   tBundesland == BT_ST_Bundesland.Hamburg_HBG ||
+                                   tBundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV ||
+                                   tBundesland == BT_ST_Bundesland.Niedersachsen_NDS ||
+                                   tBundesland == BT_ST_Bundesland.SchleswigHolstein_SH)
                                 {
                                     if (tLeben.Dauer != null)
                                     {
@@ -1772,7 +1772,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                             // UebergangsZeit field.
                             if (tSummeDienstjahre < 12)
                             {
-                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerAllgemein, Resources.FehlerDienstzeit));
+                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Fehler_Allgemein, Resources.FehlerDienstzeit));
                             }
                         }
                     }
@@ -1797,8 +1797,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                         if (tNettoeinkommen > 0)
                         {
                             decimal? tRatenintervallwert = tLeben.Kondition.Any(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                               && _kon.Werteinheit == BT_ST_Werteinheit.Geldeinheit) ? tLeben.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
-                               && _kon.Werteinheit == BT_ST_Werteinheit.Geldeinheit).Wert : null;
+                               && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung) ? tLeben.Kondition.FirstOrDefault(_kon => _kon.ArtID == BT_EnumKonditionBasis.Ratenzahlung
+                               && _kon.Werteinheit == BT_ST_Werteinheit.Waehrung).Wert : null;
 
                             // tMinMonatsBrutto (15) is reused here as a multiplier: the loan
                             // amount may be at most 15 times the first net monthly income.
@@ -1807,7 +1807,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                             // check.
                             if (tRatenintervallwert > 0 && tRatenintervallwert > tMinMonatsBrutto * tNettoeinkommen)
                             {
-                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerAllgemein, Resources.FehlerMinNettoeinkommen));
+                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Fehler_Allgemein, Resources.FehlerMinNettoeinkommen));
                             }
                         }
                     }
@@ -1902,7 +1902,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
 
                     if (tCondition != null)
                     {
-                        tVs.Kondition.Add(new BT_Kondition { ArtID = BT_EnumKonditionBasis.Ratenzahlung, Wert = tCondition.Wert, Werteinheit = BT_ST_Werteinheit.Geldeinheit });          
+                        tVs.Kondition.Add(new BT_Kondition { ArtID = BT_EnumKonditionBasis.Ratenzahlung, Wert = tCondition.Wert, Werteinheit = BT_ST_Werteinheit.Waehrung });          
                     }
 
                     tVs.WeiteresProduktAttribut.Add(BT_ST_WeiteresProduktAttribut.MitgliedVorEinemStichtagBeschaeftigt);
@@ -1934,7 +1934,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                             tVs.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
                             {
                                 ObjektID = tVsol.ObjektID,
-                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig,
+                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteAblaufleistung,
                                 Wert = tCondition != null && tCondition.Wert > 0 ? tCondition.Wert : tVsol.Wert
                             });
@@ -1961,7 +1961,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                             tVs.VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
                             {
                                 ObjektID = tVsol.ObjektID,
-                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig,
+                                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                                 ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                                 Wert = tCondition != null && tCondition.Wert > 0 ? tCondition.Wert : tVsol.Wert
                             });
@@ -1984,7 +1984,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                                 ((BT_KapitalbildendeVersicherung)tVs).VersicherungssummeOderLeistung.Add(new BT_VersicherungssummeOderLeistung
                                 {
                                     ObjektID = tVsol.ObjektID,
-                                    Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig,
+                                    Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                                     ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                                     Wert = tVsol.Wert
                                 });
@@ -2160,7 +2160,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             if (tPerson.Anrede != null)
             {
                 tResult.Add("Anrede",
-                    tPerson.Anrede == BT_ST_Anredeschluessel.Herr ? "Herr" :
+                    tPerson.Anrede == BT_ST_Anredeschluessel.Herr_1 ? "Herr" :
                     "Frau");
             }
 
@@ -2179,11 +2179,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             {
                 // Only business e-mail, telephone and fax entries are sent. Other kinds of contact
                 // are left out.
-                if (tPerson.Kommunikationsverbindung.Any(_kom => _kom.ArtID == BT_ST_Kommunikationstyp.E_MailGeschaeftlich))
+                if (tPerson.Kommunikationsverbindung.Any(_kom => _kom.ArtID == BT_ST_Kommunikationstyp.EMailGeschaeftlich_52))
                 {
                     tResult.Add("E-Mail",
                         tPerson.Kommunikationsverbindung.FirstOrDefault(
-                            _kom => _kom.ArtID == BT_ST_Kommunikationstyp.E_MailGeschaeftlich).Kommunikationsadresse);
+                            _kom => _kom.ArtID == BT_ST_Kommunikationstyp.EMailGeschaeftlich_52).Kommunikationsadresse);
                 }
 
                 if (tPerson.Kommunikationsverbindung.Any(_kom => _kom.ArtID == BT_ST_Kommunikationstyp.TelefonGeschaeftlich))
@@ -2193,11 +2193,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                                     _kom => _kom.ArtID == BT_ST_Kommunikationstyp.TelefonGeschaeftlich).Kommunikationsadresse);
                 }
 
-                if (tPerson.Kommunikationsverbindung.Any(_kom => _kom.ArtID == BT_ST_Kommunikationstyp.TelefaxGeschaeftlich))
+                if (tPerson.Kommunikationsverbindung.Any(_kom => _kom.ArtID == BT_ST_Kommunikationstyp.TelefaxGeschaeftlich_42))
                 {
                     tResult.Add("Fax",
                                 tPerson.Kommunikationsverbindung.FirstOrDefault(
-                                    _kom => _kom.ArtID == BT_ST_Kommunikationstyp.TelefaxGeschaeftlich).Kommunikationsadresse);
+                                    _kom => _kom.ArtID == BT_ST_Kommunikationstyp.TelefaxGeschaeftlich_42).Kommunikationsadresse);
                 }
             }
 

@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BestattungBasis
         /// <param name="_taa">TAA mit Daten.</param>
         public BT_BestattungBasis(BT_TAA _taa) : base(_taa)
         {
-            _taa.Modulname = Modul.BestattungBasis.ToString();
+            _taa.Modulname = Modul.LV_Bestattungsvorsorge.ToString();
             SYRIVO.Net.Global.Logging.Log4BT.Applikation = _taa.Modulname;
         }
 
@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BestattungBasis
                 // sum; only that entry is updated or removed.
                 BT_VorhandenerVersorgungsbaustein vsBS =
                     analysePartnerDaten.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>()
-                    .FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Todesfallleistung && x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung);
+                    .FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Todesfallleistung && x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
 
                 // A null, zero or negative amount removes the entry, a positive amount creates or
                 // overwrites it, so at most one such entry exists.
@@ -472,7 +472,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BestattungBasis
                         vsBS = new BT_VorhandenerVersorgungsbaustein()
                         {
                             ArtID = BT_ST_Versorgungsart.Todesfallleistung,
-                            Auszahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung
+                            Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6
                         };
                         analysePartnerDaten.VorhandeneVersorgung.Add(vsBS);
                     }
@@ -621,8 +621,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BestattungBasis
             BT_ErfassungsfeldInfo result = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(person, null);
 
             // The insured person group is marked for short notation and promotion display.
-            result.AddKennzeichen(BT_Kennzeichen.Kurzschreibweise);
-            result.AddKennzeichen(BT_Kennzeichen.Promotion);
+            result.AddKennzeichen(BT_Kennzeichen.KeinZeilenUmbruch);
+            result.AddKennzeichen(BT_Kennzeichen.Information);
 
             GeburtsdatumEfiHinzufuegen(result, person);
 

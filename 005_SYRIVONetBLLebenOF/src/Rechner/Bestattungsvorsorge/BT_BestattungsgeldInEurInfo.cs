@@ -77,7 +77,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
             }
 
             vsol.Wert = _wert;
-            vsol.Werteinheit = BT_ST_Werteinheit.Euro;
+            vsol.Werteinheit = BT_ST_Werteinheit.EURO;
             vsol.Waehrung = BT_ST_Waehrungsschluessel.EUR;
         }
 

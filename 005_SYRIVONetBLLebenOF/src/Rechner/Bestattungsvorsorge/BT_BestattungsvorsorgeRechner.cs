@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 		private void AddGruppeDetailsFuerAngebotKompaktReiterTeilEins(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
 		{
 			BT_ErfassungsfeldInfo gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-			gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.LeseAktuelleBiproDaten);
+			gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 			gruppeDetailsKunde.AnzeigeText += " Teil 1";
 			// The variant is reset before the payment mode field is added.
 			BT_BestattungBasis.VarianteZuruecksetzen(_lebenProdukt);
@@ -161,8 +161,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 		protected override BT_ErfassungsfeldInfo GetGruppeKunde(bool _pruefen)
 		{
 			BT_ErfassungsfeldInfo gruppeKundeEFI = BT_LebenEfiFactory.GruppeKundeEFI;
-			gruppeKundeEFI.AddKennzeichen(BT_Kennzeichen.LeseAktuelleAgenturdaten);
-			gruppeKundeEFI.AddKennzeichen(BT_Kennzeichen.FAMILIENSCHUTZ);
+			gruppeKundeEFI.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
+			gruppeKundeEFI.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
 			BT_Person kundeAlsPerson = base.KundeAlsPerson;
 			BT_Elementarprodukt lebenElementarProduktHV = base.LebenElementarProduktHV;
 			GeburtsdatumEfiHinzufuegen(gruppeKundeEFI, kundeAlsPerson);
@@ -184,8 +184,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 		{
 			BT_Person vp = base.VersichertePerson;
 			BT_ErfassungsfeldInfo gruppeVersichertePersonEFI = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(vp);
-			gruppeVersichertePersonEFI.AddKennzeichen(BT_Kennzeichen.FAMILIENSCHUTZ);
-			gruppeVersichertePersonEFI.AddKennzeichen(BT_Kennzeichen.LeseAktuelleAgenturdaten);
+			gruppeVersichertePersonEFI.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
+			gruppeVersichertePersonEFI.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 			BT_ErfassungsfeldInfo<DateTime?> geburtsdatumEfi = GeburtsdatumEfiHinzufuegen(gruppeVersichertePersonEFI, vp);
 			if (geburtsdatumEfi != null)
 			{
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 				PflichtFeld = true,
 				UpdateNoetig = true,
 				Uid = "BestattungVersicherungssummeEUR",
-				Kennzeichen = BT_Kennzeichen.Einheit_Waehrung,
+				Kennzeichen = BT_Kennzeichen.Number,
 				Einheit = "EUR"
 			};
 			BT_Vorgabewert vorgabewert = new BT_Vorgabewert(_lebenProdukt, base.TarifBegrenzungen, base.AktuellerBenutzer, base.PartnerListe, GetModul(base.TAA));
@@ -639,7 +639,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			// computed.
 			if (alterBeiBeitragszahlungsende.HasValue)
 			{
-				if (hauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+				if (hauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
 				{
 					list.Add(BT_BildschirmausgabeFabrik.Ueberschrift($"Beitragszahlungsdauer bis Alter {alterBeiBeitragszahlungsende}"));
 				}
@@ -872,7 +872,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			: base(_taa)
 		{
 			// The module name is set before the logger takes it over.
-			_taa.Modulname = Modul.Bestattungsvorsorge.ToString();
+			_taa.Modulname = Modul.LV_Bestattungsvorsorge.ToString();
 			Log4BT.Applikation = _taa.Modulname;
 			BT_Elementarprodukt bestattungsvorsorge = Bestattungsvorsorge;
 			base.LebenProdukt.SetKonzernGesellschaft(BT_ST_Konzerngesellschaft.Evrador.ToString());
@@ -881,7 +881,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			// Fixed product attributes of this tariff that limit what can be added.
 			bestattungsvorsorge.Produktattribut.AddRange(new BT_ST_Produktattribut[6]
 			{
-				BT_ST_Produktattribut.Einmalbeitrag6,
+				BT_ST_Produktattribut.Einmalbeitrag,
 				BT_ST_Produktattribut.ArbeitunfähigkeitNichtEinschliessbar15,
 				BT_ST_Produktattribut.BeitragsfreistellungNichtZulaessig33,
 				BT_ST_Produktattribut.Beratungspflicht35,
@@ -995,7 +995,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 					{
 						Schluessel = _tabSchluessel,
 						AnzeigeText = "Antrag",
-						Kennzeichen = BT_Kennzeichen.ANTRAGMITTEL,
+						Kennzeichen = BT_Kennzeichen.PruefenBeiWeiter,
 						KindInfos = GetAntragErfassungsfelder(_pruefen)
 					};
 					break;
@@ -1098,7 +1098,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			}
 			if (IstProduktBl)
 			{
-				result.AddKennzeichen(BT_Kennzeichen.NeuBerechnen);
+				result.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
 			}
 			// A stored preset overrides the default set above.
 			BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(result, VoreinstellungenEfiListe);
@@ -1442,7 +1442,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 				// 5,000.
 				decimal? gesamtSumme = bestattungsSummen.Sum((BT_VersicherungssummeOderLeistung x) => x.Wert);
 				versicherungssumme.Wert = gesamtSumme;
-				versicherungssumme.Werteinheit = BT_ST_Werteinheit.Waehrungseinheit;
+				versicherungssumme.Werteinheit = BT_ST_Werteinheit.Waehrung;
 				versicherungssumme.Waehrung = BT_ST_Waehrungsschluessel.EUR;
 				// Every partial amount is linked to the object ID of the total sum so that the
 				// parts belong to that total in the product data.
@@ -1646,10 +1646,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			}
 			BT_ErfassungsfeldInfo gruppeBeratungsbogen = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAngebotMitBeratungsbogen", "Angebot mit Beratungsbogen");
 			BT_ErfassungsfeldInfo beratungsergebnis = BT_ErfassungsfeldFabrik.InfoOberpunkt("Beratungsergebnis", "Beratungsergebnis");
-			beratungsergebnis.AddKennzeichen(BT_Kennzeichen.LeseAktuelleAgenturdaten);
+			beratungsergebnis.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 			gruppeBeratungsbogen.Add(beratungsergebnis);
 			BT_ErfassungsfeldInfo bedarfsanalyse = BT_ErfassungsfeldFabrik.InfoOberpunkt("Bedarfsanalyse", "Bedarfs- und Produktanalyse");
-			bedarfsanalyse.AddKennzeichen(BT_Kennzeichen.LeseAktuelleAgenturdaten);
+			bedarfsanalyse.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 			bedarfsanalyse.AddTo(gruppeBeratungsbogen);
 			AddGewuenschteAbsicherung(gruppeBeratungsbogen);
 			AddVorkenntnisseKunde(gruppeBeratungsbogen, _person, _fuerAntragReiter);
@@ -1682,7 +1682,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			{
 				Schluessel = "BestattungsgeldModelle",
 				AnzeigeText = $"Bestattungsvorsorge {modellInfo.Schluessel} {bestatterleistung:0,0} EUR",
-				Kennzeichen = BT_Kennzeichen.Einheit_Waehrung
+				Kennzeichen = BT_Kennzeichen.Number
 			}.AddTo(_gruppe);
 			int? gebuehren = BT_BestattungsgeldInEurInfo.LeseBipro(hauptVersicherung, "ZusatzgeldGebuehrenInEUR");
 			// A null or zero package gives false here, so only chosen packages appear on the
@@ -1693,7 +1693,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 				{
 					Schluessel = "ZusatzgeldGebuehrenInEUR",
 					AnzeigeText = $"Zusatzleistung für Gebühren {gebuehren:0,0} EUR",
-					Kennzeichen = BT_Kennzeichen.Einheit_Waehrung
+					Kennzeichen = BT_Kennzeichen.Number
 				}.AddTo(_gruppe);
 			}
 			int? grabpflege = BT_BestattungsgeldInEurInfo.LeseBipro(hauptVersicherung, "ZusatzgeldGrabpflegeInEUR");
@@ -1703,7 +1703,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 				{
 					Schluessel = "ZusatzgeldGrabpflegeInEUR",
 					AnzeigeText = $"Zusatzleistung für Grabpflege {grabpflege:0,0} EUR",
-					Kennzeichen = BT_Kennzeichen.Einheit_Waehrung
+					Kennzeichen = BT_Kennzeichen.Number
 				}.AddTo(_gruppe);
 			}
 			BT_ErfassungsfeldInfo<string> bedarfsanalyseFreieEingabeEfi = BT_LebenEfiFactory.BedarfsanalyseFreieEingabeEfi;

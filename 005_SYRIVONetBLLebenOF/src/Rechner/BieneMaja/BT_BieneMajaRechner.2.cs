@@ -579,7 +579,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 
                 // Kranken
                 BT_KrankenProdukt krankenProdukt = new BT_KrankenProdukt();
-                krankenProdukt.Sparte = BT_ST_Sparte.Kranken;
+                krankenProdukt.Sparte = BT_ST_Sparte.Krankenversicherung_020;
                 krankenProdukt.ID = Guid.NewGuid().ToString();
                 krankenProdukt.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft.O_DirektRealisiert };
 

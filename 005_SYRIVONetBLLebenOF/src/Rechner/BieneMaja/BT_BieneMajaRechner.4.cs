@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 						// The field is display-only here, so the mandatory flag, the bounds and
 						// their error texts are cleared. Otherwise a value the user cannot edit
 						// could still fail validation.
-						todesfallLeitung.AddKennzeichen(BT_Kennzeichen.NICHT_EDITIERBAR);
+						todesfallLeitung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 						todesfallLeitung.PflichtFeld = false;
 						todesfallLeitung.Min = null;
 						todesfallLeitung.Max = null;
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 						{
 							Schluessel = _tabSchluessel,
 							AnzeigeText = "Antrag",
-							Kennzeichen = BT_Kennzeichen.ANTRAG_18_NICHT_EDITIERBAR,
+							Kennzeichen = BT_Kennzeichen.NurAnzeige,
 							KindInfos = this.GetAntragErfassungsfelder(_pruefen)
 						};
 						break;
@@ -268,8 +268,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 						};
 						if (this.GesundheitsfragenNoetig())
 						{
-							efTab.AddKennzeichen(BT_Kennzeichen.ANTRAG_18_NICHT_EDITIERBAR); // Tab vor Eingabe in GUI noch inaktiv
-							efTab.AddKennzeichen(BT_Kennzeichen.LOESCHBAR); // aber loeschbar, damit Angebotsfehlerb. / Gesundheitsfragen i.O. Sonderfaelle dargestellt werden koennen
+							efTab.AddKennzeichen(BT_Kennzeichen.NurAnzeige); // Tab vor Eingabe in GUI noch inaktiv
+							efTab.AddKennzeichen(BT_Kennzeichen.DatenLoeschenErwuenscht); // aber loeschbar, damit Angebotsfehlerb. / Gesundheitsfragen i.O. Sonderfaelle dargestellt werden koennen
 						}
 						break;
 					case "Abschluss":
@@ -550,7 +550,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 		{
 			var gruppeEinstBieneMaju = BT_LebenEfiFactory.PersonendatenExpander;
 			// The group is flagged as a Bipro view field before its children are built.
-			gruppeEinstBieneMaju.AddKennzeichen(BT_Kennzeichen.BIPRO_SICHTFELD);
+			gruppeEinstBieneMaju.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
 			var kinderListe = new List<BT_ErfassungsfeldInfo>();
 
@@ -590,8 +590,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 		{
 			var kind = this.KindBieneMaja;
 			var infoOberpunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt(nameof(BT_LebenEfiFactory.GruppeZuVersorgendesKind), AnzeigetextUberschriftKind());
-			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.BIPRO_GRUPPE);
-			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.ANTRAG_18_PONR);
+			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
+			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 			this.KindErfassungsfelderHinzufuegen(infoOberpunkt, _lebenProdukt, false);
 
 			var hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
@@ -617,12 +617,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 					var efiBeruf = infoOberpunkt.KindInfos.FirstOrDefault(_efi => _efi.Schluessel == "Beruf");
 					if (efiBeruf != null)
 					{
-						efiBeruf.AddKennzeichen(BT_Kennzeichen.NICHT_EDITIERBAR);
+						efiBeruf.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					}
 					var efiBerufsstand = infoOberpunkt.KindInfos.FirstOrDefault(_efi => _efi.Schluessel == "Berufsstand");
 					if (efiBerufsstand != null)
 					{
-						efiBerufsstand.AddKennzeichen(BT_Kennzeichen.NICHT_EDITIERBAR);
+						efiBerufsstand.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					}
 				}
 			}

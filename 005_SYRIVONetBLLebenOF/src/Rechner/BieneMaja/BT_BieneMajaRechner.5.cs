@@ -92,8 +92,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     BT_ErfassungsfeldFabrik.InfoOberpunkt(
                         "GruppeMitVersicherterVersorger","Mitversicherter Versorger");
 
-                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.BestandsaktionSachbearbeiter);
-                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.Kundenerfassung);
+                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
+                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
 
                 // The insured person is looked up in the transaction's own partner list, not in
                 // PartnerListe; if none is found the group is discarded and null returned.
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             if (erfLeistungBeiToedlichenVerletzungenEfi != null)
             {
                 erfLeistungBeiToedlichenVerletzungenEfi.AddKennzeichen(
-                    BT_Kennzeichen.NichtTarifabhaengig);
+                    BT_Kennzeichen.SetterNichtAufrufen);
                 erfLeistungBeiToedlichenVerletzungenEfi.PflichtFeld = false;
                 erfLeistungBeiToedlichenVerletzungenEfi.Min = null;
                 erfLeistungBeiToedlichenVerletzungenEfi.Max = null;

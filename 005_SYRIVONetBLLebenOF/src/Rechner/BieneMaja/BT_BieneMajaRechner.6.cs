@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             // Tags the request and the application log with this module's name; every calculator
             // built here, preset calculators included, runs this constructor, so each one
             // overwrites the shared logging application name.
-            _taa.Modulname = Global.Version.Modul.BieneMaja.ToString();
+            _taa.Modulname = Global.Version.Modul.LV_BieneMaja.ToString();
             Global.Logging.Log4BT.Applikation = _taa.Modulname;
         }
 
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     {
                         SetzeVersorgerMitversichernJn(true, ref _lebenProdukt);
                         _efi.StandardWert = true;
-                        _efi.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.VersPositionReadOnly);
+                        _efi.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -476,7 +476,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                                    String.Format(
                                         Net.BL.LebenBasis.Properties.Resources.HinweisKVRueckdatierung,
                                         BT_Begrenzungen.MinVersicherungsBeginnKVAllgemein().ToShortDateString())));
-                    _efi.AddKennzeichen(BT_Kennzeichen.VersPositionReadOnly);
+                    _efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     //Löscht ggfs. eine vorhande Produktposition wegen abzuwählendem EFI
                     LoescheBieneMajaKrankenZusatzversicherung();
                 }
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                                    String.Format(
                                         Net.BL.LebenBasis.Properties.Resources.HinweisKVVordatierung, 
                                         BT_Begrenzungen.MaxVersicherungsBeginnKVAllgemein().ToShortDateString())));
-                    _efi.AddKennzeichen(BT_Kennzeichen.VersPositionReadOnly);
+                    _efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     //Löscht ggfs. eine vorhande Produktposition wegen abzuwählendem EFI
                     LoescheBieneMajaKrankenZusatzversicherung();
                 }

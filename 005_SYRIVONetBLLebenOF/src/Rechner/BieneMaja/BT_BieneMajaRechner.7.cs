@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     // The death benefit field is added hidden and optional, with no limits or
                     // limit messages. It can then never block validation, while its value still
                     // reaches the product.
-                    lTodesfallleistung.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                    lTodesfallleistung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     lTodesfallleistung.PflichtFeld = false;
                     lTodesfallleistung.Min = null;
                     lTodesfallleistung.Max = null;
@@ -560,7 +560,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     default:
                         setWertInVersicherungsschutz(lEfiKg, ref lBT_Produkt);
                         // Bei Änderung GewuenschtjalveNex Beruf Kind neu auslesen
-                        var gwv = lEfiKg.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.TabAnzeigen, "GewuenschtjalveNex");
+                        var gwv = lEfiKg.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.IstSeitenButton, "GewuenschtjalveNex");
                         if (gwv != null)
                         {
                             KindBieneMaja.SetBeruf(null);
@@ -592,7 +592,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 
             // When the birth date was shown and changed, the profession is reset and filled in
             // again from the product, for the same reason as with the wanted provision.
-            if (_efi.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.TabAnzeigen, "GebDat") != null)
+            if (_efi.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.IstSeitenButton, "GebDat") != null)
             {
                 if (lKind != null)
                 {

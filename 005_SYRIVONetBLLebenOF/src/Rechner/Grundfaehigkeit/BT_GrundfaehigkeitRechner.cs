@@ -85,7 +85,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
             {
                 leben.ID = Guid.NewGuid().ToString();
             }
-            leben.Sparte = BT_ST_Sparte.Leben;
+            leben.Sparte = BT_ST_Sparte.Leben_010;
             leben.DynamikAusVoreinstellungen = true;
             BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.NLV.Schluessel, leben);
 
@@ -132,7 +132,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
 
         private void SetModulName(BT_TAA taa)
         {
-            var modul = Modul.Grundfaehigkeit.ToString();
+            var modul = Modul.LV_Grundfähigkeit.ToString();
             if (taa != null)
             {
                 taa.Modulname = modul;
@@ -165,12 +165,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
                         break;
                     case "Antrag":
                         {
-                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Antrag", Kennzeichen = BT_Kennzeichen.Antrag, KindInfos = GetAntragErfassungsfelder(pruefen) };
+                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Antrag", Kennzeichen = BT_Kennzeichen.PruefenBeiWeiter, KindInfos = GetAntragErfassungsfelder(pruefen) };
                             break;
                         }
                     case "Gesundheit":
                         {
-                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(pruefen), Kennzeichen = BT_Kennzeichen.Gesundheit };
+                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(pruefen), Kennzeichen = BT_Kennzeichen.GesundheitsPruefungBeiWeiter };
                             break;
                         }
                     case "Abschluss":
@@ -230,7 +230,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
                             // missing, so a complete existing pair is never overwritten.
                             if (summeOderLeistung.Werteinheit == null || summeOderLeistung.Waehrung == null)
                             {
-                                summeOderLeistung.Werteinheit = BT_ST_Werteinheit.geldeinheit;
+                                summeOderLeistung.Werteinheit = BT_ST_Werteinheit.Waehrung;
                                 summeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.EUR;
                             }
                             break;
@@ -704,11 +704,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
         BT_ErfassungsfeldInfo GetPersonendatenExpander(bool isPruefenFlag)
         {
             BT_ErfassungsfeldInfo personenDatenExpander = BT_LebenEfiFactory.PersonendatenExpander;
-            personenDatenExpander.AddKennzeichen(BT_Kennzeichen.IstNichtLeereKindinfos);
+            personenDatenExpander.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
             BT_Person person = this.VersichertePerson;
 
             BT_ErfassungsfeldInfo gruppeVP = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(person);
-            gruppeVP.AddKennzeichen(BT_Kennzeichen.IstNichtLeereKindinfos);
+            gruppeVP.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
 
             GeburtsdatumEfiHinzufuegen(gruppeVP, person);
             

@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                     case GruppeProdukt:
                         return new BT_ErfassungsfeldInfo
                         {
-                            Schluessel = _tabSchluessel, AnzeigeText = FensterNameAngebotPlus, KindInfos = GetProduktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.TabEditierbarBeiAngebotNurEinAgent,
+                            Schluessel = _tabSchluessel, AnzeigeText = FensterNameAngebotPlus, KindInfos = GetProduktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Enabled,
                         };
                     case GruppeAngebot:
                         return new BT_ErfassungsfeldInfo
@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                     case GruppeAntrag:
                         return new BT_ErfassungsfeldInfo
                         {
-                            Schluessel        = _tabSchluessel, AnzeigeText = FensterNameAntrag, Kennzeichen = BT_Kennzeichen.TabEditierbarBeiFlexibelenAgenten,
+                            Schluessel        = _tabSchluessel, AnzeigeText = FensterNameAntrag, Kennzeichen = BT_Kennzeichen.Enabled,
                             KindInfos = GetAntragErfassungsfelder(_pruefen),
                         };
                     case GruppeAbschluss:
@@ -274,7 +274,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
         public BT_KapitalisierungstarifRechner(BT_TAA _taa)
             : base(_taa)
         {
-            _taa.Modulname = Modul.Evrador_Kapitalisierungstarif.ToString();
+            _taa.Modulname = Modul.LV_Kapitalisierung.ToString();
             Log4BT.Applikation = _taa.Modulname;
             // The constructor marks the main cover and sets its product group and tariff
             // generation before any page is built. This relies on the base class providing a main
@@ -581,7 +581,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             //---------------------------------------
             foreach (var anschrift in _partner.Anschrift.Where(_anschrift => _anschrift.Adresstyp == null))
             {
-                anschrift.Adresstyp = BT_ST_Adresstyp.p;
+                anschrift.Adresstyp = BT_ST_Adresstyp.privat;
             }
         }
 
@@ -591,7 +591,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             // swaps the policyholder. The old partner is deleted, a new legal entity becomes the
             // policyholder, and if the deleted person was also the insured person, a new person is
             // created for that role.
-            if ((_anrede == BT_ST_Anredeschluessel.Befoerderer_3) && _partner is BT_Person)
+            if ((_anrede == BT_ST_Anredeschluessel.Firma_3) && _partner is BT_Person)
             {
                 // die alte Person mit der alten Rolle löschen !!
                 TAA.LoeschePartner(_partner.PartnerID);
@@ -611,7 +611,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                     lebenElementarProduktHV.VersichertePerson.PartnerID = _modelPerson.PartnerID;
                 }
             }
-            else if ((_anrede != BT_ST_Anredeschluessel.Befoerderer_3) && _partner is BT_JuristischePerson)
+            else if ((_anrede != BT_ST_Anredeschluessel.Firma_3) && _partner is BT_JuristischePerson)
             {
                 TAA.LoeschePartner(_partner.PartnerID);
 
@@ -680,7 +680,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 BT_ErfassungsfeldInfo _modelGruppeAnschriftArbeitgeber = BT_ErfassungsfeldFabrik.InfoOberpunkt(
                     GruppeAnschriftArbeitgeber,
                     "Adressdaten des Arbeitgeber/Antragstellers (AG)");
-                _modelGruppeAnschriftArbeitgeber.AddKennzeichen(BT_Kennzeichen.GruppeHorizontal);
+                _modelGruppeAnschriftArbeitgeber.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                 allgemeinOF.AddPartnerAnschriftErfassungsfeldInfo(_modelKontrahent, _modelGruppeAnschriftArbeitgeber, false, false); //Details und Adressart hinzufuegen
 
                 //Arbeitgeber - Rechtsform
@@ -927,7 +927,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             BT_ErfassungsfeldInfo _modelHauptVersicherungGruppe =
                 BT_ErfassungsfeldFabrik.InfoOberpunkt(GruppeHauptversicherung,
                                                       string.Empty);
-            _modelHauptVersicherungGruppe.AddKennzeichen(BT_Kennzeichen.GruppeHorizontal);
+            _modelHauptVersicherungGruppe.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
 
             BT_KapitalbildendeVersicherung _modelHauptDeckung = _lebenProdukt.GetKaptialbildendeVersicherungHV();
             // A main cover with no payment mode and no product attributes is treated as not yet
@@ -978,7 +978,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             // For a single payment the limits are fixed at 5000 and 200000, replacing the Min and
             // Max just taken from BT_Vorgabewert. For every other payment mode only Min is
             // replaced and Max stays as BT_Vorgabewert gave it.
-            if (_modelHauptDeckung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmal_anzugeben_4)
+            if (_modelHauptDeckung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 _modelBruttobeitragEFI.Min = _mindestversicherungssumme;
                 _modelBruttobeitragEFI.Max = _grenzeFuerVersicherungssummeKapitalwahl;
@@ -988,16 +988,16 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 _modelBruttobeitragEFI.Min = _mindestbeitrag;
                 switch (_modelHauptDeckung.GewuenschteZahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.monatlich_1:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         // Integer division of the yearly minimum of 300: monthly gives 300 / 2 =
                         // 150, half-yearly 300 / 4 = 75, yearly 300 / 12 = 25. Any other
                         // non-single payment mode keeps the full 300.
                         _modelBruttobeitragEFI.Min = _modelBruttobeitragEFI.Min / _monatlich;
                         break;
-                    case BT_ST_Zahlungsweise.halbjaehrlich_2:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         _modelBruttobeitragEFI.Min = _modelBruttobeitragEFI.Min / _halbjaehrlich;
                         break;
-                    case BT_ST_Zahlungsweise.jaehrlich_5:
+                    case BT_ST_Zahlungsweise.Jaehrlich_5:
                         _modelBruttobeitragEFI.Min = _modelBruttobeitragEFI.Min / _jaehrlich;
                         break;
                 }
@@ -1028,7 +1028,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
 
             if (_modelHauptDeckung.IstLeistungsdepot()) {
                 BT_ErfassungsfeldInfo<int?> _modelDauer = BT_LebenEfiFactory.DauerEfi;
-                _modelDauer.AddKennzeichen(BT_Kennzeichen.AnzeigenAberNichtEditierbar);
+                _modelDauer.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 _modelDauer.AddToMitRefLebenProdukt(_modelHauptVersicherungGruppe, ref _lebenProdukt, GetWertDauerObj, setWertInVersicherungsschutz);
 
             }

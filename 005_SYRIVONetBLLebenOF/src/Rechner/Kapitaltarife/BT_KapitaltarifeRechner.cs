@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
                         hv.IstRisikoOderTodesfallversicherung() ||
                         hv.IstVWL())
                     {
-                        efiBisAlter.AddKennzeichen(BT_Kennzeichen.NurAnzeigeKeinEingabefeld);
+                        efiBisAlter.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     efiBisAlter.AddToMitRefLebenProdukt(gruppe, ref lebenProdukt, getWertVersicherungsschutzObj,
                         setWertInVersicherungsschutz);
@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
                         IstVoreinstellungBl ||
                         hv.IstVWL())
                     {
-                        efiDauer.AddKennzeichen(BT_Kennzeichen.NurAnzeigeKeinEingabefeld);
+                        efiDauer.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     efiDauer.AddToMitRefLebenProdukt(gruppe, ref lebenProdukt, getWertVersicherungsschutzObj,
                         setWertInVersicherungsschutz);
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             // Each part takes a fresh group from the factory property and appends its own suffix
             // to the label; the parts are only shown as separate groups in developer view.
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
-            gruppe.AddKennzeichen(BT_Kennzeichen.NoGruppeAnzeige);
+            gruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             gruppe.AnzeigeText += " Teil 1";
 
             // Company selection draws defaults from the VWL or capital preset list, depending on
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
         private void GruppeDetailsFuerRechnerReiterTeilZweiHinzu(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
-            gruppe.AddKennzeichen(BT_Kennzeichen.NoGruppeAnzeige);
+            gruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             gruppe.AnzeigeText += " Teil 2";
             gruppe.Schluessel = "GruppeDetailsKundeTeilZwei";
             TarifstufeEfiHinzufuegen(gruppe, ref _lebenProdukt);
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
         {
 
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
-            gruppe.AddKennzeichen(BT_Kennzeichen.NoGruppeAnzeige);
+            gruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             gruppe.AnzeigeText += " Teil 4";
             gruppe.Schluessel = "GruppeDetailsKundeTeilVier";
             VorgabeEfiHinzufuegen(gruppe, ref _lebenProdukt);
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             }
 
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
-            gruppe.AddKennzeichen(BT_Kennzeichen.NoGruppeAnzeige);
+            gruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             gruppe.AnzeigeText += " Teil 5";
             gruppe.Schluessel = "GruppeDetailsKundeTeilFuenf";
 
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
         {
             // The module name is set on the TAA and used as the logging application, so log
             // entries from this calculator carry the capital-tariffs module name.
-            _taa.Modulname = Modul.Kapitaltarife.ToString();
+            _taa.Modulname = Modul.LV_Kapitaltarife.ToString();
             Log4BT.Applikation = _taa.Modulname;
         }
         #endregion
@@ -368,7 +368,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = _tabSchluessel,
-                            Kennzeichen = BT_Kennzeichen.ScrollToTop,
+                            Kennzeichen = BT_Kennzeichen.ExpanderAufklappen,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                         break;
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             // display-only.
             if (IstVoreinstellungBl)
             {
-                efi.AddKennzeichen(BT_Kennzeichen.NurAnzeigeKeinEingabefeld);
+                efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             return efi;
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             // right that hides the PDF button.
             if (!IstVoreinstellungBl && !IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
             {
-                efi.AddKennzeichen(BT_Kennzeichen.GestrichenerButton);
+                efi.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
 
             efi.AuswahlListe = BT_KapitaltarifeProduktlinieInfo.Liste(_lebenProdukt, _voreinstellungsdaten, _aktuellerBenutzer).ToList();
@@ -465,7 +465,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             if (hv.MitversichertePerson != null)
             {
                 meldungsliste.Add(meldungsFactory.GetBT_Meldung(
-                    BT_ST_Meldungsart.Hinweismeldung, BT_ST_Meldung.FehlerVertragsdatenNichtKonsistent, Resources.HinweisEinschraenkungVerbundeneLeben));
+                    BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.FehlerVertragsdatenNichtKonsistent, Resources.HinweisEinschraenkungVerbundeneLeben));
             }
 
             if (meldungsliste.Count > 0)
@@ -930,7 +930,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             // read-only.
             if (IstTarifVorhanden(BT_Tarifezugriff.L_KeineVwl))
             {
-                erfassungInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeigeKeinEingabefeld);
+                erfassungInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             voreinstellungsRechner.VersicherungsschutzEfisHinzufuegen(erfassungInfo, ref lebenProdukt, _pruefen);
 
@@ -977,7 +977,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
                     Voreinstellungsdaten.TA6 = false;
                     efiTg.StandardWert = false;
                     efiTg.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                        BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.ProduktBerechnungFehlerhaft,
+                        BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ProduktBerechnungFehlerhaft,
                         "Voreinstellung in dieser Sonderversion nicht möglich."));
                     efiTg.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
@@ -1057,7 +1057,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             var hv = LebenElementarProduktHV;
 
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeKundeEFI;
-                gruppe.AddKennzeichen(BT_Kennzeichen.NoGruppeAnzeige);
+                gruppe.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                 gruppe.AnzeigeText = "Personendaten";
                 gruppe.Add(GetGruppeVersichertePerson(_pruefen));
 
@@ -1077,8 +1077,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             BT_Person person = VersichertePerson;
 
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(person);
-            gruppe.AddKennzeichen(BT_Kennzeichen.NameRotUmranden);
-            gruppe.AddKennzeichen(BT_Kennzeichen.NachnameErsterBuchstabeGross);
+            gruppe.AddKennzeichen(BT_Kennzeichen.MitRahmen);
+            gruppe.AddKennzeichen(BT_Kennzeichen.MitLabels);
 
             BT_ErfassungsfeldInfo<DateTime?> efiGebDat = GeburtsdatumEfiHinzufuegen(gruppe, person);
             if (efiGebDat != null)
@@ -1176,7 +1176,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
 
                 if (!BT_EndalterDauerHV.EndalterDauerErlaubt(hv))
                 {
-                    efiBisAlter.AddKennzeichen(BT_Kennzeichen.NurAnzeigeKeinEingabefeld);
+                    efiBisAlter.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 efiBisAlter.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj,
@@ -1188,7 +1188,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             {
                 if (!BT_EndalterDauerHV.EndalterDauerErlaubt(hv))
                 {
-                    efiDauer.AddKennzeichen(BT_Kennzeichen.NurAnzeigeKeinEingabefeld);
+                    efiDauer.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 efiDauer.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj,
@@ -1353,7 +1353,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
             if (Voreinstellungsdaten.SH == true || Voreinstellungsdaten.TA6 == true)
             {
                 meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.ProduktBerechnungFehlerhaft,
+                    BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ProduktBerechnungFehlerhaft,
                     "Bei voreingestellter Absicherung der Arbeitskraft ist nur der Einstieg mit AngebotPlus möglich."));
             }
 

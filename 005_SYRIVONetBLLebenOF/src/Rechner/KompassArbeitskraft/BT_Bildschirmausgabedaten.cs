@@ -49,19 +49,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft {
         /// </summary>
         public decimal NettoRentenluecke {
             get {
-                return AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Rente, BT_ST_Zahlungsweise.Monatlich, BT_GewichteterWert.GewichteterWertAbsolut);
+                return AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Rente, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.GewichteterWertAbsolut);
             }
         }
 
         public decimal NettoRentenlueckeGewichtetHeute {
             get {
-                return AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Rente, BT_ST_Zahlungsweise.Monatlich, BT_GewichteterWert.GewichteterWertHeute);
+                return AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Rente, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.GewichteterWertHeute);
             }
         }
 
         public decimal NettoRentenlueckeGewichtetRentenbeginn {
             get {
-                return AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Rente, BT_ST_Zahlungsweise.Monatlich, BT_GewichteterWert.GewichteterWertRentenbeginn);
+                return AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Rente, BT_ST_Zahlungsweise.Monatlich_8, BT_GewichteterWert.GewichteterWertRentenbeginn);
             }
         }
 
@@ -144,19 +144,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft {
 
         public decimal ZusatzversorgungOed {
             get {
-                return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOED, BT_GewichteterWert.GewichteterWertAbsolut, BT_ST_Versorgungsart.Rente);
+                return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, BT_GewichteterWert.GewichteterWertAbsolut, BT_ST_Versorgungsart.Rente);
             }
         }
 
         public decimal ZusatzversorgungOedGewichtetHeute {
             get {
-                return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOED, BT_GewichteterWert.GewichteterWertHeute, BT_ST_Versorgungsart.Rente);
+                return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, BT_GewichteterWert.GewichteterWertHeute, BT_ST_Versorgungsart.Rente);
             }
         }
 
         public decimal ZusatzversorgungOedGewichtetRentenbeginn {
             get {
-                return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOED, BT_GewichteterWert.GewichteterWertRentenbeginn, BT_ST_Versorgungsart.Rente);
+                return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD, BT_GewichteterWert.GewichteterWertRentenbeginn, BT_ST_Versorgungsart.Rente);
             }
         }
 

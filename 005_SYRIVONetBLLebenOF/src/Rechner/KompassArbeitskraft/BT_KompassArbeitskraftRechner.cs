@@ -149,13 +149,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             // Without a TAA, only the log application name is set.
             if (TAA != null)
             {
-                TAA.Modulname = Modul.KompassArbeitskraft.ToString();
+                TAA.Modulname = Modul.LV_KompassArbeitskraft.ToString();
                 AnalyseDaten.SteuerlicheAnalyse = true;
                 IstBUkompass = true;
                 VersorgungNeuBerechnen = false;
             }
 
-            Log4BT.Applikation = Modul.KompassArbeitskraft.ToString();
+            Log4BT.Applikation = Modul.LV_KompassArbeitskraft.ToString();
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Personen",
                             KindInfos = GetPersonenErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Zweispaltig | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.ScrollbarVertikal
+                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Bedarf":
                         {
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                                 Schluessel = _tabSchluessel,
                                 AnzeigeText = "Bedarf",
                                 KindInfos = GetBedarfErfassungsfelder(_pruefen),
-                                Kennzeichen = BT_Kennzeichen.Zweispaltig | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.ScrollbarVertikal
+                                Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
                             };
                             // Showing the Bedarf tab marks the needs analysis as wanted.
                             AnalysePartnerDatenKunde.NichtGewuenscht = false;
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "AngebotPlus",
                             KindInfos = GetProduktErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Zweispaltig | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.ScrollbarVertikal
+                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Ausgabe":
                         return new BT_ErfassungsfeldInfo
@@ -310,7 +310,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.ScrollbarVertikal,
+                            Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                     case "Gesundheit":
@@ -319,7 +319,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Gesundheit",
                             KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Einspaltig | BT_Kennzeichen.ScrollbarVertikal
+                            Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Abschluss":
                         return new BT_ErfassungsfeldInfo
@@ -845,7 +845,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 
                 #endregion
 
-                gruppeVersorgungswunsch.AddKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+                gruppeVersorgungswunsch.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                 expanderModul.Add(gruppeVersorgungswunsch);
             }
 
@@ -888,7 +888,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     {
                         // When the optimisation targets the gap, the preset value is computed and
                         // the advisor cannot edit it.
-                        buVorgabeWert.Kennzeichen = BT_Kennzeichen.Disabled;
+                        buVorgabeWert.Kennzeichen = BT_Kennzeichen.Deaktiviert;
 
                         BT_Elementarprodukt elementarproduktHV = lebenProdukt.GetHauptVersicherung();
                         decimal faktBonusrente = 1.0M;
@@ -948,7 +948,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 
                 #endregion
 
-                gruppeBU.RemoveKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+                gruppeBU.RemoveKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                 expanderModul.Add(gruppeBU);
             }
             #endregion
@@ -1061,11 +1061,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 
                                                 if (zeigeNichtAn)
                                                 {
-                                                    buLeistungsumfang.AddKennzeichen(BT_Kennzeichen.Disabled);
+                                                    buLeistungsumfang.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                                                 }
-                                                else if (buLeistungsumfang.BesitztKennzeichen(BT_Kennzeichen.Disabled))
+                                                else if (buLeistungsumfang.BesitztKennzeichen(BT_Kennzeichen.Deaktiviert))
                                                 {
-                                                    buLeistungsumfang.RemoveKennzeichen(BT_Kennzeichen.Disabled);
+                                                    buLeistungsumfang.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
                                                 }
                                             }
                                         }
@@ -1132,13 +1132,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 {
                     // The coverage and pension amount in the supplementary group are disabled,
                     // because they follow the main BU choice.
-                    buLeistungsumfang.Kennzeichen = BT_Kennzeichen.Disabled;
+                    buLeistungsumfang.Kennzeichen = BT_Kennzeichen.Deaktiviert;
                 }
 
                 BT_ErfassungsfeldInfo buHoeheDerRenteMin = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeZusatzversBU, "BuzHoeheDerRente");
                 if (buHoeheDerRenteMin != null)
                 {
-                    buHoeheDerRenteMin.Kennzeichen = BT_Kennzeichen.Disabled;
+                    buHoeheDerRenteMin.Kennzeichen = BT_Kennzeichen.Deaktiviert;
                 }
 
                 // Änderung Gruppe
@@ -1149,7 +1149,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     // is fixed to the capped gap and cannot be edited.
                     if (BT_OptimierungLueckeInfo.IstOptimierungNachVersorgungsluecke(lebenProdukt))
                     {
-                        buVorgabeBuRenteMin.Kennzeichen = BT_Kennzeichen.Disabled;
+                        buVorgabeBuRenteMin.Kennzeichen = BT_Kennzeichen.Deaktiviert;
                         decimal? buLueckeBeruf = GetBuLueckeBeruf();
                         BT_BuzRenteEurVorgabe.SetBuzRenteVorgabewert(buLueckeBeruf, lebenProdukt, VersichertePerson, AlleBuzAuspraegungen);
                         BT_BuzRenteEurVorgabe.SetBuzRenteVorgabewert(buLueckeBeruf, lebenProduktZweitesProdukt, VersichertePerson,
@@ -1258,7 +1258,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     // The conditions field is locked only if a reason message exists.
                     if (lzMultiple1 != null || lzMultiple2 != null)
                     {
-                        buBedinungen.AddKennzeichen(BT_Kennzeichen.Disabled);
+                        buBedinungen.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     }
                 }
             }
@@ -1271,7 +1271,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 BT_ErfassungsfeldInfo buRentensteigerungMin = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeBU, "Rentensteigerung");
                 if (buRentensteigerungMin != null)
                 {
-                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
             }
 
@@ -1281,7 +1281,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 BT_ErfassungsfeldInfo buRentensteigerungMin = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeBU2es, "Rentensteigerung");
                 if (buRentensteigerungMin != null)
                 {
-                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
             }
 
@@ -1289,7 +1289,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             // The selection is locked and any earlier choice is cleared.
             if (!(verlauf1 || verlauf2))
             {
-                produktAuswahl.AddKennzeichen(BT_Kennzeichen.Disabled);
+                produktAuswahl.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 HatBenutzerProduktGewaehlt = false;
             }
             else
@@ -1298,11 +1298,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 // second one is a term life policy.
                 if (tarifbezeichnung1 == tarifbezeichnung2)
                 {
-                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
                 else if (lebenProduktZweitesProdukt.IstRisikoLebensversicherung())
                 {
-                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
             }
             #endregion
@@ -1320,7 +1320,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 {
                     Schluessel = "ButtonPdfBuLeistungsunterschied",
                     AnzeigeText = "BU-Leistungsunterschiede",
-                    Typ = BT_Typ.BUTTON,
+                    Typ = BT_Typ.Button,
                     PflichtFeld = false,
                     Wert = false,
                     UpdateNoetig = true
@@ -1616,7 +1616,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             };
             if (istBeamter)
             {
-                efiBruttomtl.AddKennzeichen(BT_Kennzeichen.BreiteDrittel);
+                efiBruttomtl.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
             }
 
             efiBruttomtl.AddTo(gruppe, GetWertBedarfsermittlung, SetWertBedarfsermittlung, true);
@@ -1643,7 +1643,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             if (_person.GetNettoVorgabeArt() != BT_ST_NaeherungErfassung.Netto)
             {
                 efiNettomtl.AnzeigeFormat = null;
-                efiNettomtl.AddKennzeichen(BT_Kennzeichen.BreiteDrittel);
+                efiNettomtl.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
             }
             efiNettomtl.AddTo(gruppe, GetWertBedarfsermittlung);
 
@@ -1687,7 +1687,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 AnzeigeText = "Nach Steuer",
                 Einheit = "EUR",
                 UpdateNoetig = false,
-                Kennzeichen = BT_Kennzeichen.BreiteDrittel
+                Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1
             };
             decimal nettoMtl = _person.GetNettoMtl() ?? 0;
             decimal bedarf = nettoMtl;
@@ -1751,7 +1751,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             if (bu != null && bu.Schluessel != BT_BUVorsorgeartVorgabeInfo.VorgabeKunde.Schluessel)
             {
                 eEinkommenBrutto.PflichtFeld = false;
-                eEinkommenBrutto.AddKennzeichen(BT_Kennzeichen.BreiteDrittel);
+                eEinkommenBrutto.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
             }
             if (bu == null)
             {
@@ -1788,7 +1788,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             // Company pension fields are shown only to non-civil-servants.
             if (!_person.IstBeamter())
             {
-                new BT_ErfassungsfeldInfo { Schluessel = "VorsorgeBav", AnzeigeText = "Betriebliche Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Unterueberschrift }.AddTo(gruppe);
+                new BT_ErfassungsfeldInfo { Schluessel = "VorsorgeBav", AnzeigeText = "Betriebliche Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Ueberschrift }.AddTo(gruppe);
                 BT_ErfassungsfeldInfo<decimal?> dv40b = BT_ErfassungsfeldFabrik.InfoDecimal("VorsorgeDv40b", "Direktversicherung nach § 40 b");
                 dv40b.AnzeigeFormat = "#,##0";
                 dv40b.AddTo(gruppe, GetWertVorhandeneVersorgung);
@@ -1814,7 +1814,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 pz.AddTo(gruppe, GetWertVorhandeneVersorgung);
             }
 
-            new BT_ErfassungsfeldInfo { Schluessel = "VorsorgePrv", AnzeigeText = "Private Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Unterueberschrift }.AddTo(gruppe);
+            new BT_ErfassungsfeldInfo { Schluessel = "VorsorgePrv", AnzeigeText = "Private Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Ueberschrift }.AddTo(gruppe);
             BT_ErfassungsfeldInfo<decimal?> priv = BT_ErfassungsfeldFabrik.InfoDecimal("VorsorgePrivat", "Private Versicherungen der Schicht 3");
             priv.AnzeigeFormat = "#,##0";
             priv.AddTo(gruppe, GetWertVorhandeneVersorgung);
@@ -1993,7 +1993,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 versorgungsSumme = new BT_VersorgungsSumme
                 {
                     ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                     Waehrung = BT_ST_Waehrungsschluessel.EUR
                 };
                 AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungsSumme);
@@ -2008,7 +2008,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 versorgungsSumme2 = new BT_VersorgungsSumme
                 {
                     ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                     Waehrung = BT_ST_Waehrungsschluessel.EUR
                 };
                 AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungsSumme2);
@@ -2077,7 +2077,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         versorgungswunschKeineVorgabeNetto = new BT_VersorgungsSumme
                         {
                             ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                             Waehrung = BT_ST_Waehrungsschluessel.EUR
                         };
                         AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungswunschKeineVorgabeNetto);
@@ -2092,7 +2092,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         versorgungswunschBavNetto = new BT_VersorgungsSumme
                         {
                             ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                             Waehrung = BT_ST_Waehrungsschluessel.EUR
                         };
                         AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungswunschBavNetto);
@@ -2228,7 +2228,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 case "VorsorgeUk":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
                         BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.Unterstützungskasse, false);
+                        BT_ST_RechtlicheGestaltung.Unterstuetzungskasse, false);
                 case "VorsorgePz":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
                         BT_ST_Versorgungsart.KeineVorgabe,
@@ -2318,7 +2318,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
         protected override BT_ErfassungsfeldInfo GetGruppeVoreinstellungen(bool _pruefen)
         {
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeVoreinstellungen;
-            gruppe.AddKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+            gruppe.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
             foreach (BT_ErfassungsfeldInfo efi in GetVoreinstellungenRechner(_pruefen))
             {
                 gruppe.Add(efi);
@@ -2341,7 +2341,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
         protected override BT_ErfassungsfeldInfo GetGruppeKunde(bool _pruefen)
         {
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeKundeEFI;
-            gruppe.AddKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+            gruppe.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
 
             BT_Person person = KundeAlsPerson;
 
@@ -2705,7 +2705,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     BT_VorhandenerVersorgungsbaustein probeBaustein = new BT_VorhandenerVersorgungsbaustein
                     {
                         ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                         RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.PrivaterFondsUnternehmensbezogen,
                         Wert = untereRente
                     };

@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
             // only on the BDE trigger.
             if (!IstVoreinstellungBl && !IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
             {
-                leistungsUmfangEfi.Kennzeichen = BT_Kennzeichen.NurBeiBDEAktualisieren;
+                leistungsUmfangEfi.Kennzeichen = BT_Kennzeichen.Aktualisiert;
             }
 
             leistungsUmfangEfi.AuswahlListe = BT_PflegeRenteProduktLinieInfo.Auswahlliste;
@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
                 efi.Min = eintrittsalter + min;
 
                 // Single-premium payment marks this field with the visible flag.
-                if (_lebenProdukt.GetZahlweise() == BT_ST_Zahlungsweise.einmalig) { efi.AddKennzeichen(BT_Kennzeichen.Sichtbar); }
+                if (_lebenProdukt.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6) { efi.AddKennzeichen(BT_Kennzeichen.Enabled); }
 
                 efi.Max = max;
                 // The default of 70 is lowered to the tariff maximum when that is smaller, so the
@@ -655,7 +655,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.FensterLeeren,
+                            Kennzeichen = BT_Kennzeichen.DatenLoeschen,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                         
@@ -666,7 +666,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Gesundheit",
                             KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.FensterLeeren | BT_Kennzeichen.FensterBreitGross
+                            Kennzeichen = BT_Kennzeichen.DatenLoeschen | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                         
                         break;
@@ -1197,11 +1197,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
         {
             // Gruppe "Personendaten" oberhalb Tarifierung
             BT_ErfassungsfeldInfo efiPersonendatenExpander = BT_LebenEfiFactory.PersonendatenExpander;
-            efiPersonendatenExpander.AddKennzeichen(BT_Kennzeichen.NurBeiEntwicklersichtSichtbarUnsichtbar);
+            efiPersonendatenExpander.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             var versPerson = VersichertePerson;
             BT_ErfassungsfeldInfo efiPersonVert = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versPerson, null);
-            efiPersonVert.AddKennzeichen(BT_Kennzeichen.PflichtFeld);
-            efiPersonVert.AddKennzeichen(BT_Kennzeichen.NeuZeile);
+            efiPersonVert.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
+            efiPersonVert.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
             var efiGebDat = GeburtsdatumEfiHinzufuegen(efiPersonVert, versPerson);
             if (efiGebDat != null)
             {
@@ -1285,8 +1285,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
 
             BT_Person versPerson = VersichertePerson;
             BT_ErfassungsfeldInfo efiPersonVert = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versPerson, null);
-            efiPersonVert.AddKennzeichen(BT_Kennzeichen.PflichtFeld);
-            efiPersonVert.AddKennzeichen(BT_Kennzeichen.NeuZeile);
+            efiPersonVert.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
+            efiPersonVert.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
             GeburtsdatumEfiHinzufuegen(efiPersonVert, versPerson);
 
             BT_ErfassungsfeldInfo efiGebDat = efiPersonVert.KindInfos.Find(efi => efi.Schluessel == "GebDat");
@@ -1324,7 +1324,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
         private void AddGruppeDetailsFuerRechnerReiterTeilEins(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo efiDetails = BT_LebenEfiFactory.GruppeDetailsKunde;
-            efiDetails.AddKennzeichen(BT_Kennzeichen.NurBeiEntwicklersichtSichtbarUnsichtbar);
+            efiDetails.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             efiDetails.AnzeigeText = efiDetails.AnzeigeText + " Teil 1";
 
             GesellschaftEfiHinzufuegen(efiDetails, _lebenProdukt, VoreinstellungenEfiListe);
@@ -1339,7 +1339,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
         private void AddGruppeDetailsFuerRechnerReiterTeilZwei(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo efiDetails = BT_LebenEfiFactory.GruppeDetailsKunde;
-            efiDetails.AddKennzeichen(BT_Kennzeichen.NurBeiEntwicklersichtSichtbarUnsichtbar);
+            efiDetails.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             efiDetails.AnzeigeText = efiDetails.AnzeigeText + " Teil 2";
             efiDetails.Schluessel = "GruppeDetailsKundeTeilZwei";
 
@@ -1354,7 +1354,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
         private void AddGruppeDetailsFuerRechnerReiterTeilDrei(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo efiDetails = BT_LebenEfiFactory.GruppeDetailsKunde;
-            efiDetails.AddKennzeichen(BT_Kennzeichen.NurBeiEntwicklersichtSichtbarUnsichtbar);
+            efiDetails.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             efiDetails.AnzeigeText = efiDetails.AnzeigeText + " Teil 3";
             efiDetails.Schluessel = "GruppeDetailsKundeTeilDrei";
 
@@ -1419,7 +1419,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
             // or half-yearly, the yearly minimum of 300 is used unchanged.
             if (vorgabe != null && vorgabe.Schluessel != BT_VorgabeArtInfo.BruttoBeitrag.Schluessel)
             {
-                if (vorgabe.Auszahlungsweise.HasValue && vorgabe.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                if (vorgabe.Auszahlungsweise.HasValue && vorgabe.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     // 300 / 12 = 25 for a monthly payout, which is then raised to the floor of 30
                     // on the next line.
@@ -1427,13 +1427,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
 
                     if (mindestEinBeitrag < monatsePhase) { mindestEinBeitrag = monatsePhase; }
                 }
-                else if (vorgabe.Auszahlungsweise.HasValue && vorgabe.Auszahlungsweise == BT_ST_Zahlungsweise.kalendervierteljaehrlich)
+                else if (vorgabe.Auszahlungsweise.HasValue && vorgabe.Auszahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                 {
                     // Quarterly payout splits the yearly minimum of 300 into four parts, giving
                     // 75.
                     mindestEinBeitrag = mindestEinBeitrag / monateZuJahre;
                 }
-                else if (vorgabe.Auszahlungsweise.HasValue && vorgabe.Auszahlungsweise == BT_ST_Zahlungsweise.kalenderhalbjaehrlich)
+                else if (vorgabe.Auszahlungsweise.HasValue && vorgabe.Auszahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 {
                     // Half-yearly payout splits the yearly minimum of 300 into two parts, giving
                     // 150.

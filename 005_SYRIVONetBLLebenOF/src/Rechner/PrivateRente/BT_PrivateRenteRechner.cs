@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                             {
                                 Schluessel = _tabSchluessel,
                                 AnzeigeText = "Antrag",
-                                Kennzeichen = BT_Kennzeichen.MussAngezeigtWerden,
+                                Kennzeichen = BT_Kennzeichen.Enabled,
                                 KindInfos = GetAntragErfassungsfelder(_pruefen)
                             };
                         break;
@@ -278,8 +278,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                             };
                         if (GesundheitsfragenNoetig())
                         {
-                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.MussAngezeigtWerden);
-                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NachrichtButtonShowService);
+                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.Enabled);
+                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.InfoButton);
                         }
                         break;
 
@@ -888,7 +888,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                     bUKombiMitSchnellHilfeVoreinstellung.StandardWert = false;
                     bUKombiMitSchnellHilfeVoreinstellung.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.GanzerTarifAuftragPruefenVertriebswegBeachten, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    bUKombiMitSchnellHilfeVoreinstellung.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                    bUKombiMitSchnellHilfeVoreinstellung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 bUKombiMitSchnellHilfeVoreinstellung.AddTo(gruppeVertriebskonzepte, GetWertVoreinstellungenVerkaufskonzepte, SetWertInVerkaufskonzepte, true);
             }
@@ -903,7 +903,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                     bUKombiMitKrankentagegeldVoreinstellung.StandardWert = false;
                     bUKombiMitKrankentagegeldVoreinstellung.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.GanzerTarifAuftragPruefenVertriebswegBeachten, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    bUKombiMitKrankentagegeldVoreinstellung.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                    bUKombiMitKrankentagegeldVoreinstellung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 bUKombiMitKrankentagegeldVoreinstellung.AddTo(gruppeVertriebskonzepte, GetWertVoreinstellungenVerkaufskonzepte, SetWertInVerkaufskonzepte, true);
             }
@@ -966,7 +966,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
         private BT_ErfassungsfeldInfo GetPersonendatenExpander(bool _pruefen)
         {
             BT_ErfassungsfeldInfo expanderPersonendaten = BT_LebenEfiFactory.PersonendatenExpander;
-            expanderPersonendaten.AddKennzeichen(BT_Kennzeichen.PersoenlicheAngaben);
+            expanderPersonendaten.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             expanderPersonendaten.Add(GetGruppeVersichertePerson(_pruefen));
 
             BT_ErfassungsfeldInfo gruppeMitversichertePerson = GetGruppeMitversichertePerson(_pruefen);
@@ -1010,7 +1010,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
             if (AufrufAusSerienangebot || IstTarifVorhanden(BT_Tarifezugriff.L_KeinePrivatRenteHinterbliebenenrente) || einschraenkungErlaubt)
             {
                 SetHinterbliebenschutz(hauptVersicherung, false, true);
-                hinterbliebenSchutzEfi.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                hinterbliebenSchutzEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             else
             {
@@ -1224,7 +1224,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                     // A serial offer always uses gross contribution as the target, and it cannot
                     // be changed.
                     efiVorgabeart.StandardWert = BT_VorgabeArtInfo.BruttoBeitrag.Schluessel;
-                    efiVorgabeart.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                    efiVorgabeart.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 efiVorgabeart.AddTo(_gruppe, _produkt, getWertVersicherungsschutzObj, vorgabelist.FirstOrDefault().Schluessel,
@@ -1302,7 +1302,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                             SetzeRentenbeginn(BT_RentenbeginnInfo.Ganzjaehrig.Schluessel, _lebenProdukt, VersichertePerson);
                         }
 
-                        rentenbeginnEfi.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                        rentenbeginnEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
 
                     rentenbeginnEfi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj,
@@ -1386,7 +1386,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
         {
             // The module name is set on the contract data and used as the logging application, so
             // that log entries are attributed to this product.
-            _taa.Modulname = Modul.PrivateRente.ToString();
+            _taa.Modulname = Modul.LV_PrivatRente.ToString();
             Log4BT.Applikation = _taa.Modulname;
         }
     }

@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
 
             // Berufsunfaehigkeit is the fallback. A module name not listed below, or attributes
             // with no module name, still produce a Berufsunfaehigkeit proposal and file.
-            var neuesModul = Modul.Berufsunfaehigkeit;
+            var neuesModul = Modul.LV_Berufsunfähigkeit;
 
             var attibute = BT_LebenBasis.GetProduktattribute(_ausgewaehlterListeneintrag);
 
@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                 var modulName = attibute.Modulname;
                 if (modulName == "Berufsunfähigkeit")
                 {
-                    neuesModul = Modul.Berufsunfaehigkeit;
+                    neuesModul = Modul.LV_Berufsunfähigkeit;
                 }
                 else if (modulName == "Grundfähigkeit")
                 {
@@ -87,11 +87,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                 }
                 else if (modulName == "DreadDisease")
                 {
-                    neuesModul = Modul.Dread_Desease;
+                    neuesModul = Modul.LV_DreadDisease;
                 }
                 else if (modulName == "PrivatRente")
                 {
-                    neuesModul = Modul.PrivateRente;
+                    neuesModul = Modul.LV_PrivatRente;
                 }
                 else if (modulName == "ZulagenRente")
                 {
@@ -99,31 +99,31 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                 }
                 else if (modulName == "BasisRente")
                 {
-                    neuesModul = Modul.BasisRente;
+                    neuesModul = Modul.LV_BasisRente;
                 }
                 else if (modulName == "Kindervorsorge")
                 {
-                    neuesModul = Modul.BieneMaja;
+                    neuesModul = Modul.LV_BieneMaja;
                 }
                 else if (modulName == "Risikotarife")
                 {
-                    neuesModul = Modul.Risikotarife;
+                    neuesModul = Modul.LV_Risikotarife;
                 }
                 else if (modulName == "Kapitaltarife")
                 {
-                    neuesModul = Modul.Kapitaltarife;
+                    neuesModul = Modul.LV_Kapitaltarife;
                 }
                 else if (modulName == "PflegeRente")
                 {
-                    neuesModul = Modul.Pflegerente;
+                    neuesModul = Modul.LV_PflegeRente;
                 }
                 else if (modulName == "Bestattungsvorsorge")
                 {
-                    neuesModul = Modul.Bestattungsvorsorge;
+                    neuesModul = Modul.LV_Bestattungsvorsorge;
                 }
                 else if (modulName == "Kapitalisierungstarife")
                 {
-                    neuesModul = Modul.Kapitalisierungstarife;
+                    neuesModul = Modul.LV_Kapitalisierung;
                 }
 
                 // The module name is written before the product type is checked, so it is set even
@@ -282,7 +282,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                         }
                     }
 
-                    if (neuesModul == Modul.Risikotarife)
+                    if (neuesModul == Modul.LV_Risikotarife)
                     {
                         var todesfall = lebenProdukt.GetTodesfallAbsicherungHV();
                         if (todesfall != null)
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                         }
                     }
 
-                    if (neuesModul == Modul.Kapitaltarife)
+                    if (neuesModul == Modul.LV_Kapitaltarife)
                     {
                         var kapital
                             = lebenProdukt.GetKaptialbildendeVersicherungHV();
@@ -309,8 +309,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
 
                     var bu = bipro as BT_ArbeitskraftAbsicherung;
 
-                    if (neuesModul == Modul.Berufsunfaehigkeit
-                        || neuesModul == Modul.BieneMaja)
+                    if (neuesModul == Modul.LV_Berufsunfähigkeit
+                        || neuesModul == Modul.LV_BieneMaja)
                     {
                         if (bu != null)
                         {
@@ -331,7 +331,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                         }
                     }
 
-                    if (neuesModul == Modul.BieneMaja)
+                    if (neuesModul == Modul.LV_BieneMaja)
                     {
                         if (bu != null)
                         {
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                         }
                     }
 
-                    if (neuesModul == Modul.Berufsunfaehigkeit)
+                    if (neuesModul == Modul.LV_Berufsunfähigkeit)
                     {
                         if (!string.IsNullOrWhiteSpace(
                             attibute.Produktlinie))
@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
 
                     if (attibute.MitVersichertePerson)
                     {
-                        if (neuesModul == Modul.BieneMaja)
+                        if (neuesModul == Modul.LV_BieneMaja)
                         {
                             // hier denn versichertmitversichern, da sonst das Feld in der leeren Antrags- und Ausgabe
                             // Maske erscheinen wuerde
@@ -484,8 +484,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
                                 }
                             }
                         }
-                        else if (neuesModul == Modul.Risikotarife
-                                 || neuesModul == Modul.Kapitaltarife)
+                        else if (neuesModul == Modul.LV_Risikotarife
+                                 || neuesModul == Modul.LV_Kapitaltarife)
                         {
                             this.SetWeiterePersonMitversichern(
                                 lebenProdukt, attibute.MitVersichertePerson);
@@ -634,7 +634,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Produktsuche
             // Ich muss hier taa prüfen, ansonsten saut es bei fehlerhaften files ab
             if (this.TAA != null)
             {
-                this.TAA.Modulname = Modul.ProduktSuche.ToString();
+                this.TAA.Modulname = Modul.LV_Produktsuche.ToString();
                 Log4BT.Applikation = this.TAA.Modulname;
                 this.ModulWechselButtonGedrueckt = false;
             }

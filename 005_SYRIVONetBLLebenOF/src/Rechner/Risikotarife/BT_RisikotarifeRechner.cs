@@ -39,7 +39,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
     {
       // The module name is set before logging picks it up, so every log entry of this calculator
       // carries the module.
-      _taa.Modulname = Modul.Risikotarife.ToString();
+      _taa.Modulname = Modul.LV_Risikotarife.ToString();
       Log4BT.Applikation = _taa.Modulname;
     }
 
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
           case "Antrag":
             list = GetAntragErfassungsfelder(_pruefen);
             // Only the application tab allows export from the overview.
-            res = new BT_ErfassungsfeldInfo { Schluessel = _tabSchluessel, AnzeigeText = _tabSchluessel, Kennzeichen = BT_Kennzeichen.UebersichtExportErlaubt, KindInfos = list };
+            res = new BT_ErfassungsfeldInfo { Schluessel = _tabSchluessel, AnzeigeText = _tabSchluessel, Kennzeichen = BT_Kennzeichen.Enabled, KindInfos = list };
             break;
           case "Abschluss":
             list = GetAbschlussErfassungsfelder(_pruefen);
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
       var gruppeKundeTeil1 = BT_LebenEfiFactory.GruppeDetailsKunde;
       // Each detail part starts with a fresh group from the factory and is only shown in user
       // mode.
-      gruppeKundeTeil1.AddKennzeichen(BT_Kennzeichen.nurAnzeigeInUserMode);
+      gruppeKundeTeil1.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       gruppeKundeTeil1.AnzeigeText = gruppeKundeTeil1.AnzeigeText + " Teil 1";
       _gruppe.Add(gruppeKundeTeil1);
       GruppeNurBeiEntwicklersichtAnzeigen(gruppeKundeTeil1, _lebenProdukt);
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
     private void AddGruppeDetailsFuerRechnerReiterTeilZwei(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
     {
       var gruppeKundeTeil2 = BT_LebenEfiFactory.GruppeDetailsKunde;
-      gruppeKundeTeil2.AddKennzeichen(BT_Kennzeichen.nurAnzeigeInUserMode);
+      gruppeKundeTeil2.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       gruppeKundeTeil2.AnzeigeText = gruppeKundeTeil2.AnzeigeText + " Teil 2";
       // Own key per part, so the detail groups can be told apart when values are written back.
       gruppeKundeTeil2.Schluessel = "GruppeDetailsKundeTeilZwei";
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
     private void AddGruppeDetailsFuerRechnerReiterTeilDrei(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
     {
       var gruppeKundeTeil3 = BT_LebenEfiFactory.GruppeDetailsKunde;
-      gruppeKundeTeil3.AddKennzeichen(BT_Kennzeichen.nurAnzeigeInUserMode);
+      gruppeKundeTeil3.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       gruppeKundeTeil3.AnzeigeText = gruppeKundeTeil3.AnzeigeText + " Teil 3";
       gruppeKundeTeil3.Schluessel = "GruppeDetailsKundeTeilDrei";
       var versichertBisAlterEfis = GetVersichertBisAlterEfi(_lebenProdukt, VoreinstellungenEfiListe,AktuellerBenutzer);
@@ -274,7 +274,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
     private void AddGruppeDetailsFuerRechnerReiterTeilVier(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
     {
       var gruppeKundeTeil4 = BT_LebenEfiFactory.GruppeDetailsKunde;
-      gruppeKundeTeil4.AddKennzeichen(BT_Kennzeichen.nurAnzeigeInUserMode);
+      gruppeKundeTeil4.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       gruppeKundeTeil4.AnzeigeText = gruppeKundeTeil4.AnzeigeText + " Teil 4";
       gruppeKundeTeil4.Schluessel = "GruppeDetailsKundeTeilVier";
       var plusBeitragszahldauerEfi = GetBeitragszahlungsdauerEfi(_lebenProdukt);     
@@ -400,7 +400,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
       // insured person.
       var lebenElementarProduktHV = LebenElementarProduktHV;  // 'hv': Hauptversicherung des Produkts
       var returnGroup = BT_LebenEfiFactory.GruppeKundeEFI;
-      returnGroup.AddKennzeichen(BT_Kennzeichen.nurAnzeigeInUserMode);
+      returnGroup.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
       returnGroup.AnzeigeText = "Personendaten";
 
       returnGroup.Add(GetGruppeVersichertePerson(_pruefen));
@@ -434,8 +434,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
       var versPerson = VersichertePerson;
       var mitVersPerson = MitVersichertePerson;
       var returnGroup = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versPerson, mitVersPerson);
-      returnGroup.AddKennzeichen(BT_Kennzeichen.Substitution);
-      returnGroup.AddKennzeichen(BT_Kennzeichen.GruppeAufgeklappt);
+      returnGroup.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
+      returnGroup.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
 
       //geburtsdatumVersPerson
       var geburtsdatumVersPerson = GeburtsdatumEfiHinzufuegen(returnGroup, versPerson);
@@ -532,7 +532,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
         // In the preset calculator the end-age field forces a UI update, so dependent preset
         // fields refresh.
         if (IstVoreinstellungBl)
-          versichertBisAlterEfi.AddKennzeichen(BT_Kennzeichen.UpdateUI);
+          versichertBisAlterEfi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
         versichertBisAlterEfi.AddToMitRefLebenProdukt(returnGroup, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
       }
@@ -675,7 +675,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
       // Outside the presets, and only without the right L_KeinPDFButtonBeiProduktlinie, the
       // benefit field refreshes only the UI.
       if (!IstVoreinstellungBl && !IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
-        gewuenschteLeistung.AddKennzeichen(BT_Kennzeichen.RefreshUIOnly);
+        gewuenschteLeistung.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
       // Presets and quotes use different lists of choices; the quote list depends on the second
       // insured person.
       if (IstVoreinstellungBl)
@@ -701,7 +701,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
         stufe.AuswahlListe = BT_RisikotarifeStufeInfo.Auswahlliste().ToList();
         BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(stufe, _voreinstellungenEfiListe);
         if (IstVoreinstellungBl)
-          stufe.AddKennzeichen(BT_Kennzeichen.UpdateUI);
+          stufe.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
         stufe.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
       }
       else
@@ -747,7 +747,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Risikotarife
       // An existing second person is also removed from the partner list and from this calculator.
       if (IstTarifVorhanden(BT_Tarifezugriff.L_KeineLVmitMitversicherterPerson))
       {
-        efi.AddKennzeichen(BT_Kennzeichen.AusmasksiertesFeld);
+        efi.AddKennzeichen(BT_Kennzeichen.NurKopierbar);
         efi.PflichtFeld = false;
         efi.StandardWert = false;
         if (MitVersichertePerson != null)

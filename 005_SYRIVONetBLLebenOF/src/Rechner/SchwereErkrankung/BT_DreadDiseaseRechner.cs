@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
         /// </summary>
         private void SetModulName()
         {
-            string modulSchluessel = Modul.DreadDiseaseRider.ToString();
+            string modulSchluessel = Modul.LV_DreadDisease.ToString();
             SYRIVO.Net.Global.Logging.Log4BT.Applikation = modulSchluessel;
             // With the parameterless constructor the TAA may not exist yet; only the logging
             // application name is set then.
@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
                                     Schluessel = _tabSchluessel,
                                     AnzeigeText = "Angebot",
                                     KindInfos = GetAngebotKompaktErfassungsfelder(_pruefen),
-                                    Kennzeichen = BT_Kennzeichen.SpalteRechts_100
+                                    Kennzeichen = BT_Kennzeichen.Rechtsbuendig
                                 };
                                 break;
                             case true:
@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
                                     Schluessel = _tabSchluessel,
                                     AnzeigeText = "AngebotPlus",
                                     KindInfos = GetAngebotPlusErfassungsfelder(_pruefen),
-                                    Kennzeichen = BT_Kennzeichen.SpalteRechts_100
+                                    Kennzeichen = BT_Kennzeichen.Rechtsbuendig
                                 };
                                 break;
                         }
@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.SpalteRechts_50,
+                            Kennzeichen = BT_Kennzeichen.Rechtsbuendig,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                         break;
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Gesundheit",
                             KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.SpalteLinks_45 | BT_Kennzeichen.FullRow_ClientSize
+                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                         break;
                     case "Abschluss":
@@ -574,7 +574,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
             var gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
             // Each part takes a fresh group from the factory; the suffix and the distinct key tell
             // the four parts apart when SetWert walks the tree.
-            gruppe.AddKennzeichen(BT_Kennzeichen.SpalteRechts_50);
+            gruppe.AddKennzeichen(BT_Kennzeichen.Rechtsbuendig);
             gruppe.AnzeigeText += " Teil 1";
 
             GesellschaftEfiHinzufuegen(gruppe, _lebenProdukt, VoreinstellungenEfiListe);
@@ -595,7 +595,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
         private void AddGruppeDetailsFuerRechnerReiterTeilZwei(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
         {
             var gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
-            gruppe.AddKennzeichen(BT_Kennzeichen.SpalteRechts_50);
+            gruppe.AddKennzeichen(BT_Kennzeichen.Rechtsbuendig);
             gruppe.AnzeigeText += " Teil 2";
             gruppe.Schluessel = "GruppeDetailsKundeTeilZwei";
 
@@ -621,7 +621,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
         private void AddGruppeDetailsFuerRechnerReiterTeilDrei(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
         {
             var gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
-            gruppe.AddKennzeichen(BT_Kennzeichen.SpalteRechts_50);
+            gruppe.AddKennzeichen(BT_Kennzeichen.Rechtsbuendig);
             gruppe.AnzeigeText += " Teil 3";
             gruppe.Schluessel = "GruppeDetailsKundeTeilDrei";
 
@@ -648,7 +648,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
         private void AddGruppeDetailsFuerRechnerReiterTeilVier(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt)
         {
             var gruppe = BT_LebenEfiFactory.GruppeDetailsKunde;
-            gruppe.AddKennzeichen(BT_Kennzeichen.SpalteRechts_50);
+            gruppe.AddKennzeichen(BT_Kennzeichen.Rechtsbuendig);
             gruppe.AnzeigeText += " Teil 4";
             gruppe.Schluessel = "GruppeDetailsKundeTeilVier";
 
@@ -743,7 +743,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
         {
             // Anzeige-Gruppe "Personendaten", die die VP-Gruppe enthält
             BT_ErfassungsfeldInfo efiPersonendaten = BT_LebenEfiFactory.PersonendatenExpander;
-            efiPersonendaten.AddKennzeichen(BT_Kennzeichen.SpalteRechts_50);
+            efiPersonendaten.AddKennzeichen(BT_Kennzeichen.Rechtsbuendig);
             efiPersonendaten.Add(GetGruppeVersichertePerson(_pruefen));
 
             return efiPersonendaten;
@@ -753,7 +753,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
         {
             var vp = VersichertePerson;
             BT_ErfassungsfeldInfo efiVersichertePerson = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(vp);
-            efiVersichertePerson.AddKennzeichen(BT_Kennzeichen.Berechnen | BT_Kennzeichen.Eigenbedarf);
+            efiVersichertePerson.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter | BT_Kennzeichen.RechnenBeiWeiter);
 
             //Geburtsdatum VP ohne Vorbelegung
             GeburtsdatumEfiHinzufuegen(efiVersichertePerson, vp);
@@ -830,7 +830,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
                 // In the presets calculator, "insured up to age" is shown in output mode only.
                 if (IstVoreinstellungBl)
                 {
-                    nesVersichertBisAlterEfi.AddKennzeichen(BT_Kennzeichen.Modus_Ausgeben);
+                    nesVersichertBisAlterEfi.AddKennzeichen(BT_Kennzeichen.UmfangDerAusgabeReiterAusgabe);
                 }
                 nesVersichertBisAlterEfi.AddToMitRefLebenProdukt(efiVersicherungsschutz, ref _lebenProdukt, getWertVersicherungsschutzObj,
                                             setWertInVersicherungsschutz);

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
         {
             // Module name is set before logging picks it up, so log entries from this calculator
             // are tagged with it.
-            _taa.Modulname = Global.Version.Modul.Sterbegeld.ToString();
+            _taa.Modulname = Global.Version.Modul.LV_Sterbegeld.ToString();
             Global.Logging.Log4BT.Applikation = _taa.Modulname;
 
             // The group company is set before the main cover is configured, since the product
@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
 
             sterbegeld.Produktattribut.AddRange(new[]
                             {
-                                BT_ST_Produktattribut.Abgekuerzt,
+                                BT_ST_Produktattribut.Abgekuerzt_17,
                                 BT_ST_Produktattribut.DynamikOhneErhoehung,
                                 BT_ST_Produktattribut.Pauschalaktion,
                                 BT_ST_Produktattribut.Standardvariante,
@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
                                    Schluessel = _tabSchluessel,
                                    AnzeigeText = "AngebotPlus",
                                    KindInfos = GetAngebotPlusErfassungsfelder(_pruefen),
-                                   Kennzeichen = BT_Kennzeichen.ReiterPruefungBrauchtWerte
+                                   Kennzeichen = BT_Kennzeichen.LeerPruefung
                                };
                     default:
                         throw new ArgumentException(METHODEN_NAME + ": ungültiger _tabSchluessel <" +
@@ -288,7 +288,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             // Built from the defaults calculator's own product, so editing defaults never touches
             // the current quote.
             var expanderTarifvoraussetzungen = VoreinstellungsRechner.GetGruppeVersicherungsschutz(ref lebenProduktVV, null, _pruefen);
-            if (expanderTarifvoraussetzungen != null) expanderTarifvoraussetzungen.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            if (expanderTarifvoraussetzungen != null) expanderTarifvoraussetzungen.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
             efiExpander.Add(expanderTarifvoraussetzungen);
             BT_ErfassungsfeldInfo efiRow3 = BT_LebenOF.GetButtonZeileZuruecksetzen();
             if (efiRow3 != null) efiExpander.KindInfos.Add(efiRow3);
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             var hauptversicherung = LebenElementarProduktHV;
 
             BT_ErfassungsfeldInfo efiGruppeKunde = GetGruppeKunde(_pruefen);
-            efiGruppeKunde.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            efiGruppeKunde.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
             // When the customer is also the insured person, no separate insured-person group is
             // shown; the customer's entries then apply to both roles.
             if (!hauptversicherung.IstVersichertePerson(KundeAlsPerson))
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             const int max = 12500;
 
             var expanderInfoVersicherungsschutz = new BT_ErfassungsfeldInfo(GRUPPE_VERSICHERUNGSSCHUTZ, "Versicherungsschutz");
-            expanderInfoVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            expanderInfoVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
 
             // The existing-cover, start-date and sum-insured fields are built only for the product
             // calculator; the defaults calculator gets payment frequency only.
@@ -405,16 +405,16 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
         private static BT_ErfassungsfeldInfo GetGruppeAntragsPdf()
         {
             var efiExpanderAntrag = new BT_ErfassungsfeldInfo(EXPANDER_ANTRAG_DRUCK, "Antrag");
-            efiExpanderAntrag.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            efiExpanderAntrag.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
 
             //Pdf-Schaltfläche der Antragsstrecke
             var efiAntragDruck = new BT_ErfassungsfeldInfo(EFI_ANTRAG_DRUCK, "PDF-Antrag");
-            efiAntragDruck.AddKennzeichen(BT_Kennzeichen.Schaltfläche);
+            efiAntragDruck.AddKennzeichen(BT_Kennzeichen.Button);
             efiAntragDruck.AddTo(efiExpanderAntrag);
 
             //Pdf-Verbraucherinformationen (VVG-Druckstrecke)
             var efiPreisempfehlung = new BT_ErfassungsfeldInfo("EfiDruckVVGs", "Verbraucherinformationen gemäß VVG");
-            efiPreisempfehlung.AddKennzeichen(BT_Kennzeichen.Schaltfläche);
+            efiPreisempfehlung.AddKennzeichen(BT_Kennzeichen.Button);
             efiPreisempfehlung.AddTo(efiExpanderAntrag);
 
             return efiExpanderAntrag;

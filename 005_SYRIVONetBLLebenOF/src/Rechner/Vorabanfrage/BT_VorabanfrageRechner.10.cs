@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     {
                         // A file whose name was already uploaded only raises an info message and
                         // is still added as a new entry under its own ID.
-                        Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.I, BT_ST_Meldung.Keine, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
+                        Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.Keine, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
                     }
 
                     ((BT_Geschaeftsvorgang)this.Antrag).Datei.Add(datei);

@@ -94,8 +94,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							{
 								BT_Person ziel = TAA.NeuePersonErstellenUndHinzufuegen();
 								ziel.Geburtsdatum_DateTime = DateTime.Today.AddYears(-30);
-								ziel.Geschlecht = BT_ST_Geschlecht.Male;
-								ziel.Anrede = BT_ST_Anredeschluessel.Herr;
+								ziel.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
+								ziel.Anrede = BT_ST_Anredeschluessel.Herr_1;
 								ziel.Berufstaetigkeit = new BT_Berufstaetigkeit { Beruf = "Kaufmann/Kauffrau (Angestellte/r)", Berufsschluessel = "780403", StellungImBeruf = BT_EnumStellungImBerufBasis.Angestellter_01 };
 								StandardWertFuerPersonBestuecken(ziel);
 								Antrag.SetVersicherungsNehmer(ziel);
@@ -258,14 +258,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 													tmp.DateiID = Guid.NewGuid().ToString();
 													tmp.Dateiname = pdfdatei.Item2;
 													tmp.Daten = pdfdatei.Item1; ;
-													tmp.DokumentartID.Add(BT_ST_DokumentartID.Sonstige_16);
+													tmp.DokumentartID.Add(BT_ST_DokumentartID.Sonstige);
 													tmp.DateiID = "HochgelandeUnterlagen" + anfangsnummer++;
 
 													// A file with a name that already exists is still
 													// added, but a warning is raised for it.
 													if (((BT_Geschaeftsvorgang)Antrag).Datei.Any(d => d.Dateiname == pdfdatei.Item2))
 													{
-														Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung._76, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
+														Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung._76_, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
 													}
 
 													((BT_Geschaeftsvorgang)Antrag).Datei.Add(tmp);
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 												// key are deleted. The row key equals the DateiID,
 												// and it is removed from both the files and the
 												// technical data.
-												if (zeile.IstAktualisiert() && zeile.HatKennzeichen(BT_Kennzeichen.KeyVorhanden))
+												if (zeile.IstAktualisiert() && zeile.HatKennzeichen(BT_Kennzeichen.Aktualisiert))
 												{
 													((BT_Geschaeftsvorgang)TAA).Datei.RemoveAll(d => d.DateiID == zeile.Schluessel);
 

@@ -325,10 +325,10 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             // The first connection that is a telephone or e-mail entry fills the e-mail field, so
             // a telephone number can appear there.
             if (vermittler.Kommunikationsverbindung.Any(_kv => _kv.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                _kv.ArtID == BT_ST_Kommunikationstyp.EMail))
+                _kv.ArtID == BT_ST_Kommunikationstyp.EMail_50))
             {
                 email.Wert = vermittler.Kommunikationsverbindung.First(_kv => _kv.ArtID == BT_ST_Kommunikationstyp.Telefon ||
-                _kv.ArtID == BT_ST_Kommunikationstyp.EMail).Kommunikationsadresse;
+                _kv.ArtID == BT_ST_Kommunikationstyp.EMail_50).Kommunikationsadresse;
 
             }
 

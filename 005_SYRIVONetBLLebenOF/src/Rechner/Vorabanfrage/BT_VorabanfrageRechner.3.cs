@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
       if( !_inhaus )
       {
         // Überschrift wird ausgeblendet, wenn da nur die Inhaus steht.
-        efiKunde.AddKennzeichen( BT_Kennzeichen.UEBERSCHRIFT_AUSGEBLENDET );
+        efiKunde.AddKennzeichen( BT_Kennzeichen.Unsichtbar );
       }
       else
       {
@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
       efiGeburtsdatum.Uid = "Geburtsdatum";
 
       // Update - Bedingung
-      BT_BedingungGenerator bgAendernPruefung = new BT_BedingungGenerator( new BT_EfiBedingung( "GebDat", BT_Zugriff.WERT, BT_Vergleich.KLEINER, DateTime.Now.AddYears( -18 ) ), new BT_Anweisung( "GebDat", BT_Zugriff.AENDERN, BT_Methode.UPDATE_ANZEIGE, true ), null );
+      BT_BedingungGenerator bgAendernPruefung = new BT_BedingungGenerator( new BT_EfiBedingung( "GebDat", BT_Zugriff.Wert, BT_Vergleich.Kleiner, DateTime.Now.AddYears( -18 ) ), new BT_Anweisung( "GebDat", BT_Zugriff.AENDERN, BT_Methode.UPDATE_ANZEIGE, true ), null );
 
       new BT_Anweisung( "GebDat", BT_Zugriff.AENDERN, BT_Methode.UPDATE_ANZEIGE, false );
 
@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
         // then raises the age error and clears the risk check result.
         if( Antrag.Verkaufsprodukt.Any( vp => vp.Produkt.Any( p => p is SYRIVO.Net.DM.Bipro.Leben.BT_Produkt && ( p as SYRIVO.Net.DM.Bipro.Leben.BT_Produkt ).IstBieneMaja() ) ) )
         {
-          efiGeburtsdatum.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.FEHLER, BT_ST_Meldung._76, "Eintrittsalter des versicherten Kindes darf nicht höher als 17 Jahr(e) sein." ) );
+          efiGeburtsdatum.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, BT_ST_Meldung._76_, "Eintrittsalter des versicherten Kindes darf nicht höher als 17 Jahr(e) sein." ) );
 
           BT_LebenBasis.LoescheErgebnisRisikopruefung( Antrag );
         }
@@ -125,11 +125,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
         if( _listeBerufe.Count > 1 && _listeBerufe.Count < 1000 )
         {
-          efiBeruf.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.FEHLER, BT_ST_Meldung._76, "Bitte starten Sie die Berufesuche über den Suchbutton. Für diesen Suchbegriff gibt es mehrere Treffer." ) );
+          efiBeruf.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, BT_ST_Meldung._76_, "Bitte starten Sie die Berufesuche über den Suchbutton. Für diesen Suchbegriff gibt es mehrere Treffer." ) );
         }
         else
         {
-          efiBeruf.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.FEHLER, BT_ST_Meldung._76, "Der erfasste Beruf konnte nicht in der Berufeliste gefunden werden. Bitte neu erfassen." ) );
+          efiBeruf.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, BT_ST_Meldung._76_, "Der erfasste Beruf konnte nicht in der Berufeliste gefunden werden. Bitte neu erfassen." ) );
         }
       }
 
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
         // pass; any other value, including an empty one, gets the error.
         if( Antrag.Verkaufsprodukt.Any( vp => vp.Produkt.Any( p => p is SYRIVO.Net.DM.Bipro.Leben.BT_Produkt && ( p as SYRIVO.Net.DM.Bipro.Leben.BT_Produkt ).IstBieneMaja() ) ) && _stBeruf != BT_PersonBeruf.BerufKind &&  _stBeruf != BT_PersonBeruf.BerufKind && _stBeruf != BT_PersonBeruf.BerufSchueler )
         {
-          efiBeruf.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.FEHLER, BT_ST_Meldung._76, "Dieser Beruf ist bei Biene Maja nicht versicherbar. Geben Sie bitte \"Kind\" oder \"Schüler/in\" ein, um eine Biene Maja abzuschließen." ) );
+          efiBeruf.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.Fehler, BT_ST_Meldung._76_, "Dieser Beruf ist bei Biene Maja nicht versicherbar. Geben Sie bitte \"Kind\" oder \"Schüler/in\" ein, um eine Biene Maja abzuschließen." ) );
         }
       }
 
@@ -161,11 +161,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
       if( !_inhaus )
       {
         // Überschrift:
-        efiProduktauswahl.AddKennzeichen( BT_Kennzeichen.UEBERSCHRIFT_AUSGEBLENDET );
+        efiProduktauswahl.AddKennzeichen( BT_Kennzeichen.Unsichtbar );
       }
 
       // Products must appear in the exact order they are added below.
-      efiProduktauswahl.AddKennzeichen( BT_Kennzeichen.REIHENFOLGE_EINFACH_BEACHTEN );
+      efiProduktauswahl.AddKennzeichen( BT_Kennzeichen.StartMehrfachAuswahl );
 
 
 
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
       if( !efiBu.Wert.HasValue || efiBu.WertBool() == false )
       {
         efiTg6.Wert = false;
-        efiTg6.Kennzeichen = BT_Kennzeichen.READONLY;
+        efiTg6.Kennzeichen = BT_Kennzeichen.Readonly;
         // Removes the sick pay data so that no stale TG6 cover is left behind when BU is
         // deselected.
         BiproLoeschen( "Krankentagegeldversicherung" );
@@ -271,9 +271,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
       //Pflege
       BT_ErfassungsfeldInfo<bool?> efiPflege = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie( "Pflegeversicherung", "Pflegeversicherung", true );
-      efiPflege.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.INFORMATION, BT_ST_Meldung._76, "Eine Pflegeversicherung wird aktuell nicht angeboten." ) );
+      efiPflege.AddMeldung( BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung( BT_ST_Meldungsart.Info, BT_ST_Meldung._76_, "Eine Pflegeversicherung wird aktuell nicht angeboten." ) );
       // Care cover is shown for information only and cannot be chosen.
-      efiPflege.AddKennzeichen( BT_Kennzeichen.READONLY );
+      efiPflege.AddKennzeichen( BT_Kennzeichen.Readonly );
 
 
       efiPflege.AddTo( efiProduktauswahl, TAA.GetLebenProdukte(), getWertVersicherungsschutzObj, setWertInVersicherungsschutzObj, false );

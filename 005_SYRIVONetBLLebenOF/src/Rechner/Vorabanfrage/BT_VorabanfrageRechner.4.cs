@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 {
                     if (listResult.First(_e => _e.Schluessel == "CompassWarnung").KindInfos.FirstOrDefault(_k => _k.AnzeigeText.Contains("Geschlecht")) != null)
                     {
-                        efiGeschlecht.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.Ungueltig, "Bitte erfassen Sie das Geschlecht"));
+                        efiGeschlecht.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Ungueltig, "Bitte erfassen Sie das Geschlecht"));
                         // Only the gender warning is taken out of the result, so the gender field
                         // carries the error instead of a separate warning group.
                         listResult.Remove(listResult.First(_e => _e.Schluessel == "CompassWarnung"));
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     {
                         // The check button reloads the form after each change, so the notice and
                         // the highlighting follow the current answers.
-                        erfassungsfeldInfoBoolBtnPruefen.AddKennzeichen(BT_Kennzeichen.AktualisierenNachAenderung);
+                        erfassungsfeldInfoBoolBtnPruefen.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
                         // Hinweis falls eine Risikoprüfung automatisch abgeschlossen werden musste
                         if (gpMitOKButton != null)
@@ -121,13 +121,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                             BT_ErfassungsfeldInfo efiOkButton = listResult[0].KindInfos.FirstOrDefault(_k => _k.AnzeigeText == gpMitOKButton.Text) as BT_ErfassungsfeldInfo;
                             if (efiOkButton != null)
                             {
-                                efiOkButton.AddKennzeichen(BT_Kennzeichen.BorderFokusVersehen);
+                                efiOkButton.AddKennzeichen(BT_Kennzeichen.MitRahmen);
                             }
 
                             // Nur ausgeben wenn Geschlecht fehlt
                             if(hatGeschlecht)
                             {
-                                efiHinweis.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.Ungueltig, "Bitte erfassen Sie das Geschlecht"));
+                                efiHinweis.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Ungueltig, "Bitte erfassen Sie das Geschlecht"));
                             }
 
                             // Position 5 assumes the first group already has at least five
@@ -146,11 +146,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 
                         BT_EfiBedingung bedingungNichtAnzeigen = null;
                         if (efiGlpWichtig != null)
-                            bedingungNichtAnzeigen = new BT_EfiBedingung(efiGlpWichtig.Schluessel + "." + efiGlpWichtig.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Istgleich, (null)) { WeitereBedingungen = { new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung(efiGlpWichtig.Schluessel + "." + efiGlpWichtig.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Istgleich, (""))) } };
+                            bedingungNichtAnzeigen = new BT_EfiBedingung(efiGlpWichtig.Schluessel + "." + efiGlpWichtig.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, (null)) { WeitereBedingungen = { new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung(efiGlpWichtig.Schluessel + "." + efiGlpWichtig.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, (""))) } };
                         if (efiGlpFreizeit != null)
                         {
-                            BT_EfiBedingung efiBedingungNaechsteZeile = new BT_EfiBedingung(efiGlpFreizeit.Schluessel + "." + efiGlpFreizeit.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Istgleich, (null));
-                            efiBedingungNaechsteZeile.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung(efiGlpFreizeit.Schluessel + "." + efiGlpFreizeit.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Istgleich, (""))));
+                            BT_EfiBedingung efiBedingungNaechsteZeile = new BT_EfiBedingung(efiGlpFreizeit.Schluessel + "." + efiGlpFreizeit.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, (null));
+                            efiBedingungNaechsteZeile.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung(efiGlpFreizeit.Schluessel + "." + efiGlpFreizeit.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, (""))));
                             if (bedingungNichtAnzeigen == null)
                                 bedingungNichtAnzeigen = efiBedingungNaechsteZeile;
                             else
@@ -158,8 +158,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         }
                         if (efiGlpLand != null)
                         {
-                            BT_EfiBedingung efiBedingungLand = new BT_EfiBedingung(efiGlpLand.Schluessel + "." + efiGlpLand.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Istgleich, (null));
-                            efiBedingungLand.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung(efiGlpLand.Schluessel + "." + efiGlpLand.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Istgleich, (""))));
+                            BT_EfiBedingung efiBedingungLand = new BT_EfiBedingung(efiGlpLand.Schluessel + "." + efiGlpLand.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, (null));
+                            efiBedingungLand.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung(efiGlpLand.Schluessel + "." + efiGlpLand.KindInfos[0].Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, (""))));
                             if (bedingungNichtAnzeigen == null)
                                 bedingungNichtAnzeigen = efiBedingungLand;
                             else
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         {
                             // The button row is assumed to exist here and to have a first child.
                             // If it is missing, a NullReferenceException follows.
-                            BT_BedingungGenerator gen = (BT_BedingungFabrik.AddKennzeichen(bedingungNichtAnzeigen, new List<string>() { efiButtonZeile.Schluessel + "." + efiButtonZeile.KindInfos[0].Schluessel }, new List<BT_Kennzeichen>() { BT_Kennzeichen.AktualisierenNachAenderung }));
+                            BT_BedingungGenerator gen = (BT_BedingungFabrik.AddKennzeichen(bedingungNichtAnzeigen, new List<string>() { efiButtonZeile.Schluessel + "." + efiButtonZeile.KindInfos[0].Schluessel }, new List<BT_Kennzeichen>() { BT_Kennzeichen.Aktualisiert }));
                             listResult[0].AddBedingung(gen);
                         }
                     }
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         // AnlagenOffen then keeps the focus away from the next-steps section.
                         if (Antrag.ZusatzFormulareAusfuellenJN == null)
                         {
-                            erfassungsfeldInfoRisikopruefungAnlagen.AddKennzeichen(BT_Kennzeichen.BorderFokusVersehen);
+                            erfassungsfeldInfoRisikopruefungAnlagen.AddKennzeichen(BT_Kennzeichen.MitRahmen);
                             AnlagenOffen = true;
                         }
                     }
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 {
                     // The focus border goes here only when no attachment question is open, so the
                     // user is never pointed at two places at once.
-                    erfassungsInfoWeiteresVorgehen.AddKennzeichen(BT_Kennzeichen.BorderFokusVersehen);
+                    erfassungsInfoWeiteresVorgehen.AddKennzeichen(BT_Kennzeichen.MitRahmen);
                 }
 
                 BT_BLAntragLebenOF blAntragLebenOF = new BT_BLAntragLebenOF(Daten, AktuellerBenutzer.IstRechtVorhanden(SYRIVO.Net.BL.Benutzerverwaltung.API.BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));

@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 			// *** Oberpunkt, damit ein Standard-Dialog ansonsten angezeigt wird ***
 			var ofWechselnOberpunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt("WechselAngebot", "Angebot erstellen");
 			ofWechselnOberpunkt.Uid = "Wechsel";
-			ofWechselnOberpunkt.AddKennzeichen(BT_Kennzeichen.Fuehrend_Top);
+			ofWechselnOberpunkt.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
 			felder.Add(ofWechselnOberpunkt);
 
 			var headline = BT_ErfassungsfeldFabrik.InfoOberpunkt("TextWechselAngebot", Resources.HinweisVorabanfrageWechselZumAngebot);

@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             //Überpunkt Struktur: Anfrage GD
             BT_ErfassungsfeldInfo efAnfrageGD = BT_ErfassungsfeldFabrik.InfoOberpunkt("AnfrageGD", "Anfrage Generaldirektion");
             efAnfrageGD.Uid = "Anfrage";
-            efAnfrageGD.AddKennzeichen(BT_Kennzeichen.MitUnterlinie);
+            efAnfrageGD.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
             FelderListe.Add(efAnfrageGD);
 
             BT_ErfassungsfeldInfo efTextAnfrageGD = BT_ErfassungsfeldFabrik.InfoOberpunkt("TextAnfrageGD", Resources.HinweisVorabanfrageAnfrageGD);
@@ -66,13 +66,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 Schluessel = "HinweisUnterlagenseinwilligung",
                 AnzeigeText = "Bitte willigen Sie in die vorübergehende Dateispeicherung ein.",
                 Typ = BT_Typ.ErfassungsfeldHinweis,
-                Kennzeichen = BT_Kennzeichen.Hinweis,
+                Kennzeichen = BT_Kennzeichen.Information,
             };
 
             // Wenn Unterlagenseinwilligung gesetzt ist, wird der Hinweis zusätzlich gekennzeichnet
             if (this.Antrag.EinwilligungSpeicherungDateiupload == true)
             {
-                efEinwilligungSpeicherung.AddKennzeichen(BT_Kennzeichen.InfoFarbeBlau);
+                efEinwilligungSpeicherung.AddKennzeichen(BT_Kennzeichen.Information);
             }
             //Der Hinweis "Bitte willigen Sie in die vorübergehende..." soll über dem Einwilligungskästchen angezeigt werden
             efAnfrageGD.Add(efEinwilligungSpeicherung);
@@ -84,9 +84,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             efEinwilligung.AddTo(efAnfrageGD,Antrag, getWertAntragObj, SetWertUnterlagensEinwilligungObj);
 
             //Bedingung: bei ausgewählter Einwilligung sollen die Funktionen "PDF anfügen" und "Senden" angezeigt werden
-            BT_BedingungGenerator del_Einwilligung = BT_BedingungFabrik.DelNurAnzeige("UnterlagensEinwilligung", BT_Vergleich.gleich, true, new[] { "GruppeButtonZeileSenden.ButtonPdfHinzufuegen", "GruppeButtonZeileSenden.ButtonSenden" });
-            del_Einwilligung.AnweisungenTrue.Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Methode, BT_Methode.Sichtbarkeit_an, BT_Kennzeichen.InfoFarbeBlau));
-            del_Einwilligung.AnweisungenFalse.Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Methode, BT_Methode.Sichtbarkeit_aus, BT_Kennzeichen.InfoFarbeBlau));
+            BT_BedingungGenerator del_Einwilligung = BT_BedingungFabrik.DelNurAnzeige("UnterlagensEinwilligung", BT_Vergleich.Gleich, true, new[] { "GruppeButtonZeileSenden.ButtonPdfHinzufuegen", "GruppeButtonZeileSenden.ButtonSenden" });
+            del_Einwilligung.AnweisungenTrue.Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Methode, BT_Methode.Sichtbarkeit_an, BT_Kennzeichen.Information));
+            del_Einwilligung.AnweisungenFalse.Add(new BT_Anweisung("HinweisUnterlagenseinwilligung", BT_Zugriff.Methode, BT_Methode.Sichtbarkeit_aus, BT_Kennzeichen.Information));
             efAnfrageGD.AddBedingung(del_Einwilligung); 
 
             // A null result cannot reach here given the guard above, so this return never fires in
@@ -122,7 +122,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             {
                 BT_ErfassungsfeldInfo efErgaenzung = BT_ErfassungsfeldFabrik.InfoOberpunkt("ErgaenzungGD", "Ergänzungen zum Produkt");
                 efErgaenzung.Uid = "Ergaenzung";
-                efErgaenzung.AddKennzeichen(BT_Kennzeichen.MitUnterlinie);
+                efErgaenzung.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
                 efAnfrageGD.Add(efErgaenzung);
 
                 BT_Produkt prod = null;
@@ -220,14 +220,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     Schluessel = "UpdateJaNein",
                     UpdateNoetig = true,
                     Wert = true,
-                    Kennzeichen = BT_Kennzeichen.InfoFarbeBlau,
+                    Kennzeichen = BT_Kennzeichen.Information,
                 };
 
                 efTabelleUnterlagen.Add(efUpdateTabelle);
 
                 BT_ErfassungsfeldInfo<String> efUeberschriftUnterlagen = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte1", "Hochgeladene Unterlagen:");
-                efUeberschriftUnterlagen.AddKennzeichen(BT_Kennzeichen.AusDunkelgrau);
-                efUeberschriftUnterlagen.AddKennzeichen(BT_Kennzeichen.KeineEinrueckung);
+                efUeberschriftUnterlagen.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
+                efUeberschriftUnterlagen.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                 efUeberschriftUnterlagen.Typ = BT_Typ.ErfassungsfeldLabel;
                 EfiZeileUnterlagen.Add(efUeberschriftUnterlagen);
 
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         {
                             Schluessel = item.DateiID,
                             AnzeigeText = item.Dateiname,
-                            Kennzeichen = BT_Kennzeichen.TechnicalField,
+                            Kennzeichen = BT_Kennzeichen.Unsichtbar,
                             Typ = BT_Typ.ErfassungsfeldInterneUpdatePflicht,
                             UpdateNoetig = true,
                         };
@@ -256,14 +256,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                         // Tabellenspalte Überschriften
                         BT_ErfassungsfeldInfo<String> efUeberschriftAnlagen = BT_ErfassungsfeldFabrik.InfoString("UeberschriftAllgemein", item.Dateiname);
                         efUeberschriftAnlagen.Wert = item.Dateiname;
-                        efUeberschriftAnlagen.AddKennzeichen(BT_Kennzeichen.AusDunkelgrau);
+                        efUeberschriftAnlagen.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                         efUeberschriftAnlagen.Typ = BT_Typ.ErfassungsfeldLabel;
                         efUeberschriftAnlagen.UpdateNoetig = true;
                         EfiZeile.Add(efUeberschriftAnlagen);
 
                         // Each row contributes its own condition keyed by row key plus
                         // "UeberschriftAllgemein".
-                        efTabelleUnterlagen.AddBedingung(BT_BedingungFabrik.Wert(EfiZeile.Schluessel + ".UeberschriftAllgemein", BT_Vergleich.gleich, null, "UpdateJaNein", new[] { new Tuple<string, object>(null, false) }));
+                        efTabelleUnterlagen.AddBedingung(BT_BedingungFabrik.Wert(EfiZeile.Schluessel + ".UeberschriftAllgemein", BT_Vergleich.Gleich, null, "UpdateJaNein", new[] { new Tuple<string, object>(null, false) }));
                     }
                 }
             }
@@ -282,7 +282,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             // "GruppeButtonZeileSenden.ButtonSenden" by this key, and without the rendered heading
             // those buttons stop being clickable.
             BT_ErfassungsfeldInfo efButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeileSenden", "ButtonZeile"); //Diese Überschrift muss bleiben, sonst kommt es bei der Anzeige zu Problemen (insb. die Bedingungstrues sind nicht mehr klickbar, da die Gruppebutton.. Überschrift in der Maske nicht mehr dargestellt wird und diese auch keinen "Irgendwo" Zugriff bekommen. 
-            efButtonZeile.Typ = BT_Typ.Standard;
+            efButtonZeile.Typ = BT_Typ.STANDARD;
             efAnfrageGD.Add(efButtonZeile);
 
             //Konfiguration Funktion des Buttons "Anlage hinzufügen"
@@ -305,7 +305,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                 // AusDunkelgrau only greys the button; flags such as "VorgabeWert" or "Readonly"
                 // would make it unclickable, so the conditional display via the consent condition
                 // still applies.
-                btnPdfHinzufuegen.AddKennzeichen(BT_Kennzeichen.AusDunkelgrau); // Kennzeichen mit "VorgabeWert" oder "Readonly" führt dazu, dass der Button nicht mehr klickbar ist
+                btnPdfHinzufuegen.AddKennzeichen(BT_Kennzeichen.Deaktiviert); // Kennzeichen mit "VorgabeWert" oder "Readonly" führt dazu, dass der Button nicht mehr klickbar ist
             }
 
             efButtonZeile.Add(btnPdfHinzufuegen);
@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             // Wenn für Senden Einwilligung nicht true ist, soll Button ausgegraut werden
             if (this.Antrag.EinwilligungSpeicherungDateiupload != true)
             {
-                btnSenden.AddKennzeichen(BT_Kennzeichen.AusDunkelgrau);
+                btnSenden.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
 
             efButtonZeile.Add(btnSenden);

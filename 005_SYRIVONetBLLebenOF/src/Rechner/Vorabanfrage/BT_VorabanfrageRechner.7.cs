@@ -234,7 +234,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                             ObjektID = Guid.NewGuid().ToString(),
                             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                             Wert = TempVersicherungssumme,
-                            Werteinheit = BT_ST_Werteinheit.EUR,
+                            Werteinheit = BT_ST_Werteinheit.EURO,
                             Auszahlungsweise = BT_ST_Zahlungsweise.zweiwo
                         }
                     );
@@ -261,7 +261,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                             ObjektID = Guid.NewGuid().ToString(),
                             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                             Wert = TempVersicherungssumme,
-                            Werteinheit = BT_ST_Werteinheit.EUR,
+                            Werteinheit = BT_ST_Werteinheit.EURO,
                             Auszahlungsweise = BT_ST_Zahlungsweise.zweiwo
                         }
                     );

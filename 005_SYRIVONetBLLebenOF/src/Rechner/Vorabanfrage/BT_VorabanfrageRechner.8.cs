@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                             produkt = new BT_Produkt
                             {
                                 ID = Guid.NewGuid().ToString(),
-                                Sparte = BT_ST_Sparte.Leben,
+                                Sparte = BT_ST_Sparte.Leben_010,
                                 DynamikAusVoreinstellungen = true
                             };
 
@@ -440,8 +440,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                             ObjektID = uuid,
                                             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
                                             Wert = Versicherungssumme1000,
-                                            Werteinheit = BT_ST_Werteinheit.Euro,
-                                            Auszahlungsweise = BT_ST_Zahlungsweise.monatlich
+                                            Werteinheit = BT_ST_Werteinheit.EURO,
+                                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                                         });
 
                                     produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -462,8 +462,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                             ObjektID = uuid,
                                             ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
                                             Wert = Versicherungssumme1000,
-                                            Werteinheit = BT_ST_Werteinheit.Euro,
-                                            Auszahlungsweise = BT_ST_Zahlungsweise.monatlich
+                                            Werteinheit = BT_ST_Werteinheit.EURO,
+                                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                                         });
 
                                     produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -489,7 +489,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                         ObjektID = uuid,
                                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                                         Wert = Versicherungssumme50000,
-                                        Werteinheit = BT_ST_Werteinheit.Euro
+                                        Werteinheit = BT_ST_Werteinheit.EURO
                                     });
 
                                 // The context is given as an extended enum value cast to the base
@@ -517,8 +517,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                         ObjektID = uuid,
                                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                                         Wert = Versicherungssumme30000,
-                                        Werteinheit = BT_ST_Werteinheit.Euro,
-                                        Auszahlungsweise = BT_ST_Zahlungsweise.jaehrlich
+                                        Werteinheit = BT_ST_Werteinheit.EURO,
+                                        Auszahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1
                                     });
 
                                 produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -553,8 +553,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                         ObjektID = uuid,
                                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.Versicherungssumme,
                                         Wert = Versicherungssumme30000,
-                                        Werteinheit = BT_ST_Werteinheit.Euro,
-                                        Auszahlungsweise = BT_ST_Zahlungsweise.jaehrlich
+                                        Werteinheit = BT_ST_Werteinheit.EURO,
+                                        Auszahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1
                                     });
 
                                 produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -592,8 +592,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                         ObjektID = uuid,
                                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
                                         Wert = Versicherungssumme1000,
-                                        Werteinheit = BT_ST_Werteinheit.Euro,
-                                        Auszahlungsweise = BT_ST_Zahlungsweise.einmalig
+                                        Werteinheit = BT_ST_Werteinheit.EURO,
+                                        Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6
                                     });
 
                                 produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -610,7 +610,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                         ObjektID = uuid,
                                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe1,
                                         Wert = Versicherungssumme40,
-                                        Werteinheit = BT_ST_Werteinheit.Prozent
+                                        Werteinheit = BT_ST_Werteinheit.Prozent_10
                                     });
 
                                 produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -627,7 +627,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                         ObjektID = uuid,
                                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe2,
                                         Wert = Versicherungssumme40,
-                                        Werteinheit = BT_ST_Werteinheit.Prozent
+                                        Werteinheit = BT_ST_Werteinheit.Prozent_10
                                     });
 
                                 produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -644,7 +644,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                                         ObjektID = uuid,
                                         ArtID = BT_EnumVersicherungssummeOderLeistungBasis.GarantiertePflegerenteStufe3,
                                         Wert = Versicherungssumme100,
-                                        Werteinheit = BT_ST_Werteinheit.Prozent
+                                        Werteinheit = BT_ST_Werteinheit.Prozent_10
                                     });
 
                                 produkt.VorgabeBerechnung.Add(new BT_VorgabeBerechnung()
@@ -712,7 +712,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                             // further down also addresses index 0, so both must refer to the same
                             // entry.
                             neuesElementarprodukt.Beitrag[0].ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
-                            neuesElementarprodukt.Beitrag[0].Zahlungsweise = BT_ST_Zahlungsweise.einmalig;
+                            neuesElementarprodukt.Beitrag[0].Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
                             neuesElementarprodukt.Beitrag[0].Betrag = Beitrag50;
                         }
                         #endregion

@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
             // afterwards.
             if (this.LebenProdukt.Elementarprodukt.Count == 0)
             {
-                this.Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnungsmeldung, BT_ST_Meldung.Allgemein, "Bitte wählen Sie mindestens eine Versicherung aus!"));
+                this.Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Allgemein, "Bitte wählen Sie mindestens eine Versicherung aus!"));
             }
             base.AktionenVorRechnung();
         }

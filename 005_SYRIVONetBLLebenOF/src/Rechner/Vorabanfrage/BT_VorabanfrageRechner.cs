@@ -280,7 +280,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     // Only a private e-mail connection is used. Other communication types give
                     // null.
                     BT_Kommunikationsverbindung mailFuerVermittler = this.GetPartner(vermittler.PartnerID).Kommunikationsverbindung
-                        .Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.EMailPrivat).FirstOrDefault();
+                        .Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.EMailPrivat_51).FirstOrDefault();
                     if (mailFuerVermittler != null)
                     {
                         return mailFuerVermittler.Kommunikationsadresse;

@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                                     var efiEigenbeitrag = gruppeKundeKompaktRechner.SucheEindeutigeGeschwisterInfo("Eigenbeitrag");
                                     if (efiEigenbeitrag != null)
                                     {
-                                        efiEigenbeitrag.AddKennzeichen(BT_Kennzeichen.NachtraeglichAktualisieren_Nein);
+                                        efiEigenbeitrag.AddKennzeichen(BT_Kennzeichen.UPDATE_BLOCKIEREN);
                                     }
                                 }
 
@@ -306,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                                     if (efiFoerderberechtigungPartner != null)
                                     {
                                         efiFoerderberechtigungPartner.AddKennzeichen(
-                                            BT_Kennzeichen.NachtraeglichAktualisieren_Nein);
+                                            BT_Kennzeichen.UPDATE_BLOCKIEREN);
                                     }
                                 }
 
@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
                                         if (efiEigenbeitrag != null)
                                         {
-                                            efiEigenbeitrag.AddKennzeichen(BT_Kennzeichen.NachtraeglichAktualisieren_Nein);
+                                            efiEigenbeitrag.AddKennzeichen(BT_Kennzeichen.UPDATE_BLOCKIEREN);
                                         }
                                     }
 

@@ -260,16 +260,16 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     {
                         // Outside marriage or registered partnership the spouse contract and the
                         // partner subsidy flags are reset.
-                        if (_person.Familienstand != BT_ST_Familienstand.InEingetragenerLebenspartnerschaft &&
-                            _person.Familienstand != BT_ST_Familienstand.Verheiratet)
+                        if (_person.Familienstand != BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 &&
+                            _person.Familienstand != BT_ST_Familienstand.Verheiratet_2)
                         {
                             BT_VertragFuerEhegatteOF.SetVertragFuerEhegatte(this, false, _person);
                             ZulagenDaten.PartnerIstUnmittelbarFoerderberechtigt = null;
                             ZulagenDaten.ZulagePartnerBeruecksichtigen = null;
                         }
-                        else if ((tmpFamilienstand == BT_ST_Familienstand.InEingetragenerLebenspartnerschaft &&
+                        else if ((tmpFamilienstand == BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 &&
                                  _person.IstInEingetragenerLebenspartnerschaft())
-                                || (tmpFamilienstand == BT_ST_Familienstand.Verheiratet &&
+                                || (tmpFamilienstand == BT_ST_Familienstand.Verheiratet_2 &&
                                     _person.IstVerheiratet()))
                         {
                             if (EhegatteBzwLebenspartner != null)

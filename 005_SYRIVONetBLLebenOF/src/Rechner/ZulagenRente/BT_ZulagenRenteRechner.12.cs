@@ -44,11 +44,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 BT_Person ehegatte = EhegatteZulagenRenteImPartnerVertrag;
                 if (kunde.IstMännlich() == true && ehegatte != null)
                 {
-                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht._Weiblich);
+                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht.Weiblich_2);
                 }
                 else if (kunde.IstWeiblich() == true && ehegatte != null)
                 {
-                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht._Männlich);
+                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht.Maennlich_1);
                 }
             }
         }
@@ -67,11 +67,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     BT_Person ehegatte = EhegatteZulagenRenteImPartnerVertrag;
                     if (kunde.IstVerheiratet() && ehegatte != null)
                     {
-                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand._Verheiratet.ToString(), ehegatte);
+                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand.Verheiratet_2.ToString(), ehegatte);
                     }
                     else if (kunde.IstInEingetragenerLebenspartnerschaft() && ehegatte != null)
                     {
-                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand._in_eingetragener_Lebenspartnerschaft.ToString(), ehegatte);
+                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7.ToString(), ehegatte);
                     }
                 }
             }
@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 if (LebenElementarProduktHV != null)
                 {
                     _riesterbuz.Beginn_DateTime = LebenElementarProduktHV.Beginn_DateTime;
-                    _riesterbuz.GewuenschteZahlungsweise = BT_ST_Zahlungsweise._Jährlich;
+                    _riesterbuz.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                 }
                 _riesterbuz.Rollstuhlklausel = false;
                 _riesterbuz.FairFirstPolice = false;

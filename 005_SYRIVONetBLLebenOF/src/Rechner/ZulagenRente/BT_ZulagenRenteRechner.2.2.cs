@@ -207,7 +207,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 if (vw > maxw)
                 {
                     string meldung = string.Format(LebenBasis.Properties.Resources.FehlerMaxBeitragSteuerlicheFoerderungProdukt, maxw);
-                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.hinweis_1, BT_ST_Meldung.LebenOF_Beitrag_ueber_Max_76, meldung);
+                    return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.LebenOF_Beitrag_ueber_Max_76, meldung);
                 }
             }
             return null;

@@ -338,7 +338,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 // the settlement model is used.
                 if ((IstZulagenSteuerOptimiert) || bt_ZulagenRente.IstVerrechnungsmodell())
                 {
-                    vorgabeArtEFI.Kennzeichen = BT_Kennzeichen.Hell;
+                    vorgabeArtEFI.Kennzeichen = BT_Kennzeichen.Information;
                 }
                 vorgabeArtEFI.AddToMitRefLebenProdukt(_gruppe, ref _produkt,
                     getWertVersicherungsschutzObj,

@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
                 if (IstZulagenSteuerOptimiert)
                 {
-                    leistungenEfi.Kennzeichen = BT_Kennzeichen.Pflichtfeld_ja;
+                    leistungenEfi.Kennzeichen = BT_Kennzeichen.Pflichtfeld;
                 }
 
                  var optiArtInfo = BT_OptimierungZulagenRenteInfo.Create(_lebenProdukt);

@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 { text = string.Format("{0} {1}", text, aa.Endalter.Value); }
                 var wert = aa.GetVersicherungssummeOderLeistungWert(
                 BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                BT_ST_Zahlungsweise.Monatlich);
+                BT_ST_Zahlungsweise.Monatlich_8);
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(text, wert, 2, true));
 
                 if (aa.HatBonusRente())

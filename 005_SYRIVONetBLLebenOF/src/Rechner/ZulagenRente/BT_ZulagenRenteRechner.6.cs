@@ -476,8 +476,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 // The names are crossed: kundePdfOk is true when the partner's messages contain an
                 // Error, and ehegattePdfOk is true when the customer's messages contain one. Read
                 // each flag as "the other person's output failed".
-                bool kundePdfOk = _ehegatteMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Error);
-                bool ehegattePdfOk = _kundeMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Error);
+                bool kundePdfOk = _ehegatteMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler);
+                bool ehegattePdfOk = _kundeMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler);
 
                 // Only the customer's messages are error-free here, so the customer PDF alone is
                 // moved to the target path. Both moves throw IOException if the target already

@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
 				// The post-calculation checks run only when the calculation produced no error
 				// message.
-				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart._0_Fehler))
+				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart.Fehler))
 				{
 					PruefungenNachRechnung(_meldungenKunde);
 				}
@@ -125,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 			if (_zulgf == 0)
 			{
 				var _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-					BT_ST_Meldungsart._1_Hinweis,
+					BT_ST_Meldungsart.Hinweis,
 					BT_ST_Meldung._76_HinweisZulageNull,
 					SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisZulageNull);
 				MeldungHinzufuegen(_meldung);
@@ -211,9 +211,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
 				// Subsidies are shared only when both first calculations are free of errors.
 				// Otherwise each contract keeps its single-contract result.
-				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart._0_Fehler))
+				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart.Fehler))
 				{
-					if (!_meldungenPartner.Any(x => x.ArtID == BT_ST_Meldungsart._0_Fehler))
+					if (!_meldungenPartner.Any(x => x.ArtID == BT_ST_Meldungsart.Fehler))
 					{
 						if (FehlerMeldungen != null && FehlerMeldungen.Count() == 0)
 						{
@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 				var _grund = string.Format(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisBieneMajaKompaktRechnerNichtErlaubtVorgabeArtArbeitskraftabsicherung, _vorgabeArt.Text);
 
 				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-					BT_ST_Meldungsart._1_Hinweis,
+					BT_ST_Meldungsart.Hinweis,
 					BT_ST_Meldung._4_EPruefungRegel,
 					_grund);
 			}
@@ -276,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 				var _grund = SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisKompaktRechnerNichtErlaubtBuz;
 
 				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-					BT_ST_Meldungsart._1_Hinweis,
+					BT_ST_Meldungsart.Hinweis,
 					BT_ST_Meldung._4_EPruefungRegel,
 					_grund);
 			}

@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                             BT_Verlaufseintrag ve = new BT_Verlaufseintrag()
                             {
                                 Jahr = nettoEInkommen.Jahr,
-                                Zeitraum = BT_ST_Zahlungsweise.Jaehrlich_0
+                                Zeitraum = BT_ST_Zahlungsweise.Jaehrlich_1
                             };
                             //In diesem Berechnungsumfang ist die Zulage unabhängig von der Zulagenberechtigung enthalten
                             //=> Zulagenberechtigung Partner wird hier nicht abgefragt.

@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             if (produkt.Beginn_DateTime.HasValue)
             {
                 var zuleistung = new BT_ZulagenRechner(Daten);
-                result = zuleistung.BeitragFuerMaxZulage(produkt.Beginn_DateTime.Value.Year, produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.monatlich, ZulagenDaten, false);
+                result = zuleistung.BeitragFuerMaxZulage(produkt.Beginn_DateTime.Value.Year, produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8, ZulagenDaten, false);
             }
             // With no contract start date the result stays 0 and is lifted to the floor of 10.
             return GetMinMtlVorgabeWert(result);
@@ -372,7 +372,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                         bNichtFoerderberechtigt = true;
                     }
 
-                result = zulageSteuerNutz.BeitragFuerMaxSteuer(produkt.Beginn_DateTime.Value.Year, produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.monatlich, hauptberechtigt,
+                result = zulageSteuerNutz.BeitragFuerMaxSteuer(produkt.Beginn_DateTime.Value.Year, produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8, hauptberechtigt,
                     false, beitragAnnoPartner);
                 // Restores the eligibility that was switched off above, so the temporary change
                 // never outlives this method; this must follow the calculation and stay paired
@@ -401,7 +401,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     {
                         var zulaSteuerNutz = new BT_ZulagenRechner(geschaeftsvorgang);
                         var beitragAnnoPartner = GetBeitragAnnoPartner();
-                        result = zulaSteuerNutz.BeitragFuerMaxZulageMaxSteuer(produkt.Beginn_DateTime.Value.Year, produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.monatlich, hauptberechtigt, false, beitragAnnoPartner);
+                        result = zulaSteuerNutz.BeitragFuerMaxZulageMaxSteuer(produkt.Beginn_DateTime.Value.Year, produkt.GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8, hauptberechtigt, false, beitragAnnoPartner);
                     }
                 }
             }
@@ -514,7 +514,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
         public BT_ZulagenRenteRechner(BT_TAA _taa)
             : base(_taa)
         {
-            _taa.Modulname = Modul.ZulagenRenten.ToString();
+            _taa.Modulname = Modul.LV_ZulagenRente.ToString();
             Log4BT.Applikation = _taa.Modulname;
         }
 

@@ -317,7 +317,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                         {
                            var hinweis =
                                 BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                    BT_ST_Meldungsart.Information,
+                                    BT_ST_Meldungsart.Info,
                                     BT_ST_Meldung.BackOfficeInfo,
                                     string.Format(Resources.HinweisMaxAlterKind, alter, BT_Steuergroessen.MaxKindAlter()));
 
@@ -565,7 +565,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
                     // The partner's slider is always scaled as monthly, unlike the customer's,
                     // which follows the product's chosen payment mode.
-                    DatenFuerSlidergenerierungBestuecken(eigenbeitragEfi, BT_ST_Zahlungsweise.Monatlich);
+                    DatenFuerSlidergenerierungBestuecken(eigenbeitragEfi, BT_ST_Zahlungsweise.Monatlich_8);
 
                     eigenbeitragEfi.MinFehlerText = string.Format(Resources.FehlerMinWert, eigenbeitragEfi.AnzeigeText, eigenbeitragEfi.Min, eigenbeitragEfi.Einheit);
                     eigenbeitragEfi.MaxFehlerText =
@@ -604,19 +604,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             int stepStart = 10;
             int stepValue = 1;
 
-            if (zw == BT_ST_Zahlungsweise.Vierteljaehrlich)
+            if (zw == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
             {
                 step *= 3;
                 stepStart *= 3;
                 stepValue *= 3;
             }
-            else if (zw == BT_ST_Zahlungsweise.Halbjaehrlich)
+            else if (zw == BT_ST_Zahlungsweise.Halbjaehrlich_2)
             {
                 step *= 6;
                 stepStart *= 6;
                 stepValue *= 6;
             }
-            else if (zw == BT_ST_Zahlungsweise.Jaehrlich)
+            else if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 step *= 12;
                 stepStart *= 12;

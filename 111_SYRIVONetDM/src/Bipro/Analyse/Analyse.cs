@@ -389,6 +389,34 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Versorgungswerk_06,
         [System.Runtime.Serialization.EnumMember(Value = "alleArten")]
         alleArten,
+        [System.Runtime.Serialization.EnumMember(Value = "PflichtversicherungSchulbersufsgruppe")]
+        PflichtversicherungSchulbersufsgruppe,
+        [System.Runtime.Serialization.EnumMember(Value = "DirektversicherungNachSteuerParagraf40b")]
+        DirektversicherungNachSteuerParagraf40b,
+        [System.Runtime.Serialization.EnumMember(Value = "DirektversicherungNachSteuerParagraf3Nr63")]
+        DirektversicherungNachSteuerParagraf3Nr63,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivaterZukunftsvorsorge")]
+        PrivaterZukunftsvorsorge,
+        [System.Runtime.Serialization.EnumMember(Value = "Zulagen")]
+        Zulagen,
+        [System.Runtime.Serialization.EnumMember(Value = "WeitereEinkuenfte")]
+        WeitereEinkuenfte,
+        [System.Runtime.Serialization.EnumMember(Value = "RestVorhandeneVersorgung")]
+        RestVorhandeneVersorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Direktversicherung3Nr63")]
+        Direktversicherung3Nr63,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionsfondsUnternehmensbezogen")]
+        PensionsfondsUnternehmensbezogen,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionskasseUnternehmensbezogen")]
+        PensionskasseUnternehmensbezogen,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivaterFondsUnternehmensbezogen")]
+        PrivaterFondsUnternehmensbezogen,
+        [System.Runtime.Serialization.EnumMember(Value = "ZulagenfoerderungFuerGeringverdiener")]
+        ZulagenfoerderungFuerGeringverdiener,
+        [System.Runtime.Serialization.EnumMember(Value = "Riester_Rente")]
+        Riester_Rente,
+        [System.Runtime.Serialization.EnumMember(Value = "GesetzlicheZusatzversorgungOeD")]
+        GesetzlicheZusatzversorgungOeD,
     }
 
 
@@ -490,6 +518,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "AnalyseVorgabeWurdeAbgelehnt")]
         AnalyseVorgabeWurdeAbgelehnt,
+        [System.Runtime.Serialization.EnumMember(Value = "GesetzlichSchnell")]
+        GesetzlichSchnell,
+        [System.Runtime.Serialization.EnumMember(Value = "Alter")]
+        Alter,
     }
 
 
@@ -954,5 +986,7 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Beides_2,
         [EnumMember(Value = "HalberEU")]
         HalberEU,
+        [System.Runtime.Serialization.EnumMember(Value = "BU")]
+        BU,
     }
 }

@@ -171,6 +171,28 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		ausgeschieden,
 		[System.Runtime.Serialization.EnumMember(Value = "VozVersichert")]
 		VozVersichert,
+		[System.Runtime.Serialization.EnumMember(Value = "BU_DU")]
+		BU_DU,
+		[System.Runtime.Serialization.EnumMember(Value = "EU")]
+		EU,
+		[System.Runtime.Serialization.EnumMember(Value = "Beamtenpension")]
+		Beamtenpension,
+		[System.Runtime.Serialization.EnumMember(Value = "BasisDatenKunde")]
+		BasisDatenKunde,
+		[System.Runtime.Serialization.EnumMember(Value = "VersorgungungBeiBU")]
+		VersorgungungBeiBU,
+		[System.Runtime.Serialization.EnumMember(Value = "VersorgungungImAlter")]
+		VersorgungungImAlter,
+		[System.Runtime.Serialization.EnumMember(Value = "Todesfallleistung")]
+		Todesfallleistung,
+		[System.Runtime.Serialization.EnumMember(Value = "KeineVorgabe")]
+		KeineVorgabe,
+		[System.Runtime.Serialization.EnumMember(Value = "BetrieblicheAltersvorsorge")]
+		BetrieblicheAltersvorsorge,
+		[System.Runtime.Serialization.EnumMember(Value = "EigeneBerufsunfaehigkeitsrente")]
+		EigeneBerufsunfaehigkeitsrente,
+		[System.Runtime.Serialization.EnumMember(Value = "_1_VorSteuer")]
+		_1_VorSteuer,
 	}
 }
 

@@ -1531,6 +1531,128 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         _042,
         [System.Runtime.Serialization.EnumMember(Value="_049")]
         _049,
+        [System.Runtime.Serialization.EnumMember(Value = "BeitragskalkulationOhneUAP")]
+        BeitragskalkulationOhneUAP,
+        [System.Runtime.Serialization.EnumMember(Value = "IstPersonZuKrankNachSchlaganfall")]
+        IstPersonZuKrankNachSchlaganfall,
+        [System.Runtime.Serialization.EnumMember(Value = "AufgeschobeneRente")]
+        AufgeschobeneRente,
+        [System.Runtime.Serialization.EnumMember(Value = "StaatlichgefoerderteVersicherung")]
+        StaatlichgefoerderteVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "BeitragsbefreiungDurchBerufsunfaehigkeitsversicherung")]
+        BeitragsbefreiungDurchBerufsunfaehigkeitsversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "VererbbareRente")]
+        VererbbareRente,
+        [System.Runtime.Serialization.EnumMember(Value = "BeraterkennzeichenIXVARIABerater")]
+        BeraterkennzeichenIXVARIABerater,
+        [System.Runtime.Serialization.EnumMember(Value = "Konkreter_Verweisungsberuf")]
+        Konkreter_Verweisungsberuf,
+        [System.Runtime.Serialization.EnumMember(Value = "TROP")]
+        TROP,
+        [System.Runtime.Serialization.EnumMember(Value = "NPS")]
+        NPS,
+        [System.Runtime.Serialization.EnumMember(Value = "AnbietermeldungOff")]
+        AnbietermeldungOff,
+        [System.Runtime.Serialization.EnumMember(Value = "AnpassungsoptionVorhanden")]
+        AnpassungsoptionVorhanden,
+        [System.Runtime.Serialization.EnumMember(Value = "AnpassungsoptionKeineWartezeit")]
+        AnpassungsoptionKeineWartezeit,
+        [System.Runtime.Serialization.EnumMember(Value = "BGV25")]
+        BGV25,
+        [System.Runtime.Serialization.EnumMember(Value = "StaatlichgefoerderteVersicherung_AltZertifiziert")]
+        StaatlichgefoerderteVersicherung_AltZertifiziert,
+        [System.Runtime.Serialization.EnumMember(Value = "WENN_VERUNFALLTE_PERSON_PFLEGEBEDUERTFTIG_WIRD_SO_WIRD_KOSTENLOS_DIE_RENTE_WEITERGEZAHLT_ABCORE")]
+        WENN_VERUNFALLTE_PERSON_PFLEGEBEDUERTFTIG_WIRD_SO_WIRD_KOSTENLOS_DIE_RENTE_WEITERGEZAHLT_ABCORE,
+        [System.Runtime.Serialization.EnumMember(Value = "AngenommeneRentensteigerungDynamik")]
+        AngenommeneRentensteigerungDynamik,
+        [System.Runtime.Serialization.EnumMember(Value = "Rentenwahlvergünstigung")]
+        Rentenwahlvergünstigung,
+        [System.Runtime.Serialization.EnumMember(Value = "EinmalbeitragGarantie")]
+        EinmalbeitragGarantie,
+        [System.Runtime.Serialization.EnumMember(Value = "BasisRenteEinmalbeitragBeguenstigung")]
+        BasisRenteEinmalbeitragBeguenstigung,
+        [System.Runtime.Serialization.EnumMember(Value = "LebenVertragsmerkmal_SUAnlagenInUeberschuesse_901")]
+        LebenVertragsmerkmal_SUAnlagenInUeberschuesse_901,
+        [System.Runtime.Serialization.EnumMember(Value = "LebenVertragsmerkmal_SUVerrechnungMitBeitrag_904")]
+        LebenVertragsmerkmal_SUVerrechnungMitBeitrag_904,
+        [System.Runtime.Serialization.EnumMember(Value = "AttributVorgabe_VWLisolierbar_VWLF201702")]
+        AttributVorgabe_VWLisolierbar_VWLF201702,
+        [System.Runtime.Serialization.EnumMember(Value = "AttributAbleitung_ImmerDurchgezahltWassersport")]
+        AttributAbleitung_ImmerDurchgezahltWassersport,
+        [System.Runtime.Serialization.EnumMember(Value = "AttributAbleitung_ImmerDurchgezahltWassersport_VWL")]
+        AttributAbleitung_ImmerDurchgezahltWassersport_VWL,
+        [System.Runtime.Serialization.EnumMember(Value = "Punkt_21e")]
+        Punkt_21e,
+        [System.Runtime.Serialization.EnumMember(Value = "Punkt_32a")]
+        Punkt_32a,
+        [System.Runtime.Serialization.EnumMember(Value = "RN_ProteoV03_RFB_1")]
+        RN_ProteoV03_RFB_1,
+        [System.Runtime.Serialization.EnumMember(Value = "Nettorisikotarif")]
+        Nettorisikotarif,
+        [System.Runtime.Serialization.EnumMember(Value = "BAV_Produkt")]
+        BAV_Produkt,
+        [System.Runtime.Serialization.EnumMember(Value = "PRV_FlexibelRente")]
+        PRV_FlexibelRente,
+        [System.Runtime.Serialization.EnumMember(Value = "FV_FondsgebundeneLV")]
+        FV_FondsgebundeneLV,
+        [System.Runtime.Serialization.EnumMember(Value = "PRV_Sonderrente")]
+        PRV_Sonderrente,
+        [System.Runtime.Serialization.EnumMember(Value = "FV_GarantierterWindfall")]
+        FV_GarantierterWindfall,
+        [System.Runtime.Serialization.EnumMember(Value = "Garantiekapital")]
+        Garantiekapital,
+        [System.Runtime.Serialization.EnumMember(Value = "KonstanterAuszahlungsbetrag_3")]
+        KonstanterAuszahlungsbetrag_3,
+        [System.Runtime.Serialization.EnumMember(Value = "Verrentungsfrei_17")]
+        Verrentungsfrei_17,
+        [System.Runtime.Serialization.EnumMember(Value = "Fremdfinanzierung")]
+        Fremdfinanzierung,
+        [System.Runtime.Serialization.EnumMember(Value = "TodesfallleistungKonstantDynamischerRentenbeginn")]
+        TodesfallleistungKonstantDynamischerRentenbeginn,
+        [System.Runtime.Serialization.EnumMember(Value = "Rentengarantie")]
+        Rentengarantie,
+        [System.Runtime.Serialization.EnumMember(Value = "Selektierbarkeit")]
+        Selektierbarkeit,
+        [System.Runtime.Serialization.EnumMember(Value = "Mehrfacher100ErProzentigerVersicherungsschutz")]
+        Mehrfacher100ErProzentigerVersicherungsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "ArbeitunfähigkeitNichtEinschliessbar15")]
+        ArbeitunfähigkeitNichtEinschliessbar15,
+        [System.Runtime.Serialization.EnumMember(Value = "BeitragsfreistellungNichtZulaessig33")]
+        BeitragsfreistellungNichtZulaessig33,
+        [System.Runtime.Serialization.EnumMember(Value = "Beratungspflicht35")]
+        Beratungspflicht35,
+        [System.Runtime.Serialization.EnumMember(Value = "RisikolebensversicherungUnzulaessig49")]
+        RisikolebensversicherungUnzulaessig49,
+        [System.Runtime.Serialization.EnumMember(Value = "UnfallzusatzversicherungNichtEinschliessbar50")]
+        UnfallzusatzversicherungNichtEinschliessbar50,
+        [System.Runtime.Serialization.EnumMember(Value = "DynamischeRente_III")]
+        DynamischeRente_III,
+        [System.Runtime.Serialization.EnumMember(Value = "DynamischeRente")]
+        DynamischeRente,
+        [System.Runtime.Serialization.EnumMember(Value = "Leistungsdepot")]
+        Leistungsdepot,
+        [System.Runtime.Serialization.EnumMember(Value = "Beitragsdepot")]
+        Beitragsdepot,
+        [System.Runtime.Serialization.EnumMember(Value = "VWLUmwandlungLV")]
+        VWLUmwandlungLV,
+        [System.Runtime.Serialization.EnumMember(Value = "BasispoliceEntgeltumwandlung")]
+        BasispoliceEntgeltumwandlung,
+        [System.Runtime.Serialization.EnumMember(Value = "mehrPersonenVersicherbar")]
+        mehrPersonenVersicherbar,
+        [System.Runtime.Serialization.EnumMember(Value = "DynamikOhneErhoehung")]
+        DynamikOhneErhoehung,
+        [System.Runtime.Serialization.EnumMember(Value = "Pauschalaktion")]
+        Pauschalaktion,
+        [System.Runtime.Serialization.EnumMember(Value = "Standardvariante")]
+        Standardvariante,
+        [System.Runtime.Serialization.EnumMember(Value = "StandardvarianteOhneEintrittsaltergrenze")]
+        StandardvarianteOhneEintrittsaltergrenze,
+        [System.Runtime.Serialization.EnumMember(Value = "MehrereVersicherteLeben")]
+        MehrereVersicherteLeben,
+        [System.Runtime.Serialization.EnumMember(Value = "NichtZumBeruf")]
+        NichtZumBeruf,
+        [System.Runtime.Serialization.EnumMember(Value = "Unfall")]
+        Unfall,
     }
     
     /// <summary>
@@ -1625,6 +1747,30 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         SchweresGesundheitsproblemVersicherung,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Unfaehigkeitsversicherung")]
         Unfaehigkeitsversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "GrundfaehigkeitAbsicherung")]
+        GrundfaehigkeitAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "SchwereErkrankung")]
+        SchwereErkrankung,
+        [System.Runtime.Serialization.EnumMember(Value = "Arbeitskraftabsicherung")]
+        Arbeitskraftabsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "KapitalbildendeVersicherung")]
+        KapitalbildendeVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "TodesfallAbsicherung")]
+        TodesfallAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Pflegekostenabsicherung")]
+        Pflegekostenabsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalisation")]
+        Kapitalisation,
+        [System.Runtime.Serialization.EnumMember(Value = "SHG_1")]
+        SHG_1,
+        [System.Runtime.Serialization.EnumMember(Value = "Bestattung0")]
+        Bestattung0,
+        [System.Runtime.Serialization.EnumMember(Value = "Leben")]
+        Leben,
+        [System.Runtime.Serialization.EnumMember(Value = "Zusatzdeckung_11")]
+        Zusatzdeckung_11,
+        [System.Runtime.Serialization.EnumMember(Value = "Sterbegeldversicherung")]
+        Sterbegeldversicherung,
     }
     
     /// <summary>

@@ -86,5 +86,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Verzicht,
 		[System.Runtime.Serialization.EnumMember(Value="VorliegendInElektronischerForm")]
 		VorliegendInElektronischerForm,
+		[System.Runtime.Serialization.EnumMember(Value = "VVGNachGesundheitspruefung")]
+		VVGNachGesundheitspruefung,
+		[System.Runtime.Serialization.EnumMember(Value = "VVGElektronischeUebergabe")]
+		VVGElektronischeUebergabe,
 	}
 }

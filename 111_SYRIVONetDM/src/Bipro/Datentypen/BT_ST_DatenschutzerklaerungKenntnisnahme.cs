@@ -15,5 +15,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[EnumMember(Value="Einsicht")]
 		Einsicht,
+		[System.Runtime.Serialization.EnumMember(Value = "JA")]
+		JA,
 	}
 }

@@ -186,5 +186,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Datenschutzeinverstaendnis,
 		[System.Runtime.Serialization.EnumMember(Value="PDF")]
 		PDF,
+		[System.Runtime.Serialization.EnumMember(Value = "SonstigeVdUnterlagen")]
+		SonstigeVdUnterlagen,
 	}
 }

@@ -176,6 +176,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         M,
         [System.Runtime.Serialization.EnumMember(Value="TelefonPrivat_2")]
         TelefonPrivat_2,
+        [System.Runtime.Serialization.EnumMember(Value = "TelefonGeschaeftlich")]
+        TelefonGeschaeftlich,
+        [System.Runtime.Serialization.EnumMember(Value = "URI_WWW")]
+        URI_WWW,
     }
     
     /// <summary>
@@ -818,6 +822,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         FK,
         [System.Runtime.Serialization.EnumMember(Value="XK")]
         XK,
+        [System.Runtime.Serialization.EnumMember(Value = "DeutschlandBRD")]
+        DeutschlandBRD,
     }
     
     /// <summary>

@@ -537,6 +537,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         L_41,
         [System.Runtime.Serialization.EnumMember(Value="_EUR")]
         _EUR,
+        [System.Runtime.Serialization.EnumMember(Value = "germanEISteuerlich")]
+        germanEISteuerlich,
+        [System.Runtime.Serialization.EnumMember(Value = "_978")]
+        _978,
     }
 
     /// <summary>
@@ -668,6 +672,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Prozent_der_gewaehlten_Rente,
         [System.Runtime.Serialization.EnumMember(Value="EURO")]
         EURO,
+        [System.Runtime.Serialization.EnumMember(Value = "_1")]
+        _1,
     }
 
     /// <summary>
@@ -775,6 +781,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Bankeinzug_5,
         [System.Runtime.Serialization.EnumMember(Value="Einzugsermaechtigung_4")]
         Einzugsermaechtigung_4,
+        [System.Runtime.Serialization.EnumMember(Value = "LeistungDurchDritterSEPALastschrift")]
+        LeistungDurchDritterSEPALastschrift,
     }
 
     /// <summary>
@@ -905,6 +913,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         RenteFrei,
         [System.Runtime.Serialization.EnumMember(Value="Altbeitrag")]
         Altbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "F")]
+        F,
+        [System.Runtime.Serialization.EnumMember(Value = "MonatlichZahlweiseNachschuessig")]
+        MonatlichZahlweiseNachschuessig,
+        [System.Runtime.Serialization.EnumMember(Value = "zweiwo")]
+        zweiwo,
     }
 
     /// <summary>

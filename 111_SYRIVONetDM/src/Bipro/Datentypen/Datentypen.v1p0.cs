@@ -384,6 +384,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         VonKundemVorgegebenerTarifDerGesellschaftImAngebot,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Zuweisung")]
         Zuweisung,
+        [System.Runtime.Serialization.EnumMember(Value = "Hochrechnung")]
+        Hochrechnung,
+        [System.Runtime.Serialization.EnumMember(Value = "Garantiert")]
+        Garantiert,
+        [System.Runtime.Serialization.EnumMember(Value = "LaufendeHochrechnung")]
+        LaufendeHochrechnung,
+        [System.Runtime.Serialization.EnumMember(Value = "Pflegeoption")]
+        Pflegeoption,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is

@@ -131,6 +131,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UnterstuetzungskasseExtern,
         [System.Runtime.Serialization.EnumMember(Value="UnterstuetzungskasseIntern")]
         UnterstuetzungskasseIntern,
+        [System.Runtime.Serialization.EnumMember(Value = "DI")]
+        DI,
+        [System.Runtime.Serialization.EnumMember(Value = "VersicherungsnehmerTragtInvestmentrisiko")]
+        VersicherungsnehmerTragtInvestmentrisiko,
+        [System.Runtime.Serialization.EnumMember(Value = "Unverfallbarkeit")]
+        Unverfallbarkeit,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -193,6 +199,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zulagenkonform,
         [System.Runtime.Serialization.EnumMember(Value="Zulagenoptimiert")]
         Zulagenoptimiert,
+        [System.Runtime.Serialization.EnumMember(Value = "Nettobeitrag")]
+        Nettobeitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Bruttobeitrag")]
+        Bruttobeitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Steueroptimiert")]
+        Steueroptimiert,
     }
     /// <summary>
     /// ST_Eigentumsverhaeltnis (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -681,6 +693,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         GehaltsumwandlungAuf2Schienen,
         [System.Runtime.Serialization.EnumMember(Value="Entgeldumwandlung_mit_Zuschuss")]
         Entgeldumwandlung_mit_Zuschuss,
+        [System.Runtime.Serialization.EnumMember(Value = "ReineArbeitnehmerfinanzierung")]
+        ReineArbeitnehmerfinanzierung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -716,6 +730,26 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         J,
         [EnumMember(Value="Unmittelbar")]
         Unmittelbar,
+        [System.Runtime.Serialization.EnumMember(Value = "wenigstensInDerPerson_GemaessXSaEStg10aAbs1Satz1Nr1_mittelbarbegünstigt")]
+        wenigstensInDerPerson_GemaessXSaEStg10aAbs1Satz1Nr1_mittelbarbegünstigt,
+        [System.Runtime.Serialization.EnumMember(Value = "Alleinstehend")]
+        Alleinstehend,
+        [System.Runtime.Serialization.EnumMember(Value = "_1_Ja")]
+        _1_Ja,
+        [System.Runtime.Serialization.EnumMember(Value = "_0_Nein")]
+        _0_Nein,
+        [System.Runtime.Serialization.EnumMember(Value = "mittelbar_1")]
+        mittelbar_1,
+        [System.Runtime.Serialization.EnumMember(Value = "uneingeschränkt_0")]
+        uneingeschränkt_0,
+        [System.Runtime.Serialization.EnumMember(Value = "nichtFoerderberechtigt")]
+        nichtFoerderberechtigt,
+        [System.Runtime.Serialization.EnumMember(Value = "unbestimmt")]
+        unbestimmt,
+        [System.Runtime.Serialization.EnumMember(Value = "BarZulageAn")]
+        BarZulageAn,
+        [System.Runtime.Serialization.EnumMember(Value = "SonderausgabenAbzug")]
+        SonderausgabenAbzug,
     }
     /// <summary>
     /// ST_Fremdversicherungsart (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -616,6 +616,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Direktadresse")]
 		Direktadresse,
+
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Vs")]
+		Vs = 3,
 	}
 	
 	[System.Serializable()]

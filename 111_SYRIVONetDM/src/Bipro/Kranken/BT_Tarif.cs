@@ -2502,6 +2502,11 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             KVZ,
             KVV,
             AKFW_AupZ_TagesfreistellungAMS,
+            TG6S = 630,
+            Kranken65 = 631,
+            KrankenLatD = 632,
+            SmartCompact = 633,
+            SmartMedDirekt = 634,
         }
 
         #endregion //KV_TARIFE

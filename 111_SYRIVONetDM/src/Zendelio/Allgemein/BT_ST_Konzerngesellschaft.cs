@@ -108,5 +108,17 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Basler,
         [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
         Konzern,
+        [System.Runtime.Serialization.EnumMember(Value = "NorraDor")]
+        NorraDor,
+        [System.Runtime.Serialization.EnumMember(Value = "NV_EVRADOR_Beamten_Lebensvers_AG")]
+        NV_EVRADOR_Beamten_Lebensvers_AG,
+        [System.Runtime.Serialization.EnumMember(Value = "Evrador")]
+        Evrador,
+        [System.Runtime.Serialization.EnumMember(Value = "O_DirektRealisiert")]
+        O_DirektRealisiert,
+        [System.Runtime.Serialization.EnumMember(Value = "BestAssekuranz_1")]
+        BestAssekuranz_1,
+        [System.Runtime.Serialization.EnumMember(Value = "BralelorLebenNeu")]
+        BralelorLebenNeu,
     }
 }

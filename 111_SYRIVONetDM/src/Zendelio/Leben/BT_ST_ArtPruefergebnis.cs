@@ -68,5 +68,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		telefonischeNachfrage,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="unzulaessig")]
 		unzulaessig,
+		BT_100ProzentAblehnung,
+		Zugriff_verwehrt,
+		unbekannt,
 	}
 }

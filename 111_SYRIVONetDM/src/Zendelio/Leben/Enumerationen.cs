@@ -207,6 +207,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         V40b363_63,
         [System.Runtime.Serialization.EnumMember(Value="AuslagerungGewuenscht")]
         AuslagerungGewuenscht,
+        [System.Runtime.Serialization.EnumMember(Value = "NichtSteuerbeguenstigt")]
+        NichtSteuerbeguenstigt,
     }
 
     /// <summary>
@@ -391,6 +393,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
 
         [EnumMember( Value = "NichtSteuerfinanziert" )]
         NichtSteuerfinanziert,
+        [System.Runtime.Serialization.EnumMember(Value = "Ja")]
+        Ja,
+        [System.Runtime.Serialization.EnumMember(Value = "Nein")]
+        Nein,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -666,7 +672,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Einzahlung,
 
         [EnumMember( Value = "Entnahmedauer" )]
-        Entnahmedauer
+        Entnahmedauer,
+        [System.Runtime.Serialization.EnumMember(Value = "beitrag")]
+        beitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "betrag")]
+        betrag,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -747,6 +757,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Gemaess_Beitragsgarantiestufe,
         [System.Runtime.Serialization.EnumMember(Value="Rentengarantiefaktor")]
         Rentengarantiefaktor,
+        [System.Runtime.Serialization.EnumMember(Value = "Auswahl2")]
+        Auswahl2,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -1052,6 +1064,34 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         UKVBPlus,
         [System.Runtime.Serialization.EnumMember(Value="_017")]
         _017,
+        [System.Runtime.Serialization.EnumMember(Value = "BZR")]
+        BZR,
+        [System.Runtime.Serialization.EnumMember(Value = "Entgeltumwandlung")]
+        Entgeltumwandlung,
+        [System.Runtime.Serialization.EnumMember(Value = "Riester")]
+        Riester,
+        [System.Runtime.Serialization.EnumMember(Value = "ZielrenteDynamik")]
+        ZielrenteDynamik,
+        [System.Runtime.Serialization.EnumMember(Value = "InvestPlusSofortRente")]
+        InvestPlusSofortRente,
+        [System.Runtime.Serialization.EnumMember(Value = "KlassikZielrente")]
+        KlassikZielrente,
+        [System.Runtime.Serialization.EnumMember(Value = "TodesfallleistungVertragsguthaben")]
+        TodesfallleistungVertragsguthaben,
+        [System.Runtime.Serialization.EnumMember(Value = "Todesfallleistungskompitalabzeitrente")]
+        Todesfallleistungskompitalabzeitrente,
+        [System.Runtime.Serialization.EnumMember(Value = "Todesfallleistung")]
+        Todesfallleistung,
+        [System.Runtime.Serialization.EnumMember(Value = "TasPlus")]
+        TasPlus,
+        [System.Runtime.Serialization.EnumMember(Value = "Pflege")]
+        Pflege,
+        [System.Runtime.Serialization.EnumMember(Value = "MitgliedVorEinemStichtagBeschaeftigt")]
+        MitgliedVorEinemStichtagBeschaeftigt,
+        [System.Runtime.Serialization.EnumMember(Value = "NichtMitgliedsKuratorium")]
+        NichtMitgliedsKuratorium,
+        [System.Runtime.Serialization.EnumMember(Value = "AKanzlei")]
+        AKanzlei,
     }
 
     // ----------------------------------------------------------------------------------------------------

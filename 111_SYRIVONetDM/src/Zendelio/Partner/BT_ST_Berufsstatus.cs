@@ -111,5 +111,13 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AktiverAeR,
         [System.Runtime.Serialization.EnumMember(Value="Hinterbliebener")]
         Hinterbliebener,
+        [System.Runtime.Serialization.EnumMember(Value = "Azubi_dualen_StudiumAzubi")]
+        Azubi_dualen_StudiumAzubi,
+        [System.Runtime.Serialization.EnumMember(Value = "Auszubildung_0")]
+        Auszubildung_0,
+        [System.Runtime.Serialization.EnumMember(Value = "Azubi_SchuelerudStudent")]
+        Azubi_SchuelerudStudent,
+        [System.Runtime.Serialization.EnumMember(Value = "Schueler")]
+        Schueler,
     }
 }

@@ -84,5 +84,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         KeinBundesland,
         [System.Runtime.Serialization.EnumMember(Value="Mecklenburg_Vorpomm")]
         Mecklenburg_Vorpomm,
+        [System.Runtime.Serialization.EnumMember(Value = "BerlinVorBezirksreform")]
+        BerlinVorBezirksreform,
     }
 }

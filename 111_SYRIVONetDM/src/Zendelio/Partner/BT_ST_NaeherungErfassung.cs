@@ -62,5 +62,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         standardJaehrlich,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorgabe")]
         Vorgabe,
+        [System.Runtime.Serialization.EnumMember(Value = "Rentenauskunft")]
+        Rentenauskunft,
+        [System.Runtime.Serialization.EnumMember(Value = "Brutto")]
+        Brutto,
     }
 }

@@ -107,5 +107,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Organ,
         [System.Runtime.Serialization.EnumMember(Value="Selbststaendig")]
         Selbststaendig,
+        [System.Runtime.Serialization.EnumMember(Value = "Selbststaendiger")]
+        Selbststaendiger,
     }
 }

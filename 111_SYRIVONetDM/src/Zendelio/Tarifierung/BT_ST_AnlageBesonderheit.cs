@@ -19,6 +19,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Nachhaltigkeit,
 
         [EnumMember(Value = "Keine")]
-        Keine
+        Keine,
+        [System.Runtime.Serialization.EnumMember(Value = "KeineBesonderheit")]
+        KeineBesonderheit,
+        [System.Runtime.Serialization.EnumMember(Value = "ETF")]
+        ETF,
     }
 }

@@ -28,5 +28,31 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Bestandsaktionsmodus,
         [System.Runtime.Serialization.EnumMember(Value = "FixerSparbetrag")]
         FixerSparbetrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Bestandsrechnung")]
+        Bestandsrechnung,
+        [System.Runtime.Serialization.EnumMember(Value = "BT_InitialesAngebotMitMindestbeitrag")]
+        BT_InitialesAngebotMitMindestbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "BT_VollstaendigeErmittlungOhneMindestbeitrag")]
+        BT_VollstaendigeErmittlungOhneMindestbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Vollstaendig")]
+        Vollstaendig,
+        [System.Runtime.Serialization.EnumMember(Value = "KatErmittlung")]
+        KatErmittlung,
+        [System.Runtime.Serialization.EnumMember(Value = "VersicherungsvermittlerGrafische")]
+        VersicherungsvermittlerGrafische,
+        [System.Runtime.Serialization.EnumMember(Value = "DumpingUeberZillmermodell")]
+        DumpingUeberZillmermodell,
+        [System.Runtime.Serialization.EnumMember(Value = "ANGEBOT")]
+        ANGEBOT,
+        [System.Runtime.Serialization.EnumMember(Value = "AngebotAngebotPlus")]
+        AngebotAngebotPlus,
+        [System.Runtime.Serialization.EnumMember(Value = "Kunde")]
+        Kunde,
+        [System.Runtime.Serialization.EnumMember(Value = "Berater")]
+        Berater,
+        [System.Runtime.Serialization.EnumMember(Value = "BasicMobile")]
+        BasicMobile,
+        [System.Runtime.Serialization.EnumMember(Value = "KeinSteuerungsfaktor")]
+        KeinSteuerungsfaktor,
     }
 }

@@ -232,5 +232,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SonstigesBedarfskriterium_Personen,
         [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Wegfall")]
         SonstigesBedarfskriterium_Wegfall,
+        [System.Runtime.Serialization.EnumMember(Value = "AblehnungAbsicherung")]
+        AblehnungAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PflegerenteKundeVerzichtetAufTodesfallschutz")]
+        PflegerenteKundeVerzichtetAufTodesfallschutz,
     }
 }

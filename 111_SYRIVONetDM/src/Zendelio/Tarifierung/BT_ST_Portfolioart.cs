@@ -53,5 +53,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         VL,
         [System.Runtime.Serialization.EnumMember(Value="Garantieportfolio")]
         Garantieportfolio,
+        [System.Runtime.Serialization.EnumMember(Value = "Portfoliomanagement")]
+        Portfoliomanagement,
+        [System.Runtime.Serialization.EnumMember(Value = "Zusatzfonds")]
+        Zusatzfonds,
+        [System.Runtime.Serialization.EnumMember(Value = "Investmentanlage")]
+        Investmentanlage,
     }
 }

@@ -53,5 +53,35 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Vier_Premium,
         [System.Runtime.Serialization.EnumMember(Value="Zwei_Komfort")]
         Zwei_Komfort,
+        [System.Runtime.Serialization.EnumMember(Value = "Zero")]
+        Zero,
+        [System.Runtime.Serialization.EnumMember(Value = "RkKeinentscheidung")]
+        RkKeinentscheidung,
+        [System.Runtime.Serialization.EnumMember(Value = "RkKuenftigerSchutz")]
+        RkKuenftigerSchutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoklasse_1")]
+        Risikoklasse_1,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoklasse_2")]
+        Risikoklasse_2,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoklasse_3")]
+        Risikoklasse_3,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoklasse_4")]
+        Risikoklasse_4,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoklasse_5")]
+        Risikoklasse_5,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoklasse3")]
+        Risikoklasse3,
+        [System.Runtime.Serialization.EnumMember(Value = "Risikoklasse5")]
+        Risikoklasse5,
+        [System.Runtime.Serialization.EnumMember(Value = "Konvent")]
+        Konvent,
+        [System.Runtime.Serialization.EnumMember(Value = "Konvent_72")]
+        Konvent_72,
+        [System.Runtime.Serialization.EnumMember(Value = "Konvent_Dax")]
+        Konvent_Dax,
+        [System.Runtime.Serialization.EnumMember(Value = "Konvent_Aktiv")]
+        Konvent_Aktiv,
+        [System.Runtime.Serialization.EnumMember(Value = "Offensiv")]
+        Offensiv,
     }
 }

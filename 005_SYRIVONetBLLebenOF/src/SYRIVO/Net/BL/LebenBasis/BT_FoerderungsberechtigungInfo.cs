@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_FoerderungsberechtigungInfo("keine", BT_ST_Foerderungsberechtigung.Keine.ToString(), BT_ST_Foerderungsberechtigung.Keine);
+                return new BT_FoerderungsberechtigungInfo("keine", BT_ST_Foerderungsberechtigung.keine.ToString(), BT_ST_Foerderungsberechtigung.keine);
             }
         }
 
@@ -48,7 +48,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_FoerderungsberechtigungInfo("selbst", BT_ST_Foerderungsberechtigung.Selbst.ToString(), BT_ST_Foerderungsberechtigung.Selbst);
+                return new BT_FoerderungsberechtigungInfo("selbst", BT_ST_Foerderungsberechtigung.selbst.ToString(), BT_ST_Foerderungsberechtigung.selbst);
             }
         }
 
@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         {
             get
             {
-                return new BT_FoerderungsberechtigungInfo("partner", BT_ST_Foerderungsberechtigung.Partner.ToString(), BT_ST_Foerderungsberechtigung.Partner);
+                return new BT_FoerderungsberechtigungInfo("partner", BT_ST_Foerderungsberechtigung.partner.ToString(), BT_ST_Foerderungsberechtigung.partner);
             }
         }
 

@@ -57,7 +57,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // The display text differs from the key. The key stays "Individuell", the enum
                 // name.
-                return new BT_OptimierungZulagenRenteInfo("Individuelle Vorgabe", BT_ST_Eigenbeitragsart.Individuell.ToString(), BT_ST_Eigenbeitragsart.Individuell);
+                return new BT_OptimierungZulagenRenteInfo("Individuelle Vorgabe", BT_ST_Eigenbeitragsart.individuell.ToString(), BT_ST_Eigenbeitragsart.individuell);
             }
         }
 
