@@ -894,5 +894,20 @@ namespace SYRIVO.Net.BL.LebenOF
         public const string RisikoklassenfinderAuswahlPunkt4 = "RisikoklassenfinderAuswahlPunkt4";
         public const string RisikoklassenfinderAuswahlPunkt5 = "RisikoklassenfinderAuswahlPunkt5";
 
+        // Reiter (Tabs) der Oberfläche
+        public const string Allgemein = "Allgemein";
+        public const string AngebotAngebotPlus = "AngebotAngebotPlus";
+        public const string Ausgabe = "Ausgabe";
+        public const string Abschluss = "Abschluss";
+        public const string Gesundheit = "Gesundheit";
+        public const string ExpanderModulUeberschrift = SYRIVO.Net.BL.BasisOF.BT_AllgemeineEfiSchluessel.ExpanderModulUeberschrift;
+        // Gruppen des Kapitalisierungstarifrechners
+        public const string GruppeAllgemeines = "GruppeAllgemeines";
+        public const string GruppeProdukt = "GruppeProdukt";
+        public const string GruppeAngebotAllgemein = "GruppeAngebotAllgemein";
+        // Adresszeilen (Schlüssel wie in BasisOF)
+        public const string AnredeTitel = "AnredeTitel";
+        public const string StrasseHausnummer = "StrasseHausnummer";
+        public const string LandPlzOrt = "LandPlzOrt";
     }
 }

@@ -27,6 +27,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 {
 	public class BT_BestattungsvorsorgeRechner : BT_BestattungBasis
@@ -898,7 +899,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			List<WorkFlowSchrittDaten> list = new List<WorkFlowSchrittDaten>();
 			WorkFlowSchrittDaten schrittEinstellungen = new WorkFlowSchrittDaten
 			{
-				WorkFlowSchritt = BT_WorkFlowSchritt.Keiner,
+				WorkFlowSchritt = BT_WorkFlowSchritt.Nichts,
 				DisplayName = "Einstellungen",
 				IstVoreinstellungsSeite = true,
 				EfiName = "Allgemein"
@@ -918,7 +919,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			{
 				WorkFlowSchrittDaten schrittAngebotPlus = new WorkFlowSchrittDaten
 				{
-					WorkFlowSchritt = BT_WorkFlowSchritt.Keiner,
+					WorkFlowSchritt = BT_WorkFlowSchritt.Nichts,
 					DisplayName = "AngebotPlus",
 					IstVoreinstellungsSeite = false,
 					EfiName = "AngebotAngebotPlus"
@@ -929,7 +930,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			{
 				WorkFlowSchrittDaten schrittAngebot = new WorkFlowSchrittDaten
 				{
-					WorkFlowSchritt = BT_WorkFlowSchritt.Keiner,
+					WorkFlowSchritt = BT_WorkFlowSchritt.Nichts,
 					DisplayName = "Angebot",
 					IstVoreinstellungsSeite = false,
 					EfiName = "AngebotAngebotPlus"
@@ -938,7 +939,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			}
 			WorkFlowSchrittDaten schrittAusgabe = new WorkFlowSchrittDaten
 			{
-				WorkFlowSchritt = BT_WorkFlowSchritt.Keiner,
+				WorkFlowSchritt = BT_WorkFlowSchritt.Nichts,
 				DisplayName = "Ausgabe",
 				IstVoreinstellungsSeite = false,
 				EfiName = "Ausgabe"
@@ -946,7 +947,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			list.Add(schrittAusgabe);
 			WorkFlowSchrittDaten schrittAntrag = new WorkFlowSchrittDaten
 			{
-				WorkFlowSchritt = BT_WorkFlowSchritt.Keiner,
+				WorkFlowSchritt = BT_WorkFlowSchritt.Nichts,
 				DisplayName = "Antrag",
 				IstVoreinstellungsSeite = false,
 				EfiName = "Antrag"
@@ -954,7 +955,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge
 			list.Add(schrittAntrag);
 			WorkFlowSchrittDaten schrittAbschluss = new WorkFlowSchrittDaten
 			{
-				WorkFlowSchritt = BT_WorkFlowSchritt.Keiner,
+				WorkFlowSchritt = BT_WorkFlowSchritt.Nichts,
 				DisplayName = "Abschluss",
 				IstVoreinstellungsSeite = false,
 				EfiName = "Abschluss"

@@ -24,6 +24,9 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.BasisOF.BT_PersonErfassungsfeld;
+using static SYRIVO.Net.BL.LebenOF.BT_LebenErfassungsfeldSchluessel;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
 {
@@ -32,6 +35,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
     /// </summary>
     public class BT_KapitalisierungstarifRechner : BT_LebenOF
     {
+        // Anzeigenamen der Reiter im Workflow
+        private const string FensterNameEinstellungen = "Einstellungen";
+        private const string FensterNameAngebotPlus = "AngebotPlus";
+        private const string FensterNameAusgabe = "Ausgabe";
+        private const string FensterNameAntrag = "Antrag";
+        private const string FensterNameAbschluss = "Abschluss";
+
         private bool berechnenButtonWurdeGedrueckt;
         public static List<BT_AuswahlEintrag<string>> GetTarifstufeAuswahllistefuerLeistungsdepot()
         {
@@ -316,35 +326,35 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
 
             var einstellungenWorkFlowSchritt = new WorkFlowSchrittDaten
                                               {
-                                                  WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameEinstellungen, IstVoreinstellungsSeite = false,
+                                                  WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameEinstellungen, IstVoreinstellungsSeite = false,
                                                   EfiName = GruppeAllgemeines
                                               };
             workFlowSchritte.Add(einstellungenWorkFlowSchritt);
 
             var produktWorkFlowSchritt = new WorkFlowSchrittDaten()
                                         {
-                                            WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAngebotPlus,
+                                            WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAngebotPlus,
                                             IstVoreinstellungsSeite = false, EfiName = GruppeProdukt
                                         };
             workFlowSchritte.Add(produktWorkFlowSchritt);
 
             var angebotWorkFlowSchritt = new WorkFlowSchrittDaten
                                          {
-                                             WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAusgabe, IstVoreinstellungsSeite = false,
+                                             WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAusgabe, IstVoreinstellungsSeite = false,
                                              EfiName = GruppeAngebot
                                          };
             workFlowSchritte.Add(angebotWorkFlowSchritt);
 
             var antragWorkFlowSchritt = new WorkFlowSchrittDaten
                                         {
-                                            WorkFlowSchritt         = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAntrag, IstVoreinstellungsSeite = false,
+                                            WorkFlowSchritt         = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAntrag, IstVoreinstellungsSeite = false,
                                             EfiName = GruppeAntrag
                                         };
             workFlowSchritte.Add(antragWorkFlowSchritt);
 
             var abschlussWorkFlowSchritt = new WorkFlowSchrittDaten
                                            {
-                                               WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAbschluss, IstVoreinstellungsSeite = false,
+                                               WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAbschluss, IstVoreinstellungsSeite = false,
                                                EfiName = GruppeAbschluss
                                            };
 
@@ -500,7 +510,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 // Only the presence of the calculate button in the button row is checked, not
                 // whether it was actually pressed. The flag frees the term condition in
                 // GetGruppeVersicherungsschutz.
-                if (_erfassungInfo.KindInfos.Any(x => x.Schluessel == ButtonBerechnen))
+                if (_erfassungInfo.KindInfos.Any(x => x.Schluessel == BT_AllgemeineEfiSchluessel.ButtonBerechnen))
                 {
                     berechnenButtonWurdeGedrueckt = true;
                 }
@@ -849,7 +859,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             var groupEFI = BT_LebenEfiFactory.GruppeProgrammeinstellungen;
 
             BT_BasisEfiFactory.GetBeratungsbogenVoreinstellungEfi(Daten, AktuellerBenutzer, AktuellerVermittler).AddTo(groupEFI, GetWertProgrammeinstellungen, SetWertProgrammeinstellungen);
-            Factories.EfiFactories.BT_LebenEfiFactory.GetScanAntraegeVoreinstellungEfi(AktuellerVermittlerEmailadresse, Voreinstellungsdaten, Programmeinstellung).AddTo(groupEFI, GetWertProgrammeinstellungen, SetWertProgrammeinstellungen);
+            BT_LebenEfiFactory.GetScanAntraegeVoreinstellungEfi(AktuellerVermittlerEmailadresse, Voreinstellungsdaten, Programmeinstellung).AddTo(groupEFI, GetWertProgrammeinstellungen, SetWertProgrammeinstellungen);
 
            BT_BasisOF.FuegeBlockUnvollstaendigeAntragsdatenfuerSchnellerePolicierungHinzu(groupEFI, Programmeinstellung, TAA);
 

@@ -25,6 +25,7 @@ using SYRIVO.Net.DM.Zendelio.Unfall;
 using SYRIVO.Net.Global;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using Strings = SYRIVO.Net.BL.LebenOF.BT_LebenErfassungsfeldSchluessel;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife
 {

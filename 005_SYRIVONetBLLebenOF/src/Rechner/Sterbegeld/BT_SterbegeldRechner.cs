@@ -29,6 +29,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
 {
     public class BT_SterbegeldRechner : BT_BestattungBasis
     {
+        // Reiter-, Gruppen- und Feldschlüssel des Sterbegeldrechners
+        private const string TAB_ONSCREEN_ALLGEMEIN = BT_LebenErfassungsfeldSchluessel.Allgemein;
+        private const string TAB_ONSCREEN_ANGEBOT_ANGEBOTPLUS = BT_LebenErfassungsfeldSchluessel.AngebotAngebotPlus;
+        private const string GRUPPE_KUNDE = BT_LebenErfassungsfeldSchluessel.GruppeKunde;
+        private const string GRUPPE_VERSICHERTE_PERSON = BT_LebenErfassungsfeldSchluessel.GruppeVersichertePerson;
+        private const string GRUPPE_VERSICHERUNGSSCHUTZ = BT_LebenErfassungsfeldSchluessel.GruppeVersicherungsschutz;
+        private const string GRUPPE_PROGRAMMEINSTELLUNGEN = BT_LebenErfassungsfeldSchluessel.GruppeProgrammeinstellungen;
+        private const string EFI_P2017_VORHANDENE_VERSORGUNG_BRUTTO = "VorhandeneVersorgungBrutto";
+        private const string EFI_P2017_VORGABE_WERT = BT_LebenErfassungsfeldSchluessel.VorgabeWert;
+        private const string EFI_SCAN_ANTRAEGE_VOREINSTELLUNG = "ScanAntraegeVoreinstellung";
+        private const string EXPANDER_ANTRAG_DRUCK = BT_LebenErfassungsfeldSchluessel.ExpanderAntragDruck;
+        private const string EFI_ANTRAG_DRUCK = BT_LebenErfassungsfeldSchluessel.EfiAntragDruck;
+
         private BT_SterbegeldRechner m_voreinstellungsRechner;
         public BT_SterbegeldRechner VoreinstellungsRechner
         {

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SYRIVO.Net.BL.AntragLebenOF;
+using SYRIVO.Net.BL.Basis;
+using SYRIVO.Net.BL.BasisOF;
+using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using SYRIVO.Net.BL.Leben;
+using SYRIVO.Net.DM.Bipro.Allgemein;
+using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.Global.Meldung;
+
+namespace SYRIVO.Net.BL.LebenOF
+{
+    /// <summary>
+    /// Druck, Zentator-Druck, Antragsreiter und Angebotsausgabe-Getter der Oberflächensteuerung Leben.
+    /// </summary>
+    public partial class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
+    {
+        #region Druck
+
+        /// <summary>
+        /// Erzeugt die Druckausgabe des Reiters als PDF. Bei individueller Seitenauswahl ordnet
+        /// <paramref name="_sortiereIndividuelleAuswahl"/> die Dokumentanforderungen vor dem Druck.
+        /// Liegen Fehler vor, wird nicht gedruckt und die Fehler werden zurückgegeben.
+        /// </summary>
+        /// <returns>Meldungen als Erfassungsfelder, oder null, wenn es nichts zu melden gibt</returns>
+        public virtual IEnumerable<BT_ErfassungsfeldInfo> ErzeugeDruckausgabe(string _zielPDF, string _tabSchluessel, Action _sortiereIndividuelleAuswahl)
+        {
+            if (FehlerMeldungen.Count() < 1)
+            {
+                bool? mitInhaltsverzeichnis = InhaltsverzeichnisDruckenErlaubt(_tabSchluessel);
+
+                // Null means individual output: the user's page choice is put in order first.
+                if (_sortiereIndividuelleAuswahl != null)
+                {
+                    _sortiereIndividuelleAuswahl();
+                }
+
+                IEnumerable<IBT_Meldung> meldungen = ErzeugeDruckAusgabeAlsPdf(_zielPDF, mitInhaltsverzeichnis);
+                return DruckMeldungenInEfi(meldungen);
+            }
+
+            var fehlerEfis = BT_BasisOF.MeldungInEfi(FehlerMeldungen);
+            Meldungen.Clear();
+            return fehlerEfis;
+        }
+
+        /// <summary>
+        /// Druck für Zentator (elektronische Unterschrift): das Unterschriftsverfahren wird am Antrag
+        /// gesetzt und der Druck ohne Inhaltsverzeichnis im Zentator-Modus erzeugt.
+        /// </summary>
+        /// <param name="_zielPDF">Zielpfad der Ausgabe PDF</param>
+        /// <returns>Meldungen als Erfassungsfelder, oder null, wenn es nichts zu melden gibt</returns>
+        public virtual IEnumerable<BT_ErfassungsfeldInfo> ErzeugeZentatorDruckausgabe(string _zielPDF)
+        {
+            // The offer encryption is reset first, so it happens even when errors stop the signing.
+            BT_BasisOF.AngebotVerschluesselnFuerAntragUndAbschlussZuruecksetzen(Antrag);
+
+            if (FehlerMeldungen.Count() < 1)
+            {
+                SetUnterschriftsverfahrenZentator();
+                IEnumerable<IBT_Meldung> meldungen = ErzeugeDruckAusgabeAlsPdf(_zielPDF, false, true);
+                return DruckMeldungenInEfi(meldungen);
+            }
+
+            var fehlerEfis = BT_BasisOF.MeldungInEfi(FehlerMeldungen);
+            Meldungen.Clear();
+            return fehlerEfis;
+        }
+
+        /// <summary>
+        /// Nur Info- und Fehlermeldungen des Drucks werden als Erfassungsfelder zurückgegeben;
+        /// andere Meldungsarten ergeben null.
+        /// </summary>
+        private IEnumerable<BT_ErfassungsfeldInfo> DruckMeldungenInEfi(IEnumerable<IBT_Meldung> _meldungen)
+        {
+            if (_meldungen != null && _meldungen.Any(_meldung => _meldung != null && (_meldung.ArtID == BT_ST_Meldungsart.Info || _meldung.ArtID == BT_ST_Meldungsart.Fehler)))
+            {
+                var efis = BT_BasisOF.MeldungInEfi(_meldungen);
+                Meldungen.Clear();
+                return efis;
+            }
+            return null;
+        }
+
+        #endregion Druck
+
+        #region Antrag
+
+        /// <summary>
+        /// Erfassungsfelder des Antragsreiters: die allgemeinen Antragsangaben der Antrags-Businesslogik Leben.
+        /// </summary>
+        public virtual List<BT_ErfassungsfeldInfo> GetAntragErfassungsfelder(bool _pruefen)
+        {
+            var antragErfassungsfelder = new List<BT_ErfassungsfeldInfo>();
+            FuegtAntragsexpander(antragErfassungsfelder, _pruefen);
+            return antragErfassungsfelder;
+        }
+
+        /// <summary>
+        /// Fügt die Antragsexpander des eigenen Vorgangs an. Die Antrags-Businesslogik kann die
+        /// Daten dabei ändern, deshalb werden sie danach übernommen.
+        /// </summary>
+        protected void FuegtAntragsexpander(List<BT_ErfassungsfeldInfo> _antragErfassungsfelder, bool _pruefen)
+        {
+            var antragLebenOf = new BT_BLAntragLebenOF(Daten, AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.LV_AufrufCompassWS_erlaubt));
+            antragLebenOf.AktuellerBenutzer = AktuellerBenutzer;
+            _antragErfassungsfelder.AddRange(antragLebenOf.GetAntragErfassungsfelder(_pruefen));
+            Daten = antragLebenOf.Daten;
+        }
+
+        #endregion Antrag
+
+        #region Angebotsausgabe
+
+        /// <summary>
+        /// Getter zu <see cref="SetWertAngebotObj"/>: liefert den gewählten Umfang der Ausgabe des
+        /// Ausgabe- bzw. Abschlussreiters.
+        /// </summary>
+        public object GetWertAngebotObj(BT_ErfassungsfeldInfo _erfassungsfeldInfo, object _taa)
+        {
+            BT_Geschaeftsvorgang ltaa = _taa as BT_Geschaeftsvorgang;
+            if (_erfassungsfeldInfo == null || ltaa == null)
+            {
+                return null;
+            }
+
+            BT_UmfangDerAusgabeReiterAusgabe umfang = null;
+            switch (_erfassungsfeldInfo.Schluessel)
+            {
+                case "UmfangAusgabe":
+                    umfang = BT_UmfangDerAusgabeReiterAusgabe.Create(ltaa);
+                    break;
+                case "UmfangAusgabeAbschluss":
+                    umfang = BT_UmfangDerAusgabeReiterAusgabe.CreateAbschluss(ltaa);
+                    break;
+            }
+            return umfang == null ? null : umfang.Schluessel;
+        }
+
+        #endregion Angebotsausgabe
+    }
+}
