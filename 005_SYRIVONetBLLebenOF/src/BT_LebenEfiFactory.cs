@@ -418,7 +418,7 @@ namespace SYRIVO.Net.BL.LebenOF
         /// Group for the insured person. The title is numbered only when a second insured person
         /// exists.
         /// </summary>
-        public static BT_ErfassungsfeldInfo GetGruppeVersichertePersonEFI(BT_Person _vp, BT_Person _mvp)
+        public static BT_ErfassungsfeldInfo GetGruppeVersichertePersonEFI(BT_Person _vp, BT_Person _mvp = null)
         {
             var efi = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeVersichertePerson", "Versicherte Person");
             efi.AddKennzeichen(BT_Kennzeichen.InfoButton);

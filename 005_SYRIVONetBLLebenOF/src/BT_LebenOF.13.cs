@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenOF
               // Outside the preset context the whole output group is shown only in developer view.
               if (!_rechnerOf.IstVoreinstellungBl)
               {
-                 GruppeNurBeiEntwicklersichtAnzeigen(efiGruppe);
+                 GruppeNurBeiEntwicklersichtAnzeigen(efiGruppe, lebenProdukt);
               }
            }
 

@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenOF
             }
             else
             {
-                investmentAnlageArt.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(investmentAnlageArt, _voreinstellungen);
             }
 
             // A default that is not in the selection list is replaced by the first entry. With an
@@ -340,7 +340,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         BT_UeberschussInfo.AuswahllisteLV(_lebenProdukt, AktuellerBenutzer, null, VersichertePerson, _istSerienangebot);
                 }
 
-                ueberschussverwendungEfi.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(ueberschussverwendungEfi, _voreinstellungen);
 
                 // The risk-class restriction runs after presets so it can narrow a preset choice
                 // too. The hint compares the old list with the restricted one, so it must run
@@ -420,7 +420,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     ,
                     StandardWert = true
                 };
-                rebalancingGenerieren.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(rebalancingGenerieren, _voreinstellungen);
                 return rebalancingGenerieren;
             }
             else
@@ -490,7 +490,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
                 
                 // Saved presets are applied last, so they override every default chosen above.
-                ablaufmanagementEfi.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(ablaufmanagementEfi, _voreinstellungen);
 
                 return ablaufmanagementEfi;
             }

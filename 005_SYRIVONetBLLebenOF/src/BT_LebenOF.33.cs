@@ -461,8 +461,8 @@ namespace SYRIVO.Net.BL.LebenOF
                 else
                 {
                     efi.AddUnsichtbarUndKeinPflichtfeld();
-                    efi.SetMinWert();
-                    efi.SetMaxWert();
+                    efi.SetMinWert(null);
+                    efi.SetMaxWert(null);
                 }
                 return efi;
             }

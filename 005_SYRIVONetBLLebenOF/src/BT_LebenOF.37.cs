@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // With no choices, the null selection is written into the product through the ref
                 // parameter. The field is then cleared and made display-only, so no old product
                 // line stays stored.
-                BT_BUProduktlinieInfo.FuelleBiPro(BT_BUProduktlinieInfo.NullAuswahl.Schluessel, ref _lebenProdukt, versiPerson, TAA);
+                BT_BUProduktlinieInfo.FuelleBiPro(BT_BUProduktlinieInfo.NullAuswahl.Schluessel, ref _lebenProdukt, versiPerson, TAA, AktuellerBenutzer);
                 efi.StandardWert = null;
                 efi.Wert = null;
                 BT_DMSchnittstelleErweiterungen.AddNurAnzeigeUndKeinSetter(efi);

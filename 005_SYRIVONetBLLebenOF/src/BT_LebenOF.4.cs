@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.LebenOF
             BausteinBuUeberschrift(AOList);
 
             // Beitragsfreiheit bis Alter x
-            string sUeberschrift = GetBeitragsfreiheitBisAlterX(MeinProdukt, this.VersichertePerson, false);
+            string sUeberschrift = GetBeitragsfreiheitBisAlterX(MeinProdukt, this.VersichertePerson, false, false);
             AOList.Add(BT_BildschirmausgabeFabrik.Ueberschrift(sUeberschrift));
 
             int? iAlter = BT_ZVS_BuzR.GetBuzEndalterRente(MeinProdukt, this.VersichertePerson, AlleBuzAuspraegungen);

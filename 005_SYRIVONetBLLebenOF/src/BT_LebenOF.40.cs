@@ -234,13 +234,26 @@ namespace SYRIVO.Net.BL.LebenOF
         /// <param name="_voreinstellungen">Voreinstellungen</param>
         public void VorgabeGarantierteErlebensfallleistungEfiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
         {
+            BT_ErfassungsfeldInfo<string> info = GetVorgabeGarantierteErlebensfallleistungEfi(_lebenProdukt, _voreinstellungen);
+            if (info != null)
+            {
+                info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
+            }
+        }
+
+        /// <summary>
+        /// Liefert das Erfassungsfeld der Vorgabe der garantierten Erlebensfallleistung, oder null,
+        /// wenn das Produkt keine garantierte Erlebensfallleistung hat (eine gespeicherte Vorgabe wird dann gelöscht).
+        /// </summary>
+        public BT_ErfassungsfeldInfo<string> GetVorgabeGarantierteErlebensfallleistungEfi(BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
+        {
             if (_lebenProdukt == null)
-                return;
+                return null;
 
             // Der Hauptvertrag wird für die Initialisierung benötigt.
             BT_Elementarprodukt hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
             if (hauptVersicherung == null)
-                return;
+                return null;
 
             // Products without a guaranteed maturity benefit get any stored setting removed, so a
             // stale value cannot reach the calculation.
@@ -259,17 +272,18 @@ namespace SYRIVO.Net.BL.LebenOF
                     info.Schluessel = "VorgabeGarantierteErlebensfallleistungBasisrenteImKompass"; // für individuelle Oberfläche des Rentenkompassvom Standard-ED abweichenden Schlüssel erstellen
                 }
                 // Must run after the default is set, because a preset value replaces that default.
-                info.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(info, _voreinstellungen);
                 // The choices depend on the product, e.g. whether it is company pension (bAV),
                 // which also changes the label above.
                 info.AuswahlListe = BT_VorgabeGarantierteErlebensfallleistung.ListeVorgabeGarantierteErlebensfallleistung(_lebenProdukt).ToList();
 
-                info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
+                return info;
             }
             else
             {
                 BT_VorgabeGarantierteErlebensfallleistung.Loesche(hauptVersicherung);
             }
+            return null;
         }
 
         /// <summary>
@@ -280,13 +294,26 @@ namespace SYRIVO.Net.BL.LebenOF
         /// <param name="_voreinstellungen"></param>
         public void BeitragsgarantieStufeEfiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
         {
+            BT_ErfassungsfeldInfo<int?> info = GetBeitragsgarantieStufeEfi(_lebenProdukt, _voreinstellungen);
+            if (info != null)
+            {
+                info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
+            }
+        }
+
+        /// <summary>
+        /// Liefert das Erfassungsfeld der Beitragsgarantiestufe, oder null, wenn keine Stufe abgefragt
+        /// wird (die Stufe wird dann im Produkt geleert).
+        /// </summary>
+        public BT_ErfassungsfeldInfo<int?> GetBeitragsgarantieStufeEfi(BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
+        {
             if (_lebenProdukt == null)
-                return;
+                return null;
 
             BT_Elementarprodukt hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
 
             if (hauptVersicherung == null)
-                return;
+                return null;
 
             if (hauptVersicherung.HatGarantierteErlebensfallleistung())
             {
@@ -312,16 +339,16 @@ namespace SYRIVO.Net.BL.LebenOF
                         // When the presets themselves are being edited, the fixed default of 75 is
                         // kept, so presets cannot feed back into their own default.
                         if (!IstVoreinstellungBl)
-                            info.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                            BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(info, _voreinstellungen);
                     }
 
                     info.AuswahlListe = BT_BeitragsgarantieStufeInfo.ListeBeitragsgarantieStufen(_lebenProdukt).ToList();
-                    info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
-                    return;
+                    return info;
                 }
             }
 
             BT_BeitragsgarantieStufeInfo.FuelleBipro(hauptVersicherung, null);
+            return null;
         }
 
         /// <summary>

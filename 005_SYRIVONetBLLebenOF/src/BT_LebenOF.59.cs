@@ -291,7 +291,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // Capitalisation tariffs show the surplus text in a full-width row
                             // without the column label.
                             _ausgabeListe.Add(lebenElementarProduktHv.IstKapitalisierungstarif()
-                                                  ? Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelle(ueberschussInfo.Text)
+                                                  ? Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelle(ueberschussInfo.Text, string.Empty)
                                                   : Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelleSchmal23(spalteUeberschrift,
                                                                                                                      ueberschussInfo.Text));
                         }

@@ -93,7 +93,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             else
             {
-                BausteinErlebenKapitaltarifFondsgebunden(result, lebenProd);
+                BausteinErlebenKapitaltarifFondsgebunden(result, lebenProd, 1);
             }
 
             // Exactly one death block is added: lifelong tariff first, then the

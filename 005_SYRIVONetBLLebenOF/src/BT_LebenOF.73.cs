@@ -140,5 +140,103 @@ namespace SYRIVO.Net.BL.LebenOF
         }
 
         #endregion Angebotsausgabe
+
+        #region Schlüssel der Zielplanung (Beratungsdokument)
+
+        /// <summary>Spaltenschlüssel der Zielplanung, die nur das Beratungsdokument liest.</summary>
+        private static class Schluessel
+        {
+            public const string BeitragText = "Zielplanung.BeitragText";
+            public const string Garantiezins = "Zielplanung.Garantiezins";
+            public const string Ueberschuss = "Zielplanung.Ueberschuss";
+            public const string UEBERSCHUSS_SONDERARTEN = "Zielplanung.UeberschussSonderarten";
+            public const string UEBERSCHUSS_TATSAECHLICH = "Zielplanung.UeberschussTatsaechlich";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.BvGesamt"</summary>
+        public static string GetSchluesselBvGesamt()
+        {
+            return "Zielplanung.BvGesamt";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.RentenFaktor"</summary>
+        public static string GetSchluesselRentenFaktor()
+        {
+            return "Zielplanung.RentenFaktor";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.RenteMonatlich"</summary>
+        public static string GetSchluesselRenteMonatlich()
+        {
+            return "Zielplanung.RenteMonatlich";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.BvPmRente"</summary>
+        public static string GetSchluesselBvPmRente()
+        {
+            return "Zielplanung.BvPmRente";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.RenteMonatlichPmRente"</summary>
+        public static string GetSchluesselRenteMonatlichPmRente()
+        {
+            return "Zielplanung.RenteMonatlichPmRente";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.VsGarantie"</summary>
+        public static string GetSchluesselVsGarantie()
+        {
+            return "Zielplanung.VsGarantie";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.VsUeberschuss"</summary>
+        public static string GetSchluesselVsUeberschuss()
+        {
+            return "Zielplanung.VsUeberschuss";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.BvMitUeberschuss"</summary>
+        public static string GetSchluesselBvMitUeberschuss()
+        {
+            return "Zielplanung.BvMitUeberschuss";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.Tod"</summary>
+        public static string GetSchluesselTod()
+        {
+            return "Zielplanung.Tod";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.TodLetztenLaufzeit"</summary>
+        public static string GetSchluesselTodLetztenLaufzeit()
+        {
+            return "Zielplanung.TodLetztenLaufzeit";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.Schlussueberschuss"</summary>
+        public static string GetSchluesselSchlussueberschuss()
+        {
+            return "Zielplanung.Schlussueberschuss";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.BvRbExtraGarantiezins"</summary>
+        public static string GetSchluesselBvRbExtraGarantiezins()
+        {
+            return "Zielplanung.BvRbExtraGarantiezins";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.Ueberschuesse"</summary>
+        public static string GetSchluesselUeberschuesse()
+        {
+            return "Zielplanung.Ueberschuesse";
+        }
+
+        /// <summary>liefert den Spaltenschlüssel "Zielplanung.Kapitalabfindungmarktuebl"</summary>
+        public static string GetSchluesselKapitalabfindungmarktuebl()
+        {
+            return "Zielplanung.Kapitalabfindungmarktuebl";
+        }
+
+        #endregion Schlüssel der Zielplanung (Beratungsdokument)
     }
 }

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenOF
             BT_ErfassungsfeldInfo<bool?> bestehenBereitsVersicherungenEfi = GetBestehenBereitsVersicherungenEfi(thema);
             // The getter and setter delegates connect the field to the consultation record. The
             // flag passed last is the same for every field in this section.
-            bestehenBereitsVersicherungenEfi.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            bestehenBereitsVersicherungenEfi.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             BT_ErfassungsfeldInfo<bool?> sollenVersicherungenWeiterbestehenEfi = GetSollenVersicherungenWeiterbestehenEfi(thema);
             // Only an explicit "yes" shows the follow-up question. Both "no" and unanswered (null)
@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.SollVersicherungWeiterbestehen = null;
                 }
             }
-            sollenVersicherungenWeiterbestehenEfi.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            sollenVersicherungenWeiterbestehenEfi.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             BT_ErfassungsfeldInfo weiterNichtWeiterExpander = BT_ErfassungsfeldFabrik.InfoUeberschriftGruppe("VersicherungenNichtWeiterbestehenNachteileBeachten", "Falls \"Nein\", sind die folgenden möglichen Nachteile zu beachten:");
             // Only an explicit "no" (false) shows the disadvantages. Null means unanswered and
@@ -103,7 +103,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
 
             }
-            efiNachteilAbschlusskosten.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilAbschlusskosten.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Provisionskosten"
@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.NeueProvisionskosten = null;
                 }
             }
-            efiNachteilProvisionskosten.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilProvisionskosten.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Stornokosten"
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.Stornokosten = null;
                 }
             }
-            efiNachteilStornokosten.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilStornokosten.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Verlust der Garantieverzinsung"
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.VerlustHoherGarantieverzinsung = null;
                 }
             }
-            efiNachteilVerlustGarantieverzinsung.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilVerlustGarantieverzinsung.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Wegfall versicherter Risiken und Änderung wesentlicher Leistungsinhalte"
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.WegfallVersicherterRisiken = null;
                 }
             }
-            efiNachteilWegfallVersicherterRisiken.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilWegfallVersicherterRisiken.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil neue Gesundheitsprüfung"
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.NeueGesundheitspruefung = null;
                 }
             }
-            efiNachteilNeueGesundheitspruefung.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilNeueGesundheitspruefung.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil höherer Beitrag für die Risikoabdeckung"
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.HoehererBeitrag = null;
                 }
             }
-            efiNachteilHoehererBeitrag.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilHoehererBeitrag.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Steuerliche Auswirkungen"
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.SteuerlicheAuswirkung = null;
                 }
             }
-            efiNachteilSteuerlicheAuswirkungen.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilSteuerlicheAuswirkungen.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Nachteil Kv - teilweiser Verlust der Altersrückstellungen"
@@ -240,7 +240,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.KvVerlustAltersrueckstellung = null;
                 }
             }
-            efiNachteilKvVerlustAltersrueckstellungen.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilKvVerlustAltersrueckstellungen.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
 
             // ++++++++++++++++++++++++++++++++++++++++++++
             // "Freie Eingabe"
@@ -259,7 +259,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     beratungsdaten.BeratungBeendigungVersicherung.NachteilFreieEingabe = null;
                 }
             }
-            efiNachteilFreieEingabe.AddTo(gruppe, person, BT_LebenOF.GetWertBeratungObj, BT_LebenOF.SetWertBeratungObj, false);
+            efiNachteilFreieEingabe.AddTo(gruppe, person, GetWertBeratungObj, SetWertBeratungObj, false);
         }
 
         /// <summary>

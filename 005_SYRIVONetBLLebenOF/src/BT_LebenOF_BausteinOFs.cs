@@ -303,7 +303,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 && (!HatErgebnisRisikopruefung()))
             {
                 _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
-                _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Abschließende Berechnung inkl. Zuschlag"));
+                _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Abschließende Berechnung inkl. Zuschlag", BT_Hintergrundfarbe.KeineFarbe));
                 BT_Person vp = VersichertePerson;
                 BT_Person mvp = MitVersichertePerson;
                 bool zuschlagOderAbschlagVp = false;

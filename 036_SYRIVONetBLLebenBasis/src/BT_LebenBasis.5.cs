@@ -153,7 +153,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_zeile"></param>
         /// <param name="_szen"></param>
         /// <returns>Kapitalabfindung als String. Formatierung abhängig am Locale</returns>
-        public string KapitalabfindungAusFondsguthaben(BT_Produkt _produkt, int _zeile, BT_ST_Szenario? _szen)
+        public string KapitalabfindungAusFondsguthaben(BT_Produkt _produkt, int _zeile, BT_ST_Szenario? _szen = null)
         // End:Code.Document #[MB176]  val:136 unlocked
         {
             // Code.Document #[MB177] member :KapitalabfindungAusFondsguthaben
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_produkt">Das Produkt</param>
         /// <param name="_szen">Szenario, kann null sein</param>
         /// <returns>Kapitalabfindung als String. Formatierung abhängig am Locale</returns>
-        public string KapitalabfindungAusUeberschuessen(BT_Produkt _produkt, BT_ST_Szenario? _szen)
+        public string KapitalabfindungAusUeberschuessen(BT_Produkt _produkt, BT_ST_Szenario? _szen = null)
         // End:Code.Document #[MB178]  val:137 unlocked
         {
             // Code.Document #[MB179] member :KapitalabfindungAusUeberschuessen
@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_zeile">Zeile</param>
         /// <param name="_szen">Szenario</param>
         /// <returns>Kapitalabfindung als String. Formatierung abhängig am Locale</returns>
-        public string RenteAusUeberschuessen_NRPxx01(BT_Produkt _produkt, int _zeile, BT_ST_Szenario? _szen)
+        public string RenteAusUeberschuessen_NRPxx01(BT_Produkt _produkt, int _zeile, BT_ST_Szenario? _szen = null)
         // End:Code.Document #[MB268]  val:838 unlocked
         {
             // Code.Document #[MB269] member :RenteAusUeberschuessen_NRPxx01
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_prod"></param>
         /// <param name="_szen"></param>
         /// <param name="_zeile"></param>
-        public string KapitalzahlungAusBewertungsreserven(BT_Produkt _prod, BT_ST_Szenario? _szen, int? _zeile = new int?())
+        public string KapitalzahlungAusBewertungsreserven(BT_Produkt _prod, BT_ST_Szenario? _szen = null, int? _zeile = new int?())
             // End:Code.Document #[MB294]  val:871 unlocked
         {
             // Without a row, the value for the last contract year is used. That row is the
@@ -410,7 +410,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_prod"></param>
         /// <param name="_zeile"></param>
         /// <returns>Kapitalabfindung als String. Formatierung abhängig am Locale</returns>
-        public string GarantierteKapitalabfindungAbrufphase(BT_Produkt _prod, int _zeile)
+        public string GarantierteKapitalabfindungAbrufphase(BT_Produkt _prod, int _zeile = 0)
         // End:Code.Document #[MB190]  val:143 unlocked
         {
             // Code.Document #[MB191] member :GarantierteKapitalabfindungAbrufphase
@@ -434,7 +434,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_zeile"></param>
         /// <param name="_szenario"></param>
         /// <returns>Kapitalabfindung als String. Formatierung abhängig am Locale</returns>
-        public string KapitalabfindungAusFondsguthabenAbrufphase(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szenario)
+        public string KapitalabfindungAusFondsguthabenAbrufphase(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szenario = null)
         // End:Code.Document #[MB192]  val:144 unlocked
         {
             // Code.Document #[MB193] member :KapitalabfindungAusFondsguthabenAbrufphase
@@ -456,7 +456,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_zeile"></param>
         /// <param name="_szen"></param>
         /// <returns>Kapitalabfindung als String. Formatierung abhängig am Locale</returns>
-        public string KapitalabfindungAusUeberschuessenAbrufphase(BT_Produkt _produkt, int _zeile, BT_ST_Szenario? _szen)
+        public string KapitalabfindungAusUeberschuessenAbrufphase(BT_Produkt _produkt, int _zeile = 0, BT_ST_Szenario? _szen = null)
         // End:Code.Document #[MB194]  val:145 unlocked
         {
             // Code.Document #[MB195] member :KapitalabfindungAusUeberschuessenAbrufphase
@@ -489,7 +489,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <param name="_zeile"></param>
         /// <param name="_szen"></param>
         /// <returns>Kapitalzahlung als String. Formatierung abhängig am Locale</returns>
-        public string KapitalzahlungAusBewertungsreservenAbrufphase(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen)
+        public string KapitalzahlungAusBewertungsreservenAbrufphase(BT_Produkt _prod, int _zeile = 0, BT_ST_Szenario? _szen = null)
         // End:Code.Document #[MB196]  val:146 unlocked
         {
             // Code.Document #[MB197] member :KapitalzahlungAusBewertungsreservenAbrufphase
@@ -529,7 +529,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <summary>
         /// GesamteKapitalabfindungAbrufphaseMitBwr
         /// </summary>
-        public string GesamteKapitalabfindungAbrufphaseMitBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen)
+        public string GesamteKapitalabfindungAbrufphaseMitBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen = null)
         // End:Code.Document #[MB200]  val:148 unlocked
         {
             // Code.Document #[MB201] member :GesamteKapitalabfindungAbrufphaseMitBwr
@@ -689,7 +689,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         ///<summary>
         /// Überschussanteile bei Tod
         ///</summary>
-        public string TodesfallleistungAusUeberschuss(BT_Produkt _produkt, int _zeile, BT_ST_Szenario? _szenario)
+        public string TodesfallleistungAusUeberschuss(BT_Produkt _produkt, int _zeile, BT_ST_Szenario? _szenario = null)
         // End:Code.Document #[MB214]  val:155 unlocked
         {
             // Code.Document #[MB215] member :TodesfallleistungAusUeberschuss

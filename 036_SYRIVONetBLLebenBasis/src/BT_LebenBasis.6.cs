@@ -948,9 +948,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <returns>
         /// The <see cref="string"/>.
         /// </returns>
-        public string KapitalabfindungGesamtInklBwrAusZuzahlungen(
-            BT_Produkt _produkt, 
-            BT_ST_Szenario? _szenario)
+        public string KapitalabfindungGesamtInklBwrAusZuzahlungen(BT_Produkt _produkt, BT_ST_Szenario? _szenario = null)
         {
             decimal? wert;
             // Entry 137 covers the total capital settlement including valuation reserves, read

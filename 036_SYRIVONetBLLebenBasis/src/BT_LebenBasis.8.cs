@@ -19,7 +19,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
             return SucheBetragDecimal(_prod, (int)_zeile, BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, _szen).KonvertToString();
         }
 
-        public string RenteMtlAusBewertungsreserven(BT_Produkt _prod, BT_ST_Szenario? _szenario, int? _zeile = null) {
+        public string RenteMtlAusBewertungsreserven(BT_Produkt _prod, BT_ST_Szenario? _szenario = null, int? _zeile = null) {
             decimal? result = null;
             if (_zeile == null) {
                 var ep = _prod;
@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
             return result.KonvertToString();
         }
 
-        public string RenteMtlAusGesamtenUeberschuessen(BT_Produkt _prod, BT_ST_Szenario? _szenario, int? _zeile = null) {
+        public string RenteMtlAusGesamtenUeberschuessen(BT_Produkt _prod, BT_ST_Szenario? _szenario = null, int? _zeile = null) {
             var hptVers = _prod.GetHauptVersicherung();
             if (_zeile == null) {
                 // Missing row defaults to the term in years, so the value is the one at contract
@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
             return GetWertAusZuzahlungsverlauf(_produkt, BT_EnumLeistungsArtVerlaufEintragErweitert.RenteAusUeberschuss_144, _szenario).KonvertToString();
         }
 
-        public string RenteMtlAusSchlussueberschuss(BT_Produkt _prod, BT_ST_Szenario? _szenario, int? _zeile = null) {
+        public string RenteMtlAusSchlussueberschuss(BT_Produkt _prod, BT_ST_Szenario? _szenario = null, int? _zeile = null) {
             var hptVers = _prod.GetHauptVersicherung();
             if (_zeile == null) {
                 var zeile = hptVers.DauerInJahren();
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
             }
         }
 
-        public string GesamteRenteMtlMitBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen, int _nk = 2) {
+        public string GesamteRenteMtlMitBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen = null, int _nk = 2) {
             var hptVers = _prod.GetHauptVersicherung();
             var gesRentez = false;
             if (hptVers.IstZulagenRente()) {
@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
 
         #endregion
         #region Garantierte Rente Abrufphase
-        public string GarantierteRenteAbrufphase(BT_Produkt _prod, int _zeile) {
+        public string GarantierteRenteAbrufphase(BT_Produkt _prod, int _zeile = 0) {
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
             var abrufphase = (int)(hptVers.GetAbrufphaseJahre() ?? 0);
@@ -165,7 +165,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
             return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragErweitert.MoeglicheMonatlicheRente_142, _szen).KonvertToString();
         }
 
-        public string RenteMtlAusBewertungsreservenAbrufphase(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen) {
+        public string RenteMtlAusBewertungsreservenAbrufphase(BT_Produkt _prod, int _zeile = 0, BT_ST_Szenario? _szen = null) {
 
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
@@ -197,7 +197,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
             return beginnAbrufphase.ToShortDateString();
         }
 
-        public string RenteMtlAusUeberschuessenAbrufphase(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen) {
+        public string RenteMtlAusUeberschuessenAbrufphase(BT_Produkt _prod, int _zeile = 0, BT_ST_Szenario? _szen = null) {
 
             var hptVers = _prod.GetHauptVersicherung();
             var laufzeit = hptVers.DauerInJahren() ?? 0;
@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.LebenBasis {
             return SucheBetragDecimal(_prod, (int)(_zeile + zeileMonatsrenteOhneZZrenteUndUeberschussbeteiligung), BT_EnumLeistungsArtVerlaufEintragBasis.GesamteMonatlicheRente_4, _szen).KonvertToString();
         }
 
-        public string GesamteRenteAbrufphaseMitBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen) {
+        public string GesamteRenteAbrufphaseMitBwr(BT_Produkt _prod, int _zeile, BT_ST_Szenario? _szen = null) {
 
             var hptVers = _prod.GetHauptVersicherung();
             var gesRente = false;

@@ -422,7 +422,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// Total monthly annuity from top-ups: the main-contract rule picks the extended or the
         /// basic total type.
         /// </summary>
-        public decimal? GesamteRenteAusZuzahlungenDecimal(BT_Produkt _produkt, BT_ST_Szenario? _szenario)
+        public decimal? GesamteRenteAusZuzahlungenDecimal(BT_Produkt _produkt, BT_ST_Szenario? _szenario = null)
         {
             var ele = _produkt.GetHauptVersicherung();
             var istHauptvertrag = false;
@@ -478,7 +478,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// <summary>
         /// Delegates to the numeric variant so both outputs share one curve choice.
         /// </summary>
-        public string GesamteRenteMtlMitBwrAusZuzahlungen(BT_Produkt _prod, BT_ST_Szenario? _szen)
+        public string GesamteRenteMtlMitBwrAusZuzahlungen(BT_Produkt _prod, BT_ST_Szenario? _szen = null)
         {
             return BT_AllgemeineFunktionen.KonvertToString(
                 GesamteRenteMtlMitBwrAusZuzahlungenDecimal(_prod, _szen), 2);
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.LebenBasis
         /// Total annuity with valuation reserves from top-ups; the main-contract rule picks between
         /// the two reserve curve types.
         /// </summary>
-        public decimal? GesamteRenteMtlMitBwrAusZuzahlungenDecimal(BT_Produkt _prod, BT_ST_Szenario? _szen)
+        public decimal? GesamteRenteMtlMitBwrAusZuzahlungenDecimal(BT_Produkt _prod, BT_ST_Szenario? _szen = null)
         {
             var ele = _prod.GetHauptVersicherung();
             var istHauptvertrag = false;

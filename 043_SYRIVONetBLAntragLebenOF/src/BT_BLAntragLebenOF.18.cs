@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.AntragLebenOF
             return 0;
         }
 
-        public List<BT_AusgabeObjekt> ErzeugeAusgabeVorabanfrage(bool _inhaus, bool _aufrufVonAngebotprogramm = false)
+        public List<BT_AusgabeObjekt> ErzeugeAusgabeVorabanfrage(bool _inhaus = false, bool _aufrufVonAngebotprogramm = false)
         {
             // When called from the quote program, the entry fields were already read by the caller
             // and must not be read again.

@@ -23,7 +23,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         /// <summary>
         /// Erstellt ein Fall und fragt Fälle ab
         /// </summary>
-        public void FuelleRisikopruefung(bool _mitFormularen, bool _equot, bool _geaendertesProdukt, bool _geaenderteStellung)
+        public void FuelleRisikopruefung(bool _mitFormularen, bool _equot = false, bool _geaendertesProdukt = false, bool _geaenderteStellung = false)
         {
             // Verbindungs-Variablen
             BT_BLCompassSocket CompassSocketApp2 = null;

@@ -21,9 +21,9 @@ namespace SYRIVO.Net.BL.AntragLeben
         public void  FuelleVorabanfrage(
             bool _formulare, 
             ref bool _programmEinstieg,
-            bool _equot, 
-            bool _inhaus, 
-            bool _neuesProdukt
+            bool _equot = false, 
+            bool _inhaus = false, 
+            bool _neuesProdukt = false
             )
         {
             BT_BLCompassSocket 

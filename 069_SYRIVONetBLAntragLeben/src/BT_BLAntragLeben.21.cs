@@ -23,7 +23,7 @@ namespace SYRIVO.Net.BL.AntragLeben
         /// <param name="_formulare">Zusatzfragen inbegriffen?</param>
         /// <param name="_programmEinstieg">programmEinstieg</param>
         /// <param name="_equot">equot</param>
-        public void FuelleVorabanfrageWS(bool _formulare, ref bool _programmEinstieg, bool _equot, bool _inhaus,bool _neuesProdukt)
+        public void FuelleVorabanfrageWS(bool _formulare, ref bool _programmEinstieg, bool _equot = false, bool _inhaus = false, bool _neuesProdukt = false)
         {
             // Each insured person gets one underwriting pass; index 0 is read further down, so a
             // list with no entries fails there before the Count check is ever reached.

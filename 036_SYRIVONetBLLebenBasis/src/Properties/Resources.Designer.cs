@@ -1726,5 +1726,136 @@ namespace SYRIVO.Net.BL.LebenBasis.Properties {
                 return ResourceManager.GetString("WarnungZulagenRenteKinderdaten", resourceCulture);
             }
         }
+            public static string HinweisNurPRITANIX {
+            get {
+                return ResourceManager.GetString("HinweisNurPRITANIX", resourceCulture);
+            }
+        }
+        
+        public static string HinweisNurPRITANIXBeiVerbundeneLeben {
+            get {
+                return ResourceManager.GetString("HinweisNurPRITANIXBeiVerbundeneLeben", resourceCulture);
+            }
+        }
+        
+        public static string KapitalabfindungGarantiertEuro {
+            get {
+                return ResourceManager.GetString("KapitalabfindungGarantiertEuro", resourceCulture);
+            }
+        }
+        
+        public static string KapitalabfindungKompBWR {
+            get {
+                return ResourceManager.GetString("KapitalabfindungKompBWR", resourceCulture);
+            }
+        }
+        
+        public static string KapitalabfindungIPO {
+            get {
+                return ResourceManager.GetString("KapitalabfindungIPO", resourceCulture);
+            }
+        }
+        
+        public static string Tarif {
+            get {
+                return ResourceManager.GetString("Tarif", resourceCulture);
+            }
+        }
+        
+        public static string Vertragsbeginn {
+            get {
+                return ResourceManager.GetString("Vertragsbeginn", resourceCulture);
+            }
+        }
+        
+        public static string Vertragsende {
+            get {
+                return ResourceManager.GetString("Vertragsende", resourceCulture);
+            }
+        }
+        
+        public static string Vertragsdauer {
+            get {
+                return ResourceManager.GetString("Vertragsdauer", resourceCulture);
+            }
+        }
+        
+        public static string Ueberschussverwendung {
+            get {
+                return ResourceManager.GetString("Ueberschussverwendung", resourceCulture);
+            }
+        }
+        
+        public static string LeistungBeiTodGarantiert {
+            get {
+                return ResourceManager.GetString("LeistungBeiTodGarantiert", resourceCulture);
+            }
+        }
+        
+        public static string BruttoBeitrag {
+            get {
+                return ResourceManager.GetString("BruttoBeitrag", resourceCulture);
+            }
+        }
+        
+        public static string Zinsen {
+            get {
+                return ResourceManager.GetString("Zinsen", resourceCulture);
+            }
+        }
+        
+        public static string GesamtkostenMonatlich {
+            get {
+                return ResourceManager.GetString("GesamtkostenMonatlich", resourceCulture);
+            }
+        }
+        
+        public static string AnsprechpartnerPreisinformationen {
+            get {
+                return ResourceManager.GetString("AnsprechpartnerPreisinformationen", resourceCulture);
+            }
+        }
+        
+        public static string EffektiverJahreszins {
+            get {
+                return ResourceManager.GetString("EffektiverJahreszins", resourceCulture);
+            }
+        }
+        
+        public static string FussnoteEffektiverJahreszinsPreisinformationen {
+            get {
+                return ResourceManager.GetString("FussnoteEffektiverJahreszinsPreisinformationen", resourceCulture);
+            }
+        }
+        
+        public static string UnverbindlichesAngebot {
+            get {
+                return ResourceManager.GetString("UnverbindlichesAngebot", resourceCulture);
+            }
+        }
+        
+        public static string BetreffsPersonenbezogenerDaten {
+            get {
+                return ResourceManager.GetString("BetreffsPersonenbezogenerDaten", resourceCulture);
+            }
+        }
+        
+        public static string AngabenFuerAngebotserstellungErforderlich {
+            get {
+                return ResourceManager.GetString("AngabenFuerAngebotserstellungErforderlich", resourceCulture);
+            }
+        }
+        
+        public static string AngabenFuerAngebotserstellungErforderlich2 {
+            get {
+                return ResourceManager.GetString("AngabenFuerAngebotserstellungErforderlich2", resourceCulture);
+            }
+        }
+        
+        public static string PunktGesundheit {
+            get {
+                return ResourceManager.GetString("PunktGesundheit", resourceCulture);
+            }
+        }
     }
 }

@@ -1192,7 +1192,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             return wortgruppe;
         }
 
-        public static BT_AusgabeObjekt Tabelle1NormalOhneEur( string _text, decimal? _wert, int _nk )
+        public static BT_AusgabeObjekt Tabelle1NormalOhneEur( string _text, decimal? _wert, int _nk = 2 )
         {
             // Named arguments leave all other Tabelle1 defaults in force: widths 2:1,
             // right-aligned value, wrapping only in the text column.

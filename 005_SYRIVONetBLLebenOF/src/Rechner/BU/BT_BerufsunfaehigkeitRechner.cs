@@ -806,7 +806,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                 }
 
                 if (this.Json)
-                    BT_DMSchnittstelleJson.AddJsonInfo(tabInfo);
+                    BT_DMSchnittstelleJson.AddJsonInfo(tabInfo, true);
 
                 return tabInfo;
             }

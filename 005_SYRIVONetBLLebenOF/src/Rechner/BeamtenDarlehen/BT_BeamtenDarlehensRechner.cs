@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
             tDatenschutz.AddKennzeichen(BT_Kennzeichen.Information);
             tDatenschutz.AddTo(tInfo);
 
-            var tDatenschutzErklaerung = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("DatenschutzErklaerung", string.Empty);
+            var tDatenschutzErklaerung = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("DatenschutzErklaerung", string.Empty, false);
             tDatenschutzErklaerung.AnzeigeText = Resources.DatenschutzErklaerung;
             tDatenschutzErklaerung.PflichtFeld = false;
 

@@ -29,6 +29,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 {
     public partial class BT_BieneMajaRechner : BT_LebenOF
     {
+        /// <summary>Getter der Versicherungsschutz-Felder (auf das übergebene Produkt).</summary>
+        private BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt versicherungsSchutzWertDelegat => getWertVersicherungsschutzObj;
+
+        /// <summary>Setter der Versicherungsschutz-Felder (schreibt in das referenzierte Produkt).</summary>
+        private BT_DMSchnittstelleErweiterungen.SetWertDelegateMitRefLebenProdukt versicherungSchutzWertSetzenDelegat => setWertInVersicherungsschutz;
+
         #region Methoden
 
 
@@ -311,7 +317,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             var lHauptVersicherung = _lebenProdukt.GetHauptVersicherung();
             if (lHauptVersicherung is BT_Rente)
             {
-                var lVorgabeVersorgungsphaseBisAlterEfi = GetVorgabeVersorgungsphaseBisAlterEfi(_lebenProdukt, VoreinstellungListeVermoegensaufbau);
+                var lVorgabeVersorgungsphaseBisAlterEfi = GetVersorgungsphaseBisAlterEfi(_lebenProdukt, VoreinstellungListeVermoegensaufbau);
                 if (lVorgabeVersorgungsphaseBisAlterEfi != null)
                 {
                     lVorgabeVersorgungsphaseBisAlterEfi.AddToMitRefLebenProdukt(lGruppeDetails, ref _lebenProdukt, versicherungsSchutzWertDelegat, versicherungSchutzWertSetzenDelegat);
@@ -319,7 +325,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                 RentengarantiezeitEfiHinzufuegen(lGruppeDetails, ref _lebenProdukt, VoreinstellungListeVermoegensaufbau);
                 DynamikEfisHinzufuegen(lGruppeDetails, ref _lebenProdukt, VoreinstellungListeVermoegensaufbau);
 
-                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeVermoegensaufbau);
+                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeVermoegensaufbau, false);
                 if (lGruppeUeberschussInvestmentanlage != null)
                 {
                     // Only the child elements of the surplus group are taken over. They become
@@ -352,7 +358,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             {
                 DynamikEfisHinzufuegen(lGruppeDetails, ref _lebenProdukt, VoreinstellungListeSchulunfaehigkeit);
 
-                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeSchulunfaehigkeit);
+                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeSchulunfaehigkeit, false);
                 if (lGruppeUeberschussInvestmentanlage != null)
                 {
                     lGruppeDetails.KindInfos.AddRange(lGruppeUeberschussInvestmentanlage.KindInfos);

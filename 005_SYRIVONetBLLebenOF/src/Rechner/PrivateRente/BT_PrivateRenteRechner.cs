@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
 
                 if (Json)
                 {
-                    erfassungsfeldInfo.AddJsonInfo();
+                    erfassungsfeldInfo.AddJsonInfo(true);
                 }
 
                 return erfassungsfeldInfo;

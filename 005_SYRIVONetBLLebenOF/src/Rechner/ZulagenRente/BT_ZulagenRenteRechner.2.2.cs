@@ -73,7 +73,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                         // The start year is passed for both year parameters.
                         maxBEB = BT_ZulagenGroessen.MaxBerufsEinsteigerBonus(elp.Beginn_DateTime.Value.Year,
                                 elp.Beginn_DateTime.Value.Year,
-                                KundeZulagenRente.Geburtsdatum_DateTime.Value);
+                                KundeZulagenRente.Geburtsdatum_DateTime.Value,
+                                BT_ST_Foerderungsberechtigung.selbst,
+                                elp.GewuenschteZahlungsweise.GetValueOrDefault());
                     }
                 }
 

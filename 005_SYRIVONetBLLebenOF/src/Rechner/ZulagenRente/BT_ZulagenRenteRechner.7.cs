@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 			}
 			else
 			{
-				_meldungenKunde = AufrufRechnung();
+				_meldungenKunde = AufrufRechnung(false);
 			}
 
 			if (BLPartnerVertrag != null)
@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 							// contribution had no calculation yet, so it is calculated only now,
 							// with its final subsidies.
 							new BT_ZulagenRechner(TAA).BerechneZulagen(LebenProdukt, _partnerVertragZR);
-							AufrufRechnung();
+							AufrufRechnung(false);
 
 							BelegeZulagenDesPartnerVertrags();
 

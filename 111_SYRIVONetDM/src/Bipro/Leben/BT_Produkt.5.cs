@@ -48,7 +48,7 @@ namespace SYRIVO.Net.DM.Bipro.Leben
         /// <param name="_verlaufsArt">Die Art des Verlaufs (Überschusssatz, effektiver Satz)</param>
         /// <param name="_szenario">Das Szenario für den Überschusssatz</param>
         /// <returns>Gesamtverzinsung oder null</returns>
-        public decimal? GetGesamtverzinsung(BT_EnumLeistungsArtVerlaufEintragBasis _verlaufsArt, BT_ST_Szenario? _szenario)
+        public decimal? GetGesamtverzinsung(BT_EnumLeistungsArtVerlaufEintragBasis _verlaufsArt, BT_ST_Szenario? _szenario = null)
         {
             if (Verlauf == null)
                 return null;

@@ -1159,7 +1159,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         #endregion
 
         #region GetBruttoAnno(Nullable<int> _jahr)
-        public Nullable<decimal> GetBruttoAnno(Nullable<int> _jahr)
+        public Nullable<decimal> GetBruttoAnno(Nullable<int> _jahr = null)
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte(_jahr, true).FirstOrDefault();
             
@@ -2652,7 +2652,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         #endregion
 
         #region GetZusatzEinkuenfteJahr()
-        public Nullable<decimal> GetZusatzEinkuenfteJahr( Nullable<int> jahr )
+        public Nullable<decimal> GetZusatzEinkuenfteJahr( Nullable<int> jahr = null )
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte( jahr, true ).FirstOrDefault();
             if (ek != null)
