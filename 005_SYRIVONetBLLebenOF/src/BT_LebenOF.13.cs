@@ -549,7 +549,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 return efiKnoten;
             }
-            BT_EingeschlVersicherung hauptVsgLeben = lebenProdukt.GetHauptVersicherung();
+            BT_Elementarprodukt hauptVsgLeben = lebenProdukt.GetHauptVersicherung();
 
             if (hauptVsgLeben == null)
             {

@@ -314,7 +314,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     if (eintragErzeugen)
                     {
                         decimal? leben1zweitebeitrag = _taa.GetLebenSummeNettobeitrag();
-                        result.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", leben1erstebeitrag, leben1zweitebeitrag));
+                        result.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", leben1erstebeitrag, leben1zweitebeitrag, 2));
                     }
                     else
                     {
@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // The concatenated mode text is parsed back into a payment mode. With a single
                     // group, this is that group's own mode. The health sum is then calculated for
                     // that mode.
-                    BT_ST_Zahlungsweise? zahlweise = zahlWeisen.ToString().Zahlweise();
+                    BT_ST_Zahlungsweise? zahlweise = BT_EnumToString.Zahlweise(zahlWeisen.ToString());
 
                     decimal? krank = _taa.GetKrankenSummeBruttobeitrag(zahlweise);
 
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     // The accident heading always names annual payment, whatever modes the
                     // accident products actually request.
-                    result.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Unfall-Beitrag " + BT_ST_Zahlungsweise.Jaehrlich_1.Zahlweise() + imErstenVersicherungsjahrUnfall));
+                    result.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Unfall-Beitrag " + ((BT_ST_Zahlungsweise?)BT_ST_Zahlungsweise.Jaehrlich_1).Zahlweise() + imErstenVersicherungsjahrUnfall));
                 }
                 else
                 {
@@ -448,7 +448,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     if (nettobeitrag == 0) { nettobeitrag = eibrutto; }
 
 
-                    ba.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal(element.Bezeichnung, eibrutto, nettobeitrag));
+                    ba.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal(element.Bezeichnung, eibrutto, nettobeitrag, 2));
                 }
                 else
                 {

@@ -359,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         // The product for attachments depends on the compass mode.
                         BT_Produkt lebenProdukt = this.IstBUkompass ? KompassProdukt : LebenProdukt;
 
-                        List<Basis.BT_AnlagenZumAntragInfo> alleAnlagen = this.GetAlleBenoetigtenAnlagenZumAntrag(lebenProdukt, hatVorsorge: true);
+                        List<Basis.BT_AnlagenZumAntragInfo> alleAnlagen = this.GetAlleBenoetigtenAnlagenZumAntrag(lebenProdukt, TAA, true, true);
                         if (alleAnlagen != null && alleAnlagen.Any())
                         {
                             foreach (var anlage in alleAnlagen)
@@ -438,7 +438,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 antragBl.AktuellerBenutzer = this.AktuellerBenutzer;
                 // True skips the random check, unlike the call in RisikoPruefung which passes
                 // false.
-                antragBl.RisikoPruefung(true);
+                antragBl.RisikoPruefung(true, false);
             }
             catch (Exception ex)
             {

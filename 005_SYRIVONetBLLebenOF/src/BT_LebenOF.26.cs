@@ -428,7 +428,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // For SGU products the end-age maximum from the occupation list is not applied.
                 if (!_lebenProdukt.IstSgu())
                 {
-                    this.MaxEndalterAusBerufelisteZurBestueckungEfi(_person, auspraegungSchnellhilfe, endalterEfiSh);
+                    MaxEndalterAusBerufelisteZurBestueckungEfi(_person, auspraegungSchnellhilfe, endalterEfiSh);
                 }
 
 

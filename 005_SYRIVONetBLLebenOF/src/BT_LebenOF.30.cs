@@ -658,7 +658,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // The supplementary covers are removed first, because they are found through this
                 // person.
                 PartnerListe.Remove(mitVersichertePerson);
-				hauptElemProdukt.SetMitVersichertePerson(null);
+				hauptElemProdukt.SetMitVersichertePerson((BT_Person)null);
 			}
 		}
         #endregion

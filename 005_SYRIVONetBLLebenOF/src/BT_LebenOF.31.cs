@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // the TG6 tariff. Otherwise nothing is touched.
                 if (TAA.HatKrankenVersicherung())
                 {
-                    var tarif = ((BT_Produkt)TAA.GetKrankenProdukt()).Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(ep => ep.TarifID == BT_ZVS_TG6.GetTG6TarifID());
+                    var tarif = TAA.GetKrankenProdukt().Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(ep => ep.TarifID == BT_ZVS_TG6.GetTG6TarifID());
 
                     if (tarif != null)
                     {
@@ -120,8 +120,8 @@ namespace SYRIVO.Net.BL.LebenOF
 
                         // The short description is only replaced when one is already filled in. An
                         // empty description stays empty.
-                        if(!string.IsNullOrEmpty(((BT_Produkt)TAA.GetKrankenProdukt()).Kurzbeschreibung))
-                            ((BT_Produkt)TAA.GetKrankenProdukt()).Kurzbeschreibung = _person.IstSelbststaendig()
+                        if(!string.IsNullOrEmpty(TAA.GetKrankenProdukt().Kurzbeschreibung))
+                            TAA.GetKrankenProdukt().Kurzbeschreibung = _person.IstSelbststaendig()
                                                                                          ? "Arbeitnehmer ab der 7. Woche"
                                                                                          : "Selbständige ab der 7. Woche";
                     }

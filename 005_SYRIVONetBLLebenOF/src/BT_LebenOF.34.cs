@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // division means a maximum below 5 never triggers it.
                 if (anzahlMoeglich < (maximaleAbrufphase / 5))
                 {
-                    IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BLF, info: "Die Auswahlliste wurde aufgrund tariflicher Begrenzungen (Laufzeit, Todesfallstufe) eingeschränkt.");
+                    IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BLF, null, "Die Auswahlliste wurde aufgrund tariflicher Begrenzungen (Laufzeit, Todesfallstufe) eingeschränkt.");
                     flexAbruftphaseEfi.AddMeldung(meldung);
                 }
 

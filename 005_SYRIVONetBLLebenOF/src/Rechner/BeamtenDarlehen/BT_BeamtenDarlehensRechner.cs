@@ -2042,7 +2042,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
                     TAA.SetVersicherungsNehmer(tPerson);
 
                     var tProdukt1 = TAA.GetErstesLebenProdukt();
-                    var tZahlweise = tProduktattribute.Zahlweise.Zahlweise();
+                    var tZahlweise = BT_EnumToString.Zahlweise(tProduktattribute.Zahlweise);
 
                     if (tZahlweise != null)
                     {                        
