@@ -1042,7 +1042,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 // With the premium deposit as target, the value comes from the deposit fields.
                 // This field is then hidden and no longer mandatory.
-                if (infoVorgabeArt.VorgabeArt == BT_EnumVorgabeBerechnungErweitert.Beitragsdepot)
+                if (infoVorgabeArt.VorgabeArt == SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumVorgabeBerechnungErweitert.Beitragsdepot)
                 {
                     erfi.PflichtFeld = false;
                     erfi.Kennzeichen = BT_Kennzeichen.Unsichtbar;

@@ -490,11 +490,11 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // Parent-child links must be set before the group is walked through its child
                 // fields.
-                erfassungInfo.SetzeElternKindBeziehung();
+                erfassungInfo.SetElternKindBeziehung();
                 string schluessel = erfassungInfo.Schluessel;
                 // Only the risk class finder group is taken over; all other fields in the list are
                 // ignored here.
-                if (schluessel == BT_Fragen.GruppeRisikoklassenFinder)
+                if (schluessel == BT_LebenErfassungsfeldSchluessel.GruppeRisikoklassenFinder)
                 {
                     SetGruppeRisikoklassenFinder(erfassungInfo, partner);
                 }

@@ -6,6 +6,10 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Leben;
+using SYRIVO.Net.BL.LebenBasis;
+using SYRIVO.Net.DM.Bipro.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
@@ -238,5 +242,79 @@ namespace SYRIVO.Net.BL.LebenOF
         }
 
         #endregion Schlüssel der Zielplanung (Beratungsdokument)
+
+        #region Zusatzerklärungen
+
+        /// <summary>
+        /// Erfassungsfelder der zusätzlichen Erklärungen zum Antrag, ohne die ohnehin benötigten
+        /// Antragsanlagen (die stehen in der Gruppe der benötigten Anlagen), nach Anzeigetext sortiert.
+        /// </summary>
+        protected List<BT_ErfassungsfeldInfo> GetZusaetzlicheErklaerungenEfis(SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _lebenProdukt)
+        {
+            List<BT_ErfassungsfeldInfo> efis = new List<BT_ErfassungsfeldInfo>();
+            if (_lebenProdukt == null)
+            {
+                return efis;
+            }
+
+            List<BT_AnlagenZumAntragInfo> zusaetzlicheErklaerungen = BT_AnlagenZumAntragInfo.AlleZusaetzlichenErklaerungen().ToList();
+            foreach (BT_AnlagenZumAntragInfo benoetigt in GetAlleBenoetigtenAnlagenZumAntrag(_lebenProdukt, TAA))
+            {
+                zusaetzlicheErklaerungen.RemoveAll(_anlage => _anlage.DruckstueckNummer == benoetigt.DruckstueckNummer);
+            }
+
+            BT_BasisOF basisOF = new BT_BasisOF(Daten, SortierteDokumente, UnsortierteDokumente);
+            foreach (BT_AnlagenZumAntragInfo erklaerung in zusaetzlicheErklaerungen)
+            {
+                efis.Add(basisOF.GetEfiAnlageZumAntrag(erklaerung, _lebenProdukt, false));
+            }
+
+            efis.Sort(BT_ErfassungsfeldInfo.VergleicheAnzeigeText);
+            return efis;
+        }
+
+        #endregion Zusatzerklärungen
+
+        #region Zusatzversicherungen nach Änderungen der BUZ
+
+        /// <summary>
+        /// Zusatzversicherungen lassen sich nur nachziehen, solange das Produkt eine Hauptversicherung hat.
+        /// </summary>
+        private bool IstWeitereZvsAktualisierungMoeglich(SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _lebenProdukt)
+        {
+            return _lebenProdukt != null && _lebenProdukt.GetHauptVersicherung() != null;
+        }
+
+        /// <summary>
+        /// Nach einer Änderung der BU-Rente erhält die Schnellhilfe-Rente denselben Vorgabewert,
+        /// wie beim Setzen der BU-Rente über die Oberfläche.
+        /// </summary>
+        private void BetreibeBuzRChanged(SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _lebenProdukt, SYRIVO.Net.DM.Bipro.Partner.BT_Person _person)
+        {
+            if (_person == null || !_lebenProdukt.HatSchnellHilfeRente(_person))
+            {
+                return;
+            }
+
+            decimal? buRente = BT_BuzRenteEurVorgabe.GetBuzRenteVorgabewert(_lebenProdukt, _person, AlleBuzAuspraegungen);
+            BT_ArbeitskraftAbsicherung dd = _lebenProdukt.GetArbeitskraftAbsicherungen(BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.DreadDisease_DD, _person).FirstOrDefault();
+            BT_ZVS_SH.SetVorgabewertSH(buRente, dd, _lebenProdukt, _lebenProdukt.GetArbeitskraftAbsicherungen(AlleBuzAuspraegungen, _person));
+        }
+
+        /// <summary>
+        /// Garantierte Rentensteigerung und verlängerte Leistungsdauer bei psychischen Gründen
+        /// schließen sich aus: ist eine Steigerung gesetzt, wird die Verlängerung ausgeschaltet.
+        /// </summary>
+        private void BetreibeGarantierteRentensteigerungChanged(SYRIVO.Net.DM.Bipro.Leben.BT_Produkt _lebenProdukt, SYRIVO.Net.DM.Bipro.Partner.BT_Person _person)
+        {
+            BT_ArbeitskraftAbsicherung buz = _lebenProdukt.GetArbeitskraftAbsicherungen(AlleBuzAuspraegungen, _person)
+                .FirstOrDefault(_buzAusp => _buzAusp.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
+            if (BT_RentensteigerungInfo.Create(buz) > 0)
+            {
+                BT_ZVS_BuzRa.SetBuzVerlaengerteLeistungsdauerJN(false, _lebenProdukt, _person, AlleBuzAuspraegungen, PartnerListe);
+            }
+        }
+
+        #endregion Zusatzversicherungen nach Änderungen der BUZ
     }
 }

@@ -133,12 +133,12 @@ namespace SYRIVO.Net.BL.LebenOF
             BT_FondsAnteil fa = _fp.FondsAnteil.ElementAtOrDefault(_index);
             List<BT_Depot> depotListe = _fondsInfo.GetGefilterteEinzeldepotListe(_lep, _fp, fa, _aktuellerBenutzer);
             // Each check adds at most one entry, and the check order fixes the order in the list.
-            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.KeineBesonderheit)))
+            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.Keine)))
             {
                 erfassungsfeldBesonderheit.AuswahlListe.Add(BT_AnlageBesonderheit.KeineBesonderheit.AuswahlEintrag);
                 gefuellt = true;
             }
-            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.ETF)))
+            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.ExchangeTradedFund)))
             {
                 erfassungsfeldBesonderheit.AuswahlListe.Add(BT_AnlageBesonderheit.ETF.AuswahlEintrag);
                 gefuellt = true;

@@ -571,8 +571,31 @@ namespace SYRIVO.Net.BL.Basis
             if (_programmeinstellung != null && _programmeinstellung.CloudAntragUebermittelnJN == false)
                 return false;
 
+            return IstDokumentanforderungAntragEnthalten(_taa);
+        }
+
+        /// <summary>
+        /// Ob der Vorgang einen Antrag druckt: eine Dokumentanforderung der Art Antrag oder der Seite Antrag.
+        /// </summary>
+        public static bool IstDokumentanforderungAntragEnthalten(BT_TAA _taa)
+        {
+            if (_taa == null)
+                return false;
+
             return _taa.HatDokumentanforderung(BT_ST_DokumentartID.Antrag)
                 || _taa.HatDokumentanforderung(BT_Enumerationen.SeitenID.Antrag.ToString());
+        }
+
+        /// <summary>Spätester Versicherungsbeginn bei einer Vordatierung um _jahre Jahre (ab dem Monatsersten).</summary>
+        public static DateTime VordatierungJahre(int _jahre)
+        {
+            return MonatsErster().AddYears(_jahre);
+        }
+
+        /// <summary>Spätester Versicherungsbeginn bei einer Vordatierung um _monate Monate (ab dem Monatsersten).</summary>
+        public static DateTime VordatierungMonate(int _monate)
+        {
+            return MonatsErster().AddMonths(_monate);
         }
 
         #endregion

@@ -20,9 +20,5 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
 
         [EnumMember(Value = "Keine")]
         Keine,
-        [System.Runtime.Serialization.EnumMember(Value = "KeineBesonderheit")]
-        KeineBesonderheit,
-        [System.Runtime.Serialization.EnumMember(Value = "ETF")]
-        ETF,
     }
 }
