@@ -2247,6 +2247,23 @@ namespace SYRIVO.Net.BL.LebenOF
 
         public static BT_ErfassungsfeldInfo GruppeDetailsKunde => BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeDetailsKunde", "Details Kunde");
 
+        public static BT_ErfassungsfeldInfo GruppeZuVersorgendesKind => BT_ErfassungsfeldFabrik.InfoOberpunkt(nameof(GruppeZuVersorgendesKind), "Zu versorgendes Kind");
+
+        /// <summary>
+        /// Gruppe für die optische Anzeige der mobilen Oberfläche (Entwicklertest): ein Schalter, die
+        /// Gruppe ist ausgeblendet, bis die Oberfläche sie in der Entwicklersicht zeigt.
+        /// </summary>
+        public static BT_ErfassungsfeldInfo GetOptischeAnzeigeMobileMeister()
+        {
+            var gruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeOptischeAnzeigeMobileMeister", "Optische Anzeige");
+            gruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+            var schalter = BT_ErfassungsfeldFabrik.InfoBool("OptischeAnzeigeMobileMeister", "Mobile Darstellung");
+            schalter.PflichtFeld = false;
+            schalter.Wert = false;
+            gruppe.Add(schalter);
+            return gruppe;
+        }
+
         public static BT_ErfassungsfeldInfo GruppeDetailsEhegatte => BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeDetailsEhegatte", "Details Ehegatte");
 
         #region Eigenbeitrag

@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // Tax classes 3 and 4 and "no claim" are treated as married, all others as single.
             // This overwrites the customer's marital status before the analysis runs, so it
             // changes the data model itself.
-            if (!Kunde.Einkommenssteuer.Lohnsteuerklasse.IsIn(BT_ST_Lohnsteuerklasse._SK_3, BT_ST_Lohnsteuerklasse._KEIN_ANSPRUCH, BT_ST_Lohnsteuerklasse._SK_4))
+            if (!Kunde.Einkommenssteuer.Lohnsteuerklasse.IsIn(BT_ST_Lohnsteuerklasse.III, BT_ST_Lohnsteuerklasse.KeinEinkuenftevonArbeitslohn, BT_ST_Lohnsteuerklasse.IV))
                 Kunde.Familienstand = BT_ST_Familienstand.Ledig_1;
             else
                 Kunde.Familienstand = BT_ST_Familienstand.Verheiratet_2;

@@ -323,7 +323,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 return;
             }
-            if (hauptVersicherung.EndalterDauerErlaubt())
+            if (BT_EndalterDauerHV.EndalterDauerErlaubt(hauptVersicherung))
             {
                 var efi = BT_LebenEfiFactory.VorgabeEndalterDauerEfi;
                 // Preset mode and the hidden case both default to end age and mark the field as
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             var versichertePerson = hauptVersicherung.GetVersichertePerson(PartnerListe);
 
-            if (hauptVersicherung.EndalterDauerErlaubt())
+            if (BT_EndalterDauerHV.EndalterDauerErlaubt(hauptVersicherung))
             {
                 #region Versichert bis Alter
 
@@ -436,14 +436,14 @@ namespace SYRIVO.Net.BL.LebenOF
                     // the term is the input, the end age is derived, and if the end age is the
                     // input, the term is derived. The preset-mode rule for end age does not apply
                     // to basic ability products.
-                    if (_lebenProdukt.IstVorgabeDauer() || (IstVoreinstellungBl && !IstGrundfaehigkeit))
+                    if (BT_VorgabeEndalterDauerInfo.IstVorgabeDauer(_lebenProdukt) || (IstVoreinstellungBl && !IstGrundfaehigkeit))
                     {
                         efi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }
                 }
                 if (dauerefi != null)
                 {
-                    if (_lebenProdukt.IstVorgabeEndalter() || IstVoreinstellungBl)
+                    if (BT_VorgabeEndalterDauerInfo.IstVorgabeEndalter(_lebenProdukt) || IstVoreinstellungBl)
                     {
                         dauerefi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                     }

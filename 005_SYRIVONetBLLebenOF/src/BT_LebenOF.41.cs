@@ -601,7 +601,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							// A depot number is returned only while it is still in the user's
 							// complete depot list. Otherwise null is returned, so a stored depot
 							// that is no longer offered does not show as selected.
-							if (depot.KompletteDepotliste.Any(e => e.DepotNr == depotNr))
+							if (depot.KompletteDepotliste.Any(e => e.Depotnummer == depotNr))
 							{
 								return depotNr;
 							}

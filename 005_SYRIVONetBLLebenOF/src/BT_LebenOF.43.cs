@@ -262,7 +262,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // When a prior risk enquiry exists the group only holds a notice and no input fields.
             // In that case the surcharges are kept, not deleted.
-            if (Antrag.VoranfrageVorhanden())
+            if (BT_LebenBasis.VoranfrageVorhanden(Antrag))
             {
                 BT_ErfassungsfeldInfo hinweis =
                     new BT_ErfassungsfeldInfo("HinweisRisikozuschlaegeVoranfrage", "");

@@ -793,7 +793,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     (!(tSumme.Schluessel == BT_TodesfallLeistungInfo.Fallend.Schluessel)
                          && !(tSumme.Schluessel == BT_TodesfallLeistungInfo.Steigend.Schluessel)
 						 && !(tSumme.Schluessel == BT_TodesfallLeistungInfo.Gleichbleibend.Schluessel
-						 && hauptVs.Produktattribut.Contains((int)BT_EnumProduktattributLeben.Dynamik))))
+						 && hauptVs.Produktattribut.Contains(BT_ST_Produktattribut.MitDynamik))))
 					{
 						break;
 					}

@@ -42,13 +42,13 @@ namespace SYRIVO.Net.BL.LebenOF
                 // absent.
                 if (!_hv.HatSBUWechseloption())
                 {
-                    Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut sbuAttribut = (Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)18;
+                    SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut sbuAttribut = (SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)18;
                     _hv.WeiteresProduktAttribut.Add(sbuAttribut);
                 }
             }
             else
             {
-                _hv.WeiteresProduktAttribut.Remove((Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)18);
+                _hv.WeiteresProduktAttribut.Remove((SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)18);
             }
         }
 
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // counts as off.
                 if (!_hv.HatPflegeoption())
                 {
-                    Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut pflegeAttribut = (Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)7;
+                    SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut pflegeAttribut = (SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)7;
                     _hv.WeiteresProduktAttribut.Add(pflegeAttribut);
                 }
                 //in der Maske eingeschaltet, das VorgabeAttribut entfernen
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.LebenOF
             }
             else
             {
-                _hv.WeiteresProduktAttribut.Remove((Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)7);
+                _hv.WeiteresProduktAttribut.Remove((SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)7);
             }
 
             //im Antrag reicht es nicht, nur auf dem Produkt, was in der Maske sichtbar ist, zu arbeiten

@@ -455,9 +455,9 @@ namespace SYRIVO.Net.BL.LebenOF
             // needs a positive payment duration that differs from the term and a set start date.
             // For care annuities a positive duration and a start date are enough. In both cases a
             // tariff that does not allow end age or duration always qualifies.
-            if ((((_beitragszahlungsdauerInJahren > 0 && _beitragszahlungsdauerInJahren != _dauerInJahren && _hv.Beginn_DateTime != null) || !_hv.EndalterDauerErlaubt())
+            if ((((_beitragszahlungsdauerInJahren > 0 && _beitragszahlungsdauerInJahren != _dauerInJahren && _hv.Beginn_DateTime != null) || !BT_EndalterDauerHV.EndalterDauerErlaubt(_hv))
                     && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && !_hv.IstPflegeRente())
-                || (((_beitragszahlungsdauerInJahren > 0 && _hv.Beginn_DateTime != null) || !_hv.EndalterDauerErlaubt())
+                || (((_beitragszahlungsdauerInJahren > 0 && _hv.Beginn_DateTime != null) || !BT_EndalterDauerHV.EndalterDauerErlaubt(_hv))
                     && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && _hv.IstPflegeRente()))
             {
                 int? _alter = null;

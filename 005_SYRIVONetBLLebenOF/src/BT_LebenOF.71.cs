@@ -346,8 +346,8 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 _meldungsliste.Clear();
                 _meldungsliste.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.Schluessel.Warnung,
-                    BT_ST_Meldung.Schluessel.DrückImmerFreibutton,
+                    BT_ST_Meldungsart.Warnung,
+                    BT_ST_Meldung.DrückImmerFreibutton,
                     tmpText));
             }
         }
@@ -734,8 +734,8 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 Meldungen.Add(
                     new BT_MeldungsFactory().
-                        GetBT_Meldung(BT_ST_Meldungsart.Schluessel.Fehler, 
-                        BT_ST_Meldung.Schluessel.ScAnErrorTextExtended1, 
+                        GetBT_Meldung(BT_ST_Meldungsart.Fehler, 
+                        BT_ST_Meldung.ScAnErrorTextExtended1, 
                         "Technischer Fehler beim Antragsversand: "+ex.Message));
             }
 

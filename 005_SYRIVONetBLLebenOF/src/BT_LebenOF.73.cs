@@ -11,7 +11,11 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using SYRIVO.Net.DM.Bipro.Allgemein;
+using SYRIVO.Net.DM.Bipro.Datentypen;
+using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
+using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.LebenOF
@@ -316,5 +320,150 @@ namespace SYRIVO.Net.BL.LebenOF
         }
 
         #endregion Zusatzversicherungen nach Änderungen der BUZ
+
+        #region Anlagen zum Antrag
+
+        /// <summary>
+        /// Fordert die Anlage zum Antrag mit dem Schlüssel für den Produktbaustein zum Druck an
+        /// (true) oder löscht die Anforderung (false).
+        /// </summary>
+        protected void DokumentAnlageZumAntrag(BT_Produktbaustein _produktbaustein, string _schluessel, bool _druckenOderLoeschen)
+        {
+            SetzeAnlageZumAntrag(_schluessel, _druckenOderLoeschen, _produktbaustein);
+        }
+
+        #endregion Anlagen zum Antrag
+
+        #region Bildschirmausgabe: Bausteine
+
+        /// <summary>Reiterschlüssel, die die Bildschirmausgabe gesondert behandelt.</summary>
+        private static class TabSchluessel
+        {
+            /// <summary>Abruf der Eigenschaften als Binärdaten; das Ergebnis der Risikoprüfung bleibt dabei erhalten.</summary>
+            public const string tsGetEigenschaftenBinaer = "GetEigenschaftenBinaer";
+        }
+
+        /// <summary>
+        /// Expander mit dem Verlauf des Beitragsdepots: Einzahlung, Zinssatz, Entnahmedauer und Entnahme.
+        /// Ohne Beitragsdepot wird nichts ausgegeben.
+        /// </summary>
+        public void ExpanderBeitragsdepotverlauf(BT_Produkt _lebenProdukt, List<BT_AusgabeObjekt> _kurzAusgabe)
+        {
+            if (_lebenProdukt == null || !_lebenProdukt.HatBeitragsdepot())
+            {
+                return;
+            }
+
+            var depot = _lebenProdukt.Beitragsdepot;
+            var expanderObjekt = new BT_ExpanderObjekt
+            {
+                AnzeigeText = "Beitragsdepotverlauf",
+                ExpanderZu = true
+            };
+
+            BausteinBeitragsdepoteinzahlung(expanderObjekt.KindAusgabeObjekte, _lebenProdukt);
+            if (depot.Zinssatz.HasValue)
+            {
+                expanderObjekt.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalEinheit("Zinssatz", depot.Zinssatz.Value.ToString("N2"), "%"));
+            }
+            if (depot.Entnahmedauer != null && depot.Entnahmedauer.LaufzeitJahre.HasValue)
+            {
+                expanderObjekt.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Entnahmedauer", depot.Entnahmedauer.LaufzeitJahre.Value + " Jahre", false));
+            }
+            if (depot.Entnahmebetrag != null && depot.Entnahmebetrag.Betrag.HasValue)
+            {
+                expanderObjekt.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Entnahme", depot.Entnahmebetrag.Betrag.Value, 2, true));
+            }
+
+            // An empty deposit (no values at all) adds no expander.
+            if (expanderObjekt.KindAusgabeObjekte.Count > 0)
+            {
+                _kurzAusgabe.Add(expanderObjekt);
+            }
+        }
+
+        /// <summary>Lizenzhinweis zum DAX bei DAX-Renten.</summary>
+        public void BausteinLizenzhinweisDAX(List<BT_AusgabeObjekt> _ausgabeListe, BT_Produkt _lebenProdukt)
+        {
+            var hv = _lebenProdukt == null ? null : _lebenProdukt.GetHauptVersicherung();
+            if (hv == null || !hv.IstDaxRente())
+            {
+                return;
+            }
+
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("DAX® ist eine eingetragene Marke der Deutsche Börse AG."));
+        }
+
+        /// <summary>
+        /// Hinweise zum Produkt: die Hinweismeldungen der Berechnung unter einer Überschrift, jeder Text einmal.
+        /// </summary>
+        public void BausteinHinweise(List<BT_AusgabeObjekt> _ausgabeListe, BT_Produkt _lebenProdukt)
+        {
+            if (_lebenProdukt == null)
+            {
+                return;
+            }
+
+            List<string> hinweise = Meldungen
+                .Where(_meldung => _meldung != null && _meldung.ArtID == BT_ST_Meldungsart.Hinweis && !string.IsNullOrWhiteSpace(_meldung.Text))
+                .Select(_meldung => _meldung.Text)
+                .Distinct()
+                .ToList();
+            if (hinweise.Count == 0)
+            {
+                return;
+            }
+
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("Hinweise:"));
+            foreach (string hinweis in hinweise)
+            {
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift(hinweis));
+            }
+        }
+
+        /// <summary>
+        /// Tarifpalette des ErnstfallSchutzes (NES): Beiträge, Leistung bei schwerer Erkrankung, bei Tod und bei Vertragsablauf.
+        /// </summary>
+        public IEnumerable<BT_AusgabeObjekt> ErzeugeNESAusgabe(BT_Produkt _lebenProdukt)
+        {
+            var ausgabeListe = new List<BT_AusgabeObjekt>();
+            var hauptVers = _lebenProdukt == null ? null : _lebenProdukt.GetHauptVersicherung();
+            if (hauptVers == null || VersichertePerson == null)
+            {
+                return ausgabeListe;
+            }
+
+            BausteinBeitragssumme(ausgabeListe, hauptVers);
+            BausteinBruttobeitragMonat(ausgabeListe, hauptVers.GewuenschteZahlungsweise, _lebenProdukt);
+            BausteinSchwereErkrankung(ausgabeListe, hauptVers);
+            BausteinBeiTodNES(ausgabeListe, hauptVers, VersichertePerson);
+            BausteinBeiVertragsablaufNES(ausgabeListe, _lebenProdukt, hauptVers);
+            return ausgabeListe;
+        }
+
+        /// <summary>
+        /// Hinweis auf die Umstellungsoption auf einen BU-Tarif mit Verzicht auf die abstrakte
+        /// Verweisung, wenn die BU-Absicherung der Person diese Option enthält.
+        /// </summary>
+        public void BausteinUmstellungAufTarifVerzichtMitAbstrakterVerweisung(List<BT_AusgabeObjekt> _ausgabeListe, BT_Elementarprodukt _elementarprodukt, SYRIVO.Net.DM.Bipro.Partner.BT_Person _person)
+        {
+            BT_ArbeitskraftAbsicherung aka = _elementarprodukt as BT_ArbeitskraftAbsicherung;
+            if (aka == null && _elementarprodukt != null && LebenProdukt != null && _person != null)
+            {
+                aka = LebenProdukt.GetArbeitskraftAbsicherungen(BT_EnumUnfaehigkeitsZusatzAuspraegungBasis.BU_BU, _person).FirstOrDefault();
+            }
+            if (aka == null || aka.BUUmstellungsoption != true)
+            {
+                return;
+            }
+
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("inkl. Umstellungsoption auf eine Berufsunfähigkeitsversicherung"));
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("mit Verzicht auf die abstrakte Verweisung sowie Erhöhungsoptionen"));
+        }
+
+        #endregion Bildschirmausgabe: Bausteine
     }
 }

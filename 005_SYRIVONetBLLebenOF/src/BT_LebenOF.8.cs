@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         };
 
                 meldungEnum = liste;
-                BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                 //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                 Meldungen.Clear();
@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             };
 
                     meldungEnum = liste;
-                    BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                    BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                     //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                     Meldungen.Clear();
@@ -367,7 +367,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         };
 
                 meldungEnum = liste;
-                BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                 //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                 Meldungen.Clear();
@@ -427,7 +427,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             };
 
                     meldungEnum = liste;
-                    BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                    BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                     //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                     Meldungen.Clear();

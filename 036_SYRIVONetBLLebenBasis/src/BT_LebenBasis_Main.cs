@@ -5,6 +5,13 @@ namespace SYRIVO.Net.BL.LebenBasis
 {
     public partial class BT_LebenBasis : BT_Basis
     {
+        /// <summary>Schlüssel der technischen Daten des Vorgangs.</summary>
+        public static class BT_TechnBasisSchluessel
+        {
+            /// <summary>Erster Aufruf eines Rechners; der erste Aufbau der Reiter setzt ihn zurück.</summary>
+            public const string ErstAufruf = "ErstAufruf";
+        }
+
         /// <summary>
         /// Produkte, für die eine Vorabanfrage gestellt werden kann
         /// </summary>

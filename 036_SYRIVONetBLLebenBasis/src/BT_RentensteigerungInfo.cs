@@ -136,6 +136,23 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
         }
 
+        /// <summary>
+        /// Liste für Rentensteigerung der Kreissparkasse Heilbronn: nur ganze Prozentsätze.
+        /// </summary>
+        public static List<BT_AuswahlEintrag<decimal?>> ListeKSKHeilbronn
+        {
+            get
+            {
+                return new List<BT_AuswahlEintrag<decimal?>>()
+                {
+                    getRentensteigerungKeine(),
+                    getRentensteigerung10(),
+                    getRentensteigerung20(),
+                    getRentensteigerung30(),
+                };
+            }
+        }
+
         public static List<BT_AuswahlEintrag<decimal?>> ListeGaldeNo
         {
             get

@@ -22,6 +22,9 @@ namespace SYRIVO.Net.BL.LebenBasis
     /// </summary>
     public class BT_TarifstufeInfo : BT_InfoMitSchluessel
     {
+        /// <summary>Schlüssel des Erfassungsfelds der Tarifstufe.</summary>
+        public const string TarifStufe = "TarifStufe";
+
         #region Konstruktoren
 
         /// <summary>

@@ -22,6 +22,9 @@ namespace SYRIVO.Net.BL.BasisOF
 {
     public static class BT_BasisEfiFactory
     {
+        /// <summary>Schlüssel der Gruppe "Benutzer- und Programmeinstellungen" (BT_BasisOF.GetGruppeBenutzersteuerung).</summary>
+        public const string GruppeBenutzersteuerung = "nld_varx1";
+
         #region Beratungsbogen
 
         /// <summary>

@@ -467,7 +467,7 @@ namespace SYRIVO.Net.BL.BasisOF
         {
             // PflichtFeld is set to false so that this top-level group is never marked as
             // required.
-            var gruppeBenutzer = BT_ErfassungsfeldFabrik.InfoOberpunkt("nld_varx1", "Benutzer- und Programmeinstellungen");
+            var gruppeBenutzer = BT_ErfassungsfeldFabrik.InfoOberpunkt(BT_BasisEfiFactory.GruppeBenutzersteuerung, "Benutzer- und Programmeinstellungen");
             gruppeBenutzer.PflichtFeld = false;
             return gruppeBenutzer;
         }

@@ -602,5 +602,9 @@ namespace SYRIVO.Net.Global.Meldung
         _4_EPruefungRegel,
         [System.Runtime.Serialization.EnumMember(Value = "BackOfficeInfo")]
         BackOfficeInfo,
+        [System.Runtime.Serialization.EnumMember(Value = "DrückImmerFreibutton")]
+        DrückImmerFreibutton,
+        [System.Runtime.Serialization.EnumMember(Value = "ScAnErrorTextExtended1")]
+        ScAnErrorTextExtended1,
     };
 }

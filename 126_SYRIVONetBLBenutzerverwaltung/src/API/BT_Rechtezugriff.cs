@@ -577,6 +577,10 @@ namespace SYRIVO.Net.BL.Benutzerverwaltung.API
         public static string FA_ErlaubteZVS = "FA_ErlaubteZVS";
 
         public static string FA_SonderbehandlungenFamilienschutz = "FA_SonderbehandlungenFamilienschutz";
+        /// <summary>Eigene Auswahlliste der Rentensteigerung für die Kreissparkasse Heilbronn.</summary>
+        public static string SonderbehandlungenKreissparkasseHeilbronn = "SonderbehandlungenKreissparkasseHeilbronn";
+        /// <summary>Tarifbezeichnung und Fondsvorbelegung für Tecis im Rentenkompass.</summary>
+        public static string L_TecisTarifbezeichnung = "L_TecisTarifbezeichnung";
         public static string SonderbehandlungenMellaRo = "SonderbehandlungenMellaRo";
         public static string FA_PoliceAmBildschirm = "FA_PoliceAmBildschirm";
         /// <summary>

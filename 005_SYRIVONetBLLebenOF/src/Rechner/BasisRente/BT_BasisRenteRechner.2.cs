@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             var lebenProdukt = LebenProdukt;
 
           
-            BT_ErfassungsfeldInfo gruppeDatenKunde = BT_BasisOF.GetExpanderModulUeberschrift(this.Daten.GetModul(), false, KundeAlsPerson);
+            BT_ErfassungsfeldInfo gruppeDatenKunde = BT_BasisOF.GetExpanderModulUeberschrift(GetModul(Daten), false, KundeAlsPerson);
 
             // Die Person
             var personenErfassungsfelder = GetPersonenErfassungsfelder(_pruefen);
@@ -166,8 +166,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             // The save button starts hidden in the graphical intermediary calculation mode and
             // visible in every other mode.
-            var btnZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer, useMinButton: true, 
-                defaultSpeichernButtonToVisible: TAA.Berechnungsmodus == BT_ST_Berechnungsmodus.VersicherungsvermittlerGrafische ? false : true);
+            var btnZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer);
+            if (btnZeile != null && TAA.Berechnungsmodus == BT_ST_Berechnungsmodus.VersicherungsvermittlerGrafische)
+            {
+                btnZeile.KindInfos.Where(_k => _k.Schluessel == "ButtonSpeichern").ToList().ForEach(_k => _k.AddKennzeichen(BT_Kennzeichen.Unsichtbar));
+            }
             if (btnZeile != null)
             {
                 gruppeDatenKunde.Add(btnZeile);

@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen
         public BT_BeamtenDarlehensRechner(BT_TAA _taa)
             : base(_taa)
         {
-            var tModul = Version.Modul.BeamtenDarlehensRechner.ToString();
+            var tModul = SYRIVO.Net.Global.Version.Modul.LV_BeamtenDarlehen.ToString();
 
             if (TAA != null)
             {

@@ -737,7 +737,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
             if (keys.Any())
             {
                 BT_DMSchnittstelleErweiterungen.AddToMitRefLebenProdukt(
-                    BT_Basis.InfoComboBoxUpdate("VorgabeArt", "Vorgabe",
+                    BT_ErfassungsfeldFabrik.InfoComboBoxUpdate("VorgabeArt", "Vorgabe",
                                                 keys.ToList()),
                     gruppe, ref produkt, getWertVersicherungsschutzObj, keys.FirstOrDefault().Schluessel,
                     setWertInVersicherungsschutz

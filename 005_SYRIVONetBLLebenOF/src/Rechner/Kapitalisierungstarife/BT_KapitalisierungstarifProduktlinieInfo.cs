@@ -40,6 +40,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
         {
             return Wertkonto.Schluessel;
         }
+        /// <summary>Schlüssel des Erfassungsfelds der Produktlinie.</summary>
+        public const string KapitalisierungstarifProduktlinie = BT_LebenErfassungsfeldSchluessel.KapitalisierungstarifProduktlinie;
+
         public BT_KapitalisierungstarifProduktlinieInfo(string _text) : base(_text)
         {
         }

@@ -26,6 +26,7 @@ using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using static SYRIVO.Net.BL.BasisOF.BT_PersonErfassungsfeld;
+using static SYRIVO.Net.BL.BasisOF.AntragsdatenErfassungsfeld;
 using static SYRIVO.Net.BL.LebenOF.BT_LebenErfassungsfeldSchluessel;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
@@ -505,7 +506,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             if (BT_DMSchnittstelleErweiterungen.IstSetterNichtAufrufen(_erfassungInfo)) { return; }
 
             base.setWertInVersicherungsschutz(_erfassungInfo, ref _lebenProdukt);
-            if (_erfassungInfo.Schluessel == GruppeButtonZeile)
+            if (_erfassungInfo.Schluessel == BT_AllgemeineEfiSchluessel.GruppeButtonZeile)
             {
                 // Only the presence of the calculate button in the button row is checked, not
                 // whether it was actually pressed. The flag frees the term condition in
@@ -750,7 +751,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             _modelDokumenttyp.UpdateNoetig = true;
             // The page list is added only when individual page selection is already stored in the
             // data, so switching to it shows up after the page is rebuilt.
-            if (Daten.Dokumentenauswahl == BT_UmfangAusgabe.Individuelle_Seitenauswahl.ToString())
+            if (Daten.Dokumentenauswahl == BT_UmfangAusgabe.Individuell.ToString())
             { AddIndividuelleSeitenauswahl(_modelDokumenttypenEFI, LebenProdukt, false); }
 
             var _buttonZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer);

@@ -301,8 +301,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente
                 string minText;
                 string maxText;
 
-                minText = (efi.Min).KonvertToString();
-                maxText = (efi.Max).KonvertToString();
+                minText = ((decimal?)efi.Min).KonvertToString(0);
+                maxText = ((decimal?)efi.Max).KonvertToString(0);
 
                 efi.MinFehlerText = string.Format(Resources.FehlerMinWert, "Der Wert Beitragszahlung bis Alter", minText, "Jahre");
                 efi.MaxFehlerText = string.Format(Resources.FehlerMaxWert, "Der Wert Beitragszahlung bis Alter", maxText, "Jahre");

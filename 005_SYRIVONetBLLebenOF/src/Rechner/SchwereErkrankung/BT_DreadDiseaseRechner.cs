@@ -551,8 +551,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
             var benutzer = AktuellerBenutzer;
             // The variant button is shown only in expert mode, so in BasicMobile mode it is
             // hidden.
-            efiKunde.Add(GetButtonZeile(benutzer, NurBerechnenButton: true,
-                AngebotsvarianteButtonNurInExperten: TAA.Berechnungsmodus != BT_ST_Berechnungsmodus.BasicMobile));
+            efiKunde.Add(BT_BasisOF.GetButtonZeile(benutzer));
 
             return efiKunde;
         }
@@ -720,7 +719,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
             FuegeGruppeManuellerRisikozuschlagHinzu(lebenProdukt, VersichertePerson, efiModul, _pruefen);
 
             // Berechnen-Button
-            var buttonZeile = GetButtonZeile(AktuellerBenutzer, true, false);
+            var buttonZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer, true, false);
             if (buttonZeile != null)
             {
                 efiModul.Add(buttonZeile);

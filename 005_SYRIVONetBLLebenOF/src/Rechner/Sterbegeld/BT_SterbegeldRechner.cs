@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             Meldungen.Clear();
 
             // Old technical data on the application is removed before the tab is rebuilt.
-            LoescheTechnischeCompassDaten(Antrag);
+            BT_BLAntragLeben.LoescheTechnischeCompassDaten(Antrag);
 
             var expanderInfoGruppen = new List<BT_ErfassungsfeldInfo>();
 

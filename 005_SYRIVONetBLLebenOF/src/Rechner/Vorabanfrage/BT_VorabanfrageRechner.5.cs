@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 					}
 					// The button's data pairs were cleared above, so afterwards it carries only
 					// the hand-over data from this result.
-					DatenpaareFuerDateiLadenBestuecken(ofButtonZumPrograumm, ergebniss);
+					BT_BasisOF.DatenpaareFuerDateiLadenBestuecken(ofButtonZumPrograumm, ergebniss);
 				}
 			}
 			else if (ModulWechselButtonGedrueckt && String.IsNullOrEmpty(Produktauswahl))

@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     var geburtstageNotwendig = true;
 
                     {
-                        var buttonZeile = AktuellerBenutzer.GetButtonZeile(geburtstageNotwendig, TAA.Berechnungsmodus != BT_ST_Berechnungsmodus.
+                        var buttonZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer, geburtstageNotwendig, TAA.Berechnungsmodus != BT_ST_Berechnungsmodus.
                     KeinSteuerungsfaktor);
                         if (buttonZeile != null) ueberschrift.Add(buttonZeile);
                     }

@@ -31,8 +31,5 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Verwitwet,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="KeinEinkuenftevonArbeitslohn")]
         KeinEinkuenftevonArbeitslohn,
-        _KEIN_ANSPRUCH,
-        _SK_4,
-        _SK_3,
     }
 }
