@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 info.AuswahlListe = BT_BUBedingungen.ListeBuBedingungen().ToList();
                 // The 25/75 clause is taken out of the choice list when the tariff limits or the
                 // person do not allow it. The message explaining why is attached to the field.
-                if (!BT_BUBedingungen.Ist2575KlauselErlaubt(_lebenProdukt, _person, TarifBegrenzungen, ref meldung))
+                if (!BT_BUBedingungen.Ist2575KlauselErlaubt(_lebenProdukt, _person, TarifBegrenzungen, out meldung))
                 {
                     info.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_BUBedingungen.Auswahl2575.Schluessel);
                     info.AddMeldung(meldung);

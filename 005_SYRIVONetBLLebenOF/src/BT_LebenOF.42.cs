@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 var karenzzeit = new BT_Karenzzeit(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA), AlleBuzAuspraegungen);
                 IBT_Meldung meldung = null;
-                karenzzeit.LoescheKarenzzeit(_person, ref meldung);
+                karenzzeit.LoescheKarenzzeit(_person, out meldung);
                 return;
             }
 
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // constant defined at the top of the class.
             var efi = new BT_ErfassungsfeldInfo<int?> { Schluessel = "BuzKarenzzeit", AnzeigeText = TextPflegerenteKarenzzeit, Einheit = "Monaten", StandardWert = 0, PflichtFeld = false, UpdateNoetig = true, AuswahlListe = BT_Karenzzeit.Auswahlliste().ToList() };
             IBT_Meldung meldungKarenzzeit = null;
-            if (!BT_Karenzzeit.KarenzzeitErlaubt(_lebenProdukt, _person, AlleBuzAuspraegungen, ref meldungKarenzzeit))
+            if (!BT_Karenzzeit.KarenzzeitErlaubt(_lebenProdukt, _person, AlleBuzAuspraegungen, out meldungKarenzzeit))
             {
                 efi.AddMeldung(meldungKarenzzeit);
                 // Only entries with key 0 or below are kept, so 0 stays selectable. The field is
@@ -361,7 +361,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 efi.AuswahlListe.RemoveAll(_a => _a.Schluessel > 0);
                 efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 IBT_Meldung meldungLoeschen = null;
-                new BT_Karenzzeit(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA), AlleBuzAuspraegungen).LoescheKarenzzeit(_person, ref meldungLoeschen);
+                new BT_Karenzzeit(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA), AlleBuzAuspraegungen).LoescheKarenzzeit(_person, out meldungLoeschen);
             }
 
             // The field is always added. When a waiting period is not allowed, it carries the

@@ -583,12 +583,12 @@ namespace SYRIVO.Net.BL.LebenOF
 					if (neueDauerInMonaten == null)
 						break;
 
-					int neueDauerInJahren;
-					int neueDauerInMonatenAbzgJahr;
+					int neueDauerInJahren = 0;
+					int neueDauerInMonatenAbzgJahr = 0;
 					// Splits total months into years and remaining months. Passing them on this
 					// way keeps one duration model for both fields.
-					RechnenVertragsDauerausMonate((int)neueDauerInMonaten, out neueDauerInJahren,
-												  out neueDauerInMonatenAbzgJahr);
+					RechnenVertragsDauerausMonate((int)neueDauerInMonaten, ref neueDauerInJahren,
+												  ref neueDauerInMonatenAbzgJahr);
 
 					AktualisiereDauer(neueDauerInJahren, neueDauerInMonatenAbzgJahr, _lebenProdukt);
 					VerkaufsProdukt.AblaufDatumAktualisieren();
@@ -639,9 +639,9 @@ namespace SYRIVO.Net.BL.LebenOF
 					if (neueZahlDauerInMonaten == null)
 					    break;
 
-				    int neueZahlDauerInJahren;
-					int neueZahlDauerInMonatenAbzgJahr;
-					RechnenVertragsDauerausMonate((int)neueZahlDauerInMonaten, out neueZahlDauerInJahren, out neueZahlDauerInMonatenAbzgJahr);
+				    int neueZahlDauerInJahren = 0;
+					int neueZahlDauerInMonatenAbzgJahr = 0;
+					RechnenVertragsDauerausMonate((int)neueZahlDauerInMonaten, ref neueZahlDauerInJahren, ref neueZahlDauerInMonatenAbzgJahr);
 
 					BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt, neueZahlDauerInJahren, neueZahlDauerInMonatenAbzgJahr);
 					break;

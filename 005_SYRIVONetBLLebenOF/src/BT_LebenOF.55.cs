@@ -104,19 +104,19 @@ namespace SYRIVO.Net.BL.LebenOF
                 // Gewinnrente, Anfangsrente and the later lump-sum part.
                 if (hv.IstDaxRente())
                 {
-                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche gesamte Rente monatlich", GesamteRenteMtlMitBwr(_produkt, dauer), true, false, 0, 2, 2, 1, true, false));
+                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche gesamte Rente monatlich", GesamteRenteMtlMitBwr(_produkt, dauer), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("davon"));
                     if (hv.IstTeildynamischeBonusrente_I())
                     {
-                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Rente aus teildynamischer Bonusrente", TeildynamischeBonusrente(_produkt, null, dauer), true, false, 0, 2, 2, 1, true, false));
+                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Rente aus teildynamischer Bonusrente", TeildynamischeBonusrente(_produkt, null, dauer), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     }
                     // A single-premium contract shows no terminal-surplus line, in either the
                     // pension or the lump-sum breakdown.
                     if (!hv.IstEinmalbeitrag())
                     {
-                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Rente aus Schlussüberschuss", RenteMtlAusSchlussueberschuss(_produkt), true, false, 0, 2, 2, 1, true, false));
+                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Rente aus Schlussüberschuss", RenteMtlAusSchlussueberschuss(_produkt), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     }
-                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Rente aus Bewertungsreserven", RenteMtlAusBewertungsreserven(_produkt), true, false, 0, 2, 2, 1, true, false));
+                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Rente aus Bewertungsreserven", RenteMtlAusBewertungsreserven(_produkt), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
 
                     BausteinRentensteigerung(hv, _ausgabeListe);
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
@@ -124,13 +124,13 @@ namespace SYRIVO.Net.BL.LebenOF
                     // the lump sum for a Basisrente.
                     if (!(hv.IstBasisRente() && hv.IstDaxRente()))
                     {
-                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche gesamte Kapitalabfindung", GesamteKapitalabfindungMitBwr(_produkt, null, dauer), true, false, 0, 2, 2, 1, true, false));
+                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche gesamte Kapitalabfindung", GesamteKapitalabfindungMitBwr(_produkt, null, dauer), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                         _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("davon"));
                         if (!hv.IstEinmalbeitrag())
                         {
-                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Schlussüberschuss", SchlussUeberschussKapital(_produkt, null, dauer), true, false, 0, 2, 2, 1, true, false));
+                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Schlussüberschuss", SchlussUeberschussKapital(_produkt, null, dauer), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                         }
-                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Bewertungsreserven", KapitalzahlungAusBewertungsreserven(_produkt), true, false, 0, 2, 2, 1, true, false));
+                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Bewertungsreserven", KapitalzahlungAusBewertungsreserven(_produkt), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     }
                     return;
                 }
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         string renteText = GetGesamteRenteText(hv);
                         if (!hv.HatAbrufphase())
                         {
-                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(renteText, GesamteRenteMtlMitBwr(_produkt, dauer), true, false, 0, 2, 2, 1, true, false));
+                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(renteText, GesamteRenteMtlMitBwr(_produkt, dauer), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                         }
                         else
                         {
@@ -226,11 +226,11 @@ namespace SYRIVO.Net.BL.LebenOF
                             {
                                 // Offset 0 means the start of the call-off phase; the end uses the
                                 // phase length in years.
-                                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(renteText, GesamteRenteAbrufphaseMitBwr(_produkt, 0), true, false, 0, 2, 2, 1, true, false));
+                                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(renteText, GesamteRenteAbrufphaseMitBwr(_produkt, 0), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                             }
                             else
                             {
-                                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(renteText, GesamteRenteAbrufphaseMitBwr(_produkt, hv.GetAbrufphaseJahre() ?? 0), true, false, 0, 2, 2, 1, true, false));
+                                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(renteText, GesamteRenteAbrufphaseMitBwr(_produkt, hv.GetAbrufphaseJahre() ?? 0), true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                             }
                         }
                     }
@@ -305,13 +305,13 @@ namespace SYRIVO.Net.BL.LebenOF
                 // valuation-reserve and "möglich" lines are all suppressed.
                 if (hv.IstZehnerTarif())
                 {
-                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("gesamte Kapitalabfindung", gesamteKapitalabfindungMitBwr, true, false, 0, 2, 2, 1, true, false));
+                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("gesamte Kapitalabfindung", gesamteKapitalabfindungMitBwr, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                 }
                 else
                 {
                     if (garantierteKapitalabfindung != null)
                     {
-                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte Kapitalabfindung", garantierteKapitalabfindung, true, false, 0, 2, 2, 1, true, false));
+                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte Kapitalabfindung", garantierteKapitalabfindung, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     }
                 }
                 // A null or non-numeric amount parses to 0, so its line is left out.
@@ -330,13 +330,13 @@ namespace SYRIVO.Net.BL.LebenOF
                         // rider exists whose surplus is used as Ansammlung before benefit.
                         if (_produkt.IstBav() && hv.IstFondsgebunden() && (hv_aka == null || hv_aka.UeberschussverwendungVorLeistung != BT_EnumUeberschussverwendungBasis.Ansammlung_00))
                         {
-                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ zusätzlich aus dem Fondsguthaben", kapitalAusUeberschuessen, true, false, 0, 2, 2, 1, true, false));
+                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ zusätzlich aus dem Fondsguthaben", kapitalAusUeberschuessen, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                         }
                         else
                         {
                             if (!hv.IstZehnerTarif())
                             {
-                                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Überschuss", kapitalAusUeberschuessen, true, false, 0, 2, 2, 1, true, false));
+                                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Überschuss", kapitalAusUeberschuessen, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                             }
                         }
                     }
@@ -344,7 +344,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     {
                         if (!hv.IstZehnerTarif())
                         {
-                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Bewertungsreserven", kapitalAusBewertungsreserve, true, false, 0, 2, 2, 1, true, false));
+                            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("+ Bewertungsreserven", kapitalAusBewertungsreserve, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                         }
                     }
 
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // reserve share exists, because it is inside the enclosing check.
                     if (!hv.IstZehnerTarif())
                     {
-                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche Kapitalabfindung", gesamteKapitalabfindungMitBwr, true, false, 0, 2, 2, 1, true, false));
+                        _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche Kapitalabfindung", gesamteKapitalabfindungMitBwr, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                     }
                 }
                 return;
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (garantierteKapitalabfindung != null && garantierteKapitalabfindung != "NULL")
                 {
-                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte Kapitalabfindung", garantierteKapitalabfindung, true, false, 0, 2, 2, 1, true, false));
+                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("garantierte Kapitalabfindung", garantierteKapitalabfindung, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                 }
             }
             decimal.TryParse(gesamteKapitalabfindungMitBwr, out gesamteKapitalabfindung);
@@ -395,11 +395,11 @@ namespace SYRIVO.Net.BL.LebenOF
             // non-numeric string counts as 0.
             if (gesamteKapitalabfindung > 0)
             {
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche gesamte Kapitalabfindung", gesamteKapitalabfindungMitBwr, true, false, 0, 2, 2, 1, true, false));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche gesamte Kapitalabfindung", gesamteKapitalabfindungMitBwr, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                 if (bewertungsreserve > 0)
                 {
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("davon"));
-                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Bewertungsreserven", kapitalAusBewertungsreserve, true, false, 0, 2, 2, 1, true, false));
+                    _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("   Bewertungsreserven", kapitalAusBewertungsreserve, true, false, HorizontaleAusrichtung.Linksbuendig, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true, false));
                 }
             }
         }

@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.LebenOF
         /// <param name="_ep"></param>
         /// <param name="_zusatzText">darf NULL sein</param>
         /// <param name="_bisAlter"></param>
-        public void BausteinDynamik(List<BT_AusgabeObjekt> _ausgabeListe, BT_Elementarprodukt _ep, string _zusatzText, bool _bisAlter = false)
+        public void BausteinDynamik(List<BT_AusgabeObjekt> _ausgabeListe, BT_Elementarprodukt _ep, string _zusatzText = "", bool _bisAlter = false)
         {
             string tmpText = "";
             // The end age is always looked up here, even when _bisAlter is false and it is never

@@ -326,7 +326,7 @@ namespace SYRIVO.Net.BL.LebenOF
             string überschriftÜberschuss = "+ " + "Überschuss";
 
             BT_Elementarprodukt hvElementarprodukt = this.LebenElementarProduktHV;
-            ausgabeListeK.Add((BT_AusgabeObjekt)BT_BildschirmausgabeFabrik.Zeile(getVertragsDauerAusgabe(hvElementarprodukt)));
+            ausgabeListeK.Add((BT_AusgabeObjekt)BT_BildschirmausgabeFabrik.Ueberschrift(getVertragsDauerAusgabe(hvElementarprodukt)));
 
 
             // Only the first course with the guaranteed capital payment type is used, and its last

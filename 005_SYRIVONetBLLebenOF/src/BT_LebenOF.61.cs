@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenOF
         /// </summary>
         private IEnumerable<BT_AusgabeObjekt> ErzeugeKonzeptAusgabe()
         {
-            IList<BT_AusgabeObjekt> IO_BT_AusgebenListe = new List<BT_AusgabeObjekt>();
+            List<BT_AusgabeObjekt> IO_BT_AusgebenListe = new List<BT_AusgabeObjekt>();
 
             BT_Produkt _produkt = LebenProdukt;
             BT_Elementarprodukt _elementarprodukt = LebenElementarProduktHV;
@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // This condition must match the one for the end-of-drawdown block further down. Year 0
             // means the values at the start of the drawdown phase.
-            if (_elementarprodukt.Abrufphase != null && _elementarprodukt.Abrufphase.GetDauerInMonaten() > 0)
+            if (_elementarprodukt.HatAbrufphase())
             {
                 renteMtlGarantiert = GarantierteRenteAbrufphase(_produkt, 0);
                 renteMtlAusUeberschuessen = RenteMtlAusUeberschuessenAbrufphase(_produkt, 0, null);
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
             }
 
-            if (_elementarprodukt.Abrufphase != null && _elementarprodukt.Abrufphase.GetDauerInMonaten() > 0)
+            if (_elementarprodukt.HatAbrufphase())
             {
                 // Passing the drawdown length in years selects the values at the end of the
                 // drawdown phase. A missing length falls back to 0, which repeats the start

@@ -250,11 +250,11 @@ namespace SYRIVO.Net.BL.LebenOF
             // instead of one.
             if (this.LegendeSteuerlicheAuswirkungenAnzeigen)
             {
-                this.BausteinAngenommeneWertsteigerung(allgmeineAusgabeObjekte, elementarprodukt, anzahlLeerzeilen: 2);
+                this.BausteinAngenommeneWertsteigerung(allgmeineAusgabeObjekte, elementarprodukt, _fussNoteCount: 2);
             }
             else
             {
-                this.BausteinAngenommeneWertsteigerung(allgmeineAusgabeObjekte, elementarprodukt, anzahlLeerzeilen: 1);
+                this.BausteinAngenommeneWertsteigerung(allgmeineAusgabeObjekte, elementarprodukt, _fussNoteCount: 1);
             }
 
             this.BausteinLizenzhinweisDAX(allgmeineAusgabeObjekte, _lebenProdukt);
@@ -366,7 +366,7 @@ namespace SYRIVO.Net.BL.LebenOF
         public void KopfBildschirmausgabe(BT_Produkt _lebenProdukt, List<BT_AusgabeObjekt> _kurzAusgabe)
         {
             // Überschrift Werbename wird ausgegeben
-            BT_AusgabeObjekt tempWerbeName = this.BausteinUeberschriftWerbename(_lebenProdukt, _producttIsWerbename: false);
+            BT_AusgabeObjekt tempWerbeName = this.BausteinUeberschriftWerbename(_lebenProdukt, _alsUeberschrift: false);
             // The advertising name heading can be null and is then left out.
             if (tempWerbeName != null)
             {
@@ -382,8 +382,8 @@ namespace SYRIVO.Net.BL.LebenOF
             }
 
             // With no general list passed in, the tariff name goes into the header list only.
-            this.BausteinTarifbezeichnung(_kurzAusgabe, _lebenProdukt, _allgemeineAusgabeObjekte: null, _anzeigeLeerzeile: true);
-            this.BausteinVornameNachnameVN(_kurzAusgabe, _anzeigeLeerzeile: true);
+            this.BausteinTarifbezeichnung(_kurzAusgabe, _lebenProdukt);
+            this.BausteinVornameNachnameVN(_kurzAusgabe);
 
             // A risk check result is shown only when one is already stored; no new check is
             // started here.

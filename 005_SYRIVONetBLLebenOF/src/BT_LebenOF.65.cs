@@ -304,9 +304,9 @@ namespace SYRIVO.Net.BL.LebenOF
 
             BausteinDynamik(ret, lebenProdukt, string.Empty, true);
 
-            if(lebenProdukt.Abrufphase != null)
+            if(lebenProdukt.HatAbrufphase())
             {
-                if(lebenProdukt.Abrufphase.GetDauerInMonaten() > 0)
+                if(lebenProdukt.HatAbrufphase())
                 {
                     // Both flag and text arrays have 21 slots so that indices up to 20 are valid.
                     // The annuity block uses rows 2 to 13 and the lump-sum block rows 15 to 20.

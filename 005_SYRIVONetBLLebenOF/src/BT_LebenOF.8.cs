@@ -484,7 +484,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // Only a non-null result may lower Max, and Max is never raised: an existing Max of 65
             // with a list value of 67 stays 65, while a list value of 60 replaces it. The message
             // text is read only when Max is changed.
-            int? neuMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, _auspraegung, ref meldung);
+            int? neuMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, _auspraegung, out meldung);
 
             if (neuMax != null)
                 if (_efi.Max == null || _efi.Max >= neuMax)
@@ -520,7 +520,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 return;
 
             IBT_Meldung _meldung = null;
-            int? buzMaxEndalterB = BT_ZVS_Buz.BuzMaxEndalterB(_lebenProdukt, _person, _aktuellerBenutzer, _partnerListe, ref _meldung);
+            int? buzMaxEndalterB = BT_ZVS_Buz.BuzMaxEndalterB(_lebenProdukt, _person, _aktuellerBenutzer, _partnerListe, out _meldung);
             // Max only ever moves down: with Max 67 and a computed value of 63, Max becomes 63;
             // with a computed 70 it stays 67. When Max is null, any non-null result is taken. The
             // message text is read only when the value is adopted.

@@ -330,7 +330,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         // insured person exists.
                         if (mvp != null)
                         {
-                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Zuschläge 1. VP"));
+                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("Zuschläge 1. VP"));
                         }
                         // All occupational surcharges are listed before all risk surcharges, so
                         // each kind stays grouped across the elementary products.
@@ -364,7 +364,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         List<BT_Elementarprodukt> allEP = _lebenProdukt.GetElementarProdukteMitVersichertePerson();
                         if (allEP != null)
                         {
-                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Zuschläge 2. VP"));
+                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("Zuschläge 2. VP"));
                             foreach (var elementarProdukt in allEP)
                             {
                                 BausteinZuschlag(_lebenProdukt, elementarProdukt, mvp, BT_EnumKonditionErweitert.BerufsZuschlagAbschlag, _kurzAusgabe);

@@ -87,7 +87,7 @@ namespace SYRIVO.Net.BL.LebenOF.Erfassungsfelder
 
                 // Runs after the list is final, so the default is applied against the options
                 // actually offered.
-                BasisOF.BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(res);
+                BasisOF.BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(res, null);
 
                 return res;
             }

@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
             hv = lebenProdukt.GetHauptVersicherung();
             if (hv != null && ((BT_Produktbaustein)hv).Dauer != null)
             {
-                BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt: lebenProdukt, _dauerBeitragszahlung: ((BT_Produktbaustein)hv).Dauer.LaufzeitJahre);
+                BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt: lebenProdukt, _bzdJahre: ((BT_Produktbaustein)hv).Dauer.LaufzeitJahre);
             }
 
             AddGruppeDetailsAngebotKompakt2(versichertePersonGrp, ref lebenProdukt);
@@ -1269,7 +1269,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                 // The serialized contract is packed into a file for the other program module; the
                 // file bytes are attached to the button below, so pressing it opens the same case
                 // there. The generator is called with a fixed program id and no advice messages.
-                new CalneDexDateiGenerator().TryGeneriereCalneDexDatei(antrag: BT_Basis.ToByteArray(this.Antrag), programmid: "00000000-0000-0000-0000-000000000000", modulname: modulCalneDexDatei, meldungenAusBeratung: dateiName, btDatei: out byte[] btDatei, btDateiname: out string btDateiname);
+                new CalneDexDateiGenerator().TryGeneriereCalneDexDatei(serialisierterAntragAlsByteArray: BT_Basis.ToByteArray(this.Antrag), calnedexDateiId: "00000000-0000-0000-0000-000000000000", navigationsZuordnung: modulCalneDexDatei, letzteraktivierterTab: dateiName, calneDexDateiContent: out byte[] btDatei, meldung: out string btDateiname);
 
 
                 BT_BasisOF.DatenpaareFuerDateiLadenBestuecken(buttonModulWechsel, btDatei);

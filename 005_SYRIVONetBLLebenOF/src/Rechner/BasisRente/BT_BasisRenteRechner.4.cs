@@ -74,13 +74,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
         // criteria.
         if (_person.GetBeruf() != null)
         {
-          BT_Berufkriterien _berufkriterien = BT_LebenBerufe.GetBerufkriterien(_person.GetBeruf());
-          if (_berufkriterien != null && (_berufkriterien.BuzMaxEndalter == GRENZE_55))
+          BT_Berufkriterien berufkriterienBuz = BT_LebenBerufe.GetBerufkriterien(_person.GetBeruf());
+          if (berufkriterienBuz != null && (berufkriterienBuz.BuzMaxEndalter == GRENZE_55))
           {
             _inNahererZukunftBuzMoeglich = true;
           }
-          else if (_berufkriterien != null &&
-                   (_berufkriterien.BuzMaxEndalter == GRENZE_62))
+          else if (berufkriterienBuz != null &&
+                   (berufkriterienBuz.BuzMaxEndalter == GRENZE_62))
           {
             _inNaechsterZeitBuzMoeglich = true;
           }

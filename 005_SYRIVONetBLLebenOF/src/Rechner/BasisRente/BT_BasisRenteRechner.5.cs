@@ -388,8 +388,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             if (!produkt.IstNPFRI())
             {
-                var bezeichnung = GetGesamteRenteText(_elementarProdukt);
-                _tarifpalette.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, GesamteRenteMtlMitBwr(produkt, _elementarProdukt.DauerInJahren() ?? default(int)), true));
+                var gesamteRenteBezeichnung = GetGesamteRenteText(_elementarProdukt);
+                _tarifpalette.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(gesamteRenteBezeichnung, GesamteRenteMtlMitBwr(produkt, _elementarProdukt.DauerInJahren() ?? default(int)), true));
                 BausteinRentensteigerung(_elementarProdukt, _tarifpalette);
             }
 

@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 optimierungBasisRenteEfi.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_OptimierungBasisRenteInfo.SteuerfinanzierteVorgabe.Schluessel);
 
             // BuT000021912
-            BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(optimierungBasisRenteEfi);
+            BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(optimierungBasisRenteEfi, VoreinstellungenEfiListe);
 
             optimierungBasisRenteEfi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
         }

@@ -1237,8 +1237,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             IBT_Meldung lzMultiple2 = null;
             // The 25/75 clause is offered only if both products allow it. Otherwise it is removed
             // from both condition lists, and the first available reason is attached as a message.
-            if ((BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProdukt, VersichertePerson, TarifBegrenzungen, ref lzMultiple1)
-                && BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProduktZweitesProdukt, VersichertePerson, TarifBegrenzungen, ref lzMultiple2)) == false)
+            if ((BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProdukt, VersichertePerson, TarifBegrenzungen, out lzMultiple1)
+                && BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProduktZweitesProdukt, VersichertePerson, TarifBegrenzungen, out lzMultiple2)) == false)
             {
                 BT_ErfassungsfeldInfo buBedinungen = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeBU, "BuBedingungen");
                 if (buBedinungen != null)
