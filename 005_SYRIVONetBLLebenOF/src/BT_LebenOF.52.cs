@@ -467,7 +467,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // The age comes from LaufzeitJahre of the returned duration. If the birth
                     // date, the duration or its years are missing, no payment duration line is
                     // added.
-                    var _dauer = BT_DMErweiterungen.GetAlterPersonBeiBeitragzahlungsende(_rentnerOderAdoloeszenten, _hv);
+                    var _dauer = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen.GetAlterPersonBeiBeitragzahlungsende(_rentnerOderAdoloeszenten, _hv);
                     if (_dauer != null)
                     {
                         if (_dauer.LaufzeitJahre != null)

@@ -16,6 +16,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
+using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.LebenOF
@@ -465,5 +466,84 @@ namespace SYRIVO.Net.BL.LebenOF
         }
 
         #endregion Bildschirmausgabe: Bausteine
+
+        #region Fondsinformationen
+
+        /// <summary>
+        /// Zeile eines Fonds im Expander Fondsinformationen: Fondsname (mit ISIN, falls vorhanden) und Anteil in Prozent.
+        /// </summary>
+        private void FuegeFondsinformationenHinzu(BT_FondsAnteil _fondsAnteil, List<BT_AusgabeObjekt> _ausgabeListe)
+        {
+            if (_fondsAnteil == null)
+            {
+                return;
+            }
+
+            string name = string.IsNullOrWhiteSpace(_fondsAnteil.ISIN)
+                ? _fondsAnteil.Bezeichnung
+                : string.Format("{0} ({1})", _fondsAnteil.Bezeichnung, _fondsAnteil.ISIN);
+            string anteil = _fondsAnteil.Prozentsatz.HasValue ? _fondsAnteil.Prozentsatz.Value.ToString("0.##") + " %" : string.Empty;
+            _ausgabeListe.Add(BT_BildschirmausgabeFabrik.TextTabelleSchmal23(name, anteil));
+        }
+
+        #endregion Fondsinformationen
+
+        #region Antrag: Prüfungen
+
+        /// <summary>
+        /// Prüft im Antrag das Datum "selbstständig seit": es darf nicht in der Zukunft liegen.
+        /// </summary>
+        protected void PruefSelbststaendigSeitDatum(BT_ErfassungsfeldInfo _antragGruppe)
+        {
+            if (_antragGruppe == null)
+            {
+                return;
+            }
+
+            foreach (BT_ErfassungsfeldInfo efi in _antragGruppe.SucheNachkommen("SelbststaendigSeit"))
+            {
+                DateTime? seit = efi.WertDatum();
+                if (seit.HasValue && seit.Value.Date > DateTime.Today)
+                {
+                    efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Ungueltig,
+                        "Das Datum \"selbstständig seit\" darf nicht in der Zukunft liegen."));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Macht die Eingabefelder einer in den Antrag übernommenen Gruppe zu Pflichtfeldern, solange sie
+        /// sichtbar und bearbeitbar sind; beim Prüfen werden leere Pflichtfelder gemeldet.
+        /// </summary>
+        protected BT_ErfassungsfeldInfo SetPflichtfeldUndBedingungen(BT_ErfassungsfeldInfo _gruppe, bool _pruefen)
+        {
+            if (_gruppe == null)
+            {
+                return null;
+            }
+
+            foreach (BT_ErfassungsfeldInfo kind in _gruppe.KindInfos)
+            {
+                if (kind.KindInfos != null && kind.KindInfos.Count > 0)
+                {
+                    SetPflichtfeldUndBedingungen(kind, _pruefen);
+                    continue;
+                }
+                if (kind.HatKennzeichen(BT_Kennzeichen.Unsichtbar) || kind.HatKennzeichen(BT_Kennzeichen.NurAnzeige))
+                {
+                    continue;
+                }
+
+                kind.PflichtFeld = true;
+                if (_pruefen && string.IsNullOrWhiteSpace(kind.WertText()))
+                {
+                    kind.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
+                        string.Format("Bitte erfassen Sie \"{0}\".", kind.AnzeigeText)));
+                }
+            }
+            return _gruppe;
+        }
+
+        #endregion Antrag: Prüfungen
     }
 }

@@ -268,6 +268,33 @@ namespace SYRIVO.Net.BL.LebenBasis
             }
         }
 
+        /// <summary>
+        /// Für Vermittler mit dem Antragsbegleitschein der FG Finanz erhält der Vertragspartner die
+        /// Gruppenvertragsnummer der FG Finanz (wie im Antrag); eine vorhandene Nummer bleibt.
+        /// </summary>
+        public void setVertragsPartnerFuerFGFinenz(BT_Produkt _produkt)
+        {
+            if (_produkt == null || AktuellerBenutzer == null || !AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_AntragsbegleitscheinFGFinanz))
+            {
+                return;
+            }
+
+            BT_Partner vertragspartner = GetVertragspartner(TAA);
+            if (vertragspartner == null)
+            {
+                return;
+            }
+
+            if (vertragspartner.Gruppenvertragspartner == null)
+            {
+                vertragspartner.Gruppenvertragspartner = new BT_Gruppenvertragspartner { Gruppenvertragsnummer = "550.700.6" };
+            }
+            else if (string.IsNullOrEmpty(vertragspartner.Gruppenvertragspartner.Gruppenvertragsnummer))
+            {
+                vertragspartner.Gruppenvertragspartner.Gruppenvertragsnummer = "550.700.6";
+            }
+        }
+
         public static BT_Partner GetVertragspartner( BT_TAA _taa ) 
         {
             if (_taa == null)

@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag " +
                 BT_EnumToString.Zahlweise(lebenElementarProduktHV.GewuenschteZahlungsweise),
-                BeitragBruttoGemaessZahlweise(lebenProdukt), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, nurObereErfassungsfeldMachen: true));
+                BeitragBruttoGemaessZahlweise(lebenProdukt), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
 
             BausteinBeitragNettoGemaessZahlweise(ausgabeListe, lebenProdukt);
             BausteinZVSBeitrag(ausgabeListe);
@@ -54,11 +54,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // With the tax legend shown, the heading is built with version number 2.
             if (LegendeSteuerlicheAuswirkungenAnzeigen)
             {
-                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt, nichtMCHCDI: true, versNr: 2);
+                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt, _fussNoteCount: 2);
             }
             else
             {
-                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt, nichtMCHCDI: true);
+                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt);
             }
             BausteinHinterbliebenenRente(ausgabeListe, lebenProdukt);
             BausteinTodesfallleistung(ausgabeListe, lebenProdukt, lebenElementarProduktHV);
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
                     decimal min = 0.0m;
                     // The minimum returned by the tax calculator is not used here.
-                    decimal resBeitrag = _steuerRechnerBasis.CalcBeitragSteuerFinBasisRente(_lebenProdukt.ID, out min);
+                    decimal? resBeitrag = _steuerRechnerBasis.CalcBeitragSteuerFinBasisRente(_lebenProdukt.ID, out min);
 
                     return resBeitrag;
 
@@ -437,7 +437,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // death-during-deferral block is skipped.
             if (lebenElementarProduktHV.IstEinmalbeitrag())
             {
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag einmalig", mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)[0] + "", nurObereErfassungsfeldMachen: true));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag einmalig", mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)[0] + ""));
                 return;
             }
             else
@@ -445,12 +445,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag " + BT_EnumToString.Zahlweise(mitzuEhePers.GetZahlweise()),
                     (mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).Count > 0)
                         ? mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)[0] + ""
-                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, nurObereErfassungsfeldMachen: true));
+                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
                 _ausgabeListe.Add(
                     BT_BildschirmausgabeFabrik.Tabelle1Normal("zu zahlender Beitrag",
                     (mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02).Count > 0)
                         ? mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02)[0] + ""
-                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, nurObereErfassungsfeldMachen: true));
+                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
             }
             _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Tod während der Aufschubdauer"));

@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             BT_ErfassungsfeldInfo<string> _efiFamilienstand = BT_BasisOF.GetFamilienstandEfi(_kunde);
             if (_efiFamilienstand != null) {
-                _efiFamilienstand.AddTo<BT_Partner>(_gruppeKunde, _kunde, BT_BasisOF.GetWertNurPersonObj, BT_BasisOF.SetWertNurPersonObj, false);
+                _efiFamilienstand.AddTo(_gruppeKunde, _kunde, BT_BasisOF.GetWertNurPersonObj, BT_BasisOF.SetWertNurPersonObj, false);
                 BT_LebenOF.FuegeBedingungenFuerFamilienstandHinzu(_gruppeKunde, _efiFamilienstand.Schluessel, _kunde);
             }
 
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 _efiGeburtsdatumPartner.PflichtFeld = false;
                 _efiGeburtsdatumPartner.UpdateNoetig = true;
 
-                _efiGeburtsdatumPartner.AddTo<BT_Person>(_gruppeKunde, _ehegatte, getWertPersonObj, setWertPersonObj, false);
+                _efiGeburtsdatumPartner.AddTo(_gruppeKunde, _ehegatte, getWertPersonObj, setWertPersonObj, false);
 
                 BT_ErfassungsfeldInfo<string> _efiBerufsstandPartner = BerufsstandEfiHinzufuegen(_gruppeKunde, _ehegatte, null, null, true, false, true);
                 if (_efiBerufsstandPartner != null) {
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             if (IstSteuerlicheBetrachtungGewuenscht) {
                 // The number of children starts at 0 and is only asked for when a tax view is
                 // wanted.
-                BT_LebenEfiFactory.AnzahlKinderEFI.AddTo<BT_Person>(_gruppeKunde, _kunde, getWertPersonObj, 0, setWertPersonObj, false);
+                BT_LebenEfiFactory.AnzahlKinderEFI.AddTo(_gruppeKunde, _kunde, getWertPersonObj, 0, setWertPersonObj, false);
             }
 
             // Erste Gruppe "Details für Angebot"

@@ -80,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             }
 
             // Gesellschaft-Element (Option Group) hinzufuegen
-            GesellschaftEfiHinzufuegen(lGruppeVersicherung, lProdukt: lProdukt, liste: VoreinstellungListeVermoegensaufbau);
+            GesellschaftEfiHinzufuegen(lGruppeVersicherung, lProdukt, VoreinstellungListeVermoegensaufbau);
             var lVersicherungsbeginn = GetVersicherungsbeginnEFI(lProdukt);
             if (lVersicherungsbeginn != null)
             {
@@ -312,7 +312,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
         {
             // Built as a copy of the factory group, with its own key "GruppeDetailsKundeTeilZwei",
             // so SetWert can tell it apart from the other parts.
-            var lGruppeDetails = new BT_ErfassungsfeldInfo(BT_LebenEfiFactory.GruppeDetailsKunde) { AnzeigeText = BT_LebenEfiFactory.GruppeDetailsKunde.AnzeigeText + " Teil 2", Schluessel = "GruppeDetailsKundeTeilZwei" };
+            var lGruppeDetails = BT_LebenEfiFactory.GruppeDetailsKunde;
+            lGruppeDetails.AnzeigeText += " Teil 2";
+            lGruppeDetails.Schluessel = "GruppeDetailsKundeTeilZwei";
 
             var lHauptVersicherung = _lebenProdukt.GetHauptVersicherung();
             if (lHauptVersicherung is BT_Rente)

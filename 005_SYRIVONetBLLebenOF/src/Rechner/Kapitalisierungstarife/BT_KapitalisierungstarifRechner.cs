@@ -1063,7 +1063,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 // product page is rebuilt, so the binding applies again after each rebuild.
                 if (!berechnenButtonWurdeGedrueckt)
                 {
-                    _modelHauptVersicherungGruppe.AddBedingung(BT_BedingungFabrik.Wert("DauerinMonaten",BT_Vergleich.Ungleich,null,"BeitragszahldauerinMonaten", new Tuple<string, object>("DauerinMonaten", null)));
+                    _modelHauptVersicherungGruppe.AddBedingung(BT_BedingungFabrik.Wert("DauerinMonaten",BT_Vergleich.Ungleich,null,"BeitragszahldauerinMonaten", new[] { new Tuple<string, object>("DauerinMonaten", null) }));
                 }
             }
 

@@ -65,8 +65,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                                                                setWertInVersicherungsschutz);
             }
             PflegeOptionEfiHinzufuegen(expander, ref lebenProdukt, VoreinstellungenEfiListe);
-            BT_ErfassungsfeldInfo<string> produktlinieEfi = GetProduktlinieEfi(lebenProdukt, VoreinstellungenEfiListe, Voreinstellungsdaten,
-                                                                               floorplan: null);
+            BT_ErfassungsfeldInfo<string> produktlinieEfi = GetProduktlinieEfi(lebenProdukt, VoreinstellungenEfiListe, Voreinstellungsdaten);
 
             if (produktlinieEfi != null)
             {
@@ -987,7 +986,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
         {
             BT_Elementarprodukt hauptVersicherung = LebenElementarProduktHV;
             BT_Person versichertePerson = VersichertePerson;
-            BT_ErfassungsfeldInfo gruppeVersichertePerson = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versichertePerson, floorplan: null);
+            BT_ErfassungsfeldInfo gruppeVersichertePerson = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versichertePerson);
             GeburtsdatumEfiHinzufuegen(gruppeVersichertePerson, versichertePerson);
             BerufsstandEfiHinzufuegen(gruppeVersichertePerson, versichertePerson);
             AusgebuebteTaetigkeitEfiHinzufuegen(gruppeVersichertePerson, versichertePerson, VerkaufsProdukt, AktuellerBenutzer, null, false, _pruefen);

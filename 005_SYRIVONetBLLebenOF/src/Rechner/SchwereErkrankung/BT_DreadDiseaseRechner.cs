@@ -921,8 +921,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.SchwereErkrankung
             if (versicherungArbeitskraft)
             {
                 efizusaetzlicheAbsicherung.Add(
-                GetGruppeAbsicherungArbeitskraft(_person, lebenProdukt,
-                    artenArbeitskraftZVS));
+                GetGruppeAbsicherungArbeitskraft(_person, lebenProdukt, artenArbeitskraftZVS.ToList()));
             }
 
 

@@ -79,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     }
 
                     var erfassungsfeldInfoBoolBtnPruefen = BT_ErfassungsfeldFabrik.InfoBool("ButtonPruefen", "Risikoprüfung");
-                    BT_ErfassungsfeldFabrik.Info("ButtonPruefen", "Risikoprüfung"); erfassungsfeldInfoBoolBtnPruefen.Typ = BT_Typ.WF_Button; erfassungsfeldInfoBoolBtnPruefen.Uid = "Pruefen"; erfassungsfeldInfoBoolBtnPruefen.Wert = false;
+                    BT_ErfassungsfeldFabrik.InfoBool("ButtonPruefen", "Risikoprüfung"); erfassungsfeldInfoBoolBtnPruefen.Typ = BT_Typ.WF_Button; erfassungsfeldInfoBoolBtnPruefen.Uid = "Pruefen"; erfassungsfeldInfoBoolBtnPruefen.Wert = false;
                     erfassungsfeldInfoBtnZeile.Add(erfassungsfeldInfoBoolBtnPruefen);
 
                     // Prüfen ob eine Risikoprüfung aufgerufen werden will, oder nicht
