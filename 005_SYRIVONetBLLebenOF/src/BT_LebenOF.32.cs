@@ -22,6 +22,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -245,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenOF
             }
             else
             {
-                investmentAnlageArt.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(investmentAnlageArt, _voreinstellungen);
             }
 
             // A default that is not in the selection list is replaced by the first entry. With an
@@ -266,11 +267,11 @@ namespace SYRIVO.Net.BL.LebenOF
             // marker is removed; otherwise it is always set.
             if (IstVoreinstellungBl)
             {
-                investmentAnlageArt.RemoveKennzeichen(BT_Kennzeichen.Zugriffsrecht);
+                investmentAnlageArt.RemoveKennzeichen(BT_Kennzeichen.OFSperren);
             }
             else
             {
-                investmentAnlageArt.AddKennzeichen(BT_Kennzeichen.Zugriffsrecht);
+                investmentAnlageArt.AddKennzeichen(BT_Kennzeichen.OFSperren);
             }
             return investmentAnlageArt;
         }
@@ -339,7 +340,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         BT_UeberschussInfo.AuswahllisteLV(_lebenProdukt, AktuellerBenutzer, null, VersichertePerson, _istSerienangebot);
                 }
 
-                ueberschussverwendungEfi.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(ueberschussverwendungEfi, _voreinstellungen);
 
                 // The risk-class restriction runs after presets so it can narrow a preset choice
                 // too. The hint compares the old list with the restricted one, so it must run
@@ -419,7 +420,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     ,
                     StandardWert = true
                 };
-                rebalancingGenerieren.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(rebalancingGenerieren, _voreinstellungen);
                 return rebalancingGenerieren;
             }
             else
@@ -489,7 +490,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
                 
                 // Saved presets are applied last, so they override every default chosen above.
-                ablaufmanagementEfi.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(ablaufmanagementEfi, _voreinstellungen);
 
                 return ablaufmanagementEfi;
             }

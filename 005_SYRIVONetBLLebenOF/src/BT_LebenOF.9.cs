@@ -10,8 +10,9 @@ namespace SYRIVO.Net.BL.LebenOF
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
+    using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
-    public class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
     {
         /// <summary>
         /// Builds the category field for fund slot _index and hands back its stored key.
@@ -100,7 +101,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 erfassungsfeldRegion.AuswahlListe.Add(BT_AnlageRegion.Welt.AuswahlEintrag);
             }
-            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageRegion == BT_ST_AnlageRegion.EmergingMarkets)))
+            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageRegion == BT_ST_AnlageRegion.Emerging_Markets)))
             {
                 erfassungsfeldRegion.AuswahlListe.Add(BT_AnlageRegion.EmergingMarkets.AuswahlEintrag);
             }
@@ -132,12 +133,12 @@ namespace SYRIVO.Net.BL.LebenOF
             BT_FondsAnteil fa = _fp.FondsAnteil.ElementAtOrDefault(_index);
             List<BT_Depot> depotListe = _fondsInfo.GetGefilterteEinzeldepotListe(_lep, _fp, fa, _aktuellerBenutzer);
             // Each check adds at most one entry, and the check order fixes the order in the list.
-            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.KeineBesonderheit)))
+            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.Keine)))
             {
                 erfassungsfeldBesonderheit.AuswahlListe.Add(BT_AnlageBesonderheit.KeineBesonderheit.AuswahlEintrag);
                 gefuellt = true;
             }
-            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.ETF)))
+            if (depotListe.Any(_d => _d.ListeFondsImDepot.Any(_f => _f.AnlageBesonderheit == BT_ST_AnlageBesonderheit.ExchangeTradedFund)))
             {
                 erfassungsfeldBesonderheit.AuswahlListe.Add(BT_AnlageBesonderheit.ETF.AuswahlEintrag);
                 gefuellt = true;
@@ -153,7 +154,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 erfassungsfeldBesonderheit.Wert = null;
                 erfassungsfeldBesonderheit.AuswahlListe = null;
-                erfassungsfeldBesonderheit.AddKennzeichen(BT_Kennzeichen.Ausgeblendet);
+                erfassungsfeldBesonderheit.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 return;
             }
             // The stored key is set only once the list is known to have entries. A hidden field

@@ -11,10 +11,11 @@ using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.DM.Schnittstelle.Darstellungstypen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
 {
@@ -128,7 +129,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
             hv = lebenProdukt.GetHauptVersicherung();
             if (hv != null && ((BT_Produktbaustein)hv).Dauer != null)
             {
-                BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt: lebenProdukt, _dauerBeitragszahlung: ((BT_Produktbaustein)hv).Dauer.LaufzeitJahre);
+                BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt: lebenProdukt, _bzdJahre: ((BT_Produktbaustein)hv).Dauer.LaufzeitJahre);
             }
 
             AddGruppeDetailsAngebotKompakt2(versichertePersonGrp, ref lebenProdukt);
@@ -170,7 +171,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
             if (lebenProdukt.IstBUMitRisikoLV())
             {
                 BT_ErfassungsfeldInfo gruppeDetailsAnlageUeberschuesse = BT_LebenEfiFactory.GruppeDetails;
-                gruppeDetailsAnlageUeberschuesse.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+                gruppeDetailsAnlageUeberschuesse.AddKennzeichen(BT_Kennzeichen.Expander);
                 gruppeDetailsAnlageUeberschuesse.Schluessel += "3";
                 gruppeDetailsAnlageUeberschuesse.AnzeigeText += " Teil 3";
 
@@ -214,7 +215,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         private void AddGruppeDetailsAngebotKompakt1(BT_ErfassungsfeldInfo _gruppe, ref BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo gruppeDetails = BT_LebenEfiFactory.GruppeDetails;
-            gruppeDetails.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            gruppeDetails.AddKennzeichen(BT_Kennzeichen.Expander);
             gruppeDetails.Schluessel += "1";
             gruppeDetails.AnzeigeText += " Teil 1";
 
@@ -239,7 +240,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         private void AddGruppeDetailsAngebotKompakt2(BT_ErfassungsfeldInfo _gruppe, ref BT_Produkt _lebenProdukt)
         {
             BT_ErfassungsfeldInfo gruppeDetails = BT_LebenEfiFactory.GruppeDetails;
-            gruppeDetails.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            gruppeDetails.AddKennzeichen(BT_Kennzeichen.Expander);
             gruppeDetails.Schluessel += "2";
             gruppeDetails.AnzeigeText += " Teil 2";
 
@@ -367,7 +368,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                     Voreinstellungsdaten.SH = false;
                     voreinstellungSchnellHilfeEFI.StandardWert = false;
                     voreinstellungSchnellHilfeEFI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.HinweisText, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                    voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -383,7 +384,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         {
                             voreinstellungSchnellHilfeEFI.AddMeldung(entfernungsMeldungen.FirstOrDefault());
                         }
-                        voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                        voreinstellungSchnellHilfeEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -399,7 +400,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                     Voreinstellungsdaten.TA6 = false;
                     voreinstellungKrankenTageGeldEFI.StandardWert = false;
                     voreinstellungKrankenTageGeldEFI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.HinweisText, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                    voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -417,7 +418,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         {
                             voreinstellungKrankenTageGeldEFI.AddMeldung(entfernungsMeldung);
                         }
-                        voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.VorbelegungNichtAendernHintergrundgrau);
+                        voreinstellungKrankenTageGeldEFI.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -499,13 +500,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         {
             //Felder für die einzelnen Personen
             BT_ErfassungsfeldInfo personendatenExpander = BT_LebenEfiFactory.PersonendatenExpander;
-            personendatenExpander.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            personendatenExpander.AddKennzeichen(BT_Kennzeichen.Expander);
 
             BT_Person kunde = VersichertePerson;
 
             // Versicherte Personen
             BT_ErfassungsfeldInfo versichertePersonGrp = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(kunde, null);
-            versichertePersonGrp.AddKennzeichen(BT_Kennzeichen.StyleIntegrierterExpander);
+            versichertePersonGrp.AddKennzeichen(BT_Kennzeichen.Expander);
 
             // Geburtstag versichtertePerson
             GeburtsdatumEfiHinzufuegen(versichertePersonGrp, kunde);
@@ -767,7 +768,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.StyleInklusiveExpander,
+                            Kennzeichen = BT_Kennzeichen.Expander,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                         break;
@@ -778,7 +779,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Gesundheit",
                             KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.StyleInklusiveExpander | BT_Kennzeichen.GesundheitsFragebogen
+                            Kennzeichen = BT_Kennzeichen.Expander | BT_Kennzeichen.GesundheitsPruefungBeiWeiter
                         };
                         break;
 
@@ -805,7 +806,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                 }
 
                 if (this.Json)
-                    BT_DMSchnittstelleJson.AddJsonInfo(tabInfo);
+                    BT_DMSchnittstelleJson.AddJsonInfo(tabInfo, true);
 
                 return tabInfo;
             }
@@ -1173,7 +1174,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                         // Amounts that already have both keep them.
                         if (!vsOderLs.Werteinheit.HasValue || !vsOderLs.Waehrung.HasValue)
                         {
-                            vsOderLs.Werteinheit = BT_ST_Werteinheit.Euro;
+                            vsOderLs.Werteinheit = BT_ST_Werteinheit.EURO;
                             vsOderLs.Waehrung = BT_ST_Waehrungsschluessel.EUR;
                         }
                         break;
@@ -1251,12 +1252,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                 };
 
                 // Uses the default message id because the hint is identified only by its text.
-                IBT_Meldung meldungWegenSgu = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.AllgemeinerHinweis, default(BT_ST_Meldung), "Dies ist ein Alt-Fall mit SGU-Tarif, bitte wechseln Sie ins Programm 'Grundfähigkeit'.");
+                IBT_Meldung meldungWegenSgu = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, default(BT_ST_Meldung), "Dies ist ein Alt-Fall mit SGU-Tarif, bitte wechseln Sie ins Programm 'Grundfähigkeit'.");
                 buttonModulWechsel.AddMeldung(meldungWegenSgu);
 
                 _tabEfi.Add(buttonModulWechsel);
 
-                Global.Version.Modul urpsrungsModul = Global.Version.Modul.Grundfaehigkeit;
+                Global.Version.Modul urpsrungsModul = Global.Version.Modul.LV_Grundfähigkeit;
                 // From here on the contract and the log are tagged with the target module rather
                 // than this one, so anything saved or logged later for this case carries the
                 // 'Grundfaehigkeit' name.
@@ -1268,7 +1269,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
                 // The serialized contract is packed into a file for the other program module; the
                 // file bytes are attached to the button below, so pressing it opens the same case
                 // there. The generator is called with a fixed program id and no advice messages.
-                new CalneDexDateiGenerator().TryGeneriereCalneDexDatei(antrag: BT_Basis.ToByteArray(this.Antrag), programmid: "00000000-0000-0000-0000-000000000000", modulname: modulCalneDexDatei, meldungenAusBeratung: dateiName, btDatei: out byte[] btDatei, btDateiname: out string btDateiname);
+                new CalneDexDateiGenerator().TryGeneriereCalneDexDatei(serialisierterAntragAlsByteArray: BT_Basis.ToByteArray(this.Antrag), calnedexDateiId: "00000000-0000-0000-0000-000000000000", navigationsZuordnung: modulCalneDexDatei, letzteraktivierterTab: dateiName, calneDexDateiContent: out byte[] btDatei, meldung: out string btDateiname);
 
 
                 BT_BasisOF.DatenpaareFuerDateiLadenBestuecken(buttonModulWechsel, btDatei);
@@ -1301,7 +1302,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BU
         /// </summary>
         private void SetModulName()
         {
-            string modulname = SYRIVO.Net.Global.Version.Modul.Berufsunfaehigkeit.ToString();
+            string modulname = SYRIVO.Net.Global.Version.Modul.LV_Berufsunfähigkeit.ToString();
             // Without a TAA only the logging name is set.
             if (TAA != null)
             {

@@ -19,6 +19,6 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Nachhaltigkeit,
 
         [EnumMember(Value = "Keine")]
-        Keine
+        Keine,
     }
 }

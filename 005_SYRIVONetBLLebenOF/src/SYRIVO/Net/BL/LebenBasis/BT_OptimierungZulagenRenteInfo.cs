@@ -3,7 +3,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Extentions;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.LebenBasis
@@ -58,7 +57,7 @@ namespace SYRIVO.Net.BL.LebenBasis
             {
                 // The display text differs from the key. The key stays "Individuell", the enum
                 // name.
-                return new BT_OptimierungZulagenRenteInfo("Individuelle Vorgabe", BT_ST_Eigenbeitragsart.Individuell.ToString(), BT_ST_Eigenbeitragsart.Individuell);
+                return new BT_OptimierungZulagenRenteInfo("Individuelle Vorgabe", BT_ST_Eigenbeitragsart.individuell.ToString(), BT_ST_Eigenbeitragsart.individuell);
             }
         }
 
