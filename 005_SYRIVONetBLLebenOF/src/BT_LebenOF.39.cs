@@ -12,6 +12,8 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -50,7 +52,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         BT_DMSchnittstelleErweiterungen.AddMeldung(_beitragsDepotPar, iblistMeldung.FirstOrDefault());
                     }
                 }
-                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.NichtBearbeitbar);
+                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
             }
 
             // With a deposit preset type, a deposit object is forced to exist and the field is
@@ -59,7 +61,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (_lebenProdukt.Beitragsdepot == null)
                     _lebenProdukt.Beitragsdepot = new BT_Beitragsdepot();
-                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.NichtBearbeitbar);
+                _beitragsDepotPar.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
                 _beitragsDepotPar.PflichtFeld = false;
             }
             BT_DMSchnittstelleErweiterungen.AddToMitRefLebenProdukt(_beitragsDepotPar, _gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
@@ -77,7 +79,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 
                 if (BT_VorgabeArtInfo.IstVorgabeArtBeitragsdepot(_lebenProdukt))
                 {
-                    _efiVorgabeBeitragsdepot.AddKennzeichen(BT_Kennzeichen.NichtBearbeitbar);
+                    _efiVorgabeBeitragsdepot.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
                 }
 
                 BT_ErfassungsfeldInfo<decimal?> _efiBeitragsdepoteinzahlung = BT_LebenEfiFactory.BeitragsdepoteinzahlungEfi(AktuellerBenutzer);
@@ -180,7 +182,7 @@ namespace SYRIVO.Net.BL.LebenOF
             _efiEintrittsalter.Einheit = "Jahren";
             _efiEintrittsalter.UpdateNoetig = false;
             _efiEintrittsalter.PflichtFeld = false;
-            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.NichtBearbeitbar);
+            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
 
             var _eintrittsalterKI = new BT_EintrittsalterHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
 
@@ -217,7 +219,7 @@ namespace SYRIVO.Net.BL.LebenOF
             _efiEintrittsalter.Einheit = "Jahren";
             _efiEintrittsalter.UpdateNoetig = false;
             _efiEintrittsalter.PflichtFeld = false;
-            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.NichtBearbeitbar);
+            _efiEintrittsalter.AddKennzeichen(BT_Kennzeichen.Nichtbearbeitbar);
 
             var _eintrittsalterKI = new BT_EintrittsalterHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
 

@@ -2,85 +2,25 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using SYRIVO.Net.BL.Antrag.API;
-using SYRIVO.Net.BL.AntragLebenOF.Modelbuilder_OF;
-using SYRIVO.Net.BL.Antragserstellung.API.Extensions;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Datenfelder;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Berechnungseinheit;
-using SYRIVO.Net.BL.Berechnungseinheit.API;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.Bild;
-using SYRIVO.Net.BL.Bildoperation;
-using SYRIVO.Net.BL.Bildoperation.API;
-using SYRIVO.Net.BL.Bildoperation.API.Extensions;
-using SYRIVO.Net.BL.Bildoperation.Exceptions;
-using SYRIVO.Net.BL.Bildoperation.Partitur;
-using SYRIVO.Net.BL.Bildoperation.Produkt;
-using SYRIVO.Net.BL.Bildschirmausgabe;
-using SYRIVO.Net.BL.Bildschirmausgabe.Herzbild;
-using SYRIVO.Net.BL.Bildschirmausgabe.Methodenobjekt;
-using SYRIVO.Net.BL.BildschirmausgabeListenverzeichnisse;
-using SYRIVO.Net.BL.BL_Basis;
-using SYRIVO.Net.BL.Datenspeicher;
-using SYRIVO.Net.BL.Datenspeicher.Objekte;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Druckausgabesteuerung.API;
-using SYRIVO.Net.BL.Druckausgabesteuerung.API.DTO;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Dokumentenbestatter;
-using SYRIVO.Net.BL.Generationswechsel;
-using SYRIVO.Net.BL.Global;
-using SYRIVO.Net.BL.Infoblatt;
-using SYRIVO.Net.BL.Kommunikation;
+using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.LebenOF.Optionswerte;
 using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
-using SYRIVO.Net.BL.Licht;
-using SYRIVO.Net.BL.Partnerauswahl;
-using SYRIVO.Net.BL.Partnerauswahl.API;
-using SYRIVO.Net.BL.Rechtevergabe;
-using SYRIVO.Net.BL.Schnittstellenhandling;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
-using SYRIVO.Net.BL.SteuerRechner.DTO;
-using SYRIVO.Net.BL.Str;
-using SYRIVO.Net.BL.Str.Schnittstelle;
-using SYRIVO.Net.BL.Unfall.API;
-using SYRIVO.Net.BL.Unfall.API.DTO.Input;
-using SYRIVO.Net.BL.Unfall.API.DTO.Output;
-using SYRIVO.Net.BL.Unfall.Datenspeicher;
-using SYRIVO.Net.BL.Verarbeitungsprotokoll;
-using SYRIVO.Net.BL.Versorgungsanalyse.API.DTO;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Namenskonfiguration;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Konfiguration;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Allgemein.Exception;
-using SYRIVO.Net.DM.Zendelio.Konfigurationsstrukturen;
-using SYRIVO.Net.DM.Zendelio.Konfigurationsstrukturen.API;
-using SYRIVO.Net.DM.Zendelio.Konfigurationsstrukturen.Debug;
-using SYRIVO.Net.DM.Zendelio.Xml;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.FildsHotspot;
-using SYRIVO.Net.DM.Schnittstelle.FildsHotspot.API;
-using SYRIVO.Net.DM.Schnittstelle.FildsHotspot.Verarbeitung;
-using SYRIVO.Net.DM.Schnittstelle.Plausibilitaetsmeldung;
-using SYRIVO.Net.DM.Schnittstelle.Struktur;
-using SYRIVO.Net.DM.Schnittstelle.Verarbeitungsprotokoll;
-using SYRIVO.Net.Global.API;
-using SYRIVO.Net.Helper.Common;
-using SYRIVO.Service.Generik;
-using SYRIVO.Service.Info;
-using SYRIVO.Service.Protokoll;
 using Unfall;
-using Unfall.TextbausteinHandling;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Tarifierung = SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -102,7 +42,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente jährlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente)));
                 // Same benefit as the row above, requested with monthly payment mode instead of
                 // the default.
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente monatlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.monatlich)));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Anfangsrente monatlich", ((BT_Tarifierung.BT_Elementarprodukt)_hv).GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GesamteRente, BT_ST_Zahlungsweise.Monatlich_8)));
             }
         }
 
@@ -188,7 +128,7 @@ namespace SYRIVO.Net.BL.LebenOF
         /// <param name="_ep"></param>
         /// <param name="_zusatzText">darf NULL sein</param>
         /// <param name="_bisAlter"></param>
-        public void BausteinDynamik(List<BT_AusgabeObjekt> _ausgabeListe, BT_Elementarprodukt _ep, string _zusatzText, bool _bisAlter = false)
+        public void BausteinDynamik(List<BT_AusgabeObjekt> _ausgabeListe, BT_Elementarprodukt _ep, string _zusatzText = "", bool _bisAlter = false)
         {
             string tmpText = "";
             // The end age is always looked up here, even when _bisAlter is false and it is never

@@ -18,19 +18,18 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
 
-using SYRIVO.Net.DM.Bipro.Status;
 using SYRIVO.Net.BL.LebenBasis;
 
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Antrag;
 
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
-using SYRIVO.Net.BL.Global;
 
 
 namespace SYRIVO.Net.BL.LebenOF
@@ -305,9 +304,9 @@ namespace SYRIVO.Net.BL.LebenOF
 
             BausteinDynamik(ret, lebenProdukt, string.Empty, true);
 
-            if(lebenProdukt.Abrufphase != null)
+            if(lebenProdukt.HatAbrufphase())
             {
-                if(lebenProdukt.Abrufphase.GetDauerInMonaten() > 0)
+                if(lebenProdukt.HatAbrufphase())
                 {
                     // Both flag and text arrays have 21 slots so that indices up to 20 are valid.
                     // The annuity block uses rows 2 to 13 and the lump-sum block rows 15 to 20.

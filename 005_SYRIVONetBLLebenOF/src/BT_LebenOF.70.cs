@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
@@ -13,35 +12,18 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Sach;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Abschluss;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Global.BL_GlobalKompakt;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.RuleBase;
-using SYRIVO.Net.DM.Abschluss;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.BL.BasisOF.Vorgang;
-using SYRIVO.Net.BL.Basis.Local;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Leben;
-using SYRIVO.Net.BL.Schuetzen;
-using SYRIVO.Net.DM.Schuetzen;
-using SYRIVO.Net.BL.BasisOF.Hilfe;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.Versorgungsanalyse.KindersparplanVoreinstellungsdaten;
-using SYRIVO.Net.BL.BasisOF.EfiProvider;
-using SYRIVO.Net.BL.BasisOF.DynamischeVerarbeitungsfenster.Komponenten;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.BasisOF.EinstellungForm;
-using SYRIVO.Net.DM.Zendelio.Person;
-using SYRIVO.Net.BL.BasisOF.Globale_Grundverwaltung;
-using SYRIVO.Net.BL.BasisOF.Datensatzbasis;
-using bt_datenhaltung;
 using Unfall;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -114,7 +96,7 @@ namespace SYRIVO.Net.BL.LebenOF
 				_kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Berufsunfähigkeit infolge eines Unfalls"));
 				_kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Beitragsfreiheit"));
 				var brLeistungUR = _produkt.GetUnfallrenteUR(_person);
-				var ausgabewert = brLeistungUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich);
+				var ausgabewert = brLeistungUR.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
 				_kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("monatliche Rente", ausgabewert, true));
 				// The bonus row appears only when the accident pension carries a bonus pension.
 				if (brLeistungUR.HatBonusRente())
@@ -220,7 +202,7 @@ namespace SYRIVO.Net.BL.LebenOF
 			if (!String.IsNullOrEmpty(tarifBezeichnung))
 			{
 				// If no payment mode is requested, the text uses the monthly mode.
-				var zahlweise = BT_EnumToString.Zahlweise(TAA.GetKrankenProdukt().GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich);
+				var zahlweise = BT_EnumToString.Zahlweise(TAA.GetKrankenProdukt().GewuenschteZahlungsweise ?? BT_ST_Zahlungsweise.Monatlich_8);
 				var tabelle1Bezeichnung = String.Format("Beitrag für {0} {1} zusätzlich", tarifBezeichnung, zahlweise);
 				_ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(tabelle1Bezeichnung, KrankenZusatzBeitrag(tarifBezeichnung) ?? 0, true));
 				_ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
@@ -406,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							Schluessel = _tabSchluessel,
 							AnzeigeText = "AngebotPlus",
 							KindInfos = GetAngebotPlusErfassungsfelder(_pruefen),
-							Kennzeichen = BT_Kennzeichen.AnbietenUeberschreibend | BT_Kennzeichen.Mussfeld,
+							Kennzeichen = BT_Kennzeichen.Aktualisiert | BT_Kennzeichen.Pflichtfeld,
 						};
                         // Labels are set after the child fields have been built for the tab.
                         SetzeAlleBezeichnungen();
@@ -418,7 +400,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							Schluessel = _tabSchluessel,
 							AnzeigeText = "Angebot",
 							KindInfos = GetAngebotErfassungsfelder(_pruefen),
-							Kennzeichen = BT_Kennzeichen.AnbietenUeberschreibend | BT_Kennzeichen.Mussfeld,
+							Kennzeichen = BT_Kennzeichen.Aktualisiert | BT_Kennzeichen.Pflichtfeld,
 						};
                         SetzeAlleBezeichnungen();
                     }
@@ -434,7 +416,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							Schluessel = _tabSchluessel,
 							AnzeigeText = _tabSchluessel,
 							KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-							Kennzeichen = BT_Kennzeichen.AendernErlaubt | BT_Kennzeichen.OnlineAusgefuellt | BT_Kennzeichen.Mussfeld,
+							Kennzeichen = BT_Kennzeichen.Enabled | BT_Kennzeichen.Aktualisiert | BT_Kennzeichen.Pflichtfeld,
 						};
 
 					return new BT_ErfassungsfeldInfo

@@ -23,6 +23,8 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -155,7 +157,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             if (_rechnerName == "SL_Maja" ||
                 _rechnerName == "SL_BieneMajaNeu" ||
-                _rechnerName == Modul.BieneMaja.ToString() ||
+                _rechnerName == Modul.LV_BieneMaja.ToString() ||
                 _rechnerName == "LebenBieneMaja")
             {
                 return BT_LebenFactory.CreateBieneMajaRechnerRente();
@@ -169,14 +171,14 @@ namespace SYRIVO.Net.BL.LebenOF
             }
 
             if (_rechnerName == "SL_Kapitaltarife" ||
-                _rechnerName == Modul.Kapitalisierung.ToString() ||
+                _rechnerName == Modul.LV_Kapitalisierung.ToString() ||
                 _rechnerName == "Modul_Kapitalisierung")
             {
                 return BT_LebenFactory.CreateKapitalisierungstarif();
             }
 
             if (_rechnerName == "SL_KlvRechner" ||
-                _rechnerName == Modul.KapitaltarifeRechner.ToString())
+                _rechnerName == Modul.LV_Kapitaltarife.ToString())
             {
                 return BT_LebenFactory.CreateKapitaltarifeRechner();
             }
@@ -215,14 +217,14 @@ namespace SYRIVO.Net.BL.LebenOF
             }
 
             if (_rechnerName == "SL_Risiko" ||
-                _rechnerName == Modul.RisikotarifeRechner.ToString() ||
+                _rechnerName == Modul.LV_Risikotarife.ToString() ||
                 _rechnerName == "Modul_Risiko")
             {
                 return BT_LebenFactory.CreateRisikotarifeRechner();
             }
             
             if (_rechnerName == "SL_SchwereErkrankung" ||
-                _rechnerName == Modul.SchwereErkrankung.ToString() ||
+                _rechnerName == Modul.LV_DreadDisease.ToString() ||
                 _rechnerName == "Modul_SchwereErkrankung")
             {
                 return BT_LebenFactory.ErstelleDreadDiseaseRechner();
@@ -344,8 +346,8 @@ namespace SYRIVO.Net.BL.LebenOF
 
                 _meldungsliste.Clear();
                 _meldungsliste.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                    BT_ST_Meldungsart.Schluessel.Warnung,
-                    BT_ST_Meldung.Schluessel.DrückImmerFreibutton,
+                    BT_ST_Meldungsart.Warnung,
+                    BT_ST_Meldung.DrückImmerFreibutton,
                     tmpText));
             }
         }
@@ -732,8 +734,8 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 Meldungen.Add(
                     new BT_MeldungsFactory().
-                        GetBT_Meldung(BT_ST_Meldungsart.Schluessel.Fehler, 
-                        BT_ST_Meldung.Schluessel.ScAnErrorTextExtended1, 
+                        GetBT_Meldung(BT_ST_Meldungsart.Fehler, 
+                        BT_ST_Meldung.ScAnErrorTextExtended1, 
                         "Technischer Fehler beim Antragsversand: "+ex.Message));
             }
 

@@ -5,18 +5,15 @@ using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
-using SYRIVO.Net.BL.Interfaces;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.RuleSets;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -24,6 +21,8 @@ using BasisResource = SYRIVO.Net.BL.Basis.Properties.Resource;
 using LebenBasisResources = SYRIVO.Net.BL.LebenBasis.Properties.Resources;
 
 using Unfall;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {
@@ -124,7 +123,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             var lebenProdukt = LebenProdukt;
 
           
-            BT_ErfassungsfeldInfo gruppeDatenKunde = BT_BasisOF.GetExpanderModulUeberschrift(this.Daten.GetModul(), false, KundeAlsPerson);
+            BT_ErfassungsfeldInfo gruppeDatenKunde = BT_BasisOF.GetExpanderModulUeberschrift(GetModul(Daten), false, KundeAlsPerson);
 
             // Die Person
             var personenErfassungsfelder = GetPersonenErfassungsfelder(_pruefen);
@@ -167,8 +166,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             // The save button starts hidden in the graphical intermediary calculation mode and
             // visible in every other mode.
-            var btnZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer, useMinButton: true, 
-                defaultSpeichernButtonToVisible: TAA.Berechnungsmodus == BT_ST_Berechnungsmodus.VersicherungsvermittlerGrafische ? false : true);
+            var btnZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer);
+            if (btnZeile != null && TAA.Berechnungsmodus == BT_ST_Berechnungsmodus.VersicherungsvermittlerGrafische)
+            {
+                btnZeile.KindInfos.Where(_k => _k.Schluessel == "ButtonSpeichern").ToList().ForEach(_k => _k.AddKennzeichen(BT_Kennzeichen.Unsichtbar));
+            }
             if (btnZeile != null)
             {
                 gruppeDatenKunde.Add(btnZeile);
@@ -222,7 +224,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             if (gruppeSteuerdaten != null)
             {
                 // The tax group is flagged as holding stored values.
-                gruppeSteuerdaten.Kennzeichen = BT_Kennzeichen.gespeicherteWerte;
+                gruppeSteuerdaten.Kennzeichen = BT_Kennzeichen.Aktualisiert;
                 personenErfassungsfelder.Add(gruppeSteuerdaten);
             }
 
@@ -728,7 +730,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                     BT_VorgabeArtInfo.BURente.Schluessel)
                 {
                     efiBUZJNEfi.Wert = true;
-                    efiBUZJNEfi.Kennzeichen = BT_Kennzeichen.zwingend;
+                    efiBUZJNEfi.Kennzeichen = BT_Kennzeichen.Pflichtfeld;
 
                     if (!_lebenProdukt.hatBuz())
                     {

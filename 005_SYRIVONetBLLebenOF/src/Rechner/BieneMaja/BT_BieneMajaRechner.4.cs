@@ -1,4 +1,3 @@
-using SYRIVO.Helper.Common.Base;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
@@ -7,45 +6,29 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.SteuerRechner.Leben;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Service.API.Beamte;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Regelwerk;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.VSL.Maschinenergebnis.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Meldung.BL;
-using SYRIVO.Net.Global.Meldung.DM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.AntragLebenOF;
-using SYRIVO.Net.DM.Regelwerk;
-using SYRIVO.Net.DM.Compass;
-using SYRIVO.Net.BL.LebenOF.CompassLawrence;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.Versorgungsanalyse.BasisKomponenten;
-using SYRIVO.Net.BL.Unfall.Compass;
-using SYRIVO.Net.Global.Rechtevergabe;
-using SYRIVO.Net.BL.Unfall.StaticWrapper;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.DM.Bipro.Nvg;
-using SYRIVO.Net.BL.LebenOF.CrossSellingCondor;
 using System.IO;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Service.InterfaceOF;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.DM.BrainForceBeamte.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 {
@@ -115,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 						// The field is display-only here, so the mandatory flag, the bounds and
 						// their error texts are cleared. Otherwise a value the user cannot edit
 						// could still fail validation.
-						todesfallLeitung.AddKennzeichen(BT_Kennzeichen.NICHT_EDITIERBAR);
+						todesfallLeitung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 						todesfallLeitung.PflichtFeld = false;
 						todesfallLeitung.Min = null;
 						todesfallLeitung.Max = null;
@@ -271,7 +254,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 						{
 							Schluessel = _tabSchluessel,
 							AnzeigeText = "Antrag",
-							Kennzeichen = BT_Kennzeichen.ANTRAG_18_NICHT_EDITIERBAR,
+							Kennzeichen = BT_Kennzeichen.NurAnzeige,
 							KindInfos = this.GetAntragErfassungsfelder(_pruefen)
 						};
 						break;
@@ -285,8 +268,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 						};
 						if (this.GesundheitsfragenNoetig())
 						{
-							efTab.AddKennzeichen(BT_Kennzeichen.ANTRAG_18_NICHT_EDITIERBAR); // Tab vor Eingabe in GUI noch inaktiv
-							efTab.AddKennzeichen(BT_Kennzeichen.LOESCHBAR); // aber loeschbar, damit Angebotsfehlerb. / Gesundheitsfragen i.O. Sonderfaelle dargestellt werden koennen
+							efTab.AddKennzeichen(BT_Kennzeichen.NurAnzeige); // Tab vor Eingabe in GUI noch inaktiv
+							efTab.AddKennzeichen(BT_Kennzeichen.DatenLoeschenErwuenscht); // aber loeschbar, damit Angebotsfehlerb. / Gesundheitsfragen i.O. Sonderfaelle dargestellt werden koennen
 						}
 						break;
 					case "Abschluss":
@@ -567,7 +550,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 		{
 			var gruppeEinstBieneMaju = BT_LebenEfiFactory.PersonendatenExpander;
 			// The group is flagged as a Bipro view field before its children are built.
-			gruppeEinstBieneMaju.AddKennzeichen(BT_Kennzeichen.BIPRO_SICHTFELD);
+			gruppeEinstBieneMaju.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
 			var kinderListe = new List<BT_ErfassungsfeldInfo>();
 
@@ -607,8 +590,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 		{
 			var kind = this.KindBieneMaja;
 			var infoOberpunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt(nameof(BT_LebenEfiFactory.GruppeZuVersorgendesKind), AnzeigetextUberschriftKind());
-			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.BIPRO_GRUPPE);
-			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.ANTRAG_18_PONR);
+			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
+			infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 			this.KindErfassungsfelderHinzufuegen(infoOberpunkt, _lebenProdukt, false);
 
 			var hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
@@ -634,12 +617,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 					var efiBeruf = infoOberpunkt.KindInfos.FirstOrDefault(_efi => _efi.Schluessel == "Beruf");
 					if (efiBeruf != null)
 					{
-						efiBeruf.AddKennzeichen(BT_Kennzeichen.NICHT_EDITIERBAR);
+						efiBeruf.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					}
 					var efiBerufsstand = infoOberpunkt.KindInfos.FirstOrDefault(_efi => _efi.Schluessel == "Berufsstand");
 					if (efiBerufsstand != null)
 					{
-						efiBerufsstand.AddKennzeichen(BT_Kennzeichen.NICHT_EDITIERBAR);
+						efiBerufsstand.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 					}
 				}
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.AngestellteOed;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
@@ -28,6 +27,9 @@ using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using SYRIVO.Net.BL.AngestellteOed;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 {
@@ -148,13 +150,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             // Without a TAA, only the log application name is set.
             if (TAA != null)
             {
-                TAA.Modulname = Modul.KompassArbeitskraft.ToString();
+                TAA.Modulname = Modul.LV_KompassArbeitskraft.ToString();
                 AnalyseDaten.SteuerlicheAnalyse = true;
                 IstBUkompass = true;
                 VersorgungNeuBerechnen = false;
             }
 
-            Log4BT.Applikation = Modul.KompassArbeitskraft.ToString();
+            Log4BT.Applikation = Modul.LV_KompassArbeitskraft.ToString();
         }
 
         /// <summary>
@@ -274,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Personen",
                             KindInfos = GetPersonenErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Zweispaltig | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.ScrollbarVertikal
+                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Bedarf":
                         {
@@ -283,7 +285,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                                 Schluessel = _tabSchluessel,
                                 AnzeigeText = "Bedarf",
                                 KindInfos = GetBedarfErfassungsfelder(_pruefen),
-                                Kennzeichen = BT_Kennzeichen.Zweispaltig | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.ScrollbarVertikal
+                                Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
                             };
                             // Showing the Bedarf tab marks the needs analysis as wanted.
                             AnalysePartnerDatenKunde.NichtGewuenscht = false;
@@ -295,7 +297,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "AngebotPlus",
                             KindInfos = GetProduktErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Zweispaltig | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.ScrollbarVertikal
+                            Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1 | BT_Kennzeichen.ExpanderOffen | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Ausgabe":
                         return new BT_ErfassungsfeldInfo
@@ -309,7 +311,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.ScrollbarVertikal,
+                            Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite,
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                     case "Gesundheit":
@@ -318,7 +320,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Gesundheit",
                             KindInfos = GetGesundheitErfassungsfelder(_pruefen),
-                            Kennzeichen = BT_Kennzeichen.Einspaltig | BT_Kennzeichen.ScrollbarVertikal
+                            Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite | BT_Kennzeichen.UeberDieGanzeBreite
                         };
                     case "Abschluss":
                         return new BT_ErfassungsfeldInfo
@@ -844,7 +846,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 
                 #endregion
 
-                gruppeVersorgungswunsch.AddKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+                gruppeVersorgungswunsch.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                 expanderModul.Add(gruppeVersorgungswunsch);
             }
 
@@ -887,7 +889,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     {
                         // When the optimisation targets the gap, the preset value is computed and
                         // the advisor cannot edit it.
-                        buVorgabeWert.Kennzeichen = BT_Kennzeichen.Disabled;
+                        buVorgabeWert.Kennzeichen = BT_Kennzeichen.Deaktiviert;
 
                         BT_Elementarprodukt elementarproduktHV = lebenProdukt.GetHauptVersicherung();
                         decimal faktBonusrente = 1.0M;
@@ -947,7 +949,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 
                 #endregion
 
-                gruppeBU.RemoveKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+                gruppeBU.RemoveKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                 expanderModul.Add(gruppeBU);
             }
             #endregion
@@ -1060,11 +1062,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
 
                                                 if (zeigeNichtAn)
                                                 {
-                                                    buLeistungsumfang.AddKennzeichen(BT_Kennzeichen.Disabled);
+                                                    buLeistungsumfang.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                                                 }
-                                                else if (buLeistungsumfang.BesitztKennzeichen(BT_Kennzeichen.Disabled))
+                                                else if (buLeistungsumfang.BesitztKennzeichen(BT_Kennzeichen.Deaktiviert))
                                                 {
-                                                    buLeistungsumfang.RemoveKennzeichen(BT_Kennzeichen.Disabled);
+                                                    buLeistungsumfang.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
                                                 }
                                             }
                                         }
@@ -1131,13 +1133,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 {
                     // The coverage and pension amount in the supplementary group are disabled,
                     // because they follow the main BU choice.
-                    buLeistungsumfang.Kennzeichen = BT_Kennzeichen.Disabled;
+                    buLeistungsumfang.Kennzeichen = BT_Kennzeichen.Deaktiviert;
                 }
 
                 BT_ErfassungsfeldInfo buHoeheDerRenteMin = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeZusatzversBU, "BuzHoeheDerRente");
                 if (buHoeheDerRenteMin != null)
                 {
-                    buHoeheDerRenteMin.Kennzeichen = BT_Kennzeichen.Disabled;
+                    buHoeheDerRenteMin.Kennzeichen = BT_Kennzeichen.Deaktiviert;
                 }
 
                 // Änderung Gruppe
@@ -1148,7 +1150,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     // is fixed to the capped gap and cannot be edited.
                     if (BT_OptimierungLueckeInfo.IstOptimierungNachVersorgungsluecke(lebenProdukt))
                     {
-                        buVorgabeBuRenteMin.Kennzeichen = BT_Kennzeichen.Disabled;
+                        buVorgabeBuRenteMin.Kennzeichen = BT_Kennzeichen.Deaktiviert;
                         decimal? buLueckeBeruf = GetBuLueckeBeruf();
                         BT_BuzRenteEurVorgabe.SetBuzRenteVorgabewert(buLueckeBeruf, lebenProdukt, VersichertePerson, AlleBuzAuspraegungen);
                         BT_BuzRenteEurVorgabe.SetBuzRenteVorgabewert(buLueckeBeruf, lebenProduktZweitesProdukt, VersichertePerson,
@@ -1236,8 +1238,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             IBT_Meldung lzMultiple2 = null;
             // The 25/75 clause is offered only if both products allow it. Otherwise it is removed
             // from both condition lists, and the first available reason is attached as a message.
-            if ((BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProdukt, VersichertePerson, TarifBegrenzungen, ref lzMultiple1)
-                && BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProduktZweitesProdukt, VersichertePerson, TarifBegrenzungen, ref lzMultiple2)) == false)
+            if ((BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProdukt, VersichertePerson, TarifBegrenzungen, out lzMultiple1)
+                && BT_BUBedingungen.Ist2575KlauselErlaubt(lebenProduktZweitesProdukt, VersichertePerson, TarifBegrenzungen, out lzMultiple2)) == false)
             {
                 BT_ErfassungsfeldInfo buBedinungen = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeBU, "BuBedingungen");
                 if (buBedinungen != null)
@@ -1257,7 +1259,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     // The conditions field is locked only if a reason message exists.
                     if (lzMultiple1 != null || lzMultiple2 != null)
                     {
-                        buBedinungen.AddKennzeichen(BT_Kennzeichen.Disabled);
+                        buBedinungen.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     }
                 }
             }
@@ -1270,7 +1272,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 BT_ErfassungsfeldInfo buRentensteigerungMin = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeBU, "Rentensteigerung");
                 if (buRentensteigerungMin != null)
                 {
-                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
             }
 
@@ -1280,7 +1282,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 BT_ErfassungsfeldInfo buRentensteigerungMin = BT_DMSchnittstelleErweiterungen.SucheEindeutigenNachkommen(gruppeBU2es, "Rentensteigerung");
                 if (buRentensteigerungMin != null)
                 {
-                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    buRentensteigerungMin.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
             }
 
@@ -1288,7 +1290,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             // The selection is locked and any earlier choice is cleared.
             if (!(verlauf1 || verlauf2))
             {
-                produktAuswahl.AddKennzeichen(BT_Kennzeichen.Disabled);
+                produktAuswahl.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 HatBenutzerProduktGewaehlt = false;
             }
             else
@@ -1297,11 +1299,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 // second one is a term life policy.
                 if (tarifbezeichnung1 == tarifbezeichnung2)
                 {
-                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
                 else if (lebenProduktZweitesProdukt.IstRisikoLebensversicherung())
                 {
-                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Disabled);
+                    produktAuswahl.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
             }
             #endregion
@@ -1319,7 +1321,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 {
                     Schluessel = "ButtonPdfBuLeistungsunterschied",
                     AnzeigeText = "BU-Leistungsunterschiede",
-                    Typ = BT_Typ.BUTTON,
+                    Typ = BT_Typ.Button,
                     PflichtFeld = false,
                     Wert = false,
                     UpdateNoetig = true
@@ -1615,7 +1617,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             };
             if (istBeamter)
             {
-                efiBruttomtl.AddKennzeichen(BT_Kennzeichen.BreiteDrittel);
+                efiBruttomtl.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
             }
 
             efiBruttomtl.AddTo(gruppe, GetWertBedarfsermittlung, SetWertBedarfsermittlung, true);
@@ -1642,7 +1644,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             if (_person.GetNettoVorgabeArt() != BT_ST_NaeherungErfassung.Netto)
             {
                 efiNettomtl.AnzeigeFormat = null;
-                efiNettomtl.AddKennzeichen(BT_Kennzeichen.BreiteDrittel);
+                efiNettomtl.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
             }
             efiNettomtl.AddTo(gruppe, GetWertBedarfsermittlung);
 
@@ -1686,7 +1688,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 AnzeigeText = "Nach Steuer",
                 Einheit = "EUR",
                 UpdateNoetig = false,
-                Kennzeichen = BT_Kennzeichen.BreiteDrittel
+                Kennzeichen = BT_Kennzeichen.Seitenteilung2zu1
             };
             decimal nettoMtl = _person.GetNettoMtl() ?? 0;
             decimal bedarf = nettoMtl;
@@ -1750,7 +1752,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             if (bu != null && bu.Schluessel != BT_BUVorsorgeartVorgabeInfo.VorgabeKunde.Schluessel)
             {
                 eEinkommenBrutto.PflichtFeld = false;
-                eEinkommenBrutto.AddKennzeichen(BT_Kennzeichen.BreiteDrittel);
+                eEinkommenBrutto.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
             }
             if (bu == null)
             {
@@ -1787,7 +1789,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
             // Company pension fields are shown only to non-civil-servants.
             if (!_person.IstBeamter())
             {
-                new BT_ErfassungsfeldInfo { Schluessel = "VorsorgeBav", AnzeigeText = "Betriebliche Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Unterueberschrift }.AddTo(gruppe);
+                new BT_ErfassungsfeldInfo { Schluessel = "VorsorgeBav", AnzeigeText = "Betriebliche Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Ueberschrift }.AddTo(gruppe);
                 BT_ErfassungsfeldInfo<decimal?> dv40b = BT_ErfassungsfeldFabrik.InfoDecimal("VorsorgeDv40b", "Direktversicherung nach § 40 b");
                 dv40b.AnzeigeFormat = "#,##0";
                 dv40b.AddTo(gruppe, GetWertVorhandeneVersorgung);
@@ -1813,7 +1815,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 pz.AddTo(gruppe, GetWertVorhandeneVersorgung);
             }
 
-            new BT_ErfassungsfeldInfo { Schluessel = "VorsorgePrv", AnzeigeText = "Private Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Unterueberschrift }.AddTo(gruppe);
+            new BT_ErfassungsfeldInfo { Schluessel = "VorsorgePrv", AnzeigeText = "Private Arbeitskraft-Vorsorge", Kennzeichen = BT_Kennzeichen.Ueberschrift }.AddTo(gruppe);
             BT_ErfassungsfeldInfo<decimal?> priv = BT_ErfassungsfeldFabrik.InfoDecimal("VorsorgePrivat", "Private Versicherungen der Schicht 3");
             priv.AnzeigeFormat = "#,##0";
             priv.AddTo(gruppe, GetWertVorhandeneVersorgung);
@@ -1992,7 +1994,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 versorgungsSumme = new BT_VersorgungsSumme
                 {
                     ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                     Waehrung = BT_ST_Waehrungsschluessel.EUR
                 };
                 AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungsSumme);
@@ -2007,7 +2009,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 versorgungsSumme2 = new BT_VersorgungsSumme
                 {
                     ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                    Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                     Waehrung = BT_ST_Waehrungsschluessel.EUR
                 };
                 AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungsSumme2);
@@ -2076,7 +2078,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         versorgungswunschKeineVorgabeNetto = new BT_VersorgungsSumme
                         {
                             ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                             Waehrung = BT_ST_Waehrungsschluessel.EUR
                         };
                         AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungswunschKeineVorgabeNetto);
@@ -2091,7 +2093,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                         versorgungswunschBavNetto = new BT_VersorgungsSumme
                         {
                             ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                             Waehrung = BT_ST_Waehrungsschluessel.EUR
                         };
                         AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(versorgungswunschBavNetto);
@@ -2227,7 +2229,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                 case "VorsorgeUk":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
                         BT_ST_Versorgungsart.KeineVorgabe,
-                        BT_ST_RechtlicheGestaltung.Unterstützungskasse, false);
+                        BT_ST_RechtlicheGestaltung.Unterstuetzungskasse, false);
                 case "VorsorgePz":
                     return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(
                         BT_ST_Versorgungsart.KeineVorgabe,
@@ -2317,7 +2319,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
         protected override BT_ErfassungsfeldInfo GetGruppeVoreinstellungen(bool _pruefen)
         {
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeVoreinstellungen;
-            gruppe.AddKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+            gruppe.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
             foreach (BT_ErfassungsfeldInfo efi in GetVoreinstellungenRechner(_pruefen))
             {
                 gruppe.Add(efi);
@@ -2340,7 +2342,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
         protected override BT_ErfassungsfeldInfo GetGruppeKunde(bool _pruefen)
         {
             BT_ErfassungsfeldInfo gruppe = BT_LebenEfiFactory.GruppeKundeEFI;
-            gruppe.AddKennzeichen(BT_Kennzeichen.BreiteGanzeSeite);
+            gruppe.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
 
             BT_Person person = KundeAlsPerson;
 
@@ -2704,7 +2706,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft
                     BT_VorhandenerVersorgungsbaustein probeBaustein = new BT_VorhandenerVersorgungsbaustein
                     {
                         ArtID = BT_ST_Versorgungsart.KeineVorgabe,
-                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                        Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                         RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.PrivaterFondsUnternehmensbezogen,
                         Wert = untereRente
                     };
