@@ -358,6 +358,15 @@ namespace SYRIVO.Net.DM.Schnittstelle
         einfachesEFIText = GruppeOhneExpander,
         // Feld länger bearbeiten: das Eingabefeld steht über die ganze Breite.
         LaengerBearbeiten = UeberDieGanzeBreite,
+        // Eingabe erforderlich: das Pflichtfeld.
+        Eingabepflicht = Pflichtfeld,
+        // Feld gilt als fehlerfrei: ein Fehler am Feld wird nicht bewertet.
+        Fehlerfrei = UnbewerteterFehler,
+        // Nur im Beratungsgespräch angezeigt bzw. sichtbar: die Beratungsdarstellung.
+        AnzeigeNurBeratungsgespraech = BeratungAufZeileReduzieren,
+        SichtbarBeratungsgespraech = BeratungAufZeileReduzieren,
+        // Reiter mit eigener Berechnung: beim Weiter wird gerechnet.
+        Eigenberechnung = RechnenBeiWeiter,
 
         #endregion
 
@@ -370,6 +379,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
         // dieses Kennzeichen trägt. Kodiert als Kombination zweier sich ausschließender Button-Arten
         // (PDF-Button / Video-Button), die kein Feld zugleich trägt.
         DBAutomatischErstellen = PdfButton | VideoButton,
+        // Ausblenden, Setter nicht aufrufen; ein Pflichtfeld-Bit wird nicht gesetzt.
+        AddUnsichtbarUndKeinSetterUndKeinPflichtfeld = Unsichtbar | SetterNichtAufrufen,
+        // Ebenso ohne freies Bit: Standardwerte des Reiters setzen bzw. den Vorgabewert indexieren,
+        // kodiert als Kombination der Info-Button-Art mit einer anderen Button-Art, die kein Feld zugleich trägt.
+        SetzeStandardWert = InfoButton | VideoButton,
+        Indexierung = InfoButton | PdfButton,
 
         #endregion
     }

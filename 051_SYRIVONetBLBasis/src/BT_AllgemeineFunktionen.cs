@@ -223,7 +223,7 @@ namespace SYRIVO.Net.BL.Basis
         /// <summary>
         /// Die Zahl in hochgestellten Ziffern, z.B. für Fußnotenzeichen ("¹").
         /// </summary>
-        public static string KonvertToHochgestelltString(int _zahl)
+        public static string KonvertToHochgestelltString(this int _zahl)
         {
             StringBuilder sb = new StringBuilder();
             if (_zahl < 0)

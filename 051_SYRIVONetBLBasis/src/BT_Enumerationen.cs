@@ -176,7 +176,8 @@ namespace SYRIVO.Net.BL.Basis
         {
             EfiSeite,
             RechenErgebnisSeite,
-            PruefungErgebnisSeite
+            PruefungErgebnisSeite,
+            NichtsZuTun
         }
 
         public enum BT_Zusatzinfo

@@ -2,13 +2,9 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Beratung.Service.SteuerRechnerService;
-using SYRIVO.Net.DM.Bipro.Global;
-using SYRIVO.Net.DM.Bipro.SteuerRechner;
 
 namespace SYRIVO.Net.BL.RentenKompassOF
 {
@@ -41,7 +37,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				// With no wished-for provision the getter returns 0 rather than null, so bindings
 				// show zero instead of an empty field. A present block can still pass a null Wert
 				// through.
-				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.persoenlicheRente);
+				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
 				if (gewVersorgung == null) return 0;
 				return gewVersorgung.Wert;
 			}
@@ -53,7 +49,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.persoenlicheRente);
+				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
 				if (gewVersorgung == null) return 0;
 				return gewVersorgung.GewichteterWertHeute;
 			}
@@ -66,7 +62,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.persoenlicheRente);
+				BT_Versorgungsbaustein gewVersorgung = AnalysePartnerDaten.GetGewuenschteVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
 				if (gewVersorgung == null) return 0;
 				return gewVersorgung.GewichteterWertRentenBeginn;
 			}
@@ -83,9 +79,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 				// weighted to today and weighted to pension start differ only in the
 				// BT_GewichteterWert argument.
 				return
-					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.persoenlicheRente,
-					                                                  BT_ST_Zahlungsweise.monatlich,
-					                                                  BT_GewichteterWert.NichtGew);
+					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung,
+					                                                  BT_ST_Zahlungsweise.Monatlich_8,
+					                                                  BT_GewichteterWert.Ohne);
 			}
 		}
 
@@ -97,9 +93,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.persoenlicheRente,
-																	  BT_ST_Zahlungsweise.monatlich,
-																	  BT_GewichteterWert.GewHeute);
+					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung,
+																	  BT_ST_Zahlungsweise.Monatlich_8,
+																	  BT_GewichteterWert.Heute);
 			}
 		}
 
@@ -111,9 +107,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.persoenlicheRente,
-																	  BT_ST_Zahlungsweise.monatlich,
-																	  BT_GewichteterWert.GewRentenbeginn);
+					AnalysePartnerDaten.GetVersorgungsLueckeInflation(BT_ST_Versorgungsart.Gesamtversorgung,
+																	  BT_ST_Zahlungsweise.Monatlich_8,
+																	  BT_GewichteterWert.Rentenbeginn);
 			}
 		}
 
@@ -126,7 +122,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.persoenlicheRente, BT_GewichteterWert.NichtGew);
+					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung, BT_GewichteterWert.Ohne);
 			}
 		}
 		/// <summary>
@@ -137,7 +133,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.persoenlicheRente, BT_GewichteterWert.GewHeute);
+					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung, BT_GewichteterWert.Heute);
 			}
 		}
 		/// <summary>
@@ -148,7 +144,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			get
 			{
 				return
-					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.persoenlicheRente, BT_GewichteterWert.GewRentenbeginn);
+					AnalysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung, BT_GewichteterWert.Rentenbeginn);
 			}
 		}
 
@@ -159,7 +155,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.NichtGew, BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Ohne, BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -169,7 +165,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.GewHeute, BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Heute, BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -179,7 +175,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.GewRentenbeginn, BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetPrivateVersorgungWert(BT_GewichteterWert.Rentenbeginn, BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 
@@ -190,7 +186,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.NichtGew, BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Ohne, BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -200,7 +196,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.GewHeute, BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Heute, BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -210,7 +206,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.GewRentenbeginn, BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetBetrieblicheVersorgungWert(BT_GewichteterWert.Rentenbeginn, BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 
@@ -222,9 +218,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.sonstige,
-				                                                       BT_GewichteterWert.NichtGew,
-				                                                       BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Sonstige,
+				                                                       BT_GewichteterWert.Ohne,
+				                                                       BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -234,9 +230,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.sonstige,
-																	   BT_GewichteterWert.GewHeute,
-																	   BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Sonstige,
+																	   BT_GewichteterWert.Heute,
+																	   BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -246,9 +242,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.sonstige,
-																	   BT_GewichteterWert.GewRentenbeginn,
-																	   BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.Sonstige,
+																	   BT_GewichteterWert.Rentenbeginn,
+																	   BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 
@@ -259,9 +255,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.privatUeberOed,
-				                                                       BT_GewichteterWert.NichtGew,
-				                                                       BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD,
+				                                                       BT_GewichteterWert.Ohne,
+				                                                       BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -271,9 +267,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.privatUeberOed,
-																	   BT_GewichteterWert.GewHeute,
-																	   BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD,
+																	   BT_GewichteterWert.Heute,
+																	   BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 		/// <summary>
@@ -283,9 +279,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.privatUeberOed,
-																	   BT_GewichteterWert.GewRentenbeginn,
-																	   BT_ST_Versorgungsart.persoenlicheRente);
+				return AnalysePartnerDaten.GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD,
+																	   BT_GewichteterWert.Rentenbeginn,
+																	   BT_ST_Versorgungsart.Gesamtversorgung);
 			}
 		}
 
@@ -311,7 +307,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				// Each missing sum is read as 0. That keeps the Abgaben differences defined when a
 				// value is absent.
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.persoenlicheRente).Wert ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).Wert ?? 0;
 			}
 		}
 		/// <summary>
@@ -321,7 +317,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.persoenlicheRente).GewichteterWertHeute ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterWertHeute ?? 0;
 			}
 		}
 		/// <summary>
@@ -331,7 +327,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.persoenlicheRente).GewichteterWertRentenBeginn ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterWertRentenBeginn ?? 0;
 			}
 		}
 
@@ -343,7 +339,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.persoenlicheRente).NettoWert ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).NettoWert ?? 0;
 			}
 		}
 		/// <summary>
@@ -353,7 +349,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.persoenlicheRente).GewichteterNettoWertHeute ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterNettoWertHeute ?? 0;
 			}
 		}
 		/// <summary>
@@ -363,7 +359,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 		{
 			get
 			{
-				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.persoenlicheRente).GewichteterNettoWertRentenBeginn ?? 0;
+				return AnalysePartnerDaten.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung).GewichteterNettoWertRentenBeginn ?? 0;
 			}
 		}
 

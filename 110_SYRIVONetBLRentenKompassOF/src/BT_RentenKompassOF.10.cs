@@ -1,18 +1,12 @@
 using SYRIVO.Net.BL.AngestellteOed;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.Basis.Erfassungsgruppen;
-using SYRIVO.Net.BL.Basis.ErlaeuterungsberichtMerkblatt;
-using SYRIVO.Net.BL.Basis.ErsteinschaetzungsCheck;
-using SYRIVO.Net.BL.Basis.Privat;
-using SYRIVO.Net.BL.Basis.Tabellen;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
@@ -28,38 +22,37 @@ namespace SYRIVO.Net.BL.RentenKompassOF
     /// <summary>
     /// Die Schnittstelle von Oberflächen Aktionen und der Fachlichkeit zur Rentenberatung.
     /// </summary>
-    public class BT_RentenKompassOF : SYRIVO.Net.BL.RentenKompass.BT_RentenKompass, Basis.IBT_Oberflaechensteuerung, IBT_Zentator, IBT_Druck
+    public partial class BT_RentenKompassOF : SYRIVO.Net.BL.RentenKompass.BT_RentenKompass, Basis.IBT_Oberflaechensteuerung, IBT_Zentator, IBT_Druck
     {
-        #region Propertys
+        #region Schlüssel der Erfassungsfelder
 
-        /// <summary>
-        /// Die Zugriffsmöglichkeit auf die Logik
-        /// </summary>
-        public BT_LebenOF BlLebenOF { get; }
+        private const string IDC_GruppeAusgabe = "GruppeAngebotsausgabe";
+        private const string IDC_GruppeProgrammeinstellungen = "GruppeProgrammeinstellungen";
+        private const string IDC_Inflationsbetrachtung = "Inflationsbetrachtung";
+        private const string IDC_Inflationsrate = "Inflationsrate";
+        private const string IDC_SteigerungGrv = "SteigerungGrv";
+        private const string IDC_ProfiAuswahlDepots = "ProfiAuswahlDepots";
+        private const string IDC_SteuersatzRente = "SteuersatzRente";
+        private const string IDC_GruppeKunde = "GruppeKunde";
+        private const string IDC_GruppeEhegatte = "GruppeEhegatte";
+        private const string IDC_GruppeSteuerdaten = "GruppeSteuerdaten";
+        private const string IDC_GruppeKinder = "GruppeKinder";
+        private const string IDC_GruppeBesoldung = "GruppeBesoldung";
+        private const string IDC_GruppeEinkommenAngOeD = "GruppeEinkommenAngOeD";
+        private const string IDC_GebDat = "GebDat";
+        private const string IDC_GebDatPartner = "GebDatPartner";
+        private const string IDC_Berufsstand = "Berufsstand";
+        private const string IDC_Familienstand = "Familienstand";
+        private const string IDC_AnzahlKinder = "AnzahlKinder";
+        private const string IDC_EinkommenBruttoJahr = "EinkommenBruttoJahr";
+        private const string IDC_AnzahlGehaelter = "AnzahlGehaelter";
+        private const string IDC_Bundesland = "Bundesland";
+        private const string IDC_Steuerberechnung = "Steuerberechnung";
+        private const string IDC_Vorsorgeaufwendungen = "Vorsorgeaufwendungen";
+        private const string IDC_KinderZuordnung = "KinderZuordnung";
+        private const string IDC_GruppeBedarfsermittlung = "GruppeBedarfsermittlung";
 
-        /// <summary>
-        /// Die EFI mit den Voreinstellungen
-        /// </summary>
-        public List<BT_ErfassungsfeldInfo> VoreinstellungenEfiListe { get; set; }
-
-        #region Rechner
-
-        /// <summary>
-        /// Der Privatrechner
-        /// </summary>
-        public BT_PrivateRenteRechner PrivatRechner { get; }
-        /// <summary>
-        /// Der Zulagenrechner
-        /// </summary>
-        public BT_ZulagenRenteRechner ZulagenRechner { get; }
-        /// <summary>
-        /// Der Basisrechner
-        /// </summary>
-        public BT_BasisRenteRechner BasisRechner { get; }
-
-        #endregion Rechner
-
-        #endregion Propertys
+        #endregion
 
         #region SetWert
 
@@ -390,7 +383,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                     // With the reference age of 67 as the setting, the retirement start follows
                     // from the birth date itself and is not shifted here.
                     if (AnalysePartnerDatenKunde.GewuenschterRentenbeginnVorgabe !=
-                        BT_ST_RentenBeginn.Referenzalter67)
+                        BT_ST_RentenBeginn.GrvRegelalter)
                     {
                         // The shift needs the old date, the new date and an existing retirement
                         // start; if any of them is missing, the retirement start stays unchanged.
@@ -449,7 +442,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                             einkommen.Versorgungspunkte = null;
                         }
 
-                        AnalysePartnerDatenKunde.LoescheVersorgung(BT_ST_RechtlicheGestaltung.AOeDBaVVwV);
+                        AnalysePartnerDatenKunde.LoescheVersorgung(BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                     }
 
                     // Every occupation change triggers a net and pension recalculation at the end

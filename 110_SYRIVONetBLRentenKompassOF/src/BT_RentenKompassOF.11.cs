@@ -8,7 +8,6 @@ using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.RentenKompass;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM;
@@ -22,6 +21,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.RentenKompassOF
 {
@@ -95,12 +95,12 @@ namespace SYRIVO.Net.BL.RentenKompassOF
           // explicit-age branch.
           if (rentenMonate == 0 && rentenAlter == gesetzlichesRentenAlter)
           {
-            analysePartner.GewuenschterRentenbeginnVorgabe = BT_ST_RentenBeginn.Regelaltersrente;
+            analysePartner.GewuenschterRentenbeginnVorgabe = BT_ST_RentenBeginn.GrvRegelalter;
             analysePartner.GewuenschtesRentenbeginnAlter = null;
           }
           else
           {
-            analysePartner.GewuenschterRentenbeginnVorgabe = BT_ST_RentenBeginn.Alter;
+            analysePartner.GewuenschterRentenbeginnVorgabe = BT_ST_RentenBeginn.Individuell;
             analysePartner.GewuenschtesRentenbeginnAlter = rentenAlter;
 
             DateTime rentenbeginn = BT_SozVers.GesetzlicherRentenBeginn(person.Geburtsdatum_DateTime.Value);
@@ -132,12 +132,12 @@ namespace SYRIVO.Net.BL.RentenKompassOF
               AnalysePartnerDatenKunde.GewuenschteVersorgung = new BT_List<BT_Versorgungsbaustein>();
             }
             // Versorgungsbausteine? vorhanden?
-            BT_Versorgungsbaustein baustein = AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.RenteGesamt);
+            BT_Versorgungsbaustein baustein = AnalysePartnerDatenKunde.GewuenschteVersorgung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Gesamtversorgung);
             // The RenteGesamt module is created once, monthly and in EUR, and is reused afterwards
             // so that no duplicates arise.
             if (baustein == null) // 2021-06-03
             {
-              baustein = new BT_Versorgungsbaustein() { ArtID = BT_ST_Versorgungsart.RenteGesamt, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich, Waehrung = BT_ST_Waehrungsschluessel.EUR };
+              baustein = new BT_Versorgungsbaustein() { ArtID = BT_ST_Versorgungsart.Gesamtversorgung, Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Waehrung = BT_ST_Waehrungsschluessel.EUR };
               AnalysePartnerDatenKunde.GewuenschteVersorgung.Add(baustein);
             }
             baustein.Wert = _efi.WertDezimal();
@@ -147,11 +147,11 @@ namespace SYRIVO.Net.BL.RentenKompassOF
         case "VorgabeArtGrv":
           {
             string schluessel = _efi.WertText();
-            BT_NaeherungErfassungInfo.FuelleBiproGesetzlicheVersorgung(AnalysePartnerDatenKunde, BT_ST_Versorgungsart.RenteGesamt, schluessel);
+            BT_NaeherungErfassungInfo.FuelleBiproGesetzlicheVersorgung(AnalysePartnerDatenKunde, BT_ST_Versorgungsart.Gesamtversorgung, schluessel);
 
             // BrainForce is also called when the approximation for the statutory pension is set to
             // BrainForce.
-            if (schluessel == BT_NaeherungErfassungInfo.NaehrungsrechnungBrainForce.Schluessel)
+            if (schluessel == BT_NaeherungErfassungInfo.NaehrungsrechnungCytaVio.Schluessel)
             {
               BT_BrainForceRechner bf = new BT_BrainForceRechner(Daten);
               bf.RufeBrainForceAuf(KundeAlsPerson, DirectoryUtil.TEMP_VERZEICHNIS_EVRADOR);
@@ -160,26 +160,26 @@ namespace SYRIVO.Net.BL.RentenKompassOF
           break;
 
         case "GesetzlicheRenteInEur":
-          BT_GesetzlicherVersorgungsbaustein grv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.RenteGesamt);
+          BT_GesetzlicherVersorgungsbaustein grv = AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung);
           // Without a statutory provision module the entered amount is ignored. It is also ignored
           // for any Vorgabeart other than RenteMonatlich and Versorgungsniveau.
           if (grv != null)
           {
             // setze Renten-Wert als eingegeben.
-            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.RenteMonatlich)
+            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton)
             {
               decimal? wert = _efi.WertDezimal();
-              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.RenteGesamt, wert);
+              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Gesamtversorgung, wert);
             }
             // setze Wert anhand Vorgabe
-            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.Versorgungsniveau)
+            if (grv.VorgabeArt == BT_ST_NaeherungErfassung.JA)
             {
               // 2012-09-19 Eingabe von GrV soll hochgerechnet werden gemäß Versorgungsniveau
               decimal? wert = _efi.WertDezimal();
-              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.RenteGesamt, wert);
+              AnalysePartnerDatenKunde.SetGesetzlicheRente(BT_ST_Versorgungsart.Gesamtversorgung, wert);
               // The Vorgabeart is set again after the value is stored, so Versorgungsniveau stays
               // the active Vorgabeart.
-              AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.RenteGesamt).VorgabeArt = BT_ST_NaeherungErfassung.Versorgungsniveau;
+              AnalysePartnerDatenKunde.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung).VorgabeArt = BT_ST_NaeherungErfassung.JA;
             }
           }
           break;

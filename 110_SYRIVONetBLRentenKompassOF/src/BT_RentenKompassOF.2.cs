@@ -6,19 +6,14 @@ namespace SYRIVO.Net.BL.RentenKompassOF
     using System.Collections.Generic;
     using System.Linq;
 
-    using SYRIVO.Net.BL.Analyse;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-    using SYRIVO.Net.BL.BasisOF.Fragenbogen;
-    using SYRIVO.Net.BL.Beschreibung;
     using SYRIVO.Net.BL.Leben;
-    using SYRIVO.Net.BL.Leben.Rechner;
     using SYRIVO.Net.BL.LebenOF;
-    using SYRIVO.Net.BL.LebenOF.Rechner.RenteFlexibel;
     using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
     using SYRIVO.Net.BL.RentenKompass;
-    using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+    using SYRIVO.Net.BL.CytaVio;
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -102,7 +97,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                     var bausteine = this.ZulagenRechner.WandelBiproLebenProdukteInVersorgungsbausteine(
                         new string[] { _produkt.ID },
                         BT_ST_Versorgungsart.Rente,
-                        BT_ST_Zahlungsweise.Jaehrlich);
+                        BT_ST_Zahlungsweise.Jaehrlich_1);
 
                     // More than one building block for the ZulagenRente product is treated as an
                     // overpaid contribution. The same flag drives the superscript "1)" marker on
@@ -256,9 +251,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                     var verlaufEintrag = netto.Verlaufseintrag.FirstOrDefault(x => x.Jahr == _hauptversicherung.Beginn_DateTime.Value.Year);
                     if (verlaufEintrag != null)
                     {
-                        // BT_ST_Zahlungsweise.Keine asks for the subsidy total rather than an
+                        // BT_ST_Zahlungsweise.Jaehrlich_1 asks for the subsidy total rather than an
                         // amount per payment, which matches the "(im Jahr)" label.
-                        decimal _zulagenbeitrag = verlaufEintrag.GesZulageKunde(BT_ST_Zahlungsweise.Keine);
+                        decimal _zulagenbeitrag = verlaufEintrag.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
                         _tempausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Zulagenbeitrag (im Jahr)", _zulagenbeitrag));
                     }
                 }
@@ -440,7 +435,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                     var verlaufEintrag = netto.Verlaufseintrag.FirstOrDefault(x => x.Jahr == _hauptversicherung1.Beginn_DateTime.Value.Year);
                     if (verlaufEintrag != null)
                     {
-                        decimal _zulagenbeitrag = verlaufEintrag.GesZulageKunde(BT_ST_Zahlungsweise.Keine);
+                        decimal _zulagenbeitrag = verlaufEintrag.GesZulageKunde(BT_ST_Zahlungsweise.Jaehrlich_1);
                         // The amount is concatenated without KonvertToString, so it shows the raw
                         // decimal formatting.
                         string text = _zulagenbeitrag + " EUR";

@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			// "Inflationsbetrachtung" equals true; while hidden, their setters are not called and
 			// their required flag is updated.
 			alles.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(
-				inflationseinstellungen.Schluessel, BT_Vergleich.IstGleich, true, new[] { inflation.Schluessel, grv.Schluessel }));
+				inflationseinstellungen.Schluessel, BT_Vergleich.Gleich, true, new[] { inflation.Schluessel, grv.Schluessel }));
 			// Runs after the visibility condition is registered. With inflation off, both rate
 			// fields are marked error-free and made optional so the hidden fields cannot block
 			// validation; PflichtFeld is only reset here, never set back to true.

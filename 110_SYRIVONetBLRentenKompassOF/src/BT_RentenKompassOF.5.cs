@@ -10,24 +10,19 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Sec;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Sec;
-using SYRIVO.Net.Global.Oeffentlich;
-using SYRIVO.Net.BL.Basis.Fertigprodukte;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.DM.BasisOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
 using SYRIVO.Net.BL.RentenKompass;
-using SYRIVO.Net.Global.Verwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_VersorgungsrechnerBase = SYRIVO.Net.BL.Versorgungsanalyse.BT_Versorgungsanalyse;
 
 namespace SYRIVO.Net.BL.RentenKompassOF
 {
@@ -62,7 +57,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                     if (aktuellesAlterKind > BT_Steuergroessen.MaxKindAlter())
                     {
                         geburtsdatumEfi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
-                            BT_ST_Meldung.DatenPlausibilitaet, string.Format(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisMaxAlterKind, aktuellesAlterKind,
+                            BT_ST_Meldung.E_Plausibilitaet, string.Format(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisMaxAlterKind, aktuellesAlterKind,
                             BT_Steuergroessen.MaxKindAlter())));
                     }
                 }
@@ -94,7 +89,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                     if ((aktuellesAlterKind > kindFoerdHoechstAlter))
                     {
                         KinderzulageBisAlterEFI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
-                            BT_ST_Meldung.DatenPlausibilitaet, string.Format(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisKindGebDatGroesserFoerderung, aktuellesAlterKind,
+                            BT_ST_Meldung.E_Plausibilitaet, string.Format(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisKindGebDatGroesserFoerderung, aktuellesAlterKind,
                             kindFoerdHoechstAlter)));
                     }
                 }
@@ -226,7 +221,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             }
 
             var gruppeProduktauswahl = new BT_ErfassungsfeldInfo<bool?>("GruppeProduktauswahl", "Angebot gewünscht für");
-            gruppeProduktauswahl.Typ = BT_Typ.HorzMehrfachCheckBox;
+            gruppeProduktauswahl.Typ = BT_Typ.GruppeCheckBoxHorizontal;
             gruppeProduktauswahl.PflichtFeld = true;
             gruppeProduktauswahl.AddTo(gruppe, GetWertProduktauswahl);
             // A check box is shown only for product types this module can calculate; the group may

@@ -16,14 +16,14 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Kernel;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Basis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.RentenKompassOF
 {
-    public class BT_RentenKompassOF : BT_RentenKompass, IBT_Oberflaechensteuerung, IBT_Zentator, IBT_Druck
+    public partial class BT_RentenKompassOF : BT_RentenKompass, IBT_Oberflaechensteuerung, IBT_Zentator, IBT_Druck
     {
         private BT_ErfassungsfeldInfo GetGruppeVersicherungsschutz(BT_Produkt privatProdukt, BT_Produkt basisProdukt, BT_Produkt zulagenProdukt)
         {

@@ -4,30 +4,21 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Globals;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Rechner.BasisRente;
-using SYRIVO.Net.BL.LebenBasis.Rechner.PrivateRente;
-using SYRIVO.Net.BL.LebenBasis.Rechner.ZulagenRente;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.LebenOF.Analyse;
 using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
 using SYRIVO.Net.BL.RentenKompass;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.SteuerRechner.Basis;
-using SYRIVO.Net.BL.SteuerRechner.Basis.Berufsst;
-using SYRIVO.Net.BL.SteuerRechner.Basis.Gewerbesteuer;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Common;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Schnittstelle.Ausgabe;
+using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.RentenKompassOF
 {
@@ -453,27 +444,27 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 			{
 				//Art Rente -> rechtliche Gestaltung 
 				case "VorsorgeDv40b":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Dv40b);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Direktversicherung40b);
 				case "VorsorgeDv3":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Dv3);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Direktversicherung3_63);
 				case "VorsorgePf":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pf);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pensionsfonds);
 				case "VorsorgePk":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pk);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pensionskasse);
 				case "VorsorgeUk":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Uk);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Unterstuetzungskasse);
 				case "VorsorgePz":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pz);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pensionszusage);
 				case "VorsorgePrivat":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Ps);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.PrivateVersicherung);
 				case "VorsorgeZulage":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Zulagenrente);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.ZulagenRente);
 				case "VorsorgeBasis":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Basisrente);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.BasisRente);
 				case "VorsorgeWeitereEinkuenfte":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Pr);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Sonstige);
 				case "VorsorgeZusatzversorgungOeD":
-					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.Uv);
+					return AnalysePartnerDatenKunde.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Rente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
 				case "VersorgungslueckeNetto":
 					// The gap is given only once a desired provision exists.
 					return AnalysePartnerDatenKunde.GewuenschteVersorgung == null ? null : GetNettoRentenLuecke();
@@ -531,9 +522,9 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 						{
 							// Daten aus der Voreinstellung übernehmen
 							if (Voreinstellungsdaten.Inflationsbetrachtung == true)
-								return GetNettoRentenLueckeInflation(BT_GewichteterWert.Umgekehrt);
+								return GetNettoRentenLueckeInflation(BT_GewichteterWert.Rentenbeginn);
 							else
-								return GetNettoRentenLueckeInflation(BT_GewichteterWert.Normal);
+								return GetNettoRentenLueckeInflation(BT_GewichteterWert.Ohne);
 						}
 
 						// A gross-contribution default shows the net contribution. Every other

@@ -11,16 +11,13 @@ using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
 using SYRIVO.Net.BL.RentenKompass;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Adresse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.FE;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
@@ -157,7 +154,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 blLebenOF.AktuellerBenutzer = AktuellerBenutzer;
                 blLebenOF.AnalyseDaten.SteuerlicheAnalyse = AnalyseDaten.SteuerlicheAnalyse;
                 blLebenOF.IstRentenkompass = true;
-                blLebenOF.Daten.Modulname = Modul.Rentenkompass.ToString();
+                blLebenOF.Daten.Modulname = Modul.LV_KompassAltersvorsorge.ToString();
                 blLebenOF.Daten.Erweiterung = Daten.Erweiterung;
 
                 // Einstellungen vom Benutzer holen
@@ -441,6 +438,14 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             return BlLebenOF.ErzeugeZentatorFuerIS2Druckausgabe(_zielPDF);
         }
 
+        /// <summary>
+        /// Ruft die VVG-Druckausgabe des Rechners auf.
+        /// </summary>
+        public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeVvgDruckausgabe(string _zielPDF, string _tabSchluessel = null, string _button = null)
+        {
+            return BlLebenOF.ErzeugeVvgDruckausgabe(_zielPDF, _tabSchluessel, _button);
+        }
+
         public override IEnumerable<BT_ErfassungsfeldInfo> ErzeugeAusgabePDFButton(BT_ErfassungsfeldInfo _efi, string _zielPDF)
         {
             // Fund information is printed per product group. The parent field's key decides which
@@ -593,7 +598,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             // module's context.
             privatRechner.IstRentenkompass = true;
             privatRechner.AktuellerBenutzer = AktuellerBenutzer;
-            privatRechner.Daten.Modulname = Modul.Rentenkompass.ToString();
+            privatRechner.Daten.Modulname = Modul.LV_KompassAltersvorsorge.ToString();
             privatRechner.Daten.Erweiterung = Daten.Erweiterung;
         }
 

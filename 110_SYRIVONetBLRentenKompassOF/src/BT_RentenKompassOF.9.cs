@@ -8,17 +8,13 @@ namespace SYRIVO.Net.BL.RentenKompassOF
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Analyse;
-    using SYRIVO.Net.DM.Bipro.BasisHV;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Partner.Rollen;
-    using SYRIVO.Net.DM.Bipro.Preise;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Leben;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-    using SYRIVO.Net.DM.Schnittstelle.Rechner;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.Leben;
     using SYRIVO.Net.BL.LebenBasis;
@@ -26,14 +22,13 @@ namespace SYRIVO.Net.BL.RentenKompassOF
     using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
     using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente;
     using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
-    using SYRIVO.Net.BL.Partner;
     using SYRIVO.Net.BL.RentenKompass;
-    using SYRIVO.Net.BL.Schnittstelle;
     using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
 
     using SYRIVO.Net.Global.Version;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     public partial class BT_RentenKompassOF : BT_RentenKompass, IBT_Oberflaechensteuerung, IBT_Zentator, IBT_Druck
     {
@@ -53,7 +48,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 if (verkaufsprodukte != null)
                 {
                     BT_Antrag antrag = new BT_Antrag();
-                    antrag.Modulname = Modul.RentenKompass.ToString();
+                    antrag.Modulname = Modul.LV_KompassAltersvorsorge.ToString();
                     antrag.Partner = this.Daten.Partnerliste() as BT_List<BT_Partner>;
                     antrag.Verkaufsprodukt = verkaufsprodukte;
                     antrag.SetVersicherungsNehmer(kunde);
@@ -73,7 +68,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             this.basisRechner.IstRentenkompass = true;
             this.basisRechner.AktuellerBenutzer = this.AktuellerBenutzer;
-            this.basisRechner.Daten.Modulname = Modul.RentenKompass.ToString();
+            this.basisRechner.Daten.Modulname = Modul.LV_KompassAltersvorsorge.ToString();
             this.basisRechner.Daten.Erweiterung = this.Daten.Erweiterung;
             this.basisRechner.AnalyseDaten = this.AnalyseDaten;
 
@@ -149,7 +144,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             this.zulagenRechner.IstRentenkompass = true;
             this.zulagenRechner.AktuellerBenutzer = this.AktuellerBenutzer;
-            this.zulagenRechner.Daten.Modulname = Modul.RentenKompass.ToString();
+            this.zulagenRechner.Daten.Modulname = Modul.LV_KompassAltersvorsorge.ToString();
             this.zulagenRechner.Daten.Erweiterung = this.Daten.Erweiterung;
             this.zulagenRechner.AnalyseDaten = this.AnalyseDaten;
         }
@@ -385,7 +380,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             {
                 // Any write failure is rethrown as a serialization error message with the original
                 // exception text appended.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.DSV_FehlerSerialisierung, String.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerSerialisierung, String.Format("{0} {1}", SYRIVO.Net.BL.Basis.Properties.Resource.FehlerSerialisierung, ex.Message)));
             }
             return dateiname;
         }

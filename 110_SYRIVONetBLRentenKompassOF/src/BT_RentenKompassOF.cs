@@ -6,21 +6,13 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Interaktion;
-using SYRIVO.Net.DM.Schnittstelle.Laufzeit;
-using SYRIVO.Net.DM.Schnittstelle.Umwelten;
 using SYRIVO.Net.BL.RentenKompass;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.LebenOF.Produkt;
-using SYRIVO.Net.BL.LebenOF.Produkt.BasisRente;
-using SYRIVO.Net.BL.LebenOF.Produkt.PrivateRente;
-using SYRIVO.Net.BL.LebenOF.Produkt.ZulagenRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.Global.Basis.Constants;
 using System;
 using SYRIVO.Net.DM;
 
@@ -134,7 +126,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 // The null check above means the zero fallback only satisfies the nullable type.
                 decimal w = werte.GewuenschteVersorgung ?? Decimal.Zero;
                 balken1.Typ = BT_Graphtyp.Balken;
-                balken1.GraphFarbe = BT_GraphFarbe.HEL_GRUEN;
+                balken1.GraphFarbe = BT_GraphFarbe.Gruen;
                 balken1.LegendeAnzeigen = true;
                 balken1.GraphBeschriftung = "Ihre gewünschte Versorgung im Alter";
                 balken1.WerteAnzeigen = true; 
@@ -147,7 +139,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 decimal nettob = werte.MitInflation ? werte.VersorgungssummeNettoGewichtetHeute : werte.VersorgungssummeNetto;
                 BT_Graph balken2 = new BT_Graph();
                 balken2.Typ = BT_Graphtyp.Balken;
-                balken2.GraphFarbe = BT_GraphFarbe.DUNKEL_GRUEN;
+                balken2.GraphFarbe = BT_GraphFarbe.DunkelgruenRGB27_126_82;
                 balken2.LegendeAnzeigen = true;
                 balken2.GraphBeschriftung = "Ihre vorhandene Netto-Versorgung im Alter";
                 balken2.WerteAnzeigen = true; 
@@ -156,7 +148,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
                 String restText = (werte.MitInflation ? "Ihre Versorgungslücke (heutige Kaufkraft)" : "Ihre Versorgungslücke");
                 BT_Graph balken4 = new BT_Graph();
                 balken4.Typ = BT_Graphtyp.Balken;
-                balken4.GraphFarbe = BT_GraphFarbe.GRAU;
+                balken4.GraphFarbe = BT_GraphFarbe.Grau;
                 balken4.LegendeAnzeigen = true;
                 balken4.GraphBeschriftung = restText;
                 balken4.WerteAnzeigen = true; 
@@ -264,30 +256,30 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             ausgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             ausgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Dienstunfähigkeit",null));
-            ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Ruhegehalt bei Dienstunfähigkeit", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.DIENSTUNFAEHIGKEIT)));
+            ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Ruhegehalt bei Dienstunfähigkeit", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit)));
             ausgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Tod", null));
-            ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Hinterbliebenenpension bei Tod", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HINTERBLIEBENE)));
+            ausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Hinterbliebenenpension bei Tod", analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod)));
         }
 
         private void AddAusgabeVersorgungOeD(List<BT_AusgabeObjekt> ausgabe, ref int fussnoteCount)
         {
             BT_Person kunde = KundeAlsPerson;
             BT_AnalysePartnerDaten analysePartner = AnalysePartnerDatenKunde;
-            decimal emrBruttoVoll = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.DIENSTUNFAEHIGKEIT);
-            decimal emrBruttoHalb = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HALBE_EMR);
+            decimal emrBruttoVoll = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
+            decimal emrBruttoHalb = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente);
 
-            BT_VorhandenerVersorgungsbaustein zusatzBaustein = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.DIENSTUNFAEHIGKEIT, BT_ST_RechtlicheGestaltung.ZUSATZVERSORGUNGOED);
+            BT_VorhandenerVersorgungsbaustein zusatzBaustein = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
            
             
             // A missing supplementary-pension building block counts as zero, so the table row
             // still shows a value.
             decimal zusatzVersorgungOdEmrVoll = zusatzBaustein?.Wert ?? Decimal.Zero;
 
-            BT_VorhandenerVersorgungsbaustein zusatzBausteinHalb = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.HALBE_EMR, BT_ST_RechtlicheGestaltung.ZUSATZVERSORGUNGOED);
+            BT_VorhandenerVersorgungsbaustein zusatzBausteinHalb = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
             decimal zusatzVersorgungOdHalb = zusatzBausteinHalb?.Wert ?? Decimal.Zero;
-            decimal emrVollSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.DIENSTUNFAEHIGKEIT);
-            decimal emrHalbeSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.HALBE_EMR);
+            decimal emrVollSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Berufsunfaehigkeit);
+            decimal emrHalbeSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.HalbeErwerbsminderungsrente);
             ausgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             ausgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Erwerbsminderungsrente (EMR)", null));
@@ -303,17 +295,17 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             // single, or has children.
             if (!kunde.IstLedig() || AnzahlKinder > 0)
             {
-                decimal witwenRenteBrutto = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.WITWER_WITWEN_RENTE);
-                decimal waisenRenteBrutto = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.HINTERBLIEBENE);
+                decimal witwenRenteBrutto = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Witwengeld);
+                decimal waisenRenteBrutto = analysePartner.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Tod);
           
 
-                BT_VorhandenerVersorgungsbaustein zusatzBausteinWitweHalb = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.WITWER_WITWEN_RENTE, BT_ST_RechtlicheGestaltung.ZUSATZVERSORGUNGOED);
+                BT_VorhandenerVersorgungsbaustein zusatzBausteinWitweHalb = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.Witwengeld, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 decimal zusatzVersorgungOdWitweHalb = zusatzBausteinWitweHalb?.Wert ?? Decimal.Zero;
 
-                BT_VorhandenerVersorgungsbaustein zusatzBausteinWaiseHalb = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.HINTERBLIEBENE, BT_ST_RechtlicheGestaltung.ZUSATZVERSORGUNGOED);
+                BT_VorhandenerVersorgungsbaustein zusatzBausteinWaiseHalb = analysePartner.GetVorhandenVersorgung(BT_ST_Versorgungsart.Tod, BT_ST_RechtlicheGestaltung.ZusatzversorgungOeD);
                 decimal zusatzVersorgungOdWaiseHalb = zusatzBausteinWaiseHalb?.Wert ?? Decimal.Zero;
-                decimal witweHalbeSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.WITWER_WITWEN_RENTE);
-                decimal waiseHalbeSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.HINTERBLIEBENE);
+                decimal witweHalbeSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Witwengeld);
+                decimal waiseHalbeSumme = analysePartner.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod);
 
                 string witweString = "Witwenrente (WR)";
 
@@ -357,7 +349,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
 
             // The basis text depends on where the statutory figure came from. Customer input takes
             // precedence over both approximation texts.
-            bool hatErfassungVonKunde = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.BRUTTO_RENTE).VorgabeArt == BT_ST_NaeherungErfassung.ErfassungVorhanden;
+            bool hatErfassungVonKunde = analysePartner.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Gesamtversorgung).VorgabeArt == BT_ST_NaeherungErfassung.KundeneingabeMitInfobutton;
             if (hatErfassungVonKunde)
             {
                 fussnoteGrundlageText = "Eingabe des Kunden.";
@@ -386,7 +378,7 @@ namespace SYRIVO.Net.BL.RentenKompassOF
             }
 
             string steuerSozialText = String.Empty;
-            BT_VersorgungsSumme gesetzlicheLeistung = analysePartner.GetVersorgungsSumme(BT_ST_Versorgungsart.BRUTTO_RENTE);
+            BT_VersorgungsSumme gesetzlicheLeistung = analysePartner.GetVersorgungsSumme(BT_ST_Versorgungsart.Gesamtversorgung);
             // If no net calculation data exists, the lifted comparison yields false, so neither
             // tax nor contributions are mentioned.
             bool hatSteuer = gesetzlicheLeistung.NettoBerechnungsDaten?.Steuer > Decimal.Zero;

@@ -6,11 +6,9 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.RentenKompass;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Global;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Basis;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
@@ -18,21 +16,11 @@ using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente;
-using SYRIVO.Net.DM.Bipro.Datentypen.Analyse;
-using SYRIVO.Net.DM.Bipro.Datentypen.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.SqlHelfer;
-using SYRIVO.Net.Global.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.BL.BasisBipro.Beratung;
-using SYRIVO.Net.BL.BasisBipro.Parameter;
-using SYRIVO.Net.Global.Exporte.Drucktabelle;
-using SYRIVO.Net.Global.Exporte.Drucktabelle.Parameter;
-using SYRIVO.Net.Global.Exporte.Excel;
-using SYRIVO.Net.BL.Beratung;
-using SYRIVO.Net.DM.Bipro.Beratung.Stammdaten;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.RentenKompassOF

@@ -11,6 +11,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         GestappelteSaeulen,
         Blase,
         Flaeche,
-        AbgerundeteSaeulen
+        AbgerundeteSaeulen,
+        Balken
     }
 }

@@ -59,6 +59,8 @@ namespace SYRIVO.Net.Global.Meldung
         FehlerSchnittstelle,
         [System.Runtime.Serialization.EnumMember(Value="HinweisTop")]
         HinweisTop,
+        [System.Runtime.Serialization.EnumMember(Value="Erfolg")]
+        Erfolg,
     };
 
 }

@@ -542,8 +542,9 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
         /// <param name="_text">Text der im BT_Wort gesetzt werden soll</param>
         /// <param name="_wert">Wert der im BT_Wort als Text gesetzt werden soll</param>
         /// <param name="_linksbuendig">true = linksbündig; false = rechtsbündig</param>
+        /// <param name="_seitenumbruch">true = die Textspalte wird umgebrochen; false = kein Umbruch</param>
         /// <returns>Gibt eine Wortgruppe zurück mit den Wortgruppen {Text, Wert} und True beim Zeilenumbruch</returns>
-        public static BT_AusgabeObjekt TextTabelle( string _text, string _wert, bool _linksbuendig = true )
+        public static BT_AusgabeObjekt TextTabelle( string _text, string _wert, bool _linksbuendig = true, bool _seitenumbruch = true )
         {
             // The text-to-value width ratio is 2:1. _linksbuendig affects only the value column.
             // The value column does not wrap.
@@ -555,7 +556,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
                                        {
                                            Text = _text
                                        } );
-            wortgruppe1.Umbruch = true;
+            wortgruppe1.Umbruch = _seitenumbruch;
 
             var alignment = _linksbuendig ? HorizontaleAusrichtung.Linksbuendig : HorizontaleAusrichtung.Rechtsbuendig;
             var wortgruppe2 = new BT_Wortgruppe

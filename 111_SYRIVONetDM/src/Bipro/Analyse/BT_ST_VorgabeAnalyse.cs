@@ -49,6 +49,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		selbstGetragenEndbetrag,
 		[System.Runtime.Serialization.EnumMember(Value = "selbstGetragenMitZuschuss")]
 		selbstGetragenMitZuschuss,
+		[System.Runtime.Serialization.EnumMember(Value = "Eigene")]
+		Eigene,
 	}
 }
 

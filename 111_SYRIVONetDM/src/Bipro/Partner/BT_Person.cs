@@ -887,7 +887,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// statutorily insured and clears its obligation and rates. This only happens if
         /// GesetzlichVersichert was already set. A null value is left null.
         /// </summary>
-        public void SetPrivatKrankenVersichert(Nullable<decimal> _mtlKVBeitrag, Nullable<decimal> _mtlPflegeBeitrag, Nullable<decimal> _mtlKvBasisBeitrag)
+        public void SetPrivatKrankenVersichert(Nullable<decimal> _mtlKVBeitrag = null, Nullable<decimal> _mtlPflegeBeitrag = null, Nullable<decimal> _mtlKvBasisBeitrag = null)
         {
             BT_AnalysePartnerDaten analyseDaten = GetAnalysePartnerDaten();
             if (analyseDaten == null)
@@ -1159,7 +1159,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         #endregion
 
         #region GetBruttoAnno(Nullable<int> _jahr)
-        public Nullable<decimal> GetBruttoAnno(Nullable<int> _jahr)
+        public Nullable<decimal> GetBruttoAnno(Nullable<int> _jahr = null)
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte(_jahr, true).FirstOrDefault();
             

@@ -62,5 +62,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         standardJaehrlich,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorgabe")]
         Vorgabe,
+        [System.Runtime.Serialization.EnumMember(Value = "PersoenlichesGespraech")]
+        PersoenlichesGespraech,
     }
 }
