@@ -241,8 +241,18 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Unterpunkt_0 = ButtonZeile,
         Knopf_2 = ButtonSpeichern,
         Knopf_73 = ButtonNeuesAngebot,
-        Knopf_74 = ButtonFallLaden
+        Knopf_74 = ButtonFallLaden,
 
         #endregion
+        Bipro,
+        ComboBox,
+        EB_Container,
+        Nothing,
+        Textzeile_Grau,
+        Versicherungscheck,
+        Zeichenfolge,
+        Zeile,
+        Zeit,
+        Zusatzinfo,
     }
 }

@@ -55,6 +55,13 @@ namespace SYRIVO.Net.BL.SteuerRechner
             /// </summary>
             VersicherungscheckGesundheit,
             pkv,
+            Analyse,
+            Gesetzlich,
+            Kunde,
+            Kundenangaben,
+            Sozialversicherungspflichtig,
+            Vollkasko,
+            Vollversichert,
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 Uid = "berechnenBtn",
                 Wert = false,
                 Kennzeichen = BT_Kennzeichen.BerechnenButton,
-                Typ = BT_Typ.Button_01
+                Typ = BT_Typ.Button
             };
             gruppeButtonZeile.Add(buttonBerechnen);
         }
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 Schluessel = "ButtonDrucken",
                 AnzeigeText = "PDF anzeigen",
-                Typ = BT_Typ.Button_03,
+                Typ = BT_Typ.Button,
                 Uid = "pdfAnzeigenBtn",
                 Wert = false,
             };
@@ -99,7 +99,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         public static void AddButtonTerminVersenden(BT_ErfassungsfeldInfo gruppeButtonZeile)
         {
-            new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonEmailVersand", AnzeigeText = "Termin(e) versenden", Wert = false,Kennzeichen = BT_Kennzeichen.BerechnenButton,Typ = BT_Typ.Button_01}.AddTo(gruppeButtonZeile);
+            new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonEmailVersand", AnzeigeText = "Termin(e) versenden", Wert = false,Kennzeichen = BT_Kennzeichen.BerechnenButton,Typ = BT_Typ.Button}.AddTo(gruppeButtonZeile);
         }
 
         public static void AddButtonModulwechselBuKompass(BT_ErfassungsfeldInfo guppeButtonZeile)
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             // This runs after the null check on purpose. If no date was found, the state was just
             // overwritten above, so the "already sent" hint cannot show.
-            if (vertrag.TerminErinnerung == BT_ST_TerminErinnerung.Erinnerung_versendet)
+            if (vertrag.TerminErinnerung == BT_ST_TerminErinnerung.Versendet)
                 BT_DMSchnittstelleErweiterungen.AddHinweis(erfassungsfeldInfo, "Der Termin wurde bereits versendet.");
             return erfassungsfeldInfo;
         }
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                                                "Für Kalendereinträge wird ein Datum benötigt."));
                 termin.TerminErinnerung = BT_ST_TerminErinnerung.Anpassung_noetig;
             }
-            if (termin.TerminErinnerung == BT_ST_TerminErinnerung.Erinnerung_versendet)
+            if (termin.TerminErinnerung == BT_ST_TerminErinnerung.Versendet)
                 BT_DMSchnittstelleErweiterungen.AddHinweis(erfassungsfeldInfo, "Der Termin wurde bereits versendet.");
             return erfassungsfeldInfo;
         }
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 Uid = "geschlecht",
                 PflichtFeld = istPflichtfeld,
                 AuswahlListe = BT_Auswahllisten.Geschlechter,
-                Typ = BT_Typ.DropDown
+                Typ = BT_Typ.Dropdown
             };
         }
 
@@ -1058,7 +1058,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             // If any benefit is a one-off payment, the label reads "Leistung". Otherwise it reads
             // "Mtl. Rente".
-            var einmaligeLeistung = vertrag.Leistung.Any(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig);
+            var einmaligeLeistung = vertrag.Leistung.Any(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
             var anzeigeText = einmaligeLeistung ? "Leistung" : "Mtl. Rente";
             // Benefit amount is limited to the range 0 to 999,999.99 EUR.
             return new BT_ErfassungsfeldInfo<decimal?>
@@ -1711,7 +1711,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 { 
                     Schluessel = "ButtonUnterschreiben", 
                     AnzeigeText = "Unterschreiben",
-                    Typ = BT_Typ.Button_02, 
+                    Typ = BT_Typ.Button, 
                     DatenPaare = new List<BT_AuswahlEintrag<string>> 
                                      {
                                             new BT_AuswahlEintrag<string>("UnterschreibenOhneZentator", "UnterschreibenOhneZentator"),

@@ -6,34 +6,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
 
 
-    using SYRIVO.Net.GS.Schnittstelle;
     using SYRIVO.Net.DM;
     using SYRIVO.Net.DM.Basis;
-    using SYRIVO.Net.DM.Bipro.Allgemein.ConvertToDM;
     using SYRIVO.Net.DM.Bipro.Analyse;
-    using SYRIVO.Net.DM.Bipro.Analyse.BP2.blatt7;
-    using SYRIVO.Net.DM.Bipro.Analyse.BP2.Blatt9;
-    using SYRIVO.Net.DM.Bipro.Anbruch;
-    using SYRIVO.Net.DM.Bipro.BipDefinition;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Exchange;
-    using SYRIVO.Net.DM.Bipro.HausratGebaeude.ConvertToDM;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Standard;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
-    using SYRIVO.Net.DM.Bipro.Text.GDV;
-    using SYRIVO.Net.DM.Bipro.ToPDF;
-    using SYRIVO.Net.DM.Bipro.UdBuLv;
-    using SYRIVO.Net.DM.Exchange.Xml;
-    using SYRIVO.Net.DM.GlobExt;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
-    using SYRIVO.Net.DM.Zendelio.Allgemein.ConvertToBipro;
-    using SYRIVO.Net.DM.Zendelio.Basis;
-    using SYRIVO.Net.DM.Zendelio.Basis.ConvertToBipro;
-    using SYRIVO.Net.DM.Zendelio.EGVersicherungMahnung.ConvertToBipro;
-    using SYRIVO.Net.DM.Zendelio.EGVersicherungMahnung.Nvg07;
-    using SYRIVO.Net.DM.Zendelio.GebaeudeVmg.ConvertToBipro;
-    using SYRIVO.Net.DM.Zendelio.GebaeudeVmg.GDVNeu;
     using SYRIVO.Net.DM.Zendelio.Kraftfahrt;
     using SYRIVO.Net.DM.Schnittstelle;
 
@@ -41,15 +20,12 @@ namespace SYRIVO.Net.BL.AnalyseOF
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.Benutzerverwaltung;
     using SYRIVO.Net.BL.Druckausgabesteuerung;
-    using SYRIVO.Net.BL.SchnittstelleCytaVioBeamte;
+    using SYRIVO.Net.BL.CytaVio;
     using SYRIVO.Net.BL.Versorgungsanalyse;
     using SYRIVO.Net.BL.VersorgungBasis;
 
-    using SYRIVO.Net.GS.Konstanten;
 
     using SYRIVO.Net.BL.SteuerRechner;
-    using SYRIVO.Net.RentenKompassOF;
-    using SYRIVO.Net.RentenKompassOF.Vorsorgerechner;
 
     public partial class BT_AnalyseOF : BT_Versorgungsanalyse, IBT_Oberflaechensteuerung, IBT_Druck
     {
@@ -304,7 +280,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case "VtrgHoechsstumme":
                     // The maximum sum is stored as the capital death benefit, even though the key
                     // names a maximum sum.
-                    unfallVertrag.SetKapitalLeistung(BT_ST_Versorgungsart.Todesfall, efi.WertDezimal());
+                    unfallVertrag.SetKapitalLeistung(BT_ST_Versorgungsart.Tod, efi.WertDezimal());
                     break;
 
                 case "VtrgRente":
@@ -312,7 +288,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // The monthly invalidity benefit stands for the accident pension; the name of
                     // the variable refers to daily sickness allowance, but the filter selects
                     // invalidity paid monthly.
-                    var bestehenderUUKrankentagesgeld = unfallVertrag.Leistung.Where(_leist => _leist.ArtID == BT_ST_Versorgungsart.Invaliditaet && _leist.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich)
+                    var bestehenderUUKrankentagesgeld = unfallVertrag.Leistung.Where(_leist => _leist.ArtID == BT_ST_Versorgungsart.Invaliditaet && _leist.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                                             .FirstOrDefault();
                     // A new benefit is created only for a positive value. An empty or zero answer
                     // never creates one, but an existing benefit is still overwritten with it, for
@@ -322,7 +298,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         var upBstKrankentagesgeld = new BT_Leistungsbaustein
                                                         {
                                                             ArtID = BT_ST_Versorgungsart.Invaliditaet,
-                                                            Auszahlungsweise = BT_ST_Zahlungsweise.monatlich
+                                                            Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8
                                                         };
                         unfallVertrag.Leistung.Add(upBstKrankentagesgeld);
                         bestehenderUUKrankentagesgeld = upBstKrankentagesgeld;

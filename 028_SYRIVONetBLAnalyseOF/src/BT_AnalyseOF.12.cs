@@ -5,7 +5,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
     using SYRIVO.Net.BL.Versorgungsanalyse;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.BasisOF;
-    using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+    using SYRIVO.Net.BL.CytaVio;
     using SYRIVO.Net.DM.Bipro.Analyse;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Kranken;
@@ -58,7 +58,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case "VtrgVorsorgeJN":
                     {
                         Boolean? wert = efi.WertBool();
-                        if (wert != null && kv != null) kv.SetKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Vorsorge, wert.Value);
+                        if (wert != null && kv != null) kv.SetKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.vorsorge, wert.Value);
                         break;
                     }
                 case "VtrgKrankenhausTagegeldJN":

@@ -1,15 +1,9 @@
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.Beratungsdokumentation;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuerkonfiguration;
-using SYRIVO.Net.DM.Service;
-using SYRIVO.Net.DM.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BasisOF;
 
@@ -204,11 +198,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
 						// Null leaves the current reminder setting unchanged.
 						if (wertBool == true)
 						{
-							vertrag.TerminErinnerung = BT_ST_TerminErinnerung.Ja;
+							vertrag.TerminErinnerung = BT_ST_TerminErinnerung.Gewuenscht;
 						}
 						else if (wertBool == false)
 						{
-							vertrag.TerminErinnerung = BT_ST_TerminErinnerung.Nein;
+							vertrag.TerminErinnerung = BT_ST_TerminErinnerung.KeineErinnerung;
 						}
 						break;
 					}

@@ -10,9 +10,7 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.RentenKompass;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -70,7 +68,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
               bestehenderVertrag.Leistung.Add(new BT_Leistungsbaustein
               {
                 ArtID = BT_ST_Versorgungsart.DreadDisease,
-                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalzahlung
+                Auszahlungsweise = BT_ST_Zahlungsweise.Einmalig_6
               });
             }
             else if (efi.WertBool() == false
@@ -448,7 +446,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       BT_ErfassungsfeldInfo gruppeNotiz = new BT_ErfassungsfeldInfo("GrpAnalyse",
                                                                     "Ausgabe");
       // The output section starts expanded, unlike the other closing sections.
-      gruppeNotiz.AddKennzeichen(BT_Kennzeichen.Aufgeklappt);
+      gruppeNotiz.AddKennzeichen(BT_Kennzeichen.AufGeklappt);
       gruppeNotiz.AddTo(expanderUeberschrift);
 
       AddEfisSeitenAuswahlExpander(gruppeNotiz);

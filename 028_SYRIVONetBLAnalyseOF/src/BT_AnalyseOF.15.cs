@@ -10,10 +10,9 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Schnittstelle.VersorgungAnalyse;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -25,20 +24,20 @@ namespace SYRIVO.Net.BL.AnalyseOF
          BT_ErfassungsfeldInfo efiGruppe;
 
          //Datenseite
-         efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ERFASSTE_DATEN, "Erfasste Daten", BT_Typ.CHECKBOX_LABEL).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
+         efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ERFASSTE_DATEN, "Erfasste Daten", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
 
          // Without print permission only the data page can be chosen, and an info text replaces
          // the analysis, summary and contract overview choices.
          if (IstDruckenErlaubt())
          {
             //Analyse Seiten
-            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ANALYSE, "Versicherungsanalyse", BT_Typ.CHECKBOX_LABEL).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
+            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ANALYSE, "Versicherungsanalyse", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
 
             //Zusammenfassung und Vertragsspiegel
-            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ZUSAMMENFASSUNG, "Zusammenfassung", BT_Typ.CHECKBOX_LABEL).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
+            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ZUSAMMENFASSUNG, "Zusammenfassung", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
             // Summary and contract overview get no setter here, so they are shown but written back
             // only through SetTabAbschluss.
-            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_VERTRAGSSPIEGEL, "Vertragsspiegel", BT_Typ.CHECKBOX_LABEL).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
+            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_VERTRAGSSPIEGEL, "Vertragsspiegel", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
          }
          else
          {
@@ -107,7 +106,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             case BT_Erfassungsfeld.WIEDERVORLAGE:
                // Only an explicit JA yields true; a missing appointment or any other reminder
                // value shows as unchecked.
-               return termin != null && termin.TerminErinnerung == BT_ST_TerminErinnerung.JA ? true : false;
+               return termin != null && termin.TerminErinnerung == BT_ST_TerminErinnerung.Gewuenscht ? true : false;
             case BT_Erfassungsfeld.WEITERE_EINGABE:
                // Always unchecked on load, so ticking it again requests one more appointment.
                return false; //Diese Checkbox ist nur ein Event und kein Datenelement
@@ -258,13 +257,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         bool? istWiedervorlage = efiFolge.WertBool();
                         if (istWiedervorlage == true && termin != null)
                         {
-                           termin.TerminErinnerung = BT_ST_TerminErinnerung.JA;
+                           termin.TerminErinnerung = BT_ST_TerminErinnerung.Gewuenscht;
                            break;
                         }
                         istWiedervorlage = efiFolge.WertBool();
                         if (istWiedervorlage == false && termin != null)
                         {
-                           termin.TerminErinnerung = BT_ST_TerminErinnerung.NEIN;
+                           termin.TerminErinnerung = BT_ST_TerminErinnerung.KeineErinnerung;
                            break;
                         }
                         break;
@@ -506,7 +505,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // reflects the last saved selection.
             if (!AnalyseDaten.Teilanalyse.Any(x => x.Erfassung == true))
             {
-               var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.INFO, null, "Bitte mindestens ein Beratungsthema auswählen.");
+               var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null, "Bitte mindestens ein Beratungsthema auswählen.");
                // Attached to the first topic so it appears at the top of the group, and it counts
                // as an info message only.
                efiSituationRundumSchutzMobil.AddMeldung(meldung);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SYRIVO.Net.BL.Allgemein;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -11,8 +10,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using RentenKompassOF;
-using SYRIVO.Net.BL.DruckausgabeSteuerung;
 using SYRIVO.Net.BL.BasisOF;
 
 namespace SYRIVO.Net.BL.AnalyseOF
@@ -33,7 +30,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
           return true;
         }
-        if (BT_Versorgungsanalyse.GetKompositVertraege(AnalysePartnerDatenKunde, BT_GruppeRisikoSparte.Haftpflichtversicherung).Any())
+        if (BT_Versorgungsanalyse.GetKompositVertraege(AnalysePartnerDatenKunde, BT_GruppeRisikoSparte.Haftpflicht).Any())
         {
           return true;
         }
@@ -293,7 +290,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       {
         wohnenOeltankLiter.AddKennzeichen(BT_Kennzeichen.Ausblenden);
       }
-      gruppeWohnen.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("WohnenOeltankJN", BT_Vergleich.GleichAlsString, true, "WohnenOeltankLiter"));
+      gruppeWohnen.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("WohnenOeltankJN", BT_Vergleich.Gleich, true, "WohnenOeltankLiter"));
 
       #endregion
       #region geplante Neubauten
@@ -309,7 +306,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         wohnenNeubauGeplantJahr.AddKennzeichen(BT_Kennzeichen.Ausblenden);
         wohnenNeubauGeplantSumme.AddKennzeichen(BT_Kennzeichen.Ausblenden);
       }
-      gruppeWohnen.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("WohnenNeubauGeplantJN", BT_Vergleich.GleichAlsString, true, "WohnenNeubauGeplantJahr", "WohnenNeubauGeplantSumme"));
+      gruppeWohnen.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("WohnenNeubauGeplantJN", BT_Vergleich.Gleich, true, "WohnenNeubauGeplantJahr", "WohnenNeubauGeplantSumme"));
 
       #endregion
     }
@@ -389,7 +386,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
           {
             efiTypBesitzImmobilie.AddKennzeichen(BT_Kennzeichen.Ausblenden);
           }
-          expander.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("BesitzImmobilieJN", BT_Vergleich.GleichAlsString, true, "BesitzImmobilieTyp0"));
+          expander.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("BesitzImmobilieJN", BT_Vergleich.Gleich, true, "BesitzImmobilieTyp0"));
         }
       }
 
@@ -423,7 +420,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       {
         hobbySonstigesText.AddKennzeichen(BT_Kennzeichen.Ausblenden);
       }
-      expander.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("HobbySonstigesJN", BT_Vergleich.GleichAlsString, true, "HobbySonstigesText"));
+      expander.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("HobbySonstigesJN", BT_Vergleich.Gleich, true, "HobbySonstigesText"));
     }
 
     #endregion

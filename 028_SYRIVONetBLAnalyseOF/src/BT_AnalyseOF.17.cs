@@ -4,35 +4,19 @@ using System.Windows;
 using System.Windows.Controls;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.GlobalOF;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basisklassenerweiterung;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Exceptions;
-using SYRIVO.Net.DM.Inhalt;
-using SYRIVO.Net.DM.Netz;
-using SYRIVO.Net.DM.Notiz;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.SteuerRechner;
-using SYRIVO.Net.DM.Xmlserialisierung;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Debug;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.DM.BiproExtension;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Exceptions;
 #if AVerbund    // VB.NET-Projekt kann nicht eingebunden werden
-using SYRIVO.Net.BL.AnalyseOF.Format;
 #endif
-using RentenKompassOF;
-using SYRIVO.Net.BL.SchnittstelleCytaVioBeamte;
-using SYRIVO.Net.BL.UtilityOF;
-using SYRIVO.Net.DM.Basisklassen;
+using SYRIVO.Net.BL.CytaVio;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -84,7 +68,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 zuordnungRiester.AddKennzeichen(BT_Kennzeichen.Bedingung);
             }
 
-            BT_BedingungGenerator bedingungKind = BT_BedingungFabrik.AddKennzeichen(zuordnungSteuer.Schluessel, BT_Vergleich.GleichString, BT_KundePartnerInfo.KeinKindergeld.Schluessel, zuordnungRiester.Schluessel, BT_Kennzeichen.Bedingung);
+            BT_BedingungGenerator bedingungKind = BT_BedingungFabrik.AddKennzeichen(zuordnungSteuer.Schluessel, BT_Vergleich.Gleich, BT_KundePartnerInfo.KeinKindergeld.Schluessel, zuordnungRiester.Schluessel, BT_Kennzeichen.Bedingung);
             efiGruppeKind.AddBedingung(bedingungKind);
         }
 
@@ -192,7 +176,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     return AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit);
 
                 case "SituationSchutzHabUndGut":
-                    return AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.SchutzHabUndGut);
+                    return AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut);
 
                 case "SituationZukunftssicherheit":
                     return AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit);
@@ -266,7 +250,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_Immobilie immobilie = vermieteteImmobilieObject as BT_Immobilie;
             if (vermieteteImmobilieObject != null && immobilie == null)
             {
-                var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, meldung: "getWertBesitzSonstigesObj benötigt BT_Immobilie"));
+                var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, meldung: "getWertBesitzSonstigesObj benötigt BT_Immobilie"));
                 Log4BT.Fehler(BT_LogBereich.Allgemein, ex, "getWertBesitzSonstigesObj benötigt BT_Immobilie");
                 throw ex;
             }
@@ -351,7 +335,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit, efiGruppe.WertBool());
                     break;
                 case "SituationSchutzHabUndGut":
-                    AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.SchutzHabUndGut, efiGruppe.WertBool());
+                    AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut, efiGruppe.WertBool());
                     break;
                 case "SituationZukunftssicherheit":
                     AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit, efiGruppe.WertBool());

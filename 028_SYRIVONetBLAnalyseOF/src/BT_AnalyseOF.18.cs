@@ -8,7 +8,6 @@ using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Core;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -192,7 +191,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             if (IstAblaufdatumVorBeginndatum(vertrag))
                             {
                                 // Fehlermeldung
-                                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.InhaltFelderFalsch, "Das Ablaufdatum muss nach dem Beginn liegen.");
+                                IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.InhaltFelderFalsch, "Das Ablaufdatum muss nach dem Beginn liegen.");
                                 // The lookup assumes a child keyed "VtrgEnde" exists; the
                                 // VertragEnde field added above in both branches provides it, so
                                 // removing or renaming that field would make FirstOrDefault return
@@ -341,7 +340,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                 if (IstAblaufdatumVorBeginndatum(vertrag))
                                 {
                                     // Fehlermeldung
-                                    IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.InhaltFelderFalsch, "Das Ablaufdatum muss nach dem Beginn liegen.");
+                                    IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.InhaltFelderFalsch, "Das Ablaufdatum muss nach dem Beginn liegen.");
                                     // As in the Kfz group, the VertragEnde field added just above
                                     // in both branches is what makes the "VtrgEnde" child present
                                     // for this lookup.
@@ -420,7 +419,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 // The sum field "VtrgSumme" is tied to the "VtrgSummeUnbegrenzt" flag; a condition
                 // sets or clears its visibility depending on whether that flag is true.
-                BT_BedingungGenerator cond = BT_BedingungFabrik.AddKennzeichen("VtrgSummeUnbegrenzt", BT_Vergleich.IstGleich, true, "VtrgSumme", BT_Kennzeichen.Sichtbar);
+                BT_BedingungGenerator cond = BT_BedingungFabrik.AddKennzeichen("VtrgSummeUnbegrenzt", BT_Vergleich.Gleich, true, "VtrgSumme", BT_Kennzeichen.Sichtbar);
 
                 BT_DMSchnittstelleErweiterungen.AddBedingung(efiGrpKundeVersorgungRisiko, cond);
             }
@@ -432,7 +431,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     if (IstAblaufdatumVorBeginndatum(vertrag))
                     {
                         // Fehlermeldung
-                        IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.InhaltFelderFalsch, "Das Ablaufdatum muss nach dem Beginn liegen.");
+                        IBT_Meldung meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.InhaltFelderFalsch, "Das Ablaufdatum muss nach dem Beginn liegen.");
                         // The error is attached to the child keyed "VtrgEnde", which only exists
                         // if AddEfiRechtsschutzVertrag created it; when vertrag is non-null this
                         // relies on that method always adding an end date field.

@@ -30,7 +30,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             // The quick-check state is read once and applies to all four groups and to the button
             // row.
-            var istSchnellCheck = this.AnalyseDaten.IstSchnellCheck(BT_ST_TeilanalyseArt.SchutzHabUndGut);
+            var istSchnellCheck = this.AnalyseDaten.IstSchnellCheck(BT_ST_TeilanalyseArt.HabUndGut);
 
             // Blatt Absicherung Schutz Hab & Gut
             var efiSchutzHabundGut = new BT_ErfassungsfeldInfo("SchutzHabUndGut");
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         private BT_ErfassungsfeldInfo GetExpanderGlas(bool pruefen, bool istSchnellCheck)
         {
             var info = new BT_ErfassungsfeldInfo("GrpGlasversicherung", "Glas");
-            this.AddEfisHabUndGutVertraege(pruefen, istSchnellCheck, info, BT_GruppeRisikoSparte.Glasversicherung);
+            this.AddEfisHabUndGutVertraege(pruefen, istSchnellCheck, info, BT_GruppeRisikoSparte.Glas);
             return info;
         }
 
@@ -127,7 +127,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         private BT_ErfassungsfeldInfo GetExpanderWeitere(bool pruefen, bool istSchnellCheck)
         {
             var info = new BT_ErfassungsfeldInfo("GrpWeitereHabUndGut", "Weitere Werte");
-            this.AddEfisHabUndGutVertraege(pruefen, istSchnellCheck, info, BT_GruppeRisikoSparte.WeitereHabUndGut);
+            this.AddEfisHabUndGutVertraege(pruefen, istSchnellCheck, info, BT_GruppeRisikoSparte.Weitere);
             return info;
         }
 
@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 // Only glass and other valuables ask which household or building the cover belongs
                 // to.
-                if (gruppe == BT_GruppeRisikoSparte.Glasversicherung || gruppe == BT_GruppeRisikoSparte.WeitereHabUndGut)
+                if (gruppe == BT_GruppeRisikoSparte.Glas || gruppe == BT_GruppeRisikoSparte.Weitere)
                 {
                     BT_AnalyseEfiFactory.WohngebaeudeHausrat(gruppe).AddTo(anzContr, parameterliste, this.GetWertKompositVertraege);
                 }

@@ -32,12 +32,12 @@ namespace SYRIVO.Net.BL.AnalyseOF
             decimal versorgungsziel;
             // A missing goal counts as 0, so with no goal set the block always shows "Keine"
             // unless existing coverage is negative.
-            versorgungsziel = analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Altersrente) ?? 0;
+            versorgungsziel = analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Alter) ?? 0;
             versorgungsziel = Math.Round(versorgungsziel);
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Versorgungsziel", versorgungsziel));
 
             decimal vorhandeneVersorgung;
-            vorhandeneVersorgung = analysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Altersrente);
+            vorhandeneVersorgung = analysePartnerDaten.GetNettoVersorgungsSumme(BT_ST_Versorgungsart.Alter);
             vorhandeneVersorgung = Math.Round(vorhandeneVersorgung);
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Vorhandene Versorgung", vorhandeneVersorgung));
 
@@ -94,14 +94,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Hinterbliebenenvorsorge"));
 
             decimal versorgungsziel;
-            versorgungsziel = analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Hinterbliebenenversorgung) ?? 0;
+            versorgungsziel = analysePartnerDaten.GetGewuenschteVersorgungWert(BT_ST_Versorgungsart.Tod) ?? 0;
             versorgungsziel = Math.Round(versorgungsziel);
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Versorgungsziel", versorgungsziel));
 
             decimal zumSterbezeitpunkt;
             // Gross is used because this value is what is paid at the time of death; changing it
             // to net would alter every survivors gap shown.
-            zumSterbezeitpunkt = analysePartnerDaten.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Hinterbliebenenversorgung);
+            zumSterbezeitpunkt = analysePartnerDaten.GetBruttoVersorgungsSumme(BT_ST_Versorgungsart.Tod);
             zumSterbezeitpunkt = Math.Round(zumSterbezeitpunkt);
             expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Vorhandene Versorgung", zumSterbezeitpunkt));
 

@@ -4,10 +4,6 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Person;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Global.Extension;
 using SYRIVO.Net.DM.Schnittstelle;
 using System;
 using System.Linq;
@@ -42,17 +38,17 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 // The policy sum appears only for household contents, labelled as the sum insured;
                 // buildings use the building value fields instead.
-                if (risikoVertrag.ArtID == BT_ST_RisikoSparte.HausratKomposit)
+                if (risikoVertrag.ArtID == BT_ST_RisikoSparte.Hausrat)
                 {
                     var efiVersicherungssumme = BT_AnalyseEfiFactory.VertragSumme;
                     efiVersicherungssumme.AnzeigeText = "Versicherungssumme";
                     efiVersicherungssumme.AddTo(efiGruppeWohnungHaus, parameterliste, GetWertGebaeudeHausratVertrag);
                 }
 
-                if (risikoVertrag.ArtID == BT_ST_RisikoSparte.WohngebaeudeKomposit || risikoVertrag.ArtID == BT_ST_RisikoSparte.HausratKomposit)
+                if (risikoVertrag.ArtID == BT_ST_RisikoSparte.Wohngebaeude || risikoVertrag.ArtID == BT_ST_RisikoSparte.Hausrat)
                     BT_AnalyseEfiFactory.Wohnflaeche.AddTo(efiGruppeWohnungHaus, parameterliste, GetWertImmobilie);
 
-                if (risikoVertrag.ArtID == BT_ST_RisikoSparte.WohngebaeudeKomposit)
+                if (risikoVertrag.ArtID == BT_ST_RisikoSparte.Wohngebaeude)
                     BT_AnalyseEfiFactory.WohnenBaujahr.AddTo(efiGruppeWohnungHaus, parameterliste, GetWertImmobilie);
 
                 if (risikoVertrag.ArtID != BT_ST_RisikoSparte.FahrradKomposit)
@@ -69,7 +65,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         // Erfassungsgruppe Gebäude
         internal void AddEfiWohngebaeude(BT_ErfassungsfeldInfo gruppeVertrag, BT_Analyseparameter parameterliste, BT_KompositVertrag risikoVertrag)
         {
-            if (risikoVertrag.ArtID == BT_ST_RisikoSparte.WohngebaeudeKomposit)
+            if (risikoVertrag.ArtID == BT_ST_RisikoSparte.Wohngebaeude)
             {
 
                 BT_AnalyseEfiFactory.WohnenGebaeudeWertTyp.AddTo(gruppeVertrag, parameterliste, GetWertImmobilie);
@@ -84,7 +80,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // For buildings, the perils block is skipped in the quick check; household contents
             // perils do not test the flag here, though the caller only reaches this method outside
             // the quick check.
-            if (risikoVertrag.ArtID == BT_ST_RisikoSparte.WohngebaeudeKomposit && !istSchnellCheck)
+            if (risikoVertrag.ArtID == BT_ST_RisikoSparte.Wohngebaeude && !istSchnellCheck)
             {
                 var oberpunktGefahren = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktVersicherteGefahrenWohngebaeude", "Versicherte Gefahren");
                 // The heading is marked persistent and free of a person reference so it is kept as
@@ -99,7 +95,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 BT_AnalyseEfiFactory.VersicherteGefahrenSturm.AddTo(efiGruppeWohnungHaus, parameterliste, GetWertGebaeudeHausratVertrag, false, SetStandartWertKompositVertraege, false);
                 BT_AnalyseEfiFactory.VersicherteGefahrenElementar.AddTo(efiGruppeWohnungHaus, parameterliste, GetWertGebaeudeHausratVertrag, false, SetStandartWertKompositVertraege, false);
             }
-            if (risikoVertrag.ArtID == BT_ST_RisikoSparte.HausratKomposit)
+            if (risikoVertrag.ArtID == BT_ST_RisikoSparte.Hausrat)
             {
                 var oberpunktGefahren = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktVersicherteGefahrenHausrat", "Versicherte Gefahren");
                 oberpunktGefahren.AddKennzeichen(BT_Kennzeichen.Persistent);
@@ -152,10 +148,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     case "GrpHausrat":                  SetWertKompositVertraege(efiGruppe, BT_GruppeRisikoSparte.Hausrat);               break;
                     case "GrpWohngebaedeHausrat":       SetWertKompositVertraege(efiGruppe, BT_GruppeRisikoSparte.Wohngebaeude);          break;
                     case "GrpGlasversicherung":         SetWertKompositVertraege(efiGruppe, BT_GruppeRisikoSparte.Glas);                  break;
-                    case "GrpWeitereHabUndGut":         SetWertKompositVertraege(efiGruppe, BT_GruppeRisikoSparte.WeitereHabUndGut);      break;
+                    case "GrpWeitereHabUndGut":         SetWertKompositVertraege(efiGruppe, BT_GruppeRisikoSparte.Weitere);      break;
                     // The button row carries the add-entries choice for the whole
                     // house-and-property part rather than for one line of business.
-                    case "GruppeButtonZeile":           SetWertWeitereEingaben(efiGruppe, BT_ST_TeilanalyseArt.HAUSUNDGUT);                break;
+                    case "GruppeButtonZeile":           SetWertWeitereEingaben(efiGruppe, BT_ST_TeilanalyseArt.HabUndGut);                break;
                 }
             }
         }
@@ -217,10 +213,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                 // falls back to a plain composite policy without a line type.
                                 var neuerKompositVertrag =
                                     risikoGruppe == BT_GruppeRisikoSparte.Glas ? new BT_KompositVertrag { ArtID = BT_ST_RisikoSparte.GlasKomposit } :
-                                    risikoGruppe == BT_GruppeRisikoSparte.Hausrat ? new BT_HausratVertrag { ArtID = BT_ST_RisikoSparte.HausratKomposit } :
-                                    risikoGruppe == BT_GruppeRisikoSparte.Wohngebaeude ? new BT_WohngebaeudeVertrag { ArtID = BT_ST_RisikoSparte.WohngebaeudeKomposit } :
-                                    risikoGruppe == BT_GruppeRisikoSparte.WeitereHabUndGut ? new BT_KompositVertrag { ArtID = BT_ST_RisikoSparte.WeitereHabUndGutKomposit } :
-                                    risikoGruppe == BT_GruppeRisikoSparte.PrivatHaftpflicht ? new BT_PrivatHaftpflichtVertrag { ArtID = BT_ST_RisikoSparte.Privathaftpflicht } : new BT_KompositVertrag();
+                                    risikoGruppe == BT_GruppeRisikoSparte.Hausrat ? new BT_HausratVertrag { ArtID = BT_ST_RisikoSparte.Hausrat } :
+                                    risikoGruppe == BT_GruppeRisikoSparte.Wohngebaeude ? new BT_WohngebaeudeVertrag { ArtID = BT_ST_RisikoSparte.Wohngebaeude } :
+                                    risikoGruppe == BT_GruppeRisikoSparte.Weitere ? new BT_KompositVertrag { ArtID = BT_ST_RisikoSparte.WeitereHabUndGutKomposit } :
+                                    risikoGruppe == BT_GruppeRisikoSparte.Haftpflicht ? new BT_PrivatHaftpflichtVertrag { ArtID = BT_ST_RisikoSparte.PrivatHaftpflicht } : new BT_KompositVertrag();
                                 // The next number is taken from the list before the new policy is
                                 // added, so it does not count itself.
                                 neuerKompositVertrag.NummerImVersicherungscheck = BT_VertragVerwaltung.BestimmeNaechsteNummerImVersicherungscheck(kompositVertraege);
@@ -269,11 +265,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 efiGruppeWohnungHaus.AnzeigeText = "Hausrat";
             if (gruppe == BT_GruppeRisikoSparte.Glas)
                 efiGruppeWohnungHaus.AnzeigeText = "Glas";
-            if (gruppe == BT_GruppeRisikoSparte.PrivatHaftpflicht)
+            if (gruppe == BT_GruppeRisikoSparte.Haftpflicht)
                 efiGruppeWohnungHaus.AnzeigeText = "Haftpflichtversicherung";
             if (gruppe == BT_GruppeRisikoSparte.Wohngebaeude)
                 efiGruppeWohnungHaus.AnzeigeText = "Wohngebäude";
-            if (gruppe == BT_GruppeRisikoSparte.WeitereHabUndGut)
+            if (gruppe == BT_GruppeRisikoSparte.Weitere)
                 efiGruppeWohnungHaus.AnzeigeText = "Weitere Werte";
         }
 

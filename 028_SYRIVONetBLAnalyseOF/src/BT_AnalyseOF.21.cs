@@ -1,17 +1,12 @@
 using System;
 using System.Linq;
-using SYRIVO.Net.BL.Streitkraefte.Dienstzeit;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.IO;
 using SYRIVO.Net.Global.IO;
-using SYRIVO.Net.Global.Lang;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Global.Xml;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Versorgungsanalyse;
@@ -97,7 +92,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // In any mode other than approximate entry, the statutory pension is calculated here
             // before the fields are built, and all amounts become display-only because they are
             // computed rather than typed in.
-            if (naeherungErfassung != null && naeherungErfassung.NaeherungErfassung != BT_ST_NaeherungErfassung.NaeherungErfassung)
+            if (naeherungErfassung != null && naeherungErfassung.NaeherungErfassung != BT_ST_NaeherungErfassung.NaeherungErfassung816)
             {
                 BerechneGesetzlicheVersorgung(person, null, null);
                 eiDu.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
@@ -116,7 +111,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // The field for the future old-age pension without insurance periods is offered only
             // to employees who are in approximate entry mode. It sits before the old-age field, so
             // field order is significant.
-            if (person.IstAngestellt() && naeherungErfassung != null && naeherungErfassung.NaeherungErfassung == BT_ST_NaeherungErfassung.NaeherungErfassung)
+            if (person.IstAngestellt() && naeherungErfassung != null && naeherungErfassung.NaeherungErfassung == BT_ST_NaeherungErfassung.NaeherungErfassung816)
             {
                 BT_AnalyseEfiFactory.KuenftigeAltersrenteOhneVersicherungszeit.AddTo(
                     eiVersorgung, person, GetWertGesetzlicheVersorgung, SetWertEfiGesetzlicheVersorgung);
@@ -201,7 +196,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         ? naeherungErfassungInfo.NaeherungErfassung.Value.ToString()
                         : null;
                 case "RenteBu":
-                    return analysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.BU);
+                    return analysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit);
                 case "RenteBuHalb":
                     return analysePartnerDaten.GetBruttoGesetzlicheVersorgung(BT_ST_Versorgungsart.BU_Halb);
                 case "RenteAlter":
@@ -230,7 +225,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // A missing BU or Tod entry yields 0 rather than null, so the field shows zero
                     // instead of staying empty.
                     return analysePartnerDaten
-                        .GetVorhandenVersorgung(BT_ST_Versorgungsart.BU, BT_ST_RechtlicheGestaltung.OeffentlicherDienst)?.Wert ?? 0;
+                        .GetVorhandenVersorgung(BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_RechtlicheGestaltung.OeffentlicherDienst)?.Wert ?? 0;
                 case "RenteAlterOeffentlicherDienst":
                     return analysePartnerDaten
                         .GetWertVorhandeneVersorgung(BT_ST_RechtlicheGestaltung.OeffentlicherDienst, BT_GewichteterWert.Brutto, BT_ST_Versorgungsart.Alter);
@@ -337,7 +332,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     }
                     break;
                 case "RenteBu":
-                    analysePartnerDaten.SetGesetzlicheRente(BT_ST_Versorgungsart.BU, efi.WertDezimal());
+                    analysePartnerDaten.SetGesetzlicheRente(BT_ST_Versorgungsart.Berufsunfaehigkeit, efi.WertDezimal());
                     break;
                 case "RenteBuHalb":
                     analysePartnerDaten.SetGesetzlicheRente(BT_ST_Versorgungsart.BU_Halb, efi.WertDezimal());

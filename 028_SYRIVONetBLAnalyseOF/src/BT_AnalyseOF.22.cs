@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.AltersRente;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BeruflicheVersorgung;
 using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
@@ -15,12 +13,10 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.VersorgungBasis;
 using SYRIVO.Net.Global.IO;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.AngestellteOed;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.BesteuerungOF;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 
 namespace SYRIVO.Net.BL.AnalyseOF
@@ -63,7 +59,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // unchanged. The wish is always recorded as a monthly life annuity.
                     var wert = BT_DMSchnittstelleErweiterungen.WertDezimal(efi) ?? 0m;
                     SetWunsch(person, BT_ST_Versorgungsart.Leibrente, wert,
-                              BT_ST_Zahlungsweise.Monatlich);
+                              BT_ST_Zahlungsweise.Monatlich_8);
                 }
                 else if (efi.Schluessel == "VorgabeRentePartner")
                 {
@@ -71,7 +67,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // The partner wish is applied without a null check, so this entry must only be
                     // sent when a spouse or partner exists.
                     SetWunsch(EhegatteBzwLebenspartner, BT_ST_Versorgungsart.Leibrente, wert,
-                              BT_ST_Zahlungsweise.Monatlich);
+                              BT_ST_Zahlungsweise.Monatlich_8);
                 }
                 else if (efi.Schluessel == "VertragVorhanden")
                 {
@@ -171,7 +167,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     var person = parameter.Person;
                     SetWunsch(person, BT_ST_Versorgungsart.Leibrente,
-                              BT_DMSchnittstelleErweiterungen.WertDezimal(efi).Value, BT_ST_Zahlungsweise.Monatlich);
+                              BT_DMSchnittstelleErweiterungen.WertDezimal(efi).Value, BT_ST_Zahlungsweise.Monatlich_8);
                 }
             }
         }
@@ -297,11 +293,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 if (person.Einkommenssteuer == null)
                 {
                     person.Einkommenssteuer = new BT_Einkommenssteuer
-                                              { Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich };
+                                              { Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8 };
                 }
                 if (person.Einkommenssteuer.Betrachtungsweise == null)
                 {
-                    person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich;
+                    person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                 }
 
 
@@ -378,7 +374,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     // The partner flag tells the calculator whose net pay to compute. The result
                     // is read back just below.
-                    steuerrechner.CalcNetto(BT_ST_Zahlungsweise.Monatlich,
+                    steuerrechner.CalcNetto(BT_ST_Zahlungsweise.Monatlich_8,
                         personArt == BT_PersonArt.Partner);
                 }
 

@@ -15,7 +15,6 @@ namespace SYRIVO.Net.BL.AnalyseOF
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.Global.Patterns;
 
     /// <summary>
     /// Entscheider der Analyse.
@@ -113,7 +112,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 bool istEineAmbulanteZuVorhanden = vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.AmbulanteZusatzversicherungTarifGehobeneAmbulanteLeistungen1);
                 bool istEineZahnzusatzVorhanden = vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Zahnzusatzversicherung);
                 bool istEinKrankentagegeldVorhanden = vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Krankentagegeld);
-                bool istEinePflegetagegeldVorhanden = vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.PflegeTagegeldVersicherung);
+                bool istEinePflegetagegeldVorhanden = vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Pflegetagegeld);
                 // The policy counts as valid if any one of the six cover types is set. Only when
                 // all six are absent is the "choose at least one" error raised.
                 if (!istEineKrankenhausTageGeldZuVorhanden && !istEineStationaereZuVorhanden && !istEineAmbulanteZuVorhanden && !istEineZahnzusatzVorhanden && !istEinKrankentagegeldVorhanden && !istEinePflegetagegeldVorhanden)
@@ -439,7 +438,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 return null;
             }
 
-            BT_GewuenschterVersorgungsbaustein gewuenschteAltersrente = analysePartnerDaten.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.Altersversorgung);
+            BT_GewuenschterVersorgungsbaustein gewuenschteAltersrente = analysePartnerDaten.GetGewuenschterVersorgungsbaustein(BT_ST_Versorgungsart.Alter);
             if (gewuenschteAltersrente == null)
             {
                 return null;

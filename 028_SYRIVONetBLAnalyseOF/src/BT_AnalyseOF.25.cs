@@ -15,18 +15,14 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using System.IO;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Bipro.Haftpflicht;
-using SYRIVO.Net.DM.Bipro.Rente;
-using SYRIVO.Net.DM.Bipro.Kapital;
 using SYRIVO.Net.BL.RentenKompassOF;
-using SYRIVO.Net.BL.SchnittstelleRentenkompass;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -320,7 +316,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 gewuenterBaustein = new BT_GewuenschterVersorgungsbaustein() { ArtID = BT_ST_Versorgungsart.gesetzlich};
                 anaDaten.GewuenschteVersorgung.Add(gewuenterBaustein);
             }
-            gewuenterBaustein.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich;
+            gewuenterBaustein.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
             gewuenterBaustein.Waehrung = BT_ST_Waehrungsschluessel.Euro;
             if (efiExpander.WertText() == BT_NaeherungErfassungInfo.Kundeneingabe.Schluessel)
             {
@@ -463,7 +459,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // expand the grandparent expander, so the new entry becomes visible.
                     if (haekchen == true)
                     {
-                        var nichtdran = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.Zusatz };
+                        var nichtdran = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.Zusatzversicherung };
                         person.GetAnalysePartnerDaten().BestehenderVertrag.Add(nichtdran);
                         if (efiAttribut.ElternInfo != null)
                         {
@@ -551,7 +547,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             bool? haekchen = item.WertBool();
                             if (haekchen == true)
                             {
-                                BT_PkvVertrag hinzuzufuegen = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.Zusatz };
+                                BT_PkvVertrag hinzuzufuegen = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.Zusatzversicherung };
                                 // The new contract receives the next free check number, so later
                                 // lookups by number can find it. It is always added under the
                                 // client.

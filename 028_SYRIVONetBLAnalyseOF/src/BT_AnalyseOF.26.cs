@@ -17,7 +17,6 @@ using SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Versorgungsanalyse.API;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -345,7 +344,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         if (IstAblaufdatumVorBeginndatum(vertrag))
                         {
-                            var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_9001, "Das Ablaufdatum muss nach dem Beginn liegen.");
+                            var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004, "Das Ablaufdatum muss nach dem Beginn liegen.");
                             vertragEnde.AddMeldung(meldung);
                         }
                     }

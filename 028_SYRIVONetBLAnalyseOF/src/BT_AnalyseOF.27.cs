@@ -1,24 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Nvg.Messages;
-using SYRIVO.Net.DM.Bipro.Nvg.Messages.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Versicherungssparte;
-using SYRIVO.Net.DM.Bipro.Vertragsattribut;
-using SYRIVO.Net.DM.Viewmodel.Uiga;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Zendelio.Versorgung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Rente;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.SteuerRechner;
@@ -79,10 +70,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                   // "no new contract".
                                   if (efiVertragsAttribut.WertBool() == true)
                                   {
-                                      BT_PkvVertrag neuerVertrag = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.KRANKENTAGEGELD };
+                                      BT_PkvVertrag neuerVertrag = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.Krankentagegeld };
                                       neuerVertrag.Tarifart = new SYRIVO.Net.DM.Basis.BT_List<BT_KVTarifart>()
                                   {
-                                      new BT_KVTarifart(){ArtID = BT_ST_KVZusatzProduktattribut.KRANKENTAGEGELD}
+                                      new BT_KVTarifart(){ArtID = BT_ST_KVZusatzProduktattribut.Krankentagegeld}
                                   };
                                       // The next number is taken from the sick pay contracts only,
                                       // so each contract type keeps its own numbering.
@@ -157,7 +148,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     neuerVertrag.Produktattribut.Add(BT_ST_Produktattribut.Y65_Risikoversicherung);
                     BT_Leistungsbaustein neueLeistung = new BT_Leistungsbaustein
                     {
-                        ArtID = BT_ST_Versorgungsart.BERUFSUNFAEHIGKEIT
+                        ArtID = BT_ST_Versorgungsart.Berufsunfaehigkeit
                     };
                     neuerVertrag.Leistung.Add(neueLeistung);
                     // Numbering is counted over the occupational disability contracts only.
@@ -192,9 +183,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 int idx = 0;
                 // For any other Versorgungsart idx stays 0, so the lookup below searches for
                 // contract number 0.
-                if (versorgungsart == BT_ST_Versorgungsart.BERUFSUNFAEHIGKEIT)
+                if (versorgungsart == BT_ST_Versorgungsart.Berufsunfaehigkeit)
                     idx = GetSchluesselIndex(efiBedarfGrp, BT_Schluessel.BedarfGrpBU);
-                else if (versorgungsart == BT_ST_Versorgungsart.ALTERSVORSORGE)
+                else if (versorgungsart == BT_ST_Versorgungsart.Alter)
                     idx = GetSchluesselIndex(efiBedarfGrp, BT_Schluessel.BedarfGrpAlter);
                 vertrag = GetVertraege(versorgungsart).FirstOrDefault(x => (x.NummerImVersicherungscheck == idx));
                 person = GetVersichertePersonVersicherungscheck(vertrag);
@@ -245,7 +236,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                 if (efiVertragsAttribut.WertBool() == true)
                                 {
                                     BT_PkvVertrag neuerVertrag = new BT_PkvVertrag();
-                                    neuerVertrag.ArtID = BT_ST_KVVersicherungart.PFLEGE;
+                                    neuerVertrag.ArtID = BT_ST_KVVersicherungart.Pflegeversicherung;
                                     BT_KVTarifart tarif = new BT_KVTarifart()
                                     {
                                         ArtID = BT_ST_KVZusatzProduktattribut.PFLEGE_PFLEGERENTE_EIGENST_PERSONAL
@@ -319,10 +310,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     // The retirement contract with the same number is looked up, so the death
                     // benefit ends when the matching retirement benefit ends. If there is none, or
                     // it has no retirement benefit, the date is left as it is.
-                    BT_LebenVertrag vertragAlter = GetVertraege(BT_ST_Versorgungsart.ALTERSVORSORGE).Where(x => (x.NummerImVersicherungscheck == idx)).FirstOrDefault();
+                    BT_LebenVertrag vertragAlter = GetVertraege(BT_ST_Versorgungsart.Alter).Where(x => (x.NummerImVersicherungscheck == idx)).FirstOrDefault();
                     if (vertragAlter != null)
                     {
-                        BT_Leistungsbaustein leistungAlter = vertragAlter.Leistung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.ALTERSVORSORGE);
+                        BT_Leistungsbaustein leistungAlter = vertragAlter.Leistung.FirstOrDefault(x => x.ArtID == BT_ST_Versorgungsart.Alter);
                         if (leistungAlter != null)
                             vertrag.SetLeistungTermin(BT_ST_Versorgungsart.RISIKO, leistungAlter.Termin_DateTime);
                     }
@@ -335,7 +326,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case BT_Schluessel.VtrgAlterEnde:
                     // vertrag is used here without a null check, so a contract has to exist for
                     // this group.
-                    vertrag.SetLeistungTermin(BT_ST_Versorgungsart.ALTERSVORSORGE, efiVertragsAttribut.WertDatum());
+                    vertrag.SetLeistungTermin(BT_ST_Versorgungsart.Alter, efiVertragsAttribut.WertDatum());
                     BT_LebenVertrag vertragRisiko = GetVertraege(BT_ST_Versorgungsart.RISIKO).Where(x => (x.NummerImVersicherungscheck == idx)).FirstOrDefault();
                     if (vertragRisiko != null)
                         vertragRisiko.SetLeistungTermin(BT_ST_Versorgungsart.RISIKO, efiVertragsAttribut.WertDatum());

@@ -4,10 +4,8 @@ using SYRIVO.Net.BL.Versorgungsanalyse;
 
 using SYRIVO.Net.DM.Schnittstelle;
 
-using SYRIVO.Net.DM.Schnittstelle.T3;
 
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Teilnehmer;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Benutzerverwaltung;

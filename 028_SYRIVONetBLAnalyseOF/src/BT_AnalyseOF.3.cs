@@ -4,14 +4,13 @@
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Enumerationen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
@@ -91,7 +90,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // case is meant to reach GetWertBestehenderVertrag unchanged.
             if(parameterlisteObj != null && parameterliste == null)
             {
-                var expce = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null,
+                var expce = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,
                                                                               "GetWertBestehenderVertragObj benötigt ein Parameterliste-Objekt."), null);
                 Log4BT.Fehler(BT_LogBereich.Kernsoftware, expce, "GetWertBestehenderVertragObj benötigt ein Parameterliste-Objekt.");
                 throw expce;
@@ -690,11 +689,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         if(vertrag != null)
                         {
-                            return vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Vorsorge);
+                            return vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.vorsorge);
                         }
                         else if(analysePartnerdaten != null)
                         {
-                            return analysePartnerdaten.HatBestehendePkv(BT_ST_KVZusatzProduktattribut.Vorsorge);
+                            return analysePartnerdaten.HatBestehendePkv(BT_ST_KVZusatzProduktattribut.vorsorge);
                         }
                         return null;
                     }
@@ -703,11 +702,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         if(vertrag != null)
                         {
-                            return vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.KrankenhausTagegeld);
+                            return vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld);
                         }
                         else if(analysePartnerdaten != null)
                         {
-                            return analysePartnerdaten.HatBestehendePkv(BT_ST_KVZusatzProduktattribut.KrankenhausTagegeld);
+                            return analysePartnerdaten.HatBestehendePkv(BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld);
                         }
                         return null;
                     }
@@ -716,7 +715,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         if(vertrag != null)
                         {
-                            return vertrag.GetTagegeld(BT_ST_KVZusatzProduktattribut.KrankenhausTagegeld);
+                            return vertrag.GetTagegeld(BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld);
                         }
                         return null;
                     }
@@ -790,11 +789,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         if(vertrag != null)
                         {
-                            return vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Auslandskrankenversicherung);
+                            return vertrag.HatKVZusatzProduktAttribut(BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung);
                         }
                         else if(analysePartnerdaten != null)
                         {
-                            return analysePartnerdaten.HatBestehendePkv(BT_ST_KVZusatzProduktattribut.Auslandskrankenversicherung);
+                            return analysePartnerdaten.HatBestehendePkv(BT_ST_KVZusatzProduktattribut.Auslandsreisekrankenversicherung);
                         }
                         return null;
                     }

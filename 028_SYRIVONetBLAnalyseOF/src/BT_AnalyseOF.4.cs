@@ -9,15 +9,13 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.Versorgungsanalyse._Leistung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using System.Text;
 using SYRIVO.Net.BL.Basis;
 using System.IO;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using System.Net.Mail;
 using System.Net.Mime;
-using SYRIVO.Net.DM.Bipro.Techn;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -156,15 +154,15 @@ namespace SYRIVO.Net.BL.AnalyseOF
 					BT_BuArtInfo buArtInfo = BT_BuArtInfo.Create(produkt);
 					return buArtInfo?.Schluessel;
 				case "VtrgBuAuszahlungsweise":
-					BT_AuszahlungInfo auszahlungInfo = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.Bu);
+					BT_AuszahlungInfo auszahlungInfo = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.Berufsunfaehigkeit);
 					return auszahlungInfo?.Auszahlungsweise.ToString();
 				case "VtrgBUWert":
-					BT_AuszahlungInfo auszahlungInfoBUWert = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.Bu);
+					BT_AuszahlungInfo auszahlungInfoBUWert = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.Berufsunfaehigkeit);
 					BT_ST_Zahlungsweise? zahlweise = auszahlungInfoBUWert?.Auszahlungsweise;
-					return produkt.GetLeistungWert(BT_ST_Versorgungsart.Bu, zahlweise);
+					return produkt.GetLeistungWert(BT_ST_Versorgungsart.Berufsunfaehigkeit, zahlweise);
 
 				case "VtrgBUEnde":
-					return produkt.GetLeistungTermin(BT_ST_Versorgungsart.Bu);
+					return produkt.GetLeistungTermin(BT_ST_Versorgungsart.Berufsunfaehigkeit);
 				case "DreadDiseaseBaustein":
 					// Any matching benefit component answers yes. The value is taken from the
 					// first one only.
@@ -191,7 +189,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 					return produkt.GetLeistungTermin(BT_ST_Versorgungsart.Alter);
 
 				case "VtrgTodArt":
-					BT_AuszahlungInfo auszahlungInfoTod = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.Unfalltod);
+					BT_AuszahlungInfo auszahlungInfoTod = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.UnfallTod);
 					return auszahlungInfoTod?.Auszahlungsweise.ToString();
 				case "VtrgTodWert":
 					{
@@ -203,13 +201,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
 							return unfallprodukt.GetUnfallTod();
 						}
 
-						BT_AuszahlungInfo auszahlungInfoTodWert = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.Unfalltod);
+						BT_AuszahlungInfo auszahlungInfoTodWert = BT_AuszahlungInfo.Create(produkt, BT_ST_Versorgungsart.UnfallTod);
 						BT_ST_Zahlungsweise? zahlweise_2 = auszahlungInfoTodWert?.Auszahlungsweise;
-						return produkt.GetLeistungWert(BT_ST_Versorgungsart.Unfalltod, zahlweise_2);
+						return produkt.GetLeistungWert(BT_ST_Versorgungsart.UnfallTod, zahlweise_2);
 					}
 
 				case "VtrgTodEnde":
-					return produkt.GetLeistungTermin(BT_ST_Versorgungsart.Unfalltod);
+					return produkt.GetLeistungTermin(BT_ST_Versorgungsart.UnfallTod);
 
 				case "VtrgTarifArt":
 				case "VtrgDurchfuehrungsweg":
@@ -410,7 +408,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 				ErstelleAnhangVersendeEmail(msg, calender);
 				// The contract is marked only after a successful send. If sending throws, the loop
 				// ends and the contract stays at Email, so it is picked up again next time.
-				vertrag.TerminErinnerung = BT_ST_TerminErinnerung.Gesendet;
+				vertrag.TerminErinnerung = BT_ST_TerminErinnerung.Versendet;
 			}
 		}
 
@@ -431,7 +429,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 				var calender = GetKalender(folgetermin, kunde);
 
 				ErstelleAnhangVersendeEmail(msg, calender);
-				folgetermin.TerminErinnerung = BT_ST_TerminErinnerung.Gesendet;
+				folgetermin.TerminErinnerung = BT_ST_TerminErinnerung.Versendet;
 			}
 		}
 

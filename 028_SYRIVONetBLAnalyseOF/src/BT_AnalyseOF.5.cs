@@ -8,7 +8,7 @@ using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.BL.SchnittstelleCytaVioBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using System.IO;
 using System.Xml.Linq;
@@ -284,7 +284,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 			else if (vertrag is BT_PkvVertrag && (vertrag as BT_PkvVertrag).Tarifart.Any(y =>
 				y.ArtID == BT_ST_KVZusatzProduktattribut.Krankenhaus ||
 				y.ArtID == BT_ST_KVZusatzProduktattribut.Ambulant ||
-				y.ArtID == BT_ST_KVZusatzProduktattribut.Vorsorge ||
+				y.ArtID == BT_ST_KVZusatzProduktattribut.vorsorge ||
 				y.ArtID == BT_ST_KVZusatzProduktattribut.Tagegeld ||
 				y.ArtID == BT_ST_KVZusatzProduktattribut.Krankenhaustagegeld ||
 				y.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeld ||

@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // later rebuild of the same group shows it closed again unless the key is added anew.
             if (AufzuklappendeExpander.Contains(abfrageSchluessel))
             {
-                aufzuklappendeGruppe.AddKennzeichen(BT_Kennzeichen.Aufgeklappt);
+                aufzuklappendeGruppe.AddKennzeichen(BT_Kennzeichen.AufGeklappt);
                 AufzuklappendeExpander.Remove(abfrageSchluessel);
             }
         }
@@ -314,7 +314,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             if (pKunde.Einkommenssteuer.Betrachtungsweise == null)
             {
-                pKunde.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich;
+                pKunde.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8;
             }
             pKunde.SetDefaultSteuerTermin();
         }
@@ -367,7 +367,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                         IstVoreinstellungsSeite = false,
                                         EfiName = "GesetzlicheRente"
                                     });
-            if (analyseDaten?.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Rundumschutz) == true)
+            if (analyseDaten?.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.RundumSchutzMobil) == true)
             {
                 var workFlowSchrittDaten = new WorkFlowSchrittDaten
                     {
@@ -378,7 +378,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     };
                 dtLinkeSpalte.Add(workFlowSchrittDaten);
             }
-            if (analyseDaten?.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherung) == true)
+            if (analyseDaten?.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
             {
                 dtLinkeSpalte.Add(new WorkFlowSchrittDaten
                                     {
@@ -474,11 +474,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     var person = KundeAlsPerson;
                     if (person.IstWeiblich() == true)
                     {
-                        Kunde.SetAnrede(BT_ST_Anredeschluessel.Frau.ToString());
+                        Kunde.SetAnrede(BT_ST_Anredeschluessel.Frau_2.ToString());
                     }
                     else if (person.IstMännlich() == true)
                     {
-                        Kunde.SetAnrede(BT_ST_Anredeschluessel.Herr.ToString());
+                        Kunde.SetAnrede(BT_ST_Anredeschluessel.Herr_1.ToString());
                     }
                 }
             }

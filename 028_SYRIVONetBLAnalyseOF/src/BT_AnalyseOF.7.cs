@@ -5,7 +5,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.BL.VersorgungBasis;
@@ -14,20 +14,12 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.EHB;
-using SYRIVO.Net.DM.Bipro.Gdv;
-using SYRIVO.Net.DM.Bipro.Nvg.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Struktur;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.FileIntegration;
-using SYRIVO.Net.DM.Lifetimepath;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Sach;
-using SYRIVO.Net.DM.SvAdapter;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Textverarbeitung;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -121,7 +113,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 if (analysepartnerdaten == null)
                     return;
 
-                var kompositVertraege = analysepartnerdaten.GetKompositVertraege(BT_ST_RisikoSparte.HaftpflichtPrivat);
+                var kompositVertraege = analysepartnerdaten.GetKompositVertraege(BT_ST_RisikoSparte.PrivatHaftpflicht);
                 foreach (var kompositVertrag in kompositVertraege)
                 {
                     var neuerVertrag = BT_RisikoSparteInfo.HaftpflichtPrivat.GetKompositVertrag();
@@ -154,7 +146,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             foreach (var vertrag in vertraege)
             {
                 // Only the risk line changes; the contract object and its type stay the same.
-                vertrag.ArtID = BT_ST_RisikoSparte.Wassersportkasko;
+                vertrag.ArtID = BT_ST_RisikoSparte.WassersportKasko;
             }
         }
 
@@ -198,7 +190,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 // Only daily sickness tariffs with a monthly pension or a daily rate above zero
                 // are moved; tariffs with both values zero stay in the health policy.
-                var tempKtList = pkvVertrag.Tarifart.Where(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeldversicherung && (x.Monatsrente > 0 || x.Tagessatz > 0));
+                var tempKtList = pkvVertrag.Tarifart.Where(x => x.ArtID == BT_ST_KVZusatzProduktattribut.Krankentagegeld && (x.Monatsrente > 0 || x.Tagessatz > 0));
                 if (tempKtList.Any())
                 {
                     // The new contract takes over only the listed header fields; insurer and
@@ -251,14 +243,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             // Only the first debts entry is kept; RemoveAll drops every entry of that kind, so
             // duplicates beyond the first are lost.
-            var verbindlichkeiten = analysePartnerDaten.Ausgabe.FirstOrDefault(x => x.ArtID == BT_ST_Ausgabe.Verbindlichkeiten);
+            var verbindlichkeiten = analysePartnerDaten.Ausgabe.FirstOrDefault(x => x.ArtID == BT_ST_Ausgabe.Verbindlichkeit);
             if (verbindlichkeiten != null)
             {
                 // The entry is removed and added again after changing its kind, so it ends up at
                 // the end of the expense list.
-                analysePartnerDaten.Ausgabe.RemoveAll(x => x.ArtID == BT_ST_Ausgabe.Verbindlichkeiten);
+                analysePartnerDaten.Ausgabe.RemoveAll(x => x.ArtID == BT_ST_Ausgabe.Verbindlichkeit);
                 verbindlichkeiten.ArtID = BT_ST_Ausgabe.KreditDarlehenUndKontokorrent;
-                verbindlichkeiten.Zahlweise = BT_ST_Zahlungsweise.EinmalAuszahlung;
+                verbindlichkeiten.Zahlweise = BT_ST_Zahlungsweise.Einmalig_6;
                 analysePartnerDaten.Ausgabe.Add(verbindlichkeiten);
             }
         }
@@ -362,12 +354,12 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     this.AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Beratung, true);
                     this.AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Sonstiges, true);
-                    this.AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.VorsorgeUndVermoegen, true);
+                    this.AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit, true);
                     this.AnalyseDaten.SetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Absicherung, true);
 
                     this.AnalyseDaten.SetSchnellCheck(BT_ST_TeilanalyseArt.Beratung, false);
                     this.AnalyseDaten.SetSchnellCheck(BT_ST_TeilanalyseArt.Sonstiges, false);
-                    this.AnalyseDaten.SetSchnellCheck(BT_ST_TeilanalyseArt.VorsorgeUndVermoegen, false);
+                    this.AnalyseDaten.SetSchnellCheck(BT_ST_TeilanalyseArt.Zukunftssicherheit, false);
                     this.AnalyseDaten.SetSchnellCheck(BT_ST_TeilanalyseArt.Absicherung, false);
                 }
             }
@@ -396,7 +388,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     vertrag.Leistung.Any(
                         x =>
                         x.ArtID == BT_ST_Versorgungsart.MaximaleRenteimAlter &&
-                        x.Auszahlungsweise == BT_ST_Zahlungsweise.EinmalAuszahlung);
+                        x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
                 var maxRenteEnddatum =
                     vertrag.Leistung.Any(
                         x =>

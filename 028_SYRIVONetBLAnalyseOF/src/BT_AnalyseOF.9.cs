@@ -7,7 +7,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Zendelio.Kalkulation;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
 namespace SYRIVO.Net.BL.AnalyseOF

@@ -1,15 +1,10 @@
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Partner;
-using SYRIVO.Net.DM.Auswahl;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 
-using SYRIVO.Net.BL.Global;
-using SYRIVO.Net.BL.Betreuung;
-using SYRIVO.Net.BL.StaticBL;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 
@@ -160,7 +155,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 efiAnAnteil.AddTo(gruppeVertrag, parameterliste, GetWertBestehenderVertragObj);
                 // The employer share is editable only for mixed financing, since for purely
                 // employer or employee financing it follows from the form.
-                if (lebenVertrag.BAV.Finanzierungsform != BT_ST_Finanzierungsform.mischfinanziert)
+                if (lebenVertrag.BAV.Finanzierungsform != BT_ST_Finanzierungsform.Mischfinanziert)
                 {
                     efiAnAnteil.AddKennzeichen(BT_Kennzeichen.ScreenReadOnly);
                 }

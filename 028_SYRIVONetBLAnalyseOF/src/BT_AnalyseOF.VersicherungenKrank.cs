@@ -2,21 +2,15 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-using SYRIVO.Net.DM.Partner;
-using SYRIVO.Net.DM.Auswahl;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Partner;
 
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.StaticBL;
-using SYRIVO.Net.BL.Global;
-using SYRIVO.Net.BL.Betreuung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.BL.RechenKern;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 
 
@@ -138,7 +132,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 BT_PkvVertrag privateKVVertrag = person.GetAnalysePartnerDaten().BestehendePrivateKrankenVollVertraege().FirstOrDefault();
                 if (privateKVVertrag == null)
                 {
-                    privateKVVertrag = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.Private_VOLL_Krankenversicherung };
+                    privateKVVertrag = new BT_PkvVertrag() { ArtID = BT_ST_KVVersicherungart.Vollversicherung };
                     person.GetAnalysePartnerDaten().BestehenderVertrag.Add(privateKVVertrag);
                 }
 

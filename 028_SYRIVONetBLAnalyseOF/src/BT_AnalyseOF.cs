@@ -7,14 +7,10 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Analyse.Rentenkompass;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.GesetzlicheSozialleistungen;
-using SYRIVO.Net.DM.Bipro.GesetzlicheSozialleistungen.Altersversorgung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.Global.Diagnose;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.AnalyseOF
@@ -36,16 +32,16 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // Optional modules print only when their part of the analysis was captured, so a null
             // or false value drops the tab. The personal, income, pension and closing tabs are
             // always printed.
-            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.AbsichernMobilQuotenbasiert_x35) == true)
+            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.RundumSchutzMobil) == true)
                 TabEfiToDruckXml(dok, AddEfisRundumSchutzMobil(false), "Mobil");
 
-            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.AbsichernExistenzsicherheitKapitalbetragsbasiert_x36) == true)
+            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Existenzsicherheit) == true)
                 TabEfiToDruckXml(dok, AddEfisExistenzsicherheit(false), "Existenz");
 
-            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.AbsichernHabUndGut_x37) == true)
+            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.HabUndGut) == true)
                 TabEfiToDruckXml(dok, AddEfisSchutzHabUndGut(false), "Hab und Gut");
 
-            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.VermoegensaufbauZukunftssicherheit_x38) == true)
+            if (AnalyseDaten.GetTeilanalyseErfassung(BT_ST_TeilanalyseArt.Zukunftssicherheit) == true)
                 TabEfiToDruckXml(dok, AddEfisZukunft(false), "Zukunft");
 
             TabEfiToDruckXml(dok, AddEfisAbschluss(), "Ausgabe");
@@ -336,7 +332,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             if (!kunde.IstBeamter())
                 AddBildschirmausgabeLueckeKrankentagegeld(expanderKunde, kundendaten);
             AddBildschirmausgabeLueckeBerufsunfaehigkeit(expanderKunde, kundendaten);
-            if (kunde.Familienstand == BT_ST_Familienstand.Ledig || anzahlKinder > 0)
+            if (kunde.Familienstand == BT_ST_Familienstand.Ledig_1 || anzahlKinder > 0)
                 AddBildschirmausgabeLueckeHinterbliebenenvorsorge(expanderKunde, kundendaten);
             expanderKunde.KindAusgabeObjekte.AddRange(ErzeugeBalkendiagrammKrankentageBuPflegeTod(kunde));
             list.Add(expanderKunde);
@@ -351,7 +347,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 if (!ehegatte.IstBeamter())
                     AddBildschirmausgabeLueckeKrankentagegeld(expanderEhepartner, ehegattendaten);
                 AddBildschirmausgabeLueckeBerufsunfaehigkeit(expanderEhepartner, ehegattendaten);
-                if (ehegatte.Familienstand == BT_ST_Familienstand.Ledig || anzahlKinderEhepartner > 0)
+                if (ehegatte.Familienstand == BT_ST_Familienstand.Ledig_1 || anzahlKinderEhepartner > 0)
                     AddBildschirmausgabeLueckeHinterbliebenenvorsorge(expanderEhepartner, ehegattendaten);
                 expanderEhepartner.KindAusgabeObjekte.AddRange(ErzeugeBalkendiagrammKrankentageBuPflegeTod(ehegatte));
                 list.Add(expanderEhepartner);

@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         BT_AnalyseEfiFactory.DreadDiseaseZusatzbaustein.AddTo(efiGrp, bip, GetWertExistenzsicherheit);
                         // The benefit field for the add-on appears only once a dread disease
                         // benefit is actually recorded.
-                        if (vertrag.Leistung.Any(x => x.ArtID == BT_ST_Versorgungsart.dreadDesease))
+                        if (vertrag.Leistung.Any(x => x.ArtID == BT_ST_Versorgungsart.DreadDisease))
                         {
                             BT_AnalyseEfiFactory.DreadDiseassZusatzbausteinLeistung.AddTo(efiGrp, bip, GetWertExistenzsicherheit);
                         }
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         {
                             if (button.Schluessel == "ButtonWeitereEingaben")
                             {
-                                SetWertWeitereEingaben(tmp, BT_ST_TeilanalyseArt.Existenzsicherung);
+                                SetWertWeitereEingaben(tmp, BT_ST_TeilanalyseArt.Existenzsicherheit);
                             }
                             else if (button.Schluessel == "ButtonModulBUKompassWechsel")
                             {

@@ -14,17 +14,17 @@ namespace SYRIVO.Net.BL.AnalyseOF
 	/// </summary>
 	public class BT_AusgabeArt
 	{
-		private static readonly BT_AusgabeArt Miete = new BT_AusgabeArt(BT_ST_Ausgabe.Miete, "Kaltmiete");
+		private static readonly BT_AusgabeArt Miete = new BT_AusgabeArt(BT_ST_Ausgabe.MieteNebenkosten, "Kaltmiete");
 		private static readonly BT_AusgabeArt Lebensunterhalt = new BT_AusgabeArt(BT_ST_Ausgabe.Unterhalt, "Lebensunterhalt");
-		private static readonly BT_AusgabeArt Sonstiges = new BT_AusgabeArt(BT_ST_Ausgabe.Sonstige, "Sonstige Ausgaben");
+		private static readonly BT_AusgabeArt Sonstiges = new BT_AusgabeArt(BT_ST_Ausgabe.Sonstiges, "Sonstige Ausgaben");
 		private static readonly BT_AusgabeArt Hausgeld = new BT_AusgabeArt(BT_ST_Ausgabe.Hausgeld, "Hausgeld (Wohneigentum)");
 		private static readonly BT_AusgabeArt Strom = new BT_AusgabeArt(BT_ST_Ausgabe.Strom, "Strom");
 		private static readonly BT_AusgabeArt Wasser = new BT_AusgabeArt(BT_ST_Ausgabe.Wasser, "Wasser");
-		private static readonly BT_AusgabeArt Heizung = new BT_AusgabeArt(BT_ST_Ausgabe.Heizung, "Heizung");
-		private static readonly BT_AusgabeArt Abfall = new BT_AusgabeArt(BT_ST_Ausgabe.Abfall, "Abfallgebühren");
+		private static readonly BT_AusgabeArt Heizung = new BT_AusgabeArt(BT_ST_Ausgabe.Heizkosten, "Heizung");
+		private static readonly BT_AusgabeArt Abfall = new BT_AusgabeArt(BT_ST_Ausgabe.Abfallgebuehr, "Abfallgebühren");
 		private static readonly BT_AusgabeArt Grundsteuer = new BT_AusgabeArt(BT_ST_Ausgabe.Grundsteuer, "Grundsteuer");
-		private static readonly BT_AusgabeArt Telefon = new BT_AusgabeArt(BT_ST_Ausgabe.Telefon, "Telefon, Internet, Handy");
-		private static readonly BT_AusgabeArt Tv = new BT_AusgabeArt(BT_ST_Ausgabe.TV, "TV und Rundfunk");
+		private static readonly BT_AusgabeArt Telefon = new BT_AusgabeArt(BT_ST_Ausgabe.TelefonInternetHandy, "Telefon, Internet, Handy");
+		private static readonly BT_AusgabeArt Tv = new BT_AusgabeArt(BT_ST_Ausgabe.Rundfunkgebuehr, "TV und Rundfunk");
 		private static readonly BT_AusgabeArt Freizeit = new BT_AusgabeArt(BT_ST_Ausgabe.Freizeit, "Freizeit (Verein, Fitness, Hobby)");
 		private static readonly BT_AusgabeArt Mobilitaet = new BT_AusgabeArt(BT_ST_Ausgabe.Mobilitaet, "Mobilität (Fahrkarten, Benzin)");
 		private static readonly BT_AusgabeArt Urlaub = new BT_AusgabeArt(BT_ST_Ausgabe.Urlaub, "Urlaub");

@@ -97,11 +97,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             var erg = new List<BT_AuswahlEintrag<string>>
                 {
-                    new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.mtl_Rente.ToString(), "Rente mtl.")
+                    new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Monatlich_8.ToString(), "Rente mtl.")
                 };
             
             if (istDreadDisease)
-                erg.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Einmal.ToString(), "Einmalige Leistung"));
+                erg.Add(new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Einmalig_6.ToString(), "Einmalige Leistung"));
 
             return erg;
         }
@@ -114,8 +114,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             return new List<BT_AuswahlEintrag<string>>
                 {
-                    new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.mtl_Rente.ToString(), "Rente mtl."),
-                    new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Einmal.ToString(), "Kapital")
+                    new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Monatlich_8.ToString(), "Rente mtl."),
+                    new BT_AuswahlEintrag<string>(BT_ST_Zahlungsweise.Einmalig_6.ToString(), "Kapital")
                 };
         }
     }

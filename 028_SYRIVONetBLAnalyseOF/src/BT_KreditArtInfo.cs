@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 		{
 			get
 			{
-				return new BT_KreditArtInfo("Kfz-Finanzierung", BT_ST_Ausgabe.FinanzierungKfz);
+				return new BT_KreditArtInfo("Kfz-Finanzierung", BT_ST_Ausgabe.KfzFinanzierung);
 			}
 		}
 				
@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 		{
 			get
 			{
-				return new BT_KreditArtInfo("Kfz-Leasing", BT_ST_Ausgabe.Leasing);
+				return new BT_KreditArtInfo("Kfz-Leasing", BT_ST_Ausgabe.KfzLeasing);
 			}
 		}
 

@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
     {
       get
       {
-        return new BT_MieteEigentumInfo("Miete", "M", BT_ST_Gebaeudeeigentum.Miete);
+        return new BT_MieteEigentumInfo("Miete", "M", BT_ST_Gebaeudeeigentum.Miete_04);
       }
     }
 

@@ -18,42 +18,42 @@ namespace SYRIVO.Net.BL.AnalyseOF
   {
     #region vordefinierte Risikoparten
     // Dies sind alle Risikosparten, die MIT KFZ-Typ existieren.
-    private static BT_RisikoSparteInfo KfzHaftpflicht { get { return new BT_RisikoSparteInfo("KFZ Haftpflicht", BT_ST_RisikoSparte.KraftfahrzeughaftpflichtPkw); } }
-    private static BT_RisikoSparteInfo KfzHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("KFZ Haftpflicht / Teilkasko", BT_ST_RisikoSparte.KraftfahrzeughaftpflichtPkwMitTeilkasko); } }
-    private static BT_RisikoSparteInfo KfzHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("KFZ Haftpflicht / Vollkasko", BT_ST_RisikoSparte.KraftfahrzeughaftpflichtPkwMitVollkasko); } }
+    private static BT_RisikoSparteInfo KfzHaftpflicht { get { return new BT_RisikoSparteInfo("KFZ Haftpflicht", BT_ST_RisikoSparte.KFZHaftpflicht); } }
+    private static BT_RisikoSparteInfo KfzHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("KFZ Haftpflicht / Teilkasko", BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko); } }
+    private static BT_RisikoSparteInfo KfzHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("KFZ Haftpflicht / Vollkasko", BT_ST_RisikoSparte.KFZHaftpflichtVollkasko); } }
     private static BT_RisikoSparteInfo MopedHaftpflicht { get { return new BT_RisikoSparteInfo("Moped Haftpflicht", BT_ST_RisikoSparte.MopedHaftpflicht); } }
-    private static BT_RisikoSparteInfo MopedHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("Moped Haftpflicht / Teilkasko", BT_ST_RisikoSparte.MopedHaftpflichtMitTeilkasko); } }
-    private static BT_RisikoSparteInfo MopedHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("Moped Haftfplicht / Vollkasko", BT_ST_RisikoSparte.MopedHaftpflichtMitVollkasko); } }
+    private static BT_RisikoSparteInfo MopedHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("Moped Haftpflicht / Teilkasko", BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko); } }
+    private static BT_RisikoSparteInfo MopedHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("Moped Haftfplicht / Vollkasko", BT_ST_RisikoSparte.MopedHaftpflichtVollkasko); } }
     private static BT_RisikoSparteInfo MotorradHaftpflicht { get { return new BT_RisikoSparteInfo("Motorrad Haftpflicht", BT_ST_RisikoSparte.MotorradHaftpflicht); } }
-    private static BT_RisikoSparteInfo MotorradHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("Motorrad Haftpflicht / Teilkasko", BT_ST_RisikoSparte.MotorradHaftpflichtMitTeilkasko); } }
-    private static BT_RisikoSparteInfo MotorradHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("Motorrad Haftpflicht / Vollkasko", BT_ST_RisikoSparte.MotorradHaftpflichtMitVollkasko); } }
+    private static BT_RisikoSparteInfo MotorradHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("Motorrad Haftpflicht / Teilkasko", BT_ST_RisikoSparte.MotorradHaftpflichtTeilkasko); } }
+    private static BT_RisikoSparteInfo MotorradHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("Motorrad Haftpflicht / Vollkasko", BT_ST_RisikoSparte.MotorradHaftpflichtVollkasko); } }
     private static BT_RisikoSparteInfo OldtimerHaftpflicht { get { return new BT_RisikoSparteInfo("Oldtimer Haftpflicht", BT_ST_RisikoSparte.OldtimerHaftpflicht); } }
-    private static BT_RisikoSparteInfo OldtimerHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("Oldtimer Haftpflicht / Teilkasko", BT_ST_RisikoSparte.OldtimerHaftpflichtMitTeilkasko); } }
-    private static BT_RisikoSparteInfo OldtimerHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("Oldtimer Haftpflicht / Vollkasko", BT_ST_RisikoSparte.OldtimerHaftpflichtMitVollkasko); } }
+    private static BT_RisikoSparteInfo OldtimerHaftpflichtTeilkasko { get { return new BT_RisikoSparteInfo("Oldtimer Haftpflicht / Teilkasko", BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko); } }
+    private static BT_RisikoSparteInfo OldtimerHaftpflichtVollkasko { get { return new BT_RisikoSparteInfo("Oldtimer Haftpflicht / Vollkasko", BT_ST_RisikoSparte.OldtimerHaftpflichtVollkasko); } }
 
     // Alle übrigen Risikosparten.
     // Zu jeder Risikosparte gibt es eine Property, um im Code einfach darauf zuzugreifen.
 
     public static BT_RisikoSparteInfo HaftpflichtPrivat { get { return new BT_RisikoSparteInfo("Privat-Haftpflicht", BT_ST_RisikoSparte.ErweiterteFamilien_undSingleHaftpflicht); } }
-    private static BT_RisikoSparteInfo HaftpflichtGewaesser { get { return new BT_RisikoSparteInfo("Gewässerschaden-Haftpflicht", BT_ST_RisikoSparte.Gewaesserschadenhaftpflicht); } }
+    private static BT_RisikoSparteInfo HaftpflichtGewaesser { get { return new BT_RisikoSparteInfo("Gewässerschaden-Haftpflicht", BT_ST_RisikoSparte.GewaesserschadenHaftpflicht); } }
     private static BT_RisikoSparteInfo HaftpflichtDienst { get { return new BT_RisikoSparteInfo("Dienst-Haftpflicht (ÖD)", BT_ST_RisikoSparte.BesondereBetriebs_undBerufshaftpflicht_oD); } }
     private static BT_RisikoSparteInfo HaftpflichtVermoegen { get { return new BT_RisikoSparteInfo("Vermögensschaden-Haftpflicht (ÖD)", BT_ST_RisikoSparte.BesondereBetriebs_undBerufshaftpflicht_vermoegen); } }
     private static BT_RisikoSparteInfo HaftpflichtHausUndGrund { get { return new BT_RisikoSparteInfo("Haus- und Grundbesitzer-Haftpflicht", BT_ST_RisikoSparte.GrundstueckseigentumHaftpflicht); } }
     private static BT_RisikoSparteInfo HaftpflichtHundehalter { get { return new BT_RisikoSparteInfo("Hundehalter-Haftpflicht", BT_ST_RisikoSparte.HundehalterHaftpflicht); } }
-    private static BT_RisikoSparteInfo HaftpflichtJagd { get { return new BT_RisikoSparteInfo("Jagd-Haftpflicht", BT_ST_RisikoSparte.Jagdhaftpflicht); } }
-    private static BT_RisikoSparteInfo HaftpflichtBau { get { return new BT_RisikoSparteInfo("Bauherren-Haftpflicht", BT_ST_RisikoSparte.Bauherrenhaftpflicht); } }
-    private static BT_RisikoSparteInfo HaftpflichtPferdehalter { get { return new BT_RisikoSparteInfo("Pferdehalter-Haftpflicht", BT_ST_RisikoSparte.PferdehalterHaftpflicht); } }
+    private static BT_RisikoSparteInfo HaftpflichtJagd { get { return new BT_RisikoSparteInfo("Jagd-Haftpflicht", BT_ST_RisikoSparte.JagdHaftpflicht); } }
+    private static BT_RisikoSparteInfo HaftpflichtBau { get { return new BT_RisikoSparteInfo("Bauherren-Haftpflicht", BT_ST_RisikoSparte.BauherrenHaftpflicht); } }
+    private static BT_RisikoSparteInfo HaftpflichtPferdehalter { get { return new BT_RisikoSparteInfo("Pferdehalter-Haftpflicht", BT_ST_RisikoSparte.Pferdehalter); } }
     private static BT_RisikoSparteInfo HaftpflichtWassersport { get { return new BT_RisikoSparteInfo("Wassersport-Haftpflicht", BT_ST_RisikoSparte.HaftpflichtversicherungFuerSegelRuderSportboote); } }
     private static BT_RisikoSparteInfo WassersportKasko { get { return new BT_RisikoSparteInfo("Wassersport-Kasko", BT_ST_RisikoSparte.Kaskoversicherung_Segelruderboote); } }
     private static BT_RisikoSparteInfo Hausrat { get { return new BT_RisikoSparteInfo("Hausrat", BT_ST_RisikoSparte.Hausrat); } }
-    private static BT_RisikoSparteInfo HaushaltGlas { get { return new BT_RisikoSparteInfo("Haushalt-Glas", BT_ST_RisikoSparte.HausratGlas); } }
+    private static BT_RisikoSparteInfo HaushaltGlas { get { return new BT_RisikoSparteInfo("Haushalt-Glas", BT_ST_RisikoSparte.HaushaltGlas); } }
     private static BT_RisikoSparteInfo Wohngebaeude { get { return new BT_RisikoSparteInfo("Wohngebäude", BT_ST_RisikoSparte.Wohngebaeude); } }
-    private static BT_RisikoSparteInfo Rechtschutz { get { return new BT_RisikoSparteInfo("Rechtsschutz", BT_ST_RisikoSparte.Rechtsschutz); } }
+    private static BT_RisikoSparteInfo Rechtschutz { get { return new BT_RisikoSparteInfo("Rechtsschutz", BT_ST_RisikoSparte.Rechtschutz); } }
     private static BT_RisikoSparteInfo GebaeudeGlas { get { return new BT_RisikoSparteInfo("Gebäude-Glas", BT_ST_RisikoSparte.GebaeudeGlas); } }
     private static BT_RisikoSparteInfo RohbauFeuerschutz { get { return new BT_RisikoSparteInfo("Feuerschutzversicherung für Rohbauten", BT_ST_RisikoSparte.RohbauFeuerschutz); } }
     private static BT_RisikoSparteInfo Bauleistung { get { return new BT_RisikoSparteInfo("Bauleistung ", BT_ST_RisikoSparte.Bauleistung); } }
     private static BT_RisikoSparteInfo Reisegepaeck { get { return new BT_RisikoSparteInfo("Reisegepäck ", BT_ST_RisikoSparte.Reisegepaeck); } }
-    private static BT_RisikoSparteInfo SchmuckPelz { get { return new BT_RisikoSparteInfo("Schmuck und Pelz", BT_ST_RisikoSparte.SchmuckUndPelz); } }
+    private static BT_RisikoSparteInfo SchmuckPelz { get { return new BT_RisikoSparteInfo("Schmuck und Pelz", BT_ST_RisikoSparte.SchmuckPelz); } }
     private static BT_RisikoSparteInfo Musikinstrumente { get { return new BT_RisikoSparteInfo("Musikinstrumente ", BT_ST_RisikoSparte.Musikinstrumente); } }
     private static BT_RisikoSparteInfo PferdeTransport { get { return new BT_RisikoSparteInfo("Pferde-Transport", BT_ST_RisikoSparte.PferdeTransport); } }
     private static BT_RisikoSparteInfo Sportbootkasko { get { return new BT_RisikoSparteInfo("Sportbootkasko", BT_ST_RisikoSparte.Sportbootkasko); } }
@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
     {
       List<BT_AuswahlEintrag<string>> listSparten = new List<BT_AuswahlEintrag<string>>();
 
-      if (gruppe == BT_GruppeRisikoSparte.HausratUndGut)
+      if (gruppe == BT_GruppeRisikoSparte.Hausrat)
       {
         listSparten.Add(HaushaltGlas.AuswahlEintrag());
         listSparten.Add(GebaeudeGlas.AuswahlEintrag());
@@ -409,9 +409,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
     private bool IstPkw()
     {
-      if (RisikoSparte == BT_ST_RisikoSparte.KraftfahrzeughaftpflichtPkw ||
-          RisikoSparte == BT_ST_RisikoSparte.KraftfahrzeughaftpflichtPkwMitTeilkasko ||
-          RisikoSparte == BT_ST_RisikoSparte.KraftfahrzeughaftpflichtPkwMitVollkasko)
+      if (RisikoSparte == BT_ST_RisikoSparte.KFZHaftpflicht ||
+          RisikoSparte == BT_ST_RisikoSparte.KFZHaftpflichtTeilkasko ||
+          RisikoSparte == BT_ST_RisikoSparte.KFZHaftpflichtVollkasko)
       {
         return true;
       }
@@ -422,8 +422,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
     private bool IstMoped()
     {
       if (RisikoSparte == BT_ST_RisikoSparte.MopedHaftpflicht ||
-          RisikoSparte == BT_ST_RisikoSparte.MopedHaftpflichtMitTeilkasko ||
-          RisikoSparte == BT_ST_RisikoSparte.MopedHaftpflichtMitVollkasko)
+          RisikoSparte == BT_ST_RisikoSparte.MopedHaftpflichtTeilkasko ||
+          RisikoSparte == BT_ST_RisikoSparte.MopedHaftpflichtVollkasko)
       {
         return true;
       }
@@ -434,8 +434,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
     private bool IstMotorrad()
     {
       if (RisikoSparte == BT_ST_RisikoSparte.MotorradHaftpflicht ||
-          RisikoSparte == BT_ST_RisikoSparte.MotorradHaftpflichtMitTeilkasko ||
-          RisikoSparte == BT_ST_RisikoSparte.MotorradHaftpflichtMitVollkasko)
+          RisikoSparte == BT_ST_RisikoSparte.MotorradHaftpflichtTeilkasko ||
+          RisikoSparte == BT_ST_RisikoSparte.MotorradHaftpflichtVollkasko)
       {
         return true;
       }
@@ -446,8 +446,8 @@ namespace SYRIVO.Net.BL.AnalyseOF
     private bool IstOldtimer()
     {
       if (RisikoSparte == BT_ST_RisikoSparte.OldtimerHaftpflicht ||
-          RisikoSparte == BT_ST_RisikoSparte.OldtimerHaftpflichtMitTeilkasko ||
-          RisikoSparte == BT_ST_RisikoSparte.OldtimerHaftpflichtMitVollkasko)
+          RisikoSparte == BT_ST_RisikoSparte.OldtimerHaftpflichtTeilkasko ||
+          RisikoSparte == BT_ST_RisikoSparte.OldtimerHaftpflichtVollkasko)
       {
         return true;
       }
@@ -471,7 +471,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
     /// </summary>
     private bool IstRechtschutz()
     {
-      if (RisikoSparte == BT_ST_RisikoSparte.Rechtsschutz ||
+      if (RisikoSparte == BT_ST_RisikoSparte.Rechtschutz ||
           RisikoSparte == BT_ST_RisikoSparte.MotorradRechtsschutz || 
           RisikoSparte == BT_ST_RisikoSparte.KFZ_Rechtsschutz ||
           RisikoSparte == BT_ST_RisikoSparte.premium_KFZ_Rechtsschutz)

@@ -4,10 +4,8 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.AnalyseOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.DatenCollection;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schluessel;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.VersorgungBasis;
 

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Conversion;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.DatenCollection;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schluessel;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Tools;
 using SYRIVO.Net.BL.VersorgungBasis;
 
 
@@ -120,12 +116,12 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         static public BT_RentenBeginnInfo PensionFruehestMoeglich
         {
-            get { return new BT_RentenBeginnInfo("Frühstmöglicher Pension-Beginn", BT_ST_RentenBeginn.FruehestMoeglich, true); }
+            get { return new BT_RentenBeginnInfo("Frühstmöglicher Pension-Beginn", BT_ST_RentenBeginn.FruehstmoeglicheGrv, true); }
         }
 
         private static BT_RentenBeginnInfo GrvFruehestMoeglich
         {
-            get { return new BT_RentenBeginnInfo("Frühstmöglicher GRV-Rentenbeginn", BT_ST_RentenBeginn.FruehestMoeglich, false); }
+            get { return new BT_RentenBeginnInfo("Frühstmöglicher GRV-Rentenbeginn", BT_ST_RentenBeginn.FruehstmoeglicheGrv, false); }
         }
 
         private static BT_RentenBeginnInfo PensionIndividuell

@@ -177,7 +177,8 @@ namespace SYRIVO.Net.BL.Basis
             EfiSeite,
             RechenErgebnisSeite,
             PruefungErgebnisSeite,
-            NichtsZuTun
+            NichtsZuTun,
+            Keiner,
         }
 
         public enum BT_Zusatzinfo

@@ -570,7 +570,12 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			HalbeErwerbsminderung,
 			Todesfalleistung,
 			Krankenversicherung,
-			Pflegeversicherung
+			Pflegeversicherung,
+			BerufsunfaehigkeitOderGleichwertiges,
+			Krankentagegeld,
+			Pflegerente,
+			Rente,
+			Todesfall,
 		}
 
 	    private decimal mtlNettoeinkommen;

@@ -21,5 +21,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// Wert eines Berechnungsergebnisses bei (z.B. Gesamtbeitrag-Berechnungslogik, Erfassungsfeld GrossspartenrabattAbs )
         /// </summary>
         Subtrahieren,
+        EmailInput,
+        NichtPflichtfeld,
     }
 }

@@ -377,6 +377,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// </summary>
         KleinerGleich,
         GleichNichtBefuellt,
+        OderL,
     };
 
     /// <summary>
@@ -447,6 +448,7 @@ namespace SYRIVO.Net.BL.BasisOF
         bInfoKennzeichen,
         bVisible,
         Unsichtbarmachen,
+        Regelbasiert,
     };
 
     /// <summary>

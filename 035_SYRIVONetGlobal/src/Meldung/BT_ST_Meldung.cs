@@ -522,5 +522,19 @@ namespace SYRIVO.Net.Global.Meldung
         Exception,
         [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
         CalneDex,
+        [System.Runtime.Serialization.EnumMember(Value = "Alle_Pflichtfeld_0")]
+        Alle_Pflichtfeld_0,
+        [System.Runtime.Serialization.EnumMember(Value = "AnalyseUnsinnigeDaten")]
+        AnalyseUnsinnigeDaten,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerEmailadresse")]
+        FehlerEmailadresse,
+        [System.Runtime.Serialization.EnumMember(Value = "FixeAnzahl")]
+        FixeAnzahl,
+        [System.Runtime.Serialization.EnumMember(Value = "InhaltFelderFalsch")]
+        InhaltFelderFalsch,
+        [System.Runtime.Serialization.EnumMember(Value = "Instanziierungsfehler")]
+        Instanziierungsfehler,
+        [System.Runtime.Serialization.EnumMember(Value = "Objektspezifisch")]
+        Objektspezifisch,
     };
 }

@@ -61,6 +61,12 @@ namespace SYRIVO.Net.Global.Meldung
         HinweisTop,
         [System.Runtime.Serialization.EnumMember(Value="Erfolg")]
         Erfolg,
+        [System.Runtime.Serialization.EnumMember(Value = "Info")]
+        Info,
+        [System.Runtime.Serialization.EnumMember(Value = "Sicherheitsmeldung")]
+        Sicherheitsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "T")]
+        T,
     };
 
 }

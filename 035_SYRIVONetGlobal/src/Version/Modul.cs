@@ -176,5 +176,7 @@ namespace SYRIVO.Net.Global.Version
         Bav_Pensionsfonds,
         Bav_ukasseExtern,
         Bav_ukasseIntern,
+        BUAnalyse,
+        VersAn,
     }
 }

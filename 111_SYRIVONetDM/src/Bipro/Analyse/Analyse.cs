@@ -92,6 +92,16 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         existenzgrundlage_ausbildung,
         [System.Runtime.Serialization.EnumMember(Value = "existenzgrundlage_existenzgruendung")]
         existenzgrundlage_existenzgruendung,
+        [System.Runtime.Serialization.EnumMember(Value = "DarlehenAndere")]
+        DarlehenAndere,
+        [System.Runtime.Serialization.EnumMember(Value = "Kredit")]
+        Kredit,
+        [System.Runtime.Serialization.EnumMember(Value = "KreditDarlehenUndKontokorrent")]
+        KreditDarlehenUndKontokorrent,
+        [System.Runtime.Serialization.EnumMember(Value = "Kreditkarte")]
+        Kreditkarte,
+        [System.Runtime.Serialization.EnumMember(Value = "Unterhalt")]
+        Unterhalt,
     }
 
 
@@ -216,6 +226,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         FondspolizeBasis1,
         [System.Runtime.Serialization.EnumMember(Value = "FondspolizeBasis2")]
         FondspolizeBasis2,
+        [System.Runtime.Serialization.EnumMember(Value = "Lebensversicherung")]
+        Lebensversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "RuerupRentenVersicherung")]
+        RuerupRentenVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Sonstiges")]
+        Sonstiges,
     }
 
 
@@ -389,6 +405,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Versorgungswerk_06,
         [System.Runtime.Serialization.EnumMember(Value = "alleArten")]
         alleArten,
+        [System.Runtime.Serialization.EnumMember(Value = "BeihilfefreieAblaufRente")]
+        BeihilfefreieAblaufRente,
+        [System.Runtime.Serialization.EnumMember(Value = "Direktzusage")]
+        Direktzusage,
     }
 
 
@@ -464,6 +484,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         /// </summary>
         [EnumMember(Value = "Versendet")]
         Versendet,
+        [System.Runtime.Serialization.EnumMember(Value = "Anpassung_noetig")]
+        Anpassung_noetig,
+        [System.Runtime.Serialization.EnumMember(Value = "Email")]
+        Email,
     }
 
 
@@ -490,6 +514,12 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
 
         [EnumMember(Value = "AnalyseVorgabeWurdeAbgelehnt")]
         AnalyseVorgabeWurdeAbgelehnt,
+        [System.Runtime.Serialization.EnumMember(Value = "Beginn")]
+        Beginn,
+        [System.Runtime.Serialization.EnumMember(Value = "Jahr")]
+        Jahr,
+        [System.Runtime.Serialization.EnumMember(Value = "Monat")]
+        Monat,
     }
 
 
@@ -724,6 +754,64 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         BUNDIN,
         [System.Runtime.Serialization.EnumMember(Value = "FREIE")]
         FREIE,
+        [System.Runtime.Serialization.EnumMember(Value = "BesondereBetriebs_undBerufshaftpflicht_oD")]
+        BesondereBetriebs_undBerufshaftpflicht_oD,
+        [System.Runtime.Serialization.EnumMember(Value = "BesondereBetriebs_undBerufshaftpflicht_vermoegen")]
+        BesondereBetriebs_undBerufshaftpflicht_vermoegen,
+        [System.Runtime.Serialization.EnumMember(Value = "ErweiterteFamilien_undSingleHaftpflicht")]
+        ErweiterteFamilien_undSingleHaftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "FahrradKomposit")]
+        FahrradKomposit,
+        [System.Runtime.Serialization.EnumMember(Value = "GlasKomposit")]
+        GlasKomposit,
+        [System.Runtime.Serialization.EnumMember(Value = "GrundstueckseigentumHaftpflicht")]
+        GrundstueckseigentumHaftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "HaftpflichtversicherungFuerSegelRuderSportboote")]
+        HaftpflichtversicherungFuerSegelRuderSportboote,
+        [System.Runtime.Serialization.EnumMember(Value = "HundehalterHaftpflicht")]
+        HundehalterHaftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "KFZ_Rechtsschutz")]
+        KFZ_Rechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "Kaskoversicherung_Segelruderboote")]
+        Kaskoversicherung_Segelruderboote,
+        [System.Runtime.Serialization.EnumMember(Value = "Krad_Haftpflicht")]
+        Krad_Haftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "Krad_Teilkasko")]
+        Krad_Teilkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "Krad_Vollkasko")]
+        Krad_Vollkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "KraftfahrKasko")]
+        KraftfahrKasko,
+        [System.Runtime.Serialization.EnumMember(Value = "LKW_Haftpflicht")]
+        LKW_Haftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "LKW_Teilkasko")]
+        LKW_Teilkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "LKW_Vollkasko")]
+        LKW_Vollkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "MotorradRechtsschutz")]
+        MotorradRechtsschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "PKW_Haftpflichtversicherung")]
+        PKW_Haftpflichtversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PKW_Teilkasko")]
+        PKW_Teilkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "PKW_Vollkasko")]
+        PKW_Vollkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "RechtsschutzIndividuell")]
+        RechtsschutzIndividuell,
+        [System.Runtime.Serialization.EnumMember(Value = "Verkehrsrechtschutz")]
+        Verkehrsrechtschutz,
+        [System.Runtime.Serialization.EnumMember(Value = "WeitereHabUndGutKomposit")]
+        WeitereHabUndGutKomposit,
+        [System.Runtime.Serialization.EnumMember(Value = "WohngebaeudeMieterUndEigentuemerprivat")]
+        WohngebaeudeMieterUndEigentuemerprivat,
+        [System.Runtime.Serialization.EnumMember(Value = "Wohnmobil_Haftpflicht")]
+        Wohnmobil_Haftpflicht,
+        [System.Runtime.Serialization.EnumMember(Value = "Wohnmobil_Teilkasko")]
+        Wohnmobil_Teilkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "Wohnmobil_Vollkasko")]
+        Wohnmobil_Vollkasko,
+        [System.Runtime.Serialization.EnumMember(Value = "premium_KFZ_Rechtsschutz")]
+        premium_KFZ_Rechtsschutz,
     }
 
 
@@ -850,6 +938,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         BUART_AbgelaufeneRente,
         [System.Runtime.Serialization.EnumMember(Value = "KeinAbgleich")]
         KeinAbgleich,
+        [System.Runtime.Serialization.EnumMember(Value = "Arbeitsunfaehigkeit")]
+        Arbeitsunfaehigkeit,
+        [System.Runtime.Serialization.EnumMember(Value = "Pflegjalvenex")]
+        Pflegjalvenex,
     }
 
 
@@ -910,6 +1002,28 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Hinterbliebenenversorgung,
         [System.Runtime.Serialization.EnumMember(Value = "Berufsunfaehigkeit")]
         Berufsunfaehigkeit,
+        [System.Runtime.Serialization.EnumMember(Value = "Absicherung")]
+        Absicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Beratung")]
+        Beratung,
+        [System.Runtime.Serialization.EnumMember(Value = "EINNAHMEN_AUSGABEN_KALKULATION")]
+        EINNAHMEN_AUSGABEN_KALKULATION,
+        [System.Runtime.Serialization.EnumMember(Value = "Gesundheit")]
+        Gesundheit,
+        [System.Runtime.Serialization.EnumMember(Value = "HaftpflichtunfallRisiko")]
+        HaftpflichtunfallRisiko,
+        [System.Runtime.Serialization.EnumMember(Value = "KomplettAnalyse")]
+        KomplettAnalyse,
+        [System.Runtime.Serialization.EnumMember(Value = "Schnellcheck")]
+        Schnellcheck,
+        [System.Runtime.Serialization.EnumMember(Value = "Sonstiges")]
+        Sonstiges,
+        [System.Runtime.Serialization.EnumMember(Value = "VORSORGEBEDARF")]
+        VORSORGEBEDARF,
+        [System.Runtime.Serialization.EnumMember(Value = "Versicherungscheck")]
+        Versicherungscheck,
+        [System.Runtime.Serialization.EnumMember(Value = "Versorgung")]
+        Versorgung,
     }
 
 

@@ -10,6 +10,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Wohngebaeude,
         Glas,
         Weitere,
-        Haftpflicht
+        Haftpflicht,
+        BeruflichjalveNex,
+        Kraftfahrt,
+        Krankenversicherung,
+        RISIKO_GRUPPE_PFLEGE,
+        Rechtsschutz,
+        Sachversicherung,
+        Sonstiges,
+        Unfallversicherung,
     }
 }

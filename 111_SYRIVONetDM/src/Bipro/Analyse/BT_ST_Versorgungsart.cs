@@ -171,6 +171,32 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		ausgeschieden,
 		[System.Runtime.Serialization.EnumMember(Value = "VozVersichert")]
 		VozVersichert,
+		[System.Runtime.Serialization.EnumMember(Value = "AlterBeiErst")]
+		AlterBeiErst,
+		[System.Runtime.Serialization.EnumMember(Value = "ArbeitsFaehigkeit")]
+		ArbeitsFaehigkeit,
+		[System.Runtime.Serialization.EnumMember(Value = "BU_Halb")]
+		BU_Halb,
+		[System.Runtime.Serialization.EnumMember(Value = "BetrieblichAbsicherung")]
+		BetrieblichAbsicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "GesetzlicheRenten")]
+		GesetzlicheRenten,
+		[System.Runtime.Serialization.EnumMember(Value = "Gliedertaxe")]
+		Gliedertaxe,
+		[System.Runtime.Serialization.EnumMember(Value = "Invaliditaet")]
+		Invaliditaet,
+		[System.Runtime.Serialization.EnumMember(Value = "Leibrente")]
+		Leibrente,
+		[System.Runtime.Serialization.EnumMember(Value = "MaximaleRenteimAlter")]
+		MaximaleRenteimAlter,
+		[System.Runtime.Serialization.EnumMember(Value = "RISIKO")]
+		RISIKO,
+		[System.Runtime.Serialization.EnumMember(Value = "RisikoVersicherung")]
+		RisikoVersicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "bAV")]
+		bAV,
+		[System.Runtime.Serialization.EnumMember(Value = "gesetzlich")]
+		gesetzlich,
 	}
 }
 

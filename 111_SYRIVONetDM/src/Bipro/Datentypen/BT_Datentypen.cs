@@ -1531,6 +1531,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         _042,
         [System.Runtime.Serialization.EnumMember(Value="_049")]
         _049,
+        [System.Runtime.Serialization.EnumMember(Value = "Y65_Risikoversicherung")]
+        Y65_Risikoversicherung,
     }
     
     /// <summary>

@@ -905,6 +905,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         RenteFrei,
         [System.Runtime.Serialization.EnumMember(Value="Altbeitrag")]
         Altbeitrag,
+        [System.Runtime.Serialization.EnumMember(Value = "Endfaellig")]
+        Endfaellig,
     }
 
     /// <summary>

@@ -662,6 +662,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         US_AutoFormular,
         [System.Runtime.Serialization.EnumMember(Value="US_PDF")]
         US_PDF,
+        [System.Runtime.Serialization.EnumMember(Value = "Elektronisch")]
+        Elektronisch,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -131,6 +131,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UnterstuetzungskasseExtern,
         [System.Runtime.Serialization.EnumMember(Value="UnterstuetzungskasseIntern")]
         UnterstuetzungskasseIntern,
+        [System.Runtime.Serialization.EnumMember(Value = "Fondsgebundene_Entgeltumwandlung")]
+        Fondsgebundene_Entgeltumwandlung,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -681,6 +683,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         GehaltsumwandlungAuf2Schienen,
         [System.Runtime.Serialization.EnumMember(Value="Entgeldumwandlung_mit_Zuschuss")]
         Entgeldumwandlung_mit_Zuschuss,
+        [System.Runtime.Serialization.EnumMember(Value = "EntgeltumwandlungArbeitgeberfinanziert")]
+        EntgeltumwandlungArbeitgeberfinanziert,
+        [System.Runtime.Serialization.EnumMember(Value = "arbeitnehmerfinanziert")]
+        arbeitnehmerfinanziert,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1304,6 +1310,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zweckfreies_Objekt,
         [System.Runtime.Serialization.EnumMember(Value = "ID_0_Selbstgenutzt")]
         ID_0_Selbstgenutzt,
+        [System.Runtime.Serialization.EnumMember(Value = "Eigentum")]
+        Eigentum,
+        [System.Runtime.Serialization.EnumMember(Value = "Mieter")]
+        Mieter,
+        [System.Runtime.Serialization.EnumMember(Value = "Mietfrei")]
+        Mietfrei,
     }
     /// <summary>
     /// ST_Gebaeudewertermittlung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -48,7 +48,11 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "ErweiterterZahnersatz")]
         ErweiterterZahnersatz,
         [EnumMember(Value = "LeistungenHoechstsatz")]
-        LeistungenHoechstsatz
+        LeistungenHoechstsatz,
+        [System.Runtime.Serialization.EnumMember(Value = "AllgemeineZweiBettzimmerunterbringung")]
+        AllgemeineZweiBettzimmerunterbringung,
+        [System.Runtime.Serialization.EnumMember(Value = "Ein1BettzimmerUnterbringung")]
+        Ein1BettzimmerUnterbringung,
     }
 
     [Serializable]
@@ -93,6 +97,14 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Arbeitnehmer,
         [System.Runtime.Serialization.EnumMember(Value="Selbststaendig")]
         Selbststaendig,
+        [System.Runtime.Serialization.EnumMember(Value = "Basis")]
+        Basis,
+        [System.Runtime.Serialization.EnumMember(Value = "Krankentagegeld")]
+        Krankentagegeld,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivatePlanung")]
+        PrivatePlanung,
+        [System.Runtime.Serialization.EnumMember(Value = "ZALRORIXErgaenzung")]
+        ZALRORIXErgaenzung,
     }
 
     /// <summary>
@@ -176,6 +188,38 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         WechselLinks,
         [System.Runtime.Serialization.EnumMember(Value = "Restkostenversicherung")]
         Restkostenversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Ambulant")]
+        Ambulant,
+        [System.Runtime.Serialization.EnumMember(Value = "AmbulanteZusatzversicherungTarifGehobeneAmbulanteLeistungen1")]
+        AmbulanteZusatzversicherungTarifGehobeneAmbulanteLeistungen1,
+        [System.Runtime.Serialization.EnumMember(Value = "KV_Gesetzlich")]
+        KV_Gesetzlich,
+        [System.Runtime.Serialization.EnumMember(Value = "KrankenKasseneigen")]
+        KrankenKasseneigen,
+        [System.Runtime.Serialization.EnumMember(Value = "KrankenVollversicherung")]
+        KrankenVollversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "KrankentagegeldAnspruch")]
+        KrankentagegeldAnspruch,
+        [System.Runtime.Serialization.EnumMember(Value = "PFLEGE_PFLEGERENTE_EIGENST_PERSONAL")]
+        PFLEGE_PFLEGERENTE_EIGENST_PERSONAL,
+        [System.Runtime.Serialization.EnumMember(Value = "Pflege")]
+        Pflege,
+        [System.Runtime.Serialization.EnumMember(Value = "Stationaer")]
+        Stationaer,
+        [System.Runtime.Serialization.EnumMember(Value = "StationaereWahlleistungenTarifGehobene1")]
+        StationaereWahlleistungenTarifGehobene1,
+        [System.Runtime.Serialization.EnumMember(Value = "StationametrHeilbehandlung")]
+        StationametrHeilbehandlung,
+        [System.Runtime.Serialization.EnumMember(Value = "Tagegeld")]
+        Tagegeld,
+        [System.Runtime.Serialization.EnumMember(Value = "TagegeldKrankenhausHeilbehandlung")]
+        TagegeldKrankenhausHeilbehandlung,
+        [System.Runtime.Serialization.EnumMember(Value = "VollstaendigenZALRORIXSchutzErhalten")]
+        VollstaendigenZALRORIXSchutzErhalten,
+        [System.Runtime.Serialization.EnumMember(Value = "Zahn")]
+        Zahn,
+        [System.Runtime.Serialization.EnumMember(Value = "Zahnzusatzversicherung")]
+        Zahnzusatzversicherung,
     }
 
     /// <summary>

@@ -64,5 +64,11 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Vorgabe,
         [System.Runtime.Serialization.EnumMember(Value = "PersoenlichesGespraech")]
         PersoenlichesGespraech,
+        [System.Runtime.Serialization.EnumMember(Value = "Durchschnitt")]
+        Durchschnitt,
+        [System.Runtime.Serialization.EnumMember(Value = "Keine")]
+        Keine,
+        [System.Runtime.Serialization.EnumMember(Value = "ToolUebernimmt")]
+        ToolUebernimmt,
     }
 }

@@ -42,5 +42,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         ELU_Scanner,
         [System.Runtime.Serialization.EnumMember(Value="Initiativ")]
         Initiativ,
+        [System.Runtime.Serialization.EnumMember(Value = "DCSF")]
+        DCSF,
+        [System.Runtime.Serialization.EnumMember(Value = "ERGO")]
+        ERGO,
     }
 }
