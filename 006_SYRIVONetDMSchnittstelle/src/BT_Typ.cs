@@ -254,5 +254,9 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Zeile,
         Zeit,
         Zusatzinfo,
+        ButtonAktualit,
+        ButtonSchreiben,
+        Dateianzeigen,
+        WaehrungsFeld,
     }
 }

@@ -24,6 +24,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using SYRIVO.Net.DM.Zendelio.Allgemein;
 
 namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 	/// <summary>
@@ -43,7 +44,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			// Marks the transaction with the BU module name before the customer is initialised;
 			// the logger's application name is taken from this same value.
 			var daten = new BT_Analyse();
-			daten.Modulname = Modul.Bu_Modul.ToString();
+			daten.Modulname = Modul.LV_Berufsunfähigkeit.ToString();
 			Daten = daten;
 			Log4BT.Applikation = Daten.Modulname;
 			InitKunde();
@@ -65,9 +66,9 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			if (person.Einkommenssteuer == null) {
 				// Tax is always looked at monthly, whether the tax object is new or already there,
 				// to match the monthly amounts entered in the form.
-				person.Einkommenssteuer = new BT_Einkommenssteuer {Betrachtungsweise = BT_ST_Zahlungsweise.monatlich};
+				person.Einkommenssteuer = new BT_Einkommenssteuer {Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8};
 			} else {
-				person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.monatlich;
+				person.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 			}
 			person.SetDefaultSteuerTermin();
 			person.SetGesetzlichKrankenVersichert(true);
@@ -118,7 +119,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			// Married customers, or customers with at least one tax-relevant child, get the
 			// survivor bar and the sickness bar in the lower chart; everyone else gets the pension
 			// comparison bar and the survivor bar.
-			if (kunde.Familienstand == BT_ST_Familienstand.Verheiratet || (AnzahlSteuerlicheKinderKunde() > 0)) {
+			if (kunde.Familienstand == BT_ST_Familienstand.Verheiratet_2 || (AnzahlSteuerlicheKinderKunde() > 0)) {
 				untenBalken = new List<BT_DiagrammErstellung.BT_BenoetigteSaeulen> {
 					BT_DiagrammErstellung.BT_BenoetigteSaeulen.HalbeWitwenr_MitAktEvg65,
 					BT_DiagrammErstellung.BT_BenoetigteSaeulen.An_Krank
@@ -147,12 +148,12 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 				throw new NullReferenceException("Zur Berechnung der Grafik-Werte der VorsorgeInfo muss ein Kunde vorhanden sein!");
 			}
 			// wenn Lohnsteuerklasse III,IV,V als verheiratet rechnen
-			if (kunde.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Klasse_III
-			    || kunde.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Klasse_IV
-			    || kunde.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Klasse_V) {
-				kunde.Familienstand = BT_ST_Familienstand.Verheiratet;
+			if (kunde.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.III
+			    || kunde.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.IV
+			    || kunde.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.V) {
+				kunde.Familienstand = BT_ST_Familienstand.Verheiratet_2;
 			} else {
-				kunde.Familienstand = BT_ST_Familienstand.Ledig;
+				kunde.Familienstand = BT_ST_Familienstand.Ledig_1;
 			}
 			// The tax date is set again after the marital status changes, before the gap
 			// calculation runs.
@@ -198,9 +199,9 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			Rechnen();
 			Log4BT.Info(BT_LogBereich.Integration, string.Format("BT_VorsorgeInfoOF.Drucke: Rechnung erfolgt"));
 			BestueckeDokAnforderung();
-			var modul = Modul.Bu_Modul;
+			var modul = Modul.LV_Berufsunfähigkeit;
 			var drucksteuerung = new Druckausgabesteuerung.BT_Druckausgabesteuerung(Daten, AktuellerBenutzer);
-			drucksteuerung.Sparte = Sparten.BerufsunfaehigkeitsVersicherung;
+			drucksteuerung.Sparte = Sparten.LV;
 			drucksteuerung.Modul = modul;
 			string modulOrDirektlink = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(modul);
 			// The serialised transaction is passed along with the PDF path; the messages returned
@@ -209,6 +210,13 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			// Messages are cleared after each print so they do not carry over into the next call.
 			Meldungen.Clear();
 			return meldungEfi;
+		}
+
+		/// <summary>
+		/// Die VorsorgeInfo kennt keine eigenen VVG-Unterlagen: die VVG-Druckausgabe ist die Druckausgabe des Moduls.
+		/// </summary>
+		public virtual IEnumerable<BT_ErfassungsfeldInfo> ErzeugeVvgDruckausgabe(string _zielPDF, string _tabSchluessel = null, string _button = null) {
+			return ErzeugeDruckausgabe(_zielPDF, _tabSchluessel);
 		}
 
 		/// <summary>

@@ -299,7 +299,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 
 			// Bruttogehalt als Pflichtfeld
 			// monatliches Bruttoeinkommen
-			decimal standardMinBruttogehaltDecimal = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(DateTime.Today, BT_ST_Zahlungsweise.monatlich) + 1;
+			decimal standardMinBruttogehaltDecimal = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(DateTime.Today, BT_ST_Zahlungsweise.Monatlich_8) + 1;
 			var efiBrutto = new BT_ErfassungsfeldInfo<decimal?> {
 				Schluessel = "MtlBrutto",
 				AnzeigeText = "monatliches Bruttoeinkommen",
@@ -358,7 +358,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 				AuswahlListe = BT_Auswahllisten.Bundeslaender,
 				PflichtFeld = true
 			};
-			efiBundesland.AddTo(efiExpanderPersoenlicheDaten, GetWertPersoenlicheDaten, BT_ST_Bundesland.Baden_Wuerttemberg.ToString(), SetWertPersoenlicheDaten, true);
+			efiBundesland.AddTo(efiExpanderPersoenlicheDaten, GetWertPersoenlicheDaten, BT_ST_Bundesland.BadenWuerttemberg_BW.ToString(), SetWertPersoenlicheDaten, true);
 
 			// KiSt
 			var efiKiSt = new BT_ErfassungsfeldInfo<bool?>{
@@ -383,7 +383,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			var efiAlter = new BT_ErfassungsfeldInfo<decimal?> {Schluessel = "BestehendAlter", AnzeigeText = "Im Alter"};
 			efiAlter.AddTo(efiExpanderBestehend, GetWertBestehend);
 
-			if ((KundeAlsPerson.Einkommenssteuer != null) && ((KundeAlsPerson.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.Klasse_I) && (AnzahlSteuerlicheKinderKunde() == 0))) {
+			if ((KundeAlsPerson.Einkommenssteuer != null) && ((KundeAlsPerson.Einkommenssteuer.Lohnsteuerklasse == BT_ST_Lohnsteuerklasse.I) && (AnzahlSteuerlicheKinderKunde() == 0))) {
 				SetBestehendeVersorgung(0, BT_ST_Versorgungsart.LeistungBeiTodOderRente);
 			} else {
 				// Hinterbliebenrente
@@ -462,10 +462,10 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 					var vorhAn = AnalysePartnerDatenKunde;
 					// Missing partner data gives the int 0 here but decimal 0 further down, so
 					// callers get a boxed value of either type.
-					return vorhAn != null ? vorhAn.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraftsicherung, BT_ST_RechtlicheGestaltung.Privat, false) : 0;
+					return vorhAn != null ? vorhAn.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Arbeitskraftsicherung, BT_ST_RechtlicheGestaltung.Privat_08, false) : 0;
 				case "BestehendAlter":
 					var vorhAlter = AnalysePartnerDatenKunde;
-					return vorhAlter != null ? vorhAlter.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Altersversorgung, BT_ST_RechtlicheGestaltung.Privat, false) : 0;
+					return vorhAlter != null ? vorhAlter.GetMonatlicheVersorgung(BT_ST_Versorgungsart.Alter, BT_ST_RechtlicheGestaltung.Privat_08, false) : 0;
 				case "BestehendTod":
 					var vorhTod = AnalysePartnerDatenKunde;
 					// Death cover is kept as statutory, not private, matching
@@ -640,7 +640,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 				case "BestehendAlter":
 					// bei ungültiger Eingabe wird 0 genommen
 					decimal wertAlter = _efi.WertDezimal() ?? 0;
-					SetBestehendeVersorgung(wertAlter, BT_ST_Versorgungsart.Altersversorgung);
+					SetBestehendeVersorgung(wertAlter, BT_ST_Versorgungsart.Alter);
 					break;
 				case "BestehendTod":
 					// bei ungültiger Eingabe wird 0 genommen
@@ -663,7 +663,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			if (partner == null) {
 				return;
 			}
-			var recht = BT_ST_RechtlicheGestaltung.Privat;
+			var recht = BT_ST_RechtlicheGestaltung.Privat_08;
 			// Death cover is stored as statutory, all other types as private.
 			if (_versArt == BT_ST_Versorgungsart.LeistungBeiTodOderRente) {
 				recht = BT_ST_RechtlicheGestaltung.Sozial;
@@ -675,7 +675,7 @@ namespace SYRIVO.Net.BL.VorsorgeInfoOF {
 			}
 			if (versorgung != null) {
 				if (_wert > 0) {
-					versorgung.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
+					versorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
 					versorgung.Waehrung = BT_ST_Waehrungsschluessel.EUR;
 					versorgung.Wert = _wert;
 				} else {

@@ -179,6 +179,7 @@ namespace SYRIVO.Net.BL.Basis
             PruefungErgebnisSeite,
             NichtsZuTun,
             Keiner,
+            Beratung,
         }
 
         public enum BT_Zusatzinfo
@@ -658,6 +659,7 @@ namespace SYRIVO.Net.BL.Basis
             DauerantragUeberhangDemographieprogramm,
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
+            BerufDemographie,
         }
 
         public enum Sparte

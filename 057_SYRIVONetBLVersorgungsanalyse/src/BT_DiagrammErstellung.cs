@@ -576,6 +576,11 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			Pflegerente,
 			Rente,
 			Todesfall,
+			Akt_EVG_65,
+			An_Krank,
+			An_Unfall,
+			HalbeWitwenr_MitAktEvg65,
+			VersVgl_EVG_MitBest_PflegeDynAusEvg,
 		}
 
 	    private decimal mtlNettoeinkommen;

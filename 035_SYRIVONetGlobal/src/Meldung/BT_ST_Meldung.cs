@@ -536,5 +536,7 @@ namespace SYRIVO.Net.Global.Meldung
         Instanziierungsfehler,
         [System.Runtime.Serialization.EnumMember(Value = "Objektspezifisch")]
         Objektspezifisch,
+        [System.Runtime.Serialization.EnumMember(Value = "XmlUngueltigInhalt")]
+        XmlUngueltigInhalt,
     };
 }

@@ -409,6 +409,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         BeihilfefreieAblaufRente,
         [System.Runtime.Serialization.EnumMember(Value = "Direktzusage")]
         Direktzusage,
+        [System.Runtime.Serialization.EnumMember(Value = "Sozial")]
+        Sozial,
     }
 
 

@@ -197,6 +197,10 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		bAV,
 		[System.Runtime.Serialization.EnumMember(Value = "gesetzlich")]
 		gesetzlich,
+		[System.Runtime.Serialization.EnumMember(Value = "Arbeitskraftsicherung")]
+		Arbeitskraftsicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "LeistungBeiTodOderRente")]
+		LeistungBeiTodOderRente,
 	}
 }
 

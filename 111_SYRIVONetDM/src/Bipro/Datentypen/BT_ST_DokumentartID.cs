@@ -186,5 +186,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Datenschutzeinverstaendnis,
 		[System.Runtime.Serialization.EnumMember(Value="PDF")]
 		PDF,
+		[System.Runtime.Serialization.EnumMember(Value = "_13_Biproergänzungsmodul_ist_im_PDF_ausgabe")]
+		_13_Biproergänzungsmodul_ist_im_PDF_ausgabe,
 	}
 }

@@ -1071,7 +1071,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// share is positive. For example, 2960 plus 40 gives 3000. A missing gross stays null even
         /// if a share exists.
         /// </summary>
-        public Nullable<decimal> GetBruttoMtlMitVwl(int? jahr)
+        public Nullable<decimal> GetBruttoMtlMitVwl(int? jahr = null)
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte(jahr, true).FirstOrDefault();
             if (ek != null)
@@ -1120,7 +1120,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// (VwL). For example, an input of 3000 with an employer share of 40 stores 2960. An input
         /// of null clears the gross but keeps the record.
         /// </summary>
-        public void SetBruttoMtlMitVwl(decimal? bruttoMitVwl, int? jahr)
+        public void SetBruttoMtlMitVwl(decimal? bruttoMitVwl, int? jahr = null)
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte(jahr, true).FirstOrDefault();
 

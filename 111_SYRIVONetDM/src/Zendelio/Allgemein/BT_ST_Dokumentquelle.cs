@@ -90,5 +90,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_erstellt,
 		[System.Runtime.Serialization.EnumMember(Value="VU_vorhanden")]
 		VU_vorhanden,
+		[System.Runtime.Serialization.EnumMember(Value = "Kundenrechner")]
+		Kundenrechner,
 	}
 }
