@@ -1204,10 +1204,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // object, or Werteinheit throws.
             switch (immobilie.Werteinheit)
             {
-                case BT_ST_Berechnungseinheit.EUR:
+                case BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20:
                     gebaeudeWert.Einheit = "EUR";
                     break;
-                case BT_ST_Berechnungseinheit.Mark:
+                case BT_ST_Berechnungseinheit.Mark1914_21:
                     gebaeudeWert.Einheit = "Mark";
                     break;
             }

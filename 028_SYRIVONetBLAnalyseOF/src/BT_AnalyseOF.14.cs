@@ -192,13 +192,13 @@ namespace SYRIVO.Net.BL.AnalyseOF
       // Each sibling lookup may return null when the field is absent from this group, so every use
       // below checks for null except the private health branch.
       BT_ErfassungsfeldInfo efiSelbstbeteiligung = info.SucheEindeutigeGeschwisterInfo(
-            BT_Analyseschluessel.VtrgSelbstbeteiligungWert.ToString());
+            BT_AnalyseEfiSchluessel.VertragSelbstbeteiligungWert.ToString());
       BT_ErfassungsfeldInfo efiSelbstbeteiligungTk = info.SucheEindeutigeGeschwisterInfo(
-            BT_Analyseschluessel.VtrgSelbstbeteiligungKfzTk.ToString());
+            BT_AnalyseEfiSchluessel.VertragSelbstbeteiligungKfzTk.ToString());
       BT_ErfassungsfeldInfo efiSelbstbeteiligungVk = info.SucheEindeutigeGeschwisterInfo(
-              BT_Analyseschluessel.VtrgSelbstbeteiligungKfzVk.ToString());
+              BT_AnalyseEfiSchluessel.VertragSelbstbeteiligungKfzVk.ToString());
       BT_ErfassungsfeldInfo efiSelbstbeteiligungJn = info.SucheEindeutigeGeschwisterInfo(
-              BT_Analyseschluessel.VtrgSelbstbeteiligungJN.ToString());
+              BT_AnalyseEfiSchluessel.VertragSelbstbeteiligungJN.ToString());
       BT_KfzVertrag kz = bestehenderVertrag as BT_KfzVertrag;
       BT_PkvVertrag pkv = bestehenderVertrag as BT_PkvVertrag;
       BT_KompositVertrag kom = bestehenderVertrag as BT_KompositVertrag;

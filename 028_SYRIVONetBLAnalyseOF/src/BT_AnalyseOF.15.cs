@@ -24,20 +24,20 @@ namespace SYRIVO.Net.BL.AnalyseOF
          BT_ErfassungsfeldInfo efiGruppe;
 
          //Datenseite
-         efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ERFASSTE_DATEN, "Erfasste Daten", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
+         efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_AnalyseEfiSchluessel.SeiteErfassteDaten, "Erfasste Daten", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
 
          // Without print permission only the data page can be chosen, and an info text replaces
          // the analysis, summary and contract overview choices.
          if (IstDruckenErlaubt())
          {
             //Analyse Seiten
-            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ANALYSE, "Versicherungsanalyse", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
+            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_AnalyseEfiSchluessel.SeiteAnalyse, "Versicherungsanalyse", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl, true, SetWertSeitenAuswahl, true);
 
             //Zusammenfassung und Vertragsspiegel
-            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_ZUSAMMENFASSUNG, "Zusammenfassung", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
+            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_AnalyseEfiSchluessel.SeiteZusammenfassung, "Zusammenfassung", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
             // Summary and contract overview get no setter here, so they are shown but written back
             // only through SetTabAbschluss.
-            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_Erfassungsfeld.SEITE_VERTRAGSSPIEGEL, "Vertragsspiegel", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
+            efiGruppe = new BT_ErfassungsfeldInfo<bool?>(BT_AnalyseEfiSchluessel.SeiteVertragsspiegel, "Vertragsspiegel", BT_Typ.CheckBoxLabel).AddTo(gruppeUmfangAngebot, GetWertSeitenAuswahl);
          }
          else
          {
@@ -85,29 +85,29 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
          switch (efi.Schluessel)
          {
-            case BT_Erfassungsfeld.DATUM:
+            case BT_AnalyseEfiSchluessel.FolgeterminDatum:
                if (termin == null)
                {
                   return null;
                }
                return termin.Datum_DateTime;
-            case BT_Erfassungsfeld.GESPRAECHUHRZEIT:
+            case BT_AnalyseEfiSchluessel.GespraechUhrzeit:
                if (termin == null)
                {
                   return null;
                }
                return termin.Uhrzeit_DateTime;
-            case BT_Erfassungsfeld.THEMA:
+            case BT_AnalyseEfiSchluessel.FolgeterminThema:
                if (termin == null)
                {
                   return null;
                }
                return termin.Thema;
-            case BT_Erfassungsfeld.WIEDERVORLAGE:
+            case BT_AnalyseEfiSchluessel.Wiedervorlage:
                // Only an explicit JA yields true; a missing appointment or any other reminder
                // value shows as unchecked.
                return termin != null && termin.TerminErinnerung == BT_ST_TerminErinnerung.Gewuenscht ? true : false;
-            case BT_Erfassungsfeld.WEITERE_EINGABE:
+            case BT_AnalyseEfiSchluessel.WeitereEingabe:
                // Always unchecked on load, so ticking it again requests one more appointment.
                return false; //Diese Checkbox ist nur ein Event und kein Datenelement
             default:
@@ -131,15 +131,15 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
          switch (efi.Schluessel)
          {
-            case BT_Erfassungsfeld.SEITE_ERFASSTE_DATEN:
+            case BT_AnalyseEfiSchluessel.SeiteErfassteDaten:
                // Matching is by substring of the document ID, so any request whose ID contains the
                // page name counts as selected.
                return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.ERFASSTE_DATEN.ToString()));
-            case BT_Erfassungsfeld.SEITE_ANALYSE:
+            case BT_AnalyseEfiSchluessel.SeiteAnalyse:
                return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.ANALYSE.ToString()));
-            case BT_Erfassungsfeld.SEITE_ZUSAMMENFASSUNG:
+            case BT_AnalyseEfiSchluessel.SeiteZusammenfassung:
                return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.ZUSAMMENFASSUNG.ToString()));
-            case BT_Erfassungsfeld.SEITE_VERTRAGSSPIEGEL:
+            case BT_AnalyseEfiSchluessel.SeiteVertragsspiegel:
                return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.VERTRAGSSPIEGEL.ToString()));
             default:
                return null;
@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
       internal object GetWertNotiz(BT_ErfassungsfeldInfo efi)
       {
-         if (efi.Schluessel == BT_Erfassungsfeld.NOTIZ)
+         if (efi.Schluessel == BT_AnalyseEfiSchluessel.Notiz)
          {
             // Reads the business transaction from the current data, reporting problems into
             // Meldungen; the result is used without a null check.
@@ -164,16 +164,16 @@ namespace SYRIVO.Net.BL.AnalyseOF
          {
             switch (infogruppe.Schluessel)
             {
-               case BT_Erfassungsfeld.GRP_FOLGETERMIN:
+               case BT_AnalyseEfiSchluessel.GruppeFolgetermin:
                   SetWertFolgetermin(infogruppe);
                   break;
-               case BT_Erfassungsfeld.GRP_KALENDER:
+               case BT_AnalyseEfiSchluessel.GruppeKalender:
                   SetWertKalendereintraege(infogruppe);
                   break;
-               case BT_Erfassungsfeld.GRP_NOTIZ:
+               case BT_AnalyseEfiSchluessel.GruppeNotiz:
                   SetWertNotiz(infogruppe);
                   break;
-               case BT_Erfassungsfeld.GRP_ANALYSE:
+               case BT_AnalyseEfiSchluessel.GruppeAusgabe:
                   SetWertAusgabe(infogruppe);
                   break;
                default:
@@ -191,7 +191,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                foreach (var efiButton in gruppeKalender.KindInfos)
                {
-                  if (efiButton.Schluessel == BT_Erfassungsfeld.BUTTON_EMAIL_VERSAND)
+                  if (efiButton.Schluessel == BT_AnalyseEfiSchluessel.ButtonEmailVersand)
                   {
                      // Both mails are sent only when the email button is present in the button row
                      // group; no other key in the calendar group triggers anything.
@@ -209,7 +209,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
          {
             // Assumes every child key starts with the FOLGETERMIN prefix; a shorter key throws in
             // Substring. A suffix that is not a number skips the whole group silently.
-            string indexString = folgeterminGruppe.Schluessel.Substring(BT_Erfassungsfeld.FOLGETERMIN.Length);
+            string indexString = folgeterminGruppe.Schluessel.Substring(BT_AnalyseEfiSchluessel.UeberschriftFolgetermin.Length);
 
             int index = 0;
             if (int.TryParse(indexString, out index))
@@ -237,21 +237,21 @@ namespace SYRIVO.Net.BL.AnalyseOF
                {
                   switch (efiFolge.Schluessel)
                   {
-                     case BT_Erfassungsfeld.DATUM:
+                     case BT_AnalyseEfiSchluessel.FolgeterminDatum:
                         // continue moves on to the next child field, so a missing appointment
                         // leaves date, topic and time unwritten without error.
                         if(termin == null) continue;
                         termin.Datum_DateTime = efiFolge.WertDatum();
                         break;
-                     case BT_Erfassungsfeld.THEMA:
+                     case BT_AnalyseEfiSchluessel.FolgeterminThema:
                         if (termin == null) continue;
                         termin.Thema = efiFolge.WertText();
                         break;
-                     case BT_Erfassungsfeld.GESPRAECHUHRZEIT:
+                     case BT_AnalyseEfiSchluessel.GespraechUhrzeit:
                         if (termin == null) continue;
                         termin.Uhrzeit_DateTime = efiFolge.WertDatum();
                         break;
-                     case BT_Erfassungsfeld.WIEDERVORLAGE:
+                     case BT_AnalyseEfiSchluessel.Wiedervorlage:
                         // A null checkbox value matches neither branch, so the stored reminder
                         // state is left unchanged.
                         bool? istWiedervorlage = efiFolge.WertBool();
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                            break;
                         }
                         break;
-                     case BT_Erfassungsfeld.WEITERE_EINGABE:
+                     case BT_AnalyseEfiSchluessel.WeitereEingabe:
                         // The checkbox only acts as a trigger: each set pass where the group
                         // contains it appends one empty appointment, independent of termin.
                         AnalyseDaten.Folgetermin.Add(new BT_Folgetermin());
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
       {
          foreach (var efiNotiz in efiNotizGruppe.KindInfos)
          {
-            if (efiNotiz.Schluessel == BT_Erfassungsfeld.NOTIZ)
+            if (efiNotiz.Schluessel == BT_AnalyseEfiSchluessel.Notiz)
             {
                BT_Geschaeftsvorgang geschaeftsvorgang = BT_Basis.GetGeschaeftsvorgang(Daten, Meldungen);
                geschaeftsvorgang.Freitext = efiNotiz.WertText();
@@ -320,16 +320,16 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
          switch (efi.Schluessel)
          {
-            case BT_Erfassungsfeld.SEITE_ERFASSTE_DATEN:
+            case BT_AnalyseEfiSchluessel.SeiteErfassteDaten:
                DokAnforderungSetzen(SeitenID.ERFASSTE_DATEN, efi.WertBool());
                break;
-            case BT_Erfassungsfeld.SEITE_ANALYSE:
+            case BT_AnalyseEfiSchluessel.SeiteAnalyse:
                DokAnforderungSetzen(SeitenID.ANALYSE, efi.WertBool());
                break;
-            case BT_Erfassungsfeld.SEITE_ZUSAMMENFASSUNG:
+            case BT_AnalyseEfiSchluessel.SeiteZusammenfassung:
                DokAnforderungSetzen(SeitenID.ZUSAMMENFASSUNG, efi.WertBool());
                break;
-            case BT_Erfassungsfeld.SEITE_VERTRAGSSPIEGEL:
+            case BT_AnalyseEfiSchluessel.SeiteVertragsspiegel:
                DokAnforderungSetzen(SeitenID.VERTRAGSSPIEGEL, efi.WertBool());
                break;
             default: break;
@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
          expanderUeberschrift.Add(efiGruppeSituation);
 
          BT_ErfassungsfeldInfo<bool?> efiSituationRundumSchutzMobil =
-            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_Erfassungsfeld.SITUATION_RUNDUMSCHUTZ_MOBIL, "RundumSchutz mobil", true);
+            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_AnalyseEfiSchluessel.BeratungRundumSchutzMobil, "RundumSchutz mobil", true);
          if (HatVertragRundumSchutzMobil())
          {
             // Marks the topic when the client already has a matching contract, so it stands out
@@ -471,7 +471,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
          efiSituationRundumSchutzMobil.AddTo(expanderUeberschrift, GetWertBeratungseinstellung, SetBeratungseinstellung, true);
 
          BT_ErfassungsfeldInfo<bool?> efiSituationExistenzsicherheit =
-            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_Erfassungsfeld.SITUATION_EXISTENZSICHERHEIT, "Existenzsicherheit", true);
+            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_AnalyseEfiSchluessel.BeratungExistenzsicherheit, "Existenzsicherheit", true);
          if (HatVertragExistenz())
          {
             efiSituationExistenzsicherheit.AddKennzeichen(BT_Kennzeichen.NICHT_STANDARD);
@@ -480,7 +480,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
          efiSituationExistenzsicherheit.AddTo(expanderUeberschrift, GetWertBeratungseinstellung, SetBeratungseinstellung, true);
 
          BT_ErfassungsfeldInfo<bool?> efiSituationSchutzHabUndGut =
-            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_Erfassungsfeld.SITUATION_SCHUTZ_HAB_UND_GUT, "Schutz für Hab und Gut", true);
+            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_AnalyseEfiSchluessel.BeratungSchutzHabUndGut, "Schutz für Hab und Gut", true);
          if (HatVertragHabUndGut())
          {
             efiSituationSchutzHabUndGut.AddKennzeichen(BT_Kennzeichen.NICHT_STANDARD);
@@ -488,7 +488,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
          efiSituationSchutzHabUndGut.AddTo(expanderUeberschrift, GetWertBeratungseinstellung, SetBeratungseinstellung, true);
 
          BT_ErfassungsfeldInfo<bool?> efiSituationZukunftssicherheit =
-            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_Erfassungsfeld.SITUATION_ZUKUNFTSSICHERHEIT, "Zukunftssicherheit", true);
+            BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie(BT_AnalyseEfiSchluessel.BeratungZukunftssicherheit, "Zukunftssicherheit", true);
          if (HatVertragZukunft())
          {
             efiSituationZukunftssicherheit.AddKennzeichen(BT_Kennzeichen.NICHT_STANDARD);
@@ -496,7 +496,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
          efiSituationZukunftssicherheit.AddTo(expanderUeberschrift, GetWertBeratungseinstellung, SetBeratungseinstellung, true);
 
          BT_ErfassungsfeldFabrik.
-            InfoString(BT_Erfassungsfeld.SITUATION_EINZELANALYSE, "Der Kunde wünscht, die Beratung auf folgendes Thema zu beschränken:").AddTo(expanderUeberschrift, GetWertBeratungseinstellung);
+            InfoString(BT_AnalyseEfiSchluessel.BeratungEinzelanalyse, "Der Kunde wünscht, die Beratung auf folgendes Thema zu beschränken:").AddTo(expanderUeberschrift, GetWertBeratungseinstellung);
 
          //Es muss mindestens ein Thema angehakt werden
          if (pruefen)

@@ -23,7 +23,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         private void AddEfisAusgaben(BT_ErfassungsfeldInfo efiGruppe, BT_Person person)
         {
             person.GetAnalysePartnerDaten();
-            BT_ErfassungsfeldInfo efiAusgabeGruppe = new BT_ErfassungsfeldInfo<string>(BT_AnalyseEfiSchluessel.GrpAusgaben, "Ausgaben");
+            BT_ErfassungsfeldInfo efiAusgabeGruppe = new BT_ErfassungsfeldInfo<string>(BT_AnalyseEfiSchluessel.GruppeAusgaben, "Ausgaben");
             efiAusgabeGruppe.AddTo(efiGruppe);
             BT_ErfassungsfeldInfo efiAusgabenTabelle = BT_ErfassungsfeldFabrik.InfoOberpunkt(BT_AnalyseEfiSchluessel.TabelleAusgaben, "Tabelle Ausgaben");
             efiAusgabenTabelle.Typ = BT_Typ.Tabelle;
@@ -128,7 +128,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     break;
                 case "Dahrlehen":
                     return ausgabe.Wert;
-                case BT_AnalyseEfiSchluessel.DarlehenAblauf:
+                case BT_AnalyseEfiSchluessel.KreditAblauf:
                     return ausgabe.Ablauf_DateTime;
                 case "DahrlehenZahlweise":
                     return ausgabe.Zahlweise.ToString();
@@ -149,11 +149,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             foreach (BT_ErfassungsfeldInfo efiGruppe in expander.KindInfos)
             {
-                if (efiGruppe.Schluessel == BT_AnalyseEfiSchluessel.GrpEinkommenssituation)
+                if (efiGruppe.Schluessel == BT_AnalyseEfiSchluessel.GruppeEinkommenssituation)
                 {
                     SetWertEinkommenssituation(efiGruppe);
                 }
-                else if (efiGruppe.Schluessel == BT_AnalyseEfiSchluessel.GrpAusgabensituation)
+                else if (efiGruppe.Schluessel == BT_AnalyseEfiSchluessel.GruppeAusgabensituation)
                 {
                     SetWertAusgabensituation(efiGruppe);
                 }
@@ -166,9 +166,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 // Salary group keys are GrpGehalt followed by the person type, so the suffix picks
                 // the client or the partner. Any other suffix is ignored.
-                if (efi.Schluessel.StartsWith(BT_AnalyseEfiSchluessel.GrpGehalt))
+                if (efi.Schluessel.StartsWith(BT_AnalyseEfiSchluessel.GruppeGehalt))
                 {
-                    string personTyp = efi.Schluessel.Substring(BT_AnalyseEfiSchluessel.GrpGehalt.Length);
+                    string personTyp = efi.Schluessel.Substring(BT_AnalyseEfiSchluessel.GruppeGehalt.Length);
                     if (personTyp == BT_PersonArt.Kunde.ToString())
                     {
                         SetWertEfiEinkommenssituation(efi, KundeAlsPerson);
@@ -239,9 +239,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 // As with salary groups, the key suffix after GrpAusgabenUeberschrift selects the
                 // client or the partner.
-                if (efi.Schluessel.StartsWith(BT_AnalyseEfiSchluessel.GrpAusgabenUeberschrift))
+                if (efi.Schluessel.StartsWith(BT_AnalyseEfiSchluessel.GruppeAusgabenUeberschrift))
                 {
-                    string personTyp = efi.Schluessel.Substring(BT_AnalyseEfiSchluessel.GrpAusgabenUeberschrift.Length);
+                    string personTyp = efi.Schluessel.Substring(BT_AnalyseEfiSchluessel.GruppeAusgabenUeberschrift.Length);
                     if (personTyp == BT_PersonArt.Kunde.ToString())
                     {
                         SetGruppeAusgabensituation(efi, KundeAlsPerson);
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             foreach (BT_ErfassungsfeldInfo efi in efiGruppe.KindInfos)
             {
-                if (efi.Schluessel == BT_AnalyseEfiSchluessel.GrpAusgaben)
+                if (efi.Schluessel == BT_AnalyseEfiSchluessel.GruppeAusgaben)
                 {
                     SetWertEfiAusgabensituation(efi, person);
                 }
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             case "Dahrlehen":
                                 ausgabe.Wert = efiKredit.WertDezimal();
                                 break;
-                            case BT_AnalyseEfiSchluessel.DarlehenAblauf:
+                            case BT_AnalyseEfiSchluessel.KreditAblauf:
                                 ausgabe.Ablauf_DateTime = efiKredit.WertDatum();
                                 break;
                             case "DahrlehenZahlweise":

@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                   // The group key is the prefix followed by the contract number, so
                   // "GrpPkvAlleLeistungen3" gives idx 3. Groups whose suffix is not a number are
                   // skipped entirely.
-                  string sIndex = efiBedarfGrp.Schluessel.Substring(BT_Schluessel.GrpPkvAlleLeistungen.Length);
+                  string sIndex = efiBedarfGrp.Schluessel.Substring(BT_AnalyseEfiSchluessel.GruppePkvAlleLeistungen.Length);
                   int idx = 0;
                   if (int.TryParse(sIndex, out idx))
                   {
@@ -61,11 +61,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                           string schlüssel = efiVertragsAttribut.Schluessel;
                           switch (schlüssel)
                           {
-                              case BT_Schluessel.VersichertePerson:
+                              case BT_AnalyseEfiSchluessel.VersichertePerson:
                                   VerschiebenBestehenderVertrag(efiVertragsAttribut.WertText(), person, vertrag);
                                   break;
-                              case BT_Schluessel.VertragVorhanden:
-                              case BT_Schluessel.WeitereEingabe:
+                              case BT_AnalyseEfiSchluessel.VertragVorhanden:
+                              case BT_AnalyseEfiSchluessel.WeitereEingabe:
                                   // Comparing with true treats both false and a missing value as
                                   // "no new contract".
                                   if (efiVertragsAttribut.WertBool() == true)
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
 
                 int idx = 0;
-                idx = GetSchluesselIndex(efiBedarfGrp, BT_Schluessel.BedarfGrpBU);
+                idx = GetSchluesselIndex(efiBedarfGrp, BT_AnalyseEfiSchluessel.BedarfGruppeBU);
                 // If no contract matches idx, vertrag is null and is passed on as such to the
                 // attribute handler.
                 vertrag = GetBuVertraegeNvc().FirstOrDefault(x => (x.NummerImVersicherungscheck == idx));
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             // Both keys mean "add another contract"; every other key is handed on to the general
             // attribute handler with no Versorgungsart.
-            if (efiVertragsAttribut.Schluessel == BT_Schluessel.WeitereEingabe || efiVertragsAttribut.Schluessel == BT_Schluessel.VertragVorhanden)
+            if (efiVertragsAttribut.Schluessel == BT_AnalyseEfiSchluessel.WeitereEingabe || efiVertragsAttribut.Schluessel == BT_AnalyseEfiSchluessel.VertragVorhanden)
             {
                 if (efiVertragsAttribut.WertBool() == true)
                 {
@@ -184,9 +184,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 // For any other Versorgungsart idx stays 0, so the lookup below searches for
                 // contract number 0.
                 if (versorgungsart == BT_ST_Versorgungsart.Berufsunfaehigkeit)
-                    idx = GetSchluesselIndex(efiBedarfGrp, BT_Schluessel.BedarfGrpBU);
+                    idx = GetSchluesselIndex(efiBedarfGrp, BT_AnalyseEfiSchluessel.BedarfGruppeBU);
                 else if (versorgungsart == BT_ST_Versorgungsart.Alter)
-                    idx = GetSchluesselIndex(efiBedarfGrp, BT_Schluessel.BedarfGrpAlter);
+                    idx = GetSchluesselIndex(efiBedarfGrp, BT_AnalyseEfiSchluessel.BedarfGruppeAlter);
                 vertrag = GetVertraege(versorgungsart).FirstOrDefault(x => (x.NummerImVersicherungscheck == idx));
                 person = GetVersichertePersonVersicherungscheck(vertrag);
                 if (efiBedarfGrp.IstDatenLoeschen() && vertrag != null)
@@ -215,7 +215,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 // Key suffix after the prefix is the contract number, e.g.
                 // "GrpPflegeversicherung2" gives 2; non-numeric suffixes skip the group.
-                string sIndex = efiBedarfGrp.Schluessel.Substring(BT_Schluessel.GrpPflegeversicherung.Length);
+                string sIndex = efiBedarfGrp.Schluessel.Substring(BT_AnalyseEfiSchluessel.GruppePflegeversicherung.Length);
                 int idx = 0;
                 if (int.TryParse(sIndex, out idx))
                 {
@@ -228,11 +228,11 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         string schlüssel = efiVertragsAttribut.Schluessel;
                         switch (schlüssel)
                         {
-                            case BT_Schluessel.VersichertePerson:
+                            case BT_AnalyseEfiSchluessel.VersichertePerson:
                                 VerschiebenBestehenderVertrag(efiVertragsAttribut.WertText(), person, vertrag);
                                 break;
-                            case BT_Schluessel.WeitereEingabe:
-                            case BT_Schluessel.VertragVorhanden:
+                            case BT_AnalyseEfiSchluessel.WeitereEingabe:
+                            case BT_AnalyseEfiSchluessel.VertragVorhanden:
                                 if (efiVertragsAttribut.WertBool() == true)
                                 {
                                     BT_PkvVertrag neuerVertrag = new BT_PkvVertrag();
@@ -280,14 +280,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
             string schlüssel = efiVertragsAttribut.Schluessel;
             switch (schlüssel)
             {
-                case BT_Schluessel.VersichertePerson:
+                case BT_AnalyseEfiSchluessel.VersichertePerson:
                     VerschiebenBestehenderVertrag(efiVertragsAttribut.WertText(), person, vertrag);
                     break;
                 // For a new contract the Versorgungsart passed in becomes the benefit type; when
                 // called from the BU or term life handlers it is null, but those handlers catch
                 // their own "new contract" keys before calling here.
-                case BT_Schluessel.VorsorgeImAlter:
-                case BT_Schluessel.WeitereEingabe:
+                case BT_AnalyseEfiSchluessel.VorsorgeImAlter:
+                case BT_AnalyseEfiSchluessel.WeitereEingabe:
                     if (efiVertragsAttribut.WertBool() == true)
                     {
                         BT_LebenVertrag neuerVertrag = new BT_LebenVertrag();
@@ -303,10 +303,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             AddAufzuklappenderExpander(efiVertragsAttribut.ElternInfo.ElternInfo.Schluessel);
                     }
                     break;
-                case BT_Schluessel.VtrgTodWert:
+                case BT_AnalyseEfiSchluessel.VertragTodWert:
                     // Writing the death benefit first fills the RISIKO payout on this contract
                     // before the end date is copied over.
-                    BT_AuszahlungInfo.FuelleBipro(BT_Schluessel.Kapital, BT_ST_Versorgungsart.RISIKO, vertrag);
+                    BT_AuszahlungInfo.FuelleBipro(BT_AnalyseEfiSchluessel.Kapital, BT_ST_Versorgungsart.RISIKO, vertrag);
                     // The retirement contract with the same number is looked up, so the death
                     // benefit ends when the matching retirement benefit ends. If there is none, or
                     // it has no retirement benefit, the date is left as it is.
@@ -323,7 +323,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 // The retirement end date is also written to the term life contract with the same
                 // number, keeping both end dates equal.
-                case BT_Schluessel.VtrgAlterEnde:
+                case BT_AnalyseEfiSchluessel.VertragAlterEnde:
                     // vertrag is used here without a null check, so a contract has to exist for
                     // this group.
                     vertrag.SetLeistungTermin(BT_ST_Versorgungsart.Alter, efiVertragsAttribut.WertDatum());
@@ -352,7 +352,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 int idx = 0;
                 // The group key prefix for term life contracts gives the contract number.
-                idx = GetSchluesselIndex(efiBedarfGrp, BT_Schluessel.GrpRisikoversicherung);
+                idx = GetSchluesselIndex(efiBedarfGrp, BT_AnalyseEfiSchluessel.GruppeRisikoversicherung);
 
                 vertrag = GetAlleRisikovertraege().FirstOrDefault(x => (x.NummerImVersicherungscheck == idx));
                 person = GetVersichertePersonVersicherungscheck(vertrag);
@@ -370,7 +370,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         private void SetWertVertragsattributRisiko(BT_Person person, BT_LebenVertrag vertrag, BT_ErfassungsfeldInfo efiVertragsAttribut,int idx)
         {
-            if (efiVertragsAttribut.Schluessel == BT_Schluessel.WeitereEingabe || efiVertragsAttribut.Schluessel == BT_Schluessel.VertragVorhanden)
+            if (efiVertragsAttribut.Schluessel == BT_AnalyseEfiSchluessel.WeitereEingabe || efiVertragsAttribut.Schluessel == BT_AnalyseEfiSchluessel.VertragVorhanden)
             {
                 if (efiVertragsAttribut.WertBool() == true)
                 {

@@ -8,6 +8,8 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Zendelio.Partner;
+using SYRIVO.Net.BL.BasisOF;
+using SYRIVO.Net.BL.SteuerRechner;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -39,19 +41,19 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 switch (schluessel)
                 {
-                    case InfoBit.WohnenMieteEigentum: // Enum : Kind
+                    case BT_AnalyseEfiSchluessel.WohnenMieteEigentum: // Enum : Kind
                         BT_MieteEigentumInfo.FuelleBipro(erfassungsfeldInfo.WertText(), analyse);
 
                         break;
-                    case InfoBit.WohnenTyp:   // Enum : Kind
+                    case BT_AnalyseEfiSchluessel.WohnenTyp:   // Enum : Kind
                         BT_ImmoblienTypInfo.FuelleWohnsituation(erfassungsfeldInfo.WertText(), analyse);
 
                         break;
-                    case InfoBit.WohnenGebaeudeWertTyp:  // Enum : Kind
+                    case BT_AnalyseEfiSchluessel.WohnenGebaeudeWertTyp:  // Enum : Kind
                         BT_GebaeudeWertInfo.FuelleBipro(erfassungsfeldInfo.WertText(), analyse);
 
                         break;
-                    case InfoBit.WohnenFlaeche:   // Kind
+                    case BT_AnalyseEfiSchluessel.WohnenFlaeche:   // Kind
                         var wohnsituationWohnflaeche = erfassungsfeldInfo.WertZahl();
                         // The flag passed is true only for a positive area. With zero or no value
                         // the lookup may return null, and then nothing is written.
@@ -60,7 +62,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             wohnsitutationWohnflaecheAktuell.Wohnflaeche = wohnsituationWohnflaeche;
 
                         break;
-                    case InfoBit.WohnenOeltankJN: // Kind
+                    case BT_AnalyseEfiSchluessel.WohnenOeltankJN: // Kind
                         var wohnsituationOeltankVorhanden = erfassungsfeldInfo.WertBool();
                         // Any given answer, yes or no, counts as a value for the lookup. Only an
                         // unanswered field passes false.
@@ -72,54 +74,54 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         // marked not to run. Its stale value is then not written back into the
                         // living situation.
                         if (wohnsituationOeltankVorhanden == false && erfassungsfeldInfo.IstAktualisiert())
-                            erfassungsfeldInfo.SetKindInfoSetterNichtAufrufen(InfoBit.WohnenOeltankLiter);
+                            erfassungsfeldInfo.SetKindInfoSetterNichtAufrufen(BT_AnalyseEfiSchluessel.WohnenOeltankLiter);
 
                         break;
-                    case InfoBit.WohnenOeltankLiter:   // Kind
+                    case BT_AnalyseEfiSchluessel.WohnenOeltankLiter:   // Kind
                         var wohnsituationOeltankLiter = erfassungsfeldInfo.WertZahl();
                         var wohnsitutationOeltankLiterAktuell = GetWohnsituation(wohnsituationOeltankLiter > 0);
                         if (wohnsitutationOeltankLiterAktuell != null)
                             wohnsitutationOeltankLiterAktuell.FassungsvermoegenOeltank = wohnsituationOeltankLiter;
 
                         break;
-                    case InfoBit.WohnenNeubauGeplantJN: // Kind
+                    case BT_AnalyseEfiSchluessel.WohnenNeubauGeplantJN: // Kind
                         bool? geplanterNeubauVorhanden = erfassungsfeldInfo.WertBool();
                         analyse.SetGeplanterNeubau(geplanterNeubauVorhanden);
                         // A changed answer of no to a planned new build blocks the setters of its
                         // year and sum fields in the same way.
                         if (geplanterNeubauVorhanden == false && erfassungsfeldInfo.IstAktualisiert())
                         {
-                            erfassungsfeldInfo.SetKindInfoSetterNichtAufrufen(InfoBit.WohnenNeubauGeplantJahr);
-                            erfassungsfeldInfo.SetKindInfoSetterNichtAufrufen(InfoBit.WohnenNeubauGeplantSumme);
+                            erfassungsfeldInfo.SetKindInfoSetterNichtAufrufen(BT_AnalyseEfiSchluessel.WohnenNeubauGeplantJahr);
+                            erfassungsfeldInfo.SetKindInfoSetterNichtAufrufen(BT_AnalyseEfiSchluessel.WohnenNeubauGeplantSumme);
                         }
 
                         break;
-                    case InfoBit.WohnenNeubauGeplantJahr:  // Kind
+                    case BT_AnalyseEfiSchluessel.WohnenNeubauGeplantJahr:  // Kind
                         var neubauJahr = erfassungsfeldInfo.WertZahl();
                         var neubauJahrAktuell = analyse.GetGeplanterNeubau(neubauJahr > 0);
                         if (neubauJahrAktuell != null)
                             neubauJahrAktuell.Baujahr = neubauJahr;
 
                         break;
-                    case InfoBit.WohnenNeubauGeplantSumme:  // Kind
+                    case BT_AnalyseEfiSchluessel.WohnenNeubauGeplantSumme:  // Kind
                         var neubauSumme = erfassungsfeldInfo.WertDezimal();
                         var neubauSummeAktuell = analyse.GetGeplanterNeubau(neubauSumme > 0);
                         if (neubauSummeAktuell != null)
                             neubauSummeAktuell.Bausumme = neubauSumme;
 
                         break;
-                    case InfoBit.BesitzImmobilieJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzImmobilieJN: // Kind
                         var vermieteteImmobilienVorhanden = erfassungsfeldInfo.WertBool();
                         analyse.SetVermieteteImmobilie(vermieteteImmobilienVorhanden);
                         // A changed answer of no to rented property blocks the sibling type field,
                         // not a child field. This matches how the fields are laid out in the tree.
                         if (erfassungsfeldInfo.IstAktualisiert() && vermieteteImmobilienVorhanden == false)
                         {
-                            erfassungsfeldInfo.SetGeschwisterInfoSetterNichtAufrufen(InfoBit.BesitzImmobilieTyp);
+                            erfassungsfeldInfo.SetGeschwisterInfoSetterNichtAufrufen(BT_AnalyseEfiSchluessel.BesitzImmobilieTyp);
                         }
 
                         break;
-                    case InfoBit.BesitzAutoJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzAutoJN: // Kind
                         var eigentumAuto = erfassungsfeldInfo.WertBool();
                         // Property data is created on the first answered vehicle, boat or animal
                         // question. While it is missing, an unanswered field leaves it absent
@@ -132,7 +134,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Eigentum.KfzVorhanden = eigentumAuto;
 
                         break;
-                    case InfoBit.BesitzOldtimerJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzOldtimerJN: // Kind
                         var eigentumOldtimer = erfassungsfeldInfo.WertBool();
                         if (eigentumOldtimer != null && analyseDaten.Eigentum == null)
                             analyseDaten.Eigentum = new BT_Eigentum();
@@ -142,7 +144,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Eigentum.OldtimerVorhanden = eigentumOldtimer;
 
                         break;
-                    case InfoBit.BesitzMotorradJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzMotorradJN: // Kind
                         var eigentumMotorrad = erfassungsfeldInfo.WertBool();
                         if (analyseDaten.Eigentum == null && eigentumMotorrad != null)
                             analyseDaten.Eigentum = new BT_Eigentum();
@@ -152,7 +154,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Eigentum.MotorradVorhanden = eigentumMotorrad;
 
                         break;
-                    case InfoBit.BesitzMopedJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzMopedJN: // Kind
                         var eigentumMoped = erfassungsfeldInfo.WertBool();
                         if (analyseDaten.Eigentum == null && eigentumMoped != null)
                             analyseDaten.Eigentum = new BT_Eigentum();
@@ -162,7 +164,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Eigentum.MopedVorhanden = eigentumMoped;
 
                         break;
-                    case InfoBit.BesitzPferdJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzPferdJN: // Kind
                         var eigentumPferd = erfassungsfeldInfo.WertBool();
                         if (analyseDaten.Eigentum == null && eigentumPferd != null)
                             analyseDaten.Eigentum = new BT_Eigentum();
@@ -172,7 +174,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Eigentum.PferdeVorhanden = eigentumPferd;
 
                         break;
-                    case InfoBit.BesitzHundJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzHundJN: // Kind
                         var eigentumHund = erfassungsfeldInfo.WertBool();
                         if (analyseDaten.Eigentum == null && eigentumHund != null)
                             analyseDaten.Eigentum = new BT_Eigentum();
@@ -182,7 +184,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Eigentum.HundeVorhanden = eigentumHund;
 
                         break;
-                    case InfoBit.BesitzSportbootJN: // Kind
+                    case BT_AnalyseEfiSchluessel.BesitzSportbootJN: // Kind
                         var eigentumSaegelMotorboot = erfassungsfeldInfo.WertBool();
                         if (analyseDaten.Eigentum == null && eigentumSaegelMotorboot != null)
                             analyseDaten.Eigentum = new BT_Eigentum();
@@ -195,7 +197,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Eigentum.MotorbooteVorhanden = eigentumSaegelMotorboot;
 
                         break;
-                    case InfoBit.HobbyJagdJN: // Kind
+                    case BT_AnalyseEfiSchluessel.HobbyJagdJN: // Kind
                         var freizeitJagd = erfassungsfeldInfo.WertBool();
                         if (analyseDaten.Freizeit == null && freizeitJagd != null)
                             analyseDaten.Freizeit = new BT_Freizeit();
@@ -205,7 +207,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         analyseDaten.Freizeit.Jagd = freizeitJagd;
 
                         break;
-                    case InfoBit.HobbySonstigesJN: // Kind
+                    case BT_AnalyseEfiSchluessel.HobbySonstigesJN: // Kind
                         var freizeitSonstiges = erfassungsfeldInfo.WertBool();
                         // The leisure data is only created for a yes. A no alone never creates it,
                         // but it still clears an existing hobby list.
@@ -226,17 +228,17 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         // answer has changed.
                         if (erfassungsfeldInfo.IstAktualisiert() && freizeitSonstiges == false)
                         {
-                            erfassungsfeldInfo.SetGeschwisterInfoSetterNichtAufrufen(InfoBit.HobbySonstigesText);
+                            erfassungsfeldInfo.SetGeschwisterInfoSetterNichtAufrufen(BT_AnalyseEfiSchluessel.HobbySonstigesText);
                         }
 
                         break;
-                    case InfoBit.HobbySonstigesText: // Kind
+                    case BT_AnalyseEfiSchluessel.HobbySonstigesText: // Kind
                         // The second argument tells the client's hobby text (false) apart from the
                         // partner's (true).
                         AnalyseDaten.SetHobbyText(erfassungsfeldInfo.WertText(), false);
 
                         break;
-                    case InfoBit.HobbyDesPartners: // Kind
+                    case BT_AnalyseEfiSchluessel.HobbyDesPartners: // Kind
                         AnalyseDaten.SetHobbyText(erfassungsfeldInfo.WertText(), true);
 
                         break;
@@ -246,7 +248,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                         // picks the matching rented property.
                         if (erfassungsfeldInfo.Schluessel.StartsWith("BesitzImmobilieTyp"))
                         {
-                            int vermieteterImmobilienIndex = GetSchluesselIndex(erfassungsfeldInfo, InfoBit.BesitzImmobilieTyp);
+                            int vermieteterImmobilienIndex = GetSchluesselIndex(erfassungsfeldInfo, BT_AnalyseEfiSchluessel.BesitzImmobilieTyp);
 
                             var vermieteteImmobilien = analyse.GetVermieteteImmobilien();
                             // An index at or past the end of the list adds a new property. The
@@ -345,37 +347,37 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
             switch (tabSchluessel)
             {
-                case InfoBit.Einwilligungen:
+                case BT_AnalyseEfiSchluessel.TabEinwilligungen:
                     ret = AddEfisEinwilligungen();
                     break;
-                case InfoBit.Beratung:
-                    ret = new BT_ErfassungsfeldInfo(InfoBit.Beratung);
+                case BT_AnalyseEfiSchluessel.TabBeratung:
+                    ret = new BT_ErfassungsfeldInfo(BT_AnalyseEfiSchluessel.TabBeratung);
                     break;
-                case InfoBit.PersoenlicheDaten:
+                case BT_AnalyseEfiSchluessel.TabPersoenlicheDaten:
                     ret = AddEfisPersoenlicheDaten(pruefen);
                     // Only the personal data tab gets this mark.
                     ret.AddKennzeichen(BT_Kennzeichen.DelayMoeglichNichtAendernStatus);
                     break;
-                case InfoBit.EinnahmenAusgaben:
+                case BT_AnalyseEfiSchluessel.TabEinnahmenAusgaben:
                     ret = AddEfisEinnahmenAusgaben(pruefen);
                     break;
-                case InfoBit.GesetzlicheRente:
+                case BT_AnalyseEfiSchluessel.TabGesetzlicheRente:
                     ret = AddEfisGesetzlicheRenten();
                     break;
-                case InfoBit.RundumSchutzMobil:
+                case BT_AnalyseEfiSchluessel.TabRundumSchutzMobil:
                     ret = AddEfisRundumSchutzMobil(pruefen);
                     break;
-                case InfoBit.SchutzHabUndGut:
+                case BT_AnalyseEfiSchluessel.TabSchutzHabUndGut:
                     ret = AddEfisSchutzHabUndGut(pruefen);
                     break;
                 // The health tab is built by the future fields method.
-                case InfoBit.Gesundheit:
+                case BT_AnalyseEfiSchluessel.TabGesundheit:
                     ret = AddEfisZukunft(pruefen);
                     break;
-                case InfoBit.Existenzsicherheit:
+                case BT_AnalyseEfiSchluessel.TabExistenzsicherheit:
                     ret = AddEfisExistenzsicherheit(pruefen);
                     break;
-                case InfoBit.Abschluss:
+                case BT_AnalyseEfiSchluessel.Abschluss:
                     ret = AddEfisAbschluss();
                     break;
             }

@@ -28,7 +28,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             get
             {
-                return new BT_GebaeudeWertInfo("Heutiger Wert", BT_ST_Berechnungseinheit.Gem_Waehrungsschluessel.ToString(), BT_ST_Berechnungseinheit.Gem_Waehrungsschluessel);
+                return new BT_GebaeudeWertInfo("Heutiger Wert", BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20.ToString(), BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20);
             }
         }
 
@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             get
             {
-                return new BT_GebaeudeWertInfo("Wert 1914", BT_ST_Berechnungseinheit.Mark_1914.ToString(), BT_ST_Berechnungseinheit.Mark_1914);
+                return new BT_GebaeudeWertInfo("Wert 1914", BT_ST_Berechnungseinheit.Mark1914_21.ToString(), BT_ST_Berechnungseinheit.Mark1914_21);
             }
         }
 
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             immobilie.Werteinheit = wert.Einheit;
             // Only the current value basis carries a currency (EUR); the 1914 value keeps Waehrung
             // null.
-            if (immobilie.Werteinheit == BT_ST_Berechnungseinheit.Gem_Waehrungsschluessel)
+            if (immobilie.Werteinheit == BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20)
                 immobilie.Waehrung = BT_ST_Waehrungsschluessel.EUR;
             else
                 immobilie.Waehrung = null;

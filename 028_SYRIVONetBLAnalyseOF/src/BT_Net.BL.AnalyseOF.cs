@@ -534,6 +534,15 @@ namespace SYRIVO.Net.BL.AnalyseOF
         public const string Wiedervorlage = "Wiedervorlage";
         public const string KalenderInfo = "KalenderInfo";
         public const string ButtonEmailVersand = "ButtonEmailVersand";
+        public const string ButtonModulRentenkompassWechsel = "ButtonModulRentenkompassWechsel";
+        public const string TabellenUeberschrift = "TabellenUeberschrift";
+        public const string UeberschriftSpalte1 = "UeberschriftSpalte1";
+        public const string UeberschriftSpalte2 = "UeberschriftSpalte2";
+        public const string UeberschriftSpalte3 = "UeberschriftSpalte3";
+        /// <summary>
+        /// Anzeigetext der Auszahlung als Kapital (BT_AuszahlungInfo.Liste).
+        /// </summary>
+        public const string Kapital = "Kapital";
     }
 
     /// <summary>

@@ -660,6 +660,11 @@ namespace SYRIVO.Net.BL.Basis
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
             BerufDemographie,
+            Haftpflicht_Bereich2Seite1,
+            Kranken_Bereich7Seite2,
+            NBVO,
+            NvBestandsuebertragung,
+            Werbemitteleinwilligung,
         }
 
         public enum Sparte
