@@ -55,13 +55,6 @@ namespace SYRIVO.Net.BL.SteuerRechner
             /// </summary>
             VersicherungscheckGesundheit,
             pkv,
-            Analyse,
-            Gesetzlich,
-            Kunde,
-            Kundenangaben,
-            Sozialversicherungspflichtig,
-            Vollkasko,
-            Vollversichert,
         }
 
         /// <summary>

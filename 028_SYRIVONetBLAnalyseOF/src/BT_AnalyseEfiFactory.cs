@@ -1508,9 +1508,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // insurance. A person with a Kind_03 relation gets the last list entry. Anyone else
             // has no default (null). Last() throws if that list is empty.
             if (person.IstAngestellt())
-                standardWert = BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.Vollversichert).Schluessel;
+                standardWert = BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Schluessel;
             else if (person.IstBeamter())
-                standardWert = BT_KVInfo.PkvItem(BT_KVInfo.BT_KVAuspraegung.Vollversichert).Schluessel;
+                standardWert = BT_KVInfo.PkvItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Schluessel;
             else if (person.Partnerbeziehung.Any(x => x.Art == BT_EnumPartnerbeziehungBasis.Kind_03))
                 standardWert = liste.Last().Schluessel;
 

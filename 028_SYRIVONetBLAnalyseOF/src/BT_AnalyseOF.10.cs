@@ -26,6 +26,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using Steuer = SYRIVO.Net.BL.SteuerRechner.BT_SteuerRechner;
+using SYRIVO.Net.BL.Versorgungsanalyse;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {

@@ -1,7 +1,6 @@
 namespace SYRIVO.Net.BL.AnalyseOF
 {
     using System;
-    using System.Windows.Forms;
     using SYRIVO.Net.BL.Versorgungsanalyse;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.BasisOF;

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Versorgungsanalyse;

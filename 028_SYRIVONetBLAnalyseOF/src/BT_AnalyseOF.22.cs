@@ -452,7 +452,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             };
 
             // Einnahmensituation gesetzlich KV / privat KV
-            BT_AnalyseEfiFactory.GehaltKVArt(person, BT_KVInfo.BT_KVAuspraegung.Vollkasko)
+            BT_AnalyseEfiFactory.GehaltKVArt(person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt)
                 .AddTo(anzeige, parameter, GetWertZukunft);
 
             // An unknown insurance status is treated like statutory insurance.

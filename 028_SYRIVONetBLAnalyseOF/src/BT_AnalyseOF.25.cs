@@ -90,10 +90,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 // In the analysis view "Beihilfe" is shown as the private insurance item text, so
                 // the field never displays "Beihilfe" there.
                 case "GehaltKVArt":
-                    BT_KVInfo kvInfo = BT_KVInfo.Create(person, BT_KVInfo.BT_KVAuspraegung.Analyse);
+                    BT_KVInfo kvInfo = BT_KVInfo.Create(person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                     if (kvInfo != null && kvInfo.Text == "Beihilfe")
                     {
-                        return BT_KVInfo.PkvItem(BT_KVInfo.BT_KVAuspraegung.Analyse).Text;
+                        return BT_KVInfo.PkvItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Text;
                     }
                     if (kvInfo != null)
                     {
@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case "GehaltKVArt":
                     // Unlike the analysis read, this uses the client-answer variant and returns
                     // "Beihilfe" unchanged.
-                    BT_KVInfo kvInfo = BT_KVInfo.Create(person, BT_KVInfo.BT_KVAuspraegung.Kundenangaben);
+                    BT_KVInfo kvInfo = BT_KVInfo.Create(person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                     if (kvInfo != null)
                     {
                         return kvInfo.Text;
@@ -386,7 +386,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 {
                     //item schluessel immer: GehaltKVArt
                     string wert =item.WertText();
-                    BT_KVInfo.FuelleBipro(wert, person, BT_KVInfo.BT_KVAuspraegung.Analyse);
+                    BT_KVInfo.FuelleBipro(wert, person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                 }
             }
             #endregion BT_Ableiten ZalroRix

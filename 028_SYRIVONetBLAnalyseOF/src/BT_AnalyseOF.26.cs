@@ -123,7 +123,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 case "GehaltKVArt":
                     // Also called without a null check on person.
-                    BT_KVInfo.FuelleBipro(info.WertText(), person, BT_KVInfo.BT_KVAuspraegung.Gesetzlich);
+                    BT_KVInfo.FuelleBipro(info.WertText(), person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                     break;
             }
         }

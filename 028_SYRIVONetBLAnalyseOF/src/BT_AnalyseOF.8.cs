@@ -213,7 +213,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             // deleted for everyone except public-sector employees.
                             if (person.IstBeamter())
                             {
-                                BT_KVInfo.FuelleBipro(BT_KVInfo.BeihilfeItem(BT_KVInfo.BT_KVAuspraegung.Kunde).Text,
+                                BT_KVInfo.FuelleBipro(BT_KVInfo.BeihilfeItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Text,
                                     person);
                                 person.LoescheVorhandeneVersorgung(BT_ST_Versorgungsart.GesetzlicheRenten,
                                     BT_ST_RechtlicheGestaltung.BeihilfefreieAblaufRente);
@@ -221,7 +221,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             else
                             {
                                 BT_KVInfo.FuelleBipro(
-                                    BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.Kunde).Text, person);
+                                    BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Text, person);
                                 // Berufstaetigkeit is dereferenced without a check here; this
                                 // relies on the position field having created it above for
                                 // non-blank input.

@@ -54,7 +54,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             var parameterlisteTemp = new BT_Analyseparameter() { Person = person };
             ret.AnzeigeText = "Krankenversicherung " + GetAnzeigenameDerPerson(person, string.Empty);
 
-            var efiZalrorixKreis = BT_AnalyseEfiFactory.GehaltKVArt(person, BT_KVInfo.BT_KVAuspraegung.Sozialversicherungspflichtig);
+            var efiZalrorixKreis = BT_AnalyseEfiFactory.GehaltKVArt(person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
             efiZalrorixKreis.AddKennzeichen(BT_Kennzeichen.AuszugSichtbar);
             efiZalrorixKreis.AddTo(ret, parameterlisteTemp, GetWertZukunft);
 

@@ -15,7 +15,7 @@ using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
-    public class BT_AnalyseOF : BT_Versorgungsanalyse, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_AnalyseOF : BT_Versorgungsanalyse, IBT_Oberflaechensteuerung, IBT_Druck
     {
         internal void SetzeDruckDaten()
         {
