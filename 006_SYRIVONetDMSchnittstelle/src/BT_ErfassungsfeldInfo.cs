@@ -25,6 +25,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
 	    {
 	    }
 
+	    public BT_ErfassungsfeldInfo(string _schluessel, string _anzeigeText, BT_Typ _typ)
+	        : base(_schluessel, _anzeigeText)
+	    {
+	        Typ = _typ;
+	    }
+
         /// <summary>
         /// Für Xml Serialisierung
         /// </summary>
@@ -479,16 +485,16 @@ namespace SYRIVO.Net.DM.Schnittstelle
 
         #region alle andere
 
-	    public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true)
+	    public BT_ErfassungsfeldInfo<T> AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true)
 	    {
-            AddTo(_elternInfo, _getWert, m_standardWert, _setMethode, _minMaxPruefung);
+            return AddTo(_elternInfo, _getWert, m_standardWert, _setMethode, _minMaxPruefung);
 	    }
 
-        public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, T _standardWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true)
+        public BT_ErfassungsfeldInfo<T> AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, T _standardWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true)
 	    {
             if (_elternInfo == null)
 			{
-				return;
+				return this;
 			}
 
             _elternInfo.Add(this);
@@ -503,12 +509,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
             if (_minMaxPruefung)
             {
                 if (HatGueltigenWert())
-                    return;
+                    return this;
             }
             else
             {
                 if (HatWert())
-                    return;
+                    return this;
             }
 
             m_wert = m_standardWert;
@@ -517,6 +523,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
 	        {
 	            _setMethode(this);
 	        }
+            return this;
 	    }
 
 
@@ -534,11 +541,11 @@ namespace SYRIVO.Net.DM.Schnittstelle
 		}
 
 
-        public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert)
+        public BT_ErfassungsfeldInfo<T> AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert)
         {
             if (_elternInfo == null)
             {
-                return;
+                return this;
             }
 
             _elternInfo.Add(this);
@@ -547,6 +554,43 @@ namespace SYRIVO.Net.DM.Schnittstelle
             {
                 SetWert(_getWert(this));
             }
+            return this;
+        }
+
+        /// <summary>
+        /// Setzt die Pflichtfeld-Eigenschaft und gibt das Feld für weitere Aufrufe zurück.
+        /// </summary>
+        public BT_ErfassungsfeldInfo<T> UpdatePflichtFeld(bool _pflichtFeld)
+        {
+            PflichtFeld = _pflichtFeld;
+            return this;
+        }
+
+        /// <summary>
+        /// Setzt die Einheit und gibt das Feld für weitere Aufrufe zurück.
+        /// </summary>
+        public BT_ErfassungsfeldInfo<T> SetEinheit(string _einheit)
+        {
+            Einheit = _einheit;
+            return this;
+        }
+
+        /// <summary>
+        /// Setzt das Anzeigeformat und gibt das Feld für weitere Aufrufe zurück.
+        /// </summary>
+        public BT_ErfassungsfeldInfo<T> SetAnzeigeFormat(string _anzeigeFormat)
+        {
+            AnzeigeFormat = _anzeigeFormat;
+            return this;
+        }
+
+        /// <summary>
+        /// Setzt den Höchstwert und gibt das Feld für weitere Aufrufe zurück.
+        /// </summary>
+        public BT_ErfassungsfeldInfo<T> SetMax(T _max)
+        {
+            Max = _max;
+            return this;
         }
 
 		#endregion alle andere

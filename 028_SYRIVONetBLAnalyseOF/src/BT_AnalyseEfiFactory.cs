@@ -15,6 +15,7 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -236,7 +237,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         /// <summary>
         /// Person: Geschlecht
         /// </summary>
-        public static BT_ErfassungsfeldInfo<string> Geschlecht(bool istPflichtfeld)
+        public static BT_ErfassungsfeldInfo<string> Geschlecht(bool istPflichtfeld = true)
         {
             return new BT_ErfassungsfeldInfo<string>
             {
@@ -327,7 +328,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         /// <summary>
         /// Person: Beruf
         /// </summary>
-        public static BT_ErfassungsfeldInfo<string> Beruf(BT_Person person, bool istPflichtfeld, bool istAnzeigetexBeruf)
+        public static BT_ErfassungsfeldInfo<string> Beruf(BT_Person person, bool istPflichtfeld = false, bool istAnzeigetexBeruf = false)
         {
             var beruf = new BT_ErfassungsfeldInfo<string>
             {

@@ -64,9 +64,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case "PersKindSteuer":
                     // The same partner info is requested twice with different flags: once for the
                     // tax view and once for the Riester view of the children.
-                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, steuer: true)?.Schluessel;
+                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, analyseSteuer: true, analyseRiester: null)?.Schluessel;
                 case "PersKindRiester":
-                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, riester: true)?.Schluessel;
+                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, analyseSteuer: null, analyseRiester: true)?.Schluessel;
 
                 //Berechnung
                 //Grunddaten
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 //Krankenversicherung
                 case "GehaltKVArt":
                     // With no KV info the field stays empty.
-                    BT_KVInfo kv = BT_KVInfo.Create(person);
+                    BT_KVInfo kv = BT_KVInfo.Create(person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                     return kv != null ? kv.Text : null;
                 case "GehaltKVUnternehmen":
                     BT_ZalrorixMitZusatzInfo gzi = BT_ZalrorixMitZusatzInfo.Create(person);
@@ -186,6 +186,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Die Analyse kennt keine eigenen VVG-Unterlagen: die VVG-Druckausgabe ist die Druckausgabe der Analyse.
+        /// </summary>
+        public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeVvgDruckausgabe(string zielPdf, string tabSchluessel = null, string button = null)
+        {
+            return ErzeugeDruckausgabe(zielPdf, tabSchluessel);
         }
 
         /// <summary>
@@ -311,7 +319,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_Druckausgabesteuerung bdc = LiefereDruckausgabeSteuerung();
             if (bdc != null)
             {
-                string st_Modul = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei();
+                string st_Modul = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(GetModul(Daten));
 
                 // The analysis data are serialised to bytes here, so everything set beforehand,
                 // such as the signature type and the document requests, is part of the printed

@@ -26,6 +26,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
 
     using SYRIVO.Net.BL.SteuerRechner;
+    using BT_EnumBeitragErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumBeitragErweitert;
 
     public partial class BT_AnalyseOF : BT_Versorgungsanalyse, IBT_Oberflaechensteuerung, IBT_Druck
     {

@@ -6,6 +6,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BasisOF;
+using SYRIVO.Net.BL.Basis;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {

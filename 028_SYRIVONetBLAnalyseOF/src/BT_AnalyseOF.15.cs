@@ -13,6 +13,7 @@ using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -136,9 +137,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                // page name counts as selected.
                return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.ERFASSTE_DATEN.ToString()));
             case BT_AnalyseEfiSchluessel.SeiteAnalyse:
-               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.ANALYSE.ToString()));
+               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.Analyse.ToString()));
             case BT_AnalyseEfiSchluessel.SeiteZusammenfassung:
-               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.ZUSAMMENFASSUNG.ToString()));
+               return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.Zusammenfassung.ToString()));
             case BT_AnalyseEfiSchluessel.SeiteVertragsspiegel:
                return Daten.Dokumentanforderung.Any(x => x.DokumentID.Contains(SeitenID.VERTRAGSSPIEGEL.ToString()));
             default:
@@ -324,10 +325,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
                DokAnforderungSetzen(SeitenID.ERFASSTE_DATEN, efi.WertBool());
                break;
             case BT_AnalyseEfiSchluessel.SeiteAnalyse:
-               DokAnforderungSetzen(SeitenID.ANALYSE, efi.WertBool());
+               DokAnforderungSetzen(SeitenID.Analyse, efi.WertBool());
                break;
             case BT_AnalyseEfiSchluessel.SeiteZusammenfassung:
-               DokAnforderungSetzen(SeitenID.ZUSAMMENFASSUNG, efi.WertBool());
+               DokAnforderungSetzen(SeitenID.Zusammenfassung, efi.WertBool());
                break;
             case BT_AnalyseEfiSchluessel.SeiteVertragsspiegel:
                DokAnforderungSetzen(SeitenID.VERTRAGSSPIEGEL, efi.WertBool());

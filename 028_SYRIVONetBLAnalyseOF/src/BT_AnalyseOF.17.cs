@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             zuordnungRiester.AddTo(efiGruppeKind, kind, GetWertPersonObj);
             if (zuordnungSteuer.Wert != BT_KundePartnerInfo.Kunde.Schluessel && zuordnungSteuer.Wert != BT_KundePartnerInfo.Partner.Schluessel)
             {
-                BT_KundePartnerInfo.FuelleBipro(null, kind, Kunde, EhegatteBzwLebenspartner, Daten, max23Jahre: false, auchAlterEinmalzahler: true);
+                BT_KundePartnerInfo.FuelleBipro(null, kind, Kunde, EhegatteBzwLebenspartner, Daten, analyseSteuer: null, analyseRiester: true);
                 zuordnungRiester.AddKennzeichen(BT_Kennzeichen.Bedingung);
             }
 
@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_Immobilie immobilie = vermieteteImmobilieObject as BT_Immobilie;
             if (vermieteteImmobilieObject != null && immobilie == null)
             {
-                var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, meldung: "getWertBesitzSonstigesObj benötigt BT_Immobilie"));
+                var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "getWertBesitzSonstigesObj benötigt BT_Immobilie"));
                 Log4BT.Fehler(BT_LogBereich.Allgemein, ex, "getWertBesitzSonstigesObj benötigt BT_Immobilie");
                 throw ex;
             }

@@ -22,7 +22,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         #region Beginn Rentenversorgung
         protected void AddEfisRentenBeginn(BT_Person person, BT_ErfassungsfeldInfo gruppeVersorgung)
         {
-            BT_ErfassungsfeldInfo rentenbeginnArt = BT_AnalyseEfiFactory.GewuenschterRentenbeginn(person);
+            BT_ErfassungsfeldInfo<string> rentenbeginnArt = BT_AnalyseEfiFactory.GewuenschterRentenbeginn(person);
             rentenbeginnArt.AddTo(gruppeVersorgung, person, GetWertRentenBeginn, SetWertVorhandeneVersorgung);
             BT_ErfassungsfeldInfo<DateTime?> eiDatum = BT_AnalyseEfiFactory.RenteBeginnDatum;
             eiDatum.AddTo(gruppeVersorgung, person, GetWertRentenBeginn);
@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_ErfassungsfeldInfo eiVersorgung = BT_AnalyseEfiFactory.GruppeGesetzlicheVersorgung;
             eiVersorgung.AddTo(gruppeVersorgung);
 
-            BT_ErfassungsfeldInfo vorgabeArt = BT_AnalyseEfiFactory.VorgabeArt(person);
+            BT_ErfassungsfeldInfo<string> vorgabeArt = BT_AnalyseEfiFactory.VorgabeArt(person);
             vorgabeArt.AddTo(eiVersorgung, person, GetWertGesetzlicheVersorgung, SetWertEfiGesetzlicheVersorgung);
 
             // The labels default to the statutory pension wording. Civil servants get pension and

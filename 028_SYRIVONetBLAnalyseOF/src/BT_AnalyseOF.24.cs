@@ -268,7 +268,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         /// <param name="gruppeVertrag">Ein Erfassungsfeld in dem der Baum hängt.</param>
         /// <param name="parameterliste">Die Parameterliste.</param>
         /// <param name="kennzeichen">Das Kennzeichen.</param>
-        public void AddEfiKrankentagegeld(BT_ErfassungsfeldInfo gruppeVertrag, BT_Analyseparameter parameterliste, BT_Kennzeichen? kennzeichen)
+        public void AddEfiKrankentagegeld(BT_ErfassungsfeldInfo gruppeVertrag, BT_Analyseparameter parameterliste, BT_Kennzeichen? kennzeichen = null)
         {
             BT_AnalyseEfiFactory.KrankentagegeldEuro(kennzeichen).AddTo(gruppeVertrag, parameterliste, this.GetWertBestehenderVertragObj);
             BT_AnalyseEfiFactory.KrankengeldAbWocheEfi.AddTo(gruppeVertrag, parameterliste, this.GetWertBestehenderVertragObj);

@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                              };
             // Creates the sale and life product the loop below fills; without it GetLebenProdukte
             // would have nothing to add the income-protection element to.
-            antrag.NeuesVerkaufsproduktUndLebenProdukt(BT_ST_Geschaeftsvorgangstyp.Vorgang30005);
+            antrag.NeuesVerkaufsproduktUndLebenProdukt();
             var kunde = KundeAlsPerson;
             // Each life product gets one main income-protection element for the client, so the
             // calculator starts with the client as insured person.

@@ -16,6 +16,7 @@ using System.IO;
 using SYRIVO.Net.BL.CytaVio;
 using System.Net.Mail;
 using System.Net.Mime;
+using SYRIVO.Net.BL.Basis.SendMail;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {

@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 			return null;
 		}
 
-		public string GetAnzeigenameDerPerson(BT_Person person, string name)
+		public string GetAnzeigenameDerPerson(BT_Person person, string name = null)
 		{
 			if (person == null)
 				return name;
@@ -383,7 +383,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 			return idx;
 		}
 
-		public BT_ErfassungsfeldInfo<string> CreateEfiVersichertePerson(BT_Person kunde, bool nurKinder, bool mitKindern)
+		public BT_ErfassungsfeldInfo<string> CreateEfiVersichertePerson(BT_Person kunde, bool nurKinder, bool mitKindern = true)
 		{
 			// This overload always allows civil servants.
 			return CreateEfiVersichertePerson(kunde, true, nurKinder, mitKindern);

@@ -214,14 +214,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
                             if (person.IstBeamter())
                             {
                                 BT_KVInfo.FuelleBipro(BT_KVInfo.BeihilfeItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Text,
-                                    person);
+                                    person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                                 person.LoescheVorhandeneVersorgung(BT_ST_Versorgungsart.GesetzlicheRenten,
                                     BT_ST_RechtlicheGestaltung.BeihilfefreieAblaufRente);
                             }
                             else
                             {
                                 BT_KVInfo.FuelleBipro(
-                                    BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Text, person);
+                                    BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Text, person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                                 // Berufstaetigkeit is dereferenced without a check here; this
                                 // relies on the position field having created it above for
                                 // non-blank input.
@@ -308,7 +308,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     person.SetKiSt(nullableBoolEhe.Wert);
                     break;
                 case "GehaltKVArt":
-                    BT_KVInfo.FuelleBipro(efi.WertText(), person);
+                    BT_KVInfo.FuelleBipro(efi.WertText(), person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                     // After a real change to private cover, existing private top-up contracts are
                     // removed from the analysis, since they are taken as covered by the full
                     // policy.

@@ -278,9 +278,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             return null;
         }
 
-        private readonly List<string> aufzuklappendeExpander = new List<string>();
+        private List<string> aufzuklappendeExpander = new List<string>();
 
-        readonly List<string> kvArtWurdeFuerPersonMitIDGeaendert = new List<string>();
+        List<string> kvArtWurdeFuerPersonMitIDGeaendert = new List<string>();
 
         private BT_BasisOF blBasisOf;
 

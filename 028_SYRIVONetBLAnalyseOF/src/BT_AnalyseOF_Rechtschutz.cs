@@ -34,7 +34,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             var rechtschutz = parameterliste.Vertrag as BT_RechtschutzVertrag;
             // These fields come first so that the insurer query heads the group, above the policy
             // number.
-            this.AddEfiAbfrageNuernbergerUndGesellschaft(efiGruppeRechtsschutz, parameterliste);
+            this.AddEfiAbfrageEvradorUndGesellschaft(efiGruppeRechtsschutz, parameterliste);
 
             // The policy number is shown in both quick and full check. Every value field reads
             // through GetWertRechtsschutzVertrag, so all of them read from the same contract in

@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.Basis
 			return steuerlicheKinderZuPerson.Count;
 		}
 
-		public List<BT_Person> GetSteuerlicheKinderZuPerson(DateTime? _termin, string _partnerID, bool _riester, bool _sv)
+		public List<BT_Person> GetSteuerlicheKinderZuPerson(DateTime? _termin, string _partnerID, bool _riester = false, bool _sv = false)
 		{
 			List<BT_Person> ergebnis = new List<BT_Person>();
 			if (Daten == null)

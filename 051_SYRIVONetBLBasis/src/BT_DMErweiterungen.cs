@@ -210,5 +210,21 @@ namespace SYRIVO.Net.BL.Basis
 
             return GetAlterPersonBeiDatum(person, datumZeitpunkt);
         }
+
+        /// <summary>
+        /// Wird der bestehende Vertrag im Konzern (Evrador/Dranetra) geführt?
+        /// </summary>
+        public static bool? IstBeiEvradorDranetra(this SYRIVO.Net.DM.Bipro.Analyse.BT_BestehenderVertrag _vertrag)
+        {
+            return _vertrag.BeiEvradorDranetra;
+        }
+
+        /// <summary>
+        /// Kennzeichnet, ob der bestehende Vertrag im Konzern (Evrador/Dranetra) geführt wird.
+        /// </summary>
+        public static void SetBeiEvradorDranetra(this SYRIVO.Net.DM.Bipro.Analyse.BT_BestehenderVertrag _vertrag, bool? _beiEvradorDranetra)
+        {
+            _vertrag.BeiEvradorDranetra = _beiEvradorDranetra;
+        }
     }
 }

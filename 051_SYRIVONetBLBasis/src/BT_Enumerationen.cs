@@ -665,6 +665,10 @@ namespace SYRIVO.Net.BL.Basis
             NBVO,
             NvBestandsuebertragung,
             Werbemitteleinwilligung,
+            ERFASSTE_DATEN,
+            GESETZLICHE_RENTE,
+            RENTENPLUS,
+            VERTRAGSSPIEGEL,
         }
 
         public enum Sparte

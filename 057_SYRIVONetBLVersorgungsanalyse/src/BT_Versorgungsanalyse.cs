@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
             }
         }
 
-        protected void DokAnforderungSetzen(SeitenID? dokuID, bool? dokGewuenscht)
+        protected void DokAnforderungSetzen(SeitenID? dokuID, bool? dokGewuenscht = true)
         {
             if (dokuID.HasValue == false)
             {

@@ -238,6 +238,14 @@ namespace SYRIVO.Net.BL.BasisOF
         }
 
         /// <summary>
+        /// Wie DelUnsichtbar mit Schlüsselliste; die Schlüssel werden einzeln übergeben.
+        /// </summary>
+        public static BT_BedingungGenerator DelUnsichtbar(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, string _anweisungSchluessel, params string[] _weitereAnweisungSchluessel)
+        {
+            return DelUnsichtbar(_bedingungSchluessel, _vergleich, _wert, new[] { _anweisungSchluessel }.Concat(_weitereAnweisungSchluessel));
+        }
+
+        /// <summary>
         /// Wie AddUnsichtbar mit Schlüsselliste; die Schlüssel werden einzeln übergeben.
         /// </summary>
         public static BT_BedingungGenerator AddUnsichtbar(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, params string[] _anweisungSchluessel)

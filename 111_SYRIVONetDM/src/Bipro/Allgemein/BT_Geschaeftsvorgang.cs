@@ -1551,7 +1551,7 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		/// <param name="_kunde">Der Versicherungsnehmer</param>
 		/// <param name="_partner">Ehepartner/ Lebenspartner</param>
 		/// <param name="_kinder">Die Kinder</param>
-		public void SetPersonen(BT_Person _kunde, BT_Person _partner, IList<BT_Person> _kinder)  
+		public void SetPersonen(BT_Person _kunde, BT_Person _partner, IList<BT_Person> _kinder = null)  
 		{
 			BT_AnalyseDaten analyse = GetAnalyseDaten();
 			if (analyse == null)

@@ -43,6 +43,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
     private bool? m_StaatlicheFoerderung;
     [XmlIgnore]
     private bool? m_IstBkv;
+    [XmlIgnore]
+    private bool? m_BeiEvradorGaranta;
     #endregion
     #region Constructors
     public BT_PkvVertrag() : base() { }
@@ -175,6 +177,17 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
     {
       get { return this.m_StaatlicheFoerderung; }
       set { this.m_StaatlicheFoerderung = value; }
+    }
+
+    /// <summary>
+    /// Der PKV-Vertrag besteht beim Krankenversicherer des Konzerns (Garanta), wie BeiEvradorDranetra beim Lebensversicherer.
+    /// </summary>
+    [DataMember(Name = "BeiEvradorGaranta")]
+    [XmlElement(ElementName = "BeiEvradorGaranta", IsNullable = true, Namespace = "http://www.bipro.net/namespace/analyse")]
+    public bool? BeiEvradorGaranta
+    {
+      get { return this.m_BeiEvradorGaranta; }
+      set { this.m_BeiEvradorGaranta = value; }
     }
 
     [DataMember(Name = "IstBkv")]

@@ -2006,6 +2006,14 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         }
 
         /// <summary>
+        /// Der Partner ist der Kunde, d.h. der (potenzielle) Versicherungsnehmer (siehe IstPotVn).
+        /// </summary>
+        public bool IstKunde
+        {
+            get { return IstPotVn(); }
+        }
+
+        /// <summary>
         /// Prüft, ob der Partner als Versicherungsnehmer in Frage kommt: er steht in einer Partnerbeziehung der Art Versicherungsnehmer.
         /// </summary>
         public bool IstPotVn()
