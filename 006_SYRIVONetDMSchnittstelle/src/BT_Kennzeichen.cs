@@ -387,6 +387,8 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Grosser = UeberDieGanzeBreite,
         TabRechts = Rechtsbuendig,
         KannAusgeblendetWerden = AlsSchalter,
+        BOLD = AnzeigeFett,
+        GROUPBOX = MitRahmen,
         // Eingabe erforderlich: das Pflichtfeld.
         Eingabepflicht = Pflichtfeld,
         // Feld gilt als fehlerfrei: ein Fehler am Feld wird nicht bewertet.
@@ -431,6 +433,11 @@ namespace SYRIVO.Net.DM.Schnittstelle
         AusgabedatenVersion1 = IstSeitenButton | ButtonUntererBereich,
         Personenbezogen = IstSeitenButton | Button,
         IgnorierePersonBezug = ButtonSelektiv | ButtonUntererBereich,
+        ABSTAENDE_VOR_NACH = ButtonSelektiv | Button,
+        ERGEBNISANZEIGE = ButtonUntererBereich | Button,
+        EXTENDEN_EFI = PdfButton | VideoButton | InfoButton,
+        SQUARE_PNG = PdfButton | VideoButton | IstSeitenButton,
+        TABPIC_ANSICHT = PdfButton | VideoButton | ButtonSelektiv,
 
         #endregion
     }

@@ -258,5 +258,9 @@ namespace SYRIVO.Net.DM.Schnittstelle
         ButtonSchreiben = 208,
         Dateianzeigen = 209,
         WaehrungsFeld = 210,
+        BOLD_LABEL,
+        CHECKBOX_UND_LABEL_TABPIC,
+        IMG_TABPIC,
+        RADIOBUTTON_UND_LABEL_TABPIC,
     }
 }

@@ -33,7 +33,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       BT_Person kunde = new BT_Person { PartnerID = Guid.NewGuid().ToString() };
       BT_Analyse analyse = new BT_Analyse
       {
-        Modulname = Modul.LebensplanerOF.ToString(),
+        Modulname = Modul.Lebensplaner.ToString(),
         Partner = new BT_List<BT_Partner>()
       };
       Daten = analyse;
@@ -912,43 +912,43 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
     {
       List<BT_AusgabeObjekt> ausgabeObjekte = new List<BT_AusgabeObjekt>();
       List<BT_ExpanderObjekt> linkListenObjekte = new List<BT_ExpanderObjekt>();
-      AddExpander("Berufsunfähigkeitsversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Berufsunfaehigkeit),
-              GetAnzahlPlus(BT_ST_Versorgungsart.Risiko_Berufsunfaehigkeit), GetTextBerufsunfaehigkeit(), linkListenObjekte);
-      AddExpander("Privathaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Privat_Haftpflicht),
-       GetAnzahlPlus(BT_ST_RisikoSparte.Privat_Haftpflicht), GetTextPrivathaftpflicht(), linkListenObjekte);
-      AddExpander("Lebensversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Tod),
-              GetAnzahlPlus(BT_ST_Versorgungsart.Risiko_Tod), GetTextLebensversicherung(), linkListenObjekte);
-      AddExpander("Krankenzusatzversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Krankheit),
-              GetAnzahlPlus(BT_ST_Versorgungsart.Risiko_Krankheit), GetTextKrankenzusatzversicherung(), linkListenObjekte);
-      AddExpander("Unfallversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Unfall),
-              GetAnzahlPlus(BT_ST_Versorgungsart.Risiko_Unfall), GetTextUnfallversicherung(), linkListenObjekte);
-      AddExpander("Altersvorsorge", GetVersorgungVorhanden(BT_ST_Versorgungsart.Altersvorsorge),
-              GetAnzahlPlus(BT_ST_Versorgungsart.Altersvorsorge), GetTextAltersvorsorge(), linkListenObjekte);
-      AddExpander("Pflegezusatzversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Pflege),
-              GetAnzahlPlus(BT_ST_Versorgungsart.Risiko_Pflege), GetTextPflege(), linkListenObjekte);
+      AddExpander("Berufsunfähigkeitsversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Berufsunfaehigkeit),
+              GetAnzahlPlus(BT_ST_Versorgungsart.Berufsunfaehigkeit), GetTextBerufsunfaehigkeit(), linkListenObjekte);
+      AddExpander("Privathaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.PrivatHaftpflicht),
+       GetAnzahlPlus(BT_ST_RisikoSparte.PrivatHaftpflicht), GetTextPrivathaftpflicht(), linkListenObjekte);
+      AddExpander("Lebensversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Tod),
+              GetAnzahlPlus(BT_ST_Versorgungsart.Tod), GetTextLebensversicherung(), linkListenObjekte);
+      AddExpander("Krankenzusatzversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Krankentagegeld),
+              GetAnzahlPlus(BT_ST_Versorgungsart.Krankentagegeld), GetTextKrankenzusatzversicherung(), linkListenObjekte);
+      AddExpander("Unfallversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Unfall),
+              GetAnzahlPlus(BT_ST_Versorgungsart.Unfall), GetTextUnfallversicherung(), linkListenObjekte);
+      AddExpander("Altersvorsorge", GetVersorgungVorhanden(BT_ST_Versorgungsart.Alter),
+              GetAnzahlPlus(BT_ST_Versorgungsart.Alter), GetTextAltersvorsorge(), linkListenObjekte);
+      AddExpander("Pflegezusatzversicherung", GetVersorgungVorhanden(BT_ST_Versorgungsart.Pflege),
+              GetAnzahlPlus(BT_ST_Versorgungsart.Pflege), GetTextPflege(), linkListenObjekte);
 
       if (HatHaus == true)
       {
-        AddExpander("Wohngebäudeversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Sach_Wohngebaeude),
-                GetAnzahlPlus(BT_ST_RisikoSparte.Sach_Wohngebaeude), GetTextHaus(), linkListenObjekte);
+        AddExpander("Wohngebäudeversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Wohngebaeude),
+                GetAnzahlPlus(BT_ST_RisikoSparte.Wohngebaeude), GetTextHaus(), linkListenObjekte);
       }
       if (HatAuto == true)
       {
-        AddExpander("KFZ Versicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Kfz),
-                GetAnzahlPlus(BT_ST_RisikoSparte.Kfz), GetTextAuto(), linkListenObjekte);
+        AddExpander("KFZ Versicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.KFZHaftpflicht),
+                GetAnzahlPlus(BT_ST_RisikoSparte.KFZHaftpflicht), GetTextAuto(), linkListenObjekte);
       }
 
-      AddExpander("Hausratversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Sach_Hausrat),
-              GetAnzahlPlus(BT_ST_RisikoSparte.Sach_Hausrat), GetTextHausrat(), linkListenObjekte);
+      AddExpander("Hausratversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Hausrat),
+              GetAnzahlPlus(BT_ST_RisikoSparte.Hausrat), GetTextHausrat(), linkListenObjekte);
 
       if (HatTier == true)
       {
-        AddExpander("Tierhalterhaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Tierhalter_Haftpflicht),
-                GetAnzahlPlus(BT_ST_RisikoSparte.Tierhalter_Haftpflicht), GetTextTier(), linkListenObjekte);
+        AddExpander("Tierhalterhaftpflichtversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.TierhalterHaftpflicht),
+                GetAnzahlPlus(BT_ST_RisikoSparte.TierhalterHaftpflicht), GetTextTier(), linkListenObjekte);
       }
 
-      AddExpander("Rechtsschutzversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.Rechtsschutz_Privat),
-              GetAnzahlPlus(BT_ST_RisikoSparte.Rechtsschutz_Privat), GetTextRechtsschutz(), linkListenObjekte);
+      AddExpander("Rechtsschutzversicherung", GetKompositVertragVorhanden(BT_ST_RisikoSparte.RechtsschutzPrivat),
+              GetAnzahlPlus(BT_ST_RisikoSparte.RechtsschutzPrivat), GetTextRechtsschutz(), linkListenObjekte);
 
       foreach (BT_ExpanderObjekt linkListenObjekt in linkListenObjekte)
       {
@@ -963,7 +963,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       if (_prio < 0 || _prio > 3)
       {
         throw new
-            BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Programmfehler,
+            BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.PROGRAMMFEHLER,
                                                                                  "Fehler in AddExpander: Für _prio sind nur die Werte 0, 1, 2 und 3 erlaubt (übergeben wurde " +
                                                                                  _prio + ")."));
       }
@@ -990,7 +990,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       else
       {
         abkEo.AnzeigeText += Environment.NewLine + "Absicherung nicht vorhanden";
-        abkEo.FarbigHinterlegen = BT_Hintergrundfarbe.ROT;
+        abkEo.FarbigHinterlegen = BT_Hintergrundfarbe.Rosa;
       }
 
       abkEo.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Ueberschrift(_text));
@@ -1007,42 +1007,42 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
     {
       switch (_versorgungsArt)
       {
-        case BT_ST_Versorgungsart.Risiko_Berufsunfaehigkeit:
+        case BT_ST_Versorgungsart.Berufsunfaehigkeit:
           if (KundeAlsPerson.Berufstaetigkeit != null
               && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06)
           {
             return 0;
           }
           return 3;
-        case BT_ST_Versorgungsart.Risiko_Tod:
-          if ((KundeAlsPerson.Familienstand != null && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Single
+        case BT_ST_Versorgungsart.Tod:
+          if ((KundeAlsPerson.Familienstand != null && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Ledig_1
                && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) <= 0)
               || (KundeAlsPerson.Berufstaetigkeit != null && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06))
           {
             return 1;
           }
           return 3;
-        case BT_ST_Versorgungsart.Risiko_Krankheit:
+        case BT_ST_Versorgungsart.Krankentagegeld:
           if (KundeAlsPerson.Berufstaetigkeit != null
               && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06)
           {
             return 1;
           }
           return 2;
-        case BT_ST_Versorgungsart.Risiko_Unfall:
+        case BT_ST_Versorgungsart.Unfall:
           return 3;
-        case BT_ST_Versorgungsart.Altersvorsorge:
+        case BT_ST_Versorgungsart.Alter:
           if (KundeAlsPerson.Berufstaetigkeit != null
               && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06)
           {
             return 2;
           }
           return 3;
-        case BT_ST_Versorgungsart.Risiko_Pflege:
+        case BT_ST_Versorgungsart.Pflege:
           return 3;
       }
       throw new
-          BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Programmfehler,
+          BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.PROGRAMMFEHLER,
                                                                                "Fehler in GetAnzahlPlus: Versorgungsart " + _versorgungsArt +
                                                                                " nicht implementiert."));
     }
@@ -1051,26 +1051,26 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
     {
       switch (_risikoSparte)
       {
-        case BT_ST_RisikoSparte.Privat_Haftpflicht:
+        case BT_ST_RisikoSparte.PrivatHaftpflicht:
           return 3;
 
-        case BT_ST_RisikoSparte.Sach_Hausrat:
+        case BT_ST_RisikoSparte.Hausrat:
           return 2;
 
-        case BT_ST_RisikoSparte.Sach_Wohngebaeude:
+        case BT_ST_RisikoSparte.Wohngebaeude:
           return 3;
 
-        case BT_ST_RisikoSparte.Rechtsschutz_Privat:
+        case BT_ST_RisikoSparte.RechtsschutzPrivat:
           return 2;
 
-        case BT_ST_RisikoSparte.Kfz:
+        case BT_ST_RisikoSparte.KFZHaftpflicht:
           return 3;
 
-        case BT_ST_RisikoSparte.Tierhalter_Haftpflicht:
+        case BT_ST_RisikoSparte.TierhalterHaftpflicht:
           return 3;
       }
       throw new
-          BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Programmfehler,
+          BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.PROGRAMMFEHLER,
                                                                                "Fehler in GetAnzahlPlus: Risikosparte " + _risikoSparte +
                                                                                " nicht implementiert."));
     }
@@ -1211,7 +1211,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
     {
       Log4BT.Info(BT_LogBereich.OberflaechenanbindungOF, string.Format("BT_LebensplanerOF.Drucke: Druckaufruf: " + _zielPdfPfad));
       BestueckeDokAnforderung();
-      BT_Druckausgabesteuerung druckausgabesteuerung = new BT_Druckausgabesteuerung(Daten) { Sparte = Sparten.Vers, Modul = Modul.Lebensplaner };
+      BT_Druckausgabesteuerung druckausgabesteuerung = new BT_Druckausgabesteuerung(Daten) { Sparte = Sparten.Analyse, Modul = Modul.Lebensplaner };
       string modulNameFuerCalneDexDatei = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Modul.Lebensplaner);
 
       BT_List<BT_ErfassungsfeldInfo> efisMitMeldungen = BT_BasisOF.MeldungInEfi(druckausgabesteuerung.Drucke(_zielPdfPfad, true, BT_Basis.ToByteArray(Daten), modulNameFuerCalneDexDatei));
@@ -1228,7 +1228,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
         Dokumentquelle = BT_ST_Dokumentquelle.GARLERIO
       };
       dok.ArtID.Add(BT_ST_DokumentartID.Deckblatt);
-      dok.DokumentID.Add((BT_Enumerationen.SeitenID.lebensplanung_0124_120223).ToString()); // Lebensplanung
+      dok.DokumentID.Add((BT_Enumerationen.SeitenID.Lebensplanung).ToString()); // Lebensplanung
       Daten.Dokumentanforderung.Clear();
       Daten.Dokumentanforderung.Add(dok);
     }
@@ -1243,7 +1243,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
       WorkFlowSchrittDaten kunde = new WorkFlowSchrittDaten
       {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Schnell-Check",
         IstVoreinstellungsSeite = false,
         EfiName = "Startseite",
@@ -1251,7 +1251,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
       WorkFlowSchrittDaten situation = new WorkFlowSchrittDaten
       {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Situation",
         IstVoreinstellungsSeite = false,
         EfiName = "Situation",
@@ -1259,7 +1259,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
       WorkFlowSchrittDaten vorsorge = new WorkFlowSchrittDaten
       {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Vorsorge",
         IstVoreinstellungsSeite = false,
         EfiName = "Vorsorge",
@@ -1267,7 +1267,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
       WorkFlowSchrittDaten lebensplan = new WorkFlowSchrittDaten
       {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Lebensplan",
         IstVoreinstellungsSeite = false,
         EfiName = "Lebensplan",
@@ -1275,7 +1275,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
       WorkFlowSchrittDaten realitaet = new WorkFlowSchrittDaten
       {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Realität",
         IstVoreinstellungsSeite = false,
         EfiName = "Realitaet",
@@ -1283,7 +1283,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
       WorkFlowSchrittDaten absicherung = new WorkFlowSchrittDaten
       {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
         DisplayName = "Absicherung",
         IstVoreinstellungsSeite = false,
         EfiName = "Absicherung",
@@ -1394,7 +1394,7 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
 
         default:
           throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler,
-                                                                                           BT_ST_Meldung.Programmfehler,
+                                                                                           BT_ST_Meldung.PROGRAMMFEHLER,
                                                                                            "Fehler in GetTabErfassungsfeld: Schlüssel " + _tabSchluessel + " nicht bekannt."));
       }
       return gruppenObjekt;
@@ -1506,13 +1506,13 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       switch (schluessel)
       {
         case "LebenssituationSingle":
-          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Single && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) <= 0;
+          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Ledig_1 && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) <= 0;
         case "LebenssituationSingleMitKindern":
-          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Single && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) > 0;
+          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Ledig_1 && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) > 0;
         case "LebenssituationPaar":
-          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Paar && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) == 0;
+          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Verheiratet_2 && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) == 0;
         case "LebenssituationPaarMitKinder":
-          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Paar && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) > 0;
+          return KundeAlsPerson.Familienstand == BT_ST_Familienstand.Verheiratet_2 && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) > 0;
         case "LebenssituationRentner":
           return KundeAlsPerson.Berufstaetigkeit != null && KundeAlsPerson.Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufBasis.RentnerPensionaer_06;
         case "LebenssituationAuto":
@@ -1554,40 +1554,40 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
           return KundeAlsPerson == null ? null : KundeAlsPerson.Vorname;
 
         case "SicherheitsfragenArbeitskraft":
-          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Berufsunfaehigkeit);
+          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Berufsunfaehigkeit);
 
         case "SicherheitsfragenSchadensersatz":
-          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Privat_Haftpflicht);
+          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.PrivatHaftpflicht);
 
         case "SicherheitsfragenTod":
-          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Tod);
+          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Tod);
 
         case "SicherheitsfragenKrankheit":
-          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Krankheit);
+          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Krankentagegeld);
 
         case "SicherheitsfragenUnfall":
-          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Unfall);
+          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Unfall);
 
         case "SicherheitsfragenAlter":
-          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Altersvorsorge);
+          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Alter);
 
         case "SicherheitsfragenPflege":
-          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Pflege);
+          return GetVersorgungVorhanden(BT_ST_Versorgungsart.Pflege);
 
         case "SicherheitsfragenWohnungseinrichtung":
-          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Sach_Hausrat);
+          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Hausrat);
 
         case "SicherheitsfragenAuto":
-          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Kfz);
+          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.KFZHaftpflicht);
 
         case "SicherheitsfragenHaus":
-          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Sach_Wohngebaeude);
+          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Wohngebaeude);
 
         case "SicherheitsfragenTier":
-          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Tierhalter_Haftpflicht);
+          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.TierhalterHaftpflicht);
 
         case "SicherheitsfragenJuristisch":
-          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.Rechtsschutz_Privat);
+          return GetKompositVertragVorhanden(BT_ST_RisikoSparte.RechtsschutzPrivat);
       }
       return null;
     }
@@ -1654,11 +1654,11 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
             {
               KundeAlsPerson.Berufstaetigkeit = null;
             }
-            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Single;
+            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Ledig_1;
             SetKinder(0, Kunde);
           }
           else if (_erfassungsfeldInfo.WertBool() == false
-                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Single)
+                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Ledig_1)
           {
             KundeAlsPerson.Familienstand = null;
           }
@@ -1672,11 +1672,11 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
             {
               KundeAlsPerson.Berufstaetigkeit = null;
             }
-            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Single;
+            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Ledig_1;
             SetKinder(1, Kunde);
           }
           else if (_erfassungsfeldInfo.WertBool() == false
-                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Single
+                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Ledig_1
                    && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) > 0)
           {
             KundeAlsPerson.Familienstand = null;
@@ -1691,11 +1691,11 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
             {
               KundeAlsPerson.Berufstaetigkeit = null;
             }
-            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Paar;
+            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Verheiratet_2;
             SetKinder(0, Kunde);
           }
           else if (_erfassungsfeldInfo.WertBool() == false
-                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Paar
+                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Verheiratet_2
                    && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) == 0)
           {
             KundeAlsPerson.Familienstand = null;
@@ -1710,11 +1710,11 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
             {
               KundeAlsPerson.Berufstaetigkeit = null;
             }
-            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Paar;
+            KundeAlsPerson.Familienstand = BT_ST_Familienstand.Verheiratet_2;
             SetKinder(1, Kunde);
           }
           else if (_erfassungsfeldInfo.WertBool() == false
-                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Paar
+                   && KundeAlsPerson.Familienstand == BT_ST_Familienstand.Verheiratet_2
                    && BT_Basis.GetAnzahlKinder(KundeAlsPerson, Daten) > 0)
           {
             KundeAlsPerson.Familienstand = null;
@@ -1758,12 +1758,12 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
               analyse.SetWohnsituation(new BT_Immobilie
               {
                 GegenstandID = Guid.NewGuid().ToString(),
-                Eigentum = BT_ST_Gebaeudeeigentum.Eigentuemer
+                Eigentum = BT_ST_Gebaeudeeigentum.Eigentum
               });
             }
             else
             {
-              immo.Eigentum = BT_ST_Gebaeudeeigentum.Eigentuemer;
+              immo.Eigentum = BT_ST_Gebaeudeeigentum.Eigentum;
             }
           }
           else
@@ -1851,51 +1851,51 @@ namespace SYRIVO.Net.BL.BT_LebensplanerOF
       switch (schluessel)
       {
         case "SicherheitsfragenArbeitskraft":
-          SetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Berufsunfaehigkeit, _erfassungsfeldInfo.WertBool() ?? false);
+          SetVersorgungVorhanden(BT_ST_Versorgungsart.Berufsunfaehigkeit, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenSchadensersatz":
-          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Privat_Haftpflicht, _erfassungsfeldInfo.WertBool() ?? false);
+          SetKompositVertragVorhanden(BT_ST_RisikoSparte.PrivatHaftpflicht, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenTod":
-          SetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Tod, _erfassungsfeldInfo.WertBool() ?? false);
+          SetVersorgungVorhanden(BT_ST_Versorgungsart.Tod, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenKrankheit":
-          SetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Krankheit, _erfassungsfeldInfo.WertBool() ?? false);
+          SetVersorgungVorhanden(BT_ST_Versorgungsart.Krankentagegeld, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenUnfall":
-          SetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Unfall, _erfassungsfeldInfo.WertBool() ?? false);
+          SetVersorgungVorhanden(BT_ST_Versorgungsart.Unfall, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenAlter":
-          SetVersorgungVorhanden(BT_ST_Versorgungsart.Altersvorsorge, _erfassungsfeldInfo.WertBool() ?? false);
+          SetVersorgungVorhanden(BT_ST_Versorgungsart.Alter, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenPflege":
-          SetVersorgungVorhanden(BT_ST_Versorgungsart.Risiko_Pflege, _erfassungsfeldInfo.WertBool() ?? false);
+          SetVersorgungVorhanden(BT_ST_Versorgungsart.Pflege, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenWohnungseinrichtung":
-          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Sach_Hausrat, _erfassungsfeldInfo.WertBool() ?? false);
+          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Hausrat, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenAuto":
-          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Kfz, _erfassungsfeldInfo.WertBool() ?? false);
+          SetKompositVertragVorhanden(BT_ST_RisikoSparte.KFZHaftpflicht, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenHaus":
-          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Sach_Wohngebaeude, _erfassungsfeldInfo.WertBool() ?? false);
+          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Wohngebaeude, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenTier":
-          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Tierhalter_Haftpflicht, _erfassungsfeldInfo.WertBool() ?? false);
+          SetKompositVertragVorhanden(BT_ST_RisikoSparte.TierhalterHaftpflicht, _erfassungsfeldInfo.WertBool() ?? false);
           break;
 
         case "SicherheitsfragenJuristisch":
-          SetKompositVertragVorhanden(BT_ST_RisikoSparte.Rechtsschutz_Privat, _erfassungsfeldInfo.WertBool() ?? false);
+          SetKompositVertragVorhanden(BT_ST_RisikoSparte.RechtsschutzPrivat, _erfassungsfeldInfo.WertBool() ?? false);
           break;
       }
     }

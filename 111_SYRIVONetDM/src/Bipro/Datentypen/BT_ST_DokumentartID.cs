@@ -188,5 +188,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		PDF,
 		[System.Runtime.Serialization.EnumMember(Value = "_13_Biproergänzungsmodul_ist_im_PDF_ausgabe")]
 		_13_Biproergänzungsmodul_ist_im_PDF_ausgabe,
+		[System.Runtime.Serialization.EnumMember(Value = "Deckblatt")]
+		Deckblatt,
 	}
 }

@@ -92,5 +92,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_vorhanden,
 		[System.Runtime.Serialization.EnumMember(Value = "Kundenrechner")]
 		Kundenrechner,
+		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]
+		GARLERIO,
 	}
 }
