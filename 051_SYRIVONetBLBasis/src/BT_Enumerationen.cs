@@ -659,6 +659,7 @@ namespace SYRIVO.Net.BL.Basis
             DauerantragUeberhangDemographieprogramm,
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
+            VermittlungsauftragTelefonBefrage,
             BerufDemographie,
             Haftpflicht_Bereich2Seite1,
             Kranken_Bereich7Seite2,

@@ -522,6 +522,8 @@ namespace SYRIVO.Net.Global.Meldung
         Exception,
         [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
         CalneDex,
+        [System.Runtime.Serialization.EnumMember(Value="Standard")]
+        Standard,
         [System.Runtime.Serialization.EnumMember(Value = "Alle_Pflichtfeld_0")]
         Alle_Pflichtfeld_0,
         [System.Runtime.Serialization.EnumMember(Value = "AnalyseUnsinnigeDaten")]

@@ -186,6 +186,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Datenschutzeinverstaendnis,
 		[System.Runtime.Serialization.EnumMember(Value="PDF")]
 		PDF,
+	    [System.Runtime.Serialization.EnumMember(Value="Formular")]
+	    Formular,
+	    [System.Runtime.Serialization.EnumMember(Value="Vermittlungsauftrag")]
+	    Vermittlungsauftrag,
+	    [System.Runtime.Serialization.EnumMember(Value="Item1_6_0_Ausweisdokument_zur_Identifikation")]
+	    Item1_6_0_Ausweisdokument_zur_Identifikation,
 		[System.Runtime.Serialization.EnumMember(Value = "_13_Biproergänzungsmodul_ist_im_PDF_ausgabe")]
 		_13_Biproergänzungsmodul_ist_im_PDF_ausgabe,
 		[System.Runtime.Serialization.EnumMember(Value = "Deckblatt")]

@@ -90,6 +90,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_erstellt,
 		[System.Runtime.Serialization.EnumMember(Value="VU_vorhanden")]
 		VU_vorhanden,
+	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
+	    Evrador,
 		[System.Runtime.Serialization.EnumMember(Value = "Kundenrechner")]
 		Kundenrechner,
 		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]
