@@ -9,10 +9,12 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Antrag;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -114,7 +116,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // Es können hier Bedingungen hinzugefügt werden, da die Efis zur Gruppe hinzugefügt wurden. Ohne die obere Zeile ist das nicht gewährleistet.
                             _gruppeAngebotMitPcAntrag.AddBedingung(
                                 BT_BedingungFabrik.DelUnsichtbarSetterNichtAufrufen(
-                                    efiAnschreiben.Schluessel, BT_Vergleich.Ist, true, efiFreitext.Schluessel));
+                                    efiAnschreiben.Schluessel, BT_Vergleich.Gleich, true, efiFreitext.Schluessel));
                             // The default text is handed to the value condition as an ignore
                             // action under a null key.
                             Tuple<string, object>[] ignoreAktions =
@@ -122,7 +124,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             _gruppeAngebotMitPcAntrag.AddBedingung(
                                 BT_BedingungFabrik.Wert(
                                     efiAnschreiben.Schluessel, 
-                                    BT_Vergleich.Ist, 
+                                    BT_Vergleich.Gleich, 
                                     true, 
                                     efiFreitext.Schluessel, 
                                     ignoreAktions));

@@ -1,11 +1,8 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.Beratung.Erfassung.Contracts;
-using SYRIVO.Net.BL.Beratung.Interfaces;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Contracts;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
@@ -22,6 +19,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenOF
@@ -316,7 +314,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     if (eintragErzeugen)
                     {
                         decimal? leben1zweitebeitrag = _taa.GetLebenSummeNettobeitrag();
-                        result.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", leben1erstebeitrag, leben1zweitebeitrag));
+                        result.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", leben1erstebeitrag, leben1zweitebeitrag, 2));
                     }
                     else
                     {
@@ -361,7 +359,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // The concatenated mode text is parsed back into a payment mode. With a single
                     // group, this is that group's own mode. The health sum is then calculated for
                     // that mode.
-                    BT_ST_Zahlungsweise? zahlweise = zahlWeisen.ToString().Zahlweise();
+                    BT_ST_Zahlungsweise? zahlweise = BT_EnumToString.Zahlweise(zahlWeisen.ToString());
 
                     decimal? krank = _taa.GetKrankenSummeBruttobeitrag(zahlweise);
 
@@ -390,7 +388,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     // The accident heading always names annual payment, whatever modes the
                     // accident products actually request.
-                    result.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Unfall-Beitrag " + BT_ST_Zahlungsweise.Jahreszahlung.Zahlweise() + imErstenVersicherungsjahrUnfall));
+                    result.Add(BT_BildschirmausgabeFabrik.Ueberschrift("Unfall-Beitrag " + ((BT_ST_Zahlungsweise?)BT_ST_Zahlungsweise.Jaehrlich_1).Zahlweise() + imErstenVersicherungsjahrUnfall));
                 }
                 else
                 {
@@ -450,7 +448,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     if (nettobeitrag == 0) { nettobeitrag = eibrutto; }
 
 
-                    ba.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal(element.Bezeichnung, eibrutto, nettobeitrag));
+                    ba.Add(BT_BildschirmausgabeFabrik.Tabelle3Normal(element.Bezeichnung, eibrutto, nettobeitrag, 2));
                 }
                 else
                 {

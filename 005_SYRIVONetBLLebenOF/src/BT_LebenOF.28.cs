@@ -1,51 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Antrag.API;
-using SYRIVO.Net.BL.Antrag.PT;
-using SYRIVO.Net.BL.Antrag.VO;
-using SYRIVO.Net.BL.Antrag.ZF;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.BL.AntragOF.BU;
-using SYRIVO.Net.BL.AntragOF.LV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.Basis.SteuerLV;
-using SYRIVO.Net.BL.Basis.Textgenerator;
-using SYRIVO.Net.BL.Basis.Validierung.Basis;
-using SYRIVO.Net.BL.Basis.Validierung.Regeln;
-using SYRIVO.Net.BL.Basis.Validierung.Steuerung;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.FinanzplanungOF;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.Basis.SteuerLV;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Versorgungsausweis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Analyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Enum;
-using SYRIVO.Net.DM.Bipro.Finanzportfolio;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.ObjektRef;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Daten;
-using SYRIVO.Net.DM.Daten.Kalender;
-using SYRIVO.Net.DM.Info;
-using SYRIVO.Net.DM.Leben.Analyse;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Extensions;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using Versorgungsanalyse.Analyse;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -145,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
 			// Users with this right get the field marked with the Pflegebeduerftig flag.
 			if (BT_Basis.IstRechtVorhanden(BT_Rechtezugriff.FA_SchulunfaehigkeitTaetigkeitslisteEingeschraenkt, AktuellerBenutzer))
-				efi.AddKennzeichen(BT_Kennzeichen.Pflegebeduerftig);
+				efi.AddKennzeichen(BT_Kennzeichen.NV_PFLEGE_PROPONENT);
 
 			efi.AddTo(_gruppe, _person, getWertPersonObj, setWertPersonObj);
 
@@ -218,8 +192,8 @@ namespace SYRIVO.Net.BL.LebenOF
 						if (IstRechtVorhanden(BT_Rechtezugriff.EntwicklerSicht))
 						{
 							zalrorixBeitrag.AnzeigeText += " (Anzeige wegen EntwicklerSicht)";
-							zalrorixBeitrag.RemoveKennzeichen(BT_Kennzeichen.Pflegebeduerftig);
-							zalrorixBeitrag.AddKennzeichen(BT_Kennzeichen.EntwicklerSicht);
+							zalrorixBeitrag.RemoveKennzeichen(BT_Kennzeichen.NV_PFLEGE_PROPONENT);
+							zalrorixBeitrag.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 							zalrorixBeitrag.Max = null;
 							zalrorixBeitrag.Min = null;
 						}

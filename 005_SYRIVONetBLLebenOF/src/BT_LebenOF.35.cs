@@ -7,7 +7,6 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Personen;
 using SYRIVO.Net.BL.LebenBasis.Properties;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -17,10 +16,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Person = SYRIVO.Net.DM.Bipro.Partner.BT_Person;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // _person is dereferenced here even though the earlier occupation lookup received it,
             // so a null person is not handled by this method.
             if(_person.IstBerufSchuelerStudentSchuelerBu())
-                efi.AddKennzeichen(BT_Kennzeichen.EinmalbeitragAzButtonAnzeigen);
+                efi.AddKennzeichen(BT_Kennzeichen.Button);
 
             return efi;
         }
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // the right that suppresses it.
             if (!this.IstVoreinstellungBl && !IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
             {
-                efi.AddKennzeichen(BT_Kennzeichen.DargestelltesProduktAlsPdfOeffnen);
+                efi.AddKennzeichen(BT_Kennzeichen.PdfButton);
             }
 
             BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(efi, _voreinstellungEfiListe);
@@ -640,8 +640,8 @@ namespace SYRIVO.Net.BL.LebenOF
             // limits at all.
             if (_lebenProdukt.GetHauptVersicherung().IstVorgabeRentenbeginnVollendetesLebensjahrOderGRV())
             {
-                dauerJahre.AddKennzeichen(BT_Kennzeichen.SpeziellerWertLabelSichtbarUndEnabled);
-                dauerMonate.AddKennzeichen(BT_Kennzeichen.SpeziellerWertLabelSichtbarUndEnabled);
+                dauerJahre.AddKennzeichen(BT_Kennzeichen.Enabled);
+                dauerMonate.AddKennzeichen(BT_Kennzeichen.Enabled);
 
                 var logikDauerHV = new BT_EndalterDauerHV(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
 

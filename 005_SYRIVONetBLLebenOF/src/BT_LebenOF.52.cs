@@ -21,14 +21,11 @@ namespace SYRIVO.Net.BL.LebenOF
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Zendelio.Leben;
-    using SYRIVO.Net.DM.Sachzustand;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
     using SYRIVO.Net.Global;
-    using EnumAnzeigeart = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumAnzeigeart;
-    using EnumKontakt = SYRIVO.Net.DM.Bipro.Datentypen.BT_EnumKontaktdatentyp;
-    using Global = SYRIVO.Net.Global.BT_Global;
     using SYRIVO.Net.BL.LebenBasis;
+    using BT_DMErweiterungen = SYRIVO.Net.BL.Basis.BT_DMErweiterungen;
 
 
     /// <summary>
@@ -458,10 +455,10 @@ namespace SYRIVO.Net.BL.LebenOF
             // needs a positive payment duration that differs from the term and a set start date.
             // For care annuities a positive duration and a start date are enough. In both cases a
             // tariff that does not allow end age or duration always qualifies.
-            if ((((_beitragszahlungsdauerInJahren > 0 && _beitragszahlungsdauerInJahren != _dauerInJahren && _hv.Beginn_DateTime != null) || !_hv.EndalterDauerErlaubt())
-                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag && !_hv.IstPflegeRente())
-                || (((_beitragszahlungsdauerInJahren > 0 && _hv.Beginn_DateTime != null) || !_hv.EndalterDauerErlaubt())
-                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag && _hv.IstPflegeRente()))
+            if ((((_beitragszahlungsdauerInJahren > 0 && _beitragszahlungsdauerInJahren != _dauerInJahren && _hv.Beginn_DateTime != null) || !BT_EndalterDauerHV.EndalterDauerErlaubt(_hv))
+                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && !_hv.IstPflegeRente())
+                || (((_beitragszahlungsdauerInJahren > 0 && _hv.Beginn_DateTime != null) || !BT_EndalterDauerHV.EndalterDauerErlaubt(_hv))
+                    && _hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6 && _hv.IstPflegeRente()))
             {
                 int? _alter = null;
                 if (_rentnerOderAdoloeszenten != null && _rentnerOderAdoloeszenten.Geburtsdatum_DateTime != null)
@@ -470,7 +467,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     // The age comes from LaufzeitJahre of the returned duration. If the birth
                     // date, the duration or its years are missing, no payment duration line is
                     // added.
-                    var _dauer = BT_DMErweiterungen.GetAlterPersonBeiBeitragzahlungsende(_rentnerOderAdoloeszenten, _hv);
+                    var _dauer = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen.GetAlterPersonBeiBeitragzahlungsende(_rentnerOderAdoloeszenten, _hv);
                     if (_dauer != null)
                     {
                         if (_dauer.LaufzeitJahre != null)

@@ -7,18 +7,11 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.SteuerRechner.Schaden;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Enumerationen.Vsv;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Versorgungsanalyse;
-using SYRIVO.Net.DM.Rechner;
-using SYRIVO.Net.DM.Schaden;
-using SYRIVO.Net.DM.Schaden.SapBasis;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Xml.WSA;
-using SYRIVO.Service.Config.Extensions;
+using Bildschirmausgabe = SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -52,10 +45,8 @@ namespace SYRIVO.Net.BL.LebenOF
 
                                              sZuschlag,
                                              sZuschlagErgzText,
-                                             _istUeberschrift: false,
-                                             _istHintergrundGrau: false,
-                                             _ausrichtungLinks: HorizontaleAusrichtung.links,
-                                             _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                                             _ausrichtung1: HorizontaleAusrichtung.Links,
+                                             _ausrichtung2: HorizontaleAusrichtung.Rechts));
                 }
             }
         }
@@ -224,8 +215,8 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
 
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.LeerZeile());
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte Erlebensfallleistung", garantierteKapitalabfindung, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", garantierteRente, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte Erlebensfallleistung", garantierteKapitalabfindung, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantierte monatliche Rente", garantierteRente, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
             }
         }
 
@@ -298,7 +289,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // Capitalisation tariffs show the surplus text in a full-width row
                             // without the column label.
                             _ausgabeListe.Add(lebenElementarProduktHv.IstKapitalisierungstarif()
-                                                  ? Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelle(ueberschussInfo.Text)
+                                                  ? Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelle(ueberschussInfo.Text, string.Empty)
                                                   : Bildschirmausgabe.BT_BildschirmausgabeFabrik.TextTabelleSchmal23(spalteUeberschrift,
                                                                                                                      ueberschussInfo.Text));
                         }
@@ -420,11 +411,11 @@ namespace SYRIVO.Net.BL.LebenOF
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("mit Assistance-Leistungen"));
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("mit SofortHilfe"));
             }
-            _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("einmalige garantierte Kapitalleistung", garantierteSummeKapitalleistung, _istNachkommastellen: true));
+            _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("einmalige garantierte Kapitalleistung", garantierteSummeKapitalleistung));
 
             if (ist1KEPremium)
             {
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("+ 2. garantierte Kapitalleistung bei weiterer Erkrankung", garantierteSummeKapitalleistung, _istNachkommastellen: true));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("+ 2. garantierte Kapitalleistung bei weiterer Erkrankung", garantierteSummeKapitalleistung));
             }
 
             // Wenn Beitragstarif
@@ -464,13 +455,13 @@ namespace SYRIVO.Net.BL.LebenOF
             // age compares as false and leads to the dated text.
             if (_vp.Lebensalter() >= 7 && _vp.Lebensalter().HasValue)
             {
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert", GarantierteTodesfallleistung(_hv), _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert", GarantierteTodesfallleistung(_hv), _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
             }
             else
             {
                 // ToShortDateString uses the current culture's date format.
                 string ab17Jahre = versorgtBis17.ToShortDateString();
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert ab " + ab17Jahre, GarantierteTodesfallleistung(_hv), _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1("garantiert ab " + ab17Jahre, GarantierteTodesfallleistung(_hv), _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
                 _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Ueberschrift("bis " + ab17Jahre + " siehe § 1 der Bedingungen"));
             }
 
@@ -520,7 +511,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     bezeichnung = string.Format("{0} bei {1:0} % " + BT_AllgemeineFunktionen.KonvertToHochgestelltString(quellenhinweis) + ")", bezeichnung, _hv.Hochrechnungszins);
                 }
 
-                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, sAblaufleistungKonzept, _istUeberschrift: true, _istHintergrundGrau: false, _ausrichtungLinks: HorizontaleAusrichtung.links, _ausrichtungRechts: HorizontaleAusrichtung.rechts));
+                _ausgabeListe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, sAblaufleistungKonzept, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts));
             }
 
             #endregion

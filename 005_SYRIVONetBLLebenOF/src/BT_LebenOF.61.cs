@@ -14,6 +14,8 @@ using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.AntragOF;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -78,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenOF
         /// </summary>
         private IEnumerable<BT_AusgabeObjekt> ErzeugeKonzeptAusgabe()
         {
-            IList<BT_AusgabeObjekt> IO_BT_AusgebenListe = new List<BT_AusgabeObjekt>();
+            List<BT_AusgabeObjekt> IO_BT_AusgebenListe = new List<BT_AusgabeObjekt>();
 
             BT_Produkt _produkt = LebenProdukt;
             BT_Elementarprodukt _elementarprodukt = LebenElementarProduktHV;
@@ -157,7 +159,7 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // This condition must match the one for the end-of-drawdown block further down. Year 0
             // means the values at the start of the drawdown phase.
-            if (_elementarprodukt.Abrufphase != null && _elementarprodukt.Abrufphase.GetDauerInMonaten() > 0)
+            if (_elementarprodukt.HatAbrufphase())
             {
                 renteMtlGarantiert = GarantierteRenteAbrufphase(_produkt, 0);
                 renteMtlAusUeberschuessen = RenteMtlAusUeberschuessenAbrufphase(_produkt, 0, null);
@@ -244,7 +246,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 }
             }
 
-            if (_elementarprodukt.Abrufphase != null && _elementarprodukt.Abrufphase.GetDauerInMonaten() > 0)
+            if (_elementarprodukt.HatAbrufphase())
             {
                 // Passing the drawdown length in years selects the values at the end of the
                 // drawdown phase. A missing length falls back to 0, which repeats the start
@@ -267,11 +269,11 @@ namespace SYRIVO.Net.BL.LebenOF
 
                     // The total at the end of the drawdown phase is requested for the Gut
                     // scenario, while the start-of-phase totals pass null.
-                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.Gut)));
+                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.gut)));
                 }
                 else
                 {
-                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"mögliche gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.Gut)));
+                    IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(@"mögliche gesamte Rente", GesamteRenteAbrufphaseMitBwr(_produkt, jahre, BT_ST_Szenario.gut)));
                     var renteAusBewRes = RenteMtlAusBewertungsreservenAbrufphase(_produkt, jahre, null);
                     // As with the lump sum at the end of the drawdown phase, only "NULL" hides the
                     // "davon" breakdown, and "0,00" is displayed.
@@ -333,7 +335,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // For a single premium the minimum is the single premium. For regular premiums it
                 // is the premiums paid into the main insurance.
-                if (((BT_Produktbaustein)_elementarprodukt).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                if (((BT_Produktbaustein)_elementarprodukt).GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                     IO_BT_AusgebenListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett(@"bei Tod"));

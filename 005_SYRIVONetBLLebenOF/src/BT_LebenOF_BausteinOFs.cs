@@ -10,12 +10,13 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -302,7 +303,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 && (!HatErgebnisRisikopruefung()))
             {
                 _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
-                _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Abschließende Berechnung inkl. Zuschlag"));
+                _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbe("Abschließende Berechnung inkl. Zuschlag", BT_Hintergrundfarbe.KeineFarbe));
                 BT_Person vp = VersichertePerson;
                 BT_Person mvp = MitVersichertePerson;
                 bool zuschlagOderAbschlagVp = false;
@@ -329,7 +330,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         // insured person exists.
                         if (mvp != null)
                         {
-                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Zuschläge 1. VP"));
+                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("Zuschläge 1. VP"));
                         }
                         // All occupational surcharges are listed before all risk surcharges, so
                         // each kind stays grouped across the elementary products.
@@ -363,7 +364,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         List<BT_Elementarprodukt> allEP = _lebenProdukt.GetElementarProdukteMitVersichertePerson();
                         if (allEP != null)
                         {
-                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Zuschläge 2. VP"));
+                            _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("Zuschläge 2. VP"));
                             foreach (var elementarProdukt in allEP)
                             {
                                 BausteinZuschlag(_lebenProdukt, elementarProdukt, mvp, BT_EnumKonditionErweitert.BerufsZuschlagAbschlag, _kurzAusgabe);

@@ -2,9 +2,6 @@ using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Rechnung;
-using SYRIVO.Net.BL.BasisOF.Rechnung.Parameter;
-using SYRIVO.Net.BL.BasisOF.Rentenversicherung;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Leben;
@@ -24,6 +21,8 @@ using SYRIVO.Net.Global.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -362,7 +361,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             string beschriftungTxt = @"bis hier Renten-" + Environment.NewLine + @"garantiezeit";
                             // The line is drawn at the full guarantee period in years on the X
                             // axis, which counts years of pension payments.
-                            graphObj.AddEinzelwertlinie(BT_Achse.X, beschriftungTxt, rentengarantieNrJahre.Value, BT_GraphFarbe.DunkelBlau);
+                            graphObj.AddEinzelwertlinie(BT_Achse.X, beschriftungTxt, rentengarantieNrJahre.Value, BT_GraphFarbe.DunkelblauRGB_17_104_176);
                         }
                     }
                     string fussnoteIsAbfindung = @"Angenommes Kapital bei Rentenbeginn: ";
@@ -408,7 +407,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
 
                 BT_Graph graphGa = new BT_Graph();
-                graphGa.GraphFarbe = BT_GraphFarbe.GrauHell;
+                graphGa.GraphFarbe = BT_GraphFarbe.HellgrauRGB190_190_195;
 
                 // Die Kapitalabfindung muss aus dem ersten Verlaufeintrag entnommen werden
                 BT_VerlaufsEintrag eintrag = verlaufEintrag.Verlaufseintrag.First();

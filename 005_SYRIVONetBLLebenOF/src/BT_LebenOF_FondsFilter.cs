@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -45,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenOF
       // A row that already has a fund stored is flagged as marked.
       if (elementfondsidpflicht.HasValue)
       {
-        eFuehrung.AddKennzeichen(BT_Kennzeichen.Markiert);
+        eFuehrung.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
       }
 
       List<BT_AuswahlEintrag<int?>> fundAuswahl = new List<BT_AuswahlEintrag<int?>>();

@@ -1,46 +1,33 @@
-using System.Linq;
 using SYRIVO.Net.DM.Bipro.Analyse;
+using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Partner;
 
 namespace SYRIVO.Net.BL.CytaVio
 {
     /// <summary>
-    /// Prüft, ob für einen Beamten die BrainForce-Berechnung aufgerufen werden kann bzw. muss.
+    /// Prüft, ob für einen Beamten die Versorgung mit BrainForce berechnet werden kann und muss.
     /// </summary>
     public static class BT_BeamtenPruefung
     {
         /// <summary>
-        /// Sind alle Daten belegt, die BT_BrainForceRechner für den Request braucht: Geburtsdatum,
-        /// Besoldungsgruppe, Dienstzeit (für den Dienstantritt) und, außer bei Bundesbeamten, das
-        /// Bundesland der Arbeit (für die Besoldungstabelle)?
+        /// Die Angaben, die BrainForce braucht, liegen vor: Geburtsdatum sowie Besoldungsgruppe und -stufe.
         /// </summary>
         public static bool DatenFuerBrainForceRechnungBelegt(BT_Person _person)
         {
-            if (_person == null || _person.Geburtsdatum_DateTime == null || _person.Berufstaetigkeit == null)
+            if (_person == null || !_person.Geburtsdatum_DateTime.HasValue || _person.Berufstaetigkeit == null)
             {
                 return false;
             }
 
-            BT_Besoldungsdaten besoldungsdaten = _person.Berufstaetigkeit.Besoldungsdaten;
-            if (besoldungsdaten == null || string.IsNullOrEmpty(besoldungsdaten.Besoldungsgruppe))
-            {
-                return false;
-            }
-
-            if (besoldungsdaten.Dienstzeit == null
-                || (besoldungsdaten.Dienstzeit.LaufzeitJahre == null && besoldungsdaten.Dienstzeit.LaufzeitMonate == null))
-            {
-                return false;
-            }
-
-            return besoldungsdaten.Bundesbeamter == true || _person.GetBundeslandArbeit() != null;
+            var besoldungsdaten = _person.Berufstaetigkeit.Besoldungsdaten;
+            return besoldungsdaten != null
+                && !string.IsNullOrEmpty(besoldungsdaten.Besoldungsgruppe)
+                && !string.IsNullOrEmpty(besoldungsdaten.Besoldungsstufe);
         }
 
         /// <summary>
-        /// BrainForce muss für einen Beamten mit vollständigen Daten gerechnet werden, solange kein
-        /// Ergebnis für das Alter vorliegt oder die Analysedaten keine gesetzliche Altersversorgung
-        /// mit Wert tragen (z.B. nach BT_BrainForceRechner.LoescheAlteErgebnisse).
+        /// Gerechnet werden muss für einen Beamten mit vollständigen Angaben, wenn noch kein BrainForce-Ergebnis
+        /// vorliegt oder die Analyse noch keine gesetzliche Altersversorgung aus BrainForce enthält.
         /// </summary>
         public static bool MussBrainForceRechnen(BT_Person _person, BT_AnalysePartnerDaten _analysePartnerDaten)
         {
@@ -49,13 +36,13 @@ namespace SYRIVO.Net.BL.CytaVio
                 return false;
             }
 
-            if (!_person.Berufstaetigkeit.Besoldungsdaten.GetBrainForceErgebnisAlter().Any())
+            var ergebnis = _person.Berufstaetigkeit.Besoldungsdaten.BrainForceErgebnis;
+            if (ergebnis == null || ergebnis.Count == 0)
             {
                 return true;
             }
 
-            BT_GesetzlicherVersorgungsbaustein altersversorgung = _analysePartnerDaten?.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter);
-            return altersversorgung == null || altersversorgung.Wert == null;
+            return _analysePartnerDaten != null && _analysePartnerDaten.GetGesetzlicheVersorgung(BT_ST_Versorgungsart.Alter) == null;
         }
     }
 }

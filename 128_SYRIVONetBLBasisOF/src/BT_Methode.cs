@@ -21,6 +21,10 @@ namespace SYRIVO.Net.BL.BasisOF
         /// Wert eines Berechnungsergebnisses bei (z.B. Gesamtbeitrag-Berechnungslogik, Erfassungsfeld GrossspartenrabattAbs )
         /// </summary>
         Subtrahieren,
+        Hidden,
+        UPDATE_ANZEIGE,
+        Sichtbarkeit_an,
+        Sichtbarkeit_aus,
         EmailInput,
         NichtPflichtfeld,
     }

@@ -448,6 +448,10 @@ namespace SYRIVO.Net.BL.BasisOF
         bInfoKennzeichen,
         bVisible,
         Unsichtbarmachen,
+        Oberflaeche,
+        ZweiterPartner,
+        AENDERN,
+        Methode,
         Regelbasiert,
     };
 

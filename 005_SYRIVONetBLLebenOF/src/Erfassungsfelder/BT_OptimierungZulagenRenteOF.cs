@@ -81,13 +81,13 @@ namespace SYRIVO.Net.BL.LebenOF.Erfassungsfelder
                 {
                     // For indirectly entitled persons the field is read-only, and the one
                     // remaining option is the only value they can hold.
-                    res.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.SchreibgeschuetztenburchParent);
+                    res.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.NurAnzeige);
                     res.AuswahlListe = AuswahllisteMittelbar().ToList();
                 }
 
                 // Runs after the list is final, so the default is applied against the options
                 // actually offered.
-                BasisOF.BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(res);
+                BasisOF.BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(res, null);
 
                 return res;
             }

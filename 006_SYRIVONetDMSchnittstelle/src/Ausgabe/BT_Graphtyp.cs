@@ -12,6 +12,8 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         Blase,
         Flaeche,
         AbgerundeteSaeulen,
-        Balken
+        Kurve,
+        Gewinde,
+        Balken,
     }
 }

@@ -59,10 +59,18 @@ namespace SYRIVO.Net.Global.Meldung
         FehlerSchnittstelle,
         [System.Runtime.Serialization.EnumMember(Value="HinweisTop")]
         HinweisTop,
-        [System.Runtime.Serialization.EnumMember(Value="Erfolg")]
-        Erfolg,
+        [System.Runtime.Serialization.EnumMember(Value = "BLF")]
+        BLF,
         [System.Runtime.Serialization.EnumMember(Value = "Info")]
         Info,
+        [System.Runtime.Serialization.EnumMember(Value = "BTApplikationsmeldung")]
+        BTApplikationsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "Schluessel")]
+        Schluessel,
+        [System.Runtime.Serialization.EnumMember(Value = "xBearbeitungNichtOK")]
+        xBearbeitungNichtOK,
+        [System.Runtime.Serialization.EnumMember(Value="Erfolg")]
+        Erfolg,
         [System.Runtime.Serialization.EnumMember(Value = "Sicherheitsmeldung")]
         Sicherheitsmeldung,
         [System.Runtime.Serialization.EnumMember(Value = "T")]

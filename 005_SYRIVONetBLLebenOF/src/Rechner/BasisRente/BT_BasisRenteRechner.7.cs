@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.SchnittstelleRoot;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Vertrag;
-using SYRIVO.Net.DM.Zendelio.Zahlung;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.SchnittstelleBipro;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
@@ -26,10 +21,8 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.Global.Meldung;
 
 
-using SYRIVO.Net.DM.Zendelio.Erfassung;
-using SYRIVO.Net.BL.SRLeben;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragLebenOF;
@@ -77,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             BT_ErfassungsfeldInfo<string> _efiFamilienstand = BT_BasisOF.GetFamilienstandEfi(_kunde);
             if (_efiFamilienstand != null) {
-                _efiFamilienstand.AddTo<BT_Partner>(_gruppeKunde, _kunde, BT_BasisOF.GetWertNurPersonObj, BT_BasisOF.SetWertNurPersonObj, false);
+                _efiFamilienstand.AddTo(_gruppeKunde, _kunde, BT_BasisOF.GetWertNurPersonObj, BT_BasisOF.SetWertNurPersonObj, false);
                 BT_LebenOF.FuegeBedingungenFuerFamilienstandHinzu(_gruppeKunde, _efiFamilienstand.Schluessel, _kunde);
             }
 
@@ -99,7 +92,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 _efiGeburtsdatumPartner.PflichtFeld = false;
                 _efiGeburtsdatumPartner.UpdateNoetig = true;
 
-                _efiGeburtsdatumPartner.AddTo<BT_Person>(_gruppeKunde, _ehegatte, getWertPersonObj, setWertPersonObj, false);
+                _efiGeburtsdatumPartner.AddTo(_gruppeKunde, _ehegatte, getWertPersonObj, setWertPersonObj, false);
 
                 BT_ErfassungsfeldInfo<string> _efiBerufsstandPartner = BerufsstandEfiHinzufuegen(_gruppeKunde, _ehegatte, null, null, true, false, true);
                 if (_efiBerufsstandPartner != null) {
@@ -118,7 +111,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             if (IstSteuerlicheBetrachtungGewuenscht) {
                 // The number of children starts at 0 and is only asked for when a tax view is
                 // wanted.
-                BT_LebenEfiFactory.AnzahlKinderEFI.AddTo<BT_Person>(_gruppeKunde, _kunde, getWertPersonObj, 0, setWertPersonObj, false);
+                BT_LebenEfiFactory.AnzahlKinderEFI.AddTo(_gruppeKunde, _kunde, getWertPersonObj, 0, setWertPersonObj, false);
             }
 
             // Erste Gruppe "Details für Angebot"
@@ -198,7 +191,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
         /// </summary>
         private void GruppeDetailsFuerAngebotKompaktTeilEinsHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 1";
 
             GesellschaftEfiHinzufuegen(_gruppeDetailsKunde, _lebenProdukt, VoreinstellungenEfiListe);
@@ -209,7 +202,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
         private void GruppeDetailsFuerAngebotKompaktTeilZweiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 2";
             _gruppeDetailsKunde.Schluessel = "GruppeDetailsKundeTeilZwei";
 
@@ -221,7 +214,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
         private void GruppeDetailsFuerAngebotKompaktTeilDreiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 3";
             _gruppeDetailsKunde.Schluessel = "GruppeDetailsKundeTeilDrei";
 
@@ -235,7 +228,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
         private void GruppeDetailsFuerAngebotKompaktTeilVierHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt) {
             BT_ErfassungsfeldInfo _gruppeDetailsKunde = BT_LebenEfiFactory.GruppeDetailsKunde;
-            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Sichtbarkeit_Entwickler);
+            _gruppeDetailsKunde.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             _gruppeDetailsKunde.AnzeigeText += " Teil 4";
             _gruppeDetailsKunde.Schluessel = "GruppeDetailsKundeTeilVier";
 

@@ -12,7 +12,6 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Erfassungsfelder;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.DM.BaseDB;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -20,11 +19,11 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Versorgungsanalyse;
-using SYRIVO.Net.DM.ZPArchiv;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 {
@@ -261,16 +260,16 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     {
                         // Outside marriage or registered partnership the spouse contract and the
                         // partner subsidy flags are reset.
-                        if (_person.Familienstand != BT_ST_Familienstand.InEingetragenerLebenspartnerschaft &&
-                            _person.Familienstand != BT_ST_Familienstand.Verheiratet)
+                        if (_person.Familienstand != BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 &&
+                            _person.Familienstand != BT_ST_Familienstand.Verheiratet_2)
                         {
                             BT_VertragFuerEhegatteOF.SetVertragFuerEhegatte(this, false, _person);
                             ZulagenDaten.PartnerIstUnmittelbarFoerderberechtigt = null;
                             ZulagenDaten.ZulagePartnerBeruecksichtigen = null;
                         }
-                        else if ((tmpFamilienstand == BT_ST_Familienstand.InEingetragenerLebenspartnerschaft &&
+                        else if ((tmpFamilienstand == BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 &&
                                  _person.IstInEingetragenerLebenspartnerschaft())
-                                || (tmpFamilienstand == BT_ST_Familienstand.Verheiratet &&
+                                || (tmpFamilienstand == BT_ST_Familienstand.Verheiratet_2 &&
                                     _person.IstVerheiratet()))
                         {
                             if (EhegatteBzwLebenspartner != null)

@@ -192,6 +192,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 	    Vermittlungsauftrag,
 	    [System.Runtime.Serialization.EnumMember(Value="Item1_6_0_Ausweisdokument_zur_Identifikation")]
 	    Item1_6_0_Ausweisdokument_zur_Identifikation,
+		[System.Runtime.Serialization.EnumMember(Value = "SonstigeVdUnterlagen")]
+		SonstigeVdUnterlagen,
 		[System.Runtime.Serialization.EnumMember(Value = "_13_Biproergänzungsmodul_ist_im_PDF_ausgabe")]
 		_13_Biproergänzungsmodul_ist_im_PDF_ausgabe,
 		[System.Runtime.Serialization.EnumMember(Value = "Deckblatt")]

@@ -2505,6 +2505,11 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             ASZ,
             ALT,
             TGT,
+            TG6S = 630,
+            Kranken65 = 631,
+            KrankenLatD = 632,
+            SmartCompact = 633,
+            SmartMedDirekt = 634,
         }
 
         #endregion //KV_TARIFE

@@ -2652,7 +2652,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         #endregion
 
         #region GetZusatzEinkuenfteJahr()
-        public Nullable<decimal> GetZusatzEinkuenfteJahr( Nullable<int> jahr )
+        public Nullable<decimal> GetZusatzEinkuenfteJahr( Nullable<int> jahr = null )
         {
             BT_Einkommen ek = AbfrageEinkommenObjekte( jahr, true ).FirstOrDefault();
             if (ek != null)

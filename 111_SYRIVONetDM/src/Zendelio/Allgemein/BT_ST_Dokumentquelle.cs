@@ -92,6 +92,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_vorhanden,
 	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
 	    Evrador,
+		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
+		ABART,
 		[System.Runtime.Serialization.EnumMember(Value = "Kundenrechner")]
 		Kundenrechner,
 		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]

@@ -62,6 +62,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         standardJaehrlich,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorgabe")]
         Vorgabe,
+        [System.Runtime.Serialization.EnumMember(Value = "Rentenauskunft")]
+        Rentenauskunft,
+        [System.Runtime.Serialization.EnumMember(Value = "Brutto")]
+        Brutto,
         [System.Runtime.Serialization.EnumMember(Value = "PersoenlichesGespraech")]
         PersoenlichesGespraech,
         [System.Runtime.Serialization.EnumMember(Value = "Durchschnitt")]
