@@ -36,7 +36,7 @@ namespace SYRIVO.Net.BL.LebenOF
         public BT_ErfassungsfeldInfo GetGruppeUeberschussInvestmentanlage(
             ref BT_Produkt _lebenProdukt
             , List<BT_ErfassungsfeldInfo> _voreinstellungenEfiListe
-            , bool _pruefen
+            , bool _pruefen = false
             , bool _istSerienangebot = false
             , bool _istVoreinstellungBl = false
         ) {

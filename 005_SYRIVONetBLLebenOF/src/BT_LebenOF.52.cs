@@ -129,9 +129,9 @@ namespace SYRIVO.Net.BL.LebenOF
             return _praefix + TarifBezeichnungFuerBildschirmausgabe(_lebenProdukt, PartnerListe);
         }
 
-        public void BausteinTarifbezeichnung(List<BT_AusgabeObjekt> _ausgabeListe, BT_Produkt _produkt, string _praefix = null, bool _istEingerueckt = true)
+        public void BausteinTarifbezeichnung(List<BT_AusgabeObjekt> _ausgabeListe, BT_Produkt _produkt, string _praefix = null, bool _istEingerueckt = true, bool _seitenumbruch = true)
         {
-            var _object = BT_BildschirmausgabeFabrik.Tabelle1(GetTarifBezeichnungFuerBildschirmausgabeMitStufe(_produkt, _praefix), string.Empty, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true);
+            var _object = BT_BildschirmausgabeFabrik.Tabelle1(GetTarifBezeichnungFuerBildschirmausgabeMitStufe(_produkt, _praefix), string.Empty, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, _seitenumbruch);
             // When indented, the row takes the same height as an expander row.
             _object.GleicheHoeheWieExpander = _istEingerueckt;
             _ausgabeListe.Add(_object);

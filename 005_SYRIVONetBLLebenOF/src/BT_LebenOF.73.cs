@@ -79,6 +79,16 @@ namespace SYRIVO.Net.BL.LebenOF
         }
 
         /// <summary>
+        /// Alle Druckausgaben für Zentator in einem einzigen Ergebnis: der Zentator-Druck erzeugt
+        /// bereits eine PDF-Datei mit allen Dokumenten.
+        /// </summary>
+        /// <param name="_zielPDF">Zielpfad der Ausgabe PDF</param>
+        public virtual IEnumerable<BT_ErfassungsfeldInfo> ErzeugeZentatorFuerIS2Druckausgabe(string _zielPDF)
+        {
+            return ErzeugeZentatorDruckausgabe(_zielPDF);
+        }
+
+        /// <summary>
         /// Nur Info- und Fehlermeldungen des Drucks werden als Erfassungsfelder zurückgegeben;
         /// andere Meldungsarten ergeben null.
         /// </summary>
