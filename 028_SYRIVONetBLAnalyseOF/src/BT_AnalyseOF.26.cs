@@ -17,7 +17,6 @@ using SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Versorgungsanalyse.API;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -124,7 +123,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
                 case "GehaltKVArt":
                     // Also called without a null check on person.
-                    BT_KVInfo.FuelleBipro(info.WertText(), person, BT_KVInfo.BT_KVAuspraegung.Gesetzlich);
+                    BT_KVInfo.FuelleBipro(info.WertText(), person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                     break;
             }
         }
@@ -193,7 +192,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                              };
             // Creates the sale and life product the loop below fills; without it GetLebenProdukte
             // would have nothing to add the income-protection element to.
-            antrag.NeuesVerkaufsproduktUndLebenProdukt(BT_ST_Geschaeftsvorgangstyp.Vorgang30005);
+            antrag.NeuesVerkaufsproduktUndLebenProdukt();
             var kunde = KundeAlsPerson;
             // Each life product gets one main income-protection element for the client, so the
             // calculator starts with the client as insured person.
@@ -345,7 +344,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                     {
                         if (IstAblaufdatumVorBeginndatum(vertrag))
                         {
-                            var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_9001, "Das Ablaufdatum muss nach dem Beginn liegen.");
+                            var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_00004, "Das Ablaufdatum muss nach dem Beginn liegen.");
                             vertragEnde.AddMeldung(meldung);
                         }
                     }

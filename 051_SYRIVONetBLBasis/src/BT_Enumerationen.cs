@@ -191,6 +191,9 @@ namespace SYRIVO.Net.BL.Basis
             Standard,
             Start,
             Preisrechner,
+            NichtsZuTun,
+            Keiner,
+            Beratung,
         }
 
         public enum BT_Zusatzinfo
@@ -674,6 +677,16 @@ namespace SYRIVO.Net.BL.Basis
             AnwendungVervielfaeltigung40b,
             BA751PensionsplanL,
             BA747Pensionsplan2L,
+            BerufDemographie,
+            Haftpflicht_Bereich2Seite1,
+            Kranken_Bereich7Seite2,
+            NBVO,
+            NvBestandsuebertragung,
+            Werbemitteleinwilligung,
+            ERFASSTE_DATEN,
+            GESETZLICHE_RENTE,
+            RENTENPLUS,
+            VERTRAGSSPIEGEL,
         }
 
         public enum Sparte

@@ -377,6 +377,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// </summary>
         KleinerGleich,
         GleichNichtBefuellt,
+        OderL,
     };
 
     /// <summary>
@@ -451,6 +452,7 @@ namespace SYRIVO.Net.BL.BasisOF
         ZweiterPartner,
         AENDERN,
         Methode,
+        Regelbasiert,
     };
 
     /// <summary>

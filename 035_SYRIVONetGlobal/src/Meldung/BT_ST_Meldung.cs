@@ -608,5 +608,21 @@ namespace SYRIVO.Net.Global.Meldung
         DrückImmerFreibutton,
         [System.Runtime.Serialization.EnumMember(Value = "ScAnErrorTextExtended1")]
         ScAnErrorTextExtended1,
+        [System.Runtime.Serialization.EnumMember(Value = "Alle_Pflichtfeld_0")]
+        Alle_Pflichtfeld_0,
+        [System.Runtime.Serialization.EnumMember(Value = "AnalyseUnsinnigeDaten")]
+        AnalyseUnsinnigeDaten,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerEmailadresse")]
+        FehlerEmailadresse,
+        [System.Runtime.Serialization.EnumMember(Value = "FixeAnzahl")]
+        FixeAnzahl,
+        [System.Runtime.Serialization.EnumMember(Value = "InhaltFelderFalsch")]
+        InhaltFelderFalsch,
+        [System.Runtime.Serialization.EnumMember(Value = "Instanziierungsfehler")]
+        Instanziierungsfehler,
+        [System.Runtime.Serialization.EnumMember(Value = "Objektspezifisch")]
+        Objektspezifisch,
+        [System.Runtime.Serialization.EnumMember(Value = "XmlUngueltigInhalt")]
+        XmlUngueltigInhalt,
     };
 }

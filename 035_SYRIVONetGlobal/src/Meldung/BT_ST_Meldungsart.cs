@@ -69,6 +69,12 @@ namespace SYRIVO.Net.Global.Meldung
         Schluessel,
         [System.Runtime.Serialization.EnumMember(Value = "xBearbeitungNichtOK")]
         xBearbeitungNichtOK,
+        [System.Runtime.Serialization.EnumMember(Value="Erfolg")]
+        Erfolg,
+        [System.Runtime.Serialization.EnumMember(Value = "Sicherheitsmeldung")]
+        Sicherheitsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "T")]
+        T,
     };
 
 }

@@ -207,5 +207,7 @@ namespace SYRIVO.Net.Global.Version
         BT_PVPro = 185,
         BT_BTPro = 186,
         BT_BAPro = 187,
+        BUAnalyse,
+        VersAn,
     }
 }

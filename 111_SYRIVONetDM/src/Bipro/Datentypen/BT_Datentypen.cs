@@ -1653,6 +1653,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         NichtZumBeruf,
         [System.Runtime.Serialization.EnumMember(Value = "Unfall")]
         Unfall,
+        [System.Runtime.Serialization.EnumMember(Value = "Y65_Risikoversicherung")]
+        Y65_Risikoversicherung,
     }
     
     /// <summary>

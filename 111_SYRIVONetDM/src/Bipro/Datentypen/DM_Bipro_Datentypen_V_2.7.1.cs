@@ -919,6 +919,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         MonatlichZahlweiseNachschuessig,
         [System.Runtime.Serialization.EnumMember(Value = "zweiwo")]
         zweiwo,
+        [System.Runtime.Serialization.EnumMember(Value = "Endfaellig")]
+        Endfaellig,
     }
 
     /// <summary>

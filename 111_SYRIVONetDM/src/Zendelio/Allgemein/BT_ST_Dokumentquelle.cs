@@ -94,5 +94,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 	    Evrador,
 		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
 		ABART,
+		[System.Runtime.Serialization.EnumMember(Value = "Kundenrechner")]
+		Kundenrechner,
+		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]
+		GARLERIO,
 	}
 }
