@@ -12,15 +12,15 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
     /// DeckelungAntrag_nichtVersicherbar_naechsterSchritt can change, the others pass through
     /// unchanged.
     /// </summary>
-    private DM.Nvg.Kranken.BT_ST_ArtPruefergebnis ErgebnisdeckelungPruefergebnisVP(DM.Nvg.Kranken.BT_PruefergebnisJeVP _pruefergebnis)
+    private DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis ErgebnisdeckelungPruefergebnisVP(DM.Zendelio.Kranken.BT_PruefergebnisJeVP _pruefergebnis)
     {
       switch (_pruefergebnis.ArtID)
       {
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_nichtVersicherbar_naechsterSchritt:
-          IEnumerable<DM.Nvg.Kranken.BT_PruefergebnisJeTarif> _tarife = _pruefergebnis.PruefergebnisJeTarif.Where(_t => _t.ArtID == DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_nichtVersicherbar_naechsterSchritt);
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Zusatztarif_angenommen:
+          IEnumerable<DM.Zendelio.Kranken.BT_PruefergebnisJeTarif> _tarife = _pruefergebnis.PruefergebnisJeTarif.Where(_t => _t.ArtID == DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Zusatztarif_angenommen);
           if (_tarife.Any())
           {
-            foreach (DM.Nvg.Kranken.BT_PruefergebnisJeTarif _tarif in _tarife)
+            foreach (DM.Zendelio.Kranken.BT_PruefergebnisJeTarif _tarif in _tarife)
             {
               // The count restarts for each tariff, so conditions are never summed across tariffs:
               // two tariffs with two conditions each stay below the limit.
@@ -29,11 +29,11 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
               // escalated at once and the cost-type conditions are not counted.
               if (_tarif.Kondition.Count > 2)
               {
-                return DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_Angebot;
+                return DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Pruefung;
               }
               else if (_tarif.PruefergebnisJeKostenart != null)
               {
-                foreach (DM.Nvg.Kranken.BT_PruefergebnisJeKostenart _pruefKosten in _tarif.PruefergebnisJeKostenart)
+                foreach (DM.Zendelio.Kranken.BT_PruefergebnisJeKostenart _pruefKosten in _tarif.PruefergebnisJeKostenart)
                 {
                   if (_pruefKosten.Kondition != null)
                   {
@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                 if (_anzahl > 2)
                 {
-                  return DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_Angebot;
+                  return DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Pruefung;
                 }
               }
             }
@@ -53,10 +53,10 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
           // No matching tariff exceeded the limit, so the original category is kept.
           return _pruefergebnis.ArtID.Value;
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungPruefergebnisVP_OhneBe:
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.Angebot_nichtVersicherbar:
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungPruefergebnisVP_Pruefung:
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_Angebot:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.kein_erhöhtes_Risiko:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.NichtVersicherbar:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.InfoAnforderung:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Pruefung:
           return _pruefergebnis.ArtID.Value;
       }
 
@@ -68,19 +68,19 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
     /// <summary>
     /// Returns an empty path for null or unlisted categories, so no icon is shown.
     /// </summary>
-    private string ErgebnisBild(DM.Nvg.Kranken.BT_ST_ArtPruefergebnis? _art)
+    private string ErgebnisBild(DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis? _art)
     {
       string _image = string.Empty;
       switch (_art)
       {
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungPruefergebnisVP_OhneBe:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.kein_erhöhtes_Risiko:
         // A plain next-step offer is shown with the OK icon; once escalated it gets the red icon.
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_nichtVersicherbar_naechsterSchritt:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Zusatztarif_angenommen:
           _image = "/Res/OK_20xp.png";
           break;
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungPruefergebnisVP_Pruefung:
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_Angebot:
-        case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.Angebot_nichtVersicherbar:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.InfoAnforderung:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Pruefung:
+        case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.NichtVersicherbar:
           _image = "/Res/AusfuehrenRot_20xp.png";
           break;
       }
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
       return _image;
     }
 
-    private string GetUeberschriftPerson(DM.Nvg.Kranken.BT_PruefergebnisJeVP _vpErgebnis, int _index, bool _mitArt)
+    private string GetUeberschriftPerson(DM.Zendelio.Kranken.BT_PruefergebnisJeVP _vpErgebnis, int _index, bool _mitArt)
     {
       var _ueberschrift = string.Empty;
       DM.Bipro.Partner.BT_Partner _kunde = this.GetKunde(false);
@@ -124,24 +124,24 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
       var _art = string.Empty;
       // Uses the escalated category, so the heading text matches the icon chosen from the same
       // result.
-      DM.Nvg.Kranken.BT_ST_ArtPruefergebnis _artErgebnis = this.ErgebnisdeckelungPruefergebnisVP(_vpErgebnis);
+      DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis _artErgebnis = this.ErgebnisdeckelungPruefergebnisVP(_vpErgebnis);
       if (_mitArt)
       {
         switch (_artErgebnis)
         {
-          case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_nichtVersicherbar_naechsterSchritt:
+          case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Zusatztarif_angenommen:
             _art = "Angebot";
             break;
-          case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungPruefergebnisVP_Pruefung:
+          case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.InfoAnforderung:
             _art = "Info-Anforderung";
             break;
-          case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungPruefergebnisVP_OhneBe:
+          case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.kein_erhöhtes_Risiko:
             _art = "Ohne Einschränkung";
             break;
-          case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.DeckelungAntrag_Angebot:
+          case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.Pruefung:
             _art = "Prüfung";
             break;
-          case DM.Nvg.Kranken.BT_ST_ArtPruefergebnis.Angebot_nichtVersicherbar:
+          case DM.Zendelio.Kranken.BT_ST_ArtPruefergebnis.NichtVersicherbar:
             _art = "nicht versicherbar";
             break;
         }

@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
             // Tarife nicht versicherbar
             foreach (BT_PruefergebnisJeTarif tarifErgebnis in
-                _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.FEHLER))
+                _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.NichtVersicherbar))
             {
                 // Results are matched to tariffs by product ID. If no tariff matches, the row
                 // still appears, just as "Tarif :" with an empty ID.
@@ -166,13 +166,13 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 // background. Changing the layout here without changing the other rows misaligns
                 // the columns.
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
-                    "nicht versicherbar", false, false, HorizontaleAusrichtung.links, HorizontaleAusrichtung.links, 2, 5, true, true,
+                    "nicht versicherbar", false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true,
                     BT_Hintergrundfarbe.ROT));
             }
 
             // Tarife unbestimmte Antwort
             foreach (BT_PruefergebnisJeTarif tarifErgebnis in
-                _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.NEUTRAL))
+                _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Ablehnung))
             {
                 _baustein =
                     _krankenProdukt.Elementarprodukt.FirstOrDefault(
@@ -188,13 +188,13 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 }
 
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
-                    "Anfrage in der Generaldirektion", false, false, HorizontaleAusrichtung.links, HorizontaleAusrichtung.links, 2, 5, true, true,
+                    "Anfrage in der Generaldirektion", false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true,
                     BT_Hintergrundfarbe.ROT));
             }
 
             // Tarife Infoanforderung VU
             foreach (BT_PruefergebnisJeTarif tarifErgebnis in
-                _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.INFO))
+                _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.InfoAnforderung))
             {
                 _baustein =
                     _krankenProdukt.Elementarprodukt.FirstOrDefault(
@@ -210,12 +210,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 }
 
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
-                    "Info-Anforderung", false, false, HorizontaleAusrichtung.links, HorizontaleAusrichtung.links, 2, 5, true, true,
+                    "Info-Anforderung", false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true,
                     BT_Hintergrundfarbe.ROT));
             }
 
             // Tarife Annahme mit Erschwernissen
-            foreach (BT_PruefergebnisJeTarif ergebnis in SortiereErgebnisse(_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.MODIFIKATION), _krankenProdukt))
+            foreach (BT_PruefergebnisJeTarif ergebnis in SortiereErgebnisse(_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Angebot), _krankenProdukt))
             {
                 #region Klauseln
                 // Only the first condition is checked for a clause. A clause at index 1 or later
@@ -237,7 +237,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
                                                                                                           "Leistungsausschluss wegen " + ergebnis.Kondition[0].Grund, false, false,
-                                                                                                          HorizontaleAusrichtung.links, HorizontaleAusrichtung.links, 2, 5,
+                                                                                                          HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5,
                                                                                                           true,
                                                                                                           true, BT_Hintergrundfarbe.ROT));
                 }
@@ -264,7 +264,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
                                                                                                           "Risikozuschlag " + ergebnis.Kondition[0].Wert + "% wegen " + ergebnis.Kondition[0].Grund, false, false,
-                                                                                                          HorizontaleAusrichtung.links, HorizontaleAusrichtung.links, 2, 5,
+                                                                                                          HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5,
                                                                                                           true,
                                                                                                           true, BT_Hintergrundfarbe.ROT));
                 }
@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":",
                                                                                                           "Risikozuschlag " + ergebnis.Kondition[1].Wert + "% wegen " + ergebnis.Kondition[1].Grund, false, false,
-                                                                                                          HorizontaleAusrichtung.links, HorizontaleAusrichtung.links, 2, 5,
+                                                                                                          HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5,
                                                                                                           true,
                                                                                                           true, BT_Hintergrundfarbe.ROT));
                 }
@@ -298,14 +298,14 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             }
 
             // Tarife Annahme
-            if ((_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.FEHLER).Any())
-                || (_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.NEUTRAL).Any())
-                || (_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.MODIFIKATION).Any())
+            if ((_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.NichtVersicherbar).Any())
+                || (_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Ablehnung).Any())
+                || (_vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Angebot).Any())
                 || _hatNachreicheUnterlagen)
             {
                 #region Details anzeigen für betreffende Tarife
 
-                IEnumerable<BT_PruefergebnisJeTarif> _pruefErgebnisTarifeOZ = _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.OHNE_ERSCHWERUNG);
+                IEnumerable<BT_PruefergebnisJeTarif> _pruefErgebnisTarifeOZ = _vpErgebnis.PruefergebnisJeTarif.Where(_erg => _erg.ArtID == BT_ST_ArtPruefergebnis.kein_erhöhtes_Risiko);
                 foreach (BT_PruefergebnisJeTarif tarifErgebnis in SortiereErgebnisse(_pruefErgebnisTarifeOZ, _krankenProdukt))
                 {
                     _baustein =
@@ -321,8 +321,8 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         string _tarifIdText = BT_KrankenBasis.TarifIdFuerAusgabe(BT_KrankenBasis.KV_TarifID(((BT_Tarif)_baustein).TarifID));
 
                         _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Tarif " + _tarifIdText + ":", "ohne Erschwernis", false, false,
-                            HorizontaleAusrichtung.links,
-                            HorizontaleAusrichtung.links, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
+                            HorizontaleAusrichtung.Links,
+                            HorizontaleAusrichtung.Links, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
                     }
                 }
                 #endregion
@@ -334,7 +334,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 // One summary row replaces the per-tariff list when nothing was rejected, referred
                 // or surcharged and no documents are due.
                 _ausgabeObjektArray.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("alle Tarife:", "ohne Erschwernis", false, false,
-                HorizontaleAusrichtung.links, HorizontaleAusrichtung.links, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
+                HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Links, 2, 5, true, true, BT_Hintergrundfarbe.ROT));
 
                 #endregion
             }
@@ -374,7 +374,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             // its fields are requested.
             allgAntragOF.AktuellerBenutzer = AktuellerBenutzer;
 
-            _elementArray.AddRange(allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.Kranken, pruefen, false));
+            _elementArray.AddRange(allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.Krankenversicherung_020, pruefen, false));
 
             // The direct-debit fields come after the customer fields; the list order is the order
             // the fields are shown.

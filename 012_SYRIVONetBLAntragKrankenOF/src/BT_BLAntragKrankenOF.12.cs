@@ -11,7 +11,6 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -41,7 +40,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
         public new List<BT_ErfassungsfeldInfo> GetAbschlussKundendatenErfassungsfeldInfo(bool pruefen)
         {
             ((BT_Basis)allgAntragOF).Daten = Daten;
-            var _erfassungsfeldInfos = allgAntragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Kranken, pruefen);
+            var _erfassungsfeldInfos = allgAntragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Krankenversicherung_020, pruefen);
             Daten = ((BT_Basis)allgAntragOF).Daten;
             return _erfassungsfeldInfos;
         }
@@ -59,7 +58,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             var _ergebnis = new List<BT_ErfassungsfeldInfo>();
 
             var _grpECom = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeBankdaten", "Bezahlung");
-            _grpECom.AddKennzeichen(BT_Kennzeichen.InfoGruppeMitUeberschrift);
+            _grpECom.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
             _ergebnis.Add(_grpECom);
 
             BT_Bankverbindung _bankverbindung = null;
@@ -70,7 +69,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             BT_Partner _p = TAA.GetBeitragszahler();
             if (_p != null)
             {
-                _bankverbindung = _p.GetBankverbindung(BT_ST_TypDerBankverbindung.OAD); //Zahlung vom eigenen Konto
+                _bankverbindung = _p.GetBankverbindung(BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01); //Zahlung vom eigenen Konto
             }
             else
             {
@@ -81,17 +80,17 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             {
                 _bankverbindung = new BT_Bankverbindung()
                 {
-                    Bankverbindung = BT_ST_TypDerBankverbindung.OAD
+                    Bankverbindung = BT_ST_TypDerBankverbindung.Praemienzahlungskonto_01
                 };
             }
 
             if (!_nurIBAN)
             {
                 var asZahlweg = BT_Auswahllisten.Zahlweg;
-                var byZahlweg = BT_ST_Zahlungsart.Lastschrift.ToString();
+                var byZahlweg = BT_ST_Zahlungsart.Lastschrift_1.ToString();
 
                 BT_ErfassungsfeldInfo<string> _zahlwegEF = new BT_ErfassungsfeldInfo<string> { Schluessel = "Zahlweg", AuswahlListe = asZahlweg, PflichtFeld = true, AnzeigeText = "Zahlweg", UpdateNoetig = true };
-                _zahlwegEF.AddKennzeichen(BT_Kennzeichen.Aendern);
+                _zahlwegEF.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 _zahlwegEF.AddTo(_grpECom, TAA, allgAntragOF.GetWertTAAObj, byZahlweg, allgAntragOF.SetWertTAAObj, false);
                 // The payment-method field is added through AddTo so its value is bound and set to
                 // direct debit, then removed again so it is not displayed in the group.
@@ -115,12 +114,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                 // The change marker is set only when consent has already been given.
                 if (_SEPAistGewuenschtInfo.WertBool() == true)
-                    _SEPAistGewuenschtInfo.AddKennzeichen(BT_Kennzeichen.Aendern);
+                    _SEPAistGewuenschtInfo.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
                 // The type and display text are set after AddTo, so the binding is made with the
                 // short label and the field then shows the full mandate text.
-                _SEPAistGewuenschtInfo.Typ = BT_Typ.BoolXUncheck;
-                _SEPAistGewuenschtInfo.AddKennzeichen(BT_Kennzeichen.VersteckterWert);
+                _SEPAistGewuenschtInfo.Typ = BT_Typ.Lastschrift;
+                _SEPAistGewuenschtInfo.AddKennzeichen(BT_Kennzeichen.Button);
                 _SEPAistGewuenschtInfo.AddDatenPaar("TextFarbeInfoExpander","");
                 _SEPAistGewuenschtInfo.AnzeigeText = "Hiermit ermächtige ich die EVRIDEX Krankenversicherung AG mit der Gläubiger ID DE00ZZZ00000000000, Zahlungen von meinem Konto mittels Lastschrift einzuziehen. "+
                                                      "Zugleich weise ich mein Kreditinstitut an, die von der vertragsführenden Konzerngesellschaft auf mein Konto gezogenen Lastschriften einzulösen. ";
@@ -133,7 +132,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 // With consent explicitly refused an information message asks for the mandate;
                 // with no value yet nothing is added.
                 if (_SEPAistGewuenschtInfo.WertBool() == false)
-                    _SEPAistGewuenschtInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.Objekt, "Bitte erteilen Sie uns das SEPA-Mandat."));
+                    _SEPAistGewuenschtInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, "Bitte erteilen Sie uns das SEPA-Mandat."));
             }
 
             BT_ErfassungsfeldInfo<string> _ibanInfo = new BT_ErfassungsfeldInfo<string>
@@ -142,14 +141,14 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 AnzeigeText = "IBAN",
                 Max = BT_Basis.GetMaxFeldlaenge("IBAN", typeof(BT_Bankverbindung)),
                 Min = BT_Basis.GetMinFeldlaenge("IBAN", typeof(BT_Bankverbindung)),
-                Typ = BT_Typ.IBAN,
+                Typ = BT_Typ.Iban,
                 PflichtFeld = true,
                 UpdateNoetig = true
             };
             // This check runs regardless of the pruefen flag and only adds an information message,
             // never an error.
             if (BT_Bankverbindungsmethoden.CheckKontonummerGueltigkeit(_bankverbindung.Kontonummer, _bankverbindung.Bankleitzahl) == 0)
-                _ibanInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.Objekt, "Die in der IBAN enthaltene Kontonummer ist möglicherweise nicht korrekt."));
+                _ibanInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, "Die in der IBAN enthaltene Kontonummer ist möglicherweise nicht korrekt."));
 
             if (pruefen)
             {
@@ -160,7 +159,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // ungültig
                     _ibanInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                         BT_ST_Meldungsart.Fehler,
-                        BT_ST_Meldung.Objekt,
+                        BT_ST_Meldung.Allgemein,
                         "Die eingegebene IBAN ist nicht korrekt!"));
                     BT_BasisOF.setAufklappenKennzeichenFuerElternInfo(_grpECom);
                 }
@@ -170,7 +169,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // keine BLZ gefunden
                     _ibanInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                         BT_ST_Meldungsart.Fehler,
-                        BT_ST_Meldung.Objekt,
+                        BT_ST_Meldung.Allgemein,
                         "Die eingegebene IBAN ist nicht korrekt, Geldinstitut kann nicht gefunden werden!"));
                     BT_BasisOF.setAufklappenKennzeichenFuerElternInfo(_grpECom);
                 }
@@ -206,7 +205,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             //stimmt nicht überein
                             _ibanInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                                 BT_ST_Meldungsart.Fehler,
-                                BT_ST_Meldung.Objekt,
+                                BT_ST_Meldung.Allgemein,
                                 "Die Kontonummer/BLZ passt nicht zur eingegebenen IBAN. Bitte die IBAN prüfen/erzeugen!"));
                         }
                         // The group is expanded whenever both bank code and account number are
@@ -233,7 +232,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     PflichtFeld = false
                 };
                 if (BT_Bankverbindungsmethoden.CheckKontonummerGueltigkeit(_bankverbindung.Kontonummer, _bankverbindung.Bankleitzahl) == 0)
-                    _elementKontonummer.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.Objekt, "Die eingegebene Kontonummer ist möglicherweise falsch!"));
+                    _elementKontonummer.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, "Die eingegebene Kontonummer ist möglicherweise falsch!"));
 
                 BT_ErfassungsfeldInfo<decimal?> _elementBankleitzahl = new BT_ErfassungsfeldInfo<decimal?>()
                 {
@@ -257,12 +256,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                 _elementKontonummer.AddTo(_grpECom, _bankverbindung, allgAntragOF.GetWertBankverbindungObj);
                 _elementBankleitzahl.AddTo(_grpECom, _bankverbindung, allgAntragOF.GetWertBankverbindungObj);
-                _grpECom.Add(BT_BasisOF.GetButtonZeile("ButtonErzeugenIbanBic", "IBAN erzeugen", kennzeichenPrio: BT_Kennzeichen.VersteckterWert));
+                _grpECom.Add(BT_BasisOF.GetButtonZeile("ButtonErzeugenIbanBic", "IBAN erzeugen", null, BT_Kennzeichen.Button));
             }
             else
             {
                 // Button zum Einblenden von Kontonr und BLZ
-                var _buttonKontoBlz = BT_BasisOF.GetButtonZeile("ButtonZeigeKontonummerBLZ", "IBAN mit Kontonummer und Bankleitzahl ermitteln", kennzeichenPrio: BT_Kennzeichen.VersteckterWert);
+                var _buttonKontoBlz = BT_BasisOF.GetButtonZeile("ButtonZeigeKontonummerBLZ", "IBAN mit Kontonummer und Bankleitzahl ermitteln", null, BT_Kennzeichen.Button);
                 // The first child of the button row is displayed as a link instead of a button.
                 _buttonKontoBlz.KindInfos[0].AddDatenPaar("ButtonAlsLink", "true");
                 _grpECom.Add(_buttonKontoBlz);
@@ -275,7 +274,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             {
                 _ibanInfo.PflichtFeld = false;
                 if (_ibanInfo.Wert != null)
-                    _ibanInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.OAD_Allgemein, "Bitte prüfen Sie die erzeugte IBAN und korrigieren sie gegebenenfalls."));
+                    _ibanInfo.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, "Bitte prüfen Sie die erzeugte IBAN und korrigieren sie gegebenenfalls."));
             }
 
             BT_ErfassungsfeldInfo<string> _elementKontoinhaber = new BT_ErfassungsfeldInfo<string> { Schluessel = "NameKontoinhaber", AnzeigeText = "Kontoinhaber" };
@@ -286,12 +285,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 _elementKontoinhaber.StandardWert = _p.NamensString(true);
                 _elementKontoinhaber.Wert = _p.NamensString(true);
             }
-            _elementKontoinhaber.AddKennzeichen(BT_Kennzeichen.Aendern);
+            _elementKontoinhaber.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             _elementKontoinhaber.AddTo(_grpECom, TAA, allgAntragOF.GetWertTAAObj, _elementKontoinhaber.StandardWert, allgAntragOF.SetWertTAAObj, false);
 
             // The note is always attached, since the mandate may only be given for the applicant's
             // own account.
-            _elementKontoinhaber.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.OAD_Allgemein, "Das SEPA-Lastschriftmandat kann nur für mein eigenes Konto erteilt werden. Eine Abbuchung des Beitrags von einem anderen Konto ist nicht möglich."));
+            _elementKontoinhaber.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Allgemein, "Das SEPA-Lastschriftmandat kann nur für mein eigenes Konto erteilt werden. Eine Abbuchung des Beitrags von einem anderen Konto ist nicht möglich."));
 
             return _ergebnis;
         }

@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             #region zuerst wird geprüft, ob die Daten als Label gesetzt werden sollen
             // The read-only flag is set first so that even group fields and fields left unchanged
             // end up locked.
-            _efi.AddKennzeichen(BT_Kennzeichen.NUR_Lesbar);
+            _efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             // für alle Felder & bei einem Datum wird nur das Datum angezeigt
             if (!_efi.Schluessel.Contains("Gruppe"))
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     {
                         // The salutation and name children are merged into one line, e.g. "Herr "
                         // + "Meier" becomes "Herr Meier"; the children are then dropped.
-                        case BT_Typ.BT_Korrespondenzadresse:
+                        case BT_Typ.AnredeTitel:
                             // kindInfos: 0=Anrede; 1=Name
                             if (_efi.KindInfos.Count <= 0) { _efi.KindInfos = null; break; }
 
@@ -84,15 +84,15 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             {
                                 // The salutation is compared with the enum name as text, so the
                                 // child must store the key name, not a number.
-                                if (anredeWert == BT_ST_Anredeschluessel.E1021.ToString())
+                                if (anredeWert == BT_ST_Anredeschluessel.Herr_1.ToString())
                                 {
                                     ergText += "Herr ";
                                 }
-                                else if (anredeWert == BT_ST_Anredeschluessel.E1022.ToString())
+                                else if (anredeWert == BT_ST_Anredeschluessel.Frau_2.ToString())
                                 {
                                     ergText += "Frau ";
                                 }
-                                else if (anredeWert == BT_ST_Anredeschluessel.E1024.ToString())
+                                else if (anredeWert == BT_ST_Anredeschluessel.HerrUndFrau_4.ToString())
                                 {
                                     ergText += "Herr und Frau ";
                                 }
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             _efi.KindInfos = null;
                             break;
 
-                        case BT_Typ.BT_Korrespondenzadresse_PostanschriftFrei:
+                        case BT_Typ.StrasseHausnummer:
                             // Only exactly two children are merged; any other count leaves the
                             // children and the value unchanged, although the type is still
                             // switched to label.
@@ -126,14 +126,14 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                             break;
 
-                        case BT_Typ.BT_Postfach:
+                        case BT_Typ.PlzOrt:
                             if (_efi.KindInfos.Count != 2) { break; }
                             var pfText = _efi.KindInfos[0].WertText() + " " + _efi.KindInfos[1].WertText();
                             _efi.SetWert(pfText.Trim(), false);
                             _efi.KindInfos = null;
                             break;
 
-                        case BT_Typ.BT_LebenEurTaeglicherQ7:
+                        case BT_Typ.LandPlzOrt:
                             // Ergänze Euro an Text
                             if (_efi.KindInfos.Count != 3) { break; }
 
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                 // Non-group fields are always retyped as hint text and get the suffix, so running
                 // this twice on the same field appends "_alsLabel" twice.
-                _efi.Typ = BT_Typ.BT_Text_als_Hinweis;
+                _efi.Typ = BT_Typ.LabelLinks;
                 _efi.Schluessel += "_alsLabel";
             }
             else
@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             // before the suffix was added to the original.
             if (ergEfi != null)
             {
-                ergEfi.Typ = BT_Typ.BT_Text_als_Hinweis;
+                ergEfi.Typ = BT_Typ.LabelLinks;
                 ergEfi.Schluessel += "_alsLabel";
             }
             #endregion
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
         public BT_ErfassungsfeldInfo ErzeugeTabelle(string tabellenName, string ueberschrift, string[] spaltenueberschriften)
         {
             BT_ErfassungsfeldInfo erfassungsfeldInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt(ueberschrift, "Tabelle" + tabellenName);
-            erfassungsfeldInfo.Typ = BT_Typ.BT_Tabelle;
+            erfassungsfeldInfo.Typ = BT_Typ.Tabelle;
 
             // The header row is added only when at least one column title has text; titles that
             // are all empty or null give a table with no header.
@@ -340,8 +340,8 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     BT_ErfassungsfeldInfo<string> header = BT_ErfassungsfeldFabrik.InfoString(
                         "UeberschriftSpalte" + i,
                         spaltenUeberschrift);
-                    header.AddKennzeichen(BT_Kennzeichen.NUR_Lesbar);
-                    header.Typ = BT_Typ.BT_Text_als_Hinweis;
+                    header.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
+                    header.Typ = BT_Typ.LabelLinks;
                     tableHeader.Add(header);
                 }
             }
@@ -361,7 +361,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             // The row name and key are built from the index only, so rows with the same index end
             // up with the same key.
             BT_ErfassungsfeldInfo erfassungsfeldInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile" + zeilenIndex, "zeile" + zeilenIndex);
-            erfassungsfeldInfo.Typ = BT_Typ.BT_Tabellenzeile;
+            erfassungsfeldInfo.Typ = BT_Typ.TabelleZeile;
 
             int i = -1;
             foreach (var anzeigeText in anzeigeStrings)
@@ -376,12 +376,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     Schluessel = "Zeile" + zeilenIndex + i
                 };
                 efi.Wert = efi.AnzeigeText;
-                efi.AddKennzeichen(BT_Kennzeichen.NUR_Lesbar);
+                efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                 // In two-column rows, the second column holds the value and is printed in bold.
                 if (anzeigeStrings.Length == 2 && i == 1)
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.Fettdruck);
+                    efi.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 }
 
                 efi.AddTo(erfassungsfeldInfo);
@@ -403,7 +403,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                 // Complex fields and hints produce no row and are not descended into; the index
                 // counts only processed fields.
-                if (efi.Typ != BT_Typ.BT_Komplex && efi.Schluessel != "Hinweis")
+                if (efi.Typ != BT_Typ.Container && efi.Schluessel != "Hinweis")
                 {
                     zeilenIndex += 1;
 

@@ -14,7 +14,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Bipro;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -49,7 +48,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             // made by those builders are not lost.
             allgAntragOF.Daten = Daten;
             allgAntragOF.AktuellerBenutzer = AktuellerBenutzer;
-            gruppeAntrag.KindInfos.AddRange(allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(STSparte.Kranken, _pruefen, false));
+            gruppeAntrag.KindInfos.AddRange(allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.Krankenversicherung_020, _pruefen, false));
             #region Sonstige Kranken- und Pflegeversicherungen
 
             // The section on other health and care policies is added only when at least one
@@ -65,7 +64,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
             #region Zahlweg
 
-            gruppeAntrag.KindInfos.AddRange(allgAntragOF.GetAllgAntragZahlwegErfassungsfeldInfo(_pruefen, STSparte.Kranken));
+            gruppeAntrag.KindInfos.AddRange(allgAntragOF.GetAllgAntragZahlwegErfassungsfeldInfo(_pruefen, BT_ST_Sparte.Krankenversicherung_020));
 
             #endregion
 
@@ -138,8 +137,8 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         // contribution field becomes subject to the delete/invisible/mandatory
                         // rule, without calling its setter.
                         BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(
-                            gruppeAntrag, new BT_EfiBedingung(vp1PartnerFeldIdFamilienstand,BT_Zugriff.LINKS, BT_Vergleich.IST,
-                                                              BT_ST_Familienstand.verheiratetMitEhepartnerUnbekannterAttributierung.ToString()), new[]
+                            gruppeAntrag, new BT_EfiBedingung(vp1PartnerFeldIdFamilienstand,BT_Zugriff.Wert, BT_Vergleich.Gleich,
+                                                              BT_ST_Familienstand.Verheiratet_2.ToString()), new[]
                                                                   {
                                                                       vp1BeitragFuerDiegegebenenfallsauchMitversichartenUnbeschranktBeihilfeberechtigtenPersonenNNGrBeiPPVSeiteSeite3FragezurUebernahmeFuerIhrenEhepartner
                                                                   });
@@ -190,7 +189,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             allgAntragOF.Daten = Daten;
             allgAntragOF.AktuellerBenutzer = AktuellerBenutzer;
 
-            List<BT_ErfassungsfeldInfo> lInfo = allgAntragOF.GetAbschlussErfassungsfeldInfo(STSparte.Kranken, pruefen);
+            List<BT_ErfassungsfeldInfo> lInfo = allgAntragOF.GetAbschlussErfassungsfeldInfo(BT_ST_Sparte.Krankenversicherung_020, pruefen);
 
             Daten = allgAntragOF.Daten;
 
@@ -234,7 +233,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // When they are set false, it returns "ohneRisikopruefen" if the application
                     // is not a scan and "ScanAntrag" if it is. When the flag is unset, only a
                     // scanned application gives "ScanAntrag"; every other case gives null.
-                    BT_Antragspruefung ap = BT_BLAntragKranken.SucheAntragspruefung(antrag, BT_ST_ArtAntragspruefung.postLege);
+                    BT_Antragspruefung ap = BT_BLAntragKranken.SucheAntragspruefung(antrag, BT_ST_ArtAntragspruefung.Normrisikopruefung);
                     if (ap != null)
                     {
                         if (ap.FragenAmPOS.HasValue)
@@ -301,6 +300,57 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     break;
             }
             return ausgabe;
+        }
+
+        /// <summary>
+        /// Gegenstück zu GetWertAntragObj: wirft für jedes Objekt, das kein BT_Antrag ist; null wird
+        /// durchgereicht und schreibt nichts.
+        /// </summary>
+        private void SetWertAntragObj(BT_ErfassungsfeldInfo erfassungsfeldInfo, object _antrag)
+        {
+            var antrag = _antrag as BT_Antrag;
+            if (_antrag != null && antrag == null)
+            {
+                var e = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "setWertantrag benötigt BT_Antrag"), null);
+                Log4BT.Fehler(BT_LogBereich.Gui, e, "setWertantrag benötigt BT_Antrag");
+                throw e;
+            }
+            SetWertAntrag(erfassungsfeldInfo, antrag);
+        }
+
+        /// <summary>
+        /// Schreibt die Antragsart und die Frage nach den Zusatzformularen in den Antrag. Die Antragsart
+        /// wird so abgelegt, dass GetWertAntrag denselben Schlüssel wieder liefert: "mitRisikopruefen"
+        /// heißt Fragen am POS, "ohneRisikopruefen" keine Fragen am POS und kein Scan-Antrag,
+        /// "ScanAntrag" keine Fragen am POS bei einem Scan-Antrag.
+        /// </summary>
+        private void SetWertAntrag(BT_ErfassungsfeldInfo erfassungsfeldInfo, BT_Antrag antrag)
+        {
+            if (erfassungsfeldInfo == null || antrag == null)
+            {
+                return;
+            }
+
+            switch (erfassungsfeldInfo.Schluessel)
+            {
+                case "PosFrageListe":
+                    string antragsart = erfassungsfeldInfo.WertText();
+                    if (antragsart != "mitRisikopruefen" && antragsart != "ohneRisikopruefen" && antragsart != "ScanAntrag")
+                    {
+                        return;
+                    }
+                    BT_Antragspruefung ap = SucheErstelleAntragspruefung(BT_ST_ArtAntragspruefung.Normrisikopruefung);
+                    ap.FragenAmPOS = antragsart == "mitRisikopruefen";
+                    antrag.ScanAntrag = antragsart == "ScanAntrag";
+                    break;
+                case "AnlagenErfassenJN":
+                    bool? ausfuellen = erfassungsfeldInfo.WertBool();
+                    if (ausfuellen != null)
+                    {
+                        antrag.ZusatzFormulareAusfuellenJN = ausfuellen;
+                    }
+                    break;
+            }
         }
     }
 }

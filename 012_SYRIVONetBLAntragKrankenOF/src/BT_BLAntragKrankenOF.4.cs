@@ -21,6 +21,10 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Antragspruefung = SYRIVO.Net.DM.Zendelio.Kranken.BT_Antragspruefung;
+using BT_Risikopruefung = SYRIVO.Net.DM.Bipro.Kranken.BT_Risikopruefung;
+using BT_EnumFragenkomplexArtErweitert = SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumFragenkomplexArtErweitert;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.AntragKrankenOF
 {
@@ -45,7 +49,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             }
 
             BT_ErfassungsfeldInfo gesundheitGroup = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAntragGesundheit", "Gesundheit");
-            gesundheitGroup.AddKennzeichen(BT_Kennzeichen.HaeufigBenutzteErfassungsfelder);
+            gesundheitGroup.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
 
             // In host mode the group is added here, except for preliminary enquiries. The non-host
             // branch below adds it itself, so it is added only once.
@@ -71,7 +75,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 BT_ErfassungsfeldInfo<string> unterschrieben =
                     BT_ErfassungsfeldFabrik.InfoComboBoxPflichtUpdate("PosFrageListe", "Antragsart",
                         BT_Auswahllisten.ListeUnterschreibenVerfahren(voreinstellungen, false));
-                unterschrieben.AddKennzeichen(BT_Kennzeichen.WiederholtAusfuehrenBeiUpdate);
+                unterschrieben.AddKennzeichen(BT_Kennzeichen.ImmerRechnenBeiWeiter);
                 unterschrieben.PflichtFeld = true;
 
                 if (BT_Version.GetModulVersion(Modul.Kranken).Contains("07.2015"))
@@ -107,7 +111,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                 meldungen.Add(_mf.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.GeaenderteAntragssfragen, Resources.AntragsfragenGeaendert));
                                 unterschrieben.AddMeldung(meldungen.FirstOrDefault());
                                 SetztFrageAmPosAufFalse(TAA as BT_Antrag);
-                                unterschrieben.AddKennzeichen(BT_Kennzeichen.MeldungAnzeigen);
+                                unterschrieben.AddKennzeichen(BT_Kennzeichen.Information);
                             }
                         }
                     }
@@ -148,7 +152,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         // A manual surcharge rules out answering the questions with a risk check,
                         // so the point-of-sale answer is reset together with the warning.
                         SetztFrageAmPosAufFalse(TAA as BT_Antrag);
-                        unterschrieben.AddKennzeichen(BT_Kennzeichen.MeldungAnzeigen);
+                        unterschrieben.AddKennzeichen(BT_Kennzeichen.Information);
                     }
                 }
 
@@ -157,7 +161,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     unterschrieben.AddTo(gesundheitGroup, TAA as BT_Antrag, GetWertAntragObj, "mitRisikopruefen", SetWertAntragObj, false);
                     // This is an assignment, so it replaces the flags set earlier on this field,
                     // including WiederholtAusfuehrenBeiUpdate.
-                    unterschrieben.Kennzeichen = BT_Kennzeichen.WirdVorDemBereichMitAenderungenAusgefuehrt;
+                    unterschrieben.Kennzeichen = BT_Kennzeichen.PruefenBeiWeiter;
                     if (personen.Count > 0)
                     {
                         // The text is appended directly, so "Gesundheit" becomes
@@ -196,16 +200,16 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 }
                 else
                 {
-                    hinweisFragen.AddKennzeichen(BT_Kennzeichen.WirdVorDemBereichMitAenderungenAusgefuehrt);
+                    hinweisFragen.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                     hinweisFragen.AddTo(gesundheitGroup);
                     // Removes the hint field "GesundheitsfragenNichtBeantworten" depending on
                     // whether the selection equals "ohneRisikopruefen".
-                    gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("PosFrageListe", BT_Vergleich.IsEqual, "ohneRisikopruefen", "GesundheitsfragenNichtBeantworten"));
+                    gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUnsichtbar("PosFrageListe", BT_Vergleich.Gleich, "ohneRisikopruefen", "GesundheitsfragenNichtBeantworten"));
                 }
 
                 if ((TAA as BT_Antrag).ZusaetzlicheAntragsdaten != null && (TAA as BT_Antrag).ZusaetzlicheAntragsdaten.Count > 0)
                 {
-                    BT_Antragspruefung pruefung = BT_BLAntragKranken.SucheAntragspruefung(TAA as BT_Antrag, BT_ST_ArtAntragspruefung.VorFragenSichtbar);
+                    BT_Antragspruefung pruefung = BT_BLAntragKranken.SucheAntragspruefung(TAA as BT_Antrag, BT_ST_ArtAntragspruefung.Normrisikopruefung);
 
                     if (pruefung != null)
                     {
@@ -214,24 +218,24 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         if (pruefung.FragenAmPOS == true || TAA.ScanAntrag == true)
                         {
                             frageamPOSAuf2 = true;
-                            hinweisFragen.AddKennzeichen(BT_Kennzeichen.WirdVorDemBereichMitAenderungenAusgefuehrt);
+                            hinweisFragen.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                         }
 
                         // With no recorded answer yet, the group needs an update whenever the
                         // selection changes to "ohneRisikopruefen".
                         if (pruefung.FragenAmPOS == null)
-                            gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUpdateNoetig("PosFrageListe", BT_Vergleich.IsEqual, "ohneRisikopruefen", "PosFrageListe"));
+                            gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUpdateNoetig("PosFrageListe", BT_Vergleich.Gleich, "ohneRisikopruefen", "PosFrageListe"));
                     }
                     else
                     {
-                        gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUpdateNoetig("PosFrageListe", BT_Vergleich.IsEqual, "ohneRisikopruefen", "PosFrageListe"));
+                        gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUpdateNoetig("PosFrageListe", BT_Vergleich.Gleich, "ohneRisikopruefen", "PosFrageListe"));
                     }
 
                 }
                 else
                 {
-                    hinweisFragen.AddKennzeichen(BT_Kennzeichen.WirdVorDemBereichMitAenderungenAusgefuehrt);
-                    gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUpdateNoetig("PosFrageListe", BT_Vergleich.IsEqual, "ohneRisikopruefen", "PosFrageListe"));
+                    hinweisFragen.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
+                    gesundheitGroup.AddBedingung(BT_BedingungFabrik.DelUpdateNoetig("PosFrageListe", BT_Vergleich.Gleich, "ohneRisikopruefen", "PosFrageListe"));
                 }
 
                 if (frageamPOSAuf2)
@@ -269,7 +273,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                             if (person.PartnerID == TAA.Versicherungsnehmer.PartnerID)
                             {
                                 personGroup = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", "Kunde");
-                                personGroup.AddKennzeichen(BT_Kennzeichen.HaeufigBenutzteErfassungsfelder);
+                                personGroup.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
                             }
                             else
                             {
@@ -324,7 +328,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                         if (i == 1 && personGroup.KindInfos.Count > 0)
                                         {
                                             personGroup.KindInfos[0].AddKennzeichen(BT_Kennzeichen.
-                                                HaeufigBenutzteErfassungsfelder);
+                                                ExpanderAufklappen);
                                         }
                                     }
                                     else
@@ -352,9 +356,9 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     {
                         if (empfehle)
                         {
-                            if (BT_Version.GetBTAnwendungsTyp() == AnwendungsTyp.Client)
+                            if (BT_Version.GetBTAnwendungsTyp() == AnwendungsTyp.Offline)
                             {
-                                string aktuelleClientVersion = BT_Version.GetVersion(Sparten.Gesamt,
+                                string aktuelleClientVersion = BT_Version.GetVersion(Sparten.MAIN,
                                     Modul.Kranken, true);
                                 // The version text is read as month before the first dot and a
                                 // four-digit year from position 3, as in "07.2015". Three months
@@ -383,7 +387,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                             BT_ErfassungsfeldInfo buttonBereich =
                                 BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "Button Zeile");
-                            buttonBereich.Typ = BT_Typ.Allgemein;
+                            buttonBereich.Typ = BT_Typ.ButtonZeile;
                             BT_ErfassungsfeldInfo<Boolean?> gesundheitsfragenPruefen2 =
                                 BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonPruefen", "Risikoprüfung");
                             gesundheitsfragenPruefen2.Typ = BT_Typ.Button;
@@ -414,7 +418,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
             #region Anlagen zum Antrag
 
-            anlagenZumAntrag.AddKennzeichen(BT_Kennzeichen.HaeufigBenutzteErfassungsfelder);
+            anlagenZumAntrag.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
 
             // This assumes at least one insured person. The policyholder's own attachments are
             // collected here only when they are not also the first insured person, so their forms
@@ -593,11 +597,11 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 // true, so the forms appear. Once answered, the field itself requests the update.
                 if (Antrag.ZusatzFormulareAusfuellenJN == null)
                 {
-                    BT_BedingungGenerator b = BT_BedingungFabrik.AddUpdateNoetig(BT_Verknuepfung.IsEqual,
+                    BT_BedingungGenerator b = BT_BedingungFabrik.AddUpdateNoetig(BT_Verknuepfung.Und,
                     new List<BT_EfiBedingung>()
                     { 
-                        new BT_EfiBedingung("AnlagenErfassenJN", BT_Zugriff.Value,
-                            BT_Vergleich.IsEqual, true) }, "AnlagenErfassenJN"
+                        new BT_EfiBedingung("AnlagenErfassenJN", BT_Zugriff.Wert,
+                            BT_Vergleich.Gleich, true) }, "AnlagenErfassenJN"
                         );
 
                     anlagenZumAntrag.AddBedingung(b);
@@ -640,7 +644,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 ausfuellbar += (personenDieNichtAusfuellbar.Count == 1) ? " das Formular " : " die Formulare ";
                 ausfuellbar += "vom Kunden beantwortet und unterschrieben nach.";
                 BT_ErfassungsfeldInfo zusatzformInfo = BT_ErfassungsfeldFabrik.InfoUeberschriftGruppe("NichtAusfuellbareFormulare", ausfuellbar);
-                zusatzformInfo.AddKennzeichen(BT_Kennzeichen.UnterhalbGruppeOderAnderesErfassungsfeld);
+                zusatzformInfo.AddKennzeichen(BT_Kennzeichen.Information);
                 anlagenZumAntrag.KindInfos.Add(zusatzformInfo);
             }
 
@@ -671,7 +675,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 Antrag.ZusaetzlicheAntragsdaten.RemoveAll(z => z is BT_Antragspruefung);
                 if (gesundheitspruefungHost)
                 {
-                    string aktuelleClientVersion = BT_Version.GetVersion(Sparten.Gesamt,
+                    string aktuelleClientVersion = BT_Version.GetVersion(Sparten.MAIN,
                                    Modul.Kranken, true);
                     // Same expiry rule as in the client branch: "MM.YYYY" plus three months, so
                     // 11.2015 becomes 1 February 2016, and the warning shows only when today is
@@ -699,7 +703,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // the check can still be started.
                     BT_ErfassungsfeldInfo buttonBereich =
                         BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "Button Zeile");
-                    buttonBereich.Typ = BT_Typ.Allgemein;
+                    buttonBereich.Typ = BT_Typ.ButtonZeile;
                     BT_ErfassungsfeldInfo<Boolean?> gesundheitsfragenPruefen2 =
                         BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonPruefen", "Risikoprüfung");
                     gesundheitsfragenPruefen2.Typ = BT_Typ.Button;

@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.Comparer;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Basis;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Zendelio.Vvo.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Kranken;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
@@ -27,7 +22,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
         {
             List<BT_Person> personen = GetVersichertePersonen();
             BT_ErfassungsfeldInfo personenInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("GuppeAntragLebenGesundheitErgaenzungPerson", "Angaben zur Person");
-            personenInfo.AddKennzeichen(BT_Kennzeichen.Personen);
+            personenInfo.AddKennzeichen(BT_Kennzeichen.Information);
 
             BT_Antragspruefung pruefbegleitfrage = Antrag.ZusaetzlicheAntragsdaten.OfType<BT_Antragspruefung>().FirstOrDefault();
             for (int i = 1; i <= personen.Count; i++)
@@ -40,7 +35,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                 if (person.PartnerID == TAA.Versicherungsnehmer.PartnerID)
                 {
                     personInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnschrift", "Kunde");
-                    personInfo.AddKennzeichen(BT_Kennzeichen.Person_VN);
+                    personInfo.AddKennzeichen(BT_Kennzeichen.Information);
                 }
                 else
                 {
@@ -84,7 +79,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                     // Non-policyholder groups are also flagged Person_VN, the same as the
                     // policyholder group.
-                    personInfo.AddKennzeichen(BT_Kennzeichen.Person_VN);
+                    personInfo.AddKennzeichen(BT_Kennzeichen.Information);
                 }
                 personenInfo.Add(personInfo);
 
@@ -99,11 +94,11 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     {
                         if (person.Titel == "Herr" || person.Titel == "1")
                         {
-                            person.Geschlecht = BT_ST_Geschlecht._1;
+                            person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                         }
                         else if (person.Titel == "Frau" || person.Titel == "2")
                         {
-                            person.Geschlecht = BT_ST_Geschlecht._2;
+                            person.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
                         }
                     }
 
@@ -120,7 +115,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // the combo box offers a first entry.
                     geschlechInfo.StandardWert = null;
                     geschlechInfo.PflichtFeld = true;
-                    geschlechInfo.Typ = BT_Typ.Combobox;
+                    geschlechInfo.Typ = BT_Typ.Dropdown;
                     geschlechInfo.AddTo(personInfo, person, GetWertPersonObj);
                 }
             }
@@ -160,7 +155,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             {
                 // The agreements group is only offered when the main tariff's calculation basis is
                 // Maennlich. Otherwise an empty list is returned.
-                if (hauptTarif.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Maennlich)
+                if (hauptTarif.Berechnungsgrundlage == BT_ST_Berechnungsgrundlage.Gruppe_1)
                 {
                     BT_ErfassungsfeldInfo gruppenUeberInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAntragsart", "Vereinbarungen");
                     erfassungsfelderGruppe.Add(gruppenUeberInfo);
@@ -176,9 +171,9 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     // For "Sonstiger" the contract number is hidden in the tarification view and
                     // is no longer mandatory, since no fixed number exists. For any other partner
                     // it is shown again.
-                    vertragspartnerSonstige.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Lesezugriff, BT_Methode.usichtbar, BT_Kennzeichen.Tarifierung));
-                    vertragspartnerSonstige.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Lesezugriff, BT_Methode.sichtbar, BT_Kennzeichen.Tarifierung));
-                    vertragspartnerSonstige.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.LeseSchreibzugriff, BT_Methode.kein_Pflicht, 0));
+                    vertragspartnerSonstige.AnweisungenTrue.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.Unsichtbar));
+                    vertragspartnerSonstige.AnweisungenFalse.Add(new BT_Anweisung("Gruppenvertragsnummer", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.Unsichtbar));
+                    vertragspartnerSonstige.AnweisungenTrue.Add(BT_AnweisungFabrik.DelPflichtFeld("Gruppenvertragsnummer"));
                     gruppenUeberInfo.AddBedingung(vertragspartnerSonstige);
                 }
             }
@@ -328,7 +323,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                 AddBeitragsrueckstandErfassungsInfo(_elternInfo, person, eintraege);
             }
-            BT_EfiBedingung hatZalrorix = new BT_EfiBedingung("HatZalrorix", BT_Zugriff.LeseSchreibzugriff, BT_Vergleich.Ungleich, "nein");
+            BT_EfiBedingung hatZalrorix = new BT_EfiBedingung("HatZalrorix", BT_Zugriff.Wert, BT_Vergleich.Ungleich, "nein");
             // With full cover "ZalrorixSeit" is not in this list because it is handled by the "besteht"
             // condition below, and "ZalrorixVon"/"ZalrorixBis" by the "bestand" condition.
             string[] unsichtbarPflichtfelder = istvv ? new[] { "ZalrorixBei", "HatZalrorixBeitragsrueckstand" } : new[] { "ZalrorixBei", "ZalrorixSeit" };
@@ -336,17 +331,17 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
             if (istvv)
             {
-                BT_EfiBedingung hatZalrorixBesteht = new BT_EfiBedingung("HatZalrorix", BT_Zugriff.LeseSchreibzugriff, BT_Vergleich.Gleich, "besteht");
+                BT_EfiBedingung hatZalrorixBesteht = new BT_EfiBedingung("HatZalrorix", BT_Zugriff.Wert, BT_Vergleich.Gleich, "besteht");
                 BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, hatZalrorixBesteht, new[] { "ZalrorixSeit" });
 
-                BT_EfiBedingung hatZalrorixBestand = new BT_EfiBedingung("HatZalrorix", BT_Zugriff.LeseSchreibzugriff, BT_Vergleich.Gleich, "bestand");
+                BT_EfiBedingung hatZalrorixBestand = new BT_EfiBedingung("HatZalrorix", BT_Zugriff.Wert, BT_Vergleich.Gleich, "bestand");
                 BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, hatZalrorixBestand, new[] { "ZalrorixBis", "ZalrorixVon" });
 
                 // This reuses the hatZalrorix condition object already registered above and attaches an
                 // AND clause to it. The arrears date is therefore only required when a statutory
                 // insurance exists and arrears are marked true.
                 hatZalrorix.WeitereBedingungen = new List<Tuple<BT_Verknuepfung, BT_EfiBedingung>>();
-                hatZalrorix.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung("HatZalrorixBeitragsrueckstand", BT_Zugriff.LeseSchreibzugriff, BT_Vergleich.Gleich, true)));
+                hatZalrorix.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung("HatZalrorixBeitragsrueckstand", BT_Zugriff.Wert, BT_Vergleich.Gleich, true)));
                 BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, hatZalrorix, new[] { "ZalrorixBeitragsrueckstandSeit" });
             }
         }
@@ -363,11 +358,11 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             AddBasisVersicherungsDatenErfassungsInfo(_elternInfo, person, eintraege, "Anspruch auf freie Heilfürsorge", istvv);
 
             //FreieHeilfuersorge
-            BT_EfiBedingung hatFhf = new BT_EfiBedingung("HatFreieHeilfuersorge", BT_Zugriff.LeseSchreibzugriff, BT_Vergleich.Ungleich, "nein");
+            BT_EfiBedingung hatFhf = new BT_EfiBedingung("HatFreieHeilfuersorge", BT_Zugriff.Wert, BT_Vergleich.Ungleich, "nein");
             BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, hatFhf, new[] { "FreieHeilfuersorgeBei" });
-            BT_EfiBedingung hatFhfBesteht = new BT_EfiBedingung("HatFreieHeilfuersorge", BT_Zugriff.LeseSchreibzugriff, BT_Vergleich.Gleich, "besteht");
+            BT_EfiBedingung hatFhfBesteht = new BT_EfiBedingung("HatFreieHeilfuersorge", BT_Zugriff.Wert, BT_Vergleich.Gleich, "besteht");
             BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, hatFhfBesteht, new[] { "FreieHeilfuersorgeSeit" });
-            BT_EfiBedingung hatFhfBestand = new BT_EfiBedingung("HatFreieHeilfuersorge", BT_Zugriff.LeseSchreibzugriff, BT_Vergleich.Gleich, "bestand");
+            BT_EfiBedingung hatFhfBestand = new BT_EfiBedingung("HatFreieHeilfuersorge", BT_Zugriff.Wert, BT_Vergleich.Gleich, "bestand");
             BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, hatFhfBestand, new[] { "FreieHeilfuersorgeBis", "FreieHeilfuersorgeVon" });
         }
     }

@@ -12,10 +12,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Anbieterschnittstelle;
-using SYRIVO.Net.DM.Bipro.Antrag.Ablehnungsgrund;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Fachkomponenten;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -85,7 +82,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
             // With "nein" the insurer choice is hidden and its mandatory check skipped; with
             // "beantragt" or "abgelehnt" it stays required.
-            var bedingungNein = new BT_EfiBedingung("HatabgelehteKv", BT_Zugriff.Wert1, BT_Vergleich.Gleich,
+            var bedingungNein = new BT_EfiBedingung("HatabgelehteKv", BT_Zugriff.Wert, BT_Vergleich.Gleich,
                 "nein");
 
            //sind Pflichtfelder aktiviert?
@@ -94,7 +91,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
             // Reason and date are hidden and exempted from the mandatory check for every answer
             // other than "abgelehnt", so "nein" and "beantragt" never demand them.
-            var bedingung = new BT_EfiBedingung("HatabgelehteKv", BT_Zugriff.Wert1, BT_Vergleich.UnGleich,
+            var bedingung = new BT_EfiBedingung("HatabgelehteKv", BT_Zugriff.Wert, BT_Vergleich.Ungleich,
                 "abgelehnt");
 
 
@@ -131,7 +128,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                         // The cap is left editable only for a single person; any other marital
                         // status makes it read-only.
-                        if (person.Familienstand != BT_ST_Familienstand.Ledig)
+                        if (person.Familienstand != BT_ST_Familienstand.Ledig_1)
                         {
                             beitragsbegrenzung.AddKennzeichen(BT_Kennzeichen.Readonly);
                         }
@@ -187,13 +184,31 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             var partner = _partner as BT_Person;
             if (_partner != null && partner == null)
             {
-                var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.DE_0404, null,
+                var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,
                     "GetWertSonstigeKrankenversicherung benötigt BT_Person");
                 var e = new BT_Exception(msg);
                 Log4BT.Fehler(BT_LogBereich.BL, e, "GetWertSonstigeKrankenversicherung benötigt BT_Person");
                 throw e;
             }
             return GetWertSonstigeKrankenversicherung(_erfassungsfeld, partner, Antrag);
+        }
+
+        /// <summary>
+        /// Schreibt ein Erfassungsfeld der sonstigen Kranken- und Pflegeversicherungen in die Person;
+        /// Gegenstück zu GetWertSonstigeKrankenversicherungObj, mit derselben Prüfung des Objekts.
+        /// </summary>
+        public void SetWertSonstigeKrankenversicherungObj(BT_ErfassungsfeldInfo _erfassungsfeld, object _partner)
+        {
+            var partner = _partner as BT_Person;
+            if (_partner != null && partner == null)
+            {
+                var msg = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,
+                    "SetWertSonstigeKrankenversicherung benötigt BT_Person");
+                var e = new BT_Exception(msg);
+                Log4BT.Fehler(BT_LogBereich.BL, e, "SetWertSonstigeKrankenversicherung benötigt BT_Person");
+                throw e;
+            }
+            SetWertSonstigeKrankenversicherung(_erfassungsfeld, partner, Antrag);
         }
     }
 }

@@ -6,27 +6,16 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Enum;
-using SYRIVO.Net.DM.Schnittstelle.Eingabe;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.Global.Logger;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Bestaetigung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Geschaeftsvorfall;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Config;
-using SYRIVO.Net.DM.Einsenario;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Eingabe;
-using SYRIVO.Net.Global.Logger;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Singleton;
-using SYRIVO.Net.Global.Basis;
 
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.AntragOF;
@@ -34,15 +23,10 @@ using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;      // Benutzerverwaltungsschnittstelle
 using SYRIVO.Net.BL.KrankenBasis;
 
-using SYRIVO.Net.BL.LebenOF.Berater.Kontakt;
-using SYRIVO.Net.BL.AntragOF.UWLayoutVA00;
 using AntragOf = SYRIVO.Net.BL.AntragOF;
 using Basis = SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.AntragOF.UWRechner;
-using SYRIVO.Net.Global.Formel;
 
 // Verwendung von Eingabefeldkorrekturen
-using SYRIVO.Net.BL.AntragOF.UWKriterienExtern;
 using SYRIVO.Net.Global;
 using Kranken = SYRIVO.Net.BL.Kranken;
 
@@ -107,7 +91,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                 BT_DMSchnittstelleErweiterungen.AddMeldung(
                                     erfassungsfeldInfo,
                                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                        BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Freitext,
+                                        BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein,
                                         "Der Abschluss einer Krankenvollversicherung ohne das Bestehen einer Pflegepflichtversicherung ist leider nicht möglich."
                                     )
                                 );
@@ -130,7 +114,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                 BT_DMSchnittstelleErweiterungen.AddMeldung(
                                     erfassungsfeldInfo,
                                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                        BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Freitext,
+                                        BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein,
                                         "Der Abschluss einer Krankenvollversicherung ohne das Bestehen einer Pflegepflichtversicherung ist leider nicht möglich."
                                     )
                                 );
@@ -294,7 +278,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                     BT_DMSchnittstelleErweiterungen.AddMeldung(
                                         erfassungsfeldInfo,
                                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Freitext,
+                                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein,
                                             "Laut Annahme richtlinien ist der Tarif OPT für Selbstständige nur versicherbar, wenn sie in der PKV versichert sind."
                                         )
                                     );
@@ -431,7 +415,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                         BT_DMSchnittstelleErweiterungen.AddMeldung(
                                             erfassungsfeldInfo,
                                             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                                BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Freitext,
+                                                BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Allgemein,
                                                 "Der Tarif NPV kann leider nicht abgeschlossen werden, da er vom Gesetzgeber an das Bestehen einer gesetzlichen oder privaten Pflegepflichtversicherung gebunden ist."
                                             )
                                         );
@@ -447,7 +431,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                     BT_DMSchnittstelleErweiterungen.AddMeldung(
                                         erfassungsfeldInfo,
                                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Freitext,
+                                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein,
                                             "Der Abschluss einer Krankenvollversicherung ohne das Bestehen einer Pflegepflichtversicherung ist leider nicht möglich."
                                         )
                                     );
@@ -470,7 +454,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                     BT_DMSchnittstelleErweiterungen.AddMeldung(
                                         erfassungsfeldInfo,
                                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Freitext,
+                                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein,
                                             "Der Abschluss einer Krankenvollversicherung ohne das Bestehen einer Pflegepflichtversicherung ist leider nicht möglich."
                                         )
                                     );
@@ -603,7 +587,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                                 BT_DMSchnittstelleErweiterungen.AddMeldung(
                                     erfassungsfeldInfo,
                                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                        BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Freitext,
+                                        BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Allgemein,
                                         "Der Tarif NPV kann leider nicht abgeschlossen werden, da er vom Gesetzgeber an das Bestehen einer gesetzlichen oder privaten Pflegepflichtversicherung gebunden ist."
                                     )
                                 );

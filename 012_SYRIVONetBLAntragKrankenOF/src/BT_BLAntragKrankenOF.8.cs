@@ -1,19 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Ausgabe.Partner_PMDM;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Ausgabe.Scheduler;
-using SYRIVO.Net.DM.Basisjob;
 
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Betrieb;
-using SYRIVO.Net.BL.BetriebBasis;
+using SYRIVO.Net.DM.Bipro.Allgemein;
 
 
 
@@ -374,5 +371,175 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 					break;
 			}
 		}
+
+		#region SetWert
+		/// <summary>
+		/// Übernimmt die Eingaben der Antragsseiten in die Datenobjekte. Die krankenspezifischen Teile
+		/// (sonstige Kranken- und Pflegeversicherungen je versicherter Person, Antragsart, Gesundheitsfragen
+		/// und Anlagen zum Antrag) werden hier geschrieben, alle übrigen Gruppen (Kundendaten, Zahlweg,
+		/// Gruppentarifklausel, Erklärungen, Abschluss) über die allgemeine Antragslogik.
+		/// </summary>
+		/// <param name="_erfassungInfos">Erfassungsfelder mit Abhängigkeiten</param>
+		public virtual void SetWert(List<BT_ErfassungsfeldInfo> _erfassungInfos)
+		{
+			if (_erfassungInfos == null)
+			{
+				return;
+			}
+
+			foreach (BT_ErfassungsfeldInfo efi in _erfassungInfos)
+			{
+				BT_DMSchnittstelleErweiterungen.SetElternKindBeziehung(efi);
+				SetWertAntragKranken(efi);
+			}
+		}
+
+		private static readonly string[] eigeneSchluessel =
+		{
+			"GruppeAntragAllgemein", "GruppeSonstigeKrankenversicherungen", "GruppeAntragGesundheit", "GruppeAntragAnlagen",
+			"GuppeAntragLebenGesundheitErgaenzungPerson", "PosFrageListe", "AnlagenErfassenJN"
+		};
+
+		private void SetWertAntragKranken(BT_ErfassungsfeldInfo _efi)
+		{
+			switch (_efi.Schluessel)
+			{
+				case "PosFrageListe":
+				case "AnlagenErfassenJN":
+					SetWertAntragObj(_efi, Antrag);
+					break;
+				case "GruppeSonstigeKrankenversicherungen":
+					SetWertSonstigeKrankenversicherungen(_efi);
+					break;
+				case "GruppeAntragAllgemein":
+					// Kundendaten, Zahlweg, Gruppentarifklausel und Erklärungen kennt die allgemeine
+					// Antragslogik; die sonstigen Versicherungen übergeht sie und werden hier geschrieben.
+					SetWertAllgemein(_efi);
+					foreach (BT_ErfassungsfeldInfo kind in _efi.KindInfos.Where(k => k.Schluessel == "GruppeSonstigeKrankenversicherungen"))
+					{
+						SetWertSonstigeKrankenversicherungen(kind);
+					}
+					break;
+				case "GruppeAntragGesundheit":
+				case "GruppeAntragAnlagen":
+					foreach (BT_ErfassungsfeldInfo kind in _efi.KindInfos)
+					{
+						if (kind.Schluessel == "PosFrageListe" || kind.Schluessel == "AnlagenErfassenJN")
+						{
+							SetWertAntragObj(kind, Antrag);
+						}
+						else
+						{
+							SetWertRisikofragen(kind);
+						}
+					}
+					break;
+				case "GuppeAntragLebenGesundheitErgaenzungPerson":
+					// Angaben zur Person (Geschlecht) gehen an die allgemeine Antragslogik, die
+					// Antragsart des Zusatz-Kompakt-Moduls steht in derselben Gruppe.
+					foreach (BT_ErfassungsfeldInfo kind in _efi.KindInfos)
+					{
+						if (kind.Schluessel == "PosFrageListe")
+						{
+							SetWertAntragObj(kind, Antrag);
+						}
+						else
+						{
+							SetWertAllgemein(kind);
+						}
+					}
+					break;
+				default:
+					// Eine Hülle (z.B. ein Expander) um eigene Gruppen wird durchlaufen, alles andere
+					// schreibt die allgemeine Antragslogik.
+					if (_efi.KindInfos.Any(k => eigeneSchluessel.Contains(k.Schluessel)))
+					{
+						foreach (BT_ErfassungsfeldInfo kind in _efi.KindInfos)
+						{
+							SetWertAntragKranken(kind);
+						}
+					}
+					else
+					{
+						SetWertAllgemein(_efi);
+					}
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Gibt das Feld an die allgemeine Antragslogik; sie arbeitet auf den aktuellen Daten, die
+		/// danach zurückgenommen werden.
+		/// </summary>
+		private void SetWertAllgemein(BT_ErfassungsfeldInfo _efi)
+		{
+			allgAntragOF.Daten = Daten;
+			allgAntragOF.AktuellerBenutzer = AktuellerBenutzer;
+			allgAntragOF.SetWertAllgAntragsdaten(_efi);
+			Daten = allgAntragOF.Daten;
+		}
+
+		/// <summary>
+		/// Bei mehreren versicherten Personen steht je Person eine Gruppe
+		/// "GruppeSonstigeKrankenversicherungenVP" + n (n ab 1); bei einer Person stehen die Felder
+		/// direkt in der Gruppe.
+		/// </summary>
+		private void SetWertSonstigeKrankenversicherungen(BT_ErfassungsfeldInfo _gruppe)
+		{
+			const string praefix = "GruppeSonstigeKrankenversicherungenVP";
+			List<BT_Person> personen = GetVersichertePersonen();
+			foreach (BT_ErfassungsfeldInfo kind in _gruppe.KindInfos)
+			{
+				int index;
+				if (kind.Schluessel != null && kind.Schluessel.StartsWith(praefix))
+				{
+					if (int.TryParse(kind.Schluessel.Substring(praefix.Length), out index) && index >= 1 && index <= personen.Count)
+					{
+						SetWertSonstigeKrankenversicherungFelder(kind, personen[index - 1]);
+					}
+				}
+				else if (personen.Count > 0)
+				{
+					SetWertSonstigeKrankenversicherungFelder(kind, personen[0]);
+				}
+			}
+		}
+
+		private void SetWertSonstigeKrankenversicherungFelder(BT_ErfassungsfeldInfo _efi, BT_Person _person)
+		{
+			SetWertSonstigeKrankenversicherung(_efi, _person, Antrag);
+			foreach (BT_ErfassungsfeldInfo kind in _efi.KindInfos)
+			{
+				SetWertSonstigeKrankenversicherungFelder(kind, _person);
+			}
+		}
+
+		/// <summary>
+		/// Schreibt die Antworten der Gesundheitsfragen bzw. der Anlagen. Die versicherte Person steht
+		/// als Zuordnung ("VP" + n) im Schlüssel jeder Frage; die Anlagen des Versicherungsnehmers, der
+		/// nicht versicherte Person ist, tragen keine Zuordnung und gehen an seine eigene Risikoprüfung.
+		/// </summary>
+		private void SetWertRisikofragen(BT_ErfassungsfeldInfo _efi)
+		{
+			List<BT_Fragenkomplex> fragenkomplexe = null;
+			string zuordnung = "";
+			BT_Person vn = TAA.GetVersicherungsnehmer() as BT_Person;
+			if (_efi.Schluessel == "GruppeAnschrift" && vn != null && !GetVersichertePersonen().Any(p => p.PartnerID == vn.PartnerID))
+			{
+				var risiko = vn.GetKrankenRisikopruefung().FirstOrDefault();
+				if (risiko == null)
+				{
+					return;
+				}
+				fragenkomplexe = risiko.Fragenkomplex;
+			}
+
+			var geaenderteFragen = new List<BT_EinfacheFrage>();
+			allgAntragOF.Daten = Daten;
+			allgAntragOF.AktuellerBenutzer = AktuellerBenutzer;
+			allgAntragOF.SetWertFrageKomplexAusEfi(_efi, ref fragenkomplexe, ref zuordnung, ref geaenderteFragen);
+			Daten = allgAntragOF.Daten;
+		}
+		#endregion SetWert
 	}
 }

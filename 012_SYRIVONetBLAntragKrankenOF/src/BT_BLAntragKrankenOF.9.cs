@@ -272,7 +272,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
 			// Finds the "other" application check, creating it if needed, and records that no
 			// point-of-sale questions apply, with a single new empty check result.
-			BT_Antragspruefung antraspruef = this.SucheErstelleAntragspruefung(BT_ST_ArtAntragspruefung.Sonstiges);
+			BT_Antragspruefung antraspruef = this.SucheErstelleAntragspruefung(BT_ST_ArtAntragspruefung.Normrisikopruefung);
 			antraspruef.FragenAmPOS = false;
 			antraspruef.Pruefergebnis = new BT_List<BT_Pruefergebnis>();
 			antraspruef.Pruefergebnis.Add(new BT_Pruefergebnis());
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 			// Searches depth-first: a mandatory field whose key contains "OK" at this level wins;
 			// child lists are only searched when none is found here, and the first match is
 			// returned.
-			var efi = _efiListe.Find(_efi => _efi.Schluessel.Contains("OK") && _efi.BesitztKennzeichen(BT_Kennzeichen.pflicht));
+			var efi = _efiListe.Find(_efi => _efi.Schluessel.Contains("OK") && _efi.BesitztKennzeichen(BT_Kennzeichen.Pflichtfeld));
 			if (efi == null)
 			{
 				foreach (BT_ErfassungsfeldInfo _efiFt in _efiListe)

@@ -42,19 +42,19 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 				// The three vv fields are greyed unless a private health insurance exists and
 				// Versichert is exactly true; null counts as not insured.
 				if (person.PrivateKrankenversicherung == null || person.PrivateKrankenversicherung.Versichert != true)
-					efkVollkosten.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+					efkVollkosten.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efkVollkosten.AddTo(_elternInfo, person, GetWertSonstigeKrankenversicherungObj);
 
 				var efkKrankenhaus = BT_ErfassungsfeldFabrik.InfoIntPflicht("KrankenhausTagegeld", "Krankenhaustagegeld");
 				efkKrankenhaus.Einheit = "EUR";
 				if (person.PrivateKrankenversicherung == null || person.PrivateKrankenversicherung.Versichert != true)
-					efkKrankenhaus.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+					efkKrankenhaus.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efkKrankenhaus.AddTo(_elternInfo, person, GetWertSonstigeKrankenversicherungObj);
 
 				var efkKranken = BT_ErfassungsfeldFabrik.InfoIntPflicht("Krankentagegeld", "Krankentagegeld");
 				efkKranken.Einheit = "EUR";
 				if (person.PrivateKrankenversicherung == null || person.PrivateKrankenversicherung.Versichert != true)
-					efkKranken.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+					efkKranken.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efkKranken.AddTo(_elternInfo, person, GetWertSonstigeKrankenversicherungObj);
 
 				// The dictionary is reused for the arrears fields. Clear is needed because the
@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
 			// The Pkv entry fields are tied to the answer not being "nein". In vv more fields
 			// follow, and "PkvSeit" is handled separately by answer below.
-			bedingung = new BT_EfiBedingung("HatPrivateKrankenversicherung", BT_Zugriff.Original, BT_Vergleich.Ungleich, "nein");
+			bedingung = new BT_EfiBedingung("HatPrivateKrankenversicherung", BT_Zugriff.Wert, BT_Vergleich.Ungleich, "nein");
 			pflichtfelder = istvv
 							? new[] { "PkvBei", "HatVollkostenversicherung", "Krankentagegeld", "KrankenhausTagegeld", "HatPkvBeitragsrueckstand" }
 							: new[] { "PkvBei", "PkvSeit" };
@@ -78,10 +78,10 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 			{
 				// In vv "Seit" belongs to "besteht", while "Von"/"Bis" belong to "bestand", an
 				// ended insurance.
-				var bedingung1 = new BT_EfiBedingung("HatPrivateKrankenversicherung", BT_Zugriff.Original, BT_Vergleich.Gleich, "besteht");
+				var bedingung1 = new BT_EfiBedingung("HatPrivateKrankenversicherung", BT_Zugriff.Wert, BT_Vergleich.Gleich, "besteht");
 				BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, bedingung1, new[] { "PkvSeit" });
 
-				var bedingung2 = new BT_EfiBedingung("HatPrivateKrankenversicherung", BT_Zugriff.Original, BT_Vergleich.Gleich, "bestand");
+				var bedingung2 = new BT_EfiBedingung("HatPrivateKrankenversicherung", BT_Zugriff.Wert, BT_Vergleich.Gleich, "bestand");
 				BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, bedingung2, new[] { "PkvBis", "PkvVon" });
 
 				// The condition is reused after registration and extended with an And on the
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 				// arrears were answered with true.
 				bedingung.WeitereBedingungen = new List<Tuple<BT_Verknuepfung, BT_EfiBedingung>>()
 				{
-					new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung("HatPkvBeitragsrueckstand", BT_Zugriff.Original, BT_Vergleich.Gleich, true)),
+					new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung("HatPkvBeitragsrueckstand", BT_Zugriff.Wert, BT_Vergleich.Gleich, true)),
 				};
 				BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, bedingung, new[] { "PkvBeitragsrueckstandSeit" });
 			}
@@ -122,19 +122,19 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
 			// The insurer and the arrears question follow the answer not being "nein". The dates
 			// depend on "besteht" or "bestand".
-			var bedingung = new BT_EfiBedingung("HatPrivatePflegeversicherung", BT_Zugriff.Original, BT_Vergleich.Ungleich, "nein");
+			var bedingung = new BT_EfiBedingung("HatPrivatePflegeversicherung", BT_Zugriff.Wert, BT_Vergleich.Ungleich, "nein");
 			var pflichtfelder = new[] { "PpvBei", "HatPpvBeitragsrueckstand" };
 			BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, bedingung, pflichtfelder);
 
-			var bedingung3 = new BT_EfiBedingung("HatPrivatePflegeversicherung", BT_Zugriff.Original, BT_Vergleich.Gleich, "besteht");
+			var bedingung3 = new BT_EfiBedingung("HatPrivatePflegeversicherung", BT_Zugriff.Wert, BT_Vergleich.Gleich, "besteht");
 			BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, bedingung3, new[] { "PpvSeit" });
 
-			var bedingung4 = new BT_EfiBedingung("HatPrivatePflegeversicherung", BT_Zugriff.Original, BT_Vergleich.Gleich, "bestand");
+			var bedingung4 = new BT_EfiBedingung("HatPrivatePflegeversicherung", BT_Zugriff.Wert, BT_Vergleich.Gleich, "bestand");
 			BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, bedingung4, new[] { "PpvBis", "PpvVon" });
 
 			// The arrears date is only handled when a Ppv exists and arrears are true.
 			bedingung.WeitereBedingungen = new List<Tuple<BT_Verknuepfung, BT_EfiBedingung>>();
-			bedingung.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung("HatPpvBeitragsrueckstand", BT_Zugriff.Original, BT_Vergleich.Gleich, true)));
+			bedingung.WeitereBedingungen.Add(new Tuple<BT_Verknuepfung, BT_EfiBedingung>(BT_Verknuepfung.Und, new BT_EfiBedingung("HatPpvBeitragsrueckstand", BT_Zugriff.Wert, BT_Vergleich.Gleich, true)));
 			BT_BasisOF.AddBedingungfuerDelUnsichtbarPflichtFeldSetterNichtAufrufen(_elternInfo, bedingung, new[] { "PpvBeitragsrueckstandSeit" });
 		}
 
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 			}
 			if (istvv && (schluesseln["hatKv"].Contains("Pflegepflichtversicherung")))
 			{
-				efkhatsonstige.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+				efkhatsonstige.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 			}
 
 			// An empty wertefehler means no value is supplied, so the plain getter-only overload
@@ -250,7 +250,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 				(privatePpv == null) &&
 				(privateKv == null || privateKv.Versichert != true) &&
 				(privatePpfl == null || privatePpfl.Versichert != true))
-				efkBei.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+				efkBei.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 
 			// wertefehler is reused here. In vv the insurer of the Pflegepflichtversicherung gets
 			// a fixed value and is greyed. Otherwise it is reset to empty so the normal setter is
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 			if (istvv && (schluesseln["hatKv"].Contains("Pflegepflichtversicherung")))
 			{
 				wertefehler = "Musterhaus Krankenversicherung";
-				efkBei.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+				efkBei.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 			}
 			else wertefehler = "";
 
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 				(privatePpv == null || privatePpv.VersichertBis_DateTime != null) &&
 				(privateKv == null || privateKv.Versichert != true || privateKv.VersichertBis_DateTime != null) &&
 				(privatePpfl == null || privatePpfl.Versichert != true))
-				efkSeit.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+				efkSeit.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 
 			if (istvv && (schluesseln["hatKv"].Contains("Pflegepflichtversicherung")))
 			{
@@ -291,7 +291,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 				// the first sales product. This needs Antrag to be a BT_TAA and Verkaufsprodukt to
 				// hold at least one entry; otherwise the cast or the index throws.
 				var beginn = ((BT_TAA)Antrag).Verkaufsprodukt[0].Beginn_DateTime;
-				efkSeit.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+				efkSeit.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efkSeit.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj, beginn, SetWertSonstigeKrankenversicherungObj, false);
 			}
 			else efkSeit.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
@@ -309,7 +309,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 					(freieHeilFuersorge == null || freieHeilFuersorge.VersichertBis_DateTime == null) &&
 					(privatePpv == null || privatePpv.VersichertBis_DateTime == null) &&
 					(privateKv == null || privateKv.Versichert != true || privateKv.VersichertBis_DateTime == null))
-					efkVon.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+					efkVon.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efkVon.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
 			}
 
@@ -321,7 +321,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 					(freieHeilFuersorge == null || freieHeilFuersorge.VersichertBis_DateTime == null) &&
 					(privatePpv == null || privatePpv.VersichertBis_DateTime == null) &&
 					(privateKv == null || privateKv.Versichert != true || privateKv.VersichertBis_DateTime == null))
-					efkBis.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+					efkBis.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 				efkBis.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
 			}
 		}
@@ -354,7 +354,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 			if ((gesetzlicheKv == null || gesetzlicheKv.GesetzlichVersichert != true) &&
 				(privatePpv == null) &&
 				(privateKv == null || privateKv.Versichert != true))
-				efkhatsonstige.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+				efkhatsonstige.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 			
 			// normaler Setter für alle Felder die keinen Wert brauchen
 			efkhatsonstige.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
@@ -365,9 +365,9 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 			if ((gesetzlicheKv == null || gesetzlicheKv.GesetzlichVersichert != true || gesetzlicheKv.Beitragsrueckstand != true) &&
 				(privatePpv == null || privatePpv.Beitragsrueckstand != true) &&
 				(privateKv == null || privateKv.Versichert != true || privateKv.Beitragsrueckstand != true))
-				efkSeit.AddKennzeichen(BT_Kennzeichen.BaseFontGray);
+				efkSeit.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 			// The field is shown as a date and set after the grey check, just before it is added.
-			efkSeit.Typ = BT_Typ.FormatDate;
+			efkSeit.Typ = BT_Typ.Datum;
 			// normaler Setter für alle Felder die keinen Wert brauchen
 			efkSeit.AddTo(elternInfo, person, GetWertSonstigeKrankenversicherungObj);
 		}

@@ -4,8 +4,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Anforderungsstatus;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -42,7 +40,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             // because its fields and getters read from that object.
             this.allgAntragOF.Daten = this.Daten;
             this.allgAntragOF.AktuellerBenutzer = this.AktuellerBenutzer;
-            var efAntragKundendatenAntrag = this.allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.KRANKEN_OF, _pruefen, true);
+            var efAntragKundendatenAntrag = this.allgAntragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.Krankenversicherung_020, _pruefen, true);
             // The whole review block, including the change link, the blank row and
             // efiLeistungBeitrag, is added only when customer data comes back with KindInfos on
             // its first entry. Otherwise efiLeistungBeitrag is not shown at all.
@@ -67,15 +65,15 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
                 tabelleOhneUeberschrift.KindInfos.AddRange(KindInfos);
 
                 var buttonZeileAendern = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                buttonZeileAendern.Typ = BT_Typ.ZellOberpunktWaagrecht;
+                buttonZeileAendern.Typ = BT_Typ.ButtonZeile;
                 var buttonSpeichern = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("EingabenAendern", "Eingaben ändern");
                 // RufeTab points the link back to the Antrag tab so the customer can edit their
                 // data.
                 buttonSpeichern.AddDatenPaar("RufeTab", "Antrag");
                 buttonSpeichern.AddDatenPaar("ButtonAlsLink", "true");
                 buttonSpeichern.PflichtFeld = false;
-                buttonSpeichern.Typ = BT_Typ.ZellButtonLinkrechts;
-                buttonSpeichern.Kennzeichen = BT_Kennzeichen.VISIBLE_CHANGED;
+                buttonSpeichern.Typ = BT_Typ.Toggle;
+                buttonSpeichern.Kennzeichen = BT_Kennzeichen.AlsSchalter;
                 buttonSpeichern.Wert = false;
                 buttonZeileAendern.Add(buttonSpeichern);
                 kindInfos.Add(buttonZeileAendern);
@@ -88,7 +86,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             }
 
             var efiAntragsdokuuebernahme = BT_ErfassungsfeldFabrik.InfoOberpunkt("Antragsdokumentation", "Antragsdokumentation");
-            efiAntragsdokuuebernahme.AddKennzeichen(BT_Kennzeichen.DISABLED);
+            efiAntragsdokuuebernahme.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             kindInfos.Add(efiAntragsdokuuebernahme);
 
             var tabelleHinweisDoku1 = ErzeugeTabelle("HinweisDoku1", "", new[] { "" });
@@ -99,13 +97,13 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
 
             var buttonZeileDoku = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile",
                                                                         "ButtonZeileDoku");
-            buttonZeileDoku.Typ = BT_Typ.ZellOberpunktWaagrecht;
+            buttonZeileDoku.Typ = BT_Typ.ButtonZeile;
 
             var buttonAntrag = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonAntrag", "Antragsdokumentation");
             buttonAntrag.AddDatenPaar("ButtonAlsLink", "true");
             buttonAntrag.PflichtFeld = false;
-            buttonAntrag.Typ = BT_Typ.ZellButtonLinkrechts3;
-            buttonAntrag.Kennzeichen = BT_Kennzeichen.VISIBLE_CHANGED;
+            buttonAntrag.Typ = BT_Typ.ButtonDruckenPdf;
+            buttonAntrag.Kennzeichen = BT_Kennzeichen.AlsSchalter;
             buttonAntrag.Wert = false;
             buttonZeileDoku.Add(buttonAntrag);
             efiAntragsdokuuebernahme.Add(buttonZeileDoku);
@@ -116,11 +114,11 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             var pflichtFlyerAnkreuzen = new BT_ErfassungsfeldInfo<bool?>() {
                 Schluessel = "FlyerAusgehaendigt", UpdateNoetig = true,
                 PflichtFeld = true, AnzeigeText = "Ich habe die Antragsdokumentation gelesen und gespeichert bzw. ausgedruckt.",
-                Typ = BT_Typ.Boolean
+                Typ = BT_Typ.Bool
             };
 
             var allgemeineHinweise1 = BT_ErfassungsfeldFabrik.InfoOberpunkt("nicht zu fassen", "");
-            allgemeineHinweise1.AddKennzeichen(BT_Kennzeichen.DISABLED);
+            allgemeineHinweise1.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             allgemeineHinweise1.Add(tabelleHinweisDoku2);
             kindInfos.Add(allgemeineHinweise1);
             // Binding through GetWertAntragObj/SetWertAntragObj stores the checkbox on the
@@ -136,31 +134,31 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             if (bConfirmVisited != true) {
                 if (bConfirmVisited == false) {
                     pflichtFlyerAnkreuzen.AddMeldung(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.
-                                                      Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.PflichtfeldEnthaeltKeinenWert,
+                                                      Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                                                                             "Bitte bestätigen Sie, dass Sie die Antragsdokumentation gelesen haben."));
                 } else {
                     pflichtFlyerAnkreuzen.AddMeldung(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.
-                                                      Instance.GetBT_Meldung(BT_ST_Meldungsart.WARNING, BT_ST_Meldung.PflichtfeldEnthaeltKeinenWert,
+                                                      Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                                                                             "Bitte bestätigen Sie, dass Sie die Antragsdokumentation gelesen haben."));
                 }
             }
             // Set on every build, whatever the customer entered on this tab.
-            this.Antrag.BedingungUebergabeform = BT_ST_BedingungUebergabeform.EMAIL_DRUCK_ALLES_FALSCH;
+            this.Antrag.BedingungUebergabeform = BT_ST_BedingungUebergabeform.KeineAngabe_00;
 
             var hinweisVVG = BT_ErfassungsfeldFabrik.InfoOberpunkt("ExpanderVerbraucherinformationenVVGaushaendigen", "Wichtige Informationen für Sie: Verbraucherinformationen und Vertragsunterlagen");
-            hinweisVVG.AddKennzeichen(BT_Kennzeichen.DISABLED);
+            hinweisVVG.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             kindInfos.Add(hinweisVVG);
 
             var buttonZeileVVG = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile",
                                                             "ButtonZeileVVG");
-            buttonZeileVVG.Typ = BT_Typ.ZellOberpunktWaagrecht;
+            buttonZeileVVG.Typ = BT_Typ.ButtonZeile;
 
             var buttonVVG = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonVVGSonstigesAusfuehren", "Verbraucherinformationen und Vertragsunterlagen");
             buttonVVG.AddDatenPaar("ButtonAlsLink", "true");
             buttonVVG.AddDatenPaar("VVGAusfuehren", "VVGAusfuehren");
             buttonVVG.PflichtFeld = false;
-            buttonVVG.Typ = BT_Typ.ZellButtonLinkrechts3;
-            buttonVVG.Kennzeichen = BT_Kennzeichen.VISIBLE_CHANGED;
+            buttonVVG.Typ = BT_Typ.ButtonDruckenPdf;
+            buttonVVG.Kennzeichen = BT_Kennzeichen.AlsSchalter;
             buttonVVG.Wert = false;
             buttonZeileVVG.Add(buttonVVG);
             hinweisVVG.Add(buttonZeileVVG);
@@ -188,7 +186,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
                 PflichtFeld = true,
                 AnzeigeText =
                     "Ja, ich habe die Verbraucherinformationen und Vertragsunterlagen erhalten und zur Kenntnis genommen und erkläre mich mit diesen einverstanden. (Nach Vertragsschluss werden Ihnen diese Informationen noch einmal per E-Mail zugesandt.)",
-                Typ = BT_Typ.Boolean
+                Typ = BT_Typ.Bool
             };
 
             // This confirmation is bound through the Abschluss getter and setter, not the Antrag
@@ -201,11 +199,11 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             if (bConfirmVisited != true) {
                 if (bConfirmVisited == false) {
                     pflichtVerbraucherinformationGelesenAnkreuzen.AddMeldung(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.
-                                                              Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.PflichtfeldEnthaeltKeinenWert,
+                                                              Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                                                                                     "Bitte bestätigen Sie den Erhalt der Verbraucherinformationen!"));
                 } else {
                     pflichtVerbraucherinformationGelesenAnkreuzen.AddMeldung(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.
-                                                              Instance.GetBT_Meldung(BT_ST_Meldungsart.WARNING, BT_ST_Meldung.PflichtfeldEnthaeltKeinenWert,
+                                                              Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                                                                                     "Bitte bestätigen Sie den Erhalt der Verbraucherinformationen."));
                 }
             }
@@ -215,7 +213,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
                 "Einwilligungserklärung zur Telefon- und E-Mail-Werbung");
             // In customer calculator mode the consent group carries the DISABLED flag.
             if (TAA.IstKundenrechner()) {
-                efiEinwilligung.AddKennzeichen(BT_Kennzeichen.DISABLED);
+                efiEinwilligung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
 
             kindInfos.Add(efiEinwilligung);
@@ -223,7 +221,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
                 Schluessel = "EinwilligungInformationsanfrage",
                 AnzeigeText = "Ja, ich bin damit einverstanden, künftig zum Zweck der Beratung und Information (Werbung) über Versicherungsprodukte und Finanzdienstleistungen von den zuständigen Vermittlern der BEISPIEL Gruppe und den Unternehmen der BEISPIEL Gruppe (BEISPIEL Leben AG, BEISPIEL Sach AG, BEISPIEL Gesundheit AG, BEISPIEL Dienst Leben AG, BEISPIEL Dienst Sach AG, MUSTER Schutz AG) kontaktiert zu werden.",
                 PflichtFeld = true,
-                Typ = BT_Typ.Boolean,
+                Typ = BT_Typ.Bool,
                 UpdateNoetig = true
             };
             efiWerbungGruppe.AddTo(efiEinwilligung, (TAA as BT_Antrag), allgAntragOF.GetWertAntragObj,
@@ -231,12 +229,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
 
             var efiWerbung1 = BT_ErfassungsfeldFabrik.InfoBool("KontaktEmail",
                                                     "per E-Mail");
-            efiWerbung1.Typ = BT_Typ.Boolean;
+            efiWerbung1.Typ = BT_Typ.Bool;
             efiWerbung1.UpdateNoetig = true;
             // The initial read-only state of the channel boxes follows the stored consent value.
             // Later changes are driven by the rule attached at 247.
             if (efiWerbungGruppe.WertBool() != true) {
-                efiWerbung1.AddKennzeichen(BT_Kennzeichen.READ_ONLY);
+                efiWerbung1.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             efiWerbung1.AddTo(efiEinwilligung, (TAA as BT_Antrag), allgAntragOF.GetWertAntragObj,
@@ -244,10 +242,10 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
 
             var efiWerbung2 = BT_ErfassungsfeldFabrik.InfoBool("KontaktTelefon",
                                                     "per Telefon");
-            efiWerbung2.Typ = BT_Typ.Boolean;
+            efiWerbung2.Typ = BT_Typ.Bool;
             efiWerbung2.UpdateNoetig = true;
             if (efiWerbungGruppe.WertBool() != true) {
-                efiWerbung2.AddKennzeichen(BT_Kennzeichen.READ_ONLY);
+                efiWerbung2.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             efiWerbung2.AddTo(efiEinwilligung, (TAA as BT_Antrag), allgAntragOF.GetWertAntragObj,
                              allgAntragOF.SetWertAntragObj);
@@ -269,14 +267,14 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             // fields READ_ONLY as listed. Reordering the instructions changes which value and flag
             // win.
             var bedEinwilligung = BT_BedingungFabrik.DelPflichtfeld("EinwilligungInformationsanfrage", BT_Vergleich.Gleich, true, "KontaktTelefon");
-            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.EIGENES_FELD, BT_Methode.SETZE_KENNZEICHEN, BT_Kennzeichen.READ_ONLY));
-            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.GESCHWISTERFELD, BT_Methode.SETZE_WERT, true));
-            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.EIGENES_FELD, BT_Methode.SETZE_KENNZEICHEN, BT_Kennzeichen.READ_ONLY));
-            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.ALLE_FELDER, BT_Methode.SETZE_WERT, false));
-            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.EIGENES_FELD, BT_Methode.ENTFERNE_KENNZEICHEN, BT_Kennzeichen.READ_ONLY));
-            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.GESCHWISTERFELD, BT_Methode.SETZE_WERT, false));
-            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.EIGENES_FELD, BT_Methode.ENTFERNE_KENNZEICHEN, BT_Kennzeichen.READ_ONLY));
-            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.ALLE_FELDER, BT_Methode.SETZE_WERT, false));
+            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Wert, BT_Methode.Zuweisen, true));
+            bedEinwilligung.AnweisungenTrue.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Kennzeichen, BT_Methode.Addieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
+            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktTelefon", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
+            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Kennzeichen, BT_Methode.Subtrahieren, BT_Kennzeichen.NurAnzeige));
+            bedEinwilligung.AnweisungenFalse.Add(new BT_Anweisung("KontaktEmail", BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
             // The rule is attached to the consent group, so it acts on the fields added to
             // efiEinwilligung above.
             BT_DMSchnittstelleErweiterungen.AddBedingung(efiEinwilligung, bedEinwilligung);
@@ -286,23 +284,23 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             if (efiWerbungGruppe.WertBool() == true && efiWerbung1.WertBool() != true && efiWerbung2.WertBool() != true) {
                 if (efiWerbung1.WertBool() == false || efiWerbung2.WertBool() == false) {
                     efiWerbungGruppe.AddMeldung(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.
-                                                      Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.PflichtfeldEnthaeltKeinenWert,
+                                                      Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                                                        "Bitte geben Sie an, in welcher Form wir zu Werbezwecken Kontakt mit Ihnen aufnehmen dürfen !"));
                 } else {
                     efiWerbungGruppe.AddMeldung(BT_Singleton<SYRIVO.Net.Global.Meldung.BT_MeldungsFactory>.
-                                    Instance.GetBT_Meldung(BT_ST_Meldungsart.WARNING, BT_ST_Meldung.PflichtfeldEnthaeltKeinenWert,
+                                    Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.PflichtfeldNichtAusgefuellt,
                                      "Bitte geben Sie an, in welcher Form wir zu Werbezwecken Kontakt mit Ihnen aufnehmen dürfen !"));
                 }
             }
 
             var efiButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile2", "Button Zeile");
-            efiButtonZeile.Typ = BT_Typ.ZellOberpunktWaagrecht;
+            efiButtonZeile.Typ = BT_Typ.ButtonZeile;
             kindInfos.Add(efiButtonZeile);
 
             // Wert is reset to false on each build, so a click counts only for the request that
             // carries it. The RechneMich data pair is attached to the click.
             var efiRechnerKomplettButton = BT_ErfassungsfeldFabrik.InfoBool("ButtonElaSenden", "Versicherung kostenpflichtig abschließen");
-            efiRechnerKomplettButton.Typ = BT_Typ.ZellButtonLinkrechts2;
+            efiRechnerKomplettButton.Typ = BT_Typ.ButtonElaSenden;
             var click = new BT_AuswahlEintrag<string>() { Schluessel = "RechneMich", Wert = "RechneMich" };
             efiRechnerKomplettButton.DatenPaare.Add(click);
             efiRechnerKomplettButton.UpdateNoetig = true;
@@ -316,13 +314,13 @@ namespace SYRIVO.Net.BL.AntragKrankenOF {
             // but neither e-mail nor phone is true. Example: consent true, e-mail null, phone
             // false gives a read-only button.
             if (pflichtVerbraucherinformationGelesenAnkreuzen.WertBool() != true) {
-                efiRechnerKomplettButton.AddKennzeichen(BT_Kennzeichen.READ_ONLY);
+                efiRechnerKomplettButton.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             else if (efiWerbungGruppe.WertBool() == true &&
                      efiWerbung1.WertBool() != true &&
                      efiWerbung2.WertBool() != true)
             {
-                efiRechnerKomplettButton.AddKennzeichen(BT_Kennzeichen.READ_ONLY);
+                efiRechnerKomplettButton.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             return efis;

@@ -7,11 +7,8 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Managementdaten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Person;
-using SYRIVO.Net.DM.Prism;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
@@ -40,7 +37,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
             var _rv = new List<BT_AusgabeObjekt>();
 
             // Das Ergebnis der Risikoprüfung anzeigen
-            var antragsprüfung = SucheAntragspruefung(TAA as BT_Antrag, BT_ST_ArtAntragspruefung.RisikoPruefung);
+            var antragsprüfung = SucheAntragspruefung(TAA as BT_Antrag, BT_ST_ArtAntragspruefung.Normrisikopruefung);
             if ((antragsprüfung != null) && (antragsprüfung.Pruefergebnis != null) && (antragsprüfung.Pruefergebnis.Count > 0))
             {
                 var krankenBasis = new BT_KrankenBasis(this.Daten);
@@ -57,7 +54,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     {
                         var Ausgabe_Ergebnis_Risikopruefung = BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
                            "Ergebnis der Risikoprüfung",
-                            BT_Hintergrundfarbe.Standard);
+                            BT_Hintergrundfarbe.KeineFarbe);
                         _rv.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
                         _rv.Add(Ausgabe_Ergebnis_Risikopruefung);
@@ -75,8 +72,8 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                         // For review at head office and for acceptance without a risk check, the
                         // overall text is all that is shown and no per-person details follow.
-                        if (ergebnis_Deckelung != BT_ST_ArtPruefergebnis.Ergebnis_Risikopruefung_in_Generaldirektion
-                            && ergebnis_Deckelung != BT_ST_ArtPruefergebnis.OhneRisikopruefung)
+                        if (ergebnis_Deckelung != BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Ablehnung
+                            && ergebnis_Deckelung != BT_ST_ArtPruefergebnis.kein_erhöhtes_Risiko)
                         {
                             _rv.Add(BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch(" ",
                             BT_Hintergrundfarbe.Rahmen));
@@ -95,7 +92,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     {
                         var _ausgabeFormulare = BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
                            "Erforderliche Formulare",
-                            BT_Hintergrundfarbe.Standard);
+                            BT_Hintergrundfarbe.KeineFarbe);
 
                         bool _hinweisFormulare = false;
                         for (var indexPruefProVP = 0; indexPruefProVP < _pgbTmp.PruefergebnisJeVP.Count; indexPruefProVP++)
@@ -156,7 +153,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         // Ergebnis der Risikoprüfung anzeigen
                         var Ausgabe_Ergebnis_Risikopruefung = BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
                            "Ergebnis der Risikoprüfung",
-                            BT_Hintergrundfarbe.Standard);
+                            BT_Hintergrundfarbe.KeineFarbe);
                         _rv.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                         _rv.Add(Ausgabe_Ergebnis_Risikopruefung);
 
@@ -176,13 +173,13 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
 
                         // Details are skipped when the list is null, because the loop below has no
                         // guard of its own.
-                        if ((_pgbTmp.PruefergebnisJeVP != null) && (ergebnis_Deckelung != BT_ST_ArtPruefergebnis.Ergebnis_Risikopruefung_in_Generaldirektion
-                            && ergebnis_Deckelung != BT_ST_ArtPruefergebnis.OhneRisikopruefung))
+                        if ((_pgbTmp.PruefergebnisJeVP != null) && (ergebnis_Deckelung != BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Ablehnung
+                            && ergebnis_Deckelung != BT_ST_ArtPruefergebnis.kein_erhöhtes_Risiko))
                         {
                             for (var indexPruefProVP = 0; indexPruefProVP < _pgbTmp.PruefergebnisJeVP.Count; indexPruefProVP++)
                             {
                                 var pruefProVP = _pgbTmp.PruefergebnisJeVP[indexPruefProVP];
-                                var ausgabePruefDetails = new BT_ExpanderObjekt() { AnzeigeText = GetUeberschriftPerson(pruefProVP, indexPruefProVP, true), FarbigHinterlegen = BT_Hintergrundfarbe.Standard };
+                                var ausgabePruefDetails = new BT_ExpanderObjekt() { AnzeigeText = GetUeberschriftPerson(pruefProVP, indexPruefProVP, true), FarbigHinterlegen = BT_Hintergrundfarbe.KeineFarbe };
                                 _rv.Add(ausgabePruefDetails);
                                 // The per-person text uses that person's own ArtID, not the capped
                                 // overall result. It can therefore differ from the overall text
@@ -215,7 +212,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                     {
                         var _ausgabeBerechnung = BT_BildschirmausgabeFabrik.UeberschriftExpanderFettMitFarbeUndUmbruch(
                            "Erforderliche Formulare",
-                            BT_Hintergrundfarbe.Standard);
+                            BT_Hintergrundfarbe.KeineFarbe);
 
                         bool _hinweisFormulare = false;
                         // The null check sits in the loop condition because this branch is also
@@ -223,7 +220,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         for (var indexPruefProVP = 0; _pgbTmp.PruefergebnisJeVP != null && indexPruefProVP < _pgbTmp.PruefergebnisJeVP.Count; indexPruefProVP++)
                         {
                             var pruefProVP = _pgbTmp.PruefergebnisJeVP[indexPruefProVP];
-                            var _ausgabeBerechnungDetails = new BT_ExpanderObjekt() { AnzeigeText = GetUeberschriftPerson(pruefProVP, indexPruefProVP, false), FarbigHinterlegen = BT_Hintergrundfarbe.Standard };
+                            var _ausgabeBerechnungDetails = new BT_ExpanderObjekt() { AnzeigeText = GetUeberschriftPerson(pruefProVP, indexPruefProVP, false), FarbigHinterlegen = BT_Hintergrundfarbe.KeineFarbe };
                             if ((pruefProVP.Unterlage != null) && (pruefProVP.Unterlage.Count > 0) &&
                                 (!pruefProVP.Unterlage.Where(_u => _u.Name.Contains("Arzt")).Any()))
                             {
@@ -315,12 +312,12 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         _ergebnisText = "Die gewünschte Absicherung ist nicht versicherbar.";
                     }
                     break;
-                case BT_ST_ArtPruefergebnis.OhneRisikopruefung:
+                case BT_ST_ArtPruefergebnis.kein_erhöhtes_Risiko:
                     {
                         _ergebnisText = "Der Antrag wird ohne Erschwernis angenommen.";
                     }
                     break;
-                case BT_ST_ArtPruefergebnis.Ergebnis_Risikopruefung_in_Generaldirektion:
+                case BT_ST_ArtPruefergebnis.erhöhtes_Risiko_Ablehnung:
                     {
                         _ergebnisText = "Es ist eine Antragsprüfung in der Generaldirektion erforderlich.";
                     }
@@ -330,7 +327,7 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
                         _ergebnisText = "Der Antrag wird mit Einschränkungen angenommen.";
                     }
                     break;
-                case BT_ST_ArtPruefergebnis.ZusätzlicheAngaben:
+                case BT_ST_ArtPruefergebnis.gutachterliche_Pruefung_notwendig:
                     {
                         _ergebnisText = "Zum Antrag sind weiterführende Informationen erforderlich";
                     }

@@ -19,5 +19,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         HintergrundGrau,
         Gruen,
         Rosa,
+        ROT,
+        Rahmen,
     }
 }

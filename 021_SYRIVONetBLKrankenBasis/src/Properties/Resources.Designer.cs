@@ -475,5 +475,17 @@ namespace SYRIVO.Net.BL.KrankenBasis.Properties {
                 return ResourceManager.GetString("HinweisUntersuchungZusatzversicherung", resourceCulture);
             }
         }
+
+        public static string AntragsfragenGeaendert {
+            get {
+                return ResourceManager.GetString("AntragsfragenGeaendert", resourceCulture);
+            }
+        }
+
+        public static string ManuellerRisikozuschlagGesundheitsfragenNichtMoeglich {
+            get {
+                return ResourceManager.GetString("ManuellerRisikozuschlagGesundheitsfragenNichtMoeglich", resourceCulture);
+            }
+        }
     }
 }

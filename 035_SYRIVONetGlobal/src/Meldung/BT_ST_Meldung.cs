@@ -522,5 +522,9 @@ namespace SYRIVO.Net.Global.Meldung
         Exception,
         [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
         CalneDex,
+        [System.Runtime.Serialization.EnumMember(Value="GeaenderteAntragssfragen")]
+        GeaenderteAntragssfragen,
+        [System.Runtime.Serialization.EnumMember(Value="UnverbindlicheAntwortenDerVergleichsrechnung")]
+        UnverbindlicheAntwortenDerVergleichsrechnung,
     };
 }

@@ -227,6 +227,7 @@ namespace SYRIVO.Net.Global.Version
 				case Modul.KV_Vollversicherung:
 				case Modul.KV_Zusatzversicherung:
 				case Modul.KV_KundenrechnerSportlertarif:
+				case Modul.Kranken:
 					return VersionKonfiguration.BT_KV_VollZusatz_Version;
 				case Modul.KV_Pflege:
 					return VersionKonfiguration.BT_KV_Pflege_Version;

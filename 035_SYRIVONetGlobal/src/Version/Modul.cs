@@ -176,5 +176,6 @@ namespace SYRIVO.Net.Global.Version
         Bav_Pensionsfonds,
         Bav_ukasseExtern,
         Bav_ukasseIntern,
+        Kranken,
     }
 }
