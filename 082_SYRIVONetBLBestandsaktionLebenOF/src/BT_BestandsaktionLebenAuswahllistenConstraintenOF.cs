@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 // With no stored activity this returns NeueBestandsaktionErstellen, while Create
                 // returns an empty string for the same state. The form can show no selection while
                 // the logic treats the activity as "create new".
-                return BT_ST_BestandsaktionBearbeitungskontext.NeueBestandsaktionErstellen;
+                return BT_ST_BestandsaktionBearbeitungskontext.Neuerstellung;
             }
             catch (Exception error)
             {
@@ -134,10 +134,10 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
             // Each key is the enum member name, which is what Create returns and FuelleBiPro
             // parses back. The display texts can change without affecting stored data.
-            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.NeueBestandsaktionErstellen.ToString(), NeueAktionErstellenText));
-            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.NeueBestandsaktionAusVorlageErstellen.ToString(), NeueAktionAusVorlageErstellenText));
-            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.BestehendeBestandsaktionBearbeiten.ToString(), BestehendeAktionBearbeitenText));
-            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.BestehendeBestandsaktionLoeschen.ToString(), BestehendeAktionLoeschenText));
+            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.Neuerstellung.ToString(), NeueAktionErstellenText));
+            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion.ToString(), NeueAktionAusVorlageErstellenText));
+            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion.ToString(), BestehendeAktionBearbeitenText));
+            eintraege.Add(new BT_AuswahlEintrag<string>(BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion.ToString(), BestehendeAktionLoeschenText));
 
             return eintraege;
         }

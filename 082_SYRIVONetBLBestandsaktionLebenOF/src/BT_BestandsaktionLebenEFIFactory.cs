@@ -3,8 +3,6 @@ using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.LebenBasis.BL_Allgemein;
-using SYRIVO.BestandsaktionLeben.BestandsaktionLeben.BL.Liste;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 
 namespace SYRIVO.Net.BL.BestandsaktionLebenOF
@@ -185,7 +183,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 Schluessel = "BestandsaktionLebenAllgemeinAuswahllisteAktionsTyp",
                 PflichtFeld = true,
                 AuswahlListe = BT_BestandsaktionLebenAuswahllisteAktionsTyp.Auswahlliste(),
-                StandardWert = BT_BestandsaktionenLebenAktionsTyp.ErstbestandsaktionNeukunde.ToString(),
+                StandardWert = BT_BestandsaktionenLebenAktionsTyp.MitAngebot.ToString(),
                 UpdateNoetig = true,
             };
         }
@@ -323,7 +321,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             {
                 AnzeigeText = AnzeigeTextBeschreibung,
                 Schluessel = "BestandsaktionLebenAllgemeinBeschreibung",
-                Typ = BT_Typ.EditLinien,
+                Typ = BT_Typ.TextBoxMehrzeilig,
                 PflichtFeld = true,
             };
         }
@@ -424,7 +422,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             BT_ErfassungsfeldInfo info = BT_ErfassungsfeldFabrik.InfoOberpunkt("FlexiblerAktionsterminOberpunktSchluessel", FlexiblerAktionsterminGruppenBezeichnungAnzeigeText);
             // The group heading is marked as not writable, so it only structures the screen and
             // stores no value.
-            info.AddKennzeichen(BT_Kennzeichen.NichtSchreibbar);
+            info.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             return info;
         }
 
@@ -479,8 +477,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             BT_ErfassungsfeldInfo infoOberpunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt("BerufsvorgabeStandardberufOberpunkt", BerufsvorgabeStandardberufOberpunktText);
             // The heading is excluded from lists and is not writable, so it carries no data of its
             // own.
-            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NichtListenfaehig);
-            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NichtSchreibbar);
+            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.Information);
+            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             return infoOberpunkt;
         }
 
@@ -501,8 +499,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             var infoOberpunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt("BerufsvorgabeZuUeberschreibendeBerufeOberpunkt", BerufsvorgabeZuUeberschreibendeBerufeOberpunktText);
             // Same flags as the standard occupation heading: it is display only and does not
             // appear in lists.
-            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NichtListenfaehig);
-            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NichtSchreibbar);
+            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.Information);
+            infoOberpunkt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             return infoOberpunkt;
         }
 
@@ -713,11 +711,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             // The display text is the notice itself. It cannot be edited and is left out of
             // printouts.
             BT_ErfassungsfeldInfo<string> info = BT_ErfassungsfeldFabrik.InfoString("AusgabeDateiNamenskonventionHinweisSchluessel", AusgabeDateienNamenskonventionHinweisAnzeigeText);
-            info.AddKennzeichen(BT_Kennzeichen.NichtDruckbar);
-            info.AddKennzeichen(BT_Kennzeichen.NichtEditierbar);
+            info.AddKennzeichen(BT_Kennzeichen.Information);
+            info.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             // Shown as a note without a line, so it reads as an explanation rather than an input
             // box.
-            info.Typ = BT_Typ.NotizOhneLinie;
+            info.Typ = BT_Typ.Label;
             return info;
         }
 
@@ -901,8 +899,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
         public static BT_ErfassungsfeldInfo<string> StatusAktionFreischaltungProduktiv(string anzeigeText)
         {
             BT_ErfassungsfeldInfo<string> info = BT_ErfassungsfeldFabrik.InfoString("BestandsaktionLebenAllgemeinAktionStatusFreischaltungProduktiv", anzeigeText);
-            info.AddKennzeichen(BT_Kennzeichen.NichtDruckbar);
-            info.Typ = BT_Typ.NotizOhneLinie;
+            info.AddKennzeichen(BT_Kennzeichen.Information);
+            info.Typ = BT_Typ.Label;
             return info;
         }
 
@@ -913,8 +911,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
         public static BT_ErfassungsfeldInfo<string> StatusAktionFreischaltungTest(string anzeigeText)
         {
             BT_ErfassungsfeldInfo<string> info = BT_ErfassungsfeldFabrik.InfoString("BestandsaktionLebenAllgemeinAktionStatusFreischaltungTest", anzeigeText);
-            info.AddKennzeichen(BT_Kennzeichen.NichtDruckbar);
-            info.Typ = BT_Typ.NotizOhneLinie;
+            info.AddKennzeichen(BT_Kennzeichen.Information);
+            info.Typ = BT_Typ.Label;
             return info;
         }
 
@@ -924,8 +922,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
         public static BT_ErfassungsfeldInfo<string> StatusAktionBearbeitungskontext(string anzeigeText)
         {
             BT_ErfassungsfeldInfo<string> info = BT_ErfassungsfeldFabrik.InfoString("BestandsaktionLebenAllgemeinAktionStatusBearbeitungskontext", anzeigeText);
-            info.AddKennzeichen(BT_Kennzeichen.NichtDruckbar);
-            info.Typ = BT_Typ.NotizOhneLinie;
+            info.AddKennzeichen(BT_Kennzeichen.Information);
+            info.Typ = BT_Typ.Label;
             return info;
         }
     }

@@ -305,9 +305,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             {
                 // In these three contexts the group is hidden when a data object exists but has no
                 // reference action. If there is no data object at all, the code carries on.
-                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Referenzanlauf
-                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Standardanlauf
-                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.ReferenzanlaufOhneGUIAktionsdaten)
+                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion
+                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion
+                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                 {
                     if (AktuelleBestandsaktionDaten != null &&
                         String.IsNullOrEmpty(AktuelleBestandsaktionDaten.Referenzaktion))
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                 // Without GUI action data the group is never shown, so this case always returns
                 // null.
-                if (BearbeitungsKontextAusBiPRO != BT_ST_BestandsaktionBearbeitungskontext.ReferenzanlaufOhneGUIAktionsdaten)
+                if (BearbeitungsKontextAusBiPRO != BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                 {
                     DM.Schnittstelle.BT_ErfassungsfeldInfo erfassungsfeldInfo_SummenUndBeitrag =
                         BT_BestandsaktionLebenEFIFactory.SummeUndBeitragsVorgabeOberpunkt();
@@ -549,9 +549,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             {
                 // This follows the same visibility rule as the sum and contribution group. The
                 // group is hidden when the reference action is empty.
-                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Referenzanlauf
-                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Standardanlauf
-                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.ReferenzanlaufOhneGUIAktionsdaten)
+                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion
+                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion
+                    || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                 {
                     if (AktuelleBestandsaktionDaten != null &&
                         String.IsNullOrEmpty(AktuelleBestandsaktionDaten.Referenzaktion))
@@ -560,7 +560,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     }
                 }
                 // The group is never shown without GUI action data.
-                if (BearbeitungsKontextAusBiPRO != BT_ST_BestandsaktionBearbeitungskontext.ReferenzanlaufOhneGUIAktionsdaten)
+                if (BearbeitungsKontextAusBiPRO != BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                 {
                     DM.Schnittstelle.BT_ErfassungsfeldInfo erfassungsfeldInfo_Endaltervorgabe = BT_BestandsaktionLebenEFIFactory.EndalteranpassungOberpunkt();
 

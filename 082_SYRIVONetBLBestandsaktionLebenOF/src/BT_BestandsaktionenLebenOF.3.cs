@@ -6,7 +6,6 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.GUI;
 
 using SYRIVO.Net.BL.BestandsaktionLeben;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
@@ -25,9 +24,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             // In these three contexts a change without a reference action gets no free-text
             // section; the check is skipped when AktuelleBestandsaktionDaten is null, so the
             // section can still be built then.
-            if (BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.RessortAntragstelluung
-                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.nicht_besetzt
-                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.RessortBestandsverwaltung)
+            if (BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion
+                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion
+                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
             {
                if (AktuelleBestandsaktionDaten != null)
                {
@@ -38,7 +37,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
             // Bestandsverwaltung never shows free texts, even with a reference action, because
             // only the other contexts reach the builder below.
-            if (BearbeitungsKontextAusBiPRO != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.RessortBestandsverwaltung)
+            if (BearbeitungsKontextAusBiPRO != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
             {
                BT_ErfassungsfeldInfo oberpunkt = BT_BestandsaktionLebenEFIFactory.FreitexteOberpunkt();
                // All five notes share one getter and one setter; the field key decides the
@@ -262,9 +261,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
       {
          try
          {
-            if (BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.RessortAntragstelluung
-                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.nicht_besetzt
-                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.RessortBestandsverwaltung)
+            if (BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion
+                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion
+                || BearbeitungsKontextAusBiPRO == SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
             {
                if (AktuelleBestandsaktionDaten != null)
                {
@@ -274,7 +273,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             }
             // The prior-contract section appears only outside Bestandsverwaltung and only when the
             // flag read from the transaction data is true; otherwise null is returned.
-            if (BearbeitungsKontextAusBiPRO != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.RessortBestandsverwaltung)
+            if (BearbeitungsKontextAusBiPRO != SYRIVO.Net.DM.Zendelio.Leben.BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                if (GetWertEvradorBestandsaktionAusBiPRO(Daten))
                {
                   BT_ErfassungsfeldInfo oberpunkt = BT_BestandsaktionLebenEFIFactory.VertragsdatenUebernahmeOberpunkt();
@@ -320,7 +319,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                      // Ties the 3 percent field's visibility and mandatory state to the dynamic
                      // field: when the dynamic field is on, the 3 percent field becomes visible
                      // and required again at runtime.
-                     oberpunkt.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(uebernahmeDynamikSatz.Schluessel, BT_Vergleich.An, true, uebernahmeDynamik3Prozent.Schluessel));
+                     oberpunkt.AddBedingung(BT_BedingungFabrik.DelUnsichtbarPflichtfeld(uebernahmeDynamikSatz.Schluessel, BT_Vergleich.Gleich, true, uebernahmeDynamik3Prozent.Schluessel));
                   }
                   return oberpunkt;
                }

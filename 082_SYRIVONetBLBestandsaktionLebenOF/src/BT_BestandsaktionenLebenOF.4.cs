@@ -1,4 +1,3 @@
-using SYRIVO.Net.BL.BasisOF.Abstrakt.FensterInfoNode;
 using System;
 using System.Reflection;
 using SYRIVO.Net.Global.Logging;
@@ -31,9 +30,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 // In the contract contexts and the "with masks" context, the group is hidden while
                 // the current action has no reference action. If AktuelleBestandsaktionDaten
                 // itself is null, this check is skipped.
-                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Vertraglich_ohne_Masken //0
-                     || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Vertraglich_mit_Masken//3
-                     || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Mit_Masken //1
+                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion //0
+                     || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion//3
+                     || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion //1
                    )
                 {
                     if(AktuelleBestandsaktionDaten != null 
@@ -45,7 +44,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                 // The "with masks" context never gets the group, even when a reference action is
                 // set, because it has already passed the check above.
-                if (!(BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Mit_Masken)) //1
+                if (!(BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)) //1
                 {
                     BT_Geschaeftsvorgang daten = Daten;
                     BT_ErfassungsfeldInfo result = BT_BestandsaktionLebenEFIFactory.BerufsvorgabeGruppe();

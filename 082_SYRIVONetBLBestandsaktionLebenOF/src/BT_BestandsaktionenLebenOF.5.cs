@@ -4,7 +4,6 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.BestandsaktionLeben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Tarife;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -13,8 +12,6 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Schaden;
-using SYRIVO.Net.DM.SchnittstelleAction;
 
 namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 {
@@ -412,9 +409,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             {
                 // In the Ablage, Anfrage and Antrag contexts the section is shown only when the
                 // current action has a reference action.
-                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Ablage ||
-                    BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Anfrage ||
-                    BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Antrag)
+                if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+                    BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                    BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                 {
                     // When AktuelleBestandsaktionDaten is null the check does not apply and the
                     // section is still built.

@@ -79,19 +79,19 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                 switch (BearbeitungsKontextAusBiPRO)
                 {
-                    case BT_ST_BestandsaktionBearbeitungskontext.NeueAktion:
+                    case BT_ST_BestandsaktionBearbeitungskontext.Neuerstellung:
                         rootGroup = BT_BestandsaktionLebenEFIFactory.GruppeNeueAktionErstellen();
                         break;
 
-                    case BT_ST_BestandsaktionBearbeitungskontext.NeueAktionAusReferenzaktion:
+                    case BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion:
                         rootGroup = BT_BestandsaktionLebenEFIFactory.GruppeNeueAktionAusReferenzaktionErstellen();
                         break;
 
-                    case BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionBearbeiten:
+                    case BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion:
                         rootGroup = BT_BestandsaktionLebenEFIFactory.GruppeBestehendeAktionBearbeiten();
                         break;
 
-                    case BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionLoeschen:
+                    case BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion:
                         rootGroup = BT_BestandsaktionLebenEFIFactory.GruppeBestehendeAktionEntfernen();
                         break;
 
@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                 // The flag is set before any field is added, so every child added below sits under
                 // a root already marked to be written even while the root is locked.
-                rootGroup.AddKennzeichen(BT_Kennzeichen.SchreibenObwohlRootGesperrt);
+                rootGroup.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
                 // Each Add call overwrites this flag; its value is never read here, so whether one
                 // field was skipped does not stop the following ones from being added.
@@ -163,7 +163,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 hinzugefuegt = false;
                 // The reference field is offered only when a new action is built from a reference
                 // action; in every other context the flag stays false and nothing is added.
-                if (parent != null && BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeueAktionAusReferenzaktion)
+                if (parent != null && BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion)
                 {
                     // The choice list is built from the list restriction currently stored in the
                     // business transaction, so a restriction that matches nothing yields an empty
@@ -190,7 +190,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                         if (keineAuswahlListe)
                         {
-                            item.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.BestandsaktionAuswahllistenEinschränkung, HinweisKeineAuswahlliste));
+                            item.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.AuswahllisteNurEingeschraenkt, HinweisKeineAuswahlliste));
                         }
 
                         // The setter passed here has no effect, so a value picked in this field is
@@ -436,7 +436,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     // field is left out as long as no reference action is stored yet. If the
                     // current action data are null the check does not apply and the field is
                     // added.
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeueAktionAusReferenzaktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionBearbeiten || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionLoeschen)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null && string.IsNullOrEmpty(AktuelleBestandsaktionDaten.Referenzaktion))
                         {
@@ -452,9 +452,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         // For editing and deleting, the name can be seen but not changed. This
                         // assignment replaces every flag the factory set, not just the write
                         // protection.
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionLoeschen || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionBearbeiten)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion)
                         {
-                            item.Kennzeichen = BT_Kennzeichen.Sichtbar | BT_Kennzeichen.Schreibgeschuetzt;
+                            item.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         // Getter and setter are bound here; the setter runs when values are
                         // written back from the form.
@@ -585,7 +585,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 {
                     // Same rule as for the action name: without a stored reference action the
                     // field is not shown in these contexts.
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeueAktionAusReferenzaktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionBearbeiten || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionLoeschen)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null && string.IsNullOrEmpty(AktuelleBestandsaktionDaten.Referenzaktion))
                         {
@@ -598,11 +598,11 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         // Unlike the action name, the orderer stays editable while editing an
                         // existing action and is locked only when deleting.
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionLoeschen)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
                             // This replaces all flags set by the factory with visible and
                             // read-only.
-                            item.Kennzeichen = BT_Kennzeichen.Sichtbar | BT_Kennzeichen.Schreibgeschuetzt;
+                            item.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         item.AddTo(parent, GetWertBestellungFuer, SetWertBestellungFuer);
                         hinzugefuegt = true;
@@ -730,7 +730,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 {
                     // The description follows the same visibility rule as name and orderer: in
                     // these contexts it is shown only once a reference action is stored.
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeueAktionAusReferenzaktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionBearbeiten || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionLoeschen)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion || BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null && string.IsNullOrEmpty(AktuelleBestandsaktionDaten.Referenzaktion))
                         {
@@ -743,9 +743,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         // The description can still be edited when editing an existing action;
                         // only deletion makes it read-only.
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BestehendeAktionLoeschen)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
-                            item.Kennzeichen = BT_Kennzeichen.Sichtbar | BT_Kennzeichen.Schreibgeschuetzt;
+                            item.Kennzeichen = BT_Kennzeichen.NurAnzeige;
                         }
                         item.AddTo(parent, GetWertBeschreibung, SetWertBeschreibung);
                         hinzugefuegt = true;

@@ -38,9 +38,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     // current action has no reference action. If AktuelleBestandsaktionDaten is
                     // null the check is skipped and the field is still added. In any other context
                     // the field is always added.
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Risikopruefung ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null)
                         {
@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                     // Applies the same rule to the new entry context alone. Since that context is
                     // already part of the check above, this check never changes the result.
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null)
                         {
@@ -72,8 +72,8 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         // In edit and new entry contexts the action number is shown but cannot be
                         // changed. In risk check and other contexts it stays editable.
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten ||
-                            BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion ||
+                            BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion)
                         {
                             fachlicheAktionsNummerEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
                         }
@@ -298,9 +298,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                 if (parent != null)
                 {
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Risikopruefung ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null)
                         {
@@ -318,7 +318,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         // Only the edit context makes the assignment read-only. In new entry and
                         // risk check contexts it stays editable.
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
                             zuordungEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
                         }
@@ -408,9 +408,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                 if (parent != null)
                 {
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Risikopruefung ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null)
                         {
@@ -427,7 +427,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         // Only the edit context makes the action type read-only, so a type can
                         // still be chosen when an action is created or risk checked.
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
                             aktionsTypEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
                         }
@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         // overload of AddTo differs from those of the other fields.
                         aktionsTypEfi.AddTo(parent,
                             GetWertAktionsTyp,
-                            BT_BestandsaktionenLebenAktionsTyp.Nachschlagen.ToString(),
+                            BT_BestandsaktionenLebenAktionsTyp.NurDatenblatt.ToString(),
                             SetWertAktionsTyp, true);
 
                         hinzugefuegt = true;
@@ -477,7 +477,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     // The action kind is read back from Daten after SetWertAktionsTypBiPRO has
                     // written the new type, so the check sees the type just chosen, not the
                     // previous one.
-                    if (BT_BestandsaktionLebenAuswahllisteAktionsTyp.LiefereBestandsaktionAktionsArt(Daten) == BT_ST_BestandsaktionAktionsArt.Nachschlageliste)
+                    if (BT_BestandsaktionLebenAuswahllisteAktionsTyp.LiefereBestandsaktionAktionsArt(Daten) == BT_ST_BestandsaktionAktionsArt.NurDatenblatt)
                     {
                         // Choosing a lookup-list action type forces the file attachment flag to
                         // false, because AddCalneDexDateiAnfuegenEfi hides that field for this action
@@ -524,9 +524,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 hinzugefuegt = false;
                 if (parent != null)
                 {
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Risikopruefung ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null)
                         {
@@ -540,7 +540,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     // For lookup-list action types the file attachment field is never shown.
                     // SetWertAktionsTyp resets the stored flag to false when such a type is
                     // chosen, so the hidden flag cannot keep an old value.
-                    if (BT_BestandsaktionLebenAuswahllisteAktionsTyp.LiefereBestandsaktionAktionsArt(Daten) == BT_ST_BestandsaktionAktionsArt.Nachschlageliste)
+                    if (BT_BestandsaktionLebenAuswahllisteAktionsTyp.LiefereBestandsaktionAktionsArt(Daten) == BT_ST_BestandsaktionAktionsArt.NurDatenblatt)
                     {
                         return;
                     }
@@ -549,7 +549,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                     if (calneDexDateiAnfuegenEfi != null)
                     {
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
                             calneDexDateiAnfuegenEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
                         }
@@ -661,9 +661,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 hinzugefuegt = false;
                 if (parent != null)
                 {
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Risikopruefung ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                     {
                         if (AktuelleBestandsaktionDaten != null)
                         {
@@ -678,7 +678,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
 
                     if (aktionSichtbarNurMitPasswortEfi != null)
                     {
-                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten)
+                        if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
                             aktionSichtbarNurMitPasswortEfi.Kennzeichen = BT_Kennzeichen.ReadOnly;
                         }
@@ -795,9 +795,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     // Unlike the other fields, the list restriction does not depend on a reference
                     // action. It is added in new entry, edit and risk check contexts and never in
                     // any other context. It is never made read-only.
-                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Neuanlage ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Bearbeiten ||
-                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Risikopruefung)
+                    if (BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion ||
+                        BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion)
                     {
                         BT_ErfassungsfeldInfo<string> evradorBestandsaktionListenEinschraenkungEfi = BT_BestandsaktionLebenEFIFactory.EvradorBestandsaktionListenEinschraenkung();
 

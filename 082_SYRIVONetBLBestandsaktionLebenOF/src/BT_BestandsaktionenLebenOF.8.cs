@@ -189,9 +189,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 if (parent != null)
                 {
                     // pruefe ob Haken ins Angebot, Empfehlungssystem starten, Antrag erzeugen etc nicht prüfen in der Referenzaktion nicht gesetzt wird, dann zeige es nicht an
-                    if (this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungUndAngebot ||
-                        this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EingeschraenktesAngebot ||
-                        this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NurAngebot
+                    if (this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+                        this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+                        this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion
                         )
                     {
                         if (AktuelleBestandsaktionDaten != null)
@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     {
                         // In the offer-only context the field is added read-only, because it
                         // cannot be changed there.
-                        if (this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NurAngebot)
+                        if (this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
                         {
                             //Erfassungsfeld ist nur für Angebot, kann nicht geändert werden daher Read Only
                             efiNurnbergerBestandsaktion.Kennzeichen = BT_Kennzeichen.ReadOnly;
@@ -577,12 +577,12 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     if (this.AktuelleBestandsaktionDaten.Aktionsart.HasValue)
                     {
                         // nur beim Antrag keine Buttons zulassen
-                        if (this.AktuelleBestandsaktionDaten.Aktionsart.Value == BT_ST_BestandsaktionAktionsArt.Aktionsantrag)
+                        if (this.AktuelleBestandsaktionDaten.Aktionsart.Value == BT_ST_BestandsaktionAktionsArt.Ausgabe)
                         {
                             if (aktuelleRechnerInstanz != null)
                             {
                                 BT_ErfassungsfeldInfo userControl = this.GetGruppeAktionsunterlagen(true);
-                                userControl.AddKennzeichen(BT_Kennzeichen.AusKalkulationEntfernen);
+                                userControl.AddKennzeichen(BT_Kennzeichen.VorschauOhnePruefung);
                                 erfassungsfeldInfoListe.Add(userControl);
                                 return erfassungsfeldInfoListe;
                             }
@@ -637,7 +637,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 BT_ErfassungsfeldInfo aktionsunterlagenGruppe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAktionsunterlagen", "Aktionsunterlagen");
                 // The group is excluded from the calculation because it only controls which
                 // documents are output.
-                aktionsunterlagenGruppe.AddKennzeichen(BT_Kennzeichen.AusKalkulationEntfernen);
+                aktionsunterlagenGruppe.AddKennzeichen(BT_Kennzeichen.VorschauOhnePruefung);
                 AddAktionsUnterlagenAuswahl(aktionsunterlagenGruppe, nurDatenBlatt);
                 return aktionsunterlagenGruppe;
             }
@@ -668,14 +668,14 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             BT_ErfassungsfeldInfo<bool?> ef = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("Vertragsdatenblatt", "Vertragsdatenblatt", false);
 
             // ToList materializes the requests once, so sorting and Any work on the same snapshot.
-            dokAnforderungen = base.Daten.Dokumentanforderungen(BT_Enumerationen.SeitenID.Vertragsdatenblatt.ToString(), LebenProdukt.ID).ToList();
+            dokAnforderungen = base.Daten.Dokumentanforderungen(BT_Enumerationen.SeitenID.Aktionsvertragsdatenblatt.ToString(), LebenProdukt.ID).ToList();
             base.SortiereDokumente(dokAnforderungen);
             ef.Wert = dokAnforderungen.Any();
             gruppeAktionsunterlagen.Add(ef);
 
              // Beratungsbogen
             BT_ErfassungsfeldInfo<bool?> efBeratungsbogen = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("AktionenBeratungsbogen", "Beratungsbogen", false);
-            dokAnforderungen = base.Daten.Dokumentanforderungen(BT_Enumerationen.SeitenID.ZusatzblattAbstellen.ToString(), LebenProdukt.ID).ToList();
+            dokAnforderungen = base.Daten.Dokumentanforderungen(BT_Enumerationen.SeitenID.Aktionsberatungsbogen.ToString(), LebenProdukt.ID).ToList();
             base.SortiereDokumente(dokAnforderungen);
             efBeratungsbogen.Wert = dokAnforderungen.Any();
             gruppeAktionsunterlagen.Add(efBeratungsbogen);
@@ -704,7 +704,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
             
                 // Vai100
                 BT_ErfassungsfeldInfo<bool?> efVai100 = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BestandsaktionLebenAusgabeVerkaufsunterlagenVB720_100Schluessel", "VB720_100 Verkaufshilfe", false);
-                dokAnforderungen = base.Daten.Dokumentanforderungen(BT_Enumerationen.SeitenID.Vai100.ToString(), LebenProdukt.ID).ToList();
+                dokAnforderungen = base.Daten.Dokumentanforderungen(BT_Enumerationen.SeitenID.VB720_100.ToString(), LebenProdukt.ID).ToList();
                 base.SortiereDokumente(dokAnforderungen);
                 efVai100.Wert = dokAnforderungen.Any();
                 verkaufsunterlagenGruppe.Add(efVai100);
@@ -737,13 +737,13 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         base.SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Aktionsantrag, drucken, produktbaustein);
                         break;
                     case "BestandsaktionLebenAusgabeVerkaufsunterlagenVB720_100Schluessel":
-                        base.SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Vai100, drucken, produktbaustein);
+                        base.SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.VB720_100, drucken, produktbaustein);
                         break;
                     case "Vertragsdatenblatt":
-                        base.SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Vertragsdatenblatt, drucken, produktbaustein);
+                        base.SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Aktionsvertragsdatenblatt, drucken, produktbaustein);
                         break;
                     case "AktionenBeratungsbogen":
-                        base.SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.ZusatzblattAbstellen, drucken, produktbaustein);
+                        base.SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Aktionsberatungsbogen, drucken, produktbaustein);
                         break;
                     default:
                         throw new ArgumentException("SetSeitenAuswahlEintrag " + eintrag + " wird nicht unterstützt!");
@@ -772,7 +772,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 // The hinzugefuegt result is ignored. The status group is added even when
                 // AddStatusinformationen added nothing.
                 this.AddStatusinformationen(ref gruppeStatusInfo, out hinzugefuegt);
-                gruppeStatusInfo.AddKennzeichen(BT_Kennzeichen.AusKalkulationEntfernen);
+                gruppeStatusInfo.AddKennzeichen(BT_Kennzeichen.VorschauOhnePruefung);
                 erfassungsfeldInfoListe.Add(gruppeStatusInfo);
 
                 //Gruppe Aktion 'Freischalten'

@@ -6,11 +6,8 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.GlobalBasis;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Exceptions;
-using SYRIVO.Net.BL.OeffentlicheBeschreibung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 
 namespace SYRIVO.Net.BL.BestandsaktionLebenOF
@@ -47,13 +44,13 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                         case BT_ST_BestandsaktionBearbeitungskontext.Neuerstellung:
                             aktuellerBearbeitungskontext = "Aktueller Bearbeitungskontext: Neuerstellung";
                             break;
-                        case BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenz:
+                        case BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion:
                             aktuellerBearbeitungskontext = "Aktueller Bearbeitungskontext: Neuerstellung aus Referenz";
                             break;
-                        case BT_ST_BestandsaktionBearbeitungskontext.Bearbeitung:
+                        case BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion:
                             aktuellerBearbeitungskontext = "Aktueller Bearbeitungskontext: Bearbeitung einer bestehenden Aktion";
                             break;
-                        case BT_ST_BestandsaktionBearbeitungskontext.Entfernung:
+                        case BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion:
                             aktuellerBearbeitungskontext = "Aktueller Bearbeitungskontext: Entfernung einer bestehenden Aktion";
                             break;
                         default:
@@ -430,7 +427,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                     // before the product fields are built, but only when the calculator has a TAA.
                     if (aktuelleRechnerInstanz.TAA != null)
                     {
-                        aktuelleRechnerInstanz.TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.PruefungBestandsaktion;
+                        aktuelleRechnerInstanz.TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                     }
 
                     return aktuelleRechnerInstanz.GetAngebotPlusErfassungsfelder(false);
@@ -457,7 +454,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 var frame = BT_BestandsaktionLebenEFIFactory.GruppeAuswahlTreffenEfI();
                 // The frame is marked as holding only groups; the activity choice list is its
                 // single child field.
-                frame.AddKennzeichen(BT_Kennzeichen.nurGruppen);
+                frame.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                 BT_BestandsaktionLebenEFIFactory.GewuenschteTaetigkeitEfI().
                     AddTo(frame, GetWertTaetigkeitenAuswahl);
                 return frame;

@@ -9,21 +9,16 @@ using SYRIVO.Net.BL.BestandsaktionLeben;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner;
 using SYRIVO.Net.BL.LebenOF.Rechner.BasisRente;
-using SYRIVO.Net.BL.LebenOF.Rechner.BerufsunfaehigkeitBerufsunfaehigkeitsversicherung;
 using SYRIVO.Net.BL.LebenOF.Rechner.Kapitaltarife;
 using SYRIVO.Net.BL.LebenOF.Rechner.PflegeRente;
 using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente;
-using SYRIVO.Net.DM.Bipro.Aenderung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Stammdaten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Ausgabe.Allgemein;
-using SYRIVO.Net.DM.Schnittstelle.Ausgabe.Leben;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
@@ -174,7 +169,7 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
                 case "AngebotAngebotPlus":
                     efi = new BT_ErfassungsfeldInfo { Schluessel = _tabSchluessel };
                     // This tab is both read-only and hidden.
-                    efi.AddKennzeichen(BT_Kennzeichen.NurLesen | BT_Kennzeichen.Ausblenden);
+                    efi.AddKennzeichen(BT_Kennzeichen.NurLesen | BT_Kennzeichen.Unsichtbar);
                     efi.KindInfos = ReiterProduktGeneric();
                     break;
 

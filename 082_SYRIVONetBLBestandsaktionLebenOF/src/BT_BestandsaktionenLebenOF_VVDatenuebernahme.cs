@@ -218,9 +218,9 @@ namespace SYRIVO.Net.BL.BestandsaktionLebenOF
         // In the Schaden, Beratung and Vertrag contexts no field group is built when the current
         // action data exist and have no reference action; null then means "show nothing". If the
         // action data are null, the group is still built.
-        if (this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Schaden ||
-            this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Beratung ||
-            this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.Vertrag)
+        if (this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.NeuerstellungAusReferenzAktion ||
+            this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.BearbeitungBestehenderAktion ||
+            this.BearbeitungsKontextAusBiPRO == BT_ST_BestandsaktionBearbeitungskontext.EntfernungBestehenderAktion)
           if (this.AktuelleBestandsaktionDaten != null && string.IsNullOrEmpty(this.AktuelleBestandsaktionDaten.Referenzaktion))
             return null;
 

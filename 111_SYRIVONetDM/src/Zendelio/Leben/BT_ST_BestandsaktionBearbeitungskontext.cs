@@ -17,5 +17,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Neuerstellung,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="NeuerstellungAusReferenzAktion")]
 		NeuerstellungAusReferenzAktion,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value="Unspezifiziert")]
+		Unspezifiziert,
 	}
 }
