@@ -24,7 +24,6 @@ using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Leben.Enums;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
@@ -131,7 +130,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
         public BT_MehrfachangebotsprogrammOF()
         {
             InitialisiereStandardAntrag();
-            Log4BT.Applikation = Modul.BestandsaktionGarantiezinssenkung.ToString(); 
+            Log4BT.Applikation = Modul.LV_Aktion.ToString(); 
         }
 
         /// <summary>
@@ -141,7 +140,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
         public BT_MehrfachangebotsprogrammOF(BT_TAA _taa) : base(_taa)
         {
             InitialisiereStandardAntrag();
-            Log4BT.Applikation = Modul.BestandsaktionGarantiezinssenkung.ToString(); 
+            Log4BT.Applikation = Modul.LV_Aktion.ToString(); 
         }
 
         #endregion
@@ -197,12 +196,12 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
             {
                 case "Allgemein":
                     tabErfassungsfeld = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel };
-                    tabErfassungsfeld.AddKennzeichen(BT_Kennzeichen.UnterstuetzungIstKonfigurierbar);
+                    tabErfassungsfeld.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                     tabErfassungsfeld.KindInfos = ReiterProduktAuswahl();
                     break;
                 case "Personen":
                     tabErfassungsfeld = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel };
-                    tabErfassungsfeld.AddKennzeichen(BT_Kennzeichen.UnterstuetzungIstKonfigurierbar);
+                    tabErfassungsfeld.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                     tabErfassungsfeld.KindInfos = ReiterMusterkundeGeneric();
                     break;
                 case "AngebotAngebotPlus":
@@ -210,7 +209,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                     tabErfassungsfeld.AnzeigeText = BezeichnungTabAngebot;
                     // The offer tab also shows a spinner, because building it calls the
                     // calculator.
-                    tabErfassungsfeld.AddKennzeichen(BT_Kennzeichen.UnterstuetzungIstKonfigurierbar | BT_Kennzeichen.ZeigeSpinner);
+                    tabErfassungsfeld.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter | BT_Kennzeichen.RechnenBeiWeiter);
                     tabErfassungsfeld.KindInfos = ReiterProduktGeneric();
                     break;
                 case "Ausgabe":
@@ -362,7 +361,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                     bestandsaktionDaten.InstanzID = bestandsaktionDaten.GUID;
                     bestandsaktionDaten.Freigeschaltet = true;
                     bestandsaktionDaten.FreigeschaltetFuerTest = true;
-                    bestandsaktionDaten.Aktionsart = BT_ST_BestandsaktionAktionsArt.GarantiezinssenkungKeineWeitereAktionMitDieserPerson;
+                    bestandsaktionDaten.Aktionsart = BT_ST_BestandsaktionAktionsArt.MitAngebot;
                     bestandsaktionDaten.EvradorBestandsaktion = false;
                     bestandsaktionDaten.KBMAVNummer = string.Empty;
                     bestandsaktionDaten.CalneDexDateiAnfuegen = true;
@@ -379,9 +378,9 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
         {
             if (Daten != null)
             {
-                Daten.Modulname = Modul.BestandsaktionGarantiezinssenkung.ToString();
+                Daten.Modulname = Modul.LV_Aktion.ToString();
             }
-            Log4BT.Applikation = Modul.BestandsaktionGarantiezinssenkung.ToString(); 
+            Log4BT.Applikation = Modul.LV_Aktion.ToString(); 
         }
 
         #endregion
@@ -559,15 +558,15 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
         {
             if (person != null)                       
             {
-                person.Familienstand = BT_ST_Familienstand.WeiblichPEGeschieden_6;
-                person.Geschlecht = BT_ST_Geschlecht.Maennlich_0;
+                person.Familienstand = BT_ST_Familienstand.Verwitwet_4;
+                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 // The birth date is relative to the current date, so the sample person is always
                 // about 30; premiums shown for the sample can change from day to day.
                 person.Geburtsdatum_DateTime = DateTime.Now.AddYears(-30);
                 person.Name = "Mustermann";
                 person.Vorname = "Maximilian";
                 person.SetBeruf(BT_PersonBeruf.JobberInFester);
-                person.SetStellungImBeruf(BT_EnumStellungImBerufBasis.BereichsleiterModulleiterFiliale_02);
+                person.SetStellungImBeruf(BT_EnumStellungImBerufBasis.Angestellter_01);
                 person.SetEinkommenBruttoJahr(0);
             }
         }
@@ -576,8 +575,8 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
         {
             if (person != null)
             {
-                person.Familienstand = BT_ST_Familienstand.WeiblichPEGeschieden_6;
-                person.Geschlecht = BT_ST_Geschlecht.Maennlich_0;
+                person.Familienstand = BT_ST_Familienstand.Verwitwet_4;
+                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 // The insured child is about 10 years old at the time of the call.
                 person.Geburtsdatum_DateTime = DateTime.Now.AddYears(-10);
                 person.Name = "Mustermann";
@@ -591,8 +590,8 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
         {
             if (person != null)
             {
-                person.Familienstand = BT_ST_Familienstand.WeiblichPEGeschieden_6;
-                person.Geschlecht = BT_ST_Geschlecht.Maennlich_0;
+                person.Familienstand = BT_ST_Familienstand.Verwitwet_4;
+                person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 // The policyholder for child provision is an adult of about 30, apart from the
                 // insured child.
                 person.Geburtsdatum_DateTime = DateTime.Now.AddYears(-30);
@@ -694,7 +693,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                     //Da passt alles nach der Tarifierung nicht mehr zusammen
                     TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                     // The main cover is linked to the sample person through the PartnerID.
                     LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                     // Stock-action data is read before the calculator is replaced and put back
@@ -744,7 +743,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -786,7 +785,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -832,7 +831,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -869,7 +868,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                         //Da passt alles nach der Tarifierung nicht mehr zusammen
                         TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                        TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                        TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                         // Two new persons are added, an insured child and an adult policyholder,
                         // rather than reusing the current insured person.
                         BT_Person versichertePerson = TAA.NeuePersonErstellenUndHinzufuegen();
@@ -928,7 +927,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 (aktuelleRechnerInstanz as BT_BestattungsvorsorgeRechner).IstProduktBl = true;
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -982,7 +981,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                     //Da passt alles nach der Tarifierung nicht mehr zusammen
                     TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                    TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                     LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                     AktuelleBestandsaktionDaten = bestaktionsDaten;
                     aktuelleRechnerInstanz.Daten = Daten;
@@ -1025,7 +1024,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 //Da passt alles nach der Tarifierung nicht mehr zusammen
                 TAA.Verkaufsprodukt[0].Produkt = aktuelleRechnerInstanz.TAA.Verkaufsprodukt[0].Produkt;
 
-                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.ZusatzgarantierechnungMinimum_2;
+                TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Bestandsaktionsmodus;
                 LebenElementarProduktHV.VersichertePerson.PartnerID = person.PartnerID;
                 AktuelleBestandsaktionDaten = bestaktionsDaten;
                 aktuelleRechnerInstanz.Daten = Daten;
@@ -1317,7 +1316,7 @@ namespace SYRIVO.Net.BL.MehrfachangebotsprogrammOF
                 // which is logged and thrown again.
                 if (eintrag == "Aktionsantrag") 
                 {
-                    SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.BestandsaktionSeiten, drucken, produktbaustein);
+                    SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Aktionsantrag, drucken, produktbaustein);
                 } 
                 else
                 {

@@ -862,5 +862,8 @@ namespace SYRIVO.Net.DM.Bipro.Partner {
 
         //Kind
         public static string BerufKind = "Kind";
+
+        //Jobber in fester Anstellung (Musterperson der Bestandsaktionen)
+        public static string JobberInFester = "Jobber in fester Anstellung";
     }
 }
