@@ -27,6 +27,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.HostGesundheitspruefung
 {

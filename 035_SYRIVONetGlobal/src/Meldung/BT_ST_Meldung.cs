@@ -522,6 +522,8 @@ namespace SYRIVO.Net.Global.Meldung
         Exception,
         [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
         CalneDex,
+        [System.Runtime.Serialization.EnumMember(Value="Standard")]
+        Standard,
         [System.Runtime.Serialization.EnumMember(Value="GeaenderteAntragssfragen")]
         GeaenderteAntragssfragen,
         [System.Runtime.Serialization.EnumMember(Value="UnverbindlicheAntwortenDerVergleichsrechnung")]

@@ -9,23 +9,14 @@ using System.ServiceModel.Web;
 using System.Xml.Serialization;
 using System.ServiceModel.Activation;
 
-using SYRIVO.Helper.Log;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Nvg.Lebensversicherung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.BL.Basis.Bipro.Common.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenToHost.Kranken.Search;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.Basis.Interface.Search;
-using SYRIVO.Net.DM.Bipro.Produktbaustein.Krankenversicherung;
-using SYRIVO.Net.DM.Bipro.Krankenversicherung.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Krankenversicherung;
-using SYRIVO.Net.BL.Krankenversicherung.Search;
 using System.IO.Compression;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
@@ -201,7 +192,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                     beitragVkp.Betrag = 0;
                     foreach (BT_Produkt hvProdukt in hvVkp.Produkt)
                     {
-                        hvVkp.GetBeitrag(BT_ST_Zahlungsweise.monatlich, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
+                        hvVkp.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01);
 
                         //Der Beitrag eines unkapitels wird auf dem höchsten elementar aufsummiert
                         foreach (BT_Beitrag beitragProdukt in hvProdukt.Beitrag
