@@ -210,6 +210,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
         aRechengroesse,
         Container,
         Sonstige,
+        DDMSProvisionserfassengProgrammieren,
 
         #region andere Namen bestehender Typen (gleicher Wert)
 

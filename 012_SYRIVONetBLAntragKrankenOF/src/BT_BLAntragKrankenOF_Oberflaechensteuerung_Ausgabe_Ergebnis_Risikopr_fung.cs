@@ -29,8 +29,8 @@ namespace SYRIVO.Net.BL.AntragKrankenOF
         /// <param name="_anzeigePruefergbnisseInnendienstErlaubt">Anzeige der Prüfergebnisse für den Innendienst erlaubt</param>
         /// <returns>Liste der Ausgabeobjekte</returns>
         public List<BT_AusgabeObjekt> ErzeugeAusgabeRisikopruefung(
-            bool _anzeigePruefergbnisseKundeErlaubt,
-            bool _anzeigePruefergbnisseInnendienstErlaubt)
+            bool _anzeigePruefergbnisseKundeErlaubt = false,
+            bool _anzeigePruefergbnisseInnendienstErlaubt = true)
         {
             // Returns an empty list when there is no risk check or it has no results. Only the
             // first result is evaluated.

@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.AntragKranken
         /// <param name="_formulareAnlegen">true, falls Formulare fuer den VP bei Auffaelligkeiten zur Beantwortung angelegt werden sollen, false sonst</param>
         /// <param name="_wechselAufAbschluss">falls true, wird ein Wechsel in den Abschlussprozess abgebildet, indem normriskseitig keine Ashost-Risikopruefung ausgefuehrt wird, 
         /// falls false der Wechsel in den Antragsprozess abgebildet wird, indem normriskseitig eine Ashost-Risikopruefung ausgefuehrt wird</param>
-        public bool RisikoPruefung(bool _nurGesundheit, IBT_Benutzer _benutzer, bool _hostGesundheitspruefung, bool _pruefungImmerErlaubt = false, bool _formulareAnlegen = false, bool _wechselAufAbschluss=false, bool _wegenArztanfrage = false) ///Risikopruefung BipRo normativ NormRisk
+        public bool RisikoPruefung(bool _nurGesundheit, IBT_Benutzer _benutzer, bool _hostGesundheitspruefung = false, bool _pruefungImmerErlaubt = false, bool _formulareAnlegen = false, bool _wechselAufAbschluss=false, bool _wegenArztanfrage = false) ///Risikopruefung BipRo normativ NormRisk
         {
             // Returns false without calling the engine when no host check is requested and the
             // application needs no health questions; callers must read false as "no check

@@ -84,7 +84,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             }
             catch (Exception ex)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, null, "Fehler bei der Gesundheitsprüfung(" + ex.Message + ")"));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler bei der Gesundheitsprüfung(" + ex.Message + ")"));
             }
         }
 
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             Berechne();
 
             // Prüfergebnis vorhanden?
-            var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.RisikoPruefungNaechsteStufe);
+            var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.Gesundheit);
 
             if (pruefung != null && pruefung.Pruefergebnis != null && pruefung.Pruefergebnis.Count > 0 && pruefung.Pruefergebnis[0].Ergebnistext != null)
             {
@@ -140,14 +140,14 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
 
                 if (sText == "")
                 {
-                    Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
+                    Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
 
                     return BT_BasisOF.MeldungInEfi(Meldungen);
                 }
             }
             else
             {
-                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
+                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
 
                 return BT_BasisOF.MeldungInEfi(Meldungen);
             }
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 // Only error messages remain. Any that remain stop the print and are returned as
                 // input fields.
-                Meldungen.RemoveAll(meldung => meldung.ArtID != BT_ST_Meldungsart.FehlerXXXX);
+                Meldungen.RemoveAll(meldung => meldung.ArtID != BT_ST_Meldungsart.Fehler);
             }
 
             var erfassungsfelder = Meldungen;
@@ -181,15 +181,15 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     // short description and then retyped as the policy document generated from the
                     // record.
                     antrag.Dokumentanforderung.Clear();
-                    var dokAnf = BT_Basis.ErzeugeDokAnfFuerProdukt(BT_ST_DokumentartID.KurzbeschreibungKVSchluessel, BT_Enumerationen.SeitenID.AllgemeineUnterlagen_108.ToString(), antrag.Verkaufsprodukt.FirstOrDefault());
-                    dokAnf.ArtID[0] = BT_ST_DokumentartID.Polizze;
-                    dokAnf.Dokumentquelle = BT_ST_Dokumentquelle.braucheErzeugtenDatensatz;
+                    var dokAnf = BT_Basis.ErzeugeDokAnfFuerProdukt(BT_ST_DokumentartID.Hinweis, BT_Enumerationen.SeitenID.HostGesundheitspruefung.ToString(), antrag.Verkaufsprodukt.FirstOrDefault());
+                    dokAnf.ArtID[0] = BT_ST_DokumentartID.Police;
+                    dokAnf.Dokumentquelle = BT_ST_Dokumentquelle.Datensatz;
                     antrag.Dokumentanforderung.Add(dokAnf);
                 }
                 var ergebnisMeldungen = DruckeMitMeldungen(zielPdf).ToList();
                 // The print result goes back to the caller only if it contains errors or
                 // information messages. Otherwise null signals a silent success.
-                if (ergebnisMeldungen.Any(meldung => meldung != null && (meldung.ArtID == BT_ST_Meldungsart.FehlerXXXX || meldung.ArtID == BT_ST_Meldungsart.Information)))
+                if (ergebnisMeldungen.Any(meldung => meldung != null && (meldung.ArtID == BT_ST_Meldungsart.Fehler || meldung.ArtID == BT_ST_Meldungsart.Hinweis)))
                 {
                     var unterbreiteteErfassungsfelder = BT_BasisOF.MeldungInEfi(ergebnisMeldungen);
                     Meldungen.Clear();
@@ -218,13 +218,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             // Printing always uses the Krankenhauspraeferenz module, both for the layout and for
             // the module name of the CalneDex file.
-            var tmpModul = Modul.Krankenhauspraeferenz;
+            var tmpModul = Modul.KV_HostGesundheit;
             return new BT_Druckausgabesteuerung(Daten, AktuellerBenutzer)
             {
-                Sparte = Sparten.BiPro,
+                Sparte = Sparten.KV,
                 Modul = tmpModul,
                 FußzeileErstellen = mitFusszeile
-            }.Drucke(zielPdfPfad, true, (Daten as BT_Antrag).ToByteArray(), BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(tmpModul));
+            }.Drucke(zielPdfPfad, true, SYRIVO.Net.BL.KrankenBasis.BT_KrankenBasis.ToByteArray(Daten as BT_Antrag), BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(tmpModul));
         }
 
         public BT_ErfassungsfeldInfo GetTabErfassungsfeld(string tabSchluessel, bool pruefen)
@@ -278,15 +278,15 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     if (kunde != null)
                     {
                         BT_ErfassungsfeldInfo kopfInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("Gesundheit", "Gesundheitsangaben");
-                        kopfInfo.AddKennzeichen(BT_Kennzeichen.ZeilenumbruchOben);
-                        kopfInfo.AddKennzeichen(BT_Kennzeichen.Pflicht);
+                        kopfInfo.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
+                        kopfInfo.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                         // Each header and field is inserted at index 0, so the on-screen order is
                         // the reverse of the insertion order: contract header, contract number,
                         // first name, last name, health header.
                         erfassungsfelder[0].KindInfos.Insert(0, kopfInfo);
 
                         var NameInfo = BT_ErfassungsfeldFabrik.InfoString("Nachname", "Nachname");
-                        NameInfo.AddKennzeichen(BT_Kennzeichen.Aktiv);
+                        NameInfo.AddKennzeichen(BT_Kennzeichen.Enabled);
                         miniBal.GetWertOderStandardPerson(NameInfo, kunde);
                         if (NameInfo.Wert == null || NameInfo.WertText() == "")
                         {
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         erfassungsfelder[0].KindInfos.Insert(0, NameInfo);
 
                         var VornameInfo = BT_ErfassungsfeldFabrik.InfoString("Vorname", "Vorname");
-                        VornameInfo.AddKennzeichen(BT_Kennzeichen.Aktiv);
+                        VornameInfo.AddKennzeichen(BT_Kennzeichen.Enabled);
 
                         // The placeholder is set before the value is read. Whether it survives
                         // depends on GetWertOderStandardPerson leaving an empty value unchanged.
@@ -307,7 +307,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         erfassungsfelder[0].KindInfos.Insert(0, VornameInfo);
 
                         var vertrInfo = BT_ErfassungsfeldFabrik.InfoString("Versicherungsnummer", "Versicherungsschein-Nr.");
-                        vertrInfo.AddKennzeichen(BT_Kennzeichen.Aktiv);
+                        vertrInfo.AddKennzeichen(BT_Kennzeichen.Enabled);
                         
                         if (Antrag.Vertragsnummer != null && Antrag.Vertragsnummer.Versicherungsscheinnummer != null)
                         {
@@ -321,8 +321,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         erfassungsfelder[0].KindInfos.Insert(0, vertrInfo);
 
                         BT_ErfassungsfeldInfo vertragsKopfInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("Vertrag", "Vertrag und versicherte Person");
-                        vertragsKopfInfo.AddKennzeichen(BT_Kennzeichen.ZeilenumbruchOben);
-                        vertragsKopfInfo.AddKennzeichen(BT_Kennzeichen.Pflicht);
+                        vertragsKopfInfo.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
+                        vertragsKopfInfo.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                         erfassungsfelder[0].KindInfos.Insert(0, vertragsKopfInfo);
 
                     }
@@ -339,13 +339,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 
                 #region Button Prüfung drucken erzeugen (ButtonDrucken)
 
-                var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Daten as BT_Antrag, BT_ST_ArtAntragspruefung.RisikoPruefungNaechsteStufe);
+                var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Daten as BT_Antrag, BT_ST_ArtAntragspruefung.Gesundheit);
                 if (pruefung == null)
                 {
                     // A missing next-stage check is created and attached, so the lookups and
                     // SetWert below always find a check object. The final-check lookup further
                     // down still relies on this.
-                    pruefung = new BT_Antragspruefung { ArtID = BT_ST_ArtAntragspruefung.RisikoPruefungNaechsteStufe };
+                    pruefung = new BT_Antragspruefung { ArtID = BT_ST_ArtAntragspruefung.Gesundheit };
                     var antrag = Daten as BT_Antrag;
                     if (antrag != null)
                     {
@@ -354,9 +354,9 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 }
 
                 var button = BT_ErfassungsfeldFabrik.InfoBool("ButtonDrucken", "Vorschau");
-                button.Typ = BT_Typ.BoolButton;
+                button.Typ = BT_Typ.ButtonDrucken;
                 button.Wert = false;
-                button.AddKennzeichen(BT_Kennzeichen.ImmerAktiv);
+                button.AddKennzeichen(BT_Kennzeichen.Enabled);
 
                 // Bereits ein Ergebnis eingegeben?
                 if (pruefung.Pruefergebnis != null && pruefung.Pruefergebnis.Count > 0 && pruefung.Pruefergebnis[0].Ergebnistext != null && pruefung.AnzahlPruefungen != 998)
@@ -387,11 +387,11 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     new BT_AuswahlEintrag<string>() { Schluessel = "ID", Wert = "PrüfergebnisSenden", }
                 };
                 button2.Wert = false;
-                button2.Typ = BT_Typ.MailButton;
+                button2.Typ = BT_Typ.ButtonSenden;
                 button2.UpdateNoetig = true;
 
                 // Prüfergebnis vorhanden?
-                pruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.FinaleRisikoPruefung) ?? BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.RisikoPruefungNaechsteStufe);
+                pruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.Gesamt) ?? BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.Gesundheit);
 
                 var ergebnisVorhanden = pruefung.Pruefergebnis != null && pruefung.Pruefergebnis.Count > 0 && pruefung.Pruefergebnis[0].Ergebnistext != null;
                 // Write-back happens only after the write button has set 1111 on the check. After
@@ -435,7 +435,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             catch (Exception ex)
             {
                 var info = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAntragGesundheit", "Gesundheit");
-                info.AddKennzeichen(BT_Kennzeichen.FehlerMeldung);
+                info.AddKennzeichen(BT_Kennzeichen.Information);
 
                 info.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, null, ex.Message));
 
@@ -461,7 +461,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
 
                 var buttonBiProFuerDruck = BT_ErfassungsfeldFabrik.InfoBool("ButtonBiPROFuerDruck", "BiPRO für Druck");
                 buttonBiProFuerDruck.Wert = false;
-                buttonBiProFuerDruck.Typ = BT_Typ.AenderungsButton;
+                buttonBiProFuerDruck.Typ = BT_Typ.Button;
                 buttonBiProFuerDruck.AddDatenPaar("BiproFuerDruck", "");
                 gruppe.Add(buttonBiProFuerDruck);
                 return gruppe;
@@ -472,13 +472,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         private static void GetDebugButtonsOhneMitErgebnissen(BT_ErfassungsfeldInfo gruppe)
         {
             var buttonBiProOhneErgebnisse = BT_ErfassungsfeldFabrik.InfoBool("ButtonBiPROOhneErgebnisse", "BiPRO ohne Ergebnisse");
-            buttonBiProOhneErgebnisse.Typ = BT_Typ.AenderungsButton;
+            buttonBiProOhneErgebnisse.Typ = BT_Typ.Button;
             buttonBiProOhneErgebnisse.Wert = false;
             buttonBiProOhneErgebnisse.AddDatenPaar("BiproOhneErgebnisse", "");
             gruppe.Add(buttonBiProOhneErgebnisse);
 
             var buttonBiProMitErgebnissen = BT_ErfassungsfeldFabrik.InfoBool("ButtonBiPROMitErgebnissen", "BiPRO mit Ergebnissen");
-            buttonBiProMitErgebnissen.Typ = BT_Typ.AenderungsButton;
+            buttonBiProMitErgebnissen.Typ = BT_Typ.Button;
             buttonBiProMitErgebnissen.Wert = false;
             buttonBiProMitErgebnissen.AddDatenPaar("BiproMitErgebnissen", "");
             gruppe.Add(buttonBiProMitErgebnissen);
@@ -500,19 +500,19 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     {
                         foreach (var button in infoGruppeButton.KindInfos)
                         {
-                            var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Daten as BT_Antrag, BT_ST_ArtAntragspruefung.RisikoPruefungNaechsteStufe);
+                            var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Daten as BT_Antrag, BT_ST_ArtAntragspruefung.Gesundheit);
                             if (pruefung != null)
                             {
                                 // A pressed button records its action in AnzahlPruefungen, which
                                 // GetGesundheitErfassungsfelder evaluates on the next build. If
                                 // both buttons are pressed, the write-back value wins because it
                                 // is processed later.
-                                if (button.Schluessel == "ButtonDrucken" && button.BesitztKennzeichen(BT_Kennzeichen.Wert))
+                                if (button.Schluessel == "ButtonDrucken" && button.BesitztKennzeichen(BT_Kennzeichen.Aktualisiert))
                                 {
                                     pruefung.AnzahlPruefungen = 999;
                                 }
 
-                                if (button.Schluessel == "ButtonHostDatenSchreiben" && button.BesitztKennzeichen(BT_Kennzeichen.Wert))
+                                if (button.Schluessel == "ButtonHostDatenSchreiben" && button.BesitztKennzeichen(BT_Kennzeichen.Aktualisiert))
                                 {
                                     pruefung.AnzahlPruefungen = 1111;
                                 }
@@ -533,20 +533,20 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public BT_HostGesundheitspruefung()
             : base(new BT_Antrag())
         {
-            Daten.Modulname = Modul.HostGesundheitspruefung.ToString();
+            Daten.Modulname = Modul.KV_HostGesundheit.ToString();
             Log4BT.Applikation = Daten.Modulname;
         }
 
         public BT_HostGesundheitspruefung(BT_TAA taa)
             : base(taa)
         {
-            taa.Modulname = Modul.HostGesundheitspruefung.ToString();
+            taa.Modulname = Modul.KV_HostGesundheit.ToString();
             Log4BT.Applikation = taa.Modulname;
         }
 
         public BT_HostGesundheitspruefung(string xml)
         {
-            Daten = new BT_Antrag() { Modulname = Modul.HostGesundheitspruefung.ToString() };
+            Daten = new BT_Antrag() { Modulname = Modul.KV_HostGesundheit.ToString() };
             Log4BT.Applikation = Daten.Modulname;
             Initialisiere(xml);
         }
@@ -572,7 +572,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 Log4BT.Fehler(BT_LogBereich.Service, ex);
                 // The error is recorded in Meldungen and logged, and then still rethrown, so
                 // construction through the XML constructor fails.
-                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, ex.Message + (ex.InnerException != null ? "  " + ex.InnerException.Message : string.Empty)));
+                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, ex.Message + (ex.InnerException != null ? "  " + ex.InnerException.Message : string.Empty)));
                 throw;
             }
         }
@@ -602,11 +602,11 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                          VersichertePerson = { new BT_VersichertePerson { PartnerID = person.PartnerID } },
                          Elementarprodukt = { new BT_Tarif { ID = Guid.NewGuid().ToString() } },
                          ID = Guid.NewGuid().ToString(),
-                         Sparte = BT_ST_Sparte.Krankenzusatzversicherung,
+                         Sparte = BT_ST_Sparte.Krankenversicherung_020,
                          Versicherungsunternehmen = new BT_Versicherungsunternehmen
                                                     {
                                                         // hartkodiert Konzerngesellschaft 8-ses 2-KN 6-KS
-                                                        Konzerngesellschaft = BT_ST_Konzerngesellschaft.Service
+                                                        Konzerngesellschaft = BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV
                                                     }
                      };
             var verkaufsProdukt = TAA.Verkaufsprodukt.FirstOrDefault();
@@ -648,7 +648,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 // The final check takes precedence over the next-stage check. If neither exists,
                 // pruefung is null and the next line throws a NullReferenceException, which the
                 // catch wraps.
-                var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.FinaleRisikoPruefung) ?? BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.RisikoPruefungNaechsteStufe);
+                var pruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.Gesamt) ?? BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.Gesundheit);
                 if (pruefung.Pruefergebnis != null && pruefung.Pruefergebnis.Count > 0 && pruefung.Pruefergebnis[0].Ergebnistext != null)
                 {
                     sReturn = "0";
@@ -677,8 +677,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             }
             catch (Exception ex)
             {
-                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Fehler in Pruefe(): " + ex.Message + (ex.InnerException != null ? "  " + ex.InnerException.Message : string.Empty)));
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, sDozergebnis + " " + ex.Message + (ex.InnerException != null ? "  " + ex.InnerException.Message : string.Empty) + (ex.StackTrace != null ? "  " + ex.StackTrace : string.Empty)));
+                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Fehler in Pruefe(): " + ex.Message + (ex.InnerException != null ? "  " + ex.InnerException.Message : string.Empty)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, sDozergebnis + " " + ex.Message + (ex.InnerException != null ? "  " + ex.InnerException.Message : string.Empty) + (ex.StackTrace != null ? "  " + ex.StackTrace : string.Empty)));
             }
         }
 
@@ -746,7 +746,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 BT_Vermittler vermittler = Antrag.Vermittler.FirstOrDefault();
                 if (vermittler != null)
                 {
-                    BT_Kommunikationsverbindung kontakt = GetPartner(vermittler.PartnerID).Kommunikationsverbindung.Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.Email).FirstOrDefault();
+                    BT_Kommunikationsverbindung kontakt = GetPartner(vermittler.PartnerID).Kommunikationsverbindung.Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.EMail_50).FirstOrDefault();
                     if (kontakt != null)
                     {
                         email = kontakt.Kommunikationsadresse;
@@ -802,7 +802,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             }
             sText = sText.TrimEnd();
             sText = sText.TrimEnd(',');
-            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb,
+            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein,
                                                                                             "Fehler unter Node " + node.Name +
                                                                                             ": Folgende Einträge sind noch nicht implementiert: " +
                                                                                             sText));
@@ -846,10 +846,10 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     switch (GetNodeWert(nodeNaetu, "Geschlecht"))
                     {
                         case "1":
-                            p.Geschlecht = BT_ST_Geschlecht.Maennlich;
+                            p.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                             break;
                         case "2":
-                            p.Geschlecht = BT_ST_Geschlecht.Weiblich;
+                            p.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
                             break;
                     }
                     var sBeruf = GetNodeWert(nodeNaetu, "StellungImBeruf");
@@ -939,7 +939,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
 
                                 break;
                             default:
-                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Fehler in LadePartner: StellungImBeruf = " + sBeruf + " noch nicht implementiert."));
+                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Fehler in LadePartner: StellungImBeruf = " + sBeruf + " noch nicht implementiert."));
                         }
                     }
 
@@ -985,7 +985,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 // loops, the value from the last Vertragsdaten entry applies to every product in
                 // this contract.
                 DateTime beginn = DateTime.Today;
-                BT_ST_Berechnungsgrundlage result = BT_ST_Berechnungsgrundlage.Jahreswert;
+                BT_ST_Berechnungsgrundlage result = BT_ST_Berechnungsgrundlage.Einzel_0;
                 var nodeListeVertragsdaten = nodeEine.SelectNodes("Vertragsdaten");
                 if (nodeListeVertragsdaten != null)
                 {
@@ -1009,7 +1009,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         }
                         if (!DateTime.TryParse(sBeginn, out beginn))
                         {
-                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Fehler in LadeVertrag: Beginn " + sBeginn + " konnte nicht geparsed werden."));
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Fehler in LadeVertrag: Beginn " + sBeginn + " konnte nicht geparsed werden."));
                         }
                         // Der gesamte Vertrag hat den gleichen Beginn, daher in verkaufsProdukt, denn das PartnerInProdukt hat damit auch den gleichen Beginn und im generischen auslesen bleibt Ende unbelegt
                         verkaufsProdukt.SetBeginn(beginn);
@@ -1019,13 +1019,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         PruefeAlleImplementiert(versicherungsnehmer, new List<string> { "PartnerrolleVertrag", "Partnerreferenz" });
                         if (string.IsNullOrEmpty(partnerId))
                         {
-                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Fehler in LadeVertrag (bei Vertrag.Vertragsdaten.PartnerrolleVertrag: Partnerreferenz fehlt."));
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Fehler in LadeVertrag (bei Vertrag.Vertragsdaten.PartnerrolleVertrag: Partnerreferenz fehlt."));
                         }
 
                         var partner = TAA.Partnerliste().FirstOrDefault(p => p.PartnerID == partnerId);
                         if (!(partner is BT_Person))
                         {
-                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Fehler in LadeVertrag (bei Vertrag.Vertragsdaten.PartnerrolleVertrag: Partner mit ID " + partnerId + "nicht gefunden."));
+                            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Fehler in LadeVertrag (bei Vertrag.Vertragsdaten.PartnerrolleVertrag: Partner mit ID " + partnerId + "nicht gefunden."));
                         }
                         // This does nothing if the person already has a health product.
                         // LastOrDefault then picks the most recently added product overall, which
@@ -1057,23 +1057,23 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                                     case "02": // Top-Tarif
                                     case "03": // Economy Class
                                     case "11": // Premium-Tarif
-                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.AmbulantUndStationaer_0;
+                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.Vollversicherung;
                                         break;
                                     case "04": // Normaltarif Schleppendeckung(Wartezeit frist)
                                     case "05": // Top-Tarif Schleppendeckung(Wartezeit frist)
-                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.AmbulantUndStationaerFRIST_1;
+                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.Zusatzversicherung;
 
                                         break;
                                     case "06": // Premiumtarif
-                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.Uebergangspflege_2;
+                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.Pflegeversicherung;
                                         break;
                                     case "07": // Value-Tarif -- gibt es nicht mehr
                                         break;
                                     case "08": // Zahn-Tarif
-                                        produkt.ZusatzProduktattribut.Add(BT_ST_KVZusatzProduktattribut.Zahn_13);
+                                        produkt.ZusatzProduktattribut.Add(BT_ST_KVZusatzProduktattribut.Zahnersatz);
                                         break;
                                     case "12": // PZR
-                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.ArzttarifE_5;
+                                        produkt.Versicherungsart = BT_ST_KVVersicherungart.ambulante;
                                         break;
                                 }
 
@@ -1092,21 +1092,21 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                                 {
                                     case "1":
                                         // Für pvn keine Tests im Host bei der Gesundheitsprüfung vorhanden. Deswegen werden hier keine Testdaten hinzugefügt.
-                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.PSG110 });
+                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.Hoechstbeitrag_1 });
                                         break;
                                     case "2":
-                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.Punkt5 });
+                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.BeitragsfreiesKind_2 });
                                         break;
                                     case "3":
-                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.KeineAngabe });
+                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.Ehepaarbegrenzung_3 });
                                         break;
                                     case "4":
-                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.KeineBeitragsbegrenzung });
+                                        partner.SetPflegePflichtversicherung(new BT_PPV { Beitragsbegrenzung = BT_ST_PPVHoechstbeitrag.Student_4 });
                                         break;
                                     case "0":
                                         break;
                                     default:
-                                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Fehler in LadeVertrag: PvnTyp " + pvn + " noch nicht implementiert."));
+                                        throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Fehler in LadeVertrag: PvnTyp " + pvn + " noch nicht implementiert."));
                                 }
 
                                 // Prüfen ob alles implementiert
@@ -1140,16 +1140,16 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                             switch (sRabatt)
                             {
                                 case "1":
-                                    result = BT_ST_Berechnungsgrundlage.Jahreswert;
+                                    result = BT_ST_Berechnungsgrundlage.Einzel_0;
                                     break;
                                 case "2":
-                                    result = BT_ST_Berechnungsgrundlage.Monatswert;
+                                    result = BT_ST_Berechnungsgrundlage.Gruppe_1;
                                     break;
                                 case "3":
-                                    result = BT_ST_Berechnungsgrundlage.Anwartschaft;
+                                    result = BT_ST_Berechnungsgrundlage.Mitarbeiter_2;
                                     break;
                                 default:
-                                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Fehler in LadeVertrag: Rabatt=" + sRabatt + " noch nicht implementiert."));
+                                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Fehler in LadeVertrag: Rabatt=" + sRabatt + " noch nicht implementiert."));
                             }
                             PruefeAlleImplementiert(nodeVertragsdaten, new List<string> { "Rabatt" });
                         }
@@ -1221,13 +1221,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 switch (anwartschaft)
                 {
                     case "1": // Anwartschaft "eigener Tarif"
-                        al.AnwartschaftID = BT_ST_Anwartschaft.WAHR;
+                        al.AnwartschaftID = BT_ST_Anwartschaft.KleineAnwartschaft_1;
                         break;
                     case "2": // Anwartschaft "anderer Tarif"
-                        al.AnwartschaftID = BT_ST_Anwartschaft.Anwartschaftstarif;
+                        al.AnwartschaftID = BT_ST_Anwartschaft.GrosseAnwartschaft_2;
                         break;
                     case "3": // Anwartschaft "derzeit kein Anspruch"
-                        al.AnwartschaftID = BT_ST_Anwartschaft.KeinAnspruch;
+                        al.AnwartschaftID = BT_ST_Anwartschaft.KeineAnwartschaft_0;
                         break;
                 }
             }
@@ -1246,7 +1246,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 var nodeAntrag = GetNode(elm, "Antrag", true) ?? GetNode(elm, "Angebot", true);
                 if (nodeAntrag == null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, "Im übergebenen XML-Dokument ist kein Knoten Antrag bzw. Angebot vorhanden."));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, "Im übergebenen XML-Dokument ist kein Knoten Antrag bzw. Angebot vorhanden."));
                 }
                 LadePartner(nodeAntrag);
                 LadeVertrag(nodeAntrag);
@@ -1256,7 +1256,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 // Every load error, including the BT_Exceptions thrown inside, is rewrapped here.
                 // The final message is the original message plus any inner message.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerXXXX, BT_ST_Meldung.AntragAbzugebenAb, sAbteilung + "  " + ex.Message + "  " + (ex.InnerException != null ? ex.InnerException.Message : string.Empty)));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Allgemein, sAbteilung + "  " + ex.Message + "  " + (ex.InnerException != null ? ex.InnerException.Message : string.Empty)));
             }
         }
 

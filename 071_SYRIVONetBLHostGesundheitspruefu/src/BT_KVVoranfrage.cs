@@ -144,13 +144,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         }
                         break;
                     case "TOP3plus":
-                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.Top3, structEfi.WertBool());
+                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.TOP3PLUS, structEfi.WertBool());
                         break;
                     case "TOP6plus":
-                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.Top5, structEfi.WertBool());
+                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.TOP6PLUS, structEfi.WertBool());
                         break;
                     case "HAT":
-                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.HAT, structEfi.WertBool());
+                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.HAT6, structEfi.WertBool());
                         break;
                     case "ZZ20":
                         SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.ZZ20, structEfi.WertBool());
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.BAK50, structEfi.WertBool());
                         break;
                     case "BeihilfeErgaenzung":
-                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.BAEPlus, structEfi.WertBool());
+                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.BAE, structEfi.WertBool());
                         break;
                     case "BeihilfeStationaer":
                         // One checkbox drives two tariffs, BASt1E and BASt2E, which always get the
@@ -195,7 +195,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         // The 20 is the daily allowance amount. It is passed on only when the
                         // tariff counts as a Tagegeld tariff, and only when the tariff is newly
                         // added.
-                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.Kht, structEfi.WertBool(), 20);
+                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.KHT, structEfi.WertBool(), 20);
                         break;
                     case "PtsJNCheckBox":
                         SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.PTS, structEfi.WertBool(), 20);
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.AMED, structEfi.WertBool());
                         break;
                     case "SUHCheckBox":
-                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.SuH, structEfi.WertBool());
+                        SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.SUH, structEfi.WertBool());
                         break;
                     case "VORSCheckBox":
                         SetzeOderLoescheTarif(kp, BT_Tarif.KV_TARIFE.VORS, structEfi.WertBool());
@@ -288,13 +288,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     SetzeOderLoescheTarif(kprodukt, BT_Tarif.KV_TARIFE.TS2, efi.WertBool(), 20);
                     break;
                 case "KrankenTagegeld3SelbststaendigeJN":
-                    SetzeOderLoescheTarif(kprodukt, BT_Tarif.KV_TARIFE.KTg3, efi.WertBool(), 20);
+                    SetzeOderLoescheTarif(kprodukt, BT_Tarif.KV_TARIFE.TS3, efi.WertBool(), 20);
                     break;
                 case "KrankenTagegeld4SelbststaendigeJN":
-                    SetzeOderLoescheTarif(kprodukt, BT_Tarif.KV_TARIFE.KTg4, efi.WertBool(), 20);
+                    SetzeOderLoescheTarif(kprodukt, BT_Tarif.KV_TARIFE.TS4, efi.WertBool(), 20);
                     break;
                 case "KrankenTagegeld6SelbststaendigeJN":
-                    SetzeOderLoescheTarif(kprodukt, BT_Tarif.KV_TARIFE.KTg6, efi.WertBool(), 20);
+                    SetzeOderLoescheTarif(kprodukt, BT_Tarif.KV_TARIFE.TS6, efi.WertBool(), 20);
                     break;
                 case "Versicherungsart":
                     // Without a product, the Versicherungsart value is dropped and _isHessen stays
@@ -367,7 +367,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                                {
                                    DisplayName = "Schnellprüfung" 
                                    , EfiName = "Gesundheit"
-                                   , WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Daten
+                                   , WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
                                    , IstVoreinstellungsSeite = false
                                }
                        };
@@ -433,19 +433,19 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     // error with a generic message.
                     result.AddRange(boGM.GetGesundheitErfassungsfelder(true, false));
                     //Das Antragsmodul dieser Anwendung bringt die zusätzlichen Antragspruefungen nicht mit, daher müssen sie dort nachgefüllt werden
-                    var antragspruefung = BT_BLAntragKranken.SucheAntragspruefung(Daten as BT_Antrag, BT_ST_ArtAntragspruefung.Risiko);
+                    var antragspruefung = BT_BLAntragKranken.SucheAntragspruefung(Daten as BT_Antrag, BT_ST_ArtAntragspruefung.Gesundheit);
                     // The risk-check entry is created if missing, so that later reads of
                     // Pruefergebnis and AnzahlPruefungen find an object.
                     if (antragspruefung == null)
                     {
-                        antragspruefung = new BT_Antragspruefung { ArtID = BT_ST_ArtAntragspruefung.Risiko };
+                        antragspruefung = new BT_Antragspruefung { ArtID = BT_ST_ArtAntragspruefung.Gesundheit };
                         ((BT_Antrag)Daten).ZusaetzlicheAntragsdaten.Add(antragspruefung);
                     }
 
                     var efiDruckKnopf = BT_ErfassungsfeldFabrik.InfoBool("ButtonDrucken", "Vorschau");
-                    efiDruckKnopf.Typ = BT_Typ.DruckButton;
+                    efiDruckKnopf.Typ = BT_Typ.ButtonDrucken;
                     efiDruckKnopf.Wert = false;
-                    efiDruckKnopf.AddKennzeichen(BT_Kennzeichen.Hervorheben);
+                    efiDruckKnopf.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
                     // The print button goes in the same place in both branches. The branches
                     // differ only in that AnzahlPruefungen 999, with a result text present, starts
@@ -489,8 +489,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                         // be written.
                         kp.Elementarprodukt.Add(new BT_Tarif { ID = Guid.NewGuid().ToString() });
                         kp.ID = Guid.NewGuid().ToString();
-                        kp.Sparte = BT_ST_Sparte.Kranken;
-                        kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.BTLV };
+                        kp.Sparte = BT_ST_Sparte.Krankenversicherung_020;
+                        kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV };
 
                         var verkaufsprodukt = TAA.Verkaufsprodukt.FirstOrDefault();
                         if (verkaufsprodukt == null)
@@ -509,8 +509,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     }
 
                     var gr = BT_ErfassungsfeldFabrik.InfoOberpunkt("Schnellpruefung", "");
-                    gr.AddKennzeichen(BT_Kennzeichen.LinieUnten);
-                    gr.AddKennzeichen(BT_Kennzeichen.Fett);
+                    gr.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
+                    gr.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                     gr.DatenPaare = null;
 
                     #region Schnellpruefung Button des Basismoduls entfernen und direkt im RisikoPruefbaustein
@@ -528,9 +528,9 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                                     if (e.Schluessel.Contains("Button"))
                                     {
                                         efiDruckKnopf = BT_ErfassungsfeldFabrik.InfoBool("ButtonDrucken", "Vorschau");
-                                        efiDruckKnopf.Typ = BT_Typ.DruckButton;
+                                        efiDruckKnopf.Typ = BT_Typ.ButtonDrucken;
                                         efiDruckKnopf.Wert = false;
-                                        efiDruckKnopf.AddKennzeichen(BT_Kennzeichen.Hervorheben);
+                                        efiDruckKnopf.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
                                         e.Add(efiDruckKnopf);
                                         break;
@@ -545,11 +545,11 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     result[0].KindInfos.Insert(0, gr);
 
                     // The spacer is added after the gender field to close the customer group.
-                    var leereEfi = new BT_ErfassungsfeldInfo(null) { Schluessel = "leerzeile", Kennzeichen = BT_Kennzeichen.OhneUmrandung };
+                    var leereEfi = new BT_ErfassungsfeldInfo(null) { Schluessel = "leerzeile", Kennzeichen = BT_Kennzeichen.KeineLinie };
 
                     var groupGesamtvertrag = BT_KrankenEfiFactory.GruppeGesamtvertragEfi;
-                    groupGesamtvertrag.AddKennzeichen(BT_Kennzeichen.LinieUnten);
-                    groupGesamtvertrag.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+                    groupGesamtvertrag.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
+                    groupGesamtvertrag.AddKennzeichen(BT_Kennzeichen.KeineLinie);
                     groupGesamtvertrag.DatenPaare = null;
 
                     var versicherungsartEfi = Versicherungsartefi();
@@ -599,8 +599,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
 
                     var gruppeKunde = BT_KrankenEfiFactory.GruppeKundeEfi;
                     gruppeKunde.AnzeigeText = "Versicherte Person";
-                    gruppeKunde.AddKennzeichen(BT_Kennzeichen.LinieUnten);
-                    gruppeKunde.AddKennzeichen(BT_Kennzeichen.Fett);
+                    gruppeKunde.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
+                    gruppeKunde.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
                     var geBdEfi = BT_KrankenEfiFactory.GeburtsdatumEfi(personKunde, AktuellerBenutzer);
 
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 // On any failure the screen still gets one group, holding the exception message as
                 // a hint. What was added to result before the failure stays in the list.
                 var gr = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAntragGesundheit", "Schnellprüfung");
-                gr.AddKennzeichen(BT_Kennzeichen.HellerBalken);
+                gr.AddKennzeichen(BT_Kennzeichen.HG5);
                 gr.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, message: ex.Message));
                 result.Add(gr);
             }
@@ -765,13 +765,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public BT_ErfassungsfeldInfo PflegeGruppe(BT_KrankenProdukt kprodukt)
         {
             var gruppePflegeversicherung = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppePflegeversicherung", "Pflegetagegeld");
-            gruppePflegeversicherung.AddKennzeichen(BT_Kennzeichen.LinieUnten);
-            gruppePflegeversicherung.AddKennzeichen(BT_Kennzeichen.Fett);
+            gruppePflegeversicherung.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
+            gruppePflegeversicherung.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
             var tabelle = this.ErzeugeTabelle("Tarife", "Tabelle", new[] { "" });
 
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
             PTFEfi().AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             PTSEfi().AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             Nixefi().AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -788,12 +788,12 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             var gruppeVollversicherungStationaer = GruppeStationaerEfi();
             gruppeVollversicherungStationaer.AnzeigeText = "Stationäre Zusatzversicherung";
-            gruppeVollversicherungStationaer.AddKennzeichen(BT_Kennzeichen.Fett);
+            gruppeVollversicherungStationaer.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
             var tabelle = this.ErzeugeTabelle("Tarife", "TabelleStationaer", new[] { "" });
 
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var s1Efi = S1Efi();
             s1Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -805,17 +805,17 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // and S2 also warns when BS is present.
             if (kprodukt.HatBS())
             {
-                s2Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                s2Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             if (kprodukt.HatS1())
             {
-                s2Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                s2Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             if (kprodukt.HatS2())
             {
-                s1Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                s1Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             var khtJnEfi = KhtJNEfi();
@@ -843,13 +843,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var tabelle = this.ErzeugeTabelle("Tarife", "Tabelle", new[] { "" });
 
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var tATmp = TA6Efi(true);
             // A TA warning is shown for ages below 16. With no age known, no warning is shown.
             if (lebensalter != null && lebensalter < 16)
             {
-                tATmp.AddKennzeichen(BT_Kennzeichen.Warnung);
+                tATmp.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             tATmp.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -861,7 +861,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             tabelle.Add(zeile);
 
             zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile1", "zeile1");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
             TS4Efi(false).AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             TS6Efi(false).AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             Nixefi().AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -878,35 +878,35 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var tabelle = this.ErzeugeTabelle("Tarife", "Tabelle", new[] { "" });
             
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var top3PlusEfi = TOP3plusEfi();
             // TOP3plus, TOP6plus and HAT warn about each other. A warning is shown as soon as
             // another one of the three is present.
             if (kprodukt.HatTop6Plus() || (kprodukt.HatHAT()))
             {
-                top3PlusEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                top3PlusEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             top3PlusEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             var top6PlusEfi = TOP6plusEfi();
             if (kprodukt.HatTop3Plus() || (kprodukt.HatHAT()))
             {
-                top6PlusEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                top6PlusEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             top6PlusEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             var HATEfi = HATefi();
             if (kprodukt.HatTop3Plus() || (kprodukt.HatTop6Plus()))
             {
-                HATEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                HATEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             HATEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             tabelle.Add(zeile);
 
             zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile1", "zeile1");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var zz20Efi = ZZ20Efi();
             zz20Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -928,19 +928,19 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             var gruppeVollversicherungStationaer = GruppeStationaerEfi();
             gruppeVollversicherungStationaer.AnzeigeText = "Stationäre Zusatzversicherung";
-            gruppeVollversicherungStationaer.AddKennzeichen(BT_Kennzeichen.Fett);
+            gruppeVollversicherungStationaer.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
             var tabelle = this.ErzeugeTabelle("Tarife", "TabelleStationaer", new[] { "" });
 
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var s2Efi = S2Efi();
             s2Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             if (kprodukt.HatBS())
             {
-                s2Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                s2Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             var khtJnEfi = KhtJNEfi();
@@ -957,13 +957,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public BT_ErfassungsfeldInfo BeihilfeGruppe(BT_KrankenProdukt kprodukt, List<BT_ErfassungsfeldInfo> efis)
         {
             var gruppeBeihilfe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeVollversicherungAN", "Beihilfeversicherung");
-            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.LinieUnten);
-            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.Fett);
+            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
+            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
             var tabelle = ErzeugeTabelle("Tarife", "Tabelle", new[] { "" });
 
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             BAKefi().AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
@@ -971,7 +971,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
 
             if (kprodukt.HatS2())
             {
-                basEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                basEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             basEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -988,12 +988,12 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public BT_ErfassungsfeldInfo BeihilfeHessenGruppe(BT_KrankenProdukt kprodukt, List<BT_ErfassungsfeldInfo> efis)
         {
             var gruppeBeihilfe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeVollversicherungAN", "Beihilfeversicherung Hessen");
-            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.LinieUnten);
-            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.Fett);
+            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.KopfDuennerStrich);
+            gruppeBeihilfe.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
             var tabelle = ErzeugeTabelle("Tarife", "Tabelle", new[] { "" });
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var bak30Efi = BAK30efi();
             bak30Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -1001,40 +1001,40 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // until one level is picked.
             if (kprodukt.HatBAK() == true && kprodukt.HatBAK30H() == false)
             {
-                bak30Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                bak30Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             var bak35Efi = BAK35efi();
             bak35Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             if (kprodukt.HatBAK() == true && kprodukt.HatBAK35H() == false)
             {
-                bak35Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                bak35Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             var bak40Efi = BAK40efi();
             bak40Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             if (kprodukt.HatBAK() == true && kprodukt.HatBAK40H() == false)
             {
-                bak40Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                bak40Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             tabelle.Add(zeile);
 
             zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile1", "zeile1");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var bak45Efi = BAK45efi();
             bak45Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             if (kprodukt.HatBAK() == true && kprodukt.HatBAK45H() == false)
             {
-                bak45Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                bak45Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             var bak50Efi = BAK50efi();
             bak50Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
             if (kprodukt.HatBAK() == true && kprodukt.HatBAK50H() == false)
             {
-                bak50Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                bak50Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
 
             var NixEfi = Nixefi();
@@ -1043,13 +1043,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             tabelle.Add(zeile);
 
             zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile2", "zeile2");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var basEfi = BASefi();
             // BS/BAS warns when S2 is present, just as in the plain Beihilfe group.
             if (kprodukt.HatS2())
             {
-                basEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                basEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             basEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
@@ -1068,25 +1068,25 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             var gruppeVollversicherungStationaer = GruppeStationaerEfi();
             gruppeVollversicherungStationaer.AnzeigeText = "Stationäre Zusatzversicherung";
-            gruppeVollversicherungStationaer.AddKennzeichen(BT_Kennzeichen.Fett);
+            gruppeVollversicherungStationaer.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 
             var tabelle = this.ErzeugeTabelle("Tarife", "TabelleStationaer", new[] { "" });
 
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var sg1Efi = SG1Efi();
             // SG1 and SG2 warn about each other.
             if (kprodukt.HatSG2())
             {
-                sg1Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                sg1Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             sg1Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             var sg2Efi = SG2Efi();
             if (kprodukt.HatSG1())
             {
-                sg2Efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                sg2Efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             sg2Efi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
@@ -1105,35 +1105,35 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var tabelle = this.ErzeugeTabelle("Tarife", "Tabelle", new[] { "" });
 
             var zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile", "zeile");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var pegEfi = PEGefi();
             // PEG warns when AMED, SuH, ZEP80 or ZR is present. Each of those warns back only when
             // PEG is present.
             if (kprodukt.HatAMED() || kprodukt.HatSUH() || kprodukt.HatZEP80() || kprodukt.HatZR())
             {
-                pegEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                pegEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             pegEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             var amedEfi = AMEDefi();
             if (kprodukt.HatPEG())
             {
-                amedEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                amedEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             amedEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             var suhEfi = SUHefi();
             if (kprodukt.HatPEG())
             {
-                suhEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                suhEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             suhEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             tabelle.Add(zeile);
 
             zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile1", "zeile1");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             VORSefi().AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
@@ -1141,21 +1141,21 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // ZEP80 and ZR warn about each other, and both also warn when PEG is present.
             if (kprodukt.HatZR() || kprodukt.HatPEG())
             {
-                zep80.AddKennzeichen(BT_Kennzeichen.Warnung);
+                zep80.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             zep80.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             var zr = ZRefi();
             if (kprodukt.HatZEP80() || kprodukt.HatPEG())
             {
-                zr.AddKennzeichen(BT_Kennzeichen.Warnung);
+                zr.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             }
             zr.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
 
             tabelle.Add(zeile);
 
             zeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile2", "zeile2");
-            zeile.Typ = BT_Typ.Tabellenzeile;
+            zeile.Typ = BT_Typ.TabelleZeile;
 
             var zvEfi = ZVefi();
             // ZV counts as backed by an outpatient tariff only when AMED, SuH or VORS is present
@@ -1167,7 +1167,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // change.
             if (!zvMitAmbulant && !kprodukt.HatPEG() && !kprodukt.HatZEP80() && !kprodukt.HatZR())
             {
-                zvEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                zvEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 kprodukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZV, false);
             }
             zvEfi.AddTo(zeile, kprodukt, GetWertProduktObj, this.SetWertProduktObj);
@@ -1191,7 +1191,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var versicherungsartEfi = BT_KrankenEfiFactory.VersicherungsArtEfi;
             // This is an assignment, not AddKennzeichen, so any flags the factory set are
             // replaced.
-            versicherungsartEfi.Kennzeichen = BT_Kennzeichen.OhneUmrandung;
+            versicherungsartEfi.Kennzeichen = BT_Kennzeichen.KeineLinie;
             versicherungsartEfi.DatenPaare = null;
             // The order here is the order of the dropdown entries.
             versicherungsartEfi.AuswahlListe = new List<BT_AuswahlEintrag<string>>
@@ -1222,7 +1222,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 tS2Efi.UpdateNoetig = true;
             }
 
-            tS2Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            tS2Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return tS2Efi;
         }
 
@@ -1240,7 +1240,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 tS2Efi.UpdateNoetig = true;
             }
 
-            tS2Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            tS2Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return tS2Efi;
         }
 
@@ -1258,7 +1258,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 tS2Efi.UpdateNoetig = true;
             }
 
-            tS2Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            tS2Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return tS2Efi;
 
         }
@@ -1276,7 +1276,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 tS2Efi.UpdateNoetig = true;
             }
-            tS2Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            tS2Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
 
             return tS2Efi;
         }
@@ -1288,7 +1288,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> TA6Efi(bool zusatz = false)
         {
             var tA6Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("TA6CheckBox", BT_TagegeldArbeiterInfo.Nach6Wochen.Text, true);
-            tA6Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            tA6Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             if (zusatz == true)
             {
                 tA6Efi.UpdateNoetig = true;
@@ -1307,8 +1307,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             // BK/BAK always carries a warning flag, whatever is selected.
             var bakEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeTarif", "BK/BAK", true);
-            bakEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
-            bakEfi.AddKennzeichen(BT_Kennzeichen.Warnung);
+            bakEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
+            bakEfi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
             return bakEfi;
         }
 
@@ -1319,7 +1319,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> BAK30efi()
         {
             var bak30Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeTarif30", "BK/BAK30H", true);
-            bak30Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            bak30Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             bak30Efi.UpdateNoetig = true;
             return bak30Efi;
         }
@@ -1331,7 +1331,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> BAK35efi()
         {
             var bak35Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeTarif35", "BK/BAK35H", true);
-            bak35Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            bak35Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             bak35Efi.UpdateNoetig = true;
             return bak35Efi;
         }
@@ -1343,7 +1343,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> BAK40efi()
         {
             var bak40Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeTarif40", "BK/BAK40H", true);
-            bak40Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            bak40Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             bak40Efi.UpdateNoetig = true;
             return bak40Efi;
         }
@@ -1355,7 +1355,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> BAK45efi()
         {
             var bak45Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeTarif45", "BK/BAK45H", true);
-            bak45Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            bak45Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             bak45Efi.UpdateNoetig = true;
             return bak45Efi;
         }
@@ -1367,7 +1367,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> BAK50efi()
         {
             var bak50Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeTarif50", "BK/BAK50H", true);
-            bak50Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            bak50Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             bak50Efi.UpdateNoetig = true;
             return bak50Efi;
         }
@@ -1383,7 +1383,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // applies to the other factory calls that pass a Tagegeld text.
             var baeEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeErgaenzung", BT_TagegeldArbeiterInfo.Nach6Wochen.Text, true);
             baeEfi.AnzeigeText = "BE/BAE";
-            baeEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            baeEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return baeEfi;
 
         }
@@ -1397,7 +1397,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var bastEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("BeihilfeStationaer", BT_TagegeldArbeiterInfo.Nach6Wochen.Text, true);
             bastEfi.AnzeigeText = "BS/BAS";
             bastEfi.UpdateNoetig = true;
-            bastEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            bastEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return bastEfi;
         }
         /// <summary>
@@ -1409,7 +1409,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var hatefi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("HAT", BT_TagegeldArbeiterInfo.Nach6Wochen.Text, true);
             hatefi.AnzeigeText = "HAT";
             hatefi.UpdateNoetig = true;
-            hatefi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            hatefi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return hatefi;
         }
         /// <summary>
@@ -1421,7 +1421,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var top3Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("TOP3plus", BT_TagegeldArbeiterInfo.Nach6Wochen.Text, true);
             top3Efi.AnzeigeText = "TOP3(+)";
             top3Efi.UpdateNoetig = true;
-            top3Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            top3Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return top3Efi;
         }
         /// <summary>
@@ -1433,7 +1433,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var top6Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("TOP6plus", BT_TagegeldArbeiterInfo.Nach6Wochen.Text, true);
             top6Efi.AnzeigeText = "TOP6(+)";
             top6Efi.UpdateNoetig = true;
-            top6Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            top6Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return top6Efi;
         }
         /// <summary>
@@ -1445,7 +1445,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var zz20Efi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("ZZ20", BT_TagegeldArbeiterInfo.Nach6Wochen.Text, true);
             zz20Efi.AnzeigeText = "ZZ20";
             zz20Efi.UpdateNoetig = true;
-            zz20Efi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            zz20Efi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return zz20Efi;
         }
 
@@ -1454,7 +1454,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var optZusatzVollEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("ZusatzOptVoll", "", true);
             optZusatzVollEfi.AnzeigeText = "OPT";
             optZusatzVollEfi.UpdateNoetig = true;
-            optZusatzVollEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            optZusatzVollEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return optZusatzVollEfi;
         }
 
@@ -1464,7 +1464,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 Schluessel = "GruppeVollversicherungAN",
                 AnzeigeText = "Beihilfeversicherung",
-                Kennzeichen = BT_Kennzeichen.LinieUnten | BT_Kennzeichen.OhneUmrandung | BT_Kennzeichen.Fett
+                Kennzeichen = BT_Kennzeichen.KopfDuennerStrich | BT_Kennzeichen.KeineLinie | BT_Kennzeichen.AnzeigeFett
             };
         }
 
@@ -1474,7 +1474,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 Schluessel = "GruppeZusatzversicherung",
                 AnzeigeText = "Zusatzversicherung",
-                Kennzeichen = BT_Kennzeichen.LinieUnten | BT_Kennzeichen.OhneUmrandung | BT_Kennzeichen.Fett
+                Kennzeichen = BT_Kennzeichen.KopfDuennerStrich | BT_Kennzeichen.KeineLinie | BT_Kennzeichen.AnzeigeFett
             };
         }
 
@@ -1484,7 +1484,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 Schluessel = "GruppeVollversicherung",
                 AnzeigeText = "Vollversicherung",
-                Kennzeichen = BT_Kennzeichen.LinieUnten | BT_Kennzeichen.OhneUmrandung | BT_Kennzeichen.Fett
+                Kennzeichen = BT_Kennzeichen.KopfDuennerStrich | BT_Kennzeichen.KeineLinie | BT_Kennzeichen.AnzeigeFett
             };
         }
 
@@ -1494,7 +1494,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 Schluessel = "GruppeKrankenTagegeld",
                 AnzeigeText = "Krankentagegeld",
-                Kennzeichen = BT_Kennzeichen.LinieUnten | BT_Kennzeichen.OhneUmrandung | BT_Kennzeichen.Fett
+                Kennzeichen = BT_Kennzeichen.KopfDuennerStrich | BT_Kennzeichen.KeineLinie | BT_Kennzeichen.AnzeigeFett
             };
         }
 
@@ -1504,7 +1504,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 Schluessel = "GruppeStationaer",
                 AnzeigeText = "Stationär",
-                Kennzeichen = BT_Kennzeichen.LinieUnten | BT_Kennzeichen.OhneUmrandung | BT_Kennzeichen.Fett
+                Kennzeichen = BT_Kennzeichen.KopfDuennerStrich | BT_Kennzeichen.KeineLinie | BT_Kennzeichen.AnzeigeFett
             };
         }
 
@@ -1516,7 +1516,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             var s1CheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("S1CheckBox", "S1", false);
             s1CheckBoxEfi.UpdateNoetig = true;
-            s1CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            s1CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return s1CheckBoxEfi;
         }
 
@@ -1528,7 +1528,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             var s2CheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("S2CheckBox", "S2", false);
             s2CheckBoxEfi.UpdateNoetig = true;
-            s2CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            s2CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return s2CheckBoxEfi;
         }
 
@@ -1540,7 +1540,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             var sg1CheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("SG1CheckBox", "SG1", false);
             sg1CheckBoxEfi.UpdateNoetig = true;
-            sg1CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            sg1CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return sg1CheckBoxEfi;
         }
 
@@ -1552,7 +1552,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         {
             var sg2CheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("SG2CheckBox", "SG2", false);
             sg2CheckBoxEfi.UpdateNoetig = true;
-            sg2CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            sg2CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return sg2CheckBoxEfi;
         }
 
@@ -1565,7 +1565,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // S1, S2, SG1, SG2, KHT, PTF and PTS pass false as the preset. The other tariff
             // checkboxes pass true.
             var khtJnCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("KHTJNCheckBox", "KHT", false);
-            khtJnCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            khtJnCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             khtJnCheckBoxEfi.StandardWert = false;
             return khtJnCheckBoxEfi;
         }
@@ -1577,7 +1577,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> PTFEfi()
         {
             var ptfJnCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("PtfJNCheckBox", "PTF", false);
-            ptfJnCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            ptfJnCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return ptfJnCheckBoxEfi;
         }
 
@@ -1588,7 +1588,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public static BT_ErfassungsfeldInfo<bool?> PTSEfi()
         {
             var ptfJnCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("PtsJNCheckBox", "PTS", false);
-            ptfJnCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            ptfJnCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return ptfJnCheckBoxEfi;
         }
 
@@ -1601,7 +1601,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var pegCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("PEGCheckBox", "", true);
             pegCheckBoxEfi.AnzeigeText = "PEG";
             pegCheckBoxEfi.UpdateNoetig = true;
-            pegCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            pegCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return pegCheckBoxEfi;
         }
 
@@ -1614,7 +1614,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var amedCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("AMEDCheckBox", "", true);
             amedCheckBoxEfi.AnzeigeText = "AMed";
             amedCheckBoxEfi.UpdateNoetig = true;
-            amedCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            amedCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return amedCheckBoxEfi;
         }
 
@@ -1627,7 +1627,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var suhCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("SUHCheckBox", "", true);
             suhCheckBoxEfi.AnzeigeText = "SuH";
             suhCheckBoxEfi.UpdateNoetig = true;
-            suhCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            suhCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return suhCheckBoxEfi;
         }
 
@@ -1640,7 +1640,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var vorsCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("VORSCheckBox", "", true);
             vorsCheckBoxEfi.AnzeigeText = "VORS";
             vorsCheckBoxEfi.UpdateNoetig = true;
-            vorsCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            vorsCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return vorsCheckBoxEfi;
         }
 
@@ -1653,7 +1653,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var zep80CheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("ZEP80CheckBox", "", true);
             zep80CheckBoxEfi.AnzeigeText = "ZEP80";
             zep80CheckBoxEfi.UpdateNoetig = true;
-            zep80CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            zep80CheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return zep80CheckBoxEfi;
         }
 
@@ -1666,7 +1666,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var zrCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("ZRCheckBox", "", true);
             zrCheckBoxEfi.AnzeigeText = "ZR";
             zrCheckBoxEfi.UpdateNoetig = true;
-            zrCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            zrCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return zrCheckBoxEfi;
         }
 
@@ -1679,7 +1679,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             var zvCheckBoxEfi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("ZVCheckBox", "", true);
             zvCheckBoxEfi.AnzeigeText = "ZV";
             zvCheckBoxEfi.UpdateNoetig = true;
-            zvCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
+            zvCheckBoxEfi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             return zvCheckBoxEfi;
         }
 
@@ -1693,8 +1693,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             // changes no tariff.
             var nixefi = BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelMitVorbelegungKeineLinie("Nix", "", true);
             nixefi.AnzeigeText = "Nix";
-            nixefi.AddKennzeichen(BT_Kennzeichen.OhneUmrandung);
-            nixefi.AddKennzeichen(BT_Kennzeichen.Eingabepflicht);
+            nixefi.AddKennzeichen(BT_Kennzeichen.KeineLinie);
+            nixefi.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
 
             return nixefi;
         }
@@ -1710,7 +1710,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             if (AktuellerBenutzer != null && AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.EntwicklerSicht))
             {
                 var gr = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "Button Zeile");
-                gr.Typ = BT_Typ.Standard;
+                gr.Typ = BT_Typ.ButtonZeile;
                 var et = BT_ErfassungsfeldFabrik.InfoBool("ButtonBiPROOhneErgebnisse", "BiPRO ohne Ergebnisse");
                 et.Typ = BT_Typ.Button;
 
@@ -1766,7 +1766,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             {
                 i++;
                 var efi = BT_ErfassungsfeldFabrik.InfoString("UeberschriftSpalte" + i, spalte);
-                efi.AddKennzeichen(BT_Kennzeichen.Warnung);
+                efi.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
                 efi.Typ = BT_Typ.Label;
                 tabUeberschr.Add(efi);
             }
@@ -1778,7 +1778,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public BT_KVVoranfrage()
             : base(new BT_Antrag())
         {
-            Daten.Modulname = Modul.HostGesundheitspruefung.ToString();
+            Daten.Modulname = Modul.KV_HostGesundheit.ToString();
             Log4BT.Applikation = Daten.Modulname;
 
             // The default constructor also creates the customer's product. The TAA constructor
@@ -1799,7 +1799,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public BT_KVVoranfrage(BT_TAA taa)
             : base(taa)
         {
-            taa.Modulname = Modul.HostGesundheitspruefung.ToString();
+            taa.Modulname = Modul.KV_HostGesundheit.ToString();
             Log4BT.Applikation = taa.Modulname;
             _pruefenButtonGedrueckt = false;
         }
@@ -1831,8 +1831,8 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
             //Damit das Produkt auch wirklich geschrieben wird !
             kp.Elementarprodukt.Add(new BT_Tarif { ID = Guid.NewGuid().ToString() });
             kp.ID = Guid.NewGuid().ToString();
-            kp.Sparte = BT_ST_Sparte.Kranken;
-            kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.BTLV };
+            kp.Sparte = BT_ST_Sparte.Krankenversicherung_020;
+            kp.Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.EVRADORKrankenversicherung_NKV };
 
             var verkaufsprodukt = TAA.Verkaufsprodukt.FirstOrDefault();
             if (verkaufsprodukt == null)
@@ -2006,7 +2006,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 Meldungen.Clear();
                 if (Berechne(false).Where(m => m.ArtID == BT_ST_Meldungsart.Fehler).ToList().Any())
                 {
-                    Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.keine, "Fehler"));
+                    Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, "Fehler"));
                     return BT_BasisOF.MeldungInEfi(Meldungen);
                 }
             }
@@ -2022,7 +2022,7 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 Daten = boAntr.Daten;
                 Berechne(true);
 
-                var antragspruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.Risiko);
+                var antragspruefung = BT_BLAntragKranken.SucheAntragspruefung(Antrag, BT_ST_ArtAntragspruefung.Gesundheit);
                 if (antragspruefung.Pruefergebnis != null && antragspruefung.Pruefergebnis.Count > 0 && antragspruefung.Pruefergebnis[0].Ergebnistext != null)
                 {
                     // The result text is Base64 of UTF-8 text. An invalid string throws and is
@@ -2032,13 +2032,13 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                     var res = Encoding.UTF8.GetString(tmp);
                     if (res == "")
                     {
-                        Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.keine, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
+                        Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
                         return BT_BasisOF.MeldungInEfi(Meldungen);
                     }
                 }
                 else
                 {
-                    Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.keine, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
+                    Meldungen.Add(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Keine, "Bitte führen Sie zunächst die Risikoprüfung aus!"));
                     return BT_BasisOF.MeldungInEfi(Meldungen);
                 }
             }
@@ -2072,12 +2072,12 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
                 // The list is cleared so the PDF has exactly one document request, the quick-check
                 // page.
                 antrag.Dokumentanforderung.Clear();
-                var dok = BT_Basis.ErzeugeDokAnfFuerProdukt(BT_ST_DokumentartID.paperformstart, BT_Enumerationen.SeitenID.Schnellpruefung.ToString(), (Daten as BT_Antrag)?.Verkaufsprodukt.FirstOrDefault());
+                var dok = BT_Basis.ErzeugeDokAnfFuerProdukt(BT_ST_DokumentartID.Formular, BT_Enumerationen.SeitenID.Vorabanfrage.ToString(), (Daten as BT_Antrag)?.Verkaufsprodukt.FirstOrDefault());
 
                 // The first document type is replaced, so the page is printed as an obligatory
                 // document.
-                dok.ArtID[0] = BT_ST_DokumentartID.ObligatorischeDruckunterlagen;
-                dok.Dokumentquelle = BT_ST_Dokumentquelle.AG;
+                dok.ArtID[0] = BT_ST_DokumentartID.Antragsdokumente;
+                dok.Dokumentquelle = BT_ST_Dokumentquelle.Drucken;
 
                 ((Daten as BT_Antrag)?.Dokumentanforderung).Add(dok);
 
@@ -2110,10 +2110,10 @@ namespace SYRIVO.Net.BL.HostGesundheitspruefung
         public virtual IEnumerable<IBT_Meldung> Drucke(string zielPdfPfad, bool mitFusszeile = true)
         {
             var kb = new BT_Druckausgabesteuerung(Daten, AktuellerBenutzer);
-            kb.Sparte = Sparten.Kranken;
+            kb.Sparte = Sparten.KV;
             // The module is passed as Unbekannt, and this also decides the file name from
             // GetModuleNameFuerCalneDexDatei.
-            Modul modul = Modul.Unbekannt;
+            Modul modul = Modul.NICHTDEFINIERT;
 
             kb.Modul = modul;
 

@@ -21,6 +21,17 @@ namespace SYRIVO.Net.Global.Meldung
         }
 
         /// <summary>
+        /// Erstellt ein IBT_Meldung Objekt ohne BiPRO Meldungsobjekt.
+        /// </summary>
+        /// <param name="meldungsart">Art des Meldungsobjektes</param>
+        /// <param name="message">Meldungstext</param>
+        /// <returns>Meldungsobjekt</returns>
+        public IBT_Meldung GetBT_Meldung(BT_ST_Meldungsart meldungsart, string message)
+        {
+            return GetBT_Meldung(meldungsart, null, message);
+        }
+
+        /// <summary>
         /// Erstellt ein IBT_Meldung Objekt
         /// </summary>
         /// <param name="_meldungsText">Meldungstext wenn leer beinhaltet standardtext</param>

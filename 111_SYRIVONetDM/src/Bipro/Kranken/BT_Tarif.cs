@@ -2505,6 +2505,10 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             ASZ,
             ALT,
             TGT,
+            BAESt8H,
+            BAK,
+            BASt1E,
+            BASt2E,
         }
 
         #endregion //KV_TARIFE
