@@ -1,52 +1,31 @@
 using System.Linq;
 using System.Security.Cryptography;
-using SYRIVO.Helper.Common.BT_Hilfsfunktionen;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Beratung;
 using SYRIVO.Net.BL.BestandsaktionLeben;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.BusinessService;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Api;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SachstandModulOF;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.UnfallBasis;
-using SYRIVO.Net.BL.UnfallOF;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.Vertragsbearbeitung;
-using SYRIVO.Net.BL.VersorgungsanalyseModulOF;
-using SYRIVO.Net.BL.AnlageZumVertragOF;
 using SYRIVO.Net.BL.AntragLeben;
-using SYRIVO.Net.BL.BestandsaktionLebenOF.StruktorMe;
-using SYRIVO.Net.BL.Diverses;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro._1_4_0;
-using SYRIVO.Net.DM.Bipro._1_4_0.BasisTypen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.AntragLeben;
-using SYRIVO.Net.DM.Bipro.AntragSach;
-using SYRIVO.Net.DM.Bipro.Basis;
-using SYRIVO.Net.DM.Bipro.Bestandsaktion;
 using SYRIVO.Net.DM.Bipro.Komposit;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Unfall;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Basis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using SYRIVO.Net.DM._Enum;
-using SYRIVO.Net.DM.BULukDokPatch;
-using SYRIVO.Net.DM.Bipro._1_4_0.VersorgungsanalyseDM;
 using SYRIVO.Service.Config;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -70,8 +49,8 @@ namespace SYRIVO.Net.BL.LebenOF
                 // output.
                 var cloudAnzeigen = BT_ErfassungsfeldFabrik.InfoBool("EntwicklersichtCloudAntrag");
                 cloudAnzeigen.AnzeigeText = "Cloud-Antrag drucken?";
-                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Nichtdrucken);
-                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Direkt);
+                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                cloudAnzeigen.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 cloudAnzeigen.Wert = BT_AllgemeineFunktionen.IstDokumentanforderungAntragEnthalten(_taa);
                 info.Add(cloudAnzeigen);
 

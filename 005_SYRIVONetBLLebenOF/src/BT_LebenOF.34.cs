@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Beratungsergebnis;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.BasisBenutzer;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BestandsaktionLeben;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
@@ -16,8 +14,6 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Service;
-using SYRIVO.Net.BL.SteuerRechner.Leben.Beratungsprotokoll;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
@@ -26,87 +22,18 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Beratung;
-using SYRIVO.Net.DM.Schnittstelle.DruckausgabesteuerungListenausgabe;
-using SYRIVO.Net.DM.Schnittstelle.DruckausgabesteuerungListenausgabe.NVG;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Helper.Common.Diagnostics;
 using System.Timers;
-using SYRIVO.Net.DM.Ident;
 using System.Xml.Linq;
-using SYRIVO.Net.DM.Bipro.Imakler;
-using SYRIVO.Net.BL.Basis.API;
-using SYRIVO.Net.BL.BasisAntrag.Schnittstelle;
-using SYRIVO.Net.BL.Basis.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.Schnittstelle;
-using SYRIVO.Net.BL.BasisAntrag.API;
-using SYRIVO.Net.BL.BasisBeratung.API;
-using SYRIVO.Net.BL.BasisBeratung.API.AntragDMZugriff;
-using SYRIVO.Net.BL.BasisBeratung.Schnittstelle;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.BasisProdukt.API;
-using SYRIVO.Net.BL.BasisProdukt.Schnittstelle;
-using SYRIVO.Net.BL.BasisRechner.API;
-using SYRIVO.Net.BL.BasisRechner.BiPRO.Schnittstelle;
-using SYRIVO.Net.BL.BasisAntrag.API.Druck;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.NVG;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.Zaehlanalyse;
-using SYRIVO.Net.BL.Beratung.API.Zaehlbeleg;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.API.Dialogwiederholung;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.NVG.BasisSchluessel;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.NVG.Identwerte;
-using SYRIVO.Net.BL.BasisSteuerRechner.Schnittstelle;
-using SYRIVO.Net.BL.Basis.API.Beratungsergebnis;
-using SYRIVO.Net.BL.Basis.Schnittstelle.Beratungsergebnis;
-using SYRIVO.Net.BL.Basis.API.Beratungsprotokoll;
-using SYRIVO.Net.BL.BasisBeratungOF.API;
-using SYRIVO.Net.BL.Basis.Schnittstelle.Beratungsprotokoll;
-using SYRIVO.Net.BL.BasisBeratungOF.Service;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.DCD;
-using SYRIVO.Net.BL.SteuerRechner.Leben.RisikopraemieRechner;
-using SYRIVO.Net.BL.SteuerRechner.Leben.BasisVarianteRechner;
-using SYRIVO.Net.DM.Schnittstelle.Steuerung;
-using SYRIVO.Net.BL.Bestandsaktion;
-using SYRIVO.Net.BL.BasisBestandsaktionLeben.API.Leben;
-using SYRIVO.Net.BL.SteuerRechner.Leben.Versorgung.Pensionskasse;
-using SYRIVO.Net.BL.Einstellungen;
-using SYRIVO.Net.BL.Basis.API.Einstellungen;
-using SYRIVO.Net.DM.Schnittstelle.Rechnersysteme.Leben;
-using SYRIVO.Net.DM.Basis.Exceptions;
-using SYRIVO.Net.BL.SteuerRechnerLebenBasis.Beratungsprotokoll;
-using SYRIVO.Net.BL.BasisBeratungOF.API.Aufgaben_Manager;
-using SYRIVO.Net.BL.BasisBeratung.Schnittstelle.Beratungsergebnis;
-using SYRIVO.Service.DM.Batch;
-using SYRIVO.Net.BL.Bestand.Service;
-using SYRIVO.Service.DM;
-using SYRIVO.Net.BL.BasisMatching.API.Beratung;
-using SYRIVO.Net.Global.Exceptions;
-using SYRIVO.Net.DM.Bipro.Leben.Bedingungen;
-using SYRIVO.Net.BL.ProdukteDataBase.Database;
-using SYRIVO.Net.DM.Bipro.Leben.BasisPflegefall;
-using SYRIVO.Net.Global.Internet;
-using SYRIVO.Net.DM.Schnittstelle.Beratung.Ansprechpartner;
-using SYRIVO.Net.DM.Bipro.Partner.Beratung;
-using SYRIVO.Net.BL.BasisBeratung.Service;
-using SYRIVO.Net.BL.BasisRechner.Bipro.API.Berechnung;
-using SYRIVO.Net.BL.BasisBeratung.API.Berechnung;
-using SYRIVO.Net.Global.Internet.API;
 using SYRIVO.Net.DM.Bipro.Sach;
-using SYRIVO.Net.BL.Unfall;
-using SYRIVO.Net.BL.Unfall.API;
-using SYRIVO.Net.BL.BasisRechner.Demo.API;
-using SYRIVO.Net.BL.SteuerRechner.Leben.BasisPflege.Rechner;
-using SYRIVO.Net.BL.Antrag.API;
-using SYRIVO.Net.BL.Antrag.API.Dokumente;
-using SYRIVO.Net.Global.WinFormUtility;
-using SYRIVO.Net.DM.Schnittstelle.Unfall.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Invest.Schnittstelle;
+using Unfall;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 namespace SYRIVO.Net.BL.LebenOF
 {
     /// <summary>
@@ -186,7 +113,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // division means a maximum below 5 never triggers it.
                 if (anzahlMoeglich < (maximaleAbrufphase / 5))
                 {
-                    IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BLF, info: "Die Auswahlliste wurde aufgrund tariflicher Begrenzungen (Laufzeit, Todesfallstufe) eingeschränkt.");
+                    IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.BLF, null, "Die Auswahlliste wurde aufgrund tariflicher Begrenzungen (Laufzeit, Todesfallstufe) eingeschränkt.");
                     flexAbruftphaseEfi.AddMeldung(meldung);
                 }
 
@@ -271,7 +198,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     zahlweiseEfi.AuswahlListe = new List<BT_AuswahlEintrag<string>>
                                                     {
                                                         new BT_AuswahlEintrag<string>
-                                                            (BT_ST_Zahlungsweise.Monatlich.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich))
+                                                            (BT_ST_Zahlungsweise.Monatlich_8.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich_8))
                                                     };
                     // Wert of the sole entry is used here, while the other branches use Schluessel
                     // as the default.
@@ -287,18 +214,18 @@ namespace SYRIVO.Net.BL.LebenOF
                         if (vpHaupt.IstKonventionell())
                         {
                             zahlweiseEfi.AuswahlListe.RemoveAll(
-                                _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich.ToString()
-                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalbeitrag.ToString()
-                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.halbJaehrlich.ToString()
-                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Jaehrlich.ToString());
+                                _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich_8.ToString()
+                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalig_6.ToString()
+                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Halbjaehrlich_2.ToString()
+                                                || _eintrag.Schluessel == BT_ST_Zahlungsweise.Jaehrlich_1.ToString());
                         }
                     }
 
                     // Bugfix 23.05.2013 (Eingabe Zahlweise Einzalung): Wenn Einmalbeitrag in Auswahl Liste ist und es handelt sich 
                     // nicht um eine Rente mit Sonderregeln, so Einmalbeitrag auf default setzen
-                    if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalbeitrag.ToString()))
+                    if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalig_6.ToString()))
                     {
-                        zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalbeitrag.ToString();
+                        zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalig_6.ToString();
                     }
                     else
                         zahlweiseEfi.StandardWert = zahlweiseEfi.AuswahlListe != null && zahlweiseEfi.AuswahlListe.Count > 0 ? zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel : null;
@@ -315,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 {
                     // Wenn zusätzlich Todesfallleistung variabel und Rentengarantiezeit für Konzepttarif gilt, dann keine monatliche Zahlung, außer für Todesfallstufe fest
                     BT_AuswahlEintrag<string> monatlich = zahlweiseEfi.AuswahlListe.FirstOrDefault(
-                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich.ToString());
+                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich_8.ToString());
                     if (monatlich != null)
                     {
                         zahlweiseEfi.AuswahlListe.Remove(monatlich);
@@ -331,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     && !AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_AlleEinmalbeitraegeErlaubt))
                 {
                     BT_AuswahlEintrag<string> monatlich = zahlweiseEfi.AuswahlListe.FirstOrDefault(
-                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich.ToString());
+                        _eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Monatlich_8.ToString());
                     if (monatlich != null)
                     {
                         zahlweiseEfi.AuswahlListe.Remove(monatlich);
@@ -356,15 +283,15 @@ namespace SYRIVO.Net.BL.LebenOF
                     zahlweiseEfi.AuswahlListe = new List<BT_AuswahlEintrag<string>>
                     {
                         new BT_AuswahlEintrag<string>
-                            (BT_ST_Zahlungsweise.Monatlich.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich))
+                            (BT_ST_Zahlungsweise.Monatlich_8.ToString(), BT_EnumToString.Zahlweise(BT_ST_Zahlungsweise.Monatlich_8))
                     };
                 }
 
                 ((BT_Produktbaustein)vpHaupt).SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
-                ((BT_Produktbaustein)vpHaupt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich);
+                ((BT_Produktbaustein)vpHaupt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
 
                 ((BT_Produktbaustein)_lebenProdukt).SetGewuenschteZahlungsweise(zahlweiseEfi.AuswahlListe.FirstOrDefault().Schluessel);
-                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_lebenProdukt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich);
+                ((SYRIVO.Net.DM.Bipro.Tarifierung.BT_Produkt)_lebenProdukt).SetZahlweise(BT_ST_Zahlungsweise.Monatlich_8);
 
                 zahlweiseEfi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
 
@@ -374,9 +301,9 @@ namespace SYRIVO.Net.BL.LebenOF
 
             // Outside private pensions, a single premium in the list becomes the default before
             // presets are applied, so a preset value can still override it.
-            if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalbeitrag.ToString()))
+            if (zahlweiseEfi.AuswahlListe.Any(_eintrag => _eintrag.Schluessel == BT_ST_Zahlungsweise.Einmalig_6.ToString()))
             {
-                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalbeitrag.ToString();
+                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalig_6.ToString();
             }
 
             BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(zahlweiseEfi, _voreinstellungEfiListe);
@@ -385,13 +312,13 @@ namespace SYRIVO.Net.BL.LebenOF
             // premium always wins over any preset.
             if (vpHaupt.IstBasisRente() && TAA.IstKompaktRechner())
             {
-                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalbeitrag.ToString();
+                zahlweiseEfi.StandardWert = BT_ST_Zahlungsweise.Einmalig_6.ToString();
             }
 
             if (_lebenProdukt.IstHauptversicherungBieneMaja() && vpHaupt.IstKonventionelleRenteEinmalbeitrag() && !vpHaupt.IstDaxRente())
             {
                 // Hat die Hauptversicherung das Kennzeichen BieneMaja, so wird hier das Kennzeichen DirektzahlerStart gesetzt.
-                zahlweiseEfi.Kennzeichen = BT_Kennzeichen.DirekzahlerStart;
+                zahlweiseEfi.Kennzeichen = BT_Kennzeichen.Aktualisiert;
             }
 
             // An allowance pension on the offset model gets the same DirekzahlerStart flag; this
@@ -401,14 +328,14 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (vZulagenRente.IstVerrechnungsmodell())
                 {
-                    zahlweiseEfi.Kennzeichen = BT_Kennzeichen.DirekzahlerStart;
+                    zahlweiseEfi.Kennzeichen = BT_Kennzeichen.Aktualisiert;
                 }
             }
 
             // Unreachable as shown, since preset mode returned at the start of the method.
             if (IstVoreinstellungBl && !vpHaupt.IstBestattungsvorsorge())
             {
-                zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.ZulagenkennzeichenOderGRVDynamik);
+                zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
             }
 
             // An empty list here clears the product's payment frequency using the last sales

@@ -6,19 +6,18 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Buchungsmodul;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.TechnischeAnbindung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global.Meldung;
 
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {
@@ -277,8 +276,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                      GarantierteRenteMtl(Produkt, haupt.DauerInJahren() ?? default(int)),
                      true,
                      false,
-                     HorizontaleAusrichtung.links,
-                     HorizontaleAusrichtung.rechts,
+                     HorizontaleAusrichtung.Links,
+                     HorizontaleAusrichtung.Rechts,
                      2,
                      1);
 
@@ -389,8 +388,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             if (!produkt.IstNPFRI())
             {
-                var bezeichnung = GetGesamteRenteText(_elementarProdukt);
-                _tarifpalette.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(bezeichnung, GesamteRenteMtlMitBwr(produkt, _elementarProdukt.DauerInJahren() ?? default(int)), true));
+                var gesamteRenteBezeichnung = GetGesamteRenteText(_elementarProdukt);
+                _tarifpalette.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(gesamteRenteBezeichnung, GesamteRenteMtlMitBwr(produkt, _elementarProdukt.DauerInJahren() ?? default(int)), true));
                 BausteinRentensteigerung(_elementarProdukt, _tarifpalette);
             }
 

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.AntragLebenOF.Antragsrechner.BieneMaja;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja;
-using SYRIVO.Net.BL.LebenOF.Rechner.BrainForce;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
-using SYRIVO.Net.BL.Versorgungsanalyse.Service_Layer.Services;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis.Plausibilitäten;
@@ -31,7 +28,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             // Tags the request and the application log with this module's name; every calculator
             // built here, preset calculators included, runs this constructor, so each one
             // overwrites the shared logging application name.
-            _taa.Modulname = Global.Version.Modul.BieneMaja.ToString();
+            _taa.Modulname = Global.Version.Modul.LV_BieneMaja.ToString();
             Global.Logging.Log4BT.Applikation = _taa.Modulname;
         }
 
@@ -236,7 +233,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     {
                         SetzeVersorgerMitversichernJn(true, ref _lebenProdukt);
                         _efi.StandardWert = true;
-                        _efi.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.VersPositionReadOnly);
+                        _efi.AddKennzeichen(DM.Schnittstelle.BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -479,7 +476,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                                    String.Format(
                                         Net.BL.LebenBasis.Properties.Resources.HinweisKVRueckdatierung,
                                         BT_Begrenzungen.MinVersicherungsBeginnKVAllgemein().ToShortDateString())));
-                    _efi.AddKennzeichen(BT_Kennzeichen.VersPositionReadOnly);
+                    _efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     //Löscht ggfs. eine vorhande Produktposition wegen abzuwählendem EFI
                     LoescheBieneMajaKrankenZusatzversicherung();
                 }
@@ -491,7 +488,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                                    String.Format(
                                         Net.BL.LebenBasis.Properties.Resources.HinweisKVVordatierung, 
                                         BT_Begrenzungen.MaxVersicherungsBeginnKVAllgemein().ToShortDateString())));
-                    _efi.AddKennzeichen(BT_Kennzeichen.VersPositionReadOnly);
+                    _efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     //Löscht ggfs. eine vorhande Produktposition wegen abzuwählendem EFI
                     LoescheBieneMajaKrankenZusatzversicherung();
                 }

@@ -10,22 +10,24 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte.Webservice;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Abschluss;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Dokument;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.BasisOF.BT_PersonErfassungsfeld;
+using static SYRIVO.Net.BL.BasisOF.AntragsdatenErfassungsfeld;
+using static SYRIVO.Net.BL.LebenOF.BT_LebenErfassungsfeldSchluessel;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
 {
@@ -34,6 +36,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
     /// </summary>
     public class BT_KapitalisierungstarifRechner : BT_LebenOF
     {
+        // Anzeigenamen der Reiter im Workflow
+        private const string FensterNameEinstellungen = "Einstellungen";
+        private const string FensterNameAngebotPlus = "AngebotPlus";
+        private const string FensterNameAusgabe = "Ausgabe";
+        private const string FensterNameAntrag = "Antrag";
+        private const string FensterNameAbschluss = "Abschluss";
+
         private bool berechnenButtonWurdeGedrueckt;
         public static List<BT_AuswahlEintrag<string>> GetTarifstufeAuswahllistefuerLeistungsdepot()
         {
@@ -61,7 +70,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                     case GruppeProdukt:
                         return new BT_ErfassungsfeldInfo
                         {
-                            Schluessel = _tabSchluessel, AnzeigeText = FensterNameAngebotPlus, KindInfos = GetProduktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.TabEditierbarBeiAngebotNurEinAgent,
+                            Schluessel = _tabSchluessel, AnzeigeText = FensterNameAngebotPlus, KindInfos = GetProduktErfassungsfelder(_pruefen), Kennzeichen = BT_Kennzeichen.Enabled,
                         };
                     case GruppeAngebot:
                         return new BT_ErfassungsfeldInfo
@@ -71,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                     case GruppeAntrag:
                         return new BT_ErfassungsfeldInfo
                         {
-                            Schluessel        = _tabSchluessel, AnzeigeText = FensterNameAntrag, Kennzeichen = BT_Kennzeichen.TabEditierbarBeiFlexibelenAgenten,
+                            Schluessel        = _tabSchluessel, AnzeigeText = FensterNameAntrag, Kennzeichen = BT_Kennzeichen.Enabled,
                             KindInfos = GetAntragErfassungsfelder(_pruefen),
                         };
                     case GruppeAbschluss:
@@ -276,7 +285,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
         public BT_KapitalisierungstarifRechner(BT_TAA _taa)
             : base(_taa)
         {
-            _taa.Modulname = Modul.Evrador_Kapitalisierungstarif.ToString();
+            _taa.Modulname = Modul.LV_Kapitalisierung.ToString();
             Log4BT.Applikation = _taa.Modulname;
             // The constructor marks the main cover and sets its product group and tariff
             // generation before any page is built. This relies on the base class providing a main
@@ -318,35 +327,35 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
 
             var einstellungenWorkFlowSchritt = new WorkFlowSchrittDaten
                                               {
-                                                  WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameEinstellungen, IstVoreinstellungsSeite = false,
+                                                  WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameEinstellungen, IstVoreinstellungsSeite = false,
                                                   EfiName = GruppeAllgemeines
                                               };
             workFlowSchritte.Add(einstellungenWorkFlowSchritt);
 
             var produktWorkFlowSchritt = new WorkFlowSchrittDaten()
                                         {
-                                            WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAngebotPlus,
+                                            WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAngebotPlus,
                                             IstVoreinstellungsSeite = false, EfiName = GruppeProdukt
                                         };
             workFlowSchritte.Add(produktWorkFlowSchritt);
 
             var angebotWorkFlowSchritt = new WorkFlowSchrittDaten
                                          {
-                                             WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAusgabe, IstVoreinstellungsSeite = false,
+                                             WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAusgabe, IstVoreinstellungsSeite = false,
                                              EfiName = GruppeAngebot
                                          };
             workFlowSchritte.Add(angebotWorkFlowSchritt);
 
             var antragWorkFlowSchritt = new WorkFlowSchrittDaten
                                         {
-                                            WorkFlowSchritt         = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAntrag, IstVoreinstellungsSeite = false,
+                                            WorkFlowSchritt         = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAntrag, IstVoreinstellungsSeite = false,
                                             EfiName = GruppeAntrag
                                         };
             workFlowSchritte.Add(antragWorkFlowSchritt);
 
             var abschlussWorkFlowSchritt = new WorkFlowSchrittDaten
                                            {
-                                               WorkFlowSchritt = BT_WorkFlowSchritt.Eingabeseite, DisplayName = FensterNameAbschluss, IstVoreinstellungsSeite = false,
+                                               WorkFlowSchritt = BT_WorkFlowSchritt.EfiSeite, DisplayName = FensterNameAbschluss, IstVoreinstellungsSeite = false,
                                                EfiName = GruppeAbschluss
                                            };
 
@@ -497,12 +506,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             if (BT_DMSchnittstelleErweiterungen.IstSetterNichtAufrufen(_erfassungInfo)) { return; }
 
             base.setWertInVersicherungsschutz(_erfassungInfo, ref _lebenProdukt);
-            if (_erfassungInfo.Schluessel == GruppeButtonZeile)
+            if (_erfassungInfo.Schluessel == BT_AllgemeineEfiSchluessel.GruppeButtonZeile)
             {
                 // Only the presence of the calculate button in the button row is checked, not
                 // whether it was actually pressed. The flag frees the term condition in
                 // GetGruppeVersicherungsschutz.
-                if (_erfassungInfo.KindInfos.Any(x => x.Schluessel == ButtonBerechnen))
+                if (_erfassungInfo.KindInfos.Any(x => x.Schluessel == BT_AllgemeineEfiSchluessel.ButtonBerechnen))
                 {
                     berechnenButtonWurdeGedrueckt = true;
                 }
@@ -583,7 +592,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             //---------------------------------------
             foreach (var anschrift in _partner.Anschrift.Where(_anschrift => _anschrift.Adresstyp == null))
             {
-                anschrift.Adresstyp = BT_ST_Adresstyp.p;
+                anschrift.Adresstyp = BT_ST_Adresstyp.privat;
             }
         }
 
@@ -593,7 +602,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             // swaps the policyholder. The old partner is deleted, a new legal entity becomes the
             // policyholder, and if the deleted person was also the insured person, a new person is
             // created for that role.
-            if ((_anrede == BT_ST_Anredeschluessel.Befoerderer_3) && _partner is BT_Person)
+            if ((_anrede == BT_ST_Anredeschluessel.Firma_3) && _partner is BT_Person)
             {
                 // die alte Person mit der alten Rolle löschen !!
                 TAA.LoeschePartner(_partner.PartnerID);
@@ -613,7 +622,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                     lebenElementarProduktHV.VersichertePerson.PartnerID = _modelPerson.PartnerID;
                 }
             }
-            else if ((_anrede != BT_ST_Anredeschluessel.Befoerderer_3) && _partner is BT_JuristischePerson)
+            else if ((_anrede != BT_ST_Anredeschluessel.Firma_3) && _partner is BT_JuristischePerson)
             {
                 TAA.LoeschePartner(_partner.PartnerID);
 
@@ -682,7 +691,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 BT_ErfassungsfeldInfo _modelGruppeAnschriftArbeitgeber = BT_ErfassungsfeldFabrik.InfoOberpunkt(
                     GruppeAnschriftArbeitgeber,
                     "Adressdaten des Arbeitgeber/Antragstellers (AG)");
-                _modelGruppeAnschriftArbeitgeber.AddKennzeichen(BT_Kennzeichen.GruppeHorizontal);
+                _modelGruppeAnschriftArbeitgeber.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
                 allgemeinOF.AddPartnerAnschriftErfassungsfeldInfo(_modelKontrahent, _modelGruppeAnschriftArbeitgeber, false, false); //Details und Adressart hinzufuegen
 
                 //Arbeitgeber - Rechtsform
@@ -742,7 +751,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             _modelDokumenttyp.UpdateNoetig = true;
             // The page list is added only when individual page selection is already stored in the
             // data, so switching to it shows up after the page is rebuilt.
-            if (Daten.Dokumentenauswahl == BT_UmfangAusgabe.Individuelle_Seitenauswahl.ToString())
+            if (Daten.Dokumentenauswahl == BT_UmfangAusgabe.Individuell.ToString())
             { AddIndividuelleSeitenauswahl(_modelDokumenttypenEFI, LebenProdukt, false); }
 
             var _buttonZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer);
@@ -851,7 +860,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             var groupEFI = BT_LebenEfiFactory.GruppeProgrammeinstellungen;
 
             BT_BasisEfiFactory.GetBeratungsbogenVoreinstellungEfi(Daten, AktuellerBenutzer, AktuellerVermittler).AddTo(groupEFI, GetWertProgrammeinstellungen, SetWertProgrammeinstellungen);
-            Factories.EfiFactories.BT_LebenEfiFactory.GetScanAntraegeVoreinstellungEfi(AktuellerVermittlerEmailadresse, Voreinstellungsdaten, Programmeinstellung).AddTo(groupEFI, GetWertProgrammeinstellungen, SetWertProgrammeinstellungen);
+            BT_LebenEfiFactory.GetScanAntraegeVoreinstellungEfi(AktuellerVermittlerEmailadresse, Voreinstellungsdaten, Programmeinstellung).AddTo(groupEFI, GetWertProgrammeinstellungen, SetWertProgrammeinstellungen);
 
            BT_BasisOF.FuegeBlockUnvollstaendigeAntragsdatenfuerSchnellerePolicierungHinzu(groupEFI, Programmeinstellung, TAA);
 
@@ -929,7 +938,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             BT_ErfassungsfeldInfo _modelHauptVersicherungGruppe =
                 BT_ErfassungsfeldFabrik.InfoOberpunkt(GruppeHauptversicherung,
                                                       string.Empty);
-            _modelHauptVersicherungGruppe.AddKennzeichen(BT_Kennzeichen.GruppeHorizontal);
+            _modelHauptVersicherungGruppe.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
 
             BT_KapitalbildendeVersicherung _modelHauptDeckung = _lebenProdukt.GetKaptialbildendeVersicherungHV();
             // A main cover with no payment mode and no product attributes is treated as not yet
@@ -980,7 +989,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
             // For a single payment the limits are fixed at 5000 and 200000, replacing the Min and
             // Max just taken from BT_Vorgabewert. For every other payment mode only Min is
             // replaced and Max stays as BT_Vorgabewert gave it.
-            if (_modelHauptDeckung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.einmal_anzugeben_4)
+            if (_modelHauptDeckung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 _modelBruttobeitragEFI.Min = _mindestversicherungssumme;
                 _modelBruttobeitragEFI.Max = _grenzeFuerVersicherungssummeKapitalwahl;
@@ -990,16 +999,16 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 _modelBruttobeitragEFI.Min = _mindestbeitrag;
                 switch (_modelHauptDeckung.GewuenschteZahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.monatlich_1:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         // Integer division of the yearly minimum of 300: monthly gives 300 / 2 =
                         // 150, half-yearly 300 / 4 = 75, yearly 300 / 12 = 25. Any other
                         // non-single payment mode keeps the full 300.
                         _modelBruttobeitragEFI.Min = _modelBruttobeitragEFI.Min / _monatlich;
                         break;
-                    case BT_ST_Zahlungsweise.halbjaehrlich_2:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         _modelBruttobeitragEFI.Min = _modelBruttobeitragEFI.Min / _halbjaehrlich;
                         break;
-                    case BT_ST_Zahlungsweise.jaehrlich_5:
+                    case BT_ST_Zahlungsweise.Jaehrlich_5:
                         _modelBruttobeitragEFI.Min = _modelBruttobeitragEFI.Min / _jaehrlich;
                         break;
                 }
@@ -1030,7 +1039,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
 
             if (_modelHauptDeckung.IstLeistungsdepot()) {
                 BT_ErfassungsfeldInfo<int?> _modelDauer = BT_LebenEfiFactory.DauerEfi;
-                _modelDauer.AddKennzeichen(BT_Kennzeichen.AnzeigenAberNichtEditierbar);
+                _modelDauer.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 _modelDauer.AddToMitRefLebenProdukt(_modelHauptVersicherungGruppe, ref _lebenProdukt, GetWertDauerObj, setWertInVersicherungsschutz);
 
             }
@@ -1054,7 +1063,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
                 // product page is rebuilt, so the binding applies again after each rebuild.
                 if (!berechnenButtonWurdeGedrueckt)
                 {
-                    _modelHauptVersicherungGruppe.AddBedingung(BT_BedingungFabrik.Wert("DauerinMonaten",BT_Vergleich.Ungleich,null,"BeitragszahldauerinMonaten", new Tuple<string, object>("DauerinMonaten", null)));
+                    _modelHauptVersicherungGruppe.AddBedingung(BT_BedingungFabrik.Wert("DauerinMonaten",BT_Vergleich.Ungleich,null,"BeitragszahldauerinMonaten", new[] { new Tuple<string, object>("DauerinMonaten", null) }));
                 }
             }
 

@@ -22,11 +22,26 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
 {
     public class BT_SterbegeldRechner : BT_BestattungBasis
     {
+        // Reiter-, Gruppen- und Feldschlüssel des Sterbegeldrechners
+        private const string TAB_ONSCREEN_ALLGEMEIN = BT_LebenErfassungsfeldSchluessel.Allgemein;
+        private const string TAB_ONSCREEN_ANGEBOT_ANGEBOTPLUS = BT_LebenErfassungsfeldSchluessel.AngebotAngebotPlus;
+        private const string GRUPPE_KUNDE = BT_LebenErfassungsfeldSchluessel.GruppeKunde;
+        private const string GRUPPE_VERSICHERTE_PERSON = BT_LebenErfassungsfeldSchluessel.GruppeVersichertePerson;
+        private const string GRUPPE_VERSICHERUNGSSCHUTZ = BT_LebenErfassungsfeldSchluessel.GruppeVersicherungsschutz;
+        private const string GRUPPE_PROGRAMMEINSTELLUNGEN = BT_LebenErfassungsfeldSchluessel.GruppeProgrammeinstellungen;
+        private const string EFI_P2017_VORHANDENE_VERSORGUNG_BRUTTO = "VorhandeneVersorgungBrutto";
+        private const string EFI_P2017_VORGABE_WERT = BT_LebenErfassungsfeldSchluessel.VorgabeWert;
+        private const string EFI_SCAN_ANTRAEGE_VOREINSTELLUNG = "ScanAntraegeVoreinstellung";
+        private const string EXPANDER_ANTRAG_DRUCK = BT_LebenErfassungsfeldSchluessel.ExpanderAntragDruck;
+        private const string EFI_ANTRAG_DRUCK = BT_LebenErfassungsfeldSchluessel.EfiAntragDruck;
+
         private BT_SterbegeldRechner m_voreinstellungsRechner;
         public BT_SterbegeldRechner VoreinstellungsRechner
         {
@@ -49,7 +64,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
         {
             // Module name is set before logging picks it up, so log entries from this calculator
             // are tagged with it.
-            _taa.Modulname = Global.Version.Modul.Sterbegeld.ToString();
+            _taa.Modulname = Global.Version.Modul.LV_Sterbegeld.ToString();
             Global.Logging.Log4BT.Applikation = _taa.Modulname;
 
             // The group company is set before the main cover is configured, since the product
@@ -61,7 +76,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
 
             sterbegeld.Produktattribut.AddRange(new[]
                             {
-                                BT_ST_Produktattribut.Abgekuerzt,
+                                BT_ST_Produktattribut.Abgekuerzt_17,
                                 BT_ST_Produktattribut.DynamikOhneErhoehung,
                                 BT_ST_Produktattribut.Pauschalaktion,
                                 BT_ST_Produktattribut.Standardvariante,
@@ -98,7 +113,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
                                    Schluessel = _tabSchluessel,
                                    AnzeigeText = "AngebotPlus",
                                    KindInfos = GetAngebotPlusErfassungsfelder(_pruefen),
-                                   Kennzeichen = BT_Kennzeichen.ReiterPruefungBrauchtWerte
+                                   Kennzeichen = BT_Kennzeichen.LeerPruefung
                                };
                     default:
                         throw new ArgumentException(METHODEN_NAME + ": ungültiger _tabSchluessel <" +
@@ -286,7 +301,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             // Built from the defaults calculator's own product, so editing defaults never touches
             // the current quote.
             var expanderTarifvoraussetzungen = VoreinstellungsRechner.GetGruppeVersicherungsschutz(ref lebenProduktVV, null, _pruefen);
-            if (expanderTarifvoraussetzungen != null) expanderTarifvoraussetzungen.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            if (expanderTarifvoraussetzungen != null) expanderTarifvoraussetzungen.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
             efiExpander.Add(expanderTarifvoraussetzungen);
             BT_ErfassungsfeldInfo efiRow3 = BT_LebenOF.GetButtonZeileZuruecksetzen();
             if (efiRow3 != null) efiExpander.KindInfos.Add(efiRow3);
@@ -301,7 +316,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             Meldungen.Clear();
 
             // Old technical data on the application is removed before the tab is rebuilt.
-            LoescheTechnischeCompassDaten(Antrag);
+            BT_BLAntragLeben.LoescheTechnischeCompassDaten(Antrag);
 
             var expanderInfoGruppen = new List<BT_ErfassungsfeldInfo>();
 
@@ -337,7 +352,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             var hauptversicherung = LebenElementarProduktHV;
 
             BT_ErfassungsfeldInfo efiGruppeKunde = GetGruppeKunde(_pruefen);
-            efiGruppeKunde.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            efiGruppeKunde.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
             // When the customer is also the insured person, no separate insured-person group is
             // shown; the customer's entries then apply to both roles.
             if (!hauptversicherung.IstVersichertePerson(KundeAlsPerson))
@@ -360,7 +375,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
             const int max = 12500;
 
             var expanderInfoVersicherungsschutz = new BT_ErfassungsfeldInfo(GRUPPE_VERSICHERUNGSSCHUTZ, "Versicherungsschutz");
-            expanderInfoVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            expanderInfoVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
 
             // The existing-cover, start-date and sum-insured fields are built only for the product
             // calculator; the defaults calculator gets payment frequency only.
@@ -403,16 +418,16 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld
         private static BT_ErfassungsfeldInfo GetGruppeAntragsPdf()
         {
             var efiExpanderAntrag = new BT_ErfassungsfeldInfo(EXPANDER_ANTRAG_DRUCK, "Antrag");
-            efiExpanderAntrag.AddKennzeichen(BT_Kennzeichen.PruefungBrauchtWerte);
+            efiExpanderAntrag.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
 
             //Pdf-Schaltfläche der Antragsstrecke
             var efiAntragDruck = new BT_ErfassungsfeldInfo(EFI_ANTRAG_DRUCK, "PDF-Antrag");
-            efiAntragDruck.AddKennzeichen(BT_Kennzeichen.Schaltfläche);
+            efiAntragDruck.AddKennzeichen(BT_Kennzeichen.Button);
             efiAntragDruck.AddTo(efiExpanderAntrag);
 
             //Pdf-Verbraucherinformationen (VVG-Druckstrecke)
             var efiPreisempfehlung = new BT_ErfassungsfeldInfo("EfiDruckVVGs", "Verbraucherinformationen gemäß VVG");
-            efiPreisempfehlung.AddKennzeichen(BT_Kennzeichen.Schaltfläche);
+            efiPreisempfehlung.AddKennzeichen(BT_Kennzeichen.Button);
             efiPreisempfehlung.AddTo(efiExpanderAntrag);
 
             return efiExpanderAntrag;

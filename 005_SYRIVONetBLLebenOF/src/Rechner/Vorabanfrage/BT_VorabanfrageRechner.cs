@@ -1,70 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Leben.Validierer;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Io.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Partner;
-using Bafin.New.Bipro.Leben;
-using Bafin.New.Bipro.Common;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
-using Bafin.Bipro.Datentypen.Allgemein;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.DM.Bipro.Steuerung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Leben.Nachrichtensteuerer;
-using SYRIVO.Net.BL.Drucken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using Bafin.Bipro.Leben;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Validierer;
-using Bafin.Bipro.Datenanlieferungsklassen;
-using SYRIVO.Net.DM.Io.Antrag;
-using Bafin.Bipro.Datenaustauschvorgaenge.Basis.KontaktAnfrageProspekt.Dm;
-using SYRIVO.Net.BL.Io.Antrag.Anlieferer;
-using Bafin.Bipro.Datenaustauschvorgaenge.Basis.Prozessinformationen.Dm;
-using Bafin.Bipro.Allgemein.DmSchnittstelle;
-using SYRIVO.Net.BL.LebenBasis.Nachrichteninterpretation;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte.Basis;
-using SYRIVO.Net.BL.AntragOF.Precheck;
-using SYRIVO.Net.BL.LebenOF.Helfer;
-using SYRIVO.Net.Global.Datentypen;
 using SYRIVO.Net.BL.LebenOF.Rechner;
-using SYRIVO.Net.Global.Information;
-using SYRIVO.Net.DM.Io;
-using SYRIVO.Net.Global.Exceptions;
-using SYRIVO.Service.Config.Core.Global;
-using SYRIVO.Net.BL.AntragOF.Versenden;
-using SYRIVO.Net.BL.BasisOF.Validierung;
-using SYRIVO.Net.DM.Schnittstelle.Tarifierung;
-using SYRIVO.Net.BL.BasisOF.Rechner;
 using System.Xml.Serialization;
-using SYRIVO.Net.BL.AntragOF.KommunikationmitKunden;
-using Bafin.Bipro.Allgemein.Io;
-using Bafin.Bipro.Vermittler;
-using Bafin.Bipro;
-using Bafin.Bipro.Tarifierung;
-using Bafin.Bipro.Produkt;
-using SYRIVO.Net.BL.Leben.Uebergreifend;
-using SYRIVO.Net.DM.Schnittstelle.Misc;
-using SYRIVO.Net.DM.Bipro.Misc;
-using SYRIVO.Net.Global.Extension;
-using SYRIVO.Net.BL.NvgOF.Rechner;
-using SYRIVO.Net.BL.BasisOF.Uebergreifend;
-using SYRIVO.Net.BL.BasisOF.Helfer;
-using SYRIVO.Net.BL.BasisOF.Versenden;
-using SYRIVO.Net.DM.Bipro.Datentypen.Nvg;
-using SYRIVO.Net.DM.Bipro.Datentypen.Benutzerverwaltung;
-using SYRIVO.Net.Global.Sonstiges;
-using Bafin.Bipro.Partner;
-using SYRIVO.Net.Global.Config;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 {
@@ -327,7 +280,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
                     // Only a private e-mail connection is used. Other communication types give
                     // null.
                     BT_Kommunikationsverbindung mailFuerVermittler = this.GetPartner(vermittler.PartnerID).Kommunikationsverbindung
-                        .Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.EMailPrivat).FirstOrDefault();
+                        .Where(_k => _k.ArtID == BT_ST_Kommunikationstyp.EMailPrivat_51).FirstOrDefault();
                     if (mailFuerVermittler != null)
                     {
                         return mailFuerVermittler.Kommunikationsadresse;

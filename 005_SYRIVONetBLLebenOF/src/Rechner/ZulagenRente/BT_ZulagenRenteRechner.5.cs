@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
+using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
@@ -15,6 +16,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global.Meldung;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 {
@@ -252,7 +255,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 { text = string.Format("{0} {1}", text, aa.Endalter.Value); }
                 var wert = aa.GetVersicherungssummeOderLeistungWert(
                 BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente,
-                BT_ST_Zahlungsweise.Monatlich);
+                BT_ST_Zahlungsweise.Monatlich_8);
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1(text, wert, 2, true));
 
                 if (aa.HatBonusRente())
