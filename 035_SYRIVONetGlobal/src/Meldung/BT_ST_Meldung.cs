@@ -624,5 +624,9 @@ namespace SYRIVO.Net.Global.Meldung
         Objektspezifisch,
         [System.Runtime.Serialization.EnumMember(Value = "XmlUngueltigInhalt")]
         XmlUngueltigInhalt,
+        [System.Runtime.Serialization.EnumMember(Value="GeaenderteAntragssfragen")]
+        GeaenderteAntragssfragen,
+        [System.Runtime.Serialization.EnumMember(Value="UnverbindlicheAntwortenDerVergleichsrechnung")]
+        UnverbindlicheAntwortenDerVergleichsrechnung,
     };
 }

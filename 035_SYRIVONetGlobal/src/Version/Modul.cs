@@ -209,5 +209,6 @@ namespace SYRIVO.Net.Global.Version
         BT_BAPro = 187,
         BUAnalyse,
         VersAn,
+        Kranken,
     }
 }
