@@ -18,7 +18,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using System.Collections;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.BasisAusgabe;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.LebenBasis;
 using BT_Antrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag;

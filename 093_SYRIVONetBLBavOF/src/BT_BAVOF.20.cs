@@ -14,7 +14,6 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using Res = SYRIVO.Net.Global.BT_Resources;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global;
 
 using System.Xml.Serialization;
 using System.IO;
@@ -31,6 +30,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
 {

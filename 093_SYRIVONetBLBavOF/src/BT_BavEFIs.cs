@@ -24,6 +24,7 @@ using SYRIVO.Net.Global.Version;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF
 {

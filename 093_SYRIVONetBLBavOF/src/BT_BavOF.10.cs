@@ -17,6 +17,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
 {

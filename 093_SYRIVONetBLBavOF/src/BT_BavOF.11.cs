@@ -4,24 +4,17 @@ using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BAV;
-using SYRIVO.Net.BL.Antrag.ObjectDiagram;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.DM.Enumerations;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.BAV.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.BL.Antrag.PflegeSchema;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.LebenArten;
-using SYRIVO.Net.BL.LebenBasis.ObjektApi;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.BL.LebenBasis.Arten;
 
 namespace SYRIVO.Net.BL.BavOF
 {

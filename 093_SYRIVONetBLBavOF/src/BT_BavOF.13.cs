@@ -6,8 +6,6 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.BavOF.Beratungsbogen;
-using SYRIVO.Net.BL.BavOF.Schutzschreiben;
-using SYRIVO.Net.BL.BavOF.Tarifierung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenOF;
@@ -15,24 +13,14 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.BT_Bipro.Leben.BavDekungsrueckstellung;
-using SYRIVO.Net.DM.BT_Bipro.Leben.BavRueckdeckungswert;
-using SYRIVO.Net.DM.BT_Bipro.Leben.VersichererSteuercode;
-using SYRIVO.Net.DM.BT_Bipro.Leben.Veruntreuung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Analyse;
-using SYRIVO.Net.DM.Zendelio.BasisAnalyse;
-using SYRIVO.Net.DM.Zendelio.BavAnalyse;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Leben.TopAdministrativ;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.TopBetrAV;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Drucken.Signatur.Oberflaeche;
 using Antrag = SYRIVO.Net.DM.Bipro.Leben.BavAntrag.Antrag;
 using ElementarTarif = SYRIVO.Net.DM.Bipro.Leben.BavAntrag.ElementarTarif;
 using Exception = System.Exception;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 #endregion
 
 namespace SYRIVO.Net.BL.BavOF

@@ -15,44 +15,22 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Basis;
 using System.IO;
 using SYRIVO.Net.Global.IO;
-using SYRIVO.Net.DM.HilfsDaten;
-using SYRIVO.Net.BL.LebenOF.Hilfe;
-using SYRIVO.Net.DM.Import;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.BL.BavOF.Schablonen;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 
 namespace SYRIVO.Net.BL.BavOF
 {
-    public class BT_BavOF : BT_BAV, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_BavOF : BT_BAV, IBT_Oberflaechensteuerung, IBT_Druck
     {
         #region Eigenschaften
-
-        #region BLs
-
-        public BT_LebenOF BLLebenOF { get { return this.BasisOF as BT_LebenOF; } }
-        public BT_BasisOF BasisOF
-        {
-            get
-            {
-                return BLLeben as BT_BasisOF;
-            }
-        }
-
-        #endregion BLs
-
-        #region Status
-
-        internal BT_VoreinstellungenOF Voreinstellungen { get; set; }
-
-        #endregion Status
 
         #endregion Eigenschaften
 

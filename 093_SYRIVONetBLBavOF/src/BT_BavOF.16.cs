@@ -16,32 +16,17 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.IO;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Schnittstelle.Tarifierung;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.DM.Zendelio.Basis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.AntragLebenOF;
 using System.Net.Mail;
-using DevExpress.XtraLayout;
 using System.Linq.Expressions;
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
-using SYRIVO.Net.DM.Schnittstelle.Ausfuellhilfe;
-using SYRIVO.Net.BL.Basis.BusinessLogik;
 using SYRIVO.Net.BL.BAV;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle.Attribute;
-using SYRIVO.Net.BL.Druckausgaben;
 using System.Web.UI;
-using SYRIVO.Net.DM.Basis.Xml;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Zendelio.Gv_Einrichtung;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.DM.Schnittstelle.Attribute;
-using SYRIVO.Net.DM.Bipro.Anlage;
-using SYRIVO.Net.DM.Bipro.Datentypen.ListenDaten;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
@@ -49,6 +34,8 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
 #if !NETCF
 using System.Web;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 #endif
 
 namespace SYRIVO.Net.BL.BavOF

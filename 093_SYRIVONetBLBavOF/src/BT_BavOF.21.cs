@@ -22,6 +22,7 @@ namespace SYRIVO.Net.BL.BavOF
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
     using SYRIVO.Net.Global.Meldung;
+    using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
     #endregion
 

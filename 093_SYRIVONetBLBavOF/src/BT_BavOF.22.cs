@@ -15,9 +15,9 @@ namespace SYRIVO.Net.BL.BavOF
   using SYRIVO.Net.DM.Zendelio.Allgemein;
   using SYRIVO.Net.DM.Zendelio.Leben;
   using SYRIVO.Net.DM.Schnittstelle;
-  using SYRIVO.Net.DM.Schnittstelle.Produkt;
 
   using BL = SYRIVO.Net.BL.LebenBasis;
+  using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
   public partial class BT_BavOF : BT_BAV, SYRIVO.Net.BL.Basis.IBT_Oberflaechensteuerung, SYRIVO.Net.BL.Basis.IBT_Druck
   {

@@ -20,6 +20,8 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 #endregion //Using-Direktiven
 

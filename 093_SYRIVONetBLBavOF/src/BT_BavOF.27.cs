@@ -4,73 +4,25 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Verarbeitung;
-using SYRIVO.Net.DM.Nachricht;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Vergleich.Basis;
-using SYRIVO.Net.Global.Basis;
-using SYRIVO.Net.Global.Enumerable;
-using SYRIVO.Net.Global.String;
-using SYRIVO.Net.Global.Web;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Person;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.DM.Druckausgabesteuerung;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BAV.Auswahllisten;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Global.Resource;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
 {
     public partial class BT_BavOF : BT_BAV, IBT_Oberflaechensteuerung, IBT_Druck
     {
         #region Eigenschaften
-        /// <summary>
-        /// This is null whenever the business logic is not the life screen logic.
-        /// </summary>
-        public BT_LebenOF BLLebenOF
-        {
-            get
-            {
-                if (BL is BT_LebenOF of)
-                    return of;
-                return null;
-            }
-        }
-
-        /// <summary>
-        /// This is null whenever the business logic is not the basic screen logic.
-        /// </summary>
-        public BT_BasisOF BasisOF
-        {
-            get
-            {
-                if (BL is BT_BasisOF of)
-                    return of;
-                return null;
-            }
-        }
-
-        public bool IstProduktBl
-        {
-            get
-            {
-                if (BL != null)
-                {
-                    return !(BL is BT_LebenOF);
-                }
-                return false;
-            }
-        }
         #endregion
 
         #region Methoden

@@ -10,18 +10,14 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BAV.KompaktRechner;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BAV.Auswahllisten;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.LebenOF.Auswahllisten;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.LebenOF.OnlineChecks;
-using SYRIVO.Net.BL.LebenBasis.KompaktRechner;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Exceptions;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF {
 	/// <summary>

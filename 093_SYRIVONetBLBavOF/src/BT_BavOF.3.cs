@@ -6,31 +6,19 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Bipro.Versorgung;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.DM.Bipro.ProzessModel;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.LangText;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Schnittstelle.Parameter;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.DM.Bipro.BasisModel;
-using SYRIVO.Net.DM.Bipro.Druckausgabe;
-using SYRIVO.Net.DM.Bipro.Analyse.FondsFinder;
-using SYRIVO.Net.DM.Bipro.Sachwert;
-using SYRIVO.Net.DM.Datentypen;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.AntragLebenOF.SozialVersicherung;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.DM.Sachverhalt;
-using SYRIVO.Net.DM.Sachverhalt.Logik.Fonds;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 namespace SYRIVO.Net.BL.BavOF
 {
 	/// <summary>

@@ -10,18 +10,15 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Auswahllisten;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Erweiterungsmethoden;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Partner.Erweiterungsmethoden;
 //USING_CUSTOM //{{USCU-CA-a92d1bf6-e480-48e8-9ea5-ed864e481baf-START}}
 using System.Collections.Generic;
-using SYRIVO.Net.BL.Antrag.Steuerung.Mathekern;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 //{{USCU-CA-a92d1bf6-e480-48e8-9ea5-ed864e481baf-ENDE}}
 //USING_CUSTOM

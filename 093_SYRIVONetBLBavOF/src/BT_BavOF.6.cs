@@ -11,11 +11,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Other;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Utils;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF {
     /// <summary>

@@ -16,20 +16,13 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Base;
-using SYRIVO.Net.DM.Zendelio.DatenAusImport;
-using SYRIVO.Net.DM.Zendelio.Enums;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.VvG;
-using SYRIVO.Net.DM.Zendelio.VvG.BAV;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Util;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.AntragLebenOF;
-using SYRIVO.Net.DM.Bipro.Partner.Adressen;
-using SYRIVO.Net.BL.Basis.Gliederung;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
   {

@@ -13,10 +13,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Vaa.Allgemein;
-using SYRIVO.Net.DM.Vaa.BAV;
-using SYRIVO.Net.DM.Vaa.Leben;
-using SYRIVO.Net.DM.Vaa.Steuer;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 

@@ -15,9 +15,9 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.DM.Bipro.V2_5_0_5;
 using dmb = SYRIVO.Net.DM.Bipro;
 using dmbl = SYRIVO.Net.DM.Bipro.Leben;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 #endregion
 
 namespace SYRIVO.Net.BL.BavOF

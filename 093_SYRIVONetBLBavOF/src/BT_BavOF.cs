@@ -5,27 +5,20 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Eingabe;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.LebenOF.Steuerung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Bav;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Pension;
-using SYRIVO.Net.DM.Zendelio.Datentypen;
-using SYRIVO.Net.DM.Zendelio.Firma;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Eingabe;
 using Formatierung = SYRIVO.Net.DM.Schnittstelle.Ausgabe.Formatierung;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -50,7 +43,6 @@ namespace SYRIVO.Net.BL.BavOF
         private bool buzEndalterVorbelegen;
         private BT_Berufkriterien aktBerufskriterien;
 
-        public BT_BasisOF BasisOF { get; }
 
         #region Analyseausgabe
 

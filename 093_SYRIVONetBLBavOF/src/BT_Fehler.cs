@@ -1,4 +1,3 @@
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Logging;
 using System;

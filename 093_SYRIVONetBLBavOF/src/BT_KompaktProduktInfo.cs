@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.Bipro.Common.Exceptions;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.BavOF

@@ -4,17 +4,13 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Kalkulationen;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.PartnerService;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Handler;
-using SYRIVO.Net.DM.Kalkulationen;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -22,6 +18,7 @@ using SYRIVO.Net.Global.Meldung;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 namespace SYRIVO.Net.BL.BavOF
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Security.Permissions;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Global.Constants;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 

@@ -5,10 +5,10 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.BavOF.FieldExpressions;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 {

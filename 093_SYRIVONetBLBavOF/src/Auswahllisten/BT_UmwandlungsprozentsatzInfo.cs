@@ -4,9 +4,9 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.BavOF.ValidierungsObjekte;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Basis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 {

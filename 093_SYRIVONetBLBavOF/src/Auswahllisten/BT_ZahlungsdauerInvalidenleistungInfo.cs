@@ -8,11 +8,8 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.BL.BavOF.FieldExpressions;
 using SYRIVO.Net.BL.BAV;
-using SYRIVO.Net.BL.BavBasis.FieldExpressions;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.BavOF.Generated;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BavOF;
 

@@ -5,10 +5,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Zendelio.Rente;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
-using SYRIVO.Net.BL.Basis.Interfaces;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {

@@ -5,11 +5,7 @@ using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Bipro.Kontakt;
-using SYRIVO.Net.DM.Bipro.Kontakt.Neu;
-using SYRIVO.Net.DM.Antrag;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.DM.Zendelio.Bav;
 using SYRIVO.Net.DM.Bipro.Analyse;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen

@@ -8,26 +8,11 @@ using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
-using SYRIVO.Net.BL.Basis.EntscheidungErleichtern;
-using SYRIVO.Net.BL.Basis.VermoegensEntwicklung;
-using SYRIVO.Net.BL.Basis.VersorgungView;
-using SYRIVO.Net.BL.LebenBasis.VersicherungsemfpehlungView;
-using SYRIVO.Net.BL.Basis.HinweiseDialog;
-using SYRIVO.Net.BL.Basis.BuAbsicherung;
-using SYRIVO.Net.DM.Zendelio.Standard.BuAbsicherung;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.BL.LebenBasis.NvgLeben.BuAbsicherung;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.BL.Global;
-using SYRIVO.Net.BL.LebenBasis.VersorgungGrundpfandView;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.BasisOF.Optionen;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Basis.EntscheidungErleichtern.Lebensabschnitt;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Beratungsergebnis;
-using SYRIVO.Net.BL.BasisOF.Beratungsbogen;
-using SYRIVO.Net.BL.Basis.EmailAnforderung;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {

@@ -1,35 +1,18 @@
 using System;
 using System.Linq;
-using System.Windows.Controls;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Leben.LebenAntrag;
-using SYRIVO.Net.BL.LebenOF.Steuern;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Wizards.Antrag;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Antragsdatenweg2;
-using BL.Druckausgabesteuerung;
-using MigraDoc.DocumentObjectModel;
-using PdfSharp.Pdf;
-using SYRIVO.Net.BL.Drucken.Drucken;
-using SYRIVO.Net.BL.Drucken.Printer;
-using Section = MigraDoc.DocumentObjectModel.Section;
 using System.Windows;
-using SYRIVO.Net.DM.Extensions;
-using BL.Benutzerverwaltung;
-using BL.BT_Utils;
 
-using GV.Menü.Extra;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Extensions;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {

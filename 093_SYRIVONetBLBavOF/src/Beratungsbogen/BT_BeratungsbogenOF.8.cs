@@ -9,11 +9,9 @@ using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Vertrag;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
-using SYRIVO.Net.BL.BavOF.Steuerung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.Global;
 

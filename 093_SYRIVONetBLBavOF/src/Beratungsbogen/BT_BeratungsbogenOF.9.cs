@@ -1,17 +1,12 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Beratung;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Printerei;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Beratung;
-using SYRIVO.Net.DM.Trace;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using System.Linq;
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {

@@ -10,19 +10,10 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Provision;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.BL.BavOF.Drucken;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.DM.Global.Enums;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.DM.Zendelio.Antrag;
-using SYRIVO.Net.DM.Global.Enums.Exceptions;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.SteuerRechner.Finanzrechner;
-using SYRIVO.Net.DM.Global.HilfsKlassen;
-using SYRIVO.Net.DM.Global.Exceptions;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen

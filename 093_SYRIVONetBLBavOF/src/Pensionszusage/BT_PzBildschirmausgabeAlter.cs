@@ -1,5 +1,4 @@
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.Bipro.Common.Exceptions;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;

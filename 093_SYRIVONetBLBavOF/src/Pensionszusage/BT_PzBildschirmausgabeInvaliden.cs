@@ -1,18 +1,17 @@
 using System;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global.Ausgabe;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Global.Ausgabe;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Pensionszusage
 {

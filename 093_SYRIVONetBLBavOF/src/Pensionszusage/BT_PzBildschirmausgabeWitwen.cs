@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -8,12 +7,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global.Ausgabe;
-using SYRIVO.Net.DM.Zendelio.Global.Ausgabe;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.BavOF.Pensionszusage

@@ -3,23 +3,11 @@
 using System;
 using System.Collections.Generic;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.BavBasis.Rechner;
-using SYRIVO.Net.BL.Basis.Schnittstelle.HilfeInterface;
-using SYRIVO.Net.BL.AntragBasis.Basis;
-using SYRIVO.Net.BL.BavOF.Dialog;
-using SYRIVO.Net.BL.BavOF.Druckausgabesteuerung;
-using SYRIVO.Net.BL.BavOF.Rect;
-using SYRIVO.Net.BL.BavOF.StammdatenWinform;
-using SYRIVO.Net.BL.BavOF.StammdatenWinform.Steuerberater;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuer;
-using SYRIVO.Net.BL.AntragOF.BetVU;
-using SYRIVO.Net.BL.BavOF.Druckausgabesteuerung.Bbg;
-using SYRIVO.Net.BL.AntragOF.Rechner;
 
 #endregion
 

@@ -13,11 +13,9 @@ using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.BasisOF.Ausgabe;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Ausgabe.Struktur;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

@@ -14,6 +14,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

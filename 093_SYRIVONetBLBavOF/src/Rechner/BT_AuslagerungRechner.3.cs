@@ -15,7 +15,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
     using SYRIVO.Net.BL.Benutzerverwaltung.API;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Zendelio.Partner;
-    using SYRIVO.Net.DM.Constants;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.BL.BavBasis;
     using SYRIVO.Net.BL.BavOF.Auswahllisten;

@@ -25,6 +25,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

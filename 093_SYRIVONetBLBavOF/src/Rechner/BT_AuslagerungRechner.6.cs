@@ -8,16 +8,9 @@ using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Anfrage;
-using SYRIVO.Net.DM.BslimXML;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Anfrage;
-using SYRIVO.Net.DM.Schnittstelle.Antrag;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.BIPRO;
-using SYRIVO.Net.DM.Sonst;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -27,6 +20,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.LebenTOP;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

@@ -10,9 +10,7 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Leben.Extern;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Xsd;
 using SYRIVO.Net.DM.Schnittstelle;
 using DMNvgPartner = SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
@@ -33,20 +31,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
         #endregion
 
-        #region Eigenschaften
-
-        private BAV.XmlDaten.BT_Rechnungszins Rechnungszins
-        {
-            get
-            {
-                // Loaded once per instance from the BAV version and the product's productivity,
-                // then cached.
-                return rechnungszins ?? (rechnungszins =
-                    BAV.XmlDaten.BT_RechnungszinsFactory.GetRechnungszins(BavDm.BavVersion, BavProdukt().Produktivitaet));
-            }
-        }
-
-        #endregion
 
         private List<BT_ErfassungsfeldInfo> GetAngebotsauswahl(bool pruefen)
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -18,7 +17,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
         #region Globals
 
-        BT_PensionszusageRechner VoreinstellungsBl { get; set; }
 
         /// <summary>
         /// Maps a field key to the current value in a BT_TarifOptimierung, for display and as a

@@ -1,36 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.Global.Berechnung;
-using SYRIVO.Net.DM.Aenderungsprotokoll;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.DokumentErstellung;
-using SYRIVO.Net.DM.Zendelio.Aenderungsprotokoll;
-using SYRIVO.Net.DM.Zendelio.BAV;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Druckausgabe;
-using SYRIVO.Net.DM.Schnittstelle.GUI;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Bipro.Util;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Angebot;
-using SYRIVO.Net.BL.GDV;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.DatenUebertragung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Steuerrechner;
-using SYRIVO.Net.BL.Util;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
-using SYRIVO.Net.BL.BavOF.DMLeasing;
-using SYRIVO.Net.BL.BavOF.EFIs;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

@@ -24,10 +24,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 {
     public partial class BT_WertkontoRechner : BT_BavOF
     {
-        private BT_Unternehmensdaten unternehmensdaten;
-        private BT_BeratungArbeitgeberWertkonto beratungsbogenArbeitgeber;
-        private BT_Beratung beratungsbogenArbeitnehmer;
-        private bool? einmalbeitragseingabe;
 
         private BT_Unternehmensdaten Unternehmensdaten
         {

@@ -16,9 +16,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 {
     public partial class BT_WertkontoRechner : BT_BavOF
     {
-        private const string SOZIALVERSICHERUNG = "Sozialversicherung"; // wird im BAV Produkt für die SVG automatisch reingelegt.
 
-        private List<int> debugVerlaeufe;
 
 
         public string HoleBiPROFuerDruck(string tempPfad)

@@ -18,7 +18,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 {
     public partial class BT_WertkontoRechner : BT_BavOF
     {
-        private List<int> debugVerlaeufe;
 
         /// <summary>
         /// Returns the current value for one form field, chosen by efi.Schluessel; keys not matched

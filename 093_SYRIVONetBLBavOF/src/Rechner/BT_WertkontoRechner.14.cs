@@ -4,7 +4,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Berechnungsmodell;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;

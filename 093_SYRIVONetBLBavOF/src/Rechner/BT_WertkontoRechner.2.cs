@@ -11,20 +11,15 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.BAV;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.BL.LebenTOP;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Umwandeln;
-using SYRIVO.Net.DM.Steuer.Sofortrueckfluss;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.DM.Zendelio.Versorgung;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
     public partial class BT_WertkontoRechner : BT_BavOF
     {
-        private List<int> debugVerlaeufe;
 
         public override IEnumerable<BT_ErfassungsfeldInfo> ErzeugeVvgDruckausgabe(String zielPdf, String tabSchluessel = null, String button = null)
         {

@@ -4,14 +4,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 	using System.Collections.Generic;
 	using SYRIVO.Net.BL.Basis;
 	using SYRIVO.Net.BL.BasisOF;
-	using SYRIVO.Net.BL.BAV.Rechner;
 	using SYRIVO.Net.DM.Zendelio.Tarifierung;
 	using SYRIVO.Net.DM.Schnittstelle;
-	using SYRIVO.Net.DM.Stand;
-	using SYRIVO.Net.Global.Funktion.Extension;
 	using SYRIVO.Net.BL.BAV;
-	using SYRIVO.Net.BL.AntragOF.Rechner;
-	using SYRIVO.Net.DM.Lebensversicherung.Stand;
 	using SYRIVO.Net.BL.LebenBasis;
 	using SYRIVO.Net.BL.BavBasis;
 

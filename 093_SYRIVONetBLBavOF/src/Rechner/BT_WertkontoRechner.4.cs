@@ -2,44 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.BiPRO;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Anfrage;
-using SYRIVO.Net.DM.Antrag;
-using SYRIVO.Net.DM.Antrag.TOP;
-using SYRIVO.Net.DM.Lebensversicherung.Leben;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Leben.Antrag;
-using SYRIVO.Net.DM.Lebensversicherung;
-using SYRIVO.Net.DM.Leben.Tabellen;
-using SYRIVO.Net.DM.Leben.Leistung;
-using SYRIVO.Net.DM.Leben.Leistung.Klausel;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Zendelio.Manager;
-using SYRIVO.Net.DM.Policierung;
-using SYRIVO.Net.DM.Leben.Produkte;
 using BiProDatentypen = SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Antrag.OF;
-using SYRIVO.Net.DM.Antrag.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
     public partial class BT_WertkontoRechner : BT_BavOF
     {
-        private BT_JuristischePerson arbeitgeber;
-        private BT_Unternehmensdaten unternehmensdaten;
-        private BT_BeratungArbeitgeberWertkonto beratungsbogenArbeitgeber;
-        private BT_Beratung beratungsbogenArbeitnehmer;
 
         #region GetTab
 

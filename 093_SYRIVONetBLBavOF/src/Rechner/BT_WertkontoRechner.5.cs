@@ -3,26 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DMErweiterungen;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.LV_Vertrag;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.LV_Vertrag;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
 
-using SYRIVO.Net.Globals;
 
 using SYRIVO.Net.BL;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Leben.Rechner;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

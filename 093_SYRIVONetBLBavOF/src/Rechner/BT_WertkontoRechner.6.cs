@@ -6,7 +6,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 	using System.Data;
 
 	using SYRIVO.Net.BL.Basis;
-	using SYRIVO.Net.BL.BavBasis.Basis;
 	using SYRIVO.Net.DM.Zendelio.Leben;
 	using SYRIVO.Net.DM.Bipro.Allgemein;
 	using SYRIVO.Net.BL.LebenBasis;
@@ -29,7 +28,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// ID that marks the social insurance copy so SozVersProduktEntfernen can find it again
         /// among the sales products.
         /// </summary>
-        private const string SOZIALVERSICHERUNG = "Sozialversicherung";
         #endregion
 
         #region private Methoden

@@ -3,15 +3,11 @@
 using System;
 using System.Linq;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Anfrage;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Berechnung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Bav;
-using SYRIVO.Net.DM.Zendelio.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenBasis;

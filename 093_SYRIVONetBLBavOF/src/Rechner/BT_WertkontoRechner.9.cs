@@ -9,10 +9,8 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -22,10 +20,8 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenTOP;
-using SYRIVO.Net.BL.Rechnung;
 using SYRIVO.Net.BL.SteuerRechner;
 
-using SYRIVO.Net.DM.Basis.LogEntry;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
@@ -263,7 +259,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             : arbeitgeber;
             }
         }
-        private BT_JuristischePerson arbeitgeber;
 
         #endregion
     }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.BasisOF.Rechner;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.BavOF;

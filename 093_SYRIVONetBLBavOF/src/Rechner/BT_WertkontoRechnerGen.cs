@@ -16,8 +16,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.Global;
-    using SYRIVO.Net.DM.Zendelio.Global;
-    using SYRIVO.Net.DM.Benutzerverwaltung;
     using SYRIVO.Net.BL.Benutzerverwaltung;
 
     public partial class BT_WertkontoRechner : BT_BavOF {
