@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using H = SYRIVO.Net.BL.Basis.BT_Hilfe;
 using BTB = SYRIVO.Net.BL.BasisOF.BT_DMSchnittstelleErweiterungen;
 using BTD = SYRIVO.Net.DM;
 using BTN = SYRIVO.Net.Global;
@@ -11,7 +10,6 @@ using BTN = SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
-using Res = SYRIVO.Net.Global.BT_Resources;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 

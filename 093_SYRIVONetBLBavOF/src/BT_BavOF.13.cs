@@ -17,8 +17,6 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using Antrag = SYRIVO.Net.DM.Bipro.Leben.BavAntrag.Antrag;
-using ElementarTarif = SYRIVO.Net.DM.Bipro.Leben.BavAntrag.ElementarTarif;
 using Exception = System.Exception;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 #endregion

@@ -15,7 +15,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenOF;
-using Exception = SYRIVO.Net.DM.Exception;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
