@@ -243,6 +243,25 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Knopf_73 = ButtonNeuesAngebot,
         Knopf_74 = ButtonFallLaden
 
-        #endregion
+        #endregion,
+        // Appended for the bAV front end (093).
+        Auswahlliste,
+        Auswahlmoeglichkeit,
+        Auswahlmoeglichkeit_oder_Text,
+        DokumenteSenden,
+        DoubleIntegerValue,
+        Expander,
+        HTMLText,
+        Horizontal,
+        Jahr_und_Monat,
+        LinkeSpalte,
+        MultilineString,
+        Querzeile,
+        StringFestsetzbar,
+        UeberschriftLabelKopf,
+        VorabanfragenSenden,
+        Zeitraum,
+        Zuzahlung,
+        nummer,
     }
 }

@@ -55,6 +55,8 @@ namespace SYRIVO.Net.BL.SteuerRechner
             /// </summary>
             VersicherungscheckGesundheit,
             pkv,
+            // Appended for the bAV front end (093).
+            Arbeitgeber,
         }
 
         /// <summary>

@@ -223,7 +223,9 @@ namespace SYRIVO.Net.BL.Basis
             BA862,
             BA953,
             BA957,
-            BA990
+            BA990,
+            // Appended for the bAV front end (093).
+            BeratungsprotokollUmfangreich,
         }
 
         /// <summary>
@@ -656,6 +658,8 @@ namespace SYRIVO.Net.BL.Basis
             DauerantragUeberhangDemographieprogramm,
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
+            // Appended for the bAV front end (093).
+            digitalesDeckblattBAV,
         }
 
         public enum Sparte

@@ -24,6 +24,7 @@ using BT_Antrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag;
 using BT_Dauer = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dauer;
 using BT_Beitrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag;
 using BT_Zeitraum = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Zeitraum;
+using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -98,7 +99,7 @@ namespace SYRIVO.Net.BL.BavOF
             person.Berufstaetigkeit.StellungImBetrieb = DM.Nvg.Partner.BT_ST_StellungImBetrieb.Mit_beherrschendem_Einfluss_Geschaeftsfuehrer;
             prod.GewuenschteZahlungsweise
                 = garantiepodukt.GewuenschteZahlungsweise
-                = BT_ST_Zahlungsweise.Monatlich;
+                = BT_ST_Zahlungsweise.Monatlich_8;
 
             prod.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft.AachenerMuenchener };
             // Commitment date, product start and annuity start all get the same prefilled start
@@ -263,7 +264,7 @@ namespace SYRIVO.Net.BL.BavOF
         #region Navigation
         public virtual List<WorkFlowSchrittDaten> GetWorkFlow()
         {
-            List<WorkFlowSchrittDaten> workFlowSchrittDaten = new List<WorkFlowSchrittDaten>() { new WorkFlowSchrittDaten() {WorkFlowSchritt = Basis.BT_Enumerationen.BT_WorkFlowSchritt.VersDaten, DisplayName = "VersorgungPlus", IstVoreinstellungsSeite = false, EfiName = "Produkt" }};
+            List<WorkFlowSchrittDaten> workFlowSchrittDaten = new List<WorkFlowSchrittDaten>() { new WorkFlowSchrittDaten() {WorkFlowSchritt = Basis.BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, DisplayName = "VersorgungPlus", IstVoreinstellungsSeite = false, EfiName = "Produkt" }};
             return workFlowSchrittDaten;
         }
 
@@ -340,13 +341,13 @@ namespace SYRIVO.Net.BL.BavOF
             BT_ErfassungsfeldInfo<bool?> downLoadPDFbuttonErfI = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonDrucken", "PDF erstellen");
             downLoadPDFbuttonErfI.PflichtFeld = false;
             downLoadPDFbuttonErfI.Typ = BT_Typ.Button;
-            downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.AjaxNebenwirkungen);
+            downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.DBAutomatischErstellen);
             // With no document requested, a check message is attached to the offer checkbox and
             // the PDF button is highlighted.
             if (!Daten.Dokumentanforderung.Any())
             {
                 ausgabeAngebotErfI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Für die PDF-Erstellung bitte Dokumente auswählen."));
-                downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.EingabeFeldEinfaerben);
+                downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
             }
             ausgabeAngebotErfI.UpdateNoetig = true;
             ausgabeVerbraucherinformationen.UpdateNoetig = true;
@@ -413,13 +414,13 @@ namespace SYRIVO.Net.BL.BavOF
                     string geschlecht = (efi as BT_ErfassungsfeldInfo<string>).Wert;
                     // Only the exact enum names "Mann" and "Frau" are taken over. Any other value,
                     // including null, leaves the stored sex unchanged.
-                    if (geschlecht == BT_ST_Geschlecht.Mann.ToString())
+                    if (geschlecht == BT_ST_Geschlecht.Maennlich_1.ToString())
                     {
-                        person.Geschlecht = BT_ST_Geschlecht.Mann;
+                        person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                     }
-                    else if (geschlecht == BT_ST_Geschlecht.Frau.ToString())
+                    else if (geschlecht == BT_ST_Geschlecht.Weiblich_2.ToString())
                     {
-                        person.Geschlecht = BT_ST_Geschlecht.Frau;
+                        person.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
                     }
                     break;
                 #endregion
@@ -752,7 +753,7 @@ namespace SYRIVO.Net.BL.BavOF
                     var geschlechtEFI = BT_BavEFIs.GetGeschlechtEfi(GeschlechtSchluessel);
                     // The default sex is Mann. First throws if the list returned by
                     // GetGeschlechtEfi has no such entry.
-                    geschlechtEFI.StandardWert = geschlechtEFI.AuswahlListe.First(x => x.Schluessel == BT_ST_Geschlecht.Mann.ToString()).Schluessel;
+                    geschlechtEFI.StandardWert = geschlechtEFI.AuswahlListe.First(x => x.Schluessel == BT_ST_Geschlecht.Maennlich_1.ToString()).Schluessel;
                     return geschlechtEFI;
                 }
             }
@@ -799,7 +800,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "arbeitgeber",
                         AnzeigeText = "Arbeitgeber",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
             }
@@ -811,7 +812,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "arbeitnehmer",
                         AnzeigeText = "Arbeitnehmer",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
             }
@@ -823,7 +824,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "vertragsdaten",
                         AnzeigeText = "Gewünschte Details",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
 
@@ -836,7 +837,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "druckausgabe",
                         AnzeigeText = "Die Berechnung als PDF erstellen",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
             }

@@ -108,10 +108,10 @@ namespace SYRIVO.Net.BL.BavOF
 
           // The salutation always follows the gender, and it is cleared for any other gender
           // value. This runs even when person is null.
-          if (person.Geschlecht == BT_ST_Geschlecht._1_maennlich)
-            person.Anrede = BT_ST_Anredeschluessel._1_Herr;
-          else if (person.Geschlecht == BT_ST_Geschlecht._2_weiblich)
-            person.Anrede = BT_ST_Anredeschluessel._2_Frau;
+          if (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
+            person.Anrede = BT_ST_Anredeschluessel.Herr_1;
+          else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
+            person.Anrede = BT_ST_Anredeschluessel.Frau_2;
           else
             person.Anrede = null;
           break;
@@ -225,7 +225,7 @@ namespace SYRIVO.Net.BL.BavOF
               }
               // In this status the co-insured person is removed, and the spouse's gender and birth
               // date fields are hidden in the dialog.
-              if (berufJetzt != null && berufJetzt.Berufsstatus == BT_ST_Berufsstatus.Rentner_WV)
+              if (berufJetzt != null && berufJetzt.Berufsstatus == BT_ST_Berufsstatus.Witwenrentner)
               {
                 BT_Elementarprodukt ep = LebenElementarProduktHV;
                 if (TAA != null && ep != null && ep.MitversichertePerson != null)
@@ -236,19 +236,19 @@ namespace SYRIVO.Net.BL.BavOF
                   BT_ErfassungsfeldInfo infogeschlechtMVP = BTB.SucheEindeutigeGeschwisterInfo(efi, "GeschlechtMvp");
                   if (infogeschlechtMVP != null)
                   {
-                    infogeschlechtMVP.AddKennzeichen(BT_Kennzeichen.NichtAnzeigenImDialog);
+                    infogeschlechtMVP.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                   }
                   BT_ErfassungsfeldInfo infogeburtsdatumMVP = BTB.SucheEindeutigeGeschwisterInfo(efi, "GebDatMvp");
                   if (infogeburtsdatumMVP != null)
                   {
-                    infogeburtsdatumMVP.AddKennzeichen(BT_Kennzeichen.NichtAnzeigenImDialog);
+                    infogeburtsdatumMVP.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                   }
                 }
               }
               // When the person leaves this status, the survivor provisions that it needed are
               // removed again.
-              if (berufFrueher != null && berufFrueher.Berufsstatus == BT_ST_Berufsstatus.Rentner_WV
-                  && berufJetzt != null && berufJetzt.Berufsstatus != BT_ST_Berufsstatus.Rentner_WV)
+              if (berufFrueher != null && berufFrueher.Berufsstatus == BT_ST_Berufsstatus.Witwenrentner
+                  && berufJetzt != null && berufJetzt.Berufsstatus != BT_ST_Berufsstatus.Witwenrentner)
               {
                 LoescheWitwenversorgung();
               }
@@ -265,9 +265,9 @@ namespace SYRIVO.Net.BL.BavOF
           // For an employer-funded pension fund with a worker status, only employer-share
           // beneficiaries and those for the leaving case are kept. This branch assumes person and
           // its employment record are set.
-          if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg._4_PensFonds && LebenProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform._0_ArbeitgeberFinanziert)
+          if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds && LebenProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
           {
-            if (person.Berufstaetigkeit.StellungImBetrieb == BT_ST_StellungImBetrieb._1_Arbeiter)
+            if (person.Berufstaetigkeit.StellungImBetrieb == BT_ST_StellungImBetrieb.Arbeitnehmer)
             {
               VerkaufsProdukt.Bezugsrecht.RemoveAll(x => x.AGAnteil == false && x.Leistungsfall != BT_ST_Leistungsfall._2_Ausscheiden);
             }
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.BavOF
       bool witwenversorgungErlaubt = v.IstWitwenversorgungErlaubt();
 
       // Retirees already receive their pension, so old-age benefit entries are removed.
-      if (berufstatusPerson == BT_ST_Berufsstatus.Rentner_AV || berufstatusPerson == BT_ST_Berufsstatus.Rentner_WV)
+      if (berufstatusPerson == BT_ST_Berufsstatus.Altersrentner || berufstatusPerson == BT_ST_Berufsstatus.Witwenrentner)
       {
         bav.Versorgung.RemoveAll(x => x is SYRIVO.Net.DM.Zendelio.Leben.BT_AltersVersorgung);
       }
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.BavOF
       BT_Auslagerung az;
 
       BT_ST_Berufsstatus? berufstatus = VersichertePerson.GetBerufsstatus();
-      if (berufstatus == BT_ST_Berufsstatus.Rentner_WV)
+      if (berufstatus == BT_ST_Berufsstatus.Witwenrentner)
       {
         // The true argument creates the widow's pension entry if it does not exist yet.
         bav.GetVersorgung<BT_WitwenVersorgung>(true); //create
@@ -399,7 +399,7 @@ namespace SYRIVO.Net.BL.BavOF
       {
         // For a retiree whose outsourcing to the support fund is active, the pension fund and
         // support fund outsourcing settings are all cleared together.
-        if (az != null && az.AuslagerungTaldaza != BT_ST_FinanzierungTaldaza._1_keine)
+        if (az != null && az.AuslagerungTaldaza != BT_ST_FinanzierungTaldaza.Keine)
         {
           if (az.AuslagerungRaldator != null && az.AuslagerungRaldator == true)
           {

@@ -25,6 +25,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using Resource = SYRIVO.Net.BL.BAV.Resource;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -64,7 +65,7 @@ namespace SYRIVO.Net.BL.BavOF
          {
             Schluessel = "alleAuswaehlen",
             AnzeigeText = "Alle auswählen",
-            Typ = BT_Typ.Checkbox
+            Typ = BT_Typ.CheckBox
          };
       }
 
@@ -97,7 +98,7 @@ namespace SYRIVO.Net.BL.BavOF
       {
          if (produkt.GetDurchfuehrungsweg() == BT_ST_Durchfuehrungsweg.Direktversicherung
             || produkt.GetDurchfuehrungsweg() == BT_ST_Durchfuehrungsweg.Pensionszusage
-            || produkt.GetDurchfuehrungsweg() == BT_ST_Durchfuehrungsweg.UnterstuetzungsKasse
+            || produkt.GetDurchfuehrungsweg() == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse
             || produkt.IstPensionskasseMitarbeiter() || produkt.IstAuslagerungPensionszusage())
          {
             var liste = new List<BT_AuswahlEintrag<string>>();
@@ -123,7 +124,7 @@ namespace SYRIVO.Net.BL.BavOF
             // pension fund contracts. Pension promises and outsourcing keep no preset, so the user
             // must choose explicitly.
             if (produkt.GetDurchfuehrungsweg() == BT_ST_Durchfuehrungsweg.Direktversicherung
-               || produkt.GetDurchfuehrungsweg() == BT_ST_Durchfuehrungsweg.UnterstuetzungsKasse
+               || produkt.GetDurchfuehrungsweg() == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse
                || produkt.IstPensionskasseMitarbeiter())
             {
                efi.StandardWert = BT_StellungImBetriebInfo.Arbeitnehmer.Schluessel;
@@ -342,7 +343,7 @@ namespace SYRIVO.Net.BL.BavOF
                // Writes the NLV insurer into the product's data as a side effect. The marker then
                // keeps the field from overwriting that value.
                BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.NLV, produkt);
-               efi.AddKennzeichen(BT_Kennzeichen.NichtSetzen_NurInfo);
+               efi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             return efi;
          }
@@ -713,7 +714,7 @@ namespace SYRIVO.Net.BL.BavOF
          {
             Schluessel = "Altersleistung",
             AnzeigeText =
-               art == BT_ZahlungsweiseZugesagtLeistungInfo.Art.Pensionszusage
+               art == BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage
                   ? "Altersleistung (inkl. evtl. Steigerungen)"
                   : "Altersleistung",
             AuswahlListe = BT_ZahlungsweiseZugesagtLeistungInfo.GetAuswahllisteAlter(art, status),
@@ -762,7 +763,7 @@ namespace SYRIVO.Net.BL.BavOF
          {
             Schluessel = "Altersleistung",
             AnzeigeText = "(Haupt-)Leistung",
-            AuswahlListe = BT_ZahlungsweiseZugesagtLeistungInfo.GetAuswahllisteAlter(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Rente),
+            AuswahlListe = BT_ZahlungsweiseZugesagtLeistungInfo.GetAuswahllisteAlter(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage),
             PflichtFeld = true
          };
       }
@@ -790,12 +791,12 @@ namespace SYRIVO.Net.BL.BavOF
          var result = new BT_ErfassungsfeldInfo<string>
          {
             Schluessel = "Hinterbliebenen",
-            AnzeigeText = art == BT_ZahlungsweiseZugesagtLeistungInfo.Art.Pensionszusage ? "Witwen-/Witwerleistung" : "Hinterbliebenenleistung",
+            AnzeigeText = art == BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage ? "Witwen-/Witwerleistung" : "Hinterbliebenenleistung",
             AuswahlListe = BT_ZahlungsweiseZugesagtLeistungInfo.GetAuswahllisteHinterbliebenen(art, status),
             UpdateNoetig = true,
             PflichtFeld = true
          };
-         if (art == BT_ZahlungsweiseZugesagtLeistungInfo.Art.Pensionszusage)
+         if (art == BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage)
          {
             result.StandardWert = BT_ZahlungsweiseZugesagtLeistungInfo.Ablaufrente.Schluessel;
          }
@@ -955,7 +956,7 @@ namespace SYRIVO.Net.BL.BavOF
       public static BT_ErfassungsfeldInfo<int?> EndalterBisherigeRueckdeckung(
          BT_Versorgung bisherigeVersorgung)
       {
-         var prefix = bisherigeVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig
+         var prefix = bisherigeVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
             ? "Fällig zum Alter" : "Fällig ab Alter";
          return new BT_ErfassungsfeldInfo<int?>
          {
@@ -1520,7 +1521,7 @@ namespace SYRIVO.Net.BL.BavOF
          {
             Schluessel = "ErreichbarerAnspruch",
             AnzeigeText = "Erreichbarer Anspruch bis Altersleistungsbeginn",
-            Kennzeichen = BT_Kennzeichen.NichtSetzen_NurInfo
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
          };
       }
 
@@ -1888,17 +1889,17 @@ namespace SYRIVO.Net.BL.BavOF
       {
          var anzeigeText = "";
          var schluessel = "";
-         if (art == BT_ST_Versorgungsart.Altersleistung)
+         if (art == BT_ST_Versorgungsart.Alter)
          {
             anzeigeText = "Altersleistung";
             schluessel = "UebertragungIndividuellAlter";
          }
-         else if (art == BT_ST_Versorgungsart.Invaliditaetsleistung)
+         else if (art == BT_ST_Versorgungsart.Berufsunfaehigkeit)
          {
             anzeigeText = "Invalidenleistung";
             schluessel = "UebertragungIndividuellInvaliden";
          }
-         else if (art == BT_ST_Versorgungsart.HinterbliebenenLeistung)
+         else if (art == BT_ST_Versorgungsart.Tod)
          {
             anzeigeText = "Witwenleistung";
             schluessel = "UebertragungIndividuellWitwen";
@@ -1930,15 +1931,15 @@ namespace SYRIVO.Net.BL.BavOF
             Einheit = "EUR",
             UpdateNoetig = true
          };
-         if (versorgungsart == BT_ST_Versorgungsart.Altersleistung)
+         if (versorgungsart == BT_ST_Versorgungsart.Alter)
          {
             efi.AnzeigeText = "Mtl. Altersrente";
          }
-         else if (versorgungsart == BT_ST_Versorgungsart.Invaliditaetsleistung)
+         else if (versorgungsart == BT_ST_Versorgungsart.Berufsunfaehigkeit)
          {
             efi.AnzeigeText = "Mtl. Invalidenrente";
          }
-         else if (versorgungsart == BT_ST_Versorgungsart.HinterbliebenenLeistung)
+         else if (versorgungsart == BT_ST_Versorgungsart.Tod)
          {
             efi.AnzeigeText = "Mtl. Hinterbliebenenrente";
          }
@@ -2401,7 +2402,7 @@ namespace SYRIVO.Net.BL.BavOF
             Schluessel = "AnzahlDienstjahre",
             AnzeigeText = anzeigeText,
             Max = 99,
-            Kennzeichen = BT_Kennzeichen.NichtSetzen_NurInfo
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
          };
       }
 
@@ -2469,7 +2470,7 @@ namespace SYRIVO.Net.BL.BavOF
          {
             Schluessel = "MaxVervielfaeltigungsbeitrag",
             AnzeigeText = "Maximaler Vervielfältigungsbeitrag",
-            Kennzeichen = BT_Kennzeichen.NichtSetzen_NurInfo
+            Kennzeichen = BT_Kennzeichen.NurAnzeige
          };
       }
 
@@ -2486,7 +2487,7 @@ namespace SYRIVO.Net.BL.BavOF
             AuswahlListe = BT_AgVorhandenInfo.GetAuswahlliste(),
             StandardWert = BT_AgVorhandenInfo.NichtVorhandenOderErneuern.Schluessel,
             UpdateNoetig = true,
-            Kennzeichen = BT_Kennzeichen.KeineDokumentationVorlegen
+            Kennzeichen = BT_Kennzeichen.Information
          };
 
          if (produkt.IstMitarbeiterTarif())

@@ -18,6 +18,7 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -75,7 +76,7 @@ namespace SYRIVO.Net.BL.BavOF
                 AnzeigeText = "Betrachtungsweise",
                 AuswahlListe = auswahlListeZahlungsweise,
                 StandardWert = auswahlListeZahlungsweise[0].Schluessel,
-                Kennzeichen = BT_Kennzeichen.UNSICHTBAR,
+                Kennzeichen = BT_Kennzeichen.Unsichtbar,
             };
             rechnungsweise.AddTo(expanderEinkommen, GetWertAnalyseEinkommen, rechnungsweise.StandardWert,
                 SetWertAnalyseEinkommen);
@@ -139,7 +140,7 @@ namespace SYRIVO.Net.BL.BavOF
             }
             else if (erfSteuerklasse != null && !erfSteuerklasse.UpdateNoetig)
             {
-                erfFaktorStKlV.AddKennzeichen(BT_Kennzeichen.UNSICHTBAR);
+                erfFaktorStKlV.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 erfFaktorStKlV.AddTo(expanderEinkommen);
                 BT_DMSchnittstelleErweiterungen.AddBedingung(expanderEinkommen,
                     BT_BedingungFabrik.AddUnsichtbar(erfSteuerklasse.Schluessel, BT_Vergleich.Gleich,
@@ -166,7 +167,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (!IstAnalyseRechner && produkt != null)
             {
                 if (produkt.Elementarprodukt.Any(elProdukt => elProdukt is BT_ArbeitskraftAbsicherung))
-                    efiBerufsgruppe.Kennzeichen = BT_Kennzeichen.SCHREIBGESCHUETZT; // Berufsstand Angestellter
+                    efiBerufsgruppe.Kennzeichen = BT_Kennzeichen.NurAnzeige; // Berufsstand Angestellter
             }
             efiBerufsgruppe.AddTo(expanderEinkommen, GetWertAnalyseEinkommen,
                 BT_BerufsstandInfo.Angestellter.Schluessel, SetWertAnalyseEinkommen);
@@ -216,7 +217,7 @@ namespace SYRIVO.Net.BL.BavOF
                 wertAnalyseKinderOderUnter23.Schluessel,
                 BT_Vergleich.Gleich, true,
                 new[] { wertAnalyseAnzahlKinderfreibetraege.Schluessel },
-                new[] { BT_Kennzeichen.UNSICHTBAR, BT_Kennzeichen.MODAL });
+                new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.SpeichernAlsDialog });
             bedingung.AnweisungenTrue.Add(
                 new BT_Anweisung(wertAnalyseAnzahlKinderfreibetraege.Schluessel,
                     BT_Zugriff.Kennzeichen_Schreibgeschuetzt,
@@ -323,7 +324,7 @@ namespace SYRIVO.Net.BL.BavOF
             {
                 Schluessel = "AnalyseGesBruttoMtl",
                 AnzeigeText =
-                    zahlungsweise == BT_ST_Zahlungsweise.JAEHRLICH ? "Gesamtbrutto mtl. / Anzahl" : "Gesamtbrutto mtl.",
+                    zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1 ? "Gesamtbrutto mtl. / Anzahl" : "Gesamtbrutto mtl.",
                 Min = 0,
                 MinFehlerText = "Kein negatives mtl. Gesamtbrutto erlaubt.",
                 Max = maxGes,
@@ -333,13 +334,13 @@ namespace SYRIVO.Net.BL.BavOF
             // Employee-contribution Pensionskasse: gross pay is locked.
             if (produkt != null && produkt.IstPensionskasseMitarbeiter())
                 erfAnalyseGesBruttoMtl.AddKennzeichen(
-                    BT_Kennzeichen.SCHREIBGESCHUETZT); // Kein AG-Anteil im Fall Mitarbeiterbeitrag
+                    BT_Kennzeichen.NurAnzeige); // Kein AG-Anteil im Fall Mitarbeiterbeitrag
             erfAnalyseGesBruttoMtl.AddTo(expanderEinkommen, GetWertAnalyseEinkommen, erfAnalyseGesBruttoMtl.StandardWert,
                 SetWertAnalyseEinkommen);
             // The viewing mode is read again here rather than reusing the value read before the
             // gross field was added.
             zahlungsweise = BT_DMErweiterungen.GetSteuerBetrachtungsweise(partner);
-            if (zahlungsweise == BT_ST_Zahlungsweise.JAEHRLICH)
+            if (zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 // Number of monthly salaries per year: default 12, allowed 1 to 20.
                 var erfAnalyseNBruttoMtl = new BT_ErfassungsfeldInfo<decimal?>
@@ -392,7 +393,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (!IstAnalyseRechner && produkt != null &&
                 (produkt.GetBavVwlAg() > 0)) // Pauschvolumen bzw. Mitarbeiterbeitrag
             {
-                erfAnalyseGesAnteilVwl.AddKennzeichen(BT_Kennzeichen.SCHREIBGESCHUETZT);
+                erfAnalyseGesAnteilVwl.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 erfAnalyseGesAnteilVwl.PflichtFeld = false;
             }
 
@@ -450,7 +451,7 @@ namespace SYRIVO.Net.BL.BavOF
                 // The derivation mode defaults to UNDEFINIERT until the user picks one.
                 wertAnalyseSteuerBruttoVorgabeArt.AddTo(expanderEinkommen, GetWertAnalyseEinkommen,
                     BT_ST_NaeherungErfassung
-                        .UNDEFINIERT.ToString(),
+                        .KeineAngabe.ToString(),
                     SetWertAnalyseEinkommen);
 
                 var erfAnalyseSteuerBrutto = new BT_ErfassungsfeldInfo<decimal?>
@@ -461,8 +462,8 @@ namespace SYRIVO.Net.BL.BavOF
                 // The taxable gross is editable only in the Naeherung_BL mode, and is locked in
                 // every other mode.
                 if (BT_DMErweiterungen.GetSteuerBruttoMtlVorgabeArt(partner) !=
-                    BT_ST_NaeherungErfassung.Naeherung_BL)
-                    erfAnalyseSteuerBrutto.AddKennzeichen(BT_Kennzeichen.SCHREIBGESCHUETZT);
+                    BT_ST_NaeherungErfassung.Naeherungsrechnung)
+                    erfAnalyseSteuerBrutto.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                 erfAnalyseSteuerBrutto.AddTo(expanderEinkommen, GetWertAnalyseEinkommen,
                     erfAnalyseSteuerBrutto.StandardWert, SetWertAnalyseEinkommen);
@@ -490,11 +491,11 @@ namespace SYRIVO.Net.BL.BavOF
                     };
                     wertAnalyseSVBruttoVorgabeArt.AddTo(expanderEinkommen, GetWertAnalyseEinkommen,
                         BT_ST_NaeherungErfassung
-                            .UNDEFINIERT.ToString(),
+                            .KeineAngabe.ToString(),
                         SetWertAnalyseEinkommen);
                     if (BT_DMErweiterungen.GetSVBruttoMtlVorgabeArt(partner) !=
-                        BT_ST_NaeherungErfassung.Naeherung_BL)
-                        erfAnalyseSVBrutto.AddKennzeichen(BT_Kennzeichen.SCHREIBGESCHUETZT);
+                        BT_ST_NaeherungErfassung.Naeherungsrechnung)
+                        erfAnalyseSVBrutto.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     erfAnalyseSVBrutto.AddTo(expanderEinkommen, GetWertAnalyseEinkommen,
                         erfAnalyseSVBrutto.StandardWert, SetWertAnalyseEinkommen);
                 }
@@ -504,17 +505,17 @@ namespace SYRIVO.Net.BL.BavOF
                 // In simple entry mode both derivation modes are reset to UNDEFINIERT, so no
                 // locked or derived gross from an earlier detailed entry remains.
                 BT_DMErweiterungen.SetSteuerBruttoMtlVorgabeArt(partner,
-                    BT_ST_NaeherungErfassung.UNDEFINIERT);
+                    BT_ST_NaeherungErfassung.KeineAngabe);
                 BT_DMErweiterungen.SetSVBruttoMtlVorgabeArt(partner,
-                    BT_ST_NaeherungErfassung.UNDEFINIERT);
+                    BT_ST_NaeherungErfassung.KeineAngabe);
             }
 
             zahlungsweise = BT_DMErweiterungen.GetSteuerBetrachtungsweise(partner);
             // Spouse income fields appear only in yearly mode with joint assessment. The spouse
             // gross defaults to 0, with 12 salaries, and the spouse is assumed not to be a civil
             // servant.
-            if (zahlungsweise == BT_ST_Zahlungsweise.JAEHRLICH)
-                if (BT_DMErweiterungen.GetVeranlagung(partner) == BT_ST_Veranlagung.Zusammen)
+            if (zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1)
+                if (BT_DMErweiterungen.GetVeranlagung(partner) == BT_ST_Veranlagung.Splittingtabelle)
                 {
                     var erfAnalyseBruttoMtlPartner = new BT_ErfassungsfeldInfo<decimal?>
                     {

@@ -46,8 +46,8 @@ namespace SYRIVO.Net.BL.BavOF
             // The KiSt field controls the state of residence. When KiSt is true, the field is
             // visible and mandatory. Otherwise it is invisible and not mandatory, with the
             // Anzeigen instructions switching back and forth.
-            BT_BedingungGenerator efiBundeslandWohnOrt = BT_BedingungFabrik.AddKennzeichen(efiSteuerlicheBetrachtungKiSt.Schluessel, BT_Vergleich.Istgleich, true, new[] { efiBundeslandWohnortEinkommensGruppe.Schluessel },
-                new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.KeinPflichtfeld });
+            BT_BedingungGenerator efiBundeslandWohnOrt = BT_BedingungFabrik.AddKennzeichen(efiSteuerlicheBetrachtungKiSt.Schluessel, BT_Vergleich.Gleich, true, new[] { efiBundeslandWohnortEinkommensGruppe.Schluessel },
+                new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.UnbewerteterFehler });
             efiBundeslandWohnOrt.AnweisungenTrue.Add(new BT_Anweisung(efiBundeslandWohnortEinkommensGruppe.Schluessel, BT_Zugriff.Dynamik_SichtbarUndPflichtfeld, BT_Methode.Anzeigen, false));
             efiBundeslandWohnOrt.AnweisungenFalse.Add(new BT_Anweisung(efiBundeslandWohnortEinkommensGruppe.Schluessel, BT_Zugriff.Dynamik_SichtbarUndPflichtfeld, BT_Methode.Anzeigen, true));
             gruppe.AddBedingung(efiBundeslandWohnOrt);
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.BavOF
                         return null;
                     return blArbeit.Value.ToString();
                 case "AnalyseKVArt":
-                    BT_KVInfo kvInfo = BT_KVInfo.Create(kunde, BT_KVInfo.BT_KVAuspraegung.PKV);
+                    BT_KVInfo kvInfo = BT_KVInfo.Create(kunde, BT_KVInfo.BT_KVAuspraegung.pkv);
                     if (kvInfo != null)
                         return kvInfo.Text;
                     return null;
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // unit of the returned value depends on the entry mode.
                     if (ausArSt == BT_ST_NaeherungErfassung.Brutto)
                         return kunde.GetSteuerBruttoMtl();
-                    return CalcSteuerPflichtig(kunde, BT_ST_Zahlungsweise.JahresBetrag, kunde.GetSteuerJahrDefault(), null, null);
+                    return CalcSteuerPflichtig(kunde, BT_ST_Zahlungsweise.Jaehrlich_1, kunde.GetSteuerJahrDefault(), null, null);
                 case "EinkommenZuVersteuernd":
                     return kunde.GetZuVersteuerndesEinkommen();
                 case "AnalyseSVBruttoVorgabeArt":
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.BavOF
                         return kunde.GetSVBruttoMtl();
                     // The same rule applies as for AnalyseSteuerBrutto: a stored monthly value in
                     // Brutto mode, otherwise a calculated annual amount.
-                    return CalcSozVersPflichtig(kunde, BT_ST_Zahlungsweise.JahresBetrag, kunde.GetSteuerJahrDefault(), null, null);
+                    return CalcSozVersPflichtig(kunde, BT_ST_Zahlungsweise.Jaehrlich_1, kunde.GetSteuerJahrDefault(), null, null);
 
                 case "AnalyseVwlAG":
                     return kunde.GetVwlAG();

@@ -22,6 +22,7 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF
   {
@@ -641,7 +642,7 @@ namespace SYRIVO.Net.BL.BavOF
       List<WorkFlowSchrittDaten> workflow = new List<WorkFlowSchrittDaten>();
       var allgemein = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Einstellungen",
         IstVoreinstellungsSeite = true,
         EfiName = "Allgemein"
@@ -651,7 +652,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var versorgung = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         IstVoreinstellungsSeite = false,
         EfiName = "Produkt"
         };
@@ -671,7 +672,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var analyse = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Steuer/SV",
         IstVoreinstellungsSeite = false,
         EfiName = "Analyse"
@@ -680,7 +681,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var ausgabe = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Ausgabe",
         IstVoreinstellungsSeite = false,
         EfiName = "Ausgabe"
@@ -689,7 +690,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var gesundheit = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Prüfung",
         IstVoreinstellungsSeite = false,
         EfiName = "Gesundheit"
@@ -702,7 +703,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
         var beratung = new WorkFlowSchrittDaten
           {
-          WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+          WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
           DisplayName = "Beratungsbogen",
           IstVoreinstellungsSeite = false,
           EfiName = "Beratung"
@@ -713,7 +714,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var antrag = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Antrag",
         IstVoreinstellungsSeite = false,
         EfiName = "Antrag"
@@ -722,7 +723,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var abschluss = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Abschluss",
         IstVoreinstellungsSeite = false,
         EfiName = "Abschluss"

@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.BavOF
                 switch (tabSchluessel)
                 {
                     case "Allgemein":
-                         efiTab.Kennzeichen = BT_Kennzeichen.ReiterAllgemein;
+                         efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         var efiModul = CreateModulEfi();
                         efiModul.KindInfos.AddRange(GetAllgemeinErfassungsfelder(pruefen));
 
@@ -124,10 +124,10 @@ namespace SYRIVO.Net.BL.BavOF
                         {
                             TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Kapital;
                         }
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterProdukt;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         if (IstAnalyseRechner)
                         {
-                            efiTab.AddKennzeichen(BT_Kennzeichen.FalschsparerrechnerAnzeigen);
+                            efiTab.AddKennzeichen(BT_Kennzeichen.Information);
                         }
                         // A pension fund with employees always gets the full product fields, even
                         // in the compact calculator.
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.BavOF
                         }
                         break;
                     case "Analyse":
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterAnalyse;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         efiTab.KindInfos.AddRange(GetAnalyseErfassungsfelder());
                         break;
                     // This tab gets no tab marker.
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.BavOF
                         efiTab.KindInfos.AddRange(HoleAngebotErfassungsfelder(pruefen));
                         break;
                     case "Beratung":
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterAllgemein;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         var beratung = new BT_BeratungsbogenOF(Daten, AktuellerBenutzer);
                         efiTab.KindInfos.AddRange(beratung.GetBeratungsbogenErfassungsfelder(pruefen));
                         var efiBerBo = CreateModulEfi();
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.BavOF
                         efiTab.KindInfos[0].AnzeigeText = efiBerBo.AnzeigeText;
                         break;
                     case "Antrag":
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterAllgemein;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         var efiModelul = CreateModulEfi();
                         efiModelul.KindInfos.AddRange(BLLebenOF.GetAntragErfassungsfelder(pruefen));
                         efiTab.Add(efiModelul);
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.BavOF
                         // needed; its fields are built either way.
                         if (GesundheitsfragenNoetig())
                         {
-                            efiTab.Kennzeichen = BT_Kennzeichen.ReiterAntrag;
+                            efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         }
                         var efiGesundheit = CreateModulEfi();
                         efiGesundheit.KindInfos.AddRange(BLLebenOF.GetGesundheitErfassungsfelder(pruefen));

@@ -63,7 +63,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 Log4BT.Info(BT_LogBereich.Ausgabe, "Vor dem Aufruf der Druckausgabesteuerung.");
 
-                var mengeMeldungen = new BT_Druckausgabesteuerung(this.Daten, this.AktuellerBenutzer) { Sparte = Global.Version.Sparten.Leben, Modul = Global.Version.Modul.BAV }.Drucke(zielPdfPfad, true, null, BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Global.Version.Modul.BasisOF));
+                var mengeMeldungen = new BT_Druckausgabesteuerung(this.Daten, this.AktuellerBenutzer) { Sparte = Global.Version.Sparten.LV, Modul = Global.Version.Modul.BAV }.Drucke(zielPdfPfad, true, null, BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(Global.Version.Modul.BasisOF));
 
                 if (mengeMeldungen.Count() > 0)
                     Meldungen.AddRange(mengeMeldungen);
@@ -100,7 +100,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Meldungen.AddRange(meldungen);
 
-                        if ((Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.rueckgedeckt && IstAuslagerung)
+                        if ((Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Rueckdeckung && IstAuslagerung)
                             || Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Auslagerung)
                         {
                             var produktVersicherung = produkt.GetHauptVersicherung();
@@ -117,9 +117,9 @@ namespace SYRIVO.Net.BL.BavOF
                                 if (bavVersorgung == null)
                                 {
                                     bavVersorgung = new DM.Nvg.Leben.BT_AltersVersorgung();
-                                    bavVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
+                                    bavVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                                 }
-                                var garantierteRente = LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                                var garantierteRente = LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                                 // The amount is set only when a monthly guaranteed pension exists;
                                 // otherwise the amount of an existing benefit is kept.
                                 if (garantierteRente != null) bavVersorgung.Betrag = garantierteRente.Wert;
@@ -131,16 +131,16 @@ namespace SYRIVO.Net.BL.BavOF
                                 if (BAV_AKU != null)
                                 {
                                     var invalidenVersorgung = new BT_InvalidenVersorgung();
-                                    invalidenVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
-                                    invalidenVersorgung.Betrag = BAV_AKU.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.monatlich);
+                                    invalidenVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
+                                    invalidenVersorgung.Betrag = BAV_AKU.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
                                     produkt.BAV.Zusage.Versorgung.Add(invalidenVersorgung);
                                 }
 
                                 if (((BT_Rente)produktVersicherung).Hinterbliebenenversorgung != null)
                                 {
                                     var witwenVersorgung = new BT_WitwenVersorgung();
-                                    witwenVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
-                                    garantierteRente = LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                                    witwenVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
+                                    garantierteRente = LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungErweitert.PoliceHinterbliebenenRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                                     if (garantierteRente != null) witwenVersorgung.Betrag = garantierteRente.Wert;
                                     produkt.BAV.Zusage.Versorgung.Add(witwenVersorgung);
                                 }
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.BavOF
                                 // outsourcing gets a single clone of the main TAA.
                                 TAA.WeitereTAAs.Clear();
 
-                                if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.rueckgedeckt && IstAuslagerung)
+                                if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Rueckdeckung && IstAuslagerung)
                                     TAA.WeitereTAAs.Add(this.TAA.Clone() as BT_TAA);
                             }
                             else if (produktVersicherung is BT_ArbeitskraftAbsicherung)
@@ -165,8 +165,8 @@ namespace SYRIVO.Net.BL.BavOF
                                 if (absicherung != null)
                                 {
                                     var invalidenVersorgung = new BT_InvalidenVersorgung();
-                                    invalidenVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
-                                    invalidenVersorgung.Betrag = absicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.monatlich);
+                                    invalidenVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
+                                    invalidenVersorgung.Betrag = absicherung.GetVersicherungssummeOderLeistungWert(BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente, BT_ST_Zahlungsweise.Monatlich_8);
                                     produkt.BAV.Zusage.Versorgung.Add(invalidenVersorgung);
                                 }
                             }
@@ -181,17 +181,17 @@ namespace SYRIVO.Net.BL.BavOF
 
                                 //Uebertragung ensprechend der Hauptversicherung (DRV, Rentner)
                                 if (produkt.BAV.Zusage.Versorgung.Any(vers => vers is BT_AltersVersorgung))
-                                    produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Alter = BT_ST_Uebertragung.KeineAuszahlung;
+                                    produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Alter = BT_ST_Uebertragung.Keine;
                                 else
                                     produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Alter = null;
                                 //Uebertragung ensprechend der BAV-AKU (AKLA, KO)
                                 if (produkt.BAV.Zusage.Versorgung.Any(vers => vers is BT_InvalidenVersorgung))
-                                    produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Invaliden = BT_ST_Uebertragung.KeineAuszahlung;
+                                    produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Invaliden = BT_ST_Uebertragung.Keine;
                                 else
                                     produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Invaliden = null;
                                 //Uebertragung ensprechend der Police-HRV (interne Rente des Arbeitgebers)
                                 if (produkt.BAV.Zusage.Versorgung.Any(vers => vers is BT_WitwenVersorgung))
-                                    produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Witwen = BT_ST_Uebertragung.KeineAuszahlung;
+                                    produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Witwen = BT_ST_Uebertragung.Keine;
                                 else
                                     produkt.BAV.Zusage.Auslagerung.UebertragungPastService.Witwen = null;
                             }
@@ -211,7 +211,7 @@ namespace SYRIVO.Net.BL.BavOF
                     if (umfang == null) umfang = BT_UmfangDerAusgabeReiterAusgabe.Kurzausgabe;
                     var efi = BT_BasisEfiFactory.UmfangAusgabeEfi;
                     efi.Wert = umfang.Schluessel;
-                    efi.AddKennzeichen(BT_Kennzeichen.IsCodeWert);
+                    efi.AddKennzeichen(BT_Kennzeichen.Number);
                     BLLebenOF.SetWertFuerAngebotsausgabe(efi, produkt, TAA);
 
                     // Without a net course from the analysis, the variant overview, the employee

@@ -24,6 +24,7 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using Resource = SYRIVO.Net.BL.BAV.Resource;
 
 namespace SYRIVO.Net.BL.BavOF
 {

@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (IstSerienangebotBAV == false)
             {
                 if (produkt.IstDirektversicherung() && !produkt.IstLiquidationsversicherung() || produkt.IstUnterstuetzungskasse())
-                    result.Kennzeichen = BT_Kennzeichen.BesondereRentenfaktoren;
+                    result.Kennzeichen = BT_Kennzeichen.Information;
             }
 
             if (auswahlListe.Any())
@@ -213,7 +213,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (IstProduktBl == false)
                 {
                     result.StandardWert = null;
-                    result.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                    result.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -267,7 +267,7 @@ namespace SYRIVO.Net.BL.BavOF
             // Bei atypischen Mitarbeitertarif ist die TarifStufe fest - bei Pensionszusagen wird sie in der Optimierung bestimmt
             if (istMitarbeitertarif && !istPensionszusageUndDarfOptimiertWerden)
             {
-                tarifstufeInfo.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                tarifstufeInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             if (BLLebenOF.WarSchonAufProdukt == false)
@@ -336,7 +336,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 jaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, null, "Abgekürzte Beitragszahldauer ist in der U-Kasse nicht erlaubt"));
 
-                jaNein.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                jaNein.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 SetBeitragDauer(vsElement.Dauer.LaufzeitJahre, vsElement.Dauer.LaufzeitMonate, produkt);
             }
             else if (vsElement.Produktattribut.Contains(BT_ST_Produktattribut.ARendummodifiziert) ||
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 jaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, null, "Abgekürzte Beitragszahldauer ist für diesen Tarif nicht zugelassen."));
 
-                jaNein.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                jaNein.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 SetBeitragDauer(vsElement.Dauer.LaufzeitJahre, vsElement.Dauer.LaufzeitMonate, produkt);
             }
 
@@ -411,7 +411,7 @@ namespace SYRIVO.Net.BL.BavOF
             BT_ErfassungsfeldInfo<int?> efiBeitragsDauerMonate = BT_LebenEfiFactory.ZahlDauerMonateEfi;
             efiBeitragsDauerMonate.PflichtFeld = false;
             efiBeitragsDauerMonate.StandardWert = efiBeitragsDauerMonate.Wert = vsElement.Dauer.LaufzeitMonate;
-            efiBeitragsDauerMonate.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+            efiBeitragsDauerMonate.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             efiBeitragsDauerJahre.AddTo(result, GetWertVersicherungsschutz, SetWertVersicherungsschutz);
             efiBeitragsDauerMonate.AddTo(result, GetWertVersicherungsschutz, SetWertVersicherungsschutz);
@@ -446,7 +446,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 if (vsElement.Beitrag.Count > 0)
                 {
-                    var beitraege = vsElement.Beitrag.Where(x => x.ArtID != BT_EnumBeitragErweitert.Zuzahlung && x.Zahlungsweise != BT_ST_Zahlungsweise.EinmalEinzahlung).ToList();
+                    var beitraege = vsElement.Beitrag.Where(x => x.ArtID != BT_EnumBeitragErweitert.Zuzahlung && x.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6).ToList();
                     beitraege.Where(x => x.Dauer == null).ToList().ForEach(x => x.Dauer = new BT_Dauer());
                     beitraege.ForEach(x => x.Dauer.LaufzeitJahre = efiBeitragsDauerJahre.StandardWert);
                     beitraege.ForEach(x => x.Dauer.LaufzeitMonate = efiBeitragsDauerMonate.StandardWert);

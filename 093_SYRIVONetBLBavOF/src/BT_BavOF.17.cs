@@ -23,6 +23,7 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
+using Resource = SYRIVO.Net.BL.BAV.Resource;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -164,7 +165,7 @@ namespace SYRIVO.Net.BL.BavOF
 
             var efi = new BT_ErfassungsfeldInfo<bool?>
             {
-                Typ = BT_Typ.CheckboxText,
+                Typ = BT_Typ.CheckBoxLabel,
                 AnzeigeText = "Vertrag hinzufügen",
                 Schluessel = "AnalyseWeitereBestehendeBav",
                 UpdateNoetig = true,
@@ -184,7 +185,7 @@ namespace SYRIVO.Net.BL.BavOF
             }
 
             BT_ErfassungsfeldInfo efi = BT_ErfassungsfeldFabrik.InfoOberpunkt( string.Concat( "AnalyseBestehendEintrag", _idx ), GeneriereInfoOberpunktText( _bav ) );
-            efi.Kennzeichen =  BT_Kennzeichen.EInstieg_AnalyseExpander;
+            efi.Kennzeichen =  BT_Kennzeichen.ExpanderStandard;
             _elternInfo.Add( efi );
 
             var durchfuehrungsweg = new BT_ErfassungsfeldInfo<String>{
@@ -211,8 +212,8 @@ namespace SYRIVO.Net.BL.BavOF
             // For a reinsured book-reserve commitment financed by the employer, no interval or
             // contribution is entered. The interval is cleared and the combined contribution is
             // set to 0.
-            if ( dw == BT_ST_Durchfuehrungsweg.BetriebsmittelReRueckdeckungsversicherung &&
-                ff == BT_ST_Finanzierungsform.Arbeitgeberfinanzierung )
+            if ( dw == BT_ST_Durchfuehrungsweg.Rueckdeckungsversicherung &&
+                ff == BT_ST_Finanzierungsform.Arbeitgeberfinanziert )
             {
                 _bav.SetZahlweise( null );
                 _bav.SetAGUndANBeitrag( 0 );
@@ -242,7 +243,7 @@ namespace SYRIVO.Net.BL.BavOF
                 // is reorganised into its parts.
                 _bav?.ReorgBeitrag();
 
-                if ( ff == BT_ST_Finanzierungsform.Entgeltumwandlungsmischfinanzierung )
+                if ( ff == BT_ST_Finanzierungsform.Mischfinanziert )
                 {
                     // The employer share must be strictly less than the total and at least one
                     // cent. For example, with a total of 100.00 EUR the allowed range is
@@ -290,7 +291,7 @@ namespace SYRIVO.Net.BL.BavOF
                 return durchfuehrung;
             }
 
-            if ( _bav.GetFinanzierungsform() == BT_ST_Finanzierungsform.Entgeltumwandlung )
+            if ( _bav.GetFinanzierungsform() == BT_ST_Finanzierungsform.Entgeldumwandlung )
                 return String.Format( "{0} durch {1}", durchfuehrung, "Entgeltumwandlung" );
 
             return String.Format( "{0}e {1}", _bav.GetFinanzierungsform().ToString(), durchfuehrung );
@@ -393,29 +394,29 @@ namespace SYRIVO.Net.BL.BavOF
                         if ( bav !=  null &&
                             wert.HasValue )
                         {
-                            if( ff.Equals(BT_ST_Finanzierungsform.Entgeltumwandlungsmischfinanzierung) )
+                            if( ff.Equals(BT_ST_Finanzierungsform.Mischfinanziert) )
                             {
                                 // For mixed financing, the entry is the total. The employer share
                                 // is set by its own field.
                                 bav.SetAGUndANBeitrag( wert );
                             }
-                            else if( ff.Equals( BT_ST_Finanzierungsform.Entgeltumwandlung ) )
+                            else if( ff.Equals( BT_ST_Finanzierungsform.Entgeldumwandlung ) )
                             {
                                 // For pure salary conversion, the whole amount is the employee
                                 // contribution and the employer share is reset to 0.
-                                bav.SetBeitrag( wert, BT_EnumBeitragBasis.Arbeitnehmerbeitrag, bav.GetZahlweise() );
-                                bav.SetBeitrag( 0, BT_EnumBeitragBasis.Arbeitgeberbeitrag, bav.GetZahlweise() );
+                                bav.SetBeitrag( wert, BT_EnumBeitragErweitert.Arbeitnehmerbeitrag, bav.GetZahlweise() );
+                                bav.SetBeitrag( 0, BT_EnumBeitragErweitert.Arbeitgeberbeitrag, bav.GetZahlweise() );
                             }
-                            else if( ff.Equals( BT_ST_Finanzierungsform.Arbeitgeberfinanzierung ) )
+                            else if( ff.Equals( BT_ST_Finanzierungsform.Arbeitgeberfinanziert ) )
                             {
-                                bav.SetBeitrag( wert, BT_EnumBeitragBasis.Arbeitgeberbeitrag, bav.GetZahlweise() );
+                                bav.SetBeitrag( wert, BT_EnumBeitragErweitert.Arbeitgeberbeitrag, bav.GetZahlweise() );
                                 bav.SetAGUndANBeitrag( wert );
                             }
                             else if( !ff.HasValue )
                             {
                                 // Without a financing form, the value is stored as an employee
                                 // contribution.
-                                bav.SetBeitrag( wert, BT_EnumBeitragBasis.Arbeitnehmerbeitrag, bav.GetZahlweise() );
+                                bav.SetBeitrag( wert, BT_EnumBeitragErweitert.Arbeitnehmerbeitrag, bav.GetZahlweise() );
                             }
                         }
                         break;
@@ -428,9 +429,9 @@ namespace SYRIVO.Net.BL.BavOF
                         if ( bav != null &&
                             wert.HasValue && ges.HasValue )
                         {
-                            if( ff.Equals( BT_ST_Finanzierungsform.Entgeltumwandlungsmischfinanzierung ) )
+                            if( ff.Equals( BT_ST_Finanzierungsform.Mischfinanziert ) )
                             {
-                                bav.SetBeitrag( wert, BT_EnumBeitragBasis.Arbeitgeberbeitrag, bav.GetZahlweise() );
+                                bav.SetBeitrag( wert, BT_EnumBeitragErweitert.Arbeitgeberbeitrag, bav.GetZahlweise() );
                                 // The total is written again after the employer share changes, so
                                 // the total entered earlier stays unchanged.
                                 bav.SetAGUndANBeitrag( ges );

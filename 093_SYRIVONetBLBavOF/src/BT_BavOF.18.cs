@@ -19,6 +19,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -48,7 +49,7 @@ namespace SYRIVO.Net.BL.BavOF
                 Schluessel = "GruppeKompakt",
                 AnzeigeText = string.Empty,
             };
-            var efiGruppeVersichertePerson = new BT_ErfassungsfeldInfo { Schluessel = "ueber1", AnzeigeText = "Versicherte Person", Kennzeichen = BT_Kennzeichen.Gruppenueberschrift };
+            var efiGruppeVersichertePerson = new BT_ErfassungsfeldInfo { Schluessel = "ueber1", AnzeigeText = "Versicherte Person", Kennzeichen = BT_Kennzeichen.Ueberschrift };
             efiGruppeKompakt.Add(efiGruppeVersichertePerson);
             AddNamenArbeitnehmerEfi(efiGruppeKompakt);
             BT_BavEFIs.GetGeschlechtEfi("GeschlechtVp").AddTo(efiGruppeKompakt, GetWertKompakt, null, SetWertKompakt, true);
@@ -72,7 +73,7 @@ namespace SYRIVO.Net.BL.BavOF
                     efiStellungImBetrieb.UpdateNoetig = false;
                 }
             }
-            var efiGruppeVersicherungsschutz = new BT_ErfassungsfeldInfo { Schluessel = "ueber2", AnzeigeText = "Versicherungsschutz", Kennzeichen = BT_Kennzeichen.Gruppenueberschrift };
+            var efiGruppeVersicherungsschutz = new BT_ErfassungsfeldInfo { Schluessel = "ueber2", AnzeigeText = "Versicherungsschutz", Kennzeichen = BT_Kennzeichen.Ueberschrift };
 
             efiGruppeKompakt.Add(efiGruppeVersicherungsschutz);
             var efiVorbelegung = new BT_ErfassungsfeldInfo<string>
@@ -236,7 +237,7 @@ namespace SYRIVO.Net.BL.BavOF
             // others it is cleared.
             if (bavElementarprodukt.IstInvestGarant())
             {
-                bavElementarprodukt.VorgabeGarantierteErlebensfallleistung = BT_ST_VorgabeGarantierteErlebensfallleistung.EsWirdeineGarantierteErlebensfallleistungVorgegeben;
+                bavElementarprodukt.VorgabeGarantierteErlebensfallleistung = BT_ST_VorgabeGarantierteErlebensfallleistung.GarantierteErlebensfallleistung;
             }
             else
             {

@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.BavOF
     {
       // If the tax view is single payment, the list without the single-payment option is offered.
       // Otherwise only monthly is allowed. A null customer also leads to monthly only.
-      var zahlweisenListe = kunde?.GetSteuerBetrachtungsweise() == BT_ST_Zahlungsweise.Einmalig
+      var zahlweisenListe = kunde?.GetSteuerBetrachtungsweise() == BT_ST_Zahlungsweise.Einmalig_6
         ? BT_Auswahllisten.ZahlungsweisenNichtEinmalig
         : BT_Auswahllisten.ZahlungsweisenNurMtl;
 
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.BavOF
       AddStufeAnSchluessel(efi, stufe);
       // The setter here is the generic dispatcher rather than SetWertAnalyseZahlweise directly.
       // The dispatcher removes the stage suffix and calls SetWertAnalyseZahlweise by name.
-      efi.AddTo(gruppe, GetWertAnalyseZahlweise, BT_ST_Zahlungsweise.Monatlich.ToString(), SetWertAnalyseNeueBav, true);
+      efi.AddTo(gruppe, GetWertAnalyseZahlweise, BT_ST_Zahlungsweise.Monatlich_8.ToString(), SetWertAnalyseNeueBav, true);
     }
     private void AddAnlayseVwlAvwlEfis(BT_ErfassungsfeldInfo gruppe, BT_Person kunde, int? stufe)
     {
@@ -203,8 +203,8 @@ namespace SYRIVO.Net.BL.BavOF
         // The employer share fields appear only when the implementation route allows mixed
         // financing and the default type is a gross or net conversion.
         if (BT_FinanzierungInfo.IstMischfinanzierungErlaubt(analyse.GetDurchfuehrungsweg())
-          && (analyse.VorgabeArt == BT_ST_VorgabeAnalyse.Bruttoumwandlung
-          || analyse.VorgabeArt == BT_ST_VorgabeAnalyse.Nettoumwandlung))
+          && (analyse.VorgabeArt == BT_ST_VorgabeAnalyse.BruttoBeitrag
+          || analyse.VorgabeArt == BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV))
         {
           var agBeitragEfi = BT_BavEFIs.AgBeitragEur();
           agBeitragEfi.Schluessel = new Action<BT_ErfassungsfeldInfo>(SetWertAnalyseAgBeitrag).Method.Name;

@@ -33,13 +33,13 @@ namespace SYRIVO.Net.BL.BavOF
             BT_Verlaufseintrag nettoGehaltPlus = bavAnalyseHelper.NettoGehaltPlus;
             BT_Verlaufseintrag nettoNeueBav = bavAnalyseHelper.NettoNeueBav;
 
-            decimal? bemessungsgrlGrvIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.RV);
-            decimal? bemessungsgrlGrvGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.RV);
-            decimal? bemessungsgrlGrvNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.RV);
+            decimal? bemessungsgrlGrvIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.Rente);
+            decimal? bemessungsgrlGrvGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.Rente);
+            decimal? bemessungsgrlGrvNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.Rente);
 
-            decimal? bemessungsgrlZalrorixIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.KV);
-            decimal? bemessungsgrlZalrorixGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.KV);
-            decimal? bemessungsgrlZalrorixNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.KV);
+            decimal? bemessungsgrlZalrorixIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.Krankheit);
+            decimal? bemessungsgrlZalrorixGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.Krankheit);
+            decimal? bemessungsgrlZalrorixNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.Krankheit);
 
             bool alleAbgabenEinheitlich = false;
             // The labels for pension insurance and health insurance are merged only when all three
@@ -119,10 +119,10 @@ namespace SYRIVO.Net.BL.BavOF
             // flag leaves just the totals.
             if (AnalyseDaten.SteuerlicheAnalyseDetailliert == true)
             {
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.RV, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.AV, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.KV, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.PV, nurDifferenz: false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Rente, nurDifferenz: false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Arbeitslos, nurDifferenz: false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Krankheit, nurDifferenz: false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Pflege, nurDifferenz: false);
             }
         }
 
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (zeileNettolohn != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileNettolohn, Formatierung.Fett);
-                zeileNettolohn.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                zeileNettolohn.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
             }
         }
 
@@ -262,8 +262,8 @@ namespace SYRIVO.Net.BL.BavOF
             if (anteilNetto.Prozent >= 0 && anteilNetto.Prozent <= 100)
             {
                 BT_TabErweiterungen.AddZeile(tab, BT_BildschirmausgabeFabrik.LeerZeile());
-                decimal? nettoSoll = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Soll);
-                decimal? nettoNeue = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Neu);
+                decimal? nettoSoll = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist);
+                decimal? nettoNeue = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav);
 
                 // Without a raise scenario, each row carries a single value. With a raise
                 // scenario, rows carry three cells, and "---" fills the columns that have no
@@ -271,31 +271,31 @@ namespace SYRIVO.Net.BL.BavOF
                 if (nettoGehaltPlus == null)
                 {
                     BT_Zeile zeileNetto = new BT_Zeile("effektiver Arbeitnehmeraufwand (netto)", analyseGrafikWerte.BavAnNettoBeitrag.ToString("N2"));
-                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeileNetto);
 
                     if (analyseGrafikWerte.VwlAnUmwandlung > 0)
                     {
                         BT_Zeile zeileVwlStaatsZu = new BT_Zeile("VWL-Umwandlung (Arbeitnehmer)", analyseGrafikWerte.VwlAnUmwandlung.ToString("N2"));
-                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                         BT_TabErweiterungen.AddZeile(tab, zeileVwlStaatsZu);
                     }
 
                     BT_Zeile zeilePercent = new BT_Zeile("Arbeitnehmeraufwand am bAV-Gesamtbeitrag", anteilNetto.Prozent.ToString("N0") + " %");
-                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeilePercent);
                 }
                 else if (nettoSoll != null && nettoNeue != null)
                 {
                     decimal? nettoGehaltPlusDezimal = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.GehaltPlus);
                     BT_Zeile zeileNetto = new BT_Zeile("effektiver Arbeitnehmeraufwand (netto)","---", "---", analyseGrafikWerte.BavAnNettoBeitrag.ToString("N2"));
-                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeileNetto);
 
                     if (analyseGrafikWerte.VwlAnUmwandlung > 0)
                     {
                         BT_Zeile zeileVwlStaatsZu = new BT_Zeile("VWL-Umwandlung (Arbeitnehmer)", "---", "---", analyseGrafikWerte.VwlAnUmwandlung.ToString("N2"));
-                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                         BT_TabErweiterungen.AddZeile(tab, zeileVwlStaatsZu);
                     }
 
@@ -320,12 +320,12 @@ namespace SYRIVO.Net.BL.BavOF
                                                              zeileGehaltMindereinnahme.ToString("N2"), "---");
                     }
 
-                    zeilenGehaltErhoehung.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeilenGehaltErhoehung.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     
                     BT_TabErweiterungen.AddZeile(tab, zeilenGehaltErhoehung);
 
                     BT_Zeile zeilePercent = new BT_Zeile("Arbeitnehmeranteil am bAV-Gesamtbeitrag", "---", "---", anteilNetto.Prozent.ToString("N0") + " %");
-                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeilePercent);
                 }
             }

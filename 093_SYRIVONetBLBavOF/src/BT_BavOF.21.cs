@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                     // Any error-type message replaces the result with a single empty row, so no
                     // partial result is shown.
-                    if (meldungen.Where(meld => meld.ArtID == BT_ST_Meldungsart.Error).Any())
+                    if (meldungen.Where(meld => meld.ArtID == BT_ST_Meldungsart.Fehler).Any())
                     {
                         ausgabe = new List<BT_AusgabeObjekt>
                                                {
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.BavOF
                         if (IstSteuerlicheBetrachtungGewuenscht && WarSchonAufAnalyse && BavAnalyseErlaubt(produkt))
                         {
                             // steuerlicher Betrachtung
-                            if (!fehlerAnalyse.Any(meld => meld.ArtID == BT_ST_Meldungsart.Error))
+                            if (!fehlerAnalyse.Any(meld => meld.ArtID == BT_ST_Meldungsart.Fehler))
                             {
                                 // und die neuen Rechnungen haben keine Fehler ergeben
                                 ausgabe = ErstelleKombinierteAusgabe(tabSchluessel);
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.BavOF
 
             // A second cap of 1.5 percent of the monthly western pension assessment ceiling, taken
             // for the pledge year or the current date; for a ceiling of 7000.00 this gives 105.00.
-            var rvBbgWert = Math.Round(BT_SozVers.BbgRenteWest(maxZusagedatum, BT_ST_Zahlungsweise.monatlich) * (decimal)0.015, 2);
+            var rvBbgWert = Math.Round(BT_SozVers.BbgRenteWest(maxZusagedatum, BT_ST_Zahlungsweise.Monatlich_8) * (decimal)0.015, 2);
             if (maxarbeitnehmer > rvBbgWert)
             {
                 maxarbeitnehmer = rvBbgWert;

@@ -18,6 +18,7 @@ namespace SYRIVO.Net.BL.BavOF
 
   using BL = SYRIVO.Net.BL.LebenBasis;
   using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+  using BT_STE_VorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Leben.BT_STE_VorgabeBerechnungErweitert;
 
   public partial class BT_BavOF : BT_BAV, SYRIVO.Net.BL.Basis.IBT_Oberflaechensteuerung, SYRIVO.Net.BL.Basis.IBT_Druck
   {
@@ -38,9 +39,9 @@ namespace SYRIVO.Net.BL.BavOF
       // logged.
       if (!produkt.Elementarprodukt.Any(x => x is BT_ArbeitskraftAbsicherung))
       {
-        if (produkt.VorgabeBerechnung.Any(x => ((BT_EnumItem)x.ArtID).Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.max_BU_Rente.ToString()))
+        if (produkt.VorgabeBerechnung.Any(x => ((BT_EnumItem)x.ArtID).Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.MaximaleRente.ToString()))
         {
-          produkt.VorgabeBerechnung.RemoveAll(x => ((BT_EnumItem)x.ArtID).Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.max_BU_Rente.ToString());
+          produkt.VorgabeBerechnung.RemoveAll(x => ((BT_EnumItem)x.ArtID).Wert.ToString() == BT_STE_VorgabeBerechnungErweitert.MaximaleRente.ToString());
           var bvde =
             new BT_Fehler()
               {
@@ -102,7 +103,7 @@ namespace SYRIVO.Net.BL.BavOF
       // not zero, or a null begin, is left unchanged.
       if (produkt.Beginn_DateTime?.Hour == 0) produkt.SetBeginn(produkt.Beginn_DateTime.Value.AddHours(12));
       // A single premium leaves no room for dynamic increases, so any dynamics are cleared.
-      if (hauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise._Einmalbeitrag) hauptVersicherung.Dynamik.Clear();
+      if (hauptVersicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) hauptVersicherung.Dynamik.Clear();
       // Document requests without a source are dropped.
       Daten.Dokumentanforderung.RemoveAll(x => !x.Dokumentquelle.HasValue);
       // When manual risk loadings are not enabled in the presets, stale loadings are removed
@@ -147,7 +148,7 @@ namespace SYRIVO.Net.BL.BavOF
       var efiGruppeZusage = new BT_ErfassungsfeldInfo("GruppeZusage", "Versorgungszusage");
 
       var efiZusageArt = BT_BavEFIs.ZusageArt(produkt, person, this.AktuellerBenutzer, IstProduktBl, IstSerienangebotBAV, IstAnalyseRechner);
-      if (IstAnalyseRechner) efiZusageArt.AddKennzeichen(BT_Kennzeichen.KeineRelevanzAnalyse);
+      if (IstAnalyseRechner) efiZusageArt.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
 
       this.AddEfiMitVorbelegung(
         efiZusageArt,
@@ -176,7 +177,7 @@ namespace SYRIVO.Net.BL.BavOF
             efiFinanzierungsForm.StandardWert = this.GetWertVoreinstellung<string>(efiGruppeZusage.Schluessel, efiFinanzierungsForm.Schluessel);
           }
 
-          if (IstAnalyseRechner) efiFinanzierungsForm.AddKennzeichen(BT_Kennzeichen.KeineRelevanzAnalyse);
+          if (IstAnalyseRechner) efiFinanzierungsForm.AddKennzeichen(BT_Kennzeichen.OhneWeitereEingaben);
           this.AddEfiMitVorbelegung(
             efiFinanzierungsForm,
             efiGruppeZusage,

@@ -22,6 +22,7 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 #endregion //Using-Direktiven
 
@@ -58,7 +59,7 @@ namespace SYRIVO.Net.BL.BavOF
 
             if (IstAnalyseRechner)
             {
-                efiBerufsstand.Kennzeichen = BT_Kennzeichen.IstSchreibgeschuetzt;
+                efiBerufsstand.Kennzeichen = BT_Kennzeichen.NurAnzeige;
             }
 
             // Employee is the default status when nothing is stored.
@@ -146,11 +147,11 @@ namespace SYRIVO.Net.BL.BavOF
             // attribute.
             if (alleinversicherung.Produktattribut.Contains(BT_ST_Produktattribut.AA_Mitarbeitertarif_im_BAV))
             {
-                if (produkt.GetZahlweise() == BT_ST_Zahlungsweise.E)
+                if (produkt.GetZahlweise() == BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     //Mitarbeitertarif bei EZ-Produkten nicht anbieten
                     SetMitarbeitertarifGewaehlt(produkt, false);
-                    mitarbeitertarif.AddKennzeichen(BT_Kennzeichen.IstSchreibgeschuetzt);
+                    mitarbeitertarif.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
             mitarbeitertarif.AddTo(expander, GetWertVersicherungsschutz, false, SetWertVersicherungsschutz);
@@ -218,7 +219,7 @@ namespace SYRIVO.Net.BL.BavOF
                             meldung = String.Format(Resource.FehlerDauerEndalter, dauer.MinWert);
                         }
                     }
-                    endalterFeld.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerHartSystem, null, meldung));
+                    endalterFeld.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Systemfehler, null, meldung));
                 }
 
                 // dem Anwender Besonderheiten bei Unterstützungskasse mitteilen
@@ -274,7 +275,7 @@ namespace SYRIVO.Net.BL.BavOF
                 {
                     if (BavAnalyseErlaubt(produkt))
                     {
-                        efiVorgabeArt.AddKennzeichen(BT_Kennzeichen.IstSchreibgeschuetzt);
+                        efiVorgabeArt.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         vorgabewertNurAnzeigen = true;
                     }
                 }
@@ -403,12 +404,12 @@ namespace SYRIVO.Net.BL.BavOF
                         vorgabeWert > BerechneVierProzentBBG(vhp.GewuenschteZahlungsweise.Value))
                     {
                         efiVorgabeWert.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
-                            BT_ST_Meldung.FehlerAllgemein,
+                            BT_ST_Meldung.Fehler_Allgemein,
                             "Der steuerfeie (jedoch ggf. sozialversicherungspflichtige) Aufstockungsbetrag von 1.800 EUR p.a. kann nur genutzt werden, solange keine Beiträge für eine Versorgung nach § 40b EStG pauschal versteuert werden."));
                     }
                     else if (vorgabewertNurAnzeigen)
                     {
-                        efiVorgabeWert.AddKennzeichen(BT_Kennzeichen.IstSchreibgeschuetzt);
+                        efiVorgabeWert.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
             }
@@ -508,7 +509,7 @@ namespace SYRIVO.Net.BL.BavOF
                 == BT_VorgabeArtInfo.MaxVervielfaeltigunsbetrag.Schluessel)
             {
                 efiVorgabeWert.Max = wert;
-                efiVorgabeWert.AddKennzeichen(BT_Kennzeichen.IstSchreibgeschuetzt);
+                efiVorgabeWert.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 SetWertVersicherungsschutz(efiVorgabeWert);
             }
             else
@@ -542,14 +543,14 @@ namespace SYRIVO.Net.BL.BavOF
 
                 List<BT_AuswahlEintrag<string>> agVorgabeArtenListe = BT_AgBeitragInfo.ListeProdukt(bav, false);
                 BT_ErfassungsfeldInfo<string> efiAg = BT_ErfassungsfeldFabrik.InfoComboBox("AnalyseNeuAGVorgabeArt", "Vorgabe Arbeitgeber-Beitrag", agVorgabeArtenListe);
-                efiAg.AddKennzeichen(BT_Kennzeichen.IstSchreibgeschuetzt);
+                efiAg.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 efiAg.AddTo(gruppeEfi, GetWertVersicherungsschutz, SetWertVersicherungsschutz);
 
                 //Vorschlagswert wg. DVG-Ebene (redundante Infos) holen
                 BT_UmwandlungsprozentsatzInfo umwandlung = BT_UmwandlungsprozentsatzInfo.Create(bav);
                 BT_ErfassungsfeldInfo<decimal?> efiUmwandlungsprozentwert
                     = BT_ErfassungsfeldFabrik.InfoDecimal("ArbeitgeberProzentsatz", "Arbeitgeber-Beitrag in Prozent vom AN-Beitrag ggfs. inkl. VWL");
-                efiUmwandlungsprozentwert.AddKennzeichen(BT_Kennzeichen.IstSchreibgeschuetzt);
+                efiUmwandlungsprozentwert.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 // The employer percentage is read-only. It is only filled and written back when a
                 // conversion rate can be determined from the product.
                 if (umwandlung != null)

@@ -18,6 +18,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BavBasis;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.BavBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -33,7 +34,7 @@ namespace SYRIVO.Net.BL.BavOF
                 return;
             }
 
-            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeltumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.beitragsorientierteZusage)
+            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.beitragsorientierteZusage)
             {
                 object wertVoreinstellung;
 
@@ -124,7 +125,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (vwlVerwendung.Wert != BT_VwlUmwandlungInfo.BruttoInklVwlUmwandlung.Schluessel)
                 {
                     //Eingabefeld ausgrauen
-                    vwlAnteilInfo.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                    vwlAnteilInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                     //Setze Wert auf Standard
                     BT_DMErweiterungen.SetBavVwlAg(produkt, null);
@@ -155,7 +156,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (vwlVerwendung.Wert != BT_VwlUmwandlungInfo.BruttoInklAvwl.Schluessel)
                 {
                     //Eingabefeld ausgrauen
-                    avwlBeitrag.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                    avwlBeitrag.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                     //Setze Wert auf Standard
                     produkt.SetAvwlBeitrag(null, false);
@@ -420,7 +421,7 @@ namespace SYRIVO.Net.BL.BavOF
                 // && binds tighter than ||, so this reads as: analysis, or (not a serial offer and
                 // not a support fund). Only then is the value taken from the user presets of this
                 // group. Otherwise it comes from the insurance cover presets.
-                if (IstAnalyseRechner || IstSerienangebotBAV == false && Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.BAVUnterstuetzungsKasse)
+                if (IstAnalyseRechner || IstSerienangebotBAV == false && Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                 {
                     //Werte kommen direkt aus der Benutzervoreinstellungen
                     //wird im Grid nicht angezeigt
@@ -481,10 +482,10 @@ namespace SYRIVO.Net.BL.BavOF
                     if (dynamikEndalter.Min > dynamikEndalter.Max)
                     {
                         dynamikJaNein.Wert = false;
-                        dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null,
+                        dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null,
                             "Wegen der geringen Beitragszahldauer ist keine Dynamik möglich"));
                         //Eingabefeld ausgrauen
-                        dynamikProzent.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                        dynamikProzent.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         //unsichtbar - damit Dynamik nicht abgeschickt wird
                         dynamikEndalter.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         BT_DynamikAuswahl.FuelleBipro(BT_DynamikAuswahl.KeineDynamik.Schluessel, produkt);
@@ -532,13 +533,13 @@ namespace SYRIVO.Net.BL.BavOF
                 dynamikJaNein.Wert = false;
                 this.SetWertVersicherungsschutz(dynamikJaNein);
                 //Eingabefeld ausgrauen
-                dynamikJaNein.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                dynamikJaNein.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 // Shows the first reason returned by the dynamics check. If there is none, a
                 // generic "no contribution dynamics allowed" message is shown.
                 if (meldungen.FirstOrDefault() != null)
                     dynamikJaNein.AddMeldung(meldungen.First());
                 else
-                    dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.StartMeldungBAV, SYRIVO.Net.BL.BAV.Resource.FehlerKeineBeitragsdynamikErlaubt));
+                    dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.StartMeldungBAV, SYRIVO.Net.BL.BAV.Resource.FehlerKeineBeitragsdynamikErlaubt));
 
             }
         }

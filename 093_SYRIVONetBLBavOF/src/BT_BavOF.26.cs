@@ -81,12 +81,12 @@ namespace SYRIVO.Net.BL.BavOF
                                 if (AnalysePartnerDatenKunde.GetBestehendeDv40b(null).Any())
                                 {
                                     DateTime locBeginn = produkt.Beginn_DateTime ?? DateTime.Now;
-                                    efiZuzahlung.Max = BT_Steuergroessen.MaxBavBeitrag(locBeginn, BT_ST_Zahlungsweise.Einmalig);
+                                    efiZuzahlung.Max = BT_Steuergroessen.MaxBavBeitrag(locBeginn, BT_ST_Zahlungsweise.Einmalig_6);
                                 }
                                 else
                                 {
                                     DateTime locBeginn = produkt.Beginn_DateTime ?? DateTime.Now;
-                                    efiZuzahlung.Max = BT_Steuergroessen.MaxBavBeitragMitSonderbeitrag(locBeginn, BT_ST_Zahlungsweise.Einmalig);
+                                    efiZuzahlung.Max = BT_Steuergroessen.MaxBavBeitragMitSonderbeitrag(locBeginn, BT_ST_Zahlungsweise.Einmalig_6);
                                 }
                             }
                             else
@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                                 if (hatAltvertrag)
                                 {
-                                    Decimal locMaxBeitrag = BT_Steuergroessen.MaxBavBeitrag(locJahresbeginn, BT_ST_Zahlungsweise.Einmalig);
+                                    Decimal locMaxBeitrag = BT_Steuergroessen.MaxBavBeitrag(locJahresbeginn, BT_ST_Zahlungsweise.Einmalig_6);
                                     // The permitted top-up is the annual maximum less what is
                                     // already paid in that year. Example: a maximum of 3000 with
                                     // 2900 already paid leaves 100, which is below the 250 minimum
@@ -128,8 +128,8 @@ namespace SYRIVO.Net.BL.BavOF
                                 }
                                 else
                                 {
-                                    Decimal locMaxBeitrag = BT_Steuergroessen.MaxBavBeitragMitSonderbeitrag(locJahresbeginn, BT_ST_Zahlungsweise.Einmalig);
-                                    Decimal locSonderbeitrag = BT_Steuergroessen.GetSonderbeitrag(BT_ST_Zahlungsweise.Einmalig);
+                                    Decimal locMaxBeitrag = BT_Steuergroessen.MaxBavBeitragMitSonderbeitrag(locJahresbeginn, BT_ST_Zahlungsweise.Einmalig_6);
+                                    Decimal locSonderbeitrag = BT_Steuergroessen.GetSonderbeitrag(BT_ST_Zahlungsweise.Einmalig_6);
                                     Decimal locMaxZuzahlung = locMaxBeitrag - locBeitragImJahr;
                                     efiZuzahlung.Max = locMaxZuzahlung;
                                     efiZuzahlung.MaxFehlerText = String.Format(SYRIVO.Net.BL.BAV.Resource.FehlerMaxZuzahlungOhneAltvertrag, locMaxBeitrag, locSonderbeitrag, locMaxZuzahlung);
@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.BavOF
                                 {
                                     cbxZuzahlung.Wert = false;
                                     SetWertZuzahlung(cbxZuzahlung);
-                                    cbxZuzahlung.AddKennzeichen(BT_Kennzeichen.Ausgeblendet);
+                                    cbxZuzahlung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                                     cbxZuzahlung.AddMeldung(BT_MeldungsFactory.Instance
                                         .GetBT_Meldung(BT_ST_Meldungsart.Warnung, null, "Keine Zuzahlung möglich, da bereits mit dem Zuzahlungsmindestbetrag von 250,00 EUR der BAV-Maximalbeitrag überschritten wird."));
                                 }
@@ -223,9 +223,9 @@ namespace SYRIVO.Net.BL.BavOF
                     // the checkbox changes on the client.
                     zuzahlungGruppe
                     .AddBedingung(BT_BedingungFabrik.AddKennzeichen("ZuzahlungJN", BT_Vergleich.Gleich, true,
-                        new[]{ "ZuzahlungsWert", "ZuzahlungsTermin"}, BT_Kennzeichen.Pflichtfelder, BT_Kennzeichen.Ergebniswertung))
+                        new[]{ "ZuzahlungsWert", "ZuzahlungsTermin"}, BT_Kennzeichen.Pflichtfeld, BT_Kennzeichen.PruefenBeiWeiter))
                     .AddBedingung(BT_BedingungFabrik.AddKennzeichen("ZuzahlungJN", BT_Vergleich.Ungleich, true,
-                        new[] { "ZuzahlungsWert", "ZuzahlungsTermin" }, BT_Kennzeichen.Ausgeblendet))
+                        new[] { "ZuzahlungsWert", "ZuzahlungsTermin" }, BT_Kennzeichen.Unsichtbar))
                     .AddBedingung(BT_BedingungFabrik.DelPflichtfeld("ZuzahlungJN", BT_Vergleich.Ungleich, true, "ZuzahlungsWert"))
                     .AddBedingung(BT_BedingungFabrik.DelPflichtfeld("ZuzahlungJN", BT_Vergleich.Ungleich, true, "ZuzahlungsTermin"))
                     ;
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // a hint.
                     cbxZuzahlung.Wert = false;
                     SetWertZuzahlung(cbxZuzahlung);
-                    cbxZuzahlung.AddKennzeichen(BT_Kennzeichen.Ausgeblendet);
+                    cbxZuzahlung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     if (warnung != null)
                     {
                         cbxZuzahlung.AddMeldungNurAlsHinweis(warnung);

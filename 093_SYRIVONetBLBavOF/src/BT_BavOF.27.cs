@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         // Hidden groups are skipped, so values on screens the user cannot see
                         // never reach the product.
-                        if (!_hauptExpander.KindInfos[i].BesitztKennzeichen(BT_Kennzeichen.Hidden))
+                        if (!_hauptExpander.KindInfos[i].BesitztKennzeichen(BT_Kennzeichen.Unsichtbar))
                         {
                             switch (_hauptExpander.KindInfos[i].Schluessel)
                             {
@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.BavOF
                                         if (portfolioart != null && portfolioart.Wert != BT_UeberschussInfo.Investbonus.Schluessel)
                                         {
                                             var investLaufzeit = _hauptExpander.KindInfos[i].KindInfos.FirstOrDefault(x => x.Schluessel == "Portfolioart") as BT_ErfassungsfeldInfo<string>;
-                                            investLaufzeit?.AddKennzeichen(BT_Kennzeichen.NichtPruefen);
+                                            investLaufzeit?.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
                                         }
                                         var bL = BLLebenOF;
                                         // Without life screen logic the surplus and investment

@@ -18,6 +18,7 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_DMErweiterungen = SYRIVO.Net.BL.BAV.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF {
 	/// <summary>
@@ -231,7 +232,7 @@ namespace SYRIVO.Net.BL.BavOF {
 					var vorg = efi.WertDezimal();
 					// A percentage target is multiplied by 12 before storing; e.g. 5 entered
 					// becomes 60.
-					if (r.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.i_Prozent)
+					if (r.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz)
 						vorg *= 12;
 					r.Hinterbliebenenversorgung.VorgabeWert = vorg;
 				}
@@ -300,7 +301,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, zahlungsweise);
 				// Single payment in a pension fund forces a contribution duration of 10 years and
 				// 0 months.
-				if (IstPensionsfonds && zahlungsweise == BT_ST_Zahlungsweise.i_1) {
+				if (IstPensionsfonds && zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1) {
 					BeitragszahldauerGewuenscht = true;
 					SetBeitragDauer(10, 0, produkt);
 				}

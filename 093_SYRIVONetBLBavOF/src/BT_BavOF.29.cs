@@ -138,8 +138,8 @@ namespace SYRIVO.Net.BL.BavOF
                         produkt.Beitrag.Add(new BT_Beitrag
                         {
                             ArtID = BT_EnumBeitragErweitert.Zuzahlung,
-                            Zahlungsweise = BT_ST_Zahlungsweise.zwSonstige,
-                            Waehrung = BT_ST_Waehrungsschluessel.BetragInEuro,
+                            Zahlungsweise = BT_ST_Zahlungsweise.Sonstiges_5,
+                            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                             Erhebung = new BT_Zeitraum()
                         }
                         );
@@ -389,7 +389,7 @@ namespace SYRIVO.Net.BL.BavOF
                         if (renteWert != null)
                         {
                             BT_ST_VorgabeArt? renteArt = r.Hinterbliebenenversorgung.VorgabeArt;
-                            if (renteArt == BT_ST_VorgabeArt.Rentenbetrag)
+                            if (renteArt == BT_ST_VorgabeArt.Absolut)
                             {
                                 // Umrechnung von jährlich in monatlich
                                 decimal? renteMtl = renteWert / bps;

@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.BavOF
 			steuernUndAbgabenExpander.KindAusgabeObjekte.Add(graph);
 			if (analyseGrafikWerte.BavAnNettoBeitrag < 0m)
 			{
-				BT_Graph negativAnteil = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.gruen, GraphBeschriftung = "Nettolohn-Mehr-Auszahlung: " + BT_AllgemeineFunktionen.KonvertToString(-analyseGrafikWerte.BavAnNettoBeitrag, 2) + " EUR" };
+				BT_Graph negativAnteil = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.Gruen, GraphBeschriftung = "Nettolohn-Mehr-Auszahlung: " + BT_AllgemeineFunktionen.KonvertToString(-analyseGrafikWerte.BavAnNettoBeitrag, 2) + " EUR" };
 				negativAnteil.addWerte(1, -analyseGrafikWerte.BavAnNettoBeitrag);
 				graph.Graphen.Add(negativAnteil);
 				// A negative employee net contribution means the employee receives more net pay;
@@ -79,13 +79,13 @@ namespace SYRIVO.Net.BL.BavOF
 				// widened by that amount (BavAnNettoBeitrag -20 with gross 200 gives MaxY 220).
 				graph.MaxY -= analyseGrafikWerte.BavAnNettoBeitrag;
 			}
-			BT_Graph bruttogesamt = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.blau, GraphBeschriftung = "bAV-Gesamtbeitrag: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.BavBruttoBeitrag, 2) + " EUR" };
+			BT_Graph bruttogesamt = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.Blau, GraphBeschriftung = "bAV-Gesamtbeitrag: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.BavBruttoBeitrag, 2) + " EUR" };
 			bruttogesamt.addWerte(1, analyseGrafikWerte.BavBruttoBeitrag);
 			graph.Graphen.Add(bruttogesamt);
 
 			if (analyseGrafikWerte.BavAgBeitragOhneVwl > 0m)
 			{
-				BT_Graph agBeitrag = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.blaugruen, GraphBeschriftung = "Arbeitgeberbeitrag: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.BavAgBeitragOhneVwl, 2) + " EUR" };
+				BT_Graph agBeitrag = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.BlauGruenRGB_9_122_142, GraphBeschriftung = "Arbeitgeberbeitrag: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.BavAgBeitragOhneVwl, 2) + " EUR" };
 				// Every funding share is stacked at x=2 so the second bar splits the total gross
 				// contribution of the first bar into its sources; the shares must add up to
 				// BavBruttoBeitrag for both bars to end at the same height.
@@ -97,34 +97,34 @@ namespace SYRIVO.Net.BL.BavOF
 			// positive, Avwl is not shown even if it is positive too.
 			if (analyseGrafikWerte.VwlAgUmwandlung > 0m)
 			{
-				BT_Graph vwlAgUmwandlung = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.cyan, GraphBeschriftung = "AG-VWL-Umwandlung: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.VwlAgUmwandlung, 2) + " EUR" };
+				BT_Graph vwlAgUmwandlung = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.cyan, GraphBeschriftung = "AG-VWL-Umwandlung: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.VwlAgUmwandlung, 2) + " EUR" };
 				vwlAgUmwandlung.addWerte(2 * 1, analyseGrafikWerte.VwlAgUmwandlung);
 				graph.Graphen.Add(vwlAgUmwandlung);
 			}
 			else if (analyseGrafikWerte.Avwl > 0m)
 			{
-				BT_Graph avwlAgUmwandlung = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.cyan, GraphBeschriftung = "AVWL-Umwandlung (AG): " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.Avwl, 2) + " EUR" };
+				BT_Graph avwlAgUmwandlung = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.cyan, GraphBeschriftung = "AVWL-Umwandlung (AG): " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.Avwl, 2) + " EUR" };
 				avwlAgUmwandlung.addWerte(2 * 1, analyseGrafikWerte.Avwl);
 				graph.Graphen.Add(avwlAgUmwandlung);
 			}
 
 			if (analyseGrafikWerte.SvSpar > 0m)
 			{
-				BT_Graph svSpar = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.magenta, GraphBeschriftung = "Sozialabgaben-Ersparnis: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.SvSpar, 2) + " EUR" };
+				BT_Graph svSpar = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.magenta, GraphBeschriftung = "Sozialabgaben-Ersparnis: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.SvSpar, 2) + " EUR" };
 				svSpar.addWerte(2 * 1, analyseGrafikWerte.SvSpar);
 				graph.Graphen.Add(svSpar);
 			}
 
 			if (analyseGrafikWerte.SteuerSpar > 0m)
 			{
-				BT_Graph steuerSpar = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.rosa, GraphBeschriftung = "Lohnsteuer-Ersparnis: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.SteuerSpar, 2) + " EUR" };
+				BT_Graph steuerSpar = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.rosa, GraphBeschriftung = "Lohnsteuer-Ersparnis: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.SteuerSpar, 2) + " EUR" };
 				steuerSpar.addWerte(2 * 1, analyseGrafikWerte.SteuerSpar);
 				graph.Graphen.Add(steuerSpar);
 			}
 
 			if (analyseGrafikWerte.VwlAnUmwandlung > 0m)
 			{
-				BT_Graph vwlAnUmwandlung = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.gelb, GraphBeschriftung = "AN-VWL-Umwandlung: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.VwlAnUmwandlung, 2) + " EUR" };
+				BT_Graph vwlAnUmwandlung = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.gelb, GraphBeschriftung = "AN-VWL-Umwandlung: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.VwlAnUmwandlung, 2) + " EUR" };
 				vwlAnUmwandlung.addWerte(2 * 1, analyseGrafikWerte.VwlAnUmwandlung);
 				graph.Graphen.Add(vwlAnUmwandlung);
 			}
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.BavOF
 			// on the first bar, and zero adds no segment.
 			if (analyseGrafikWerte.BavAnNettoBeitrag > 0m)
 			{
-				BT_Graph anAnteil = new BT_Graph() { Typ = BT_Graphtyp.gestapelterBalken, GraphFarbe = BT_GraphFarbe.gruen, GraphBeschriftung = "Nettolohn-Aufwand: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.BavAnNettoBeitrag, 2) + " EUR" };
+				BT_Graph anAnteil = new BT_Graph() { Typ = BT_Graphtyp.GestappelteSaeulen, GraphFarbe = BT_GraphFarbe.Gruen, GraphBeschriftung = "Nettolohn-Aufwand: " + BT_AllgemeineFunktionen.KonvertToString(analyseGrafikWerte.BavAnNettoBeitrag, 2) + " EUR" };
 				anAnteil.addWerte(2 * 1, analyseGrafikWerte.BavAnNettoBeitrag);
 				graph.Graphen.Add(anAnteil);
 			}
@@ -169,10 +169,10 @@ namespace SYRIVO.Net.BL.BavOF
 				String labelText;
 				switch (sozVersArt)
 				{
-					case BT_ST_SozialversicherungArt.RVIndex: { labelText = "Rentenversicherung"; break; }
-					case BT_ST_SozialversicherungArt.AlvIndex: { labelText = "Arbeitslosenversicherung"; break; }
-					case BT_ST_SozialversicherungArt.KvIndex: { labelText = "Krankenversicherung"; break; }
-					case BT_ST_SozialversicherungArt.PflvIndex: { labelText = "Pflegeversicherung"; break; }
+					case BT_ST_SozialversicherungArt.Rente: { labelText = "Rentenversicherung"; break; }
+					case BT_ST_SozialversicherungArt.Arbeitslos: { labelText = "Arbeitslosenversicherung"; break; }
+					case BT_ST_SozialversicherungArt.Krankheit: { labelText = "Krankenversicherung"; break; }
+					case BT_ST_SozialversicherungArt.Pflege: { labelText = "Pflegeversicherung"; break; }
 					// Branches not listed get an empty label but still produce a row.
 					default: { labelText = ""; break; }
 				}
@@ -250,9 +250,9 @@ namespace SYRIVO.Net.BL.BavOF
 				throw new ArgumentNullException("analyseHelper", "interner Fehler: BT_BavOF.AddSozVersZeile(..) benötigt gültiges Analyse-Helper-Objekt");
 			}
 
-			Decimal? ist = getWert(analyseHelper, BT_BavAnalyseHelper.BT_VorNach.ist);
-			Decimal? neueBav = getWert(analyseHelper, BT_BavAnalyseHelper.BT_VorNach.neueBav);
-			Decimal? gehaltPlus = getWert(analyseHelper, BT_BavAnalyseHelper.BT_VorNach.gehaltPlus);
+			Decimal? ist = getWert(analyseHelper, BT_BavAnalyseHelper.BT_VorNach.Ist);
+			Decimal? neueBav = getWert(analyseHelper, BT_BavAnalyseHelper.BT_VorNach.Bav);
+			Decimal? gehaltPlus = getWert(analyseHelper, BT_BavAnalyseHelper.BT_VorNach.GehaltPlus);
 			return AddZeile(tab, analyseHelper, labelText, ist, gehaltPlus, neueBav, mitEur);
 		}
 		/// <summary>
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.BavOF
 		private BT_ErfassungsfeldInfo GetGruppeSeitenauswahl(bool pruefen)
 		{
 			BT_ErfassungsfeldInfo gruppeAngebotsausgabe = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAngebotsausgabe", "Angebotsausgabe");
-			gruppeAngebotsausgabe.AddKennzeichen(BT_Kennzeichen.Hauptreiter_Angebotsausgabe);
+			gruppeAngebotsausgabe.AddKennzeichen(BT_Kennzeichen.IstSeitenButton);
 
 			var efiAusg = this.GetEfiUmfangAusgabe(true);
 
@@ -405,7 +405,7 @@ namespace SYRIVO.Net.BL.BavOF
 				//Abhängige Felder ausblenden wenn nicht "IndividuellerUmfng" gewählt ist (also auf Hardcoden ausgabefähig)
 				if (this.Daten.Dokumentenauswahl != BT_UmfangDerAusgabeReiterAusgabe.Individuell.Schluessel)
 				{
-					seitenAuswahlErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NichtRueckMelden);
+					seitenAuswahlErfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.SetterNichtAufrufen);
 				}
 			}
 

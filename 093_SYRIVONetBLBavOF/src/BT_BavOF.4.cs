@@ -81,14 +81,14 @@ namespace SYRIVO.Net.BL.BavOF
                 efis.Add(gruppeAngebotAntrag);
                 var gruppeAngebot = BT_ErfassungsfeldFabrik.InfoBool("GruppeAngebot", "Angebot");
                 gruppeAngebot.Typ = BT_Typ.Expander;
-                gruppeAngebot.AddKennzeichen(BT_Kennzeichen.EditierteZeile);
+                gruppeAngebot.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 BLLebenOF.AddAngebotDruckauswahl(gruppeAngebot, produkt);
 
                 gruppeAngebotAntrag.Add(gruppeAngebot);
                 // Antrag erstellen
                 var gruppeAntrag = BT_ErfassungsfeldFabrik.InfoBool("GruppeAntrag", antragAnmeldung);
                 gruppeAntrag.Typ = BT_Typ.Expander;
-                gruppeAntrag.AddKennzeichen(BT_Kennzeichen.EditierteZeile);
+                gruppeAntrag.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 
                 // For the outsourcing of a pension commitment without TALDAZA, a single contract gets
                 // no application print selection.
@@ -323,7 +323,7 @@ namespace SYRIVO.Net.BL.BavOF
             {
                 tabEfBuz.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Restriktion, null, buzRestriktion));
                 tabEfBuz.Wert = false;
-                tabEfBuz.AddKennzeichen(BT_Kennzeichen.WerterNichtEditierbar);
+                tabEfBuz.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                 // Arbeitskraft entfernen, falls keine BUZ möglich ist
                 produkt.Elementarprodukt.RemoveAll(x => x is BT_ArbeitskraftAbsicherung && ((BT_ArbeitskraftAbsicherung)x).IstHauptversicherung == false);
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.BavOF
             // The contribution period check only applies to recurring payment. With a single
             // premium there is no contribution end, so only the restrictions above can block the
             // BUZ.
-            if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig)
+            if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 var alter = hauptproduktVersicherung.GetAlterPersonBeiBeitragzahlungsende(persVp);
                 int? beitragszahldauer = alter?.LaufzeitJahre;
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.BavOF
                     if (beitragszahldauer < maxvpBuz)
                     {
                         tabEfBuz.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Restriktion, null, "Aufgrund der zu niedrigen Beitragszahldauer ist eine BUZ nicht möglich"));
-                        tabEfBuz.AddKennzeichen(BT_Kennzeichen.WerterNichtEditierbar);
+                        tabEfBuz.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         // Arbeitskraft entfernen, falls keine BUZ möglich ist
                         produkt.Elementarprodukt.RemoveAll(x => x is BT_ArbeitskraftAbsicherung && ((BT_ArbeitskraftAbsicherung)x).IstHauptversicherung == false);
 

@@ -19,6 +19,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 //USING_CUSTOM //{{USCU-CA-a92d1bf6-e480-48e8-9ea5-ed864e481baf-START}}
 using System.Collections.Generic;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 //{{USCU-CA-a92d1bf6-e480-48e8-9ea5-ed864e481baf-ENDE}}
 //USING_CUSTOM
@@ -79,8 +80,8 @@ namespace SYRIVO.Net.BL.BavOF
             
              //BUZ nur Basis
              if (IstSerienangebotBAV  &&
-                 (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.r_b_direktversicherung ||
-                  (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.e_d_pensionskasse && this.IstAuslagerung)))
+                 (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung ||
+                  (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse && this.IstAuslagerung)))
              {
                  // For serial offers via direct insurance, or via an outsourced pension fund, the
                  // only scope offered is Komfort. Occupation-based list building is skipped in
@@ -114,7 +115,7 @@ namespace SYRIVO.Net.BL.BavOF
                 BT_DMSchnittstelleErweiterungen.AddMeldung(BuzLeistungsUmfangEfiX, PruefeBuzLeistungsumfang(produkt, vp));
 
             //Fuer EA kein BuzEndalter, BuzBUUVbL abfragen
-            if (elementarProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (elementarProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 return;
             }
@@ -196,7 +197,7 @@ namespace SYRIVO.Net.BL.BavOF
 
 
             //wenn Direktversicherung
-            if (this.Durchfuehrungsweg != null && this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.r_b_direktversicherung)
+            if (this.Durchfuehrungsweg != null && this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
             {
                 if (produktHauptversicherung.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungErweitert.ModellKSKapitalanlage_105)
                 {

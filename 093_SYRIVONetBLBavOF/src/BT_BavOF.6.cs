@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.BavOF {
             }
 
             // A guaranteed increase is not offered with a single premium.
-            if (hauptversicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung) {
+            if (hauptversicherung.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
                 efiBuzLeistungsstufeRente.AuswahlListe.RemoveAll(delegate(BT_AuswahlEintrag<string> x) { return x.Schluessel == "garantiert"; }); 
             }
 
@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.BavOF {
             var efiBuzProzent = BT_LebenEfiFactory.BuzVorgabewertProzentEfi;
             // Without a guaranteed increase the percentage is only printed and is not required.
             if ((string) efiBuzLeistungsstufeRente.Wert != "garantiert") {
-                efiBuzProzent.AddKennzeichen(BT_Kennzeichen.Drucken);
+                efiBuzProzent.AddKennzeichen(BT_Kennzeichen.PdfButton);
                 efiBuzProzent.PflichtFeld = false;
             }
             else if (produkt.IstPensionszusage() && produkt.HatBolz() && hauptversicherung.HatGarantierteRentensteigerung()) {
@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.BavOF {
             // The benefit end age is relevant input only for the shortened level; otherwise it is
             // print-only.
             if ((string) efiBuzLeistungsstufeRente.Wert != "abgekuerzt")
-                efiBuzEndalter.AddKennzeichen(BT_Kennzeichen.Drucken);
+                efiBuzEndalter.AddKennzeichen(BT_Kennzeichen.PdfButton);
             efiBuzEndalter.AddTo(expanderBuz, GetWertBuz, SetWertBuz, true);
 
             
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 var beitragsbefreiung = produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().FirstOrDefault(x => x.IstHauptversicherung == false && x.Art == BT_EnumUnfaehigkeitsZusatzArtBasis.Rente);
                 if (beitragsbefreiung != null)
                     beitragsbefreiung.Endalter = hauptversicherung.Endalter;
-                efiBuzEndalter.AddKennzeichen(BT_Kennzeichen.Speichern);
+                efiBuzEndalter.AddKennzeichen(BT_Kennzeichen.SpeichernAlsDialog);
             }
 
             // Applied only when some upper bound exists: the user right allows up to 70, otherwise
@@ -168,7 +168,7 @@ namespace SYRIVO.Net.BL.BavOF {
             // an error blocks the rider.
             if (efiBuzEndalterRente.Min > efiBuzEndalterRente.Max) {
                 efiBuzEndalterRente.Wert = null;
-                efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Speichern);
+                efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.SpeichernAlsDialog);
                 efiBuzEndalterRente.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Aufgrund anderer Eingaben ist keine BUZ möglich"));
             }
             else if (efiBuzEndalterRente.Wert > efiBuzEndalterRente.Max) {
@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.BavOF {
             efiVorgabeWert.AddTo(expanderBuz, GetWertBuz, null, SetWertBuz, true);
             // A percentage target has no Euro bounds; Min, Max and the amount check apply only to
             // Euro input.
-            if (efiHoeheDerRente.Wert == BT_ST_Werteinheit.Prozent.ToString())
+            if (efiHoeheDerRente.Wert == BT_ST_Werteinheit.Prozent_10.ToString())
                 efiVorgabeWert.AnzeigeText = "Vorgabe in Prozent";
             else {
                 efiVorgabeWert.AnzeigeText = "Vorgabe in Euro";
@@ -232,7 +232,7 @@ namespace SYRIVO.Net.BL.BavOF {
             // kept.
             efi.Wert = efi.StandardWert = efi.Min;
             SetWertBuz(efi);
-            efi.AddKennzeichen(BT_Kennzeichen.Speichern);
+            efi.AddKennzeichen(BT_Kennzeichen.SpeichernAlsDialog);
         }
 
         private void BuzEndalterVorbelegen(BT_Produkt produkt, BT_ErfassungsfeldInfo<int?> efi)

@@ -556,7 +556,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
         Schluessel = "GruppeProgrammeinstellungen",
         AnzeigeText = "Programmeinstellungen",
-        Kennzeichen = BT_Kennzeichen.ExpanderGeoeffnet | BT_Kennzeichen.IstGruppe
+        Kennzeichen = BT_Kennzeichen.ExpanderAufklappen | BT_Kennzeichen.Expander
         };
       efiGruppe.Add(efiProgrammeinstellungen);
 
@@ -643,7 +643,7 @@ namespace SYRIVO.Net.BL.BavOF
         AnzeigeText = "Bundesland Wohnort",
         AuswahlListe = BT_Auswahllisten.Bundeslaender,
         PflichtFeld = false,
-        StandardWert = BT_ST_Bundesland.Nordrhein_Westfalen.ToString()
+        StandardWert = BT_ST_Bundesland.NordrheinWestfalen_NW.ToString()
         };
       efiBundeslandWohnort.AddTo(expander, GetWertVoreinstellungen, efiBundeslandWohnort.StandardWert, SetWertVoreinstellungen, true);
 
@@ -658,7 +658,7 @@ namespace SYRIVO.Net.BL.BavOF
         AnzeigeText = "Bundesland Arbeitsstätte",
         AuswahlListe = BT_Auswahllisten.Bundeslaender,
         PflichtFeld = false,
-        StandardWert =BT_ST_Bundesland.Nordrhein_Westfalen.ToString()
+        StandardWert =BT_ST_Bundesland.NordrheinWestfalen_NW.ToString()
         };
       efiBundeslandArbeitsort.AddTo(expander, GetWertVoreinstellungen, efiBundeslandArbeitsort.StandardWert, SetWertVoreinstellungen, true);
 

@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.BavOF
             #region SBU_neu_erstellt
             if (SBU_neu_erstellt)
             {
-                efiKompaktVorbelegung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null, "Die Voreinstellung SBU wurde neu erstellt"));
+                efiKompaktVorbelegung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Die Voreinstellung SBU wurde neu erstellt"));
                 // Each creation notice is shown once: the flag is cleared after the message is
                 // attached.
                 SBU_neu_erstellt = false;
@@ -75,7 +75,7 @@ namespace SYRIVO.Net.BL.BavOF
             #region Daxrente_neu_erstellt
             if (Daxrente_neu_erstellt)
             {
-                efiKompaktVorbelegung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null, "Die Voreinstellung DAX®-Rente wurde neu erstellt"));
+                efiKompaktVorbelegung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Die Voreinstellung DAX®-Rente wurde neu erstellt"));
                 Daxrente_neu_erstellt = false;
             }
             #endregion
@@ -83,7 +83,7 @@ namespace SYRIVO.Net.BL.BavOF
             #region DaxVorteilsrente_neu_erstellt
             if (DaxVorteilsrente_neu_erstellt)
             {
-                efiKompaktVorbelegung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null, "Die Voreinstellung DAX®-Vorteilsrente wurde neu erstellt"));
+                efiKompaktVorbelegung.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Die Voreinstellung DAX®-Vorteilsrente wurde neu erstellt"));
                 DaxVorteilsrente_neu_erstellt = false;
             }
             #endregion
@@ -560,12 +560,12 @@ namespace SYRIVO.Net.BL.BavOF
                     // An empty or whitespace state defaults to the non-Germany entry so the combo
                     // box always has a value.
                     return string.IsNullOrWhiteSpace(BundeslandArbeitsort)
-                            ? BT_ST_Bundesland.Nichtdeutschland.ToString()
+                            ? BT_ST_Bundesland.KeinBundesland.ToString()
                             : BundeslandArbeitsort;
 
                 case "AnalyseBundeslandWohnort":
                     return string.IsNullOrWhiteSpace(BundeslandWohnort)
-                            ? BT_ST_Bundesland.Nichtdeutschland.ToString()
+                            ? BT_ST_Bundesland.KeinBundesland.ToString()
                             : BundeslandWohnort;
 
                 case "AnalyseNeuVorgabe":
@@ -634,7 +634,7 @@ namespace SYRIVO.Net.BL.BavOF
                 case "Rentenbeginn":
                     return BT_RentenbeginnInfo.Ganzjaehrig.Schluessel;
                 case "Zahlweise":
-                    return BT_ST_Zahlungsweise.Jahr.ToString();
+                    return BT_ST_Zahlungsweise.Jaehrlich_1.ToString();
                 case "Finanzierungsart":
                     return
                         BT_ZahlweiseFinanzierungsartInfo.Laufend12.Schluessel;

@@ -18,6 +18,7 @@ using SYRIVO.Net.BL.BavBasis;
 using dmb = SYRIVO.Net.DM.Bipro;
 using dmbl = SYRIVO.Net.DM.Bipro.Leben;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using Resource = SYRIVO.Net.BL.BAV.Resource;
 #endregion
 
 namespace SYRIVO.Net.BL.BavOF
@@ -61,7 +62,7 @@ namespace SYRIVO.Net.BL.BavOF
                 // Employer-financed plans do not affect salary, so the tax and social-contribution
                 // analysis is switched off and the question is later hidden with an explanatory
                 // notice.
-                if (lProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.ArbeitgeberFinanziert)
+                if (lProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
                 {
                     AnalyseDaten.SteuerlicheAnalyse = false;
                     arbeitgeberFinanziert = true;
@@ -85,7 +86,7 @@ namespace SYRIVO.Net.BL.BavOF
                     fragenGruppe.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                                                                                     null,
                                                                                     "Eine arbeitgeberfinanzierte bAV wirkt sich i. d. R. nicht auf das Gehalt aus."));
-                    fragenGruppe.AddKennzeichen(BT_Kennzeichen.InOFAusgeblendet);
+                    fragenGruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
                 else if (TAA != null && !BavAnalyseErlaubt(lProdukt))
                 {
@@ -94,7 +95,7 @@ namespace SYRIVO.Net.BL.BavOF
                                                                                     BT_ST_Meldung.EinkommenZuGeringFuerAnwendung,
                                                                                     Resource.HinweisSteuerSv));
                     fragenGruppe.Wert = false;
-                    fragenGruppe.AddKennzeichen(BT_Kennzeichen.InOFAusgeblendet);
+                    fragenGruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
                 // Returns only the outer group with the question field when no tax analysis is to
                 // run, so no income, existing-plan, debug or button rows are built. A null flag
@@ -111,7 +112,7 @@ namespace SYRIVO.Net.BL.BavOF
             // not selected, and the desired plan is added beneath it.
             if (!IstAnalyseRechner)
             {
-                infoEinkommen.AddKennzeichen(BT_Kennzeichen.SelektierteGruppe);
+                infoEinkommen.AddKennzeichen(BT_Kennzeichen.ExpanderAufklappen);
             }
             anaGruppe.Add(infoEinkommen);
             AddAnalyseEinkommenErfassungsfelder(infoEinkommen);
@@ -141,7 +142,7 @@ namespace SYRIVO.Net.BL.BavOF
                                                         "Gewünschte bAV");
                 // The desired-plan group is marked as dependent on the selection. Its fields are
                 // attached to the income group rather than to neuInfo.
-                neuInfo.Kennzeichen = BT_Kennzeichen.AuswahlAbhaengig;
+                neuInfo.Kennzeichen = BT_Kennzeichen.NachfrageErforderlich;
                 infoEinkommen.Add(neuInfo);
                 AddAnalyseNeueBavErfassungsfelder(infoEinkommen);
             }
@@ -160,7 +161,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // Both totals start at zero and are filled by reference, annualised via the
                     // yearly payment mode, so an absent existing plan leaves 0 rather than an
                     // unset value.
-                    partnerDaten.GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.jaehrlich, ref bavAn, ref bavAg);
+                    partnerDaten.GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Jaehrlich_1, ref bavAn, ref bavAg);
 
                     BT_BavAnalyseHelper hlp = new BT_BavAnalyseHelper(Daten);
                     // New employer share is the employer contribution without VWL minus the yearly
@@ -177,7 +178,7 @@ namespace SYRIVO.Net.BL.BavOF
                                           AnzeigeText = "bestehende bAV, Arbeitgeberbeitrag",
                                           Wert = bavAg,
                                           Einheit = "EUR",
-                                          Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                                          Kennzeichen = BT_Kennzeichen.Unsichtbar
                                       });
                     debugInfo.Add(new BT_ErfassungsfeldInfo<decimal?>
                     {
@@ -185,7 +186,7 @@ namespace SYRIVO.Net.BL.BavOF
                         AnzeigeText = "abzuschließende bAV, Arbeitgeberbeitrag",
                         Wert = bavAgNeu,
                         Einheit = "EUR",
-                        Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                        Kennzeichen = BT_Kennzeichen.Unsichtbar
                     });
 
                     decimal bavAgFest = hlp.GetBavAgNeuFest();
@@ -195,7 +196,7 @@ namespace SYRIVO.Net.BL.BavOF
                         AnzeigeText = "Arbeitgeberzuschuss (fest)",
                         Wert = bavAgFest,
                         Einheit = "EUR",
-                        Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                        Kennzeichen = BT_Kennzeichen.Unsichtbar
                     });
 
                     decimal bavAgPro = hlp.GetBavAgNeuProzentInEur();
@@ -205,7 +206,7 @@ namespace SYRIVO.Net.BL.BavOF
                         AnzeigeText = "Arbeitgeberzuschuss (aus Prozent)",
                         Wert = bavAgPro,
                         Einheit = "EUR",
-                        Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                        Kennzeichen = BT_Kennzeichen.Unsichtbar
                     });
 
 
@@ -216,7 +217,7 @@ namespace SYRIVO.Net.BL.BavOF
                         AnzeigeText = "Arbeitgeberzuschuss (SV-Ersparnis)",
                         Wert = bavAgSv,
                         Einheit = "EUR",
-                        Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                        Kennzeichen = BT_Kennzeichen.Unsichtbar
                     });
 
 
@@ -230,7 +231,7 @@ namespace SYRIVO.Net.BL.BavOF
                             AnzeigeText = "Entgeltumwandlung",
                             Wert = hlp.NeueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag),
                             Einheit = "EUR",
-                            Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                            Kennzeichen = BT_Kennzeichen.Unsichtbar
                         });
                         debugInfo.Add(new BT_ErfassungsfeldInfo<decimal?>
                         {
@@ -238,7 +239,7 @@ namespace SYRIVO.Net.BL.BavOF
                             AnzeigeText = "VWL-AN-Umwandlung (nicht in Entgeltumwandlung enthalten)",
                             Wert = hlp.NeueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.VwlAn),
                             Einheit = "EUR",
-                            Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                            Kennzeichen = BT_Kennzeichen.Unsichtbar
                         });
                         debugInfo.Add(new BT_ErfassungsfeldInfo<decimal?>
                         {
@@ -246,7 +247,7 @@ namespace SYRIVO.Net.BL.BavOF
                             AnzeigeText = "VWL-AG-Umwandlung",
                             Wert = hlp.NeueBav.GetBeitrag((BT_EnumBeitragBasis)BT_EnumBeitragErweitert.VWLAnteilVomBruttobeitrag_VWL),
                             Einheit = "EUR",
-                            Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                            Kennzeichen = BT_Kennzeichen.Unsichtbar
                         });
                         debugInfo.Add(new BT_ErfassungsfeldInfo<decimal?>
                         {
@@ -254,7 +255,7 @@ namespace SYRIVO.Net.BL.BavOF
                             AnzeigeText = "AVWL-Beitrag",
                             Wert = hlp.NeueBav.GetAvwlBeitrag(),
                             Einheit = "EUR",
-                            Kennzeichen = BT_Kennzeichen.InOFAusgeblendet
+                            Kennzeichen = BT_Kennzeichen.Unsichtbar
                         });
                     }
                 }

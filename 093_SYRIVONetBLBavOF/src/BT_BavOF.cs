@@ -200,7 +200,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (bruttolohn != null)
             {
                 bruttolohn.AddFormatierung(Formatierung.Standard);
-                bruttolohn.FarbigHinterlegen = BT_Hintergrundfarbe.hell;
+                bruttolohn.FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
             }
         }
 
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.BavOF
             BT_AnalyseGrafikWerte analyseGrafikWerte,
             int anzahlWerte)
         {
-            var vwlIst = bavAnalyseHelper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Vor);
+            var vwlIst = bavAnalyseHelper.GetVwlAg(BT_BavAnalyseHelper.BT_VorNach.Ist);
             // The current employer VWL is shown only when positive. If it is converted into the
             // bAV, the bAV column shows 0. If there is neither conversion nor AVWL, the same
             // amount is repeated in every value column.
@@ -246,8 +246,8 @@ namespace SYRIVO.Net.BL.BavOF
             int anzahlWerte)
         {
             var analysePartnerDaten = bavAnalyseHelper.AnalysePartnerDaten;
-            var dv = analysePartnerDaten.GetBestehendeBavBeitragGes(BT_ST_Durchfuehrungsweg.DirektVersicherungssumme, BT_ST_FirmenProduktAttribut.FirmenZusage);
-            var dv40B = analysePartnerDaten.GetBestehendeBavBeitragGes(BT_ST_Durchfuehrungsweg.DirektVersicherungssumme, BT_ST_FirmenProduktAttribut.Gehaltsumwandlung);
+            var dv = analysePartnerDaten.GetBestehendeBavBeitragGes(BT_ST_Durchfuehrungsweg.Direktversicherung, BT_ST_FirmenProduktAttribut.Paragraph_3_63);
+            var dv40B = analysePartnerDaten.GetBestehendeBavBeitragGes(BT_ST_Durchfuehrungsweg.Direktversicherung, BT_ST_FirmenProduktAttribut.Paragraph_40b);
             var pk = analysePartnerDaten.GetBestehendeBavBeitragGes(BT_ST_Durchfuehrungsweg.Pensionskasse);
             var pf = analysePartnerDaten.GetBestehendeBavBeitragGes(BT_ST_Durchfuehrungsweg.Pensionsfonds);
             var uk = analysePartnerDaten.GetBestehendeBavBeitragGes(BT_ST_Durchfuehrungsweg.Unterstuetzungskasse);
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
             // Stored in the chart values as well as shown in the table, so the chart uses the same
             // gross contribution.
-            analyseGrafikWerte.BavBruttoBeitrag = bavAnalyseHelper.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Nach);
+            analyseGrafikWerte.BavBruttoBeitrag = bavAnalyseHelper.GetBavNeu(BT_BavAnalyseHelper.BT_VorNach.Bav);
             BT_Zeile bavGewuenscht;
             // The wanted bAV exists only under the new contract. The current column, and the
             // pay-rise column if present, show 0.
@@ -324,9 +324,9 @@ namespace SYRIVO.Net.BL.BavOF
         {
             // Employee conversion including VWL, with existing bAV added, taken after the
             // conversion.
-            var bavAnMitVwl = bavAnalyseHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Hinzu, BT_BavAnalyseHelper.BT_VorNach.Nach);
+            var bavAnMitVwl = bavAnalyseHelper.GetBavAnMitVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav);
 
-            analyseGrafikWerte.BavAgBeitragOhneVwl = bavAnalyseHelper.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.Hinzu, BT_BavAnalyseHelper.BT_VorNach.Nach);
+            analyseGrafikWerte.BavAgBeitragOhneVwl = bavAnalyseHelper.GetBavAgOhneVwl(BT_BavAnalyseHelper.BT_BestehendeBav.MitBestehendeBav, BT_BavAnalyseHelper.BT_VorNach.Bav);
 
             if (nettoGehaltPlus == null)
             {

@@ -18,6 +18,8 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -207,7 +209,7 @@ namespace SYRIVO.Net.BL.BavOF
                     BLLebenOF.SetAngebotMitBerufseingabe(efiBerufsabhaengig.Wert, personVP1, elementarProdukt);
 
                     // Angebot zwingend, keine Ablehnung mehr möglich
-                    efiBerufsabhaengig.AddKennzeichen(BT_Kennzeichen.WERT_BEWEGLICH); // damit Feld als 'editierbar' angezeigt wird
+                    efiBerufsabhaengig.AddKennzeichen(BT_Kennzeichen.Enabled); // damit Feld als 'editierbar' angezeigt wird
 
                     efiBerufsabhaengig.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null,
                         "Für den gewählten Tarif ist die Eingabe des Berufs zwingend erforderlich."));
@@ -216,7 +218,7 @@ namespace SYRIVO.Net.BL.BavOF
                 // When the occupation is optional and the occupation names are not yet cached, the
                 // field only triggers a submit and the occupation field is left out until the
                 // names have been fetched.
-                if (efiBerufsabhaengig.Wert != true && String.IsNullOrWhiteSpace(BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.bav)) == true)
+                if (efiBerufsabhaengig.Wert != true && String.IsNullOrWhiteSpace(BT_BerufsbezeichnungenCache.AusCache(BT_ST_Sparte.BAV)) == true)
                 {
                     // Berufsbezeichnungen noch nicht in Cache: als Submit setzen, damit Berufsbezeichnungen abgeholt werden
                     efiBerufsabhaengig.UpdateNoetig = true;
@@ -231,15 +233,15 @@ namespace SYRIVO.Net.BL.BavOF
                         // but it is hidden and not mandatory, so its value is kept without
                         // blocking the form.
                         efiBeruf.PflichtFeld = false;
-                        efiBeruf.AddKennzeichen(BT_Kennzeichen.NICHT_SICHTBAR);
+                        efiBeruf.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     }
 
                     // The hide rule for the occupation is added only when the choice can still be
                     // switched; for a tariff that requires the occupation the field always stays
                     // visible.
-                    if (efiBerufsabhaengig.HatKennzeichen(BT_Kennzeichen.WERT_BEWEGLICH) == false)
+                    if (efiBerufsabhaengig.HatKennzeichen(BT_Kennzeichen.Enabled) == false)
                     {
-                        expanderVersorgungsberechtigte.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(efiBerufsabhaengig.Schluessel, BT_Vergleich.NotEqual, true, new[] { efiBeruf.Schluessel }));
+                        expanderVersorgungsberechtigte.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(efiBerufsabhaengig.Schluessel, BT_Vergleich.Ungleich, true, new[] { efiBeruf.Schluessel }));
                     }
                 }
             }

@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.BavOF {
             }
 
             BT_ErfassungsfeldInfo<DateTime?> datumBetriebseintritt = null;
-            if (status == BT_ST_Berufsstatus.MitarbeiterAktiv || status == BT_ST_Berufsstatus.MitarbeiterAU) {
+            if (status == BT_ST_Berufsstatus.Aktiver || status == BT_ST_Berufsstatus.MitarbeiterAU) {
                 datumBetriebseintritt = BT_BavEFIs.Betriebseintritt(vp, bavProdukt);
                 datumBetriebseintritt.AddTo(efiGruppe, vp, GetWertPersonObj);
             }
@@ -299,7 +299,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
 
             if (IstPensionszusage) {
-                if (status == BT_ST_Berufsstatus.MitarbeiterAktiv ||
+                if (status == BT_ST_Berufsstatus.Aktiver ||
                     status == BT_ST_Berufsstatus.MitarbeiterAU) {
                     var zusagedatumEfi = BT_BavEFIs.Zusagedatum();
                     // Uses the entered date of joining, or otherwise its lower bound, so the
@@ -449,7 +449,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 // The reduction on leaving is asked only in pension commitments for active
                 // employees. Otherwise a stored value is cleared.
                 if (!IstAuslagerung &&
-                    vp.GetBerufsstatus() == BT_ST_Berufsstatus.MitarbeiterAktiv)
+                    vp.GetBerufsstatus() == BT_ST_Berufsstatus.Aktiver)
                 {
                     // Kürzung Zusage bei Ausscheiden
                     BT_BavEFIs.KuerzungBeiAusscheiden(vp, produkt, AktuellerBenutzer).AddTo(efiAllgemeineangabenExpander, GetWertEfiZusageAllgemein, SetWertEfiZusageAllgemein);
@@ -502,7 +502,7 @@ namespace SYRIVO.Net.BL.BavOF {
             }
 
             // Hier das Renteneintrittsalter
-            if (efi == BT_ST_VorgabeRentenbeginn.GRVAlter) {
+            if (efi == BT_ST_VorgabeRentenbeginn.lautGRV) {
                 BT_SozVers.GesetzlichesRentenAlter(vp.Geburtsdatum_DateTime.Value, out alterJahre, out alterMonate);
 
                 // Assigns and returns the same BT_Dauer, so an existing duration object is reused
@@ -531,7 +531,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 efiAlterMonate.AddTo(zeile, GetWertEfiZusageAllgemein);
             }
 
-            else if (efi == BT_ST_VorgabeRentenbeginn.VorgabeVollendetesAlter) {
+            else if (efi == BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr) {
                 var alterEfi = new BT_ErfassungsfeldInfo<int?>() {
                     Schluessel = "AlterJahre",
                     AnzeigeText = "Alter",
@@ -548,7 +548,7 @@ namespace SYRIVO.Net.BL.BavOF {
                     // the minimum is 62, the entered age is below 62 and the user lacks the
                     // extended-limits right.
                     if (alterEfi.Min == 62 && alterEfi.Wert < 62 && (!AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_BAVErweiterteGrenzen)))
-                        alterEfi.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null, @"Bitte wenden Sie sich für Angebote mit Pensionierungsalter unter 62. Jahren an die 012 345 6789"));
+                        alterEfi.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, @"Bitte wenden Sie sich für Angebote mit Pensionierungsalter unter 62. Jahren an die 012 345 6789"));
                     else
                         AddHinweisAltersgrenze(alterEfi, vp.IstBeherrschenderGgf(), false);
                 }
@@ -556,7 +556,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 if (produkt.BAV.Zusage.AltersleistungsBeginn.Termin_DateTime == null)
                     SetWertEfiZusageAllgemein(alterEfi);
             }
-            else if (efi == BT_ST_VorgabeRentenbeginn.VorgabeTermin) {
+            else if (efi == BT_ST_VorgabeRentenbeginn.FestesDatum) {
                 var efiEndtermin = BT_ErfassungsfeldFabrik.InfoDatumPflicht("RentenbeginnTermin", "Beginntermin");
                 // A limit date that falls inside a month is rounded up to the first of the next
                 // month. For example, a birth date of 15.03.1960 with a minimum age of 62 gives
@@ -633,7 +633,7 @@ namespace SYRIVO.Net.BL.BavOF {
         /// <returns>Gibt den Expander der Leistungszusage zurück.</returns>
         protected BT_ErfassungsfeldInfo GetEfisLeistungszusage(bool pruefen) {
             BT_ST_Berufsstatus? status = VersichertePerson.GetBerufsstatus();
-            bool istStatusMABAV = status == BT_ST_Berufsstatus.MitarbeiterAktiv
+            bool istStatusMABAV = status == BT_ST_Berufsstatus.Aktiver
                                   || status == BT_ST_Berufsstatus.MitarbeiterAU
                                   || status == BT_ST_Berufsstatus.MitarbeiterElternzeit;
 
@@ -656,7 +656,7 @@ namespace SYRIVO.Net.BL.BavOF {
                     }
                 }
                 else {
-                    efiAltersleistung = BT_BavEFIs.Altersleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter, status);
+                    efiAltersleistung = BT_BavEFIs.Altersleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage, status);
                 }
                 // Die Auswahlmöglichkeiten werden "immer" überschrieben udn dann dynamisch erstellt.
                 efiAltersleistung.UpdateNoetig = true;
@@ -672,7 +672,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
                 // Zusage nicht leer
                 if (pruefen && !this.IstAuslagerung && !this.HatAltersversorgung() && !this.HatInvalidenversorgung() && !this.HatWitwenversorgung() && efiGruppe.KindInfos.Count > 0) {
-                    IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.Meldung_0, @"Es muss mindestens eine Zusage gemacht werden.");
+                    IBT_Meldung meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Meldung_0, @"Es muss mindestens eine Zusage gemacht werden.");
                     efiGruppe.KindInfos.First().AddMeldung(meldung);
                 }
             }
@@ -727,14 +727,14 @@ namespace SYRIVO.Net.BL.BavOF {
 
                 // Switches the amount label between EUR and percent on the client without
                 // rebuilding the group.
-                efiInvalidenleistung.AddBedingung(BT_BedingungFabrik.CreateAnzeigeText(efiBetragEinheit.Schluessel, BT_Vergleich.Istgleich, "Euro", betragWert.Schluessel, "Eingabe in EUR", "Eingabe in Prozent"));
+                efiInvalidenleistung.AddBedingung(BT_BedingungFabrik.CreateAnzeigeText(efiBetragEinheit.Schluessel, BT_Vergleich.Gleich, "Euro", betragWert.Schluessel, "Eingabe in EUR", "Eingabe in Prozent"));
 
                 if (istSteigerung) {
                     AddSteigerungsEfis(efiInvalidenleistung, zusage, invVersorgung, vp, false);
                 }
 
                 // Zahlweise der Invalidenversogung 
-                if (invVersorgung != null && invVersorgung.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalbetrag) {
+                if (invVersorgung != null && invVersorgung.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6) {
                     var altVersorgung = (zusage != null) ? zusage.GetVersorgung<BT_AltersVersorgung>() : null;
 
                     bool festbetragsanwartschaft = false;
@@ -874,7 +874,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 efiHinterbliebenen = BT_BavEFIs.HinterbliebenenleistungAuslagerung(zusage, status);
             }
             else {
-                efiHinterbliebenen = BT_BavEFIs.Hinterbliebenenleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter, status);
+                efiHinterbliebenen = BT_BavEFIs.Hinterbliebenenleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage, status);
 
             }
             if (IstAuslagerung) {
@@ -908,7 +908,7 @@ namespace SYRIVO.Net.BL.BavOF {
                         // Only with the same payment mode does the survivor amount get compared
                         // with the retirement amount. A lump sum and a pension are not compared.
                         if (altersVersorgung.Auszahlungsweise == witwenVersorgung.Auszahlungsweise && witwenVersorgung.Betrag > altersVersorgung.Betrag) {
-                            var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null, @"Die Hinterbliebenenleistung darf nicht größer sein als die Altersleistung.");
+                            var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, @"Die Hinterbliebenenleistung darf nicht größer sein als die Altersleistung.");
                             betragWert.AddMeldung(meldung);
                         }
                     }
@@ -918,7 +918,7 @@ namespace SYRIVO.Net.BL.BavOF {
                 }
                 betragWert.AddTo(efiHinterbliebenenleistung, GetWertEfiHinterbliebenenleistung, SetWertEfiHinterbliebenenleistung);
 
-                efiHinterbliebenenleistung.AddBedingung(BT_BedingungFabrik.CreateAnzeigeText(efiBetragEinheit.Schluessel, BT_Vergleich.Istgleich, BT_AngabeEuroProzentInfo.Euro.Schluessel, betragWert.Schluessel, "Eingabe in EUR", "Eingabe in Prozent"));
+                efiHinterbliebenenleistung.AddBedingung(BT_BedingungFabrik.CreateAnzeigeText(efiBetragEinheit.Schluessel, BT_Vergleich.Gleich, BT_AngabeEuroProzentInfo.Euro.Schluessel, betragWert.Schluessel, "Eingabe in EUR", "Eingabe in Prozent"));
 
                 if (istSteigerung) {
                     // With increases, the amount field must update so the reachable entitlement
@@ -1219,7 +1219,7 @@ namespace SYRIVO.Net.BL.BavOF {
             var zusage = GetZusage(true);
             switch (efi.Schluessel) {
                 case "Altersleistung":
-                    BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_AltersVersorgung>(efi.WertText(), LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter);
+                    BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_AltersVersorgung>(efi.WertText(), LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
 
                     // If the choice removed the benefit, the remaining fields of the group are
                     // hidden.
@@ -1251,7 +1251,7 @@ namespace SYRIVO.Net.BL.BavOF {
             switch (efi.Schluessel) {
                 case "Invalidenleistung": {
                         // Setze Versorgung erforderlich.
-                        BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_InvalidenVersorgung>(efi.WertText(), LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter);
+                        BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_InvalidenVersorgung>(efi.WertText(), LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
 
                         // Removing the disability benefit also deletes the covers in the bAV and
                         // RALDATOR products and, in an outsourcing, the past-service entry.
@@ -1344,7 +1344,7 @@ namespace SYRIVO.Net.BL.BavOF {
             var waise = zusage.GetVersorgung<BT_WaisenVersorgung>();
             switch (efi.Schluessel) {
                 case "Hinterbliebenen": {
-                        BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_WitwenVersorgung>(efi.WertText(), LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter);
+                        BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_WitwenVersorgung>(efi.WertText(), LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                         // Removing the survivor benefit also deletes the past-service entry in an
                         // outsourcing and hides the group's other fields.
                         if (zusage.GetVersorgung<BT_WitwenVersorgung>() == null) {
@@ -1393,7 +1393,7 @@ namespace SYRIVO.Net.BL.BavOF {
                     // Yes creates the orphan benefit as an ongoing pension. No removes it, and an
                     // empty list is skipped.
                     if (efi.WertBool() == true)
-                        zusage.GetVersorgung<BT_WaisenVersorgung>(true).Auszahlungsweise = BT_ST_Zahlungsweise.LaufendeRente;
+                        zusage.GetVersorgung<BT_WaisenVersorgung>(true).Auszahlungsweise = BT_ST_Zahlungsweise.Laufend;
                     else {
                         // Löschen
                         if (zusage.Versorgung.Count > 0) {
@@ -1592,7 +1592,7 @@ namespace SYRIVO.Net.BL.BavOF {
             }
             switch (efi.Schluessel) {
                 case "Altersleistung":
-                    BT_ZahlungsweiseZugesagtLeistungInfo efiValue = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_AltersVersorgung>(LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter);
+                    BT_ZahlungsweiseZugesagtLeistungInfo efiValue = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_AltersVersorgung>(LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     return efiValue == null ? null : efiValue.Schluessel;
                
                 case "AlterVorgabe":
@@ -1615,7 +1615,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
             switch (efi.Schluessel) {
                 case "Invalidenleistung":
-                    BT_ZahlungsweiseZugesagtLeistungInfo val = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_InvalidenVersorgung>(LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter);
+                    BT_ZahlungsweiseZugesagtLeistungInfo val = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_InvalidenVersorgung>(LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     if (val != null) {
                         // In a pension commitment the choice "Keine" is shown as an empty field,
                         // so the user has to pick a value. In an outsourcing every stored choice
@@ -1676,7 +1676,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
             switch (efi.Schluessel) {
                 case "Hinterbliebenen":
-                    BT_ZahlungsweiseZugesagtLeistungInfo val = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_WitwenVersorgung>(LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Alter);
+                    BT_ZahlungsweiseZugesagtLeistungInfo val = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_WitwenVersorgung>(LebenProdukt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     if (val != null) {
                         if (IstAuslagerung || ( !IstAuslagerung && val.Schluessel != BT_ZahlungsweiseZugesagtLeistungInfo.Keine.Schluessel) ) {
                             return val.Schluessel;
@@ -1776,13 +1776,13 @@ namespace SYRIVO.Net.BL.BavOF {
 
                 // The display follows the specification type. A date stored without a matching
                 // type is used as a fallback, and otherwise a placeholder text is shown.
-                if (zusage.AltersleistungsBeginn.ArtID == BT_ST_VorgabeRentenbeginn.VorgabeTermin && zusage.AltersleistungsBeginn.Termin_DateTime != null) {
+                if (zusage.AltersleistungsBeginn.ArtID == BT_ST_VorgabeRentenbeginn.FestesDatum && zusage.AltersleistungsBeginn.Termin_DateTime != null) {
                     text = zusage.AltersleistungsBeginn.Termin_DateTime.Value.ToShortDateString();
                 }
-                else if (zusage.AltersleistungsBeginn.ArtID == BT_ST_VorgabeRentenbeginn.GRVAlter && zusage.AltersleistungsBeginn.Alter != null) {
+                else if (zusage.AltersleistungsBeginn.ArtID == BT_ST_VorgabeRentenbeginn.lautGRV && zusage.AltersleistungsBeginn.Alter != null) {
                     text = zusage.AltersleistungsBeginn.Alter.LaufzeitJahre + " Jahre / " + zusage.AltersleistungsBeginn.Alter.LaufzeitMonate + " Monate";
                 }
-                else if (zusage.AltersleistungsBeginn.ArtID == BT_ST_VorgabeRentenbeginn.VorgabeVollendetesAlter && zusage.AltersleistungsBeginn.Alter != null) {
+                else if (zusage.AltersleistungsBeginn.ArtID == BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr && zusage.AltersleistungsBeginn.Alter != null) {
                     text = zusage.AltersleistungsBeginn.Alter.LaufzeitJahre + " Jahre";
                 }
                 else if (zusage.AltersleistungsBeginn.Termin_DateTime != null) {
@@ -1812,7 +1812,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
                     // The increase of ongoing benefits is shown only if at least one benefit is
                     // not a lump sum.
-                    if (zusage.Versorgung.Any(x => x.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalbetrag)) {
+                    if (zusage.Versorgung.Any(x => x.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)) {
                         gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("Steigerung der laufenden Leistungen um", zusage.Leistungssteigerung + " %", false));
                     }
                 }
@@ -1825,7 +1825,7 @@ namespace SYRIVO.Net.BL.BavOF {
             BT_AltersVersorgung altersVersorgung = zusage.GetVersorgung<BT_AltersVersorgung>();
             if (altersVersorgung != null) {
                 string titel;
-                if (altersVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalbetrag) {
+                if (altersVersorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) {
                     titel = "Kapital";
                 }
                 else {
@@ -1855,7 +1855,7 @@ namespace SYRIVO.Net.BL.BavOF {
             BT_InvalidenVersorgung ii = zusage.GetVersorgung<BT_InvalidenVersorgung>();
 
             if (ii != null) {
-                string titel = (ii.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalbetrag) ? "Kapital" : "mtl. Rente";
+                string titel = (ii.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) ? "Kapital" : "mtl. Rente";
                 gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("Invaliditätsleistung", titel));
                 BausteinSteigerungFestbetrag(gruppe, ii, zusage);
 
@@ -1884,7 +1884,7 @@ namespace SYRIVO.Net.BL.BavOF {
 
             BT_WitwenVersorgung hinterbliebenenleistung = zusage.GetVersorgung<BT_WitwenVersorgung>();
             if (hinterbliebenenleistung != null) {
-                string titel = (hinterbliebenenleistung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalbetrag) ? "Kapital" : "mtl. Rente";
+                string titel = (hinterbliebenenleistung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) ? "Kapital" : "mtl. Rente";
                 gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("Witwen-/Witwerleistung", titel));
                 BausteinSteigerungFestbetrag(gruppe, hinterbliebenenleistung, zusage);
 
@@ -1938,10 +1938,10 @@ namespace SYRIVO.Net.BL.BavOF {
                 string datumBeginn;
 
                 switch (bsGr.Art) {
-                    case BT_ST_SteigerungArt.Fest:
+                    case BT_ST_SteigerungArt.Feststehend:
                         gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Steigerungsbetrag p.a.", bsGr.Wert));
                         break;
-                    case BT_ST_SteigerungArt.Prozent:
+                    case BT_ST_SteigerungArt.SteigerungInProzent:
                         gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("Steigerungsbetrag p.a.", bsGr.Wert + " " + "% des Vorjahresbetrags", false));
                         break;
                     case BT_ST_SteigerungArt.Gewinnanteile:

@@ -580,7 +580,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
             BT_KompaktVorbelegungInfo.ErlaubteVoreinstellungen(((BT_BavBasis)BavOF).Durchfuehrungsweg);
             DatenEfis = new SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo(DATENEFIS, DATENEFIS);
-            DatenEfis.AddKennzeichen(BT_Kennzeichen.ZustandIstAenderbar);
+            DatenEfis.AddKennzeichen(BT_Kennzeichen.Enabled);
             ErstelleEfisFuerStandardvoreinstellungen();
         }
 
@@ -595,7 +595,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (DatenEfis == null)
             {
                 DatenEfis = new BT_ErfassungsfeldInfo(DATENEFIS, DATENEFIS);
-                DatenEfis.AddKennzeichen(BT_Kennzeichen.ZustandIstAenderbar);
+                DatenEfis.AddKennzeichen(BT_Kennzeichen.Enabled);
             }
 
             foreach (var vorbelegung in list)

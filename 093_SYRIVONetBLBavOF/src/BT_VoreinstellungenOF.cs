@@ -3,6 +3,7 @@ using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
 
 
 namespace SYRIVO.Net.BL.BavOF

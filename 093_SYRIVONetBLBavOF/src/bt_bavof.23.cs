@@ -19,6 +19,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
 namespace SYRIVO.Net.BL.BavOF
 {
     /// <summary>
@@ -188,7 +191,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // An empty choice list still gets a field. It is read-only and carries an
                     // error, so the user sees why nothing can be chosen.
                     BT_ErfassungsfeldInfo<string> efiTarifAuspraegung = BT_BavEFIs.Tarifauspraegung(tarifAuspraegungsListe);
-                    efiTarifAuspraegung.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                    efiTarifAuspraegung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     efiTarifAuspraegung.Add(BT_ErfassungsfeldFabrik.InfoFehler("Bei der von Ihnen erfassten Konstellation kann keine gültige Tarifausprägung ermittelt werden."));
                     efiTarifAuspraegung.AddTo(gruppeEfi);
                 }
@@ -384,9 +387,9 @@ namespace SYRIVO.Net.BL.BavOF
 
                 // The conversion-start field may only be edited while the policy start is
                 // editable.
-                var zusageBeginn = new BT_EfiBedingung(EFIS.Versicherungsbeginn, BT_Zugriff.Set, BT_Vergleich.Gleich, BT_Kennzeichen.Editierbar);
+                var zusageBeginn = new BT_EfiBedingung(EFIS.Versicherungsbeginn, BT_Zugriff.Set, BT_Vergleich.Gleich, BT_Kennzeichen.Enabled);
 
-                BT_Anweisung anweisungBeginn = new BT_Anweisung(EFIS.ZusageBeginn, BT_Zugriff.Set, BT_Methode.Kennzeichen, BT_Kennzeichen.Editierbar);
+                BT_Anweisung anweisungBeginn = new BT_Anweisung(EFIS.ZusageBeginn, BT_Zugriff.Set, BT_Methode.Kennzeichen, BT_Kennzeichen.Enabled);
                 var anweisungGenerator = new BT_BedingungGenerator(zusageBeginn, anweisungBeginn);
                 gruppeEfi.AddBedingung(anweisungGenerator);
             }
@@ -403,7 +406,7 @@ namespace SYRIVO.Net.BL.BavOF
                     MeldungHinzufuegen(probeMeldung);
                 }
             }
-            else if (elementarHv.Produktattribut.Contains(BT_ST_Produktattribut.SofortbeginnendeRente))
+            else if (elementarHv.Produktattribut.Contains(BT_ST_Produktattribut.Sofortbeginnend_18))
             {
                 // keine Zahlungsdauer wählbar
                 elementarHv.Dauer = new BT_Dauer {LaufzeitJahre = 0};
@@ -430,11 +433,11 @@ namespace SYRIVO.Net.BL.BavOF
                     gruppeEfi.KindInfos.Remove(efiRentenbeginn);
                 }
             }
-            if (elementarHv.VorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.KeineAuswahl)
+            if (elementarHv.VorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.bitte_waehlen)
             {
                 // efiEndalter comes from GetEfiEndalter and can be null here. With no
                 // pension-start choice, the end age is fixed at its standard value.
-                efiEndalter.AddKennzeichen(BT_Kennzeichen.SchreibSchutz); // wir wollen das Standard Endalter
+                efiEndalter.AddKennzeichen(BT_Kennzeichen.NurAnzeige); // wir wollen das Standard Endalter
                 if (IstProduktBl)
                 {
                     efiEndalter.Wert = GetWertVersicherungsschutz(efiEndalter) as int?;
@@ -450,7 +453,7 @@ namespace SYRIVO.Net.BL.BavOF
 
             // The deferral period is shown only in the product view, not for value accounts and
             // not for immediate pensions.
-            bool istRestlaufzeitEfi = !IstWertkonto && IstProduktBl && !elementarHv.Produktattribut.Contains(BT_ST_Produktattribut.SofortbeginnendeRente);
+            bool istRestlaufzeitEfi = !IstWertkonto && IstProduktBl && !elementarHv.Produktattribut.Contains(BT_ST_Produktattribut.Sofortbeginnend_18);
             if (istRestlaufzeitEfi)
             {
                 var aufschubdauer = new BT_ErfassungsfeldInfo<int?>
@@ -493,15 +496,15 @@ namespace SYRIVO.Net.BL.BavOF
                 var efiAufschubdauerJahre = new BT_ErfassungsfeldInfo<int?>();
                 efiAufschubdauerJahre.Schluessel = EFIS.Jahre;
                 efiAufschubdauerJahre.Wert = elementarHv.DauerInJahren();
-                efiAufschubdauerJahre.Kennzeichen = BT_Kennzeichen.SchreibSchutz;
-                var efiAufschubdauerMonate = new BT_ErfassungsfeldInfo<int?> { Schluessel = EFIS.Monate, Wert = elementarHv.DauerInMonate(), Kennzeichen = BT_Kennzeichen.SchreibSchutz };
+                efiAufschubdauerJahre.Kennzeichen = BT_Kennzeichen.NurAnzeige;
+                var efiAufschubdauerMonate = new BT_ErfassungsfeldInfo<int?> { Schluessel = EFIS.Monate, Wert = elementarHv.DauerInMonate(), Kennzeichen = BT_Kennzeichen.NurAnzeige };
 
                 // Whole-year durations (no months, or months null) show only years and disable the
                 // months part.
                 if((efiAufschubdauerMonate.Wert ?? 0) == 0)
                 {
                     aufschubdauer.Einheit = "Jahren";
-                    efiAufschubdauerMonate.AddKennzeichen(BT_Kennzeichen.Deaktivieren);
+                    efiAufschubdauerMonate.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 }
 
                 efiAufschubdauerJahre.AddTo(aufschubdauer);
@@ -517,7 +520,7 @@ namespace SYRIVO.Net.BL.BavOF
                         // For every deferral option, a rule sets the end age. int.MaxValue stands
                         // for the maximum end age. Otherwise end age = entry age + years, for
                         // example 40 + 25 = 65.
-                        if (LebenElementarProduktHV.VorgabeRentenbeginn != BT_ST_VorgabeRentenbeginn.KeineAuswahl)
+                        if (LebenElementarProduktHV.VorgabeRentenbeginn != BT_ST_VorgabeRentenbeginn.bitte_waehlen)
                         {
                             
                             List <BT_EfiBedingung> bedingungen = new List<BT_EfiBedingung>();
@@ -561,7 +564,7 @@ namespace SYRIVO.Net.BL.BavOF
                 BT_ST_Zahlungsweise? zahlungsweise = elementarHv.GewuenschteZahlungsweise;
                 // The contribution-period fields are only offered for ongoing payment. A null
                 // payment frequency counts as ongoing.
-                if (zahlungsweise == null || zahlungsweise != BT_ST_Zahlungsweise.Einmalig)
+                if (zahlungsweise == null || zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     var laufzeitEfiAnzeigen = true;
                     var dauerLftk = new BT_BeitragszahlungsdauerHV(produkt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
@@ -577,7 +580,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         if (efiLafzeit != null)
                         {
-                            efiLafzeit.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                            efiLafzeit.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                     }
 
@@ -649,7 +652,7 @@ namespace SYRIVO.Net.BL.BavOF
                 {
                     if(Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Rueckdeckungsversicherung && IstAuslagerung && versPerson.Berufstaetigkeit != null )
                     {
-                        if (versPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Angestellter 
+                        if (versPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.ArbeitnehmerArbeiter 
                             || versPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Beamter)
                         {
                             var eintrittsaltr = versPerson.GetEintrittsalterPerson(elementarHv);
@@ -686,9 +689,9 @@ namespace SYRIVO.Net.BL.BavOF
                     // Immediate pensions and chosen single premiums lock the frequency. All other
                     // cases lose the single-payment option, which only works if AuswahlEintrag
                     // compares by value.
-                    if(elementarHv.Produktattribut.Contains(BT_ST_Produktattribut.SofortbeginnendeRente) || elementarHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig)
+                    if(elementarHv.Produktattribut.Contains(BT_ST_Produktattribut.Sofortbeginnend_18) || elementarHv.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
                     {
-                        zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                        zahlweiseEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                     else
                     {
@@ -756,7 +759,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // gesetzlichesRenteneintrittsalter, although it represents the survivor
                     // pension value.
                     efiPension.StandardWert = gesetzlichesRenteneintrittsalter;
-                    efiPension.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                    efiPension.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 efiPension.AddTo(gruppeEfi, GetWertVersicherungsschutz, SetWertVersicherungsschutz);
@@ -794,7 +797,7 @@ namespace SYRIVO.Net.BL.BavOF
                             && produkt.BAV.Zusageform != BT_ST_Zusageform.Endgehalt) // ab Endgehalt in allen Grenzen möglich.
                         {
                             rengarantieEfi.StandardWert = rengarantieEfi.Wert = 0;
-                            rengarantieEfi.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                            rengarantieEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                             if (rente.Garantiezeit == null)
                             {
                                 rente.Garantiezeit = new BT_Dauer();
@@ -814,7 +817,7 @@ namespace SYRIVO.Net.BL.BavOF
                         if (produkt.IstPensionskasseMitarbeiter())
                         {
                             rengarantieEfi.StandardWert = rengarantieEfi.Wert = 0;
-                            rengarantieEfi.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                            rengarantieEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                             if (rente.Garantiezeit == null)
                             {
                                 rente.Garantiezeit = new BT_Dauer();
@@ -831,7 +834,7 @@ namespace SYRIVO.Net.BL.BavOF
                             // differs from it.
                             if (rengarantieEfi.Min != null && rengarantieEfi.Max != null && rengarantieEfi.Min == rengarantieEfi.Max)
                             {
-                                rengarantieEfi.AddKennzeichen(BT_Kennzeichen.SchreibSchutz);
+                                rengarantieEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                                 var jahre = rente.GetRentengarantiezeitInJahren();
                                 if (rengarantieEfi.Wert != jahre || rengarantieEfi.Min != jahre)
@@ -883,7 +886,7 @@ namespace SYRIVO.Net.BL.BavOF
             {
                 // Dynamic-increase fields only exist for ongoing contributions and never for
                 // pension-fund employee products.
-                if (elementarHv.GewuenschteZahlungsweise == null || elementarHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig)
+                if (elementarHv.GewuenschteZahlungsweise == null || elementarHv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     AddDynamikEfis(gruppeEfi);
                 }

@@ -21,5 +21,15 @@ namespace SYRIVO.Net.BL.BasisOF
         /// Wert eines Berechnungsergebnisses bei (z.B. Gesamtbeitrag-Berechnungslogik, Erfassungsfeld GrossspartenrabattAbs )
         /// </summary>
         Subtrahieren,
+        // Appended for the bAV front end (093).
+        AddUnsichtbarKeinSetter,
+        Aendern,
+        And,
+        Anzeigen,
+        Kennzeichen,
+        KeyValue,
+        SetNull,
+        SetzeEigenschaft,
+        Unsichtbar,
     }
 }

@@ -447,6 +447,15 @@ namespace SYRIVO.Net.BL.BasisOF
         bInfoKennzeichen,
         bVisible,
         Unsichtbarmachen,
+        // Appended for the bAV front end (093).
+        Delegateaufruf,
+        Dynamik_SichtbarUndPflichtfeld,
+        Get,
+        Kennzeichen_Schreibgeschuetzt,
+        Schreibschutz,
+        Set,
+        Setter,
+        Sichtbarkeit,
     };
 
     /// <summary>

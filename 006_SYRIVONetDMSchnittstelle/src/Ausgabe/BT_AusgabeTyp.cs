@@ -7,6 +7,8 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
     {
         Ueberschrift,
         ExpanderAlsTab,
-        EbeneMitPlusMinus
+        EbeneMitPlusMinus,
+        // Appended for the bAV front end (093).
+        html,
     }
 }

@@ -31,5 +31,10 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         MittleresGruenRGB_0_149_90,
         DunklesGruenRGB_0_70_0,
         Weiss,
+        // Appended for the bAV front end (093).
+        cyan,
+        gelb,
+        magenta,
+        rosa,
     }
 }

@@ -19,5 +19,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         HintergrundGrau,
         Gruen,
         Rosa,
+        // Appended for the bAV front end (093).
+        Schnittstelle_Persistenz_Aenderung,
     }
 }

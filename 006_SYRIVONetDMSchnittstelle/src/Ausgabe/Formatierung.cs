@@ -10,6 +10,8 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
     {
         Fett,
         Kursiv,
-        Unterstrichen
+        Unterstrichen,
+        // Appended for the bAV front end (093).
+        Standard,
     }
 }

@@ -522,5 +522,26 @@ namespace SYRIVO.Net.Global.Meldung
         Exception,
         [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
         CalneDex,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "BT_0")]
+        BT_0,
+        [System.Runtime.Serialization.EnumMember(Value = "BT_L0249")]
+        BT_L0249,
+        [System.Runtime.Serialization.EnumMember(Value = "EinkommenZuGeringFuerAnwendung")]
+        EinkommenZuGeringFuerAnwendung,
+        [System.Runtime.Serialization.EnumMember(Value = "ErrorSerialisierung_31")]
+        ErrorSerialisierung_31,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerFelderAuswerten")]
+        FehlerFelderAuswerten,
+        [System.Runtime.Serialization.EnumMember(Value = "ID_025")]
+        ID_025,
+        [System.Runtime.Serialization.EnumMember(Value = "Meldung_0")]
+        Meldung_0,
+        [System.Runtime.Serialization.EnumMember(Value = "Standard")]
+        Standard,
+        [System.Runtime.Serialization.EnumMember(Value = "StartMeldungBAV")]
+        StartMeldungBAV,
+        [System.Runtime.Serialization.EnumMember(Value = "zirkulaerebeschreibung")]
+        zirkulaerebeschreibung,
     };
 }

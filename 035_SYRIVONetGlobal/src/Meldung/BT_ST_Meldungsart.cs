@@ -59,6 +59,9 @@ namespace SYRIVO.Net.Global.Meldung
         FehlerSchnittstelle,
         [System.Runtime.Serialization.EnumMember(Value="HinweisTop")]
         HinweisTop,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Restriktion")]
+        Restriktion,
     };
 
 }

@@ -176,5 +176,8 @@ namespace SYRIVO.Net.Global.Version
         Bav_Pensionsfonds,
         Bav_ukasseExtern,
         Bav_ukasseIntern,
+        // Appended for the bAV front end (093).
+        BasisOF,
+        bAVVersorgungsPlus,
     }
 }

@@ -40,12 +40,12 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
         
         static BT_AngabeIstRenteInfo Tod
         {
-            get { return new BT_AngabeIstRenteInfo(BT_ST_Versorgungsart.Hinterbliebenen_Versorgung, "Tod", "Tod"); }
+            get { return new BT_AngabeIstRenteInfo(BT_ST_Versorgungsart.Tod, "Tod", "Tod"); }
         }
 
         static BT_AngabeIstRenteInfo Invaliditaet
         {
-            get { return new BT_AngabeIstRenteInfo(BT_ST_Versorgungsart.Invalidität, "Absicherung Arbeitskraft", "Invaliditaet"); }
+            get { return new BT_AngabeIstRenteInfo(BT_ST_Versorgungsart.Berufsunfaehigkeit, "Absicherung Arbeitskraft", "Invaliditaet"); }
         }
 
         static IEnumerable<BT_AngabeIstRenteInfo> Alle()

@@ -53,8 +53,8 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 return new List<BT_AuswahlEintrag<string>>() { Leistung.Auswahleintrag };
 
             // If av is null, the code falls through to the full list, whatever wv holds.
-            if (av != null && av.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
-                if (wv == null || (wv != null && wv.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung))
+            if (av != null && av.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
+                if (wv == null || (wv != null && wv.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6))
                     return new List<BT_AuswahlEintrag<string>>() { Leistung.Auswahleintrag };
 
             return new List<BT_AuswahlEintrag<string>>() { Leistung.Auswahleintrag,

@@ -71,13 +71,13 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
         {
             var result = new List<BT_AuswahlEintrag<string>>();
 
-            if (status == BT_ST_Berufsstatus.Rentenempfaenger
+            if (status == BT_ST_Berufsstatus.Rentner_5
                 || status == BT_ST_Berufsstatus.Rentenanwartschaft
-                || status == BT_ST_Berufsstatus.AR)
+                || status == BT_ST_Berufsstatus.Altersrentner)
                 result.Add(Altersleistung.Auswahleintrag);
-            else if (status == BT_ST_Berufsstatus.IR)
+            else if (status == BT_ST_Berufsstatus.Invalidenrentner)
                 result.Add(Invalidenleistung.Auswahleintrag);
-            else if (status == BT_ST_Berufsstatus.WR)
+            else if (status == BT_ST_Berufsstatus.Witwenrentner)
                 result.Add(Witwenleistung.Auswahleintrag);
 
             return result;
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             // status, null included, as Altersleistung.
             if (top.AusfinanzierungArt == BT_ST_AusfinanzierungArt.Altersleistung)
             {
-                if (status == BT_ST_Berufsstatus.IR)
+                if (status == BT_ST_Berufsstatus.Invalidenrentner)
                     return Invalidenleistung;
                 return Altersleistung;
             }
@@ -116,7 +116,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             {
                 // A stored Witwenleistung only reads back when the status is WR; otherwise nothing
                 // is selected.
-                if (status == BT_ST_Berufsstatus.WR)
+                if (status == BT_ST_Berufsstatus.Witwenrentner)
                     return Witwenleistung;
                 return null;
             }

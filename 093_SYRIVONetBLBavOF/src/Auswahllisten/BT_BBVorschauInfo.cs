@@ -29,7 +29,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
         /// </summary>
         public static BT_BBVorschauInfo Beide
         {
-            get { return new BT_BBVorschauInfo("Beide", BT_UmfangAusgabeBeratung.Beides.ToString()); }
+            get { return new BT_BBVorschauInfo("Beide", BT_UmfangAusgabeBeratung.Beide.ToString()); }
         }
         public static BT_BBVorschauInfo Arbeitnehmer
         {

@@ -58,18 +58,18 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
         public static BT_BewertungInfo OhneInvaliden
         {
-            get { return new BT_BewertungInfo("OhneInvalide", "Ohne Invalidenversorgung", BT_ST_Versorgungsart.Invalide); }
+            get { return new BT_BewertungInfo("OhneInvalide", "Ohne Invalidenversorgung", BT_ST_Versorgungsart.Berufsunfaehigkeit); }
         }
 
         public static BT_BewertungInfo OhneHinterblieben
         {
-            get { return new BT_BewertungInfo("OhneHinterblieben", "Ohne Hinterbliebenenversorgung", BT_ST_Versorgungsart.Hinterblieben); }
+            get { return new BT_BewertungInfo("OhneHinterblieben", "Ohne Hinterbliebenenversorgung", BT_ST_Versorgungsart.Tod); }
         }
 
         public static BT_BewertungInfo OhneInvalidenUndHinterblieben
         {
             get { return new BT_BewertungInfo("OhneInvUndHibli", "Ohne Invaliden- und Hinterbliebenenversorgung", 
-            BT_ST_Versorgungsart.Invalide, BT_ST_Versorgungsart.Hinterblieben); }
+            BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Versorgungsart.Tod); }
         }
 
         #endregion

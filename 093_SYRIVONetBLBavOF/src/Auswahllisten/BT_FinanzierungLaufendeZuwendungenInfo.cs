@@ -44,7 +44,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             {
                 return new
                     BT_FinanzierungLaufendeZuwendungenInfo(
-                    BT_ST_UmfangLaufendeZuwendung.RestPastUndFuture,
+                    BT_ST_UmfangLaufendeZuwendung.RestPastUndFutureService,
                     "Future Service zzgl. des über den TALDAZA nicht finanzierten Teil des \"Past Service\"");
             }
         }
@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             {
                 return new
                     BT_FinanzierungLaufendeZuwendungenInfo(
-                    BT_ST_UmfangLaufendeZuwendung.PastUndFuture,
+                    BT_ST_UmfangLaufendeZuwendung.PastUndFutureService,
                     "Past und Future Service");
             }
         }
@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             if (auslagerung.Variante ==
                     BT_ST_Uebertragungsvariante.Leistungszusage
                 || auslagerung.Variante
-                    == BT_ST_Uebertragungsvariante.Raldator)
+                    == BT_ST_Uebertragungsvariante.UebertragungDesKompletten_RALDATOR)
             {
                 l.Add(FutureService.AuswahlEintrag());
             }
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 }
                 else if (
                     finanzierungPsTaldaza
-                        == BT_ST_FinanzierungPastService.Auslagern)
+                        == BT_ST_FinanzierungPastService.VollstaendigeAuslagerung)
                 {
                     // Past service fully transferred to the pension fund leaves only future
                     // service for ongoing contributions.
@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 }
                 else if (finanzierungPsTaldaza != null
                          && finanzierungPsTaldaza
-                         != BT_ST_FinanzierungPastService.Auslagern
+                         != BT_ST_FinanzierungPastService.VollstaendigeAuslagerung
                          && zulaessig)
                 {
                     l.Add(RestPastUndFutureService.AuswahlEintrag());

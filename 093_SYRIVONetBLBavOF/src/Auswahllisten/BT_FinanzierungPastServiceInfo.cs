@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             get
             {
                 return new BT_FinanzierungPastServiceInfo(
-                    BT_ST_FinanzierungPastService.Vollstaendig, "zur vollständigen Auslagerung");
+                    BT_ST_FinanzierungPastService.VollstaendigeAuslagerung, "zur vollständigen Auslagerung");
             }
         }
 

@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             var l = new List<BT_AuswahlEintrag<string>>();
 
             if (auslagerung != null
-                && auslagerung.Variante == BT_ST_Uebertragungsvariante.Taldaza
+                && auslagerung.Variante == BT_ST_Uebertragungsvariante.UebertragungDesKompletten_TALDAZA
             )
             {
                 var bilanzeintrag = Bilanzfoermig.AuswahlEintrag();
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             }
             else if (auslagerung != null
                      && auslagerung.Variante
-                     == BT_ST_Uebertragungsvariante.Raldator
+                     == BT_ST_Uebertragungsvariante.UebertragungDesKompletten_RALDATOR
             )
             {
                 // The "Keine" key stands for RALDATOR here, matching how the recipient write-back below
@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 auslagerung.FinanzierungRaldator = new BT_FinanzierungRaldator();
 
                 auslagerung.FinanzierungRaldator.LaufendeZuwendung =
-                    BT_ST_UmfangLaufendeZuwendung.PastUndFuture;
+                    BT_ST_UmfangLaufendeZuwendung.PastUndFutureService;
             }
             else
             {

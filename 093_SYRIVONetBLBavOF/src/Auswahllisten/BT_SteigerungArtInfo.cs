@@ -25,7 +25,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
     private static BT_SteigerungArtInfo SteigerungEur
     {
-      get { return new BT_SteigerungArtInfo("EUR", "EUR", BT_ST_SteigerungArt.FESTBETRAG); }
+      get { return new BT_SteigerungArtInfo("EUR", "EUR", BT_ST_SteigerungArt.SteigerungInEur); }
     }
 
     private static BT_SteigerungArtInfo SteigerungAltersleistung
@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
         return new BT_SteigerungArtInfo(
         "% der Altersleistung",
         "Altersleistung",
-        BT_ST_SteigerungArt.ALTERSLEISTUNG);
+        BT_ST_SteigerungArt.SteigerungInProzentAltersleistung);
       }
     }
 

@@ -289,13 +289,13 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 // offered to them.
                 if (vp != null && 
                     (vp.GetBerufsstatus() == BT_ST_Berufsstatus.BerufsunfaehigerRentner
-                    || vp.GetBerufsstatus() == BT_ST_Berufsstatus.Erwerbungsunfaehigkeitsrentner
-                    || vp.GetBerufsstatus() == BT_ST_Berufsstatus.Rentner))
+                    || vp.GetBerufsstatus() == BT_ST_Berufsstatus.ErwerbsunfaehigkeitInvaliditaetRentner_6
+                    || vp.GetBerufsstatus() == BT_ST_Berufsstatus.Rentner_5))
                 {
                     // Nur Sofort-Beginn-Tarife.
                     result.NurSofortBeginnend = true;
                 }
-                else if (top.Beitrag != null && top.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+                else if (top.Beitrag != null && top.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     if (top.Beitrag.Dauer != null)
                     {

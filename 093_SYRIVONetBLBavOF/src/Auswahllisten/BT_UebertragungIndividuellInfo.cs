@@ -32,17 +32,17 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
         {
             // Each access builds a new instance, so entries are compared by key or enum value,
             // never by reference.
-            get { return new BT_UebertragungIndividuellInfo("Keine Auslagerung", "Keine", BT_ST_Uebertragung.Nein); }
+            get { return new BT_UebertragungIndividuellInfo("Keine Auslagerung", "Keine", BT_ST_Uebertragung.Keine); }
         }
 
         public static BT_UebertragungIndividuellInfo AufTaldaza
         {
-            get { return new BT_UebertragungIndividuellInfo("Übertragung auf TALDAZA", "TALDAZA", BT_ST_Uebertragung.TALDAZA); }
+            get { return new BT_UebertragungIndividuellInfo("Übertragung auf TALDAZA", "TALDAZA", BT_ST_Uebertragung.UebertragungAufDenTALDAZA_TALDAZA); }
         }
 
         public static BT_UebertragungIndividuellInfo AufRaldator
         {
-            get { return new BT_UebertragungIndividuellInfo("Übertragung auf RALDATOR", "RALDATOR", BT_ST_Uebertragung.RALDATOR); }
+            get { return new BT_UebertragungIndividuellInfo("Übertragung auf RALDATOR", "RALDATOR", BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR); }
         }
 
         public static BT_UebertragungIndividuellInfo Create(string schluessel)
@@ -78,10 +78,10 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
             // These flags read the current choices of the part being built; uebertragung is never
             // null after the creation above.
-            bool alterAlter = uebertragung != null && uebertragung.Alter == BT_ST_Uebertragung.TALDAZA;
-            bool alterInvalide = uebertragung != null && uebertragung.Alter == BT_ST_Uebertragung.RALDATOR;
-            bool invalideAlter = uebertragung != null && uebertragung.Invaliden == BT_ST_Uebertragung.TALDAZA;
-            bool invalideInvalide = uebertragung != null && uebertragung.Invaliden == BT_ST_Uebertragung.RALDATOR;
+            bool alterAlter = uebertragung != null && uebertragung.Alter == BT_ST_Uebertragung.UebertragungAufDenTALDAZA_TALDAZA;
+            bool alterInvalide = uebertragung != null && uebertragung.Alter == BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
+            bool invalideAlter = uebertragung != null && uebertragung.Invaliden == BT_ST_Uebertragung.UebertragungAufDenTALDAZA_TALDAZA;
+            bool invalideInvalide = uebertragung != null && uebertragung.Invaliden == BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
 
             if (berufsstatus == BT_ST_Berufsstatus.Aktiver)
             {
@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 if (art == BT_ST_Versorgungsart.Past || invalideAlter)
                     liste.Add(AufTaldaza.AuswahlEintrag());
             }
-            else if (berufsstatus == BT_ST_Berufsstatus.Rentner)
+            else if (berufsstatus == BT_ST_Berufsstatus.Rentner_5)
             {
                 liste.Add(AufTaldaza.AuswahlEintrag());
             }
@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                     liste.Add(AufTaldaza.AuswahlEintrag());
                     // Past service may also go to RALDATOR only when the future part already sends
                     // old-age benefits to RALDATOR and the user holds both rights.
-                    if(istRaldatorRecht && auslagerung.UebertragungFutureService.Alter == BT_ST_Uebertragung.RALDATOR && benutzer.IstRechtVorhanden( BT_Rechtezugriff.bAV_AuslagerungPastServiceAufRaldator))
+                    if(istRaldatorRecht && auslagerung.UebertragungFutureService.Alter == BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR && benutzer.IstRechtVorhanden( BT_Rechtezugriff.bAV_AuslagerungPastServiceAufRaldator))
                         liste.Add(AufRaldator.AuswahlEintrag());
                 }
                 else if (alterAlter)

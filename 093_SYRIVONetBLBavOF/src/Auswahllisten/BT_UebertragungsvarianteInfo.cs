@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
         public static BT_UebertragungsvarianteInfo TaldazaVoll
         {
-            get { return new BT_UebertragungsvarianteInfo("TaldazaVoll", "Vollauslagerung des Past Service über TALDAZA", BT_ST_Uebertragungsvariante.TaldazaVoll); }
+            get { return new BT_UebertragungsvarianteInfo("TaldazaVoll", "Vollauslagerung des Past Service über TALDAZA", BT_ST_Uebertragungsvariante.UebertragungDesKompletten_TALDAZA); }
         }
 
         public static BT_UebertragungsvarianteInfo RaldatorVollPast
@@ -45,13 +45,13 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             // RaldatorVollPast and RaldatorVollFuture share the key "RaldatorVoll" and the enum value and differ
             // only in text; lookups by key or value always return the future-service entry listed
             // in Alle.
-            get { return new BT_UebertragungsvarianteInfo("RaldatorVoll", "Vollauslagerung des Past Service über RALDATOR", BT_ST_Uebertragungsvariante.RaldatorVoll); }
+            get { return new BT_UebertragungsvarianteInfo("RaldatorVoll", "Vollauslagerung des Past Service über RALDATOR", BT_ST_Uebertragungsvariante.UebertragungDesKompletten_RALDATOR); }
         }
 
 
         public static BT_UebertragungsvarianteInfo RaldatorVollFuture
         {
-            get { return new BT_UebertragungsvarianteInfo("RaldatorVoll", "Vollauslagerung des Future Service über RALDATOR", BT_ST_Uebertragungsvariante.RaldatorVoll); }
+            get { return new BT_UebertragungsvarianteInfo("RaldatorVoll", "Vollauslagerung des Future Service über RALDATOR", BT_ST_Uebertragungsvariante.UebertragungDesKompletten_RALDATOR); }
         }
 
         public static BT_UebertragungsvarianteInfo Individuell
@@ -95,13 +95,13 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             BT_UebertragungsvarianteInfo info = Create(auslagerung);
             bool individuell = info != null && info.Variante == BT_ST_Uebertragungsvariante.Individuell;
             // "Vollauslagerung" and "TaldazaVoll" both move past service to TALDAZA.
-            bool iststVoll = info != null && (info.Variante == BT_ST_Uebertragungsvariante.Vollauslagerung || info.Variante == BT_ST_Uebertragungsvariante.TaldazaVoll);
+            bool iststVoll = info != null && (info.Variante == BT_ST_Uebertragungsvariante.Vollauslagerung || info.Variante == BT_ST_Uebertragungsvariante.UebertragungDesKompletten_TALDAZA);
             // For a non-pensioner RaldatorVoll means future service to RALDATOR; vp is dereferenced here
             // without a null check once info is set.
-            bool taldazaVoll = info != null && (info.Variante == BT_ST_Uebertragungsvariante.Vollauslagerung || (!vp.HatStatusRentner() && info.Variante == BT_ST_Uebertragungsvariante.RaldatorVoll));
+            bool taldazaVoll = info != null && (info.Variante == BT_ST_Uebertragungsvariante.Vollauslagerung || (!vp.HatStatusRentner() && info.Variante == BT_ST_Uebertragungsvariante.UebertragungDesKompletten_RALDATOR));
             // For a pensioner RaldatorVoll instead moves past service to RALDATOR, leaving the future part
             // null.
-            bool raldatorVollPast = vp != null && vp.HatStatusRentner() && info != null && info.Variante == BT_ST_Uebertragungsvariante.RaldatorVoll;
+            bool raldatorVollPast = vp != null && vp.HatStatusRentner() && info != null && info.Variante == BT_ST_Uebertragungsvariante.UebertragungDesKompletten_RALDATOR;
 
             // The null or create step must come before the assignments below, which index these
             // objects without checks.
@@ -125,11 +125,11 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
                 // Individual variants keep whatever was chosen per benefit; only full variants
                 // overwrite it.
                 if (iststVoll)
-                    auslagerung.UebertragungPastService.Alter = BT_ST_Uebertragung.TALDAZA;
+                    auslagerung.UebertragungPastService.Alter = BT_ST_Uebertragung.UebertragungAufDenTALDAZA_TALDAZA;
                 else if (raldatorVollPast)
-                    auslagerung.UebertragungPastService.Alter = BT_ST_Uebertragung.RALDATOR;
+                    auslagerung.UebertragungPastService.Alter = BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
                 if (taldazaVoll)
-                    auslagerung.UebertragungFutureService.Alter = BT_ST_Uebertragung.RALDATOR;
+                    auslagerung.UebertragungFutureService.Alter = BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
             }
             else
             {
@@ -143,11 +143,11 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             if (zusage.HatInvalidenversorgung())
             {
                 if (iststVoll)
-                    auslagerung.UebertragungPastService.Invaliden = BT_ST_Uebertragung.TALDAZA;
+                    auslagerung.UebertragungPastService.Invaliden = BT_ST_Uebertragung.UebertragungAufDenTALDAZA_TALDAZA;
                 else if (raldatorVollPast)
-                    auslagerung.UebertragungPastService.Invaliden = BT_ST_Uebertragung.RALDATOR;
+                    auslagerung.UebertragungPastService.Invaliden = BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
                 if (taldazaVoll)
-                    auslagerung.UebertragungFutureService.Invaliden = BT_ST_Uebertragung.RALDATOR;
+                    auslagerung.UebertragungFutureService.Invaliden = BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
             }
             else
             {
@@ -161,11 +161,11 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             if (zusage.HatWitwenversorgung())
             {
                 if (iststVoll)
-                    auslagerung.UebertragungPastService.Witwen = BT_ST_Uebertragung.TALDAZA;
+                    auslagerung.UebertragungPastService.Witwen = BT_ST_Uebertragung.UebertragungAufDenTALDAZA_TALDAZA;
                 else if (raldatorVollPast)
-                    auslagerung.UebertragungPastService.Witwen = BT_ST_Uebertragung.RALDATOR;
+                    auslagerung.UebertragungPastService.Witwen = BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
                 if (taldazaVoll)
-                    auslagerung.UebertragungFutureService.Witwen = BT_ST_Uebertragung.RALDATOR;
+                    auslagerung.UebertragungFutureService.Witwen = BT_ST_Uebertragung.UebertragungAufDieRALDATOR_RALDATOR;
             }
             else
             {

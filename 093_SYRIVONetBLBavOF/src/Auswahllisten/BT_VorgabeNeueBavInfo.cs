@@ -18,22 +18,22 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 		/// <summary>
 		/// Bruttobeitrag
 		/// </summary>
-		public static readonly BT_VorgabeNeueBavInfo BruttoBeitrag = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.Brutto, false, "Bruttobeitrag", BT_ST_VorgabeAnalyse.Brutto.ToString());
+		public static readonly BT_VorgabeNeueBavInfo BruttoBeitrag = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.BruttoBeitrag, false, "Bruttobeitrag", BT_ST_VorgabeAnalyse.BruttoBeitrag.ToString());
 
 		/// <summary>
 		/// Nettobeitrag
 		/// </summary>
-		public static readonly BT_VorgabeNeueBavInfo NettoBeitrag = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.Netto, false, "Nettobeitrag", BT_ST_VorgabeAnalyse.Netto.ToString());
+		public static readonly BT_VorgabeNeueBavInfo NettoBeitrag = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV, false, "Nettobeitrag", BT_ST_VorgabeAnalyse.BeitragNachSteuerUndSV.ToString());
 
 		/// <summary>
 		/// Gehaltsanteil
 		/// </summary>
-		public static readonly BT_VorgabeNeueBavInfo GehaltPlus = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.GehaltPlus, false, "Gehaltserhöhung", BT_ST_VorgabeAnalyse.GehaltPlus.ToString());
+		public static readonly BT_VorgabeNeueBavInfo GehaltPlus = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.BetragGehaltPlus, false, "Gehaltserhöhung", BT_ST_VorgabeAnalyse.BetragGehaltPlus.ToString());
 
 		/// <summary>
 		/// Variantenmodell
 		/// </summary>
-		public static readonly BT_VorgabeNeueBavInfo VariantenModell = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.Brutto, true, "Varianten-Modell", "Varianten");
+		public static readonly BT_VorgabeNeueBavInfo VariantenModell = new BT_VorgabeNeueBavInfo(BT_ST_VorgabeAnalyse.BruttoBeitrag, true, "Varianten-Modell", "Varianten");
 
 		/// <summary>
 		/// Wert der definierten Variablen

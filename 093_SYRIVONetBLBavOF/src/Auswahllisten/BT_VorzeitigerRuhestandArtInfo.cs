@@ -81,7 +81,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
             // Only the early-retirement withdrawal is considered; other withdrawal types are
             // ignored.
-            var info = wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Vorzeitig);
+            var info = wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
 
             if (info == null)
             {
@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             // example 70 for 70 %.
             const int standardProzentantwort = 70;
 
-            var info = wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.Vorzeitig);
+            var info = wertkonto.GeplanteEntnahme.FirstOrDefault(x => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
 
             // Without an existing early-retirement withdrawal nothing is written; no withdrawal is
             // created here.

@@ -51,15 +51,15 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
             // Same pattern as Einverstaendnis, but looks in the contra list. Each of the next
             // three keys reads the Zustimmung of a single contra type, and a missing entry gives
             // null.
-            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.BeitragsbefreiungBU ) ?
-              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.BeitragsbefreiungBU ).Zustimmung : null;
+            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung ) ?
+              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung ).Zustimmung : null;
           }
           return null;
         case "RenteBu":
           if( empfehlung != null )
           {
-            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.RenteBU ) ?
-              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.RenteBU ).Zustimmung : null;
+            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.BUSchutz ) ?
+              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.BUSchutz ).Zustimmung : null;
           }
           return null;
         case "EinschlussDynamik":

@@ -28,35 +28,35 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // unticked box and removes the entry.
                     if (efi.WertBool() == true)
                     {
-                        if(bestehendeBav.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.MitarbeiterGespraech) == false)
+                        if(bestehendeBav.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Mitarbeitergespraech) == false)
                         {
                             bestehendeBav.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer
                             {
-                                ArtId = BT_ST_InformationArbeitnehmer.MitarbeiterGespraech
+                                ArtId = BT_ST_InformationArbeitnehmer.Mitarbeitergespraech
                             });
                         }
 
                     }
                     else
                     {
-                        bestehendeBav.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.MitarbeiterGespraech);
+                        bestehendeBav.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.Mitarbeitergespraech);
                     }
 
                     break;
                 case "Betriebsversammlung":
                     if (efi.WertBool() == true)
                     {
-                        if (bestehendeBav.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Versammlung) == false)
+                        if (bestehendeBav.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Betriebsversammlung) == false)
                         {
                             bestehendeBav.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer() 
                             {
-                                ArtId = BT_ST_InformationArbeitnehmer.Versammlung
+                                ArtId = BT_ST_InformationArbeitnehmer.Betriebsversammlung
                             });
                         }
                     }
                     else
                     {
-                        bestehendeBav.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.Versammlung);
+                        bestehendeBav.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.Betriebsversammlung);
                     }
 
                     break;
@@ -203,13 +203,13 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "BeratungsgespreachMitAnUndDoku":
                     // Zustimmung takes the raw WertBool(), so an unanswered field is stored as
                     // that value rather than being treated as false.
-                    var zusage = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.Beratungsgespraech);
+                    var zusage = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.BeratungsgespraechMitAnUndDoku);
 
                     if(zusage == null)
                     {
                         beratungArbeitgeber.Wunsch.Add(new BT_Wunsch()
                         {
-                            ArtId = BT_ST_Wunsch.Beratungsgespraech,
+                            ArtId = BT_ST_Wunsch.BeratungsgespraechMitAnUndDoku,
                             Zustimmung = efi.WertBool()
                         });
                         break;
@@ -220,13 +220,13 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                         break;
                     }
                 case "HoehereBeitraege":
-                    var wunschBeitraege = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.ImmerHoehereBetraege);
+                    var wunschBeitraege = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.HoeherenBeitragErmoeglichen);
 
                     if(wunschBeitraege == null)
                     {
                         beratungArbeitgeber.Wunsch.Add(new BT_Wunsch()
                         {
-                            ArtId = BT_ST_Wunsch.ImmerHoehereBetraege,
+                            ArtId = BT_ST_Wunsch.HoeherenBeitragErmoeglichen,
                             Zustimmung = efi.WertBool()
                         });
                         break;
@@ -237,13 +237,13 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                         break;
                     }
                 case "TarifvertraglicheAltersversorgung":
-                    var wunschTariflicheAltersversorgung = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.Altersversorgung);
+                    var wunschTariflicheAltersversorgung = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.TarifvertraglicheAltersversorgung);
 
                     if (wunschTariflicheAltersversorgung == null)
                     {
                         beratungArbeitgeber.Wunsch.Add(new BT_Wunsch()
                         {
-                            ArtId = BT_ST_Wunsch.Altersversorgung,
+                            ArtId = BT_ST_Wunsch.TarifvertraglicheAltersversorgung,
                             Zustimmung = efi.WertBool()
                         });
                         break;
@@ -273,13 +273,13 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "TextfeldWeitereWuenscheBeduerfnisse":
                     // The free-text wish stores its text in Beschreibung and never sets
                     // Zustimmung. Blank text is written as is and does not remove the entry.
-                    var wunschBeduerfnisse = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.TextWuensche);
+                    var wunschBeduerfnisse = beratungArbeitgeber.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.Weitere);
 
                     if(wunschBeduerfnisse == null)
                     {
                         beratungArbeitgeber.Wunsch.Add(new BT_Wunsch()
                         {
-                            ArtId = BT_ST_Wunsch.TextWuensche,
+                            ArtId = BT_ST_Wunsch.Weitere,
                             Beschreibung = efi.WertText()
                         });
                         break;

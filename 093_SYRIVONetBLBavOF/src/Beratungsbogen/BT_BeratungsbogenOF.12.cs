@@ -184,14 +184,14 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     var tantiemen = efi.WertBool();
                     if (tantiemen == true)
                     {
-                        if (!unternehmensdaten.Sonderzahlung.Any(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantieme))
+                        if (!unternehmensdaten.Sonderzahlung.Any(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantiemen))
                         {
-                            unternehmensdaten.Sonderzahlung.Add(new BT_Sonderzahlung() { ArtId = BT_ST_Sonderzahlung.Tantieme });
+                            unternehmensdaten.Sonderzahlung.Add(new BT_Sonderzahlung() { ArtId = BT_ST_Sonderzahlung.Tantiemen });
                         }
                     }
                     else
                     {
-                        unternehmensdaten.Sonderzahlung.RemoveAll(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantieme);
+                        unternehmensdaten.Sonderzahlung.RemoveAll(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantiemen);
                     }
                     break;
             }

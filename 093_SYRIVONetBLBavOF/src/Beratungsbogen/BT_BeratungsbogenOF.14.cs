@@ -107,34 +107,34 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "SchriftlicheInformation":
                     if (efi.WertBool() == true)
                     {
-                        if (!bera.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlicheInformationUebergeben))
-                            bera.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer() { ArtId = BT_ST_InformationArbeitnehmer.SchriftlicheInformationUebergeben });
+                        if (!bera.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlicheInformation))
+                            bera.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer() { ArtId = BT_ST_InformationArbeitnehmer.SchriftlicheInformation });
                     }
                     else
                     {
-                        bera.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlicheInformationUebergeben);
+                        bera.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlicheInformation);
                     }
                     break;
                 case "Praesentation":
                     if (efi.WertBool() == true)
                     {
-                        if (!bera.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.TarifunabhaengigePraesentationVorge))
-                            bera.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer() { ArtId = BT_ST_InformationArbeitnehmer.TarifunabhaengigePraesentationVorge });
+                        if (!bera.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Praesentation))
+                            bera.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer() { ArtId = BT_ST_InformationArbeitnehmer.Praesentation });
                     }
                     else
                     {
-                        bera.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.TarifunabhaengigePraesentationVorge);
+                        bera.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.Praesentation);
                     }
                     break;
                 case "PersGespraech":
                     if (efi.WertBool() == true)
                     {
-                        if (!bera.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.PersoenlichesGespraechGefuehr))
-                            bera.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer() { ArtId = BT_ST_InformationArbeitnehmer.PersoenlichesGespraechGefuehr });
+                        if (!bera.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Mitarbeitergespraech))
+                            bera.InformationArbeitnehmer.Add(new BT_InformationArbeitnehmer() { ArtId = BT_ST_InformationArbeitnehmer.Mitarbeitergespraech });
                     }
                     else
                     {
-                        bera.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.PersoenlichesGespraechGefuehr);
+                        bera.InformationArbeitnehmer.RemoveAll(x => x.ArtId == BT_ST_InformationArbeitnehmer.Mitarbeitergespraech);
                     }
                     break;
                 case "WeitereVereinbarungen":

@@ -50,36 +50,36 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 					{
 						// Adds the reason only when missing, so repeated edits never duplicate an
 						// entry; First below then always finds one.
-						if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_Erlaeuterung.STDCVersorgungsluecke) == false)
+						if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_Erlaeuterung.DauerhafteVersorgungsluecke) == false)
 						{
-							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_Erlaeuterung { ArtID = BT_ST_Erlaeuterung.STDCVersorgungsluecke });
+							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_Erlaeuterung { ArtID = BT_ST_Erlaeuterung.DauerhafteVersorgungsluecke });
 						}
 
 						// The list is rebuilt after the Add so the lookup sees the new entry; a
 						// list built before the Add would not contain it.
-						ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_Erlaeuterung.STDCVersorgungsluecke).Zustimmung = efi.WertBool();
+						ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_Erlaeuterung.DauerhafteVersorgungsluecke).Zustimmung = efi.WertBool();
 
 						break;
 					}
 				case "GehaltOberhalbBbg":
 					{
-						if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_Erlaeuterung.STRMGehaltOberhalbBbg) == false)
+						if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBbgKeineSvErsparnis) == false)
 						{
-							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_Erlaeuterung { ArtID = BT_ST_Erlaeuterung.STRMGehaltOberhalbBbg });
+							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_Erlaeuterung { ArtID = BT_ST_Erlaeuterung.GehaltOberhalbBbgKeineSvErsparnis });
 						}
 
-						ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_Erlaeuterung.STRMGehaltOberhalbBbg).Zustimmung = efi.WertBool();
+						ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBbgKeineSvErsparnis).Zustimmung = efi.WertBool();
 
 						break;
 					}
 				case "KvPflichtgrenzeUnterschritten":
 					{
-						if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_Erlaeuterung.STMSKvPflichtgrenzeUnterschritten) == false)
+						if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_Erlaeuterung.UnterschreitungEntgeltgrenzeMoeglich) == false)
 						{
-							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_Erlaeuterung { ArtID = BT_ST_Erlaeuterung.STMSKvPflichtgrenzeUnterschritten });
+							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_Erlaeuterung { ArtID = BT_ST_Erlaeuterung.UnterschreitungEntgeltgrenzeMoeglich });
 						}
 
-						ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_Erlaeuterung.STMSKvPflichtgrenzeUnterschritten).Zustimmung = efi.WertBool();
+						ErstelleErlaeuterungListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_Erlaeuterung.UnterschreitungEntgeltgrenzeMoeglich).Zustimmung = efi.WertBool();
 
 						break;
 					}
@@ -87,23 +87,23 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 					{
 						// The same add-once pattern as above, but over the BAV reason list; the
 						// text replaces any earlier note of this kind.
-						if (ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundBav.Allgemein) == false)
+						if (ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundBav.Besonderheiten) == false)
 						{
-							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundBav { ArtID = BT_ST_GrundBav.Allgemein });
+							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundBav { ArtID = BT_ST_GrundBav.Besonderheiten });
 						}
 
-						ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundBav.Allgemein).Beschreibung = efi.WertText();
+						ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundBav.Besonderheiten).Beschreibung = efi.WertText();
 
 						break;
 					}
 				case "BesonderheitenDurchfuehrungsweg":
 					{
-						if (ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundBav.Durchführungsweg) == false)
+						if (ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundBav.BesonderheitenBAVDurchfuehrungsweg) == false)
 						{
-							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundBav { ArtID = BT_ST_GrundBav.Durchführungsweg });
+							GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundBav { ArtID = BT_ST_GrundBav.BesonderheitenBAVDurchfuehrungsweg });
 						}
 
-						ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundBav.Durchführungsweg).Beschreibung = efi.WertText();
+						ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundBav.BesonderheitenBAVDurchfuehrungsweg).Beschreibung = efi.WertText();
 
 						break;
 					}

@@ -68,31 +68,31 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "BeitragsbefreiungBu": // Dieser Zweig ist für die Checkbox Beitragsbefreiung
                     // Each contra checkbox uses the same pattern: create the reason with its ArtID
                     // once, then set Zustimmung from the checkbox on every call.
-                    if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.Vorzeitige_Befreiung_von_der_Beitragszahlung))
+                    if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung))
                     {
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra() { ArtID = BT_ST_GrundContra.Vorzeitige_Befreiung_von_der_Beitragszahlung });
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra() { ArtID = BT_ST_GrundContra.Beitragsbefreiung });
                     }
-                    ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundContra.Vorzeitige_Befreiung_von_der_Beitragszahlung).Zustimmung = efi.WertBool();
+                    ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung).Zustimmung = efi.WertBool();
                     break;
                 #endregion BeitragsbefreiungBu
 
                 #region RenteBu
                 case "RenteBu": // Dieser Zweig ist für die Checkbox Renten BU
-                    if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.Rente_aus_der_BU))
+                    if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.BUSchutz))
                     {
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra() { ArtID = BT_ST_GrundContra.Rente_aus_der_BU });
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra() { ArtID = BT_ST_GrundContra.BUSchutz });
                     }
-                    ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundContra.Rente_aus_der_BU).Zustimmung = efi.WertBool();
+                    ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundContra.BUSchutz).Zustimmung = efi.WertBool();
                     break;
                 #endregion RenteBu
 
                 #region EinschlussDynamik
                 case "EinschlussDynamik": // Dieser Zweig ist für die Checkbox Dynamik 
-                    if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.Einschluss_einer_Dynamik))
+                    if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.Dynamik))
                     {
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra() { ArtID = BT_ST_GrundContra.Einschluss_einer_Dynamik });
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra() { ArtID = BT_ST_GrundContra.Dynamik });
                     }
-                    ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundContra.Einschluss_einer_Dynamik).Zustimmung = efi.WertBool();
+                    ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == BT_ST_GrundContra.Dynamik).Zustimmung = efi.WertBool();
                     break;
                 #endregion EinschlussDynamik
 

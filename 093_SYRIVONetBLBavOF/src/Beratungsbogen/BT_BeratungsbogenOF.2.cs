@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {
@@ -40,7 +41,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
       if (vertrag.VorgabeBerechnung.ArtID == BT_EnumVorgabeBerechnungBasis.Bruttobeitrag)
       {
         // AN-Finanzierung
-        if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.Arbeitnehmer))
+        if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.Arbeitnehmer_1))
         {
           SetArbeitnehmerbetrag(betrag,
             vertrag);
@@ -49,7 +50,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
           vertrag.Beitrag.Remove(gesamtbeitrag);
         }
         // GF-Finanzierung
-        else if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.Arbeitgeber))
+        else if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.AG))
         {
           SetArbeitgeberbetrag(betrag,
             vertrag);
@@ -124,7 +125,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
         }
       }
 
-      if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.Arbeitgeber) &&
+      if (vertrag.Finanzierungsform.Equals(BT_ST_Finanzierungsform.AG) &&
           arbeitnehmerbeitrag != null)
       {
         // Under employer financing an employee amount still left from the previous form becomes

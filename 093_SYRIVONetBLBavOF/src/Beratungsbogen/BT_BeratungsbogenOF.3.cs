@@ -98,7 +98,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                             {
                                 // The message is attached to the founding-date field created
                                 // above, so the error shows next to that field.
-                                gruendungsdatum.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart._Error, BT_ST_Meldung.BT_0, "Das Gründungsdatum muss in der Vergangenheit liegen."));
+                                gruendungsdatum.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_0, "Das Gründungsdatum muss in der Vergangenheit liegen."));
                             }
                         }
                     }
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 
             //Bestehende Bav
             var bestehendebav = BT_ErfassungsfeldFabrik.InfoFetteUeberschriftGruppe("OberpunktBavVorhanden", "Bestehende bAV");
-            bestehendebav.AddKennzeichen(BT_Kennzeichen.KlammerRot);
+            bestehendebav.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
             bestehendebav.AddTo(expander);
             
 
@@ -227,7 +227,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                             // is rejected and 14 passes.
                             if (beratungArbeitgeber.BestehendeBav.AnzahlEntgeltumwandlungen > anzahlArbeitnehmerGesamt)
                             {
-                                anzahlBisherigerUmwandler.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart._Error, BT_ST_Meldung.BT_0, "Die  Anzahl der AN, die bisher Entgelt umwandeln, darf nicht größer als die Summe aller AN sein."));
+                                anzahlBisherigerUmwandler.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.BT_0, "Die  Anzahl der AN, die bisher Entgelt umwandeln, darf nicht größer als die Summe aller AN sein."));
                             }
                         }
                     }
@@ -324,7 +324,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
             {
                 Schluessel = "Sonderzahlungen",
                 AnzeigeText = "Sonderzahlungen",
-                Kennzeichen = BT_Kennzeichen.LabelOhneDoppelpunkt
+                Kennzeichen = BT_Kennzeichen.MitLabels
             };
             sonderzahlungen.AddTo(expander);
 
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 var sonderzahlungTantiemen = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("SonderzahlungTantiemen", "Tantiemen");
                 // This last checkbox also drops the colon in the public view, unlike the two
                 // before it.
-                sonderzahlungTantiemen.AddKennzeichen(BT_Kennzeichen.LabelOhneDoppelpunktInOeffentlicherDarstellung);
+                sonderzahlungTantiemen.AddKennzeichen(BT_Kennzeichen.MitLabels);
                 sonderzahlungTantiemen.AddTo(expander, GetWertEfiUnternehmenWuenscheBeduerfnisse);
             }
         }
@@ -355,7 +355,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
         private void AddBisherigeRegelungBavEfi(BT_ErfassungsfeldInfo expander)
         {
             var oberpunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktBisherigeRegelung", "Wie wird die bisherige bAV geregelt?");
-            oberpunkt.AddKennzeichen(BT_Kennzeichen.LabelOhneDoppelpunkt);
+            oberpunkt.AddKennzeichen(BT_Kennzeichen.MitLabels);
             oberpunkt.AddTo(expander);
 
             BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("Einzelzusage", "Einzelzusage").AddTo(expander, GetWertEfiBisherigeBav, SetWertEfiBestehendeBav);
@@ -363,7 +363,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
             BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("Betriebsvereinbarung", "Betriebsvereinbarung").AddTo(expander, GetWertEfiBisherigeBav, SetWertEfiBestehendeBav);
             var bavTarifvertrag = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("BisherigeBavTarifvertrag", "Tarifvertrag");
             // As the last item of the list, this checkbox also drops the colon in the public view.
-            bavTarifvertrag.AddKennzeichen(BT_Kennzeichen.LabelOhneDoppelpunktInOeffentlicherDarstellung);
+            bavTarifvertrag.AddKennzeichen(BT_Kennzeichen.MitLabels);
             bavTarifvertrag.AddTo(expander, GetWertEfiBisherigeBav, SetWertEfiBestehendeBav);
 
         }

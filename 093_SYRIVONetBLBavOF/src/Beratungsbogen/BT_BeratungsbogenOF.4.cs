@@ -24,7 +24,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 "OberpunktInformationAg", "Wie wurden die AN über das Recht auf Entgeltumwandlung informiert?");
             // The spacing mark separates this heading from the preceding block. The indent marks
             // on the last checkbox of a group serve a similar layout purpose.
-            efiUeberschriftInformation.AddKennzeichen(BT_Kennzeichen.Leerraum);
+            efiUeberschriftInformation.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             efiUeberschriftInformation.AddTo(expander);
 
             // Mitarbeitergespräch
@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 
             // Aushang
             BT_ErfassungsfeldInfo<Boolean?> efiAushang = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("Aushang", "Aushang");
-            efiAushang.AddKennzeichen(BT_Kennzeichen.Einrueckung);
+            efiAushang.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             efiAushang.AddTo(expander, GetWertEfiBisherigeBav);
 
             // WeitereInformationsform
@@ -217,7 +217,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
             {
                 BT_ErfassungsfeldInfo ueberschriftGegenEmpfehlung = BT_ErfassungsfeldFabrik.InfoOberpunkt(
                     "OberpunktGegenEmpfehlungDesBeraters", "Der Kunde möchte nicht:");
-                ueberschriftGegenEmpfehlung.AddKennzeichen(BT_Kennzeichen.Leerraum);
+                ueberschriftGegenEmpfehlung.AddKennzeichen(BT_Kennzeichen.KeineLinie);
                 ueberschriftGegenEmpfehlung.AddTo(expanderKundenentscheidung);
 
                 // Beitragsbefreiung BU
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 // Einschluss Dynamik
                 BT_ErfassungsfeldInfo<Boolean?> efiEinschlussDynamik = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel(
                     "EinschlussDynamik", "Einschluss Dynamik");
-                efiEinschlussDynamik.AddKennzeichen(BT_Kennzeichen.Einrueckung);
+                efiEinschlussDynamik.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
                 efiEinschlussDynamik.AddTo(expanderKundenentscheidung, GetWertEfiBegruendungKundenentscheidungAbschluss);
 
                 // Gegen Empfehlung des Beraters
@@ -260,7 +260,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 
             BT_ErfassungsfeldInfo ueberschriftEfiBeschaeftigteInformieren = BT_ErfassungsfeldFabrik.InfoOberpunkt(
                 "OberpunktBeschaeftigteInformieren", "Wie sollen die Beschäftigten informiert werden?");
-            ueberschriftEfiBeschaeftigteInformieren.AddKennzeichen(BT_Kennzeichen.Leerraum);
+            ueberschriftEfiBeschaeftigteInformieren.AddKennzeichen(BT_Kennzeichen.KeineLinie);
             ueberschriftEfiBeschaeftigteInformieren.AddTo(expanderAbschluss);
 
             // Schriftliche Mitarbeiterinformation
@@ -275,7 +275,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
             // Persönliches Beratungsgespräch mit den Mitarbeitern
             BT_ErfassungsfeldInfo<Boolean?> efiPersGespraech = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel(
                 "PersGespraech", "Persönliches Beratungsgespräch mit den Mitarbeitern");
-            efiPersGespraech.AddKennzeichen(BT_Kennzeichen.Einrueckung);
+            efiPersGespraech.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             efiPersGespraech.AddTo(expanderAbschluss, GetWertEfiBegruendungKundenentscheidungAbschluss);
 
             #endregion

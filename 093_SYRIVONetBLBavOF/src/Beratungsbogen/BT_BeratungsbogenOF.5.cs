@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // Only the first income entry is used as the default. With no entries the flag
                     // is still added but the field starts empty.
                     var einkommen = VersichertePerson.Einkommen.FirstOrDefault();
-                    monatlichesEinkommen.AddKennzeichen(BT_Kennzeichen.GehaltBasisAenderung);
+                    monatlichesEinkommen.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
                     // With no income on record the field keeps no preset value but is still a
                     // required field.
                     if (einkommen != null)
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 BT_ErfassungsfeldFabrik.InfoOberpunkt("HinweisKapitalInRenteUmrechnen", "Hinweis: Kapitalversicherungen können als Rente näherungsweise wie folgt angegeben werden: 10.000 EUR entsprechen ca. 40 EUR monatliche Rente").AddTo(gruppe);
 
                 var summeVersorgung = BT_ErfassungsfeldFabrik.InfoDecimalEuro("SummeVersorgung", "Summe der Versorgung aufgrund der vorstehenden Kundenangaben (mtl.)");
-                summeVersorgung.AddKennzeichen(BT_Kennzeichen.Summenfeld);
+                summeVersorgung.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 summeVersorgung.AddTo(gruppe, GetWertEfiKundenangaben);
                 var konfigWerte = new string[] {
                     "GesetzlicherRentenanspruch", 
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 gruppe.AddBedingung(bedingungSummeVersorgung);
 
                 var versorgungsluecke = BT_ErfassungsfeldFabrik.InfoDecimalEuro("Versorgungsluecke", "Versorgungslücke aufgrund der vorstehenden Kundenangaben (mtl.)");
-                versorgungsluecke.AddKennzeichen(BT_Kennzeichen.ZwischenrechnungSumme);
+                versorgungsluecke.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 versorgungsluecke.AddTo(gruppe, GetWertEfiKundenangaben);
 
                 // The tuple is read as (condition, formula if true, formula if false). The gap is
@@ -203,28 +203,28 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 var person = VersichertePerson;
                 if (person != null)
                 {
-                    if (BT_AngabeIstRenteInfo.Create(person) == BT_ST_Versorgungsart.Alterversorgung)
+                    if (BT_AngabeIstRenteInfo.Create(person) == BT_ST_Versorgungsart.Alter)
                     {
                         // The heading and the first three checkboxes carry BesonderheitenKunde.
                         // MaxEndalter and the free text do not.
                         var ueberschrift = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktRentenbeginnVorGesetzlichen", "Begründung, falls das Endalter zur Absicherung der Arbeitskraft vom gesetzlichen Altersrentenbeginn abweicht.");
-                        ueberschrift.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        ueberschrift.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         ueberschrift.AddTo(gruppe);
 
                         var hoehereBeitragsaufwendungNichtMoeglich = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("HoehereBeitragsaufwand", "Höherer Beitragsaufwand nicht möglich");
-                        hoehereBeitragsaufwendungNichtMoeglich.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        hoehereBeitragsaufwendungNichtMoeglich.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         // Each checkbox starts unchecked, so an untouched box counts as no reason
                         // given.
                         hoehereBeitragsaufwendungNichtMoeglich.SetStandardWert(false);
                         hoehereBeitragsaufwendungNichtMoeglich.AddTo(gruppe, GetWertEfiKundenangaben, SetWertKundenangaben, true);
 
                         var weiterePersonenHaushaltseinkommen = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("WeiterePersonenHaushaltseinkommen", "Weitere Personen tragen zum Haushaltseinkommen bei");
-                        weiterePersonenHaushaltseinkommen.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        weiterePersonenHaushaltseinkommen.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         weiterePersonenHaushaltseinkommen.SetStandardWert(false);
                         weiterePersonenHaushaltseinkommen.AddTo(gruppe, GetWertEfiKundenangaben, SetWertKundenangaben, true);
 
                         var weiterePersonenHaushaltseinkommenNichtMoeglich = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("WegfallZukuenftigerVerpflichtungen", "Wegfall zukünftiger finanzieller Verpflichtungen (z.B. Kinder, Finanzierung)");
-                        weiterePersonenHaushaltseinkommenNichtMoeglich.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        weiterePersonenHaushaltseinkommenNichtMoeglich.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         weiterePersonenHaushaltseinkommenNichtMoeglich.SetStandardWert(false);
                         weiterePersonenHaushaltseinkommenNichtMoeglich.AddTo(gruppe, GetWertEfiKundenangaben, SetWertKundenangaben, true);
 

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "Betriebsvereinbarung":
                     return bba.RegelungBav.Any(x => x.ArtId == BT_ST_RegelungBav.Betriebsvereinbarung);
                 case "BisherigeBavTarifvertrag":
-                    return bba.RegelungBav.Any(x => x.ArtId == BT_ST_RegelungBav.BavTarifvertrag);
+                    return bba.RegelungBav.Any(x => x.ArtId == BT_ST_RegelungBav.Tarifvertrag);
                 case "AgBeitragTarifvertrag":
                     return bba.ArbeitgeberbeitragAufgrundTarifvertrag;
                 case "AnzahlEntgeltumwandler":
@@ -65,7 +65,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "WeitereInformationsform":
                     // Only the circular-mail entry carries a free-form text, so this key reports
                     // that entry's Form and null when it is absent.
-                    var iaw = bba.InformationArbeitnehmer.FirstOrDefault(x => x.ArtId == BT_ST_InformationArbeitnehmer.Umlaufmail);
+                    var iaw = bba.InformationArbeitnehmer.FirstOrDefault(x => x.ArtId == BT_ST_InformationArbeitnehmer.Rundschreiben);
                     if (iaw != null)
                         return iaw.Form;
                     return null;
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                         return w1.Zustimmung;
                     return false;
                 case "HoehereBeitraege":
-                    var w2 = ba.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.HoehereBeitraege);
+                    var w2 = ba.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.HoeherenBeitragErmoeglichen);
                     if (w2 != null)
                         return w2.Zustimmung;
                     return false;
@@ -159,12 +159,12 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                         return w3.Zustimmung;
                     return false;
                 case "AuswahlKonservativRenditeorientiert":
-                    var w4 = ba.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.KonservativRenditeorientiert);
+                    var w4 = ba.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.AuswahlKonservativRenditeorientiert);
                     if (w4 != null)
                         return w4.Zustimmung;
                     return false;
                 case "TextfeldWeitereWuenscheBeduerfnisse":
-                    var w5 = ba.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.WeitereWuenscheUndBeduerfnisse);
+                    var w5 = ba.Wunsch.FirstOrDefault(x => x.ArtId == BT_ST_Wunsch.Weitere);
                     if (w5 != null)
                         return w5.Beschreibung;
                     return null;

@@ -127,9 +127,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "BeitragsbefreiungBu":
                     if (s != null)
                     {
-                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.BeitragsberBU))
+                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung))
                         {
-                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.BeitragsberBU).Zustimmung;
+                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung).Zustimmung;
                         }
                     }
                     return null;
@@ -137,9 +137,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "RenteBu":
                     if (s != null)
                     {
-                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.BBRente))
+                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.BUSchutz))
                         {
-                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.BBRente).Zustimmung;
+                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.BUSchutz).Zustimmung;
                         }
                     }
                     return null;
@@ -165,21 +165,21 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // or false, never null. False means no matching information entry is present.
                     if (i != null)
                     {
-                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlichEingabe);
+                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlicheInformation);
                     }
                     return null;
 
                 case "Praesentation":
                     if (i != null)
                     {
-                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.PraesentationEingabe);
+                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Praesentation);
                     }
                     return null;
                 
                 case "PersGespraech":
                     if (i != null)
                     {
-                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.PersonlichemGespraech);
+                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Mitarbeitergespraech);
                     }
                     return null;
 

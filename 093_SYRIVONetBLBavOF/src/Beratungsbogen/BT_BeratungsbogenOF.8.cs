@@ -133,31 +133,31 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen {
                     // Any has found a match.
                     return
                         // ReSharper disable once PossibleNullReferenceException
-                        ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.HoehereBeitragszahlung)
+                        ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == BT_ST_GrundContra.HoehererBeitragsaufwandNichtMoeglich)
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
-                                x => x.ArtID == BT_ST_GrundContra.HoehereBeitragszahlung).Zustimmung
+                                x => x.ArtID == BT_ST_GrundContra.HoehererBeitragsaufwandNichtMoeglich).Zustimmung
                             : (bool?)null;
                 case "WeiterePersonenHaushaltseinkommen":
                     return
                         ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(
-                            x => x.ArtID == BT_ST_GrundContra.WeiterePersonenHaushaltseinkommen)
+                            x => x.ArtID == BT_ST_GrundContra.WeiterePersonMitEinkommen)
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
-                                x => x.ArtID == BT_ST_GrundContra.WeiterePersonenHaushaltseinkommen).Zustimmung
+                                x => x.ArtID == BT_ST_GrundContra.WeiterePersonMitEinkommen).Zustimmung
                             : (bool?)null;
                 case "WegfallZukuenftigerVerpflichtungen":
                     return
                         ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(
-                            x => x.ArtID == BT_ST_GrundContra.WegfallZukuenftigerVerpflichtungen)
+                            x => x.ArtID == BT_ST_GrundContra.WegfallVonBelastungen)
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
-                                x => x.ArtID == BT_ST_GrundContra.WegfallZukuenftigerVerpflichtungen)
+                                x => x.ArtID == BT_ST_GrundContra.WegfallVonBelastungen)
                                 .Zustimmung
                             : (bool?)null;
                 case "MaxEndalter":
                     return
                         ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(
-                            x => x.ArtID == BT_ST_GrundContra.MaxEndalter)
+                            x => x.ArtID == BT_ST_GrundContra.MaximalVersicherbaresEndalter)
                             ? ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).FirstOrDefault(
-                                x => x.ArtID == BT_ST_GrundContra.MaxEndalter).Zustimmung
+                                x => x.ArtID == BT_ST_GrundContra.MaximalVersicherbaresEndalter).Zustimmung
                             : (bool?)null;
                 case "WeitereGrundContra":
                     // Unlike the other reasons, this one returns the free-text description rather

@@ -201,9 +201,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     {
                         // The consent is returned as stored; null means either no recommendation,
                         // no such explanation, or no answer given.
-                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBBGvomAG))
+                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBbgKeineSvErsparnis))
                         {
-                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBBGvomAG).Zustimmung;
+                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBbgKeineSvErsparnis).Zustimmung;
                         }
                     }
                     return null;
@@ -211,9 +211,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "KvPflichtgrenzeUnterschritten":
                     if (e != null)
                     {
-                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.KvpflichtgrenzeUnterschritten))
+                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.UnterschreitungEntgeltgrenzeMoeglich))
                         {
-                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.KvpflichtgrenzeUnterschritten).Zustimmung;
+                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.UnterschreitungEntgeltgrenzeMoeglich).Zustimmung;
                         }
                     }
                     return null;

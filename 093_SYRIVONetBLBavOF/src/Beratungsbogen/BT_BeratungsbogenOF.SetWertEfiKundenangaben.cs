@@ -132,13 +132,13 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     if (vwbaust == null)
                     {
                         vwbaust = new BT_GewuenschterVersorgungsbaustein();
-                        vwbaust.VorgabeArt = BT_ST_NaeherungErfassung.erfasstOhneVorgabe;
+                        vwbaust.VorgabeArt = BT_ST_NaeherungErfassung.Kundeneingabe;
                         vwbaust.Wert = efi.WertDezimal();
                         analysePartner.GewuenschteVersorgung.Add(vwbaust);
                         return;
                     }
                     vwbaust.Wert = efi.WertDezimal();
-                    vwbaust.VorgabeArt = BT_ST_NaeherungErfassung.erfasstOhneVorgabe;
+                    vwbaust.VorgabeArt = BT_ST_NaeherungErfassung.Kundeneingabe;
                     break;
                 case "GesetzlicherRentenanspruch":
                     // The statutory pension entry is found by an ArtID derived from the
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     var ra = analysePartner.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == ra2);
                     if (ra == null)
                     {
-                        ra = new BT_GesetzlicherVersorgungsbaustein { VorgabeArt = BT_ST_NaeherungErfassung.erfasstOhneVorgabe, ArtID = ra2, Wert = efi.WertDezimal() };
+                        ra = new BT_GesetzlicherVersorgungsbaustein { VorgabeArt = BT_ST_NaeherungErfassung.Kundeneingabe, ArtID = ra2, Wert = efi.WertDezimal() };
                         analysePartner.VorhandeneVersorgung.Add(ra);
                         // Returning here ends the method exactly as break would, because nothing
                         // follows the switch.
@@ -159,7 +159,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // actually differs. Re-entering the same amount keeps whatever origin the
                     // entry had before.
                     if (ra.Wert != efi.WertDezimal())
-                        ra.VorgabeArt = BT_ST_NaeherungErfassung.erfasstOhneVorgabe;
+                        ra.VorgabeArt = BT_ST_NaeherungErfassung.Kundeneingabe;
                     ra.ArtID = ra2;
                     ra.Wert = efi.WertDezimal();
                     break;
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     var ra1 = analysePartner.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == ra3);
                     if (ra1 == null)
                     {
-                        ra1 = new BT_GesetzlicherVersorgungsbaustein { VorgabeArt = BT_ST_NaeherungErfassung.erfasstOhneVorgabe, ArtID = ra3 };
+                        ra1 = new BT_GesetzlicherVersorgungsbaustein { VorgabeArt = BT_ST_NaeherungErfassung.Kundeneingabe, ArtID = ra3 };
                         analysePartner.VorhandeneVersorgung.Add(ra1);
                     }
                     ra1.Beschreibung = efi.WertText();
@@ -181,10 +181,10 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // RechtlicheGestaltung as well as ArtID. Both kinds share the
                     // VorhandeneVersorgung list.
                     var bb = analysePartner.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(
-                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.betrieblicheAltersversorgung && x.ArtID == bb2);
+                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung && x.ArtID == bb2);
                     if (bb == null)
                     {
-                        bb = new BT_VorhandenerVersorgungsbaustein { ArtID = bb2, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.betrieblicheAltersversorgung };
+                        bb = new BT_VorhandenerVersorgungsbaustein { ArtID = bb2, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung };
                         analysePartner.VorhandeneVersorgung.Add(bb);
                     }
                     bb.Wert = efi.WertDezimal();
@@ -192,10 +192,10 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "QuelleBetrieblicherRentenanspruch":
                     var bb3 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(VersichertePerson));
                     var add = analysePartner.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(
-                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.betrieblicheAltersversorgung && x.ArtID == bb3);
+                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung && x.ArtID == bb3);
                     if (add == null)
                     {
-                        add = new BT_VorhandenerVersorgungsbaustein { ArtID = bb3, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.betrieblicheAltersversorgung };
+                        add = new BT_VorhandenerVersorgungsbaustein { ArtID = bb3, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.BetrieblicheAltersversorgung };
                         analysePartner.VorhandeneVersorgung.Add(add);
                     }
                     add.Beschreibung = efi.WertText();
@@ -203,10 +203,10 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "PrivaterRentenanspruch":
                     var prva = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(VersichertePerson));
                     var art = analysePartner.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(
-                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.privatjalveNex && x.ArtID == prva);
+                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.PrivatjalveNex && x.ArtID == prva);
                     if (art == null)
                     {
-                        art = new BT_VorhandenerVersorgungsbaustein { ArtID = prva, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.privatjalveNex };
+                        art = new BT_VorhandenerVersorgungsbaustein { ArtID = prva, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.PrivatjalveNex };
                         analysePartner.VorhandeneVersorgung.Add(art);
                     }
                     art.Wert = efi.WertDezimal();
@@ -214,10 +214,10 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "QuellePrivaterRentenanspruch":
                     var prva2 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(VersichertePerson));
                     var bez = analysePartner.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(
-                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.privatjalveNex && x.ArtID == prva2);
+                            x => x.RechtlicheGestaltung == BT_ST_RechtlicheGestaltung.PrivatjalveNex && x.ArtID == prva2);
                     if (bez == null)
                     {
-                        bez = new BT_VorhandenerVersorgungsbaustein { ArtID = prva2, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.privatjalveNex };
+                        bez = new BT_VorhandenerVersorgungsbaustein { ArtID = prva2, RechtlicheGestaltung = BT_ST_RechtlicheGestaltung.PrivatjalveNex };
                         analysePartner.VorhandeneVersorgung.Add(bez);
                     }
                     bez.Beschreibung = efi.WertText();
@@ -228,48 +228,48 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // existing.
                     if (
                         !ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                             .Any(x => x.ArtID == BT_ST_GrundContra.vmGrundContraHoheKalkulierteAufwendungen)
+                             .Any(x => x.ArtID == BT_ST_GrundContra.HoehererBeitragsaufwandNichtMoeglich)
                         )
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.vmGrundContraHoheKalkulierteAufwendungen});
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.HoehererBeitragsaufwandNichtMoeglich});
 
                     ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                        .First(x => x.ArtID == BT_ST_GrundContra.vmGrundContraHoheKalkulierteAufwendungen)
+                        .First(x => x.ArtID == BT_ST_GrundContra.HoehererBeitragsaufwandNichtMoeglich)
                         .Zustimmung = efi.WertBool();
                     break;
                 case "WeiterePersonenHaushaltseinkommen":
                     // Same pattern: make sure the reason exists once, then set its agreement flag.
                     if (
                         !ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                             .Any(x => x.ArtID == BT_ST_GrundContra.vmGrundContraWeitereMoeglicheFinanzierungszurechenbar)
+                             .Any(x => x.ArtID == BT_ST_GrundContra.WeiterePersonMitEinkommen)
                         )
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.vmGrundContraWeitereMoeglicheFinanzierungszurechenbar });
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.WeiterePersonMitEinkommen });
 
                     ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                        .First(x => x.ArtID == BT_ST_GrundContra.vmGrundContraWeitereMoeglicheFinanzierungszurechenbar)
+                        .First(x => x.ArtID == BT_ST_GrundContra.WeiterePersonMitEinkommen)
                         .Zustimmung = efi.WertBool();
                     break;
                 case "WegfallZukuenftigerVerpflichtungen":
                     // Same pattern: make sure the reason exists once, then set its agreement flag.
                     if (
                         !ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                             .Any(x => x.ArtID == BT_ST_GrundContra.vmGrundContraWegfallZukünftigerVerpflichtungen)
+                             .Any(x => x.ArtID == BT_ST_GrundContra.WegfallVonBelastungen)
                         )
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.vmGrundContraWegfallZukünftigerVerpflichtungen });
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.WegfallVonBelastungen });
 
                     ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                        .First(x => x.ArtID == BT_ST_GrundContra.vmGrundContraWegfallZukünftigerVerpflichtungen)
+                        .First(x => x.ArtID == BT_ST_GrundContra.WegfallVonBelastungen)
                         .Zustimmung = efi.WertBool();
                     break;
                 case "MaxEndalter":
                     // Same pattern: make sure the reason exists once, then set its agreement flag.
                     if (
                         !ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                             .Any(x => x.ArtID == BT_ST_GrundContra.vmGrundContraMaxLaufzeitLaufzeitmaximum)
+                             .Any(x => x.ArtID == BT_ST_GrundContra.MaximalVersicherbaresEndalter)
                         )
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.vmGrundContraMaxLaufzeitLaufzeitmaximum });
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.MaximalVersicherbaresEndalter });
 
                     ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                        .First(x => x.ArtID == BT_ST_GrundContra.vmGrundContraMaxLaufzeitLaufzeitmaximum)
+                        .First(x => x.ArtID == BT_ST_GrundContra.MaximalVersicherbaresEndalter)
                         .Zustimmung = efi.WertBool();
                     break;
                 case "WeitereGrundContra":
@@ -277,12 +277,12 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // agreement flag.
                     if (
                         !ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                             .Any(x => x.ArtID == BT_ST_GrundContra.vmGrundContraSonstige)
+                             .Any(x => x.ArtID == BT_ST_GrundContra.WeitereGrundContra)
                         )
-                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.vmGrundContraSonstige });
+                        GetEmpfehlungArbeitnehmer().Grund.Add(new BT_GrundContra { ArtID = BT_ST_GrundContra.WeitereGrundContra });
 
                     ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer())
-                        .First(x => x.ArtID == BT_ST_GrundContra.vmGrundContraSonstige)
+                        .First(x => x.ArtID == BT_ST_GrundContra.WeitereGrundContra)
                         .Beschreibung = efi.WertText();
                     break;
                 case "BedarfsanalyseFreieEingabe":

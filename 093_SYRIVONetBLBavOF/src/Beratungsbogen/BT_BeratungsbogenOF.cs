@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 				gruppeButtonZeileDebug.Typ = BT_Typ.Button;
 
 				//Biprodruck 
-				var btnBiproApp = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "ButtonBiPROMitErgebnissen", AnzeigeText = "BiPRO für Druck", PflichtFeld = false, Wert = false, Typ = BT_Typ.Checkbox };
+				var btnBiproApp = new BT_ErfassungsfeldInfo<bool?>() { Schluessel = "ButtonBiPROMitErgebnissen", AnzeigeText = "BiPRO für Druck", PflichtFeld = false, Wert = false, Typ = BT_Typ.CheckBox };
 				btnBiproApp.AddDatenPaar("BiproFuerDruck", "");
 				gruppeButtonZeileDebug.Add(btnBiproApp);
 
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 				var efiHinweisNachteile = new BT_ErfassungsfeldInfo("HinweisNachteile", "Der Kunde wurde auf folgende Nachteile hingewiesen");
 				// Only the heading text is printed large. The checkboxes that follow carry no such
 				// mark.
-				efiHinweisNachteile.AddKennzeichen(BT_Kennzeichen.GrossGedruckt);
+				efiHinweisNachteile.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
 				efiHinweisNachteile.AddTo(gruppe);
 
 				if (isBeratungArbeitgeberbogen)
@@ -238,7 +238,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 				var efiSteuerlicheAuswirkungen = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("NachteilSteuerlicheAuswirkungen", "Steuerliche und sozialversicherungsrechtliche Auswirkungen");
 				// This one disadvantage carries an extra marker, which the other checkboxes do not
 				// have.
-				efiSteuerlicheAuswirkungen.AddKennzeichen(BT_Kennzeichen.KeyBeratungsbogen);
+				efiSteuerlicheAuswirkungen.AddKennzeichen(BT_Kennzeichen.Information);
 				efiSteuerlicheAuswirkungen.AddTo(gruppe, beratungDaten, BT_LebenOF.GetWertBeendigungVersicherungObj, new bool?(false), BT_LebenOF.SetWertBeendigungVersicherung);
 
 				var efiNachteilFreieEingabe = BT_ErfassungsfeldFabrik.InfoString("NachteilFreieEingabe", "Weitere");

@@ -96,7 +96,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 BT_ErfassungsfeldInfo efi5 = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktGegenEmpfehlungDesBeraters", "Der Kunde möchte nicht:");
                 // Marks the heading so a group left without any entry counts as not allowed; the
                 // heading itself has no value of its own.
-                efi5.AddKennzeichen(BT_Kennzeichen.LeereGruppe_NichtZulaessig);
+                efi5.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 efi5.AddTo(oberpunktKundenentscheidung);
 
                 BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("BeitragsbefreiungBu", "Beitragsbefreiung BU").

@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             }
 
             // Any payout type other than lump-sum is labelled as a monthly pension.
-            if (BisherigeAltersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.EinmalAuszahlung)
+            if (BisherigeAltersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Altersleistung Voraussichtliches Ablaufkapital", BisherigeAltersversorgung.Betrag, true));
             }
@@ -80,22 +80,22 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             {
                 // Lump-sum takes precedence over monthly payout whenever IstTopBarwertorientiert
                 // is true. Other payout types add no row.
-                if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.EinmalAuszahlung || IstTopBarwertorientiert)
+                if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || IstTopBarwertorientiert)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Alterskapital zum Alter " + HvEndalter, betrag, true));
                 }
-                else if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.MonatlicheRenteZumEndeJedesMonats)
+                else if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Mtl. Altersrente ab Alter " + HvEndalter, betrag, true));
                 }
             }
             else if (!IstBolz)
             {
-                if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.EinmalAuszahlung || IstTopBarwertorientiert)
+                if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || IstTopBarwertorientiert)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Alterskapital zum Alter " + HvEndalter, KeineRueckdeckung, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true));
                 }
-                else if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.MonatlicheRenteZumEndeJedesMonats)
+                else if (Altersversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Mtl. Altersrente ab Alter " + HvEndalter, KeineRueckdeckung, false, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, 2, 1, true));
                 }

@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
                 return;
             }
             // Any payout mode other than a lump sum is labelled as a pension.
-            if (BisherigeWitwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig)
+            if (BisherigeWitwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Hinterbliebenenleistung Aktuelles Hinterbliebenenkapital", BisherigeWitwenversorgung.Betrag));
             }
@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             {
                 // A present-value based top product is always shown as a lump sum, even when the
                 // payout mode is monthly.
-                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig || IstTopBarwertorientiert)
+                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || IstTopBarwertorientiert)
                 {
                     if (IstBolz)
                     {
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
                         expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Hinterbliebenenkapital", witwenrente));
                     }
                 }
-                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatsrente)
+                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     // The pension is split at the start of old-age benefits only when a percentage
                     // is set and both old-age and disability cover exist.
@@ -112,11 +112,11 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             {
                 // Payout modes other than lump sum and monthly pension add no row here, and none
                 // in the positive branch either.
-                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig || IstTopBarwertorientiert)
+                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || IstTopBarwertorientiert)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Hinterbliebenenkapital", KeineRueckdeckung));
                 }
-                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatsrente)
+                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Mtl. Hinterbliebenenrente", KeineRueckdeckung));
                 }

@@ -179,15 +179,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     var durchfuehrungsweg = bav.GetDurchfuehrungsweg();
                     // Only direct insurance, support fund and pension fund add a code; other
                     // routes add none.
-                    if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.DirektversicherungDVBeitragOrientiert_0)
+                    if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
                     {
                         dateiname += "DV_";
                     }
-                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse_4)
+                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                     {
                         dateiname += "UK_";
                     }
-                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse_2)
+                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
                     {
                         dateiname += "PK_";
                     }

@@ -19,6 +19,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
@@ -50,7 +51,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             // Salary conversion means the contribution is booked as an employee contribution,
             // which is the only type SetWertKonkret and GetWertKonkret read and write.
-            prod.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Entgeltumwandlung_1;
+            prod.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Entgeldumwandlung;
             hauptVers.Produktattribut.Add(BT_ST_Produktattribut.bAVStandard_0);
             hauptVers.Produktattribut.Add(BT_ST_Produktattribut.CommutationTarif_21);
             hauptVers.Produktattribut.Add(BT_ST_Produktattribut.FixerGarantierterZins_22);

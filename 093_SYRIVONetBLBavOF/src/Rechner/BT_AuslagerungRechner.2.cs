@@ -19,6 +19,9 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BAV.Auslagerung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner {
 
@@ -219,7 +222,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 					// The surplus field may be cleared unless the reinsurance variant is
 					// DirektZins.
 					if (a != null && a.FinanzierungRaldator != null && a.FinanzierungRaldator.Rueckdeckungsvariante != BT_ST_Anlagestrategie.DirektZins) {
-						ue.AddKennzeichen(BT_Kennzeichen.Loeschbar);
+						ue.AddKennzeichen(BT_Kennzeichen.DatenLoeschenErwuenscht);
 					}
 				}
 				ue.AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator);
@@ -290,7 +293,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 			case BT_ST_Versorgungsart.Alter:
 				vers = zusage.GetVersorgung<BT_AltersVersorgung> (false);
 				break;
-			case BT_ST_Versorgungsart.Invalidität:
+			case BT_ST_Versorgungsart.Berufsunfaehigkeit:
 				vers = zusage.GetVersorgung<BT_InvalidenVersorgung> (false);
 				break;
 			case BT_ST_Versorgungsart.Tod:

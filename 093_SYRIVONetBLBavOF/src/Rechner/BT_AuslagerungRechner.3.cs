@@ -41,12 +41,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 if (zusage.HatAltersversorgung())
                 {
-                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.AltersversorgungAli, auslagerung, istPastService, this.AktuellerBenutzer);
+                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.Alter, auslagerung, istPastService, this.AktuellerBenutzer);
                     efi.AddTo(gruppe, uebertragung, this.GetWertGruppeUebertragungIndividuell, this.SetWertEfiUebertragungIndividuell);
                 }
                 if (zusage.HatInvalidenversorgung())
                 {
-                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.InvalidenversorgungJoli, auslagerung, istPastService, this.AktuellerBenutzer);
+                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.Berufsunfaehigkeit, auslagerung, istPastService, this.AktuellerBenutzer);
                     efi.AddTo(gruppe, uebertragung, this.GetWertGruppeUebertragungIndividuell, this.SetWertEfiUebertragungIndividuell);
                     var berufsstatus = vp.GetBerufsstatus();
                     // The invalidity field only triggers an update when the person's job status is
@@ -59,7 +59,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
                 if (zusage.HatWitwenversorgung())
                 {
-                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.WitwenversorgungWoli, auslagerung, istPastService, this.AktuellerBenutzer);
+                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.Tod, auslagerung, istPastService, this.AktuellerBenutzer);
                     efi.AddTo(gruppe, uebertragung, this.GetWertGruppeUebertragungIndividuell, this.SetWertEfiUebertragungIndividuell);
                 }
             }
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // cleared and the field is hidden and silent, so the switch controls it instead of
                 // a stored value.
                 hv.Garantiezeit = null;
-                efiRentengarantiezeit.AddKennzeichen(new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.Silent });
+                efiRentengarantiezeit.AddKennzeichen(new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.SetterNichtAufrufen });
             }
             efiRentengarantiezeit.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig);
         }

@@ -15,6 +15,8 @@ using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -97,7 +99,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // desired payment mode of LebenProdukt is not a single payment. With a single payment
             // Ratenzahlung stays null and the instalment keys below are ignored.
             BT_TaldazaBilanzfoermig taldaza = this.GetTaldazaBilanzfoermig(true);
-            if (taldaza.Ratenzahlung == null && this.LebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalzahlung)
+            if (taldaza.Ratenzahlung == null && this.LebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 taldaza.Ratenzahlung = new BT_Ratenzahlung();
             }
@@ -236,7 +238,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     prod.SetGewuenschteZahlungsweise(zahlw != null ? zahlw.Zahlweise : (BT_ST_Zahlungsweise?)null);
                     if (zahlw != null)
                     {
-                        if (zahlw.Zahlweise == BT_ST_Zahlungsweise.Einmalzahlung)
+                        if (zahlw.Zahlweise == BT_ST_Zahlungsweise.Einmalig_6)
                         {
                             // A single payment removes the instalments entirely.
                             taldaza.Ratenzahlung = null;

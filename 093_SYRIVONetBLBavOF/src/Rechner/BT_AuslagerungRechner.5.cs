@@ -26,6 +26,8 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.BAV.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -648,7 +650,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     SetWertVersicherungsschutz(info);
                 }
 
-                info.AddKennzeichen(BT_Kennzeichen.Nicht_modifizierbar);              
+                info.AddKennzeichen(BT_Kennzeichen.NurAnzeige);              
             }
           
             return info;
@@ -711,7 +713,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             bool istBolz = raldatorProdukt.HatBolz();
             bool istLeistungszusage = raldatorProdukt.HatLeistungszusage();
-            bool istStellungImBetriebAktiverArbeitnehmer = _STellungImBetrieb == BT_ST_StellungImBetrieb.AktiverArbeitnehmer;
+            bool istStellungImBetriebAktiverArbeitnehmer = _STellungImBetrieb == BT_ST_StellungImBetrieb.Arbeitnehmer;
 
             //Rentenempfänger
             if (vp.HatStatusRentner())

@@ -290,7 +290,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			var beitrag = produkt.Beitrag.FirstOrDefault(x => x.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
 			if (beitrag != null)
 			{
-				if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+				if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
 				{
 					beitragshoehe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalEinheit("Einmalbeitrag in Höhe von",
 						BT_AllgemeineFunktionen.KonvertToString(beitrag.Betrag, 2), "EUR"));
@@ -365,7 +365,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			string finanzierungAnzeige;
 			// The main insurance's payment mode decides the label; anything other than a single
 			// payment counts as ongoing contributions.
-			if (raldatorProdukt.GetHauptVersicherung().GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+			if (raldatorProdukt.GetHauptVersicherung().GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
 			{
 				nv = ("(Einmalzuwendung)");
 			}

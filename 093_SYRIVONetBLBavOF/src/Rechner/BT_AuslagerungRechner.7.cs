@@ -190,14 +190,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         break;
                     case "Auswahl":
                         tab.KindInfos = GetAngebotsauswahl(pruefen);
-                        tab.AddKennzeichen(BT_Kennzeichen.BR_Rechner);
-                        tab.AddKennzeichen(BT_Kennzeichen.Auslagerung);
+                        tab.AddKennzeichen(BT_Kennzeichen.BAV3);
+                        tab.AddKennzeichen(BT_Kennzeichen.BAV3);
                         break;
                     case "Ausgabe":
                         tab.KindInfos = HoleAngebotErfassungsfelder(pruefen);
                         break;
                     case "Antrag":
-                        tab.Kennzeichen = BT_Kennzeichen.Auslagerung;
+                        tab.Kennzeichen = BT_Kennzeichen.BAV3;
                         tab.KindInfos = BLLebenOF.GetAntragErfassungsfelder(pruefen);
                         break;
                     case "Abschluss":
@@ -257,12 +257,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
             return new List<WorkFlowSchrittDaten>
             { 
-                new WorkFlowSchrittDaten{DisplayName = "Einstellungen", EfiName = "Allgemein", IstVoreinstellungsSeite = true, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe},
-                new WorkFlowSchrittDaten{DisplayName = "Versorgung", EfiName = "Personen", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe},
-                new WorkFlowSchrittDaten{DisplayName = "Auswahl", EfiName = "Auswahl", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe},
-                new WorkFlowSchrittDaten{DisplayName = "Ausgabe", EfiName = "Ausgabe", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe},
-                new WorkFlowSchrittDaten{DisplayName = "Antrag", EfiName = "Antrag", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe},
-                new WorkFlowSchrittDaten{DisplayName = "Abschluss", EfiName = "Abschluss", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Eingabe}
+                new WorkFlowSchrittDaten{DisplayName = "Einstellungen", EfiName = "Allgemein", IstVoreinstellungsSeite = true, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite},
+                new WorkFlowSchrittDaten{DisplayName = "Versorgung", EfiName = "Personen", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite},
+                new WorkFlowSchrittDaten{DisplayName = "Auswahl", EfiName = "Auswahl", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite},
+                new WorkFlowSchrittDaten{DisplayName = "Ausgabe", EfiName = "Ausgabe", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite},
+                new WorkFlowSchrittDaten{DisplayName = "Antrag", EfiName = "Antrag", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite},
+                new WorkFlowSchrittDaten{DisplayName = "Abschluss", EfiName = "Abschluss", IstVoreinstellungsSeite = false, WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite}
             };
         }
 
@@ -623,9 +623,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             BT_ErfassungsfeldInfo gruppe = base.GetEfisAllgemeineDaten(BavProdukt());
 
-            if (berufsstatus != BT_ST_Berufsstatus.Rentner)
+            if (berufsstatus != BT_ST_Berufsstatus.Rentner_5)
                 gruppe.Add(GetEfisLeistungszusage(pruefen));
-            if (berufsstatus != BT_ST_Berufsstatus.Arbeitsunfaehig && berufsstatus != BT_ST_Berufsstatus.Rentner)
+            if (berufsstatus != BT_ST_Berufsstatus.Arbeitsunfaehig && berufsstatus != BT_ST_Berufsstatus.Rentner_5)
                 gruppe.Add(GetEfisInvalidenleistung(pruefen));
             gruppe.Add(GetEfisHinterbliebenenleistung(pruefen));
 
@@ -826,15 +826,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // nothing, and the return value is always null.
             String efiSchluessel = efi.Schluessel.Substring("MtlRente".Length);
 
-            if (efiSchluessel == BT_ST_Versorgungsart.Altersrente.ToString())
+            if (efiSchluessel == BT_ST_Versorgungsart.Alter.ToString())
             {
                 pastService.GetVersorgung<BT_AltersVersorgung>(true).Betrag = efi.WertDezimal();
             }
-            else if (efiSchluessel == BT_ST_Versorgungsart.Invalidenrente.ToString())
+            else if (efiSchluessel == BT_ST_Versorgungsart.Berufsunfaehigkeit.ToString())
             {
                 pastService.GetVersorgung<BT_InvalidenVersorgung>(true).Betrag = efi.WertDezimal();
             }
-            else if (efiSchluessel == BT_ST_Versorgungsart.Witwenrente.ToString())
+            else if (efiSchluessel == BT_ST_Versorgungsart.Tod.ToString())
             {
                 pastService.GetVersorgung<BT_WitwenVersorgung>(true).Betrag = efi.WertDezimal();
             }
@@ -878,7 +878,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 return null;
             }
 
-            if (efiSchluessel == BT_ST_Versorgungsart.Altersrente.ToString())
+            if (efiSchluessel == BT_ST_Versorgungsart.Alter.ToString())
             {
                 BT_AltersVersorgung altersVersorgung = pastService.GetVersorgung<BT_AltersVersorgung>(false);
                 if (altersVersorgung != null)
@@ -886,7 +886,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     return altersVersorgung.Betrag;
                 }
             }
-            else if (efiSchluessel == BT_ST_Versorgungsart.Invalidenrente.ToString())
+            else if (efiSchluessel == BT_ST_Versorgungsart.Berufsunfaehigkeit.ToString())
             {
                 BT_InvalidenVersorgung invalidenVersorgung = pastService.GetVersorgung<BT_InvalidenVersorgung>(false);
                 if (invalidenVersorgung != null)
@@ -894,7 +894,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     return invalidenVersorgung.Betrag;
                 }
             }
-            else if (efiSchluessel == BT_ST_Versorgungsart.Witwenrente.ToString())
+            else if (efiSchluessel == BT_ST_Versorgungsart.Tod.ToString())
             {
                 BT_WitwenVersorgung witwenVersorgung = pastService.GetVersorgung<BT_WitwenVersorgung>(false);
                 if (witwenVersorgung != null)

@@ -292,7 +292,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     taldazaBilanzfoermig.TeilzahlungEinloesebeitrag = neueTeilzahlung;
                     meldungen.Add(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.Information,
+                            BT_ST_Meldungsart.Hinweis,
                             meldungstext:
                             "Die Höhe der Teilzahlung des Einloesebeitrags wurde auf " + BT_AllgemeineFunktionen.KonvertToString(neueTeilzahlung, 0) + " EUR herabgesetzt."));
                 }

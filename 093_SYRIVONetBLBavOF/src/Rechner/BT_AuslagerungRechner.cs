@@ -155,11 +155,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 if(bmEfi.Wert == BT_BerechnungsmethodeInfo.Individuell.Schluessel)
                 {
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceVers
-                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.BetragVers, rentner);
+                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.Alter, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceInval
-                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.BetragInvalVers, rentner);
+                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.Berufsunfaehigkeit, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceHint
-                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.BetragHintVers, rentner);
+                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.Tod, rentner);
                 }
             }
             else
@@ -188,7 +188,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     Schluessel = "UebertragungIndividuellPastService",
                     AnzeigeText = "PastService",
-                    Kennzeichen = BT_Kennzeichen.KeineAuswertung
+                    Kennzeichen = BT_Kennzeichen.UnbewerteterFehler
                 };
 
                 // The past service block is shown only if there is a past service amount, or
@@ -204,11 +204,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 if(rentner)
                 {
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceVers
-                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.BetragVers, rentner);
+                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.Alter, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceInval
-                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.BetragInvalVers, rentner);
+                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.Berufsunfaehigkeit, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceHint
-                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.BetragHintVers, rentner);
+                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.Tod, rentner);
                 }
                 else if(berufsstatus == DMNvgPartner.BT_ST_Berufsstatus.SelbststaendigeMitFKBeitra)
                 {
@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     {
                         Schluessel = "UebertragungIndividuellFutureService",
                         AnzeigeText = "FutureService",
-                        Kennzeichen = BT_Kennzeichen.KeineAuswertung
+                        Kennzeichen = BT_Kennzeichen.UnbewerteterFehler
                     };
                     AddIndividuellUebertragenEfis(aEfi, auslagerung, false);
                     aEfi.AddTo(efi);
@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             // Instalment fields are needed only if the requested payment mode is not a single
             // premium.
-            if(((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+            if(((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 AddTaldazaBilanzfoermigRatenzahlungEfis(efi, pruefen);
             }

@@ -10,6 +10,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.Global.Logging;
+using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -62,7 +63,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     prod.BAV = new BT_BAV();
                 }
-                prod.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.DirektversicherungDVBeitragOrientiert_0;
+                prod.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Direktversicherung;
             }
             SetModulname();
 
@@ -72,7 +73,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         protected override void SetModulname()
         {
             // The module name is also given to the logger, so log entries name this calculator.
-            this.Daten.Modulname = Modul.Direktversicherung.ToString();  // Name des Moduls (Pfad zu Metypen)
+            this.Daten.Modulname = Modul.BAV_Direktversicherung.ToString();  // Name des Moduls (Pfad zu Metypen)
 
             Log4BT.Applikation = this.Daten.Modulname;
         }

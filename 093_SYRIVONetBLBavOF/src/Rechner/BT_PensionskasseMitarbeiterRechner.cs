@@ -9,6 +9,8 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.BavOF.Rechner;
+using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -60,7 +62,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
           produkt.BAV = new BT_BAV();
         }
 
-        produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.D_Ps;
+        produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Pensionskasse;
         // Marks the employee tariff; this is the only difference from the plain pension fund
         // calculator.
         SetMitarbeitertarifGewaehlt(produkt, true);
@@ -72,7 +74,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
     protected override void SetModulname()
     {
-      Daten.Modulname = SYRIVO.Net.Global.Version.Modul.BT_BAV_OF_PENSIONSKASSE_MITARBEITER.ToString();
+      Daten.Modulname = SYRIVO.Net.Global.Version.Modul.BAV_PensionskasseMitarbeiter.ToString();
       SYRIVO.Net.Global.Logging.Log4BT.Applikation = Daten.Modulname;
     }
 
@@ -84,10 +86,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
     {
       return new List<WorkFlowSchrittDaten>()
                    {
-                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, DisplayName = "Einstellungen", IstVoreinstellungsSeite = true, EfiName = "Allgemein" },
-                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, DisplayName = "VersorgungPlus", IstVoreinstellungsSeite = false, EfiName = "Produkt" },
-                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, DisplayName = "Steuer/SV", IstVoreinstellungsSeite = false, EfiName = "Analyse" },
-                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, DisplayName = "Ausgabe", IstVoreinstellungsSeite = false, EfiName = "Ausgabe" }
+                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, DisplayName = "Einstellungen", IstVoreinstellungsSeite = true, EfiName = "Allgemein" },
+                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, DisplayName = "VersorgungPlus", IstVoreinstellungsSeite = false, EfiName = "Produkt" },
+                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, DisplayName = "Steuer/SV", IstVoreinstellungsSeite = false, EfiName = "Analyse" },
+                     new WorkFlowSchrittDaten { WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, DisplayName = "Ausgabe", IstVoreinstellungsSeite = false, EfiName = "Ausgabe" }
                    };
     }
   }

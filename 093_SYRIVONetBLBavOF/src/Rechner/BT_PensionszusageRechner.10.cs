@@ -24,6 +24,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
     using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
     using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+    using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
 
     /// <summary>
     /// Die Klasse BT_PensionszusageRechner.
@@ -117,7 +118,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     break;
                 case "Altersleistung":
                     BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_AltersVersorgung>(
-                        efi.WertText(), lp, BT_ZahlungsweiseZugesagtLeistungInfo.Art.AV);
+                        efi.WertText(), lp, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     break;
                 case "KuerzungBeiAusscheiden":
                     BT_KuerzungZusageInfo.FuelleBipro(efi.WertText(), lp.GetZusage());
@@ -156,7 +157,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                 case "Altersleistung":
                     BT_ZahlungsweiseZugesagtLeistungInfo info = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_AltersVersorgung>(
-                        lp, BT_ZahlungsweiseZugesagtLeistungInfo.Art.AV);
+                        lp, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     if (info != null)
                     {
                         return info.Schluessel;
@@ -276,7 +277,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 if (lp.BAV == null)
                     lp.BAV = new BT_BAV();
 
-                lp.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.pkas;
+                lp.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Pensionskasse;
             }
 
             VP1(BavElementarProdukt());
@@ -296,7 +297,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// </summary>
         protected override void SetModulname()
         {
-            Daten.Modulname = Modul.PZBAV.ToString();
+            Daten.Modulname = Modul.BAV_Pensionszusage.ToString();
             Log4BT.Applikation = Daten.Modulname;
         }
 
@@ -388,22 +389,22 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 switch (tabSchluessel)
                 {
                     case "Allgemein":
-                        efi.Kennzeichen = BT_Kennzeichen.IstGrid;
+                        efi.Kennzeichen = BT_Kennzeichen.StartMehrfachAuswahl;
                         efi.KindInfos.AddRange(GetEinstellungenErfassungsfelder(pruefen));
                         break;
                     case "Personen":
                         efi.KindInfos.AddRange(GetPersonendatenErfassungsfelder(pruefen));
                         break;
                     case "Versorgungszusage":
-                        efi.AddKennzeichen(BT_Kennzeichen.IstGrid);
+                        efi.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl);
                         efi.KindInfos.AddRange(GetVersorgungszusageErfassungsfelder(pruefen));
                         break;
                     case "Rueckdeckung":
-                        efi.AddKennzeichen(BT_Kennzeichen.IstListbasiert);
+                        efi.AddKennzeichen(BT_Kennzeichen.StartMehrfachAuswahl);
                         efi.KindInfos.AddRange(GetRueckdeckungErfassungsfelder(pruefen));
                         break;
                     case "Analyse":
-                        efi.Kennzeichen = BT_Kennzeichen.IstGrid | BT_Kennzeichen.IstEingeklappt;
+                        efi.Kennzeichen = BT_Kennzeichen.StartMehrfachAuswahl | BT_Kennzeichen.ExpanderStandard;
                         efi.KindInfos.AddRange(GetAnalyseErfassungsfelder());
                         break;
                     case "Ausgabe":
@@ -417,13 +418,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         }
 
                     case "Antrag":
-                        efi.Kennzeichen = BT_Kennzeichen.IstGrid;
+                        efi.Kennzeichen = BT_Kennzeichen.StartMehrfachAuswahl;
                         efi.KindInfos.AddRange(BLLebenOF.GetAntragErfassungsfelder(pruefen));
                         break;
                     case "Gesundheit":
                         if (GesundheitsfragenNoetig(false))
                         {
-                            efi.Kennzeichen = BT_Kennzeichen.IstGrid | BT_Kennzeichen.IstNurGridOberflaeche | BT_Kennzeichen.IstNurGridZusatz;
+                            efi.Kennzeichen = BT_Kennzeichen.StartMehrfachAuswahl | BT_Kennzeichen.StartMehrfachAuswahl | BT_Kennzeichen.StartMehrfachAuswahl;
                         }
 
                         // The quote is recalculated before the health fields are built, so that
@@ -617,42 +618,42 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 DisplayName = "Einstellungen",
                 EfiName = "Allgemein",
                 IstVoreinstellungsSeite = true,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
             erg.Add(new WorkFlowSchrittDaten()
             {
                 DisplayName = "Personen",
                 EfiName = "Personen",
                 IstVoreinstellungsSeite = false,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
             erg.Add(new WorkFlowSchrittDaten()
             {
                 DisplayName = "Versorgungszusage",
                 EfiName = "Versorgungszusage",
                 IstVoreinstellungsSeite = false,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
             erg.Add(new WorkFlowSchrittDaten()
             {
                 DisplayName = "Rückdeckung",
                 EfiName = "Rueckdeckung",
                 IstVoreinstellungsSeite = false,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
             erg.Add(new WorkFlowSchrittDaten()
             {
                 DisplayName = "Ausgabe",
                 EfiName = "Ausgabe",
                 IstVoreinstellungsSeite = false,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
             erg.Add(new WorkFlowSchrittDaten()
             {
                 DisplayName = "Prüfung",
                 EfiName = "Gesundheit",
                 IstVoreinstellungsSeite = false,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
 
             // The advice form step is only added when the program setting is explicitly true; a
@@ -664,7 +665,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     DisplayName = "Beratungsbogen",
                     EfiName = "Beratung",
                     IstVoreinstellungsSeite = false,
-                    WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                    WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
                 });
             }
 
@@ -673,14 +674,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 DisplayName = "Antrag",
                 EfiName = "Antrag",
                 IstVoreinstellungsSeite = false,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
             erg.Add(new WorkFlowSchrittDaten()
             {
                 DisplayName = "Abschluss",
                 EfiName = "Abschluss",
                 IstVoreinstellungsSeite = false,
-                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Start
+                WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite
             });
 
             return erg;

@@ -278,7 +278,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // benefit. Other payout types leave it unchanged.
             if (zusage == null || !zusage.HatBilanzBisherigeRueckdeckung()) return;
             var kap = zusage.GetBisherigeRueckdeckung<BT_AltersVersorgung>(false);
-            if (kap != null && kap.Auszahlungsweise == BT_ST_Zahlungsweise.AuszahlungEinmalig)
+            if (kap != null && kap.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 zusage.BilanzBisherigeRueckdeckung.Ablaufleistung = kap.Betrag;
             }

@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
                 catch (Exception e)
                 {
-                    var meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "Fehler in DruckHelper: " + e);
+                    var meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in DruckHelper: " + e);
                     // The message is inserted after the leading "Fehler" entries and before the
                     // first other entry. If every entry is keyed "Fehler", or the list is empty,
                     // the message is appended.
@@ -392,7 +392,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // is hidden in the interface.
             if (IstProduktBl)
             {
-                gruppe.AddKennzeichen(BT_Kennzeichen.UiAusblenden);
+                gruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             BT_ErfassungsfeldInfo<bool?> gruppeAnzeige = BT_BavEFIs.AlleAnzeigen();
@@ -411,15 +411,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // stay as they are for the condition to find the checkbox.
                 anweisungenWahr.Add(new BT_Anweisung(
                     gruppeAnzeige.Schluessel + "." + efi.Schluessel,
-                    BT_Zugriff.SetWert, BT_Methode.Zuweisen, true));
+                    BT_Zugriff.Wert, BT_Methode.Zuweisen, true));
                 anweisungenFalsch.Add(new BT_Anweisung(
                     gruppeAnzeige.Schluessel + "." + efi.Schluessel,
-                    BT_Zugriff.SetWert, BT_Methode.Zuweisen, false));
+                    BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
             }
 
             BT_BedingungGenerator gen = new BT_BedingungGenerator(
-                new BT_EfiBedingung(gruppeAnzeige.Schluessel, BT_Zugriff.SetWert,
-                    BT_Vergleich.GleichWert, true), anweisungenWahr, anweisungenFalsch);
+                new BT_EfiBedingung(gruppeAnzeige.Schluessel, BT_Zugriff.Wert,
+                    BT_Vergleich.Gleich, true), anweisungenWahr, anweisungenFalsch);
 
             gruppe.AddBedingung(gen);
         }

@@ -15,6 +15,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenOF;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -165,7 +167,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // Fields flagged as unused are skipped, but only after the surplus block exists; the
             // Portfolioart case sets this flag on FondsAnlageIn, so that field is ignored when it
             // comes later in the same pass.
-            if (efi.HatKennzeichen(BT_Kennzeichen.Unbenutzt))
+            if (efi.HatKennzeichen(BT_Kennzeichen.Deaktiviert))
             {
                 return;
             }
@@ -290,7 +292,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             // it is flagged unused for the rest of this pass.
                             var efiEx = efi.ElternInfo.KindInfos.Where(x => x.Schluessel == "FondsAnlageIn").FirstOrDefault();
                             if (efiEx != null)
-                                efiEx.AddKennzeichen(BT_Kennzeichen.Unbenutzt);
+                                efiEx.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                         }
                         else
                         {

@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					// optimisation now, because the field is hidden and the user cannot change it.
 					efiBeitragsbefreiungJaNein.Wert = false;
 					SetWertEfiTarifoptimierungEinstellung(efiBeitragsbefreiungJaNein, top);
-					efiBeitragsbefreiungJaNein.AddKennzeichen(BT_Kennzeichen.Ausgeblendet);
+					efiBeitragsbefreiungJaNein.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
 					efiBeitragsbefreiungJaNein.AddHinweis ("Bei diesem Eintrittsalter ist die Beitragsbefreiung nicht möglich.");
 				}
 			}

@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     ? BT_ZahlungsweiseZugesagtLeistungInfo.Hinterbliebenenrente.Schluessel
                     : BT_ZahlungsweiseZugesagtLeistungInfo.Hinterbliebenenkapital.Schluessel;
 
-                BT_BavEFIs.Altersleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Rente, berufsstatus)
+                BT_BavEFIs.Altersleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage, berufsstatus)
                     .AddTo(erfassungsfeldInfo, GetWertEfiBisherigeRueckdeckung, schluesselZahlungsweiseZugesagtLeistungAK, SetWertEfiBisherigeRueckdeckung, true);
                 if (bavAV != null)
                 {
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 BT_ErfassungsfeldInfo<decimal?> efiBUMonatlicheRente = BT_ErfassungsfeldFabrik.InfoDecimalPflicht("BuRente", "Mtl. Berufsunfähigkeitsrente");
                 // The monthly disability pension defaults to zero when nothing is stored.
                 efiBUMonatlicheRente.AddTo(erfassungsfeldInfo, GetWertEfiBisherigeRueckdeckung, new decimal?(0m), SetWertEfiBisherigeRueckdeckung, true);
-                BT_BavEFIs.Hinterbliebenenleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Rente, berufsstatus)
+                BT_BavEFIs.Hinterbliebenenleistung(BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage, berufsstatus)
                     .AddTo(erfassungsfeldInfo, GetWertEfiBisherigeRueckdeckung, schluesselZahlungsweiseZugesagtLeistungHH, SetWertEfiBisherigeRueckdeckung, true);
                 if (bavWV != null)
                     BT_BavEFIs.VorgabewertBisherigeRueckdeckung("HinterbliebenenVorgabe")
@@ -202,7 +202,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     BT_BavEFIs.Aktivwert().AddTo(erfassungsfeldInfo, GetWertEfiBisherigeRueckdeckung);
                     // The maturity benefit is asked only when the old age cover pays out in
                     // instalments, not as a single sum.
-                    if (bavAV != null && bavAV.Auszahlungsweise != BT_ST_Zahlungsweise.Einmal)
+                    if (bavAV != null && bavAV.Auszahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                         BT_BavEFIs.Ablaufleistung().AddTo(erfassungsfeldInfo, GetWertEfiBisherigeRueckdeckung);
                     // Retirees pay no further premiums, so annual premium and premium end are
                     // asked only for working people.
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     referenzver.Tarifgeneration = (BT_EnumTarifgenerationBasis)BT_LebenBasis.AktuelleTarifgeneration;
                 BT_ErfassungsfeldInfo erfassungsfeldInfo = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeTop", "Tarifoptimierung");
                 BT_ErfassungsfeldInfo<string> efiTarifartTop = BT_BavEFIs.TarifartTop(produkt, person);
-                efiTarifartTop.AddKennzeichen(BT_Kennzeichen.SessionAenderung);
+                efiTarifartTop.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 // The tariff type defaults to conventional optimisation and is marked so a change
                 // takes effect in the session at once.
                 efiTarifartTop.AddTo(erfassungsfeldInfo, GetWertEfiTarifoptimierung, (BT_TarifArtInfo.TopKonventionell as BT_InfoBasis).Schluessel, SetWertEfiTarifoptimierung, true);
@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 BT_ErfassungsfeldInfo<DateTime?> efiVersicherungsbeginn = BLLebenOF.GetVersicherungsbeginnEFI(produkt);
                 efiVersicherungsbeginn.AddTo(erfassungsfeldInfo, GetWertEfiTarifoptimierung, efiVersicherungsbeginn.StandardWert, SetWertEfiTarifoptimierung, true);
                 BT_BavEFIs.ZahlweisePensionszusageTop(person.HatStatusRentner()).AddTo(erfassungsfeldInfo, GetWertEfiTarifoptimierung, SetWertEfiTarifoptimierung, true);
-                if (tarifOptimierung.Beitrag != null && tarifOptimierung.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmal)
+                if (tarifOptimierung.Beitrag != null && tarifOptimierung.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     BT_ErfassungsfeldInfo<bool?> beitragszahlungsdauerJaNein = BT_BavEFIs.BeitragszahlungsdauerJaNein();
                     if (beitragszahlungsdauerJaNein != null)
@@ -321,14 +321,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     .AddTo(erfassungsfeldInfo, GetWertEfiAusgestaltungOptimierung, BT_ArtDerRueckdeckungInfo.Barwert6a.Schluessel, SetWertEfiAusgestaltungOptimierung, true);
                 // Ende des Finanzierungszeitraums
                 BT_ErfassungsfeldInfo<string> efiEndeRueckdeckung = BT_ErfassungsfeldFabrik.InfoComboBox("EndeRueckdeckung", "Ende des Finanzierungszeitraums", BT_AblaufRueckdeckungInfo.GetListe(person, zusage));
-                efiEndeRueckdeckung.AddKennzeichen(BT_Kennzeichen.SessionAenderung);
+                efiEndeRueckdeckung.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
                 // The end of the funding period defaults to the earliest choice and a change is
                 // applied in the session straight away.
                 efiEndeRueckdeckung.AddTo(erfassungsfeldInfo, GetWertEfiAusgestaltungOptimierung, BT_AblaufRueckdeckungInfo.Fruehestens.Schluessel, SetWertEfiAusgestaltungOptimierung, true);
                 BT_ArtDerRueckdeckungInfo artDerRueckdeckungOebl = BT_ArtDerRueckdeckungInfo.Create(tarifOptimierung);
                 // The company's assumptions on interest and growth are asked only when the chosen
                 // reinsurance type works with present values.
-                if (artDerRueckdeckungOebl != null && artDerRueckdeckungOebl.Art == BT_ST_TopArt.Barwert)
+                if (artDerRueckdeckungOebl != null && artDerRueckdeckungOebl.Art == BT_ST_TopArt.Barwert253)
                 {
                     BT_ErfassungsfeldFabrik.InfoUeberschriftGruppe("UeberschriftBarwerte", "Annahme der Firma zur Entwicklung der Pensionszusage").AddTo(erfassungsfeldInfo);
                     BT_BavEFIs.KalkulatorischeVerzinsung().AddTo(erfassungsfeldInfo, GetWertEfiAusgestaltungOptimierung, SetWertEfiAusgestaltungOptimierung, true);

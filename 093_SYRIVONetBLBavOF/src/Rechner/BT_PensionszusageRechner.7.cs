@@ -14,6 +14,7 @@ using SYRIVO.Net.Global.Meldung;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
 
                 case "Altersleistung":
-                    BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_AltersVersorgung>(efi.WertText(), Produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Versorgung);
+                    BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_AltersVersorgung>(efi.WertText(), Produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     break;
 
                 case "AlterVorgabe":
@@ -210,7 +210,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     break;
 
                 case "Hinterbliebenen":
-                    BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_WitwenVersorgung>(efi.WertText(), Produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Versorgung);
+                    BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_WitwenVersorgung>(efi.WertText(), Produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     break;
 
                 case "HinterbliebenenVorgabe":

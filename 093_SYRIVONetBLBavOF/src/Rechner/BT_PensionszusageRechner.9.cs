@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     if (bisherigeRuecklage.Count > 0) return true;
                     return false;
                 case "Altersleistung":
-                    BT_ZahlungsweiseZugesagtLeistungInfo zwsi = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_AltersVersorgung>(produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.ZugesagteZahlweiseUmwandeln);
+                    BT_ZahlungsweiseZugesagtLeistungInfo zwsi = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_AltersVersorgung>(produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     if (zwsi != null) return zwsi.Schluessel; break;
                 case "AlterVorgabe":
                     // Only the first retirement benefit in the list is shown. Any further entries
@@ -195,12 +195,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     {
                         // This getter has a side effect: if the disability benefit has no payout
                         // mode, it is set to monthly before the amount is returned.
-                        if (iv.Auszahlungsweise == null) iv.Auszahlungsweise = BT_ST_Zahlungsweise.monatlich;
+                        if (iv.Auszahlungsweise == null) iv.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                         return iv.Betrag;
                     }
                     break;
                 case "Hinterbliebenen":
-                    BT_ZahlungsweiseZugesagtLeistungInfo zwsw = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_WitwenVersorgung>(produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.ZugesagteZahlweiseUmwandeln);
+                    BT_ZahlungsweiseZugesagtLeistungInfo zwsw = BT_ZahlungsweiseZugesagtLeistungInfo.Create<BT_WitwenVersorgung>(produkt, BT_ZahlungsweiseZugesagtLeistungInfo.Art.Leistungszusage);
                     if (zwsw != null) return zwsw.Schluessel; break;
                 case "HinterbliebenenVorgabe":
                     return bisherigeRuecklage.OfType<BT_WitwenVersorgung>().FirstOrDefault()?.Betrag;
@@ -385,7 +385,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // person is a pensioner or widow pensioner, or if this is an outsourcing.
                 var bs = VersichertePerson.GetBerufsstatus();
                 if (HatInvalidenversorgung()
-                    || bs == BT_ST_Berufsstatus.Rentner
+                    || bs == BT_ST_Berufsstatus.Rentner_5
                     || IstAuslagerung)
                 {
                     // These sub-groups are added to the benefit commitment group, not to the outer
@@ -441,7 +441,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         private BT_ErfassungsfeldInfo GetEfisSteuer()
         {
             BT_ErfassungsfeldInfo gruppe = null;
-            if (Finanzierungsform == BT_ST_Finanzierungsform.Brutto)
+            if (Finanzierungsform == BT_ST_Finanzierungsform.BAV_Bruttoumwandlung)
             {
                 AnalyseDaten.SteuerlicheAnalyse = true;
 
@@ -454,7 +454,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                 // The view is always set to yearly with an approximation from taxable income, and
                 // any earlier settings are overwritten each time the group is built.
-                vp.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.jaehrlich;
+                vp.Einkommenssteuer.Betrachtungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                 vp.Einkommenssteuer.NaeherungsrechnungDurchZVE = true;
 
                 BT_ErfassungsfeldInfo<string> steuertabelleInfo = BT_BavEFIs.Steuertabelle(vp, false);

@@ -21,6 +21,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using Resource = SYRIVO.Net.BL.BAV.Resource;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -67,7 +68,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
               // one, the output is shown without that message.
               if (zusage.TarifOptimierung == null)
               {
-                var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, "Die Pensionszusage ist gemäß Vorgaben ausfinanziert. Ein Tarifangebot wird daher nicht erstellt.");
+                var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Die Pensionszusage ist gemäß Vorgaben ausfinanziert. Ein Tarifangebot wird daher nicht erstellt.");
                 fehler.Add(Meldung2Efi(meldung));
               }
             }
@@ -87,7 +88,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
       catch (System.Exception e)
       {
         HatAktuelleErgebnisse = false;
-        var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, "Fehler in ErzeugeBildschirmausgabe: " + e.ToString());
+        var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in ErzeugeBildschirmausgabe: " + e.ToString());
         // The exception message goes to the front of the list so it is shown before any messages
         // collected earlier.
         fehler.Insert(0, Meldung2Efi(meldung));
@@ -138,7 +139,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
       // followed by the pending messages.
       fehler.InsertRange(0, MeldungInEfi(Meldungen));
 
-      var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, "Die Tarifoptimierung ist fehlgeschlagen.");
+      var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Die Tarifoptimierung ist fehlgeschlagen.");
       fehler.Insert(0, Meldung2Efi(meldung));
 
       HatAktuelleErgebnisse = false;
@@ -158,14 +159,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
       {
         foreach (var versorgung in zusage.Versorgung)
         {
-          if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung)
+          if (versorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
           {
             // Existing reinsurance is matched to the benefit by exact runtime type, not by
             // assignability. Only the first match is checked.
             var bisherigeRdv = zusage.BisherigeRueckdeckung.FirstOrDefault(x => x.GetType() == versorgung.GetType());
-            if (bisherigeRdv?.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_usprgl)
+            if (bisherigeRdv?.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
-              var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, Resource.HinweisPzuKapitalRente);
+              var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resource.HinweisPzuKapitalRente);
               fehler.Insert(0, Meldung2Efi(meldung));
               return false;
             }
@@ -177,9 +178,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
       {
         // For capital or reinsurance optimisation, only retirement and widow benefits block the
         // calculation.
-        if (zusage.BisherigeRueckdeckung.Any(x => (x is BT_AltersVersorgung || x is BT_WitwenVersorgung) && x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_usprgl))
+        if (zusage.BisherigeRueckdeckung.Any(x => (x is BT_AltersVersorgung || x is BT_WitwenVersorgung) && x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6))
         {
-          var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, null, Resource.HinweisPzuBarwertRente);
+          var meldung = BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, Resource.HinweisPzuBarwertRente);
           fehler.Insert(0, Meldung2Efi(meldung));
           return false;
         }
@@ -241,7 +242,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
           fehler.Add(Meldung2Efi(meldung));
           // Every message is passed on, but only an error message stops the calculation. Other
           // kinds let it continue.
-          if (meldung.ArtID == BT_ST_Meldungsart.Fehlermeldung)
+          if (meldung.ArtID == BT_ST_Meldungsart.Fehler)
           {
             return false;
           }

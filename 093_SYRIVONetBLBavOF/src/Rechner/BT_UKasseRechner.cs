@@ -9,6 +9,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.BavOF.Rechner;
+using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -55,7 +57,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
           produkt.BAV = new BT_BAV();
         }
 
-        produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.D_UK;
+        produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Unterstuetzungskasse;
         // Fills the product with the tariff level keyed by K2 as its starting value.
         BT_TarifstufeInfo.FuelleBipro(BT_TarifstufeInfo.K2.Schluessel, produkt);
       }
@@ -66,7 +68,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
     protected override void SetModulname()
     {
-      Daten.Modulname = SYRIVO.Net.Global.Version.Modul.BT_BAV_OF_UNTERSTUETZUNGSKASSE.ToString();
+      Daten.Modulname = SYRIVO.Net.Global.Version.Modul.BAV_Unterst.ToString();
       SYRIVO.Net.Global.Logging.Log4BT.Applikation = Daten.Modulname;
     }
   }

@@ -19,6 +19,7 @@ using SYRIVO.Net.Global.Version;
 using BT_Enumerationen = SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using WorkFlowSchrittDaten = SYRIVO.Net.BL.Basis.WorkFlowSchrittDaten;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -53,13 +54,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // must be one or the cast throws. Any interval not listed below gives null.
                 switch (((BT_Produktbaustein) base.BavProdukt()).GewuenschteZahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.Monatlich_05:
+                    case BT_ST_Zahlungsweise.Monatlich_8:
                         return "monatliche";
-                    case BT_ST_Zahlungsweise.Vierteljaehrlich_02:
+                    case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                         return "vierteljährliche";
-                    case BT_ST_Zahlungsweise.Halbjaehrlich_01:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         return "halbjährliche";
-                    case BT_ST_Zahlungsweise.Jaehrlich_00:
+                    case BT_ST_Zahlungsweise.Jaehrlich_1:
                         // An annual interval counts as recurring only while an annual contribution
                         // exists, otherwise the yearly interval is shown as a one-off payment.
                         if (Jahresbeitrag != null)
@@ -68,7 +69,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         }
 
                         return "einmalige";
-                    case BT_ST_Zahlungsweise.NichtWiederkehrend_04:
+                    case BT_ST_Zahlungsweise.Einmalig_6:
                         return "einmalige";
                 }
 
@@ -260,7 +261,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 return Wertkonto.Ansparbaustein  //Sonst nach Wertpapier oder Beitrag ohne Zahlungsweise schauen
                     .OfType<BT_Einzahlung>()
                     .FirstOrDefault(x => x.Beitrag != null 
-                                         && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.NichtWiederkehrend_04
+                                         && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6
                                          && x.Beitrag.ArtID == Beitragsart);
             }
         }
@@ -272,7 +273,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 return Wertkonto.Ansparbaustein
                     .OfType<BT_Einzahlung>()
                     .FirstOrDefault(x => x.Beitrag != null 
-                                         && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_00
+                                         && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1
                                          && !istEinmalbeitrag(x.Beitrag)
                                          && x.Beitrag.ArtID == Beitragsart);
             }
@@ -347,7 +348,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             WorkFlowSchrittDaten item = new WorkFlowSchrittDaten
                                         {
-                                            WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, 
+                                            WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, 
                                             DisplayName = "Einstellungen", 
                                             IstVoreinstellungsSeite = false, 
                                             EfiName = "Allgemein"
@@ -356,7 +357,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             item = new WorkFlowSchrittDaten
                    {
-                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, 
+                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, 
                        DisplayName = "Wertkonto", 
                        IstVoreinstellungsSeite = false, 
                        EfiName = "Produkt"
@@ -365,7 +366,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             item = new WorkFlowSchrittDaten
                    {
-                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, 
+                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, 
                        DisplayName = "Steuer/SV", 
                        IstVoreinstellungsSeite = false, 
                        EfiName = "Analyse"
@@ -374,7 +375,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             item = new WorkFlowSchrittDaten
                    {
-                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, 
+                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, 
                        DisplayName = "Angebot", 
                        IstVoreinstellungsSeite = false, 
                        EfiName = "Angebot"
@@ -387,7 +388,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 item = new WorkFlowSchrittDaten
                        {
-                           WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, 
+                           WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, 
                            DisplayName = "Beratungsbogen", 
                            IstVoreinstellungsSeite = false, 
                            EfiName = "Beratung"
@@ -396,7 +397,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             }
             item = new WorkFlowSchrittDaten
                    {
-                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, 
+                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, 
                        DisplayName = "Antrag", 
                        IstVoreinstellungsSeite = false, 
                        EfiName = "Antrag"
@@ -405,7 +406,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             item = new WorkFlowSchrittDaten
                    {
-                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Einstellungen, 
+                       WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, 
                        DisplayName = "Abschluss", 
                        IstVoreinstellungsSeite = false, 
                        EfiName = "Abschluss"
@@ -469,7 +470,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
         protected override void SetModulname()
         {
-            Daten.Modulname = Modul.Wertkontorechner.ToString();
+            Daten.Modulname = Modul.BAV_Wertkonto.ToString();
             Log4BT.Applikation = Daten.Modulname;
         }
 
@@ -519,7 +520,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 // Any write error is rethrown as a serialization error, and the text of the inner
                 // exception is kept in the message.
-                throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler_00, BT_ST_Meldung.ErrorSerialisierung_31, string.Format("{0} {1}", Resource.FehlerSerialisierung, ex.Message)));
+                throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ErrorSerialisierung_31, string.Format("{0} {1}", Resource.FehlerSerialisierung, ex.Message)));
             }
             return guid;
         }

@@ -17,6 +17,8 @@ using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -72,7 +74,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             // Unless the main product takes the statutory pension start, the exit
                             // date is reset to Rentenbeginn. The age derived from it below is then
                             // based on that date.
-                            if (produktHaupt.VorgabeRentenbeginn != BT_ST_VorgabeRentenbeginn.GesetzlichRentenbeginn)
+                            if (produktHaupt.VorgabeRentenbeginn != BT_ST_VorgabeRentenbeginn.GesetzlicherRentenbeginn)
                             {
                                 if (VersichertePerson1.Berufstaetigkeit == null)
                                 {
@@ -111,7 +113,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                                 {
                                     VersichertePerson1.Berufstaetigkeit.Betriebsaustritt_DateTime = Rentenbeginn;
                                 }
-                                else if (produktHaupt.VorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.Vollendung)
+                                else if (produktHaupt.VorgabeRentenbeginn == BT_ST_VorgabeRentenbeginn.vollendetesLebensjahr)
                                 {
                                     VersichertePerson1.Berufstaetigkeit.Betriebsaustritt_DateTime = this.DatumBeiAlter(AlterBeiStilllegung.Value);
                                 }
@@ -161,13 +163,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             // call.
                             BT_ST_Finanzierungsform? finanzierungsformNeu = produkt.BAV.Finanzierungsform;
                             this.SetWertZusage(efi); //Da neue Zusagearten auch auf das Entgeltmodell Einfluss haben
-                            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeltumwandlung)
+                            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung)
                             {
                                 // A switch from mixed financing to salary conversion removes the
                                 // employer-paid deposits and keeps the employee ones. Any other
                                 // switch to salary conversion relabels every savings component as
                                 // an employee contribution.
-                                if (finanzierungsformNeu == BT_ST_Finanzierungsform.Mischfinanzierung)
+                                if (finanzierungsformNeu == BT_ST_Finanzierungsform.Mischfinanziert)
                                 {
                                     Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && x.Beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitgeberbeitrag);
                                 }
@@ -182,7 +184,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                                     // This mirrors the salary-conversion branch. Leaving mixed
                                     // financing drops the employee contributions, and any other
                                     // switch relabels everything as employer-paid.
-                                    if (finanzierungsformNeu == BT_ST_Finanzierungsform.Mischfinanzierung)
+                                    if (finanzierungsformNeu == BT_ST_Finanzierungsform.Mischfinanziert)
                                     {
                                         Wertkonto.Ansparbaustein.RemoveAll(x => x.Beitrag.ArtID == (BT_EnumBeitragBasis)BT_EnumBeitragErweitert.Arbeitnehmerbeitrag);
                                     }
@@ -208,24 +210,24 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             {
                                 Beitrag = new BT_Beitrag
                                 {
-                                    Zahlungsweise = BT_ST_Zahlungsweise.Monatlich,
+                                    Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                                     Beginn_DateTime = produkt.Beginn_DateTime,
                                     Ablauf_DateTime = Beitragszahlungsende,
                                     ArtID = Beitragsart
                                 }
                             });
 
-                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Monatlich);
+                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Monatlich_8);
                         }
                         else
                         {
                             // Unticking removes only the monthly payments of the current type. If
                             // a one-off payment remains, the product falls back to yearly and all
                             // remaining contributions are retagged to Beitragsart.
-                            Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && ((BT_Einzahlung)x).Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich && x.Beitrag.ArtID == Beitragsart);
+                            Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && ((BT_Einzahlung)x).Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && x.Beitrag.ArtID == Beitragsart);
                             if (HatEinmalbeitrag)
                             {
-                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(BavProdukt(), BT_ST_Zahlungsweise.Jaehrlich);
+                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(BavProdukt(), BT_ST_Zahlungsweise.Jaehrlich_1);
                                 Wertkonto.Ansparbaustein.Select(x => x.Beitrag).ToList().ForEach(x => x.ArtID = Beitragsart);
                             }
                         }
@@ -239,14 +241,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             {
                                 Beitrag = new BT_Beitrag
                                 {
-                                    Zahlungsweise = BT_ST_Zahlungsweise.Viertel,
+                                    Zahlungsweise = BT_ST_Zahlungsweise.Vierteljaehrlich_4,
                                     Beginn_DateTime = produkt.Beginn_DateTime,
                                     Ablauf_DateTime = Beitragszahlungsende,
                                     ArtID = Beitragsart
                                 }
                             });
 
-                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Viertel);
+                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                             // A quarterly or half-yearly frequency cannot be combined with one-off
                             // entry, so the one-off entry mode is switched off. The monthly case
                             // leaves it unchanged.
@@ -254,10 +256,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         }
                         else
                         {
-                            Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && ((BT_Einzahlung)x).Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Viertel && x.Beitrag.ArtID == Beitragsart);
+                            Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && ((BT_Einzahlung)x).Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && x.Beitrag.ArtID == Beitragsart);
                             if (HatEinmalbeitrag)
                             {
-                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(BavProdukt(), BT_ST_Zahlungsweise.Jaehrlich);
+                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(BavProdukt(), BT_ST_Zahlungsweise.Jaehrlich_1);
                                 Wertkonto.Ansparbaustein.Select(x => x.Beitrag).ToList().ForEach(x => x.ArtID = Beitragsart);
                             }
                         }
@@ -271,22 +273,22 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             {
                                 Beitrag = new BT_Beitrag
                                 {
-                                    Zahlungsweise = BT_ST_Zahlungsweise.Halb,
+                                    Zahlungsweise = BT_ST_Zahlungsweise.Halbjaehrlich_2,
                                     Beginn_DateTime = produkt.Beginn_DateTime,
                                     Ablauf_DateTime = Beitragszahlungsende,
                                     ArtID = Beitragsart
                                 }
                             });
 
-                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Halb);
+                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Halbjaehrlich_2);
                             Einmalbeitragseingabe = false;
                         }
                         else
                         {
-                            Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && ((BT_Einzahlung)x).Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halb && x.Beitrag.ArtID == Beitragsart);
+                            Wertkonto.Ansparbaustein.RemoveAll(x => x is BT_Einzahlung && ((BT_Einzahlung)x).Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && x.Beitrag.ArtID == Beitragsart);
                             if (HatEinmalbeitrag)
                             {
-                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(BavProdukt(), BT_ST_Zahlungsweise.Jaehrlich);
+                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(BavProdukt(), BT_ST_Zahlungsweise.Jaehrlich_1);
                                 Wertkonto.Ansparbaustein.Select(x => x.Beitrag).ToList().ForEach(x => x.ArtID = Beitragsart);
                             }
 
@@ -303,17 +305,17 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             {
                                 Beitrag = new BT_Beitrag
                                 {
-                                    Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich,
+                                    Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1,
                                     Beginn_DateTime = produkt.Beginn_DateTime,
                                     Ablauf_DateTime = Beitragszahlungsende,
                                     ArtID = Beitragsart
                                 }
                             });
-                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Jaehrlich);
+                            BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Jaehrlich_1);
 
                             // Every contribution on the product is forced to yearly as well as the
                             // new savings entry.
-                            produkt.Beitrag.ForEach(x => x.Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich);
+                            produkt.Beitrag.ForEach(x => x.Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1);
                         }
                         else
                         {
@@ -333,16 +335,16 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             // one-off can be combined only with those.
                             Wertkonto.Ansparbaustein.RemoveAll(x => (x.Beitrag != null
                                 && x.Beitrag.ArtID != BT_EnumBeitragErweitert.Arbeitgeberbeitrag
-                                && (istEinmalbeitrag(x.Beitrag) || x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Viertel || x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halb)));
+                                && (istEinmalbeitrag(x.Beitrag) || x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 || x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2)));
                             Einmalbeitragseingabe = true;
                             if (NurEinmalbeitragMoeglich)
                             {
-                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Einmalig);
+                                BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Einmalig_6);
                             }
                             else
                                 if (Wertkonto.Ansparbaustein.All(x => istEinmalbeitrag(x.Beitrag)))
                                 {
-                                    BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Jaehrlich);
+                                    BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, BT_ST_Zahlungsweise.Jaehrlich_1);
                                 }
                         }
                         else
@@ -356,7 +358,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         // This runs for both answers. Employer contributions are always marked as
                         // one-off after this field.
                         Wertkonto.Ansparbaustein.Where(x => x.Beitrag != null && x.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag).Select(x => x.Beitrag).ToList().
-                            ForEach(x => x.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig);
+                            ForEach(x => x.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6);
                         break;
                     #endregion
 
@@ -366,7 +368,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             // An amount is stored only if the matching frequency entry exists. The
                             // frequency checkbox field must therefore be processed before its
                             // amount field, or the amount is silently dropped.
-                            BT_Ansparbaustein monatlichErfassen = Wertkonto.Ansparbaustein.FirstOrDefault(x => x is BT_Einzahlung && x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich && x.Beitrag.ArtID == Beitragsart);
+                            BT_Ansparbaustein monatlichErfassen = Wertkonto.Ansparbaustein.FirstOrDefault(x => x is BT_Einzahlung && x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && x.Beitrag.ArtID == Beitragsart);
                             if (monatlichErfassen != null)
                             {
                                 monatlichErfassen.Beitrag.Betrag = efi.WertDezimal();
@@ -375,7 +377,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         break;
                     case "ZahlweiseViertel":
                         {
-                            BT_Ansparbaustein vierteljaehrlichErfassen = Wertkonto.Ansparbaustein.FirstOrDefault(x => x is BT_Einzahlung && x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Viertel && x.Beitrag.ArtID == Beitragsart);
+                            BT_Ansparbaustein vierteljaehrlichErfassen = Wertkonto.Ansparbaustein.FirstOrDefault(x => x is BT_Einzahlung && x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && x.Beitrag.ArtID == Beitragsart);
                             if (vierteljaehrlichErfassen != null)
                             {
                                 vierteljaehrlichErfassen.Beitrag.Betrag = efi.WertDezimal();
@@ -384,7 +386,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         break;
                     case "ZahlweiseHalb":
                         {
-                            BT_Ansparbaustein halbjaehrlichErfassen = Wertkonto.Ansparbaustein.FirstOrDefault(x => x is BT_Einzahlung && x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halb && x.Beitrag.ArtID == Beitragsart);
+                            BT_Ansparbaustein halbjaehrlichErfassen = Wertkonto.Ansparbaustein.FirstOrDefault(x => x is BT_Einzahlung && x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && x.Beitrag.ArtID == Beitragsart);
                             if (halbjaehrlichErfassen != null)
                             {
                                 halbjaehrlichErfassen.Beitrag.Betrag = efi.WertDezimal();

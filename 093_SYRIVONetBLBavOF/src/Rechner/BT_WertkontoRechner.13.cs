@@ -71,11 +71,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 case "ZahlweiseMonatlichJaNein":
                     // Only deposits with a Beitrag whose ArtID equals the current Beitragsart
                     // count; deposits of another contribution type do not switch the frequency on.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.privat_monatlich_am_Monatsende && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
                 case "ZahlweiseViertelJaNein":
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.privat_vierteljaehrlich && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
                 case "ZahlweiseHalbJaNein":
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.privat_halbjahrlich && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Any((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart);
                 case "ZahlweiseJaehrlichJaNein":
                     // Yearly payment counts as selected whenever a yearly deposit exists, without
                     // the Beitragsart filter used for the other frequencies.
@@ -86,15 +86,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // Unlike the JaNein cases, First throws when no matching deposit exists, so
                     // this key must only be read when ZahlweiseMonatlichJaNein is true for the
                     // same Beitragsart.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.privat_monatlich_am_Monatsende && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
                 case "ZahlweiseViertel":
                     // Throws like the monthly case when no quarterly deposit with this Beitragsart
                     // exists; read only after ZahlweiseViertelJaNein is true.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.privat_vierteljaehrlich && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
                 case "ZahlweiseHalb":
                     // Throws when no half-yearly deposit with this Beitragsart exists; read only
                     // after ZahlweiseHalbJaNein is true.
-                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.privat_halbjahrlich && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
+                    return Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().First((BT_Einzahlung x) => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 && (BT_EnumItem)x.Beitrag.ArtID == (BT_EnumItem)Beitragsart).Beitrag.Betrag;
                 case "ZahlweiseJaehrlich":
                     // Not null-guarded: Jahresbeitrag must be set, which ZahlweiseJaehrlichJaNein
                     // reports.
@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     {
                         // Only the first early-retirement withdrawal is used; further entries of
                         // the same kind are ignored by every key below.
-                        BT_GeplanteEntnahme vre2 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.VorgezogenerRuhestand);
+                        BT_GeplanteEntnahme vre2 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
                         // The percentage is returned as a whole number; Convert.ToInt32 rounds to
                         // even, so 12.5 gives 12 and 13.5 gives 14.
                         decimal? prozent2 = vre2?.Prozent;
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     }
                 case "vorzRuheAlter":
                     {
-                        BT_GeplanteEntnahme vre = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.VorgezogenerRuhestand);
+                        BT_GeplanteEntnahme vre = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
                         if (vre?.Zeitraum != null)
                         {
                             // The age is taken at the start of the withdrawal period; the end date
@@ -219,7 +219,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         return null;
                     }
                 case "vorzRuheJaNein":
-                    return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.VorgezogenerRuhestand);
+                    return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.VorzeitigerRuhestand);
                 case "stoerfallJaNein":
                     return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Teilkapitalentnahme);
                 case "stoerfallKapital":
@@ -228,12 +228,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         return stoerfall?.Betrag;
                     }
                 case "sabbaticalJaNein":
-                    return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Freistellung);
+                    return Wertkonto.GeplanteEntnahme.Any((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                 case "arbfreieZeitVon":
                     {
                         // The sabbatical keys all read the first Freistellung entry, so start, end
                         // and share always come from the same withdrawal.
-                        BT_GeplanteEntnahme affz4 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Freistellung);
+                        BT_GeplanteEntnahme affz4 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                         if (affz4?.Zeitraum != null)
                         {
                             return affz4.Zeitraum.Von_DateTime;
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     }
                 case "arbfreieZeitBis":
                     {
-                        BT_GeplanteEntnahme affz3 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Freistellung);
+                        BT_GeplanteEntnahme affz3 = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                         if (affz3?.Zeitraum != null)
                         {
                             return affz3.Zeitraum.Bis_DateTime;
@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     }
                 case "arbfreieZeitEntnahme":
                     {
-                        BT_GeplanteEntnahme affz = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.Freistellung);
+                        BT_GeplanteEntnahme affz = Wertkonto.GeplanteEntnahme.FirstOrDefault((BT_GeplanteEntnahme x) => x.ArtID == BT_ST_EntnahmeArt.ArbeitsfreieZeit);
                         // Rounded to a whole percentage like the early-retirement share, so 37.5
                         // gives 38.
                         decimal? prozent3 = affz?.Prozent;

@@ -129,17 +129,17 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					BT_Kommunikationsverbindung kommunikationsverbindung = Arbeitgeber.Kommunikationsverbindung
 					                                                          .FirstOrDefault(
 						                                                          x =>
-						                                                          x.ArtID == BT_ST_Kommunikationstyp._1 ||
-						                                                          x.ArtID == BT_ST_Kommunikationstyp._2);
+						                                                          x.ArtID == BT_ST_Kommunikationstyp.Telefon ||
+						                                                          x.ArtID == BT_ST_Kommunikationstyp.Telefax_40);
 					if (null != kommunikationsverbindung)
 					{
 						// The returned strings are option keys of the selection field, not display
 						// texts, so they must match its keys exactly.
 						switch (kommunikationsverbindung.ArtID)
 						{
-							case BT_ST_Kommunikationstyp._1:
+							case BT_ST_Kommunikationstyp.Telefon:
 								return "TelefonnummerGeschaeftlich_20";
-							case BT_ST_Kommunikationstyp._2:
+							case BT_ST_Kommunikationstyp.Telefax_40:
 								return "TelefonnummerMobil_30";
 						}
 					}
@@ -148,14 +148,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					kommunikationsverbindung = Arbeitgeber.Kommunikationsverbindung
 					                                      .FirstOrDefault(
 						                                      x =>
-						                                      x.ArtID == BT_ST_Kommunikationstyp._1 ||
-						                                      x.ArtID == BT_ST_Kommunikationstyp._2);
+						                                      x.ArtID == BT_ST_Kommunikationstyp.Telefon ||
+						                                      x.ArtID == BT_ST_Kommunikationstyp.Telefax_40);
 					if (null != kommunikationsverbindung)
 						return kommunikationsverbindung.Kommunikationsadresse;
 					return null;
 				case "EMail":
 					kommunikationsverbindung = Arbeitgeber.Kommunikationsverbindung
-					                                      .FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp._8);
+					                                      .FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp.EMail_50);
 					if (null != kommunikationsverbindung)
 						return kommunikationsverbindung.Kommunikationsadresse;
 					return null;
@@ -252,45 +252,45 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					return BeratungsbogenArbeitgeber.BestehendesWertkonto.VereinbarungAltersteilzeit;
 					
 				case "bestehendesZeitwertkonto":
-					return GetWertWunsch(BT_ST_Wunsch._1);
+					return GetWertWunsch(BT_ST_Wunsch.BehalteBestehendesWertkonto);
 				case "wertkontoArbeitgeberleistung":
-					return GetWertWunsch(BT_ST_Wunsch._5);
+					return GetWertWunsch(BT_ST_Wunsch.BeitragsbeteiligungAgVb);
 				case "ueberpruefung":
-					return GetWertWunsch(BT_ST_Wunsch._9);
+					return GetWertWunsch(BT_ST_Wunsch.Ueberpruefung);
 				case "installationWertkonto":
-					return GetWertWunsch(BT_ST_Wunsch._17);
+					return GetWertWunsch(BT_ST_Wunsch.InstallationWertkonto);
 				case "vorzeitigerRuhestand":
-					return GetWertWunsch(BT_ST_Wunsch._19);
+					return GetWertWunsch(BT_ST_Wunsch.VorzeitigerRuhestand);
 				case "rueckdeckungAltersteilzeit":
-					return GetWertWunsch(BT_ST_Wunsch._18);
+					return GetWertWunsch(BT_ST_Wunsch.RueckdeckungAltersteilzeit);
 
 				case "geplAnslaufendeGehaltsteile":
 					// The field order differs from the enum order (_1, _3, _2, _5, _4, _0). Each
 					// key is tied to a specific enum value, not to its position.
-					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens._1);
+					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens.LaufendeGehaltsteile);
 				case "geplAnsTantiemenBonifikation":
-					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens._3);
+					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens.Tantiemen);
 				case "geplAnsSonderzahlungen":
-					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens._2);
+					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens.Sonderzahlungen);
 				case "geplAnsUrlaubstage":
-					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens._5);
+					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens.Urlaubstage);
 				case "geplAnsUeberstunden":
-					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens._4);
+					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens.Ueberstunden);
 				case "geplAnsArbeitgeberzuschuss":
-					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens._0);
+					return BeratungsbogenArbeitgeber.ArtDesAnsparens.Contains(BT_ST_ArtDesAnsparens.Arbeitgeberzuschuss);
 
 				case "zahlweiseMonatlich":
 					// Payment modes work the same way: one checkbox per enum value, true when the
 					// mode is in the list.
-					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise._5);
+					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise.Monatlich_8);
 				case "zahlweiseVierteljaehrlich":
-					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise._2);
+					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise.Vierteljaehrlich_4);
 				case "zahlweiseHalbjaehrlich":
-					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise._1);
+					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise.Halbjaehrlich_2);
 				case "zahlweiseJaehrlich":
-					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise._0);
+					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise.Jaehrlich_1);
 				case "zahlweiseEinmalig":
-					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise._4);
+					return BeratungsbogenArbeitgeber.Zahlweisen.Contains(BT_ST_Zahlungsweise.Einmalig_6);
 				case "entsparenVorzRuhe":
 					return BeratungsbogenArbeitgeber.EntsparenVorzeitigerRuhestand;
 				case "entsparenSabbatical":
@@ -313,11 +313,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					// _0 give no selection.
 					switch (BeratungsbogenArbeitgeber.RegelungNeueBav.FirstOrDefault())
 					{
-						case BT_ST_RegelungBav._1:
+						case BT_ST_RegelungBav.Einzelzusage:
 							return "AWEeinzelvereinbarung";
-						case BT_ST_RegelungBav._3:
+						case BT_ST_RegelungBav.Versorgungsordnung:
 							return "AWEversorgungsordnung";
-						case BT_ST_RegelungBav._0:
+						case BT_ST_RegelungBav.Betriebsvereinbarung:
 							return "AWEbetriebsvereinbarung";
 						default:
 							return null;
@@ -327,27 +327,27 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					// The second argument separates the employer-side explanations (true) from the
 					// employee-side ones (false). The same code _46 is queried on both sides, for
 					// stoerfaelle and for beendigungStoerfall.
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._20, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dInsolvenz, true);
 				case "einzelheitenWertkonto":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._45, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.ArtDerObjekte_45, true);
 				case "svLuft":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._41, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dSvLabsEr, true);
 				case "insolvenzsicherungSVBeitrag":
 					return BeratungsbogenArbeitgeber.InsolvenzsicherungSVBeitrag;
 				case "insolvenzsicherungTreuhandmodell":
 					return BeratungsbogenArbeitgeber.InsolvenzsicherungTreuhandmodell;
 				case "gebuehrenordnung":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._38, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dGebO, true);
 				case "stoerfaelle":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._46, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dStoerfall, true);
 				case "bilanzielleAuswirkungen":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._44, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dBilaAusw, true);
 				case "werterhaltungsgarantie":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._43, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.DesVerbleibens_43, true);
 				case "gesetzlicheVorgaben":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._39, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dGesetzlVorg, true);
 				case "kostenKapitalanlage":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._9, true);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.Verwaltung_9, true);
 				case "weitereBesonderheiten":
 					return BeratungsbogenArbeitgeber.WeitereVereinbarungen;
 				case "treuhandvertragVon":
@@ -360,7 +360,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					BT_Empfehlung empfehlung = BeratungsbogenArbeitgeber.Empfehlung.FirstOrDefault();
 					BT_GrundContra grund = null;
 					if (null != empfehlung)
-						grund = empfehlung.Grund.OfType<BT_GrundContra>().FirstOrDefault(x => x.ArtID == BT_ST_GrundContra._0);
+						grund = empfehlung.Grund.OfType<BT_GrundContra>().FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.GrundMeinungAbweichung_0);
 					if (null != grund)
 						return grund.Beschreibung;
 					return null;
@@ -397,24 +397,24 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 					return BeratungsbogenArbeitnehmer.FolgeTermin_DateTime;
 
 				case "rahmenbedingungen":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._40, false);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dRahmenbedWk, false);
 				case "wertkontoSTSVfrei":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._26, false);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.WertguthabenBasiertAufBruttolohn_26, false);
 				case "AuswirkungenSozVersFreiheit":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._2, false);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dAuswirkungen, false);
 				case "beendigungStoerfall":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._46, false);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dStoerfall, false);
 				case "stoerfallFolgearbeitgeber":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._47, false);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dKapitaluebert, false);
 				case "vererbbarkeit":
-					return GetWertErlaeuterung(BT_ST_Erlaeuterung._42, false);
+					return GetWertErlaeuterung(BT_ST_Erlaeuterung.dKapVererb, false);
 
 				// Same lookup as the employer case, applied to the employee record.
 				case "entgegenEmpfehlungVermitterAN":
 					empfehlung = BeratungsbogenArbeitnehmer.Empfehlung.FirstOrDefault();
 					grund = null;
 					if (null != empfehlung)
-						grund = empfehlung.Grund.OfType<BT_GrundContra>().FirstOrDefault(x => x.ArtID == BT_ST_GrundContra._0);
+						grund = empfehlung.Grund.OfType<BT_GrundContra>().FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.GrundMeinungAbweichung_0);
 					if (null != grund)
 						return grund.Beschreibung;
 					return null;

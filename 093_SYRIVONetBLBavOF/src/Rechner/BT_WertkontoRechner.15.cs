@@ -17,6 +17,8 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumVorgabeBerechnungErweitert;
 
 
 
@@ -54,7 +56,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // x.Beitrag is dereferenced without a null test, so every BT_Einzahlung passed in must
             // carry a contribution. The MitBeitrag variants below tolerate a missing contribution.
             return x is BT_Einzahlung &&
-                   x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise._5_Monatlich &&
+                   x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 &&
                    x.Beitrag.ArtID == Beitragsart;
         }
 
@@ -78,7 +80,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         private bool IstVierteljaehrlicheEinzahlung(BT_Ansparbaustein x)
         {
             return x is BT_Einzahlung &&
-                   x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise._2_Vierteljährlich &&
+                   x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 &&
                    x.Beitrag.ArtID == Beitragsart;
         }
 
@@ -102,7 +104,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         private bool IstHalbjaehrlicheEinzahlung(BT_Ansparbaustein x)
         {
             return x is BT_Einzahlung &&
-                   x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise._1_Halbjährlich &&
+                   x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 &&
                    x.Beitrag.ArtID == Beitragsart;
         }
 
@@ -142,7 +144,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // the nullable frequency is cast, so the cast cannot fail.
             return x is BT_Einzahlung &&
                    x.Beitrag?.Zahlungsweise != null &&
-                   (BT_ST_Zahlungsweise)x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise._5_Monatlich &&
+                   (BT_ST_Zahlungsweise)x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8 &&
                    x.Beitrag.ArtID == Beitragsart;
         }
 
@@ -150,7 +152,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
             return x is BT_Einzahlung &&
                    x.Beitrag?.Zahlungsweise != null &&
-                   (BT_ST_Zahlungsweise) x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise._2_Vierteljährlich &&
+                   (BT_ST_Zahlungsweise) x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4 &&
                    x.Beitrag.ArtID == Beitragsart;
         }
 
@@ -158,7 +160,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
             return x is BT_Einzahlung &&
                    x.Beitrag?.Zahlungsweise != null &&
-                   (BT_ST_Zahlungsweise) x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise._1_Halbjährlich &&
+                   (BT_ST_Zahlungsweise) x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2 &&
                    x.Beitrag.ArtID == Beitragsart;
         }
 
@@ -253,8 +255,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 Schluessel = "ueberschriftArbeitsverhaeltnis",
                 AnzeigeText = "Arbeitsverhältnis",
-                Kennzeichen = BT_Kennzeichen.ButtonUeberschrift |
-                                  BT_Kennzeichen.LinieUnten
+                Kennzeichen = BT_Kennzeichen.Ueberschrift |
+                                  BT_Kennzeichen.KopfDuennerStrich
             };
 
             internal static BT_ErfassungsfeldInfo<decimal?> AktuellesGehalt
@@ -348,7 +350,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                 // Wenn der Benutzer nur einen Vertrag erfassen darf, muss dieser vorausgewählt und gesperrt werden.
                 if (result.AuswahlListe.Count == 1)
-                    result.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+                    result.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 
                 return result;
             }
@@ -378,7 +380,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         BT_TarifstufeInfo.Mitarbeiter.AuswahlEintrag()
                     };
 
-                    result.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+                    result.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 
                     return result;
                 }
@@ -473,8 +475,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 Schluessel = "ZahlweiseUeberschrift",
                 AnzeigeText = "Zahlweise",
-                Kennzeichen = BT_Kennzeichen.ButtonUeberschrift |
-                                  BT_Kennzeichen.LinieUnten
+                Kennzeichen = BT_Kennzeichen.Ueberschrift |
+                                  BT_Kennzeichen.KopfDuennerStrich
             };
 
 
@@ -517,7 +519,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         // L − 0.01, which keeps the remaining salary a cent above L. If gross is
                         // at or below L plus 0.01, Max falls to or below zero, under the Min of
                         // 25.
-                        result.Max = einkommen.Bruttomonatseinkommen.Value - BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(termin.Value, BT_ST_Zahlungsweise._5_Monatlich) - (decimal)0.01;
+                        result.Max = einkommen.Bruttomonatseinkommen.Value - BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(termin.Value, BT_ST_Zahlungsweise.Monatlich_8) - (decimal)0.01;
                     }
                 }
 

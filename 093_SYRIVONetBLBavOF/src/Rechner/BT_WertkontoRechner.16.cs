@@ -312,7 +312,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 var efi = new BT_ErfassungsfeldInfo<Int32?>
                 {
                     Schluessel = WERTKONTO_BIS_ALTER_JAHRE,
-                    Kennzeichen = BT_Kennzeichen.MinWert0,
+                    Kennzeichen = BT_Kennzeichen.Number,
                     UpdateNoetig = true,
                 };
                 efi.AddTo(efiMeinWert, GetMethode);
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 efi = new BT_ErfassungsfeldInfo<Int32?>
                 {
                     Schluessel = WERTKONTO_BIS_ALTER_MONATE,
-                    Kennzeichen = BT_Kennzeichen.MinWert0,
+                    Kennzeichen = BT_Kennzeichen.Number,
                 };
                 // The order of attachment is the same as in EfiAbgekuerzteBeitragszahldauer, years
                 // first and months second.

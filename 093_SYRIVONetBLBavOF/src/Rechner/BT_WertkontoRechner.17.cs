@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 Schluessel = LOHNSTEUERKLASSE,
                 AnzeigeText = "Lohnsteuerklasse",
-                Kennzeichen = BT_Kennzeichen.Man_n_dat,
+                Kennzeichen = BT_Kennzeichen.Pflichtfeld,
                 AuswahlListe = new List<BT_AuswahlEintrag<string>>() 
                 {
                     new BT_AuswahlEintrag<string>(BT_ST_Lohnsteuerklasse.I.ToString(),"I"),
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 Schluessel = "interesseWeitereThemenbereiche",
                 AnzeigeText = "Es besteht Interesse an einem weiteren Termin zu folgenden Themenbereichen:",
-                Kennzeichen = BT_Kennzeichen.pflicht_Man_n_dat | BT_Kennzeichen.Rahmen,
+                Kennzeichen = BT_Kennzeichen.Pflichtfeld | BT_Kennzeichen.MitRahmen,
             };
 
             internal static BT_ErfassungsfeldInfo<bool?> EfiInteresseLebensversicherung = new BT_ErfassungsfeldInfo<bool?>

@@ -120,7 +120,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 case "Produkt":
                     info = GetTabDatenWertkonto(pruefen);
                     PruefungenTabWertkonto(info);
-                    info.Kennzeichen = BT_Kennzeichen.KeyTabFull;
+                    info.Kennzeichen = BT_Kennzeichen.UeberDieGanzeBreite;
                     break;
                 case "Analyse":
                     info = GetTabSteuer();

@@ -228,7 +228,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 						// The subsidised-agreement question appears only when the wish for a
 						// working-time account agreement is exactly true. A null wish hides it the
 						// same way false does.
-						if (GetWertWunsch(BT_ST_Wunsch.WertkontoVereinbarung) == true)
+						if (GetWertWunsch(BT_ST_Wunsch.InstallationWertkonto) == true)
 						{
 							POOL.EfiWertkontovereinbarungBezuschusst.AddTo(F_installationWertkonto, GetWertBeratungsbogen);
 						}
@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 						// the confirmation-strategy flag, and its value is read with GetWert, not
 						// from the advice form.
 						var tarifstufe = BAV.Tarifstufe(BavProdukt(), AktuellerBenutzer);
-						tarifstufe.AddKennzeichen(BT_Kennzeichen.StrategieBestätigung);
+						tarifstufe.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 						tarifstufe.AddTo(F_installationWertkonto, GetWert);
 
 						POOL.EfiWertkontenModell.AddTo(F_installationWertkonto, GetWertBeratungsbogen);
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 						var gebDat = BAV_F.GebDat(false);
 						// The birth date carries the same confirmation flag as the tariff level,
 						// so a change to it has to be confirmed.
-						gebDat.AddKennzeichen(BT_Kennzeichen.StrategieBestätigung);
+						gebDat.AddKennzeichen(BT_Kennzeichen.NachfrageErforderlich);
 						gebDat.AddTo(F_gespraechsteilnehmerAN, GetWert);
 						// Job title, like the attachment field, is written back through SetWert
 						// with improve.

@@ -15,6 +15,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -70,11 +71,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             container.KindInfos.AddRange(HoleAngebotErfassungsfelder());
             info = container.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeAngebotsausgabe");
-            if (info != null) info.AddKennzeichen(BT_Kennzeichen.GruppeAngebotAntrag);
+            if (info != null) info.AddKennzeichen(BT_Kennzeichen.Expander);
             // This dereferences info even when the previous lookup found nothing, so a missing
             // "GruppeAngebotsausgabe" group throws here.
             info = info.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeAngebotAntrag");
-            if (info != null) info.AddKennzeichen(BT_Kennzeichen.GruppeAngebotAntrag);
+            if (info != null) info.AddKennzeichen(BT_Kennzeichen.Expander);
 
             return container;
         }

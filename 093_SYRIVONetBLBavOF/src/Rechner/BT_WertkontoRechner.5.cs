@@ -194,12 +194,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 // If any building block pays on inception, both the total entry and the entry of
                 // the chosen premium type get the same sum.
-                if (Wertkonto.Ansparbaustein.Select(x => x.Beitrag).Any(x => x.Zahlungsweise == BT_ST_Zahlungsweise.Einlösung) == true)
+                if (Wertkonto.Ansparbaustein.Select(x => x.Beitrag).Any(x => x.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) == true)
                 {
                     bavp.Beitrag.Clear();
                     //
-                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = BT_ST_Zahlungsweise.Einlösung, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
-                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = (BT_EnumBeitragBasis)Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einlösung, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
+                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
+                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = (BT_EnumBeitragBasis)Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
                 }
                 else
                 {
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     ArtID = BT_EnumBeitragErweitert.Zuzahlung,
                     Betrag = summeBeitrag,
-                    Zahlungsweise = BT_ST_Zahlungsweise.Einlösung,
+                    Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                     Erhebung = zuz,
                 };
                 // The top-up goes to the main insurance, not to bavp.Beitrag, so the Clear above

@@ -66,11 +66,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
                 else if (NurEinmalbeitragMoeglich)
                 {
-                    wertkonto.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einzelzahlung_04;
+                    wertkonto.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
                 }
                 else
                 {
-                    wertkonto.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_00;
+                    wertkonto.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                 }
             }
             hauptpositionsversicherung.GewuenschteZahlungsweise = wertkonto.GewuenschteZahlungsweise;
@@ -123,16 +123,16 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // Months per payment period; any other payment mode leaves this null.
             switch (produkt.GewuenschteZahlungsweise.Value)
             {
-                case BT_ST_Zahlungsweise.Monatlich_05:
+                case BT_ST_Zahlungsweise.Monatlich_8:
                     monate = 1;
                     break;
-                case BT_ST_Zahlungsweise.Quartalsweise_02:
+                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     monate = 3;
                     break;
-                case BT_ST_Zahlungsweise.Halbjaehrlich_01:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     monate = 6;
                     break;
-                case BT_ST_Zahlungsweise.Jaehrlich_00:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     monate = 12;
                     break;
             }
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             // For own contributions the first two employer contributions are combined into one,
             // and the first two payments are reduced to one.
-            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Eigenbeitrag_02)
+            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Eigene_Beitraege)
             {
                 //entferne Eigenbeiträge aus Beitragsliste
                 BT_Beitrag ag1 = null;

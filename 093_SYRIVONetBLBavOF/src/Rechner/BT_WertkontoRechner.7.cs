@@ -14,6 +14,8 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BasisOF;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
 #endregion
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
@@ -174,12 +176,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			// with any other duration is treated as regular.
 			return
 				beitragObj != null &&
-				((beitragObj.Zahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag &&
+				((beitragObj.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 &&
 				  beitragObj.Dauer != null &&
 				  (beitragObj.Dauer.LaufzeitJahre == null ||
 				   beitragObj.Dauer.LaufzeitJahre == 0) &&
 				  beitragObj.Dauer.LaufzeitMonate == 1) ||
-				 beitragObj.Zahlungsweise == BT_ST_Zahlungsweise.NurEinmalBeitrag);
+				 beitragObj.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
 		}
 
 		#region EINMALBEITRAG
@@ -201,11 +203,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			{
 				if(NurEinmalbeitragMoeglich)
 				{
-					beitrag.Zahlungsweise = BT_ST_Zahlungsweise.NurEinmalBeitrag;
+					beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
 				}
 				else
 				{
-					beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalbeitrag;
+					beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
 					beitrag.Dauer = DauerEinmalbeitrag;
 					beitrag.Erhebung = ErhebungszeitraumEinmalbeitrag;
 				}
@@ -213,11 +215,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 				beitrag.ArtID = Beitragsart;
 			}
 			else if(ansparbausteinFortlaufend.Beitrag.Zahlungsweise ==
-			        BT_ST_Zahlungsweise.Unregelmaessig ||
+			        BT_ST_Zahlungsweise.Sonstiges_5 ||
 			        ansparbausteinFortlaufend.Beitrag.Zahlungsweise ==
-			        BT_ST_Zahlungsweise.Einmalbeitrag)
+			        BT_ST_Zahlungsweise.Einmalig_6)
 			{
-				beitrag.Zahlungsweise = BT_ST_Zahlungsweise.NurEinmalBeitrag;
+				beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
 				beitrag.ArtID = BT_EnumBeitragErweitert.Zuzahlung;
 				beitrag.Beginn_DateTime = bavProdukt.Beginn_DateTime;
 			}
@@ -365,7 +367,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 				switch(bavProdukt.GewuenschteZahlungsweise
 					)
 				{
-					case BT_ST_Zahlungsweise.Einmalbeitrag:
+					case BT_ST_Zahlungsweise.Einmalig_6:
 						// For a single premium, the months field does not count, so 0 years and 11
 						// months is still rejected.
 						if(zahldauerJahre.Wert < 1)
@@ -390,7 +392,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 							zahldauerMonate.UpdateNoetig = false;
 						}
 						break;
-					case BT_ST_Zahlungsweise.Jaehrlich:
+					case BT_ST_Zahlungsweise.Jaehrlich_1:
 						// The minimum duration matches one payment interval. Any value of one year
 						// or more passes, whatever the months are.
 						if(zahldauerJahre.Wert == 0 && zahldauerMonate.Wert < 3)
@@ -415,7 +417,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 							zahldauerMonate.UpdateNoetig = false;
 						}
 						break;
-					case BT_ST_Zahlungsweise.Halbjaehrlich:
+					case BT_ST_Zahlungsweise.Halbjaehrlich_2:
 						if(zahldauerJahre.Wert == 0 && zahldauerMonate.Wert < 6)
 						{
 							// Fehlermeldungen anhaengen

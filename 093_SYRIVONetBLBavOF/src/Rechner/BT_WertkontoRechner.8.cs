@@ -196,7 +196,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         .ToList()
         .ForEach(x =>
         {
-          ((BT_Nettoeinkommen)x).Zeitraum = BT_ST_Zahlungsweise.monatlich;
+          ((BT_Nettoeinkommen)x).Zeitraum = BT_ST_Zahlungsweise.Monatlich_8;
         });
 
       // The downstream tax analysis runs only on request.
@@ -229,11 +229,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
           beitrag.Erhebung = ErhebungszeitraumEinmalbeitrag;
           beitrag.Dauer = DauerEinmalbeitrag;
-          beitrag.Zahlungsweise = BT_ST_Zahlungsweise.einmalig;
+          beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
         }
 
-        produkt.Beitrag.ForEach(x=> x.Zahlungsweise = BT_ST_Zahlungsweise.einmalig);
-        produkt.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.einmalig;
+        produkt.Beitrag.ForEach(x=> x.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6);
+        produkt.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
         produkt.Variante = versicherung.Variante= null;
         versicherung.Bezeichnung = tarif;
 

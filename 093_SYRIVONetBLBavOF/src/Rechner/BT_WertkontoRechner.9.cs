@@ -23,6 +23,8 @@ using SYRIVO.Net.BL.LebenTOP;
 using SYRIVO.Net.BL.SteuerRechner;
 
 using SYRIVO.Net.BL.Benutzerverwaltung;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -163,7 +165,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 x2.Beitrag.Beginn_DateTime = this.BavProdukt().Beginn_DateTime;
                 if (HatLaufendenBeitrag == true) { x2.Beitrag.Dauer = BT_DMErweiterungen.Differenz(x2.Beitrag.Beginn_DateTime, x2.Beitrag.Ablauf_DateTime); }
                 else { x2.Beitrag.Dauer = this.DauerEinmalbeitrag; }
-                x2.Beitrag.Zahlungsweise = (waehrungsBeitrag != null) ? waehrungsBeitrag.Zahlungsweise : BT_ST_Zahlungsweise.Einmalzahlung;
+                x2.Beitrag.Zahlungsweise = (waehrungsBeitrag != null) ? waehrungsBeitrag.Zahlungsweise : BT_ST_Zahlungsweise.Einmalig_6;
                 // to keep order...
                 this.Wertkonto.Ansparbaustein.Add(x2);
             }
@@ -173,7 +175,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// Only the purely employer-financed form counts as an employer contribution. Every other
         /// financing form is treated as an employee contribution.
         /// </summary>
-        internal BT_EnumBeitragErweitert Beitragsart { get { return (BavProdukt().BAV.Finanzierungsform == BT_ST_Finanzierungsform._0_reine_ArbG_finanzierte_Versorgung_P1) ? BT_EnumBeitragErweitert.Arbeitgeberbeitrag : BT_EnumBeitragErweitert.Arbeitnehmerbeitrag; } }
+        internal BT_EnumBeitragErweitert Beitragsart { get { return (BavProdukt().BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert) ? BT_EnumBeitragErweitert.Arbeitgeberbeitrag : BT_EnumBeitragErweitert.Arbeitnehmerbeitrag; } }
 
         internal BT_Einkommen Einkommen
         {

@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                 // The limit for marginal employment is taken at the product start date without a
                 // payment mode and is compared with each withdrawal amount.
-                decimal JAE = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(beginn, BT_ST_Zahlungsweise.ohneZahlweise);
+                decimal JAE = BT_Steuergroessen.GeringfuegigBeschaeftigtGrenze(beginn, BT_ST_Zahlungsweise.Ohne_05);
 
 
                 // && binds tighter than ||, so each withdrawal is only checked when it exists. An
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 if (ruhestandEntnahme != null && ruhestandEntnahme.Betrag <= JAE
                     || startEntnahme != null && startEntnahme.Betrag <= JAE)
                 {
-                    Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, default(BT_ST_Meldung), "Die Höhe der Entsparung darf nicht niedriger als " + JAE + " Euro sein, damit kein geringfügiges Arbeitsverhältnis entsteht."));
+                    Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), "Die Höhe der Entsparung darf nicht niedriger als " + JAE + " Euro sein, damit kein geringfügiges Arbeitsverhältnis entsteht."));
                 }
 
 
@@ -135,7 +135,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     if (startEntnahme.Zeitraum.Von_DateTime.HasValue
                         && startEntnahme.Zeitraum.Von_DateTime.Value.Date == startEntnahme.Zeitraum.Bis_DateTime.Value.Date)
                     {
-                        Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null, "Die Arbeitsfreie Zeit ist mit den erfassten Daten nicht möglich."));
+                        Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Die Arbeitsfreie Zeit ist mit den erfassten Daten nicht möglich."));
                         EntsparungArtInspFrei = true;
                     }
                     else
@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             if (startEntnahme.Zeitraum.Bis_DateTime.Value.Year != myStartEntnahme.Zeitraum.Bis_DateTime.Value.Year
                                 || startEntnahme.Zeitraum.Bis_DateTime.Value.Month != myStartEntnahme.Zeitraum.Bis_DateTime.Value.Month)
                             {
-                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null, "Die Arbeitsfreie Zeit ist nur bis zum " + startEntnahme.Zeitraum.Bis_DateTime.Value.Date + " möglich."));
+                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Die Arbeitsfreie Zeit ist nur bis zum " + startEntnahme.Zeitraum.Bis_DateTime.Value.Date + " möglich."));
                             }
                         }
                     }
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         // product end is reported as an error.
                         if (dauer != null && dauer.LaufzeitJahre == 0 && dauer.LaufzeitMonate == 0)
                         {
-                            Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "Der Beginn der Entnahme muss vor dem Rentenbeginn liegen."));
+                            Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Beginn der Entnahme muss vor dem Rentenbeginn liegen."));
                         }
 
                         entnahmeGeprueft = true;
@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         // before the withdrawal start.
                         if (myProdukt.Ablauf_DateTime.liegtZeitlichVor(myBT_GeplanteEntnahme.Zeitraum.Von_DateTime) == true)
                         {
-                            Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "Der Beginn der Entnahme muss vor dem Rentenbeginn liegen."));
+                            Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Der Beginn der Entnahme muss vor dem Rentenbeginn liegen."));
                         }
 
                         entnahmeGeprueft = true;
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     // This check only runs when neither start check above found a withdrawal to
                     // check.
-                    Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "Ein vorgezogener Ruhestand ist mit den erfassten Daten nicht möglich."));
+                    Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Ein vorgezogener Ruhestand ist mit den erfassten Daten nicht möglich."));
 
                     // The flag hides the early-retirement heading further down and skips the month
                     // comparison that follows.
@@ -243,7 +243,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             if (ruhestandEntnahme.Zeitraum.Von_DateTime.Value.Year != myEntnahme.Zeitraum.Von_DateTime.Value.Year
                                     || ruhestandEntnahme.Zeitraum.Von_DateTime.Value.Month != myEntnahme.Zeitraum.Von_DateTime.Value.Month)
                             {
-                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null,
+                                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null,
                                     String.Format("Vorzeitiger Ruhestand erst ab {0} im Alter von {1} möglich.",
                                         ruhestandEntnahme.Zeitraum.Von_Datum, AlterBeiDatum(ruhestandEntnahme.Zeitraum.Von_DateTime))));
                             }
@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // On any error, the pre-calculation clone goes back into the product slot and the
                 // calculated history is attached to it. An empty output list is returned, while
                 // the messages are still passed on.
-                if (Meldungen.Any(x => x.ArtID == BT_ST_Meldungsart.Error))
+                if (Meldungen.Any(x => x.ArtID == BT_ST_Meldungsart.Fehler))
                 {
                     //Ergebnis
                     VerkaufsProdukt.Produkt[0] = sessionBavProdukt;
@@ -375,11 +375,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // The net comparison is only shown without a payment mode and with complete
                     // tax data. For example, a net of 2500 without conversion and 2300 with it is
                     // shown as a reduction of 200.
-                    if (myProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.ohneZahlweise)
+                    if (myProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Ohne_05)
                     {
                         BT_BavAnalyseHelper helper = new BT_BavAnalyseHelper(Daten);
-                        decimal auszahlungOhneUmwandlung = helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Vor);
-                        decimal auszahlungMitUmwandlung = helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Nach);
+                        decimal auszahlungOhneUmwandlung = helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist);
+                        decimal auszahlungMitUmwandlung = helper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav);
 
                         if (AlleSteuerdatenErfasst) ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalEinheit("aktuelles Netto ohne Umwandlung in NWK", auszahlungOhneUmwandlung.ToString("N2"), "EUR"));
                         if (AlleSteuerdatenErfasst) ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalEinheit("aktuelles Netto mit Umwandlung in NWK", auszahlungMitUmwandlung.ToString("N2"), "EUR"));
@@ -962,7 +962,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 // On an exception, the stack trace is added as an error message and logged, and an
                 // empty output is returned.
-                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, ex.StackTrace));
+                Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, ex.StackTrace));
                 BT_Fehler fehler = new BT_Fehler();
                 fehler.Nachricht = "Exception Stacktrace:\n" + ex.StackTrace;
                 fehler.FehlerLoggen();

@@ -17,6 +17,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.BL.Benutzerverwaltung;
+    using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Allgemein.BT_EnumVorgabeBerechnungErweitert;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     public partial class BT_WertkontoRechner : BT_BavOF {
 
@@ -28,7 +30,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
         /// Ansparbaustein entries, clears amounts and forces the payment frequency.
         /// </summary>
         public BT_ErfassungsfeldInfo GetTabDatenWertkonto(bool pruefen) {
-            BT_ErfassungsfeldInfo i = new BT_ErfassungsfeldInfo() { Schluessel = "Produkt", Kennzeichen = BT_Kennzeichen.kzIntern };
+            BT_ErfassungsfeldInfo i = new BT_ErfassungsfeldInfo() { Schluessel = "Produkt", Kennzeichen = BT_Kennzeichen.OFSperren };
             BT_Produkt bavProdukt = this.BavProdukt();
             BT_Person vp = this.VersichertePerson;
             {
@@ -64,7 +66,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 BT_WertkontoEfiFabrik.Vertragsbeginn.AddTo(gruppe, this.GetWert);
                 // The employer contribution field only exists for deferred compensation with an
                 // employer share; with every other financing form it is not shown.
-                if (bavProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.dsEntgeldumwandlungMitAg) {
+                if (bavProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung_mit_Zuschuss) {
                     BT_WertkontoEfiFabrik.Arbeitgeberbeitrag.AddTo(gruppe, this.GetWert);
                 }
                 BT_WertkontoEfiFabrik.ZahlweiseUeberschrift.AddTo(gruppe);
@@ -78,15 +80,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 if (NurEinmalbeitragMoeglich) {
                     // Alle Eintraege loeschen, die keine Einzahlung Einmalig sind
                     Wertkonto.Ansparbaustein.RemoveAll(x => {
-                        return x.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig;
+                        return x.Beitrag.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6;
                     });
                     // Wenn keine Einzahlung Einmalig vorhanden ist eine Neue einfuegen
                     if (!Wertkonto.Ansparbaustein.Any()) {
-                        Wertkonto.Ansparbaustein.Add(new BT_Einzahlung() { Beitrag = new BT_Beitrag() { ArtID = Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig } });
+                        Wertkonto.Ansparbaustein.Add(new BT_Einzahlung() { Beitrag = new BT_Beitrag() { ArtID = Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6 } });
                     }
                     // Product and main insurance are both set to single payment so that their
                     // frequencies cannot disagree with each other.
-                    bavProdukt.GewuenschteZahlungsweise = bavProdukt.GetHauptVersicherung().GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig;
+                    bavProdukt.GewuenschteZahlungsweise = bavProdukt.GetHauptVersicherung().GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
                 }
                 
                 #endregion
@@ -98,11 +100,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                     efiEinzahlungMonatlichJaNein = BT_WertkontoEfiFabrik.EinzahlungMonatlichJaNein;
                     // Under the single-premium restriction each yes/no switch is still shown but
                     // is disabled; the single-payment switch further down is handled the same way.
-                    if (NurEinmalbeitragMoeglich) efiEinzahlungMonatlichJaNein.AddKennzeichen(BT_Kennzeichen.kzNichtEnabled);
+                    if (NurEinmalbeitragMoeglich) efiEinzahlungMonatlichJaNein.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     efiEinzahlungMonatlichJaNein.AddTo(gruppe, this.GetWert);
                     // ToList() takes a copy first, so that the amounts are reset on a fixed set of
                     // entries.
-                    if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich).ToList().ForEach(x => x.Beitrag.Betrag = null);
+                    if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8).ToList().ForEach(x => x.Beitrag.Betrag = null);
                     else if (efiEinzahlungMonatlichJaNein.Wert == true) {
                         BT_WertkontoEfiFabrik.EinzahlungMonatlichBetrag(Einkommen, bavProdukt.Beginn_DateTime, this.AktuellerBenutzer).AddTo(gruppe, this.GetWert);
                     }
@@ -115,9 +117,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 BT_ErfassungsfeldInfo<bool?> efiEinzahlungViertelJaNein;
                 {
                     efiEinzahlungViertelJaNein = BT_WertkontoEfiFabrik.EinzahlungViertelJaNein;
-                    if (NurEinmalbeitragMoeglich) efiEinzahlungViertelJaNein.AddKennzeichen(BT_Kennzeichen.kzNichtEnabled);
+                    if (NurEinmalbeitragMoeglich) efiEinzahlungViertelJaNein.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     efiEinzahlungViertelJaNein.AddTo(gruppe, this.GetWert);
-                    if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich).ToList().ForEach(x => x.Beitrag.Betrag = null);
+                    if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4).ToList().ForEach(x => x.Beitrag.Betrag = null);
                     else if (efiEinzahlungViertelJaNein.Wert == true) {
                         BT_WertkontoEfiFabrik.EinzahlungViertelBetrag.AddTo(gruppe, this.GetWert);
                     }
@@ -130,9 +132,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 BT_ErfassungsfeldInfo<bool?> efiEinzahlungHalbJaNein;
                 {
                     efiEinzahlungHalbJaNein = BT_WertkontoEfiFabrik.EinzahlungHalbJaNein;
-                    if (NurEinmalbeitragMoeglich) efiEinzahlungHalbJaNein.AddKennzeichen(BT_Kennzeichen.kzNichtEnabled);
+                    if (NurEinmalbeitragMoeglich) efiEinzahlungHalbJaNein.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     efiEinzahlungHalbJaNein.AddTo(gruppe, this.GetWert);
-                    if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich).ToList().ForEach(x => x.Beitrag.Betrag = null);
+                    if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Halbjaehrlich_2).ToList().ForEach(x => x.Beitrag.Betrag = null);
                     else if (efiEinzahlungHalbJaNein.Wert == true) {
                         BT_WertkontoEfiFabrik.EinzahlungHalbBetrag.AddTo(gruppe, this.GetWert);
                     }
@@ -145,7 +147,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 BT_ErfassungsfeldInfo<bool?> efiEinzahlungJaehrlichJaNein;
                 {
                     efiEinzahlungJaehrlichJaNein = BT_WertkontoEfiFabrik.EinzahlungJaehrlichJaNein;
-                    if (NurEinmalbeitragMoeglich) efiEinzahlungJaehrlichJaNein.AddKennzeichen(BT_Kennzeichen.kzNichtEnabled);
+                    if (NurEinmalbeitragMoeglich) efiEinzahlungJaehrlichJaNein.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     efiEinzahlungJaehrlichJaNein.AddTo(gruppe, this.GetWert);
                 }
                 BT_ErfassungsfeldInfo<decimal?> efiEinzahlungBetragJaehrlich = null;
@@ -154,14 +156,14 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 // Only the yearly and single-payment blocks offer overtime and holiday fields next
                 // to the amount; their fields start as null, which the checks below take to mean
                 // "not shown".
-                if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich).ToList().ForEach(x => x.Beitrag.Betrag = null);
+                if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1).ToList().ForEach(x => x.Beitrag.Betrag = null);
                 else if (efiEinzahlungJaehrlichJaNein.Wert == true) {
                     {
                         efiEinzahlungBetragJaehrlich = BT_WertkontoEfiFabrik.EinzahlungBetragJaehrlich;
                         efiEinzahlungBetragJaehrlich.AddTo(gruppe, this.GetWert);
                     }
                     // Keine Umwandlung
-                    if (bavProdukt.BAV.Finanzierungsform != BT_ST_Finanzierungsform.dsEntgeldumwandlung) {
+                    if (bavProdukt.BAV.Finanzierungsform != BT_ST_Finanzierungsform.Entgeldumwandlung) {
                         {
                             efiEinzahlungUeberstundenJaehrlich = BT_WertkontoEfiFabrik.EinzahlungUeberstundenJaehrlich;
                             efiEinzahlungUeberstundenJaehrlich.AddTo(gruppe, this.GetWert);
@@ -189,20 +191,20 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
                 BT_ErfassungsfeldInfo<bool?> efiEinzahlungEinmaligJaNein;
                 {
                     efiEinzahlungEinmaligJaNein = BT_WertkontoEfiFabrik.EinzahlungEinmaligJaNein;
-                    if (NurEinmalbeitragMoeglich) efiEinzahlungEinmaligJaNein.AddKennzeichen(BT_Kennzeichen.kzNichtEnabled);
+                    if (NurEinmalbeitragMoeglich) efiEinzahlungEinmaligJaNein.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                     efiEinzahlungEinmaligJaNein.AddTo(gruppe, this.GetWert);
                 }
                 BT_ErfassungsfeldInfo<decimal?> efiEinzahlungBetragEinmalig = null;
                 BT_ErfassungsfeldInfo<decimal?> efiEinzahlungUeberstundenEinmalig = null;
                 BT_ErfassungsfeldInfo<decimal?> efiEinzahlungUrlaubEinmalig = null;
-                if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig).ToList().ForEach(x => x.Beitrag.Betrag = null);
+                if (mitEntnahme) Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().Where(x => x.Beitrag != null && x.Beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6).ToList().ForEach(x => x.Beitrag.Betrag = null);
                 else if (efiEinzahlungEinmaligJaNein.Wert == true) {
                     {
                         efiEinzahlungBetragEinmalig = BT_WertkontoEfiFabrik.EinzahlungBetragEinmalig;
                         efiEinzahlungBetragEinmalig.AddTo(gruppe, this.GetWert);
                     }
                     // Keine Umwandlung
-                    if (bavProdukt.BAV.Finanzierungsform != BT_ST_Finanzierungsform.dsEntgeldumwandlung) {
+                    if (bavProdukt.BAV.Finanzierungsform != BT_ST_Finanzierungsform.Entgeldumwandlung) {
                         {
                             efiEinzahlungUeberstundenEinmalig = BT_WertkontoEfiFabrik.EinzahlungUeberstundenEinmalig;
                             efiEinzahlungUeberstundenEinmalig.AddTo(gruppe, this.GetWert);

@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // including an empty one, turns it into fax.
                     case "Auswahl":
                         {
-                            var kv = Arbeitgeber.Kommunikationsverbindung.FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp.Telefon_1 || x.ArtID == BT_ST_Kommunikationstyp.Fax_2);
+                            var kv = Arbeitgeber.Kommunikationsverbindung.FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp.Telefon || x.ArtID == BT_ST_Kommunikationstyp.Telefax_40);
                             if (kv == null)
                             {
                                 // The entry is added without an ArtID, and the type is set just
@@ -306,11 +306,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                             if (efi.WertText() == "TelefonnummerGeschaeftlich_20")
                             {
-                                kv.ArtID = BT_ST_Kommunikationstyp.Telefon_1;
+                                kv.ArtID = BT_ST_Kommunikationstyp.Telefon;
                             }
                             else
                             {
-                                kv.ArtID = BT_ST_Kommunikationstyp.Fax_2;
+                                kv.ArtID = BT_ST_Kommunikationstyp.Telefax_40;
                             }
                         }
                         break;
@@ -320,7 +320,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // entry, leaving the number on an entry with no type.
                     case "Telefon":
                         {
-                            var kv = Arbeitgeber.Kommunikationsverbindung.FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp.Telefon_1 || x.ArtID == BT_ST_Kommunikationstyp.Fax_2);
+                            var kv = Arbeitgeber.Kommunikationsverbindung.FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp.Telefon || x.ArtID == BT_ST_Kommunikationstyp.Telefax_40);
                             if (kv == null)
                             {
                                 Arbeitgeber.Kommunikationsverbindung.Add(kv = new BT_Kommunikationsverbindung());
@@ -334,10 +334,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // the phone or fax entry.
                     case "EMail":
                         {
-                            var kv = Arbeitgeber.Kommunikationsverbindung.FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp.E_Mail_8);
+                            var kv = Arbeitgeber.Kommunikationsverbindung.FirstOrDefault(x => x.ArtID == BT_ST_Kommunikationstyp.EMail_50);
                             if (kv == null)
                             {
-                                Arbeitgeber.Kommunikationsverbindung.Add(kv = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.E_Mail_8 });
+                                Arbeitgeber.Kommunikationsverbindung.Add(kv = new BT_Kommunikationsverbindung { ArtID = BT_ST_Kommunikationstyp.EMail_50 });
                             }
 
                             kv.Kommunikationsadresse = efi.WertText();
@@ -498,15 +498,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.keine_1);
+                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.Keine);
                                 if (sonderzahlung == null)
                                 {
-                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.keine_1 });
+                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.Keine });
                                 }
                             }
                             else
                             {
-                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.keine_1);
+                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.Keine);
                             }
                         }
                         break;
@@ -516,15 +516,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.Urlaubsgeld_3);
+                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.Urlaubsgeld);
                                 if (sonderzahlung == null)
                                 {
-                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.Urlaubsgeld_3 });
+                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.Urlaubsgeld });
                                 }
                             }
                             else
                             {
-                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.Urlaubsgeld_3);
+                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.Urlaubsgeld);
                             }
                         }
                         break;
@@ -534,15 +534,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.Weihnachtsgeld_4);
+                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.Weihnachtsgeld);
                                 if (sonderzahlung == null)
                                 {
-                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.Weihnachtsgeld_4 });
+                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.Weihnachtsgeld });
                                 }
                             }
                             else
                             {
-                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.Weihnachtsgeld_4);
+                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.Weihnachtsgeld);
                             }
                         }
                         break;
@@ -552,15 +552,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.Tantiemen_X_2);
+                                var sonderzahlung = Unternehmensdaten.Sonderzahlung.FirstOrDefault(x => x.ArtId == BT_ST_Sonderzahlung.Tantiemen);
                                 if (sonderzahlung == null)
                                 {
-                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.Tantiemen_X_2 });
+                                    Unternehmensdaten.Sonderzahlung.Add(sonderzahlung = new BT_Sonderzahlung { ArtId = BT_ST_Sonderzahlung.Tantiemen });
                                 }
                             }
                             else
                             {
-                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.Tantiemen_X_2);
+                                Unternehmensdaten.Sonderzahlung.RemoveAll(x => x.ArtId == BT_ST_Sonderzahlung.Tantiemen);
                             }
                         }
                         break;
@@ -641,37 +641,37 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // BT_ST_Wunsch value given.
                     case "bestehendesZeitwertkonto":
                         {
-                            SetWertWunsch(BT_ST_Wunsch.Zeitwertkonto_1, efi);
+                            SetWertWunsch(BT_ST_Wunsch.BehalteBestehendesWertkonto, efi);
                         }
                         break;
 
                     case "wertkontoArbeitgeberleistung":
                         {
-                            SetWertWunsch(BT_ST_Wunsch.Arbeitgeberleistung_5, efi);
+                            SetWertWunsch(BT_ST_Wunsch.BeitragsbeteiligungAgVb, efi);
                         }
                         break;
 
                     case "ueberpruefung":
                         {
-                            SetWertWunsch(BT_ST_Wunsch.UeberpruefungVereinbarung_9, efi);
+                            SetWertWunsch(BT_ST_Wunsch.Ueberpruefung, efi);
                         }
                         break;
 
                     case "installationWertkonto":
                         {
-                            SetWertWunsch(BT_ST_Wunsch.InstallationWertkonto_17, efi);
+                            SetWertWunsch(BT_ST_Wunsch.InstallationWertkonto, efi);
                         }
                         break;
 
                     case "rueckdeckungAltersteilzeit":
                         {
-                            SetWertWunsch(BT_ST_Wunsch.Altersteilzeit_18, efi);
+                            SetWertWunsch(BT_ST_Wunsch.RueckdeckungAltersteilzeit, efi);
                         }
                         break;
 
                     case "vorzeitigerRuhestand":
                         {
-                            SetWertWunsch(BT_ST_Wunsch.VorzRuhestand_19, efi);
+                            SetWertWunsch(BT_ST_Wunsch.VorzeitigerRuhestand, efi);
                         }
                         break;
 
@@ -683,11 +683,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Gehaltsvariable_1);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.LaufendeGehaltsteile);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Gehaltsvariable_1);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.LaufendeGehaltsteile);
                             }
                         }
                         break;
@@ -696,11 +696,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.VariableBezuege_3);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Tantiemen);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.VariableBezuege_3);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Tantiemen);
                             }
                         }
                         break;
@@ -709,11 +709,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Sonderzahlung_2);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Sonderzahlungen);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Sonderzahlung_2);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Sonderzahlungen);
                             }
                         }
                         break;
@@ -722,11 +722,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.UrlaubSabbatical_5);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Urlaubstage);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.UrlaubSabbatical_5);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Urlaubstage);
                             }
                         }
                         break;
@@ -735,11 +735,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Ueberstunden_4);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Ueberstunden);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Ueberstunden_4);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Ueberstunden);
                             }
                         }
                         break;
@@ -749,11 +749,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Arbeitgeberzuschuss_0);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Add(BT_ST_ArtDesAnsparens.Arbeitgeberzuschuss);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Arbeitgeberzuschuss_0);
+                                BeratungsbogenArbeitgeber.ArtDesAnsparens.Remove(BT_ST_ArtDesAnsparens.Arbeitgeberzuschuss);
                             }
                         }
                         break;
@@ -765,11 +765,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.monatlichNachsIntervall_5);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.Monatlich_8);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.monatlichNachsIntervall_5);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.Monatlich_8);
                             }
                         }
                         break;
@@ -778,11 +778,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.vierteljaehrlichNachdIntervall_2);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.vierteljaehrlichNachdIntervall_2);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                             }
                         }
                         break;
@@ -791,11 +791,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.halbjaehrlichNachsIntervall_1);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.Halbjaehrlich_2);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.halbjaehrlichNachsIntervall_1);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.Halbjaehrlich_2);
                             }
                         }
                         break;
@@ -804,11 +804,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.jaehrlichNachsIntervall_0);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.Jaehrlich_1);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.jaehrlichNachsIntervall_0);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.Jaehrlich_1);
                             }
                         }
                         break;
@@ -817,11 +817,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         {
                             if (efi.WertBool() == true)
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.einmaligjaehrlich_4);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Add(BT_ST_Zahlungsweise.Einmalig_6);
                             }
                             else
                             {
-                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.einmaligjaehrlich_4);
+                                BeratungsbogenArbeitgeber.Zahlweisen.Remove(BT_ST_Zahlungsweise.Einmalig_6);
                             }
                         }
                         break;
@@ -860,15 +860,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             switch (efi.WertText())
                             {
                                 case "AWEeinzelvereinbarung":
-                                    BeratungsbogenArbeitgeber.RegelungNeueBav.Add(BT_ST_RegelungBav.Einzelvereinbarung_1);
+                                    BeratungsbogenArbeitgeber.RegelungNeueBav.Add(BT_ST_RegelungBav.Einzelzusage);
                                     break;
 
                                 case "AWEversorgungsordnung":
-                                    BeratungsbogenArbeitgeber.RegelungNeueBav.Add(BT_ST_RegelungBav.Versorgungsordnung_3);
+                                    BeratungsbogenArbeitgeber.RegelungNeueBav.Add(BT_ST_RegelungBav.Versorgungsordnung);
                                     break;
 
                                 case "AWEbetriebsvereinbarung":
-                                    BeratungsbogenArbeitgeber.RegelungNeueBav.Add(BT_ST_RegelungBav.Betriebsvereinbarung_0);
+                                    BeratungsbogenArbeitgeber.RegelungNeueBav.Add(BT_ST_RegelungBav.Betriebsvereinbarung);
                                     break;
                             }
                         }
@@ -884,19 +884,19 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     // both.
                     case "insolvenzsicherung":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.Insolvenzsicherung_20, efi, true);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dInsolvenz, efi, true);
                         }
                         break;
 
                     case "gesetzlicheVorgaben":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.GesetzlichVorgabe_39, efi, true);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dGesetzlVorg, efi, true);
                         }
                         break;
 
                     case "bilanzielleAuswirkungen":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.bDarstellung_44, efi, true);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dBilaAusw, efi, true);
                         }
                         break;
 
@@ -908,13 +908,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                     case "stoerfaelle":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.StoerfallSelektiv_46, efi, true);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dStoerfall, efi, true);
                         }
                         break;
 
                     case "gebuehrenordnung":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.KostenpflichtigesZusatzentgelt_38, efi, true);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dGebO, efi, true);
                         }
                         break;
 
@@ -926,7 +926,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                     case "svLuft":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.SVPflichtigemArbeitslohn_41, efi, true);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dSvLabsEr, efi, true);
                         }
                         break;
 
@@ -1124,7 +1124,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                     case "rahmenbedingungen":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.RahmenbedingungenOderBesonderheiten_40, efi, false);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dRahmenbedWk, efi, false);
                         }
                         break;
 
@@ -1136,25 +1136,25 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                     case "AuswirkungenSozVersFreiheit":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.AuswirkungenAufDieSozialversicherungsfreiheit_2, efi, false);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dAuswirkungen, efi, false);
                         }
                         break;
 
                     case "beendigungStoerfall":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.StoerfallSelektiv_46, efi, false);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dStoerfall, efi, false);
                         }
                         break;
 
                     case "stoerfallFolgearbeitgeber":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.UebertragbarkeitBeiArbeitgeberwechsel_47, efi, false);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dKapitaluebert, efi, false);
                         }
                         break;
 
                     case "vererbbarkeit":
                         {
-                            SetWertErlaeuterung(BT_ST_Erlaeuterung.Vererbbarkeit_42, efi, false);
+                            SetWertErlaeuterung(BT_ST_Erlaeuterung.dKapVererb, efi, false);
                         }
                         break;
 

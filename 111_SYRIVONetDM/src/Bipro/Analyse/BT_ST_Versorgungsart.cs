@@ -171,6 +171,13 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		ausgeschieden,
 		[System.Runtime.Serialization.EnumMember(Value = "VozVersichert")]
 		VozVersichert,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMember(Value = "Past")]
+		Past,
+		[System.Runtime.Serialization.EnumMember(Value = "Future")]
+		Future,
+		[System.Runtime.Serialization.EnumMember(Value = "Nein")]
+		Nein,
 	}
 }
 

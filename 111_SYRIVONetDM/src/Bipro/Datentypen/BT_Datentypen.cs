@@ -669,6 +669,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         LV_Einzel,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="BetrieblicheAltersVsg_41")]
         BetrieblicheAltersVsg_41,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BAV")]
+        BAV,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Fremdrente")]
+        Fremdrente,
     }
     
     /// <summary>
@@ -1531,6 +1536,77 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         _042,
         [System.Runtime.Serialization.EnumMember(Value="_049")]
         _049,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AA_Mitarbeitertarif_im_BAV")]
+        AA_Mitarbeitertarif_im_BAV,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ARendummodifiziert")]
+        ARendummodifiziert,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Aufgeschoben")]
+        Aufgeschoben,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BetrzInHanddefiniert")]
+        BetrzInHanddefiniert,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "CommutationTarif_21")]
+        CommutationTarif_21,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Dritte")]
+        Dritte,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ExterneAltersrente")]
+        ExterneAltersrente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ExterneEM")]
+        ExterneEM,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ExterneHI")]
+        ExterneHI,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "FixerGarantierterZins_22")]
+        FixerGarantierterZins_22,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "InvestGarant_entgeltorientiert")]
+        InvestGarant_entgeltorientiert,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Investmentgut")]
+        Investmentgut,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KV_PV_Zuschlag_47")]
+        KV_PV_Zuschlag_47,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Kapitalisierungsgut")]
+        Kapitalisierungsgut,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Komponente")]
+        Komponente,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KostenfreieRentenzahlung")]
+        KostenfreieRentenzahlung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitEinschlussBerufsunfaehigkeitsZusatzproduktOrdererGroesserBuZp2")]
+        MitEinschlussBerufsunfaehigkeitsZusatzproduktOrdererGroesserBuZp2,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitEinschlussBerufsunfaehigkeitsZusatzversicherung")]
+        MitEinschlussBerufsunfaehigkeitsZusatzversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitEinschlussHinterbliebenenleistungIm")]
+        MitEinschlussHinterbliebenenleistungIm,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitEinschlussHinterbliebenenleistungIn")]
+        MitEinschlussHinterbliebenenleistungIn,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "OptimierungsberechnungNBL")]
+        OptimierungsberechnungNBL,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "RenteMitBeitragsruckerstattung")]
+        RenteMitBeitragsruckerstattung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Rentengarantie")]
+        Rentengarantie,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "RentengarantiezeitNichtMoeglich")]
+        RentengarantiezeitNichtMoeglich,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Teildeckungsfall")]
+        Teildeckungsfall,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Traditionell")]
+        Traditionell,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Unterstuetzungskasse")]
+        Unterstuetzungskasse,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Versorgungsausgleich")]
+        Versorgungsausgleich,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Witwen_Waisenversorgung")]
+        Witwen_Waisenversorgung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ZinsEndalterFix_36")]
+        ZinsEndalterFix_36,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "_021_NurNebenversicherung")]
+        _021_NurNebenversicherung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "_42_Hinterbliebenenschutz")]
+        _42_Hinterbliebenenschutz,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "bAVStandard_0")]
+        bAVStandard_0,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ehegatte")]
+        ehegatte,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "index")]
+        index,
     }
     
     /// <summary>

@@ -186,5 +186,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Datenschutzeinverstaendnis,
 		[System.Runtime.Serialization.EnumMember(Value="PDF")]
 		PDF,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMember(Value = "Leer_1_Dokumentenartleer")]
+		Leer_1_Dokumentenartleer,
 	}
 }

@@ -871,6 +871,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Tod_des_Versicherten,
         [System.Runtime.Serialization.EnumMember(Value="Unfalltod")]
         Unfalltod,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "_2_Ausscheiden")]
+        _2_Ausscheiden,
     }
     
     /// <summary>

@@ -905,6 +905,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         RenteFrei,
         [System.Runtime.Serialization.EnumMember(Value="Altbeitrag")]
         Altbeitrag,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Undefiniert")]
+        Undefiniert,
+        [System.Runtime.Serialization.EnumMember(Value = "TARIF")]
+        TARIF,
+        [System.Runtime.Serialization.EnumMember(Value = "Tarifoptimierung")]
+        Tarifoptimierung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalwahlrecht")]
+        Kapitalwahlrecht,
     }
 
     /// <summary>
@@ -953,5 +962,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Direktzusage,
         [System.Runtime.Serialization.EnumMember(Value="DirektzusageMindestleistung")]
         DirektzusageMindestleistung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Endgehalt")]
+        Endgehalt,
+        [System.Runtime.Serialization.EnumMember(Value = "leistungsorientierteGehaltsumwandlung")]
+        leistungsorientierteGehaltsumwandlung,
     }
 }

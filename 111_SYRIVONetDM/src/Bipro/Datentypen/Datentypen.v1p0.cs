@@ -384,6 +384,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         VonKundemVorgegebenerTarifDerGesellschaftImAngebot,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Zuweisung")]
         Zuweisung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Experte")]
+        Experte,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is

@@ -131,6 +131,19 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UnterstuetzungskasseExtern,
         [System.Runtime.Serialization.EnumMember(Value="UnterstuetzungskasseIntern")]
         UnterstuetzungskasseIntern,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "KapDeckVersicherung")]
+        KapDeckVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "RaldatorUnterstuetzt")]
+        RaldatorUnterstuetzt,
+        [System.Runtime.Serialization.EnumMember(Value = "DirektversicherungPauschaleSte_182")]
+        DirektversicherungPauschaleSte_182,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionsfondsLebDirektversicherung")]
+        PensionsfondsLebDirektversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionskasseLebDirektversicherung")]
+        PensionskasseLebDirektversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Durchfuehrungsweg_5")]
+        Durchfuehrungsweg_5,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -681,6 +694,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         GehaltsumwandlungAuf2Schienen,
         [System.Runtime.Serialization.EnumMember(Value="Entgeldumwandlung_mit_Zuschuss")]
         Entgeldumwandlung_mit_Zuschuss,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "AGPraemie")]
+        AGPraemie,
+        [System.Runtime.Serialization.EnumMember(Value = "Einzel")]
+        Einzel,
+        [System.Runtime.Serialization.EnumMember(Value = "LeistungsOrientiert")]
+        LeistungsOrientiert,
+        [System.Runtime.Serialization.EnumMember(Value = "Nettopraemie")]
+        Nettopraemie,
+        [System.Runtime.Serialization.EnumMember(Value = "beitragsorientierteZusage")]
+        beitragsorientierteZusage,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

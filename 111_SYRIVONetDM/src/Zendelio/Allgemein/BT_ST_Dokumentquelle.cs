@@ -90,5 +90,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_erstellt,
 		[System.Runtime.Serialization.EnumMember(Value="VU_vorhanden")]
 		VU_vorhanden,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Eigen")]
+		Eigen,
 	}
 }

@@ -108,5 +108,16 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Basler,
         [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
         Konzern,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "AachenerMuenchener")]
+        AachenerMuenchener,
+        [System.Runtime.Serialization.EnumMember(Value = "Allzweck")]
+        Allzweck,
+        [System.Runtime.Serialization.EnumMember(Value = "DrataTia")]
+        DrataTia,
+        [System.Runtime.Serialization.EnumMember(Value = "Laufend")]
+        Laufend,
+        [System.Runtime.Serialization.EnumMember(Value = "MIBENIX")]
+        MIBENIX,
     }
 }

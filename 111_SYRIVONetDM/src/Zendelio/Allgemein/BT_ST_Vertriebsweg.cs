@@ -28,5 +28,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 
         [EnumMember(Value = "Agentur")]
         Agentur,
+        // Appended for the bAV front end (093).
+        [EnumMember(Value = "Vermittler")]
+        Vermittler,
     }
 }

@@ -16,5 +16,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		BeitragZzglAg,
 		[System.Runtime.Serialization.EnumMember(Value="BeitraegeAbzgl")]
 		BeitraegeAbzgl,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "EURProMonat")]
+		EURProMonat,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "agBeitragBav")]
+		agBeitragBav,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "i_Prozent")]
+		i_Prozent,
 	}
 }

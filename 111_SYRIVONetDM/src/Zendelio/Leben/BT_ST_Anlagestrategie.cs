@@ -116,5 +116,18 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		FondsgebundenePolice,
 		[System.Runtime.Serialization.EnumMember(Value="GarantiegebundenePolice")]
 		GarantiegebundenePolice,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "DirektZins")]
+		DirektZins,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Garantie")]
+		Garantie,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "KeineRueckdeckung")]
+		KeineRueckdeckung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Mindestverzinsung")]
+		Mindestverzinsung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Optimiert")]
+		Optimiert,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Wertpapiergebundene_Anlage")]
+		Wertpapiergebundene_Anlage,
 	}
 }

@@ -37,5 +37,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Versorgungshoehe,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="versicherungsmathematisch")]
 		versicherungsmathematisch,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Witwenleistung")]
+		Witwenleistung,
 	}
 }

@@ -20,5 +20,8 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Automatisch,
 		[System.Runtime.Serialization.EnumMember(Value="BilanzwertRuckdeckung")]
 		BilanzwertRuckdeckung,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "MitArbeitgeber")]
+		MitArbeitgeber,
 	}
 }

@@ -16,5 +16,32 @@ namespace SYRIVO.Net.DM.Zendelio.Leben
 		Stoerfall,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="VorzeitigerRuhestand")]
 		VorzeitigerRuhestand,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Aufbau")]
+		Aufbau,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Auszahlung")]
+		Auszahlung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Einmalig")]
+		Einmalig,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "EntsparungZumRuhestand")]
+		EntsparungZumRuhestand,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "EntsparungZumStart")]
+		EntsparungZumStart,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "HoehenanpassungBeiZuzahlungUndBeitragBefreiungTod")]
+		HoehenanpassungBeiZuzahlungUndBeitragBefreiungTod,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Lauf")]
+		Lauf,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Sabbatical")]
+		Sabbatical,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "SonstigeEntnahme")]
+		SonstigeEntnahme,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Teilkapitalentnahme")]
+		Teilkapitalentnahme,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Verrentung")]
+		Verrentung,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "VonAnfang")]
+		VonAnfang,
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "planentStelleEntnahme")]
+		planentStelleEntnahme,
 	}
 }

@@ -63,6 +63,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         ExterneFinanzierung,
         [System.Runtime.Serialization.EnumMember(Value="ÜbertragungPastService_Aktivenbestand")]
         ÜbertragungPastService_Aktivenbestand,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Individuell")]
+        Individuell,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -207,6 +210,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         V40b363_63,
         [System.Runtime.Serialization.EnumMember(Value="AuslagerungGewuenscht")]
         AuslagerungGewuenscht,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Einmalbeitragsaussetzung_Insolvenz_07")]
+        Einmalbeitragsaussetzung_Insolvenz_07,
+        [System.Runtime.Serialization.EnumMember(Value = "PastServiceUebertragung")]
+        PastServiceUebertragung,
     }
 
     /// <summary>
@@ -367,6 +375,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Feststehend,
         [EnumMember( Value = "dynamisch" )]
         dynamisch,
+        // Appended for the bAV front end (093).
+        [EnumMember(Value = "Gewinnanteile")]
+        Gewinnanteile,
+        [EnumMember(Value = "VORJAHRESBETRAG")]
+        VORJAHRESBETRAG,
     }
 
     /// <summary>
@@ -476,6 +489,19 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Firma,
         [EnumMember( Value = "Werteverlust" )]
         Werteverlust,
+        // Appended for the bAV front end (093).
+        [EnumMember(Value = "Kapitalzusage")]
+        Kapitalzusage,
+        [EnumMember(Value = "Mittel")]
+        Mittel,
+        [EnumMember(Value = "Rente")]
+        Rente,
+        [EnumMember(Value = "Rueckdeckung")]
+        Rueckdeckung,
+        [EnumMember(Value = "TOPBarwertOrientiert")]
+        TOPBarwertOrientiert,
+        [EnumMember(Value = "Versorgungszusage")]
+        Versorgungszusage,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -507,6 +533,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Keine,
         [System.Runtime.Serialization.EnumMember(Value="Branchenverband")]
         Branchenverband,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Uebertragung_1_zur_PWV")]
+        Uebertragung_1_zur_PWV,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -540,6 +569,21 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         versicherungFormVAulZpDafuerSolltigesKapitalGrossEntgeltumwandlung10,
         [EnumMember( Value = "VorsorgeTranferUndUnternehmensfinanziert" )]
         VorsorgeTranferUndUnternehmensfinanziert,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Alterversorgung")]
+        Alterversorgung,
+        [System.Runtime.Serialization.EnumMember(Value = "Hibli")]
+        Hibli,
+        [System.Runtime.Serialization.EnumMember(Value = "HibliInvali")]
+        HibliInvali,
+        [System.Runtime.Serialization.EnumMember(Value = "Invali")]
+        Invali,
+        [System.Runtime.Serialization.EnumMember(Value = "Beitragszusage")]
+        Beitragszusage,
+        [System.Runtime.Serialization.EnumMember(Value = "Leistungszusage")]
+        Leistungszusage,
+        [System.Runtime.Serialization.EnumMember(Value = "Contergan")]
+        Contergan,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -586,6 +630,11 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         UngekuerzteAltersversorgung,
         [EnumMember( Value = "gesamt" )]
         gesamt,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Einmalzahlung")]
+        Einmalzahlung,
+        [System.Runtime.Serialization.EnumMember(Value = "Volumen")]
+        Volumen,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -608,7 +657,10 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Quotierung,
 
         [EnumMember( Value = "Ratierlich" )]
-        Ratierlich
+        Ratierlich,
+        // Appended for the bAV front end (093).
+        [EnumMember(Value = "Transitorisch")]
+        Transitorisch,
     }
 
     /// <summary>
@@ -747,6 +799,9 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         Gemaess_Beitragsgarantiestufe,
         [System.Runtime.Serialization.EnumMember(Value="Rentengarantiefaktor")]
         Rentengarantiefaktor,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "KapitalRente_1")]
+        KapitalRente_1,
     }
 
     // ----------------------------------------------------------------------------------------------------
@@ -780,6 +835,17 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         FestesDatum,
         [EnumMember( Value = "bitte_waehlen" )]
         bitte_waehlen,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "ExaktesVjVorAltersgrenze")]
+        ExaktesVjVorAltersgrenze,
+        [System.Runtime.Serialization.EnumMember(Value = "MitErreichenDesRentenbeginns")]
+        MitErreichenDesRentenbeginns,
+        [System.Runtime.Serialization.EnumMember(Value = "NachGarantiezeit")]
+        NachGarantiezeit,
+        [System.Runtime.Serialization.EnumMember(Value = "Rente")]
+        Rente,
+        [System.Runtime.Serialization.EnumMember(Value = "VonBeginn")]
+        VonBeginn,
     }
 
     /// <summary>
@@ -1052,6 +1118,35 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         UKVBPlus,
         [System.Runtime.Serialization.EnumMember(Value="_017")]
         _017,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "BAV_Gruppensondertarif")]
+        BAV_Gruppensondertarif,
+        [System.Runtime.Serialization.EnumMember(Value = "FondsSemi")]
+        FondsSemi,
+        [System.Runtime.Serialization.EnumMember(Value = "KeineGarantie")]
+        KeineGarantie,
+        [System.Runtime.Serialization.EnumMember(Value = "KonventionellSemi")]
+        KonventionellSemi,
+        [System.Runtime.Serialization.EnumMember(Value = "MitGuenstigerpruefungAufBasisDesZusagesatzes")]
+        MitGuenstigerpruefungAufBasisDesZusagesatzes,
+        [System.Runtime.Serialization.EnumMember(Value = "MitKVundPVZuschlagRechnen_6")]
+        MitKVundPVZuschlagRechnen_6,
+        [System.Runtime.Serialization.EnumMember(Value = "OptimumgarantAuszueglichWartezeitverkuerzung")]
+        OptimumgarantAuszueglichWartezeitverkuerzung,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionskasseBescheinigung")]
+        PensionskasseBescheinigung,
+        [System.Runtime.Serialization.EnumMember(Value = "Rentenversicherung")]
+        Rentenversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Teilbeitragsgarantie")]
+        Teilbeitragsgarantie,
+        [System.Runtime.Serialization.EnumMember(Value = "TodesfallBescheinigung")]
+        TodesfallBescheinigung,
+        [System.Runtime.Serialization.EnumMember(Value = "Verrechnungseinheit_2")]
+        Verrechnungseinheit_2,
+        [System.Runtime.Serialization.EnumMember(Value = "WM4")]
+        WM4,
+        [System.Runtime.Serialization.EnumMember(Value = "potentielle_Beitragsrueckgewaehr")]
+        potentielle_Beitragsrueckgewaehr,
     }
 
     // ----------------------------------------------------------------------------------------------------

@@ -111,5 +111,30 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AktiverAeR,
         [System.Runtime.Serialization.EnumMember(Value="Hinterbliebener")]
         Hinterbliebener,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Arbeitslos")]
+        Arbeitslos,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Arbeitsunfaehig")]
+        Arbeitsunfaehig,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Beamter")]
+        Beamter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BeamterPensionaer")]
+        BeamterPensionaer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BerufsunfaehigerRentner")]
+        BerufsunfaehigerRentner,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitarbeiterAU")]
+        MitarbeiterAU,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitarbeiterElternzeit")]
+        MitarbeiterElternzeit,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitarbeiterOdRestOdDrittablosung")]
+        MitarbeiterOdRestOdDrittablosung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "PensionaerungOhneAnspruchGgf")]
+        PensionaerungOhneAnspruchGgf,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Rentenanwartschaft")]
+        Rentenanwartschaft,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "SelbststaendigeMitFKBeitra")]
+        SelbststaendigeMitFKBeitra,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Vollzeit")]
+        Vollzeit,
     }
 }

@@ -31,5 +31,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Verwitwet,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="KeinEinkuenftevonArbeitslohn")]
         KeinEinkuenftevonArbeitslohn,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "IV5_49_1_Satz_5")]
+        IV5_49_1_Satz_5,
     }
 }

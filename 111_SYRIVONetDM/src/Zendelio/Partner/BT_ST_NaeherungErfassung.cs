@@ -62,5 +62,12 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         standardJaehrlich,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorgabe")]
         Vorgabe,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Automatisch")]
+        Automatisch,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Brutto")]
+        Brutto,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zwingend")]
+        Zwingend,
     }
 }

@@ -28,5 +28,12 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Bestandsaktionsmodus,
         [System.Runtime.Serialization.EnumMember(Value = "FixerSparbetrag")]
         FixerSparbetrag,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Ergaenzung")]
+        Ergaenzung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapital")]
+        Kapital,
+        [System.Runtime.Serialization.EnumMember(Value = "LaufendeBeitraege")]
+        LaufendeBeitraege,
     }
 }

@@ -222,5 +222,20 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         dSvLabsEr,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="dWeHaltbk")]
         dWeHaltbk,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Verwaltung_9")]
+        Verwaltung_9,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "WertguthabenBasiertAufBruttolohn_26")]
+        WertguthabenBasiertAufBruttolohn_26,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DesVerbleibens_43")]
+        DesVerbleibens_43,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ArtDerObjekte_45")]
+        ArtDerObjekte_45,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BeteiligungenQ1")]
+        BeteiligungenQ1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "JahresEinkQ1")]
+        JahresEinkQ1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DauerhafteVersorgungsluecke")]
+        DauerhafteVersorgungsluecke,
     }
 }

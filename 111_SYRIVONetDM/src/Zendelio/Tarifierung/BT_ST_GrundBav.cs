@@ -112,5 +112,20 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         WeitereZusagenMisch1,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="WeitereZusagenMisch2")]
         WeitereZusagenMisch2,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Besonderheiten")]
+        Besonderheiten,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BesonderheitenBAVDurchfuehrungsweg")]
+        BesonderheitenBAVDurchfuehrungsweg,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KEVariabeleEntgelte")]
+        KEVariabeleEntgelte,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "MitteleAArbeitnehmer")]
+        MitteleAArbeitnehmer,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "SonstigeBesonderheiten")]
+        SonstigeBesonderheiten,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "SonstigeContra")]
+        SonstigeContra,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "UntersuchungVonWertpapieren")]
+        UntersuchungVonWertpapieren,
     }
 }

@@ -232,5 +232,26 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SonstigesBedarfskriterium_Personen,
         [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Wegfall")]
         SonstigesBedarfskriterium_Wegfall,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "GrundMeinungAbweichung_0")]
+        GrundMeinungAbweichung_0,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "WeitereGrundContra")]
+        WeitereGrundContra,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Allgemein")]
+        Allgemein,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrund")]
+        DynamikGrund,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrundContra")]
+        DynamikGrundContra,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrundEntscheidung")]
+        DynamikGrundEntscheidung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrundzweifel")]
+        DynamikGrundzweifel,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ArbeitnehmerOhneBu")]
+        ArbeitnehmerOhneBu,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AuchNeueVmDynamik")]
+        AuchNeueVmDynamik,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KeineBuRente")]
+        KeineBuRente,
     }
 }

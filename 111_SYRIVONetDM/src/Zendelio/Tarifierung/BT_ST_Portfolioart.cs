@@ -53,5 +53,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         VL,
         [System.Runtime.Serialization.EnumMember(Value="Garantieportfolio")]
         Garantieportfolio,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DepotAVignaRenten_1")]
+        DepotAVignaRenten_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Portfolio")]
+        Portfolio,
     }
 }

@@ -831,6 +831,15 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         Kunde_moechte_keine_stabilen_und_gesicherten_Renten,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Rentenkalkulation")]
         Rentenkalkulation,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AnlageeinverstaendnisWesentlicheEntscheidungPrima")]
+        AnlageeinverstaendnisWesentlicheEntscheidungPrima,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Bav")]
+        Bav,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Einverstaendnis")]
+        Einverstaendnis,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zustimmung")]
+        Zustimmung,
     }
     
     /// <summary>
