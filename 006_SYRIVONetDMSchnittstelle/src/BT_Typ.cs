@@ -210,6 +210,25 @@ namespace SYRIVO.Net.DM.Schnittstelle
         aRechengroesse,
         Container,
         Sonstige,
+        // Appended for the bAV front end (093).
+        Auswahlliste,
+        Auswahlmoeglichkeit,
+        Auswahlmoeglichkeit_oder_Text,
+        DokumenteSenden,
+        DoubleIntegerValue,
+        Expander,
+        HTMLText,
+        Horizontal,
+        Jahr_und_Monat,
+        LinkeSpalte,
+        MultilineString,
+        Querzeile,
+        StringFestsetzbar,
+        UeberschriftLabelKopf,
+        VorabanfragenSenden,
+        Zeitraum,
+        Zuzahlung,
+        nummer,
 
         #region andere Namen bestehender Typen (gleicher Wert)
 
@@ -243,25 +262,6 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Knopf_73 = ButtonNeuesAngebot,
         Knopf_74 = ButtonFallLaden
 
-        #endregion,
-        // Appended for the bAV front end (093).
-        Auswahlliste,
-        Auswahlmoeglichkeit,
-        Auswahlmoeglichkeit_oder_Text,
-        DokumenteSenden,
-        DoubleIntegerValue,
-        Expander,
-        HTMLText,
-        Horizontal,
-        Jahr_und_Monat,
-        LinkeSpalte,
-        MultilineString,
-        Querzeile,
-        StringFestsetzbar,
-        UeberschriftLabelKopf,
-        VorabanfragenSenden,
-        Zeitraum,
-        Zuzahlung,
-        nummer,
+        #endregion
     }
 }
