@@ -434,9 +434,10 @@ namespace SYRIVO.Net.DM.Schnittstelle
                             Object _biproObjekt,
                             GetWertDelegateMitBiproObjekt _getWert,
                             SetWertDelegateMitBiproObjekt _setMethode, 
-                            bool _setStdwertWennNichtGueltig = false)
+                            bool _setStdwertWennNichtGueltig = false,
+                            bool? schreibgeschuetzt = null)
 	    {
-	        AddTo(_elternInfo, _biproObjekt, _getWert, m_standardWert, _setMethode, _setStdwertWennNichtGueltig);
+	        AddTo(_elternInfo, _biproObjekt, _getWert, m_standardWert, _setMethode, _setStdwertWennNichtGueltig, schreibgeschuetzt: schreibgeschuetzt);
 	    }
 
 	    public void AddTo(BT_ErfassungsfeldInfo _elternInfo,
@@ -445,7 +446,8 @@ namespace SYRIVO.Net.DM.Schnittstelle
 	                      T _standardWert,
 	                      SetWertDelegateMitBiproObjekt _setMethode,
 	                      bool _setStdwertWennNichtGueltig = false,
-	                      bool _anzeigen = true)
+	                      bool _anzeigen = true,
+	                      bool? schreibgeschuetzt = null)
 	    {
             if (_elternInfo == null)
 			{
@@ -453,6 +455,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
 			}
 
             _elternInfo.Add(this);
+            // true macht das Feld schreibgeschützt (NurAnzeige), false nimmt den Schreibschutz weg;
+            // ohne Angabe bleiben die Kennzeichen unverändert.
+            if (schreibgeschuetzt == true)
+                AddKennzeichen(BT_Kennzeichen.NurAnzeige);
+            else if (schreibgeschuetzt == false)
+                RemoveKennzeichen(BT_Kennzeichen.NurAnzeige);
             m_standardWert = _standardWert;
             SetWert(_getWert(this, _biproObjekt), _setStdwertWennNichtGueltig);
 
@@ -479,19 +487,31 @@ namespace SYRIVO.Net.DM.Schnittstelle
 
         #region alle andere
 
-	    public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true)
+	    public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true,
+	                      bool addPrefix = false, bool aenderungKennzeichenSetzen = false, bool improve = false)
 	    {
-            AddTo(_elternInfo, _getWert, m_standardWert, _setMethode, _minMaxPruefung);
+            AddTo(_elternInfo, _getWert, m_standardWert, _setMethode, _minMaxPruefung, addPrefix, aenderungKennzeichenSetzen, improve);
 	    }
 
-        public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, T _standardWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true)
+        /// <param name="addPrefix">Die Uid des Felds bekommt die Uid der Eltern-Info vorangestellt, damit ein Schlüssel,
+        /// der in mehreren Gruppen vorkommt, in der Oberfläche eindeutig bleibt (der Schlüssel selbst bleibt).</param>
+        /// <param name="aenderungKennzeichenSetzen">Wird der Standardwert übernommen und über die Set-Methode geschrieben,
+        /// bekommt das Feld das Kennzeichen Aktualisiert.</param>
+        /// <param name="improve">Die Set-Methode wird wie bei AddToMitSetMethode am Feld gemerkt, damit Änderungen
+        /// der Oberfläche über sie zurückgeschrieben werden.</param>
+        public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, T _standardWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true,
+                          bool addPrefix = false, bool aenderungKennzeichenSetzen = false, bool improve = false)
 	    {
             if (_elternInfo == null)
 			{
 				return;
 			}
 
+            if (improve && _setMethode != null)
+                SetWertMethode = _setMethode.Method.Name;
             _elternInfo.Add(this);
+            if (addPrefix && !string.IsNullOrEmpty(_elternInfo.Uid))
+                Uid = _elternInfo.Uid + "_" + Uid;
             m_standardWert = _standardWert;
 
 	        if (_getWert != null)
@@ -516,6 +536,8 @@ namespace SYRIVO.Net.DM.Schnittstelle
             if (_setMethode != null)
 	        {
 	            _setMethode(this);
+	            if (aenderungKennzeichenSetzen)
+	                AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 	        }
 	    }
 

@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
 
 		#region Get/Set SteuerBruttoMonat
 
-		public static decimal? GetSteuerBruttoMtl(this BT_Person person, int? jahr)
+		public static decimal? GetSteuerBruttoMtl(this BT_Person person, int? jahr = null)
 		{
 			// Only income objects selected for the year by the query are read; the first with a
 			// monthly taxable amount wins.

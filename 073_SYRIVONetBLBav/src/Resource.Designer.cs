@@ -287,6 +287,12 @@ namespace SYRIVO.Net.BL.BAV {
             }
         }
         
+        public static string FehlerSerialisierung {
+            get {
+                return ResourceManager.GetString("FehlerSerialisierung", resourceCulture);
+            }
+        }
+        
         public static string FehlerStatusMax {
             get {
                 return ResourceManager.GetString("FehlerStatusMax", resourceCulture);

@@ -25,6 +25,7 @@ using BT_Dauer = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dauer;
 using BT_Beitrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag;
 using BT_Zeitraum = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Zeitraum;
 using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
+using static SYRIVO.Net.BL.BasisOF.BT_BasisOF;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -96,7 +97,7 @@ namespace SYRIVO.Net.BL.BavOF
             }
             prod.BAV.Zusageform = BT_ST_Zusageform.Beitragszusage;
 
-            person.Berufstaetigkeit.StellungImBetrieb = DM.Nvg.Partner.BT_ST_StellungImBetrieb.Mit_beherrschendem_Einfluss_Geschaeftsfuehrer;
+            person.Berufstaetigkeit.StellungImBetrieb = DM.Zendelio.Partner.BT_ST_StellungImBetrieb.Mit_beherrschendem_Einfluss_Geschaeftsfuehrer;
             prod.GewuenschteZahlungsweise
                 = garantiepodukt.GewuenschteZahlungsweise
                 = BT_ST_Zahlungsweise.Monatlich_8;

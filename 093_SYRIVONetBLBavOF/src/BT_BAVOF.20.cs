@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       // Runs after the removals, so only the remaining partners are cleaned.
       foreach (BT_Partner p in PartnerListe)
-        p.Partnerbeziehung.RemoveAll(x => idsGeloeschterPersonen.Contains(x.PartnerIDPartner));
+        p.Partnerbeziehung.RemoveAll(x => idsGeloeschterPersonen.Contains(x.PartnerID));
 
     }
   }

@@ -508,6 +508,12 @@ namespace SYRIVO.Net.BL.BavOF
         public const string GeleisteterBeitragBav = "GeleisteterBeitragBav";
         public const string MaxVervielfaeltigungsbeitrag = "MaxVervielfaeltigungsbeitrag";
         #endregion
+        #region BAV: Versicherungsschutz - Beginn, Zahlweise, Aufschubdauer
+        public const string Versicherungsbeginn = "Versicherungsbeginn";
+        public const string Zahlweise = "Zahlweise";
+        public const string Jahre = "Jahre"; // Aufschubdauer in Jahren
+        public const string Monate = "Monate"; // Aufschubdauer, restliche Monate
+        #endregion
 
         #endregion
     }

@@ -255,7 +255,7 @@ namespace SYRIVO.Net.BL.BavOF
             wertAnalyseBundesland.AddTo(expanderEinkommen, GetWertAnalyseEinkommen, standardWertArbeitBundesland,
                 SetWertAnalyseEinkommen);
             
-            var lstKvArten = BT_KVInfo.Liste(partner);
+            var lstKvArten = BT_KVInfo.Liste(partner, BT_KVInfo.BT_KVAuspraegung.BAV);
             if (lstKvArten.Any())
             {
                 // The first health insurance type in the partner's list is the default. With an

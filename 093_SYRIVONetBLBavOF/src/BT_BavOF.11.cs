@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // unit of the returned value depends on the entry mode.
                     if (ausArSt == BT_ST_NaeherungErfassung.Brutto)
                         return kunde.GetSteuerBruttoMtl();
-                    return CalcSteuerPflichtig(kunde, BT_ST_Zahlungsweise.Jaehrlich_1, kunde.GetSteuerJahrDefault(), null, null);
+                    return BT_DMErweiterungenAnalysePartnerDaten.CalcSteuerPflichtig(kunde, BT_ST_Zahlungsweise.Jaehrlich_1, kunde.GetSteuerJahrDefault(), null, null);
                 case "EinkommenZuVersteuernd":
                     return kunde.GetZuVersteuerndesEinkommen();
                 case "AnalyseSVBruttoVorgabeArt":
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.BavOF
                         return kunde.GetSVBruttoMtl();
                     // The same rule applies as for AnalyseSteuerBrutto: a stored monthly value in
                     // Brutto mode, otherwise a calculated annual amount.
-                    return CalcSozVersPflichtig(kunde, BT_ST_Zahlungsweise.Jaehrlich_1, kunde.GetSteuerJahrDefault(), null, null);
+                    return BT_DMErweiterungenAnalysePartnerDaten.CalcSozVersPflichtig(kunde, BT_ST_Zahlungsweise.Jaehrlich_1, kunde.GetSteuerJahrDefault(), null, null);
 
                 case "AnalyseVwlAG":
                     return kunde.GetVwlAG();

@@ -110,13 +110,13 @@ namespace SYRIVO.Net.BL.BavOF
                             produkt.BAV.Zusage.Versorgung.RemoveAll(x => x is BT_AltersVersorgung && !((BT_AltersVersorgung)x).RuckzudeckendeLeistung.HasValue);
                             if (produktVersicherung is BT_Rente)
                             {
-                                var bavVersorgung = produkt.BAV.Zusage.Versorgung.OfType<DM.Nvg.Leben.BT_AltersVersorgung>().FirstOrDefault();
+                                var bavVersorgung = produkt.BAV.Zusage.Versorgung.OfType<DM.Zendelio.Leben.BT_AltersVersorgung>().FirstOrDefault();
                                 // Remembers whether the age benefit was newly created, so an
                                 // existing entry is updated in place and never added twice.
                                 var neueVersorgung = bavVersorgung == null;
                                 if (bavVersorgung == null)
                                 {
-                                    bavVersorgung = new DM.Nvg.Leben.BT_AltersVersorgung();
+                                    bavVersorgung = new DM.Zendelio.Leben.BT_AltersVersorgung();
                                     bavVersorgung.Auszahlungsweise = BT_ST_Zahlungsweise.Monatlich_8;
                                 }
                                 var garantierteRente = LebenProdukt.VersicherungssummeOderLeistung.FirstOrDefault(x => x.ArtID == BT_EnumVersicherungssummeOderLeistungBasis.GarantierteRente && x.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);

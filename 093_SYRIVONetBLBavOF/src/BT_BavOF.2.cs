@@ -56,19 +56,19 @@ namespace SYRIVO.Net.BL.BavOF
             if ((bemessungsgrlGrvIst ?? 0) > 0)
             {
                 string beschriftung = alleAbgabenEinheitlich ? "soz.vers.pflichtig" : "soz.vers.pflichtig (GRV)";
-                AddZeile(tabelle, bavAnalyseHelper, beschriftung, bemessungsgrlGrvIst, bemessungsgrlGrvGehaltPlus, bemessungsgrlGrvNeueBav, nurDifferenz: false);
+                AddZeile(tabelle, bavAnalyseHelper, beschriftung, bemessungsgrlGrvIst, bemessungsgrlGrvGehaltPlus, bemessungsgrlGrvNeueBav, false);
             }
 
             // The health insurance row appears only when the bases differ from pension insurance.
             // It is skipped when the current health insurance base is null or zero.
             if (!alleAbgabenEinheitlich && (bemessungsgrlZalrorixIst ?? 0) > 0)
             {
-                AddZeile(tabelle, bavAnalyseHelper, "soz.vers.pflichtig (ZALRORIX)", bemessungsgrlZalrorixIst, bemessungsgrlZalrorixGehaltPlus, bemessungsgrlZalrorixNeueBav, nurDifferenz: false);
+                AddZeile(tabelle, bavAnalyseHelper, "soz.vers.pflichtig (ZALRORIX)", bemessungsgrlZalrorixIst, bemessungsgrlZalrorixGehaltPlus, bemessungsgrlZalrorixNeueBav, false);
             }
 
             BT_TabErweiterungen.AddZeile(tabelle, BT_BildschirmausgabeFabrik.HorizontalTrenner());
 
-            BT_Zeile zeileSozialabgabenAN = AddZeile(tabelle, bavAnalyseHelper, "Sozialabgaben", netto => netto.SozialVersicherungAN());
+            BT_Zeile zeileSozialabgabenAN = AddZeile(tabelle, bavAnalyseHelper, "Sozialabgaben", netto => netto.SozialVersicherungAN(), false);
             if (zeileSozialabgabenAN != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileSozialabgabenAN, Formatierung.Fett);
@@ -119,10 +119,10 @@ namespace SYRIVO.Net.BL.BavOF
             // flag leaves just the totals.
             if (AnalyseDaten.SteuerlicheAnalyseDetailliert == true)
             {
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Rente, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Arbeitslos, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Krankheit, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Pflege, nurDifferenz: false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Rente, false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Arbeitslos, false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Krankheit, false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Pflege, false);
             }
         }
 
@@ -138,7 +138,7 @@ namespace SYRIVO.Net.BL.BavOF
             BT_Verlaufseintrag nettoGehaltPlus = bavAnalyseHelper.NettoGehaltPlus;
             BT_Verlaufseintrag nettoNeueBav = bavAnalyseHelper.NettoNeueBav;
 
-            BT_Zeile zeileSteuern = AddZeile(tabelle, bavAnalyseHelper, "Steuern", netto => netto.GesamteSteuer());
+            BT_Zeile zeileSteuern = AddZeile(tabelle, bavAnalyseHelper, "Steuern", netto => netto.GesamteSteuer(), false);
             if (zeileSteuern != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileSteuern, Formatierung.Fett);
@@ -175,13 +175,13 @@ namespace SYRIVO.Net.BL.BavOF
             if (AnalyseDaten.SteuerlicheAnalyseDetailliert == true)
             {
                 // Lohnsteuer
-                AddZeile(tabelle, bavAnalyseHelper, "Lohnsteuer", netto => netto.Steuer);
+                AddZeile(tabelle, bavAnalyseHelper, "Lohnsteuer", netto => netto.Steuer, false);
 
                 // Soli
-                AddZeile(tabelle, bavAnalyseHelper, "Solidaritätszuschlag", netto => netto.Solidaritaetszuschlag);
+                AddZeile(tabelle, bavAnalyseHelper, "Solidaritätszuschlag", netto => netto.Solidaritaetszuschlag, false);
 
                 // Kirchensteuer
-                AddZeile(tabelle, bavAnalyseHelper, "Kirchensteuer", netto => netto.Kirchensteuer);
+                AddZeile(tabelle, bavAnalyseHelper, "Kirchensteuer", netto => netto.Kirchensteuer, false);
             }
         }
 
@@ -194,7 +194,7 @@ namespace SYRIVO.Net.BL.BavOF
             // Net pay is shown without the pension-related deductions or income. The highlight is
             // applied only when AddZeile actually created a row.
             BT_Zeile zeileNettolohn = AddZeile(tabelle, bavAnalyseHelper, "Nettolohn",
-                                               (helper, vorNach) => helper.GetNettoOhneBav(vorNach));
+                                               (helper, vorNach) => helper.GetNettoOhneBav(vorNach), false);
             if (zeileNettolohn != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileNettolohn, Formatierung.Fett);
@@ -208,7 +208,7 @@ namespace SYRIVO.Net.BL.BavOF
         /// </summary>
         private void AddZeileAusgezahlteVwl(BT_Tabelle tabelle, BT_BavAnalyseHelper bavAnalyseHelper)
         {
-            AddZeile(tabelle, bavAnalyseHelper, "ausgezahlte VWL", (helper, vorNach) => helper.GetVwlAusgezahlt(vorNach));
+            AddZeile(tabelle, bavAnalyseHelper, "ausgezahlte VWL", (helper, vorNach) => helper.GetVwlAusgezahlt(vorNach), false);
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace SYRIVO.Net.BL.BavOF
         /// </summary>
         private void AddZeileAuszahlungsbetrag(BT_Tabelle tab, BT_BavAnalyseHelper bavAnalyseHelper)
         {
-            BT_Zeile zeileAuszahlungsbtrag = AddZeile(tab, bavAnalyseHelper, "Auszahlungsbetrag", (helper, vorNach) => helper.GetAuszahlung(vorNach));
+            BT_Zeile zeileAuszahlungsbtrag = AddZeile(tab, bavAnalyseHelper, "Auszahlungsbetrag", (helper, vorNach) => helper.GetAuszahlung(vorNach), false);
             if (zeileAuszahlungsbtrag != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileAuszahlungsbtrag, Formatierung.Fett);

@@ -19,6 +19,8 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
 using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 using BT_DMErweiterungen = SYRIVO.Net.BL.BAV.BT_DMErweiterungen;
+using static SYRIVO.Net.BL.BavOF.BT_BavEfiSchluessel;
+using static SYRIVO.Net.BL.BasisOF.BT_AllgemeineEfiSchluessel;
 
 namespace SYRIVO.Net.BL.BavOF {
 	/// <summary>

@@ -22,6 +22,7 @@ using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
+using EFIS = SYRIVO.Net.BL.BavOF.BT_BavEfiSchluessel;
 namespace SYRIVO.Net.BL.BavOF
 {
     /// <summary>

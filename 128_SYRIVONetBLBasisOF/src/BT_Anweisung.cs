@@ -15,6 +15,9 @@ public class BT_Anweisung : BT_BedingungAnweisungBasis {
 
     public BT_Anweisung(string _schluessel, BT_Zugriff? _zugriff, BT_Methode? _methode, object _wert) : base(_schluessel, _zugriff, _wert) { Methode = _methode; }
 
+    /// <summary>Weist dem Wert des Felds value zu.</summary>
+    public BT_Anweisung(string _schluessel, object value) : this(_schluessel, BT_Zugriff.Wert, BT_Methode.Zuweisen, value) { }
+
     public override string ToString() {
         var sb = new StringBuilder();
 

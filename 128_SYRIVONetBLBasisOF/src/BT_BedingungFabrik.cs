@@ -834,7 +834,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <param name="_zuAddierendeEfis">Liste, bestehend aus addierenden Schlüsseln</param>
         /// <param name="_praefix">Wird mit einem Leerzeichen vor die addierenden EFIs gesetzt</param>
         /// <param name="_suffix">Wird mit einem Leerzeichen HINTER die addierenden EFIs gesetzt</param>
-        public static BT_BedingungGenerator WerteAddieren(string _zuSetzendesEfi, string[] _zuAddierendeEfis, string _praefix, string _suffix)
+        public static BT_BedingungGenerator WerteAddieren(string _zuSetzendesEfi, string[] _zuAddierendeEfis, string _praefix = null, string _suffix = null)
         {
             // An empty or null list of summands returns null instead of a generator, so callers
             // must check the result before using it.

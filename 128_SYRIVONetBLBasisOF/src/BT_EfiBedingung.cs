@@ -43,6 +43,14 @@ namespace SYRIVO.Net.BL.BasisOF
         }
 
         /// <summary>
+        /// Bedingung "Feld ist angehakt": der Wert des Felds ist gleich true.
+        /// </summary>
+        public BT_EfiBedingung(string _schluessel)
+            : this(_schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, true)
+        {
+        }
+
+        /// <summary>
         /// An unknown comparison yields an empty string and drops any chained conditions too.
         /// </summary>
         public override string ToString()

@@ -683,6 +683,13 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         }
 
         /// <summary>
+        /// Eine Zeile mit einer Wortgruppe je übergebenem Zellentext.
+        /// </summary>
+        public BT_Zeile(params String[] _zellenTexte) : this((IEnumerable<String>)_zellenTexte)
+        {
+        }
+
+        /// <summary>
         /// Eigenschaft m_wortgruppeListe (read/write)
         /// </summary>
         public List<BT_Wortgruppe> WortgruppenListe

@@ -21,6 +21,14 @@ namespace SYRIVO.Net.Global.Meldung
         }
 
         /// <summary>
+        /// Erstellt ein IBT_Meldung Objekt ohne BiPRO Meldungs-ID.
+        /// </summary>
+        public IBT_Meldung GetBT_Meldung(BT_ST_Meldungsart meldungsart, string meldungstext)
+        {
+            return GetBT_Meldung(meldungsart, null, meldungstext);
+        }
+
+        /// <summary>
         /// Erstellt ein IBT_Meldung Objekt
         /// </summary>
         /// <param name="_meldungsText">Meldungstext wenn leer beinhaltet standardtext</param>

@@ -41,7 +41,7 @@ namespace SYRIVO.Net.BL.Bav.Auswahllisten
         {
         }
 
-        public static List<BT_AuswahlEintrag<string>> GetAuswahllisteAlter(Art art, BT_ST_Berufsstatus? status)
+        public static List<BT_AuswahlEintrag<string>> GetAuswahllisteAlter(Art art, BT_ST_Berufsstatus? status = null)
         {
             var result = new List<BT_AuswahlEintrag<string>>();
 

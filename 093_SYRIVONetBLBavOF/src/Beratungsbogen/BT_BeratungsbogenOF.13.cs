@@ -23,19 +23,19 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "FehlendesDienstverhaeltnis":
                     // If no entry of this ArtID exists yet, one is added first, so that the First
                     // call below always finds a match and cannot throw for lack of an element.
-                    if (ErstelleGrundProListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundPro.STG_SonstigeBegründungEinerSGL) == false)
+                    if (ErstelleGrundProListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundPro.STG_SonstigeBegründungEinerSGL) == false)
                     {
                         // The new entry goes into the shared Grund collection, while lookups go
                         // through ErstelleGrundProListe; the added entry must therefore appear in
                         // that list for the First call to succeed.
                         GetEmpfehlungArbeitgeber().Grund.Add(
-                            new DM.Nvg.Tarifierung.BT_GrundPro { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundPro.STG_SonstigeBegründungEinerSGL }
+                            new DM.Zendelio.Tarifierung.BT_GrundPro { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundPro.STG_SonstigeBegründungEinerSGL }
                             );
                     }
 
                     // GetEmpfehlungArbeitgeber and the list are fetched again, not cached, so the
                     // lookup also sees an entry added just above.
-                    ErstelleGrundProListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundPro.STG_SonstigeBegründungEinerSGL).Zustimmung = efi.WertBool();
+                    ErstelleGrundProListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundPro.STG_SonstigeBegründungEinerSGL).Zustimmung = efi.WertBool();
                     break;
 
                 // Free-text reasons use Beschreibung and WertText, while the confirmation fields
@@ -45,77 +45,77 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // the list helper that matches the kind of entry being added. If the helper
                     // and the created type disagreed, a duplicate would be added on each call and
                     // the First call would throw.
-                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.SonstBegrunErforderl) == false)
+                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.SonstBegrunErforderl) == false)
                     {
                         GetEmpfehlungArbeitgeber().Grund.Add(
-                             new DM.Nvg.Tarifierung.BT_GrundBav
-                             { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundBav.SonstBegrunErforderl }
+                             new DM.Zendelio.Tarifierung.BT_GrundBav
+                             { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundBav.SonstBegrunErforderl }
                              );
                     }
 
                     // Repeated calls overwrite the text of the single existing entry rather than
                     // adding another one.
-                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.SonstBegrunErforderl).Beschreibung = efi.WertText();
+                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.SonstBegrunErforderl).Beschreibung = efi.WertText();
                     break;
 
                 case "GeschaeftsfuehrerKeinePersonengesellschafter":
                     // Both Erlaeuterung keys below follow the same add-then-set pattern, each with
                     // its own ArtID.
-                    if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_Erlaeuterung.KeinePersteuerbGesellschaft) == false)
+                    if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_Erlaeuterung.KeinePersteuerbGesellschaft) == false)
                     {
                         GetEmpfehlungArbeitgeber().Grund.Add(
-                            new DM.Nvg.Tarifierung.BT_Erlaeuterung { ArtID = DM.Nvg.Tarifierung.BT_ST_Erlaeuterung.KeinePersteuerbGesellschaft }
+                            new DM.Zendelio.Tarifierung.BT_Erlaeuterung { ArtID = DM.Zendelio.Tarifierung.BT_ST_Erlaeuterung.KeinePersteuerbGesellschaft }
                             );
                     }
 
-                    ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_Erlaeuterung.KeinePersteuerbGesellschaft).Zustimmung = efi.WertBool();
+                    ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_Erlaeuterung.KeinePersteuerbGesellschaft).Zustimmung = efi.WertBool();
                     break;
 
                 case "BeherrschendeGgfKeineInsolvenzsicherung":
-                    if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_Erlaeuterung.TätigkeitArbeitnehmerähnlich) == false)
+                    if (ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_Erlaeuterung.TätigkeitArbeitnehmerähnlich) == false)
                     {
                         GetEmpfehlungArbeitgeber().Grund.Add(
-                            new DM.Nvg.Tarifierung.BT_Erlaeuterung { ArtID = DM.Nvg.Tarifierung.BT_ST_Erlaeuterung.TätigkeitArbeitnehmerähnlich }
+                            new DM.Zendelio.Tarifierung.BT_Erlaeuterung { ArtID = DM.Zendelio.Tarifierung.BT_ST_Erlaeuterung.TätigkeitArbeitnehmerähnlich }
                             );
                     }
 
-                    ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_Erlaeuterung.TätigkeitArbeitnehmerähnlich).Zustimmung = efi.WertBool();
+                    ErstelleErlaeuterungListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_Erlaeuterung.TätigkeitArbeitnehmerähnlich).Zustimmung = efi.WertBool();
                     break;
 
                 case "Besonderheiten":
-                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.VerwendungBeitragsorientiertenLp) == false)
+                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.VerwendungBeitragsorientiertenLp) == false)
                     {
                         GetEmpfehlungArbeitgeber().Grund.Add(
-                            new DM.Nvg.Tarifierung.BT_GrundBav
-                            { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundBav.VerwendungBeitragsorientiertenLp }
+                            new DM.Zendelio.Tarifierung.BT_GrundBav
+                            { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundBav.VerwendungBeitragsorientiertenLp }
                             );
                     }
 
-                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.VerwendungBeitragsorientiertenLp).Beschreibung = efi.WertText();
+                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.VerwendungBeitragsorientiertenLp).Beschreibung = efi.WertText();
                     break;
 
                 case "BesonderheitenEntgeltMischfin":
-                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.VerwendungVorhandenerMischfinanzierungen) == false)
+                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.VerwendungVorhandenerMischfinanzierungen) == false)
                     {
                         GetEmpfehlungArbeitgeber().Grund.Add(
-                            new DM.Nvg.Tarifierung.BT_GrundBav
-                            { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundBav.VerwendungVorhandenerMischfinanzierungen }
+                            new DM.Zendelio.Tarifierung.BT_GrundBav
+                            { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundBav.VerwendungVorhandenerMischfinanzierungen }
                             );
                     }
 
-                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.VerwendungVorhandenerMischfinanzierungen).Beschreibung = efi.WertText();
+                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.VerwendungVorhandenerMischfinanzierungen).Beschreibung = efi.WertText();
                     break;
 
                 case "BesonderheitenDurchfuehrungsweg":
-                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.BesondereBeachtungAnsprücheAusDemBAV) == false)
+                    if (ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.BesondereBeachtungAnsprücheAusDemBAV) == false)
                     {
                         GetEmpfehlungArbeitgeber().Grund.Add(
-                            new DM.Nvg.Tarifierung.BT_GrundBav
-                            { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundBav.BesondereBeachtungAnsprücheAusDemBAV }
+                            new DM.Zendelio.Tarifierung.BT_GrundBav
+                            { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundBav.BesondereBeachtungAnsprücheAusDemBAV }
                             );
                     }
 
-                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.BesondereBeachtungAnsprücheAusDemBAV).Beschreibung = efi.WertText();
+                    ErstelleGrundBavListe(GetEmpfehlungArbeitgeber()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.BesondereBeachtungAnsprücheAusDemBAV).Beschreibung = efi.WertText();
                     break;
                 // Other field keys are ignored here and are not reported as errors.
                 default: break;

@@ -20,39 +20,39 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
             {
                 // Each reason is added only if missing, so repeated calls never create duplicates;
                 // the following First therefore always finds an entry.
-                if(!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any (x =>x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.BuFaehigAbgerutscht ))
+                if(!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any (x =>x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.BuFaehigAbgerutscht ))
                 {
-                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Nvg.Tarifierung.BT_GrundContra { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundContra.BuFaehigAbgerutscht });
+                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Zendelio.Tarifierung.BT_GrundContra { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundContra.BuFaehigAbgerutscht });
                 }
                 // The list is rebuilt after the Add, so the freshly added reason is included and
                 // gets its Zustimmung cleared in the same pass.
-                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.BuFaehigAbgerutscht).Zustimmung= false;
+                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.BuFaehigAbgerutscht).Zustimmung= false;
 
-                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.PrioritaetAvLVorsorgeverpflichtung))
+                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.PrioritaetAvLVorsorgeverpflichtung))
                 {
-                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Nvg.Tarifierung.BT_GrundContra { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundContra.PrioritaetAvLVorsorgeverpflichtung });
+                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Zendelio.Tarifierung.BT_GrundContra { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundContra.PrioritaetAvLVorsorgeverpflichtung });
                 }
-                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.PrioritaetAvLVorsorgeverpflichtung).Zustimmung = false;
+                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.PrioritaetAvLVorsorgeverpflichtung).Zustimmung = false;
 
-                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.ErhaeltUeberzahlungWeiter))
+                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.ErhaeltUeberzahlungWeiter))
                 {
-                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Nvg.Tarifierung.BT_GrundContra { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundContra.ErhaeltUeberzahlungWeiter });
+                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Zendelio.Tarifierung.BT_GrundContra { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundContra.ErhaeltUeberzahlungWeiter });
                 }
-                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.ErhaeltUeberzahlungWeiter).Zustimmung = false;
+                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.ErhaeltUeberzahlungWeiter).Zustimmung = false;
 
-                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.VerbesserungBuVS))
+                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.VerbesserungBuVS))
                 {
-                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Nvg.Tarifierung.BT_GrundContra { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundContra.VerbesserungBuVS });
+                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Zendelio.Tarifierung.BT_GrundContra { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundContra.VerbesserungBuVS });
                 }
-                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.VerbesserungBuVS).Zustimmung = false;
+                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.VerbesserungBuVS).Zustimmung = false;
 
                 // Kundenwunsch carries free text rather than a flag, so it is reset by emptying
                 // Beschreibung instead of clearing Zustimmung.
-                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.Kundenwunsch))
+                if (!ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.Kundenwunsch))
                 {
-                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Nvg.Tarifierung.BT_GrundContra { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundContra.Kundenwunsch });
+                    GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Zendelio.Tarifierung.BT_GrundContra { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundContra.Kundenwunsch });
                 }
-                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundContra.Kundenwunsch).Beschreibung = string.Empty;
+                ErstelleGrundContraListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundContra.Kundenwunsch).Beschreibung = string.Empty;
 
             }
         }
@@ -72,11 +72,11 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                         // The customer-wish reason is created on first use, so the text below
                         // always has an entry to land in and later calls overwrite it instead of
                         // adding another.
-                        if (!ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.Kundenwunsch))
+                        if (!ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).Any(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.Kundenwunsch))
                         {
-                            GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Nvg.Tarifierung.BT_GrundBav { ArtID = DM.Nvg.Tarifierung.BT_ST_GrundBav.Kundenwunsch });
+                            GetEmpfehlungArbeitnehmer().Grund.Add(new DM.Zendelio.Tarifierung.BT_GrundBav { ArtID = DM.Zendelio.Tarifierung.BT_ST_GrundBav.Kundenwunsch });
                         }
-                        ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Nvg.Tarifierung.BT_ST_GrundBav.Kundenwunsch).Beschreibung = efi.WertText();
+                        ErstelleGrundBavListe(GetEmpfehlungArbeitnehmer()).First(x => x.ArtID == DM.Zendelio.Tarifierung.BT_ST_GrundBav.Kundenwunsch).Beschreibung = efi.WertText();
 
                         break;
                     // Sub-sections are handed on to their own readers, which walk their own child

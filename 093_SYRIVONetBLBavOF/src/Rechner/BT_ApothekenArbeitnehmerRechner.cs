@@ -119,7 +119,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             switch (efi.Schluessel)
             {
-                case BT_PapierkorbEfiSchluessel.BeitragMonatlich:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel:
                     beitragSetzen(((BT_ErfassungsfeldInfo<decimal?>)efi).Wert, BT_EnumBeitragErweitert.Arbeitnehmerbeitrag); break;
 
             }
@@ -133,7 +133,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             switch (schluessel)
             {
-                case BT_PapierkorbEfiSchluessel.BeitragMonatlich:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel:
                     {
                         // Yields null when no employee contribution exists yet, so the field shows
                         // empty instead of zero.
@@ -156,11 +156,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             BT_ErfassungsfeldInfo efi;
             switch (schluessel)
             {
-                case BT_PapierkorbEfiSchluessel.BeitragMonatlich:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel:
 
                     efi = new BT_ErfassungsfeldInfo<decimal?>()
                     {
-                        Schluessel = BT_PapierkorbEfiSchluessel.BeitragMonatlich,
+                        Schluessel = BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel,
                         AnzeigeFormat = "#,##0.00",
                         Max = BT_Steuergroessen.MaxBavBeitrag(prod.BAV.Zusagedatum_DateTime.Value, prod.GewuenschteZahlungsweise.Value),
                         Min = mindestbeitragApotheke,
@@ -171,7 +171,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     efi.AnzeigeText = "Monatlicher Beitrag (max. " + ((BT_ErfassungsfeldInfo<decimal?>)efi).Max.Value.ToString("N0") + " EUR)";
 
                     break;
-                case BT_PapierkorbEfiSchluessel.Rentengarantiezeit:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.RentengarantiezeitSchluessel:
                     return BT_ApothekenOF.BT_ApothekenEfiFactory.Rentengarantiezeit;
                 default:
                     // Returns null for unknown keys, so callers must handle a missing field.

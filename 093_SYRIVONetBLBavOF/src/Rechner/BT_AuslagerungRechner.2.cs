@@ -201,7 +201,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 
 			if (hvr != null) {
 				if (hv.HatRentengarantiezeit()) {
-					GetEfiRentengarantiezeitAuslagerung(pRaldator).AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator, false);
+					GetEfiRentengarantiezeitAuslagerung(pRaldator, true).AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator, false);
 				} else {
 					// A pension without a guarantee period drops any stale period value so it does
 					// not flow into the calculation.

@@ -254,7 +254,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // Update is switched off here because the condition generator, not a server round
                 // trip, now controls the field's access.
                 efiFinanzierung.UpdateNoetig = false;
-                var bedingung = new BT_EfiBedingung(efiFinanzierung.Schluessel, eZugriff: BT_Zugriff.Wert, eVergleich: BT_Vergleich.Gleich, oValue: wertIndividuell);
+                var bedingung = new BT_EfiBedingung(efiFinanzierung.Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, wertIndividuell);
                 var anweisung = new BT_Anweisung(efiFinanzierung.Schluessel, BT_Zugriff.Schreibschutz, BT_Methode.Aendern, true);
                 sammler.AddBedingung(new BT_BedingungGenerator(bedingung, anweisung, null));
             }

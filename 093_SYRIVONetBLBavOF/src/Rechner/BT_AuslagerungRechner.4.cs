@@ -414,7 +414,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     BT_Geschaeftsvorgang taaZusage = this.TAA.WeitereTAAs.FirstOrDefault();
                     if (taaZusage != null)
                     {
-                        BT_BavOF bavOF = new Rechner.BT_BavOF(taaZusage);
+                        BT_BavOF bavOF = new BT_BavOF(taaZusage);
                         bavOF.IstAuslagerung = true; // ist notwendig da die getter und setter unterschiede haben.
                         bavOF.BLLebenOF.setWertInUeberschussInvest(efi, ref prod);
                     }

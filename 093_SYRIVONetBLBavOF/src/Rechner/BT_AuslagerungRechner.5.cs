@@ -28,6 +28,7 @@ using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_DMErweiterungen = SYRIVO.Net.BL.BAV.BT_DMErweiterungen;
+using BT_RaldatorRechner = SYRIVO.Net.BL.BavOF.Rechner.BT_AuslagerungRechner;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

@@ -142,7 +142,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             var xmlBarwertInserted = pfadGutachtenXmlBarwert.Insert(pfadGutachtenXmlBarwert.Length - fileNameExtpos, "Auslagerung_");
             var xmlBilanzInserted = pfadGutachtenXmlBarwert.Insert(pfadGutachtenXmlBarwert.Length - fileNameExtpos, "TaldazaBilanz_");
 
-            var xmlDaten = new BT_XmlDaten(BavProdukt: produkt, versichertePerson: base.VersichertePerson, mitVersichertePerson: base.MitVersichertePerson);
+            var xmlDaten = new BT_XmlDaten(produkt, base.VersichertePerson, base.MitVersichertePerson);
             xmlDaten.ErstelleGutachtenXml(xmlBarwertInserted, true);
 
             // The write time is taken right after writing the XML so BerechneBarwerte can compare

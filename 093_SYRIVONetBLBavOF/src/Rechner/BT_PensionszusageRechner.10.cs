@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 case "Beitrag":
                     {
-                        const BT_EnumBeitragBasis Beitragtyp =
+                        BT_EnumBeitragBasis Beitragtyp =
                             BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                         // At most one contribution entry of this type is kept; it is created on
                         // first write and reused after that.
@@ -114,7 +114,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     }
 
                 case "Zahlweise":
-                    BT_ZahlweiseInfo.FuelleBipro(efi.WertText(), ref lp, true);
+                    BT_ZahlweiseInfo.FuelleBipro(efi.WertText(), ref lp, (BT_Verkaufsprodukt)null);
                     break;
                 case "Altersleistung":
                     BT_ZahlungsweiseZugesagtLeistungInfo.FuelleBipro<BT_AltersVersorgung>(
@@ -141,7 +141,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 case "Beitrag":
                     {
-                        const BT_EnumBeitragBasis Beitragtyp =
+                        BT_EnumBeitragBasis Beitragtyp =
                             BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01;
                         BT_Beitrag beitrag = lp.Beitrag.FirstOrDefault(x => x.ArtID == Beitragtyp);
                         if (beitrag != null)
@@ -422,7 +422,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                         efi.KindInfos.AddRange(BLLebenOF.GetAntragErfassungsfelder(pruefen));
                         break;
                     case "Gesundheit":
-                        if (GesundheitsfragenNoetig(false))
+                        if (GesundheitsfragenNoetig())
                         {
                             efi.Kennzeichen = BT_Kennzeichen.StartMehrfachAuswahl | BT_Kennzeichen.StartMehrfachAuswahl | BT_Kennzeichen.StartMehrfachAuswahl;
                         }

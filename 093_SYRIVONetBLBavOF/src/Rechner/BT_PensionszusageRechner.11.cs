@@ -23,6 +23,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using SYRIVO.Net.BL.BavBasis;
+using static SYRIVO.Net.BL.BasisOF.BT_BasisOF;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

@@ -22,6 +22,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using Resource = SYRIVO.Net.BL.BAV.Resource;
+using static SYRIVO.Net.BL.BasisOF.BT_BasisOF;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

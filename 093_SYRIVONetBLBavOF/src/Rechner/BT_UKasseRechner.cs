@@ -68,7 +68,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
     protected override void SetModulname()
     {
-      Daten.Modulname = SYRIVO.Net.Global.Version.Modul.BAV_Unterst.ToString();
+      Daten.Modulname = SYRIVO.Net.Global.Version.Modul.BAV_Unterstützungskasse.ToString();
       SYRIVO.Net.Global.Logging.Log4BT.Applikation = Daten.Modulname;
     }
   }

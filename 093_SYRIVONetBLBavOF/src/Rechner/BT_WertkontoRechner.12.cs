@@ -19,6 +19,7 @@ using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
+using BT_BAVProdukt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {

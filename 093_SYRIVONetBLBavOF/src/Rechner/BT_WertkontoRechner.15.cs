@@ -312,9 +312,9 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 AnzeigeText = "Krankenkasse",
                 AuswahlListe = new List<BT_AuswahlEintrag<string>>
                 {
-                    BT_KVInfo.ZalrorixPflichtItem().AuswahlEintrag(),
-                    BT_KVInfo.ZalrorixFreiwilligItem().AuswahlEintrag(),
-                    BT_KVInfo.PkvItem().AuswahlEintrag()
+                    BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.BAV).AuswahlEintrag(),
+                    BT_KVInfo.ZalrorixFreiwilligItem(BT_KVInfo.BT_KVAuspraegung.BAV).AuswahlEintrag(),
+                    BT_KVInfo.PkvItem(BT_KVInfo.BT_KVAuspraegung.BAV).AuswahlEintrag()
                 },
                 PflichtFeld = true,
                 UpdateNoetig = true

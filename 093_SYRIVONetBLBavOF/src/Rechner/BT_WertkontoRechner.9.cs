@@ -37,10 +37,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
             // The first vacation entry marked as a top-up supplies the day count. Without one, the
             // count is null.
-            get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istZuzahlungUrlaub(x)) != null ? this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istZuzahlungUrlaub(x)).Anzahl : null; }
+            get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istZuzahlungUrlaub(x)) != null ? this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istZuzahlungUrlaub(x)).Anzahl : null; }
             set
             {
-                BT_Urlaub x = this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => this.istZuzahlungUrlaub(s));
+                BT_Urlaub x = this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => istZuzahlungUrlaub(s));
                 if (x == null)
                 {
                     // A missing top-up entry is created on first write, so even writing null
@@ -63,8 +63,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // only recurring entries count, otherwise only one-off entries. Top-ups are
                 // skipped in both cases.
                 BT_Ueberstunden x = (this.HatLaufendenBeitrag == true)
-                                                          ? (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
-                                                          : (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
+                                                          ? (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
+                                                          : (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
                 return (x != null && x.Beitrag != null) ? x.Beitrag.Betrag : null;
             }
         }
@@ -74,8 +74,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             get
             {
                 BT_Urlaub x = (this.HatLaufendenBeitrag == true)
-                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
-                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
+                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
+                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
                 return (x != null && x.Beitrag != null) ? x.Beitrag.Betrag : null;
             }
         }
@@ -83,13 +83,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// <summary>
         /// Recurring entries exclude top-ups. The one-off lookups below do not exclude them.
         /// </summary>
-        internal BT_Urlaub UrlaubLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == false && this.istZuzahlungUrlaub(x) == false); } }
+        internal BT_Urlaub UrlaubLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == false && istZuzahlungUrlaub(x) == false); } }
 
-        internal BT_Ueberstunden UeberstundenLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == false && this.istZuzahlungUeberstunden(x) == false); } }
+        internal BT_Ueberstunden UeberstundenLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == false && istZuzahlungUeberstunden(x) == false); } }
 
-        internal BT_Urlaub UrlaubEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == true); } }
+        internal BT_Urlaub UrlaubEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == true); } }
 
-        internal BT_Ueberstunden UeberstundenEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == true); } }
+        internal BT_Ueberstunden UeberstundenEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == true); } }
 
         internal decimal? EinzahlungArbeitnehmer
         {
@@ -99,8 +99,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // are found. A deposit of the other kind reads as null even though it is still in
                 // the account.
                 BT_Einzahlung x = (this.HatLaufendenBeitrag == true)
-                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && this.istEinmalbeitrag(s.Beitrag) == false))
-                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && this.istEinmalbeitrag(s.Beitrag) == true));
+                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && istEinmalbeitrag(s.Beitrag) == false))
+                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && istEinmalbeitrag(s.Beitrag) == true));
                 return (x != null) ? x.Beitrag.Betrag : null;
             }
 
@@ -136,8 +136,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             get
             {
                 BT_Einzahlung x = (HatLaufendenBeitrag == true)
-                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && this.istEinmalbeitrag(s.Beitrag) == false))
-                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && this.istEinmalbeitrag(s.Beitrag) == true));
+                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && istEinmalbeitrag(s.Beitrag) == false))
+                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && istEinmalbeitrag(s.Beitrag) == true));
                 return (x != null) ? x.Beitrag.Betrag : null;
             }
             set

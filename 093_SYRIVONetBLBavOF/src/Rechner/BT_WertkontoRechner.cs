@@ -22,6 +22,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using BT_Dauer = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dauer;
+using static SYRIVO.Net.BL.BasisOF.BT_BasisOF;
 
 /// <summary>
 /// <para>Projekt: nBetrAV</para>

@@ -2197,8 +2197,8 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
             Zeile(
             string _beschreibung,
             IEnumerable<decimal> _werte,
-            int _nk,
-            bool _mitEUR )
+            int _nk = 2,
+            bool _mitEUR = true )
         {
             // The description becomes the first column and each value is added as one more column,
             // in the order of enumeration.
@@ -2225,7 +2225,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
         }
 
         public static BT_Zeile
-            Zeile( string _beschreibung, decimal _wert, int _anzahlWerte, int _nk, bool _mitEUR )
+            Zeile( string _beschreibung, decimal _wert, int _anzahlWerte, int _nk = 2, bool _mitEUR = true )
         {
             List<decimal> list = new List<decimal>();
 
