@@ -499,12 +499,13 @@ namespace SYRIVO.Net.DM.Schnittstelle
         /// bekommt das Feld das Kennzeichen Aktualisiert.</param>
         /// <param name="improve">Die Set-Methode wird wie bei AddToMitSetMethode am Feld gemerkt, damit Änderungen
         /// der Oberfläche über sie zurückgeschrieben werden.</param>
-        public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, T _standardWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true,
+        public BT_ErfassungsfeldInfo<T> AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert, T _standardWert, SetWertDelegate _setMethode, bool _minMaxPruefung = true,
                           bool addPrefix = false, bool aenderungKennzeichenSetzen = false, bool improve = false)
 	    {
+            // Gibt das Feld selbst zurück, damit Aufrufer es direkt weiterverwenden können.
             if (_elternInfo == null)
 			{
-				return;
+				return this;
 			}
 
             if (improve && _setMethode != null)
@@ -523,12 +524,12 @@ namespace SYRIVO.Net.DM.Schnittstelle
             if (_minMaxPruefung)
             {
                 if (HatGueltigenWert())
-                    return;
+                    return this;
             }
             else
             {
                 if (HatWert())
-                    return;
+                    return this;
             }
 
             m_wert = m_standardWert;
@@ -539,6 +540,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
 	            if (aenderungKennzeichenSetzen)
 	                AddKennzeichen(BT_Kennzeichen.Aktualisiert);
 	        }
+	        return this;
 	    }
 
 
@@ -556,11 +558,11 @@ namespace SYRIVO.Net.DM.Schnittstelle
 		}
 
 
-        public void AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert)
+        public BT_ErfassungsfeldInfo<T> AddTo(BT_ErfassungsfeldInfo _elternInfo, GetWertDelegate _getWert)
         {
             if (_elternInfo == null)
             {
-                return;
+                return this;
             }
 
             _elternInfo.Add(this);
@@ -569,6 +571,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
             {
                 SetWert(_getWert(this));
             }
+            return this;
         }
 
 		#endregion alle andere

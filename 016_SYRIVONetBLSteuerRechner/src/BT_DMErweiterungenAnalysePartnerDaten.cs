@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.SteuerRechner
         }
 
         public static decimal GetBestehendeBavBeitragGes(this BT_AnalysePartnerDaten _analysePartnerDaten,
-            BT_ST_Durchfuehrungsweg _durchfuehrungsweg, BT_ST_FirmenProduktAttribut? _firmenProduktAttribut, BT_ST_Zahlungsweise _zw)
+            BT_ST_Durchfuehrungsweg _durchfuehrungsweg, BT_ST_FirmenProduktAttribut? _firmenProduktAttribut = null, BT_ST_Zahlungsweise _zw = BT_ST_Zahlungsweise.Monatlich_8)
         {
             if (_analysePartnerDaten == null)
                 return decimal.Zero;

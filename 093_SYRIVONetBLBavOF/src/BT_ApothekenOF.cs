@@ -97,7 +97,7 @@ namespace SYRIVO.Net.BL.BavOF
             }
             prod.BAV.Zusageform = BT_ST_Zusageform.Beitragszusage;
 
-            person.Berufstaetigkeit.StellungImBetrieb = DM.Zendelio.Partner.BT_ST_StellungImBetrieb.Mit_beherrschendem_Einfluss_Geschaeftsfuehrer;
+            person.Berufstaetigkeit.StellungImBetrieb = DM.Zendelio.Partner.BT_ST_StellungImBetrieb.BeherrschenderGesellschafterGeschaeftsfuehrer;
             prod.GewuenschteZahlungsweise
                 = garantiepodukt.GewuenschteZahlungsweise
                 = BT_ST_Zahlungsweise.Monatlich_8;

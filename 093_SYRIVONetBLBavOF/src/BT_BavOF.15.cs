@@ -173,8 +173,11 @@ namespace SYRIVO.Net.BL.BavOF
         /// outside Min/Max falls back to the default for the key. A preset that is not in a
         /// non-empty selection list is cleared.
         /// </summary>
-        private void AddEfiMitVorbelegung<T>(BT_ErfassungsfeldInfo<T> efi, BT_ErfassungsfeldInfo expander, BT_ErfassungsfeldInfo.GetWertDelegate getWertMethode, BT_ErfassungsfeldInfo.SetWertDelegate setWertMethode, bool minMaxPruefung = true)
+        private void AddEfiMitVorbelegung<T>(BT_ErfassungsfeldInfo<T> efi, BT_ErfassungsfeldInfo expander, BT_ErfassungsfeldInfo.GetWertDelegate getWertMethode, BT_ErfassungsfeldInfo.SetWertDelegate setWertMethode, bool minMaxPruefung = true, bool pflichtfeldSetzen = false)
         {
+            // pflichtfeldSetzen macht das Feld zum Pflichtfeld.
+            if (pflichtfeldSetzen)
+                efi.PflichtFeld = true;
             efi.StandardWert = (T)GetWertVoreinstellung<T>(expander.Schluessel, efi.Schluessel);
 
             // This cast throws InvalidCastException when T is not IComparable and the value is not

@@ -425,7 +425,7 @@ namespace SYRIVO.Net.BL.BavOF
                 {
                     //Werte kommen direkt aus der Benutzervoreinstellungen
                     //wird im Grid nicht angezeigt
-                    dynamikJaNein.Wert = (bool?)GetWertVoreinstellung(expander.Schluessel, dynamikJaNein.Schluessel);
+                    dynamikJaNein.Wert = GetWertVoreinstellung<bool?>(expander.Schluessel, dynamikJaNein.Schluessel);
                 }
                 else
                 {
@@ -462,7 +462,7 @@ namespace SYRIVO.Net.BL.BavOF
                     var dynamikHV = new BT_DynamikProzentwertHV(produkt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
                     dynamikProzent.Min = dynamikHV.MinWert;
                     dynamikProzent.Max = dynamikHV.MaxWert;
-                    dynamikProzent.StandardWert = (int?)GetWertVoreinstellung(expander.Schluessel, dynamikProzent.Schluessel);
+                    dynamikProzent.StandardWert = GetWertVoreinstellung<int?>(expander.Schluessel, dynamikProzent.Schluessel);
                     if (dynamikProzent.StandardWert == null)
                     {
                         // Falls back to 5 % p.a. when no preset exists.
@@ -493,7 +493,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                     if (IstProduktBl)
                     {
-                        dynamikEndalter.StandardWert = (int?)GetWertVoreinstellung(expander.Schluessel, dynamikEndalter.Schluessel);
+                        dynamikEndalter.StandardWert = GetWertVoreinstellung<int?>(expander.Schluessel, dynamikEndalter.Schluessel);
                         // A preset above the allowed maximum is cut down. For example, a preset of
                         // 67 with a maximum of 65 gives 65. A preset below Min is left unchanged.
                         if (dynamikEndalter.StandardWert != null && dynamikEndalter.Max != null && dynamikEndalter.StandardWert > dynamikEndalter.Max)

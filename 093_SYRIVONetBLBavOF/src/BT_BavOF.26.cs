@@ -166,7 +166,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // Prüfungen von z.B. Max-Wert
                     if (pruefen && efiZuzahlung.HatWert() && efiZuzahlungTermin.HatWert())
                     {
-                        IBT_Meldung meldung = PruefeMaxWertZuzahlung(ref neuerWert, AktuellerBenutzer);
+                        IBT_Meldung meldung = PruefeMaxWertZuzahlung(out neuerWert, AktuellerBenutzer);
                         if (meldung != null)
                         {
                             efiZuzahlung.AddMeldung(meldung);

@@ -21,6 +21,7 @@ using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 using BT_DMErweiterungen = SYRIVO.Net.BL.BAV.BT_DMErweiterungen;
 using static SYRIVO.Net.BL.BavOF.BT_BavEfiSchluessel;
 using static SYRIVO.Net.BL.BasisOF.BT_AllgemeineEfiSchluessel;
+using static SYRIVO.Net.BL.LebenOF.BT_LebenErfassungsfeldSchluessel;
 
 namespace SYRIVO.Net.BL.BavOF {
 	/// <summary>
@@ -61,7 +62,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				BT_GesellschaftInfo.FuelleBipro(efi.WertText(), produkt);
 				// This company key does not offer the care option, so it is switched off.
 				if (efi.WertText() == BT_GesellschaftInfo.NBL.Schluessel)
-					hv.SetPflegeOption(false);
+					BLLebenOF.SetPflegeOption(hv, false);
 				break;
 			case "MitarbeiterTarif":
 				var mitarbeitertarif = efi.WertBool();
@@ -69,7 +70,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				break;
 			case nameof(Pflegeoption):
 				var pflegeOption = efi.WertBool();
-				hv.SetPflegeOption(pflegeOption);
+				BLLebenOF.SetPflegeOption(hv, pflegeOption);
 				break;
 			case nameof(TarifArt):
 				var tarifArt = BT_TarifArtInfo.Create(produkt);

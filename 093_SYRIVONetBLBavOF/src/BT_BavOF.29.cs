@@ -148,7 +148,7 @@ namespace SYRIVO.Net.BL.BavOF
                         BT_Zuzahlungen.Löschen(produkt);
                     break;
                 case "ZuzahlungsWert":
-                    BT_Zuzahlungen.SetZuzahlungswert(efi.WertDezimal(), produkt, index: 0);
+                    BT_Zuzahlungen.SetZuzahlungswert(efi.WertDezimal(), produkt, 0);
                     break;
                 case "ZuzahlungsTermin":
                     // A cleared date is ignored, so the previously stored date stays.
@@ -501,9 +501,9 @@ namespace SYRIVO.Net.BL.BavOF
                         return true;
                     return false;
                 case "ZuzahlungsWert":
-                    return BT_Zuzahlungen.GetZuzahlungswert(produkt, index: 0);
+                    return BT_Zuzahlungen.GetZuzahlungswert(produkt, 0);
                 case "ZuzahlungsTermin":
-                    return BT_Zuzahlungen.GetZuzahlungstermin(produkt, index: 0);
+                    return BT_Zuzahlungen.GetZuzahlungstermin(produkt, 0);
             }
             return null;
         }

@@ -361,7 +361,7 @@ namespace SYRIVO.Net.BL.BavOF
 
 			BT_BLAntragOF antragOF = new BT_BLAntragOF() { Daten = this.Daten };
 			antragOF.AllgemeinOF.getVersicherungstype(BT_ST_Sparte.BAV);
-			var anschriftenGruppen = antragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.BAV, false, pruefen: false);
+			var anschriftenGruppen = antragOF.GetAllgAntragKundendatenErfassungsfeldInfo(BT_ST_Sparte.BAV, false, false);
 			foreach (var gruppe in anschriftenGruppen)
 			{
 				gruppe.SetPflichtfeldFuerAlle(false);

@@ -335,7 +335,7 @@ namespace SYRIVO.Net.BL.BavOF
             // BUZ.
             if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
-                var alter = hauptproduktVersicherung.GetAlterPersonBeiBeitragzahlungsende(persVp);
+                var alter = persVp.GetAlterPersonBeiBeitragzahlungsende(hauptproduktVersicherung);
                 int? beitragszahldauer = alter?.LaufzeitJahre;
                 // maxvpBuz is the lower limit for the contribution period. A pension commitment
                 // fixes it at 60, and an occupation whose maximum BUZ end age is 55 lowers it to

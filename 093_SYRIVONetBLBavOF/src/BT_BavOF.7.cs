@@ -72,7 +72,7 @@ namespace SYRIVO.Net.BL.BavOF
             // Invalide Pension entfernen
             if ( IstPensionszusage && BT_ZusageArtInfo.IstBolz(produkt) )
               {
-              BT_Zusage zusage = GetZusage(pruefen: false);
+              BT_Zusage zusage = GetZusage(false);
               // GetZusage is called without checking, so it may return null. Invalid-pension
               // entries are then skipped rather than raising an error.
               zusage?.Versorgung.RemoveAll(x => x is BT_InvalidenVersorgung);
@@ -503,7 +503,7 @@ namespace SYRIVO.Net.BL.BavOF
           var datenEfis = voreinstellungen.KindInfos.FirstOrDefault(x => x.Schluessel == "DatenEfis");
           if ( datenEfis != null )
             {
-            datenEfis.SetPflichtfeldFuerAlle(nurFehlerRueckgängigmachen: false);
+            datenEfis.SetPflichtfeldFuerAlle(false);
             EntferneFehlermeldungen(datenEfis);
             }
           tabEfis.Add(voreinstellungen);

@@ -428,7 +428,7 @@ namespace SYRIVO.Net.BL.BavOF
                         Voreinstellungen.VoreinstellungsBL.SetWertVersicherungsschutz(tarifArtEfi);
 
                         var tarifAuspraegungInfoListe =
-                            BT_TarifAuspraegungInfo.Liste(Voreinstellungen.VoreinstellungsBL.LebenProdukt, AktuellerBenutzer);
+                            BT_TarifAuspraegungInfo.Liste(Voreinstellungen.VoreinstellungsBL.LebenProdukt, AktuellerBenutzer, Voreinstellungen.VoreinstellungsBL.VersichertePerson, false);
 
                         // The tariff variant is reset to the first variant for the new tariff type
                         // without triggering an update, since the field tree is rebuilt

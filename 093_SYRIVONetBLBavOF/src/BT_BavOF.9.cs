@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.BavOF
                     // Both totals start at zero and are filled by reference, annualised via the
                     // yearly payment mode, so an absent existing plan leaves 0 rather than an
                     // unset value.
-                    partnerDaten.GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Jaehrlich_1, ref bavAn, ref bavAg);
+                    partnerDaten.GetBestehendeBavBeitragGes(BT_ST_Zahlungsweise.Jaehrlich_1, out bavAn, out bavAg);
 
                     BT_BavAnalyseHelper hlp = new BT_BavAnalyseHelper(Daten);
                     // New employer share is the employer contribution without VWL minus the yearly

@@ -266,7 +266,7 @@ namespace SYRIVO.Net.BL.BavOF {
             var berufsstatusEfi = BT_LebenEfiFactory.BerufsstatusEFI;
             if (berufsstatusEfi != null) {
                 IBT_Meldung meldung = null;
-                berufsstatusEfi.AuswahlListe = BT_BerufsstatusInfo.ListePensionszusage(vp, IstAuslagerung, AktuellerBenutzer, out meldung).ToList();
+                berufsstatusEfi.AuswahlListe = BT_BerufsstatusInfo.ListePensionszusage(vp, IstAuslagerung, AktuellerBenutzer, ref meldung).ToList();
                 berufsstatusEfi.AnzeigeText = "Status";
                 berufsstatusEfi.UpdateNoetig = true;
                 berufsstatusEfi.AddTo(efiGruppe, vp, GetWertPersonObj, SetWertPersonObj);
@@ -1920,7 +1920,7 @@ namespace SYRIVO.Net.BL.BavOF {
             // An amount takes precedence. A percentage is shown only when no amount is set, with
             // its reference depending on the benefit type.
             if (versorgung.Betrag.HasValue) {
-                gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1(basisBetrag, versorgung.Betrag, normalBold: true));
+                gruppe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1(basisBetrag, versorgung.Betrag));
             }
             else if (versorgung is BT_InvalidenVersorgung) {
                 BT_InvalidenVersorgung iI = versorgung as BT_InvalidenVersorgung;

@@ -410,6 +410,19 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Hier findet das gesamte Hinzufügen von Kennzeichen statt.
         /// </summary>
+        /// <summary>
+        /// Wie oben, mit den Kennzeichen als Aufzählung der Argumente.
+        /// </summary>
+        public static BT_BedingungGenerator AddKennzeichen(
+            string _bedingungSchluessel, 
+            BT_Vergleich _vergleich, 
+            object _wert, 
+            string[] _anweisungSchluessel, 
+            params BT_Kennzeichen[] _neueKennzeichen)
+        {
+            return AddKennzeichen(_bedingungSchluessel, _vergleich, _wert, (IEnumerable<string>)_anweisungSchluessel, (IEnumerable<BT_Kennzeichen>)_neueKennzeichen);
+        }
+
         public static BT_BedingungGenerator AddKennzeichen(
             string _bedingungSchluessel, 
             BT_Vergleich _vergleich, 

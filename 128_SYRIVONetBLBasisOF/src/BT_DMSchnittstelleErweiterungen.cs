@@ -795,13 +795,15 @@ namespace SYRIVO.Net.BL.BasisOF
 		/// <summary>
 		/// speichert die C#-Bedingung im EFI - Das Format wird hier nicht geprueft
 		/// </summary>
-		public static void AddBedingung(this BT_ErfassungsfeldInfo _efi, BT_BedingungGenerator _bedingung)
+		public static BT_ErfassungsfeldInfo AddBedingung(this BT_ErfassungsfeldInfo _efi, BT_BedingungGenerator _bedingung)
 		{
 			// Überprüfung ob übergebenes EFI und die Bedingungen nicht null sind
 			if (_efi == null || _bedingung == null)
-				return;
+				return _efi;
 
 			_efi.Bedingungen.Add(_bedingung.ToEfi());
+			// Das EFI wird zurückgegeben, damit mehrere Bedingungen verkettet werden können.
+			return _efi;
 		}
 
 		/// <summary>

@@ -2225,7 +2225,7 @@ namespace SYRIVO.Net.BL.BasisOF.Bildschirmausgabe
         }
 
         public static BT_Zeile
-            Zeile( string _beschreibung, decimal _wert, int _anzahlWerte, int _nk = 2, bool _mitEUR = true )
+            Zeile( string _beschreibung, decimal _wert, int _anzahlWerte = 1, int _nk = 2, bool _mitEUR = true )
         {
             List<decimal> list = new List<decimal>();
 

@@ -1607,6 +1607,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         ehegatte,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "index")]
         index,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Rentenerhoehung")]
+        Rentenerhoehung,
     }
     
     /// <summary>

@@ -237,5 +237,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         JahresEinkQ1,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "DauerhafteVersorgungsluecke")]
         DauerhafteVersorgungsluecke,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KeinePersteuerbGesellschaft")]
+        KeinePersteuerbGesellschaft,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "TätigkeitArbeitnehmerähnlich")]
+        TätigkeitArbeitnehmerähnlich,
     }
 }

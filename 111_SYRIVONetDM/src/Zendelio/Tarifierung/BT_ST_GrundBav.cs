@@ -127,5 +127,16 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SonstigeContra,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "UntersuchungVonWertpapieren")]
         UntersuchungVonWertpapieren,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BesondereBeachtungAnsprücheAusDemBAV")]
+        BesondereBeachtungAnsprücheAusDemBAV,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Kundenwunsch")]
+        Kundenwunsch,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "SonstBegrunErforderl")]
+        SonstBegrunErforderl,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VerwendungBeitragsorientiertenLp")]
+        VerwendungBeitragsorientiertenLp,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VerwendungVorhandenerMischfinanzierungen")]
+        VerwendungVorhandenerMischfinanzierungen,
     }
 }

@@ -253,5 +253,16 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         AuchNeueVmDynamik,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "KeineBuRente")]
         KeineBuRente,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BuFaehigAbgerutscht")]
+        BuFaehigAbgerutscht,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ErhaeltUeberzahlungWeiter")]
+        ErhaeltUeberzahlungWeiter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Kundenwunsch")]
+        Kundenwunsch,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "PrioritaetAvLVorsorgeverpflichtung")]
+        PrioritaetAvLVorsorgeverpflichtung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VerbesserungBuVS")]
+        VerbesserungBuVS,
     }
 }

@@ -840,6 +840,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         Einverstaendnis,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zustimmung")]
         Zustimmung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "STG_SonstigeBegründungEinerSGL")]
+        STG_SonstigeBegründungEinerSGL,
     }
     
     /// <summary>
