@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				// Sibling fields for duration and end age are marked so their setters do not run
 				// again and overwrite the duration just derived from the pension start.
 				if (IstProduktBl && (efi.IstAktualisiert() || s == BT_RentenbeginnInfo.GesetzlicherRentenbeginn.Schluessel)) {
-					efi.SetGeschwisterInfoSetterNichtAufrufen(nameof(Dauer));
+					efi.SetGeschwisterInfoSetterNichtAufrufen(nameof(BT_BavEfiSchluessel.Dauer));
 					efi.SetGeschwisterInfoSetterNichtAufrufen("EndAlter");
 				}
 				break;
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				if (neueVorgabeArt == BT_VorgabeArtInfo.RenteMonatlichGarantiert.Schluessel || neueVorgabeArt == BT_VorgabeArtInfo.JahresrenteGarantiertBezogenAufRente.Schluessel)
 					produkt.Beitrag.RemoveAll(x => (x.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag) || (x.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) || (x.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01));
 				break;
-			case nameof(VorgabeWert):
+			case nameof(BT_BavEfiSchluessel.VorgabeWert):
 				SetWertVorgabeWert(efi);
 				break;
 			case nameof(HinterbliebenenRenteArt):
@@ -327,7 +327,7 @@ namespace SYRIVO.Net.BL.BavOF {
 					break;
 				BT_DauerInfo.FuelleBiproBeitragsdauer(produkt, efi, SetBeitragDauer);
 				break;
-			case nameof(Dauer):
+			case nameof(BT_BavEfiSchluessel.Dauer):
 				if (produkt == null)
 					break;
 				BT_DauerInfo.FuelleBiproDauer(produkt, efi, hv.VorgabeRentenbeginn, vtPerson,

@@ -720,18 +720,18 @@ namespace SYRIVO.Net.BL.BavOF
             }
             else
             {
-                AddVorgabe(produkt, gruppeEfi);
+                AddVorgabe(produkt, gruppeEfi, false);
                 if (produkt.IstMischfinanzierteBav() && IstProduktBl)
                 {
-                    AddVwlEntgeltumwandlung(gruppeEfi, produkt);
-                    AddVorgabeMischfinanziert(gruppeEfi, produkt);
+                    AddVwlEntgeltumwandlung(gruppeEfi, produkt, false);
+                    AddVorgabeMischfinanziert(gruppeEfi, produkt, false);
                 }
                 else
                 {
                     // Both branches add the capital-forming-benefits conversion. Only the
                     // non-mixed case resets the employer contribution in the product by passing
                     // null.
-                    AddVwlEntgeltumwandlung(gruppeEfi, produkt);
+                    AddVwlEntgeltumwandlung(gruppeEfi, produkt, false);
                     BT_AgBeitragInfo.FuelleBipro(null, produkt);
                 }
             }

@@ -47,6 +47,14 @@ namespace SYRIVO.Net.BL.BasisOF
             this.AnweisungenFalse = new List<BT_Anweisung>();
         }
 
+        /// <summary>
+        /// Bedingung mit einer Anweisung für den erfüllten Fall; für den nicht erfüllten Fall gibt es keine.
+        /// </summary>
+        public BT_BedingungGenerator(BT_EfiBedingung _bedingung, BT_Anweisung _anweisungTrue)
+            : this(_bedingung, _anweisungTrue, (BT_Anweisung)null)
+        {
+        }
+
         public BT_BedingungGenerator(BT_EfiBedingung _bedingung, BT_Anweisung _anweisungTrue, BT_Anweisung _anweisungFalse)
         {
             this.Bedingung = _bedingung;

@@ -41,34 +41,34 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     var versorgungsart = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
                     // OfType narrows the mixed list of existing provision to statutory entries
                     // before the first one is taken.
-                    var grp = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart);
+                    var grp = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart);
                     return grp == null ? null : grp.Wert;
 
                 case "QuelleGesetzlicherRentenanspruch":
                     var versorgungsartq = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var gr = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartq);
+                    var gr = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartq);
                     return gr == null ? null : gr.Beschreibung;
 
                 // Betriebliche Rente
                 case "BetrieblicherRentenanspruch":
                     var versorgungsartbav = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grpbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartbav);
+                    var grpbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartbav);
                     return grpbav == null ? null : grpbav.Wert;
 
                 case "QuelleBetrieblicherRentenanspruch":
                     var versorgungsartqbav = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartqbav);
+                    var grbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartqbav);
                     return grbav == null ? null : grbav.Beschreibung;
 
                 // Private Rente
                 case "PrivaterRentenanspruch":
                     var versorgungsartp = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grpp = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartp);
+                    var grpp = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartp);
                     return grpp == null ? null : grpp.Wert;
 
                 case "QuellePrivaterRentenanspruch":
                     var versorgungsartqp = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grp_ = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartqp);
+                    var grp_ = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartqp);
                     return grp_ == null ? null : grp_.Beschreibung;
 
                 // Summe Versorgung
@@ -83,9 +83,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                         return null;
                     }
                     var versorgungsart2 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grp2_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart2);
-                    var grp2_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart2);
-                    var grp2_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart2);
+                    var grp2_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
+                    var grp2_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
+                    var grp2_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
                     if (grp2_gesetzlich != null)
                     {
                         // A matching entry with no value counts as 0 so that one empty entry does
@@ -112,9 +112,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     }
 
                     var versorgungsart1 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grp1_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart1);
-                    var grp1_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart1);
-                    var grp1_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart1);
+                    var grp1_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
+                    var grp1_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
+                    var grp1_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
                     // Only the first desired pension entry of this type is used; any further
                     // desired entries are ignored for the gap.
                     var gef = ap.GewuenschteVersorgung.FirstOrDefault(x => x is BT_GewuenschterVersorgungsbaustein) as BT_GewuenschterVersorgungsbaustein;

@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// Die Tarifoptimierung aus der Zusage zurückgeben.
         /// </summary>
         /// <returns>Gibt die Tarifoptimierung aus der Zusage zurück.</returns>
-        private BT_TarifOptimierung GetTarifOptimierung(bool neuAnlegen)
+        private BT_TarifOptimierung GetTarifOptimierung(bool neuAnlegen = false)
         {
             // Returns null when there is no promise, even when neuAnlegen is true.
             return GetZusage(neuAnlegen)?.GetTarifOptimierung(neuAnlegen);

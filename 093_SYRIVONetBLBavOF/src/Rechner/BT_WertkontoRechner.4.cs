@@ -69,7 +69,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     Wertkonto.GeplanteEntnahme.First(x => x.ArtID == BT_ST_EntnahmeArt.Aufbau).Prozent = null;
             }
 
-            container.KindInfos.AddRange(HoleAngebotErfassungsfelder());
+            container.KindInfos.AddRange(HoleAngebotErfassungsfelder(false));
             info = container.KindInfos.FirstOrDefault(x => x.Schluessel == "GruppeAngebotsausgabe");
             if (info != null) info.AddKennzeichen(BT_Kennzeichen.Expander);
             // This dereferences info even when the previous lookup found nothing, so a missing
