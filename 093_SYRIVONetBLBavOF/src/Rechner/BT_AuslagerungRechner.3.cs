@@ -198,7 +198,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// </summary>
         private void AddTaldazaInvestmentEfis(BT_ErfassungsfeldInfo gruppe, BT_Produkt produkt)
         {
-            var efiAnlageDerUeberschuesse = LebenOF.BLLebenOF.GetAnlageDerUeberschuesseEfi(produkt, null, false);
+            var efiAnlageDerUeberschuesse = BLLebenOF.GetAnlageDerUeberschuesseEfi(produkt, null, false);
             if (efiAnlageDerUeberschuesse != null)
             {
                 // The surplus option list is narrowed to Investbonus only, whatever choices the
@@ -217,22 +217,22 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 fondsInfo = new BT_FondsInfo(produkt, this.AktuellerBenutzer);
             }
 
-            var efiPortfolioart = LebenOF.BLLebenOF.GetPortfolioartEfi(produkt, fondsInfo, null, null);
+            var efiPortfolioart = BLLebenOF.GetPortfolioartEfi(produkt, fondsInfo, null, null);
             if (efiPortfolioart != null)
             {
                 efiPortfolioart.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig, true);
             }
 
-            var efiInvestmentanlage = LebenOF.BLLebenOF.GetInvestmentanlageEfi(produkt, fondsInfo, null, false);
+            var efiInvestmentanlage = BLLebenOF.GetInvestmentanlageEfi(produkt, fondsInfo, null, false);
             if (efiInvestmentanlage != null)
             {
                 efiInvestmentanlage.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig, true);
             }
 
             //Filter für Einzelfondsdepot oder Pad
-            LebenOF.BLLebenOF.FuegeEinzelfondsdepotFilterOderPadFilterHinzu(produkt, null, false, gruppe, fondsInfo);
+            BLLebenOF.FuegeEinzelfondsdepotFilterOderPadFilterHinzu(produkt, null, false, gruppe, fondsInfo);
 
-            var efiWertsteigerung = LebenOF.BLLebenOF.GetWertsteigerungEfi(produkt, null);
+            var efiWertsteigerung = BLLebenOF.GetWertsteigerungEfi(produkt, null);
             if (efiWertsteigerung != null)
             {
                 efiWertsteigerung.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig, true);

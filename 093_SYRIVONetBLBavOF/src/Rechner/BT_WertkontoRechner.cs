@@ -625,7 +625,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
                         // The net calculation covers a single year, from the sabbatical year to
                         // the same year.
-                        if (AlleSteuerdatenErfasst) mySteuerRechner.CalcNetto(myPerson, null, null, sabbaticalNetto.einkommen.Jahr, sabbaticalNetto.einkommen.Jahr);
+                        if (AlleSteuerdatenErfasst) mySteuerRechner.CalcNetto(myPerson, (string)null, null, sabbaticalNetto.einkommen.Jahr, sabbaticalNetto.einkommen.Jahr);
                         //Steuer holen
                         BT_Verlaufseintrag nettoVerlaufSteuer = null;
                         if (AlleSteuerdatenErfasst)
