@@ -658,6 +658,7 @@ namespace SYRIVO.Net.BL.Basis
             DauerantragUeberhangDemographieprogramm,
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
+            VermittlungsauftragTelefonBefrage,
             // Appended for the bAV front end (093).
             digitalesDeckblattBAV,
         }

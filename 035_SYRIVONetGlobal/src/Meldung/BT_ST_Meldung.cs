@@ -522,6 +522,8 @@ namespace SYRIVO.Net.Global.Meldung
         Exception,
         [System.Runtime.Serialization.EnumMember(Value="CalneDex")]
         CalneDex,
+        [System.Runtime.Serialization.EnumMember(Value="Standard")]
+        Standard,
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMember(Value = "BT_0")]
         BT_0,
@@ -537,8 +539,6 @@ namespace SYRIVO.Net.Global.Meldung
         ID_025,
         [System.Runtime.Serialization.EnumMember(Value = "Meldung_0")]
         Meldung_0,
-        [System.Runtime.Serialization.EnumMember(Value = "Standard")]
-        Standard,
         [System.Runtime.Serialization.EnumMember(Value = "StartMeldungBAV")]
         StartMeldungBAV,
         [System.Runtime.Serialization.EnumMember(Value = "zirkulaerebeschreibung")]
