@@ -13,6 +13,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -381,7 +382,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // Length follows the Hinweise property of BT_Beratung so multi-line input is not cut
             // on saving.
             efiHinweise.Max = BT_Basis.GetMaxFeldlaenge("Hinweise", typeof(SYRIVO.Net.DM.Zendelio.Tarifierung.BT_Beratung));
-            efiHinweise.AddKennzeichen(BT_Kennzeichen.Mehrzeilig);
+            efiHinweise.AddKennzeichen(BT_Kennzeichen.UeberDieGanzeBreite);
             efiHinweise.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
         }
 

@@ -19,6 +19,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using Unfall;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenOF
@@ -474,8 +475,8 @@ namespace SYRIVO.Net.BL.LebenOF
         {
             var efiGruppeUeberschussinvest = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeAnlageDerUeberschuesse", "Überschussbeteiligung");
             // The surplus group starts on a new page and is highlighted.
-            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.SeitenUmbruch);
-            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.Hervorheben);
+            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.Seitenteilung2zu1);
+            efiGruppeUeberschussinvest.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
             FuegeAnlageDerUeberschuesseZVSHinzu(efiGruppeUeberschussinvest, _lebenProdukt, _person);
             return efiGruppeUeberschussinvest;
         }

@@ -11,25 +11,10 @@ using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF.Rechner;
 using SYRIVO.Net.BL.LebenOF.Rechner.BU;
-using SYRIVO.Net.BL.LebenOF.Rechner.DI;
-using SYRIVO.Net.BL.LebenOF.Rechner.FB;
-using SYRIVO.Net.BL.LebenOF.Rechner.KA;
-using SYRIVO.Net.BL.LebenOF.Rechner.KV;
-using SYRIVO.Net.BL.LebenOF.Rechner.KVA;
 using SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife;
-using SYRIVO.Net.BL.LebenOF.Rechner.NV_Rechner;
-using SYRIVO.Net.BL.LebenOF.Rechner.PV_Rechner;
-using SYRIVO.Net.BL.LebenOF.Rechner.RI;
-using SYRIVO.Net.BL.LebenOF.Rechner.RV_Rechner;
-using SYRIVO.Net.BL.LebenOF.Rechner.SG;
-using SYRIVO.Net.BL.LebenOF.Rechner.SU;
-using SYRIVO.Net.BL.LebenOF.Rechner.TP;
-using SYRIVO.Net.BL.LebenOF.Rechner.VA;
-using SYRIVO.Net.BL.LebenOF.Rechner.ZP_Rechner;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using Unfall;
-using SYRIVO.Net.BL.Versorgungsanalyse.VK;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -41,7 +26,7 @@ using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Base_Strings;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 #endregion
 
@@ -598,12 +583,12 @@ namespace SYRIVO.Net.BL.LebenOF
 					if (neueDauerInMonaten == null)
 						break;
 
-					int neueDauerInJahren;
-					int neueDauerInMonatenAbzgJahr;
+					int neueDauerInJahren = 0;
+					int neueDauerInMonatenAbzgJahr = 0;
 					// Splits total months into years and remaining months. Passing them on this
 					// way keeps one duration model for both fields.
-					RechnenVertragsDauerausMonate((int)neueDauerInMonaten, out neueDauerInJahren,
-												  out neueDauerInMonatenAbzgJahr);
+					RechnenVertragsDauerausMonate((int)neueDauerInMonaten, ref neueDauerInJahren,
+												  ref neueDauerInMonatenAbzgJahr);
 
 					AktualisiereDauer(neueDauerInJahren, neueDauerInMonatenAbzgJahr, _lebenProdukt);
 					VerkaufsProdukt.AblaufDatumAktualisieren();
@@ -654,9 +639,9 @@ namespace SYRIVO.Net.BL.LebenOF
 					if (neueZahlDauerInMonaten == null)
 					    break;
 
-				    int neueZahlDauerInJahren;
-					int neueZahlDauerInMonatenAbzgJahr;
-					RechnenVertragsDauerausMonate((int)neueZahlDauerInMonaten, out neueZahlDauerInJahren, out neueZahlDauerInMonatenAbzgJahr);
+				    int neueZahlDauerInJahren = 0;
+					int neueZahlDauerInMonatenAbzgJahr = 0;
+					RechnenVertragsDauerausMonate((int)neueZahlDauerInMonaten, ref neueZahlDauerInJahren, ref neueZahlDauerInMonatenAbzgJahr);
 
 					BT_BeitragszahlungsdauerHV.SetBeitragszahlungsDauer(_lebenProdukt, neueZahlDauerInJahren, neueZahlDauerInMonatenAbzgJahr);
 					break;
@@ -808,7 +793,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     (!(tSumme.Schluessel == BT_TodesfallLeistungInfo.Fallend.Schluessel)
                          && !(tSumme.Schluessel == BT_TodesfallLeistungInfo.Steigend.Schluessel)
 						 && !(tSumme.Schluessel == BT_TodesfallLeistungInfo.Gleichbleibend.Schluessel
-						 && hauptVs.Produktattribut.Contains((int)BT_EnumProduktattributLeben.Dynamik))))
+						 && hauptVs.Produktattribut.Contains(BT_ST_Produktattribut.MitDynamik))))
 					{
 						break;
 					}

@@ -7,15 +7,11 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.AntragOF.AntragshaftPruefung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.Leben.Berechnungen;
-using P = SYRIVO.Net.BL.LebenOF.Rechner.IntegrierteTarifierung.BT_IntegrierteTarifierung;
-using T = SYRIVO.Net.BL.LebenOF.Rechner.ProRenteTarifierung.BT_ProRenteTarifierung;
-using SYRIVO.Net.BL.AntragLeben.Berechnungen;
 using SYRIVO.Net.BL.LebenOF.Rechner.Bestattungsvorsorge;
-using SYRIVO.Net.BL.LebenBasis.Berechnungen;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -237,7 +233,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             // string itself, not passed in as a format argument.
                             string ueberschrift = String.Format("mögliche Ablaufleistung bei {0:0} % " + BT_AllgemeineFunktionen.KonvertToHochgestelltString(1) + ")", postHv.Hochrechnungszins);
                             string inhalt = GesamteKapitalabfindungMitBwr(_produkt, null, dauer);
-                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(ueberschrift, inhalt, gedrueckt: true, links: HorizontaleAusrichtung.Links, rechts: HorizontaleAusrichtung.Rechts, anzahlTabs: 2, breite: 1));
+                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(ueberschrift, inhalt, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts, _horizontaleGroesse1: 2, _horizontaleGroesse2: 1));
                         }
                         else
                             if ((postHv.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Ansammlung_00
@@ -246,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
                             liste.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Erleben"));
                             string inhalt = GesamteKapitalabfindungMitBwr(_produkt,null, dauer);
-                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche Ablaufleistung", inhalt, gedrueckt: true, links: HorizontaleAusrichtung.Links, rechts: HorizontaleAusrichtung.Rechts, anzahlTabs: 2, breite: 1));
+                            liste.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("mögliche Ablaufleistung", inhalt, _ausrichtung1: HorizontaleAusrichtung.Links, _ausrichtung2: HorizontaleAusrichtung.Rechts, _horizontaleGroesse1: 2, _horizontaleGroesse2: 1));
                         }
                     }
                 }

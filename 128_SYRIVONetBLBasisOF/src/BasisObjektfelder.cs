@@ -447,6 +447,10 @@ namespace SYRIVO.Net.BL.BasisOF
         bInfoKennzeichen,
         bVisible,
         Unsichtbarmachen,
+        Oberflaeche,
+        ZweiterPartner,
+        AENDERN,
+        Methode,
         // Appended for the bAV front end (093).
         Delegateaufruf,
         Dynamik_SichtbarUndPflichtfeld,

@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using SYRIVO.Helper.Common.MethodenErweiterungen;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Rates;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Benutzerverwaltung.Berechtigung;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.Berechnung;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Pmv;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -23,14 +18,10 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using BT_Helper;
-using BT_Helper.Datenbank;
-using BT_Helper.Datenbank.Struktur;
-using DM.Logging;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Produkte;
-using SYRIVO.Net.DM.Schnittstelle.Tarif;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {
@@ -54,7 +45,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag " +
                 BT_EnumToString.Zahlweise(lebenElementarProduktHV.GewuenschteZahlungsweise),
-                BeitragBruttoGemaessZahlweise(lebenProdukt), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, nurObereErfassungsfeldMachen: true));
+                BeitragBruttoGemaessZahlweise(lebenProdukt), true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
 
             BausteinBeitragNettoGemaessZahlweise(ausgabeListe, lebenProdukt);
             BausteinZVSBeitrag(ausgabeListe);
@@ -63,11 +54,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // With the tax legend shown, the heading is built with version number 2.
             if (LegendeSteuerlicheAuswirkungenAnzeigen)
             {
-                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt, nichtMCHCDI: true, versNr: 2);
+                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt, _fussNoteCount: 2);
             }
             else
             {
-                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt, nichtMCHCDI: true);
+                BausteinUeberschriftErleben(ausgabeListe, lebenProdukt);
             }
             BausteinHinterbliebenenRente(ausgabeListe, lebenProdukt);
             BausteinTodesfallleistung(ausgabeListe, lebenProdukt, lebenElementarProduktHV);
@@ -251,7 +242,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
                     decimal min = 0.0m;
                     // The minimum returned by the tax calculator is not used here.
-                    decimal resBeitrag = _steuerRechnerBasis.CalcBeitragSteuerFinBasisRente(_lebenProdukt.ID, out min);
+                    decimal? resBeitrag = _steuerRechnerBasis.CalcBeitragSteuerFinBasisRente(_lebenProdukt.ID, out min);
 
                     return resBeitrag;
 
@@ -436,7 +427,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // the payment mode is not half-yearly.
             if (_lebenProdukt.IstNbl())
             {
-                if (lebenElementarProduktHV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjährlich)
+                if (lebenElementarProduktHV.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 {
                     _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFettNormal("Nur für Beamte und Öffentl. Dienst versicherbar", string.Empty));
                 }
@@ -446,7 +437,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // death-during-deferral block is skipped.
             if (lebenElementarProduktHV.IstEinmalbeitrag())
             {
-                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag einmalig", mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)[0] + "", nurObereErfassungsfeldMachen: true));
+                _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag einmalig", mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)[0] + ""));
                 return;
             }
             else
@@ -454,12 +445,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 _ausgabeListe.Add(BT_BildschirmausgabeFabrik.Tabelle1("Beitrag " + BT_EnumToString.Zahlweise(mitzuEhePers.GetZahlweise()),
                     (mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).Count > 0)
                         ? mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01)[0] + ""
-                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, nurObereErfassungsfeldMachen: true));
+                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
                 _ausgabeListe.Add(
                     BT_BildschirmausgabeFabrik.Tabelle1Normal("zu zahlender Beitrag",
                     (mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02).Count > 0)
                         ? mitzuEhePers.GetBeitrag(BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02)[0] + ""
-                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts, nurObereErfassungsfeldMachen: true));
+                        : "NULL", true, false, HorizontaleAusrichtung.Links, HorizontaleAusrichtung.Rechts));
             }
             _ausgabeListe.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             _ausgabeListe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("bei Tod während der Aufschubdauer"));
@@ -490,7 +481,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             if (lebenElementarProduktHV.IstSteuerfinanzierteBasisRente())
             {
                 // Half-yearly payment never counts the GRV deduction.
-                if (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjährlich)
+                if (_lebenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Halbjaehrlich_2)
                 {
                     if ( _beruflicheStellungVP != null)
                     {

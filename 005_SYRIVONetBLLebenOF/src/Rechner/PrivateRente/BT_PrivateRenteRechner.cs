@@ -13,38 +13,25 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente.Extern;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Darstellung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Tarifwechsel.Dynamik;
-using SYRIVO.Net.DM.Bipro.Leben.Zuzahlung;
-using SYRIVO.Net.DM.Bipro.Provision;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Nachrichten.Leben;
-using SYRIVO.Net.DM.Bipro.Rechner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Schaden;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Rechner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vorgang;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.WebUi.Leben;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Converter;
-using SYRIVO.Net.Global.Html;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Service.Config.Settings;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
@@ -78,8 +65,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                                                                setWertInVersicherungsschutz);
             }
             PflegeOptionEfiHinzufuegen(expander, ref lebenProdukt, VoreinstellungenEfiListe);
-            BT_ErfassungsfeldInfo<string> produktlinieEfi = GetProduktlinieEfi(lebenProdukt, VoreinstellungenEfiListe, Voreinstellungsdaten,
-                                                                               floorplan: null);
+            BT_ErfassungsfeldInfo<string> produktlinieEfi = GetProduktlinieEfi(lebenProdukt, VoreinstellungenEfiListe, Voreinstellungsdaten);
 
             if (produktlinieEfi != null)
             {
@@ -277,7 +263,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                             {
                                 Schluessel = _tabSchluessel,
                                 AnzeigeText = "Antrag",
-                                Kennzeichen = BT_Kennzeichen.MussAngezeigtWerden,
+                                Kennzeichen = BT_Kennzeichen.Enabled,
                                 KindInfos = GetAntragErfassungsfelder(_pruefen)
                             };
                         break;
@@ -291,8 +277,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                             };
                         if (GesundheitsfragenNoetig())
                         {
-                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.MussAngezeigtWerden);
-                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.NachrichtButtonShowService);
+                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.Enabled);
+                            erfassungsfeldInfo.AddKennzeichen(BT_Kennzeichen.InfoButton);
                         }
                         break;
 
@@ -320,7 +306,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
 
                 if (Json)
                 {
-                    erfassungsfeldInfo.AddJsonInfo();
+                    erfassungsfeldInfo.AddJsonInfo(true);
                 }
 
                 return erfassungsfeldInfo;
@@ -901,7 +887,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                     bUKombiMitSchnellHilfeVoreinstellung.StandardWert = false;
                     bUKombiMitSchnellHilfeVoreinstellung.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.GanzerTarifAuftragPruefenVertriebswegBeachten, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    bUKombiMitSchnellHilfeVoreinstellung.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                    bUKombiMitSchnellHilfeVoreinstellung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 bUKombiMitSchnellHilfeVoreinstellung.AddTo(gruppeVertriebskonzepte, GetWertVoreinstellungenVerkaufskonzepte, SetWertInVerkaufskonzepte, true);
             }
@@ -916,7 +902,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                     bUKombiMitKrankentagegeldVoreinstellung.StandardWert = false;
                     bUKombiMitKrankentagegeldVoreinstellung.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.GanzerTarifAuftragPruefenVertriebswegBeachten, "Voreinstellung in dieser Sonderversion nicht möglich."));
-                    bUKombiMitKrankentagegeldVoreinstellung.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                    bUKombiMitKrankentagegeldVoreinstellung.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 bUKombiMitKrankentagegeldVoreinstellung.AddTo(gruppeVertriebskonzepte, GetWertVoreinstellungenVerkaufskonzepte, SetWertInVerkaufskonzepte, true);
             }
@@ -979,7 +965,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
         private BT_ErfassungsfeldInfo GetPersonendatenExpander(bool _pruefen)
         {
             BT_ErfassungsfeldInfo expanderPersonendaten = BT_LebenEfiFactory.PersonendatenExpander;
-            expanderPersonendaten.AddKennzeichen(BT_Kennzeichen.PersoenlicheAngaben);
+            expanderPersonendaten.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
             expanderPersonendaten.Add(GetGruppeVersichertePerson(_pruefen));
 
             BT_ErfassungsfeldInfo gruppeMitversichertePerson = GetGruppeMitversichertePerson(_pruefen);
@@ -1000,7 +986,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
         {
             BT_Elementarprodukt hauptVersicherung = LebenElementarProduktHV;
             BT_Person versichertePerson = VersichertePerson;
-            BT_ErfassungsfeldInfo gruppeVersichertePerson = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versichertePerson, floorplan: null);
+            BT_ErfassungsfeldInfo gruppeVersichertePerson = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(versichertePerson);
             GeburtsdatumEfiHinzufuegen(gruppeVersichertePerson, versichertePerson);
             BerufsstandEfiHinzufuegen(gruppeVersichertePerson, versichertePerson);
             AusgebuebteTaetigkeitEfiHinzufuegen(gruppeVersichertePerson, versichertePerson, VerkaufsProdukt, AktuellerBenutzer, null, false, _pruefen);
@@ -1023,7 +1009,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
             if (AufrufAusSerienangebot || IstTarifVorhanden(BT_Tarifezugriff.L_KeinePrivatRenteHinterbliebenenrente) || einschraenkungErlaubt)
             {
                 SetHinterbliebenschutz(hauptVersicherung, false, true);
-                hinterbliebenSchutzEfi.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                hinterbliebenSchutzEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
             else
             {
@@ -1237,7 +1223,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                     // A serial offer always uses gross contribution as the target, and it cannot
                     // be changed.
                     efiVorgabeart.StandardWert = BT_VorgabeArtInfo.BruttoBeitrag.Schluessel;
-                    efiVorgabeart.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                    efiVorgabeart.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 efiVorgabeart.AddTo(_gruppe, _produkt, getWertVersicherungsschutzObj, vorgabelist.FirstOrDefault().Schluessel,
@@ -1315,7 +1301,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
                             SetzeRentenbeginn(BT_RentenbeginnInfo.Ganzjaehrig.Schluessel, _lebenProdukt, VersichertePerson);
                         }
 
-                        rentenbeginnEfi.AddKennzeichen(BT_Kennzeichen.InputTextFieldReadonly);
+                        rentenbeginnEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
 
                     rentenbeginnEfi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj,
@@ -1399,7 +1385,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.PrivateRente
         {
             // The module name is set on the contract data and used as the logging application, so
             // that log entries are attributed to this product.
-            _taa.Modulname = Modul.PrivateRente.ToString();
+            _taa.Modulname = Modul.LV_PrivatRente.ToString();
             Log4BT.Applikation = _taa.Modulname;
         }
     }

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.AntragBasis;
-using SYRIVO.Net.BL.Antrag.Rechner;
-using SYRIVO.Net.BL.AntragBrainForce;
 using SYRIVO.Net.BL.AntragLeben;
-using SYRIVO.Net.BL.AntragLebenOF.Rechner.Antrag;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
@@ -15,34 +11,25 @@ using SYRIVO.Net.BL.BestandsaktionLeben;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.Rechner.Erstellung;
-using SYRIVO.Net.BL.Leben.Rechner.Storno;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.LebenOF.Rechner.Storno;
-using SYRIVO.Net.BL.Schnittstelle.Brainforce.Beamte;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Adresse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Anforderung;
-using SYRIVO.Net.DM.Bipro.Bank;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Finanzen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.Enum;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Properties;
-using Unfall.DM.App;
-using Unfall.DM.App.UnfallA;
 using SYRIVO.Helper.Common;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
@@ -107,8 +94,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 							{
 								BT_Person ziel = TAA.NeuePersonErstellenUndHinzufuegen();
 								ziel.Geburtsdatum_DateTime = DateTime.Today.AddYears(-30);
-								ziel.Geschlecht = BT_ST_Geschlecht.Male;
-								ziel.Anrede = BT_ST_Anredeschluessel.Herr;
+								ziel.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
+								ziel.Anrede = BT_ST_Anredeschluessel.Herr_1;
 								ziel.Berufstaetigkeit = new BT_Berufstaetigkeit { Beruf = "Kaufmann/Kauffrau (Angestellte/r)", Berufsschluessel = "780403", StellungImBeruf = BT_EnumStellungImBerufBasis.Angestellter_01 };
 								StandardWertFuerPersonBestuecken(ziel);
 								Antrag.SetVersicherungsNehmer(ziel);
@@ -271,14 +258,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 													tmp.DateiID = Guid.NewGuid().ToString();
 													tmp.Dateiname = pdfdatei.Item2;
 													tmp.Daten = pdfdatei.Item1; ;
-													tmp.DokumentartID.Add(BT_ST_DokumentartID.Sonstige_16);
+													tmp.DokumentartID.Add(BT_ST_DokumentartID.Sonstige);
 													tmp.DateiID = "HochgelandeUnterlagen" + anfangsnummer++;
 
 													// A file with a name that already exists is still
 													// added, but a warning is raised for it.
 													if (((BT_Geschaeftsvorgang)Antrag).Datei.Any(d => d.Dateiname == pdfdatei.Item2))
 													{
-														Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung._76, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
+														Meldungen.Add(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung._76_, "Datei \"" + pdfdatei.Item2 + "\" ist bereits hochgeladen!"));
 													}
 
 													((BT_Geschaeftsvorgang)Antrag).Datei.Add(tmp);
@@ -309,7 +296,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 												// key are deleted. The row key equals the DateiID,
 												// and it is removed from both the files and the
 												// technical data.
-												if (zeile.IstAktualisiert() && zeile.HatKennzeichen(BT_Kennzeichen.KeyVorhanden))
+												if (zeile.IstAktualisiert() && zeile.HatKennzeichen(BT_Kennzeichen.Aktualisiert))
 												{
 													((BT_Geschaeftsvorgang)TAA).Datei.RemoveAll(d => d.DateiID == zeile.Schluessel);
 

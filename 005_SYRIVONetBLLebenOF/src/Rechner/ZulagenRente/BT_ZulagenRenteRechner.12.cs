@@ -3,40 +3,21 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
     using System;
     using System.Linq;
     using SYRIVO.Net.BL.Basis;
-    using SYRIVO.Net.BL.BestandsaktionLebenBasis.Bestand;
-    using SYRIVO.Net.BL.Basis.Rechner;
     using SYRIVO.Net.BL.Benutzerverwaltung;
     using SYRIVO.Net.BL.BasisOF;
-    using SYRIVO.Net.BL.BasisOF.OFUnterstuetzung;
-    using SYRIVO.Net.BL.Druckausgabe.BT_Renderer;
-    using SYRIVO.Net.BL.Druckausgabe.BT_Renderer.Dokumentenparameter;
     using SYRIVO.Net.BL.LebenBasis;
-    using SYRIVO.Net.BL.Recht;
-    using SYRIVO.Net.BL.SteuerRechner.SteuerRechnerExportNV;
-    using SYRIVO.Net.Global.Log;
-    using Erfassung;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Allgemein;
-    using SYRIVO.Net.DM.Bipro.Additiv;
     using SYRIVO.Net.DM.Bipro.Analyse;
     using SYRIVO.Net.DM.Bipro.Leben;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
-    using SYRIVO.Net.DM.Zendelio.Dokument;
     using SYRIVO.Net.DM.Zendelio.Partner;
     using SYRIVO.Net.DM.Schnittstelle;
-    using SYRIVO.Net.Druckausgabesteuerung;
-    using SYRIVO.Net.BL.Beratungsprotokoll;
-    using SYRIVO.Net.BL.Rechner;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.BL.LebenOF.Erfassung;
     using SYRIVO.Net.BL.SteuerRechner;
-    using SYRIVO.Net.VersorgungsanalyseLeben;
-    using SYRIVO.Net.RechnerAntragAllgemein;
-    using SYRIVO.Service.Common.Helper.Lib;
-    using SYRIVO.Net.DM.Schnittstelle.Interface;
 
     public partial class BT_ZulagenRenteRechner : BT_LebenOF
     {
@@ -63,11 +44,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 BT_Person ehegatte = EhegatteZulagenRenteImPartnerVertrag;
                 if (kunde.IstMännlich() == true && ehegatte != null)
                 {
-                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht._Weiblich);
+                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht.Weiblich_2);
                 }
                 else if (kunde.IstWeiblich() == true && ehegatte != null)
                 {
-                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht._Männlich);
+                    ehegatte.SetGeschlechtUndAnrede(BT_ST_Geschlecht.Maennlich_1);
                 }
             }
         }
@@ -86,11 +67,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     BT_Person ehegatte = EhegatteZulagenRenteImPartnerVertrag;
                     if (kunde.IstVerheiratet() && ehegatte != null)
                     {
-                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand._Verheiratet.ToString(), ehegatte);
+                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand.Verheiratet_2.ToString(), ehegatte);
                     }
                     else if (kunde.IstInEingetragenerLebenspartnerschaft() && ehegatte != null)
                     {
-                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand._in_eingetragener_Lebenspartnerschaft.ToString(), ehegatte);
+                        BT_FamilienstandInfo.FuelleBiPro(BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7.ToString(), ehegatte);
                     }
                 }
             }
@@ -138,7 +119,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 if (LebenElementarProduktHV != null)
                 {
                     _riesterbuz.Beginn_DateTime = LebenElementarProduktHV.Beginn_DateTime;
-                    _riesterbuz.GewuenschteZahlungsweise = BT_ST_Zahlungsweise._Jährlich;
+                    _riesterbuz.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
                 }
                 _riesterbuz.Rollstuhlklausel = false;
                 _riesterbuz.FairFirstPolice = false;

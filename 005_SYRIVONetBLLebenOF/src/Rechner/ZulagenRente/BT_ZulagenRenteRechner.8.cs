@@ -11,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.Global.Logging;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 {
@@ -257,7 +258,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                             BT_Verlaufseintrag ve = new BT_Verlaufseintrag()
                             {
                                 Jahr = nettoEInkommen.Jahr,
-                                Zeitraum = BT_ST_Zahlungsweise.Jaehrlich_0
+                                Zeitraum = BT_ST_Zahlungsweise.Jaehrlich_1
                             };
                             //In diesem Berechnungsumfang ist die Zulage unabhängig von der Zulagenberechtigung enthalten
                             //=> Zulagenberechtigung Partner wird hier nicht abgefragt.

@@ -192,6 +192,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 	    Vermittlungsauftrag,
 	    [System.Runtime.Serialization.EnumMember(Value="Item1_6_0_Ausweisdokument_zur_Identifikation")]
 	    Item1_6_0_Ausweisdokument_zur_Identifikation,
+		[System.Runtime.Serialization.EnumMember(Value = "SonstigeVdUnterlagen")]
+		SonstigeVdUnterlagen,
 		// Appended for the bAV front end (093).
 		[System.Runtime.Serialization.EnumMember(Value = "Leer_1_Dokumentenartleer")]
 		Leer_1_Dokumentenartleer,

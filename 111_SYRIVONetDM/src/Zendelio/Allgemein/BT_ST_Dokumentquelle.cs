@@ -92,6 +92,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_vorhanden,
 	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
 	    Evrador,
+		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
+		ABART,
 		// Appended for the bAV front end (093).
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Eigen")]
 		Eigen,

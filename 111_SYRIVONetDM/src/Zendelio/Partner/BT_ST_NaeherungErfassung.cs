@@ -62,11 +62,13 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         standardJaehrlich,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Vorgabe")]
         Vorgabe,
+        [System.Runtime.Serialization.EnumMember(Value = "Rentenauskunft")]
+        Rentenauskunft,
+        [System.Runtime.Serialization.EnumMember(Value = "Brutto")]
+        Brutto,
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Automatisch")]
         Automatisch,
-        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Brutto")]
-        Brutto,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zwingend")]
         Zwingend,
     }

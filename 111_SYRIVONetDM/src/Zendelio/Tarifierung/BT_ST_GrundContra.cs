@@ -232,6 +232,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SonstigesBedarfskriterium_Personen,
         [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Wegfall")]
         SonstigesBedarfskriterium_Wegfall,
+        [System.Runtime.Serialization.EnumMember(Value = "AblehnungAbsicherung")]
+        AblehnungAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PflegerenteKundeVerzichtetAufTodesfallschutz")]
+        PflegerenteKundeVerzichtetAufTodesfallschutz,
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "GrundMeinungAbweichung_0")]
         GrundMeinungAbweichung_0,

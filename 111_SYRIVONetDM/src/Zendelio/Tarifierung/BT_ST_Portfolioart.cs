@@ -53,6 +53,12 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         VL,
         [System.Runtime.Serialization.EnumMember(Value="Garantieportfolio")]
         Garantieportfolio,
+        [System.Runtime.Serialization.EnumMember(Value = "Portfoliomanagement")]
+        Portfoliomanagement,
+        [System.Runtime.Serialization.EnumMember(Value = "Zusatzfonds")]
+        Zusatzfonds,
+        [System.Runtime.Serialization.EnumMember(Value = "Investmentanlage")]
+        Investmentanlage,
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "DepotAVignaRenten_1")]
         DepotAVignaRenten_1,
