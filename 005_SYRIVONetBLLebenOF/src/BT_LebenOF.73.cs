@@ -79,6 +79,30 @@ namespace SYRIVO.Net.BL.LebenOF
         }
 
         /// <summary>
+        /// Druck für Zentator mit Unterschrift am Signaturpad (IS2): wie ErzeugeZentatorDruckausgabe,
+        /// alle Druckstücke in einem Ergebnis; die Art der elektronischen Unterschrift wird nach dem
+        /// Unterschriftsverfahren auf das Signaturpad festgelegt.
+        /// </summary>
+        /// <param name="_zielPDF">Zielpfad der Ausgabe PDF</param>
+        /// <returns>Meldungen als Erfassungsfelder, oder null, wenn es nichts zu melden gibt</returns>
+        public virtual IEnumerable<BT_ErfassungsfeldInfo> ErzeugeZentatorFuerIS2Druckausgabe(string _zielPDF)
+        {
+            BT_BasisOF.AngebotVerschluesselnFuerAntragUndAbschlussZuruecksetzen(Antrag);
+
+            if (FehlerMeldungen.Count() < 1)
+            {
+                SetUnterschriftsverfahrenZentator();
+                Antrag.ElektronischeUnterschriftArt = SYRIVO.Net.DM.Zendelio.Tarifierung.BT_ST_ElektronischeUnterschriftArt.SignaturPad;
+                IEnumerable<IBT_Meldung> meldungen = ErzeugeDruckAusgabeAlsPdf(_zielPDF, false, true);
+                return DruckMeldungenInEfi(meldungen);
+            }
+
+            var fehlerEfis = BT_BasisOF.MeldungInEfi(FehlerMeldungen);
+            Meldungen.Clear();
+            return fehlerEfis;
+        }
+
+        /// <summary>
         /// Nur Info- und Fehlermeldungen des Drucks werden als Erfassungsfelder zurückgegeben;
         /// andere Meldungsarten ergeben null.
         /// </summary>

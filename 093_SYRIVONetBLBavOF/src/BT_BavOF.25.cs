@@ -393,7 +393,7 @@ namespace SYRIVO.Net.BL.BavOF
                 kindInfosUeberschuesse = ueberschuesse.KindInfos;
             }
 
-            return BLLebenOF.GetGruppeUeberschussInvestmentanlage(produkt, kindInfosUeberschuesse, pruefen, IstSerienangebotBAV, !IstProduktBl);
+            return BLLebenOF.GetGruppeUeberschussInvestmentanlage(ref produkt, kindInfosUeberschuesse, pruefen, IstSerienangebotBAV, !IstProduktBl);
         }
 
 

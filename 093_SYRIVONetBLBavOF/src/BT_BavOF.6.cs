@@ -184,7 +184,7 @@ namespace SYRIVO.Net.BL.BavOF {
             var efiHoeheDerRente = BT_LebenEfiFactory.BuzHoeheDerRenteEfi(produkt);
             efiHoeheDerRente.AddTo(expanderBuz, GetWertBuz, SetWertBuz, true);
             
-            var efiVorgabeWert = BT_LebenEfiFactory.BuzVorgabeBuRenteEfi(produkt, vp);
+            var efiVorgabeWert = BT_LebenEfiFactory.BuzVorgabeBuRenteEfi(produkt, vp, AlleBuzAuspraegungen);
             efiVorgabeWert.Einheit = null;
             // When an earlier step left an entry under this key, a warning says the named dynamic
             // was removed.

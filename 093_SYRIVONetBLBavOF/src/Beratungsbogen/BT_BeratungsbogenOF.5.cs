@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
         /// </summary>
         void AddBedarfsanalyseEfi(BT_ErfassungsfeldInfo gruppe)
         {
-            var efi1 = BT_LebenEfiFactory.AuswahlBedarfsanalyseNichtGewuenschtOderSeparatDurchgefuehrtOderErfolgteUeberEvradorVersicherungsCheckEfi(istBav: true);
+            var efi1 = BT_LebenEfiFactory.AuswahlBedarfsanalyseNichtGewuenschtOderSeparatDurchgefuehrtOderErfolgteUeberEvradorVersicherungsCheckEfi(true);
             efi1.PflichtFeld = true;
             efi1.AddTo(gruppe, GetWertEfiKundenangaben);
 

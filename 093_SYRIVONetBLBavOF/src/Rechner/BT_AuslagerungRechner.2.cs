@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 			if (hv.IstInvestmentAnlageErlaubt()) {
 				fonds = new BT_FondsInfo(pRaldator, AktuellerBenutzer);
 			}
-			BT_ErfassungsfeldInfo<string> efiPortfolio = rechnerRaldator.BLLebenOF.GetPortfolioartEfi(pRaldator, fonds);
+			BT_ErfassungsfeldInfo<string> efiPortfolio = rechnerRaldator.BLLebenOF.GetPortfolioartEfi(pRaldator, fonds, null);
 			if (efiPortfolio != null) {
 				efiPortfolio.AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator);
 			}

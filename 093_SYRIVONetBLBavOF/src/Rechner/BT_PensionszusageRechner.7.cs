@@ -431,7 +431,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     fondsInfo = new BT_FondsInfo(bavProdukt, AktuellerBenutzer);
                 }
                 // Portfolioart
-                var efiPortfolioart = BLLebenOF.GetPortfolioartEfi(bavProdukt, fondsInfo);
+                var efiPortfolioart = BLLebenOF.GetPortfolioartEfi(bavProdukt, fondsInfo, null);
                 if (efiPortfolioart != null) efiPortfolioart.AddTo(tarifvorgabe, GetWertEfiTarifvorgabe, SetWertEfiTarifvorgabe);
                 // Investmentanlage
                 var efiInvestmentanlage = BLLebenOF.GetInvestmentanlageEfi(bavProdukt, fondsInfo, null, false);
