@@ -304,5 +304,23 @@ namespace SYRIVO.Net.DM.Schnittstelle
         CHECKBOX_UND_LABEL_TABPIC = 253,
         IMG_TABPIC = 254,
         RADIOBUTTON_UND_LABEL_TABPIC = 255,
+        // Appended for the bAV front end (093).
+        Auswahlliste = 256,
+        Auswahlmoeglichkeit = 257,
+        Auswahlmoeglichkeit_oder_Text = 258,
+        DokumenteSenden = 259,
+        DoubleIntegerValue = 260,
+        HTMLText = 261,
+        Horizontal = 262,
+        Jahr_und_Monat = 263,
+        LinkeSpalte = 264,
+        MultilineString = 265,
+        Querzeile = 266,
+        StringFestsetzbar = 267,
+        UeberschriftLabelKopf = 268,
+        VorabanfragenSenden = 269,
+        Zeitraum = 270,
+        Zuzahlung = 271,
+        nummer = 272,
     }
 }

@@ -240,7 +240,9 @@ namespace SYRIVO.Net.BL.Basis
             BA862,
             BA953,
             BA957,
-            BA990
+            BA990,
+            // Appended for the bAV front end (093).
+            BeratungsprotokollUmfangreich,
         }
 
         /// <summary>
@@ -687,6 +689,8 @@ namespace SYRIVO.Net.BL.Basis
             GESETZLICHE_RENTE,
             RENTENPLUS,
             VERTRAGSSPIEGEL,
+            // Appended for the bAV front end (093).
+            digitalesDeckblattBAV,
         }
 
         public enum Sparte

@@ -18,13 +18,14 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using System.Collections;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.BasisAusgabe;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.LebenBasis;
 using BT_Antrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag;
 using BT_Dauer = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Dauer;
 using BT_Beitrag = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Beitrag;
 using BT_Zeitraum = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Zeitraum;
+using BT_BAV = SYRIVO.Net.DM.Bipro.Leben.BT_BAV;
+using static SYRIVO.Net.BL.BasisOF.BT_BasisOF;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -96,10 +97,10 @@ namespace SYRIVO.Net.BL.BavOF
             }
             prod.BAV.Zusageform = BT_ST_Zusageform.Beitragszusage;
 
-            person.Berufstaetigkeit.StellungImBetrieb = DM.Nvg.Partner.BT_ST_StellungImBetrieb.Mit_beherrschendem_Einfluss_Geschaeftsfuehrer;
+            person.Berufstaetigkeit.StellungImBetrieb = DM.Zendelio.Partner.BT_ST_StellungImBetrieb.BeherrschenderGesellschafterGeschaeftsfuehrer;
             prod.GewuenschteZahlungsweise
                 = garantiepodukt.GewuenschteZahlungsweise
-                = BT_ST_Zahlungsweise.Monatlich;
+                = BT_ST_Zahlungsweise.Monatlich_8;
 
             prod.Versicherungsunternehmen = new BT_Versicherungsunternehmen() { Konzerngesellschaft = BT_ST_Konzerngesellschaft.AachenerMuenchener };
             // Commitment date, product start and annuity start all get the same prefilled start
@@ -264,7 +265,7 @@ namespace SYRIVO.Net.BL.BavOF
         #region Navigation
         public virtual List<WorkFlowSchrittDaten> GetWorkFlow()
         {
-            List<WorkFlowSchrittDaten> workFlowSchrittDaten = new List<WorkFlowSchrittDaten>() { new WorkFlowSchrittDaten() {WorkFlowSchritt = Basis.BT_Enumerationen.BT_WorkFlowSchritt.VersDaten, DisplayName = "VersorgungPlus", IstVoreinstellungsSeite = false, EfiName = "Produkt" }};
+            List<WorkFlowSchrittDaten> workFlowSchrittDaten = new List<WorkFlowSchrittDaten>() { new WorkFlowSchrittDaten() {WorkFlowSchritt = Basis.BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite, DisplayName = "VersorgungPlus", IstVoreinstellungsSeite = false, EfiName = "Produkt" }};
             return workFlowSchrittDaten;
         }
 
@@ -341,13 +342,13 @@ namespace SYRIVO.Net.BL.BavOF
             BT_ErfassungsfeldInfo<bool?> downLoadPDFbuttonErfI = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("ButtonDrucken", "PDF erstellen");
             downLoadPDFbuttonErfI.PflichtFeld = false;
             downLoadPDFbuttonErfI.Typ = BT_Typ.Button;
-            downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.AjaxNebenwirkungen);
+            downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.DBAutomatischErstellen);
             // With no document requested, a check message is attached to the offer checkbox and
             // the PDF button is highlighted.
             if (!Daten.Dokumentanforderung.Any())
             {
                 ausgabeAngebotErfI.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefung, null, "Für die PDF-Erstellung bitte Dokumente auswählen."));
-                downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.EingabeFeldEinfaerben);
+                downLoadPDFbuttonErfI.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
             }
             ausgabeAngebotErfI.UpdateNoetig = true;
             ausgabeVerbraucherinformationen.UpdateNoetig = true;
@@ -414,13 +415,13 @@ namespace SYRIVO.Net.BL.BavOF
                     string geschlecht = (efi as BT_ErfassungsfeldInfo<string>).Wert;
                     // Only the exact enum names "Mann" and "Frau" are taken over. Any other value,
                     // including null, leaves the stored sex unchanged.
-                    if (geschlecht == BT_ST_Geschlecht.Mann.ToString())
+                    if (geschlecht == BT_ST_Geschlecht.Maennlich_1.ToString())
                     {
-                        person.Geschlecht = BT_ST_Geschlecht.Mann;
+                        person.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
                     }
-                    else if (geschlecht == BT_ST_Geschlecht.Frau.ToString())
+                    else if (geschlecht == BT_ST_Geschlecht.Weiblich_2.ToString())
                     {
-                        person.Geschlecht = BT_ST_Geschlecht.Frau;
+                        person.Geschlecht = BT_ST_Geschlecht.Weiblich_2;
                     }
                     break;
                 #endregion
@@ -753,7 +754,7 @@ namespace SYRIVO.Net.BL.BavOF
                     var geschlechtEFI = BT_BavEFIs.GetGeschlechtEfi(GeschlechtSchluessel);
                     // The default sex is Mann. First throws if the list returned by
                     // GetGeschlechtEfi has no such entry.
-                    geschlechtEFI.StandardWert = geschlechtEFI.AuswahlListe.First(x => x.Schluessel == BT_ST_Geschlecht.Mann.ToString()).Schluessel;
+                    geschlechtEFI.StandardWert = geschlechtEFI.AuswahlListe.First(x => x.Schluessel == BT_ST_Geschlecht.Maennlich_1.ToString()).Schluessel;
                     return geschlechtEFI;
                 }
             }
@@ -800,7 +801,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "arbeitgeber",
                         AnzeigeText = "Arbeitgeber",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
             }
@@ -812,7 +813,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "arbeitnehmer",
                         AnzeigeText = "Arbeitnehmer",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
             }
@@ -824,7 +825,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "vertragsdaten",
                         AnzeigeText = "Gewünschte Details",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
 
@@ -837,7 +838,7 @@ namespace SYRIVO.Net.BL.BavOF
                     {
                         Schluessel = "druckausgabe",
                         AnzeigeText = "Die Berechnung als PDF erstellen",
-                        Kennzeichen = BT_Kennzeichen.Header | BT_Kennzeichen.Expander | BT_Kennzeichen.Eingabeboxen
+                        Kennzeichen = BT_Kennzeichen.Ueberschrift | BT_Kennzeichen.Expander | BT_Kennzeichen.MitLabels
                     };
                 }
             }

@@ -27,5 +27,15 @@ namespace SYRIVO.Net.BL.BasisOF
         Sichtbarkeit_aus,
         EmailInput,
         NichtPflichtfeld,
+        // Appended for the bAV front end (093).
+        AddUnsichtbarKeinSetter,
+        Aendern,
+        And,
+        Anzeigen,
+        Kennzeichen,
+        KeyValue,
+        SetNull,
+        SetzeEigenschaft,
+        Unsichtbar,
     }
 }

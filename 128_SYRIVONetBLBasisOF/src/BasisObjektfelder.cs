@@ -453,6 +453,15 @@ namespace SYRIVO.Net.BL.BasisOF
         AENDERN,
         Methode,
         Regelbasiert,
+        // Appended for the bAV front end (093).
+        Delegateaufruf,
+        Dynamik_SichtbarUndPflichtfeld,
+        Get,
+        Kennzeichen_Schreibgeschuetzt,
+        Schreibschutz,
+        Set,
+        Setter,
+        Sichtbarkeit,
     };
 
     /// <summary>

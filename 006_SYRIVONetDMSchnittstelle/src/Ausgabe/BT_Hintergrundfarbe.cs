@@ -21,5 +21,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         Rosa,
         ROT,
         Rahmen,
+        // Appended for the bAV front end (093).
+        Schnittstelle_Persistenz_Aenderung,
     }
 }

@@ -75,6 +75,9 @@ namespace SYRIVO.Net.Global.Meldung
         Sicherheitsmeldung,
         [System.Runtime.Serialization.EnumMember(Value = "T")]
         T,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Restriktion")]
+        Restriktion,
     };
 
 }

@@ -210,5 +210,8 @@ namespace SYRIVO.Net.Global.Version
         BUAnalyse,
         VersAn,
         Kranken,
+        // Appended for the bAV front end (093).
+        BasisOF,
+        bAVVersorgungsPlus,
     }
 }

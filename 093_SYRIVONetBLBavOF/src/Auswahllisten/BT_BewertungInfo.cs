@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Global.Constants;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Analyse;
@@ -60,18 +58,18 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
 
         public static BT_BewertungInfo OhneInvaliden
         {
-            get { return new BT_BewertungInfo("OhneInvalide", "Ohne Invalidenversorgung", BT_ST_Versorgungsart.Invalide); }
+            get { return new BT_BewertungInfo("OhneInvalide", "Ohne Invalidenversorgung", BT_ST_Versorgungsart.Berufsunfaehigkeit); }
         }
 
         public static BT_BewertungInfo OhneHinterblieben
         {
-            get { return new BT_BewertungInfo("OhneHinterblieben", "Ohne Hinterbliebenenversorgung", BT_ST_Versorgungsart.Hinterblieben); }
+            get { return new BT_BewertungInfo("OhneHinterblieben", "Ohne Hinterbliebenenversorgung", BT_ST_Versorgungsart.Tod); }
         }
 
         public static BT_BewertungInfo OhneInvalidenUndHinterblieben
         {
             get { return new BT_BewertungInfo("OhneInvUndHibli", "Ohne Invaliden- und Hinterbliebenenversorgung", 
-            BT_ST_Versorgungsart.Invalide, BT_ST_Versorgungsart.Hinterblieben); }
+            BT_ST_Versorgungsart.Berufsunfaehigkeit, BT_ST_Versorgungsart.Tod); }
         }
 
         #endregion

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.DM.Global.Constants;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 
@@ -61,7 +59,7 @@ namespace SYRIVO.Net.BL.BavOF.Auswahllisten
             get
             {
                 return new BT_FinanzierungPastServiceInfo(
-                    BT_ST_FinanzierungPastService.Vollstaendig, "zur vollständigen Auslagerung");
+                    BT_ST_FinanzierungPastService.VollstaendigeAuslagerung, "zur vollständigen Auslagerung");
             }
         }
 

@@ -5,9 +5,6 @@ using System.Linq;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Basis;
-using SYRIVO.Net.Global.Const;
-using SYRIVO.Net.Global.Sys;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -54,15 +51,15 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
             // Same pattern as Einverstaendnis, but looks in the contra list. Each of the next
             // three keys reads the Zustimmung of a single contra type, and a missing entry gives
             // null.
-            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.BeitragsbefreiungBU ) ?
-              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.BeitragsbefreiungBU ).Zustimmung : null;
+            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung ) ?
+              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung ).Zustimmung : null;
           }
           return null;
         case "RenteBu":
           if( empfehlung != null )
           {
-            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.RenteBU ) ?
-              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.RenteBU ).Zustimmung : null;
+            return ErstelleGrundContraListe( empfehlung ).Any( x => x.ArtID == BT_ST_GrundContra.BUSchutz ) ?
+              ErstelleGrundContraListe( empfehlung ).FirstOrDefault( x => x.ArtID == BT_ST_GrundContra.BUSchutz ).Zustimmung : null;
           }
           return null;
         case "EinschlussDynamik":

@@ -223,6 +223,13 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Arbeitskraftsicherung,
 		[System.Runtime.Serialization.EnumMember(Value = "LeistungBeiTodOderRente")]
 		LeistungBeiTodOderRente,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMember(Value = "Past")]
+		Past,
+		[System.Runtime.Serialization.EnumMember(Value = "Future")]
+		Future,
+		[System.Runtime.Serialization.EnumMember(Value = "Nein")]
+		Nein,
 	}
 }
 

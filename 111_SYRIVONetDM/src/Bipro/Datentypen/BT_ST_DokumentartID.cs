@@ -198,5 +198,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		_13_Biproergänzungsmodul_ist_im_PDF_ausgabe,
 		[System.Runtime.Serialization.EnumMember(Value = "Deckblatt")]
 		Deckblatt,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMember(Value = "Leer_1_Dokumentenartleer")]
+		Leer_1_Dokumentenartleer,
 	}
 }

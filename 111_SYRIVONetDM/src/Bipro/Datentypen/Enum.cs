@@ -139,6 +139,19 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Unverfallbarkeit,
         [System.Runtime.Serialization.EnumMember(Value = "Fondsgebundene_Entgeltumwandlung")]
         Fondsgebundene_Entgeltumwandlung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "KapDeckVersicherung")]
+        KapDeckVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "RaldatorUnterstuetzt")]
+        RaldatorUnterstuetzt,
+        [System.Runtime.Serialization.EnumMember(Value = "DirektversicherungPauschaleSte_182")]
+        DirektversicherungPauschaleSte_182,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionsfondsLebDirektversicherung")]
+        PensionsfondsLebDirektversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionskasseLebDirektversicherung")]
+        PensionskasseLebDirektversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Durchfuehrungsweg_5")]
+        Durchfuehrungsweg_5,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -701,6 +714,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         EntgeltumwandlungArbeitgeberfinanziert,
         [System.Runtime.Serialization.EnumMember(Value = "arbeitnehmerfinanziert")]
         arbeitnehmerfinanziert,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "AGPraemie")]
+        AGPraemie,
+        [System.Runtime.Serialization.EnumMember(Value = "Einzel")]
+        Einzel,
+        [System.Runtime.Serialization.EnumMember(Value = "LeistungsOrientiert")]
+        LeistungsOrientiert,
+        [System.Runtime.Serialization.EnumMember(Value = "Nettopraemie")]
+        Nettopraemie,
+        [System.Runtime.Serialization.EnumMember(Value = "beitragsorientierteZusage")]
+        beitragsorientierteZusage,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

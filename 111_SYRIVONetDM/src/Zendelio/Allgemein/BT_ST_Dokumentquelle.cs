@@ -98,5 +98,8 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Kundenrechner,
 		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]
 		GARLERIO,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Eigen")]
+		Eigen,
 	}
 }
