@@ -15,7 +15,7 @@ namespace SYRIVO.Service
   /// </summary>
   [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return))]
   [ServiceContract]
-  public interface IService_BieneMajaRechner : SYRIVO.Net.Service.Leben.IS<BT_BieneMajaRechner, calcErfassungsfeldInfos_Return>
+  public interface IService_BieneMajaRechner : SYRIVO.Net.Service.Leben.ICalculationService<BT_BieneMajaRechner, calcErfassungsfeldInfos_Return>
   {
     /// <summary>
     /// Each operation returns a Response wrapper, so errors reach the caller as response content

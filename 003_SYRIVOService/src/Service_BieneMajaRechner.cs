@@ -4,6 +4,7 @@ using System.Linq;
 using SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Service.Leben;
+using static SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja.BT_BieneMajaRechner>;
 
 
 namespace SYRIVO.Service
@@ -67,14 +68,14 @@ namespace SYRIVO.Service
                   { 
                     // Outside a risk check, the error is recorded on the outer response, not on
                     // the item being built.
-                    SYRIVO.Net.DM.Schnittstelle.allg_helper.Handle_Exception<List<calcReturn>>(cp, Guid.Empty, ret, ex, ErrorSources.calculation, "RechteSeite_Ergebnis_BU");
+                    SYRIVO.Service.allg_helper.Handle_Exception<List<calcReturn>>(cp, Guid.Empty, ret, ex, ErrorSources.calculation, "RechteSeite_Ergebnis_BU");
                   }
                 }
             })).Select(x => (calcReturn)x).ToList();
         }
       catch (Exception ex)
       {
-        SYRIVO.Net.DM.Schnittstelle.allg_helper.Handle_Exception<List<calcReturn>>(cp, Guid.Empty, ret, ex, ErrorSources.other, "calcErfassungsfeldInfos:");
+        SYRIVO.Service.allg_helper.Handle_Exception<List<calcReturn>>(cp, Guid.Empty, ret, ex, ErrorSources.other, "calcErfassungsfeldInfos:");
       }
       return ret;
     }
@@ -97,7 +98,7 @@ namespace SYRIVO.Service
       }
       catch (Exception ex)
       {
-        SYRIVO.Net.DM.Schnittstelle.allg_helper.Handle_Exception<bool>(cp, Guid.Empty, ret, ex, ErrorSources.other, "");
+        SYRIVO.Service.allg_helper.Handle_Exception<bool>(cp, Guid.Empty, ret, ex, ErrorSources.other, "");
       }
       return ret;
     }
@@ -120,7 +121,7 @@ namespace SYRIVO.Service
       }
       catch (Exception ex)
       {
-        SYRIVO.Net.DM.Schnittstelle.allg_helper.Handle_Exception<Dictionary<string, List<calcReturn>>>(cp, Guid.Empty, ret, ex, ErrorSources.serializer, "load:");
+        SYRIVO.Service.allg_helper.Handle_Exception<Dictionary<string, List<calcReturn>>>(cp, Guid.Empty, ret, ex, ErrorSources.serializer, "load:");
       }
       return ret;
     }
@@ -134,7 +135,7 @@ namespace SYRIVO.Service
       }
       catch (Exception ex)
       {
-        SYRIVO.Net.DM.Schnittstelle.allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.other, "save:");
+        SYRIVO.Service.allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.other, "save:");
       }
       return ret;
     }

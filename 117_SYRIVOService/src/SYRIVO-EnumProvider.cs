@@ -44,7 +44,13 @@ namespace SYRIVO.Service
         LV_BUKompass_get_Ctrls,
         TarifationsService,
         Service,
-        Sonstige
+        Sonstige,
+        calculation,
+        other,
+        serializer,
+        BLexception,
+        BL_Error,
+        BL
     } 
 
     /// <summary>
