@@ -12,7 +12,7 @@ namespace SYRIVO.Service
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_TS))]
-    public interface IService_Tarifsuche : IS<BT_ProduktsucheModul, calcErfassungsfeldInfos_Return_TS>
+    public interface IService_Tarifsuche : ICalculationService<BT_ProduktsucheModul, calcErfassungsfeldInfos_Return_TS>
     {
         [OperationContract]
         Response<Dictionary<string, List<calcReturn>>> load(CallPara cp, List<BT_ErfassungsfeldInfo> dt, byte[] Bipro, object[] addData);
