@@ -10,9 +10,8 @@ using System.ServiceModel.Activation;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Service;
 using SYRIVO.Net.Service.Leben;
-using CYVELIA.BL.LebenOF.Rechner;
+using static SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld.BT_SterbegeldRechner>;
 using SYRIVO.Net.BL.LebenOF.Rechner;
-using CYVELIA.BL.LebenOF.Rechner.Sterbegeld;
 
 using SYRIVO.Net.BL.LebenOF.Rechner.Sterbegeld;
 
@@ -48,7 +47,7 @@ namespace SYRIVO.Service
                 result.data = doCalc<calcErfassungsfeldInfos_Return_Sterbe>(cp, dt,
                     addData.OfType<string>().Any(x => x.StartsWith("TabPage:")) ? addData.OfType<string>().First(x => x.StartsWith("TabPage:")).Substring(8) : null,
                     "Produkt",
-                    doCalcAddXTraData<calcErfassungsfeldInfos_Return_Sterbe>((a, r) => { try { } catch { } })).Select(x => x as calcReturn).ToList();
+                    new doCalcAddXTraData<calcErfassungsfeldInfos_Return_Sterbe>((a, r) => { try { } catch { } })).Select(x => x as calcReturn).ToList();
 
             }
             catch (Exception ex)
@@ -69,7 +68,7 @@ namespace SYRIVO.Service
                 // The dictionary is built from addData; if helper.loadAddData returns false, the
                 // key "ctrl_AA_00" is set to "Allgemein" so the load still has a value for that
                 // key.
-                var r = load(cp, dt, Bipro, chain(() =>
+                var r = load(cp, dt, Bipro, new chain(() =>
                 {
                     Dictionary<string, string> a = new Dictionary<string, string>();
                     if (!helper.loadAddData(addData, a))
@@ -115,7 +114,7 @@ namespace SYRIVO.Service
     //#################################################################################
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_Sterbe))]
     [ServiceContract]
-    public interface IService_Sterbegeld : IS<BT_SterbegeldRechner, calcErfassungsfeldInfos_Return_Sterbe>
+    public interface IService_Sterbegeld : ICalculationService<BT_SterbegeldRechner, calcErfassungsfeldInfos_Return_Sterbe>
     {
         /// <summary>
         /// Each operation takes a CallPara and a list of form-field infos and returns its result
