@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using SYRIVO.Net.Service.Leben;
+using static SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife.BT_KapitalisierungstarifRechner>;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
-using SYRIVO.Net.Service.Leben.Rechner;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner;
 using SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife;
@@ -185,7 +184,7 @@ namespace SYRIVO.Service
     [ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_LV_REN))]
     public interface IService_Leben_Kapitalisierungstarife
-        : IS<BT_KapitalisierungstarifRechner, calcErfassungsfeldInfos_Return_LV_REN>
+        : ICalculationService<BT_KapitalisierungstarifRechner, calcErfassungsfeldInfos_Return_LV_REN>
         , IOuterLV_SV
     {
         [OperationContract]
