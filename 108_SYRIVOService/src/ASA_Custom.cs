@@ -4,6 +4,7 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Service.Leben;
+using static SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.LebenOF.Rechner.KompassArbeitskraft.BT_KompassArbeitskraftRechner>;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
@@ -32,7 +33,7 @@ namespace SYRIVO.Service
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_LV_BUK))]
     #region ATTRIBUTE
     #endregion[ATTRIBUTE]
-    public interface IService_Leben_BUKompass : IS<BT_KompassArbeitskraftRechner, calcErfassungsfeldInfos_Return_LV_BUK>
+    public interface IService_Leben_BUKompass : ICalculationService<BT_KompassArbeitskraftRechner, calcErfassungsfeldInfos_Return_LV_BUK>
     {
         [OperationContract]
         Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData);
@@ -89,7 +90,7 @@ namespace SYRIVO.Service
                                 doCalc<calcErfassungsfeldInfos_Return_LV_BUK>(cp, dt,
                                 addData.OfType<string>().Any(x => x.StartsWith("TabPage:")) ? addData.OfType<string>().First(x => x.StartsWith("TabPage:")).Substring(8) : null,
                                 addData.Contains("Check") ? "Gesundheit" : "Produkt"
-                                , doCalcAddXTraData<calcErfassungsfeldInfos_Return_LV_BUK>(delegate(BT_KompassArbeitskraftRechner a, calcErfassungsfeldInfos_Return_LV_BUK r)
+                                , new doCalcAddXTraData<calcErfassungsfeldInfos_Return_LV_BUK>(delegate(BT_KompassArbeitskraftRechner a, calcErfassungsfeldInfos_Return_LV_BUK r)
                                 {
                                     lcalcXtraData(a, r);
                                     // With "Check" present, a failing risk check is turned into a
@@ -122,7 +123,7 @@ namespace SYRIVO.Service
                                         }
                                         else
                                         {
-                                            allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.calc, "RechteSeite_Ergebnis_BU");
+                                            allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.calculation, "RechteSeite_Ergebnis_BU");
                                         }
                                     }
                                 }), null)
@@ -131,7 +132,7 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.service, "RechteSeite_Ergebnis_BUKompass");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Service, "RechteSeite_Ergebnis_BUKompass");
             }
             return ret;
         }
@@ -182,7 +183,7 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.service, "load:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Service, "load:");
             }
             return ret;
         }
@@ -193,11 +194,11 @@ namespace SYRIVO.Service
             try
             {
                 // addData is not passed on; the base save always receives null for it.
-                ret.data = save(cp, dt, null);
+                ret.data = base.save(cp, dt, null);
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.service, "save:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Service, "save:");
             }
             return ret;
         }
