@@ -173,11 +173,16 @@ namespace SYRIVO.Net.Service.Leben
             return ret;
         }
 
-        /// <summary>
-        /// Berechnung wie calc der Dienste: "TabPage:&lt;Reiter&gt;" in addData nennt den Reiter der
-        /// Ausgabe, "Check" nimmt für Korrekturen den Reiter "Gesundheit" statt "Produkt".
-        /// </summary>
         public Response<List<calcReturn>> CalculateWithExtraData(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData)
+        {
+            return calc(cp, dt, addData);
+        }
+
+        /// <summary>
+        /// Berechnung für Dienste ohne eigenes calc: "TabPage:&lt;Reiter&gt;" in addData nennt den
+        /// Reiter der Ausgabe, "Check" nimmt für Korrekturen den Reiter "Gesundheit" statt "Produkt".
+        /// </summary>
+        public Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData)
         {
             var ret = new Response<List<calcReturn>>(cp);
             ret.data = new List<calcReturn>();
@@ -189,7 +194,7 @@ namespace SYRIVO.Net.Service.Leben
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Service, "CalculateWithExtraData:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Service, "calc:");
             }
             return ret;
         }

@@ -6,6 +6,7 @@ using System.ServiceModel.Activation;
 
 using SYRIVO.Service;
 using SYRIVO.Net.Service.Leben;
+using static SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen.BT_BeamtenDarlehensRechner>;
 
 using SYRIVO.Net.BL.LebenOF.Rechner.BeamtenDarlehen;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -17,7 +18,7 @@ namespace BrireLia
     /// it be serialized where a result is typed as object.
     /// </summary>
     [ServiceContract] [ServiceKnownType(typeof(calcReturn))]
-    public interface Isv_beamtendarlehn : IS<BT_BeamtenDarlehensRechner,calcReturn>
+    public interface Isv_beamtendarlehn : ICalculationService<BT_BeamtenDarlehensRechner,calcReturn>
     {
         [OperationContract]
         Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData);
@@ -56,7 +57,7 @@ namespace BrireLia
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Sv, nameof(gespruefOhne));
+                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Service, nameof(gespruefOhne));
             }
             return RetVal;
         }
@@ -80,7 +81,7 @@ namespace BrireLia
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Sv, "load:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Service, "load:");
             }
             return RetVal;
         }
@@ -98,7 +99,7 @@ namespace BrireLia
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Sv, "save:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Service, "save:");
             }
 
             return RetVal;

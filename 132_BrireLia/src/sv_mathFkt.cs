@@ -6,6 +6,7 @@ using System.ServiceModel.Activation;
 
 using SYRIVO.Service;
 using SYRIVO.Net.Service.Leben;
+using static SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.MatheFunktionen.BT_MatheFunktionen>;
 
 using SYRIVO.Net.BL.MatheFunktionen;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -17,7 +18,7 @@ namespace BrireLia
     /// service, over BT_MatheFunktionen.
     /// </summary>
     [ServiceContract] [ServiceKnownType(typeof(calcReturn))]
-    public interface Isv_mathFkt : IS<BT_MatheFunktionen,calcReturn>
+    public interface Isv_mathFkt : ICalculationService<BT_MatheFunktionen,calcReturn>
     {
         [OperationContract]
         Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData);
@@ -55,7 +56,7 @@ namespace BrireLia
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Sv, "load:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Service, "load:");
             }
             return RetVal;
         }
@@ -74,7 +75,7 @@ namespace BrireLia
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Sv, nameof(gespruefOhne));
+                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Service, nameof(gespruefOhne));
             }
             return RetVal;
         }
@@ -92,7 +93,7 @@ namespace BrireLia
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Sv, "save:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, RetVal, ex, ErrorSources.Service, "save:");
             }
 
             return RetVal;
