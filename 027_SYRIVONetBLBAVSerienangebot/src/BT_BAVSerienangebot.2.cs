@@ -30,7 +30,6 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Eingabe.Schluessel;
 using SYRIVO.Net.Global;
 using SYRIVO.Serienangebote.Client.Net40;
 
@@ -398,7 +397,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             String meldungstext = String.Join(Environment.NewLine, ergebnisse);
             // The messages are joined into a single message with one line per broken rule; null
             // means every rule is met.
-            return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.I, null, meldungstext);
+            return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, meldungstext);
         }
 
         private List<BT_AusgabeObjekt> ErzeugeBildschirmausgabeVersandErfolgreich()
@@ -519,7 +518,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                             return "Direktversicherung";
                         case BT_ST_Durchfuehrungsweg.Pensionskasse:
                             return "Pensionskasse";
-                        case BT_ST_Durchfuehrungsweg.RueckdeckungRaldaTor:
+                        case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
                             // The same enum value means two different ways of carrying out the
                             // scheme, depending on IstAuslagerung.
                             if (IstAuslagerung)
@@ -527,9 +526,9 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                                 return "RueckdeckungRaldator";
                             }
                             return "Unterstuetzungskasse";
-                        case BT_ST_Durchfuehrungsweg.RueckdeckungPZ:
+                        case BT_ST_Durchfuehrungsweg.Direktzusage:
                             return "RueckdeckungPZ";
-                        case BT_ST_Durchfuehrungsweg.RueckdeckungTaldazaL:
+                        case BT_ST_Durchfuehrungsweg.PensionsfondsExtern:
                             return "RueckdeckungTaldazaL";
                     }
                     // Values not listed in the switch fall through and give null.

@@ -60,15 +60,15 @@ namespace SYRIVO.Net.BL.BAVSerienangebot {
                             WechsleHvZuRente(produkt, hv);
                             break;
                         case "RueckdeckungPZ":
-                            setzeStandardwerte |= produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.RueckdeckungPZ;
-                            produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.RueckdeckungPZ;
+                            setzeStandardwerte |= produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Direktzusage;
+                            produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.Direktzusage;
                             this.istAuslagerung = false;
                             ersterAufrufAusgabe = true;
                             WechsleHvZuRente(produkt, hv);
                             break;
                         case "RueckdeckungTaldazaL":
-                            setzeStandardwerte |= produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.RueckdeckungTaldazaL;
-                            produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.RueckdeckungTaldazaL;
+                            setzeStandardwerte |= produkt.BAV.Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.PensionsfondsExtern;
+                            produkt.BAV.Durchfuehrungsweg = BT_ST_Durchfuehrungsweg.PensionsfondsExtern;
                             this.istAuslagerung = true;
                             ersterAufrufAusgabe = true;
                             WechsleHvZuRente(produkt, hv);
@@ -120,8 +120,8 @@ namespace SYRIVO.Net.BL.BAVSerienangebot {
                 produkt.Beitrag.ForEach(x => x.Zahlungsweise = default(BT_ST_Zahlungsweise?));
                 produkt.Elementarprodukt.ForEach(x => x.Beitrag.ForEach(y => y.Zahlungsweise = default(BT_ST_Zahlungsweise?)));
                 Daten.Dokumentanforderung.Clear();
-                ExcelDruckanforderung = BT_GanExcelDruckanforderung.Keine;
-                GruppenDruckanforderung = BT_GruppendruckanforderungPdf.Keine;
+                ExcelDruckanforderung = BT_GanExcelDruckanforderung.None;
+                GruppenDruckanforderung = BT_GruppendruckanforderungPdf.None;
             }
         }
 
@@ -218,23 +218,23 @@ namespace SYRIVO.Net.BL.BAVSerienangebot {
                 BT_BavSerienEfi.EfiAllgLeistungsplan.AddTo(gruppePdf, this.GetWertAusgabe);
                 BT_BavSerienEfi.EfiSchweigepflichtentbindung.AddTo(gruppePdf, this.GetWertAusgabe);
             } else {
-                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Allgemeine_Leistungsplan);
-                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Schweigepflichtentbindungserklaerung);
+                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.AllgemeinerLeistungsplan);
+                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.SchweigepflichtEnentbindungserklaerung);
                 RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Gebuehrenordnung);
-                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Antrag_Beitrittserklaerung);
+                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Beitrittserklaerung);
             }
-            if(Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.RueckdeckungTaldazaL) {
+            if(Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.PensionsfondsExtern) {
                 BT_BavSerienEfi.EfiBeratungsbogen.AddTo(gruppePdf, this.GetWertAusgabe);
             } else {
-                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Beratungsbogen);
+                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.BeratungsbogenArbeitgeber);
             }
             if(Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung) {
                 BT_BavSerienEfi.EfiGruppenantragDV.AddTo(gruppePdf, this.GetWertAusgabe);
             } else {
-                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Gruppenantrag_DV);
+                RemoveDruckanforderung(BT_GruppendruckanforderungPdf.GruppenantragDv);
             }
             // The PK group application is never offered here, so its request is always dropped.
-            RemoveDruckanforderung(BT_GruppendruckanforderungPdf.Gruppenantrag_PK);
+            RemoveDruckanforderung(BT_GruppendruckanforderungPdf.GruppenantragPk);
             BT_BavSerienEfi.EfiSepaLastschrift.AddTo(gruppePdf, this.GetWertAusgabe);
 
             var alXls = BT_BavSerienEfi.EfiListenanmeldungXLS;
@@ -242,10 +242,10 @@ namespace SYRIVO.Net.BL.BAVSerienangebot {
             // marked inactive. The mark is removed again on unlock, because alXls is reused
             // between builds and would otherwise keep it.
             if(this.listenanmeldungSperren) {
-                RemoveDruckanforderung(BT_GanExcelDruckanforderung.LA_EXCEL);
-                alXls.AddKennzeichen(BT_Kennzeichen.InaktivSchutzmarke);
+                RemoveDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungXlsx);
+                alXls.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             } else {
-                alXls.RemoveKennzeichen(BT_Kennzeichen.InaktivSchutzmarke);
+                alXls.RemoveKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
             alXls.AddTo(gruppePdf, this.GetWertAusgabe);            
 
@@ -256,13 +256,13 @@ namespace SYRIVO.Net.BL.BAVSerienangebot {
             // and a conventional main insurance with compulsory insurance, 3 percent fixed
             // interest, tariff variant K3 and cash payout of surplus before or after benefit
             // start.
-            if (this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.BarwertauszahlungPZ) && Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.RueckdeckungPZ && hv.IstKonventionell()
+            if (this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.BarwertauszahlungPZ) && Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktzusage && hv.IstKonventionell()
                 && hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Pflichtversicherung) && hv.WeiteresProduktAttribut.Contains(BT_ST_WeiteresProduktAttribut.Festverzinsung3Prozent)
                 && hv.Variante == BT_EnumVarianteErweitert.RabattierterTarif_K3
                 && (hv.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungBasis.Barauszahlung_04 || hv.UeberschussverwendungNachLeistung == BT_EnumUeberschussverwendungBasis.Barauszahlung_04)) {
                 BT_BavSerienEfi.EfiBarwertausschuettung.AddTo(gruppePdf, this.GetWertAusgabe);
             } else {
-                RemoveDruckanforderung(BT_GanExcelDruckanforderung.Barwertausschuettung);
+                RemoveDruckanforderung(BT_GanExcelDruckanforderung.BarwertausschuettungCsv);
             }
             // No request is removed when the tax field is hidden.
             if (IstSteuerlicheBetrachtungGewuenscht) {
@@ -274,8 +274,8 @@ namespace SYRIVO.Net.BL.BAVSerienangebot {
                 BT_BavSerienEfi.EfiBeitragsentwicklung.AddTo(gruppePdf, this.GetWertAusgabe);
                 BT_BavSerienEfi.EfiRueckkaufswerte.AddTo(gruppePdf, this.GetWertAusgabe);
             } else {
-                RemoveDruckanforderung(BT_GanExcelDruckanforderung.Rueckkaufswerte);
-                RemoveDruckanforderung(BT_GanExcelDruckanforderung.Beitragsentwicklung);
+                RemoveDruckanforderung(BT_GanExcelDruckanforderung.RueckkaufswerteCsv);
+                RemoveDruckanforderung(BT_GanExcelDruckanforderung.BeitragsentwicklungCsv);
             }
             return gruppePdf;
         }
@@ -296,45 +296,45 @@ namespace SYRIVO.Net.BL.BAVSerienangebot {
                 case "deckblatt":
                     return false;
                 case "gruppeAngebot":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Angebot);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.BavGruppenangebot);
                 case "veraenderungsmeldung":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Veraenderungsmeldung);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.VeraenderungsmeldungGruppenvertrag);
                 case "listenanmeldungPDF":
                     return false;
                 case "beitrittserklaerung":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Antrag_Beitrittserklaerung);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Beitrittserklaerung);
                 case "zugangsmeldung":
                     return false;
                 case "gebuehrenordnung":
                     return HatDruckanforderung(BT_GruppendruckanforderungPdf.Gebuehrenordnung);
                 case "allgLeistungsplan":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Allgemeine_Leistungsplan);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.AllgemeinerLeistungsplan);
                 case "schweigepflichtentbindungserklaerung":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Schweigepflichtentbindungserklaerung);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.SchweigepflichtEnentbindungserklaerung);
                 case "beratungsbogen":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Beratungsbogen);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.BeratungsbogenArbeitgeber);
                 case "gruppenantragDV":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Gruppenantrag_DV);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.GruppenantragDv);
                 case "gruppenantragPK":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.Gruppenantrag_PK);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.GruppenantragPk);
                 case "sepalastschrift":
-                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.SEPA_Lastschrift);
+                    return HatDruckanforderung(BT_GruppendruckanforderungPdf.SepaLastschrift);
                 case "listenanmeldungCSV":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.LA_CSV);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungCsv);
                 case "listenanmeldungXLS":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.LA_EXCEL);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungXlsx);
                 case "vertragswerte":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.Vertragswerte);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteCsv);
                 case "beitragsentwicklung":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.Beitragsentwicklung);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.BeitragsentwicklungCsv);
                 case "rueckkaufswerte":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.Rueckkaufswerte);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.RueckkaufswerteCsv);
                 case "vertragswerteXLS":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteAlsExcel);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteXlsx);
                 case "barwertausschuettung":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.Barwertausschuettung);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.BarwertausschuettungCsv);
                 case "steuern":
-                    return HatDruckanforderung(BT_GanExcelDruckanforderung.SteuerlicheBetrachtung);
+                    return HatDruckanforderung(BT_GanExcelDruckanforderung.SteuernXlsx);
                 case "Vertragsnummer":
                     // Gives null when no contract number object is present.
                     return Antrag.Vertragsnummer?.Versicherungsscheinnummer;             

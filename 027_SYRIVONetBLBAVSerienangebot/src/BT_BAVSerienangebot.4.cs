@@ -34,31 +34,31 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 case "gruppeAngebot":
                     // A missing checkbox value counts as false, so an unset field removes the
                     // print request instead of leaving the previous state.
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.GruppenangebotDv, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.BavGruppenangebot, efi.WertBool() ?? false);
                     break;
                 case "veraenderungsmeldung":
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.VerdienstveraenderungsmeldungDv, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.VeraenderungsmeldungGruppenvertrag, efi.WertBool() ?? false);
                     break;
                 case "beitrittserklaerung":
                     SetDruckanforderung(BT_GruppendruckanforderungPdf.Beitrittserklaerung, efi.WertBool() ?? false);
                     break;
                 case "gebuehrenordnung":
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.Spartenspezifisch1, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.Gebuehrenordnung, efi.WertBool() ?? false);
                     break;
                 case "allgLeistungsplan":
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.Spartenspezifisch2, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.AllgemeinerLeistungsplan, efi.WertBool() ?? false);
                     break;
                 case "schweigepflichtentbindungserklaerung":
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.Spartenspezifisch3, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.SchweigepflichtEnentbindungserklaerung, efi.WertBool() ?? false);
                     break;
                 case "beratungsbogen":
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.Beratungsbogen, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.BeratungsbogenArbeitgeber, efi.WertBool() ?? false);
                     break;
                 case "gruppenantragDV":
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.AntraegeDv, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.GruppenantragDv, efi.WertBool() ?? false);
                     break;
                 case "gruppenantragPK":
-                    SetDruckanforderung(BT_GruppendruckanforderungPdf.AntraegePk, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GruppendruckanforderungPdf.GruppenantragPk, efi.WertBool() ?? false);
                     break;
                 case "sepalastschrift":
                     SetDruckanforderung(BT_GruppendruckanforderungPdf.SepaLastschrift, efi.WertBool() ?? false);
@@ -66,28 +66,28 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 // From here on, the requests use the Excel/CSV request type rather than the PDF
                 // group request type.
                 case "listenanmeldungCSV":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungCSV, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungCsv, efi.WertBool() ?? false);
                     break;
                 case "listenanmeldungXLS":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungXLS, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungXlsx, efi.WertBool() ?? false);
                     break;
                 case "vertragswerte":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.Vertragswerte, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteCsv, efi.WertBool() ?? false);
                     break;
                 case "beitragsentwicklung":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.Beitragsentwicklung, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.BeitragsentwicklungCsv, efi.WertBool() ?? false);
                     break;
                 case "rueckkaufswerte":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.Rueckkaufswerte, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.RueckkaufswerteCsv, efi.WertBool() ?? false);
                     break;
                 case "vertragswerteXLS":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteXLS, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteXlsx, efi.WertBool() ?? false);
                     break;
                 case "barwertausschuettung":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.Barwertausschuettung, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.BarwertausschuettungCsv, efi.WertBool() ?? false);
                     break;
                 case "steuern":
-                    SetDruckanforderung(BT_GanExcelDruckanforderung.Steuern, efi.WertBool() ?? false);
+                    SetDruckanforderung(BT_GanExcelDruckanforderung.SteuernXlsx, efi.WertBool() ?? false);
                     break;
                 case "GruppeAngebotAntrag":
                     LebenOF.SetWertFuerIndividuelleAuswahl(efi, Produkt);
@@ -353,7 +353,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             // rates are not the only option.
             listenanmeldungSperren = LebenElementarProduktHV.Variante == null && !nurEinzeltarifMoeglich;
             // The invisible marker field is appended last, after every other child of the group.
-            gruppe.KindInfos.Add(new BT_ErfassungsfeldInfo("Unsichtbar") { Kennzeichen = BT_Kennzeichen.IstLinieneintraegeUnsichtbar });
+            gruppe.KindInfos.Add(new BT_ErfassungsfeldInfo("Unsichtbar") { Kennzeichen = BT_Kennzeichen.KeineLinie });
             return gruppe;
         }
     }

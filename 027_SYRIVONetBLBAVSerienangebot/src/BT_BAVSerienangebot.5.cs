@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Serienangebote.Client._400;
 using SYRIVO.Net.BL.BavSerienangebotBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Bipro.Service;
-using SYRIVO.Net.DM.Bipro.WCF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.BL.BavOF;
@@ -22,7 +19,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Bipro.V2;
 using SYRIVO.Net.BL.BAV;
 
 
@@ -51,14 +47,14 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 // nor the extended-limits right; either right keeps the chosen payment mode.
                 if (!this.IstRechtVorhanden(BT_Rechtezugriff.Bav_ZeroGrenzen) && !this.IstRechtVorhanden(BT_Rechtezugriff.L_BAVErweiterteGrenzen))
                 {
-                    this.Produkt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jährlich_04);
-                    this.Produkt.SetZahlweise(BT_ST_Zahlungsweise.Jährlich_04);
+                    this.Produkt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
+                    this.Produkt.SetZahlweise(BT_ST_Zahlungsweise.Jaehrlich_1);
                 }
 
                 // With no employment data, neither the pensioner nor the farmer rules apply.
                 if (versPerson.Berufstaetigkeit != null)
                 {
-					if (versPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Rentner)
+					if (versPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Rentner_5)
                     {
 						// Pensioners get the offer without occupation input and lose every
 						// disability rider except a main cover.
@@ -111,7 +107,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 if (versPerson.Berufstaetigkeit != null)
 				{
 					//vorher: Pos 60
-					if (versPerson.Berufstaetigkeit.StellungImBetrieb != BT_ST_StellungImBetrieb.Mitarbeiter_ohne_Einfluss_innehaber_inm_1 && !this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_BAVErweiterteGrenzen))
+					if (versPerson.Berufstaetigkeit.StellungImBetrieb != BT_ST_StellungImBetrieb.Angestellter && !this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_BAVErweiterteGrenzen))
 					{
 						// The benefit commitment type is set only for insured persons with
 						// influence in the company, and only when the current user lacks the
@@ -121,7 +117,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
 
 
 					//Pos 56
-					if (versPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Rentner)
+					if (versPerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Rentner_5)
                     {
 						// Same pensioner and farmer rules as for offers, applied to the already
 						// read main cover.
@@ -140,7 +136,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 }
 
                 //auch hier, vor Pos 59
-                if (hauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jährlich_04 && this.Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).Count() == 1)   //vorher: POs 62
+                if (hauptVersicherung.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich_1 && this.Produkt.Elementarprodukt.OfType<BT_ArbeitskraftAbsicherung>().Where(x => x.IstHauptversicherung == false).Count() == 1)   //vorher: POs 62
                 {
                     // Adds the premium-waiver disability cover only when the wish is not yearly
                     // and exactly one non-main disability rider remains; after the pensioner and

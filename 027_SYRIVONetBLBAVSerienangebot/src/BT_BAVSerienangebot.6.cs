@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Registry.API;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -15,13 +14,12 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bav.ExtensionMethods;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using System.Linq;
-using SYRIVO.Net.DM.Bipro.Dialogdefinition;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BavSerienangebotBasis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BAVSerienangebot
 {
@@ -42,7 +40,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 {
                     eaInfo0.AuswahlListe.RemoveAll(x => x.Schluessel != "Einmal");
                     eaInfo0.Wert = eaInfo0.StandardWert = "Einmal";
-                    eaInfo0.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo0.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 var eaInfo1 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeVersicherungsSchutz", "Zahlweise" }) as BT_ErfassungsfeldInfo<string>;
                 if (eaInfo1 != null)
@@ -66,7 +64,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     if (eaInfo1.AuswahlListe.Count <= 1)
                     {
                         eaInfo1.Wert = eaInfo1.StandardWert = BT_ZahlweiseInfo.Einmalig.Schluessel;
-                        eaInfo1.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                        eaInfo1.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -80,14 +78,14 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     if (eaInfo2 != null)
                     {
                         eaInfo2.StandardWert = eaInfo2.Wert = false;
-                        eaInfo2.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                        eaInfo2.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
 
                     var eaInfo3 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeBuz", "BuZusatzversicherung" }) as BT_ErfassungsfeldInfo<bool?>;
                     if (eaInfo3 != null)
                     {
                         eaInfo3.StandardWert = eaInfo3.Wert = false;
-                        eaInfo3.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                        eaInfo3.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -112,7 +110,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     // cannot fail a range check or be driven by dependent entries.
                     eaInfo4.Min = null;
                     eaInfo4.KindInfos.Clear();
-                    eaInfo4.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo4.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 // Only for SonstigVorruheständler_7 is survivors' cover also switched off.
@@ -122,7 +120,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     if (eaInfo5 != null)
                     {
                         eaInfo5.StandardWert = eaInfo5.Wert = false;
-                        eaInfo5.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                        eaInfo5.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
                 var eaInfo6 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeVersicherungsSchutz", "VorgabeArt" }) as BT_ErfassungsfeldInfo<string>;
@@ -143,7 +141,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     // Only the whole-year pension start remains and is locked. Wert is not set
                     // here.
                     eaInfo7.AuswahlListe.RemoveAll(x => x.Schluessel != BT_RentenbeginnInfo.Ganzjaehrig.Schluessel);
-                    eaInfo7.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo7.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
 
@@ -165,14 +163,14 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                         if (eaInfo2 != null)
                         {
                             eaInfo2.StandardWert = eaInfo2.Wert = false;
-                            eaInfo2.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                            eaInfo2.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
 
                         var eaInfo3 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeBuz", "BuZusatzversicherung" }) as BT_ErfassungsfeldInfo<bool?>;
                         if (eaInfo3 != null)
                         {
                             eaInfo3.StandardWert = eaInfo3.Wert = false;
-                            eaInfo3.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                            eaInfo3.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                     }
                 }
@@ -184,7 +182,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     eaInfo4.StandardWert = eaInfo4.Wert = produkt.Endalter;
                     eaInfo4.Min = null;
                     eaInfo4.KindInfos.Clear();
-                    eaInfo4.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo4.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 if (person.Berufstaetigkeit != null)
@@ -195,20 +193,20 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                         if (eaInfo5 != null)
                         {
                             eaInfo5.StandardWert = eaInfo5.Wert = false;
-                            eaInfo5.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                            eaInfo5.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         }
                     }
                 }
                 // For anything other than single premium, BU cover is fixed to premium waiver plus
                 // pension.
-                if (((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag_4)
+                if (((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
                 {
                     var eaInfo6 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeBuz", "BuzVersicherungsschutzPrivateRente" }) as BT_ErfassungsfeldInfo<string>;
                     if (eaInfo6 != null)
                     {
                         eaInfo6.AuswahlListe.RemoveAll(x => x.Schluessel != BT_BUVersicherungsSchutzInfo.BeitragsbefreiungUndRente.Schluessel);
                         eaInfo6.Wert = eaInfo6.StandardWert = BT_BUVersicherungsSchutzInfo.BeitragsbefreiungUndRente.Schluessel;
-                        eaInfo6.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                        eaInfo6.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -216,12 +214,12 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 {
                     // Non-employees without extended limits get a fixed defined-benefit
                     // commitment.
-                    if (person.Berufstaetigkeit.StellungImBetrieb != BT_ST_StellungImBetrieb.Angestellter_1 && !this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_BAVErweiterteGrenzen))
+                    if (person.Berufstaetigkeit.StellungImBetrieb != BT_ST_StellungImBetrieb.Angestellter && !this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_BAVErweiterteGrenzen))
                     {
                         var eaInfo7 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeZusage", "ZusageArt" }) as BT_ErfassungsfeldInfo<string>;
 
                         eaInfo7.Wert = eaInfo7.StandardWert = BT_ZusageArtInfo.Leistungszusage.Schluessel;
-                        eaInfo7.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                        eaInfo7.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
 
@@ -245,14 +243,14 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 if (eaInfo10 != null)
                 {
                     // Dynamik keeps its current value but cannot be changed.
-                    eaInfo10.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo10.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 var eaInfo11 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeVersicherungsSchutz", "Rentensteigerung" }) as BT_ErfassungsfeldInfo<decimal?>;
 
                 if (eaInfo11 != null)
                 {
-                    eaInfo11.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo11.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 var eaInfo12 =
                     this.GetEfiNachfahre(tabEfi,
@@ -265,7 +263,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     eaInfo12.StandardWert = eaInfo12.Wert = produkt.Endalter;
                     eaInfo12.Min = null;
                     eaInfo12.KindInfos.Clear();
-                    eaInfo12.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo12.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 var eaInfo13 =
@@ -277,7 +275,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     eaInfo13.StandardWert = eaInfo13.Wert = produkt.Endalter;
                     eaInfo13.Min = null;
                     eaInfo13.KindInfos.Clear();
-                    eaInfo13.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo13.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 var eaInfo14 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeBuz", "UeberschussAusBuz" }) as BT_ErfassungsfeldInfo<string>;
                 if (eaInfo14 != null)
@@ -318,14 +316,14 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                         }
                     }
 
-                    eaInfo14.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo14.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 var eaInfo15 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeVersicherungsSchutz", "Gesellschaft" }) as BT_ErfassungsfeldInfo<string>;
                 if (eaInfo15 != null)
                 {
                     // In the outsourced case the insurer is fixed and locked.
                     eaInfo15.StandardWert = eaInfo15.Wert = BT_GesellschaftInfo.PRITANIX.Schluessel;
-                    eaInfo15.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo15.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
 
                 var eaInfo16 =
@@ -345,7 +343,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
 
                     if (eaInfo17.AuswahlListe.Count == 1)
                     {
-                        eaInfo17.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                        eaInfo17.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                     }
                 }
             }
@@ -411,14 +409,14 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 // possible. It is informational and does not change the value.
                 if (eaInfo38.Wert == BT_TarifstufeInfo.Einzeltarif.Schluessel && !this.nurEinzeltarifMoeglich)
                 {
-                    BT_DMSchnittstelleErweiterungen.AddMeldung(eaInfo38, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information_1,
+                    BT_DMSchnittstelleErweiterungen.AddMeldung(eaInfo38, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis,
                         null, "Die Ausgabe einer Listenanmeldung ist bei dieser Auswahl nicht möglich."));
                 }
 
                 // With one entry or none there is nothing to choose, so the field is locked.
                 if (eaInfo38.AuswahlListe.Count <= 1)
                 {
-                    eaInfo38.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                    eaInfo38.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
             }
 
@@ -430,16 +428,16 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                 // validation whatever else is entered.
                 einai.Wert = 0;
 
-                einai.AddKennzeichen(BT_Kennzeichen.ImmerOk);
+                einai.AddKennzeichen(BT_Kennzeichen.UnbewerteterFehler);
             }
             var eaInfo41 = this.GetEfiNachfahre(tabEfi, new List<string>() { "GruppeVersicherungen", "GruppeBuz", "BuzHoeheDerRente" }) as BT_ErfassungsfeldInfo<string>;
             if (eaInfo41 != null)
             {
                 // The money-amount unit is removed and EUR is preset. SetWertBuz runs after this
                 // so it sees the final value.
-                eaInfo41.AuswahlListe.RemoveAll(x => x.Schluessel == BT_ST_Werteinheit.Geldbetrag_1.ToString());
-                eaInfo41.StandardWert = eaInfo41.Wert = BT_ST_Waehrungsschluessel.EUR_41.ToString();
-                eaInfo41.AddKennzeichen(BT_Kennzeichen.NichtAendern);
+                eaInfo41.AuswahlListe.RemoveAll(x => x.Schluessel == BT_ST_Werteinheit.WaehrungGemWaehrungsschluessel_20.ToString());
+                eaInfo41.StandardWert = eaInfo41.Wert = BT_ST_Waehrungsschluessel.EURO_41.ToString();
+                eaInfo41.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                 BavOF.SetWertBuz(eaInfo41);
             }

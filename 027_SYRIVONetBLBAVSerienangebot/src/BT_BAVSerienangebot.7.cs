@@ -4,8 +4,6 @@ using System.Linq;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BavSerienangebotBasis;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Excel.SO;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -18,10 +16,9 @@ using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.BavOF;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.BavSerienangebotBasis.Excel;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.BL.Global.BtModulMetadatenDienst;
+using BT_VersorgungInfo = SYRIVO.Net.BL.BavOF.BT_BavEfiSchluessel;
 
 namespace SYRIVO.Net.BL.BAVSerienangebot
 {
@@ -50,7 +47,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             // The exit-date field is shown only for retirees, people who have left, or when the
             // status is still unknown; for any other status a previously stored exit date is
             // cleared so no stale value remains on the person.
-            if (VersichertePerson.Berufstaetigkeit == null || VersichertePerson.Berufstaetigkeit.Berufsstatus == null || VersichertePerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Rentner || VersichertePerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Ausgeschiedener)
+            if (VersichertePerson.Berufstaetigkeit == null || VersichertePerson.Berufstaetigkeit.Berufsstatus == null || VersichertePerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Rentner_5 || VersichertePerson.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Ausgeschiedener)
                 EfiNachtraeglichEinfuegen(ergebnis, BT_BavSerienEfi.EfiBetriebsaustritt, pfad, 5);
             else
                 VersichertePerson.Berufstaetigkeit.Betriebsaustritt_DateTime = null;
@@ -145,7 +142,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                                 return "aktiver";                                
                             case BT_ST_Berufsstatus.Ausgeschiedener:
                                 return "ausgeschiedener";                                
-                            case BT_ST_Berufsstatus.Rentner:
+                            case BT_ST_Berufsstatus.Rentner_5:
                                 return "rentner";                                
                             case BT_ST_Berufsstatus.Hinterbliebener:
                                 return "hinterbliebener";                                
@@ -210,7 +207,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     // A single premium is reset only for active or departed staff; for retirees
                     // and survivors it stays. The mode is cleared on both the main insurance and
                     // the product, including every premium entry, so no part keeps the old value.
-                    if (produktZugriff.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag && (val == "aktiver" || val == "ausgeschiedener"))
+                    if (produktZugriff.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 && (val == "aktiver" || val == "ausgeschiedener"))
                     {
                         produktZugriff.GewuenschteZahlungsweise = null;
                         Produkt.GewuenschteZahlungsweise = null;
@@ -258,7 +255,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                             person.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Ausgeschiedener;
                             break;
                         case "rentner":
-                            person.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Rentner;
+                            person.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Rentner_5;
                             break;
                         case "hinterbliebener":
                             person.Berufstaetigkeit.Berufsstatus = BT_ST_Berufsstatus.Hinterbliebener;

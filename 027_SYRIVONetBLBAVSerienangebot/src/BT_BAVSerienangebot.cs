@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
         /// Walks down the child fields by key, one path element per level. Returns null as soon as
         /// a key is missing; an empty path returns the start field itself.
         /// </summary>
-        private static BT_ErfassungsfeldInfo GetEfiNachfahre(BT_ErfassungsfeldInfo efi, List<string> pfad)
+        private BT_ErfassungsfeldInfo GetEfiNachfahre(BT_ErfassungsfeldInfo efi, List<string> pfad)
         {
             BT_ErfassungsfeldInfo nachfahre = efi;
             List<string> lokPfad = new List<string>();
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
 
                 case KeyTabVersorgung:
                     result = GetTabGruppeVersorgung(pruefen);
-                    result.Kennzeichen = BT_Kennzeichen.Anzeigen;
+                    result.Kennzeichen = BT_Kennzeichen.ExpanderAufklappen;
                     this.versorgungWarLetzterTab = true;
                     break;
 
@@ -322,7 +322,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                         else
                         {
                             this.ExcelDruckanforderung = BT_GanExcelDruckanforderung.GruppenangebotLEN;
-                            this.GruppenDruckanforderung = BT_GruppendruckanforderungPdf.Angebote | BT_GruppendruckanforderungPdf.Risikofragen;
+                            this.GruppenDruckanforderung = BT_GruppendruckanforderungPdf.BavGruppenangebot | BT_GruppendruckanforderungPdf.Risikofragen;
                         }
                         if (HatGruppendruckanforderungen())
                         {
@@ -424,7 +424,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             //== Eingabe
             WorkFlowSchrittDaten tabAllgemein = new WorkFlowSchrittDaten()
             {
-                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
                 DisplayName = "Einstellungen",
                 IstVoreinstellungsSeite = false,
                 EfiName = KeyTabAllgemein
@@ -433,7 +433,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
 
             WorkFlowSchrittDaten tabVersorgung = new WorkFlowSchrittDaten()
             {
-                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
                 DisplayName = "Versorgung",
                 IstVoreinstellungsSeite = false,
                 EfiName = KeyTabVersorgung
@@ -442,7 +442,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
 
             WorkFlowSchrittDaten tabAusgabe = new WorkFlowSchrittDaten()
             {
-                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
                 DisplayName = SCHLUESSEL_TAB_AUSGABE,
                 IstVoreinstellungsSeite = false,
                 EfiName = SCHLUESSEL_TAB_AUSGABE
@@ -452,7 +452,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             //== Abschluss
             WorkFlowSchrittDaten tabAbschluss = new WorkFlowSchrittDaten()
             {
-                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.Eingabe,
+                WorkFlowSchritt = BL.Basis.BT_Enumerationen.BT_WorkFlowSchritt.EfiSeite,
                 DisplayName = KeyTabAbschluss,
                 IstVoreinstellungsSeite = false,
                 EfiName = KeyTabAbschluss
@@ -618,7 +618,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             // set.
             if (this.GeladeneEingabeDateiInhalt == null || this.GeladeneEingabeDateiName == null || !this.GeladeneEingabeDateiTyp.HasValue)
             {
-                efiAbschicken.AddKennzeichen(BT_Kennzeichen.Ausblenden);
+                efiAbschicken.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
             buttonGroup.Add(efiDateiButton);
             buttonGroup.Add(efiAbschicken);

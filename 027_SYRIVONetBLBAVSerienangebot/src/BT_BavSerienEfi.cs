@@ -241,7 +241,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                     },
                     StandardWert = SCHLUESSEL_AUSWAHLEINTRAG_INDIVIDUELL,
                     Wert = SCHLUESSEL_AUSWAHLEINTRAG_INDIVIDUELL,
-                    Kennzeichen = BT_Kennzeichen.StandardAuswahlfeld
+                    Kennzeichen = BT_Kennzeichen.NurAnzeige
                 };
 
         internal const string SCHLUESSEL_EFI_UmfangAngebot = "umfangAngebot";
@@ -330,7 +330,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             {
                 Schluessel = KeyEfiPasswort,
                 AnzeigeText = "Passwort",
-                Typ = BT_Typ.TextboxPasswort,
+                Typ = BT_Typ.TextBoxPasswort,
                 PflichtFeld = true,
                 UpdateNoetig = true,
                 Max = "24"
@@ -348,7 +348,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                    {
                        Schluessel = KeyEfiPasswortWdh,
                        AnzeigeText = "Passwort Wiederholung",
-                       Typ = BT_Typ.TextboxPasswort,
+                       Typ = BT_Typ.TextBoxPasswort,
                        PflichtFeld = true,
                        UpdateNoetig = true
                    };
@@ -380,7 +380,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                                  "Excel-/CSV-Dateien (*.xlsx;*.csv)|*.xlsx;*.csv"
                                )
                            },
-                           Typ = BT_Typ.DateiLadenButton,
+                           Typ = BT_Typ.ButtonDateiLaden,
                            Wert = false
                    };
         }
@@ -398,7 +398,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                    {
                        Schluessel = KeyBtnErstelleAngebot,
                        AnzeigeText = "Angebot erstellen",
-                       Typ = BT_Typ.AngebotErstellenButton
+                       Typ = BT_Typ.ButtonAngeboteErstellen
                    };
         }
 
@@ -417,7 +417,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                        PflichtFeld = false,
                        Typ = BT_Typ.CheckBox,
                        Wert = false,
-                       Kennzeichen = BT_Kennzeichen.AbschickenButton
+                       Kennzeichen = BT_Kennzeichen.SENDEN
                    };
         }
 

@@ -38,6 +38,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 		ListenanmeldungCsv				= 0x0040,
 		//Steuern
 		SteuernXlsx						= 0x0080,
+		//Gruppenangebot
+		GruppenangebotLEN				= 0x0100,
 	}
 	
 	/// <summary>
@@ -71,6 +73,8 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
 		BeratungsbogenArbeitgeber					= 0x0100,
 		//Beitrittserklaerung
 		Beitrittserklaerung					= 0x0200,
+		//Risikofragen
+		Risikofragen					= 0x0400,
 	}
 	
 	#endregion

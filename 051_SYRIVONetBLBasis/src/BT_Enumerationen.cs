@@ -147,6 +147,7 @@ namespace SYRIVO.Net.BL.Basis
             Zweiseitig,
             Aktueller_Berater,
             Beratungsprotokoll,
+            KeinDokument,
         }
 
         public enum BT_UmfangAusgabeBeratung

@@ -669,6 +669,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         LV_Einzel,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="BetrieblicheAltersVsg_41")]
         BetrieblicheAltersVsg_41,
+        [System.Runtime.Serialization.EnumMember(Value="BetrieblicheGruppenUnfallversicherung")]
+        BetrieblicheGruppenUnfallversicherung,
     }
     
     /// <summary>
@@ -1531,6 +1533,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         _042,
         [System.Runtime.Serialization.EnumMember(Value="_049")]
         _049,
+        [System.Runtime.Serialization.EnumMember(Value="Zusageart")]
+        Zusageart,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragszusage")]
+        Beitragszusage,
+        [System.Runtime.Serialization.EnumMember(Value="Geschlechtsneutral_42")]
+        Geschlechtsneutral_42,
+        [System.Runtime.Serialization.EnumMember(Value="Echo_48")]
+        Echo_48,
     }
     
     /// <summary>

@@ -384,6 +384,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         VonKundemVorgegebenerTarifDerGesellschaftImAngebot,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="Zuweisung")]
         Zuweisung,
+        [System.Runtime.Serialization.EnumMember(Value="Best")]
+        Best,
+        [System.Runtime.Serialization.EnumMember(Value="Worst")]
+        Worst,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is

@@ -131,6 +131,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         UnterstuetzungskasseExtern,
         [System.Runtime.Serialization.EnumMember(Value="UnterstuetzungskasseIntern")]
         UnterstuetzungskasseIntern,
+        [System.Runtime.Serialization.EnumMember(Value="Angebot")]
+        Angebot,
+        [System.Runtime.Serialization.EnumMember(Value="Antrag")]
+        Antrag,
+        [System.Runtime.Serialization.EnumMember(Value="Amtsweg_1")]
+        Amtsweg_1,
+        [System.Runtime.Serialization.EnumMember(Value="Deckungskapital_4")]
+        Deckungskapital_4,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 

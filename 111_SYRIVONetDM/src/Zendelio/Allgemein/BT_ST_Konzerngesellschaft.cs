@@ -108,5 +108,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Basler,
         [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
         Konzern,
+        [System.Runtime.Serialization.EnumMember(Value="Unbekannt")]
+        Unbekannt,
     }
 }

@@ -1052,6 +1052,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         UKVBPlus,
         [System.Runtime.Serialization.EnumMember(Value="_017")]
         _017,
+        [System.Runtime.Serialization.EnumMember(Value="Pflichtversicherung")]
+        Pflichtversicherung,
+        [System.Runtime.Serialization.EnumMember(Value="Festverzinsung3Prozent")]
+        Festverzinsung3Prozent,
+        [System.Runtime.Serialization.EnumMember(Value="BeitragszusageMitGarantieZulFuerRentenleistung")]
+        BeitragszusageMitGarantieZulFuerRentenleistung,
     }
 
     // ----------------------------------------------------------------------------------------------------

@@ -111,5 +111,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AktiverAeR,
         [System.Runtime.Serialization.EnumMember(Value="Hinterbliebener")]
         Hinterbliebener,
+        [System.Runtime.Serialization.EnumMember(Value="Landwirt")]
+        Landwirt,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigVorruheständler_7")]
+        SonstigVorruheständler_7,
     }
 }
