@@ -657,6 +657,7 @@ namespace SYRIVO.Net.BL.Basis
             DauerantragUeberhangDemographieprogramm,
             BavGruppenangebot,
             Veraenderungsmeldung_Bav,
+            VermittlungsauftragTelefonBefrage,
         }
 
         public enum Sparte

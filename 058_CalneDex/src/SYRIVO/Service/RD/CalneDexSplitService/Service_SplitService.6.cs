@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
 using SYRIVO.Net.Global.Konfiguration;
-using SYRIVO.Basis.Common;
 using SYRIVO.Net.DB;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kranken;
@@ -14,25 +13,19 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Leben;
 using System.Collections;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Bipro.Vertragsdaten;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.BL.Druckausgabesteuerung.APM;
 using SYRIVO.Net.DM.Bipro.Partner;
 using System.Transactions;
-using SYRIVO.Net.DM.Sharepoint;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.DM.Bipro.Komposit.StornoErstellen;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.DM.Bipro.Vertragsverwaltung;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenToHost;
-using SYRIVO.Net.BL.KrankenToHost.Factories;
-using SYRIVO.Net.BL.SplitService;
-using SYRIVO.Net.DB.Antrag.Beitrag;
 using CalneDex;
 using CalneDex.Specifications.Services.VelteNix.Bipro.Datentypen;
 using System.Data;
 using CalneDex.Specifications.Services.VelteNix.Basis;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Tarifierung.BT_Elementarprodukt;
+using BT_ST_Konzerngesellschaft = SYRIVO.Net.DM.Zendelio.Allgemein.BT_ST_Konzerngesellschaft;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {
