@@ -13,13 +13,12 @@ using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -28,10 +27,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Zendelio.Druck.Ausgabe;
-using SYRIVO.Net.Global.BT_Statics.Daten;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.BL.Unfall.Basis;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -90,7 +86,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 // The accident premium is always read for the single-premium payment mode,
                 // whatever mode the contract uses.
-                decimal? Bruttobeitrag = Tarif.GetBruttobeitragWert(BT_ST_Zahlungsweise.Einmalbeitrag);
+                decimal? Bruttobeitrag = Tarif.GetBruttobeitragWert(BT_ST_Zahlungsweise.Einmalig_6);
                 // Elements without a designation get no row at all, in either the gross-only or
                 // the gross-and-net layout.
                 if (Tarif.Bezeichnung != null)
@@ -98,7 +94,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     //Zeile aus Tarif bilden
                     if (_nettobeitragAusgeben)
                     {
-                        decimal? Nettobeitrag = Tarif.GetNettobeitragWert(BT_ST_Zahlungsweise.Einmalbeitrag);
+                        decimal? Nettobeitrag = Tarif.GetNettobeitragWert(BT_ST_Zahlungsweise.Einmalig_6);
                         // As for health tariffs, a net premium of 0 falls back to the gross
                         // premium.
                         if (Nettobeitrag == 0) Nettobeitrag = Bruttobeitrag;
@@ -204,10 +200,10 @@ namespace SYRIVO.Net.BL.LebenOF
             // Tax classes 3 and 4 and "no claim" are treated as married, all others as single.
             // This overwrites the customer's marital status before the analysis runs, so it
             // changes the data model itself.
-            if (!Kunde.Einkommenssteuer.Lohnsteuerklasse.IsIn(BT_ST_Lohnsteuerklasse._SK_3, BT_ST_Lohnsteuerklasse._KEIN_ANSPRUCH, BT_ST_Lohnsteuerklasse._SK_4))
-                Kunde.Familienstand = BT_ST_Familienstand.Ledig;
+            if (!Kunde.Einkommenssteuer.Lohnsteuerklasse.IsIn(BT_ST_Lohnsteuerklasse.III, BT_ST_Lohnsteuerklasse.KeinEinkuenftevonArbeitslohn, BT_ST_Lohnsteuerklasse.IV))
+                Kunde.Familienstand = BT_ST_Familienstand.Ledig_1;
             else
-                Kunde.Familienstand = BT_ST_Familienstand.Verheiratet;
+                Kunde.Familienstand = BT_ST_Familienstand.Verheiratet_2;
 
             BT_Versorgungsanalyse VA = new BT_Versorgungsanalyse(this.Daten);
             // The errors collected by the analysis are not evaluated here. The results are checked

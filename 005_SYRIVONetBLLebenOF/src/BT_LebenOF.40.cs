@@ -12,30 +12,23 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Crm.Modul;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.Leistungsbausteine;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.CRM;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using BT_Helper_Allgemein;
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.ProtokollFehler;
-using SYRIVO.Net.Global.Validierung.Legacy;
-using BT_Net.BL.Konfiguration;
 using Unfall;
-using Validierung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -114,7 +107,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (vt6TagVonVPNoetig && _tabSchluessel != "Rechner")
             {
                 var gruppeKrankenTagegeld = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeKrankenTagegeld", "Krankentagegeld-Versicherung für ZALRORIX-Versicherte (Arbeitnehmer und Selbstständige)");
-                gruppeKrankenTagegeld.AddKennzeichen(BT_Kennzeichen.IstDeaktiviert);
+                gruppeKrankenTagegeld.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                 TAA.GetErstesKrankenProdukt(_person.PartnerID);
 
                 _gruppe.Add(gruppeKrankenTagegeld);
@@ -144,12 +137,12 @@ namespace SYRIVO.Net.BL.LebenOF
             // them. Any other refusal makes it display-only. The test depends on these exact
             // phrases in the message text.
             if (!ktErlaubt && !meldungstext.Contains("monatliche BU-Rente") && !meldungstext.Contains("beruflicher Stellung"))
-                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.IstNurAnzeige);
+                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             // Only editable when sick pay is tied to the main insured person. In the other cases
             // it is shown but disabled.
             if (!vt6TagVonVPNoetig)
-                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.IstDeaktiviert);
+                krankentagegeldMvpEfi.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
 
             if (_tabSchluessel == "Rechner")
             {
@@ -186,19 +179,19 @@ namespace SYRIVO.Net.BL.LebenOF
             // mandatory and forced to the standard value, so a valid rate is always stored.
             if (!TAA.HatKrankenVersicherung())
             {
-                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.IstNichtSichtbar);
-                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.IstPflichtfeld);
+                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
+                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 krankentagegeldVorgabe.Wert = krankentagegeldVorgabe.StandardWert;
             }
 
             if (_tabSchluessel == "Rechner")
             {
-                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.IstNichtSichtbar);                
+                krankentagegeldVorgabe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);                
             }
             else
             {
                 //Bedingung zum ein- bzw. ausblenden des Vorgabewertes
-                _gruppe.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("KrankentagegeldJN", BT_Vergleich.IstGleich, true, new[] { krankentagegeldVorgabe.Schluessel }));
+                _gruppe.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("KrankentagegeldJN", BT_Vergleich.Gleich, true, new[] { krankentagegeldVorgabe.Schluessel }));
             }            
         }
 
@@ -241,13 +234,26 @@ namespace SYRIVO.Net.BL.LebenOF
         /// <param name="_voreinstellungen">Voreinstellungen</param>
         public void VorgabeGarantierteErlebensfallleistungEfiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
         {
+            BT_ErfassungsfeldInfo<string> info = GetVorgabeGarantierteErlebensfallleistungEfi(_lebenProdukt, _voreinstellungen);
+            if (info != null)
+            {
+                info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
+            }
+        }
+
+        /// <summary>
+        /// Liefert das Erfassungsfeld der Vorgabe der garantierten Erlebensfallleistung, oder null,
+        /// wenn das Produkt keine garantierte Erlebensfallleistung hat (eine gespeicherte Vorgabe wird dann gelöscht).
+        /// </summary>
+        public BT_ErfassungsfeldInfo<string> GetVorgabeGarantierteErlebensfallleistungEfi(BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
+        {
             if (_lebenProdukt == null)
-                return;
+                return null;
 
             // Der Hauptvertrag wird für die Initialisierung benötigt.
             BT_Elementarprodukt hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
             if (hauptVersicherung == null)
-                return;
+                return null;
 
             // Products without a guaranteed maturity benefit get any stored setting removed, so a
             // stale value cannot reach the calculation.
@@ -266,17 +272,18 @@ namespace SYRIVO.Net.BL.LebenOF
                     info.Schluessel = "VorgabeGarantierteErlebensfallleistungBasisrenteImKompass"; // für individuelle Oberfläche des Rentenkompassvom Standard-ED abweichenden Schlüssel erstellen
                 }
                 // Must run after the default is set, because a preset value replaces that default.
-                info.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(info, _voreinstellungen);
                 // The choices depend on the product, e.g. whether it is company pension (bAV),
                 // which also changes the label above.
                 info.AuswahlListe = BT_VorgabeGarantierteErlebensfallleistung.ListeVorgabeGarantierteErlebensfallleistung(_lebenProdukt).ToList();
 
-                info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
+                return info;
             }
             else
             {
                 BT_VorgabeGarantierteErlebensfallleistung.Loesche(hauptVersicherung);
             }
+            return null;
         }
 
         /// <summary>
@@ -287,13 +294,26 @@ namespace SYRIVO.Net.BL.LebenOF
         /// <param name="_voreinstellungen"></param>
         public void BeitragsgarantieStufeEfiHinzufuegen(BT_ErfassungsfeldInfo _gruppe, BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
         {
+            BT_ErfassungsfeldInfo<int?> info = GetBeitragsgarantieStufeEfi(_lebenProdukt, _voreinstellungen);
+            if (info != null)
+            {
+                info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
+            }
+        }
+
+        /// <summary>
+        /// Liefert das Erfassungsfeld der Beitragsgarantiestufe, oder null, wenn keine Stufe abgefragt
+        /// wird (die Stufe wird dann im Produkt geleert).
+        /// </summary>
+        public BT_ErfassungsfeldInfo<int?> GetBeitragsgarantieStufeEfi(BT_Produkt _lebenProdukt, List<BT_ErfassungsfeldInfo> _voreinstellungen = null)
+        {
             if (_lebenProdukt == null)
-                return;
+                return null;
 
             BT_Elementarprodukt hauptVersicherung = _lebenProdukt.GetHauptVersicherung();
 
             if (hauptVersicherung == null)
-                return;
+                return null;
 
             if (hauptVersicherung.HatGarantierteErlebensfallleistung())
             {
@@ -319,16 +339,16 @@ namespace SYRIVO.Net.BL.LebenOF
                         // When the presets themselves are being edited, the fixed default of 75 is
                         // kept, so presets cannot feed back into their own default.
                         if (!IstVoreinstellungBl)
-                            info.BestueckeEfiStandardWertMitVoreinstellungswert(_voreinstellungen);
+                            BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(info, _voreinstellungen);
                     }
 
                     info.AuswahlListe = BT_BeitragsgarantieStufeInfo.ListeBeitragsgarantieStufen(_lebenProdukt).ToList();
-                    info.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
-                    return;
+                    return info;
                 }
             }
 
             BT_BeitragsgarantieStufeInfo.FuelleBipro(hauptVersicherung, null);
+            return null;
         }
 
         /// <summary>
@@ -366,7 +386,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 info.AuswahlListe = BT_BUBedingungen.ListeBuBedingungen().ToList();
                 // The 25/75 clause is taken out of the choice list when the tariff limits or the
                 // person do not allow it. The message explaining why is attached to the field.
-                if (!BT_BUBedingungen.Ist2575KlauselErlaubt(_lebenProdukt, _person, TarifBegrenzungen, ref meldung))
+                if (!BT_BUBedingungen.Ist2575KlauselErlaubt(_lebenProdukt, _person, TarifBegrenzungen, out meldung))
                 {
                     info.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_BUBedingungen.Auswahl2575.Schluessel);
                     info.AddMeldung(meldung);
@@ -382,7 +402,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     var aka = _lebenProdukt.GetArbeitskraftAbsicherungen(((BT_LebenBasis)this).AlleBuzAuspraegungen, versichertePerson).FirstOrDefault();
                     if (aka != null)
                     {
-                        info.AddKennzeichen(BT_Kennzeichen.IstNurAnzeige);
+                        info.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         info.AddHinweis(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisAuswahl2VPidentisch1VP, true);
                         BT_BUBedingungen bubed = BT_BUBedingungen.Create(aka);
                         if (bubed != null)

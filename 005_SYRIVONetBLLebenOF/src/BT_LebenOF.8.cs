@@ -4,9 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Contracts;
 using SYRIVO.Net.BL.AntragLeben;
-using SYRIVO.Net.BL.AntragLeben.Contracts;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
@@ -14,29 +12,24 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Contracts;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Helper;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenBasis.Properties;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Unfall;
+using Unfall;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.BL.Versorgungsanalyse.StaticHelper;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Leben.LebenHelper;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Helper;
-using SYRIVO.Net.DM.Helper.Extenstions;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -290,7 +283,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         };
 
                 meldungEnum = liste;
-                BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                 //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                 Meldungen.Clear();
@@ -333,7 +326,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             };
 
                     meldungEnum = liste;
-                    BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                    BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                     //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                     Meldungen.Clear();
@@ -374,7 +367,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         };
 
                 meldungEnum = liste;
-                BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                 //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                 Meldungen.Clear();
@@ -434,7 +427,7 @@ namespace SYRIVO.Net.BL.LebenOF
                             };
 
                     meldungEnum = liste;
-                    BT_List<BT_ErfassungsfeldInfo> efiListe = liste.MeldungInEfi();
+                    BT_List<BT_ErfassungsfeldInfo> efiListe = BT_BasisOF.MeldungInEfi(liste);
 
                     //Meldungen muss wieder zurückgesetzt werden wegen Aufrufern
                     Meldungen.Clear();
@@ -491,7 +484,7 @@ namespace SYRIVO.Net.BL.LebenOF
             // Only a non-null result may lower Max, and Max is never raised: an existing Max of 65
             // with a list value of 67 stays 65, while a list value of 60 replaces it. The message
             // text is read only when Max is changed.
-            int? neuMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, _auspraegung, ref meldung);
+            int? neuMax = BT_ZVS_Buz.MaxEndalterAusBerufeliste(_person, _auspraegung, out meldung);
 
             if (neuMax != null)
                 if (_efi.Max == null || _efi.Max >= neuMax)
@@ -527,7 +520,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 return;
 
             IBT_Meldung _meldung = null;
-            int? buzMaxEndalterB = BT_ZVS_Buz.BuzMaxEndalterB(_lebenProdukt, _person, _aktuellerBenutzer, _partnerListe, ref _meldung);
+            int? buzMaxEndalterB = BT_ZVS_Buz.BuzMaxEndalterB(_lebenProdukt, _person, _aktuellerBenutzer, _partnerListe, out _meldung);
             // Max only ever moves down: with Max 67 and a computed value of 63, Max becomes 63;
             // with a computed 70 it stays 67. When Max is null, any non-null result is taken. The
             // message text is read only when the value is adopted.

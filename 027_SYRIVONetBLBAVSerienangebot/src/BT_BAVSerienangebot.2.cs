@@ -18,7 +18,6 @@ using SYRIVO.Net.BL.BavOF.Datenbereitstellung;
 using SYRIVO.Net.BL.BavOF.Elementverwalter;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.LebenOF.Evrador.Pdf;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Serienangebote.Client.Net40.SerienangeboteDienstReference;

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Helper.Common;
-using SYRIVO.Net.BL.Antrag.Tarifierung;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.BestandsaktionLebenBasis.Umrechnungen;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Definitionsqualitaet;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -16,6 +13,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Version;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 {
@@ -76,7 +75,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
 
             // A missing payment frequency is treated like a non-monthly one, so only a monthly
             // main policy can keep the tax-financed option.
-            bool istSonder = ((hv.GewuenschteZahlungsweise == null) || hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich) ? true : false;
+            bool istSonder = ((hv.GewuenschteZahlungsweise == null) || hv.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8) ? true : false;
 
             bool istSelbststaendigerGrvPflichtigVersorgungswerkOderAngestellter =
                 (voreinstellungBerufsstand != null &&
@@ -99,7 +98,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                 optimierungBasisRenteEfi.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_OptimierungBasisRenteInfo.SteuerfinanzierteVorgabe.Schluessel);
 
             // BuT000021912
-            BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(optimierungBasisRenteEfi);
+            BT_BasisOF.BestueckeEfiStandardWertMitVoreinstellungswert(optimierungBasisRenteEfi, VoreinstellungenEfiListe);
 
             optimierungBasisRenteEfi.AddToMitRefLebenProdukt(_gruppe, ref _lebenProdukt, getWertVersicherungsschutzObj, setWertInVersicherungsschutz);
         }
@@ -217,7 +216,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             // below.
             bool startenhinweisdialog = (_taa.Modulname == Modul.VersorgungsanalyseLeben_WarteschlangeKUMigration.ToString());
 
-            _taa.Modulname = Modul.BasisRentenRechner.ToString();
+            _taa.Modulname = Modul.LV_BasisRente.ToString();
             Log4BT.Applikation = _taa.Modulname;
 
             AnalyseDaten.SteuerlicheAnalyse = true;

@@ -4,20 +4,10 @@ using System.Linq;
 using System.Xml.Serialization;
 using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Basis.Configuration;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BestandsaktionLebenBasis.Verkauf;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Druckausgabesteuerung.Dokument;
-using SYRIVO.Net.BL.Leben.BerechnungenBasis.Kosten;
-using SYRIVO.Net.BL.Leben.BerechnungenBasis.Vertrag;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.BestandsaktionLeben;
-using SYRIVO.Net.BL.LebenBasis.Komponentenrechner;
-using SYRIVO.Net.BL.LebenBasis.Versicherungsjahr;
-using SYRIVO.Net.BL.LebenOF.Erfassungsfeld;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Finanzen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -27,12 +17,8 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.BerechnungenBasis.Basisrente;
-using SYRIVO.Net.BL.LebenBasis.BasisrenteRechner;
-using SYRIVO.Net.BL.LebenBasis.Validierung;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Einstellung;
 using SYRIVO.Service.Config;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
@@ -283,8 +269,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                                 // with marriage. A switch between the two types leaves the
                                 // relation unchanged.
                                 if (this.EhegatteBzwLebenspartner != null &&
-                                    (familienstand == BT_ST_Familienstand.verpartnert && _person.IstInEingetragenerLebenspartnerschaft() ||
-                                     familienstand == BT_ST_Familienstand.verheiratet && _person.IstVerheiratet()))
+                                    (familienstand == BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7 && _person.IstInEingetragenerLebenspartnerschaft() ||
+                                     familienstand == BT_ST_Familienstand.Verheiratet_2 && _person.IstVerheiratet()))
                                 {
                                     _person.SetPartnerBeziehungAbhängigVomFamilienstand(this.EhegatteBzwLebenspartner);
 
@@ -351,7 +337,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                     base.setWertInVersicherungsschutz(_erfassungInfo,ref _lebenProdukt);
                     // The tax-financed flag is switched off only for single payment, only when the
                     // field changed, and only inside the listed groups.
-                    if (_wert == BT_ST_Zahlungsweise.einmalig.ToString() && _erfassungInfo.IstAktualisiert() && 
+                    if (_wert == BT_ST_Zahlungsweise.Einmalig_6.ToString() && _erfassungInfo.IstAktualisiert() && 
                        (_erfassungInfo.IstInGruppe("GruppeKunde")||
                         _erfassungInfo.IstInGruppe("GruppeSteuerdaten") ||
                         _erfassungInfo.IstInGruppe("GruppeVersicherungsschutz") ||
@@ -692,7 +678,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                         {
                             Schluessel = _tabSchluessel,
                             AnzeigeText = "Antrag",
-                            Kennzeichen = BT_Kennzeichen.SET_WERT, 
+                            Kennzeichen = BT_Kennzeichen.Aktualisiert, 
                             KindInfos = GetAntragErfassungsfelder(_pruefen)
                         };
                         break;
@@ -707,8 +693,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                         // needed; otherwise the tab is shown without these flags.
                         if (this.GesundheitsfragenNoetig())
                         {
-                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.SET_WERT);
-                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.MussfeldPruefen);
+                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.Aktualisiert);
+                            erfassungInfos.AddKennzeichen(BT_Kennzeichen.PruefenBeiWeiter);
                         }
                         break;
                     case "Abschluss":

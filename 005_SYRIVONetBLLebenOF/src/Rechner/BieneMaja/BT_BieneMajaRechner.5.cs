@@ -4,15 +4,15 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.TarifierungOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schutzformen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BasisOF;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 {
@@ -92,8 +92,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     BT_ErfassungsfeldFabrik.InfoOberpunkt(
                         "GruppeMitVersicherterVersorger","Mitversicherter Versorger");
 
-                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.BestandsaktionSachbearbeiter);
-                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.Kundenerfassung);
+                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
+                gruppeMitVersVersorger.AddKennzeichen(BT_Kennzeichen.GruppeOhneExpander);
 
                 // The insured person is looked up in the transaction's own partner list, not in
                 // PartnerListe; if none is found the group is discarded and null returned.
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             if (erfLeistungBeiToedlichenVerletzungenEfi != null)
             {
                 erfLeistungBeiToedlichenVerletzungenEfi.AddKennzeichen(
-                    BT_Kennzeichen.NichtTarifabhaengig);
+                    BT_Kennzeichen.SetterNichtAufrufen);
                 erfLeistungBeiToedlichenVerletzungenEfi.PflichtFeld = false;
                 erfLeistungBeiToedlichenVerletzungenEfi.Min = null;
                 erfLeistungBeiToedlichenVerletzungenEfi.Max = null;

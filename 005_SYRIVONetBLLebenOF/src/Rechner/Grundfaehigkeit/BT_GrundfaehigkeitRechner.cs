@@ -6,8 +6,6 @@ using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenBasis.Properties;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.LebenOF.Rechner.Hausrat;
-using SYRIVO.Net.BL.LebenOF.Vergleich;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -18,19 +16,11 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using welt.BT.Service.Config;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.AntragLeben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Antrag;
-using SYRIVO.Net.DM.OkAutomation;
-using SYRIVO.Net.BL.OKAutomaten;
-using SYRIVO.Net.DM.Bipro.Scoring;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Stammdaten;
-using SYRIVO.Net.Global.Exceptions;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
@@ -95,7 +85,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
             {
                 leben.ID = Guid.NewGuid().ToString();
             }
-            leben.Sparte = BT_ST_Sparte.Leben;
+            leben.Sparte = BT_ST_Sparte.Leben_010;
             leben.DynamikAusVoreinstellungen = true;
             BT_GesellschaftInfo.FuelleBipro(BT_GesellschaftInfo.NLV.Schluessel, leben);
 
@@ -142,7 +132,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
 
         private void SetModulName(BT_TAA taa)
         {
-            var modul = Modul.Grundfaehigkeit.ToString();
+            var modul = Modul.LV_Grundfähigkeit.ToString();
             if (taa != null)
             {
                 taa.Modulname = modul;
@@ -175,12 +165,12 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
                         break;
                     case "Antrag":
                         {
-                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Antrag", Kennzeichen = BT_Kennzeichen.Antrag, KindInfos = GetAntragErfassungsfelder(pruefen) };
+                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Antrag", Kennzeichen = BT_Kennzeichen.PruefenBeiWeiter, KindInfos = GetAntragErfassungsfelder(pruefen) };
                             break;
                         }
                     case "Gesundheit":
                         {
-                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(pruefen), Kennzeichen = BT_Kennzeichen.Gesundheit };
+                            encapsulatingInfo = new BT_ErfassungsfeldInfo() { Schluessel = tabSchluessel, AnzeigeText = "Gesundheit", KindInfos = GetGesundheitErfassungsfelder(pruefen), Kennzeichen = BT_Kennzeichen.GesundheitsPruefungBeiWeiter };
                             break;
                         }
                     case "Abschluss":
@@ -240,7 +230,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
                             // missing, so a complete existing pair is never overwritten.
                             if (summeOderLeistung.Werteinheit == null || summeOderLeistung.Waehrung == null)
                             {
-                                summeOderLeistung.Werteinheit = BT_ST_Werteinheit.geldeinheit;
+                                summeOderLeistung.Werteinheit = BT_ST_Werteinheit.Waehrung;
                                 summeOderLeistung.Waehrung = BT_ST_Waehrungsschluessel.EUR;
                             }
                             break;
@@ -714,11 +704,11 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
         BT_ErfassungsfeldInfo GetPersonendatenExpander(bool isPruefenFlag)
         {
             BT_ErfassungsfeldInfo personenDatenExpander = BT_LebenEfiFactory.PersonendatenExpander;
-            personenDatenExpander.AddKennzeichen(BT_Kennzeichen.IstNichtLeereKindinfos);
+            personenDatenExpander.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
             BT_Person person = this.VersichertePerson;
 
             BT_ErfassungsfeldInfo gruppeVP = BT_LebenEfiFactory.GetGruppeVersichertePersonEFI(person);
-            gruppeVP.AddKennzeichen(BT_Kennzeichen.IstNichtLeereKindinfos);
+            gruppeVP.AddKennzeichen(BT_Kennzeichen.LeerPruefung);
 
             GeburtsdatumEfiHinzufuegen(gruppeVP, person);
             
@@ -747,7 +737,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Grundfaehigkeit
             if (keys.Any())
             {
                 BT_DMSchnittstelleErweiterungen.AddToMitRefLebenProdukt(
-                    BT_Basis.InfoComboBoxUpdate("VorgabeArt", "Vorgabe",
+                    BT_ErfassungsfeldFabrik.InfoComboBoxUpdate("VorgabeArt", "Vorgabe",
                                                 keys.ToList()),
                     gruppe, ref produkt, getWertVersicherungsschutzObj, keys.FirstOrDefault().Schluessel,
                     setWertInVersicherungsschutz

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.AntragLeben.Prozess;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis.Properties;
@@ -47,7 +46,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 			// *** Oberpunkt, damit ein Standard-Dialog ansonsten angezeigt wird ***
 			var ofWechselnOberpunkt = BT_ErfassungsfeldFabrik.InfoOberpunkt("WechselAngebot", "Angebot erstellen");
 			ofWechselnOberpunkt.Uid = "Wechsel";
-			ofWechselnOberpunkt.AddKennzeichen(BT_Kennzeichen.Fuehrend_Top);
+			ofWechselnOberpunkt.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
 			felder.Add(ofWechselnOberpunkt);
 
 			var headline = BT_ErfassungsfeldFabrik.InfoOberpunkt("TextWechselAngebot", Resources.HinweisVorabanfrageWechselZumAngebot);
@@ -118,7 +117,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Vorabanfrage
 					}
 					// The button's data pairs were cleared above, so afterwards it carries only
 					// the hand-over data from this result.
-					DatenpaareFuerDateiLadenBestuecken(ofButtonZumPrograumm, ergebniss);
+					BT_BasisOF.DatenpaareFuerDateiLadenBestuecken(ofButtonZumPrograumm, ergebniss);
 				}
 			}
 			else if (ModulWechselButtonGedrueckt && String.IsNullOrEmpty(Produktauswahl))

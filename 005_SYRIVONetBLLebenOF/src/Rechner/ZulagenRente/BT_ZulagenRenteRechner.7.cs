@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
-using SYRIVO.Net.BL.Analyse;
 using SYRIVO.Net.BL.AntragLebenOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Haftung;
-using SYRIVO.Net.BL.BBGRechner;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente;
-using SYRIVO.Net.BL.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -85,7 +81,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
 				// The post-calculation checks run only when the calculation produced no error
 				// message.
-				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart._0_Fehler))
+				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart.Fehler))
 				{
 					PruefungenNachRechnung(_meldungenKunde);
 				}
@@ -129,7 +125,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 			if (_zulgf == 0)
 			{
 				var _meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-					BT_ST_Meldungsart._1_Hinweis,
+					BT_ST_Meldungsart.Hinweis,
 					BT_ST_Meldung._76_HinweisZulageNull,
 					SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisZulageNull);
 				MeldungHinzufuegen(_meldung);
@@ -188,7 +184,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 			}
 			else
 			{
-				_meldungenKunde = AufrufRechnung();
+				_meldungenKunde = AufrufRechnung(false);
 			}
 
 			if (BLPartnerVertrag != null)
@@ -215,9 +211,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
 				// Subsidies are shared only when both first calculations are free of errors.
 				// Otherwise each contract keeps its single-contract result.
-				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart._0_Fehler))
+				if (!_meldungenKunde.Any(x => x.ArtID == BT_ST_Meldungsart.Fehler))
 				{
-					if (!_meldungenPartner.Any(x => x.ArtID == BT_ST_Meldungsart._0_Fehler))
+					if (!_meldungenPartner.Any(x => x.ArtID == BT_ST_Meldungsart.Fehler))
 					{
 						if (FehlerMeldungen != null && FehlerMeldungen.Count() == 0)
 						{
@@ -227,7 +223,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 							// contribution had no calculation yet, so it is calculated only now,
 							// with its final subsidies.
 							new BT_ZulagenRechner(TAA).BerechneZulagen(LebenProdukt, _partnerVertragZR);
-							AufrufRechnung();
+							AufrufRechnung(false);
 
 							BelegeZulagenDesPartnerVertrags();
 
@@ -270,7 +266,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 				var _grund = string.Format(SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisBieneMajaKompaktRechnerNichtErlaubtVorgabeArtArbeitskraftabsicherung, _vorgabeArt.Text);
 
 				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-					BT_ST_Meldungsart._1_Hinweis,
+					BT_ST_Meldungsart.Hinweis,
 					BT_ST_Meldung._4_EPruefungRegel,
 					_grund);
 			}
@@ -280,7 +276,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 				var _grund = SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisKompaktRechnerNichtErlaubtBuz;
 
 				return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-					BT_ST_Meldungsart._1_Hinweis,
+					BT_ST_Meldungsart.Hinweis,
 					BT_ST_Meldung._4_EPruefungRegel,
 					_grund);
 			}

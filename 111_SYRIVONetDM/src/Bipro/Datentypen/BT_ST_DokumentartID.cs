@@ -192,5 +192,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 	    Vermittlungsauftrag,
 	    [System.Runtime.Serialization.EnumMember(Value="Item1_6_0_Ausweisdokument_zur_Identifikation")]
 	    Item1_6_0_Ausweisdokument_zur_Identifikation,
+		[System.Runtime.Serialization.EnumMember(Value = "SonstigeVdUnterlagen")]
+		SonstigeVdUnterlagen,
 	}
 }

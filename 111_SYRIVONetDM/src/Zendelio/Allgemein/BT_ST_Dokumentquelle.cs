@@ -92,5 +92,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_vorhanden,
 	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
 	    Evrador,
+		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
+		ABART,
 	}
 }
