@@ -358,6 +358,46 @@ namespace SYRIVO.Net.DM.Schnittstelle
         einfachesEFIText = GruppeOhneExpander,
         // Feld länger bearbeiten: das Eingabefeld steht über die ganze Breite.
         LaengerBearbeiten = UeberDieGanzeBreite,
+        // Weitere Namen bestehender Kennzeichen (nächstliegende Bedeutung).
+        Ausblenden = Unsichtbar,
+        NichtSichtbar = Unsichtbar,
+        DS_Versteckt = Unsichtbar,
+        NichtVorhanden = Deaktiviert,
+        ScreenReadOnly = NurAnzeige,
+        Sichtbar = Enabled,
+        KannAngezeigtWerden = Enabled,
+        NichtGrau = Enabled,
+        NichtPflichtfeld = UnbewerteterFehler,
+        PflichtfelderAusschalten = UnbewerteterFehler,
+        Hinweis = Information,
+        WiedervorlageUngueltig = Information,
+        KeinSpeichern = SetterNichtAufrufen,
+        DeaktiviertAendern = Deaktiviert,
+        Eingeklappt = Expander,
+        AufklappenWenigerWichtig = Expander,
+        Ausklappen = ExpanderAufklappen,
+        ElemAusgeklapptBeimOeffnen = ExpanderAufklappen,
+        ExpanderAktualisieren = Aktualisiert,
+        ErfassungswertUebertragen = Aktualisiert,
+        WerteUebernehmen = Aktualisiert,
+        Nachlesen = Aktualisiert,
+        Neuberechnung = RechnenBeiWeiter,
+        NichtLoeschbar = OFSperren,
+        FarbeRotPflichtEingabe = AnzeigeFett,
+        Grosser = UeberDieGanzeBreite,
+        TabRechts = Rechtsbuendig,
+        KannAusgeblendetWerden = AlsSchalter,
+        BOLD = AnzeigeFett,
+        GROUPBOX = MitRahmen,
+        // Eingabe erforderlich: das Pflichtfeld.
+        Eingabepflicht = Pflichtfeld,
+        // Feld gilt als fehlerfrei: ein Fehler am Feld wird nicht bewertet.
+        Fehlerfrei = UnbewerteterFehler,
+        // Nur im Beratungsgespräch angezeigt bzw. sichtbar: die Beratungsdarstellung.
+        AnzeigeNurBeratungsgespraech = BeratungAufZeileReduzieren,
+        SichtbarBeratungsgespraech = BeratungAufZeileReduzieren,
+        // Reiter mit eigener Berechnung: beim Weiter wird gerechnet.
+        Eigenberechnung = RechnenBeiWeiter,
 
         #endregion
 
@@ -370,6 +410,34 @@ namespace SYRIVO.Net.DM.Schnittstelle
         // dieses Kennzeichen trägt. Kodiert als Kombination zweier sich ausschließender Button-Arten
         // (PDF-Button / Video-Button), die kein Feld zugleich trägt.
         DBAutomatischErstellen = PdfButton | VideoButton,
+        // Ausblenden, Setter nicht aufrufen; ein Pflichtfeld-Bit wird nicht gesetzt.
+        AddUnsichtbarUndKeinSetterUndKeinPflichtfeld = Unsichtbar | SetterNichtAufrufen,
+        // Ebenso ohne freies Bit: Standardwerte des Reiters setzen bzw. den Vorgabewert indexieren,
+        // kodiert als Kombination der Info-Button-Art mit einer anderen Button-Art, die kein Feld zugleich trägt.
+        SetzeStandardWert = InfoButton | VideoButton,
+        Indexierung = InfoButton | PdfButton,
+        // Weitere Kennzeichen ohne freies Bit und ohne nahes bestehendes Kennzeichen, ebenso als Kombination zweier Button-Arten.
+        BerechnenButton = PdfButton | IstSeitenButton,
+        Gui = PdfButton | ButtonSelektiv,
+        Hauptsicht = PdfButton | ButtonUntererBereich,
+        Persistent = PdfButton | Button,
+        NICHT_STANDARD = VideoButton | IstSeitenButton,
+        Vereinnahmung = VideoButton | ButtonSelektiv,
+        BerechnungsFrageIstAbsicherung = VideoButton | ButtonUntererBereich,
+        AuszugSichtbar = VideoButton | Button,
+        EfiGruppeNumerierungAusschalten = InfoButton | IstSeitenButton,
+        Bedingung = InfoButton | ButtonSelektiv,
+        erfuellt = InfoButton | ButtonUntererBereich,
+        LinkVertraege = InfoButton | Button,
+        DelayMoeglichNichtAendernStatus = IstSeitenButton | ButtonSelektiv,
+        AusgabedatenVersion1 = IstSeitenButton | ButtonUntererBereich,
+        Personenbezogen = IstSeitenButton | Button,
+        IgnorierePersonBezug = ButtonSelektiv | ButtonUntererBereich,
+        ABSTAENDE_VOR_NACH = ButtonSelektiv | Button,
+        ERGEBNISANZEIGE = ButtonUntererBereich | Button,
+        EXTENDEN_EFI = PdfButton | VideoButton | InfoButton,
+        SQUARE_PNG = PdfButton | VideoButton | IstSeitenButton,
+        TABPIC_ANSICHT = PdfButton | VideoButton | ButtonSelektiv,
 
         #endregion
     }

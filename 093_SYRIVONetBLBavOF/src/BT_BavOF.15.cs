@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SYRIVO.Net.DM.Allgemein;
-using SYRIVO.Net.BT_Strings;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Properties;
@@ -12,46 +10,21 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.DM.Schnittstelle.Global;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.DM.Antrag;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Schnittstellen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Verwaltung;
-using SYRIVO.Net.DM.LebenAntrag;
-using SYRIVO.Net.DM.LebenTOP;
-using SYRIVO.Net.DM.ND;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.ElementarproduktAltersgrenzen;
-using SYRIVO.Net.BL.LebenAntrag;
-using SYRIVO.Net.BL.MitversicherteBava;
-using SYRIVO.Net.DM.Global.LebenAntrag;
-using SYRIVO.Net.Planungsrechnung;
-using SYRIVO.Net.DM.Zendelio.Bav;
-using SYRIVO.Net.DM.Bipro.Bav;
-using SYRIVO.Net.DM.Bipro.Leben.Elementarprodukte;
-using SYRIVO.Net.BL.SteuerRechner.UniSteuer;
-using SYRIVO.Net.DM.Schnittstelle.SteuerRechner;
-using SYRIVO.Net.BL.SteuerRechner.Erz;
-using SYRIVO.Net.DM.Global.SteuerRechner;
-using SYRIVO.Net.Global.Utility;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.Global.Erfassung;
-using SYRIVO.Net.BL.SteuerRechner.BavSteuerrechner;
-using SYRIVO.Net.BL.Steuerrechner.BavSteuerrechner.Bav2021;
-using SYRIVO.Net.BL.Steuerrechner.BavSteuerrechner.BavPflichtangaben;
-using SYRIVO.Net.DM.Schnittstelle.SteuerRechner.BavSteuerrechner;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Schnittstelle.Erfassung;
-using SYRIVO.Net.BL.SteuerRechner.Dax;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using Resource = SYRIVO.Net.BL.BAV.Resource;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -200,8 +173,11 @@ namespace SYRIVO.Net.BL.BavOF
         /// outside Min/Max falls back to the default for the key. A preset that is not in a
         /// non-empty selection list is cleared.
         /// </summary>
-        private void AddEfiMitVorbelegung<T>(BT_ErfassungsfeldInfo<T> efi, BT_ErfassungsfeldInfo expander, BT_ErfassungsfeldInfo.GetWertDelegate getWertMethode, BT_ErfassungsfeldInfo.SetWertDelegate setWertMethode, bool minMaxPruefung = true)
+        private void AddEfiMitVorbelegung<T>(BT_ErfassungsfeldInfo<T> efi, BT_ErfassungsfeldInfo expander, BT_ErfassungsfeldInfo.GetWertDelegate getWertMethode, BT_ErfassungsfeldInfo.SetWertDelegate setWertMethode, bool minMaxPruefung = true, bool pflichtfeldSetzen = false)
         {
+            // pflichtfeldSetzen macht das Feld zum Pflichtfeld.
+            if (pflichtfeldSetzen)
+                efi.PflichtFeld = true;
             efi.StandardWert = (T)GetWertVoreinstellung<T>(expander.Schluessel, efi.Schluessel);
 
             // This cast throws InvalidCastException when T is not IComparable and the value is not

@@ -7,9 +7,6 @@ using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Druck;
-using SYRIVO.Net.DM.Schnittstelle.Genauigkeit;
-using SYRIVO.Net.DM.Schnittstelle.Persistenz;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.BavBasis;
@@ -36,13 +33,13 @@ namespace SYRIVO.Net.BL.BavOF
             BT_Verlaufseintrag nettoGehaltPlus = bavAnalyseHelper.NettoGehaltPlus;
             BT_Verlaufseintrag nettoNeueBav = bavAnalyseHelper.NettoNeueBav;
 
-            decimal? bemessungsgrlGrvIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.RV);
-            decimal? bemessungsgrlGrvGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.RV);
-            decimal? bemessungsgrlGrvNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.RV);
+            decimal? bemessungsgrlGrvIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.Rente);
+            decimal? bemessungsgrlGrvGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.Rente);
+            decimal? bemessungsgrlGrvNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.Rente);
 
-            decimal? bemessungsgrlZalrorixIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.KV);
-            decimal? bemessungsgrlZalrorixGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.KV);
-            decimal? bemessungsgrlZalrorixNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.KV);
+            decimal? bemessungsgrlZalrorixIst = GetSozVersGrvBemessungsgroesse(nettoIst, BT_ST_SozialversicherungArt.Krankheit);
+            decimal? bemessungsgrlZalrorixGehaltPlus = GetSozVersGrvBemessungsgroesse(nettoGehaltPlus, BT_ST_SozialversicherungArt.Krankheit);
+            decimal? bemessungsgrlZalrorixNeueBav = GetSozVersGrvBemessungsgroesse(nettoNeueBav, BT_ST_SozialversicherungArt.Krankheit);
 
             bool alleAbgabenEinheitlich = false;
             // The labels for pension insurance and health insurance are merged only when all three
@@ -59,19 +56,19 @@ namespace SYRIVO.Net.BL.BavOF
             if ((bemessungsgrlGrvIst ?? 0) > 0)
             {
                 string beschriftung = alleAbgabenEinheitlich ? "soz.vers.pflichtig" : "soz.vers.pflichtig (GRV)";
-                AddZeile(tabelle, bavAnalyseHelper, beschriftung, bemessungsgrlGrvIst, bemessungsgrlGrvGehaltPlus, bemessungsgrlGrvNeueBav, nurDifferenz: false);
+                AddZeile(tabelle, bavAnalyseHelper, beschriftung, bemessungsgrlGrvIst, bemessungsgrlGrvGehaltPlus, bemessungsgrlGrvNeueBav, false);
             }
 
             // The health insurance row appears only when the bases differ from pension insurance.
             // It is skipped when the current health insurance base is null or zero.
             if (!alleAbgabenEinheitlich && (bemessungsgrlZalrorixIst ?? 0) > 0)
             {
-                AddZeile(tabelle, bavAnalyseHelper, "soz.vers.pflichtig (ZALRORIX)", bemessungsgrlZalrorixIst, bemessungsgrlZalrorixGehaltPlus, bemessungsgrlZalrorixNeueBav, nurDifferenz: false);
+                AddZeile(tabelle, bavAnalyseHelper, "soz.vers.pflichtig (ZALRORIX)", bemessungsgrlZalrorixIst, bemessungsgrlZalrorixGehaltPlus, bemessungsgrlZalrorixNeueBav, false);
             }
 
             BT_TabErweiterungen.AddZeile(tabelle, BT_BildschirmausgabeFabrik.HorizontalTrenner());
 
-            BT_Zeile zeileSozialabgabenAN = AddZeile(tabelle, bavAnalyseHelper, "Sozialabgaben", netto => netto.SozialVersicherungAN());
+            BT_Zeile zeileSozialabgabenAN = AddZeile(tabelle, bavAnalyseHelper, "Sozialabgaben", netto => netto.SozialVersicherungAN(), false);
             if (zeileSozialabgabenAN != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileSozialabgabenAN, Formatierung.Fett);
@@ -122,10 +119,10 @@ namespace SYRIVO.Net.BL.BavOF
             // flag leaves just the totals.
             if (AnalyseDaten.SteuerlicheAnalyseDetailliert == true)
             {
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.RV, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.AV, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.KV, nurDifferenz: false);
-                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.PV, nurDifferenz: false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Rente, false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Arbeitslos, false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Krankheit, false);
+                AddSozVersZeile(tabelle, bavAnalyseHelper, BT_ST_SozialversicherungArt.Pflege, false);
             }
         }
 
@@ -141,7 +138,7 @@ namespace SYRIVO.Net.BL.BavOF
             BT_Verlaufseintrag nettoGehaltPlus = bavAnalyseHelper.NettoGehaltPlus;
             BT_Verlaufseintrag nettoNeueBav = bavAnalyseHelper.NettoNeueBav;
 
-            BT_Zeile zeileSteuern = AddZeile(tabelle, bavAnalyseHelper, "Steuern", netto => netto.GesamteSteuer());
+            BT_Zeile zeileSteuern = AddZeile(tabelle, bavAnalyseHelper, "Steuern", netto => netto.GesamteSteuer(), false);
             if (zeileSteuern != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileSteuern, Formatierung.Fett);
@@ -178,13 +175,13 @@ namespace SYRIVO.Net.BL.BavOF
             if (AnalyseDaten.SteuerlicheAnalyseDetailliert == true)
             {
                 // Lohnsteuer
-                AddZeile(tabelle, bavAnalyseHelper, "Lohnsteuer", netto => netto.Steuer);
+                AddZeile(tabelle, bavAnalyseHelper, "Lohnsteuer", netto => netto.Steuer, false);
 
                 // Soli
-                AddZeile(tabelle, bavAnalyseHelper, "Solidaritätszuschlag", netto => netto.Solidaritaetszuschlag);
+                AddZeile(tabelle, bavAnalyseHelper, "Solidaritätszuschlag", netto => netto.Solidaritaetszuschlag, false);
 
                 // Kirchensteuer
-                AddZeile(tabelle, bavAnalyseHelper, "Kirchensteuer", netto => netto.Kirchensteuer);
+                AddZeile(tabelle, bavAnalyseHelper, "Kirchensteuer", netto => netto.Kirchensteuer, false);
             }
         }
 
@@ -197,11 +194,11 @@ namespace SYRIVO.Net.BL.BavOF
             // Net pay is shown without the pension-related deductions or income. The highlight is
             // applied only when AddZeile actually created a row.
             BT_Zeile zeileNettolohn = AddZeile(tabelle, bavAnalyseHelper, "Nettolohn",
-                                               (helper, vorNach) => helper.GetNettoOhneBav(vorNach));
+                                               (helper, vorNach) => helper.GetNettoOhneBav(vorNach), false);
             if (zeileNettolohn != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileNettolohn, Formatierung.Fett);
-                zeileNettolohn.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                zeileNettolohn.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
             }
         }
 
@@ -211,7 +208,7 @@ namespace SYRIVO.Net.BL.BavOF
         /// </summary>
         private void AddZeileAusgezahlteVwl(BT_Tabelle tabelle, BT_BavAnalyseHelper bavAnalyseHelper)
         {
-            AddZeile(tabelle, bavAnalyseHelper, "ausgezahlte VWL", (helper, vorNach) => helper.GetVwlAusgezahlt(vorNach));
+            AddZeile(tabelle, bavAnalyseHelper, "ausgezahlte VWL", (helper, vorNach) => helper.GetVwlAusgezahlt(vorNach), false);
         }
 
         /// <summary>
@@ -219,7 +216,7 @@ namespace SYRIVO.Net.BL.BavOF
         /// </summary>
         private void AddZeileAuszahlungsbetrag(BT_Tabelle tab, BT_BavAnalyseHelper bavAnalyseHelper)
         {
-            BT_Zeile zeileAuszahlungsbtrag = AddZeile(tab, bavAnalyseHelper, "Auszahlungsbetrag", (helper, vorNach) => helper.GetAuszahlung(vorNach));
+            BT_Zeile zeileAuszahlungsbtrag = AddZeile(tab, bavAnalyseHelper, "Auszahlungsbetrag", (helper, vorNach) => helper.GetAuszahlung(vorNach), false);
             if (zeileAuszahlungsbtrag != null)
             {
                 BT_TabErweiterungen.AddFormatierung(zeileAuszahlungsbtrag, Formatierung.Fett);
@@ -265,8 +262,8 @@ namespace SYRIVO.Net.BL.BavOF
             if (anteilNetto.Prozent >= 0 && anteilNetto.Prozent <= 100)
             {
                 BT_TabErweiterungen.AddZeile(tab, BT_BildschirmausgabeFabrik.LeerZeile());
-                decimal? nettoSoll = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Soll);
-                decimal? nettoNeue = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Neu);
+                decimal? nettoSoll = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Ist);
+                decimal? nettoNeue = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.Bav);
 
                 // Without a raise scenario, each row carries a single value. With a raise
                 // scenario, rows carry three cells, and "---" fills the columns that have no
@@ -274,31 +271,31 @@ namespace SYRIVO.Net.BL.BavOF
                 if (nettoGehaltPlus == null)
                 {
                     BT_Zeile zeileNetto = new BT_Zeile("effektiver Arbeitnehmeraufwand (netto)", analyseGrafikWerte.BavAnNettoBeitrag.ToString("N2"));
-                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeileNetto);
 
                     if (analyseGrafikWerte.VwlAnUmwandlung > 0)
                     {
                         BT_Zeile zeileVwlStaatsZu = new BT_Zeile("VWL-Umwandlung (Arbeitnehmer)", analyseGrafikWerte.VwlAnUmwandlung.ToString("N2"));
-                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                         BT_TabErweiterungen.AddZeile(tab, zeileVwlStaatsZu);
                     }
 
                     BT_Zeile zeilePercent = new BT_Zeile("Arbeitnehmeraufwand am bAV-Gesamtbeitrag", anteilNetto.Prozent.ToString("N0") + " %");
-                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeilePercent);
                 }
                 else if (nettoSoll != null && nettoNeue != null)
                 {
                     decimal? nettoGehaltPlusDezimal = bavAnalyseHelper.GetAuszahlung(BT_BavAnalyseHelper.BT_VorNach.GehaltPlus);
                     BT_Zeile zeileNetto = new BT_Zeile("effektiver Arbeitnehmeraufwand (netto)","---", "---", analyseGrafikWerte.BavAnNettoBeitrag.ToString("N2"));
-                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeileNetto.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeileNetto);
 
                     if (analyseGrafikWerte.VwlAnUmwandlung > 0)
                     {
                         BT_Zeile zeileVwlStaatsZu = new BT_Zeile("VWL-Umwandlung (Arbeitnehmer)", "---", "---", analyseGrafikWerte.VwlAnUmwandlung.ToString("N2"));
-                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                        zeileVwlStaatsZu.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                         BT_TabErweiterungen.AddZeile(tab, zeileVwlStaatsZu);
                     }
 
@@ -323,12 +320,12 @@ namespace SYRIVO.Net.BL.BavOF
                                                              zeileGehaltMindereinnahme.ToString("N2"), "---");
                     }
 
-                    zeilenGehaltErhoehung.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeilenGehaltErhoehung.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     
                     BT_TabErweiterungen.AddZeile(tab, zeilenGehaltErhoehung);
 
                     BT_Zeile zeilePercent = new BT_Zeile("Arbeitnehmeranteil am bAV-Gesamtbeitrag", "---", "---", anteilNetto.Prozent.ToString("N0") + " %");
-                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Meldung_Erfolg;
+                    zeilePercent.FarbigHinterlegen = BT_Hintergrundfarbe.Gruen;
                     BT_TabErweiterungen.AddZeile(tab, zeilePercent);
                 }
             }

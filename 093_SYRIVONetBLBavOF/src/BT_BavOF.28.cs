@@ -10,18 +10,18 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BAV.KompaktRechner;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BAV.Auswahllisten;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.LebenOF.Auswahllisten;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.LebenOF.OnlineChecks;
-using SYRIVO.Net.BL.LebenBasis.KompaktRechner;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Exceptions;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_DMErweiterungen = SYRIVO.Net.BL.BAV.BT_DMErweiterungen;
+using static SYRIVO.Net.BL.BavOF.BT_BavEfiSchluessel;
+using static SYRIVO.Net.BL.BasisOF.BT_AllgemeineEfiSchluessel;
+using static SYRIVO.Net.BL.LebenOF.BT_LebenErfassungsfeldSchluessel;
 
 namespace SYRIVO.Net.BL.BavOF {
 	/// <summary>
@@ -62,7 +62,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				BT_GesellschaftInfo.FuelleBipro(efi.WertText(), produkt);
 				// This company key does not offer the care option, so it is switched off.
 				if (efi.WertText() == BT_GesellschaftInfo.NBL.Schluessel)
-					hv.SetPflegeOption(false);
+					BLLebenOF.SetPflegeOption(hv, false);
 				break;
 			case "MitarbeiterTarif":
 				var mitarbeitertarif = efi.WertBool();
@@ -70,7 +70,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				break;
 			case nameof(Pflegeoption):
 				var pflegeOption = efi.WertBool();
-				hv.SetPflegeOption(pflegeOption);
+				BLLebenOF.SetPflegeOption(hv, pflegeOption);
 				break;
 			case nameof(TarifArt):
 				var tarifArt = BT_TarifArtInfo.Create(produkt);
@@ -206,7 +206,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				// Sibling fields for duration and end age are marked so their setters do not run
 				// again and overwrite the duration just derived from the pension start.
 				if (IstProduktBl && (efi.IstAktualisiert() || s == BT_RentenbeginnInfo.GesetzlicherRentenbeginn.Schluessel)) {
-					efi.SetGeschwisterInfoSetterNichtAufrufen(nameof(Dauer));
+					efi.SetGeschwisterInfoSetterNichtAufrufen(nameof(BT_BavEfiSchluessel.Dauer));
 					efi.SetGeschwisterInfoSetterNichtAufrufen("EndAlter");
 				}
 				break;
@@ -222,7 +222,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				if (neueVorgabeArt == BT_VorgabeArtInfo.RenteMonatlichGarantiert.Schluessel || neueVorgabeArt == BT_VorgabeArtInfo.JahresrenteGarantiertBezogenAufRente.Schluessel)
 					produkt.Beitrag.RemoveAll(x => (x.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag) || (x.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag) || (x.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01));
 				break;
-			case nameof(VorgabeWert):
+			case nameof(BT_BavEfiSchluessel.VorgabeWert):
 				SetWertVorgabeWert(efi);
 				break;
 			case nameof(HinterbliebenenRenteArt):
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.BavOF {
 					var vorg = efi.WertDezimal();
 					// A percentage target is multiplied by 12 before storing; e.g. 5 entered
 					// becomes 60.
-					if (r.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.i_Prozent)
+					if (r.Hinterbliebenenversorgung.VorgabeArt == BT_ST_VorgabeArt.Prozentsatz)
 						vorg *= 12;
 					r.Hinterbliebenenversorgung.VorgabeWert = vorg;
 				}
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.BavOF {
 				BT_ZahlweiseFinanzierungsartInfo.SetZahlweise(produkt, zahlungsweise);
 				// Single payment in a pension fund forces a contribution duration of 10 years and
 				// 0 months.
-				if (IstPensionsfonds && zahlungsweise == BT_ST_Zahlungsweise.i_1) {
+				if (IstPensionsfonds && zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1) {
 					BeitragszahldauerGewuenscht = true;
 					SetBeitragDauer(10, 0, produkt);
 				}
@@ -327,7 +327,7 @@ namespace SYRIVO.Net.BL.BavOF {
 					break;
 				BT_DauerInfo.FuelleBiproBeitragsdauer(produkt, efi, SetBeitragDauer);
 				break;
-			case nameof(Dauer):
+			case nameof(BT_BavEfiSchluessel.Dauer):
 				if (produkt == null)
 					break;
 				BT_DauerInfo.FuelleBiproDauer(produkt, efi, hv.VorgabeRentenbeginn, vtPerson,

@@ -22,6 +22,7 @@ using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -137,8 +138,8 @@ namespace SYRIVO.Net.BL.BavOF
                         produkt.Beitrag.Add(new BT_Beitrag
                         {
                             ArtID = BT_EnumBeitragErweitert.Zuzahlung,
-                            Zahlungsweise = BT_ST_Zahlungsweise.zwSonstige,
-                            Waehrung = BT_ST_Waehrungsschluessel.BetragInEuro,
+                            Zahlungsweise = BT_ST_Zahlungsweise.Sonstiges_5,
+                            Waehrung = BT_ST_Waehrungsschluessel.Euro_EUR,
                             Erhebung = new BT_Zeitraum()
                         }
                         );
@@ -147,7 +148,7 @@ namespace SYRIVO.Net.BL.BavOF
                         BT_Zuzahlungen.Löschen(produkt);
                     break;
                 case "ZuzahlungsWert":
-                    BT_Zuzahlungen.SetZuzahlungswert(efi.WertDezimal(), produkt, index: 0);
+                    BT_Zuzahlungen.SetZuzahlungswert(efi.WertDezimal(), produkt, 0);
                     break;
                 case "ZuzahlungsTermin":
                     // A cleared date is ignored, so the previously stored date stays.
@@ -388,7 +389,7 @@ namespace SYRIVO.Net.BL.BavOF
                         if (renteWert != null)
                         {
                             BT_ST_VorgabeArt? renteArt = r.Hinterbliebenenversorgung.VorgabeArt;
-                            if (renteArt == BT_ST_VorgabeArt.Rentenbetrag)
+                            if (renteArt == BT_ST_VorgabeArt.Absolut)
                             {
                                 // Umrechnung von jährlich in monatlich
                                 decimal? renteMtl = renteWert / bps;
@@ -500,9 +501,9 @@ namespace SYRIVO.Net.BL.BavOF
                         return true;
                     return false;
                 case "ZuzahlungsWert":
-                    return BT_Zuzahlungen.GetZuzahlungswert(produkt, index: 0);
+                    return BT_Zuzahlungen.GetZuzahlungswert(produkt, 0);
                 case "ZuzahlungsTermin":
-                    return BT_Zuzahlungen.GetZuzahlungstermin(produkt, index: 0);
+                    return BT_Zuzahlungen.GetZuzahlungstermin(produkt, 0);
             }
             return null;
         }

@@ -10,18 +10,16 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Auswahllisten;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Erweiterungsmethoden;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Partner.Erweiterungsmethoden;
 //USING_CUSTOM //{{USCU-CA-a92d1bf6-e480-48e8-9ea5-ed864e481baf-START}}
 using System.Collections.Generic;
-using SYRIVO.Net.BL.Antrag.Steuerung.Mathekern;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 //{{USCU-CA-a92d1bf6-e480-48e8-9ea5-ed864e481baf-ENDE}}
 //USING_CUSTOM
@@ -82,8 +80,8 @@ namespace SYRIVO.Net.BL.BavOF
             
              //BUZ nur Basis
              if (IstSerienangebotBAV  &&
-                 (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.r_b_direktversicherung ||
-                  (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.e_d_pensionskasse && this.IstAuslagerung)))
+                 (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung ||
+                  (this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse && this.IstAuslagerung)))
              {
                  // For serial offers via direct insurance, or via an outsourced pension fund, the
                  // only scope offered is Komfort. Occupation-based list building is skipped in
@@ -117,7 +115,7 @@ namespace SYRIVO.Net.BL.BavOF
                 BT_DMSchnittstelleErweiterungen.AddMeldung(BuzLeistungsUmfangEfiX, PruefeBuzLeistungsumfang(produkt, vp));
 
             //Fuer EA kein BuzEndalter, BuzBUUVbL abfragen
-            if (elementarProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalbeitrag)
+            if (elementarProdukt.GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 return;
             }
@@ -199,7 +197,7 @@ namespace SYRIVO.Net.BL.BavOF
 
 
             //wenn Direktversicherung
-            if (this.Durchfuehrungsweg != null && this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.r_b_direktversicherung)
+            if (this.Durchfuehrungsweg != null && this.Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
             {
                 if (produktHauptversicherung.UeberschussverwendungVorLeistung == BT_EnumUeberschussverwendungErweitert.ModellKSKapitalanlage_105)
                 {

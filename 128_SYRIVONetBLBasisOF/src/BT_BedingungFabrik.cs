@@ -238,6 +238,14 @@ namespace SYRIVO.Net.BL.BasisOF
         }
 
         /// <summary>
+        /// Wie DelUnsichtbar mit Schlüsselliste; die Schlüssel werden einzeln übergeben.
+        /// </summary>
+        public static BT_BedingungGenerator DelUnsichtbar(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, string _anweisungSchluessel, params string[] _weitereAnweisungSchluessel)
+        {
+            return DelUnsichtbar(_bedingungSchluessel, _vergleich, _wert, new[] { _anweisungSchluessel }.Concat(_weitereAnweisungSchluessel));
+        }
+
+        /// <summary>
         /// Wie AddUnsichtbar mit Schlüsselliste; die Schlüssel werden einzeln übergeben.
         /// </summary>
         public static BT_BedingungGenerator AddUnsichtbar(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, params string[] _anweisungSchluessel)
@@ -410,6 +418,19 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Hier findet das gesamte Hinzufügen von Kennzeichen statt.
         /// </summary>
+        /// <summary>
+        /// Wie oben, mit den Kennzeichen als Aufzählung der Argumente.
+        /// </summary>
+        public static BT_BedingungGenerator AddKennzeichen(
+            string _bedingungSchluessel, 
+            BT_Vergleich _vergleich, 
+            object _wert, 
+            string[] _anweisungSchluessel, 
+            params BT_Kennzeichen[] _neueKennzeichen)
+        {
+            return AddKennzeichen(_bedingungSchluessel, _vergleich, _wert, (IEnumerable<string>)_anweisungSchluessel, (IEnumerable<BT_Kennzeichen>)_neueKennzeichen);
+        }
+
         public static BT_BedingungGenerator AddKennzeichen(
             string _bedingungSchluessel, 
             BT_Vergleich _vergleich, 
@@ -834,7 +855,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <param name="_zuAddierendeEfis">Liste, bestehend aus addierenden Schlüsseln</param>
         /// <param name="_praefix">Wird mit einem Leerzeichen vor die addierenden EFIs gesetzt</param>
         /// <param name="_suffix">Wird mit einem Leerzeichen HINTER die addierenden EFIs gesetzt</param>
-        public static BT_BedingungGenerator WerteAddieren(string _zuSetzendesEfi, string[] _zuAddierendeEfis, string _praefix, string _suffix)
+        public static BT_BedingungGenerator WerteAddieren(string _zuSetzendesEfi, string[] _zuAddierendeEfis, string _praefix = null, string _suffix = null)
         {
             // An empty or null list of summands returns null instead of a generator, so callers
             // must check the result before using it.

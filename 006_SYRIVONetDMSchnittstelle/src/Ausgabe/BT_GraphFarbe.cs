@@ -37,5 +37,10 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         DimGray,
         Aqua,
         Orange,
+        // Appended for the bAV front end (093).
+        cyan,
+        gelb,
+        magenta,
+        rosa,
     }
 }

@@ -608,5 +608,44 @@ namespace SYRIVO.Net.Global.Meldung
         DrückImmerFreibutton,
         [System.Runtime.Serialization.EnumMember(Value = "ScAnErrorTextExtended1")]
         ScAnErrorTextExtended1,
+        [System.Runtime.Serialization.EnumMember(Value = "Alle_Pflichtfeld_0")]
+        Alle_Pflichtfeld_0,
+        [System.Runtime.Serialization.EnumMember(Value = "AnalyseUnsinnigeDaten")]
+        AnalyseUnsinnigeDaten,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerEmailadresse")]
+        FehlerEmailadresse,
+        [System.Runtime.Serialization.EnumMember(Value = "FixeAnzahl")]
+        FixeAnzahl,
+        [System.Runtime.Serialization.EnumMember(Value = "InhaltFelderFalsch")]
+        InhaltFelderFalsch,
+        [System.Runtime.Serialization.EnumMember(Value = "Instanziierungsfehler")]
+        Instanziierungsfehler,
+        [System.Runtime.Serialization.EnumMember(Value = "Objektspezifisch")]
+        Objektspezifisch,
+        [System.Runtime.Serialization.EnumMember(Value = "XmlUngueltigInhalt")]
+        XmlUngueltigInhalt,
+        [System.Runtime.Serialization.EnumMember(Value="GeaenderteAntragssfragen")]
+        GeaenderteAntragssfragen,
+        [System.Runtime.Serialization.EnumMember(Value="UnverbindlicheAntwortenDerVergleichsrechnung")]
+        UnverbindlicheAntwortenDerVergleichsrechnung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "BT_0")]
+        BT_0,
+        [System.Runtime.Serialization.EnumMember(Value = "BT_L0249")]
+        BT_L0249,
+        [System.Runtime.Serialization.EnumMember(Value = "EinkommenZuGeringFuerAnwendung")]
+        EinkommenZuGeringFuerAnwendung,
+        [System.Runtime.Serialization.EnumMember(Value = "ErrorSerialisierung_31")]
+        ErrorSerialisierung_31,
+        [System.Runtime.Serialization.EnumMember(Value = "FehlerFelderAuswerten")]
+        FehlerFelderAuswerten,
+        [System.Runtime.Serialization.EnumMember(Value = "ID_025")]
+        ID_025,
+        [System.Runtime.Serialization.EnumMember(Value = "Meldung_0")]
+        Meldung_0,
+        [System.Runtime.Serialization.EnumMember(Value = "StartMeldungBAV")]
+        StartMeldungBAV,
+        [System.Runtime.Serialization.EnumMember(Value = "zirkulaerebeschreibung")]
+        zirkulaerebeschreibung,
     };
 }

@@ -69,6 +69,15 @@ namespace SYRIVO.Net.Global.Meldung
         Schluessel,
         [System.Runtime.Serialization.EnumMember(Value = "xBearbeitungNichtOK")]
         xBearbeitungNichtOK,
+        [System.Runtime.Serialization.EnumMember(Value="Erfolg")]
+        Erfolg,
+        [System.Runtime.Serialization.EnumMember(Value = "Sicherheitsmeldung")]
+        Sicherheitsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "T")]
+        T,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Restriktion")]
+        Restriktion,
     };
 
 }

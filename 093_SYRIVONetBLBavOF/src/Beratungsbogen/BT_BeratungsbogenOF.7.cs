@@ -1,35 +1,18 @@
 using System;
 using System.Linq;
-using System.Windows.Controls;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Leben.LebenAntrag;
-using SYRIVO.Net.BL.LebenOF.Steuern;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Wizards.Antrag;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Antragsdatenweg2;
-using BL.Druckausgabesteuerung;
-using MigraDoc.DocumentObjectModel;
-using PdfSharp.Pdf;
-using SYRIVO.Net.BL.Drucken.Drucken;
-using SYRIVO.Net.BL.Drucken.Printer;
-using Section = MigraDoc.DocumentObjectModel.Section;
 using System.Windows;
-using SYRIVO.Net.DM.Extensions;
-using BL.Benutzerverwaltung;
-using BL.BT_Utils;
 
-using GV.Menü.Extra;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Extensions;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {
@@ -144,9 +127,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "BeitragsbefreiungBu":
                     if (s != null)
                     {
-                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.BeitragsberBU))
+                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung))
                         {
-                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.BeitragsberBU).Zustimmung;
+                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.Beitragsbefreiung).Zustimmung;
                         }
                     }
                     return null;
@@ -154,9 +137,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "RenteBu":
                     if (s != null)
                     {
-                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.BBRente))
+                        if (ErstelleGrundContraListe(s).Any(x => x.ArtID == BT_ST_GrundContra.BUSchutz))
                         {
-                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.BBRente).Zustimmung;
+                            return ErstelleGrundContraListe(s).FirstOrDefault(x => x.ArtID == BT_ST_GrundContra.BUSchutz).Zustimmung;
                         }
                     }
                     return null;
@@ -182,21 +165,21 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // or false, never null. False means no matching information entry is present.
                     if (i != null)
                     {
-                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlichEingabe);
+                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.SchriftlicheInformation);
                     }
                     return null;
 
                 case "Praesentation":
                     if (i != null)
                     {
-                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.PraesentationEingabe);
+                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Praesentation);
                     }
                     return null;
                 
                 case "PersGespraech":
                     if (i != null)
                     {
-                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.PersonlichemGespraech);
+                        return i.InformationArbeitnehmer.Any(x => x.ArtId == BT_ST_InformationArbeitnehmer.Mitarbeitergespraech);
                     }
                     return null;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -8,12 +7,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global.Ausgabe;
-using SYRIVO.Net.DM.Zendelio.Global.Ausgabe;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.BavOF.Pensionszusage
@@ -44,7 +42,7 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
                 return;
             }
             // Any payout mode other than a lump sum is labelled as a pension.
-            if (BisherigeWitwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig)
+            if (BisherigeWitwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Hinterbliebenenleistung Aktuelles Hinterbliebenenkapital", BisherigeWitwenversorgung.Betrag));
             }
@@ -73,7 +71,7 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             {
                 // A present-value based top product is always shown as a lump sum, even when the
                 // payout mode is monthly.
-                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig || IstTopBarwertorientiert)
+                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || IstTopBarwertorientiert)
                 {
                     if (IstBolz)
                     {
@@ -94,7 +92,7 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
                         expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Hinterbliebenenkapital", witwenrente));
                     }
                 }
-                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatsrente)
+                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     // The pension is split at the start of old-age benefits only when a percentage
                     // is set and both old-age and disability cover exist.
@@ -114,11 +112,11 @@ namespace SYRIVO.Net.BL.BavOF.Pensionszusage
             {
                 // Payout modes other than lump sum and monthly pension add no row here, and none
                 // in the positive branch either.
-                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig || IstTopBarwertorientiert)
+                if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6 || IstTopBarwertorientiert)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Einmaliges Hinterbliebenenkapital", KeineRueckdeckung));
                 }
-                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatsrente)
+                else if (Witwenversorgung.Auszahlungsweise == BT_ST_Zahlungsweise.Monatlich_8)
                 {
                     expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1("Mtl. Hinterbliebenenrente", KeineRueckdeckung));
                 }

@@ -13,11 +13,9 @@ using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.BasisOF.Ausgabe;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Ausgabe.Struktur;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -181,15 +179,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     var durchfuehrungsweg = bav.GetDurchfuehrungsweg();
                     // Only direct insurance, support fund and pension fund add a code; other
                     // routes add none.
-                    if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.DirektversicherungDVBeitragOrientiert_0)
+                    if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Direktversicherung)
                     {
                         dateiname += "DV_";
                     }
-                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse_4)
+                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                     {
                         dateiname += "UK_";
                     }
-                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse_2)
+                    else if (durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionskasse)
                     {
                         dateiname += "PK_";
                     }

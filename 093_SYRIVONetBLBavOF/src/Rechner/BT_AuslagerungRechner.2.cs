@@ -19,6 +19,9 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BAV.Auslagerung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner {
 
@@ -198,7 +201,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 
 			if (hvr != null) {
 				if (hv.HatRentengarantiezeit()) {
-					GetEfiRentengarantiezeitAuslagerung(pRaldator).AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator, false);
+					GetEfiRentengarantiezeitAuslagerung(pRaldator, true).AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator, false);
 				} else {
 					// A pension without a guarantee period drops any stale period value so it does
 					// not flow into the calculation.
@@ -219,7 +222,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 					// The surplus field may be cleared unless the reinsurance variant is
 					// DirektZins.
 					if (a != null && a.FinanzierungRaldator != null && a.FinanzierungRaldator.Rueckdeckungsvariante != BT_ST_Anlagestrategie.DirektZins) {
-						ue.AddKennzeichen(BT_Kennzeichen.Loeschbar);
+						ue.AddKennzeichen(BT_Kennzeichen.DatenLoeschenErwuenscht);
 					}
 				}
 				ue.AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator);
@@ -230,7 +233,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 			if (hv.IstInvestmentAnlageErlaubt()) {
 				fonds = new BT_FondsInfo(pRaldator, AktuellerBenutzer);
 			}
-			BT_ErfassungsfeldInfo<string> efiPortfolio = rechnerRaldator.BLLebenOF.GetPortfolioartEfi(pRaldator, fonds);
+			BT_ErfassungsfeldInfo<string> efiPortfolio = rechnerRaldator.BLLebenOF.GetPortfolioartEfi(pRaldator, fonds, null);
 			if (efiPortfolio != null) {
 				efiPortfolio.AddTo(gruppe, GetWertEfiRueckdeckungRaldator, SetWertEfiRueckdeckungRaldator);
 			}
@@ -290,7 +293,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner {
 			case BT_ST_Versorgungsart.Alter:
 				vers = zusage.GetVersorgung<BT_AltersVersorgung> (false);
 				break;
-			case BT_ST_Versorgungsart.Invalidität:
+			case BT_ST_Versorgungsart.Berufsunfaehigkeit:
 				vers = zusage.GetVersorgung<BT_InvalidenVersorgung> (false);
 				break;
 			case BT_ST_Versorgungsart.Tod:

@@ -10,9 +10,7 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Leben.Extern;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Xsd;
 using SYRIVO.Net.DM.Schnittstelle;
 using DMNvgPartner = SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
@@ -33,20 +31,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
         #endregion
 
-        #region Eigenschaften
-
-        private BAV.XmlDaten.BT_Rechnungszins Rechnungszins
-        {
-            get
-            {
-                // Loaded once per instance from the BAV version and the product's productivity,
-                // then cached.
-                return rechnungszins ?? (rechnungszins =
-                    BAV.XmlDaten.BT_RechnungszinsFactory.GetRechnungszins(BavDm.BavVersion, BavProdukt().Produktivitaet));
-            }
-        }
-
-        #endregion
 
         private List<BT_ErfassungsfeldInfo> GetAngebotsauswahl(bool pruefen)
         {
@@ -171,11 +155,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 if(bmEfi.Wert == BT_BerechnungsmethodeInfo.Individuell.Schluessel)
                 {
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceVers
-                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.BetragVers, rentner);
+                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.Alter, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceInval
-                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.BetragInvalVers, rentner);
+                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.Berufsunfaehigkeit, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceHint
-                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.BetragHintVers, rentner);
+                    AddEfiPastServiceIndividuell(efi, zusage, BT_ST_Versorgungsart.Tod, rentner);
                 }
             }
             else
@@ -204,7 +188,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     Schluessel = "UebertragungIndividuellPastService",
                     AnzeigeText = "PastService",
-                    Kennzeichen = BT_Kennzeichen.KeineAuswertung
+                    Kennzeichen = BT_Kennzeichen.UnbewerteterFehler
                 };
 
                 // The past service block is shown only if there is a past service amount, or
@@ -220,11 +204,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 if(rentner)
                 {
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceVers
-                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.BetragVers, rentner);
+                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.Alter, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceInval
-                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.BetragInvalVers, rentner);
+                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.Berufsunfaehigkeit, rentner);
                     // BAV.Resource.EfiSchluesselEigenerRdvPastServiceHint
-                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.BetragHintVers, rentner);
+                    AddEfiPastServiceIndividuell(aEfi, zusage, BT_ST_Versorgungsart.Tod, rentner);
                 }
                 else if(berufsstatus == DMNvgPartner.BT_ST_Berufsstatus.SelbststaendigeMitFKBeitra)
                 {
@@ -234,7 +218,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     {
                         Schluessel = "UebertragungIndividuellFutureService",
                         AnzeigeText = "FutureService",
-                        Kennzeichen = BT_Kennzeichen.KeineAuswertung
+                        Kennzeichen = BT_Kennzeichen.UnbewerteterFehler
                     };
                     AddIndividuellUebertragenEfis(aEfi, auslagerung, false);
                     aEfi.AddTo(efi);
@@ -447,7 +431,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             // Instalment fields are needed only if the requested payment mode is not a single
             // premium.
-            if(((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalbeitrag)
+            if(((BT_Produktbaustein)produkt).GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Einmalig_6)
             {
                 AddTaldazaBilanzfoermigRatenzahlungEfis(efi, pruefen);
             }

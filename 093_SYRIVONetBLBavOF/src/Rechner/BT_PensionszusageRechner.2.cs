@@ -4,27 +4,19 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Berechnung;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.BestVorErg;
-using SYRIVO.Net.BL.BasisOF.Beurteilung;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.BavBasis.Auswahllisten;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.BavOF.Pensionszusage;
-using SYRIVO.Net.BL.BavOF.Pensionszusage.Aktivwert;
-using SYRIVO.Net.BL.BavOF.Pensionszusage.Steuerliche;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.BL.BavOF.Pensionszusage.Zusammenfassung;
-using SYRIVO.Net.DM.Zendelio.Steuerberechnung;
 using static SYRIVO.Net.BL.BavOF.Auswahllisten.BT_TarifauswahlInfo;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BAV.Datenklassen;
@@ -185,7 +177,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
                 catch (Exception e)
                 {
-                    var meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, null, "Fehler in DruckHelper: " + e);
+                    var meldung = SYRIVO.Net.Global.BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in DruckHelper: " + e);
                     // The message is inserted after the leading "Fehler" entries and before the
                     // first other entry. If every entry is keyed "Fehler", or the list is empty,
                     // the message is appended.
@@ -400,7 +392,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // is hidden in the interface.
             if (IstProduktBl)
             {
-                gruppe.AddKennzeichen(BT_Kennzeichen.UiAusblenden);
+                gruppe.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
             }
 
             BT_ErfassungsfeldInfo<bool?> gruppeAnzeige = BT_BavEFIs.AlleAnzeigen();
@@ -419,15 +411,15 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // stay as they are for the condition to find the checkbox.
                 anweisungenWahr.Add(new BT_Anweisung(
                     gruppeAnzeige.Schluessel + "." + efi.Schluessel,
-                    BT_Zugriff.SetWert, BT_Methode.Zuweisen, true));
+                    BT_Zugriff.Wert, BT_Methode.Zuweisen, true));
                 anweisungenFalsch.Add(new BT_Anweisung(
                     gruppeAnzeige.Schluessel + "." + efi.Schluessel,
-                    BT_Zugriff.SetWert, BT_Methode.Zuweisen, false));
+                    BT_Zugriff.Wert, BT_Methode.Zuweisen, false));
             }
 
             BT_BedingungGenerator gen = new BT_BedingungGenerator(
-                new BT_EfiBedingung(gruppeAnzeige.Schluessel, BT_Zugriff.SetWert,
-                    BT_Vergleich.GleichWert, true), anweisungenWahr, anweisungenFalsch);
+                new BT_EfiBedingung(gruppeAnzeige.Schluessel, BT_Zugriff.Wert,
+                    BT_Vergleich.Gleich, true), anweisungenWahr, anweisungenFalsch);
 
             gruppe.AddBedingung(gen);
         }

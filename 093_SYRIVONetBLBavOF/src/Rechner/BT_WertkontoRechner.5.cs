@@ -3,26 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DMErweiterungen;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.LV_Vertrag;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.LV_Vertrag;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Leben;
 
-using SYRIVO.Net.Globals;
 
 using SYRIVO.Net.BL;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Leben.Rechner;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -200,12 +194,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 // If any building block pays on inception, both the total entry and the entry of
                 // the chosen premium type get the same sum.
-                if (Wertkonto.Ansparbaustein.Select(x => x.Beitrag).Any(x => x.Zahlungsweise == BT_ST_Zahlungsweise.Einlösung) == true)
+                if (Wertkonto.Ansparbaustein.Select(x => x.Beitrag).Any(x => x.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6) == true)
                 {
                     bavp.Beitrag.Clear();
                     //
-                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = BT_ST_Zahlungsweise.Einlösung, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
-                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = (BT_EnumBeitragBasis)Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einlösung, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
+                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
+                    bavp.Beitrag.Add(new BT_Beitrag() { ArtID = (BT_EnumBeitragBasis)Beitragsart, Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6, Erhebung = ErhebungszeitraumEinmalbeitrag, Betrag = summeBeitrag, Dauer = DauerEinmalbeitrag });
                 }
                 else
                 {
@@ -253,7 +247,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 {
                     ArtID = BT_EnumBeitragErweitert.Zuzahlung,
                     Betrag = summeBeitrag,
-                    Zahlungsweise = BT_ST_Zahlungsweise.Einlösung,
+                    Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6,
                     Erhebung = zuz,
                 };
                 // The top-up goes to the main insurance, not to bavp.Beitrag, so the Clear above

@@ -194,5 +194,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 	    Item1_6_0_Ausweisdokument_zur_Identifikation,
 		[System.Runtime.Serialization.EnumMember(Value = "SonstigeVdUnterlagen")]
 		SonstigeVdUnterlagen,
+		[System.Runtime.Serialization.EnumMember(Value = "_13_Biproergänzungsmodul_ist_im_PDF_ausgabe")]
+		_13_Biproergänzungsmodul_ist_im_PDF_ausgabe,
+		[System.Runtime.Serialization.EnumMember(Value = "Deckblatt")]
+		Deckblatt,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMember(Value = "Leer_1_Dokumentenartleer")]
+		Leer_1_Dokumentenartleer,
 	}
 }

@@ -2510,6 +2510,10 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             KrankenLatD = 632,
             SmartCompact = 633,
             SmartMedDirekt = 634,
+            BAESt8H,
+            BAK,
+            BASt1E,
+            BASt2E,
         }
 
         #endregion //KV_TARIFE

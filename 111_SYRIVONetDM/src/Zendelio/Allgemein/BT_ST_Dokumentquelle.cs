@@ -94,5 +94,12 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 	    Evrador,
 		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
 		ABART,
+		[System.Runtime.Serialization.EnumMember(Value = "Kundenrechner")]
+		Kundenrechner,
+		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]
+		GARLERIO,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Eigen")]
+		Eigen,
 	}
 }

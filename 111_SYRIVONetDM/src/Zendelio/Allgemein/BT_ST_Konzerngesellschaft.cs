@@ -136,6 +136,17 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         BestAssekuranz_1,
         [System.Runtime.Serialization.EnumMember(Value = "BralelorLebenNeu")]
         BralelorLebenNeu,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "AachenerMuenchener")]
+        AachenerMuenchener,
+        [System.Runtime.Serialization.EnumMember(Value = "Allzweck")]
+        Allzweck,
+        [System.Runtime.Serialization.EnumMember(Value = "DrataTia")]
+        DrataTia,
+        [System.Runtime.Serialization.EnumMember(Value = "Laufend")]
+        Laufend,
+        [System.Runtime.Serialization.EnumMember(Value = "MIBENIX")]
+        MIBENIX,
         [System.Runtime.Serialization.EnumMember(Value="Unbekannt")]
         Unbekannt,
     }

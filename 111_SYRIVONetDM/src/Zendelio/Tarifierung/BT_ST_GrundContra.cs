@@ -236,5 +236,37 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         AblehnungAbsicherung,
         [System.Runtime.Serialization.EnumMember(Value = "PflegerenteKundeVerzichtetAufTodesfallschutz")]
         PflegerenteKundeVerzichtetAufTodesfallschutz,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "GrundMeinungAbweichung_0")]
+        GrundMeinungAbweichung_0,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "WeitereGrundContra")]
+        WeitereGrundContra,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Allgemein")]
+        Allgemein,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrund")]
+        DynamikGrund,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrundContra")]
+        DynamikGrundContra,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrundEntscheidung")]
+        DynamikGrundEntscheidung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DynamikGrundzweifel")]
+        DynamikGrundzweifel,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ArbeitnehmerOhneBu")]
+        ArbeitnehmerOhneBu,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AuchNeueVmDynamik")]
+        AuchNeueVmDynamik,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "KeineBuRente")]
+        KeineBuRente,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "BuFaehigAbgerutscht")]
+        BuFaehigAbgerutscht,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "ErhaeltUeberzahlungWeiter")]
+        ErhaeltUeberzahlungWeiter,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Kundenwunsch")]
+        Kundenwunsch,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "PrioritaetAvLVorsorgeverpflichtung")]
+        PrioritaetAvLVorsorgeverpflichtung,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "VerbesserungBuVS")]
+        VerbesserungBuVS,
     }
 }

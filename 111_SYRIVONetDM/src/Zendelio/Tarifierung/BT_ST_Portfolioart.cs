@@ -59,5 +59,10 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Zusatzfonds,
         [System.Runtime.Serialization.EnumMember(Value = "Investmentanlage")]
         Investmentanlage,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "DepotAVignaRenten_1")]
+        DepotAVignaRenten_1,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Portfolio")]
+        Portfolio,
     }
 }
