@@ -117,7 +117,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 meldungen.Add(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                         BT_ST_Meldungsart.Fehler,
-                        meldungstext: "Es sind nicht alle benötigten Daten für die Gutachtenberechnung vorhanden."));
+                        message: "Es sind nicht alle benötigten Daten für die Gutachtenberechnung vorhanden."));
                 return;
             }
 
@@ -224,7 +224,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 meldungen.Add(
                     BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                         BT_ST_Meldungsart.Fehler,
-                        meldungstext: meldungstext));
+                        message: meldungstext));
                 return;
             }
 
@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     meldungen.Add(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                             BT_ST_Meldungsart.Hinweis,
-                            meldungstext:
+                            message:
                             "Die Höhe der Teilzahlung des Einloesebeitrags wurde auf " + BT_AllgemeineFunktionen.KonvertToString(neueTeilzahlung, 0) + " EUR herabgesetzt."));
                 }
             }
