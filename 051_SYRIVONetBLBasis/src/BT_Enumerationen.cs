@@ -155,6 +155,7 @@ namespace SYRIVO.Net.BL.Basis
             AngebotsausgabeInklusiveAntragUndKundeninfos,
             ZuMeinerEntscheidungAufBasisIndividuellerAngaben,
             VersorgungsstaendeUndGesetzlicheSponsoringLuecke,
+            KeinDokument,
         }
 
         public enum BT_UmfangAusgabeBeratung

@@ -147,5 +147,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Laufend,
         [System.Runtime.Serialization.EnumMember(Value = "MIBENIX")]
         MIBENIX,
+        [System.Runtime.Serialization.EnumMember(Value="Unbekannt")]
+        Unbekannt,
     }
 }

@@ -1187,6 +1187,12 @@ namespace SYRIVO.Net.DM.Zendelio.Leben {
         WM4,
         [System.Runtime.Serialization.EnumMember(Value = "potentielle_Beitragsrueckgewaehr")]
         potentielle_Beitragsrueckgewaehr,
+        [System.Runtime.Serialization.EnumMember(Value="Pflichtversicherung")]
+        Pflichtversicherung,
+        [System.Runtime.Serialization.EnumMember(Value="Festverzinsung3Prozent")]
+        Festverzinsung3Prozent,
+        [System.Runtime.Serialization.EnumMember(Value="BeitragszusageMitGarantieZulFuerRentenleistung")]
+        BeitragszusageMitGarantieZulFuerRentenleistung,
     }
 
     // ----------------------------------------------------------------------------------------------------

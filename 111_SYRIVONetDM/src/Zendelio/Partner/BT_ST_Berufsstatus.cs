@@ -144,5 +144,9 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         SelbststaendigeMitFKBeitra,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Vollzeit")]
         Vollzeit,
+        [System.Runtime.Serialization.EnumMember(Value="Landwirt")]
+        Landwirt,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigVorruheständler_7")]
+        SonstigVorruheständler_7,
     }
 }
