@@ -54,8 +54,8 @@ namespace SYRIVO.Service.Allg
             {
                 if (dt != null)
                 {
-                    String dt_log = allg_helper.Log(dt);
-                    ConfigCollection.Log(ConfigCollection.Log_severity.Debug, 0, "SV_An getBiproFile_An eingabe:", dt_log);
+                    String dt_log = allg_helper.Log(dt, 0);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.debug, 0, "SV_An getBiproFile_An eingabe:", dt_log);
                 }
 
                 BT_AnalyseOF ao = new BT_AnalyseOF();

@@ -44,7 +44,8 @@ namespace SYRIVO.Service
         LV_BUKompass_get_Ctrls,
         TarifationsService,
         Service,
-        Sonstige
+        Sonstige,
+        Server
     } 
 
     /// <summary>
