@@ -14,7 +14,7 @@ namespace SYRIVO.Net.Service.Leben
 
     public static class helper
     {
-        public static bool loadAddData(object[] addData, Dictionary<string, string> r)
+        public static bool loadAddData(this object[] addData, Dictionary<string, string> r)
         {
             if (addData != null && addData.Contains("ExtendedLoad"))
             {
