@@ -16,7 +16,7 @@ namespace SYRIVO.Service
 	/// </summary>
 	[ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_Ana))]
-    public interface IService_AnalyseNeu : IS<shitBL, calcErfassungsfeldInfos_Return_Ana>
+    public interface IService_AnalyseNeu : ICalculationService<shitBL, calcErfassungsfeldInfos_Return_Ana>
 	{
         [OperationContract]
         Response<Dictionary<string, List<calcReturn>>> load(CallPara cp, List<BT_ErfassungsfeldInfo> dt, byte[] Bipro, object[] addData);

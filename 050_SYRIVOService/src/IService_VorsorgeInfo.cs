@@ -11,7 +11,7 @@ namespace SYRIVO.Service
     /// calcReturn.
     /// </summary>
     [ServiceContract, ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_VS))]
-    public interface IService_VorsorgeInfo : IS<BT_VorsorgeInfoOF, calcErfassungsfeldInfos_Return_VS>
+    public interface IService_VorsorgeInfo : ICalculationService<BT_VorsorgeInfoOF, calcErfassungsfeldInfos_Return_VS>
     {
         [OperationContract]
         Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData);

@@ -77,7 +77,7 @@ namespace SYRIVO.Service
             }
             catch (Exception exception)
             {
-                Log4BT.Applikation = SYRIVO.Net.Global.Version.Modul.VorsorgeInfo.ToString();
+                Log4BT.Applikation = SYRIVO.Net.Global.Version.Modul.LV_VorsorgeInfo.ToString();
                 Log4BT.Fehler(BT_LogBereich.VorgangsSystem, exception);
                 allg_helper.Handle_Exception<printReturn>(_cp, Guid.Empty, response, exception, ErrorSources.Druck, "GetPrint:");
             }
@@ -173,7 +173,7 @@ namespace SYRIVO.Service
             }
             catch (Exception exception)
             {
-                Log4BT.Applikation = SYRIVO.Net.Global.Version.Modul.VorsorgeInfo.ToString();
+                Log4BT.Applikation = SYRIVO.Net.Global.Version.Modul.LV_VorsorgeInfo.ToString();
                 Log4BT.Fehler(BT_LogBereich.VorgangsSystem, exception);
             }
             return bt_vorsorgeinfoof;

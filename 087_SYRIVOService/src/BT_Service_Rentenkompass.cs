@@ -13,7 +13,7 @@ namespace SYRIVO.Service {
 	/// </summary>
 	[ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_Komp))]
 	[ServiceContract]
-    public interface IService_Rentenkompass : IS<BT_RentenKompassOF, calcErfassungsfeldInfos_Return_Komp> {
+    public interface IService_Rentenkompass : ICalculationService<BT_RentenKompassOF, calcErfassungsfeldInfos_Return_Komp> {
         [OperationContract]
         Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, Object[] addData);
         [OperationContract]

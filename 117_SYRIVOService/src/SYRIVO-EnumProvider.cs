@@ -45,7 +45,9 @@ namespace SYRIVO.Service
         TarifationsService,
         Service,
         Sonstige,
-        Server
+        Server,
+        VorsorgeinfoBAV,
+        Druck
     } 
 
     /// <summary>
