@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 
 using SYRIVO.Net.Service.Leben;
-using SYRIVO.Net.Service.S_Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 
 

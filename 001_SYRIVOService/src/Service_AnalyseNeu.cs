@@ -8,8 +8,6 @@ namespace SYRIVO.Service
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Service.Leben;
     using System.IO;
-    using SYRIVO.Net.Common;
-    using SYRIVO.BPA;
     using System.Reflection;
     using SYRIVO.Net.BL.Versorgungsanalyse;
     using SYRIVO.Net;
@@ -36,7 +34,7 @@ namespace SYRIVO.Service
             var r = new Response<Dictionary<string, List<calcReturn>>>(cp);
             try
             {
-                var x = Base<shitBL>.load(cp, dt, Bipro, () =>
+                var x = Base<shitBL>.ProcessBiproOffer(cp, dt, Bipro, () =>
                 {
                     var t = new Dictionary<string, string>();
 
@@ -178,7 +176,7 @@ namespace SYRIVO.Service
             {
                 // The callback is empty, so no extra processing happens per result. Each entry is
                 // upcast to calcReturn.
-                r.data = Base<shitBL>.doCalc(cp, dt, "Angebot", "Produkt", (a, b) =>
+                r.data = Base<shitBL>.doCalc<calcErfassungsfeldInfos_Return_Ana>(cp, dt, "Angebot", "Produkt", (a, b) =>
                 {
                 }
                 ).Select<calcErfassungsfeldInfos_Return_Ana, calcReturn>(x => x).ToList();

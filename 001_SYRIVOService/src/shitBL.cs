@@ -9,12 +9,12 @@ using System.Diagnostics;
 
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Net.Service.Leben;
-using SYRIVO.Net.Service.S_Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.AnalyseOF;
 using SYRIVO.Net.BL.Kundendatenbank;
 using SYRIVO.Net.BL.Versorgungsanalyse;
+using bS = SYRIVO.Net.Service.Leben.SessionServiceBase;
 
 // Service Analyse
 
@@ -282,8 +282,8 @@ namespace SYRIVO.Service
                             // SingleOrDefault still dereferences .Wert, so a missing "H2c_f1" or
                             // "H2c_f2" pair throws instead of being skipped.
                             string name = info.DatenPaare.SingleOrDefault(x => x.Schluessel == "H2c_f1").Wert;
-                            string data = info.DatenPaare.SingleOrDefault(x => x.Schluessel == "H2c_f2").Wert;
-                            if (!string.IsNullOrWhiteSpace(name) && !string.IsNullOrWhiteSpace(data))
+                            string dokumentDaten = info.DatenPaare.SingleOrDefault(x => x.Schluessel == "H2c_f2").Wert;
+                            if (!string.IsNullOrWhiteSpace(name) && !string.IsNullOrWhiteSpace(dokumentDaten))
                             {
                                 try
                                 {
@@ -302,7 +302,7 @@ namespace SYRIVO.Service
                                     }
                                     // The attachment arrives Base64-encoded; its type comes from
                                     // the extension of the given name.
-                                    archB.AddDokument(Daten, new BT_KundendatenbankDokument { Dateityp = Path.GetExtension(name), Daten = Convert.FromBase64String(data), Name = name }, cp.UserCreds);
+                                    archB.AddDokument(Daten, new BT_KundendatenbankDokument { Dateityp = Path.GetExtension(name), Daten = Convert.FromBase64String(dokumentDaten), Name = name }, cp.UserCreds);
                                 }
                                 catch(Exception ex)
                                 {
@@ -355,7 +355,8 @@ namespace SYRIVO.Service
 
         private bool CopyData2Datev(bool test, List<string> Files, string xmlFile)
         {
-            string baseServer = @"\\datev-share.example\Datev";
+            // Share of the Datev mailbox (UNC path), e.g. \\server\Datev: appSetting DatevPostfach.
+            string baseServer = System.Configuration.ConfigurationManager.AppSettings["DatevPostfach"];
             // Maps the share with the credentials given here; a non-zero exit code of "net use"
             // makes the whole copy report failure without touching any file.
             ProcessStartInfo strt = new ProcessStartInfo("net", "use  "+ baseServer + " /User:<user> <password>"); //Mit Login an Server
@@ -390,7 +391,7 @@ namespace SYRIVO.Service
                     }
                     catch (Exception ex)
                     {
-                        ConfigCollection.Log(ConfigCollection.Log_severity.Emergencie, 0, "MoveData2Datev", ex.ToString(), false);
+                        ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "MoveData2Datev", ex.ToString(), false);
                         return false;
                     }
                 }
@@ -403,7 +404,7 @@ namespace SYRIVO.Service
                 }
                 catch (Exception ex)
                 {
-                    ConfigCollection.Log(ConfigCollection.Log_severity.Emergencie, 0, "MoveData2Datev", ex.ToString(), false);
+                    ConfigCollection.Log(ConfigCollection.Log_severity.crit_Exception, 0, "MoveData2Datev", ex.ToString(), false);
                     return false;
                 }
                 return true;

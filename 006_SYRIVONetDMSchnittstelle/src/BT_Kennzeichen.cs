@@ -345,6 +345,8 @@ namespace SYRIVO.Net.DM.Schnittstelle
         ObersteEbene = GruppeOhneExpander,
         // Keine eigene Bezeichnung: der Text steht auf dem Button.
         KeineBez = Button,
+        // Vom Client gesetzt, wenn der Anwender das Feld betätigt hat (Checkbox/Button mit UpdateNoetig).
+        Save = Aktualisiert,
         // Feld eines Mehrfachblocks: ein Fehler am Feld selbst (Pflicht, Min/Max) wird nicht bewertet.
         MultiElement = UnbewerteterFehler,
         MultiElementZwingend = UnbewerteterFehler,

@@ -285,5 +285,9 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Expander = 235,
         Gruppierung = 236,
         Decimal = 237,
+        // Appended for the analysis service (001, DATEV tab): fixed text, fixed value with label, condition group.
+        FestText = 238,
+        FesterWert = 239,
+        Bedingung = 240,
     }
 }

@@ -47,7 +47,8 @@ namespace SYRIVO.Service
         Sonstige,
         Server,
         VorsorgeinfoBAV,
-        Druck
+        Druck,
+        Leben_Helper
     } 
 
     /// <summary>
