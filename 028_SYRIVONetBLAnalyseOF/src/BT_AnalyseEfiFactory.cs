@@ -15,6 +15,7 @@ using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_DMErweiterungen = SYRIVO.Net.BL.SteuerRechner.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -67,7 +68,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 Uid = "berechnenBtn",
                 Wert = false,
                 Kennzeichen = BT_Kennzeichen.BerechnenButton,
-                Typ = BT_Typ.Button_01
+                Typ = BT_Typ.Button
             };
             gruppeButtonZeile.Add(buttonBerechnen);
         }
@@ -78,7 +79,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             {
                 Schluessel = "ButtonDrucken",
                 AnzeigeText = "PDF anzeigen",
-                Typ = BT_Typ.Button_03,
+                Typ = BT_Typ.Button,
                 Uid = "pdfAnzeigenBtn",
                 Wert = false,
             };
@@ -99,7 +100,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
 
         public static void AddButtonTerminVersenden(BT_ErfassungsfeldInfo gruppeButtonZeile)
         {
-            new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonEmailVersand", AnzeigeText = "Termin(e) versenden", Wert = false,Kennzeichen = BT_Kennzeichen.BerechnenButton,Typ = BT_Typ.Button_01}.AddTo(gruppeButtonZeile);
+            new BT_ErfassungsfeldInfo<bool?> {Schluessel = "ButtonEmailVersand", AnzeigeText = "Termin(e) versenden", Wert = false,Kennzeichen = BT_Kennzeichen.BerechnenButton,Typ = BT_Typ.Button}.AddTo(gruppeButtonZeile);
         }
 
         public static void AddButtonModulwechselBuKompass(BT_ErfassungsfeldInfo guppeButtonZeile)
@@ -187,7 +188,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             }
             // This runs after the null check on purpose. If no date was found, the state was just
             // overwritten above, so the "already sent" hint cannot show.
-            if (vertrag.TerminErinnerung == BT_ST_TerminErinnerung.Erinnerung_versendet)
+            if (vertrag.TerminErinnerung == BT_ST_TerminErinnerung.Versendet)
                 BT_DMSchnittstelleErweiterungen.AddHinweis(erfassungsfeldInfo, "Der Termin wurde bereits versendet.");
             return erfassungsfeldInfo;
         }
@@ -212,7 +213,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                                                                "Für Kalendereinträge wird ein Datum benötigt."));
                 termin.TerminErinnerung = BT_ST_TerminErinnerung.Anpassung_noetig;
             }
-            if (termin.TerminErinnerung == BT_ST_TerminErinnerung.Erinnerung_versendet)
+            if (termin.TerminErinnerung == BT_ST_TerminErinnerung.Versendet)
                 BT_DMSchnittstelleErweiterungen.AddHinweis(erfassungsfeldInfo, "Der Termin wurde bereits versendet.");
             return erfassungsfeldInfo;
         }
@@ -236,7 +237,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         /// <summary>
         /// Person: Geschlecht
         /// </summary>
-        public static BT_ErfassungsfeldInfo<string> Geschlecht(bool istPflichtfeld)
+        public static BT_ErfassungsfeldInfo<string> Geschlecht(bool istPflichtfeld = true)
         {
             return new BT_ErfassungsfeldInfo<string>
             {
@@ -245,7 +246,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 Uid = "geschlecht",
                 PflichtFeld = istPflichtfeld,
                 AuswahlListe = BT_Auswahllisten.Geschlechter,
-                Typ = BT_Typ.DropDown
+                Typ = BT_Typ.Dropdown
             };
         }
 
@@ -327,7 +328,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         /// <summary>
         /// Person: Beruf
         /// </summary>
-        public static BT_ErfassungsfeldInfo<string> Beruf(BT_Person person, bool istPflichtfeld, bool istAnzeigetexBeruf)
+        public static BT_ErfassungsfeldInfo<string> Beruf(BT_Person person, bool istPflichtfeld = false, bool istAnzeigetexBeruf = false)
         {
             var beruf = new BT_ErfassungsfeldInfo<string>
             {
@@ -1058,7 +1059,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
         {
             // If any benefit is a one-off payment, the label reads "Leistung". Otherwise it reads
             // "Mtl. Rente".
-            var einmaligeLeistung = vertrag.Leistung.Any(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig);
+            var einmaligeLeistung = vertrag.Leistung.Any(x => x.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6);
             var anzeigeText = einmaligeLeistung ? "Leistung" : "Mtl. Rente";
             // Benefit amount is limited to the range 0 to 999,999.99 EUR.
             return new BT_ErfassungsfeldInfo<decimal?>
@@ -1204,10 +1205,10 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // object, or Werteinheit throws.
             switch (immobilie.Werteinheit)
             {
-                case BT_ST_Berechnungseinheit.EUR:
+                case BT_ST_Berechnungseinheit.WaehrungGemWaehrunsschluessel_20:
                     gebaeudeWert.Einheit = "EUR";
                     break;
-                case BT_ST_Berechnungseinheit.Mark:
+                case BT_ST_Berechnungseinheit.Mark1914_21:
                     gebaeudeWert.Einheit = "Mark";
                     break;
             }
@@ -1508,9 +1509,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
             // insurance. A person with a Kind_03 relation gets the last list entry. Anyone else
             // has no default (null). Last() throws if that list is empty.
             if (person.IstAngestellt())
-                standardWert = BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.Vollversichert).Schluessel;
+                standardWert = BT_KVInfo.ZalrorixPflichtItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Schluessel;
             else if (person.IstBeamter())
-                standardWert = BT_KVInfo.PkvItem(BT_KVInfo.BT_KVAuspraegung.Vollversichert).Schluessel;
+                standardWert = BT_KVInfo.PkvItem(BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt).Schluessel;
             else if (person.Partnerbeziehung.Any(x => x.Art == BT_EnumPartnerbeziehungBasis.Kind_03))
                 standardWert = liste.Last().Schluessel;
 
@@ -1711,7 +1712,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 { 
                     Schluessel = "ButtonUnterschreiben", 
                     AnzeigeText = "Unterschreiben",
-                    Typ = BT_Typ.Button_02, 
+                    Typ = BT_Typ.Button, 
                     DatenPaare = new List<BT_AuswahlEintrag<string>> 
                                      {
                                             new BT_AuswahlEintrag<string>("UnterschreibenOhneZentator", "UnterschreibenOhneZentator"),

@@ -3,41 +3,30 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Benutzerverwaltung.Alt;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.VersorgungBasis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Bausparen;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Rente;
 using SYRIVO.Net.DM.Bipro.Sachen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Provisionsabrechnung;
-using SYRIVO.Net.DM.Zendelio.Rente;
 using SYRIVO.Net.DM.Zendelio.Sachen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using Plus.BT.Versorgung_V2.BL.BasisOF;
-using Plus.BT.Versorgung_V2.BL.PKV;
-using Plus.BT.Versorgung_V2.BL.Versorgungsanalyse;
-using RK.BT.BL.Schnittstelle.Basis;
-using RK.BT.BL.Schnittstelle.KundenCenterLeben;
-using RK.BT.BL.Schnittstelle.RentenKompass;
-using RK.BT.LogCache;
 using Steuer = SYRIVO.Net.BL.SteuerRechner.BT_SteuerRechner;
+using SYRIVO.Net.BL.Versorgungsanalyse;
 
 namespace SYRIVO.Net.BL.AnalyseOF
 {
@@ -75,9 +64,9 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 case "PersKindSteuer":
                     // The same partner info is requested twice with different flags: once for the
                     // tax view and once for the Riester view of the children.
-                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, steuer: true)?.Schluessel;
+                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, analyseSteuer: true, analyseRiester: null)?.Schluessel;
                 case "PersKindRiester":
-                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, riester: true)?.Schluessel;
+                    return BT_KundePartnerInfo.Create(person, Kunde, EhegatteBzwLebenspartner, analyseSteuer: null, analyseRiester: true)?.Schluessel;
 
                 //Berechnung
                 //Grunddaten
@@ -120,7 +109,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 //Krankenversicherung
                 case "GehaltKVArt":
                     // With no KV info the field stays empty.
-                    BT_KVInfo kv = BT_KVInfo.Create(person);
+                    BT_KVInfo kv = BT_KVInfo.Create(person, BT_KVInfo.BT_KVAuspraegung.AnalyseGehalt);
                     return kv != null ? kv.Text : null;
                 case "GehaltKVUnternehmen":
                     BT_ZalrorixMitZusatzInfo gzi = BT_ZalrorixMitZusatzInfo.Create(person);
@@ -197,6 +186,14 @@ namespace SYRIVO.Net.BL.AnalyseOF
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Die Analyse kennt keine eigenen VVG-Unterlagen: die VVG-Druckausgabe ist die Druckausgabe der Analyse.
+        /// </summary>
+        public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeVvgDruckausgabe(string zielPdf, string tabSchluessel = null, string button = null)
+        {
+            return ErzeugeDruckausgabe(zielPdf, tabSchluessel);
         }
 
         /// <summary>
@@ -322,7 +319,7 @@ namespace SYRIVO.Net.BL.AnalyseOF
             BT_Druckausgabesteuerung bdc = LiefereDruckausgabeSteuerung();
             if (bdc != null)
             {
-                string st_Modul = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei();
+                string st_Modul = BT_AllgemeineFunktionen.GetModuleNameFuerCalneDexDatei(GetModul(Daten));
 
                 // The analysis data are serialised to bytes here, so everything set beforehand,
                 // such as the signature type and the document requests, is part of the printed

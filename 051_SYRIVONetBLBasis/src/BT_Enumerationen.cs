@@ -191,6 +191,9 @@ namespace SYRIVO.Net.BL.Basis
             Standard,
             Start,
             Preisrechner,
+            NichtsZuTun,
+            Keiner,
+            Beratung,
         }
 
         public enum BT_Zusatzinfo
@@ -237,7 +240,9 @@ namespace SYRIVO.Net.BL.Basis
             BA862,
             BA953,
             BA957,
-            BA990
+            BA990,
+            // Appended for the bAV front end (093).
+            BeratungsprotokollUmfangreich,
         }
 
         /// <summary>
@@ -674,6 +679,18 @@ namespace SYRIVO.Net.BL.Basis
             AnwendungVervielfaeltigung40b,
             BA751PensionsplanL,
             BA747Pensionsplan2L,
+            BerufDemographie,
+            Haftpflicht_Bereich2Seite1,
+            Kranken_Bereich7Seite2,
+            NBVO,
+            NvBestandsuebertragung,
+            Werbemitteleinwilligung,
+            ERFASSTE_DATEN,
+            GESETZLICHE_RENTE,
+            RENTENPLUS,
+            VERTRAGSSPIEGEL,
+            // Appended for the bAV front end (093).
+            digitalesDeckblattBAV,
         }
 
         public enum Sparte

@@ -21,6 +21,8 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF
   {
@@ -640,7 +642,7 @@ namespace SYRIVO.Net.BL.BavOF
       List<WorkFlowSchrittDaten> workflow = new List<WorkFlowSchrittDaten>();
       var allgemein = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Einstellungen",
         IstVoreinstellungsSeite = true,
         EfiName = "Allgemein"
@@ -650,7 +652,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var versorgung = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         IstVoreinstellungsSeite = false,
         EfiName = "Produkt"
         };
@@ -670,7 +672,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var analyse = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Steuer/SV",
         IstVoreinstellungsSeite = false,
         EfiName = "Analyse"
@@ -679,7 +681,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var ausgabe = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Ausgabe",
         IstVoreinstellungsSeite = false,
         EfiName = "Ausgabe"
@@ -688,7 +690,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var gesundheit = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Prüfung",
         IstVoreinstellungsSeite = false,
         EfiName = "Gesundheit"
@@ -701,7 +703,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
         var beratung = new WorkFlowSchrittDaten
           {
-          WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+          WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
           DisplayName = "Beratungsbogen",
           IstVoreinstellungsSeite = false,
           EfiName = "Beratung"
@@ -712,7 +714,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var antrag = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Antrag",
         IstVoreinstellungsSeite = false,
         EfiName = "Antrag"
@@ -721,7 +723,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       var abschluss = new WorkFlowSchrittDaten
         {
-        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.Verarbeitung,
+        WorkFlowSchritt = BT_Enumerationen.BT_WorkFlowSchritt.RechenErgebnisSeite,
         DisplayName = "Abschluss",
         IstVoreinstellungsSeite = false,
         EfiName = "Abschluss"

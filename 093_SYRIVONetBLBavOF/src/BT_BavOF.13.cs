@@ -6,8 +6,6 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.BavOF.Beratungsbogen;
-using SYRIVO.Net.BL.BavOF.Schutzschreiben;
-using SYRIVO.Net.BL.BavOF.Tarifierung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.LebenOF;
@@ -15,24 +13,12 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.BT_Bipro.Leben.BavDekungsrueckstellung;
-using SYRIVO.Net.DM.BT_Bipro.Leben.BavRueckdeckungswert;
-using SYRIVO.Net.DM.BT_Bipro.Leben.VersichererSteuercode;
-using SYRIVO.Net.DM.BT_Bipro.Leben.Veruntreuung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Analyse;
-using SYRIVO.Net.DM.Zendelio.BasisAnalyse;
-using SYRIVO.Net.DM.Zendelio.BavAnalyse;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Leben.TopAdministrativ;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.TopBetrAV;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Drucken.Signatur.Oberflaeche;
-using Antrag = SYRIVO.Net.DM.Bipro.Leben.BavAntrag.Antrag;
-using ElementarTarif = SYRIVO.Net.DM.Bipro.Leben.BavAntrag.ElementarTarif;
 using Exception = System.Exception;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 #endregion
 
 namespace SYRIVO.Net.BL.BavOF
@@ -123,7 +109,7 @@ namespace SYRIVO.Net.BL.BavOF
                 switch (tabSchluessel)
                 {
                     case "Allgemein":
-                         efiTab.Kennzeichen = BT_Kennzeichen.ReiterAllgemein;
+                         efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         var efiModul = CreateModulEfi();
                         efiModul.KindInfos.AddRange(GetAllgemeinErfassungsfelder(pruefen));
 
@@ -138,10 +124,10 @@ namespace SYRIVO.Net.BL.BavOF
                         {
                             TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Kapital;
                         }
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterProdukt;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         if (IstAnalyseRechner)
                         {
-                            efiTab.AddKennzeichen(BT_Kennzeichen.FalschsparerrechnerAnzeigen);
+                            efiTab.AddKennzeichen(BT_Kennzeichen.Information);
                         }
                         // A pension fund with employees always gets the full product fields, even
                         // in the compact calculator.
@@ -157,7 +143,7 @@ namespace SYRIVO.Net.BL.BavOF
                         }
                         break;
                     case "Analyse":
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterAnalyse;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         efiTab.KindInfos.AddRange(GetAnalyseErfassungsfelder());
                         break;
                     // This tab gets no tab marker.
@@ -165,7 +151,7 @@ namespace SYRIVO.Net.BL.BavOF
                         efiTab.KindInfos.AddRange(HoleAngebotErfassungsfelder(pruefen));
                         break;
                     case "Beratung":
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterAllgemein;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         var beratung = new BT_BeratungsbogenOF(Daten, AktuellerBenutzer);
                         efiTab.KindInfos.AddRange(beratung.GetBeratungsbogenErfassungsfelder(pruefen));
                         var efiBerBo = CreateModulEfi();
@@ -174,7 +160,7 @@ namespace SYRIVO.Net.BL.BavOF
                         efiTab.KindInfos[0].AnzeigeText = efiBerBo.AnzeigeText;
                         break;
                     case "Antrag":
-                        efiTab.Kennzeichen = BT_Kennzeichen.ReiterAllgemein;
+                        efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         var efiModelul = CreateModulEfi();
                         efiModelul.KindInfos.AddRange(BLLebenOF.GetAntragErfassungsfelder(pruefen));
                         efiTab.Add(efiModelul);
@@ -184,7 +170,7 @@ namespace SYRIVO.Net.BL.BavOF
                         // needed; its fields are built either way.
                         if (GesundheitsfragenNoetig())
                         {
-                            efiTab.Kennzeichen = BT_Kennzeichen.ReiterAntrag;
+                            efiTab.Kennzeichen = BT_Kennzeichen.IstSeitenButton;
                         }
                         var efiGesundheit = CreateModulEfi();
                         efiGesundheit.KindInfos.AddRange(BLLebenOF.GetGesundheitErfassungsfelder(pruefen));

@@ -25,5 +25,17 @@ namespace SYRIVO.Net.BL.BasisOF
         UPDATE_ANZEIGE,
         Sichtbarkeit_an,
         Sichtbarkeit_aus,
+        EmailInput,
+        NichtPflichtfeld,
+        // Appended for the bAV front end (093).
+        AddUnsichtbarKeinSetter,
+        Aendern,
+        And,
+        Anzeigen,
+        Kennzeichen,
+        KeyValue,
+        SetNull,
+        SetzeEigenschaft,
+        Unsichtbar,
     }
 }

@@ -377,6 +377,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// </summary>
         KleinerGleich,
         GleichNichtBefuellt,
+        OderL,
     };
 
     /// <summary>
@@ -451,6 +452,16 @@ namespace SYRIVO.Net.BL.BasisOF
         ZweiterPartner,
         AENDERN,
         Methode,
+        Regelbasiert,
+        // Appended for the bAV front end (093).
+        Delegateaufruf,
+        Dynamik_SichtbarUndPflichtfeld,
+        Get,
+        Kennzeichen_Schreibgeschuetzt,
+        Schreibschutz,
+        Set,
+        Setter,
+        Sichtbarkeit,
     };
 
     /// <summary>

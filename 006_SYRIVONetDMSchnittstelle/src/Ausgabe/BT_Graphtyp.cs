@@ -14,5 +14,6 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         AbgerundeteSaeulen,
         Kurve,
         Gewinde,
+        Balken,
     }
 }

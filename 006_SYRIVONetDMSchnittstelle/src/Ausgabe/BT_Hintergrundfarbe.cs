@@ -19,5 +19,9 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         HintergrundGrau,
         Gruen,
         Rosa,
+        ROT,
+        Rahmen,
+        // Appended for the bAV front end (093).
+        Schnittstelle_Persistenz_Aenderung,
     }
 }

@@ -207,5 +207,11 @@ namespace SYRIVO.Net.Global.Version
         BT_PVPro = 185,
         BT_BTPro = 186,
         BT_BAPro = 187,
+        BUAnalyse,
+        VersAn,
+        Kranken,
+        // Appended for the bAV front end (093).
+        BasisOF,
+        bAVVersorgungsPlus,
     }
 }

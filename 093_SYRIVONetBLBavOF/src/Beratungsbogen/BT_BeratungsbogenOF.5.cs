@@ -8,26 +8,11 @@ using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
-using SYRIVO.Net.BL.Basis.EntscheidungErleichtern;
-using SYRIVO.Net.BL.Basis.VermoegensEntwicklung;
-using SYRIVO.Net.BL.Basis.VersorgungView;
-using SYRIVO.Net.BL.LebenBasis.VersicherungsemfpehlungView;
-using SYRIVO.Net.BL.Basis.HinweiseDialog;
-using SYRIVO.Net.BL.Basis.BuAbsicherung;
-using SYRIVO.Net.DM.Zendelio.Standard.BuAbsicherung;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.BL.LebenBasis.NvgLeben.BuAbsicherung;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.BL.Global;
-using SYRIVO.Net.BL.LebenBasis.VersorgungGrundpfandView;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.BasisOF.Optionen;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Basis.EntscheidungErleichtern.Lebensabschnitt;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Beratungsergebnis;
-using SYRIVO.Net.BL.BasisOF.Beratungsbogen;
-using SYRIVO.Net.BL.Basis.EmailAnforderung;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {
@@ -105,7 +90,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
         /// </summary>
         void AddBedarfsanalyseEfi(BT_ErfassungsfeldInfo gruppe)
         {
-            var efi1 = BT_LebenEfiFactory.AuswahlBedarfsanalyseNichtGewuenschtOderSeparatDurchgefuehrtOderErfolgteUeberEvradorVersicherungsCheckEfi(istBav: true);
+            var efi1 = BT_LebenEfiFactory.AuswahlBedarfsanalyseNichtGewuenschtOderSeparatDurchgefuehrtOderErfolgteUeberEvradorVersicherungsCheckEfi(true);
             efi1.PflichtFeld = true;
             efi1.AddTo(gruppe, GetWertEfiKundenangaben);
 
@@ -139,7 +124,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     // Only the first income entry is used as the default. With no entries the flag
                     // is still added but the field starts empty.
                     var einkommen = VersichertePerson.Einkommen.FirstOrDefault();
-                    monatlichesEinkommen.AddKennzeichen(BT_Kennzeichen.GehaltBasisAenderung);
+                    monatlichesEinkommen.AddKennzeichen(BT_Kennzeichen.RechnenBeiWeiter);
                     // With no income on record the field keeps no preset value but is still a
                     // required field.
                     if (einkommen != null)
@@ -185,7 +170,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 BT_ErfassungsfeldFabrik.InfoOberpunkt("HinweisKapitalInRenteUmrechnen", "Hinweis: Kapitalversicherungen können als Rente näherungsweise wie folgt angegeben werden: 10.000 EUR entsprechen ca. 40 EUR monatliche Rente").AddTo(gruppe);
 
                 var summeVersorgung = BT_ErfassungsfeldFabrik.InfoDecimalEuro("SummeVersorgung", "Summe der Versorgung aufgrund der vorstehenden Kundenangaben (mtl.)");
-                summeVersorgung.AddKennzeichen(BT_Kennzeichen.Summenfeld);
+                summeVersorgung.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 summeVersorgung.AddTo(gruppe, GetWertEfiKundenangaben);
                 var konfigWerte = new string[] {
                     "GesetzlicherRentenanspruch", 
@@ -198,7 +183,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 gruppe.AddBedingung(bedingungSummeVersorgung);
 
                 var versorgungsluecke = BT_ErfassungsfeldFabrik.InfoDecimalEuro("Versorgungsluecke", "Versorgungslücke aufgrund der vorstehenden Kundenangaben (mtl.)");
-                versorgungsluecke.AddKennzeichen(BT_Kennzeichen.ZwischenrechnungSumme);
+                versorgungsluecke.AddKennzeichen(BT_Kennzeichen.AnzeigeFett);
                 versorgungsluecke.AddTo(gruppe, GetWertEfiKundenangaben);
 
                 // The tuple is read as (condition, formula if true, formula if false). The gap is
@@ -218,28 +203,28 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 var person = VersichertePerson;
                 if (person != null)
                 {
-                    if (BT_AngabeIstRenteInfo.Create(person) == BT_ST_Versorgungsart.Alterversorgung)
+                    if (BT_AngabeIstRenteInfo.Create(person) == BT_ST_Versorgungsart.Alter)
                     {
                         // The heading and the first three checkboxes carry BesonderheitenKunde.
                         // MaxEndalter and the free text do not.
                         var ueberschrift = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktRentenbeginnVorGesetzlichen", "Begründung, falls das Endalter zur Absicherung der Arbeitskraft vom gesetzlichen Altersrentenbeginn abweicht.");
-                        ueberschrift.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        ueberschrift.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         ueberschrift.AddTo(gruppe);
 
                         var hoehereBeitragsaufwendungNichtMoeglich = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("HoehereBeitragsaufwand", "Höherer Beitragsaufwand nicht möglich");
-                        hoehereBeitragsaufwendungNichtMoeglich.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        hoehereBeitragsaufwendungNichtMoeglich.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         // Each checkbox starts unchecked, so an untouched box counts as no reason
                         // given.
                         hoehereBeitragsaufwendungNichtMoeglich.SetStandardWert(false);
                         hoehereBeitragsaufwendungNichtMoeglich.AddTo(gruppe, GetWertEfiKundenangaben, SetWertKundenangaben, true);
 
                         var weiterePersonenHaushaltseinkommen = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("WeiterePersonenHaushaltseinkommen", "Weitere Personen tragen zum Haushaltseinkommen bei");
-                        weiterePersonenHaushaltseinkommen.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        weiterePersonenHaushaltseinkommen.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         weiterePersonenHaushaltseinkommen.SetStandardWert(false);
                         weiterePersonenHaushaltseinkommen.AddTo(gruppe, GetWertEfiKundenangaben, SetWertKundenangaben, true);
 
                         var weiterePersonenHaushaltseinkommenNichtMoeglich = BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("WegfallZukuenftigerVerpflichtungen", "Wegfall zukünftiger finanzieller Verpflichtungen (z.B. Kinder, Finanzierung)");
-                        weiterePersonenHaushaltseinkommenNichtMoeglich.AddKennzeichen(BT_Kennzeichen.BesonderheitenKunde);
+                        weiterePersonenHaushaltseinkommenNichtMoeglich.AddKennzeichen(BT_Kennzeichen.Ueberschrift);
                         weiterePersonenHaushaltseinkommenNichtMoeglich.SetStandardWert(false);
                         weiterePersonenHaushaltseinkommenNichtMoeglich.AddTo(gruppe, GetWertEfiKundenangaben, SetWertKundenangaben, true);
 

@@ -8,16 +8,9 @@ using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Anfrage;
-using SYRIVO.Net.DM.BslimXML;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Schnittstelle.Anfrage;
-using SYRIVO.Net.DM.Schnittstelle.Antrag;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.BIPRO;
-using SYRIVO.Net.DM.Sonst;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -27,6 +20,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.LebenTOP;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -296,7 +290,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			var beitrag = produkt.Beitrag.FirstOrDefault(x => x.ArtID == BT_EnumBeitragBasis.Nettobeitrag_ZuZahlender_02);
 			if (beitrag != null)
 			{
-				if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+				if (beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
 				{
 					beitragshoehe.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1NormalEinheit("Einmalbeitrag in Höhe von",
 						BT_AllgemeineFunktionen.KonvertToString(beitrag.Betrag, 2), "EUR"));
@@ -371,7 +365,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 			string finanzierungAnzeige;
 			// The main insurance's payment mode decides the label; anything other than a single
 			// payment counts as ongoing contributions.
-			if (raldatorProdukt.GetHauptVersicherung().GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalzahlung_4)
+			if (raldatorProdukt.GetHauptVersicherung().GewuenschteZahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
 			{
 				nv = ("(Einmalzuwendung)");
 			}

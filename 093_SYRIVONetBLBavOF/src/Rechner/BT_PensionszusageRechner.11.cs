@@ -6,7 +6,6 @@ using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Derivat;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -24,6 +23,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using SYRIVO.Net.BL.BavBasis;
+using static SYRIVO.Net.BL.BasisOF.BT_BasisOF;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// Die Tarifoptimierung aus der Zusage zurückgeben.
         /// </summary>
         /// <returns>Gibt die Tarifoptimierung aus der Zusage zurück.</returns>
-        private BT_TarifOptimierung GetTarifOptimierung(bool neuAnlegen)
+        private BT_TarifOptimierung GetTarifOptimierung(bool neuAnlegen = false)
         {
             // Returns null when there is no promise, even when neuAnlegen is true.
             return GetZusage(neuAnlegen)?.GetTarifOptimierung(neuAnlegen);
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // benefit. Other payout types leave it unchanged.
             if (zusage == null || !zusage.HatBilanzBisherigeRueckdeckung()) return;
             var kap = zusage.GetBisherigeRueckdeckung<BT_AltersVersorgung>(false);
-            if (kap != null && kap.Auszahlungsweise == BT_ST_Zahlungsweise.AuszahlungEinmalig)
+            if (kap != null && kap.Auszahlungsweise == BT_ST_Zahlungsweise.Einmalig_6)
             {
                 zusage.BilanzBisherigeRueckdeckung.Ablaufleistung = kap.Betrag;
             }

@@ -14,6 +14,7 @@ using SYRIVO.Net.Global.Meldung;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -430,7 +431,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     fondsInfo = new BT_FondsInfo(bavProdukt, AktuellerBenutzer);
                 }
                 // Portfolioart
-                var efiPortfolioart = BLLebenOF.GetPortfolioartEfi(bavProdukt, fondsInfo);
+                var efiPortfolioart = BLLebenOF.GetPortfolioartEfi(bavProdukt, fondsInfo, null);
                 if (efiPortfolioart != null) efiPortfolioart.AddTo(tarifvorgabe, GetWertEfiTarifvorgabe, SetWertEfiTarifvorgabe);
                 // Investmentanlage
                 var efiInvestmentanlage = BLLebenOF.GetInvestmentanlageEfi(bavProdukt, fondsInfo, null, false);

@@ -2,9 +2,7 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.STLZ;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.TOP;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -12,8 +10,6 @@ using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle;
-using SYRIVO.Net.DM.Zendelio.StLZ;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -200,7 +196,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         .ToList()
         .ForEach(x =>
         {
-          ((BT_Nettoeinkommen)x).Zeitraum = BT_ST_Zahlungsweise.monatlich;
+          ((BT_Nettoeinkommen)x).Zeitraum = BT_ST_Zahlungsweise.Monatlich_8;
         });
 
       // The downstream tax analysis runs only on request.
@@ -233,11 +229,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
           beitrag.Erhebung = ErhebungszeitraumEinmalbeitrag;
           beitrag.Dauer = DauerEinmalbeitrag;
-          beitrag.Zahlungsweise = BT_ST_Zahlungsweise.einmalig;
+          beitrag.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
         }
 
-        produkt.Beitrag.ForEach(x=> x.Zahlungsweise = BT_ST_Zahlungsweise.einmalig);
-        produkt.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.einmalig;
+        produkt.Beitrag.ForEach(x=> x.Zahlungsweise = BT_ST_Zahlungsweise.Einmalig_6);
+        produkt.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Einmalig_6;
         produkt.Variante = versicherung.Variante= null;
         versicherung.Bezeichnung = tarif;
 

@@ -919,6 +919,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         MonatlichZahlweiseNachschuessig,
         [System.Runtime.Serialization.EnumMember(Value = "zweiwo")]
         zweiwo,
+        [System.Runtime.Serialization.EnumMember(Value = "Endfaellig")]
+        Endfaellig,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Undefiniert")]
+        Undefiniert,
+        [System.Runtime.Serialization.EnumMember(Value = "TARIF")]
+        TARIF,
+        [System.Runtime.Serialization.EnumMember(Value = "Tarifoptimierung")]
+        Tarifoptimierung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalwahlrecht")]
+        Kapitalwahlrecht,
     }
 
     /// <summary>
@@ -967,5 +978,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Direktzusage,
         [System.Runtime.Serialization.EnumMember(Value="DirektzusageMindestleistung")]
         DirektzusageMindestleistung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Endgehalt")]
+        Endgehalt,
+        [System.Runtime.Serialization.EnumMember(Value = "leistungsorientierteGehaltsumwandlung")]
+        leistungsorientierteGehaltsumwandlung,
     }
 }

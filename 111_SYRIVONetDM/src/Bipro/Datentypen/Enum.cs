@@ -137,6 +137,21 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VersicherungsnehmerTragtInvestmentrisiko,
         [System.Runtime.Serialization.EnumMember(Value = "Unverfallbarkeit")]
         Unverfallbarkeit,
+        [System.Runtime.Serialization.EnumMember(Value = "Fondsgebundene_Entgeltumwandlung")]
+        Fondsgebundene_Entgeltumwandlung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "KapDeckVersicherung")]
+        KapDeckVersicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "RaldatorUnterstuetzt")]
+        RaldatorUnterstuetzt,
+        [System.Runtime.Serialization.EnumMember(Value = "DirektversicherungPauschaleSte_182")]
+        DirektversicherungPauschaleSte_182,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionsfondsLebDirektversicherung")]
+        PensionsfondsLebDirektversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PensionskasseLebDirektversicherung")]
+        PensionskasseLebDirektversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "Durchfuehrungsweg_5")]
+        Durchfuehrungsweg_5,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -695,6 +710,21 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Entgeldumwandlung_mit_Zuschuss,
         [System.Runtime.Serialization.EnumMember(Value = "ReineArbeitnehmerfinanzierung")]
         ReineArbeitnehmerfinanzierung,
+        [System.Runtime.Serialization.EnumMember(Value = "EntgeltumwandlungArbeitgeberfinanziert")]
+        EntgeltumwandlungArbeitgeberfinanziert,
+        [System.Runtime.Serialization.EnumMember(Value = "arbeitnehmerfinanziert")]
+        arbeitnehmerfinanziert,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "AGPraemie")]
+        AGPraemie,
+        [System.Runtime.Serialization.EnumMember(Value = "Einzel")]
+        Einzel,
+        [System.Runtime.Serialization.EnumMember(Value = "LeistungsOrientiert")]
+        LeistungsOrientiert,
+        [System.Runtime.Serialization.EnumMember(Value = "Nettopraemie")]
+        Nettopraemie,
+        [System.Runtime.Serialization.EnumMember(Value = "beitragsorientierteZusage")]
+        beitragsorientierteZusage,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1338,6 +1368,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zweckfreies_Objekt,
         [System.Runtime.Serialization.EnumMember(Value = "ID_0_Selbstgenutzt")]
         ID_0_Selbstgenutzt,
+        [System.Runtime.Serialization.EnumMember(Value = "Eigentum")]
+        Eigentum,
+        [System.Runtime.Serialization.EnumMember(Value = "Mieter")]
+        Mieter,
+        [System.Runtime.Serialization.EnumMember(Value = "Mietfrei")]
+        Mietfrei,
     }
     /// <summary>
     /// ST_Gebaeudewertermittlung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -66,5 +66,18 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Rentenauskunft,
         [System.Runtime.Serialization.EnumMember(Value = "Brutto")]
         Brutto,
+        [System.Runtime.Serialization.EnumMember(Value = "PersoenlichesGespraech")]
+        PersoenlichesGespraech,
+        [System.Runtime.Serialization.EnumMember(Value = "Durchschnitt")]
+        Durchschnitt,
+        [System.Runtime.Serialization.EnumMember(Value = "Keine")]
+        Keine,
+        [System.Runtime.Serialization.EnumMember(Value = "ToolUebernimmt")]
+        ToolUebernimmt,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Automatisch")]
+        Automatisch,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zwingend")]
+        Zwingend,
     }
 }

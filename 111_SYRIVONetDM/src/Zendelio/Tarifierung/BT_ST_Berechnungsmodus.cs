@@ -54,5 +54,12 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         BasicMobile,
         [System.Runtime.Serialization.EnumMember(Value = "KeinSteuerungsfaktor")]
         KeinSteuerungsfaktor,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Ergaenzung")]
+        Ergaenzung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapital")]
+        Kapital,
+        [System.Runtime.Serialization.EnumMember(Value = "LaufendeBeitraege")]
+        LaufendeBeitraege,
     }
 }

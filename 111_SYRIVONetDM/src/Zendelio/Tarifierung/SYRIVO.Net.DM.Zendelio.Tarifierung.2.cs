@@ -843,6 +843,18 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         e30532_01_WeilWennNichtAbgeschlossenverliertKundeZulagen,
         [System.Runtime.Serialization.EnumMember(Value = "Detailinfo_ProduktlinieGewaehlt")]
         Detailinfo_ProduktlinieGewaehlt,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AnlageeinverstaendnisWesentlicheEntscheidungPrima")]
+        AnlageeinverstaendnisWesentlicheEntscheidungPrima,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Bav")]
+        Bav,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Einverstaendnis")]
+        Einverstaendnis,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zustimmung")]
+        Zustimmung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "STG_SonstigeBegründungEinerSGL")]
+        STG_SonstigeBegründungEinerSGL,
     }
     
     /// <summary>
