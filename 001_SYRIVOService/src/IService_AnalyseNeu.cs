@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 
 using SYRIVO.Net.Service.Leben;
-using SYRIVO.Net.Service.S_Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 
 
@@ -16,7 +15,7 @@ namespace SYRIVO.Service
 	/// </summary>
 	[ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_Ana))]
-    public interface IService_AnalyseNeu : IS<shitBL, calcErfassungsfeldInfos_Return_Ana>
+    public interface IService_AnalyseNeu : ICalculationService<shitBL, calcErfassungsfeldInfos_Return_Ana>
 	{
         [OperationContract]
         Response<Dictionary<string, List<calcReturn>>> load(CallPara cp, List<BT_ErfassungsfeldInfo> dt, byte[] Bipro, object[] addData);

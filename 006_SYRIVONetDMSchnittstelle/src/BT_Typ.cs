@@ -322,5 +322,9 @@ namespace SYRIVO.Net.DM.Schnittstelle
         Zeitraum = 270,
         Zuzahlung = 271,
         nummer = 272,
+        // Appended for the analysis service (001, DATEV tab): fixed text, fixed value with label, condition group.
+        FestText = 273,
+        FesterWert = 274,
+        Bedingung = 275,
     }
 }

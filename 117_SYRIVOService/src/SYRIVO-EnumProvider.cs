@@ -50,7 +50,11 @@ namespace SYRIVO.Service
         serializer,
         BLexception,
         BL_Error,
-        BL
+        BL,
+        Server,
+        VorsorgeinfoBAV,
+        Druck,
+        Leben_Helper,
     } 
 
     /// <summary>
