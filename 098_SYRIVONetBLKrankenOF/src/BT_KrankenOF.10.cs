@@ -11,19 +11,16 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using CalneDexOrderCheck;
 using System.IO;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner;
-using SYRIVO.Helper.Common.Extensions;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass;
@@ -32,7 +29,6 @@ using SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.AntragKranken;
-using SYRIVO.Net.BL.LebenOF.Rechner.Risikoleben;
 using BT_Net_BL_LebenOF_Rechner_Risikoleben = SYRIVO.Net.BL.LebenOF.Rechner.Risikoleben;
 
 namespace SYRIVO.Net.BL.KrankenOF

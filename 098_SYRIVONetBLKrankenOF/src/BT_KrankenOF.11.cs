@@ -1,7 +1,5 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.GeneratorPartner;
-using SYRIVO.Net.BL.Globals;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.Kranken;
@@ -17,7 +15,6 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Schnittstelle.DAO;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Enumerationen;
 using SYRIVO.Net.Global;
 
 namespace SYRIVO.Net.BL.KrankenOF

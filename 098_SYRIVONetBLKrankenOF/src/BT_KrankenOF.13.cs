@@ -7,7 +7,6 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Fehler;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Kranken;

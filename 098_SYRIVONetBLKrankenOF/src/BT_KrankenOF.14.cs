@@ -2,45 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Helper.Common.Markierung;
-using SYRIVO.Helper.Common.Validierung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasis.Anbindung;
-using SYRIVO.Net.BL.KrankenBasis.Beratungsprotokoll;
-using SYRIVO.Net.BL.KrankenBasis.Fragebogen;
-using SYRIVO.Net.BL.KrankenBasis.Helfer.Interfaces;
-using SYRIVO.Net.BL.KrankenBasis.Kommunikation;
-using SYRIVO.Net.BL.KrankenBasis.Ladevorgang;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenBasis.Qualifikation;
-using SYRIVO.Net.BL.KrankenBasis.ViaHelpers;
-using SYRIVO.Net.BL.KrankenOF.TeilmodulQualifikation;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.Bestand;
-using SYRIVO.Net.DM.Bipro.Common;
-using SYRIVO.Net.DM.Bipro.Fragebogen;
-using SYRIVO.Net.DM.Bipro.Fragebogen.Ladevorgang;
-using SYRIVO.Net.DM.Bipro.Fragebogen.TeilmodulQualifikation;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Analyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Kranken;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Bestandsaktionen;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Zendelio.Kranken.Bestandsaktion;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Vertrag;
-using SYRIVO.Net.DM.Zendelio.Vertrag.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Konstanten;
-using SYRIVO.Net.Global.Objektverwaltung;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

@@ -8,9 +8,7 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Management;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.KrankenOF

@@ -1,4 +1,3 @@
-using Helper;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -15,7 +14,7 @@ namespace SYRIVO.Net.BL.KrankenOF
     /// sales product. The checkbox name in eintrag selects the case; names not listed fall through
     /// the switch and change nothing.
     /// </summary>
-    public class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
     {
         // --------------------------------------------------------------------------------------
         // "Set-Methoden"

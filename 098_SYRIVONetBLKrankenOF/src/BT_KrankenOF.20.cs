@@ -14,22 +14,16 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Technik;
-using SYRIVO.Net.DM.Kranken;
-using SYRIVO.Net.DM.KrVariable;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Unfall;
-using SYRIVO.Net.DM.Produkte;
 using SYRIVO.Net.DM.Schnittstelle;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 
-using Common;
-using Common.Helper;
 
 #endregion using
 
@@ -37,7 +31,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 {
 	#region Klassendefinition
 
-    public class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
 	{
         private void SetzeDokAnfFuerAllePersonen(BT_Enumerationen.SeitenID seitenId, bool drucken)
         {

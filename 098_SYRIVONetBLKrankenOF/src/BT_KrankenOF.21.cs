@@ -2,20 +2,12 @@ using System;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.DM.ExterneSystemeZugangskontrolle;
-using SYRIVO.Net.DM.Zendelio.Sonstiges;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Partner.Gvs;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Bipro.Einzelabfragen;
-using SYRIVO.Net.DM.Zendelio.Partner.Kranken;
-using SYRIVO.Net.BL.Basis.Erfassungssteuerung;
-using SYRIVO.Net.DM.Bipro.SchnittstelleISO;
-using SYRIVO.Net.DM.Bipro.SchnittstelleISO.Physisch;
 using SYRIVO.Net.BL.BasisOF;
 
 

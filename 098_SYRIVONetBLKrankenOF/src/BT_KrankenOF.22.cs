@@ -2,8 +2,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Vermittlung;
-using SYRIVO.Net.BL.AntragBasis;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
@@ -13,29 +11,19 @@ using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.DM.Vermittlung.Antrag;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Produkt;
-using SYRIVO.Net.DM.Bipro.Produkt.Vertrag;
-using BT_TypeLogging;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.AnalyseOF.Gesundheit;
 using BT_TypeBeratung = SYRIVO.Net.DM.Schnittstelle.BT_TypeBeratung;
 using SYRIVO.Helper.Common;
 using BT_SteuerungBasis = SYRIVO.Net.BL.Basis.BT_SteuerungBasis;
 using SYRIVO.Net.DM.Schnittstelle;
 using BT_TypeCheck = SYRIVO.Net.DM.Schnittstelle.BT_TypeCheck;
 using Antrag = SYRIVO.Net.DM.Vermittlung.Antrag;
-using SYRIVO.Net.DM.Exceptions;
 using SYRIVO.Net.BL.AntragKrankenOF;
-using SYRIVO.Net.BL.Generisch;
 using KrankenGlobal = SYRIVO.Net.Global.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasisOF;
-using SYRIVO.Net.BL.KrankenOF.Eingabe;
-using SYRIVO.Net.Global.Applikation;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

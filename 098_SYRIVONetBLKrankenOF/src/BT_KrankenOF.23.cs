@@ -4,31 +4,16 @@ using SYRIVO.Net.BL.AnalyseOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BestandsaktionOF;
-using SYRIVO.Net.BL.Beratungsanalyse;
-using SYRIVO.Net.BL.Demonstratorenlogik.Leben.Schnittstelle;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Schnittstelle;
-using SYRIVO.Net.DM.Bipro.Beratung;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global.Provisions.Attribut;
-using SYRIVO.Net.DM.Helper.EntityFramework;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.BT_Allgemeines.Reihenfolge;
-using SYRIVO.Net.DM.Steuerung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Interface;
-using SYRIVO.Net.Global.OrderCheckWrapper;
-using SYRIVO.Net.Global.Provisions;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.BestandsaktionsLeben;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.DM.NvgSteuerung;
-using SYRIVO.Net.BL.AnalyseOF.Mobil;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

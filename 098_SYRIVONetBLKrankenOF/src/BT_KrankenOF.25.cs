@@ -10,23 +10,16 @@ using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sparte;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.KrankenOF.Analysevollzusatz;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle;
-using SYRIVO.Net.DM.Bipro.Tarifkalkulation;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz;
-using SYRIVO.Net.BL.Kranken.Analysevollzusatz;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.KrankenOF.Translation;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.BL.Windows;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Status;
 
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -12,12 +11,9 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Kunde;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Datentypen;
-using SYRIVO.Net.DM.Bipro.Schadenverwaltung;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
@@ -27,13 +23,9 @@ using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenBasis.Rechner;
-using SYRIVO.Net.BL.KrankenBasis.VertragsausgabeSteuerung;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.BL.KrankenOF.Rechner;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz;
-using SYRIVO.Net.BL.KrankenOF.VertragsausgabeSteuerung;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Medizin;
 
 
 namespace SYRIVO.Net.BL.KrankenOF

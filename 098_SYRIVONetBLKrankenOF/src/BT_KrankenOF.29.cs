@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             .AnzahlBeruecksichtigungsfaehigerKinder;
           if (anzahlBeruecksichtigungsfaehigeKinder > 0)
           {
-            efiZuordnungKind.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_BeihilfeTarife.BT_EnumPersonArt.RechnerHauptkunde.ToString(), "1.VP"));
+            efiZuordnungKind.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_BeihilfeTarife.BT_EnumPersonArt.Kunde.ToString(), "1.VP"));
           }
         }
 
@@ -298,7 +298,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             .AnzahlBeruecksichtigungsfaehigerKinder;
           if (anzahlBeruecksichtigungsfaehigeKinder > 0)
           {
-            efiZuordnungKind.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_BeihilfeTarife.BT_EnumPersonArt.RechnerAntragsteller.ToString(), "2.VP"));
+            efiZuordnungKind.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_BeihilfeTarife.BT_EnumPersonArt.Partner.ToString(), "2.VP"));
           }
         }
 

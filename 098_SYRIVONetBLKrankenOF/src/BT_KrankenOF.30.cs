@@ -9,26 +9,13 @@ using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Properties;
-using SYRIVO.Net.BL.Leben.Auswahllisten;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Produkt;
-using SYRIVO.Net.DM.Dokument;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Interview;
-using SYRIVO.Net.DM.Projekte;
-using SYRIVO.Net.DM.Projekte.Anal;
-using SYRIVO.Net.DM.Projekte.Leben;
-using SYRIVO.Net.DM.Projekte.Kranken;
-using SYRIVO.Net.DM.Projekte.ProjektObj;
-using SYRIVO.Net.DM.Projekte.Kranken.Antrag;
-using SYRIVO.Net.DM.Projekte.Kranken.Angebot;
-using SYRIVO.Net.DM.Projekte.Projektverwaltung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Vertrieb;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

@@ -5,19 +5,13 @@ using System.Data;
 
 using SYRIVO.Helper;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.Rechner;
-using SYRIVO.Net.BL.KrankenBasis.Rechner;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
-using SYRIVO.Net.BL.KrankenOF.Rechner.VollKV;
-using SYRIVO.Net.BL.KrankenOF.Rechner.BasisKV;
 
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Kranken.HilfsKlassen;
-using SYRIVO.Net.DM.Zendelio.Analyse;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -25,17 +19,14 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Rechner;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Abstraction;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.DM.Basis;
 
-using CalneDex.Steuerung.Funktionen.Bdt;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis.Properties;

@@ -6,37 +6,21 @@ namespace SYRIVO.Net.BL.KrankenOF
     using System.Resources;
     using System.Xml.Serialization;
 
-    using SYRIVO.Helper.Common.Extensions;
     using SYRIVO.Net.BL.AnalyseOF;
     using SYRIVO.Net.BL.AntragKrankenOF;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.BasisOF;
-    using SYRIVO.Net.BL.Benutzerverwaltung.BTpow;
-    using SYRIVO.Net.BL.Benutzerverwaltung.Kunden;
-    using SYRIVO.Net.BL.Benutzerverwaltung.Sachbearbeiter;
-    using SYRIVO.Net.BL.Benutzerverwaltung.Vermittler;
-    using SYRIVO.Net.BL.BestandsaktionOF.Kranken;
     using SYRIVO.Net.BL.Druckausgabesteuerung;
     using SYRIVO.Net.BL.Kranken;
     using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
     using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-    using SYRIVO.Net.BL.KrankenBasis.Subsysteme.Tarifierung;
-    using SYRIVO.Net.BL.SteuerRechnerSammlung;
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Stammdaten;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Global;
-    using SYRIVO.Net.Global.AppSetting.Parameter.Benutzerverwaltung;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.Global.Report;
 
-    using CalneDexOrderCheck.Externe_Anbieter;
-    using CalneDexOrderCheck.Output;
-    using CalneDexOrderCheck.Output.Ergebnis;
-    using CalneDexOrderCheck.Output.Ergebnis.Produkte;
-    using CalneDexOrderCheck.Output.Steuerung;
 
     /// <summary>
     /// Spezielle Businesslogik zur Steuerung der OF fuer Kranken-Antraege.

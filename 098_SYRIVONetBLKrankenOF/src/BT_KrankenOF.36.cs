@@ -2,23 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Net.BL.Antragsassistenten.Kranken;
-using SYRIVO.Net.BL.Antragsassistenten.Komponenten;
-using SYRIVO.Net.BL.Antragsassistenten.KvWechsel;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Gesetz;
-using SYRIVO.Net.BL.Kranken.Versorgungsverband;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
 using SYRIVO.Net.BL.AntragKrankenOF;
-using SYRIVO.Net.BL.Antragsabschluss;
-using SYRIVO.Net.BL.Kranken.Antrag;
-using SYRIVO.Net.BL.Kranken.Zielgruppe;
-using SYRIVO.Net.BL.KrankenBasis.Bestandsaktion.Problemobjekte;
 
 
 
@@ -27,11 +18,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Vorgang;
-using SYRIVO.Net.DM.Kranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.NvTemplate;
-using SYRIVO.Net.DM.Objektkatalog.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 

@@ -4,7 +4,7 @@ namespace SYRIVO.Net.BL.KrankenOF
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Kranken;
     using SYRIVO.Net.DM.Bipro.Kranken;
-    using SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
+    using static SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Zendelio.Kranken;
     using SYRIVO.Net.DM.Schnittstelle;

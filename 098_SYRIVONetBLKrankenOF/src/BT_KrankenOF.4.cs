@@ -9,8 +9,6 @@ namespace SYRIVO.Net.BL.KrankenOF
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Kranken;
     using SYRIVO.Net.BL.KrankenBasis;
-    using SYRIVO.Net.BL.Nvg.Kranken;
-    using SYRIVO.Net.BL.Nvg.Tarifierung;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;
@@ -18,8 +16,6 @@ namespace SYRIVO.Net.BL.KrankenOF
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Kranken;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-    using SYRIVO.Net.DM.Schnittstelle.Ausgabe.Chart;
-    using SYRIVO.Net.DM.Svk;
     using SYRIVO.Net.Global.Meldung;
 
     public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck

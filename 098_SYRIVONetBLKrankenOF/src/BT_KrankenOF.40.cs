@@ -11,8 +11,6 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.Kranken.Drucksteuerung;
-using SYRIVO.Net.BL.Kranken.DrucksteuerungOF;
 using SYRIVO.Net.BL.BasisOF;
 using Bipro = SYRIVO.Net.DM.Bipro;
 

@@ -3,37 +3,24 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 
-using SYRIVO.Net.BL.Antrag.Management;
-using SYRIVO.Net.BL.Antrag.Pruefung;
-using SYRIVO.Net.BL.Antrag.Validierung;
 using SYRIVO.Net.BL.AntragKranken;
-using SYRIVO.Net.BL.AntragKranken.Druck;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.BL.AntragOF.PostAnlagenErzeugung;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.Konstanten;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Excel;
-using SYRIVO.Net.DM.FileBase;
-using SYRIVO.Net.DM.LOGGING;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.SystemInformation;
 
-using BT_GlobalHilfe;
-using BTKrankenPDF;
 
-using CalneDexPdfGenerator;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

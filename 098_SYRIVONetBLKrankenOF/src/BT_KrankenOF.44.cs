@@ -2,12 +2,10 @@ using System;
 using SYRIVO.Net.BL;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.BasisOF.Sicht;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Net.BL.Oberflaeche;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Kranken;
@@ -15,19 +13,8 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.DM.Bipro.Hilfsmittel;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Basis.Produktsicht;
-using SYRIVO.Net.BL.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.BL.BasisOF.Fabriken;
-using SYRIVO.Net.DM.Zendelio.GBV.Standard;
-using SYRIVO.Net.DM.Zendelio.GBV.Forderungen;
-using SYRIVO.Net.BL.Kranken.Aktive;
-using SYRIVO.Net.BL.BTBestandsaktionenKrankenDPV;
-using SYRIVO.Net.Kranken.OF.Preisliste;
-using SYRIVO.Net.BL.Basis.Generator;
-using SYRIVO.Net.DM.Zendelio.Tarifierung.Pollvertrag;
 
 
 namespace SYRIVO.Net.BL.KrankenOF

@@ -9,11 +9,9 @@ namespace SYRIVO.Net.BL.KrankenOF
     using SYRIVO.Net.BL.KrankenBasis;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;
-    using SYRIVO.Net.DM.Bipro.Fabrik;
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
-    using SYRIVO.Net.DM.Kontext;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
     /// <summary>

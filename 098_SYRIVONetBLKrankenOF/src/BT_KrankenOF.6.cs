@@ -12,7 +12,6 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.Global.Exception;
 using SYRIVO.Net.Global.Meldung;
 
 namespace SYRIVO.Net.BL.KrankenOF

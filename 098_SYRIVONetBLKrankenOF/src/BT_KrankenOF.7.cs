@@ -11,9 +11,7 @@ using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBestandsaktion;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Sonstige;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Adresse;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
@@ -22,11 +20,8 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using System.Reflection;
-using SYRIVO.Net.Global.Rechnerkonstanten;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Bipro.Person;
-using SYRIVO.Net.DM.Bipro.Personen;
 using SYRIVO.Net.BL.SteuerRechner;
 
 namespace SYRIVO.Net.BL.KrankenOF

@@ -14,29 +14,20 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kuendigung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.DM.Schluessel;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.BL.Kranken.DYM;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Steuer;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.BL.AntragKrankenOF;
-using SYRIVO.Net.DM.Global;
-using SYRIVO.Net.DM.Schnittstelle.Partner;
-using SYRIVO.Helper.Extensions;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBestandsaktion;
-using SYRIVO.Net.BL.KrankenBestandsaktion.Schnittstelle;
-using CalneDexOrderCheck;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

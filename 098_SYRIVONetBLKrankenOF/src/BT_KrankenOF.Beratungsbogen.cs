@@ -2,17 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SYRIVO.Helper.Common.Extensions;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.DM.Zendelio.Bestand;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Version;

@@ -16,7 +16,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Kranken.Modelle;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.Global;

@@ -15,7 +15,6 @@ using SYRIVO.Net.BL.KrankenBasis.Properties;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Paket;
 
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;

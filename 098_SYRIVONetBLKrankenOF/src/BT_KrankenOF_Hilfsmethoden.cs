@@ -1,12 +1,7 @@
 using System;
 using System.Linq;
-using SYRIVO.Helper.Common.InitialisierungsValue;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Antrag;
-using SYRIVO.Net.DM.Zendelio.Kranken.Antrag;
-using SYRIVO.Net.DM.Zendelio.Kranken.Tarif.Leistungsberechnung;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.BasisOF;

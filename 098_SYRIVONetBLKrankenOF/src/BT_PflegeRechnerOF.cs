@@ -5,10 +5,7 @@ using System.Text.RegularExpressions;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Meldungen;
-using SYRIVO.Net.BL.BasisOF.Rechner;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -18,7 +15,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Oertliches.Ort;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;

@@ -1,7 +1,5 @@
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.ProgSettings;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.DM.Bipro.Inhalt.Schnittstelle.Bestaende;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.KrankenOF

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.BL.Lang.MDE;
-using SYRIVO.Model.Daten.Iso;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.DM.Zendelio.Partner;
@@ -18,15 +15,6 @@ using SYRIVO.Net.BL.BasisOF;
 
 namespace SYRIVO.Net.BL.KrankenOF {
     public partial class BT_KrankenOF : SYRIVO.Net.BL.Kranken.BT_Kranken, SYRIVO.Net.BL.Basis.IBT_Oberflaechensteuerung, SYRIVO.Net.BL.Basis.IBT_Druck {
-        #region Überschriebene Methoden
-
-        public override int AnzahlKinder {
-            get {
-                return base.AnzahlKinder;
-            }
-        }
-        #endregion
-
         #region Helferfunktionen
 
         public static void SetBeruecksichtigungsfaehigeKinder(BT_Person _person, int? _anzahl) {

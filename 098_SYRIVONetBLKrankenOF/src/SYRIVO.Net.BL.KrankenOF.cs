@@ -5,7 +5,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
-using btOrderCheck.SharedLibrary;
 
 #endregion
 

@@ -21,6 +21,17 @@ namespace SYRIVO.Net.BL.Kranken.Plausibilitäten
     public static class BT_BeihilfeTarife
     {
         /// <summary>
+        /// Whose child a person is in the aid calculator's "ZuordnungKind" choice (customer = 1st
+        /// insured person, partner = 2nd), and which person an aid field group belongs to.
+        /// </summary>
+        public enum BT_EnumPersonArt
+        {
+            Kunde,
+            Partner,
+            Kind
+        }
+
+        /// <summary>
         /// Aid rate of a person in percent, or null when the person gets no aid: the entitled
         /// person 50 % (70 % with at least two further persons to be considered), in Hesse 50 %
         /// plus 5 % for each further person up to 70 %; a spouse or partner 70 % when the income is

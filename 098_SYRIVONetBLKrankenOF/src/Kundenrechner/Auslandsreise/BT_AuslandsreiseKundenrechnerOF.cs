@@ -1,4 +1,3 @@
-using SYRIVO.Net.BL.AntragOF.Entities;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
@@ -7,7 +6,6 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Intern;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kranken;

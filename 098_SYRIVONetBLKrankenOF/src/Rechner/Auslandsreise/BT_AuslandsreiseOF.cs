@@ -9,7 +9,6 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
     using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
     using SYRIVO.Net.BL.KrankenBasis;
     using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-    using SYRIVO.Net.BL.KrankenOF.Rechner.Allgemein;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;

@@ -1,31 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Auswertungen.Kranken;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.KBSFunktionsbibliothek_dll;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis.Properties;
-using SYRIVO.Net.BL.Schnittstelle;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Kv;
-using SYRIVO.Net.DM.Kv.EingangsverarbeitungAbstImpl;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.EfDelegates;
-using SYRIVO.Net.DM.Schnittstelle.EfExpressions;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Kv.EingangsverarbeitungAbstImpl.Decorators;
 
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
@@ -81,14 +73,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     {
                         if (kunde.ZusaetzlichePartnerdaten.OfType <BT_Partnerdaten>().FirstOrDefault().AnzahlBeruecksichtigungsfaehigerKinder > 0)
                         {
-                            efzkind.AuswahlListe.Add(new BT_AuswahlEintrag<String>(BT_BeihilfeTarife.BT_EnumPersonArt.PersonB.ToString(), "1.VP"));
+                            efzkind.AuswahlListe.Add(new BT_AuswahlEintrag<String>(BT_BeihilfeTarife.BT_EnumPersonArt.Kunde.ToString(), "1.VP"));
                         }
                     }
                     if (partner.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().Count() > 0)
                     {
                         if (partner.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().AnzahlBeruecksichtigungsfaehigerKinder > 0)
                         {
-                            efzkind.AuswahlListe.Add(new BT_AuswahlEintrag<String>(BT_BeihilfeTarife.BT_EnumPersonArt.PersonC.ToString(), "2.VP"));
+                            efzkind.AuswahlListe.Add(new BT_AuswahlEintrag<String>(BT_BeihilfeTarife.BT_EnumPersonArt.Partner.ToString(), "2.VP"));
                         }
                     }
                     efzkind.AddTo(parent, person, GetWertPersonObj, SetWertPersonObj, false);

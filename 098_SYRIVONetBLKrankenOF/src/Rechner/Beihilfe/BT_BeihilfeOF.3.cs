@@ -2,41 +2,25 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.BL.AntragOF.Schnittstelle;
-using SYRIVO.Net.BL.Basis.CallbackDelegates;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.ISchnittstelle;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenBasis.Preisberechnung;
-using SYRIVO.Net.DM.Biological;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Item;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using DM.Log;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.BL.KrankenBasis.Sicherheit;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Zendelio.Services;
 using SYRIVO.Net.DM.Zendelio;
-using SYRIVO.Net.BL.Basis.API;
 using SYRIVO.Net.BL.AnalyseOF;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Zendelio.Impl.Risiko;
-using SYRIVO.Net.BL.DruckausgabeSteuerung;
-using SYRIVO.Net.DM.ExterneSchnittstelle;
 using SYRIVO.Net.BL.Basis;
 
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Plausibilitäten;
-using SYRIVO.Net.BL.Basis.Factorys;
-using SYRIVO.Net.BL.BasisZustand;
-using SYRIVO.Net.DM.MergerBestandsaktionen.KrankenBestandsaktion;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 {
@@ -467,7 +451,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
                 // Reassigns the child to the customer or the partner depending on the selected
                 // person type. If the chosen person does not exist, nothing changes.
-                if (BT_DMSchnittstelleErweiterungen.WertText(_erfassungInfo) == BT_BeihilfeTarife.BT_EnumPersonArt.Antragsteller.ToString() && this.getKunde() != null)
+                if (BT_DMSchnittstelleErweiterungen.WertText(_erfassungInfo) == BT_BeihilfeTarife.BT_EnumPersonArt.Kunde.ToString() && this.getKunde() != null)
                 {
                     if (bezKind != null)
                     {

@@ -12,13 +12,10 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Bipro.Antrag;
-using SYRIVO.Net.DM.Bipro.Interview;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Meldung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
@@ -578,7 +575,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
                     if (this.KrankenProdukt(this.getKunde()) != null)
                     {
-                        AddEfisBeihilfeversicherung(kundeGruppe, getKunde(), BT_BeihilfeTarife.BT_EnumPersonArt.Hauptperson);
+                        AddEfisBeihilfeversicherung(kundeGruppe, getKunde(), BT_BeihilfeTarife.BT_EnumPersonArt.Kunde);
 
 
                         // The customer group sits under the tariff group only when the customer

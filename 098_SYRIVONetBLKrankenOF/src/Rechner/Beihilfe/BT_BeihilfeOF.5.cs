@@ -6,7 +6,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Konstanten;
 using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
@@ -18,7 +17,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.BasisOF.Bipro;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
 using BT_KrankenBasisResources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
 

@@ -4,12 +4,9 @@ using System.Linq;
 using System.Collections.Generic;
 
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Config;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Plausi;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sicherheit;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;

@@ -1,7 +1,7 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.KrankenOF.Tabs.Einstellungen;
-using SYRIVO.Net.BL.Kranken.Plausibilitäten.BT_BeihilfeTarife;
+using static SYRIVO.Net.BL.Kranken.Plausibilitäten.BT_BeihilfeTarife;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;

@@ -10,7 +10,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;

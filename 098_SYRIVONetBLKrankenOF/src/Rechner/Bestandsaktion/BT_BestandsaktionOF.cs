@@ -32,6 +32,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 #endregion Using_Directives
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion

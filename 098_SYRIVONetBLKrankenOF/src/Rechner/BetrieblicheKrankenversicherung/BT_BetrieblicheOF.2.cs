@@ -17,8 +17,6 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Zendelio;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
-    using SYRIVO.Net.DM.Bipro.AuftragProduktgruppe;
-    using SYRIVO.Net.DM.Zendelio.Schadenmeldung;
     using SYRIVO.Net.DM.Zendelio.Partner;
 
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Helper.Common.Logging.Extention;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.BL.Basis;
@@ -12,9 +11,6 @@ using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenBasis.Validatoren;
-using SYRIVO.Net.BL.KrankenBasis.Validatoren.BKV;
-using SYRIVO.Net.BL.KrankenBestandsaktion.Bestuecker;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.IO.Csv.Objecter.Bestücker;
 using SYRIVO.Net.Global.Meldung;

@@ -2,13 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.Druckausgabesteuerung.OF;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
-using SYRIVO.Net.BL.KrankenOF.BetrieblicheKv.GUI;
-using SYRIVO.Net.BL.KrankenOF.BetrieblicheKv.Microcode;
-using SYRIVO.Net.BL.KrankenOF.BetrieblicheKv.OF;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.Datentypen.Steuerzeichen;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
@@ -16,6 +11,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
 {

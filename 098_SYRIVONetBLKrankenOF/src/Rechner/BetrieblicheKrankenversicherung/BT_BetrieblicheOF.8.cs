@@ -7,22 +7,17 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Typen;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Daten;
-using SYRIVO.Net.BL.KrankenBasis.Steuerung;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
-using SYRIVO.Net.BL.Schnittstelle;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.Global.ExceptionHandling;
 using SYRIVO.Net.Global.Logging;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung

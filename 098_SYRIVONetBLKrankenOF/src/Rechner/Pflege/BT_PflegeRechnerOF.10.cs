@@ -4,27 +4,21 @@ using System.Linq;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Enum;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Global.Datentypen;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Global.Exceptions;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.DM.Allgemein;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using static SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
-using SYRIVO.Net.BL.Basis.BipSchnittstelle;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.BL.KrankenOF.Properties;
 
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege

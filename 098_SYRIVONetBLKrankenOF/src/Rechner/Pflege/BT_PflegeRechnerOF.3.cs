@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.Benutzerverwaltung.Service;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.DM.Bipro.Allgemein;

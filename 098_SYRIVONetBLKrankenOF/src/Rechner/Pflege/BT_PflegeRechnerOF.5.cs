@@ -4,25 +4,11 @@ using SYRIVO.Helper.Common;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.Kranken.Drucken;
-using SYRIVO.Net.BL.Kranken.Rechner;
-using SYRIVO.Net.BL.Kranken.Rechner.Selektion;
-using SYRIVO.Net.BL.Kranken.TarifWechselbestand;
-using SYRIVO.Net.BL.KrankenAntrag.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasis.Druck;
-using SYRIVO.Net.BL.TarifwechselOF;
-using SYRIVO.Net.BL.Vermittler;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Daten.Kv;
-using SYRIVO.Net.DM.Schnittstelle.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.Global.Consultation;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.BasisOF.Beratung;
-using SYRIVO.Net.Global.Parameter;
-using CalneDexOrderCheck;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 {

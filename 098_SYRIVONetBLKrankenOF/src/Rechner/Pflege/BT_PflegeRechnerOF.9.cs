@@ -4,23 +4,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
     using System.Collections.Generic;
     using System.Linq;
     using SYRIVO.Net.BL.BasisOF;
-    using SYRIVO.Net.BL.Kranken.Rechner;
-    using SYRIVO.Net.BL.Kranken.Rechner.Vorschlaege;
-    using SYRIVO.Net.BL.KrankenBasis.Bestandsaktion;
     using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-    using SYRIVO.Net.BL.KrankenEntities;
-    using SYRIVO.Net.BL.KrankenOF.Bedarf;
-    using SYRIVO.Net.BL.Zugriff;
-    using SYRIVO.Net.DM.Allg.Produkt.Angebot;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Allgemein;
-    using SYRIVO.Net.DM.Zendelio.Kranken.Belege;
     using SYRIVO.Net.DM.Schnittstelle;
-    using SYRIVO.Net.DM.Schnittstelle.AuswahlEinheit;
     using SYRIVO.Net.Global.Meldung;
     using SYRIVO.Net.BL.KrankenBasis;
 

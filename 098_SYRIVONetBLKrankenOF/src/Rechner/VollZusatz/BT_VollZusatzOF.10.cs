@@ -6,13 +6,9 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.VollZusatz;
-using SYRIVO.Net.DM.Bestand;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.BT_Global;
-using SYRIVO.Net.DM.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 
 #endregion

@@ -9,9 +9,7 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuerung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Essen;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 {
@@ -20,7 +18,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    /// <summary>
    /// Der Berechner für den Antrag Kranken Vollzusatz
    /// </summary>
-   public class BT_VollZusatzOF : BT_KrankenOF
+   public partial class BT_VollZusatzOF : BT_KrankenOF
    {
       #region Dynamische Erfassungsfelder
 

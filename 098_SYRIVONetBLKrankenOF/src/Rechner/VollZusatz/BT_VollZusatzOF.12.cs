@@ -12,10 +12,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
     using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
     using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
     using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-    using SYRIVO.Net.BL.KrankenBestandsaktion.Rechner;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Analyse;
-    using SYRIVO.Net.DM.Bipro.Beratungsvorlagen;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Partner;
@@ -29,7 +27,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
     using SYRIVO.Net.Global.Version;
 
-    public class BT_VollZusatzOF : BT_KrankenOF
+    public partial class BT_VollZusatzOF : BT_KrankenOF
     {
         internal protected override void AddRabattstufeEfis(BT_ErfassungsfeldInfo gruppe, BT_KrankenProdukt produkt, List<BT_ErfassungsfeldInfo> voreinstellungen = null, bool istBeihilfe = false, bool istVollZusatzKompakt = false)
         {

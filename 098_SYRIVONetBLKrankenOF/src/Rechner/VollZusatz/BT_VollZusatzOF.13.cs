@@ -6,7 +6,6 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.KrankenOF.Properties;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.KrankenBasis;
 

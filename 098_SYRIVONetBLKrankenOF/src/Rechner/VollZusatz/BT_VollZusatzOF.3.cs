@@ -1,13 +1,9 @@
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz {
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Kranken;
-    using SYRIVO.Net.BL.Kranken.Rechner;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Sparte;
-    using SYRIVO.Net.DM.Global.Datentypen;
-    using SYRIVO.Net.DM.Schnittstelle.Model.Entities.Daten;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
     using System.Collections.Generic;

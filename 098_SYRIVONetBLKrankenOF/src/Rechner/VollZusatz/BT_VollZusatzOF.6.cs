@@ -9,7 +9,6 @@ using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.HostTransClient;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Zendelio.Kranken;

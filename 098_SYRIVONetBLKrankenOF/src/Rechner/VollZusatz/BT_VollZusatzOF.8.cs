@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Helper.Common.exceptions;
-using SYRIVO.Helper.Common.lib;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasis.Struktur;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;

@@ -14,7 +14,6 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 		#region Protected Felder
 
 	    protected BT_ErfassungsfeldInfo m_voreinstellungen;
-	    protected BT_VollZusatzOF m_voreinstellungBL;
 
 	    #endregion
 

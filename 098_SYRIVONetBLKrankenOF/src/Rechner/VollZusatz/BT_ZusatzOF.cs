@@ -4,18 +4,7 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Zendelio.VVG;
-using SYRIVO.Net.DM.PAL.Handelsgesellschaft;
-using SYRIVO.Net.DM.PAL.Personal;
-using SYRIVO.Net.DM.PAL.Kommunikation;
-using SYRIVO.Net.DM.PAL.Marketing;
-using SYRIVO.Net.DM.PAL.Organisation;
-using SYRIVO.Net.DM.PAL.Partner;
-using SYRIVO.Net.DM.PAL.Service;
-using SYRIVO.Net.DM.PAL.Versicherung;
-using SYRIVO.Net.Global.Einstellungen;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.Global.Versicherung;
 using SYRIVO.Net.Global.Version;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz

@@ -1,13 +1,10 @@
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.Pflege;
 using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Wosys;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Antrag.Kv;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 

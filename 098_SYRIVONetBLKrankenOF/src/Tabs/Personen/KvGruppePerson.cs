@@ -7,8 +7,6 @@ using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Einkommensdaten;
-using SYRIVO.Net.DM.Empfaenger;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
@@ -19,8 +17,6 @@ using SYRIVO.Helper.Common;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Security.Extensions;
-using SYRIVO.Net.Global.Security.Loggen.API;
 using SYRIVO.Net.Global.Version;
 
 using SYRIVO.Net.BL.Basis;
@@ -28,13 +24,9 @@ using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.BestandsAktionen;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasis.Algorithmen.Steuerdaten;
 using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
-using SYRIVO.Net.BL.KrankenBasis.Evaluierung;
-using SYRIVO.Net.BL.KrankenBasis.Krankenprodukte;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 

@@ -4,7 +4,6 @@ using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Helper.Common;
 

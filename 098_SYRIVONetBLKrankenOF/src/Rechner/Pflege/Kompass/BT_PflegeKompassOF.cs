@@ -8,7 +8,6 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.DM.Schnittstelle.Druck;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Einstellungen;
@@ -16,11 +15,8 @@ using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.BL.KrankenOF.Tabs.Einstellungen;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.BL.Tarifierung.Ausgabezeilen;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.BL.BasisOF.Infos;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Tarifierung.Ausgabespalten;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Basis;
@@ -34,12 +30,7 @@ using System.Diagnostics.CodeAnalysis;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.DM.Bipro.Bausteine;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.pflegeOSP;
-using SYRIVO.Net.BL.Lexikon;
-using SYRIVO.Net.Global.Schnittstelle;
-using SYRIVO.Net.Global.Schnittstelle.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Base;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 {

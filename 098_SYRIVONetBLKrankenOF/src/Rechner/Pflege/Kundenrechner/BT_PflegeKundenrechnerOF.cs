@@ -7,7 +7,6 @@ using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Plausibilisierung;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis.Properties;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.KrankenOF.Rechner.KompaktRechner.Bildschirm;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
@@ -13,10 +12,7 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Produktschnittstelle;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.XML;
-using SYRIVO.Net.Global.Produktschnittstelle.Ergebnisobjekte;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
 {

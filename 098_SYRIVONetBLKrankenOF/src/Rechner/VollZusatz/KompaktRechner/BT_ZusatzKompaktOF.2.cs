@@ -11,7 +11,6 @@ using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenOF;
-using SYRIVO.Net.BL.KrankenOF.AntragKrankenOF;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Allgemein;

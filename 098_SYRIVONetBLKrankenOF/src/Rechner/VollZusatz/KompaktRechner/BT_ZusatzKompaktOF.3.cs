@@ -11,7 +11,6 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Konstanten;
 using SYRIVO.Net.BL.Kranken;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
 

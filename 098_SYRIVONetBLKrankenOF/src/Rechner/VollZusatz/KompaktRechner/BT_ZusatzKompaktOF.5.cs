@@ -26,7 +26,7 @@ using System.Linq;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 {
-    public class BT_ZusatzKompaktOF : BT_VollZusatzOF
+    public partial class BT_ZusatzKompaktOF : BT_VollZusatzOF
     {
         public override List<BT_ErfassungsfeldInfo> GetKompaktErfassungsfelder(bool pruefen)
         {

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenBestandsaktion.Bestandsaktion;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.VerwaltungsDaten;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 {

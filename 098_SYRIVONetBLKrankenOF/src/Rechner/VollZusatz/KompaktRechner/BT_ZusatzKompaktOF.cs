@@ -7,71 +7,25 @@ using SYRIVO.Net.BL.AnalyseOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenOF.Recht;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Grunddaten;
-using SYRIVO.Net.Bipro.Components.OrderCheck;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Shared;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Zusatzinformationen;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Segments;
-using SYRIVO.Net.DM.TableEntry;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.StandardEntry;
-using SYRIVO.Net.DM.Tarifierung;
-using SYRIVO.Net.BL.KrankenOF.AbsicherungRechner;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 {
     /// <summary>
     /// Berechner für Krankenvollversicherung plus Krankenzusatzversicherungen
     /// </summary>
-    public class BT_ZusatzKompaktOF : BT_VollZusatzOF
+    public partial class BT_ZusatzKompaktOF : BT_VollZusatzOF
     {
-        /// <summary>
-        /// The order of this list is the row order of the table. A new list is returned on each
-        /// access.
-        /// </summary>
-        private IEnumerable<BT_Tarif.KV_TARIFE> TarifListeZusatzKompakt
-        {
-            get
-            {
-                return new List<BT_Tarif.KV_TARIFE>
-                {
-                    BT_Tarif.KV_TARIFE.TARIF_61A,
-                    BT_Tarif.KV_TARIFE.TARIF_61P,
-                    BT_Tarif.KV_TARIFE.TARIF_61C,
-                    BT_Tarif.KV_TARIFE.TARIF_53,
-                    BT_Tarif.KV_TARIFE.TARIF_54,
-                    BT_Tarif.KV_TARIFE.TARIF_20A,
-                    BT_Tarif.KV_TARIFE.TARIF_20B,
-                    BT_Tarif.KV_TARIFE.TARIF_20C,
-                    BT_Tarif.KV_TARIFE.TARIF_20L,
-                    BT_Tarif.KV_TARIFE.TARIF_20Q,
-                    BT_Tarif.KV_TARIFE.TARIF_20S,
-                    BT_Tarif.KV_TARIFE.TARIF_20S2,
-                    BT_Tarif.KV_TARIFE.TARIF_25,
-                    BT_Tarif.KV_TARIFE.TARIF_1302,
-                    BT_Tarif.KV_TARIFE.TARIF_1305,
-                    BT_Tarif.KV_TARIFE.TARIF_1308,
-                    BT_Tarif.KV_TARIFE.TARIF_49,
-                    BT_Tarif.KV_TARIFE.TARIF_56,
-                    BT_Tarif.KV_TARIFE.TARIF_57,
-                    BT_Tarif.KV_TARIFE.TARIF_73,
-                    BT_Tarif.KV_TARIFE.TARIF_90,
-                    BT_Tarif.KV_TARIFE.TARIF_50
-                };
-            }
-        }
-
         private bool gebDatVNGeaendert = false;
         private bool gebDatK1Geaendert = false;
         private bool gebDatK2Geaendert = false;
