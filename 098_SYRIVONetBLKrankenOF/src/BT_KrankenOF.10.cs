@@ -29,7 +29,6 @@ using SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.AntragKranken;
-using BT_Net_BL_LebenOF_Rechner_Risikoleben = SYRIVO.Net.BL.LebenOF.Rechner.Risikoleben;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

@@ -23,6 +23,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF
     // Anmerkung: Die Benennung dieser Klasse ist Unlogisch.

@@ -16,6 +16,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 #endregion
 

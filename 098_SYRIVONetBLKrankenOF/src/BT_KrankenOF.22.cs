@@ -15,14 +15,9 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.SteuerRechner;
-using BT_TypeBeratung = SYRIVO.Net.DM.Schnittstelle.BT_TypeBeratung;
 using SYRIVO.Helper.Common;
-using BT_SteuerungBasis = SYRIVO.Net.BL.Basis.BT_SteuerungBasis;
 using SYRIVO.Net.DM.Schnittstelle;
-using BT_TypeCheck = SYRIVO.Net.DM.Schnittstelle.BT_TypeCheck;
-using Antrag = SYRIVO.Net.DM.Vermittlung.Antrag;
 using SYRIVO.Net.BL.AntragKrankenOF;
-using KrankenGlobal = SYRIVO.Net.Global.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
 
 namespace SYRIVO.Net.BL.KrankenOF

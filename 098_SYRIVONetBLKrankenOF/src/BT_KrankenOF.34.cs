@@ -27,12 +27,7 @@ using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using System.Collections;
-using static SYRIVO.Net.BL.BasisOF.BT_AllgemeineFunktionenOF;
-using static SYRIVO.Net.BL.AntragOF.BT_AntragKrankenOF;
 using static SYRIVO.Net.BL.AnalyseOF.BT_AnalyseOF;
-using static SYRIVO.Net.BL.LebenOF.BT_AktionenOF;
-using static SYRIVO.Net.BL.KrankenBestandsaktion.BT_BestandsaktionKrankenOF;
-using static SYRIVO.Net.BL.KrankenBasis.BT_TAAOF;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

@@ -18,6 +18,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

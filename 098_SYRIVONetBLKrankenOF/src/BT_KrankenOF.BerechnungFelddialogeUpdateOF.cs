@@ -19,6 +19,7 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.Global;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 #endregion
 

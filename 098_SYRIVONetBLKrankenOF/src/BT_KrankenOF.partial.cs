@@ -23,6 +23,7 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {
@@ -171,7 +172,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         efiBeitragsentlastungJN.AddMeldung(
             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefmeldung,
                                                                     BT_ST_Meldung.ErrorImMomentOderFalsch,
-                              String.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerTarifMitAnwartschaft,
+                              String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifMitAnwartschaft,
                                             BT_Tarif.KV_TARIFE.BET)));
 
         efiBeitragsentlastungJN.StandardWert = false;

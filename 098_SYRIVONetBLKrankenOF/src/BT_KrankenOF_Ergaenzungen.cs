@@ -14,7 +14,6 @@ using SYRIVO.Net.DM;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BasisOF;
-using Antrag = SYRIVO.Net.DM.Logik.Geschaeftsvorgaenge.Antrag;
 using SYRIVO.Net.BL.AntragKrankenOF;
 
 namespace SYRIVO.Net.BL.KrankenOF

@@ -26,6 +26,7 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Service.RD.CalneDexSplitService;
+using BT_Basis = SYRIVO.Net.BL.Basis.BT_Basis;
 
 namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
 {

@@ -136,7 +136,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // BET allows no reservation. The note is added, the default is forced to "none",
                 // and the field is marked as questionable, even if an earlier branch had chosen
                 // the small reservation.
-                BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BET)));
+                BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BET)));
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 // Anwartschaft nicht möglich
                 auswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.InFrage);
@@ -157,7 +157,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // Soldat, Polizist Zahn80 Anwartschaft 
                 if (person.IstSoldatBgsBundespolizist() && krankenprodukt.HatZEP80())
                 {
-                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.Zahnzusatz)));
+                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.Zahnzusatz)));
                     // A chosen dental tariff needs at least the small reservation, so "none" is
                     // raised to "small".
                     if (auswahlAnwartschaft.StandardWert == BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel)
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 }
                 else if (person.IstSoldatBgsBundespolizist() && krankenprodukt.HatPEG())
                 {
-                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.PEG)));
+                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.PEG)));
                     if (auswahlAnwartschaft.StandardWert == BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel)
                     {
                         auswahlAnwartschaft.AuswahlListe = BT_AnwartschaftInfo.Liste(person, krankenprodukt).ToList();

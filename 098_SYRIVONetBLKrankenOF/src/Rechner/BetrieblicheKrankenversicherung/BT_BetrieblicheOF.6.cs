@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
 {

@@ -55,7 +55,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 {
                     PersonengruppenID = Guid.NewGuid().ToString(),
                     AnzahlPersonen = 0,
-                    Mitglieder = new BT_List<DM.Nvg.Partner.BT_Mitglieder>()
+                    Mitglieder = new BT_List<DM.Zendelio.Partner.BT_Mitglieder>()
                 };
                 TAA.Personengruppen.Add(gruppe);
 

@@ -42,8 +42,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 return;
             // This ensures the extension has the expected type before product extension values are
             // read or written.
-            if (!(produkt.Erweiterung is DM.Nvg.Kranken.BT_KrankenProduktErweiterung))
-                produkt.Erweiterung = new DM.Nvg.Kranken.BT_KrankenProduktErweiterung();
+            if (!(produkt.Erweiterung is DM.Zendelio.Kranken.BT_KrankenProduktErweiterung))
+                produkt.Erweiterung = new DM.Zendelio.Kranken.BT_KrankenProduktErweiterung();
 
             var ueberschriftPTFefi = BT_KrankenEfiFactory.UeberschriftPTFEfi;
             gruppe.Add(ueberschriftPTFefi);
@@ -154,7 +154,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 {
                 if (PflegeGesamtTagessatzPTFefi.WertZahl() == 0)
                   {
-                  produkt.VorgabeArt = DM.Nvg.Kranken.BT_EnumVorgabeBerechnungErweitert.Tagessaetze;
+                  produkt.VorgabeArt = DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert.Tagessaetze;
                   PflegeGesamtTagessatzPTFefi.Wert = 60;
                   SetWertProduktObj(PflegeGesamtTagessatzPTFefi, produkt);
                   }

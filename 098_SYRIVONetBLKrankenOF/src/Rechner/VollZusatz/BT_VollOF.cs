@@ -15,8 +15,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    Initialisiere( Daten ); 
    BT_Person kunde = getKunde();
    SetPersonVersichernJN(true, kunde);
-   Daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(new DM.Nvg.Kranken.BT_PflegerechnerDaten() ); 
-   Daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(new DM.Nvg.Kranken.BT_PflegerechnerDaten() ); 
+   Daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(new DM.Zendelio.Kranken.BT_PflegerechnerDaten() ); 
+   Daten.ZusaetzlicheGeschaeftsvorgangDaten.Add(new DM.Zendelio.Kranken.BT_PflegerechnerDaten() ); 
   }
   /// <summary>
   /// When built from an existing business process, the preset logic is cleared.

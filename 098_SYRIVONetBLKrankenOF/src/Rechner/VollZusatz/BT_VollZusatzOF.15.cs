@@ -19,6 +19,7 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using KrankenProperties = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 {

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    // product is filled with the "no dormant cover" text.
    if (produkt.HatBET() && GruppenvertragTarife.IstTarifVersicherbar(iVertragsnummer, BT_Tarif.KV_TARIFE.BE)) 
    { 
-    ki_AuswahlAnwartschaft.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung_1, BT_ST_Meldung.Ohne_0, string.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BE))); 
+    ki_AuswahlAnwartschaft.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung_1, BT_ST_Meldung.Ohne_0, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BE))); 
     ki_AuswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.NichtBeiFreigeaendert); 
     BT_AnwartschaftInfo.FuelleBipro(produkt, BT_AnwartschaftInfo.KeineAnwartschaft.Text); 
    } 

@@ -9,7 +9,6 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Version;
-using CalnedexOrderCheck = CalneDexOrderCheck.CalnedexOrderCheck;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 {

@@ -29,6 +29,7 @@ using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 
 namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen

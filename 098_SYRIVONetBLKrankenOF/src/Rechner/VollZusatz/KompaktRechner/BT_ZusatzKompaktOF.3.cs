@@ -13,6 +13,7 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Kranken;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 {

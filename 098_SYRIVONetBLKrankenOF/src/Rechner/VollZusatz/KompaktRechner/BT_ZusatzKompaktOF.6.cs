@@ -16,6 +16,7 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 {
@@ -478,13 +479,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
 				}
 				else
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
 				}
 				checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
 
