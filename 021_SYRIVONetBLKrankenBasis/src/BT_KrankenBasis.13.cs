@@ -53,6 +53,12 @@ namespace SYRIVO.Net.BL.KrankenBasis
             Variante1,
             Variante2,
             Variante3,
+            Integral,
+            Komfort,
+            Nahtlos,
+            Premium,
+            Prämienbonus,
+            Vitalpremium,
         }
 
         /// <summary>
@@ -129,6 +135,22 @@ namespace SYRIVO.Net.BL.KrankenBasis
             ZentatorBkv,
             ZentatorBkvSyvizo,
             firmaKundennrNoch,
+            EingabeListePflege,
+            GeburtsdatumGesetzt,
+            Gesellschaftsbezeichnung,
+            GesundheitsabfrageWurdeAbgeschlossen,
+            IstVorschauOderSendenGeklickt,
+            OptionPTF,
+            OptionZahn,
+            PTF,
+            PflegerechnerUebergabe,
+            ProduktSchonAngezeigt,
+            TarifGewuenscht,
+            TechnischeDatenSchluessel,
+            VerkaufsproduktbeginnGesetzt,
+            VersicherungsartPartner,
+            Vertragsstatus,
+            WarSchonAufProduktFuerPerson,
         }
 
         /// <summary>

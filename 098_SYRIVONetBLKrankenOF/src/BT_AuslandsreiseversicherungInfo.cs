@@ -20,15 +20,15 @@ namespace SYRIVO.Net.BL.KrankenOF {
 		}
 
 		public static BT_AuswahlEintrag<string> Einzelabsicherung {
-			get { return new BT_AuswahlEintrag<string>(BT_ST_KVEinzelFamilie.Einzelabsicherung.ToString(), "Einzelabsicherung (AKE)"); }
+			get { return new BT_AuswahlEintrag<string>(BT_ST_KVEinzelFamilie.Einzelversicherung.ToString(), "Einzelabsicherung (AKE)"); }
 		}
 
 		public static BT_AuswahlEintrag<string> Familienabsicherung {
-			get { return new BT_AuswahlEintrag<string>(BT_ST_KVEinzelFamilie.FamilienAbsicherung.ToString(), "Familienversicherung (AKF)"); }
+			get { return new BT_AuswahlEintrag<string>(BT_ST_KVEinzelFamilie.Familienversicherung.ToString(), "Familienversicherung (AKF)"); }
 		}
 
 		public static BT_AuswahlEintrag<string> Mitversichern {
-			get { return new BT_AuswahlEintrag<string>(BT_ST_KVEinzelFamilie.Mitversichern.ToString(), "Mitversicherung (AKF)"); }
+			get { return new BT_AuswahlEintrag<string>(BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung.ToString(), "Mitversicherung (AKF)"); }
 		}
 
 		public static void FuelleBiPro(string _wert, BT_Produkt _produkt) {
@@ -45,15 +45,15 @@ namespace SYRIVO.Net.BL.KrankenOF {
             var tarif = kvprodukt.Elementarprodukt.ElementAtOrDefault(0) as BT_Tarif;
 			if (tarif == null) return;
 			//Einzelabsicherung
-			if (wert == BT_ST_KVEinzelFamilie.Einzelabsicherung) {
+			if (wert == BT_ST_KVEinzelFamilie.Einzelversicherung) {
 				tarif.TarifID = BT_Tarif.KV_TARIFE.KFV_H013_V84__AKE_.ToString();
 			}
 			//Familienabsicherung (Kind oder Ehepartner)
-			if (wert == BT_ST_KVEinzelFamilie.FamilienAbsicherung) {
+			if (wert == BT_ST_KVEinzelFamilie.Familienversicherung) {
 				tarif.TarifID = BT_Tarif.KV_TARIFE.KFV_H013_V84__AKFG_.ToString();
 			}
 			//Mitversicherung
-			if (wert == BT_ST_KVEinzelFamilie.Mitversichern) {
+			if (wert == BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung) {
 				tarif.TarifID = BT_Tarif.KV_TARIFE.KFV_H013_V84__AKFG_.ToString();
 			}
 		}
@@ -73,9 +73,9 @@ namespace SYRIVO.Net.BL.KrankenOF {
 		/// values and list selections resolve; anything else, including null, gives null.
 		/// </summary>
 		public static BT_ST_KVEinzelFamilie? FindeAuslandsreiseversicherung(string _wert) {
-			if (_wert == BT_ST_KVEinzelFamilie.Einzelabsicherung.ToString() || _wert == Einzelabsicherung.Wert) return BT_ST_KVEinzelFamilie.Einzelabsicherung;
-			if (_wert == BT_ST_KVEinzelFamilie.FamilienAbsicherung.ToString() || _wert == Familienabsicherung.Wert) return BT_ST_KVEinzelFamilie.FamilienAbsicherung;
-			if (_wert == BT_ST_KVEinzelFamilie.Mitversichern.ToString() || _wert == Mitversichern.Wert) return BT_ST_KVEinzelFamilie.Mitversichern;
+			if (_wert == BT_ST_KVEinzelFamilie.Einzelversicherung.ToString() || _wert == Einzelabsicherung.Wert) return BT_ST_KVEinzelFamilie.Einzelversicherung;
+			if (_wert == BT_ST_KVEinzelFamilie.Familienversicherung.ToString() || _wert == Familienabsicherung.Wert) return BT_ST_KVEinzelFamilie.Familienversicherung;
+			if (_wert == BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung.ToString() || _wert == Mitversichern.Wert) return BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung;
 
 			return null;
 		}

@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 if (antrag == null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in RisikoPruefung(): TAA is nicht vom Typ BT_Antrag."));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in RisikoPruefung(): TAA is nicht vom Typ BT_Antrag."));
                 }
 
                 if (antrag.ZusaetzlicheAntragsdaten != null && antrag.ZusaetzlicheAntragsdaten.Count > 0)
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // dropped and the plain screen output is returned.
                 if (GesundheitsfragenNoetig() && GesundheitspruefungErlaubt(this.AktuellerBenutzer))
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, null, SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPruefungGesundheitsfragen + "(" + ex.Message + ")"));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPruefungGesundheitsfragen + "(" + ex.Message + ")"));
                 }
                 else
                 {
@@ -212,7 +212,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 if (antrag == null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in WeiterOhnePruefung(): TAA is nicht vom Typ BT_Antrag."));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in WeiterOhnePruefung(): TAA is nicht vom Typ BT_Antrag."));
                 }
 
                 // The result is stored only when the application already holds extra data. With a
@@ -289,7 +289,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
 
 
-            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in GetRechner: Rechnername " + _rechnerName + " nicht bekannt."));
+            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in GetRechner: Rechnername " + _rechnerName + " nicht bekannt."));
         }
 
         public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeZusatzformulareFuerAntrag(string _zielPdfPfad)
@@ -475,7 +475,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
             catch (Exception ex)
             {
-                Meldungen.Add(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_ANTRAGSVERSAND, "Technischer Fehler beim Antragsversand: " + ex.Message));
+                Meldungen.Add(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_ANTRAGSVERSAND, "Technischer Fehler beim Antragsversand: " + ex.Message));
             }
 
             // Any message in the list marks the scan upload as failed, including messages added

@@ -253,7 +253,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 			// other key leaves the unit as it was and only the value is set.
 			if (_efi.Schluessel == "RisikozuschlaegeTarifProzent")
 			{
-				kondition.Werteinheit = BT_ST_Werteinheit.Prozent;
+				kondition.Werteinheit = BT_ST_Werteinheit.Prozent_10;
 				kondition.Waehrung = null;
 			}
 			else if (_efi.Schluessel == "RisikozuschlaegeTarifEur")

@@ -106,7 +106,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       // Sets Daten.Modulname, which the module check below depends on.
       BT_Basis.GetModul(Daten);
 
-      if (Daten.Modulname == Modul.VollZusatz.ToString())
+      if (Daten.Modulname == Modul.KV_VollZusatz.ToString())
       { 
         var moduleGroupAusgabe = (this as BT_VollZusatzOF);
         if (moduleGroupAusgabe != null)
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
       // The hint goes only on a known nationality other than UNBEKANNT_16. When the nationality
       // field is null, the hint is passed a null field.
-      if (kunde.Staatsangehoerigkeit.HasValue && kunde.Staatsangehoerigkeit.Value != BT_ST_Laenderkennzeichen.UNBEKANNT_16)
+      if (kunde.Staatsangehoerigkeit.HasValue && kunde.Staatsangehoerigkeit.Value != BT_ST_Laenderkennzeichen.Unbekannt_999)
         BT_DMSchnittstelleErweiterungen.AddHinweis(staatsangehoerigkeitEfi, "Für einen vollständigen Antrag sind weiteren Angaben erforderlich.");
 
       gruppeAusgabe.Add(gruppe1);

@@ -114,12 +114,12 @@ namespace SYRIVO.Net.BL.KrankenOF
                 efiIndividuellerAnschreibenText.AddUnsichtbarUndKeinSetter();
             // This condition rule drops the hidden state once the cover letter is set to true,
             // which makes the text field show again.
-            efiPcAntrag.AddBedingung(BT_BedingungFabrik.DelUnsichtbarSetterNichtAufrufen(efiAnschreiben.Schluessel, BT_Vergleich.Equal, true, efiIndividuellerAnschreibenText.Schluessel));
+            efiPcAntrag.AddBedingung(BT_BedingungFabrik.DelUnsichtbarSetterNichtAufrufen(efiAnschreiben.Schluessel, BT_Vergleich.Gleich, true, efiIndividuellerAnschreibenText.Schluessel));
 
             // The null key with the default text gives the value this rule places in the free-text
             // field when the cover letter is ticked.
             var freitexte = new[] {new Tuple<string, object>(null, efiIndividuellerAnschreibenText.StandardWert)};
-            efiPcAntrag.AddBedingung(BT_BedingungFabrik.Wert("Anschreiben", BT_Vergleich.Equal, true, "AnschreibenIndividuellFreitext", freitexte));
+            efiPcAntrag.AddBedingung(BT_BedingungFabrik.Wert("Anschreiben", BT_Vergleich.Gleich, true, "AnschreibenIndividuellFreitext", freitexte));
 
             SeitenAuswahlEfiHinzufuegen(efiPcAntrag, "Angebot", BT_SeitenAuswahlInfo.Angebot(), vkp, true);
             // The application and the service provider list are bound to the first product of the

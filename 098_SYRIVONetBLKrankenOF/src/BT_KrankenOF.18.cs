@@ -27,7 +27,7 @@ namespace SYRIVO.Net.BL.KrankenOF
     {
       // The preview row always holds exactly two buttons, save first and then show PDF.
       var gruppeButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-      gruppeButtonZeile.Typ = BT_Typ.Button_Zeile;
+      gruppeButtonZeile.Typ = BT_Typ.ButtonZeile;
 
       var buttonSpeichern = BT_ErfassungsfeldFabrik.InfoBool("ButtonSpeichern", "Speichern");
       buttonSpeichern.Typ = BT_Typ.Button;
@@ -37,7 +37,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       gruppeButtonZeile.Add(buttonSpeichern);
 
       var buttonDrucken = BT_ErfassungsfeldFabrik.InfoBool("ButtonDrucken", "PDF anzeigen");
-      buttonDrucken.Typ = BT_Typ.Button_Drucken;
+      buttonDrucken.Typ = BT_Typ.ButtonDrucken;
       buttonDrucken.Wert = false;
       gruppeButtonZeile.Add(buttonDrucken);
 
@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         return null;
       }
       var debugButton = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile2", "Button Zeile");
-      debugButton.Typ = BT_Typ.Button_Zeile;
+      debugButton.Typ = BT_Typ.ButtonZeile;
       // The helper fills the row first, so its buttons come before the BiPRO print button.
       getDebugButtonsOhneMitErgebnissen(debugButton);
       var butBiProFuerDruck = BT_ErfassungsfeldFabrik.InfoBool("ButtonBiPROFuerDruck", "BiPRO für Druck");
@@ -74,7 +74,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       // used further, since the value comes from the first product.
       if (_gevo != null && gevo == null)
       {
-        var exc = new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Exceptionmeldung, null, "getWertFuerAngebotsausgabeObj benötigt BT_Geschaeftsvorgang"), null);
+        var exc = new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Exception, null, "getWertFuerAngebotsausgabeObj benötigt BT_Geschaeftsvorgang"), null);
         Log4BT.Fehler(BT_LogBereich.BLZugriff, exc, "getWertFuerAngebotsausgabeObj benötigt BT_Geschaeftsvorgang");
         throw exc;
       }
@@ -256,7 +256,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       // different type is logged and thrown.
       if (gevo != null && gevoCasted == null)
       {
-        var exc = new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Exceptionmeldung, null, "setWertAngebotObj benötigt BT_Geschaeftsvorgang"), null);
+        var exc = new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(Global.Meldung.BT_ST_Meldungsart.Exception, null, "setWertAngebotObj benötigt BT_Geschaeftsvorgang"), null);
         Log4BT.Fehler(BT_LogBereich.BLZugriff, exc, "setWertAngebotObj benötigt BT_Geschaeftsvorgang");
         throw exc;
       }

@@ -218,7 +218,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (vkpPib == null)
                             break;
                         // Anlage zum Antrag ...
-                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.produktinformationsblatt, drucken, vkpPib.Produkt.FirstOrDefault());
+                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Produktinformationsblatt, drucken, vkpPib.Produkt.FirstOrDefault());
                         break;
 
                     case "VertragsspezifischeInformationen":
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (vkpBaf == null)
                             break;
                         // Anlage zum Antrag ...
-                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.aufnahmeantrag_Baf, drucken, vkpBaf.Produkt.FirstOrDefault());
+                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.AufnahmeantragBaf, drucken, vkpBaf.Produkt.FirstOrDefault());
                         break;
                     case "Verbandsprofil":
                         var vkpVerband = Verkaufsproduktlist.FirstOrDefault();

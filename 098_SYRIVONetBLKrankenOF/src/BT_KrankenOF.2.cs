@@ -42,7 +42,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // 7.3% of the annual health-insurance contribution ceiling at policy start, or today
             // if no start date is set.
             var jahresGbge = BT_SozVers.BbgKV(_produkt.Beginn_DateTime.HasValue ? _produkt.Beginn_DateTime.Value : DateTime.Today,
-                                              BT_ST_Zahlungsweise.Jaehrlich)*0.073M;
+                                              BT_ST_Zahlungsweise.Jaehrlich_1)*0.073M;
             var tarifsumme = _produkt.Beitrag.FirstOrDefault(_beitrag => _beitrag.Betrag.HasValue);
 
             #endregion
@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             var befreiung =
                                 tarifsummeBET.Beitrag.FirstOrDefault(
-                                    _beitrag => _beitrag.Betrag.HasValue && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich);
+                                    _beitrag => _beitrag.Betrag.HasValue && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
 
                             if (befreiung != null && befreiung.Betrag.HasValue) add += befreiung.Betrag;
                         }
@@ -97,7 +97,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                      .Wert,
                             guenstigstEntlaststungBeitrag =
                                 tarif.Beitrag.FirstOrDefault(
-                                    _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich).Betrag;
+                                    _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1).Betrag;
 
                         // Annual BE premium scaled by bardeckung (10) per unit of monthly relief,
                         // rounded to cents; e.g. 1200 * 10 / 500 = 24.00. Throws if
@@ -111,7 +111,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             tarif.Beitrag.FirstOrDefault(
                                 _beitrag =>
                                 _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01
-                                && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich).Betrag;
+                                && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1).Betrag;
 
                         betragmesserbiliegend = add + betragmesserbiliegend;
 
@@ -131,7 +131,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                 // FirstOrDefault(...).Betrag throws NullReferenceException if that
                                 // tariff has no annual TarifbeitragOhneGesetzlichen_04 premium.
                                 tarifsummeObergrenze = tarifkombiTarif.Beitrag.FirstOrDefault(_beitrag => _beitrag.Betrag.HasValue
-                                                                                                          && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich && _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04).Betrag;
+                                                                                                          && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1 && _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04).Betrag;
                                 break;
                             }
                         }
@@ -183,7 +183,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                                 var neuerBeitrag = tarifKopie.Beitrag.FirstOrDefault(
                                     _beitrag =>
                                     _beitrag.ArtID == BT_EnumBeitragBasis.TarifbeitragOhneGesetzlichen_04
-                                    && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich);
+                                    && _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
 
                                 // If re-rating yields no matching premium, the previous uncapped
                                 // sum remains in betragmesserbiliegend.

@@ -185,7 +185,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // Unlike the other variants, this one creates the general information request directly
             // for the first sales product rather than through the page selection. If the list is
             // empty, null is passed.
-            SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.AllgemeineUndZusätzlicheInformationen, true, Verkaufsproduktlist.FirstOrDefault());
+            SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.AllgemeineUndZusaetzlicheInformationen, true, Verkaufsproduktlist.FirstOrDefault());
 
             if (TAA.IstBKv())
             { 

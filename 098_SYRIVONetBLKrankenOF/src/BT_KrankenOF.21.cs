@@ -169,7 +169,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         return gprPrFoerderpflege.Zustimmung;
                     break;
                 case "BeratungZusatzBegruendungOsteopathiePhysikalischeLeistungen":
-                    BT_Grund gprPrOsteopathiePhysikalischeLeistungen = GetGrundProAusEmpfehlung(BT_ST_GrundPro.Osteopathie___Physikalische_Leistungen, _person);
+                    BT_Grund gprPrOsteopathiePhysikalischeLeistungen = GetGrundProAusEmpfehlung(BT_ST_GrundPro.OsteopathiePhysikalischeLeistungen, _person);
                     if (gprPrOsteopathiePhysikalischeLeistungen != null)
                         return gprPrOsteopathiePhysikalischeLeistungen.Zustimmung;
                     break;

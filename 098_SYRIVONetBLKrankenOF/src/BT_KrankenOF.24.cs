@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // A pro field in the supplementary branch is only created when the matching
                     // tariff is present, so the preset can always be true here.
                     _erfInfoContra.StandardWert = true;
-                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.KrankenHausTagegeld, _erfInfoContra.AnzeigeText, _person);
+                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.Krankenhaustagegeld, _erfInfoContra.AnzeigeText, _person);
                     _erfInfoContra.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
                 }
                 if (_krankenprodukt.HatZEP80() == true || _krankenprodukt.HatZR() == true)
@@ -90,7 +90,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     _erfInfoContra.AnzeigeText = GetAnzeigeDruckTextFuerBeratungsbogen(_erfInfoContra.Schluessel);
                     _erfInfoContra.StandardWert = true;
-                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.Zuzahlung_Brille, _erfInfoContra.AnzeigeText, _person);
+                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.ZuzahlungBrille, _erfInfoContra.AnzeigeText, _person);
                     _erfInfoContra.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
                 }
 
@@ -112,7 +112,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     _erfInfoContra.AnzeigeText = GetAnzeigeDruckTextFuerBeratungsbogen(_erfInfoContra.Schluessel);
                     _erfInfoContra.StandardWert = true;
-                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.Zuzahlung_Hoergeraete, _erfInfoContra.AnzeigeText, _person);
+                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.ZuzahlungHoergeraete, _erfInfoContra.AnzeigeText, _person);
                     _erfInfoContra.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
                 }
 
@@ -151,7 +151,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         BT_ErfassungsfeldFabrik.InfoBoolCheckboxLabelFuerBeratungsbogen("BeratungZusatzBegruendungKHTPro");
                     _erfInfoContra.AnzeigeText = GetAnzeigeDruckTextFuerBeratungsbogen(_erfInfoContra.Schluessel);
                     _erfInfoContra.StandardWert = true;
-                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.KrankenhausTagegeld, _erfInfoContra.AnzeigeText, _person);
+                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.Krankenhaustagegeld, _erfInfoContra.AnzeigeText, _person);
                     _erfInfoContra.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
                 }
                 // SG adds three separate fields: outpatient surgery, chief physician and
@@ -220,7 +220,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                     _erfInfoContra.AnzeigeText = GetAnzeigeDruckTextFuerBeratungsbogen(_erfInfoContra.Schluessel);
                     _erfInfoContra.StandardWert = true;
-                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.Osteopathie_physikalischeLeistungen, _erfInfoContra.AnzeigeText, _person);
+                    SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.OsteopathiePhysikalischeLeistungen, _erfInfoContra.AnzeigeText, _person);
                     _erfInfoContra.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
 
 
@@ -567,10 +567,10 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     _krankenhaustagegeld.StandardWert = false;
                     _krankenhaustagegeld.AddKennzeichen(BT_Kennzeichen.V1BeratungsbogenAusfuellen);
-                    SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.KrankenhausTagegeld, _krankenhaustagegeld.StandardWert, _person);
+                    SetGrundProEmpfehlungWertAktualisierung(BT_ST_GrundPro.Krankenhaustagegeld, _krankenhaustagegeld.StandardWert, _person);
                 }
 
-                SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.KrankenhausTagegeld, _krankenhaustagegeld.AnzeigeText, _person);
+                SetGrundProEmpfehlungBeschreibungAktualisierung(BT_ST_GrundPro.Krankenhaustagegeld, _krankenhaustagegeld.AnzeigeText, _person);
                 _krankenhaustagegeld.AddTo(_gruppe, _person, GetWertBeratungObj, SetWertBeratungObj);
 
                 if (_krankenprodukt.IstZusatzversicherung() == true )

@@ -178,7 +178,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       {
         // The module has to be set on the data before the module name is compared.
         BL.Basis.BT_Basis.GetModul(Daten);
-        if (Daten.Modulname == Global.Version.Modul.Vollzusatz.ToString())
+        if (Daten.Modulname == Global.Version.Modul.KV_VollZusatz.ToString())
         {
           BT_VollZusatzOF vZOF = this as BT_VollZusatzOF;
           if (vZOF != null)
@@ -283,7 +283,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                   if (Antrag.DokumentenauswahlAbschluss.Contains("VVG") == true)
                   {
-                    Antrag.BedingungUebergabeform = BT_ST_BedingungUebergabeform.eMail;
+                    Antrag.BedingungUebergabeform = BT_ST_BedingungUebergabeform.EMail_03;
                   }
                 }
               }

@@ -229,12 +229,12 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (kunde.GetBerufsstand() == BT_EnumStellungImBerufErweitert.SoldatBgsBundespolizist_52.Wert.ToString())
                         {
                             kBundesland.AuswahlListe.Clear();
-                            kBundesland.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund.ToString(), "Bund"));
+                            kBundesland.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_BUN.ToString(), "Bund"));
                         }
                         else if (kunde.GetBerufsstand() == BT_EnumStellungImBerufErweitert.Polizist_51.Wert.ToString())
                         {
                             // Police officers belong to a state, so the federal entry is removed.
-                            kBundesland.AuswahlListe.RemoveAll(eintrag => eintrag.Schluessel == BT_ST_Bundesland.Bund.ToString());
+                            kBundesland.AuswahlListe.RemoveAll(eintrag => eintrag.Schluessel == BT_ST_Bundesland.Bund_BUN.ToString());
                             if (kunde.IstAzubi())
                             {
                                 if (kunde.Geburtsdatum_DateTime.HasValue && kunde.GetAbsicherungGewuenscht(BT_ST_Versorgungsart.PKV))
@@ -252,15 +252,15 @@ namespace SYRIVO.Net.BL.KrankenOF
                                             switch (bl.Value)
                                             {
                                                 case BT_ST_Bundesland.Berlin:
-                                                case BT_ST_Bundesland.Brandenburg:
-                                                case BT_ST_Bundesland.MecklenburgVorpommern:
-                                                case BT_ST_Bundesland.Nordrhein:
-                                                case BT_ST_Bundesland.SachsenAnhalt:
-                                                case BT_ST_Bundesland.Thueringen:
+                                                case BT_ST_Bundesland.Brandenburg_BB:
+                                                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
+                                                case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                                                case BT_ST_Bundesland.SachsenAnhalt_SA:
+                                                case BT_ST_Bundesland.Thueringen_TH:
 
                                                     // In these states a trainee above the maximum entry
                                                     // age gets an error on the state field.
-                                                    kBundesland.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.Standard, "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
+                                                    kBundesland.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Standard, "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
                                                     kBundesland.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, kBundesland.StandardWert, SetWertPersonObj, false);
                                                     // Returns early. The group then holds only the
                                                     // fields added so far, with no partner, children or
@@ -304,7 +304,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 // Only non-trainee police officers in Rheinland under subsidy get the free medical
                 // care field, preset to true.
-                if (kunde != null && (kunde.GetBundesland() == BT_ST_Bundesland.Rheinland &&
+                if (kunde != null && (kunde.GetBundesland() == BT_ST_Bundesland.RheinlandPfalz_RP &&
                                       _istBeihilfe && kunde.IstPolizist() && !kunde.IstAzubi()))
                 {
                     BT_KrankenEfiFactory.FreieHeilfuersorgeEfi.AddTo(efiGruppeKunde, kunde, GetWertPersonObj, true, SetWertPersonObj, false);
@@ -350,7 +350,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 var bundesland = kunde.GetBundesland();
                 // In Bayern and Sachsen the partner always matters for subsidy. Family mode is
                 // forced, a partner is created, and the married field is shown.
-                if (bundesland == BT_ST_Bundesland.Bayern || bundesland == BT_ST_Bundesland.Sachsen)
+                if (bundesland == BT_ST_Bundesland.Bayern_BY || bundesland == BT_ST_Bundesland.Sachsen_SC)
                 {
                     TAA.Berechnungsmodus = BT_ST_Berechnungsmodus.Familie;
                     ErzeugePartner();
@@ -384,7 +384,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // since subsidy entitlement is in question.
                 if (einkommenInfo != null && einkommenInfo.Schluessel != BT_EinkommenInfo.OhneEinkommen.Schluessel && KrankenProdukt(getPartner()) != null)
                 {
-                    pVersichernJN.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehlermeldung, BT_ST_Meldung.Standard, string.Format(KrankenBasis.Properties.Resources.FehlerBeihilfeVersicherungsanspruch, "Der Partner")));
+                    pVersichernJN.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Standard, string.Format(KrankenBasis.Properties.Resources.FehlerBeihilfeVersicherungsanspruch, "Der Partner")));
                 }
             }
             if (!TAA.IstAngebotPlus())
@@ -445,7 +445,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     }
                     // Only a married customer can add a spouse. Otherwise the partner's product
                     // and the partner are removed and the partner flag is hidden.
-                    if (kunde.Familienstand == null || kunde.Familienstand != BT_ST_Familienstand.verheiratet)
+                    if (kunde.Familienstand == null || kunde.Familienstand != BT_ST_Familienstand.Verheiratet_2)
                     {
                         pVersichernJN.AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();
                         LoescheKrankenProduktFuerPerson(partner);
@@ -471,12 +471,12 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // children is 0 or married is false. They apply without rebuilding the group.
                 var setndet = new List<string> { "AnzahlKinder" };
                 var setdod = new List<string> { "PartnerVersichernJN" };
-                BT_DMSchnittstelleErweiterungen.AddBedingung(efiGruppeKunde, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("BeruecksichtigungsfaehigeKinder", BT_Vergleich.Equal, 0, setndet));
+                BT_DMSchnittstelleErweiterungen.AddBedingung(efiGruppeKunde, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("BeruecksichtigungsfaehigeKinder", BT_Vergleich.Gleich, 0, setndet));
                 // The married condition is skipped in Bayern and Sachsen, where the partner is
                 // always asked for.
-                if ((kunde == null || !kunde.GetBundesland().HasValue || (kunde.GetBundesland().Value != BT_ST_Bundesland.Sachsen && kunde.GetBundesland().Value != BT_ST_Bundesland.Bayern)))
+                if ((kunde == null || !kunde.GetBundesland().HasValue || (kunde.GetBundesland().Value != BT_ST_Bundesland.Sachsen_SC && kunde.GetBundesland().Value != BT_ST_Bundesland.Bayern_BY)))
                 {
-                    BT_DMSchnittstelleErweiterungen.AddBedingung(efiGruppeKunde, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("VerheiratetJN", BT_Vergleich.Equal, false.ToString(),
+                    BT_DMSchnittstelleErweiterungen.AddBedingung(efiGruppeKunde, BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("VerheiratetJN", BT_Vergleich.Gleich, false.ToString(),
                         setdod));
                 }
             }

@@ -44,9 +44,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 				// In Berlin and Hessen a married customer needs gender, birth date, occupation and
 				// job status for the spouse. If any is missing, an error is attached to the gender
 				// field. The field itself is still added so the user can complete it.
-				if (kunde.IstVerheiratet() && (kunde.GetBundesland() == BT_ST_Bundesland.Berlin || kunde.GetBundesland() == BT_ST_Bundesland.Hessen) && (!partner.Geschlecht.HasValue || partner.Geburtsdatum == null || partner.Berufstaetigkeit == null || partner.Berufstaetigkeit.KVBeruf == null || string.IsNullOrEmpty(partner.Berufstaetigkeit.KVBeruf) || partner.Berufstaetigkeit.StellungImBeruf == null || string.IsNullOrEmpty(Convert.ToString(partner.Berufstaetigkeit.StellungImBeruf.Wert))))
+				if (kunde.IstVerheiratet() && (kunde.GetBundesland() == BT_ST_Bundesland.Berlin || kunde.GetBundesland() == BT_ST_Bundesland.Hessen_HES) && (!partner.Geschlecht.HasValue || partner.Geburtsdatum == null || partner.Berufstaetigkeit == null || partner.Berufstaetigkeit.KVBeruf == null || string.IsNullOrEmpty(partner.Berufstaetigkeit.KVBeruf) || partner.Berufstaetigkeit.StellungImBeruf == null || string.IsNullOrEmpty(Convert.ToString(partner.Berufstaetigkeit.StellungImBeruf.Wert))))
 				{
-					_DMSchnittstelleErweiterungen.AddMeldung(geschlechtEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Die Daten für den Ehegatten sind erforderlich, um den richtigen Beihilfesatz bzw. die richtigen Beihilfetarife zu ermitteln."));
+					_DMSchnittstelleErweiterungen.AddMeldung(geschlechtEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Die Daten für den Ehegatten sind erforderlich, um den richtigen Beihilfesatz bzw. die richtigen Beihilfetarife zu ermitteln."));
 				}
 				geschlechtEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, SetWertPersonObj);
 			}
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 						int maxEintrittsalterAnwaerter = KrankenEintrittsalter.GetMaxEintrittsalter(base.AktuellerBenutzer, BT_Tarif.KV_TARIFE.c_Anwaertertarif, false, false, false);
 						if (lebensalter > maxEintrittsalterAnwaerter)
 						{
-							_DMSchnittstelleErweiterungen.AddMeldung(einkommenBeihilfeEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
+							_DMSchnittstelleErweiterungen.AddMeldung(einkommenBeihilfeEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
 							einkommenBeihilfeEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, einkommenBeihilfeEfi.StandardWert, SetWertPersonObj);
 							return gruppePartnerEfi;
 						}
@@ -129,11 +129,11 @@ namespace SYRIVO.Net.BL.KrankenOF
 						if (partner.GetBerufsstand() == BT_EnumStellungImBerufErweitert.SoldatBgsBundespolizist_52.Wert.ToString())
 						{
 							bundeslandEfi.AuswahlListe.Clear();
-							bundeslandEfi.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund.ToString(), "Bund"));
+							bundeslandEfi.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_BUN.ToString(), "Bund"));
 						}
 						else if (partner.GetBerufsstand() == BT_EnumStellungImBerufErweitert.Polizist_51.Wert.ToString())
 						{
-							bundeslandEfi.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund.ToString());
+							bundeslandEfi.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund_BUN.ToString());
 							if (partner.IstAzubi() && partner.Geburtsdatum_DateTime.HasValue)
 							{
 								int? lebensalterPolizist = partner.Lebensalter(KrankenProdukt(partner).Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
@@ -145,12 +145,12 @@ namespace SYRIVO.Net.BL.KrankenOF
 									// the remaining fields are still added.
 									switch (partner.GetBundesland())
 									{
-										case BT_ST_Bundesland.Brandenburg:
-										case BT_ST_Bundesland.Niedersachsen:
-										case BT_ST_Bundesland.NordrheinWestfalen:
-										case BT_ST_Bundesland.RheinlandPfalz:
-										case BT_ST_Bundesland.Sachsen:
-										case BT_ST_Bundesland.SchleswigHolstein:
+										case BT_ST_Bundesland.Brandenburg_BB:
+										case BT_ST_Bundesland.Niedersachsen_NDS:
+										case BT_ST_Bundesland.NordrheinWestfalen_NW:
+										case BT_ST_Bundesland.RheinlandPfalz_RP:
+										case BT_ST_Bundesland.Sachsen_SC:
+										case BT_ST_Bundesland.SchleswigHolstein_SH:
 											_DMSchnittstelleErweiterungen.AddMeldung(bundeslandEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Info, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
 											bundeslandEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, bundeslandEfi.StandardWert, SetWertPersonObj);
 											return gruppePartnerEfi;
@@ -179,7 +179,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 							int? anzahlBeruecksichtigungsfaehigerKinder = partner.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().AnzahlBeruecksichtigungsfaehigerKinder;
 							if (anzahlBeruecksichtigungsfaehigerKinder > 0)
 							{
-								_DMSchnittstelleErweiterungen.AddMeldung(beruecksichtigungsfaehigeKinderEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_feldAUB), "Um das Kind auch zu versichern bitte das Feld \"zu versichernde Kinder\" beim Kunden ergänzen!"));
+								_DMSchnittstelleErweiterungen.AddMeldung(beruecksichtigungsfaehigeKinderEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_feldAUB), "Um das Kind auch zu versichern bitte das Feld \"zu versichernde Kinder\" beim Kunden ergänzen!"));
 							}
 						}
 						beruecksichtigungsfaehigeKinderEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, SetWertPersonObj);

@@ -94,7 +94,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             if (BT_AllgemeineFunktionen.Lebensalter(rechnermin.Geburtsdatum_DateTime.Value) > 18)
             {
               BT_DMSchnittstelleErweiterungen.AddMeldung(efiEinkommen,
-                BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, BT_ST_Meldung.Meldung0,
+                BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Meldung0,
                   "Anwärtertarife können nur bis Eintrittsalter 18 abgeschlossen werden!"));
               {
                 // Here the stored value is replaced by the field default, unlike the normal add
@@ -139,14 +139,14 @@ namespace SYRIVO.Net.BL.KrankenOF
           {
             // Soldiers and federal police may only pick the federal entry.
             efiPflegeBundesland.AuswahlListe.Clear();
-            efiPflegeBundesland.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund.ToString(),
+            efiPflegeBundesland.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_BUN.ToString(),
               "Bund"));
           }
           else if (rechnermin.GetBerufsstand() == BT_EnumStellungImBerufErweitert.Polizist_51.Wert.ToString())
           {
             // Police officers belong to a state, so the federal entry is removed.
             efiPflegeBundesland.AuswahlListe.RemoveAll(
-              _eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund.ToString());
+              _eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund_BUN.ToString());
             if (rechnermin.IstAzubi() && rechnermin.Geburtsdatum_DateTime != null && rechnermin.Geburtsdatum_DateTime.HasValue)
             {
               // The entry age is measured at the product start, or at the first of next month when
@@ -163,12 +163,12 @@ namespace SYRIVO.Net.BL.KrankenOF
                     // Only these states get the age warning; it adds the field and returns, so the
                     // state-specific extras and income fields are skipped. Other states fall
                     // through to the normal path.
-                    case BT_ST_Bundesland.Brandenburg:
-                    case BT_ST_Bundesland.Niedersachsen:
-                    case BT_ST_Bundesland.NordrheinWestfalen:
-                    case BT_ST_Bundesland.RheinlandPfalz:
-                    case BT_ST_Bundesland.Sachsen:
-                    case BT_ST_Bundesland.SchleswigHolstein:
+                    case BT_ST_Bundesland.Brandenburg_BB:
+                    case BT_ST_Bundesland.Niedersachsen_NDS:
+                    case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                    case BT_ST_Bundesland.RheinlandPfalz_RP:
+                    case BT_ST_Bundesland.Sachsen_SC:
+                    case BT_ST_Bundesland.SchleswigHolstein_SH:
 
                       BT_DMSchnittstelleErweiterungen.AddMeldung(efiPflegeBundesland,
                         BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Meldung0,

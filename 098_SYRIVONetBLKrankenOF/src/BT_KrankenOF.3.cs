@@ -45,7 +45,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     bt_Beitrag = ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
                     {
                         return _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jährlich;
+                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1;
                     });
                     if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert.HasValue)
                         ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert, 2));
@@ -67,7 +67,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     bt_Beitrag = ((BT_Produktbaustein)bt_KrankenProdukt).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
                     {
                         return _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jährlich;
+                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1;
                     });
                     if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert.HasValue)
                         ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert, 2));

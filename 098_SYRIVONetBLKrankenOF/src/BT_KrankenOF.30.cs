@@ -349,7 +349,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
             // The PKV start date and nursing-care question only show when full cover is chosen;
             // the value compared is the Voll enum name.
-            grp.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("VollversicherungJN", BT_Vergleich.Gleich, BT_ST_KVVersicherungart.Voll.ToString(), feldSchluessel));
+            grp.AddBedingung(BT_BedingungFabrik.AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("VollversicherungJN", BT_Vergleich.Gleich, BT_ST_KVVersicherungart.Vollversicherung.ToString(), feldSchluessel));
 
             // Beihilfe: Versichert seit Heilfürsorge
             feldSchluessel = new List<string>() { "VersichertSeitHeilfuersorge", "HeilfuersorgeUnternehmen" };

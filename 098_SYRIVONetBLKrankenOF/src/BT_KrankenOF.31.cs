@@ -293,7 +293,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             _person.Berufstaetigkeit.StellungImBeruf = null;
                         }
-                        if (_person.Berufstaetigkeit.Berufsstatus != null && _person.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Auszubildender_00)
+                        if (_person.Berufstaetigkeit.Berufsstatus != null && _person.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Auszubildender)
                         {
                             _person.Berufstaetigkeit.Berufsstatus = null;
                         }
@@ -429,18 +429,18 @@ namespace SYRIVO.Net.BL.KrankenOF
                 switch (_bundesland)
                 {
                     // North Rhine-Westphalia and Saxony add no fields.
-                    case BT_ST_Bundesland.Nordrhein_Westfalen_08:
-                    case BT_ST_Bundesland.Sachsen_10:
+                    case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                    case BT_ST_Bundesland.Sachsen_SC:
                         //nichts
                         break;
 
-                    case BT_ST_Bundesland.Hessen_04:
+                    case BT_ST_Bundesland.Hessen_HES:
 
 
                         BT_ErfassungsfeldInfo<string> _infoZimBundesland;
 
                         _infoZimBundesland
-                               = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Hessen_04));
+                               = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Hessen_HES));
 
                         _infoZimBundesland.AddTo(_efi,
                                                  _person,
@@ -472,10 +472,10 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         break;
 
-                    case BT_ST_Bundesland.Rheinland_Pfalz_11:
+                    case BT_ST_Bundesland.RheinlandPfalz_RP:
 
                         _infoZimBundesland
-                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Rheinland_Pfalz_11));
+                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.RheinlandPfalz_RP));
 
                         _infoZimBundesland.AddTo(_efi,
                                                  _person,
@@ -486,9 +486,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 
 
 
-                    case BT_ST_Bundesland.Berlin_07:
+                    case BT_ST_Bundesland.Berlin:
                         _infoZimBundesland
-                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Berlin_07));
+                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Berlin));
 
                         _infoZimBundesland.AddTo(_efi,
                                                  _person,
@@ -523,7 +523,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         }
 
                         break;
-                    case BT_ST_Bundesland.Sachsen_Anhalt_09:
+                    case BT_ST_Bundesland.SachsenAnhalt_SA:
                         if (_person.IstPolizist())
                         {
                             BT_ErfassungsfeldInfo<bool?> _infoFreiHeilS

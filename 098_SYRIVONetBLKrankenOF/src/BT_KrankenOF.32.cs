@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 case "VerheiratetJN":
                 {
                     #region "VerheiratetJN"                
-                    return _person.Familienstand == BT_ST_Familienstand.verheiratet;                    
+                    return _person.Familienstand == BT_ST_Familienstand.Verheiratet_2;                    
                     #endregion
                 }
 
@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     #region "PolizistInAusbildungJN"                    
                     // Null when the status is unknown, so the field stays unanswered instead of
                     // showing "no".
-                    return _person.GetBerufsstatus() == null ? (bool?)null : _person.GetBerufsstatus() == BT_ST_Berufsstatus.InAusbildung;
+                    return _person.GetBerufsstatus() == null ? (bool?)null : _person.GetBerufsstatus() == BT_ST_Berufsstatus.Auszubildender;
                     #endregion
                 }
 

@@ -147,7 +147,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // Null changes nothing.
                         if (_erfassungInfo.WertBool() == true)
                         {
-                            _person.Familienstand = BT_ST_Familienstand.Verheiratet_07;
+                            _person.Familienstand = BT_ST_Familienstand.Verheiratet_2;
                         }
                         else
                         {
@@ -381,7 +381,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     }
                     // The salutation is always reset from the current gender. Any value other than
                     // Frau_1, including null, gives "Herr".
-                    _person.SetAnrede(_person.Geschlecht == BT_ST_Geschlecht.Frau_1 ? "Frau" : "Herr");
+                    _person.SetAnrede(_person.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? "Frau" : "Herr");
                     break;
                 case "Geburtsdatum":
                 case "GebDatPartner":
@@ -562,7 +562,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         if (_erfassungInfo.WertBool() == true)
                         {
-                            _person.SetBerufsstatus(BT_ST_Berufsstatus.Berufsausbildung_0);
+                            _person.SetBerufsstatus(BT_ST_Berufsstatus.Auszubildender);
                         }
                         else if (_erfassungInfo.WertBool() == false)
                         {
@@ -975,7 +975,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             // expected to exist here.
                             if (_person.IstPolizist())
                             {
-                                if (_person.GetBundesland() == BT_ST_Bundesland.Baden_Wuerttemberg_8)
+                                if (_person.GetBundesland() == BT_ST_Bundesland.BadenWuerttemberg_BW)
                                 {
                                     if (KrankenProdukt(_person).Kurzbeschreibung ==
                                             BT_AnwartschaftInfo.KeineAnwartschaft.Anwartschaft.ToString())

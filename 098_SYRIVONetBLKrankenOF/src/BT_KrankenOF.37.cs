@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // locked and the NPL tariff is removed from the product. For defaults
             // (efiFuerVoreinstellungen) this check is skipped and the entry age is checked
             // instead.
-            if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatsweise && !efiFuerVoreinstellungen)
+            if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8 && !efiFuerVoreinstellungen)
             {
                 npvJNEfi.AddKennzeichen(BT_Kennzeichen.ReadOnly);
                 npvJNEfi.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(
@@ -295,7 +295,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     if (Daten.Modulname != Modul.Einzelberatung.ToString())
                     {
-                        person.Berufstaetigkeit.Bundesland = BT_ST_Bundesland.Unbestimmt;
+                        person.Berufstaetigkeit.Bundesland = BT_ST_Bundesland.KeinBundesland;
                     }
                 }
 

@@ -789,9 +789,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                             {
                                 return (KV_TARIFE.ZahnplusPraevZahn2).ToString();
                             }
-                            if (_produkt.HoleTarif(KV_TARIFE.Zahnplus) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.Zahn_Plus) != null)
                             {
-                                return (KV_TARIFE.Zahnplus).ToString();
+                                return (KV_TARIFE.Zahn_Plus).ToString();
                             }
                             // Beschluss vom 02.07.2013: Anlage von beliebigen BC-Sparten ist nun nicht mehr möglich (vgl. TFS 8583)
                             if (!WarSchonAufProdukt && IstZentraleAktion 

@@ -251,13 +251,13 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     switch (krankenProdukt.Versicherungsart)
                     {
-                        case BT_ST_KVVersicherungart.Zusatzversicherung_01:
+                        case BT_ST_KVVersicherungart.Zusatzversicherung:
                             list.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpander("Krankenzusatzversicherung",null));
                             break;
-                        case BT_ST_KVVersicherungart.Krankheitskostenvollversicherung_00:
+                        case BT_ST_KVVersicherungart.Vollversicherung:
                             list.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpander("Private Krankheitskostenvollversicherung",null));
                             break;
-                        case BT_ST_KVVersicherungart.Beihilfeversicherung_02:
+                        case BT_ST_KVVersicherungart.Beihilfe:
                             list.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpander("Beihilfeversicherung",null));
                             break;
                     }
@@ -321,7 +321,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // The payment mode line is shown only when the desired mode is set and is not monthly,
             // since the total above is already a monthly amount.
             if (krankenProdukt != null && krankenProdukt.GewuenschteZahlungsweise.HasValue
-                && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.monatlich_12)
+                && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
             {
                 list.Add(this.ZahlweisenZeile(krankenProdukt));
             }

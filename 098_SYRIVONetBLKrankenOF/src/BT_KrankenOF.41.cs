@@ -301,18 +301,18 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             if (ersterTarif != null)
                             {
-                                ersterTarif.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe;
+                                ersterTarif.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe_1;
                             }
-                            _krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe;
+                            _krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe_1;
                             this.BetrieblicheKrankenversicherung = false;
                         }
                         else if (rabattstufe == "betriebliche Krankenversicherung")
                         {
                             if (ersterTarif != null)
                             {
-                                ersterTarif.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe;
+                                ersterTarif.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe_1;
                             }
-                            _krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe;
+                            _krankenProdukt.Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Gruppe_1;
                             this.BetrieblicheKrankenversicherung = true;
                         }
                         else
@@ -1111,8 +1111,8 @@ namespace SYRIVO.Net.BL.KrankenOF
                         _krankenProdukt.Beitrag.Add(new BT_Beitrag()
                         {
                             ArtID = BT_EnumBeitragErweitert.Wunschbeitrag,
-                            Waehrung = BT_ST_Waehrungsschluessel.WaehrungsS_EUR,
-                            Zahlungsweise = BT_ST_Zahlungsweise.zahlweise_12,
+                            Waehrung = BT_ST_Waehrungsschluessel.EUR,
+                            Zahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                             Betrag = 0.00M
 
                         });
@@ -1655,7 +1655,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         var tarif = BT_InfoTarifBasis<BT_VollInfo>.GetWert(_krankenProdukt, BT_VollInfo.Alle());
                         if (tarif == null) return;
-                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                     }
 
                     break;
@@ -1677,7 +1677,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (tarif == null) return;
 
-                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                     }
 
                     break;
@@ -1698,7 +1698,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (tarif == null) return;
 
-                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                     }
 
                     break;
@@ -1724,7 +1724,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             // Once this tariff has a qualifying period, it is cleared on every
                             // other tariff of the product, so only this tariff keeps one.
-                            if (tar != null && tar.AnwartschaftID != BT_ST_Anwartschaft.keine_Anwartschaft)
+                            if (tar != null && tar.AnwartschaftID != BT_ST_Anwartschaft.KeineAnwartschaft_0)
                             {
                                 var elemProds = _krankenProdukt.Elementarprodukt.OfType<BT_Tarif>();
 
@@ -1744,7 +1744,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                             BT_AnwartschaftInfo.FuelleBipro(stva, _krankenProdukt.Kurzbeschreibung, true);
                             BT_AnwartschaftInfo.FuelleBipro(sdNeu, _krankenProdukt.Kurzbeschreibung, true);
-                            if (sdNeu != null && sdNeu.AnwartschaftID != BT_ST_Anwartschaft.keine_Anwartschaft)
+                            if (sdNeu != null && sdNeu.AnwartschaftID != BT_ST_Anwartschaft.KeineAnwartschaft_0)
                             {
                                 var elemProds = _krankenProdukt.Elementarprodukt.OfType<BT_Tarif>();
 
@@ -1766,14 +1766,14 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (tarif != BT_Tarif.KV_TARIFE.BTarifSDNeu.ToString() + BT_Tarif.KV_TARIFE.StVSA.ToString())
                         {
-                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                         }
                         else
                         {
                             BT_Tarif sdNeu = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.BTarifSDNeu);
                             BT_Tarif stva = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.StVSA);
-                            BT_AnwartschaftInfo.FuelleBipro(stva, BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
-                            BT_AnwartschaftInfo.FuelleBipro(sdNeu, BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(stva, BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(sdNeu, BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                         }
                     }
 
@@ -1807,14 +1807,14 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (tarif != BT_Tarif.KV_TARIFE.BTarifSDBiN.ToString() + BT_Tarif.KV_TARIFE.StVSABiN.ToString())
                         {
-                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                         }
                         else
                         {
                             var sdBin = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.BTarifSDBiN);
                             var stvsaBin = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.StVSABiN);
-                            BT_AnwartschaftInfo.FuelleBipro(stvsaBin, BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
-                            BT_AnwartschaftInfo.FuelleBipro(sdBin, BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(stvsaBin, BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(sdBin, BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                         }
 
                     }
@@ -1835,7 +1835,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         var tarif = BT_InfoTarifBasis<BT_BeihilfeErgaenzungsInfo>.GetWert(_krankenProdukt, BT_BeihilfeErgaenzungsInfo.Alle());
                         if (tarif == null) return;
 
-                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                     }
 
                     break;
@@ -1856,7 +1856,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (tarif == null) return;
 
-                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                        BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                     }
 
                     break;
@@ -1880,7 +1880,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         var tarif = _krankenProdukt.HoleTarif(BT_Tarif.KV_TARIFE.KV_Krankenhaustagegeld);
                         if (tarif == null) return;
 
-                        BT_AnwartschaftInfo.FuelleBipro(tarif, BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                        BT_AnwartschaftInfo.FuelleBipro(tarif, BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                     }
 
                     break;
@@ -1921,7 +1921,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (tarif != null)
                         {
-                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                         }
 
                         tarif = BT_InfoTarifBasis<BT_TagegeldSelbststInfo>.GetKleinerenWert(_krankenProdukt);
@@ -1929,12 +1929,12 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         if (tarif != null)
                         {
-                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                         }
 
                         if (tarif2 != null)
                         {
-                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif2), BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                            BT_AnwartschaftInfo.FuelleBipro(_krankenProdukt.HoleTarif(tarif2), BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                         }
                     }
 
@@ -1973,7 +1973,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             BT_Tarif tarif = _krankenProdukt.HoleTarif(pflegetar);
                             if (tarif != null)
                             {
-                                BT_AnwartschaftInfo.FuelleBipro(tarif, BT_ST_Anwartschaft.keine_Anwartschaft.ToString(), false);
+                                BT_AnwartschaftInfo.FuelleBipro(tarif, BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString(), false);
                             }
                         }
                     }

@@ -143,7 +143,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             // Only large and small deferral get a label; any other deferral value
                             // adds no text.
                             if (tarif.AnwartschaftID != null 
-                                && tarif.AnwartschaftID != BT_ST_Anwartschaft.Keine_0 )
+                                && tarif.AnwartschaftID != BT_ST_Anwartschaft.KeineAnwartschaft_0 )
                             {
                                 if (tarif.AnwartschaftID == BT_ST_Anwartschaft.GrosseAnwartschaft_2)
                                 {

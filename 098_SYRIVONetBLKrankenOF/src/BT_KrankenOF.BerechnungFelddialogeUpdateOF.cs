@@ -56,7 +56,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             if (person != null)
                 lebensalter = person.Lebensalter(produkt.Beginn_DateTime);
 
-            if (produkt.Versicherungsart != null && produkt.Versicherungsart == BT_ST_KVVersicherungart.Zusatz)
+            if (produkt.Versicherungsart != null && produkt.Versicherungsart == BT_ST_KVVersicherungart.Zusatzversicherung)
             {
                 krankentagegeldArbeitnehmerEfi.RemoveKennzeichen(BT_Kennzeichen.IE);
             }
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 TArbeits.UpdateNoetig = true;
                 // Net-based products offer only the net variants. The preset value, however, is
                 // read from the full list.
-                TArbeits.AuswahlListe = BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.AuswahlListe(produkt, produkt.WeitereBerechnungsgrundlage == BT_ST_WeitereBerechnungsgrundlage.Netto ? BT_TagegeldArbeiterInfo.AlleNetto() : BT_TagegeldArbeiterInfo.Alle()).ToList();
+                TArbeits.AuswahlListe = BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.AuswahlListe(produkt, produkt.WeitereBerechnungsgrundlage == BT_ST_WeitereBerechnungsgrundlage.Netto_3 ? BT_TagegeldArbeiterInfo.AlleNetto() : BT_TagegeldArbeiterInfo.Alle()).ToList();
                 var wertTagegeldArbeit = BT_InfoTarifBasis<BT_TagegeldArbeiterInfo>.GetWert(produktVoreinstellungen, BT_TagegeldArbeiterInfo.Alle());
                 // An empty preset becomes null, so no empty entry is preselected.
                 TArbeits.StandardWert = string.IsNullOrEmpty(wertTagegeldArbeit) ? null : wertTagegeldArbeit;
@@ -320,14 +320,14 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     switch (produkt.Versicherungsart)
                     {
-                        case BT_ST_KVVersicherungart.Zusatz:
+                        case BT_ST_KVVersicherungart.Zusatzversicherung:
                             if (tarif.IstKrankentagegeldArbeitnehmer() && tarif.HoleTagegeld() > 150)
                             {
                                 if (!tagessatzArbeitnehmer.KindInfos.Any(x => x.Schluessel == "Hinweis"))
                                     tagessatzArbeitnehmer.AddHinweis(string.Format(Resources.HinweisTagessatzZuHochGehaltsnachweis, 150, BT_Tarif.KV_TARIFE.TA));
                             }
                             break;
-                        case BT_ST_KVVersicherungart.Voll:
+                        case BT_ST_KVVersicherungart.Vollversicherung:
                             if (tarif.IstKrankentagegeldArbeitnehmer() && tarif.HoleTagegeld() >= 25)
                             {
                                 if (!tagessatzArbeitnehmer.KindInfos.Any(x => x.Schluessel == "Hinweis"))

@@ -44,25 +44,25 @@ namespace SYRIVO.Net.BL.KrankenOF
             if (st_Zahlungsweise.HasValue)
             {
                 SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise value = st_Zahlungsweise.GetValueOrDefault();
-                if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.JAEHRLICH)
+                if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Jaehrlich_1)
                 {
                     return "jährl.";
                 }
                 else
                 {
-                    if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.HALBJAEHRLICH)
+                    if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Halbjaehrlich_2)
                     {
                         return "halbjährl.";
                     }
                     else
                     {
-                        if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.VIERTELJAEHRLICH)
+                        if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Vierteljaehrlich_4)
                         {
                             return "vierteljährl.";
                         }
                         else
                         {
-                            if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.MONATLICH)
+                            if (value == SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Zahlungsweise.Monatlich_8)
                             {
                                 return "monatl.";
                             }

@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
       // The relief can only be chosen without an Anwartschaft. A null short description counts as
       // none, and any other value blocks the tariff.
-      if (produkt.Kurzbeschreibung == null || produkt.Kurzbeschreibung == BT_ST_Anwartschaft.Keine.ToString())
+      if (produkt.Kurzbeschreibung == null || produkt.Kurzbeschreibung == BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString())
       {
         if (!produkt.HatBAK())
         {

@@ -551,7 +551,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 catch (Exception e)
                 {
                     MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.
-                        GetBT_Meldung(BT_ST_Meldungsart.Fehler_001, BT_ST_Meldung.Wertbildung_004, "Fehler in SetProduktErfassungsfelder: " + e.Message));
+                        GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Wertbildung_004, "Fehler in SetProduktErfassungsfelder: " + e.Message));
                 }
             }
 

@@ -300,16 +300,16 @@ namespace SYRIVO.Net.BL.KrankenOF {
         protected void SetKindGeschlecht(object _geschlechtParam, int _anStelle) {
             // The default is only a starting value. Nothing is written unless the parameter
             // matches M or W exactly.
-            BT_ST_Geschlecht? geschlecht = BT_ST_Geschlecht.M;
+            BT_ST_Geschlecht? geschlecht = BT_ST_Geschlecht.Maennlich_1;
             BT_Person kunde = getKunde();
 
             bool vorhanden = false;
             // ToString is called on the parameter directly, so a null value throws here.
-            if (_geschlechtParam.ToString() == BT_ST_Geschlecht.M.ToString()) {
-                geschlecht = BT_ST_Geschlecht.M;
+            if (_geschlechtParam.ToString() == BT_ST_Geschlecht.Maennlich_1.ToString()) {
+                geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 vorhanden = true;
-            } else if (_geschlechtParam.ToString() == BT_ST_Geschlecht.W.ToString()) {
-                geschlecht = BT_ST_Geschlecht.W;
+            } else if (_geschlechtParam.ToString() == BT_ST_Geschlecht.Weiblich_2.ToString()) {
+                geschlecht = BT_ST_Geschlecht.Weiblich_2;
                 vorhanden = true;
             }
 

@@ -377,6 +377,10 @@ namespace SYRIVO.Net.BL.BasisOF
         /// </summary>
         KleinerGleich,
         GleichNichtBefuellt,
+        Enthaelt,
+        Ist,
+        UngleichGesamt,
+        UngleichStr,
     };
 
     /// <summary>
@@ -447,6 +451,7 @@ namespace SYRIVO.Net.BL.BasisOF
         bInfoKennzeichen,
         bVisible,
         Unsichtbarmachen,
+        UI,
     };
 
     /// <summary>

@@ -19,5 +19,10 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         HintergrundGrau,
         Gruen,
         Rosa,
+        Blau,
+        Gelb,
+        Gruen_Hell,
+        HauptUeberschrift,
+        WeißFürSeitenhintergrund2,
     }
 }

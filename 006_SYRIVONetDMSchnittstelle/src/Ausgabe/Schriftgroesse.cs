@@ -7,6 +7,8 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
     {
         Klein,
         Mittel,
-        Groß
+        Groß,
+        Fussnote,
+        Small,
     }
 }

@@ -269,6 +269,8 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
 			VollversicherungFuerBerufVersicherbarNeugruendung,
 			TS_TF_FuerBerufVersicherbarNeugruendung,
 			TSprozent,
+			KrankentagegeldSelbstständigerVerbotNeugruendung,
+			TF_NeugruendungAllg,
 		}
 
 		/// <summary>

@@ -8,5 +8,6 @@ namespace SYRIVO.Net.Global.Konfiguration
         Online = 0,
         Offline,
         Play,
+        B2C_Direktabschluss,
     }
 }

@@ -139,7 +139,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
         public BT_ErfassungsfeldInfo ErzeugeTabellenzeile(int _zeilenIndex, string[] _anzeigeStrings)
         {
             var erfassungskontrolleAnzeige = BT_ErfassungsfeldFabrik.InfoOberpunkt("zeile" + _zeilenIndex, "zeile" + _zeilenIndex);
-            erfassungskontrolleAnzeige.Typ = BT_Typ.Tabellenzeile;
+            erfassungskontrolleAnzeige.Typ = BT_Typ.TabellenZeile;
 
             var count = -1;
             foreach (var anzeigeString in _anzeigeStrings)
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
 
                 // Button Zeile
                 var impressum = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile2", "Button Zeile");
-                impressum.Typ = BT_Typ.Buttonzeile;
+                impressum.Typ = BT_Typ.ButtonZeile;
                 danke.KindInfos.Add(impressum);
                 // Link weitere Produkte
                 var impressumLink = BT_ErfassungsfeldFabrik.InfoBool("ButtonWeitereProdukte", "Weitere EVRIDEX Produkte");
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
 
             //-- Buttonzeiele
             var buttonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-            buttonZeile.Typ = BT_Typ.Buttonzeile;
+            buttonZeile.Typ = BT_Typ.ButtonZeile;
             var eingabenAendern = BT_ErfassungsfeldFabrik.InfoBoolPflichtfeld("EingabenAendern", "Eingaben ändern");
             eingabenAendern.AddDatenPaar("RufeTab", "Angebot");
             eingabenAendern.AddDatenPaar("ButtonAlsLink", "true");
@@ -396,16 +396,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
                 case BT_ST_Zahlungsweise._0:
                     zahlweise += "jährlich";
                     break;
-                case BT_ST_Zahlungsweise._1:
+                case BT_ST_Zahlungsweise.Jaehrlich_1:
                     zahlweise += "halbjährlich";
                     break;
-                case BT_ST_Zahlungsweise._2:
+                case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                     zahlweise += "vierteljährlich";
                     break;
-                case BT_ST_Zahlungsweise._4:
+                case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                     zahlweise += "einmalig";
                     break;
-                case BT_ST_Zahlungsweise._5:
+                case BT_ST_Zahlungsweise.Sonstiges_5:
                     zahlweise += "monatlich";
                     break;
             }

@@ -28,9 +28,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
         {
             ErzeugeKrankenProduktFuerPerson(VersicherungsNehmerAlsPerson, BT_ST_KVVersicherungart.Auslandsreise, BT_ST_KVZusatzProduktattribut.NurFamilie_13);
             Daten.Modulname = Modul.BT_Auslandsreise_Kundenrechner.ToString();
-            ((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_00);
-            ((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_00);
-            ((BT_Elementarprodukt)((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).Elementarprodukt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_00);
+            ((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
+            ((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
+            ((BT_Elementarprodukt)((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).Elementarprodukt[0]).SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
             ((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Beginn_DateTime = null;
             ((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).Beginn_DateTime = null;
             ((BT_Elementarprodukt)((BT_Produkt)((BT_Verkaufsprodukt)TAA.Verkaufsprodukt[0]).Produkt[0]).Elementarprodukt[0]).Beginn_DateTime = null;
@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
         {
             string strMail = "Sehr ";
 
-            if ((VersicherungsNehmerAlsPerson.Geschlecht == BT_ST_Geschlecht.Maennlich))
+            if ((VersicherungsNehmerAlsPerson.Geschlecht == BT_ST_Geschlecht.Maennlich_1))
             {
                 strMail += "geehrter Herr ";
             }
@@ -177,7 +177,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
             strMail += "Ihre Versicherungsscheinnummer: KV " + TAA.VorgangsnummerVU + Environment.NewLine;
             // Uses the yearly premium entry; if none exists FirstOrDefault returns null and Betrag
             // throws.
-            strMail += "Ihr Jahresbeitrag: " + Verkaufsprodukt.Beitrag.Where(_b => _b.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_00).FirstOrDefault().Betrag.KonvertToString(2) + " EUR" + Environment.NewLine + Environment.NewLine;
+            strMail += "Ihr Jahresbeitrag: " + Verkaufsprodukt.Beitrag.Where(_b => _b.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1).FirstOrDefault().Betrag.KonvertToString(2) + " EUR" + Environment.NewLine + Environment.NewLine;
             strMail += "Sie haben weltweiten Versicherungsschutz - jeweils für die ersten 8 Wochen eines vorübergehenden, nicht beruflich bedingten Auslandsaufenthalts, gerechnet ab Reiseantritt." + Environment.NewLine;
             strMail += "Bitte beachten Sie, dass für Ihre Auslandskrankenversicherung keine Police ausgestellt wird. Ihr Schutz besteht ab dem vertraglich vereinbarten Termin." + Environment.NewLine;
 
@@ -242,7 +242,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                         // only one more adult is added. A third adult falls through to the single
                         // tariff AK_0.
                         if ((TAA.GetPartner<BT_Person>(krankenProdukt.VersichertePerson.FirstOrDefault())).Lebensalter(krankenProdukt.Beginn_DateTime) >= 18 &&
-                            (TAA.GetPartner<BT_Person>(krankenProdukt.VersichertePerson.FirstOrDefault())).Lebensalter(krankenProdukt.Beginn_DateTime) < KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise_1))
+                            (TAA.GetPartner<BT_Person>(krankenProdukt.VersichertePerson.FirstOrDefault())).Lebensalter(krankenProdukt.Beginn_DateTime) < KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise))
                         {
                             BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.AKFuEK_2.ToString(), krankenProdukt);
                             cntMitAKF++;
@@ -262,7 +262,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                     // The anchor must be an adult below the tariff's maximum entry age; a child or
                     // an over-age person never opens the family tariff and gets AK_0 instead.
                     if (TAA.GetPartner<BT_Person>(krankenProdukt.VersichertePerson.FirstOrDefault()).Lebensalter(krankenProdukt.Beginn_DateTime) >= 18 &&
-                        TAA.GetPartner<BT_Person>(krankenProdukt.VersichertePerson.FirstOrDefault()).Lebensalter(krankenProdukt.Beginn_DateTime) < KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise_1))
+                        TAA.GetPartner<BT_Person>(krankenProdukt.VersichertePerson.FirstOrDefault()).Lebensalter(krankenProdukt.Beginn_DateTime) < KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise))
                     {
                         BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.AKF_1.ToString(), krankenProdukt);
                         akf = krankenProdukt;
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                 // Every product is forced to yearly payment and the same calculation basis,
                 // independent of the tariff branch it took above.
                 krankenProdukt.Berechnungsgrundlage=BT_ST_Berechnungsgrundlage.stattlicheRechnungBruttoMonate_00;
-                krankenProdukt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_00);
+                krankenProdukt.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Jaehrlich_1);
             }                       
         }
 
@@ -301,7 +301,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
                 foreach (var person in vps.Where(vp => vp.Geburtsdatum_Datum != null))
                 {
                     if (person.Lebensalter(KrankenProdukt(person).Beginn_DateTime) >= 18 &&
-                        person.Lebensalter(KrankenProdukt(person).Beginn_DateTime) < KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise_1))
+                        person.Lebensalter(KrankenProdukt(person).Beginn_DateTime) < KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise))
                     {
                     
                         // An adult counts only if it is the customer or a life partner; other
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise
             {
                 // True as soon as one dated person has reached the maximum entry age; those
                 // persons are rated separately as single tariff, see SetWertTabAngebot.
-                if (person.Lebensalter(KrankenProdukt(person).Beginn_DateTime) >= KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise_1))
+                if (person.Lebensalter(KrankenProdukt(person).Beginn_DateTime) >= KrankenEintrittsalter.GetMaxEintrittsalter(null, BT_Tarif.KV_TARIFE.Auslandsreise))
                     return true;
             }
             return false;

@@ -650,7 +650,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
             List<string> zalrorix = new List<string>() { "KrankenversicherungBei" };
             // The health-insurer field is shown only while GesetzlicheKVJN is true.
             if (!_tabPruefenUndSenden)
-                authomat.AddBedingung(BT_BedingungFabrik.AddUnsichtbar("GesetzlicheKVJN", BT_Vergleich.gleich, true.ToString(), zalrorix));
+                authomat.AddBedingung(BT_BedingungFabrik.AddUnsichtbar("GesetzlicheKVJN", BT_Vergleich.Gleich, true.ToString(), zalrorix));
             else
                 kasse.AnzeigeText = "Gesetzliche Krankenversicherung";
 

@@ -316,7 +316,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 return false;
             }
 
-            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.EinzelV)
+            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.Einzelversicherung)
             {
                 return false;
             }
@@ -343,7 +343,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 return false;
             }
 
-            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.FamilieV)
+            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.Familienversicherung)
             {
                 return false;
             }
@@ -906,11 +906,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 return;
             }
 
-            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.FamilieV.ToString(), KrankenProdukt(getKunde()));
+            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.Familienversicherung.ToString(), KrankenProdukt(getKunde()));
 
             // The partner is co-insured under the customer's family cover, not given separate
             // family cover.
-            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversKind.ToString(), KrankenProdukt(getPartner()));
+            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung.ToString(), KrankenProdukt(getPartner()));
 
             for (int i = 0; i < AnzahlKinder; i++)
             {
@@ -922,7 +922,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                     continue;
                 }
 
-                BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversKind.ToString(), KrankenProdukt(kind));
+                BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung.ToString(), KrankenProdukt(kind));
             }
         }
 
@@ -1587,7 +1587,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             // Co-insured children are left out of the total because their cover is part of the
             // family product. Only the annual premium is added. For example, family cover of 300
             // plus single cover of 120 gives a total of 420.
-            foreach (var krankenProdukt in produktListe.Where(produkt => produkt.Versichertengruppe != BT_ST_KVEinzelFamilie.MitversKind))
+            foreach (var krankenProdukt in produktListe.Where(produkt => produkt.Versichertengruppe != BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung))
             {
                 foreach (var tarif in krankenProdukt.Elementarprodukt.OfType<BT_Tarif>())
                 {
@@ -1598,7 +1598,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                         continue;
                     }
 
-                    var beitrag = tarif.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jahreszahler);
+                    var beitrag = tarif.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (beitrag != null && beitrag.Betrag.HasValue)
                     {
                         gesBeitrag += beitrag.Betrag.Value;
@@ -1666,7 +1666,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
             var person = akfProdukt.GetVersichertePerson(PartnerListe);
 
-            var akfBeitrag = tarifAKF.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jahreszahler);
+            var akfBeitrag = tarifAKF.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
             if (akfBeitrag == null || !akfBeitrag.Betrag.HasValue)
             {
                 return expanderAKF;
@@ -1711,7 +1711,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 decimal summeAKE = 0;
                 foreach (var tarifAKE in tarifeAKE.Where(tarif => tarif.Beitrag != null))
                 {
-                    var beitrag = tarifAKE.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jahreszahler);
+                    var beitrag = tarifAKE.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (beitrag != null && beitrag.Betrag.HasValue)
                     {
                         summeAKE += beitrag.Betrag.Value;
@@ -1792,7 +1792,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             List<BT_AusgabeObjekt> ausgabe = new List<BT_AusgabeObjekt>
                                              {
                                                BT_BildschirmausgabeFabrik.UeberschriftFett("Auslandsreiseversicherung"),
-                                               new BT_GraphikObjekt("Res/Sonnenschutz.png", HorizontaleAusrichtung.Mitte, 3)
+                                               new BT_GraphikObjekt("Res/Sonnenschutz.png", HorizontaleAusrichtung.Zentriert, 3)
                                              };
 
             #region Abfrage nach berechneten oder bereits freigegebenen Berechnungsresultaten.
@@ -1902,7 +1902,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 {
                     switch (v.Value)
                     {
-                        case BT_ST_KVEinzelFamilie.EinzelV:
+                        case BT_ST_KVEinzelFamilie.Einzelversicherung:
                             {
                                 //AKE
                                 decimal? beitrag = 0;
@@ -1917,7 +1917,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                                 break;
                             }
 
-                        case BT_ST_KVEinzelFamilie.FamilieV:
+                        case BT_ST_KVEinzelFamilie.Familienversicherung:
                             {
                                 //AKF
                                 decimal? beitrag = 0;
@@ -1933,7 +1933,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
                         // Co-insured persons get a note instead of a premium, so they add nothing
                         // to the total.
-                        case BT_ST_KVEinzelFamilie.MitversKind:
+                        case BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung:
                             {
                                 //mitversicherte Person
                                 ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("ist im AKF mitversichert"));

@@ -155,7 +155,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                 (tagegeldwert1 + tagegeldwert2 + tagegeldwert3) != 0)
                                             {
                                                 MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                                    BT_ST_Meldungsart.Error,
+                                                    BT_ST_Meldungsart.Fehler,
                                                     BT_ST_Meldung.wird_ausgefuehrt,
                                                     String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
 
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                 (tagegeldwert1 + tagegeldwert2 + tagegeldwert3) != 0)
                                             {
                                                 MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                                    BT_ST_Meldungsart.Error,
+                                                    BT_ST_Meldungsart.Fehler,
                                                     BT_ST_Meldung.wird_ausgefuehrt,
                                                     String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
 
@@ -300,7 +300,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                 (tagegeldwert1 + tagegeldwert2 + tagegeldwert3) != 0)
                                             {
                                                 MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                                    BT_ST_Meldungsart.Error,
+                                                    BT_ST_Meldungsart.Fehler,
                                                     BT_ST_Meldung.wird_ausgefuehrt,
                                                     String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
 
@@ -387,7 +387,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                                                 (tagegeldwert1 + tagegeldwert2 + tagegeldwert3) != 0)
                                             {
                                                 MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                                    BT_ST_Meldungsart.Error,
+                                                    BT_ST_Meldungsart.Fehler,
                                                     BT_ST_Meldung.wird_ausgefuehrt,
                                                     String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPflegeTagessatzZuNiedrigPTF, BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3) + "\n" + SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisTagessatzAnpassen));
                                                 

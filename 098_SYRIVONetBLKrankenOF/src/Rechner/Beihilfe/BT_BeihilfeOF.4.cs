@@ -62,8 +62,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             BT_ErfassungsfeldInfo partnerGruppe = new BT_ErfassungsfeldInfo();
 
             if (KrankenProdukt(getPartner()) != null || (getKunde().IstVerheiratet() &&
-                (getKunde().GetBundesland() == BT_ST_Bundesland.Berlin3 ||
-                getKunde().GetBundesland() == BT_ST_Bundesland.Brandenburg7)))
+                (getKunde().GetBundesland() == BT_ST_Bundesland.Berlin ||
+                getKunde().GetBundesland() == BT_ST_Bundesland.Brandenburg_BB)))
             {
                 partnerGruppe = GetGruppePartner(true, null, true, true);
                 if (partnerGruppe != null)
@@ -197,13 +197,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     // Baden-Württemberg, Sachsen prüfen
                     switch (getKunde().GetBundesland())
                     {
-                        case BT_ST_Bundesland.BadenWuerttemberg4:
-                        case BT_ST_Bundesland.Sachsen11:
+                        case BT_ST_Bundesland.BadenWuerttemberg_BW:
+                        case BT_ST_Bundesland.Sachsen_SC:
                             if (getKunde().GetErgaenzungWahlleistungen() == null)
                                 unvollstaendig = true;
                             break;
                         // Brandenburg prüfen
-                        case BT_ST_Bundesland.Brandenburg7:
+                        case BT_ST_Bundesland.Brandenburg_BB:
                             // Brandenburg and Berlin switch the offer to AngebotPlus. Brandenburg
                             // also requires the supplementary elective benefits.
                             if (getKunde().GetErgaenzungWahlleistungen() == null)
@@ -211,11 +211,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                             AngebotPlusSetzen();
                             break;
                         // Berlin prüfen
-                        case BT_ST_Bundesland.Berlin3:
+                        case BT_ST_Bundesland.Berlin:
                             AngebotPlusSetzen();
                             break;
                         // in Thüringen muss unter Umständen noch ein Wert gesetzt werden
-                        case BT_ST_Bundesland.Thueringen9:
+                        case BT_ST_Bundesland.Thueringen_TH:
                             if (getKunde().Berufstaetigkeit != null && getKunde().Berufstaetigkeit.StellungImBeruf == BT_EnumStellungImBerufErweitert.Polizist_51 && getKunde().FreieHeilfuersorge == null)
                                 unvollstaendig = true;
                             break;
@@ -265,8 +265,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             if (getPartner() != null)
             {
                 if (KrankenProdukt(getPartner()) != null ||
-                    KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.Berlin3 ||
-                    KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.Brandenburg7)
+                    KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.Berlin ||
+                    KundeAlsPerson.GetBundesland() == BT_ST_Bundesland.Brandenburg_BB)
                 {
                     // Any missing base field sends the partner to the else branch. There it is
                     // marked incomplete without any further checks.
@@ -319,8 +319,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                         // Baden-Württemberg, Sachsen prüfen
                         switch (getPartner().GetBundesland())
                         {
-                            case BT_ST_Bundesland.BadenWuerttemberg4:
-                            case BT_ST_Bundesland.Sachsen11:
+                            case BT_ST_Bundesland.BadenWuerttemberg_BW:
+                            case BT_ST_Bundesland.Sachsen_SC:
                                 if (getPartner().GetErgaenzungWahlleistungen() == null)
                                 {
                                     partnerUnvollstaendig = true;
@@ -390,8 +390,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     // Baden-Württemberg, Sachsen prüfen
                     switch (getMinderjAnwaerter().GetBundesland())
                     {
-                        case BT_ST_Bundesland.BadenWuerttemberg4:
-                        case BT_ST_Bundesland.Sachsen11:
+                        case BT_ST_Bundesland.BadenWuerttemberg_BW:
+                        case BT_ST_Bundesland.Sachsen_SC:
                             if (getMinderjAnwaerter().GetErgaenzungWahlleistungen() == null)
                             {
                                 minderjAnwUnvollstaendig = true;

@@ -242,16 +242,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // other states, and a missing state, default to off.
             switch (st_Bl)
             {
-                case BT_ST_Bundesland.BadenWuerttemberg:
-                case BT_ST_Bundesland.Bayern:
-                case BT_ST_Bundesland.Brandenburg:
+                case BT_ST_Bundesland.BadenWuerttemberg_BW:
+                case BT_ST_Bundesland.Bayern_BY:
+                case BT_ST_Bundesland.Brandenburg_BB:
                 case BT_ST_Bundesland.HamburgerSenat:
-                case BT_ST_Bundesland.MecklenburgVorpommern:
-                case BT_ST_Bundesland.Niedersachsen:
-                case BT_ST_Bundesland.NordrheinWestfalen:
-                case BT_ST_Bundesland.Saarland:
-                case BT_ST_Bundesland.SchleswigHolstein:
-                case BT_ST_Bundesland.Thueringen:
+                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
+                case BT_ST_Bundesland.Niedersachsen_NDS:
+                case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                case BT_ST_Bundesland.Saarland_SL:
+                case BT_ST_Bundesland.SchleswigHolstein_SH:
+                case BT_ST_Bundesland.Thueringen_TH:
                     efiKhtTvN51404_ZALRORIX_Beihilfe.StandardWert = true;
                     break;
 
@@ -293,20 +293,20 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // back to 25.
                 switch (st_Bl)
                 {
-                    case BT_ST_Bundesland.MecklenburgVorpommern:
-                    case BT_ST_Bundesland.NordrheinWestfalen:
-                    case BT_ST_Bundesland.SchleswigHolstein:
-                    case BT_ST_Bundesland.Thueringen:
+                    case BT_ST_Bundesland.MecklenburgVorpommern_MV:
+                    case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                    case BT_ST_Bundesland.SchleswigHolstein_SH:
+                    case BT_ST_Bundesland.Thueringen_TH:
                         efiKhtTvN51408_ZALRORIX_Beihilfe.StandardWert = 25;
                         break;
-                    case BT_ST_Bundesland.Brandenburg:
-                    case BT_ST_Bundesland.Saarland:
+                    case BT_ST_Bundesland.Brandenburg_BB:
+                    case BT_ST_Bundesland.Saarland_SL:
                         efiKhtTvN51408_ZALRORIX_Beihilfe.StandardWert = 40;
                         break;
-                    case BT_ST_Bundesland.BadenWuerttemberg:
-                    case BT_ST_Bundesland.Bayern:
+                    case BT_ST_Bundesland.BadenWuerttemberg_BW:
+                    case BT_ST_Bundesland.Bayern_BY:
                     case BT_ST_Bundesland.HamburgerSenat:
-                    case BT_ST_Bundesland.Niedersachsen:
+                    case BT_ST_Bundesland.Niedersachsen_NDS:
                         efiKhtTvN51408_ZALRORIX_Beihilfe.StandardWert = 15;
                         break;
                     default:

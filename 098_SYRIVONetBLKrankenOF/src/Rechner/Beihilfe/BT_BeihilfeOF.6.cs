@@ -65,19 +65,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             BT_ST_Bundesland? nBundesland = person.GetBundesland();
             // The branches are checked in order and the first match wins. Police trainees in BE
             // get the small reservation, and it is also written to the product at once.
-            if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.BE && person.IstAzubi())
+            if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Berlin && person.IstAzubi())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KleineAnwartschaft.Text);
             }
-            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.NI && !person.HatFreieHeilfuersorge() && !person.IstAzubi())
+            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Niedersachsen_NDS && !person.HatFreieHeilfuersorge() && !person.IstAzubi())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KeineAnwartschaft.Text);
 
                 gruppieren.AddKennzeichen(BT_Kennzeichen.Info);
             }
-            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.HE && !person.HatFreieHeilfuersorge())
+            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Hessen_HES && !person.HatFreieHeilfuersorge())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KeineAnwartschaft.Text);
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
             }
-            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.MV && person.HatFreieHeilfuersorge())
+            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV && person.HatFreieHeilfuersorge())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
             }
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // MV is checked again separately, so these removals also happen when an earlier branch
             // already chose the default.
             nBundesland = person.GetBundesland();
-            if (nBundesland != null && nBundesland == BT_ST_Bundesland.MV)
+            if (nBundesland != null && nBundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV)
             {
                 if (!person.HatFreieHeilfuersorge())
                 {
@@ -255,16 +255,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     // The inpatient field defaults to true in SN, NI, HE, HB, HH and MV, or
                     // whenever ohneAnwartschaft holds. nBundesland may be null here, which simply
                     // compares as false.
-                    beihilfeStationaerAnwartschaft.StandardWert = ohneAnwartschaft || nBundesland == BT_ST_Bundesland.SN || nBundesland == BT_ST_Bundesland.NI || nBundesland == BT_ST_Bundesland.HE || nBundesland == BT_ST_Bundesland.HB || nBundesland == BT_ST_Bundesland.HH || nBundesland == BT_ST_Bundesland.MV;
+                    beihilfeStationaerAnwartschaft.StandardWert = ohneAnwartschaft || nBundesland == BT_ST_Bundesland.Sachsen_SC || nBundesland == BT_ST_Bundesland.Niedersachsen_NDS || nBundesland == BT_ST_Bundesland.Hessen_HES || nBundesland == BT_ST_Bundesland.Bremen_BR || nBundesland == BT_ST_Bundesland.Hamburg_HBG || nBundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV;
 
-                    if (beihilfeStationaer == "BS230" && nBundesland != null && nBundesland == BT_ST_Bundesland.RP)
+                    if (beihilfeStationaer == "BS230" && nBundesland != null && nBundesland == BT_ST_Bundesland.RheinlandPfalz_RP)
                     {
                         // RLP kann für alle (jetzt auch Azubis)
                         beihilfeStationaerAnwartschaft.StandardWert = true;
                     }
                     else if (beihilfeStationaer == "S2" &&
-                        ((nBundesland != null && nBundesland == BT_ST_Bundesland.BE) ||
-                        (nBundesland != null && nBundesland == BT_ST_Bundesland.BB)))
+                        ((nBundesland != null && nBundesland == BT_ST_Bundesland.Berlin) ||
+                        (nBundesland != null && nBundesland == BT_ST_Bundesland.Brandenburg_BB)))
                     {
                         beihilfeStationaerAnwartschaft.StandardWert = true;
                     }

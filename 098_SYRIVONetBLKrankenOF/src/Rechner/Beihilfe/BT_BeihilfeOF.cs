@@ -60,19 +60,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 		public BT_BeihilfeOF()
 			: base(new BT_Antrag())
 		{
-			base.Daten.Modulname = Modul.Beihilfe.ToString();
+			base.Daten.Modulname = Modul.KV_Beihilfe.ToString();
 			SetzeInfoVersionKundenrechner(false);
 			Log4BT.Applikation = base.Daten.Modulname;
-			base.Erfassungsversion = BT_Version.GetModulVersion(Modul.Beihilfe);
+			base.Erfassungsversion = BT_Version.GetModulVersion(Modul.KV_Beihilfe);
 		}
 
 		public BT_BeihilfeOF(BT_TAA _taa)
 			: base(_taa)
 		{
-			_taa.Modulname = Modul.Beihilfe.ToString();
+			_taa.Modulname = Modul.KV_Beihilfe.ToString();
 			SetzeInfoVersionKundenrechner(false);
 			Log4BT.Applikation = _taa.Modulname;
-			base.Erfassungsversion = BT_Version.GetModulVersion(Modul.Beihilfe);
+			base.Erfassungsversion = BT_Version.GetModulVersion(Modul.KV_Beihilfe);
 		}
 
 		public BT_BeihilfeOF RechnerFuerVoreinstellungen
@@ -89,7 +89,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 					};
 					// Here the getter is called again, but the field is already set, so no second
 					// instance is built.
-					RechnerFuerVoreinstellungen.TAA.Modulname = Modul.Beihilfe.ToString();
+					RechnerFuerVoreinstellungen.TAA.Modulname = Modul.KV_Beihilfe.ToString();
 				}
 				return m_rechnerFuerVoreinstellungen;
 			}
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 			}
 			// Opening a stored offer can overwrite the module name, so it is set back to Beihilfe,
 			// but only after a successful open.
-			base.Daten.Modulname = Modul.Beihilfe.ToString();
+			base.Daten.Modulname = Modul.KV_Beihilfe.ToString();
 			return true;
 		}
 

@@ -106,9 +106,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 // match wins, and the same order is used in SetWertDaten.
                 case "WahlAktion":
                     if (IstZentraleAktion)
-                        return KrankenBasis.BT_KrankenBasis.Aktion.Zentral.ToString();
+                        return KrankenBasis.BT_KrankenBasis.Aktion.Zentrale.ToString();
                     else if (IstDezentraleAktion)
-                        return KrankenBasis.BT_KrankenBasis.Aktion.Dezentral.ToString();
+                        return KrankenBasis.BT_KrankenBasis.Aktion.Dezentrale.ToString();
                     else if (IstZentatorBkv)
                         return KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkv.ToString();
                     else if (IstTelefonverkauf)
@@ -399,7 +399,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             // Produkt Person setzen:
             if (HoleKrankenProdukt(versicherteperson.PartnerID) == null)
             {
-                BT_KrankenProdukt kranken_Produkt = new BT_KrankenProdukt { ID = Guid.NewGuid().ToString(), GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_05, Versicherungsart = BT_ST_KVVersicherungart.Versicherte_01 };
+                BT_KrankenProdukt kranken_Produkt = new BT_KrankenProdukt { ID = Guid.NewGuid().ToString(), GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8, Versicherungsart = BT_ST_KVVersicherungart.Versicherte_01 };
                 kranken_Produkt.VersichertePerson.Add(new BT_VersichertePerson { PartnerID = versicherteperson.PartnerID });
                 verkaufsprodukt.Produkt.Add(kranken_Produkt);
             }
@@ -874,8 +874,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                     KrankenBasis.BT_KrankenBasis.Aktion? schrittweite = null;
                     KrankenBasis.BT_KrankenBasis.Aktion? aktion = null;
 
-                    if (IstDezentraleAktion) aktion = KrankenBasis.BT_KrankenBasis.Aktion.Dezentral;
-                    else if (IstZentraleAktion) aktion = KrankenBasis.BT_KrankenBasis.Aktion.Zentral;
+                    if (IstDezentraleAktion) aktion = KrankenBasis.BT_KrankenBasis.Aktion.Dezentrale;
+                    else if (IstZentraleAktion) aktion = KrankenBasis.BT_KrankenBasis.Aktion.Zentrale;
                     else if (IstZentatorBkv) aktion = KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkv;
                     else if (IstTelefonverkauf) aktion = KrankenBasis.BT_KrankenBasis.Aktion.Telefonverkauf;
                     else if (IstZentatorBkvSyvizo) aktion = KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkvSyvizo;
@@ -891,7 +891,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                             break;
                     }
 
-                    if (schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Dezentral || schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkv ||
+                    if (schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Dezentrale || schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkv ||
                         schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Telefonverkauf || schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkvSyvizo)
                     {
                         // Switching away from a campaign with the BU-Comfort number discards the
@@ -918,8 +918,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                     }
 
                     SetAbsicherungGewünschtVersichertePerson();
-                    IstZentraleAktion = schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Zentral;
-                    IstDezentraleAktion = schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Dezentral;
+                    IstZentraleAktion = schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Zentrale;
+                    IstDezentraleAktion = schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Dezentrale;
                     IstZentatorBkv = schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkv;
                     IstTelefonverkauf = schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.Telefonverkauf;
                     IstZentatorBkvSyvizo = schrittweite == KrankenBasis.BT_KrankenBasis.Aktion.ZentatorBkvSyvizo;
@@ -1285,8 +1285,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
         private void SetzeAllgemeineDaten()
         {
             Antrag.EntbindungSchweigepflicht = true;
-            Antrag.EinwilligungDatenschutz = BT_ST_Widerspruchsmoeglichkeit.Widerspruch_0;
-            Antrag.ErklaerungTodesfall = BT_ST_Widerspruchsmoeglichkeit.Widerspruch_0;
+            Antrag.EinwilligungDatenschutz = BT_ST_Widerspruchsmoeglichkeit.Widerspruch;
+            Antrag.ErklaerungTodesfall = BT_ST_Widerspruchsmoeglichkeit.Widerspruch;
             Antrag.BeratungsbogenJN = false;
             Antrag.Abschlussmodell = BT_ST_Abschlussmodell.Regelmodell_0;
             SetVersicherungsbeginnAlleKrankenProdukte(null);
@@ -1424,7 +1424,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             Antrag.EmpfaengerBeitragsrueckerstattung = null;
             Verkaufsprodukt.Bezugsrecht.Clear();
             // Reset Dynamisch zu erzeugender Produkbausteine
-            KrankenProdukte.ToList().ForEach(kp => kp.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Monatlich_05));
+            KrankenProdukte.ToList().ForEach(kp => kp.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Monatlich_8));
             SetVersicherungsbeginnAlleKrankenProdukte(null);
             BT_AlterszuschlagInfo.Setter(KrankenProduktVersichertePerson.HoleTarif(BT_Tarif.KV_TARIFE.Alterszuschlag_149), null);
             IstStapelZentaTorTemplateGesetzt = false;
@@ -1460,7 +1460,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             if (IstBestandsaktionOfNeu && IstAktionAusgewählt)
             {
                 BT_ErfassungsfeldInfo eButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                eButtonZeile.Typ = BT_Typ.Standard;
+                eButtonZeile.Typ = BT_Typ.STANDARD;
                 erfassungsfeldInfoAktionEx.Add(eButtonZeile);
                 bool nurEinButton = IstZentatorBkv || IstTelefonverkauf || IstZentatorBkvSyvizo;
                 // The batch campaigns load XLSX files, while the central and decentral campaigns
@@ -1470,7 +1470,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                         {
                             new BT_AuswahlEintrag<string>("Filter", nurEinButton ? "Excel-Dateien (*.xlsx)|*.xlsx" : "CSV-Dateien (*.csv)|*.csv"),
                         };
-                btnDateiLaden.Typ = BT_Typ.Knopf;
+                btnDateiLaden.Typ = BT_Typ.Knopf_2;
                 btnDateiLaden.Wert = false;
 
                 eButtonZeile.Add(btnDateiLaden);
@@ -1478,7 +1478,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
                 if (IstDezentraleAktion)
                 {
                     BT_ErfassungsfeldInfo eButtonZeile2 = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeileNext", "ButtonZeileNext");
-                    eButtonZeile2.Typ = BT_Typ.Standard;
+                    eButtonZeile2.Typ = BT_Typ.STANDARD;
 
                     erfassungsfeldInfoAktionEx.Add(eButtonZeile2);
 
@@ -1538,7 +1538,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             Object value = BT_VertragsstatusInfo.Create(kp);
             // The group contract field is shown only for individual insurance, or when no contract
             // status is set, and never for company health insurance.
-            if (value == null || (BT_ST_Berechnungsgrundlage)value == BT_ST_Berechnungsgrundlage.Einzelversicherung_01)
+            if (value == null || (BT_ST_Berechnungsgrundlage)value == BT_ST_Berechnungsgrundlage.Einzel_0)
             {
                 if (BetrieblicheKrankenversicherung == false)
                     BT_KrankenEfiFactory.GruppenvertragBeiEfi.AddTo(gruppeGesamtvertrag, kp, GetWertProduktObj, null, SetWertProduktObj);
@@ -2096,7 +2096,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             if (IstZentraleAktion || IstZentatorBkv || IstTelefonverkauf || IstZentatorBkvSyvizo || (IstDezentraleAktion && !BetrieblicheKrankenversicherung))
             {
                 BT_ErfassungsfeldInfo eButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile", "ButtonZeile");
-                eButtonZeile.Typ = BT_Typ.Standard;
+                eButtonZeile.Typ = BT_Typ.STANDARD;
                 BT_ErfassungsfeldInfo<bool?> btnAng = BT_ErfassungsfeldFabrik.InfoBool("ButtonAntraegeErstellenSchluessel", IstZentatorBkv || IstTelefonverkauf || IstZentatorBkvSyvizo ? "Anträge erstellen und senden" : "PDF-Anträge erstellen");
                 btnAng.DatenPaare = new List<BT_AuswahlEintrag<string>> { new BT_AuswahlEintrag<string>("CallPara", "Antrag") };
                 btnAng.UpdateNoetig = true;
@@ -2111,7 +2111,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
             if (IstZentraleAktion || IstDezentraleAktion)
             {
                 BT_ErfassungsfeldInfo eButtonZeile = BT_ErfassungsfeldFabrik.InfoOberpunkt("GruppeButtonZeile2", "ButtonZeile");
-                eButtonZeile.Typ = BT_Typ.Standard;
+                eButtonZeile.Typ = BT_Typ.STANDARD;
                 BT_ErfassungsfeldInfo<bool?> btnBei = BT_ErfassungsfeldFabrik.InfoBool("ButtonBeitraegeErstellenSchluessel", "nur Beiträge erstellen");
                 btnBei.DatenPaare = new List<BT_AuswahlEintrag<string>> { new BT_AuswahlEintrag<string>("NurBeitraege", ""), new BT_AuswahlEintrag<string>("CallPara", "Antrag") };
                 btnBei.UpdateNoetig = true;
@@ -2184,8 +2184,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion
         {
             List<BT_AuswahlEintrag<string>> list = new List<BT_AuswahlEintrag<string>>
                                                       {
-                                                          new BT_AuswahlEintrag<string>(KrankenBasis.BT_KrankenBasis.Aktion.Zentral.ToString(), "Zentral"),
-                                                          new BT_AuswahlEintrag<string>(KrankenBasis.BT_KrankenBasis.Aktion.Dezentral.ToString(), "Dezentral")
+                                                          new BT_AuswahlEintrag<string>(KrankenBasis.BT_KrankenBasis.Aktion.Zentrale.ToString(), "Zentral"),
+                                                          new BT_AuswahlEintrag<string>(KrankenBasis.BT_KrankenBasis.Aktion.Dezentrale.ToString(), "Dezentral")
                                                       };
 
             if (DarfZentatorBkv)

@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 return "";
             }
 
-            if (fin.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanzierung)
+            if (fin.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanziert)
             {
                 if (fin.VorgabeMischfinanzierung.Betrag.HasValue)
                 {
@@ -86,7 +86,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 return;
             }
 
-            if (fin.FinanzierungArt != BT_ST_Finanzierungsform.Mischfinanzierung)
+            if (fin.FinanzierungArt != BT_ST_Finanzierungsform.Mischfinanziert)
             {
                 return;
             }
@@ -235,7 +235,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 return;
             }
 
-            if (fin.FinanzierungArt != BT_ST_Finanzierungsform.Mischfinanzierung)
+            if (fin.FinanzierungArt != BT_ST_Finanzierungsform.Mischfinanziert)
             {
                 return;
             }
@@ -263,7 +263,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 return;
             }
 
-            if (fin.FinanzierungArt != BT_ST_Finanzierungsform.Mischfinanzierung)
+            if (fin.FinanzierungArt != BT_ST_Finanzierungsform.Mischfinanziert)
             {
                 SetAgAnteil(fnum, 100.0M - value);
             }
@@ -287,7 +287,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     return art;
                 }
             }
-            return BT_ST_Finanzierungsform.Mischfinanzierung; // = 2
+            return BT_ST_Finanzierungsform.Mischfinanziert; // = 2
         }
 
         private void SetFinanzierungId4Tarif(string tarifname, int fnum)

@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             {
                 _firma.Anschrift.Add(new BT_Partneranschrift
                 {
-                    Adresstyp = BT_ST_Adresstyp.Geschaeftlich,
+                    Adresstyp = BT_ST_Adresstyp.geschaeftlich,
                     Land = BT_ST_Laenderkennzeichen.Deutschland
                 });
             }

@@ -33,9 +33,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
         List<BT_AuswahlEintrag<string>> AktFinanzierungsList(int aktFinanzNum)
         {
             var result = new List<BT_AuswahlEintrag<string>>();
-            if (!HatBereits(aktFinanzNum, BT_ST_Finanzierungsform.arbeitgeberfinanziert))
+            if (!HatBereits(aktFinanzNum, BT_ST_Finanzierungsform.Arbeitgeberfinanziert))
                 result.Add(new BT_AuswahlEintrag<string>("arbeitgeberfinanziert", "arbeitgeberfinanziert"));
-            if (!HatBereits(aktFinanzNum, BT_ST_Finanzierungsform.arbeitnehmerfinanziert) && !HatMiniJobber)
+            if (!HatBereits(aktFinanzNum, BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert) && !HatMiniJobber)
                 result.Add(new BT_AuswahlEintrag<string>("arbeitnehmerfinanziert", "arbeitnehmerfinanziert"));
             if (!HatMiniJobber)
                 result.Add(new BT_AuswahlEintrag<string>("mischfinanziert", "mischfinanziert"));
@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                         vorgabe = GetFinanzierungsFormVorschlag();
                         finanzNeu = new BT_Finanzierung { FinanzierungID = Guid.NewGuid().ToString(), FinanzierungArt = vorgabe };
                         // A mixed financing starts with a 50 percent default split.
-                        if (vorgabe == BT_ST_Finanzierungsform.mischfinanziert)
+                        if (vorgabe == BT_ST_Finanzierungsform.Mischfinanziert)
                             finanzNeu.VorgabeMischfinanzierung = new BT_Beitrag() {Prozentsatz = 50.0m};
                         // The new financing goes in at index finanzNum, right after the one whose
                         // group sent the field, so later financings shift up by one.

@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             {
                 PartnerID = Guid.NewGuid().ToString(),
                 Mitarbeitergruppe = new BT_List<BT_Mitarbeitergruppe>(),
-                Anrede = BT_ST_Anredeschluessel.Firma
+                Anrede = BT_ST_Anredeschluessel.Firma_3
 
             };
             foreach (var personengruppe in TAA.Personengruppen)

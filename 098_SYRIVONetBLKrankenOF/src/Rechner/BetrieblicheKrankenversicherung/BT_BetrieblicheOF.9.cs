@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 				return GetWertTelefonnummer(erfassungsfeldInfo, kv);
 			}
 			var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-				BT_ST_Meldungsart.info, null, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung"));
+				BT_ST_Meldungsart.Info, null, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung"));
 			Log4BT.Fehler(BT_LogBereiche.UnerwarteterFehler, ex, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung");
 			throw ex;
 		}

@@ -144,7 +144,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     Schluessel = item.Key,
                     AnzeigeText = item.Info.GuiText,
                     Wert = false,
-                    Typ = BT_Typ.Checkbox
+                    Typ = BT_Typ.CheckBox
                 };
                 // A page counts as already requested only if some document request holds its
                 // SeitenID name and belongs to this product's ID. Requests without a product ID
@@ -187,7 +187,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     Schluessel = item.Key,
                     AnzeigeText = item.Info.GuiText,
                     Wert = false,
-                    Typ = BT_Typ.Checkbox
+                    Typ = BT_Typ.CheckBox
                 };
                 if (Daten.Dokumentanforderung.FirstOrDefault(docanf => docanf.DokumentID.Any(str => str.Equals(item.Seite.ToString())) &&
                     docanf.ProduktID != null && docanf.ProduktID.Equals(produkt.ID)) != null)
@@ -246,7 +246,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     Schluessel = item.Key,
                     AnzeigeText = item.Info.GuiText,
                     Wert = false,
-                    Typ = BT_Typ.Checkbox
+                    Typ = BT_Typ.CheckBox
                 };
                 if (Daten.Dokumentanforderung.FirstOrDefault(docanf => docanf.DokumentID.Any(str => str.Equals(item.Seite.ToString())) &&
                     docanf.ProduktID != null && docanf.ProduktID.Equals(produkt.ID)) != null)
@@ -283,8 +283,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             }
             else if (text == "arbeitnehmerfinanziert")
             {
-                if (HatBereits(fnum, BT_ST_Finanzierungsform.Arbeitnehmerfinanziert)) return;
-                fin.FinanzierungArt = BT_ST_Finanzierungsform.Arbeitnehmerfinanziert;
+                if (HatBereits(fnum, BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert)) return;
+                fin.FinanzierungArt = BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert;
                 fin.VorgabeMischfinanzierung = null;
             }
             else
@@ -311,7 +311,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             switch (fin.FinanzierungArt)
             {
                 case BT_ST_Finanzierungsform.Arbeitgeberfinanziert: return "arbeitgeberfinanziert";
-                case BT_ST_Finanzierungsform.Arbeitnehmerfinanziert: return "arbeitnehmerfinanziert";
+                case BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert: return "arbeitnehmerfinanziert";
                 case BT_ST_Finanzierungsform.BeteiligtFinanziert: return "mischfinanziert";
                 default: return "";
             }

@@ -81,12 +81,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 {BT_Tarif.KV_TARIFE.E_ZE_50, "ZE50CheckBox"},
                 {BT_Tarif.KV_TARIFE.ZV, "ZVCheckBox"},
                 {BT_Tarif.KV_TARIFE.ZR, "ZRCheckBox"},
-                {BT_Tarif.KV_TARIFE.BASIC, "SG2ACheckBox"},
+                {BT_Tarif.KV_TARIFE.Basic, "SG2ACheckBox"},
                 {BT_Tarif.KV_TARIFE.SZU, "SZUCheckBox" },
                 {BT_Tarif.KV_TARIFE.E_ZEP_80, "ZEP80CheckBox"},
                 {BT_Tarif.KV_TARIFE.TA_6_C, "TA6CheckBox"},
                 {BT_Tarif.KV_TARIFE.KHT, "KHTJNCheckBox"},
-                {BT_Tarif.KV_TARIFE.PTF_1, "Ptf1JNCheckBox"},
+                {BT_Tarif.KV_TARIFE.PTF1, "Ptf1JNCheckBox"},
                 {BT_Tarif.KV_TARIFE.PTF_2_V, "Ptf2JNCheckBox"},
                 {BT_Tarif.KV_TARIFE.PTF_3_Z, "Ptf3JNCheckBox"},
                 {BT_Tarif.KV_TARIFE.PTF_S_Z, "PtsJNCheckBox"}
@@ -119,16 +119,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             // The employee share only counts for Mischfinanzierung with a set percentage; every
             // other case uses 0. Because of this, a mixed financing without Prozentsatz never
             // passes the threshold checks below.
-            decimal AnteilMischfinanzierung = fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanzierung && fdata.VorgabeMischfinanzierung != null && fdata.VorgabeMischfinanzierung.Prozentsatz.HasValue ? fdata.VorgabeMischfinanzierung.Prozentsatz.Value : 0.0m;
+            decimal AnteilMischfinanzierung = fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanziert && fdata.VorgabeMischfinanzierung != null && fdata.VorgabeMischfinanzierung.Prozentsatz.HasValue ? fdata.VorgabeMischfinanzierung.Prozentsatz.Value : 0.0m;
             switch (tarif)
             {
                 // BASIC is allowed only under Versicherungsfinanzierung. Mixed financing is
                 // refused for it whatever the share.
-                case BT_Tarif.KV_TARIFE.BASIC:
+                case BT_Tarif.KV_TARIFE.Basic:
                     return (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Versicherungsfinanzierung);
                 case BT_Tarif.KV_TARIFE.KOMP:
                     if (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Versicherungsfinanzierung ||
-                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanzierung && AnteilMischfinanzierung > 24.9999m))
+                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanziert && AnteilMischfinanzierung > 24.9999m))
                     {
                         return true;
                     }
@@ -136,21 +136,21 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 case BT_Tarif.KV_TARIFE.KOMPZ:
                 case BT_Tarif.KV_TARIFE.E_ZE_30:
                     if (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Versicherungsfinanzierung ||
-                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanzierung && AnteilMischfinanzierung > 49.9999m))
+                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanziert && AnteilMischfinanzierung > 49.9999m))
                     {
                         return true;
                     }
                     return false;
                 case BT_Tarif.KV_TARIFE.E_ZE_40:
                     if (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Versicherungsfinanzierung ||
-                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanzierung && AnteilMischfinanzierung > 59.9999m))
+                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanziert && AnteilMischfinanzierung > 59.9999m))
                     {
                         return true;
                     }
                     return false;
                 case BT_Tarif.KV_TARIFE.E_ZE_50:
                     if (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Versicherungsfinanzierung ||
-                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanzierung && AnteilMischfinanzierung > 69.9999m))
+                        (fdata.FinanzierungArt == BT_ST_Finanzierungsform.Mischfinanziert && AnteilMischfinanzierung > 69.9999m))
                     {
                         return true;
                     }
@@ -191,14 +191,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                         BT_Tarif.KV_TARIFE.E_ZE_30,
                         BT_Tarif.KV_TARIFE.E_ZE_40,
                         BT_Tarif.KV_TARIFE.E_ZE_50,
-                        BT_Tarif.KV_TARIFE.BASIC,
+                        BT_Tarif.KV_TARIFE.Basic,
                         BT_Tarif.KV_TARIFE.SZU
                     };
-                case BT_Tarif.KV_TARIFE.BASIC:
+                case BT_Tarif.KV_TARIFE.Basic:
                 case BT_Tarif.KV_TARIFE.SZU:
                     return new List<BT_Tarif.KV_TARIFE>
                     {
-                        BT_Tarif.KV_TARIFE.BASIC,
+                        BT_Tarif.KV_TARIFE.Basic,
                         BT_Tarif.KV_TARIFE.SZU,
                         BT_Tarif.KV_TARIFE.KOMP,
                         BT_Tarif.KV_TARIFE.KOMPZ,
@@ -252,9 +252,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                         BT_Tarif.KV_TARIFE.E_ZE_30,
                         BT_Tarif.KV_TARIFE.E_ZE_40,
                         BT_Tarif.KV_TARIFE.E_ZE_50,
-                        BT_Tarif.KV_TARIFE.BASIC,
+                        BT_Tarif.KV_TARIFE.Basic,
                         BT_Tarif.KV_TARIFE.SZU,
-                        BT_Tarif.KV_TARIFE.PTF_1,
+                        BT_Tarif.KV_TARIFE.PTF1,
                         BT_Tarif.KV_TARIFE.PTF_2_V,
                         BT_Tarif.KV_TARIFE.PTF_3_Z,
                         BT_Tarif.KV_TARIFE.PTF_S_Z
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     };
                 // The PTF tariffs only exclude KOMP and KOMPZ. They stay selectable next to CARE
                 // and all other tariffs.
-                case BT_Tarif.KV_TARIFE.PTF_1:
+                case BT_Tarif.KV_TARIFE.PTF1:
                 case BT_Tarif.KV_TARIFE.PTF_2_V:
                 case BT_Tarif.KV_TARIFE.PTF_3_Z:
                 case BT_Tarif.KV_TARIFE.PTF_S_Z:

@@ -66,13 +66,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
             }
             var brillenportal = new BT_KrankenProdukt()
             {
-                GewuenschteZahlungsweise = BT_ST_Zahlungsweise.MONATLICH,
+                GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
                 VersichertePerson = { new BT_VersichertePerson() { PartnerID = _person.PartnerID } },
                 Elementarprodukt = { new BT_Tarif() { ID = Guid.NewGuid().ToString(), 
                                                         TarifID = Enum.GetName(typeof(BT_Tarif.KV_TARIFE), (int)BT_Tarif.KV_TARIFE.KV_BRILLENVERSICHERUNG), 
                                                         Beginn_DateTime = BT_AllgemeineFunktionen.MonatsErster(),
                                                         Berechnungsgrundlage = BT_ST_Berechnungsgrundlage.Monatsbeitrag,
-                                                        GewuenschteZahlungsweise = BT_ST_Zahlungsweise.MONATLICH } },
+                                                        GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8 } },
                 ID   = Guid.NewGuid().ToString(),
                 Sparte                   = BT_ST_Sparte.KV_BrillenversicherungOF,
                 Versicherungsunternehmen = new BT_Versicherungsunternehmen { Konzerngesellschaft = BT_ST_Konzerngesellschaft.BT_DAS },
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
             BT_Verkaufsprodukt verkaufsprodukt = TAA.Verkaufsprodukt.FirstOrDefault();
             if (verkaufsprodukt == null)
             {
-                verkaufsprodukt = new BT_Verkaufsprodukt() { ID = Guid.NewGuid().ToString(), GewuenschteZahlungsweise = BT_ST_Zahlungsweise.MONATLICH };
+                verkaufsprodukt = new BT_Verkaufsprodukt() { ID = Guid.NewGuid().ToString(), GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8 };
                 TAA.Verkaufsprodukt.Add(verkaufsprodukt);
             }
 
@@ -160,7 +160,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
             // fields.
             if (!HatVorschauOderSendenGeklickt)
             {
-                MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, default(BT_ST_Meldung), Properties.Resources.FehlerAlleUnterlagenZurVerfuegungStellen));
+                MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), Properties.Resources.FehlerAlleUnterlagenZurVerfuegungStellen));
                 var fehlermeldung = BT_BasisOF.MeldungInEfi(Meldungen);
                 Meldungen.Clear();
                 return fehlermeldung;
@@ -170,7 +170,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung
             // additional information is confirmed as handed out.
             if (Antrag.ZusaetzlicheInformationenAusgehaendigt != true)
             {
-                MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, default(BT_ST_Meldung), Properties.Resources.FehlerFlyerZurVerfuegungStellen));
+                MeldungHinzufuegen(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), Properties.Resources.FehlerFlyerZurVerfuegungStellen));
                 var fehlermeldung = BT_BasisOF.MeldungInEfi(Meldungen);
                 Meldungen.Clear();
                 return fehlermeldung;

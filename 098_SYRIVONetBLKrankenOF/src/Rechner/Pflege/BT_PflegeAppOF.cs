@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     return 0;
                 }
 
-                return this.KrankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Monatsbeitrag_mtl_Faelligkeit_01, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
+                return this.KrankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
             }
         }
 
@@ -133,9 +133,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 BT_Tarif _tarPtfB = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_02.ToString());
                 BT_Tarif _tarPtfC = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Ptf_03.ToString());
 
-                decimal _beitragPtfA = _tarPtfA != null ? _tarPtfA.GetBeitrag(BT_ST_Zahlungsweise.Monatsbeitrag_mtl_Faelligkeit_01, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
-                decimal _beitragPtfB = _tarPtfB != null ? _tarPtfB.GetBeitrag(BT_ST_Zahlungsweise.Monatsbeitrag_mtl_Faelligkeit_01, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
-                decimal _beitragPtfC = _tarPtfC != null ? _tarPtfC.GetBeitrag(BT_ST_Zahlungsweise.Monatsbeitrag_mtl_Faelligkeit_01, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
+                decimal _beitragPtfA = _tarPtfA != null ? _tarPtfA.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
+                decimal _beitragPtfB = _tarPtfB != null ? _tarPtfB.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
+                decimal _beitragPtfC = _tarPtfC != null ? _tarPtfC.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault() : 0;
 
                 return _beitragPtfA + _beitragPtfB + _beitragPtfC;
             }
@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 }
 
                 BT_Tarif _tarPts = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_arsntl_AHB_01_Pts.ToString());
-                return _tarPts == null ? 0 : _tarPts.GetBeitrag(BT_ST_Zahlungsweise.Monatsbeitrag_mtl_Faelligkeit_01, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
+                return _tarPts == null ? 0 : _tarPts.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
             }
         }
 
@@ -167,7 +167,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 }
 
                 BT_Tarif _tarNPV = this.KrankenProdukt.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tar => _tar.TarifID == BT_Tarif.KV_TARIFE.Pflegetagessatz_Pflegestufe_I_III_Normalpflege.ToString());
-                return _tarNPV == null ? 0 : _tarNPV.GetBeitrag(BT_ST_Zahlungsweise.Monatsbeitrag_mtl_Faelligkeit_01, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
+                return _tarNPV == null ? 0 : _tarNPV.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
             }
         }
 

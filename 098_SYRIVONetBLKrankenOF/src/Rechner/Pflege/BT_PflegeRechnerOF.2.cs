@@ -52,7 +52,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     // falls Verkauf noch nicht vordefiniert war. Einfachste Instanz anlegen, da                  
                     new BT_Verkaufsprodukt { ID = Guid.NewGuid().ToString() }
                 },
-                Modulname = Modul.Pflege.ToString(),
+                Modulname = Modul.KV_Pflege.ToString(),
             };
 
             // Called in both constructors. Here it runs after Daten is set, in the other after the
@@ -71,10 +71,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             m_satzGeaendert = new Dictionary<string, bool>();
 
             // Erfassungsversion des Moduls Pflege setzen
-            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.Pflege); 
+            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.KV_Pflege); 
             // Sets a static logging value, so every later log entry in the process is tagged as
             // Pflege, not only entries from this instance.
-            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.Pflege.ToString();
+            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.KV_Pflege.ToString();
             
         }
 
@@ -92,11 +92,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             // The module name of the passed TAA is overwritten, so a TAA opened by another module
             // is now tagged as Pflege.
-            _taa.Modulname = Modul.Pflege.ToString();
+            _taa.Modulname = Modul.KV_Pflege.ToString();
 
             // Erfassungsversion des Moduls Pflege setzen
-            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.Pflege); 
-            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.Pflege.ToString();
+            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.KV_Pflege); 
+            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.KV_Pflege.ToString();
             SetzeInfoVersionKundenrechner(false);
         }
 
@@ -145,7 +145,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             produktNeu.Versicherungsart = BT_ST_KVVersicherungart.Privatkrankenversicherung;
 
             produktNeu.Sparte = BT_ST_Sparte.PflegeRentenversicherung;
-            produktNeu.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+            produktNeu.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
             produktNeu.Versicherungsunternehmen = new BT_Versicherungsunternehmen
             {
                 Konzerngesellschaft = BT_ST_Konzerngesellschaft.Talnonia

@@ -203,7 +203,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             // FirstOrDefault yields 0 when no premium amount is returned. The payment mode falls
             // back to monthly.
-            decimal monatlicherBeitrag = PGEProdukt.GetBeitrag(PGEProdukt.GetZahlweise() ?? BT_ST_Zahlungsweise.Monatlich,
+            decimal monatlicherBeitrag = PGEProdukt.GetBeitrag(PGEProdukt.GetZahlweise() ?? BT_ST_Zahlungsweise.Monatlich_8,
                 EnBT_BeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
 
             // The recommended premium is stored only when it is null or 0. Later runs keep the
@@ -248,7 +248,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 {
                     if (produkt.GewuenschteZahlungsweise != null)
                     {
-                        if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich)
+                        if (produkt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
                         {
                             expanderPflegeaufwendungen.KindAusgabeObjekte.Add(ZahlweisenZeile(produkt));
                         }

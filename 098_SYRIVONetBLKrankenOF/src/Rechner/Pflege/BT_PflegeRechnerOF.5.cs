@@ -131,17 +131,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             // KompassVariante is compared with the enum member names as strings. If no name
             // matches, or the matching product is null, the sentence still appears with variant 0
             // and total 0.00.
-            if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString() && _produktVersion1 != null)
+            if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString() && _produktVersion1 != null)
             {
                 diff = 1;
                 beitrag = _produktVersion1.GetBruttoNettoBeitragWert() ?? 0;
             }
-            else if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString() && _produktVersion2 != null)
+            else if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString() && _produktVersion2 != null)
             {
                 diff = 2;
                 beitrag = _produktVersion2.GetBruttoNettoBeitragWert() ?? 0;
             }
-            else if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString() && _produktVersion3 != null)
+            else if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString() && _produktVersion3 != null)
             {
                 diff = 3;
                 beitrag = _produktVersion3.GetBruttoNettoBeitragWert() ?? 0;
@@ -189,7 +189,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     // The start date is formatted dd.MM.yyyy. The row is omitted when no health
                     // product is found, but the tables below are still added.
                     kurzausgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Versicherungsbeginn", $"{produktVersion3.Beginn_DateTime:dd.MM.yyyy}", false, false,
-                        HorizontaleAusrichtung.Zentriert, HorizontaleAusrichtung.Rechtsbündig, 2, 1, true));
+                        HorizontaleAusrichtung.Zentriert, HorizontaleAusrichtung.Rechtsbuendig, 2, 1, true));
                 }
             }
             // The product table and broker info are appended after validation passes, whether or

@@ -67,14 +67,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                             f2 = ff[BT_Tarif.KV_TARIFE.PflegePTF2];
                         }
 
-                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PflegePTF3))
+                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PFLEGE_PTF3))
                         {
-                            f3 = ff[BT_Tarif.KV_TARIFE.PflegePTF3];
+                            f3 = ff[BT_Tarif.KV_TARIFE.PFLEGE_PTF3];
                         }
 
-                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PflegePTS))
+                        if (ff.ContainsKey(BT_Tarif.KV_TARIFE.PFLEGE_PTS))
                         {
-                            sf = ff[BT_Tarif.KV_TARIFE.PflegePTS];
+                            sf = ff[BT_Tarif.KV_TARIFE.PFLEGE_PTS];
                         }
                     }
                     else
@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                         {
                             // Zero amounts are passed through as they are when the gap or the
                             // fixed value was missing.
-                            var bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PflegePTS, sf); //keine hier vorhanden -> hinzufügen,
+                            var bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PFLEGE_PTS, sf); //keine hier vorhanden -> hinzufügen,
                             bkt.Beginn_DateTime = krankenprodukt.Beginn_DateTime;
                             krankenprodukt.Elementarprodukt.Add(bkt);
                             bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PflegePTF1, f1); //keine hier vorhanden -> hinzufügen,
@@ -113,7 +113,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                             bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PflegePTF2, f2); //keine hier vorhanden -> hinzufügen,
                             bkt.Beginn_DateTime = krankenprodukt.Beginn_DateTime;
                             krankenprodukt.Elementarprodukt.Add(bkt);
-                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PflegePTF3, f3); //keine hier vorhanden -> hinzufügen,
+                            bkt = BT_Kranken.Neuer_Tarif(BT_Tarif.KV_TARIFE.PFLEGE_PTF3, f3); //keine hier vorhanden -> hinzufügen,
                             bkt.Beginn_DateTime = krankenprodukt.Beginn_DateTime;
                             krankenprodukt.Elementarprodukt.Add(bkt);
                         }
@@ -156,14 +156,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                                         // already has a premium, so it reflects all persons, not
                                         // just pp.
                                         decimal beitrag = Verkaufsproduktlist.SelectMany(_vp => _vp.Produkt.OfType<BT_KrankenProdukt>().Where(_kp => GetAbsicherungGewuenscht(_kp.VersichertePerson.FirstOrDefault(), BT_ST_Versorgungsart.Pflege) && _kp.Beitrag != null)).Sum(_p => _p.Get_Bruttobeitrag());
-                                        if (krankenprodukt.GewuenschteZahlungsweise != null && krankenprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.jährlich)
+                                        if (krankenprodukt.GewuenschteZahlungsweise != null && krankenprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich_1)
                                             _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1("monatlicher Beitrag für alle versicherten Personen: ", beitrag, true));
                                         else
                                             _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Beitrag für alle versicherten Personen: ", beitrag, true));
 
                                         fix = true;
 
-                                        if (krankenprodukt.GewuenschteZahlungsweise != null && krankenprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.jährlich)
+                                        if (krankenprodukt.GewuenschteZahlungsweise != null && krankenprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich_1)
                                         {
                                             decimal zzk = 1;
                                             decimal jzk = 1;
@@ -171,15 +171,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                                             if (krankenprodukt.GewuenschteZahlungsweise != null)
                                                 switch (krankenprodukt.GewuenschteZahlungsweise)
                                                 {
-                                                    case BT_ST_Zahlungsweise.halbjährlich:
+                                                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                                                         zzk = 0.99m;
                                                         jzk = 3;
                                                         break;
-                                                    case BT_ST_Zahlungsweise.vierteljährlich:
+                                                    case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                                                         zzk = 0.98m;
                                                         jzk = 6;
                                                         break;
-                                                    case BT_ST_Zahlungsweise.monatlich:
+                                                    case BT_ST_Zahlungsweise.Monatlich_8:
                                                         zzk = 0.96m;
                                                         jzk = 12;
                                                         break;
@@ -231,7 +231,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             if (kprodukt == null)
                 return;
 
-            if (kprodukt.GewuenschteZahlungsweise != null && kprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.jährlich)
+            if (kprodukt.GewuenschteZahlungsweise != null && kprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 // Only non-annual payment intervals get the extra line with the installment
                 // amount.
@@ -265,7 +265,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             int nmf1 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegePTF1) ?? 0;
             int nmf2 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegePTF2) ?? 0;
-            int nmf3 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PflegePTF3) ?? 0;
+            int nmf3 = _produkt.HoleTagegeld(BT_Tarif.KV_TARIFE.PFLEGE_PTF3) ?? 0;
 
             // Form values override the product's current daily rates, and the overridden value is
             // also written to the product. A missing input counts as 0 for the minimum check.
@@ -285,7 +285,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 if (kef.Schluessel == "FesteinstellungPTF3")
                 {
                     nmf3 = kef.WertZahl() ?? 0;
-                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PflegePTF3.ToString());
+                    _produkt.SetzeOderLoescheTagegeld(kef.WertZahl(), BT_Tarif.KV_TARIFE.PFLEGE_PTF3.ToString());
                 }
             }
 
@@ -296,7 +296,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             if ((nmf1 + nmf2 + nmf3) < BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 && (nmf1 + nmf2 + nmf3) != 0)
             {
                 int unter = BT_KrankenBegrenzungen.MinAbsicherungPTFStufe3 - (nmf1 + nmf2);
-                SetzeOderLoescheTarifUndTagegeld(_produkt, BT_Tarif.KV_TARIFE.PflegePTF3, unter, 1);
+                SetzeOderLoescheTarifUndTagegeld(_produkt, BT_Tarif.KV_TARIFE.PFLEGE_PTF3, unter, 1);
             }
         }
 

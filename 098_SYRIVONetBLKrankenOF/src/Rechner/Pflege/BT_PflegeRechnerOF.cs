@@ -78,7 +78,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
         {
             _kurzAusgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("Pflegeabsicherung"));
             _kurzAusgabe.Add(new BT_GraphikObjekt("Res/RechteSeite/KV_Pflegeabsicherung.jpg",
-                                                  HorizontaleAusrichtung.Mitte, 3));
+                                                  HorizontaleAusrichtung.Zentriert, 3));
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 BT_BildschirmausgabeFabrik.TabellePTF("Vollstationäre Pflege in EUR",
                     "Stufe I", "Stufe II", "Stufe III",
                     karenz_1_schmalNormal: false, karenz_2_rechtsbuendig: true, karenz_3_dick: false, karenz_4_trennerNach: false));
-            _expander.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.GRAU;
+            _expander.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
 
             // Pflegekosten drucken
             var tabKosten1 = BT_AllgemeineFunktionen.KonvertToString(GetWertPflegekosten(_person, 1), 0);
@@ -165,9 +165,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             _kurzAusgabe.Add(
                 BT_BildschirmausgabeFabrik.TabellePTF("Vollstationäre Pflege", "Pflegekosten", "Gesetzliche Leistungen", "Pflegelücke",
                     karenz_1_schmalNormal: false, karenz_2_rechtsbuendig: true, karenz_3_dick: false, karenz_4_trennerNach: true));
-            _kurzAusgabe.Last().FarbigHinterlegen = BT_Hintergrundfarbe.GRAU;
+            _kurzAusgabe.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
             // The background is set twice on the same object; one assignment has the same effect.
-            _kurzAusgabe.Last().FarbigHinterlegen = BT_Hintergrundfarbe.GRAU;
+            _kurzAusgabe.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
 
             var pflegeHoeheNurEinsAnzeigen = GetBedarfBundesland(_person);
 
@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
             _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Absicherung im Pflegefall in EUR"));
-            _expander.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.GRAU;
+            _expander.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
 
 
 
@@ -337,7 +337,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Absicherung und Beitrag in EUR"));
-            _expander.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.GRAU;
+            _expander.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
             // When the gap is zero for all three care levels there is nothing to insure, so only a
             // notice is shown and the tariff and premium rows are skipped entirely.
             if(BerechnePflegeLuecke(_person, 1) == 0 && BerechnePflegeLuecke(_person, 2) == 0 &&  BerechnePflegeLuecke(_person, 3) == 0)
@@ -371,20 +371,20 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                 // weight and the premium actually due for that mode follows in bold below; with
                 // monthly or no payment mode the monthly total itself is the amount due and is
                 // shown in bold.
-                if (krankProd.GewuenschteZahlungsweise != null && krankProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich)
+                if (krankProd.GewuenschteZahlungsweise != null && krankProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
                     _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Gesamt pro Monat",
-                                 krankProd.GetBeitrag(BT_ST_Zahlungsweise.Monatlich,
+                                 krankProd.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8,
                                                       BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault()));
                 else
                     _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Gesamt pro Monat",
-                                 krankProd.GetBeitrag(BT_ST_Zahlungsweise.Monatlich,
+                                 krankProd.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8,
                                                       BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault(), true));
                 _expander.KindAusgabeObjekte.Last().HorizontalTrenner = true;
             }
 
             // Zu zahlenden Beitrag zeigen
             if (krankProd.GewuenschteZahlungsweise != null &&
-                krankProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich)
+                krankProd.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
             {
                 // Although the variable is called beitragMonatlich, it holds the premium for the
                 // chosen payment mode, for example a yearly amount when yearly payment is

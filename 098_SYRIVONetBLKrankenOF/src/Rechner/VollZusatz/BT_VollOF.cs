@@ -32,8 +32,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
   /// </summary>
   private void Initialisiere( BT_Geschaeftsvorgang _gevo )
   {
-   Erfassungsversion = BT_Version.GetModulVersion(Modul.KRANKEN_VOLL_ZUSATZ);
-   _gevo.Modulname = Modul.KRANKEN_VOLL_ZUSATZ.ToString();
+   Erfassungsversion = BT_Version.GetModulVersion(Modul.KV_VollZusatz);
+   _gevo.Modulname = Modul.KV_VollZusatz.ToString();
    Log4BT.Applikation = _gevo.Modulname;
    SetzeInfoVersionKundenrechner( false );
   } 

@@ -273,7 +273,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                      new List<BT_AuswahlEintrag<string>>
                         {
                            new BT_AuswahlEintrag<string>(
-                              BT_ST_KVVersicherungart.Krankheitskostenvollversicherung.ToString(),
+                              BT_ST_KVVersicherungart.Vollversicherung.ToString(),
                               "Private Krankheitskostenvollversicherung" ),
                            new BT_AuswahlEintrag<string>(
                               BT_ST_KVVersicherungart.ZALRORIX_Zusatzversicherung.ToString(),

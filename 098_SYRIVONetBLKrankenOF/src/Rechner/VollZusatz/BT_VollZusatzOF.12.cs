@@ -101,7 +101,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // still added so its value is kept.
             if (!this.TAA.IstAngebotPlus())
             {
-                if (this.Daten.Modulname == Modul.KVVollZusatz.ToString())
+                if (this.Daten.Modulname == Modul.KV_VollZusatz.ToString())
                 {
                     efi.AddKennzeichen(BT_Kennzeichen.KeinAnzeigen);
                 }
@@ -321,13 +321,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                             // above.
                             if (!partner.Geburtsdatum_DateTime.HasValue)
                             {
-                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerIntern, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Geburtsdatum fehlt."));
+                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.LD_INTERN_FEHLER, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Geburtsdatum fehlt."));
                             }
 
                             // produkt is not checked for null before its start date is read.
                             if (!produkt.Beginn_DateTime.HasValue)
                             {
-                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerIntern, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Beginn im Produkt fehlt."));
+                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.LD_INTERN_FEHLER, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Beginn im Produkt fehlt."));
                             }
 
                             var alter = BT_AllgemeineFunktionen.Lebensalter(partner.Geburtsdatum_DateTime.Value, produkt.Beginn_DateTime.Value);

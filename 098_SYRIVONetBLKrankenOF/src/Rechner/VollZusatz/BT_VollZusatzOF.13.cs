@@ -46,7 +46,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             if (allgemeinVersicherbar == false)
             {
                 efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                               BT_ST_Meldungsart.Error, BT_ST_Meldung.FehlerNPV,
+                               BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerNPV,
                                string.Format(Resources.FehlerNurNPVFuerBeruf, person.GetKVBeruf())));
                 // With the occupation excluding cover, the field is locked so the user cannot pick
                 // a type the error already rules out.

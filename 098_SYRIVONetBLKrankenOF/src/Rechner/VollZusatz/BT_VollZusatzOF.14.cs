@@ -71,7 +71,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
             #region Ergänzungen
             BT_ErfassungsfeldInfo eergaenzungen = BT_KrankenEfiFactory.GruppenZusatzversicherungEfi;
-            eergaenzungen.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.SCHNELLERFASSUNG);
+            eergaenzungen.AddKennzeichen(BT_Kennzeichen.SCHNELLERFASSUNG);
             eergaenzungen.AnzeigeText = "Ergänzungen zur gesetzlichen Krankenversicherung";
 
             // Only the "Angebot Plus" offer nests the supplementary fields in their own group.
@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             #region ambulant
             BT_ErfassungsfeldInfo<string> eambulant = BT_KrankenEfiFactory.AmbulanteErgaenzungsEfi;
             eambulant.AnzeigeText = "Ambulante Zusatzbausteine";
-            eambulant.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG);
+            eambulant.AddKennzeichen(BT_Kennzeichen.WICHTIG);
             // If the entry-age check for ASM fails, only the tariffs open from age 60 are offered
             // and the group contract list is not consulted.
             if (PruefeEintrittsalter(eambulant, produkt, BT_Tarif.KV_TARIFE.ASM, "", "SuH bzw. AMed"))
@@ -107,7 +107,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 {
                     eambulant.AuswahlListe = BT_InfoTarifBasis<BT_AmbulantInfo>.AuswahlListe(produkt,
                         BT_AmbulantInfo.AlleNeuenOhneSport()).ToList();
-                    eambulant.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.ABRAHAM);
+                    eambulant.RemoveKennzeichen(BT_Kennzeichen.ABRAHAM);
                     eambulant.StandardWert = BT_InfoTarifBasis<BT_AmbulantInfo>.GetWert(standardwertprodukt, ams);
                 }
                 else
@@ -137,7 +137,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
             BT_ErfassungsfeldInfo<string> estationaer = BT_KrankenEfiFactory.StationaereErgaenzungsEfi;
             estationaer.AnzeigeText = "Stationäre Zusatzbausteine";
-            estationaer.Kennzeichen = BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG;
+            estationaer.Kennzeichen = BT_Kennzeichen.WICHTIG;
             // With Inform the inpatient choice is limited to "none" and an information message is
             // added. The message states that S_P, S_S and S_A cannot be combined with E_A.
             if (produkt.HatInform())
@@ -148,12 +148,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 estationaer.Wert = BT_StationaerInfo.Kein.Text;
                 estationaer.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null, 
                     string.Format(BL.KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, 
-                    BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_P) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_S)
+                    BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_S)
                     + " oder " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_A), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.E_A))));
             }
             else
             {
-                if (!PruefeEintrittsalter(estationaer, produkt, BT_Tarif.KV_TARIFE.S_P, "", "SG1 bzw. SG2"))
+                if (!PruefeEintrittsalter(estationaer, produkt, BT_Tarif.KV_TARIFE.SP, "", "SG1 bzw. SG2"))
                 {
                     estationaer.AuswahlListe = BT_InfoTarifBasis<BT_StationaerInfo>.AuswahlListe(
                         produkt, BT_StationaerInfo.AlleAb60()).ToList();
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         && !estationaer.StandardWert.Contains("SG1")
                         && !estationaer.StandardWert.Contains("SG2")
                         && !estationaer.StandardWert.Contains("kein"))
-                        estationaer.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.ABRAHAM);
+                        estationaer.RemoveKennzeichen(BT_Kennzeichen.ABRAHAM);
                 }
                 else
                 {
@@ -184,9 +184,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             BT_ErfassungsfeldInfo<string> ezahn = BT_KrankenEfiFactory.ZahnersatzErgaenzungEfi;
             ezahn.AnzeigeText = "Zahn-Zusatzbausteine";
             if (produkt.IstZusatzversicherung())
-                ezahn.Kennzeichen = BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG;
+                ezahn.Kennzeichen = BT_Kennzeichen.WICHTIG;
             else
-                ezahn.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG);
+                ezahn.RemoveKennzeichen(BT_Kennzeichen.WICHTIG);
 
             List<BT_InfoTarifBasis<BT_ZahnInfo>> zahnsGruppenvertrag = GruppenvertragTarife.ZahnersatzErgaenzung(fVvGruppennummer, produkt, lebensalter).ToList();
             // The entry-age check runs only when the group contract offers more than one dental
@@ -309,7 +309,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 if (TAA.IstAngebotPlus() == false)
                 {
                     ppflegeer.StandardWert = false;
-                    ppflegeer.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.NICHT_GEFUEHRT);
+                    ppflegeer.AddKennzeichen(BT_Kennzeichen.NICHT_GEFUEHRT);
                 }
 
                 // Erneuter Hack für SchlüsselId 87728. TeamWiki-Referenz: 1001
@@ -320,8 +320,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // Care cover is marked as not wanted for this product before the field is
                     // added, so that AddTo reads the unset state.
                     base.PflegeabsicherungGewuenschtFuerProdukt(produkt.ID, false);
-                    ppflegeer.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.ABRAHAM);
-                    ppflegeer.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG);
+                    ppflegeer.AddKennzeichen(BT_Kennzeichen.ABRAHAM);
+                    ppflegeer.RemoveKennzeichen(BT_Kennzeichen.WICHTIG);
                     ppflegeer.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null,
                         "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));
@@ -339,7 +339,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // allows PTf. PB and EM are each removed only when the contract allows them.
                     if (GruppenvertragTarife.IstPtfVersicherbar(fVvGruppennummer))
                     {
-                        produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PTf, false);
+                        produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PTF, false);
                         produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PZB, false);
                         produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PZF, false);
                     }

@@ -51,7 +51,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    // product is filled with the "no dormant cover" text.
    if (produkt.HatBET() && GruppenvertragTarife.IstTarifVersicherbar(iVertragsnummer, BT_Tarif.KV_TARIFE.BE)) 
    { 
-    ki_AuswahlAnwartschaft.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung_1, BT_ST_Meldung.Ohne_0, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BE))); 
+    ki_AuswahlAnwartschaft.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, BT_ST_Meldung.Ohne_0, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BE))); 
     ki_AuswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.NichtBeiFreigeaendert); 
     BT_AnwartschaftInfo.FuelleBipro(produkt, BT_AnwartschaftInfo.KeineAnwartschaft.Text); 
    } 
@@ -61,7 +61,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    BT_AnwartschaftInfo anwartschaft = ( (produkt.HatBET() == false) ? BT_AnwartschaftInfo.Create(produkt) : null );
    // The tariff boxes only appear once an option other than "without dormant cover" is chosen;
    // UpdateNoetig on the choice makes the form rebuild after a change.
-   if (anwartschaft != null && anwartschaft.Anwartschaft != BT_ST_Anwartschaft.OhneAnwartschaft) 
+   if (anwartschaft != null && anwartschaft.Anwartschaft != BT_ST_Anwartschaft.KeineAnwartschaft_0) 
    { 
     string vollTarif = BT_VollInfo.GetWert(produkt, GruppenvertragTarife.VollKostenTarife(iVertragsnummer)); 
     if (vollTarif != null) 

@@ -203,8 +203,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
 		private void Initialisiere(BT_Geschaeftsvorgang _gevo)
 		{
-			this.Erfassungsversion = InfoVersion.GetModulVersion(Modul.VollZusatz);
-			_gevo.Modulname = Modul.VollZusatz.ToString();
+			this.Erfassungsversion = InfoVersion.GetModulVersion(Modul.KV_VollZusatz);
+			_gevo.Modulname = Modul.KV_VollZusatz.ToString();
 			Log4BT.Applikation = _gevo.Modulname;
 			this.SetzeInfoVersionKundenrechner(false);
 		}
@@ -406,7 +406,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 			// it.
 			if (this.Daten.Modulname == null)
 			{
-				this.Daten.Modulname = Modul.VollZusatz.ToString();
+				this.Daten.Modulname = Modul.KV_VollZusatz.ToString();
 				Log4BT.Applikation = this.Daten.Modulname;
 			}
 			else if (Log4BT.Applikation != null && Log4BT.Applikation != this.Daten.Modulname)

@@ -66,7 +66,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
 
             // Compulsory long-term care is switched on only for employees.
-            VoreinstellungProduktErwachseneArbeitnehmer.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PflegePflichtversicherung, true);
+            VoreinstellungProduktErwachseneArbeitnehmer.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Pflegepflichtversicherung, true);
 
             // Hospital daily allowance is removed from the youth and child defaults.
             VoreinstellungProduktJugendliche.SetzeOderLoescheTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Krankenhaustagegeld), false);

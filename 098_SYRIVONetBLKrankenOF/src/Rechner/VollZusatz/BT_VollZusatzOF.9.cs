@@ -330,7 +330,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 {
                     pruefenKnopf = true;
                     (personenInfos.FirstOrDefault().KindInfos.FirstOrDefault(_efi => _efi.Schluessel == "KundeVersichern") as BT_ErfassungsfeldInfo<bool?>)
-                        .AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.INFORMATION, BT_ST_Meldung.PARTNER_NICHT_GEFUNDEN, Resources.FehlerVPEingeben));
+                        .AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.PARTNER_NICHT_GEFUNDEN, Resources.FehlerVPEingeben));
                 }
                 catch (Exception)
                 {

@@ -149,13 +149,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                   // Soldiers and federal police are served by the federation only, so the list is
                   // reduced to the single entry Bund.
                   efiBundeslandPflegeBeihilfe.AuswahlListe.Clear();
-                  efiBundeslandPflegeBeihilfe.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund.ToString(),"Bund"));
+                  efiBundeslandPflegeBeihilfe.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_BUN.ToString(),"Bund"));
                }
                else if (person.GetBerufsstand() == BT_EnumStellungImBerufErweitert.Polizist_51.Wert.ToString())
                {
                   // State police never belong to Bund, so that entry is removed. Other entries
                   // stay.
-                  efiBundeslandPflegeBeihilfe.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund.ToString());
+                  efiBundeslandPflegeBeihilfe.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund_BUN.ToString());
                   if (person.IstAzubi())
                   {
                      CheckAnwaerter(efi, efiBundeslandPflegeBeihilfe, person);

@@ -236,12 +236,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                     if (person.GetBerufsstand() == BT_EnumStellungImBerufErweitert.SoldatBgsBundespolizist_52.Wert.ToString())
                     {
                         efiBundesland.AuswahlListe.Clear();
-                        efiBundesland.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund.ToString(), "Bund"));  
+                        efiBundesland.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_BUN.ToString(), "Bund"));  
 
                     } else if(person.GetBerufsstand() == BT_EnumStellungImBerufErweitert.Polizist_51.Wert.ToString())
                     {
 
-                        efiBundesland.AuswahlListe.RemoveAll(eintrag => eintrag.Schluessel == BT_ST_Bundesland.Bund.ToString());
+                        efiBundesland.AuswahlListe.RemoveAll(eintrag => eintrag.Schluessel == BT_ST_Bundesland.Bund_BUN.ToString());
                         // Only police trainees go through the age check for candidate tariffs.
                         if (person.IstAzubi()) 
                         {
@@ -271,7 +271,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             var bundesland = person.GetBundesland();
             // Free healthcare is offered only to subsidy-entitled, fully trained police officers
             // in Saarland.
-            if (istBeihilfe && person.IstPolizist() && !person.IstAzubi() && bundesland != null && bundesland == BT_ST_Bundesland.Saarland_12)
+            if (istBeihilfe && person.IstPolizist() && !person.IstAzubi() && bundesland != null && bundesland == BT_ST_Bundesland.Saarland_SL)
             {
                 BT_KrankenEfiFactory.FreieHeilfuersorgeEfi.AddTo(efi, person, of.GetWertPersonObj, true, of.SetWertPersonObj);
             }
@@ -333,7 +333,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             }
             // Sachsen and NRW always let the partner choice be edited, even outside Angebot Plus.
             // This undoes the read-from-DB flag set just above.
-            if (istBeihilfe && of.KundeAlsPerson.GetBundesland().HasValue && (of.KundeAlsPerson.GetBundesland().Value == BT_ST_Bundesland.Sachsen_03 || of.KundeAlsPerson.GetBundesland().Value == BT_ST_Bundesland.Nordrhein_Westfalen_07))
+            if (istBeihilfe && of.KundeAlsPerson.GetBundesland().HasValue && (of.KundeAlsPerson.GetBundesland().Value == BT_ST_Bundesland.Sachsen_SC || of.KundeAlsPerson.GetBundesland().Value == BT_ST_Bundesland.NordrheinWestfalen_NW))
             {
                 // SN und NRW
                 efiPartnerVersichernJN.RemoveKennzeichen(BT_Kennzeichen.MussAusDBGelesenWerden);
@@ -372,7 +372,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                 }
                 // Every family status except registered partnership removes the partner's product
                 // and the partner. This step changes data, not just the display.
-                if (person.Familienstand != BT_ST_Familienstand.EingetrageneLebenspartnerschaft_6_7)
+                if (person.Familienstand != BT_ST_Familienstand.EingetrageneLebensgemeinschaft_7)
                 {
                     BT_KrankenEfiFactory.PartnerVersicherJNEfi(PartnerVersichernOffenlassen).AddUnsichtbarUndKeinSetterUndKeinPflichtfeld();
 					// Familienstand nicht verheiratet -> Ehegatte ist nicht Versicherbar, nicht Pflichtfeld
@@ -399,7 +399,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
                                  .AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert("BeruecksichtigungsfaehigeKinder", BT_Vergleich.Gleich, 0, gruppeKunde));
 
 			// Bundeslaender mit Bedingung für sichtbar (andere, als KV-Taba)
-            if (!istBeihilfe || (!person.GetBundesland().HasValue || (person.GetBundesland().Value != BT_ST_Bundesland.Sachsen_03 && person.GetBundesland().Value != BT_ST_Bundesland.Nordrhein_Westfalen_07)))
+            if (!istBeihilfe || (!person.GetBundesland().HasValue || (person.GetBundesland().Value != BT_ST_Bundesland.Sachsen_SC && person.GetBundesland().Value != BT_ST_Bundesland.NordrheinWestfalen_NW)))
             {
                 // nicht EheGatte wird versichert,wenn Familienstand == "verheiratet"
                 efi.AddBedingung(BT_BedingungFabrik
@@ -510,12 +510,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
             {
                 switch (bundesland.Value)
                 {
-                case BT_ST_Bundesland.Bremen_04:
-                case BT_ST_Bundesland.Mecklenburg_Vorpommern_09:
-                case BT_ST_Bundesland.Niedersachsen_10:
-                case BT_ST_Bundesland.Rheinland_Pfalz_11:
-                case BT_ST_Bundesland.Sachsen_Anhalt_13:
-                case BT_ST_Bundesland.Thueringen_15:
+                case BT_ST_Bundesland.Bremen_BR:
+                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
+                case BT_ST_Bundesland.Niedersachsen_NDS:
+                case BT_ST_Bundesland.RheinlandPfalz_RP:
+                case BT_ST_Bundesland.SachsenAnhalt_SA:
+                case BT_ST_Bundesland.Thueringen_TH:
 
                         efiBundesland.AddMeldung(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler_CalneDex, BT_ST_Meldung.Kein_ST_Zugeordnet, "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
                         efiBundesland.AddTo(efi, person, of.GetWertPersonObj, efiBundesland.StandardWert, of.SetWertPersonObj);
@@ -685,9 +685,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
 			{
 				switch (bundesland.Value)
 				{
-				case BT_ST_Bundesland.Bremen_04:
+				case BT_ST_Bundesland.Bremen_BR:
 
-					BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Bremen_04)).AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
+					BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Bremen_BR)).AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
 
 					BT_ErfassungsfeldInfo<string> efiVerbeamtung = BT_KrankenEfiFactory.VerbeamtungEfi;
 					// Bremen asks whether the person became a civil servant before or after 2013.
@@ -696,14 +696,14 @@ namespace SYRIVO.Net.BL.KrankenOF.Tabs.Personen
 
 					break;
 
-				case BT_ST_Bundesland.Rheinland_Pfalz_11:
+				case BT_ST_Bundesland.RheinlandPfalz_RP:
 
-					BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Rheinland_Pfalz_11)).AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
+					BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.RheinlandPfalz_RP)).AddTo(efi, person, of.GetWertPersonObj, of.SetWertPersonObj);
 
 					break;
 
-				case BT_ST_Bundesland.Nordrhein_Westfalen_07:
-                    BT_ErfassungsfeldInfo<bool?> efiErgWL = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Nordrhein_Westfalen_07));
+				case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                    BT_ErfassungsfeldInfo<bool?> efiErgWL = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.NordrheinWestfalen_NW));
                     var beihilfeDaten = person.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault(kdata => kdata is BT_Partnerdaten);
 					// Police trainees in NRW have the supplementary-benefits option forced to
 					// false and read from the database, both in the field and in the partner data.

@@ -171,6 +171,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Wichtig,
         [EnumMember(Value = "Unwichtig")]
         Unwichtig,
+        Muss,
+        SollEher,
     }
 
 

@@ -171,6 +171,24 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		ausgeschieden,
 		[System.Runtime.Serialization.EnumMember(Value = "VozVersichert")]
 		VozVersichert,
+		BeihilfeErgaenzungsversicherung,
+		Beihilfe_3,
+		Gesundheitsversicherung,
+		GewuenschteArtAmbulant,
+		GuenstigsteVersorgung,
+		K_01,
+		Kranken,
+		KrankenPKV,
+		KrankenVoll,
+		Kranken_03,
+		Krankenversicherung,
+		Krankenversicherung_03,
+		NPV,
+		PFL_019,
+		PKV,
+		PflegeKomplett,
+		Subside,
+		Wert_3,
 	}
 }
 

@@ -669,6 +669,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         LV_Einzel,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="BetrieblicheAltersVsg_41")]
         BetrieblicheAltersVsg_41,
+        CareKranken_42,
+        KVV_42,
+        KV_BrillenversicherungOF,
+        Kranken,
+        Kranken_020,
+        PflegeRentenversicherung,
+        _42,
     }
     
     /// <summary>

@@ -86,5 +86,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Verzicht,
 		[System.Runtime.Serialization.EnumMember(Value="VorliegendInElektronischerForm")]
 		VorliegendInElektronischerForm,
+		mailEingescannt,
 	}
 }

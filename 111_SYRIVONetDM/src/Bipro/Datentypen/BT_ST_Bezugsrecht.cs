@@ -93,5 +93,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		SonstigerBerechtigter,
 		[System.Runtime.Serialization.EnumMember(Value="NamentlichAlsEinzelperson")]
 		NamentlichAlsEinzelperson,
+		BG_01,
+		VP_00,
 	}
 }

@@ -186,5 +186,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Datenschutzeinverstaendnis,
 		[System.Runtime.Serialization.EnumMember(Value="PDF")]
 		PDF,
+		AdditionalTermsAndConditions,
+		DokumentErstberatung,
+		Kopie,
+		Scan,
+		ausfullbanterForm,
+		seite_01_Antrag,
+		seite_05_Sonstige,
+		seite_23_Druckausgabe_ohne_Anrede,
 	}
 }

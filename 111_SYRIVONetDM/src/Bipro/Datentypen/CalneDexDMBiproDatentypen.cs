@@ -201,6 +201,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMember(Value="STRING")]
         STRING,
+        unkomprimiert,
     }
     
     /// <summary>
@@ -818,6 +819,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         FK,
         [System.Runtime.Serialization.EnumMember(Value="XK")]
         XK,
+        Deutschland,
     }
     
     /// <summary>
@@ -871,6 +873,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Tod_des_Versicherten,
         [System.Runtime.Serialization.EnumMember(Value="Unfalltod")]
         Unfalltod,
+        Tod_00,
     }
     
     /// <summary>

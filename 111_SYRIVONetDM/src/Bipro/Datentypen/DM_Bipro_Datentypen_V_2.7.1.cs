@@ -668,6 +668,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Prozent_der_gewaehlten_Rente,
         [System.Runtime.Serialization.EnumMember(Value="EURO")]
         EURO,
+        MON,
+        Tagessatz,
     }
 
     /// <summary>
@@ -905,6 +907,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         RenteFrei,
         [System.Runtime.Serialization.EnumMember(Value="Altbeitrag")]
         Altbeitrag,
+        IUE,
+        ZW_13,
+        ZW_2,
+        ZW_3,
+        ZW_4,
+        _0,
+        unbekannt_Abbuchung,
     }
 
     /// <summary>

@@ -604,6 +604,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Bankeinzug,
         [System.Runtime.Serialization.EnumMember(Value="Standard")]
         Standard,
+        Konto_00,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix
@@ -662,6 +663,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         US_AutoFormular,
         [System.Runtime.Serialization.EnumMember(Value="US_PDF")]
         US_PDF,
+        _0,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

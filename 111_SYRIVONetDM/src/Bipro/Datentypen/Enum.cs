@@ -681,6 +681,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         GehaltsumwandlungAuf2Schienen,
         [System.Runtime.Serialization.EnumMember(Value="Entgeldumwandlung_mit_Zuschuss")]
         Entgeldumwandlung_mit_Zuschuss,
+        AG_Beitrag100,
+        AN_Beitrag100,
+        BeteiligtFinanziert,
+        NichtFestgelegt,
+        Ratenzahlend,
+        Versicherungsfinanzierung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

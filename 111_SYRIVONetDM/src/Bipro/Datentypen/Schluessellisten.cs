@@ -597,6 +597,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Onlineabschluss = 5,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Interimsgesellschaft")]
 		Interimsgesellschaft = 6,
+		Regelmodell_0,
 	}
 	
 	[System.Serializable()]
@@ -766,6 +767,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		BeitragsfreieAnwartschaft,
 		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
 		mitAnwartschaft,
+		Voraussetzung_Nicht_Gegeben,
 	}
 	
 	[System.Serializable()]

@@ -90,5 +90,11 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_erstellt,
 		[System.Runtime.Serialization.EnumMember(Value="VU_vorhanden")]
 		VU_vorhanden,
+		Antrag,
+		Draufsicht,
+		Parametrisierung,
+		Vermittler,
+		entsteht,
+		liegtBei,
 	}
 }

@@ -108,5 +108,12 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Basler,
         [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
         Konzern,
+        BRARODOR_Standard_08,
+        BT_DAS,
+        Bayerische,
+        Evrador_Krankenversicherung_AG_RALDATOR,
+        Krankenversicherung_8,
+        Talnonia,
+        b80_BT_BALVI,
     }
 }

@@ -28,5 +28,6 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 
         [EnumMember(Value = "Agentur")]
         Agentur,
+        Selbstvermittlung,
     }
 }

@@ -23,7 +23,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "Familienversicherung")]
         Familienversicherung,
         [EnumMember(Value = "MitversicherungInFamilienversicherung")]
-        MitversicherungInFamilienversicherung
+        MitversicherungInFamilienversicherung,
+        AKF_1,
+        AKFuEK_2,
+        AK_0,
     }
 
     [Serializable]
@@ -93,6 +96,22 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Arbeitnehmer,
         [System.Runtime.Serialization.EnumMember(Value="Selbststaendig")]
         Selbststaendig,
+        AbzlA_30,
+        Auslandsreise,
+        Beihilfeberechtigt,
+        DauernderGetrennt,
+        ERGAENZUNGSVERSICHERUNGPFLEGEPFL_05,
+        Einzelversicherung,
+        Gruppenversicherung,
+        Krankenversicherung,
+        PKV,
+        Privatkrankenversicherung,
+        PrivatmedVoll,
+        Unbestimmt_5,
+        Versicherte_01,
+        Voll_mit_deckungskarte,
+        ZALRORIX_Zusatzversicherung,
+        stamm,
     }
 
     /// <summary>
@@ -122,7 +141,9 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "BeitragsfreiePPV")]
         BeitragsfreiePPV,
         [EnumMember(Value = "OptionVollversicherung")]
-        OptionVollversicherung
+        OptionVollversicherung,
+        Einzelperson,
+        OhneLeistungsmerkmale_06,
     }
 
     [Serializable]
@@ -176,6 +197,19 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         WechselLinks,
         [System.Runtime.Serialization.EnumMember(Value = "Restkostenversicherung")]
         Restkostenversicherung,
+        BedarfAusland,
+        BedarfBhbAAWEigenanteil,
+        BedarfKrankenhaustagegeld,
+        BedarfOptionsrecht,
+        BedarfPKV,
+        BedarfPflege,
+        BedarfStationaer,
+        BedarfUnfall,
+        BedarfVorsorge,
+        BedarfZahnersatz,
+        Kindertarif_aktiv,
+        Kostenerstattungstarif,
+        NurFamilie_13,
     }
 
     /// <summary>
@@ -202,6 +236,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         GruppeI,
         [System.Runtime.Serialization.EnumMember(Value="SummaryTarif")]
         SummaryTarif,
+        GoP,
+        Verguetungsanspruch,
+        VermittlerprovisionberuecksichtigungNetto,
+        unbekannt_00,
     }
 
     /// <summary>

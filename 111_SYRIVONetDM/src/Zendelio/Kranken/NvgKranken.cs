@@ -95,6 +95,8 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Annahme,
         [System.Runtime.Serialization.EnumMember(Value="Ablehnung")]
         Ablehnung,
+        IFRAME,
+        Standard,
     }
     #endregion
 

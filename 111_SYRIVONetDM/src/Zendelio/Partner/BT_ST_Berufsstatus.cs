@@ -111,5 +111,6 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AktiverAeR,
         [System.Runtime.Serialization.EnumMember(Value="Hinterbliebener")]
         Hinterbliebener,
+        Verbeamtet_3,
     }
 }

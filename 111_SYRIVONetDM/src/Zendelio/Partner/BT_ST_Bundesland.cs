@@ -84,5 +84,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         KeinBundesland,
         [System.Runtime.Serialization.EnumMember(Value="Mecklenburg_Vorpomm")]
         Mecklenburg_Vorpomm,
+        BreiterPlusAngebot,
+        HamburgerSenat,
+        Insights_PlusAngebot,
     }
 }

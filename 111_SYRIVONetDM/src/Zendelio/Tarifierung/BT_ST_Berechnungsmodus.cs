@@ -28,5 +28,19 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Bestandsaktionsmodus,
         [System.Runtime.Serialization.EnumMember(Value = "FixerSparbetrag")]
         FixerSparbetrag,
+        AktuelleRisiko,
+        AnBedarfBasiert,
+        Beihilfe,
+        Beratungssimulation,
+        Durchschnittsbasis,
+        Familie,
+        Familientarif_2,
+        KeinTarifierung,
+        PFL_01,
+        Polizist_2,
+        SELEKTIV,
+        Schweregrad,
+        VorgabePflegeKompakt,
+        keinTarif_3,
     }
 }

@@ -42,5 +42,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         ELU_Scanner,
         [System.Runtime.Serialization.EnumMember(Value="Initiativ")]
         Initiativ,
+        Doctuma,
+        PadWindows,
     }
 }

@@ -369,7 +369,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
         var kp = verkauf.Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) as BT_KrankenProdukt;
         if (kp != null)
         {
-          if (kp.GewuenschteZahlungsweise != null && kp.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+          if (kp.GewuenschteZahlungsweise != null && kp.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
           {
             expanderPP.KindAusgabeObjekte.Add(ZahlweisenZeile(kp));
           }
@@ -382,7 +382,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       if (kprodukt == null)
         return;
 
-      if (kprodukt.GewuenschteZahlungsweise != null && kprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+      if (kprodukt.GewuenschteZahlungsweise != null && kprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
       {
         _ausgabe.Add(ZahlweisenZeile(kprodukt));
       }
@@ -412,18 +412,18 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       // Gesamtbeitrag
       if (krankenProdukt.Beitrag != null && krankenProdukt.Beitrag.Count > 0)
       {
-        if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+        if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
         {
-          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.MON_05, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault()));
+          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault()));
         }
         else
         {
-          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.MON_05, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault(), true));
+          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault(), true));
         }
         _expander.KindAusgabeObjekte.Last().HorizontalTrenner = true;
       }
 
-      if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+      if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
       {
         var zahlweise = krankenProdukt.GewuenschteZahlungsweise.Value;
         var preis = krankenProdukt.GetBeitrag(zahlweise, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
@@ -1085,7 +1085,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
         Versicherungsart = BT_ST_KVVersicherungart.ERGAENZUNGSVERSICHERUNGPFLEGEPFL_05,
         Sparte = BT_ST_Sparte.KVV_42,
         ID = Guid.NewGuid().ToString(),
-        GewuenschteZahlungsweise = BT_ST_Zahlungsweise.MON_05,
+        GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
         Versicherungsunternehmen = new BT_Versicherungsunternehmen()
         {
           Konzerngesellschaft = BT_ST_Konzerngesellschaft.BRARODOR_Standard_08,
@@ -1417,7 +1417,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       }
       catch (Exception ex)
       {
-        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_04, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
+        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
       }
     }
 
@@ -1686,7 +1686,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       }
       catch (Exception ex)
       {
-        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_04, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
+        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
       }
     }
 

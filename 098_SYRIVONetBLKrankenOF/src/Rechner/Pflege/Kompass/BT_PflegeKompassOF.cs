@@ -248,11 +248,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 
 		private Boolean? GetKompassVariantePTFPTSAnbieten(string _variante)
 		{
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 				return GetKompassVariantePTFPTSAnbieten(1);
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 				return GetKompassVariantePTFPTSAnbieten(2);
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 				return GetKompassVariantePTFPTSAnbieten(3);
 
 			return null;
@@ -275,11 +275,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 
 		private Boolean? GetKompassVarianteNPVAnbieten(string _variante)
 		{
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 				return GetKompassVarianteNPVAnbieten(1);
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 				return GetKompassVarianteNPVAnbieten(2);
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 				return GetKompassVarianteNPVAnbieten(3);
 
 			return null;
@@ -317,11 +317,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 
 		private Boolean? KompassVarianteAnbieten(string _variante)
 		{
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 				return KompassVarianteAnbieten(1);
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 				return KompassVarianteAnbieten(2);
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 				return KompassVarianteAnbieten(3);
 
 			return null;
@@ -337,19 +337,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 				_produkt1 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(
 					delegate(BT_KrankenProdukt _pro)
 					{
-						return _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString();
+						return _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString();
 					});
 
 				_produkt2 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(
 					delegate(BT_KrankenProdukt _pro)
 					{
-						return _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString();
+						return _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString();
 					});
 
 				_produkt3 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(
 					delegate(BT_KrankenProdukt _pro)
 					{
-						return _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString();
+						return _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString();
 					});
 			}
 			else
@@ -374,20 +374,20 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 
 				// kProd is used without a null check after it is created.
 				if (String.IsNullOrEmpty(kProd.Produktvariante))
-					kProd.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString();
+					kProd.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString();
 
 				_produkt1 = kProd;
 				_produkt2 = kProd.Clone() as BT_KrankenProdukt;
 				if (_produkt2 != null)
 				{
-					_produkt2.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString();
+					_produkt2.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString();
 
 					RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.Add(_produkt2);
                 }
 				_produkt3 = kProd.Clone() as BT_KrankenProdukt;
 				if (_produkt3 != null)
                 {
-					_produkt3.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString();
+					_produkt3.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString();
 
                     RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.Add(_produkt3);
                 }
@@ -404,19 +404,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 			BT_KrankenProdukt produkt1 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(
 				delegate(BT_KrankenProdukt _pro)
 				{
-					return _pro.Produktvariante != null && _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString();
+					return _pro.Produktvariante != null && _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString();
 				});
 
 			BT_KrankenProdukt produkt2 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(
 				delegate(BT_KrankenProdukt _pro)
 				{
-					return _pro.Produktvariante != null && _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString();
+					return _pro.Produktvariante != null && _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString();
 				});
 
 			BT_KrankenProdukt produkt3 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(
                 delegate(BT_KrankenProdukt _pro)
                 {
-                    return _pro.Produktvariante != null && _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString();
+                    return _pro.Produktvariante != null && _pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString();
                 });
 
             // A missing product or missing premium counts as a very high price, so that variant
@@ -427,21 +427,21 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
             Decimal preis3 = (produkt3 != null) ? produkt3.GetBruttoNettoBeitragWert() ?? 100000000000000000000m : 100000000000000000000m;
             if (preis1 <= preis2 && preis1 <= preis3)
             {
-				KompassVariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString();
+				KompassVariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString();
 
-				return BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString();
+				return BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString();
 			}
 			if (preis2 <= preis1 && preis2 <= preis3)
             {
-                KompassVariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString();
+                KompassVariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString();
 
-				return BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString();
+				return BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString();
 			}
             if (preis3 <= preis1 && preis3 <= preis2)
             {
-                KompassVariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString();
+                KompassVariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString();
 
-				return BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString();
+				return BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString();
             }
 
 			return null;
@@ -652,7 +652,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                                 if (vkPrdukt == null)
                                                     continue;
 
-                                                BT_KrankenProdukt kProd = vkPrdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString(); });
+                                                BT_KrankenProdukt kProd = vkPrdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString(); });
                                                 if (kProd == null)
                                                 {
                                                     kProd = RechnerFuerVoreinstellungen.HoleKrankenProdukt(RechnerFuerVoreinstellungen.getKunde());
@@ -668,19 +668,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                                         }
                                                     }
                                                     if (String.IsNullOrEmpty(kProd.Produktvariante))
-                                                        kProd.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString();
+                                                        kProd.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString();
 
                                                     BT_KrankenProdukt kProd2 = kProd.Clone() as BT_KrankenProdukt;
                                                     if (kProd2 != null)
                                                     {
-                                                        kProd2.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString();
+                                                        kProd2.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString();
                                                         vkPrdukt.Produkt.Add(kProd2);
                                                     }
 
                                                     BT_KrankenProdukt kProd3 = kProd.Clone() as BT_KrankenProdukt;
                                                     if (kProd3 != null)
                                                     {
-                                                        kProd3.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString();
+                                                        kProd3.Produktvariante = BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString();
                                                         vkPrdukt.Produkt.Add(kProd3);
                                                     }
                                                 }
@@ -705,7 +705,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                                 if (vkPrdukt == null)
                                                     continue;
 
-                                                BT_KrankenProdukt kProd = vkPrdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString(); });
+                                                BT_KrankenProdukt kProd = vkPrdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString(); });
                                                 if (kProd == null)
                                                 {
                                                     RechnerFuerVoreinstellungen.ErzeugeKrankenProduktFuerPerson(RechnerFuerVoreinstellungen.getKunde());
@@ -734,7 +734,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                                     BT_Verkaufsprodukt vkPrdukt = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault();
                                                     if (vkPrdukt != null)
                                                     {
-                                                        BT_KrankenProdukt kProd = vkPrdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString(); });
+                                                        BT_KrankenProdukt kProd = vkPrdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString(); });
                                                         if (kProd == null)
                                                         {
                                                             RechnerFuerVoreinstellungen.ErzeugeKrankenProduktFuerPerson(RechnerFuerVoreinstellungen.getKunde());
@@ -775,7 +775,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                                     BT_Verkaufsprodukt produkt1 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault();
                                                     if (produkt1 != null)
                                                     {
-                                                        BT_KrankenProdukt kProduktV1 = produkt1.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString(); });
+                                                        BT_KrankenProdukt kProduktV1 = produkt1.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString(); });
 
                                                         List<Object> liste = new List<Object>();
                                                         // Whether the main person is passed decides if the
@@ -808,7 +808,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                                     BT_Verkaufsprodukt produkt1 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault();
                                                     if (produkt1 != null)
                                                     {
-                                                        BT_KrankenProdukt kProduktV2 = produkt1.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString(); });
+                                                        BT_KrankenProdukt kProduktV2 = produkt1.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString(); });
                                                         List<Object> liste = new List<Object>();
                                                         if (((bundesland == bundesland3) && (bundesland3 != bundesland2)) ||
                                                             ((bundesland2 == bundesland3) && (bundesland2 != bundesland) && gruppeEfi.KindInfos.FirstOrDefault(delegate (BT_ErfassungsfeldInfo _efi) { return _efi.Schluessel == BT_KrankenEfisVoreinstellungen.GruppeVariante1 && _efi.KindInfos.FirstOrDefault(delegate (BT_ErfassungsfeldInfo _kindEfi) { return _kindEfi.Schluessel == BT_Kompass_Fragen.BedarfBundesland; }) == null; }) != null) ||
@@ -835,7 +835,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
                                                     BT_Verkaufsprodukt produkt1 = RechnerFuerVoreinstellungen.TAA.Verkaufsprodukt.FirstOrDefault();
                                                     if (produkt1 != null)
                                                     {
-                                                        BT_KrankenProdukt kProduktV3 = produkt1.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString(); });
+                                                        BT_KrankenProdukt kProduktV3 = produkt1.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt _produkt) { return _produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString(); });
                                                         List<Object> liste = new List<Object>();
                                                         if (((bundesland == bundesland2) && (bundesland3 != bundesland)) ||
                                                             ((bundesland2 == bundesland3) && (bundesland2 != bundesland) && gruppeEfi.KindInfos.FirstOrDefault(delegate (BT_ErfassungsfeldInfo _efi) { return _efi.Schluessel == BT_KrankenEfisVoreinstellungen.GruppeVariante1 && _efi.KindInfos.FirstOrDefault(delegate (BT_ErfassungsfeldInfo _kindEfi) { return _kindEfi.Schluessel == BT_Kompass_Fragen.BedarfBundesland; }) == null; }) != null) ||
@@ -879,7 +879,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 					KompassVariante1Anbieten = _efi.WertBool();
 					if (_efi.WertBool() == true)
 						break;
-					if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+					if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 						KompassVariante = null;
 					foreach (BT_Verkaufsprodukt buffer in this.Verkaufsproduktlist)
 					{
@@ -887,7 +887,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 						delegate(BT_Produkt _prod)
 						{
 							return _prod is BT_KrankenProdukt &&
-								((BT_KrankenProdukt)_prod).Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString();
+								((BT_KrankenProdukt)_prod).Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString();
 						});
 					}
 					break;
@@ -895,7 +895,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 					KompassVariante2Anbieten = _efi.WertBool();
 					if (_efi.WertBool() == true)
 						break;
-					if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+					if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 						KompassVariante = null;
 					foreach (BT_Verkaufsprodukt buffer in this.Verkaufsproduktlist)
 					{
@@ -903,7 +903,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 						delegate(BT_Produkt _prod)
 						{
 							return _prod is BT_KrankenProdukt &&
-								((BT_KrankenProdukt)_prod).Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString();
+								((BT_KrankenProdukt)_prod).Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString();
 						});
 					}
 					break;
@@ -911,7 +911,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 					KompassVariante3Anbieten = _efi.WertBool();
 					if (_efi.WertBool() == true)
 						break;
-					if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+					if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 						KompassVariante = null;
 					foreach (BT_Verkaufsprodukt buffer in this.Verkaufsproduktlist)
 					{
@@ -919,7 +919,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 						delegate(BT_Produkt _prod)
 						{
 							return _prod is BT_KrankenProdukt &&
-								((BT_KrankenProdukt)_prod).Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString();
+								((BT_KrankenProdukt)_prod).Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString();
 						});
 					}
 					break;
@@ -989,13 +989,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 					break;
 				case BT_Kompass_Fragen.FesteinstellungPTS:
 					// The PTS value is also kept per variant so it can be shown again.
-					if (_produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+					if (_produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 						KompassVoreinstellungPTSVariante1 = _efi.WertZahl();
 					else
-						if (_produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+						if (_produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 							KompassVoreinstellungPTSVariante2 = _efi.WertZahl();
 						else
-							if (_produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+							if (_produkt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 								KompassVoreinstellungPTSVariante3 = _efi.WertZahl();
 					SetzeOderLoescheTarifUndTagegeld(_produkt, BT_Tarif.KV_TARIFE.PTS, _efi.WertZahl(), 1, true);
 					break;
@@ -1101,17 +1101,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 
 		private void SetKompassVariantePTFPTSAnbieten(string _variante, Boolean? _wert)
 		{
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 			{
 				KompassVariante1PTFPTSAnbieten = _wert;
 				return;
 			}
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 			{
 				KompassVariante2PTFPTSAnbieten = _wert;
 				return;
 			}
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 			{
 				KompassVariante3PTFPTSAnbieten = _wert;
 			}
@@ -1119,17 +1119,17 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 
 		private void SetKompassVarianteNPVAnbieten(string _variante, Boolean? _wert)
 		{
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 			{
 				KompassVariante1NPVAnbieten = _wert;
 				return;
 			}
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
             {
 				KompassVariante2NPVAnbieten = _wert;
 				return;
 			}
-			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+			if (_variante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
             {
 				KompassVariante3NPVAnbieten = _wert;
             }
@@ -1229,13 +1229,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 				BT_KrankenProdukt kProd;
 				switch (teilVariante)
 				{
-					case BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1:
+					case BT_KrankenBasis.BT_KompassVarianteEnum.Variante1:
 						kProd = produkt1;
 						break;
-					case BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2:
+					case BT_KrankenBasis.BT_KompassVarianteEnum.Variante2:
 						kProd = produkt2;
 						break;
-					case BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3:
+					case BT_KrankenBasis.BT_KompassVarianteEnum.Variante3:
 						kProd = produkt3;
 						break;
 					default:
@@ -1249,11 +1249,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 				{
 					// Each variant reads only its own "offer variant n" flag from its own entry,
 					// so the flags of the other variants do not overwrite it.
-					if (teilVariante != BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1 || schluessel != BT_Kompass_Fragen.KompassVariante2Anbieten && schluessel != BT_Kompass_Fragen.KompassVariante3Anbieten)
+					if (teilVariante != BT_KrankenBasis.BT_KompassVarianteEnum.Variante1 || schluessel != BT_Kompass_Fragen.KompassVariante2Anbieten && schluessel != BT_Kompass_Fragen.KompassVariante3Anbieten)
 					{
-						if (teilVariante != BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2 || schluessel != BT_Kompass_Fragen.KompassVariante1Anbieten && schluessel != BT_Kompass_Fragen.KompassVariante3Anbieten)
+						if (teilVariante != BT_KrankenBasis.BT_KompassVarianteEnum.Variante2 || schluessel != BT_Kompass_Fragen.KompassVariante1Anbieten && schluessel != BT_Kompass_Fragen.KompassVariante3Anbieten)
 						{
-							if (teilVariante != BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3 || schluessel != BT_Kompass_Fragen.KompassVariante1Anbieten && schluessel != BT_Kompass_Fragen.KompassVariante2Anbieten)
+							if (teilVariante != BT_KrankenBasis.BT_KompassVarianteEnum.Variante3 || schluessel != BT_Kompass_Fragen.KompassVariante1Anbieten && schluessel != BT_Kompass_Fragen.KompassVariante2Anbieten)
 							{
 								string einstellung = LeseVoreinstellungenAusBipro(m_schluesselKompassVoreinstellungen + teilVariante, schluessel);
 								// Empty slots are skipped, so the current value stays.
@@ -1547,11 +1547,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 						{
 							// A fixed-value variant with no allowance above zero is switched off,
 							// so it no longer counts as offered.
-							if (kompassProdukt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+							if (kompassProdukt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 								KompassVariante1Anbieten = false;
-							else if (kompassProdukt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+							else if (kompassProdukt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 								KompassVariante2Anbieten = false;
-							else if (kompassProdukt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+							else if (kompassProdukt.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 								KompassVariante3Anbieten = false;
 						}
 					}
@@ -1613,9 +1613,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 					// fixed.
 					if (String.IsNullOrEmpty(_pro.Produktvariante) && !String.IsNullOrEmpty(_pro.Bezeichnung))
 					{
-						if (_pro.Bezeichnung != BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString() &&
-							_pro.Bezeichnung != BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString() &&
-							_pro.Bezeichnung != BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+						if (_pro.Bezeichnung != BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString() &&
+							_pro.Bezeichnung != BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString() &&
+							_pro.Bezeichnung != BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 							return false;
 						return true;
 					}
@@ -1786,13 +1786,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 			if (this.KompassVariante != null)
 			{
 				// Wenn die bisherige Variante nicht mehr angeboten werden soll, wird die Variante neu ermittelt (NULL)
-				if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString())
+				if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString())
 					if (KompassVariante1Anbieten == false)
 						KompassVariante = null;
-				if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString())
+				if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString())
 					if (KompassVariante2Anbieten == false)
 						KompassVariante = null;
-				if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString())
+				if (KompassVariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString())
 					if (KompassVariante3Anbieten == false)
 						KompassVariante = null;
 			}
@@ -1847,9 +1847,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 			if (BildschirmausgabeWurdeErzeugt)
 			{
 				BT_Verkaufsprodukt vkProdukt = this.TAA.Verkaufsprodukt.FirstOrDefault();
-				BT_KrankenProdukt prod1 = vkProdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString(); });
-				BT_KrankenProdukt prod2 = vkProdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString(); });
-				BT_KrankenProdukt prod3 = vkProdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString(); });
+				BT_KrankenProdukt prod1 = vkProdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString(); });
+				BT_KrankenProdukt prod2 = vkProdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString(); });
+				BT_KrankenProdukt prod3 = vkProdukt.Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString(); });
 				if (prod1 == null && prod2 == null && prod3 == null)
 					return standardKinder;
 				AddVarianteEfis(kundeEfiGruppe);
@@ -1904,9 +1904,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass
 			if (!this.BildschirmausgabeWurdeErzeugt)
 				return;
 
-			BT_KrankenProdukt prod1 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_1.ToString(); });
-			BT_KrankenProdukt prod2 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_2.ToString(); });
-			BT_KrankenProdukt prod3 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante_3.ToString(); });
+			BT_KrankenProdukt prod1 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante1.ToString(); });
+			BT_KrankenProdukt prod2 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate(BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante2.ToString(); });
+			BT_KrankenProdukt prod3 = TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault(delegate (BT_KrankenProdukt pro) { return pro.Produktvariante != null && pro.Produktvariante == BT_KrankenBasis.BT_KompassVarianteEnum.Variante3.ToString(); });
 			if (prod1 == null && prod2 == null && prod3 == null)
 				return;
 			BT_ErfassungsfeldInfo<Boolean?> varianteAuswählen = BT_KrankenEfiFactory.KompassVarianteEfi;

@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                                 BestueckeTarifBeitraege(_tarif, _person, false, false);
                             // The care-cost lookup always uses this fixed federal state. The table
                             // is indexed by state and care level 1 to 3.
-                            SetWertBedarfBundesland(_person, BT_ST_Bundesland.MecklenburgVorpommern_5.ToString());
+                            SetWertBedarfBundesland(_person, BT_ST_Bundesland.MecklenburgVorpommern_MV.ToString());
                             var bundesland = GetBedarfBundesland(_person);
                             if (bundesland != null)
                             {
@@ -515,7 +515,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
                         if (_tarif != null)
                             BestueckeTarifBeitraege(_tarif, _person, false, false);
                     }
-                    SetWertBedarfBundesland(_person, BT_ST_Bundesland.MecklenburgVorpommern_5.ToString());
+                    SetWertBedarfBundesland(_person, BT_ST_Bundesland.MecklenburgVorpommern_MV.ToString());
                     var bundesland = GetBedarfBundesland(_person);
                     if (bundesland != null)
                     {
@@ -590,7 +590,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner
             var _kurzAusgabe = new List<BT_AusgabeObjekt>();
             // Only error messages stop the output. Berechne runs every time the compact page is
             // built.
-            var _meldungen = Berechne(false, false).Where(_meldung => _meldung.ArtID == BT_ST_Meldungsart._0_Fehler);
+            var _meldungen = Berechne(false, false).Where(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler);
             if (_meldungen != null && _meldungen.Count() > 0)
             {
                 _kurzAusgabe.AddRange(BausteinFehlerBerechnung(_meldungen));

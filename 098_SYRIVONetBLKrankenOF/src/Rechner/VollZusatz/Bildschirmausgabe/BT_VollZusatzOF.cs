@@ -47,15 +47,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
             {
                 if (kvp.Versicherungsart != null)
                 {
-                    if (kvp.Versicherungsart == BT_ST_KVVersicherungart.Zusatzversicherung_01)
+                    if (kvp.Versicherungsart == BT_ST_KVVersicherungart.Zusatzversicherung)
                     {
                         lo.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Krankenzusatzversicherung", null));
                     }
-                    else if (kvp.Versicherungsart == BT_ST_KVVersicherungart.Vollversicherung_00)
+                    else if (kvp.Versicherungsart == BT_ST_KVVersicherungart.Vollversicherung)
                     {
                         lo.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Private Krankheitskostenvollversicherung", null));
                     }
-                    else if (kvp.Versicherungsart == BT_ST_KVVersicherungart.Beihilferversicherung_02)
+                    else if (kvp.Versicherungsart == BT_ST_KVVersicherungart.Beihilfe)
                     {
                         lo.Add(BT_BildschirmausgabeFabrik.UeberschriftExpander("Beihilfeversicherung", null));
                     }
@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.Bildschirmausgabe
                 {
                     // The payment mode line appears only for non-monthly payment, because the
                     // total is already labelled as monthly.
-                    if (kvp.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_05)
+                    if (kvp.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
                     {
                         lo.Add(ZahlweisenZeile(kvp));
                     }

@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
                 // Check - Hat Inform
                 case "INFORMCheckBox":
-                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.Inform, partner))
+                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.INFORM, partner))
                         return null;
                     return _produkt.HatInform();
 
@@ -491,7 +491,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
                 // A new list is created on every access, so callers cannot change the shared set
                 // of allowed tariffs.
                 return new List<KV_TARIFE> {
-                    KV_TARIFE.Inform,
+                    KV_TARIFE.INFORM,
                     KV_TARIFE.AMED,
                     KV_TARIFE.SUH,
                     KV_TARIFE.Vorsorge,

@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                 // Vorsorge
                 case "VORSCheckBox":
-                    tarifart = KV_TARIFE.VORSORGE;
+                    tarifart = KV_TARIFE.Vorsorge;
                     break;
 
                 // Privates Pflegegeld Plus
@@ -215,15 +215,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     if (wert_bool == true)
                     {
                         // Tarif einsetzen falls etwas fehlt
-                        if (!_produkt.HatTarif(KV_TARIFE.PTF_1))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1);
+                        if (!_produkt.HatTarif(KV_TARIFE.PTF1))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1);
 
                         // All three PTF parts are added together, each only if it is missing.
-                        if (!_produkt.HatTarif(KV_TARIFE.PTF_2))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2);
+                        if (!_produkt.HatTarif(KV_TARIFE.PTF2))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2);
 
-                        if (!_produkt.HatTarif(KV_TARIFE.PTF_3))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3);
+                        if (!_produkt.HatTarif(KV_TARIFE.PTF3))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3);
 
                         // Technische Daten muss
                         TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht("PTF", vp.PartnerID), wert_bool.ToString());
@@ -243,33 +243,33 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 // PTF Wert 1
                 case "PflegeTagegeldPTFWert1":
                     // Tagesatz
-                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1, wert_int);
+                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1, wert_int);
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF_1.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF1.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
                 // PTF Wert 2
                 case "PflegeTagegeldPTFWert2":
                     // Tagesatz
-                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2, wert_int);
+                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2, wert_int);
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF_2.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF2.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
                 // PTF Wert 3
                 case "PflegeTagegeldPTFWert3":
                     // Tagesatz
-                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3, wert_int);
+                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3, wert_int);
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF_3.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF3.ToString(), vp.PartnerID), false.ToString());
                     break;
 
                 case "PflegeGesamtbeitragPTF":
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     decimal? wunschbeitrag_belegt = wunschbeitrag;
                     // Falls nicht vorhanden, Beitrag anlegen
                     if (!_produkt.Beitrag.Any((BT_Beitrag _beitrag) => _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag))
-                        _produkt.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragErweitert.Wunschbeitrag, Waehrung = BT_ST_Waehrungsschluessel.EUR, Zahlungsweise = BT_ST_Zahlungsweise.jaehrlich, Betrag = 0 });
+                        _produkt.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragErweitert.Wunschbeitrag, Waehrung = BT_ST_Waehrungsschluessel.EUR, Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1, Betrag = 0 });
 
                     // Beitrag holen und wunschbeitrag_belegt holen oder Betrag wird auf 0 gesetzt
                     BT_Beitrag beitrag = _produkt.Beitrag.FirstOrDefault((BT_Beitrag _beitrag) => _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag);
@@ -310,11 +310,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                         if (_produkt.VersicherungssummeOderLeistung[0].Wert < alterMinGesetzt || _produkt.VersicherungssummeOderLeistung[0].Wert > alterMaxGesetzt)
                         {
                             // Tagessätze neu bestimmen
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_1));
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1));
 
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_2));
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF2));
 
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_3));
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF3));
 
                         }
                     }
@@ -336,26 +336,26 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                         // Tarifparamter einsetzen
                         vsl.Wert = wert.WertZahl();
                         // The unit is years, which matches treating this value as an age.
-                        vsl.Werteinheit = BT_ST_Werteinheit.Jahr;
+                        vsl.Werteinheit = BT_ST_Werteinheit.Jahre_62;
                         _produkt.VersicherungssummeOderLeistung = new BT_List<BT_VersicherungssummeOderLeistung>();
                         _produkt.VersicherungssummeOderLeistung.Add(vsl);
 
                         // Tagessätze neu bestimmen                       
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_1));
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1));
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_2));
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF2));
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_3));
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF3));
                     }
                     // Beiträge etc löschen
                     else
                     {
                         // Sonst Tagessätze löschen
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1);
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2);
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3);
                     }
                     break;
 

@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
               _tarif = BT_Kranken.Neuer_Tarif(eP, 20);
               break;
 
-            case KV_TARIFE.PFLEGETAGEGELD: //Weiterführung der Auswahl des vorhandenen NP-STFG
+            case KV_TARIFE.PFLEGE_TAGEGELD: //Weiterführung der Auswahl des vorhandenen NP-STFG
             case KV_TARIFE.PFLEGETAGEGELD_1_15_SEHR_HOHE_PFLEGE: //Weiterführung der Auswahl des vorhandenen NP-STFG
             case KV_TARIFE.PFLEGETAGEGELD_1_50_VOLL_STATIONAER: //Weiterführung der Auswahl des vorhandenen NP-STFG
 

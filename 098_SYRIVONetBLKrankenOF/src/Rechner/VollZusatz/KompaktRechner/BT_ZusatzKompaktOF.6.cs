@@ -82,7 +82,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			}
 			else
 			{
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, default(BT_ST_Meldung), "Fehler in GetGruppeTarifeFuerKompaktRechner: _personEnum nicht bekannt."));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), "Fehler in GetGruppeTarifeFuerKompaktRechner: _personEnum nicht bekannt."));
 			}
 
 			// Visibility is saved and the setters are called for this group.
@@ -1015,7 +1015,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			// TNUERN requires monthly payment. Any other payment mode hides and deselects it, even
 			// if everything else allowed it.
-			if (krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich)
+			if (krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
 			{
 				BT_DMSchnittstelleErweiterungen.AddMeldung(checkNPV, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.HinweisTarifXnurBeiZahlweiseY, BT_Tarif.KV_TARIFE.TNUERN, "monatlicher")));
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TNUERN, false);

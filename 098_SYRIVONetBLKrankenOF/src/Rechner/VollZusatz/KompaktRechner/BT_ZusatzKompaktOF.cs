@@ -88,13 +88,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
             {
                 switch (((BT_Produktbaustein)this.Verkaufsprodukt).GewuenschteZahlungsweise)
                 {
-                    case BT_ST_Zahlungsweise.VierteljaehrlichZahlung_Vierteljahre:
+                    case BT_ST_Zahlungsweise.Vierteljaehrlich_4:
                         GesamtbeitragText = "Gesamtbeitrag vierteljährlich";
                         break;
-                    case BT_ST_Zahlungsweise.HalbjaehrlichZahlung_Halbjahre:
+                    case BT_ST_Zahlungsweise.Halbjaehrlich_2:
                         GesamtbeitragText = "Gesamtbeitrag halbjährlich";
                         break;
-                    case BT_ST_Zahlungsweise.JaehrlichZahlung_Jahre:
+                    case BT_ST_Zahlungsweise.Jaehrlich_1:
                         GesamtbeitragText = "Gesamtbeitrag jährlich";
                         break;
                 }
@@ -149,13 +149,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 imSpaltIndex.Add(1);
                 ZeileImmerZeichen.Add(true);
                 Ausrichtung.Add(i == 0
-                    ? HorizontaleAusrichtung.AmLinkenRand
-                    : HorizontaleAusrichtung.Mittig);
+                    ? HorizontaleAusrichtung.Linksbuendig
+                    : HorizontaleAusrichtung.Zentriert);
             }
 
             _liste.Add(BT_BildschirmausgabeFabrik.Tabelle(zeilen, imSpaltIndex, null, ZeileImmerZeichen,
                 Ausrichtung, false, Schriftgroesse.Small));
-            _liste.Last().FarbigHinterlegen = BT_Hintergrundfarbe.Grau;
+            _liste.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
             _liste.Add(BT_BildschirmausgabeFabrik.HorizontalTrenner());
 
             int fussnotenIndex = 1;
@@ -362,7 +362,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
             }
             _liste.Add(BT_BildschirmausgabeFabrik.Tabelle(werte, imSpaltIndex, null, ZeileImmerZeichen,
                 Ausrichtung, false, Schriftgroesse.Small));
-            _liste.Last().FarbigHinterlegen = BT_Hintergrundfarbe.Grau;
+            _liste.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
             _liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 			_liste.Add(BT_BildschirmausgabeFabrik.LeerZeile());
             _liste.AddRange(Fussnoten);
