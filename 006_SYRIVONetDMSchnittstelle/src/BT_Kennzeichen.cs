@@ -524,5 +524,8 @@ namespace SYRIVO.Net.DM.Schnittstelle
         ZeileDarueber = KopfDuennerStrich,
         ZusatzFelder = MitLabels,
         c_Anzeigen_und_nicht_Bearbeiten = NurAnzeige,
+        SCHNELLERFASSUNG = OhneWeitereEingaben,
+        ABRAHAM = HG5,
+        NICHT_GEFUEHRT = Deaktiviert,
     }
 }

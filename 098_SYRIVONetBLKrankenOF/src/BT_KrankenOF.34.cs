@@ -28,6 +28,7 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using System.Collections;
 using static SYRIVO.Net.BL.AnalyseOF.BT_AnalyseOF;
+using SYRIVO.Net.BL.BasisOF;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

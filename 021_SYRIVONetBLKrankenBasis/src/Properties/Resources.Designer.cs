@@ -475,5 +475,275 @@ namespace SYRIVO.Net.BL.KrankenBasis.Properties {
                 return ResourceManager.GetString("HinweisUntersuchungZusatzversicherung", resourceCulture);
             }
         }
+
+        public static string FehlerAlterVNZuHoch {
+            get {
+                return ResourceManager.GetString("FehlerAlterVNZuHoch", resourceCulture);
+            }
+        }
+
+        public static string FehlerAlterVNZuNiedrig {
+            get {
+                return ResourceManager.GetString("FehlerAlterVNZuNiedrig", resourceCulture);
+            }
+        }
+
+        public static string FehlerBeginn {
+            get {
+                return ResourceManager.GetString("FehlerBeginn", resourceCulture);
+            }
+        }
+
+        public static string FehlerBeihilfeRestdienstzeit {
+            get {
+                return ResourceManager.GetString("FehlerBeihilfeRestdienstzeit", resourceCulture);
+            }
+        }
+
+        public static string FehlerBeihilfeVersicherungsanspruch {
+            get {
+                return ResourceManager.GetString("FehlerBeihilfeVersicherungsanspruch", resourceCulture);
+            }
+        }
+
+        public static string FehlerDatumNichtInZukunft {
+            get {
+                return ResourceManager.GetString("FehlerDatumNichtInZukunft", resourceCulture);
+            }
+        }
+
+        public static string FehlerDatumNichtPlausibel {
+            get {
+                return ResourceManager.GetString("FehlerDatumNichtPlausibel", resourceCulture);
+            }
+        }
+
+        public static string FehlerDatumZuWeitInVergangenheit {
+            get {
+                return ResourceManager.GetString("FehlerDatumZuWeitInVergangenheit", resourceCulture);
+            }
+        }
+
+        public static string FehlerEndkundeEintrittsalterZuHoch {
+            get {
+                return ResourceManager.GetString("FehlerEndkundeEintrittsalterZuHoch", resourceCulture);
+            }
+        }
+
+        public static string FehlerKeinPflegeTarifGewaehlt {
+            get {
+                return ResourceManager.GetString("FehlerKeinPflegeTarifGewaehlt", resourceCulture);
+            }
+        }
+
+        public static string FehlerKompassKeineVarianteGewuenscht {
+            get {
+                return ResourceManager.GetString("FehlerKompassKeineVarianteGewuenscht", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxAnzahlKinder {
+            get {
+                return ResourceManager.GetString("FehlerMaxAnzahlKinder", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxBeitragsentlastungBET {
+            get {
+                return ResourceManager.GetString("FehlerMaxBeitragsentlastungBET", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxTAAusEinkuenfte {
+            get {
+                return ResourceManager.GetString("FehlerMaxTAAusEinkuenfte", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxTAUeber75 {
+            get {
+                return ResourceManager.GetString("FehlerMaxTAUeber75", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxTSAusEinkuenfte {
+            get {
+                return ResourceManager.GetString("FehlerMaxTSAusEinkuenfte", resourceCulture);
+            }
+        }
+
+        public static string FehlerMaxTagessatz {
+            get {
+                return ResourceManager.GetString("FehlerMaxTagessatz", resourceCulture);
+            }
+        }
+
+        public static string FehlerMinAnzahlKinder {
+            get {
+                return ResourceManager.GetString("FehlerMinAnzahlKinder", resourceCulture);
+            }
+        }
+
+        public static string FehlerMinTagessatz {
+            get {
+                return ResourceManager.GetString("FehlerMinTagessatz", resourceCulture);
+            }
+        }
+
+        public static string FehlerNichtUeberCalneDexRechenbar {
+            get {
+                return ResourceManager.GetString("FehlerNichtUeberCalneDexRechenbar", resourceCulture);
+            }
+        }
+
+        public static string FehlerPflegeKurzausgabeLueckeZuNiedrig {
+            get {
+                return ResourceManager.GetString("FehlerPflegeKurzausgabeLueckeZuNiedrig", resourceCulture);
+            }
+        }
+
+        public static string FehlerPruefungGesundheitsfragen {
+            get {
+                return ResourceManager.GetString("FehlerPruefungGesundheitsfragen", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifMitAnwartschaft {
+            get {
+                return ResourceManager.GetString("FehlerTarifMitAnwartschaft", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNichtKombinierbar {
+            get {
+                return ResourceManager.GetString("FehlerTarifNichtKombinierbar", resourceCulture);
+            }
+        }
+
+        public static string FehlerTarifNichtUeberCalneDexRechenbar {
+            get {
+                return ResourceManager.GetString("FehlerTarifNichtUeberCalneDexRechenbar", resourceCulture);
+            }
+        }
+
+        public static string FehlerVNNichtVolljaehrig {
+            get {
+                return ResourceManager.GetString("FehlerVNNichtVolljaehrig", resourceCulture);
+            }
+        }
+
+        public static string FehlerVPEingeben {
+            get {
+                return ResourceManager.GetString("FehlerVPEingeben", resourceCulture);
+            }
+        }
+
+        public static string FehlerVPErfassen {
+            get {
+                return ResourceManager.GetString("FehlerVPErfassen", resourceCulture);
+            }
+        }
+
+        public static string FehlerVersicherungsbeginnTarifErstAb {
+            get {
+                return ResourceManager.GetString("FehlerVersicherungsbeginnTarifErstAb", resourceCulture);
+            }
+        }
+
+        public static string FehlerVordatierung {
+            get {
+                return ResourceManager.GetString("FehlerVordatierung", resourceCulture);
+            }
+        }
+
+        public static string HinweisAnwartschaftBeiAbschlussDesTarifs {
+            get {
+                return ResourceManager.GetString("HinweisAnwartschaftBeiAbschlussDesTarifs", resourceCulture);
+            }
+        }
+
+        public static string HinweisBerufNurNPVFuerNeugruender {
+            get {
+                return ResourceManager.GetString("HinweisBerufNurNPVFuerNeugruender", resourceCulture);
+            }
+        }
+
+        public static string HinweisBuergerentlastungsgesetz {
+            get {
+                return ResourceManager.GetString("HinweisBuergerentlastungsgesetz", resourceCulture);
+            }
+        }
+
+        public static string HinweisBuergerentlastungsgesetzAnwartschaft {
+            get {
+                return ResourceManager.GetString("HinweisBuergerentlastungsgesetzAnwartschaft", resourceCulture);
+            }
+        }
+
+        public static string HinweisBuergerentlastungsgesetzSelbststaendige {
+            get {
+                return ResourceManager.GetString("HinweisBuergerentlastungsgesetzSelbststaendige", resourceCulture);
+            }
+        }
+
+        public static string HinweisEinschraenkungWegenAlter {
+            get {
+                return ResourceManager.GetString("HinweisEinschraenkungWegenAlter", resourceCulture);
+            }
+        }
+
+        public static string HinweisGesamtbeitragPTF {
+            get {
+                return ResourceManager.GetString("HinweisGesamtbeitragPTF", resourceCulture);
+            }
+        }
+
+        public static string HinweisOhneTarifAnfrageErforderlich {
+            get {
+                return ResourceManager.GetString("HinweisOhneTarifAnfrageErforderlich", resourceCulture);
+            }
+        }
+
+        public static string HinweisTarifEingeschraenktAmbulanteErgaenzung {
+            get {
+                return ResourceManager.GetString("HinweisTarifEingeschraenktAmbulanteErgaenzung", resourceCulture);
+            }
+        }
+
+        public static string HinweisTarifNichtVersbarAlter {
+            get {
+                return ResourceManager.GetString("HinweisTarifNichtVersbarAlter", resourceCulture);
+            }
+        }
+
+        public static string HinweisTarifNichtVersbarBeruf {
+            get {
+                return ResourceManager.GetString("HinweisTarifNichtVersbarBeruf", resourceCulture);
+            }
+        }
+
+        public static string HinweisTarifNichtVersicherbarBerufNeugruender {
+            get {
+                return ResourceManager.GetString("HinweisTarifNichtVersicherbarBerufNeugruender", resourceCulture);
+            }
+        }
+
+        public static string HinweisUebertragungswerte {
+            get {
+                return ResourceManager.GetString("HinweisUebertragungswerte", resourceCulture);
+            }
+        }
+
+        public static string HinweisZahnergaenzungstarifeNichtMitXKombinierbar {
+            get {
+                return ResourceManager.GetString("HinweisZahnergaenzungstarifeNichtMitXKombinierbar", resourceCulture);
+            }
+        }
+
+        public static string WarnungBruttoKleinerNetto {
+            get {
+                return ResourceManager.GetString("WarnungBruttoKleinerNetto", resourceCulture);
+            }
+        }
     }
 }
