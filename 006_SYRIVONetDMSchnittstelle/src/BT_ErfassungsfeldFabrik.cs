@@ -591,7 +591,7 @@ namespace SYRIVO.Net.DM.Schnittstelle
         /// <summary>
         /// Only the text is set, with no extra flags.
         /// </summary>
-        public static BT_ErfassungsfeldInfo InfoOberpunkt(string _schluessel, string _text)
+        public static BT_ErfassungsfeldInfo InfoOberpunkt(string _schluessel, string _text = null)
         {
             var efi = new BT_ErfassungsfeldInfo(_schluessel)
                       {

@@ -474,6 +474,20 @@ namespace SYRIVO.Net.DM.Schnittstelle
         }
 
 
+        /// <summary>
+        /// Übernimmt den Wert aus dem Bipro-Objekt für ein Feld der Gruppe mit dem Schlüssel
+        /// _elternSchluessel, die hier nicht als Objekt vorliegt: der Aufrufer hängt das Feld
+        /// selbst in deren KindInfos ein; ElternInfo trägt bis dahin nur den Schlüssel der Gruppe.
+        /// </summary>
+        public void AddTo(string _elternSchluessel,
+                          Object _biproObjekt,
+                          GetWertDelegateMitBiproObjekt _getWert,
+                          SetWertDelegateMitBiproObjekt _setMethode,
+                          bool _setStdwertWennNichtGueltig = false)
+        {
+            AddTo(new BT_ErfassungsfeldInfo { Schluessel = _elternSchluessel }, _biproObjekt, _getWert, m_standardWert, _setMethode, _setStdwertWennNichtGueltig);
+        }
+
         #endregion BiproObjekt
 
 

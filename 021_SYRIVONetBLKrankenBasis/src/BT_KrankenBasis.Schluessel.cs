@@ -10,8 +10,20 @@ namespace SYRIVO.Net.BL.KrankenBasis
         public const string PrefixKVEntscheidungAbgelehnt = "KVEntscheidungAbgelehnt";
 
         /// <summary>
-        /// PartnerID des Versicherungsnehmers; null, wenn keiner erfasst ist.
+        /// PartnerID des Versicherungsnehmers; null, wenn keiner erfasst ist. Setzen macht den
+        /// Partner mit dieser ID zum Versicherungsnehmer (die Rolle wird angelegt, wenn sie fehlt).
         /// </summary>
-        public string VN_ID => TAA?.Versicherungsnehmer?.PartnerID;
+        public string VN_ID
+        {
+            get { return TAA?.Versicherungsnehmer?.PartnerID; }
+            set
+            {
+                if (TAA.Versicherungsnehmer == null)
+                {
+                    TAA.Versicherungsnehmer = new SYRIVO.Net.DM.Bipro.Tarifierung.BT_Versicherungsnehmer();
+                }
+                TAA.Versicherungsnehmer.PartnerID = value;
+            }
+        }
     }
 }

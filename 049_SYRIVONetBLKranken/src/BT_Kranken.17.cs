@@ -199,10 +199,10 @@ namespace SYRIVO.Net.BL.Kranken
 
                 if (tarif.HatAnwartschaft())
                 {
-                    List<IBT_Meldung> meldungen;
+                    List<IBT_Meldung> meldungen = null;
                     // A tariff with a waiting period is checked for whether a waiting period is
                     // permitted for that tariff.
-                    if (!BT_BeihilfeTarife.AnwartschaftErlaubt(tarifEnum, out meldungen))
+                    if (!BT_BeihilfeTarife.AnwartschaftErlaubt(tarifEnum, ref meldungen))
                     {
                         Meldungen.AddRange(meldungen);
                         erfolg = false;

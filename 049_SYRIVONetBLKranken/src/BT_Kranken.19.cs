@@ -92,7 +92,7 @@ namespace SYRIVO.Net.BL.Kranken
         /// <param name="wert">Tagegeld des Produktbausteins.</param>
         /// <param name="schrittweite">Schrittweite für die Tagegeltarife.</param>
         /// <param name="mitMeldung">Meldung übertragen?</param>
-        public void SetzeOderLoescheTarifUndTagegeld(BT_KrankenProdukt prod, BT_Tarif.KV_TARIFE tar, int? wert, int schrittweite = 1, bool mitMeldung = true)
+        public void SetzeOderLoescheTarifUndTagegeld(BT_KrankenProdukt prod, BT_Tarif.KV_TARIFE tar, int? wert = null, int schrittweite = 1, bool mitMeldung = true)
         {
             int? allteiltassatz;
             int? altkonzeptionsgebuehr;

@@ -105,7 +105,7 @@ namespace SYRIVO.Net.BL.Kranken
         /// </summary>
         /// <param name="tarif"></param>
         /// <param name="wert"></param>
-        protected void SetzeOderLoescheTarifUndTagegeldAlleKrankenProdukte(krankenBasis tarif, int? wert, int schrittweite = 1, bool mitMeldung = true)
+        protected void SetzeOderLoescheTarifUndTagegeldAlleKrankenProdukte(krankenBasis tarif, int? wert = null, int schrittweite = 1, bool mitMeldung = true)
         {
             foreach (BT_KrankenProdukt krankenprodukt in Verkaufsproduktlist.SelectMany(vkp => vkp.Produkt.OfType<BT_KrankenProdukt>()))
             {

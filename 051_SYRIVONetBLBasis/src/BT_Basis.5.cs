@@ -328,7 +328,7 @@ namespace SYRIVO.Net.BL.Basis
 
         protected void DokAnfListeDruckenOderLoeschen(BT_TAA _taa,
                                                       IEnumerable<BT_Dokumentanforderung>
-                                                          _dokAnfListe, bool _druckenOderLoeschen)
+                                                          _dokAnfListe, bool _druckenOderLoeschen = true)
         {
             // true adds the requests that are not yet present, false removes every matching one.
             if (_druckenOderLoeschen)

@@ -458,7 +458,7 @@ namespace SYRIVO.Net.BL.Basis
         /// setzt ggf. die Info im Geschaeftsvorgang, ob der SYRIVO-Aufruf vom Kundenrechner kommt.
         /// </summary>
         /// <param name="_wert">Wert</param>
-        public void SetzeInfoVersionKundenrechner (bool _wert)
+        public void SetzeInfoVersionKundenrechner (bool _wert = true)
         {
             if (Daten == null) return;
             if (Daten.BTVersion == null) Daten.BTVersion = new BT_InfoVersion();

@@ -501,7 +501,7 @@ namespace SYRIVO.Net.BL.Basis
 		/// <summary>
 		/// Instanziert ein neues Objekt für die SeitenInformation zum Angebot.
 		/// </summary>
-		public static BT_SeitenAuswahlInfo Angebot(BT_Produkt _lebenprodukt, BT_TAA _taa)
+		public static BT_SeitenAuswahlInfo Angebot(BT_Produkt _lebenprodukt = null, BT_TAA _taa = null)
 		{
 			BT_SeitenAuswahlInfo _info = new BT_SeitenAuswahlInfo()
 			{

@@ -186,7 +186,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         // The error is logged together with the serialized request data and then rethrown, so
         // callers still see the exception.
         Log4BT.Fehler(BT_LogBereich.Eingabe, e, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Kein_Gespraech, default(BT_ST_Meldung)
-          , "Fehler Hole Abschluss Erfassungsfelder"), BT_AllgemeineFunktionen.GetMemoryStream(Daten));
+          , "Fehler Hole Abschluss Erfassungsfelder").Text, BT_AllgemeineFunktionen.GetMemoryStream(Daten));
         throw;
       }
 

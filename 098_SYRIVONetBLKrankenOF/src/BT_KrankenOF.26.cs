@@ -26,6 +26,7 @@ using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.BL.KrankenOF.Rechner;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz;
+using SYRIVO.Net.DM.Bipro.Datentypen;
 
 
 namespace SYRIVO.Net.BL.KrankenOF
@@ -209,7 +210,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // Assumes at least one Verkaufsprodukt containing a BT_KrankenProdukt.
                         // Otherwise FirstOrDefault yields null and the member access throws. Any
                         // text containing "Gruppe" selects family rating.
-                        _rechner.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault().Berechnungsgrundlage = BT_DMSchnittstelleErweiterungen.WertText(_pInfo).Contains("Gruppe") ? BT_ST_Berechnungsgrundlage.Familie : BT_ST_Berechnungsgrundlage.PersonEinzelnwagnis;
+                        _rechner.TAA.Verkaufsprodukt.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault().Berechnungsgrundlage = BT_DMSchnittstelleErweiterungen.WertText(_pInfo).Contains("Gruppe") ? BT_ST_Berechnungsgrundlage.Gruppe_1 : BT_ST_Berechnungsgrundlage.Einzel_0;
                         break;
                     case "FesteinstellungPTF1":
                         PflegeDaten.TagessatzPTF1Fest = inpatient_mittel;

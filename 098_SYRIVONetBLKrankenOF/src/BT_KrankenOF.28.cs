@@ -20,6 +20,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using SYRIVO.Net.BL.BasisOF;
 namespace SYRIVO.Net.BL.KrankenOF
 {
 	public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
@@ -46,7 +47,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 				// field. The field itself is still added so the user can complete it.
 				if (kunde.IstVerheiratet() && (kunde.GetBundesland() == BT_ST_Bundesland.Berlin || kunde.GetBundesland() == BT_ST_Bundesland.Hessen_HES) && (!partner.Geschlecht.HasValue || partner.Geburtsdatum == null || partner.Berufstaetigkeit == null || partner.Berufstaetigkeit.KVBeruf == null || string.IsNullOrEmpty(partner.Berufstaetigkeit.KVBeruf) || partner.Berufstaetigkeit.StellungImBeruf == null || string.IsNullOrEmpty(Convert.ToString(partner.Berufstaetigkeit.StellungImBeruf.Wert))))
 				{
-					_DMSchnittstelleErweiterungen.AddMeldung(geschlechtEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Die Daten für den Ehegatten sind erforderlich, um den richtigen Beihilfesatz bzw. die richtigen Beihilfetarife zu ermitteln."));
+					BT_DMSchnittstelleErweiterungen.AddMeldung(geschlechtEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Die Daten für den Ehegatten sind erforderlich, um den richtigen Beihilfesatz bzw. die richtigen Beihilfetarife zu ermitteln."));
 				}
 				geschlechtEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, SetWertPersonObj);
 			}
@@ -91,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 						int maxEintrittsalterAnwaerter = KrankenEintrittsalter.GetMaxEintrittsalter(base.AktuellerBenutzer, BT_Tarif.KV_TARIFE.c_Anwaertertarif, false, false, false);
 						if (lebensalter > maxEintrittsalterAnwaerter)
 						{
-							_DMSchnittstelleErweiterungen.AddMeldung(einkommenBeihilfeEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
+							BT_DMSchnittstelleErweiterungen.AddMeldung(einkommenBeihilfeEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
 							einkommenBeihilfeEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, einkommenBeihilfeEfi.StandardWert, SetWertPersonObj);
 							return gruppePartnerEfi;
 						}
@@ -151,7 +152,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 										case BT_ST_Bundesland.RheinlandPfalz_RP:
 										case BT_ST_Bundesland.Sachsen_SC:
 										case BT_ST_Bundesland.SchleswigHolstein_SH:
-											_DMSchnittstelleErweiterungen.AddMeldung(bundeslandEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Info, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
+											BT_DMSchnittstelleErweiterungen.AddMeldung(bundeslandEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Info, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
 											bundeslandEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, bundeslandEfi.StandardWert, SetWertPersonObj);
 											return gruppePartnerEfi;
 									}
@@ -179,7 +180,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 							int? anzahlBeruecksichtigungsfaehigerKinder = partner.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().AnzahlBeruecksichtigungsfaehigerKinder;
 							if (anzahlBeruecksichtigungsfaehigerKinder > 0)
 							{
-								_DMSchnittstelleErweiterungen.AddMeldung(beruecksichtigungsfaehigeKinderEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_feldAUB), "Um das Kind auch zu versichern bitte das Feld \"zu versichernde Kinder\" beim Kunden ergänzen!"));
+								BT_DMSchnittstelleErweiterungen.AddMeldung(beruecksichtigungsfaehigeKinderEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_feldAUB), "Um das Kind auch zu versichern bitte das Feld \"zu versichernde Kinder\" beim Kunden ergänzen!"));
 							}
 						}
 						beruecksichtigungsfaehigeKinderEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, SetWertPersonObj);

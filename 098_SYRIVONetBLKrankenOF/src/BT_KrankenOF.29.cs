@@ -380,17 +380,17 @@ namespace SYRIVO.Net.BL.KrankenOF
 
 
     {
-      var efiArbeitgeber = BT_ErfassungsfeldFabrik.InfoEinzeiligerText(_pers.PartnerID + "_arbeitgeber", "Arbeitgeber");
-      efiArbeitgeber.Min = 2;
+      var efiArbeitgeber = BT_ErfassungsfeldFabrik.InfoString(_pers.PartnerID + "_arbeitgeber", "Arbeitgeber");
+      efiArbeitgeber.Min = "2";
       efiArbeitgeber.AddTo(_pers.PartnerID + "_Gruppe", _pers, GetWertPersonObj, SetWertPersonObj,
         false);
       yield return efiArbeitgeber;
     }
 
     {
-      var efiArbeitgeberberuf = BT_ErfassungsfeldFabrik.InfoEinzeiligerText(
+      var efiArbeitgeberberuf = BT_ErfassungsfeldFabrik.InfoString(
         _pers.PartnerID + "_arbeitgeberberuf", "Beruf beim Arbeitgeber");
-      efiArbeitgeberberuf.Min = 2;
+      efiArbeitgeberberuf.Min = "2";
       efiArbeitgeberberuf.AddTo(_pers.PartnerID + "_Gruppe", _pers, GetWertPersonObj,
         SetWertPersonObj, false);
       yield return efiArbeitgeberberuf;
@@ -398,7 +398,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
     {
       var efiArbeitgeberseit = BT_ErfassungsfeldFabrik.InfoDatum(_pers.PartnerID + "_arbeitgeberseit",
-        "Arbeitgeber bestehend seit", null, true);
+        "Arbeitgeber bestehend seit", null, null, null, null, true, false);
       // The employer-since date is checked against the customer's birth date plus 16, not the
       // given person's, and Value throws when the customer has no birth date.
       efiArbeitgeberseit.Min = getKunde().Geburtsdatum_DateTime.Value.AddYears(16);
@@ -412,9 +412,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 
     {
 
-      var efiMonatsnettolohn = BT_ErfassungsfeldFabrik.InfoGanzeZahl(
+      var efiMonatsnettolohn = BT_ErfassungsfeldFabrik.InfoInt(
         _pers.PartnerID + "_monatsnettolohn", "Monatsnettolohn in €");
-      efiMonatsnettolohn.LabelToolTip =
+      efiMonatsnettolohn.Tooltip =
         "Bitte tragen Sie hier den Monatsnettolohn, der auf Ihrem Konto eingeht, bzw. im letzten Jahr durchschnittlich einging.";
       efiMonatsnettolohn.AddTo(_pers.PartnerID + "_Gruppe", _pers, GetWertPersonObj,
         SetWertPersonObj, false);

@@ -16,6 +16,7 @@ using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.KrankenBasis.Properties;
 using SYRIVO.Net.BL.BasisOF;
+using Bildschirmausgabe = SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

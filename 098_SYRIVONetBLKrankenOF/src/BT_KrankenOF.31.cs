@@ -437,7 +437,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     case BT_ST_Bundesland.Hessen_HES:
 
 
-                        BT_ErfassungsfeldInfo<string> _infoZimBundesland;
+                        BT_ErfassungsfeldInfo<bool?> _infoZimBundesland;
 
                         _infoZimBundesland
                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Hessen_HES));

@@ -18,6 +18,7 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {

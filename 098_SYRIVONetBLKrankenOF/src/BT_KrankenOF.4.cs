@@ -17,6 +17,7 @@ namespace SYRIVO.Net.BL.KrankenOF
     using SYRIVO.Net.DM.Zendelio.Kranken;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
     using SYRIVO.Net.Global.Meldung;
+    using Bildschirmausgabe = SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
     public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
     {
@@ -221,7 +222,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 // On calculation errors only the error block is shown, after the leading blank
                 // line.
-                list.AddRange(this.BausteinFehlerBerechnung(meldungen));
+                list.AddRange(BausteinFehlerBerechnung(meldungen));
                 return list;
             }
 

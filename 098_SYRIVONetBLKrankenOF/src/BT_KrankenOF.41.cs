@@ -152,7 +152,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             // Removes every per-partner insurance-type entry, matched by key
                             // prefix, from the technical data.
-                            TechnischeDaten.SchluesselWert.RemoveAll(sW => sW.Schluessel.StartsWith(BT_TechnischeDatenEnum.VersicherungsartPartner.ToText()));
+                            TechnischeDaten.SchluesselWert.RemoveAll(sW => sW.Schluessel.StartsWith(BT_TechnischeDatenEnum.VersicherungsartPartner.ToString()));
                         }
 
                         if (_erfassungInfo.WertText() != null)

@@ -245,7 +245,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (objAbschluss == null)
                         {
                             var abschluss = BT_UmfangDerAusgabeReiterAbschluss.Create(Daten);
-                            if (abschluss != null && abschluss.Schluessel == BT_UmfangDerAusgabeReiterAbschluss.EVRADOR.Schluessel)
+                            if (abschluss != null && abschluss.Schluessel == BT_UmfangDerAusgabeReiterAbschluss.NUERNBERGER.Schluessel)
                             {
                                 Daten.Dokumentanforderung.Clear();
                                 SetzeAusgabeAusfertigungFuerEvrador();

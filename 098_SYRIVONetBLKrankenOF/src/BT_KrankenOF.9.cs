@@ -748,7 +748,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 if (Debugger.IsAttached) Debugger.Break();
                 // The whole Daten object is attached to the log entry as a stream so the failing
                 // state can be reproduced.
-                Log4BT.Fehler(BT_LogBereich.BT_Benutzeroberflaeche, ex, BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_MachCrashlogPrio9, BT_ST_Meldung.EntwicklerfehlerDrucklogik, "Fehler in GetTabErfassungsfeld"), BT_AllgemeineFunktionen.GetMemoryStream(Daten));
+                Log4BT.Fehler(BT_LogBereich.BT_Benutzeroberflaeche, ex, BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.BT_MachCrashlogPrio9, BT_ST_Meldung.EntwicklerfehlerDrucklogik, "Fehler in GetTabErfassungsfeld").Text, BT_AllgemeineFunktionen.GetMemoryStream(Daten));
                 // Rethrows with the original stack trace after logging, so callers still see the
                 // exception.
                 throw;

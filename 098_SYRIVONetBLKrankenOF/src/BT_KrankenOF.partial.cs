@@ -443,7 +443,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       efiVertragsstatus.UpdateNoetig = false;
 
       if (AktuellerBenutzer != null &&
-          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_GARMERA))
+          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BKKGS))
       {
         efiVertragsstatus.StandardWert = BT_ST_Berechnungsgrundlage.MitarbeiterversicherungGemaessGruppenvertrag.ToString();
       }
@@ -480,10 +480,10 @@ namespace SYRIVO.Net.BL.KrankenOF
       BT_ErfassungsfeldInfo<string> efiGruppenvertragBei = BT_KrankenEfiFactory.GruppenvertragBeiEfi;
 
       if (AktuellerBenutzer != null &&
-          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_GARMERA))
+          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BKKGS))
       {
         efiGruppenvertragBei.AuswahlListe =
-          BT_GruppenvertragspartnerInfo.ListeZalvaro().ToList();
+          BT_GruppenvertragspartnerInfo.ListeGildemeister().ToList();
       }
 
       // Unlike the contract status, this preset is read even when IstVoreinstellungBl is set.

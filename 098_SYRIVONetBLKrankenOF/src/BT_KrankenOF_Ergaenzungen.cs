@@ -95,7 +95,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             };
 
             // Bestimmte die maximal zulässige Eingabelänge der im BT_Versicherungsunternehmen.Nummer definierten Länge
-            VUNummer.SetMaxLaenge(EigenschaftNameDerKlasseFuerMaxLaenge: "Nummer", typeof(BT_Versicherungsunternehmen));
+            VUNummer.SetMaxLaenge("Nummer", typeof(BT_Versicherungsunternehmen));
 
             VUNummer.AddTo(gruppeAllgemein, person, GetWertPersonObj, SetWertPersonObj);
 
@@ -108,7 +108,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             };
 
             // Bestimmte die maximal zulässige Eingabelänge der im BT_Vertragsnummer.Versicherungsscheinnummer definierten Länge
-            versicherungsNr.SetMaxLaenge(EigenschaftNameDerKlasseFuerMaxLaenge: "Versicherungsscheinnummer", typeof(BT_Vertragsnummer));
+            versicherungsNr.SetMaxLaenge("Versicherungsscheinnummer", typeof(BT_Vertragsnummer));
 
             versicherungsNr.AddTo(gruppeAllgemein, person, GetWertPersonObj, SetWertPersonObj);
 
@@ -121,7 +121,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             };
 
             // Bestimmte die maximal zulässige Eingabelänge der im BT_Uebertragungswerte.PersonNummer definierten Länge
-            pers.SetMaxLaenge(EigenschaftNameDerKlasseFuerMaxLaenge: "PersonNummer", typeof(BT_Uebertragungswerte));
+            pers.SetMaxLaenge("PersonNummer", typeof(BT_Uebertragungswerte));
 
             pers.AddTo(gruppeAllgemein, person, GetWertPersonObj, SetWertPersonObj);
 

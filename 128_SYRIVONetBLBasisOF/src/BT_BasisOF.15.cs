@@ -252,7 +252,7 @@ namespace SYRIVO.Net.BL.BasisOF
         /// <summary>
         /// Fuegt die Anschrift-Erfassungsfelder dem übergebenen Parameter hinzu
         /// </summary>
-        public void LandPlzOrtEfisHinzufuegen(BT_Partner partner, BT_ErfassungsfeldInfo elterninfo, bool pflichtfeld, bool hauptwohnsitz, bool istBavArbeitgeber = false, bool istDv = false, bool istAuslandsreise = false, bool pruefen = false)
+        public void LandPlzOrtEfisHinzufuegen(BT_Partner partner, BT_ErfassungsfeldInfo elterninfo, bool pflichtfeld = false, bool hauptwohnsitz = false, bool istBavArbeitgeber = false, bool istDv = false, bool istAuslandsreise = false, bool pruefen = false)
         {
             // The group label shows whether the address is the main residence, and the group
             // itself carries the required flag shown to the user.

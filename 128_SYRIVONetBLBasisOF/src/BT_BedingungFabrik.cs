@@ -348,6 +348,14 @@ namespace SYRIVO.Net.BL.BasisOF
             return generator;
         }
 
+        /// <summary>
+        /// Wie oben, für eine Liste von Anweisungsschlüsseln.
+        /// </summary>
+        public static BT_BedingungGenerator AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(string _bedingungSchluessel, BT_Vergleich _vergleich, object _wert, IEnumerable<string> _anweisungSchluessel)
+        {
+            return AddUnsichtbarSetterNichtAufrufenDelPflichtfeldAktualisiert(_bedingungSchluessel, _vergleich, _wert, _anweisungSchluessel.ToArray());
+        }
+
         #endregion
 
         #region Interne Methoden

@@ -1261,5 +1261,29 @@ namespace SYRIVO.Net.BL.BasisOF
 		/// z.B. _produkt.VersicherungsnehmerAntrag.Raucher
 		/// </summary>
 		public delegate void SetWertDelegateMitRefLebenProdukt(BT_ErfassungsfeldInfo _efi, ref BT_Produkt _refLebenProdukt);
+
+		/// <summary>
+		/// Übernimmt aus einer Telefonzeile ("ZeileTelefontypnummer…") die Telefonart (Kind
+		/// "Auswahl", Name einer BT_ST_Kommunikationstyp) und die Nummer (Kind "Telefon") in die
+		/// Kommunikationsverbindung; ein Kind ohne gültigen Wert lässt den bisherigen Wert stehen.
+		/// </summary>
+		public static void SetTelefontypnummerausZeile(this SYRIVO.Net.DM.Bipro.Partner.BT_Kommunikationsverbindung _verbindung, BT_ErfassungsfeldInfo _zeile)
+		{
+			if (_verbindung == null || _zeile == null)
+				return;
+			foreach (BT_ErfassungsfeldInfo kind in _zeile.KindInfos)
+			{
+				if (kind.Schluessel == "Auswahl")
+				{
+					SYRIVO.Net.DM.Bipro.Datentypen.BT_ST_Kommunikationstyp typ;
+					if (Enum.TryParse(kind.WertText(), out typ))
+						_verbindung.ArtID = typ;
+				}
+				else if (kind.Schluessel == "Telefon" && kind.WertText() != null)
+				{
+					_verbindung.Kommunikationsadresse = kind.WertText();
+				}
+			}
+		}
 	}
 }

@@ -745,5 +745,29 @@ namespace SYRIVO.Net.BL.KrankenBasis.Properties {
                 return ResourceManager.GetString("WarnungBruttoKleinerNetto", resourceCulture);
             }
         }
+
+        public static string TextPTSUeberschrift {
+            get {
+                return ResourceManager.GetString("TextPTSUeberschrift", resourceCulture);
+            }
+        }
+
+        public static string TextPTSTagessatz {
+            get {
+                return ResourceManager.GetString("TextPTSTagessatz", resourceCulture);
+            }
+        }
+
+        public static string MaxTagessatzPTFplusPTS {
+            get {
+                return ResourceManager.GetString("MaxTagessatzPTFplusPTS", resourceCulture);
+            }
+        }
+
+        public static string FehlerNurNPVFuerBeruf {
+            get {
+                return ResourceManager.GetString("FehlerNurNPVFuerBeruf", resourceCulture);
+            }
+        }
     }
 }

@@ -206,5 +206,6 @@ namespace SYRIVO.Net.Global.Version
         Wiedereinschluss,
         Zusatz,
         c_Kranken,
+        KrankenOF,
     }
 }

@@ -104,6 +104,15 @@ namespace SYRIVO.Net.BL.Kranken.Auswahllisten
         }
 
         /// <summary>
+        /// Setzt die Auswahl auf "Kein": die Tarife dieser Auswahl werden aus dem Produkt entfernt
+        /// (z.B. wenn der Tarif wegen des Eintrittsalters nicht versicherbar ist).
+        /// </summary>
+        public static void FuelleBipro(BT_KrankenProdukt produkt, IEnumerable<BT_InfoTarifBasis<T>> treffer)
+        {
+            FuelleBipro("Kein", produkt, treffer);
+        }
+
+        /// <summary>
         /// The daily allowance is read before Zuruecksetzen removes the current tariffs, because
         /// afterwards current no longer finds them and the value would be lost.
         /// </summary>

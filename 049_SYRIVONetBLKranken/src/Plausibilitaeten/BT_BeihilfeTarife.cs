@@ -223,12 +223,44 @@ namespace SYRIVO.Net.BL.Kranken.Plausibilitäten
         }
 
         /// <summary>
-        /// An expectancy cover (Anwartschaft) is possible for the compact and inpatient tariffs of
-        /// entitled persons, not for the candidates' tariffs (BAK, BAS) and the other tariffs.
+        /// A police officer past training who still has free health care (freie Heilfürsorge):
+        /// like a trainee, the aid tariffs are then taken out with an expectancy cover.
         /// </summary>
-        public static bool AnwartschaftErlaubt(BT_Tarif.KV_TARIFE _tarif, out List<IBT_Meldung> _meldungen)
+        public static bool FreiHeilfuersorgeNachAusbildung(BT_Person _person)
         {
-            _meldungen = new List<IBT_Meldung>();
+            return _person != null && !_person.IstAzubi() && _person.HatFreieHeilfuersorge();
+        }
+
+        /// <summary>
+        /// True when the inpatient supplement follows the base tariff's expectancy cover instead of
+        /// getting its own: for the policyholder or a civil servant who is a soldier, border or
+        /// federal police officer, or a police officer in training or with free health care after
+        /// training (the persons whose base tariff gets the small expectancy cover).
+        /// </summary>
+        public static bool AwvStationaerErgaenzungWieBasisTarif(BT_Person _versicherungsnehmer, BT_Person _person)
+        {
+            if (_versicherungsnehmer == null || _person == null)
+            {
+                return false;
+            }
+            bool vnOderBeamter = _person.PartnerID == _versicherungsnehmer.PartnerID || _person.IstBeamter();
+            return vnOderBeamter
+                && (_person.IstSoldatBgsBundespolizist()
+                    || (_person.IstPolizist() && (_person.IstAzubi() || FreiHeilfuersorgeNachAusbildung(_person))));
+        }
+
+        /// <summary>
+        /// An expectancy cover (Anwartschaft) is possible for the compact and inpatient tariffs of
+        /// entitled persons, not for the candidates' tariffs (BAK, BAS) and the other tariffs. The
+        /// message is appended to _meldungen (created when null), so one list can collect the
+        /// messages of several tariffs.
+        /// </summary>
+        public static bool AnwartschaftErlaubt(BT_Tarif.KV_TARIFE _tarif, ref List<IBT_Meldung> _meldungen)
+        {
+            if (_meldungen == null)
+            {
+                _meldungen = new List<IBT_Meldung>();
+            }
             var tarif = new BT_Tarif { TarifID = _tarif.ToString() };
             if (tarif.IstBKTarif() || tarif.IstBSTarif() || _tarif == BT_Tarif.KV_TARIFE.S2)
             {

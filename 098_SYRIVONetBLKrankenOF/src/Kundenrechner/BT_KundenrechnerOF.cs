@@ -169,7 +169,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
             var efis = new List<BT_ErfassungsfeldInfo>();
             if (Meldungen != null && Meldungen.Count > 0)
             {
-                efis.AddRange(MeldungInEfi(Meldungen));
+                efis.AddRange(BT_BasisOF.MeldungInEfi(Meldungen));
             }
             var ausgabe = new Tuple<IEnumerable<BT_AusgabeObjekt>, IEnumerable<BT_ErfassungsfeldInfo>>(ErzeugeBildschirmausgabe(), efis);
             if (Meldungen != null)

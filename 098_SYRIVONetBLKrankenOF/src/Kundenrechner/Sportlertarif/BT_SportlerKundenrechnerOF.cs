@@ -596,7 +596,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
                 schluessel += "VP1";
             }
 
-            var geburtsdatum = BT_KrankenEfiFactory.GeburtsdatumEfi(geburtsdatumPerson);
+            var geburtsdatum = BT_KrankenEfiFactory.GeburtsdatumEfi(geburtsdatumPerson, AktuellerBenutzer);
             geburtsdatum.Schluessel = schluessel;
             geburtsdatum.AnzeigeText = "Geburtsdatum der zu versichernden Person";
             // The latest allowed birth date is today minus 18 years. The age check in

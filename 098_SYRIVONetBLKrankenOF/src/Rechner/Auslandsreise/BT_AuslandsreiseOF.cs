@@ -1652,7 +1652,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
             // Produkte der versicherten Personen
-            var akfProdukt = produktListe.FirstOrDefault(produkt => produkt.IstAuslandsreise() && produkt.Versichertengruppe is BT_ST_KVEinzelFamilie.FamilieV && produkt.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF()));
+            var akfProdukt = produktListe.FirstOrDefault(produkt => produkt.IstAuslandsreise() && produkt.Versichertengruppe is BT_ST_KVEinzelFamilie.Familienversicherung && produkt.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF()));
             if (akfProdukt == null)
             {
                 return expanderAKF;
@@ -1675,7 +1675,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.HorizontalTrenner());
             expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(GetNameVP(person), akfBeitrag.Betrag.Value));
 
-            foreach (var produkt in produktListe.Where(p => (p.IstAuslandsreise() && (p.Versichertengruppe is BT_ST_KVEinzelFamilie.MitversKind && p.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF())))))
+            foreach (var produkt in produktListe.Where(p => (p.IstAuslandsreise() && (p.Versichertengruppe is BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung && p.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF())))))
             {
                 var personMit = produkt.GetVersichertePerson(PartnerListe);
                 if (personMit != null)

@@ -48,7 +48,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // computed from it.
             if (person.Geburtsdatum_DateTime == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
             }
 
             var beihilfeBeruf = BT_KrankenBasis.GetBeihilfeberechtigtenZuPerson(kunde, vers, minder, person);
@@ -91,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             {
                 // Unlike the compact tariff, an empty inpatient list is an error, because the
                 // field needs at least one option.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für stationären Tarif leer."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für stationären Tarif leer."));
             }
 
             // A list with only "<nicht absichern>" means the tariff cannot be insured for this
@@ -140,7 +140,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             else
             {
                 // An empty supplementary list is treated as an error in the same way.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für Ergänzungstarif leer."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für Ergänzungstarif leer."));
             }
 
             efiErgaenzungTarifBeihilfe.AddTo(gruppe, produkt, GetWertProduktObj, efiErgaenzungTarifBeihilfe.StandardWert, SetWertProduktObj, false);
@@ -263,7 +263,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
             if (person.Geburtsdatum_DateTime == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
             }
             PruefeEintrittsalter(efiKhtTvN51404_ZALRORIX_Beihilfe, produkt, KV_TARIFE.KHT_SEK_Wahlarzt_ZALRORIX_Beihilfe, BT_KrankenBasisResources.HinweisTarifNichtVersbarAlter);
 
@@ -356,7 +356,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // coverage.
             if (versBeginn < BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege)
             {
-                efiNeuePflegevers.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, text:
+                efiNeuePflegevers.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null,
                     string.Format(BT_KrankenBasisResources.FehlerVersicherungsbeginnTarifErstAb, KV_TARIFE.BT_PVB.ToString(), BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege.ToShortDateString())));
                 efiNeuePflegevers.StandardWert = BT_PflegePflichtInfo.KeineAbsicherung.Text;
                 efiNeuePflegevers.AddKennzeichen(BT_Kennzeichen.Nicht_Erfassen);
@@ -372,7 +372,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             {
                 efiNeuePflegevers.SetWert(BT_PflegePflichtInfo.KeineAbsicherung.Text, false);
             }
-            AddBETErfassungsfelder(gruppe, produkt);
+            AddBETErfassungsfelder(gruppe, produkt, null, true);
 
             // The care option is always false here, cannot be changed and is not captured;
             // calculation is pointed to the separate care calculators. PVT and the care add-on
@@ -388,7 +388,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
             efiPflege.AddKennzeichen(BT_Kennzeichen.Nicht_Erfassen);
             produkt.SetzeOderLoescheTarif(KV_TARIFE.BT_PVT, false);
-            efiPflege.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, text: "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));
+            efiPflege.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));
             if (!TAA.IstAngebotPlus())
             {
                 efiPflege.AddKennzeichen(BT_Kennzeichen.Visible_nicht_in_Beratung);

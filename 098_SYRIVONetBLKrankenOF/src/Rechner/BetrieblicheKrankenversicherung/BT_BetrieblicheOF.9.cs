@@ -24,6 +24,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using SYRIVO.Net.BL.Basis;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 	public sealed partial class BT_BetrieblicheOF : BT_KrankenOF {
@@ -41,7 +42,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 			}
 			var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
 				BT_ST_Meldungsart.Info, null, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung"));
-			Log4BT.Fehler(BT_LogBereiche.UnerwarteterFehler, ex, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung");
+			Log4BT.Fehler(BT_LogBereich.TechnischerFehler, ex, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung");
 			throw ex;
 		}
 
@@ -234,7 +235,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 				// Without AlterAb both shares stay 0 and the group shows zero amounts.
 				if(pg.AlterAb != null) {
 					// pg hat immer AlterVon
-					CalcAgAnteil4Alter(pg.AlterAb.Value, ref gesBeitrag, ref agBeitrag);
+					CalcAgAnteil4Alter(pg.AlterAb.Value, out gesBeitrag, out agBeitrag);
 				}
 
 				// A missing head count is shown as 0.

@@ -19,6 +19,7 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
+using Resources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
 
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege

@@ -204,7 +204,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             // FirstOrDefault yields 0 when no premium amount is returned. The payment mode falls
             // back to monthly.
             decimal monatlicherBeitrag = PGEProdukt.GetBeitrag(PGEProdukt.GetZahlweise() ?? BT_ST_Zahlungsweise.Monatlich_8,
-                EnBT_BeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
+                BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
 
             // The recommended premium is stored only when it is null or 0. Later runs keep the
             // first stored value, so this row can differ from the individual premium below, which
@@ -259,9 +259,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             expanderPflegeaufwendungen.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
-            var kapitalbedarfKey1 = BT_AllgemeineFunktionen.KonvertToString(BerechneKapitalBedarf(_person, pflegeStufeID: 1), 0);
-            var kapitalbedarfKey2 = BT_AllgemeineFunktionen.KonvertToString(BerechneKapitalBedarf(_person, pflegeStufeID: 2), 0);
-            var kapitalbedarfKey3 = BT_AllgemeineFunktionen.KonvertToString(BerechneKapitalBedarf(_person, pflegeStufeID: 3), 0);
+            var kapitalbedarfKey1 = BT_AllgemeineFunktionen.KonvertToString(BerechneKapitalBedarf(_person, 1), 0);
+            var kapitalbedarfKey2 = BT_AllgemeineFunktionen.KonvertToString(BerechneKapitalBedarf(_person, 2), 0);
+            var kapitalbedarfKey3 = BT_AllgemeineFunktionen.KonvertToString(BerechneKapitalBedarf(_person, 3), 0);
             var wertPflegeBedarfDauer = GetWertPflegeBedarfDauer(_person);
             // Only the plural label ends in " in EUR". A duration of exactly 1 gives "1 Jahr"
             // without the currency note.
@@ -302,7 +302,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
 
             // Prüfe Fehler
-            var fehlermeldungenList = Berechne(BildschirmAusgabe: false, BerechneAnwendungsausschlussOder: false).Where(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler).ToList();
+            var fehlermeldungenList = Berechne(false, false).Where(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler).ToList();
             if (fehlermeldungenList.Any())
             {
                 objekte.AddRange(BausteinFehlerBerechnung(fehlermeldungenList));

@@ -24,6 +24,7 @@ using SYRIVO.Net.BL.Kranken.Datenbank;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.Global;
+using SYRIVO.Net.BL.Basis;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 {
@@ -367,7 +368,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
                         case "GruppeVoreinstellungen":
 
-                            SetWertVoreinstellungen(efi);
+                            SetWertVoreinstellungen(efi, PflegeDaten);
 
                             continue;
                     }

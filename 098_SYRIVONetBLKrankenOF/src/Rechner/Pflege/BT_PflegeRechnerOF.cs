@@ -109,7 +109,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             _expander.KindAusgabeObjekte.Add(
                 BT_BildschirmausgabeFabrik.TabellePTF("Vollstationäre Pflege in EUR",
                     "Stufe I", "Stufe II", "Stufe III",
-                    karenz_1_schmalNormal: false, karenz_2_rechtsbuendig: true, karenz_3_dick: false, karenz_4_trennerNach: false));
+                    _waehrung: false, _fettdruck: false, _rechtsbuendig: true, _umbruchWertSpalten: false));
             _expander.KindAusgabeObjekte.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
 
             // Pflegekosten drucken
@@ -164,7 +164,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             // das Schlüsselwort für den Kunden
             _kurzAusgabe.Add(
                 BT_BildschirmausgabeFabrik.TabellePTF("Vollstationäre Pflege", "Pflegekosten", "Gesetzliche Leistungen", "Pflegelücke",
-                    karenz_1_schmalNormal: false, karenz_2_rechtsbuendig: true, karenz_3_dick: false, karenz_4_trennerNach: true));
+                    _waehrung: false, _fettdruck: false, _rechtsbuendig: true, _umbruchWertSpalten: true));
             _kurzAusgabe.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;
             // The background is set twice on the same object; one assignment has the same effect.
             _kurzAusgabe.Last().FarbigHinterlegen = BT_Hintergrundfarbe.HintergrundGrau;

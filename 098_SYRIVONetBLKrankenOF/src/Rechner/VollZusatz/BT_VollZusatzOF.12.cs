@@ -124,7 +124,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
                 if (this.AktuellerBenutzer != null && this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BKKGS))
                 {
-                    efi.AuswahlListe = SYRIVO.Net.BL.KrankenBasis.Auswahllisten.BT_GruppenvertragspartnerInfo.ListeZalvaro().ToList();
+                    efi.AuswahlListe = SYRIVO.Net.BL.KrankenBasis.Auswahllisten.BT_GruppenvertragspartnerInfo.ListeGildemeister().ToList();
                 }
                 else
                 {

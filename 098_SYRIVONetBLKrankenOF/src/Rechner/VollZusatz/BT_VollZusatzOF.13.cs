@@ -8,6 +8,7 @@ using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.KrankenBasis;
+using Resources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 {

@@ -21,6 +21,7 @@ using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
+using SYRIVO.Net.Global;
 
 #endregion
 

@@ -35,7 +35,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz {
                                 // Only the product's first insured person is looked up here, so
                                 // the child text appears only when that person is in PartnerListe
                                 // with a child, foster-child or stepchild relationship.
-                                var kind = PartnerListe.FirstOrDefault(_pers => {
+                                var kind = PartnerListe.OfType<BT_Person>().FirstOrDefault(_pers => {
                                     var vp = produkt.VersichertePerson.FirstOrDefault();
                                     return vp != null && _pers.PartnerID == vp.PartnerID;
                                 });

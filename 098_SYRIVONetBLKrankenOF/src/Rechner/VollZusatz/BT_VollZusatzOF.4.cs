@@ -465,7 +465,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         // Children are taken in PersonenListe order. The screen keys start at 1,
                         // so GruppeNameVornameKind1 maps to personen[0]. A key numbered above the
                         // child count is ignored.
-                        var personen = PersonenListe.Where(p => p.IstKind()).ToList();
+                        var personen = PersonenListe.Where(p => p.IstKind(Daten as SYRIVO.Net.DM.Bipro.Tarifierung.BT_Antrag)).ToList();
                         int anzahlKinder = personen.Count();
                         for (int i = 0; i < anzahlKinder; i++)
                         {
@@ -544,7 +544,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         {
                             // The counselling data of any other entry belongs to the person whose
                             // ID is stored in this data pair.
-                            var itemVsNaaT = efiAktuellerVertrag.DatenPaare.Where(d => d.Text == "SelectIndexVersicherungsnehmerAnspracheTEIL").FirstOrDefault();
+                            var itemVsNaaT = efiAktuellerVertrag.DatenPaare.Where(d => d.Schluessel == "SelectIndexVersicherungsnehmerAnspracheTEIL").FirstOrDefault();
                             // Without the data pair the person cannot be determined, and the whole
                             // call is aborted with an exception. Values already written earlier in
                             // this call stay written.
@@ -572,7 +572,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                                 //Tags prüfen
                                 if (!m_wechselAntrag
                                    && !efiAnzahl.IstAktualisiert()
-                                   && !efiAnzahl.KindInfos.Any(kind => kind.Typ == BT_ST_Controltype.Detail))
+                                   && !efiAnzahl.KindInfos.Any(kind => kind.Typ == BT_Typ.DetailTabelle))
                                 {
                                     continue;
                                 }

@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
         public override List<BT_ErfassungsfeldInfo> GetEinstellungenErfassungsfelder()
         {
-            var startInfo = GetStartModulGruppe();
+            var startInfo = BT_BasisOF.GetStartModulGruppe();
             var retlist = new List<BT_ErfassungsfeldInfo>();
             var vkGruppe = new List<BT_ErfassungsfeldInfo>();
             var kvGruppeProgrammeinstellungen = new KvGruppeProgSettings(this);

@@ -251,7 +251,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // hospital allowance tariff; fallback default 50, capped at MaxTagessatzKHT.
             if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Krankenhaustagegeld)))
             {
-                var tarif = BT_KrankenEfiFactory.KrankenhausTagessatzEfi();
+                var tarif = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(null);
                 tarif.Max = BT_KrankenBegrenzungen.MaxTagessatzKHT;
                 tarif.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.Krankenhaustagegeld, 50);
                 tarif.AddTo(gruppe, _produkt, GetWertProduktObj, tarif.StandardWert, SetWertProduktObj);

@@ -149,7 +149,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
             if (_produkt.Bezeichnung.Contains("Erwachsene"))
             {
-                AddTAErfassungsfelder(gruppeZusatzversicherung, _produkt);
+                AddTAErfassungsfelder(gruppeZusatzversicherung, _produkt, null, null);
                 var voreinstellungKrankenhaustagegeldZusatz =
                     BT_KrankenEfiFactory.KrankenTagegeldSelbststaendigeEfi(null, null, true);
                 // The key is replaced so that this yes/no field is stored separately from the
@@ -249,7 +249,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
                 if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT_TA)))
                 {
-                    var pKHT_TA_TS = BT_KrankenEfiFactory.KrankenhausTagessatzEfi();
+                    var pKHT_TA_TS = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(null);
                     pKHT_TA_TS.Max = BT_KrankenBegrenzungen.MaxTagessatzKHT;
                     // The default comes from GetEvradorStandard for KHT_TA, with 50 passed as the
                     // fallback. The cap is MaxTagessatzKHT.
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         pKHT_TA_TS_Kinder.StandardWert, SetWertProduktObj, false);
                 }
 
-                AddTAErfassungsfelder(gruppeZusatzversicherung, _produkt);
+                AddTAErfassungsfelder(gruppeZusatzversicherung, _produkt, null, null);
                 //KHT_TA
                 var voreinstellungKrankenhaustagegeldZusatz =
                     BT_KrankenEfiFactory.KrankenhausTagegeldEfi;
@@ -294,7 +294,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
                 if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.KHT_TA)))
                 {
-                    var pKHT_TA_TS_Zusatz = BT_KrankenEfiFactory.KrankenhausTagessatzEfi();
+                    var pKHT_TA_TS_Zusatz = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(null);
                     pKHT_TA_TS_Zusatz.Max = BT_KrankenBegrenzungen.MaxTagessatzKHTKinderJugendliche;
                     pKHT_TA_TS_Zusatz.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.KHT_TA, 5);
                     pKHT_TA_TS_Zusatz.AddTo(gruppeZusatzversicherung, _produkt,

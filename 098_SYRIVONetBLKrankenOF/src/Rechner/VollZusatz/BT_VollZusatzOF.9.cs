@@ -40,7 +40,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             }
 			
 			// identifikation angebot/antrag
-			Daten.Modulname = Version.Modul.KrankenOF.ToString();
+			Daten.Modulname = SYRIVO.Net.Global.Version.Modul.KrankenOF.ToString();
 			
             BT_ErfassungsfeldInfo startModul = BT_BasisOF.GetStartModulGruppe();
             var efis = new List<BT_ErfassungsfeldInfo>();

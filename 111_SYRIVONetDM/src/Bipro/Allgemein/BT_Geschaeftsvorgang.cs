@@ -919,6 +919,14 @@ namespace SYRIVO.Net.DM.Bipro.Allgemein
 		}
 		
 		/// <summary>
+		/// Der Partner zur Rolle als T; null, wenn er fehlt oder kein T ist.
+		/// </summary>
+		public T GetPartner<T>(BT_Partnerrolle _rolle) where T : BT_Partner
+		{
+			return GetPartner(_rolle) as T;
+		}
+
+		/// <summary>
 		/// Funktion nach einem Partner mit dem übergebenen Name. Kann der Partner nicht gefunden werden, so ist die Rückgabe ein Nullptr.
 		/// </summary>
 		/// <param name="_name">Der Name des Partners</param>

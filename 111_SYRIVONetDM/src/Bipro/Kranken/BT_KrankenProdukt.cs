@@ -1813,5 +1813,32 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             return "Kranken-Zusatzversicherung";
         }
         #endregion berechnete Properties
+
+        /// <summary>
+        /// PartnerID der (ersten) versicherten Person des Produkts; null ohne versicherte Person.
+        /// </summary>
+        [XmlIgnore]
+        public string PersonID
+        {
+            get { return VersichertePerson.FirstOrDefault()?.PartnerID; }
+        }
+
+        /// <summary>
+        /// Krankentagegeldtarife, die mit dem Krankentagegeld des Produkts kollidieren: hat das
+        /// Produkt schon einen Krankentagegeldtarif (TA, TS, TF, TG6), kollidiert jeder andere
+        /// Krankentagegeldtarif damit; ohne Krankentagegeld ist die Liste leer.
+        /// </summary>
+        public List<BT_Tarif.KV_TARIFE> getKrankentagegeldkollidierend()
+        {
+            List<string> vorhanden = Elementarprodukt.OfType<BT_Tarif>().Where(_tarif => _tarif.IstKrankentagegeld()).Select(_tarif => _tarif.TarifID).ToList();
+            if (!vorhanden.Any())
+            {
+                return new List<BT_Tarif.KV_TARIFE>();
+            }
+            return Enum.GetValues(typeof(BT_Tarif.KV_TARIFE)).Cast<BT_Tarif.KV_TARIFE>()
+                       .Where(_tarif => !vorhanden.Contains(_tarif.ToString()) && new BT_Tarif { TarifID = _tarif.ToString() }.IstKrankentagegeld())
+                       .Distinct()
+                       .ToList();
+        }
     }
 }

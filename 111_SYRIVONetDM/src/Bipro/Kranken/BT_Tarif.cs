@@ -3015,6 +3015,7 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             c_Beihilfetarif,
             unbekannt,
             vAdExOVK,
+            NPL,
         }
 
         #endregion //KV_TARIFE

@@ -2231,5 +2231,17 @@ namespace SYRIVO.Net.DM.Bipro.Partner
             Besteuerung.SteuerpflichtImAusland = _ausland;
             Besteuerung.SteuerpflichtNurInD = false;
         }
+
+        /// <summary>
+        /// Die erste Telefon-Kommunikationsverbindung des Partners (Telefon, privat, geschäftlich
+        /// oder mobil); null, wenn er keine hat.
+        /// </summary>
+        public BT_Kommunikationsverbindung GetTelefonKommunikationsverbindung()
+        {
+            return Kommunikationsverbindung.FirstOrDefault(k => k.ArtID == BT_ST_Kommunikationstyp.Telefon
+                                                             || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerPrivat_10
+                                                             || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerGeschaeftlich_20
+                                                             || k.ArtID == BT_ST_Kommunikationstyp.TelefonnummerMobil_30);
+        }
     }
 }

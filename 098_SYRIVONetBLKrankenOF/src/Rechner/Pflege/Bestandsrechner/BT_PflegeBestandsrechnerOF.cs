@@ -1337,7 +1337,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
 
 
               case "GruppeVoreinstellungen":
-                SetWertVoreinstellungen(efi);
+                SetWertVoreinstellungen(efi, PflegeDaten);
                 break;
             }
           }

@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.TAGESGELDKH);
 
                         // Technische Daten soll muss
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), wert_bool.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), wert_bool.ToString());
                     }
 
                     // nicht gesetzt
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.TAGESGELDKH);
 
                         // Technische Daten soll muss
-                        TechnischeDaten.LoescheEintrag(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID));
+                        TechnischeDaten.LoescheEintrag(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID));
                     }
                     // The desired-tariff flag in technical data follows the checkbox: stored as
                     // "True" when set, removed when cleared.
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), false.ToString());
 
                     // Tarif gesetzt
                     if (wert_int != null)
@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTS);
 
                         // Technische Daten muss
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), wert_bool.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), wert_bool.ToString());
                     }
 
                     // nicht gesetzt
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTS);
 
                         // Technische Daten muss
-                        TechnischeDaten.LoescheEintrag(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID));
+                        TechnischeDaten.LoescheEintrag(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID));
                     }
                     // The tariff is only added or removed when its state differs from the
                     // checkbox, so repeated events do not toggle it back.
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
@@ -247,7 +247,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF1.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF1.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
@@ -258,7 +258,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF2.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF2.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF3.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF3.ToString(), vp.PartnerID), false.ToString());
                     break;
 
                 case "PflegeGesamtbeitragPTF":

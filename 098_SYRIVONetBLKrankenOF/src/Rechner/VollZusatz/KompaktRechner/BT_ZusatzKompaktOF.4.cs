@@ -49,7 +49,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
         var _subProdukt = _kvProdukt.Clone() as BT_KrankenProdukt;
         if (_subProdukt == null) {
-          throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.technische_Meldungen, technische_Meldungen.grober_Fehler,
+          throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.technische_Meldungen, BT_ST_Meldung.ERROR_TECHNISCH,
             @"Fehler in SetzeProdukteFuerKompaktRechner: KrankenProdukt konnte nicht geklont werden."));
         }
         // The clone gets its own ID so that it can be told apart from the product it was copied

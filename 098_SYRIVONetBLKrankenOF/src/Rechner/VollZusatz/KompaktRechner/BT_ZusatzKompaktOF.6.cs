@@ -546,8 +546,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					// These rules sit on `gruppeTarife` because they span two groups, so keys are
 					// written as "groupKey.fieldKey". New template instances are created only to
 					// read their keys.
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnPEG80Info2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80Info2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
 				}
 
 				if (zahnZRInfo2 != null)
@@ -574,8 +574,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 						checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
 					}
 
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnZRInfo2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZRInfo2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
 				}
 			}
 
