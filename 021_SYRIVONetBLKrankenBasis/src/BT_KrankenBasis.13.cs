@@ -151,6 +151,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             VersicherungsartPartner,
             Vertragsstatus,
             WarSchonAufProduktFuerPerson,
+            TD_BESONDERETARIFEAN,
         }
 
         /// <summary>

@@ -747,6 +747,7 @@ namespace SYRIVO.Net.BL.Basis
             sepa_lastschriftmandat,
             veraenderungsmeldung_gruppenvert,
             vereinbarungGehaltsumwandlung,
+            VermittlungsauftragTelefonBefrage,
         }
 
         public enum Sparte

@@ -207,5 +207,8 @@ namespace SYRIVO.Net.Global.Version
         Zusatz,
         c_Kranken,
         KrankenOF,
+        NV,
+        Medi360,
+        SpÜb_Druckausgabesteuerung,
     }
 }

@@ -67,5 +67,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		gewichteteBeitragssummen,
 		normal,
 		stattlicheRechnungBruttoMonate_00,
+	    [System.Runtime.Serialization.EnumMember(Value="C")]
+	    C,
 	}
 }

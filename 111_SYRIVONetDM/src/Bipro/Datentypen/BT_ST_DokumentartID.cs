@@ -194,5 +194,11 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		seite_01_Antrag,
 		seite_05_Sonstige,
 		seite_23_Druckausgabe_ohne_Anrede,
+	    [System.Runtime.Serialization.EnumMember(Value="Formular")]
+	    Formular,
+	    [System.Runtime.Serialization.EnumMember(Value="Vermittlungsauftrag")]
+	    Vermittlungsauftrag,
+	    [System.Runtime.Serialization.EnumMember(Value="Item1_6_0_Ausweisdokument_zur_Identifikation")]
+	    Item1_6_0_Ausweisdokument_zur_Identifikation,
 	}
 }

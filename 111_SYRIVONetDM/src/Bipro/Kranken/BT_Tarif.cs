@@ -3016,6 +3016,9 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             unbekannt,
             vAdExOVK,
             NPL,
+            ASZ,
+            ALT,
+            TGT,
         }
 
         #endregion //KV_TARIFE

@@ -96,5 +96,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Vermittler,
 		entsteht,
 		liegtBei,
+	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
+	    Evrador,
 	}
 }

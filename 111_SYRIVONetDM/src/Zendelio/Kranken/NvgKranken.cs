@@ -97,6 +97,8 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Ablehnung,
         IFRAME,
         Standard,
+        [System.Runtime.Serialization.EnumMember(Value="Risikopruefung")]
+        Risikopruefung,
     }
     #endregion
 

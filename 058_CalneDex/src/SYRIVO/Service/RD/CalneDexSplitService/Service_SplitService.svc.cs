@@ -13,20 +13,17 @@ using CalneDex.Specifications.Services.Properties;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.BL.Basis.Extensions;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.IO;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Leben;
 using Unfall;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.BL.Hash;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Service.RD.CalneDexSplitService
 {
     // HINWEIS: Mit dem Befehl "Umbenennen" im Menü "Umgestalten" können Sie den Klassennamen "Service_SplitService" sowohl im Code als auch in der SVC- und der Konfigurationsdatei ändern.
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
     public partial class Service_SplitService : IService_SplitService
     {
         #region IService_SplitService Members
@@ -126,7 +123,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                         BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Standard,
                                                                   String.Format(Resource.FehlerGetHostFile,
                                                                                 ex.Message));
-                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
+                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung.Text, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
                 }
                 else
                 {
@@ -230,7 +227,7 @@ namespace SYRIVO.Service.RD.CalneDexSplitService
                         BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.Standard,
                                                                   String.Format(Resource.FehlerGetHostFile,
                                                                                 ex.Message));
-                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
+                    Log4BT.Fehler(BT_LogBereich.Service, ex, meldung.Text, BT_AllgemeineFunktionen.GetMemoryStream(request.BiPROXml.ToString()));
                 }
                 else
                 {
