@@ -1271,15 +1271,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner
             splitService.DatenbasisKonfiguration = BT_Konfiguration.GetKonfiguration<BT_CalneDexOrderCheckKonfiguration>("AntragsnummernvergabeKundenrechner");
             if (TAA.Verkaufsprodukt[0].Produkt.Any(_k => (_k as BT_KrankenProdukt).IstAuslandsreise()))
             {
-                Daten.VorgangsnummerVU = splitService.GetKVAntragsnummer(Service_SplitService.NummernkreisKV.Ausland);
+                Daten.VorgangsnummerVU = splitService.GetKVAntragsnummer(Service_SplitService.NummernkreisKV.AR);
                 return;
             }
             if (TAA.Verkaufsprodukt[0].Produkt.Any(_k => (_k as BT_KrankenProdukt).HatNPV()))
             {
-                Daten.VorgangsnummerVU = splitService.GetKVAntragsnummer(Service_SplitService.NummernkreisKV.Pflege);
+                Daten.VorgangsnummerVU = splitService.GetKVAntragsnummer(Service_SplitService.NummernkreisKV.NPV);
                 return;
             }
-            Daten.VorgangsnummerVU = splitService.GetKVAntragsnummer(Service_SplitService.NummernkreisKV.Krankenantrag);
+            Daten.VorgangsnummerVU = splitService.GetKVAntragsnummer(Service_SplitService.NummernkreisKV.Rest);
         }
 
         public virtual string GetEmailBetreff()
