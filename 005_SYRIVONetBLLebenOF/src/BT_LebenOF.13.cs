@@ -7,7 +7,7 @@ using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.Versorgungsanalyse;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Leben;
@@ -23,6 +23,8 @@ using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.SteuerRechner;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -148,7 +150,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 efiAnalyseBeendenNachProdukteBerechnen.StandardWert = false;
                 efiAnalyseBeendenNachProdukteBerechnen.Wert = false;
-                efiAnalyseBeendenNachProdukteBerechnen.AddKennzeichen(BT_Kennzeichen.Eingabegesperrt);
+                efiAnalyseBeendenNachProdukteBerechnen.AddKennzeichen(BT_Kennzeichen.OFSperren);
                 
                 if (AnalyseDaten != null)
                 {
@@ -176,7 +178,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (AktuellerBenutzer != null && AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_KeinRisikoUndFondsfinderErlaubt))
             {
                 efiRisikoKlassenFondsFinderJN.Wert = false;
-                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.Eingabegesperrt);
+                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.OFSperren);
             }
 
             // This check runs after the lock above, so for private pensions with the mandatory
@@ -184,7 +186,7 @@ namespace SYRIVO.Net.BL.LebenOF
             if (_privatRente && AktuellerBenutzer != null && AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.L_PrivatRenteVerpflichtendMitRisikoUndFondsfinder))
             {
                 efiRisikoKlassenFondsFinderJN.Wert = true;
-                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.Eingabegesperrt);
+                efiRisikoKlassenFondsFinderJN.AddKennzeichen(BT_Kennzeichen.OFSperren);
                 RisikoUndFondsfinderAktivieren();
             }
             efiRisikoKlassenFondsFinderJN.AddTo(_gruppe, GetWertVoreinstellungenRisikoUndFondsfinder, SetWertVoreinstellungenRisikoUndFondsfinder);
@@ -245,7 +247,7 @@ namespace SYRIVO.Net.BL.LebenOF
               // Outside the preset context the whole output group is shown only in developer view.
               if (!_rechnerOf.IstVoreinstellungBl)
               {
-                 GruppeNurBeiEntwicklersichtAnzeigen(efiGruppe);
+                 GruppeNurBeiEntwicklersichtAnzeigen(efiGruppe, lebenProdukt);
               }
            }
 
@@ -548,7 +550,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 return efiKnoten;
             }
-            BT_EingeschlVersicherung hauptVsgLeben = lebenProdukt.GetHauptVersicherung();
+            BT_Elementarprodukt hauptVsgLeben = lebenProdukt.GetHauptVersicherung();
 
             if (hauptVsgLeben == null)
             {

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Net.BL.Antrag.API;
-using SYRIVO.Net.BL.Antrag.XML;
-using SYRIVO.Net.BL.AntragLeben.XML;
-using SYRIVO.Net.BL.AntragOF.XML;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Schnittstelle;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
@@ -22,14 +17,12 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Leben.S3548;
-using SYRIVO.Net.DM.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuerrechner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Service.Config;
-using SYRIVO.Helper.Common.Extensions;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -307,7 +300,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     LoeschenDerScoringFragen(_person);
                     SetWeitereBerufsangaben(false, _person, hauptVersicherung);
 
-                    efiWeitereBerufsfragenVp.AddKennzeichen(BT_Kennzeichen.DontUpdate);
+                    efiWeitereBerufsfragenVp.AddKennzeichen(BT_Kennzeichen.UPDATE_BLOCKIEREN);
                     efiWeitereBerufsfragenVp.AddTo(_gruppe, _person, getWertPersonObj);
                 }
                 else
@@ -348,7 +341,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     LoeschenDerScoringFragen(_person);
                     SetWeitereBerufsangaben(false, _person, hauptVersicherung);
 
-                    efiWeitereBerufsfragenMvp.AddKennzeichen(BT_Kennzeichen.DontUpdate);
+                    efiWeitereBerufsfragenMvp.AddKennzeichen(BT_Kennzeichen.UPDATE_BLOCKIEREN);
                     efiWeitereBerufsfragenMvp.AddTo(_gruppe, _person, getWertPersonObj);
                 }
                 else
@@ -524,7 +517,7 @@ namespace SYRIVO.Net.BL.LebenOF
             };
             // The Lightbox marker is set on both smoker variants so the field can show its extra
             // explanation.
-            efi.AddKennzeichen(BT_Kennzeichen.Lightbox);
+            efi.AddKennzeichen(BT_Kennzeichen.InfoButton);
             return efi;
         }
 
@@ -548,7 +541,7 @@ namespace SYRIVO.Net.BL.LebenOF
             efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
                 BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Berufsangaben,
                 HINWEISTEXT));
-            efi.AddKennzeichen(BT_Kennzeichen.Lightbox);
+            efi.AddKennzeichen(BT_Kennzeichen.InfoButton);
             // This variant always adds the hint and attaches the field itself, unlike
             // NikotinkonsumFrageHinzufuegenBU, which only returns the field.
             efi.AddTo(gruppe, person, getWertPersonObj, setWertPersonObj, false);

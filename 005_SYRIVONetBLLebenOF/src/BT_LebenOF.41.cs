@@ -7,48 +7,27 @@ using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.Bestandsaktion.LebenBasis;
-using SYRIVO.Net.BL.I18N;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Bestand;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte;
+using SYRIVO.Net.BL.CytaVio;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Unfall;
-using SYRIVO.Net.BL.Unterstuetzung;
+using Unfall;
 using SYRIVO.Net.BL.Versorgungsanalyse;
-using SYRIVO.Net.DataAccess.Collections;
-using SYRIVO.Net.DataAccess.Global;
-using SYRIVO.Net.DM.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Security;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.VertragsstruktiurVersicherung;
-using SYRIVO.Net.DM.ExceptionHandling;
-using SYRIVO.Net.DM.ExceptionHandling.BL;
-using SYRIVO.Net.DM.I18N;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Net.DM.Personenauswahl;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Benutzerauswahl;
-using SYRIVO.Net.DM.Validierer.Common;
 using SYRIVO.Net.Global;
-using BTGlobal.Services.Config.Interfaces;
 using SYRIVO.Helper.Common;
 using Unfall;
 using System.Linq.Expressions;
 using System.Collections.Concurrent;
-using SYRIVO.Net.BL.SchnittstelleBrainForceBeamte.Dialog;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Druckausgabesteuerung.DSS.Vollstaendigkeitspruefung;
-using SYRIVO.Net.BL.LebenBasis.Druckausgabe;
-using SYRIVO.Net.BL.LebenBasis.Druckausgabe.DSS;
-using SYRIVO.Net.DM.Bipro.Security.Messages;
-using SYRIVO.Net.DM.Bipro.Security.Services;
-using SYRIVO.Net.DM.ExceptionHandling.Reason;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -622,7 +601,7 @@ namespace SYRIVO.Net.BL.LebenOF
 							// A depot number is returned only while it is still in the user's
 							// complete depot list. Otherwise null is returned, so a stored depot
 							// that is no longer offered does not show as selected.
-							if (depot.KompletteDepotliste.Any(e => e.DepotNr == depotNr))
+							if (depot.KompletteDepotliste.Any(e => e.Depotnummer == depotNr))
 							{
 								return depotNr;
 							}

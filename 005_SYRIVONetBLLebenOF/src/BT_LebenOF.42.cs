@@ -16,25 +16,17 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
     /// <summary>
     /// Class: BT_LebenOF
     /// </summary>
-    public class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_LebenOF : BT_Leben, IBT_Oberflaechensteuerung, IBT_Druck
     {
         #region Fields
-        /// <summary>
-        /// Display text for the disability waiting-period field.
-        /// </summary>
-        private const string TextPflegerenteKarenzzeit = "Karenzzeit";
         #endregion Fields
-        /// <summary>
-        /// True while presets are being edited rather than a real quotation. It changes the
-        /// behaviour of both field builders below.
-        /// </summary>
-        public bool IstVoreinstellungBl { get; set; }
 
         #region Methods
 
@@ -195,7 +187,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 var meldungsFactory  = BT_Singleton<BT_MeldungsFactory>.Instance;
                 if (rente.Hinterbliebenenversorgung != null)
                 {
-                    meldungsListe.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.HinweisAnwender, BT_ST_Meldung.Hinterbliebenenversorgung_nicht_selbstaendig_kalkulierbar, SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisEinschraenkungHinterbliebenenrente));
+                    meldungsListe.Add(meldungsFactory.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.Hinterbliebenenversorgung_nicht_selbstaendig_kalkulierbar, SYRIVO.Net.BL.LebenBasis.Properties.Resources.HinweisEinschraenkungHinterbliebenenrente));
                 }
 
                 if (meldungsListe.Count > 0)
@@ -211,9 +203,9 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (hv.IstSofortbeginnend())
                 {
                     // Every occurrence of sofortbeginnend is removed, not just the first.
-                    if (hv.Produktattribut.Contains(BT_ST_Produktattribut.sofortbeginnend))
+                    if (hv.Produktattribut.Contains(BT_ST_Produktattribut.Sofortbeginnend_18))
                     {
-                        hv.Produktattribut.RemoveAll(_eintrag => _eintrag == BT_ST_Produktattribut.sofortbeginnend);
+                        hv.Produktattribut.RemoveAll(_eintrag => _eintrag == BT_ST_Produktattribut.Sofortbeginnend_18);
                     }
                 }
 
@@ -268,7 +260,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 if (!IstRechtVorhanden(BT_Rechtezugriff.L_KeinPDFButtonBeiProduktlinie))
                 {
-                    efi.AddKennzeichen(BT_Kennzeichen.NichtSichtbarButtonBenutzerpruefung);
+                    efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 }
             }
 
@@ -347,7 +339,7 @@ namespace SYRIVO.Net.BL.LebenOF
             {
                 var karenzzeit = new BT_Karenzzeit(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA), AlleBuzAuspraegungen);
                 IBT_Meldung meldung = null;
-                karenzzeit.LoescheKarenzzeit(_person, ref meldung);
+                karenzzeit.LoescheKarenzzeit(_person, out meldung);
                 return;
             }
 
@@ -360,16 +352,16 @@ namespace SYRIVO.Net.BL.LebenOF
             // constant defined at the top of the class.
             var efi = new BT_ErfassungsfeldInfo<int?> { Schluessel = "BuzKarenzzeit", AnzeigeText = TextPflegerenteKarenzzeit, Einheit = "Monaten", StandardWert = 0, PflichtFeld = false, UpdateNoetig = true, AuswahlListe = BT_Karenzzeit.Auswahlliste().ToList() };
             IBT_Meldung meldungKarenzzeit = null;
-            if (!BT_Karenzzeit.KarenzzeitErlaubt(_lebenProdukt, _person, AlleBuzAuspraegungen, ref meldungKarenzzeit))
+            if (!BT_Karenzzeit.KarenzzeitErlaubt(_lebenProdukt, _person, AlleBuzAuspraegungen, out meldungKarenzzeit))
             {
                 efi.AddMeldung(meldungKarenzzeit);
                 // Only entries with key 0 or below are kept, so 0 stays selectable. The field is
                 // hidden in the overview, and the value already stored is deleted so it matches
                 // the reduced list.
                 efi.AuswahlListe.RemoveAll(_a => _a.Schluessel > 0);
-                efi.AddKennzeichen(BT_Kennzeichen.NichtSichtbarUebersicht);
+                efi.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                 IBT_Meldung meldungLoeschen = null;
-                new BT_Karenzzeit(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA), AlleBuzAuspraegungen).LoescheKarenzzeit(_person, ref meldungLoeschen);
+                new BT_Karenzzeit(_lebenProdukt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA), AlleBuzAuspraegungen).LoescheKarenzzeit(_person, out meldungLoeschen);
             }
 
             // The field is always added. When a waiting period is not allowed, it carries the

@@ -5,26 +5,20 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Nachrichten;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
-using SYRIVO.Helper.Logging;
 
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenBasis.Versicherte;
-using SYRIVO.Net.BL.LebenBasis.Policierung;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
-using SYRIVO.Net.BL.Berechnung.Oberflaechensteuerung;
 
 using SYRIVO.Net.BL.BasisOF;
 
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using Global.Helper;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
@@ -48,13 +42,13 @@ namespace SYRIVO.Net.BL.LebenOF
                 // absent.
                 if (!_hv.HatSBUWechseloption())
                 {
-                    Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut sbuAttribut = (Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)18;
+                    SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut sbuAttribut = (SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)18;
                     _hv.WeiteresProduktAttribut.Add(sbuAttribut);
                 }
             }
             else
             {
-                _hv.WeiteresProduktAttribut.Remove((Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)18);
+                _hv.WeiteresProduktAttribut.Remove((SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)18);
             }
         }
 
@@ -72,7 +66,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 // counts as off.
                 if (!_hv.HatPflegeoption())
                 {
-                    Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut pflegeAttribut = (Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)7;
+                    SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut pflegeAttribut = (SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)7;
                     _hv.WeiteresProduktAttribut.Add(pflegeAttribut);
                 }
                 //in der Maske eingeschaltet, das VorgabeAttribut entfernen
@@ -80,7 +74,7 @@ namespace SYRIVO.Net.BL.LebenOF
             }
             else
             {
-                _hv.WeiteresProduktAttribut.Remove((Net.DM.Nvg.Leben.BT_ST_WeiteresProduktAttribut)7);
+                _hv.WeiteresProduktAttribut.Remove((SYRIVO.Net.DM.Zendelio.Leben.BT_ST_WeiteresProduktAttribut)7);
             }
 
             //im Antrag reicht es nicht, nur auf dem Produkt, was in der Maske sichtbar ist, zu arbeiten
@@ -207,7 +201,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     BT_WertsicherungInfo.FuelleBipro(BT_WertsicherungInfo.Keine.Schluessel, hv);
                     if (wertssicherung != null)
                     {
-                        wertssicherung.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                        wertssicherung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     }
                 }
                 BT_WertsteigerungInfo.FuelleBipro(BT_WertsteigerungInfo.GetStandardvorbelegung(hv), hv);
@@ -441,12 +435,12 @@ namespace SYRIVO.Net.BL.LebenOF
                             var fondsInfo = (from x in _erfassungInfo.ElternInfo.KindInfos.OfType<BT_ErfassungsfeldInfo<string>>() where x.Schluessel == "FondsAnlageIn" select x).FirstOrDefault();
                             if (fondsInfo != null)
                             {
-                                fondsInfo.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                                fondsInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                             }
                             var p = (from x in _erfassungInfo.ElternInfo.KindInfos where x.Schluessel == "Portfolioart" select x).FirstOrDefault();
                             if (p != null)
                             {
-                                p.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                                p.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                             }
 
                         }
@@ -468,7 +462,7 @@ namespace SYRIVO.Net.BL.LebenOF
                         var fondsInfo = (from x in _erfassungInfo.ElternInfo.KindInfos.OfType<BT_ErfassungsfeldInfo<string>>() where x.Schluessel == "FondsAnlageIn" select x).FirstOrDefault();
                         if (fondsInfo != null)
                         {
-                            fondsInfo.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                            fondsInfo.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         }
                     }
                     break;

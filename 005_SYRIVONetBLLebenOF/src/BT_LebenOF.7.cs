@@ -4,23 +4,15 @@ using System.Linq;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.CL.Basis;
-using ExceptionRep = SYRIVO.Net.DM.BL.BT_ExceptionReporter;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.CL.Benutzerverwaltung;
-using SYRIVO.Net.CL.SteuerRechner;
-using SYRIVO.Net.CL.SchnittstelleBrainForceBeamte;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.Data.SqlClient;
-using SYRIVO.Net.DM.Enumerations;
-using SYRIVO.Net.DM.BL;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.CL.Druckausgabesteuerung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.BL.BestandsaktionLebenBasis;
@@ -95,7 +87,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 AnzeigeText = "DEBUG => Berufsgruppe",
                 UpdateNoetig = false,
                 PflichtFeld = false,
-                Kennzeichen = BT_Kennzeichen.Invisible
+                Kennzeichen = BT_Kennzeichen.Unsichtbar
             };
             string wert = _buz.GetBerufsgruppe();
 
@@ -401,7 +393,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (_efi.Kennzeichen == BT_Kennzeichen.Unsichtbar)
                 {
                     _efi.AnzeigeText = _efi.AnzeigeText + "DEBUG => eigentlich unsichtbar";
-                    _efi.Kennzeichen = BT_Kennzeichen.Invisible;
+                    _efi.Kennzeichen = BT_Kennzeichen.Unsichtbar;
                 }
             }
         }
@@ -420,7 +412,7 @@ namespace SYRIVO.Net.BL.LebenOF
                 if (_efi.Kennzeichen == BT_Kennzeichen.Unsichtbar)
                 {
                     _efi.AnzeigeText = _efi.AnzeigeText + "DEBUG => eigentlich unsichtbar";
-                    _efi.Kennzeichen = BT_Kennzeichen.Invisible;
+                    _efi.Kennzeichen = BT_Kennzeichen.Unsichtbar;
                 }
             }
         }

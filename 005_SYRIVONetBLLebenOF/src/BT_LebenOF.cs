@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -16,6 +15,8 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF
 {
@@ -383,7 +384,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     {
                         GraphBeschriftung = "Summe der Beiträge nach Steuer",
                         GraphFarbe = BT_GraphFarbe.Gruen,
-                        Typ = BT_Graphtyp.Linie
+                        Typ = BT_Graphtyp.Linien
                     };
                     // The contribution line is flat: the same total net contribution is plotted
                     // from MinX through every pension age to MaxX, so it spans the whole chart.
@@ -477,7 +478,7 @@ namespace SYRIVO.Net.BL.LebenOF
                     if (!String.IsNullOrWhiteSpace(depot.Depottext))
                     {
                         expander.KindAusgabeObjekte.Add(
-                            BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch("Beschreibung:", BT_Hintergrundfarbe.Weiß, depot.Depottext));
+                            BT_BildschirmausgabeFabrik.UeberschriftExpanderMitFarbeUndUmbruch("Beschreibung:", BT_Hintergrundfarbe.KeineFarbe, depot.Depottext));
                     }
 
                     //Liste der Fonds

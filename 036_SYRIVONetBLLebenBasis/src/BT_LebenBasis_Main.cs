@@ -5,6 +5,13 @@ namespace SYRIVO.Net.BL.LebenBasis
 {
     public partial class BT_LebenBasis : BT_Basis
     {
+        /// <summary>Schlüssel der technischen Daten des Vorgangs.</summary>
+        public static class BT_TechnBasisSchluessel
+        {
+            /// <summary>Erster Aufruf eines Rechners; der erste Aufbau der Reiter setzt ihn zurück.</summary>
+            public const string ErstAufruf = "ErstAufruf";
+        }
+
         /// <summary>
         /// Produkte, für die eine Vorabanfrage gestellt werden kann
         /// </summary>
@@ -25,6 +32,35 @@ namespace SYRIVO.Net.BL.LebenBasis
             BUZPlus = 8,
             JuniorSchutzBriefOhneVersorger,
             BU_OPT = 10,
+            SBUN90 = 11,
+            SGUN90 = 12,
+            N2906 = 13,
+            NF = 14,
+            NP = 15,
+            N2901 = 16,
+            BU = 17,
+            KVB = 18,
+            BUF = 19,
+            EF = 20,
+            Risiko = 21,
+            Kapital = 22,
+            HWS = 23,
+            GDF = 24,
+            SBU = 25,
+            TG6 = 26,
+            N2910 = 27,
+            NLV10 = 28,
+            SGU = 29,
+            NK2910 = 30,
+            NES = 31,
+            EnteRisiko = 32,
+            JuniorSchutzbrief = 33,
+            Todesfallleistung = 34,
+            Ablaufleistung = 35,
+            Risikolebensversicherung = 36,
+            Basis = 37,
+            BR = 38,
+            SPE = 39,
         }
     }
 }

@@ -160,6 +160,14 @@ namespace SYRIVO.Net.BL.Basis
             VvgAntrag,
             VvgAntragZentator,
             VvgAntragsdokumentKrankenschein,
+            AngebotskurzzusammenfassungAngebot,
+            Verbraucherinformationen,
+            AngebotAntragGemaessVVGEntwurf,
+            AntragInternVersichertePersonFuerNDV_NippTarok,
+            AngebotAusfuehrlichInklusiveAntrag,
+            AngebotsausgabeInklusiveAntragUndKundeninfos,
+            ZuMeinerEntscheidungAufBasisIndividuellerAngaben,
+            VersorgungsstaendeUndGesetzlicheSponsoringLuecke,
         }
 
         public enum BT_UmfangAusgabeBeratung
@@ -198,6 +206,12 @@ namespace SYRIVO.Net.BL.Basis
             SeitenauswahlVersicherungsnehmer,
             Startseite,
             normal,
+            Einstellungen,
+            BILDSCHIRMAUSGABE,
+            Nichts,
+            Standard,
+            Start,
+            Preisrechner,
         }
 
         public enum BT_Zusatzinfo
@@ -748,6 +762,9 @@ namespace SYRIVO.Net.BL.Basis
             veraenderungsmeldung_gruppenvert,
             vereinbarungGehaltsumwandlung,
             VermittlungsauftragTelefonBefrage,
+            AnwendungVervielfaeltigung40b,
+            BA751PensionsplanL,
+            BA747Pensionsplan2L,
         }
 
         public enum Sparte

@@ -257,5 +257,7 @@ namespace SYRIVO.Net.BL.Basis
         SdZBKInformationenBKKGS,
         SdZahnzusatz,
         SdZahnzusatzGeruest,
+        KundeninformationBezeichnung_LV000_204,
+        KundeninformationBezeichnung_LV000_055,
     }
 }

@@ -452,6 +452,10 @@ namespace SYRIVO.Net.BL.BasisOF
         bVisible,
         Unsichtbarmachen,
         UI,
+        Oberflaeche,
+        ZweiterPartner,
+        AENDERN,
+        Methode,
     };
 
     /// <summary>

@@ -88,6 +88,14 @@ namespace SYRIVO.Net.Global.Meldung
         Unbekannt,
         c_Info,
         technische_Meldungen,
+        [System.Runtime.Serialization.EnumMember(Value = "BLF")]
+        BLF,
+        [System.Runtime.Serialization.EnumMember(Value = "BTApplikationsmeldung")]
+        BTApplikationsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "Schluessel")]
+        Schluessel,
+        [System.Runtime.Serialization.EnumMember(Value = "xBearbeitungNichtOK")]
+        xBearbeitungNichtOK,
     };
 
 }

@@ -18,6 +18,8 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using BT_ErfassungsfeldInfo = SYRIVO.Net.DM.Schnittstelle.BT_ErfassungsfeldInfo;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 #endregion
 
@@ -72,13 +74,13 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
         // criteria.
         if (_person.GetBeruf() != null)
         {
-          BT_Berufkriterien _berufkriterien = BT_LebenBerufe.GetBerufkriterien(_person.GetBeruf());
-          if (_berufkriterien != null && (_berufkriterien.BuzMaxEndalter == GRENZE_55))
+          BT_Berufkriterien berufkriterienBuz = BT_LebenBerufe.GetBerufkriterien(_person.GetBeruf());
+          if (berufkriterienBuz != null && (berufkriterienBuz.BuzMaxEndalter == GRENZE_55))
           {
             _inNahererZukunftBuzMoeglich = true;
           }
-          else if (_berufkriterien != null &&
-                   (_berufkriterien.BuzMaxEndalter == GRENZE_62))
+          else if (berufkriterienBuz != null &&
+                   (berufkriterienBuz.BuzMaxEndalter == GRENZE_62))
           {
             _inNaechsterZeitBuzMoeglich = true;
           }
@@ -113,7 +115,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null,
                                                           "aufgrund anderer Eingaben kann keine BUZ abgeschlossen werden"));
             _efiBUZVersicherungsschutz.StandardWert = null;
-            _efiBUZVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBUZVersicherungsschutz.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
           }
           else
           {
@@ -282,7 +284,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             }
             AktualisiereEndalterFuerElementarprodukt(_efiBuzEndalterBeitragsbefreiung.StandardWert,
                                                      _lebenProdukt, _buzBeitragsbefreiung);
-            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
           }
           else
           {
@@ -308,7 +310,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
             AktualisiereEndalterFuerElementarprodukt(
               _efiBuzEndalterBeitragsbefreiung.Max,
               _lebenProdukt, _buzBeitragsbefreiung);
-            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBuzEndalterBeitragsbefreiung.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
           }
 
           #endregion Restlaufzeit Analyse
@@ -345,7 +347,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
                                                             _buzEndalterMax);
           if (_inNahererZukunftBuzMoeglich)
           {
-            _efiBuzEndalterLeistungsstufe.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+            _efiBuzEndalterLeistungsstufe.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             BT_BULeistungsstufeRenteInfo.SetBuzEndalterLeistungsstufe(GRENZE_62, _lebenProdukt, _person, AlleBuzAuspraegungen);
             
           }
@@ -447,7 +449,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
               AktualisiereEndalterFuerElementarprodukt(_efiBuzEndalterRente.Max,
                        _lebenProdukt,
                        _arbeitskraftAbsicherung2);
-              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
           }
           else if (_inNaechsterZeitBuzMoeglich)
@@ -471,7 +473,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BasisRente
               AktualisiereEndalterFuerElementarprodukt(_efiBuzEndalterRente.Max,
                                                        _lebenProdukt,
                                                        _arbeitskraftAbsicherung2);
-              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Inaktiv);
+              _efiBuzEndalterRente.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
             }
           }
           else

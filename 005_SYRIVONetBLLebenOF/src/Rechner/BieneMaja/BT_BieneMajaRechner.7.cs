@@ -22,12 +22,19 @@ using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 {
     public partial class BT_BieneMajaRechner : BT_LebenOF
     {
+        /// <summary>Getter der Versicherungsschutz-Felder (auf das übergebene Produkt).</summary>
+        private BT_ErfassungsfeldInfo.GetWertDelegateMitBiproObjekt versicherungsSchutzWertDelegat => getWertVersicherungsschutzObj;
+
+        /// <summary>Setter der Versicherungsschutz-Felder (schreibt in das referenzierte Produkt).</summary>
+        private BT_DMSchnittstelleErweiterungen.SetWertDelegateMitRefLebenProdukt versicherungSchutzWertSetzenDelegat => setWertInVersicherungsschutz;
+
         #region Methoden
 
 
@@ -73,7 +80,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             }
 
             // Gesellschaft-Element (Option Group) hinzufuegen
-            GesellschaftEfiHinzufuegen(lGruppeVersicherung, lProdukt: lProdukt, liste: VoreinstellungListeVermoegensaufbau);
+            GesellschaftEfiHinzufuegen(lGruppeVersicherung, lProdukt, VoreinstellungListeVermoegensaufbau);
             var lVersicherungsbeginn = GetVersicherungsbeginnEFI(lProdukt);
             if (lVersicherungsbeginn != null)
             {
@@ -119,7 +126,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     // The death benefit field is added hidden and optional, with no limits or
                     // limit messages. It can then never block validation, while its value still
                     // reaches the product.
-                    lTodesfallleistung.AddKennzeichen(BT_Kennzeichen.NichtSichtbar);
+                    lTodesfallleistung.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                     lTodesfallleistung.PflichtFeld = false;
                     lTodesfallleistung.Min = null;
                     lTodesfallleistung.Max = null;
@@ -305,12 +312,14 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
         {
             // Built as a copy of the factory group, with its own key "GruppeDetailsKundeTeilZwei",
             // so SetWert can tell it apart from the other parts.
-            var lGruppeDetails = new BT_ErfassungsfeldInfo(BT_LebenEfiFactory.GruppeDetailsKunde) { AnzeigeText = BT_LebenEfiFactory.GruppeDetailsKunde.AnzeigeText + " Teil 2", Schluessel = "GruppeDetailsKundeTeilZwei" };
+            var lGruppeDetails = BT_LebenEfiFactory.GruppeDetailsKunde;
+            lGruppeDetails.AnzeigeText += " Teil 2";
+            lGruppeDetails.Schluessel = "GruppeDetailsKundeTeilZwei";
 
             var lHauptVersicherung = _lebenProdukt.GetHauptVersicherung();
             if (lHauptVersicherung is BT_Rente)
             {
-                var lVorgabeVersorgungsphaseBisAlterEfi = GetVorgabeVersorgungsphaseBisAlterEfi(_lebenProdukt, VoreinstellungListeVermoegensaufbau);
+                var lVorgabeVersorgungsphaseBisAlterEfi = GetVersorgungsphaseBisAlterEfi(_lebenProdukt, VoreinstellungListeVermoegensaufbau);
                 if (lVorgabeVersorgungsphaseBisAlterEfi != null)
                 {
                     lVorgabeVersorgungsphaseBisAlterEfi.AddToMitRefLebenProdukt(lGruppeDetails, ref _lebenProdukt, versicherungsSchutzWertDelegat, versicherungSchutzWertSetzenDelegat);
@@ -318,7 +327,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                 RentengarantiezeitEfiHinzufuegen(lGruppeDetails, ref _lebenProdukt, VoreinstellungListeVermoegensaufbau);
                 DynamikEfisHinzufuegen(lGruppeDetails, ref _lebenProdukt, VoreinstellungListeVermoegensaufbau);
 
-                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeVermoegensaufbau);
+                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeVermoegensaufbau, false);
                 if (lGruppeUeberschussInvestmentanlage != null)
                 {
                     // Only the child elements of the surplus group are taken over. They become
@@ -351,7 +360,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
             {
                 DynamikEfisHinzufuegen(lGruppeDetails, ref _lebenProdukt, VoreinstellungListeSchulunfaehigkeit);
 
-                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeSchulunfaehigkeit);
+                var lGruppeUeberschussInvestmentanlage = GetGruppeUeberschussInvestmentanlage(ref _lebenProdukt, VoreinstellungListeSchulunfaehigkeit, false);
                 if (lGruppeUeberschussInvestmentanlage != null)
                 {
                     lGruppeDetails.KindInfos.AddRange(lGruppeUeberschussInvestmentanlage.KindInfos);
@@ -559,7 +568,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
                     default:
                         setWertInVersicherungsschutz(lEfiKg, ref lBT_Produkt);
                         // Bei Änderung GewuenschtjalveNex Beruf Kind neu auslesen
-                        var gwv = lEfiKg.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.TabAnzeigen, "GewuenschtjalveNex");
+                        var gwv = lEfiKg.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.IstSeitenButton, "GewuenschtjalveNex");
                         if (gwv != null)
                         {
                             KindBieneMaja.SetBeruf(null);
@@ -591,7 +600,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.BieneMaja
 
             // When the birth date was shown and changed, the profession is reset and filled in
             // again from the product, for the same reason as with the wanted provision.
-            if (_efi.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.TabAnzeigen, "GebDat") != null)
+            if (_efi.SucheEindeutigenNachkommenMitKennzeichen(BT_Kennzeichen.IstSeitenButton, "GebDat") != null)
             {
                 if (lKind != null)
                 {

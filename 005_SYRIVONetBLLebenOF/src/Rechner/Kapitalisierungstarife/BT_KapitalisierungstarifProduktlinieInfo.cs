@@ -9,6 +9,8 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
 {
@@ -38,6 +40,9 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.Kapitalisierungstarife
         {
             return Wertkonto.Schluessel;
         }
+        /// <summary>Schlüssel des Erfassungsfelds der Produktlinie.</summary>
+        public const string KapitalisierungstarifProduktlinie = BT_LebenErfassungsfeldSchluessel.KapitalisierungstarifProduktlinie;
+
         public BT_KapitalisierungstarifProduktlinieInfo(string _text) : base(_text)
         {
         }

@@ -6,17 +6,17 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Druck;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.LebenOF.Antrag;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global.Meldung;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 {
@@ -476,8 +476,8 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                 // The names are crossed: kundePdfOk is true when the partner's messages contain an
                 // Error, and ehegattePdfOk is true when the customer's messages contain one. Read
                 // each flag as "the other person's output failed".
-                bool kundePdfOk = _ehegatteMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Error);
-                bool ehegattePdfOk = _kundeMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Error);
+                bool kundePdfOk = _ehegatteMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler);
+                bool ehegattePdfOk = _kundeMeldungen.Any(_meldung => _meldung.ArtID == BT_ST_Meldungsart.Fehler);
 
                 // Only the customer's messages are error-free here, so the customer PDF alone is
                 // moved to the target path. Both moves throw IOException if the target already

@@ -3,9 +3,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using SYRIVO.Net.BL.Antrag.Rechner;
     using SYRIVO.Net.BL.AntragLeben;
-    using SYRIVO.Net.BL.AntragOF.Link;
     using SYRIVO.Net.BL.Basis;
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Benutzerverwaltung;
@@ -18,17 +16,15 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
     using SYRIVO.Net.BL.Versorgungsanalyse;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
-    using SYRIVO.Net.DM.Bipro.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Leben;
-    using SYRIVO.Net.DM.Bipro.Objektbeschreibung;
     using SYRIVO.Net.DM.Bipro.Partner;
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Tarifierung;
     using SYRIVO.Net.DM.Schnittstelle;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
-    using SYRIVO.Net.Global.Tracing;
+    using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
     /// <summary>
     /// Rechnerklasse für die Riester-Rente
@@ -216,7 +212,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                     var geburtstageNotwendig = true;
 
                     {
-                        var buttonZeile = AktuellerBenutzer.GetButtonZeile(geburtstageNotwendig, TAA.Berechnungsmodus != BT_ST_Berechnungsmodus.
+                        var buttonZeile = BT_BasisOF.GetButtonZeile(AktuellerBenutzer, geburtstageNotwendig, TAA.Berechnungsmodus != BT_ST_Berechnungsmodus.
                     KeinSteuerungsfaktor);
                         if (buttonZeile != null) ueberschrift.Add(buttonZeile);
                     }
@@ -321,7 +317,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
                         {
                            var hinweis =
                                 BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                                    BT_ST_Meldungsart.Information,
+                                    BT_ST_Meldungsart.Info,
                                     BT_ST_Meldung.BackOfficeInfo,
                                     string.Format(Resources.HinweisMaxAlterKind, alter, BT_Steuergroessen.MaxKindAlter()));
 
@@ -569,7 +565,7 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
 
                     // The partner's slider is always scaled as monthly, unlike the customer's,
                     // which follows the product's chosen payment mode.
-                    DatenFuerSlidergenerierungBestuecken(eigenbeitragEfi, BT_ST_Zahlungsweise.Monatlich);
+                    DatenFuerSlidergenerierungBestuecken(eigenbeitragEfi, BT_ST_Zahlungsweise.Monatlich_8);
 
                     eigenbeitragEfi.MinFehlerText = string.Format(Resources.FehlerMinWert, eigenbeitragEfi.AnzeigeText, eigenbeitragEfi.Min, eigenbeitragEfi.Einheit);
                     eigenbeitragEfi.MaxFehlerText =
@@ -608,19 +604,19 @@ namespace SYRIVO.Net.BL.LebenOF.Rechner.ZulagenRente
             int stepStart = 10;
             int stepValue = 1;
 
-            if (zw == BT_ST_Zahlungsweise.Vierteljaehrlich)
+            if (zw == BT_ST_Zahlungsweise.Vierteljaehrlich_4)
             {
                 step *= 3;
                 stepStart *= 3;
                 stepValue *= 3;
             }
-            else if (zw == BT_ST_Zahlungsweise.Halbjaehrlich)
+            else if (zw == BT_ST_Zahlungsweise.Halbjaehrlich_2)
             {
                 step *= 6;
                 stepStart *= 6;
                 stepValue *= 6;
             }
-            else if (zw == BT_ST_Zahlungsweise.Jaehrlich)
+            else if (zw == BT_ST_Zahlungsweise.Jaehrlich_1)
             {
                 step *= 12;
                 stepStart *= 12;

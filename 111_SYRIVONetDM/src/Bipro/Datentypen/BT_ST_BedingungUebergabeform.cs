@@ -87,5 +87,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		[System.Runtime.Serialization.EnumMember(Value="VorliegendInElektronischerForm")]
 		VorliegendInElektronischerForm,
 		mailEingescannt,
+		[System.Runtime.Serialization.EnumMember(Value = "VVGNachGesundheitspruefung")]
+		VVGNachGesundheitspruefung,
+		[System.Runtime.Serialization.EnumMember(Value = "VVGElektronischeUebergabe")]
+		VVGElektronischeUebergabe,
 	}
 }

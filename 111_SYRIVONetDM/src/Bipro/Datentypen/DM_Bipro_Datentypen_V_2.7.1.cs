@@ -537,6 +537,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         L_41,
         [System.Runtime.Serialization.EnumMember(Value="_EUR")]
         _EUR,
+        [System.Runtime.Serialization.EnumMember(Value = "germanEISteuerlich")]
+        germanEISteuerlich,
+        [System.Runtime.Serialization.EnumMember(Value = "_978")]
+        _978,
     }
 
     /// <summary>
@@ -670,6 +674,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         EURO,
         MON,
         Tagessatz,
+        [System.Runtime.Serialization.EnumMember(Value = "_1")]
+        _1,
     }
 
     /// <summary>
@@ -777,6 +783,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Bankeinzug_5,
         [System.Runtime.Serialization.EnumMember(Value="Einzugsermaechtigung_4")]
         Einzugsermaechtigung_4,
+        [System.Runtime.Serialization.EnumMember(Value = "LeistungDurchDritterSEPALastschrift")]
+        LeistungDurchDritterSEPALastschrift,
     }
 
     /// <summary>
@@ -914,6 +922,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         ZW_4,
         _0,
         unbekannt_Abbuchung,
+        [System.Runtime.Serialization.EnumMember(Value = "F")]
+        F,
+        [System.Runtime.Serialization.EnumMember(Value = "MonatlichZahlweiseNachschuessig")]
+        MonatlichZahlweiseNachschuessig,
+        [System.Runtime.Serialization.EnumMember(Value = "zweiwo")]
+        zweiwo,
     }
 
     /// <summary>

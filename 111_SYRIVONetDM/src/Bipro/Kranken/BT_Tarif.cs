@@ -2502,7 +2502,15 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             KVZ,
             KVV,
             AKFW_AupZ_TagesfreistellungAMS,
-            ASM,
+            ASZ,
+            ALT,
+            TGT,
+            TG6S = 630,
+            Kranken65 = 631,
+            KrankenLatD = 632,
+            SmartCompact = 633,
+            SmartMedDirekt = 634,
+            ASM = 635,
             AUSLAND_1,
             AZV,
             AZV2000Plus,
@@ -3016,9 +3024,6 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             unbekannt,
             vAdExOVK,
             NPL,
-            ASZ,
-            ALT,
-            TGT,
         }
 
         #endregion //KV_TARIFE

@@ -98,5 +98,7 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		liegtBei,
 	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
 	    Evrador,
+		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
+		ABART,
 	}
 }

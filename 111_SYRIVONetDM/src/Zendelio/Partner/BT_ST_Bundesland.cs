@@ -87,5 +87,7 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         BreiterPlusAngebot,
         HamburgerSenat,
         Insights_PlusAngebot,
+        [System.Runtime.Serialization.EnumMember(Value = "BerlinVorBezirksreform")]
+        BerlinVorBezirksreform,
     }
 }

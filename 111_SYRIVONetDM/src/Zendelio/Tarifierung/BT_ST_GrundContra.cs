@@ -254,5 +254,9 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         VersorgungsluckeMitKrankenbehandlung,
         ZahnarztKOuebernahme,
         Zahnarztkosten,
+        [System.Runtime.Serialization.EnumMember(Value = "AblehnungAbsicherung")]
+        AblehnungAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PflegerenteKundeVerzichtetAufTodesfallschutz")]
+        PflegerenteKundeVerzichtetAufTodesfallschutz,
     }
 }

@@ -924,6 +924,18 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         bisherigeVersorgungunzureichend,
         einoderZweibettZimmerModul,
         ergaenzendeZahnbehandlung,
+        [System.Runtime.Serialization.EnumMember(Value = "EmpfohleneAbsicherung")]
+        EmpfohleneAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "AnsparphaseSteuerersparnis")]
+        AnsparphaseSteuerersparnis,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalauszahlung100ProzentDerAnsparleistung")]
+        Kapitalauszahlung100ProzentDerAnsparleistung,
+        [System.Runtime.Serialization.EnumMember(Value = "PflegerenteKundeWuenschtTarifMitTodesfallleistung")]
+        PflegerenteKundeWuenschtTarifMitTodesfallleistung,
+        [System.Runtime.Serialization.EnumMember(Value = "e30532_01_WeilWennNichtAbgeschlossenverliertKundeZulagen")]
+        e30532_01_WeilWennNichtAbgeschlossenverliertKundeZulagen,
+        [System.Runtime.Serialization.EnumMember(Value = "Detailinfo_ProduktlinieGewaehlt")]
+        Detailinfo_ProduktlinieGewaehlt,
     }
     
     /// <summary>
