@@ -161,7 +161,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         }
 
         //Erfassungsfelder aus der SpartenOF holen
-        BT_ErfassungsfeldInfo erfGruppe = mopaAntrag.GetTabErfassungsfeld("Abschluss");
+        BT_ErfassungsfeldInfo erfGruppe = mopaAntrag.GetTabErfassungsfeld("Abschluss", _pruefen);
         // Assumes the "Abschluss" tab has at least one child; otherwise FirstOrDefault returns
         // null and the indexer throws.
         BT_ErfassungsfeldInfo erfelt = erfGruppe.KindInfos.FirstOrDefault()["GruppeAntragUmfang"];
