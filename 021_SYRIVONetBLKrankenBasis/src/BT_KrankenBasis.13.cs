@@ -53,7 +53,7 @@ namespace SYRIVO.Net.BL.KrankenBasis
             Variante1,
             Variante2,
             Variante3,
-            Integral,
+            Integral = 3,
             Komfort,
             Nahtlos,
             Premium,
@@ -135,7 +135,8 @@ namespace SYRIVO.Net.BL.KrankenBasis
             ZentatorBkv,
             ZentatorBkvSyvizo,
             firmaKundennrNoch,
-            EingabeListePflege,
+            TD_BESONDERETARIFEAN,
+            EingabeListePflege = 20,
             GeburtsdatumGesetzt,
             Gesellschaftsbezeichnung,
             GesundheitsabfrageWurdeAbgeschlossen,
@@ -151,7 +152,6 @@ namespace SYRIVO.Net.BL.KrankenBasis
             VersicherungsartPartner,
             Vertragsstatus,
             WarSchonAufProduktFuerPerson,
-            TD_BESONDERETARIFEAN,
         }
 
         /// <summary>

@@ -231,7 +231,9 @@ namespace SYRIVO.Net.BL.Basis
         LV003_518,
         LV105_699,
         LV105_500,
-        KuI_amed,
+        KundeninformationBezeichnung_LV000_204,
+        KundeninformationBezeichnung_LV000_055,
+        KuI_amed = 215,
         KuI_bkdbt,
         KuI_bkpst,
         KuI_bkvst,
@@ -257,7 +259,5 @@ namespace SYRIVO.Net.BL.Basis
         SdZBKInformationenBKKGS,
         SdZahnzusatz,
         SdZahnzusatzGeruest,
-        KundeninformationBezeichnung_LV000_204,
-        KundeninformationBezeichnung_LV000_055,
     }
 }

@@ -574,6 +574,16 @@ namespace SYRIVO.Net.BL.Versorgungsanalyse
 			VersorgungsuebersichtNetto,
 			Versorgungsluecke,
 			GesetzlicheUnfallversicherung,
+			BerufsunfaehigkeitOderGleichwertiges,
+			Krankentagegeld,
+			Pflegerente,
+			Rente,
+			Todesfall,
+			Akt_EVG_65,
+			An_Krank,
+			An_Unfall,
+			HalbeWitwenr_MitAktEvg65,
+			VersVgl_EVG_MitBest_PflegeDynAusEvg,
 		}
 
 	    private decimal mtlNettoeinkommen;

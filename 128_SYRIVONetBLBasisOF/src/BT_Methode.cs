@@ -25,5 +25,7 @@ namespace SYRIVO.Net.BL.BasisOF
         UPDATE_ANZEIGE,
         Sichtbarkeit_an,
         Sichtbarkeit_aus,
+        EmailInput,
+        NichtPflichtfeld,
     }
 }

@@ -377,7 +377,8 @@ namespace SYRIVO.Net.BL.BasisOF
         /// </summary>
         KleinerGleich,
         GleichNichtBefuellt,
-        Enthaelt,
+        OderL,
+        Enthaelt = 8,
         Ist,
         UngleichGesamt,
         UngleichStr,
@@ -451,11 +452,12 @@ namespace SYRIVO.Net.BL.BasisOF
         bInfoKennzeichen,
         bVisible,
         Unsichtbarmachen,
-        UI,
         Oberflaeche,
         ZweiterPartner,
         AENDERN,
         Methode,
+        Regelbasiert,
+        UI = 17,
     };
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         Klein,
         Mittel,
         Groß,
-        Fussnote,
+        Fussnote = 3,
         Small,
     }
 }

@@ -269,7 +269,7 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
 			VollversicherungFuerBerufVersicherbarNeugruendung,
 			TS_TF_FuerBerufVersicherbarNeugruendung,
 			TSprozent,
-			KrankentagegeldSelbstständigerVerbotNeugruendung,
+			KrankentagegeldSelbstständigerVerbotNeugruendung = 158,
 			TF_NeugruendungAllg,
 		}
 

@@ -769,5 +769,17 @@ namespace SYRIVO.Net.BL.KrankenBasis.Properties {
                 return ResourceManager.GetString("FehlerNurNPVFuerBeruf", resourceCulture);
             }
         }
+
+        public static string AntragsfragenGeaendert {
+            get {
+                return ResourceManager.GetString("AntragsfragenGeaendert", resourceCulture);
+            }
+        }
+
+        public static string ManuellerRisikozuschlagGesundheitsfragenNichtMoeglich {
+            get {
+                return ResourceManager.GetString("ManuellerRisikozuschlagGesundheitsfragenNichtMoeglich", resourceCulture);
+            }
+        }
     }
 }

@@ -59,7 +59,23 @@ namespace SYRIVO.Net.Global.Meldung
         FehlerSchnittstelle,
         [System.Runtime.Serialization.EnumMember(Value="HinweisTop")]
         HinweisTop,
-        Allgemein,
+        [System.Runtime.Serialization.EnumMember(Value = "BLF")]
+        BLF,
+        [System.Runtime.Serialization.EnumMember(Value = "Info")]
+        Info,
+        [System.Runtime.Serialization.EnumMember(Value = "BTApplikationsmeldung")]
+        BTApplikationsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "Schluessel")]
+        Schluessel,
+        [System.Runtime.Serialization.EnumMember(Value = "xBearbeitungNichtOK")]
+        xBearbeitungNichtOK,
+        [System.Runtime.Serialization.EnumMember(Value="Erfolg")]
+        Erfolg,
+        [System.Runtime.Serialization.EnumMember(Value = "Sicherheitsmeldung")]
+        Sicherheitsmeldung,
+        [System.Runtime.Serialization.EnumMember(Value = "T")]
+        T,
+        Allgemein = 31,
         BT_MachCrashlogPrio9,
         Bestaetigungsmeldung,
         Echtzeittests,
@@ -72,7 +88,6 @@ namespace SYRIVO.Net.Global.Meldung
         HinweisMussSein,
         I,
         Information,
-        Info,
         InfoMeldung,
         KO_000,
         KO_001,
@@ -88,14 +103,6 @@ namespace SYRIVO.Net.Global.Meldung
         Unbekannt,
         c_Info,
         technische_Meldungen,
-        [System.Runtime.Serialization.EnumMember(Value = "BLF")]
-        BLF,
-        [System.Runtime.Serialization.EnumMember(Value = "BTApplikationsmeldung")]
-        BTApplikationsmeldung,
-        [System.Runtime.Serialization.EnumMember(Value = "Schluessel")]
-        Schluessel,
-        [System.Runtime.Serialization.EnumMember(Value = "xBearbeitungNichtOK")]
-        xBearbeitungNichtOK,
     };
 
 }

@@ -171,24 +171,6 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		ausgeschieden,
 		[System.Runtime.Serialization.EnumMember(Value = "VozVersichert")]
 		VozVersichert,
-		BeihilfeErgaenzungsversicherung,
-		Beihilfe_3,
-		Gesundheitsversicherung,
-		GewuenschteArtAmbulant,
-		GuenstigsteVersorgung,
-		K_01,
-		Kranken,
-		KrankenPKV,
-		KrankenVoll,
-		Kranken_03,
-		Krankenversicherung,
-		Krankenversicherung_03,
-		NPV,
-		PFL_019,
-		PKV,
-		PflegeKomplett,
-		Subside,
-		Wert_3,
 		[System.Runtime.Serialization.EnumMember(Value = "BU_DU")]
 		BU_DU,
 		[System.Runtime.Serialization.EnumMember(Value = "EU")]
@@ -211,6 +193,54 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		EigeneBerufsunfaehigkeitsrente,
 		[System.Runtime.Serialization.EnumMember(Value = "_1_VorSteuer")]
 		_1_VorSteuer,
+		[System.Runtime.Serialization.EnumMember(Value = "AlterBeiErst")]
+		AlterBeiErst,
+		[System.Runtime.Serialization.EnumMember(Value = "ArbeitsFaehigkeit")]
+		ArbeitsFaehigkeit,
+		[System.Runtime.Serialization.EnumMember(Value = "BU_Halb")]
+		BU_Halb,
+		[System.Runtime.Serialization.EnumMember(Value = "BetrieblichAbsicherung")]
+		BetrieblichAbsicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "GesetzlicheRenten")]
+		GesetzlicheRenten,
+		[System.Runtime.Serialization.EnumMember(Value = "Gliedertaxe")]
+		Gliedertaxe,
+		[System.Runtime.Serialization.EnumMember(Value = "Invaliditaet")]
+		Invaliditaet,
+		[System.Runtime.Serialization.EnumMember(Value = "Leibrente")]
+		Leibrente,
+		[System.Runtime.Serialization.EnumMember(Value = "MaximaleRenteimAlter")]
+		MaximaleRenteimAlter,
+		[System.Runtime.Serialization.EnumMember(Value = "RISIKO")]
+		RISIKO,
+		[System.Runtime.Serialization.EnumMember(Value = "RisikoVersicherung")]
+		RisikoVersicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "bAV")]
+		bAV,
+		[System.Runtime.Serialization.EnumMember(Value = "gesetzlich")]
+		gesetzlich,
+		[System.Runtime.Serialization.EnumMember(Value = "Arbeitskraftsicherung")]
+		Arbeitskraftsicherung,
+		[System.Runtime.Serialization.EnumMember(Value = "LeistungBeiTodOderRente")]
+		LeistungBeiTodOderRente,
+		BeihilfeErgaenzungsversicherung = 97,
+		Beihilfe_3,
+		Gesundheitsversicherung,
+		GewuenschteArtAmbulant,
+		GuenstigsteVersorgung,
+		K_01,
+		Kranken,
+		KrankenPKV,
+		KrankenVoll,
+		Kranken_03,
+		Krankenversicherung,
+		Krankenversicherung_03,
+		NPV,
+		PFL_019,
+		PKV,
+		PflegeKomplett,
+		Subside,
+		Wert_3,
 	}
 }
 

@@ -669,7 +669,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         LV_Einzel,
         [System.Runtime.Serialization.EnumMemberAttribute(Value="BetrieblicheAltersVsg_41")]
         BetrieblicheAltersVsg_41,
-        CareKranken_42,
+        CareKranken_42 = 84,
         KVV_42,
         KV_BrillenversicherungOF,
         Kranken,
@@ -1660,6 +1660,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         NichtZumBeruf,
         [System.Runtime.Serialization.EnumMember(Value = "Unfall")]
         Unfall,
+        [System.Runtime.Serialization.EnumMember(Value = "Y65_Risikoversicherung")]
+        Y65_Risikoversicherung,
     }
     
     /// <summary>

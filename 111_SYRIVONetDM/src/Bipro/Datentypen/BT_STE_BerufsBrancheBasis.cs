@@ -450,7 +450,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute(Value="9900")]
         Sonstige_9900,
-        Bergbau_VerarbeitendeGewerbe_Gewinnung_Steinen_und_Erden,
+        Bergbau_VerarbeitendeGewerbe_Gewinnung_Steinen_und_Erden = 139,
         Bergbau_VerarbeitendeGewerbe_Kokerei_Mineralölverarbeitung_ErbSonstige_DienstleistungenFürDenPrivatenPrivatenHaushalt,
         Bergbau_VerarbeitendeGewerbe_Kokerei_Mineralölverarbeitung_ErbringVonDienstleistung_Bekämpfung_von_Umweltverschmutzungen_Schadensbeseitigungen,
         Bergbau_VerarbeitendeGewerbe_Kokerei_Mineralölverarbeitung_ErbringungVonDienstleistungenDerForschungUndEntwicklung,

@@ -86,10 +86,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Verzicht,
 		[System.Runtime.Serialization.EnumMember(Value="VorliegendInElektronischerForm")]
 		VorliegendInElektronischerForm,
-		mailEingescannt,
 		[System.Runtime.Serialization.EnumMember(Value = "VVGNachGesundheitspruefung")]
 		VVGNachGesundheitspruefung,
 		[System.Runtime.Serialization.EnumMember(Value = "VVGElektronischeUebergabe")]
 		VVGElektronischeUebergabe,
+		mailEingescannt = 33,
 	}
 }

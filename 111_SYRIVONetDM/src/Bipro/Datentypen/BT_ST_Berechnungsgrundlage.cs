@@ -44,7 +44,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Quadratisch,
 		[System.Runtime.Serialization.EnumMember(Value="Brutto")]
 		Brutto,
-		ApDGruppenversicherung,
+	    [System.Runtime.Serialization.EnumMember(Value="C")]
+	    C,
+		ApDGruppenversicherung = 17,
 		AuswahlMitSprungmarkenUndBegrenzung_0,
 		Bemessungsentgelt,
 		Einheitenbank,
@@ -67,7 +69,5 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		gewichteteBeitragssummen,
 		normal,
 		stattlicheRechnungBruttoMonate_00,
-	    [System.Runtime.Serialization.EnumMember(Value="C")]
-	    C,
 	}
 }

@@ -186,14 +186,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Datenschutzeinverstaendnis,
 		[System.Runtime.Serialization.EnumMember(Value="PDF")]
 		PDF,
-		AdditionalTermsAndConditions,
-		DokumentErstberatung,
-		Kopie,
-		Scan,
-		ausfullbanterForm,
-		seite_01_Antrag,
-		seite_05_Sonstige,
-		seite_23_Druckausgabe_ohne_Anrede,
 	    [System.Runtime.Serialization.EnumMember(Value="Formular")]
 	    Formular,
 	    [System.Runtime.Serialization.EnumMember(Value="Vermittlungsauftrag")]
@@ -202,5 +194,17 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 	    Item1_6_0_Ausweisdokument_zur_Identifikation,
 		[System.Runtime.Serialization.EnumMember(Value = "SonstigeVdUnterlagen")]
 		SonstigeVdUnterlagen,
+		[System.Runtime.Serialization.EnumMember(Value = "_13_Biproergänzungsmodul_ist_im_PDF_ausgabe")]
+		_13_Biproergänzungsmodul_ist_im_PDF_ausgabe,
+		[System.Runtime.Serialization.EnumMember(Value = "Deckblatt")]
+		Deckblatt,
+		AdditionalTermsAndConditions = 73,
+		DokumentErstberatung,
+		Kopie,
+		Scan,
+		ausfullbanterForm,
+		seite_01_Antrag,
+		seite_05_Sonstige,
+		seite_23_Druckausgabe_ohne_Anrede,
 	}
 }

@@ -205,7 +205,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMember(Value="STRING")]
         STRING,
-        unkomprimiert,
+        unkomprimiert = 3,
     }
     
     /// <summary>
@@ -823,9 +823,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         FK,
         [System.Runtime.Serialization.EnumMember(Value="XK")]
         XK,
-        Deutschland,
         [System.Runtime.Serialization.EnumMember(Value = "DeutschlandBRD")]
         DeutschlandBRD,
+        Deutschland = 202,
     }
     
     /// <summary>
@@ -879,7 +879,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Tod_des_Versicherten,
         [System.Runtime.Serialization.EnumMember(Value="Unfalltod")]
         Unfalltod,
-        Tod_00,
+        Tod_00 = 9,
     }
     
     /// <summary>

@@ -672,10 +672,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Prozent_der_gewaehlten_Rente,
         [System.Runtime.Serialization.EnumMember(Value="EURO")]
         EURO,
-        MON,
-        Tagessatz,
         [System.Runtime.Serialization.EnumMember(Value = "_1")]
         _1,
+        MON = 35,
+        Tagessatz,
     }
 
     /// <summary>
@@ -915,19 +915,21 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         RenteFrei,
         [System.Runtime.Serialization.EnumMember(Value="Altbeitrag")]
         Altbeitrag,
-        IUE,
-        ZW_13,
-        ZW_2,
-        ZW_3,
-        ZW_4,
-        _0,
-        unbekannt_Abbuchung,
         [System.Runtime.Serialization.EnumMember(Value = "F")]
         F,
         [System.Runtime.Serialization.EnumMember(Value = "MonatlichZahlweiseNachschuessig")]
         MonatlichZahlweiseNachschuessig,
         [System.Runtime.Serialization.EnumMember(Value = "zweiwo")]
         zweiwo,
+        [System.Runtime.Serialization.EnumMember(Value = "Endfaellig")]
+        Endfaellig,
+        IUE = 59,
+        ZW_13,
+        ZW_2,
+        ZW_3,
+        ZW_4,
+        _0,
+        unbekannt_Abbuchung,
     }
 
     /// <summary>

@@ -612,7 +612,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Bankeinzug,
         [System.Runtime.Serialization.EnumMember(Value="Standard")]
         Standard,
-        Konto_00,
+        Konto_00 = 17,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix
@@ -671,7 +671,9 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         US_AutoFormular,
         [System.Runtime.Serialization.EnumMember(Value="US_PDF")]
         US_PDF,
-        _0,
+        [System.Runtime.Serialization.EnumMember(Value = "Elektronisch")]
+        Elektronisch,
+        _0 = 16,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -137,6 +137,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         VersicherungsnehmerTragtInvestmentrisiko,
         [System.Runtime.Serialization.EnumMember(Value = "Unverfallbarkeit")]
         Unverfallbarkeit,
+        [System.Runtime.Serialization.EnumMember(Value = "Fondsgebundene_Entgeltumwandlung")]
+        Fondsgebundene_Entgeltumwandlung,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -693,14 +695,18 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         GehaltsumwandlungAuf2Schienen,
         [System.Runtime.Serialization.EnumMember(Value="Entgeldumwandlung_mit_Zuschuss")]
         Entgeldumwandlung_mit_Zuschuss,
-        AG_Beitrag100,
+        [System.Runtime.Serialization.EnumMember(Value = "ReineArbeitnehmerfinanzierung")]
+        ReineArbeitnehmerfinanzierung,
+        [System.Runtime.Serialization.EnumMember(Value = "EntgeltumwandlungArbeitgeberfinanziert")]
+        EntgeltumwandlungArbeitgeberfinanziert,
+        [System.Runtime.Serialization.EnumMember(Value = "arbeitnehmerfinanziert")]
+        arbeitnehmerfinanziert,
+        AG_Beitrag100 = 36,
         AN_Beitrag100,
         BeteiligtFinanziert,
         NichtFestgelegt,
         Ratenzahlend,
         Versicherungsfinanzierung,
-        [System.Runtime.Serialization.EnumMember(Value = "ReineArbeitnehmerfinanzierung")]
-        ReineArbeitnehmerfinanzierung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -1344,6 +1350,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Zweckfreies_Objekt,
         [System.Runtime.Serialization.EnumMember(Value = "ID_0_Selbstgenutzt")]
         ID_0_Selbstgenutzt,
+        [System.Runtime.Serialization.EnumMember(Value = "Eigentum")]
+        Eigentum,
+        [System.Runtime.Serialization.EnumMember(Value = "Mieter")]
+        Mieter,
+        [System.Runtime.Serialization.EnumMember(Value = "Mietfrei")]
+        Mietfrei,
     }
     /// <summary>
     /// ST_Gebaeudewertermittlung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -597,7 +597,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Onlineabschluss = 5,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Interimsgesellschaft")]
 		Interimsgesellschaft = 6,
-		Regelmodell_0,
+		Regelmodell_0 = 7,
 	}
 	
 	[System.Serializable()]
@@ -770,7 +770,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		BeitragsfreieAnwartschaft,
 		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
 		mitAnwartschaft,
-		Voraussetzung_Nicht_Gegeben,
+		Voraussetzung_Nicht_Gegeben = 7,
 	}
 	
 	[System.Serializable()]

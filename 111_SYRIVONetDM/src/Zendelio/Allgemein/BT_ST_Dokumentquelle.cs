@@ -90,15 +90,19 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		VU_erstellt,
 		[System.Runtime.Serialization.EnumMember(Value="VU_vorhanden")]
 		VU_vorhanden,
-		Antrag,
+	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
+	    Evrador,
+		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
+		ABART,
+		[System.Runtime.Serialization.EnumMember(Value = "Kundenrechner")]
+		Kundenrechner,
+		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]
+		GARLERIO,
+		Antrag = 35,
 		Draufsicht,
 		Parametrisierung,
 		Vermittler,
 		entsteht,
 		liegtBei,
-	    [System.Runtime.Serialization.EnumMember(Value="Evrador")]
-	    Evrador,
-		[System.Runtime.Serialization.EnumMember(Value = "ABART")]
-		ABART,
 	}
 }

@@ -108,13 +108,6 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Basler,
         [System.Runtime.Serialization.EnumMember(Value = "Konzern")]
         Konzern,
-        BRARODOR_Standard_08,
-        BT_DAS,
-        Bayerische,
-        Evrador_Krankenversicherung_AG_RALDATOR,
-        Krankenversicherung_8,
-        Talnonia,
-        b80_BT_BALVI,
         [System.Runtime.Serialization.EnumMember(Value = "nichtOeffentlicheOeD")]
         nichtOeffentlicheOeD,
         [System.Runtime.Serialization.EnumMember(Value = "BaM")]
@@ -143,5 +136,12 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         BestAssekuranz_1,
         [System.Runtime.Serialization.EnumMember(Value = "BralelorLebenNeu")]
         BralelorLebenNeu,
+        BRARODOR_Standard_08 = 55,
+        BT_DAS,
+        Bayerische,
+        Evrador_Krankenversicherung_AG_RALDATOR,
+        Krankenversicherung_8,
+        Talnonia,
+        b80_BT_BALVI,
     }
 }

@@ -24,7 +24,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Familienversicherung,
         [EnumMember(Value = "MitversicherungInFamilienversicherung")]
         MitversicherungInFamilienversicherung,
-        AKF_1,
+        AKF_1 = 3,
         AKFuEK_2,
         AK_0,
     }
@@ -51,7 +51,11 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "ErweiterterZahnersatz")]
         ErweiterterZahnersatz,
         [EnumMember(Value = "LeistungenHoechstsatz")]
-        LeistungenHoechstsatz
+        LeistungenHoechstsatz,
+        [System.Runtime.Serialization.EnumMember(Value = "AllgemeineZweiBettzimmerunterbringung")]
+        AllgemeineZweiBettzimmerunterbringung,
+        [System.Runtime.Serialization.EnumMember(Value = "Ein1BettzimmerUnterbringung")]
+        Ein1BettzimmerUnterbringung,
     }
 
     [Serializable]
@@ -96,7 +100,15 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Arbeitnehmer,
         [System.Runtime.Serialization.EnumMember(Value="Selbststaendig")]
         Selbststaendig,
-        AbzlA_30,
+        [System.Runtime.Serialization.EnumMember(Value = "Basis")]
+        Basis,
+        [System.Runtime.Serialization.EnumMember(Value = "Krankentagegeld")]
+        Krankentagegeld,
+        [System.Runtime.Serialization.EnumMember(Value = "PrivatePlanung")]
+        PrivatePlanung,
+        [System.Runtime.Serialization.EnumMember(Value = "ZALRORIXErgaenzung")]
+        ZALRORIXErgaenzung,
+        AbzlA_30 = 20,
         Auslandsreise,
         Beihilfeberechtigt,
         DauernderGetrennt,
@@ -142,7 +154,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         BeitragsfreiePPV,
         [EnumMember(Value = "OptionVollversicherung")]
         OptionVollversicherung,
-        Einzelperson,
+        Einzelperson = 9,
         OhneLeistungsmerkmale_06,
     }
 
@@ -197,7 +209,39 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         WechselLinks,
         [System.Runtime.Serialization.EnumMember(Value = "Restkostenversicherung")]
         Restkostenversicherung,
-        BedarfAusland,
+        [System.Runtime.Serialization.EnumMember(Value = "Ambulant")]
+        Ambulant,
+        [System.Runtime.Serialization.EnumMember(Value = "AmbulanteZusatzversicherungTarifGehobeneAmbulanteLeistungen1")]
+        AmbulanteZusatzversicherungTarifGehobeneAmbulanteLeistungen1,
+        [System.Runtime.Serialization.EnumMember(Value = "KV_Gesetzlich")]
+        KV_Gesetzlich,
+        [System.Runtime.Serialization.EnumMember(Value = "KrankenKasseneigen")]
+        KrankenKasseneigen,
+        [System.Runtime.Serialization.EnumMember(Value = "KrankenVollversicherung")]
+        KrankenVollversicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "KrankentagegeldAnspruch")]
+        KrankentagegeldAnspruch,
+        [System.Runtime.Serialization.EnumMember(Value = "PFLEGE_PFLEGERENTE_EIGENST_PERSONAL")]
+        PFLEGE_PFLEGERENTE_EIGENST_PERSONAL,
+        [System.Runtime.Serialization.EnumMember(Value = "Pflege")]
+        Pflege,
+        [System.Runtime.Serialization.EnumMember(Value = "Stationaer")]
+        Stationaer,
+        [System.Runtime.Serialization.EnumMember(Value = "StationaereWahlleistungenTarifGehobene1")]
+        StationaereWahlleistungenTarifGehobene1,
+        [System.Runtime.Serialization.EnumMember(Value = "StationametrHeilbehandlung")]
+        StationametrHeilbehandlung,
+        [System.Runtime.Serialization.EnumMember(Value = "Tagegeld")]
+        Tagegeld,
+        [System.Runtime.Serialization.EnumMember(Value = "TagegeldKrankenhausHeilbehandlung")]
+        TagegeldKrankenhausHeilbehandlung,
+        [System.Runtime.Serialization.EnumMember(Value = "VollstaendigenZALRORIXSchutzErhalten")]
+        VollstaendigenZALRORIXSchutzErhalten,
+        [System.Runtime.Serialization.EnumMember(Value = "Zahn")]
+        Zahn,
+        [System.Runtime.Serialization.EnumMember(Value = "Zahnzusatzversicherung")]
+        Zahnzusatzversicherung,
+        BedarfAusland = 39,
         BedarfBhbAAWEigenanteil,
         BedarfKrankenhaustagegeld,
         BedarfOptionsrecht,
@@ -236,7 +280,7 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         GruppeI,
         [System.Runtime.Serialization.EnumMember(Value="SummaryTarif")]
         SummaryTarif,
-        GoP,
+        GoP = 7,
         Verguetungsanspruch,
         VermittlerprovisionberuecksichtigungNetto,
         unbekannt_00,

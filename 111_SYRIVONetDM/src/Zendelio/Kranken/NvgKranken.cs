@@ -95,10 +95,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Annahme,
         [System.Runtime.Serialization.EnumMember(Value="Ablehnung")]
         Ablehnung,
-        IFRAME,
-        Standard,
         [System.Runtime.Serialization.EnumMember(Value="Risikopruefung")]
         Risikopruefung,
+        IFRAME = 18,
+        Standard,
     }
     #endregion
 

@@ -111,7 +111,6 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         AktiverAeR,
         [System.Runtime.Serialization.EnumMember(Value="Hinterbliebener")]
         Hinterbliebener,
-        Verbeamtet_3,
         [System.Runtime.Serialization.EnumMember(Value = "Azubi_dualen_StudiumAzubi")]
         Azubi_dualen_StudiumAzubi,
         [System.Runtime.Serialization.EnumMember(Value = "Auszubildung_0")]
@@ -120,5 +119,6 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Azubi_SchuelerudStudent,
         [System.Runtime.Serialization.EnumMember(Value = "Schueler")]
         Schueler,
+        Verbeamtet_3 = 46,
     }
 }

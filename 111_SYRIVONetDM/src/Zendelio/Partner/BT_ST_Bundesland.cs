@@ -84,10 +84,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         KeinBundesland,
         [System.Runtime.Serialization.EnumMember(Value="Mecklenburg_Vorpomm")]
         Mecklenburg_Vorpomm,
-        BreiterPlusAngebot,
-        HamburgerSenat,
-        Insights_PlusAngebot,
         [System.Runtime.Serialization.EnumMember(Value = "BerlinVorBezirksreform")]
         BerlinVorBezirksreform,
+        BreiterPlusAngebot = 23,
+        HamburgerSenat,
+        Insights_PlusAngebot,
     }
 }

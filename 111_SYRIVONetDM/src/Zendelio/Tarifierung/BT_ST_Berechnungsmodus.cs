@@ -28,20 +28,6 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Bestandsaktionsmodus,
         [System.Runtime.Serialization.EnumMember(Value = "FixerSparbetrag")]
         FixerSparbetrag,
-        AktuelleRisiko,
-        AnBedarfBasiert,
-        Beihilfe,
-        Beratungssimulation,
-        Durchschnittsbasis,
-        Familie,
-        Familientarif_2,
-        KeinTarifierung,
-        PFL_01,
-        Polizist_2,
-        SELEKTIV,
-        Schweregrad,
-        VorgabePflegeKompakt,
-        keinTarif_3,
         [System.Runtime.Serialization.EnumMember(Value = "Bestandsrechnung")]
         Bestandsrechnung,
         [System.Runtime.Serialization.EnumMember(Value = "BT_InitialesAngebotMitMindestbeitrag")]
@@ -68,5 +54,19 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         BasicMobile,
         [System.Runtime.Serialization.EnumMember(Value = "KeinSteuerungsfaktor")]
         KeinSteuerungsfaktor,
+        AktuelleRisiko = 20,
+        AnBedarfBasiert,
+        Beihilfe,
+        Beratungssimulation,
+        Durchschnittsbasis,
+        Familie,
+        Familientarif_2,
+        KeinTarifierung,
+        PFL_01,
+        Polizist_2,
+        SELEKTIV,
+        Schweregrad,
+        VorgabePflegeKompakt,
+        keinTarif_3,
     }
 }

@@ -42,7 +42,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         ELU_Scanner,
         [System.Runtime.Serialization.EnumMember(Value="Initiativ")]
         Initiativ,
-        Doctuma,
+        [System.Runtime.Serialization.EnumMember(Value = "DCSF")]
+        DCSF,
+        [System.Runtime.Serialization.EnumMember(Value = "ERGO")]
+        ERGO,
+        Doctuma = 16,
         PadWindows,
     }
 }

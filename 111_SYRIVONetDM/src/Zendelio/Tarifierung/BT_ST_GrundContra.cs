@@ -232,7 +232,11 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         SonstigesBedarfskriterium_Personen,
         [System.Runtime.Serialization.EnumMember(Value="SonstigesBedarfskriterium_Wegfall")]
         SonstigesBedarfskriterium_Wegfall,
-        AbsicherungKrankenhauskosten,
+        [System.Runtime.Serialization.EnumMember(Value = "AblehnungAbsicherung")]
+        AblehnungAbsicherung,
+        [System.Runtime.Serialization.EnumMember(Value = "PflegerenteKundeVerzichtetAufTodesfallschutz")]
+        PflegerenteKundeVerzichtetAufTodesfallschutz,
+        AbsicherungKrankenhauskosten = 81,
         Abweichung,
         Allgemein,
         AusfuellungVersorgungsluecke,
@@ -254,9 +258,5 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         VersorgungsluckeMitKrankenbehandlung,
         ZahnarztKOuebernahme,
         Zahnarztkosten,
-        [System.Runtime.Serialization.EnumMember(Value = "AblehnungAbsicherung")]
-        AblehnungAbsicherung,
-        [System.Runtime.Serialization.EnumMember(Value = "PflegerenteKundeVerzichtetAufTodesfallschutz")]
-        PflegerenteKundeVerzichtetAufTodesfallschutz,
     }
 }
