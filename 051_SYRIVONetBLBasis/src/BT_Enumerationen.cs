@@ -261,7 +261,9 @@ namespace SYRIVO.Net.BL.Basis
             BA862,
             BA953,
             BA957,
-            BA990
+            BA990,
+            // Appended for the bAV front end (093).
+            BeratungsprotokollUmfangreich,
         }
 
         /// <summary>
@@ -708,7 +710,9 @@ namespace SYRIVO.Net.BL.Basis
             GESETZLICHE_RENTE,
             RENTENPLUS,
             VERTRAGSSPIEGEL,
-            AllgemeineAngaben = 389,
+            // Appended for the bAV front end (093).
+            digitalesDeckblattBAV,
+            AllgemeineAngaben = 390,
             AllgemeineAngabenAnsicht,
             Anschreiben_EKV,
             AufnahmeantragBaf,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using H = SYRIVO.Net.BL.Basis.BT_Hilfe;
 using BTB = SYRIVO.Net.BL.BasisOF.BT_DMSchnittstelleErweiterungen;
 using BTD = SYRIVO.Net.DM;
 using BTN = SYRIVO.Net.Global;
@@ -11,10 +10,8 @@ using BTN = SYRIVO.Net.Global;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 
-using Res = SYRIVO.Net.Global.BT_Resources;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global;
 
 using System.Xml.Serialization;
 using System.IO;
@@ -31,6 +28,7 @@ using SYRIVO.Net.DM.Bipro.Allgemein;
 
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -110,10 +108,10 @@ namespace SYRIVO.Net.BL.BavOF
 
           // The salutation always follows the gender, and it is cleared for any other gender
           // value. This runs even when person is null.
-          if (person.Geschlecht == BT_ST_Geschlecht._1_maennlich)
-            person.Anrede = BT_ST_Anredeschluessel._1_Herr;
-          else if (person.Geschlecht == BT_ST_Geschlecht._2_weiblich)
-            person.Anrede = BT_ST_Anredeschluessel._2_Frau;
+          if (person.Geschlecht == BT_ST_Geschlecht.Maennlich_1)
+            person.Anrede = BT_ST_Anredeschluessel.Herr_1;
+          else if (person.Geschlecht == BT_ST_Geschlecht.Weiblich_2)
+            person.Anrede = BT_ST_Anredeschluessel.Frau_2;
           else
             person.Anrede = null;
           break;
@@ -227,7 +225,7 @@ namespace SYRIVO.Net.BL.BavOF
               }
               // In this status the co-insured person is removed, and the spouse's gender and birth
               // date fields are hidden in the dialog.
-              if (berufJetzt != null && berufJetzt.Berufsstatus == BT_ST_Berufsstatus.Rentner_WV)
+              if (berufJetzt != null && berufJetzt.Berufsstatus == BT_ST_Berufsstatus.Witwenrentner)
               {
                 BT_Elementarprodukt ep = LebenElementarProduktHV;
                 if (TAA != null && ep != null && ep.MitversichertePerson != null)
@@ -238,19 +236,19 @@ namespace SYRIVO.Net.BL.BavOF
                   BT_ErfassungsfeldInfo infogeschlechtMVP = BTB.SucheEindeutigeGeschwisterInfo(efi, "GeschlechtMvp");
                   if (infogeschlechtMVP != null)
                   {
-                    infogeschlechtMVP.AddKennzeichen(BT_Kennzeichen.NichtAnzeigenImDialog);
+                    infogeschlechtMVP.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                   }
                   BT_ErfassungsfeldInfo infogeburtsdatumMVP = BTB.SucheEindeutigeGeschwisterInfo(efi, "GebDatMvp");
                   if (infogeburtsdatumMVP != null)
                   {
-                    infogeburtsdatumMVP.AddKennzeichen(BT_Kennzeichen.NichtAnzeigenImDialog);
+                    infogeburtsdatumMVP.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                   }
                 }
               }
               // When the person leaves this status, the survivor provisions that it needed are
               // removed again.
-              if (berufFrueher != null && berufFrueher.Berufsstatus == BT_ST_Berufsstatus.Rentner_WV
-                  && berufJetzt != null && berufJetzt.Berufsstatus != BT_ST_Berufsstatus.Rentner_WV)
+              if (berufFrueher != null && berufFrueher.Berufsstatus == BT_ST_Berufsstatus.Witwenrentner
+                  && berufJetzt != null && berufJetzt.Berufsstatus != BT_ST_Berufsstatus.Witwenrentner)
               {
                 LoescheWitwenversorgung();
               }
@@ -267,9 +265,9 @@ namespace SYRIVO.Net.BL.BavOF
           // For an employer-funded pension fund with a worker status, only employer-share
           // beneficiaries and those for the leaving case are kept. This branch assumes person and
           // its employment record are set.
-          if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg._4_PensFonds && LebenProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform._0_ArbeitgeberFinanziert)
+          if (Durchfuehrungsweg == BT_ST_Durchfuehrungsweg.Pensionsfonds && LebenProdukt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert)
           {
-            if (person.Berufstaetigkeit.StellungImBetrieb == BT_ST_StellungImBetrieb._1_Arbeiter)
+            if (person.Berufstaetigkeit.StellungImBetrieb == BT_ST_StellungImBetrieb.Arbeitnehmer)
             {
               VerkaufsProdukt.Bezugsrecht.RemoveAll(x => x.AGAnteil == false && x.Leistungsfall != BT_ST_Leistungsfall._2_Ausscheiden);
             }
@@ -345,7 +343,7 @@ namespace SYRIVO.Net.BL.BavOF
       bool witwenversorgungErlaubt = v.IstWitwenversorgungErlaubt();
 
       // Retirees already receive their pension, so old-age benefit entries are removed.
-      if (berufstatusPerson == BT_ST_Berufsstatus.Rentner_AV || berufstatusPerson == BT_ST_Berufsstatus.Rentner_WV)
+      if (berufstatusPerson == BT_ST_Berufsstatus.Altersrentner || berufstatusPerson == BT_ST_Berufsstatus.Witwenrentner)
       {
         bav.Versorgung.RemoveAll(x => x is SYRIVO.Net.DM.Zendelio.Leben.BT_AltersVersorgung);
       }
@@ -391,7 +389,7 @@ namespace SYRIVO.Net.BL.BavOF
       BT_Auslagerung az;
 
       BT_ST_Berufsstatus? berufstatus = VersichertePerson.GetBerufsstatus();
-      if (berufstatus == BT_ST_Berufsstatus.Rentner_WV)
+      if (berufstatus == BT_ST_Berufsstatus.Witwenrentner)
       {
         // The true argument creates the widow's pension entry if it does not exist yet.
         bav.GetVersorgung<BT_WitwenVersorgung>(true); //create
@@ -401,7 +399,7 @@ namespace SYRIVO.Net.BL.BavOF
       {
         // For a retiree whose outsourcing to the support fund is active, the pension fund and
         // support fund outsourcing settings are all cleared together.
-        if (az != null && az.AuslagerungTaldaza != BT_ST_FinanzierungTaldaza._1_keine)
+        if (az != null && az.AuslagerungTaldaza != BT_ST_FinanzierungTaldaza.Keine)
         {
           if (az.AuslagerungRaldator != null && az.AuslagerungRaldator == true)
           {
@@ -444,7 +442,7 @@ namespace SYRIVO.Net.BL.BavOF
 
       // Runs after the removals, so only the remaining partners are cleaned.
       foreach (BT_Partner p in PartnerListe)
-        p.Partnerbeziehung.RemoveAll(x => idsGeloeschterPersonen.Contains(x.PartnerIDPartner));
+        p.Partnerbeziehung.RemoveAll(x => idsGeloeschterPersonen.Contains(x.PartnerID));
 
     }
   }

@@ -16,32 +16,17 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using System.IO;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.DM.Schnittstelle.Tarifierung;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.DM.Zendelio.Basis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.AntragLebenOF;
 using System.Net.Mail;
-using DevExpress.XtraLayout;
 using System.Linq.Expressions;
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
-using SYRIVO.Net.DM.Schnittstelle.Ausfuellhilfe;
-using SYRIVO.Net.BL.Basis.BusinessLogik;
 using SYRIVO.Net.BL.BAV;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Zendelio.Schnittstelle.Attribute;
-using SYRIVO.Net.BL.Druckausgaben;
 using System.Web.UI;
-using SYRIVO.Net.DM.Basis.Xml;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.DM.Zendelio.Gv_Einrichtung;
 using SYRIVO.Net.BL.BavBasis;
-using SYRIVO.Net.DM.Schnittstelle.Attribute;
-using SYRIVO.Net.DM.Bipro.Anlage;
-using SYRIVO.Net.DM.Bipro.Datentypen.ListenDaten;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
@@ -49,6 +34,8 @@ using SYRIVO.Net.DM.Zendelio.Tarifierung;
 
 #if !NETCF
 using System.Web;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 #endif
 
 namespace SYRIVO.Net.BL.BavOF
@@ -217,7 +204,7 @@ namespace SYRIVO.Net.BL.BavOF
             if (IstSerienangebotBAV == false)
             {
                 if (produkt.IstDirektversicherung() && !produkt.IstLiquidationsversicherung() || produkt.IstUnterstuetzungskasse())
-                    result.Kennzeichen = BT_Kennzeichen.BesondereRentenfaktoren;
+                    result.Kennzeichen = BT_Kennzeichen.Information;
             }
 
             if (auswahlListe.Any())
@@ -226,7 +213,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (IstProduktBl == false)
                 {
                     result.StandardWert = null;
-                    result.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                    result.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 }
                 else
                 {
@@ -280,7 +267,7 @@ namespace SYRIVO.Net.BL.BavOF
             // Bei atypischen Mitarbeitertarif ist die TarifStufe fest - bei Pensionszusagen wird sie in der Optimierung bestimmt
             if (istMitarbeitertarif && !istPensionszusageUndDarfOptimiertWerden)
             {
-                tarifstufeInfo.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                tarifstufeInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
             }
 
             if (BLLebenOF.WarSchonAufProdukt == false)
@@ -349,7 +336,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 jaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, null, "Abgekürzte Beitragszahldauer ist in der U-Kasse nicht erlaubt"));
 
-                jaNein.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                jaNein.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 SetBeitragDauer(vsElement.Dauer.LaufzeitJahre, vsElement.Dauer.LaufzeitMonate, produkt);
             }
             else if (vsElement.Produktattribut.Contains(BT_ST_Produktattribut.ARendummodifiziert) ||
@@ -366,7 +353,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 jaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Warnung, null, "Abgekürzte Beitragszahldauer ist für diesen Tarif nicht zugelassen."));
 
-                jaNein.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+                jaNein.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 SetBeitragDauer(vsElement.Dauer.LaufzeitJahre, vsElement.Dauer.LaufzeitMonate, produkt);
             }
 
@@ -424,7 +411,7 @@ namespace SYRIVO.Net.BL.BavOF
             BT_ErfassungsfeldInfo<int?> efiBeitragsDauerMonate = BT_LebenEfiFactory.ZahlDauerMonateEfi;
             efiBeitragsDauerMonate.PflichtFeld = false;
             efiBeitragsDauerMonate.StandardWert = efiBeitragsDauerMonate.Wert = vsElement.Dauer.LaufzeitMonate;
-            efiBeitragsDauerMonate.AddKennzeichen(BT_Kennzeichen.SchreibgeschuetzteAusfuellhilfe);
+            efiBeitragsDauerMonate.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
             efiBeitragsDauerJahre.AddTo(result, GetWertVersicherungsschutz, SetWertVersicherungsschutz);
             efiBeitragsDauerMonate.AddTo(result, GetWertVersicherungsschutz, SetWertVersicherungsschutz);
@@ -459,7 +446,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                 if (vsElement.Beitrag.Count > 0)
                 {
-                    var beitraege = vsElement.Beitrag.Where(x => x.ArtID != BT_EnumBeitragErweitert.Zuzahlung && x.Zahlungsweise != BT_ST_Zahlungsweise.EinmalEinzahlung).ToList();
+                    var beitraege = vsElement.Beitrag.Where(x => x.ArtID != BT_EnumBeitragErweitert.Zuzahlung && x.Zahlungsweise != BT_ST_Zahlungsweise.Einmalig_6).ToList();
                     beitraege.Where(x => x.Dauer == null).ToList().ForEach(x => x.Dauer = new BT_Dauer());
                     beitraege.ForEach(x => x.Dauer.LaufzeitJahre = efiBeitragsDauerJahre.StandardWert);
                     beitraege.ForEach(x => x.Dauer.LaufzeitMonate = efiBeitragsDauerMonate.StandardWert);

@@ -2,44 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.AvAKompaktLeben;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Bav;
-using SYRIVO.Net.BL.BL.UKasse;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Steuerung.ST;
-using SYRIVO.Net.BL.UKasse;
-using SYRIVO.Net.BL.UKasse.Resource;
-using SYRIVO.Net.BL.Vergleichsrechner;
-using SYRIVO.Net.BL.Vergleichsrechner.Umrechner.Versicherungsschutz;
-using SYRIVO.Net.BL.Versicherung;
-using SYRIVO.Net.BL.Versicherungsschutz;
-using SYRIVO.Net.BL.Vorbelegung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Produktion;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.DM;
-using SYRIVO.Net.DM.Fehler;
-using SYRIVO.Net.DM.Zendelio.Bav;
-using SYRIVO.Net.DM.Zendelio.Gpm;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.UKasse;
-using SYRIVO.Net.DM.Zendelio.Vorbelegung;
-using SYRIVO.Net.DM.Zendelio.Vorbelegung.Layout;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Vergleichsrechner.Umrechner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Meldung.Logger;
-using SYRIVO.Net.Global.Meldung.vbr;
-using SYRIVO.Net.Global.Resource;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -69,7 +49,7 @@ namespace SYRIVO.Net.BL.BavOF
                 Schluessel = "GruppeKompakt",
                 AnzeigeText = string.Empty,
             };
-            var efiGruppeVersichertePerson = new BT_ErfassungsfeldInfo { Schluessel = "ueber1", AnzeigeText = "Versicherte Person", Kennzeichen = BT_Kennzeichen.Gruppenueberschrift };
+            var efiGruppeVersichertePerson = new BT_ErfassungsfeldInfo { Schluessel = "ueber1", AnzeigeText = "Versicherte Person", Kennzeichen = BT_Kennzeichen.Ueberschrift };
             efiGruppeKompakt.Add(efiGruppeVersichertePerson);
             AddNamenArbeitnehmerEfi(efiGruppeKompakt);
             BT_BavEFIs.GetGeschlechtEfi("GeschlechtVp").AddTo(efiGruppeKompakt, GetWertKompakt, null, SetWertKompakt, true);
@@ -93,7 +73,7 @@ namespace SYRIVO.Net.BL.BavOF
                     efiStellungImBetrieb.UpdateNoetig = false;
                 }
             }
-            var efiGruppeVersicherungsschutz = new BT_ErfassungsfeldInfo { Schluessel = "ueber2", AnzeigeText = "Versicherungsschutz", Kennzeichen = BT_Kennzeichen.Gruppenueberschrift };
+            var efiGruppeVersicherungsschutz = new BT_ErfassungsfeldInfo { Schluessel = "ueber2", AnzeigeText = "Versicherungsschutz", Kennzeichen = BT_Kennzeichen.Ueberschrift };
 
             efiGruppeKompakt.Add(efiGruppeVersicherungsschutz);
             var efiVorbelegung = new BT_ErfassungsfeldInfo<string>
@@ -257,7 +237,7 @@ namespace SYRIVO.Net.BL.BavOF
             // others it is cleared.
             if (bavElementarprodukt.IstInvestGarant())
             {
-                bavElementarprodukt.VorgabeGarantierteErlebensfallleistung = BT_ST_VorgabeGarantierteErlebensfallleistung.EsWirdeineGarantierteErlebensfallleistungVorgegeben;
+                bavElementarprodukt.VorgabeGarantierteErlebensfallleistung = BT_ST_VorgabeGarantierteErlebensfallleistung.GarantierteErlebensfallleistung;
             }
             else
             {

@@ -8,22 +8,17 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
-using SYRIVO.Net.DM.Bipro.Oeffentlich.Enums;
-using SYRIVO.Net.DM.Bipro.Oeffentlich.GDV;
-using SYRIVO.Net.DM.Bipro.Oeffentlich.Partner;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Basis;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Erweiterungen;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Wrapping;
 using SYRIVO.Net.BL.BavBasis;
 using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.BavBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF
 {
@@ -39,7 +34,7 @@ namespace SYRIVO.Net.BL.BavOF
                 return;
             }
 
-            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeltumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.beitragsorientierteZusage)
+            if (produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.Entgeldumwandlung || produkt.BAV.Finanzierungsform == BT_ST_Finanzierungsform.beitragsorientierteZusage)
             {
                 object wertVoreinstellung;
 
@@ -130,7 +125,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (vwlVerwendung.Wert != BT_VwlUmwandlungInfo.BruttoInklVwlUmwandlung.Schluessel)
                 {
                     //Eingabefeld ausgrauen
-                    vwlAnteilInfo.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                    vwlAnteilInfo.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                     //Setze Wert auf Standard
                     BT_DMErweiterungen.SetBavVwlAg(produkt, null);
@@ -161,7 +156,7 @@ namespace SYRIVO.Net.BL.BavOF
                 if (vwlVerwendung.Wert != BT_VwlUmwandlungInfo.BruttoInklAvwl.Schluessel)
                 {
                     //Eingabefeld ausgrauen
-                    avwlBeitrag.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                    avwlBeitrag.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
 
                     //Setze Wert auf Standard
                     produkt.SetAvwlBeitrag(null, false);
@@ -398,7 +393,7 @@ namespace SYRIVO.Net.BL.BavOF
                 kindInfosUeberschuesse = ueberschuesse.KindInfos;
             }
 
-            return BLLebenOF.GetGruppeUeberschussInvestmentanlage(produkt, kindInfosUeberschuesse, pruefen, IstSerienangebotBAV, !IstProduktBl);
+            return BLLebenOF.GetGruppeUeberschussInvestmentanlage(ref produkt, kindInfosUeberschuesse, pruefen, IstSerienangebotBAV, !IstProduktBl);
         }
 
 
@@ -426,11 +421,11 @@ namespace SYRIVO.Net.BL.BavOF
                 // && binds tighter than ||, so this reads as: analysis, or (not a serial offer and
                 // not a support fund). Only then is the value taken from the user presets of this
                 // group. Otherwise it comes from the insurance cover presets.
-                if (IstAnalyseRechner || IstSerienangebotBAV == false && Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.BAVUnterstuetzungsKasse)
+                if (IstAnalyseRechner || IstSerienangebotBAV == false && Durchfuehrungsweg != BT_ST_Durchfuehrungsweg.Unterstuetzungskasse)
                 {
                     //Werte kommen direkt aus der Benutzervoreinstellungen
                     //wird im Grid nicht angezeigt
-                    dynamikJaNein.Wert = (bool?)GetWertVoreinstellung(expander.Schluessel, dynamikJaNein.Schluessel);
+                    dynamikJaNein.Wert = GetWertVoreinstellung<bool?>(expander.Schluessel, dynamikJaNein.Schluessel);
                 }
                 else
                 {
@@ -467,7 +462,7 @@ namespace SYRIVO.Net.BL.BavOF
                     var dynamikHV = new BT_DynamikProzentwertHV(produkt, TarifBegrenzungen, AktuellerBenutzer, PartnerListe, GetModul(TAA));
                     dynamikProzent.Min = dynamikHV.MinWert;
                     dynamikProzent.Max = dynamikHV.MaxWert;
-                    dynamikProzent.StandardWert = (int?)GetWertVoreinstellung(expander.Schluessel, dynamikProzent.Schluessel);
+                    dynamikProzent.StandardWert = GetWertVoreinstellung<int?>(expander.Schluessel, dynamikProzent.Schluessel);
                     if (dynamikProzent.StandardWert == null)
                     {
                         // Falls back to 5 % p.a. when no preset exists.
@@ -487,10 +482,10 @@ namespace SYRIVO.Net.BL.BavOF
                     if (dynamikEndalter.Min > dynamikEndalter.Max)
                     {
                         dynamikJaNein.Wert = false;
-                        dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, null,
+                        dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null,
                             "Wegen der geringen Beitragszahldauer ist keine Dynamik möglich"));
                         //Eingabefeld ausgrauen
-                        dynamikProzent.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                        dynamikProzent.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                         //unsichtbar - damit Dynamik nicht abgeschickt wird
                         dynamikEndalter.AddKennzeichen(BT_Kennzeichen.Unsichtbar);
                         BT_DynamikAuswahl.FuelleBipro(BT_DynamikAuswahl.KeineDynamik.Schluessel, produkt);
@@ -498,7 +493,7 @@ namespace SYRIVO.Net.BL.BavOF
 
                     if (IstProduktBl)
                     {
-                        dynamikEndalter.StandardWert = (int?)GetWertVoreinstellung(expander.Schluessel, dynamikEndalter.Schluessel);
+                        dynamikEndalter.StandardWert = GetWertVoreinstellung<int?>(expander.Schluessel, dynamikEndalter.Schluessel);
                         // A preset above the allowed maximum is cut down. For example, a preset of
                         // 67 with a maximum of 65 gives 65. A preset below Min is left unchanged.
                         if (dynamikEndalter.StandardWert != null && dynamikEndalter.Max != null && dynamikEndalter.StandardWert > dynamikEndalter.Max)
@@ -538,13 +533,13 @@ namespace SYRIVO.Net.BL.BavOF
                 dynamikJaNein.Wert = false;
                 this.SetWertVersicherungsschutz(dynamikJaNein);
                 //Eingabefeld ausgrauen
-                dynamikJaNein.AddKennzeichen(BT_Kennzeichen.Unveraenderbar);
+                dynamikJaNein.AddKennzeichen(BT_Kennzeichen.NurAnzeige);
                 // Shows the first reason returned by the dynamics check. If there is none, a
                 // generic "no contribution dynamics allowed" message is shown.
                 if (meldungen.FirstOrDefault() != null)
                     dynamikJaNein.AddMeldung(meldungen.First());
                 else
-                    dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Info, BT_ST_Meldung.StartMeldungBAV, SYRIVO.Net.BL.BAV.Resource.FehlerKeineBeitragsdynamikErlaubt));
+                    dynamikJaNein.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.StartMeldungBAV, SYRIVO.Net.BL.BAV.Resource.FehlerKeineBeitragsdynamikErlaubt));
 
             }
         }

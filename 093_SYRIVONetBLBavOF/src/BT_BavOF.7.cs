@@ -16,20 +16,13 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
-using SYRIVO.Net.DM.Zendelio.Base;
-using SYRIVO.Net.DM.Zendelio.DatenAusImport;
-using SYRIVO.Net.DM.Zendelio.Enums;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.VvG;
-using SYRIVO.Net.DM.Zendelio.VvG.BAV;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Util;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.AntragLebenOF;
-using SYRIVO.Net.DM.Bipro.Partner.Adressen;
-using SYRIVO.Net.BL.Basis.Gliederung;
+using BT_BAV = SYRIVO.Net.BL.BAV.BT_BAV;
 
 namespace SYRIVO.Net.BL.BavOF
   {
@@ -79,7 +72,7 @@ namespace SYRIVO.Net.BL.BavOF
             // Invalide Pension entfernen
             if ( IstPensionszusage && BT_ZusageArtInfo.IstBolz(produkt) )
               {
-              BT_Zusage zusage = GetZusage(pruefen: false);
+              BT_Zusage zusage = GetZusage(false);
               // GetZusage is called without checking, so it may return null. Invalid-pension
               // entries are then skipped rather than raising an error.
               zusage?.Versorgung.RemoveAll(x => x is BT_InvalidenVersorgung);
@@ -510,7 +503,7 @@ namespace SYRIVO.Net.BL.BavOF
           var datenEfis = voreinstellungen.KindInfos.FirstOrDefault(x => x.Schluessel == "DatenEfis");
           if ( datenEfis != null )
             {
-            datenEfis.SetPflichtfeldFuerAlle(nurFehlerRueckgängigmachen: false);
+            datenEfis.SetPflichtfeldFuerAlle(false);
             EntferneFehlermeldungen(datenEfis);
             }
           tabEfis.Add(voreinstellungen);
@@ -563,7 +556,7 @@ namespace SYRIVO.Net.BL.BavOF
         {
         Schluessel = "GruppeProgrammeinstellungen",
         AnzeigeText = "Programmeinstellungen",
-        Kennzeichen = BT_Kennzeichen.ExpanderGeoeffnet | BT_Kennzeichen.IstGruppe
+        Kennzeichen = BT_Kennzeichen.ExpanderAufklappen | BT_Kennzeichen.Expander
         };
       efiGruppe.Add(efiProgrammeinstellungen);
 
@@ -650,7 +643,7 @@ namespace SYRIVO.Net.BL.BavOF
         AnzeigeText = "Bundesland Wohnort",
         AuswahlListe = BT_Auswahllisten.Bundeslaender,
         PflichtFeld = false,
-        StandardWert = BT_ST_Bundesland.Nordrhein_Westfalen.ToString()
+        StandardWert = BT_ST_Bundesland.NordrheinWestfalen_NW.ToString()
         };
       efiBundeslandWohnort.AddTo(expander, GetWertVoreinstellungen, efiBundeslandWohnort.StandardWert, SetWertVoreinstellungen, true);
 
@@ -665,7 +658,7 @@ namespace SYRIVO.Net.BL.BavOF
         AnzeigeText = "Bundesland Arbeitsstätte",
         AuswahlListe = BT_Auswahllisten.Bundeslaender,
         PflichtFeld = false,
-        StandardWert =BT_ST_Bundesland.Nordrhein_Westfalen.ToString()
+        StandardWert =BT_ST_Bundesland.NordrheinWestfalen_NW.ToString()
         };
       efiBundeslandArbeitsort.AddTo(expander, GetWertVoreinstellungen, efiBundeslandArbeitsort.StandardWert, SetWertVoreinstellungen, true);
 

@@ -457,7 +457,16 @@ namespace SYRIVO.Net.BL.BasisOF
         AENDERN,
         Methode,
         Regelbasiert,
-        UI = 17,
+        // Appended for the bAV front end (093).
+        Delegateaufruf,
+        Dynamik_SichtbarUndPflichtfeld,
+        Get,
+        Kennzeichen_Schreibgeschuetzt,
+        Schreibschutz,
+        Set,
+        Setter,
+        Sichtbarkeit,
+        UI = 25,
     };
 
     /// <summary>

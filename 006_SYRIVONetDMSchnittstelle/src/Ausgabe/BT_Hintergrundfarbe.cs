@@ -21,7 +21,9 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         Rosa,
         ROT,
         Rahmen,
-        Blau = 16,
+        // Appended for the bAV front end (093).
+        Schnittstelle_Persistenz_Aenderung,
+        Blau = 17,
         Gelb,
         Gruen_Hell,
         HauptUeberschrift,

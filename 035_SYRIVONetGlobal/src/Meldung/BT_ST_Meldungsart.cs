@@ -75,7 +75,10 @@ namespace SYRIVO.Net.Global.Meldung
         Sicherheitsmeldung,
         [System.Runtime.Serialization.EnumMember(Value = "T")]
         T,
-        Allgemein = 31,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Restriktion")]
+        Restriktion,
+        Allgemein = 32,
         BT_MachCrashlogPrio9,
         Bestaetigungsmeldung,
         Echtzeittests,

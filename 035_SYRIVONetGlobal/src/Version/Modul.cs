@@ -210,7 +210,10 @@ namespace SYRIVO.Net.Global.Version
         BUAnalyse,
         VersAn,
         Kranken,
-        BT_Auslandsreise_Kundenrechner = 191,
+        // Appended for the bAV front end (093).
+        BasisOF,
+        bAVVersorgungsPlus,
+        BT_Auslandsreise_Kundenrechner = 193,
         BestandsachtionNeu,
         BetrieblicheKrankenversicherung,
         Einzelberatung,

@@ -5,10 +5,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Zendelio.Rente;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
-using SYRIVO.Net.BL.Basis.Interfaces;
-using SYRIVO.Net.DM.Zendelio.Antrag;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {
@@ -187,14 +184,14 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     var tantiemen = efi.WertBool();
                     if (tantiemen == true)
                     {
-                        if (!unternehmensdaten.Sonderzahlung.Any(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantieme))
+                        if (!unternehmensdaten.Sonderzahlung.Any(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantiemen))
                         {
-                            unternehmensdaten.Sonderzahlung.Add(new BT_Sonderzahlung() { ArtId = BT_ST_Sonderzahlung.Tantieme });
+                            unternehmensdaten.Sonderzahlung.Add(new BT_Sonderzahlung() { ArtId = BT_ST_Sonderzahlung.Tantiemen });
                         }
                     }
                     else
                     {
-                        unternehmensdaten.Sonderzahlung.RemoveAll(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantieme);
+                        unternehmensdaten.Sonderzahlung.RemoveAll(sonder => sonder.ArtId == BT_ST_Sonderzahlung.Tantiemen);
                     }
                     break;
             }

@@ -1,17 +1,12 @@
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.BL.Beratung;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Printerei;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Beratung;
-using SYRIVO.Net.DM.Trace;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using System.Linq;
-using SYRIVO.Net.DM.Global;
 
 namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
 {
@@ -46,34 +41,34 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     var versorgungsart = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
                     // OfType narrows the mixed list of existing provision to statutory entries
                     // before the first one is taken.
-                    var grp = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart);
+                    var grp = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart);
                     return grp == null ? null : grp.Wert;
 
                 case "QuelleGesetzlicherRentenanspruch":
                     var versorgungsartq = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var gr = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartq);
+                    var gr = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartq);
                     return gr == null ? null : gr.Beschreibung;
 
                 // Betriebliche Rente
                 case "BetrieblicherRentenanspruch":
                     var versorgungsartbav = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grpbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartbav);
+                    var grpbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartbav);
                     return grpbav == null ? null : grpbav.Wert;
 
                 case "QuelleBetrieblicherRentenanspruch":
                     var versorgungsartqbav = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartqbav);
+                    var grbav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartqbav);
                     return grbav == null ? null : grbav.Beschreibung;
 
                 // Private Rente
                 case "PrivaterRentenanspruch":
                     var versorgungsartp = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grpp = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartp);
+                    var grpp = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartp);
                     return grpp == null ? null : grpp.Wert;
 
                 case "QuellePrivaterRentenanspruch":
                     var versorgungsartqp = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grp_ = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsartqp);
+                    var grp_ = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsartqp);
                     return grp_ == null ? null : grp_.Beschreibung;
 
                 // Summe Versorgung
@@ -88,9 +83,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                         return null;
                     }
                     var versorgungsart2 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grp2_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart2);
-                    var grp2_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart2);
-                    var grp2_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart2);
+                    var grp2_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
+                    var grp2_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
+                    var grp2_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart2);
                     if (grp2_gesetzlich != null)
                     {
                         // A matching entry with no value counts as 0 so that one empty entry does
@@ -117,9 +112,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     }
 
                     var versorgungsart1 = BT_AngabeIstRenteInfo.Create(BT_AngabeIstRenteInfo.LeseBipro(this.VersichertePerson));
-                    var grp1_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart1);
-                    var grp1_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart1);
-                    var grp1_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.VersicherungDesPartners == versorgungsart1);
+                    var grp1_gesetzlich = ap.VorhandeneVersorgung.OfType<BT_GesetzlicherVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
+                    var grp1_bav = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
+                    var grp1_privat = ap.VorhandeneVersorgung.OfType<BT_VorhandenerVersorgungsbaustein>().FirstOrDefault(x => x.ArtID == versorgungsart1);
                     // Only the first desired pension entry of this type is used; any further
                     // desired entries are ignored for the gap.
                     var gef = ap.GewuenschteVersorgung.FirstOrDefault(x => x is BT_GewuenschterVersorgungsbaustein) as BT_GewuenschterVersorgungsbaustein;
@@ -206,9 +201,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                     {
                         // The consent is returned as stored; null means either no recommendation,
                         // no such explanation, or no answer given.
-                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBBGvomAG))
+                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBbgKeineSvErsparnis))
                         {
-                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBBGvomAG).Zustimmung;
+                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.GehaltOberhalbBbgKeineSvErsparnis).Zustimmung;
                         }
                     }
                     return null;
@@ -216,9 +211,9 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 case "KvPflichtgrenzeUnterschritten":
                     if (e != null)
                     {
-                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.KvpflichtgrenzeUnterschritten))
+                        if (ErstelleErlaeuterungListe(e).Any(x => x.ArtID == BT_ST_Erlaeuterung.UnterschreitungEntgeltgrenzeMoeglich))
                         {
-                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.KvpflichtgrenzeUnterschritten).Zustimmung;
+                            return ErstelleErlaeuterungListe(e).FirstOrDefault(x => x.ArtID == BT_ST_Erlaeuterung.UnterschreitungEntgeltgrenzeMoeglich).Zustimmung;
                         }
                     }
                     return null;

@@ -2,14 +2,12 @@ using System;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.Basis.Bedinger;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BavBasis;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Bipro.Interfaces;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
@@ -98,7 +96,7 @@ namespace SYRIVO.Net.BL.BavOF.Beratungsbogen
                 BT_ErfassungsfeldInfo efi5 = BT_ErfassungsfeldFabrik.InfoOberpunkt("OberpunktGegenEmpfehlungDesBeraters", "Der Kunde möchte nicht:");
                 // Marks the heading so a group left without any entry counts as not allowed; the
                 // heading itself has no value of its own.
-                efi5.AddKennzeichen(BT_Kennzeichen.LeereGruppe_NichtZulaessig);
+                efi5.AddKennzeichen(BT_Kennzeichen.Pflichtfeld);
                 efi5.AddTo(oberpunktKundenentscheidung);
 
                 BT_ErfassungsfeldFabrik.InfoBoolCheckBoxLabel("BeitragsbefreiungBu", "Beitragsbefreiung BU").

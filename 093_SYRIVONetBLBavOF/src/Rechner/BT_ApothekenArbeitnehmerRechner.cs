@@ -18,6 +18,8 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
 
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
@@ -49,7 +51,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             // Salary conversion means the contribution is booked as an employee contribution,
             // which is the only type SetWertKonkret and GetWertKonkret read and write.
-            prod.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Entgeltumwandlung_1;
+            prod.BAV.Finanzierungsform = BT_ST_Finanzierungsform.Entgeldumwandlung;
             hauptVers.Produktattribut.Add(BT_ST_Produktattribut.bAVStandard_0);
             hauptVers.Produktattribut.Add(BT_ST_Produktattribut.CommutationTarif_21);
             hauptVers.Produktattribut.Add(BT_ST_Produktattribut.FixerGarantierterZins_22);
@@ -117,7 +119,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             switch (efi.Schluessel)
             {
-                case BT_PapierkorbEfiSchluessel.BeitragMonatlich:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel:
                     beitragSetzen(((BT_ErfassungsfeldInfo<decimal?>)efi).Wert, BT_EnumBeitragErweitert.Arbeitnehmerbeitrag); break;
 
             }
@@ -131,7 +133,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
 
             switch (schluessel)
             {
-                case BT_PapierkorbEfiSchluessel.BeitragMonatlich:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel:
                     {
                         // Yields null when no employee contribution exists yet, so the field shows
                         // empty instead of zero.
@@ -154,11 +156,11 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             BT_ErfassungsfeldInfo efi;
             switch (schluessel)
             {
-                case BT_PapierkorbEfiSchluessel.BeitragMonatlich:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel:
 
                     efi = new BT_ErfassungsfeldInfo<decimal?>()
                     {
-                        Schluessel = BT_PapierkorbEfiSchluessel.BeitragMonatlich,
+                        Schluessel = BT_ApothekenOF.BT_ApothekenEfiFactory.BeitragMonatlichSchluessel,
                         AnzeigeFormat = "#,##0.00",
                         Max = BT_Steuergroessen.MaxBavBeitrag(prod.BAV.Zusagedatum_DateTime.Value, prod.GewuenschteZahlungsweise.Value),
                         Min = mindestbeitragApotheke,
@@ -169,7 +171,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                     efi.AnzeigeText = "Monatlicher Beitrag (max. " + ((BT_ErfassungsfeldInfo<decimal?>)efi).Max.Value.ToString("N0") + " EUR)";
 
                     break;
-                case BT_PapierkorbEfiSchluessel.Rentengarantiezeit:
+                case BT_ApothekenOF.BT_ApothekenEfiFactory.RentengarantiezeitSchluessel:
                     return BT_ApothekenOF.BT_ApothekenEfiFactory.Rentengarantiezeit;
                 default:
                     // Returns null for unknown keys, so callers must handle a missing field.

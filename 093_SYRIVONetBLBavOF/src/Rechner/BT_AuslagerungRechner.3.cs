@@ -15,7 +15,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
     using SYRIVO.Net.BL.Benutzerverwaltung.API;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Zendelio.Partner;
-    using SYRIVO.Net.DM.Constants;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.BL.BavBasis;
     using SYRIVO.Net.BL.BavOF.Auswahllisten;
@@ -42,12 +41,12 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             {
                 if (zusage.HatAltersversorgung())
                 {
-                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.AltersversorgungAli, auslagerung, istPastService, this.AktuellerBenutzer);
+                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.Alter, auslagerung, istPastService, this.AktuellerBenutzer);
                     efi.AddTo(gruppe, uebertragung, this.GetWertGruppeUebertragungIndividuell, this.SetWertEfiUebertragungIndividuell);
                 }
                 if (zusage.HatInvalidenversorgung())
                 {
-                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.InvalidenversorgungJoli, auslagerung, istPastService, this.AktuellerBenutzer);
+                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.Berufsunfaehigkeit, auslagerung, istPastService, this.AktuellerBenutzer);
                     efi.AddTo(gruppe, uebertragung, this.GetWertGruppeUebertragungIndividuell, this.SetWertEfiUebertragungIndividuell);
                     var berufsstatus = vp.GetBerufsstatus();
                     // The invalidity field only triggers an update when the person's job status is
@@ -60,7 +59,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 }
                 if (zusage.HatWitwenversorgung())
                 {
-                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.WitwenversorgungWoli, auslagerung, istPastService, this.AktuellerBenutzer);
+                    var efi = BT_BavEFIs.UebertragungIndividuell(vp, BT_ST_Versorgungsart.Tod, auslagerung, istPastService, this.AktuellerBenutzer);
                     efi.AddTo(gruppe, uebertragung, this.GetWertGruppeUebertragungIndividuell, this.SetWertEfiUebertragungIndividuell);
                 }
             }
@@ -189,7 +188,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // cleared and the field is hidden and silent, so the switch controls it instead of
                 // a stored value.
                 hv.Garantiezeit = null;
-                efiRentengarantiezeit.AddKennzeichen(new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.Silent });
+                efiRentengarantiezeit.AddKennzeichen(new[] { BT_Kennzeichen.Unsichtbar, BT_Kennzeichen.SetterNichtAufrufen });
             }
             efiRentengarantiezeit.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig);
         }
@@ -199,7 +198,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// </summary>
         private void AddTaldazaInvestmentEfis(BT_ErfassungsfeldInfo gruppe, BT_Produkt produkt)
         {
-            var efiAnlageDerUeberschuesse = LebenOF.BLLebenOF.GetAnlageDerUeberschuesseEfi(produkt, null, false);
+            var efiAnlageDerUeberschuesse = BLLebenOF.GetAnlageDerUeberschuesseEfi(produkt, null, false);
             if (efiAnlageDerUeberschuesse != null)
             {
                 // The surplus option list is narrowed to Investbonus only, whatever choices the
@@ -218,22 +217,22 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 fondsInfo = new BT_FondsInfo(produkt, this.AktuellerBenutzer);
             }
 
-            var efiPortfolioart = LebenOF.BLLebenOF.GetPortfolioartEfi(produkt, fondsInfo, null, null);
+            var efiPortfolioart = BLLebenOF.GetPortfolioartEfi(produkt, fondsInfo, null, null);
             if (efiPortfolioart != null)
             {
                 efiPortfolioart.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig, true);
             }
 
-            var efiInvestmentanlage = LebenOF.BLLebenOF.GetInvestmentanlageEfi(produkt, fondsInfo, null, false);
+            var efiInvestmentanlage = BLLebenOF.GetInvestmentanlageEfi(produkt, fondsInfo, null, false);
             if (efiInvestmentanlage != null)
             {
                 efiInvestmentanlage.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig, true);
             }
 
             //Filter für Einzelfondsdepot oder Pad
-            LebenOF.BLLebenOF.FuegeEinzelfondsdepotFilterOderPadFilterHinzu(produkt, null, false, gruppe, fondsInfo);
+            BLLebenOF.FuegeEinzelfondsdepotFilterOderPadFilterHinzu(produkt, null, false, gruppe, fondsInfo);
 
-            var efiWertsteigerung = LebenOF.BLLebenOF.GetWertsteigerungEfi(produkt, null);
+            var efiWertsteigerung = BLLebenOF.GetWertsteigerungEfi(produkt, null);
             if (efiWertsteigerung != null)
             {
                 efiWertsteigerung.AddTo(gruppe, this.GetWertEfiTaldazaVersicherungsfoermig, this.SetWertEfiTaldazaVersicherungsfoermig, true);
@@ -255,7 +254,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // Update is switched off here because the condition generator, not a server round
                 // trip, now controls the field's access.
                 efiFinanzierung.UpdateNoetig = false;
-                var bedingung = new BT_EfiBedingung(efiFinanzierung.Schluessel, eZugriff: BT_Zugriff.Wert, eVergleich: BT_Vergleich.Gleich, oValue: wertIndividuell);
+                var bedingung = new BT_EfiBedingung(efiFinanzierung.Schluessel, BT_Zugriff.Wert, BT_Vergleich.Gleich, wertIndividuell);
                 var anweisung = new BT_Anweisung(efiFinanzierung.Schluessel, BT_Zugriff.Schreibschutz, BT_Methode.Aendern, true);
                 sammler.AddBedingung(new BT_BedingungGenerator(bedingung, anweisung, null));
             }

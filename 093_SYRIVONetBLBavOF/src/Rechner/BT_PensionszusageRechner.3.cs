@@ -5,13 +5,9 @@ using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BAV.Datenklassen;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Basismerkmale;
 using SYRIVO.Net.BL.BavOF.Auswahllisten;
 using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.LebenBasis.Auswahllisten;
-using SYRIVO.Net.BL.LebenOF.Auswahllisten;
-using SYRIVO.Net.BL.LebenOF.AuswahllistenBasisMerkmal;
-using SYRIVO.Net.BL.Steuern;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -19,7 +15,8 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.LebenOF;
-using Exception = SYRIVO.Net.DM.Exception;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -170,7 +167,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             // Fields flagged as unused are skipped, but only after the surplus block exists; the
             // Portfolioart case sets this flag on FondsAnlageIn, so that field is ignored when it
             // comes later in the same pass.
-            if (efi.HatKennzeichen(BT_Kennzeichen.Unbenutzt))
+            if (efi.HatKennzeichen(BT_Kennzeichen.Deaktiviert))
             {
                 return;
             }
@@ -295,7 +292,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             // it is flagged unused for the rest of this pass.
                             var efiEx = efi.ElternInfo.KindInfos.Where(x => x.Schluessel == "FondsAnlageIn").FirstOrDefault();
                             if (efiEx != null)
-                                efiEx.AddKennzeichen(BT_Kennzeichen.Unbenutzt);
+                                efiEx.AddKennzeichen(BT_Kennzeichen.Deaktiviert);
                         }
                         else
                         {

@@ -9,10 +9,8 @@ using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Leben;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Vertrag;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Leben;
@@ -22,11 +20,11 @@ using SYRIVO.Net.BL.LebenBasis;
 using SYRIVO.Net.BL.Leben;
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.LebenTOP;
-using SYRIVO.Net.BL.Rechnung;
 using SYRIVO.Net.BL.SteuerRechner;
 
-using SYRIVO.Net.DM.Basis.LogEntry;
 using SYRIVO.Net.BL.Benutzerverwaltung;
+using BT_Elementarprodukt = SYRIVO.Net.DM.Bipro.Leben.BT_Elementarprodukt;
+using BT_DMErweiterungen = SYRIVO.Net.BL.LebenBasis.BT_DMErweiterungen;
 
 namespace SYRIVO.Net.BL.BavOF.Rechner
 {
@@ -39,10 +37,10 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         {
             // The first vacation entry marked as a top-up supplies the day count. Without one, the
             // count is null.
-            get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istZuzahlungUrlaub(x)) != null ? this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istZuzahlungUrlaub(x)).Anzahl : null; }
+            get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istZuzahlungUrlaub(x)) != null ? this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istZuzahlungUrlaub(x)).Anzahl : null; }
             set
             {
-                BT_Urlaub x = this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => this.istZuzahlungUrlaub(s));
+                BT_Urlaub x = this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => istZuzahlungUrlaub(s));
                 if (x == null)
                 {
                     // A missing top-up entry is created on first write, so even writing null
@@ -65,8 +63,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // only recurring entries count, otherwise only one-off entries. Top-ups are
                 // skipped in both cases.
                 BT_Ueberstunden x = (this.HatLaufendenBeitrag == true)
-                                                          ? (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
-                                                          : (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
+                                                          ? (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
+                                                          : (this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
                 return (x != null && x.Beitrag != null) ? x.Beitrag.Betrag : null;
             }
         }
@@ -76,8 +74,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             get
             {
                 BT_Urlaub x = (this.HatLaufendenBeitrag == true)
-                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
-                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => this.istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
+                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == false && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung))
+                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(s => istEinmalbeitrag(s.Beitrag) == true && s.Beitrag.ArtID != BT_EnumBeitragErweitert.Zuzahlung));
                 return (x != null && x.Beitrag != null) ? x.Beitrag.Betrag : null;
             }
         }
@@ -85,13 +83,13 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// <summary>
         /// Recurring entries exclude top-ups. The one-off lookups below do not exclude them.
         /// </summary>
-        internal BT_Urlaub UrlaubLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == false && this.istZuzahlungUrlaub(x) == false); } }
+        internal BT_Urlaub UrlaubLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == false && istZuzahlungUrlaub(x) == false); } }
 
-        internal BT_Ueberstunden UeberstundenLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == false && this.istZuzahlungUeberstunden(x) == false); } }
+        internal BT_Ueberstunden UeberstundenLaufend { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == false && istZuzahlungUeberstunden(x) == false); } }
 
-        internal BT_Urlaub UrlaubEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == true); } }
+        internal BT_Urlaub UrlaubEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Urlaub>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == true); } }
 
-        internal BT_Ueberstunden UeberstundenEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => this.istEinmalbeitrag(x.Beitrag) == true); } }
+        internal BT_Ueberstunden UeberstundenEinmalig { get { return this.Wertkonto.Ansparbaustein.OfType<BT_Ueberstunden>().FirstOrDefault(x => istEinmalbeitrag(x.Beitrag) == true); } }
 
         internal decimal? EinzahlungArbeitnehmer
         {
@@ -101,8 +99,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 // are found. A deposit of the other kind reads as null even though it is still in
                 // the account.
                 BT_Einzahlung x = (this.HatLaufendenBeitrag == true)
-                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && this.istEinmalbeitrag(s.Beitrag) == false))
-                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && this.istEinmalbeitrag(s.Beitrag) == true));
+                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && istEinmalbeitrag(s.Beitrag) == false))
+                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitnehmerbeitrag && istEinmalbeitrag(s.Beitrag) == true));
                 return (x != null) ? x.Beitrag.Betrag : null;
             }
 
@@ -138,8 +136,8 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
             get
             {
                 BT_Einzahlung x = (HatLaufendenBeitrag == true)
-                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && this.istEinmalbeitrag(s.Beitrag) == false))
-                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && this.istEinmalbeitrag(s.Beitrag) == true));
+                    ? (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && istEinmalbeitrag(s.Beitrag) == false))
+                    : (this.Wertkonto.Ansparbaustein.OfType<BT_Einzahlung>().FirstOrDefault(s => s.Beitrag != null && s.Beitrag.ArtID == BT_EnumBeitragErweitert.Arbeitgeberbeitrag && istEinmalbeitrag(s.Beitrag) == true));
                 return (x != null) ? x.Beitrag.Betrag : null;
             }
             set
@@ -167,7 +165,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                 x2.Beitrag.Beginn_DateTime = this.BavProdukt().Beginn_DateTime;
                 if (HatLaufendenBeitrag == true) { x2.Beitrag.Dauer = BT_DMErweiterungen.Differenz(x2.Beitrag.Beginn_DateTime, x2.Beitrag.Ablauf_DateTime); }
                 else { x2.Beitrag.Dauer = this.DauerEinmalbeitrag; }
-                x2.Beitrag.Zahlungsweise = (waehrungsBeitrag != null) ? waehrungsBeitrag.Zahlungsweise : BT_ST_Zahlungsweise.Einmalzahlung;
+                x2.Beitrag.Zahlungsweise = (waehrungsBeitrag != null) ? waehrungsBeitrag.Zahlungsweise : BT_ST_Zahlungsweise.Einmalig_6;
                 // to keep order...
                 this.Wertkonto.Ansparbaustein.Add(x2);
             }
@@ -177,7 +175,7 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
         /// Only the purely employer-financed form counts as an employer contribution. Every other
         /// financing form is treated as an employee contribution.
         /// </summary>
-        internal BT_EnumBeitragErweitert Beitragsart { get { return (BavProdukt().BAV.Finanzierungsform == BT_ST_Finanzierungsform._0_reine_ArbG_finanzierte_Versorgung_P1) ? BT_EnumBeitragErweitert.Arbeitgeberbeitrag : BT_EnumBeitragErweitert.Arbeitnehmerbeitrag; } }
+        internal BT_EnumBeitragErweitert Beitragsart { get { return (BavProdukt().BAV.Finanzierungsform == BT_ST_Finanzierungsform.Arbeitgeberfinanziert) ? BT_EnumBeitragErweitert.Arbeitgeberbeitrag : BT_EnumBeitragErweitert.Arbeitnehmerbeitrag; } }
 
         internal BT_Einkommen Einkommen
         {
@@ -263,7 +261,6 @@ namespace SYRIVO.Net.BL.BavOF.Rechner
                             : arbeitgeber;
             }
         }
-        private BT_JuristischePerson arbeitgeber;
 
         #endregion
     }

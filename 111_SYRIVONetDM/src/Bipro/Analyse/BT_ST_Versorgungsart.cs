@@ -223,7 +223,14 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Arbeitskraftsicherung,
 		[System.Runtime.Serialization.EnumMember(Value = "LeistungBeiTodOderRente")]
 		LeistungBeiTodOderRente,
-		BeihilfeErgaenzungsversicherung = 97,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMember(Value = "Past")]
+		Past,
+		[System.Runtime.Serialization.EnumMember(Value = "Future")]
+		Future,
+		[System.Runtime.Serialization.EnumMember(Value = "Nein")]
+		Nein,
+		BeihilfeErgaenzungsversicherung = 100,
 		Beihilfe_3,
 		Gesundheitsversicherung,
 		GewuenschteArtAmbulant,

@@ -879,7 +879,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Tod_des_Versicherten,
         [System.Runtime.Serialization.EnumMember(Value="Unfalltod")]
         Unfalltod,
-        Tod_00 = 9,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "_2_Ausscheiden")]
+        _2_Ausscheiden,
+        Tod_00 = 10,
     }
     
     /// <summary>

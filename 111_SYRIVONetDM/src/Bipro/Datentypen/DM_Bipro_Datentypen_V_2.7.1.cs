@@ -923,7 +923,16 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         zweiwo,
         [System.Runtime.Serialization.EnumMember(Value = "Endfaellig")]
         Endfaellig,
-        IUE = 59,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Undefiniert")]
+        Undefiniert,
+        [System.Runtime.Serialization.EnumMember(Value = "TARIF")]
+        TARIF,
+        [System.Runtime.Serialization.EnumMember(Value = "Tarifoptimierung")]
+        Tarifoptimierung,
+        [System.Runtime.Serialization.EnumMember(Value = "Kapitalwahlrecht")]
+        Kapitalwahlrecht,
+        IUE = 63,
         ZW_13,
         ZW_2,
         ZW_3,
@@ -978,5 +987,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Direktzusage,
         [System.Runtime.Serialization.EnumMember(Value="DirektzusageMindestleistung")]
         DirektzusageMindestleistung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "Endgehalt")]
+        Endgehalt,
+        [System.Runtime.Serialization.EnumMember(Value = "leistungsorientierteGehaltsumwandlung")]
+        leistungsorientierteGehaltsumwandlung,
     }
 }

@@ -98,7 +98,10 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		Kundenrechner,
 		[System.Runtime.Serialization.EnumMember(Value = "GARLERIO")]
 		GARLERIO,
-		Antrag = 35,
+		// Appended for the bAV front end (093).
+		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Eigen")]
+		Eigen,
+		Antrag = 36,
 		Draufsicht,
 		Parametrisierung,
 		Vermittler,

@@ -136,7 +136,18 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         BestAssekuranz_1,
         [System.Runtime.Serialization.EnumMember(Value = "BralelorLebenNeu")]
         BralelorLebenNeu,
-        BRARODOR_Standard_08 = 55,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMember(Value = "AachenerMuenchener")]
+        AachenerMuenchener,
+        [System.Runtime.Serialization.EnumMember(Value = "Allzweck")]
+        Allzweck,
+        [System.Runtime.Serialization.EnumMember(Value = "DrataTia")]
+        DrataTia,
+        [System.Runtime.Serialization.EnumMember(Value = "Laufend")]
+        Laufend,
+        [System.Runtime.Serialization.EnumMember(Value = "MIBENIX")]
+        MIBENIX,
+        BRARODOR_Standard_08 = 60,
         BT_DAS,
         Bayerische,
         Evrador_Krankenversicherung_AG_RALDATOR,

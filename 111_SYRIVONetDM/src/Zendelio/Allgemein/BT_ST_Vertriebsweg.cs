@@ -28,6 +28,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 
         [EnumMember(Value = "Agentur")]
         Agentur,
-        Selbstvermittlung = 6,
+        // Appended for the bAV front end (093).
+        [EnumMember(Value = "Vermittler")]
+        Vermittler,
+        Selbstvermittlung = 7,
     }
 }

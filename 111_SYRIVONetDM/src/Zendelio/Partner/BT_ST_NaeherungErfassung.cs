@@ -74,5 +74,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Keine,
         [System.Runtime.Serialization.EnumMember(Value = "ToolUebernimmt")]
         ToolUebernimmt,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Automatisch")]
+        Automatisch,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zwingend")]
+        Zwingend,
     }
 }

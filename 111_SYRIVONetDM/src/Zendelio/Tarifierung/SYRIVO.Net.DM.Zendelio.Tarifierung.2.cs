@@ -843,7 +843,19 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung {
         e30532_01_WeilWennNichtAbgeschlossenverliertKundeZulagen,
         [System.Runtime.Serialization.EnumMember(Value = "Detailinfo_ProduktlinieGewaehlt")]
         Detailinfo_ProduktlinieGewaehlt,
-        AbsicherungBrilleHoergeraet = 324,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "AnlageeinverstaendnisWesentlicheEntscheidungPrima")]
+        AnlageeinverstaendnisWesentlicheEntscheidungPrima,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Bav")]
+        Bav,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Einverstaendnis")]
+        Einverstaendnis,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "Zustimmung")]
+        Zustimmung,
+        // Appended for the bAV front end (093).
+        [System.Runtime.Serialization.EnumMemberAttribute(Value = "STG_SonstigeBegründungEinerSGL")]
+        STG_SonstigeBegründungEinerSGL,
+        AbsicherungBrilleHoergeraet = 329,
         AbsicherungKrankenhauskosten,
         Absicherung_Krankheiten_im_Ausland,
         Allgemein,
