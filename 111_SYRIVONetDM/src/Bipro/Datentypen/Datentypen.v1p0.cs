@@ -395,6 +395,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Experte")]
         Experte,
+        [System.Runtime.Serialization.EnumMember(Value="Best")]
+        Best,
+        [System.Runtime.Serialization.EnumMember(Value="Worst")]
+        Worst,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is

@@ -152,6 +152,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         PensionskasseLebDirektversicherung,
         [System.Runtime.Serialization.EnumMember(Value = "Durchfuehrungsweg_5")]
         Durchfuehrungsweg_5,
+        [System.Runtime.Serialization.EnumMember(Value="Angebot")]
+        Angebot,
+        [System.Runtime.Serialization.EnumMember(Value="Antrag")]
+        Antrag,
+        [System.Runtime.Serialization.EnumMember(Value="Amtsweg_1")]
+        Amtsweg_1,
+        [System.Runtime.Serialization.EnumMember(Value="Deckungskapital_4")]
+        Deckungskapital_4,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -147,7 +147,9 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Laufend,
         [System.Runtime.Serialization.EnumMember(Value = "MIBENIX")]
         MIBENIX,
-        BRARODOR_Standard_08 = 60,
+        [System.Runtime.Serialization.EnumMember(Value="Unbekannt")]
+        Unbekannt,
+        BRARODOR_Standard_08 = 61,
         BT_DAS,
         Bayerische,
         Evrador_Krankenversicherung_AG_RALDATOR,

@@ -144,6 +144,10 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         SelbststaendigeMitFKBeitra,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Vollzeit")]
         Vollzeit,
-        Verbeamtet_3 = 58,
+        [System.Runtime.Serialization.EnumMember(Value="Landwirt")]
+        Landwirt,
+        [System.Runtime.Serialization.EnumMember(Value="SonstigVorruheständler_7")]
+        SonstigVorruheständler_7,
+        Verbeamtet_3 = 60,
     }
 }
