@@ -53,6 +53,12 @@ namespace SYRIVO.Net.BL.KrankenBasis
             Variante1,
             Variante2,
             Variante3,
+            Integral = 3,
+            Komfort,
+            Nahtlos,
+            Premium,
+            Prämienbonus,
+            Vitalpremium,
         }
 
         /// <summary>
@@ -130,6 +136,22 @@ namespace SYRIVO.Net.BL.KrankenBasis
             ZentatorBkvSyvizo,
             firmaKundennrNoch,
             TD_BESONDERETARIFEAN,
+            EingabeListePflege = 20,
+            GeburtsdatumGesetzt,
+            Gesellschaftsbezeichnung,
+            GesundheitsabfrageWurdeAbgeschlossen,
+            IstVorschauOderSendenGeklickt,
+            OptionPTF,
+            OptionZahn,
+            PTF,
+            PflegerechnerUebergabe,
+            ProduktSchonAngezeigt,
+            TarifGewuenscht,
+            TechnischeDatenSchluessel,
+            VerkaufsproduktbeginnGesetzt,
+            VersicherungsartPartner,
+            Vertragsstatus,
+            WarSchonAufProduktFuerPerson,
         }
 
         /// <summary>

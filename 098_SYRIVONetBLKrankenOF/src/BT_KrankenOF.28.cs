@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.BasisOF.Rechner;
 using SYRIVO.Net.BL.Benutzerverwaltung.Contracts;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Election;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasis.DM.Beitrag;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenBasis.Produkte.Kranken;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise;
-using SYRIVO.Net.BL.KrankenOF.Tabellenbedingung;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -25,6 +20,7 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
+using SYRIVO.Net.BL.BasisOF;
 namespace SYRIVO.Net.BL.KrankenOF
 {
 	public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
@@ -49,9 +45,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 				// In Berlin and Hessen a married customer needs gender, birth date, occupation and
 				// job status for the spouse. If any is missing, an error is attached to the gender
 				// field. The field itself is still added so the user can complete it.
-				if (kunde.IstVerheiratet() && (kunde.GetBundesland() == BT_ST_Bundesland.Berlin || kunde.GetBundesland() == BT_ST_Bundesland.Hessen) && (!partner.Geschlecht.HasValue || partner.Geburtsdatum == null || partner.Berufstaetigkeit == null || partner.Berufstaetigkeit.KVBeruf == null || string.IsNullOrEmpty(partner.Berufstaetigkeit.KVBeruf) || partner.Berufstaetigkeit.StellungImBeruf == null || string.IsNullOrEmpty(Convert.ToString(partner.Berufstaetigkeit.StellungImBeruf.Wert))))
+				if (kunde.IstVerheiratet() && (kunde.GetBundesland() == BT_ST_Bundesland.Berlin || kunde.GetBundesland() == BT_ST_Bundesland.Hessen_HES) && (!partner.Geschlecht.HasValue || partner.Geburtsdatum == null || partner.Berufstaetigkeit == null || partner.Berufstaetigkeit.KVBeruf == null || string.IsNullOrEmpty(partner.Berufstaetigkeit.KVBeruf) || partner.Berufstaetigkeit.StellungImBeruf == null || string.IsNullOrEmpty(Convert.ToString(partner.Berufstaetigkeit.StellungImBeruf.Wert))))
 				{
-					_DMSchnittstelleErweiterungen.AddMeldung(geschlechtEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Die Daten für den Ehegatten sind erforderlich, um den richtigen Beihilfesatz bzw. die richtigen Beihilfetarife zu ermitteln."));
+					BT_DMSchnittstelleErweiterungen.AddMeldung(geschlechtEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Die Daten für den Ehegatten sind erforderlich, um den richtigen Beihilfesatz bzw. die richtigen Beihilfetarife zu ermitteln."));
 				}
 				geschlechtEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, SetWertPersonObj);
 			}
@@ -96,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 						int maxEintrittsalterAnwaerter = KrankenEintrittsalter.GetMaxEintrittsalter(base.AktuellerBenutzer, BT_Tarif.KV_TARIFE.c_Anwaertertarif, false, false, false);
 						if (lebensalter > maxEintrittsalterAnwaerter)
 						{
-							_DMSchnittstelleErweiterungen.AddMeldung(einkommenBeihilfeEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
+							BT_DMSchnittstelleErweiterungen.AddMeldung(einkommenBeihilfeEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
 							einkommenBeihilfeEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, einkommenBeihilfeEfi.StandardWert, SetWertPersonObj);
 							return gruppePartnerEfi;
 						}
@@ -134,11 +130,11 @@ namespace SYRIVO.Net.BL.KrankenOF
 						if (partner.GetBerufsstand() == BT_EnumStellungImBerufErweitert.SoldatBgsBundespolizist_52.Wert.ToString())
 						{
 							bundeslandEfi.AuswahlListe.Clear();
-							bundeslandEfi.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund.ToString(), "Bund"));
+							bundeslandEfi.AuswahlListe.Add(new BT_AuswahlEintrag<string>(BT_ST_Bundesland.Bund_BUN.ToString(), "Bund"));
 						}
 						else if (partner.GetBerufsstand() == BT_EnumStellungImBerufErweitert.Polizist_51.Wert.ToString())
 						{
-							bundeslandEfi.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund.ToString());
+							bundeslandEfi.AuswahlListe.RemoveAll(_eintrag => _eintrag.Schluessel == BT_ST_Bundesland.Bund_BUN.ToString());
 							if (partner.IstAzubi() && partner.Geburtsdatum_DateTime.HasValue)
 							{
 								int? lebensalterPolizist = partner.Lebensalter(KrankenProdukt(partner).Beginn_DateTime ?? BT_AllgemeineFunktionen.NaechsterMonatsErster());
@@ -150,13 +146,13 @@ namespace SYRIVO.Net.BL.KrankenOF
 									// the remaining fields are still added.
 									switch (partner.GetBundesland())
 									{
-										case BT_ST_Bundesland.Brandenburg:
-										case BT_ST_Bundesland.Niedersachsen:
-										case BT_ST_Bundesland.NordrheinWestfalen:
-										case BT_ST_Bundesland.RheinlandPfalz:
-										case BT_ST_Bundesland.Sachsen:
-										case BT_ST_Bundesland.SchleswigHolstein:
-											_DMSchnittstelleErweiterungen.AddMeldung(bundeslandEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Info, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
+										case BT_ST_Bundesland.Brandenburg_BB:
+										case BT_ST_Bundesland.Niedersachsen_NDS:
+										case BT_ST_Bundesland.NordrheinWestfalen_NW:
+										case BT_ST_Bundesland.RheinlandPfalz_RP:
+										case BT_ST_Bundesland.Sachsen_SC:
+										case BT_ST_Bundesland.SchleswigHolstein_SH:
+											BT_DMSchnittstelleErweiterungen.AddMeldung(bundeslandEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Info, new BT_ST_Meldung?(BT_ST_Meldung.c_EingabeSinnvoll), "Für Personen nach vollendetem 34. Lebensjahr können keine Anwärtertarife abgeschlossen werden."));
 											bundeslandEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, bundeslandEfi.StandardWert, SetWertPersonObj);
 											return gruppePartnerEfi;
 									}
@@ -184,7 +180,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 							int? anzahlBeruecksichtigungsfaehigerKinder = partner.ZusaetzlichePartnerdaten.OfType<BT_Partnerdaten>().FirstOrDefault().AnzahlBeruecksichtigungsfaehigerKinder;
 							if (anzahlBeruecksichtigungsfaehigerKinder > 0)
 							{
-								_DMSchnittstelleErweiterungen.AddMeldung(beruecksichtigungsfaehigeKinderEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.c_Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_feldAUB), "Um das Kind auch zu versichern bitte das Feld \"zu versichernde Kinder\" beim Kunden ergänzen!"));
+								BT_DMSchnittstelleErweiterungen.AddMeldung(beruecksichtigungsfaehigeKinderEfi, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, new BT_ST_Meldung?(BT_ST_Meldung.c_feldAUB), "Um das Kind auch zu versichern bitte das Feld \"zu versichernde Kinder\" beim Kunden ergänzen!"));
 							}
 						}
 						beruecksichtigungsfaehigeKinderEfi.AddTo(gruppePartnerEfi, partner, GetWertPersonObj, SetWertPersonObj);

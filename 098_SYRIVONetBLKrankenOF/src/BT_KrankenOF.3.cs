@@ -6,18 +6,17 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Antrag;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Basis;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.KrankenBasis.Properties;
 using SYRIVO.Net.BL.BasisOF;
+using Bildschirmausgabe = SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {
@@ -47,7 +46,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     bt_Beitrag = ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
                     {
                         return _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jährlich;
+                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1;
                     });
                     if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert.HasValue)
                         ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)TAA.Verkaufsprodukt.FirstOrDefault()).Lebenswert, 2));
@@ -69,7 +68,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     bt_Beitrag = ((BT_Produktbaustein)bt_KrankenProdukt).Beitrag.FirstOrDefault(delegate(BT_Beitrag _beitrag)
                     {
                         return _beitrag.ArtID == BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01 &&
-                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jährlich;
+                            _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1;
                     });
                     if (bt_Beitrag != null && bt_Beitrag.Betrag.HasValue && ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert.HasValue)
                         ausgabe.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.Tabelle3Normal("Summe", bt_Beitrag.Betrag, ((BT_Produktbaustein)bt_KrankenProdukt).Lebenswert, 2));

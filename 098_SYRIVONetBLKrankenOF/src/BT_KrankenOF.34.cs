@@ -2,53 +2,33 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using SYRIVO.Net.Global.KrankenOberflaeche;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.Global;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Zendelio.Analyse;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Produktionsdaten;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.Global.Widgets;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.Suche;
-using SYRIVO.Net.BL.LGrund;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Basis.Datenueberlassung;
-using SYRIVO.Net.BL.Kranken.Rechner.Pflege;
-using SYRIVO.Net.BL.Basis.Rechner.Steuer;
-using SYRIVO.Net.DM.Zendelio.Geldanalyse;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.Global.Suche;
 using SYRIVO.Net.Global.Suche;
 using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenOF;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Geldanalyse;
-using SYRIVO.Net.Projekt.BL.Basis.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Schaden;
-using SYRIVO.Net.BL.Analyse;
 using System.Collections;
-using SYRIVO.Net.BL.CalneDexOrderCheck;
-using static SYRIVO.Net.BL.BasisOF.BT_AllgemeineFunktionenOF;
-using static SYRIVO.Net.BL.AntragOF.BT_AntragKrankenOF;
 using static SYRIVO.Net.BL.AnalyseOF.BT_AnalyseOF;
-using static SYRIVO.Net.BL.LebenOF.BT_AktionenOF;
-using static SYRIVO.Net.BL.KrankenBestandsaktion.BT_BestandsaktionKrankenOF;
-using static SYRIVO.Net.BL.KrankenBasis.BT_TAAOF;
+using SYRIVO.Net.BL.BasisOF;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {
@@ -168,7 +148,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         // Null changes nothing.
                         if (_erfassungInfo.WertBool() == true)
                         {
-                            _person.Familienstand = BT_ST_Familienstand.Verheiratet_07;
+                            _person.Familienstand = BT_ST_Familienstand.Verheiratet_2;
                         }
                         else
                         {
@@ -402,7 +382,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     }
                     // The salutation is always reset from the current gender. Any value other than
                     // Frau_1, including null, gives "Herr".
-                    _person.SetAnrede(_person.Geschlecht == BT_ST_Geschlecht.Frau_1 ? "Frau" : "Herr");
+                    _person.SetAnrede(_person.Geschlecht == BT_ST_Geschlecht.Weiblich_2 ? "Frau" : "Herr");
                     break;
                 case "Geburtsdatum":
                 case "GebDatPartner":
@@ -583,7 +563,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                     {
                         if (_erfassungInfo.WertBool() == true)
                         {
-                            _person.SetBerufsstatus(BT_ST_Berufsstatus.Berufsausbildung_0);
+                            _person.SetBerufsstatus(BT_ST_Berufsstatus.Auszubildender);
                         }
                         else if (_erfassungInfo.WertBool() == false)
                         {
@@ -996,7 +976,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                             // expected to exist here.
                             if (_person.IstPolizist())
                             {
-                                if (_person.GetBundesland() == BT_ST_Bundesland.Baden_Wuerttemberg_8)
+                                if (_person.GetBundesland() == BT_ST_Bundesland.BadenWuerttemberg_BW)
                                 {
                                     if (KrankenProdukt(_person).Kurzbeschreibung ==
                                             BT_AnwartschaftInfo.KeineAnwartschaft.Anwartschaft.ToString())

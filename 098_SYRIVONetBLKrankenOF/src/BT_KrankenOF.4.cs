@@ -9,8 +9,6 @@ namespace SYRIVO.Net.BL.KrankenOF
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Kranken;
     using SYRIVO.Net.BL.KrankenBasis;
-    using SYRIVO.Net.BL.Nvg.Kranken;
-    using SYRIVO.Net.BL.Nvg.Tarifierung;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;
@@ -18,9 +16,8 @@ namespace SYRIVO.Net.BL.KrankenOF
     using SYRIVO.Net.DM.Bipro.Tarifierung;
     using SYRIVO.Net.DM.Zendelio.Kranken;
     using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-    using SYRIVO.Net.DM.Schnittstelle.Ausgabe.Chart;
-    using SYRIVO.Net.DM.Svk;
     using SYRIVO.Net.Global.Meldung;
+    using Bildschirmausgabe = SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 
     public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
     {
@@ -225,7 +222,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             {
                 // On calculation errors only the error block is shown, after the leading blank
                 // line.
-                list.AddRange(this.BausteinFehlerBerechnung(meldungen));
+                list.AddRange(BausteinFehlerBerechnung(meldungen));
                 return list;
             }
 
@@ -255,13 +252,13 @@ namespace SYRIVO.Net.BL.KrankenOF
                 {
                     switch (krankenProdukt.Versicherungsart)
                     {
-                        case BT_ST_KVVersicherungart.Zusatzversicherung_01:
+                        case BT_ST_KVVersicherungart.Zusatzversicherung:
                             list.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpander("Krankenzusatzversicherung",null));
                             break;
-                        case BT_ST_KVVersicherungart.Krankheitskostenvollversicherung_00:
+                        case BT_ST_KVVersicherungart.Vollversicherung:
                             list.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpander("Private Krankheitskostenvollversicherung",null));
                             break;
-                        case BT_ST_KVVersicherungart.Beihilfeversicherung_02:
+                        case BT_ST_KVVersicherungart.Beihilfe:
                             list.Add(Bildschirmausgabe.BT_BildschirmausgabeFabrik.UeberschriftExpander("Beihilfeversicherung",null));
                             break;
                     }
@@ -325,7 +322,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             // The payment mode line is shown only when the desired mode is set and is not monthly,
             // since the total above is already a monthly amount.
             if (krankenProdukt != null && krankenProdukt.GewuenschteZahlungsweise.HasValue
-                && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.monatlich_12)
+                && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
             {
                 list.Add(this.ZahlweisenZeile(krankenProdukt));
             }

@@ -15,7 +15,6 @@ using SYRIVO.Net.BL.KrankenBasis.Properties;
 
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Paket;
 
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro;
@@ -24,6 +23,7 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
       // The relief can only be chosen without an Anwartschaft. A null short description counts as
       // none, and any other value blocks the tariff.
-      if (produkt.Kurzbeschreibung == null || produkt.Kurzbeschreibung == BT_ST_Anwartschaft.Keine.ToString())
+      if (produkt.Kurzbeschreibung == null || produkt.Kurzbeschreibung == BT_ST_Anwartschaft.KeineAnwartschaft_0.ToString())
       {
         if (!produkt.HatBAK())
         {
@@ -172,7 +172,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         efiBeitragsentlastungJN.AddMeldung(
             BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Pruefmeldung,
                                                                     BT_ST_Meldung.ErrorImMomentOderFalsch,
-                              String.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerTarifMitAnwartschaft,
+                              String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifMitAnwartschaft,
                                             BT_Tarif.KV_TARIFE.BET)));
 
         efiBeitragsentlastungJN.StandardWert = false;
@@ -443,7 +443,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       efiVertragsstatus.UpdateNoetig = false;
 
       if (AktuellerBenutzer != null &&
-          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_GARMERA))
+          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BKKGS))
       {
         efiVertragsstatus.StandardWert = BT_ST_Berechnungsgrundlage.MitarbeiterversicherungGemaessGruppenvertrag.ToString();
       }
@@ -480,10 +480,10 @@ namespace SYRIVO.Net.BL.KrankenOF
       BT_ErfassungsfeldInfo<string> efiGruppenvertragBei = BT_KrankenEfiFactory.GruppenvertragBeiEfi;
 
       if (AktuellerBenutzer != null &&
-          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_GARMERA))
+          AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BKKGS))
       {
         efiGruppenvertragBei.AuswahlListe =
-          BT_GruppenvertragspartnerInfo.ListeZalvaro().ToList();
+          BT_GruppenvertragspartnerInfo.ListeGildemeister().ToList();
       }
 
       // Unlike the contract status, this preset is read even when IstVoreinstellungBl is set.

@@ -1,38 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BT.Helper.Common.Extensions;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.Logik;
-using SYRIVO.Net.BL.KrankenBasis.Antrag;
-using SYRIVO.Net.BL.KrankenBasis.Antragsnummer;
-using SYRIVO.Net.BL.KrankenBasis.Logik;
 using SYRIVO.Net.BL.KrankenBasis.Properties;
-using SYRIVO.Net.BL.KrankenBasis.Schnittstelle;
-using SYRIVO.Net.BL.KrankenBasis.Steuerrechner;
-using SYRIVO.Net.BL.KrankenBasis.Steuerung;
-using SYRIVO.Net.BL.KrankenBasis.Tarifierung;
-using SYRIVO.Net.BL.KrankenBasis.Vergleichsrechnung;
-using SYRIVO.Net.BL.KrankenBasis.VerkaufsproduktBeispiele;
 using SYRIVO.Net.BL.KrankenBestandsaktion;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Fabriken;
-using SYRIVO.Net.DM.Logik;
-using SYRIVO.Net.DM.Logik.Geschaeftsvorgaenge;
-using SYRIVO.Net.DM.Logik.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.BL.SteuerRechner.Berechnung;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.KrankenBasis.VkPromoProdukt;
-using Antrag = SYRIVO.Net.DM.Logik.Geschaeftsvorgaenge.Antrag;
-using SYRIVO.Net.BL.KrankenBasis.Putzkolonne;
 using SYRIVO.Net.BL.AntragKrankenOF;
 
 namespace SYRIVO.Net.BL.KrankenOF
@@ -114,7 +95,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             };
 
             // Bestimmte die maximal zulässige Eingabelänge der im BT_Versicherungsunternehmen.Nummer definierten Länge
-            VUNummer.SetMaxLaenge(EigenschaftNameDerKlasseFuerMaxLaenge: "Nummer", typeof(BT_Versicherungsunternehmen));
+            VUNummer.SetMaxLaenge("Nummer", typeof(BT_Versicherungsunternehmen));
 
             VUNummer.AddTo(gruppeAllgemein, person, GetWertPersonObj, SetWertPersonObj);
 
@@ -127,7 +108,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             };
 
             // Bestimmte die maximal zulässige Eingabelänge der im BT_Vertragsnummer.Versicherungsscheinnummer definierten Länge
-            versicherungsNr.SetMaxLaenge(EigenschaftNameDerKlasseFuerMaxLaenge: "Versicherungsscheinnummer", typeof(BT_Vertragsnummer));
+            versicherungsNr.SetMaxLaenge("Versicherungsscheinnummer", typeof(BT_Vertragsnummer));
 
             versicherungsNr.AddTo(gruppeAllgemein, person, GetWertPersonObj, SetWertPersonObj);
 
@@ -140,7 +121,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             };
 
             // Bestimmte die maximal zulässige Eingabelänge der im BT_Uebertragungswerte.PersonNummer definierten Länge
-            pers.SetMaxLaenge(EigenschaftNameDerKlasseFuerMaxLaenge: "PersonNummer", typeof(BT_Uebertragungswerte));
+            pers.SetMaxLaenge("PersonNummer", typeof(BT_Uebertragungswerte));
 
             pers.AddTo(gruppeAllgemein, person, GetWertPersonObj, SetWertPersonObj);
 

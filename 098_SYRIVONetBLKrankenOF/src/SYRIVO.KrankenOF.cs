@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.BL.Lang.MDE;
-using SYRIVO.Model.Daten.Iso;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.DM.Zendelio.Partner;
@@ -18,15 +15,6 @@ using SYRIVO.Net.BL.BasisOF;
 
 namespace SYRIVO.Net.BL.KrankenOF {
     public partial class BT_KrankenOF : SYRIVO.Net.BL.Kranken.BT_Kranken, SYRIVO.Net.BL.Basis.IBT_Oberflaechensteuerung, SYRIVO.Net.BL.Basis.IBT_Druck {
-        #region Überschriebene Methoden
-
-        public override int AnzahlKinder {
-            get {
-                return base.AnzahlKinder;
-            }
-        }
-        #endregion
-
         #region Helferfunktionen
 
         public static void SetBeruecksichtigungsfaehigeKinder(BT_Person _person, int? _anzahl) {
@@ -312,16 +300,16 @@ namespace SYRIVO.Net.BL.KrankenOF {
         protected void SetKindGeschlecht(object _geschlechtParam, int _anStelle) {
             // The default is only a starting value. Nothing is written unless the parameter
             // matches M or W exactly.
-            BT_ST_Geschlecht? geschlecht = BT_ST_Geschlecht.M;
+            BT_ST_Geschlecht? geschlecht = BT_ST_Geschlecht.Maennlich_1;
             BT_Person kunde = getKunde();
 
             bool vorhanden = false;
             // ToString is called on the parameter directly, so a null value throws here.
-            if (_geschlechtParam.ToString() == BT_ST_Geschlecht.M.ToString()) {
-                geschlecht = BT_ST_Geschlecht.M;
+            if (_geschlechtParam.ToString() == BT_ST_Geschlecht.Maennlich_1.ToString()) {
+                geschlecht = BT_ST_Geschlecht.Maennlich_1;
                 vorhanden = true;
-            } else if (_geschlechtParam.ToString() == BT_ST_Geschlecht.W.ToString()) {
-                geschlecht = BT_ST_Geschlecht.W;
+            } else if (_geschlechtParam.ToString() == BT_ST_Geschlecht.Weiblich_2.ToString()) {
+                geschlecht = BT_ST_Geschlecht.Weiblich_2;
                 vorhanden = true;
             }
 

@@ -596,7 +596,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
                 schluessel += "VP1";
             }
 
-            var geburtsdatum = BT_KrankenEfiFactory.GeburtsdatumEfi(geburtsdatumPerson);
+            var geburtsdatum = BT_KrankenEfiFactory.GeburtsdatumEfi(geburtsdatumPerson, AktuellerBenutzer);
             geburtsdatum.Schluessel = schluessel;
             geburtsdatum.AnzeigeText = "Geburtsdatum der zu versichernden Person";
             // The latest allowed birth date is today minus 18 years. The age check in
@@ -650,7 +650,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif
             List<string> zalrorix = new List<string>() { "KrankenversicherungBei" };
             // The health-insurer field is shown only while GesetzlicheKVJN is true.
             if (!_tabPruefenUndSenden)
-                authomat.AddBedingung(BT_BedingungFabrik.AddUnsichtbar("GesetzlicheKVJN", BT_Vergleich.gleich, true.ToString(), zalrorix));
+                authomat.AddBedingung(BT_BedingungFabrik.AddUnsichtbar("GesetzlicheKVJN", BT_Vergleich.Gleich, true.ToString(), zalrorix));
             else
                 kasse.AnzeigeText = "Gesetzliche Krankenversicherung";
 

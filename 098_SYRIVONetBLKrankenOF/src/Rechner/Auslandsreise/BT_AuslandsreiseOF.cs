@@ -9,7 +9,6 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
     using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
     using SYRIVO.Net.BL.KrankenBasis;
     using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-    using SYRIVO.Net.BL.KrankenOF.Rechner.Allgemein;
     using SYRIVO.Net.DM.Basis;
     using SYRIVO.Net.DM.Bipro.Allgemein;
     using SYRIVO.Net.DM.Bipro.Datentypen;
@@ -317,7 +316,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 return false;
             }
 
-            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.EinzelV)
+            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.Einzelversicherung)
             {
                 return false;
             }
@@ -344,7 +343,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 return false;
             }
 
-            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.FamilieV)
+            if (BT_AuslandsreiseversicherungInfo.Create(produkt) != BT_ST_KVEinzelFamilie.Familienversicherung)
             {
                 return false;
             }
@@ -907,11 +906,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 return;
             }
 
-            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.FamilieV.ToString(), KrankenProdukt(getKunde()));
+            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.Familienversicherung.ToString(), KrankenProdukt(getKunde()));
 
             // The partner is co-insured under the customer's family cover, not given separate
             // family cover.
-            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversKind.ToString(), KrankenProdukt(getPartner()));
+            BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung.ToString(), KrankenProdukt(getPartner()));
 
             for (int i = 0; i < AnzahlKinder; i++)
             {
@@ -923,7 +922,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                     continue;
                 }
 
-                BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversKind.ToString(), KrankenProdukt(kind));
+                BT_AuslandsreiseversicherungInfo.FuelleBiPro(BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung.ToString(), KrankenProdukt(kind));
             }
         }
 
@@ -1588,7 +1587,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             // Co-insured children are left out of the total because their cover is part of the
             // family product. Only the annual premium is added. For example, family cover of 300
             // plus single cover of 120 gives a total of 420.
-            foreach (var krankenProdukt in produktListe.Where(produkt => produkt.Versichertengruppe != BT_ST_KVEinzelFamilie.MitversKind))
+            foreach (var krankenProdukt in produktListe.Where(produkt => produkt.Versichertengruppe != BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung))
             {
                 foreach (var tarif in krankenProdukt.Elementarprodukt.OfType<BT_Tarif>())
                 {
@@ -1599,7 +1598,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                         continue;
                     }
 
-                    var beitrag = tarif.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jahreszahler);
+                    var beitrag = tarif.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (beitrag != null && beitrag.Betrag.HasValue)
                     {
                         gesBeitrag += beitrag.Betrag.Value;
@@ -1653,7 +1652,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.LeerZeile());
 
             // Produkte der versicherten Personen
-            var akfProdukt = produktListe.FirstOrDefault(produkt => produkt.IstAuslandsreise() && produkt.Versichertengruppe is BT_ST_KVEinzelFamilie.FamilieV && produkt.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF()));
+            var akfProdukt = produktListe.FirstOrDefault(produkt => produkt.IstAuslandsreise() && produkt.Versichertengruppe is BT_ST_KVEinzelFamilie.Familienversicherung && produkt.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF()));
             if (akfProdukt == null)
             {
                 return expanderAKF;
@@ -1667,7 +1666,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
             var person = akfProdukt.GetVersichertePerson(PartnerListe);
 
-            var akfBeitrag = tarifAKF.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jahreszahler);
+            var akfBeitrag = tarifAKF.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
             if (akfBeitrag == null || !akfBeitrag.Betrag.HasValue)
             {
                 return expanderAKF;
@@ -1676,7 +1675,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.HorizontalTrenner());
             expanderAKF.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal(GetNameVP(person), akfBeitrag.Betrag.Value));
 
-            foreach (var produkt in produktListe.Where(p => (p.IstAuslandsreise() && (p.Versichertengruppe is BT_ST_KVEinzelFamilie.MitversKind && p.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF())))))
+            foreach (var produkt in produktListe.Where(p => (p.IstAuslandsreise() && (p.Versichertengruppe is BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung && p.Elementarprodukt.OfType<BT_Tarif>().Any(tarif => tarif.IstAKF())))))
             {
                 var personMit = produkt.GetVersichertePerson(PartnerListe);
                 if (personMit != null)
@@ -1712,7 +1711,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 decimal summeAKE = 0;
                 foreach (var tarifAKE in tarifeAKE.Where(tarif => tarif.Beitrag != null))
                 {
-                    var beitrag = tarifAKE.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jahreszahler);
+                    var beitrag = tarifAKE.Beitrag.FirstOrDefault(bei => bei.Zahlungsweise == BT_ST_Zahlungsweise.Jaehrlich_1);
                     if (beitrag != null && beitrag.Betrag.HasValue)
                     {
                         summeAKE += beitrag.Betrag.Value;
@@ -1793,7 +1792,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
             List<BT_AusgabeObjekt> ausgabe = new List<BT_AusgabeObjekt>
                                              {
                                                BT_BildschirmausgabeFabrik.UeberschriftFett("Auslandsreiseversicherung"),
-                                               new BT_GraphikObjekt("Res/Sonnenschutz.png", HorizontaleAusrichtung.Mitte, 3)
+                                               new BT_GraphikObjekt("Res/Sonnenschutz.png", HorizontaleAusrichtung.Zentriert, 3)
                                              };
 
             #region Abfrage nach berechneten oder bereits freigegebenen Berechnungsresultaten.
@@ -1903,7 +1902,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                 {
                     switch (v.Value)
                     {
-                        case BT_ST_KVEinzelFamilie.EinzelV:
+                        case BT_ST_KVEinzelFamilie.Einzelversicherung:
                             {
                                 //AKE
                                 decimal? beitrag = 0;
@@ -1918,7 +1917,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
                                 break;
                             }
 
-                        case BT_ST_KVEinzelFamilie.FamilieV:
+                        case BT_ST_KVEinzelFamilie.Familienversicherung:
                             {
                                 //AKF
                                 decimal? beitrag = 0;
@@ -1934,7 +1933,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise
 
                         // Co-insured persons get a note instead of a premium, so they add nothing
                         // to the total.
-                        case BT_ST_KVEinzelFamilie.MitversKind:
+                        case BT_ST_KVEinzelFamilie.MitversicherungInFamilienversicherung:
                             {
                                 //mitversicherte Person
                                 ausgabe.Add(BT_BildschirmausgabeFabrik.UeberschriftFett("ist im AKF mitversichert"));

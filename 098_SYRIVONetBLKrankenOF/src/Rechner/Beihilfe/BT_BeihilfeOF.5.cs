@@ -6,7 +6,6 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Konstanten;
 using SYRIVO.Net.BL.Kranken.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
@@ -18,7 +17,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.BL.BasisOF.Bipro;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
 using BT_KrankenBasisResources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
 
@@ -50,7 +48,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // computed from it.
             if (person.Geburtsdatum_DateTime == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
             }
 
             var beihilfeBeruf = BT_KrankenBasis.GetBeihilfeberechtigtenZuPerson(kunde, vers, minder, person);
@@ -93,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             {
                 // Unlike the compact tariff, an empty inpatient list is an error, because the
                 // field needs at least one option.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für stationären Tarif leer."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für stationären Tarif leer."));
             }
 
             // A list with only "<nicht absichern>" means the tariff cannot be insured for this
@@ -142,7 +140,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             else
             {
                 // An empty supplementary list is treated as an error in the same way.
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für Ergänzungstarif leer."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Liste für Ergänzungstarif leer."));
             }
 
             efiErgaenzungTarifBeihilfe.AddTo(gruppe, produkt, GetWertProduktObj, efiErgaenzungTarifBeihilfe.StandardWert, SetWertProduktObj, false);
@@ -244,16 +242,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // other states, and a missing state, default to off.
             switch (st_Bl)
             {
-                case BT_ST_Bundesland.BadenWuerttemberg:
-                case BT_ST_Bundesland.Bayern:
-                case BT_ST_Bundesland.Brandenburg:
+                case BT_ST_Bundesland.BadenWuerttemberg_BW:
+                case BT_ST_Bundesland.Bayern_BY:
+                case BT_ST_Bundesland.Brandenburg_BB:
                 case BT_ST_Bundesland.HamburgerSenat:
-                case BT_ST_Bundesland.MecklenburgVorpommern:
-                case BT_ST_Bundesland.Niedersachsen:
-                case BT_ST_Bundesland.NordrheinWestfalen:
-                case BT_ST_Bundesland.Saarland:
-                case BT_ST_Bundesland.SchleswigHolstein:
-                case BT_ST_Bundesland.Thueringen:
+                case BT_ST_Bundesland.MecklenburgVorpommern_MV:
+                case BT_ST_Bundesland.Niedersachsen_NDS:
+                case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                case BT_ST_Bundesland.Saarland_SL:
+                case BT_ST_Bundesland.SchleswigHolstein_SH:
+                case BT_ST_Bundesland.Thueringen_TH:
                     efiKhtTvN51404_ZALRORIX_Beihilfe.StandardWert = true;
                     break;
 
@@ -265,7 +263,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
             if (person.Geburtsdatum_DateTime == null)
             {
-                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, text: "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
+                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, "Fehler in AddBeihilfeversicherungsErfassungsfelder: Geburtsdatum der Person ist nicht belegt."));
             }
             PruefeEintrittsalter(efiKhtTvN51404_ZALRORIX_Beihilfe, produkt, KV_TARIFE.KHT_SEK_Wahlarzt_ZALRORIX_Beihilfe, BT_KrankenBasisResources.HinweisTarifNichtVersbarAlter);
 
@@ -295,20 +293,20 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // back to 25.
                 switch (st_Bl)
                 {
-                    case BT_ST_Bundesland.MecklenburgVorpommern:
-                    case BT_ST_Bundesland.NordrheinWestfalen:
-                    case BT_ST_Bundesland.SchleswigHolstein:
-                    case BT_ST_Bundesland.Thueringen:
+                    case BT_ST_Bundesland.MecklenburgVorpommern_MV:
+                    case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                    case BT_ST_Bundesland.SchleswigHolstein_SH:
+                    case BT_ST_Bundesland.Thueringen_TH:
                         efiKhtTvN51408_ZALRORIX_Beihilfe.StandardWert = 25;
                         break;
-                    case BT_ST_Bundesland.Brandenburg:
-                    case BT_ST_Bundesland.Saarland:
+                    case BT_ST_Bundesland.Brandenburg_BB:
+                    case BT_ST_Bundesland.Saarland_SL:
                         efiKhtTvN51408_ZALRORIX_Beihilfe.StandardWert = 40;
                         break;
-                    case BT_ST_Bundesland.BadenWuerttemberg:
-                    case BT_ST_Bundesland.Bayern:
+                    case BT_ST_Bundesland.BadenWuerttemberg_BW:
+                    case BT_ST_Bundesland.Bayern_BY:
                     case BT_ST_Bundesland.HamburgerSenat:
-                    case BT_ST_Bundesland.Niedersachsen:
+                    case BT_ST_Bundesland.Niedersachsen_NDS:
                         efiKhtTvN51408_ZALRORIX_Beihilfe.StandardWert = 15;
                         break;
                     default:
@@ -358,7 +356,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // coverage.
             if (versBeginn < BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege)
             {
-                efiNeuePflegevers.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, text:
+                efiNeuePflegevers.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null,
                     string.Format(BT_KrankenBasisResources.FehlerVersicherungsbeginnTarifErstAb, KV_TARIFE.BT_PVB.ToString(), BT_KrankenBegrenzungen.MinVersicherungsBeginnPflege.ToShortDateString())));
                 efiNeuePflegevers.StandardWert = BT_PflegePflichtInfo.KeineAbsicherung.Text;
                 efiNeuePflegevers.AddKennzeichen(BT_Kennzeichen.Nicht_Erfassen);
@@ -374,7 +372,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             {
                 efiNeuePflegevers.SetWert(BT_PflegePflichtInfo.KeineAbsicherung.Text, false);
             }
-            AddBETErfassungsfelder(gruppe, produkt);
+            AddBETErfassungsfelder(gruppe, produkt, null, true);
 
             // The care option is always false here, cannot be changed and is not captured;
             // calculation is pointed to the separate care calculators. PVT and the care add-on
@@ -390,7 +388,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
 
             efiPflege.AddKennzeichen(BT_Kennzeichen.Nicht_Erfassen);
             produkt.SetzeOderLoescheTarif(KV_TARIFE.BT_PVT, false);
-            efiPflege.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, text: "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));
+            efiPflege.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));
             if (!TAA.IstAngebotPlus())
             {
                 efiPflege.AddKennzeichen(BT_Kennzeichen.Visible_nicht_in_Beratung);

@@ -7,22 +7,17 @@ using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Kommunikation;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Typen;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.BL.KrankenBestandsaktion.Daten;
-using SYRIVO.Net.BL.KrankenBasis.Steuerung;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
-using SYRIVO.Net.BL.Schnittstelle;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.Global.ExceptionHandling;
 using SYRIVO.Net.Global.Logging;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
@@ -60,7 +55,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                 {
                     PersonengruppenID = Guid.NewGuid().ToString(),
                     AnzahlPersonen = 0,
-                    Mitglieder = new BT_List<DM.Nvg.Partner.BT_Mitglieder>()
+                    Mitglieder = new BT_List<DM.Zendelio.Partner.BT_Mitglieder>()
                 };
                 TAA.Personengruppen.Add(gruppe);
 
@@ -97,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             {
                 PartnerID = Guid.NewGuid().ToString(),
                 Mitarbeitergruppe = new BT_List<BT_Mitarbeitergruppe>(),
-                Anrede = BT_ST_Anredeschluessel.Firma
+                Anrede = BT_ST_Anredeschluessel.Firma_3
 
             };
             foreach (var personengruppe in TAA.Personengruppen)

@@ -5,56 +5,26 @@ using System.Text;
 using SYRIVO.Net.BL.Antrag;
 using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.AkmAenderung;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.BasisOF.Neukunde;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.KrankenAnalyse;
-using SYRIVO.Net.BL.Kranken.KvTarife;
-using SYRIVO.Net.BL.KrankenAnalyse.KvAnalyseBilder;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.BetrieblicheKv;
 using SYRIVO.Net.BL.KrankenBestandsaktion;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Kvzv;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Pkv;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Privatkrankenversicherung.PrivatkrankenversicherungZV;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Privatkrankenversicherung.PrivatkrankenversicherungZvw;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Pvzv;
-using SYRIVO.Net.BL.Lebensversicherung;
-using SYRIVO.Net.BL.SteuerErtrag.SteuerRechner;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Antrag.Kranken;
-using SYRIVO.Net.DM.Antrag.Kranken.Basis;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Enumerationen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Leben.Schadenundleistung;
-using SYRIVO.Net.DM.Bipro.Leben.Vertrag;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sonstige;
-using SYRIVO.Net.DM.Bipro.SteuernUndAbgaben;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.BT_Dokumente;
-using SYRIVO.Net.DM.Enumerationen;
-using SYRIVO.Net.DM.Interface;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Zendelio.Steuern;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Analyse;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Statistik;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Algorithmen;
-using SYRIVO.Net.Global.Common;
-using SYRIVO.Net.Global.Common.Benutzer;
-using SYRIVO.Net.Global.Common.Settings;
-using SYRIVO.Net.Global.Konstanten;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.NET.Globals;
+using SYRIVO.Net.BL.Basis;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 	public sealed partial class BT_BetrieblicheOF : BT_KrankenOF {
@@ -71,8 +41,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 				return GetWertTelefonnummer(erfassungsfeldInfo, kv);
 			}
 			var ex = new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-				BT_ST_Meldungsart.info, null, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung"));
-			Log4BT.Fehler(BT_LogBereiche.UnerwarteterFehler, ex, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung");
+				BT_ST_Meldungsart.Info, null, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung"));
+			Log4BT.Fehler(BT_LogBereich.TechnischerFehler, ex, "GetWertTelefonnummer benötigt BT_Kommunikationsverbindung");
 			throw ex;
 		}
 
@@ -265,7 +235,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung {
 				// Without AlterAb both shares stay 0 and the group shows zero amounts.
 				if(pg.AlterAb != null) {
 					// pg hat immer AlterVon
-					CalcAgAnteil4Alter(pg.AlterAb.Value, ref gesBeitrag, ref agBeitrag);
+					CalcAgAnteil4Alter(pg.AlterAb.Value, out gesBeitrag, out agBeitrag);
 				}
 
 				// A missing head count is shown as 0.

@@ -2,35 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SYRIVO.Net.BL.Antrag;
-using SYRIVO.Net.BL.Antrag.Arbeit;
-using SYRIVO.Net.BL.Artefakt;
-using SYRIVO.Net.BL.Artefakt.Struktur;
-using SYRIVO.Net.BL.Artefakt.Tarifierung;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Ausgabe;
-using SYRIVO.Net.BL.Basis.Control;
-using SYRIVO.Net.BL.Basis.DMSchnittstellenErweiterung;
-using SYRIVO.Net.BL.Basis.Kranken;
-using SYRIVO.Net.BL.Basis.Kranken.AusgabeObjekte;
-using SYRIVO.Net.BL.Basis.Kranken.Tarifierung;
-using SYRIVO.Net.BL.Basis.Tarifierung;
-using SYRIVO.Net.BL.Basis.Utility;
-using SYRIVO.Net.BL.Basis.Validierung;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.Antrag;
-using SYRIVO.Net.BL.Kranken.Ausgabe;
-using SYRIVO.Net.BL.Kranken.Rechner;
-using SYRIVO.Net.BL.Kranken.Validierung;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Kalkulation.KrankenVN;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.Allgemein.BF;
 using SYRIVO.Net.DM.Schnittstelle;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
@@ -163,7 +144,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     Schluessel = item.Key,
                     AnzeigeText = item.Info.GuiText,
                     Wert = false,
-                    Typ = BT_Typ.Checkbox
+                    Typ = BT_Typ.CheckBox
                 };
                 // A page counts as already requested only if some document request holds its
                 // SeitenID name and belongs to this product's ID. Requests without a product ID
@@ -206,7 +187,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     Schluessel = item.Key,
                     AnzeigeText = item.Info.GuiText,
                     Wert = false,
-                    Typ = BT_Typ.Checkbox
+                    Typ = BT_Typ.CheckBox
                 };
                 if (Daten.Dokumentanforderung.FirstOrDefault(docanf => docanf.DokumentID.Any(str => str.Equals(item.Seite.ToString())) &&
                     docanf.ProduktID != null && docanf.ProduktID.Equals(produkt.ID)) != null)
@@ -265,7 +246,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
                     Schluessel = item.Key,
                     AnzeigeText = item.Info.GuiText,
                     Wert = false,
-                    Typ = BT_Typ.Checkbox
+                    Typ = BT_Typ.CheckBox
                 };
                 if (Daten.Dokumentanforderung.FirstOrDefault(docanf => docanf.DokumentID.Any(str => str.Equals(item.Seite.ToString())) &&
                     docanf.ProduktID != null && docanf.ProduktID.Equals(produkt.ID)) != null)
@@ -302,8 +283,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             }
             else if (text == "arbeitnehmerfinanziert")
             {
-                if (HatBereits(fnum, BT_ST_Finanzierungsform.Arbeitnehmerfinanziert)) return;
-                fin.FinanzierungArt = BT_ST_Finanzierungsform.Arbeitnehmerfinanziert;
+                if (HatBereits(fnum, BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert)) return;
+                fin.FinanzierungArt = BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert;
                 fin.VorgabeMischfinanzierung = null;
             }
             else
@@ -330,7 +311,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung
             switch (fin.FinanzierungArt)
             {
                 case BT_ST_Finanzierungsform.Arbeitgeberfinanziert: return "arbeitgeberfinanziert";
-                case BT_ST_Finanzierungsform.Arbeitnehmerfinanziert: return "arbeitnehmerfinanziert";
+                case BT_ST_Finanzierungsform.BAV_arbeitnehmerfinanziert: return "arbeitnehmerfinanziert";
                 case BT_ST_Finanzierungsform.BeteiligtFinanziert: return "mischfinanziert";
                 default: return "";
             }

@@ -1,69 +1,32 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BT.Helper.Common.Printing;
 using SYRIVO.Net.BL.AntragKrankenOF;
-using SYRIVO.Net.BL.AntragOF.Druckdaten;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.BT_Enumerationen;
+using static SYRIVO.Net.BL.Basis.BT_Enumerationen;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Antrag.Druck;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.KrankenOF.KalkuVollversicherung;
-using SYRIVO.Net.BL.KrankenOF.GleitenderUebergang;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBestandsaktion.Druckdaten;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using SYRIVO.Net.DM.Bipro.Baustein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Schaden;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Intern;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.BT_Enumerationen;
-using SYRIVO.Net.DM.Steuerrechner;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
-using SYRIVO.Net.BL.Analyse;
-using SYRIVO.Net.BL.Basis.AenderungsDaten;
-using SYRIVO.Net.BL.Basis.Wert2;
-using SYRIVO.Net.BL.KrankenBasis.Attributpruefungen;
-using SYRIVO.Net.BL.KrankenBasis.Beratungsunterlagen;
-using SYRIVO.Net.BL.KrankenBasis.Bewertung;
-using SYRIVO.Net.BL.Produktlombardierung;
-using SYRIVO.Net.BL.Provision;
-using SYRIVO.Net.DM.Analyse;
 using SYRIVO.Net.DM.Bipro.Analyse;
-using SYRIVO.Net.DM.Bipro.DokumentInformation;
-using SYRIVO.Net.DM.Zendelio.Analyse;
-using SYRIVO.Net.BL.AntragBasis;
-using SYRIVO.Net.BL.AntragOF.Druckdaten.AntragInfoseite;
-using SYRIVO.Net.BL.AntragOF.Druckdaten.DruckdatenInternAnlage5;
-using SYRIVO.Net.BL.AntragOF.Druckdaten.DruckdatenInternAnlage8;
-using SYRIVO.Net.BL.AntragOF.Druckdaten.DruckVorschauStandardinfo;
-using SYRIVO.Net.BL.AntragOF.Druckdaten.SeiteStringHilfe;
-using SYRIVO.Net.BL.Bipro;
-using SYRIVO.Net.BL.Diverses;
-using SYRIVO.Net.BL.KrankenBasis.Druck;
-using SYRIVO.Net.BL.KrankenBasis.Provision;
-using SYRIVO.Net.BL.KrankenBasis.Sprachanpassung;
-using SYRIVO.Net.DM.Bipro.Vermittler;
-using SYRIVO.Net.DM.Extern;
 using SYRIVO.Net.DM.Zendelio.Partner;
-using SYRIVO.Net.DM.Schnittstelle.Antrag;
 using SYRIVO.Net.BL.AntragKranken;
-using SYRIVO.Net.BL.KrankenBasis.Provision.ProvisionsausgabeVollkasko;
 
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
@@ -89,7 +52,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
                     // falls Verkauf noch nicht vordefiniert war. Einfachste Instanz anlegen, da                  
                     new BT_Verkaufsprodukt { ID = Guid.NewGuid().ToString() }
                 },
-                Modulname = Modul.Pflege.ToString(),
+                Modulname = Modul.KV_Pflege.ToString(),
             };
 
             // Called in both constructors. Here it runs after Daten is set, in the other after the
@@ -108,10 +71,10 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             m_satzGeaendert = new Dictionary<string, bool>();
 
             // Erfassungsversion des Moduls Pflege setzen
-            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.Pflege); 
+            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.KV_Pflege); 
             // Sets a static logging value, so every later log entry in the process is tagged as
             // Pflege, not only entries from this instance.
-            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.Pflege.ToString();
+            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.KV_Pflege.ToString();
             
         }
 
@@ -129,11 +92,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
 
             // The module name of the passed TAA is overwritten, so a TAA opened by another module
             // is now tagged as Pflege.
-            _taa.Modulname = Modul.Pflege.ToString();
+            _taa.Modulname = Modul.KV_Pflege.ToString();
 
             // Erfassungsversion des Moduls Pflege setzen
-            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.Pflege); 
-            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.Pflege.ToString();
+            this.Erfassungsversion = BT_Version.GetModulVersion(Modul.KV_Pflege); 
+            SYRIVO.Net.Global.Logging.Log4BT.Applikation = Modul.KV_Pflege.ToString();
             SetzeInfoVersionKundenrechner(false);
         }
 
@@ -182,7 +145,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege
             produktNeu.Versicherungsart = BT_ST_KVVersicherungart.Privatkrankenversicherung;
 
             produktNeu.Sparte = BT_ST_Sparte.PflegeRentenversicherung;
-            produktNeu.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich;
+            produktNeu.GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1;
             produktNeu.Versicherungsunternehmen = new BT_Versicherungsunternehmen
             {
                 Konzerngesellschaft = BT_ST_Konzerngesellschaft.Talnonia

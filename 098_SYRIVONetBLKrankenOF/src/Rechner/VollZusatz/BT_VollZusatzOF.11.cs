@@ -9,9 +9,8 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Steuerung;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Essen;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 {
@@ -20,7 +19,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
    /// <summary>
    /// Der Berechner für den Antrag Kranken Vollzusatz
    /// </summary>
-   public class BT_VollZusatzOF : BT_KrankenOF
+   public partial class BT_VollZusatzOF : BT_KrankenOF
    {
       #region Dynamische Erfassungsfelder
 
@@ -274,7 +273,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                      new List<BT_AuswahlEintrag<string>>
                         {
                            new BT_AuswahlEintrag<string>(
-                              BT_ST_KVVersicherungart.Krankheitskostenvollversicherung.ToString(),
+                              BT_ST_KVVersicherungart.Vollversicherung.ToString(),
                               "Private Krankheitskostenvollversicherung" ),
                            new BT_AuswahlEintrag<string>(
                               BT_ST_KVVersicherungart.ZALRORIX_Zusatzversicherung.ToString(),

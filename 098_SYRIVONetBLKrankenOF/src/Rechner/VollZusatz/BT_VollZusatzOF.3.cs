@@ -1,13 +1,9 @@
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz {
     using SYRIVO.Net.BL.BasisOF;
     using SYRIVO.Net.BL.Kranken;
-    using SYRIVO.Net.BL.Kranken.Rechner;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Partner;
-    using SYRIVO.Net.DM.Bipro.Sparte;
-    using SYRIVO.Net.DM.Global.Datentypen;
-    using SYRIVO.Net.DM.Schnittstelle.Model.Entities.Daten;
     using SYRIVO.Net.Global;
     using SYRIVO.Net.Global.Meldung;
     using System.Collections.Generic;
@@ -39,7 +35,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz {
                                 // Only the product's first insured person is looked up here, so
                                 // the child text appears only when that person is in PartnerListe
                                 // with a child, foster-child or stepchild relationship.
-                                var kind = PartnerListe.FirstOrDefault(_pers => {
+                                var kind = PartnerListe.OfType<BT_Person>().FirstOrDefault(_pers => {
                                     var vp = produkt.VersichertePerson.FirstOrDefault();
                                     return vp != null && _pers.PartnerID == vp.PartnerID;
                                 });

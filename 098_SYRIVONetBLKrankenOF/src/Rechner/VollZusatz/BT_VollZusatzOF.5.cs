@@ -3,7 +3,6 @@ using System.Linq;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
@@ -259,7 +258,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
         public override List<BT_ErfassungsfeldInfo> GetEinstellungenErfassungsfelder()
         {
-            var startInfo = GetStartModulGruppe();
+            var startInfo = BT_BasisOF.GetStartModulGruppe();
             var retlist = new List<BT_ErfassungsfeldInfo>();
             var vkGruppe = new List<BT_ErfassungsfeldInfo>();
             var kvGruppeProgrammeinstellungen = new KvGruppeProgSettings(this);

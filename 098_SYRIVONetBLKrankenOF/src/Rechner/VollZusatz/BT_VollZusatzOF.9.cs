@@ -14,7 +14,6 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.EFI;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -41,7 +40,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             }
 			
 			// identifikation angebot/antrag
-			Daten.Modulname = Version.Modul.KrankenOF.ToString();
+			Daten.Modulname = SYRIVO.Net.Global.Version.Modul.KrankenOF.ToString();
 			
             BT_ErfassungsfeldInfo startModul = BT_BasisOF.GetStartModulGruppe();
             var efis = new List<BT_ErfassungsfeldInfo>();
@@ -331,7 +330,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 {
                     pruefenKnopf = true;
                     (personenInfos.FirstOrDefault().KindInfos.FirstOrDefault(_efi => _efi.Schluessel == "KundeVersichern") as BT_ErfassungsfeldInfo<bool?>)
-                        .AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.INFORMATION, BT_ST_Meldung.PARTNER_NICHT_GEFUNDEN, Resources.FehlerVPEingeben));
+                        .AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, BT_ST_Meldung.PARTNER_NICHT_GEFUNDEN, Resources.FehlerVPEingeben));
                 }
                 catch (Exception)
                 {

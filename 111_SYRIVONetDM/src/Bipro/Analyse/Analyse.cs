@@ -181,6 +181,8 @@ namespace SYRIVO.Net.DM.Bipro.Analyse
         Wichtig,
         [EnumMember(Value = "Unwichtig")]
         Unwichtig,
+        Muss = 2,
+        SollEher,
     }
 
 

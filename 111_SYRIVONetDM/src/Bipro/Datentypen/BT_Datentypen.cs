@@ -676,6 +676,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Fremdrente,
         [System.Runtime.Serialization.EnumMember(Value="BetrieblicheGruppenUnfallversicherung")]
         BetrieblicheGruppenUnfallversicherung,
+        CareKranken_42 = 87,
+        KVV_42,
+        KV_BrillenversicherungOF,
+        Kranken,
+        Kranken_020,
+        PflegeRentenversicherung,
+        _42,
     }
     
     /// <summary>

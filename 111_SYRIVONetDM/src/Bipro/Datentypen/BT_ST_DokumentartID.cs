@@ -201,5 +201,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		// Appended for the bAV front end (093).
 		[System.Runtime.Serialization.EnumMember(Value = "Leer_1_Dokumentenartleer")]
 		Leer_1_Dokumentenartleer,
+		AdditionalTermsAndConditions = 74,
+		DokumentErstberatung,
+		Kopie,
+		Scan,
+		ausfullbanterForm,
+		seite_01_Antrag,
+		seite_05_Sonstige,
+		seite_23_Druckausgabe_ohne_Anrede,
 	}
 }

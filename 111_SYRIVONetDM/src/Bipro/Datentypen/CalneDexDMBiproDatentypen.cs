@@ -205,6 +205,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         /// </summary>
         [System.Runtime.Serialization.EnumMember(Value="STRING")]
         STRING,
+        unkomprimiert = 3,
     }
     
     /// <summary>
@@ -824,6 +825,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         XK,
         [System.Runtime.Serialization.EnumMember(Value = "DeutschlandBRD")]
         DeutschlandBRD,
+        Deutschland = 202,
     }
     
     /// <summary>
@@ -880,6 +882,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMember(Value = "_2_Ausscheiden")]
         _2_Ausscheiden,
+        Tod_00 = 10,
     }
     
     /// <summary>

@@ -619,6 +619,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Bankeinzug,
         [System.Runtime.Serialization.EnumMember(Value="Standard")]
         Standard,
+        Konto_00 = 17,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix
@@ -679,6 +680,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         US_PDF,
         [System.Runtime.Serialization.EnumMember(Value = "Elektronisch")]
         Elektronisch,
+        _0 = 16,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -733,6 +733,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Nettopraemie,
         [System.Runtime.Serialization.EnumMember(Value = "beitragsorientierteZusage")]
         beitragsorientierteZusage,
+        AG_Beitrag100 = 41,
+        AN_Beitrag100,
+        BeteiligtFinanziert,
+        NichtFestgelegt,
+        Ratenzahlend,
+        Versicherungsfinanzierung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

@@ -101,5 +101,11 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
 		// Appended for the bAV front end (093).
 		[System.Runtime.Serialization.EnumMemberAttribute(Value = "Eigen")]
 		Eigen,
+		Antrag = 36,
+		Draufsicht,
+		Parametrisierung,
+		Vermittler,
+		entsteht,
+		liegtBei,
 	}
 }

@@ -31,5 +31,6 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         // Appended for the bAV front end (093).
         [EnumMember(Value = "Vermittler")]
         Vermittler,
+        Selbstvermittlung = 7,
     }
 }

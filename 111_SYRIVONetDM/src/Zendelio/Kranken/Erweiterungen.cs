@@ -23,7 +23,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "Familienversicherung")]
         Familienversicherung,
         [EnumMember(Value = "MitversicherungInFamilienversicherung")]
-        MitversicherungInFamilienversicherung
+        MitversicherungInFamilienversicherung,
+        AKF_1 = 3,
+        AKFuEK_2,
+        AK_0,
     }
 
     [Serializable]
@@ -105,6 +108,22 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         PrivatePlanung,
         [System.Runtime.Serialization.EnumMember(Value = "ZALRORIXErgaenzung")]
         ZALRORIXErgaenzung,
+        AbzlA_30 = 20,
+        Auslandsreise,
+        Beihilfeberechtigt,
+        DauernderGetrennt,
+        ERGAENZUNGSVERSICHERUNGPFLEGEPFL_05,
+        Einzelversicherung,
+        Gruppenversicherung,
+        Krankenversicherung,
+        PKV,
+        Privatkrankenversicherung,
+        PrivatmedVoll,
+        Unbestimmt_5,
+        Versicherte_01,
+        Voll_mit_deckungskarte,
+        ZALRORIX_Zusatzversicherung,
+        stamm,
     }
 
     /// <summary>
@@ -134,7 +153,9 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         [EnumMember(Value = "BeitragsfreiePPV")]
         BeitragsfreiePPV,
         [EnumMember(Value = "OptionVollversicherung")]
-        OptionVollversicherung
+        OptionVollversicherung,
+        Einzelperson = 9,
+        OhneLeistungsmerkmale_06,
     }
 
     [Serializable]
@@ -220,6 +241,19 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Zahn,
         [System.Runtime.Serialization.EnumMember(Value = "Zahnzusatzversicherung")]
         Zahnzusatzversicherung,
+        BedarfAusland = 39,
+        BedarfBhbAAWEigenanteil,
+        BedarfKrankenhaustagegeld,
+        BedarfOptionsrecht,
+        BedarfPKV,
+        BedarfPflege,
+        BedarfStationaer,
+        BedarfUnfall,
+        BedarfVorsorge,
+        BedarfZahnersatz,
+        Kindertarif_aktiv,
+        Kostenerstattungstarif,
+        NurFamilie_13,
     }
 
     /// <summary>
@@ -246,6 +280,10 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         GruppeI,
         [System.Runtime.Serialization.EnumMember(Value="SummaryTarif")]
         SummaryTarif,
+        GoP = 7,
+        Verguetungsanspruch,
+        VermittlerprovisionberuecksichtigungNetto,
+        unbekannt_00,
     }
 
     /// <summary>

@@ -148,5 +148,6 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Landwirt,
         [System.Runtime.Serialization.EnumMember(Value="SonstigVorruheständler_7")]
         SonstigVorruheständler_7,
+        Verbeamtet_3 = 60,
     }
 }

@@ -61,5 +61,19 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         Kapital,
         [System.Runtime.Serialization.EnumMember(Value = "LaufendeBeitraege")]
         LaufendeBeitraege,
+        AktuelleRisiko = 23,
+        AnBedarfBasiert,
+        Beihilfe,
+        Beratungssimulation,
+        Durchschnittsbasis,
+        Familie,
+        Familientarif_2,
+        KeinTarifierung,
+        PFL_01,
+        Polizist_2,
+        SELEKTIV,
+        Schweregrad,
+        VorgabePflegeKompakt,
+        keinTarif_3,
     }
 }

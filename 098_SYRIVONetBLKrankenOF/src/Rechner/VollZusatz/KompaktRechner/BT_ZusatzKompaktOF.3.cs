@@ -11,9 +11,9 @@ using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Global.Konstanten;
 using SYRIVO.Net.BL.Kranken;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 {
@@ -73,7 +73,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                 // Vorsorge
                 case "VORSCheckBox":
-                    tarifart = KV_TARIFE.VORSORGE;
+                    tarifart = KV_TARIFE.Vorsorge;
                     break;
 
                 // Privates Pflegegeld Plus
@@ -104,7 +104,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.TAGESGELDKH);
 
                         // Technische Daten soll muss
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), wert_bool.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), wert_bool.ToString());
                     }
 
                     // nicht gesetzt
@@ -115,7 +115,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.TAGESGELDKH);
 
                         // Technische Daten soll muss
-                        TechnischeDaten.LoescheEintrag(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID));
+                        TechnischeDaten.LoescheEintrag(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID));
                     }
                     // The desired-tariff flag in technical data follows the checkbox: stored as
                     // "True" when set, removed when cleared.
@@ -129,7 +129,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.TAGESGELDKH.ToString(), vp.PartnerID), false.ToString());
 
                     // Tarif gesetzt
                     if (wert_int != null)
@@ -181,7 +181,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTS);
 
                         // Technische Daten muss
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), wert_bool.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), wert_bool.ToString());
                     }
 
                     // nicht gesetzt
@@ -192,7 +192,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                             SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTS);
 
                         // Technische Daten muss
-                        TechnischeDaten.LoescheEintrag(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID));
+                        TechnischeDaten.LoescheEintrag(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID));
                     }
                     // The tariff is only added or removed when its state differs from the
                     // checkbox, so repeated events do not toggle it back.
@@ -205,7 +205,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTS.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
@@ -215,15 +215,15 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     if (wert_bool == true)
                     {
                         // Tarif einsetzen falls etwas fehlt
-                        if (!_produkt.HatTarif(KV_TARIFE.PTF_1))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1);
+                        if (!_produkt.HatTarif(KV_TARIFE.PTF1))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1);
 
                         // All three PTF parts are added together, each only if it is missing.
-                        if (!_produkt.HatTarif(KV_TARIFE.PTF_2))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2);
+                        if (!_produkt.HatTarif(KV_TARIFE.PTF2))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2);
 
-                        if (!_produkt.HatTarif(KV_TARIFE.PTF_3))
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3);
+                        if (!_produkt.HatTarif(KV_TARIFE.PTF3))
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3);
 
                         // Technische Daten muss
                         TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht("PTF", vp.PartnerID), wert_bool.ToString());
@@ -243,33 +243,33 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                 // PTF Wert 1
                 case "PflegeTagegeldPTFWert1":
                     // Tagesatz
-                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1, wert_int);
+                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1, wert_int);
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF_1.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF1.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
                 // PTF Wert 2
                 case "PflegeTagegeldPTFWert2":
                     // Tagesatz
-                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2, wert_int);
+                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2, wert_int);
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF_2.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF2.ToString(), vp.PartnerID), false.ToString());
 
                     break;
 
                 // PTF Wert 3
                 case "PflegeTagegeldPTFWert3":
                     // Tagesatz
-                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3, wert_int);
+                    SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3, wert_int);
 
                     // Technische Daten soll muss
                     if (wert_int == null || wert_int == 0)
-                        TechnischeDaten.SetzeWertZuSchluessel(this.GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF_3.ToString(), vp.PartnerID), false.ToString());
+                        TechnischeDaten.SetzeWertZuSchluessel(GetTechnischeDatenSchluesselTarifGewuenscht(KV_TARIFE.PTF3.ToString(), vp.PartnerID), false.ToString());
                     break;
 
                 case "PflegeGesamtbeitragPTF":
@@ -279,7 +279,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                     decimal? wunschbeitrag_belegt = wunschbeitrag;
                     // Falls nicht vorhanden, Beitrag anlegen
                     if (!_produkt.Beitrag.Any((BT_Beitrag _beitrag) => _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag))
-                        _produkt.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragErweitert.Wunschbeitrag, Waehrung = BT_ST_Waehrungsschluessel.EUR, Zahlungsweise = BT_ST_Zahlungsweise.jaehrlich, Betrag = 0 });
+                        _produkt.Beitrag.Add(new BT_Beitrag() { ArtID = BT_EnumBeitragErweitert.Wunschbeitrag, Waehrung = BT_ST_Waehrungsschluessel.EUR, Zahlungsweise = BT_ST_Zahlungsweise.Jaehrlich_1, Betrag = 0 });
 
                     // Beitrag holen und wunschbeitrag_belegt holen oder Betrag wird auf 0 gesetzt
                     BT_Beitrag beitrag = _produkt.Beitrag.FirstOrDefault((BT_Beitrag _beitrag) => _beitrag.ArtID == BT_EnumBeitragErweitert.Wunschbeitrag);
@@ -310,11 +310,11 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                         if (_produkt.VersicherungssummeOderLeistung[0].Wert < alterMinGesetzt || _produkt.VersicherungssummeOderLeistung[0].Wert > alterMaxGesetzt)
                         {
                             // Tagessätze neu bestimmen
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_1));
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1));
 
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_2));
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF2));
 
-                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_3));
+                            SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF3));
 
                         }
                     }
@@ -336,26 +336,26 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
                         // Tarifparamter einsetzen
                         vsl.Wert = wert.WertZahl();
                         // The unit is years, which matches treating this value as an age.
-                        vsl.Werteinheit = BT_ST_Werteinheit.Jahr;
+                        vsl.Werteinheit = BT_ST_Werteinheit.Jahre_62;
                         _produkt.VersicherungssummeOderLeistung = new BT_List<BT_VersicherungssummeOderLeistung>();
                         _produkt.VersicherungssummeOderLeistung.Add(vsl);
 
                         // Tagessätze neu bestimmen                       
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_1));
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF1));
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_2));
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF2));
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF_3));
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3, _produkt.BerechneTagessatzPTF(KV_TARIFE.PTF3));
                     }
                     // Beiträge etc löschen
                     else
                     {
                         // Sonst Tagessätze löschen
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_1);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF1);
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_2);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF2);
 
-                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF_3);
+                        SetzeOderLoescheTarifUndTagegeld(_produkt, KV_TARIFE.PTF3);
                     }
                     break;
 
