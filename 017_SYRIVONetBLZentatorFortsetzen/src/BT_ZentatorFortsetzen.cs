@@ -14,6 +14,7 @@ using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.Global.Meldung;
 using System.Runtime.CompilerServices;
 using SYRIVO.Net.BL.Basis;
+using BT_Produkt = SYRIVO.Net.DM.Bipro.Leben.BT_Produkt;
 
 [assembly: InternalsVisibleTo("SYRIVO.Net.BL.Test.ZentatorFortsetzen")]
 
@@ -250,7 +251,7 @@ namespace SYRIVO.Net.BL.ZentatorFortsetzen
             {
                 List<BT_AusgabeObjekt> ausgabeObjekte = new List<BT_AusgabeObjekt>();
                 ausgabeObjekte.Add(BT_BildschirmausgabeFabrik.TextLinksRechts("Fehler beim Laden", fehlermeldung, false, false));
-                var efiMitFehler = new List<BT_ErfassungsfeldInfo> { BT_BasisOF.Meldung2Efi(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, null, fehlermeldung)) };
+                var efiMitFehler = new List<BT_ErfassungsfeldInfo> { BT_BasisOF.Meldung2Efi(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, fehlermeldung)) };
                 return new Tuple<IEnumerable<BT_AusgabeObjekt>, IEnumerable<BT_ErfassungsfeldInfo>>(ausgabeObjekte, efiMitFehler);
             }
 
@@ -328,7 +329,7 @@ namespace SYRIVO.Net.BL.ZentatorFortsetzen
                             new BT_AuswahlEintrag<string>("Filter", "CalneDex-/PDF-Dateien (*.calnedex;*.pdf)|*.calnedex;*.pdf"),
                             new BT_AuswahlEintrag<string>("RechneMich", "RechneMich")
                         },
-                        Typ = BT_Typ.File,
+                        Typ = BT_Typ.ButtonDateiLaden,
                         Wert = false
                     };
                 }

@@ -504,6 +504,22 @@ namespace SYRIVO.Net.BL.Basis
         }
 
         /// <summary>
+        /// Entpackt gzip-gepackte Daten und liefert ihren Inhalt als Text in der Standardkodierung
+        /// des Systems. Keine Daten ergeben null.
+        /// </summary>
+        public static string EntpackenGzip(byte[] _daten)
+        {
+            if (_daten == null || _daten.Length == 0)
+                return null;
+            using (var gzipStrom = new System.IO.Compression.GZipStream(new MemoryStream(_daten), System.IO.Compression.CompressionMode.Decompress))
+            using (var inhalt = new MemoryStream())
+            {
+                gzipStrom.CopyTo(inhalt);
+                return Encoding.Default.GetString(inhalt.ToArray());
+            }
+        }
+
+        /// <summary>
         /// Wandelt einen Wert (Zahl oder Text) in eine ganze Zahl; null, leerer oder nicht
         /// lesbarer Text ergeben null.
         /// </summary>

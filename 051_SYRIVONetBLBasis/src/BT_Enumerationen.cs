@@ -194,6 +194,8 @@ namespace SYRIVO.Net.BL.Basis
             NichtsZuTun,
             Keiner,
             Beratung,
+            // Appended for ZentatorFortsetzen (017).
+            UnterschriftenDialog,
         }
 
         public enum BT_Zusatzinfo
