@@ -19,13 +19,13 @@ namespace SYRIVO.Net.Service.Leben
         /// Loads the business object, applies entered values and delete requests, reads the
         /// requested tab's field info, and writes the state back into cp.
         /// </summary>
-        public static Tuple<Object, BT_ErfassungsfeldInfo> DoRoundTrip(
+        public static Tuple<dynamic, BT_ErfassungsfeldInfo> DoRoundTrip(
             CallPara cp,
             List<BT_ErfassungsfeldInfo> dt,
-            String TabSchluessel,
-            Boolean withCheck,
-            DoSetData doSetData,
-            getBL eBL) 
+            String TabSchluessel = null,
+            Boolean withCheck = false,
+            DoSetData doSetData = null,
+            getBL eBL = null) 
         {
             dynamic BL = CallPara2BL(cp, eBL);
             BT_ErfassungsfeldInfo eInfo = null;
@@ -88,7 +88,7 @@ namespace SYRIVO.Net.Service.Leben
             if (!typeof(T).Name.Contains("BT_BestandsaktionenLebenOF"))
                 modifyAllgIdiot(cp, eInfo, true);
             BL2CallPara(BL, cp);
-            return new Tuple<Object, BT_ErfassungsfeldInfo>(BL, eInfo);
+            return new Tuple<dynamic, BT_ErfassungsfeldInfo>(BL, eInfo);
         } // end DoRoundTrip
 
         /// <summary>

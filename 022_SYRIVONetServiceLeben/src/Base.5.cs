@@ -72,7 +72,7 @@ namespace SYRIVO.Net.Service.Leben
 
         #region doCalc
 
-        public static List<R> doCalc<R>(CallPara cp, List<BT_ErfassungsfeldInfo> dt, string TabSchluessel, string CorrsTabSchluessel, doCalcAddXTraData<R> xtra, getBL eBL)
+        public static List<R> doCalc<R>(CallPara cp, List<BT_ErfassungsfeldInfo> dt, string TabSchluessel, string CorrsTabSchluessel, doCalcAddXTraData<R> xtra, getBL eBL = null)
         {
             // R must be calcReturn or derive from it, because inner_doCalc casts the created
             // result to calcReturn and fills its members.

@@ -19,7 +19,7 @@ namespace SYRIVO.Net.Service.Leben
         /// applies captured fields, builds one checked output per workflow tab and saves the store.
         /// Returns the serialized object and the outputs keyed by tab key.
         /// </summary>
-        public static Tuple<string, Dictionary<string, List<calcReturn>>> ProcessBiproOffer(CallPara cp, List<BT_ErfassungsfeldInfo> dt, byte[] Bipro, Base<T>.chain ch, Base<T>.getBL eBL)
+        public static Tuple<string, Dictionary<string, List<calcReturn>>> ProcessBiproOffer(CallPara cp, List<BT_ErfassungsfeldInfo> dt, byte[] Bipro, Base<T>.chain ch, Base<T>.getBL eBL = null)
         {
             Store storeObject = storeHouse.GetStore(cp);
             dynamic objectILead = null;

@@ -151,7 +151,7 @@ namespace SYRIVO.Net.Service.Leben
         }
         #endregion
         #region C2Daten
-        public static byte[] save(CallPara cp, List<BT_ErfassungsfeldInfo> dt, getBL eBL)
+        public static byte[] save(CallPara cp, List<BT_ErfassungsfeldInfo> dt, getBL eBL = null)
         {
             var store = storeHouse.GetStore(cp);
 

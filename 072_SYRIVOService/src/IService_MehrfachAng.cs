@@ -10,7 +10,7 @@ namespace SYRIVO.Service
 {
     [ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_MA))]
-    public interface IService_MehrfachAng : IS<BT_MehrfachangebotsprogrammOF,calcErfassungsfeldInfos_Return_MA>
+    public interface IService_MehrfachAng : ICalculationService<BT_MehrfachangebotsprogrammOF,calcErfassungsfeldInfos_Return_MA>
     {
         [OperationContract]
         Response<Dictionary<string, List<calcReturn>>> load(CallPara cp, List<BT_ErfassungsfeldInfo> dt, Byte[] Bipro, object[] addData);

@@ -25,13 +25,13 @@ namespace SYRIVO.Service
             {
                 // The factory supplies the default tab mapping, key "ctrl_AA_00" to "Allgemein";
                 // only the second tuple item, the calc results per key, is returned.
-                ret.data = Base<BT_MehrfachangebotsprogrammOF>.load(cp, dt, Bipro, () => new Dictionary<string, string>() { ["ctrl_AA_00"] = "Allgemein" }).Item2;
+                ret.data = Base<BT_MehrfachangebotsprogrammOF>.ProcessBiproOffer(cp, dt, Bipro, () => new Dictionary<string, string>() { ["ctrl_AA_00"] = "Allgemein" }).Item2;
             }
             catch (Exception e)
             {
                 // Exceptions are passed to Handle_Exception with the Response, so the caller gets
                 // the error in ret rather than a fault.
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.Logic, "load:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.BL, "load:");
             }
             return ret;
         }
@@ -44,7 +44,7 @@ namespace SYRIVO.Service
             }
             catch (Exception e)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.Logic, "save:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.BL, "save:");
             }
             return ret;
         }
@@ -58,7 +58,7 @@ namespace SYRIVO.Service
                 // A "Check" element in addData selects the health check, anything else the product
                 // calculation. addData must not be null here, or Contains throws inside the try
                 // and is reported as an error.
-                ret.data = Base<BT_MehrfachangebotsprogrammOF>.doCalc<calcErfassungsfeldInfos_Return_MA>(cp, dt, produktMethod: addData.Contains("Check") ? "Gesundheit" :  "Produkt", method_doCalcAddXTraData: n).Select(x => (calcReturn)x).ToList();       
+                ret.data = Base<BT_MehrfachangebotsprogrammOF>.doCalc<calcErfassungsfeldInfos_Return_MA>(cp, dt, null, addData.Contains("Check") ? "Gesundheit" :  "Produkt", n).Select(x => (calcReturn)x).ToList();       
             }
             catch (Exception e)
             {
@@ -75,7 +75,7 @@ namespace SYRIVO.Service
                 }
                 catch (Exception e)
                 {
-                    allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.logical, "RechteSeite_Ergebnis");
+                    allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.BL, "RechteSeite_Ergebnis");
                 }
             }
         }
@@ -92,7 +92,7 @@ namespace SYRIVO.Service
             }
             catch (Exception e)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.logical, "gespruefOhne");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.BL, "gespruefOhne");
             }
             return ret;
         }
@@ -110,7 +110,7 @@ namespace SYRIVO.Service
             }
             catch(Exception e)
             {
-                 allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.logical, "Angebot erstellen");
+                 allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.BL, "Angebot erstellen");
             }
             return ret;
         }

@@ -50,7 +50,10 @@ namespace SYRIVO.Service
         serializer,
         BLexception,
         BL_Error,
-        BL
+        BL,
+        Interl,
+        BT_Client,
+        Allgemein
     } 
 
     /// <summary>
