@@ -21,7 +21,7 @@ namespace SYRIVO.Service
             try
             {
                 // Only Item2 of the base load result is returned to the caller.
-                ret.data = SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.BavOF.Rechner.BT_DirektversicherungRechner>.load(cp, dt, Bipro, () =>
+                ret.data = SYRIVO.Net.Service.Leben.Base<SYRIVO.Net.BL.BavOF.Rechner.BT_DirektversicherungRechner>.ProcessBiproOffer(cp, dt, Bipro, () =>
                           {
                               var ad = new Dictionary<string, string>();
                               // With no usable addData, the "ctrl_DD_00" entry falls back to
@@ -33,7 +33,7 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Tariffservice, "load:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.TarifationsService, "load:");
             }
             return ret;
         }
@@ -47,7 +47,7 @@ namespace SYRIVO.Service
             }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Tariffservice, "save:");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.TarifationsService, "save:");
             }
             return ret;
         }
@@ -81,7 +81,7 @@ namespace SYRIVO.Service
                     }
                     catch (Exception ex)  
                         {
-                        allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Tariffservice, "RechteSeite_Ergebnis"); 
+                        allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.TarifationsService, "RechteSeite_Ergebnis"); 
                     }
 
                 }).Select<calcErfassungsfeldInfos_Return_bAV, calcReturn>(x => x).ToList();
@@ -89,7 +89,7 @@ namespace SYRIVO.Service
               }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Calculation, "calc"); 
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.calculation, "calc"); 
             }
             return ret;
         }
@@ -114,7 +114,7 @@ namespace SYRIVO.Service
               }
             catch (Exception ex)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.Tariffservice, "gespruefOhne"); 
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, ex, ErrorSources.TarifationsService, "gespruefOhne"); 
             }
             return ret;
         }
@@ -130,7 +130,7 @@ namespace SYRIVO.Service
 
     //------------------------------------- Interface -------------------------------------
 [ServiceContract]
-[ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_bAV))] public interface IService_bAVDirekt:IS<SYRIVO.Net.BL.BavOF.Rechner.BT_DirektversicherungRechner,calcErfassungsfeldInfos_Return_bAV>
+[ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_bAV))] public interface IService_bAVDirekt:ICalculationService<SYRIVO.Net.BL.BavOF.Rechner.BT_DirektversicherungRechner,calcErfassungsfeldInfos_Return_bAV>
 {
   [OperationContract]
   Response<Dictionary<String,List<calcReturn>>> load(CallPara cp,List<BT_ErfassungsfeldInfo> dt,Byte[] Bipro,Object[] addData);
