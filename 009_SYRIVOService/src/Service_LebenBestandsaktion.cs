@@ -19,7 +19,6 @@ using SYRIVO.Net.DM.Zendelio.Leben;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Service.Leben;
-using DStuffI_S;
 
 namespace SYRIVO.Service
 {
@@ -80,7 +79,7 @@ namespace SYRIVO.Service
             Response<Dictionary<string, List<calcReturn>>> r = new Response<Dictionary<string, List<calcReturn>>>(cp);
             try
             {
-                r.data = Base<BT_BestandsaktionenLebenOF>.load(cp, dt, Bipro, new Base<BT_BestandsaktionenLebenOF>.chain(() => new Dictionary<string, string> { { "ctrl_AA_00", "Auswahl" } }), null).Item2;
+                r.data = Base<BT_BestandsaktionenLebenOF>.ProcessBiproOffer(cp, dt, Bipro, new Base<BT_BestandsaktionenLebenOF>.chain(() => new Dictionary<string, string> { { "ctrl_AA_00", "Auswahl" } }), null).Item2;
             }
             catch (Exception e)
             {
@@ -119,12 +118,12 @@ namespace SYRIVO.Service
                         try
                         {
                         }
-                        catch (Exception e) { allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.Berechnung, "RechteSeite_Ergebnis"); }
+                        catch (Exception e) { allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.calculation, "RechteSeite_Ergebnis"); }
                     }, null).Select(x => (calcReturn)x).ToList();
             }
             catch (Exception e)
             {
-                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.BT_Service, "calc");
+                allg_helper.Handle_Exception(cp, Guid.Empty, ret, e, ErrorSources.Service, "calc");
             }
             return ret;
         }
@@ -255,7 +254,7 @@ namespace SYRIVO.Service
                     items.Add(new BT_BestandsaktionLebenCSVItem { Schluessel = header[i], Wert = data[i] });
                 }
                 items.Add(new BT_BestandsaktionLebenCSVItem { Schluessel = "FachlicheNummerAusAktionStart", Wert = Akt[0] });
-                bool success = reader.TryParseCSVDaten(items, ref loadedAntrag, ref reason, map.Antrag);
+                bool success = reader.TryParseCSVDaten(items, out loadedAntrag, out reason, map.Antrag);
 
                 BT_BestandsaktionMelleNorteiTransferObjekt vibe = new BT_BestandsaktionMelleNorteiTransferObjekt();
                 BT_BestandsaktionMelleNorteiTransferObjekt kecks = new BT_BestandsaktionMelleNorteiTransferObjekt();
@@ -280,7 +279,7 @@ namespace SYRIVO.Service
                     decimal beitragVwkIndiziert = 0, beitragMonatlichVwkIndiziert = 0, beitragVwkDynamisch = 0;
                     if (wrteVm)
                     {
-                        success = mapOF.TryErzeugeAktionsdokumente(loadedAntrag, map.Antrag, ref vibe, ref kecks, ref beitragMonatlichVwkIndiziert, ref beitragVwkDynamisch, ref beitragVwkIndiziert, ref reason, ID);
+                        success = mapOF.TryErzeugeAktionsdokumente(loadedAntrag, map.Antrag, out vibe, out kecks, out beitragMonatlichVwkIndiziert, out beitragVwkDynamisch, out beitragVwkIndiziert, out reason, ID);
                     }
                     if (!success)
                     {
@@ -304,7 +303,7 @@ namespace SYRIVO.Service
 
                     if (!wrteVm)
                     {
-                        success = mapOF.TryBerechneAktion(loadedAntrag, Akt[2], ref beitragMonatlichVwkIndiziert, ref beitragVwkDynamisch, ref beitragVwkIndiziert, ref reason);
+                        success = mapOF.TryBerechneAktion(loadedAntrag, Akt[2], out beitragMonatlichVwkIndiziert, out beitragVwkDynamisch, out beitragVwkIndiziert, out reason);
                     }
 
                     if (!string.IsNullOrWhiteSpace(reason))
@@ -482,7 +481,7 @@ namespace SYRIVO.Service
                     items.Add(new BT_BestandsaktionLebenCSVItem { Schluessel = header[i], Wert = data[i] });
                 }
                 items.Add(new BT_BestandsaktionLebenCSVItem { Schluessel = "FachlicheNummerAusAktionStart", Wert = Akt[0] });
-                bool success = reader.TryParseCSVDaten(items, ref loadedAntrag, ref reason, null);
+                bool success = reader.TryParseCSVDaten(items, out loadedAntrag, out reason, null);
 
                 if (success)
                 {
@@ -503,7 +502,7 @@ namespace SYRIVO.Service
                     SYRIVO.Logger.mergeNLDs2Idiots(vermittlerNLDs, cp);
 					BT_VermittlerBL.SetWertVermittler(basisOF, vermittlerNLDs.FirstOrDefault());
 
-					success = mapOF.TryBerechneAktion(loadedAntrag, Akt[2], ref beitragMonatlichVwkIndiziert, ref beitragVwkDynamisch, ref beitragVwkIndiziert, ref reason);
+					success = mapOF.TryBerechneAktion(loadedAntrag, Akt[2], out beitragMonatlichVwkIndiziert, out beitragVwkDynamisch, out beitragVwkIndiziert, out reason);
 					if (!string.IsNullOrWhiteSpace(reason))
 						r.data[3] = $"SRV: {reason}";
 					if (success)

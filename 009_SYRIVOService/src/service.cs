@@ -22,7 +22,7 @@ namespace SYRIVO.Service
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_BA))]
-    public interface IService_LebenBestandsaktion : SYRIVO.Net.Service.Leben.IS<BT_BestandsaktionenLebenOF, calcErfassungsfeldInfos_Return_BA>
+    public interface IService_LebenBestandsaktion : SYRIVO.Net.Service.Leben.ICalculationService<BT_BestandsaktionenLebenOF, calcErfassungsfeldInfos_Return_BA>
     {
         [OperationContract]
         Response<string> loeschen(CallPara cp, List<BT_ErfassungsfeldInfo> dt);
