@@ -216,6 +216,8 @@ namespace SYRIVO.Net.BL.Basis
             SeitenauswahlVersicherungsnehmer,
             Startseite,
             normal,
+            // Appended for ZentatorFortsetzen (017).
+            UnterschriftenDialog,
         }
 
         public enum BT_Zusatzinfo

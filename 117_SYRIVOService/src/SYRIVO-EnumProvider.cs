@@ -55,6 +55,9 @@ namespace SYRIVO.Service
         VorsorgeinfoBAV,
         Druck,
         Leben_Helper,
+        Interl,
+        BT_Client,
+        Allgemein,
     } 
 
     /// <summary>
