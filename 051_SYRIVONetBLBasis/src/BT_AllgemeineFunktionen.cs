@@ -28,6 +28,24 @@ namespace SYRIVO.Net.BL.Basis
         private static readonly char[] HochgestellteZiffern = { '\u2070', '\u00B9', '\u00B2', '\u00B3', '\u2074', '\u2075', '\u2076', '\u2077', '\u2078', '\u2079' };
 
         /// <summary>
+        /// Der Text als Bytes in der genannten Kodierung: ein Kodierungsname ("utf-8") oder der Name,
+        /// den Encoding.ToString() liefert ("System.Text.UTF8Encoding").
+        /// </summary>
+        public static byte[] StrToByteArray(string _str, string _encoding)
+        {
+            Encoding encoding;
+            try
+            {
+                encoding = Encoding.GetEncoding(_encoding);
+            }
+            catch (ArgumentException)
+            {
+                encoding = Encoding.GetEncodings().Select(_info => _info.GetEncoding()).FirstOrDefault(_enc => _enc.GetType().FullName == _encoding) ?? Encoding.UTF8;
+            }
+            return encoding.GetBytes(_str ?? String.Empty);
+        }
+
+        /// <summary>
         /// Die Daten als XML (BT_Serialisierer, UTF-8) in einem Stream ab Position 0, z. B. als Anhang
         /// eines Fehlerprotokolls.
         /// </summary>

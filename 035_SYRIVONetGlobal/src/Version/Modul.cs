@@ -213,5 +213,7 @@ namespace SYRIVO.Net.Global.Version
         // Appended for the bAV front end (093).
         BasisOF,
         bAVVersorgungsPlus,
+        // Appended for the health web service (127).
+        WS_KrankenSpezial,
     }
 }

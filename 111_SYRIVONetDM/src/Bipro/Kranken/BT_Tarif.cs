@@ -2514,6 +2514,10 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             BAK,
             BASt1E,
             BASt2E,
+            // Appended for the dental supplement of the health web service (127).
+            KV_ZE_P80_PROF,
+            KV_ZEP50,
+            KV_ZV,
         }
 
         #endregion //KV_TARIFE

@@ -32,6 +32,10 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         FATouch_5, 
         
         [EnumMember(Value = "6")]
-        Webservice_6 
+        Webservice_6, 
+
+        // Appended: the insurer itself (the health web service 127 sets it for requests without an origin).
+        [EnumMember(Value = "7")]
+        Versicherer
     }
 }

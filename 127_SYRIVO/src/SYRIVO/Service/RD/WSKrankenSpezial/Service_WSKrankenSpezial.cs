@@ -27,7 +27,6 @@ using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
-using SYRIVO.Net.DM.Quante.KrankenTarifierung;
 
 namespace SYRIVO.Service.RD.WSKrankenSpezial
 {
@@ -279,7 +278,7 @@ namespace SYRIVO.Service.RD.WSKrankenSpezial
                 prod.Elementarprodukt.RemoveAll(_ep => _ep is BT_Tarif);
                 var version = prod.GetVersichertePerson(bl.PartnerListe);
                 version.Geburtsdatum_DateTime = berechneZahnZusatzRequest.Geburtsdatum;
-                version.Geschlecht = BT_ST_Geschlecht.männlich;
+                version.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
 
                 // Insurance start is always the first day of the next month; in December the year
                 // rolls over, e.g. 15 Dec 2030 gives 1 Jan 2031 rather than an invalid month 13.
@@ -289,7 +288,7 @@ namespace SYRIVO.Service.RD.WSKrankenSpezial
                         DateTime.Now.Month == 12 ? 1 : DateTime.Now.Month + 1, 1);
                 bl.SetVersicherungsbeginnAlleKrankenProdukte(vsb);
 
-                prod.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.vierteljährlich);
+                prod.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                         
                 bl.SetVertragsstatusAllerTarife("Einzel_0");
 
@@ -343,7 +342,7 @@ namespace SYRIVO.Service.RD.WSKrankenSpezial
                 var tarif = prod.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.KV_ZE_P80_PROF.ToString());
                 if (tarif != null)
                 {
-                    var beitrag = tarif.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.vierteljährlich);
+                    var beitrag = tarif.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                     if (beitrag != null && beitrag.Betrag.HasValue)
                         answer.BeitragZEP80 = beitrag.Betrag;
                     else
@@ -353,7 +352,7 @@ namespace SYRIVO.Service.RD.WSKrankenSpezial
                 var tarif2 = prod.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.KV_ZV.ToString());
                 if (tarif2 != null)
                 {
-                    var beitrag = tarif2.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.vierteljährlich);
+                    var beitrag = tarif2.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                     if (beitrag != null && beitrag.Betrag.HasValue)
                         answer.BeitragZV = beitrag.Betrag;
                     else
@@ -363,13 +362,13 @@ namespace SYRIVO.Service.RD.WSKrankenSpezial
                 var tarif3 = prod.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(_tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.KV_ZEP50.ToString());
                 if (tarif3 != null)
                 {
-                    var beitrag = tarif3.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.vierteljährlich);
+                    var beitrag = tarif3.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                     if (beitrag != null && beitrag.Betrag.HasValue)
                         answer.BeitragZR = beitrag.Betrag;
                     else
                         answer.BeitragZR = null;
                 }
-                var beitragGesamt = prod.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.vierteljährlich);
+                var beitragGesamt = prod.Beitrag.FirstOrDefault(_beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Vierteljaehrlich_4);
                 if (beitragGesamt != null && beitragGesamt.Betrag.HasValue)
                     answer.Gesamtbeitrag = beitragGesamt.Betrag;
                 else
@@ -477,7 +476,7 @@ namespace SYRIVO.Service.RD.WSKrankenSpezial
             var meldung = BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), "Fehler in " + _methodenName + " auf Server " + System.Environment.MachineName +
                                                                            ": " + _ex.Message);
 
-            Log4BT.Fehler(BT_LogBereich.KommunikationIntern, _ex, meldung, _memStream);
+            Log4BT.Fehler(BT_LogBereich.KommunikationIntern, _ex, meldung.Text, _memStream);
         }
 
         private static void LoggeFehler(Exception _ex, string _data, string _methodenName)
