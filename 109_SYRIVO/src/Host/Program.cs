@@ -119,22 +119,22 @@ namespace Host
         static DateTime Start = DateTime.Now;
         static string urlP = "ukn";
         /// <summary>
-        /// Adds to the same list, so the ForEach below calls Start() again on the endpoints that
-        /// are already open, creating new ServiceHosts on urls already in use; the resulting open
-        /// errors are caught and logged in the BeginOpen callback.
+        /// Adds the Kranken endpoint to the same list, so the "all open" check counts it, and
+        /// starts only the new entry: the S and D endpoints are already listening on their urls.
         /// </summary>
         static void openBLEndpoints()
         {
-            start.AddRange(new EndpointData[] {
+            EndpointData[] neu = new EndpointData[] {
             new EndpointData()
                 { //DM des Krankenblattes
                 relURI = "/Kranken/Service_WSKrankenSpezial.svc",
                 srvClass = typeof( SYRIVO.Service.RD.WSKrankenSpezial.Service_WSKrankenSpezial ),
                 conInterv = typeof(SYRIVO.Service.RD.WSKrankenSpezial.IService_WSKrankenSpezial )
                 }
-            });
+            };
+            start.AddRange(neu);
             //open
-            start.ForEach(x => x.Start());
+            neu.ToList().ForEach(x => x.Start());
         }
         static bool stateAllOpen = false;
         /// <summary>

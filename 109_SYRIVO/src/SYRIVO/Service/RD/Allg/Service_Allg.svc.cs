@@ -1,6 +1,8 @@
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service.Allg;
 using System.Collections.Generic;
+using ILv = SYRIVO.Service.Allg.IOccupationService;
+using Lv = SYRIVO.Service.Allg.OccupationService;
 
 namespace SYRIVO.Service.RD.Allg
 {
