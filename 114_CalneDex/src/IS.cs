@@ -56,6 +56,7 @@ namespace CalneDex {
         [System.ServiceModel.Web.WebInvokeAttribute(Method = "POST", BodyStyle = System.ServiceModel.Web.WebMessageBodyStyle.Wrapped, RequestFormat = System.ServiceModel.Web.WebMessageFormat.Json, ResponseFormat = System.ServiceModel.Web.WebMessageFormat.Json)]
         string File2Base64(System.IO.Stream s);
 
+        [System.ServiceModel.OperationContractAttribute()]
         [System.ServiceModel.Web.WebGet(BodyStyle = System.ServiceModel.Web.WebMessageBodyStyle.Wrapped, RequestFormat = System.ServiceModel.Web.WebMessageFormat.Json, ResponseFormat = System.ServiceModel.Web.WebMessageFormat.Json)]
         bool isAlive();
     }

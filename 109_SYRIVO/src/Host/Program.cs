@@ -228,7 +228,10 @@ namespace Host
                 srvHost.Opened += srvHost_Opened;
                 srvHost.UnknownMessageReceived += srvHost_UnknownMessageReceived;
                 // Opens asynchronously, so Start() returns at once; the result is reported only
-                // through the Opened or Faulted events.
+                // through the Opened or Faulted events. Mono's WCF keeps its HTTP listeners in a
+                // table that is not thread-safe (two hosts opening at once can fail with "Collection
+                // was modified"), so a Start() waits until the open before it has ended.
+                openOneAtATime.Wait();
                 srvHost.BeginOpen(a => 
                 {
                     try
@@ -239,8 +242,13 @@ namespace Host
                     {
                         Console.WriteLine(urlP + "-" + ex.ToString());
                     }
+                    finally
+                    {
+                        openOneAtATime.Release();
+                    }
                 }, srvHost);
             }
+            static System.Threading.SemaphoreSlim openOneAtATime = new System.Threading.SemaphoreSlim(1, 1);
 
             private void srvHost_UnknownMessageReceived(object sender, UnknownMessageReceivedEventArgs e)
             {
