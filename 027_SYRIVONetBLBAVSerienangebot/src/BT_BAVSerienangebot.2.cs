@@ -10,27 +10,17 @@ using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.BL.BavSerienangebotBasis;
 using SYRIVO.Net.BL.BAV;
 using SYRIVO.Net.BL.BavOF;
-using SYRIVO.Net.BL.BavOF.BavAnalyse;
-using SYRIVO.Net.BL.BavOF.BavBerichte;
-using SYRIVO.Net.BL.BavOF.BavExcel;
-using SYRIVO.Net.BL.BavOF.BavPdf;
-using SYRIVO.Net.BL.BavOF.Datenbereitstellung;
-using SYRIVO.Net.BL.BavOF.Elementverwalter;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
-using SYRIVO.Net.BL.LebenOF.Evrador.Pdf;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Serienangebote.Client.Net40.SerienangeboteDienstReference;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.BavOF.Bipro2BavDatenPosten;
-using SYRIVO.Net.BL.BavOF.BavEinzelberechnung;
 using SYRIVO.Net.DM.Bipro;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Eingabe.Schluessel;
 using SYRIVO.Net.Global;
 using SYRIVO.Serienangebote.Client.Net40;
 
@@ -398,7 +388,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
             String meldungstext = String.Join(Environment.NewLine, ergebnisse);
             // The messages are joined into a single message with one line per broken rule; null
             // means every rule is met.
-            return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.I, null, meldungstext);
+            return BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, null, meldungstext);
         }
 
         private List<BT_AusgabeObjekt> ErzeugeBildschirmausgabeVersandErfolgreich()
@@ -519,7 +509,7 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                             return "Direktversicherung";
                         case BT_ST_Durchfuehrungsweg.Pensionskasse:
                             return "Pensionskasse";
-                        case BT_ST_Durchfuehrungsweg.RueckdeckungRaldaTor:
+                        case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
                             // The same enum value means two different ways of carrying out the
                             // scheme, depending on IstAuslagerung.
                             if (IstAuslagerung)
@@ -527,9 +517,9 @@ namespace SYRIVO.Net.BL.BAVSerienangebot
                                 return "RueckdeckungRaldator";
                             }
                             return "Unterstuetzungskasse";
-                        case BT_ST_Durchfuehrungsweg.RueckdeckungPZ:
+                        case BT_ST_Durchfuehrungsweg.Direktzusage:
                             return "RueckdeckungPZ";
-                        case BT_ST_Durchfuehrungsweg.RueckdeckungTaldazaL:
+                        case BT_ST_Durchfuehrungsweg.PensionsfondsExtern:
                             return "RueckdeckungTaldazaL";
                     }
                     // Values not listed in the switch fall through and give null.

@@ -11,19 +11,16 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.DM.Global;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.BL.Benutzerverwaltung;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
 using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Allgemein;
-using CalneDexOrderCheck;
 using System.IO;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner;
-using SYRIVO.Helper.Common.Extensions;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass;
@@ -32,8 +29,6 @@ using SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.BL.AntragKranken;
-using SYRIVO.Net.BL.LebenOF.Rechner.Risikoleben;
-using BT_Net_BL_LebenOF_Rechner_Risikoleben = SYRIVO.Net.BL.LebenOF.Rechner.Risikoleben;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {
@@ -96,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 if (antrag == null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in RisikoPruefung(): TAA is nicht vom Typ BT_Antrag."));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in RisikoPruefung(): TAA is nicht vom Typ BT_Antrag."));
                 }
 
                 if (antrag.ZusaetzlicheAntragsdaten != null && antrag.ZusaetzlicheAntragsdaten.Count > 0)
@@ -175,7 +170,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                 // dropped and the plain screen output is returned.
                 if (GesundheitsfragenNoetig() && GesundheitspruefungErlaubt(this.AktuellerBenutzer))
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, null, SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPruefungGesundheitsfragen + "(" + ex.Message + ")"));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, null, SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerPruefungGesundheitsfragen + "(" + ex.Message + ")"));
                 }
                 else
                 {
@@ -217,7 +212,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                 if (antrag == null)
                 {
-                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in WeiterOhnePruefung(): TAA is nicht vom Typ BT_Antrag."));
+                    throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in WeiterOhnePruefung(): TAA is nicht vom Typ BT_Antrag."));
                 }
 
                 // The result is stored only when the application already holds extra data. With a
@@ -294,7 +289,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
 
 
-            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in GetRechner: Rechnername " + _rechnerName + " nicht bekannt."));
+            throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_TECHNISCH, "Fehler in GetRechner: Rechnername " + _rechnerName + " nicht bekannt."));
         }
 
         public IEnumerable<BT_ErfassungsfeldInfo> ErzeugeZusatzformulareFuerAntrag(string _zielPdfPfad)
@@ -480,7 +475,7 @@ namespace SYRIVO.Net.BL.KrankenOF
             }
             catch (Exception ex)
             {
-                Meldungen.Add(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.ERROR, BT_ST_Meldung.ERROR_ANTRAGSVERSAND, "Technischer Fehler beim Antragsversand: " + ex.Message));
+                Meldungen.Add(new BT_MeldungsFactory().GetBT_Meldung(BT_ST_Meldungsart.Fehler, BT_ST_Meldung.ERROR_ANTRAGSVERSAND, "Technischer Fehler beim Antragsversand: " + ex.Message));
             }
 
             // Any message in the list marks the scan upload as failed, including messages added

@@ -17,9 +17,6 @@ using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.BL.Basis.Antrag.Druck;
-using SYRIVO.Net.DM.Enums;
-using CalneDexOrderCheck;
 using SYRIVO.Net.Global.Version;
 using SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz;
 using System.IO;
@@ -109,7 +106,7 @@ namespace SYRIVO.Net.BL.KrankenOF
       // Sets Daten.Modulname, which the module check below depends on.
       BT_Basis.GetModul(Daten);
 
-      if (Daten.Modulname == Modul.VollZusatz.ToString())
+      if (Daten.Modulname == Modul.KV_VollZusatz.ToString())
       { 
         var moduleGroupAusgabe = (this as BT_VollZusatzOF);
         if (moduleGroupAusgabe != null)
@@ -164,7 +161,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         }
 
         //Erfassungsfelder aus der SpartenOF holen
-        BT_ErfassungsfeldInfo erfGruppe = mopaAntrag.GetTabErfassungsfeld("Abschluss");
+        BT_ErfassungsfeldInfo erfGruppe = mopaAntrag.GetTabErfassungsfeld("Abschluss", _pruefen);
         // Assumes the "Abschluss" tab has at least one child; otherwise FirstOrDefault returns
         // null and the indexer throws.
         BT_ErfassungsfeldInfo erfelt = erfGruppe.KindInfos.FirstOrDefault()["GruppeAntragUmfang"];
@@ -189,7 +186,7 @@ namespace SYRIVO.Net.BL.KrankenOF
         // The error is logged together with the serialized request data and then rethrown, so
         // callers still see the exception.
         Log4BT.Fehler(BT_LogBereich.Eingabe, e, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Kein_Gespraech, default(BT_ST_Meldung)
-          , "Fehler Hole Abschluss Erfassungsfelder"), BT_AllgemeineFunktionen.GetMemoryStream(Daten));
+          , "Fehler Hole Abschluss Erfassungsfelder").Text, BT_AllgemeineFunktionen.GetMemoryStream(Daten));
         throw;
       }
 
@@ -248,7 +245,7 @@ namespace SYRIVO.Net.BL.KrankenOF
 
       // The hint goes only on a known nationality other than UNBEKANNT_16. When the nationality
       // field is null, the hint is passed a null field.
-      if (kunde.Staatsangehoerigkeit.HasValue && kunde.Staatsangehoerigkeit.Value != BT_ST_Laenderkennzeichen.UNBEKANNT_16)
+      if (kunde.Staatsangehoerigkeit.HasValue && kunde.Staatsangehoerigkeit.Value != BT_ST_Laenderkennzeichen.Unbekannt_999)
         BT_DMSchnittstelleErweiterungen.AddHinweis(staatsangehoerigkeitEfi, "Für einen vollständigen Antrag sind weiteren Angaben erforderlich.");
 
       gruppeAusgabe.Add(gruppe1);

@@ -1,4 +1,3 @@
-using Helper;
 using System.Linq;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
 using SYRIVO.Net.DM.Bipro.Allgemein;
@@ -15,7 +14,7 @@ namespace SYRIVO.Net.BL.KrankenOF
     /// sales product. The checkbox name in eintrag selects the case; names not listed fall through
     /// the switch and change nothing.
     /// </summary>
-    public class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
+    public partial class BT_KrankenOF : BT_Kranken, IBT_Oberflaechensteuerung, IBT_Druck
     {
         // --------------------------------------------------------------------------------------
         // "Set-Methoden"
@@ -219,7 +218,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (vkpPib == null)
                             break;
                         // Anlage zum Antrag ...
-                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.produktinformationsblatt, drucken, vkpPib.Produkt.FirstOrDefault());
+                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.Produktinformationsblatt, drucken, vkpPib.Produkt.FirstOrDefault());
                         break;
 
                     case "VertragsspezifischeInformationen":
@@ -340,7 +339,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         if (vkpBaf == null)
                             break;
                         // Anlage zum Antrag ...
-                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.aufnahmeantrag_Baf, drucken, vkpBaf.Produkt.FirstOrDefault());
+                        SucheUndErzeugeDokAnf(BT_Enumerationen.SeitenID.AufnahmeantragBaf, drucken, vkpBaf.Produkt.FirstOrDefault());
                         break;
                     case "Verbandsprofil":
                         var vkpVerband = Verkaufsproduktlist.FirstOrDefault();

@@ -5,19 +5,13 @@ using System.Data;
 
 using SYRIVO.Helper;
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.Rechner;
-using SYRIVO.Net.BL.KrankenBasis.Rechner;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
-using SYRIVO.Net.BL.KrankenOF.Rechner.VollKV;
-using SYRIVO.Net.BL.KrankenOF.Rechner.BasisKV;
 
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Kranken.HilfsKlassen;
-using SYRIVO.Net.DM.Zendelio.Analyse;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
 using SYRIVO.Net.DM.Schnittstelle;
@@ -25,17 +19,14 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.Basis.Auswahllisten;
 using SYRIVO.Net.BL.BasisOF;
-using SYRIVO.Net.BL.BasisOF.Rechner;
 
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.Abstraction;
 using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 
 using SYRIVO.Net.BL.Druckausgabesteuerung;
 using SYRIVO.Net.DM.Basis;
 
-using CalneDex.Steuerung.Funktionen.Bdt;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.BL.KrankenBasis.Properties;
@@ -302,7 +293,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         {
                             _person.Berufstaetigkeit.StellungImBeruf = null;
                         }
-                        if (_person.Berufstaetigkeit.Berufsstatus != null && _person.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Auszubildender_00)
+                        if (_person.Berufstaetigkeit.Berufsstatus != null && _person.Berufstaetigkeit.Berufsstatus == BT_ST_Berufsstatus.Auszubildender)
                         {
                             _person.Berufstaetigkeit.Berufsstatus = null;
                         }
@@ -438,18 +429,18 @@ namespace SYRIVO.Net.BL.KrankenOF
                 switch (_bundesland)
                 {
                     // North Rhine-Westphalia and Saxony add no fields.
-                    case BT_ST_Bundesland.Nordrhein_Westfalen_08:
-                    case BT_ST_Bundesland.Sachsen_10:
+                    case BT_ST_Bundesland.NordrheinWestfalen_NW:
+                    case BT_ST_Bundesland.Sachsen_SC:
                         //nichts
                         break;
 
-                    case BT_ST_Bundesland.Hessen_04:
+                    case BT_ST_Bundesland.Hessen_HES:
 
 
-                        BT_ErfassungsfeldInfo<string> _infoZimBundesland;
+                        BT_ErfassungsfeldInfo<bool?> _infoZimBundesland;
 
                         _infoZimBundesland
-                               = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Hessen_04));
+                               = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Hessen_HES));
 
                         _infoZimBundesland.AddTo(_efi,
                                                  _person,
@@ -481,10 +472,10 @@ namespace SYRIVO.Net.BL.KrankenOF
 
                         break;
 
-                    case BT_ST_Bundesland.Rheinland_Pfalz_11:
+                    case BT_ST_Bundesland.RheinlandPfalz_RP:
 
                         _infoZimBundesland
-                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Rheinland_Pfalz_11));
+                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.RheinlandPfalz_RP));
 
                         _infoZimBundesland.AddTo(_efi,
                                                  _person,
@@ -495,9 +486,9 @@ namespace SYRIVO.Net.BL.KrankenOF
 
 
 
-                    case BT_ST_Bundesland.Berlin_07:
+                    case BT_ST_Bundesland.Berlin:
                         _infoZimBundesland
-                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Berlin_07));
+                                = BT_KrankenEfiFactory.ZahlungImBundeslandEfi(BT_KrankenBasis.ZuzahlungImBundesland(BT_ST_Bundesland.Berlin));
 
                         _infoZimBundesland.AddTo(_efi,
                                                  _person,
@@ -532,7 +523,7 @@ namespace SYRIVO.Net.BL.KrankenOF
                         }
 
                         break;
-                    case BT_ST_Bundesland.Sachsen_Anhalt_09:
+                    case BT_ST_Bundesland.SachsenAnhalt_SA:
                         if (_person.IstPolizist())
                         {
                             BT_ErfassungsfeldInfo<bool?> _infoFreiHeilS

@@ -4,7 +4,6 @@ using System.Linq;
 using SYRIVO.Net.DM;
 using SYRIVO.Net.DM.Zendelio;
 using SYRIVO.Net.DM.Bipro;
-using SYRIVO.Net.DM.Bipro.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
@@ -16,10 +15,10 @@ using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Risiko;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.KrankenOF
 {
@@ -790,9 +789,9 @@ namespace SYRIVO.Net.BL.KrankenOF
                             {
                                 return (KV_TARIFE.ZahnplusPraevZahn2).ToString();
                             }
-                            if (_produkt.HoleTarif(KV_TARIFE.Zahnplus) != null)
+                            if (_produkt.HoleTarif(KV_TARIFE.Zahn_Plus) != null)
                             {
-                                return (KV_TARIFE.Zahnplus).ToString();
+                                return (KV_TARIFE.Zahn_Plus).ToString();
                             }
                             // Beschluss vom 02.07.2013: Anlage von beliebigen BC-Sparten ist nun nicht mehr möglich (vgl. TFS 8583)
                             if (!WarSchonAufProdukt && IstZentraleAktion 

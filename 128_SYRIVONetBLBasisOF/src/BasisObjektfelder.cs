@@ -378,6 +378,10 @@ namespace SYRIVO.Net.BL.BasisOF
         KleinerGleich,
         GleichNichtBefuellt,
         OderL,
+        Enthaelt = 8,
+        Ist,
+        UngleichGesamt,
+        UngleichStr,
     };
 
     /// <summary>
@@ -462,6 +466,7 @@ namespace SYRIVO.Net.BL.BasisOF
         Set,
         Setter,
         Sichtbarkeit,
+        UI = 25,
     };
 
     /// <summary>

@@ -23,5 +23,10 @@ namespace SYRIVO.Net.DM.Schnittstelle.Ausgabe
         Rahmen,
         // Appended for the bAV front end (093).
         Schnittstelle_Persistenz_Aenderung,
+        Blau = 17,
+        Gelb,
+        Gruen_Hell,
+        HauptUeberschrift,
+        WeißFürSeitenhintergrund2,
     }
 }

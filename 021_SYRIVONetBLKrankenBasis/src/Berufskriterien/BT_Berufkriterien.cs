@@ -269,6 +269,8 @@ namespace SYRIVO.Net.BL.KrankenBasis.Berufskriterien
 			VollversicherungFuerBerufVersicherbarNeugruendung,
 			TS_TF_FuerBerufVersicherbarNeugruendung,
 			TSprozent,
+			KrankentagegeldSelbstständigerVerbotNeugruendung = 158,
+			TF_NeugruendungAllg,
 		}
 
 		/// <summary>

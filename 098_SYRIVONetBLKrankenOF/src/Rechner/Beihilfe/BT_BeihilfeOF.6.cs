@@ -4,12 +4,9 @@ using System.Linq;
 using System.Collections.Generic;
 
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Bipro.Config;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.Plausi;
 using SYRIVO.Net.DM.Bipro.Partner;
-using SYRIVO.Net.DM.Bipro.Sicherheit;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
@@ -68,19 +65,19 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             BT_ST_Bundesland? nBundesland = person.GetBundesland();
             // The branches are checked in order and the first match wins. Police trainees in BE
             // get the small reservation, and it is also written to the product at once.
-            if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.BE && person.IstAzubi())
+            if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Berlin && person.IstAzubi())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KleineAnwartschaft.Text);
             }
-            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.NI && !person.HatFreieHeilfuersorge() && !person.IstAzubi())
+            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Niedersachsen_NDS && !person.HatFreieHeilfuersorge() && !person.IstAzubi())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KeineAnwartschaft.Text);
 
                 gruppieren.AddKennzeichen(BT_Kennzeichen.Info);
             }
-            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.HE && !person.HatFreieHeilfuersorge())
+            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.Hessen_HES && !person.HatFreieHeilfuersorge())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 BT_AnwartschaftInfo.FuelleBipro(krankenprodukt, BT_AnwartschaftInfo.KeineAnwartschaft.Text);
@@ -95,7 +92,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
             }
-            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.MV && person.HatFreieHeilfuersorge())
+            else if (person.IstPolizist() && nBundesland != null && nBundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV && person.HatFreieHeilfuersorge())
             {
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KleineAnwartschaft.Schluessel;
             }
@@ -110,7 +107,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
             // MV is checked again separately, so these removals also happen when an earlier branch
             // already chose the default.
             nBundesland = person.GetBundesland();
-            if (nBundesland != null && nBundesland == BT_ST_Bundesland.MV)
+            if (nBundesland != null && nBundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV)
             {
                 if (!person.HatFreieHeilfuersorge())
                 {
@@ -139,7 +136,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // BET allows no reservation. The note is added, the default is forced to "none",
                 // and the field is marked as questionable, even if an earlier branch had chosen
                 // the small reservation.
-                BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BET)));
+                BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerAnwartschaftMitTarif, BT_Tarif.KV_TARIFE.BET)));
                 auswahlAnwartschaft.StandardWert = BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel;
                 // Anwartschaft nicht möglich
                 auswahlAnwartschaft.AddKennzeichen(BT_Kennzeichen.InFrage);
@@ -160,7 +157,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 // Soldat, Polizist Zahn80 Anwartschaft 
                 if (person.IstSoldatBgsBundespolizist() && krankenprodukt.HatZEP80())
                 {
-                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.Zahnzusatz)));
+                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.Zahnzusatz)));
                     // A chosen dental tariff needs at least the small reservation, so "none" is
                     // raised to "small".
                     if (auswahlAnwartschaft.StandardWert == BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel)
@@ -175,7 +172,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                 }
                 else if (person.IstSoldatBgsBundespolizist() && krankenprodukt.HatPEG())
                 {
-                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.PEG)));
+                    BT_DMSchnittstelleErweiterungen.AddMeldung(auswahlAnwartschaft, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Hinweis, BT_ST_Meldung.ListeBeihilfeErgaenzung, string.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.HinweisAnwartschaftBeiAbschlussDesTarifs, BT_Tarif.KV_TARIFE.PEG)));
                     if (auswahlAnwartschaft.StandardWert == BT_AnwartschaftInfo.KeineAnwartschaft.Schluessel)
                     {
                         auswahlAnwartschaft.AuswahlListe = BT_AnwartschaftInfo.Liste(person, krankenprodukt).ToList();
@@ -258,16 +255,16 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe
                     // The inpatient field defaults to true in SN, NI, HE, HB, HH and MV, or
                     // whenever ohneAnwartschaft holds. nBundesland may be null here, which simply
                     // compares as false.
-                    beihilfeStationaerAnwartschaft.StandardWert = ohneAnwartschaft || nBundesland == BT_ST_Bundesland.SN || nBundesland == BT_ST_Bundesland.NI || nBundesland == BT_ST_Bundesland.HE || nBundesland == BT_ST_Bundesland.HB || nBundesland == BT_ST_Bundesland.HH || nBundesland == BT_ST_Bundesland.MV;
+                    beihilfeStationaerAnwartschaft.StandardWert = ohneAnwartschaft || nBundesland == BT_ST_Bundesland.Sachsen_SC || nBundesland == BT_ST_Bundesland.Niedersachsen_NDS || nBundesland == BT_ST_Bundesland.Hessen_HES || nBundesland == BT_ST_Bundesland.Bremen_BR || nBundesland == BT_ST_Bundesland.Hamburg_HBG || nBundesland == BT_ST_Bundesland.MecklenburgVorpommern_MV;
 
-                    if (beihilfeStationaer == "BS230" && nBundesland != null && nBundesland == BT_ST_Bundesland.RP)
+                    if (beihilfeStationaer == "BS230" && nBundesland != null && nBundesland == BT_ST_Bundesland.RheinlandPfalz_RP)
                     {
                         // RLP kann für alle (jetzt auch Azubis)
                         beihilfeStationaerAnwartschaft.StandardWert = true;
                     }
                     else if (beihilfeStationaer == "S2" &&
-                        ((nBundesland != null && nBundesland == BT_ST_Bundesland.BE) ||
-                        (nBundesland != null && nBundesland == BT_ST_Bundesland.BB)))
+                        ((nBundesland != null && nBundesland == BT_ST_Bundesland.Berlin) ||
+                        (nBundesland != null && nBundesland == BT_ST_Bundesland.Brandenburg_BB)))
                     {
                         beihilfeStationaerAnwartschaft.StandardWert = true;
                     }

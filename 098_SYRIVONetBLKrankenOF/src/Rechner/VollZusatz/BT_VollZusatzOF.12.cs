@@ -12,10 +12,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
     using SYRIVO.Net.BL.KrankenBasis.Auswahllisten;
     using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
     using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-    using SYRIVO.Net.BL.KrankenBestandsaktion.Rechner;
     using SYRIVO.Net.DM.Bipro;
     using SYRIVO.Net.DM.Bipro.Analyse;
-    using SYRIVO.Net.DM.Bipro.Beratungsvorlagen;
     using SYRIVO.Net.DM.Bipro.Datentypen;
     using SYRIVO.Net.DM.Bipro.Kranken;
     using SYRIVO.Net.DM.Bipro.Partner;
@@ -29,7 +27,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
     using SYRIVO.Net.Global.Version;
 
-    public class BT_VollZusatzOF : BT_KrankenOF
+    public partial class BT_VollZusatzOF : BT_KrankenOF
     {
         internal protected override void AddRabattstufeEfis(BT_ErfassungsfeldInfo gruppe, BT_KrankenProdukt produkt, List<BT_ErfassungsfeldInfo> voreinstellungen = null, bool istBeihilfe = false, bool istVollZusatzKompakt = false)
         {
@@ -103,7 +101,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // still added so its value is kept.
             if (!this.TAA.IstAngebotPlus())
             {
-                if (this.Daten.Modulname == Modul.KVVollZusatz.ToString())
+                if (this.Daten.Modulname == Modul.KV_VollZusatz.ToString())
                 {
                     efi.AddKennzeichen(BT_Kennzeichen.KeinAnzeigen);
                 }
@@ -126,7 +124,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
                 if (this.AktuellerBenutzer != null && this.AktuellerBenutzer.IstRechtVorhanden(BT_Rechtezugriff.KV_BKKGS))
                 {
-                    efi.AuswahlListe = SYRIVO.Net.BL.KrankenBasis.Auswahllisten.BT_GruppenvertragspartnerInfo.ListeZalvaro().ToList();
+                    efi.AuswahlListe = SYRIVO.Net.BL.KrankenBasis.Auswahllisten.BT_GruppenvertragspartnerInfo.ListeGildemeister().ToList();
                 }
                 else
                 {
@@ -323,13 +321,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                             // above.
                             if (!partner.Geburtsdatum_DateTime.HasValue)
                             {
-                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerIntern, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Geburtsdatum fehlt."));
+                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.LD_INTERN_FEHLER, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Geburtsdatum fehlt."));
                             }
 
                             // produkt is not checked for null before its start date is read.
                             if (!produkt.Beginn_DateTime.HasValue)
                             {
-                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.FehlerIntern, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Beginn im Produkt fehlt."));
+                                throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.LD_INTERN_FEHLER, BT_ST_Meldung.FehlerBearbeitung, "Fehler in GetGruppePartner: Beginn im Produkt fehlt."));
                             }
 
                             var alter = BT_AllgemeineFunktionen.Lebensalter(partner.Geburtsdatum_DateTime.Value, produkt.Beginn_DateTime.Value);

@@ -6,9 +6,9 @@ using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.KrankenOF.Properties;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.KrankenBasis;
+using Resources = SYRIVO.Net.BL.KrankenBasis.Properties.Resources;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 {
@@ -47,7 +47,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             if (allgemeinVersicherbar == false)
             {
                 efi.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                               BT_ST_Meldungsart.Error, BT_ST_Meldung.FehlerNPV,
+                               BT_ST_Meldungsart.Fehler, BT_ST_Meldung.FehlerNPV,
                                string.Format(Resources.FehlerNurNPVFuerBeruf, person.GetKVBeruf())));
                 // With the occupation excluding cover, the field is locked so the user cannot pick
                 // a type the error already rules out.

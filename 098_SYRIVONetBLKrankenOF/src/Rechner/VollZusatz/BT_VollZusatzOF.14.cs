@@ -15,32 +15,13 @@ using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
-using SYRIVO.Net.BL.KrankenOF.BestandsVerwaltung;
-using SYRIVO.Net.BL.KrankenOF.BestandsaktionOF;
-using SYRIVO.Net.BL.KrankenOF.Matrix;
-using SYRIVO.Net.BL.KrankenOF.OptionenPflege;
-using SYRIVO.Net.BL.KrankenOF.Antraege;
-using SYRIVO.Net.BL.KrankenOF.Risiko;
-using SYRIVO.Net.BL.KrankenOF.SteuerRechner;
-using SYRIVO.Net.BL.KrankenOF.Tarifierung;
-using SYRIVO.Net.BL.KrankenOF.Analyse;
-using SYRIVO.Net.BL.KrankenOF.Druckausgabe;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
-using SYRIVO.Net.BL.Kranken.Plausis;
 using SYRIVO.Net.BL.Kranken.Gruppenversicherung;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Senioren;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Vollversicherung;
-using SYRIVO.Net.BL.Kranken.Antraege;
-using SYRIVO.Net.BL.KrankenOF.Rechner.Kompaktbereich;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.BL.BasisOF.Meldung;
-using SYRIVO.Net.BL.BasisOF.Bestandsaktion;
-using SYRIVO.Net.BL.BasisOF.DM;
-using SYRIVO.Net.BL.BasisOF.NewZapp;
-using SYRIVO.Net.BL.Basis.NewZapp;
-using SYRIVO.Net.BL.BasisOF.Document;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
+using SYRIVO.Net.Global;
 
 #endregion
 
@@ -91,7 +72,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
             #region Ergänzungen
             BT_ErfassungsfeldInfo eergaenzungen = BT_KrankenEfiFactory.GruppenZusatzversicherungEfi;
-            eergaenzungen.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.SCHNELLERFASSUNG);
+            eergaenzungen.AddKennzeichen(BT_Kennzeichen.SCHNELLERFASSUNG);
             eergaenzungen.AnzeigeText = "Ergänzungen zur gesetzlichen Krankenversicherung";
 
             // Only the "Angebot Plus" offer nests the supplementary fields in their own group.
@@ -112,7 +93,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             #region ambulant
             BT_ErfassungsfeldInfo<string> eambulant = BT_KrankenEfiFactory.AmbulanteErgaenzungsEfi;
             eambulant.AnzeigeText = "Ambulante Zusatzbausteine";
-            eambulant.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG);
+            eambulant.AddKennzeichen(BT_Kennzeichen.WICHTIG);
             // If the entry-age check for ASM fails, only the tariffs open from age 60 are offered
             // and the group contract list is not consulted.
             if (PruefeEintrittsalter(eambulant, produkt, BT_Tarif.KV_TARIFE.ASM, "", "SuH bzw. AMed"))
@@ -127,7 +108,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 {
                     eambulant.AuswahlListe = BT_InfoTarifBasis<BT_AmbulantInfo>.AuswahlListe(produkt,
                         BT_AmbulantInfo.AlleNeuenOhneSport()).ToList();
-                    eambulant.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.ABRAHAM);
+                    eambulant.RemoveKennzeichen(BT_Kennzeichen.ABRAHAM);
                     eambulant.StandardWert = BT_InfoTarifBasis<BT_AmbulantInfo>.GetWert(standardwertprodukt, ams);
                 }
                 else
@@ -157,7 +138,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
             BT_ErfassungsfeldInfo<string> estationaer = BT_KrankenEfiFactory.StationaereErgaenzungsEfi;
             estationaer.AnzeigeText = "Stationäre Zusatzbausteine";
-            estationaer.Kennzeichen = BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG;
+            estationaer.Kennzeichen = BT_Kennzeichen.WICHTIG;
             // With Inform the inpatient choice is limited to "none" and an information message is
             // added. The message states that S_P, S_S and S_A cannot be combined with E_A.
             if (produkt.HatInform())
@@ -168,12 +149,12 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 estationaer.Wert = BT_StationaerInfo.Kein.Text;
                 estationaer.AddMeldung(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null, 
                     string.Format(BL.KrankenBasis.Properties.Resources.FehlerTarifeNichtKombinierbar, 
-                    BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_P) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_S)
+                    BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.SP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_S)
                     + " oder " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.S_A), BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.E_A))));
             }
             else
             {
-                if (!PruefeEintrittsalter(estationaer, produkt, BT_Tarif.KV_TARIFE.S_P, "", "SG1 bzw. SG2"))
+                if (!PruefeEintrittsalter(estationaer, produkt, BT_Tarif.KV_TARIFE.SP, "", "SG1 bzw. SG2"))
                 {
                     estationaer.AuswahlListe = BT_InfoTarifBasis<BT_StationaerInfo>.AuswahlListe(
                         produkt, BT_StationaerInfo.AlleAb60()).ToList();
@@ -184,7 +165,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                         && !estationaer.StandardWert.Contains("SG1")
                         && !estationaer.StandardWert.Contains("SG2")
                         && !estationaer.StandardWert.Contains("kein"))
-                        estationaer.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.ABRAHAM);
+                        estationaer.RemoveKennzeichen(BT_Kennzeichen.ABRAHAM);
                 }
                 else
                 {
@@ -204,9 +185,9 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             BT_ErfassungsfeldInfo<string> ezahn = BT_KrankenEfiFactory.ZahnersatzErgaenzungEfi;
             ezahn.AnzeigeText = "Zahn-Zusatzbausteine";
             if (produkt.IstZusatzversicherung())
-                ezahn.Kennzeichen = BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG;
+                ezahn.Kennzeichen = BT_Kennzeichen.WICHTIG;
             else
-                ezahn.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG);
+                ezahn.RemoveKennzeichen(BT_Kennzeichen.WICHTIG);
 
             List<BT_InfoTarifBasis<BT_ZahnInfo>> zahnsGruppenvertrag = GruppenvertragTarife.ZahnersatzErgaenzung(fVvGruppennummer, produkt, lebensalter).ToList();
             // The entry-age check runs only when the group contract offers more than one dental
@@ -329,7 +310,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                 if (TAA.IstAngebotPlus() == false)
                 {
                     ppflegeer.StandardWert = false;
-                    ppflegeer.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.NICHT_GEFUEHRT);
+                    ppflegeer.AddKennzeichen(BT_Kennzeichen.NICHT_GEFUEHRT);
                 }
 
                 // Erneuter Hack für SchlüsselId 87728. TeamWiki-Referenz: 1001
@@ -340,8 +321,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // Care cover is marked as not wanted for this product before the field is
                     // added, so that AddTo reads the unset state.
                     base.PflegeabsicherungGewuenschtFuerProdukt(produkt.ID, false);
-                    ppflegeer.AddKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.ABRAHAM);
-                    ppflegeer.RemoveKennzeichen(BT_Kennzeichen.ENUM_KENNZEICHEN.WICHTIG);
+                    ppflegeer.AddKennzeichen(BT_Kennzeichen.ABRAHAM);
+                    ppflegeer.RemoveKennzeichen(BT_Kennzeichen.WICHTIG);
                     ppflegeer.AddMeldung(
                         BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Information, null,
                         "Bitte führen Sie die Berechnung einer Pflegeversicherung im  Profirechner-Zusatz bzw. im Pflegerechner aus"));
@@ -359,7 +340,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
                     // allows PTf. PB and EM are each removed only when the contract allows them.
                     if (GruppenvertragTarife.IstPtfVersicherbar(fVvGruppennummer))
                     {
-                        produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PTf, false);
+                        produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PTF, false);
                         produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PZB, false);
                         produkt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PZF, false);
                     }

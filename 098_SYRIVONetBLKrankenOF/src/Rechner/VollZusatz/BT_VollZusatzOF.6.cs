@@ -9,7 +9,6 @@ using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Zendelio.HostTransClient;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.DM.Zendelio.Kranken;
@@ -67,7 +66,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
 
 
             // Compulsory long-term care is switched on only for employees.
-            VoreinstellungProduktErwachseneArbeitnehmer.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.PflegePflichtversicherung, true);
+            VoreinstellungProduktErwachseneArbeitnehmer.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Pflegepflichtversicherung, true);
 
             // Hospital daily allowance is removed from the youth and child defaults.
             VoreinstellungProduktJugendliche.SetzeOderLoescheTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Krankenhaustagegeld), false);
@@ -252,7 +251,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz
             // hospital allowance tariff; fallback default 50, capped at MaxTagessatzKHT.
             if (_produkt.HatTarif(BT_KrankenBasis.KV_TarifID(BT_Tarif.KV_TARIFE.Krankenhaustagegeld)))
             {
-                var tarif = BT_KrankenEfiFactory.KrankenhausTagessatzEfi();
+                var tarif = BT_KrankenEfiFactory.KrankenhausTagessatzEfi(null);
                 tarif.Max = BT_KrankenBegrenzungen.MaxTagessatzKHT;
                 tarif.StandardWert = GetEvradorStandard(BT_Tarif.KV_TARIFE.Krankenhaustagegeld, 50);
                 tarif.AddTo(gruppe, _produkt, GetWertProduktObj, tarif.StandardWert, SetWertProduktObj);

@@ -230,6 +230,24 @@ namespace SYRIVO.Net.DM.Bipro.Analyse {
 		Future,
 		[System.Runtime.Serialization.EnumMember(Value = "Nein")]
 		Nein,
+		BeihilfeErgaenzungsversicherung = 100,
+		Beihilfe_3,
+		Gesundheitsversicherung,
+		GewuenschteArtAmbulant,
+		GuenstigsteVersorgung,
+		K_01,
+		Kranken,
+		KrankenPKV,
+		KrankenVoll,
+		Kranken_03,
+		Krankenversicherung,
+		Krankenversicherung_03,
+		NPV,
+		PFL_019,
+		PKV,
+		PflegeKomplett,
+		Subside,
+		Wert_3,
 	}
 }
 

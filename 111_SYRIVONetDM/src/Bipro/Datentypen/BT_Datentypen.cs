@@ -674,6 +674,15 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         BAV,
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Fremdrente")]
         Fremdrente,
+        [System.Runtime.Serialization.EnumMember(Value="BetrieblicheGruppenUnfallversicherung")]
+        BetrieblicheGruppenUnfallversicherung,
+        CareKranken_42 = 87,
+        KVV_42,
+        KV_BrillenversicherungOF,
+        Kranken,
+        Kranken_020,
+        PflegeRentenversicherung,
+        _42,
     }
     
     /// <summary>
@@ -1732,6 +1741,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Rentenerhoehung")]
         Rentenerhoehung,
+        [System.Runtime.Serialization.EnumMember(Value="Zusageart")]
+        Zusageart,
+        [System.Runtime.Serialization.EnumMember(Value="Beitragszusage")]
+        Beitragszusage,
+        [System.Runtime.Serialization.EnumMember(Value="Geschlechtsneutral_42")]
+        Geschlechtsneutral_42,
+        [System.Runtime.Serialization.EnumMember(Value="Echo_48")]
+        Echo_48,
     }
     
     /// <summary>

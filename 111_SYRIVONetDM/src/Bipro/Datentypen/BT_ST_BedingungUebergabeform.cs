@@ -90,5 +90,6 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		VVGNachGesundheitspruefung,
 		[System.Runtime.Serialization.EnumMember(Value = "VVGElektronischeUebergabe")]
 		VVGElektronischeUebergabe,
+		mailEingescannt = 33,
 	}
 }

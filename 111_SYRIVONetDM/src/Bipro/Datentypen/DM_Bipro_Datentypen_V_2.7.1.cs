@@ -674,6 +674,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         EURO,
         [System.Runtime.Serialization.EnumMember(Value = "_1")]
         _1,
+        MON = 35,
+        Tagessatz,
     }
 
     /// <summary>
@@ -930,6 +932,13 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Tarifoptimierung,
         [System.Runtime.Serialization.EnumMember(Value = "Kapitalwahlrecht")]
         Kapitalwahlrecht,
+        IUE = 63,
+        ZW_13,
+        ZW_2,
+        ZW_3,
+        ZW_4,
+        _0,
+        unbekannt_Abbuchung,
     }
 
     /// <summary>

@@ -395,6 +395,10 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         // Appended for the bAV front end (093).
         [System.Runtime.Serialization.EnumMemberAttribute(Value = "Experte")]
         Experte,
+        [System.Runtime.Serialization.EnumMember(Value="Best")]
+        Best,
+        [System.Runtime.Serialization.EnumMember(Value="Worst")]
+        Worst,
     }
     /// <summary>
     /// The codes "1" to "4" follow declaration order. The default, Maennlich_1, is
@@ -615,6 +619,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         Bankeinzug,
         [System.Runtime.Serialization.EnumMember(Value="Standard")]
         Standard,
+        Konto_00 = 17,
     }
     /// <summary>
     /// Both ElektronischeUnterzeichnung members share a name stem and differ only in their suffix
@@ -675,6 +680,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen {
         US_PDF,
         [System.Runtime.Serialization.EnumMember(Value = "Elektronisch")]
         Elektronisch,
+        _0 = 16,
     }
     /// <summary>
     /// The wire codes here are letters, not numbers: "AGIK" and "BaFin". DataContractSerializer

@@ -152,6 +152,14 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         PensionskasseLebDirektversicherung,
         [System.Runtime.Serialization.EnumMember(Value = "Durchfuehrungsweg_5")]
         Durchfuehrungsweg_5,
+        [System.Runtime.Serialization.EnumMember(Value="Angebot")]
+        Angebot,
+        [System.Runtime.Serialization.EnumMember(Value="Antrag")]
+        Antrag,
+        [System.Runtime.Serialization.EnumMember(Value="Amtsweg_1")]
+        Amtsweg_1,
+        [System.Runtime.Serialization.EnumMember(Value="Deckungskapital_4")]
+        Deckungskapital_4,
     }
     /// <summary>
     /// ST_DynamikKategorieID (nameSpace:http://www.bipro.net/namespace/datentypen) 
@@ -725,6 +733,12 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
         Nettopraemie,
         [System.Runtime.Serialization.EnumMember(Value = "beitragsorientierteZusage")]
         beitragsorientierteZusage,
+        AG_Beitrag100 = 41,
+        AN_Beitrag100,
+        BeteiligtFinanziert,
+        NichtFestgelegt,
+        Ratenzahlend,
+        Versicherungsfinanzierung,
     }
     /// <summary>
     /// ST_Foerderungsberechtigung (nameSpace:http://www.bipro.net/namespace/datentypen) 

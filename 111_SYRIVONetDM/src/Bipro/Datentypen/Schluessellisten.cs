@@ -597,6 +597,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		Onlineabschluss = 5,
 		[System.Runtime.Serialization.EnumMemberAttribute(Value="Interimsgesellschaft")]
 		Interimsgesellschaft = 6,
+		Regelmodell_0 = 7,
 	}
 	
 	[System.Serializable()]
@@ -769,6 +770,7 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		BeitragsfreieAnwartschaft,
 		[System.Runtime.Serialization.EnumMember(Value="mitAnwartschaft")]
 		mitAnwartschaft,
+		Voraussetzung_Nicht_Gegeben = 7,
 	}
 	
 	[System.Serializable()]

@@ -147,5 +147,14 @@ namespace SYRIVO.Net.DM.Zendelio.Allgemein
         Laufend,
         [System.Runtime.Serialization.EnumMember(Value = "MIBENIX")]
         MIBENIX,
+        [System.Runtime.Serialization.EnumMember(Value="Unbekannt")]
+        Unbekannt,
+        BRARODOR_Standard_08 = 61,
+        BT_DAS,
+        Bayerische,
+        Evrador_Krankenversicherung_AG_RALDATOR,
+        Krankenversicherung_8,
+        Talnonia,
+        b80_BT_BALVI,
     }
 }

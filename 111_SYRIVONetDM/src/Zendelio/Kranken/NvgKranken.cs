@@ -97,6 +97,8 @@ namespace SYRIVO.Net.DM.Zendelio.Kranken
         Ablehnung,
         [System.Runtime.Serialization.EnumMember(Value="Risikopruefung")]
         Risikopruefung,
+        IFRAME = 18,
+        Standard,
     }
     #endregion
 

@@ -86,5 +86,8 @@ namespace SYRIVO.Net.DM.Zendelio.Partner
         Mecklenburg_Vorpomm,
         [System.Runtime.Serialization.EnumMember(Value = "BerlinVorBezirksreform")]
         BerlinVorBezirksreform,
+        BreiterPlusAngebot = 23,
+        HamburgerSenat,
+        Insights_PlusAngebot,
     }
 }

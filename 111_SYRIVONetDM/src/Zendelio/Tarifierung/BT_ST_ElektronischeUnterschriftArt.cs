@@ -46,5 +46,7 @@ namespace SYRIVO.Net.DM.Zendelio.Tarifierung
         DCSF,
         [System.Runtime.Serialization.EnumMember(Value = "ERGO")]
         ERGO,
+        Doctuma = 16,
+        PadWindows,
     }
 }

@@ -3,75 +3,41 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using SYRIVO.Net.BL.Basis;
-using SYRIVO.Net.BL.Basis.Constants;
-using SYRIVO.Net.BL.Basis.Factory;
 using SYRIVO.Net.BL.Benutzerverwaltung;
-using SYRIVO.Net.BL.BestandsaktionOptische;
-using SYRIVO.Net.BL.BestandsaktionOptischBasis;
-using SYRIVO.Net.BL.Bildschirmausgabe;
-using SYRIVO.Net.BL.Bildschirmausgabe.Basis;
-using SYRIVO.Net.BL.Binden.Mehrsparten;
-using SYRIVO.Net.BL.BoxTarif;
-using SYRIVO.Net.BL.BuAV;
-using SYRIVO.Net.BL.ConfigOberflaeche;
-using SYRIVO.Net.BL.Datenbank.Nvg;
 using SYRIVO.Net.BL.Druckausgabesteuerung;
-using SYRIVO.Net.BL.Factory;
-using SYRIVO.Net.BL.Hilfsmittel;
 using SYRIVO.Net.BL.Kranken;
 using SYRIVO.Net.BL.Kranken.Auswahllisten;
 using SYRIVO.Net.BL.KrankenBasis;
-using SYRIVO.Net.BL.KrankenBasis.Basis;
 using SYRIVO.Net.BL.KrankenBasis.Berufskriterien;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
-using SYRIVO.Net.BL.KrankenBasis.Pflege;
-using SYRIVO.Net.BL.KrankenBasis.Pflege.Produkte;
 using SYRIVO.Net.BL.KrankenBestandsaktion;
 using SYRIVO.Net.BL.KrankenOF;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner;
 using SYRIVO.Net.BL.KrankenOF.Tabs;
 using SYRIVO.Net.BL.KrankenOF.Tabs.Personen;
-using SYRIVO.Net.BL.KrankenOF.Tabs.Produktmerkmale;
-using SYRIVO.Net.BL.KrankenOF.Tabs.Tarifierung;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.BL.Prod.Kranken;
-using SYRIVO.Net.BL.Schnittstelle;
 using SYRIVO.Net.BL.SteuerRechner;
-using SYRIVO.Net.BL.Struktur.PH_ProPatti.Basis;
 using SYRIVO.Net.DM.Basis;
-using SYRIVO.Net.DM.Basis.ListenBaustein;
-using SYRIVO.Net.DM.Basis.StrukturBausteine;
-using SYRIVO.Net.DM.Bestandsaktion.Module.Kranken.KryoOP.Factory;
 using SYRIVO.Net.DM.Bipro.Allgemein;
 using SYRIVO.Net.DM.Bipro.Analyse;
 using SYRIVO.Net.DM.Bipro.Datentypen;
-using SYRIVO.Net.DM.Bipro.Firma;
-using SYRIVO.Net.DM.Bipro.Geldinstitut;
+using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.EBestandsGuider;
-using SYRIVO.Net.DM.EBestandsGuiderKranken;
-using SYRIVO.Net.DM.Kranken;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Zendelio.Partner;
 using SYRIVO.Net.DM.Zendelio.Tarifierung;
-using SYRIVO.Net.DM.Person;
-using SYRIVO.Net.DM.Rechtschutz;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.DM.Schnittstelle.Anzeigescreenshot;
 using SYRIVO.Net.DM.Schnittstelle.Ausgabe;
-using SYRIVO.Net.DM.Schnittstelle.Auswertungen;
 using SYRIVO.Net.Global;
-using SYRIVO.Net.Global.BuAV;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.BL.AnalyseOF;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.BasisOF.Bildschirmausgabe;
 using SYRIVO.Net.BL.AntragOF;
-using SYRIVO.Net.BL.KrankenBasis.BasisOF;
 using SYRIVO.Net.Global.Version;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
@@ -403,7 +369,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
         var kp = verkauf.Produkt.FirstOrDefault(_prod => _prod is BT_KrankenProdukt) as BT_KrankenProdukt;
         if (kp != null)
         {
-          if (kp.GewuenschteZahlungsweise != null && kp.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+          if (kp.GewuenschteZahlungsweise != null && kp.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
           {
             expanderPP.KindAusgabeObjekte.Add(ZahlweisenZeile(kp));
           }
@@ -416,7 +382,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       if (kprodukt == null)
         return;
 
-      if (kprodukt.GewuenschteZahlungsweise != null && kprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+      if (kprodukt.GewuenschteZahlungsweise != null && kprodukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
       {
         _ausgabe.Add(ZahlweisenZeile(kprodukt));
       }
@@ -446,18 +412,18 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       // Gesamtbeitrag
       if (krankenProdukt.Beitrag != null && krankenProdukt.Beitrag.Count > 0)
       {
-        if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+        if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
         {
-          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.MON_05, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault()));
+          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Normal("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault()));
         }
         else
         {
-          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.MON_05, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault(), true));
+          _expander.KindAusgabeObjekte.Add(BT_BildschirmausgabeFabrik.Tabelle1Fett("Gesamt pro Monat", krankenProdukt.GetBeitrag(BT_ST_Zahlungsweise.Monatlich_8, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault(), true));
         }
         _expander.KindAusgabeObjekte.Last().HorizontalTrenner = true;
       }
 
-      if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.MON_05)
+      if (krankenProdukt.GewuenschteZahlungsweise != null && krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
       {
         var zahlweise = krankenProdukt.GewuenschteZahlungsweise.Value;
         var preis = krankenProdukt.GetBeitrag(zahlweise, BT_EnumBeitragBasis.GesamtbeitragGemaessInkl_01).FirstOrDefault();
@@ -1119,7 +1085,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
         Versicherungsart = BT_ST_KVVersicherungart.ERGAENZUNGSVERSICHERUNGPFLEGEPFL_05,
         Sparte = BT_ST_Sparte.KVV_42,
         ID = Guid.NewGuid().ToString(),
-        GewuenschteZahlungsweise = BT_ST_Zahlungsweise.MON_05,
+        GewuenschteZahlungsweise = BT_ST_Zahlungsweise.Monatlich_8,
         Versicherungsunternehmen = new BT_Versicherungsunternehmen()
         {
           Konzerngesellschaft = BT_ST_Konzerngesellschaft.BRARODOR_Standard_08,
@@ -1371,7 +1337,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
 
 
               case "GruppeVoreinstellungen":
-                SetWertVoreinstellungen(efi);
+                SetWertVoreinstellungen(efi, PflegeDaten);
                 break;
             }
           }
@@ -1451,7 +1417,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       }
       catch (Exception ex)
       {
-        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_04, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
+        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
       }
     }
 
@@ -1720,7 +1686,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner
       }
       catch (Exception ex)
       {
-        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_04, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
+        MeldungHinzufuegen(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.MBL_000, BT_ST_Meldung.L_0, "Fehler in SetProduktErfassungsfelder: " + ex.Message));
       }
     }
 

@@ -11,7 +11,6 @@ using SYRIVO.Net.BL.AntragKranken;
 using SYRIVO.Net.BL.AntragKrankenOF;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenOF;
-using SYRIVO.Net.BL.KrankenOF.AntragKrankenOF;
 using SYRIVO.Net.BL.AntragOF;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.DM.Zendelio.Allgemein;
@@ -26,6 +25,7 @@ using SYRIVO.Net.Global.Logging;
 using SYRIVO.Net.Global.Meldung;
 using SYRIVO.Net.Global.Version;
 using KV_TARIFE = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif.KV_TARIFE;
+using BT_EnumVorgabeBerechnungErweitert = SYRIVO.Net.DM.Zendelio.Kranken.BT_EnumVorgabeBerechnungErweitert;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
@@ -233,7 +233,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
                 // Check - Hat Inform
                 case "INFORMCheckBox":
-                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.Inform, partner))
+                    if (!base.GetTarifGesetztFuerPerson(KV_TARIFE.INFORM, partner))
                         return null;
                     return _produkt.HatInform();
 
@@ -491,7 +491,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
                 // A new list is created on every access, so callers cannot change the shared set
                 // of allowed tariffs.
                 return new List<KV_TARIFE> {
-                    KV_TARIFE.Inform,
+                    KV_TARIFE.INFORM,
                     KV_TARIFE.AMED,
                     KV_TARIFE.SUH,
                     KV_TARIFE.Vorsorge,

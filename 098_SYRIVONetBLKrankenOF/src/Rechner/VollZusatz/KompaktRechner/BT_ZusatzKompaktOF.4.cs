@@ -8,10 +8,9 @@ using SYRIVO.Net.BL.SteuerRechner;
 using SYRIVO.Net.DM.Basis;
 using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
-using SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
+using static SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Versicherung;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
@@ -50,7 +49,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
 
         var _subProdukt = _kvProdukt.Clone() as BT_KrankenProdukt;
         if (_subProdukt == null) {
-          throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.technische_Meldungen, technische_Meldungen.grober_Fehler,
+          throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.technische_Meldungen, BT_ST_Meldung.ERROR_TECHNISCH,
             @"Fehler in SetzeProdukteFuerKompaktRechner: KrankenProdukt konnte nicht geklont werden."));
         }
         // The clone gets its own ID so that it can be told apart from the product it was copied
@@ -92,7 +91,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner {
               _tarif = BT_Kranken.Neuer_Tarif(eP, 20);
               break;
 
-            case KV_TARIFE.PFLEGETAGEGELD: //Weiterführung der Auswahl des vorhandenen NP-STFG
+            case KV_TARIFE.PFLEGE_TAGEGELD: //Weiterführung der Auswahl des vorhandenen NP-STFG
             case KV_TARIFE.PFLEGETAGEGELD_1_15_SEHR_HOHE_PFLEGE: //Weiterführung der Auswahl des vorhandenen NP-STFG
             case KV_TARIFE.PFLEGETAGEGELD_1_50_VOLL_STATIONAER: //Weiterführung der Auswahl des vorhandenen NP-STFG
 

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SYRIVO.Helper.Common.Aktualisieren;
-using SYRIVO.Net.BL.AnalyseOF.ZusatzAbsicherung.ZusatzAnalysen;
 using SYRIVO.Net.BL.Basis;
 using SYRIVO.Net.BL.BasisOF;
 using SYRIVO.Net.BL.Benutzerverwaltung.API;
-using SYRIVO.Net.BL.Kranken.Einstellungen;
 using SYRIVO.Net.BL.Kranken.Gruppenversicherung;
 using SYRIVO.Net.BL.KrankenBasis;
 using SYRIVO.Net.BL.KrankenBasis.Plausibilitäten;
@@ -15,11 +12,11 @@ using SYRIVO.Net.DM.Bipro.Datentypen;
 using SYRIVO.Net.DM.Bipro.Kranken;
 using SYRIVO.Net.DM.Bipro.Partner;
 using SYRIVO.Net.DM.Bipro.Tarifierung;
-using SYRIVO.Net.DM.Bipro.Vergleich;
 using SYRIVO.Net.DM.Zendelio.Kranken;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Meldung;
+using BT_Tarif = SYRIVO.Net.DM.Bipro.Kranken.BT_Tarif;
 
 namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 {
@@ -85,7 +82,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 			}
 			else
 			{
-				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Error, default(BT_ST_Meldung), "Fehler in GetGruppeTarifeFuerKompaktRechner: _personEnum nicht bekannt."));
+				throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.Fehler, default(BT_ST_Meldung), "Fehler in GetGruppeTarifeFuerKompaktRechner: _personEnum nicht bekannt."));
 			}
 
 			// Visibility is saved and the setters are called for this group.
@@ -482,13 +479,13 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
 				}
 				else
 				{
 					checkZVFuerZahnZVislZZ.AddMeldung(
 						BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung),
-							String.Format(SYRIVO.Net.BL.Kranken.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
+							String.Format(SYRIVO.Net.BL.KrankenBasis.Properties.Resources.FehlerTarifNurInKombi, BT_Tarif.KV_TARIFE.ZZV, BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.STA) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZVORAUS) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.ZKMP) + ", " + BT_KrankenBasis.TarifIdFuerAusgabe(BT_Tarif.KV_TARIFE.TZP) + ", " + BT_Tarif.KV_TARIFE.TZP80 + ", " + BT_Tarif.KV_TARIFE.TZR80)));
 				}
 				checkZVFuerZahnZVislZZ.AddKennzeichen(BT_Kennzeichen.VersteckterTabEintrag);
 
@@ -549,8 +546,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 					// These rules sit on `gruppeTarife` because they span two groups, so keys are
 					// written as "groupKey.fieldKey". New template instances are created only to
 					// read their keys.
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnPEG80Info2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnPEG80Info2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
 				}
 
 				if (zahnZRInfo2 != null)
@@ -577,8 +574,8 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 						checkPEGVorausUndSuH.AddKennzeichen(BT_Kennzeichen.KeineWarnung);
 					}
 
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
-					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(this.GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { this.GruppeZahnEfi().Schluessel + "." + zahnZRInfo2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Gleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZR.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung, BT_Kennzeichen.Warnung }));
+					BT_DMSchnittstelleErweiterungen.AddBedingung(gruppeTarife, BT_BedingungFabrik.AddKennzeichen(GruppeAmbulantEfi().Schluessel + "." + checkPEGFuerAlles.Schluessel, BT_Vergleich.Ungleich, true, new List<string> { GruppeZahnEfi().Schluessel + "." + zahnZRInfo2.Schluessel }, new List<BT_Kennzeichen> { BT_Kennzeichen.KeineWarnung }));
 				}
 			}
 
@@ -1018,7 +1015,7 @@ namespace SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner
 
 			// TNUERN requires monthly payment. Any other payment mode hides and deselects it, even
 			// if everything else allowed it.
-			if (krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich)
+			if (krankenProdukt.GewuenschteZahlungsweise != BT_ST_Zahlungsweise.Monatlich_8)
 			{
 				BT_DMSchnittstelleErweiterungen.AddMeldung(checkNPV, BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(BT_ST_Meldungsart.HinweisMussSein, default(BT_ST_Meldung), String.Format(KrankenBasis.Properties.Resources.HinweisTarifXnurBeiZahlweiseY, BT_Tarif.KV_TARIFE.TNUERN, "monatlicher")));
 				krankenProdukt.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.TNUERN, false);
