@@ -243,5 +243,7 @@ namespace SYRIVO.Net.Global.Version
         Zusatz,
         c_Kranken,
         KrankenOF,
+        // Appended for the health web service (127).
+        WS_KrankenSpezial,
     }
 }

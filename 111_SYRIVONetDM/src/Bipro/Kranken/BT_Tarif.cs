@@ -3028,6 +3028,10 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             unbekannt,
             vAdExOVK,
             NPL,
+            // Appended for the dental supplement of the health web service (127).
+            KV_ZE_P80_PROF,
+            KV_ZEP50,
+            KV_ZV,
         }
 
         #endregion //KV_TARIFE
