@@ -50,7 +50,7 @@ namespace CalneDex.SV {
 							dt._j.Remove("VVG");
 							global::System.String doMod = "";
 							if (bl != null
-									&& bl.GetType().ToString().Contains("BT.Net.BL.KrankenOF.Rechner.Brillenversicherung.BT_BrillenversicherungOF"))
+									&& bl.GetType().ToString().Contains("SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung.BT_BrillenversicherungOF"))
 								doMod = "VVGPrint"; //Spezialroutine für Brillenversicherung: VVG-Druck
 							// This path builds its name by plain concatenation, not Path.Combine,
 							// so DownloadFolder must end with a separator.

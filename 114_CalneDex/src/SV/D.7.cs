@@ -140,7 +140,7 @@ namespace CalneDex.SV
 			// The signing type is bound by name at runtime, so its assembly must be deployable
 			// beside this service; a missing type makes GetType return null and the GetConstructor
 			// call throw.
-			var fac = Type.GetType("BT.Net.Selteno.BT_SeltenoAntrag, BT.Net.Selteno").GetConstructor(new Type[] { typeof(SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang) });
+			var fac = Type.GetType("SYRIVO.Net.Selteno.BT_SeltenoAntrag, SYRIVO.Net.Selteno").GetConstructor(new Type[] { typeof(SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang) });
 			dynamic obj = fac.Invoke(new object[] { bl.Daten });
 			var IS2userLaunch = "";
 

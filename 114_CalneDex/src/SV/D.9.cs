@@ -484,7 +484,7 @@ namespace CalneDex.SV
                             st.Session_set(false);//halbe Session wird gespeichert
                             int Success = -1;
                             string errorMessage = "";
-                            ConstructorInfo seltenoCtor = Type.GetType("BT.Net.Selteno.BT_SeltenoAntrag, BT.Net.Selteno").GetConstructor(new Type[] { typeof(SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang) });
+                            ConstructorInfo seltenoCtor = Type.GetType("SYRIVO.Net.Selteno.BT_SeltenoAntrag, SYRIVO.Net.Selteno").GetConstructor(new Type[] { typeof(SYRIVO.Net.DM.Bipro.Allgemein.BT_Geschaeftsvorgang) });
                             dynamic iAntrag = seltenoCtor.Invoke(new object[] { bl.Daten });
                             dynamic pdfData = iAntrag.StarteDokumentDownload(out errorMessage, out Success);
                             hlp.LOG(new Tuple<int, string, string, Log_severity>(4371, "D.a_initCall IS2-Callback", "a_IS2 StarteDokumentDownload:IS2_SuccMsg:" + (pdfData == null ? "-" : pdfData) + "errorMessage:" + (errorMessage == null ? "-" : errorMessage) + "success:" + Success.ToString(), Log_severity.debug), st != null ? st.sID.ToString() : "");

@@ -53,7 +53,7 @@ namespace CalneDex.SV
                }
                else
                {
-                  if (string.IsNullOrWhiteSpace(pSN) && bl != null && bl.GetType().ToString().Contains("BT.Net.BL.KrankenOF.Rechner.Brillenversicherung.BT_BrillenversicherungOF"))
+                  if (string.IsNullOrWhiteSpace(pSN) && bl != null && bl.GetType().ToString().Contains("SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung.BT_BrillenversicherungOF"))
                   {
                      pSN = "VVGPrint";
                   }

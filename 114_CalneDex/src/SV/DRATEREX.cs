@@ -42,71 +42,71 @@ namespace CalneDex.SV
             // later line would win and the earlier object would be built for nothing. A missing
             // assembly or type makes Type.GetType return null, so the call that follows throws;
             // this is outside the try block and reaches the caller.
-            if (b == "BU") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit", new Type[0]).Invoke(null, new object[] {});
-            if (b == "GU") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateGrundfaehigkeit", new Type[0]).Invoke(null, new object[] {});
+            if (b == "BU") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit", new Type[0]).Invoke(null, new object[] {});
+            if (b == "GU") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateGrundfaehigkeit", new Type[0]).Invoke(null, new object[] {});
             // Where GetMethod is called without a type array, it throws AmbiguousMatchException if
             // the factory has overloads of that name. Lines 46, 47, 52 and 54 select the
             // parameterless overload explicitly.
-            if (b == "DD") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("ErstelleDreadDiseaseRechner").Invoke(null, new object[] { });
+            if (b == "DD") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("ErstelleDreadDiseaseRechner").Invoke(null, new object[] { });
             // PO and FA use the same factory method as BU, and AB the same as PR. The product code
             // is still passed on to TabFromDandP_i, so these codes can differ in their tab setup.
-            if (b == "PO") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit").Invoke(null, new object[] { });
-            if (b == "PR") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreatePrivateRente").Invoke(null, new object[] {});
-            if (b == "AB") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreatePrivateRente").Invoke(null, new object[] { });
-            if (b == "ZR") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateZulagenRente", new Type[0]).Invoke(null, new object[] {});
-            if (b == "BA") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateBasisRente").Invoke(null, new object[] {});
-            if (b == "KI") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateBieneMajaRechnerRente", new Type[0]).Invoke(null, new object[] {});
-            if (b == "RK") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateKapitaltarifeRechner").Invoke(null, new object[] {});
-            if (b == "RI") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateRisikotarifeRechner").Invoke(null, new object[] {});
-            if (b == "PF") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreatePflegeRente").Invoke(null, new object[] {});
-            if (b == "BV") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateBestattungsvorsorge").Invoke(null, new object[] {});
-            if (b == "KT") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateKapitalisierungstarif").Invoke(null, new object[] {});
-            if (b == "VA") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateVorabanfrageRechner").Invoke(null, new object[] {});
-            if (b == "PS") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateProduktsucheRechner").Invoke(null, new object[] {});
-            if (b == "BD") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateBeamtenDarlehensRechner").Invoke(null, new object[] {});
-            if (b == "FA") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit").Invoke(null, new object[] {});
-            if (b == "AS") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateAbgeltungssteuerRechner").Invoke(null, new object[] {});
-            if (b == "CA") d = Type.GetType("BT.Net.BL.LebenOF.BT_LebenFactory,BT.Net.BL.LebenOF").GetMethod("CreateKompassArbeitskraft").Invoke(null, new object[] {});
+            if (b == "PO") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit").Invoke(null, new object[] { });
+            if (b == "PR") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreatePrivateRente").Invoke(null, new object[] {});
+            if (b == "AB") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreatePrivateRente").Invoke(null, new object[] { });
+            if (b == "ZR") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateZulagenRente", new Type[0]).Invoke(null, new object[] {});
+            if (b == "BA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBasisRente").Invoke(null, new object[] {});
+            if (b == "KI") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBieneMajaRechnerRente", new Type[0]).Invoke(null, new object[] {});
+            if (b == "RK") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateKapitaltarifeRechner").Invoke(null, new object[] {});
+            if (b == "RI") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateRisikotarifeRechner").Invoke(null, new object[] {});
+            if (b == "PF") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreatePflegeRente").Invoke(null, new object[] {});
+            if (b == "BV") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBestattungsvorsorge").Invoke(null, new object[] {});
+            if (b == "KT") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateKapitalisierungstarif").Invoke(null, new object[] {});
+            if (b == "VA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateVorabanfrageRechner").Invoke(null, new object[] {});
+            if (b == "PS") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateProduktsucheRechner").Invoke(null, new object[] {});
+            if (b == "BD") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBeamtenDarlehensRechner").Invoke(null, new object[] {});
+            if (b == "FA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit").Invoke(null, new object[] {});
+            if (b == "AS") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateAbgeltungssteuerRechner").Invoke(null, new object[] {});
+            if (b == "CA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateKompassArbeitskraft").Invoke(null, new object[] {});
 
-            if (b == "PD") d = Type.GetType("BT.Net.BL.Kundendaten.BT_KundendatenFirmendatenFactory,BT.Net.BL.Kundendaten").GetMethod("CreateKundendaten").Invoke(null, new object[] {});
-            if (b == "FD") d = Type.GetType("BT.Net.BL.Kundendaten.BT_KundendatenFirmendatenFactory,BT.Net.BL.Kundendaten").GetMethod("CreateFirmendaten").Invoke(null, new object[] {});
+            if (b == "PD") d = Type.GetType("SYRIVO.Net.BL.Kundendaten.BT_KundendatenFirmendatenFactory,SYRIVO.Net.BL.Kundendaten").GetMethod("CreateKundendaten").Invoke(null, new object[] {});
+            if (b == "FD") d = Type.GetType("SYRIVO.Net.BL.Kundendaten.BT_KundendatenFirmendatenFactory,SYRIVO.Net.BL.Kundendaten").GetMethod("CreateFirmendaten").Invoke(null, new object[] {});
 
             // These products are built through their public parameterless constructor rather than
             // a factory. GetConstructor returns null if no such constructor exists, and the Invoke
             // call then throws.
-            if (b == "KP") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner.BT_PflegeKundenrechnerOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KA") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Auslandsreise.BT_AuslandsreiseOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "AK") d = Type.GetType("BT.Net.BL.KrankenOF.Kundenrechner.Auslandsreise.BT_AuslandsreiseKundenrechnerOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "SP") d = Type.GetType("BT.Net.BL.KrankenOF.Kundenrechner.Sportlertarif.BT_SportlerKundenrechnerOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "VI") d = Type.GetType("BT.Net.BL.VorsorgeInfoOF.BT_VorsorgeInfoOF,BT.Net.BL.VorsorgeInfoOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "CV") d = Type.GetType("BT.Net.BL.RentenKompassOF.BT_RentenKompassOF,RentenKompassOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "AN") d = Type.GetType("BT.Net.BL.AnalyseOF.BT_AnalyseOF,BT.Net.BL.AnalyseOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "LP") d = Type.GetType("BT.Net.BL.BT_LebensplanerOF.BT_LebensplanerOF,BT.Net.BL.BT_LebensplanerOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KV") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.VollZusatz.BT_VollOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KZ") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.VollZusatz.BT_ZusatzOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KS") d = Type.GetType("BT.Net.BL.HostGesundheitspruefung.BT_KVVoranfrage,BT.Net.BL.HostGesundheitspruefung").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "HG") d = Type.GetType("BT.Net.BL.HostGesundheitspruefung.BT_HostGesundheitspruefung,BT.Net.BL.HostGesundheitspruefung").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KK") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner.BT_ZusatzKompaktOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KB") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Beihilfe.BT_BeihilfeOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "BK") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung.BT_BetrieblicheOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KL") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Pflege.BT_PflegeRechnerOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KN") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Bestandsaktion.BT_BestandsaktionNeuOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "PB") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner.BT_PflegeBestandsrechnerOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "XA") d = Type.GetType("BT.Net.BL.BavOF.Rechner.BT_AnalyseRechner,BT.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "XB") d = Type.GetType("BT.Net.BL.BavOF.Rechner.BT_DirektversicherungRechner,BT.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "XC") d = Type.GetType("BT.Net.BL.BavOF.Rechner.BT_PensionskasseRechner,BT.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "XD") d = Type.GetType("BT.Net.BL.BavOF.Rechner.BT_UKasseRechner,BT.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "XE") d = Type.GetType("BT.Net.BL.BavOF.Rechner.BT_PensionszusageRechner,BT.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "XF") d = Type.GetType("BT.Net.BL.BavOF.Rechner.BT_AuslagerungRechner,BT.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "KR") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Brillenversicherung.BT_BrillenversicherungOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "CP") d = Type.GetType("BT.Net.BL.KrankenOF.Rechner.Pflege.Kompass.BT_PflegeKompassOF,BT.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "WK") d = Type.GetType("BT.Net.BL.BavOF.Rechner.BT_WertkontoRechner,BT.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "EF") d = Type.GetType("BT.Net.BL.ZentatorFortsetzen.BT_ZentatorFortsetzen, BT.Net.BL.ZentatorFortsetzen").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "GA") d = Type.GetType("BT.Net.BL.BAVSerienangebot.BT_BAVSerienangebot,BAVSerienangebot").GetConstructor(new Type[0]).Invoke(new object[] { });
-            if (b == "LS") d = Type.GetType("BT.Net.BL.MehrfachangebotsprogrammOF.BT_MehrfachangebotsprogrammOF,BT.Net.BL.MehrfachangebotsprogrammOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KP") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kundenrechner.BT_PflegeKundenrechnerOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KA") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Auslandsreise.BT_AuslandsreiseOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "AK") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Kundenrechner.Auslandsreise.BT_AuslandsreiseKundenrechnerOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "SP") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Kundenrechner.Sportlertarif.BT_SportlerKundenrechnerOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "VI") d = Type.GetType("SYRIVO.Net.BL.VorsorgeInfoOF.BT_VorsorgeInfoOF,SYRIVO.Net.BL.VorsorgeInfoOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "CV") d = Type.GetType("SYRIVO.Net.BL.RentenKompassOF.BT_RentenKompassOF,SYRIVO.Net.BL.RentenKompassOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "AN") d = Type.GetType("SYRIVO.Net.BL.AnalyseOF.BT_AnalyseOF,SYRIVO.Net.BL.AnalyseOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "LP") d = Type.GetType("SYRIVO.Net.BL.BT_LebensplanerOF.BT_LebensplanerOF,SYRIVO.Net.BL.BT_LebensplanerOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KV") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.BT_VollOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KZ") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.BT_ZusatzOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KS") d = Type.GetType("SYRIVO.Net.BL.HostGesundheitspruefung.BT_KVVoranfrage,SYRIVO.Net.BL.HostGesundheitspruefung").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "HG") d = Type.GetType("SYRIVO.Net.BL.HostGesundheitspruefung.BT_HostGesundheitspruefung,SYRIVO.Net.BL.HostGesundheitspruefung").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KK") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.VollZusatz.KompaktRechner.BT_ZusatzKompaktOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KB") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Beihilfe.BT_BeihilfeOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "BK") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.BetrieblicheKrankenversicherung.BT_BetrieblicheOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KL") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.BT_PflegeRechnerOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KN") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Bestandsaktion.BT_BestandsaktionNeuOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "PB") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Bestandsrechner.BT_PflegeBestandsrechnerOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "XA") d = Type.GetType("SYRIVO.Net.BL.BavOF.Rechner.BT_AnalyseRechner,SYRIVO.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "XB") d = Type.GetType("SYRIVO.Net.BL.BavOF.Rechner.BT_DirektversicherungRechner,SYRIVO.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "XC") d = Type.GetType("SYRIVO.Net.BL.BavOF.Rechner.BT_PensionskasseRechner,SYRIVO.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "XD") d = Type.GetType("SYRIVO.Net.BL.BavOF.Rechner.BT_UKasseRechner,SYRIVO.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "XE") d = Type.GetType("SYRIVO.Net.BL.BavOF.Rechner.BT_PensionszusageRechner,SYRIVO.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "XF") d = Type.GetType("SYRIVO.Net.BL.BavOF.Rechner.BT_AuslagerungRechner,SYRIVO.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "KR") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Brillenversicherung.BT_BrillenversicherungOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "CP") d = Type.GetType("SYRIVO.Net.BL.KrankenOF.Rechner.Pflege.Kompass.BT_PflegeKompassOF,SYRIVO.Net.BL.KrankenOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "WK") d = Type.GetType("SYRIVO.Net.BL.BavOF.Rechner.BT_WertkontoRechner,SYRIVO.Net.BL.BavOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "EF") d = Type.GetType("SYRIVO.Net.BL.ZentatorFortsetzen.BT_ZentatorFortsetzen, SYRIVO.Net.BL.ZentatorFortsetzen").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "GA") d = Type.GetType("SYRIVO.Net.BL.BAVSerienangebot.BT_BAVSerienangebot,SYRIVO.Net.BL.BAVSerienangebot").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "LS") d = Type.GetType("SYRIVO.Net.BL.MehrfachangebotsprogrammOF.BT_MehrfachangebotsprogrammOF,SYRIVO.Net.BL.MehrfachangebotsprogrammOF").GetConstructor(new Type[0]).Invoke(new object[] { });
             // DE is the only code created directly rather than by reflection.
             if (b == "DE") d = new CalneDex.SV.h.EFIdummyEmitter();
-            if (b == "BE") d = Type.GetType("BT.Net.BL.BenutzerverwaltungOF.BT_BenutzerverwaltungOF,BenutzerverwaltungOF").GetConstructor(new Type[0]).Invoke(new object[] { });
+            if (b == "BE") d = Type.GetType("SYRIVO.Net.BL.BenutzerverwaltungOF.BT_BenutzerverwaltungOF,SYRIVO.Net.BL.BenutzerverwaltungOF").GetConstructor(new Type[0]).Invoke(new object[] { });
 
             // The dealer is set before the tab setup, so the tab is built on an object that
             // already has dealer and session data. This is skipped when st is null or
