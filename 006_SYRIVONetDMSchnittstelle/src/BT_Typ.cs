@@ -210,7 +210,6 @@ namespace SYRIVO.Net.DM.Schnittstelle
         aRechengroesse,
         Container,
         Sonstige,
-        DDMSProvisionserfassengProgrammieren,
 
         #region andere Namen bestehender Typen (gleicher Wert)
 
@@ -356,5 +355,6 @@ namespace SYRIVO.Net.DM.Schnittstelle
         TreeButton,
         VVG_INFORMATION,
         talGruppeHorizontal,
+        DDMSProvisionserfassengProgrammieren,
     }
 }

@@ -176,9 +176,6 @@ namespace SYRIVO.Net.Global.Version
         Bav_Pensionsfonds,
         Bav_ukasseExtern,
         Bav_ukasseIntern,
-        NV,
-        Medi360,
-        SpÜb_Druckausgabesteuerung,
         Bene_aNvGWledigesBU = 160,
         Versorgungsanalyse = 161,
         LebenOFPrivatRenten = 162,
@@ -245,5 +242,8 @@ namespace SYRIVO.Net.Global.Version
         KrankenOF,
         // Appended for the health web service (127).
         WS_KrankenSpezial,
+        NV,
+        Medi360,
+        SpÜb_Druckausgabesteuerung,
     }
 }

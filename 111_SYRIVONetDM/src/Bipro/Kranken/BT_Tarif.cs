@@ -2502,9 +2502,6 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             KVZ,
             KVV,
             AKFW_AupZ_TagesfreistellungAMS,
-            ASZ,
-            ALT,
-            TGT,
             TG6S = 630,
             Kranken65 = 631,
             KrankenLatD = 632,
@@ -3032,6 +3029,9 @@ namespace SYRIVO.Net.DM.Bipro.Kranken
             KV_ZE_P80_PROF,
             KV_ZEP50,
             KV_ZV,
+            ASZ,
+            ALT,
+            TGT,
         }
 
         #endregion //KV_TARIFE
