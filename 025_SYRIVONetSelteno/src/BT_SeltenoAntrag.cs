@@ -22,7 +22,6 @@ using iTextSharp.text.pdf;
 using System.Net.Mime;
 using System.Security;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.BL.Beteiligte;
 using SYRIVO.Net.BL.AnalyseOF.Versicherungscheck;
 using aejw.Network;
 using System.Collections;
@@ -78,7 +77,7 @@ namespace SYRIVO.Net.Selteno
 
             switch (this.sparte)
             {
-                case Sparten.Leben:
+                case Sparten.LV:
                     BT_LebenOF pdfSrcLeben = new BT_LebenOF(this.Daten);
                     this.zielPdfName = pdfSrcLeben.ZielPdfDateiname;
                     break;
@@ -92,7 +91,7 @@ namespace SYRIVO.Net.Selteno
                     BT_KrankenOF pdfSrcKV = new BT_KrankenOF(this.TAA);
                     this.zielPdfName = pdfSrcKV.ZielPdfDateiname;
                     break;
-                case SYRIVO.Net.Global.Version.Sparten.Sach:
+                case SYRIVO.Net.Global.Version.Sparten.Analyse:
                     if (this.Daten.Modulname == Global.Version.Modul.Versicherungscheck.ToString())
                     {
                         BT_VersicherungscheckOF pdfSrcSach = new BT_VersicherungscheckOF(this.Daten);
@@ -146,14 +145,14 @@ namespace SYRIVO.Net.Selteno
 
             // Only Leben/BAV, Sach and KV print here. For any other Sparte, fehlerList stays null
             // and the code goes straight to reading the file at pfad.
-            if (this.sparte == Sparten.Leben || this.sparte == Sparten.BAV)
+            if (this.sparte == Sparten.LV || this.sparte == Sparten.BAV)
             {
                 // Der eigentliche Pdf-Druck.
                 BT_LebenOF BT_LebenOF = new BT_LebenOF(this.Daten);
 
                 if (this.Daten.Modulname != null)
                 {
-                    if (this.Daten.Modulname == SYRIVO.Net.Global.Version.Modul.BerufsunfaehigkeitKompass.ToString())
+                    if (this.Daten.Modulname == SYRIVO.Net.Global.Version.Modul.LV_KompassArbeitskraft.ToString())
                     {
                         // For BUkompass applications the Leben print source switches to its
                         // BU-Kompass variant.
@@ -163,7 +162,7 @@ namespace SYRIVO.Net.Selteno
 
                 fehlerList = BT_LebenOF.ErzeugeZentatorFuerIS2Druckausgabe(pfad);
             }
-            else if (this.sparte == Sparten.Sach)
+            else if (this.sparte == Sparten.Analyse)
             {
                 if (this.Daten.Modulname == Global.Version.Modul.Versicherungscheck.ToString())
                 {
@@ -178,7 +177,7 @@ namespace SYRIVO.Net.Selteno
             }
             else if (this.sparte == Sparten.KV)
             {
-                if (this.Daten.Modulname == Global.Version.Modul.Brillenvarianten.ToString())
+                if (this.Daten.Modulname == Global.Version.Modul.KV_BrillenversicherungOF.ToString())
                 {
                     BT_BrillenversicherungOF pdfSrcKV = new BT_BrillenversicherungOF(this.TAA);
                     fehlerList = pdfSrcKV.ErzeugeZentatorFuerIS2Druckausgabe(pfad);
@@ -1170,7 +1169,7 @@ namespace SYRIVO.Net.Selteno
         /// <param name="zentatorXmlDateiname">PDF-Dateiname mit dem Zentatorantrag welches Zentator nutzt implizit.</param>
         private void TestZentatorXmlAblegen(string tempSpeicherOrt, string zentatorXmlDateiname)
         {
-            string testLokationPath = @"\\fileserver.example\Antragseinreichung\Cloud";
+            string testLokationPath = BT_Konfiguration.GetKonfiguration<BT_SeltenoKonfiguration>("SeltenoAntrag").TestAblageOrt;
             // Only when the test setting is enabled is the ZentaTor file copied to the share. Every
             // error, including a failed drive mapping, is ignored.
             if (BT_Konfiguration.GetKonfiguration<BT_SeltenoKonfiguration>("SeltenoAntrag").TestAblageErlaubt)

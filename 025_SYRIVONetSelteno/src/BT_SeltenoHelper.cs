@@ -196,6 +196,21 @@ namespace SYRIVO.Net.Selteno
 			}
 		}
 		/// <summary>
+		/// Share to which the ZentaTor test file is copied (in the original a fixed server share).
+		/// </summary>
+		[ConfigurationProperty("TestAblageOrt")]
+		public string TestAblageOrt
+		{
+			get
+			{
+				return (string)this["TestAblageOrt"];
+			}
+			set
+			{
+				this["TestAblageOrt"] = value;
+			}
+		}
+		/// <summary>
 		/// Read through the same converter as the signing service password.
 		/// </summary>
 		[ConfigurationProperty("TestAblagePasswort")]
