@@ -16,7 +16,7 @@ namespace SYRIVO.Service
     [ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_KV_PR))]
 
-    public interface IService_Pflegerechner :IS<IService_Pflegerechner, calcErfassungsfeldInfos_Return_KV_PR>
+    public interface IService_Pflegerechner :ICalculationService<IService_Pflegerechner, calcErfassungsfeldInfos_Return_KV_PR>
 
     {
         [OperationContract]

@@ -10,8 +10,6 @@ using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Net.Global;
 using System.ServiceModel.Channels;
 using SYRIVO.Net.Global.Logging;
-using SYRIVO.Net.DM.GlobalData;
-using SYRIVO.Net.DM.GlobalData.Kontrolle;
 using System.Web;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 
@@ -27,7 +25,7 @@ namespace SYRIVO.Service
 
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
-    public class Service_Pflegerechner : S<BT_PflegeRechnerOF, calcErfassungsfeldInfos_Return_KV_PR>, IServiceCallConvention, IService_Pflegerechner, IS<IService_Pflegerechner, calcErfassungsfeldInfos_Return_KV_PR>
+    public class Service_Pflegerechner : S<BT_PflegeRechnerOF, calcErfassungsfeldInfos_Return_KV_PR>, IServiceCallConvention, IService_Pflegerechner, ICalculationService<IService_Pflegerechner, calcErfassungsfeldInfos_Return_KV_PR>
     {
         public Response<List<calcReturn>> calc(CallPara cp, List<BT_ErfassungsfeldInfo> dt, object[] addData)
         {
@@ -47,8 +45,8 @@ namespace SYRIVO.Service
                 // info. Each result is cast back to calcReturn so the list matches the contract's
                 // return type.
                 response.data =
-                    doCalc(cp, dt, Leistungsart: Leistungsart, calcAddInfo: Leistungsart,
-                       calcAddInfosMitRueckgabe: new Base<BT_PflegeRechnerOF>.doCalcAddXTraData<calcErfassungsfeldInfos_Return_KV_PR>((a, r) =>
+                    doCalc(cp, dt, Leistungsart, Leistungsart,
+                       new Base<BT_PflegeRechnerOF>.doCalcAddXTraData<calcErfassungsfeldInfos_Return_KV_PR>((a, r) =>
                        {
                            // Any exception thrown inside this callback is swallowed, so it never
                            // reaches the outer handler.
@@ -107,7 +105,7 @@ namespace SYRIVO.Service
             var response = new Response<Dictionary<String, List<calcReturn>>>(cp);
             try
             {
-                var ret = Base<BT_PflegeRechnerOF>.load(cp, dt, Bipro,
+                var ret = Base<BT_PflegeRechnerOF>.ProcessBiproOffer(cp, dt, Bipro,
                    () =>
                    {
                        Dictionary<String, String> Daten = new Dictionary<string, string>();

@@ -243,5 +243,7 @@ namespace SYRIVO.Net.Global.Version
         Zusatz,
         c_Kranken,
         KrankenOF,
+        // Appended for the care calculator service (010).
+        KG_OF,
     }
 }
