@@ -140,8 +140,8 @@ namespace SYRIVO.Service
 				// One round trip for the "Produkt" field; the result is wrapped as a
 				// single-element list.
 				writeProd = Base<BT_BestandsaktionOF>.DoRoundTrip(cp
-					, data: data
-					, fieldname_ErfassungsfeldInfo: "Produkt");
+					, data
+					, "Produkt");
 
 				response.data = new List<BT_ErfassungsfeldInfo>(new BT_ErfassungsfeldInfo[] { writeProd.Item2 });
 			}
@@ -181,7 +181,7 @@ namespace SYRIVO.Service
 			{
 				// Without file content there is nothing to print, so the message is returned
 				// before any object or file is created.
-				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoFehler(meldung: "Kein Dateipfad angegeben"));
+				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoFehler("Kein Dateipfad angegeben"));
 				return response;
 			}
 			try
@@ -212,7 +212,7 @@ namespace SYRIVO.Service
 					
 					// Contribution-only printing takes precedence; otherwise the product kind
 					// decides between BKV and advice documentation.
-					BestandsAktionAnfrage.Aktionstyp aktionstyp = _druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.BeitragsUeberpruefung : (entscheidung.IstZentatorBkv ? BestandsAktionAnfrage.Aktionstyp.BKV : BestandsAktionAnfrage.Aktionstyp.Beratungsdokumentation);
+					BestandsAktionAnfrage.Aktionstyp aktionstyp = _druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.BeitragErmittlung : (entscheidung.IstZentatorBkv ? BestandsAktionAnfrage.Aktionstyp.ProduktWechsel : BestandsAktionAnfrage.Aktionstyp.VorbereitungserhoehungsInformation);
 
 					response.data.AusgabeWert.AddRange(
 						entscheidung.ErzeugeDruckausgabe(Path.Combine(verzeichnis, druckDateiname), _bestandsDaten, aktionstyp)
@@ -233,7 +233,7 @@ namespace SYRIVO.Service
 				Log4BT.Fehler(BT_LogBereich.Service, exp);
 				// Domain exceptions reach the caller as a plain message in the output list; all
 				// other exceptions go through the general fault handling.
-				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoFehler(meldung: exp.Message));
+				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoFehler(exp.Message));
 			}
 			catch (Exception exp)
 			{
@@ -282,7 +282,7 @@ namespace SYRIVO.Service
 			{
 				// Maps the control "ctrl_AA_00" to the "Produkt" field during loading; only the
 				// second tuple element is returned.
-				response.data = Base<BT_BestandsaktionOF>.load(cp, dt, Bipro, new Base<BT_BestandsaktionOF>.chain(() => new Dictionary<string, string>() { { "ctrl_AA_00", "Produkt" } })).Item2;
+				response.data = Base<BT_BestandsaktionOF>.ProcessBiproOffer(cp, dt, Bipro, new Base<BT_BestandsaktionOF>.chain(() => new Dictionary<string, string>() { { "ctrl_AA_00", "Produkt" } })).Item2;
 			}
 			catch (Exception exp)
 			{

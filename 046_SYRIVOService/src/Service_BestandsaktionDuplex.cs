@@ -193,7 +193,7 @@ namespace SYRIVO.Service
                     entscheidung.Verkaufsproduktlist.FirstOrDefault().Produkt.OfType<BT_KrankenProdukt>().FirstOrDefault())
                 ).Elementarprodukt.OfType<BT_Tarif>().All(_tar => _tar.TarifID == null || _tar.TarifID == ((BT_Tarif.KV_TARIFE) (-1)).ToString()))
                 {
-                    throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.S, meldung: "Kein Tarif gewählt."));
+                    throw new BT_Exception(BT_MeldungsFactory.Instance.GetBT_Meldung(BT_ST_Meldungsart.S, message: "Kein Tarif gewählt."));
                 }
 
 
@@ -236,7 +236,7 @@ namespace SYRIVO.Service
 				_callBack = OperationContext.Current.GetCallbackChannel<IServiceBestandsaktionDuplexCallback>();
 				ThreadPool.QueueUserWorkItem(SendeFortschritt);
 
-				BestandsAktionAnfrage.Aktionstyp aktionstyp = druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.BeitragsUeberpruefung : (entscheidung.IstZentatorBkv ? BestandsAktionAnfrage.Aktionstyp.BKV : BestandsAktionAnfrage.Aktionstyp.Beratungsdokumentation);
+				BestandsAktionAnfrage.Aktionstyp aktionstyp = druckeNurBeitrag ? BestandsAktionAnfrage.Aktionstyp.BeitragErmittlung : (entscheidung.IstZentatorBkv ? BestandsAktionAnfrage.Aktionstyp.ProduktWechsel : BestandsAktionAnfrage.Aktionstyp.VorbereitungserhoehungsInformation);
 
 				var request = new BestandsAktionAnfrage
 					   {
@@ -264,13 +264,13 @@ namespace SYRIVO.Service
 			{
 				Log4BT.Applikation = Modul.CalneDexService.ToString();
 				Log4BT.Fehler(BT_LogBereich.Service, exp);
-				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoStringPflicht("Fehler", meldung: exp.Message));
+				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoStringPflicht("Fehler", exp.Message));
 			}
 			catch (Exception exp)
 			{
 				Log4BT.Applikation = Modul.CalneDexService.ToString();
 				Log4BT.Fehler(BT_LogBereich.Service, exp);
-				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoStringPflicht("Fehler", meldung: exp.Message));
+				response.data.AusgabeWert.Add(BT_ErfassungsfeldFabrik.InfoStringPflicht("Fehler", exp.Message));
 			}
 			finally
 			{
@@ -292,7 +292,7 @@ namespace SYRIVO.Service
 					CustomerID = "Unbekannter Consumer",
 					DauerInMs = swpl.ElapsedMilliseconds,
 					ServiceName = aktOperation,
-					Event = BT_LogServiceEvent.Beendet,
+					Event = BT_LogServiceEvent.Austritt,
 					ServiceOperation = "Bestandsaktion"
 				};
 

@@ -58,6 +58,12 @@ namespace SYRIVO.Service
         Interl,
         BT_Client,
         Allgemein,
+        // Appended for the health portfolio-action (046) and bAV group-offer (075) services.
+        Service_Bestandsaktion,
+        Service_BestandsaktionDuplex,
+        BAVGruppenangebot_Service,
+        BAVSerienangebot_Service,
+        BAVGruppenangebot_PDF,
     } 
 
     /// <summary>

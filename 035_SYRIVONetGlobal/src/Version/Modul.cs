@@ -245,5 +245,7 @@ namespace SYRIVO.Net.Global.Version
         KrankenOF,
         // Appended for the care calculator service (010).
         KG_OF,
+        // Appended for the health portfolio-action services (046).
+        CalneDexService,
     }
 }
