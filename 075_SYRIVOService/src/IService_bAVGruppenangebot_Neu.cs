@@ -25,7 +25,7 @@ namespace SYRIVO.Service
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof(calcErfassungsfeldInfos_Return_bAV))]
-    public interface IService_bAVGruppenangebot_Neu : IS<BT_BAVSerienangebot, calcErfassungsfeldInfos_Return_bAV>
+    public interface IService_bAVGruppenangebot_Neu : ICalculationService<BT_BAVSerienangebot, calcErfassungsfeldInfos_Return_bAV>
     {
         [OperationContract]
         Response<Dictionary<string, List<calcReturn>>> load(CallPara cp, List<BT_ErfassungsfeldInfo> dt, byte[] Bipro, object[] addData);

@@ -97,7 +97,7 @@ namespace SYRIVO.Service
             try {
                 // When addData contains "Check", the health tab is computed and the risk check
                 // result is returned. Otherwise the product tab is used.
-                ret.data = this.doCalc(cp, dt, null, addData.Contains( "Check") ? "Gesundheit" : "Produkt", 
+                ret.data = this.doCalc<calcErfassungsfeldInfos_Return_bAV>(cp, dt, null, addData.Contains( "Check") ? "Gesundheit" : "Produkt", 
                     // letzten Parameter leer lassen
                     (i, r) => {
                         try {
@@ -293,7 +293,7 @@ namespace SYRIVO.Service
                             case BT_ST_Durchfuehrungsweg.Pensionskasse:
                             case BT_ST_Durchfuehrungsweg.Pensionszusage:
                                 listenBerechnung = new BT_Listenanmeldung_DV_PK_PZ(stapel.Antrag); break;
-                            case BT_ST_Durchfuehrungsweg.Unterstützungskasse:
+                            case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
                                 if (stapel.istAuslagerung)
                                     listenBerechnung = new BT_Listenanmeldung_RALDATOR(stapel.Antrag);
                                 else
@@ -358,13 +358,13 @@ namespace SYRIVO.Service
 
             // Dateinamen der einzelnen Excelaufbauten festlegen
             string listenExcelDateiname = string.Empty;
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exListenanmeldungXls))
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungXlsx))
                 switch (bestand.Durchfuehrungsweg) {
                     case BT_ST_Durchfuehrungsweg.Direktversicherung:
                         listenExcelDateiname = "Listenanmeldung_Direktversicherung.xlsx"; break;
                     case BT_ST_Durchfuehrungsweg.Pensionskasse:
                         listenExcelDateiname = "Listenanmeldung_Pensionskasse.xlsx"; break;
-                    case BT_ST_Durchfuehrungsweg.Unterstützungskasse:
+                    case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
                         if (bestand.istAuslagerung)
                             listenExcelDateiname = "Listenanmeldung_Versorgungskasse.xlsx";
                         else
@@ -385,7 +385,7 @@ namespace SYRIVO.Service
             string[][] csvueberschriften = new string[ANZAHL_AUSGABECSVS][];
             string[][] csvfuss = new string[ANZAHL_AUSGABECSVS][];
 
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exVertragswerte)) {
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteCsv)) {
                 BT_Ausgabe vertragsausgabe = new BT_AusgabeVertragswerte(bestand.Antrag);
                 csvueberschriften[0] = vertragsausgabe.CSVKopf;
                 csvfuss[0] = vertragsausgabe.CSVFuss;
@@ -394,7 +394,7 @@ namespace SYRIVO.Service
                 csvueberschriften[0] = new string[0];
                 csvfuss[0] = new string[0];
             }
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exBeitragsentwicklung)) {
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.BeitragsentwicklungCsv)) {
                 BT_Ausgabe beitragsAusgabe = new BT_AusgabeBeitragsentwicklung(bestand.Antrag);
                 csvueberschriften[1] = beitragsAusgabe.CSVKopf;
                 csvfuss[1] = beitragsAusgabe.CSVFuss;
@@ -403,7 +403,7 @@ namespace SYRIVO.Service
                 csvueberschriften[1] = new string[0];
                 csvfuss[1] = new string[0];
             }
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exRueckkaufswert)) {
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.RueckkaufswerteCsv)) {
                 BT_Ausgabe rueckkaufsausgabe = new BT_AusgabeRueckkaufswert(bestand.Antrag);
                 csvueberschriften[2] = rueckkaufsausgabe.CSVKopf;
                 csvfuss[2] = rueckkaufsausgabe.CSVFuss;
@@ -416,7 +416,7 @@ namespace SYRIVO.Service
             dateinamenCSV[3] = String.Empty;
             csvueberschriften[3] = new string[0];
             csvfuss[3] = new string[0];
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exListenanmeldung)) {
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungCsv)) {
                 BT_Ausgabe listenanmeldungsausgabe = new BT_Listenanmeldung(bestand.Antrag);
                 csvueberschriften[4] = listenanmeldungsausgabe.CSVKopf;
                 csvfuss[4] = listenanmeldungsausgabe.CSVFuss;
@@ -425,7 +425,7 @@ namespace SYRIVO.Service
                 csvueberschriften[4] = new string[0];
                 csvfuss[4] = new string[0];
             }
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exBarwertausschuettung)) {
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.BarwertausschuettungCsv)) {
                 BT_Ausgabe barwertausschuettungsausgabe = new BT_AusgabeBarwertausschuettung(bestand.Antrag);
                 csvueberschriften[5] = barwertausschuettungsausgabe.CSVKopf;
                 csvfuss[5] = barwertausschuettungsausgabe.CSVFuss;
@@ -443,7 +443,7 @@ namespace SYRIVO.Service
                 case BT_ST_Durchfuehrungsweg.Pensionskasse:
                 case BT_ST_Durchfuehrungsweg.Pensionszusage:
                     listenAnmeldung = new BT_Listenanmeldung_DV_PK_PZ(bestand.Antrag); break;
-                case BT_ST_Durchfuehrungsweg.Unterstützungskasse:
+                case BT_ST_Durchfuehrungsweg.Unterstuetzungskasse:
                     if (bestand.istAuslagerung)
                         listenAnmeldung = new BT_Listenanmeldung_RALDATOR(bestand.Antrag);
                     else
@@ -455,7 +455,7 @@ namespace SYRIVO.Service
                     // nix 
                     break;
             }
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exListenanmeldungXls)) {
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.ListenanmeldungXlsx)) {
                 // denn Zellerzeugen für die Listenanmeldung
                 BT_ExcelWriter liste = new BT_ExcelWriter(
                     listenAnmeldung.ZellenErstellen(excelwerte[0]), listenExcelDateiname);
@@ -476,7 +476,7 @@ namespace SYRIVO.Service
 
             // dann das die Bestandsausgabe...
             BT_ExcelAusgabeSeite bestandsAusgabe = new BT_AusgabeVertragswerteXLSX(bestand.Antrag);
-            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.exVertragXls)) {
+            if (bestand.HatDruckanforderung(BT_GanExcelDruckanforderung.VertragswerteXlsx)) {
                 BT_ExcelWriter bestands = new BT_ExcelWriter(bestandsAusgabe.ZellenErstellen(excelwerte[1]), "Vertragswerte");
                 var zellInfos = bestandsAusgabe.FormatInfos();
                 for (int i = 0; i < zellInfos.Count; i++) {
