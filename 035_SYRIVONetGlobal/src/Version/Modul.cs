@@ -245,5 +245,9 @@ namespace SYRIVO.Net.Global.Version
         NV,
         Medi360,
         SpÜb_Druckausgabesteuerung,
+        // Appended for the care calculator service (010).
+        KG_OF,
+        // Appended for the health portfolio-action services (046).
+        CalneDexService,
     }
 }
