@@ -1,14 +1,11 @@
 using System;
 using System.ComponentModel.Design;
 using System.ServiceModel.Channels;
-using SYRIVO.AppServer.Sql;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using SYRIVO.Logger;
 using SYRIVO.Service;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
-using SYRIVO.Net.BL.Base;
 using SYRIVO.Service.Leben;
 
 

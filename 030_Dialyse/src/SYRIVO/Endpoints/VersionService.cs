@@ -14,7 +14,6 @@ using System.Reflection;
 
 using SYRIVO.Net.Global.Konfiguration;
 using SYRIVO.Service.RD.Allg;
-using Libs;
 
 namespace SYRIVO.Endpoints
 {

@@ -7,7 +7,7 @@ using System.ServiceModel.Channels;
 
 namespace Dialyse.Web.Allg
 {
-    public class AllgAn_Client : ClientBase<IAnalyse>, IAnalyse, IDisposable
+    public class AllgAn_Client : ClientBase<IAn>, IAn, IDisposable
     {
         public AllgAn_Client(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress)
         {
@@ -24,7 +24,7 @@ namespace Dialyse.Web.Allg
             return Channel.getBiproFile_An(cp, dt);
         }
 
-        public Response<PdfResult> Analyse_getFromPDF(CallPara cp, string data)
+        public Response<PDFRet> Analyse_getFromPDF(CallPara cp, string data)
         {
             return Channel.Analyse_getFromPDF(cp, data);      
         }

@@ -2,7 +2,7 @@ using SYRIVO.Service.Allg;
 
 namespace Dialyse.Web.Allg
 {
-    public class AllgKv_Client : System.ServiceModel.ClientBase<SYRIVO.Service.Allg.IHealthService>, SYRIVO.Service.Allg.IHealthService, System.IDisposable
+    public class AllgKv_Client : System.ServiceModel.ClientBase<SYRIVO.Service.Allg.IKv>, SYRIVO.Service.Allg.IKv, System.IDisposable
     {
         public AllgKv_Client(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : base(binding, remoteAddress)
         {

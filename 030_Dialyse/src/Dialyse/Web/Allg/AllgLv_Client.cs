@@ -2,7 +2,7 @@ using SYRIVO.Service.Allg;
 
 namespace Dialyse.Web.Allg
 {
-    public class AllgLv_Client : System.ServiceModel.ClientBase<SYRIVO.Service.Allg.ILebensversicherung>, SYRIVO.Service.Allg.ILebensversicherung, System.IDisposable
+    public class AllgLv_Client : System.ServiceModel.ClientBase<SYRIVO.Service.Allg.IOccupationService>, SYRIVO.Service.Allg.IOccupationService, System.IDisposable
     {
         public AllgLv_Client(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : base(binding, remoteAddress)
         {

@@ -10,7 +10,6 @@ using System.Collections.Concurrent;
 using SYRIVO.Net.DM.Schnittstelle;
 using SYRIVO.Service;
 using SYRIVO.Net.BL.AnalyseApp;
-using BT.Helper.Common;
 using SYRIVO.Net.BL.Kranken;
 
 

@@ -5,14 +5,10 @@ using System.Web;
 using System.Web.Services;
 using SYRIVO.Net.DM.Schnittstelle;
 using System.Text;
-using SYRIVO.Net.BL.LebenOF.Lebenszyklus;
-using SYRIVO.Net.BL.LebenOF.Leistungsangaben;
 using SYRIVO.Service;
 using System.IO.Compression;
 using SYRIVO.Net.BL.LebenBasis;
-using SYRIVO.Net.Global.VertragsDokumente;
 using SYRIVO.Net.BL.LebenOF;
-using SYRIVO.Net.Global.Enums;
 using System.Xml.Serialization;
 
 

@@ -7,29 +7,20 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Configuration;
 using System.ServiceModel.Web;
 
-using Libs;
 using SYRIVO.Service.RD.Allg;
 using SYRIVO.Net.Global;
 using SYRIVO.Net.Global.Konfiguration;
-using DStuffI_S;
-using DStuffI_S.BO;
 using SYRIVO.Net.BL.AnalyseOF;
 using SYRIVO.Net.Global.Meldung;
-using SYRIVO.Net.Global.Direktberater;
 
 using SYRIVO.Net.BL.KrankenOF;
 using SYRIVO.Net.BL.KrankenOF.Rechner.Pflege;
 using SYRIVO.Net.DM;
-using SYRIVO.Net.DM.Persistenz;
 
 using SYRIVO.Net.BL.Kranken;
-using SYRIVO.Net.BL.Kranken.Rechner;
-using SYRIVO.Net.BL.Kranken.Rechner.Pflege;
 
 using SYRIVO.Net.BL.LebenOF;
 using SYRIVO.Net.BL.Leben;
-using SYRIVO.Net.BL.Leben.Rechner.BU;
-using SYRIVO.Net.BL.Leben.Rechner.RV;
 
 
 namespace SYRIVO.Service.REST

@@ -1,19 +1,15 @@
 using System;
 using System.ComponentModel.Design;
 using System.ServiceModel.Channels;
-using SYRIVO.AppServer.Sql;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using SYRIVO.Logger;
 using SYRIVO.Service;
 using System.Runtime.Serialization.Json;
 using SYRIVO.Net.Service.Leben;
 using Newtonsoft.Json;
 using SYRIVO.Net.DM.Schnittstelle;
-using SYRIVO.Net.Service.Allg;
 using System.Xml.Serialization;
 using System.IO;
-using SYRIVO.Logging.Server;
 
 namespace SYRIVO.Service.REST
 {

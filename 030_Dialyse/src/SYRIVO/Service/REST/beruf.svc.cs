@@ -9,7 +9,6 @@ using System.ServiceModel.Web;
 using System.ServiceModel.Configuration;
 using System.Xml.Serialization;
 
-using DStuffI_S.BO;
 
 namespace SYRIVO.Service.REST
 {

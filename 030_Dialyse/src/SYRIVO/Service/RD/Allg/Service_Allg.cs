@@ -25,7 +25,7 @@ namespace SYRIVO.Service.RD.Allg
     /// </summary>
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
-    public class Service_Allg : IService_Allg, ILebensversicherung, IHealthService, IAnalyse
+    public class Service_Allg : IService_Allg, IOccupationService, IKv, IAn
     {
         /// <summary>
         /// Shared by the other service classes to build their loopback clients.
@@ -91,6 +91,16 @@ namespace SYRIVO.Service.RD.Allg
         }
 
         #region IService_Allg Members
+
+        /// <summary>
+        /// Configuration data of this host (appSettings) for the client.
+        /// </summary>
+        public Response<Dictionary<string, string>> getConf(CallPara cp)
+        {
+            var ret = new Response<Dictionary<string, string>>();
+            ret.data = helper.getConfigData();
+            return ret;
+        }
 
         /// <summary>
         /// Lv Service Proxy를 이용 Lv Berufe 데이타 얻기
@@ -174,10 +184,10 @@ namespace SYRIVO.Service.RD.Allg
 
         #endregion
 
-        #region IAnalyse Members
+        #region IAn Members
 
 
-        public Response<PdfResult> Analyse_getFromPDF(CallPara cp, string data)
+        public Response<PDFRet> Analyse_getFromPDF(CallPara cp, string data)
         {
             using (Dialyse.Web.Allg.AllgAn_Client anService = getAnClient())
             {
