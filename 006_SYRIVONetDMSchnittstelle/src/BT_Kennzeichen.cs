@@ -596,5 +596,11 @@ namespace SYRIVO.Net.DM.Schnittstelle
         SCHNELLERFASSUNG = OhneWeitereEingaben,
         ABRAHAM = HG5,
         NICHT_GEFUEHRT = Deaktiviert,
+        Aktualisieren = Aktualisiert,
+        GesperrtNurLesen = NurAnzeige,
+        /// <summary>
+        /// Das Feld wird als eigene Zeile der Excel-Ausgabe geschrieben.
+        /// </summary>
+        Excel_Zeile = long.MinValue,
     }
 }

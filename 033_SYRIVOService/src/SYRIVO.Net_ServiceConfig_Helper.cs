@@ -137,6 +137,7 @@ namespace SYRIVO.Service {
             , problem = 2
             , info = 3
             , debug = 4
+            , InfoExtended = 5
         }
 
         public static void Log(Log_severity serv, int category, string tag, string txt, bool withStackTrace = false) {

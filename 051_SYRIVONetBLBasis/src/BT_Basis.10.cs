@@ -366,6 +366,14 @@ namespace SYRIVO.Net.BL.Basis
         }
 
         /// <summary>
+        /// Öffnet den Tab ohne Prüfung seiner Eingaben.
+        /// </summary>
+        public BT_ErfassungsfeldInfo GetTabErfassungsfeld(string _tabSchluessel)
+        {
+            return GetTabErfassungsfeld(_tabSchluessel, false);
+        }
+
+        /// <summary>
         /// Liefert die Bildschirmausgabe (Ausgabeobjekte und Erfassungsfelder) zu einem Tab. Die Basis
         /// hat keine eigene Ausgabe und liefert zwei leere Listen.
         /// </summary>

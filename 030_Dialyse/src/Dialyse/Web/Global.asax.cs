@@ -254,7 +254,7 @@ namespace Dialyse.Web
                     SYRIVO.Service.ConfigCollection.HasLogger = true;
                     SYRIVO.Service.ConfigCollection.LogMyData += new SYRIVO.Service.ConfigCollection.logMyData(ConfigCollection_LogMyData);
                 }
-                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.Info, 10, "PageLoad", "call: " + Request.UserHostAddress + ";" + Request.UserHostName, false);
+                SYRIVO.Service.ConfigCollection.Log(SYRIVO.Service.ConfigCollection.Log_severity.info, 10, "PageLoad", "call: " + Request.UserHostAddress + ";" + Request.UserHostName, false);
                 string stadium = ServerStadium;
                 // Outside the PROD and VPRD stages, page caching is turned off and the XAP URL
                 // gets the file's UTC time, e.g. "?Dateidatum=20240101120000", so clients reload a

@@ -22,7 +22,7 @@ namespace Dialyse.Web.REST
       try
       {
         Vorsorge.init();
-        ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(cID), Guid.Empty, ConfigCollection.Log_severity.Info, 0, "BURechnerApp" + Vorsorge.ServerStadium, "BURechnerApp[" + OS + "]: Login " + sID);
+        ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(cID), Guid.Empty, ConfigCollection.Log_severity.info, 0, "BURechnerApp" + Vorsorge.ServerStadium, "BURechnerApp[" + OS + "]: Login " + sID);
       }
       catch (Exception ex)
       {
@@ -286,7 +286,7 @@ namespace Dialyse.Web.REST
 
       // This sits outside every try, so a malformed sID throws after the calculation and the
       // client gets a SOAP fault instead of the rows.
-      ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.Info, 0, "BURechnerApp" + Vorsorge.ServerStadium, "BURechnerApp[]: rechne");
+      ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.info, 0, "BURechnerApp" + Vorsorge.ServerStadium, "BURechnerApp[]: rechne");
 
       return ergebnis.ToArray();
     }

@@ -68,7 +68,7 @@ namespace Dialyse.Web.REST {
         /// <param name="navigate">path to navigate trree by</param>
         /// <param name="aktK">add aktual keyword</param>
         /// <returns>this</returns>
-        public static List<BT_ErfassungsfeldInfo> Append<T>(this List<BT_ErfassungsfeldInfo> parent, string path, T val, string navigate, bool aktK = false) {
+        public static List<BT_ErfassungsfeldInfo> Append<T>(this List<BT_ErfassungsfeldInfo> parent, string path, T val, string navigate = null, bool aktK = false) {
             // Without a navigate path, appending continues below the last node in the list.
             var p = parent.Last();
             if (!String.IsNullOrWhiteSpace(navigate)) {

@@ -140,7 +140,7 @@ namespace Dialyse.Web.REST {
                 }
                 // new Guid(sID) throws for an sID that is not a valid Guid. The log call is inside
                 // the try, so that exception becomes an EXC line after a successful calculation.
-                ConfigCollection.Log(DateTime.Now, Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.Info, 0, "LebenAPP" + GeoWebService.ServerStadium, "LebenAPP[]: calc_BU", false, true);
+                ConfigCollection.Log(DateTime.Now, Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.info, 0, "LebenAPP" + GeoWebService.ServerStadium, "LebenAPP[]: calc_BU", false, true);
             } catch(Exception e) {
                 // Exceptions are not propagated. The client receives the partial list plus an
                 // "[ignore] EXC:" line containing the full exception text.
@@ -380,7 +380,7 @@ namespace Dialyse.Web.REST {
             retList.Add(new string[] { "Druckstueck", pdfPfad });
             // This log call is outside the try, so an invalid sID throws out of the web method
             // after the PDF was produced.
-            ConfigCollection.Log(DateTime.Now, Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.Info, 0, "LebenApp" + GeoWebService.ServerStadium, "LebenApp[]: print_BU", false, true);
+            ConfigCollection.Log(DateTime.Now, Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.info, 0, "LebenApp" + GeoWebService.ServerStadium, "LebenApp[]: print_BU", false, true);
             return retList.ToArray();
         }
 

@@ -71,7 +71,7 @@ namespace Dialyse.Web.REST
                 // prefixed with "EX:" instead of "OK".
                 ConfigCollection.Log(DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId
                             , new Guid(cID), Guid.Empty
-                            , ConfigCollection.Log_severity.information, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[" + OS + "]: Login " + sID, false);
+                            , ConfigCollection.Log_severity.info, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[" + OS + "]: Login " + sID, false);
             }
             catch (Exception ex)
             {
@@ -269,7 +269,7 @@ namespace Dialyse.Web.REST
             // such an error reaches the caller instead of the row list.
             ConfigCollection.Log(DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId
             , new Guid(sID), Guid.Empty
-            , ConfigCollection.Log_severity.information, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: rechne", false);
+            , ConfigCollection.Log_severity.info, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: rechne", false);
             return txtList.ToArray();
         }
 
@@ -410,7 +410,7 @@ namespace Dialyse.Web.REST
 
             ConfigCollection.Log(DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId
                     , new Guid(sID), Guid.Empty
-                    , ConfigCollection.Log_severity.information, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: rechne TA", false);
+                    , ConfigCollection.Log_severity.info, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: rechne TA", false);
 
             return txtList.ToArray();
         }
@@ -796,7 +796,7 @@ namespace Dialyse.Web.REST
 
             ConfigCollection.Log(DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId
                     , new Guid(sID), Guid.Empty
-                    , ConfigCollection.Log_severity.information, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: print TA", false);
+                    , ConfigCollection.Log_severity.info, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: print TA", false);
 
             return newList.ToArray();
         }
@@ -1080,7 +1080,7 @@ namespace Dialyse.Web.REST
             // No session id is passed in, so a new Guid is logged for each call.
             ConfigCollection.Log(DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId
                     , new Guid(System.Guid.NewGuid().ToString()), Guid.Empty
-                    , ConfigCollection.Log_severity.information, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: print ValvaVio", false);
+                    , ConfigCollection.Log_severity.info, 0, "ZahnInfoApp" + GeoWebService.ServerStadium, "ZahnInfoApp[]: print ValvaVio", false);
 
             return newList.ToArray();
         }

@@ -63,7 +63,7 @@ namespace Dialyse.Web.REST
 
         // new Guid throws on a null or malformed sID. That happens after the search, so the caller
         // gets the exception text instead of the hits.
-        ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.Info, 0, "APP" + GeoWebService.ServerStadium, "BerufApp[]: suche " + i);
+        ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.info, 0, "APP" + GeoWebService.ServerStadium, "BerufApp[]: suche " + i);
 
         return sb.ToString();
       }
@@ -132,7 +132,7 @@ namespace Dialyse.Web.REST
           result.Add(treffer);
         }
 
-        ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.Info, 0, "APP" + GeoWebService.ServerStadium, "BerufApp[]: suche " + suchStr);
+        ConfigCollection.Log(System.DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, new Guid(sID), Guid.Empty, ConfigCollection.Log_severity.info, 0, "APP" + GeoWebService.ServerStadium, "BerufApp[]: suche " + suchStr);
 
         return new Suche2Success { Berufe = result };
       }

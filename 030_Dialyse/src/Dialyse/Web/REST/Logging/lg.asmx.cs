@@ -120,7 +120,7 @@ namespace Dialyse.Web.REST.Logging
                         {
                             serverTried = true;
                             SYRIVO.Service.ConfigCollection.Log(DateTime.Now, Thread.CurrentThread.ManagedThreadId, Guid.Empty, Guid.Empty,
-                                 SYRIVO.Service.ConfigCollection.Log_severity.INFO, 0, "lg_" + Vorsorge.ServerStadium,
+                                 SYRIVO.Service.ConfigCollection.Log_severity.info, 0, "lg_" + Vorsorge.ServerStadium,
                        "check4Rol[ex]:" + exc.ToString(), false, true);
                         }
                     }
