@@ -190,7 +190,7 @@ namespace SYRIVO.Service {
         /// <param name="_txt"></param>
         /// <param name="_withStackTrace"></param>
         /// <param name="_DB"></param>
-        public static void Log(DateTime _ts, int _thread_id, Guid _client_id, Guid _call_id, Log_severity _severity, int _category, string _tag, string _txt, bool _withStackTrace, bool _DB) {
+        public static void Log(DateTime _ts, int _thread_id, Guid _client_id, Guid _call_id, Log_severity _severity, int _category, string _tag, string _txt, bool _withStackTrace = false, bool _DB = true) {
             /// Keine Logeinträge von BF-Rechnern
             try {
                 /// Hier versuchen wir mal, ob es einen Web-Context gibt, der uns sagt, wir sollen nicht loggen

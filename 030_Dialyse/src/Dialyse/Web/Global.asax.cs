@@ -154,7 +154,7 @@ namespace Dialyse.Web
             Start.Log_File(dt.ts.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + " " + dt.hint.PadLeft(20) + "\r\n\t" + asTxt);  
             // Because ?? binds more loosely than +, the "" fallback never applies; a missing role
             // just adds nothing after the space.
-            REST.Logging.LogService.coct.write(Start.ServerStadium.Trim() + " " + System.Environment.GetEnvironmentVariable("SERVER_ROLLE")??"", dt.hint, dt.client_id, dt.call_id, dt.cat, dt.txt);
+            REST.Logging.LogService.LogChannel.write(Start.ServerStadium.Trim() + " " + System.Environment.GetEnvironmentVariable("SERVER_ROLLE")??"", dt.hint, dt.client_id, dt.call_id, dt.cat, dt.txt);
 
             // Only entries flagged for the database are written there, and never when the logger
             // is set to run without a database.
