@@ -52,6 +52,13 @@ namespace Program.Tests.Host
                     antwort = client.UploadString(basis + "XAPLoader/Service_XAPLoader.svc",
                         "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetXAPList xmlns=\"http://tempuri.org/\"/></s:Body></s:Envelope>");
                     Assert.Contains("<GetXAPListResponse xmlns=\"http://tempuri.org/\">", antwort);
+
+                    // .asmx der Webanwendung (030): Altersvorsorge-Rechnung, ohne Datenbank.
+                    client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                    client.Headers["SOAPAction"] = "\"http://vorsorge.example/calc_ALTER\"";
+                    antwort = client.UploadString(basis + "REST/VorsorgeLeben.asmx",
+                        "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><calc_ALTER xmlns=\"http://vorsorge.example/\"><gebDat>01.01.1980</gebDat><gesch>1</gesch><beruf>Baecker</beruf><ledig>1</ledig><JahresBrutto>40000</JahresBrutto><AnzahlKinder>0</AnzahlKinder><rente>67</rente><beitrag>100</beitrag></calc_ALTER></s:Body></s:Envelope>");
+                    Assert.Contains("<calc_ALTERResult>", antwort);
                 }
                 finally
                 {
