@@ -134,7 +134,7 @@ namespace Host
             };
             start.AddRange(neu);
             //open
-            neu.ToList().ForEach(x => x.Start());
+            Array.ForEach(neu, x => x.Start());
         }
         static bool stateAllOpen = false;
         /// <summary>
