@@ -791,6 +791,26 @@ namespace SYRIVO.Net.BL.BavSerienangebotBasis
                 }
             }
         }
+
+        /// <summary>
+        /// Erzeugt die Druckausgabe des Gruppendrucks. Entsteht kein PDF, wird aus den Vertragswerten und der
+        /// Listenanmeldung eine Notfallliste (CSV, je Tabelle die Überschriften und dann die Werte) erzeugt.
+        /// </summary>
+        public bool TryErzeugeGruppenDruckausgabe(out Byte[] pdfByteArray, out Byte[] notfallListe,
+            string[] vertragswerteUeberschriften, string[][] vertragswerte,
+            string[] listenanmeldungUeberschriften, string[][] listenanmeldung)
+        {
+            notfallListe = null;
+            if (TryErzeugeGruppenDruckausgabe(out pdfByteArray, out Byte[] _))
+            {
+                return true;
+            }
+            IEnumerable<string[]> zeilen = new[] { vertragswerteUeberschriften }.Concat(vertragswerte)
+                .Concat(new[] { listenanmeldungUeberschriften }).Concat(listenanmeldung);
+            notfallListe = System.Text.Encoding.Default.GetBytes(
+                string.Join(Environment.NewLine, zeilen.Select(zeile => string.Join(";", zeile))));
+            return false;
+        }
         #endregion
 
         #region zeilenweise Einlesen der CSV in Excel
