@@ -1372,6 +1372,14 @@ namespace SYRIVO.Net.Global.Serialisierung
             {
                 if (!this.m_DictXmlNamensraumZuNamensraum.ContainsKey(ns))
                 {
+                    // The data model declares some CLR namespaces under several XML namespaces: such a type is
+                    // found by its name and the namespace of its XmlType attribute.
+                    _typ = this.m_DMAssembly.GetTypes().FirstOrDefault(t => t.Name == name
+                        && (Attribute.GetCustomAttribute(t, typeof(XmlTypeAttribute)) as XmlTypeAttribute)?.Namespace == ns);
+                    if (_typ != null)
+                    {
+                        return _typ;
+                    }
                     throw new KeyNotFoundException(string.Format(Properties.Resources.FehlenderNamespaceUndAssembly, ns));
                 }
                 sb = new StringBuilder();

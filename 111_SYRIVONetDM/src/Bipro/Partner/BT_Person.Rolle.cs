@@ -7,6 +7,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// <summary>
         /// Rolle der Person im Versicherungsverhältnis; ohne Angabe null.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public BT_ST_VsPersonenrolle? Rolle { get; set; }
     }
 }

@@ -12,6 +12,7 @@ namespace SYRIVO.Net.DM.Bipro.Tarifierung
         /// PartnerID of the person insured by this sales product: the first insured person of its
         /// health products; null when it has none.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public string VersichertePersonID
         {
             get { return Produkt.OfType<Kranken.BT_KrankenProdukt>().SelectMany(_produkt => _produkt.VersichertePerson).Select(_person => _person.PartnerID).FirstOrDefault(); }

@@ -162,6 +162,7 @@ namespace SYRIVO.Net.DM.Zendelio.Leben{
 		/// Reason of this detail: the reason of its referral, otherwise that of its condition. Not
 		/// serialized; it is read from the parts that are.
 		/// </summary>
+		[System.Xml.Serialization.XmlIgnore()]
 		public string Grund {
 			get {
 				return this.Weiterleitung != null ? this.Weiterleitung.Grund : (this.Kondition != null ? this.Kondition.Grund : null);
