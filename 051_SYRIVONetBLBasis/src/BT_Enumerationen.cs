@@ -785,6 +785,8 @@ namespace SYRIVO.Net.BL.Basis
             sepa_lastschriftmandat,
             veraenderungsmeldung_gruppenvert,
             vereinbarungGehaltsumwandlung,
+            // Appended for the dental info service (030).
+            ProSze,
         }
 
         public enum Sparte

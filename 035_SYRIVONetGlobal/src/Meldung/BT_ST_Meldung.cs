@@ -689,5 +689,8 @@ namespace SYRIVO.Net.Global.Meldung
         c_EingabeSinnvoll,
         c_feldAUB,
         wird_ausgefuehrt,
+        // Appended for the dental info service (030).
+        [System.Runtime.Serialization.EnumMember(Value = "__99")]
+        __99,
     };
 }

@@ -209,5 +209,8 @@ namespace SYRIVO.Net.DM.Bipro.Datentypen
 		seite_01_Antrag,
 		seite_05_Sonstige,
 		seite_23_Druckausgabe_ohne_Anrede,
+		// Appended for the dental info service (030).
+		[System.Runtime.Serialization.EnumMember(Value = "Produktübersicht")]
+		Produktübersicht,
 	}
 }

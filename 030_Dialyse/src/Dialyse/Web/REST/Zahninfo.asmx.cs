@@ -108,7 +108,7 @@ namespace Dialyse.Web.REST
                     if (prod == null)
                     {
                         throw new BT_Exception(BT_Singleton<BT_MeldungsFactory>.Instance.GetBT_Meldung(
-                            BT_ST_Meldungsart.FEHLER, BT_ST_Meldung.__99, "Fehler nach Berechnung: Kein Produkt vorhanden!"));
+                            BT_ST_Meldungsart.Fehler, BT_ST_Meldung.__99, "Fehler nach Berechnung: Kein Produkt vorhanden!"));
                     }
 
                     // remove the tariffs
@@ -119,7 +119,7 @@ namespace Dialyse.Web.REST
                     vpers.Geburtsdatum_DateTime = DateTime.Parse(gebDat);
                     // Gender is always set to male here. The gesch argument is not used in this
                     // method.
-                    vpers.Geschlecht = BT_ST_Geschlecht.maennlich;
+                    vpers.Geschlecht = BT_ST_Geschlecht.Maennlich_1;
 
                     // 40 - select the Versicherungsbeginn
                     DateTime versicherungsbeginn = new DateTime(DateTime.Now.Month == 12 ? DateTime.Now.Year + 1 : DateTime.Now.Year,
@@ -127,7 +127,7 @@ namespace Dialyse.Web.REST
                     kr.SetVersicherungsbeginnAlleKrankenProdukte(versicherungsbeginn);
 
                     // 50 - select the Zahlweise
-                    prod.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.monatlich);
+                    prod.SetGewuenschteZahlungsweise(BT_ST_Zahlungsweise.Monatlich_8);
 
 
                     // 60 - select the Vertragsstatus for each tarif
@@ -136,16 +136,16 @@ namespace Dialyse.Web.REST
                     // 70 - select the tariffs
                     if (tarif.StartsWith("KomfortPlus"))
                     {
-                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Zahn_60_ZEZP, true);
-                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Zahn_70_ZEZP, true);
+                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZEP80, true);
+                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZV, true);
                     }
                     else if (tarif.StartsWith("Komfort"))
                     {
-                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Zahn_60_ZEZP, true);
+                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZEP80, true);
                     }
                     else
                     {
-                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.Zahn_65_ZEP, true);
+                        prod.SetzeOderLoescheTarif(BT_Tarif.KV_TARIFE.ZR, true);
                     }
 
                     // 80 - berechnen
@@ -161,14 +161,14 @@ namespace Dialyse.Web.REST
                     // Either tariff may be absent depending on the selection. A missing tariff or
                     // monthly contribution leaves its amount as an empty string.
                     BT_Tarif trZEZP = prod.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(
-                        _tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.Zahn_60_ZEZP.ToString());
+                        _tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.ZEP80.ToString());
                     BT_Tarif trZV = prod.Elementarprodukt.OfType<BT_Tarif>().FirstOrDefault(
-                        _tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.Zahn_70_ZEZP.ToString());
+                        _tarif => _tarif.TarifID == BT_Tarif.KV_TARIFE.ZV.ToString());
 
                     if (trZEZP != null)
                     {
                         BT_Beitrag bt = trZEZP.Beitrag.FirstOrDefault(
-                        _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                        _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                         if (bt != null)
                         {
                             if (bt.Betrag.HasValue)
@@ -181,7 +181,7 @@ namespace Dialyse.Web.REST
                     if (trZV != null)
                     {
                         BT_Beitrag bt = trZV.Beitrag.FirstOrDefault(
-                        _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                        _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                         if (bt != null)
                         {
                             if (bt.Betrag.HasValue)
@@ -192,7 +192,7 @@ namespace Dialyse.Web.REST
                     }
 
                     BT_Beitrag be = prod.Beitrag.FirstOrDefault(
-                    _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.monatlich);
+                    _beitrag => _beitrag.Zahlungsweise == BT_ST_Zahlungsweise.Monatlich_8);
                     if (be != null)
                     {
                         if (be.Betrag.HasValue)
@@ -450,7 +450,7 @@ namespace Dialyse.Web.REST
                     new BT_ErfassungsfeldInfo()
                     {
                         Schluessel = "GruppeVN",
-                        KindInfos = new []{
+                        KindInfos = new BT_ErfassungsfeldInfo[]{
                             new BT_ErfassungsfeldInfo<bool?>
                             {
                                 Schluessel = "KundeVersichernJN",
@@ -511,7 +511,7 @@ namespace Dialyse.Web.REST
                             new BT_ErfassungsfeldInfo()
                             {
                                 Schluessel = "GruppeZusatzversicherung",
-                                KindInfos = new[]
+                                KindInfos = new BT_ErfassungsfeldInfo[]
                                 {
                                     new BT_ErfassungsfeldInfo<string>
                                     {
@@ -555,7 +555,7 @@ namespace Dialyse.Web.REST
                             ,new BT_ErfassungsfeldInfo()
                             {
                                 Schluessel = "GruppePflegeversicherung",
-                                KindInfos = new []{
+                                KindInfos = new BT_ErfassungsfeldInfo[]{
                                     new BT_ErfassungsfeldInfo<int?>
                         {
                             Schluessel = "PflegeTagegeldPTFWert1",
@@ -717,7 +717,7 @@ namespace Dialyse.Web.REST
                                         new BT_ErfassungsfeldInfo()
                                         {
                                             Schluessel = "GruppeVermittlerAdresse",
-                                            KindInfos = new []{ 
+                                            KindInfos = new BT_ErfassungsfeldInfo[]{ 
                                                 new BT_ErfassungsfeldInfo<string>
                                                 {
                                                     Schluessel = "RechtsForm",
@@ -735,7 +735,7 @@ namespace Dialyse.Web.REST
                             new BT_ErfassungsfeldInfo()
                             {
                                 Schluessel = "GruppeUmfangAusgabe",
-                                KindInfos = new []{
+                                KindInfos = new BT_ErfassungsfeldInfo[]{
                                     new BT_ErfassungsfeldInfo<string>{
                                         Schluessel = "UmfangAusgabe",
                                         Wert = "Kurzdarstellung",
@@ -825,7 +825,7 @@ namespace Dialyse.Web.REST
                             new BT_ErfassungsfeldInfo()
                             {
                                 Schluessel = "GruppeVN",
-                                KindInfos = new []{
+                                KindInfos = new BT_ErfassungsfeldInfo[]{
                                     new BT_ErfassungsfeldInfo<bool?>
                                     {
                                         Schluessel = "KundeVersichernJN",
@@ -883,7 +883,7 @@ namespace Dialyse.Web.REST
                                     new BT_ErfassungsfeldInfo()
                                     {
                                         Schluessel = "GruppeZusatzversicherung",
-                                        KindInfos = new[]
+                                        KindInfos = new BT_ErfassungsfeldInfo[]
                                         {
                                             new BT_ErfassungsfeldInfo<string>
                                             {
@@ -920,7 +920,7 @@ namespace Dialyse.Web.REST
                                     ,new BT_ErfassungsfeldInfo()
                                     {
                                         Schluessel = "GruppePflegeversicherung",
-                                        KindInfos = new []{
+                                        KindInfos = new BT_ErfassungsfeldInfo[]{
                                             new BT_ErfassungsfeldInfo<bool?>
                                 {
                                     Schluessel = "PflegeVersicherungAbschliessenJN",
@@ -985,7 +985,7 @@ namespace Dialyse.Web.REST
                                             new BT_ErfassungsfeldInfo()
                                             {
                                                 Schluessel = "GruppeVermittlerAdresse",
-                                                KindInfos = new []{ 
+                                                KindInfos = new BT_ErfassungsfeldInfo[]{ 
                                                     new BT_ErfassungsfeldInfo<string>
                                                     {
                                                         Schluessel = "RechtsForm",
@@ -1028,8 +1028,8 @@ namespace Dialyse.Web.REST
                     }
 
                     d.DokumentID.Add(BT_Enumerationen.SeitenID.ProSze.ToString());
-                    d.Dokumentquelle = BT_ST_Dokumentquelle.PDF;
-                    d.Versandart = BT_ST_Versandart.ZurVerfügungstellung;
+                    d.Dokumentquelle = BT_ST_Dokumentquelle.Pdf;
+                    d.Versandart = BT_ST_Versandart.Download_010;
 
                     krOf.Daten.Dokumentanforderung.Add(d);
 
