@@ -10,6 +10,7 @@ namespace SYRIVO.Service.RD.WSKrankenSpezial
         /// <summary>
         /// The request comes from the query string and the reply is JSON.
         /// </summary>
+        [OperationContract]
         [WebGet(
             UriTemplate = "Pflegekosten?request={_pflegeRequest}",
             ResponseFormat = WebMessageFormat.Json)]
