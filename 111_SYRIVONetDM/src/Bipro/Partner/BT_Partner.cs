@@ -2008,6 +2008,7 @@ namespace SYRIVO.Net.DM.Bipro.Partner
         /// <summary>
         /// Der Partner ist der Kunde, d.h. der (potenzielle) Versicherungsnehmer (siehe IstPotVn).
         /// </summary>
+        [XmlIgnore]
         public bool IstKunde
         {
             get { return IstPotVn(); }
