@@ -161,11 +161,10 @@ namespace Dialyse.Web.REST.Logging
 
             static public void write(string stage, string aplic, Guid cId, Guid callID, int categotry, string me)
             {
-                if (!Directory.GetFiles("\\\\.\\pipe\\").Any(x => x.Contains("\\" + pName))) return;
-
                 NamedPipeClientStream nClient = null;
                 try
                 {
+                    if (!Directory.GetFiles("\\\\.\\pipe\\").Any(x => x.Contains("\\" + pName))) return;
                     nClient = new NamedPipeClientStream(pName);
                     nClient.Connect(300);
                     if ((nClient != null) && nClient.IsConnected)
