@@ -102,6 +102,12 @@ namespace SYRIVO.Service {
 
         public static Guid offlineClientID = System.Guid.Empty;   /// für Offline-Betrieb
 
+        /// <summary>
+        /// Basisadresse (Schema, Host, Port) der Web-Anwendung, unter der ihre Dienste die privaten Dienste
+        /// derselben Anwendung aufrufen: appSetting "PrivateServiceBaseUrl", z.B. http://localhost:8080
+        /// </summary>
+        public static string PrivateServiceBaseUrl = System.Configuration.ConfigurationManager.AppSettings["PrivateServiceBaseUrl"];
+
         #endregion
 
         #region TestModus für INPUT1-Streams

@@ -490,7 +490,7 @@ namespace SYRIVO.Service
                                     {
                                         LetztesVerzeichnis = theMatch.Groups[1].Captures[0].Value;
                                     }
-                                    using (BereClient client = new BereClient(new System.ServiceModel.EndpointAddress("http://" + (ConfigCollection.isonline ? "localhost" : addr.Authority) + "/" + LetztesVerzeichnis + "/Berechtigung/Service_Berechtigung.svc")))
+                                    using (BereClient client = new BereClient(new System.ServiceModel.EndpointAddress((ConfigCollection.isonline ? ConfigCollection.PrivateServiceBaseUrl : "http://" + addr.Authority) + "/" + LetztesVerzeichnis + "/Berechtigung/Service_Berechtigung.svc")))
                                     {
                                         client.Open();
                                         tarifeRechte = client.getTarifeRechte(abrarten_kennung);

@@ -56,7 +56,7 @@ namespace SYRIVO.Service.RD.Allg
             Match match = pat.Match(currentUri.AbsolutePath);
             string path = currentUri.AbsolutePath.Substring(0, currentUri.AbsolutePath.Length-match.Value.Length);
             var binding = MakeCustomBinding();
-            var LvService = new Dialyse.Web.Allg.AllgLv_Client(binding, new EndpointAddress("http://127.0.0.1" + path + "/prv_Service_AllgLv.svc"));
+            var LvService = new Dialyse.Web.Allg.AllgLv_Client(binding, new EndpointAddress(ConfigCollection.PrivateServiceBaseUrl + path + "/prv_Service_AllgLv.svc"));
             return LvService;
         }
 
@@ -71,7 +71,7 @@ namespace SYRIVO.Service.RD.Allg
             Match match = pat.Match(currentUri.AbsolutePath);
             string path = currentUri.AbsolutePath.Substring(0, currentUri.AbsolutePath.Length-match.Value.Length);
             var binding = MakeCustomBinding();
-            var KvService = new Dialyse.Web.Allg.AllgKv_Client(binding, new EndpointAddress("http://127.0.0.1" + path + "/prv_Service_AllgKv.svc"));
+            var KvService = new Dialyse.Web.Allg.AllgKv_Client(binding, new EndpointAddress(ConfigCollection.PrivateServiceBaseUrl + path + "/prv_Service_AllgKv.svc"));
             return KvService;
         }
 
@@ -86,7 +86,7 @@ namespace SYRIVO.Service.RD.Allg
             string path = currentUri.AbsolutePath.Substring(0, currentUri.AbsolutePath.Length-match.Value.Length);
             var binding = MakeCustomBinding();
             // The target file is named AllgAna, not AllgAn like the client class.
-            var KvService = new Dialyse.Web.Allg.AllgAn_Client(binding, new EndpointAddress("http://127.0.0.1" + path + "/prv_Service_AllgAna.svc"));
+            var KvService = new Dialyse.Web.Allg.AllgAn_Client(binding, new EndpointAddress(ConfigCollection.PrivateServiceBaseUrl + path + "/prv_Service_AllgAna.svc"));
             return KvService;
         }
 

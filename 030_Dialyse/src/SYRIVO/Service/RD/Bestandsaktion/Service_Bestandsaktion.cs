@@ -33,9 +33,9 @@ namespace SYRIVO.Service.RD.Bestandsaktion
             // Value is empty and the whole path is kept.
             string path = currentUri.AbsolutePath.Substring(0, currentUri.AbsolutePath.Length - match.Value.Length);
             var binding = Service_Allg.MakeCustomBinding();
-            // The target is always the loopback address over plain HTTP, whatever host name the
+            // The target is the base address of this web application (appSetting PrivateServiceBaseUrl), whatever host name the
             // caller used.
-            var BA = new Dialyse.Web.Bestandsaktion.BA_Client(binding, new EndpointAddress("http://127.0.0.1" + path + "/prv_Service_Bestandsaktion.svc"));
+            var BA = new Dialyse.Web.Bestandsaktion.BA_Client(binding, new EndpointAddress(ConfigCollection.PrivateServiceBaseUrl + path + "/prv_Service_Bestandsaktion.svc"));
             return BA;
         }
 

@@ -24,7 +24,7 @@ namespace SYRIVO.Service.RD.ROBO
             Regex rgx = new Regex("/ROBO/[^/]*$");
             var match = rgx.Match(fromUri.AbsolutePath);
             string toPath = fromUri.AbsolutePath.Substring(0, fromUri.AbsolutePath.Length - match.Value.Length);
-            return new Dialyse.Web.ROBO.RB_Client(Service_Allg.MakeCustomBinding(), new EndpointAddress("http://127.0.0.1" + toPath + "/prv_Service_ROBO.svc"));
+            return new Dialyse.Web.ROBO.RB_Client(Service_Allg.MakeCustomBinding(), new EndpointAddress(ConfigCollection.PrivateServiceBaseUrl + toPath + "/prv_Service_ROBO.svc"));
         }
 
         public Response<Guid> newSession(CallPara cp, string username, string sessionName)
