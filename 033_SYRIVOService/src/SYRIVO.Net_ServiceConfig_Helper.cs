@@ -155,7 +155,7 @@ namespace SYRIVO.Service {
             OperationContext oc = OperationContext.Current;
             if(oc != null) {
                 // Only the first header with this exact name is used.
-                MessageHeader mymess = oc.IncomingMessageHeaders.FirstOrDefault(x => x.Name == @"Response:CallID") as MessageHeader;
+                MessageHeader mymess = oc.IncomingMessageHeaders.FirstOrDefault(x => x.Name == @"Response_CallID") as MessageHeader;
                 if(mymess != null) {
                     string clientID = mymess.ToString();
                     // Cuts 17 characters off the front and 18 off the back of the header's string

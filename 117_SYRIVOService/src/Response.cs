@@ -207,7 +207,7 @@ namespace SYRIVO.Service
       // envelope; with MessageVersion.None there are no headers to add to.
       if (trn_currOpCont != null && trn_currOpCont.IncomingMessageHeaders.MessageVersion != MessageVersion.None)
       {
-        trn_currOpCont.IncomingMessageHeaders.Add(MessageHeader.CreateHeader("Response:CallID", "", this.callPara.ServiceCall_id.ToString() + ";" + this.callPara.client_id.ToString(), false));
+        trn_currOpCont.IncomingMessageHeaders.Add(MessageHeader.CreateHeader("Response_CallID", "", this.callPara.ServiceCall_id.ToString() + ";" + this.callPara.client_id.ToString(), false));
       }
 
       // The session update runs on the thread pool so the response is not held up. noDB is checked
