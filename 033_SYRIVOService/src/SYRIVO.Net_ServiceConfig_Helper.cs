@@ -102,6 +102,12 @@ namespace SYRIVO.Service {
 
         public static Guid offlineClientID = System.Guid.Empty;   /// für Offline-Betrieb
 
+        /// <summary>
+        /// Basisadresse (Schema, Host, Port) der Web-Anwendung, unter der ihre Dienste die privaten Dienste
+        /// derselben Anwendung aufrufen: appSetting "PrivateServiceBaseUrl", z.B. http://localhost:8080
+        /// </summary>
+        public static string PrivateServiceBaseUrl = System.Configuration.ConfigurationManager.AppSettings["PrivateServiceBaseUrl"];
+
         #endregion
 
         #region TestModus für INPUT1-Streams
@@ -149,7 +155,7 @@ namespace SYRIVO.Service {
             OperationContext oc = OperationContext.Current;
             if(oc != null) {
                 // Only the first header with this exact name is used.
-                MessageHeader mymess = oc.IncomingMessageHeaders.FirstOrDefault(x => x.Name == @"Response:CallID") as MessageHeader;
+                MessageHeader mymess = oc.IncomingMessageHeaders.FirstOrDefault(x => x.Name == @"Response_CallID") as MessageHeader;
                 if(mymess != null) {
                     string clientID = mymess.ToString();
                     // Cuts 17 characters off the front and 18 off the back of the header's string
