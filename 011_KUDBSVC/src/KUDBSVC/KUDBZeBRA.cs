@@ -17,7 +17,7 @@ namespace KUDBSVC
                 Console.WriteLine("KundenDB: Checkticket:GetType "+DateTime.Now.ToString("HH:mm:ss.ffff"));
                 // Loaded by name at runtime; if the assembly is missing, t is null and the next
                 // call fails into the catch block.
-                var t = Type.GetType("BT.Logger, SV_I_Allg");
+                var t = Type.GetType("SYRIVO.Logger, SYRIVO.Service.Common");
                 Console.WriteLine("KundenDB: Checkticket:sSession_valid Start " + DateTime.Now.ToString("HH:mm:ss.ffff"));
                 // Static method called with no instance; the result must be a bool or the cast
                 // throws.
