@@ -3,6 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+using SYRIVO.Net.BL.BAVSerienangebot;
+using SYRIVO.Net.DM.Schnittstelle;
 using System.Threading;
 using Xunit;
 
@@ -59,6 +64,19 @@ namespace Program.Tests.Host
                     antwort = client.UploadString(basis + "REST/VorsorgeLeben.asmx",
                         "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><calc_ALTER xmlns=\"http://vorsorge.example/\"><gebDat>01.01.1980</gebDat><gesch>1</gesch><beruf>Baecker</beruf><ledig>1</ledig><JahresBrutto>40000</JahresBrutto><AnzahlKinder>0</AnzahlKinder><rente>67</rente><beitrag>100</beitrag></calc_ALTER></s:Body></s:Envelope>");
                     Assert.Contains("<calc_ALTERResult>", antwort);
+
+                    // bAV-Gruppenangebot (075): ohne Druckvorlagen entsteht kein Gruppen-PDF, die Notfallliste hält beide Tabellen.
+                    client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                    client.Headers["SOAPAction"] = "\"http://tempuri.org/IService_bAVGruppenangebot_Neu/erstelleGruppenangebot\"";
+                    const string a = " xmlns:a=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\"";
+                    antwort = client.UploadString(basis + "Leben/Service_bAVGruppenangebot_Neu.svc",
+                        "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><erstelleGruppenangebot xmlns=\"http://tempuri.org/\"><cp/><stapel>" + Stapel() + "</stapel>"
+                        + "<ueberschriften" + a + "><a:ArrayOfstring/><a:ArrayOfstring/><a:ArrayOfstring/><a:ArrayOfstring/><a:ArrayOfstring><a:string>Name</a:string></a:ArrayOfstring></ueberschriften>"
+                        + "<ergebnisse" + a + "/><CalneDexStrings" + a + "/><exceldaten" + a + "><a:ArrayOfArrayOfstring><a:ArrayOfstring><a:string>Muster-Liste</a:string></a:ArrayOfstring></a:ArrayOfArrayOfstring>"
+                        + "<a:ArrayOfArrayOfstring><a:ArrayOfstring><a:string>Muster-Vertrag</a:string></a:ArrayOfstring></a:ArrayOfArrayOfstring></exceldaten><fehler" + a + "/></erstelleGruppenangebot></s:Body></s:Envelope>");
+                    string liste = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Match(antwort, "m_Item7>([^<]*)<").Groups[1].Value));
+                    Assert.Contains("Muster-Vertrag", liste);
+                    Assert.Contains("Muster-Liste", liste);
                 }
                 finally
                 {
@@ -66,6 +84,18 @@ namespace Program.Tests.Host
                     xsp.WaitForExit(10000);
                 }
             }
+        }
+
+        /// <summary>Ein Stapel, wie ihn der Client schickt: "Stapel:" und das gespeicherte bAV-Serienangebot (Direktversicherung) in Base64.</summary>
+        private static string Stapel()
+        {
+            var angebot = new BT_BAVSerienangebot();
+            var weg = new BT_ErfassungsfeldInfo<string> { Schluessel = "Durchfuehrungsweg" };
+            weg.SetWert("Direktversicherung");
+            angebot.SetWert(new List<BT_ErfassungsfeldInfo> { new BT_ErfassungsfeldInfo { Schluessel = "Allgemein", KindInfos = new List<BT_ErfassungsfeldInfo> { weg } } });
+            var stream = new MemoryStream();
+            angebot.AngebotSpeichern(stream);
+            return "Stapel:" + Convert.ToBase64String(stream.ToArray());
         }
     }
 }
