@@ -58,6 +58,11 @@ namespace SYRIVO.Net.Global.Serialisierung
         private bool m_SerialisiereMetadaten = false;
         
         private Assembly m_DMAssembly;
+
+        /// <summary>
+        /// Types found by name and XmlType namespace (key: assembly, XML namespace, name), so each is looked up once.
+        /// </summary>
+        private static readonly Dictionary<string, Type> s_TypNachXmlTyp = new Dictionary<string, Type>();
         private Assembly m_GlobalAssembly;
         private Assembly m_SchnittstellenAssembly;
 
@@ -1374,8 +1379,16 @@ namespace SYRIVO.Net.Global.Serialisierung
                 {
                     // The data model declares some CLR namespaces under several XML namespaces: such a type is
                     // found by its name and the namespace of its XmlType attribute.
-                    _typ = this.m_DMAssembly.GetTypes().FirstOrDefault(t => t.Name == name
-                        && (Attribute.GetCustomAttribute(t, typeof(XmlTypeAttribute)) as XmlTypeAttribute)?.Namespace == ns);
+                    string schluessel = this.m_DMAssembly.FullName + " " + ns + " " + name;
+                    lock (s_TypNachXmlTyp)
+                    {
+                        if (!s_TypNachXmlTyp.TryGetValue(schluessel, out _typ))
+                        {
+                            _typ = this.m_DMAssembly.GetTypes().FirstOrDefault(t => t.Name == name
+                                && (Attribute.GetCustomAttribute(t, typeof(XmlTypeAttribute)) as XmlTypeAttribute)?.Namespace == ns);
+                            s_TypNachXmlTyp.Add(schluessel, _typ);
+                        }
+                    }
                     if (_typ != null)
                     {
                         return _typ;
