@@ -45,12 +45,12 @@ namespace CalneDex.SV
             if (b == "BU") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit", new Type[0]).Invoke(null, new object[] {});
             if (b == "GU") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateGrundfaehigkeit", new Type[0]).Invoke(null, new object[] {});
             // Where GetMethod is called without a type array, it throws AmbiguousMatchException if
-            // the factory has overloads of that name. Lines 46, 47, 52 and 54 select the
+            // the factory has overloads of that name; those calls (BU, GU, PO, ZR, KI, FA) select the
             // parameterless overload explicitly.
             if (b == "DD") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("ErstelleDreadDiseaseRechner").Invoke(null, new object[] { });
             // PO and FA use the same factory method as BU, and AB the same as PR. The product code
             // is still passed on to TabFromDandP_i, so these codes can differ in their tab setup.
-            if (b == "PO") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit").Invoke(null, new object[] { });
+            if (b == "PO") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit", new Type[0]).Invoke(null, new object[] { });
             if (b == "PR") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreatePrivateRente").Invoke(null, new object[] {});
             if (b == "AB") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreatePrivateRente").Invoke(null, new object[] { });
             if (b == "ZR") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateZulagenRente", new Type[0]).Invoke(null, new object[] {});
@@ -64,7 +64,7 @@ namespace CalneDex.SV
             if (b == "VA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateVorabanfrageRechner").Invoke(null, new object[] {});
             if (b == "PS") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateProduktsucheRechner").Invoke(null, new object[] {});
             if (b == "BD") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBeamtenDarlehensRechner").Invoke(null, new object[] {});
-            if (b == "FA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit").Invoke(null, new object[] {});
+            if (b == "FA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateBerufsunfaehigkeit", new Type[0]).Invoke(null, new object[] {});
             if (b == "AS") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateAbgeltungssteuerRechner").Invoke(null, new object[] {});
             if (b == "CA") d = Type.GetType("SYRIVO.Net.BL.LebenOF.BT_LebenFactory,SYRIVO.Net.BL.LebenOF").GetMethod("CreateKompassArbeitskraft").Invoke(null, new object[] {});
 
